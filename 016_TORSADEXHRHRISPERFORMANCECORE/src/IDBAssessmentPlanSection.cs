@@ -1,0 +1,14 @@
+using TORSADEX.HR.HRIS.CORE;
+namespace TORSADEX.HR.HRIS.PERFORMANCE.CORE
+{
+     //--- <tool>PSGEN v1.0</tool>
+    //--- <date>10/27/2013</date>
+    //--- <remarks>Interface for DBAssessmentPlanSection</remarks>
+    public interface IDBAssessmentPlanSection : ICRUDOperations
+    {
+        int Activate(IEnvelope _envelope);
+        int Deactivate(IEnvelope _envelope);
+        IEnvelope GetPlanSectionByStageID(IEnvelope _envelope);
+        IEnvelope GetPlanSecWeightageByStageID(IEnvelope _envelope);
+    }
+}

@@ -1,0 +1,13 @@
+using TORSADEX.HR.HRIS.CORE;
+
+namespace TORSADEX.HR.HRIS.RECRUITMENT.CORE
+{
+    /// <summary>
+    /// Request detail rows only add activation and deactivation to the inherited CRUD operations.
+    /// </summary>
+    public interface IDBRequestDetail:ICRUDOperations
+    {
+        int Activate(IEnvelope _envelope);
+        int Deactivate(IEnvelope _envelope);
+    }
+}

@@ -1,0 +1,16 @@
+using TORSADEX.HR.HRIS.CORE;
+
+namespace TORSADEX.HR.HRIS.SETUP.CORE
+{
+    /// <summary>
+    /// Religion contract with sync-logged insert, edit and delete variants.
+    /// </summary>
+    public interface IBLReligion : IBLOperations
+    {
+        int InsertWithSyncLog(IEnvelope _envelope);
+
+        int EditWithSyncLog(IEnvelope _envelope);
+
+        int DeleteWithSyncLog(IEnvelope _envelope);
+    }
+}

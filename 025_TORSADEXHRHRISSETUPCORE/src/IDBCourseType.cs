@@ -1,0 +1,10 @@
+using TORSADEX.HR.HRIS.CORE;
+
+namespace TORSADEX.HR.HRIS.SETUP.CORE
+{
+    public interface IDBCourseType : ICRUDOperations
+    {
+        int Activate(IEnvelope _envelope);
+        int Deactivate(IEnvelope _envelope);
+    }
+}

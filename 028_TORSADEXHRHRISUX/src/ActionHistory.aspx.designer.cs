@@ -1,0 +1,17 @@
+namespace TORSADEX.HR.HRIS.UX
+{
+    public partial class ActionHistory
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlHead Head1;
+
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+
+        protected global::System.Web.UI.ScriptManager ScriptManager1;
+
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl contentcolumnModal;
+
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl contenttitle;
+
+        protected global::Telerik.Web.UI.RadGrid rGridActionHistory;
+    }
+}

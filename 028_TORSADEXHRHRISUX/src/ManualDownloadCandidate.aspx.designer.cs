@@ -1,0 +1,46 @@
+namespace TORSADEX.HR.HRIS.UX
+{
+    public partial class ManualDownloadCandidate
+    {
+        protected global::System.Web.UI.WebControls.Image imgerror;
+        protected global::System.Web.UI.WebControls.Image imgsuccess;
+        protected global::System.Web.UI.WebControls.Label lblMessage;
+        protected global::System.Web.UI.HtmlControls.HtmlInputHidden lblhidden;
+        protected global::System.Web.UI.HtmlControls.HtmlInputHidden hQualTag;
+        protected global::System.Web.UI.HtmlControls.HtmlInputHidden hExpTag;
+        protected global::System.Web.UI.HtmlControls.HtmlInputHidden hOtherTag;
+        protected global::System.Web.UI.HtmlControls.HtmlInputHidden HBrowserTag;
+        protected global::System.Web.UI.HtmlControls.HtmlInputHidden Hhide;
+        protected global::System.Web.UI.HtmlControls.HtmlInputHidden HScreenName;
+        protected global::System.Web.UI.HtmlControls.HtmlImage imgsearch;
+        protected global::System.Web.UI.WebControls.LinkButton btnDownload;
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl divAllCri;
+        protected global::System.Web.UI.WebControls.CheckBox chkClosed;
+        protected global::System.Web.UI.WebControls.RadioButton rdbAll;
+        protected global::System.Web.UI.WebControls.RadioButton rdbRecent;
+        protected global::System.Web.UI.WebControls.RadioButton rdbInitial;
+        protected global::Telerik.Web.UI.RadComboBox ddl_RequestRange;
+        protected global::System.Web.UI.WebControls.Label Label2;
+        protected global::System.Web.UI.WebControls.ListBox lsbRequest;
+        protected global::System.Web.UI.WebControls.Label Label1;
+        protected global::System.Web.UI.UpdatePanel UpdatePanel2;
+        protected global::Telerik.Web.UI.RadComboBox ddl_ApplyDate;
+        protected global::System.Web.UI.HtmlControls.HtmlTableCell tdDateRange;
+        protected global::System.Web.UI.UpdatePanel UpdatePanel1;
+        protected global::Telerik.Web.UI.RadDatePicker rdp_FromDate;
+        protected global::Telerik.Web.UI.RadDatePicker rdp_ToDate;
+        protected global::System.Web.UI.WebControls.Label Label6;
+        protected global::Telerik.Web.UI.RadComboBox ddlNoOfRecords;
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor hide;
+        protected global::System.Web.UI.HtmlControls.HtmlImage Img3;
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor show;
+        protected global::System.Web.UI.HtmlControls.HtmlImage Img4;
+        protected global::System.Web.UI.UpdatePanel UpdatePanel3;
+        protected global::System.Web.UI.WebControls.Label Label3;
+        protected global::System.Web.UI.WebControls.Label lblTotalApp;
+        protected global::System.Web.UI.WebControls.Label Label4;
+        protected global::System.Web.UI.WebControls.Label lblDownloaded;
+        protected global::System.Web.UI.WebControls.Label Label5;
+        protected global::System.Web.UI.WebControls.Label lblRemaining;
+    }
+}

@@ -1,0 +1,33 @@
+namespace TORSADEX.HR.HRIS.UX.Setup
+{
+    public partial class Qualification
+    {
+        protected global::Telerik.Web.UI.RadCodeBlock RadCodeBlock1;
+        protected global::Telerik.Web.UI.RadAjaxLoadingPanel RadAjaxLoadingPanel5;
+        protected global::Telerik.Web.UI.RadAjaxPanel RadAjaxPanel5;
+        protected global::Telerik.Web.UI.RadGrid RadGrid1;
+        protected global::System.Web.UI.WebControls.Image imgerror;
+        protected global::System.Web.UI.WebControls.Image imgsuccess;
+        protected global::System.Web.UI.WebControls.Label lblMessage;
+        protected global::System.Web.UI.HtmlControls.HtmlInputHidden HCode;
+        protected global::System.Web.UI.HtmlControls.HtmlInputHidden HName;
+        protected global::System.Web.UI.HtmlControls.HtmlInputHidden HId;
+        protected global::System.Web.UI.HtmlControls.HtmlInputHidden HAutoCode;
+        protected global::System.Web.UI.HtmlControls.HtmlInputHidden HEnabledCodeTextBox;
+        protected global::System.Web.UI.HtmlControls.HtmlInputHidden HPrefixLength;
+        protected global::System.Web.UI.HtmlControls.HtmlInputHidden HCodePrefix;
+        protected global::Telerik.Web.UI.RadTabStrip RadTabStrip1;
+        protected global::System.Web.UI.WebControls.Label QLF_ID;
+        protected global::System.Web.UI.HtmlControls.HtmlImage imgedit;
+        protected global::System.Web.UI.WebControls.LinkButton SaveChanges;
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl imgdelete1;
+        protected global::System.Web.UI.HtmlControls.HtmlImage imgdelete;
+        protected global::System.Web.UI.WebControls.LinkButton Delete;
+        protected global::Telerik.Web.UI.RadTextBox QLF_CODE_PREFIX;
+        protected global::Telerik.Web.UI.RadTextBox QLF_CODE;
+        protected global::Telerik.Web.UI.RadTextBox QLF_TITLE;
+        protected global::System.Web.UI.WebControls.RadioButton rdbAcademic;
+        protected global::System.Web.UI.WebControls.RadioButton rdbProfessional;
+        protected global::Telerik.Web.UI.RadComboBox QLL_ID;
+    }
+}

@@ -1,0 +1,37 @@
+namespace TORSADEX.HR.HRIS.UX.Setup
+{
+    public partial class SkillType
+    {
+        protected global::Telerik.Web.UI.RadCodeBlock RadCodeBlock1;
+
+        protected global::Telerik.Web.UI.RadGrid RadGrid1;
+
+        protected global::System.Web.UI.WebControls.Image imgerror;
+
+        protected global::System.Web.UI.WebControls.Image imgsuccess;
+
+        protected global::System.Web.UI.WebControls.Label lblMessage;
+
+        protected global::System.Web.UI.HtmlControls.HtmlInputHidden HCode;
+
+        protected global::System.Web.UI.HtmlControls.HtmlInputHidden HName;
+
+        protected global::System.Web.UI.HtmlControls.HtmlInputHidden HId;
+
+        protected global::Telerik.Web.UI.RadTabStrip RadTabStrip1;
+
+        protected global::System.Web.UI.WebControls.Label STP_ID;
+
+        protected global::System.Web.UI.HtmlControls.HtmlImage imgedit;
+
+        protected global::System.Web.UI.WebControls.LinkButton SaveChanges;
+
+        protected global::System.Web.UI.HtmlControls.HtmlImage imgdelete;
+
+        protected global::System.Web.UI.WebControls.LinkButton Delete;
+
+        protected global::Telerik.Web.UI.RadTextBox STP_CODE;
+
+        protected global::Telerik.Web.UI.RadTextBox STP_TITLE;
+    }
+}

@@ -1,0 +1,20 @@
+namespace TORSADEX.HR.HRIS.UX.jp
+{
+    public partial class BudgetedPositions
+    {
+        protected global::Telerik.Web.UI.RadAjaxManager RadAjaxManager1;
+        protected global::System.Web.UI.WebControls.Image imgerror;
+        protected global::System.Web.UI.WebControls.Image imgsuccess;
+        protected global::System.Web.UI.WebControls.Label lblMessage;
+        protected global::System.Web.UI.WebControls.Label lblSearchCriteria;
+        protected global::System.Web.UI.WebControls.Label lblDepartment;
+        protected global::Telerik.Web.UI.RadComboBox ddlDepartments;
+        protected global::System.Web.UI.WebControls.Button Btn_Search;
+        protected global::System.Web.UI.WebControls.Label lblLocation;
+        protected global::Telerik.Web.UI.RadComboBox ddlLocation;
+        protected global::Telerik.Web.UI.RadAjaxLoadingPanel RadAjaxLoadingPanel1;
+        protected global::Telerik.Web.UI.RadAjaxPanel RadAjaxPanel1;
+        protected global::Telerik.Web.UI.RadGrid GridBudgetedPositions;
+        protected global::System.Web.UI.WebControls.Button Button2;
+    }
+}

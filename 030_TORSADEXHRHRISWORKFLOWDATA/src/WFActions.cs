@@ -1,0 +1,99 @@
+using System;
+using System.Linq;
+using System.Text;
+using TORSADEX.HR.HRIS.CORE;
+using TORSADEX.HR.HRIS.WORKFLOW.CORE;
+using System.Data;
+using Microsoft.Practices.EnterpriseLibrary.Data;
+
+namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
+{
+    class WFActions : IDBWFActions
+    {
+        #region Database Transactions
+        public int Create(IEnvelope _envelope)
+        {
+            WFActionsSchema wfActionsSchema = (WFActionsSchema)_envelope.GetMaster();
+            System.Text.StringBuilder strBuilder = new StringBuilder();
+            strBuilder.Append("INSERT INTO SYS_SETUP_WF_ACTIONS(WAC_ID, WAC_TITLE, CPY_ID) VALUES (");
+            strBuilder.Append(" '" + wfActionsSchema.WorkFlowActionID + "',");
+            strBuilder.Append(" '" + wfActionsSchema.Title.Replace("'", "''") + "',");
+            strBuilder.Append(Utilities.GetCurrentCompanyID() + ")");
+
+            Database db = DatabaseFactory.CreateDatabase();
+            int Result = db.ExecuteNonQuery(CommandType.Text, strBuilder.ToString());
+            return Result;
+        }
+
+        public int Update(IEnvelope _envelope)
+        {
+            WFActionsSchema wfActionsSchema = (WFActionsSchema)_envelope.GetMaster();
+            System.Text.StringBuilder strBuilder = new StringBuilder();
+            strBuilder.Append("UPDATE SYS_SETUP_WF_ACTIONS SET ");
+            strBuilder.Append(" WAC_TITLE = '" + wfActionsSchema.Title.Replace("'", "''") + "'");
+            strBuilder.Append(" WHERE WAC_ID = '" + wfActionsSchema.WorkFlowActionID + "'");
+
+            Database db = DatabaseFactory.CreateDatabase();
+            int Result = db.ExecuteNonQuery(CommandType.Text, strBuilder.ToString());
+            return Result;
+        }
+
+        public int Delete(IEnvelope _envelope)
+        {
+            WFActionsSchema wfActionsSchema = (WFActionsSchema)_envelope.GetMaster();
+            Database db = DatabaseFactory.CreateDatabase();
+            int Result = db.ExecuteNonQuery(CommandType.Text, "DELETE FROM SYS_SETUP_WF_ACTIONS WHERE WAC_ID = '" + wfActionsSchema.WorkFlowActionID + "'");
+            return Result;
+        }
+
+        public IEnvelope SelectByID(IEnvelope _envelope)
+        {
+            WFActionsSchema wfActionsSchema = (WFActionsSchema)_envelope.GetMaster();
+            Database db = DatabaseFactory.CreateDatabase();
+            DataSet ds = db.ExecuteDataSet(CommandType.Text, "SELECT * FROM SYS_SETUP_WF_ACTIONS WHERE WAC_ID = '" + wfActionsSchema.WorkFlowActionID + "' ");
+            IEnvelope _returnEnvelope = new Envelope();
+            _returnEnvelope.SetMaster(ds);
+            return _returnEnvelope;
+        }
+
+        public IEnvelope SelectAll(RecordStatus _status)
+        {
+            Database db = DatabaseFactory.CreateDatabase();
+            DataSet ds = db.ExecuteDataSet(CommandType.Text, "SELECT * FROM SYS_SETUP_WF_ACTIONS ORDER BY WAC_TITLE ");
+            IEnvelope _returnEnvelope = new Envelope();
+            _returnEnvelope.SetMaster(ds);
+            return _returnEnvelope;
+        }
+
+        public IEnvelope SelectActionsForESS()
+        {
+            string strSQL = "SELECT * FROM SYS_SETUP_WF_ACTIONS WHERE WAC_TITLE NOT IN('Return','Publish','Initiator','Post')";
+            Database db = DatabaseFactory.CreateDatabase();
+            DataSet ds = db.ExecuteDataSet(CommandType.Text, strSQL);
+            IEnvelope _returnEnvelope = new Envelope();
+            _returnEnvelope.SetMaster(ds);
+            return _returnEnvelope;
+        }
+
+        public IEnvelope SelectActionsForRecommenadtion()
+        {
+            string strSQL = "SELECT * FROM SYS_SETUP_WF_ACTIONS WHERE WAC_TITLE NOT IN('Return','Publish','Initiator','Submit','Post')";
+            Database db = DatabaseFactory.CreateDatabase();
+            DataSet ds = db.ExecuteDataSet(CommandType.Text, strSQL);
+            IEnvelope _returnEnvelope = new Envelope();
+            _returnEnvelope.SetMaster(ds);
+            return _returnEnvelope;
+        }
+
+        public IEnvelope SelectActionsForAttendance()
+        {
+            string strSQL = "SELECT * FROM SYS_SETUP_WF_ACTIONS WHERE WAC_TITLE NOT IN('Accept','Return','Publish','Initiator')";
+            Database db = DatabaseFactory.CreateDatabase();
+            DataSet ds = db.ExecuteDataSet(CommandType.Text, strSQL);
+            IEnvelope _returnEnvelope = new Envelope();
+            _returnEnvelope.SetMaster(ds);
+            return _returnEnvelope;
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,158 @@
+#region File Header
+/*
+ * 
+ * Project Name:	Mimelin.TORSADEX.HR.HRIS.SETUP.DATA
+ * File Name:		FunctionalArea.cs
+ * 
+ */
+#endregion
+
+#region Import Directives
+
+using System;
+using System.Data;
+
+using Microsoft.Practices.EnterpriseLibrary.Data;
+
+using TORSADEX.HR.HRIS.CORE;
+using TORSADEX.HR.HRIS.SETUP.CORE;
+
+#endregion
+
+namespace TORSADEX.HR.HRIS.SETUP.DATA
+{
+    /// <summary>
+    /// This Class handle the all functions regarding to FunctionalArea in the Database
+    /// </summary>
+    class FunctionalArea : IDBFunctionalArea
+    {
+        /// <summary>
+        /// Activation of a FunctionalArea is not supported
+        /// </summary>
+        /// <param name="_envelope">IEnvelope object containing the required object to be passed</param>
+        /// <returns>Integer indicating the success or failure because of the database operation</returns>
+        public int Activate(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
+
+        /// <summary>
+        /// Deactivation of a FunctionalArea is not supported
+        /// </summary>
+        /// <param name="_envelope">IEnvelope object containing the required object to be passed</param>
+        /// <returns>Integer indicating the success or failure because of the database operation</returns>
+        public int Deactivate(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
+
+
+
+
+
+        /// <summary>
+        /// This function handles the Creation request of a FunctionalArea in Database
+        /// </summary>
+        /// <param name="_envelope">IEnvelope object containing the required FunctionalArea to be passed</param>
+        /// <returns>Integer indicating the success or failure because of the database operation</returns>
+        public int Create(IEnvelope _envelope)
+        {
+            FunctionalAreaSchema _assesment_form_type = (FunctionalAreaSchema)_envelope.GetMaster();             //Retreieving the FunctionalArea from Envelope
+
+            string _sql_string = "INSERT INTO SETUP_FUNCTIONALAREA VALUES (";
+            _sql_string += " '" + EscapeText(_assesment_form_type.FunctionalAreaID) + "',";
+            _sql_string += " '" + _assesment_form_type.FunctionalAreaCode.Replace("'", "''") + "',";
+            _sql_string += " '" + _assesment_form_type.FunctionalAreaTitle.Replace("'", "''") + "',";
+            _sql_string += Utilities.GetCurrentCompanyID() + ")";
+
+            Database _db = DatabaseFactory.CreateDatabase();
+            int _rows_affected = _db.ExecuteNonQuery(CommandType.Text, _sql_string);
+
+            return _rows_affected;
+        }
+
+
+        /// <summary>
+        /// This function handles the Updation request of a FunctionalArea in Database
+        /// </summary>
+        /// <param name="_envelope">IEnvelope object containing the required FunctionalArea to be passed</param>
+        /// <returns>Integer indicating the success or failure because of the database operation</returns>
+        public int Update(IEnvelope _envelope)
+        {
+            FunctionalAreaSchema _req_assesment_form_type = (FunctionalAreaSchema)_envelope.GetMaster();          //Retreieving the FunctionalArea from Envelope
+
+            string _sql_string = "UPDATE SETUP_FUNCTIONALAREA SET ";
+            _sql_string += " FNA_CODE = '" + _req_assesment_form_type.FunctionalAreaCode.Replace("'", "''") + "',";
+            _sql_string += " FNA_TITLE = '" + _req_assesment_form_type.FunctionalAreaTitle.Replace("'", "''") + "'";
+
+            _sql_string += " WHERE FNA_ID = '" + EscapeText(_req_assesment_form_type.FunctionalAreaID) + "'";
+
+            Database _db = DatabaseFactory.CreateDatabase();
+            int _rows_affected = _db.ExecuteNonQuery(CommandType.Text, _sql_string);
+
+            return _rows_affected;
+        }
+
+
+        /// <summary>
+        /// This function handles the Deletion request of a FunctionalArea in Database
+        /// </summary>
+        /// <param name="_envelope">IEnvelope object containing the required FunctionalArea to be passed</param>
+        /// <returns>Integer indicating the success or failure because of the database operation</returns>
+        public int Delete(IEnvelope _envelope)
+        {
+            string _req_assesment_form_type_id = (string)_envelope.GetMaster();         //Retreieving the FunctionalArea from Envelope
+
+            Database _db = DatabaseFactory.CreateDatabase();
+            int _rows_affected = _db.ExecuteNonQuery(CommandType.Text, "DELETE FROM SETUP_FUNCTIONALAREA WHERE FNA_ID = '" + _req_assesment_form_type_id.Replace("'", "''") + "'");
+
+            return _rows_affected;
+        }
+
+
+        /// <summary>
+        /// This function handles the Detail request of a FunctionalArea in Database
+        /// </summary>
+        /// <param name="_envelope">IEnvelope object containing the required FunctionalArea ID to be passed</param>
+        /// <returns>IEnvelope object containing the FunctionalArea required</returns>
+        public IEnvelope SelectByID(IEnvelope _envelope)
+        {
+            string _req_assesment_form_type_id = (string)_envelope.GetMaster();           //Retreieving the FunctionalArea ID from Envelope
+
+            Database _db = DatabaseFactory.CreateDatabase();
+            DataSet _assesment_form_type_ds = _db.ExecuteDataSet(CommandType.Text, "SELECT * FROM SETUP_FUNCTIONALAREA WHERE FNA_ID = '" + _req_assesment_form_type_id.Replace("'", "''") + "'");
+
+            IEnvelope _assesment_form_type_envelope = new Envelope();
+            _assesment_form_type_envelope.SetMaster(_assesment_form_type_ds);
+
+            return _assesment_form_type_envelope;
+        }
+
+
+        /// <summary>
+        /// This function returns all FunctionalArea from Database 
+        /// </summary>
+        /// <param name="_status">Status that specifies the records to be selected (Active/Inactive)</param>
+        /// <returns>IEnvelope object containing the all FunctionalArea</returns>
+        public IEnvelope SelectAll(RecordStatus _status)
+        {
+            Database _db = DatabaseFactory.CreateDatabase();
+            DataSet _assesment_form_type_ds = _db.ExecuteDataSet(CommandType.Text, "SELECT * FROM SETUP_FUNCTIONALAREA ORDER BY FNA_TITLE ASC");
+
+            IEnvelope _assesment_form_type_envelope = new Envelope();
+            _assesment_form_type_envelope.SetMaster(_assesment_form_type_ds);
+
+            return _assesment_form_type_envelope;
+        }
+
+        /// <summary>
+        /// Returns the text of a value with its quotes doubled for use inside a SQL string literal
+        /// </summary>
+        private static string EscapeText(object _value)
+        {
+            return Convert.ToString(_value).Replace("'", "''");
+        }
+    }
+}
