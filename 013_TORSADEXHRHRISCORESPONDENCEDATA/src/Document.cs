@@ -20,6 +20,16 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.DATA
     {
         # region IDBDocument Members
 
+        public int Activate(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
+        public int Deactivate(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
         public int Create( IEnvelope _envelope )
         {
             try

@@ -7,7 +7,6 @@ using TORSADEX.HR.HRIS.CORESPONDENCE.CORE;
 using ICRUDOperations = TORSADEX.HR.HRIS.CORE.ICRUDOperations;
 using IEnvelope = TORSADEX.HR.HRIS.CORE.IEnvelope;
 using Envelope = TORSADEX.HR.HRIS.CORE.Envelope;
-using HRISResult = TORSADEX.HR.HRIS.CORE.HRISResult;
 using RecordStatus = TORSADEX.HR.HRIS.CORE.RecordStatus;
 
 namespace TORSADEX.HR.HRIS.CORESPONDENCE.DATA

@@ -15,6 +15,16 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.DATA
     {
         #region ICRUDOperations Members
 
+        public int Activate(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
+        public int Deactivate(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
         public int Create(IEnvelope _envelope)
         {
             try

@@ -4,7 +4,6 @@ using TORSADEX.HR.HRIS.CORESPONDENCE.CORE;
 using TORSADEX.HR.HRIS.CORE;
 using System.Data;
 using System.Data.Common;
-using Microsoft.Practices.EnterpriseLibrary.Common;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 
 
