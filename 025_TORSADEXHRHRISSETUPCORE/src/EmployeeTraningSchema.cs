@@ -1,5 +1,4 @@
 using System;
-using TORSADEX.Enterpriser.Framework.Base.DBManager;
 
 
 namespace TORSADEX.HR.HRIS.SETUP.CORE

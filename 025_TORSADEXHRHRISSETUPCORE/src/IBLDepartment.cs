@@ -4,7 +4,6 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
-using TORSADEX.HR.HRIS.COMMON;
 using TORSADEX.HR.HRIS.CORE;
 
 namespace TORSADEX.HR.HRIS.SETUP.CORE

@@ -1,4 +1,3 @@
-using TORSADEX.Enterpriser.Framework.Base.DBManager;
 
 namespace TORSADEX.HR.HRIS.SETUP.CORE
 {

@@ -1,5 +1,4 @@
 using System;
-using TORSADEX.HR.HRIS.COMMON.CORE;
 
 
 namespace TORSADEX.HR.HRIS.SETUP.CORE
