@@ -13,6 +13,16 @@ namespace TORSADEX.HR.HRIS.PROFILE.DATA
     /// </summary>
     internal class JDLanguage : IDBJDLanguage, ICRUDOperations
 	{
+        public int Activate(IEnvelope _envelope)
+        {
+            throw new NotImplementedException();
+        }
+
+        public int Deactivate(IEnvelope _envelope)
+        {
+            throw new NotImplementedException();
+        }
+
         #region ICRUDOperations Members
 
         public int Create(IEnvelope _envelope)
