@@ -154,7 +154,7 @@ namespace TORSADEX.HR.ADMIN.BUSINESSLOGIC
         {
             ICRUDOperations _ICRUDOperations = AdminDataFactory.GetAdminUsers();
             // The _status argument is ignored; only ACTIVE records are requested.
-            return _ICRUDOperations.SelectAll(RecordStatus.ACTIVE);
+            return _ICRUDOperations.SelectAll(RecordStatus.Active);
         }
 
         /// <summary>
