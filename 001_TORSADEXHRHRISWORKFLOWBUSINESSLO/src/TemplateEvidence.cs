@@ -46,7 +46,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.BUSINESSLOGIC
         {
             TORSADEX.HR.HRIS.CORE.ICRUDOperations dbWfTmp = TORSADEX.HR.HRIS.WORKFLOW.DATA.WFDataFactory.GetTemplateEvidence();
             // The status argument is ignored; every record is returned.
-            return dbWfTmp.SelectAll(RecordStatus.ALL);
+            return dbWfTmp.SelectAll(RecordStatus.All);
         }
 
         #endregion

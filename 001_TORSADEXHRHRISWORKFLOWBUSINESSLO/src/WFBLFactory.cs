@@ -7,11 +7,11 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.BUSINESSLOGIC
 {
     /// <summary>
     /// Every call returns a new business-logic instance, so none of them is shared between callers.
-    /// Each is typed as IBLOperations, so a caller must cast to reach members beyond CRUD.
+    /// Most are typed as IBLOperations, so a caller must cast to reach members beyond CRUD.
     /// </summary>
     public static class WFBLFactory
     {
-        public static IBLOperations GetWF()
+        public static IBLWF GetWF()
         {
             return new WF();
         }
@@ -36,22 +36,22 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.BUSINESSLOGIC
             return new WFStageActionsEmp();
         }
 
-        public static IBLOperations GetWFStageActionsRoles()
+        public static IBLWFStageActionsRoles GetWFStageActionsRoles()
         {
             return new WFStageActionsRoles();
         }
 
-        public static IBLOperations GetWFEntites()
+        public static IBLWFEntites GetWFEntites()
         {
             return new WFEntites();
         }
 
-        public static IBLOperations GetWFTemplate()
+        public static IBLWFTemplate GetWFTemplate()
         {
             return new WFTemplate();
         }
 
-        public static IBLOperations GetWFTemplateField()
+        public static IBLWFTemplateField GetWFTemplateField()
         {
             return new WFTemplateField();
         }
@@ -63,7 +63,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.BUSINESSLOGIC
         {
             return new WFModifyActor();
         }
-        public static IBLOperations GetTemplateEvidence()
+        public static IBLTemplateEvidence GetTemplateEvidence()
         {
             return new TemplateEvidence();
         }

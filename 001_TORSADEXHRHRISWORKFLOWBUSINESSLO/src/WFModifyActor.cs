@@ -117,7 +117,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.BUSINESSLOGIC
         {
             TORSADEX.HR.HRIS.CORE.ICRUDOperations dbWfTmp = TORSADEX.HR.HRIS.WORKFLOW.DATA.WFDataFactory.GetWFModifyActor();
             // The status argument is ignored; every record is returned.
-            return dbWfTmp.SelectAll(RecordStatus.ALL);
+            return dbWfTmp.SelectAll(RecordStatus.All);
         }
 
         #endregion

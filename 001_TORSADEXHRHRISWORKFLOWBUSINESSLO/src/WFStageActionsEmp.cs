@@ -77,7 +77,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.BUSINESSLOGIC
         {
             ICRUDOperations _operation = WFDataFactory.GetWFStageActionsEmp();
             // The status argument is ignored and all records are returned.
-            return _operation.SelectAll(RecordStatus.ALL);
+            return _operation.SelectAll(RecordStatus.All);
         }
 
 

@@ -150,7 +150,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.BUSINESSLOGIC
         {
             ICRUDOperations _operation = WFDataFactory.GetWFStages();
             // The status argument is ignored; every record is returned whatever status is passed.
-            return _operation.SelectAll(RecordStatus.ALL);
+            return _operation.SelectAll(RecordStatus.All);
         }
 
 

@@ -143,7 +143,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.BUSINESSLOGIC
         {
             TORSADEX.HR.HRIS.CORE.ICRUDOperations dbWfTmpField = TORSADEX.HR.HRIS.WORKFLOW.DATA.WFDataFactory.GetWFTemplateField();
             // The status argument is ignored; every record is returned.
-            return dbWfTmpField.SelectAll(RecordStatus.ALL);
+            return dbWfTmpField.SelectAll(RecordStatus.All);
         }
 
         #endregion
@@ -335,7 +335,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.BUSINESSLOGIC
         public TORSADEX.HR.HRIS.CORE.IEnvelope GetAllFieldvalue(TORSADEX.HR.HRIS.CORE.RecordStatus _status)
         {
             TORSADEX.HR.HRIS.CORE.ICRUDOperations dbWfTmp = TORSADEX.HR.HRIS.WORKFLOW.DATA.WFDataFactory.GetWFTemplateFieldValue();
-            return dbWfTmp.SelectAll(RecordStatus.ALL);
+            return dbWfTmp.SelectAll(RecordStatus.All);
         }
 
         /// <summary>

@@ -4,7 +4,6 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Data;
 using Microsoft.Practices.EnterpriseLibrary.Data;
-using Microsoft.Practices.EnterpriseLibrary.Common;
 using TORSADEX.HR.HRIS.CORE;
 using TORSADEX.HR.HRIS.WORKFLOW.CORE;
 

@@ -2,6 +2,7 @@ using System;
 using TORSADEX.HR.HRIS.CORE;
 using TORSADEX.HR.HRIS.WORKFLOW.CORE;
 using System.Data;
+using System.Data.Common;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 
 namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
@@ -58,7 +59,55 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
         }
 
 
+        public int Update(IEnvelope _envelope)
+        {
+            TemplateEvidencecsSchema _schema = (TemplateEvidencecsSchema)_envelope.GetMaster();
+            Database _database = DatabaseFactory.CreateDatabase();
+            DbCommand _cmd = _database.GetSqlStringCommand("UPDATE WF_TEMPLATE_EVIDENCE SET TEVD_TYPE=@TEVD_TYPE, TEVD_EXT=@TEVD_EXT, TEVD_DESC=@TEVD_DESC, TEVD_FILENAME=@TEVD_FILENAME WHERE TEVD_GUID=@TEVD_GUID");
+            _database.AddInParameter(_cmd, "@TEVD_TYPE", DbType.String, _schema.EvidenceType);
+            _database.AddInParameter(_cmd, "@TEVD_EXT", DbType.String, _schema.EvidenceExt);
+            _database.AddInParameter(_cmd, "@TEVD_DESC", DbType.String, _schema.EvidenceDescription);
+            _database.AddInParameter(_cmd, "@TEVD_FILENAME", DbType.String, _schema.EvidenceName);
+            _database.AddInParameter(_cmd, "@TEVD_GUID", DbType.String, _schema.EvidenceID);
+            return _database.ExecuteNonQuery(_cmd);
+        }
+
+        public IEnvelope SelectByID(IEnvelope _envelope)
+        {
+            TemplateEvidencecsSchema _schema = (TemplateEvidencecsSchema)_envelope.GetMaster();
+            Database _dataBase = DatabaseFactory.CreateDatabase();
+            DbCommand _cmd = _dataBase.GetSqlStringCommand("SELECT * FROM WF_TEMPLATE_EVIDENCE WHERE TEVD_GUID=@TEVD_GUID");
+            _dataBase.AddInParameter(_cmd, "@TEVD_GUID", DbType.String, _schema.EvidenceID);
+            IEnvelope _mEnvelope = new Envelope();
+            _mEnvelope.SetMaster(_dataBase.ExecuteDataSet(_cmd));
+            return _mEnvelope;
+        }
+
         #endregion
+
+        public int Activate(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
+        public int Deactivate(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
+        /// <summary>
+        /// Removes every evidence of the employee under one request (template id and sequence no).
+        /// </summary>
+        public int DeleteByEmpIDAndRefID(IEnvelope _envelope)
+        {
+            TemplateEvidencecsSchema _schema = (TemplateEvidencecsSchema)_envelope.GetMaster();
+            Database _database = DatabaseFactory.CreateDatabase();
+            DbCommand _cmd = _database.GetSqlStringCommand("DELETE FROM WF_TEMPLATE_EVIDENCE WHERE EMP_ID=@EMP_ID AND TMP_ID=@TMP_ID AND FLD_SEQUENCENO=@FLD_SEQUENCENO");
+            _database.AddInParameter(_cmd, "@EMP_ID", DbType.String, _schema.EmployeeID);
+            _database.AddInParameter(_cmd, "@TMP_ID", DbType.String, _schema.TemplateId);
+            _database.AddInParameter(_cmd, "@FLD_SEQUENCENO", DbType.Int32, _schema.SequenceNo);
+            return _database.ExecuteNonQuery(_cmd);
+        }
 
         public IEnvelope SelectEvidenceById(string _empid, string TempId, int SeqNo)
         {

@@ -11,6 +11,16 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
 {
     class WFStages:IDBWFStages
     {
+        public int Activate(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
+        public int Deactivate(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
         #region Database Transactions
         public int Create(IEnvelope _envelope)
         {

@@ -12,6 +12,16 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
 {
     class WFTemplate : IDBWFTemplate
     {
+        public int Activate(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
+        public int Deactivate(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
         private static string EscapeQuotes(string value)
         {
             return value == null ? null : value.Replace("'", "''");
@@ -140,9 +150,9 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
         public IEnvelope SelectAll(RecordStatus _status)
         {
             string _query=string.Empty;
-            if(_status==RecordStatus.ALL) _query="SELECT * FROM WF_TEMPLATE ORDER BY TMP_NAME ASC";
-            else if (_status == RecordStatus.ACTIVE) _query = "SELECT * FROM WF_TEMPLATE WHERE TMP_ACTIVE = 'Y' ORDER BY TMP_NAME  ASC";
-            else if (_status == RecordStatus.INACTIVE) _query = "SELECT * FROM WF_TEMPLATE WHERE TMP_ACTIVE = 'N' ORDER BY TMP_NAME  ASC";
+            if(_status==RecordStatus.All) _query="SELECT * FROM WF_TEMPLATE ORDER BY TMP_NAME ASC";
+            else if (_status == RecordStatus.Active) _query = "SELECT * FROM WF_TEMPLATE WHERE TMP_ACTIVE = 'Y' ORDER BY TMP_NAME  ASC";
+            else if (_status == RecordStatus.Inactive) _query = "SELECT * FROM WF_TEMPLATE WHERE TMP_ACTIVE = 'N' ORDER BY TMP_NAME  ASC";
 
             Database _database = DatabaseFactory.CreateDatabase();
             DataSet _dataSet = _database.ExecuteDataSet(CommandType.Text, _query);
