@@ -41,7 +41,7 @@ namespace TORSADEX.HR.HRIS.REIMBURSEMENT.BUSINESSLOGIC
         public IEnvelope GetAll(RecordStatus _status)
         {
             ICRUDOperations _groupTypes = ReimbursementDataFactory.GetGroupTypes();
-            return  _groupTypes.SelectAll(RecordStatus.ALL);
+            return  _groupTypes.SelectAll(RecordStatus.All);
           
         }
         #endregion
@@ -51,7 +51,7 @@ namespace TORSADEX.HR.HRIS.REIMBURSEMENT.BUSINESSLOGIC
             // The direct cast throws InvalidCastException if the factory's object does not
             // implement IDBGroupTypes, so the factory and this interface must stay in line.
             IDBGroupTypes _groupTypes = (IDBGroupTypes)ReimbursementDataFactory.GetGroupTypes();
-            return _groupTypes.SelectPayment(RecordStatus.ALL);
+            return _groupTypes.SelectPayment(RecordStatus.All);
 
         }
 

@@ -18,7 +18,7 @@ namespace TORSADEX.HR.HRIS.REIMBURSEMENT.BUSINESSLOGIC
             return new GroupTypes();
         }
 
-        public static IBLOperations GetOpeningBalance()
+        public static IBLOpeningBalance GetOpeningBalance()
         {
             return new OpeningBalance();
         }

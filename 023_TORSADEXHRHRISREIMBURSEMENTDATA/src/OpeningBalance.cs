@@ -34,6 +34,35 @@ public int Update(IEnvelope _envelope)
        return result;
 }
 
+public int Create(IEnvelope _envelope)
+{
+    return CreateOpeningBal(_envelope);
+}
+
+public int Delete(IEnvelope _envelope)
+{
+    return DeleteOpeningBal(_envelope);
+}
+
+public IEnvelope SelectByID(IEnvelope _envelope)
+{
+    OpeningBalanceSchema _schema = (OpeningBalanceSchema)_envelope.GetMaster();
+    Database _database = DatabaseFactory.CreateDatabase();
+    DbCommand _command = _database.GetSqlStringCommand("SELECT * FROM REIM_OPENING_HR WHERE OP_ID =" + _database.BuildParameterName("p_id"));
+    CommandParameters.AddText(_database, _command, "p_id", _schema.ID);
+    IEnvelope _env = new Envelope();
+    _env.SetMaster(_database.ExecuteDataSet(_command));
+    return _env;
+}
+
+public IEnvelope SelectAll(RecordStatus _status)
+{
+    Database _database = DatabaseFactory.CreateDatabase();
+    IEnvelope _env = new Envelope();
+    _env.SetMaster(_database.ExecuteDataSet(CommandType.Text, "SELECT * FROM REIM_OPENING_HR"));
+    return _env;
+}
+
             #endregion
     #region IDBOpeningBalance Members
 

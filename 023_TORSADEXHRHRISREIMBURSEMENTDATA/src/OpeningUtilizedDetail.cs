@@ -49,6 +49,44 @@ namespace TORSADEX.HR.HRIS.REIMBURSEMENT.DATA
              
         }
 
+        public int Update(IEnvelope _envelope)
+        {
+            Database _database = DatabaseFactory.CreateDatabase();
+            OpeningUtilizedDetailSchema _schema = (OpeningUtilizedDetailSchema)_envelope.GetMaster();
+            DbCommand _command = _database.GetSqlStringCommand("UPDATE reim_opening_detail SET RUD_UTILIZED = " + _database.BuildParameterName("p_utilized") + " WHERE RUD_ID = " + _database.BuildParameterName("p_detail_id"));
+            CommandParameters.AddText(_database, _command, "p_utilized", _schema.Utilized);
+            CommandParameters.AddText(_database, _command, "p_detail_id", _schema.DetailID);
+            return _database.ExecuteNonQuery(_command);
+        }
+
+        public int Delete(IEnvelope _envelope)
+        {
+            Database _database = DatabaseFactory.CreateDatabase();
+            OpeningUtilizedDetailSchema _schema = (OpeningUtilizedDetailSchema)_envelope.GetMaster();
+            DbCommand _command = _database.GetSqlStringCommand("DELETE FROM reim_opening_detail WHERE RUD_ID = " + _database.BuildParameterName("p_detail_id"));
+            CommandParameters.AddText(_database, _command, "p_detail_id", _schema.DetailID);
+            return _database.ExecuteNonQuery(_command);
+        }
+
+        public IEnvelope SelectByID(IEnvelope _envelope)
+        {
+            Database _database = DatabaseFactory.CreateDatabase();
+            OpeningUtilizedDetailSchema _schema = (OpeningUtilizedDetailSchema)_envelope.GetMaster();
+            DbCommand _command = _database.GetSqlStringCommand("SELECT * FROM reim_opening_detail WHERE RUD_ID = " + _database.BuildParameterName("p_detail_id"));
+            CommandParameters.AddText(_database, _command, "p_detail_id", _schema.DetailID);
+            IEnvelope _env = new Envelope();
+            _env.SetMaster(_database.ExecuteDataSet(_command));
+            return _env;
+        }
+
+        public IEnvelope SelectAll(RecordStatus _status)
+        {
+            Database _database = DatabaseFactory.CreateDatabase();
+            IEnvelope _env = new Envelope();
+            _env.SetMaster(_database.ExecuteDataSet(CommandType.Text, "SELECT * FROM reim_opening_detail"));
+            return _env;
+        }
+
         #endregion
 
         //Select Employee Code
