@@ -9,6 +9,16 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.DATA
     {
         #region ICRUDOperations Members
 
+        public int Activate(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
+        public int Deactivate(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
         public int Create(IEnvelope _envelope)
         {
             AssessmentSectionSchema _assect = (AssessmentSectionSchema)_envelope.GetMaster();

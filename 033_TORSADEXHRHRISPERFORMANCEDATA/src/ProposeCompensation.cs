@@ -11,6 +11,16 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.DATA
 {
   class ProposeCompensation : IDBProposeCompensation
     {
+        public int Activate(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
+        public int Deactivate(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
         private static string EscapeQuotes(object value)
         {
             return value == null ? null : value.ToString().Replace("'", "''");
