@@ -18,7 +18,7 @@ namespace TORSADEX.HR.HRIS.REIMBURSEMENT.BUSINESSLOGIC
             return new GroupTypes();
         }
 
-        public static IBLOpeningBalance GetOpeningBalance()
+        public static TORSADEX.HR.HRIS.REIMBURSEMENT.CORE.IBLOpeningBalance GetOpeningBalance()
         {
             return new OpeningBalance();
         }
