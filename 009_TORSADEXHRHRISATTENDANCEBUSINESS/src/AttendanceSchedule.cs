@@ -253,8 +253,8 @@ namespace TORSADEX.HR.HRIS.ATTENDANCE.BUSINESSLOGIC
         public IEnvelope GetAll(RecordStatus _status)
         {
             ICRUDOperations AttendanceScheduleData = AttendanceDataFactory.GetAttendanceSchedule();
-            // The _status argument is ignored here; only Operational records are ever returned.
-            return AttendanceScheduleData.SelectAll(RecordStatus.Operational);
+            // The _status argument is ignored here; only Active records are ever requested.
+            return AttendanceScheduleData.SelectAll(RecordStatus.Active);
         }
 
         public int GetNextMaxIdNumber()

@@ -103,8 +103,8 @@ namespace TORSADEX.HR.HRIS.ATTENDANCE.BUSINESSLOGIC
         public IEnvelope GetAll(RecordStatus _status)
         {
             ICRUDOperations crudOperations = AttendanceDataFactory.GetAttendanceSchedule();
-            // Always requests RecordStatus.ALL from the data layer, whatever status is passed in.
-            return crudOperations.SelectAll(RecordStatus.ALL);
+            // Always requests RecordStatus.All from the data layer, whatever status is passed in.
+            return crudOperations.SelectAll(RecordStatus.All);
         }
 
 

@@ -55,7 +55,7 @@ namespace TORSADEX.HR.HRIS.ATTENDANCE.BUSINESSLOGIC
         public IEnvelope GetAll(RecordStatus _status)
         {
             ICRUDOperations _db = AttendanceDataFactory.GetAttendanceShift();
-            return _db.SelectAll(RecordStatus.ALL);
+            return _db.SelectAll(RecordStatus.All);
         }
 
         public IEnvelope GetAllShift()

@@ -2392,5 +2392,44 @@ select      distinct (att_attendance_schedule.emp_id),
             return envelope;
         }
         #endregion
+
+        #region ICRUDOperations Members
+
+        public int Activate(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
+        public int Deactivate(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
+        public int Create(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
+        public int Update(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
+        public int Delete(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
+        public IEnvelope SelectByID(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
+        public IEnvelope SelectAll(RecordStatus _status)
+        {
+            throw new NotSupportedException();
+        }
+
+        #endregion
     }
 }
