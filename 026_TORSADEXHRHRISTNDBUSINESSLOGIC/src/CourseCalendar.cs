@@ -55,8 +55,8 @@ namespace TORSADEX.HR.HRIS.TND.BUSINESSLOGIC
         public IEnvelope GetAll(RecordStatus _status)
         {
             ICRUDOperations dbOperations = TndDataFactory.GetCourseCalendar();
-            // The status argument is ignored; every record is requested with RecordStatus.ALL.
-            return dbOperations.SelectAll(RecordStatus.ALL);
+            // The status argument is ignored; every record is requested with RecordStatus.All.
+            return dbOperations.SelectAll(RecordStatus.All);
         }
 
        

@@ -231,7 +231,7 @@ namespace TORSADEX.HR.HRIS.TND.BUSINESSLOGIC
         public IEnvelope GetAll(RecordStatus _status)
         {
             ICRUDOperations dataObject = TndDataFactory.GetRecommendation();
-            return dataObject.SelectAll(RecordStatus.ALL);
+            return dataObject.SelectAll(RecordStatus.All);
         }
 
         /// <summary>
@@ -305,7 +305,7 @@ namespace TORSADEX.HR.HRIS.TND.BUSINESSLOGIC
         public IEnvelope GetAllRecommendationDetail(RecordStatus _status)
         {
             ICRUDOperations dataObject = TndDataFactory.GetRecommendationDetail();
-            return dataObject.SelectAll(RecordStatus.ALL);
+            return dataObject.SelectAll(RecordStatus.All);
         }
 
         /// <summary>
@@ -371,7 +371,7 @@ namespace TORSADEX.HR.HRIS.TND.BUSINESSLOGIC
         public IEnvelope GetAllRecommendationHistory(RecordStatus _status)
         {
             ICRUDOperations dataObject = TndDataFactory.GetRecommendationHistory();
-            return dataObject.SelectAll(RecordStatus.ALL);
+            return dataObject.SelectAll(RecordStatus.All);
         }
 
         /// <summary>

@@ -54,7 +54,7 @@ namespace TORSADEX.HR.HRIS.TND.DATA
             _insertClause.Append(" " + _recommendationSchema.RecommendationID + ",");
             _insertClause.Append(" " + _database.BuildParameterName("pDescription") + ",");
             _insertClause.Append(" " + _database.BuildParameterName("pPriority") + ",");
-            _insertClause.Append(" " + _recommendationSchema.RequestDate.SetDateFormat(_database) + ",");
+            _insertClause.Append(" " + GlobalVariableClass.SetDateFormat(_recommendationSchema.RequestDate, _database) + ",");
             _insertClause.Append(" " + _recommendationSchema.CurrentStage + ",");
             _insertClause.Append(" " + _database.BuildParameterName("pLastAction") + ",");
             _insertClause.Append(" " + _recommendationSchema.RecommendationClose + ",");
@@ -94,7 +94,7 @@ namespace TORSADEX.HR.HRIS.TND.DATA
          
             _updateClause.Append(" RCOM_PRIORITY = " + _database.BuildParameterName("pPriority") + ",");
             _updateClause.Append(" RCOM_DESCRIPTION = " + _database.BuildParameterName("pDescription") + ",");
-            _updateClause.Append(" RCOM_REQUEST_DATE = " + _recommendationSchema.RequestDate.SetDateFormat(_database) + ", ");
+            _updateClause.Append(" RCOM_REQUEST_DATE = " + GlobalVariableClass.SetDateFormat(_recommendationSchema.RequestDate, _database) + ", ");
             _updateClause.Append(" RCOM_CURRENT_STAGE = " + _recommendationSchema.CurrentStage + ",");
             _updateClause.Append(" RCOM_LAST_ACTION = " + _database.BuildParameterName("pLastAction") + ",");
             _updateClause.Append(" RCOM_CLOSE = " + _recommendationSchema.RecommendationClose + ",");
@@ -413,7 +413,7 @@ namespace TORSADEX.HR.HRIS.TND.DATA
 
             //Select Clause
 
-            string _selectClause = "select distinct EMP.EMP_ID, " + "EMP.EMP_CODE".CancatenateString("EMP.EMP_FIRSTNAME", "EMP.EMP_LASTNAME") + " AS EMP_FIRSTNAME,EMP.EMP_LASTNAME,EMP.EMP_CODE" +
+            string _selectClause = "select distinct EMP.EMP_ID, " + GlobalVariableClass.CancatenateString("EMP.EMP_CODE", "EMP.EMP_FIRSTNAME", "EMP.EMP_LASTNAME") + " AS EMP_FIRSTNAME,EMP.EMP_LASTNAME,EMP.EMP_CODE" +
                             " from SETUP_EMPLOYEE EMP" +
                             " INNER JOIN TND_RECOMMENDATION_DETAIL RD ON RD.EMP_ID=EMP.EMP_ID" +
                             " INNER JOIN TND_RECOMMENDATION RCOM ON RCOM.RCOM_ID=RD.RCOM_ID" +
@@ -441,7 +441,7 @@ namespace TORSADEX.HR.HRIS.TND.DATA
 
             //Select Clause
 
-            string _selectClause = "select distinct EMP.EMP_ID, " + "EMP.EMP_CODE".CancatenateString("EMP.EMP_FIRSTNAME", "EMP.EMP_LASTNAME") + " AS EMP_FIRSTNAME,EMP.EMP_LASTNAME,EMP.EMP_CODE,EMP.USER_ID" +
+            string _selectClause = "select distinct EMP.EMP_ID, " + GlobalVariableClass.CancatenateString("EMP.EMP_CODE", "EMP.EMP_FIRSTNAME", "EMP.EMP_LASTNAME") + " AS EMP_FIRSTNAME,EMP.EMP_LASTNAME,EMP.EMP_CODE,EMP.USER_ID" +
                                   " FROM SETUP_EMPLOYEE EMP" +
                                   " INNER JOIN TND_RECOMMENDATION_HISTORY HS ON HS.RCOM_ACTION_BY=EMP.USER_ID" +
                                   " INNER JOIN TND_RECOMMENDATION RCOM ON RCOM.RCOM_ID=HS.RCOM_ID" +
@@ -479,9 +479,9 @@ namespace TORSADEX.HR.HRIS.TND.DATA
             {
                 _selectClause = "SELECT RCOM.RCOM_ID, RCOM.RCOM_DESCRIPTION, RCOM.RCOM_CURRENT_STAGE, RCOM.RCOM_PRIORITY,RCOM.RCOM_CURRENT_STAGE,RCOM.WF_ID,RCOM.RCOM_CLOSE,RCOM.RCOM_CANCEL,\n" +
                 " RH.RCOM_ACTION, RH.RCOM_ACTION_BY, "+
-                "EMP.EMP_CODE".CancatenateString("EMP.EMP_FIRSTNAME", "EMP.EMP_LASTNAME") + " AS ACTION_BY_NAME ," +
+                GlobalVariableClass.CancatenateString("EMP.EMP_CODE", "EMP.EMP_FIRSTNAME", "EMP.EMP_LASTNAME") + " AS ACTION_BY_NAME ," +
                 " RH.RCOM_ACTION_DATE, (select  " +
-                 "EMPCRT.EMP_CODE".CancatenateString("EMPCRT.EMP_FIRSTNAME" , "EMPCRT.EMP_LASTNAME") + 
+                 GlobalVariableClass.CancatenateString("EMPCRT.EMP_CODE", "EMPCRT.EMP_FIRSTNAME" , "EMPCRT.EMP_LASTNAME") + 
 																		"                            from  TND_RECOMMENDATION_HISTORY crt " +
 																		"                            INNER JOIN SETUP_EMPLOYEE EMPCRT ON crt.RCOM_ACTION_BY=EMPCRT.USER_ID" +
 																		"                            Where	crt.RCOM_ID	= RH.RCOM_ID And" +
@@ -517,9 +517,9 @@ namespace TORSADEX.HR.HRIS.TND.DATA
             {
                 _selectClause = "SELECT RCOM.RCOM_ID, RCOM.RCOM_DESCRIPTION, RCOM.RCOM_CURRENT_STAGE, RCOM.RCOM_PRIORITY,RCOM.RCOM_CURRENT_STAGE,RCOM.WF_ID,RCOM.RCOM_CLOSE,RCOM.RCOM_CANCEL, \n" +
                 "RH.RCOM_ACTION, RH.RCOM_ACTION_BY, " +
-                 "EMP.EMP_CODE".CancatenateString("EMP.EMP_FIRSTNAME", "EMP.EMP_LASTNAME") + " AS ACTION_BY_NAME ," +
+                 GlobalVariableClass.CancatenateString("EMP.EMP_CODE", "EMP.EMP_FIRSTNAME", "EMP.EMP_LASTNAME") + " AS ACTION_BY_NAME ," +
                 " RH.RCOM_ACTION_DATE, (select  " +
-                "EMPCRT.EMP_CODE".CancatenateString("EMPCRT.EMP_FIRSTNAME", "EMPCRT.EMP_LASTNAME") +
+                GlobalVariableClass.CancatenateString("EMPCRT.EMP_CODE", "EMPCRT.EMP_FIRSTNAME", "EMPCRT.EMP_LASTNAME") +
                                                                         "                            from  TND_RECOMMENDATION_HISTORY crt " +
                                                                         "                            INNER JOIN SETUP_EMPLOYEE EMPCRT ON crt.RCOM_ACTION_BY=EMPCRT.USER_ID" +
                                                                         "                            Where	crt.RCOM_ID	= RH.RCOM_ID And" +

@@ -9,6 +9,16 @@ namespace TORSADEX.HR.HRIS.TND.DATA
 {
     class TrainingBudget : IDBTrainingBudget
     {
+        public int Activate(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
+        public int Deactivate(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
         #region ICRUDOperations Members
 
         public int Create(IEnvelope _envelope)
