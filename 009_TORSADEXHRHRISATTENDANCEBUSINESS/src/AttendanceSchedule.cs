@@ -259,10 +259,8 @@ namespace TORSADEX.HR.HRIS.ATTENDANCE.BUSINESSLOGIC
 
         public int GetNextMaxIdNumber()
         {
-            // The instance comes from AttendanceBLFactory rather than the data factory used
-            // elsewhere, and it is cast to IDBAttendanceSchedule. The result is the maximum ID
-            // plus one, so an empty table with a maximum of 0 gives 1.
-            IDBAttendanceSchedule AttendanceScheduleData = (IDBAttendanceSchedule)AttendanceBLFactory.GetAttendanceSchedule();
+            // The result is the maximum ID plus one, so an empty table with a maximum of 0 gives 1.
+            IDBAttendanceSchedule AttendanceScheduleData = (IDBAttendanceSchedule)AttendanceDataFactory.GetAttendanceSchedule();
             return AttendanceScheduleData.SelectMaxIdNumber() + 1;
         }
 

@@ -110,7 +110,7 @@ namespace TORSADEX.HR.HRIS.ATTENDANCE.BUSINESSLOGIC
 
         public int GetNextMaxIdNumber()
         {
-            IDBAttendanceSchedule _dbAtteandance = (IDBAttendanceSchedule)AttendanceBLFactory.GetAttendanceSchedule();
+            IDBAttendanceSchedule _dbAtteandance = (IDBAttendanceSchedule)AttendanceDataFactory.GetAttendanceSchedule();
             // The result is one more than the stored maximum ID. If the maximum is 7, this returns
             // 8.
             return (_dbAtteandance.SelectMaxIdNumber() + 1);

@@ -1,4 +1,5 @@
 using TORSADEX.HR.HRIS.CORE;
+using TORSADEX.HR.HRIS.ATTENDANCE.CORE;
 
 namespace TORSADEX.HR.HRIS.ATTENDANCE.BUSINESSLOGIC
 {
@@ -10,12 +11,12 @@ namespace TORSADEX.HR.HRIS.ATTENDANCE.BUSINESSLOGIC
     {
         #region Attendance Shift
 
-        public static IBLOperations GetAttendanceShift()
+        public static IBLAttendanceShift GetAttendanceShift()
         {
             return new AttendanceShift();
         }
 
-        public static IBLOperations GetAttendanceSchedule()
+        public static IBLAttendanceSchedule GetAttendanceSchedule()
         {
             return new AttendanceSchedule();
         }
@@ -24,9 +25,9 @@ namespace TORSADEX.HR.HRIS.ATTENDANCE.BUSINESSLOGIC
 
         /// <summary>
         /// The dashboard handler only implements queries; its IBLOperations members throw
-        /// NotImplementedException, so cast the result before use.
+        /// NotImplementedException.
         /// </summary>
-        public static IBLOperations GetAttendanceDashboard()
+        public static IBLAttendanceDashboard GetAttendanceDashboard()
         {
             return new AttendanceDashboard();
         }
