@@ -1,5 +1,4 @@
 using TORSADEX.HR.HRIS.CORE;
-using TORSADEX.HR.HRIS.DAL;
 using DataFactory = TORSADEX.HR.HRIS.PERFORMANCE.DATA.PerformanceDataFactory;
 using System;
 using TORSADEX.HR.HRIS.PERFORMANCE.CORE;
@@ -53,8 +52,8 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC
         public IEnvelope GetAll(RecordStatus _status)
         {
             IDBAssessment idb = (IDBAssessment)DataFactory.GetAssessment();
-            // The _status argument is not used; RecordStatus.ALL is always passed.
-            return ((ICRUDOperations)idb).SelectAll(RecordStatus.ALL);
+            // The _status argument is not used; RecordStatus.All is always passed.
+            return ((ICRUDOperations)idb).SelectAll(RecordStatus.All);
         }
 
         #endregion

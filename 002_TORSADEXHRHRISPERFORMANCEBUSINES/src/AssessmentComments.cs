@@ -65,7 +65,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC
         public IEnvelope GetAll(RecordStatus _status) //B.L Method to select all records to database(AssessmentComments) based on Status
         {
             IDBAssessmentComments _IDBAssessmentComments = PerformanceDataFactory.GetAssessmentComments();
-            return _IDBAssessmentComments.SelectAll(RecordStatus.None);
+            return _IDBAssessmentComments.SelectAll(RecordStatus.All);
         }
         /// <summary>
         /// Returns whatever the data layer reports as the highest id, with nothing reserved, so two

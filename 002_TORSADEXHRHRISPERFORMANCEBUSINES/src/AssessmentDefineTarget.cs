@@ -61,7 +61,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC
         {
             ICRUDOperations _AssessmentDefineTarget = PerformanceDataFactory.GetAssessmentDefineTarget();          
             // The status argument is ignored; all records are always requested.
-            return _AssessmentDefineTarget.SelectAll(RecordStatus.ALL);
+            return _AssessmentDefineTarget.SelectAll(RecordStatus.All);
         }
 
         /// <summary>

@@ -33,12 +33,12 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC
         }
 
         /// <summary>
-        /// Ignores _status and always asks for Non_Deleted paper types.
+        /// Ignores _status and always asks for All paper types.
         /// </summary>
         public IEnvelope GetAll(RecordStatus _status)
         {
             ICRUDOperations AssessmentSectionData = PerformanceDataFactory.GetAssesmentPaperType();
-            return AssessmentSectionData.SelectAll(RecordStatus.Non_Deleted);
+            return AssessmentSectionData.SelectAll(RecordStatus.All);
         }
         #endregion
     }

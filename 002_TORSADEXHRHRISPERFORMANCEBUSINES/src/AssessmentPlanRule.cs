@@ -60,7 +60,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC
         {
             ICRUDOperations _assessment = PerformanceDataFactory.GetPlanRule();
             // The status argument is ignored; all records are always requested.
-            return _assessment.SelectAll(RecordStatus.ALL);
+            return _assessment.SelectAll(RecordStatus.All);
         }
 
         public IEnvelope GetPlanRuleByPlanID(IEnvelope _envelope)

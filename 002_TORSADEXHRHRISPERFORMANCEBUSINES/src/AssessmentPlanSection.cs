@@ -46,7 +46,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC
         {
             ICRUDOperations _assessmentsection = PerformanceDataFactory.GetAssesmentPlanSection();
             // The status argument is ignored; all records are always requested.
-            return _assessmentsection.SelectAll(RecordStatus.ALL);
+            return _assessmentsection.SelectAll(RecordStatus.All);
         }
 
         public IEnvelope GetPlanSectionByStageID(IEnvelope _envelope)

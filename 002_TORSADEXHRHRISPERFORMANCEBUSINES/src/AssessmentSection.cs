@@ -58,12 +58,12 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC
         }
 
         /// <summary>
-        /// Ignores _status and always reads Non_Deleted records.
+        /// Ignores _status and always reads All records.
         /// </summary>
         public IEnvelope GetAll(RecordStatus _status)
         {
             IDBAssessmentSection AssessmentSectionData = (IDBAssessmentSection)PerformanceDataFactory.GetAssessmentSection();
-            return AssessmentSectionData.SelectAll(RecordStatus.Non_Deleted);
+            return AssessmentSectionData.SelectAll(RecordStatus.All);
         }
         #endregion
         public int GetMaxID()

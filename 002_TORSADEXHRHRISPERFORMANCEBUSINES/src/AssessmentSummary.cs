@@ -52,12 +52,12 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC
         }
 
         /// <summary>
-        /// Ignores _status and always reads Non_Deleted records.
+        /// Ignores _status and always reads All records.
         /// </summary>
         public IEnvelope GetAll(RecordStatus _status)
         {
             IDBAssessmentSummary AssessmentSummaryData = (IDBAssessmentSummary)PerformanceDataFactory.GetAssessmentSummary();
-            return AssessmentSummaryData.SelectAll(RecordStatus.Non_Deleted);
+            return AssessmentSummaryData.SelectAll(RecordStatus.All);
         }
         #endregion
 

@@ -43,7 +43,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC
         {
             IDBHRAction _assessmentproposecomp = PerformanceDataFactory.GetHRAction() as IDBHRAction;
             // The status argument is ignored; all records are always requested.
-            return _assessmentproposecomp.SelectAll(RecordStatus.ALL);
+            return _assessmentproposecomp.SelectAll(RecordStatus.All);
         }
 
         #endregion

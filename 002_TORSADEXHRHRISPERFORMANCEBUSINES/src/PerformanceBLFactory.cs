@@ -1,15 +1,16 @@
 using TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC;
 using TORSADEX.HR.HRIS.CORE;
+using TORSADEX.HR.HRIS.PERFORMANCE.CORE;
 
 namespace TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC
 {
     /// <summary>
     /// Each call returns a new business object, so no state is shared between callers; results are
-    /// typed IBLOperations and must be cast to reach the specific interface methods.
+    /// typed with the interface the screens assign them to.
     /// </summary>
     public static class PerformanceBLFactory
     {
-        public static IBLOperations GetAssessmentPlan()
+        public static IBLAssessmentPlan GetAssessmentPlan()
         {
             return new AssessmentPlan();
         }
@@ -18,7 +19,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC
         /// The method name differs in spelling from the class it creates; callers depend on the
         /// name exactly as written.
         /// </summary>
-        public static IBLOperations GetAssessmentPlaneStage()
+        public static IBLAssessmentPlanStage GetAssessmentPlaneStage()
         {
             return new AssessmentPlanStage();
         }
@@ -26,26 +27,26 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC
         /// <summary>
         /// The "Assesment" spelling is part of the public name and must match callers.
         /// </summary>
-        public static IBLOperations GetAssesmentPlanSection()
+        public static IBLAssessmentPlanSection GetAssesmentPlanSection()
         {
             return new AssessmentPlanSection();
         }
 
-        public static IBLOperations GetAssessmentPaperParam()
+        public static IBLAssessmentPaperParam GetAssessmentPaperParam()
         {
             return new AssessmentPaperParam();
         }
 
-        public static IBLOperations GetAssessmentPlanRule()
+        public static IBLAssessmentPlanRules GetAssessmentPlanRule()
         {
             return new AssessmentPlanRule();
         }
-        public static IBLOperations GetAssessmentPlanEmpGrade()
+        public static IBLAssessmentPlanEmpGrade GetAssessmentPlanEmpGrade()
         {
             return new AssessmentPlanEmpGrade();
         }
 
-        public static IBLOperations GetAssessmentPlanEmpJD()
+        public static IBLAssessmentPlanEmpJD GetAssessmentPlanEmpJD()
         {
             return new AssessmentPlanEmpJD();
         }
@@ -60,27 +61,27 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC
             return new AssessmentPaper();
         }
 
-        public static IBLOperations GetTargetTemplate()
+        public static IBLTargetTemplate GetTargetTemplate()
         {
             return new TargetTemplate();
         }
 
-        public static IBLOperations GetObjectives()
+        public static IBLObjectives GetObjectives()
         {
             return new Objectives();
         }
 
-        public static IBLOperations GetHRAction()
+        public static IBLHRAction GetHRAction()
         {
             return new HRAction();
         }
 
-        public static IBLOperations GetSchedule()
+        public static IBLSchedule GetSchedule()
         {
             return new AssessmentSchedule();
         }
 
-        public static IBLOperations GetScheduleDetail()
+        public static IBLScheduleDetail GetScheduleDetail()
         {
             return new AssessmentScheduleDetail();
         }
@@ -88,39 +89,39 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC
         /// <summary>
         /// One-line factories behave exactly like the longer ones above.
         /// </summary>
-        public static IBLOperations GetScheduleAssessor() { return new ScheduleAssessor(); }
-        public static IBLOperations GetScheduleEvaluation() { return new ScheduledEvaluations(); }
+        public static IBLScheduleAssessor GetScheduleAssessor() { return new ScheduleAssessor(); }
+        public static IBLScheduledEvaluation GetScheduleEvaluation() { return new ScheduledEvaluations(); }
         public static IBLOperations GetAssessmentParam()
         {
             return new AssessmentParam();
         }
 
-        public static IBLOperations GetAssessmentPaperScale()
+        public static IBLAssessmentPaperScale GetAssessmentPaperScale()
         {
             return new AssessmentPaperScale();
         }
 
-        public static IBLOperations GetAssessmentSummary()
+        public static IBLAssessmentSummary GetAssessmentSummary()
         {
             return new AssessmentSummary();
         }
 
-        public static IBLOperations GetAssessmentStage()
+        public static IBLAssessmentStage GetAssessmentStage()
         {
             return new AssessmentStage();
         }
 
-        public static IBLOperations GetAssessmentComments()
+        public static IBLAssessmentComments GetAssessmentComments()
         {
             return new AssessmentComments();
         }
 
-        public static IBLOperations GetAssessment()
+        public static IBLAssessment GetAssessment()
         {
             return new Assessment();
         }
 
-        public static IBLOperations GetAssessmentSection()
+        public static IBLAssessmentSection GetAssessmentSection()
         {
             return new AssessmentSection();
         }
@@ -130,12 +131,12 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC
             return new Reports();
         }
 
-        public static IBLOperations GetProposeCompensation()
+        public static IBLProposeCompensation GetProposeCompensation()
         {
             return new ProposeCompensation();
         }
 
-        public static IBLOperations GetAssessmentEvidence()
+        public static IBLAssessmentEvidence GetAssessmentEvidence()
         {
             return new AssessmentEvidence();
         }
@@ -154,7 +155,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC
             return new AssessmentDefineTarget();
         }
 
-        public static IBLOperations GetBellCurve() { return new BellCurve(); }
+        public static IBLBellCurve GetBellCurve() { return new BellCurve(); }
 
     }
 

@@ -40,12 +40,12 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC
         }
 
         /// <summary>
-        /// Ignores _status and always reads Non_Deleted records.
+        /// Ignores _status and always reads All records.
         /// </summary>
         public IEnvelope GetAll(RecordStatus _status)
         {
             ICRUDOperations ScheduleAssessorData = PerformanceDataFactory.GetScheduleAssessor();
-            return ScheduleAssessorData.SelectAll(RecordStatus.Non_Deleted);
+            return ScheduleAssessorData.SelectAll(RecordStatus.All);
         }
 
         public int GetMaxId()

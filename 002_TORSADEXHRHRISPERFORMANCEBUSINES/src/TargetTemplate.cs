@@ -66,13 +66,13 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC
         }
 
         /// <summary>
-        /// The _status argument is not passed on; the data layer is always asked for Non_Deleted
+        /// The _status argument is not passed on; the data layer is always asked for All
         /// records.
         /// </summary>
         public IEnvelope GetAll(RecordStatus _status)
         {
             ICRUDOperations targetTemplateData = PerformanceDataFactory.GetTargetTemplate();
-            return targetTemplateData.SelectAll(RecordStatus.Non_Deleted);
+            return targetTemplateData.SelectAll(RecordStatus.All);
         }
 
 
@@ -147,7 +147,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC
         public IEnvelope GetAllRules()
         {
             ICRUDOperations targetTemplateRuleData = PerformanceDataFactory.GetTargetTemplateRules();
-            return targetTemplateRuleData.SelectAll(RecordStatus.Non_Deleted);
+            return targetTemplateRuleData.SelectAll(RecordStatus.All);
         }
 
         /// <summary>

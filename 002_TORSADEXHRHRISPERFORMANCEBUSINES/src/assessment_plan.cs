@@ -1,5 +1,4 @@
 using TORSADEX.HR.HRIS.CORE;
-using TORSADEX.HR.HRIS.DAL;
 using DataFactory = TORSADEX.HR.HRIS.PERFORMANCE.DATA.PerformanceDataFactory;
 using System;
 using TORSADEX.HR.HRIS.PERFORMANCE.CORE;
@@ -58,9 +57,9 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC
         {
             ICRUDOperations crudOparation = DataFactory.GetPlanEmpJD() as ICRUDOperations;
            
-            // The _status argument is not used; RecordStatus.ALL is always passed to the data
+            // The _status argument is not used; RecordStatus.All is always passed to the data
             // layer.
-            return crudOparation.SelectAll(RecordStatus.ALL);
+            return crudOparation.SelectAll(RecordStatus.All);
         }
         #endregion
     }
@@ -136,8 +135,8 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC
         {
             ICRUDOperations crudOparation = DataFactory.GetAssesmentPlan() as ICRUDOperations;
            
-            // The _status argument is not used; RecordStatus.ALL is always passed.
-            return crudOparation.SelectAll(RecordStatus.ALL);
+            // The _status argument is not used; RecordStatus.All is always passed.
+            return crudOparation.SelectAll(RecordStatus.All);
         }
         public IEnvelope GetFormBySearch(IEnvelope _envelope)
         {

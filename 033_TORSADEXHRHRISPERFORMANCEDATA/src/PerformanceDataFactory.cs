@@ -122,7 +122,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.DATA
             return new Assessment();
         }
 
-        public static ICRUDOperations GetAssessmentComments()
+        public static IDBAssessmentComments GetAssessmentComments()
         {
             return new AssessmentComments();
         }

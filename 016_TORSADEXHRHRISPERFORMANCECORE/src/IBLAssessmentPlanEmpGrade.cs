@@ -1,0 +1,8 @@
+using TORSADEX.HR.HRIS.CORE;
+
+namespace TORSADEX.HR.HRIS.PERFORMANCE.CORE
+{
+    public interface IBLAssessmentPlanEmpGrade : IBLOperations
+    {
+    }
+}
