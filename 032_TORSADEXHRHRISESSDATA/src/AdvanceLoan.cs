@@ -63,6 +63,11 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
             return result;
         }
 
+        public int Update(IEnvelope _env)
+        {
+            throw new NotSupportedException();
+        }
+
         public DataSet GetAll()
         {
             string _sql = "select * from advance_loan where fld_req_cancel = 0 and fld_completed =0";

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using TORSADEX.HR.HRIS.CORE;
 using TORSADEX.HR.HRIS.ESS.CORE;
-using TORSADEX.HR.HRIS.CORE.Exceptions;
 using TORSADEX.HR.HRIS.SETUP.CORE;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using TORSADEX.HR.HRIS.CORE.Properties;

@@ -7,7 +7,6 @@ using Microsoft.Practices.EnterpriseLibrary.Data;
 using TORSADEX.HR.HRIS.ESS.CORE;
 using TORSADEX.HR.HRIS.CORE;
 using System.Data;
-using TORSADEX.HR.HRIS.CORE.Messages;
 using System.Data.Common;
 using System.Data.OracleClient;
 using System.Data.SqlClient;

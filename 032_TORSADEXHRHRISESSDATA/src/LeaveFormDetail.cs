@@ -5,9 +5,7 @@ using System.Text;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using System.Data.SqlClient;
 using TORSADEX.HR.HRIS.CORE;
-using TORSADEX.HR.HRIS.CORE.Manager;
 using TORSADEX.HR.HRIS.SETUP.CORE;
-using TORSADEX.HR.HRIS.CORE.Data;
 using TORSADEX.HR.HRIS.ESS.CORE;
 
 namespace TORSADEX.HR.HRIS.ESS.DATA
@@ -20,6 +18,31 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
         }
 
         #region ICRUDOperations Members
+
+        public int Delete(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
+        public IEnvelope SelectByID(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
+        public IEnvelope SelectAll(RecordStatus _status)
+        {
+            throw new NotSupportedException();
+        }
+
+        public int Activate(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
+        public int Deactivate(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
 
         public int Create(IEnvelope _envelope)
         {

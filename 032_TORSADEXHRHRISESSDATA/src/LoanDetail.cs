@@ -7,7 +7,6 @@ using System.Data.Common;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using TORSADEX.HR.HRIS.ESS.CORE.Interfaces;
 using TORSADEX.HR.HRIS.ESS.CORE;
-using TORSADEX.HR.HRIS.CORE.Helper;
 
 namespace TORSADEX.HR.HRIS.ESS.DATA
 {

@@ -8,6 +8,16 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
 {
     internal class PhoneDirectory : IDBPhoneDirectory, ICRUDOperations
     {
+        public int Activate(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
+        public int Deactivate(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
         public int Create(IEnvelope _envelope)
         {
             PhoneDirectorySchema _obj = (PhoneDirectorySchema)_envelope.GetMaster();

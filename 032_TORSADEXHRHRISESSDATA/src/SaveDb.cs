@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using TORSADEX.HR.HRIS.CORE;
 using TORSADEX.HR.HRIS.CORE.Properties;
-using TORSADEX.HR.HRIS.CORE.Exceptions;
 using TORSADEX.HR.HRIS.ESS.CORE;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using System.Data.OracleClient;

@@ -16,6 +16,31 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
     {
         #region ICRUDOperations Members
 
+        public int Delete(TORSADEX.HR.HRIS.CORE.IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
+        public TORSADEX.HR.HRIS.CORE.IEnvelope SelectByID(TORSADEX.HR.HRIS.CORE.IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
+        public TORSADEX.HR.HRIS.CORE.IEnvelope SelectAll(TORSADEX.HR.HRIS.CORE.RecordStatus _status)
+        {
+            throw new NotSupportedException();
+        }
+
+        public int Activate(TORSADEX.HR.HRIS.CORE.IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
+        public int Deactivate(TORSADEX.HR.HRIS.CORE.IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
         public int Create(TORSADEX.HR.HRIS.CORE.IEnvelope _envelope)
         {
             Database db = DatabaseFactory.CreateDatabase();
