@@ -172,8 +172,8 @@ namespace TORSADEX.HR.HRIS.REIMBURSEMENT.DATA
             strSQL = strSQL + " '" + EscapeSql(objRTypeSchema.Payment) + "',";
             strSQL = strSQL + " '" + objRTypeSchema.Evidence + "',";
             strSQL = strSQL + " '" + objRTypeSchema.ReqBalance + "',";
-            strSQL = strSQL + " '" + objRTypeSchema.Entitlement + "',";
             strSQL = strSQL + " '" + objRTypeSchema.BasicGrossFixed + "',";
+            strSQL = strSQL + " '" + objRTypeSchema.Entitlement + "',";
             strSQL = strSQL + " '" + EscapeSql(objRTypeSchema.Balance) + "',";
             strSQL = strSQL + " '" + objRTypeSchema.CarryForward + "',";
             strSQL = strSQL + " '" + objRTypeSchema.Excess + "',";
