@@ -12,6 +12,7 @@
 //   DATEPART(part, x)                -> EXTRACT(part FROM x)
 //   NEWID()                          -> UUID()
 //   'a\b' (backslash in a literal)    -> 'a\\b' 
+//   'dd/Mon/yyyy' (a date literal)   -> 'yyyy-mm-dd'
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -79,7 +80,7 @@ namespace SqlServer
                 {
                     j = Skip(s, c == '\'' ? i : i + 1);
                     // SQL Server takes a backslash in a literal as itself; MariaDB as an escape.
-                    pieces.Add(new Piece(Kind.Text, s.Substring(i, j - i).Replace("\\", "\\\\"), true));
+                    pieces.Add(new Piece(Kind.Text, DayMonthYear(s.Substring(i, j - i).Replace("\\", "\\\\")), true));
                 }
                 else if (c == '[' || c == '"')
                 {
@@ -126,6 +127,15 @@ namespace SqlServer
                 i = j;
             }
             return pieces;
+        }
+
+        /// <summary>A date literal 'dd/Mon/yyyy' (SQL Server reads it as a date) as 'yyyy-mm-dd'.</summary>
+        static string DayMonthYear(string literal)
+        {
+            Match m = Regex.Match(literal, @"^'(\d{1,2})/([A-Za-z]{3})/(\d{4})'$");
+            DateTime date;
+            return m.Success && DateTime.TryParseExact(m.Groups[1].Value.PadLeft(2, '0') + " " + m.Groups[2].Value + " " + m.Groups[3].Value, "dd MMM yyyy",
+                System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out date) ? "'" + date.ToString("yyyy-MM-dd") + "'" : literal;
         }
 
         static char At(string s, int i) { return i >= 0 && i < s.Length ? s[i] : '\0'; }
