@@ -46,7 +46,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
 
             string sqlCmd = "UPDATE SETUP_TEMP_GROUP_DETAIL SET ";
             sqlCmd = sqlCmd + " EMP_ID = @EMP_ID";
-            sqlCmd = sqlCmd + " WHERE EMPGRP_ID = @EMPGRP_ID" + " AND EMPGRP_SEQ_NO = " + _schema.EmpGroupSeqNo;
+            sqlCmd = sqlCmd + " WHERE EMPGRP_ID = @EMPGRP_ID" + " AND TEMPGRP_SEQ_NO = " + _schema.EmpGroupSeqNo;
 
             Database _db = DF.CreateDatabase();
             DbCommand _cmd = _db.GetSqlStringCommand(sqlCmd);

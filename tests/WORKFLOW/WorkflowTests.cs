@@ -1,0 +1,98 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using Microsoft.Practices.EnterpriseLibrary.Data;
+using TORSADEX.HR.HRIS.CORE;
+using TORSADEX.HR.HRIS.WORKFLOW.BUSINESSLOGIC;
+using TORSADEX.HR.HRIS.WORKFLOW.CORE;
+using Xunit;
+
+public class WorkflowTests
+{
+    static readonly Database Db = DatabaseFactory.CreateDatabase();
+
+    static IEnvelope Env(object master, object detail = null)
+    {
+        IEnvelope e = new Envelope();
+        e.SetMaster(master);
+        e.SetDetail(detail);
+        return e;
+    }
+
+    static DataTable Table(IEnvelope e) { return ((DataSet)e.GetMaster()).Tables[0]; }
+
+    static int Count(string sql) { return Convert.ToInt32(Db.ExecuteScalar(CommandType.Text, sql)); }
+
+    static WFSchema NewWF(string title)
+    {
+        return new WFSchema { Title = title, Description = "d", NoOfStages = 1, Status = "A", AdminEmail = "a@b.c", WorkFLowEntityID = 4 };
+    }
+
+    [Fact]
+    public void WorkFlowInsertEditGetRemove()
+    {
+        IBLWF bl = WFBLFactory.GetWF();
+        string title = "WF O'" + Guid.NewGuid().ToString("N");
+        WFSchema wf = NewWF(title);
+        Assert.Equal(1, bl.Insert(Env(wf)));
+        try
+        {
+            Assert.Equal(title, Table(bl.GetByID(Env(wf))).Rows[0]["WF_TITLE"]);
+            wf.NoOfStages = 3;
+            Assert.Equal(1, bl.Edit(Env(wf)));
+            Assert.Equal(3, Convert.ToInt32(Table(bl.GetByTitle(title.Substring(3).ToUpper())).Rows[0]["WF_NOOFSTAGES"]));
+        }
+        finally { Assert.Equal(1, bl.Remove(Env(wf))); }
+        Assert.Equal(0, Table(bl.GetByID(Env(wf))).Rows.Count);
+    }
+
+    [Theory]
+    [InlineData("", "d", 1, "a@b.c", 4, "Please enter Work Flow Title")]
+    [InlineData("t", null, 1, "a@b.c", 4, "Please enter Work Flow description")]
+    [InlineData("t", "d", 0, "a@b.c", 4, "Please select no of stages")]
+    [InlineData("t", "d", 1, "", 4, "Please enter admin email address")]
+    [InlineData("t", "d", 1, "a@b.c", 0, "Please select work flow entites")]
+    public void WorkFlowValidationRejects(string title, string desc, int stages, string email, int entity, string message)
+    {
+        WFSchema wf = new WFSchema { Title = title, Description = desc, NoOfStages = stages, Status = "A", AdminEmail = email, WorkFLowEntityID = entity };
+        Assert.Equal(message, Assert.Throws<Exception>(() => WFBLFactory.GetWF().Insert(Env(wf))).Message);
+    }
+
+    [Fact]
+    public void StageWithChildrenIsFullyDefinedAndRemovedTogether()
+    {
+        IBLWF blWF = WFBLFactory.GetWF();
+        WFSchema wf = NewWF("Stage test " + Guid.NewGuid().ToString("N"));
+        blWF.Insert(Env(wf));
+        IBLWFStages bl = (IBLWFStages)WFBLFactory.GetWFStages();
+        WFStagesSchema stage = new WFStagesSchema { WorkFlowID = wf.WorkFlowID, SequenceNo = 1, Title = "s1", Description = "first", Actors = 1 };
+        var detail = new List<object>
+        {
+            new WFStageActionSchema { WorkFlowActionID = "A1" },
+            new WFStageActionEmpSchema { EmployeeID = "E1" },
+            new WFStageActionRolesSchema { DesignationID = "D1" },
+            new WFStageActionRolesDetailSchema { SeqNo = 1, DependentField = "Location", DependentFieldValue = "L1" },
+        };
+        try
+        {
+            Assert.Equal(1, bl.Insert(Env(stage, detail)));
+            string key = "WSG_ID = '" + stage.WFStageID + "'";
+            Assert.Equal(4, Count("SELECT (SELECT COUNT(*) FROM SETUP_WF_STAGEACTIONS WHERE " + key + ") + (SELECT COUNT(*) FROM SETUP_WF_STAGEACTIONSEMP WHERE " + key +
+                ") + (SELECT COUNT(*) FROM SETUP_WF_STAGEACTIONSROLES WHERE " + key + ") + (SELECT COUNT(*) FROM SETUP_WF_STAGEACTIONROLEDETAIL WHERE " + key + ")"));
+            Assert.Contains(wf.WorkFlowID, RowsOf(blWF.GetFullyDefinedWorkFlows(), "WF_ID"));
+            Assert.Equal(1, Table(bl.GetByWFID(Env(stage))).Rows.Count);
+
+            Assert.Equal(1, bl.Remove(Env(stage)));
+            Assert.Equal(0, Count("SELECT COUNT(*) FROM SETUP_WF_STAGEACTIONSEMP WHERE " + key));
+            Assert.DoesNotContain(wf.WorkFlowID, RowsOf(blWF.GetFullyDefinedWorkFlows(), "WF_ID"));
+        }
+        finally { blWF.Remove(Env(wf)); }
+    }
+
+    static List<string> RowsOf(IEnvelope e, string column)
+    {
+        var list = new List<string>();
+        foreach (DataRow r in Table(e).Rows) list.Add(r[column].ToString());
+        return list;
+    }
+}
