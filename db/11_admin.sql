@@ -1,0 +1,76 @@
+-- ADMIN (parts 006, 007, 008): admin accounts, the outgoing mail queue, the audit log, and the
+-- access-group lookup that Login runs through AdminUsers.GetAccessGroupsForAdmin.
+CREATE TABLE IF NOT EXISTS ADMIN_USERS (
+  USER_ID VARCHAR(50) NOT NULL PRIMARY KEY,
+  USER_FIRST_NAME VARCHAR(100) NULL,
+  USER_LAST_NAME VARCHAR(100) NULL,
+  USER_EMAIL VARCHAR(200) NULL,
+  USER_PASSWORD VARCHAR(200) NULL,
+  USER_SEQQUESTION VARCHAR(500) NULL,
+  USER_SEQANSWER VARCHAR(500) NULL,
+  CPY_ID INT NULL
+);
+
+CREATE TABLE IF NOT EXISTS ADMIN_MAILQUEUE (
+  MQ_ID VARCHAR(50) NOT NULL PRIMARY KEY,
+  MQ_QUEUEDDATE DATETIME NULL,
+  MQ_STATUS VARCHAR(50) NULL,
+  MQ_FROM VARCHAR(200) NULL,
+  MQ_RECIPIENT VARCHAR(1000) NULL,
+  MQ_SUBJECT VARCHAR(500) NULL,
+  MQ_TYPE VARCHAR(50) NULL,
+  ENTEREDBY VARCHAR(50) NULL,
+  ENTEREDON DATETIME NULL,
+  MODIFIEDBY VARCHAR(50) NULL,
+  MODIFIEDDATE DATETIME NULL,
+  MQ_EXPIRY DATETIME NULL,
+  NL_ID VARCHAR(50) NULL,
+  NL_JOBEMP VARCHAR(50) NULL,
+  RESUME_ID VARCHAR(50) NULL,
+  CPY_ID INT NULL,
+  MQ_BODY LONGTEXT NULL
+);
+
+CREATE TABLE IF NOT EXISTS audit_HRMSlogdata (
+  add_serial INT NULL,
+  add_empcode VARCHAR(50) NULL,
+  add_userid VARCHAR(100) NULL,
+  add_Name VARCHAR(200) NULL,
+  add_date DATE NULL,
+  add_time TIME NULL,
+  add_action VARCHAR(50) NULL,
+  add_module VARCHAR(100) NULL,
+  add_screen VARCHAR(100) NULL,
+  add_keyfield VARCHAR(200) NULL,
+  add_keyvalue VARCHAR(500) NULL,
+  add_changedfield VARCHAR(500) NULL,
+  add_period VARCHAR(50) NULL,
+  add_priorvalue VARCHAR(2000) NULL,
+  add_newvalue VARCHAR(2000) NULL,
+  add_masterkey VARCHAR(50) NULL,
+  add_access_group VARCHAR(200) NULL,
+  add_bankaccCode VARCHAR(100) NULL,
+  add_datetime DATETIME NULL
+);
+
+-- Access groups (SETUP's AccessGroup writes its rows: ACG_ID, ACG_CODE, ACG_TITLE, CPY_ID).
+CREATE TABLE IF NOT EXISTS SETUP_ACCESSGROUP (
+  ACG_ID VARCHAR(50) NOT NULL PRIMARY KEY,
+  ACG_CODE VARCHAR(50) NULL,
+  ACG_TITLE VARCHAR(200) NULL,
+  CPY_ID INT NULL
+);
+
+-- The sign-in users' security groups and what each group may reach.
+CREATE TABLE IF NOT EXISTS Gn_User_Detail (
+  ud_suser VARCHAR(200) NOT NULL PRIMARY KEY,
+  ud_ssecurity_group VARCHAR(100) NULL,
+  ud_semployee VARCHAR(50) NULL
+);
+
+CREATE TABLE IF NOT EXISTS gn_access_allowed (
+  ac_ssecurity VARCHAR(100) NOT NULL,
+  ac_saccess_type VARCHAR(50) NOT NULL,
+  ac_saccess_item VARCHAR(100) NOT NULL,
+  PRIMARY KEY (ac_ssecurity, ac_saccess_type, ac_saccess_item)
+);
