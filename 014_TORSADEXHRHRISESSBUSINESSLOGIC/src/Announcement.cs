@@ -44,7 +44,7 @@ namespace TORSADEX.HR.HRIS.ESS.BUSINESSLOGIC
         public IEnvelope GetAll(RecordStatus _status)
         {
             ICRUDOperations dbobj = EssDataFactory.GetAnnouncements();
-            return dbobj.SelectAll();
+            return dbobj.SelectAll(_status);
         }
         public IEnvelope GetAllUnRead()
         {

@@ -47,7 +47,7 @@ namespace TORSADEX.HR.HRIS.ESS.BUSINESSLOGIC
         public IEnvelope GetAll(RecordStatus _status)
         {
             ICRUDOperations dbobj = EssDataFactory.GetDocumentCategory();
-            return dbobj.SelectAll();
+            return dbobj.SelectAll(_status);
         }
         void validate(DocumentCategorySchema _schema)
         {

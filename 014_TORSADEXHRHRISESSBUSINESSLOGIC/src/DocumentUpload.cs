@@ -44,7 +44,7 @@ namespace TORSADEX.HR.HRIS.ESS.BUSINESSLOGIC
         public IEnvelope GetAll(RecordStatus _status)
         {
             ICRUDOperations _crudOper = EssDataFactory.GetDocumentUpload();
-            return _crudOper.SelectAll(RecordStatus.ALL);
+            return _crudOper.SelectAll(RecordStatus.All);
         }
 
         public IEnvelope GetAllUsers(string _userId)
@@ -149,12 +149,12 @@ namespace TORSADEX.HR.HRIS.ESS.BUSINESSLOGIC
         }
 
         /// <summary>
-        /// Like GetAll, this ignores _status and uses RecordStatus.ALL.
+        /// Like GetAll, this ignores _status and uses RecordStatus.All.
         /// </summary>
         public IEnvelope GetAllAssignRights(RecordStatus _status)
         {
             ICRUDOperations _crudOper = EssDataFactory.GetDocumentAssignRights();
-            return _crudOper.SelectAll(RecordStatus.ALL);
+            return _crudOper.SelectAll(RecordStatus.All);
         }
 
         public IEnvelope GetDocumentsByCriteriaRights(IEnvelope _envelope)

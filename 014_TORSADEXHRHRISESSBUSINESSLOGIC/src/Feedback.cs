@@ -53,7 +53,7 @@ namespace TORSADEX.HR.HRIS.ESS.BUSINESSLOGIC
         public IEnvelope GetAll(RecordStatus _status)
         {
             ICRUDOperations dbobj = EssDataFactory.GetFeedback();
-            return dbobj.SelectAll();
+            return dbobj.SelectAll(_status);
         }
         public IEnvelope GetAllFeedBack()
         {

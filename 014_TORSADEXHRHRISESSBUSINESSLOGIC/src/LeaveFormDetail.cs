@@ -29,6 +29,21 @@ namespace TORSADEX.HR.HRIS.ESS.BUSINESSLOGIC
             LeaveFormDetailSchema S = (LeaveFormDetailSchema)_envelope.GetMaster();
             return db.Update(_envelope);
         }
+
+        public int Remove(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
+        public IEnvelope GetByID(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
+        public IEnvelope GetAll(RecordStatus _status)
+        {
+            throw new NotSupportedException();
+        }
         /// <summary>
         /// Takes both the applied and the sanctioned date ranges for the employee. The data layer's
         /// answer is returned as is.

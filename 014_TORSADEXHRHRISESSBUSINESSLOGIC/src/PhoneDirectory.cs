@@ -44,7 +44,7 @@ namespace TORSADEX.HR.HRIS.ESS.BUSINESSLOGIC
         public IEnvelope GetAll(RecordStatus _status)
         {
             ICRUDOperations dbobj = EssDataFactory.GetPhoneDirectory();
-            return dbobj.SelectAll();
+            return dbobj.SelectAll(_status);
         }
         public IEnvelope GetAllPhoneDirectory(IEnvelope _envelope)
         {

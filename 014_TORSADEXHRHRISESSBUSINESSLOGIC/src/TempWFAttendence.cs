@@ -80,6 +80,21 @@ namespace TORSADEX.HR.HRIS.ESS.BUSINESSLOGIC
             ManualAttendanceDetailSchema S = (ManualAttendanceDetailSchema)_envelope.GetMaster();
             return db.Update(_envelope);
         }
+
+        public int Remove(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
+        public IEnvelope GetByID(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
+        public IEnvelope GetAll(RecordStatus _status)
+        {
+            throw new NotSupportedException();
+        }
         #endregion
         #region Validation
         /// <summary>
