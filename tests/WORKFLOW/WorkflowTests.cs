@@ -7,6 +7,9 @@ using TORSADEX.HR.HRIS.WORKFLOW.BUSINESSLOGIC;
 using TORSADEX.HR.HRIS.WORKFLOW.CORE;
 using Xunit;
 
+// One DbProviderFactories load at a time (Mono's is not thread-safe), one test on the database at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 public class WorkflowTests
 {
     static readonly Database Db = DatabaseFactory.CreateDatabase();
