@@ -7,11 +7,11 @@ namespace TORSADEX.HR.HRIS.TND.BUSINESSLOGIC
 {
     /// <summary>
     /// Each getter returns a new instance on every call, so callers never share state between
-    /// services and must cast the result to the specific interface they need.
+    /// services; the ones typed IBLOperations must be cast to the specific interface they need.
     /// </summary>
     public static class TndBLFactory
     {
-        public static IBLOperations GetCourseCalendar()
+        public static IBLCourseCalendar GetCourseCalendar()
         {
             return new CourseCalendar();
         }
@@ -19,29 +19,25 @@ namespace TORSADEX.HR.HRIS.TND.BUSINESSLOGIC
         {
             return new TRecommendation();
         }
-        public static IBLOperations GetEmployeeEnrollment()
+        public static IBLEmployeeEnrollment GetEmployeeEnrollment()
         {
             return new EmployeeEnrollment();
         }
-        public static IBLOperations GetTrainingFeedBack()
+        public static IBLTrainingFeedBack GetTrainingFeedBack()
         {
             return new TrainingFeedBack();
         }
 
-        /// <summary>
-        /// Recommendation also implements IBLRecommendation, so callers needing its custom methods
-        /// cast this result to that interface.
-        /// </summary>
-        public static IBLOperations GetRecommendation()
+        public static IBLRecommendation GetRecommendation()
         { return new Recommendation(); }
 
-        public static IBLOperations GetEnrollment()
+        public static IBLEnrollment GetEnrollment()
         { return new Enrollment(); }
 
         public static IBLOperations GetTrainingCost()
         { return new TrainingCost(); }
 
-        public static IBLOperations GetTrainingBudget()
+        public static IBLTrainingBudget GetTrainingBudget()
         { return new TrainingBudget(); }
     }
 }
