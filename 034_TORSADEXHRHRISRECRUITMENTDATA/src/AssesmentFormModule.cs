@@ -12,6 +12,16 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
 	/// </summary>
 	internal partial class AssesmentFormModule: IDBAssesmentFormModule        
 	{
+	    public int Activate(IEnvelope _envelope)
+	    {
+	        throw new System.NotSupportedException();
+	    }
+
+	    public int Deactivate(IEnvelope _envelope)
+	    {
+	        throw new System.NotSupportedException();
+	    }
+
 		#region ICRUDOperations Members
 		public int Create(IEnvelope _envelope)
 		{

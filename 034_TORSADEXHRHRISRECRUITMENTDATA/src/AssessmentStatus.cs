@@ -12,6 +12,16 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
     /// </summary>
     partial class AssessmentStatus:IDBAssessmentStatus
     {
+        public int Activate(IEnvelope _envelope)
+        {
+            throw new System.NotSupportedException();
+        }
+
+        public int Deactivate(IEnvelope _envelope)
+        {
+            throw new System.NotSupportedException();
+        }
+
         #region IDBAssessmentStatus Members
 
         /// <summary>

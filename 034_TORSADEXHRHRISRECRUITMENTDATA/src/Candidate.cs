@@ -16,6 +16,16 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
 {
     class Candidate : IDBCandidate, ICRUDOperations
     {
+        public int Activate(IEnvelope _envelope)
+        {
+            throw new System.NotSupportedException();
+        }
+
+        public int Deactivate(IEnvelope _envelope)
+        {
+            throw new System.NotSupportedException();
+        }
+
         #region ICRUDOperations Members
 
         public int Create(IEnvelope _envelope)

@@ -13,6 +13,16 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
 	/// </summary>
 	internal partial class CandidateStatusHistory : IDBCandidateStatusHistory
 	{
+	    public int Activate(IEnvelope _envelope)
+	    {
+	        throw new System.NotSupportedException();
+	    }
+
+	    public int Deactivate(IEnvelope _envelope)
+	    {
+	        throw new System.NotSupportedException();
+	    }
+
 
 		#region ICRUDOperations Members
 		/// <summary>

@@ -14,6 +14,16 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
 	/// </summary>
 	internal partial class ContractDetail : IDBContractDetail 
 	{
+	    public int Activate(IEnvelope _envelope)
+	    {
+	        throw new System.NotSupportedException();
+	    }
+
+	    public int Deactivate(IEnvelope _envelope)
+	    {
+	        throw new System.NotSupportedException();
+	    }
+
 		#region ICRUDOperations Members
 		public int Create(IEnvelope envelope)
 		{

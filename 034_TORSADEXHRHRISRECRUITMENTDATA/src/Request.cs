@@ -9,6 +9,16 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
 {
     internal class Request : TORSADEX.HR.HRIS.RECRUITMENT.CORE.IDBRequest, HRIS.CORE.ICRUDOperations
     {
+        public int Activate(HRIS.CORE.IEnvelope _envelope)
+        {
+            throw new System.NotSupportedException();
+        }
+
+        public int Deactivate(HRIS.CORE.IEnvelope _envelope)
+        {
+            throw new System.NotSupportedException();
+        }
+
         private static string EscapeQuotes(string _value)
         {
             if (_value == null)

@@ -11,6 +11,16 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
 {
     partial class RequestDetail:IDBRequestDetail
     {
+        public int Activate(IEnvelope _envelope)
+        {
+            throw new System.NotSupportedException();
+        }
+
+        public int Deactivate(IEnvelope _envelope)
+        {
+            throw new System.NotSupportedException();
+        }
+
         #region DBRequestDetail Interface Implementation
         public int Create(IEnvelope _envelope)
         {

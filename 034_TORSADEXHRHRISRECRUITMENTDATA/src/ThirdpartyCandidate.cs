@@ -9,6 +9,16 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
 {
     partial class ThirdPartyCandidate:IDBThirdPartyCandidate
     {
+        public int Activate(IEnvelope _envelope)
+        {
+            throw new System.NotSupportedException();
+        }
+
+        public int Deactivate(IEnvelope _envelope)
+        {
+            throw new System.NotSupportedException();
+        }
+
         #region IDBThirdPartyCandidate Interface Implementation
 
         public int Create(IEnvelope _envelope)
