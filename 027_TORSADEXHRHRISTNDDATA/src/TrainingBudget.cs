@@ -70,7 +70,7 @@ namespace TORSADEX.HR.HRIS.TND.DATA
                AddParameter(_database, _command, "TEB_ID", _schema.TrainingBudgetId);
                AddParameter(_database, _command, "EMP_ID", _schema.EmployeeID);
                AddParameter(_database, _command, "CLP_ID", _schema.PreiodId);
-               AddParameter(_database, _command, "CLY_ID", _schema.YearId);
+               AddParameter(_database, _command, "CLY_ID", _schema.clyid);
                Int32 _rowAffected = _database.ExecuteNonQuery(_command);
 
                 return _rowAffected;
