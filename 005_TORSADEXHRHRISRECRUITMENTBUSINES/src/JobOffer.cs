@@ -80,8 +80,8 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.BUSINESSLOGIC
         public HRIS.CORE.IEnvelope GetAll(HRIS.CORE.RecordStatus _status)
         {
             ICRUDOperations _Operations = RecruitmentDataFactory.GetJobOffer();
-            // The status argument is ignored and every record is requested with RecordStatus.ALL.
-            return _Operations.SelectAll(RecordStatus.ALL);
+            // The status argument is ignored and every record is requested with RecordStatus.All.
+            return _Operations.SelectAll(RecordStatus.All);
         }
 
         #endregion

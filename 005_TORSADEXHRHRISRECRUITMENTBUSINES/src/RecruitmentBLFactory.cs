@@ -8,28 +8,27 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.BUSINESSLOGIC
 
 
     /// <summary>
-    /// Each call returns a new handler instance. Callers only receive IBLOperations and must cast
-    /// to the specific interface for the extra members.
+    /// Each call returns a new handler instance, typed as the interface the screens take.
     /// </summary>
     public static class RecruitmentBLFactory
     {
-        public static IBLOperations GetRequest()
+        public static IBLRequest GetRequest()
         {
             return new Request();
         }
-        public static IBLOperations GetAssesmentForm()
+        public static IBLAssesmentForm GetAssesmentForm()
         {
             return new AssesmentForm();
         }
-        public static IBLOperations GetCandidate()
+        public static IBLCandidate GetCandidate()
         {
             return new Candidate();
         }
-        public static IBLOperations GetScheduling()
+        public static IBLScheduling GetScheduling()
         {
             return new Scheduling();
         }
-        public static IBLOperations GetJobOffer()
+        public static IBLJobOffer GetJobOffer()
         {
             return new JobOffer();
         }
@@ -37,15 +36,15 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.BUSINESSLOGIC
         {
             return new CandidateAssessment();
         }
-        public static IBLOperations GetContract()
+        public static IBLContract GetContract()
         {
             return new Contract();
         }
-        public static IBLOperations GetThirdPartyCandidate()
+        public static IBLThirdPartyCandidate GetThirdPartyCandidate()
         {
             return new ThirdPartyCandidate();
         }
-        public static IBLOperations getPrefix()
+        public static IBLSETUPPREFIX getPrefix()
         {
             return new setup_Prefix();
         }
@@ -86,7 +85,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.BUSINESSLOGIC
                 ICRUDOperations API = RecruitmentDataFactory.getSetupPrefix();
                 // The _status argument is ignored and ALL is always requested. Any failure is
                 // rethrown as NotImplementedException carrying only the original message.
-                return API.SelectAll(RecordStatus.ALL);
+                return API.SelectAll(RecordStatus.All);
             }
             catch (Exception e)
             {
@@ -262,19 +261,19 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.BUSINESSLOGIC
             ICRUDOperations API = RecruitmentDataFactory.GetAssesmentForm();
             // The _status argument is ignored here and in the other GetAll variants below; ALL is
             // always passed.
-            return API.SelectAll(RecordStatus.ALL);
+            return API.SelectAll(RecordStatus.All);
         }
 
         public IEnvelope GetAllAssessmentData(RecordStatus _status)
         {
             IDBAssesmentForm API = (IDBAssesmentForm)RecruitmentDataFactory.GetAssesmentForm();
-            return API.SelectAllAssessmentData(RecordStatus.ALL);
+            return API.SelectAllAssessmentData(RecordStatus.All);
         }
 
         public IEnvelope GetAllEvaluationForm(RecordStatus _status)
         {
             IDBAssesmentForm API = (IDBAssesmentForm)RecruitmentDataFactory.GetAssesmentForm();
-            return API.SelectAllEvaluationForm(RecordStatus.ALL);
+            return API.SelectAllEvaluationForm(RecordStatus.All);
         }
 
         public IEnvelope GetAllData()
@@ -387,7 +386,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.BUSINESSLOGIC
         public IEnvelope GetAllQuestions()
         {
             ICRUDOperations API = RecruitmentDataFactory.GetAssesmentFormQuestion();
-            return API.SelectAll(RecordStatus.ALL);
+            return API.SelectAll(RecordStatus.All);
         }
 
         public IEnvelope GetMaxSeqId()
@@ -509,7 +508,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.BUSINESSLOGIC
         public IEnvelope GetAllAssessmentFormModule()
         {
             ICRUDOperations API = RecruitmentDataFactory.GetAssessmentFormModule();
-            return API.SelectAll(RecordStatus.ALL);
+            return API.SelectAll(RecordStatus.All);
         }
         #endregion
 
@@ -660,7 +659,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.BUSINESSLOGIC
         public IEnvelope GetAll(RecordStatus _status)
         {
             ICRUDOperations API = RecruitmentDataFactory.GetCandidateAssessment();
-            return API.SelectAll(RecordStatus.ALL);
+            return API.SelectAll(RecordStatus.All);
         }
         #endregion
     }

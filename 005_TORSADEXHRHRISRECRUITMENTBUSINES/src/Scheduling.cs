@@ -110,7 +110,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.BUSINESSLOGIC
         public HRIS.CORE.IEnvelope GetAll(HRIS.CORE.RecordStatus _status)
         {
             ICRUDOperations _Operations = RecruitmentDataFactory.GetScheduling();
-            return _Operations.SelectAll(RecordStatus.ALL);
+            return _Operations.SelectAll(RecordStatus.All);
         }
 
         #endregion
@@ -195,7 +195,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.BUSINESSLOGIC
         public HRIS.CORE.IEnvelope GetAllStatus()
         {
             ICRUDOperations _Operations = RecruitmentDataFactory.GetAssessmentStatus();
-            return _Operations.SelectAll(RecordStatus.ALL);
+            return _Operations.SelectAll(RecordStatus.All);
         }
 
         /// <summary>

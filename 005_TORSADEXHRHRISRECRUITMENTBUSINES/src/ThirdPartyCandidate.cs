@@ -52,7 +52,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.BUSINESSLOGIC
         {
             ICRUDOperations _Operations = RecruitmentDataFactory.GetThirdPartyCandidate();
             // GetAll ignores its status argument; use GetAllData to filter by status.
-            return _Operations.SelectAll(RecordStatus.ALL);
+            return _Operations.SelectAll(RecordStatus.All);
         }
 
         public HRIS.CORE.IEnvelope GetAllData(HRIS.CORE.RecordStatus _status)
