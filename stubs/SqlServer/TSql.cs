@@ -13,6 +13,7 @@
 //   NEWID()                          -> UUID()
 //   'a\b' (backslash in a literal)    -> 'a\\b' 
 //   'dd/Mon/yyyy' (a date literal)   -> 'yyyy-mm-dd'
+//   column = '12/13/2026', column BETWEEN CONVERT(VARCHAR(10), '12/1/2026 ...', 101) AND ... -> 'yyyy-mm-dd'
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -45,6 +46,7 @@ namespace SqlServer
             List<Piece> pieces = Scan(s);
             hadTop = Top(pieces);
             DateArithmetic(pieces);
+            TextDates(pieces);
             stringy = Concatenation(pieces);
             var significant = pieces.Where(p => p.Kind != Kind.Space).ToList();
             stringy |= significant.Count == 1 && significant[0].Stringy;
@@ -373,6 +375,29 @@ namespace SqlServer
                     pieces[i].Text = "(NOW() " + pieces[op].Text + " INTERVAL " + pieces[n].Text + " DAY)";
                     pieces.RemoveRange(i + 1, n - i);
                 }
+            }
+        }
+
+        /// <summary>
+        /// column = / &lt; / &gt; / BETWEEN '12/13/2026' [AND ...], the text also as CONVERT(VARCHAR(10), '...', 101):
+        /// SQL Server reads the text as a date (month first) to compare it with the column; MariaDB reads 'yyyy-mm-dd'.
+        /// </summary>
+        static void TextDates(List<Piece> pieces)
+        {
+            List<int> sig = Enumerable.Range(0, pieces.Count).Where(i => pieces[i].Kind != Kind.Space).ToList();
+            for (int s = 2; s < sig.Count; s++)
+            {
+                Piece p = pieces[sig[s]];
+                Match m = Regex.Match(p.Text, @"^'(\d{1,2})/(\d{1,2})/(\d{4})'$|^CAST\(\s*'(\d{1,2})/(\d{1,2})/(\d{4})[^']*' AS CHAR\(10\)\)$");
+                if (!m.Success || p.Kind == Kind.Call && p.Name != "CONVERT") continue;
+                int op = s - 1;
+                string before = pieces[sig[op]].Text.ToUpperInvariant();
+                if (before == "AND" && s >= 4 && pieces[sig[s - 3]].Text.ToUpperInvariant() == "BETWEEN") { op = s - 3; before = "BETWEEN"; }
+                if (!new[] { "=", "<", ">", "<=", ">=", "<>", "!=", "BETWEEN" }.Contains(before) || pieces[sig[op - 1]].Kind != Kind.Word
+                    || Delimiters.Contains(pieces[sig[op - 1]].Text)) continue;
+                int g = m.Groups[1].Success ? 1 : 4, month = int.Parse(m.Groups[g].Value), day = int.Parse(m.Groups[g + 1].Value);
+                if (month >= 1 && month <= 12 && day >= 1 && day <= DateTime.DaysInMonth(int.Parse(m.Groups[g + 2].Value), month))
+                    p.Text = "'" + m.Groups[g + 2].Value + "-" + month.ToString("00") + "-" + day.ToString("00") + "'";
             }
         }
 
