@@ -75,8 +75,8 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
             qryAssessment = qryAssessment + " ASM_RATING = " + AssessmentStatus.AssessmentRating + ",";
             qryAssessment = qryAssessment + " ASM_SORE = " + AssessmentStatus.AssessmentSore + ",";
             qryAssessment = qryAssessment + " ASM_FINALSTAT = " + AssessmentStatus.AssessmentFinalState + ",";
-            qryAssessment = qryAssessment + " ASM_OFFERSTAT = " + AssessmentStatus.AssessmentOfferState + ",";
-            qryAssessment = qryAssessment + " ASM_JOININGSTAT = " + AssessmentStatus.AssessmentJoiningState + ",";
+            qryAssessment = qryAssessment + " ASM_OFFERSTATE = " + AssessmentStatus.AssessmentOfferState + ",";
+            qryAssessment = qryAssessment + " ASM_JOININGSTATE = " + AssessmentStatus.AssessmentJoiningState + ",";
             qryAssessment = qryAssessment + " ASM_OTHERCOMMENTS = '" + EscapeQuotes(AssessmentStatus.AssessmentOtherComments) + "',";
             qryAssessment = qryAssessment + " ASM_RECOMMENDATION = " + AssessmentStatus.AssessmentRecommendation;
             qryAssessment = qryAssessment + " WHERE SCH_ID = " + AssessmentStatus.SchedulingID;
