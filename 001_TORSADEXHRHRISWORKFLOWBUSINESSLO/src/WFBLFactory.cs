@@ -55,7 +55,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.BUSINESSLOGIC
         {
             return new WFTemplateField();
         }
-        public static IBLOperations GetCreateTemplateRequest()
+        public static IBLCreateTemplateRequest GetCreateTemplateRequest()
         {
             return new CreateTemplateRequest();
         }

@@ -15,7 +15,7 @@ namespace TORSADEX.HR.HRIS.TND.BUSINESSLOGIC
         {
             return new CourseCalendar();
         }
-        public static IBLOperations GetTRecommendation()
+        public static IBLTRecommendation GetTRecommendation()
         {
             return new TRecommendation();
         }
