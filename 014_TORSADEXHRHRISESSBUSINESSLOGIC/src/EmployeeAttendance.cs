@@ -46,7 +46,7 @@ namespace TORSADEX.HR.HRIS.ESS.BUSINESSLOGIC
 
         /// <summary>
         /// These checks are the same as the manual attendance ones. DateTime.MinValue formats as
-        /// 01/01/0001, so unset dates are rejected. The time checks use the 12-hour "hh" format,
+        /// 01/01/0001, so unset dates are rejected. A time left at midnight counts as not entered,
         /// and the last rule compares only the departure date with the arrival date.
         /// </summary>
         void validate(EmployeeAttendanceSchema _schema)
@@ -69,10 +69,10 @@ namespace TORSADEX.HR.HRIS.ESS.BUSINESSLOGIC
             if (string.IsNullOrEmpty(_schema.Day))
                 throw new System.Exception("Please select Day");
 
-            if (_schema.TimeIn.ToString("hh:mm:ss") == "00:00:00")
+            if (_schema.TimeIn.ToString("HH:mm:ss") == "00:00:00")
                 throw new System.Exception("Please Enter TimeIn");
 
-            if (_schema.TimeOut.ToString("hh:mm:ss") == "00:00:00")
+            if (_schema.TimeOut.ToString("HH:mm:ss") == "00:00:00")
                 throw new System.Exception("Please Enter TimeOut");
 
             if (_schema.DepartureDate < _schema.Date)

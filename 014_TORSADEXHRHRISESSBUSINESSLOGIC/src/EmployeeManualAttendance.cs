@@ -104,13 +104,11 @@ namespace TORSADEX.HR.HRIS.ESS.BUSINESSLOGIC
             if (string.IsNullOrEmpty(_schema.Day))
                 throw new System.Exception("Please select Day");
 
-            // "hh" is the 12-hour format, so midnight and noon both format as 00 and 12
-            // respectively. Only a time whose 12-hour text is 00:00:00 is rejected, and that
-            // string never occurs because 12-hour hours run from 01 to 12.
-            if (_schema.TimeIn.ToString("hh:mm:ss") == "00:00:00")
+            // A time left at its default (midnight) counts as not entered.
+            if (_schema.TimeIn.ToString("HH:mm:ss") == "00:00:00")
                 throw new System.Exception("Please Enter TimeIn");
 
-            if (_schema.TimeOut.ToString("hh:mm:ss") == "00:00:00")
+            if (_schema.TimeOut.ToString("HH:mm:ss") == "00:00:00")
                 throw new System.Exception("Please Enter TimeOut");
 
             // Only the calendar dates are compared. A departure on the same day as arrival passes

@@ -11,7 +11,7 @@ namespace TORSADEX.HR.HRIS.ESS.BUSINESSLOGIC
     /// </summary>
     public static class EssBLFactory
     {
-        public static TORSADEX.HR.HRIS.CORE.IBLOperations GetPhoneDirectory()
+        public static IBLPhoneDirectory GetPhoneDirectory()
         {
             return new PhoneDirectory();
         }
@@ -33,12 +33,12 @@ namespace TORSADEX.HR.HRIS.ESS.BUSINESSLOGIC
             return new DocumentUpload();
         }
 
-        public static TORSADEX.HR.HRIS.CORE.IBLOperations GetFeedback()
+        public static IBLFeedback GetFeedback()
         {
             return new Feedback();
         }
 
-        public static TORSADEX.HR.HRIS.CORE.IBLOperations GetAnnouncement()
+        public static IBLAnnouncement GetAnnouncement()
         {
             return new Announcement();
         }
@@ -47,19 +47,19 @@ namespace TORSADEX.HR.HRIS.ESS.BUSINESSLOGIC
             return new ReadAnnouncement();
         }
 
-        public static TORSADEX.HR.HRIS.CORE.IBLOperations GetEmployeeAttendance()
+        public static IBLEmployeeAttendance GetEmployeeAttendance()
         {
             return new EmployeeAttendance();
         }
-        public static TORSADEX.HR.HRIS.CORE.IBLOperations GetEmployeeManualAttendance()
+        public static IBLEmployeeManualAttendance GetEmployeeManualAttendance()
         {
             return new EmployeeManualAttendance();
         }
-        public static TORSADEX.HR.HRIS.CORE.IBLOperations GetLeaveDetail()
+        public static IBLLeaveDetail GetLeaveDetail()
         {
             return new LeaveDetail();
         }
-        public static TORSADEX.HR.HRIS.CORE.IBLOperations GetLeaveFormDetail()
+        public static IBLLeaveFormDetail GetLeaveFormDetail()
         {
             return new LeaveFormDetail();
         }
@@ -68,7 +68,7 @@ namespace TORSADEX.HR.HRIS.ESS.BUSINESSLOGIC
         /// The method name uses a lowercase "save" but still returns a new SaveDb. Keep the name as
         /// it is, because callers look the method up by this name.
         /// </summary>
-        public static TORSADEX.HR.HRIS.CORE.IBLOperations GetsaveDb()
+        public static IBLSaveDB GetsaveDb()
         {
             return new SaveDb();
         }
@@ -86,7 +86,7 @@ namespace TORSADEX.HR.HRIS.ESS.BUSINESSLOGIC
             return new LoanDetail();
         }
 
-        public static TORSADEX.HR.HRIS.CORE.IBLOperations GetTempWFAttendence()
+        public static IBLTempWFAttendence GetTempWFAttendence()
         {
             return new TempWFAttendence();
         }

@@ -114,8 +114,8 @@ namespace TORSADEX.HR.HRIS.ESS.BUSINESSLOGIC
             if (_schema.Date.ToString("MM/dd/yyyy") == "01/01/0001") throw new Exception("Please Enter Date");
             if (_schema.DepartureDate.ToString("MM/dd/yyyy") == "01/01/0001") throw new Exception("Please Enter Departure Date");
             if (string.IsNullOrEmpty(_schema.Day)) throw new Exception("Please select Day");
-            if (_schema.TimeIn.ToString("hh:mm:ss") == "00:00:00") throw new Exception("Please Enter TimeIn");
-            if (_schema.TimeOut.ToString("hh:mm:ss") == "00:00:00") throw new Exception("Please Enter TimeOut");
+            if (_schema.TimeIn.ToString("HH:mm:ss") == "00:00:00") throw new Exception("Please Enter TimeIn");
+            if (_schema.TimeOut.ToString("HH:mm:ss") == "00:00:00") throw new Exception("Please Enter TimeOut");
             // This compares the full DateTime values, time included. A departure at 08:00 on the
             // arrival day is rejected when Date holds 09:00 that same day.
             if (_schema.DepartureDate < _schema.Date) throw new Exception("Time Out must be greater than Time In");
