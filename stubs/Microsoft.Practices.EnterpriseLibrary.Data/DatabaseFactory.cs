@@ -7,6 +7,8 @@ namespace Microsoft.Practices.EnterpriseLibrary.Data
 {
     public static class DatabaseFactory
     {
+        static readonly object factoriesLock = new object();
+
         /// <summary>The default database: the HRMSDB connection.</summary>
         public static Database CreateDatabase()
         {
@@ -18,7 +20,11 @@ namespace Microsoft.Practices.EnterpriseLibrary.Data
             ConnectionStringSettings settings = ConfigurationManager.ConnectionStrings[name];
             if (settings == null)
                 throw new ConfigurationErrorsException("The connection string '" + name + "' is not configured.");
-            return new Database(settings.ConnectionString, DbProviderFactories.GetFactory(settings.ProviderName));
+            DbProviderFactory factory;
+            // Mono's provider table is not safe to read from two threads at its first use.
+            lock (factoriesLock)
+                factory = DbProviderFactories.GetFactory(settings.ProviderName);
+            return new Database(settings.ConnectionString, factory);
         }
     }
 }
