@@ -9,7 +9,7 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.BUSINESSLOGIC
     /// </summary>
     public static class CorespondenceBLFactory
     {      
-        public static IBLOperations GetReportTemplate()
+        public static IBLReportTemplate GetReportTemplate()
         {
             return new ReportTemplate();
         } 
@@ -48,7 +48,7 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.BUSINESSLOGIC
         /// <summary>
         /// Both this and getTargetAchievement return an EmployeeClearance instance.
         /// </summary>
-        public static IBLOperations getClearanceForm()
+        public static IBLEmployeeClearance getClearanceForm()
         {
             return new EmployeeClearance();
         }

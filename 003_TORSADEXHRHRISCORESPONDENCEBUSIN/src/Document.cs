@@ -61,7 +61,7 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.BUSINESSLOGIC
         {
             IDBDocument _database = CorespondenceDataFactory.GetDocument() as IDBDocument;
 
-            return _database.SelectAll(RecordStatus.Live);
+            return _database.SelectAll(RecordStatus.Active);
         }
 
         /// <summary>

@@ -11,12 +11,12 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.BUSINESSLOGIC
         #region "IBLOperations Members"
         /// <summary>
         /// Reads from the document data object, not the clearance one, and always with
-        /// RecordStatus.ALL whatever status is passed.
+        /// RecordStatus.All whatever status is passed.
         /// </summary>
         public IEnvelope GetAll(RecordStatus _status)
         {
             IDBDocument _docuemnt = CorespondenceDataFactory.GetDocument() as IDBDocument;
-            return _docuemnt.SelectAll(RecordStatus.ALL);
+            return _docuemnt.SelectAll(RecordStatus.All);
         }
 
         #endregion

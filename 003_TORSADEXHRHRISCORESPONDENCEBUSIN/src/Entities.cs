@@ -47,9 +47,9 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.BUSINESSLOGIC
         {
             IDBEntities _entity = CorespondenceDataFactory.GetEntities()
                                     as IDBEntities;
-            // The _status argument is not passed on; the data layer is always asked for Working
+            // The _status argument is not passed on; the data layer is always asked for Active
             // records.
-            return _entity.SelectAll(RecordStatus.Working);
+            return _entity.SelectAll(RecordStatus.Active);
         }
         public IEnvelope GetByIDList(string IdList)
         {

@@ -67,9 +67,9 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.BUSINESSLOGIC
 
         public IEnvelope GetAll(RecordStatus _status)
         {
-            // The status argument is not used; every call asks for RecordStatus.ALL.
+            // The status argument is not used; every call asks for RecordStatus.All.
             IDBReportGroup reg = (IDBReportGroup)CorespondenceDataFactory.GetReportGroup();
-            return reg.SelectAll(RecordStatus.ALL);
+            return reg.SelectAll(RecordStatus.All);
         }
 
         public int GetMaxID()
