@@ -9,6 +9,16 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 {
     public class ChangePasswordPolicy : IDBChangePasswordPolicy
     {
+        public int Delete(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
+        public IEnvelope SelectByID(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
         private static string EscapeSql(object value)
         {
             return value == null ? "" : value.ToString().Replace("'", "''");

@@ -8,6 +8,16 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 {
     class City : TORSADEX.HR.HRIS.SETUP.CORE.IDBCity
     {
+        public int Activate(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
+        public int Deactivate(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
         private static string SqlText(object value)
         {
             return Convert.ToString(value).Replace("'", "''");

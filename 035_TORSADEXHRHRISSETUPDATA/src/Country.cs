@@ -8,6 +8,16 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 {
     class Country : TORSADEX.HR.HRIS.SETUP.CORE.IDBCountry
     {
+        public int Activate(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
+        public int Deactivate(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
         private static string SqlText(object value)
         {
             return Convert.ToString(value).Replace("'", "''");

@@ -11,6 +11,16 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 {
     public partial class Employee : IDBEmployee, ICRUDOperations
     {
+        public int Activate(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
+        public int Deactivate(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
         #region Searching  Methods
 
 
@@ -372,6 +382,119 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             IEnvelope envelope = new Envelope();
             envelope.SetMaster(dstRecord);
             return envelope;
+        }
+
+        /// <summary>
+        /// The first period of the calendar year of the given type (e.g. LEAVES) that holds the period.
+        /// </summary>
+        public IEnvelope SelectCalenderPeriodRange(string _type, string _clpid)
+        {
+            Database dbTORSADEX = DatabaseFactory.CreateDatabase();
+            string strTypeParam = BuildQueryParameterName(dbTORSADEX, "CY_TYPE");
+            string strPeriodParam = BuildQueryParameterName(dbTORSADEX, "CLP_ID");
+            string strSQL = @"SELECT MAX(cy_iperiod) AS CLP_ID FROM gn_calender_year
+                            WHERE cy_syear_type = " + strTypeParam + " AND cy_iperiod <= " + strPeriodParam;
+
+            DbCommand cmdRecord = dbTORSADEX.GetSqlStringCommand(strSQL);
+            dbTORSADEX.AddInParameter(cmdRecord, strTypeParam, DbType.String, _type);
+            dbTORSADEX.AddInParameter(cmdRecord, strPeriodParam, DbType.Int32, Convert.ToInt32(_clpid));
+
+            IEnvelope envelope = new Envelope();
+            envelope.SetMaster(dbTORSADEX.ExecuteDataSet(cmdRecord));
+            return envelope;
+        }
+
+        /// <summary>
+        /// Leave of the period _clpId per leave type, with the months _startclpId to _endclpId before it.
+        /// </summary>
+        public IEnvelope SelectReportLeaveInfo(string _empId, string _startclpId, string _endclpId, string _clpId)
+        {
+            Database dbTORSADEX = DatabaseFactory.CreateDatabase();
+            string strStartParam = BuildQueryParameterName(dbTORSADEX, "START_CLP_ID");
+            string strEndParam = BuildQueryParameterName(dbTORSADEX, "END_CLP_ID");
+            string strPeriodParam = BuildQueryParameterName(dbTORSADEX, "CLP_ID");
+            string strEmpIdParam = BuildQueryParameterName(dbTORSADEX, "EMP_ID");
+            string strSQL = @"SELECT LTY.LT_DESCRIPTION, EMP.EMP_FIRSTNAME, EMP.EMP_LASTNAME, LTY.LT_ID,
+                            SUM(CASE WHEN LINFO.CLP_ID = " + strPeriodParam + @" THEN LINFO.LI_OPENING ELSE 0 END) AS LI_OPENING,
+                            SUM(CASE WHEN LINFO.CLP_ID = " + strPeriodParam + @" THEN LINFO.LI_ENCASHED ELSE 0 END) AS ENCASHED,
+                            SUM(CASE WHEN LINFO.CLP_ID = " + strPeriodParam + @" THEN LINFO.LI_UTILIZED ELSE 0 END) AS UTILIZED,
+                            SUM(CASE WHEN LINFO.CLP_ID = " + strPeriodParam + @" THEN LINFO.ELI_LWP ELSE 0 END) AS LWP,
+                            SUM(CASE WHEN LINFO.CLP_ID <> " + strPeriodParam + @" THEN LINFO.LI_ENCASHED ELSE 0 END) AS PrevMonEncashed,
+                            SUM(CASE WHEN LINFO.CLP_ID <> " + strPeriodParam + @" THEN LINFO.LI_UTILIZED ELSE 0 END) AS PrevMonUtilized,
+                            SUM(CASE WHEN LINFO.CLP_ID <> " + strPeriodParam + @" THEN LINFO.ELI_LWP ELSE 0 END) AS PrevMonLwp
+                            FROM PAYROLL_LEAVEINFO LINFO
+                            INNER JOIN SETUP_EMPLOYEE EMP ON LINFO.EMP_ID=EMP.EMP_ID
+                            INNER JOIN SETUP_LEAVETYPE LTY ON LINFO.LT_ID=LTY.LT_ID
+                            WHERE (LINFO.CLP_ID BETWEEN " + strStartParam + " AND " + strEndParam + " OR LINFO.CLP_ID = " + strPeriodParam + @")
+                            AND EMP.EMP_ID=" + strEmpIdParam + @"
+                            GROUP BY LTY.LT_DESCRIPTION, EMP.EMP_FIRSTNAME, EMP.EMP_LASTNAME, LTY.LT_ID ORDER BY LTY.LT_DESCRIPTION";
+
+            DbCommand cmdRecord = dbTORSADEX.GetSqlStringCommand(strSQL);
+            dbTORSADEX.AddInParameter(cmdRecord, strPeriodParam, DbType.String, _clpId);
+            dbTORSADEX.AddInParameter(cmdRecord, strStartParam, DbType.String, _startclpId);
+            dbTORSADEX.AddInParameter(cmdRecord, strEndParam, DbType.String, _endclpId);
+            dbTORSADEX.AddInParameter(cmdRecord, strEmpIdParam, DbType.String, _empId);
+
+            IEnvelope envelope = new Envelope();
+            envelope.SetMaster(dbTORSADEX.ExecuteDataSet(cmdRecord));
+            return envelope;
+        }
+
+        /// <summary>
+        /// Leave per leave type from the year's first period _startclpId up to the period _clpId.
+        /// </summary>
+        public IEnvelope SelectReportLeaveDetail(string _empId, string _startclpId, string _endclpid, string _clpid)
+        {
+            Database dbTORSADEX = DatabaseFactory.CreateDatabase();
+            string strStartParam = BuildQueryParameterName(dbTORSADEX, "START_CLP_ID");
+            string strPeriodParam = BuildQueryParameterName(dbTORSADEX, "CLP_ID");
+            string strEmpIdParam = BuildQueryParameterName(dbTORSADEX, "EMP_ID");
+            string strSQL = @"SELECT EMP.EMP_CODE, EMP.EMP_FIRSTNAME, EMP.EMP_LASTNAME, LTY.LT_ID, LTY.LT_DESCRIPTION,
+                            SUM(CASE WHEN LINFO.CLP_ID = " + strStartParam + @" THEN LINFO.LI_OPENING ELSE 0 END) AS LI_OPENING,
+                            SUM(LINFO.LI_ENCASHED) AS ENCASHED, SUM(LINFO.LI_UTILIZED) AS UTILIZED, SUM(LINFO.ELI_LWP) AS LWP
+                            FROM PAYROLL_LEAVEINFO LINFO
+                            INNER JOIN SETUP_EMPLOYEE EMP ON LINFO.EMP_ID=EMP.EMP_ID
+                            INNER JOIN SETUP_LEAVETYPE LTY ON LINFO.LT_ID=LTY.LT_ID
+                            WHERE LINFO.CLP_ID BETWEEN " + strStartParam + " AND " + strPeriodParam + @"
+                            AND EMP.EMP_ID=" + strEmpIdParam + @"
+                            GROUP BY EMP.EMP_CODE, EMP.EMP_FIRSTNAME, EMP.EMP_LASTNAME, LTY.LT_ID, LTY.LT_DESCRIPTION ORDER BY LTY.LT_DESCRIPTION";
+
+            DbCommand cmdRecord = dbTORSADEX.GetSqlStringCommand(strSQL);
+            dbTORSADEX.AddInParameter(cmdRecord, strStartParam, DbType.String, _startclpId);
+            dbTORSADEX.AddInParameter(cmdRecord, strPeriodParam, DbType.String, _clpid);
+            dbTORSADEX.AddInParameter(cmdRecord, strEmpIdParam, DbType.String, _empId);
+
+            IEnvelope envelope = new Envelope();
+            envelope.SetMaster(dbTORSADEX.ExecuteDataSet(cmdRecord));
+            return envelope;
+        }
+
+        /// <summary>
+        /// Days of leave applied for and not yet sanctioned, per employee code and leave type
+        /// (the leave type's LT_ID comes back as lt_description, which the leave detail report matches on).
+        /// </summary>
+        public IEnvelope SelectPendingLeaves()
+        {
+            string strSQL = @"SELECT LFD.lfd_semployee AS emp_code, LTY.LT_ID AS lt_description,
+                            SUM((DATEDIFF(day, LFD.lfd_dateapplied_from, LFD.lfd_dateapplied_to) + 1) * LFD.lfd_decleavemultiple) AS Pending
+                            FROM leave_form_detail LFD
+                            INNER JOIN SETUP_EMPLOYEE EMP ON LFD.lfd_semployee=EMP.EMP_CODE
+                            INNER JOIN SETUP_LEAVETYPE LTY ON LTY.LT_CODE=LFD.lfd_sleave_type AND LTY.LVG_ID=EMP.LVG_ID
+                            WHERE LFD.lfd_datesanctioned_from IS NULL
+                            GROUP BY LFD.lfd_semployee, LTY.LT_ID";
+            Database dbTORSADEX = DatabaseFactory.CreateDatabase();
+
+            IEnvelope envelope = new Envelope();
+            envelope.SetMaster(dbTORSADEX.ExecuteDataSet(CommandType.Text, strSQL));
+            return envelope;
+        }
+
+        /// <summary>
+        /// The pay slip lists the employee's earnings and deductions of the period, payroll and non-payroll.
+        /// </summary>
+        public IEnvelope SelectReportPaySlip(string _empCode, string _clpID, string _year)
+        {
+            return SelectReportEarningDeduction(_empCode, _clpID, _year, 2);
         }
 
         #endregion

@@ -201,7 +201,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 
         public IEnvelope GetAllExperienceFunctionalArea()
         {
-            IDBEmpExperience iDBEmpExperience = SetupDataFactory.GetEmployeeExperience();
+            IDBEmpExperience iDBEmpExperience = (IDBEmpExperience)SetupDataFactory.GetEmployeeExperience();
             return iDBEmpExperience.SelectAllExperienceFunctionalArea();
         }
 

@@ -3,7 +3,6 @@ using System.Data;
 using TORSADEX.HR.HRIS.CORE;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using System.Data.SqlClient;
-using TORSADEX.HR.HRIS.CORE.DataContracts;
 using System.Data.OracleClient;
 using TORSADEX.HR.HRIS.SETUP.CORE;
 using System.Collections.Generic;

@@ -113,7 +113,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             {
                 _sb.Append(" EMP_GRATUITYDATE = '' ,");
             }
-            if (_data.PFMember == true)
+            if (_data.PFMember == 1)
             {
                 _sb.Append(" EMP_PF_MEMEBER = '" + _data.PFMember + "',");
             }
@@ -396,10 +396,6 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             return _envelope1;
         }
 
-        private static string EscapeSqlLiteral(string value)
-        {
-            return value == null ? null : value.Replace("'", "''");
-        }
 
         #endregion
     }

@@ -16,6 +16,26 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
     /// </summary>
     public class EmployeeCard : IDBEmployeeCard, ICRUDOperations
     {
+        public int Create(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
+        public int Update(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
+        public int Delete(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
+        public IEnvelope SelectAll(RecordStatus _status)
+        {
+            throw new NotSupportedException();
+        }
+
 
         #region ICRUDOperations Members
 

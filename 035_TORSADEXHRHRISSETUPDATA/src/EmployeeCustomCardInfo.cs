@@ -15,6 +15,16 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
     /// </summary>
     public class EmployeeCustomCardInfo : IDBEmployeeCustomCardInfo, ICRUDOperations
     {
+        public int Activate(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
+        public int Deactivate(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
         public int Create(IEnvelope _envelope)
         {
             Database _database = DatabaseFactory.CreateDatabase();

@@ -9,6 +9,16 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 {
     public class EmployeePassport : IDBEmpPassport
     {
+        public int Activate(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
+        public int Deactivate(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
         private static string EscapeSql(object value)
         {
             return value == null ? "" : value.ToString().Replace("'", "''");

@@ -10,6 +10,16 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 {
     public class EmployeeQualification : IDBEmpQualification
     {
+        public int Activate(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
+        public int Deactivate(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
         #region ICRUDOperations Members
 
         public int CreateQual(IEnvelope _envelope)

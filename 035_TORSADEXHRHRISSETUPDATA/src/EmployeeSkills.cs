@@ -11,6 +11,16 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 {
     public class EmployeeSkills : IDBEmpSkills
     {
+        public int Activate(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
+        public int Deactivate(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
         private static string SqlText(object value)
         {
             return Convert.ToString(value).Replace("'", "''");

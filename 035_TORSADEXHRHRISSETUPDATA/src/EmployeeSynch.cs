@@ -7,6 +7,16 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 {
     internal class EmployeeSynch : IDBEmployeeSynch, ICRUDOperations
     {
+        public int Activate(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
+        public int Deactivate(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
 
         private static string EscapeSql(string value)
         {

@@ -10,6 +10,16 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 {
     class EmployeeTraining: IDBTRAINING
     {
+        public IEnvelope SelectAll(RecordStatus _status)
+        {
+            throw new NotSupportedException();
+        }
+
+        public IEnvelope SelectByID(IEnvelope _envelope)
+        {
+            return getEmpTrainingInfo(_envelope);
+        }
+
         private static string EscapeSql(object value)
         {
             return Convert.ToString(value).Replace("'", "''");

@@ -8,6 +8,16 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 {
     internal class EvaluationSection : IDBEvaluationSection
     {
+        public int Activate(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
+        public int Deactivate(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
         private static string EscapeSql(object value)
         {
             return Convert.ToString(value).Replace("'", "''");

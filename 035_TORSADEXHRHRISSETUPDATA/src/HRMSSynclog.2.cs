@@ -13,8 +13,18 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
     /// <summary>
     /// This class is responsible for executing the sync queries and formatting dates for the target database
     /// </summary>
-    class HRMSSynclog : IDBHRMSSynclog, ICRUDOperations
+    partial class HRMSSynclog : IDBHRMSSynclog, ICRUDOperations
     {
+        public int Activate(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
+        public int Deactivate(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
         #region Public Methods
         /// <summary>
         /// Method use to execute a non-query sql statement against the database

@@ -24,7 +24,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
     /// <summary>
     /// This Class handle the all functions regarding to Sync Log in Database
     /// </summary>
-    class HRMSSynclog : IDBHRMSSynclog
+    partial class HRMSSynclog : IDBHRMSSynclog
     {
         /// <summary>
         /// This function handles the Deletion request of a Sync Log entry in Database

@@ -4,7 +4,6 @@ using System.Configuration;
 using System.Globalization;
 using TORSADEX.HR.HRIS.SETUP.CORE;
 using TORSADEX.HR.HRIS.CORE;
-using TORSADEX.HR.HRIS.CORE.CriteriaObjects;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 
 namespace TORSADEX.HR.HRIS.SETUP.DATA

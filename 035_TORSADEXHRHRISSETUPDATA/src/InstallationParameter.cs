@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using Microsoft.Practices.EnterpriseLibrary.Common;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using TORSADEX.HR.HRIS.SETUP.CORE;
 using System.Configuration;

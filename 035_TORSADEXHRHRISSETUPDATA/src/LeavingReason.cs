@@ -8,6 +8,16 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 {
     internal class LeavingReason: IDBLeavingReason
     {
+        public int Activate(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
+        public int Deactivate(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
         #region ICRUDOperations Members
 
         public int Create(IEnvelope _envelope)

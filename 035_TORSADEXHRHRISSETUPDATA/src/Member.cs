@@ -10,6 +10,16 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 {
     class Member : IDBMember
     {
+        public int Activate(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
+        public int Deactivate(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
         #region ICRUDOperations Members
 
         public int Create(IEnvelope _envelope)

@@ -7,6 +7,11 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 {
     internal class OffDays : IDBOffDays, ICRUDOperations
     {
+        public IEnvelope SelectAll(RecordStatus _status)
+        {
+            throw new NotSupportedException();
+        }
+
 
         private static string EscapeSql(object value)
         {

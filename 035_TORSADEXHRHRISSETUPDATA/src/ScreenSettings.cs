@@ -14,6 +14,16 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
     /// </summary>
     class ScreenSettings : IDBScreenSettings, ICRUDOperations
     {
+        public int Activate(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
+        public int Deactivate(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
         public int Create(IEnvelope _envelope)
         {
             ScreenSettingsSchema _schema = (ScreenSettingsSchema)_envelope.GetMaster();

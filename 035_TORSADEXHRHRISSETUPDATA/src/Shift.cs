@@ -15,6 +15,16 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
     /// </summary>
     class Shift : IDBShift, ICRUDOperations
     {
+        public int Activate(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
+        public int Deactivate(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
         #region ICRUDOperations Members
 
         public int Create(IEnvelope _envelope)

@@ -11,6 +11,11 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 {
     class Slanguage : IDBSlanguage
     {
+        public IEnvelope SelectByID(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
         private static string SqlText(object value)
         {
             return Convert.ToString(value).Replace("'", "''");

@@ -8,6 +8,16 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 {
     class TrainingResource : IDBTrainingResource
     {
+        public int Activate(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
+        public int Deactivate(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
         private static string EscapeSql(object value)
         {
             return value == null ? "" : value.ToString().Replace("'", "''");

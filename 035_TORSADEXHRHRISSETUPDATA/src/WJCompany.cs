@@ -1,3 +1,4 @@
+using System;
 using TORSADEX.HR.HRIS.CORE;
 using System.Data;
 using System.Data.OracleClient;
@@ -8,6 +9,36 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 {
     class WJCompany : IDBWJCompany
     {
+        public int Create(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
+        public int Update(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
+        public int Delete(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
+        public IEnvelope SelectByID(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
+        public int Activate(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
+        public int Deactivate(IEnvelope _envelope)
+        {
+            throw new NotSupportedException();
+        }
+
         #region ICRUDOperations Members
 
         public IEnvelope SelectAll(RecordStatus _status)
