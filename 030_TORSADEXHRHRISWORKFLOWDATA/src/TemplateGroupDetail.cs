@@ -45,7 +45,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
             TORSADEX.HR.HRIS.WORKFLOW.CORE.TemplateGroupDetailSchema _schema = (TORSADEX.HR.HRIS.WORKFLOW.CORE.TemplateGroupDetailSchema)_envelope.GetMaster();
 
             string sqlCmd = "UPDATE SETUP_TEMP_GROUP_DETAIL SET ";
-            sqlCmd = sqlCmd + " EMP_ID = @EMP_ID";
+            sqlCmd = sqlCmd + " TMP_ID = @EMP_ID";
             sqlCmd = sqlCmd + " WHERE EMPGRP_ID = @EMPGRP_ID" + " AND TEMPGRP_SEQ_NO = " + _schema.EmpGroupSeqNo;
 
             Database _db = DF.CreateDatabase();

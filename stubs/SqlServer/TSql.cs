@@ -14,6 +14,7 @@
 //   'a\b' (backslash in a literal)    -> 'a\\b' 
 //   'dd/Mon/yyyy' (a date literal)   -> 'yyyy-mm-dd'
 //   column = '12/13/2026', column BETWEEN CONVERT(VARCHAR(10), '12/1/2026 ...', 101) AND ... -> 'yyyy-mm-dd'
+//   JOIN t INT ON ... INT.c (a table alias MariaDB reserves) -> "INT"
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -47,6 +48,7 @@ namespace SqlServer
             hadTop = Top(pieces);
             DateArithmetic(pieces);
             TextDates(pieces);
+            ReservedAliases(pieces);
             stringy = Concatenation(pieces);
             var significant = pieces.Where(p => p.Kind != Kind.Space).ToList();
             stringy |= significant.Count == 1 && significant[0].Stringy;
@@ -398,6 +400,19 @@ namespace SqlServer
                 int g = m.Groups[1].Success ? 1 : 4, month = int.Parse(m.Groups[g].Value), day = int.Parse(m.Groups[g + 1].Value);
                 if (month >= 1 && month <= 12 && day >= 1 && day <= DateTime.DaysInMonth(int.Parse(m.Groups[g + 2].Value), month))
                     p.Text = "'" + m.Groups[g + 2].Value + "-" + month.ToString("00") + "-" + day.ToString("00") + "'";
+            }
+        }
+
+        /// <summary>A table alias that T-SQL allows and MariaDB reserves (t INT ON ..., INT.c) as a quoted name.</summary>
+        static void ReservedAliases(List<Piece> pieces)
+        {
+            List<int> sig = Enumerable.Range(0, pieces.Count).Where(i => pieces[i].Kind != Kind.Space).ToList();
+            for (int s = 1; s < sig.Count; s++)
+            {
+                Piece p = pieces[sig[s]], before = pieces[sig[s - 1]], after = s + 1 < sig.Count ? pieces[sig[s + 1]] : null;
+                if (p.Kind != Kind.Word || !p.Text.Equals("INT", StringComparison.OrdinalIgnoreCase) || after == null) continue;
+                if (after.Text == "." || after.Text.Equals("ON", StringComparison.OrdinalIgnoreCase) && before.Kind == Kind.Word && !Delimiters.Contains(before.Text))
+                    p.Text = "\"" + p.Text + "\"";
             }
         }
 
