@@ -1,0 +1,230 @@
+// Stand-in for Telerik.Web.UI's RadComboBox: a drop-down list rendered as an HTML select, holding its
+// items in view state, bound from a data source and raising SelectedIndexChanged on post-back.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.ComponentModel;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+
+namespace Telerik.Web.UI
+{
+    public class RadComboBoxItem : Control
+    {
+        public RadComboBoxItem() : this(string.Empty, string.Empty) { }
+        public RadComboBoxItem(string text) : this(text, text) { }
+        public RadComboBoxItem(string text, string value) { Text = text; Value = value; Enabled = true; }
+
+        public string Text { get; set; }
+        public string Value { get; set; }
+        public bool Selected { get; set; }
+        public bool Enabled { get; set; }
+        public RadComboBox ComboBoxParent { get; internal set; }
+        public int Index { get { return ComboBoxParent == null ? -1 : ComboBoxParent.Items.IndexOf(this); } }
+    }
+
+    public class RadComboBoxItemCollection : IEnumerable<RadComboBoxItem>
+    {
+        readonly RadComboBox owner;
+        readonly List<RadComboBoxItem> items = new List<RadComboBoxItem>();
+
+        internal RadComboBoxItemCollection(RadComboBox owner) { this.owner = owner; }
+
+        public int Count { get { return items.Count; } }
+        public RadComboBoxItem this[int index] { get { return items[index]; } }
+        public void Add(RadComboBoxItem item) { item.ComboBoxParent = owner; items.Add(item); }
+        public void Insert(int index, RadComboBoxItem item) { item.ComboBoxParent = owner; items.Insert(index, item); }
+        public void Remove(RadComboBoxItem item) { items.Remove(item); }
+        public void RemoveAt(int index) { items.RemoveAt(index); }
+        public void Clear() { items.Clear(); }
+        public int IndexOf(RadComboBoxItem item) { return items.IndexOf(item); }
+        public RadComboBoxItem FindItemByValue(string value) { return items.Find(i => i.Value == value); }
+        public RadComboBoxItem FindItemByText(string text) { return items.Find(i => i.Text == text); }
+        public IEnumerator<RadComboBoxItem> GetEnumerator() { return items.GetEnumerator(); }
+        IEnumerator IEnumerable.GetEnumerator() { return items.GetEnumerator(); }
+    }
+
+    public class RadComboBoxSelectedIndexChangedEventArgs : EventArgs
+    {
+        public RadComboBoxSelectedIndexChangedEventArgs(string text, string oldText, string value, string oldValue)
+        {
+            Text = text; OldText = oldText; Value = value; OldValue = oldValue;
+        }
+        public string Text { get; private set; }
+        public string OldText { get; private set; }
+        public string Value { get; private set; }
+        public string OldValue { get; private set; }
+    }
+
+    public delegate void RadComboBoxSelectedIndexChangedEventHandler(object sender, RadComboBoxSelectedIndexChangedEventArgs e);
+
+    public class RadComboBoxItemEventArgs : EventArgs
+    {
+        public RadComboBoxItemEventArgs(RadComboBoxItem item) { Item = item; }
+        public RadComboBoxItem Item { get; private set; }
+    }
+
+    public class RadComboBox : WebControl, IPostBackDataHandler
+    {
+        readonly RadComboBoxItemCollection items;
+        string postedOldText, postedOldValue;
+
+        public RadComboBox() : base(HtmlTextWriterTag.Select) { items = new RadComboBoxItemCollection(this); }
+
+        public RadComboBoxItemCollection Items { get { return items; } }
+        public object DataSource { get; set; }
+        public string DataTextField { get; set; }
+        public string DataValueField { get; set; }
+        public bool AppendDataBoundItems { get; set; }
+        public bool AutoPostBack { get; set; }
+        public string EmptyMessage { get; set; }
+        public bool MarkFirstMatch { get; set; }
+        public bool AllowCustomText { get; set; }
+
+        public event RadComboBoxSelectedIndexChangedEventHandler SelectedIndexChanged;
+        public event EventHandler<RadComboBoxItemEventArgs> ItemDataBound;
+
+        public int SelectedIndex
+        {
+            get
+            {
+                for (int i = 0; i < items.Count; i++) if (items[i].Selected) return i;
+                return items.Count > 0 && string.IsNullOrEmpty(EmptyMessage) ? 0 : -1;
+            }
+            set
+            {
+                for (int i = 0; i < items.Count; i++) items[i].Selected = i == value;
+            }
+        }
+
+        public RadComboBoxItem SelectedItem { get { int i = SelectedIndex; return i < 0 ? null : items[i]; } }
+
+        public string SelectedValue
+        {
+            get { RadComboBoxItem item = SelectedItem; return item == null ? string.Empty : item.Value; }
+            set
+            {
+                RadComboBoxItem item = items.FindItemByValue(value);
+                if (item != null) SelectedIndex = item.Index;
+            }
+        }
+
+        public string Text
+        {
+            get { RadComboBoxItem item = SelectedItem; return item == null ? string.Empty : item.Text; }
+            set
+            {
+                RadComboBoxItem item = items.FindItemByText(value);
+                SelectedIndex = item == null ? -1 : item.Index;
+            }
+        }
+
+        public void ClearSelection() { SelectedIndex = -1; }
+        public RadComboBoxItem FindItemByValue(string value) { return items.FindItemByValue(value); }
+        public RadComboBoxItem FindItemByText(string text) { return items.FindItemByText(text); }
+        public int FindItemIndexByValue(string value) { RadComboBoxItem i = items.FindItemByValue(value); return i == null ? -1 : i.Index; }
+        public int FindItemIndexByText(string text) { RadComboBoxItem i = items.FindItemByText(text); return i == null ? -1 : i.Index; }
+
+        public override void DataBind()
+        {
+            OnDataBinding(EventArgs.Empty);
+            if (!AppendDataBoundItems) items.Clear();
+            IEnumerable data = DataSourceHelper.Rows(DataSource);
+            if (data == null) return;
+            foreach (object row in data)
+            {
+                string text = DataSourceHelper.Field(row, DataTextField);
+                string value = string.IsNullOrEmpty(DataValueField) ? text : DataSourceHelper.Field(row, DataValueField);
+                RadComboBoxItem item = new RadComboBoxItem(text, value);
+                items.Add(item);
+                if (ItemDataBound != null) ItemDataBound(this, new RadComboBoxItemEventArgs(item));
+            }
+        }
+
+        protected override object SaveViewState()
+        {
+            List<string> state = new List<string>();
+            foreach (RadComboBoxItem item in items)
+            {
+                state.Add(item.Text); state.Add(item.Value); state.Add(item.Selected ? "1" : "0"); state.Add(item.Enabled ? "1" : "0");
+            }
+            return new Pair(base.SaveViewState(), state.ToArray());
+        }
+
+        protected override void LoadViewState(object savedState)
+        {
+            Pair pair = savedState as Pair;
+            if (pair == null) { base.LoadViewState(savedState); return; }
+            base.LoadViewState(pair.First);
+            string[] state = (string[])pair.Second;
+            items.Clear();
+            for (int i = 0; i + 3 < state.Length; i += 4)
+                items.Add(new RadComboBoxItem(state[i], state[i + 1]) { Selected = state[i + 2] == "1", Enabled = state[i + 3] == "1" });
+        }
+
+        protected override void OnPreRender(EventArgs e)
+        {
+            base.OnPreRender(e);
+            if (Page != null) Page.RegisterRequiresPostBack(this);
+        }
+
+        protected override void AddAttributesToRender(HtmlTextWriter writer)
+        {
+            writer.AddAttribute(HtmlTextWriterAttribute.Name, UniqueID);
+            if (AutoPostBack && Page != null)
+                writer.AddAttribute("onchange", Page.ClientScript.GetPostBackEventReference(this, string.Empty));
+            base.AddAttributesToRender(writer);
+        }
+
+        protected override void RenderContents(HtmlTextWriter writer)
+        {
+            int selected = SelectedIndex;
+            for (int i = 0; i < items.Count; i++)
+            {
+                writer.AddAttribute(HtmlTextWriterAttribute.Value, items[i].Value ?? string.Empty);
+                if (i == selected) writer.AddAttribute(HtmlTextWriterAttribute.Selected, "selected");
+                if (!items[i].Enabled) writer.AddAttribute(HtmlTextWriterAttribute.Disabled, "disabled");
+                writer.RenderBeginTag(HtmlTextWriterTag.Option);
+                writer.WriteEncodedText(items[i].Text ?? string.Empty);
+                writer.RenderEndTag();
+            }
+        }
+
+        bool IPostBackDataHandler.LoadPostData(string postDataKey, NameValueCollection postCollection)
+        {
+            string posted = postCollection[postDataKey];
+            if (posted == null) return false;
+            postedOldText = Text; postedOldValue = SelectedValue;
+            RadComboBoxItem item = items.FindItemByValue(posted);
+            if (item == null || item.Index == SelectedIndex) return false;
+            SelectedIndex = item.Index;
+            return true;
+        }
+
+        void IPostBackDataHandler.RaisePostDataChangedEvent()
+        {
+            if (SelectedIndexChanged != null)
+                SelectedIndexChanged(this, new RadComboBoxSelectedIndexChangedEventArgs(Text, postedOldText, SelectedValue, postedOldValue));
+        }
+    }
+
+    /// <summary>Reads rows and fields from the data sources the pages bind: DataSet, DataTable, DataView, lists.</summary>
+    static class DataSourceHelper
+    {
+        public static IEnumerable Rows(object source)
+        {
+            System.Data.DataSet dataSet = source as System.Data.DataSet;
+            if (dataSet != null) return dataSet.Tables.Count == 0 ? null : dataSet.Tables[0].DefaultView;
+            System.Data.DataTable table = source as System.Data.DataTable;
+            if (table != null) return table.DefaultView;
+            return source as IEnumerable;
+        }
+
+        public static string Field(object row, string field)
+        {
+            if (string.IsNullOrEmpty(field)) return Convert.ToString(row);
+            return Convert.ToString(DataBinder.GetPropertyValue(row, field));
+        }
+    }
+}

@@ -1,0 +1,409 @@
+// Stand-in for Telerik.Web.UI's RadGrid: a data grid built on System.Web's Table. It asks its page for
+// data (NeedDataSource) or takes a DataSource, renders a row a record under the declared columns, keeps
+// the data key values, and turns the commands of buttons in its rows into ItemCommand, EditCommand,
+// UpdateCommand, InsertCommand, DeleteCommand and page changes.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+
+namespace Telerik.Web.UI
+{
+    public enum GridItemType { Header, Footer, Item, AlternatingItem, EditItem, EditFormItem, FilteringItem, CommandItem, NoRecordsItem }
+    public enum GridRebindReason { InitialLoad, ExplicitRebind, PostBackEvent }
+
+    public class GridColumn
+    {
+        public string UniqueName { get; set; }
+        public string HeaderText { get; set; }
+        public bool Visible { get; set; } = true;
+        public bool Display { get; set; } = true;
+        public bool ReadOnly { get; set; }
+        public string DataField { get; set; }
+        public string DataFormatString { get; set; }
+        internal string Key { get { return UniqueName ?? DataField; } }
+
+        internal virtual void InitializeCell(TableCell cell, GridItem item)
+        {
+            if (string.IsNullOrEmpty(DataField) || item.DataItem == null) return;
+            object value = DataBinder.GetPropertyValue(item.DataItem, DataField);
+            if (item.IsInEditMode && !ReadOnly)
+                cell.Controls.Add(new TextBox { ID = "TB_" + Key, Text = Convert.ToString(value) });
+            else
+                cell.Text = value == null || value is DBNull ? "&nbsp;"
+                    : System.Web.HttpUtility.HtmlEncode(string.IsNullOrEmpty(DataFormatString) ? Convert.ToString(value) : string.Format(DataFormatString, value));
+        }
+    }
+
+    public class GridBoundColumn : GridColumn { }
+
+    public class GridTemplateColumn : GridColumn
+    {
+        [PersistenceMode(PersistenceMode.InnerProperty), TemplateContainer(typeof(GridItem))]
+        public ITemplate ItemTemplate { get; set; }
+        [PersistenceMode(PersistenceMode.InnerProperty), TemplateContainer(typeof(GridItem))]
+        public ITemplate EditItemTemplate { get; set; }
+
+        internal override void InitializeCell(TableCell cell, GridItem item)
+        {
+            ITemplate template = item.IsInEditMode && EditItemTemplate != null ? EditItemTemplate : ItemTemplate;
+            if (template != null) template.InstantiateIn(cell);
+        }
+    }
+
+    public class GridButtonColumn : GridColumn
+    {
+        public string CommandName { get; set; }
+        public string Text { get; set; }
+
+        internal override void InitializeCell(TableCell cell, GridItem item)
+        {
+            if (item.IsInEditMode) return;
+            cell.Controls.Add(new LinkButton { Text = Text ?? CommandName, CommandName = CommandName, CausesValidation = false });
+        }
+    }
+
+    public class GridEditCommandColumn : GridColumn
+    {
+        internal override void InitializeCell(TableCell cell, GridItem item)
+        {
+            if (item.IsInEditMode)
+            {
+                cell.Controls.Add(new LinkButton { Text = "Save", CommandName = item is GridDataInsertItem ? RadGrid.PerformInsertCommandName : RadGrid.UpdateCommandName });
+                cell.Controls.Add(new LinkButton { Text = "Cancel", CommandName = RadGrid.CancelCommandName, CausesValidation = false });
+            }
+            else
+                cell.Controls.Add(new LinkButton { Text = "Edit", CommandName = RadGrid.EditCommandName, CausesValidation = false });
+        }
+    }
+
+    public class GridColumnCollection : List<GridColumn> { }
+
+    public class GridCommandItemSettings
+    {
+        public bool ShowAddNewRecordButton { get; set; } = true;
+        public bool ShowRefreshButton { get; set; } = true;
+    }
+
+    /// <summary>A row of the grid; cells are found by their column's unique name.</summary>
+    public class GridItem : TableRow, INamingContainer, IDataItemContainer
+    {
+        public GridItem(GridTableView ownerTableView, int itemIndex, GridItemType itemType)
+        {
+            OwnerTableView = ownerTableView; ItemIndex = itemIndex; ItemType = itemType;
+        }
+
+        public GridTableView OwnerTableView { get; private set; }
+        public int ItemIndex { get; private set; }
+        public GridItemType ItemType { get; private set; }
+        public object DataItem { get; internal set; }
+        public virtual bool IsInEditMode { get { return false; } }
+        public bool Edit { get; set; }
+        public bool Selected { get; set; }
+        int IDataItemContainer.DataItemIndex { get { return ItemIndex; } }
+        int IDataItemContainer.DisplayIndex { get { return ItemIndex; } }
+
+        protected override bool OnBubbleEvent(object source, EventArgs args)
+        {
+            CommandEventArgs command = args as CommandEventArgs;
+            if (command == null) return false;
+            OwnerTableView.OwnerGrid.OnItemCommand(new GridCommandEventArgs(this, source, command));
+            return true;
+        }
+    }
+
+    public class GridEditableItem : GridItem
+    {
+        readonly Dictionary<string, TableCell> cells = new Dictionary<string, TableCell>();
+
+        public GridEditableItem(GridTableView ownerTableView, int itemIndex, GridItemType itemType) : base(ownerTableView, itemIndex, itemType) { }
+
+        public override bool IsInEditMode { get { return Edit; } }
+        public TableCell this[string columnUniqueName] { get { return cells[columnUniqueName]; } }
+        internal void AddCell(string key, TableCell cell) { if (key != null) cells[key] = cell; Cells.Add(cell); }
+
+        public object GetDataKeyValue(string keyName)
+        {
+            return OwnerTableView.DataKeyValues[ItemIndex][keyName];
+        }
+    }
+
+    public class GridDataItem : GridEditableItem
+    {
+        public GridDataItem(GridTableView ownerTableView, int itemIndex, GridItemType itemType) : base(ownerTableView, itemIndex, itemType) { }
+    }
+
+    public class GridDataInsertItem : GridDataItem
+    {
+        public GridDataInsertItem(GridTableView ownerTableView) : base(ownerTableView, -1, GridItemType.EditItem) { Edit = true; }
+    }
+
+    public class GridHeaderItem : GridItem
+    {
+        public GridHeaderItem(GridTableView ownerTableView) : base(ownerTableView, -1, GridItemType.Header) { }
+    }
+
+    public class GridFooterItem : GridItem
+    {
+        public GridFooterItem(GridTableView ownerTableView) : base(ownerTableView, -1, GridItemType.Footer) { }
+    }
+
+    public class GridDataKeyArray : List<Hashtable> { }
+
+    /// <summary>A table of the grid: its columns, its data key names and values, and its rows.</summary>
+    public class GridTableView : Table
+    {
+        readonly List<GridDataItem> items = new List<GridDataItem>();
+        readonly GridDataKeyArray dataKeyValues = new GridDataKeyArray();
+
+        public GridTableView(RadGrid ownerGrid) { OwnerGrid = ownerGrid; Columns = new GridColumnCollection(); CommandItemSettings = new GridCommandItemSettings(); }
+
+        public RadGrid OwnerGrid { get; private set; }
+        public GridColumnCollection Columns { get; private set; }
+        public GridCommandItemSettings CommandItemSettings { get; private set; }
+        [TypeConverter(typeof(StringArrayConverter))]
+        public string[] DataKeyNames { get; set; } = new string[0];
+        public GridDataKeyArray DataKeyValues { get { return dataKeyValues; } }
+        public List<GridDataItem> Items { get { return items; } }
+        public object DataSource { get; set; }
+        public GridItem ParentItem { get; internal set; }
+        public bool IsItemInserted { get; set; }
+        public bool IsFilterItemExpanded { get; set; }
+        public bool ShowFooter { get; set; }
+        public int CurrentPageIndex { get; set; }
+        public GridDataInsertItem InsertItem { get; private set; }
+
+        public GridColumn GetColumn(string columnUniqueName)
+        {
+            GridColumn column = Columns.Find(c => c.Key == columnUniqueName);
+            if (column == null) throw new InvalidOperationException("Cannot find a column with UniqueName '" + columnUniqueName + "'");
+            return column;
+        }
+
+        public void Rebind() { OwnerGrid.Rebind(); }
+
+        /// <summary>Builds the rows from the data: header, insert row, a row a record, footer.</summary>
+        internal void Build(IEnumerable data, ICollection<int> editIndexes)
+        {
+            Rows.Clear(); items.Clear(); dataKeyValues.Clear(); InsertItem = null;
+            GridHeaderItem header = new GridHeaderItem(this);
+            foreach (GridColumn column in Columns)
+                if (column.Visible) header.Cells.Add(new TableHeaderCell { Text = column.HeaderText, Visible = column.Display });
+            AddItem(header);
+            if (IsItemInserted)
+            {
+                InsertItem = new GridDataInsertItem(this);
+                AddItem(InsertItem);
+            }
+            if (data != null)
+            {
+                int index = 0;
+                int first = OwnerGrid.AllowPaging ? CurrentPageIndex * OwnerGrid.PageSize : 0;
+                foreach (object record in data)
+                {
+                    if (index < first || (OwnerGrid.AllowPaging && index >= first + OwnerGrid.PageSize)) { index++; continue; }
+                    Hashtable keys = new Hashtable();
+                    foreach (string name in DataKeyNames) keys[name] = DataBinder.GetPropertyValue(record, name);
+                    dataKeyValues.Add(keys);
+                    GridDataItem item = new GridDataItem(this, items.Count, items.Count % 2 == 0 ? GridItemType.Item : GridItemType.AlternatingItem);
+                    item.Edit = editIndexes.Contains(items.Count);
+                    item.DataItem = record;
+                    items.Add(item);
+                    AddItem(item);
+                    index++;
+                }
+            }
+            if (ShowFooter) AddItem(new GridFooterItem(this));
+        }
+
+        void AddItem(GridItem item)
+        {
+            GridEditableItem editable = item as GridEditableItem;
+            if (editable != null)
+                foreach (GridColumn column in Columns)
+                {
+                    TableCell cell = new TableCell { Visible = column.Visible && column.Display };
+                    editable.AddCell(column.Key, cell);
+                }
+            Rows.Add(item);
+            OwnerGrid.OnItemCreated(new GridItemEventArgs(item));
+            if (editable != null && (item.DataItem != null || item is GridDataInsertItem))
+            {
+                int i = 0;
+                foreach (GridColumn column in Columns) column.InitializeCell(editable.Cells[i++], item);
+                item.DataBind();
+                OwnerGrid.OnItemDataBound(new GridItemEventArgs(item));
+            }
+        }
+    }
+
+    public class GridItemEventArgs : EventArgs
+    {
+        public GridItemEventArgs(GridItem item) { Item = item; }
+        public GridItem Item { get; private set; }
+    }
+
+    public delegate void GridItemEventHandler(object sender, GridItemEventArgs e);
+
+    public class GridCommandEventArgs : CommandEventArgs
+    {
+        public GridCommandEventArgs(GridItem item, object commandSource, CommandEventArgs originalArgs) : base(originalArgs)
+        {
+            Item = item; CommandSource = commandSource;
+        }
+        public GridItem Item { get; private set; }
+        public object CommandSource { get; private set; }
+        public bool Canceled { get; set; }
+    }
+
+    public delegate void GridCommandEventHandler(object sender, GridCommandEventArgs e);
+
+    public class GridNeedDataSourceEventArgs : EventArgs
+    {
+        public GridNeedDataSourceEventArgs(GridRebindReason rebindReason) { RebindReason = rebindReason; }
+        public GridRebindReason RebindReason { get; private set; }
+    }
+
+    public delegate void GridNeedDataSourceEventHandler(object sender, GridNeedDataSourceEventArgs e);
+
+    public class GridPageChangedEventArgs : EventArgs
+    {
+        public GridPageChangedEventArgs(int newPageIndex) { NewPageIndex = newPageIndex; }
+        public int NewPageIndex { get; private set; }
+    }
+
+    public delegate void GridPageChangedEventHandler(object sender, GridPageChangedEventArgs e);
+
+    [ParseChildren(true), PersistChildren(false)]
+    public class RadGrid : WebControl, INamingContainer
+    {
+        public const string EditCommandName = "Edit";
+        public const string UpdateCommandName = "Update";
+        public const string CancelCommandName = "Cancel";
+        public const string DeleteCommandName = "Delete";
+        public const string InitInsertCommandName = "InitInsert";
+        public const string PerformInsertCommandName = "PerformInsert";
+        public const string PageCommandName = "Page";
+
+        readonly GridTableView masterTableView;
+        bool built;
+
+        public RadGrid() : base(HtmlTextWriterTag.Div) { masterTableView = new GridTableView(this); }
+
+        [PersistenceMode(PersistenceMode.InnerProperty)]
+        public GridTableView MasterTableView { get { return masterTableView; } }
+        public GridColumnCollection Columns { get { return masterTableView.Columns; } }
+        public List<GridDataItem> Items { get { return masterTableView.Items; } }
+        public object DataSource { get { return masterTableView.DataSource; } set { masterTableView.DataSource = value; } }
+        public bool AllowPaging { get; set; }
+        public int PageSize { get; set; } = 10;
+        public bool AutoGenerateColumns { get; set; }
+
+        public List<GridDataItem> SelectedItems { get { return Items.FindAll(i => i.Selected); } }
+
+        public event GridNeedDataSourceEventHandler NeedDataSource;
+        public event GridItemEventHandler ItemCreated;
+        public event GridItemEventHandler ItemDataBound;
+        public event GridCommandEventHandler ItemCommand;
+        public event GridCommandEventHandler EditCommand;
+        public event GridCommandEventHandler UpdateCommand;
+        public event GridCommandEventHandler InsertCommand;
+        public event GridCommandEventHandler DeleteCommand;
+        public event GridCommandEventHandler CancelCommand;
+        public event GridPageChangedEventHandler PageIndexChanged;
+
+        List<int> EditIndexes
+        {
+            get { List<int> list = ViewState["EditIndexes"] as List<int>; if (list == null) ViewState["EditIndexes"] = list = new List<int>(); return list; }
+        }
+
+        internal void OnItemCreated(GridItemEventArgs e) { if (ItemCreated != null) ItemCreated(this, e); }
+        internal void OnItemDataBound(GridItemEventArgs e) { if (ItemDataBound != null) ItemDataBound(this, e); }
+
+        /// <summary>Asks the page for data again and builds the rows.</summary>
+        public void Rebind() { Bind(GridRebindReason.ExplicitRebind); }
+
+        public override void DataBind()
+        {
+            OnDataBinding(EventArgs.Empty);
+            Build();
+        }
+
+        void Bind(GridRebindReason reason)
+        {
+            if (NeedDataSource != null) NeedDataSource(this, new GridNeedDataSourceEventArgs(reason));
+            Build();
+        }
+
+        void Build()
+        {
+            EnsureChildControls();
+            masterTableView.Build(DataSourceHelper.Rows(DataSource), EditIndexes);
+            System.Data.DataView view = DataSourceHelper.Rows(DataSource) as System.Data.DataView;
+            if (view != null && NeedDataSource == null) ViewState["Data"] = view.ToTable();
+            built = true;
+        }
+
+        protected override void CreateChildControls()
+        {
+            Controls.Clear();
+            Controls.Add(masterTableView);
+        }
+
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            // The rows are built again on every request, so that the commands of their buttons reach the page.
+            if (Page != null && Page.IsPostBack && !built)
+            {
+                if (NeedDataSource != null) Bind(GridRebindReason.PostBackEvent);
+                else if (ViewState["Data"] != null) { DataSource = ViewState["Data"]; Build(); }
+            }
+        }
+
+        protected override void OnPreRender(EventArgs e)
+        {
+            base.OnPreRender(e);
+            if (!built && NeedDataSource != null) Bind(GridRebindReason.InitialLoad);
+        }
+
+        internal void OnItemCommand(GridCommandEventArgs e)
+        {
+            if (ItemCommand != null) ItemCommand(this, e);
+            if (e.Canceled) return;
+            switch (e.CommandName)
+            {
+                case EditCommandName:
+                    if (EditCommand != null) EditCommand(this, e);
+                    if (!e.Canceled && e.Item.ItemIndex >= 0) { EditIndexes.Clear(); EditIndexes.Add(e.Item.ItemIndex); Rebind(); }
+                    break;
+                case UpdateCommandName:
+                    if (UpdateCommand != null) UpdateCommand(this, e);
+                    if (!e.Canceled) { EditIndexes.Clear(); Rebind(); }
+                    break;
+                case InitInsertCommandName:
+                    masterTableView.IsItemInserted = true; Rebind();
+                    break;
+                case PerformInsertCommandName:
+                    if (InsertCommand != null) InsertCommand(this, e);
+                    if (!e.Canceled) { masterTableView.IsItemInserted = false; Rebind(); }
+                    break;
+                case DeleteCommandName:
+                    if (DeleteCommand != null) DeleteCommand(this, e);
+                    if (!e.Canceled) Rebind();
+                    break;
+                case CancelCommandName:
+                    if (CancelCommand != null) CancelCommand(this, e);
+                    EditIndexes.Clear(); masterTableView.IsItemInserted = false; Rebind();
+                    break;
+                case PageCommandName:
+                    int page = Convert.ToInt32(e.CommandArgument);
+                    if (PageIndexChanged != null) PageIndexChanged(this, new GridPageChangedEventArgs(page));
+                    masterTableView.CurrentPageIndex = page; Rebind();
+                    break;
+            }
+        }
+    }
+}

@@ -1,0 +1,115 @@
+// Stand-in for Telerik.Web.UI's input controls (RadTextBox, RadNumericTextBox, RadMaskedTextBox) and
+// date and time pickers: text boxes built on System.Web's TextBox; the pickers parse the posted text.
+using System;
+using System.Globalization;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+
+namespace Telerik.Web.UI
+{
+    public class RadInputControl : TextBox
+    {
+        public string EmptyMessage { get; set; }
+    }
+
+    public class RadTextBox : RadInputControl { }
+
+    public class RadMaskedTextBox : RadInputControl
+    {
+        public string Mask { get; set; }
+    }
+
+    public class RadNumericTextBox : RadInputControl
+    {
+        /// <summary>The number in the box, or null when it is empty or not a number.</summary>
+        public double? Value
+        {
+            get
+            {
+                double value;
+                return double.TryParse(Text, NumberStyles.Any, CultureInfo.InvariantCulture, out value) ? value : (double?)null;
+            }
+            set { Text = value.HasValue ? value.Value.ToString(CultureInfo.InvariantCulture) : string.Empty; }
+        }
+    }
+
+    /// <summary>The text part of a date picker.</summary>
+    public class DateInput : RadInputControl
+    {
+        public string DateFormat { get; set; }
+        public string DisplayDateFormat { get; set; }
+    }
+
+    public class DatePopupButton : WebControl { }
+
+    /// <summary>A date picker: a text box whose text is read as a date in the picker's format.</summary>
+    public class RadDateTimePicker : WebControl, INamingContainer
+    {
+        readonly DateInput dateInput = new DateInput { ID = "dateInput" };
+        readonly DatePopupButton popupButton = new DatePopupButton();
+
+        public RadDateTimePicker()
+        {
+            MinDate = new DateTime(1980, 1, 1);
+            MaxDate = new DateTime(2099, 12, 31);
+        }
+
+        protected virtual string Format { get { return "yyyy-MM-dd HH:mm"; } }
+
+        public DateInput DateInput { get { return dateInput; } }
+        public DatePopupButton DatePopupButton { get { return popupButton; } }
+        public DateTime MinDate { get; set; }
+        public DateTime MaxDate { get; set; }
+        public bool AutoPostBack { get { return dateInput.AutoPostBack; } set { dateInput.AutoPostBack = value; } }
+
+        public event EventHandler SelectedDateChanged
+        {
+            add { dateInput.TextChanged += value; }
+            remove { dateInput.TextChanged -= value; }
+        }
+
+        public DateTime? SelectedDate
+        {
+            get
+            {
+                DateTime value;
+                string text = dateInput.Text.Trim();
+                if (text.Length == 0) return null;
+                if (DateTime.TryParseExact(text, Format, CultureInfo.InvariantCulture, DateTimeStyles.None, out value)
+                    || DateTime.TryParse(text, CultureInfo.InvariantCulture, DateTimeStyles.None, out value))
+                    return value;
+                return null;
+            }
+            set { dateInput.Text = value.HasValue ? value.Value.ToString(Format, CultureInfo.InvariantCulture) : string.Empty; }
+        }
+
+        public object DbSelectedDate
+        {
+            get { return SelectedDate.HasValue ? (object)SelectedDate.Value : DBNull.Value; }
+            set { SelectedDate = value == null || value is DBNull || Convert.ToString(value) == string.Empty ? (DateTime?)null : Convert.ToDateTime(value); }
+        }
+
+        public void Clear() { SelectedDate = null; }
+
+        protected override void CreateChildControls()
+        {
+            Controls.Add(dateInput);
+        }
+
+        protected override void OnInit(EventArgs e)
+        {
+            base.OnInit(e);
+            EnsureChildControls();
+        }
+    }
+
+    public class RadDatePicker : RadDateTimePicker
+    {
+        protected override string Format { get { return "yyyy-MM-dd"; } }
+    }
+
+    public class RadTimePicker : RadDateTimePicker
+    {
+        protected override string Format { get { return "HH:mm"; } }
+    }
+}
