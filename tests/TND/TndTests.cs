@@ -93,15 +93,19 @@ public class TndTests
 
             var enroll = new List<object> {
                 new EnrollmentSchema { EmployeeID = emp, CalendarID = tcc, RecommendationID = id, RecommendationSequenceNo = 1, EnrollmentNo = "N1", Remarks = "", AbsentReason = "" },
-                new RecommendationDetailSchema { RecommendationID = rec.RecommendationID, SeqNO = 1, MarkAsEnrolled = 1 } };
+                new RecommendationDetailSchema { RecommendationID = rec.RecommendationID, SeqNO = 1, MarkAsEnrolled = 1 },
+                new TORSADEX.HR.ADMIN.CORE.AdminMailQueueSchema { MailQueueStatus = "Pending", MailQueueRecipent = "e@x.y", MailQueueSubject = "Enrollment " + id + tcc,
+                    MailQueueBody = "b", MailQueueFrom = "h@x.y", MailQueueEnteredBy = "U1", MailQueueDate = DateTime.Today, MailQueueExpiry = DateTime.Today.AddDays(7) } };
             Assert.Equal(1, TndBLFactory.GetEnrollment().InsertEnrollmentAndUpdateRecommendation(Env(null, enroll)));
             Assert.Equal(1, Table(TndBLFactory.GetEnrollment().GetByEmpIDAndCalendarID(emp, tcc)).Rows.Count);
             Assert.Equal(1, Convert.ToInt32(Scalar("SELECT RCOM_ENROLL FROM TND_RECOMMENDATION_DETAIL WHERE RCOM_ID = " + id + " AND SEQ_NO = 1")));
+            Assert.Equal(1, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM ADMIN_MAILQUEUE WHERE MQ_SUBJECT = 'Enrollment " + id + tcc + "'")));
         }
         finally
         {
             foreach (string t in new[] { "TND_RECOMMENDATION", "TND_RECOMMENDATION_DETAIL", "TND_RECOMMENDATION_HISTORY", "TND_ENROLLMENT" })
                 Db.ExecuteNonQuery(CommandType.Text, "DELETE FROM " + t + " WHERE RCOM_ID = " + id);
+            Db.ExecuteNonQuery(CommandType.Text, "DELETE FROM ADMIN_MAILQUEUE WHERE MQ_SUBJECT = 'Enrollment " + id + tcc + "'");
         }
     }
 
