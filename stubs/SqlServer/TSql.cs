@@ -11,10 +11,12 @@
 //   DATEDIFF(part, a, b)             -> the count of part boundaries from a to b
 //   DATEPART(part, x)                -> EXTRACT(part FROM x)
 //   NEWID()                          -> UUID()
+//   dbo.T / [dbo].T                  -> T
 //   'a\b' (backslash in a literal)    -> 'a\\b' 
 //   'dd/Mon/yyyy' (a date literal)   -> 'yyyy-mm-dd'
 //   column = '12/13/2026', column BETWEEN CONVERT(VARCHAR(10), '12/1/2026 ...', 101) AND ... -> 'yyyy-mm-dd'
 //   JOIN t INT ON ... INT.c (a table alias MariaDB reserves) -> "INT"
+//   = 12ORDER BY (a number running into a keyword) -> = 12 ORDER BY
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -86,6 +88,11 @@ namespace SqlServer
                     // SQL Server takes a backslash in a literal as itself; MariaDB as an escape.
                     pieces.Add(new Piece(Kind.Text, DayMonthYear(s.Substring(i, j - i).Replace("\\", "\\\\")), true));
                 }
+                else if (At(s, i + 3) == '.' && s.Substring(i, 3).Equals("dbo", StringComparison.OrdinalIgnoreCase) && !IsWordChar(At(s, i - 1))
+                    || At(s, i + 5) == '.' && s.Substring(i, 5).Equals("[dbo]", StringComparison.OrdinalIgnoreCase))
+                {
+                    j = s.IndexOf('.', i) + 1; // the schema dbo: MariaDB would read it as a database
+                }
                 else if (c == '[' || c == '"')
                 {
                     j = Skip(s, i);
@@ -95,6 +102,10 @@ namespace SqlServer
                 {
                     for (j = i; j < s.Length && (char.IsDigit(s[j]) || s[j] == '.'); j++) { }
                     pieces.Add(new Piece(Kind.Number, s.Substring(i, j - i)));
+                    // SQL Server ends a number at a letter (= 12ORDER BY); MariaDB would read 12ORDER as one name.
+                    char n = At(s, j);
+                    if (char.IsLetter(n) && !(n == 'x' || n == 'X') && !((n == 'e' || n == 'E') && (char.IsDigit(At(s, j + 1)) || At(s, j + 1) == '-' || At(s, j + 1) == '+')))
+                        pieces.Add(new Piece(Kind.Space, " "));
                 }
                 else if (IsWordChar(c))
                 {
