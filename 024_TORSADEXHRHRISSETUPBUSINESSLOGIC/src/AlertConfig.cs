@@ -207,12 +207,12 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
         }
 
         /// <summary>
-        /// The _status argument is ignored; RecordStatus.NONE is always passed through.
+        /// The _status argument is ignored; RecordStatus.All is always passed through.
         /// </summary>
         public IEnvelope GetAll(RecordStatus _status)
         {
             ICRUDOperations _DB = STUPDAT.SetupDataFactory.GetAlertConfig();
-            return _DB.SelectAll(RecordStatus.NONE);
+            return _DB.SelectAll(RecordStatus.All);
         }
 
         public IEnvelope GetByCriteria(IEnvelope _envelope)
@@ -354,7 +354,7 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
         public IEnvelope GetAllGroupDetail(RecordStatus _status)
         {
             ICRUDOperations _DB = STUPDAT.SetupDataFactory.GetAlertConfigDetail();
-            return _DB.SelectAll(RecordStatus.NONE);
+            return _DB.SelectAll(RecordStatus.All);
 
         }
 
@@ -438,7 +438,7 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
         public IEnvelope GetIndividualEmpDetailDetail(RecordStatus _status)
         {
             IDBAlertConfigEmployeeDetail _DB = (IDBAlertConfigEmployeeDetail)STUPDAT.SetupDataFactory.GetAlertConfigEmployeeDetail();
-            return _DB.SelectAll(RecordStatus.NONE);
+            return _DB.SelectAll(RecordStatus.All);
 
         }
 

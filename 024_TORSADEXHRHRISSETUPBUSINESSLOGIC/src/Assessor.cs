@@ -3,7 +3,6 @@
 using System;
 
 using TORSADEX.HR.HRIS.CORE;
-using TORSADEX.HR.HRIS.CORE.DB;
 using TORSADEX.HR.HRIS.SETUP.CORE;
 using TORSADEX.HR.HRIS.SETUP.DATA;
 
@@ -58,7 +57,7 @@ internal class Assessor:IBLOperations
     {
         ICRUDOperations _assessor = SetupDataFactory.GetAssessor();
         // The status argument is ignored; only live records are ever returned.
-        return _assessor.SelectAll(RecordStatus.Live);
+        return _assessor.SelectAll(RecordStatus.Active);
     }
 
 

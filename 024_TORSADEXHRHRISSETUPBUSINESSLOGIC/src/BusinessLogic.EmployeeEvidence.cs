@@ -69,7 +69,7 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
         {
             ICRUDOperations cruOper = SetupDataFactory.GetEmployeeEvidence();
             // The status argument is ignored; only Live records are returned.
-            return cruOper.SelectAll(RecordStatus.Live);
+            return cruOper.SelectAll(RecordStatus.Active);
         }
 
         /// <summary>

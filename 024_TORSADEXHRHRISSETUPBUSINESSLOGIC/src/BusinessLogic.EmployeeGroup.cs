@@ -196,7 +196,7 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
         {
             ICRUDOperations cruOper = SetupDataFactory.GetEmployeeGroup();
             // The status argument is ignored; only Live records are ever returned.
-            return cruOper.SelectAll(RecordStatus.Live);
+            return cruOper.SelectAll(RecordStatus.Active);
         }
 
         /// <summary>
@@ -382,7 +382,7 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
         {
             ICRUDOperations cruOper = SetupDataFactory.GetEmployeeGroupDetail();
             // Ignores the status argument and always asks for Live records.
-            return cruOper.SelectAll(RecordStatus.Live);
+            return cruOper.SelectAll(RecordStatus.Active);
         }
 
         #endregion

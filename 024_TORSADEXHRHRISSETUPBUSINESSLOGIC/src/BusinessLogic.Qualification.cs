@@ -72,7 +72,7 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
         {
             ICRUDOperations cruOper = SetupDataFactory.GetQualification();
             // The status argument is ignored; only Live records are returned.
-            return cruOper.SelectAll(RecordStatus.Live);
+            return cruOper.SelectAll(RecordStatus.Active);
         }
 
         public string GetQualificationIDbyName(string Name)

@@ -50,7 +50,7 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
         {
             ICRUDOperations cruOper = SetupDataFactory.GetCity();
             // The status argument is ignored; only Live cities are returned.
-            return cruOper.SelectAll(RecordStatus.Live);
+            return cruOper.SelectAll(RecordStatus.Active);
         }
 
         private void validate(CitySchema _schema)

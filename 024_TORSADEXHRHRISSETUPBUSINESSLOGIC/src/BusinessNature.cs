@@ -85,12 +85,12 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
         }
 
         /// <summary>
-        /// Always asks for RecordStatus.ALL, whatever status is passed in.
+        /// Always asks for RecordStatus.All, whatever status is passed in.
         /// </summary>
         public IEnvelope GetAll(RecordStatus _status)
         {
             ICRUDOperations _iCRUDOperations = SetupDataFactory.GetBusinessNature();
-            return _iCRUDOperations.SelectAll(RecordStatus.ALL);
+            return _iCRUDOperations.SelectAll(RecordStatus.All);
         }
 
         #endregion Get

@@ -62,12 +62,12 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
         }
 
         /// <summary>
-        /// The status argument is ignored and RecordStatus.ALL is always requested.
+        /// The status argument is ignored and RecordStatus.All is always requested.
         /// </summary>
         public IEnvelope GetAll(RecordStatus _status)
         {
             ICRUDOperations _dbObject = SetupDataFactory.GetChangePasswordPolicy();
-            return _dbObject.SelectAll(RecordStatus.ALL);
+            return _dbObject.SelectAll(RecordStatus.All);
         }
 
         /// <summary>

@@ -91,13 +91,13 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
         }
 
         /// <summary>
-        /// The status argument is ignored and RecordStatus.ALL is always passed, so callers cannot
+        /// The status argument is ignored and RecordStatus.All is always passed, so callers cannot
         /// filter by status here.
         /// </summary>
         public IEnvelope GetAll(RecordStatus _status)
         {
             ICRUDOperations _iCRUDOperations = SetupDataFactory.GetCity();
-            return _iCRUDOperations.SelectAll(RecordStatus.ALL);
+            return _iCRUDOperations.SelectAll(RecordStatus.All);
         }
 
         /// <summary>

@@ -62,7 +62,7 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
         public IEnvelope GetAll(RecordStatus _status)
         {
             ICRUDOperations _ICrud = SetupDataFactory.GetCompany();
-            return _ICrud.SelectAll(RecordStatus.ALL); 
+            return _ICrud.SelectAll(RecordStatus.All); 
         }
 
         #endregion

@@ -4,7 +4,6 @@ using System;
 using System.Transactions;
 
 using TORSADEX.HR.HRIS.CORE;
-using TORSADEX.HR.HRIS.CORE.DB;
 using TORSADEX.HR.HRIS.SETUP.CORE;
 using TORSADEX.HR.HRIS.SETUP.DATA;
 
@@ -51,7 +50,7 @@ internal class Country:IBLCountry
         
         public IEnvelope GetAll(RecordStatus _status){
             ICRUDOperations _country = SetupDataFactory.GetCountry();           
-            return _country.SelectAll(RecordStatus.Live);
+            return _country.SelectAll(RecordStatus.Active);
         }
         
         

@@ -115,7 +115,7 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC {
 
         public IEnvelope GetAll(RecordStatus _status) {
             ICRUDOperations _course = SetupDataFactory.GetCourse();
-            return _course.SelectAll(RecordStatus.ALL);
+            return _course.SelectAll(RecordStatus.All);
         }
         public int InsertCourseDetail(IEnvelope _envelope) {
             ICRUDOperations _CourseDetail = SetupDataFactory.GetCourseDetail();
@@ -150,7 +150,7 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC {
         }
         public IEnvelope GetAllCourseDetail() {
             ICRUDOperations _CourseDetail = SetupDataFactory.GetCourseDetail();
-            return _CourseDetail.SelectAll(RecordStatus.ALL);
+            return _CourseDetail.SelectAll(RecordStatus.All);
         }
         public int GetMaxCode() {
             IDBCourse _course = (IDBCourse)SetupDataFactory.GetCourse();

@@ -54,8 +54,8 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
         {
 
             ICRUDOperations _crud = SetupDataFactory.GetCourseType();
-            // The status argument is ignored; RecordStatus.None is always passed.
-            return _crud.SelectAll(RecordStatus.None);
+            // The status argument is ignored; RecordStatus.All is always passed.
+            return _crud.SelectAll(RecordStatus.All);
         }
 
 

@@ -120,7 +120,7 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC {
             ICRUDOperations _cd = SetupDataFactory.GetDepartment();
             // The status argument is ignored, so every record is always returned whatever the
             // caller passes.
-            return _cd.SelectAll(RecordStatus.ALL);
+            return _cd.SelectAll(RecordStatus.All);
         }
 
         public IEnvelope GetAllUc() {

@@ -95,7 +95,7 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
         {
 
             ICRUDOperations _iCRUDOperations = SetupDataFactory.GetDesignation();
-            return _iCRUDOperations.SelectAll(RecordStatus.ALL);
+            return _iCRUDOperations.SelectAll(RecordStatus.All);
         }
 
         #endregion Get

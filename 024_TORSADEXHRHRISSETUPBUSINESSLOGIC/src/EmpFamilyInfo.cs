@@ -32,8 +32,8 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
         public IEnvelope GetAll(RecordStatus _status)
         {
             ICRUDOperations _crud = SetupDataFactory.GetEmpFamilyInfo();
-            // The status argument is ignored; RecordStatus.None is always passed.
-            return _crud.SelectAll(RecordStatus.None);
+            // The status argument is ignored; RecordStatus.All is always passed.
+            return _crud.SelectAll(RecordStatus.All);
         }
         /// <summary>
         /// Function Get Emp Familly info By ID
@@ -119,8 +119,8 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
         public IEnvelope GetEmpCODe(RecordStatus _status)
         {
             IDBEmpFamilyInfo _empcode = (IDBEmpFamilyInfo)SetupDataFactory.GetEmpFamilyInfo();
-            // The status argument is ignored; RecordStatus.None is always passed.
-            return _empcode.EMPCODE(RecordStatus.None);
+            // The status argument is ignored; RecordStatus.All is always passed.
+            return _empcode.EMPCODE(RecordStatus.All);
         }
         public IEnvelope GetonlyCode(IEnvelope _envelope)
         {

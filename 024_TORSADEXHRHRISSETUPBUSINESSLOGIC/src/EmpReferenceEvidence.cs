@@ -59,12 +59,12 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
 
 
         /// <summary>
-        /// The _status argument is ignored; RecordStatus.None is always passed.
+        /// The _status argument is ignored; RecordStatus.All is always passed.
         /// </summary>
         public IEnvelope GetAll(RecordStatus _status)
         {
             var _operations = SetupDataFactory.GetEmpReferenceEvidence();
-            return _operations.SelectAll(RecordStatus.None);
+            return _operations.SelectAll(RecordStatus.All);
         }
 
         /// <summary>

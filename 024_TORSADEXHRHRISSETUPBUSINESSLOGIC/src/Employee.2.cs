@@ -348,9 +348,9 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
         //30 Jun 2016
         public IEnvelope GetAll(RecordStatus _status)
         {
-            // The data layer receives RecordStatus.Live regardless of the argument.
+            // The data layer receives RecordStatus.Active regardless of the argument.
             ICRUDOperations _DB = SetupDataFactory.GetEmployee() as ICRUDOperations;
-            return _DB.SelectAll(RecordStatus.Live);
+            return _DB.SelectAll(RecordStatus.Active);
         }
         
 

@@ -238,7 +238,7 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
         public IEnvelope GetAllPlacement(RecordStatus _status)
         {
             ICRUDOperations _crud = SetupDataFactory.GetEmployeePlacement();
-            return _crud.SelectAll(RecordStatus.ALL);
+            return _crud.SelectAll(RecordStatus.All);
         }
 
         /// <summary>
@@ -294,7 +294,7 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
         public IEnvelope GetAllPayRollSalMaster(RecordStatus _status)
         {
             ICRUDOperations _crud = SetupDataFactory.GetPayRollSalMaster();
-            return _crud.SelectAll(RecordStatus.ALL);
+            return _crud.SelectAll(RecordStatus.All);
         }
 
         /// <summary>

@@ -123,8 +123,8 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
         {
             TORSADEX.HR.HRIS.SETUP.CORE.IDBEmpReferences DAL = SetupDataFactory.GetEmployeeReferences() as TORSADEX.HR.HRIS.SETUP.CORE.IDBEmpReferences;
             // The requested status is ignored; every record is always asked for with
-            // RecordStatus.ALL.
-            return DAL.SelectAll(RecordStatus.ALL);
+            // RecordStatus.All.
+            return DAL.SelectAll(RecordStatus.All);
         }
 
         /// <summary>

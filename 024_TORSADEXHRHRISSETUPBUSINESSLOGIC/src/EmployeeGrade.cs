@@ -48,7 +48,7 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
         {
             ICRUDOperations _dataObject = SetupDataFactory.GetEmployeeGrade();
             // The requested status is not passed on; all records are always returned.
-            return _dataObject.SelectAll(RecordStatus.ALL);
+            return _dataObject.SelectAll(RecordStatus.All);
         }
         private void validate(EmployeeGradeSchema _schema)
         {

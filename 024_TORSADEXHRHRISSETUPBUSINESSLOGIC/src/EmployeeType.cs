@@ -57,12 +57,12 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
 
 
         /// <summary>
-        /// The _status argument is ignored; RecordStatus.None is always requested.
+        /// The _status argument is ignored; RecordStatus.All is always requested.
         /// </summary>
         public IEnvelope GetAll(RecordStatus _status)
         {
             var openrations = SetupDataFactory.GetEmployeeType();
-            return openrations.SelectAll(RecordStatus.None);
+            return openrations.SelectAll(RecordStatus.All);
         }
 
         /// <summary>

@@ -6,7 +6,6 @@ using TORSADEX.HR.HRIS.SETUP.CORE.SchemaClasses;
 using System.Transactions;
 using TORSADEX.HR.ADMIN.BUSINESSLOGIC;
 using System.Security.Cryptography;
-using TORSADEX.HR.HRIS.SETUP.CORE.Exceptions;
 using TORSADEX.HR.HRIS.SETUP.CORE.Interfaces;
 
 namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
@@ -70,12 +69,12 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
         }
 
         /// <summary>
-        /// The status argument is ignored and RecordStatus.ALL is always used.
+        /// The status argument is ignored and RecordStatus.All is always used.
         /// </summary>
         public IEnvelope GetAll(RecordStatus _status)
         {
             ICRUDOperations _dbObject = SetupDataFactory.GetEthnicity();
-            return _dbObject.SelectAll(RecordStatus.ALL);
+            return _dbObject.SelectAll(RecordStatus.All);
         }
 
         #endregion

@@ -1,9 +1,7 @@
 using System;
 using TORSADEX.HR.HRIS.CORE;
 using TORSADEX.HR.HRIS.SETUP.CORE;
-using TORSADEX.HR.HRIS.CORE.Exceptions;
 using TORSADEX.HR.HRIS.SETUP.DATA;
-using TORSADEX.HR.HRIS.CORE.Security;
 
 
 namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
@@ -57,13 +55,13 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
 
         /// <summary>
         /// The status argument is ignored and every record is always requested with
-        /// RecordStatus.ALL.
+        /// RecordStatus.All.
         /// </summary>
         public IEnvelope GetAll(RecordStatus _status)
         {
             ICRUDOperations _CRUD;
             _CRUD = DATA.SetupDataFactory.GetFeedBack();
-            return _CRUD.SelectAll(RecordStatus.ALL);
+            return _CRUD.SelectAll(RecordStatus.All);
         }
 
         public IEnvelope GetAllMoods()

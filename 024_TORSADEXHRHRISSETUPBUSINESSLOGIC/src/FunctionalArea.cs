@@ -45,7 +45,7 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
         public IEnvelope GetAll(RecordStatus _status)
         {
             ICRUDOperations alocal = SetupDataFactory.GetFunctionalArea();
-            return alocal.SelectAll(RecordStatus.ALL);
+            return alocal.SelectAll(RecordStatus.All);
         }
         #endregion
         /// <summary>

@@ -49,7 +49,7 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
         public IEnvelope GetAll(RecordStatus _status) 
         {
             ICRUDOperations _ICrud = SetupDataFactory.GetGender();
-            return _ICrud.SelectAll(RecordStatus.ALL); 
+            return _ICrud.SelectAll(RecordStatus.All); 
         }
         /// <summary>
         /// This goes through IDBGender rather than the CRUD interface. The factory object must

@@ -92,7 +92,7 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
         {
 
             ICRUDOperations _iCRUDOperations = SetupDataFactory.GetInstallationParameter();
-            return _iCRUDOperations.SelectAll(RecordStatus.ALL);
+            return _iCRUDOperations.SelectAll(RecordStatus.All);
         }
 
         /// <summary>

@@ -66,14 +66,14 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
         public IEnvelope GetAll(RecordStatus _status)
         {
             ICRUDOperations _DB = STUPDAT.SetupDataFactory.GetInstitute();
-            // Both list methods ignore _status and always pass RecordStatus.NONE.
-            return _DB.SelectAll(RecordStatus.NONE);
+            // Both list methods ignore _status and always pass RecordStatus.All.
+            return _DB.SelectAll(RecordStatus.All);
         }
 
         public IEnvelope GetAllInstitute(RecordStatus _status)
         {
             IDBInstitute _DB = (IDBInstitute)STUPDAT.SetupDataFactory.GetInstitute();
-            return _DB.SelectAllInstitute(RecordStatus.NONE);
+            return _DB.SelectAllInstitute(RecordStatus.All);
         }
       
         

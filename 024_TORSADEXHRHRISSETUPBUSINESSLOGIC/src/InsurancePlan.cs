@@ -30,7 +30,7 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC {
 
         public IEnvelope GetAll(RecordStatus _status) {
             ICRUDOperations _cd = SetupDataFactory.GetInsurancePlan();
-            return _cd.SelectAll(RecordStatus.ALL);
+            return _cd.SelectAll(RecordStatus.All);
         }
 
         /// <summary>

@@ -90,7 +90,7 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
         public IEnvelope GetAll(RecordStatus _status)
         {
             ICRUDOperations _iCRUDOperations = SetupDataFactory.GetLanguage();
-            return _iCRUDOperations.SelectAll(RecordStatus.ALL);
+            return _iCRUDOperations.SelectAll(RecordStatus.All);
         }
 
         #endregion Get

@@ -44,7 +44,7 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC {
         public IEnvelope GetAll(RecordStatus _status) {
             ICRUDOperations _cd = SetupDataFactory.GetLeaveGroup();
             // The status argument is ignored, so every record is always returned.
-            return _cd.SelectAll(RecordStatus.ALL);
+            return _cd.SelectAll(RecordStatus.All);
         }
 
         private void validate(LeaveGroupSchema _schema) {

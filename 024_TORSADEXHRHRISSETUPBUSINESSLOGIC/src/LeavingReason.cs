@@ -86,12 +86,12 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
         }
 
         /// <summary>
-        /// Always asks for RecordStatus.ALL.
+        /// Always asks for RecordStatus.All.
         /// </summary>
         public IEnvelope GetAll(RecordStatus _status)
         {
             ICRUDOperations _iCRUDOperations = SetupDataFactory.GetLeavingReason();
-            return _iCRUDOperations.SelectAll(RecordStatus.ALL);
+            return _iCRUDOperations.SelectAll(RecordStatus.All);
         }
 
         #endregion Get

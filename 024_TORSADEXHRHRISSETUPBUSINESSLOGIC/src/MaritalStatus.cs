@@ -60,9 +60,9 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
 
 
             ICRUDOperations _crud = SetupDataFactory.GetMaritalStatus();
-            // The status argument is ignored; RecordStatus.None is always passed to the data
+            // The status argument is ignored; RecordStatus.All is always passed to the data
             // layer.
-            return _crud.SelectAll(RecordStatus.None);
+            return _crud.SelectAll(RecordStatus.All);
         }
 
         public IEnvelope GetAllMaritalStatus()

@@ -3,7 +3,6 @@
 using System;
 
 using TORSADEX.HR.HRIS.CORE;
-using TORSADEX.HR.HRIS.CORE.DB;
 using TORSADEX.HR.HRIS.SETUP.CORE;
 using TORSADEX.HR.HRIS.SETUP.DATA;
 
@@ -66,7 +65,7 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
         {
             ICRUDOperations _member = SetupDataFactory.GetMember();
             // The status argument is ignored; only live records are ever returned.
-            return _member.SelectAll(RecordStatus.Live);
+            return _member.SelectAll(RecordStatus.Active);
         }
 
         #endregion

@@ -50,7 +50,7 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
         public IEnvelope GetAll(RecordStatus _status)
         {
             ICRUDOperations _ICrud = SetupDataFactory.GetProject();
-            return _ICrud.SelectAll(RecordStatus.ALL); 
+            return _ICrud.SelectAll(RecordStatus.All); 
         }
 
         #endregion

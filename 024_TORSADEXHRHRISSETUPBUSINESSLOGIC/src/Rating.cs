@@ -41,7 +41,7 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC {
         /// </summary>
         public IEnvelope GetAll(RecordStatus _status) {
             ICRUDOperations _cd = SetupDataFactory.GetRating();
-            return _cd.SelectAll(RecordStatus.ALL);
+            return _cd.SelectAll(RecordStatus.All);
         }
         #endregion
 

@@ -54,7 +54,7 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
         public IEnvelope GetAll(RecordStatus _status)
         {
             ICRUDOperations _DB = STUPDAT.SetupDataFactory.GetRejectionReason();
-            return _DB.SelectAll(RecordStatus.NONE);
+            return _DB.SelectAll(RecordStatus.All);
         }
         #endregion
         /// <summary>

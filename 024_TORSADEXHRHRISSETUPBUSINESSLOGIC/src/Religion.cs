@@ -49,7 +49,7 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
         {
             ICRUDOperations _dataObject = SetupDataFactory.GetReligion();
             // The requested status is not passed on; all records are always returned.
-            return _dataObject.SelectAll(RecordStatus.ALL);
+            return _dataObject.SelectAll(RecordStatus.All);
         }
         private void validate(ReligionSchema _schema)
         {

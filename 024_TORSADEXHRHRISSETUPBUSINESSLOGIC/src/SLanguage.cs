@@ -65,8 +65,8 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
         public IEnvelope GetAll(RecordStatus _status)
         {
             ICRUDOperations _crud = SetupDataFactory.GetSLanguage();
-            // The status argument is ignored; RecordStatus.None is always passed.
-            return _crud.SelectAll(RecordStatus.None);
+            // The status argument is ignored; RecordStatus.All is always passed.
+            return _crud.SelectAll(RecordStatus.All);
         }
 
         #endregion

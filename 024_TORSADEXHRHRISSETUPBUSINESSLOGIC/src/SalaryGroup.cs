@@ -61,12 +61,12 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
         }
 
         /// <summary>
-        /// The _status argument is not used; RecordStatus.None is always passed to the data layer.
+        /// The _status argument is not used; RecordStatus.All is always passed to the data layer.
         /// </summary>
         public IEnvelope GetAll(RecordStatus _status)
         {
             var openrations = SetupDataFactory.GetSalaryGroup();
-            return openrations.SelectAll(RecordStatus.None);
+            return openrations.SelectAll(RecordStatus.All);
         }
 
         /// <summary>

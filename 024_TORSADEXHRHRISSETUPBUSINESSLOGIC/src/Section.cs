@@ -49,7 +49,7 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
         public IEnvelope GetAll(RecordStatus _status)
         {
             ICRUDOperations alocal = SetupDataFactory.GetSection();
-            return alocal.SelectAll(RecordStatus.ALL);
+            return alocal.SelectAll(RecordStatus.All);
         }
         #endregion
         private void Validate(SectionSchema _schema)

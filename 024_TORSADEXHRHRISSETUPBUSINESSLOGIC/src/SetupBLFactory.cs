@@ -2,8 +2,6 @@ using TORSADEX.HR.HRIS.CORE;
 using TORSADEX.HR.HRIS.SETUP.CORE;
 using TORSADEX.HR.HRIS.SETUP.CORE.Interfaces;
 using TORSADEX.HR.HRIS.SETUP.DATA;
-using TORSADEX.HR.HRIS.CORE.Exceptions;
-using TORSADEX.HR.HRIS.CORE.Security;
 
 namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
 {
@@ -38,7 +36,7 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
             return new SkillType();
         }
 
-        public static IBLOperations GetQualification()
+        public static IBLQualification GetQualification()
         {
             return new Qualification();
         }
@@ -74,7 +72,7 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
             return new BusinessNature();
         }
 
-        public static IBLOperations GetEmployeeType()
+        public static IBLEmployeeType GetEmployeeType()
         {
             return new EmployeeType();
         }
@@ -98,28 +96,28 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
         /// The concrete class name is spelled with a capital N in its second letter, and the return
         /// must match that spelling as written.
         /// </summary>
-        public static IBLOperations GetInsurancePlan()
+        public static IBLInsurancePlan GetInsurancePlan()
         {
             return new INsurancePlan();
         }
 
 
-        public static IBLOperations GetEmpFamInfo()
+        public static IBLEmpFamilyInfo GetEmpFamInfo()
         {
             return new EmpFamilyInfo();
         }
 
-        public static IBLOperations GetDepartment()
+        public static IBLDepartment GetDepartment()
         {
             return new Department();
         }
 
-        public static IBLOperations GetSection()
+        public static IBLSection GetSection()
         {
             return new Section();
         }
 
-        public static IBLOperations GetLocation()
+        public static IBLLocation GetLocation()
         {
             return new Location();
         }
@@ -159,7 +157,7 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
             return new Skills();
         }
 
-        public static IBLOperations GetSalaryGroup()
+        public static IBLSalaryGroup GetSalaryGroup()
         {
             return new SalaryGroup();
         }
@@ -169,12 +167,12 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
             return new LeaveGroup();
         }
 
-        public static IBLOperations GetShift()
+        public static IBLShift GetShift()
         {
             return new Shift();
         }
 
-        public static IBLOperations GetDesignation()
+        public static IBLDesignation GetDesignation()
         {
             return new Designation();
         }
@@ -194,12 +192,12 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
             return new Assessor();
         }
 
-        public static IBLOperations GetCompany()
+        public static IBLCompany GetCompany()
         {
             return new Company();
         }
 
-        public static IBLOperations GetEmployee()
+        public static IBLEmployee GetEmployee()
         {
             return new Employee();
         }
@@ -217,12 +215,12 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
             return new Country();
         }
 
-        public static IBLOperations GetCalenderPeriod()
+        public static IBLCalenderPeriod GetCalenderPeriod()
         {
             return new CalenderPeriod();
         }
 
-        public static IBLOperations GetEmployeeGrade()
+        public static IBLEmployeeGrade GetEmployeeGrade()
         {
             return new EmployeeGrade();
         }
@@ -235,7 +233,7 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
 
         
 
-        public static IBLOperations GetCourse()
+        public static IBLCourse GetCourse()
         {
             return new Course();
         }
@@ -266,12 +264,12 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
             return new Religion();
         }
 
-        public static IBLOperations GetMaritalStatus()
+        public static IBLMaritalStatus GetMaritalStatus()
         {
             return new MaritalStatus();
         }
 
-        public static IBLOperations GetGender()
+        public static IBLGender GetGender()
         {
             return new Gender();
         }
@@ -288,12 +286,12 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
         }
 
 
-        public static IBLOperations GetMember()
+        public static IBLMembers GetMember()
         {
             return new Member();
         }
 
-        public static IBLOperations GetModule()
+        public static IBLModule GetModule()
         {
             return new Module();
         }
@@ -303,7 +301,7 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
             return new HRMSTable();
         }
 
-        public static IBLOperations GetHRMSSynclog()
+        public static IBLHRMSSynlog GetHRMSSynclog()
         {
             return new HRMSSynclog();
         }
@@ -338,7 +336,7 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
             return new ScreenSettings();
         }
 
-        public static IBLOperations GetEmpReferenceEvidence()
+        public static IBLEmpReferenceEvidence GetEmpReferenceEvidence()
         {
             return new EmpReferenceEvidence();
         }
@@ -348,12 +346,12 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
             return new CustomCardType();
         }
 
-        public static IBLOperations GetEmployeeGroup()
+        public static IBLEmployeeGroup GetEmployeeGroup()
         {
             return new EmployeeGroup();
         }
 
-        public static IBLOperations GetAlertConfig()
+        public static IBLAlertConfig GetAlertConfig()
         {
             return new AlertConfig();
         }
@@ -376,7 +374,7 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
         /// <summary>
         /// The getter name ends in Setup, but the handler it builds is OffDays.
         /// </summary>
-        public static IBLOperations GetOffDaysSetup()
+        public static IBLOffDays GetOffDaysSetup()
         {
             return new OffDays();
         }
@@ -386,7 +384,7 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
             return new Ethnicity();
         }
 
-        public static IBLOperations GetSLanguage()
+        public static IBLSLanguage GetSLanguage()
         {
             return new SLanguage();
         }
@@ -404,7 +402,7 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
             return new GetLabels();
         }
 
-        public static IBLOperations GetDisciplinary()
+        public static IBLDisciplinary GetDisciplinary()
         {
             return new Disciplinary();
         }
@@ -413,7 +411,7 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
         /// Returns the same Documents handler as GetDocuments; the lookup by ID is made through
         /// that handler.
         /// </summary>
-        public static IBLOperations GetEmployeeDocById()
+        public static IBLDocument GetEmployeeDocById()
         {
             return new Documents();
         }
@@ -438,7 +436,7 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
             return new StaffLoan();
         }
 
-        public static IBLOperations GetWorkingFrom()
+        public static IBLWorkingFrom GetWorkingFrom()
         {
             return new WorkingFrom();
         }
@@ -448,7 +446,7 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
             return new PasswordPolicy();
         }
 
-        public static IBLOperations GetChangePasswordPolicy()
+        public static IBLChangePasswordPolicy GetChangePasswordPolicy()
         {
             return new ChangePasswordPolicy();
         }

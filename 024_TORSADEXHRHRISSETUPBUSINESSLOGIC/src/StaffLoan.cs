@@ -3,9 +3,7 @@ using TORSADEX.HR.HRIS.CORE;
 using TORSADEX.HR.HRIS.SETUP.DATA;
 using TORSADEX.HR.HRIS.SETUP.CORE.SchemaClasses;
 using TORSADEX.HR.ADMIN.BUSINESSLOGIC;
-using TORSADEX.HR.HRIS.SETUP.CORE.Exceptions;
 using System;
-using TORSADEX.HR.HRIS.SETUP.CORE.Payroll.ResultSchema;
 
 namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
 {
@@ -78,13 +76,13 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
         }
 
         /// <summary>
-        /// The status argument is ignored. RecordStatus.ALL is always passed, so callers get every
+        /// The status argument is ignored. RecordStatus.All is always passed, so callers get every
         /// record whatever they ask for.
         /// </summary>
         public IEnvelope GetAll(RecordStatus _status)
         {
             IDBStaffLoan _dbObject = SetupDataFactory.GetStaffLoan();
-            return _dbObject.SelectAll(RecordStatus.ALL);
+            return _dbObject.SelectAll(RecordStatus.All);
         }
 
         #endregion

@@ -3,7 +3,6 @@
 using System;
 
 using TORSADEX.HR.HRIS.CORE;
-using TORSADEX.HR.HRIS.CORE.DB;
 using TORSADEX.HR.HRIS.SETUP.CORE;
 using TORSADEX.HR.HRIS.SETUP.DATA;
 
@@ -56,7 +55,7 @@ internal class TrainingResource:IBLOperations
     {
         ICRUDOperations _trainingResource = SetupDataFactory.GetTrainingResource();
         // The status argument is ignored; only live records are ever returned.
-        return _trainingResource.SelectAll(RecordStatus.Live);
+        return _trainingResource.SelectAll(RecordStatus.Active);
     }
 
 

@@ -36,12 +36,12 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
         }
 
         /// <summary>
-        /// The _status argument is ignored; RecordStatus.None is always requested.
+        /// The _status argument is ignored; RecordStatus.All is always requested.
         /// </summary>
         public IEnvelope GetAll(RecordStatus _status)
         {
             var openrations = SetupDataFactory.GetWJCompany();
-            return openrations.SelectAll(RecordStatus.None);
+            return openrations.SelectAll(RecordStatus.All);
         }
 
         #endregion

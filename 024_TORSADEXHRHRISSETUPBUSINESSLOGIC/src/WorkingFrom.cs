@@ -56,12 +56,12 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
         }
 
         /// <summary>
-        /// The _status argument is ignored; RecordStatus.None is always passed.
+        /// The _status argument is ignored; RecordStatus.All is always passed.
         /// </summary>
         public IEnvelope GetAll(RecordStatus _status)
         {
             var openrations = SetupDataFactory.GetWorkingFrom();
-            return openrations.SelectAll(RecordStatus.None);
+            return openrations.SelectAll(RecordStatus.All);
         }
 
         /// <summary>
