@@ -355,7 +355,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.BUSINESSLOGIC
         public IEnvelope GetAll(RecordStatus _status)
         {
             ICRUDOperations iCrudO = (ICRUDOperations)RecruitmentDataFactory.GetContract();
-            return iCrudO.SelectAll(RecordStatus.None);
+            return iCrudO.SelectAll(RecordStatus.All);
         }
         /// <summary>
         /// Reads the current maximum and adds one. Two callers running at the same moment can read
