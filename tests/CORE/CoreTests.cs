@@ -71,6 +71,7 @@ public class CoreTests
     [InlineData("SELECT CONVERT(VARCHAR(10), DATEADD(MONTH, -2, '2024-03-31'), 120)", "2024-01-31")]
     [InlineData("SELECT DATEPART(M, '2024-05-06') + LEN('ab  ') + LEN(NEWID())", "43")]
     [InlineData("SELECT [n] FROM (SELECT 'C:\\new' AS n) [t]", "C:\\new")]
+    [InlineData("SELECT COUNT(*) FROM dbo.SYS_SYSTEMPARMS a, [dbo].[SYS_SYSTEMPARMS] b WHERE 1 = 0", "0")]
     public void TSqlFormRunsOnMariaDB(string sql, string expected)
     {
         Assert.Equal(expected, Scalar(sql));
