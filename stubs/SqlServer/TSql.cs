@@ -15,6 +15,7 @@
 //   'a\b' (backslash in a literal)    -> 'a\\b' 
 //   'dd/Mon/yyyy' (a date literal)   -> 'yyyy-mm-dd'
 //   column = '12/13/2026', column BETWEEN CONVERT(VARCHAR(10), '12/1/2026 ...', 101) AND ... -> 'yyyy-mm-dd'
+//   VALUES (..., CONVERT(VARCHAR(10), '12/13/2026', 101), ...) -> 'yyyy-mm-dd'
 //   JOIN t INT ON ... INT.c (a table alias MariaDB reserves) -> "INT"
 //   = 12ORDER BY (a number running into a keyword) -> = 12 ORDER BY
 using System;
@@ -406,8 +407,9 @@ namespace SqlServer
                 int op = s - 1;
                 string before = pieces[sig[op]].Text.ToUpperInvariant();
                 if (before == "AND" && s >= 4 && pieces[sig[s - 3]].Text.ToUpperInvariant() == "BETWEEN") { op = s - 3; before = "BETWEEN"; }
-                if (!new[] { "=", "<", ">", "<=", ">=", "<>", "!=", "BETWEEN" }.Contains(before) || pieces[sig[op - 1]].Kind != Kind.Word
-                    || Delimiters.Contains(pieces[sig[op - 1]].Text)) continue;
+                // In a VALUES list, CONVERT(VARCHAR(10), 'm/d/yyyy', 101) is a date text for a date column.
+                if (!(p.Kind == Kind.Call && before == ",") && (!new[] { "=", "<", ">", "<=", ">=", "<>", "!=", "BETWEEN" }.Contains(before)
+                    || pieces[sig[op - 1]].Kind != Kind.Word || Delimiters.Contains(pieces[sig[op - 1]].Text))) continue;
                 int g = m.Groups[1].Success ? 1 : 4, month = int.Parse(m.Groups[g].Value), day = int.Parse(m.Groups[g + 1].Value);
                 if (month >= 1 && month <= 12 && day >= 1 && day <= DateTime.DaysInMonth(int.Parse(m.Groups[g + 2].Value), month))
                     p.Text = "'" + m.Groups[g + 2].Value + "-" + month.ToString("00") + "-" + day.ToString("00") + "'";

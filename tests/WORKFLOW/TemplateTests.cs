@@ -66,7 +66,10 @@ public class TemplateTests
         {
             Assert.Equal(36, entity.WorkFlowEntityID.Length);
             Assert.Equal(entity.WorkFlowID, bl.GetByEntityTitle(entity.Title));
-            Assert.Equal(entity.Title, Table(bl.GetByID(Env(entity))).Rows[0]["WFE_TITLE"]);
+            Assert.Equal(new DateTime(2024, 3, 5), Convert.ToDateTime(Table(bl.GetByID(Env(entity))).Rows[0]["WFE_LASTUPDATE"]));
+            entity.LastUpdate = new DateTime(2024, 4, 6);
+            Assert.Equal(1, bl.Edit(Env(entity)));
+            Assert.Equal(new DateTime(2024, 4, 6), Convert.ToDateTime(Table(bl.GetByID(Env(entity))).Rows[0]["WFE_LASTUPDATE"]));
         }
         finally { bl.Remove(Env(entity)); }
         Assert.Null(bl.GetByEntityTitle(entity.Title));
