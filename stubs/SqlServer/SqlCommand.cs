@@ -34,6 +34,8 @@ namespace SqlServer
         }
 
         protected override DbParameterCollection DbParameterCollection { get { return inner.Parameters; } }
+        /// <summary>The parameters as SqlClient code adds them: Parameters.Add("@id", SqlDbType.VarChar).Value = ...</summary>
+        public new SqlParameterCollection Parameters { get { return new SqlParameterCollection(inner.Parameters); } }
         protected override DbParameter CreateDbParameter() { return inner.CreateParameter(); }
 
         MySqlCommand Prepared()
@@ -42,9 +44,19 @@ namespace SqlServer
             return inner;
         }
 
-        protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior) { return Prepared().ExecuteReader(behavior); }
-        public override int ExecuteNonQuery() { return Prepared().ExecuteNonQuery(); }
-        public override object ExecuteScalar() { return Prepared().ExecuteScalar(); }
+        protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior) { return Run(() => Prepared().ExecuteReader(behavior)); }
+        public override int ExecuteNonQuery() { return Run(() => Prepared().ExecuteNonQuery()); }
+        public override object ExecuteScalar() { return Run(() => Prepared().ExecuteScalar()); }
+
+        /// <summary>A missing table fails in SQL Server's words, which the program looks for (Invalid object name).</summary>
+        static T Run<T>(System.Func<T> run)
+        {
+            try { return run(); }
+            catch (MySqlException e) when (e.ErrorCode == MySqlErrorCode.NoSuchTable)
+            {
+                throw new DataException("Invalid object name: " + e.Message, e);
+            }
+        }
         public override void Prepare() { }
         public override void Cancel() { inner.Cancel(); }
 
@@ -53,5 +65,15 @@ namespace SqlServer
             if (disposing) inner.Dispose();
             base.Dispose(disposing);
         }
+    }
+
+    /// <summary>Stand-in for SqlParameterCollection: Add(name, SqlDbType) gives a parameter typed by the value it is given.</summary>
+    public sealed class SqlParameterCollection
+    {
+        readonly MySqlParameterCollection inner;
+
+        internal SqlParameterCollection(MySqlParameterCollection inner) { this.inner = inner; }
+
+        public DbParameter Add(string parameterName, SqlDbType sqlDbType) { return inner.AddWithValue(parameterName, null); }
     }
 }

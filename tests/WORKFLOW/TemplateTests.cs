@@ -126,13 +126,16 @@ public class TemplateTests
         WFBLFactory.GetWFTemplateField().Insert(Env(NewField(tmp.WFTemplateID, "Purpose", 1)));
         try
         {
+            string insert = "INSERT INTO " + table + " (WF_ID,TMP_ID,FLD_SEQUENCENO,FLD_REQ_CANCEL,FLD_CURRENT_STAGE,FLD_COMPLETED,FLD_PURPOSE,CREATOR_EMP_ID) VALUES('WF1','"
+                + tmp.WFTemplateID + "',1,0,1,0,'travel','E1')";
+            // The request screen makes the tables when its first insert fails for want of them.
+            Assert.Equal(0, Utilities.GetExceptionMessageFoExitsTable(Assert.ThrowsAny<Exception>(() => req.InsertTemplateData(insert)).Message));
             IEnvelope ds = Env(req.GetTableByTmpName(Env(tmp.WFTemplateID)).GetMaster());
             req.CreateTable(ds);
             req.CreateHistoryTable(ds);
             int seq = req.GetNextMaxFieldSeqId(tmp.WFTemplateID, table);
             Assert.Equal(1, seq);
-            Assert.Equal(1, req.InsertTemplateData("INSERT INTO " + table + " (WF_ID,TMP_ID,FLD_SEQUENCENO,FLD_REQ_CANCEL,FLD_CURRENT_STAGE,FLD_COMPLETED,FLD_PURPOSE,CREATOR_EMP_ID) VALUES('WF1','"
-                + tmp.WFTemplateID + "'," + seq + ",0,1,0,'travel','E1')"));
+            Assert.Equal(1, req.InsertTemplateData(insert));
             Assert.Equal(1, req.GetNexMaxSerialNumber(history, tmp.WFTemplateID, seq));
             Assert.Equal(1, req.EditTemplateCurrentStage(table, tmp.WFTemplateID, seq, 2));
             tmp.TableCreated = 1;
