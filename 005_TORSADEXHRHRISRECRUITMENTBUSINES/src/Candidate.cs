@@ -1257,8 +1257,8 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.BUSINESSLOGIC
 
         /// <summary>
         /// Always assigns a new GUID as the CandidateID before creating the row, replacing any ID
-        /// the caller supplied. Callers read _schema.CandidateID afterwards to link the detail
-        /// rows.
+        /// the caller supplied, and saves the qualifications and experience of the detail list
+        /// under it. Callers read _schema.CandidateID afterwards.
         /// </summary>
         public int InsertNewCandidate(IEnvelope _envelope)
         {
@@ -1272,7 +1272,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.BUSINESSLOGIC
 
                 if (database.CreateCandidate(_envelope) > 0)
                 {
-                    
+                    InsertNewCandidateDetails(_envelope, _schema.CandidateID);
                     _scope.Complete();
                     _scope.Dispose();
                     return 1;

@@ -1,0 +1,138 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using Microsoft.Practices.EnterpriseLibrary.Data;
+using TORSADEX.HR.HRIS.CORE;
+using TORSADEX.HR.HRIS.RECRUITMENT.BUSINESSLOGIC;
+using TORSADEX.HR.HRIS.RECRUITMENT.CORE;
+using TORSADEX.HR.HRIS.RECRUITMENT.CORE.SchemaClasses;
+using Xunit;
+
+namespace TORSADEX.HR.HRIS.RECRUITMENT.Tests
+{
+    // The business calls of the recruitment screens (HiringRequest, NewCandidate, Contract, NewEmployee,
+    // ListPendingCandidates) through RecruitmentBLFactory, against MariaDB.
+    public class RecruitmentTests
+    {
+        static readonly Random Rnd = new Random();
+
+        static object Scalar(string sql) { return DatabaseFactory.CreateDatabase().ExecuteScalar(CommandType.Text, sql); }
+        static void Exec(string sql) { DatabaseFactory.CreateDatabase().ExecuteNonQuery(CommandType.Text, sql); }
+        static DataTable Table(IEnvelope env) { return ((DataSet)env.GetMaster()).Tables[0]; }
+        static IEnvelope Env(object master, object detail = null) { IEnvelope e = new Envelope(); e.SetMaster(master); if (detail != null) e.SetDetail(detail); return e; }
+        static string Id() { return Guid.NewGuid().ToString(); }
+
+        // A hiring request as the HiringRequest screen fills it, with its first history row.
+        static IEnvelope NewRequest(IBLRequest bl, double salaryFrom = 100, int jobs = 2)
+        {
+            var r = new RequestSchema { RequestID = bl.GetNextRequestNumber(), RequestActive = 1, RequestDate = DateTime.Today, DepartmentID = "D1",
+                SectionID = "S1", JobID = "J1", LocationID = "L1", EmployeeID = "E1", RequestJobs = jobs, RequestExpectedSalaryFrom = salaryFrom,
+                RequestExpectedSalaryTO = 200, RequestExpectedJoining = DateTime.Today.AddDays(30), RequestClosure = DateTime.Today.AddDays(10),
+                RequestRemarks = "Two drivers", PreRequestComments = "", RequestCurrentStage = 1, WorkFlowID = "WF1", CityID = "C1", CountryID = "PK" };
+            var d = new RequestDetailSchema { RequestID = r.RequestID, RequestSubmitTo = "RH", RequestComments = "new", RequestActionBy = "U1",
+                RequestActionDateTime = DateTime.Now, RequestAction = 1 };
+            return Env(r, d);
+        }
+
+        [Fact]
+        public void HiringRequest_NumberedSavedEditedRemoved_WithHistory()
+        {
+            IBLRequest bl = RecruitmentBLFactory.GetRequest();
+            IEnvelope env = NewRequest(bl);
+            var r = (RequestSchema)env.GetMaster();
+            Assert.Equal(Convert.ToInt32(Scalar("SELECT IFNULL(MAX(REQ_ID), 0) + 1 FROM RECT_REQUEST1")), r.RequestID);
+            Assert.Equal(1, bl.Insert(env));
+            Assert.Equal("Two drivers", Table(bl.GetByID(Env(r.RequestID.ToString()))).Rows[0]["REQ_REMARKS"]);
+
+            r.RequestRemarks = "Three drivers"; r.RequestJobs = 3;
+            Assert.Equal(1, bl.Edit(env));
+            DataTable history = Table(bl.GetByID(Env(r.RequestID.ToString())));
+            Assert.Equal(2, history.Rows.Count);                          // one history row per save
+            Assert.Equal("Three drivers", history.Rows[0]["REQ_REMARKS"]);
+
+            Assert.Equal(1, bl.Remove(env));
+            Assert.Empty(Table(bl.GetByID(Env(r.RequestID.ToString()))).Rows);
+        }
+
+        [Theory]
+        [InlineData(300, 2, "Expected Salary Range must be valid")]
+        [InlineData(100, 0, "Requested Job must be greater than zero")]
+        public void HiringRequest_Insert_RefusesInvalidRequest(double salaryFrom, int jobs, string message)
+        {
+            IBLRequest bl = RecruitmentBLFactory.GetRequest();
+            IEnvelope env = NewRequest(bl, salaryFrom, jobs);
+            Assert.Equal(message, Assert.Throws<Exception>(() => bl.Insert(env)).Message);
+            Assert.Equal(0, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM RECT_REQUEST1 WHERE REQ_ID = " + ((RequestSchema)env.GetMaster()).RequestID)));
+        }
+
+        [Fact]
+        public void Candidate_SavedWithQualificationAndExperience_ExperienceEditedRemoved()
+        {
+            IBLCandidate bl = RecruitmentBLFactory.GetCandidate();
+            var c = new CandidateSchema { CandidateName = "Ali", CandidateLastName = "Khan", CandidateEmail = "ali@x.pk", CandidatePhoneNumber = "1", CandidateCellNumber = "2" };
+            var details = new List<object> {
+                new CandidateQualificationSchema { QualificationID = "Q1", InstituteID = "I1", PassOutYear = "2010", Result = "A" },
+                new CandidateExperienceSchema { JobTitleID = "J1", Employer = "Acme", FunctionalAreaID = "F1", StartDate = new DateTime(2015, 1, 1), EndDate = new DateTime(2019, 1, 1) },
+                new CandidateExperienceSchema { JobTitleID = "J2", Employer = "Beta", FunctionalAreaID = "F1", StartDate = new DateTime(2019, 2, 1), EndDate = new DateTime(2020, 1, 1) } };
+            Assert.Equal(1, bl.InsertNewCandidate(Env(c, details)));     // the candidate with the rows of its grids
+
+            DataTable exp = Table(bl.GetExperienceByCandidateID(c.CandidateID));
+            Assert.Equal(new[] { "Acme", "Beta" }, new[] { exp.Select("EID = 1")[0]["EMPLOYER"], exp.Select("EID = 2")[0]["EMPLOYER"] });
+            Assert.Equal(3, Convert.ToInt32(Table(bl.GetMaxCandidateExperienceID(c.CandidateID)).Rows[0]["CND_EXP_ID"]));
+            Assert.Equal(2, bl.GetNextQualificationSeqId(c.CandidateID));
+
+            var e = new CandidateExperienceSchema { CandidateID = c.CandidateID, CandidateExperienceID = 2, JobTitleID = "J2", Employer = "Gamma", FunctionalAreaID = "F1",
+                LastEmployerName = "Beta", LastJobTitle = "Clerk", StartDate = new DateTime(2019, 2, 1) };
+            Assert.Equal(1, bl.EditExperience(Env(e)));
+            DataRow edited = Table(bl.GetExperienceByCandidateID(c.CandidateID)).Select("EID = 2")[0];
+            Assert.Equal("Gamma", edited["EMPLOYER"]);
+            Assert.Equal(DBNull.Value, edited["ENDATE"]);               // no end date is stored as NULL
+            Assert.Equal(1, bl.RemoveCandidateExperience(Env(e)));
+            Assert.Single(Table(bl.GetExperienceByCandidateID(c.CandidateID)).Rows);
+            Assert.Equal(1, bl.Remove(Env(c)));
+        }
+
+        [Fact]
+        public void Contract_NumberedSavedReadWithEmployeeEditedRemoved()
+        {
+            IBLContract bl = RecruitmentBLFactory.GetContract();
+            string emp = Id();
+            Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME) VALUES ('" + emp + "', 'E" + Rnd.Next(100000) + "', 'Sara')");
+            var k = new ContractSchema { EmployeeID = emp, JobOfferID = 7, JobDescriptionId = "JD1", ContractTypeID = "CT1", ProbationDays = 90,
+                AppointmentDate = DateTime.Today, ConfirmationDate = DateTime.Today.AddDays(90) };
+            int next = bl.GetNextContractNumber();
+            Assert.Equal(1, bl.Insert(Env(k)));
+            Assert.Equal(next, k.ContractID);
+            DataTable details = Table(bl.GetAllDetails(Env(new ContractSchema { EmployeeID = emp })));
+            Assert.Equal("Sara", details.Rows[0]["EMP_FIRSTNAME"]);
+            Assert.Equal(next, Convert.ToInt32(details.Rows[0]["CNT_ID"]));
+
+            k.ProbationDays = 30;
+            Assert.Equal(1, bl.Edit(Env(k)));
+            Assert.Equal(30, Convert.ToInt32(Table(bl.GetByID(Env(k))).Rows[0]["CNT_PROBATIONDAYS"]));
+            Assert.Equal(1, bl.Remove(Env(k)));
+            Assert.Empty(Table(bl.GetByID(Env(k))).Rows);
+            Assert.Equal("Job Offer ID cannot be empty", Assert.Throws<Exception>(() => bl.Insert(Env(new ContractSchema { EmployeeID = emp, JobDescriptionId = "JD1" }))).Message);
+        }
+
+        [Fact]
+        public void PendingCandidate_SavedListedAndRejected()
+        {
+            IBLContract bl = RecruitmentBLFactory.GetContract();
+            string dept = Id(), code = "P" + Rnd.Next(1000000);
+            Exec("INSERT INTO SETUP_DEPARTMENT (DPT_ID, DPT_TITLE) VALUES ('" + dept + "', 'Fleet')");
+            var p = new PendingCandidateSchema { ID = Id(), RequestNo = bl.GetMaxEMPReqNOParking(), Code = code, FirstName = "Omar", LastName = "Ali",
+                Department = dept, DateOfBirth = new DateTime(1990, 5, 1), GrossSal = 50000m, Approver = "A1", Last_Action = "HR" };
+            Assert.Equal(Convert.ToInt32(Scalar("SELECT IFNULL(MAX(EMP_REQNO), 0) + 1 FROM pending_candidates")), p.RequestNo);
+            Assert.Equal(1, bl.InsertPendingCandidates(Env(p)));
+
+            IEnvelope listed = bl.GetPendingCandidates(code);
+            DataRow record = ((DataSet)listed.GetDetail()).Tables[0].Rows[0];
+            Assert.Equal(new object[] { "Omar", new DateTime(1990, 5, 1), 50000m }, new[] { record["EMP_FIRSTNAME"], record["EMP_DOB"], record["GrossSal"] });
+            Assert.Single(Table(listed).Select("EMP_CODE = '" + code + "'"));
+
+            Assert.Equal(1, bl.UpdateEmpPendingCandidates(Env(new PendingCandidateSchema { RequestNo = p.RequestNo, Req_Status = "Rejected", Approver = "A2", Last_Action = "Boss" })));
+            Assert.Empty(Table(bl.GetPendingCandidates(code)).Select("EMP_CODE = '" + code + "'"));
+        }
+    }
+}
