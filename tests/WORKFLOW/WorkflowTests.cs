@@ -85,6 +85,11 @@ public class WorkflowTests
             Assert.Contains(wf.WorkFlowID, RowsOf(blWF.GetFullyDefinedWorkFlows(), "WF_ID"));
             Assert.Equal(1, Table(bl.GetByWFID(Env(stage))).Rows.Count);
 
+            // Edit replaces the children with the list given: only the action is left.
+            Assert.Equal(1, bl.Edit(Env(stage, new List<object> { new WFStageActionSchema { WorkFlowActionID = "A2" } })));
+            Assert.Equal(1, Count("SELECT COUNT(*) FROM SETUP_WF_STAGEACTIONS WHERE WAC_ID = 'A2' AND " + key));
+            Assert.Equal(1, Count("SELECT (SELECT COUNT(*) FROM SETUP_WF_STAGEACTIONS WHERE " + key + ") + (SELECT COUNT(*) FROM SETUP_WF_STAGEACTIONSEMP WHERE " + key + ")"));
+
             Assert.Equal(1, bl.Remove(Env(stage)));
             Assert.Equal(0, Count("SELECT COUNT(*) FROM SETUP_WF_STAGEACTIONSEMP WHERE " + key));
             Assert.DoesNotContain(wf.WorkFlowID, RowsOf(blWF.GetFullyDefinedWorkFlows(), "WF_ID"));
