@@ -5,7 +5,7 @@ using TORSADEX.HR.HRIS.CORE.Properties;
 using TORSADEX.HR.HRIS.ESS.CORE;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using System.Data.OracleClient;
-using System.Data.SqlClient;
+using SqlServer;
 
 namespace TORSADEX.HR.HRIS.ESS.DATA
 {

@@ -277,13 +277,20 @@ namespace TORSADEX.HR.HRIS.ESS.Tests
         }
 
         [Fact]
-        public void EmployeePhoto_ReadByEmployee()
+        public void EmployeePhoto_ReplacedAndRead()
         {
             string emp = NewEmployee();
             string code = (string)Scalar("SELECT EMP_CODE FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + emp + "'");
             Exec("INSERT INTO EMPBASIC_IMAGES (EI_SEMPLOYEE, EI_BIMAGE) VALUES ('" + code + "', 0x0102)");
+            Exec("INSERT INTO EMPLOYEE_INFO (EI_SEMP_CODE) VALUES ('" + code + "')");
             IBLSaveDB bl = EssBLFactory.GetsaveDb();
-            Assert.Equal(new byte[] { 1, 2 }, Table(bl.GetByID(Env(new BindImageDBSchema { ei_semployee = emp }))).Rows[0]["ei_bimage"]);
+            var s = new BindImageDBSchema { ei_semployee = emp, ei_bimage = new byte[] { 3, 4, 5 } };
+            Assert.Equal(1, (int)bl.edit(Env(s)).GetMaster());
+            Assert.Equal(1, bl.editImgInEmpInfo(Env(s)));
+            DataTable images = Table(bl.GetByID(Env(new BindImageDBSchema { ei_semployee = emp })));
+            Assert.Single(images.Rows);
+            Assert.Equal(new byte[] { 3, 4, 5 }, images.Rows[0]["ei_bimage"]);
+            Assert.Equal(new byte[] { 3, 4, 5 }, Scalar("SELECT EI_SEMP_PIC FROM EMPLOYEE_INFO WHERE EI_SEMP_CODE = '" + code + "'"));
         }
 
         [Fact]
