@@ -351,12 +351,12 @@ namespace TORSADEX.HR.HRIS.PROFILE.BUSINESSLOGIC
         }
 
         /// <summary>
-        /// The status argument is ignored; RecordStatus.ALL is always passed on.
+        /// The status argument is ignored; RecordStatus.All is always passed on.
         /// </summary>
         public IEnvelope GetAll(RecordStatus _status)
         {
             ICRUDOperations db = ProfileDataFactory.GetBudgetedPositions();
-            return db.SelectAll(RecordStatus.ALL);
+            return db.SelectAll(RecordStatus.All);
         }
 
         public IEnvelope GetAllActiveJD()
@@ -400,13 +400,13 @@ namespace TORSADEX.HR.HRIS.PROFILE.BUSINESSLOGIC
             return db.GetJobDetailByRequestID(_envelope);
         }
         /// <summary>
-        /// The status argument is ignored here too; RecordStatus.ALL is always used.
+        /// The status argument is ignored here too; RecordStatus.All is always used.
         /// </summary>
         public IEnvelope GetAllJDWithDepartments(RecordStatus _status)
         {
 
             IDBBudgetedPositions db = (IDBBudgetedPositions)ProfileDataFactory.GetBudgetedPositions();
-            return db.SelectAllJDWithDepartments(RecordStatus.ALL);
+            return db.SelectAllJDWithDepartments(RecordStatus.All);
 
         }
 

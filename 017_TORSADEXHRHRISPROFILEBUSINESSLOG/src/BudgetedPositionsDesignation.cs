@@ -408,9 +408,9 @@ namespace TORSADEX.HR.HRIS.PROFILE.BUSINESSLOGIC
         public IEnvelope GetAll(RecordStatus _status)
         {
             ICRUDOperations _jdSchemaData = ProfileDataFactory.GetBudgetedPositionsDesignation();
-            // The _status argument is ignored, and RecordStatus.None is always passed to the data
+            // The _status argument is ignored, and RecordStatus.All is always passed to the data
             // layer.
-            return _jdSchemaData.SelectAll(RecordStatus.None);
+            return _jdSchemaData.SelectAll(RecordStatus.All);
            
         }
 
@@ -478,9 +478,9 @@ namespace TORSADEX.HR.HRIS.PROFILE.BUSINESSLOGIC
         public IEnvelope GetAllJDWithDepartments(RecordStatus _status)
         {
             IDBBudgetedPositionsDesignation _jobdesignationData = (IDBBudgetedPositionsDesignation)ProfileDataFactory.GetBudgetedPositionsDesignation();
-            // The _status argument is ignored here as well, and RecordStatus.None is always
+            // The _status argument is ignored here as well, and RecordStatus.All is always
             // passed.
-            return _jobdesignationData.SelectAllJDWithDepartments(RecordStatus.None);
+            return _jobdesignationData.SelectAllJDWithDepartments(RecordStatus.All);
 
         }
         #region Create Copy Sync Log

@@ -55,7 +55,7 @@ namespace TORSADEX.HR.HRIS.PROFILE.BUSINESSLOGIC
         public IEnvelope GetAll(RecordStatus _status)
         {
             ICRUDOperations _idbjDExperience = ProfileDataFactory.GetJDExperience();
-            return _idbjDExperience.SelectAll(RecordStatus.ALL);
+            return _idbjDExperience.SelectAll(RecordStatus.All);
 
         }
 

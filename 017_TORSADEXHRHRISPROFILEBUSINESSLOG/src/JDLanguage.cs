@@ -52,7 +52,7 @@ namespace TORSADEX.HR.HRIS.PROFILE.BUSINESSLOGIC
         public IEnvelope GetAll(RecordStatus _status)
         {
             ICRUDOperations _idbJDLanguage = ProfileDataFactory.GetJDLanguage();
-            return _idbJDLanguage.SelectAll(RecordStatus.ALL);
+            return _idbJDLanguage.SelectAll(RecordStatus.All);
 
         }
 

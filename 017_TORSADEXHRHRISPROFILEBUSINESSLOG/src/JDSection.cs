@@ -50,7 +50,7 @@ namespace TORSADEX.HR.HRIS.PROFILE.BUSINESSLOGIC
         public IEnvelope GetAll(RecordStatus _status)
         {
             ICRUDOperations _idbJDSection = ProfileDataFactory.GetJDSection();
-            return _idbJDSection.SelectAll(RecordStatus.ALL);
+            return _idbJDSection.SelectAll(RecordStatus.All);
 
         }
 
@@ -99,7 +99,7 @@ namespace TORSADEX.HR.HRIS.PROFILE.BUSINESSLOGIC
         public IEnvelope GetAllJDSectionDetail()
         {
             ICRUDOperations _idbJDSectionDetail = ProfileDataFactory.GetJDSectionDetail();
-            return _idbJDSectionDetail.SelectAll(RecordStatus.ALL);
+            return _idbJDSectionDetail.SelectAll(RecordStatus.All);
         }
 
         /// <summary>

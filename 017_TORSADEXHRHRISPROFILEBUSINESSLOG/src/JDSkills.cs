@@ -1,9 +1,6 @@
 using System;
 using System.Linq;
 using System.Data.Common;
-using TORSADEX.Enterprise;
-using TORSADEX.Enterprise.Security;
-using TORSADEX.Enterprise.Data;
 using TORSADEX.HR;
 using TORSADEX.HR.HRIS;
 using TORSADEX.HR.HRIS.PROFILE;

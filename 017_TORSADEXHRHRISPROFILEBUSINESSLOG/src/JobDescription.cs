@@ -388,6 +388,26 @@ namespace TORSADEX.HR.HRIS.PROFILE.BUSINESSLOGIC
             return (ICRUD.SelectAll(RecordStatus.All));
         }
 
+        public int InsertJobDescription(IEnvelope _envelope)
+        {
+            return Insert(_envelope);
+        }
+
+        public int EditJobDescription(IEnvelope _envelope)
+        {
+            return Edit(_envelope);
+        }
+
+        public int RemoveJobDescription(IEnvelope _envelope)
+        {
+            return Remove(_envelope);
+        }
+
+        public IEnvelope GetJobDescriptionByID(IEnvelope _envelope)
+        {
+            return GetByID(_envelope);
+        }
+
         public IEnvelope GetAllActiveJD()
         {
             IDBJobDescription IDB = (IDBJobDescription)ProfileDataFactory.GetJobDescription();

@@ -1,6 +1,4 @@
 using System.Data.Common;
-using TORSADEX.Enterprise;
-using TORSADEX.Enterprise.Data;
 using TORSADEX.HR;
 using TORSADEX.HR.HRIS;
 using TORSADEX.HR.HRIS.CORE;
@@ -34,6 +32,16 @@ namespace TORSADEX.HR.HRIS.PROFILE.BUSINESSLOGIC
             ICRUDOperations _crud = null;
             _crud = ProfileDataFactory.GetOrgChart();
             return _crud.Delete(_envelope);
+        }
+        public IEnvelope GetByID(IEnvelope _envelope)
+        {
+            ICRUDOperations _crud = ProfileDataFactory.GetOrgChart();
+            return _crud.SelectByID(_envelope);
+        }
+        public IEnvelope GetAll(RecordStatus _status)
+        {
+            ICRUDOperations _crud = ProfileDataFactory.GetOrgChart();
+            return _crud.SelectAll(_status);
         }
         /// <summary>
         /// Select Org Chart Records based on _sql value

@@ -1,5 +1,3 @@
-using TORSADEX.Enterprise;
-using TORSADEX.Enterprise.Data;
 using TORSADEX.HR;
 using TORSADEX.HR.HRIS;
 using TORSADEX.HR.HRIS.PROFILE;
@@ -17,30 +15,30 @@ namespace TORSADEX.HR.HRIS.PROFILE.BUSINESSLOGIC
     {
         
         /// <summary>
-        /// Every method returns the general IBLOperations type. Callers needing module-specific
-        /// lookups must cast to that module's interface.
+        /// The job description and its section, skills, qualification and experience objects are
+        /// returned as their own interfaces; the others return IBLOperations and are cast.
         /// </summary>
-        public static IBLOperations GetJobDescription()
+        public static IBLJobDescription GetJobDescription()
         {
             return new TORSADEX.HR.HRIS.PROFILE.BUSINESSLOGIC.JobDescription();
         }
 
-        public static IBLOperations GetJDSection()
+        public static IBLJDSection GetJDSection()
         {
             return new TORSADEX.HR.HRIS.PROFILE.BUSINESSLOGIC.JDSection();
         }
 
-        public static IBLOperations GetJDSkills()
+        public static IBLJDSkills GetJDSkills()
         {
             return new TORSADEX.HR.HRIS.PROFILE.BUSINESSLOGIC.JDSkills();
         }
 
-        public static IBLOperations GetJDQualification()
+        public static IBLJDQualification GetJDQualification()
         {
             return new TORSADEX.HR.HRIS.PROFILE.BUSINESSLOGIC.JDQualification();
         }
 
-        public static IBLOperations GetJDExperience()
+        public static IBLJDExperience GetJDExperience()
         {
             return new TORSADEX.HR.HRIS.PROFILE.BUSINESSLOGIC.JDExperience();
         }
