@@ -372,9 +372,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.BUSINESSLOGIC
 
         public int RemoveQuestionByID(IEnvelope _envelope)
         {
-            // The question data object is cast to IDBAssesmentForm rather than to the question
-            // interface, so that object must implement IDBAssesmentForm or this cast throws.
-            IDBAssesmentForm API = (IDBAssesmentForm)RecruitmentDataFactory.GetAssesmentFormQuestion();
+            IDBAssesmentFormQuestion API = (IDBAssesmentFormQuestion)RecruitmentDataFactory.GetAssesmentFormQuestion();
             return API.DeleteByID(_envelope);
         }
         public IEnvelope GetQuestionByID(IEnvelope _envelope)

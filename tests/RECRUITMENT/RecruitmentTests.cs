@@ -134,5 +134,82 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.Tests
             Assert.Equal(1, bl.UpdateEmpPendingCandidates(Env(new PendingCandidateSchema { RequestNo = p.RequestNo, Req_Status = "Rejected", Approver = "A2", Last_Action = "Boss" })));
             Assert.Empty(Table(bl.GetPendingCandidates(code)).Select("EMP_CODE = '" + code + "'"));
         }
+            [Fact]
+        public void AssessmentForm_SavedWithQuestionsUnderTheirSections_Removed()
+        {
+            IBLAssesmentForm bl = RecruitmentBLFactory.GetAssesmentForm();
+            string section = Id();
+            Exec("INSERT INTO SETUP_EVALUATIONSECTION (SEV_ID, SEV_TITLE) VALUES ('" + section + "', 'Skills')");
+            var f = new AssesmentFormSchema { AssesmentFormTitle = "Driver test", AssesmentTypeID = "T1", AssesmentFormThresholdPoint = 5, AssesmentFormStatus = 1, AssesmentFormRemarks = "" };
+            Assert.Equal(1, bl.Insert(Env(f)));
+            object max = Table(bl.GetMaxSeqId()).Rows[0]["ASF_SEQ_NO"];
+            var q = new AssesmentFormQuestionSchema { AssesmentFormID = f.AssesmentFormID, QuestionSequenceNo = max == DBNull.Value ? 1 : Convert.ToInt32(max),
+                QuestionSection = section, QuestionText = "Reverse parking", QuestionRatingUpto = 5, QuestionRequiredRating = 3 };
+            Assert.Equal(1, bl.InsertQuestion(Env(q)));
+
+            DataRow listed = Table(bl.GetAssessmentFormWithSection(Env(new AssesmentFormQuestionSchema { AssesmentFormID = f.AssesmentFormID }))).Rows[0];
+            Assert.Equal(new object[] { f.AssesmentFormID + q.QuestionSequenceNo, "Skills" }, new[] { listed["CKEY"], listed["SEV_TITLE"] });
+            Assert.Equal("Section cannot be empty", Assert.Throws<Exception>(() => bl.InsertQuestion(Env(new AssesmentFormQuestionSchema { QuestionText = "x" }))).Message);
+
+            Assert.Equal(1, bl.RemoveQuestion(Env(q)));
+            Assert.Equal(1, bl.Remove(Env(f)));
+            Assert.Equal(0, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM RECT_ASSESMENTFORM WHERE ASF_ID = '" + f.AssesmentFormID + "'")));
+        }
+
+        [Fact]
+        public void Schedule_WithAssessmentStatus_EditedAndRemoved()
+        {
+            IBLScheduling bl = RecruitmentBLFactory.GetScheduling();
+            string assessor = Id(), cnd = Id();
+            Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_FIRSTNAME) VALUES ('" + assessor + "', 'Nadia')");
+            object next = Table(bl.GettMaxScheduleID(cnd)).Rows[0]["SCH_ID"];
+            var sch = new SchedulingSchema { SchedulingID = next == DBNull.Value ? 1 : Convert.ToInt32(next), SchedulingCandidateID = cnd, SchedulingOn = DateTime.Today.AddHours(10),
+                AssessorID = assessor, AssesmentFormID = "F1", SchedulingCreatedBy = "U1", SchedulingSubmitedTo = "U2", SchedulingTitle = "Interview" };
+            Assert.Equal(1, bl.Insert(Env(sch)));
+            var st = new AssessmentStatusSchema { SchedulingID = sch.SchedulingID, AssessmentStatus = 1, AssessmentRecommendation = 1, AssessmentOtherComments = "" };
+            Assert.Equal("Please Select Recommendation", Assert.Throws<Exception>(() => bl.InsertStatus(Env(new AssessmentStatusSchema { SchedulingID = sch.SchedulingID }))).Message);
+            Assert.Equal(1, bl.InsertStatus(Env(st)));
+            st.AssessmentOfferState = 2; st.AssessmentJoiningState = 1;
+            Assert.Equal(1, bl.EditStatus(Env(st)));
+            DataRow status = Table(bl.GetStatusByID(Env(sch.SchedulingID))).Rows[0];
+            Assert.Equal(new[] { 2, 1 }, new[] { Convert.ToInt32(status["ASM_OFFERSTATE"]), Convert.ToInt32(status["ASM_JOININGSTATE"]) });
+
+            Assert.Equal(1, bl.Remove(Env(sch.SchedulingID)));
+            Assert.Empty(Table(bl.GetStatusByID(Env(sch.SchedulingID))).Rows);
+        }
+
+        [Fact]
+        public void JobOffer_NumberedSavedApprovedRemoved()
+        {
+            IBLJobOffer bl = RecruitmentBLFactory.GetJobOffer();
+            int req = 900000 + Rnd.Next(99999);
+            var o = new JobOfferSchema { JobOfferID = bl.GetNextJobOfferNumber(), RequestID = req, ApplicantID = Id(), JobOfferDate = DateTime.Today, LocationID = "L1",
+                JobOfferGrossSalary = 5000, SectionID = "S1", SalaryGroupID = "G1", JobOfferVacations = 20, JobOfferJoiningDate = DateTime.Today.AddDays(7),
+                LeaveGroupID = "LG", AccessGroupID = "AG", ShiftID = "SH", DepartmentID = "D1", JobOfferCompensationDetail = "" };
+            Assert.Equal(Convert.ToInt32(Scalar("SELECT IFNULL(MAX(JFR_ID), 0) + 1 FROM RECT_JOBOFFER")), o.JobOfferID);
+            Assert.Equal(1, bl.Insert(Env(o)));
+            o.JobOfferApproverAction = "Approved"; o.JobOfferApproverActionBy = "U1"; o.JobOfferApproverActionDate = DateTime.Today;
+            Assert.Equal(1, bl.UpdateApproverAction(Env(o)));
+            Assert.Equal("Approved", Table(bl.GetByID(Env(req.ToString()))).Rows[0]["JFR_APPR_ACTION"]);
+            o.JobOfferGrossSalary = 0;
+            Assert.Equal("Gross Salary cannot be less than and equal to zero", Assert.Throws<Exception>(() => bl.Edit(Env(o))).Message);
+            Assert.Equal(1, bl.Remove(Env(o)));
+            Assert.Empty(Table(bl.GetByID(Env(req.ToString()))).Rows);
+        }
+
+        [Fact]
+        public void ThirdPartyCandidate_SavedEditedRemoved()
+        {
+            IBLThirdPartyCandidate bl = RecruitmentBLFactory.GetThirdPartyCandidate();
+            var t = new ThirdPartyCandidateSchema { RequestID = 5, CandidateName = "Zara", CandidateEmail = "z@x.pk", CandidateCellNumber = "3", PortalName = "Jobs", RequestPostedURL = "u" };
+            Assert.Equal(1, bl.Insert(Env(t)));
+            t.CandidateName = "Zara B"; t.MailShootTag = 1;
+            Assert.Equal(1, bl.Edit(Env(t)));
+            DataRow row = Table(bl.GetByID(Env(t.ID))).Rows[0];
+            Assert.Equal(new object[] { "Zara B", DBNull.Value }, new[] { row["CTP_CAN_NAME"], row["CTP_DOB"] });
+            Assert.Equal("Please Enter Email Address.", Assert.Throws<Exception>(() => bl.Insert(Env(new ThirdPartyCandidateSchema { RequestID = 5, CandidateName = "A" }))).Message);
+            Assert.Equal(1, bl.Remove(Env(t)));
+            Assert.Empty(Table(bl.GetByID(Env(t.ID))).Rows);
+        }
     }
 }
