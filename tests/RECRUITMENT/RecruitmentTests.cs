@@ -93,6 +93,22 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.Tests
         }
 
         [Fact]
+        public void Candidate_StatusChanged_WithHistoryRow()
+        {
+            IBLCandidate bl = RecruitmentBLFactory.GetCandidate();
+            var c = new CandidateSchema { CandidateName = "Hina", CandidateLastName = "Raza", CandidateApplicationState = 1 };
+            Assert.Equal(1, bl.InsertNewCandidate(Env(c, new List<object>())));
+            c.CandidateApplicationState = 3;
+            var h = new CandidateStatusHistorySchema { CandidateID = c.CandidateID, SequenceNo = bl.GetMaxCandidateStatusHistoryID(c.CandidateID), ChangedBy = "U1",
+                ChangedDate = DateTime.Today, CandidateHistoryPrevoius = "1", CandidateHistoryCurrent = "3", ActionType = "Change Status" };
+            Assert.Equal(1, bl.UpdateApplicationState(Env(c, h)));
+            Assert.Equal(3, Convert.ToInt32(Table(bl.GetCandidateByID(" RECT_CANDIDATE.CND_ID='" + c.CandidateID + "'")).Rows[0]["CND_APPLICATIONSTATE"]));
+            DataRow history = Table(bl.GetCandidateStatusHistoryByCandidateID(c.CandidateID)).Rows[0];
+            Assert.Equal(new object[] { "Change Status", "3" }, new[] { history["CND_ACTION_TYPE"], history["CND_HISCURRENT"] });
+            Assert.Equal(1, bl.Remove(Env(c)));
+        }
+
+        [Fact]
         public void Contract_NumberedSavedReadWithEmployeeEditedRemoved()
         {
             IBLContract bl = RecruitmentBLFactory.GetContract();
