@@ -102,6 +102,24 @@ namespace TORSADEX.HR.HRIS.PROFILE.Tests
             Assert.Equal(0, Table(bl.GetByID(byId)).Rows.Count);
         }
 
+        [Fact]
+        public void JobDescription_CopiedWithItsRowsUnderANewId()
+        {
+            string code = Guid.NewGuid().ToString("N").Substring(0, 12);
+            var jd = NewJD(code);
+            jd.JobDescriptionID = "original";
+            var env = new Envelope();
+            env.SetMaster(jd);
+            env.SetDetail(new List<object> { new JDSkillsSchema { JobDescriptionID = "original", JDSkillsID = 1, SkillsID = K, JDSkillsLevel = "Basic" }, SyncLog(code, "A") });
+            Assert.Equal(1, ProfileBLFactory.GetJobDescription().InsertCopySyncLog(env));
+            try
+            {
+                Assert.NotEqual("original", jd.JobDescriptionID);
+                Assert.Equal(1, Table(ProfileBLFactory.GetJDSkills().GetALLJDSkills(jd.JobDescriptionID)).Rows.Count);
+            }
+            finally { Drop(jd.JobDescriptionID); }
+        }
+
         [Theory]
         [InlineData("", 20, 40, "Job Code cannot be empty")]
         [InlineData("X1", 41, 40, "Maximum Age must be greater than Minimum Age")]
@@ -289,6 +307,7 @@ namespace TORSADEX.HR.HRIS.PROFILE.Tests
                 var search = new Envelope();
                 search.SetMaster(" WHERE JD.JD_ID = '" + jdid + "'");
                 Assert.Equal(7, Convert.ToInt32(Table(bl.GetJDBySearch(search)).Rows[0]["JD_POSITIONS"]));
+                Assert.Equal(0, Table(bl.GetAllActiveEmployeesByJDID(jdid, K, K)).Rows.Count);
             }
             finally { Drop(jdid); }
         }
