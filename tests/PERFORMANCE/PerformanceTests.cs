@@ -80,6 +80,55 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.Tests
             Exec("DELETE FROM SETUP_BELLCURVEDEF WHERE DPT_ID = '" + dept + "'");
         }
 
+        // BellCurveDefinition and ParameterForm_BellCurve: a department's headcount (those who have
+        // not left) and the departments that hold a final assessment.
+        [Fact]
+        public void BellCurve_ActiveEmployeesAndFinalAssessmentDepartments()
+        {
+            IBLBellCurve bl = PerformanceBLFactory.GetBellCurve();
+            string dept = Key(), e1 = Key(), e2 = Key();
+            Exec("INSERT INTO SETUP_DEPARTMENT (DPT_ID, DPT_CODE, DPT_TITLE) VALUES ('" + dept + "', 'C" + dept + "', 'Sales')");
+            Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE) VALUES ('" + e1 + "', '" + e1 + "')");
+            Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_DATELEAVE) VALUES ('" + e2 + "', '" + e2 + "', '2025-01-01')");
+            Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_DEPARTMENT) VALUES ('" + e1 + "', '" + dept + "'), ('" + e2 + "', '" + dept + "')");
+            DataTable active = Table(bl.SelectActiveEmployeesbyDepartmentID(dept));
+            Assert.Equal(1, active.Rows.Count);
+            Assert.Equal(e1, active.Rows[0]["EMP_ID"]);
+
+            Assert.Empty(Table(bl.GetFinalAssessmentDepartments(Env(null))).Select("DPT_ID = '" + dept + "'"));
+            int asm = NextId("PRFM_ASMNT", "ASM_ID");
+            Exec("INSERT INTO PRFM_ASMNT (ASM_ID, DPT_ID, EMP_ID, ASM_STATUS) VALUES (" + asm + ", '" + dept + "', '" + e1 + "', 'Final')");
+            Assert.Equal("Sales", Table(bl.GetFinalAssessmentDepartments(Env(null))).Select("DPT_ID = '" + dept + "'")[0]["DPT_TITLE"]);
+
+            Exec("DELETE FROM PRFM_ASMNT WHERE ASM_ID = " + asm);
+            Exec("DELETE FROM SETUP_EMPLOYEEPLACEMENT WHERE PL_DEPARTMENT = '" + dept + "'");
+            Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID IN ('" + e1 + "', '" + e2 + "')");
+            Exec("DELETE FROM SETUP_DEPARTMENT WHERE DPT_ID = '" + dept + "'");
+        }
+
+        // TaskManagement screen: the tasks of the employees picked in the list, with the client,
+        // product, project and working mode titles.
+        [Fact]
+        public void Tasks_OfSelectedEmployees()
+        {
+            IBLTaskManagement bl = (IBLTaskManagement)PerformanceBLFactory.GetTaskManagement();
+            string e1 = Key(), e2 = Key(), cli = Key();
+            Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME) VALUES ('" + e1 + "', 'C1', 'Ann', 'Lee'), ('" + e2 + "', 'C2', 'Bob', 'Ray')");
+            Exec("INSERT INTO SETUP_CLIENT (CLI_ID, CLI_TITLE) VALUES ('" + cli + "', 'Acme')");
+            int ts = NextId("PRFM_TASKMANAGEMENT", "TS_ID");
+            Exec("INSERT INTO PRFM_TASKMANAGEMENT (TS_ID, EMP_ID, TS_TASK, CLI_ID) VALUES (" + ts + ", '" + e1 + "', 'Audit', '" + cli + "'), (" + (ts + 1) + ", '" + e2 + "', 'Review', NULL)");
+
+            DataTable one = Table(bl.GetTaskbyCriteria(e1));
+            Assert.Equal("Acme", one.Rows[0]["CLI_TITLE"]);
+            DataTable both = Table(bl.SelectTaskbyCriteria("'" + e1 + "','" + e2 + "'"));
+            Assert.Equal(2, both.Rows.Count);
+            Assert.Single(both.Select("EMPFULLNAME = 'Bob  Ray'"));
+
+            Exec("DELETE FROM PRFM_TASKMANAGEMENT WHERE TS_ID IN (" + ts + ", " + (ts + 1) + ")");
+            Exec("DELETE FROM SETUP_CLIENT WHERE CLI_ID = '" + cli + "'");
+            Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID IN ('" + e1 + "', '" + e2 + "')");
+        }
+
         // Summary screen: one summary per assessment, stage, assessor and kind; saved once, then
         // updated in place.
         [Fact]
