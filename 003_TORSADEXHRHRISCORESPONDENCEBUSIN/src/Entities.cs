@@ -201,22 +201,22 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.BUSINESSLOGIC
             iRow = dv.Find(EntityId);
             if (iRow < 0) return "";
 
-            if ((dv.Table.Rows[iRow].IsNull("Entity_Type") ? "" : dv[iRow]["Entity_Type"].ToString().Trim().ToLower())
+            if ((dv[iRow].Row.IsNull("Entity_Type") ? "" : dv[iRow]["Entity_Type"].ToString().Trim().ToLower())
                 == "external") return "";
             // An explicit Entity_dColumn on the entity wins over the external attribute table and
             // the default attributes.
-            if ((dv.Table.Rows[iRow].IsNull("Entity_dColumn") ? "" : dv[iRow]["Entity_dColumn"].ToString().Trim()) != "")
+            if ((dv[iRow].Row.IsNull("Entity_dColumn") ? "" : dv[iRow]["Entity_dColumn"].ToString().Trim()) != "")
             {
-                if (!dv.Table.Rows[iRow].IsNull("Entity_dColumn"))
+                if (!dv[iRow].Row.IsNull("Entity_dColumn"))
                     return dv[iRow]["Entity_dColumn"].ToString().Trim();
                 else
                     return "";
             }
-            if ((dv.Table.Rows[iRow].IsNull("Entity_ExternalAAT") ? "" : dv[iRow]["Entity_ExternalAAT"].ToString().Trim())
+            if ((dv[iRow].Row.IsNull("Entity_ExternalAAT") ? "" : dv[iRow]["Entity_ExternalAAT"].ToString().Trim())
                   != "")
             {
-                string tblAAT = dv.Table.Rows[iRow].IsNull("Entity_ExternalAAT") ? "" : dv[iRow]["Entity_ExternalAAT"].ToString().Trim();
-                string tblAATcol = dv.Table.Rows[iRow].IsNull("Entity_AATdColumn") ? "" : dv[iRow]["Entity_AATdColumn"].ToString().Trim();
+                string tblAAT = dv[iRow].Row.IsNull("Entity_ExternalAAT") ? "" : dv[iRow]["Entity_ExternalAAT"].ToString().Trim();
+                string tblAATcol = dv[iRow].Row.IsNull("Entity_AATdColumn") ? "" : dv[iRow]["Entity_AATdColumn"].ToString().Trim();
 
                 if (AttribId > 0)
                 {
@@ -235,7 +235,7 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.BUSINESSLOGIC
                     // The Title lookup here still reads Entity_AATTitle through iRow from the
                     // entity view, so it must run before iRow is overwritten by the external
                     // table's row index.
-                    dvAAT = new DataView(_dsEntity.Tables[tblAAT], "", dv.Table.Rows[iRow].IsNull("Entity_AATTitle") ? "" : dv[iRow]["Entity_AATTitle"].ToString().Trim(), DataViewRowState.CurrentRows);
+                    dvAAT = new DataView(_dsEntity.Tables[tblAAT], "", dv[iRow].Row.IsNull("Entity_AATTitle") ? "" : dv[iRow]["Entity_AATTitle"].ToString().Trim(), DataViewRowState.CurrentRows);
                     iRow = dvAAT.Find(Title);
                 }
 
@@ -253,7 +253,7 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.BUSINESSLOGIC
                    DataViewRowState.CurrentRows);
                 iRow = dv.Find(AttribId);
                 if (iRow < 0) return "";
-                if (!dv.Table.Rows[iRow].IsNull("AAT_dColumn"))
+                if (!dv[iRow].Row.IsNull("AAT_dColumn"))
                     return dv[iRow]["AAT_dColumn"].ToString().Trim();
                 else
                     return "";
@@ -292,9 +292,7 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.BUSINESSLOGIC
             for (int I = 0; I <= dvPK.Count - 1; I++)
             {
                 if (PK.Length > 0) PK += ", ";
-                // IsNull reads the underlying table by position while the value comes from the
-                // sorted view, so the two can refer to different rows.
-                PK += (dvPK.Table.Rows[I].IsNull("PK_Column") ? "" : dvPK[I]["PK_Column"].ToString().Trim());
+                PK += (dvPK[I].Row.IsNull("PK_Column") ? "" : dvPK[I]["PK_Column"].ToString().Trim());
             }
             return PK;
         }
@@ -313,19 +311,19 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.BUSINESSLOGIC
             iRow = dv.Find(EntityId);
             if (iRow < 0)
                 return "";
-            string EntityTitle = dv.Table.Rows[iRow].IsNull("Entity_Title") ? "" : dv[iRow]["Entity_Title"].ToString().Trim();
-            if ((dv.Table.Rows[iRow].IsNull("Entity_Type") ? "" : dv[iRow]["Entity_Type"].ToString().Trim().ToLower()) == "external") return "";
-            if ((dv.Table.Rows[iRow].IsNull("Entity_ExternalAAT") ? "" : dv[iRow]["Entity_ExternalAAT"].ToString().Trim()) != "")
+            string EntityTitle = dv[iRow].Row.IsNull("Entity_Title") ? "" : dv[iRow]["Entity_Title"].ToString().Trim();
+            if ((dv[iRow].Row.IsNull("Entity_Type") ? "" : dv[iRow]["Entity_Type"].ToString().Trim().ToLower()) == "external") return "";
+            if ((dv[iRow].Row.IsNull("Entity_ExternalAAT") ? "" : dv[iRow]["Entity_ExternalAAT"].ToString().Trim()) != "")
             {
-                string tblAAT = dv.Table.Rows[iRow].IsNull("Entity_ExternalAAT") ? "" : dv[iRow]["Entity_ExternalAAT"].ToString().Trim();
-                string tblAATttl = dv.Table.Rows[iRow].IsNull("Entity_AATTitle") ? "" : dv[iRow]["Entity_AATTitle"].ToString().Trim();
+                string tblAAT = dv[iRow].Row.IsNull("Entity_ExternalAAT") ? "" : dv[iRow]["Entity_ExternalAAT"].ToString().Trim();
+                string tblAATttl = dv[iRow].Row.IsNull("Entity_AATTitle") ? "" : dv[iRow]["Entity_AATTitle"].ToString().Trim();
 
                 dvAAT = new DataView(_dsEntity.Tables[tblAAT], "", GetPKColumns(EntityId, 1, 1),
                    DataViewRowState.CurrentRows);
                 iRow = dvAAT.Find(AttribId);
                 if (iRow < 0) return "";
                 return EntityTitle + "." +
-                         (_dsEntity.Tables[tblAAT].Rows[iRow].IsNull(tblAATttl) ? "" : _dsEntity.Tables[tblAAT].Rows[iRow][tblAATttl].ToString().Trim());
+                         (dvAAT[iRow].Row.IsNull(tblAATttl) ? "" : dvAAT[iRow].Row[tblAATttl].ToString().Trim());
             }
             else
             {
@@ -334,7 +332,7 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.BUSINESSLOGIC
                 iRow = dvAAT.Find(AttribId);
                 if (iRow < 0) return "";
                 return EntityTitle + "." +
-                       (dvAAT.Table.Rows[iRow].IsNull("AAT_Title") ? "" : dvAAT[iRow]["AAT_Title"].ToString().Trim());
+                       (dvAAT[iRow].Row.IsNull("AAT_Title") ? "" : dvAAT[iRow]["AAT_Title"].ToString().Trim());
 
             }
         }
@@ -395,12 +393,10 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.BUSINESSLOGIC
             if (Entity.Trim() != "")
             {
                 dv = new DataView(_dsEntity.Tables[0], "", "Entity_Title", DataViewRowState.CurrentRows);
-                // The index comes from the title-sorted view but is applied to the table rows
-                // below.
                 iRow = dv.Find(Entity);
             }
             if (iRow < 0) return false;
-            if ((dv.Table.Rows[iRow].IsNull("Entity_DataSpecific") ? "0" : dv.Table.Rows[iRow]["Entity_DataSpecific"].ToString()) == "1") return true;
+            if ((dv[iRow].Row.IsNull("Entity_DataSpecific") ? "0" : dv[iRow].Row["Entity_DataSpecific"].ToString()) == "1") return true;
             return false;
         }
         #region Views
@@ -461,11 +457,11 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.BUSINESSLOGIC
             dv = new DataView(_dsEntity.Tables[0], "", "Entity_Title", DataViewRowState.CurrentRows);
             Int32 iRow = dv.Find(EntityTitle);
             if (iRow < 0) return "";
-            if ((dv.Table.Rows[iRow].IsNull("Entity_Type") ? "" : dv.Table.Rows[iRow]["Entity_Type"].ToString().Trim().ToLower())
+            if ((dv[iRow].Row.IsNull("Entity_Type") ? "" : dv[iRow].Row["Entity_Type"].ToString().Trim().ToLower())
                 == "external") return "";
-            if ((dv.Table.Rows[iRow].IsNull("Entity_ExternalAAT") ? "" : dv.Table.Rows[iRow]["Entity_ExternalAAT"].ToString().Trim()) != "")
+            if ((dv[iRow].Row.IsNull("Entity_ExternalAAT") ? "" : dv[iRow].Row["Entity_ExternalAAT"].ToString().Trim()) != "")
             {
-                string tblAATttl = dv.Table.Rows[iRow].IsNull("Entity_AATTitle") ? "" : dv[iRow]["Entity_AATTitle"].ToString().Trim();
+                string tblAATttl = dv[iRow].Row.IsNull("Entity_AATTitle") ? "" : dv[iRow]["Entity_AATTitle"].ToString().Trim();
 
                 return tblAATttl + " = '" + quotedTitle + "'";
             }
@@ -476,7 +472,7 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.BUSINESSLOGIC
                    DataViewRowState.CurrentRows);
                 iRow = dv.Find(AttribTitle);
                 if (iRow < 0) return "";
-                if (!dv.Table.Rows[iRow].IsNull("AAT_dColumn"))
+                if (!dv[iRow].Row.IsNull("AAT_dColumn"))
                     return dv[iRow]["AAT_dColumn"].ToString().Trim() + " = '" + quotedTitle + "'";
                 else
                     return "";

@@ -153,7 +153,7 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.BUSINESSLOGIC
                 string s1 = oBookMark.GetEnity(oBookMark.Name);
                 // A placeholder whose entity part is blank is skipped and not added to the
                 // collection.
-                if (s1.Trim().Length > 0)
+                if (s1 != null && s1.Trim().Length > 0)
                 {
                     // For external values the whole name is kept as the entity and no attribute is
                     // set. Other values are split into an entity and an attribute.
@@ -195,10 +195,9 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.BUSINESSLOGIC
                 {
                     Text = Text.Remove(pos, sBookMark.Length);
                     Text = Text.Insert(pos, oBookMark.Value);
-                    // The search restarts from the beginning of the text after each replacement. A
-                    // Value that contains its own placeholder would therefore be found again on
-                    // every pass and the loop would never end.
-                    pos = Text.IndexOf(sBookMark);
+                    // The search goes on after the value put in, so a value holding its own
+                    // placeholder is not replaced again.
+                    pos = Text.IndexOf(sBookMark, pos + oBookMark.Value.Length);
                 }
             }
             return Text;

@@ -277,7 +277,9 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.DATA
                 if( _DataSet != null && _DataSet.Tables[0].Rows.Count > 0 )
                 {
                     if( _DataSet.Tables[0].Rows[0]["MaxDocumentNo"] != null && _DataSet.Tables[0].Rows[0]["MaxDocumentNo"].ToString() != "" )
-                        sMaxDocNo = _DataSet.Tables[0].Rows[0]["MaxDocumentNo"].ToString();
+                        // The SQL Server query gives the number without its prefix; it is put back, as the
+                        // Oracle query keeps it and the callers cut the prefix off.
+                        sMaxDocNo = ( _Database.DbProviderFactory.ToString().Contains( "OracleClient" ) ? "" : _DocPrefix ) + _DataSet.Tables[0].Rows[0]["MaxDocumentNo"].ToString();
                     else
                         return sMaxDocNo;
                 }
