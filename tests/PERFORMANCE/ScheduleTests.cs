@@ -47,5 +47,46 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.Tests
             Assert.Equal(0, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM PRFM_ASMNTSCHASESOR WHERE ASMSCHDT_ID = " + det)));
             Assert.Equal(1, schedules.Remove(Env(sch)));
         }
+        // ScheduledEvaluations: the assessor's list of scheduled candidates, and a candidate's stage
+        // statuses in the year.
+        [Fact]
+        public void ScheduledEvaluations_OfTheAssessor_WithStageStatus()
+        {
+            Func<string, int> exec = sql => DatabaseFactory.CreateDatabase().ExecuteNonQuery(CommandType.Text, sql);
+            string key = new Random().Next(10000000).ToString(), cand = "C" + key, asr = "A" + key, period = "P" + key;
+            int plan = 3000000 + new Random().Next(1000000), stage = plan, sch = plan, det = plan, asm = plan;
+            exec("INSERT INTO SETUP_CALENDER_PERIOD (CLP_ID, CLP_DATESTART, CLP_DATEEND) VALUES ('" + period + "', '2026-01-01', '2026-12-31')");
+            exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME) VALUES ('" + cand + "', '" + cand + "', 'Ann', 'Lee'), ('" + asr + "', '" + asr + "', 'Bob', 'Ray')");
+            exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD) VALUES ('" + cand + "', '" + period + "')");
+            exec("INSERT INTO PRFM_ASMNTPLAN (PLN_ID, PLN_TITLE) VALUES (" + plan + ", 'Annual')");
+            exec("INSERT INTO PRFM_ASMNTPLANSTAGE (PLNSTG_ID, PLN_ID, PLNSTG_TITLE, PLNSTG_SORTORDER) VALUES (" + stage + ", " + plan + ", 'Self', 1)");
+            exec("INSERT INTO PRFM_ASMNTSCHEDULE (ASMSCH_ID, ASMSCH_CANDIDATEID, PLN_ID, ASMSCH_YEAR) VALUES (" + sch + ", '" + cand + "', " + plan + ", 2026)");
+            exec("INSERT INTO PRFM_ASMNTSCHDETAIL (ASMSCHDT_ID, ASMSCH_ID, PLNSTG_ID, ASMSCHDT_DATESCHEDULED, ASMSCHDT_STATUS) VALUES (" + det + ", " + sch + ", " + stage + ", '2026-03-01', 'Scheduled')");
+            exec("INSERT INTO PRFM_ASMNTSCHASESOR (SCHASR_ID, ASMSCHDT_ID, SCHASR_ASSESSORID) VALUES (" + det + ", " + det + ", '" + asr + "')");
+            exec("INSERT INTO PRFM_ASMNT (ASM_ID, EMP_ID, PLN_ID, ASM_YEAR) VALUES (" + asm + ", '" + cand + "', " + plan + ", '2026')");
+            exec("INSERT INTO PRFM_ASMNTSTAGE (ASMSTG_ID, ASM_ID, PLNSTG_ID, ASMSTG_STATUS) VALUES (" + asm + ", " + asm + ", " + stage + ", 'Drafted')");
+
+            IBLScheduledEvaluation bl = PerformanceBLFactory.GetScheduleEvaluation();
+            var criteria = new AssessmentPlanSchema { CurrentUserId = asr, PlanID = plan.ToString(), DepartmentCode = "0", LocationCode = "0", SectionCode = "0", SchYear = "2026", employeeidJD = "0" };
+            DataTable mine = Table(bl.GetSechduleCustomelyConditionedByAssessor(Env(criteria), true));
+            Assert.Equal(1, mine.Rows.Count);
+            Assert.Equal("Drafted", mine.Rows[0]["ASMSTG_STATUS"]);
+            Assert.Equal("Bob  Ray", mine.Rows[0]["Assessor_FullName"]);
+            Assert.Empty(Table(bl.GetSechduleCustomelyConditionedByAssessor(Env(criteria), false)).Rows);
+
+            DataTable stages = Table(bl.GetPreviousStageStatus(Env(new AssessmentPlanSchema { CurrentUserId = cand, SchYear = "2026", PlanID = plan.ToString() })));
+            Assert.Equal("Self,Drafted", stages.Rows[0]["PrevStgTitle"] + "," + stages.Rows[0]["PrevStgStatus"]);
+
+            exec("DELETE FROM PRFM_ASMNTSTAGE WHERE ASMSTG_ID = " + asm);
+            exec("DELETE FROM PRFM_ASMNT WHERE ASM_ID = " + asm);
+            exec("DELETE FROM PRFM_ASMNTSCHASESOR WHERE SCHASR_ID = " + det);
+            exec("DELETE FROM PRFM_ASMNTSCHDETAIL WHERE ASMSCHDT_ID = " + det);
+            exec("DELETE FROM PRFM_ASMNTSCHEDULE WHERE ASMSCH_ID = " + sch);
+            exec("DELETE FROM PRFM_ASMNTPLANSTAGE WHERE PLNSTG_ID = " + stage);
+            exec("DELETE FROM PRFM_ASMNTPLAN WHERE PLN_ID = " + plan);
+            exec("DELETE FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = '" + cand + "'");
+            exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID IN ('" + cand + "', '" + asr + "')");
+            exec("DELETE FROM SETUP_CALENDER_PERIOD WHERE CLP_ID = '" + period + "'");
+        }
     }
 }
