@@ -251,6 +251,15 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.Tests
             Assert.Equal(2, ((DataTable)documents.GetData(1, -1, t.ID).GetMaster()).Rows.Count);
             Assert.Equal("'" + t.DocPrefix + "0002'", documents.GetDocumentList(t.ID, b));
 
+            string place = Id();
+            Exec("INSERT INTO SETUP_DEPARTMENT (DPT_ID, DPT_TITLE) VALUES ('" + place + "', 'Sales')");
+            Exec("INSERT INTO SETUP_LOCATION (LOC_ID, LOC_TITLE) VALUES ('" + place + "', 'Lahore')");
+            Exec("INSERT INTO SETUP_SECTION (SEC_ID, SEC_TITLE) VALUES ('" + place + "', 'North')");
+            Exec("UPDATE SETUP_EMPLOYEEPLACEMENT SET PL_DEPARTMENT = '" + place + "', PL_LOCATION = '" + place + "', PL_DIVISION = '" + place + "' WHERE EMP_ID IN ('" + a + "', '" + b + "')");
+            var print = (DataTable)documents.GetData_PrintDocument(Env(new DocumentSchema { TemplateID = t.ID, DeptId = place, LocId = place })).GetMaster();
+            Assert.Equal(new[] { "Ali Khan", "Sara Khan" }, new[] { print.Rows[0]["EMP_FIRSTNAME"], print.Rows[1]["EMP_FIRSTNAME"] });
+            Assert.Single(((DataTable)documents.GetData_PrintDocument(Env(new DocumentSchema { TemplateID = t.ID, EmpId = b })).GetMaster()).Rows);
+
             Assert.Single(Table(documents.GetInbox_ByEmpId(Env(new DocumentSchema { LetterRecipientId = a }))).Rows);
             Assert.Equal(2, Table(documents.GetSentItems_ByEmpId(Env(new DocumentSchema { LetterSenderId = sender, TemplateID = t.ID }))).Rows.Count);
             Assert.Single(Table(documents.GetSentItems_ByEmpId(Env(new DocumentSchema { LetterSenderId = sender, EmpId = b,
@@ -290,6 +299,20 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.Tests
             Assert.Equal(0, Convert.ToInt32(Table(clearance.GetStatusCount(EnvId("C" + leaver))).Rows[0][0]));
             Assert.True(Lists(clearance.GetAllEmployeesBySearch(new Envelope()), "Omar Khan---- [C" + leaver + "] "));
             Exec("DELETE FROM EMP_CLEARANCE WHERE Clr_ID = '" + c.Clr_ID + "'");
+        }
+
+        [Fact]
+        public void TargetAchievement_CountsOpenObjectivesOfTheLatestYearPerReportee()
+        {
+            IBLEmployeeClearance clearance = (IBLEmployeeClearance)CorespondenceBLFactory.getTargetAchievement();
+            string manager = NewEmployee("Huma"), reportee = NewEmployee("Omar");
+            Exec("UPDATE SETUP_EMPLOYEEPLACEMENT SET JBT_ID_FUNC = '" + manager + "' WHERE EMP_ID = '" + reportee + "'");
+            int id = Convert.ToInt32(DatabaseFactory.CreateDatabase().ExecuteScalar(CommandType.Text, "SELECT COALESCE(MAX(OBJT_ID), 0) FROM PRFM_OBJECTIVES"));
+            Exec("INSERT INTO PRFM_OBJECTIVES (OBJT_ID, CPY_ID, EMP_ID, OBJT_STATUS, OBJT_YEAR) VALUES (" + (id + 1) + ", 1, '" + reportee + "', '0', 2025), (" + (id + 2) + ", 1, '" + reportee + "', '0', 2026)");
+            DataTable rows = Table(clearance.getTargetAchievement(EnvId(manager)));
+            Assert.Equal("Omar Khan", rows.Rows[0]["Emp_FirstName"]);
+            Assert.Equal(1, Convert.ToInt32(rows.Rows[0][3]));
+            Exec("DELETE FROM PRFM_OBJECTIVES WHERE EMP_ID = '" + reportee + "'");
         }
 
         [Fact]
