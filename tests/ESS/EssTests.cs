@@ -322,6 +322,27 @@ namespace TORSADEX.HR.HRIS.ESS.Tests
         }
 
         [Fact]
+        public void Loans_OfAnEmployeeInPlace()
+        {
+            string emp = NewEmployee(), loan = Id(), type = "L" + Rnd.Next(100000);
+            string code = (string)Scalar("SELECT EMP_CODE FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + emp + "'");
+            int period = Rnd.Next(100000, 900000);
+            Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_EMPLOYEE, PL_PERIOD, PL_DEPARTMENT, PL_DESIGNATION) VALUES ('" + emp + "', '" + code + "', '1', 'D-" + type + "', 'G-" + type + "')");
+            Exec("INSERT INTO SETUP_DEPARTMENT (DPT_ID, DPT_TITLE) VALUES ('D-" + type + "', 'Finance')");
+            Exec("INSERT INTO SETUP_DESIGNATION (DSG_ID, DSG_TITLE) VALUES ('G-" + type + "', 'Clerk')");
+            Exec("INSERT INTO LOAN_TITLE_SETUP (LT_SLOAN_TYPE, LT_SLOAN_DESCRIPTION) VALUES ('" + type + "', 'House loan')");
+            Exec("INSERT INTO LOAN_MASTER (LM_SLOAN_NUMBER, LM_SEMPLOYEE, LM_SLOAN_TYPE, LM_DECLOAN_AMOUNT) VALUES ('" + loan + "', '" + code + "', '" + type + "', 50000)");
+            Exec("INSERT INTO GN_CALENDER_PERIOD (CL_IPERIOD, CL_SDESCRIPTION) VALUES (" + period + ", 'Jan')");
+            Exec("INSERT INTO LOAN_SCHEDULE_DETAIL (LSD_SLOAN_NUMBER, LSD_SEMPLOYEE, LSD_IPERIOD, LSD_ISTATUS) VALUES ('" + loan + "', '" + code + "', " + period + ", 0)");
+
+            IBLLoanDetail bl = EssBLFactory.GetLoan();
+            DataRow row = Table(bl.GetLoans(code, "")).Rows[0];
+            Assert.Equal("House loan", row["lt_sloan_description"]);
+            Assert.Equal("Finance", row["Emp_Department"]);
+            Assert.Empty(Table(bl.GetLoans(code, "lsd_iperiod = " + (period + 1))).Rows);
+        }
+
+        [Fact]
         public void AdvanceLoan_RequestedAndListed()
         {
             TORSADEX.HR.HRIS.CORE.IBLAdvanceLoan bl = EssBLFactory.GetADLoan();
