@@ -1,0 +1,198 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using Microsoft.Practices.EnterpriseLibrary.Data;
+using TORSADEX.HR.HRIS.CORE;
+using TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC;
+using TORSADEX.HR.HRIS.SETUP.CORE;
+using Xunit;
+
+namespace TORSADEX.HR.HRIS.SETUP.Tests
+{
+    // The setup business calls the screens make beyond plain lists, through SetupBLFactory, against MariaDB.
+    public class SetupJobTests
+    {
+        static readonly Random Rnd = new Random();
+        static int Exec(string sql) { return DatabaseFactory.CreateDatabase().ExecuteNonQuery(CommandType.Text, sql); }
+        static DataTable Table(IEnvelope env) { return ((DataSet)env.GetMaster()).Tables[0]; }
+        static IEnvelope Env(object master, object detail = null) { IEnvelope e = new Envelope(); e.SetMaster(master); e.SetDetail(detail); return e; }
+        static string Id() { return Guid.NewGuid().ToString(); }
+
+        static string NewEmployee(out string code)
+        {
+            string id = Id();
+            code = "E" + Rnd.Next(10000000);
+            Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME) VALUES ('" + id + "', '" + code + "', 'Sara', 'Khan')");
+            return id;
+        }
+
+        [Fact]
+        public void PasswordPolicy_SavedReadAndEdited()
+        {
+            IBLPasswordPolicy bl = (IBLPasswordPolicy)SetupBLFactory.GetPasswordPolicy();
+            var policy = new PasswordPolicySchema { Pwd_ID = Id(), Pwd_Management = "1", Pwd_Alphanumeric = "1", Pwd_Userid = "0", Pwd_First_Login = "1",
+                Pwd_History = "3", Pwd_Exp_In = "90", Pwd_Exp_Warning = "7", Pwd_History_limit = "5", Pwd_Lenght_Min = "8", Pwd_Lenght_Max = "16",
+                Grace_Login = "2", Grace_Login_Lock = "1", PwdCreatedwhen = DateTime.Now };
+            try
+            {
+                Assert.Equal(1, bl.Insert(Env(policy)));
+                policy.Pwd_Lenght_Min = "10"; policy.PwdModifiedwhen = DateTime.Now;
+                Assert.True(bl.Edit(Env(policy)) >= 1);
+                DataRow row = Table(bl.GetAll(RecordStatus.Active)).Select("Pwd_ID = '" + policy.Pwd_ID + "'")[0];
+                Assert.Equal("10", row["Pwd_Lenght_Min"]);
+                Assert.Equal("90", row["Pwd_Exp_In"]);
+            }
+            finally { Exec("DELETE FROM Password_Policy WHERE Pwd_ID = '" + policy.Pwd_ID + "'"); }
+        }
+
+        [Fact]
+        public void StaffLoan_SetupWithGradesAndLimits()
+        {
+            IBLStaffLoan bl = (IBLStaffLoan)SetupBLFactory.GetStaffLoan();
+            string type = "L" + Rnd.Next(10000000);
+            Exec("INSERT INTO loan_title_setup (lt_sloan_type, lt_sloan_description) VALUES ('" + type + "', 'House Loan " + type + "')");
+            Assert.Contains(Table(bl.GetLoanTypeFromPayrollSetup()).Rows.Cast<DataRow>(), r => (string)r["ID"] == type);
+            Assert.Equal("House Loan " + type, Table(bl.GetLoanTitleByLoanTypeIDPayroll(type)).Rows[0]["lt_sloan_description"]);
+
+            var loan = new StaffLoanSchema { S_NO = bl.GetMaxSNO(), SL_ID = bl.GetMaxID(), SL_LOANTYPEID = type, SL_DATE = DateTime.Today, SL_PRODUCT = "Conventional",
+                SL_MARKUP = "5", SL_DBR = "40", PERIOD = "1", CREATED_BY = "E1", CREATED_WHEN = DateTime.Today };
+            Assert.Equal(1, bl.Insert(Env(loan)));
+            Assert.Equal(loan.SL_ID + 1, bl.GetMaxID());
+            Assert.Equal(1, bl.InsertHistory(Env(new StaffLoanHistorySchema { S_NO = bl.GetMaxSNOHistory(), SLH_ID = loan.SL_ID, SLH_LOANTYPEID = type,
+                SLH_DATE = DateTime.Today, SLH_ACTION = "Insert", CREATED_WHEN = DateTime.Today })));
+            Assert.Equal(1, bl.InsertApplicant(Env(new LoanApplicantSchema { S_NO = bl.GetMaxSNOApplicable(), LA_ID = bl.GetMaxIDApplicable(), SL_LOANTYPEID = type, GradeID = "G1" })));
+            Assert.Equal(1, bl.InsertLoanLimit(Env(new LoanLimitSchema { S_NO = bl.GetMaxSNOLoanLimit(), LGW_ID = bl.GetMaxIDLoanLimit(), SL_LOANTYPEID = type, GradeID = "G1",
+                LGW_Equals = "Gross", LGW_Amount = 250000m })));
+
+            loan.SL_MARKUP = "7";
+            Assert.Equal(1, bl.Edit(Env(loan)));
+            Assert.Equal("7", Table(bl.GetLoanbyLoanTypeID(type)).Rows[0]["SL_MARKUP"]);
+            Assert.Equal("G1", Table(bl.GetLoanApplicantbyLoantypeID(type)).Rows[0]["GradeID"]);
+            Assert.Equal(250000m, Table(bl.GetLimitbyLoanTypeIDandGradeID(type, "G1")).Rows[0]["LGW_Amount"]);
+
+            Assert.Equal(1, bl.DeleteLoanLimitByLoanTypeID(Env(new LoanLimitSchema { SL_LOANTYPEID = type })));
+            Assert.Equal(1, bl.DeleteApplicantByLoanTypeID(Env(new LoanApplicantSchema { SL_LOANTYPEID = type })));
+            Assert.Equal(0, Table(bl.GetLimitByLoanTypeID(type)).Rows.Count);
+            Assert.Equal(1, bl.Remove(Env(loan.SL_ID.ToString())));
+            Assert.Equal(0, Table(bl.GetLoanbyLoanTypeID(type)).Rows.Count);
+        }
+
+        [Fact]
+        public void FamilyMember_SavedListedEditedRemoved()
+        {
+            string code;
+            string emp = NewEmployee(out code);
+            IBLEmpFamilyInfo bl = (IBLEmpFamilyInfo)SetupBLFactory.GetEmpFamInfo();
+            var member = new EmpFamilyInfoSchema { EmployeeID = emp, SequenceNumber = bl.GetNextEmployeeCustomOtherCardInfoBySeqNo(emp), EFIName = "Ali Khan", Relation = "4",
+                NextofKin = true, Address = "Street 1", DateOfBirht = new DateTime(2010, 5, 1), Remarks = "", Faxno = "-", Blood = "1", EMAIL = "ali@example.org", EFIEMPcode = "-" };
+            Assert.Equal(1, bl.Insert(Env(member)));
+            Assert.Equal(2, bl.GetNextEmployeeCustomOtherCardInfoBySeqNo(emp));
+            Assert.Contains(Table(bl.GetAll(RecordStatus.All)).Rows.Cast<DataRow>(), r => (string)r["RLA_TITLE"] == "Son");
+            Assert.Contains(Table(bl.GetEmpCODe(RecordStatus.All)).Rows.Cast<DataRow>(), r => (string)r["EMP_CODE"] == code);
+
+            member.EFIName = "Ali R. Khan";
+            Assert.Equal(1, bl.Edit(Env(member)));
+            DataRow row = Table(bl.GetByID(Env(emp))).Rows[0];
+            Assert.Equal("Ali R. Khan", row["EFI_NAME"]);
+            Assert.Equal(new DateTime(2010, 5, 1), row["EFI_DOB"]);
+            Assert.Equal(1, bl.Remove(Env(member)));
+            Assert.Equal(0, Table(bl.GetByID(Env(emp))).Rows.Count);
+        }
+
+        [Fact]
+        public void FamilyMember_WithoutEmailRejected()
+        {
+            var member = new EmpFamilyInfoSchema { EFIName = "Ali", EMAIL = " ", Blood = "1", EFIEMPcode = "-", Faxno = "-", Relation = "4" };
+            Assert.Equal("EMAIL cannot be empty", Assert.Throws<Exception>(() => SetupBLFactory.GetEmpFamInfo().Insert(Env(member))).Message);
+        }
+
+        [Fact]
+        public void Evidence_AttachedFoundRemoved()
+        {
+            IBLEmployeeEvidence bl = (IBLEmployeeEvidence)SetupBLFactory.GetEmployeeEvidence();
+            string emp = Id(), refNo = "R" + Rnd.Next(10000000);
+            var evidence = new EmployeeEvidenceSchema { EmployeeID = emp, RefrenceNo = refNo, EvidenceID = Id(), EvidenceName = "cnic.pdf", EvidenceType = "application/pdf",
+                EvidenceExt = ".pdf", EvidenceDescription = "CNIC copy" };
+            Assert.Equal(1, bl.Insert(Env(evidence)));
+            Assert.Equal("cnic.pdf", Table(bl.GetEvidenceById(refNo, emp)).Rows[0]["EVD_FILENAME"]);
+            Assert.Equal(1, bl.Remove(Env(evidence)));
+            Assert.Equal(0, Table(bl.GetEvidenceById(refNo, emp)).Rows.Count);
+        }
+
+        [Fact]
+        public void Reference_SavedTaggedRemoved()
+        {
+            IBLEmployee bl = SetupBLFactory.GetEmployee();
+            string emp = Id();
+            var reference = new EmployeeReferencesSchema { EmployeeID = emp, SequenceNumber = bl.GetNextEmployeeReferenceId(emp), RefrenceName = "Omar", Designation = "Manager",
+                Company = "Acme", Address = "Street 2", PhoneNo = "1", CellNo = "2", Email = "omar@example.org", CNIC = "12345-1234567-1" };
+            Assert.Equal(1, bl.InsertEmpReferences(Env(reference)));
+            Assert.Equal(2, bl.GetNextEmployeeReferenceId(emp));
+            reference.EvidenceTag = 1;
+            Assert.Equal(1, bl.EditEmpReferencesEvidenceTag(Env(reference)));
+            DataRow row = Table(bl.GetEmployeeReferenceByEmpID(Env(emp))).Rows[0];
+            Assert.Equal("Acme", row["REF_COMAPNY"]);
+            Assert.Equal(1, Convert.ToInt32(row["REF_EVIDENCE_TAG"]));
+            Assert.Equal(1, bl.RemoveEmpReferencesBySeqNO(Env(reference)));
+            Assert.Equal(0, Table(bl.GetEmpReferenceByEmpIDAndSeqNo(emp, 1)).Rows.Count);
+        }
+
+        [Fact]
+        public void Reference_WithoutCnicRejected()
+        {
+            var reference = new EmployeeReferencesSchema { RefrenceName = "Omar", Address = "Street 2" };
+            Assert.Equal("Please CNIC Number", Assert.Throws<Exception>(() => SetupBLFactory.GetEmployee().InsertEmpReferences(Env(reference))).Message);
+        }
+
+        [Fact]
+        public void EmployeeGroup_SavedWithMembersEditedRemoved()
+        {
+            IBLEmployeeGroup bl = SetupBLFactory.GetEmployeeGroup();
+            string a = Id(), b = Id();
+            var group = new EmployeeGroupSchema { EmpGroupCode = "G" + Rnd.Next(1000000), EmpGroupTitle = "Panel " + Id(), GroupType = "Templates" };
+            var members = new List<object> { new EmployeeGroupDetailSchema { EmployeeID = a }, new EmployeeGroupDetailSchema { EmployeeID = b } };
+            Assert.Equal(1, bl.Insert(Env(group, members)));
+            Assert.Equal(2, Table(bl.GetEmpByIDDetail(group.EmpGroupID)).Rows.Count);
+
+            Assert.Equal(1, bl.Edit(Env(group, new List<object> { new EmployeeGroupDetailSchema { EmployeeID = b } })));
+            Assert.Equal(b, Table(bl.GetEmpByIDDetail(group.EmpGroupID)).Rows.Cast<DataRow>().Single()["EMP_ID"]);
+            Assert.Equal(1, bl.RemoveEmpGroupAndDetail(Env(group, new EmployeeGroupDetailSchema { EmpGroupID = group.EmpGroupID })));
+            Assert.Equal(0, Table(bl.GetEmpByIDDetail(group.EmpGroupID)).Rows.Count);
+        }
+
+        [Theory]
+        [InlineData("SETUP_LOCATION", 1)]
+        [InlineData("SYS_SETUP_GENDER", 25)]
+        [InlineData("SETUP_GRADE", 26)]
+        public void SyncTableIds_AsTheSyncLogReadsThem(string table, int id)
+        {
+            Assert.Equal(id, ((IBLHRMSTable)SetupBLFactory.GetHRMSTable()).GetHRMSTableIDbyName(table));
+        }
+
+        [Fact]
+        public void LeaveReports_PeriodRangeInformationDetailAndPending()
+        {
+            IBLEmployee bl = SetupBLFactory.GetEmployee();
+            string code;
+            string emp = NewEmployee(out code);
+            string group = Id(), type = Id(), typeCode = "LT" + Rnd.Next(100000);
+            Exec("UPDATE SETUP_EMPLOYEE SET LVG_ID = '" + group + "' WHERE EMP_ID = '" + emp + "'");
+            Exec("INSERT INTO SETUP_LEAVETYPE (LT_ID, LT_CODE, LT_DESCRIPTION, LVG_ID) VALUES ('" + type + "', '" + typeCode + "', 'Annual', '" + group + "')");
+            Exec("INSERT INTO gn_calender_year (cy_iperiod, cy_syear, cy_syear_type) VALUES (90001, '2090', 'LEAVES'), (90013, '2091', 'LEAVES')");
+            Exec("INSERT INTO PAYROLL_LEAVEINFO (EMP_ID, LT_ID, CLP_ID, LI_OPENING, LI_ENCASHED, LI_UTILIZED, ELI_LWP) VALUES ('" + emp + "', '" + type + "', 90001, 20, 0, 2, 0), ('"
+                + emp + "', '" + type + "', 90002, 18, 1, 3, 0), ('" + emp + "', '" + type + "', 90003, 14, 0, 4, 1)");
+            Exec("INSERT INTO LEAVE_FORM_DETAIL (LFD_SEMPLOYEE, LFD_SLEAVE_TYPE, LFD_DATEAPPLIED_FROM, LFD_DATEAPPLIED_TO, LFD_DECLEAVEMULTIPLE) VALUES ('"
+                + code + "', '" + typeCode + "', '2090-03-10', '2090-03-12', 1)");
+
+            Assert.Equal(90001, Convert.ToInt32(Table(bl.GetCalenderPeriodRange("LEAVES", "90003")).Rows[0]["CLP_ID"]));
+            DataRow info = Table(bl.GetReportLeaveInfo(emp, "90001", "90002", "90003")).Rows[0];
+            Assert.Equal(new object[] { 14m, 4m, 1m, 1m, 5m }, new[] { info["LI_OPENING"], info["UTILIZED"], info["LWP"], info["PrevMonEncashed"], info["PrevMonUtilized"] });
+            DataRow detail = Table(bl.GetReportLeaveDetail(emp, "90001", "90002", "90003")).Rows[0];
+            Assert.Equal(new object[] { code, 20m, 9m }, new[] { detail["EMP_CODE"], detail["LI_OPENING"], detail["UTILIZED"] });
+            DataRow pending = Table(bl.GetReportPendilLeaveDetai()).Select("emp_code = '" + code + "'")[0];
+            Assert.Equal(type, pending["lt_description"]);
+            Assert.Equal(3m, Convert.ToDecimal(pending["Pending"]));
+        }
+    }
+}
