@@ -115,6 +115,7 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.Tests
             Assert.Single(Table(templates.GetTemplateByGroupID(int.Parse(g.ReportGroupID))).Rows);
             Assert.Single(Table(templates.GetCustomDetails(Env(new ReportTemplateSchema { ReportGroupID = int.Parse(g.ReportGroupID) }))).Rows);
             Assert.Single(Table(templates.GetTempByModule(Env("hr"))).Select("Tmplt_Id = " + id));
+            Assert.Single(Table(templates.GetModule()).Select("MODULE_ID = 1"));
             Assert.Equal(1, templates.GetEntityId(1, t.ID));
             Assert.Equal(-1, templates.GetEntityId(1, t.ID + 1000));
 
@@ -211,6 +212,7 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.Tests
             DataTable detail = Table(criteria.GetDetailByTemplateID(Env(t.ID.ToString())));
             Assert.Equal(new[] { "Code", "First Name" }, new[] { detail.Rows[0]["AAT_NAME"], detail.Rows[1]["AAT_NAME"] });
 
+            Assert.Single(Table(criteria.GetDetailByTemplateIDAndEntityId(Env(new RptTemplateSelectionCriteriaSchema { TemplateID = t.ID, EntityID = 1, AttributeID = 2 }))).Rows);
             Assert.True(criteria.CreateCriteria(1, t.ID, 1));
             Assert.Equal("EMP_ID", criteria.HidePkList);
             Assert.Equal(new[] { "Employee.Code", "Employee.First Name" }, criteria.alTitleList.ToArray());
