@@ -300,6 +300,9 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.Tests
             Assert.Empty(Table(clearance.GetClearanceBy_CurrentloginUserEmpID(EnvId("C" + manager))).Rows);
             Assert.Equal(0, Convert.ToInt32(Table(clearance.GetStatusCount(EnvId("C" + leaver))).Rows[0][0]));
             Assert.True(Lists(clearance.GetAllEmployeesBySearch(new Envelope()), "Omar Khan---- [C" + leaver + "] "));
+            Exec("INSERT INTO SETUP_DESIGNATION (DSG_ID, DSG_TITLE) VALUES ('" + leaver + "', 'Clerk')");
+            Exec("UPDATE SETUP_EMPLOYEEPLACEMENT SET PL_DESIGNATION = '" + leaver + "' WHERE EMP_ID = '" + leaver + "'");
+            Assert.True(Lists(clearance.GetAllEmpWithDept(new Envelope()), "Omar Khan ---- [C" + leaver + "]  Clerk"));
             Exec("DELETE FROM EMP_CLEARANCE WHERE Clr_ID = '" + c.Clr_ID + "'");
         }
 
