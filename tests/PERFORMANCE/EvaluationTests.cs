@@ -65,6 +65,27 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.Tests
             Assert.Equal("Assessment Parameter ID could not be null or zero", Assert.Throws<Exception>(() => PerformanceBLFactory.GetAssessmentSection().Insert(Env(new AssessmentSectionSchema()))).Message);
         }
 
+        // The assessment report's section lines: weighted award and the share of the top rating.
+        [Fact]
+        public void Report_SectionScoresOfAStage()
+        {
+            int k = 4000000 + new Random().Next(1000000);
+            Exec("INSERT INTO PRFM_ASMNTPLAN (PLN_ID, PLN_TITLE) VALUES (" + k + ", 'Annual')");
+            Exec("INSERT INTO PRFM_ASMNTPLANSTAGE (PLNSTG_ID, PLN_ID, PLNSTG_DESCRIPTION) VALUES (" + k + ", " + k + ", 'Self')");
+            Exec("INSERT INTO PRFM_ASMNTPLNSECTION (PLNSCT_ID, PLNSTG_ID, PLNSCT_DESCRIPTION, PLNSCT_WEIGHTAGE) VALUES (" + k + ", " + k + ", 'Skills', 40)");
+            Exec("INSERT INTO PRFM_ASMNT (ASM_ID, EMP_ID, PLN_ID) VALUES (" + k + ", 'E1', " + k + ")");
+            Exec("INSERT INTO PRFM_ASMNTSTAGE (ASMSTG_ID, ASM_ID, PLNSTG_ID) VALUES (" + k + ", " + k + ", " + k + ")");
+            Exec("INSERT INTO PRFM_ASMNTSECTION (ASMSCT_ID, ASMSTG_ID, PLNSCT_ID, ASMSCT_SCORE) VALUES (" + k + ", " + k + ", " + k + ", 4)");
+
+            IBLReports bl = (IBLReports)PerformanceBLFactory.GetReports();
+            DataRow line = Table(bl.GetAsmntSectionsData(Env(new CriteriaSchema { PlanStageId = k }))).Rows[0];
+            Assert.Equal(1.6, Convert.ToDouble(line["Award"]), 4);
+            Assert.Equal(32.0, Convert.ToDouble(line["Obtained"]), 4);
+
+            foreach (var t in new[] { "PRFM_ASMNTSECTION WHERE ASMSCT_ID", "PRFM_ASMNTSTAGE WHERE ASMSTG_ID", "PRFM_ASMNT WHERE ASM_ID", "PRFM_ASMNTPLNSECTION WHERE PLNSCT_ID", "PRFM_ASMNTPLANSTAGE WHERE PLNSTG_ID", "PRFM_ASMNTPLAN WHERE PLN_ID" })
+                Exec("DELETE FROM " + t + " = " + k);
+        }
+
         // Comments box of a stage: saved once, then rewritten in place for the same assessment and stage.
         [Fact]
         public void Comment_SavedThenUpdatedByAssessmentAndStage()
