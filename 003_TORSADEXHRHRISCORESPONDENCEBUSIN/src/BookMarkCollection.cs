@@ -42,11 +42,10 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.BUSINESSLOGIC
             {
                 if(bm.Entity.Length > 0)
                 { 
-                    // The test is a substring search over the quoted list. An entry is added when
-                    // the text is absent (-1) or first occurs at position 0. Since the list starts
-                    // with a quote, position 0 is only hit by a blank-starting match.
-                    Find = EntityList.IndexOf(bm.Entity);
-                    if(Find == 0 || Find == -1)
+                    // An entry is added when its quoted form is not in the list yet, so "Emp" is
+                    // still added after "Employee".
+                    Find = EntityList.IndexOf("'" + bm.Entity.Replace("'", "''") + "'");
+                    if(Find == -1)
                     {
                         if (EntityList.Length > 0)
                         {
@@ -89,9 +88,8 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.BUSINESSLOGIC
             {
                 if (bm.Table.Length > 0)
                 {
-                    // This is a plain substring test, so table "EMP" is skipped once "EMP_ADDR" is
-                    // listed.
-                    Find = TableList.IndexOf(bm.Table);
+                    // Whole names are compared, so table "EMP" is still added after "EMP_ADDR".
+                    Find = ("," + TableList + ",").IndexOf("," + bm.Table + ",");
                     if (Find == -1)
                     {
                         if (TableList.Length > 0)

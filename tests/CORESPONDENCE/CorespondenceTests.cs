@@ -160,6 +160,20 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.Tests
         }
 
         [Fact]
+        public void BookMarkLists_KeepANameThatIsPartOfAnEarlierOne()
+        {
+            IBLBookMarkCollection marks = CorespondenceBLFactory.GetBookMarkCollection();
+            foreach (string[] e in new[] { new[] { "Employee Placement", "SETUP_EMPLOYEEPLACEMENT" }, new[] { "Employee", "SETUP_EMPLOYEE" }, new[] { "Employee", "SETUP_EMPLOYEE" } })
+            {
+                IBLBookMark m = CorespondenceBLFactory.GetBookMark();
+                m.Entity = e[0]; m.Table = e[1];
+                marks.Add(m);
+            }
+            Assert.Equal("'Employee Placement','Employee'", marks.GetEntityList());
+            Assert.Equal("SETUP_EMPLOYEEPLACEMENT,SETUP_EMPLOYEE", marks.GetTableList());
+        }
+
+        [Fact]
         public void Entities_CatalogueLookups()
         {
             IBLEntities entities = (IBLEntities)CorespondenceBLFactory.GetEntities();
