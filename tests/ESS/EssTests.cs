@@ -343,6 +343,23 @@ namespace TORSADEX.HR.HRIS.ESS.Tests
         }
 
         [Fact]
+        public void PFWithdrawal_RequestedAndInTheActorsHistory()
+        {
+            var data = new TORSADEX.HR.HRIS.ESS.DATA.TelleNexAdvanceLoan();
+            int seq = Rnd.Next(1000000, 9000000);
+            string emp = Id();
+            var s = new AdvanceLoanSchema { WF_ID = Id(), FLD_SEQUENCENO = seq, FLD_CURRENT_STAGE = 1, FLD_EMP_ID = emp, FLD_EMP_NAME = "Sara",
+                FLD_DATE_SUBMIT = DateTime.Now, FLD_PF_WD_AMOUNT = "20000", FLD_WD_NATURE = "1", FLD_WD_REASON = "Wedding" };
+            Assert.Equal(1, data.Insert_PFWithdrawl(Env(s)));
+            var action = new ActionSchema { Submit = "Submitted", SeqNo = seq, Actor_ID = emp, ActorName = "Sara", ActionDate = DateTime.Now };
+            Assert.Equal(1, data.Insert_History(Env(action), "PF_WITHDRAWL_History"));
+            DataRow row = data.GetAllReqHistoryPF(emp, 1, 0).Tables[0].Rows[0];
+            Assert.Equal("Submitted", row["wac_description"]);
+            Assert.Equal("Wedding", row["fld_wd_reason"]);
+            Assert.Single(data.GetAll("PF_WITHDRAWL_FORM").Tables[0].Select("FLD_SEQUENCENO = " + seq));
+        }
+
+        [Fact]
         public void AdvanceLoan_RequestedAndListed()
         {
             TORSADEX.HR.HRIS.CORE.IBLAdvanceLoan bl = EssBLFactory.GetADLoan();
