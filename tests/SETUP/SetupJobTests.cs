@@ -194,5 +194,28 @@ namespace TORSADEX.HR.HRIS.SETUP.Tests
             Assert.Equal(type, pending["lt_description"]);
             Assert.Equal(3m, Convert.ToDecimal(pending["Pending"]));
         }
+
+        [Fact]
+        public void Employee_SavedAndReadBack()
+        {
+            IBLEmployee bl = SetupBLFactory.GetEmployee();
+            var employee = new EmployeeSchema { Code = "E" + Rnd.Next(10000000), FirstName = "Hina", LastName = "Raza", FatherName = "Raza", DateOfBirth = new DateTime(1990, 1, 2),
+                JoiningDate = new DateTime(2020, 3, 1), BirthPlace = "Lahore", GenderId = "F", MaritalStatusId = "S", ReligionId = "R", PermanentAddress = "Street 3",
+                CityIdPresent = "C", CountryIdPresent = "P", Email = "hina@example.org", CellNumber = "0300", NIC = "35202-1234567-8", NICExpiryDate = new DateTime(2030, 1, 1),
+                LeaveGroupId = "LG", AccessGroupId = "AG" };
+            Assert.Equal(3, bl.Insert(Env(employee, "")));
+            DataRow row = Table(bl.GetByID(Env(employee.ID))).Rows[0];
+            Assert.Equal(new object[] { employee.Code, "Hina", new DateTime(2020, 3, 1) }, new[] { row["EMP_CODE"], row["EMP_FIRSTNAME"], row["EMP_JOINDATE"] });
+        }
+
+        [Theory]
+        [InlineData("", "Please Enter Email")]
+        [InlineData("hina.example.org", "Please Enter Valid Email")]
+        public void Employee_WithoutValidEmailRejected(string email, string message)
+        {
+            var employee = new EmployeeSchema { FirstName = "Hina", LastName = "Raza", FatherName = "Raza", DateOfBirth = new DateTime(1990, 1, 2), JoiningDate = new DateTime(2020, 3, 1),
+                BirthPlace = "Lahore", GenderId = "F", MaritalStatusId = "S", ReligionId = "R", PermanentAddress = "Street 3", CityIdPresent = "C", CountryIdPresent = "P", Email = email };
+            Assert.Equal(message, Assert.Throws<Exception>(() => SetupBLFactory.GetEmployee().Insert(Env(employee, ""))).Message);
+        }
     }
 }
