@@ -354,3 +354,7 @@ INSERT IGNORE INTO SYS_WF_FIELD_ELEMENT (FELMNT_ID, FELMNT_TITLE) VALUES
 INSERT IGNORE INTO SYS_SETUP_WF_ENTITES (WFE_ID, WFE_TITLE, CPY_ID) VALUES
   ('1', 'Hiring Request', 1), ('4', 'Training Recommendation', 1), ('5', 'Leave', 1),
   ('7', 'Performance Assessment', 1), ('9', 'Loan', 1), ('10', 'PF WithDrawal', 1), ('11', 'Vehicle', 1);
+-- The actions that mark a template request approved by the system, with the ids TemplateStatus gives them.
+INSERT IGNORE INTO SYS_SETUP_WF_ACTIONS (WAC_ID, WAC_TITLE, CPY_ID) VALUES
+  ('1', 'Approved', 1), ('2', 'Updated', 1), ('3', 'Amended', 1), ('4', 'Executed', 1), ('5', 'Paid', 1),
+  ('6', 'Verified', 1), ('7', 'Confirmed', 1);

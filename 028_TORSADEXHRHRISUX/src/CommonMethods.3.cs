@@ -2,7 +2,6 @@
 using System;
 
 using Microsoft.Practices.EnterpriseLibrary.Caching;
-using Microsoft.Practices.EnterpriseLibrary.Caching.Expirations;
 
 using TORSADEX.HR.HRIS.UX;
 using TORSADEX.HR.HRIS.CORE;
@@ -123,7 +122,7 @@ namespace TORSADEX.HR.HRIS.UX
             // depends on GetAll returning rows in ascending id order. An empty table gives "1".
             IBLOperations BLSec = PerformanceBLFactory.GetAssesmentPlanSection();
             IEnvelope envelope = new TORSADEX.HR.HRIS.CORE.Envelope();
-            DataSet DS = (DataSet)BLSec.GetAll(RecordStatus.NONE).GetMaster(); ;
+            DataSet DS = (DataSet)BLSec.GetAll(RecordStatus.All).GetMaster(); ;
             string x;
             if (DS.Tables[0].Rows.Count == 0)
             {
@@ -167,7 +166,7 @@ namespace TORSADEX.HR.HRIS.UX
             // gives "1".
             IBLOperations PaperStage = PerformanceBLFactory.GetAssessmentPlaneStage();
             IEnvelope envelope = new TORSADEX.HR.HRIS.CORE.Envelope();
-            DataSet DS = (DataSet)PaperStage.GetAll(RecordStatus.NONE).GetMaster(); ;
+            DataSet DS = (DataSet)PaperStage.GetAll(RecordStatus.All).GetMaster(); ;
             string x;
             if (DS.Tables[0].Rows.Count == 0)
             {
@@ -191,7 +190,7 @@ namespace TORSADEX.HR.HRIS.UX
             IBLOperations Plan = PerformanceBLFactory.GetAssessmentPlan();
             IEnvelope envelope = new TORSADEX.HR.HRIS.CORE.Envelope();
 
-            DataSet DS = (DataSet)Plan.GetAll(RecordStatus.NONE).GetMaster(); ;
+            DataSet DS = (DataSet)Plan.GetAll(RecordStatus.All).GetMaster(); ;
             string x;
             if (DS.Tables[0].Rows.Count == 0)
             {
@@ -216,7 +215,7 @@ namespace TORSADEX.HR.HRIS.UX
             // Returns the ASMNTPPR_Id of the last row exactly as stored, without adding one.
             IBLOperations paper = PerformanceBLFactory.GetAssessmentPaper();
             IEnvelope envelope = new TORSADEX.HR.HRIS.CORE.Envelope();
-            DataSet DS = (DataSet)paper.GetAll(RecordStatus.NONE).GetMaster(); ;
+            DataSet DS = (DataSet)paper.GetAll(RecordStatus.All).GetMaster(); ;
             int id = Convert.ToInt32(DS.Tables[0].Rows[DS.Tables[0].Rows.Count - 1]["ASMNTPPR_Id"]);
             return id;
         }
@@ -231,7 +230,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLOperations rule = PerformanceBLFactory.GetAssessmentPlanRule();
             IEnvelope envelope = new TORSADEX.HR.HRIS.CORE.Envelope();
-            DataSet DS = (DataSet)rule.GetAll(RecordStatus.NONE).GetMaster(); ;
+            DataSet DS = (DataSet)rule.GetAll(RecordStatus.All).GetMaster(); ;
             string id;
             if (DS.Tables[0].Rows.Count == 0)
             {
@@ -609,7 +608,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLOperations Plan = PerformanceBLFactory.GetAssessmentPlan();
             IEnvelope entity = new TORSADEX.HR.HRIS.CORE.Envelope();
-            DataSet _dataSet = (DataSet)Plan.GetAll(RecordStatus.NONE).GetMaster();
+            DataSet _dataSet = (DataSet)Plan.GetAll(RecordStatus.All).GetMaster();
             int _returnValue = 0;
             if (_dataSet.Tables.Count > 0)
             {
@@ -626,7 +625,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLOperations PlanStage = PerformanceBLFactory.GetAssessmentPlaneStage();
             IEnvelope entity = new TORSADEX.HR.HRIS.CORE.Envelope();
-            DataSet _dataSet = (DataSet)PlanStage.GetAll(RecordStatus.NONE).GetMaster();
+            DataSet _dataSet = (DataSet)PlanStage.GetAll(RecordStatus.All).GetMaster();
             int _returnValue = 0;
             if (_dataSet.Tables.Count > 0)
             {
@@ -645,7 +644,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLOperations PlanSection = PerformanceBLFactory.GetAssesmentPlanSection();
             IEnvelope entity = new TORSADEX.HR.HRIS.CORE.Envelope();
-            DataSet _dataSet = (DataSet)PlanSection.GetAll(RecordStatus.NONE).GetMaster();
+            DataSet _dataSet = (DataSet)PlanSection.GetAll(RecordStatus.All).GetMaster();
             int _returnValue = 0;
             if (_dataSet.Tables.Count > 0)
             {
@@ -662,7 +661,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLOperations PaperParam = PerformanceBLFactory.GetAssessmentPaperParam();
             IEnvelope entity = new TORSADEX.HR.HRIS.CORE.Envelope();
-            DataSet _dataSet = (DataSet)PaperParam.GetAll(RecordStatus.NONE).GetMaster();
+            DataSet _dataSet = (DataSet)PaperParam.GetAll(RecordStatus.All).GetMaster();
             int _returnValue = 0;
             if (_dataSet.Tables.Count > 0)
             {
@@ -679,7 +678,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLOperations PlanRules = PerformanceBLFactory.GetAssessmentPlanRule();
             IEnvelope entity = new TORSADEX.HR.HRIS.CORE.Envelope();
-            DataSet _dataSet = (DataSet)PlanRules.GetAll(RecordStatus.NONE).GetMaster();
+            DataSet _dataSet = (DataSet)PlanRules.GetAll(RecordStatus.All).GetMaster();
             int _returnValue = 0;
             if (_dataSet.Tables.Count > 0)
             {
@@ -704,7 +703,7 @@ namespace TORSADEX.HR.HRIS.UX
             int _returnValue = 0;
             try
             {
-                _dataSet = (DataSet)PlanEmpGrade.GetAll(RecordStatus.NONE).GetMaster();
+                _dataSet = (DataSet)PlanEmpGrade.GetAll(RecordStatus.All).GetMaster();
                 if (_dataSet.Tables.Count > 0 && _dataSet.Tables[0].Rows.Count > 0)
                 {
                     _returnValue = Convert.ToInt32(_dataSet.Tables[0].Compute("Max( PLNGRD_ID )", "").ToString());

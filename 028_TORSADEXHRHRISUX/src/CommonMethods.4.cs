@@ -9,7 +9,6 @@ using System.Drawing.Imaging;
 
 using TORSADEX.HR.HRIS;
 using TORSADEX.HR.HRIS.CORE;
-using TORSADEX.HR.HRIS.EnterpriseLibrary.Caching;
 using Microsoft.Practices.EnterpriseLibrary.Caching;
 using TORSADEX.HR.HRIS.SETUP.CORE;
 using TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC;
@@ -42,13 +41,13 @@ namespace TORSADEX.HR.HRIS.UX
 
         /// <summary>
         /// Binds the designation list from the first table. It shows DSG_TITLE and posts back
-        /// DSG_ID. RecordStatus.ALL is passed, so the list is not narrowed by record status here.
+        /// DSG_ID. RecordStatus.All is passed, so the list is not narrowed by record status here.
         /// </summary>
         public static void GetDesignation(ListBox lbDesignation)
         {
             IBLOperations bl = (IBLOperations)SetupBLFactory.GetDesignation();
             IEnvelope _env = new Envelope();
-            DataSet ds = (DataSet)bl.GetAll(RecordStatus.ALL).GetMaster();
+            DataSet ds = (DataSet)bl.GetAll(RecordStatus.All).GetMaster();
             lbDesignation.DataSource = ds.Tables[0];
             lbDesignation.DataTextField = "DSG_TITLE";
             lbDesignation.DataValueField = "DSG_ID";
@@ -64,7 +63,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLOperations bl = (IBLOperations)WFBLFactory.GetWFActions();
             IEnvelope _env = new Envelope();
-            DataSet ds = (DataSet)bl.GetAll(RecordStatus.ALL).GetMaster();
+            DataSet ds = (DataSet)bl.GetAll(RecordStatus.All).GetMaster();
             lbWFActions.DataSource = ds.Tables[0];
             lbWFActions.DataTextField = "WAC_TITLE";
             lbWFActions.DataValueField = "WAC_ID";
@@ -86,7 +85,7 @@ namespace TORSADEX.HR.HRIS.UX
             // All actions are loaded once and then filtered by title. The order of the added items
             // therefore follows the row order of this table, not the order of the case labels
             // below.
-            DataSet ds_WFActions = (DataSet)BL_WFActions.GetAll(RecordStatus.ALL).GetMaster();
+            DataSet ds_WFActions = (DataSet)BL_WFActions.GetAll(RecordStatus.All).GetMaster();
 
             IBLOperations bl = (IBLOperations)WFBLFactory.GetWF();
             IEnvelope _env = new Envelope();

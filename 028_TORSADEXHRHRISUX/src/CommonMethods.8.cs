@@ -12,11 +12,7 @@ using Telerik.Web.UI;
 using TORSADEX.HR.HRIS.UX;
 using TORSADEX.HR.HRIS.CORE;
 using Microsoft.Practices.EnterpriseLibrary.Caching;
-using TORSADEX.HR.HRIS.WORKFLOW.BUSINESSLOGIC.CONTROLLER;
 using System.Security.Cryptography;
-using CrystalDecisions.Web.Enums;
-using TORSADEX.HR.SERVICES.EMAIL.CONTROLLER;
-using TORSADEX.HR.HRIS.SETUP.CONTROLLER;
 using TORSADEX.HR.ADMIN.BUSINESSLOGIC;
 
 namespace TORSADEX.HR.HRIS.UX

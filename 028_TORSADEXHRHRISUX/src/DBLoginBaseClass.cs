@@ -2,7 +2,6 @@ using System;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using TORSADEX.HR.HRIS.CORE.constants;
 using System.Web.UI.HtmlControls;
 
 namespace TORSADEX.HR.HRIS.UX

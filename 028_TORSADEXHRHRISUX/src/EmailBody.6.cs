@@ -29,25 +29,25 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLOperations bl_city = SetupBLFactory.GetCity();
             _dsCity = new DataSet();
-            // RecordStatus.InActive is the status passed for every setup list, so the cache holds
+            // RecordStatus.Inactive is the status passed for every setup list, so the cache holds
             // whatever that call returns.
-            _dsCity = (DataSet)bl_city.GetAll(RecordStatus.InActive).GetMaster();
+            _dsCity = (DataSet)bl_city.GetAll(RecordStatus.Inactive).GetMaster();
 
             IBLOperations bl_country = SetupBLFactory.GetCountry();
             _dsCountry = new DataSet();
-            _dsCountry = (DataSet)bl_country.GetAll(RecordStatus.InActive).GetMaster();
+            _dsCountry = (DataSet)bl_country.GetAll(RecordStatus.Inactive).GetMaster();
 
             IBLOperations bl_religion = SetupBLFactory.GetReligion();
             _dsReligion = new DataSet();
-            _dsReligion = (DataSet)bl_religion.GetAll(RecordStatus.InActive).GetMaster();
+            _dsReligion = (DataSet)bl_religion.GetAll(RecordStatus.Inactive).GetMaster();
 
             IBLOperations bl_gender = SetupBLFactory.GetGender();
             _dsGender = new DataSet();
-            _dsGender = (DataSet)bl_gender.GetAll(RecordStatus.InActive).GetMaster();
+            _dsGender = (DataSet)bl_gender.GetAll(RecordStatus.Inactive).GetMaster();
 
             IBLOperations bl_mStatus = SetupBLFactory.GetMaritalStatus();
             _dsMaritalStatus = new DataSet();
-            _dsMaritalStatus = (DataSet)bl_mStatus.GetAll(RecordStatus.InActive).GetMaster();
+            _dsMaritalStatus = (DataSet)bl_mStatus.GetAll(RecordStatus.Inactive).GetMaster();
 
             // Blood groups and relations come from the family-info business object, and banks come
             // from the employee one, not from the setup lists.

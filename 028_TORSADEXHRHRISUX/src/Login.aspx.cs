@@ -17,7 +17,6 @@ using TORSADEX.HR.HRIS.PROFILE.CORE;
 using System.Data;
 using System.Configuration;
 using Microsoft.Practices.EnterpriseLibrary.Data;
-using TORSADEX.HR.HRIS.SETUP.CORE.Constants;
 using TORSADEX.HR.HRIS.ATTENDANCE.CORE;
 namespace TORSADEX.HR.HRIS.UX
 {
@@ -226,7 +225,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                                 IBLChangePasswordPolicy objPwdData = (IBLChangePasswordPolicy)SetupBLFactory.GetChangePasswordPolicy();
 
-                                DataSet dsPwdData = (DataSet)objPwdData.GetAll(RecordStatus.ACTIVE).GetMaster();
+                                DataSet dsPwdData = (DataSet)objPwdData.GetAll(RecordStatus.Active).GetMaster();
                                 if (dsPwdData.Tables[0].Rows.Count > 0)
                                 {
 

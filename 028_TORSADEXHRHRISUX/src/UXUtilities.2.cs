@@ -6,11 +6,9 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using TORSADEX.HR.HRIS.CORE;
 using TORSADEX.HR.HRIS.SETUP.CORE.SchemaClasses;
-using TORSADEX.HR.HRIS.SETUP.CORE.ModelClasses;
 
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using TORSADEX.HR.ADMIN.CORE.ComplexModelClasses;
 
 
 namespace TORSADEX.HR.HRIS.UX

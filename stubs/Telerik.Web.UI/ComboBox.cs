@@ -10,14 +10,19 @@ using System.Web.UI.WebControls;
 
 namespace Telerik.Web.UI
 {
-    public class RadComboBoxItem : Control
+    /// <summary>An item of a list control: a text and a value.</summary>
+    public class ControlItem : Control
+    {
+        public string Text { get; set; }
+        public string Value { get; set; }
+    }
+
+    public class RadComboBoxItem : ControlItem
     {
         public RadComboBoxItem() : this(string.Empty, string.Empty) { }
         public RadComboBoxItem(string text) : this(text, text) { }
         public RadComboBoxItem(string text, string value) { Text = text; Value = value; Enabled = true; }
 
-        public string Text { get; set; }
-        public string Value { get; set; }
         public bool Selected { get; set; }
         public bool Enabled { get; set; }
         public RadComboBox ComboBoxParent { get; internal set; }

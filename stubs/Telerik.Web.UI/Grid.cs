@@ -161,6 +161,7 @@ namespace Telerik.Web.UI
         public GridTableView(RadGrid ownerGrid) { OwnerGrid = ownerGrid; Columns = new GridColumnCollection(); CommandItemSettings = new GridCommandItemSettings(); }
 
         public RadGrid OwnerGrid { get; private set; }
+        public string Name { get; set; }
         public GridColumnCollection Columns { get; private set; }
         public GridCommandItemSettings CommandItemSettings { get; private set; }
         [TypeConverter(typeof(StringArrayConverter))]
@@ -277,7 +278,7 @@ namespace Telerik.Web.UI
     public delegate void GridPageChangedEventHandler(object sender, GridPageChangedEventArgs e);
 
     [ParseChildren(true), PersistChildren(false)]
-    public class RadGrid : WebControl, INamingContainer
+    public class RadGrid : WebControl, INamingContainer, IPostBackEventHandler
     {
         public const string EditCommandName = "Edit";
         public const string UpdateCommandName = "Update";
@@ -324,6 +325,9 @@ namespace Telerik.Web.UI
 
         /// <summary>Asks the page for data again and builds the rows.</summary>
         public void Rebind() { Bind(GridRebindReason.ExplicitRebind); }
+
+        /// <summary>A post-back aimed at the grid itself asks the page for its data again.</summary>
+        public void RaisePostBackEvent(string eventArgument) { Rebind(); }
 
         public override void DataBind()
         {

@@ -1,0 +1,1 @@
+<%@ Application Inherits="TORSADEX.HR.HRIS.UX.Global" Language="C#" %>
