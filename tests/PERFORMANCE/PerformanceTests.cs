@@ -150,6 +150,34 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.Tests
             Assert.Equal(1, bl.Remove(Env(s.ID)));
         }
 
+        // ViewReport (evaluation summary): the scheduled candidates of a plan and year with their
+        // stage, and in detail mode the stage summaries; the criteria come as the report screen
+        // builds them.
+        [Fact]
+        public void EvaluationSummaryReport_ByPlanAndYear()
+        {
+            IBLAssessmentSummary bl = PerformanceBLFactory.GetAssessmentSummary();
+            int k = 5000000 + Rnd.Next(1000000);
+            string emp = Key();
+            Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME) VALUES ('" + emp + "', '" + emp + "', 'Ann')");
+            Exec("INSERT INTO PRFM_ASMNTSCHEDULE (ASMSCH_ID, ASMSCH_CANDIDATEID, PLN_ID, ASMSCH_YEAR) VALUES (" + k + ", '" + emp + "', " + k + ", 2026)");
+            Exec("INSERT INTO PRFM_ASMNTSCHDETAIL (ASMSCHDT_ID, ASMSCH_ID, PLNSTG_ID, ASMSCHDT_STATUS) VALUES (" + k + ", " + k + ", " + k + ", 'Scheduled')");
+            Exec("INSERT INTO PRFM_ASMNT (ASM_ID, EMP_ID, PLN_ID, ASM_YEAR) VALUES (" + k + ", '" + emp + "', " + k + ", '2026')");
+            Exec("INSERT INTO PRFM_ASMNTSTAGE (ASMSTG_ID, ASM_ID, PLNSTG_ID, ASMSTG_STATUS, ASMSTG_SCORE) VALUES (" + k + ", " + k + ", " + k + ", 'Final', 4)");
+            Assert.Equal(1, bl.Insert(Env(new AssessmentSummarySchema { ID = bl.GetMaxID() + 1, AssessmentID = k, PlanStageID = k, AssessorID = "M1", Strength = 1, Remarks = "Strong" })));
+
+            string cri = "SCH.PLN_ID = '" + k + "' AND SCH.ASMSCH_YEAR = 2026 ";
+            DataTable summary = Table(bl.EvalutionSummeryReport(cri));
+            Assert.Equal(1, summary.Rows.Count);
+            Assert.Equal("Final", summary.Rows[0]["ASMSTG_STATUS"]);
+            Assert.Equal("Strong", Table(bl.EvalutionDetailReport(cri)).Rows[0]["ASMSUM_REMARKS"]);
+
+            Exec("DELETE FROM PRFM_ASMNTSUMMARY WHERE ASM_ID = " + k);
+            foreach (var t in new[] { "PRFM_ASMNTSTAGE WHERE ASMSTG_ID", "PRFM_ASMNT WHERE ASM_ID", "PRFM_ASMNTSCHDETAIL WHERE ASMSCHDT_ID", "PRFM_ASMNTSCHEDULE WHERE ASMSCH_ID" })
+                Exec("DELETE FROM " + t + " = " + k);
+            Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + emp + "'");
+        }
+
         [Fact]
         public void Summary_InsertRefusesIdZero()
         {
