@@ -184,20 +184,25 @@ ALTER TABLE PRFM_OBJECTIVES
   ADD COLUMN IF NOT EXISTS OBJT_YEAR INT NULL;
 
 -- The modules whose natures the letter screens tell apart, and the employee entity letters are
--- generated for: its table, key and attributes, plus the external values typed in on generation.
+-- generated for (and its placements): their tables, keys, attributes and join, plus the external values
+-- typed in on generation.
 INSERT IGNORE INTO SYS_SETUP_MODULE (MODULE_ID, MODULE_CODE, MODULE_TITLE, MODULE_NATURE) VALUES
   (1, 'HR', 'Human Resource', 'HR'), (2, 'REC', 'Recruitment', 'REC'),
   (3, 'PRFM', 'Performance', 'PRFM'), (4, 'TND', 'Training', 'TND');
 INSERT IGNORE INTO SYS_RPT_ENTITY (ENTITY_ID, ENTITY_NAME, ENTITY_TITLE, ENTITY_TYPE, ENTITY_DTABLE, ENTITY_DATASPECIFIC, ENTITY_USEDEFAULTAAT) VALUES
   (1, 'Employee', 'Employee', 'Primary', 'SETUP_EMPLOYEE', 0, 1),
   (2, 'Refence #', 'Reference #', 'External', NULL, 0, 0),
-  (3, 'Date', 'Date', 'External', NULL, 0, 0);
+  (3, 'Date', 'Date', 'External', NULL, 0, 0),
+  (4, 'Employee Placement', 'Employee Placement', 'Secondary', 'SETUP_EMPLOYEEPLACEMENT', 0, 1);
 INSERT IGNORE INTO SYS_RPT_PRIMARYKEY (PK_ID, ENTITY_ID, PK_Column, PK_IsAATKey, PK_Sequence) VALUES
   (1, 1, 'EMP_ID', 0, 1);
 INSERT IGNORE INTO SYS_RPT_DEFAULTAAT (AAT_ID, ENTITY_ID, AAT_NAME, AAT_TITLE, AAT_DTABLE, AAT_DCOLUMN, AAT_VISIBLE) VALUES
   (1, 1, 'Code', 'Code', 'SETUP_EMPLOYEE', 'EMP_CODE', '1'),
   (2, 1, 'First Name', 'First Name', 'SETUP_EMPLOYEE', 'EMP_FIRSTNAME', '1'),
   (3, 1, 'Last Name', 'Last Name', 'SETUP_EMPLOYEE', 'EMP_LASTNAME', '1'),
-  (4, 1, 'Email', 'Email', 'SETUP_EMPLOYEE', 'EMP_EMAIL', '1');
+  (4, 1, 'Email', 'Email', 'SETUP_EMPLOYEE', 'EMP_EMAIL', '1'),
+  (5, 4, 'Period', 'Period', 'SETUP_EMPLOYEEPLACEMENT', 'PL_PERIOD', '1');
+INSERT IGNORE INTO SYS_RPT_FOREIGNKEY (FK_ID, Entity_IdFK, Entity_IdPK, FK_Table, FK_Column, FK_MidExp, PK_Table, PK_Column) VALUES
+  (1, 4, 1, 'SETUP_EMPLOYEEPLACEMENT', 'EMP_ID', NULL, 'SETUP_EMPLOYEE', 'EMP_ID');
 INSERT IGNORE INTO GN_CODE (CD_SCODE, CD_SDESC) VALUES
   ('LT01', 'Resignation'), ('LT02', 'Termination'), ('LT03', 'Retirement');

@@ -163,7 +163,7 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.BUSINESSLOGIC
             if (EntityList.Length < 1) { return ""; }
             else
             {
-                if (EntityList.IndexOf(PKEntityName) <= 0)
+                if (EntityList.IndexOf("'" + PKEntityName.Replace("'", "''") + "'") < 0)
                 {
                     EntityList = EntityList + ", '" + PKEntityName.Replace("'", "''") + "'";
                     IsPkEntityFound = false;

@@ -290,6 +290,25 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.Tests
         }
 
         [Fact]
+        public void Document_OnlyOfAJoinedEntity_TakesTheKeyEntityIn()
+        {
+            IBLReportGroup groups = (IBLReportGroup)CorespondenceBLFactory.GetReportGroup();
+            IBLReportTemplate templates = CorespondenceBLFactory.GetReportTemplate();
+            ReportGroupSchema g = NewGroup(groups);
+            ReportTemplateSchema t = NewTemplate(templates, g.ReportGroupID, "Period «Employee Placement.Period»");
+            string emp = NewEmployee("Ali");
+            SignIn(emp);
+            var keys = new DataTable(); keys.Columns.Add("EMP_ID"); keys.Rows.Add(emp);
+            var external = new DataTable(); external.Columns.Add("Entity"); external.Columns.Add("EntityData");
+            IBLDocument documents = (IBLDocument)CorespondenceBLFactory.GetDocument();
+            string ids = documents.GetDocIdsByDocCodes(documents.GenerateDocs(1, t.ID, keys, 1, external));
+            HttpContext.Current = null;
+            Assert.Equal("Period 202612", Table(documents.GetAllDocuments(Env(ids))).Rows[0]["DOC_LETTER"]);
+            Exec("DELETE FROM RPT_DOCUMENT WHERE TMPLT_ID = " + t.ID);
+            templates.Remove(Env(t.ID.ToString())); groups.Remove(Env(g.ReportGroupID));
+        }
+
+        [Fact]
         public void Clearance_SavedCheckedListedForTheActorAndClosed()
         {
             IBLEmployeeClearance clearance = CorespondenceBLFactory.getClearanceForm();
