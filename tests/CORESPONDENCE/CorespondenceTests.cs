@@ -215,22 +215,23 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.Tests
             ReportGroupSchema g = NewGroup(groups);
             ReportTemplateSchema t = NewTemplate(templates, g.ReportGroupID, "x");
             string emp = NewEmployee("Sara");
-            foreach (int aat in new[] { 1, 2 })
+            foreach (int aat in new[] { 1, 2, 5 })
             {
-                var c = new RptTemplateSelectionCriteriaSchema { ID = criteria.GetMaxID() + 1, TemplateID = t.ID, EntityID = 1, AttributeID = aat, Active = 1 };
+                var c = new RptTemplateSelectionCriteriaSchema { ID = criteria.GetMaxID() + 1, TemplateID = t.ID, EntityID = aat == 5 ? 4 : 1, AttributeID = aat, Active = 1 };
                 Assert.Equal(1, criteria.Insert(Env(c)));
                 c.ID = c.ID + 100;
                 Assert.Equal(0, criteria.Insert(Env(c)));
             }
-            Assert.Equal(2, Table(criteria.GetByTemplateID(Env(t.ID.ToString()))).Rows.Count);
+            Assert.Equal(3, Table(criteria.GetByTemplateID(Env(t.ID.ToString()))).Rows.Count);
             DataTable detail = Table(criteria.GetDetailByTemplateID(Env(t.ID.ToString())));
             Assert.Equal(new[] { "Code", "First Name" }, new[] { detail.Rows[0]["AAT_NAME"], detail.Rows[1]["AAT_NAME"] });
 
             Assert.Single(Table(criteria.GetDetailByTemplateIDAndEntityId(Env(new RptTemplateSelectionCriteriaSchema { TemplateID = t.ID, EntityID = 1, AttributeID = 2 }))).Rows);
             Assert.True(criteria.CreateCriteria(1, t.ID, 1));
             Assert.Equal("EMP_ID", criteria.HidePkList);
-            Assert.Equal(new[] { "Employee.Code", "Employee.First Name" }, criteria.alTitleList.ToArray());
-            Assert.Equal("Sara", criteria.oDataTable.Select("EMP_ID = '" + emp + "'")[0]["First Name"]);
+            Assert.Equal(new[] { "Employee.Code", "Employee.First Name", "Employee Placement.Period" }, criteria.alTitleList.ToArray());
+            DataRow sara = criteria.oDataTable.Select("EMP_ID = '" + emp + "'").Single();
+            Assert.Equal(new object[] { "Sara", "202612" }, new[] { sara["First Name"], sara["Period"] });
 
             DataRow first = detail.Rows[0];
             var off = new RptTemplateSelectionCriteriaSchema { ID = Convert.ToInt32(first["TPTSNCR_ID"]), Active = 0 };
