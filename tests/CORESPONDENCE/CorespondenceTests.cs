@@ -17,7 +17,8 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.Tests
 {
     // The business calls the correspondence screens make through CorespondenceBLFactory (categories,
     // templates, bookmarks, selection criteria, letter generation, mail box, clearance, exit
-    // interviews), against MariaDB. Entity 1 (Employee on SETUP_EMPLOYEE) comes from db/20_corespondence.sql.
+    // interviews), against MariaDB. The entity catalogue (Employee, Employee Placement, Reference #)
+    // comes from db/20_corespondence.sql.
     public class CorespondenceTests
     {
         static int Exec(string sql) { return DatabaseFactory.CreateDatabase().ExecuteNonQuery(CommandType.Text, sql); }
@@ -35,10 +36,9 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.Tests
             return id;
         }
 
-        // The web host gives the pages a request with a session (Utilities.CurrentUserID, the access
-        // groups set at login); here one
-        // stands in, and the configuration is kept on the test's own file, where System.Web would
-        // look for the site's web.config once a request is current.
+        // The web host gives the pages a request with a session (Utilities.CurrentUserID) and the
+        // access groups set at login; here one stands in. The configuration stays on the test's own
+        // file, where System.Web would look for the site's web.config once a request is current.
         static void SignIn(string empId)
         {
             var context = new HttpContext(new HttpRequest("", "http://localhost/", ""), new HttpResponse(new StringWriter()));
