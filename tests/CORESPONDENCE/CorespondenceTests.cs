@@ -263,6 +263,8 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.Tests
             DataRow forAli = docs.Select("DOC_RECIPIENTID = '" + a + "'")[0];
             Assert.Equal("<p>Dear Ali (C" + a + "), ref " + t.DocPrefix + "0001</p>", forAli["DOC_LETTER"]);
             Assert.Equal(sender, forAli["DOC_SENDERID"]);
+            Assert.Equal(1, documents.Edit(Env(new DocumentSchema { ID = Convert.ToInt32(forAli["DOC_ID"]), Letter = "<p>Dear Ali, it's edited</p>" })));
+            Assert.Equal("<p>Dear Ali, it's edited</p>", Table(documents.GetAllDocuments(Env(forAli["DOC_ID"].ToString()))).Rows[0]["DOC_LETTER"]);
             Assert.Equal(2, documents.UpdatePrintCounter(ids));
             Assert.Equal(1, Convert.ToInt32(Table(documents.GetAllDocuments(Env(ids))).Rows[0]["DOC_PRINTCOUNT"]));
             Assert.Equal(2, ((DataTable)documents.GetData(1, -1, t.ID).GetMaster()).Rows.Count);
