@@ -217,5 +217,46 @@ namespace TORSADEX.HR.HRIS.SETUP.Tests
                 BirthPlace = "Lahore", GenderId = "F", MaritalStatusId = "S", ReligionId = "R", PermanentAddress = "Street 3", CityIdPresent = "C", CountryIdPresent = "P", Email = email };
             Assert.Equal(message, Assert.Throws<Exception>(() => SetupBLFactory.GetEmployee().Insert(Env(employee, ""))).Message);
         }
+
+        [Fact]
+        public void CalendarPeriod_ActiveAndByDate()
+        {
+            IBLCalenderPeriod bl = SetupBLFactory.GetCalenderPeriod();
+            int active = bl.GetActivePeriodID();
+            Assert.True(active > 0);
+            Assert.Equal(active, Convert.ToInt32(Table(bl.GetActivePeriod()).Rows[0]["CLP_ID"]));
+            DataRow period = Table(((IBLOperations)bl).GetAll(RecordStatus.All)).Select("CLP_ID = " + active)[0];
+            Assert.Equal(active, bl.GetPeriodByDate(((DateTime)period["CLP_DATESTART"]).AddDays(1)));
+        }
+
+        [Fact]
+        public void InstallationParameter_SavedReadEdited()
+        {
+            IBLInstallationParameter bl = (IBLInstallationParameter)SetupBLFactory.GetInstallationParameter();
+            string table = "SETUP_T" + Rnd.Next(10000000);
+            var parameter = new InstallationParameterSchema { InstallationParameterTableName = table, InstallationParameterPrefix = "GR", InstallationParameterLength = 5,
+                InstallationParameterAutoTag = 1 };
+            Assert.Equal(1, bl.Insert(Env(parameter)));
+            DataRow row = Table(bl.GetTableInformation(table)).Rows[0];
+            Assert.Equal(new object[] { "GR", 5, 1 }, new[] { row["PREFIX"], row["LENGTH"], row["AUTOTAG"] });
+            parameter.InstallationParameterPrefix = ""; parameter.InstallationParameterLength = 6;
+            Assert.Equal(1, bl.Edit(Env(parameter)));
+            row = Table(bl.GetByID(Env(table))).Rows[0];
+            Assert.Equal(new object[] { DBNull.Value, 6 }, new[] { row["PREFIX"], row["LENGTH"] });
+        }
+
+        [Fact]
+        public void PasswordHistory_KeptPerUser()
+        {
+            IBLChangePasswordPolicy bl = SetupBLFactory.GetChangePasswordPolicy();
+            var history = new ChangePasswordPolicySchema { Uph_suserid = "u" + Rnd.Next(10000000), Uph_spassword = "first", Uph_iactive = "1", Uph_datecreation = DateTime.Today,
+                Uph_dateexpire = DateTime.Today.AddDays(90), Uph_PasswordHistoryCount = 1, Uph_firstLogin_Para = "1", Uph_historycreation_date = DateTime.Today };
+            Assert.Equal(1, bl.Insert(Env(history)));
+            history.Uph_spassword = "third"; history.Uph_PasswordHistoryCount = 3;
+            Assert.Equal(1, bl.UpdateUph3(Env(history)));
+            Assert.Single(Table(bl.GetCount(Env(history))).Rows);
+            DataRow row = Table(bl.GetAllHis(Env(history.Uph_suserid))).Rows[0];
+            Assert.Equal(new object[] { "first", "third", "0" }, new[] { row["Uph_spassword1"], row["Uph_spassword3"], row["Uph_iactive2"].ToString() });
+        }
     }
 }
