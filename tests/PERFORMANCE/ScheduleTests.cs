@@ -53,8 +53,8 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.Tests
         public void ScheduledEvaluations_OfTheAssessor_WithStageStatus()
         {
             Func<string, int> exec = sql => DatabaseFactory.CreateDatabase().ExecuteNonQuery(CommandType.Text, sql);
-            string key = new Random().Next(10000000).ToString(), cand = "C" + key, asr = "A" + key, period = "P" + key;
-            int plan = 3000000 + new Random().Next(1000000), stage = plan, sch = plan, det = plan, asm = plan;
+            string key = new Random().Next(10000000).ToString(), cand = "C" + key, asr = "A" + key;
+            int plan = 3000000 + new Random().Next(1000000), stage = plan, sch = plan, det = plan, asm = plan, period = plan;
             exec("INSERT INTO SETUP_CALENDER_PERIOD (CLP_ID, CLP_DATESTART, CLP_DATEEND) VALUES ('" + period + "', '2026-01-01', '2026-12-31')");
             exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME) VALUES ('" + cand + "', '" + cand + "', 'Ann', 'Lee'), ('" + asr + "', '" + asr + "', 'Bob', 'Ray')");
             exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD) VALUES ('" + cand + "', '" + period + "')");
