@@ -163,8 +163,8 @@ namespace TORSADEX.HR.HRIS.SETUP.Tests
 
         [Theory]
         [InlineData("SETUP_LOCATION", 1)]
-        [InlineData("SYS_SETUP_GENDER", 25)]
-        [InlineData("SETUP_GRADE", 26)]
+        [InlineData("SYS_SETUP_GENDER", 24)]
+        [InlineData("SETUP_SALARYGROUP", 1445)]
         public void SyncTableIds_AsTheSyncLogReadsThem(string table, int id)
         {
             Assert.Equal(id, ((IBLHRMSTable)SetupBLFactory.GetHRMSTable()).GetHRMSTableIDbyName(table));
@@ -257,6 +257,20 @@ namespace TORSADEX.HR.HRIS.SETUP.Tests
             Assert.Single(Table(bl.GetCount(Env(history))).Rows);
             DataRow row = Table(bl.GetAllHis(Env(history.Uph_suserid))).Rows[0];
             Assert.Equal(new object[] { "first", "third", "0" }, new[] { row["Uph_spassword1"], row["Uph_spassword3"], row["Uph_iactive2"].ToString() });
+        }
+
+        [Fact]
+        public void Gender_SavedWithSyncLog_MirroredIntoTheCodes()
+        {
+            IBLGender bl = SetupBLFactory.GetGender();
+            var gender = new GenderrSchema { GenderCode = "G" + Rnd.Next(10000000), GenderTitle = "Other " + Id() };
+            var log = new HRMSSynlogSchema { HSL_Isyncid = SetupBLFactory.GetHRMSSynclog().GetMaxSyncID(), HSL_sEmployee = "admin",
+                HSL_Itable_id = ((IBLHRMSTable)SetupBLFactory.GetHRMSTable()).GetHRMSTableIDbyName("SYS_SETUP_GENDER"), HSL_spkname1 = gender.GenderCode,
+                HSL_spkname2 = "", HSL_spkname3 = "", HSL_spkname4 = "", HSL_spkname5 = "", HSL_spkname6 = "", HSL_saction = SyncAction.A.ToString(),
+                HSL_HRMSsyncMessage = "", HSL_Verify = "Y", HSL_Approve = 1 };
+            Assert.Equal(1, bl.InsertWithSyncLog(Env(gender, log)));
+            Assert.Equal("A", DatabaseFactory.CreateDatabase().ExecuteScalar(CommandType.Text, "SELECT HSL_saction FROM HRMS_SYNCLOG WHERE HSL_Isyncid = " + log.HSL_Isyncid));
+            Assert.Equal(gender.GenderTitle, DatabaseFactory.CreateDatabase().ExecuteScalar(CommandType.Text, "SELECT cd_sdesc FROM gn_code WHERE cd_scode = '" + gender.GenderCode + "'"));
         }
     }
 }
