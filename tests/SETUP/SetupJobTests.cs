@@ -272,5 +272,29 @@ namespace TORSADEX.HR.HRIS.SETUP.Tests
             Assert.Equal("A", DatabaseFactory.CreateDatabase().ExecuteScalar(CommandType.Text, "SELECT HSL_saction FROM HRMS_SYNCLOG WHERE HSL_Isyncid = " + log.HSL_Isyncid));
             Assert.Equal(gender.GenderTitle, DatabaseFactory.CreateDatabase().ExecuteScalar(CommandType.Text, "SELECT cd_sdesc FROM gn_code WHERE cd_scode = '" + gender.GenderCode + "'"));
         }
+
+        [Fact]
+        public void ScreenSettings_SavedFoundByScreenEdited()
+        {
+            IBLScreenSettings bl = (IBLScreenSettings)SetupBLFactory.GetScreenSettings();
+            var settings = new ScreenSettingsSchema { UserId = "u" + Rnd.Next(10000000), ScreenName = "Employees", GridPageSize = 20 };
+            Assert.Equal(1, bl.Insert(Env(settings)));
+            settings.GridPageSize = 50;
+            Assert.Equal(1, bl.Edit(Env(settings)));
+            Assert.Equal(50, Convert.ToInt32(Table(bl.GetByScreenName("Employees", settings.UserId)).Rows[0]["GRID_PAGESIZE"]));
+            Assert.Equal(1, bl.Remove(Env(settings.ScreenID)));
+            Assert.Equal(0, Table(bl.GetByScreenName("Employees", settings.UserId)).Rows.Count);
+        }
+
+        [Fact]
+        public void TrainingConfiguration_SavedListedRemoved()
+        {
+            IBLTNDconfiguration bl = (IBLTNDconfiguration)SetupBLFactory.GetTNDConfiguration();
+            var config = new TNDConfigurationSchema { Title = "Feedback form " + Id(), AssessmentFormID = Id(), LastUpdate = DateTime.Today };
+            Assert.Equal(1, bl.Insert(Env(config)));
+            Assert.Single(Table(bl.GetAll(RecordStatus.All)).Select("TND_CONFIG_TITLE = '" + config.Title + "'"));
+            Assert.Equal(1, bl.Remove(Env(config)));
+            Assert.Empty(Table(bl.GetAll(RecordStatus.All)).Select("TND_CONFIG_TITLE = '" + config.Title + "'"));
+        }
     }
 }
