@@ -296,5 +296,24 @@ namespace TORSADEX.HR.HRIS.SETUP.Tests
             Assert.Equal(1, bl.Remove(Env(config)));
             Assert.Empty(Table(bl.GetAll(RecordStatus.All)).Select("TND_CONFIG_TITLE = '" + config.Title + "'"));
         }
+
+        [Fact]
+        public void Alert_SavedWithGroupAndEmployee_Removed()
+        {
+            IBLAlertConfig bl = SetupBLFactory.GetAlertConfig();
+            var alert = new AlertConfigSchema { Title = "Passport expiry", Message = "Renew it", StartDate = DateTime.Today, ExpiryDate = DateTime.Today.AddYears(1),
+                PriorBefore = "D", PriorBeforeNo = 30, DeliveryType = "Email", AlertOnEntity = "E", AlertOnField = "F", AdminMail = "hr@example.org", Active = 1,
+                RecipientTag = "R", ImplementTag = "I" };
+            var group = new AlertConfigGroupDetailSchema { EmpGroupID = Id(), GroupFor = "R" };
+            var details = new List<object> { group, new AlertConfigEmployeeDetailSchema { EmployeeID = Id(), EmpLoyeeFor = "R" } };
+            Assert.Equal(1, bl.Insert(Env(alert, details)));
+            Assert.Equal("Passport expiry", Table(bl.GetAlertByID(Env(alert.AlertID))).Rows[0]["ALC_TITLE"]);
+            Assert.Equal(1, group.SequenceNO);
+            Assert.Equal(group.EmpGroupID, Table(bl.GetGroupDetailByID(Env(group))).Rows[0]["EMPGRM_ID"]);
+
+            Assert.Equal(1, bl.RemoveAlertConfigAndDetail(Env(alert, details)));
+            Assert.Equal(0, Table(bl.GetGroupDetailByID(Env(group))).Rows.Count);
+            Assert.Equal(0, Table(bl.GetAlertByID(Env(alert.AlertID))).Rows.Count);
+        }
     }
 }
