@@ -10,7 +10,6 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using Telerik.Web.UI;
 using Microsoft.Practices.EnterpriseLibrary.Caching;
-using Microsoft.Practices.EnterpriseLibrary.Caching.Expirations;
 using TORSADEX.HR.HRIS.CORE;
 using System.Collections.Generic;
 using TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC;

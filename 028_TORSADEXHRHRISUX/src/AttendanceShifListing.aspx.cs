@@ -19,7 +19,6 @@ using TORSADEX.HR.HRIS.PROFILE.BUSINESSLOGIC;
 using TORSADEX.HR.HRIS.ATTENDANCE.BUSINESSLOGIC;
 
 using Microsoft.Practices.EnterpriseLibrary.Caching;
-using Microsoft.Practices.EnterpriseLibrary.Caching.Expirations;
 
 namespace TORSADEX.HR.HRIS.UX
 {

@@ -10,7 +10,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using Microsoft.Practices.EnterpriseLibrary.Common;
 using Microsoft.Practices.EnterpriseLibrary.Caching;
 using TORSADEX.HR.HRIS.CORE;
 using RecruitmentCore = TORSADEX.HR.HRIS.RECRUITMENT.CORE;

@@ -15,7 +15,6 @@ using System.Transactions;
 using Telerik.Web.UI;
 using System.Text;
 using System.Collections;
-using TORSADEX.HR.HRIS.UX.SearchCandidateForHRMS;
 using System.Collections.Generic;
 
 namespace TORSADEX.HR.HRIS.UX

@@ -3,24 +3,14 @@ using System.Collections.Generic;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using TORSADEX.HR.HRIS.RECRUITMENT.CORE.Service;
 using TORSADEX.HR.HRIS.RECRUITMENT.CORE;
 using System.Data;
-using TORSADEX.HR.HRIS.RECRUITMENT.CORE.Data;
-using TORSADEX.HR.HRIS.RECRUITMENT.BUSINESSLOGIC.Service;
-using TORSADEX.COMMON.UTILITY;
 using Telerik.Web.UI;
-using TORSADEX.HR.HRIS.PROFILE.CORE.Service;
 using TORSADEX.HR.HRIS.PROFILE.CORE;
 using AjaxControlToolkit;
 using TORSADEX.HR.HRIS.SETUP.CORE;
-using TORSADEX.HR.HRIS.PROFILE.CORE.Data;
-using TORSADEX.HR.HRIS.PROFILE.BUSINESSLOGIC.Service;
-using TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.Service;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using TORSADEX.HR.HRIS.ESS.CORE;
-using TORSADEX.HR.HRIS.ESS.CORE.Service;
-using TORSADEX.HR.HRIS.ESS.CORE.Data;
 using BusinessLogics = TORSADEX.COMMON.UTILITY.BusinessLogics;
 
 namespace TORSADEX.HR.HRIS.UX

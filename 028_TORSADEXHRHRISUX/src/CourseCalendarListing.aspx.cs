@@ -3,7 +3,6 @@ using TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC;
 using TORSADEX.HR.HRIS.SETUP.CORE;
 using TORSADEX.HR.HRIS.TND.BUSINESSLOGIC;
 using TORSADEX.HR.HRIS.TND.CORE;
-using TORSADEX.OfficeBuilderModule.UX;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -18,7 +17,6 @@ using TORSADEX.HR.HRIS.UX;
 
 using System.Configuration;
 using Microsoft.Practices.EnterpriseLibrary.Caching;
-using Microsoft.Practices.EnterpriseLibrary.Caching.Expirations;
 namespace TORSADEX.HR.HRIS.UX
 {
     public partial class CourseCalendarListing : BaseClass

@@ -6,8 +6,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using TORSADEX.HR.HRIS.SETUP.CORE.DataStructure;
-using TORSADEX.HR.HRIS.CORE.constants;
 using TORSADEX.HR.HRIS.UX.old;
 
 namespace TORSADEX.HR.HRIS.UX

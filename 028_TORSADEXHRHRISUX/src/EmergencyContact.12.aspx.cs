@@ -12,7 +12,6 @@ using TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC;
 using System.Collections;
 using System.Collections.Generic;
 using TORSADEX.HR.HRIS.PERFORMANCE.CORE;
-using TORSADEX.HR.SERVICES.EMAIL;
 using TORSADEX.HR.ADMIN.CORE;
 using TORSADEX.HR.ADMIN.BUSINESSLOGIC;
 using System.Configuration;

@@ -6,10 +6,8 @@ using TORSADEX.HR.HRIS.CORE;
 using TORSADEX.HR.HRIS.SETUP.CORE;
 using TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC;
 using System.Data;
-using Telerik.Web.UI.GridExcelBuilder;
 using System.Web.UI.WebControls;
 using System.Collections;
-using HRIS.UX.Common;
 using System.Web.UI;
 
 

@@ -10,7 +10,6 @@ using System.Web.UI.HtmlControls;
 using TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC;
 using TORSADEX.HR.HRIS.SETUP.CORE;
 using TORSADEX.HR.HRIS.CORE;
-using TORSADEX.HR.HRIS.CORE.Constants;
 using Telerik.Web.UI;
 using System.Data.SqlClient;
 using CrystalDecisions.Shared;

@@ -13,10 +13,8 @@ using System.Web.Services;
 using System.Data.Common;
 using System.Data.OracleClient;
 using Microsoft.Practices.EnterpriseLibrary.Data;
-using Microsoft.Practices.EnterpriseLibrary.Data.Sql;
 using System.Transactions;
 using System.Data.OleDb;
-using Telerik.Web.UI.Upload;
 using Microsoft.Practices.EnterpriseLibrary.Caching;
 
 using System.Security.Cryptography;
@@ -58,7 +56,6 @@ using TORSADEX.HR.HRIS.SETUP.CORE;
 #region user defined namespace
 using TORSADEX.HR.HRIS.UX;
 using TORSADEX.HR.HRIS.ESS.CORE;
-using TORSADEX.HR.HRIS.UX.UI.UserControl;
 using TORSADEX.HR.HRIS.CORESPONDENCE.BUSINESSLOGIC;
 using System.Net.Mail;
 using System.Text;

@@ -7,7 +7,6 @@ using TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC;
 using Telerik.Web.UI;
 using System.Web.UI.WebControls;
 using System.Data;
-using TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.BL;
 using System.Configuration;
 using System.IO;
 using System.Linq;

@@ -15,7 +15,6 @@ using CoreAdmin = TORSADEX.HR.ADMIN.CORE;
 using WF = TORSADEX.HR.HRIS.WORKFLOW.BUSINESSLOGIC;
 using WF_CORE = TORSADEX.HR.HRIS.WORKFLOW.CORE;
 using Microsoft.Practices.EnterpriseLibrary.Caching;
-using TORSADEX.HR.HRIS.CORE.Data;
 using CoreHRIS = TORSADEX.HR.HRIS.CORE;
 
 

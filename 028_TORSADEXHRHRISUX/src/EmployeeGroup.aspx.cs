@@ -13,8 +13,6 @@ using System.Xml.Xsl;
 using System.Security;
 
 using TORSADEX.HR.HRIS.CORE;
-using TORSADEX.HR.HRIS.CORE.DAFactory;
-using TORSADEX.HR.HRIS.CORE.Provider;
 using TORSADEX.HR.HRIS.UX;
 
 using TORSADEX.HR.HRIS.SETUP.CORE;

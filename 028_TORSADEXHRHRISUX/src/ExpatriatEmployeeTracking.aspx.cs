@@ -19,7 +19,6 @@ using TORSADEX.HR.HRIS.SETUP.CORE.SchemaClasses;
 using TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC;
 
 using Microsoft.Practices.EnterpriseLibrary.Caching;
-using Microsoft.Practices.EnterpriseLibrary.Caching.Expirations;
 
 using Recruitment = TORSADEX.HR.HRIS.RECRUITMENT.CORE;
 using RecruitmentBL = TORSADEX.HR.HRIS.RECRUITMENT.BUSINESSLOGIC;

@@ -8,11 +8,8 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Xml.Xsl;
 using TORSADEX.HR.HRIS.CORE;
-using TORSADEX.HR.SERVICES.EMAIL;
-using DataAccessObjects;
 using TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC;
 using Telerik.Web.UI;
-using TORSADEX.HR.HRIS.UX.Helperclass;
 
 namespace TORSADEX.HR.HRIS.UX
 {

@@ -8,7 +8,6 @@ using System.IO;
 using System.Collections.Generic;
 using TORSADEX.HR.ADMIN.BUSINESSLOGIC;
 using TORSADEX.HR.ADMIN.CORE;
-using TORSADEX.HR.HRIS.BUSINESSLOGIC;
 using TORSADEX.HR.HRIS.ESS.BUSINESSLOGIC;
 using TORSADEX.HR.HRIS.ESS.CORE;
 using TORSADEX.HR.HRIS.ESS.DATA;
@@ -37,10 +36,8 @@ using AjaxControlToolkit;
 using System.Web.SessionState;
 using Telerik.Web.UI;
 using CrystalDecisions.CrystalReports.Engine;
-using CrystalDecisions.CrystalReports.ViewerObjectModel;
 using CrystalDecisions.ReportSource;
 using Microsoft.Practices.EnterpriseLibrary.Caching;
-using Microsoft.Practices.EnterpriseLibrary.Common;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 
 namespace TORSADEX.HR.HRIS.UX

@@ -16,9 +16,7 @@ using TORSADEX.HR.HRIS.CORESPONDENCE.CORE;
 using TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC;
 using TORSADEX.HR.HRIS.CORESPONDENCE.BUSINESSLOGIC;
 using TORSADEX.HR.HRIS.TND.BUSINESSLOGIC;
-using TORSADEX.HR.HRIS.BLL;
 using Microsoft.Practices.EnterpriseLibrary.Caching;
-using Microsoft.Practices.EnterpriseLibrary.Caching.Expirations;
 
 namespace TORSADEX.HR.HRIS.UX
 {

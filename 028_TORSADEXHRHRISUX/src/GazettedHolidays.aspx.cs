@@ -36,7 +36,6 @@ using System.Web.Services;
     using TORSADEX.HR.HRIS.PERFORMANCE.CORE;
     using System.Net.NetworkInformation;
     using TORSADEX.HR.HRIS.CORESPONDENCE.BUSINESSLOGIC;
-using TORSADEX.HR.SERVICES.EMAIL;
 
 
 

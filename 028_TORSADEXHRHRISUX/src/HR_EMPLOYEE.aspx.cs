@@ -7,7 +7,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 
 using Telerik.Web.UI;
-using Telerik.Web.UI.GridExcelBuilder;
 using TORSADEX.HR.HRIS.CORE;
 using TORSADEX.HR.HRIS.SETUP.CORE;
 using TORSADEX.HR.HRIS.RECRUITMENT.BUSINESSLOGIC;

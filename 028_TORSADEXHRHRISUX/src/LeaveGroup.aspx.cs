@@ -12,7 +12,6 @@ using TORSADEX.HR.HRIS.SETUP.CORE;
 using TORSADEX.HR.HRIS.CORE;
 using Telerik.Web.UI;
 using Microsoft.Practices.EnterpriseLibrary.Caching;
-using Microsoft.Practices.EnterpriseLibrary.Caching.Expirations;
 using System.Transactions;
 
 

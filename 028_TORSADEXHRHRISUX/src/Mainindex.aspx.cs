@@ -6,7 +6,6 @@ using TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC;
 using TORSADEX.HR.HRIS.CORE;
 using TORSADEX.HR.HRIS.SETUP.CORE;
 using TORSADEX.HR.HRIS.ESS.CORE;
-using TORSADEX.HR.HRIS.CORE.Exceptions;
 using System.Configuration;
 using System.Data.SqlClient;
 
@@ -260,7 +259,7 @@ namespace TORSADEX.HR.HRIS.UX
         protected void CheckPasswordExpirationWarning()
         {
             IBLChangePasswordPolicy ibl = (IBLChangePasswordPolicy)(SetupBLFactory.GetChangePasswordPolicy());
-            DataSet ChangePasswordPolicy = (DataSet)ibl.GetAll(RecordStatus.None).GetMaster();
+            DataSet ChangePasswordPolicy = (DataSet)ibl.GetAll(RecordStatus.All).GetMaster();
             // Only the first row of the first table is read as the policy. With no rows, no
             // warning is shown.
             if (ChangePasswordPolicy.Tables[0].Rows.Count > 0)

@@ -12,7 +12,6 @@ using System.Data.SqlClient;
 using System.Data;
 using Telerik.Web.UI;
 using Microsoft.Practices.EnterpriseLibrary.Caching;
-using Microsoft.Practices.EnterpriseLibrary.Caching.Expirations;
 using TORSADEX.HR.HRIS.CORE;
 using TORSADEX.HR.HRIS.RECRUITMENT.CORE;
 using TORSADEX.HR.HRIS.RECRUITMENT.BUSINESSLOGIC;

@@ -8,8 +8,6 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Web.Routing;
 using TORSADEX.HR.HRIS.CORE;
-using TORSADEX.HR.HRIS.CORE.Authorization;
-using TORSADEX.HR.HRIS.CORE.Exceptions;
 using TORSADEX.HR.HRIS.ESS.BUSINESSLOGIC;
 using System.Text;
 using TORSADEX.HR.HRIS.ESS.CORE;

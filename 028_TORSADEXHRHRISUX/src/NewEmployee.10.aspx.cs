@@ -7,35 +7,9 @@ using System.Data;
 using System.Data.Common;
 using System.Data.SqlClient;
 using Telerik.Web.UI;
-using TORSADEX.Enterprise;
-using TORSADEX.Enterprise.Data;
-using TORSADEX.Enterprise.Security;
-using TORSADEX.Enterprise.DataAccess;
-using TORSADEX.Enterprise.Exceptions;
-using TORSADEX.Enterprise.UserInterface.Controllers;
-using TORSADEX.Enterprise.UserInterface.Business;
-using TORSADEX.Enterprise.Presentation;
-using TORSADEX.Enterprise.Presentation.Communications;
-using TORSADEX.Enterprise.Presentation.Workflow;
-using TORSADEX.HR.Common;
-using TORSADEX.HR.HRIS.Setup;
-using TORSADEX.HR.HRIS.Setup.Controller;
-using TORSADEX.HR.HRIS.Profile;
 using TORSADEX.HR.HRIS.TND;
-using TORSADEX.HR.HRIS.TND.Controller;
 using TORSADEX.HR.HRIS.RECRUITMENT;
-using TORSADEX.HR.HRIS.RECRUITMENT.Controller;
-using TORSADEX.HR.HRIS.Workflow;
-using TORSADEX.HR.HRIS.Workflow.Controller;
 using TORSADEX.HR.HRIS.ESS;
-using TORSADEX.HR.HRIS.Core.Profile;
-using TORSADEX.HR.HRIS.Promotion;
-using TORSADEX.HR.HRIS.PayrollProcessing;
-using TORSADEX.HR.HRIS.Scheduler;
-using TORSADEX.HR.HRIS.MetaPlugIn;
-using TORSADEX.HR.HRIS.EmployeeSeparation.BusinessLogic;
-using TORSADEX.HR.HRIS.EmployeeSeparation.Controller;
-using TORSADEX.HR.HRIS.EmployeeSeparation.DataAccess;
 namespace TORSADEX.HR.HRIS.UX
 {
     public partial class NewEmployee : BaseClass

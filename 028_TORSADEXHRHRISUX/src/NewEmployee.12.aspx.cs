@@ -11,10 +11,8 @@ using Telerik.Web.UI;
 using System.Collections;
 using System.Data.SqlClient;
 using CrystalDecisions.Shared;
-using Telerik.Web.UI.GridExcelBuilder;
 using System.Web.UI.WebControls.WebParts;
 using Microsoft.Practices.EnterpriseLibrary.Caching; 
-using Microsoft.Practices.EnterpriseLibrary.Caching.Expirations;
 
 namespace TORSADEX.HR.HRIS.UX
 {

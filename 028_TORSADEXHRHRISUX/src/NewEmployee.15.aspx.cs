@@ -11,7 +11,6 @@ using TORSADEX.HR.HRIS.SETUP.CORE;
 using TORSADEX.HR.HRIS.PERFORMANCE.CORE;
 using TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC;
 using System.Data.SqlClient;
-using TORSADEX.HR.SERVICES.EMAIL;
 using System.Web.UI.WebControls.WebParts;
 using Telerik.Web.UI;
 using System.Configuration;

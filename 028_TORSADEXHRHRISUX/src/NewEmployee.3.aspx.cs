@@ -8,26 +8,20 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
-using TORSADEX.HR.ESS.BUSINESSLOGIC;
 using TORSADEX.HR.HRIS.CORE;
 using TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC;
 using TORSADEX.HR.HRIS.SETUP.CORE;
-using TORSADEX.HR.HRIS.UX.HRIS_Admin;
 using Telerik.Web.UI;
 using TORSADEX.HR.HRIS.RECRUITMENT.BUSINESSLOGIC;
 using TORSADEX.HR.HRIS.RECRUITMENT.CORE;
 using TORSADEX.HR.HRIS.RECRUITMENT.CORE.SchemaClasses;
 using TORSADEX.HR.HRIS.PROFILE.BUSINESSLOGIC;
-using TORSADEX.HR.HRIS.PROFILE.CORE.EmployeeModule;
-using TORSADEX.HR.HRIS.TND.CORE.SchemaClass;
 using TORSADEX.HR.HRIS.TND.BUSINESSLOGIC;
-using TORSADEX.HR.HRIS.WORKFLOW.CORE.SchemaClass;
 using TORSADEX.HR.HRIS.WORKFLOW.CORE;
 using TORSADEX.HR.HRIS.WORKFLOW.BUSINESSLOGIC;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using System.Data.Common;
 using System.Data.SqlClient;
-using TORSADEX.Enterprise.Exceptions.Framework;
 
 
 

@@ -4,7 +4,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using TORSADEX.HR.HRIS.CORE;
-using TORSADEX.HR.HRIS.PROFILE.CORE.MultiLanguage;
 using TORSADEX.HR.HRIS.PROFILE.CORE;
 using TORSADEX.HR.HRIS.PROFILE.BUSINESSLOGIC;
 using TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC;
@@ -13,12 +12,6 @@ using TORSADEX.HR.HRIS.SETUP.CORE.Interfaces;
 using Telerik.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Data;
-using TORSADEX.HR.HRIS.SETUP.CORE.Interfaces.IReligon;
-using TORSADEX.HR.HRIS.SETUP.CORE.Interfaces.IBLGender;
-using TORSADEX.HR.HRIS.SETUP.CORE.Interfaces.IMaritalStatus;
-using TORSADEX.HR.HRIS.SETUP.CORE.Interfaces.ILocation;
-using TORSADEX.HR.HRIS.SETUP.CORE.Interfaces.IContractType;
-using TORSADEX.HR.HRIS.SETUP.CORE.Interfaces.IBlood;
 
 namespace TORSADEX.HR.HRIS.UX
 {

@@ -10,18 +10,12 @@ using System.Web.UI.HtmlControls;
 using System.Data.SqlClient;
 using Telerik.Web.UI;
 using Microsoft.Practices.EnterpriseLibrary.Caching;
-using Microsoft.Practices.EnterpriseLibrary.Caching.Expirations;
 using System.Web.Configuration;
 using System.Text;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using System.Web.Services;
 using TORSADEX.HR.HRIS.CORE;
-using TORSADEX.HR.HRIS.CORE.Profile;
-using TORSADEX.HR.HRIS.CORE.Utility;
-using TORSADEX.HR.HRIS.BUSINESSLOGIC.Utility;
-using TORSADEX.HR.HRIS.BUSINESSLOGIC.Profile;
 using TORSADEX.HR.HRIS.UX;
-using TORSADEX.HR.HRIS.UX.TemplateManager;
 using System.Collections.Generic;
 namespace TORSADEX.HR.HRIS.UX
 {

@@ -17,7 +17,6 @@ using Telerik.Web.UI;
 using System.IO;
 using TORSADEX.HR.ADMIN.CORE;
 using TORSADEX.HR.ADMIN.BUSINESSLOGIC;
-using TORSADEX.HR.SERVICES.EMAIL;
 
 namespace TORSADEX.HR.HRIS.UX
 {

@@ -9,7 +9,6 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using Telerik.Web;
 using Telerik.Web.UI;
-using Telerik.Web.UI.GridExcelBuilder;
 using TORSADEX.HR.HRIS.SETUP.CORE;
 using TORSADEX.HR.HRIS.CORE;
 using System.Collections.Generic;

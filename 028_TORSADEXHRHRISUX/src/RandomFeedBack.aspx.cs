@@ -7,7 +7,6 @@ using System.Linq;
 using System.Text;
 using System.Web;
 using Microsoft.Practices.EnterpriseLibrary.Caching;
-using Microsoft.Practices.EnterpriseLibrary.Caching.Configuration;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
@@ -15,7 +14,6 @@ using System.Web.UI.HtmlControls;
 using System.Data;
 using System.Drawing.Imaging;
 using TORSADEX.HR.HRIS.CORE;
-using TORSADEX.HR.HRIS.CORE.IOHandler;
 using TORSADEX.HR.HRIS.SETUP.CORE;
 using TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC;
 using TORSADEX.HR.HRIS.RECRUITMENT.CORE;
@@ -41,7 +39,6 @@ using TORSADEX.HR.HRIS.TND.CORE;
 using TORSADEX.HR.HRIS.TND.BUSINESSLOGIC;
 using TORSADEX.HR.HRIS.REIMBURSEMENT.CORE;
 using TORSADEX.HR.HRIS.REIMBURSEMENT.BUSINESSLOGIC;
-using TORSADEX.HR.SERVICES.EMAIL;
 using Telerik.Web.UI;
 namespace TORSADEX.HR.HRIS.UX
 {

@@ -21,7 +21,6 @@ using TORSADEX.HR.HRIS.TND.BUSINESSLOGIC;
 using TORSADEX.HR.HRIS.TND.CORE;
 using TORSADEX.HR.HRIS.PROFILE.BUSINESSLOGIC;
 using TORSADEX.HR.HRIS.PROFILE.CORE;
-using TORSADEX.HR.HRIS.WORKFLOW.CORE.Utility;
 using Telerik.Web.UI;
 using Microsoft.Practices.EnterpriseLibrary.Caching;
 

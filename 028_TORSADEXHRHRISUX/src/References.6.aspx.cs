@@ -11,7 +11,6 @@ using TORSADEX.HR.HRIS.PROFILE.BUSINESSLOGIC;
 using TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC;
 using TORSADEX.HR.HRIS.SETUP.CORE;
 using Telerik.Web.UI;
-using Telerik.Web.UI.Imaging.Internal.Jpeg;
 using System.Web.UI.HtmlControls;
 using System.Transactions;
 

@@ -7,7 +7,6 @@ using Telerik.Web.UI;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
-using TORSADEX.HR.HRIS.CORE.MailService;
 using TORSADEX.HR.HRIS.WORKFLOW.CORE;
 using TORSADEX.HR.HRIS.WORKFLOW.BUSINESSLOGIC;
 using System.Web;

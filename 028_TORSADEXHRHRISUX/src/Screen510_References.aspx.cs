@@ -7,7 +7,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.Security;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
-using TORSADEX.HR.HRIS.UX.EmployeeService;
 using System.Data.SqlClient;
 using System.Transactions;
 using System.Web.UI.DataVisualization.Charting;
@@ -21,7 +20,6 @@ using TORSADEX.HR.HRIS.PROFILE.CORE;
 using TORSADEX.HR.HRIS.ESS.CORE;
 using TORSADEX.HR.HRIS.SETUP.CORE;
 using TORSADEX.HR.HRIS.WORKFLOW.CORE;
-using TORSADEX.HR.HRIS.CORE.Common;
 using TORSADEX.HR.HRIS.PERFORMANCE.CORE;
 
 //Type Declare

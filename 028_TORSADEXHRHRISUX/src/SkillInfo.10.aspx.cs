@@ -16,8 +16,6 @@ using Telerik.Web.UI;
 using CrystalDecisions.Web;
 using CrystalDecisions.CrystalReports.Engine;
 using TORSADEX.HR.HRIS.PROFILE.BUSINESSLOGIC;
-using TORSADEX.HR.HRIS.SETUP.CORE.DataSetReports;
-using TORSADEX.HR.HRIS.SETUP.CORE.DataSetReports.DataSetSalary;
 using TORSADEX.HR.HRIS.TND.BUSINESSLOGIC;
 using TORSADEX.HR.HRIS.TND.CORE;
 #endregion

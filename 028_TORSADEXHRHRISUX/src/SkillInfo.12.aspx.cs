@@ -11,7 +11,6 @@ using TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC;
 using System.Security.Authentication;
 using System.Security.Permissions;
 using Microsoft.Practices.EnterpriseLibrary.Caching;
-using Microsoft.Practices.EnterpriseLibrary.Caching.Expirations;
 
 namespace TORSADEX.HR.HRIS.UX
 {

@@ -9,7 +9,6 @@ using System.Web.UI.HtmlControls;
 using TORSADEX.HR.HRIS.UX;
 using System.IO;
 using TORSADEX.HR.HRIS.CORE;
-using TORSADEX.HR.HRIS.CORE.Util;
 using Telerik.Web.UI;
 using TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC;
 using TORSADEX.HR.HRIS.SETUP.CORE;

@@ -1,7 +1,6 @@
 using System;
 using System.Web;
 using System.Web.UI.WebControls;
-using TORSADEX.HR.HRIS.UX.UICommon;
 using TORSADEX.HR.HRIS.WORKFLOW.BUSINESSLOGIC;
 using TORSADEX.HR.HRIS.WORKFLOW.CORE;
 using TORSADEX.HR.HRIS.CORE;

@@ -9,7 +9,6 @@ using TORSADEX.HR.HRIS.CORE;
 using System.Data;
 using TORSADEX.HR.HRIS.UX.Ess.Report;
 using TORSADEX.HR.HRIS.UX.Pers.Report;
-using TORSADEX.HR.HRIS.UX.jp.Reports;
 using TORSADEX.HR.HRIS.UX.rec.Report;
 using System.IO;
 using TORSADEX.HR.HRIS.ESS.BUSINESSLOGIC;

@@ -25,7 +25,6 @@ using TORSADEX.HR.HRIS.ESS.BUSINESSLOGIC;
 using System.Configuration;
 using CrystalDecisions.Shared;
 using Microsoft.Practices.EnterpriseLibrary.Caching;
-using Microsoft.Practices.EnterpriseLibrary.Caching.Expirations;
 using TORSADEX.HR.HRIS.UX.Ess.Report;
 using TORSADEX.HR.HRIS.WORKFLOW.CORE;
 using TORSADEX.HR.HRIS.WORKFLOW.BUSINESSLOGIC;

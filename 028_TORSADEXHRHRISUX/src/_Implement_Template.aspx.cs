@@ -6,7 +6,6 @@ using System.Web.UI;
 using TORSADEX.HR.HRIS.CORE;
 using TORSADEX.HR.HRIS.ESS.CORE;
 using TORSADEX.HR.HRIS.ESS.BUSINESSLOGIC;
-using TORSADEX.HR.HRIS.UX.CommonMethods;
 using System.Data;
 using System.Web.UI.WebControls;
 using System.Drawing;

@@ -11,7 +11,6 @@ using TORSADEX.HR.HRIS.WORKFLOW.BUSINESSLOGIC;
 using System.Data;
 using Telerik.Web.UI;
 using TORSADEX.HR.HRIS.WORKFLOW.CORE;
-using TORSADEX.HR.HRIS.COMMON;
 using TORSADEX.HR.HRIS.ESS.DATA;
 using Microsoft.Practices.EnterpriseLibrary.Caching;
 using TORSADEX.HR.HRIS.RECRUITMENT.CORE;

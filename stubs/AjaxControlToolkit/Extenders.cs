@@ -5,12 +5,12 @@ using System.Web.UI;
 
 namespace AjaxControlToolkit
 {
-    public class ExtenderControlBase : Control
+    public partial class ExtenderControlBase : Control
     {
         public string TargetControlID { get; set; }
     }
 
-    public class ModalPopupExtender : ExtenderControlBase
+    public partial class ModalPopupExtender : ExtenderControlBase
     {
         public string PopupControlID { get; set; }
         public string BackgroundCssClass { get; set; }
@@ -33,7 +33,7 @@ namespace AjaxControlToolkit
         }
     }
 
-    public class ListSearchExtender : ExtenderControlBase { }
+    public partial class ListSearchExtender : ExtenderControlBase { }
 
-    public class ToolkitScriptManager : Control { }
+    public partial class ToolkitScriptManager : Control { }
 }

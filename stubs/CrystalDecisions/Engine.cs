@@ -9,7 +9,7 @@ using CrystalDecisions.Shared;
 
 namespace CrystalDecisions.CrystalReports.Engine
 {
-    public class ReportDocument : System.ComponentModel.Component
+    public partial class ReportDocument : System.ComponentModel.Component
     {
         readonly SubreportsCollection subreports = new SubreportsCollection();
 
@@ -52,14 +52,14 @@ namespace CrystalDecisions.CrystalReports.Engine
     }
 
     /// <summary>Base of the typed report classes generated for each report file.</summary>
-    public class ReportClass : ReportDocument
+    public partial class ReportClass : ReportDocument
     {
         public virtual string ResourceName { get; set; }
         public virtual bool NewGenerator { get; set; }
         public virtual string FullResourceName { get; set; }
     }
 
-    public class SubreportsCollection
+    public partial class SubreportsCollection
     {
         readonly Dictionary<string, ReportDocument> byName = new Dictionary<string, ReportDocument>();
         readonly List<ReportDocument> byIndex = new List<ReportDocument>();
@@ -84,18 +84,18 @@ namespace CrystalDecisions.CrystalReports.Engine
         }
     }
 
-    public class SummaryInfo
+    public partial class SummaryInfo
     {
         public string ReportTitle { get; set; }
         public string ReportComments { get; set; }
     }
 
-    public class FormulaFieldDefinition
+    public partial class FormulaFieldDefinition
     {
         public string Text { get; set; }
     }
 
-    public class FormulaFieldDefinitions
+    public partial class FormulaFieldDefinitions
     {
         readonly Dictionary<string, FormulaFieldDefinition> fields = new Dictionary<string, FormulaFieldDefinition>();
         public FormulaFieldDefinition this[string name]
@@ -104,13 +104,13 @@ namespace CrystalDecisions.CrystalReports.Engine
         }
     }
 
-    public class ParameterFieldDefinition : IParameterField
+    public partial class ParameterFieldDefinition : IParameterField
     {
         public string Name { get; set; }
         public object CurrentValue { get; set; }
     }
 
-    public class ParameterFieldDefinitions
+    public partial class ParameterFieldDefinitions
     {
         readonly List<ParameterFieldDefinition> fields = new List<ParameterFieldDefinition>();
 
@@ -127,33 +127,33 @@ namespace CrystalDecisions.CrystalReports.Engine
         }
     }
 
-    public class DataDefinition
+    public partial class DataDefinition
     {
         public DataDefinition() { FormulaFields = new FormulaFieldDefinitions(); ParameterFields = new ParameterFieldDefinitions(); }
         public FormulaFieldDefinitions FormulaFields { get; private set; }
         public ParameterFieldDefinitions ParameterFields { get; private set; }
     }
 
-    public class SectionFormat
+    public partial class SectionFormat
     {
         public bool EnableSuppress { get; set; }
     }
 
-    public class ReportObject
+    public partial class ReportObject
     {
         public ReportObjectKind Kind { get; protected set; }
     }
 
-    public class SubreportObject : ReportObject
+    public partial class SubreportObject : ReportObject
     {
         public SubreportObject() { Kind = ReportObjectKind.SubreportObject; }
         public string SubreportName { get; set; }
         public ReportDocument OpenSubreport(string subreportName) { return new ReportDocument(); }
     }
 
-    public class ReportObjects : List<ReportObject> { }
+    public partial class ReportObjects : List<ReportObject> { }
 
-    public class Section
+    public partial class Section
     {
         public Section() { SectionFormat = new SectionFormat(); ReportObjects = new ReportObjects(); }
         public SectionFormat SectionFormat { get; private set; }
@@ -161,29 +161,29 @@ namespace CrystalDecisions.CrystalReports.Engine
     }
 
     /// <summary>Sections are made as the typed report classes ask for them by position.</summary>
-    public class Sections : IEnumerable
+    public partial class Sections : IEnumerable
     {
         readonly List<Section> sections = new List<Section>();
         public Section this[int index] { get { while (sections.Count <= index) sections.Add(new Section()); return sections[index]; } }
         public IEnumerator GetEnumerator() { return sections.GetEnumerator(); }
     }
 
-    public class ReportDefinition
+    public partial class ReportDefinition
     {
         public ReportDefinition() { Sections = new Sections(); }
         public Sections Sections { get; private set; }
     }
 
-    public class Table
+    public partial class Table
     {
         public Table() { LogOnInfo = new TableLogOnInfo(); }
         public TableLogOnInfo LogOnInfo { get; private set; }
         public void ApplyLogOnInfo(TableLogOnInfo logOnInfo) { LogOnInfo = logOnInfo; }
     }
 
-    public class Tables : List<Table> { }
+    public partial class Tables : List<Table> { }
 
-    public class Database
+    public partial class Database
     {
         public Database() { Tables = new Tables(); }
         public Tables Tables { get; private set; }

@@ -4,7 +4,7 @@ using System;
 
 namespace CrystalDecisions.Shared
 {
-    public class ConnectionInfo
+    public partial class ConnectionInfo
     {
         public string ServerName { get; set; }
         public string DatabaseName { get; set; }
@@ -12,7 +12,7 @@ namespace CrystalDecisions.Shared
         public string Password { get; set; }
     }
 
-    public class TableLogOnInfo
+    public partial class TableLogOnInfo
     {
         public TableLogOnInfo() { ConnectionInfo = new ConnectionInfo(); }
         public ConnectionInfo ConnectionInfo { get; set; }
@@ -26,7 +26,7 @@ namespace CrystalDecisions.Shared
         object CurrentValue { get; }
     }
 
-    public class RequestContext { }
+    public partial class RequestContext { }
 }
 
 namespace CrystalDecisions.ReportSource

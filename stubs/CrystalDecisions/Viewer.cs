@@ -9,7 +9,7 @@ namespace CrystalDecisions.Web
 {
     public enum PrintMode { Pdf, ActiveX }
 
-    public class CrystalReportViewer : WebControl
+    public partial class CrystalReportViewer : WebControl
     {
         public object ReportSource { get; set; }
         public bool HasToggleGroupTreeButton { get; set; }

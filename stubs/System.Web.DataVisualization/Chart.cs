@@ -8,13 +8,13 @@ using System.Web.UI.WebControls;
 
 namespace System.Web.UI.DataVisualization.Charting
 {
-    public class DataPoint
+    public partial class DataPoint
     {
         public object XValue { get; set; }
         public object YValue { get; set; }
     }
 
-    public class DataPointCollection : List<DataPoint>
+    public partial class DataPointCollection : List<DataPoint>
     {
         public void DataBindXY(IEnumerable xValues, string xField, IEnumerable yValues, string yFields)
         {
@@ -29,7 +29,7 @@ namespace System.Web.UI.DataVisualization.Charting
         }
     }
 
-    public class Series
+    public partial class Series
     {
         public Series() { Points = new DataPointCollection(); }
         public string Name { get; set; }
@@ -39,7 +39,7 @@ namespace System.Web.UI.DataVisualization.Charting
         public Color Color { get; set; }
     }
 
-    public class SeriesCollection : List<Series>
+    public partial class SeriesCollection : List<Series>
     {
         public Series this[string name]
         {
@@ -47,7 +47,7 @@ namespace System.Web.UI.DataVisualization.Charting
         }
     }
 
-    public class Chart : WebControl
+    public partial class Chart : WebControl
     {
         public Chart() { Series = new SeriesCollection(); }
         public SeriesCollection Series { get; private set; }

@@ -11,13 +11,13 @@ using System.Web.UI.WebControls;
 namespace Telerik.Web.UI
 {
     /// <summary>An item of a list control: a text and a value.</summary>
-    public class ControlItem : Control
+    public partial class ControlItem : Control
     {
         public string Text { get; set; }
         public string Value { get; set; }
     }
 
-    public class RadComboBoxItem : ControlItem
+    public partial class RadComboBoxItem : ControlItem
     {
         public RadComboBoxItem() : this(string.Empty, string.Empty) { }
         public RadComboBoxItem(string text) : this(text, text) { }
@@ -29,7 +29,7 @@ namespace Telerik.Web.UI
         public int Index { get { return ComboBoxParent == null ? -1 : ComboBoxParent.Items.IndexOf(this); } }
     }
 
-    public class RadComboBoxItemCollection : IEnumerable<RadComboBoxItem>
+    public partial class RadComboBoxItemCollection : IEnumerable<RadComboBoxItem>
     {
         readonly RadComboBox owner;
         readonly List<RadComboBoxItem> items = new List<RadComboBoxItem>();
@@ -50,7 +50,7 @@ namespace Telerik.Web.UI
         IEnumerator IEnumerable.GetEnumerator() { return items.GetEnumerator(); }
     }
 
-    public class RadComboBoxSelectedIndexChangedEventArgs : EventArgs
+    public partial class RadComboBoxSelectedIndexChangedEventArgs : EventArgs
     {
         public RadComboBoxSelectedIndexChangedEventArgs(string text, string oldText, string value, string oldValue)
         {
@@ -64,13 +64,13 @@ namespace Telerik.Web.UI
 
     public delegate void RadComboBoxSelectedIndexChangedEventHandler(object sender, RadComboBoxSelectedIndexChangedEventArgs e);
 
-    public class RadComboBoxItemEventArgs : EventArgs
+    public partial class RadComboBoxItemEventArgs : EventArgs
     {
         public RadComboBoxItemEventArgs(RadComboBoxItem item) { Item = item; }
         public RadComboBoxItem Item { get; private set; }
     }
 
-    public class RadComboBox : WebControl, IPostBackDataHandler
+    public partial class RadComboBox : WebControl, IPostBackDataHandler
     {
         readonly RadComboBoxItemCollection items;
         string postedOldText, postedOldValue;
@@ -215,7 +215,7 @@ namespace Telerik.Web.UI
     }
 
     /// <summary>Reads rows and fields from the data sources the pages bind: DataSet, DataTable, DataView, lists.</summary>
-    static class DataSourceHelper
+    static partial class DataSourceHelper
     {
         public static IEnumerable Rows(object source)
         {

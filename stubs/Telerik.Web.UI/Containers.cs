@@ -5,30 +5,30 @@ using System.Web.UI.WebControls;
 
 namespace Telerik.Web.UI
 {
-    public class RadAjaxPanel : Panel
+    public partial class RadAjaxPanel : Panel
     {
         public string LoadingPanelID { get; set; }
     }
 
-    public class RadAjaxLoadingPanel : Panel { }
+    public partial class RadAjaxLoadingPanel : Panel { }
 
-    public class RadAjaxManager : Control { }
+    public partial class RadAjaxManager : Control { }
 
-    public class RadCodeBlock : Control { }
+    public partial class RadCodeBlock : Control { }
 
-    public class RadScriptManager : Control { }
+    public partial class RadScriptManager : Control { }
 
-    public class RadStyleSheetManager : Control { }
+    public partial class RadStyleSheetManager : Control { }
 
-    public class RadFormDecorator : Control
+    public partial class RadFormDecorator : Control
     {
         public string DecoratedControls { get; set; }
     }
 
-    public class RadPageView : Panel { }
+    public partial class RadPageView : Panel { }
 
     /// <summary>Shows the one page view whose index is selected.</summary>
-    public class RadMultiPage : WebControl
+    public partial class RadMultiPage : WebControl
     {
         public int SelectedIndex
         {

@@ -14,7 +14,7 @@ namespace Telerik.Web.UI
     public enum GridItemType { Header, Footer, Item, AlternatingItem, EditItem, EditFormItem, FilteringItem, CommandItem, NoRecordsItem }
     public enum GridRebindReason { InitialLoad, ExplicitRebind, PostBackEvent }
 
-    public class GridColumn
+    public partial class GridColumn
     {
         public string UniqueName { get; set; }
         public string HeaderText { get; set; }
@@ -37,9 +37,9 @@ namespace Telerik.Web.UI
         }
     }
 
-    public class GridBoundColumn : GridColumn { }
+    public partial class GridBoundColumn : GridColumn { }
 
-    public class GridTemplateColumn : GridColumn
+    public partial class GridTemplateColumn : GridColumn
     {
         [PersistenceMode(PersistenceMode.InnerProperty), TemplateContainer(typeof(GridItem))]
         public ITemplate ItemTemplate { get; set; }
@@ -53,7 +53,7 @@ namespace Telerik.Web.UI
         }
     }
 
-    public class GridButtonColumn : GridColumn
+    public partial class GridButtonColumn : GridColumn
     {
         public string CommandName { get; set; }
         public string Text { get; set; }
@@ -65,7 +65,7 @@ namespace Telerik.Web.UI
         }
     }
 
-    public class GridEditCommandColumn : GridColumn
+    public partial class GridEditCommandColumn : GridColumn
     {
         internal override void InitializeCell(TableCell cell, GridItem item)
         {
@@ -79,16 +79,16 @@ namespace Telerik.Web.UI
         }
     }
 
-    public class GridColumnCollection : List<GridColumn> { }
+    public partial class GridColumnCollection : List<GridColumn> { }
 
-    public class GridCommandItemSettings
+    public partial class GridCommandItemSettings
     {
         public bool ShowAddNewRecordButton { get; set; } = true;
         public bool ShowRefreshButton { get; set; } = true;
     }
 
     /// <summary>A row of the grid; cells are found by their column's unique name.</summary>
-    public class GridItem : TableRow, INamingContainer, IDataItemContainer
+    public partial class GridItem : TableRow, INamingContainer, IDataItemContainer
     {
         public GridItem(GridTableView ownerTableView, int itemIndex, GridItemType itemType)
         {
@@ -114,7 +114,7 @@ namespace Telerik.Web.UI
         }
     }
 
-    public class GridEditableItem : GridItem
+    public partial class GridEditableItem : GridItem
     {
         readonly Dictionary<string, TableCell> cells = new Dictionary<string, TableCell>();
 
@@ -130,30 +130,30 @@ namespace Telerik.Web.UI
         }
     }
 
-    public class GridDataItem : GridEditableItem
+    public partial class GridDataItem : GridEditableItem
     {
         public GridDataItem(GridTableView ownerTableView, int itemIndex, GridItemType itemType) : base(ownerTableView, itemIndex, itemType) { }
     }
 
-    public class GridDataInsertItem : GridDataItem
+    public partial class GridDataInsertItem : GridDataItem
     {
         public GridDataInsertItem(GridTableView ownerTableView) : base(ownerTableView, -1, GridItemType.EditItem) { Edit = true; }
     }
 
-    public class GridHeaderItem : GridItem
+    public partial class GridHeaderItem : GridItem
     {
         public GridHeaderItem(GridTableView ownerTableView) : base(ownerTableView, -1, GridItemType.Header) { }
     }
 
-    public class GridFooterItem : GridItem
+    public partial class GridFooterItem : GridItem
     {
         public GridFooterItem(GridTableView ownerTableView) : base(ownerTableView, -1, GridItemType.Footer) { }
     }
 
-    public class GridDataKeyArray : List<Hashtable> { }
+    public partial class GridDataKeyArray : List<Hashtable> { }
 
     /// <summary>A table of the grid: its columns, its data key names and values, and its rows.</summary>
-    public class GridTableView : Table
+    public partial class GridTableView : Table
     {
         readonly List<GridDataItem> items = new List<GridDataItem>();
         readonly GridDataKeyArray dataKeyValues = new GridDataKeyArray();
@@ -240,7 +240,7 @@ namespace Telerik.Web.UI
         }
     }
 
-    public class GridItemEventArgs : EventArgs
+    public partial class GridItemEventArgs : EventArgs
     {
         public GridItemEventArgs(GridItem item) { Item = item; }
         public GridItem Item { get; private set; }
@@ -248,7 +248,7 @@ namespace Telerik.Web.UI
 
     public delegate void GridItemEventHandler(object sender, GridItemEventArgs e);
 
-    public class GridCommandEventArgs : CommandEventArgs
+    public partial class GridCommandEventArgs : CommandEventArgs
     {
         public GridCommandEventArgs(GridItem item, object commandSource, CommandEventArgs originalArgs) : base(originalArgs)
         {
@@ -261,7 +261,7 @@ namespace Telerik.Web.UI
 
     public delegate void GridCommandEventHandler(object sender, GridCommandEventArgs e);
 
-    public class GridNeedDataSourceEventArgs : EventArgs
+    public partial class GridNeedDataSourceEventArgs : EventArgs
     {
         public GridNeedDataSourceEventArgs(GridRebindReason rebindReason) { RebindReason = rebindReason; }
         public GridRebindReason RebindReason { get; private set; }
@@ -269,7 +269,7 @@ namespace Telerik.Web.UI
 
     public delegate void GridNeedDataSourceEventHandler(object sender, GridNeedDataSourceEventArgs e);
 
-    public class GridPageChangedEventArgs : EventArgs
+    public partial class GridPageChangedEventArgs : EventArgs
     {
         public GridPageChangedEventArgs(int newPageIndex) { NewPageIndex = newPageIndex; }
         public int NewPageIndex { get; private set; }
@@ -278,7 +278,7 @@ namespace Telerik.Web.UI
     public delegate void GridPageChangedEventHandler(object sender, GridPageChangedEventArgs e);
 
     [ParseChildren(true), PersistChildren(false)]
-    public class RadGrid : WebControl, INamingContainer, IPostBackEventHandler
+    public partial class RadGrid : WebControl, INamingContainer, IPostBackEventHandler
     {
         public const string EditCommandName = "Edit";
         public const string UpdateCommandName = "Update";

@@ -7,19 +7,19 @@ using System.Web.UI.WebControls;
 
 namespace Telerik.Web.UI
 {
-    public class RadInputControl : TextBox
+    public partial class RadInputControl : TextBox
     {
         public string EmptyMessage { get; set; }
     }
 
-    public class RadTextBox : RadInputControl { }
+    public partial class RadTextBox : RadInputControl { }
 
-    public class RadMaskedTextBox : RadInputControl
+    public partial class RadMaskedTextBox : RadInputControl
     {
         public string Mask { get; set; }
     }
 
-    public class RadNumericTextBox : RadInputControl
+    public partial class RadNumericTextBox : RadInputControl
     {
         /// <summary>The number in the box, or null when it is empty or not a number.</summary>
         public double? Value
@@ -34,16 +34,16 @@ namespace Telerik.Web.UI
     }
 
     /// <summary>The text part of a date picker.</summary>
-    public class DateInput : RadInputControl
+    public partial class DateInput : RadInputControl
     {
         public string DateFormat { get; set; }
         public string DisplayDateFormat { get; set; }
     }
 
-    public class DatePopupButton : WebControl { }
+    public partial class DatePopupButton : WebControl { }
 
     /// <summary>A date picker: a text box whose text is read as a date in the picker's format.</summary>
-    public class RadDateTimePicker : WebControl, INamingContainer
+    public partial class RadDateTimePicker : WebControl, INamingContainer
     {
         readonly DateInput dateInput = new DateInput { ID = "dateInput" };
         readonly DatePopupButton popupButton = new DatePopupButton();
@@ -62,10 +62,16 @@ namespace Telerik.Web.UI
         public DateTime MaxDate { get; set; }
         public bool AutoPostBack { get { return dateInput.AutoPostBack; } set { dateInput.AutoPostBack = value; } }
 
-        public event EventHandler SelectedDateChanged
+        DateTime? oldDate;
+        public event Telerik.Web.UI.Calendar.SelectedDateChangedEventHandler SelectedDateChanged;
+
+        protected override void OnLoad(EventArgs e)
         {
-            add { dateInput.TextChanged += value; }
-            remove { dateInput.TextChanged -= value; }
+            base.OnLoad(e);
+            dateInput.TextChanged += (sender, args) =>
+            {
+                if (SelectedDateChanged != null) SelectedDateChanged(this, new Telerik.Web.UI.Calendar.SelectedDateChangedEventArgs(oldDate, SelectedDate));
+            };
         }
 
         public DateTime? SelectedDate
@@ -91,6 +97,12 @@ namespace Telerik.Web.UI
 
         public void Clear() { SelectedDate = null; }
 
+        protected override void LoadViewState(object savedState)
+        {
+            base.LoadViewState(savedState);
+            oldDate = SelectedDate;
+        }
+
         protected override void CreateChildControls()
         {
             Controls.Add(dateInput);
@@ -103,12 +115,12 @@ namespace Telerik.Web.UI
         }
     }
 
-    public class RadDatePicker : RadDateTimePicker
+    public partial class RadDatePicker : RadDateTimePicker
     {
         protected override string Format { get { return "yyyy-MM-dd"; } }
     }
 
-    public class RadTimePicker : RadDateTimePicker
+    public partial class RadTimePicker : RadDateTimePicker
     {
         protected override string Format { get { return "HH:mm"; } }
     }

@@ -4,7 +4,6 @@ using System;
 using System.Collections;
 using System.Data;
 using System.Linq;
-using CommonMethods;
 using TORSADEX.HR.HRIS.CORE;
 using TORSADEX.HR.HRIS.ESS.BUSINESSLOGIC;
 using TORSADEX.HR.HRIS.ESS.CORE;

@@ -4,7 +4,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using TORSADEX.HR.HRIS.CORE;
-using TORSADEX.HR.HRIS.CORE.Exceptions;
 using TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC;
 using TORSADEX.HR.HRIS.SETUP.CORE;
 using TORSADEX.HR.HRIS.ESS.CORE;

@@ -6,13 +6,11 @@ namespace TORSADEX.HR.HRIS.UX.Ess
     using System.Web.UI;
     using System.Web.UI.HtmlControls;
     using Microsoft.Practices.EnterpriseLibrary.Caching;
-    using Microsoft.Practices.EnterpriseLibrary.Caching.Expirations;
     using TORSADEX.HR.ADMIN.BUSINESSLOGIC;
     using TORSADEX.HR.ADMIN.CORE;
     using TORSADEX.HR.HRIS.CORE;
     using TORSADEX.HR.HRIS.ESS.BUSINESSLOGIC;
     using TORSADEX.HR.HRIS.ESS.CORE;
-    using TORSADEX.HR.HRIS.RECRUITMENT.BUSINESSLOGIC.XRecruitment;
     using TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC;
     using TORSADEX.HR.HRIS.SETUP.CORE;
     using Telerik.Web.UI;

@@ -10,7 +10,6 @@ using System.Data.OracleClient;
 using TORSADEX.HR.HRIS.CORE;
 using TORSADEX.HR.HRIS.WORKFLOW.CORE;
 using TORSADEX.HR.HRIS.WORKFLOW.BUSINESSLOGIC;
-using TORSADEX.HR.HRIS.CORE.DatabaseHelper;
 using Telerik.Web.UI;
 
 namespace TORSADEX.HR.HRIS.UX.Ess

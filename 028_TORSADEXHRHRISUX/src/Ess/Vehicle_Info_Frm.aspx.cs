@@ -26,7 +26,6 @@ using TORSADEX.HR.HRIS.SETUP.CORE.SchemaClasses;
 using System.Globalization;
 using System.Transactions;
 using Microsoft.Practices.EnterpriseLibrary.Caching;
-using Microsoft.Practices.EnterpriseLibrary.Caching.BackingStores;
 using System.Web.Services;
 using System.Text.RegularExpressions;
 using Telerik.Web.UI;

@@ -8,9 +8,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using TORSADEX.HR.HRIS.CORE;
 using TORSADEX.HR.HRIS.WORKFLOW.CORE;
-using TORSADEX.HR.HRIS.CORE.ESS;
 using Telerik.Web.UI;
-using TORSADEX.HR.SERVICES.EMAIL;
 using System.Net.Mail;
 using TORSADEX.HR.HRIS.ESS.BUSINESSLOGIC;
 

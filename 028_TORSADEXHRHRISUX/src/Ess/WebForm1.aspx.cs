@@ -7,7 +7,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using TORSADEX.HR.HRIS.CORE;
-using TORSADEX.HR.HRIS.CORE.Utilities;
 using TORSADEX.HR.HRIS.ESS.DATA;
 using TORSADEX.HR.HRIS.ESS.BUSINESSLOGIC;
 using TORSADEX.HR.HRIS.ESS.CORE;

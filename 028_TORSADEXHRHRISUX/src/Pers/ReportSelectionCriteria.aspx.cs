@@ -8,7 +8,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using TORSADEX.HR.HRIS.CORE;
-using TORSADEX.HR.HRIS.UTILITIES;
 using TORSADEX.HR.HRIS.SETUP.CORE;
 using TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC;
 using TORSADEX.HR.HRIS.PERFORMANCE.CORE;

@@ -10,7 +10,6 @@ using TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC;
 using TORSADEX.HR.HRIS.SETUP.CORE;
 using System.Collections.Generic;
 using Telerik.Web.UI;
-using Telerik.Web.UI.GridExcelBuilder;
 using TORSADEX.HR.HRIS.SETUP.CORE.SchemaClasses;
 using System.Text;
 using TORSADEX.HR.ADMIN.BUSINESSLOGIC;

@@ -13,7 +13,6 @@ namespace TORSADEX.HR.HRIS.UX.WF
     using System.Web.UI.WebControls;
     using System.Web.UI.HtmlControls;
     using Microsoft.Practices.EnterpriseLibrary.Caching;
-    using Microsoft.Practices.EnterpriseLibrary.Caching.Expirations;
     using TORSADEX.HR.HRIS.PROFILE.CORE;
     using TORSADEX.HR.HRIS.PROFILE.BUSINESSLOGIC;
 

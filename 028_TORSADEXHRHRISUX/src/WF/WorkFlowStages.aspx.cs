@@ -7,7 +7,6 @@ using System.Web.UI.WebControls;
 using TORSADEX.HR.HRIS.UX.ESS;
 using TORSADEX.HR.HRIS.WORKFLOW.BUSINESSLOGIC;
 using TORSADEX.HR.HRIS.WORKFLOW.CORE;
-using TORSADEX.HR.HRIS.UX.ESSELF.WF;
 using GridItem = Telerik.Web.UI.GridItem;
 using TORSADEX.HR.HRIS.CORE;
 using System.Web.UI.HtmlControls;

@@ -18,7 +18,6 @@ namespace TORSADEX.HR.HRIS.UX.csp
     using Telerik.Web.UI;
     using TORSADEX.HR.HRIS.CORESPONDENCE.BUSINESSLOGIC;
     using TORSADEX.HR.HRIS.CORESPONDENCE.CORE;
-    using Telerik.Web.UI.Docking;
     #endregion
 
     public class AddDocument : BaseClass

@@ -8,7 +8,6 @@ using System.Web.UI.HtmlControls;
 using TORSADEX.HR.HRIS.CORESPONDENCE.CORE;
 using TORSADEX.HR.HRIS.CORESPONDENCE.BUSINESSLOGIC;
 using System.Web.Security;
-using TORSADEX.HR.HRIS.CORE.Core;
 using System.Web.UI.WebControls;
 using Telerik.Web.UI;
 using System.Xml.XPath;

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using System.Configuration;
-using TORSADEX.HR.HRIS.UX.SearchCandidateForHRMS;
 
 namespace TORSADEX.HR.HRIS.UX.csp
 {

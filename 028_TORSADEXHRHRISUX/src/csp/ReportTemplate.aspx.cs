@@ -7,7 +7,6 @@ using Telerik.Web.UI;
 using TORSADEX.HR.HRIS.CORE;
 using System.Data;
 using System.Configuration;
-using TORSADEX.HR.HRIS.CORE.Data;
 using TORSADEX.HR.HRIS.CORESPONDENCE.CORE;
 using TORSADEX.HR.HRIS.ESS.DATA;
 

@@ -9,10 +9,8 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Data.SqlClient;
 using System.Web.Configuration;
-using ICS.Core;
 using TORSADEX.HR.HRIS.CORE;
 using TORSADEX.HR.HRIS.UX;
-using TORSADEX.HR.HRIS.CORE.DataTransfer;
 using TORSADEX.HR.HRIS.PROFILE.BUSINESSLOGIC;
 using TORSADEX.HR.HRIS.SETUP.CORE;
 using TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC;
@@ -20,16 +18,12 @@ using TORSADEX.HR.HRIS.RECRUITMENT.BUSINESSLOGIC;
 using TORSADEX.HR.HRIS.RECRUITMENT.CORE;
 using TORSADEX.HR.HRIS.PROFILE.CORE;
 using System.Transactions;
-using ICS.Core.Framework.ObjectManager;
-using ICS.Core.DataAccess;
 using TORSADEX.HR.HRIS.UX.jp;
-using TORSADEX.HR.HRIS.CORE.Reports;
 using TORSADEX.HR.HRIS.REIMBURSEMENT.BUSINESSLOGIC;
 using TORSADEX.HR.HRIS.REIMBURSEMENT.CORE;
 using TORSADEX.HR.HRIS.TND.BUSINESSLOGIC;
 using TORSADEX.HR.HRIS.TND.CORE;
 using Telerik.Web.UI;
-using TORSADEX.HR.HRIS.CORE.ManageFile;
 
 namespace TORSADEX.HR.HRIS.UX.jp
 {

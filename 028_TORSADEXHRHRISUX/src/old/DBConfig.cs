@@ -9,11 +9,8 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using Microsoft.Practices.EnterpriseLibrary.Data;
-using TORSADEX.HR.HRIS.WORKFLOW.BUSINESSLOGIC.cls;
-using TORSADEX.HR.HRIS.PROFILE.BUSINESSLOGIC.cls;
 using System.Data.SqlClient;
 using System.Data.OracleClient;
-using TORSADEX.HR.HRIS.PROFILE.CORE.Rules;
 
 
 namespace TORSADEX.HR.HRIS.UX.old

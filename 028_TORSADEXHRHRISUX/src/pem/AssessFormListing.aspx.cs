@@ -7,7 +7,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using System.Configuration;
 
-using TORSADEX.HR.HRIS.CORE.Data;
 using TORSADEX.HR.HRIS.WORKFLOW.CORE;
 using TORSADEX.HR.HRIS.CORE;
 using WF = TORSADEX.HR.HRIS.WORKFLOW.BUSINESSLOGIC;

@@ -17,16 +17,13 @@ using System.Collections.Generic;
 //Telerik References
 using Telerik.Web.UI;
 using System.Data.SqlClient;
-using Telerik.Charting;
 
 //User Defined References
 using TORSADEX.HR.HRIS.CORE;
-using TORSADEX.HR.HRIS.CORE.Admin;
 using TORSADEX.HR.HRIS.PERFORMANCE.CORE;
 using TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC;
 using TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC;
 using TORSADEX.HR.ADMIN.CORE;
-using TORSADEX.HR.HRIS.SETUPS.CORE;
 #endregion
 
 namespace TORSADEX.HR.HRIS.UX.pem

@@ -5,7 +5,6 @@ using System.Web.UI.HtmlControls;
 using Telerik.Web.UI;
 using TORSADEX.HR.HRIS.CORE;
 using TORSADEX.HR.HRIS.UX.Setup;
-using TORSADEX.HR.HRIS.UX.Workflow;
 using System.Configuration;
 using TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC;
 using TORSADEX.HR.HRIS.PERFORMANCE.CORE;

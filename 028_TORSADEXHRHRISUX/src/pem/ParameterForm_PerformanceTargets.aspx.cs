@@ -14,7 +14,6 @@ using System.Web.UI.HtmlControls;
 using TORSADEX.HR.HRIS.SETUP.CORE;
 using TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC;
 using TORSADEX.HR.HRIS.CORE;
-using TORSADEX.HR.HRIS.CORE.Data;
 using Telerik.Web.UI;
 
 #endregion

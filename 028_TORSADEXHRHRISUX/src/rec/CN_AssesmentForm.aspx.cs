@@ -2,7 +2,6 @@ using System;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using TORSADEX.HR.HRIS.UX.Classes.Global;
 using System.Data;
 
 namespace TORSADEX.HR.HRIS.UX.rec

@@ -8,8 +8,6 @@ using System.Data;
 using System.Data.Common;
 using TORSADEX.HR.HRIS.UX;
 using System.Text;
-using TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.ManagerClasses;
-using TORSADEX.HR.HRIS.SETUP.UX;
 using System.IO;
 using System.Drawing.Imaging;
 

@@ -7,7 +7,6 @@ namespace TORSADEX.HR.HRIS.UX.AdminFiles.Admin.Reports.ChartGraph
     using System.Web.UI.HtmlControls;
     using System.Web.UI.WebControls;
     using Microsoft.Practices.EnterpriseLibrary.Caching;
-    using Microsoft.Practices.EnterpriseLibrary.Caching.Instrumentation;
     using TORSADEX.HR.ADMIN.BUSINESSLOGIC;
     using TORSADEX.HR.ADMIN.CORE;
     using TORSADEX.HR.HRIS.CORE;
@@ -15,7 +14,6 @@ namespace TORSADEX.HR.HRIS.UX.AdminFiles.Admin.Reports.ChartGraph
     using TORSADEX.HR.HRIS.PROFILE.CORE;
     using TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC;
     using TORSADEX.HR.HRIS.SETUP.CORE;
-    using TORSADEX.HR.HRIS.WORKFLOW.BUSINESSLOGIC.StateActions;
     using TORSADEX.HR.HRIS.WORKFLOW.CORE;
 
     public partial class AdminFiles_Admin_Reports_ChartGraph_ChartColorEmployee_Spec : BaseClass

@@ -1,0 +1,7 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="TORSADEX.HR.HRIS.UX.DBConfigValidationMessage" %>
+<!DOCTYPE html>
+<html><head id="Head1" runat="server"><title></title>
+</head><body><form id="form1" runat="server">
+<div id="contentcolumnModal" runat="server"></div>
+<div id="contenttitle" runat="server"><asp:Label ID="lblMessage" runat="server" /></div>
+</form></body></html>

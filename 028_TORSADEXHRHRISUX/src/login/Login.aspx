@@ -1,0 +1,15 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="TORSADEX.HR.HRIS.UX.Login" %>
+<!DOCTYPE html>
+<html><head runat="server"><title></title>
+</head><body><form id="form1" runat="server">
+<asp:TextBox ID="txtLogin" runat="server" />
+<asp:RequiredFieldValidator ID="RequiredFieldValidator1" runat="server" ControlToValidate="txtLogin" />
+<asp:TextBox ID="txtPassword" runat="server" TextMode="Password" />
+<asp:RequiredFieldValidator ID="RequiredFieldValidator2" runat="server" ControlToValidate="txtPassword" />
+<asp:Label ID="lblMessage" runat="server" />
+<div id="dvSession" runat="server"><asp:Label ID="lblSessionMsg" runat="server" /></div>
+<div id="ResignedEmpdiv" runat="server"><asp:Label ID="lblResignedEmp" runat="server" /></div>
+<asp:LinkButton ID="btnSignIn" runat="server" Text="btnSignIn" OnClick="btnSignIn_Click" />
+<asp:LinkButton ID="btnUpgrade" runat="server" Text="btnUpgrade" OnClick="btnUpgrade_Click1" />
+<asp:HyperLink ID="btnParameter" runat="server" Text="btnParameter" />
+</form></body></html>

@@ -1,0 +1,224 @@
+// Stand-in for Telerik.Web.UI's tab strip, tree view, list box, button, tool tip and editor: working
+// controls on System.Web's own, holding their items in view state where pages post back with them.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+
+namespace Telerik.Web.UI
+{
+    public partial class RadTab : ControlItem
+    {
+        public RadTab() { }
+        public RadTab(string text) { Text = text; }
+        public RadTab(string text, string value) { Text = text; Value = value; }
+        public bool Selected { get; set; }
+        public string PageViewID { get; set; }
+        public string NavigateUrl { get; set; }
+    }
+
+    public partial class RadTabStripEventArgs : EventArgs
+    {
+        public RadTabStripEventArgs(RadTab tab) { Tab = tab; }
+        public RadTab Tab { get; private set; }
+    }
+
+    public delegate void RadTabStripEventHandler(object sender, RadTabStripEventArgs e);
+
+    /// <summary>A row of tabs; clicking one selects it, shows its page of the multi-page and raises TabClick.</summary>
+    [ParseChildren(true), PersistChildren(false)]
+    public partial class RadTabStrip : WebControl, IPostBackEventHandler
+    {
+        readonly List<RadTab> tabs = new List<RadTab>();
+
+        [PersistenceMode(PersistenceMode.InnerProperty)]
+        public List<RadTab> Tabs { get { return tabs; } }
+        public string MultiPageID { get; set; }
+        public event RadTabStripEventHandler TabClick;
+
+        public int SelectedIndex
+        {
+            get { object o = ViewState["SelectedIndex"]; return o == null ? 0 : (int)o; }
+            set { ViewState["SelectedIndex"] = value; for (int i = 0; i < tabs.Count; i++) tabs[i].Selected = i == value; }
+        }
+
+        public RadTab SelectedTab { get { int i = SelectedIndex; return i >= 0 && i < tabs.Count ? tabs[i] : null; } }
+
+        public void RaisePostBackEvent(string eventArgument)
+        {
+            SelectedIndex = Convert.ToInt32(eventArgument);
+            RadMultiPage pages = string.IsNullOrEmpty(MultiPageID) ? null : NamingContainer.FindControl(MultiPageID) as RadMultiPage;
+            if (pages != null) pages.SelectedIndex = SelectedIndex;
+            if (TabClick != null) TabClick(this, new RadTabStripEventArgs(SelectedTab));
+        }
+
+        protected override void RenderContents(HtmlTextWriter writer)
+        {
+            for (int i = 0; i < tabs.Count; i++)
+            {
+                if (!tabs[i].Visible) continue;
+                writer.AddAttribute(HtmlTextWriterAttribute.Href, string.IsNullOrEmpty(tabs[i].NavigateUrl)
+                    ? Page.ClientScript.GetPostBackClientHyperlink(this, i.ToString()) : ResolveUrl(tabs[i].NavigateUrl));
+                if (i == SelectedIndex) writer.AddAttribute(HtmlTextWriterAttribute.Class, "selected");
+                writer.RenderBeginTag(HtmlTextWriterTag.A);
+                writer.WriteEncodedText(tabs[i].Text ?? string.Empty);
+                writer.RenderEndTag();
+            }
+        }
+    }
+
+    public partial class RadTreeNode : ControlItem
+    {
+        readonly List<RadTreeNode> nodes = new List<RadTreeNode>();
+        public RadTreeNode() { }
+        public RadTreeNode(string text) { Text = text; }
+        public RadTreeNode(string text, string value) { Text = text; Value = value; }
+        public List<RadTreeNode> Nodes { get { return nodes; } }
+        public bool Expanded { get; set; }
+    }
+
+    public partial class RadTreeNodeEventArgs : EventArgs
+    {
+        public RadTreeNodeEventArgs(RadTreeNode node) { Node = node; }
+        public RadTreeNode Node { get; private set; }
+    }
+
+    public delegate void RadTreeViewEventHandler(object sender, RadTreeNodeEventArgs e);
+
+    /// <summary>A tree of nodes rendered as nested lists; a node's link raises NodeClick with its value.</summary>
+    public partial class RadTreeView : WebControl, IPostBackEventHandler
+    {
+        readonly List<RadTreeNode> nodes = new List<RadTreeNode>();
+        public List<RadTreeNode> Nodes { get { return nodes; } }
+        public event RadTreeViewEventHandler NodeClick;
+
+        public void RaisePostBackEvent(string eventArgument)
+        {
+            if (NodeClick != null) NodeClick(this, new RadTreeNodeEventArgs(new RadTreeNode(eventArgument, eventArgument)));
+        }
+
+        protected override void RenderContents(HtmlTextWriter writer) { Render(writer, nodes); }
+
+        void Render(HtmlTextWriter writer, List<RadTreeNode> list)
+        {
+            writer.RenderBeginTag(HtmlTextWriterTag.Ul);
+            foreach (RadTreeNode node in list)
+            {
+                writer.RenderBeginTag(HtmlTextWriterTag.Li);
+                writer.AddAttribute(HtmlTextWriterAttribute.Href, Page.ClientScript.GetPostBackClientHyperlink(this, node.Value ?? node.Text));
+                writer.RenderBeginTag(HtmlTextWriterTag.A);
+                writer.WriteEncodedText(node.Text ?? string.Empty);
+                writer.RenderEndTag();
+                if (node.Nodes.Count > 0) Render(writer, node.Nodes);
+                writer.RenderEndTag();
+            }
+            writer.RenderEndTag();
+        }
+    }
+
+    public partial class RadListBoxItem : ControlItem
+    {
+        public RadListBoxItem() { }
+        public RadListBoxItem(string text) { Text = text; Value = text; }
+        public RadListBoxItem(string text, string value) { Text = text; Value = value; }
+        public bool Selected { get; set; }
+        public bool Checked { get; set; }
+    }
+
+    public partial class RadListBoxItemCollection : List<RadListBoxItem> { }
+
+    /// <summary>A list box rendered as a multiple select; the posted selection marks its items.</summary>
+    public partial class RadListBox : WebControl, IPostBackDataHandler
+    {
+        readonly RadListBoxItemCollection items = new RadListBoxItemCollection();
+        public RadListBox() : base(HtmlTextWriterTag.Select) { }
+        public RadListBoxItemCollection Items { get { return items; } }
+        public object DataSource { get; set; }
+        public string DataTextField { get; set; }
+        public string DataValueField { get; set; }
+
+        public override void DataBind()
+        {
+            items.Clear();
+            IEnumerable data = DataSourceHelper.Rows(DataSource);
+            if (data == null) return;
+            foreach (object row in data)
+            {
+                string text = DataSourceHelper.Field(row, DataTextField);
+                items.Add(new RadListBoxItem(text, string.IsNullOrEmpty(DataValueField) ? text : DataSourceHelper.Field(row, DataValueField)));
+            }
+        }
+
+        protected override object SaveViewState()
+        {
+            List<string> state = new List<string>();
+            foreach (RadListBoxItem item in items) { state.Add(item.Text); state.Add(item.Value); }
+            return new Pair(base.SaveViewState(), state.ToArray());
+        }
+
+        protected override void LoadViewState(object savedState)
+        {
+            Pair pair = (Pair)savedState;
+            base.LoadViewState(pair.First);
+            string[] state = (string[])pair.Second;
+            items.Clear();
+            for (int i = 0; i + 1 < state.Length; i += 2) items.Add(new RadListBoxItem(state[i], state[i + 1]));
+        }
+
+        protected override void OnPreRender(EventArgs e) { base.OnPreRender(e); if (Page != null) Page.RegisterRequiresPostBack(this); }
+
+        protected override void AddAttributesToRender(HtmlTextWriter writer)
+        {
+            writer.AddAttribute(HtmlTextWriterAttribute.Name, UniqueID);
+            writer.AddAttribute("multiple", "multiple");
+            base.AddAttributesToRender(writer);
+        }
+
+        protected override void RenderContents(HtmlTextWriter writer)
+        {
+            foreach (RadListBoxItem item in items)
+            {
+                writer.AddAttribute(HtmlTextWriterAttribute.Value, item.Value ?? string.Empty);
+                if (item.Selected) writer.AddAttribute(HtmlTextWriterAttribute.Selected, "selected");
+                writer.RenderBeginTag(HtmlTextWriterTag.Option);
+                writer.WriteEncodedText(item.Text ?? string.Empty);
+                writer.RenderEndTag();
+            }
+        }
+
+        bool IPostBackDataHandler.LoadPostData(string postDataKey, NameValueCollection postCollection)
+        {
+            string[] posted = postCollection.GetValues(postDataKey) ?? new string[0];
+            foreach (RadListBoxItem item in items) item.Selected = Array.IndexOf(posted, item.Value) >= 0;
+            return false;
+        }
+
+        void IPostBackDataHandler.RaisePostDataChangedEvent() { }
+    }
+
+    public partial class RadButton : Button { }
+
+    public partial class RadToolTip : Panel
+    {
+        public string TargetControlID { get; set; }
+    }
+
+    public partial class RadEditor : TextBox
+    {
+        public string Content { get { return Text; } set { Text = value; } }
+    }
+}
+
+namespace Telerik.Web.UI.Calendar
+{
+    public partial class SelectedDateChangedEventArgs : EventArgs
+    {
+        public SelectedDateChangedEventArgs(DateTime? oldDate, DateTime? newDate) { OldDate = oldDate; NewDate = newDate; }
+        public DateTime? OldDate { get; private set; }
+        public DateTime? NewDate { get; private set; }
+    }
+
+    public delegate void SelectedDateChangedEventHandler(object sender, SelectedDateChangedEventArgs e);
+}
