@@ -7,3 +7,8 @@ CREATE TABLE IF NOT EXISTS Setup_ConfigParam (
   SortOrder VARCHAR(20) NULL
 );
 INSERT IGNORE INTO Setup_ConfigParam (ParamCode, ParamDesc, ParamValue, SortOrder) VALUES ('5', 'Last script number', '1', '5');
+-- The payroll's pointer to its latest period (GN_CODE SYC<n> 'Latest Period', SYD<n> = its CLP_ID), which
+-- sign-in reads to mark the active period (Employee.GetnSetCurrentPeriod); period 12 is December 2026.
+CREATE TABLE IF NOT EXISTS GN_CODE (CD_SCODE VARCHAR(50) NOT NULL PRIMARY KEY);
+ALTER TABLE GN_CODE ADD COLUMN IF NOT EXISTS CD_SDESC VARCHAR(200) NULL;
+INSERT IGNORE INTO GN_CODE (CD_SCODE, CD_SDESC) VALUES ('SYC1', 'Latest Period'), ('SYD1', '12');
