@@ -34,9 +34,9 @@ namespace TORSADEX.HR.HRIS.SETUP.Tests
                 "GetTrainingCostHead TrainingCostHeadSchema", "GetEvaluationSection EvaluationSectionSchema", "GetLanguage LanguageSchema",
                 "GetFrequency FrequencySchema", "GetReligion ReligionSchema", "GetMaritalStatus MaritalStatusSchema", "GetGender GenderrSchema",
                 "GetTeam TeamSchema", "GetCustomCardType CustomCardTypeSchema", "GetEthnicity EthnicitySchema", "GetSLanguage SLanguageSchema",
-                "GetDocuments DocumentSchema", "GetTrainingResource TrainingResourceSchema", "GetInstitute InstituteSchema", "GetQualification QualificationSchema",
-                "GetBloodGroup BloodGroupSchema", "GetWorkingFrom WorkingFromSchema" })
-                yield return s.Split(' ');
+                "GetDocuments DocumentSchema", "GetTrainingResource TrainingResourceSchema",  "GetInstitute InstituteSchema", "GetQualification QualificationSchema",
+                "GetBloodGroup BloodGroupSchema", "GetWorkingFrom WorkingFromSchema", "GetCourse CourseSchema Schema" })
+                yield return (s + " Id").Split(' ').Take(3).ToArray();
         }
 
         static bool Listed(IBLOperations bl, object title)
@@ -51,7 +51,7 @@ namespace TORSADEX.HR.HRIS.SETUP.Tests
 
         [Theory]
         [MemberData(nameof(Lists))]
-        public void List_SavedListedEditedRemoved(string factoryMethod, string schemaName)
+        public void List_SavedListedEditedRemoved(string factoryMethod, string schemaName, string removedBy)
         {
             IBLOperations bl = (IBLOperations)typeof(SetupBLFactory).GetMethod(factoryMethod).Invoke(null, null);
             Type type = typeof(SetupBLFactory).Assembly.GetReferencedAssemblies().Select(Assembly.Load)
@@ -74,9 +74,10 @@ namespace TORSADEX.HR.HRIS.SETUP.Tests
             Assert.Equal(1, bl.Edit(Env(schema)));
             Assert.True(Listed(bl, title.GetValue(schema)));
 
-            // The synced lists take the sync log row of the removal as the envelope's detail, as their screens send it.
-            IEnvelope remove = Env(key);
-            remove.SetDetail(new HRMSSynlogSchema { HSL_spkname1 = (string)code.GetValue(schema) });
+            // The synced lists take the sync log row of the removal as the envelope's detail, as their screens send it;
+            // a course goes by its schema, which also names its details.
+            IEnvelope remove = Env(removedBy == "Schema" ? schema : key);
+            if (removedBy == "Id") remove.SetDetail(new HRMSSynlogSchema { HSL_spkname1 = (string)code.GetValue(schema) });
             Assert.Equal(1, bl.Remove(remove));
             Assert.False(Listed(bl, title.GetValue(schema)));
         }
