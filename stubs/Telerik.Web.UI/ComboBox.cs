@@ -141,7 +141,7 @@ namespace Telerik.Web.UI
             {
                 string text = DataSourceHelper.Field(row, DataTextField);
                 string value = string.IsNullOrEmpty(DataValueField) ? text : DataSourceHelper.Field(row, DataValueField);
-                RadComboBoxItem item = new RadComboBoxItem(text, value);
+                RadComboBoxItem item = new RadComboBoxItem(text, value) { DataItem = row };
                 items.Add(item);
                 if (ItemDataBound != null) ItemDataBound(this, new RadComboBoxItemEventArgs(item));
             }
