@@ -32,7 +32,7 @@ namespace TORSADEX.HR.HRIS.UX
 					UXUtilities.CanView(Request.QueryString["sys"], "6e399731-3221-4c31-a2aa-a529843cbc93", Request.QueryString.ToString());
 					this.OnLoad();
 					GetAllActiveCourse();
-					UXUtilities.Refresh(SaveTrainingFeedBack);
+					UXUtilities.Refresh(new LinkButton[] { SaveTrainingFeedBack });
 				}
 				catch (Exception ex)
 				{
@@ -144,7 +144,7 @@ namespace TORSADEX.HR.HRIS.UX
 		{
 			try
 			{
-				Utilities.SetMessage(lblMessage, "", MessageType.Info);
+				Utilities.SetMessage(lblMessage, "", MessageType.Information);
 				imgsuccess.Visible = false;
 				imgerror.Visible = false;
 				lbl_Rating.Visible = false;
@@ -200,7 +200,7 @@ namespace TORSADEX.HR.HRIS.UX
 			{
 				imgsuccess.Visible = false;
 				imgerror.Visible = false;
-				Utilities.SetMessage(lblMessage, "", MessageType.Info);
+				Utilities.SetMessage(lblMessage, "", MessageType.Information);
 
 				int NoOfQues = 0;
 				int TotalObtain = 0;
@@ -245,7 +245,7 @@ namespace TORSADEX.HR.HRIS.UX
 
 			UXUtilities.ShowMenus(Master, 3, int.Parse(Request.QueryString["S"].ToString()), 2);
 			UXUtilities.ShowGroups(Master, 3);
-			Utilities.SetMessage(lblMessage, "", MessageType.Info);
+			Utilities.SetMessage(lblMessage, "", MessageType.Information);
 		}
 		private void GetRating(DropDownList dll_AssessRating)
 		{
@@ -579,7 +579,7 @@ namespace TORSADEX.HR.HRIS.UX
 			{
 				imgsuccess.Visible = true;
 				imgerror.Visible = false;
-				Utilities.SetMessage(lblMessage, "Record Saved Successfully", MessageType.Info);
+				Utilities.SetMessage(lblMessage, "Record Saved Successfully", MessageType.Information);
 			}
 		}
 		private void ResetForm()
@@ -593,7 +593,7 @@ namespace TORSADEX.HR.HRIS.UX
 		}
 		private void RefreshUrl()
 		{
-			UXUtilities.Refresh(SaveTrainingFeedBack);
+			UXUtilities.Refresh(new LinkButton[] { SaveTrainingFeedBack });
 			UXUtilities.ShowMenus(Master, int.Parse(Request.QueryString["M"]), int.Parse(Request.QueryString["S"]));
 			UXUtilities.ShowGroups(Master, int.Parse(Request.QueryString["M"]));
 		}

@@ -172,7 +172,7 @@ public class HiringRequest : BaseClass
                 else
                 {
                     UXUtilities.CanView(((Dictionary<string, string>)Session["User"])["Token"], "1ac9a541-756a-466b-8f4d-919b4a100291", Request.QueryString.ToString());
-                    UXUtilities.Refresh(SaveChanges, BTN_SUBMIT, BTN_RETURN, BTN_REJECT, btnPublishToWJ, BTN_HOLD, BTN_CLOSE, BTN_APPROVE);
+                    UXUtilities.Refresh(new Button[] { SaveChanges, BTN_SUBMIT, BTN_RETURN, BTN_REJECT, btnPublishToWJ, BTN_HOLD, BTN_CLOSE, BTN_APPROVE });
                 }
                 if (TXT_REQUESTID.Text != "Auto" && !string.IsNullOrEmpty(TXT_REQUESTID.Text))
                     txtReqID.Text = Convert.ToString(Convert.ToInt32(TXT_REQUESTID.Text));
@@ -508,7 +508,7 @@ public class HiringRequest : BaseClass
             }
             else
             {
-                DataSet dsJP = (DataSet)objBLJD.GetAllJDWithDepartments(RecordStatus.ALL).GetMaster();
+                DataSet dsJP = (DataSet)objBLJD.GetAllJDWithDepartments(RecordStatus.All).GetMaster();
                 DataRow[] rows = dsJP.Tables[0].Select("JD_ID='" + ddlJobPostions.SelectedValue + "'");
                 if (rows != null)
                     if (rows.Length > 0)
@@ -598,7 +598,7 @@ public class HiringRequest : BaseClass
             DataSet ds;
 
 
-            ds = (DataSet)objCityBL.GetAll(RecordStatus.ALL).GetMaster();
+            ds = (DataSet)objCityBL.GetAll(RecordStatus.All).GetMaster();
             if (_ddlSortOrder == "1" || _ddlSortOrder == "2")
             {
                 ds.Tables[0].Columns.Add("Desc", typeof(String), "'('+CTY_CODE+')' + ' ' + CTY_TITLE");
@@ -630,7 +630,7 @@ public class HiringRequest : BaseClass
         DataSet ds;
 
 
-        ds = (DataSet)objCurrbl.GetAll(RecordStatus.ALL).GetMaster();
+        ds = (DataSet)objCurrbl.GetAll(RecordStatus.All).GetMaster();
         if (_ddlSortOrder == "1" || _ddlSortOrder == "2")
         {
             ds.Tables[0].Columns.Add("Desc", typeof(String), "'('+CON_CODE+')' + ' ' + CON_TITLE");
@@ -1335,7 +1335,7 @@ public class HiringRequest : BaseClass
             IBLOperations objDept = SetupBLFactory.GetDepartment();
             IEnvelope env = new Envelope();
             DataSet ds;
-            ds = (DataSet)objDept.GetAll(RecordStatus.ALL).GetMaster();
+            ds = (DataSet)objDept.GetAll(RecordStatus.All).GetMaster();
             if (_ddlSortOrder == "1" || _ddlSortOrder == "2")
             {
                 ds.Tables[0].Columns.Add("Desc", typeof(String), "'('+ DPT_CODE + ')'+ ' ' + DPT_TITLE");
@@ -1362,7 +1362,7 @@ public class HiringRequest : BaseClass
 
             objDept = SetupBLFactory.GetEmployeeType();
             env = new Envelope();
-            ds = (DataSet)objDept.GetAll(RecordStatus.ALL).GetMaster();
+            ds = (DataSet)objDept.GetAll(RecordStatus.All).GetMaster();
             if (_ddlSortOrder == "1" || _ddlSortOrder == "2")
             {
                 ds.Tables[0].Columns.Add("Desc", typeof(String), "'('+ EMT_CODE +')' + ' ' + EMT_TITLE");
@@ -1389,7 +1389,7 @@ public class HiringRequest : BaseClass
 
             objDept = SetupBLFactory.GetLocation();
             env = new Envelope();
-            ds = (DataSet)objDept.GetAll(RecordStatus.ALL).GetMaster();
+            ds = (DataSet)objDept.GetAll(RecordStatus.All).GetMaster();
 
             if (_ddlSortOrder == "1" || _ddlSortOrder == "2")
             {
@@ -1418,7 +1418,7 @@ public class HiringRequest : BaseClass
 
             objDept = SetupBLFactory.GetSection();
             env = new Envelope();
-            ds = (DataSet)objDept.GetAll(RecordStatus.ALL).GetMaster();
+            ds = (DataSet)objDept.GetAll(RecordStatus.All).GetMaster();
             if (_ddlSortOrder == "1" || _ddlSortOrder == "2")
             {
                 ds.Tables[0].Columns.Add("Desc", typeof(String), " '('+ SEC_CODE + ')' +' ' + SEC_TITLE");
@@ -1447,7 +1447,7 @@ public class HiringRequest : BaseClass
             env = new Envelope();
             if(dsJobs == null)
             {
-                DataSet dsJP = (DataSet)objBLJobDescription.GetAllJDWithDepartments(RecordStatus.ALL).GetMaster();
+                DataSet dsJP = (DataSet)objBLJobDescription.GetAllJDWithDepartments(RecordStatus.All).GetMaster();
                 dsJP.Tables[0].Columns.Add("JobPosition");
                 foreach (DataRow row in dsJP.Tables[0].Rows)
                 {
@@ -2405,7 +2405,7 @@ public class HiringRequest : BaseClass
         }
         private void RefreshUrl()
         {
-            UXUtilities.Refresh(SaveChanges, BTN_SUBMIT, BTN_RETURN, BTN_REJECT, BTN_HOLD, btnPublishToWJ, BTN_CLOSE, BTN_APPROVE);
+            UXUtilities.Refresh(new Button[] { SaveChanges, BTN_SUBMIT, BTN_RETURN, BTN_REJECT, BTN_HOLD, btnPublishToWJ, BTN_CLOSE, BTN_APPROVE });
             UXUtilities.ShowMenus(Master, int.Parse(Request.QueryString["M"]), int.Parse(Request.QueryString["S"]));
             UXUtilities.ShowGroups(Master, int.Parse(Request.QueryString["M"]));
         }
@@ -2441,7 +2441,7 @@ public class HiringRequest : BaseClass
                         else
                             remarks = "<BR><U><B>Remarks</B></U><BR>" + dsJobRequest.Tables[0].Rows[0]["REQ_REMARKS"].ToString();
                         dsJobRequest.Tables[0].Rows[0]["REQ_REMARKS"] = remarks;
-                        DataSet dsCompany = (DataSet)objBLOperations.GetAll(RecordStatus.ALL).GetMaster();
+                        DataSet dsCompany = (DataSet)objBLOperations.GetAll(RecordStatus.All).GetMaster();
                         dsCompany.Tables[0].TableName = "Company";
                         DataSet dsJDSkills = (DataSet)objBLJDSkills.GetALLJDSkills(dsJobRequest.Tables[0].Rows[0]["JD_ID"].ToString()).GetMaster();
                         dsJDSkills.Tables[0].TableName = "JobPostSkills";

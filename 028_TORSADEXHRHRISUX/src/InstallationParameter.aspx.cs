@@ -42,9 +42,9 @@ namespace TORSADEX.HR.HRIS.UX
                 // text.
                 string errorMessage = Utilities.GetExceptionMessage(exc.Message);
                 if (errorMessage != null)
-                    Utilities.SetMessage(lblMessage, errorMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, errorMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, exc.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, exc.Message, MessageType.Error);
 
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;

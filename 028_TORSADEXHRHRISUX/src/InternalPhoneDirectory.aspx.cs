@@ -115,9 +115,9 @@ namespace TORSADEX.HR.HRIS.UX
                 imgsuccess.Visible = false;
                 string exceptionMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (exceptionMessage != null)
-                    Utilities.SetMessage(lblMessage, exceptionMessage, TORSADEX.HR.HRIS.CORE.MessageType.NegativeFeedback);
+                    Utilities.SetMessage(lblMessage, exceptionMessage, TORSADEX.HR.HRIS.CORE.MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.NegativeFeedback);
+                    Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Error);
                 RefreshUrl();
             }
         }
@@ -172,7 +172,7 @@ namespace TORSADEX.HR.HRIS.UX
                 {
                     imgsuccess.Visible = false;
                     imgerror.Visible = true;
-                    Utilities.SetMessage(lblMessage, exx.Message, TORSADEX.HR.HRIS.CORE.MessageType.NegativeFeedback);
+                    Utilities.SetMessage(lblMessage, exx.Message, TORSADEX.HR.HRIS.CORE.MessageType.Error);
                     RefreshUrl();
                 }
             }
@@ -235,7 +235,7 @@ namespace TORSADEX.HR.HRIS.UX
                     _table.ExtNumber = EditExtTextBox.Text.Replace(",", " ");
 
                    _tblHRMSSynlog.HSL_Isyncid = CommonMethods.getMaxSyncID();
-                   _tblHRMSSynlog.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.PHONE_INTERNAL_DIRECTORY_WEB.ToString());
+                   _tblHRMSSynlog.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName("PHONE_INTERNAL_DIRECTORY_WEB");
                    _tblHRMSSynlog.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
                    _tblHRMSSynlog.HSL_spkname1 = code.Text;
                    _tblHRMSSynlog.HSL_spkname2 = string.Empty;
@@ -243,7 +243,7 @@ namespace TORSADEX.HR.HRIS.UX
                    _tblHRMSSynlog.HSL_spkname4 = string.Empty;
                    _tblHRMSSynlog.HSL_spkname5 = string.Empty;
                    _tblHRMSSynlog.HSL_spkname6 = string.Empty;
-                   _tblHRMSSynlog.HSL_saction = SyncAction.Modify.ToString();
+                   _tblHRMSSynlog.HSL_saction = SyncAction.E.ToString();
                    _tblHRMSSynlog.HSL_syncTag = 0;
                    _tblHRMSSynlog.HSL_HRMSsyncTag = 0;
                    _tblHRMSSynlog.HSL_HRMSsyncMessage = string.Empty;
@@ -259,7 +259,7 @@ namespace TORSADEX.HR.HRIS.UX
                         PDGrid.DataBind();
                         imgsuccess.Visible = false;
                         imgerror.Visible = false;
-                        Utilities.SetMessage(lblMessage, "Record Updated Successfully", TORSADEX.HR.HRIS.CORE.MessageType.PositiveFeedback);
+                        Utilities.SetMessage(lblMessage, "Record Updated Successfully", TORSADEX.HR.HRIS.CORE.MessageType.Success);
                         PDGrid.Controls.Add(lblMessage);
                         ScriptManager.RegisterClientScriptBlock(Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                     }
@@ -268,7 +268,7 @@ namespace TORSADEX.HR.HRIS.UX
                 {
                     imgsuccess.Visible = false;
                     imgerror.Visible = false;
-                    Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.NegativeFeedback);
+                    Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Error);
                     PDGrid.Controls.Add(lblMessage);
                     e.Canceled = true;
                     ScriptManager.RegisterClientScriptBlock(Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
@@ -299,7 +299,7 @@ namespace TORSADEX.HR.HRIS.UX
             }
             imgsuccess.Visible = false;
             imgerror.Visible = false;
-            Utilities.SetMessage(lblMessage, "", TORSADEX.HR.HRIS.CORE.MessageType.PositiveFeedback);
+            Utilities.SetMessage(lblMessage, "", TORSADEX.HR.HRIS.CORE.MessageType.Success);
         }
         #endregion
 

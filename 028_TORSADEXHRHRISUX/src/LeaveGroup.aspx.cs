@@ -157,7 +157,7 @@ namespace TORSADEX.HR.HRIS.UX
                     // lblMessage instead of breaking the page.
                     UXUtilities.CanView(((System.Collections.Generic.Dictionary<string, string>)Session["User"])["Token"], "0128401b-e584-440d-8911-b5a581a3bd68", Request.QueryString.ToString());
                     OnLoad();
-                    ViewState["CurrentStatus"] = CurrentStatus.Display.ToString();
+                    ViewState["CurrentStatus"] = CurrentStatus.PageLoad.ToString();
                     AutoCodeTag();
 
                     BindData();
@@ -240,7 +240,7 @@ namespace TORSADEX.HR.HRIS.UX
                 // read-only code. Only the Add state clears the form.
                 if (ViewState["CurrentStatus"].ToString() == CurrentStatus.Edit.ToString() ||
                    ViewState["CurrentStatus"].ToString() == CurrentStatus.Delete.ToString() ||
-                   ViewState["CurrentStatus"].ToString() == CurrentStatus.Display.ToString())
+                   ViewState["CurrentStatus"].ToString() == CurrentStatus.PageLoad.ToString())
                 {
                     RadTabStrip1.Tabs[0].Selected = true;
 
@@ -567,7 +567,7 @@ namespace TORSADEX.HR.HRIS.UX
             hrmssynlog.HSL_spkname4 = string.Empty;
             hrmssynlog.HSL_spkname5 = string.Empty;
             hrmssynlog.HSL_spkname6 = string.Empty;
-            hrmssynlog.HSL_saction = SyncAction.Delete.ToString();
+            hrmssynlog.HSL_saction = SyncAction.D.ToString();
             hrmssynlog.HSL_syncTag = 0;
             hrmssynlog.HSL_HRMSsyncTag = 0;
             hrmssynlog.HSL_HRMSsyncMessage = string.Empty;
@@ -628,7 +628,7 @@ namespace TORSADEX.HR.HRIS.UX
                         hrmssynlog.HSL_spkname4 = string.Empty;
                         hrmssynlog.HSL_spkname5 = string.Empty;
                         hrmssynlog.HSL_spkname6 = string.Empty;
-                        hrmssynlog.HSL_saction = SyncAction.Edit.ToString();
+                        hrmssynlog.HSL_saction = SyncAction.E.ToString();
                         hrmssynlog.HSL_syncTag = 0;
                         hrmssynlog.HSL_HRMSsyncTag = 0;
                         hrmssynlog.HSL_HRMSsyncMessage = string.Empty;
@@ -682,7 +682,7 @@ namespace TORSADEX.HR.HRIS.UX
                         hrmssynlog.HSL_spkname4 = string.Empty;
                         hrmssynlog.HSL_spkname5 = string.Empty;
                         hrmssynlog.HSL_spkname6 = string.Empty;
-                        hrmssynlog.HSL_saction = SyncAction.Add.ToString();
+                        hrmssynlog.HSL_saction = SyncAction.A.ToString();
                         hrmssynlog.HSL_syncTag = 0;
                         hrmssynlog.HSL_HRMSsyncTag = 0;
                         hrmssynlog.HSL_HRMSsyncMessage = string.Empty;
@@ -700,7 +700,7 @@ namespace TORSADEX.HR.HRIS.UX
                         }
                         ts.Dispose();
                     }
-                    ViewState["CurrentStatus"] = CurrentStatus.Add.ToString();
+                    ViewState["CurrentStatus"] = CurrentStatus.Insert.ToString();
                 }
                 else
                     throw new Exception("Your are not authorize to add record");

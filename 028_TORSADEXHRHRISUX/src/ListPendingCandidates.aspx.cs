@@ -579,7 +579,7 @@ public partial class ListPendingCandidates : BaseClass
         if (_curStage == _seqNo)
             if (_reqStatus == (int)RequestStatus.Drafted)
                 drRequest["ACTIONREQURIED"] = "**";
-            else if (_reqStatus == (int)RequestStatus.Submited)
+            else if (_reqStatus == (int)RequestStatus.Submitted)
                 drRequest["ACTIONREQURIED"] = "**";
             else if (_reqStatus == (int)RequestStatus.Approved)
                 drRequest["ACTIONREQURIED"] = "**";

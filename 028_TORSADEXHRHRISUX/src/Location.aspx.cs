@@ -166,7 +166,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 // CurrentStatus must be set before BindData, because the DataBound handler reads
                 // it and would fail on null.
-                ViewState["CurrentStatus"] = CurrentStatus.Initial.ToString();
+                ViewState["CurrentStatus"] = CurrentStatus.PageLoad.ToString();
 
                 // AutoCodeTag must run before BindData, because binding reads CodePrefixLength to
                 // decide whether ACTUALCODE is built.
@@ -237,7 +237,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 // After load, delete or edit the first row is shown read-only on the detail tab.
                 // After an insert the add tab is cleared for the next entry.
-                if ((ViewState["CurrentStatus"].ToString() == CurrentStatus.Initial.ToString()) || (ViewState["CurrentStatus"].ToString() == CurrentStatus.Delete.ToString()) || (ViewState["CurrentStatus"].ToString() == CurrentStatus.Edit.ToString()))
+                if ((ViewState["CurrentStatus"].ToString() == CurrentStatus.PageLoad.ToString()) || (ViewState["CurrentStatus"].ToString() == CurrentStatus.Delete.ToString()) || (ViewState["CurrentStatus"].ToString() == CurrentStatus.Edit.ToString()))
                 {
                     //detail
                     RadTabStrip1.Tabs[0].Selected = true;
@@ -686,7 +686,7 @@ namespace TORSADEX.HR.HRIS.UX
 
             //fill in schema
             syn.HSL_Isyncid = CommonMethods.getMaxSyncID();
-            syn.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.Location.ToString());
+            syn.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_LOCATION.ToString());
 
             syn.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
             // Cells[3] is the full stored code including any prefix, and it becomes the sync log
@@ -697,7 +697,7 @@ namespace TORSADEX.HR.HRIS.UX
             syn.HSL_spkname4 = string.Empty;
             syn.HSL_spkname5 = string.Empty;
             syn.HSL_spkname6 = string.Empty;
-            syn.HSL_saction = SyncAction.Delete.ToString();
+            syn.HSL_saction = SyncAction.D.ToString();
             syn.HSL_syncTag = 0;
             syn.HSL_HRMSsyncTag = 0;
             syn.HSL_HRMSsyncMessage = string.Empty;
@@ -778,7 +778,7 @@ namespace TORSADEX.HR.HRIS.UX
                         //data for HRMSSynlog
 
                         syn.HSL_Isyncid = CommonMethods.getMaxSyncID();
-                        syn.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.Location.ToString());
+                        syn.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_LOCATION.ToString());
 
                         syn.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
                         syn.HSL_spkname1 = loc.LocationCode;
@@ -787,7 +787,7 @@ namespace TORSADEX.HR.HRIS.UX
                         syn.HSL_spkname4 = string.Empty;
                         syn.HSL_spkname5 = string.Empty;
                         syn.HSL_spkname6 = string.Empty;
-                        syn.HSL_saction = SyncAction.Update.ToString();
+                        syn.HSL_saction = SyncAction.E.ToString();
                         syn.HSL_syncTag = 0;
                         syn.HSL_HRMSsyncTag = 0;
                         syn.HSL_HRMSsyncMessage = string.Empty;
@@ -826,7 +826,7 @@ namespace TORSADEX.HR.HRIS.UX
                         //data for HRMSSynlog
 
                         syn.HSL_Isyncid = CommonMethods.getMaxSyncID();
-                        syn.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.Location.ToString());
+                        syn.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_LOCATION.ToString());
 
                         syn.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
 
@@ -841,7 +841,7 @@ namespace TORSADEX.HR.HRIS.UX
                         syn.HSL_spkname4 = string.Empty;
                         syn.HSL_spkname5 = string.Empty;
                         syn.HSL_spkname6 = string.Empty;
-                        syn.HSL_saction = SyncAction.Create.ToString();
+                        syn.HSL_saction = SyncAction.A.ToString();
                         syn.HSL_syncTag = 0;
                         syn.HSL_HRMSsyncTag = 0;
                         syn.HSL_HRMSsyncMessage = string.Empty;
@@ -868,7 +868,7 @@ namespace TORSADEX.HR.HRIS.UX
                     
 
 
-                    ViewState["CurrentStatus"] = CurrentStatus.New.ToString();
+                    ViewState["CurrentStatus"] = CurrentStatus.Insert.ToString();
 
 
 

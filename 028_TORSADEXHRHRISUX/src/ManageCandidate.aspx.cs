@@ -274,7 +274,7 @@ public partial class ManageCandidate : BaseClass
             {
                 imgerror.Visible = false;
                 imgsuccess.Visible = false;
-                Utilities.SetMessage(lblMessage, string.Empty, MessageType.Info);
+                Utilities.SetMessage(lblMessage, string.Empty, MessageType.Information);
 
                 if (UXUtilities.IsAuthorizedForAction(((Dictionary<string, string>)Session["User"])["Token"], "3CB49D31-A251-45FA-B666-C7D14A16B588"))
                 {
@@ -317,7 +317,7 @@ public partial class ManageCandidate : BaseClass
             {
                 imgerror.Visible = false;
                 imgsuccess.Visible = false;
-                Utilities.SetMessage(lblMessage, string.Empty, MessageType.Info);
+                Utilities.SetMessage(lblMessage, string.Empty, MessageType.Information);
 
                 if (UXUtilities.IsAuthorizedForAction(((Dictionary<string, string>)Session["User"])["Token"], "9348a423-5543-4d29-9483-24bfb2e835b8"))
                 {
@@ -353,7 +353,7 @@ public partial class ManageCandidate : BaseClass
             {
                 imgerror.Visible = false;
                 imgsuccess.Visible = false;
-                Utilities.SetMessage(lblMessage, string.Empty, MessageType.Info);
+                Utilities.SetMessage(lblMessage, string.Empty, MessageType.Information);
 
                 if (UXUtilities.IsAuthorizedForAction(((Dictionary<string, string>)Session["User"])["Token"], "9348a423-5543-4d29-9483-24bfb2e835b8"))
                 {

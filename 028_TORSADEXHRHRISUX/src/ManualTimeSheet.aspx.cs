@@ -145,7 +145,7 @@ namespace TORSADEX.HR.HRIS.UX
             ScriptManager.RegisterClientScriptBlock(Page, typeof(Page), "", "$.showprogress();", true);
             imgsuccess.Visible = false;
             imgerror.Visible = false;
-            Utilities.SetMessage(lblMessage, "", CORE.MessageType.Info);
+            Utilities.SetMessage(lblMessage, "", CORE.MessageType.Information);
             using (TransactionScope ts=new TransactionScope())
             {
                 try
@@ -452,7 +452,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             imgsuccess.Visible = false;
             imgerror.Visible = false;
-            Utilities.SetMessage(lblMessage, "", CORE.MessageType.Info);
+            Utilities.SetMessage(lblMessage, "", CORE.MessageType.Information);
 
             if (e.CommandName.Equals("EditAtten"))
             {
@@ -645,7 +645,7 @@ namespace TORSADEX.HR.HRIS.UX
                         GridTeamAttendance.DataBind();
                         imgsuccess.Visible = false;
                         imgerror.Visible = false;
-                        Utilities.SetMessage(lblMessage, "", CORE.MessageType.Info);
+                        Utilities.SetMessage(lblMessage, "", CORE.MessageType.Information);
                             ScriptManager.RegisterClientScriptBlock(Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                       
                     }
@@ -925,7 +925,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             contenttitle.InnerText = "Manual Time Sheet";
             contentcolumnModal.Visible = true;
-            Utilities.SetMessage(lblMessage, "", CORE.MessageType.Info);
+            Utilities.SetMessage(lblMessage, "", CORE.MessageType.Information);
         }
 
         private void MyAttendance()
@@ -1583,7 +1583,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             imgsuccess.Visible = false;
             imgerror.Visible = false;
-            Utilities.SetMessage(lblMessage, "", CORE.MessageType.Info);
+            Utilities.SetMessage(lblMessage, "", CORE.MessageType.Information);
             GridTeamAttendance.DataSource = null;
             GridTeamAttendance.DataBind();
         }

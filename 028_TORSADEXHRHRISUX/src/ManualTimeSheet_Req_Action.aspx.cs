@@ -75,7 +75,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             imgsuccess.Visible = false;
             imgerror.Visible = false;
-            Utilities.SetMessage(lblMessage, "", MessageType.Info);
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
 
             using (TransactionScope scope = new TransactionScope())
             {
@@ -132,7 +132,7 @@ namespace TORSADEX.HR.HRIS.UX
 
             imgsuccess.Visible = false;
             imgerror.Visible = false;
-            Utilities.SetMessage(lblMessage, "", MessageType.Info);
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
 
             using (TransactionScope scope = new TransactionScope())
             {
@@ -189,7 +189,7 @@ namespace TORSADEX.HR.HRIS.UX
 
             imgsuccess.Visible = false;
             imgerror.Visible = false;
-            Utilities.SetMessage(lblMessage, "", MessageType.Info);
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
 
             using (TransactionScope scope = new TransactionScope())
             {
@@ -775,7 +775,7 @@ namespace TORSADEX.HR.HRIS.UX
                     {
                         imgsuccess.Visible = false;
                         imgerror.Visible = false;
-                        Utilities.SetMessage(lblMessage, "", MessageType.Info);
+                        Utilities.SetMessage(lblMessage, "", MessageType.Information);
                         MyAttendance();
                         GridTeamAttendance.DataBind();
                         ScriptManager.RegisterClientScriptBlock(this.Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
@@ -995,7 +995,7 @@ namespace TORSADEX.HR.HRIS.UX
 
             contenttitle.InnerText = "Manual Time Sheet";
             contentcolumnModal.Visible = true;
-            Utilities.SetMessage(lblMessage, "", MessageType.Info);
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
         }
 
         public string CheckNullAndString(string _value)
@@ -1104,7 +1104,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             imgsuccess.Visible = false;
             imgerror.Visible = false;
-            Utilities.SetMessage(lblMessage, "", MessageType.Info);
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
             GridTeamAttendance.DataSource = null;
             GridTeamAttendance.DataBind();
         }

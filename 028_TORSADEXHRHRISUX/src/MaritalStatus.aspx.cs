@@ -167,7 +167,7 @@ namespace TORSADEX.HR.HRIS.UX
                 OnLoad();
                 // RadGrid1_DataBound reads this status to choose between showing the first row and
                 // showing a blank add form, so it must be set before the grid binds.
-                ViewState["CurrentStatus"] = CurrentStatus.Ready.ToString();
+                ViewState["CurrentStatus"] = CurrentStatus.PageLoad.ToString();
                 // This must run before BindData, because BindData reads CodePrefixLength to decide
                 // whether to add the ACTUALCODE column.
                 AutoCodeTag();
@@ -212,9 +212,9 @@ namespace TORSADEX.HR.HRIS.UX
 
                 // Ready, Deleted and Updated show the first row read-only on the detail tab. Any
                 // other status, such as New, opens a blank add form on the second tab.
-                if (ViewState["CurrentStatus"].ToString() == CurrentStatus.Ready.ToString() ||
-                    ViewState["CurrentStatus"].ToString() == CurrentStatus.Deleted.ToString() ||
-                    ViewState["CurrentStatus"].ToString() == CurrentStatus.Updated.ToString())
+                if (ViewState["CurrentStatus"].ToString() == CurrentStatus.PageLoad.ToString() ||
+                    ViewState["CurrentStatus"].ToString() == CurrentStatus.Delete.ToString() ||
+                    ViewState["CurrentStatus"].ToString() == CurrentStatus.Edit.ToString())
                 {
                     RadTabStrip1.Tabs[0].Selected = true;
                     if (CodePrefixLength != 0)
@@ -568,7 +568,7 @@ namespace TORSADEX.HR.HRIS.UX
             hrmsSyncLogschema.HSL_spkname5 = string.Empty;
             hrmsSyncLogschema.HSL_spkname6 = string.Empty;
 
-            hrmsSyncLogschema.HSL_saction = SyncAction.DELETE.ToString();
+            hrmsSyncLogschema.HSL_saction = SyncAction.D.ToString();
             hrmsSyncLogschema.HSL_syncTag = 0;
             hrmsSyncLogschema.HSL_HRMSsyncTag = 0;
             hrmsSyncLogschema.HSL_HRMSsyncMessage = string.Empty;
@@ -587,7 +587,7 @@ namespace TORSADEX.HR.HRIS.UX
 
             if (_result == 1)
             {
-                ViewState["CurrentStatus"] = CurrentStatus.Deleted.ToString();
+                ViewState["CurrentStatus"] = CurrentStatus.Delete.ToString();
                 BindData();
                 RadGrid1.DataBind();
                 imgsuccess.Visible = true;
@@ -638,7 +638,7 @@ namespace TORSADEX.HR.HRIS.UX
                         hrmsSyncLogschema.HSL_spkname5 = string.Empty;
                         hrmsSyncLogschema.HSL_spkname6 = string.Empty;
 
-                        hrmsSyncLogschema.HSL_saction = SyncAction.EDIT.ToString();
+                        hrmsSyncLogschema.HSL_saction = SyncAction.E.ToString();
                         hrmsSyncLogschema.HSL_syncTag = 0;
                         hrmsSyncLogschema.HSL_HRMSsyncTag = 0;
                         hrmsSyncLogschema.HSL_HRMSsyncMessage = string.Empty;
@@ -650,7 +650,7 @@ namespace TORSADEX.HR.HRIS.UX
                         _data.SetMaster(_maritalStatus);
 
                         _result = _getInstance.EditWithSyncLog(_data);
-                        ViewState["CurrentStatus"] = CurrentStatus.Updated.ToString();
+                        ViewState["CurrentStatus"] = CurrentStatus.Edit.ToString();
                     }
                     else
                         throw new Exception("Your are not authorize to update record");
@@ -689,7 +689,7 @@ namespace TORSADEX.HR.HRIS.UX
                         hrmsSyncLogschema.HSL_spkname5 = string.Empty;
                         hrmsSyncLogschema.HSL_spkname6=string.Empty;
 
-                        hrmsSyncLogschema.HSL_saction = SyncAction.ADD.ToString();
+                        hrmsSyncLogschema.HSL_saction = SyncAction.A.ToString();
                         hrmsSyncLogschema.HSL_syncTag = 0;
                         hrmsSyncLogschema.HSL_HRMSsyncTag = 0;
                         hrmsSyncLogschema.HSL_HRMSsyncMessage = string.Empty;
@@ -710,7 +710,7 @@ namespace TORSADEX.HR.HRIS.UX
                         _txnScope.Dispose();
                     }
 
-                    ViewState["CurrentStatus"] = CurrentStatus.New.ToString();
+                    ViewState["CurrentStatus"] = CurrentStatus.Insert.ToString();
                 }
                 else
                     throw new Exception("Your are not authorize to add record");

@@ -25,7 +25,7 @@ namespace TORSADEX.HR.HRIS.UX
                 OnLoad();
                 // CurrentStatus must be set before any binding, because RadGrid1_DataBound reads
                 // it from ViewState without a null check.
-                ViewState["CurrentStatus"] = CurrentStatus.VIEW.ToString();
+                ViewState["CurrentStatus"] = CurrentStatus.PageLoad.ToString();
                 BindData();
             }
    
@@ -39,7 +39,7 @@ namespace TORSADEX.HR.HRIS.UX
             contentcolumnModal.Visible = true;
 
             //Reset message box
-            Utilities.SetMessage(lblMessage, "", MessageType.WARNING);
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
 
             //Select the first grid row
             RadGrid1.SelectedIndexes.Add(0);
@@ -83,7 +83,7 @@ namespace TORSADEX.HR.HRIS.UX
             IBLOperations objBL = SetupBLFactory.GetEmployee();
             IEnvelope outputCriteria;
             DataSet ds;
-            outputCriteria = objBL.GetAll(RecordStatus.NEW);
+            outputCriteria = objBL.GetAll(RecordStatus.Active);
             ds = outputCriteria.GetMaster() as DataSet;
             // Clearing first stops the list from gaining duplicate entries each time BindData
             // runs. Index 0 is always the placeholder with value "0", which the handlers treat as
@@ -115,7 +115,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 CommonMethods.SetDetailButtons(SaveChanges, imgdelete1, imgedit);
             }
-            Utilities.SetMessage(lblMessage, "", MessageType.WARNING);
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
             if (ddlEmployee.SelectedIndex > 0)
             {
                 string value = ddlEmployee.SelectedValue;
@@ -149,15 +149,15 @@ namespace TORSADEX.HR.HRIS.UX
                 // VIEW, DELETE and EDIT show the first member on the detail tab with the dropdown
                 // preselected. Any other status (ADD_NEW) clears the form and stays on the add tab
                 // after the rebind.
-                if (ViewState["CurrentStatus"].ToString() == CurrentStatus.VIEW.ToString() ||
-                    ViewState["CurrentStatus"].ToString() == CurrentStatus.DELETE.ToString() ||
-                    ViewState["CurrentStatus"].ToString() == CurrentStatus.EDIT.ToString())
+                if (ViewState["CurrentStatus"].ToString() == CurrentStatus.PageLoad.ToString() ||
+                    ViewState["CurrentStatus"].ToString() == CurrentStatus.Delete.ToString() ||
+                    ViewState["CurrentStatus"].ToString() == CurrentStatus.Edit.ToString())
                 {
                     RadTabStrip1.Tabs[0].Selected = true;
                     EMP_ID.Text = item["EMP_CODE"].Text;
                     // Setting SelectedValue to a value that is not in the list throws, so the
                     // member's employee must also be returned by populateEmployee's
-                    // GetAll(RecordStatus.NEW).
+                    // GetAll(RecordStatus.Active).
                     ddlEmployee.SelectedValue = item["EMP_ID"].Text + "," + item["EMP_CODE"].Text;
                     
                     CommonMethods.SetDetailButtons(SaveChanges, imgdelete1, imgedit);
@@ -182,7 +182,7 @@ namespace TORSADEX.HR.HRIS.UX
             BindData();
             imgerror.Visible = false;
             imgsuccess.Visible = false;
-            Utilities.SetMessage(lblMessage, "", MessageType.WARNING);
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
             RadTabStrip1.SelectedIndex = 0;
             CommonMethods.SetDetailButtons(SaveChanges, imgdelete1, imgedit);
         }
@@ -201,7 +201,7 @@ namespace TORSADEX.HR.HRIS.UX
                 }
                 else
                 {
-                    Utilities.SetMessage(lblMessage, "No records to delete.", MessageType.ERROR);
+                    Utilities.SetMessage(lblMessage, "No records to delete.", MessageType.Error);
                 }
             }
             catch (Exception exce)
@@ -210,9 +210,9 @@ namespace TORSADEX.HR.HRIS.UX
                 imgsuccess.Visible = false;
                 string message = Utilities.GetExceptionMessage(exce.Message);
                 if (message != null)
-                    Utilities.SetMessage(lblMessage, message, MessageType.ERROR);
+                    Utilities.SetMessage(lblMessage, message, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, exce.Message, MessageType.ERROR);
+                    Utilities.SetMessage(lblMessage, exce.Message, MessageType.Error);
             }
         }
         private void DeleteRecord()
@@ -239,12 +239,12 @@ namespace TORSADEX.HR.HRIS.UX
             int result = bOperations.Remove(envelope);
             if (result == 1)
             {
-                ViewState["CurrentStatus"] = CurrentStatus.DELETE.ToString();
+                ViewState["CurrentStatus"] = CurrentStatus.Delete.ToString();
                 BindData();
                 RadGrid1.DataBind();
                 imgsuccess.Visible = true;
                 imgerror.Visible = false;
-                Utilities.SetMessage(lblMessage, "Record deleted succussfully.", MessageType.WARNING);
+                Utilities.SetMessage(lblMessage, "Record deleted succussfully.", MessageType.Information);
             }
         }
 
@@ -274,11 +274,11 @@ namespace TORSADEX.HR.HRIS.UX
                 string message = Utilities.GetExceptionMessage(exce.Message);
                 if (message != null)
                 {
-                    Utilities.SetMessage(lblMessage, message, MessageType.ERROR);
+                    Utilities.SetMessage(lblMessage, message, MessageType.Error);
                 }
                 else
                 {
-                    Utilities.SetMessage(lblMessage, exce.Message, MessageType.ERROR);
+                    Utilities.SetMessage(lblMessage, exce.Message, MessageType.Error);
                 }
             }
         }
@@ -309,7 +309,7 @@ namespace TORSADEX.HR.HRIS.UX
                  
                     envelope.SetMaster(schema);
                     result = bOperations.Edit(envelope);
-                    ViewState["CurrentStatus"] = CurrentStatus.EDIT.ToString();
+                    ViewState["CurrentStatus"] = CurrentStatus.Edit.ToString();
                 }
                 else
                 {
@@ -326,7 +326,7 @@ namespace TORSADEX.HR.HRIS.UX
                
                 envelope.SetMaster(schema);
                 result = bOperations.Insert(envelope);
-                ViewState["CurrentStatus"] = CurrentStatus.ADD_NEW.ToString();
+                ViewState["CurrentStatus"] = CurrentStatus.Insert.ToString();
             }
             if (result == 1)
             {
@@ -334,7 +334,7 @@ namespace TORSADEX.HR.HRIS.UX
                 RadGrid1.DataBind();
                 imgsuccess.Visible = true;
                 imgerror.Visible = false;
-                Utilities.SetMessage(lblMessage, "Record saved succussfully.", MessageType.WARNING);
+                Utilities.SetMessage(lblMessage, "Record saved succussfully.", MessageType.Information);
             }
         }
 

@@ -1541,7 +1541,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void GetDepartment()
         {
             IBLDepartment iblDepartment = SetupBLFactory.GetDepartment();
-            DataSet dataSetDropdown = (DataSet)iblDepartment.GetAll(RecordStatus.Current).GetMaster();
+            DataSet dataSetDropdown = (DataSet)iblDepartment.GetAll(RecordStatus.Active).GetMaster();
             if (dataSetDropdown.Tables[0].Rows.Count != 0)
             {
                 if (_ddlSortOrder == "1" || _ddlSortOrder == "2")
@@ -1572,7 +1572,7 @@ namespace TORSADEX.HR.HRIS.UX
             IBLSection iblSection = SetupBLFactory.GetSection();
 
             
-            DataSet dataSetDropdown = (DataSet)iblSection.GetAll(RecordStatus.Current).GetMaster();
+            DataSet dataSetDropdown = (DataSet)iblSection.GetAll(RecordStatus.Active).GetMaster();
             ddlSection.DataSource = dataSetDropdown.Tables[0];
             if (dataSetDropdown.Tables[0].Rows.Count != 0)
             {
