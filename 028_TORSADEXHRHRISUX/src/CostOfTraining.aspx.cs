@@ -878,7 +878,7 @@ namespace TORSADEX.HR.HRIS.UX
                 //Filling Cost Head Detail for respective Course Calender Schedule.
                 IBLOperations objCostHead = SetupBLFactory.GetTrainingCostHead();
                 IEnvelope env = new Envelope();
-                DataSet ds = (DataSet)objCostHead.GetAll(RecordStatus.None).GetMaster();
+                DataSet ds = (DataSet)objCostHead.GetAll(RecordStatus.All).GetMaster();
                 if (ds.Tables[0].Rows.Count > 0)
                 {
                     ListItem lt1 = new ListItem();
@@ -922,7 +922,7 @@ namespace TORSADEX.HR.HRIS.UX
                 //Filling Cost Head Detail for respective Course Calender Schedule.
                 IBLOperations objCostHead = SetupBLFactory.GetTrainingCostHead();
                 IEnvelope env = new Envelope();
-                DataSet ds = (DataSet)objCostHead.GetAll(RecordStatus.None).GetMaster();
+                DataSet ds = (DataSet)objCostHead.GetAll(RecordStatus.All).GetMaster();
                 if (ds.Tables[0].Rows.Count > 0)
                 {
                     ListItem lt1 = new ListItem();

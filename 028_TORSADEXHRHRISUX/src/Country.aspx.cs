@@ -131,7 +131,7 @@ namespace TORSADEX.HR.HRIS.UX
                     OnLoad();
                     // CurrentStatus must be set before the grid binds, because RadGrid1_DataBound
                     // reads it with ToString and would fail on null.
-                    this.ViewState["CurrentStatus"] = CurrentStatus.View.ToString();
+                    this.ViewState["CurrentStatus"] = CurrentStatus.PageLoad.ToString();
                     // AutoCodeTag must run before BindData, because BindData uses CodePrefixLength
                     // to decide whether to build ACTUALCODE.
                     AutoCodeTag();
@@ -181,7 +181,7 @@ namespace TORSADEX.HR.HRIS.UX
                     this.HCode.Value = item["CON_CODE"].Text;
                 // After view, delete or edit, the first row is shown in the detail tab with its
                 // code locked. After an add, the blank new-record tab is shown instead.
-                if (this.ViewState["CurrentStatus"].ToString() == CurrentStatus.View.ToString() || this.ViewState["CurrentStatus"].ToString() == CurrentStatus.Delete.ToString() || this.ViewState["CurrentStatus"].ToString() == CurrentStatus.Edited.ToString())
+                if (this.ViewState["CurrentStatus"].ToString() == CurrentStatus.PageLoad.ToString() || this.ViewState["CurrentStatus"].ToString() == CurrentStatus.Delete.ToString() || this.ViewState["CurrentStatus"].ToString() == CurrentStatus.Edit.ToString())
                 {
                     RadTabStrip1.Tabs[0].Selected = true;
                     if (CodePrefixLength != 0)
@@ -216,7 +216,7 @@ namespace TORSADEX.HR.HRIS.UX
             // Rebinding clears the code box, so the auto placeholder is put back.
             if (AutoTag == "true")
                 this.CON_CODE.Text = "Auto";
-            Utilities.SetMessage(this.lblMessage, "", MessageType.Message);
+            Utilities.SetMessage(this.lblMessage, "", MessageType.Information);
             RadTabStrip1.SelectedIndex = 0;
             CommonMethods.SetDetailButtons(this.SaveChanges, this.imgdelete1, this.imgedit);
         }
@@ -465,7 +465,7 @@ namespace TORSADEX.HR.HRIS.UX
             // throws.
             UXUtilities.ShowMenus(this.Master, 5, int.Parse(Request.QueryString["S"].ToString()), 2);
             UXUtilities.ShowGroups(this.Master, 5);
-            Utilities.SetMessage(this.lblMessage, "", MessageType.Message);
+            Utilities.SetMessage(this.lblMessage, "", MessageType.Information);
             GridIndexCollection x = RadGrid1.SelectedIndexes;
             // This preselects grid row 0 before the first bind.
             int[] selectedIndex = { 0 };
@@ -521,7 +521,7 @@ namespace TORSADEX.HR.HRIS.UX
             // A sync ID is fetched for each action. Each delete, edit and add writes its own
             // sync-log row alongside the change.
             objHRMSSynlog.HSL_Isyncid = CommonMethods.getMaxSyncID();
-            objHRMSSynlog.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.Country.ToString());
+            objHRMSSynlog.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_COUNTRY.ToString());
             objHRMSSynlog.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
             // Cell 3 holds the country code and cell 2 holds the record ID. The sync log keys the
             // row by code, while the delete itself uses the ID. The selected row must exist,
@@ -532,7 +532,7 @@ namespace TORSADEX.HR.HRIS.UX
             objHRMSSynlog.HSL_spkname4 = string.Empty;
             objHRMSSynlog.HSL_spkname5 = string.Empty;
             objHRMSSynlog.HSL_spkname6 = string.Empty;
-            objHRMSSynlog.HSL_saction = SyncAction.Delete.ToString();
+            objHRMSSynlog.HSL_saction = SyncAction.D.ToString();
             objHRMSSynlog.HSL_syncTag = 0;
             objHRMSSynlog.HSL_HRMSsyncTag = 0;
             objHRMSSynlog.HSL_HRMSsyncMessage = string.Empty;
@@ -551,7 +551,7 @@ namespace TORSADEX.HR.HRIS.UX
                 RadGrid1.DataBind();
                 imgsuccess.Visible = true;
                 imgerror.Visible = false;
-                Utilities.SetMessage(this.lblMessage, "Record deleted succussfully.", MessageType.Message);
+                Utilities.SetMessage(this.lblMessage, "Record deleted succussfully.", MessageType.Information);
             }
         }
         private void SaveRecord()
@@ -583,7 +583,7 @@ namespace TORSADEX.HR.HRIS.UX
                             objSchemaCountry.CountryCode = this.CON_CODE.Text.Trim();
                         objSchemaCountry.CountryTitle = this.CON_TITLE.Text.Trim();
                         objHRMSSynlog.HSL_Isyncid = CommonMethods.getMaxSyncID();
-                        objHRMSSynlog.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.Country.ToString());
+                        objHRMSSynlog.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_COUNTRY.ToString());
                         objHRMSSynlog.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
                         objHRMSSynlog.HSL_spkname1 = objSchemaCountry.CountryCode;
                         objHRMSSynlog.HSL_spkname2 = string.Empty;
@@ -591,7 +591,7 @@ namespace TORSADEX.HR.HRIS.UX
                         objHRMSSynlog.HSL_spkname4 = string.Empty;
                         objHRMSSynlog.HSL_spkname5 = string.Empty;
                         objHRMSSynlog.HSL_spkname6 = string.Empty;
-                        objHRMSSynlog.HSL_saction = SyncAction.Edit.ToString();
+                        objHRMSSynlog.HSL_saction = SyncAction.E.ToString();
                         objHRMSSynlog.HSL_syncTag = 0;
                         objHRMSSynlog.HSL_HRMSsyncTag = 0;
                         objHRMSSynlog.HSL_HRMSsyncMessage = string.Empty;
@@ -601,7 +601,7 @@ namespace TORSADEX.HR.HRIS.UX
                         EnvCountry.SetDetail(objHRMSSynlog);
                         EnvCountry.SetMaster(objSchemaCountry);
                         ReturnVal = objBL.EditWithSyncLog(EnvCountry);
-                        this.ViewState["CurrentStatus"] = CurrentStatus.Edited.ToString();
+                        this.ViewState["CurrentStatus"] = CurrentStatus.Edit.ToString();
                     }
                     else
                     {
@@ -632,7 +632,7 @@ namespace TORSADEX.HR.HRIS.UX
                             objSchemaCountry.CountryCode = CodePrefix + this.CON_CODE.Text.Trim();
                         objSchemaCountry.CountryTitle = this.CON_TITLE.Text.Trim();
                         objHRMSSynlog.HSL_Isyncid = CommonMethods.getMaxSyncID();
-                        objHRMSSynlog.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.Country.ToString());
+                        objHRMSSynlog.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_COUNTRY.ToString());
                         objHRMSSynlog.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
                         // spkname1 is filled only when the code box is not empty. In auto mode the
                         // box holds "Auto" or a preview, so it is still filled with the generated
@@ -644,7 +644,7 @@ namespace TORSADEX.HR.HRIS.UX
                         objHRMSSynlog.HSL_spkname4 = string.Empty;
                         objHRMSSynlog.HSL_spkname5 = string.Empty;
                         objHRMSSynlog.HSL_spkname6 = string.Empty;
-                        objHRMSSynlog.HSL_saction = SyncAction.Add.ToString();
+                        objHRMSSynlog.HSL_saction = SyncAction.A.ToString();
                         objHRMSSynlog.HSL_syncTag = 0;
                         objHRMSSynlog.HSL_HRMSsyncTag = 0;
                         objHRMSSynlog.HSL_HRMSsyncMessage = string.Empty;
@@ -661,7 +661,7 @@ namespace TORSADEX.HR.HRIS.UX
                         }
                         objScope.Dispose();
                     }
-                    this.ViewState["CurrentStatus"] = CurrentStatus.New.ToString();
+                    this.ViewState["CurrentStatus"] = CurrentStatus.Insert.ToString();
                 }
                 else
                 {
@@ -686,7 +686,7 @@ namespace TORSADEX.HR.HRIS.UX
                 }
                 imgsuccess.Visible = true;
                 imgerror.Visible = false;
-                Utilities.SetMessage(this.lblMessage, "Record saved succussfully.", MessageType.Message);
+                Utilities.SetMessage(this.lblMessage, "Record saved succussfully.", MessageType.Information);
             }
         }
 

@@ -68,7 +68,7 @@ namespace TORSADEX.HR.HRIS.UX
 				OnLoad();
 				// CurrentStatus must be set before binding, because RadGrid1_DataBound reads it
 				// and fails if it is missing.
-				ViewState["CurrentStatus"] = CurrentStatus.View.ToString();
+				ViewState["CurrentStatus"] = CurrentStatus.PageLoad.ToString();
 				AutoCodeTag();
 				BindData();
 				UXUtilities.Refresh(new LinkButton[] { SaveChanges, Delete });
@@ -124,7 +124,7 @@ namespace TORSADEX.HR.HRIS.UX
 
 				// After view, delete or edit, the first row is loaded into the detail tab; after
 				// an add, the add tab is cleared for the next entry.
-				if ((ViewState["CurrentStatus"].ToString() == CurrentStatus.View.ToString()) || (ViewState["CurrentStatus"].ToString() == CurrentStatus.Delete.ToString()) || (ViewState["CurrentStatus"].ToString() == CurrentStatus.Edit.ToString()))
+				if ((ViewState["CurrentStatus"].ToString() == CurrentStatus.PageLoad.ToString()) || (ViewState["CurrentStatus"].ToString() == CurrentStatus.Delete.ToString()) || (ViewState["CurrentStatus"].ToString() == CurrentStatus.Edit.ToString()))
 				{
 					RadTabStrip1.Tabs[0].Selected = true;
 
@@ -170,7 +170,7 @@ namespace TORSADEX.HR.HRIS.UX
 			if (CodePrefixLength != 0)
 				SetCodePrefixWidth(System.Convert.ToInt32(CodePrefixLength));
 			
-			Utilities.SetMessage(lblMessage, "", MessageType.Normal);			
+			Utilities.SetMessage(lblMessage, "", MessageType.Information);			
 			RadTabStrip1.SelectedIndex = 0;
 			CommonMethods.SetDetailButtons(SaveChanges, imgdelete1, imgedit);
 		}
@@ -615,7 +615,7 @@ namespace TORSADEX.HR.HRIS.UX
 			// up as the load error message.
 			UXUtilities.ShowMenus(Master, 3, int.Parse(Request.QueryString["S"].ToString()), 2);
 			UXUtilities.ShowGroups(Master, 3);
-			Utilities.SetMessage(lblMessage, "", MessageType.Normal);
+			Utilities.SetMessage(lblMessage, "", MessageType.Information);
 			GridIndexCollection col = RadGrid1.SelectedIndexes;
 			// Preselects the first grid row so the detail tab has a record to show.
 			col.Add(0);
@@ -641,7 +641,7 @@ namespace TORSADEX.HR.HRIS.UX
 				RadGrid1.DataBind();
 				imgsuccess.Visible = true;
 				imgerror.Visible = false;
-				Utilities.SetMessage(lblMessage, "Record deleted Successfully.", MessageType.Normal);
+				Utilities.SetMessage(lblMessage, "Record deleted Successfully.", MessageType.Information);
 			}
 		}
 
@@ -721,7 +721,7 @@ namespace TORSADEX.HR.HRIS.UX
 						tnx.Dispose();
 					}
 
-					ViewState["CurrentStatus"] = CurrentStatus.New.ToString();
+					ViewState["CurrentStatus"] = CurrentStatus.Insert.ToString();
 				}
 				else
 				{
@@ -739,7 +739,7 @@ namespace TORSADEX.HR.HRIS.UX
 						CSL_CODE.Text = "Auto";		
 				imgsuccess.Visible = true;
 				imgerror.Visible = false;
-				Utilities.SetMessage(lblMessage, "Record saved Successfully.", MessageType.Normal);	
+				Utilities.SetMessage(lblMessage, "Record saved Successfully.", MessageType.Information);	
 			}
 		}
 

@@ -159,7 +159,7 @@ namespace TORSADEX.HR.HRIS.UX
                     OnLoad();
                     // CurrentStatus must be set before the grid binds, because RadGrid1_DataBound
                     // reads it without a null check.
-                    ViewState["CurrentStatus"] = CurrentStatus.Nothing.ToString();
+                    ViewState["CurrentStatus"] = CurrentStatus.PageLoad.ToString();
                     // Must run before BindData, because BindData needs CodePrefixLength to build
                     // the ACTUALCODE column.
                     AutoCodeTag();
@@ -215,7 +215,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 // Added falls through to the else branch, which keeps the add tab open and empty
                 // for the next entry.
-                if ((ViewState["CurrentStatus"].ToString() == CurrentStatus.Nothing.ToString()) || ViewState["CurrentStatus"].ToString() == CurrentStatus.Deleted.ToString() || ViewState["CurrentStatus"].ToString() == CurrentStatus.Edited.ToString())
+                if ((ViewState["CurrentStatus"].ToString() == CurrentStatus.PageLoad.ToString()) || ViewState["CurrentStatus"].ToString() == CurrentStatus.Delete.ToString() || ViewState["CurrentStatus"].ToString() == CurrentStatus.Edit.ToString())
                 {
                     RadTabStrip1.Tabs[0].Selected = true;
                     if (CodePrefixLength != 0)
@@ -527,7 +527,7 @@ namespace TORSADEX.HR.HRIS.UX
             IBLOperations bl = SetupBLFactory.GetCourseType();
             IEnvelope ev = new Envelope();
 
-            DataSet ds = (DataSet)bl.GetAll(RecordStatus.Undeleted).GetMaster();
+            DataSet ds = (DataSet)bl.GetAll(RecordStatus.Active).GetMaster();
             RadGrid1.DataSource = ds;
 
             //Check Tab Status
@@ -592,7 +592,7 @@ namespace TORSADEX.HR.HRIS.UX
             // shows no message.
             if (result == 1)
             {
-                ViewState["CurrentStatus"] = CurrentStatus.Deleted.ToString();
+                ViewState["CurrentStatus"] = CurrentStatus.Delete.ToString();
                 BindData();
                 RadGrid1.DataBind();
                 imgsuccess.Visible = true;
@@ -632,7 +632,7 @@ namespace TORSADEX.HR.HRIS.UX
                         cousretype.CourseTypeTitle = CST_TITLE.Text.Trim();
                         ev.SetMaster(cousretype);
                         result = bl.Edit(ev);
-                        ViewState["CurrentStatus"] = CurrentStatus.Edited.ToString();
+                        ViewState["CurrentStatus"] = CurrentStatus.Edit.ToString();
                     }
                     else
                         throw new Exception("Your are not authorize to update record");
@@ -669,7 +669,7 @@ namespace TORSADEX.HR.HRIS.UX
                         
                     }
 
-                    ViewState["CurrentStatus"] = CurrentStatus.Added.ToString();
+                    ViewState["CurrentStatus"] = CurrentStatus.Insert.ToString();
                 }
                 else
                     throw new Exception("Your are not authorize to add record");

@@ -147,7 +147,7 @@ namespace TORSADEX.HR.HRIS.UX
                             //if the page is loaded for the first time
                             OnLoad();
 
-                            ViewState["CurrentStatus"] = Convert.ToString(CurrentStatus.None);
+                            ViewState["CurrentStatus"] = Convert.ToString(CurrentStatus.PageLoad);
 
                             // This must run before BindData, because BindData reads
                             // CodePrefixLength to decide whether to add the ACTUALCODE column.
@@ -209,9 +209,9 @@ namespace TORSADEX.HR.HRIS.UX
                                 
                             //judge the action whether its a creation or a modification
 
-                            if ((ViewState["CurrentStatus"].ToString() == Convert.ToString(CurrentStatus.None)) ||
+                            if ((ViewState["CurrentStatus"].ToString() == Convert.ToString(CurrentStatus.PageLoad)) ||
                                 (ViewState["CurrentStatus"].ToString() == Convert.ToString(CurrentStatus.Edit)) ||
-                                (ViewState["CurrentStatus"].ToString() == Convert.ToString(CurrentStatus.Remove)))
+                                (ViewState["CurrentStatus"].ToString() == Convert.ToString(CurrentStatus.Delete)))
                             {
                                 //if the action is not new, select the detail server tab
                                 RadTabStrip1.Tabs[0].Selected = true;
@@ -270,7 +270,7 @@ namespace TORSADEX.HR.HRIS.UX
                         SetCodePrefixWidth(Convert.ToInt32(CodePrefixLength));
 
                     //reset message
-                    Utilities.SetMessage(lblMessage, "", MessageType.None);
+                    Utilities.SetMessage(lblMessage, "", MessageType.Information);
 
                     //select the first tab
                     RadTabStrip1.SelectedIndex = 0;
@@ -623,7 +623,7 @@ namespace TORSADEX.HR.HRIS.UX
 
 
             //reset message
-            Utilities.SetMessage(lblMessage, "", MessageType.None);
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
 
             //select the first index
             RadGrid1.SelectedIndexes.Add(0);
@@ -644,7 +644,7 @@ namespace TORSADEX.HR.HRIS.UX
 
             if (result == 1)
             {
-                ViewState["CurrentStatus"] = Convert.ToString(CurrentStatus.Remove);
+                ViewState["CurrentStatus"] = Convert.ToString(CurrentStatus.Delete);
                 BindData();
                 RadGrid1.DataBind();
 
@@ -740,7 +740,7 @@ namespace TORSADEX.HR.HRIS.UX
                         }
                         scope.Dispose();
                     }
-                    ViewState["CurrentStatus"] = Convert.ToString(CurrentStatus.Add);
+                    ViewState["CurrentStatus"] = Convert.ToString(CurrentStatus.Insert);
                 }
                 else
                 {

@@ -99,9 +99,9 @@ namespace TORSADEX.HR.HRIS.UX
 
                     string _message = Utilities.GetExceptionMessage(ex.Message);
                     if (_message != null)
-                        Utilities.SetMessage(lblMessage, _message, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, _message, MessageType.Error);
                     else
-                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
 
                     imgerror.Visible = true;
                     imgsuccess.Visible = false;
@@ -277,9 +277,9 @@ namespace TORSADEX.HR.HRIS.UX
 
                 string _message = Utilities.GetExceptionMessage(ex.Message);
                 if (_message != null)
-                    Utilities.SetMessage(lblMessage, _message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _message, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
 
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
@@ -500,9 +500,9 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 string _message = Utilities.GetExceptionMessage(ex.Message);
                 if (_message != null)
-                    Utilities.SetMessage(lblMessage, _message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _message, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
 
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;

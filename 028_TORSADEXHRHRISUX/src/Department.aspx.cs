@@ -150,7 +150,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 // The status must be set before binding, because the DataBound handler reads it
                 // and would fail on a null value.
-                this.ViewState["CurrentStatus"] = CurrentStatus.BeforeAddNew.ToString();
+                this.ViewState["CurrentStatus"] = CurrentStatus.PageLoad.ToString();
 
                 // The installation parameters must be read before BindData. BindData uses
                 // CodePrefixLength to decide whether to build ACTUALCODE.
@@ -173,9 +173,9 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 string ExceptionMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (ExceptionMessage != null)
-                    Utilities.SetMessage(lblMessage, ExceptionMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ExceptionMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
             }
@@ -201,9 +201,9 @@ namespace TORSADEX.HR.HRIS.UX
 
                 // Before add, after discard and after edit, the first grid row is shown read-only
                 // in the detail tab. In any other status the add tab opens with empty fields.
-                if (this.ViewState["CurrentStatus"].ToString() == CurrentStatus.BeforeAddNew.ToString() ||
-                    this.ViewState["CurrentStatus"].ToString() == CurrentStatus.Discarded.ToString() ||
-                    this.ViewState["CurrentStatus"].ToString() == CurrentStatus.AfterEdit.ToString())
+                if (this.ViewState["CurrentStatus"].ToString() == CurrentStatus.PageLoad.ToString() ||
+                    this.ViewState["CurrentStatus"].ToString() == CurrentStatus.Delete.ToString() ||
+                    this.ViewState["CurrentStatus"].ToString() == CurrentStatus.Edit.ToString())
                 {
                     RadTabStrip1.Tabs[0].Selected = true;
                     if (CodePrefixLength != 0)
@@ -283,9 +283,9 @@ namespace TORSADEX.HR.HRIS.UX
                 imgsuccess.Visible = false;
                 string ExceptionMessage = Utilities.GetExceptionMessage(exception.Message);
                 if (ExceptionMessage != null)
-                    Utilities.SetMessage(lblMessage, ExceptionMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ExceptionMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, exception.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, exception.Message, MessageType.Error);
                 RefreshUrl();
 
             }
@@ -322,9 +322,9 @@ namespace TORSADEX.HR.HRIS.UX
                 }
                 string ExceptionMessage = Utilities.GetExceptionMessage(exception.Message);
                 if (ExceptionMessage != null)
-                    Utilities.SetMessage(lblMessage, ExceptionMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ExceptionMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, exception.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, exception.Message, MessageType.Error);
                 RefreshUrl();
             }
             finally
@@ -543,7 +543,7 @@ namespace TORSADEX.HR.HRIS.UX
             SynlogSchema.HSL_spkname4 = string.Empty;
             SynlogSchema.HSL_spkname5 = string.Empty;
             SynlogSchema.HSL_spkname6 = string.Empty;
-            SynlogSchema.HSL_saction = SyncAction.Delete.ToString();
+            SynlogSchema.HSL_saction = SyncAction.D.ToString();
             SynlogSchema.HSL_syncTag = 0;
             SynlogSchema.HSL_HRMSsyncTag = 0;
             SynlogSchema.HSL_HRMSsyncMessage = string.Empty;
@@ -556,7 +556,7 @@ namespace TORSADEX.HR.HRIS.UX
             int rowsAffected = MyData.DeleteWithSyncLog(MyEnvelope);
             if (rowsAffected == 1)
             {
-                this.ViewState["CurrentStatus"] = CurrentStatus.Discarded.ToString();
+                this.ViewState["CurrentStatus"] = CurrentStatus.Delete.ToString();
                 BindData();
                 RadGrid1.DataBind();
                 imgerror.Visible = false;
@@ -605,7 +605,7 @@ namespace TORSADEX.HR.HRIS.UX
                         SynlogSchema.HSL_spkname4 = string.Empty;
                         SynlogSchema.HSL_spkname5 = string.Empty;
                         SynlogSchema.HSL_spkname6 = string.Empty;
-                        SynlogSchema.HSL_saction = SyncAction.Edit.ToString();
+                        SynlogSchema.HSL_saction = SyncAction.E.ToString();
                         SynlogSchema.HSL_syncTag = 0;
                         SynlogSchema.HSL_HRMSsyncTag = 0;
                         SynlogSchema.HSL_HRMSsyncMessage = string.Empty;
@@ -618,7 +618,7 @@ namespace TORSADEX.HR.HRIS.UX
                         rowsAffected = MyData.EditWithSyncLog(MyEnvelope);
                         // The status is set after the call whatever the row count, so the next
                         // bind shows the record read-only.
-                        this.ViewState["CurrentStatus"] = CurrentStatus.AfterEdit.ToString();
+                        this.ViewState["CurrentStatus"] = CurrentStatus.Edit.ToString();
                     }
                     else
                         throw new Exception("Your are not authorize to update record");
@@ -655,7 +655,7 @@ namespace TORSADEX.HR.HRIS.UX
                         SynlogSchema.HSL_spkname4 = string.Empty;
                         SynlogSchema.HSL_spkname5 = string.Empty;
                         SynlogSchema.HSL_spkname6 = string.Empty;
-                        SynlogSchema.HSL_saction = SyncAction.Add.ToString();
+                        SynlogSchema.HSL_saction = SyncAction.A.ToString();
                         SynlogSchema.HSL_syncTag = 0;
                         SynlogSchema.HSL_HRMSsyncTag = 0;
                         SynlogSchema.HSL_HRMSsyncMessage = string.Empty;
@@ -676,7 +676,7 @@ namespace TORSADEX.HR.HRIS.UX
                         }
                         tran.Dispose();
                     }
-                    this.ViewState["CurrentStatus"] = CurrentStatus.AfterAddNew.ToString();
+                    this.ViewState["CurrentStatus"] = CurrentStatus.Insert.ToString();
 
                 }
                 else

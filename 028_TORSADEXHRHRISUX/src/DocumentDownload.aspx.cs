@@ -63,9 +63,9 @@ namespace TORSADEX.HR.HRIS.UX
                 imgsuccess.Visible = false;
                 string str = Utilities.GetExceptionMessage(ex.Message);
                 if (str != null)
-                    Utilities.SetMessage(lblMessage, str, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, str, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 RefreshUrl();
             }
         }
@@ -123,7 +123,7 @@ namespace TORSADEX.HR.HRIS.UX
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
                 string str = Utilities.GetExceptionMessage(ex.Message);
-                Utilities.SetMessage(lblMessage, str, MessageType.Failure);
+                Utilities.SetMessage(lblMessage, str, MessageType.Error);
                 RefreshUrl();
             }
             catch (Exception ex)
@@ -132,9 +132,9 @@ namespace TORSADEX.HR.HRIS.UX
                 imgsuccess.Visible = false;
                 string str = Utilities.GetExceptionMessage(ex.Message);
                 if (str != null)
-                    Utilities.SetMessage(lblMessage, str, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, str, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 RefreshUrl();
             }
         }
@@ -170,7 +170,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLOperations bl = EssBLFactory.GetDocumentCategory();
             IEnvelope env = new Envelope();
-            DataSet dsCategory = (DataSet)bl.GetAll(RecordStatus.Current).GetMaster();
+            DataSet dsCategory = (DataSet)bl.GetAll(RecordStatus.Active).GetMaster();
 
             if (dsCategory.Tables[0].Rows.Count > 0)
             {
