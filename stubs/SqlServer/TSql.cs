@@ -18,6 +18,7 @@
 //   VALUES (..., CONVERT(VARCHAR(10), '12/13/2026', 101), ...) -> 'yyyy-mm-dd'
 //   JOIN t INT ON ... INT.c (a table alias MariaDB reserves) -> "INT"
 //   = 12ORDER BY (a number running into a keyword) -> = 12 ORDER BY
+//   DELETE t WHERE ... (no FROM)     -> DELETE FROM t WHERE ...
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -52,6 +53,7 @@ namespace SqlServer
             DateArithmetic(pieces);
             TextDates(pieces);
             ReservedAliases(pieces);
+            DeleteFrom(pieces);
             stringy = Concatenation(pieces);
             var significant = pieces.Where(p => p.Kind != Kind.Space).ToList();
             stringy |= significant.Count == 1 && significant[0].Stringy;
@@ -427,6 +429,15 @@ namespace SqlServer
                 if (after.Text == "." || after.Text.Equals("ON", StringComparison.OrdinalIgnoreCase) && before.Kind == Kind.Word && !Delimiters.Contains(before.Text))
                     p.Text = "\"" + p.Text + "\"";
             }
+        }
+
+        /// <summary>T-SQL's DELETE t WHERE ... names no FROM; MariaDB's DELETE needs it.</summary>
+        static void DeleteFrom(List<Piece> pieces)
+        {
+            List<Piece> sig = pieces.Where(p => p.Kind != Kind.Space).ToList();
+            if (sig.Count > 1 && sig[0].Kind == Kind.Word && sig[0].Text.Equals("DELETE", StringComparison.OrdinalIgnoreCase)
+                && sig[1].Kind == Kind.Word && !sig[1].Text.Equals("FROM", StringComparison.OrdinalIgnoreCase))
+                sig[1].Text = "FROM " + sig[1].Text;
         }
 
         /// <summary>A chain a + b + c holding a string value joins as text (||). Says whether any did.</summary>

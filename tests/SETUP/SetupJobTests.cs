@@ -315,5 +315,19 @@ namespace TORSADEX.HR.HRIS.SETUP.Tests
             Assert.Equal(0, Table(bl.GetGroupDetailByID(Env(group))).Rows.Count);
             Assert.Equal(0, Table(bl.GetAlertByID(Env(alert.AlertID))).Rows.Count);
         }
+
+        [Fact]
+        public void OffDays_OfALeaveGroupReplacedAndListed()
+        {
+            IBLOffDays bl = SetupBLFactory.GetOffDaysSetup();
+            string group = "LG" + Rnd.Next(10000000);
+            Func<DateTime, OffDaysSchema> day = d => new OffDaysSchema { od_lg_code = group, od_period = "12", od_days = d, od_day_desc = d.DayOfWeek.ToString() };
+            var selected = new List<OffDaysSchema> { new OffDaysSchema { od_lg_code = group, od_period = "12", od_day_desc = "Sunday" } };
+            IEnvelope save = Env(new List<OffDaysSchema> { day(new DateTime(2026, 12, 6)), day(new DateTime(2026, 12, 13)) }, selected);
+            Assert.Equal(1, bl.Insert(save));
+            Assert.Equal(1, bl.Insert(Env(new List<OffDaysSchema> { day(new DateTime(2026, 12, 20)) }, selected)));
+            DataTable days = Table(bl.GetDataOffDays(Env(null, new OffDaysSchema { od_lg_code = group, od_period = "12" })));
+            Assert.Equal("Sunday", days.Rows.Cast<DataRow>().Single()["lod_day_desc"]);
+        }
     }
 }
