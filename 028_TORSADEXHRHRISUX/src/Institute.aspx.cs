@@ -138,12 +138,12 @@ namespace TORSADEX.HR.HRIS.UX
 					UXUtilities.CanView(Request.QueryString["sys"], "5834b334-0409-415c-87d8-d922a8455ef5", Request.QueryString.ToString());
 
 					OnLoad();
-					ViewState["CurrentStatus"] = CurrentStatus.None.ToString();
+					ViewState["CurrentStatus"] = CurrentStatus.PageLoad.ToString();
 					AutoCodeTag();
 					GetCity();
 					BindData();
 
-					UXUtilities.Refresh(SaveChanges, Delete);
+					UXUtilities.Refresh(new LinkButton[] { SaveChanges, Delete });
 
 					string GriFilter = ConfigurationManager.AppSettings["GriFilter"];
 
@@ -201,7 +201,7 @@ namespace TORSADEX.HR.HRIS.UX
 
 				// After load, delete or edit, the form is filled from the first grid row. After an
 				// add, the form is cleared and the add tab is selected instead.
-				if (ViewState["CurrentStatus"].ToString() == CurrentStatus.None.ToString() || ViewState["CurrentStatus"].ToString() == CurrentStatus.Deleted.ToString() || ViewState["CurrentStatus"].ToString() == CurrentStatus.Modified.ToString())
+				if (ViewState["CurrentStatus"].ToString() == CurrentStatus.PageLoad.ToString() || ViewState["CurrentStatus"].ToString() == CurrentStatus.Delete.ToString() || ViewState["CurrentStatus"].ToString() == CurrentStatus.Edit.ToString())
 				{
 					RadTabStrip1.Tabs[0].Selected = true;
 					if (CodePrefixLength != 0)
@@ -491,7 +491,7 @@ namespace TORSADEX.HR.HRIS.UX
 		{
 			IBLInstitute _bl = (IBLInstitute)(SetupBLFactory.GetInstitute());
 			IEnvelope _envelop = new Envelope();
-			DataSet _dsInstitute = _bl.GetAllInstitute(RecordStatus.None).GetMaster();
+			DataSet _dsInstitute = (DataSet)_bl.GetAllInstitute(RecordStatus.All).GetMaster();
 			RadGrid1.DataSource = _dsInstitute;
 			if (_dsInstitute.Tables[0].Rows.Count > 0)
 			{
@@ -578,7 +578,7 @@ namespace TORSADEX.HR.HRIS.UX
 		{
 			IBLOperations _bl = SetupBLFactory.GetCity();
 			IEnvelope _envelop = new Envelope();
-			DataSet _ds = _bl.GetAll(RecordStatus.None).GetMaster();
+			DataSet _ds = (DataSet)_bl.GetAll(RecordStatus.All).GetMaster();
 
 			// Sort order settings 1 and 2 label cities as "(code) title", and settings 3 and 4
 			// label them as "title (code)". Any other value adds no Desc column, so DataBind on
@@ -612,7 +612,7 @@ namespace TORSADEX.HR.HRIS.UX
 			int iResult = _bl.Remove(_envelop);
 			if (iResult == 1)
 			{
-				ViewState["CurrentStatus"] = CurrentStatus.Deleted.ToString();
+				ViewState["CurrentStatus"] = CurrentStatus.Delete.ToString();
 				BindData();
 				RadGrid1.DataBind();
 
@@ -675,7 +675,7 @@ namespace TORSADEX.HR.HRIS.UX
 						_institute.CityId = CTY_ID.SelectedValue;
 						_envelop.SetMaster(_institute);
 						iResult = _bl.Edit(_envelop);
-						ViewState["CurrentStatus"] = CurrentStatus.Modified.ToString();
+						ViewState["CurrentStatus"] = CurrentStatus.Edit.ToString();
 
 					}
 					else
@@ -728,7 +728,7 @@ namespace TORSADEX.HR.HRIS.UX
 						_Scope.Dispose();
 					}
 
-					ViewState["CurrentStatus"] = CurrentStatus.Added.ToString();
+					ViewState["CurrentStatus"] = CurrentStatus.Insert.ToString();
 				}
 				else
 					throw new Exception("Your are not authorize to add record");
@@ -752,7 +752,7 @@ namespace TORSADEX.HR.HRIS.UX
 
 		private void RefreshUrl()
 		{
-			UXUtilities.Refresh(SaveChanges, Delete);
+			UXUtilities.Refresh(new LinkButton[] { SaveChanges, Delete });
 			// Unlike OnLoad, this parses "M" with int.Parse, so a missing "M" throws here.
 			UXUtilities.ShowMenus(Master, int.Parse(Request.QueryString["M"]), int.Parse(Request.QueryString["S"]));
 			UXUtilities.ShowGroups(Master, int.Parse(Request.QueryString["M"]));

@@ -82,7 +82,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void GetInteractionLevel()
         {
             IBLAssessmentStage iblAssessmentStage = PerformanceBLFactory.GetAssessmentStage();
-            DataSet dsInteractionLevel = iblAssessmentStage.GetAllInteractionLevel().GetMaster();
+            DataSet dsInteractionLevel = (DataSet)iblAssessmentStage.GetAllInteractionLevel().GetMaster();
             ddlInterationLevel.DataSource = dsInteractionLevel.Tables[0];
             ddlInterationLevel.DataTextField = "INTERACTION_LEVEL_TITLE";
             ddlInterationLevel.DataValueField = "INTERACTION_LEVEL_ID";

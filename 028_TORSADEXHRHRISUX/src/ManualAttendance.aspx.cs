@@ -71,9 +71,9 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 string strErrorMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (strErrorMessage != null)
-                    Utilities.SetMessage(lblMessage, strErrorMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, strErrorMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
                 RefreshUrl();
@@ -99,7 +99,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
-                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
             }
         }
 
@@ -112,7 +112,7 @@ namespace TORSADEX.HR.HRIS.UX
             }
             catch (Exception ex)
             {
-                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
                 RefreshUrl();
@@ -141,9 +141,9 @@ namespace TORSADEX.HR.HRIS.UX
                 imgerror.Visible = true;
                 string strErrorMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (strErrorMessage != null)
-                    Utilities.SetMessage(lblMessage, strErrorMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, strErrorMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 RefreshUrl();
             }
         }
@@ -172,9 +172,9 @@ namespace TORSADEX.HR.HRIS.UX
                 imgerror.Visible = true;
                 string strErrorMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (strErrorMessage != null)
-                    Utilities.SetMessage(lblMessage, strErrorMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, strErrorMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 RefreshUrl();
             }
         }
@@ -197,9 +197,9 @@ namespace TORSADEX.HR.HRIS.UX
                 imgerror.Visible = true;
                 string strErrorMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (strErrorMessage != null)
-                    Utilities.SetMessage(lblMessage, strErrorMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, strErrorMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 RefreshUrl();
             }
         }
@@ -223,9 +223,9 @@ namespace TORSADEX.HR.HRIS.UX
                 imgerror.Visible = true;
                 string strErrorMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (strErrorMessage != null)
-                    Utilities.SetMessage(lblMessage, strErrorMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, strErrorMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 RefreshUrl();
             }
         }
@@ -242,9 +242,9 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 string strErrorMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (strErrorMessage != null)
-                    Utilities.SetMessage(lblMessage, strErrorMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, strErrorMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                  imgerror.Visible = true;
                  imgsuccess.Visible = false;
             }
@@ -264,9 +264,9 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 string strErrorMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (strErrorMessage != null)
-                    Utilities.SetMessage(lblMessage, strErrorMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, strErrorMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
             }
@@ -284,9 +284,9 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 string strErrorMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (strErrorMessage != null)
-                    Utilities.SetMessage(lblMessage, strErrorMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, strErrorMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
             }
@@ -544,7 +544,7 @@ namespace TORSADEX.HR.HRIS.UX
 
 
 
-                    _scheduleCol.LoginUserId = this.CommonMethods.UserContext.EmployeeID;
+                    _scheduleCol.LoginUserId = CommonMethods.UserContext.EmployeeID;
                     _scheduleCol.ID = System.Convert.ToInt32(ass_id);
 
                     _input.SetMaster(_scheduleCol);
@@ -568,9 +568,9 @@ namespace TORSADEX.HR.HRIS.UX
                     imgerror.Visible = true;
                     string strErrorMessage = Utilities.GetExceptionMessage(ex.Message);
                     if (strErrorMessage != null)
-                        Utilities.SetMessage(lblMessage, strErrorMessage, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, strErrorMessage, MessageType.Error);
                     else
-                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                     System.Web.UI.ScriptManager.RegisterClientScriptBlock(this.Page, typeof(System.Web.UI.Page), "closeRemoveToolTip", "$.hideprogress();", true);                    
                 }
             }
@@ -591,7 +591,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
-                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
 
             }
         }
@@ -669,7 +669,7 @@ namespace TORSADEX.HR.HRIS.UX
                 string rowEmployeeId = ((System.Collections.Hashtable)(e.Item.OwnerTableView.DataKeyValues[e.Item.ItemIndex]))["EMP_ID"].ToString();
                 GridDataItem dataItem1 = e.Item as GridDataItem;
                 ImageButton buttonEdit = dataItem1["Action"].FindControl("lnkEdit") as ImageButton;
-                if (rowEmployeeId == this.CommonMethods.UserContext.EmployeeID)
+                if (rowEmployeeId == CommonMethods.UserContext.EmployeeID)
                     buttonEdit.Visible = false;
                 else
                     buttonEdit.Visible = true;
@@ -912,9 +912,9 @@ namespace TORSADEX.HR.HRIS.UX
             StringBuilder _criteria = new StringBuilder();
 
             if (rbFuncTeam.Checked)
-                _criteria.Append(" PLAC.JBT_ID_FUNC='" + this.CommonMethods.UserContext.EmployeeID + "' AND ");
+                _criteria.Append(" PLAC.JBT_ID_FUNC='" + CommonMethods.UserContext.EmployeeID + "' AND ");
             else if (rbAdminTeam.Checked)
-                _criteria.Append(" PLAC.JBT_ID_ADMIN='" + this.CommonMethods.UserContext.EmployeeID + "' AND ");
+                _criteria.Append(" PLAC.JBT_ID_ADMIN='" + CommonMethods.UserContext.EmployeeID + "' AND ");
 
             if (_firstDate != Convert.ToDateTime("01-01-0001") && _lastDate != Convert.ToDateTime("01-01-0001"))
                 _criteria.Append("ATD_SCHEDULE_DATE Between '" + Convert.ToDateTime(rdpFromDateSearch.SelectedDate).ToString("MM/dd/yyyy") + "' AND '" + Convert.ToDateTime(rdpToDateSearch.SelectedDate).ToString("MM/dd/yyyy") + "' AND ");
@@ -955,10 +955,10 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLEmployee employeeBL = (IBLEmployee)SetupBLFactory.GetEmployee();
             IEnvelope _envelope = new Envelope();
-            _envelope.SetMaster(this.CommonMethods.UserContext.EmployeeID);
+            _envelope.SetMaster(CommonMethods.UserContext.EmployeeID);
 
             DataSet _dsEmps = employeeBL.GetSelectFunctionalToTeam(_envelope).GetMaster() as DataSet;
-            DataSet _dsBoss = employeeBL.GetTeamBoss(this.CommonMethods.UserContext.EmployeeID).GetMaster() as DataSet;
+            DataSet _dsBoss = employeeBL.GetTeamBoss(CommonMethods.UserContext.EmployeeID).GetMaster() as DataSet;
             if (_dsBoss.Tables[0].Rows.Count > 0)
             {
                 DataRow row = _dsEmps.Tables[0].NewRow();
@@ -997,11 +997,11 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLEmployee employeeBL = (IBLEmployee)SetupBLFactory.GetEmployee();
             IEnvelope _envelope = new Envelope();
-            _envelope.SetMaster(this.CommonMethods.UserContext.EmployeeID);
+            _envelope.SetMaster(CommonMethods.UserContext.EmployeeID);
 
             DataSet _dsEmps = employeeBL.GetSelectAdminstrativeToTeam(_envelope).GetMaster() as DataSet;
 
-            DataSet _dsBoss = employeeBL.GetTeamBoss(this.CommonMethods.UserContext.EmployeeID).GetMaster() as DataSet;
+            DataSet _dsBoss = employeeBL.GetTeamBoss(CommonMethods.UserContext.EmployeeID).GetMaster() as DataSet;
             if (_dsBoss.Tables[0].Rows.Count > 0)
             {
                 DataRow row = _dsEmps.Tables[0].NewRow();
