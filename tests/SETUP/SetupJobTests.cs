@@ -329,5 +329,29 @@ namespace TORSADEX.HR.HRIS.SETUP.Tests
             DataTable days = Table(bl.GetDataOffDays(Env(null, new OffDaysSchema { od_lg_code = group, od_period = "12" })));
             Assert.Equal("Sunday", days.Rows.Cast<DataRow>().Single()["lod_day_desc"]);
         }
+
+        [Fact]
+        public void ReferenceEvidence_AttachedFoundRemoved()
+        {
+            IBLEmpReferenceEvidence bl = SetupBLFactory.GetEmpReferenceEvidence();
+            string emp = Id();
+            var evidence = new EmpReferenceEvidenceSchema { EmployeeID = emp, SequenceNo = 1, EvidenceID = Id(), EvidenceName = "letter.pdf", EvidenceType = "application/pdf",
+                EvidenceExt = ".pdf", EvidenceDescription = "Reference letter" };
+            Assert.Equal(1, bl.Insert(Env(evidence)));
+            Assert.Equal("letter.pdf", Table(bl.GetEvidenceById("1", emp)).Rows[0]["EVD_FILENAME"]);
+            Assert.Equal(1, bl.RemoveByEmpIdAndRefId(Env(evidence)));
+            Assert.Equal(0, Table(bl.GetEvidenceById("1", emp)).Rows.Count);
+        }
+
+        [Fact]
+        public void TeamMember_AddedFoundRemoved()
+        {
+            IBLMembers bl = SetupBLFactory.GetMember();
+            var member = new MemberSchema { EmployeeId = Id(), TeamID = Id() };
+            Assert.Equal(1, bl.Insert(Env(member)));
+            Assert.Equal(member.TeamID, Table(bl.GetByEmpID(Env(member.EmployeeId))).Rows[0]["TEAM_ID"]);
+            Assert.Equal(1, bl.Remove(Env(member)));
+            Assert.Equal(0, Table(bl.GetByEmpID(Env(member.EmployeeId))).Rows.Count);
+        }
     }
 }
