@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.IO;
 using System.Web;
 using System.Web.Script.Serialization;
@@ -18,6 +19,16 @@ namespace TORSADEX.HR.HRIS.UX
     public partial class Employee : BaseClass
     {
         #region Employee Family Information Section
+        private void EmployeeFamilyInfo(string Emp_id)
+        {
+            IBLEmpFamilyInfo icEmpFamInfo = SetupBLFactory.GetEmpFamInfo();
+            IEnvelope obj_Envelope = new Envelope();
+
+            obj_Envelope.SetMaster(Emp_id);
+            DataSet dsMaster = (DataSet)icEmpFamInfo.GetByID(obj_Envelope).GetMaster();
+            GridFamily.DataSource = dsMaster;
+        }
+
         protected void GridFamily_ItemCommand(object source, GridCommandEventArgs e)
         {
             if (e.CommandName.Equals("EditEFI")) //User Control for Editing
@@ -235,7 +246,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                             TORSADEX.HR.HRIS.SETUP.CORE.HRMSSynlogSchema objHRMSSynclog = new TORSADEX.HR.HRIS.SETUP.CORE.HRMSSynlogSchema();
                             objHRMSSynclog.HSL_Isyncid = CommonMethods.getMaxSyncID();
-                            objHRMSSynclog.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.HREMPFAMILYINFO.ToString());
+                            objHRMSSynclog.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_EMP_FAMILYINFO.ToString());
                             objHRMSSynclog.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
                             objHRMSSynclog.HSL_spkname1 = this.txtCode.Text;
                             objHRMSSynclog.HSL_spkname2 = objFamInfo.SequenceNumber.ToString();
@@ -243,7 +254,7 @@ namespace TORSADEX.HR.HRIS.UX
                             objHRMSSynclog.HSL_spkname4 = string.Empty;
                             objHRMSSynclog.HSL_spkname5 = string.Empty;
                             objHRMSSynclog.HSL_spkname6 = string.Empty;
-                            objHRMSSynclog.HSL_saction = SyncAction.UPDATE.ToString();
+                            objHRMSSynclog.HSL_saction = SyncAction.E.ToString();
                             objHRMSSynclog.HSL_syncTag = 0;
                             objHRMSSynclog.HSL_HRMSsyncTag = 0;
                             objHRMSSynclog.HSL_HRMSsyncMessage = string.Empty;
@@ -335,7 +346,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                             TORSADEX.HR.HRIS.SETUP.CORE.HRMSSynlogSchema objHRMSSynclog = new TORSADEX.HR.HRIS.SETUP.CORE.HRMSSynlogSchema();
                             objHRMSSynclog.HSL_Isyncid = CommonMethods.getMaxSyncID();
-                            objHRMSSynclog.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.HREMPFAMILYINFO.ToString());
+                            objHRMSSynclog.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_EMP_FAMILYINFO.ToString());
                             objHRMSSynclog.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
                             objHRMSSynclog.HSL_spkname1 = this.txtCode.Text;
                             objHRMSSynclog.HSL_spkname2 = objFamInfo.SequenceNumber.ToString();
@@ -343,7 +354,7 @@ namespace TORSADEX.HR.HRIS.UX
                             objHRMSSynclog.HSL_spkname4 = string.Empty;
                             objHRMSSynclog.HSL_spkname5 = string.Empty;
                             objHRMSSynclog.HSL_spkname6 = string.Empty;
-                            objHRMSSynclog.HSL_saction = SyncAction.REMOVE_DETAILS.ToString();
+                            objHRMSSynclog.HSL_saction = SyncAction.D.ToString();
                             objHRMSSynclog.HSL_syncTag = 0;
                             objHRMSSynclog.HSL_HRMSsyncTag = 0;
                             objHRMSSynclog.HSL_HRMSsyncMessage = string.Empty;
@@ -462,7 +473,7 @@ namespace TORSADEX.HR.HRIS.UX
                                 }
                                 TORSADEX.HR.HRIS.SETUP.CORE.HRMSSynlogSchema objHRMSSynclog = new TORSADEX.HR.HRIS.SETUP.CORE.HRMSSynlogSchema();
                                 objHRMSSynclog.HSL_Isyncid = CommonMethods.getMaxSyncID();
-                                objHRMSSynclog.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.HREMPFAMILYINFO.ToString());
+                                objHRMSSynclog.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_EMP_FAMILYINFO.ToString());
                                 objHRMSSynclog.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
                                 objHRMSSynclog.HSL_spkname1 = this.txtCode.Text;
                                 objHRMSSynclog.HSL_spkname2 = objFamInfo.SequenceNumber.ToString();
@@ -470,7 +481,7 @@ namespace TORSADEX.HR.HRIS.UX
                                 objHRMSSynclog.HSL_spkname4 = string.Empty;
                                 objHRMSSynclog.HSL_spkname5 = string.Empty;
                                 objHRMSSynclog.HSL_spkname6 = string.Empty;
-                                objHRMSSynclog.HSL_saction = SyncAction.SAVE.ToString();
+                                objHRMSSynclog.HSL_saction = SyncAction.A.ToString();
                                 objHRMSSynclog.HSL_syncTag = 0;
                                 objHRMSSynclog.HSL_HRMSsyncTag = 0;
                                 objHRMSSynclog.HSL_HRMSsyncMessage = string.Empty;
