@@ -52,7 +52,7 @@ namespace TORSADEX.HR.HRIS.SETUP.Tests
             IBLStaffLoan bl = (IBLStaffLoan)SetupBLFactory.GetStaffLoan();
             string type = "L" + Rnd.Next(10000000);
             Exec("INSERT INTO loan_title_setup (lt_sloan_type, lt_sloan_description) VALUES ('" + type + "', 'House Loan " + type + "')");
-            Assert.Contains(Table(bl.GetLoanTypeFromPayrollSetup()).Rows.Cast<DataRow>(), r => (string)r["ID"] == type);
+            Assert.Contains(Table(bl.GetLoanTypeFromPayrollSetup()).Rows.Cast<DataRow>(), r => type.Equals(r["ID"]));
             Assert.Equal("House Loan " + type, Table(bl.GetLoanTitleByLoanTypeIDPayroll(type)).Rows[0]["lt_sloan_description"]);
 
             var loan = new StaffLoanSchema { S_NO = bl.GetMaxSNO(), SL_ID = bl.GetMaxID(), SL_LOANTYPEID = type, SL_DATE = DateTime.Today, SL_PRODUCT = "Conventional",
@@ -88,8 +88,8 @@ namespace TORSADEX.HR.HRIS.SETUP.Tests
                 NextofKin = true, Address = "Street 1", DateOfBirht = new DateTime(2010, 5, 1), Remarks = "", Faxno = "-", Blood = "1", EMAIL = "ali@example.org", EFIEMPcode = "-" };
             Assert.Equal(1, bl.Insert(Env(member)));
             Assert.Equal(2, bl.GetNextEmployeeCustomOtherCardInfoBySeqNo(emp));
-            Assert.Contains(Table(bl.GetAll(RecordStatus.All)).Rows.Cast<DataRow>(), r => (string)r["RLA_TITLE"] == "Son");
-            Assert.Contains(Table(bl.GetEmpCODe(RecordStatus.All)).Rows.Cast<DataRow>(), r => (string)r["EMP_CODE"] == code);
+            Assert.Contains(Table(bl.GetAll(RecordStatus.All)).Rows.Cast<DataRow>(), r => "Son".Equals(r["RLA_TITLE"]));
+            Assert.Contains(Table(bl.GetEmpCODe(RecordStatus.All)).Rows.Cast<DataRow>(), r => code.Equals(r["EMP_CODE"]));
 
             member.EFIName = "Ali R. Khan";
             Assert.Equal(1, bl.Edit(Env(member)));
