@@ -81,7 +81,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void GetAssessmentForm()
         {
             IBLOperations oAssessmentPlan = PerformanceBLFactory.GetAssessmentPlan();
-            DataSet dsPlan = (DataSet)oAssessmentPlan.GetAll(RecordStatus.Final).GetMaster();
+            DataSet dsPlan = (DataSet)oAssessmentPlan.GetAll(RecordStatus.All).GetMaster();
 
             if (dsPlan.Tables[0].Rows.Count > 0)
             {

@@ -209,9 +209,9 @@ namespace TORSADEX.HR.HRIS.UX
                 // the raw exception text is shown.
                 String strMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (strMessage != null)
-                    Utilities.SetMessage(lblMessage, strMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, strMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
             }
@@ -338,9 +338,9 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 String strMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (strMessage != null)
-                    Utilities.SetMessage(lblMessage, strMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, strMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
             }
@@ -392,9 +392,9 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 String strMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (strMessage != null)
-                    Utilities.SetMessage(lblMessage, strMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, strMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
             }
@@ -437,7 +437,7 @@ namespace TORSADEX.HR.HRIS.UX
             // ChildLink1, ChildLink2 and so on that the master page must provide.
             IBLWFTemplate iblTemplate = (IBLWFTemplate)WFBLFactory.GetWFTemplate();
             
-            DataSet dstemplate = (DataSet)iblTemplate.GetAll(RecordStatus.A).GetMaster();
+            DataSet dstemplate = (DataSet)iblTemplate.GetAll(RecordStatus.Active).GetMaster();
             
             if (dstemplate.Tables[0].Rows.Count > 0)
             {

@@ -508,7 +508,7 @@ namespace TORSADEX.HR.HRIS.UX
                     {
                         gvQualification.DataBind();
                         BindDeleteQualificationDataTable(di, e);
-                        Utilities.SetMessage(lblMsg, "Record Deleted Successfully", MessageType.Info);
+                        Utilities.SetMessage(lblMsg, "Record Deleted Successfully", MessageType.Information);
                         // The message label is added into the grid's controls so it renders inside
                         // the grid area after the postback.
                         this.gvQualification.Controls.Add(this.lblMsg);
@@ -535,7 +535,7 @@ namespace TORSADEX.HR.HRIS.UX
                     dtQualification.Rows.RemoveAt(di.ItemIndex);
                     gvQualification.DataSource = dtQualification;
                     gvQualification.DataBind();
-                    Utilities.SetMessage(lblMsg, "Record Deleted Successfully", MessageType.Info);
+                    Utilities.SetMessage(lblMsg, "Record Deleted Successfully", MessageType.Information);
                     this.gvQualification.Controls.Add(this.lblMsg);
                 }
                 catch (Exception ex)
@@ -611,7 +611,7 @@ namespace TORSADEX.HR.HRIS.UX
                         DirectFillQualificationGrid();
                         gvQualification.DataBind();
                         BindUpdateQualificationDataTable(item, e);
-                        Utilities.SetMessage(lblMsg, "Record Updated Successfully", MessageType.Info);
+                        Utilities.SetMessage(lblMsg, "Record Updated Successfully", MessageType.Information);
                         this.gvQualification.Controls.Add(this.lblMsg);
                     }
                 }
@@ -689,7 +689,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                     gvQualification.DataSource = dtQualification;
                     gvQualification.DataBind();
-                    Utilities.SetMessage(lblMsg, "Record Updated Successfully", MessageType.Info);
+                    Utilities.SetMessage(lblMsg, "Record Updated Successfully", MessageType.Information);
                     this.gvQualification.Controls.Add(this.lblMsg);
                 }
                 catch (Exception ex)

@@ -28,8 +28,8 @@ namespace TORSADEX.HR.HRIS.UX
             IEnvelope envQlf = new Envelope();
             IBLOperations iBLOperationsInst = SetupBLFactory.GetInstitute();
 
-            DataSet dsQlf = (DataSet)iBLOperations.GetAll(RecordStatus.Latest).GetMaster();
-            DataSet dsInst = (DataSet)iBLOperationsInst.GetAll(RecordStatus.Latest).GetMaster();
+            DataSet dsQlf = (DataSet)iBLOperations.GetAll(RecordStatus.All).GetMaster();
+            DataSet dsInst = (DataSet)iBLOperationsInst.GetAll(RecordStatus.All).GetMaster();
 
 
             // Sort order codes: 1 and 2 show "(code) title", 3 and 4 show "title (code)". For

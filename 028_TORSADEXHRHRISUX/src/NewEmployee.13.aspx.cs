@@ -78,7 +78,7 @@ namespace TORSADEX.HR.HRIS.UX
                 }
                 catch (Exception ex)
                 {
-                    Utilities.SetMessage(lblMsg, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMsg, ex.Message, MessageType.Error);
                     gvExperience.Controls.Add(lblMsg);
                     // Cancelling keeps the row open in edit mode, so the user can correct the
                     // input without typing it again.
@@ -160,7 +160,7 @@ namespace TORSADEX.HR.HRIS.UX
                 }
                 catch (Exception ex)
                 {
-                    Utilities.SetMessage(lblMsg, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMsg, ex.Message, MessageType.Error);
                     gvExperience.Controls.Add(lblMsg);
                     e.Canceled = true;
                 }
@@ -186,9 +186,9 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 IBLOperations blFunctionalArea = SetupBLFactory.GetFunctionalArea();
                 IEnvelope result = new Envelope();
-                // Every status is fetched (RecordStatus.ALL), so a title recorded earlier can
+                // Every status is fetched (RecordStatus.All), so a title recorded earlier can
                 // still be found and preselected after it has been made inactive.
-                DataSet dsFunctionalArea = (DataSet)blFunctionalArea.GetAll(RecordStatus.ALL).GetMaster();
+                DataSet dsFunctionalArea = (DataSet)blFunctionalArea.GetAll(RecordStatus.All).GetMaster();
                 DataView dvFunctionalArea = new DataView();
                 if (dsFunctionalArea.Tables[0].Rows.Count > 0)
                 {
@@ -260,7 +260,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 IBLOperations blFunctionalArea = SetupBLFactory.GetFunctionalArea();
                 IEnvelope result = new Envelope();
-                DataSet dsFunctionalArea = (DataSet)blFunctionalArea.GetAll(RecordStatus.ALL).GetMaster();
+                DataSet dsFunctionalArea = (DataSet)blFunctionalArea.GetAll(RecordStatus.All).GetMaster();
                 DataView dvFunctionalArea = new DataView();
                 if (dsFunctionalArea.Tables[0].Rows.Count > 0)
                 {
@@ -307,7 +307,7 @@ namespace TORSADEX.HR.HRIS.UX
                 // The job-title lists follow the same rules as the functional-area lists above:
                 // every status, placeholder "0" first, "id,title" values, and Desc required for
                 // the loop.
-                DataSet dsJobTitle = (DataSet)blJobTitle.GetAll(RecordStatus.ALL).GetMaster();
+                DataSet dsJobTitle = (DataSet)blJobTitle.GetAll(RecordStatus.All).GetMaster();
                 if (dsJobTitle.Tables[0].Rows.Count > 0)
                 {
                     if (_ddlSortOrder == "1" || _ddlSortOrder == "2")
@@ -365,7 +365,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 IBLOperations blJobTitle = SetupBLFactory.GetJobTitle();
                 IEnvelope result = new Envelope();
-                DataSet dsJobTitle = (DataSet)blJobTitle.GetAll(RecordStatus.ALL).GetMaster();
+                DataSet dsJobTitle = (DataSet)blJobTitle.GetAll(RecordStatus.All).GetMaster();
                 if (dsJobTitle.Tables[0].Rows.Count > 0)
                 {
                     if (_ddlSortOrder == "1" || _ddlSortOrder == "2")
@@ -482,7 +482,7 @@ namespace TORSADEX.HR.HRIS.UX
                     }
                     catch (Exception ex)
                     {
-                        Utilities.SetMessage(lblMsg, ex.Message, MessageType.Failure);
+                        Utilities.SetMessage(lblMsg, ex.Message, MessageType.Error);
                         gvExperience.Controls.Add(lblMsg);
                         e.Canceled = true;
                     }
@@ -554,7 +554,7 @@ namespace TORSADEX.HR.HRIS.UX
                     }
                     catch (Exception ex)
                     {
-                        Utilities.SetMessage(lblMsg, ex.Message, MessageType.Failure);
+                        Utilities.SetMessage(lblMsg, ex.Message, MessageType.Error);
                         // This branch does not cancel the command, so the footer keeps the entered
                         // values with the error message shown.
                         gvExperience.Controls.Add(lblMsg);

@@ -256,7 +256,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 IBLOperations objBLOperations = SetupBLFactory.GetSkills();
                 IEnvelope objSkillEnvelope = new Envelope();
-                DataSet dsSkills = (DataSet)objBLOperations.GetAll(RecordStatus.Current).GetMaster();
+                DataSet dsSkills = (DataSet)objBLOperations.GetAll(RecordStatus.Active).GetMaster();
                 // _ddlSortOrder chooses the label layout. For "1" and "2" the code comes first;
                 // for "3" and "4" the title comes first. For any other value no Desc column is
                 // added, and reading dr["Desc"] below throws.
@@ -355,7 +355,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 IBLOperations objBLOperations = SetupBLFactory.GetSkills();
                 IEnvelope objSkillEnvelope = new Envelope();
-                DataSet dsSkills = (DataSet)objBLOperations.GetAll(RecordStatus.Current).GetMaster();
+                DataSet dsSkills = (DataSet)objBLOperations.GetAll(RecordStatus.Active).GetMaster();
                 DataView dvSkills = new DataView();
 
                 if (dsSkills.Tables[0].Rows.Count > 0)

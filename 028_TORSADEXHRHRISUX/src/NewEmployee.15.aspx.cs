@@ -174,8 +174,8 @@ namespace TORSADEX.HR.HRIS.UX
                 // Messages longer than 60 characters are cut to their first 60 so they fit the
                 // message label.
                 if (ex.Message.ToString().Trim().Length > 60)
-                { Utilities.SetMessage(lblMessage, ex.Message.ToString().Substring(0, 60), MessageType.Failure); }
-                else { Utilities.SetMessage(lblMessage, ex.Message.ToString().Trim(), MessageType.Failure); }
+                { Utilities.SetMessage(lblMessage, ex.Message.ToString().Substring(0, 60), MessageType.Error); }
+                else { Utilities.SetMessage(lblMessage, ex.Message.ToString().Trim(), MessageType.Error); }
                 return -1;
             }
 
@@ -417,8 +417,8 @@ namespace TORSADEX.HR.HRIS.UX
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
                 if (ex.Message.ToString().Trim().Length > 60)
-                { Utilities.SetMessage(lblMessage, ex.Message.ToString().Substring(0, 60), MessageType.Failure); }
-                else { Utilities.SetMessage(lblMessage, ex.Message.ToString().Trim(), MessageType.Failure); }
+                { Utilities.SetMessage(lblMessage, ex.Message.ToString().Substring(0, 60), MessageType.Error); }
+                else { Utilities.SetMessage(lblMessage, ex.Message.ToString().Trim(), MessageType.Error); }
                 return -1;
             }
 
@@ -456,8 +456,8 @@ namespace TORSADEX.HR.HRIS.UX
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
                 if (ex.Message.ToString().Trim().Length > 60)
-                { Utilities.SetMessage(lblMessage, ex.Message.ToString().Substring(0, 60), MessageType.Failure); }
-                else { Utilities.SetMessage(lblMessage, ex.Message.ToString().Trim(), MessageType.Failure); }
+                { Utilities.SetMessage(lblMessage, ex.Message.ToString().Substring(0, 60), MessageType.Error); }
+                else { Utilities.SetMessage(lblMessage, ex.Message.ToString().Trim(), MessageType.Error); }
                 return -1;
             }
 
@@ -548,8 +548,8 @@ namespace TORSADEX.HR.HRIS.UX
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
                 if (ex.Message.Trim().ToString().Length > 60)
-                { Utilities.SetMessage(lblMessage, ex.Message.ToString().Substring(0, 60), MessageType.Failure); }
-                else { Utilities.SetMessage(lblMessage, ex.Message.ToString(), MessageType.Failure); }
+                { Utilities.SetMessage(lblMessage, ex.Message.ToString().Substring(0, 60), MessageType.Error); }
+                else { Utilities.SetMessage(lblMessage, ex.Message.ToString(), MessageType.Error); }
                 return -1;
             }
         }

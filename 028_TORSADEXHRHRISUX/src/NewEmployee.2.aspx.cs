@@ -481,7 +481,7 @@ namespace TORSADEX.HR.HRIS.UX
             IBLContract _oBLContract = RecruitmentBLFactory.GetContract();
             // The query string value is passed on as it stands, with no check here. If "emp_id" is
             // absent, a null is passed on.
-            _dsPendingDetail = _oBLContract.GetPendingCandidates(Request.QueryString["emp_id"]).GetDetail();
+            _dsPendingDetail = (System.Data.DataSet)_oBLContract.GetPendingCandidates(Request.QueryString["emp_id"]).GetDetail();
             // The data set has to be loaded before the form is filled, because
             // PopulateEmpPendingData reads _dsPendingDetail directly.
             PopulateEmpPendingData();

@@ -715,7 +715,7 @@ namespace TORSADEX.HR.HRIS.UX
             // other key slots are set to empty strings. It is pre-marked as verified and approved,
             // with both sync tags at 0.
             empSchema.HSL_Isyncid = CommonMethods.getMaxSyncID();
-            empSchema.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.HRIS_EMPLOYEE.ToString());
+            empSchema.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_EMPLOYEE.ToString());
             // Casts the session's User entry to a string dictionary; a missing session or a
             // missing "Name" key throws here.
             empSchema.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
@@ -732,7 +732,7 @@ namespace TORSADEX.HR.HRIS.UX
             empSchema.HSL_spkname4 = string.Empty;
             empSchema.HSL_spkname5 = string.Empty;
             empSchema.HSL_spkname6 = string.Empty;
-            empSchema.HSL_saction = SyncAction.INSERT.ToString();
+            empSchema.HSL_saction = SyncAction.A.ToString();
             empSchema.HSL_syncTag = 0;
             empSchema.HSL_HRMSsyncTag = 0;
             empSchema.HSL_HRMSsyncMessage = string.Empty;

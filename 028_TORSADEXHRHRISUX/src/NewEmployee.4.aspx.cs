@@ -822,7 +822,7 @@ namespace TORSADEX.HR.HRIS.UX
             // The employee sync row opens the id block. The other sync rows derive their ids from
             // this one, so it must be assigned first.
             hRMSSynlogSchema.HSL_Isyncid = CommonMethods.getMaxSyncID();
-            hRMSSynlogSchema.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.hris_EMPLOYEE.ToString());
+            hRMSSynlogSchema.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_EMPLOYEE.ToString());
             // Session["User"] must hold a Dictionary with a "Name" key. Otherwise the cast or the
             // lookup throws before anything is saved.
             hRMSSynlogSchema.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
@@ -833,7 +833,7 @@ namespace TORSADEX.HR.HRIS.UX
             hRMSSynlogSchema.HSL_spkname4 = "";
             hRMSSynlogSchema.HSL_spkname5 = "";
             hRMSSynlogSchema.HSL_spkname6 = "";
-            hRMSSynlogSchema.HSL_saction = SyncAction.ADD.ToString();//add edit delete 
+            hRMSSynlogSchema.HSL_saction = SyncAction.A.ToString();//add edit delete 
             hRMSSynlogSchema.HSL_syncTag = 0;
             hRMSSynlogSchema.HSL_HRMSsyncTag = 0;
             hRMSSynlogSchema.HSL_HRMSsyncMessage = string.Empty;
@@ -845,7 +845,7 @@ namespace TORSADEX.HR.HRIS.UX
             // max+1, salary = max+2 and contract = max+3. Reordering these lines changes which
             // table gets which id.
             hRMSSynlogSchemaPlacement.HSL_Isyncid = hRMSSynlogSchema.HSL_Isyncid + 1;
-            hRMSSynlogSchemaPlacement.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.hris_EMPLOYEE_PLACEMENT.ToString());
+            hRMSSynlogSchemaPlacement.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_EMPLOYEEPLACEMENT.ToString());
             hRMSSynlogSchemaPlacement.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
             if (_EmployeePlacementSchema.Code != string.Empty)
                 hRMSSynlogSchemaPlacement.HSL_spkname1 = _EmployeePlacementSchema.Code;
@@ -857,7 +857,7 @@ namespace TORSADEX.HR.HRIS.UX
             hRMSSynlogSchemaPlacement.HSL_spkname4 = "";
             hRMSSynlogSchemaPlacement.HSL_spkname5 = "";
             hRMSSynlogSchemaPlacement.HSL_spkname6 = "";
-            hRMSSynlogSchemaPlacement.HSL_saction = SyncAction.ADD.ToString();//add edit delete 
+            hRMSSynlogSchemaPlacement.HSL_saction = SyncAction.A.ToString();//add edit delete 
             hRMSSynlogSchemaPlacement.HSL_syncTag = 0;
             hRMSSynlogSchemaPlacement.HSL_HRMSsyncTag = 0;
             hRMSSynlogSchemaPlacement.HSL_HRMSsyncMessage = string.Empty;
@@ -866,7 +866,7 @@ namespace TORSADEX.HR.HRIS.UX
             hRMSSynlogSchemaPlacement.HSL_Reject = 0;
 
             hRMSSynlogSchemaSalary.HSL_Isyncid = hRMSSynlogSchemaPlacement.HSL_Isyncid + 1;
-            hRMSSynlogSchemaSalary.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.hris_EMPLOYEE_SALARY.ToString());
+            hRMSSynlogSchemaSalary.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.PAYROLL_SALMASTER.ToString());
             hRMSSynlogSchemaSalary.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
             // The salary sync row is keyed on the employee code because this method never fills
             // empSalarySchema.Code.
@@ -878,7 +878,7 @@ namespace TORSADEX.HR.HRIS.UX
             hRMSSynlogSchemaSalary.HSL_spkname4 = "";
             hRMSSynlogSchemaSalary.HSL_spkname5 = "";
             hRMSSynlogSchemaSalary.HSL_spkname6 = "";
-            hRMSSynlogSchemaSalary.HSL_saction = SyncAction.ADD.ToString();//add edit delete 
+            hRMSSynlogSchemaSalary.HSL_saction = SyncAction.A.ToString();//add edit delete 
             hRMSSynlogSchemaSalary.HSL_syncTag = 0;
             hRMSSynlogSchemaSalary.HSL_HRMSsyncTag = 0;
             hRMSSynlogSchemaSalary.HSL_HRMSsyncMessage = string.Empty;
@@ -939,7 +939,7 @@ namespace TORSADEX.HR.HRIS.UX
                 // The contract sync row is added only for contractual employees, directly after
                 // the contract detail, and takes the id that follows the salary sync id.
                 hRMSSynlogSchemaContract.HSL_Isyncid = hRMSSynlogSchemaSalary.HSL_Isyncid + 1;
-                hRMSSynlogSchemaContract.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.hris_CONTRACT_DETAIL.ToString());
+                hRMSSynlogSchemaContract.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.RECT_CONTRACT_DETAIL.ToString());
                 hRMSSynlogSchemaContract.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
                 if (_EmployeePlacementSchema.Code != string.Empty)
                     hRMSSynlogSchemaContract.HSL_spkname1 = _EmployeePlacementSchema.Code;
@@ -949,7 +949,7 @@ namespace TORSADEX.HR.HRIS.UX
                 hRMSSynlogSchemaContract.HSL_spkname4 = "";
                 hRMSSynlogSchemaContract.HSL_spkname5 = "";
                 hRMSSynlogSchemaContract.HSL_spkname6 = "";
-                hRMSSynlogSchemaContract.HSL_saction = SyncAction.ADD.ToString();//add edit delete 
+                hRMSSynlogSchemaContract.HSL_saction = SyncAction.A.ToString();//add edit delete 
                 hRMSSynlogSchemaContract.HSL_syncTag = 0;
                 hRMSSynlogSchemaContract.HSL_HRMSsyncTag = 0;
                 hRMSSynlogSchemaContract.HSL_HRMSsyncMessage = string.Empty;
@@ -1102,7 +1102,7 @@ namespace TORSADEX.HR.HRIS.UX
                 ClearLocalDataTables();
 
                 Utilities.SetMessage(lblMessage, "Record Saved Successfully",
-                    MessageType.Attention);
+                    MessageType.Success);
                 imgsuccess.Visible = true;
                 imgerror.Visible = false;
                 // Save and reject are disabled after a successful save so the same form cannot be

@@ -41,7 +41,6 @@ namespace TORSADEX.HR.HRIS.UX
     public partial class NewEmployee : BaseClass
     {
         #region Members
-        protected global::Telerik.Web.UI.RadComboBox ddlJobPosition;
         #endregion
 
         #region Events

@@ -45,7 +45,7 @@ namespace TORSADEX.HR.HRIS.UX
             IBLOperations blLeaveGroup = SetupBLFactory.GetLeaveGroup();
             IEnvelope envLeaveGroup = new Envelope();
 
-            DataSet dsTable = (DataSet)blLeaveGroup.GetAll(RecordStatus.ALL).GetMaster();
+            DataSet dsTable = (DataSet)blLeaveGroup.GetAll(RecordStatus.All).GetMaster();
             // The cached data set is set only the first time and keeps the same DataSet instance
             // as dsTable. The "Desc" column added below therefore also lands in the cached copy,
             // and adding it again to that same table would throw a DuplicateNameException.
@@ -89,7 +89,7 @@ namespace TORSADEX.HR.HRIS.UX
             blLeaveGroup = SetupBLFactory.GetSalaryGroup();
             envLeaveGroup = new Envelope();
 
-            DataSet dsSalaryTable = (DataSet)blLeaveGroup.GetAll(RecordStatus.ALL).GetMaster();
+            DataSet dsSalaryTable = (DataSet)blLeaveGroup.GetAll(RecordStatus.All).GetMaster();
             if (dsSalaryGroup == null)
             {
 
@@ -126,7 +126,7 @@ namespace TORSADEX.HR.HRIS.UX
             blLeaveGroup = SetupBLFactory.GetAccessGroup();
             envLeaveGroup = new Envelope();
 
-            DataSet dsTableAccess = (DataSet)blLeaveGroup.GetAll(RecordStatus.ALL).GetMaster();
+            DataSet dsTableAccess = (DataSet)blLeaveGroup.GetAll(RecordStatus.All).GetMaster();
             if (dsAccessGroup == null)
             {
 
@@ -163,7 +163,7 @@ namespace TORSADEX.HR.HRIS.UX
             blLeaveGroup = SetupBLFactory.GetShift();
             envLeaveGroup = new Envelope();
 
-            DataSet dsTableShift = (DataSet)blLeaveGroup.GetAll(RecordStatus.ALL).GetMaster();
+            DataSet dsTableShift = (DataSet)blLeaveGroup.GetAll(RecordStatus.All).GetMaster();
             if (dsShift == null)
             {
 
@@ -201,7 +201,7 @@ namespace TORSADEX.HR.HRIS.UX
             // Prefixes skip the sort choice and the "Desc" column. They show PFX_NAME in source
             // order, and the placeholder text here is "Select Prefix".
             IBLSETUPPREFIX bl = (IBLSETUPPREFIX)RecruitmentBLFactory.getPrefix();
-            DataSet ds = (DataSet)bl.GetAll(RecordStatus.ALL).GetMaster();
+            DataSet ds = (DataSet)bl.GetAll(RecordStatus.All).GetMaster();
             DataView dv1 = new DataView();
             dv1.Table = ds.Tables[0];
             ddl_Prefix.DataSource = dv1;
@@ -214,7 +214,7 @@ namespace TORSADEX.HR.HRIS.UX
             blLeaveGroup = SetupBLFactory.GetEmployeeGrade();
             envLeaveGroup = new Envelope();
 
-            DataSet dsTableGrade = (DataSet)blLeaveGroup.GetAll(RecordStatus.ALL).GetMaster();
+            DataSet dsTableGrade = (DataSet)blLeaveGroup.GetAll(RecordStatus.All).GetMaster();
             if (dsGrade == null)
             {
 
@@ -372,7 +372,7 @@ namespace TORSADEX.HR.HRIS.UX
             IBLOperations blDept = SetupBLFactory.GetDepartment();
             IEnvelope envDept = new Envelope();
 
-            DataSet dsTable = (DataSet)blDept.GetAll(RecordStatus.ALL).GetMaster();
+            DataSet dsTable = (DataSet)blDept.GetAll(RecordStatus.All).GetMaster();
             if (dsDepartment == null)
             {
 
@@ -405,7 +405,7 @@ namespace TORSADEX.HR.HRIS.UX
             blDept = SetupBLFactory.GetSection();
             envDept = new Envelope();
 
-            DataSet dsTableSec = (DataSet)blDept.GetAll(RecordStatus.ALL).GetMaster();
+            DataSet dsTableSec = (DataSet)blDept.GetAll(RecordStatus.All).GetMaster();
             if (dsSection == null)
             {
 
@@ -441,7 +441,7 @@ namespace TORSADEX.HR.HRIS.UX
             blDept = SetupBLFactory.GetEmployeeType();
             envDept = new Envelope();
 
-            DataSet dsTableEmpType = (DataSet)blDept.GetAll(RecordStatus.ALL).GetMaster();
+            DataSet dsTableEmpType = (DataSet)blDept.GetAll(RecordStatus.All).GetMaster();
             if (dsEmployeeType == null)
             {
 

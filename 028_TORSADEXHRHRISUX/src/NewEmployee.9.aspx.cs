@@ -187,7 +187,7 @@ namespace TORSADEX.HR.HRIS.UX
             // HSL_spkname1 and HSL_spkname2 carry the employee code and period, which together key
             // the deleted rows for the later synchronisation.
             _Synlog.HSL_Isyncid = CommonMethods.getMaxSyncID();
-            _Synlog.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.Contract.ToString());
+            _Synlog.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.RECT_CONTRACT_DETAIL.ToString());
             // Session["User"] must hold a Dictionary with a "Name" key, otherwise the cast or the
             // lookup throws and nothing is deleted.
             _Synlog.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
@@ -197,7 +197,7 @@ namespace TORSADEX.HR.HRIS.UX
             _Synlog.HSL_spkname4 = string.Empty;
             _Synlog.HSL_spkname5 = string.Empty;
             _Synlog.HSL_spkname6 = string.Empty;
-            _Synlog.HSL_saction = SyncAction.Delete.ToString();
+            _Synlog.HSL_saction = SyncAction.D.ToString();
             _Synlog.HSL_syncTag = 0;
             _Synlog.HSL_HRMSsyncTag = 0;
             _Synlog.HSL_HRMSsyncMessage = string.Empty;
@@ -207,7 +207,7 @@ namespace TORSADEX.HR.HRIS.UX
 
             // ContractRouteHistory
             _SynlogContractRouteHistory.HSL_Isyncid = _Synlog.HSL_Isyncid + 1;
-            _SynlogContractRouteHistory.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.ContractRouteHistory.ToString());
+            _SynlogContractRouteHistory.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.RECT_CONTRACT_DETAIL.ToString());
             _SynlogContractRouteHistory.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
             _SynlogContractRouteHistory.HSL_spkname1 = _sch.Code;
             _SynlogContractRouteHistory.HSL_spkname2 = _schEmpPlacement.Period.ToString();
@@ -215,7 +215,7 @@ namespace TORSADEX.HR.HRIS.UX
             _SynlogContractRouteHistory.HSL_spkname4 = string.Empty;
             _SynlogContractRouteHistory.HSL_spkname5 = string.Empty;
             _SynlogContractRouteHistory.HSL_spkname6 = string.Empty;
-            _SynlogContractRouteHistory.HSL_saction = SyncAction.Delete.ToString();
+            _SynlogContractRouteHistory.HSL_saction = SyncAction.D.ToString();
             _SynlogContractRouteHistory.HSL_syncTag = 0;
             _SynlogContractRouteHistory.HSL_HRMSsyncTag = 0;
             _SynlogContractRouteHistory.HSL_HRMSsyncMessage = string.Empty;
@@ -227,7 +227,7 @@ namespace TORSADEX.HR.HRIS.UX
             // ContractRouteHistory N+1, PayrollSalMaster N+2. Two users deleting at once can read
             // the same max and produce the same ids.
             _SynlogPayRollSalMaster.HSL_Isyncid = _SynlogContractRouteHistory.HSL_Isyncid + 1;
-            _SynlogPayRollSalMaster.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.PayrollSalMaster.ToString());
+            _SynlogPayRollSalMaster.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.PAYROLL_SALMASTER.ToString());
             _SynlogPayRollSalMaster.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
             _SynlogPayRollSalMaster.HSL_spkname1 = _sch.Code;
             _SynlogPayRollSalMaster.HSL_spkname2 = _schPayrollSalMaster.Period.ToString();
@@ -235,7 +235,7 @@ namespace TORSADEX.HR.HRIS.UX
             _SynlogPayRollSalMaster.HSL_spkname4 = string.Empty;
             _SynlogPayRollSalMaster.HSL_spkname5 = string.Empty;
             _SynlogPayRollSalMaster.HSL_spkname6 = string.Empty;
-            _SynlogPayRollSalMaster.HSL_saction = SyncAction.Delete.ToString();
+            _SynlogPayRollSalMaster.HSL_saction = SyncAction.D.ToString();
             _SynlogPayRollSalMaster.HSL_syncTag = 0;
             _SynlogPayRollSalMaster.HSL_HRMSsyncTag = 0;
             _SynlogPayRollSalMaster.HSL_HRMSsyncMessage = string.Empty;

@@ -756,7 +756,7 @@ namespace TORSADEX.HR.HRIS.UX
             // This sync id is the base. The placement, salary and contract log entries take the
             // next consecutive ids (+1, +2, +3), so their order here must not change.
             schemployee.HSL_Isyncid = CommonMethods.getMaxSyncID();
-            schemployee.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TORSADEX.HR.HRIS.CORE.TableNames.Emp_Master.ToString());
+            schemployee.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TORSADEX.HR.HRIS.CORE.TableNames.SETUP_EMPLOYEE.ToString());
             // This throws if Session["User"] is missing or has no "Name" key.
             schemployee.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
             // schEmployee.Code stays null when the code is empty. That path has already thrown
@@ -768,7 +768,7 @@ namespace TORSADEX.HR.HRIS.UX
             schemployee.HSL_spkname4 = string.Empty;
             schemployee.HSL_spkname5 = string.Empty;
             schemployee.HSL_spkname6 = string.Empty;
-            schemployee.HSL_saction = TORSADEX.HR.HRIS.CORE.SyncAction.Add.ToString();
+            schemployee.HSL_saction = TORSADEX.HR.HRIS.CORE.SyncAction.A.ToString();
             schemployee.HSL_syncTag = 0;
             schemployee.HSL_HRMSsyncTag = 0;
             schemployee.HSL_HRMSsyncMessage = string.Empty;
@@ -777,7 +777,7 @@ namespace TORSADEX.HR.HRIS.UX
             schemployee.HSL_Reject = 0;
 
             schemployeeplacement.HSL_Isyncid = schemployee.HSL_Isyncid + 1;
-            schemployeeplacement.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TORSADEX.HR.HRIS.CORE.TableNames.Emp_Placement.ToString());
+            schemployeeplacement.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TORSADEX.HR.HRIS.CORE.TableNames.SETUP_EMPLOYEEPLACEMENT.ToString());
             schemployeeplacement.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
             if (schEmployeePlacement.Code != string.Empty)
                 schemployeeplacement.HSL_spkname1 = schEmployeePlacement.Code;
@@ -787,7 +787,7 @@ namespace TORSADEX.HR.HRIS.UX
             schemployeeplacement.HSL_spkname4 = string.Empty;
             schemployeeplacement.HSL_spkname5 = string.Empty;
             schemployeeplacement.HSL_spkname6 = string.Empty;
-            schemployeeplacement.HSL_saction = TORSADEX.HR.HRIS.CORE.SyncAction.Add.ToString();
+            schemployeeplacement.HSL_saction = TORSADEX.HR.HRIS.CORE.SyncAction.A.ToString();
             schemployeeplacement.HSL_syncTag = 0;
             schemployeeplacement.HSL_HRMSsyncTag = 0;
             schemployeeplacement.HSL_HRMSsyncMessage = string.Empty;
@@ -796,7 +796,7 @@ namespace TORSADEX.HR.HRIS.UX
             schemployeeplacement.HSL_Reject = 0;
 
             schemployeesalarydetail.HSL_Isyncid = schemployeeplacement.HSL_Isyncid + 1;
-            schemployeesalarydetail.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TORSADEX.HR.HRIS.CORE.TableNames.Payroll_Sal_Master.ToString());
+            schemployeesalarydetail.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TORSADEX.HR.HRIS.CORE.TableNames.PAYROLL_SALMASTER.ToString());
             schemployeesalarydetail.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
             // The condition tests the salary record's code, which is never assigned in this
             // method. The value written is schEmployee.Code.
@@ -808,7 +808,7 @@ namespace TORSADEX.HR.HRIS.UX
             schemployeesalarydetail.HSL_spkname4 = string.Empty;
             schemployeesalarydetail.HSL_spkname5 = string.Empty;
             schemployeesalarydetail.HSL_spkname6 = string.Empty;
-            schemployeesalarydetail.HSL_saction = TORSADEX.HR.HRIS.CORE.SyncAction.Add.ToString();
+            schemployeesalarydetail.HSL_saction = TORSADEX.HR.HRIS.CORE.SyncAction.A.ToString();
             schemployeesalarydetail.HSL_syncTag = 0;
             schemployeesalarydetail.HSL_HRMSsyncTag = 0;
             schemployeesalarydetail.HSL_HRMSsyncMessage = string.Empty;
@@ -853,7 +853,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 // This entry takes the fourth consecutive sync id after the salary log entry.
                 schemployeebenefitsdetail.HSL_Isyncid = schemployeesalarydetail.HSL_Isyncid + 1;
-                schemployeebenefitsdetail.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TORSADEX.HR.HRIS.CORE.TableNames.EMP_MULTIPLE_CONTRACT.ToString());
+                schemployeebenefitsdetail.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TORSADEX.HR.HRIS.CORE.TableNames.RECT_CONTRACT_DETAIL.ToString());
                 schemployeebenefitsdetail.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
                 if (schEmployeePlacement.Code != string.Empty)
                     schemployeebenefitsdetail.HSL_spkname1 = schEmployeePlacement.Code;
@@ -863,7 +863,7 @@ namespace TORSADEX.HR.HRIS.UX
                 schemployeebenefitsdetail.HSL_spkname4 = string.Empty;
                 schemployeebenefitsdetail.HSL_spkname5 = string.Empty;
                 schemployeebenefitsdetail.HSL_spkname6 = string.Empty;
-                schemployeebenefitsdetail.HSL_saction = TORSADEX.HR.HRIS.CORE.SyncAction.Add.ToString();
+                schemployeebenefitsdetail.HSL_saction = TORSADEX.HR.HRIS.CORE.SyncAction.A.ToString();
                 schemployeebenefitsdetail.HSL_syncTag = 0;
                 schemployeebenefitsdetail.HSL_HRMSsyncTag = 0;
                 schemployeebenefitsdetail.HSL_HRMSsyncMessage = string.Empty;

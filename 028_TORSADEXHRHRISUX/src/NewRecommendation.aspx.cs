@@ -74,7 +74,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLOperations bl = SetupBLFactory.GetDepartment();
             IEnvelope env = new Envelope();
-            DataSet ds = (DataSet)bl.GetAll(RecordStatus.Current).GetMaster();
+            DataSet ds = (DataSet)bl.GetAll(RecordStatus.Active).GetMaster();
 
             RDC_DEPARTMENTS.DataSource = ds.Tables[0];
             RDC_DEPARTMENTS.DataValueField = "DPT_ID";
@@ -217,7 +217,7 @@ namespace TORSADEX.HR.HRIS.UX
 
             IBLOperations bl = SetupBLFactory.GetEmployee();
             IEnvelope env = new Envelope();
-            DataSet ds = (DataSet)bl.GetAll(RecordStatus.Current).GetMaster();
+            DataSet ds = (DataSet)bl.GetAll(RecordStatus.Active).GetMaster();
             if (e.Item is GridDataItem && e.Item.IsInEditMode)
             {
                 TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee obj = (TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
@@ -261,7 +261,7 @@ namespace TORSADEX.HR.HRIS.UX
                 }
                 bl = SetupBLFactory.GetFunctionalArea();
                 env = new Envelope();
-                ds = (DataSet)bl.GetAll(RecordStatus.Current).GetMaster();
+                ds = (DataSet)bl.GetAll(RecordStatus.Active).GetMaster();
                 if (ds.Tables[0].Rows.Count > 0)
                 {
                     RadComboBoxItem selectROW = new RadComboBoxItem();
@@ -362,7 +362,7 @@ namespace TORSADEX.HR.HRIS.UX
                 }
                 bl = SetupBLFactory.GetFunctionalArea();
                 env = new Envelope();
-                ds = (DataSet)bl.GetAll(RecordStatus.Current).GetMaster();
+                ds = (DataSet)bl.GetAll(RecordStatus.Active).GetMaster();
 
                 if (ds.Tables[0].Rows.Count > 0)
                 {

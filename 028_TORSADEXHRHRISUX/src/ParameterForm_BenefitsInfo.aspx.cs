@@ -11,6 +11,7 @@ using TORSADEX.HR.ADMIN.BUSINESSLOGIC;
 using CrystalDecisions.CrystalReports.Engine;
 using CrystalDecisions.Shared;
 using Microsoft.Practices.EnterpriseLibrary.Data;
+using Database = Microsoft.Practices.EnterpriseLibrary.Data.Database;
 using System.Data;
 using TORSADEX.HR.HRIS.WORKFLOW.BUSINESSLOGIC;
 using TORSADEX.HR.HRIS.WORKFLOW.CORE;
@@ -85,9 +86,9 @@ namespace TORSADEX.HR.HRIS.UX
                 {
                     String exMessage = Utilities.GetExceptionMessage(ex.Message);
                     if (exMessage != null)
-                        Utilities.SetMessage(lblMessage, exMessage, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, exMessage, MessageType.Error);
                     else
-                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                     imgerror.Visible = true;
                     imgsuccess.Visible = false;
                     RefreshUrl();
@@ -161,7 +162,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
-                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
             }
         }
 
@@ -175,7 +176,7 @@ namespace TORSADEX.HR.HRIS.UX
             }
             catch (Exception exp)
             {
-                Utilities.SetMessage(lblMessage, exp.Message, MessageType.Failure);
+                Utilities.SetMessage(lblMessage, exp.Message, MessageType.Error);
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
                 RefreshUrl();
@@ -200,9 +201,9 @@ namespace TORSADEX.HR.HRIS.UX
                 imgerror.Visible = true;
                 String exMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (exMessage != null)
-                    Utilities.SetMessage(lblMessage, exMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, exMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 RefreshUrl();
 
             }
@@ -225,9 +226,9 @@ namespace TORSADEX.HR.HRIS.UX
                 imgerror.Visible = true;
                 String exMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (exMessage != null)
-                    Utilities.SetMessage(lblMessage, exMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, exMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 RefreshUrl();
 
             }
@@ -248,9 +249,9 @@ namespace TORSADEX.HR.HRIS.UX
                 imgerror.Visible = true;
                 String exMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (exMessage != null)
-                    Utilities.SetMessage(lblMessage, exMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, exMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 RefreshUrl();
 
             }
@@ -273,9 +274,9 @@ namespace TORSADEX.HR.HRIS.UX
                 imgerror.Visible = true;
                 String exMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (exMessage != null)
-                    Utilities.SetMessage(lblMessage, exMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, exMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 RefreshUrl();
 
             }
@@ -295,9 +296,9 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 String exMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (exMessage != null)
-                    Utilities.SetMessage(lblMessage, exMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, exMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
             }
@@ -315,9 +316,9 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 String exMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (exMessage != null)
-                    Utilities.SetMessage(lblMessage, exMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, exMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
             }
@@ -335,9 +336,9 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 String exMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (exMessage != null)
-                    Utilities.SetMessage(lblMessage, exMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, exMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
             }
@@ -671,9 +672,9 @@ namespace TORSADEX.HR.HRIS.UX
                     imgerror.Visible = true;
                     String exMessage = Utilities.GetExceptionMessage(ex.Message);
                     if (exMessage != null)
-                        Utilities.SetMessage(lblMessage, exMessage, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, exMessage, MessageType.Error);
                     else
-                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                     ScriptManager.RegisterClientScriptBlock(Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
 
                 }
@@ -697,7 +698,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
-                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
             }
         }
 

@@ -54,8 +54,8 @@ namespace TORSADEX.HR.HRIS.UX
             
             // The query string must carry a whole number under "S", or the page fails when it
             // loads.
-            UXUtilities.ShowMenus(Master, (int)PageMenu.HrCLearance, int.Parse(Request.QueryString["S"].ToString()), (int)Setup.Processes);
-            UXUtilities.ShowGroups(Master, (int)PageMenu.HrCLearance);
+            UXUtilities.ShowMenus(Master, 7, int.Parse(Request.QueryString["S"].ToString()), 14);
+            UXUtilities.ShowGroups(Master, 7);
         }
 
         

@@ -74,7 +74,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLDepartment boDepartment = SetupBLFactory.GetDepartment();
 
-            DataSet ds = (DataSet)boDepartment.GetAll(RecordStatus.Both).GetMaster();
+            DataSet ds = (DataSet)boDepartment.GetAll(RecordStatus.All).GetMaster();
             // DropDownSortingOrder picks the layout: 1 and 2 show "(CODE) TITLE", 3 and 4 show
             // "TITLE (CODE)"; 1 and 4 sort by code, 2 and 3 by title. Any other value adds no Desc
             // column, and the DataTextField of "Desc" below then has nothing to bind to.
@@ -108,7 +108,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLLocation boLocation = SetupBLFactory.GetLocation();
 
-            DataSet ds = (DataSet)boLocation.GetAll(RecordStatus.Both).GetMaster();
+            DataSet ds = (DataSet)boLocation.GetAll(RecordStatus.All).GetMaster();
             // Same DropDownSortingOrder mapping as departments, on the location code and title
             // columns.
             if (_ddlSortOrder == "1" || _ddlSortOrder == "2")

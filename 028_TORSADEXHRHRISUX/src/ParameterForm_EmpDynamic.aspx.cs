@@ -237,7 +237,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             imgsuccess.Visible = false;
             imgerror.Visible = false;
-            Utilities.SetMessage(lblMessage, "", MessageType.Info);
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
 
             try
             {
@@ -281,7 +281,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             imgsuccess.Visible = false;
             imgerror.Visible = false;
-            Utilities.SetMessage(lblMessage, "", MessageType.Info);
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
 
             try
             {
@@ -332,7 +332,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             imgsuccess.Visible = false;
             imgerror.Visible = false;
-            Utilities.SetMessage(lblMessage, "", MessageType.Info);
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
 
             try
             {
@@ -374,7 +374,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             imgsuccess.Visible = false;
             imgerror.Visible = false;
-            Utilities.SetMessage(lblMessage, "", MessageType.Info);
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
 
             try
             {
@@ -425,7 +425,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             imgsuccess.Visible = false;
             imgerror.Visible = false;
-            Utilities.SetMessage(lblMessage, "", MessageType.Info);
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
 
             try
             {
@@ -469,7 +469,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             imgsuccess.Visible = false;
             imgerror.Visible = false;
-            Utilities.SetMessage(lblMessage, "", MessageType.Info);
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
 
             try
             {
@@ -520,7 +520,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             imgsuccess.Visible = false;
             imgerror.Visible = false;
-            Utilities.SetMessage(lblMessage, "", MessageType.Info);
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
 
             try
             {
@@ -562,7 +562,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             imgsuccess.Visible = false;
             imgerror.Visible = false;
-            Utilities.SetMessage(lblMessage, "", MessageType.Info);
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
 
             try
             {
@@ -613,7 +613,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             imgsuccess.Visible = false;
             imgerror.Visible = false;
-            Utilities.SetMessage(lblMessage, "", MessageType.Info);
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
 
             try
             {
@@ -656,7 +656,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             imgsuccess.Visible = false;
             imgerror.Visible = false;
-            Utilities.SetMessage(lblMessage, "", MessageType.Info);
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
 
             try
             {
@@ -707,7 +707,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             imgsuccess.Visible = false;
             imgerror.Visible = false;
-            Utilities.SetMessage(lblMessage, "", MessageType.Info);
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
 
             try
             {
@@ -749,7 +749,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             imgsuccess.Visible = false;
             imgerror.Visible = false;
-            Utilities.SetMessage(lblMessage, "", MessageType.Info);
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
 
             try
             {
@@ -800,7 +800,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             imgsuccess.Visible = false;
             imgerror.Visible = false;
-            Utilities.SetMessage(lblMessage, "", MessageType.Info);
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
 
             try
             {
@@ -843,7 +843,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             imgsuccess.Visible = false;
             imgerror.Visible = false;
-            Utilities.SetMessage(lblMessage, "", MessageType.Info);
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
 
             try
             {
@@ -894,7 +894,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             imgsuccess.Visible = false;
             imgerror.Visible = false;
-            Utilities.SetMessage(lblMessage, "", MessageType.Info);
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
 
             try
             {
@@ -936,7 +936,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             imgsuccess.Visible = false;
             imgerror.Visible = false;
-            Utilities.SetMessage(lblMessage, "", MessageType.Info);
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
 
             try
             {
@@ -987,7 +987,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             imgsuccess.Visible = false;
             imgerror.Visible = false;
-            Utilities.SetMessage(lblMessage, "", MessageType.Info);
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
 
             try
             {
@@ -1030,7 +1030,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             imgsuccess.Visible = false;
             imgerror.Visible = false;
-            Utilities.SetMessage(lblMessage, "", MessageType.Info);
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
 
             try
             {
@@ -1081,7 +1081,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             imgsuccess.Visible = false;
             imgerror.Visible = false;
-            Utilities.SetMessage(lblMessage, "", MessageType.Info);
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
 
             try
             {
@@ -1123,7 +1123,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             imgsuccess.Visible = false;
             imgerror.Visible = false;
-            Utilities.SetMessage(lblMessage, "", MessageType.Info);
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
 
             try
             {
@@ -1174,7 +1174,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             imgsuccess.Visible = false;
             imgerror.Visible = false;
-            Utilities.SetMessage(lblMessage, "", MessageType.Info);
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
 
             try
             {
@@ -1218,7 +1218,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             imgsuccess.Visible = false;
             imgerror.Visible = false;
-            Utilities.SetMessage(lblMessage, "", MessageType.Info);
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
 
             try
             {
@@ -1269,7 +1269,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             imgsuccess.Visible = false;
             imgerror.Visible = false;
-            Utilities.SetMessage(lblMessage, "", MessageType.Info);
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
 
             try
             {
@@ -1311,7 +1311,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             imgsuccess.Visible = false;
             imgerror.Visible = false;
-            Utilities.SetMessage(lblMessage, "", MessageType.Info);
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
 
             try
             {
@@ -1362,7 +1362,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             imgsuccess.Visible = false;
             imgerror.Visible = false;
-            Utilities.SetMessage(lblMessage, "", MessageType.Info);
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
 
             try
             {
@@ -1406,7 +1406,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             imgsuccess.Visible = false;
             imgerror.Visible = false;
-            Utilities.SetMessage(lblMessage, "", MessageType.Info);
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
 
             try
             {
@@ -1457,7 +1457,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             imgsuccess.Visible = false;
             imgerror.Visible = false;
-            Utilities.SetMessage(lblMessage, "", MessageType.Info);
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
 
             try
             {
@@ -1499,7 +1499,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             imgsuccess.Visible = false;
             imgerror.Visible = false;
-            Utilities.SetMessage(lblMessage, "", MessageType.Info);
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
 
             try
             {
@@ -1551,7 +1551,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             imgsuccess.Visible = false;
             imgerror.Visible = false;
-            Utilities.SetMessage(lblMessage, "", MessageType.Info);
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
 
             try
             {
@@ -1594,7 +1594,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             imgsuccess.Visible = false;
             imgerror.Visible = false;
-            Utilities.SetMessage(lblMessage, "", MessageType.Info);
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
 
             try
             {
@@ -1645,7 +1645,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             imgsuccess.Visible = false;
             imgerror.Visible = false;
-            Utilities.SetMessage(lblMessage, "", MessageType.Info);
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
 
             try
             {
@@ -1687,7 +1687,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             imgsuccess.Visible = false;
             imgerror.Visible = false;
-            Utilities.SetMessage(lblMessage, "", MessageType.Info);
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
 
             try
             {
@@ -1747,8 +1747,8 @@ namespace TORSADEX.HR.HRIS.UX
             HtmlGenericControl contentColumn = (HtmlGenericControl)Master.FindControl("contentcolumn");
             contentColumn.Visible = true;
 
-            UXUtilities.ShowMenus(Master, (int)SubSystem.Report, int.Parse(Request.QueryString["S"].ToString()), (int)ESS_MENUS.Menu);
-            UXUtilities.ShowGroups(Master, (int)SubSystem.Report);
+            UXUtilities.ShowMenus(Master, 5, int.Parse(Request.QueryString["S"].ToString()), 0);
+            UXUtilities.ShowGroups(Master, 5);
         }
 
         private void GetEmployeesFromAndTo()
@@ -1774,7 +1774,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLLocation bl = SetupBLFactory.GetLocation();
             IEnvelope env = new Envelope();
-            DataSet ds = (DataSet)bl.GetAll(RecordStatus.ALL).GetMaster();
+            DataSet ds = (DataSet)bl.GetAll(RecordStatus.All).GetMaster();
             ddlLocForm.DataSource = ds.Tables[0];
             ddlLocForm.DataTextField = "LOC_TITLE";
             ddlLocForm.DataValueField = "LOC_ID";
@@ -1792,7 +1792,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLDepartment bl = SetupBLFactory.GetDepartment();
             IEnvelope env = new Envelope();
-            DataSet ds = (DataSet)bl.GetAll(RecordStatus.ALL).GetMaster();
+            DataSet ds = (DataSet)bl.GetAll(RecordStatus.All).GetMaster();
             ddlDptFrom.DataSource = ds.Tables[0];
             ddlDptFrom.DataTextField = "DPT_TITLE";
             ddlDptFrom.DataValueField = "DPT_ID";
@@ -1810,7 +1810,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLEmployeeGrade bl = SetupBLFactory.GetEmployeeGrade();
             IEnvelope env = new Envelope();
-            DataSet ds = (DataSet)bl.GetAll(RecordStatus.ALL).GetMaster();
+            DataSet ds = (DataSet)bl.GetAll(RecordStatus.All).GetMaster();
             ddlGradeFrom.DataSource = ds.Tables[0];
             ddlGradeFrom.DataTextField = "EMPG_TITLE";
             ddlGradeFrom.DataValueField = "EMPG_ID";
@@ -1828,7 +1828,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLDesignation bl = SetupBLFactory.GetDesignation();
             IEnvelope env = new Envelope();
-            DataSet ds = (DataSet)bl.GetAll(RecordStatus.ALL).GetMaster();
+            DataSet ds = (DataSet)bl.GetAll(RecordStatus.All).GetMaster();
             ddlDsgFrom.DataSource = ds.Tables[0];
             ddlDsgFrom.DataTextField = "DSG_TITLE";
             ddlDsgFrom.DataValueField = "DSG_ID";
@@ -1846,7 +1846,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLShift bl = SetupBLFactory.GetShift();
             IEnvelope env = new Envelope();
-            DataSet ds = (DataSet)bl.GetAll(RecordStatus.ALL).GetMaster();
+            DataSet ds = (DataSet)bl.GetAll(RecordStatus.All).GetMaster();
             ddlShiftFrom.DataSource = ds.Tables[0];
             ddlShiftFrom.DataTextField = "SHT_TITLE";
             ddlShiftFrom.DataValueField = "SHT_ID";
@@ -1864,7 +1864,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLEmployeeType bl = SetupBLFactory.GetEmployeeType();
             IEnvelope env = new Envelope();
-            DataSet ds = (DataSet)bl.GetAll(RecordStatus.ALL).GetMaster();
+            DataSet ds = (DataSet)bl.GetAll(RecordStatus.All).GetMaster();
             ddlEmtFrom.DataSource = ds.Tables[0];
             ddlEmtFrom.DataTextField = "EMT_TITLE";
             ddlEmtFrom.DataValueField = "EMT_ID";
@@ -1882,7 +1882,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLSection bl = SetupBLFactory.GetSection();
             IEnvelope env = new Envelope();
-            DataSet ds = (DataSet)bl.GetAll(RecordStatus.ALL).GetMaster();
+            DataSet ds = (DataSet)bl.GetAll(RecordStatus.All).GetMaster();
             ddlSecFrom.DataSource = ds.Tables[0];
             ddlSecFrom.DataTextField = "SEC_TITLE";
             ddlSecFrom.DataValueField = "SEC_ID";

@@ -19,7 +19,7 @@ using TORSADEX.HR.HRIS.UX;
 using System.Collections.Generic;
 namespace TORSADEX.HR.HRIS.UX
 {
-    public partial class ParameterForm_EmployeeData : TORSADEX.HR.HRIS.CORE.BaseClass
+    public partial class ParameterForm_EmployeeData : BaseClass
     {
         #region Events
 
@@ -676,7 +676,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         protected void Button1_Command(object sender, CommandEventArgs e)//PREVIEW
         {
-            GridDataItem dataItem = RadGrid1.Items[(string)e.CommandArgument];
+            GridDataItem dataItem = RadGrid1.Items[Convert.ToInt32(e.CommandArgument)];
             string empid1 = dataItem["EMP_ID"].Text;
             string emp_data_report = "../Home/ViewReport.aspx?ReportName=rptempdatareport&empid=" + empid1;
             string ReportIframeProperties = "window.open('" + emp_data_report + "', 'popup_window', 'width=950,height=800,left=200,top=250,resizable=yes');";

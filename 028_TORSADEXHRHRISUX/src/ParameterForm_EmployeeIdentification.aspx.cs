@@ -121,7 +121,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         protected void Button1_Command(object sender, System.Web.UI.WebControls.CommandEventArgs e)
         {
-            GridDataItem item = RadGrid1.Items[(string)e.CommandArgument];
+            GridDataItem item = RadGrid1.Items[Convert.ToInt32(e.CommandArgument)];
 
             string empid = ((Telerik.Web.UI.GridEditableItem)(item))["EMP_ID"].Text;
 

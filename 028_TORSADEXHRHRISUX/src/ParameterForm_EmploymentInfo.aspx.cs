@@ -108,9 +108,9 @@ namespace TORSADEX.HR.HRIS.UX
                 {
                     string strMesg = Utilities.GetExceptionMessage(ex.Message);
                     if (strMesg != null)
-                        Utilities.SetMessage(lblMessage, strMesg, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, strMesg, MessageType.Error);
                     else
-                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
 
                     imgerror.Visible = true;
                     imgsuccess.Visible = false;
@@ -173,7 +173,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
-                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
             }
         }
 
@@ -186,7 +186,7 @@ namespace TORSADEX.HR.HRIS.UX
             }
             catch (Exception ex)
             {
-                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
                 RefreshUrl();
@@ -209,9 +209,9 @@ namespace TORSADEX.HR.HRIS.UX
                 imgerror.Visible = true;
                 string strMesg = Utilities.GetExceptionMessage(ex.Message);
                 if (strMesg != null)
-                    Utilities.SetMessage(lblMessage, strMesg, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, strMesg, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 RefreshUrl();
             }
         }
@@ -231,9 +231,9 @@ namespace TORSADEX.HR.HRIS.UX
                 imgerror.Visible = true;
                 string strMesg = Utilities.GetExceptionMessage(ex.Message);
                 if (strMesg != null)
-                    Utilities.SetMessage(lblMessage, strMesg, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, strMesg, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 RefreshUrl();
             }
         }
@@ -253,9 +253,9 @@ namespace TORSADEX.HR.HRIS.UX
                 imgerror.Visible = true;
                 string strMesg = Utilities.GetExceptionMessage(ex.Message);
                 if (strMesg != null)
-                    Utilities.SetMessage(lblMessage, strMesg, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, strMesg, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 RefreshUrl();
             }
         }
@@ -275,9 +275,9 @@ namespace TORSADEX.HR.HRIS.UX
                 imgerror.Visible = true;
                 string strMesg = Utilities.GetExceptionMessage(ex.Message);
                 if (strMesg != null)
-                    Utilities.SetMessage(lblMessage, strMesg, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, strMesg, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 RefreshUrl();
             }
         }
@@ -294,9 +294,9 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 string strMesg = Utilities.GetExceptionMessage(ex.Message);
                 if (strMesg != null)
-                    Utilities.SetMessage(lblMessage, strMesg, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, strMesg, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
             }
@@ -314,9 +314,9 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 string strMesg = Utilities.GetExceptionMessage(ex.Message);
                 if (strMesg != null)
-                    Utilities.SetMessage(lblMessage, strMesg, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, strMesg, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
             }
@@ -334,9 +334,9 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 string strMesg = Utilities.GetExceptionMessage(ex.Message);
                 if (strMesg != null)
-                    Utilities.SetMessage(lblMessage, strMesg, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, strMesg, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
             }
@@ -596,9 +596,9 @@ namespace TORSADEX.HR.HRIS.UX
                     imgerror.Visible = true;
                     string strMesg = Utilities.GetExceptionMessage(ex.Message);
                     if (strMesg != null)
-                        Utilities.SetMessage(lblMessage, strMesg, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, strMesg, MessageType.Error);
                     else
-                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                     ScriptManager.RegisterClientScriptBlock(Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                 }
             }
@@ -617,7 +617,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
-                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
             }
         }
 

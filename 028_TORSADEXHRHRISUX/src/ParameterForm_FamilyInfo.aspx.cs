@@ -74,9 +74,9 @@ namespace TORSADEX.HR.HRIS.UX
                     String errorMessage = Utilities.GetExceptionMessage(ex.Message);
 
                     if (errorMessage != null)
-                        Utilities.SetMessage(lblMessage, errorMessage, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, errorMessage, MessageType.Error);
                     else
-                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                     imgerror.Visible = true;
                     imgsuccess.Visible = false;
                     RefreshUrl();
@@ -142,7 +142,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
-                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
             }
 
 
@@ -158,7 +158,7 @@ namespace TORSADEX.HR.HRIS.UX
             }
             catch (Exception ex)
             {
-                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
                 RefreshUrl();
@@ -182,9 +182,9 @@ namespace TORSADEX.HR.HRIS.UX
                 string errorMessage = Utilities.GetExceptionMessage(ex.Message);
 
                 if (errorMessage != null)
-                    Utilities.SetMessage(lblMessage, errorMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, errorMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 RefreshUrl();
             }
         }
@@ -206,9 +206,9 @@ namespace TORSADEX.HR.HRIS.UX
                 string errorMessage = Utilities.GetExceptionMessage(ex.Message);
 
                 if (errorMessage != null)
-                    Utilities.SetMessage(lblMessage, errorMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, errorMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
 
                 RefreshUrl();
             }
@@ -231,9 +231,9 @@ namespace TORSADEX.HR.HRIS.UX
                 string errorMessage = Utilities.GetExceptionMessage(ex.Message);
 
                 if (errorMessage != null)
-                    Utilities.SetMessage(lblMessage, errorMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, errorMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 RefreshUrl();
             }
         }
@@ -255,9 +255,9 @@ namespace TORSADEX.HR.HRIS.UX
                 string errorMessage = Utilities.GetExceptionMessage(ex.Message);
 
                 if (errorMessage != null)
-                    Utilities.SetMessage(lblMessage, errorMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, errorMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 RefreshUrl();
             }
         }
@@ -274,9 +274,9 @@ namespace TORSADEX.HR.HRIS.UX
                 String errorMessage = Utilities.GetExceptionMessage(ex.Message);
 
                 if (errorMessage != null)
-                    Utilities.SetMessage(lblMessage, errorMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, errorMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
             }
@@ -294,9 +294,9 @@ namespace TORSADEX.HR.HRIS.UX
                 String errorMessage = Utilities.GetExceptionMessage(ex.Message);
 
                 if (errorMessage != null)
-                    Utilities.SetMessage(lblMessage, errorMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, errorMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
             }
@@ -314,9 +314,9 @@ namespace TORSADEX.HR.HRIS.UX
                 String errorMessage = Utilities.GetExceptionMessage(ex.Message);
 
                 if (errorMessage != null)
-                    Utilities.SetMessage(lblMessage, errorMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, errorMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
             }
@@ -600,9 +600,9 @@ namespace TORSADEX.HR.HRIS.UX
                     string errorMessage = Utilities.GetExceptionMessage(ex.Message);
 
                     if (errorMessage != null)
-                        Utilities.SetMessage(lblMessage, errorMessage, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, errorMessage, MessageType.Error);
                     else
-                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
 
                     ScriptManager.RegisterClientScriptBlock(Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                 }
@@ -628,7 +628,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
-                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
             }
         }
 

@@ -77,9 +77,9 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 string friendlyMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (friendlyMessage != null)
-                    Utilities.SetMessage(lblMessage, friendlyMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, friendlyMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
                 RefreshUrl();
@@ -150,7 +150,7 @@ namespace TORSADEX.HR.HRIS.UX
                 //>> Error
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
-                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
             }
         }
 
@@ -163,7 +163,7 @@ namespace TORSADEX.HR.HRIS.UX
             }
             catch (Exception ex)
             {
-                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
                 RefreshUrl();
@@ -186,9 +186,9 @@ namespace TORSADEX.HR.HRIS.UX
                 imgerror.Visible = true;
                 string friendlyMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (friendlyMessage != null)
-                    Utilities.SetMessage(lblMessage, friendlyMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, friendlyMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 RefreshUrl();
             }
         }
@@ -208,9 +208,9 @@ namespace TORSADEX.HR.HRIS.UX
                 imgerror.Visible = true;
                 string friendlyMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (friendlyMessage != null)
-                    Utilities.SetMessage(lblMessage, friendlyMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, friendlyMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 RefreshUrl();
             }
         }
@@ -230,9 +230,9 @@ namespace TORSADEX.HR.HRIS.UX
                 imgerror.Visible = true;
                 string friendlyMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (friendlyMessage != null)
-                    Utilities.SetMessage(lblMessage, friendlyMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, friendlyMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 RefreshUrl();
             }
         }
@@ -252,9 +252,9 @@ namespace TORSADEX.HR.HRIS.UX
                 imgerror.Visible = true;
                 string friendlyMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (friendlyMessage != null)
-                    Utilities.SetMessage(lblMessage, friendlyMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, friendlyMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 RefreshUrl();
             }
         }
@@ -271,9 +271,9 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 string friendlyMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (friendlyMessage != null)
-                    Utilities.SetMessage(lblMessage, friendlyMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, friendlyMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
             }
@@ -291,9 +291,9 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 string friendlyMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (friendlyMessage != null)
-                    Utilities.SetMessage(lblMessage, friendlyMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, friendlyMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
             }
@@ -311,9 +311,9 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 string friendlyMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (friendlyMessage != null)
-                    Utilities.SetMessage(lblMessage, friendlyMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, friendlyMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
             }
@@ -592,9 +592,9 @@ namespace TORSADEX.HR.HRIS.UX
                             imgerror.Visible = true;
                             string friendlyMessage = Utilities.GetExceptionMessage(ex.Message);
                             if (friendlyMessage != null)
-                                Utilities.SetMessage(lblMessage, friendlyMessage, MessageType.Failure);
+                                Utilities.SetMessage(lblMessage, friendlyMessage, MessageType.Error);
                             else
-                                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                             ScriptManager.RegisterClientScriptBlock(this.Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                         }
                     }
@@ -616,7 +616,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
-                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
             }
         }
 
