@@ -52,9 +52,9 @@ namespace TORSADEX.HR.HRIS.UX
                 {
                     string _strMessage = Utilities.GetExceptionMessage(ex.Message);
                     if (_strMessage != null)
-                        Utilities.SetMessage(lblMessage, _strMessage, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, _strMessage, MessageType.Error);
                     else
-                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                     imgerror.Visible = true;
                     imgsuccess.Visible = false;
                 }
@@ -70,9 +70,9 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 string _strMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (_strMessage != null)
-                    Utilities.SetMessage(lblMessage, _strMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _strMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
             }
@@ -92,9 +92,9 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 string _strMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (_strMessage != null)
-                    Utilities.SetMessage(lblMessage, _strMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _strMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
             }
@@ -115,9 +115,9 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 string _strMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (_strMessage != null)
-                    Utilities.SetMessage(lblMessage, _strMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _strMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
             }
@@ -133,9 +133,9 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 string _strMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (_strMessage != null)
-                    Utilities.SetMessage(lblMessage, _strMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _strMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
             }
@@ -144,7 +144,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             try
             {
-                Utilities.SetMessage(lblMessage, "", MessageType.None);
+                Utilities.SetMessage(lblMessage, "", MessageType.Information);
                 imgsuccess.Visible = false;
                 imgerror.Visible = false;
                 lbl_Rating.Visible = false;
@@ -161,9 +161,9 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 string _strMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (_strMessage != null)
-                    Utilities.SetMessage(lblMessage, _strMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _strMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
             }
@@ -182,9 +182,9 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 string _strMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (_strMessage != null)
-                    Utilities.SetMessage(lblMessage, _strMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _strMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
             }
@@ -195,7 +195,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 imgsuccess.Visible = false;
                 imgerror.Visible = false;
-                Utilities.SetMessage(lblMessage, "", MessageType.None);
+                Utilities.SetMessage(lblMessage, "", MessageType.Information);
                 int i = 0;
                 int NoOfQues = 0;
                 NoOfQues = rptTFBDetail.Items.Count;
@@ -214,9 +214,9 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 string _strMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (_strMessage != null)
-                    Utilities.SetMessage(lblMessage, _strMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _strMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
             }
@@ -233,14 +233,14 @@ namespace TORSADEX.HR.HRIS.UX
 
             UXUtilities.ShowMenus(Master, 3, int.Parse(Request.QueryString["S"].ToString()), 1);
             UXUtilities.ShowGroups(Master, 3);
-            Utilities.SetMessage(lblMessage, "", MessageType.None);
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
             txtOtherComments.Attributes.Add("onblur", "myFunction()");
         }
         private void GetRating(DropDownList dll_AssessRating)
         {
             IBLOperations objSetupRating = SetupBLFactory.GetRating();
             IEnvelope enRating = new Envelope();
-            DataSet dsRating = (DataSet)objSetupRating.GetAll(RecordStatus.N_A).GetMaster();
+            DataSet dsRating = (DataSet)objSetupRating.GetAll(RecordStatus.All).GetMaster();
             dll_AssessRating.DataSource = dsRating.Tables[0];
             dll_AssessRating.DataTextField = "RAT_TITLE";
             dll_AssessRating.DataValueField = "RAT_ID";
@@ -531,7 +531,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 imgsuccess.Visible = true;
                 imgerror.Visible = false;
-                Utilities.SetMessage(lblMessage, "Record Saved Successfully", MessageType.None);
+                Utilities.SetMessage(lblMessage, "Record Saved Successfully", MessageType.Information);
             }
 
         }

@@ -511,7 +511,7 @@ namespace TORSADEX.HR.HRIS.UX
             IBLOperations BLOperation = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetFunctionalArea();
             IEnvelope BLEnvelope = new Envelope();
 
-            DataSet ds = (DataSet)BLOperation.GetAll(RecordStatus.ALL).GetMaster();
+            DataSet ds = (DataSet)BLOperation.GetAll(RecordStatus.All).GetMaster();
 
             ddlRecomFunctional.DataSource = ds.Tables[0];
             ddlRecomFunctional.DataTextField = "FNA_TITLE";

@@ -21,7 +21,7 @@ namespace TORSADEX.HR.HRIS.UX
 {
     public partial class EmployeeGrade : BaseClass
     {
-        SchemaClasses.LabelSchema _lbl = (SchemaClasses.LabelSchema)CommonMethods.GetLabelHierarchy().GetMaster();
+        SETUP.CORE.SchemaClasses.LabelSchema _lbl = (SETUP.CORE.SchemaClasses.LabelSchema)CommonMethods.GetLabelHierarchy().GetMaster();
 
         string root = VirtualPathUtility.ToAbsolute("~");
         #region Properties
@@ -175,7 +175,7 @@ namespace TORSADEX.HR.HRIS.UX
                     UXUtilities.CanView(((Dictionary<string, string>)Session["User"])["Token"], "d0f9df22-463e-4ede-bd0b-d178ea3db23e", Request.QueryString.ToString());
                     OnLoad();
 
-                    ViewState["CurrentStatus"] = CurrentStatus.View.ToString();
+                    ViewState["CurrentStatus"] = CurrentStatus.PageLoad.ToString();
                     // AutoCodeTag must run before BindData, because BindData reads
                     // CodePrefixLength to decide whether to add ACTUALCODE.
                     AutoCodeTag();
@@ -201,9 +201,9 @@ namespace TORSADEX.HR.HRIS.UX
                 {
                     string errorMsg = Utilities.GetExceptionMessage(ex.Message);
                     if (errorMsg != null)
-                        Utilities.SetMessage(lblMessage, errorMsg, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, errorMsg, MessageType.Error);
                     else
-                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
 
                     imgerror.Visible = true;
                     imgsuccess.Visible = false;
@@ -234,9 +234,9 @@ namespace TORSADEX.HR.HRIS.UX
 
                 // View, Saved and Edited states show the first row in the details tab with the
                 // code locked. Any other state, such as Insert, switches to a blank add form.
-                if ((ViewState["CurrentStatus"].ToString() == CurrentStatus.View.ToString())
-                    || (ViewState["CurrentStatus"].ToString() == CurrentStatus.Saved.ToString())
-                    || (ViewState["CurrentStatus"].ToString() == CurrentStatus.Edited.ToString()))
+                if ((ViewState["CurrentStatus"].ToString() == CurrentStatus.PageLoad.ToString())
+                    || (ViewState["CurrentStatus"].ToString() == CurrentStatus.Delete.ToString())
+                    || (ViewState["CurrentStatus"].ToString() == CurrentStatus.Edit.ToString()))
                 {
                     RadTabStrip1.Tabs[0].Selected = true;
 
@@ -329,7 +329,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 }
                 else
-                    Utilities.SetMessage(lblMessage, "No records to delete.", MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, "No records to delete.", MessageType.Error);
             }
             catch (Exception ex)
             {
@@ -337,9 +337,9 @@ namespace TORSADEX.HR.HRIS.UX
                 imgsuccess.Visible = false;
                 string errorMsg = Utilities.GetExceptionMessage(ex.Message);
                 if (errorMsg != null)
-                    Utilities.SetMessage(lblMessage, errorMsg, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, errorMsg, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 RefreshUrl();
             }
             finally
@@ -377,9 +377,9 @@ namespace TORSADEX.HR.HRIS.UX
 
                 string errorMsg = Utilities.GetExceptionMessage(ex.Message);
                 if (errorMsg != null)
-                    Utilities.SetMessage(lblMessage, errorMsg, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, errorMsg, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
 
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
@@ -637,7 +637,7 @@ namespace TORSADEX.HR.HRIS.UX
             _HRMSSynlog.HSL_spkname5 = string.Empty;
             _HRMSSynlog.HSL_spkname6 = string.Empty;
 
-            _HRMSSynlog.HSL_saction = SyncAction.Delete.ToString();
+            _HRMSSynlog.HSL_saction = SyncAction.D.ToString();
             _HRMSSynlog.HSL_syncTag = 0;
             _HRMSSynlog.HSL_HRMSsyncTag = 0;
             _HRMSSynlog.HSL_HRMSsyncMessage = string.Empty;
@@ -655,7 +655,7 @@ namespace TORSADEX.HR.HRIS.UX
             // reported deleted.
             if (iResult == 1)
             {
-                ViewState["CurrentStatus"] = CurrentStatus.Saved.ToString();
+                ViewState["CurrentStatus"] = CurrentStatus.Delete.ToString();
                 BindData();
                 RadGrid1.DataBind();
                 imgsuccess.Visible = true;
@@ -715,7 +715,7 @@ namespace TORSADEX.HR.HRIS.UX
                         _HRMSSynlog.HSL_spkname5 = string.Empty;
                         _HRMSSynlog.HSL_spkname6 = string.Empty;
 
-                        _HRMSSynlog.HSL_saction = SyncAction.Edit.ToString();
+                        _HRMSSynlog.HSL_saction = SyncAction.E.ToString();
                         _HRMSSynlog.HSL_syncTag = 0;
                         _HRMSSynlog.HSL_HRMSsyncTag = 0;
                         _HRMSSynlog.HSL_HRMSsyncMessage = string.Empty;
@@ -726,7 +726,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                         _EnvelopeObj.SetMaster(_Schema);
                         iResult = _BL.EditWithSyncLog(_EnvelopeObj);
-                        ViewState["CurrentStatus"] = CurrentStatus.Edited.ToString();
+                        ViewState["CurrentStatus"] = CurrentStatus.Edit.ToString();
                     }
                     else
                         throw new Exception("Your are not authorize to update record");
@@ -776,7 +776,7 @@ namespace TORSADEX.HR.HRIS.UX
                         _HRMSSynlog.HSL_spkname5 = string.Empty;
                         _HRMSSynlog.HSL_spkname6 = string.Empty;
 
-                        _HRMSSynlog.HSL_saction = SyncAction.New.ToString();
+                        _HRMSSynlog.HSL_saction = SyncAction.A.ToString();
                         _HRMSSynlog.HSL_syncTag = 0;
                         _HRMSSynlog.HSL_HRMSsyncTag = 0;
                         _HRMSSynlog.HSL_HRMSsyncMessage = string.Empty;

@@ -89,7 +89,7 @@ public partial class EmployeeGroup : BaseClass
         {
             imgerror.Visible = false;
             imgsuccess.Visible = false;
-            Utilities.SetMessage(lblMessage, string.Empty, MessageType.Info);
+            Utilities.SetMessage(lblMessage, string.Empty, MessageType.Information);
 
             // Without authorization for this action the save is skipped and no message is shown.
             // The status labels were cleared just above.
@@ -455,7 +455,7 @@ public partial class EmployeeGroup : BaseClass
             {
                 imgerror.Visible = false;
                 imgsuccess.Visible = true;
-                Utilities.SetMessage(lblMessage, "Record Saved Successfully.", MessageType.Info);
+                Utilities.SetMessage(lblMessage, "Record Saved Successfully.", MessageType.Information);
                 // After an insert the form is reset for the next entry, with a fresh code.
                 AutoCodeTag();
                 txtTitle.Text = string.Empty;
@@ -475,7 +475,7 @@ public partial class EmployeeGroup : BaseClass
             {
                 imgerror.Visible = false;
                 imgsuccess.Visible = true;
-                Utilities.SetMessage(lblMessage, "Record Updated Successfully.", MessageType.Info);
+                Utilities.SetMessage(lblMessage, "Record Updated Successfully.", MessageType.Information);
             }
         }
     }

@@ -114,7 +114,7 @@ namespace TORSADEX.HR.HRIS.UX
                     OnLoad();
                     // CurrentStatus must be set before binding, because RadGrid1_DataBound reads
                     // it and would fail on a missing entry.
-                    ViewState["CurrentStatus"] = CurrentStatus.Default.ToString();
+                    ViewState["CurrentStatus"] = CurrentStatus.PageLoad.ToString();
                     // The code settings must be loaded before BindData, which uses
                     // CodePrefixLength to add the ACTUALCODE column.
                     AutoCodeTag();
@@ -160,9 +160,9 @@ namespace TORSADEX.HR.HRIS.UX
 
                 // Default, Delete and Update keep the detail tab on the first row; any other
                 // status (Add) switches to the add tab with empty fields for the next entry.
-                if (ViewState["CurrentStatus"].ToString() == CurrentStatus.Default.ToString() ||
+                if (ViewState["CurrentStatus"].ToString() == CurrentStatus.PageLoad.ToString() ||
                    ViewState["CurrentStatus"].ToString() == CurrentStatus.Delete.ToString() ||
-                   ViewState["CurrentStatus"].ToString() == CurrentStatus.Update.ToString()
+                   ViewState["CurrentStatus"].ToString() == CurrentStatus.Edit.ToString()
                    )
                 {
                     RadTabStrip1.Tabs[0].Selected = true;
@@ -506,7 +506,7 @@ namespace TORSADEX.HR.HRIS.UX
             iBLOperations = SetupBLFactory.GetEvaluationSection();
             Envelope = new Envelope();
 
-            ds = (DataSet)(iBLOperations.GetAll(RecordStatus.Default)).GetMaster();
+            ds = (DataSet)(iBLOperations.GetAll(RecordStatus.All)).GetMaster();
             RadGrid1.DataSource = ds;
 
 
@@ -613,7 +613,7 @@ namespace TORSADEX.HR.HRIS.UX
                         iEnvelope.SetMaster(eSchema);
                         validateResult = iBLOperations.Edit(iEnvelope);
 
-                        ViewState["CurrentStatus"] = CurrentStatus.Update.ToString();
+                        ViewState["CurrentStatus"] = CurrentStatus.Edit.ToString();
                     }
                     else
                     {
@@ -656,7 +656,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                     }
 
-                    ViewState["CurrentStatus"] = CurrentStatus.Add.ToString();
+                    ViewState["CurrentStatus"] = CurrentStatus.Insert.ToString();
                 }
 
                 else

@@ -75,10 +75,10 @@ namespace TORSADEX.HR.HRIS.UX
                 imgerror.Visible = true;
                 string _error = Utilities.GetExceptionMessage(ex.Message);
                 if (_error != null)
-                    Utilities.SetMessage(lblMessage, _error, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _error, MessageType.Error);
                 else
                 {
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                     if (lblMessage.Text.Length > 60)
                         lblMessage.Text = lblMessage.Text.Substring(0, 60);
                 }
@@ -113,7 +113,7 @@ namespace TORSADEX.HR.HRIS.UX
             }
             catch (Exception ex)
             {
-                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
             }

@@ -79,9 +79,9 @@ namespace TORSADEX.HR.HRIS.UX
                 imgsuccess.Visible = false;
                 string exc = Utilities.GetExceptionMessage(ex.Message);
                 if (exc != null)
-                    Utilities.SetMessage(lblMessage, exc, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, exc, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 RefreshUrl();
             }
         }

@@ -158,7 +158,7 @@ namespace TORSADEX.HR.HRIS.UX
                     OnLoad();
 
                     //Set Current Status
-                    ViewState["CurrentStatus"] = CurrentStatus.Saved.ToString();
+                    ViewState["CurrentStatus"] = CurrentStatus.PageLoad.ToString();
                     
                     AutoCodeTag();
                     
@@ -215,8 +215,8 @@ namespace TORSADEX.HR.HRIS.UX
                 // View state decides the layout after binding. After a save, edit or delete, the
                 // first row is shown read-only on tab 0. After an add, tab 1 is opened with empty
                 // fields.
-                if (ViewState["CurrentStatus"].ToString() == CurrentStatus.Saved.ToString() || ViewState["CurrentStatus"].ToString() == CurrentStatus.Deleted.ToString()
-                    || ViewState["CurrentStatus"].ToString() == CurrentStatus.Edited.ToString())
+                if (ViewState["CurrentStatus"].ToString() == CurrentStatus.PageLoad.ToString() || ViewState["CurrentStatus"].ToString() == CurrentStatus.Delete.ToString()
+                    || ViewState["CurrentStatus"].ToString() == CurrentStatus.Edit.ToString())
                 {
                     RadTabStrip1.Tabs[0].Selected = true;
                     if (CodePrefixLength != 0)
@@ -540,7 +540,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLOperations _bloper = SetupBLFactory.GetGender();
             IEnvelope _envelope = new Envelope();
-            DataSet ds = (DataSet)_bloper.GetAll(RecordStatus.Saved).GetMaster();
+            DataSet ds = (DataSet)_bloper.GetAll(RecordStatus.All).GetMaster();
 
             RadGrid1.DataSource = ds.Tables[0];
             if (ds.Tables[0].Rows.Count == 0)
@@ -585,7 +585,7 @@ namespace TORSADEX.HR.HRIS.UX
             SyncSchema.HSL_spkname4 = string.Empty;
             SyncSchema.HSL_spkname5 = string.Empty;
             SyncSchema.HSL_spkname6 = string.Empty;
-            SyncSchema.HSL_saction = SyncAction.Deleted.ToString();
+            SyncSchema.HSL_saction = SyncAction.D.ToString();
             SyncSchema.HSL_syncTag = 0;
             SyncSchema.HSL_HRMSsyncTag = 0;
             SyncSchema.HSL_HRMSsyncMessage = string.Empty;
@@ -604,7 +604,7 @@ namespace TORSADEX.HR.HRIS.UX
             // left as it was and no success message is set.
             if (ret == 1)
             {
-                ViewState["CurrentStatus"] = CurrentStatus.Deleted.ToString();                
+                ViewState["CurrentStatus"] = CurrentStatus.Delete.ToString();                
                 BindData();
                 RadGrid1.DataBind();
                 imgsuccess.Visible = true;
@@ -657,7 +657,7 @@ namespace TORSADEX.HR.HRIS.UX
                         SyncSchema.HSL_spkname4 = string.Empty;
                         SyncSchema.HSL_spkname5 = string.Empty;
                         SyncSchema.HSL_spkname6 = string.Empty;
-                        SyncSchema.HSL_saction = SyncAction.Edited.ToString();
+                        SyncSchema.HSL_saction = SyncAction.E.ToString();
                         SyncSchema.HSL_syncTag = 0;
                         SyncSchema.HSL_HRMSsyncTag = 0;
                         SyncSchema.HSL_HRMSsyncMessage = string.Empty;
@@ -672,7 +672,7 @@ namespace TORSADEX.HR.HRIS.UX
                         // CurrentStatus is read in RadGrid1_DataBound. Saved, Edited or Deleted
                         // there shows the first row on the detail tab, and any other value, such
                         // as Added, clears the form for another entry.
-                        ViewState["CurrentStatus"] = CurrentStatus.Edited.ToString();
+                        ViewState["CurrentStatus"] = CurrentStatus.Edit.ToString();
                     }
                     else
                         throw new Exception("Your are not authorize to update record");
@@ -715,7 +715,7 @@ namespace TORSADEX.HR.HRIS.UX
                         SyncSchema.HSL_spkname4 = string.Empty;
                         SyncSchema.HSL_spkname5 = string.Empty;
                         SyncSchema.HSL_spkname6 = string.Empty;
-                        SyncSchema.HSL_saction = SyncAction.Added.ToString();
+                        SyncSchema.HSL_saction = SyncAction.A.ToString();
                         SyncSchema.HSL_syncTag = 0;
                         SyncSchema.HSL_HRMSsyncTag = 0;
                         SyncSchema.HSL_HRMSsyncMessage = string.Empty;
@@ -732,7 +732,7 @@ namespace TORSADEX.HR.HRIS.UX
                         ts.Dispose();
 
                 }
-                    ViewState["CurrentStatus"] = CurrentStatus.Added.ToString();
+                    ViewState["CurrentStatus"] = CurrentStatus.Insert.ToString();
  }
                 else
                     throw new Exception("Your are not authorize to add record");

@@ -164,7 +164,7 @@ namespace TORSADEX.HR.HRIS.UX
                     //Check for View Security
                     UXUtilities.CanView(((Dictionary<string,string>)Session["User"])["Token"], "7d17c1e0-7117-46da-be81-2b32019d2643", Request.QueryString.ToString());
                     OnLoad();
-                    this.ViewState["CurrentStatus"] = CurrentStatus.Normal.ToString();
+                    this.ViewState["CurrentStatus"] = CurrentStatus.PageLoad.ToString();
                     AutoCodeTag();
                     GetTitle();
                     GetPayment();
@@ -188,9 +188,9 @@ namespace TORSADEX.HR.HRIS.UX
                  {
                      string strNotification = Utilities.GetExceptionMessage(ex.Message);
                      if (strNotification != null)
-                         Utilities.SetMessage(lblMessage, strNotification, MessageType.Failure);
+                         Utilities.SetMessage(lblMessage, strNotification, MessageType.Error);
                      else
-                         Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                         Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
 
                      imgerror.Visible = true;
                      imgsuccess.Visible = false;
@@ -216,7 +216,7 @@ namespace TORSADEX.HR.HRIS.UX
                     HCode.Value = selectedItem["RGP_CODE"].Text;
                 HType.Value = selectedItem["RTYP_TITLE"].Text;
 
-                if (this.ViewState["CurrentStatus"].ToString() == CurrentStatus.Normal.ToString() || this.ViewState["CurrentStatus"].ToString() == CurrentStatus.Deleted.ToString() || this.ViewState["CurrentStatus"].ToString() == CurrentStatus.Edited.ToString())
+                if (this.ViewState["CurrentStatus"].ToString() == CurrentStatus.PageLoad.ToString() || this.ViewState["CurrentStatus"].ToString() == CurrentStatus.Delete.ToString() || this.ViewState["CurrentStatus"].ToString() == CurrentStatus.Edit.ToString())
                 {
                     RadTabStrip1.Tabs[0].Selected = true;
                     if (CodePrefixLength != 0)
@@ -372,9 +372,9 @@ namespace TORSADEX.HR.HRIS.UX
                 imgsuccess.Visible = false;
                 string strNotification = Utilities.GetExceptionMessage(ex.Message);
                 if (strNotification != null)
-                    Utilities.SetMessage(lblMessage, strNotification, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, strNotification, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 RefreshUrl();
             }
             finally
@@ -406,9 +406,9 @@ namespace TORSADEX.HR.HRIS.UX
                     CommonMethods.SetDetailButtons(SaveChanges, imgdelete1, imgedit);
                 string strNotification = Utilities.GetExceptionMessage(ex.Message);
                 if (strNotification != null)
-                    Utilities.SetMessage(lblMessage, strNotification, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, strNotification, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 RefreshUrl();
             }
             finally
@@ -595,7 +595,7 @@ namespace TORSADEX.HR.HRIS.UX
             IBLOperations _blgrouptypes = REIMBURSEMENTBLFactory.GetGroupTypes();
             IEnvelope _predictiondata = new Envelope();
 
-            DataSet ds = (DataSet)_blgrouptypes.GetAll(RecordStatus.Normal).GetMaster();
+            DataSet ds = (DataSet)_blgrouptypes.GetAll(RecordStatus.All).GetMaster();
             ReimBursementTypeSchema _ReimBursementTypeSchema = new ReimBursementTypeSchema();
             // The Salary column turns tag 0, 1 and 2 into Basic, Gross and Fixed for display.
             // Other values leave the cell empty.
@@ -686,9 +686,9 @@ namespace TORSADEX.HR.HRIS.UX
                     ts.Dispose();
                     string strNotification = Utilities.GetExceptionMessage(ex.Message);
                     if (strNotification != null)
-                        Utilities.SetMessage(lblMessage, strNotification, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, strNotification, MessageType.Error);
                     else
-                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                     imgerror.Visible = true;
                     imgsuccess.Visible = false;
                 }
@@ -698,7 +698,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 // The rebind happens only after a committed delete. The Deleted status makes
                 // DataBound reload the detail tab from the new first row.
-                ViewState["CurrentStatus"] = CurrentStatus.Deleted.ToString();
+                ViewState["CurrentStatus"] = CurrentStatus.Delete.ToString();
                 BindData();
                 RadGrid1.DataBind();
                 imgsuccess.Visible = true;
@@ -822,9 +822,9 @@ namespace TORSADEX.HR.HRIS.UX
                                     ts.Dispose();
                                     string strNotification = Utilities.GetExceptionMessage(ex.Message);
                                     if (strNotification != null)
-                                        Utilities.SetMessage(lblMessage, strNotification, MessageType.Failure);
+                                        Utilities.SetMessage(lblMessage, strNotification, MessageType.Error);
                                     else
-                                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                                     imgerror.Visible = true;
                                     imgsuccess.Visible = false;
                                 }
@@ -832,7 +832,7 @@ namespace TORSADEX.HR.HRIS.UX
                             // CurrentStatus becomes Edited even when the transaction failed.
                             // RadGrid1_DataBound reads this status to decide which tab and buttons
                             // to show.
-                            ViewState["CurrentStatus"] = CurrentStatus.Edited.ToString();
+                            ViewState["CurrentStatus"] = CurrentStatus.Edit.ToString();
                         }
                         else
                             throw new Exception("Your are not authorize to update record");
@@ -925,16 +925,16 @@ namespace TORSADEX.HR.HRIS.UX
                                 ts.Dispose();
                                 string strNotification = Utilities.GetExceptionMessage(ex.Message);
                                 if (strNotification != null)
-                                    Utilities.SetMessage(lblMessage, strNotification, MessageType.Failure);
+                                    Utilities.SetMessage(lblMessage, strNotification, MessageType.Error);
                                 else
-                                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                                 imgerror.Visible = true;
                                 imgsuccess.Visible = false;
                             }
                         }
                         // CurrentStatus New routes the next DataBound to the else branch, which
                         // keeps the add tab selected with empty fields.
-                        ViewState["CurrentStatus"] = CurrentStatus.New.ToString();
+                        ViewState["CurrentStatus"] = CurrentStatus.Insert.ToString();
                     }
                     else
                         throw new Exception("Your are not authorize to add record");
@@ -1027,7 +1027,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLOperations _blsubcontracttitle = REIMBURSEMENTBLFactory.GetTypesOfSetup();
             IEnvelope _predictiondata = new Envelope();
-            DataSet ds = (DataSet)_blsubcontracttitle.GetAll(RecordStatus.Normal).GetMaster();
+            DataSet ds = (DataSet)_blsubcontracttitle.GetAll(RecordStatus.All).GetMaster();
             // The DropDownSortingOrder setting selects the display format and sort. Values 1 and 2
             // show "(code) title" and 3 and 4 show "title (code)". Values 1 and 4 sort by code and
             // 2 and 3 by title. Any other value adds no Desc column, and DataBind would then fail
@@ -1056,7 +1056,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLGROUPTYPES _blgroupPrefix = (IBLGROUPTYPES)REIMBURSEMENTBLFactory.GetGroupTypes();
             IEnvelope _predictiondata = new Envelope();
-            DataSet ds = (DataSet)_blgroupPrefix.GetPayment(RecordStatus.Normal).GetMaster();
+            DataSet ds = (DataSet)_blgroupPrefix.GetPayment(RecordStatus.All).GetMaster();
             if (_ddlSortOrder == "1" || _ddlSortOrder == "2")
                 ds.Tables[0].Columns.Add("Desc", typeof(string), "'('+PAY_CODE+')' + ' ' + PAY_DESCRIPTION");
             else if (_ddlSortOrder == "3" || _ddlSortOrder == "4")

@@ -132,7 +132,7 @@ namespace TORSADEX.HR.HRIS.UX
                     // session must hold a "User" dictionary with a "Token" entry.
                     UXUtilities.CanView(((Dictionary<string, string>)Session["User"])["Token"], "7d17c1e0-7117-46da-be81-2b32019d2643", Request.QueryString.ToString());
                     OnLoad();
-                    ViewState["CurrentStatus"] = CurrentStatus.StandBy.ToString();
+                    ViewState["CurrentStatus"] = CurrentStatus.PageLoad.ToString();
                     AutoCodeTag();
                     BindData();
                     string GridFilter;
@@ -177,7 +177,7 @@ namespace TORSADEX.HR.HRIS.UX
                 // After standby, delete or save, the first row is shown in the detail tab. Any
                 // other status, such as New, leaves the add tab open with blank fields for the
                 // next entry.
-                if (ViewState["CurrentStatus"].ToString() == CurrentStatus.StandBy.ToString() || ViewState["CurrentStatus"].ToString() == CurrentStatus.Delete.ToString() || ViewState["CurrentStatus"].ToString() == CurrentStatus.Save.ToString())
+                if (ViewState["CurrentStatus"].ToString() == CurrentStatus.PageLoad.ToString() || ViewState["CurrentStatus"].ToString() == CurrentStatus.Delete.ToString() || ViewState["CurrentStatus"].ToString() == CurrentStatus.Edit.ToString())
                 {
                     RadTabStrip1.Tabs[0].Selected = true;
                     if (CodePrefixLength != 0)
@@ -521,7 +521,7 @@ namespace TORSADEX.HR.HRIS.UX
             synloguser.HSL_spkname4 = string.Empty;
             synloguser.HSL_spkname5 = string.Empty;
             synloguser.HSL_spkname6 = string.Empty;
-            synloguser.HSL_saction = SyncAction.Delete.ToString();
+            synloguser.HSL_saction = SyncAction.D.ToString();
             synloguser.HSL_syncTag = 0;
             synloguser.HSL_HRMSsyncTag = 0;
             synloguser.HSL_HRMSsyncMessage = string.Empty;
@@ -578,7 +578,7 @@ namespace TORSADEX.HR.HRIS.UX
                         synloguser.HSL_spkname4 = string.Empty;
                         synloguser.HSL_spkname5 = string.Empty;
                         synloguser.HSL_spkname6 = string.Empty;
-                        synloguser.HSL_saction = SyncAction.Update.ToString();
+                        synloguser.HSL_saction = SyncAction.E.ToString();
                         synloguser.HSL_syncTag = 0;
                         synloguser.HSL_HRMSsyncTag = 0;
                         synloguser.HSL_HRMSsyncMessage = string.Empty;
@@ -588,7 +588,7 @@ namespace TORSADEX.HR.HRIS.UX
                         _EnvmployeeType.SetDetail(synloguser);
                         _EnvmployeeType.SetMaster(_SchemaEmployeeType);
                         retVal = _BlEmployeeType.EditWithSyncLog(_EnvmployeeType);
-                        ViewState["CurrentStatus"] = CurrentStatus.Save.ToString();
+                        ViewState["CurrentStatus"] = CurrentStatus.Edit.ToString();
                     }
                     else
                         throw new Exception("Your are not authorize to update record");
@@ -625,7 +625,7 @@ namespace TORSADEX.HR.HRIS.UX
                         synloguser.HSL_spkname4 = string.Empty;
                         synloguser.HSL_spkname5 = string.Empty;
                         synloguser.HSL_spkname6 = string.Empty;
-                        synloguser.HSL_saction = SyncAction.Create.ToString();
+                        synloguser.HSL_saction = SyncAction.A.ToString();
                         synloguser.HSL_syncTag = 0;
                         synloguser.HSL_HRMSsyncTag = 0;
                         synloguser.HSL_HRMSsyncMessage = string.Empty;
@@ -642,7 +642,7 @@ namespace TORSADEX.HR.HRIS.UX
                         }
                         TransScope.Dispose();
                     }
-                    ViewState["CurrentStatus"] = CurrentStatus.New.ToString();
+                    ViewState["CurrentStatus"] = CurrentStatus.Insert.ToString();
                 }
                 else
                     throw new Exception("Your are not authorize to add record");
