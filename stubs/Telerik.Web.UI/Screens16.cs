@@ -1,5 +1,5 @@
 // Stand-in for more of Telerik.Web.UI that the root screens (ContractType to Employee) call: custom paging
-// of a grid, its items of one type, finding a tab by its text, and the script manager's client script block.
+// of a grid, its items of one type, the row of a cell, finding a tab by its text, and the script manager's client script block.
 using System;
 using System.Collections.Generic;
 using System.Web.UI;
@@ -10,6 +10,15 @@ namespace Telerik.Web.UI
     {
         public bool AllowCustomPaging { get; set; }
         public int VirtualItemCount { get; set; }
+    }
+
+    public partial class GridEditableItem
+    {
+        /// <summary>The screens write (GridEditableItem)item["Column"]: the row that holds the cell.</summary>
+        public static explicit operator GridEditableItem(System.Web.UI.WebControls.TableCell cell)
+        {
+            return cell == null ? null : cell.Parent as GridEditableItem;
+        }
     }
 
     public partial class GridTableView
