@@ -5,6 +5,8 @@ using System.Reflection;
 using TORSADEX.HR.HRIS.SETUP.CORE;
 using TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC;
 using Telerik.Web.UI;
+using TORSADEX.HR.SERVICES.EMAIL.CORE;
+using TORSADEX.HR.SERVICES.EMAIL.BUSINESSLOGIC;
 using TORSADEX.HR.HRIS.PROFILE.CORE;
 using TORSADEX.HR.HRIS.PROFILE.BUSINESSLOGIC;
 using TORSADEX.HR.HRIS.RECRUITMENT.CORE;
@@ -166,7 +168,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 IBLOperations objContType = SetupBLFactory.GetContractType();
                 IEnvelope objEnvCategory = new Envelope();
-                System.Data.DataSet dsContType = (DataSet)objContType.GetAll(RecordStatus.None).GetMaster();
+                System.Data.DataSet dsContType = (DataSet)objContType.GetAll(RecordStatus.All).GetMaster();
 
                 if (dsContractType == null)
                 {
@@ -197,7 +199,7 @@ namespace TORSADEX.HR.HRIS.UX
 
 
                 objContType = SetupBLFactory.GetGender();
-                DataSet dsGender = (DataSet)objContType.GetAll(RecordStatus.None).GetMaster();
+                DataSet dsGender = (DataSet)objContType.GetAll(RecordStatus.All).GetMaster();
 
                 if (_ddlSortOrder == "1" || _ddlSortOrder == "2")
                     dsGender.Tables[0].Columns.Add("Desc", typeof(System.String), "'('+GEN_CODE+')' + ' ' + GEN_TITLE");
@@ -221,7 +223,7 @@ namespace TORSADEX.HR.HRIS.UX
 
 
                 objContType = SetupBLFactory.GetMaritalStatus();
-                dsGender = (DataSet)objContType.GetAll(RecordStatus.None).GetMaster();
+                dsGender = (DataSet)objContType.GetAll(RecordStatus.All).GetMaster();
 
                 if (_ddlSortOrder == "1" || _ddlSortOrder == "2")
                     dsGender.Tables[0].Columns.Add("Desc", typeof(System.String), "'('+MAT_CODE+')' + ' ' + MAT_TITLE");
@@ -244,7 +246,7 @@ namespace TORSADEX.HR.HRIS.UX
                 ddlMaritalStatus.Items.Insert(0, new RadComboBoxItem("Please Select ", "0"));
 
                 objContType = SetupBLFactory.GetReligion();
-                dsGender = (DataSet)objContType.GetAll(RecordStatus.None).GetMaster();
+                dsGender = (DataSet)objContType.GetAll(RecordStatus.All).GetMaster();
 
                 if (_ddlSortOrder == "1" || _ddlSortOrder == "2")
                     dsGender.Tables[0].Columns.Add("Desc", typeof(System.String), "'('+REL_CODE+')' + ' ' + REL_TITLE");
@@ -267,7 +269,7 @@ namespace TORSADEX.HR.HRIS.UX
                 ddlReligion.Items.Insert(0, new RadComboBoxItem("Please Select ", "0"));
 
                 objContType = SetupBLFactory.GetLocation();
-                dsGender = (DataSet)objContType.GetAll(RecordStatus.None).GetMaster();
+                dsGender = (DataSet)objContType.GetAll(RecordStatus.All).GetMaster();
 
                 if (_ddlSortOrder == "1" || _ddlSortOrder == "2")
                     dsGender.Tables[0].Columns.Add("Desc", typeof(System.String), "'('+LOC_CODE +')'+ ' ' + LOC_TITLE");
@@ -407,7 +409,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void PopulateTemplates()
         {
             IBLReportTemplate objBLTemplate = CorespondenceBLFactory.GetReportTemplate() as IBLReportTemplate;
-            DataSet ds = objBLTemplate.GetAll(RecordStatus.None).GetMaster() as DataSet;
+            DataSet ds = objBLTemplate.GetAll(RecordStatus.All).GetMaster() as DataSet;
 
             ds.Tables[0].Rows.Add(new object[] { 1 });
 
@@ -591,7 +593,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLOperations objBlOperations = (IBLOperations)PerformanceBLFactory.GetAssessmentPlan();
 
-            DataSet dsPlan = (DataSet)objBlOperations.GetAll(RecordStatus.None).GetMaster();
+            DataSet dsPlan = (DataSet)objBlOperations.GetAll(RecordStatus.All).GetMaster();
 
 
             if (_ddlSortOrder == "1" || _ddlSortOrder == "2")

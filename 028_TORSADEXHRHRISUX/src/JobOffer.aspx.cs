@@ -5,6 +5,8 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using Telerik.Web.UI;
+using TORSADEX.HR.SERVICES.EMAIL.CORE;
+using TORSADEX.HR.SERVICES.EMAIL.BUSINESSLOGIC;
 using System.Configuration;
 using TORSADEX.HR.HRIS.RECRUITMENT.BUSINESSLOGIC;
 using TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC;
@@ -30,7 +32,7 @@ namespace TORSADEX.HR.HRIS.UX
 
             OnLoad();
 
-            UXUtilities.Refresh(SaveChanges, btn_Delete);
+            UXUtilities.Refresh(new Button[] { SaveChanges, btn_Delete });
 
             PopulateForm();
 
@@ -283,7 +285,7 @@ namespace TORSADEX.HR.HRIS.UX
             IEnvelope _env = new Envelope();
             DataView _dvDepartment = new DataView();
             _blOp = SetupBLFactory.GetDepartment();
-            _env = _blOp.GetAll(RecordStatus.ACTIVE);
+            _env = _blOp.GetAll(RecordStatus.Active);
             DataSet _dsDepartment = (DataSet)_env.GetMaster();
              if (_ddlSortOrder=="1" || _ddlSortOrder=="2")
                 _dsDepartment.Tables[0].Columns.Add("Desc", typeof(string), "'('+DPT_CODE+')' + ' ' + DPT_TITLE");
@@ -303,7 +305,7 @@ namespace TORSADEX.HR.HRIS.UX
             RDC_DEPARTMENTS.Items.Insert(0, new Telerik.Web.UI.RadComboBoxItem("Please Select", "0"));
 
             _blOp = SetupBLFactory.GetSalaryGroup();
-            _env = _blOp.GetAll(RecordStatus.ACTIVE);
+            _env = _blOp.GetAll(RecordStatus.Active);
             DataSet _dsSalaryGroup = (DataSet)_env.GetMaster();
             if (_ddlSortOrder == "1" || _ddlSortOrder == "2")
                 _dsSalaryGroup.Tables[0].Columns.Add("Desc", typeof(string), "'('+ SLG_CODE +')' + ' ' + SLG_TITLE");
@@ -323,7 +325,7 @@ namespace TORSADEX.HR.HRIS.UX
             RDC_SALARYGROUP.Items.Insert(0, new Telerik.Web.UI.RadComboBoxItem("Please Select", "0"));
 
             _blOp = SetupBLFactory.GetLocation();
-            _env = _blOp.GetAll(RecordStatus.ACTIVE);
+            _env = _blOp.GetAll(RecordStatus.Active);
             DataSet _dsLocation = (DataSet)_env.GetMaster();
             if (_ddlSortOrder == "1" || _ddlSortOrder == "2")
                 _dsLocation.Tables[0].Columns.Add("Desc", typeof(string), "'('+LOC_CODE+')' + ' ' + LOC_TITLE");
@@ -346,7 +348,7 @@ namespace TORSADEX.HR.HRIS.UX
             PopulateJobPosition();
 
             _blOp = SetupBLFactory.GetSection();
-            _env = _blOp.GetAll(RecordStatus.ACTIVE);
+            _env = _blOp.GetAll(RecordStatus.Active);
             DataSet _dsSection = (DataSet)_env.GetMaster();
             if (_ddlSortOrder == "1" || _ddlSortOrder == "2")
                 _dsSection.Tables[0].Columns.Add("Desc", typeof(string), " '('+ SEC_CODE + ')' +' ' + SEC_TITLE");
@@ -365,7 +367,7 @@ namespace TORSADEX.HR.HRIS.UX
             RDC_SECTION.Items.Insert(0, new Telerik.Web.UI.RadComboBoxItem("Please Select", "-1"));
             
             _blOp = SetupBLFactory.GetLeaveGroup();
-            _env = _blOp.GetAll(RecordStatus.ACTIVE);
+            _env = _blOp.GetAll(RecordStatus.Active);
             DataSet _dsLeaveGroup = (DataSet)_env.GetMaster();
             if (_ddlSortOrder == "1" || _ddlSortOrder == "2")
                 _dsLeaveGroup.Tables[0].Columns.Add("Desc", typeof(string), "'('+LVG_CODE+')' + ' ' + LVG_TITLE");
@@ -384,7 +386,7 @@ namespace TORSADEX.HR.HRIS.UX
             RDC_LEAVEGROUP.Items.Insert(0, new Telerik.Web.UI.RadComboBoxItem("Please Select", "-1"));
 
             _blOp = SetupBLFactory.GetAccessGroup();
-            _env = _blOp.GetAll(RecordStatus.ACTIVE);
+            _env = _blOp.GetAll(RecordStatus.Active);
             DataSet _dsAccessGroup = (DataSet)_env.GetMaster();
             if (_ddlSortOrder == "1" || _ddlSortOrder == "2")
                 _dsAccessGroup.Tables[0].Columns.Add("Desc", typeof(string), "'('+ACG_CODE+')' + ' ' + ACG_TITLE");
@@ -403,7 +405,7 @@ namespace TORSADEX.HR.HRIS.UX
             RDC_ACCESSGROUP.Items.Insert(0, new Telerik.Web.UI.RadComboBoxItem("Please Select", "-1"));
 
             _blOp = SetupBLFactory.GetShift();
-            _env = _blOp.GetAll(RecordStatus.ACTIVE);
+            _env = _blOp.GetAll(RecordStatus.Active);
             DataSet _dsShift = (DataSet)_env.GetMaster();
             if (_ddlSortOrder == "1" || _ddlSortOrder == "2")
                 _dsShift.Tables[0].Columns.Add("Desc", typeof(string), "'('+SHT_CODE +')' + ' ' + SHT_TITLE");
@@ -422,7 +424,7 @@ namespace TORSADEX.HR.HRIS.UX
             RDC_SHIFT.Items.Insert(0, new Telerik.Web.UI.RadComboBoxItem("Please Select", "-1"));
 
             _blOp = SetupBLFactory.GetEmployeeGrade();
-            _env = _blOp.GetAll(RecordStatus.ACTIVE);
+            _env = _blOp.GetAll(RecordStatus.Active);
             DataSet _dsGrade = (DataSet)_env.GetMaster();
             if (_ddlSortOrder == "1" || _ddlSortOrder == "2")
                 _dsGrade.Tables[0].Columns.Add("Desc", typeof(string), "'(' + EMPG_CODE +')'+ ' ' + EMPG_TITLE");
@@ -477,7 +479,7 @@ namespace TORSADEX.HR.HRIS.UX
              IEnvelope _envlp = new Envelope();
 
 
-             _dsCandidate = _iblCand.GetAllCandidate(RecordStatus.ACTIVE).GetMaster() as DataSet;
+             _dsCandidate = _iblCand.GetAllCandidate(RecordStatus.Active).GetMaster() as DataSet;
              if (_dsCandidate != null)
              {
                  if (_dsCandidate.Tables[0].Rows.Count > 0)
@@ -499,7 +501,7 @@ namespace TORSADEX.HR.HRIS.UX
              IEnvelope _envlp = new Envelope();
 
 
-             _dsReq = _iblReq.GetAll(RecordStatus.ACTIVE).GetMaster() as DataSet;
+             _dsReq = _iblReq.GetAll(RecordStatus.Active).GetMaster() as DataSet;
              if (_dsReq != null)
              {
                  if (_dsReq.Tables[0].Rows.Count > 0)
@@ -1025,7 +1027,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void RefreshUrl()
         {
-            UXUtilities.Refresh(SaveChanges, btn_Delete);
+            UXUtilities.Refresh(new Button[] { SaveChanges, btn_Delete });
             UXUtilities.ShowMenus(Master, int.Parse(Request.QueryString["M"]), int.Parse(Request.QueryString["S"]));
             UXUtilities.ShowGroups(Master, int.Parse(Request.QueryString["M"]));
         }
@@ -1127,7 +1129,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void PopulateTemplates()
         {            
             IBLReportTemplate _iBLReportTemplate = CorespondenceBLFactory.GetReportTemplate() as IBLReportTemplate;
-            DataSet _dsTemplates = _iBLReportTemplate.GetAll(RecordStatus.ACTIVE).GetMaster() as DataSet;
+            DataSet _dsTemplates = _iBLReportTemplate.GetAll(RecordStatus.Active).GetMaster() as DataSet;
             
             _dsTemplates.Tables[0].Rows.Add(1);
             _dsTemplates.Tables[0].Rows[_dsTemplates.Tables[0].Rows.Count - 1]["Tmplt_Id"] = "0";

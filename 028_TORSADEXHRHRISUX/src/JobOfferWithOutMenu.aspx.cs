@@ -4,6 +4,8 @@ using TORSADEX.HR.HRIS.SETUP.CORE;
 using TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC;
 using System.Data;
 using Telerik.Web.UI;
+using TORSADEX.HR.SERVICES.EMAIL.CORE;
+using TORSADEX.HR.SERVICES.EMAIL.BUSINESSLOGIC;
 using TORSADEX.HR.HRIS.RECRUITMENT.CORE;
 using TORSADEX.HR.HRIS.RECRUITMENT.BUSINESSLOGIC;
 using System.Web.UI.WebControls;
@@ -376,7 +378,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void PopulateTemplates()
         {
             IBLReportTemplate _IBLRepTmplt = CorespondenceBLFactory.GetReportTemplate();
-            DataSet _ReportTempRS = _IBLRepTmplt.GetAll(RecordStatus.OPEN).GetMaster() as DataSet;
+            DataSet _ReportTempRS = _IBLRepTmplt.GetAll(RecordStatus.Active).GetMaster() as DataSet;
             _ReportTempRS.Tables[0].Rows.Add(new Object[] { 1 });
             _ReportTempRS.Tables[0].Rows[_ReportTempRS.Tables[0].Rows.Count - 1]["Tmplt_Id"] = "0";
             _ReportTempRS.Tables[0].Rows[_ReportTempRS.Tables[0].Rows.Count - 1]["Tmplt_Title"] = "-- Select --";
@@ -410,7 +412,7 @@ namespace TORSADEX.HR.HRIS.UX
             DataSet _CandidateDataSet = new DataSet();
             Envelope _Env = new Envelope();
 
-            _CandidateDataSet = (DataSet)(_IBLCandidate.GetAllCandidate(RecordStatus.OPEN).GetMaster());
+            _CandidateDataSet = (DataSet)(_IBLCandidate.GetAllCandidate(RecordStatus.Active).GetMaster());
 
             if (_CandidateDataSet != null)
                 if (_CandidateDataSet.Tables[0].Rows.Count > 0)
@@ -639,7 +641,7 @@ namespace TORSADEX.HR.HRIS.UX
             _Envelope = new Envelope();
 
 
-            DataSet _LevDepDS = (DataSet)(_IBLOps.GetAll(RecordStatus.OPEN).GetMaster());
+            DataSet _LevDepDS = (DataSet)(_IBLOps.GetAll(RecordStatus.Active).GetMaster());
             RDC_DEPARTMENTS.DataSource = _LevDepDS.Tables[0];
             RDC_DEPARTMENTS.DataValueField = "DPT_ID";
             RDC_DEPARTMENTS.DataTextField = "DPT_TITLE";
@@ -652,7 +654,7 @@ namespace TORSADEX.HR.HRIS.UX
             _Envelope = new Envelope();
 
 
-            DataSet _JobRqtDS = (DataSet)(_IBLOps.GetAll(RecordStatus.OPEN).GetMaster());
+            DataSet _JobRqtDS = (DataSet)(_IBLOps.GetAll(RecordStatus.Active).GetMaster());
             RDC_SALARYGROUP.DataSource = _JobRqtDS.Tables[0];
             RDC_SALARYGROUP.DataTextField = "SLG_TITLE";
             RDC_SALARYGROUP.DataValueField = "SLG_ID";
@@ -665,7 +667,7 @@ namespace TORSADEX.HR.HRIS.UX
             _Envelope = new Envelope();
 
 
-            DataSet _LocationRqtDS = (DataSet)(_IBLOps.GetAll(RecordStatus.OPEN).GetMaster());
+            DataSet _LocationRqtDS = (DataSet)(_IBLOps.GetAll(RecordStatus.Active).GetMaster());
             RDC_LOCATION.DataSource = _LocationRqtDS.Tables[0];
             RDC_LOCATION.DataTextField = "LOC_TITLE";
             RDC_LOCATION.DataValueField = "LOC_ID";
@@ -679,7 +681,7 @@ namespace TORSADEX.HR.HRIS.UX
             _Envelope = new Envelope();
 
 
-            DataSet _SecRqtDS = (DataSet)(_IBLOps.GetAll(RecordStatus.OPEN).GetMaster());
+            DataSet _SecRqtDS = (DataSet)(_IBLOps.GetAll(RecordStatus.Active).GetMaster());
             RDC_SECTION.DataSource = _SecRqtDS.Tables[0];
             RDC_SECTION.DataValueField = "SEC_ID";
             RDC_SECTION.DataTextField = "SEC_TITLE";
@@ -692,7 +694,7 @@ namespace TORSADEX.HR.HRIS.UX
             _Envelope = new Envelope();
 
 
-            DataSet _LevGrDS = (DataSet)(_IBLOps.GetAll(RecordStatus.OPEN).GetMaster());
+            DataSet _LevGrDS = (DataSet)(_IBLOps.GetAll(RecordStatus.Active).GetMaster());
             RDC_LEAVEGROUP.DataSource = _LevGrDS.Tables[0];
             RDC_LEAVEGROUP.DataTextField = "LVG_TITLE";
             RDC_LEAVEGROUP.DataValueField = "LVG_ID";
@@ -705,7 +707,7 @@ namespace TORSADEX.HR.HRIS.UX
             _Envelope = new Envelope();
 
 
-            DataSet _AccGrDS = (DataSet)(_IBLOps.GetAll(RecordStatus.OPEN).GetMaster());
+            DataSet _AccGrDS = (DataSet)(_IBLOps.GetAll(RecordStatus.Active).GetMaster());
             RDC_ACCESSGROUP.DataSource = _AccGrDS.Tables[0];
             RDC_ACCESSGROUP.DataTextField = "ACG_TITLE";
             RDC_ACCESSGROUP.DataValueField = "ACG_ID";
@@ -718,7 +720,7 @@ namespace TORSADEX.HR.HRIS.UX
             _Envelope = new Envelope();
 
 
-            DataSet _ShfDS = (DataSet)(_IBLOps.GetAll(RecordStatus.OPEN).GetMaster());
+            DataSet _ShfDS = (DataSet)(_IBLOps.GetAll(RecordStatus.Active).GetMaster());
             RDC_SHIFT.DataSource = _ShfDS.Tables[0];
             RDC_SHIFT.DataTextField = "SHT_TITLE";
             RDC_SHIFT.DataValueField = "SHT_ID";
@@ -731,7 +733,7 @@ namespace TORSADEX.HR.HRIS.UX
             _Envelope = new Envelope();
 
 
-            DataSet _ShfDSG = (DataSet)(_IBLOps.GetAll(RecordStatus.OPEN).GetMaster());
+            DataSet _ShfDSG = (DataSet)(_IBLOps.GetAll(RecordStatus.Active).GetMaster());
             RDC_GRADE.DataSource = _ShfDSG.Tables[0];
             RDC_GRADE.DataTextField = "EMPG_TITLE";
             RDC_GRADE.DataValueField = "EMPG_ID";
