@@ -163,7 +163,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             this.ddlCode.Items.Clear();
             IBLEmployeeGroup employeeGroup = SetupBLFactory.GetEmployeeGroup();
-            DataSet data = (DataSet)employeeGroup.GetAll(RecordStatus.CURRENT_ONLY).GetMaster();
+            DataSet data = (DataSet)employeeGroup.GetAll(RecordStatus.Active).GetMaster();
             this.ddlCode.DataSource = data.Tables[0];
             this.ddlCode.DataTextField = "EMPGRP_CODE";
             this.ddlCode.DataValueField = "EMPGRP_CODE";
@@ -217,7 +217,7 @@ namespace TORSADEX.HR.HRIS.UX
                     {
                         this.DeleteCahcedValues();
                     }
-                    this.SetScreenSettings(this.HScreenName.Value, base.CommonMethods.UserContext.UserID);
+                    this.SetScreenSettings(this.HScreenName.Value, CommonMethods.UserContext.UserID);
                     this.RefreshUrl();
                 }
                 catch (Exception exception)
@@ -311,7 +311,7 @@ namespace TORSADEX.HR.HRIS.UX
                 {
                     this.SearchCriteria();
                     this.ControlFieldListingGrid();
-                    UXUtilities.InsertScreenSettings(base.CommonMethods.UserContext.UserID, this.HScreenName.Value, this.RadGrid1.PageSize);
+                    UXUtilities.InsertScreenSettings(CommonMethods.UserContext.UserID, this.HScreenName.Value, this.RadGrid1.PageSize);
                 }
             }
             catch (Exception exception)

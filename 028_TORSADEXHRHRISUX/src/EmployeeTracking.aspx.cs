@@ -147,7 +147,7 @@ namespace TORSADEX.HR.HRIS.UX
                 //Error SET MESSAGE  
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
-                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Falied);
+                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
             }
         }
 
@@ -178,7 +178,7 @@ namespace TORSADEX.HR.HRIS.UX
                 //Error SET MESSAGE  
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
-                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Falied);
+                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
             }
         }
 
@@ -217,7 +217,7 @@ namespace TORSADEX.HR.HRIS.UX
                 //Error SET MESSAGE  
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
-                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Falied);
+                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
             }
         }
 
@@ -232,7 +232,7 @@ namespace TORSADEX.HR.HRIS.UX
                 //Error SET MESSAGE  
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
-                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Falied);
+                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
             }
         }
 
@@ -267,11 +267,11 @@ namespace TORSADEX.HR.HRIS.UX
 
                 if (exceptionMsg != null)
                 {
-                    Utilities.SetMessage(lblMessage, exceptionMsg, MessageType.Falied);
+                    Utilities.SetMessage(lblMessage, exceptionMsg, MessageType.Error);
                 }
                 else
                 {
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Falied);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 }
                 RefreshUrl();
             }
@@ -318,11 +318,11 @@ namespace TORSADEX.HR.HRIS.UX
 
                 if (exceptionMsg != null)
                 {
-                    Utilities.SetMessage(lblMessage, exceptionMsg, MessageType.Falied);
+                    Utilities.SetMessage(lblMessage, exceptionMsg, MessageType.Error);
                 }
                 else
                 {
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Falied);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 }
                 RefreshUrl();
             }
@@ -355,11 +355,11 @@ namespace TORSADEX.HR.HRIS.UX
 
                 if (exceptionMsg != null)
                 {
-                    Utilities.SetMessage(lblMessage, exceptionMsg, MessageType.Falied);
+                    Utilities.SetMessage(lblMessage, exceptionMsg, MessageType.Error);
                 }
                 else
                 {
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Falied);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 }
                 RefreshUrl();
             }
@@ -391,11 +391,11 @@ namespace TORSADEX.HR.HRIS.UX
 
                 if (exceptionMsg != null)
                 {
-                    Utilities.SetMessage(lblMessage, exceptionMsg, MessageType.Falied);
+                    Utilities.SetMessage(lblMessage, exceptionMsg, MessageType.Error);
                 }
                 else
                 {
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Falied);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 }
                 RefreshUrl();
             }
@@ -426,7 +426,7 @@ namespace TORSADEX.HR.HRIS.UX
                 //Error SET MESSAGE  
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
-                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Falied);
+                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
             }
         }
 
@@ -573,7 +573,7 @@ namespace TORSADEX.HR.HRIS.UX
                 //Error SET MESSAGE  
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
-                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Falied);
+                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
             }
         }
 

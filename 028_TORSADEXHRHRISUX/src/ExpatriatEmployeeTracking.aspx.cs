@@ -342,8 +342,8 @@ namespace TORSADEX.HR.HRIS.UX
                 catch (Exception ex)
                 {
                     string _msg = Utilities.GetExceptionMessage(ex.Message);
-                    if (_msg != null) Utilities.SetMessage(lblMessage, _msg, CORE.MessageType.Failure);
-                    else Utilities.SetMessage(lblMessage, ex.Message, CORE.MessageType.Failure);
+                    if (_msg != null) Utilities.SetMessage(lblMessage, _msg, CORE.MessageType.Error);
+                    else Utilities.SetMessage(lblMessage, ex.Message, CORE.MessageType.Error);
                     imgerror.Visible = true;
                     imgsuccess.Visible = false;
                 }

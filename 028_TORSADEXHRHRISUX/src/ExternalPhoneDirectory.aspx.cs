@@ -39,7 +39,7 @@ namespace TORSADEX.HR.HRIS.UX
                     UXUtilities.CanView(Request.QueryString["sys"], "E64FEA86-15BF-4801-92A7-F24061677350", Request.QueryString.ToString());
                     // Marks a fresh load. PDGrid_DataBound then treats it like Updated or Deleted
                     // and fills the detail form from the first row.
-                    ViewState["CurrentStatus"] = CORE.CurrentStatus.None.ToString();
+                    ViewState["CurrentStatus"] = CORE.CurrentStatus.PageLoad.ToString();
                     OnLoad();
                     BindData();
                     GetDesignation();
@@ -93,7 +93,7 @@ namespace TORSADEX.HR.HRIS.UX
                 // CurrentStatus picks the tab after a rebind. None, Deleted and Updated show the
                 // first row in the detail tab. Any other status, such as CreatedNew after an
                 // insert, leaves the add tab open with empty fields for another entry.
-                if ((ViewState["CurrentStatus"].ToString() == CurrentStatus.None.ToString()) || (ViewState["CurrentStatus"].ToString() == CurrentStatus.Deleted.ToString()) || (ViewState["CurrentStatus"].ToString() == CurrentStatus.Updated.ToString()))
+                if ((ViewState["CurrentStatus"].ToString() == CurrentStatus.PageLoad.ToString()) || (ViewState["CurrentStatus"].ToString() == CurrentStatus.Delete.ToString()) || (ViewState["CurrentStatus"].ToString() == CurrentStatus.Edit.ToString()))
                 {
                     RadTabStrip1.Tabs[0].Selected = true;
                     ETD_CONTACTNAME.Text = item["ETD_CONTACTNAME"].Text;
@@ -299,19 +299,19 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLOperations objOp = SetupBLFactory.GetDesignation();
             IEnvelope objEnvelope = new Envelope();
-            DataSet ds = (DataSet)objOp.GetAll(RecordStatus.None).GetMaster();
+            DataSet ds = (DataSet)objOp.GetAll(RecordStatus.All).GetMaster();
         }
         private void GetCity()
         {
             IBLOperations objOp = SetupBLFactory.GetCity();
             IEnvelope objEnvelope = new Envelope();
-            DataSet ds = (DataSet)objOp.GetAll(RecordStatus.None).GetMaster();
+            DataSet ds = (DataSet)objOp.GetAll(RecordStatus.All).GetMaster();
         }
         private void GetCountry()
         {
             IBLOperations objOp = SetupBLFactory.GetCountry();
             IEnvelope objEnvelope = new Envelope();
-            DataSet ds = (DataSet)objOp.GetAll(RecordStatus.None).GetMaster();
+            DataSet ds = (DataSet)objOp.GetAll(RecordStatus.All).GetMaster();
         }
         #endregion
         #region Delete 
@@ -330,7 +330,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 // Set before the rebind so PDGrid_DataBound reloads the detail form from the new
                 // first row.
-                ViewState["CurrentStatus"] = CORE.CurrentStatus.Deleted.ToString();
+                ViewState["CurrentStatus"] = CORE.CurrentStatus.Delete.ToString();
                 BindData();
                 PDGrid.DataBind();
                
@@ -413,7 +413,7 @@ namespace TORSADEX.HR.HRIS.UX
                           Result = objBLPhoneDir.Edit( objEnvelope);
                           // Set whatever Edit returns. It only takes effect through the rebind
                           // below when Result is 1.
-                          ViewState["CurrentStatus"] = CORE.CurrentStatus.Updated.ToString();
+                          ViewState["CurrentStatus"] = CORE.CurrentStatus.Edit.ToString();
                       }
                       else
                           throw new Exception("Your are not authorize to update record");
@@ -466,7 +466,7 @@ namespace TORSADEX.HR.HRIS.UX
                       Result = objBLPhoneDir.Insert( objEnvelope);
                       // CreatedNew makes PDGrid_DataBound keep the add tab open and clear the form
                       // after the rebind.
-                      ViewState["CurrentStatus"] = CORE.CurrentStatus.CreatedNew.ToString();
+                      ViewState["CurrentStatus"] = CORE.CurrentStatus.Insert.ToString();
                   }
                   else
                       throw new Exception("Your are not authorize to add record");
