@@ -247,7 +247,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLOperations bl = EssBLFactory.GetDocumentCategory();
             IEnvelope _env = new Envelope();
-            DataSet ds = (DataSet)bl.GetAll(RecordStatus.Current).GetMaster();
+            DataSet ds = (DataSet)bl.GetAll(RecordStatus.Active).GetMaster();
             ddlDocCategory.DataSource = ds.Tables[0];
             ddlDocCategory.DataTextField = "DCT_TITLE";
             ddlDocCategory.DataValueField = "DCT_ID";
@@ -338,7 +338,7 @@ namespace TORSADEX.HR.HRIS.UX
             IBLOperations bl = EssBLFactory.GetDocumentCategory();
             IEnvelope env = new Envelope();
 
-            DataSet ds = (DataSet)bl.GetAll(RecordStatus.Current).GetMaster();
+            DataSet ds = (DataSet)bl.GetAll(RecordStatus.Active).GetMaster();
 
             if (ds.Tables[0].Rows.Count > 0)
             {
@@ -371,7 +371,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLOperations bl = EssBLFactory.GetDocumentCategory();
             IEnvelope _env = new Envelope();
-            DataSet ds = (DataSet)bl.GetAll(RecordStatus.Current).GetMaster();
+            DataSet ds = (DataSet)bl.GetAll(RecordStatus.Active).GetMaster();
             combo.DataSource = ds.Tables[0];
             combo.DataTextField = "DCT_TITLE";
             combo.DataValueField = "DCT_ID";

@@ -180,7 +180,7 @@ namespace TORSADEX.HR.HRIS.UX
             // so this entry is numbered only after the employee edit has been sent.
             _HRMSSyschema.HSL_Isyncid = CommonMethods.getMaxSyncID();
 
-            _HRMSSyschema.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.EMPLOYEE.ToString());
+            _HRMSSyschema.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_EMPLOYEE.ToString());
             // This expects Session["User"] to hold a Dictionary<string, string> with a "Name" key.
             // A missing session entry or a missing key throws here, after the employee edit has
             // already been sent.
@@ -195,7 +195,7 @@ namespace TORSADEX.HR.HRIS.UX
             _HRMSSyschema.HSL_spkname6 = string.Empty;
             // Every save is logged with the INSERT action, even though this method edits an
             // existing employee.
-            _HRMSSyschema.HSL_saction = SyncAction.INSERT.ToString();
+            _HRMSSyschema.HSL_saction = SyncAction.A.ToString();
             _HRMSSyschema.HSL_syncTag = 0;
             _HRMSSyschema.HSL_HRMSsyncTag = 0;
             _HRMSSyschema.HSL_HRMSsyncMessage = string.Empty;

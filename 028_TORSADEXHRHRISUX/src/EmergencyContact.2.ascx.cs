@@ -310,7 +310,7 @@ namespace TORSADEX.HR.HRIS.UX
                             // built. It is marked VERIFY, verified "Y", approved 1, rejected 0,
                             // and both sync tags are 0.
                             objSchema1.HSL_Isyncid = CommonMethods.getMaxSyncID();
-                            objSchema1.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.SYS_S_EMPLOYEE.ToString());
+                            objSchema1.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_EMPLOYEE.ToString());
                             // This expects Session["User"] to hold a Dictionary<string, string>
                             // with a "Name" key. A missing session or key throws, and the catch
                             // below reports the error.
@@ -325,7 +325,7 @@ namespace TORSADEX.HR.HRIS.UX
                             objSchema1.HSL_spkname4 = string.Empty;
                             objSchema1.HSL_spkname5 = string.Empty;
                             objSchema1.HSL_spkname6 = string.Empty;
-                            objSchema1.HSL_saction = SyncAction.VERIFY.ToString();
+                            objSchema1.HSL_saction = SyncAction.E.ToString();
                             objSchema1.HSL_syncTag = 0;
                             objSchema1.HSL_HRMSsyncTag = 0;
                             objSchema1.HSL_HRMSsyncMessage = string.Empty;
@@ -438,7 +438,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                             HRMSSynlogSchema objSchema1 = new HRMSSynlogSchema();
                             objSchema1.HSL_Isyncid = CommonMethods.getMaxSyncID();
-                            objSchema1.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.SYS_S_EMPLOYEE.ToString());
+                            objSchema1.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_EMPLOYEE.ToString());
                             objSchema1.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
                             if (objEmp.Code != string.Empty)
                                 objSchema1.HSL_spkname1 = objEmp.Code;
@@ -447,7 +447,7 @@ namespace TORSADEX.HR.HRIS.UX
                             objSchema1.HSL_spkname4 = string.Empty;
                             objSchema1.HSL_spkname5 = string.Empty;
                             objSchema1.HSL_spkname6 = string.Empty;
-                            objSchema1.HSL_saction = SyncAction.VERIFY.ToString();
+                            objSchema1.HSL_saction = SyncAction.E.ToString();
                             objSchema1.HSL_syncTag = 0;
                             objSchema1.HSL_HRMSsyncTag = 0;
                             objSchema1.HSL_HRMSsyncMessage = string.Empty;
@@ -583,7 +583,7 @@ EmployeeQualificationSchema objEmpQualSchema = new EmployeeQualificationSchema()
 
                             HRMSSynlogSchema objSchema1 = new HRMSSynlogSchema();
                             objSchema1.HSL_Isyncid = CommonMethods.getMaxSyncID();
-                            objSchema1.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.SYS_S_EMPLOYEE.ToString());
+                            objSchema1.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_EMPLOYEE.ToString());
                             objSchema1.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
                             if (objEmp.Code != string.Empty)
                                 objSchema1.HSL_spkname1 = objEmp.Code;
@@ -592,7 +592,7 @@ EmployeeQualificationSchema objEmpQualSchema = new EmployeeQualificationSchema()
                             objSchema1.HSL_spkname4 = string.Empty;
                             objSchema1.HSL_spkname5 = string.Empty;
                             objSchema1.HSL_spkname6 = string.Empty;
-                            objSchema1.HSL_saction = SyncAction.VERIFY.ToString();
+                            objSchema1.HSL_saction = SyncAction.E.ToString();
                             objSchema1.HSL_syncTag = 0;
                             objSchema1.HSL_HRMSsyncTag = 0;
                             objSchema1.HSL_HRMSsyncMessage = string.Empty;

@@ -33,7 +33,7 @@ namespace TORSADEX.HR.HRIS.UX
                 // Only ACTIVE locations are listed. If a row's stored LOC_ID points to a location
                 // that is no longer active, no item matches it and nothing ends up selected.
                 var objEmp = (IBLOperations)SetupBLFactory.GetLocation();
-                var dsLocation = (DataSet)objEmp.GetAll(RecordStatus.ACTIVE).GetMaster();
+                var dsLocation = (DataSet)objEmp.GetAll(RecordStatus.Active).GetMaster();
 
                 // When the lookup returns no rows, the combo box is left empty, without even the
                 // "Please Select" entry. The same holds for every block below.
@@ -96,7 +96,7 @@ namespace TORSADEX.HR.HRIS.UX
                 }
 
                 var objEmp1 = (IBLOperations)SetupBLFactory.GetDepartment();
-                var dsDepartment = (DataSet)objEmp1.GetAll(RecordStatus.ACTIVE).GetMaster();
+                var dsDepartment = (DataSet)objEmp1.GetAll(RecordStatus.Active).GetMaster();
 
                 if (dsDepartment.Tables[0].Rows.Count > 0)
                 {
@@ -147,7 +147,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 }
                 var objEmp2 = (IBLOperations)SetupBLFactory.GetSection();
-                var dsSection = (DataSet)objEmp2.GetAll(RecordStatus.ACTIVE).GetMaster();
+                var dsSection = (DataSet)objEmp2.GetAll(RecordStatus.Active).GetMaster();
 
                 if (dsSection.Tables[0].Rows.Count > 0)
                 {
@@ -195,7 +195,7 @@ namespace TORSADEX.HR.HRIS.UX
                 }
 
                 var objEmp3 = (IBLOperations)SetupBLFactory.GetShift();
-                var dsShift = (DataSet)objEmp3.GetAll(RecordStatus.ACTIVE).GetMaster();
+                var dsShift = (DataSet)objEmp3.GetAll(RecordStatus.Active).GetMaster();
 
                 if (dsShift.Tables[0].Rows.Count > 0)
                 {
@@ -239,7 +239,7 @@ namespace TORSADEX.HR.HRIS.UX
                     }
                 }
                 var objEmp4 = (IBLOperations)SetupBLFactory.GetDesignation();
-                var dsDesignation = (DataSet)objEmp4.GetAll(RecordStatus.ACTIVE).GetMaster();
+                var dsDesignation = (DataSet)objEmp4.GetAll(RecordStatus.Active).GetMaster();
 
                 if (dsDesignation.Tables[0].Rows.Count > 0)
                 {
@@ -285,7 +285,7 @@ namespace TORSADEX.HR.HRIS.UX
                 }
 
                 var objEmp5 = (IBLOperations)SetupBLFactory.GetEmployeeGrade();
-                var dsEmployeeGrade = (DataSet)objEmp5.GetAll(RecordStatus.ACTIVE).GetMaster();
+                var dsEmployeeGrade = (DataSet)objEmp5.GetAll(RecordStatus.Active).GetMaster();
 
                 if (dsEmployeeGrade.Tables[0].Rows.Count > 0)
                 {
@@ -330,7 +330,7 @@ namespace TORSADEX.HR.HRIS.UX
                     }
                 }
                 var objEmp6 = (IBLOperations)SetupBLFactory.GetEmployeeType();
-                var dsEmployeeType = (DataSet)objEmp6.GetAll(RecordStatus.ACTIVE).GetMaster();
+                var dsEmployeeType = (DataSet)objEmp6.GetAll(RecordStatus.Active).GetMaster();
 
                 if (dsEmployeeType.Tables[0].Rows.Count > 0)
                 {
@@ -374,7 +374,7 @@ namespace TORSADEX.HR.HRIS.UX
                     }
                 }
                 var objEmp7 = (IBLOperations)SetupBLFactory.GetSalaryGroup();
-                var dsSalaryGroup = (DataSet)objEmp7.GetAll(RecordStatus.ACTIVE).GetMaster();
+                var dsSalaryGroup = (DataSet)objEmp7.GetAll(RecordStatus.Active).GetMaster();
 
                 if (dsSalaryGroup.Tables[0].Rows.Count > 0)
                 {
@@ -573,7 +573,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
 
                 var objEmp = (IBLOperations)SetupBLFactory.GetLocation();
-                var dsLocation = (DataSet)objEmp.GetAll(RecordStatus.ACTIVE).GetMaster();
+                var dsLocation = (DataSet)objEmp.GetAll(RecordStatus.Active).GetMaster();
 
                 if (dsLocation.Tables[0].Rows.Count > 0)
                 {
@@ -603,7 +603,7 @@ namespace TORSADEX.HR.HRIS.UX
                 }
 
                 var objEmp1 = (IBLOperations)SetupBLFactory.GetDepartment();
-                var dsDepartment = (DataSet)objEmp1.GetAll(RecordStatus.ACTIVE).GetMaster();
+                var dsDepartment = (DataSet)objEmp1.GetAll(RecordStatus.Active).GetMaster();
 
                 if (dsDepartment.Tables[0].Rows.Count > 0)
                 {
@@ -629,7 +629,7 @@ namespace TORSADEX.HR.HRIS.UX
                     }
                 }
                 var objEmp2 = (IBLOperations)SetupBLFactory.GetSection();
-                var dsSection = (DataSet)objEmp2.GetAll(RecordStatus.ACTIVE).GetMaster();
+                var dsSection = (DataSet)objEmp2.GetAll(RecordStatus.Active).GetMaster();
 
                 if (dsSection.Tables[0].Rows.Count > 0)
                 {
@@ -658,7 +658,7 @@ namespace TORSADEX.HR.HRIS.UX
                 }
 
                 var objEmp3 = (IBLOperations)SetupBLFactory.GetShift();
-                var dsShift = (DataSet)objEmp3.GetAll(RecordStatus.ACTIVE).GetMaster();
+                var dsShift = (DataSet)objEmp3.GetAll(RecordStatus.Active).GetMaster();
 
                 if (dsShift.Tables[0].Rows.Count > 0)
                 {
@@ -686,7 +686,7 @@ namespace TORSADEX.HR.HRIS.UX
                     }
                 }
                 var objEmp4 = (IBLOperations)SetupBLFactory.GetDesignation();
-                var dsDesignation = (DataSet)objEmp4.GetAll(RecordStatus.ACTIVE).GetMaster();
+                var dsDesignation = (DataSet)objEmp4.GetAll(RecordStatus.Active).GetMaster();
 
                 if (dsDesignation.Tables[0].Rows.Count > 0)
                 {
@@ -715,7 +715,7 @@ namespace TORSADEX.HR.HRIS.UX
                 }
 
                 var objEmp5 = (IBLOperations)SetupBLFactory.GetEmployeeGrade();
-                var dsEmployeeGrade = (DataSet)objEmp5.GetAll(RecordStatus.ACTIVE).GetMaster();
+                var dsEmployeeGrade = (DataSet)objEmp5.GetAll(RecordStatus.Active).GetMaster();
 
                 if (dsEmployeeGrade.Tables[0].Rows.Count > 0)
                 {
@@ -743,7 +743,7 @@ namespace TORSADEX.HR.HRIS.UX
                     }
                 }
                 var objEmp6 = (IBLOperations)SetupBLFactory.GetEmployeeType();
-                var dsEmployeeType = (DataSet)objEmp6.GetAll(RecordStatus.ACTIVE).GetMaster();
+                var dsEmployeeType = (DataSet)objEmp6.GetAll(RecordStatus.Active).GetMaster();
 
                 if (dsEmployeeType.Tables[0].Rows.Count > 0)
                 {
@@ -771,7 +771,7 @@ namespace TORSADEX.HR.HRIS.UX
                     }
                 }
                 var objEmp7 = (IBLOperations)SetupBLFactory.GetSalaryGroup();
-                var dsSalaryGroup = (DataSet)objEmp7.GetAll(RecordStatus.ACTIVE).GetMaster();
+                var dsSalaryGroup = (DataSet)objEmp7.GetAll(RecordStatus.Active).GetMaster();
 
                 if (dsSalaryGroup.Tables[0].Rows.Count > 0)
                 {

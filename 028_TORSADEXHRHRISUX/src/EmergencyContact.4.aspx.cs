@@ -276,7 +276,7 @@ namespace TORSADEX.HR.HRIS.UX
                         HRMSSynlogSchema _objHRMSSynlog = new HRMSSynlogSchema();
                         // The sync ID comes from getMaxSyncID at the moment the entry is built.
                         _objHRMSSynlog.HSL_Isyncid = CommonMethods.getMaxSyncID();
-                        _objHRMSSynlog.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.EMPLOYEE_PLACEMENT.ToString());
+                        _objHRMSSynlog.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_EMPLOYEEPLACEMENT.ToString());
                         // Session["User"] must hold a Dictionary<string, string> with a "Name"
                         // key. Otherwise the cast or the lookup throws, and the catch shows an
                         // error. By that point the placement edit has already been stored.
@@ -289,7 +289,7 @@ namespace TORSADEX.HR.HRIS.UX
                         _objHRMSSynlog.HSL_spkname4 = string.Empty;
                         _objHRMSSynlog.HSL_spkname5 = string.Empty;
                         _objHRMSSynlog.HSL_spkname6 = string.Empty;
-                        _objHRMSSynlog.HSL_saction = SyncAction.EDIT.ToString();
+                        _objHRMSSynlog.HSL_saction = SyncAction.E.ToString();
                         _objHRMSSynlog.HSL_syncTag = 0;
                         _objHRMSSynlog.HSL_HRMSsyncTag = 0;
                         _objHRMSSynlog.HSL_HRMSsyncMessage = string.Empty;
@@ -366,7 +366,7 @@ namespace TORSADEX.HR.HRIS.UX
                         #region HRMS_SYNLOG
                         HRMSSynlogSchema _objHRMSSynlog = new HRMSSynlogSchema();
                         _objHRMSSynlog.HSL_Isyncid = CommonMethods.getMaxSyncID();
-                        _objHRMSSynlog.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.EMPLOYEE_PLACEMENT.ToString());
+                        _objHRMSSynlog.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_EMPLOYEEPLACEMENT.ToString());
                         _objHRMSSynlog.HSL_sEmployee = ((System.Collections.Generic.Dictionary<string, string>)Session["User"])["Name"];
                         _objHRMSSynlog.HSL_spkname1 = txtCode.Text;
                         _objHRMSSynlog.HSL_spkname2 = empSch.Period.ToString();
@@ -375,7 +375,7 @@ namespace TORSADEX.HR.HRIS.UX
                         _objHRMSSynlog.HSL_spkname5 = string.Empty;
                         _objHRMSSynlog.HSL_spkname6 = string.Empty;
                         // Same sync entry layout as the update, with the action set to DELETE.
-                        _objHRMSSynlog.HSL_saction = SyncAction.DELETE.ToString();
+                        _objHRMSSynlog.HSL_saction = SyncAction.D.ToString();
                         _objHRMSSynlog.HSL_syncTag = 0;
                         _objHRMSSynlog.HSL_HRMSsyncTag = 0;
                         _objHRMSSynlog.HSL_HRMSsyncMessage = string.Empty;
@@ -510,7 +510,7 @@ namespace TORSADEX.HR.HRIS.UX
                         #region HRMS_SYNLOG
                         HRMSSynlogSchema _objHRMSSynlog = new HRMSSynlogSchema();
                         _objHRMSSynlog.HSL_Isyncid = CommonMethods.getMaxSyncID();
-                        _objHRMSSynlog.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.EMPLOYEE_PLACEMENT.ToString());
+                        _objHRMSSynlog.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_EMPLOYEEPLACEMENT.ToString());
                         _objHRMSSynlog.HSL_sEmployee = ((System.Collections.Generic.Dictionary<string, string>)Session["User"])["Name"];
                         _objHRMSSynlog.HSL_spkname1 = txtCode.Text;
                         _objHRMSSynlog.HSL_spkname2 = empSch.Period.ToString();
@@ -520,7 +520,7 @@ namespace TORSADEX.HR.HRIS.UX
                         _objHRMSSynlog.HSL_spkname6 = string.Empty;
                         // The action is NEW. The key layout matches the update and delete entries:
                         // employee code plus period.
-                        _objHRMSSynlog.HSL_saction = SyncAction.NEW.ToString();
+                        _objHRMSSynlog.HSL_saction = SyncAction.A.ToString();
                         _objHRMSSynlog.HSL_syncTag = 0;
                         _objHRMSSynlog.HSL_HRMSsyncTag = 0;
                         _objHRMSSynlog.HSL_HRMSsyncMessage = string.Empty;

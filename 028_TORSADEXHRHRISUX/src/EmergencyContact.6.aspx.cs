@@ -30,7 +30,7 @@ namespace TORSADEX.HR.HRIS.UX
                 Envelope res = new Envelope();
                 // Both lookups run again for every bound row and again for the footer. The cost
                 // therefore grows with the number of rows on the page.
-                DataSet dsExperienceFunctionalArea = _iblEmployee.GetAllExperienceFunctionalArea().GetMaster();
+                DataSet dsExperienceFunctionalArea = (DataSet)_iblEmployee.GetAllExperienceFunctionalArea().GetMaster();
                 // If the lookup returns no rows, the list is not touched at all. In that case it
                 // gets no "Please Select" entry either, and stays as declared in markup.
                 if (dsExperienceFunctionalArea.Tables[0].Rows.Count > 0)
@@ -87,7 +87,7 @@ namespace TORSADEX.HR.HRIS.UX
                 res = new Envelope();
                 // Only active job titles are offered. A row whose saved title is inactive finds no
                 // match and falls back to "Please Select".
-                DataSet dsJobTitles = _iblJobTitle.GetAll(RecordStatus.Active).GetMaster();
+                DataSet dsJobTitles = (DataSet)_iblJobTitle.GetAll(RecordStatus.Active).GetMaster();
                 if (dsJobTitles.Tables[0].Rows.Count > 0)
                 {
                     ListItem defaultJobTitle = new ListItem();
@@ -131,7 +131,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 IBLEmployee _iblEmployee = SetupBLFactory.GetEmployee();
                 Envelope res = new Envelope();
-                DataSet dsExperienceFunctionalArea = _iblEmployee.GetAllExperienceFunctionalArea().GetMaster();
+                DataSet dsExperienceFunctionalArea = (DataSet)_iblEmployee.GetAllExperienceFunctionalArea().GetMaster();
                 if (dsExperienceFunctionalArea.Tables[0].Rows.Count > 0)
                 {
                     ListItem defaultFunctionalArea = new ListItem();
@@ -157,7 +157,7 @@ namespace TORSADEX.HR.HRIS.UX
                 }
                 IBLOperations _iblJobTitle = SetupBLFactory.GetJobTitle();
                 res = new Envelope();
-                DataSet dsJobTitles = _iblJobTitle.GetAll(RecordStatus.Active).GetMaster();
+                DataSet dsJobTitles = (DataSet)_iblJobTitle.GetAll(RecordStatus.Active).GetMaster();
                 if (dsJobTitles.Tables[0].Rows.Count > 0)
                 {
                     ListItem defaultJobTitle = new ListItem();

@@ -27,7 +27,7 @@ namespace TORSADEX.HR.HRIS.UX
             if (e.Item is GridDataItem && !e.Item.IsInEditMode)
             {
                 IBLOperations obj = SetupBLFactory.GetQualification();
-                DataSet ds = new DataSet(); ds = (DataSet)obj.GetAll(RecordStatus.ACTIVE).GetMaster();
+                DataSet ds = new DataSet(); ds = (DataSet)obj.GetAll(RecordStatus.Active).GetMaster();
                 // When there are no active qualifications, the combo gets no items at all, not
                 // even "Please Select".
                 if (ds.Tables[0].Rows.Count > 0)
@@ -86,7 +86,7 @@ namespace TORSADEX.HR.HRIS.UX
             if (e.Item is GridDataItem && !e.Item.IsInEditMode)
             {
                 TORSADEX.HR.HRIS.CORE.IBLOperations obj = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetInstitute();
-                DataSet ds = new DataSet(); ds = (DataSet)obj.GetAll(CORE.RecordStatus.ACTIVE).GetMaster();
+                DataSet ds = new DataSet(); ds = (DataSet)obj.GetAll(CORE.RecordStatus.Active).GetMaster();
                 if (ds.Tables[0].Rows.Count > 0)
                 {
                     RadComboBoxItem se = new RadComboBoxItem();
@@ -131,7 +131,7 @@ namespace TORSADEX.HR.HRIS.UX
             if (e.Item is GridFooterItem && !e.Item.IsInEditMode)
             {
                 IBLOperations obj = SetupBLFactory.GetQualification();
-                DataSet ds = new DataSet(); ds = (DataSet)obj.GetAll(RecordStatus.ACTIVE).GetMaster();
+                DataSet ds = new DataSet(); ds = (DataSet)obj.GetAll(RecordStatus.Active).GetMaster();
                 if (ds.Tables[0].Rows.Count > 0)
                 {
                     RadComboBoxItem se = new RadComboBoxItem();
@@ -156,7 +156,7 @@ namespace TORSADEX.HR.HRIS.UX
                 // The institute list is fetched separately from the qualification list, so an
                 // empty institute list still leaves the qualification combo filled.
                 TORSADEX.HR.HRIS.CORE.IBLOperations ob = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetInstitute();
-                DataSet d1 = new DataSet(); d1 = (DataSet)ob.GetAll(CORE.RecordStatus.ACTIVE).GetMaster();
+                DataSet d1 = new DataSet(); d1 = (DataSet)ob.GetAll(CORE.RecordStatus.Active).GetMaster();
                 if (d1.Tables[0].Rows.Count > 0)
                 {
                     RadComboBoxItem se = new RadComboBoxItem();

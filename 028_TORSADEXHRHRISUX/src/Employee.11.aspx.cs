@@ -38,7 +38,7 @@ namespace TORSADEX.HR.HRIS.UX {
                     // The skills setup is fetched again for each bound item, so the list always
                     // reflects the current skills setup. Only the first table of the returned set
                     // is used.
-                    DataSet dsTemp = (DataSet)blObj.GetAll(RecordStatus.None).GetMaster();
+                    DataSet dsTemp = (DataSet)blObj.GetAll(RecordStatus.All).GetMaster();
 
                     if (dsTemp.Tables[0].Rows.Count > 0)
                     {
@@ -107,7 +107,7 @@ namespace TORSADEX.HR.HRIS.UX {
                 {
                     IBLOperations blObj = SetupBLFactory.GetSkills();
 
-                    DataSet dsTemp = (DataSet)blObj.GetAll(RecordStatus.None).GetMaster();
+                    DataSet dsTemp = (DataSet)blObj.GetAll(RecordStatus.All).GetMaster();
 
                     if (dsTemp.Tables[0].Rows.Count > 0)
                     {

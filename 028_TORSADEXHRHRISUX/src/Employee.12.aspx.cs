@@ -157,7 +157,7 @@ namespace TORSADEX.HR.HRIS.UX
                         RadGridHealth.DataBind();
                         imgsuccess.Visible = true;
                         imgerror.Visible = false;
-                        Utilities.SetMessage(lblMessage, "Record Updated Successfully", MessageType.Info);
+                        Utilities.SetMessage(lblMessage, "Record Updated Successfully", MessageType.Information);
                         ScriptManager.RegisterClientScriptBlock(Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                     }
                 }
@@ -208,7 +208,7 @@ namespace TORSADEX.HR.HRIS.UX
                         // used for removal came from the row's data keys.
                         EmployeeHealthHistory(lblEmp_Id.Text);
                         RadGridHealth.DataBind();
-                        Utilities.SetMessage(lblMessage, "Record Deleted Successfully", MessageType.Info);
+                        Utilities.SetMessage(lblMessage, "Record Deleted Successfully", MessageType.Information);
                         ScriptManager.RegisterClientScriptBlock(Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                     }
                 }
@@ -263,7 +263,7 @@ namespace TORSADEX.HR.HRIS.UX
                         RadGridHealth.DataBind();
                         imgsuccess.Visible = true;
                         imgerror.Visible = false;
-                        Utilities.SetMessage(lblMessage, "Record Saved Successfully", MessageType.Info);
+                        Utilities.SetMessage(lblMessage, "Record Saved Successfully", MessageType.Information);
                         ScriptManager.RegisterClientScriptBlock(Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                     }
                 }

@@ -543,10 +543,10 @@ namespace TORSADEX.HR.HRIS.UX
                     String errorMsg = Utilities.GetExceptionMessage(ex.Message);
                     if (errorMsg != null)
                         Utilities.SetMessage(lblMessage, errorMsg,
-                                                MessageType.Failure);
+                                                MessageType.Error);
                     else
                         Utilities.SetMessage(lblMessage, ex.Message,
-                                                MessageType.Failure);
+                                                MessageType.Error);
                     
                         ScriptManager.RegisterClientScriptBlock(this.Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                 }
@@ -608,10 +608,10 @@ namespace TORSADEX.HR.HRIS.UX
                     String errorMsg = Utilities.GetExceptionMessage(ex.Message);
                     if (errorMsg != null)
                         Utilities.SetMessage(lblMessage, errorMsg,
-                                                MessageType.Failure);
+                                                MessageType.Error);
                     else
                         Utilities.SetMessage(lblMessage, ex.Message,
-                                                MessageType.Failure);
+                                                MessageType.Error);
                 }
 
 
@@ -693,10 +693,10 @@ namespace TORSADEX.HR.HRIS.UX
                     String errorMsg = Utilities.GetExceptionMessage(ex.Message);
                     if (errorMsg != null)
                         Utilities.SetMessage(lblMessage, errorMsg,
-                                                MessageType.Failure);
+                                                MessageType.Error);
                     else
                         Utilities.SetMessage(lblMessage, ex.Message,
-                                                MessageType.Failure);
+                                                MessageType.Error);
                     ScriptManager.RegisterClientScriptBlock(this.Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                 }
             }

@@ -1194,7 +1194,7 @@ namespace TORSADEX.HR.HRIS.UX
                 // Both sync tags start at 0, and the entry is created already verified and
                 // approved.
                 _iSchema1.HSL_Isyncid = CommonMethods.getMaxSyncID();
-                _iSchema1.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.Employee.ToString());
+                _iSchema1.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_EMPLOYEE.ToString());
                 // The session "User" dictionary must contain a "Name" key, or this line throws.
                 _iSchema1.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
                 // The entry is keyed by employee code alone; the other key slots are empty.
@@ -1204,7 +1204,7 @@ namespace TORSADEX.HR.HRIS.UX
                 _iSchema1.HSL_spkname4 = string.Empty;
                 _iSchema1.HSL_spkname5 = string.Empty;
                 _iSchema1.HSL_spkname6 = string.Empty;
-                _iSchema1.HSL_saction = SyncAction.U.ToString();
+                _iSchema1.HSL_saction = SyncAction.E.ToString();
                 _iSchema1.HSL_syncTag = 0;
                 _iSchema1.HSL_HRMSsyncTag = 0;
                 _iSchema1.HSL_HRMSsyncMessage = string.Empty;

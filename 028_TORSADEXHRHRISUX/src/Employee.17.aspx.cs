@@ -161,7 +161,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                             imgsuccess.Visible = true;
                             imgerror.Visible = false;
-                            Utilities.SetMessage(lblMessage, "Record Updated Successfully", MessageType.Info);
+                            Utilities.SetMessage(lblMessage, "Record Updated Successfully", MessageType.Information);
                             System.Web.UI.ScriptManager.RegisterClientScriptBlock(this.Page, typeof(System.Web.UI.Page), "closeRemoveToolTip", "$.hideprogress();", true);
 
                     }
@@ -221,7 +221,7 @@ namespace TORSADEX.HR.HRIS.UX
                         Employeeinsuranceplane(lblEmp_Id.Text); 
                         RadGridINSPLANE.DataBind();                    
 
-                        Utilities.SetMessage(lblMessage, "Record Deleted Successfully", MessageType.Info);
+                        Utilities.SetMessage(lblMessage, "Record Deleted Successfully", MessageType.Information);
                         System.Web.UI.ScriptManager.RegisterClientScriptBlock(this.Page, typeof(System.Web.UI.Page), "closeRemoveToolTip", "$.hideprogress();", true);
                     }
                     
@@ -294,7 +294,7 @@ namespace TORSADEX.HR.HRIS.UX
                             RadGridINSPLANE.DataBind();
                             imgsuccess.Visible = true;
                             imgerror.Visible = false;
-                            Utilities.SetMessage(lblMessage, "Record Saved Successfully", MessageType.Info);
+                            Utilities.SetMessage(lblMessage, "Record Saved Successfully", MessageType.Information);
                             System.Web.UI.ScriptManager.RegisterClientScriptBlock(Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                     }
                     
@@ -337,9 +337,9 @@ namespace TORSADEX.HR.HRIS.UX
                         IBLInsurancePlan objBLCountry = (IBLInsurancePlan)SetupBLFactory.GetInsurancePlan();
                         IEnvelope result = new Envelope();
 
-                        // GetAll is passed RecordStatus.InActive. Whatever that status selects is
+                        // GetAll is passed RecordStatus.Inactive. Whatever that status selects is
                         // what both the edit and add lists offer.
-                        DataSet ds = (DataSet)objBLCountry.GetAll(RecordStatus.InActive).GetMaster();
+                        DataSet ds = (DataSet)objBLCountry.GetAll(RecordStatus.Inactive).GetMaster();
 
                         // With no plans, the combo box is not filled at all, so even the "Please
                         // Select" item is missing. The date below is still set.
@@ -426,7 +426,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                         
                         IEnvelope result = new Envelope();
-                        DataSet ds = (DataSet)objBLCountry.GetAll(RecordStatus.InActive).GetMaster();
+                        DataSet ds = (DataSet)objBLCountry.GetAll(RecordStatus.Inactive).GetMaster();
 
 
                         if (ds.Tables[0].Rows.Count > 0)

@@ -58,8 +58,8 @@ namespace TORSADEX.HR.HRIS.UX
             catch (Exception ex)
             {
                 string msg = Utilities.GetExceptionMessage(ex.Message);
-                if (msg != null) Utilities.SetMessage(lblMessage, msg, MessageType.Failure);
-                else Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                if (msg != null) Utilities.SetMessage(lblMessage, msg, MessageType.Error);
+                else Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
             }
@@ -77,7 +77,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
-                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
             }
         }
 
@@ -163,19 +163,19 @@ namespace TORSADEX.HR.HRIS.UX
                     {
                         imgerror.Visible = true;
                         imgsuccess.Visible = false;
-                        Utilities.SetMessage(lblMessage, "Not a Valid ID", MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, "Not a Valid ID", MessageType.Error);
                     }
                     else if (String.IsNullOrEmpty(txtUserID.Text.Trim()))
                     {
                         imgerror.Visible = true;
                         imgsuccess.Visible = false;
-                        Utilities.SetMessage(lblMessage, "Please Enter the User ID", MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, "Please Enter the User ID", MessageType.Error);
                     }
                     else if (ValidateID(txtUserID.Text) != 1)
                     {
                         imgerror.Visible = true;
                         imgsuccess.Visible = false;
-                        Utilities.SetMessage(lblMessage, "This ID is already used by someone else", MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, "This ID is already used by someone else", MessageType.Error);
                     }
                     else
                     {
@@ -205,8 +205,8 @@ namespace TORSADEX.HR.HRIS.UX
                 // GetExceptionMessage maps known error text to a display message. When it returns
                 // null, the raw exception text is shown instead.
                 string msg = Utilities.GetExceptionMessage(ex.Message);
-                if (msg != null) Utilities.SetMessage(lblMessage, msg, MessageType.Failure);
-                else Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                if (msg != null) Utilities.SetMessage(lblMessage, msg, MessageType.Error);
+                else Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
 
                 // Failures are also written to the event log. The helper is disposed straight
                 // after writing.
@@ -235,8 +235,8 @@ namespace TORSADEX.HR.HRIS.UX
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
                 string msg = Utilities.GetExceptionMessage(ex.Message);
-                if (msg != null) Utilities.SetMessage(lblMessage, msg, MessageType.Failure);
-                else Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                if (msg != null) Utilities.SetMessage(lblMessage, msg, MessageType.Error);
+                else Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
             }
         }
 
@@ -257,7 +257,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
-                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
             }
         }
 
@@ -278,7 +278,7 @@ namespace TORSADEX.HR.HRIS.UX
             catch (Exception ex)
             {
                 // Errors from this handler go to lblMsg, not lblMessage.
-                Utilities.SetMessage(lblMsg, ex.Message, MessageType.Failure);
+                Utilities.SetMessage(lblMsg, ex.Message, MessageType.Error);
             }
         }
 

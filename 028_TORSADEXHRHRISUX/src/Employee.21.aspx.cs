@@ -12,7 +12,7 @@ using System.Data;
 
 namespace TORSADEX.HR.HRIS.UX
 {
-    public class Employee : BaseClass
+    public partial class Employee : BaseClass
     {
         #region Supporting Methods...
         /// <summary>
@@ -77,7 +77,7 @@ namespace TORSADEX.HR.HRIS.UX
                 IBLOperations IBLOperations = SetupBLFactory.GetCustomCardType();
                 // Each lookup is queried again for every bound row, so the number of database
                 // calls grows with the number of rows on the page.
-                DataSet dsCardTypes = (DataSet)IBLOperations.GetAll(RecordStatus.ACTIVE).GetMaster();
+                DataSet dsCardTypes = (DataSet)IBLOperations.GetAll(RecordStatus.Active).GetMaster();
                 // When the lookup returns no active rows, the combo gets no items at all, not even
                 // "Please Select", and nothing is preselected.
                 if (dsCardTypes.Tables[0].Rows.Count > 0)
@@ -126,7 +126,7 @@ namespace TORSADEX.HR.HRIS.UX
                 }
                 //Country Title
                 IBLOperations _boCountry = SetupBLFactory.GetCountry();
-                DataSet dsECountry = (DataSet)_boCountry.GetAll(RecordStatus.ACTIVE).GetMaster();
+                DataSet dsECountry = (DataSet)_boCountry.GetAll(RecordStatus.Active).GetMaster();
                 if (dsECountry.Tables[0].Rows.Count > 0)
                 {
                     RadComboBoxItem _ddlsCountry = new RadComboBoxItem();
@@ -169,7 +169,7 @@ namespace TORSADEX.HR.HRIS.UX
                 }
                 //City
                 IBLOperations _boCity = SetupBLFactory.GetCity();
-                DataSet dsEcity = (DataSet)_boCity.GetAll(RecordStatus.ACTIVE).GetMaster();
+                DataSet dsEcity = (DataSet)_boCity.GetAll(RecordStatus.Active).GetMaster();
                 if (dsEcity.Tables[0].Rows.Count > 0)
                 {
                     RadComboBoxItem _ddlsCity = new RadComboBoxItem();
@@ -235,7 +235,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 //Card Type
                 IBLOperations IBLOperations = SetupBLFactory.GetCustomCardType();
-                DataSet dsCardTypes = (DataSet)IBLOperations.GetAll(RecordStatus.ACTIVE).GetMaster();
+                DataSet dsCardTypes = (DataSet)IBLOperations.GetAll(RecordStatus.Active).GetMaster();
                 if (dsCardTypes.Tables[0].Rows.Count > 0)
                 {
                     RadComboBoxItem ddl1 = new RadComboBoxItem();
@@ -258,7 +258,7 @@ namespace TORSADEX.HR.HRIS.UX
                 }
                 //Country Title
                 IBLOperations _boCountry = SetupBLFactory.GetCountry();
-                DataSet dsECountry = (DataSet)_boCountry.GetAll(RecordStatus.ACTIVE).GetMaster();
+                DataSet dsECountry = (DataSet)_boCountry.GetAll(RecordStatus.Active).GetMaster();
                 if (dsECountry.Tables[0].Rows.Count > 0)
                 {
                     RadComboBoxItem _ddlsCountry = new RadComboBoxItem();
@@ -281,7 +281,7 @@ namespace TORSADEX.HR.HRIS.UX
                 }
                 //City
                 IBLOperations _boCity = SetupBLFactory.GetCity();
-                DataSet dsEcity = (DataSet)_boCity.GetAll(RecordStatus.ACTIVE).GetMaster();
+                DataSet dsEcity = (DataSet)_boCity.GetAll(RecordStatus.Active).GetMaster();
                 if (dsEcity.Tables[0].Rows.Count > 0)
                 {
                     RadComboBoxItem _ddlsCity = new RadComboBoxItem();

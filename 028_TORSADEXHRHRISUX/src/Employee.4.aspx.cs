@@ -254,7 +254,7 @@ namespace TORSADEX.HR.HRIS.UX
                             // The sync id comes from getMaxSyncID before the insert. Two requests
                             // running at once could read the same value.
                             objHrmsSchema.HSL_Isyncid = CommonMethods.getMaxSyncID();
-                            objHrmsSchema.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.PLACEMENT.ToString());
+                            objHrmsSchema.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_EMPLOYEEPLACEMENT.ToString());
                             // This assumes Session["User"] holds a Dictionary with a "Name" key. A
                             // missing session or key throws, and the catch reports it.
                             objHrmsSchema.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
@@ -266,7 +266,7 @@ namespace TORSADEX.HR.HRIS.UX
                             objHrmsSchema.HSL_spkname4 = string.Empty;
                             objHrmsSchema.HSL_spkname5 = string.Empty;
                             objHrmsSchema.HSL_spkname6 = string.Empty;
-                            objHrmsSchema.HSL_saction = SyncAction.Update.ToString();
+                            objHrmsSchema.HSL_saction = SyncAction.E.ToString();
                             objHrmsSchema.HSL_syncTag = 0;
                             objHrmsSchema.HSL_HRMSsyncTag = 0;
                             objHrmsSchema.HSL_HRMSsyncMessage = string.Empty;
@@ -341,7 +341,7 @@ namespace TORSADEX.HR.HRIS.UX
                         {
                             HRMSSynlogSchema objHrmsSchema = new HRMSSynlogSchema();
                             objHrmsSchema.HSL_Isyncid = CommonMethods.getMaxSyncID();
-                            objHrmsSchema.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.PLACEMENT.ToString());
+                            objHrmsSchema.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_EMPLOYEEPLACEMENT.ToString());
                             objHrmsSchema.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
                             objHrmsSchema.HSL_spkname1 = txtCode.Text;
                             objHrmsSchema.HSL_spkname2 = objSchema.Period.ToString();
@@ -351,7 +351,7 @@ namespace TORSADEX.HR.HRIS.UX
                             objHrmsSchema.HSL_spkname6 = string.Empty;
                             // The Delete action uses the same key layout as update and add, so the
                             // receiving side can match the row by code and period.
-                            objHrmsSchema.HSL_saction = SyncAction.Delete.ToString();
+                            objHrmsSchema.HSL_saction = SyncAction.D.ToString();
                             objHrmsSchema.HSL_syncTag = 0;
                             objHrmsSchema.HSL_HRMSsyncTag = 0;
                             objHrmsSchema.HSL_HRMSsyncMessage = string.Empty;
@@ -557,7 +557,7 @@ namespace TORSADEX.HR.HRIS.UX
                         {
                             HRMSSynlogSchema objHrmsSchema = new HRMSSynlogSchema();
                             objHrmsSchema.HSL_Isyncid = CommonMethods.getMaxSyncID();
-                            objHrmsSchema.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.PLACEMENT.ToString());
+                            objHrmsSchema.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_EMPLOYEEPLACEMENT.ToString());
                             objHrmsSchema.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
                             objHrmsSchema.HSL_spkname1 = txtCode.Text;
                             // This logs whatever Period ended up in the schema, including the
@@ -567,7 +567,7 @@ namespace TORSADEX.HR.HRIS.UX
                             objHrmsSchema.HSL_spkname4 = string.Empty;
                             objHrmsSchema.HSL_spkname5 = string.Empty;
                             objHrmsSchema.HSL_spkname6 = string.Empty;
-                            objHrmsSchema.HSL_saction = SyncAction.Add.ToString();
+                            objHrmsSchema.HSL_saction = SyncAction.A.ToString();
                             objHrmsSchema.HSL_syncTag = 0;
                             objHrmsSchema.HSL_HRMSsyncTag = 0;
                             objHrmsSchema.HSL_HRMSsyncMessage = string.Empty;

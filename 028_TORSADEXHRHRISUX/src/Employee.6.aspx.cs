@@ -262,7 +262,7 @@ namespace TORSADEX.HR.HRIS.UX
                             // The sync ID comes from CommonMethods.getMaxSyncID, read at this
                             // moment, and is stored on the log row sent with the summary.
                             HRMSSynlog.HSL_Isyncid = CommonMethods.getMaxSyncID();
-                            HRMSSynlog.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.HR_EMPLOYEE_QUALIFCS.ToString());
+                            HRMSSynlog.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_EMP_QUALIFICATION.ToString());
                             // Records the logged-in user's name from the session dictionary. This
                             // throws if the session has no "User" entry or no "Name" key.
                             HRMSSynlog.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
@@ -278,7 +278,7 @@ namespace TORSADEX.HR.HRIS.UX
                             // The action is Edit even for the delete and add paths, because in
                             // every case the whole qualification summary of the employee is
                             // rewritten.
-                            HRMSSynlog.HSL_saction = SyncAction.Edit.ToString();
+                            HRMSSynlog.HSL_saction = SyncAction.E.ToString();
                             // The sync tags start at 0 with an empty message, and the row is
                             // marked verified and approved, not rejected.
                             HRMSSynlog.HSL_syncTag = 0;
@@ -401,7 +401,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                             HRMSSynlogSchema HRMSSynlog = new HRMSSynlogSchema();
                             HRMSSynlog.HSL_Isyncid = CommonMethods.getMaxSyncID();
-                            HRMSSynlog.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.HR_EMPLOYEE_QUALIFCS.ToString());
+                            HRMSSynlog.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_EMP_QUALIFICATION.ToString());
                             HRMSSynlog.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
                             if (objEmpol.Code != string.Empty) HRMSSynlog.HSL_spkname1 = objEmpol.Code;
                             HRMSSynlog.HSL_spkname2 = string.Empty;
@@ -409,7 +409,7 @@ namespace TORSADEX.HR.HRIS.UX
                             HRMSSynlog.HSL_spkname4 = string.Empty;
                             HRMSSynlog.HSL_spkname5 = string.Empty;
                             HRMSSynlog.HSL_spkname6 = string.Empty;
-                            HRMSSynlog.HSL_saction = SyncAction.Edit.ToString();
+                            HRMSSynlog.HSL_saction = SyncAction.E.ToString();
                             HRMSSynlog.HSL_syncTag = 0;
                             HRMSSynlog.HSL_HRMSsyncTag = 0;
                             HRMSSynlog.HSL_HRMSsyncMessage = string.Empty;
@@ -524,7 +524,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                             HRMSSynlogSchema HRMSSynlog = new HRMSSynlogSchema();
                             HRMSSynlog.HSL_Isyncid = CommonMethods.getMaxSyncID();
-                            HRMSSynlog.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.HR_EMPLOYEE_QUALIFCS.ToString());
+                            HRMSSynlog.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_EMP_QUALIFICATION.ToString());
                             HRMSSynlog.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
                             if (objEmpol.Code != string.Empty) HRMSSynlog.HSL_spkname1 = objEmpol.Code;
                             HRMSSynlog.HSL_spkname2 = string.Empty;
@@ -532,7 +532,7 @@ namespace TORSADEX.HR.HRIS.UX
                             HRMSSynlog.HSL_spkname4 = string.Empty;
                             HRMSSynlog.HSL_spkname5 = string.Empty;
                             HRMSSynlog.HSL_spkname6 = string.Empty;
-                            HRMSSynlog.HSL_saction = SyncAction.Edit.ToString();
+                            HRMSSynlog.HSL_saction = SyncAction.E.ToString();
                             HRMSSynlog.HSL_syncTag = 0;
                             HRMSSynlog.HSL_HRMSsyncTag = 0;
                             HRMSSynlog.HSL_HRMSsyncMessage = string.Empty;

@@ -97,7 +97,7 @@ namespace TORSADEX.HR.HRIS.UX
                 IBLJobDescription job = (IBLJobDescription)ProfileBLFactory.GetJobDescription();
                 // The job list is queried again for every data row and is limited to active job
                 // descriptions.
-                DataSet dsJob = (DataSet)job.GetAllJDWithDepartments(RecordStatus.ACTIVE).GetMaster();
+                DataSet dsJob = (DataSet)job.GetAllJDWithDepartments(RecordStatus.Active).GetMaster();
                 if (dsJob.Tables[0].Rows.Count > 0)
                 {
                     RadComboBoxItem myItem2 = new RadComboBoxItem();
@@ -287,7 +287,7 @@ namespace TORSADEX.HR.HRIS.UX
                 #region Combobox Binding for Job Description
                 //Radcombobox binding for JD
                 IBLJobDescription job = (IBLJobDescription)ProfileBLFactory.GetJobDescription();
-                DataSet dsJob = (DataSet)job.GetAllJDWithDepartments(RecordStatus.ACTIVE).GetMaster();
+                DataSet dsJob = (DataSet)job.GetAllJDWithDepartments(RecordStatus.Active).GetMaster();
                 if (dsJob.Tables[0].Rows.Count > 0)
                 {
                     // The JobPosition column is added before the loop because each row's display

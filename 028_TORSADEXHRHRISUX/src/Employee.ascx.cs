@@ -365,7 +365,7 @@ namespace TORSADEX.HR.HRIS.UX
                 // The sync entry identifies the record by employee code (from txtCode on the form)
                 // and the new period. The remaining key slots are left empty.
                 _hrmsSync.HSL_Isyncid = CommonMethods.getMaxSyncID();
-                _hrmsSync.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.EMPLOYEE.ToString());
+                _hrmsSync.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_EMPLOYEE.ToString());
                 // Session["User"] must hold a Dictionary<string,string> with a "Name" key,
                 // otherwise this cast or lookup throws.
                 _hrmsSync.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
@@ -377,7 +377,7 @@ namespace TORSADEX.HR.HRIS.UX
                 _hrmsSync.HSL_spkname6 = string.Empty;
                 // The action is Insert because a new placement row was created for the period. It
                 // is flagged as verified and approved, and as not yet synced.
-                _hrmsSync.HSL_saction = SyncAction.Insert.ToString();
+                _hrmsSync.HSL_saction = SyncAction.A.ToString();
                 _hrmsSync.HSL_syncTag = 0;
                 _hrmsSync.HSL_HRMSsyncTag = 0;
                 _hrmsSync.HSL_HRMSsyncMessage=string.Empty;

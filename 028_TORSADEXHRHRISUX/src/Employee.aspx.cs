@@ -424,7 +424,7 @@ namespace TORSADEX.HR.HRIS.UX
                 // run, and the message shows the raw exception text.
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
-                Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Error);
             }
         }
         /// <summary>
@@ -484,7 +484,7 @@ namespace TORSADEX.HR.HRIS.UX
                
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
-                Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Error);
             }
         }
         /// <summary>
@@ -501,7 +501,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
-                Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Error);
             }
         }
         protected void RadGridAssignJd_NeedDataSource(object source, Telerik.Web.UI.GridNeedDataSourceEventArgs e)
@@ -515,7 +515,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
-                Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Error);
             }
 
         }
@@ -530,7 +530,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
-                Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Error);
             }
         }
         protected void RadGridCont_NeedDataSource(object source, Telerik.Web.UI.GridNeedDataSourceEventArgs e)
@@ -545,7 +545,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
-                Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Error);
             }
         }
         /// <summary>
@@ -564,7 +564,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
-                Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Error);
             }
         }
         /// <summary>
@@ -626,7 +626,7 @@ namespace TORSADEX.HR.HRIS.UX
                 // with the next item.
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
-                Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Error);
             }
         }
         protected void RadGridDriv_NeedDataSource(object source, Telerik.Web.UI.GridNeedDataSourceEventArgs e)
@@ -640,7 +640,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
-                Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Error);
             }
         }
         /// <summary>
@@ -659,7 +659,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
-                Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Error);
             }
         }
         protected void RadGridHealth_NeedDataSource(object source, Telerik.Web.UI.GridNeedDataSourceEventArgs e)
@@ -673,7 +673,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
-                Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Error);
             }
         }
         protected void GridFamily_NeedDataSource(object source, Telerik.Web.UI.GridNeedDataSourceEventArgs e)
@@ -689,7 +689,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
-                Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Error);
             }
         }
         /// <summary>
@@ -707,7 +707,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
-                Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Error);
             }
         }
         protected void RadGridSkills_NeedDataSource(object source, Telerik.Web.UI.GridNeedDataSourceEventArgs e)
@@ -721,7 +721,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
-                Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Error);
             }
         }
         protected void RadGridPass_NeedDataSource(object source, Telerik.Web.UI.GridNeedDataSourceEventArgs e)
@@ -735,7 +735,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
-                Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Error);
             }
         }
         /// <summary>
@@ -763,9 +763,9 @@ namespace TORSADEX.HR.HRIS.UX
                 // back to the raw text when it returns null.
                 string errorMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (errorMessage != null)
-                    Utilities.SetMessage(lblMessage, errorMessage, CoreHRIS.MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, errorMessage, CoreHRIS.MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Error);
 
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;

@@ -41,7 +41,7 @@ namespace TORSADEX.HR.HRIS.UX
                     // Only active blood groups are listed. If none are active, the whole block is
                     // skipped and the combo gets no items at all, not even the "Please Select"
                     // entry.
-                    DataSet objBloodGrp = (DataSet)oBLBloodGroup.GetAll(RecordStatus.ACTIVE).GetMaster();
+                    DataSet objBloodGrp = (DataSet)oBLBloodGroup.GetAll(RecordStatus.Active).GetMaster();
                     if (objBloodGrp.Tables[0].Rows.Count > 0)
                     {
                         // Sort order "1" and "2" put the code first, for example "(O+) O
@@ -108,7 +108,7 @@ namespace TORSADEX.HR.HRIS.UX
                     // The relation list is filled and preselected the same way as blood groups,
                     // keyed by RLA_ID.
                     IBLEmpFamilyInfo oBlEmpFamilyInfo = (IBLEmpFamilyInfo)SetupBLFactory.GetEmpFamInfo();
-                    DataSet objEmpFamInfo = (DataSet)((IBLOperations)oBlEmpFamilyInfo).GetAll(RecordStatus.ACTIVE).GetMaster();                
+                    DataSet objEmpFamInfo = (DataSet)((IBLOperations)oBlEmpFamilyInfo).GetAll(RecordStatus.Active).GetMaster();                
                     if (objEmpFamInfo.Tables[0].Rows.Count > 0)
                     {
                         if (_ddlSortOrder == "1" || _ddlSortOrder == "2")
@@ -177,7 +177,7 @@ namespace TORSADEX.HR.HRIS.UX
                     IBLEmpFamilyInfo oBLEmpFamEmpCodeInfo = (IBLEmpFamilyInfo)SetupBLFactory.GetEmpFamInfo();
                     // Employee codes come from GetEmpCODe, and the item value is the code itself,
                     // not an ID.
-                    DataSet objEmpCode = (DataSet)oBLEmpFamEmpCodeInfo.GetEmpCODe(RecordStatus.ACTIVE).GetMaster();
+                    DataSet objEmpCode = (DataSet)oBLEmpFamEmpCodeInfo.GetEmpCODe(RecordStatus.Active).GetMaster();
                     if (objEmpCode.Tables[0].Rows.Count > 0)
                     {
                         // In this list the name is in brackets. Order "1" and "2" give "(Name)
@@ -231,7 +231,7 @@ namespace TORSADEX.HR.HRIS.UX
                 {
                     IBLOperations oBLBloodGroup = SetupBLFactory.GetBloodGroup();
                     IEnvelope oEnv = new Envelope();
-                    DataSet objBloodGrp = (DataSet)oBLBloodGroup.GetAll(RecordStatus.ACTIVE).GetMaster();
+                    DataSet objBloodGrp = (DataSet)oBLBloodGroup.GetAll(RecordStatus.Active).GetMaster();
                     if (objBloodGrp.Tables[0].Rows.Count > 0)
                     {
                         if (_ddlSortOrder == "1" || _ddlSortOrder == "2")
@@ -273,7 +273,7 @@ namespace TORSADEX.HR.HRIS.UX
                         }
                     }
                     IBLEmpFamilyInfo oBlEmpFamilyInfo = (IBLEmpFamilyInfo)SetupBLFactory.GetEmpFamInfo();
-                    DataSet objEmpFamInfo = (DataSet)((IBLOperations)oBlEmpFamilyInfo).GetAll(RecordStatus.ACTIVE).GetMaster();
+                    DataSet objEmpFamInfo = (DataSet)((IBLOperations)oBlEmpFamilyInfo).GetAll(RecordStatus.Active).GetMaster();
                     if (objEmpFamInfo.Tables[0].Rows.Count > 0)
                     {
                         if (_ddlSortOrder == "1" || _ddlSortOrder == "2")
@@ -316,7 +316,7 @@ namespace TORSADEX.HR.HRIS.UX
                     }
 
                     IBLEmpFamilyInfo oBLEmpFamEmpCodeInfo = (IBLEmpFamilyInfo)SetupBLFactory.GetEmpFamInfo();
-                    DataSet objEmpCode = (DataSet)oBLEmpFamEmpCodeInfo.GetEmpCODe(RecordStatus.ACTIVE).GetMaster();
+                    DataSet objEmpCode = (DataSet)oBLEmpFamEmpCodeInfo.GetEmpCODe(RecordStatus.Active).GetMaster();
                     if (objEmpCode.Tables[0].Rows.Count > 0)
                     {
                         if (_ddlSortOrder == "1" || _ddlSortOrder == "2")
@@ -366,7 +366,7 @@ namespace TORSADEX.HR.HRIS.UX
                 // items continues.
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
-                Utilities.SetMessage(lblMessage, ex.Message, MessageType.ERROR);
+                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
             }
         }
     }

@@ -19,15 +19,7 @@ namespace TORSADEX.HR.HRIS.UX
     public partial class Employee : BaseClass
     {
         #region Employee Family Information Section
-        private void EmployeeFamilyInfo(string Emp_id)
-        {
-            IBLEmpFamilyInfo icEmpFamInfo = SetupBLFactory.GetEmpFamInfo();
-            IEnvelope obj_Envelope = new Envelope();
-
-            obj_Envelope.SetMaster(Emp_id);
-            DataSet dsMaster = (DataSet)icEmpFamInfo.GetByID(obj_Envelope).GetMaster();
-            GridFamily.DataSource = dsMaster;
-        }
+        // EmployeeFamilyInfo(string) stands twice in class Employee: the copy in ViewHR.aspx.cs is built.
 
         protected void GridFamily_ItemCommand(object source, GridCommandEventArgs e)
         {

@@ -19,7 +19,7 @@ using TORSADEX.HR.HRIS.SETUP.CORE.SchemaClasses;
 
 namespace TORSADEX.HR.HRIS.UX
 {
-    public partial class Employee : TORSADEX.HR.HRIS.CORE.BaseClass
+    public partial class Employee : BaseClass
     {
         /// <summary>
         /// Each loader below sets a grid's DataSource without calling DataBind, so the caller must
@@ -88,7 +88,7 @@ namespace TORSADEX.HR.HRIS.UX
                                     imgsuccess.Visible = false;
                                     imgerror.Visible = true;
 
-                                    Utilities.SetMessage(lblMessage, "it is already save previously", MessageType.Failure);
+                                    Utilities.SetMessage(lblMessage, "it is already save previously", MessageType.Error);
                                     return;
                                 }
                             }
