@@ -1,5 +1,5 @@
 // Stand-in for more of Telerik.Web.UI that the root screens (HiringApplicant to MyAssessment) call: a tab
-// that can be disabled, the data row behind a combo box item, a grid's selected indexes, filter menu, pager
+// that can be disabled, a tab strip bound to data, the data row behind a combo box item, a grid's selected indexes, filter menu, pager
 // style and export settings (an export sends the grid's rendered table to the browser as a download), and
 // display options of the combo box, time picker and numeric box.
 using System;
@@ -14,6 +14,42 @@ namespace Telerik.Web.UI
     public partial class RadTab
     {
         public bool Enabled { get; set; } = true;
+    }
+
+    /// <summary>A tab strip bound to data: DataBind makes one tab a row (text and value from the fields named).</summary>
+    public partial class RadTabStrip
+    {
+        public object DataSource { get; set; }
+        public string DataTextField { get; set; }
+        public string DataValueField { get; set; }
+        public string DataFieldID { get; set; }
+
+        public override void DataBind()
+        {
+            OnDataBinding(EventArgs.Empty);
+            System.Collections.IEnumerable data = DataSourceHelper.Rows(DataSource);
+            if (data == null) return;
+            Tabs.Clear();
+            List<string> bound = new List<string>();
+            foreach (object row in data)
+            {
+                RadTab tab = new RadTab(DataSourceHelper.Field(row, DataTextField), DataSourceHelper.Field(row, DataValueField));
+                Tabs.Add(tab);
+                bound.Add(tab.Text); bound.Add(tab.Value);
+            }
+            ViewState["BoundTabs"] = bound.ToArray();
+        }
+
+        /// <summary>Tabs made by DataBind come back on post-back from view state.</summary>
+        protected override void LoadViewState(object savedState)
+        {
+            base.LoadViewState(savedState);
+            string[] bound = ViewState["BoundTabs"] as string[];
+            if (bound == null || Tabs.Count > 0) return;
+            for (int i = 0; i + 1 < bound.Length; i += 2) Tabs.Add(new RadTab(bound[i], bound[i + 1]));
+            int selected = SelectedIndex;
+            if (selected < Tabs.Count) Tabs[selected].Selected = true;
+        }
     }
 
     public partial class RadComboBoxItem
