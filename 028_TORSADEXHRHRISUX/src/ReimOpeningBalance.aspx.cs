@@ -55,7 +55,7 @@ namespace TORSADEX.HR.HRIS.UX
                     UXUtilities.CanView(((Dictionary<string, string>)Session["User"])["Token"], "7d17c1e0-7117-46da-be81-2b32019d2643", Request.QueryString.ToString());
 
                     OnLoad();
-                    ViewState["CurrentStatus"] = CurrentStatus.All.ToString();
+                    ViewState["CurrentStatus"] = CurrentStatus.PageLoad.ToString();
                     PopulateFunctionalTeamMember();
 
                     GetReimType();
@@ -305,7 +305,7 @@ namespace TORSADEX.HR.HRIS.UX
                         GridOpeningBal.DataBind();
                         imgsuccess.Visible = true;
                         imgerror.Visible = false;
-                        Utilities.SetMessage(lblMessage, "Record Updated Successfully", MessageType.UserMsg);
+                        Utilities.SetMessage(lblMessage, "Record Updated Successfully", MessageType.Information);
                         ScriptManager.RegisterClientScriptBlock(this.Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                     }
                 }
@@ -529,7 +529,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLOperations IBL = (IBLOperations)REIMBURSEMENTBLFactory.GetTypesOfSetup();
             IEnvelope env = new Envelope();
-            DataSet ds = (DataSet)IBL.GetAll(RecordStatus.Actived).GetMaster();
+            DataSet ds = (DataSet)IBL.GetAll(RecordStatus.Active).GetMaster();
 
             if (_ddlSortOrder == "1" || _ddlSortOrder == "2")
                 ds.Tables[0].Columns.Add("Desc", typeof(string), "'('+RTYP_CODE+')' + ' ' +RTYP_TITLE");
@@ -561,7 +561,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLOperations IBL = (IBLOperations)REIMBURSEMENTBLFactory.GetGroupTypes();
             IEnvelope env = new Envelope();
-            DataSet ds = (DataSet)IBL.GetAll(RecordStatus.Actived).GetMaster();
+            DataSet ds = (DataSet)IBL.GetAll(RecordStatus.Active).GetMaster();
 
             if (_ddlSortOrder == "1" || _ddlSortOrder == "2")
                 ds.Tables[0].Columns.Add("Desc", typeof(string), "'('+RGP_CODE+')' + ' ' + RGP_DESC");

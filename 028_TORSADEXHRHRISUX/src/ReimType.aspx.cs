@@ -138,7 +138,7 @@ namespace TORSADEX.HR.HRIS.UX
                 OnLoad();
 
                 // Force system to use Add Command
-                ViewState["CurrentStatus"] = CurrentStatus.New.ToString();
+                ViewState["CurrentStatus"] = CurrentStatus.Insert.ToString();
 
                 // AutoCodeTag must run before BindData, because BindData uses CodePrefixLength to
                 // decide whether to add ACTUALCODE.
@@ -192,8 +192,8 @@ namespace TORSADEX.HR.HRIS.UX
                 // After a load, delete or update, the first row is shown in the details tab and
                 // the code stays read-only. Any other status, such as Added, clears the form for
                 // another new entry.
-                if (ViewState["CurrentStatus"].ToString() == CurrentStatus.New.ToString() ||
-                   ViewState["CurrentStatus"].ToString() == CurrentStatus.Deleted.ToString() || ViewState["CurrentStatus"].ToString() == CurrentStatus.Updated.ToString())
+                if (ViewState["CurrentStatus"].ToString() == CurrentStatus.Insert.ToString() ||
+                   ViewState["CurrentStatus"].ToString() == CurrentStatus.Delete.ToString() || ViewState["CurrentStatus"].ToString() == CurrentStatus.Edit.ToString())
                 {
                  
                     RadTabStrip1.Tabs[0].Selected = true;
@@ -238,7 +238,7 @@ namespace TORSADEX.HR.HRIS.UX
             // Rebinding resets the code box, so "Auto" is restored in automatic mode.
             if (AutoTag == "true")
             RTYP_CODE.Text = "Auto";
-            Utilities.SetMessage(lblMessage, "", MessageType.Info);
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
             RadTabStrip1.SelectedIndex = 0;
             CommonMethods.SetDetailButtons(SaveChanges, imgdelete1, imgedit);
         }
@@ -277,7 +277,7 @@ namespace TORSADEX.HR.HRIS.UX
                     else throw new Exception("Your are not authorize to delete record");
                 }
                 else
-                    Utilities.SetMessage(lblMessage, "No records to delete.", MessageType.Info);
+                    Utilities.SetMessage(lblMessage, "No records to delete.", MessageType.Information);
             }
             catch (Exception ex)
             {
@@ -498,7 +498,7 @@ namespace TORSADEX.HR.HRIS.UX
             UXUtilities.ShowMenus(Master, 9, int.Parse(Request.QueryString["S"].ToString()), 0);
             UXUtilities.ShowGroups(Master, 9);
 
-            Utilities.SetMessage(lblMessage, "", MessageType.Info);
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
             // Select first row into the grid  
 
             var selectedIndexes = RadGrid1.SelectedIndexes;
@@ -605,20 +605,20 @@ namespace TORSADEX.HR.HRIS.UX
                 
                 // Deleted status makes the DataBound handler show the first remaining row in
                 // details.
-                ViewState["CurrentStatus"] = CurrentStatus.Deleted.ToString();
+                ViewState["CurrentStatus"] = CurrentStatus.Delete.ToString();
                 // Re-Bind the GridView
                 BindData();
                 RadGrid1.DataBind();
                 imgsuccess.Visible = true;
                 imgerror.Visible = false;
-                Utilities.SetMessage(lblMessage, "Record deleted Successfully.", MessageType.Info);
+                Utilities.SetMessage(lblMessage, "Record deleted Successfully.", MessageType.Information);
             }
         }
     	private void SaveRecords()
         {
             imgsuccess.Visible = false;
             imgerror.Visible = false;
-            Utilities.SetMessage(lblMessage, "", MessageType.Info);
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
 
             using (TransactionScope transactionScope = new TransactionScope())
             {
@@ -640,7 +640,7 @@ namespace TORSADEX.HR.HRIS.UX
                         {
                             imgsuccess.Visible = true;
                             imgerror.Visible = false;
-                            Utilities.SetMessage(lblMessage, "Record Saved Successfully.", MessageType.Info);
+                            Utilities.SetMessage(lblMessage, "Record Saved Successfully.", MessageType.Information);
                         }
                     }
                     transactionScope.Complete();
@@ -710,7 +710,7 @@ namespace TORSADEX.HR.HRIS.UX
                         {
                             imgsuccess.Visible = false;
                             imgerror.Visible = true;
-                            Utilities.SetMessage(lblMessage, "Item should not be Empty", MessageType.Info);
+                            Utilities.SetMessage(lblMessage, "Item should not be Empty", MessageType.Information);
                             return;
                         }
                     }
@@ -745,7 +745,7 @@ namespace TORSADEX.HR.HRIS.UX
                                 imgsuccess.Visible = false;
                             }
                         }
-                        ViewState["CurrentStatus"] = CurrentStatus.Updated.ToString();
+                        ViewState["CurrentStatus"] = CurrentStatus.Edit.ToString();
                     }
                     else throw new Exception("Your are not authorize to update record");
                     }
@@ -797,7 +797,7 @@ namespace TORSADEX.HR.HRIS.UX
 
 
 
-                        ViewState["CurrentStatus"] = CurrentStatus.Added.ToString();
+                        ViewState["CurrentStatus"] = CurrentStatus.Insert.ToString();
                     }
                 }
                 else throw new Exception("Your are not authorize to add record");
@@ -820,7 +820,7 @@ namespace TORSADEX.HR.HRIS.UX
     
                 imgsuccess.Visible = true;
                 imgerror.Visible = false;
-                Utilities.SetMessage(lblMessage, "Record saved Successfully.", MessageType.Info);
+                Utilities.SetMessage(lblMessage, "Record saved Successfully.", MessageType.Information);
             }
         }
 

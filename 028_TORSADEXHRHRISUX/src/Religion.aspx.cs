@@ -163,7 +163,7 @@ namespace TORSADEX.HR.HRIS.UX
                     OnLoad();
                     // The status is set before binding so RadGrid1_DataBound fills the detail tab
                     // instead of clearing the form for a new entry.
-                    ViewState["CurrentStatus"] = CurrentStatus.Loaded.ToString();
+                    ViewState["CurrentStatus"] = CurrentStatus.PageLoad.ToString();
                     // This must run before BindData, because BindData reads CodePrefixLength to
                     // decide whether to build the ACTUALCODE column.
                     AutoCodeTag();
@@ -218,7 +218,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 // After a load, edit or delete, the form shows the first row read-only. After an
                 // add, the form is cleared for the next entry.
-                if (this.ViewState["CurrentStatus"].ToString() == CurrentStatus.Loaded.ToString() || this.ViewState["CurrentStatus"].ToString() == CurrentStatus.Deleted.ToString() || this.ViewState["CurrentStatus"].ToString() == CurrentStatus.Edited.ToString())
+                if (this.ViewState["CurrentStatus"].ToString() == CurrentStatus.PageLoad.ToString() || this.ViewState["CurrentStatus"].ToString() == CurrentStatus.Delete.ToString() || this.ViewState["CurrentStatus"].ToString() == CurrentStatus.Edit.ToString())
                 {
                     RadTabStrip1.Tabs[0].Selected = true;
                     if (this.CodePrefixLength != 0)
@@ -533,7 +533,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLOperations _IBLReligion = SetupBLFactory.GetReligion();
             IEnvelope _Envelope = new Envelope();
-            DataSet ds = (DataSet)_IBLReligion.GetAll(RecordStatus.Current).GetMaster();
+            DataSet ds = (DataSet)_IBLReligion.GetAll(RecordStatus.Active).GetMaster();
 
             RadGrid1.DataSource = ds;
             if (ds.Tables[0].Rows.Count == 0)
@@ -625,7 +625,7 @@ namespace TORSADEX.HR.HRIS.UX
             _SynLogSchema.HSL_spkname4 = string.Empty;
             _SynLogSchema.HSL_spkname5 = string.Empty;
             _SynLogSchema.HSL_spkname6 = string.Empty;
-            _SynLogSchema.HSL_saction = SyncAction.Delete.ToString();
+            _SynLogSchema.HSL_saction = SyncAction.D.ToString();
             _SynLogSchema.HSL_syncTag = 0;
             _SynLogSchema.HSL_HRMSsyncTag = 0;
             _SynLogSchema.HSL_HRMSsyncMessage = string.Empty;
@@ -640,7 +640,7 @@ namespace TORSADEX.HR.HRIS.UX
             // without a success message.
             if (i == 1)
             {
-                ViewState["CurrentStatus"] = CurrentStatus.Deleted.ToString();
+                ViewState["CurrentStatus"] = CurrentStatus.Delete.ToString();
                 BindData();
                 RadGrid1.DataBind();
                 imgsuccess.Visible = true;
@@ -690,7 +690,7 @@ namespace TORSADEX.HR.HRIS.UX
                         _SynLogSchema.HSL_spkname4 = string.Empty;
                         _SynLogSchema.HSL_spkname5 = string.Empty;
                         _SynLogSchema.HSL_spkname6 = string.Empty;
-                        _SynLogSchema.HSL_saction = SyncAction.Edit.ToString();
+                        _SynLogSchema.HSL_saction = SyncAction.E.ToString();
                         _SynLogSchema.HSL_syncTag = 0;
                         _SynLogSchema.HSL_HRMSsyncTag = 0;
                         _SynLogSchema.HSL_HRMSsyncMessage = string.Empty;
@@ -701,7 +701,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                         _Envelope.SetMaster(_Religion);
                         i = _IBLReligion.EditWithSyncLog(_Envelope);
-                        ViewState["CurrentStatus"] = CurrentStatus.Edited.ToString();
+                        ViewState["CurrentStatus"] = CurrentStatus.Edit.ToString();
                     }
                     else
                         throw new Exception("You are not authorize to update record");
@@ -739,7 +739,7 @@ namespace TORSADEX.HR.HRIS.UX
                         _SynLogSchema.HSL_spkname4 = string.Empty;
                         _SynLogSchema.HSL_spkname5 = string.Empty;
                         _SynLogSchema.HSL_spkname6 = string.Empty;
-                        _SynLogSchema.HSL_saction = SyncAction.Create.ToString();
+                        _SynLogSchema.HSL_saction = SyncAction.A.ToString();
                         _SynLogSchema.HSL_syncTag = 0;
                         _SynLogSchema.HSL_HRMSsyncTag = 0;
                         _SynLogSchema.HSL_HRMSsyncMessage = string.Empty;
@@ -757,7 +757,7 @@ namespace TORSADEX.HR.HRIS.UX
                         }
                         scope.Dispose();
                     }
-                    ViewState["CurrentStatus"] = CurrentStatus.AddedNew.ToString();
+                    ViewState["CurrentStatus"] = CurrentStatus.Insert.ToString();
                 }
                 else
                     throw new Exception("You are not authorize to add record");

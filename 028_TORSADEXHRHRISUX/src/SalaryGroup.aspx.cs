@@ -168,7 +168,7 @@ namespace TORSADEX.HR.HRIS.UX
                     OnLoad();
                     // CurrentStatus must be set before BindData, because RadGrid1_DataBound reads
                     // it with ToString() and would throw if it were null.
-                    ViewState["CurrentStatus"] = CORE.CurrentStatus.LOADED.ToString();
+                    ViewState["CurrentStatus"] = CORE.CurrentStatus.PageLoad.ToString();
                     // AutoCodeTag has to run before BindData, since BindData decides from
                     // CodePrefixLength whether to add the ACTUALCODE column.
                     AutoCodeTag();
@@ -219,7 +219,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 // After load, delete or edit the first row is shown read-only in the detail tab;
                 // after an add the form is cleared for another entry.
-                if (ViewState["CurrentStatus"].ToString() == CORE.CurrentStatus.LOADED.ToString() || ViewState["CurrentStatus"].ToString() == CORE.CurrentStatus.DELETED.ToString() || ViewState["CurrentStatus"].ToString() == CORE.CurrentStatus.EDIT.ToString())
+                if (ViewState["CurrentStatus"].ToString() == CORE.CurrentStatus.PageLoad.ToString() || ViewState["CurrentStatus"].ToString() == CORE.CurrentStatus.Delete.ToString() || ViewState["CurrentStatus"].ToString() == CORE.CurrentStatus.Edit.ToString())
                 {
                     RadTabStrip1.Tabs[0].Selected = true;
                     if (CodePrefixLength != 0)
@@ -265,7 +265,7 @@ namespace TORSADEX.HR.HRIS.UX
             if (AutoTag == "true")
                 SLG_CODE.Text = "Auto";
 
-            HRIS.CORE.Utilities.SetMessage(lblMessage, "", CORE.MessageType.Info);
+            HRIS.CORE.Utilities.SetMessage(lblMessage, "", CORE.MessageType.Information);
 
             RadTabStrip1.SelectedIndex = 0;
             CommonMethods.SetDetailButtons(SaveChanges, imgdelete1, imgedit);
@@ -506,7 +506,7 @@ namespace TORSADEX.HR.HRIS.UX
             //bind the grid
             CORE.IBLOperations iblSalaryGroup = HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetSalaryGroup();
             CORE.IEnvelope iEnvelope = new HRIS.CORE.Envelope();
-            DataSet ds = (DataSet)iblSalaryGroup.GetAll(CORE.RecordStatus.Current).GetMaster();
+            DataSet ds = (DataSet)iblSalaryGroup.GetAll(CORE.RecordStatus.Active).GetMaster();
             RadGrid1.DataSource = ds;
             // With no rows the detail tab is disabled and the form opens in add mode, since there
             // is nothing to show or edit.
@@ -554,7 +554,7 @@ namespace TORSADEX.HR.HRIS.UX
             UXUtilities.ShowMenus(Master, 5, int.Parse(Request.QueryString["S"].ToString()),11);
             UXUtilities.ShowGroups(Master, 5);
 
-            HRIS.CORE.Utilities.SetMessage(this.lblMessage, "", CORE.MessageType.Info);
+            HRIS.CORE.Utilities.SetMessage(this.lblMessage, "", CORE.MessageType.Information);
             // Adding index 0 pre-selects the first grid row, which the delete and edit paths read
             // through SelectedItems.
             Telerik.Web.UI.GridIndexCollection Indexes = RadGrid1.SelectedIndexes;
@@ -579,7 +579,7 @@ namespace TORSADEX.HR.HRIS.UX
             hrmsSchema.HSL_spkname4 = string.Empty;
             hrmsSchema.HSL_spkname5 = string.Empty;
             hrmsSchema.HSL_spkname6 = string.Empty;
-            hrmsSchema.HSL_saction = CORE.SyncAction.DELETE.ToString();
+            hrmsSchema.HSL_saction = CORE.SyncAction.D.ToString();
             hrmsSchema.HSL_syncTag = 0;
             hrmsSchema.HSL_HRMSsyncTag = 0;
             hrmsSchema.HSL_HRMSsyncMessage = string.Empty;
@@ -596,12 +596,12 @@ namespace TORSADEX.HR.HRIS.UX
             // unchanged with no message, and Delete_Click still runs its follow-up steps.
             if (result == 1)
             {
-                ViewState["CurrentStatus"] = CORE.CurrentStatus.DELETED.ToString();
+                ViewState["CurrentStatus"] = CORE.CurrentStatus.Delete.ToString();
                 BindData();
                 RadGrid1.DataBind();
                 imgsuccess.Visible = true;
                 imgerror.Visible = false;
-                HRIS.CORE.Utilities.SetMessage(lblMessage, "Record deleted succussfully.", CORE.MessageType.Info);
+                HRIS.CORE.Utilities.SetMessage(lblMessage, "Record deleted succussfully.", CORE.MessageType.Information);
             }
 
         }
@@ -641,7 +641,7 @@ namespace TORSADEX.HR.HRIS.UX
                         hrmsSchema.HSL_spkname4 = string.Empty;
                         hrmsSchema.HSL_spkname5 = string.Empty;
                         hrmsSchema.HSL_spkname6 = string.Empty;
-                        hrmsSchema.HSL_saction = CORE.SyncAction.EDIT.ToString();
+                        hrmsSchema.HSL_saction = CORE.SyncAction.E.ToString();
                         hrmsSchema.HSL_syncTag = 0;
                         hrmsSchema.HSL_HRMSsyncTag = 0;
                         hrmsSchema.HSL_HRMSsyncMessage = string.Empty;
@@ -651,7 +651,7 @@ namespace TORSADEX.HR.HRIS.UX
                         iEnvelope.SetDetail(hrmsSchema);
                         iEnvelope.SetMaster(vSchema);
                         ret = iblSalaryGroup.EditWithSyncLog(iEnvelope);
-                        ViewState["CurrentStatus"] = CORE.CurrentStatus.EDIT.ToString();
+                        ViewState["CurrentStatus"] = CORE.CurrentStatus.Edit.ToString();
                     }
                     else
                         throw new Exception("Your are not authorize to update record");
@@ -685,7 +685,7 @@ namespace TORSADEX.HR.HRIS.UX
                         hrmsSchema.HSL_spkname4 = string.Empty;
                         hrmsSchema.HSL_spkname5 = string.Empty;
                         hrmsSchema.HSL_spkname6 = string.Empty;
-                        hrmsSchema.HSL_saction = CORE.SyncAction.ADD.ToString();
+                        hrmsSchema.HSL_saction = CORE.SyncAction.A.ToString();
                         hrmsSchema.HSL_syncTag = 0;
                         hrmsSchema.HSL_HRMSsyncTag = 0;
                         hrmsSchema.HSL_HRMSsyncMessage = string.Empty;
@@ -704,7 +704,7 @@ namespace TORSADEX.HR.HRIS.UX
                         }
                         tsc.Dispose();
                     }
-                    ViewState["CurrentStatus"] = CORE.CurrentStatus.ADD.ToString();
+                    ViewState["CurrentStatus"] = CORE.CurrentStatus.Insert.ToString();
                 }
                 else
                     throw new Exception("Your are not authorize to add record");
@@ -728,7 +728,7 @@ namespace TORSADEX.HR.HRIS.UX
                 }
                 imgsuccess.Visible = true;
                 imgerror.Visible = false;
-                HRIS.CORE.Utilities.SetMessage(lblMessage, "Record saved succussfully.", CORE.MessageType.Info);
+                HRIS.CORE.Utilities.SetMessage(lblMessage, "Record saved succussfully.", CORE.MessageType.Information);
             }
         }
 

@@ -58,7 +58,7 @@ namespace TORSADEX.HR.HRIS.UX
             // runs in this request sets them.
             imgsuccess.Visible = false;
             imgerror.Visible = false;
-            Utilities.SetMessage(lblMessage, "", MessageType.Instruction);
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
             if (!Page.IsPostBack)
             {
                 HtmlGenericControl ContentTitle;
@@ -223,7 +223,7 @@ namespace TORSADEX.HR.HRIS.UX
                 {
                     imgsuccess.Visible = true;
                     imgerror.Visible = false;
-                    Utilities.SetMessage(lblMessage, "Record saved Successfully.", MessageType.Instruction);
+                    Utilities.SetMessage(lblMessage, "Record saved Successfully.", MessageType.Information);
                     RetrieveTemplateRules();
                     ResetDetail();
                 }
@@ -253,7 +253,7 @@ namespace TORSADEX.HR.HRIS.UX
                 RetrieveTemplateRules();
                 imgerror.Visible = false;
                 imgsuccess.Visible = true;
-                Utilities.SetMessage(lblMessage, "Record deleted Successfully.", MessageType.Instruction);
+                Utilities.SetMessage(lblMessage, "Record deleted Successfully.", MessageType.Information);
                 this.ResetDetail();
             }
         }
@@ -511,7 +511,7 @@ namespace TORSADEX.HR.HRIS.UX
                 }
                 imgsuccess.Visible = true;
                 imgerror.Visible = false;
-                Utilities.SetMessage(lblMessage, "Record saved Successfully.", MessageType.Instruction);
+                Utilities.SetMessage(lblMessage, "Record saved Successfully.", MessageType.Information);
                 // The list is rebuilt so the new template appears and, via the ViewState ID, is
                 // selected.
                 PopulateTemplatesDropdown();

@@ -91,7 +91,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 imgerror.Visible = false;
                 imgsuccess.Visible = false;
-                Utilities.SetMessage(this.lblMessage, string.Empty, MessageType.Info);
+                Utilities.SetMessage(this.lblMessage, string.Empty, MessageType.Information);
                 // The Token is read from the "User" session dictionary. The action is carried out
                 // only when that token is authorized for this action id. Otherwise the click does
                 // nothing and shows no message.
@@ -128,7 +128,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 imgerror.Visible = false;
                 imgsuccess.Visible = false;
-                Utilities.SetMessage(this.lblMessage, string.Empty, MessageType.Info);
+                Utilities.SetMessage(this.lblMessage, string.Empty, MessageType.Information);
                 if(UXUtilities.IsAuthorizedForAction(((Dictionary<string,string>)(Session["User"]))["Token"],"9348a423-5543-4d29-9483-24bfb2e835b8"))
                 { 
                     DataSet _ds = new DataSet();
@@ -155,7 +155,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 imgerror.Visible = false;
                 imgsuccess.Visible = false;
-                Utilities.SetMessage(this.lblMessage, string.Empty, MessageType.Info);
+                Utilities.SetMessage(this.lblMessage, string.Empty, MessageType.Information);
                 if(UXUtilities.IsAuthorizedForAction(((Dictionary<string,string>)(Session["User"]))["Token"],"9348a423-5543-4d29-9483-24bfb2e835b8"))
                 { 
                     // BulkOperation throws when no candidate is checked, and the catch below shows
@@ -515,7 +515,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             this.imgsuccess.Visible = false;
             this.imgerror.Visible = false;
-            Utilities.SetMessage(this.lblMessage, "", MessageType.Info);
+            Utilities.SetMessage(this.lblMessage, "", MessageType.Information);
         }
 
         /// <summary>
@@ -585,7 +585,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLOperations _objRecruitmentBL = RecruitmentBLFactory.GetCandidate();
             IEnvelope _objEnv = new Envelope();
-            DataSet _ds = (DataSet)_objRecruitmentBL.GetAll(RecordStatus.ALL).GetMaster();
+            DataSet _ds = (DataSet)_objRecruitmentBL.GetAll(RecordStatus.All).GetMaster();
         }
 
         #region CalcuateAge

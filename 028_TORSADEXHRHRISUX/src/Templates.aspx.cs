@@ -46,7 +46,7 @@ namespace TORSADEX.HR.HRIS.UX
                    Request.QueryString.ToString());
                 // Starting in View mode makes the grid's DataBound handler fill the detail form
                 // from the first row.
-                ViewState["CurrentStatus"] = CurrentStatus.View.ToString();
+                ViewState["CurrentStatus"] = CurrentStatus.PageLoad.ToString();
                 OnLoad();
                 // The version and workflow lists are filled before BindData, because BindData
                 // selects items in them by the first template row.
@@ -78,8 +78,8 @@ namespace TORSADEX.HR.HRIS.UX
             catch (Exception ex)
             {
                 var strMessage = Utilities.GetExceptionMessage(ex.Message);
-                if (strMessage != null) Utilities.SetMessage(lblMessage, strMessage, MessageType.Failure);
-                else Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                if (strMessage != null) Utilities.SetMessage(lblMessage, strMessage, MessageType.Error);
+                else Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
             }
@@ -115,7 +115,7 @@ namespace TORSADEX.HR.HRIS.UX
                 HName.Value = dataitem["TMP_NAME"].Text;
                 // View, Deleted and Edit show the details tab filled from row 0; any other status,
                 // such as New, opens the empty add tab.
-                if (ViewState["CurrentStatus"].ToString() == CurrentStatus.View.ToString() || ViewState["CurrentStatus"].ToString() == CurrentStatus.Deleted.ToString() || ViewState["CurrentStatus"].ToString() == CurrentStatus.Edit.ToString())
+                if (ViewState["CurrentStatus"].ToString() == CurrentStatus.PageLoad.ToString() || ViewState["CurrentStatus"].ToString() == CurrentStatus.Delete.ToString() || ViewState["CurrentStatus"].ToString() == CurrentStatus.Edit.ToString())
                 {
                     RadTabStrip1.Tabs[0].Selected = true;
                     // Resetting to "0" first leaves "Please Select" chosen if the row's version is
@@ -207,8 +207,8 @@ namespace TORSADEX.HR.HRIS.UX
                 else
                 {
                     var strMessage = Utilities.GetExceptionMessage(ex.Message);
-                    if (strMessage != null) Utilities.SetMessage(lblMessage, strMessage, MessageType.Failure);
-                    else Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    if (strMessage != null) Utilities.SetMessage(lblMessage, strMessage, MessageType.Error);
+                    else Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                     imgerror.Visible = true;
                     imgsuccess.Visible = false;
                 }
@@ -239,8 +239,8 @@ namespace TORSADEX.HR.HRIS.UX
                 {
                     CommonMethods.SetAddNewButtons(SaveChanges, imgdelete1, imgedit);
                     var strMessage = Utilities.GetExceptionMessage(ex.Message);
-                    if (strMessage != null) Utilities.SetMessage(lblMessage, strMessage, MessageType.Failure);
-                    else Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    if (strMessage != null) Utilities.SetMessage(lblMessage, strMessage, MessageType.Error);
+                    else Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                     imgerror.Visible = true;
                     imgsuccess.Visible = false;
                 }
@@ -259,8 +259,8 @@ namespace TORSADEX.HR.HRIS.UX
                         else
                         {
                             var strMessage = Utilities.GetExceptionMessage(ex.Message);
-                            if (strMessage != null) Utilities.SetMessage(lblMessage, strMessage, MessageType.Failure);
-                            else Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                            if (strMessage != null) Utilities.SetMessage(lblMessage, strMessage, MessageType.Error);
+                            else Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                             imgerror.Visible = true;
                             imgsuccess.Visible = false;
                         }
@@ -268,8 +268,8 @@ namespace TORSADEX.HR.HRIS.UX
                     else
                     {
                         var strMessage = Utilities.GetExceptionMessage(ex.Message);
-                        if (strMessage != null) Utilities.SetMessage(lblMessage, strMessage, MessageType.Failure);
-                        else Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                        if (strMessage != null) Utilities.SetMessage(lblMessage, strMessage, MessageType.Error);
+                        else Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                         imgerror.Visible = true;
                         imgsuccess.Visible = false;
                     }
@@ -412,7 +412,7 @@ namespace TORSADEX.HR.HRIS.UX
             int result = security.RemoveTemplateAndAllDetail(envelope);
             if (result == 1)
             {
-                ViewState["CurrentStatus"] = CurrentStatus.Deleted.ToString();
+                ViewState["CurrentStatus"] = CurrentStatus.Delete.ToString();
                 GetWorkFlowType();
                 BindData();
                 RadGrid1.DataBind();
@@ -536,7 +536,7 @@ namespace TORSADEX.HR.HRIS.UX
                     result = security.Insert(envelope);
                     // Set before the result check, so the next DataBound opens the add tab even if
                     // the insert returned other than 1.
-                    ViewState["CurrentStatus"] = CurrentStatus.New.ToString();
+                    ViewState["CurrentStatus"] = CurrentStatus.Insert.ToString();
                 }
                 else
                     throw new Exception("Your are not authorize to add record");

@@ -235,7 +235,7 @@ namespace TORSADEX.HR.HRIS.UX
                         imgerror.Visible = false;
                         SearchCriteria();
                         RadGrid1.DataBind();
-                        Utilities.SetMessage(lblMessage, "Record Updated Successfully", MessageType.Info);
+                        Utilities.SetMessage(lblMessage, "Record Updated Successfully", MessageType.Information);
                         ScriptManager.RegisterClientScriptBlock(this.Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                     }
                 }
@@ -349,7 +349,7 @@ namespace TORSADEX.HR.HRIS.UX
             UXUtilities.ShowMenus(Master, 3, int.Parse(Request.QueryString["S"].ToString()), 9);
             UXUtilities.ShowGroups(Master, 3);
 
-            Utilities.SetMessage(lblMessage, "", MessageType.Info);
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
         }
         private void PopulateForm()
         {
@@ -375,7 +375,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLOperations _bl = SetupBLFactory.GetLeaveGroup();
 
-            DataSet _ds = (DataSet)_bl.GetAll(RecordStatus.Current).GetMaster();
+            DataSet _ds = (DataSet)_bl.GetAll(RecordStatus.Active).GetMaster();
             if (_ds.Tables[0].Rows.Count != 0)
             {
                 if (_ddlSortOrder == "1" || _ddlSortOrder == "2")
@@ -409,7 +409,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLOperations _bl = SetupBLFactory.GetAccessGroup();
 
-            DataSet _ds = (DataSet)_bl.GetAll(RecordStatus.Current).GetMaster();
+            DataSet _ds = (DataSet)_bl.GetAll(RecordStatus.Active).GetMaster();
             if (_ds.Tables[0].Rows.Count != 0)
             {
                 if (_ddlSortOrder == "1" || _ddlSortOrder == "2")
@@ -443,7 +443,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLLocation _bl;
             _bl = SetupBLFactory.GetLocation();
-            DataSet _ds = (DataSet)_bl.GetAll(RecordStatus.Current).GetMaster();
+            DataSet _ds = (DataSet)_bl.GetAll(RecordStatus.Active).GetMaster();
 
 
             ddlActualData.DataSource = _ds.Tables[0];
@@ -455,7 +455,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void GetDepartment()
         {
             IBLDepartment _bl = SetupBLFactory.GetDepartment();
-            DataSet _ds = (DataSet)_bl.GetAll(RecordStatus.Current).GetMaster();
+            DataSet _ds = (DataSet)_bl.GetAll(RecordStatus.Active).GetMaster();
 
             ddlActualData.DataSource = _ds.Tables[0];
             ddlActualData.DataTextField = "DPT_TITLE";
@@ -466,7 +466,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void GetDesignation()
         {
             IBLDesignation _bl = SetupBLFactory.GetDesignation();
-            DataSet _ds = (DataSet)_bl.GetAll(RecordStatus.Current).GetMaster();
+            DataSet _ds = (DataSet)_bl.GetAll(RecordStatus.Active).GetMaster();
 
             ddlActualData.DataSource = _ds.Tables[0];
             ddlActualData.DataTextField = "DSG_TITLE";
@@ -478,7 +478,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLOperations _bl;
             _bl = SetupBLFactory.GetEmployeeGrade();
-            DataSet _ds = (DataSet)_bl.GetAll(RecordStatus.Current).GetMaster();
+            DataSet _ds = (DataSet)_bl.GetAll(RecordStatus.Active).GetMaster();
 
             ddlActualData.DataSource = _ds.Tables[0];
             ddlActualData.DataTextField = "EMPG_TITLE";
@@ -490,7 +490,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLOperations _bl;
             _bl = SetupBLFactory.GetEmployeeType();
-            DataSet _ds = (DataSet)_bl.GetAll(RecordStatus.Current).GetMaster();
+            DataSet _ds = (DataSet)_bl.GetAll(RecordStatus.Active).GetMaster();
 
             ddlActualData.DataSource = _ds.Tables[0];
             ddlActualData.DataTextField = "EMT_TITLE";
@@ -502,7 +502,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLOperations _bl;
             _bl = SetupBLFactory.GetShift();
-            DataSet _ds = (DataSet)_bl.GetAll(RecordStatus.Current).GetMaster();
+            DataSet _ds = (DataSet)_bl.GetAll(RecordStatus.Active).GetMaster();
 
             ddlActualData.DataSource = _ds.Tables[0];
             ddlActualData.DataTextField = "SHT_TITLE";
@@ -514,7 +514,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLOperations _bl;
             _bl = SetupBLFactory.GetSection();
-            DataSet _ds = (DataSet)_bl.GetAll(RecordStatus.Current).GetMaster();
+            DataSet _ds = (DataSet)_bl.GetAll(RecordStatus.Active).GetMaster();
 
             ddlActualData.DataSource = _ds.Tables[0];
             ddlActualData.DataTextField = "SEC_TITLE";

@@ -167,7 +167,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                     // CurrentStatus must be set before BindData triggers grid binding, because
                     // RadGrid1_DataBound reads it with ToString and would throw on null.
-                    ViewState["CurrentStatus"] = CurrentStatus.Browse.ToString();
+                    ViewState["CurrentStatus"] = CurrentStatus.PageLoad.ToString();
                     // Loads the prefix and auto-code settings first, because BindData decides from
                     // CodePrefixLength whether to add the ACTUALCODE column.
                     AutoCodeTag();
@@ -214,9 +214,9 @@ namespace TORSADEX.HR.HRIS.UX
 
                 // After browsing, deleting or editing, the first row is shown in the detail tab;
                 // after a save of a new record the add tab stays open with empty fields.
-                if (ViewState["CurrentStatus"].ToString() == CurrentStatus.Browse.ToString() ||
-                    ViewState["CurrentStatus"].ToString() == CurrentStatus.Deleted.ToString() ||
-                    ViewState["CurrentStatus"].ToString() == CurrentStatus.Modified.ToString())
+                if (ViewState["CurrentStatus"].ToString() == CurrentStatus.PageLoad.ToString() ||
+                    ViewState["CurrentStatus"].ToString() == CurrentStatus.Delete.ToString() ||
+                    ViewState["CurrentStatus"].ToString() == CurrentStatus.Edit.ToString())
                 {
                     RadTabStrip1.Tabs[0].Selected = true;
                     if (CodePrefixLength != 0)
@@ -478,7 +478,7 @@ namespace TORSADEX.HR.HRIS.UX
             IEnvelope env = new Envelope();
             // Only live records are listed; the first table of the returned DataSet is the master
             // list.
-            DataSet ds = (DataSet)opObj.GetAll(RecordStatus.Alive).GetMaster();
+            DataSet ds = (DataSet)opObj.GetAll(RecordStatus.Active).GetMaster();
             RadGrid1.DataSource = ds;
             // With no records the detail tab is disabled and the add tab opens, since there is
             // nothing to show or edit.
@@ -543,7 +543,7 @@ namespace TORSADEX.HR.HRIS.UX
             // and message unchanged without reporting an error.
             if (retVal == 1)
             {
-                ViewState["CurrentStatus"] = CurrentStatus.Deleted.ToString();
+                ViewState["CurrentStatus"] = CurrentStatus.Delete.ToString();
                 BindData();
                 RadGrid1.DataBind();
                 imgsuccess.Visible = true;
@@ -584,7 +584,7 @@ namespace TORSADEX.HR.HRIS.UX
                         schemaObj.TrainingCostTitle = TCH_TITLE.Text.Trim();
                         env.SetMaster(schemaObj);
                         retVal = opObj.Edit(env);
-                        ViewState["CurrentStatus"] = CurrentStatus.Modified.ToString();
+                        ViewState["CurrentStatus"] = CurrentStatus.Edit.ToString();
                     }
                     else
                         throw new Exception("Your are not authorize to update record");
@@ -617,7 +617,7 @@ namespace TORSADEX.HR.HRIS.UX
                         }
                         tran.Dispose();
                     }
-                    ViewState["CurrentStatus"] = CurrentStatus.Saved.ToString();
+                    ViewState["CurrentStatus"] = CurrentStatus.Insert.ToString();
                 }
                 else
                     throw new Exception("Your are not authorize to add record");

@@ -61,7 +61,7 @@ namespace TORSADEX.HR.HRIS.UX
 
             contenttitle.InnerText = "Upload Picture";
             contentcolumnModal.Visible = true;
-            TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, "", MessageType.Info);
+            TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, "", MessageType.Information);
 
         }
 

@@ -29,7 +29,7 @@ namespace TORSADEX.HR.HRIS.UX
                 {
                     UXUtilities.CanView(Request.QueryString["sys"], "0cfe4809-f138-43b6-bb5e-278b19efe1a2", Request.QueryString.ToString());
                     this.OnLoad();
-                    ViewState["CurrentStatus"] = CurrentStatus.None.ToString();
+                    ViewState["CurrentStatus"] = CurrentStatus.PageLoad.ToString();
                     AutoCodeTag();
                     this.BindData();
                     UXUtilities.Refresh(new LinkButton[] { SaveChanges, Delete });
@@ -48,9 +48,9 @@ namespace TORSADEX.HR.HRIS.UX
 
                     String errormsg = Utilities.GetExceptionMessage(ex.Message);
                     if (errormsg != null)
-                        Utilities.SetMessage(lblMessage, errormsg, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, errormsg, MessageType.Error);
                     else
-                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
 
                     this.imgerror.Visible = true;
                     this.imgsuccess.Visible = false;
@@ -71,7 +71,7 @@ namespace TORSADEX.HR.HRIS.UX
                 else
                     this.HCode.Value = item["MTWF_CODE"].Text;
 
-                if (ViewState["CurrentStatus"].ToString() == CurrentStatus.None.ToString() || ViewState["CurrentStatus"].ToString() == CurrentStatus.Deleted.ToString() || ViewState["CurrentStatus"].ToString() == CurrentStatus.Changes.ToString())
+                if (ViewState["CurrentStatus"].ToString() == CurrentStatus.PageLoad.ToString() || ViewState["CurrentStatus"].ToString() == CurrentStatus.Delete.ToString() || ViewState["CurrentStatus"].ToString() == CurrentStatus.Edit.ToString())
                 {
                     RadTabStrip1.Tabs[0].Selected = true;
                     if (CodePrefixLength != 0)
@@ -137,9 +137,9 @@ namespace TORSADEX.HR.HRIS.UX
                 }
                 String errormsg = Utilities.GetExceptionMessage(ex.Message);
                 if (errormsg != null)
-                    Utilities.SetMessage(lblMessage, errormsg, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, errormsg, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 RefreshUrl();
             }
             finally
@@ -176,7 +176,7 @@ namespace TORSADEX.HR.HRIS.UX
                         throw new Exception("Your are not authorize to delete record");
                 }
                 else
-                    Utilities.SetMessage(lblMessage, "No records to delete.", MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, "No records to delete.", MessageType.Error);
             }
             catch (Exception ex)
             {
@@ -185,9 +185,9 @@ namespace TORSADEX.HR.HRIS.UX
                 
                 String errormsg = Utilities.GetExceptionMessage(ex.Message);
                 if (errormsg != null)
-                    Utilities.SetMessage(lblMessage, errormsg, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, errormsg, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 RefreshUrl();
             }
             finally
@@ -338,7 +338,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLWorkingFrom _objIBL = SetupBLFactory.GetWorkingFrom();
             IEnvelope _objEnv = new Envelope();
-            DataSet dsWorkingFrom = (DataSet)_objIBL.GetAll(RecordStatus.Saved).GetMaster();
+            DataSet dsWorkingFrom = (DataSet)_objIBL.GetAll(RecordStatus.All).GetMaster();
                 this.RadGrid1.DataSource = dsWorkingFrom.Tables[0];
                 if (dsWorkingFrom.Tables[0].Rows.Count == 0)
                 {
@@ -375,7 +375,7 @@ namespace TORSADEX.HR.HRIS.UX
 
             if (result == 1)
             {
-                ViewState["CurrentStatus"] = CurrentStatus.Deleted.ToString();
+                ViewState["CurrentStatus"] = CurrentStatus.Delete.ToString();
                 this.BindData();
                 this.RadGrid1.DataBind();
                 this.imgsuccess.Visible = true;
@@ -411,7 +411,7 @@ namespace TORSADEX.HR.HRIS.UX
                     _objSchema.MTWF_TITLE = this.MTWF_TITLE.Text.Trim();
                     _objEnv.SetMaster(_objSchema);
                     result = _objIBL.Edit(_objEnv);
-                    ViewState["CurrentStatus"] = CurrentStatus.Changes.ToString();
+                    ViewState["CurrentStatus"] = CurrentStatus.Edit.ToString();
                 }
                 else
                     throw new Exception("No Records to Edit");
@@ -436,7 +436,7 @@ namespace TORSADEX.HR.HRIS.UX
                     }
                     scope.Dispose();
                 }
-                ViewState["CurrentStatus"] = CurrentStatus.Save.ToString();
+                ViewState["CurrentStatus"] = CurrentStatus.Insert.ToString();
             }
             if (result == 1)
             {
