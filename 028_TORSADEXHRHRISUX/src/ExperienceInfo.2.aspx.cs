@@ -22,9 +22,9 @@ namespace TORSADEX.HR.HRIS.UX
              if (e.Item is GridDataItem && !e.Item.IsInEditMode)
             {
                 //Qualification
-                IQualificationDataOperations iSetup = SetupBLFactory.GetQualification();
+                IBLQualification iSetup = SetupBLFactory.GetQualification();
 
-                DataSet ds = (DataSet)iSetup.GetAll(RecordStatus.NONE).GetMaster();
+                DataSet ds = (DataSet)iSetup.GetAll(RecordStatus.All).GetMaster();
 
                 // With no qualification records the combo is left empty, without even the "Please
                 // Select" placeholder.
@@ -79,9 +79,9 @@ namespace TORSADEX.HR.HRIS.UX
 
                 // The institute list is loaded and bound independently, so an empty qualification
                 // table does not stop it.
-                IInstituteDataOperations iInstitute = SetupBLFactory.GetInstitute();
+                IBLOperations iInstitute = SetupBLFactory.GetInstitute();
 
-                ds = (DataSet)iInstitute.GetAll(RecordStatus.NONE).GetMaster();
+                ds = (DataSet)iInstitute.GetAll(RecordStatus.All).GetMaster();
 
                 if (ds.Tables[0].Rows.Count > 0)
                 {
@@ -131,9 +131,9 @@ namespace TORSADEX.HR.HRIS.UX
             if (e.Item is GridFooterItem && !e.Item.IsInEditMode)
             {
                 //Qualification
-                IQualificationDataOperations iSetup = SetupBLFactory.GetQualification();
+                IBLQualification iSetup = SetupBLFactory.GetQualification();
 
-                DataSet ds = (DataSet)iSetup.GetAll(RecordStatus.NONE).GetMaster();
+                DataSet ds = (DataSet)iSetup.GetAll(RecordStatus.All).GetMaster();
 
                 if (ds.Tables[0].Rows.Count > 0)
                 {
@@ -160,11 +160,11 @@ namespace TORSADEX.HR.HRIS.UX
                     }
                 }
 
-                IInstituteDataOperations iInstitute = SetupBLFactory.GetInstitute();
+                IBLOperations iInstitute = SetupBLFactory.GetInstitute();
 
                 // Both master lists are fetched again for the footer, separately from the fetches
                 // made for each data row.
-                ds = (DataSet)iInstitute.GetAll(RecordStatus.NONE).GetMaster();
+                ds = (DataSet)iInstitute.GetAll(RecordStatus.All).GetMaster();
 
                 if (ds.Tables[0].Rows.Count > 0)
                 {

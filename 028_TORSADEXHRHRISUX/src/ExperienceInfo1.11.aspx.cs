@@ -241,8 +241,8 @@ namespace TORSADEX.HR.HRIS.UX
             // overwritten here and the result of EditEmployeeBasicInfo is not checked on its own.
             // The sync row is written even when the employee edit returns something other than 1.
             IBLHRMSSynlog hrmsSynLog = SetupBLFactory.GetHRMSSynclog();
-            HRMSsynlog.HSL_Isyncid = TORSADEX.HR.HRIS.ESS.BUSINESSLOGIC.CommonMethods.getMaxSyncID(); // ID of Sync Process
-            HRMSsynlog.HSL_Itable_id = TORSADEX.HR.HRIS.ESS.BUSINESSLOGIC.CommonMethods.getHRMSTableIDByTableName(TableNames.EMPLOYEE_GENERALINFO.ToString());
+            HRMSsynlog.HSL_Isyncid = CommonMethods.getMaxSyncID(); // ID of Sync Process
+            HRMSsynlog.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_EMPLOYEE.ToString());
             // Session["User"] must hold a Dictionary<string, string> with a "Name" key. If it
             // doesn't, this cast or lookup throws after the employee edit has already been saved.
             HRMSsynlog.HSL_sEmployee = ((Dictionary<string, string>)(Session["User"]))["Name"];
@@ -254,7 +254,7 @@ namespace TORSADEX.HR.HRIS.UX
             HRMSsynlog.HSL_spkname4 = string.Empty;
             HRMSsynlog.HSL_spkname5 = string.Empty;
             HRMSsynlog.HSL_spkname6 = string.Empty;
-            HRMSsynlog.HSL_saction = SyncAction.UPDATE.ToString();
+            HRMSsynlog.HSL_saction = SyncAction.E.ToString();
             HRMSsynlog.HSL_syncTag = 0;
             HRMSsynlog.HSL_HRMSsyncTag = 0;
             HRMSsynlog.HSL_HRMSsyncMessage = string.Empty;

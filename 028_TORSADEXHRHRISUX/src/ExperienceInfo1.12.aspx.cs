@@ -205,7 +205,7 @@ namespace TORSADEX.HR.HRIS.UX
                         RadGridEmpRef.DataBind();
                         imgsuccess.Visible = true;
                         imgerror.Visible = false;
-                        lblMessage.SetMessage("Record Updated Successfully", MessageType.Success);
+                        TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, "Record Updated Successfully", MessageType.Success);
 
                         // HEvi set to "1" asks for the evidence window after a successful save.
                         // ViewTag=0 opens it for attaching, and ViewTag=1 in ViewRef opens it for
@@ -224,8 +224,8 @@ namespace TORSADEX.HR.HRIS.UX
                     // GetExceptionMessage returns null when it has no mapped text, and the raw
                     // exception message is shown instead.
                     string msg = TORSADEX.HR.HRIS.CORE.Utilities.GetExceptionMessage(ex.Message);
-                    if (msg != null) lblMessage.SetMessage(msg, MessageType.Error);
-                    else lblMessage.SetMessage(ex.Message, MessageType.Error);
+                    if (msg != null) TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, msg, MessageType.Error);
+                    else TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
 
                     ScriptManager.RegisterClientScriptBlock(this.Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                 }
@@ -274,7 +274,7 @@ namespace TORSADEX.HR.HRIS.UX
                             imgerror.Visible = false;
                             EmployeeReferences(lblEmp_Id.Text);
                             RadGridEmpRef.DataBind();
-                            lblMessage.SetMessage("Record Deleted Successfully", MessageType.Success);
+                            TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, "Record Deleted Successfully", MessageType.Success);
 
                             ScriptManager.RegisterClientScriptBlock(this.Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
 
@@ -287,8 +287,8 @@ namespace TORSADEX.HR.HRIS.UX
                     imgsuccess.Visible = false;
                     imgerror.Visible = true;
                     string msg = TORSADEX.HR.HRIS.CORE.Utilities.GetExceptionMessage(ex.Message);
-                    if (msg != null) lblMessage.SetMessage(msg, MessageType.Error);
-                    else lblMessage.SetMessage(ex.Message, MessageType.Error);
+                    if (msg != null) TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, msg, MessageType.Error);
+                    else TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
 
                 }
             }
@@ -340,7 +340,7 @@ namespace TORSADEX.HR.HRIS.UX
                         RadGridEmpRef.DataBind();
                         imgsuccess.Visible = true;
                         imgerror.Visible = false;
-                        lblMessage.SetMessage("Record Saved Successfully", MessageType.Success);
+                        TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, "Record Saved Successfully", MessageType.Success);
 
                         // This follows the same rule as the update path. The window opens only
                         // after a successful insert, with the new sequence number as RefNo.
@@ -357,8 +357,8 @@ namespace TORSADEX.HR.HRIS.UX
                     imgsuccess.Visible = false;
                     imgerror.Visible = true;
                     string msg = TORSADEX.HR.HRIS.CORE.Utilities.GetExceptionMessage(ex.Message);
-                    if (msg != null) lblMessage.SetMessage(msg, MessageType.Error);
-                    else lblMessage.SetMessage(ex.Message, MessageType.Error);
+                    if (msg != null) TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, msg, MessageType.Error);
+                    else TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
 
                     ScriptManager.RegisterClientScriptBlock(this.Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                 }
@@ -381,8 +381,8 @@ namespace TORSADEX.HR.HRIS.UX
                     imgsuccess.Visible = false;
                     imgerror.Visible = true;
                     string msg = TORSADEX.HR.HRIS.CORE.Utilities.GetExceptionMessage(ex.Message);
-                    if (msg != null) lblMessage.SetMessage(msg, MessageType.Error);
-                    else lblMessage.SetMessage(ex.Message, MessageType.Error);
+                    if (msg != null) TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, msg, MessageType.Error);
+                    else TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
 
                     ScriptManager.RegisterClientScriptBlock(this.Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                 }
@@ -459,7 +459,7 @@ namespace TORSADEX.HR.HRIS.UX
                     {
                         imgsuccess.Visible = true;
                         imgerror.Visible = false;
-                        lblMessage.SetMessage("Email Sent Successfully", MessageType.Success);
+                        TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, "Email Sent Successfully", MessageType.Success);
                     }
                 }
                 catch (Exception ex)
@@ -468,8 +468,8 @@ namespace TORSADEX.HR.HRIS.UX
                     imgerror.Visible = true;
 
                     string msg = TORSADEX.HR.HRIS.CORE.Utilities.GetExceptionMessage(ex.Message);
-                    if (msg != null) lblMessage.SetMessage(msg, MessageType.Error);
-                    else lblMessage.SetMessage(ex.Message, MessageType.Error);
+                    if (msg != null) TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, msg, MessageType.Error);
+                    else TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 }
             }
         }

@@ -92,7 +92,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 /////////////////CARD TYPE//////////////      
                 IBLOperations blCustomCardType = SetupBLFactory.GetCustomCardType();
-                DataSet dsCustomCardType = (DataSet)blCustomCardType.GetAll(RecordStatus.Live).GetMaster();
+                DataSet dsCustomCardType = (DataSet)blCustomCardType.GetAll(RecordStatus.Active).GetMaster();
                 // When a lookup list is empty, its combo gets no items, not even the placeholder.
                 if (dsCustomCardType.Tables[0].Rows.Count > 0)
                 {
@@ -141,7 +141,7 @@ namespace TORSADEX.HR.HRIS.UX
                 /////////////////COUNTRY//////////////      
 
                 IBLOperations blCountry = SetupBLFactory.GetCountry();
-                DataSet dsCountry = (DataSet)blCountry.GetAll(RecordStatus.Live).GetMaster();
+                DataSet dsCountry = (DataSet)blCountry.GetAll(RecordStatus.Active).GetMaster();
 
                 if (dsCountry.Tables[0].Rows.Count > 0)
                 {
@@ -181,7 +181,7 @@ namespace TORSADEX.HR.HRIS.UX
                 /////////////////CITY//////////////      
 
                 IBLOperations blCity = SetupBLFactory.GetCity();
-                DataSet dsCity = (DataSet)blCity.GetAll(RecordStatus.Live).GetMaster();
+                DataSet dsCity = (DataSet)blCity.GetAll(RecordStatus.Active).GetMaster();
 
                 if (dsCity.Tables[0].Rows.Count > 0)
                 {
@@ -243,7 +243,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 /////////////////CARD TYPE//////////////      
                 IBLOperations blCustomCardType = SetupBLFactory.GetCustomCardType();
-                DataSet dsCustomCardType = (DataSet)blCustomCardType.GetAll(RecordStatus.Live).GetMaster();
+                DataSet dsCustomCardType = (DataSet)blCustomCardType.GetAll(RecordStatus.Active).GetMaster();
                 if (dsCustomCardType.Tables[0].Rows.Count > 0)
                 {
                     RadComboBoxItem cb1 = new RadComboBoxItem();
@@ -269,7 +269,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 /////////////////COUNTRY//////////////      
                 IBLOperations blCountry = SetupBLFactory.GetCountry();
-                DataSet dsCountry = (DataSet)blCountry.GetAll(RecordStatus.Live).GetMaster();
+                DataSet dsCountry = (DataSet)blCountry.GetAll(RecordStatus.Active).GetMaster();
 
                 if (dsCountry.Tables[0].Rows.Count > 0)
                 {
@@ -296,7 +296,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 /////////////////CITY//////////////      
                 IBLOperations blCity = SetupBLFactory.GetCity();
-                DataSet dsCity = (DataSet)blCity.GetAll(RecordStatus.Live).GetMaster();
+                DataSet dsCity = (DataSet)blCity.GetAll(RecordStatus.Active).GetMaster();
 
                 if (dsCity.Tables[0].Rows.Count > 0)
                 {

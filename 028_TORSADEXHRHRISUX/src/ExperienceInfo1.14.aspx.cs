@@ -180,7 +180,7 @@ namespace TORSADEX.HR.HRIS.UX
                         this.RadGridCardInfo.DataBind();
                         imgsuccess.Visible = true;
                         imgerror.Visible = false;
-                        Utilities.SetMessage(lblMessage, "Record Updated Successfully", MessageType.Info);
+                        Utilities.SetMessage(lblMessage, "Record Updated Successfully", MessageType.Information);
                         ScriptManager.RegisterClientScriptBlock(this.Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
 
                     }
@@ -227,7 +227,7 @@ namespace TORSADEX.HR.HRIS.UX
                         imgerror.Visible = false;
                         EmployeeCustomCardInfo(lblEmp_Id.Text.ToString());
                         this.RadGridCardInfo.DataBind();
-                        Utilities.SetMessage(lblMessage, "Record Deleted Successfully", MessageType.Info);
+                        Utilities.SetMessage(lblMessage, "Record Deleted Successfully", MessageType.Information);
                         ScriptManager.RegisterClientScriptBlock(this.Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
 
                     }
@@ -287,7 +287,7 @@ namespace TORSADEX.HR.HRIS.UX
                         imgsuccess.Visible = true;
                         imgerror.Visible = false;
 
-                        Utilities.SetMessage(lblMessage, "Record Saved Successfully", MessageType.Info);
+                        Utilities.SetMessage(lblMessage, "Record Saved Successfully", MessageType.Information);
                         ScriptManager.RegisterClientScriptBlock(this.Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
 
                     }
@@ -371,7 +371,7 @@ namespace TORSADEX.HR.HRIS.UX
                         {
                             imgsuccess.Visible = true;
                             imgerror.Visible = false;
-                            Utilities.SetMessage(lblMessage, "Document Detached Successfully", MessageType.Info);
+                            Utilities.SetMessage(lblMessage, "Document Detached Successfully", MessageType.Information);
                         }
                         // The list is rebound whatever the removal returned, so it always shows
                         // what is currently stored.
@@ -399,7 +399,7 @@ namespace TORSADEX.HR.HRIS.UX
                 // message.
                 imgsuccess.Visible = false;
                 imgerror.Visible = false;
-                Utilities.SetMessage(lblMessage, "", MessageType.Info);
+                Utilities.SetMessage(lblMessage, "", MessageType.Information);
                 AttachDoc();
                 // The description is cleared only after AttachDoc returns without throwing.
                 txtDescription.Text = string.Empty;
@@ -472,7 +472,7 @@ namespace TORSADEX.HR.HRIS.UX
                             BindAllAttachment(lblEmp_Id.Text);
                             imgsuccess.Visible = true;
                             imgerror.Visible = false;
-                            Utilities.SetMessage(lblMessage, "Document Attached Successfully", MessageType.Info);
+                            Utilities.SetMessage(lblMessage, "Document Attached Successfully", MessageType.Information);
                         }
                     }
                     else

@@ -299,7 +299,7 @@ namespace TORSADEX.HR.HRIS.UX
                         oHRMSSynlogSchema.HSL_Isyncid = CommonMethods.getMaxSyncID();
                         // The table ID is looked up by the enum member's name, so renaming
                         // EMPLACEMENT changes the name that is looked up.
-                        oHRMSSynlogSchema.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.EMPLACEMENT.ToString());
+                        oHRMSSynlogSchema.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_EMPLOYEEPLACEMENT.ToString());
                         // Expects Session["User"] to hold a string dictionary with a "Name" key. A
                         // missing session or key throws, and the catch reports it as an error.
                         oHRMSSynlogSchema.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
@@ -313,7 +313,7 @@ namespace TORSADEX.HR.HRIS.UX
                         oHRMSSynlogSchema.HSL_spkname5 = string.Empty;
                         oHRMSSynlogSchema.HSL_spkname6 = string.Empty;
                         // The action is stored as the enum member's name, for example "UPDATE".
-                        oHRMSSynlogSchema.HSL_saction = SyncAction.UPDATE.ToString();
+                        oHRMSSynlogSchema.HSL_saction = SyncAction.E.ToString();
                         oHRMSSynlogSchema.HSL_syncTag = 0;
                         oHRMSSynlogSchema.HSL_HRMSsyncTag = 0;
                         oHRMSSynlogSchema.HSL_HRMSsyncMessage = string.Empty;
@@ -397,7 +397,7 @@ namespace TORSADEX.HR.HRIS.UX
                             // Same sync log layout as Update, with key part 2 taken from the
                             // deleted row's period.
                             oHRMSSynlogSchema.HSL_Isyncid = CommonMethods.getMaxSyncID();
-                            oHRMSSynlogSchema.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.EMPLACEMENT.ToString());
+                            oHRMSSynlogSchema.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_EMPLOYEEPLACEMENT.ToString());
                             oHRMSSynlogSchema.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
                             oHRMSSynlogSchema.HSL_spkname1 = txtCode.Text;
                             oHRMSSynlogSchema.HSL_spkname2 = oSchema.Period.ToString();
@@ -405,7 +405,7 @@ namespace TORSADEX.HR.HRIS.UX
                             oHRMSSynlogSchema.HSL_spkname4 = string.Empty;
                             oHRMSSynlogSchema.HSL_spkname5 = string.Empty;
                             oHRMSSynlogSchema.HSL_spkname6 = string.Empty;
-                            oHRMSSynlogSchema.HSL_saction = SyncAction.DELETE.ToString();
+                            oHRMSSynlogSchema.HSL_saction = SyncAction.D.ToString();
                             oHRMSSynlogSchema.HSL_syncTag = 0;
                             oHRMSSynlogSchema.HSL_HRMSsyncTag = 0;
                             oHRMSSynlogSchema.HSL_HRMSsyncMessage = string.Empty;
@@ -542,7 +542,7 @@ namespace TORSADEX.HR.HRIS.UX
                                 // Same sync log layout as the other branches, with the action
                                 // INSERT.
                                 oHRMSSynlogSchema.HSL_Isyncid = CommonMethods.getMaxSyncID();
-                                oHRMSSynlogSchema.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.EMPLACEMENT.ToString());
+                                oHRMSSynlogSchema.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_EMPLOYEEPLACEMENT.ToString());
                                 oHRMSSynlogSchema.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
                                 oHRMSSynlogSchema.HSL_spkname1 = txtCode.Text;
                                 oHRMSSynlogSchema.HSL_spkname2 = oSchema.Period.ToString();
@@ -550,7 +550,7 @@ namespace TORSADEX.HR.HRIS.UX
                                 oHRMSSynlogSchema.HSL_spkname4 = string.Empty;
                                 oHRMSSynlogSchema.HSL_spkname5 = string.Empty;
                                 oHRMSSynlogSchema.HSL_spkname6 = string.Empty;
-                                oHRMSSynlogSchema.HSL_saction = SyncAction.INSERT.ToString();
+                                oHRMSSynlogSchema.HSL_saction = SyncAction.A.ToString();
                                 oHRMSSynlogSchema.HSL_syncTag = 0;
                                 oHRMSSynlogSchema.HSL_HRMSsyncTag = 0;
                                 oHRMSSynlogSchema.HSL_HRMSsyncMessage = string.Empty;

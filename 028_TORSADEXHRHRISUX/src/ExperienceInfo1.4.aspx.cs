@@ -245,7 +245,7 @@ namespace TORSADEX.HR.HRIS.UX
                             // The sync ID comes from getMaxSyncID at this moment, so two requests
                             // running at once can read the same value.
                             syncSchema.HSL_Isyncid = CommonMethods.getMaxSyncID();
-                            syncSchema.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.HRM_OCCUPATIONCATEGORY.ToString());
+                            syncSchema.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_EMPLOYEE.ToString());
                             // Throws if the session has expired or holds no "User" dictionary with
                             // a "Name" key; the catch then shows the error and the summary is not
                             // saved.
@@ -261,7 +261,7 @@ namespace TORSADEX.HR.HRIS.UX
                             syncSchema.HSL_spkname4 = string.Empty;
                             syncSchema.HSL_spkname5 = string.Empty;
                             syncSchema.HSL_spkname6 = string.Empty;
-                            syncSchema.HSL_saction = SyncAction.Update.ToString();
+                            syncSchema.HSL_saction = SyncAction.E.ToString();
                             syncSchema.HSL_syncTag = 0;
                             syncSchema.HSL_HRMSsyncTag = 0;
                             syncSchema.HSL_HRMSsyncMessage = string.Empty;
@@ -286,7 +286,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                             imgsuccess.Visible = true;
                             imgerror.Visible = false;
-                            Utilities.SetMessage(lblMessage, "Record Updated Successfully", MessageType.Info);
+                            Utilities.SetMessage(lblMessage, "Record Updated Successfully", MessageType.Information);
                             ScriptManager.RegisterClientScriptBlock(this.Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                         }
 
@@ -366,7 +366,7 @@ namespace TORSADEX.HR.HRIS.UX
                             // employee summary.
                             HRMSSynlogSchema syncSchema = new HRMSSynlogSchema();
                             syncSchema.HSL_Isyncid = CommonMethods.getMaxSyncID();
-                            syncSchema.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.HRM_OCCUPATIONCATEGORY.ToString());
+                            syncSchema.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_EMPLOYEE.ToString());
                             syncSchema.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
 
                             if (employee.Code != string.Empty)
@@ -377,7 +377,7 @@ namespace TORSADEX.HR.HRIS.UX
                             syncSchema.HSL_spkname4 = string.Empty;
                             syncSchema.HSL_spkname5 = string.Empty;
                             syncSchema.HSL_spkname6 = string.Empty;
-                            syncSchema.HSL_saction = SyncAction.Update.ToString();
+                            syncSchema.HSL_saction = SyncAction.E.ToString();
                             syncSchema.HSL_syncTag = 0;
                             syncSchema.HSL_HRMSsyncTag = 0;
                             syncSchema.HSL_HRMSsyncMessage = string.Empty;
@@ -394,7 +394,7 @@ namespace TORSADEX.HR.HRIS.UX
                         {
                             imgsuccess.Visible = true;
                             imgerror.Visible = false;
-                            Utilities.SetMessage(lblMessage, "Record Deleted Successfully", MessageType.Info);
+                            Utilities.SetMessage(lblMessage, "Record Deleted Successfully", MessageType.Information);
                             ScriptManager.RegisterClientScriptBlock(this.Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                         }
                     }
@@ -500,7 +500,7 @@ namespace TORSADEX.HR.HRIS.UX
                             }
                             HRMSSynlogSchema syncSchema = new HRMSSynlogSchema();
                             syncSchema.HSL_Isyncid = CommonMethods.getMaxSyncID();
-                            syncSchema.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.HRM_OCCUPATIONCATEGORY.ToString());
+                            syncSchema.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_EMPLOYEE.ToString());
                             syncSchema.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
 
                             if (employee.Code != string.Empty)
@@ -511,7 +511,7 @@ namespace TORSADEX.HR.HRIS.UX
                             syncSchema.HSL_spkname4 = string.Empty;
                             syncSchema.HSL_spkname5 = string.Empty;
                             syncSchema.HSL_spkname6 = string.Empty;
-                            syncSchema.HSL_saction = SyncAction.Update.ToString();
+                            syncSchema.HSL_saction = SyncAction.E.ToString();
                             syncSchema.HSL_syncTag = 0;
                             syncSchema.HSL_HRMSsyncTag = 0;
                             syncSchema.HSL_HRMSsyncMessage = string.Empty;
@@ -536,7 +536,7 @@ namespace TORSADEX.HR.HRIS.UX
                         {
                             imgsuccess.Visible = true;
                             imgerror.Visible = false;
-                            Utilities.SetMessage(lblMessage, "Record Saved Successfully", MessageType.Info);
+                            Utilities.SetMessage(lblMessage, "Record Saved Successfully", MessageType.Information);
                             ScriptManager.RegisterClientScriptBlock(this.Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                         }
                     }

@@ -93,7 +93,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 // Only live job titles are listed. A row whose stored title is no longer live ends
                 // up with no matching item and falls back to "Please Select".
-                ds = (DataSet)oJobTitleBL.GetAll(RecordStatus.Live).GetMaster();
+                ds = (DataSet)oJobTitleBL.GetAll(RecordStatus.Active).GetMaster();
 
                 if (ds.Tables[0].Rows.Count > 0)
                 {
@@ -184,7 +184,7 @@ namespace TORSADEX.HR.HRIS.UX
                 IBLOperations oJobTitleBL = SetupBLFactory.GetJobTitle();
                 oEnvlope = new Envelope();
 
-                ds = (DataSet)oJobTitleBL.GetAll(RecordStatus.Live).GetMaster();
+                ds = (DataSet)oJobTitleBL.GetAll(RecordStatus.Active).GetMaster();
 
                 if (ds.Tables[0].Rows.Count > 0)
                 {

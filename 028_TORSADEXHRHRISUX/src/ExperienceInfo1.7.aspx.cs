@@ -138,9 +138,9 @@ namespace TORSADEX.HR.HRIS.UX
                         // means there is no mapping, so the raw message is shown instead.
                         string strMesg = Utilities.GetExceptionMessage(ex.Message);
                         if (strMesg != null)
-                            Utilities.SetMessage(lblMessage, strMesg, MessageType.Failure);
+                            Utilities.SetMessage(lblMessage, strMesg, MessageType.Error);
                         else
-                            Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                            Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                         ScriptManager.RegisterClientScriptBlock(this.Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                     }
                 }
@@ -194,7 +194,7 @@ namespace TORSADEX.HR.HRIS.UX
                         imgerror.Visible = true;
                         // The delete failure shows the raw exception text without passing it
                         // through GetExceptionMessage, unlike the other save paths.
-                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
 
                     }
                 }
@@ -251,9 +251,9 @@ namespace TORSADEX.HR.HRIS.UX
                         imgerror.Visible = true;
                         string strMesg = Utilities.GetExceptionMessage(ex.Message);
                         if (strMesg != null)
-                            Utilities.SetMessage(lblMessage, strMesg, MessageType.Failure);
+                            Utilities.SetMessage(lblMessage, strMesg, MessageType.Error);
                         else
-                            Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                            Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                         ScriptManager.RegisterClientScriptBlock(this.Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                     }
                 }
@@ -264,7 +264,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
-                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
             }
         }
         
@@ -383,9 +383,9 @@ namespace TORSADEX.HR.HRIS.UX
                     imgerror.Visible = true;
                     string strMesg = Utilities.GetExceptionMessage(ex.Message);
                     if (strMesg != null)
-                        Utilities.SetMessage(lblMessage, strMesg, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, strMesg, MessageType.Error);
                     else
-                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                     ScriptManager.RegisterClientScriptBlock(this.Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                 }
             }
@@ -437,9 +437,9 @@ namespace TORSADEX.HR.HRIS.UX
                     // failure paths.
                     string strMesg = Utilities.GetExceptionMessage(ex.Message);
                     if (strMesg != null)
-                        Utilities.SetMessage(lblMessage, strMesg, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, strMesg, MessageType.Error);
                     else
-                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 }
             }
 
@@ -498,9 +498,9 @@ namespace TORSADEX.HR.HRIS.UX
                     imgerror.Visible = true;
                     string strMesg = Utilities.GetExceptionMessage(ex.Message);
                     if (strMesg != null)
-                        Utilities.SetMessage(lblMessage, strMesg, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, strMesg, MessageType.Error);
                     else
-                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                     ScriptManager.RegisterClientScriptBlock(this.Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                 }
             }

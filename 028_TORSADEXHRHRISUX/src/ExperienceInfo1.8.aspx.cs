@@ -327,7 +327,7 @@ namespace TORSADEX.HR.HRIS.UX
                 IBLOperations objCountryBL = SetupBLFactory.GetCountry();
                 // The active-country list is fetched again for every data row and for the footer.
                 // The cost therefore grows with the number of licence rows.
-                System.Data.DataSet ds = (System.Data.DataSet)objCountryBL.GetAll(RecordStatus.ACTIVE).GetMaster();
+                System.Data.DataSet ds = (System.Data.DataSet)objCountryBL.GetAll(RecordStatus.Active).GetMaster();
                 // When there are no active countries, the country combo is left empty, without
                 // even the placeholder. The licence type and dates are still set below.
                 if (ds.Tables[0].Rows.Count > 0)
@@ -412,7 +412,7 @@ namespace TORSADEX.HR.HRIS.UX
             if (e.Item is Telerik.Web.UI.GridFooterItem && !e.Item.IsInEditMode)
             {
                 IBLOperations objCountryBL = SetupBLFactory.GetCountry();
-                System.Data.DataSet ds =(System.Data.DataSet)( objCountryBL.GetAll(RecordStatus.ACTIVE).GetMaster());
+                System.Data.DataSet ds =(System.Data.DataSet)( objCountryBL.GetAll(RecordStatus.Active).GetMaster());
                 if (ds.Tables[0].Rows.Count > 0)
                 {
                     Telerik.Web.UI.RadComboBoxItem rdcombo = new Telerik.Web.UI.RadComboBoxItem();

@@ -226,7 +226,7 @@ namespace TORSADEX.HR.HRIS.UX
                         imgsuccess.Visible = true;
                         imgerror.Visible = false;
 
-                        Utilities.SetMessage(lblMessage, "Record Updated Successfully", MessageType.STATUS);
+                        Utilities.SetMessage(lblMessage, "Record Updated Successfully", MessageType.Success);
 
                         ScriptManager.RegisterClientScriptBlock(this.Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
 
@@ -240,9 +240,9 @@ namespace TORSADEX.HR.HRIS.UX
                     // it returns null, the raw exception message is shown instead.
                     string strMessage = Utilities.GetExceptionMessage(ex.Message);
                     if (strMessage != null)
-                        Utilities.SetMessage(lblMessage, strMessage, MessageType.ERROR);
+                        Utilities.SetMessage(lblMessage, strMessage, MessageType.Error);
                     else
-                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.ERROR);
+                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                     ScriptManager.RegisterClientScriptBlock(this.Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                 }
             }
@@ -281,7 +281,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                         RadGridDriv.DataBind();
 
-                        Utilities.SetMessage(lblMessage, "Record Deleted Successfully", MessageType.STATUS);
+                        Utilities.SetMessage(lblMessage, "Record Deleted Successfully", MessageType.Success);
 
                         ScriptManager.RegisterClientScriptBlock(this.Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                     }
@@ -292,9 +292,9 @@ namespace TORSADEX.HR.HRIS.UX
                     imgerror.Visible = true;
                     string strMessage = Utilities.GetExceptionMessage(ex.Message);
                     if (strMessage != null)
-                        Utilities.SetMessage(lblMessage, strMessage, MessageType.ERROR);
+                        Utilities.SetMessage(lblMessage, strMessage, MessageType.Error);
                     else
-                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.ERROR);
+                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                     ScriptManager.RegisterClientScriptBlock(this.Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                 }
             }
@@ -347,7 +347,7 @@ namespace TORSADEX.HR.HRIS.UX
                         imgsuccess.Visible = true;
                         imgerror.Visible = false;
 
-                        Utilities.SetMessage(lblMessage, "Record Saved Successfully", MessageType.STATUS);
+                        Utilities.SetMessage(lblMessage, "Record Saved Successfully", MessageType.Success);
 
                         ScriptManager.RegisterClientScriptBlock(this.Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                     }
@@ -358,9 +358,9 @@ namespace TORSADEX.HR.HRIS.UX
                     imgerror.Visible = true;
                     string strMessage = Utilities.GetExceptionMessage(ex.Message);
                     if (strMessage != null)
-                        Utilities.SetMessage(lblMessage, strMessage, MessageType.ERROR);
+                        Utilities.SetMessage(lblMessage, strMessage, MessageType.Error);
                     else
-                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.ERROR);
+                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                     ScriptManager.RegisterClientScriptBlock(this.Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                 }
             }
@@ -382,7 +382,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 IBLOperations objBLOperations;
                 objBLOperations = SetupBLFactory.GetCity();
-                DataSet dtSetCity = (DataSet)objBLOperations.GetAll(RecordStatus.ALL).GetMaster();
+                DataSet dtSetCity = (DataSet)objBLOperations.GetAll(RecordStatus.All).GetMaster();
 
                 // With an empty city table, the issue-place combo gets neither the "Please Select"
                 // entry nor any items.
@@ -434,7 +434,7 @@ namespace TORSADEX.HR.HRIS.UX
                 // The variable dtSetCity is reused for the country data set.
                 dtSetCity = null;                
 
-                dtSetCity = (DataSet)objBLOperations.GetAll(RecordStatus.ALL).GetMaster();
+                dtSetCity = (DataSet)objBLOperations.GetAll(RecordStatus.All).GetMaster();
 
                 if (dtSetCity.Tables[0].Rows.Count > 0)
                 {
@@ -500,7 +500,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 IBLOperations objBLOperations;
                 objBLOperations = SetupBLFactory.GetCity();
-                DataSet dtSetCity = (DataSet)objBLOperations.GetAll(RecordStatus.ALL).GetMaster();
+                DataSet dtSetCity = (DataSet)objBLOperations.GetAll(RecordStatus.All).GetMaster();
 
                 if (dtSetCity.Tables[0].Rows.Count > 0)
                 {
@@ -527,7 +527,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 objBLOperations = SetupBLFactory.GetCountry();
                 dtSetCity = null;
-                dtSetCity = (DataSet)objBLOperations.GetAll(RecordStatus.ALL).GetMaster();
+                dtSetCity = (DataSet)objBLOperations.GetAll(RecordStatus.All).GetMaster();
 
                 if (dtSetCity.Tables[0].Rows.Count > 0)
                 {

@@ -34,12 +34,12 @@ namespace TORSADEX.HR.HRIS.UX
                 try
                 {
                     UXUtilities.CanView(((Dictionary<string, string>)Session["User"])["Token"], "534BB56D-B434-4B69-BB78-0E9A23757489", Request.QueryString.ToString());
-                    ViewState["CurrentStatus"] = CurrentStatus.General.ToString();
+                    ViewState["CurrentStatus"] = CurrentStatus.PageLoad.ToString();
                     OnLoad();
                     GetCity();
                     GetGender();
                     GetRelations();
-                    ViewState["CurrentStatus"] = CurrentStatus.General.ToString();
+                    ViewState["CurrentStatus"] = CurrentStatus.PageLoad.ToString();
                     GetBloodGroup();
                     GetRelativeEmployeeCode();
                     if (CommonMethods.UserContext.EmployeeID == CommonMethods.UserContext.SelectedEmployee)
@@ -89,7 +89,7 @@ namespace TORSADEX.HR.HRIS.UX
                 GridDataItem dataItem = FIGrid.Items[0];
                 HName.Value = dataItem["EFI_NAME"].Text;
 
-                if (ViewState["CurrentStatus"].ToString() == CurrentStatus.General.ToString() || ViewState["CurrentStatus"].ToString() == CurrentStatus.Deleted.ToString() || ViewState["CurrentStatus"].ToString() == CurrentStatus.Updated.ToString())
+                if (ViewState["CurrentStatus"].ToString() == CurrentStatus.PageLoad.ToString() || ViewState["CurrentStatus"].ToString() == CurrentStatus.Delete.ToString() || ViewState["CurrentStatus"].ToString() == CurrentStatus.Edit.ToString())
                 {
                     RadTabStrip1.Tabs[0].Selected = true;
                     HEmpId.Value = ((GridDataItem)dataItem)["EMP_ID"].Text;
@@ -127,7 +127,7 @@ namespace TORSADEX.HR.HRIS.UX
                         aShowEvidence.Style["display"] = "";
 
                         lblMessage.Style["display"] = "";
-                        HRIS.CORE.Utilities.SetMessage(lblMessage, "Request is pending.", HRIS.CORE.MessageType.Alert);
+                        HRIS.CORE.Utilities.SetMessage(lblMessage, "Request is pending.", HRIS.CORE.MessageType.Information);
                         imgdelete.Visible = false;
                         imgsuccess.Visible = false;
                     }
@@ -136,7 +136,7 @@ namespace TORSADEX.HR.HRIS.UX
                         lisave.Style["display"] = "";
                         imgdelete1.Style["display"] = "";
                         aShowEvidence.Style["display"] = "none";
-                        HRIS.CORE.Utilities.SetMessage(lblMessage, "Request is pending.", HRIS.CORE.MessageType.Alert);
+                        HRIS.CORE.Utilities.SetMessage(lblMessage, "Request is pending.", HRIS.CORE.MessageType.Information);
                         lblMessage.Style["display"] = "none";
                         imgdelete.Visible = false;
                         imgsuccess.Visible = false;
@@ -164,7 +164,7 @@ namespace TORSADEX.HR.HRIS.UX
                     imgdelete1.Style["display"] = "none";
                     aShowEvidence.Style["display"] = "";
                     lblMessage.Style["display"] = "none";
-                    HRIS.CORE.Utilities.SetMessage(lblMessage, "Request is pending.", HRIS.CORE.MessageType.Alert);
+                    HRIS.CORE.Utilities.SetMessage(lblMessage, "Request is pending.", HRIS.CORE.MessageType.Information);
                     imgdelete.Visible = false;
                     imgsuccess.Visible = false;
                 }
@@ -176,7 +176,7 @@ namespace TORSADEX.HR.HRIS.UX
             BindDataWithUnion();
             imgsuccess.Visible = false;
             imgerror.Visible = false;
-            HRIS.CORE.Utilities.SetMessage(lblMessage, "", HRIS.CORE.MessageType.Alert);
+            HRIS.CORE.Utilities.SetMessage(lblMessage, "", HRIS.CORE.MessageType.Information);
             RadTabStrip1.SelectedIndex = 0;
             CommonMethods.SetDetailButtons(SaveChanges, imgdelete1, imgedit);
         }
@@ -309,7 +309,7 @@ namespace TORSADEX.HR.HRIS.UX
             _contenttitle.Visible = true;
             UXUtilities.ShowMenus(Master, 7, int.Parse(Request.QueryString["S"].ToString()), 6);
             UXUtilities.ShowGroups(Master, 7);
-            HRIS.CORE.Utilities.SetMessage(lblMessage, "", HRIS.CORE.MessageType.Alert);
+            HRIS.CORE.Utilities.SetMessage(lblMessage, "", HRIS.CORE.MessageType.Information);
 
             FIGrid.SelectedIndexes.Add(0);
 
@@ -640,10 +640,10 @@ namespace TORSADEX.HR.HRIS.UX
                 dr["REMARKS"] = EFI_REMARKS.Text.Trim().Replace(",", " ");
                 newSet.Tables[0].Rows.Add(dr);
 
-                strGenerianTable = HRIS.CORE.CommaSeparetedText.CSV(ds, newSet);
+                strGenerianTable = HRIS.CommaSeparetedText.CSV(ds, newSet);
 
                 _synLog.HSL_Isyncid = CommonMethods.getMaxSyncID();
-                _synLog.HSL_Itable_id = 500 + CommonMethods.getHRMSTableIDByTableName(HRIS.CORE.TableNames.FamilyInfo.ToString());
+                _synLog.HSL_Itable_id = 500 + CommonMethods.getHRMSTableIDByTableName(HRIS.CORE.TableNames.SETUP_EMP_FAMILYINFO.ToString());
                 _synLog.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
                 _synLog.HSL_spkname1 = CommonMethods.UserContext.EmployeeCode;
                 _synLog.HSL_spkname2 = _SchBaseFamInfo.SequenceNo.ToString();
@@ -651,7 +651,7 @@ namespace TORSADEX.HR.HRIS.UX
                 _synLog.HSL_spkname4 = string.Empty;
                 _synLog.HSL_spkname5 = string.Empty;
                 _synLog.HSL_spkname6 = string.Empty;
-                _synLog.HSL_saction = Convert.ToString(HRIS.CORE.SyncAction.Add);
+                _synLog.HSL_saction = Convert.ToString(HRIS.CORE.SyncAction.A);
                 _synLog.HSL_syncTag = 0;
                 _synLog.HSL_HRMSsyncTag = 0;
                 _synLog.HSL_Verify = "N";
@@ -691,7 +691,7 @@ namespace TORSADEX.HR.HRIS.UX
                 _iEnv.SetMaster(_SchBaseFamInfo);
                 _iEnv.SetDetail(_details);
                 intRes = _bllfmilyInfo.InsertPending(_iEnv);
-                ViewState["CurrentStatus"] = CurrentStatus.Saved.ToString();
+                ViewState["CurrentStatus"] = CurrentStatus.Insert.ToString();
                 if (intRes == 1)
                 {
                     BindDataWithUnion();
@@ -702,7 +702,7 @@ namespace TORSADEX.HR.HRIS.UX
                     imgerror.Visible = false;
 
                     lblMessage.Style["display"] = "";
-                    HRIS.CORE.Utilities.SetMessage(lblMessage, "Add request is pending.", HRIS.CORE.MessageType.Alert);
+                    HRIS.CORE.Utilities.SetMessage(lblMessage, "Add request is pending.", HRIS.CORE.MessageType.Information);
                     if (HEvi.Value == "1")
                     {
                         HRefNo.Value = _SchBaseFamInfo.RefrenceNo;
@@ -841,10 +841,10 @@ namespace TORSADEX.HR.HRIS.UX
                      dr["REMARKS"] = EFI_REMARKS.Text.Trim().Replace(",", " ");
                     newSet.Tables[0].Rows.Add(dr);
 
-                    strGenerianTable = HRIS.CORE.CommaSeparetedText.CSV(ds, newSet);
+                    strGenerianTable = HRIS.CommaSeparetedText.CSV(ds, newSet);
 
                     _synLog.HSL_Isyncid = CommonMethods.getMaxSyncID();
-                    _synLog.HSL_Itable_id = 500 + CommonMethods.getHRMSTableIDByTableName(HRIS.CORE.TableNames.FamilyInfo.ToString());
+                    _synLog.HSL_Itable_id = 500 + CommonMethods.getHRMSTableIDByTableName(HRIS.CORE.TableNames.SETUP_EMP_FAMILYINFO.ToString());
                     _synLog.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
                     _synLog.HSL_spkname1 = CommonMethods.UserContext.EmployeeCode;
                     _synLog.HSL_spkname2 = _SchBaseFamInfo.SequenceNo.ToString();
@@ -852,7 +852,7 @@ namespace TORSADEX.HR.HRIS.UX
                     _synLog.HSL_spkname4 = string.Empty;
                     _synLog.HSL_spkname5 = string.Empty;
                     _synLog.HSL_spkname6 = string.Empty;
-                    _synLog.HSL_saction = Convert.ToString(HRIS.CORE.SyncAction.Modify);
+                    _synLog.HSL_saction = Convert.ToString(HRIS.CORE.SyncAction.E);
                     _synLog.HSL_syncTag = 0;
                     _synLog.HSL_HRMSsyncTag = 0;
                     _synLog.HSL_HRMSsyncMessage = string.Empty;
@@ -894,7 +894,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                     intRes = _bllfmilyInfo.UpdateFamilyInfo(_iEnv);
 
-                    ViewState["CurrentStatus"] = CurrentStatus.Updated.ToString();
+                    ViewState["CurrentStatus"] = CurrentStatus.Edit.ToString();
                     if (intRes == 1)
                     {
                         BindDataWithUnion();
@@ -904,7 +904,7 @@ namespace TORSADEX.HR.HRIS.UX
                         imgerror.Visible = false;
 
                         lblMessage.Style["display"] = "";
-                        HRIS.CORE.Utilities.SetMessage(lblMessage, "Update request is pending.", HRIS.CORE.MessageType.Alert);
+                        HRIS.CORE.Utilities.SetMessage(lblMessage, "Update request is pending.", HRIS.CORE.MessageType.Information);
                         if (HEvi.Value == "1")
                         {
                             HRefNo.Value = _hrisFamilyInfo.RefrenceNo;
@@ -1119,10 +1119,10 @@ namespace TORSADEX.HR.HRIS.UX
 
             newSet.Tables[0].Rows.Add(dr);
 
-            writeMessage = HRIS.CORE.CommaSeparetedText.CSV(ds, newSet);
+            writeMessage = HRIS.CommaSeparetedText.CSV(ds, newSet);
 
             _synLog.HSL_Isyncid = CommonMethods.getMaxSyncID();
-            _synLog.HSL_Itable_id = 500 + CommonMethods.getHRMSTableIDByTableName(HRIS.CORE.TableNames.FamilyInfo.ToString());
+            _synLog.HSL_Itable_id = 500 + CommonMethods.getHRMSTableIDByTableName(HRIS.CORE.TableNames.SETUP_EMP_FAMILYINFO.ToString());
             _synLog.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
             _synLog.HSL_spkname1 = CommonMethods.UserContext.EmployeeCode;
             _synLog.HSL_spkname2 = _SchBaseFamInfo.SequenceNo.ToString();
@@ -1130,7 +1130,7 @@ namespace TORSADEX.HR.HRIS.UX
             _synLog.HSL_spkname4 = string.Empty;
             _synLog.HSL_spkname5 = string.Empty;
             _synLog.HSL_spkname6 = string.Empty;
-            _synLog.HSL_saction = Convert.ToString(HRIS.CORE.SyncAction.Delete);
+            _synLog.HSL_saction = Convert.ToString(HRIS.CORE.SyncAction.D);
             _synLog.HSL_syncTag = 0;
             _synLog.HSL_HRMSsyncTag = 0;
             _synLog.HSL_Verify = "N";
@@ -1173,7 +1173,7 @@ namespace TORSADEX.HR.HRIS.UX
 
             if (intRes == 1)
             {
-                ViewState["CurrentStatus"] = CurrentStatus.Deleted.ToString();
+                ViewState["CurrentStatus"] = CurrentStatus.Delete.ToString();
                 BindDataWithUnion();
 
                 FIGrid.DataBind();
@@ -1182,7 +1182,7 @@ namespace TORSADEX.HR.HRIS.UX
                 imgerror.Visible = false;
 
                 lblMessage.Style["display"] = "";
-                HRIS.CORE.Utilities.SetMessage(lblMessage, "Delete request is pending .", HRIS.CORE.MessageType.Alert);
+                HRIS.CORE.Utilities.SetMessage(lblMessage, "Delete request is pending .", HRIS.CORE.MessageType.Information);
 
             }
         }

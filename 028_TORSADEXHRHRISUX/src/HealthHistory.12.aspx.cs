@@ -275,7 +275,7 @@ namespace TORSADEX.HR.HRIS.UX
             // The sync id comes from a separate max-id query before the insert, so two concurrent
             // saves can read the same value.
             hrmssyncschems.HSL_Isyncid = CommonMethods.getMaxSyncID();
-            hrmssyncschems.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.EMPLOYEE_DEFINITION.ToString());
+            hrmssyncschems.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_EMPLOYEE.ToString());
 
             // Assumes Session["User"] holds a dictionary with a "Name" key; a missing session
             // throws here, after the employee row is already saved.
@@ -291,7 +291,7 @@ namespace TORSADEX.HR.HRIS.UX
 
 
 
-            hrmssyncschems.HSL_saction = SyncAction.EDIT.ToString();
+            hrmssyncschems.HSL_saction = SyncAction.E.ToString();
             hrmssyncschems.HSL_syncTag = 0;
             hrmssyncschems.HSL_HRMSsyncTag = 0;
             hrmssyncschems.HSL_HRMSsyncMessage = string.Empty;

@@ -478,7 +478,7 @@ namespace TORSADEX.HR.HRIS.UX
                     AdminMailQueueSchema _schemaAdminNotification = new AdminMailQueueSchema();
                     AdminMailQueueSchema _schemaAdminMessage = new AdminMailQueueSchema();
                     IBLEmployee _IblEmp = SetupBLFactory.GetEmployee();
-                    IBLAdminMailQueue _iBLAdmin = AdminBLFactory.GetAdminMailQueue();
+                    IBLAdminMailQueue _iBLAdmin = (IBLAdminMailQueue)AdminBLFactory.GetAdminMailQueue();
                     IEnvelope env = new Envelope();
                     int DataResult = 0;
 

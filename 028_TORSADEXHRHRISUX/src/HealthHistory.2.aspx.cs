@@ -26,7 +26,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLOperations objoperation = SetupBLFactory.GetReligion();
             IEnvelope ObjEnvelope = new Envelope();
-            DataSet dsUsers = (DataSet)objoperation.GetAll(RecordStatus.ALL).GetMaster();
+            DataSet dsUsers = (DataSet)objoperation.GetAll(RecordStatus.All).GetMaster();
             DataView dv = new DataView();
             if (dsUsers != null)
                 if (dsUsers.Tables.Count > 0)
@@ -67,7 +67,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLOperations objoperation = SetupBLFactory.GetCity();
             IEnvelope ObjEnvelope = new Envelope();
-            DataSet dsUsers = (DataSet)objoperation.GetAll(RecordStatus.ALL).GetMaster();
+            DataSet dsUsers = (DataSet)objoperation.GetAll(RecordStatus.All).GetMaster();
             DataView dv = new DataView();
             if (dsUsers != null)
                 if (dsUsers.Tables.Count > 0)
@@ -102,7 +102,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLOperations objoperation = SetupBLFactory.GetCountry();
             IEnvelope ObjEnvelope = new Envelope();
-            DataSet dsUsers = (DataSet)objoperation.GetAll(RecordStatus.ALL).GetMaster();
+            DataSet dsUsers = (DataSet)objoperation.GetAll(RecordStatus.All).GetMaster();
             DataView dv = new DataView();
             if (dsUsers != null)
                 if (dsUsers.Tables.Count > 0)
@@ -137,7 +137,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLOperations objoperation = SetupBLFactory.GetBloodGroup();
             IEnvelope ObjEnvelope = new Envelope();
-            DataSet dsUsers = (DataSet)objoperation.GetAll(RecordStatus.ALL).GetMaster();
+            DataSet dsUsers = (DataSet)objoperation.GetAll(RecordStatus.All).GetMaster();
             DataView dv = new DataView();
             if (dsUsers != null)
                 if (dsUsers.Tables.Count > 0)
@@ -172,7 +172,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLOperations objoperation = SetupBLFactory.GetLeaveGroup();
             IEnvelope ObjEnvelope = new Envelope();
-            DataSet dsUsers = (DataSet)objoperation.GetAll(RecordStatus.ALL).GetMaster();
+            DataSet dsUsers = (DataSet)objoperation.GetAll(RecordStatus.All).GetMaster();
             DataView dv = new DataView();
             if (dsUsers != null)
                 if (dsUsers.Tables.Count > 0)
@@ -207,7 +207,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLOperations objoperation = SetupBLFactory.GetAccessGroup();
             IEnvelope ObjEnvelope = new Envelope();
-            DataSet dsUsers = (DataSet)objoperation.GetAll(RecordStatus.ALL).GetMaster();
+            DataSet dsUsers = (DataSet)objoperation.GetAll(RecordStatus.All).GetMaster();
             DataView dv = new DataView();
             if (dsUsers != null)
                 if (dsUsers.Tables.Count > 0)
@@ -242,7 +242,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLOperations objoperation = SetupBLFactory.GetMaritalStatus();
             IEnvelope ObjEnvelope = new Envelope();
-            DataSet dsUsers = (DataSet)objoperation.GetAll(RecordStatus.ALL).GetMaster();
+            DataSet dsUsers = (DataSet)objoperation.GetAll(RecordStatus.All).GetMaster();
             DataView dv = new DataView();
             if (dsUsers != null)
                 if (dsUsers.Tables.Count > 0)
@@ -277,7 +277,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLOperations objoperation = SetupBLFactory.GetGender();
             IEnvelope ObjEnvelope = new Envelope();
-            DataSet dsUsers = (DataSet)objoperation.GetAll(RecordStatus.ALL).GetMaster();
+            DataSet dsUsers = (DataSet)objoperation.GetAll(RecordStatus.All).GetMaster();
             DataView dv = new DataView();
             if (dsUsers != null)
                 if (dsUsers.Tables.Count > 0)

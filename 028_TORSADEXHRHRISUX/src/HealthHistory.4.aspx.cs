@@ -209,7 +209,7 @@ namespace TORSADEX.HR.HRIS.UX
                             // The sync id is read as a separate call before the insert, so two
                             // saves running at once can read the same id.
                             synSchema.HSL_Isyncid = CommonMethods.getMaxSyncID();
-                            synSchema.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.HRZ_HR_EMPLOYEE_PLACEMENT.ToString());
+                            synSchema.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_EMPLOYEEPLACEMENT.ToString());
                             // Session["User"] must hold a Dictionary<string, string> with a "Name"
                             // key. If the session has expired this throws, and the catch shows the
                             // exception text.
@@ -223,7 +223,7 @@ namespace TORSADEX.HR.HRIS.UX
                             synSchema.HSL_spkname4 = string.Empty;
                             synSchema.HSL_spkname5 = string.Empty;
                             synSchema.HSL_spkname6 = string.Empty;
-                            synSchema.HSL_saction = SyncAction.Update.ToString();
+                            synSchema.HSL_saction = SyncAction.E.ToString();
                             synSchema.HSL_syncTag = 0;
                             synSchema.HSL_HRMSsyncTag = 0;
                             synSchema.HSL_HRMSsyncMessage = string.Empty;
@@ -305,7 +305,7 @@ namespace TORSADEX.HR.HRIS.UX
                             //Created Sync Log for Delete employee Placement
                             HRMSSynlogSchema synSchema = new HRMSSynlogSchema();
                             synSchema.HSL_Isyncid = CommonMethods.getMaxSyncID();
-                            synSchema.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.HRZ_HR_EMPLOYEE_PLACEMENT.ToString());
+                            synSchema.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_EMPLOYEEPLACEMENT.ToString());
                             synSchema.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
                             synSchema.HSL_spkname1 = txtCode.Text;
                             // Period comes from the schema that was sent to RemovePlacement, so
@@ -315,7 +315,7 @@ namespace TORSADEX.HR.HRIS.UX
                             synSchema.HSL_spkname4 = string.Empty;
                             synSchema.HSL_spkname5 = string.Empty;
                             synSchema.HSL_spkname6 = string.Empty;
-                            synSchema.HSL_saction = SyncAction.Delete.ToString();
+                            synSchema.HSL_saction = SyncAction.D.ToString();
                             synSchema.HSL_syncTag = 0;
                             synSchema.HSL_HRMSsyncTag = 0;
                             synSchema.HSL_HRMSsyncMessage = string.Empty;
@@ -450,7 +450,7 @@ namespace TORSADEX.HR.HRIS.UX
                         {
                             HRMSSynlogSchema synSchema = new HRMSSynlogSchema();
                             synSchema.HSL_Isyncid = CommonMethods.getMaxSyncID();
-                            synSchema.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.HRZ_HR_EMPLOYEE_PLACEMENT.ToString());
+                            synSchema.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_EMPLOYEEPLACEMENT.ToString());
                             synSchema.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
                             synSchema.HSL_spkname1 = txtCode.Text;
                             // The period logged here is the one the schema carries after the combo
@@ -460,7 +460,7 @@ namespace TORSADEX.HR.HRIS.UX
                             synSchema.HSL_spkname4 = string.Empty;
                             synSchema.HSL_spkname5 = string.Empty;
                             synSchema.HSL_spkname6 = string.Empty;
-                            synSchema.HSL_saction = SyncAction.Create.ToString();
+                            synSchema.HSL_saction = SyncAction.A.ToString();
                             synSchema.HSL_syncTag = 0;
                             synSchema.HSL_HRMSsyncTag = 0;
                             synSchema.HSL_HRMSsyncMessage = string.Empty;

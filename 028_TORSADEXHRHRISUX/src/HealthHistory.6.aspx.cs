@@ -295,7 +295,7 @@ namespace TORSADEX.HR.HRIS.UX
                             // entry is keyed to the employee table and the employee code, not to
                             // the qualification row.
                             objHRMSSynlogSchema.HSL_Isyncid = CommonMethods.getMaxSyncID();
-                            objHRMSSynlogSchema.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.EMPLOYEE.ToString());
+                            objHRMSSynlogSchema.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_EMPLOYEE.ToString());
                             // This line needs Session["User"] to hold a dictionary with a "Name"
                             // key. A missing session throws here, and the catch turns that into an
                             // error message.
@@ -311,7 +311,7 @@ namespace TORSADEX.HR.HRIS.UX
                             objHRMSSynlogSchema.HSL_spkname6 = string.Empty;
                             // The action stays UPDATE for edit, delete and add alike, because each
                             // one only rewrites the employee's summary field.
-                            objHRMSSynlogSchema.HSL_saction = SyncAction.UPDATE.ToString();
+                            objHRMSSynlogSchema.HSL_saction = SyncAction.E.ToString();
                             objHRMSSynlogSchema.HSL_syncTag = 0;
                             objHRMSSynlogSchema.HSL_HRMSsyncTag = 0;
                             objHRMSSynlogSchema.HSL_HRMSsyncMessage = string.Empty;
@@ -423,7 +423,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                             HRMSSynlogSchema objHRMSSynlogSchema = new HRMSSynlogSchema();
                             objHRMSSynlogSchema.HSL_Isyncid = CommonMethods.getMaxSyncID();
-                            objHRMSSynlogSchema.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.EMPLOYEE.ToString());
+                            objHRMSSynlogSchema.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_EMPLOYEE.ToString());
                             objHRMSSynlogSchema.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
                             if (objEmployeeSchema.Code != string.Empty)
                                 objHRMSSynlogSchema.HSL_spkname1 = objEmployeeSchema.Code;
@@ -432,7 +432,7 @@ namespace TORSADEX.HR.HRIS.UX
                             objHRMSSynlogSchema.HSL_spkname4 = string.Empty;
                             objHRMSSynlogSchema.HSL_spkname5 = string.Empty;
                             objHRMSSynlogSchema.HSL_spkname6 = string.Empty;
-                            objHRMSSynlogSchema.HSL_saction = SyncAction.UPDATE.ToString();
+                            objHRMSSynlogSchema.HSL_saction = SyncAction.E.ToString();
                             objHRMSSynlogSchema.HSL_syncTag = 0;
                             objHRMSSynlogSchema.HSL_HRMSsyncTag = 0;
                             objHRMSSynlogSchema.HSL_HRMSsyncMessage = string.Empty;
@@ -557,7 +557,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                             HRMSSynlogSchema objHRMSSynlogSchema = new HRMSSynlogSchema();
                             objHRMSSynlogSchema.HSL_Isyncid = CommonMethods.getMaxSyncID();
-                            objHRMSSynlogSchema.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.EMPLOYEE.ToString());
+                            objHRMSSynlogSchema.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_EMPLOYEE.ToString());
                             objHRMSSynlogSchema.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
                             if (objEmployeeSchema.Code != string.Empty)
                                 objHRMSSynlogSchema.HSL_spkname1 = objEmployeeSchema.Code;
@@ -566,7 +566,7 @@ namespace TORSADEX.HR.HRIS.UX
                             objHRMSSynlogSchema.HSL_spkname4 = string.Empty;
                             objHRMSSynlogSchema.HSL_spkname5 = string.Empty;
                             objHRMSSynlogSchema.HSL_spkname6 = string.Empty;
-                            objHRMSSynlogSchema.HSL_saction = SyncAction.UPDATE.ToString();
+                            objHRMSSynlogSchema.HSL_saction = SyncAction.E.ToString();
                             objHRMSSynlogSchema.HSL_syncTag = 0;
                             objHRMSSynlogSchema.HSL_HRMSsyncTag = 0;
                             objHRMSSynlogSchema.HSL_HRMSsyncMessage = string.Empty;

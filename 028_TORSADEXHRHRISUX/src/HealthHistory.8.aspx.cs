@@ -137,9 +137,9 @@ namespace TORSADEX.HR.HRIS.UX
                     // it returns null, the raw exception message is shown.
                     string errorMessage = TORSADEX.HR.HRIS.CORE.Utilities.GetExceptionMessage(ex.Message);
                     if (errorMessage != null)
-                        TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, errorMessage, TORSADEX.HR.HRIS.CORE.MessageType.Failure);
+                        TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, errorMessage, TORSADEX.HR.HRIS.CORE.MessageType.Error);
                     else
-                        TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Failure);
+                        TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Error);
                     System.Web.UI.ScriptManager.RegisterClientScriptBlock(this.Page, typeof(System.Web.UI.Page), "closeRemoveToolTip", "$.hideprogress();", true);
                 }
             }
@@ -178,9 +178,9 @@ namespace TORSADEX.HR.HRIS.UX
                     imgerror.Visible = true;
                     string errorMessage = TORSADEX.HR.HRIS.CORE.Utilities.GetExceptionMessage(ex.Message);
                     if (errorMessage != null)
-                        TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, errorMessage, TORSADEX.HR.HRIS.CORE.MessageType.Failure);
+                        TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, errorMessage, TORSADEX.HR.HRIS.CORE.MessageType.Error);
                     else
-                        TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Failure);
+                        TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Error);
                 }
             }
             else if (e.CommandName.Equals("AddNew"))
@@ -226,9 +226,9 @@ namespace TORSADEX.HR.HRIS.UX
                     imgerror.Visible = true;
                     string errorMessage = TORSADEX.HR.HRIS.CORE.Utilities.GetExceptionMessage(ex.Message);
                     if (errorMessage != null)
-                        TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, errorMessage, TORSADEX.HR.HRIS.CORE.MessageType.Failure);
+                        TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, errorMessage, TORSADEX.HR.HRIS.CORE.MessageType.Error);
                     else
-                        TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Failure);
+                        TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Error);
                     System.Web.UI.ScriptManager.RegisterClientScriptBlock(this.Page, typeof(System.Web.UI.Page), "closeRemoveToolTip", "$.hideprogress();", true);
                 }
             }
@@ -358,7 +358,7 @@ namespace TORSADEX.HR.HRIS.UX
                 imgerror.Visible = true;
                 // Unlike the grid command handler, this shows the raw exception text without
                 // passing it through GetExceptionMessage.
-                TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Failure);
+                TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Error);
             }
 
 
@@ -478,7 +478,7 @@ namespace TORSADEX.HR.HRIS.UX
                 imgerror.Visible = true;
                 // Errors from the lookup or the tag conversion are shown as raw text, and both
                 // lists stay as they were.
-                TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Failure);
+                TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Error);
             }
         }
     }

@@ -137,7 +137,7 @@ namespace TORSADEX.HR.HRIS.UX
                             RadGridSkills.DataBind();
                             imgsuccess.Visible = true;
                             imgerror.Visible = false;
-                            Utilities.SetMessage(lblMessage, "Record Updated Successfully", MessageType.Info);
+                            Utilities.SetMessage(lblMessage, "Record Updated Successfully", MessageType.Information);
 
                             ScriptManager.RegisterClientScriptBlock(Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                         }
@@ -199,7 +199,7 @@ namespace TORSADEX.HR.HRIS.UX
                             EmployeeSkills(lblEmp_Id.Text);
 
                             RadGridSkills.DataBind();
-                            Utilities.SetMessage(lblMessage, "Record Deleted Successfully", MessageType.Info);
+                            Utilities.SetMessage(lblMessage, "Record Deleted Successfully", MessageType.Information);
 
                             ScriptManager.RegisterClientScriptBlock(Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                         }
@@ -253,7 +253,7 @@ namespace TORSADEX.HR.HRIS.UX
                             RadGridSkills.DataBind();
                             imgsuccess.Visible = true;
                             imgerror.Visible = false;
-                            Utilities.SetMessage(lblMessage, "Record Saved Successfully", MessageType.Info);
+                            Utilities.SetMessage(lblMessage, "Record Saved Successfully", MessageType.Information);
 
                             ScriptManager.RegisterClientScriptBlock(Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                         }
@@ -400,7 +400,7 @@ namespace TORSADEX.HR.HRIS.UX
                         RadGridHealth.DataBind();
                         imgsuccess.Visible = true;
                         imgerror.Visible = false;
-                        Utilities.SetMessage(lblMessage, "Record Updated Successfully", MessageType.Info);
+                        Utilities.SetMessage(lblMessage, "Record Updated Successfully", MessageType.Information);
 
                         ScriptManager.RegisterClientScriptBlock(Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                     }
@@ -463,7 +463,7 @@ namespace TORSADEX.HR.HRIS.UX
                         EmployeeHealthHistory(lblEmp_Id.Text);
 
                         RadGridHealth.DataBind();
-                        Utilities.SetMessage(lblMessage, "Record Deleted Successfully", MessageType.Info);
+                        Utilities.SetMessage(lblMessage, "Record Deleted Successfully", MessageType.Information);
 
                         ScriptManager.RegisterClientScriptBlock(Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                     }
@@ -521,7 +521,7 @@ namespace TORSADEX.HR.HRIS.UX
                         RadGridHealth.DataBind();
                         imgsuccess.Visible = true;
                         imgerror.Visible = false;
-                        Utilities.SetMessage(lblMessage, "Record Saved Successfully", MessageType.Info);
+                        Utilities.SetMessage(lblMessage, "Record Saved Successfully", MessageType.Information);
 
                         ScriptManager.RegisterClientScriptBlock(Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                     }

@@ -341,9 +341,9 @@ namespace TORSADEX.HR.HRIS.UX
             if (e.Item is GridDataItem && !e.Item.IsInEditMode)
             {
                 IBLOperations blOperations = SetupBLFactory.GetCity();
-                // Cities are loaded with RecordStatus.ALL once per row. On a grid of 20 rows that
+                // Cities are loaded with RecordStatus.All once per row. On a grid of 20 rows that
                 // is 20 city queries plus 20 country queries.
-                DataSet dsgetall = (DataSet)blOperations.GetAll(RecordStatus.ALL).GetMaster();
+                DataSet dsgetall = (DataSet)blOperations.GetAll(RecordStatus.All).GetMaster();
                 // With no cities at all, even the placeholder is not added and the combo box stays
                 // empty.
                 if (dsgetall.Tables[0].Rows.Count > 0)
@@ -398,7 +398,7 @@ namespace TORSADEX.HR.HRIS.UX
                 // Same pattern as the city list, keyed on CON_ID with CON_TITLE as the displayed
                 // text.
                 blOperations = SetupBLFactory.GetCountry();
-                dsgetall = (DataSet)blOperations.GetAll(RecordStatus.ALL).GetMaster();
+                dsgetall = (DataSet)blOperations.GetAll(RecordStatus.All).GetMaster();
                 if (dsgetall.Tables[0].Rows.Count > 0)
                 {
                     RadComboBoxItem combo = new RadComboBoxItem();
@@ -456,7 +456,7 @@ namespace TORSADEX.HR.HRIS.UX
             if (e.Item is GridFooterItem && !e.Item.IsInEditMode)
             {
                 IBLOperations blOperations = SetupBLFactory.GetCity();
-                DataSet dsgetall = (DataSet)blOperations.GetAll(RecordStatus.ALL).GetMaster();
+                DataSet dsgetall = (DataSet)blOperations.GetAll(RecordStatus.All).GetMaster();
                 if (dsgetall.Tables[0].Rows.Count > 0)
                 {
                     RadComboBoxItem combo = new RadComboBoxItem();
@@ -480,7 +480,7 @@ namespace TORSADEX.HR.HRIS.UX
                 }
 
                 blOperations = SetupBLFactory.GetCountry();
-                dsgetall = (DataSet)blOperations.GetAll(RecordStatus.ALL).GetMaster();
+                dsgetall = (DataSet)blOperations.GetAll(RecordStatus.All).GetMaster();
                 if (dsgetall.Tables[0].Rows.Count > 0)
                 {
                     RadComboBoxItem combo = new RadComboBoxItem();
