@@ -120,8 +120,8 @@ namespace TORSADEX.HR.HRIS.UX
             HtmlGenericControl divContentColumn = (HtmlGenericControl)Master.FindControl("contentcolumn");
             divContentColumn.Visible = true;
 
-            UXUtilities.ShowMenus(Master, (int)BaseClass.GroupType.EmpSelfService, int.Parse(Request.QueryString["S"].ToString()), (int)BaseClass.ScreenType.PaySlip);
-            UXUtilities.ShowGroups(Master, (int)BaseClass.GroupType.EmpSelfService);
+            UXUtilities.ShowMenus(Master, 7, int.Parse(Request.QueryString["S"].ToString()), 21);
+            UXUtilities.ShowGroups(Master, 7);
         }
 
         private Boolean CheckAdminGroup(string EMP_ID)

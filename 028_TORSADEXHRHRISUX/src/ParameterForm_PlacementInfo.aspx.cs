@@ -77,9 +77,9 @@ namespace TORSADEX.HR.HRIS.UX
                     string errorMsg = Utilities.GetExceptionMessage(ex.Message);
 
                     if (errorMsg != null)
-                        Utilities.SetMessage(lblMessage, errorMsg);
+                        Utilities.SetMessage(lblMessage, errorMsg, MessageType.Error);
                     else
-                        Utilities.SetMessage(lblMessage, ex.Message);
+                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
 
                     imgerror.Visible = true;
                     imgsuccess.Visible = false;
@@ -151,7 +151,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
-                Utilities.SetMessage(lblMessage, ex.Message);
+                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
             }
         }
 
@@ -165,7 +165,7 @@ namespace TORSADEX.HR.HRIS.UX
             }
             catch (Exception ex)
             {
-                Utilities.SetMessage(lblMessage, ex.Message);
+                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
                 RefreshUrl();
@@ -189,9 +189,9 @@ namespace TORSADEX.HR.HRIS.UX
                 string errorMsg = Utilities.GetExceptionMessage(ex.Message);
 
                 if (errorMsg != null)
-                    Utilities.SetMessage(lblMessage, errorMsg);
+                    Utilities.SetMessage(lblMessage, errorMsg, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
 
                 RefreshUrl();
             }
@@ -214,9 +214,9 @@ namespace TORSADEX.HR.HRIS.UX
                 string errorMsg = Utilities.GetExceptionMessage(ex.Message);
 
                 if (errorMsg != null)
-                    Utilities.SetMessage(lblMessage, errorMsg);
+                    Utilities.SetMessage(lblMessage, errorMsg, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
 
                 RefreshUrl();
             }
@@ -239,9 +239,9 @@ namespace TORSADEX.HR.HRIS.UX
                 string errorMsg = Utilities.GetExceptionMessage(ex.Message);
 
                 if (errorMsg != null)
-                    Utilities.SetMessage(lblMessage, errorMsg);
+                    Utilities.SetMessage(lblMessage, errorMsg, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
 
                 RefreshUrl();
             }
@@ -264,9 +264,9 @@ namespace TORSADEX.HR.HRIS.UX
                 string errorMsg = Utilities.GetExceptionMessage(ex.Message);
 
                 if (errorMsg != null)
-                    Utilities.SetMessage(lblMessage, errorMsg);
+                    Utilities.SetMessage(lblMessage, errorMsg, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
 
                 RefreshUrl();
             }
@@ -286,9 +286,9 @@ namespace TORSADEX.HR.HRIS.UX
                 string errorMsg = Utilities.GetExceptionMessage(ex.Message);
 
                 if (errorMsg != null)
-                    Utilities.SetMessage(lblMessage, errorMsg);
+                    Utilities.SetMessage(lblMessage, errorMsg, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
 
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
@@ -309,9 +309,9 @@ namespace TORSADEX.HR.HRIS.UX
                 string errorMsg = Utilities.GetExceptionMessage(ex.Message);
 
                 if (errorMsg != null)
-                    Utilities.SetMessage(lblMessage, errorMsg);
+                    Utilities.SetMessage(lblMessage, errorMsg, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
 
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
@@ -332,9 +332,9 @@ namespace TORSADEX.HR.HRIS.UX
                 string errorMsg = Utilities.GetExceptionMessage(ex.Message);
 
                 if (errorMsg != null)
-                    Utilities.SetMessage(lblMessage, errorMsg);
+                    Utilities.SetMessage(lblMessage, errorMsg, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
 
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
@@ -628,9 +628,9 @@ namespace TORSADEX.HR.HRIS.UX
                     string errorMsg = Utilities.GetExceptionMessage(ex.Message);
 
                     if (errorMsg != null)
-                        Utilities.SetMessage(lblMessage, errorMsg);
+                        Utilities.SetMessage(lblMessage, errorMsg, MessageType.Error);
                     else
-                        Utilities.SetMessage(lblMessage, ex.Message);
+                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                     ScriptManager.RegisterClientScriptBlock(this.Page, typeof(Page), "closeRemoveToolTip",
                             "$.hideprogress();", true);
 
@@ -652,7 +652,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
-                Utilities.SetMessage(lblMessage, ex.Message);
+                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
             }
         }
 
@@ -737,8 +737,8 @@ namespace TORSADEX.HR.HRIS.UX
             divContentTitle.InnerText = "Placement Information";
             HtmlGenericControl divcontentcolumn = (HtmlGenericControl)Master.FindControl("contentcolumn");
             divcontentcolumn.Visible = true;
-            UXUtilities.ShowMenus(Master, (int)Menu.Placement, int.Parse(Request.QueryString["S"].ToString()), (int)GlobalVariableClass.SubMenu.PlacementParamForm);
-            UXUtilities.ShowGroups(Master, (int)Menu.Placement);
+            UXUtilities.ShowMenus(Master, 8, int.Parse(Request.QueryString["S"].ToString()), 0);
+            UXUtilities.ShowGroups(Master, 8);
 
             lsbEmployee.Attributes.Add("class", "multiselect");
             ClientScriptManager csm = Page.ClientScript;

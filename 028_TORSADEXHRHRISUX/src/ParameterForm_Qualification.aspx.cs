@@ -10,7 +10,7 @@ using TORSADEX.HR.HRIS.ATTENDANCE.CORE;
 using TORSADEX.HR.HRIS.ATTENDANCE.BUSINESSLOGIC;
 using SetUpCons = TORSADEX.HR.HRIS.SETUP.CORE;
 using SetUpBLFactory = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory;
-using CommonMethods = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.CommonMethods;
+using CommonMethods = TORSADEX.HR.HRIS.UX.CommonMethods;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using System.Text;
 using System.Web.UI.HtmlControls;
@@ -106,9 +106,9 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 string strmsg = Utilities.GetExceptionMessage(ex.Message);
                 if (strmsg != null) // To show the screen specific or standard message
-                    Utilities.SetMessage(lblMessage, strmsg, TORSADEX.HR.HRIS.CORE.MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, strmsg, TORSADEX.HR.HRIS.CORE.MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Failure); //System Generated Message
+                    Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Error); //System Generated Message
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
                 RefreshUrl();
@@ -174,7 +174,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
-                Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Error);
 
             }
         }
@@ -188,7 +188,7 @@ namespace TORSADEX.HR.HRIS.UX
             }
             catch (Exception ex)
             {
-                Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Failure); //System Generated Message
+                Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Error); //System Generated Message
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
                 RefreshUrl();
@@ -213,9 +213,9 @@ namespace TORSADEX.HR.HRIS.UX
 
                 string strmsg = Utilities.GetExceptionMessage(exc.Message);
                 if (strmsg != null) // To show the screen specific or standard message
-                    Utilities.SetMessage(lblMessage, strmsg, TORSADEX.HR.HRIS.CORE.MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, strmsg, TORSADEX.HR.HRIS.CORE.MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, exc.Message, TORSADEX.HR.HRIS.CORE.MessageType.Failure); //System Generated Message
+                    Utilities.SetMessage(lblMessage, exc.Message, TORSADEX.HR.HRIS.CORE.MessageType.Error); //System Generated Message
 
                 RefreshUrl();
             }
@@ -239,9 +239,9 @@ namespace TORSADEX.HR.HRIS.UX
 
                 string strmsg = Utilities.GetExceptionMessage(ex.Message);
                 if (strmsg != null) // To show the screen specific or standard message
-                    Utilities.SetMessage(lblMessage, strmsg, TORSADEX.HR.HRIS.CORE.MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, strmsg, TORSADEX.HR.HRIS.CORE.MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Failure); //System Generated Message
+                    Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Error); //System Generated Message
 
                 RefreshUrl();
             }
@@ -266,9 +266,9 @@ namespace TORSADEX.HR.HRIS.UX
 
                 string strmsg = Utilities.GetExceptionMessage(exc.Message);
                 if (strmsg != null) // To show the screen specific or standard message
-                    Utilities.SetMessage(lblMessage, strmsg, TORSADEX.HR.HRIS.CORE.MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, strmsg, TORSADEX.HR.HRIS.CORE.MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, exc.Message, TORSADEX.HR.HRIS.CORE.MessageType.Failure); //System Generated Message
+                    Utilities.SetMessage(lblMessage, exc.Message, TORSADEX.HR.HRIS.CORE.MessageType.Error); //System Generated Message
 
                 RefreshUrl();
             }
@@ -291,9 +291,9 @@ namespace TORSADEX.HR.HRIS.UX
 
                 string strmsg = Utilities.GetExceptionMessage(ex.Message);
                 if (strmsg != null) // To show the screen specific or standard message
-                    Utilities.SetMessage(lblMessage, strmsg, TORSADEX.HR.HRIS.CORE.MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, strmsg, TORSADEX.HR.HRIS.CORE.MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Failure); //System Generated Message
+                    Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Error); //System Generated Message
 
                 RefreshUrl();
             }
@@ -312,9 +312,9 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 string strmsg = Utilities.GetExceptionMessage(ex.Message);
                 if (strmsg != null) // To show the screen specific or standard message
-                    Utilities.SetMessage(lblMessage, strmsg, TORSADEX.HR.HRIS.CORE.MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, strmsg, TORSADEX.HR.HRIS.CORE.MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Failure); //System Generated Message
+                    Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Error); //System Generated Message
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
             }
@@ -332,9 +332,9 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 string strmsg = Utilities.GetExceptionMessage(ex.Message);
                 if (strmsg != null) // To show the screen specific or standard message
-                    Utilities.SetMessage(lblMessage, strmsg, TORSADEX.HR.HRIS.CORE.MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, strmsg, TORSADEX.HR.HRIS.CORE.MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Failure); //System Generated Message
+                    Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Error); //System Generated Message
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
             }
@@ -352,9 +352,9 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 string strmsg = Utilities.GetExceptionMessage(ex.Message);
                 if (strmsg != null) // To show the screen specific or standard message
-                    Utilities.SetMessage(lblMessage, strmsg, TORSADEX.HR.HRIS.CORE.MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, strmsg, TORSADEX.HR.HRIS.CORE.MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Failure); //System Generated Message
+                    Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Error); //System Generated Message
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
             }
@@ -633,9 +633,9 @@ namespace TORSADEX.HR.HRIS.UX
                     imgerror.Visible = true;
                     string strmsg = Utilities.GetExceptionMessage(ex.Message);
                     if (strmsg != null) // To show the screen specific or standard message
-                        Utilities.SetMessage(lblMessage, strmsg, TORSADEX.HR.HRIS.CORE.MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, strmsg, TORSADEX.HR.HRIS.CORE.MessageType.Error);
                     else
-                        Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Failure); //System Generated Message
+                        Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Error); //System Generated Message
                     ScriptManager.RegisterClientScriptBlock(this.Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                 }
 
@@ -654,7 +654,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
-                Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Error);
             }
         }
 

@@ -111,9 +111,9 @@ namespace TORSADEX.HR.HRIS.UX
 
                 string errorMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (errorMessage != null)
-                    Utilities.SetMessage(lblMessage, errorMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, errorMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
 
@@ -178,7 +178,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
-                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
             }
         }
 
@@ -192,7 +192,7 @@ namespace TORSADEX.HR.HRIS.UX
             }
             catch (Exception ex)
             {
-                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
                 RefreshUrl();
@@ -214,9 +214,9 @@ namespace TORSADEX.HR.HRIS.UX
                 imgerror.Visible = true;
                 string errorMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (errorMessage != null)
-                    Utilities.SetMessage(lblMessage, errorMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, errorMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 RefreshUrl();
             }
         }
@@ -236,9 +236,9 @@ namespace TORSADEX.HR.HRIS.UX
                 imgerror.Visible = true;
                 string errorMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (errorMessage != null)
-                    Utilities.SetMessage(lblMessage, errorMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, errorMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
 
                 RefreshUrl();
             }
@@ -260,9 +260,9 @@ namespace TORSADEX.HR.HRIS.UX
                 imgerror.Visible = true;
                 string errorMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (errorMessage != null)
-                    Utilities.SetMessage(lblMessage, errorMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, errorMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 RefreshUrl();
             }
         }
@@ -284,9 +284,9 @@ namespace TORSADEX.HR.HRIS.UX
                 imgerror.Visible = true;
                 string errorMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (errorMessage != null)
-                    Utilities.SetMessage(lblMessage, errorMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, errorMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 RefreshUrl();
             }
         }
@@ -305,9 +305,9 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 string errorMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (errorMessage != null)
-                    Utilities.SetMessage(lblMessage, errorMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, errorMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
             }
@@ -326,9 +326,9 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 string errorMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (errorMessage != null)
-                    Utilities.SetMessage(lblMessage, errorMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, errorMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
             }
@@ -348,9 +348,9 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 string errorMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (errorMessage != null)
-                    Utilities.SetMessage(lblMessage, errorMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, errorMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
             }
@@ -630,9 +630,9 @@ namespace TORSADEX.HR.HRIS.UX
                     imgerror.Visible = true;
                     string errorMessage1 = Utilities.GetExceptionMessage(ex.Message);
                     if (errorMessage1 != null)
-                        Utilities.SetMessage(lblMessage, errorMessage1, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, errorMessage1, MessageType.Error);
                     else
-                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                     ScriptManager.RegisterClientScriptBlock(Page, typeof(Page), "closeRemoveToolTip",
                              "$.hideprogress();", true);
                 }
@@ -652,7 +652,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
-                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
             }
         }
 

@@ -72,9 +72,9 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 String exMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (exMessage != null)
-                    Utilities.SetMessage(lblMessage, exMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, exMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
             }
@@ -100,9 +100,9 @@ namespace TORSADEX.HR.HRIS.UX
 
                 String exMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (exMessage != null)
-                    Utilities.SetMessage(lblMessage, exMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, exMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
 
@@ -122,9 +122,9 @@ namespace TORSADEX.HR.HRIS.UX
                 imgsuccess.Visible = false;
                 String exMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (exMessage != null)
-                    Utilities.SetMessage(lblMessage, exMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, exMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 RefreshUrl();
             }
         }
@@ -210,7 +210,7 @@ namespace TORSADEX.HR.HRIS.UX
                 objHRMSSynlogSchema.HSL_spkname4 = string.Empty;
                 objHRMSSynlogSchema.HSL_spkname5 = string.Empty;
                 objHRMSSynlogSchema.HSL_spkname6 = string.Empty;
-                objHRMSSynlogSchema.HSL_saction = SyncAction.U.ToString();
+                objHRMSSynlogSchema.HSL_saction = SyncAction.E.ToString();
                 objHRMSSynlogSchema.HSL_syncTag = 0;
                 objHRMSSynlogSchema.HSL_HRMSsyncTag = 0;
                 objHRMSSynlogSchema.HSL_HRMSsyncMessage = string.Empty;
@@ -308,7 +308,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLOperations isBL = SetupBLFactory.GetCountry();
             IEnvelope iEnvelope = new Envelope();
-            DataSet ds = (DataSet)(isBL.GetAll(RecordStatus.ACTIVE)).GetMaster();
+            DataSet ds = (DataSet)(isBL.GetAll(RecordStatus.Active)).GetMaster();
 
             if (ds.Tables[0].Rows.Count > 0)
             {
@@ -364,7 +364,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLOperations isBL = SetupBLFactory.GetReligion();
             IEnvelope iEnvelope = new Envelope();
-            DataSet ds = (DataSet)(isBL.GetAll(RecordStatus.ACTIVE)).GetMaster();
+            DataSet ds = (DataSet)(isBL.GetAll(RecordStatus.Active)).GetMaster();
 
             if (ds.Tables[0].Rows.Count > 0)
             {
@@ -421,7 +421,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLOperations isBL = SetupBLFactory.GetMaritalStatus();
             IEnvelope iEnvelope = new Envelope();
-            DataSet ds = (DataSet)(isBL.GetAll(RecordStatus.ACTIVE)).GetMaster();
+            DataSet ds = (DataSet)(isBL.GetAll(RecordStatus.Active)).GetMaster();
 
             if (ds.Tables[0].Rows.Count > 0)
             {

@@ -245,7 +245,7 @@ namespace TORSADEX.HR.HRIS.UX
                         oHRMSSynlogSchema.HSL_Isyncid = CommonMethods.getMaxSyncID();
                         // The table id is looked up by the enum name, so renaming
                         // EMPLOYEE_PLACEMENT_DETAILS changes the lookup key.
-                        oHRMSSynlogSchema.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.EMPLOYEE_PLACEMENT_DETAILS.ToString());
+                        oHRMSSynlogSchema.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_EMPLOYEEPLACEMENT.ToString());
                         // Session["User"] must hold a Dictionary<string, string> with a "Name"
                         // entry. Otherwise the cast or the indexer throws and the error path runs
                         // after the placement was already saved.
@@ -261,7 +261,7 @@ namespace TORSADEX.HR.HRIS.UX
                         oHRMSSynlogSchema.HSL_spkname6 = string.Empty;
                         // The action string is the enum member name, here "Edit". The receiving
                         // side matches on this text.
-                        oHRMSSynlogSchema.HSL_saction = SyncAction.Edit.ToString();
+                        oHRMSSynlogSchema.HSL_saction = SyncAction.E.ToString();
                         // Success.No marks the entry as not yet synchronised. The HRMS tag and
                         // message start at 0 and empty until the other side reports back.
                         oHRMSSynlogSchema.HSL_syncTag = (int)Success.No;
@@ -340,7 +340,7 @@ namespace TORSADEX.HR.HRIS.UX
                         // The same log layout as the edit branch, but with the Delete action. The
                         // employee code still comes from txtCode, not from the deleted row's key.
                         oHRMSSynlogSchema.HSL_Isyncid = CommonMethods.getMaxSyncID();
-                        oHRMSSynlogSchema.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.EMPLOYEE_PLACEMENT_DETAILS.ToString());
+                        oHRMSSynlogSchema.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_EMPLOYEEPLACEMENT.ToString());
                         oHRMSSynlogSchema.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
                         oHRMSSynlogSchema.HSL_spkname1 = txtCode.Text;
                         oHRMSSynlogSchema.HSL_spkname2 = oEmployeePlacementSchema.Period.ToString();
@@ -348,7 +348,7 @@ namespace TORSADEX.HR.HRIS.UX
                         oHRMSSynlogSchema.HSL_spkname4 = string.Empty;
                         oHRMSSynlogSchema.HSL_spkname5 = string.Empty;
                         oHRMSSynlogSchema.HSL_spkname6 = string.Empty;
-                        oHRMSSynlogSchema.HSL_saction = SyncAction.Delete.ToString();
+                        oHRMSSynlogSchema.HSL_saction = SyncAction.D.ToString();
                         oHRMSSynlogSchema.HSL_syncTag = (int)Success.No;
                         oHRMSSynlogSchema.HSL_HRMSsyncTag = 0;
                         oHRMSSynlogSchema.HSL_HRMSsyncMessage = string.Empty;
@@ -491,7 +491,7 @@ namespace TORSADEX.HR.HRIS.UX
                         // Add new record in HRMS SYNCLOG
                         HRMSSynlogSchema oHRMSSynlogSchema = new HRMSSynlogSchema();
                         oHRMSSynlogSchema.HSL_Isyncid = CommonMethods.getMaxSyncID();
-                        oHRMSSynlogSchema.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.EMPLOYEE_PLACEMENT_DETAILS.ToString());
+                        oHRMSSynlogSchema.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_EMPLOYEEPLACEMENT.ToString());
                         oHRMSSynlogSchema.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
                         oHRMSSynlogSchema.HSL_spkname1 = txtCode.Text;
                         oHRMSSynlogSchema.HSL_spkname2 = oEmployeePlacementSchema.Period.ToString();
@@ -501,7 +501,7 @@ namespace TORSADEX.HR.HRIS.UX
                         oHRMSSynlogSchema.HSL_spkname6 = string.Empty;
                         // Logged as an Insert action, with the period taken from the schema so it
                         // matches what was inserted.
-                        oHRMSSynlogSchema.HSL_saction = SyncAction.Insert.ToString();
+                        oHRMSSynlogSchema.HSL_saction = SyncAction.A.ToString();
                         oHRMSSynlogSchema.HSL_syncTag = (int)Success.No;
                         oHRMSSynlogSchema.HSL_HRMSsyncTag = 0;
                         oHRMSSynlogSchema.HSL_HRMSsyncMessage = string.Empty;

@@ -137,7 +137,7 @@ namespace TORSADEX.HR.HRIS.UX
                 // The status must be set before BindData triggers DataBound. DataBound reads it to
                 // choose between the detail tab and the add tab, and calling ToString on a missing
                 // entry would throw.
-                this.ViewState["CurrentStatus"] = CurrentStatus.Successful.ToString();
+                this.ViewState["CurrentStatus"] = CurrentStatus.PageLoad.ToString();
                 AutoCodeTag();
                 BindData();
                 UXUtilities.Refresh(this.SaveChanges, this.Delete);
@@ -163,9 +163,9 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 string errormsg = Utilities.GetExceptionMessage(ex.Message);
                 if (errormsg != null)
-                    Utilities.SetMessage(this.lblMessage, errormsg, MessageType.Failed);
+                    Utilities.SetMessage(this.lblMessage, errormsg, MessageType.Error);
                 else
-                    Utilities.SetMessage(this.lblMessage, ex.Message, MessageType.Failed);
+                    Utilities.SetMessage(this.lblMessage, ex.Message, MessageType.Error);
                 this.imgerror.Visible = true;
                 this.imgsuccess.Visible = false;
             }
@@ -194,7 +194,7 @@ namespace TORSADEX.HR.HRIS.UX
                 
                 // Successful, Deleted and Update show the first row in the detail tab. Any other
                 // status switches to the add tab with empty fields.
-                if (this.ViewState["CurrentStatus"].ToString() == CurrentStatus.Successful.ToString() || this.ViewState["CurrentStatus"].ToString() == CurrentStatus.Deleted.ToString() || this.ViewState["CurrentStatus"].ToString() == CurrentStatus.Update.ToString())
+                if (this.ViewState["CurrentStatus"].ToString() == CurrentStatus.PageLoad.ToString() || this.ViewState["CurrentStatus"].ToString() == CurrentStatus.Delete.ToString() || this.ViewState["CurrentStatus"].ToString() == CurrentStatus.Edit.ToString())
                 {
                     RadTabStrip1.Tabs[0].Selected = true;
                     if (this.CodePrefixLength != 0)
@@ -308,9 +308,9 @@ namespace TORSADEX.HR.HRIS.UX
 
                 string errormsg = Utilities.GetExceptionMessage(ex.Message);
                 if (errormsg != null)
-                    Utilities.SetMessage(this.lblMessage, errormsg, MessageType.Failed);
+                    Utilities.SetMessage(this.lblMessage, errormsg, MessageType.Error);
                 else
-                    Utilities.SetMessage(this.lblMessage, ex.Message, MessageType.Failed);
+                    Utilities.SetMessage(this.lblMessage, ex.Message, MessageType.Error);
                 RefreshUrl();
             }
             finally {
@@ -355,7 +355,7 @@ namespace TORSADEX.HR.HRIS.UX
                         throw new Exception("Your are not authorize to delete record"); 
                 }
                 else
-                    Utilities.SetMessage(this.lblMessage, "No records to delete.", MessageType.Failed);
+                    Utilities.SetMessage(this.lblMessage, "No records to delete.", MessageType.Error);
             }
             catch (Exception ex)
             {
@@ -363,9 +363,9 @@ namespace TORSADEX.HR.HRIS.UX
                 this.imgsuccess.Visible = false;
                 string errormsg = Utilities.GetExceptionMessage(ex.Message);
                 if (errormsg != null)
-                    Utilities.SetMessage(this.lblMessage, errormsg, MessageType.Failed);
+                    Utilities.SetMessage(this.lblMessage, errormsg, MessageType.Error);
                 else
-                    Utilities.SetMessage(this.lblMessage, ex.Message, MessageType.Failed);
+                    Utilities.SetMessage(this.lblMessage, ex.Message, MessageType.Error);
                 RefreshUrl();
             }
             finally
@@ -595,7 +595,7 @@ namespace TORSADEX.HR.HRIS.UX
             // success. Any other result leaves the page as it was, with no message.
             if (result == 1)
             {
-                this.ViewState["CurrentStatus"] = CurrentStatus.Deleted.ToString();
+                this.ViewState["CurrentStatus"] = CurrentStatus.Delete.ToString();
 
                 BindData();
                 RadGrid1.DataBind();

@@ -71,7 +71,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 string msg = Utilities.GetExceptionMessage(ex.Message);
 
-                if (msg != null) Utilities.SetMessage(lblMessage, msg, MessageType.Failure); else Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                if (msg != null) Utilities.SetMessage(lblMessage, msg, MessageType.Error); else Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgerror.Visible = true; imgsuccess.Visible = false;
 
                 RefreshUrl();
@@ -211,7 +211,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 //For Synlog Data
                 _objHRMSSynlogSchema.HSL_Isyncid = CommonMethods.getMaxSyncID();
-                _objHRMSSynlogSchema.HSL_Itable_id = 500 + CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_EMPLOYEE_PENDING.ToString());
+                _objHRMSSynlogSchema.HSL_Itable_id = 500 + CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_EMPLOYEE.ToString());
                 _objHRMSSynlogSchema.HSL_sEmployee = (((Dictionary<string, string>)(Session["User"]))["Name"]);
                 _objHRMSSynlogSchema.HSL_spkname1 = lblEmpCode.Text;
                 _objHRMSSynlogSchema.HSL_spkname2 = string.Empty;
@@ -219,7 +219,7 @@ namespace TORSADEX.HR.HRIS.UX
                 _objHRMSSynlogSchema.HSL_spkname4 = string.Empty;
                 _objHRMSSynlogSchema.HSL_spkname5 = string.Empty;
                 _objHRMSSynlogSchema.HSL_spkname6 = string.Empty;
-                _objHRMSSynlogSchema.HSL_saction = SyncAction.U.ToString();
+                _objHRMSSynlogSchema.HSL_saction = SyncAction.E.ToString();
                 _objHRMSSynlogSchema.HSL_syncTag = 0;
                 _objHRMSSynlogSchema.HSL_HRMSsyncTag = 0;
                 _objHRMSSynlogSchema.HSL_HRMSsyncMessage = string.Empty;
@@ -374,7 +374,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLOperations _objCity = (SetupBLFactory.GetCity());
             IEnvelope _objEnv = new Envelope();
-            DataSet _dsCity = (DataSet)_objCity.GetAll(RecordStatus.A).GetMaster();
+            DataSet _dsCity = (DataSet)_objCity.GetAll(RecordStatus.Active).GetMaster();
 
             if (_dsCity.Tables[0].Rows.Count > 0)
             {
@@ -407,7 +407,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLOperations _objCountry = (SetupBLFactory.GetCountry());
             IEnvelope _objEnv = new Envelope();
-            DataSet _dsCountry = (DataSet)_objCountry.GetAll(RecordStatus.A).GetMaster();
+            DataSet _dsCountry = (DataSet)_objCountry.GetAll(RecordStatus.Active).GetMaster();
             
             if (_dsCountry.Tables[0].Rows.Count > 0)
             {
@@ -543,7 +543,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             if (!string.IsNullOrEmpty(HRefNo.Value))
             {
-                IBLEmployeeEvidence _objIBLEmployeeEvidence = (SetupBLFactory.GetEmployeeEvidence());
+                IBLEmployeeEvidence _objIBLEmployeeEvidence = (IBLEmployeeEvidence)(SetupBLFactory.GetEmployeeEvidence());
                 DataSet _dsEmpPendingRecord = (DataSet)_objIBLEmployeeEvidence.GetEvidenceById(HRefNo.Value, HEmpId.Value).GetMaster();
                 if (_dsEmpPendingRecord.Tables[0].Rows.Count > 0)
                     aShowEvidence.Visible = true;

@@ -127,7 +127,7 @@ namespace TORSADEX.HR.HRIS.UX
                     // and land in the catch below, which shows the message instead of the page.
                     UXUtilities.CanView(((System.Collections.Generic.Dictionary<string, string>)Session["User"])["Token"], "7dc76145-ac36-4d30-8485-51ff77c4b497", Request.QueryString.ToString());
                     OnLoad();
-                    ViewState["CurrentStatus"] = CurrentStatus.Default.ToString();
+                    ViewState["CurrentStatus"] = CurrentStatus.PageLoad.ToString();
                     AutoCodeTag();
                     BindData();
                     // A GriFilter setting of "0" collapses the grid's filter row; any other value,
@@ -182,7 +182,7 @@ namespace TORSADEX.HR.HRIS.UX
                 // Default, Delete and Edit keep the detail tab showing the first row with the code
                 // locked; any other status, such as after an add, switches to the add tab with
                 // empty fields.
-                if (ViewState["CurrentStatus"].ToString() == CurrentStatus.Default.ToString() || ViewState["CurrentStatus"].ToString() == CurrentStatus.Delete.ToString() || ViewState["CurrentStatus"].ToString() == CurrentStatus.Edit.ToString())
+                if (ViewState["CurrentStatus"].ToString() == CurrentStatus.PageLoad.ToString() || ViewState["CurrentStatus"].ToString() == CurrentStatus.Delete.ToString() || ViewState["CurrentStatus"].ToString() == CurrentStatus.Edit.ToString())
                 {
                     RadTabStrip1.Tabs[0].Selected = true;
 
@@ -578,7 +578,7 @@ namespace TORSADEX.HR.HRIS.UX
             syncSchema.HSL_spkname4 = string.Empty;
             syncSchema.HSL_spkname5 = string.Empty;
             syncSchema.HSL_spkname6 = string.Empty;
-            syncSchema.HSL_saction = SyncAction.Delete.ToString();                   // action
+            syncSchema.HSL_saction = SyncAction.D.ToString();                   // action
             syncSchema.HSL_syncTag = 0; // synced failed attempt coubt
             syncSchema.HSL_HRMSsyncTag = 0; // hrms synced failed attempt coubt
             syncSchema.HSL_HRMSsyncMessage = string.Empty;
@@ -650,7 +650,7 @@ namespace TORSADEX.HR.HRIS.UX
                         syncSchema.HSL_spkname4 = string.Empty;
                         syncSchema.HSL_spkname5 = string.Empty;
                         syncSchema.HSL_spkname6 = string.Empty;
-                        syncSchema.HSL_saction = SyncAction.Edit.ToString();
+                        syncSchema.HSL_saction = SyncAction.E.ToString();
                         syncSchema.HSL_syncTag = 0; // synced failed attempt coubt
                         syncSchema.HSL_HRMSsyncTag = 0; // hrms synced failed attempt coubt
                         syncSchema.HSL_HRMSsyncMessage = string.Empty;
@@ -702,7 +702,7 @@ namespace TORSADEX.HR.HRIS.UX
                         syncSchema.HSL_spkname4 = string.Empty;
                         syncSchema.HSL_spkname5 = string.Empty;
                         syncSchema.HSL_spkname6 = string.Empty;
-                        syncSchema.HSL_saction = SyncAction.Add.ToString();
+                        syncSchema.HSL_saction = SyncAction.A.ToString();
                         syncSchema.HSL_syncTag = 0; // synced failed attempt coubt
                         syncSchema.HSL_HRMSsyncTag = 0; // hrms synced failed attempt coubt
                         syncSchema.HSL_HRMSsyncMessage = string.Empty;
@@ -725,7 +725,7 @@ namespace TORSADEX.HR.HRIS.UX
                         tx.Dispose();
 
                     }
-                    ViewState["CurrentStatus"] = CurrentStatus.Add.ToString();
+                    ViewState["CurrentStatus"] = CurrentStatus.Insert.ToString();
                 }
 
                 else

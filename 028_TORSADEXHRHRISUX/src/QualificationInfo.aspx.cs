@@ -48,7 +48,7 @@ namespace TORSADEX.HR.HRIS.UX
                 UXUtilities.CanView((Request.QueryString["sys"]), "B8C82772-AABB-4D42-8BC4-202529D87EE8", Request.QueryString.ToString());
             // ItemDataBound reads this key to choose between the detail tab and the add tab. It is
             // written only here, so it holds History whenever the grid binds after the first load.
-            ViewState["CurrentStatus"] = CurrentStatus.History.ToString();
+            ViewState["CurrentStatus"] = CurrentStatus.PageLoad.ToString();
             OnLoad();
             if (CommonMethods.UserContext.EmployeeID == CommonMethods.UserContext.SelectedEmployee)
                 lblEmp_Id.Text = CommonMethods.UserContext.EmployeeID;
@@ -100,9 +100,9 @@ namespace TORSADEX.HR.HRIS.UX
 
                 GridDataItem gdi = RadGridQaul.Items[0];
 
-                if (ViewState["CurrentStatus"].ToString() == CurrentStatus.History.ToString() ||
-                    ViewState["CurrentStatus"].ToString() == CurrentStatus.DataHasError.ToString() ||
-                    ViewState["CurrentStatus"].ToString() == CurrentStatus.ProcessStarted.ToString())
+                if (ViewState["CurrentStatus"].ToString() == CurrentStatus.PageLoad.ToString() ||
+                    ViewState["CurrentStatus"].ToString() == CurrentStatus.Delete.ToString() ||
+                    ViewState["CurrentStatus"].ToString() == CurrentStatus.Edit.ToString())
                 {
                     RadTabStrip1.Tabs[0].Selected = true;
                     HEmpId.Value = ((GridEditableItem)gdi)["EMP_ID"].Text;
@@ -400,7 +400,7 @@ namespace TORSADEX.HR.HRIS.UX
                         _hrmsSyncSchema.HSL_Isyncid = CommonMethods.getMaxSyncID();
                         // The table id is the looked-up id for SETUP_EMP_QUAL offset by 500. A
                         // lookup result of 12 gives 512.
-                        _hrmsSyncSchema.HSL_Itable_id = 500 + CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_EMP_QUAL.ToString());
+                        _hrmsSyncSchema.HSL_Itable_id = 500 + CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_EMP_QUALIFICATION.ToString());
                         _hrmsSyncSchema.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
                         _hrmsSyncSchema.HSL_spkname1 = lblEmpCode.Text;
                         _hrmsSyncSchema.HSL_spkname2 = string.Empty;
@@ -408,7 +408,7 @@ namespace TORSADEX.HR.HRIS.UX
                         _hrmsSyncSchema.HSL_spkname4 = string.Empty;
                         _hrmsSyncSchema.HSL_spkname5 = string.Empty;
                         _hrmsSyncSchema.HSL_spkname6 = string.Empty;
-                        _hrmsSyncSchema.HSL_saction = SyncAction.Update.ToString();
+                        _hrmsSyncSchema.HSL_saction = SyncAction.E.ToString();
                         // New log entries start with both sync tags at 0, Verify "N" and an empty
                         // sync message.
                         _hrmsSyncSchema.HSL_syncTag = (int)0;
@@ -589,7 +589,7 @@ namespace TORSADEX.HR.HRIS.UX
                         csv1 = CommaSeparetedText.CSV(ds21, ds22);
 
                         _hrmsSyncSchema.HSL_Isyncid = CommonMethods.getMaxSyncID();
-                        _hrmsSyncSchema.HSL_Itable_id = 500 + CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_EMP_QUAL.ToString());
+                        _hrmsSyncSchema.HSL_Itable_id = 500 + CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_EMP_QUALIFICATION.ToString());
                         _hrmsSyncSchema.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
                         // The delete log takes the employee code from the user context and records
                         // the sequence number in spkname2. Add and update take lblEmpCode and
@@ -600,7 +600,7 @@ namespace TORSADEX.HR.HRIS.UX
                         _hrmsSyncSchema.HSL_spkname4 = string.Empty;
                         _hrmsSyncSchema.HSL_spkname5 = string.Empty;
                         _hrmsSyncSchema.HSL_spkname6 = string.Empty;
-                        _hrmsSyncSchema.HSL_saction = SyncAction.Delete.ToString();
+                        _hrmsSyncSchema.HSL_saction = SyncAction.D.ToString();
                         _hrmsSyncSchema.HSL_syncTag = (int)0;
                         _hrmsSyncSchema.HSL_HRMSsyncTag = (int)0;
                         _hrmsSyncSchema.HSL_Verify = "N";
@@ -750,7 +750,7 @@ namespace TORSADEX.HR.HRIS.UX
                         csv = CommaSeparetedText.CSV(ds, ds2);
 
                         _hrmsSyncSchema.HSL_Isyncid = CommonMethods.getMaxSyncID();
-                        _hrmsSyncSchema.HSL_Itable_id = 500 + CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_EMP_QUAL.ToString());
+                        _hrmsSyncSchema.HSL_Itable_id = 500 + CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_EMP_QUALIFICATION.ToString());
                         _hrmsSyncSchema.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
                         _hrmsSyncSchema.HSL_spkname1 = lblEmpCode.Text;
                         _hrmsSyncSchema.HSL_spkname2 = string.Empty;
@@ -758,7 +758,7 @@ namespace TORSADEX.HR.HRIS.UX
                         _hrmsSyncSchema.HSL_spkname4 = string.Empty;
                         _hrmsSyncSchema.HSL_spkname5 = string.Empty;
                         _hrmsSyncSchema.HSL_spkname6 = string.Empty;
-                        _hrmsSyncSchema.HSL_saction = SyncAction.Add.ToString();
+                        _hrmsSyncSchema.HSL_saction = SyncAction.A.ToString();
                         _hrmsSyncSchema.HSL_syncTag = (int)0;
                         _hrmsSyncSchema.HSL_HRMSsyncTag = (int)0;
                         _hrmsSyncSchema.HSL_Verify = "N";
@@ -1110,7 +1110,7 @@ namespace TORSADEX.HR.HRIS.UX
                 csv1 = CommaSeparetedText.CSV(ds21, ds22);
 
                 _hrmsSyncSchema.HSL_Isyncid = CommonMethods.getMaxSyncID();
-                _hrmsSyncSchema.HSL_Itable_id = 500 + CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_EMP_QUAL.ToString());
+                _hrmsSyncSchema.HSL_Itable_id = 500 + CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_EMP_QUALIFICATION.ToString());
                 _hrmsSyncSchema.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
                 _hrmsSyncSchema.HSL_spkname1 = CommonMethods.UserContext.EmployeeCode;
                 _hrmsSyncSchema.HSL_spkname2 = _emp_qual_schema1.SequenceNumber.ToString();
@@ -1118,7 +1118,7 @@ namespace TORSADEX.HR.HRIS.UX
                 _hrmsSyncSchema.HSL_spkname4 = string.Empty;
                 _hrmsSyncSchema.HSL_spkname5 = string.Empty;
                 _hrmsSyncSchema.HSL_spkname6 = string.Empty;
-                _hrmsSyncSchema.HSL_saction = SyncAction.Delete.ToString();
+                _hrmsSyncSchema.HSL_saction = SyncAction.D.ToString();
                 _hrmsSyncSchema.HSL_syncTag = (int)0;
                 _hrmsSyncSchema.HSL_HRMSsyncTag = (int)0;
                 _hrmsSyncSchema.HSL_Verify = "N";
@@ -1254,7 +1254,7 @@ namespace TORSADEX.HR.HRIS.UX
                 Pending_data.Add(_employeeSchema);
 
                 _hrmsSyncSchema.HSL_Isyncid = CommonMethods.getMaxSyncID();
-                _hrmsSyncSchema.HSL_Itable_id = 500 + CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_EMP_QUAL.ToString());
+                _hrmsSyncSchema.HSL_Itable_id = 500 + CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_EMP_QUALIFICATION.ToString());
                 _hrmsSyncSchema.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
                 _hrmsSyncSchema.HSL_spkname1 = lblEmpCode.Text;
                 _hrmsSyncSchema.HSL_spkname2 = string.Empty;
@@ -1262,7 +1262,7 @@ namespace TORSADEX.HR.HRIS.UX
                 _hrmsSyncSchema.HSL_spkname4 = string.Empty;
                 _hrmsSyncSchema.HSL_spkname5 = string.Empty;
                 _hrmsSyncSchema.HSL_spkname6 = string.Empty;
-                _hrmsSyncSchema.HSL_saction = SyncAction.Update.ToString();
+                _hrmsSyncSchema.HSL_saction = SyncAction.E.ToString();
                 _hrmsSyncSchema.HSL_syncTag = (int)0;
                 _hrmsSyncSchema.HSL_HRMSsyncTag = (int)0;
                 _hrmsSyncSchema.HSL_HRMSsyncMessage = string.Empty;
@@ -1423,7 +1423,7 @@ namespace TORSADEX.HR.HRIS.UX
                 csv = CommaSeparetedText.CSV(ds, ds2);
 
                 _hrmsSyncSchema.HSL_Isyncid = CommonMethods.getMaxSyncID();
-                _hrmsSyncSchema.HSL_Itable_id = 500 + CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_EMP_QUAL.ToString());
+                _hrmsSyncSchema.HSL_Itable_id = 500 + CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_EMP_QUALIFICATION.ToString());
                 _hrmsSyncSchema.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
                 _hrmsSyncSchema.HSL_spkname1 = lblEmpCode.Text;
                 _hrmsSyncSchema.HSL_spkname2 = string.Empty;
@@ -1431,7 +1431,7 @@ namespace TORSADEX.HR.HRIS.UX
                 _hrmsSyncSchema.HSL_spkname4 = string.Empty;
                 _hrmsSyncSchema.HSL_spkname5 = string.Empty;
                 _hrmsSyncSchema.HSL_spkname6 = string.Empty;
-                _hrmsSyncSchema.HSL_saction = SyncAction.Add.ToString();
+                _hrmsSyncSchema.HSL_saction = SyncAction.A.ToString();
                 _hrmsSyncSchema.HSL_syncTag = (int)0;
                 _hrmsSyncSchema.HSL_HRMSsyncTag = (int)0;
                 _hrmsSyncSchema.HSL_Verify = "N";

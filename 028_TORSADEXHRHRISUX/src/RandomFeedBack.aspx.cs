@@ -97,9 +97,9 @@ namespace TORSADEX.HR.HRIS.UX
                     string msg = Utilities.GetExceptionMessage(ex.Message);
 
                     if (msg != null)
-                        Utilities.SetMessage(lblMessage, msg, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, msg, MessageType.Error);
                     else
-                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
 
                     imgerror.Visible = true;
                     imgsuccess.Visible = false;
@@ -128,7 +128,7 @@ namespace TORSADEX.HR.HRIS.UX
             }
             catch (Exception ex)
             {
-                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
                 ScriptManager.RegisterClientScriptBlock(Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
@@ -146,7 +146,7 @@ namespace TORSADEX.HR.HRIS.UX
             }
             catch (Exception ex)
             {
-                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
                 RefreshUrl();
@@ -171,9 +171,9 @@ namespace TORSADEX.HR.HRIS.UX
                 string msg = Utilities.GetExceptionMessage(ex.Message);
 
                 if (msg != null)
-                    Utilities.SetMessage(lblMessage, msg, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, msg, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 ScriptManager.RegisterClientScriptBlock(Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                 RefreshUrl();
             }
@@ -198,7 +198,7 @@ namespace TORSADEX.HR.HRIS.UX
             }
             catch (Exception ex)
             {
-                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
                 RefreshUrl();
@@ -290,9 +290,9 @@ namespace TORSADEX.HR.HRIS.UX
                 string msg = Utilities.GetExceptionMessage(ex.Message);
 
                 if (msg != null)
-                    Utilities.SetMessage(lblMessage, msg, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, msg, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
 
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
@@ -316,9 +316,9 @@ namespace TORSADEX.HR.HRIS.UX
                 string msg = Utilities.GetExceptionMessage(ex.Message);
 
                 if (msg != null)
-                    Utilities.SetMessage(lblMessage, msg, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, msg, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
 
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
@@ -360,9 +360,9 @@ namespace TORSADEX.HR.HRIS.UX
                 string msg = Utilities.GetExceptionMessage(ex.Message);
 
                 if (msg != null)
-                    Utilities.SetMessage(lblMessage, msg, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, msg, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 RefreshUrl();
             }
         }
@@ -373,9 +373,9 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 if (UXUtilities.IsAuthorizedForAction(((Dictionary<string, string>)Session["User"])["Token"], "92FAC603-E9F0-4C2F-AD4C-98ECFD69B53D"))
                 {
-                    GridSchAttendance.ExportSettings.Pdf.PageWidth = Unit.Mm(650);
-                    GridSchAttendance.ExportSettings.Pdf.PageHeight = Unit.Mm(600);
-                    GridSchAttendance.ExportSettings.Pdf.PageLeftMargin = Unit.Mm(15);
+                    GridSchAttendance.ExportSettings.Pdf.PageWidth = new Unit(650, UnitType.Mm);
+                    GridSchAttendance.ExportSettings.Pdf.PageHeight = new Unit(600, UnitType.Mm);
+                    GridSchAttendance.ExportSettings.Pdf.PageLeftMargin = new Unit(15, UnitType.Mm);
                     GridSchAttendance.ExportSettings.Pdf.PageRightMargin = new Unit(0);
                     GridSchAttendance.MasterTableView.GetColumn("CheckBoxTemplateColumn").Visible = false;
                     GridSchAttendance.PagerStyle.Visible = false;
@@ -391,9 +391,9 @@ namespace TORSADEX.HR.HRIS.UX
                 string msg = Utilities.GetExceptionMessage(ex.Message);
 
                 if (msg != null)
-                    Utilities.SetMessage(lblMessage, msg, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, msg, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 RefreshUrl();
             }
         }
@@ -418,9 +418,9 @@ namespace TORSADEX.HR.HRIS.UX
                 string msg = Utilities.GetExceptionMessage(ex.Message);
 
                 if (msg != null)
-                    Utilities.SetMessage(lblMessage, msg, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, msg, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 RefreshUrl();
             }
         }
@@ -445,9 +445,9 @@ namespace TORSADEX.HR.HRIS.UX
                 string msg = Utilities.GetExceptionMessage(ex.Message);
 
                 if (msg != null)
-                    Utilities.SetMessage(lblMessage, msg, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, msg, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 RefreshUrl();
             }
         }
@@ -467,9 +467,9 @@ namespace TORSADEX.HR.HRIS.UX
                 string msg = Utilities.GetExceptionMessage(ex.Message);
 
                 if (msg != null)
-                    Utilities.SetMessage(lblMessage, msg, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, msg, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
 
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
@@ -487,9 +487,9 @@ namespace TORSADEX.HR.HRIS.UX
                 string msg = Utilities.GetExceptionMessage(ex.Message);
 
                 if (msg != null)
-                    Utilities.SetMessage(lblMessage, msg, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, msg, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
 
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
@@ -508,9 +508,9 @@ namespace TORSADEX.HR.HRIS.UX
                 string msg = Utilities.GetExceptionMessage(ex.Message);
 
                 if (msg != null)
-                    Utilities.SetMessage(lblMessage, msg, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, msg, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
 
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
@@ -538,9 +538,9 @@ namespace TORSADEX.HR.HRIS.UX
                 string msg = Utilities.GetExceptionMessage(ex.Message);
 
                 if (msg != null)
-                    Utilities.SetMessage(lblMessage, msg, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, msg, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
 
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
@@ -632,9 +632,9 @@ namespace TORSADEX.HR.HRIS.UX
                     string msg = Utilities.GetExceptionMessage(ex.Message);
 
                     if (msg != null)
-                        Utilities.SetMessage(lblMessage, msg, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, msg, MessageType.Error);
                     else
-                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                     ScriptManager.RegisterClientScriptBlock(Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                 }
 
@@ -670,9 +670,9 @@ namespace TORSADEX.HR.HRIS.UX
                     string msg = Utilities.GetExceptionMessage(ex.Message);
 
                     if (msg != null)
-                        Utilities.SetMessage(lblMessage, msg, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, msg, MessageType.Error);
                     else
-                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                     ScriptManager.RegisterClientScriptBlock(Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                 }
 
@@ -692,9 +692,9 @@ namespace TORSADEX.HR.HRIS.UX
                 string msg = Utilities.GetExceptionMessage(ex.Message);
 
                 if (msg != null)
-                    Utilities.SetMessage(lblMessage, msg, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, msg, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
 
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
@@ -753,9 +753,9 @@ namespace TORSADEX.HR.HRIS.UX
                 string msg = Utilities.GetExceptionMessage(ex.Message);
 
                 if (msg != null)
-                    Utilities.SetMessage(lblMessage, msg, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, msg, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
 
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
@@ -790,7 +790,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLOperations obj = RecruitmentBLFactory.GetCandidate();
             IEnvelope env = new Envelope();
-            DataSet ds = (DataSet)obj.GetAll(RecordStatus.ACTIVE).GetMaster();
+            DataSet ds = (DataSet)obj.GetAll(RecordStatus.Active).GetMaster();
 
         }
 
@@ -1127,7 +1127,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLFeedBack objFB = (IBLFeedBack)SetupBLFactory.GetFeedBack();
             IEnvelope env = new Envelope();
-            DataSet ds = (DataSet)objFB.GetAll(RecordStatus.ACTIVE).GetMaster();
+            DataSet ds = (DataSet)objFB.GetAll(RecordStatus.Active).GetMaster();
             ddlTypefb.DataSource = ds.Tables[0];
             ddlTypefb.DataTextField = "FB_TYPE_DESCRIPTION";
             ddlTypefb.DataValueField = "FB_TYPE_ID";

@@ -115,9 +115,9 @@ namespace TORSADEX.HR.HRIS.UX
                 {
                     string _dbMessage = Utilities.GetExceptionMessage(ex.Message);
                     if (_dbMessage != null)
-                        Utilities.SetMessage(lblMessage, _dbMessage, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, _dbMessage, MessageType.Error);
                     else
-                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
 
                     imgerror.Visible = true;
                     imgsuccess.Visible = false;
@@ -180,9 +180,9 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 string _dbMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (_dbMessage != null)
-                    Utilities.SetMessage(lblMessage, _dbMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _dbMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
 
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
@@ -224,9 +224,9 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 string _dbMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (_dbMessage != null)
-                    Utilities.SetMessage(lblMessage, _dbMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _dbMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
 
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
@@ -255,9 +255,9 @@ namespace TORSADEX.HR.HRIS.UX
                 {
                     string _dbMessage = Utilities.GetExceptionMessage(ex.Message);
                     if (_dbMessage != null)
-                        Utilities.SetMessage(lblMessage, _dbMessage, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, _dbMessage, MessageType.Error);
                     else
-                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
 
                     imgerror.Visible = true;
                     imgsuccess.Visible = false;
@@ -294,9 +294,9 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 string _dbMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (_dbMessage != null)
-                    Utilities.SetMessage(lblMessage, _dbMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _dbMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
 
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
@@ -328,9 +328,9 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 string _dbMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (_dbMessage != null)
-                    Utilities.SetMessage(lblMessage, _dbMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _dbMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
 
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
@@ -363,9 +363,9 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 string _dbMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (_dbMessage != null)
-                    Utilities.SetMessage(lblMessage, _dbMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _dbMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
 
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
@@ -415,7 +415,7 @@ namespace TORSADEX.HR.HRIS.UX
                     imgsuccess.Visible = false;
                     imgerror.Visible = false;
 
-                    Utilities.SetMessage(lblMsg, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMsg, ex.Message, MessageType.Error);
                     gvPreRcom.Controls.Add(lblMsg);
                     e.Canceled = true;
                 }
@@ -449,9 +449,9 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 string _dbMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (_dbMessage != null)
-                    Utilities.SetMessage(lblMessage, _dbMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _dbMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
 
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
@@ -500,10 +500,10 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 string _dbMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (_dbMessage != null)
-                    Utilities.SetMessage(lblMessage, _dbMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _dbMessage, MessageType.Error);
                 else
                 {
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
 
                     if (lblMessage.Text.Length > 60)
                         lblMessage.Text = lblMessage.Text.Substring(0, 60);
@@ -560,10 +560,10 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 string _dbMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (_dbMessage != null)
-                    Utilities.SetMessage(lblMessage, _dbMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _dbMessage, MessageType.Error);
                 else
                 {
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
 
                     if (lblMessage.Text.Length > 60)
                         lblMessage.Text = lblMessage.Text.Substring(0, 60);
@@ -612,10 +612,10 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 string _dbMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (_dbMessage != null)
-                    Utilities.SetMessage(lblMessage, _dbMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _dbMessage, MessageType.Error);
                 else
                 {
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
 
                     if (lblMessage.Text.Length > 60)
                         lblMessage.Text = lblMessage.Text.Substring(0, 60);
@@ -672,10 +672,10 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 string _dbMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (_dbMessage != null)
-                    Utilities.SetMessage(lblMessage, _dbMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _dbMessage, MessageType.Error);
                 else
                 {
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
 
                     if (lblMessage.Text.Length > 60)
                         lblMessage.Text = lblMessage.Text.Substring(0, 60);
@@ -729,10 +729,10 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 string _dbMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (_dbMessage != null)
-                    Utilities.SetMessage(lblMessage, _dbMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _dbMessage, MessageType.Error);
                 else
                 {
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
 
                     if (lblMessage.Text.Length > 60)
                         lblMessage.Text = lblMessage.Text.Substring(0, 60);
@@ -789,10 +789,10 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 string _dbMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (_dbMessage != null)
-                    Utilities.SetMessage(lblMessage, _dbMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _dbMessage, MessageType.Error);
                 else
                 {
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
 
                     if (lblMessage.Text.Length > 60)
                         lblMessage.Text = lblMessage.Text.Substring(0, 60);
@@ -841,10 +841,10 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 string _dbMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (_dbMessage != null)
-                    Utilities.SetMessage(lblMessage, _dbMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _dbMessage, MessageType.Error);
                 else
                 {
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
 
                     if (lblMessage.Text.Length > 60)
                         lblMessage.Text = lblMessage.Text.Substring(0, 60);
@@ -901,10 +901,10 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 string _dbMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (_dbMessage != null)
-                    Utilities.SetMessage(lblMessage, _dbMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _dbMessage, MessageType.Error);
                 else
                 {
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
 
                     if (lblMessage.Text.Length > 60)
                         lblMessage.Text = lblMessage.Text.Substring(0, 60);
@@ -971,7 +971,7 @@ namespace TORSADEX.HR.HRIS.UX
             IBLOperations _blDepartment = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetDepartment();
             Envelope _env = new Envelope();
 
-            DataSet _ds = (DataSet)_blDepartment.GetAll(RecordStatus.ALL).GetMaster();
+            DataSet _ds = (DataSet)_blDepartment.GetAll(RecordStatus.All).GetMaster();
             if (_ds.Tables[0].Rows.Count != 0)
             {
                 if (_ddlSortOrder == "1" || _ddlSortOrder == "2")
@@ -1002,7 +1002,7 @@ namespace TORSADEX.HR.HRIS.UX
             IBLOperations _blDesignation = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetDesignation();
             Envelope _env = new Envelope();
 
-            DataSet _ds = (DataSet)_blDesignation.GetAll(RecordStatus.ALL).GetMaster();
+            DataSet _ds = (DataSet)_blDesignation.GetAll(RecordStatus.All).GetMaster();
             if (_ds.Tables[0].Rows.Count != 0)
             {
                 if (_ddlSortOrder == "1" || _ddlSortOrder == "2")
@@ -1033,7 +1033,7 @@ namespace TORSADEX.HR.HRIS.UX
             IBLEmployee _blEmp = (IBLEmployee)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
             Envelope _env = new Envelope();
 
-            DataSet _ds = (DataSet)_blEmp.GetAll(RecordStatus.ALL).GetMaster();
+            DataSet _ds = (DataSet)_blEmp.GetAll(RecordStatus.All).GetMaster();
             if (_ds.Tables[0].Rows.Count != 0)
             {
                 if (_ddlSortOrder == "1" || _ddlSortOrder == "2")

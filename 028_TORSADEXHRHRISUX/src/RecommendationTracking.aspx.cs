@@ -215,7 +215,7 @@ namespace TORSADEX.HR.HRIS.UX
                 {
                     imgsuccess.Visible = false;
                     imgerror.Visible = true;
-                    TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, ex.Message, MessageType.Inform);
+                    TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, ex.Message, MessageType.Information);
                     RefreshUrl();
                 }
             }
@@ -238,7 +238,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
-                TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, ex.Message, MessageType.Inform);
+                TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, ex.Message, MessageType.Information);
                 RefreshUrl();
             }
 
@@ -253,7 +253,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
-                TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, ex.Message, MessageType.Inform);
+                TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, ex.Message, MessageType.Information);
                 RefreshUrl();
             }
         }
@@ -289,7 +289,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
-                TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, ex.Message, MessageType.Inform);
+                TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, ex.Message, MessageType.Information);
             }
         }
 
@@ -306,7 +306,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
-                TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, ex.Message, MessageType.Inform);
+                TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, ex.Message, MessageType.Information);
                 RefreshUrl();
             }
         }
@@ -334,7 +334,7 @@ namespace TORSADEX.HR.HRIS.UX
                         {
                             imgsuccess.Visible = false;
                             imgerror.Visible = false;
-                            TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(this.lblMessage, "&nbsp;&nbsp;Only creator can edit recommendation.", MessageType.Inform);
+                            TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(this.lblMessage, "&nbsp;&nbsp;Only creator can edit recommendation.", MessageType.Information);
                         }
 
                     else if (item["RCOM_ACTION"].Text == "Draft")
@@ -347,7 +347,7 @@ namespace TORSADEX.HR.HRIS.UX
                         {
                             imgsuccess.Visible = false;
                             imgerror.Visible = false;
-                            TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(this.lblMessage, "&nbsp;&nbsp;Only creator can edit recommendation.", MessageType.Inform);
+                            TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(this.lblMessage, "&nbsp;&nbsp;Only creator can edit recommendation.", MessageType.Information);
 
                         }
                     else
@@ -362,7 +362,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
-                TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, ex.Message, MessageType.Inform);
+                TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, ex.Message, MessageType.Information);
                 RefreshUrl();
             }
         }
@@ -639,7 +639,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLRecommendation _bLRcom = (IBLRecommendation)TndBLFactory.GetRecommendation();
             IEnvelope _envelope = new Envelope();
-            DataSet _rcomList = (DataSet)_bLRcom.GetAll(RecordStatus.ALL).GetMaster();
+            DataSet _rcomList = (DataSet)_bLRcom.GetAll(RecordStatus.All).GetMaster();
             ddlRcomID.DataSource = _rcomList.Tables[0];
             ddlRcomID.DataTextField = "RCOM_ID";
             ddlRcomID.DataValueField = "RCOM_ID";

@@ -94,7 +94,7 @@ namespace TORSADEX.HR.HRIS.UX
             // The sync id comes from getMaxSyncID and the table id is looked up by the
             // HRMS_HR_EMPLOYEE enum name, so renaming that enum member changes the lookup key.
             schSynReg.HSL_Isyncid = CommonMethods.getMaxSyncID();
-            schSynReg.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.HRMS_HR_EMPLOYEE.ToString());
+            schSynReg.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_EMPLOYEE.ToString());
             // Session["User"] must hold a Dictionary<string, string> with a "Name" key, or this
             // cast or indexer throws after the employee edit has already been sent.
             schSynReg.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
@@ -106,7 +106,7 @@ namespace TORSADEX.HR.HRIS.UX
             schSynReg.HSL_spkname4 = string.Empty;
             schSynReg.HSL_spkname5 = string.Empty;
             schSynReg.HSL_spkname6 = string.Empty;
-            schSynReg.HSL_saction = SyncAction.edit_record.ToString();
+            schSynReg.HSL_saction = SyncAction.E.ToString();
             schSynReg.HSL_syncTag = 0;
             schSynReg.HSL_HRMSsyncTag = 0;
             schSynReg.HSL_HRMSsyncMessage = string.Empty;

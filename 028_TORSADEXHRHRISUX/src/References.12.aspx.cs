@@ -400,7 +400,7 @@ namespace TORSADEX.HR.HRIS.UX
                     AdminMailQueueSchema amqSchema = new AdminMailQueueSchema();
                     AdminMailQueueSchema amqSchemaEmailInitiator = new AdminMailQueueSchema();
                     IBLEmployee empObj = SetupBLFactory.GetEmployee();
-                    IBLAdminMailQueue amqobj = AdminBLFactory.GetAdminMailQueue();
+                    IBLAdminMailQueue amqobj = (IBLAdminMailQueue)AdminBLFactory.GetAdminMailQueue();
                     IEnvelope envelope = new Envelope();
                     int AffrectedRows = 0;
                     int id = 1;

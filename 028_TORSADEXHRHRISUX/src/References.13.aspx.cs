@@ -94,7 +94,7 @@ namespace TORSADEX.HR.HRIS.UX
             if (e.Item is GridDataItem && !e.Item.IsInEditMode)
             {
                 IBLOperations _BL = SetupBLFactory.GetCustomCardType();
-                DataSet _ds = (DataSet)_BL.GetAll(CORE.RecordStatus.RECSTATUS_ACTIVE).GetMaster();
+                DataSet _ds = (DataSet)_BL.GetAll(CORE.RecordStatus.Active).GetMaster();
                 // When the lookup returns no active rows, the combo is left with no items at all,
                 // not even the placeholder.
                 if (_ds.Tables[0].Rows.Count > 0)
@@ -140,7 +140,7 @@ namespace TORSADEX.HR.HRIS.UX
                 }
 
                 IBLOperations _BLCountry = SetupBLFactory.GetCountry();
-                DataSet _dsCountry = (DataSet)_BLCountry.GetAll(CORE.RecordStatus.RECSTATUS_ACTIVE).GetMaster();
+                DataSet _dsCountry = (DataSet)_BLCountry.GetAll(CORE.RecordStatus.Active).GetMaster();
                 if (_dsCountry.Tables[0].Rows.Count > 0)
                 {
                     RadComboBoxItem _item = new RadComboBoxItem();
@@ -177,7 +177,7 @@ namespace TORSADEX.HR.HRIS.UX
                 }
 
                 IBLOperations _BLCity = SetupBLFactory.GetCity();
-                DataSet _dsCity = (DataSet)_BLCity.GetAll(CORE.RecordStatus.RECSTATUS_ACTIVE).GetMaster();
+                DataSet _dsCity = (DataSet)_BLCity.GetAll(CORE.RecordStatus.Active).GetMaster();
                 if (_dsCity.Tables[0].Rows.Count > 0)
                 {
                     RadComboBoxItem _item = new RadComboBoxItem();
@@ -240,7 +240,7 @@ namespace TORSADEX.HR.HRIS.UX
             if (e.Item is GridFooterItem && !e.Item.IsInEditMode)
             {
                 IBLOperations _BL = SetupBLFactory.GetCustomCardType();
-                DataSet _ds = (DataSet)_BL.GetAll(CORE.RecordStatus.RECSTATUS_ACTIVE).GetMaster();
+                DataSet _ds = (DataSet)_BL.GetAll(CORE.RecordStatus.Active).GetMaster();
                 if (_ds.Tables[0].Rows.Count > 0)
                 {
                     RadComboBoxItem _item = new RadComboBoxItem();
@@ -264,7 +264,7 @@ namespace TORSADEX.HR.HRIS.UX
                 }
 
                 IBLOperations _BLCountry = SetupBLFactory.GetCountry();
-                DataSet _dsCountry = (DataSet)_BLCountry.GetAll(CORE.RecordStatus.RECSTATUS_ACTIVE).GetMaster();
+                DataSet _dsCountry = (DataSet)_BLCountry.GetAll(CORE.RecordStatus.Active).GetMaster();
                 if (_dsCountry.Tables[0].Rows.Count > 0)
                 {
                     RadComboBoxItem _item = new RadComboBoxItem();
@@ -286,7 +286,7 @@ namespace TORSADEX.HR.HRIS.UX
                 }
 
                 IBLOperations _BLCity = SetupBLFactory.GetCity();
-                DataSet _dsCity = (DataSet)_BLCity.GetAll(CORE.RecordStatus.RECSTATUS_ACTIVE).GetMaster();
+                DataSet _dsCity = (DataSet)_BLCity.GetAll(CORE.RecordStatus.Active).GetMaster();
                 if (_dsCity.Tables[0].Rows.Count > 0)
                 {
                     RadComboBoxItem _item = new RadComboBoxItem();

@@ -7,12 +7,7 @@ using System.Web.UI.WebControls;
 
 using HrisCore = TORSADEX.HR.HRIS.CORE;
 using HrisBuss = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC;
-using HrisCoreDataProvider = TORSADEX.HR.HRIS.CORE.DataProviders.CoreDataProvider;
-using HrisCoreConstants = TORSADEX.HR.HRIS.CORE.ApplicationConfiguration.Constants;
-using HrisReports = TORSADEX.HR.HRIS.CORE.Reports;
-using EmailServices = TORSADEX.HR.SERVICES.EMAIL;
 
-using HrisCoreExceptionHandler = TORSADEX.HR.HRIS.CORE.ExceptionHandler;
 using Telerik.Web.UI;
 using TORSADEX.HR.HRIS.CORE;
 

@@ -133,7 +133,7 @@ namespace TORSADEX.HR.HRIS.UX
                         // label mode.
                         EmployeeAssignJd(lblEmp_Id.Text);
                         RadGridAssignJd.DataBind();
-                        Utilities.SetMessage(lblMessage, "Record Updated Successfully", MessageType.Info);
+                        Utilities.SetMessage(lblMessage, "Record Updated Successfully", MessageType.Information);
                         // The progress indicator is closed only on success or in the catch. When
                         // the result is not 1, no close script is registered.
                         ScriptManager.RegisterClientScriptBlock(this.Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
@@ -184,7 +184,7 @@ namespace TORSADEX.HR.HRIS.UX
                         RadGridAssignJd.DataBind();
                         imgsuccess.Visible = true;
                         imgerror.Visible = false;
-                        Utilities.SetMessage(lblMessage, "Record Deleted Successfully", MessageType.Info);
+                        Utilities.SetMessage(lblMessage, "Record Deleted Successfully", MessageType.Information);
                         ScriptManager.RegisterClientScriptBlock(this.Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                     }
                 }
@@ -237,7 +237,7 @@ namespace TORSADEX.HR.HRIS.UX
                         {
                             imgsuccess.Visible = true;
                             imgerror.Visible = false;
-                            Utilities.SetMessage(lblMessage, "Record Saved Successfully", MessageType.Info);
+                            Utilities.SetMessage(lblMessage, "Record Saved Successfully", MessageType.Information);
                             ScriptManager.RegisterClientScriptBlock(this.Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                         }
                     }

@@ -419,7 +419,7 @@ namespace TORSADEX.HR.HRIS.UX
                 IBLOperations blOp = SetupBLFactory.GetCity();
                 // Both live and non-live cities are loaded, so a passport whose stored city is no
                 // longer live can still show it as selected.
-                DataSet ds = (DataSet)blOp.GetAll(RecordStatus.Live | RecordStatus.NonLive).GetMaster();
+                DataSet ds = (DataSet)blOp.GetAll(RecordStatus.Active | RecordStatus.Inactive).GetMaster();
 
                 // With no cities at all, the combo gets neither a placeholder nor items, and
                 // nothing is preselected.
@@ -476,7 +476,7 @@ namespace TORSADEX.HR.HRIS.UX
                 blOp = SetupBLFactory.GetCountry();
                 // The same pattern as the city combo: live and non-live countries, a "0"
                 // placeholder, and the match made against the CON_ID data key.
-                ds = (DataSet)blOp.GetAll(RecordStatus.Live | RecordStatus.NonLive).GetMaster();
+                ds = (DataSet)blOp.GetAll(RecordStatus.Active | RecordStatus.Inactive).GetMaster();
 
                 if (ds.Tables[0].Rows.Count > 0)
                 {
@@ -551,7 +551,7 @@ namespace TORSADEX.HR.HRIS.UX
                 #region Loading City Combo For the Items
 
                 IBLOperations blOp = SetupBLFactory.GetCity();
-                DataSet ds = (DataSet)blOp.GetAll(RecordStatus.Live | RecordStatus.NonLive).GetMaster();
+                DataSet ds = (DataSet)blOp.GetAll(RecordStatus.Active | RecordStatus.Inactive).GetMaster();
 
                 if (ds.Tables[0].Rows.Count > 0)
                 {
@@ -583,7 +583,7 @@ namespace TORSADEX.HR.HRIS.UX
                 #region Loading Country Combo for the Items
 
                 blOp = SetupBLFactory.GetCountry();
-                ds = (DataSet)blOp.GetAll(RecordStatus.Live | RecordStatus.NonLive).GetMaster();
+                ds = (DataSet)blOp.GetAll(RecordStatus.Active | RecordStatus.Inactive).GetMaster();
 
                 if (ds.Tables[0].Rows.Count > 0)
                 {

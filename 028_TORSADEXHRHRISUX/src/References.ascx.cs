@@ -16,7 +16,7 @@ using TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC;
 
 namespace TORSADEX.HR.HRIS.UX
 {
-    public partial class References : TORSADEX.HR.HRIS.CORE.BaseClass
+    public partial class References : BaseClass
     {
         #region RadGrid Qualification
         protected void RadGridQaul_ItemCommand(object source, Telerik.Web.UI.GridCommandEventArgs e)
@@ -224,7 +224,7 @@ namespace TORSADEX.HR.HRIS.UX
                                 // The sync id comes from getMaxSyncID when the entry is built, so
                                 // the id is taken before EditEmployeeQualification writes it.
                                 objHRMSSyncLog.HSL_Isyncid = CommonMethods.getMaxSyncID();
-                                objHRMSSyncLog.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.EMPLOYEE_QUALIFICATION_TABLE.ToString());
+                                objHRMSSyncLog.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_EMP_QUALIFICATION.ToString());
                                 // This throws if Session["User"] is missing or has no "Name" key.
                                 // The catch then reports the error even though the qualification
                                 // row itself is already saved.
@@ -241,7 +241,7 @@ namespace TORSADEX.HR.HRIS.UX
                                 // The action is always Update, whether the row was added, edited
                                 // or deleted, because what is synced is the employee's summary,
                                 // not the single row.
-                                objHRMSSyncLog.HSL_saction = SyncAction.Update.ToString();
+                                objHRMSSyncLog.HSL_saction = SyncAction.E.ToString();
                                 objHRMSSyncLog.HSL_syncTag = (byte)0;
                                 objHRMSSyncLog.HSL_HRMSsyncTag = (byte)0;
                                 objHRMSSyncLog.HSL_HRMSsyncMessage = string.Empty;
@@ -281,9 +281,9 @@ namespace TORSADEX.HR.HRIS.UX
                         // it returns null, the raw exception message is shown instead.
                         string message = Utilities.GetExceptionMessage(ex.Message);
                         if (message != null)
-                            Utilities.SetMessage(this.lblMessage, message, MessageType.Failure);
+                            Utilities.SetMessage(this.lblMessage, message, MessageType.Error);
                         else
-                            Utilities.SetMessage(this.lblMessage, ex.Message, MessageType.Failure);
+                            Utilities.SetMessage(this.lblMessage, ex.Message, MessageType.Error);
 
                         ScriptManager.RegisterClientScriptBlock(this.Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                     }
@@ -343,7 +343,7 @@ namespace TORSADEX.HR.HRIS.UX
                                     }
                                     HRMSSynlogSchema objHRMSSyncLog = new HRMSSynlogSchema();
                                     objHRMSSyncLog.HSL_Isyncid = CommonMethods.getMaxSyncID();
-                                    objHRMSSyncLog.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.EMPLOYEE_QUALIFICATION_TABLE.ToString());
+                                    objHRMSSyncLog.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_EMP_QUALIFICATION.ToString());
                                     objHRMSSyncLog.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
                                     if (objEmployeeSchema.Code != string.Empty)
                                         objHRMSSyncLog.HSL_spkname1 = objEmployeeSchema.Code;
@@ -352,7 +352,7 @@ namespace TORSADEX.HR.HRIS.UX
                                     objHRMSSyncLog.HSL_spkname4 = string.Empty;
                                     objHRMSSyncLog.HSL_spkname5 = string.Empty;
                                     objHRMSSyncLog.HSL_spkname6 = string.Empty;
-                                    objHRMSSyncLog.HSL_saction = SyncAction.Update.ToString();
+                                    objHRMSSyncLog.HSL_saction = SyncAction.E.ToString();
                                     objHRMSSyncLog.HSL_syncTag = (byte)0;
                                     objHRMSSyncLog.HSL_HRMSsyncTag = (byte)0;
                                     objHRMSSyncLog.HSL_HRMSsyncMessage = string.Empty;
@@ -385,9 +385,9 @@ namespace TORSADEX.HR.HRIS.UX
                         imgerror.Visible = true;
                             string message = Utilities.GetExceptionMessage(ex.Message);
                             if (message != null)
-                                Utilities.SetMessage(this.lblMessage, message, MessageType.Failure);
+                                Utilities.SetMessage(this.lblMessage, message, MessageType.Error);
                             else
-                                Utilities.SetMessage(this.lblMessage, ex.Message, MessageType.Failure);
+                                Utilities.SetMessage(this.lblMessage, ex.Message, MessageType.Error);
                         }
                        
                     }
@@ -469,7 +469,7 @@ namespace TORSADEX.HR.HRIS.UX
                                         }
                                         HRMSSynlogSchema objHRMSSyncLog = new HRMSSynlogSchema();
                                         objHRMSSyncLog.HSL_Isyncid = CommonMethods.getMaxSyncID();
-                                        objHRMSSyncLog.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.EMPLOYEE_QUALIFICATION_TABLE.ToString());
+                                        objHRMSSyncLog.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_EMP_QUALIFICATION.ToString());
                                         objHRMSSyncLog.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
                                         if (objEmployeeSchema.Code != string.Empty)
                                             objHRMSSyncLog.HSL_spkname1 = objEmployeeSchema.Code;
@@ -478,7 +478,7 @@ namespace TORSADEX.HR.HRIS.UX
                                         objHRMSSyncLog.HSL_spkname4 = string.Empty;
                                         objHRMSSyncLog.HSL_spkname5 = string.Empty;
                                         objHRMSSyncLog.HSL_spkname6 = string.Empty;
-                                        objHRMSSyncLog.HSL_saction = SyncAction.Update.ToString();
+                                        objHRMSSyncLog.HSL_saction = SyncAction.E.ToString();
                                         objHRMSSyncLog.HSL_syncTag = (byte)0;
                                         objHRMSSyncLog.HSL_HRMSsyncTag = (byte)0;
                                         objHRMSSyncLog.HSL_HRMSsyncMessage = string.Empty;
@@ -512,9 +512,9 @@ namespace TORSADEX.HR.HRIS.UX
                         imgerror.Visible = true;
                                 string message = Utilities.GetExceptionMessage(ex.Message);
                                 if (message != null)
-                                    Utilities.SetMessage(this.lblMessage, message, MessageType.Failure);
+                                    Utilities.SetMessage(this.lblMessage, message, MessageType.Error);
                                 else
-                                    Utilities.SetMessage(this.lblMessage, ex.Message, MessageType.Failure);
+                                    Utilities.SetMessage(this.lblMessage, ex.Message, MessageType.Error);
 
                                 ScriptManager.RegisterClientScriptBlock(this.Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                             }

@@ -28,7 +28,7 @@ namespace TORSADEX.HR.HRIS.UX
             IBLOperations iBLOperations = SetupBLFactory.GetReligion();
 
             Envelope envelope = new Envelope();
-            DataSet dsReligion = (DataSet)iBLOperations.GetAll().GetMaster();
+            DataSet dsReligion = (DataSet)iBLOperations.GetAll(RecordStatus.All).GetMaster();
 
             DataView dv = new DataView();
             if (dsReligion != null)
@@ -77,7 +77,7 @@ namespace TORSADEX.HR.HRIS.UX
             IBLOperations iBLOperations = SetupBLFactory.GetCity();
 
             Envelope envelope = new Envelope();
-            DataSet dsCity = (DataSet)iBLOperations.GetAll().GetMaster();
+            DataSet dsCity = (DataSet)iBLOperations.GetAll(RecordStatus.All).GetMaster();
 
             DataView dv = new DataView();
             if (dsCity != null)
@@ -120,7 +120,7 @@ namespace TORSADEX.HR.HRIS.UX
             IBLOperations iBLOperations = SetupBLFactory.GetCountry();
 
             Envelope envelope = new Envelope();
-            DataSet dsCountry = (DataSet)iBLOperations.GetAll().GetMaster();
+            DataSet dsCountry = (DataSet)iBLOperations.GetAll(RecordStatus.All).GetMaster();
 
             DataView dv = new DataView();
             if (dsCountry != null)
@@ -160,7 +160,7 @@ namespace TORSADEX.HR.HRIS.UX
             IBLOperations iBLOperations = SetupBLFactory.GetBloodGroup();
 
             Envelope envelope = new Envelope();
-            DataSet dsBloodGroup = (DataSet)iBLOperations.GetAll().GetMaster();
+            DataSet dsBloodGroup = (DataSet)iBLOperations.GetAll(RecordStatus.All).GetMaster();
 
             DataView dv = new DataView();
             if (dsBloodGroup != null)
@@ -200,7 +200,7 @@ namespace TORSADEX.HR.HRIS.UX
             IBLOperations iBLOperations = SetupBLFactory.GetLeaveGroup();
 
             Envelope envelope = new Envelope();
-            DataSet dsLeaveGroup = (DataSet)iBLOperations.GetAll().GetMaster();
+            DataSet dsLeaveGroup = (DataSet)iBLOperations.GetAll(RecordStatus.All).GetMaster();
 
             DataView dv = new DataView();
             if (dsLeaveGroup != null)
@@ -238,7 +238,7 @@ namespace TORSADEX.HR.HRIS.UX
             IBLOperations iBLOperations = SetupBLFactory.GetAccessGroup();
 
             Envelope envelope = new Envelope();
-            DataSet dsAccessGroup = (DataSet)iBLOperations.GetAll().GetMaster();
+            DataSet dsAccessGroup = (DataSet)iBLOperations.GetAll(RecordStatus.All).GetMaster();
 
             DataView dv = new DataView();
             if (dsAccessGroup != null)
@@ -278,7 +278,7 @@ namespace TORSADEX.HR.HRIS.UX
             IBLOperations iBLOperations = SetupBLFactory.GetMaritalStatus();
 
             Envelope envelope = new Envelope();
-            DataSet dsMaritalStatus = (DataSet)iBLOperations.GetAll().GetMaster();
+            DataSet dsMaritalStatus = (DataSet)iBLOperations.GetAll(RecordStatus.All).GetMaster();
 
             DataView dv = new DataView();
             if (dsMaritalStatus != null)
@@ -317,7 +317,7 @@ namespace TORSADEX.HR.HRIS.UX
             IBLOperations iBLOperations = SetupBLFactory.GetGender();
 
             Envelope envelope = new Envelope();
-            DataSet dsGender = (DataSet)iBLOperations.GetAll().GetMaster();
+            DataSet dsGender = (DataSet)iBLOperations.GetAll(RecordStatus.All).GetMaster();
 
             DataView dv = new DataView();
             if (dsGender != null)

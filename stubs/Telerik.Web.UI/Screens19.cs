@@ -1,6 +1,7 @@
 // Stand-in for more of Telerik.Web.UI that the root screens (MyAssessmentSearch to REF_SWIPS) call: the
 // footer row of a grid with a cell a column (template columns put their FooterTemplate in it), and the
-// multi-page a tab strip drives with its page views (selecting a view shows it).
+// multi-page a tab strip drives with its page views (selecting a view shows it), the grid's footer switch and
+// its selected rows.
 using System;
 using System.Collections.Generic;
 using System.Web.UI;
@@ -59,5 +60,16 @@ namespace Telerik.Web.UI
     {
         /// <summary>The multi-page named by MultiPageID, beside the tab strip.</summary>
         public RadMultiPage MultiPage { get { return string.IsNullOrEmpty(MultiPageID) ? null : NamingContainer.FindControl(MultiPageID) as RadMultiPage; } }
+    }
+
+    public partial class RadGrid
+    {
+        public bool ShowFooter { get { return MasterTableView.ShowFooter; } set { MasterTableView.ShowFooter = value; } }
+    }
+
+    public partial class GridTableView
+    {
+        /// <summary>The rows of the table that are selected.</summary>
+        public GridDataItem[] GetSelectedItems() { return Items.FindAll(i => i.Selected).ToArray(); }
     }
 }
