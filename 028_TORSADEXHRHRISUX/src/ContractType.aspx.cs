@@ -113,7 +113,7 @@ namespace TORSADEX.HR.HRIS.UX
                     OnLoad();
                     // Starts in the Approved state so that the first bind shows the first row in
                     // the detail tab.
-                    ViewState["CurrentStatus"] = CurrentStatus.Approved.ToString();
+                    ViewState["CurrentStatus"] = CurrentStatus.PageLoad.ToString();
                     AutoCodeTag();
                     ShowHideFilter();
                     BindData();
@@ -123,9 +123,9 @@ namespace TORSADEX.HR.HRIS.UX
                 {
                     string Message = Utilities.GetExceptionMessage(ex.Message);
                     if (Message != null)
-                        Utilities.SetMessage(lblMessage, Message, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, Message, MessageType.Error);
                     else
-                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                     imgerror.Visible = true;
                     imgsuccess.Visible = false;
                 }
@@ -152,9 +152,9 @@ namespace TORSADEX.HR.HRIS.UX
                 // After load, an update or a delete the first row is shown in the detail tab;
                 // after an add the add tab is kept with empty fields so another record can be
                 // entered.
-                if (ViewState["CurrentStatus"].ToString() == CurrentStatus.Approved.ToString() ||
-                    ViewState["CurrentStatus"].ToString() == CurrentStatus.Updated.ToString() ||
-                    ViewState["CurrentStatus"].ToString() == CurrentStatus.Deleted.ToString())
+                if (ViewState["CurrentStatus"].ToString() == CurrentStatus.PageLoad.ToString() ||
+                    ViewState["CurrentStatus"].ToString() == CurrentStatus.Edit.ToString() ||
+                    ViewState["CurrentStatus"].ToString() == CurrentStatus.Delete.ToString())
                 {
                     RadTabStrip1.Tabs[0].Selected = true;
                     if (CodePrefixLength != 0)
@@ -243,9 +243,9 @@ namespace TORSADEX.HR.HRIS.UX
                 imgsuccess.Visible = false;
                 string Message = Utilities.GetExceptionMessage(ex.Message);
                 if (Message != null)
-                    Utilities.SetMessage(lblMessage, Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, Message, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 RefreshUrl();
             }
             finally
@@ -274,9 +274,9 @@ namespace TORSADEX.HR.HRIS.UX
                     CommonMethods.SetDetailButtons(SaveChanges, imgdelete1, imgedit);
                 string Message = Utilities.GetExceptionMessage(ex.Message);
                 if (Message != null)
-                    Utilities.SetMessage(lblMessage, Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, Message, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
                 RefreshUrl();
@@ -435,7 +435,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLOperations con = SetupBLFactory.GetContractType();
             IEnvelope enve = new Envelope();
-            DataSet ds = (DataSet)con.GetAll().GetMaster();
+            DataSet ds = (DataSet)con.GetAll(RecordStatus.Active).GetMaster();
             RadGrid1.DataSource = ds;
 
             // With no rows the detail tab is disabled and the add tab is forced, because there is
@@ -505,7 +505,7 @@ namespace TORSADEX.HR.HRIS.UX
             int _result = con.Remove(enve);
             if (_result == 1)
             {
-                ViewState["CurrentStatus"] = CurrentStatus.Deleted.ToString();
+                ViewState["CurrentStatus"] = CurrentStatus.Delete.ToString();
                 BindData();
                 RadGrid1.DataBind();
                 imgsuccess.Visible = true;
@@ -544,7 +544,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                         enve.SetMaster(cnt_Type_Schema);
                         _result = con.Edit(enve);
-                        ViewState["CurrentStatus"] = CurrentStatus.Updated.ToString();
+                        ViewState["CurrentStatus"] = CurrentStatus.Edit.ToString();
                     }
                     else
                         throw new Exception("Your are not authorize to update record");
@@ -580,7 +580,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                         ts.Dispose();
                     }
-                    ViewState["CurrentStatus"] = CurrentStatus.Added.ToString();
+                    ViewState["CurrentStatus"] = CurrentStatus.Insert.ToString();
                 }
                 else
                     throw new Exception("Your are not authorize to add record");

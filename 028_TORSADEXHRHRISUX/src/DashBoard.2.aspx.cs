@@ -353,7 +353,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
 
             IBLOperations _iBLDepartment = (IBLOperations)SetupBLFactory.GetDepartment();
-            DataSet ds = _iBLDepartment.GetAll(RecordStatus.NONE).GetMaster() as DataSet;
+            DataSet ds = _iBLDepartment.GetAll(RecordStatus.All).GetMaster() as DataSet;
 
 
             // The "All" row is added only when at least one department exists. Its fields are set

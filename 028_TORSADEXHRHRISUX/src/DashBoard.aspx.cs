@@ -22,6 +22,7 @@ using TORSADEX.HR.HRIS.CORESPONDENCE.CORE;
 using TORSADEX.HR.HRIS.TND.CORE;
 using TORSADEX.HR.HRIS.TND.BUSINESSLOGIC;
 using TORSADEX.HR.HRIS.ESS.DATA;
+using static TORSADEX.HR.HRIS.UX.CommonMethods;
 
 namespace TORSADEX.HR.HRIS.UX
 {
@@ -222,9 +223,9 @@ namespace TORSADEX.HR.HRIS.UX
                 {
                     string strMessage = Utilities.GetExceptionMessage(ex.Message);
                     if (strMessage != null)
-                        Utilities.SetMessage(lblMessage, strMessage, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, strMessage, MessageType.Error);
                     else
-                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                     lblMessage.Visible = true;
                     OnLoad();
                 }
@@ -886,9 +887,9 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 string strMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (strMessage != null)
-                    Utilities.SetMessage(lblMessage, strMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, strMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 lblMessage.Visible = true;
             }
         }
@@ -912,9 +913,9 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 string strMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (strMessage != null)
-                    Utilities.SetMessage(lblMessage, strMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, strMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 lblMessage.Visible = true;
             }
         }
@@ -965,9 +966,9 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 string strMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (strMessage != null)
-                    Utilities.SetMessage(lblMessage, strMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, strMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 lblMessage.Visible = true;
             }
         }
@@ -992,9 +993,9 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 string strMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (strMessage != null)
-                    Utilities.SetMessage(lblMessage, strMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, strMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 lblMessage.Visible = true;
             }
         }
@@ -1019,9 +1020,9 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 string strMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (strMessage != null)
-                    Utilities.SetMessage(lblMessage, strMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, strMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 lblMessage.Visible = true;
             }
         }
@@ -1037,9 +1038,9 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 string strMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (strMessage != null)
-                    Utilities.SetMessage(lblMessage, strMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, strMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 lblMessage.Visible = true;
             }
         }

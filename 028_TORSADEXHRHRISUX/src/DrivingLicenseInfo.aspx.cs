@@ -72,7 +72,7 @@ namespace TORSADEX.HR.HRIS.UX
                 var countryBl = SetupBLFactory.GetCountry();
                 // The country list is fetched again for every data row, so a grid with n rows
                 // makes n+1 calls to the business layer per bind.
-                var data = (DataSet)countryBl.GetAll().GetMaster();
+                var data = (DataSet)countryBl.GetAll(RecordStatus.Active).GetMaster();
                 if (data.Tables[0].Rows.Count > 0)
                 {
                     // Setting "1" and "2" show "(code) title", "3" and "4" show "title (code)";
@@ -166,7 +166,7 @@ namespace TORSADEX.HR.HRIS.UX
             if (e.Item is GridFooterItem && !e.Item.IsInEditMode)
             {
                 var countryBl = SetupBLFactory.GetCountry();
-                var data = (DataSet)countryBl.GetAll().GetMaster();
+                var data = (DataSet)countryBl.GetAll(RecordStatus.Active).GetMaster();
 
                 if (data.Tables[0].Rows.Count > 0)
                 {
