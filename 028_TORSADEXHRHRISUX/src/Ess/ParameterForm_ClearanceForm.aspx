@@ -1,0 +1,9 @@
+<%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.ParameterForm_ClearanceForm" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<asp:Label ID="lbl_FormName" runat="server" />
+<asp:Label ID="lblyear" runat="server" />
+<input type="hidden" id="HClp_id" runat="server" />
+<telerik:RadComboBox ID="rdc_employee" runat="server"></telerik:RadComboBox>
+<asp:Button ID="btnView" runat="server" Text="btnView" OnClick="btnView_Click" />
+<asp:Label ID="lblErrorMsg" runat="server" />
+</asp:Content>

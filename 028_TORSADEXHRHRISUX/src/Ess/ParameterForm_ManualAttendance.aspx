@@ -1,0 +1,19 @@
+<%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.ParameterForm_ManualAttendance" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<asp:Label ID="lblHeading" runat="server" />
+<asp:Image ID="imgerror" runat="server" />
+<asp:Image ID="imgsuccess" runat="server" />
+<asp:Label ID="lblMessage" runat="server" />
+<input type="hidden" id="HEmpId" runat="server" />
+<img id="imgedit" runat="server" />
+<asp:LinkButton ID="btnViewReport" runat="server" Text="btnViewReport" OnClick="btnViewReport_Click" />
+<telerik:RadDatePicker ID="rdp_ToDate" runat="server"></telerik:RadDatePicker>
+<asp:Label ID="Label2" runat="server" />
+<telerik:RadDatePicker ID="rdp_FromDate" runat="server"></telerik:RadDatePicker>
+<asp:RadioButton ID="rbOwn" runat="server" Text="rbOwn" OnCheckedChanged="rbOwn_CheckedChanged" AutoPostBack="true" />
+<asp:RadioButton ID="rbTeam" runat="server" Text="rbTeam" />
+<asp:Label ID="Label1" runat="server" />
+<asp:RadioButton ID="rbFuncTeam" runat="server" Text="rbFuncTeam" OnCheckedChanged="rbFuncTeam_CheckedChanged" AutoPostBack="true" />
+<asp:RadioButton ID="rbAdminTeam" runat="server" Text="rbAdminTeam" OnCheckedChanged="rbAdminTeam_CheckedChanged" AutoPostBack="true" />
+<telerik:RadComboBox ID="ddlEmployees" runat="server"></telerik:RadComboBox>
+</asp:Content>

@@ -1,0 +1,23 @@
+<%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.ParameterForm_PaySlip" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<div id="divTeam" runat="server"><asp:Image ID="imgerror" runat="server" /><asp:Image ID="imgsuccess" runat="server" /><asp:Label ID="lblMessage" runat="server" /></div>
+<input type="hidden" id="HBrowserTag" runat="server" />
+<input type="hidden" id="Hhide" runat="server" />
+<input type="hidden" id="HScreenName" runat="server" />
+<input type="hidden" id="Tmp_tblName" runat="server" />
+<asp:Label ID="lbl_FormName" runat="server" />
+<asp:Label ID="lblyear" runat="server" />
+<input type="hidden" id="HClp_id" runat="server" />
+<input type="hidden" id="HStart_p" runat="server" />
+<input type="hidden" id="HEnd_p" runat="server" />
+<input type="hidden" id="SelPeriod_p" runat="server" />
+<telerik:RadComboBox ID="rdc_Year" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lblMonth" runat="server" />
+<telerik:RadComboBox ID="rdc_Month" runat="server"></telerik:RadComboBox>
+<asp:Button ID="btnView" runat="server" Text="btnView" OnClick="btnView_Click" />
+<asp:RadioButton ID="rbFuncTeam1" runat="server" Text="rbFuncTeam1" />
+<asp:RadioButton ID="rbAdminTeam1" runat="server" Text="rbAdminTeam1" />
+<asp:RadioButton ID="rbAllEmp1" runat="server" Text="rbAllEmp1" />
+<telerik:RadComboBox ID="ddlb_Employee1" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lblErrorMsg" runat="server" />
+</asp:Content>

@@ -1,0 +1,20 @@
+<%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.ParameterForm_EmployeeIdentification" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<asp:Image ID="imgerror" runat="server" />
+<asp:Image ID="imgsuccess" runat="server" />
+<asp:Label ID="lblMessage" runat="server" />
+<input type="hidden" id="HBrowserTag" runat="server" />
+<input type="hidden" id="Hhide" runat="server" />
+<input type="hidden" id="HScreenName" runat="server" />
+<img id="imgsearch" runat="server" />
+<asp:LinkButton ID="SearchEmployee" runat="server" Text="SearchEmployee" OnClick="SearchEmployee_Click" />
+<asp:Label ID="lbl_FormName" runat="server" />
+<asp:Label ID="Label3" runat="server" />
+<asp:TextBox ID="txt_EMPCode" runat="server" />
+<asp:Label ID="lblEmployee" runat="server" />
+<asp:TextBox ID="txt_firstName" runat="server" />
+<asp:Label ID="Label2" runat="server" />
+<asp:TextBox ID="txt_LastName" runat="server" />
+<asp:Label ID="lblErrorMsg" runat="server" />
+<telerik:RadGrid ID="RadGrid1" runat="server" OnNeedDataSource="RadGrid1_NeedDataSource"></telerik:RadGrid>
+</asp:Content>

@@ -1,0 +1,80 @@
+<%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.RandomFeedBack" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<asp:Image ID="imgerror" runat="server" />
+<asp:Image ID="imgsuccess" runat="server" />
+<asp:Label ID="lblMessage" runat="server" />
+<input type="hidden" id="lblhidden" runat="server" />
+<input type="hidden" id="HBrowserTag" runat="server" />
+<input type="hidden" id="Hhide" runat="server" />
+<input type="hidden" id="HScreenName" runat="server" />
+<input type="hidden" id="hCTP_ID" runat="server" />
+<img id="imgsearch" runat="server" />
+<asp:LinkButton ID="btnsubmit" runat="server" Text="btnsubmit" />
+<li id="liSendMail" runat="server"><img id="img2" runat="server" /></li>
+<asp:LinkButton ID="btnSendMail" runat="server" Text="btnSendMail" OnClick="btnSendMail_Click" />
+<img id="img1" runat="server" />
+<asp:LinkButton ID="LinkButton1" runat="server" Text="LinkButton1" />
+<div id="divExport" runat="server"></div>
+<asp:LinkButton ID="btnWordExport" runat="server" Text="btnWordExport" OnClick="btnWordExport_Click" />
+<asp:LinkButton ID="btnExcelExport" runat="server" Text="btnExcelExport" OnClick="btnExcelExport_Click" />
+<asp:LinkButton ID="btnCsvExport" runat="server" Text="btnCsvExport" OnClick="btnCsvExport_Click" />
+<asp:LinkButton ID="btnPdfExport" runat="server" Text="btnPdfExport" OnClick="btnPdfExport_Click" />
+<div id="divAllCri" runat="server"><asp:Label ID="Label19" runat="server" /></div>
+<asp:RadioButton ID="rbFuncTeam" runat="server" Text="rbFuncTeam" OnCheckedChanged="rbFuncTeam_CheckedChanged" AutoPostBack="true" />
+<asp:RadioButton ID="rbAdminTeam" runat="server" Text="rbAdminTeam" OnCheckedChanged="rbAdminTeam_CheckedChanged" AutoPostBack="true" />
+<asp:RadioButton ID="rbAllEmp" runat="server" Text="rbAllEmp" OnCheckedChanged="rbAllEmp_CheckedChanged" AutoPostBack="true" />
+<asp:Label ID="Label14" runat="server" />
+<asp:DropDownList ID="ddlShift" runat="server" />
+<asp:Label ID="Label2" runat="server" />
+<asp:ListBox ID="lsbEmployee" runat="server" />
+<asp:Label ID="Label1" runat="server" />
+<asp:UpdatePanel ID="UpdatePanel2" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
+<asp:DropDownList ID="ddlApplyDate" runat="server" OnSelectedIndexChanged="ddlApplyDate_SelectedIndexChanged" AutoPostBack="true" />
+<table><tr><td id="tdDateRange" runat="server"></td></tr></table>
+<asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
+<telerik:RadDatePicker ID="rdp_FromDate" runat="server"></telerik:RadDatePicker>
+<telerik:RadDatePicker ID="rdp_ToDate" runat="server"></telerik:RadDatePicker>
+<asp:Label ID="Label10" runat="server" />
+<asp:CheckBox ID="chk_imported" runat="server" Text="chk_imported" />
+<asp:Label ID="lbl_SubHead" runat="server" />
+<asp:Label ID="Label3" runat="server" />
+<asp:Label ID="Label8" runat="server" />
+<asp:DropDownList ID="ddlChangeShift" runat="server" />
+<asp:Label ID="Label4" runat="server" />
+<asp:CheckBox ID="chkLateInAllowed" runat="server" Text="chkLateInAllowed" />
+<telerik:RadTimePicker ID="rtpGraceTimeIn" runat="server"></telerik:RadTimePicker>
+<asp:Label ID="Label5" runat="server" />
+<asp:CheckBox ID="chkEarlyOutAllowed" runat="server" Text="chkEarlyOutAllowed" />
+<telerik:RadTimePicker ID="rtpGraceTimeOut" runat="server"></telerik:RadTimePicker>
+<asp:LinkButton ID="Btn_ApplyAll" runat="server" Text="Btn_ApplyAll" />
+<asp:LinkButton ID="Btn_Apply" runat="server" Text="Btn_Apply" />
+<asp:Label ID="Label9" runat="server" />
+<asp:DropDownList ID="ddlDisaster" runat="server" />
+<asp:Label ID="Label6" runat="server" />
+<asp:Label ID="Label7" runat="server" />
+<asp:TextBox ID="txt_Remarks" runat="server" />
+<a id="hide" runat="server">hide</a>
+<img id="Img3" runat="server" />
+<a id="show" runat="server">show</a>
+<img id="Img4" runat="server" />
+<table id="tbGrid" runat="server"><tr><td></td></tr></table>
+<asp:Label ID="Label22" runat="server" />
+<asp:Label ID="Label17" runat="server" />
+<asp:Label ID="Label18" runat="server" />
+<asp:TextBox ID="txtSubject" runat="server" />
+<asp:Label ID="lblMood" runat="server" />
+<asp:Label ID="Label20" runat="server" />
+<telerik:RadComboBox ID="ddlMoodfb" runat="server"></telerik:RadComboBox>
+<asp:Label ID="Label13" runat="server" />
+<asp:Label ID="Label21" runat="server" />
+<telerik:RadComboBox ID="ddlTypefb" runat="server"></telerik:RadComboBox>
+<asp:Label ID="Label11" runat="server" />
+<asp:Label ID="Label12" runat="server" />
+<table><tr><td id="td1" runat="server"></td></tr></table>
+<asp:UpdatePanel ID="UpdatePanel3" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
+<telerik:RadDatePicker ID="dtfb" runat="server"></telerik:RadDatePicker>
+<asp:Label ID="Label15" runat="server" />
+<asp:Label ID="Label16" runat="server" />
+<asp:TextBox ID="txtMsg" runat="server" />
+<telerik:RadGrid ID="GridSchAttendance" runat="server" OnItemCommand="GridSchAttendance_ItemCommand" OnNeedDataSource="GridSchAttendance_NeedDataSource" OnItemDataBound="GridSchAttendance_ItemDataBound"></telerik:RadGrid>
+</asp:Content>

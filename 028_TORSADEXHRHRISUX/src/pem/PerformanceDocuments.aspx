@@ -1,0 +1,33 @@
+<%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.PerformanceDocuments" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<asp:Label ID="lblHeading" runat="server" />
+<asp:Image ID="imgerror" runat="server" />
+<asp:Image ID="imgsuccess" runat="server" />
+<asp:Label ID="lblMessage" runat="server" />
+<input type="hidden" id="HEmpId" runat="server" />
+<asp:LinkButton ID="btnUpload" runat="server" Text="btnUpload" />
+<asp:Label ID="Label19" runat="server" />
+<asp:RadioButton ID="rbAllEmp" runat="server" Text="rbAllEmp" OnCheckedChanged="rbAllEmp_CheckedChanged" AutoPostBack="true" />
+<asp:RadioButton ID="rbFuncTeam" runat="server" Text="rbFuncTeam" OnCheckedChanged="rbFuncTeam_CheckedChanged" AutoPostBack="true" />
+<asp:RadioButton ID="rbAdminTeam" runat="server" Text="rbAdminTeam" OnCheckedChanged="rbAdminTeam_CheckedChanged" AutoPostBack="true" />
+<asp:Label ID="Label14" runat="server" />
+<asp:Label ID="Label1" runat="server" />
+<telerik:RadComboBox ID="ddlEmployees" runat="server"></telerik:RadComboBox>
+<table id="tbAddDoc" runat="server"><tr><td></td></tr></table>
+<asp:Label ID="lblUploader" runat="server" />
+<asp:Label ID="Label25" runat="server" />
+<asp:FileUpload ID="fuDoc" runat="server" />
+<asp:Label ID="Label23" runat="server" />
+<input type="hidden" id="Hidden1" runat="server" />
+<input type="hidden" id="HScreenTag" runat="server" />
+<input type="hidden" id="HQueryString" runat="server" />
+<asp:Label ID="Label26" runat="server" />
+<asp:Label ID="Label27" runat="server" />
+<asp:TextBox ID="txtDescription" runat="server" />
+<asp:Label ID="Label28" runat="server" />
+<asp:RadioButton ID="rbNone" runat="server" Text="rbNone" />
+<asp:RadioButton ID="rbEmployee" runat="server" Text="rbEmployee" />
+<asp:RadioButton ID="rbAdmin" runat="server" Text="rbAdmin" />
+<asp:RadioButton ID="rbBoth" runat="server" Text="rbBoth" />
+<asp:Repeater ID="rptDocument" runat="server" />
+</asp:Content>

@@ -1,0 +1,26 @@
+<%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.ParameterForm_DptWiseTrainingProgram" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<asp:Label ID="lbl_FormName" runat="server" />
+<input type="hidden" id="Hcri" runat="server" />
+<asp:Label ID="label6" runat="server" />
+<telerik:RadComboBox ID="rdc_DptFrom" runat="server"></telerik:RadComboBox>
+<asp:Label ID="label7" runat="server" />
+<telerik:RadComboBox ID="rdc_DptTo" runat="server"></telerik:RadComboBox>
+<asp:Label ID="label4" runat="server" />
+<telerik:RadComboBox ID="rdc_LocationFrom" runat="server"></telerik:RadComboBox>
+<asp:Label ID="label5" runat="server" />
+<telerik:RadComboBox ID="rdc_LocationTo" runat="server"></telerik:RadComboBox>
+<asp:Label ID="label1" runat="server" />
+<telerik:RadComboBox ID="rdc_Course" runat="server"></telerik:RadComboBox>
+<asp:Label ID="label2" runat="server" />
+<telerik:RadComboBox ID="rdc_CourseCalender" runat="server"></telerik:RadComboBox>
+<asp:Label ID="label3" runat="server" />
+<telerik:RadComboBox ID="rdc_Year" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lbldate" runat="server" />
+<telerik:RadDatePicker ID="rdp_FromDate" runat="server"></telerik:RadDatePicker>
+<telerik:RadDatePicker ID="rdp_ToDate" runat="server"></telerik:RadDatePicker>
+<asp:Button ID="btnView" runat="server" Text="btnView" OnClick="btnView_Click" />
+<asp:Image ID="imgerror" runat="server" />
+<asp:Image ID="imgsuccess" runat="server" />
+<asp:Label ID="lblErrorMsg" runat="server" />
+</asp:Content>
