@@ -1,0 +1,16 @@
+<%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.DocumentDownload" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<asp:Image ID="imgerror" runat="server" />
+<asp:Image ID="imgsuccess" runat="server" />
+<asp:Label ID="lblMessage" runat="server" />
+<img id="imgdelete" runat="server" />
+<asp:LinkButton ID="btnSearch" runat="server" Text="btnSearch" OnClick="btnSearch_Click" />
+<asp:Label ID="lblSearchCriteria" runat="server" />
+<asp:Label ID="lblDocName" runat="server" />
+<telerik:RadTextBox ID="txtDocName" runat="server"></telerik:RadTextBox>
+<asp:Label ID="lblCategory" runat="server" />
+<telerik:RadComboBox ID="ddlDocCategory" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lblDesc" runat="server" />
+<telerik:RadTextBox ID="txtDesc" runat="server"></telerik:RadTextBox>
+<telerik:RadGrid ID="DLGrid" runat="server" OnNeedDataSource="DLGrid_NeedDataSource" OnItemCommand="DLGrid_ItemCommand"></telerik:RadGrid>
+</asp:Content>

@@ -1,0 +1,27 @@
+<%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.EmpAttachEvidence" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<asp:ScriptManager ID="ScriptManager1" runat="server" />
+<div id="contentcolumnModal" runat="server"></div>
+<div id="contenttitle" runat="server"></div>
+<table id="tbUpload" runat="server"><tr><td></td></tr></table>
+<asp:Label ID="Label1" runat="server" />
+<asp:Label ID="lblEmpId" runat="server" />
+<asp:Label ID="lblEmpRefNo" runat="server" />
+<asp:Label ID="lblSyncId" runat="server" />
+<input type="hidden" id="HScreenTag" runat="server" />
+<input type="hidden" id="HQueryString" runat="server" />
+<asp:Label ID="lblUploader" runat="server" />
+<asp:Label ID="Label3" runat="server" />
+<asp:FileUpload ID="fuDoc" runat="server" />
+<asp:Button ID="btnUpload" runat="server" Text="btnUpload" />
+<asp:Label ID="Label2" runat="server" />
+<asp:Label ID="Label4" runat="server" />
+<asp:TextBox ID="txtDescription" runat="server" />
+<table id="tbMsg" runat="server"><tr><td></td></tr></table>
+<asp:Image ID="imgerror" runat="server" />
+<asp:Image ID="imgsuccess" runat="server" />
+<asp:Label ID="lblMessage" runat="server" />
+<table id="tbOpenEvdence" runat="server"><tr><td></td></tr></table>
+<asp:Repeater ID="rptEvidence" runat="server" OnItemCommand="rptEvidence_ItemCommand" />
+<asp:Repeater ID="rptViewEvidence" runat="server" />
+</asp:Content>

@@ -1,0 +1,55 @@
+<%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.EssDashBoard" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<div id="divRecruit" runat="server"></div>
+<table id="tbRecruit" runat="server"><tr><td></td></tr></table>
+<asp:Label ID="lblMessage" runat="server" />
+<a id="aRecritSeeAll" runat="server">aRecritSeeAll</a>
+<asp:Repeater ID="Rpt_JobRequest" runat="server" />
+<asp:Label ID="lblNoJobRequest" runat="server" />
+<a id="a1" runat="server">a1</a>
+<asp:Repeater ID="Rpt_Schedule" runat="server" />
+<asp:Label ID="lblNoSchedule" runat="server" />
+<div id="divAttendence" runat="server"></div>
+<table id="tbAttendance" runat="server"><tr><td></td></tr></table>
+<asp:Repeater ID="rptEmpAttendance" runat="server" />
+<div id="divTraining" runat="server"></div>
+<input type="hidden" id="hStartClpId" runat="server" />
+<input type="hidden" id="hEndClpId" runat="server" />
+<input type="hidden" id="hCurId" runat="server" />
+<input type="hidden" id="HCurYear" runat="server" />
+<asp:Label ID="lblAllocated" runat="server" />
+<asp:Label ID="lblUtilized" runat="server" />
+<asp:Label ID="lblBalance" runat="server" />
+<div id="divEnrollment" runat="server"></div>
+<asp:Repeater ID="rpt_EmpEnrollments" runat="server" />
+<asp:Label ID="lblNoEmpEnroll" runat="server" />
+<div id="divUpcommingCourse" runat="server"></div>
+<asp:Repeater ID="Rpt_UpComing" runat="server" />
+<asp:Label ID="lblNoUpComingCrs" runat="server" />
+<div id="divWorkspace" runat="server"><asp:Label ID="lblInbox" runat="server" /><asp:Label ID="lblOutbox" runat="server" /></div>
+<div id="divCorresponding" runat="server"><asp:Label ID="lblInbox1" runat="server" /><asp:Label ID="lblOutbox1" runat="server" /></div>
+<div id="divAdvanceLoan" runat="server"><asp:Label ID="lblAloan" runat="server" /><asp:Label ID="Label5" runat="server" /></div>
+<div id="div1" runat="server"><asp:Label ID="lblTargetAchi" runat="server" /><asp:Label ID="lblTargetAchi2" runat="server" /></div>
+<div id="divCorrespondence" runat="server"><asp:Label ID="lblAppreciation" runat="server" /><asp:Label ID="lblExplanation" runat="server" /><asp:Label ID="lblWarning" runat="server" /><asp:Label ID="lblGCorrespondence" runat="server" /></div>
+<div id="divAppraisal" runat="server"><asp:Label ID="lblDueToday" runat="server" /><asp:Label ID="lblScheduled" runat="server" /><asp:Label ID="lblOverdue" runat="server" /></div>
+<div id="divGeneral" runat="server"></div>
+<table><tr id="trAttendance" runat="server"><td></td></tr></table>
+<asp:HiddenField ID="hfIsAdminUser" runat="server" />
+<div id="divManualTimeSheet" runat="server"><asp:Label ID="lblmanualInbox" runat="server" /><asp:Label ID="lblmanualOutbox" runat="server" /></div>
+<div id="divBirthday" runat="server"></div>
+<asp:Repeater ID="rptBirthDay" runat="server" />
+<asp:Label ID="lblNoBirthDay" runat="server" />
+<div id="divCompensationAndBenefitOption" runat="server"></div>
+<table><tr id="tr1" runat="server"><td></td></tr></table>
+<div id="divAnnouncements" runat="server"></div>
+<asp:Repeater ID="rptAnnouncement" runat="server" />
+<asp:Label ID="lblNoAnnouncement" runat="server" />
+<div id="divEmpStatusChange" runat="server"><asp:Label ID="EmpStatusChange" runat="server" /><asp:Label ID="Label12" runat="server" /></div>
+<div id="divProbationProgress" runat="server"><asp:Label ID="EmpProbProgress" runat="server" /><asp:Label ID="Label11" runat="server" /></div>
+<div id="divPromotionRec" runat="server"><asp:Label ID="EmpProRec" runat="server" /><asp:Label ID="Label6" runat="server" /></div>
+<div id="divTrainerProfile" runat="server"><asp:Label ID="lblTrainerProfile" runat="server" /><asp:Label ID="Label13" runat="server" /></div>
+<div id="divPFWithdrawal" runat="server"></div>
+<table id="Table1" runat="server"><tr><td></td></tr></table>
+<asp:Label ID="PF_WITHDRAWL_FORM" runat="server" />
+<asp:Label ID="Label14" runat="server" />
+</asp:Content>

@@ -1,0 +1,10 @@
+<%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.DashBoard" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<telerik:RadComboBox ID="cmbSearchDepartment" runat="server"></telerik:RadComboBox>
+<asp:Button ID="btnSearch" runat="server" Text="btnSearch" />
+<asp:Repeater ID="rptSchedule" runat="server" />
+<asp:Label ID="lblNoSchInterview" runat="server" />
+<asp:Repeater ID="rptPostedJobs" runat="server" />
+<a id="aRecritSeeAll" runat="server">aRecritSeeAll</a>
+<asp:Repeater ID="rpt_Candidates" runat="server" />
+</asp:Content>

@@ -1,0 +1,27 @@
+<%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.CourseListing" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<img id="imgedit" runat="server" />
+<asp:LinkButton ID="NewRequest" runat="server" Text="NewRequest" />
+<img id="imgdelete" runat="server" />
+<asp:LinkButton ID="btnSearch" runat="server" Text="btnSearch" />
+<input type="hidden" id="Hhide" runat="server" />
+<asp:RadioButton ID="rdo_TypeA" runat="server" Text="rdo_TypeA" />
+<asp:RadioButton ID="rdo_TypeM" runat="server" Text="rdo_TypeM" />
+<asp:RadioButton ID="rdo_TypeN" runat="server" Text="rdo_TypeN" />
+<asp:Label ID="lblCourseType" runat="server" />
+<telerik:RadComboBox ID="ddlCourseType" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lblCourseCategory" runat="server" />
+<telerik:RadComboBox ID="ddlCourseCategory" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lblCourseLevel" runat="server" />
+<telerik:RadComboBox ID="ddlCourseLevel" runat="server"></telerik:RadComboBox>
+<asp:Label ID="Label1" runat="server" />
+<telerik:RadTextBox ID="txtCourseTitle" runat="server"></telerik:RadTextBox>
+<a id="hide" runat="server">hide</a>
+<img id="Img1" runat="server" />
+<a id="show" runat="server">show</a>
+<img id="Img2" runat="server" />
+<asp:UpdatePanel ID="UpdatePanel2" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
+<telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel5" runat="server"></telerik:RadAjaxLoadingPanel>
+<telerik:RadAjaxPanel ID="RadAjaxPanel5" runat="server"></telerik:RadAjaxPanel>
+<telerik:RadGrid ID="RadGrid1" runat="server" OnNeedDataSource="RadGrid1_NeedDataSource"></telerik:RadGrid>
+</asp:Content>

@@ -1,0 +1,34 @@
+<%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.Courses" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<div id="Style1" runat="server"><asp:Label ID="pagetitle" runat="server" /><asp:Image ID="imgerror" runat="server" /><asp:Image ID="imgsuccess" runat="server" /><asp:Label ID="lblMessage" runat="server" /><img id="imgedit" runat="server" /></div>
+<asp:UpdatePanel ID="UpdatePanel3" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
+<asp:LinkButton ID="SaveChanges" runat="server" Text="SaveChanges" OnClick="SaveChanges_Click" />
+<div id="imgdelete1" runat="server"><img id="imgdelete" runat="server" /></div>
+<asp:LinkButton ID="btn_Delete" runat="server" Text="btn_Delete" />
+<li id="LiBack" runat="server"></li>
+<asp:LinkButton ID="btnBack1" runat="server" Text="btnBack1" />
+<asp:Label ID="lbl_Code" runat="server" />
+<asp:Label ID="CourseIDlbl" runat="server" />
+<asp:TextBox ID="txt_Code" runat="server" />
+<asp:RadioButton ID="rdo_TypeA" runat="server" Text="rdo_TypeA" />
+<asp:RadioButton ID="rdo_TypeM" runat="server" Text="rdo_TypeM" />
+<asp:RadioButton ID="rdo_TypeN" runat="server" Text="rdo_TypeN" />
+<asp:CheckBox ID="chk_Active" runat="server" Text="chk_Active" />
+<asp:Label ID="lbl_Title" runat="server" />
+<asp:TextBox ID="txt_Title" runat="server" />
+<asp:Label ID="Lbl_Description" runat="server" />
+<asp:TextBox ID="Txt_CourseDescription" runat="server" />
+<asp:Label ID="lbl_CourseType" runat="server" />
+<telerik:RadComboBox ID="RDC_CourseType" runat="server"></telerik:RadComboBox>
+<asp:Label ID="Lbl_Fre" runat="server" />
+<telerik:RadComboBox ID="Rdc_Frequency" runat="server"></telerik:RadComboBox>
+<asp:CheckBox ID="Chk_ReCourse" runat="server" Text="Chk_ReCourse" />
+<asp:Label ID="lbl_CourseLevel" runat="server" />
+<telerik:RadComboBox ID="RDC_CourseLevel" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lbl_CourseCategory" runat="server" />
+<asp:Label ID="Label1" runat="server" />
+<telerik:RadComboBox ID="RDC_CourseCategory" runat="server"></telerik:RadComboBox>
+<div id="dvQualification" runat="server"></div>
+<asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
+<telerik:RadGrid ID="gvCourseDetail" runat="server" OnDeleteCommand="gvCourseDetail_DeleteCommand" OnUpdateCommand="gvCourseDetail_UpdateCommand" OnNeedDataSource="gvCourseDetail_NeedDataSource" OnItemDataBound="gvCourseDetail_ItemDataBound" OnItemCommand="gvCourseDetail_ItemCommand"></telerik:RadGrid>
+</asp:Content>
