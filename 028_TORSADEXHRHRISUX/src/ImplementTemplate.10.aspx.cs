@@ -36,6 +36,11 @@ namespace TORSADEX.HR.HRIS.UX
         #region     Expense
 
         #region       Local Variable
+        private string j;
+        private object k;
+        private string l;
+        private int m;
+
         public string _empId
         {
             get { return j; }

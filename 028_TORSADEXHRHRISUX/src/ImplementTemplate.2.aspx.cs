@@ -387,7 +387,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 CreateControlsAndBindfourColumns(lblTmpId.Text);
                 CheckAttachEvidenceOnClick();
-                UXUtilities.Refresh(SaveChanges);
+                UXUtilities.Refresh(new LinkButton[] { SaveChanges });
         }
         #endregion
         public void RaiseCallbackEvent(string eventArgument)

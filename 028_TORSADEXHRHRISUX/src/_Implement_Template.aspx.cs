@@ -20,7 +20,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             imgsuccess.Visible = false;
             imgerror.Visible = false;
-            lblMessage.SetMessage("", MessageType.Success);
+            Utilities.SetMessage(lblMessage, "", MessageType.Success);
             // Edit and Cancel only swap which controls are visible inside the row. The grid's own
             // edit mode is not used, so no rebind happens and the row data is left unchanged.
             if (e.CommandName.Equals("EditAtten"))
@@ -167,9 +167,9 @@ namespace TORSADEX.HR.HRIS.UX
                     String strMsg = Utilities.GetExceptionMessage(ex.Message);
 
                     if (strMsg != null)
-                        lblMessage.SetMessage(strMsg, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, strMsg, MessageType.Error);
                     else
-                        lblMessage.SetMessage(ex.Message, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
 
                     ScriptManager.RegisterClientScriptBlock(Page,
                                                       typeof(Page), "closeRemoveToolTip",
@@ -197,18 +197,18 @@ namespace TORSADEX.HR.HRIS.UX
                 // Edit stays visible only when the row's PERIOD equals the active period. The
                 // three checks below cover less, greater and equal, and any period other than the
                 // active one hides the button.
-                if (Convert.ToInt32(UserContext.ActivePeriodID) < Convert.ToInt32(((GridEditableItem)GridData).GetDataKeyValue("PERIOD")))
+                if (Convert.ToInt32(CommonMethods.UserContext.ActivePeriodID) < Convert.ToInt32(((GridEditableItem)GridData).GetDataKeyValue("PERIOD")))
                 {
                     ImageButton lnkEdit = (ImageButton)(((GridEditableItem)GridData)["Action"].FindControl("lnkEdit"));
                     lnkEdit.Visible = false;
                 }
 
-                if (Convert.ToInt32(UserContext.ActivePeriodID) > Convert.ToInt32(((GridEditableItem)GridData).GetDataKeyValue("PERIOD")))
+                if (Convert.ToInt32(CommonMethods.UserContext.ActivePeriodID) > Convert.ToInt32(((GridEditableItem)GridData).GetDataKeyValue("PERIOD")))
                 {
                     ImageButton lnkEdit = (ImageButton)(((GridEditableItem)GridData)["Action"].FindControl("lnkEdit"));
                     lnkEdit.Visible = false;
                 }
-                if (Convert.ToInt32(UserContext.ActivePeriodID) == Convert.ToInt32(((GridEditableItem)GridData).GetDataKeyValue("PERIOD")))
+                if (Convert.ToInt32(CommonMethods.UserContext.ActivePeriodID) == Convert.ToInt32(((GridEditableItem)GridData).GetDataKeyValue("PERIOD")))
                 {
                     ImageButton lnkEdit = (ImageButton)(((GridEditableItem)GridData)["Action"].FindControl("lnkEdit"));
                     lnkEdit.Visible = true;
@@ -220,7 +220,7 @@ namespace TORSADEX.HR.HRIS.UX
                     IEnvelope objCoreObj = new Envelope();
 
                     String strEmplid = string.Empty;
-                    strEmplid = UserContext.EmployeeID;
+                    strEmplid = CommonMethods.UserContext.EmployeeID;
                     // This calls the business layer once per bound row, and the result does not
                     // depend on the row. The code reads row 0 of the first table, so an employee
                     // with no data row throws here and stops the bind.
@@ -230,7 +230,7 @@ namespace TORSADEX.HR.HRIS.UX
                     // The off-day, holiday and leave checks run after the period checks. Each one
                     // can only hide Edit, so a day that hits any of them stays read-only even in
                     // the active period.
-                    DataSet dsOffDay = (DataSet)objBLAttendence.CheckOffDays(dsData.Tables[0].Rows[0]["LVG_ID"].ToString(),UserContext.ActivePeriodID, strDateMonthYear).GetMaster();
+                    DataSet dsOffDay = (DataSet)objBLAttendence.CheckOffDays(dsData.Tables[0].Rows[0]["LVG_ID"].ToString(),CommonMethods.UserContext.ActivePeriodID, strDateMonthYear).GetMaster();
 
                     if (dsOffDay.Tables[0].Rows.Count > 0)
                     {
@@ -306,7 +306,7 @@ namespace TORSADEX.HR.HRIS.UX
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
 
-                lblMessage.SetMessage(ex.Message, MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
             }
         }
 
