@@ -1,7 +1,7 @@
 // Stand-in for more of Telerik.Web.UI that the root screens (MyAssessmentSearch to REF_SWIPS) call: the
 // footer row of a grid with a cell a column (template columns put their FooterTemplate in it), and the
 // multi-page a tab strip drives with its page views (selecting a view shows it), the grid's footer switch and
-// its selected rows.
+// its selected rows, and a grid table's columns declared inside it in the markup.
 using System;
 using System.Collections.Generic;
 using System.Web.UI;
@@ -67,6 +67,8 @@ namespace Telerik.Web.UI
         public bool ShowFooter { get { return MasterTableView.ShowFooter; } set { MasterTableView.ShowFooter = value; } }
     }
 
+    /// <summary>Its Columns, DetailTables... are written inside it in the markup (not table rows).</summary>
+    [ParseChildren(true), PersistChildren(false)]
     public partial class GridTableView
     {
         /// <summary>The rows of the table that are selected.</summary>

@@ -1,31 +1,23 @@
 <%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.ParameterForm_Disciplinary" %>
-<%@ Register Src="~/CheckBox.ascx" TagPrefix="uc" TagName="CheckBox" %>
-<%@ Register Src="~/HtmlImage.ascx" TagPrefix="uc" TagName="HtmlImage" %>
-<%@ Register Src="~/HtmlInputHidden.ascx" TagPrefix="uc" TagName="HtmlInputHidden" %>
-<%@ Register Src="~/HtmlTable.ascx" TagPrefix="uc" TagName="HtmlTable" %>
-<%@ Register Src="~/Label.ascx" TagPrefix="uc" TagName="Label" %>
-<%@ Register Src="~/LinkButton.ascx" TagPrefix="uc" TagName="LinkButton" %>
-<%@ Register Src="~/RadComboBox.ascx" TagPrefix="uc" TagName="RadComboBox" %>
-<%@ Register Src="~/RadDatePicker.ascx" TagPrefix="uc" TagName="RadDatePicker" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
 <asp:UpdatePanel ID="UpdatePanel" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:Image ID="imgerror" runat="server" />
 <asp:Image ID="imgsuccess" runat="server" />
-<uc:Label ID="lblMessage" runat="server" />
-<uc:HtmlInputHidden ID="HBrowserTag" runat="server" />
-<uc:HtmlInputHidden ID="Hhide" runat="server" />
-<uc:HtmlInputHidden ID="HScreenName" runat="server" />
-<uc:HtmlImage ID="imgsearch" runat="server" />
-<uc:LinkButton ID="ViewDisciplinary" runat="server" />
-<uc:HtmlTable ID="tbCri" runat="server" />
-<uc:RadComboBox ID="rc_DisciplinaryType" runat="server" />
-<uc:CheckBox ID="chk_SearchByDate" runat="server" />
-<uc:RadDatePicker ID="rdpDate_From" runat="server" />
-<uc:RadDatePicker ID="rdpDate_To" runat="server" />
-<uc:RadComboBox ID="rc_Status" runat="server" />
-<uc:RadComboBox ID="rc_Severity" runat="server" />
-<uc:CheckBox ID="chk_SearchByClosedDate" runat="server" />
-<uc:RadDatePicker ID="rdpClosedDate_From" runat="server" />
-<uc:RadDatePicker ID="rdpClosedDate_To" runat="server" />
-<uc:RadComboBox ID="rc_Source" runat="server" />
+<asp:Label ID="lblMessage" runat="server" />
+<input type="hidden" id="HBrowserTag" runat="server" />
+<input type="hidden" id="Hhide" runat="server" />
+<input type="hidden" id="HScreenName" runat="server" />
+<img id="imgsearch" runat="server" />
+<asp:LinkButton ID="ViewDisciplinary" runat="server" Text="ViewDisciplinary" />
+<table id="tbCri" runat="server"><tr><td></td></tr></table>
+<telerik:RadComboBox ID="rc_DisciplinaryType" runat="server"></telerik:RadComboBox>
+<asp:CheckBox ID="chk_SearchByDate" runat="server" Text="chk_SearchByDate" />
+<telerik:RadDatePicker ID="rdpDate_From" runat="server"></telerik:RadDatePicker>
+<telerik:RadDatePicker ID="rdpDate_To" runat="server"></telerik:RadDatePicker>
+<telerik:RadComboBox ID="rc_Status" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="rc_Severity" runat="server"></telerik:RadComboBox>
+<asp:CheckBox ID="chk_SearchByClosedDate" runat="server" Text="chk_SearchByClosedDate" />
+<telerik:RadDatePicker ID="rdpClosedDate_From" runat="server"></telerik:RadDatePicker>
+<telerik:RadDatePicker ID="rdpClosedDate_To" runat="server"></telerik:RadDatePicker>
+<telerik:RadComboBox ID="rc_Source" runat="server"></telerik:RadComboBox>
 </asp:Content>

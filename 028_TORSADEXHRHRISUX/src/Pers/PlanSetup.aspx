@@ -4,7 +4,7 @@
 <telerik:RadFormDecorator ID="QsfFromDecorator" runat="server"></telerik:RadFormDecorator>
 <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel1" runat="server"></telerik:RadAjaxLoadingPanel>
 <telerik:RadAjaxPanel ID="RadAjaxPanel1" runat="server"></telerik:RadAjaxPanel>
-<telerik:RadGrid ID="RadGrid1" runat="server" OnDataBound="RadGrid1_DataBound" OnNeedDataSource="RadGrid1_NeedDataSource"></telerik:RadGrid>
+<telerik:RadGrid ID="RadGrid1" runat="server" OnDataBound="RadGrid1_DataBound" OnNeedDataSource="RadGrid1_NeedDataSource"><MasterTableView DataKeyNames="PLAN_ID"><Columns><telerik:GridBoundColumn UniqueName="Select" /><telerik:GridBoundColumn UniqueName="Row" /><telerik:GridBoundColumn DataField="PLAN_ID" UniqueName="PLAN_ID" Display="false" /><telerik:GridBoundColumn DataField="PLAN_CODE" UniqueName="PLAN_CODE" /><telerik:GridBoundColumn DataField="IP_PANELORGANIZATION" UniqueName="IP_PANELORGANIZATION" /><telerik:GridBoundColumn DataField="IP_ROOM_LIMIT" UniqueName="IP_ROOM_LIMIT" /><telerik:GridBoundColumn DataField="IP_COVERAGEDETAIL" UniqueName="IP_COVERAGEDETAIL" /><telerik:GridBoundColumn DataField="IP_COVERAGETYPE" UniqueName="IP_COVERAGETYPE" /><telerik:GridBoundColumn DataField="IP_COVERAGELIMIT" UniqueName="IP_COVERAGELIMIT" /><telerik:GridBoundColumn DataField="IP_PAYORGANIZATION" UniqueName="IP_PAYORGANIZATION" /><telerik:GridBoundColumn DataField="ACTUALCODE" UniqueName="ACTUALCODE" /></Columns></MasterTableView></telerik:RadGrid>
 <asp:Image ID="imgerror" runat="server" />
 <asp:Image ID="imgsuccess" runat="server" />
 <asp:Label ID="lblMessage" runat="server" />
@@ -15,7 +15,7 @@
 <input type="hidden" id="HEnabledCodeTextBox" runat="server" />
 <input type="hidden" id="HPrefixLength" runat="server" />
 <input type="hidden" id="HCodePrefix" runat="server" />
-<telerik:RadTabStrip ID="RadTabStrip1" runat="server"></telerik:RadTabStrip>
+<telerik:RadTabStrip ID="RadTabStrip1" runat="server"><Tabs><telerik:RadTab Text="Detail" /><telerik:RadTab Text="Add New" /></Tabs></telerik:RadTabStrip>
 <asp:DropDownList ID="PLAN_ID" runat="server" />
 <img id="imgedit" runat="server" />
 <asp:LinkButton ID="SaveChanges" runat="server" Text="SaveChanges" OnClick="SaveChanges_Click" />
