@@ -28,8 +28,8 @@ namespace TORSADEX.HR.HRIS.UX
             _contentcolumn.Visible = false;
             // The S query-string value is parsed with int.Parse, so a request without it or with a
             // non-numeric value throws before the menus are shown.
-            UXUtilities.ShowMenus(Master, (int)RelativeMenu.MyProfile, int.Parse(Request.QueryString["S"].ToString()));
-            UXUtilities.ShowGroups(Master, (int)RelativeMenu.MyProfile);
+            UXUtilities.ShowMenus(Master, Global.Module.REIM, int.Parse(Request.QueryString["S"].ToString()));
+            UXUtilities.ShowGroups(Master, Global.Module.REIM);
 
            
         }

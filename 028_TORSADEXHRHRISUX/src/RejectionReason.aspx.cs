@@ -152,7 +152,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                     // CurrentStatus must be set before BindData, because DataBound reads it
                     // without a null check.
-                    this.ViewState["CurrentStatus"] = CurrentStatus.WaitingFreeze.ToString();
+                    this.ViewState["CurrentStatus"] = CurrentStatus.PageLoad.ToString();
 
                     //Auto Code
                     AutoCodeTag();
@@ -200,7 +200,7 @@ namespace TORSADEX.HR.HRIS.UX
                 // In the waiting, after-delete and after-update states, the form shows the first
                 // row for editing. Any other state, such as after insert, clears the form for a
                 // new entry.
-                if (this.ViewState["CurrentStatus"].ToString() == CurrentStatus.WaitingFreeze.ToString() || this.ViewState["CurrentStatus"].ToString() == CurrentStatus.FreezeDelete.ToString() || this.ViewState["CurrentStatus"].ToString() == CurrentStatus.FreezeUpdate.ToString())
+                if (this.ViewState["CurrentStatus"].ToString() == CurrentStatus.PageLoad.ToString() || this.ViewState["CurrentStatus"].ToString() == CurrentStatus.Delete.ToString() || this.ViewState["CurrentStatus"].ToString() == CurrentStatus.Edit.ToString())
                 {
                     #region In Edit Mode
                     RadTabStrip1.Tabs[(int)TabStrip.Record].Selected = true;
@@ -526,7 +526,7 @@ namespace TORSADEX.HR.HRIS.UX
                 IEnvelope _Envelope = new Envelope();
 
                 // Only records in CURRENT status are listed.
-                DataSet _dataset = (DataSet)_RejectionReason.GetAll(RecordStatus.CURRENT).GetMaster();
+                DataSet _dataset = (DataSet)_RejectionReason.GetAll(RecordStatus.Active).GetMaster();
                 RadGrid1.DataSource = _dataset;
 
                 //No Records Found so,show the New Record Tab!
@@ -602,7 +602,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 // Set before BindData so the following DataBound fills the form with the first
                 // remaining row.
-                this.ViewState["CurrentStatus"] = CurrentStatus.FreezeDelete.ToString();
+                this.ViewState["CurrentStatus"] = CurrentStatus.Delete.ToString();
 
                 BindData();
                 RadGrid1.DataBind();
@@ -650,7 +650,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                         // Marks the page as in edit mode so the next DataBound refills the form
                         // from the first row.
-                        this.ViewState["CurrentStatus"] = CurrentStatus.FreezeUpdate.ToString();
+                        this.ViewState["CurrentStatus"] = CurrentStatus.Edit.ToString();
                     }
                     else
                         throw new Exception("You are not authorize to update record");
@@ -689,7 +689,7 @@ namespace TORSADEX.HR.HRIS.UX
                         _TransactionScope.Dispose();
                     }
 
-                    this.ViewState["CurrentStatus"] = CurrentStatus.FreezeInsert.ToString();
+                    this.ViewState["CurrentStatus"] = CurrentStatus.Insert.ToString();
 
                 }
                 else

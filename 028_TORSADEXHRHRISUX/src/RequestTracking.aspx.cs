@@ -82,9 +82,9 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 string exceptionMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (exceptionMessage != null)
-                    Utilities.SetMessage(lblMessage, exceptionMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, exceptionMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
 
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
@@ -139,10 +139,10 @@ namespace TORSADEX.HR.HRIS.UX
                 imgerror.Visible = true;
                 string exceptionMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (exceptionMessage != null)
-                    Utilities.SetMessage(lblMessage, exceptionMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, exceptionMessage, MessageType.Error);
                 else
                 {
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                     if (lblMessage.Text.Length > 60)
                         lblMessage.Text = lblMessage.Text.Substring(0, 60);
                 }
@@ -195,8 +195,8 @@ namespace TORSADEX.HR.HRIS.UX
             HtmlGenericControl contentColumn = (HtmlGenericControl)Master.FindControl("contentcolumn");
             contentColumn.Visible = true;
 
-            UXUtilities.ShowMenus(Master, (int)AppModule.Recruitment, int.Parse(Request.QueryString["S"]), (int)SubModule.Requisition);
-            UXUtilities.ShowGroups(Master, (int)AppModule.Recruitment);
+            UXUtilities.ShowMenus(Master, Global.Module.REC, int.Parse(Request.QueryString["S"]), (int)SubModule.Requisition);
+            UXUtilities.ShowGroups(Master, Global.Module.REC);
 
         }
         private void BindData()
@@ -384,7 +384,7 @@ namespace TORSADEX.HR.HRIS.UX
                                 case (int)RequestStatus.Drafted:
                                     Dr["ACTION"] = "Drafted";
                                     break;
-                                case (int)RequestStatus.Submited:
+                                case (int)RequestStatus.Submitted:
                                     Dr["ACTION"] = "Submited";
                                     break;
                                 case (int)RequestStatus.Hold:
@@ -557,7 +557,7 @@ namespace TORSADEX.HR.HRIS.UX
                             case (int)RequestStatus.Drafted:
                                 Dr["ACTION"] = "Drafted";
                                 break;
-                            case (int)RequestStatus.Submited:
+                            case (int)RequestStatus.Submitted:
                                 Dr["ACTION"] = "Submited";
                                 break;
                             case (int)RequestStatus.Hold:

@@ -525,28 +525,28 @@ namespace TORSADEX.HR.HRIS.UX
             newRow["JD_TITLE"] = _jdtitle;
             switch (_reqStatus)
             {
-                case (int)Status.Drafted:
+                case (int)RequestStatus.Drafted:
                     newRow["REQ_STATUS"] = "Drafted";
                     break;
-                case (int)Status.Submited:
+                case (int)RequestStatus.Submitted:
                     newRow["REQ_STATUS"] = "Submited";
                     break;
-                case (int)Status.Hold:
+                case (int)RequestStatus.Hold:
                     newRow["REQ_STATUS"] = "Hold";
                     break;
-                case (int)Status.Approved:
+                case (int)RequestStatus.Approved:
                     newRow["REQ_STATUS"] = "Approved";
                     break;
-                case (int)Status.Rejected:
+                case (int)RequestStatus.Rejected:
                     newRow["REQ_STATUS"] = "Rejected";
                     break;
-                case (int)Status.Return:
+                case (int)RequestStatus.Return:
                     newRow["REQ_STATUS"] = "Return";
                     break;
-                case (int)Status.Published:
+                case (int)RequestStatus.Published:
                     newRow["REQ_STATUS"] = "Published";
                     break;
-                case (int)Status.Closed:
+                case (int)RequestStatus.Closed:
                     newRow["REQ_STATUS"] = "Closed";
                     break;
 
@@ -562,13 +562,13 @@ namespace TORSADEX.HR.HRIS.UX
             newRow["REQ_CLOSURE"] = _closuredate;
             if (_curStage == _seqNo)
             {
-                if (_reqStatus == (int)Status.Drafted)
+                if (_reqStatus == (int)RequestStatus.Drafted)
                     newRow["ACTIONREQURIED"] = "**";
-                else if (_reqStatus == (int)Status.Submited)
+                else if (_reqStatus == (int)RequestStatus.Submitted)
                     newRow["ACTIONREQURIED"] = "**";
-                else if (_reqStatus == (int)Status.Approved)
+                else if (_reqStatus == (int)RequestStatus.Approved)
                     newRow["ACTIONREQURIED"] = "**";
-                else if (_reqStatus == (int)Status.Return)
+                else if (_reqStatus == (int)RequestStatus.Return)
                     newRow["ACTIONREQURIED"] = "**";
             }
             else

@@ -146,7 +146,7 @@ namespace TORSADEX.HR.HRIS.UX
                     UXUtilities.CanView(Request.QueryString["sys"], "b0fb45cf-1d2a-4d8a-ac90-b4f72be49778", Request.QueryString.ToString());
                     OnLoad();
                     //Set Current Status to no operation.
-                    ViewState["CurrentStatus"] = CurrentStatus.NoOp.ToString();
+                    ViewState["CurrentStatus"] = CurrentStatus.PageLoad.ToString();
                     //LOAD AUTO CODE SETTINGS
                     AutoCodeTag();
                     //Bind data to grid
@@ -172,9 +172,9 @@ namespace TORSADEX.HR.HRIS.UX
                     // only when no mapping exists.
                     string customException = Utilities.GetExceptionMessage(ex.Message);
                     if (customException != null)
-                        Utilities.SetMessage(lblMessage, customException, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, customException, MessageType.Error);
                     else
-                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                     imgerror.Visible = true;
                     imgsuccess.Visible = false;
                 }
@@ -203,7 +203,7 @@ namespace TORSADEX.HR.HRIS.UX
                 HDes.Value = item["SKL_DESCRIPTION"].Text;
                 // After a view, delete or edit the first row is shown in the detail tab; after a
                 // save (add) the add tab stays open with empty fields for the next entry.
-                if (ViewState["CurrentStatus"].ToString() == CurrentStatus.NoOp.ToString() || ViewState["CurrentStatus"].ToString() == CurrentStatus.Delete.ToString() || ViewState["CurrentStatus"].ToString() == CurrentStatus.Edit.ToString())
+                if (ViewState["CurrentStatus"].ToString() == CurrentStatus.PageLoad.ToString() || ViewState["CurrentStatus"].ToString() == CurrentStatus.Delete.ToString() || ViewState["CurrentStatus"].ToString() == CurrentStatus.Edit.ToString())
                 {
                     RadTabStrip1.Tabs[0].Selected = true;
                     if (CodePrefixLength != 0)
@@ -301,7 +301,7 @@ namespace TORSADEX.HR.HRIS.UX
                             throw new Exception("Your are not authorize to delete record");
                     }
                     else
-                        Utilities.SetMessage(lblMessage, "No records to delete.", MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, "No records to delete.", MessageType.Error);
                 }
                 catch (Exception ex)
                 {
@@ -309,9 +309,9 @@ namespace TORSADEX.HR.HRIS.UX
                     imgsuccess.Visible = false;
                     string customException = Utilities.GetExceptionMessage(ex.Message);
                     if (customException != null)
-                        Utilities.SetMessage(lblMessage, customException, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, customException, MessageType.Error);
                     else
-                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                     RefreshUrl();
                 }
             }
@@ -341,9 +341,9 @@ namespace TORSADEX.HR.HRIS.UX
                         CommonMethods.SetDetailButtons(SaveChanges, imgdelete1, imgedit);
                     string customException = Utilities.GetExceptionMessage(ex.Message);
                     if (customException != null)
-                        Utilities.SetMessage(lblMessage, customException, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, customException, MessageType.Error);
                     else
-                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                     if (CodePrefixLength != 0)
                         SetCodePrefixWidth(Convert.ToInt32(CodePrefixLength));
                     imgerror.Visible = true;
@@ -500,7 +500,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLOperations catBLL = SetupBLFactory.GetSkills();
             IEnvelope envelope = new Envelope();
-            DataSet catTable = (DataSet)catBLL.GetAll(RecordStatus.NoOp).GetMaster();
+            DataSet catTable = (DataSet)catBLL.GetAll(RecordStatus.All).GetMaster();
             RadGrid1.DataSource = catTable;
             // With no rows the detail tab is disabled and the page switches straight to the add
             // tab, since there is nothing to show or edit.
@@ -669,7 +669,7 @@ namespace TORSADEX.HR.HRIS.UX
                         }
                         ts.Dispose();
                     }
-                    ViewState["CurrentStatus"] = CurrentStatus.Save.ToString();
+                    ViewState["CurrentStatus"] = CurrentStatus.Insert.ToString();
                 }
                 else
                     throw new Exception("Your are not authorize to save record ");

@@ -169,7 +169,7 @@ namespace TORSADEX.HR.HRIS.UX
                     OnLoad();
                     // The status starts as Added so that the first DataBound loads the first row
                     // into the detail tab.
-                    ViewState["CurrentStatus"] = CurrentStatus.Added.ToString();
+                    ViewState["CurrentStatus"] = CurrentStatus.Insert.ToString();
                     AutoCodeTag();
                     BindData();
                     UXUtilities.Refresh(new LinkButton[] { SaveChanges, Delete });
@@ -191,9 +191,9 @@ namespace TORSADEX.HR.HRIS.UX
                     // otherwise the raw exception text is used.
                     string message = Utilities.GetExceptionMessage(ex.Message);
                     if (message != null)
-                        Utilities.SetMessage(lblMessage, message, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, message, MessageType.Error);
                     else
-                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                     imgerror.Visible = true;
                     imgsuccess.Visible = false;
                 }
@@ -217,7 +217,7 @@ namespace TORSADEX.HR.HRIS.UX
                 // After add, delete or modify, the first row is loaded into the detail tab. Any
                 // other status, for example Saved after an insert, opens the add-new tab with
                 // empty fields.
-                if (ViewState["CurrentStatus"].ToString() == CurrentStatus.Added.ToString() || ViewState["CurrentStatus"].ToString() == CurrentStatus.Deleted.ToString() || ViewState["CurrentStatus"].ToString() == CurrentStatus.Modified.ToString())
+                if (ViewState["CurrentStatus"].ToString() == CurrentStatus.Insert.ToString() || ViewState["CurrentStatus"].ToString() == CurrentStatus.Delete.ToString() || ViewState["CurrentStatus"].ToString() == CurrentStatus.Edit.ToString())
                 {
                     RadTabStrip1.Tabs[0].Selected = true;
                     if (CodePrefixLength != 0)
@@ -347,7 +347,7 @@ namespace TORSADEX.HR.HRIS.UX
                         throw new System.Exception("Your are not authorize to delete record");
                 }
                 else
-                    Utilities.SetMessage(lblMessage, "No records to delete.", MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, "No records to delete.", MessageType.Error);
             }
             catch (System.Exception ex)
             {
@@ -355,9 +355,9 @@ namespace TORSADEX.HR.HRIS.UX
                 imgsuccess.Visible = false;
                 string message = Utilities.GetExceptionMessage(ex.Message);
                 if (message != null)
-                    Utilities.SetMessage(lblMessage, message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, message, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 RefreshUrl();
             }
             finally
@@ -386,9 +386,9 @@ namespace TORSADEX.HR.HRIS.UX
                     CommonMethods.SetDetailButtons(SaveChanges, imgdelete1, imgedit);
                 string message = Utilities.GetExceptionMessage(ex.Message);
                 if (message != null)
-                    Utilities.SetMessage(lblMessage, message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, message, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
                 RefreshUrl();
@@ -613,7 +613,7 @@ namespace TORSADEX.HR.HRIS.UX
             // the message unchanged, and no error is shown.
             if (success == 1)
             {
-                ViewState["CurrentStatus"] = CurrentStatus.Deleted.ToString();
+                ViewState["CurrentStatus"] = CurrentStatus.Delete.ToString();
                 BindData();
                 RadGrid1.DataBind();
                 imgsuccess.Visible = true;
@@ -663,7 +663,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                         result.SetMaster(_TrainingResourceSchema);
                         success = bl.Edit(result);
-                        ViewState["CurrentStatus"] = CurrentStatus.Modified.ToString();
+                        ViewState["CurrentStatus"] = CurrentStatus.Edit.ToString();
                     }
                     else
                         throw new System.Exception("Your are not authorize to update record");
@@ -714,7 +714,7 @@ namespace TORSADEX.HR.HRIS.UX
                         ts.Dispose();
                     } 
                     #endregion
-                    ViewState["CurrentStatus"] = CurrentStatus.Saved.ToString();
+                    ViewState["CurrentStatus"] = CurrentStatus.Insert.ToString();
                 }
                 else
                     throw new System.Exception("Your are not authorize to add record");

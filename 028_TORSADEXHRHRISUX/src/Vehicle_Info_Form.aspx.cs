@@ -371,7 +371,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 imgsuccess.Visible = false;
                 imgerror.Visible = false;
-                Utilities.SetMessage(lblMessage, "", MessageType.Info);
+                Utilities.SetMessage(lblMessage, "", MessageType.Information);
                 if (ddl_wfActions.SelectedIndex > 0)
                 {
                     int _flag = 0;
@@ -409,7 +409,7 @@ namespace TORSADEX.HR.HRIS.UX
                         {
                             imgsuccess2.Visible = true;
                             imgerror2.Visible = false;
-                            Utilities.SetMessage(lblMessage, "Request has been " + action + " successfully..", MessageType.Info);
+                            Utilities.SetMessage(lblMessage, "Request has been " + action + " successfully..", MessageType.Information);
                             btn_saveAction.Enabled = false;
                         }
                     }
@@ -447,7 +447,7 @@ namespace TORSADEX.HR.HRIS.UX
                                     _envehicleAction.SetMaster(_schemaVehicleFormAction);
                                     _ib.UpdateForm(_envehicleAction, "VEHICLE_FORM");
                                     _ib.Insert_Vehicle_History(_envehicleAction, "VEHICLE_FORM_History");
-                                    Utilities.SetMessage(lblMessage, "Request has been " + action + " successfully..", MessageType.Info);
+                                    Utilities.SetMessage(lblMessage, "Request has been " + action + " successfully..", MessageType.Information);
                                     tr.Complete();
                                     _flag = 1;
                                 }
@@ -455,7 +455,7 @@ namespace TORSADEX.HR.HRIS.UX
                                 {
                                     imgsuccess2.Visible = true;
                                     imgerror2.Visible = false;
-                                    Utilities.SetMessage(lblMessage, "Request has been " + action + " successfully..", MessageType.Info);
+                                    Utilities.SetMessage(lblMessage, "Request has been " + action + " successfully..", MessageType.Information);
                                     btn_saveAction.Enabled = false;
                                 }
                             }
@@ -520,7 +520,7 @@ namespace TORSADEX.HR.HRIS.UX
                 _pressSubmitBtn = 1;
                 imgsuccess2.Visible = false;
                 imgerror2.Visible = false;
-                Utilities.SetMessage(lblMessage2, "", MessageType.Info);
+                Utilities.SetMessage(lblMessage2, "", MessageType.Information);
                 SubmitActor();
 
 
@@ -587,8 +587,8 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 imgsuccess2.Visible = true;
                 imgerror2.Visible = false;
-                Utilities.SetMessage(lblMessage, "Request Sent Successfully.", MessageType.Info);
-                Utilities.SetMessage(lblMessage2, "Request Sent Successfully.", MessageType.Info);
+                Utilities.SetMessage(lblMessage, "Request Sent Successfully.", MessageType.Information);
+                Utilities.SetMessage(lblMessage2, "Request Sent Successfully.", MessageType.Information);
                 btnSubmitActor.Enabled = false;
                 btn_saveAction.Enabled = false;
             }
@@ -648,7 +648,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 imgsuccess2.Visible = false;
                 imgerror2.Visible = false;
-                Utilities.SetMessage(lblMessage2, "", MessageType.Info);
+                Utilities.SetMessage(lblMessage2, "", MessageType.Information);
                 if (_pressSubmitBtn == 0)
                 {
                     SubmitDefaultWorrkFlowOnCrossButton();
@@ -823,7 +823,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             imgsuccess.Visible = false;
             imgerror.Visible = false;
-            Utilities.SetMessage(lblMessage, "", MessageType.Info);
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
         }
         protected void GridVehicleData_NeedDataSource(object source, GridNeedDataSourceEventArgs e)
         {
@@ -874,7 +874,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             imgsuccess.Visible = false;
             imgerror.Visible = false;
-            Utilities.SetMessage(lblMessage, "", MessageType.Info);
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
         }
         protected void GridVehicleMaintainance_NeedDataSource(object source, GridNeedDataSourceEventArgs e)
         {

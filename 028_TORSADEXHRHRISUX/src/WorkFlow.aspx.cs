@@ -28,8 +28,8 @@ namespace TORSADEX.HR.HRIS.UX
             
             // "S" is required here; when it is missing, Request.QueryString returns null and the
             // ToString call throws.
-            UXUtilities.ShowMenus(Master, (int)Module.Recruitment, Int32.Parse(Request.QueryString["S"].ToString()));
-            UXUtilities.ShowGroups(Master, (int)Module.Recruitment);
+            UXUtilities.ShowMenus(Master, Global.Module.WF, Int32.Parse(Request.QueryString["S"].ToString()));
+            UXUtilities.ShowGroups(Master, Global.Module.WF);
 
 
         }
