@@ -1,0 +1,18 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="TORSADEX.HR.HRIS.UX.InstallationParameter" %>
+<!DOCTYPE html>
+<html><head id="Head1" runat="server"><title></title>
+</head><body><form id="form1" runat="server">
+<asp:ScriptManager ID="ScriptManager1" runat="server" />
+<div id="contentcolumnModal" runat="server"></div>
+<div id="contenttitle" runat="server"><asp:Image ID="imgerror" runat="server" /><asp:Image ID="imgsuccess" runat="server" /><asp:Label ID="lblMessage" runat="server" /></div>
+<asp:Button ID="btnSaveParameter" runat="server" Text="btnSaveParameter" OnClick="btnSaveParameter_Click" />
+<asp:HiddenField ID="hInstallParamID" runat="server" />
+<asp:Label ID="lblTableName" runat="server" />
+<asp:DropDownList ID="ddlTableName" runat="server" OnSelectedIndexChanged="ddlTableName_SelectedIndexChanged" AutoPostBack="true" />
+<asp:Label ID="lblCodeLength" runat="server" />
+<asp:DropDownList ID="ddlCodeLength" runat="server" />
+<asp:Label ID="lblPrefix" runat="server" />
+<asp:TextBox ID="txtPrefix" runat="server" />
+<asp:Label ID="lblAutoCode" runat="server" />
+<asp:CheckBox ID="chkAutoCode" runat="server" Text="chkAutoCode" />
+</form></body></html>

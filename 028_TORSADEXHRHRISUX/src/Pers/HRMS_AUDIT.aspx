@@ -1,0 +1,18 @@
+<%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.HRMS_AUDIT" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<asp:Image ID="imgerror" runat="server" />
+<asp:Image ID="imgsuccess" runat="server" />
+<asp:Label ID="lblMessage" runat="server" />
+<input type="hidden" id="HBrowserTag" runat="server" />
+<input type="hidden" id="Hhide" runat="server" />
+<input type="hidden" id="HScreenName" runat="server" />
+<asp:Label ID="Label3" runat="server" />
+<asp:CheckBox ID="chk_All" runat="server" Text="chk_All" />
+<asp:Label ID="Label2" runat="server" />
+<telerik:RadDatePicker ID="rdp_Date" runat="server"></telerik:RadDatePicker>
+<asp:Label ID="Label1" runat="server" />
+<telerik:RadDatePicker ID="toDate" runat="server"></telerik:RadDatePicker>
+<telerik:RadButton ID="btnView1" runat="server"></telerik:RadButton>
+<asp:Label ID="lblErrorMsg" runat="server" />
+<telerik:RadGrid ID="RadGrid1" runat="server" OnNeedDataSource="RadGrid1_NeedDataSource"></telerik:RadGrid>
+</asp:Content>

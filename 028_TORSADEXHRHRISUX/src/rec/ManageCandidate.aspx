@@ -1,0 +1,84 @@
+<%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.ManageCandidate" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<asp:Image ID="imgerror" runat="server" />
+<asp:Image ID="imgsuccess" runat="server" />
+<asp:Label ID="lblMessage" runat="server" />
+<input type="hidden" id="lblhidden" runat="server" />
+<input type="hidden" id="hQualTag" runat="server" />
+<input type="hidden" id="hExpTag" runat="server" />
+<input type="hidden" id="hOtherTag" runat="server" />
+<input type="hidden" id="HBrowserTag" runat="server" />
+<input type="hidden" id="Hhide" runat="server" />
+<input type="hidden" id="HScreenName" runat="server" />
+<img id="imgsearch" runat="server" />
+<asp:LinkButton ID="btnSearch" runat="server" Text="btnSearch" OnClick="btnSearch_Click" />
+<li id="liRel" runat="server"><img id="img1" runat="server" /></li>
+<asp:LinkButton ID="btnSearchRelevence" runat="server" Text="btnSearchRelevence" OnClick="btnSearchRelevence_Click" />
+<li id="liBulk" runat="server"><img id="img2" runat="server" /></li>
+<asp:LinkButton ID="btnBulk" runat="server" Text="btnBulk" OnClick="btnBulk_Click" />
+<li id="li1" runat="server"><img id="img5" runat="server" /></li>
+<asp:LinkButton ID="btnNew" runat="server" Text="btnNew" OnClick="btnNew_Click" />
+<li id="li2" runat="server"><img id="img6" runat="server" /></li>
+<asp:LinkButton ID="LinkButton2" runat="server" Text="LinkButton2" />
+<div id="divAllCri" runat="server"></div>
+<asp:CheckBox ID="chkClosed" runat="server" Text="chkClosed" />
+<telerik:RadMaskedTextBox ID="txtNic" runat="server"></telerik:RadMaskedTextBox>
+<asp:RadioButton ID="rdbAll" runat="server" Text="rdbAll" OnCheckedChanged="rdbAll_CheckedChanged" AutoPostBack="true" />
+<asp:RadioButton ID="rdbRecent" runat="server" Text="rdbRecent" />
+<asp:RadioButton ID="rdbInitial" runat="server" Text="rdbInitial" />
+<telerik:RadComboBox ID="ddl_RequestRange" runat="server"></telerik:RadComboBox>
+<asp:Label ID="Label2" runat="server" />
+<asp:ListBox ID="lsbRequest" runat="server" />
+<asp:Label ID="Label1" runat="server" />
+<asp:UpdatePanel ID="UpdatePanel2" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
+<telerik:RadComboBox ID="ddlApplyDate" runat="server" OnSelectedIndexChanged="ddlApplyDate_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
+<table><tr><td id="tdDateRange" runat="server"></td></tr></table>
+<asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
+<telerik:RadDatePicker ID="rdp_FromDate" runat="server"></telerik:RadDatePicker>
+<telerik:RadDatePicker ID="rdp_ToDate" runat="server"></telerik:RadDatePicker>
+<asp:ImageButton ID="imgQual" runat="server" />
+<asp:ImageButton ID="imgQualMinus" runat="server" />
+<table id="tbQual" runat="server"><tr><td></td></tr></table>
+<asp:Label ID="lbl_Institute" runat="server" />
+<telerik:RadComboBox ID="ddlInstitute" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lblGpa" runat="server" />
+<asp:TextBox ID="txtGpa" runat="server" />
+<asp:Label ID="Label3" runat="server" />
+<asp:ListBox ID="lsbQual" runat="server" />
+<asp:ImageButton ID="imgExp" runat="server" />
+<asp:ImageButton ID="imgExpMinus" runat="server" />
+<table id="tbExp" runat="server"><tr><td></td></tr></table>
+<asp:Label ID="lbl_Experience" runat="server" />
+<telerik:RadComboBox ID="rdc_Exp" runat="server"></telerik:RadComboBox>
+<telerik:RadNumericTextBox ID="txt_Experince" runat="server"></telerik:RadNumericTextBox>
+<asp:Label ID="lbl_chkexp" runat="server" />
+<asp:CheckBox ID="Chk_Exp" runat="server" Text="Chk_Exp" />
+<asp:Label ID="lbl_JobTitle" runat="server" />
+<telerik:RadComboBox ID="ddlJobTitle" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lblIndustry" runat="server" />
+<asp:TextBox ID="txtIndustry" runat="server" />
+<asp:ImageButton ID="imgOther" runat="server" />
+<asp:ImageButton ID="imgOtherMinus" runat="server" />
+<table id="tbOther" runat="server"><tr><td></td></tr></table>
+<asp:Label ID="lblSalayForm" runat="server" />
+<telerik:RadNumericTextBox ID="txtSalaryFrom" runat="server"></telerik:RadNumericTextBox>
+<telerik:RadNumericTextBox ID="txtSalaryTo" runat="server"></telerik:RadNumericTextBox>
+<asp:Label ID="lblCanName" runat="server" />
+<asp:TextBox ID="txtCanName" runat="server" />
+<asp:Label ID="lblCanEmail" runat="server" />
+<asp:TextBox ID="txtCanEmail" runat="server" />
+<asp:Label ID="lbl_Gender" runat="server" />
+<telerik:RadComboBox ID="ddlGender" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lblAge" runat="server" />
+<telerik:RadNumericTextBox ID="txtAge" runat="server"></telerik:RadNumericTextBox>
+<asp:Label ID="Label4" runat="server" />
+<asp:ListBox ID="lsbStatus" runat="server" />
+<asp:Label ID="Label5" runat="server" />
+<asp:ListBox ID="lsbRating" runat="server" />
+<a id="hide" runat="server">hide</a>
+<img id="Img3" runat="server" />
+<a id="show" runat="server">show</a>
+<img id="Img4" runat="server" />
+<table id="tbGrid" runat="server"><tr><td></td></tr></table>
+<telerik:RadGrid ID="gvCandidateLocal" runat="server" OnItemCommand="gvCandidateLocal_ItemCommand" OnNeedDataSource="gvCandidateLocal_NeedDataSource" OnItemDataBound="gvCandidateLocal_ItemDataBound"></telerik:RadGrid>
+</asp:Content>
