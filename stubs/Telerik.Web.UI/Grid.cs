@@ -346,7 +346,7 @@ namespace Telerik.Web.UI
             EnsureChildControls();
             masterTableView.Build(DataSourceHelper.Rows(DataSource), EditIndexes);
             System.Data.DataView view = DataSourceHelper.Rows(DataSource) as System.Data.DataView;
-            if (view != null && NeedDataSource == null) ViewState["Data"] = view.ToTable();
+            if (view != null) ViewState["Data"] = view.ToTable();
             built = true;
         }
 
@@ -359,11 +359,12 @@ namespace Telerik.Web.UI
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
-            // The rows are built again on every request, so that the commands of their buttons reach the page.
+            // The rows are built again on every request, so that the commands of their buttons reach the page:
+            // from the data kept in the view state, as a grid restores itself; the page is asked only without it.
             if (Page != null && Page.IsPostBack && !built)
             {
-                if (NeedDataSource != null) Bind(GridRebindReason.PostBackEvent);
-                else if (ViewState["Data"] != null) { DataSource = ViewState["Data"]; Build(); }
+                if (ViewState["Data"] != null) { DataSource = ViewState["Data"]; Build(); }
+                else if (NeedDataSource != null) Bind(GridRebindReason.PostBackEvent);
             }
         }
 
