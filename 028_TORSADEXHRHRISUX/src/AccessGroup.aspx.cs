@@ -203,7 +203,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                     // Refresh status makes the first DataBound fill the detail form from row 0
                     // rather than clearing it.
-                    this.ViewState["CurrentStatus"] = Convert.ToString(CurrentStatus.Refresh);
+                    this.ViewState["CurrentStatus"] = Convert.ToString(CurrentStatus.PageLoad);
 
                     // Must run before BindData, because BindData reads CodePrefixLength to decide
                     // whether to add the stripped-code column.
@@ -252,7 +252,7 @@ namespace TORSADEX.HR.HRIS.UX
                 else
                     HCode.Value = item["ACG_CODE"].Text;
 
-                if (this.ViewState["CurrentStatus"].ToString() == CurrentStatus.Edit.ToString() || this.ViewState["CurrentStatus"].ToString() == CurrentStatus.Delete.ToString() || this.ViewState["CurrentStatus"].ToString() == CurrentStatus.Refresh.ToString())
+                if (this.ViewState["CurrentStatus"].ToString() == CurrentStatus.Edit.ToString() || this.ViewState["CurrentStatus"].ToString() == CurrentStatus.Delete.ToString() || this.ViewState["CurrentStatus"].ToString() == CurrentStatus.PageLoad.ToString())
                 {
                     RadTabStrip1.Tabs[0].Selected = true;
 
@@ -592,7 +592,7 @@ namespace TORSADEX.HR.HRIS.UX
             IBLOperations objIBAccessGroup = SetupBLFactory.GetAccessGroup();
             IEnvelope objIEnvelope = new Envelope();
 
-            DataSet objDataSet = (DataSet)objIBAccessGroup.GetAll(RecordStatus.Valid).GetMaster();
+            DataSet objDataSet = (DataSet)objIBAccessGroup.GetAll(RecordStatus.Active).GetMaster();
 
             RadGrid1.DataSource = objDataSet;
 
@@ -670,7 +670,7 @@ namespace TORSADEX.HR.HRIS.UX
 
             // Each sync-log entry takes the current maximum sync id from CommonMethods.
             obj1.HSL_Isyncid = CommonMethods.getMaxSyncID();
-            obj1.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.Setup_AccessGroup.ToString());
+            obj1.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_ACCESSGROUP.ToString());
             obj1.HSL_sEmployee = ((Dictionary<String, String>)Session["User"])["Name"];
             obj1.HSL_spkname1 = RadGrid1.SelectedItems[0].Cells[3].Text;
             obj1.HSL_spkname2 = string.Empty;
@@ -678,7 +678,7 @@ namespace TORSADEX.HR.HRIS.UX
             obj1.HSL_spkname4 = string.Empty;
             obj1.HSL_spkname5 = string.Empty;
             obj1.HSL_spkname6 = string.Empty;
-            obj1.HSL_saction = SyncAction.Delete.ToString();
+            obj1.HSL_saction = SyncAction.D.ToString();
             obj1.HSL_syncTag = 0;
             obj1.HSL_HRMSsyncTag = 0;
             obj1.HSL_HRMSsyncMessage = string.Empty;
@@ -743,7 +743,7 @@ namespace TORSADEX.HR.HRIS.UX
                         objAccessGroupSchema.AccessGroupTitle = ACG_TITLE.Text.Trim();
 
                         obj1.HSL_Isyncid = CommonMethods.getMaxSyncID();
-                        obj1.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.Setup_AccessGroup.ToString());
+                        obj1.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_ACCESSGROUP.ToString());
                         obj1.HSL_sEmployee = ((Dictionary<String, String>)Session["User"])["Name"];
                         obj1.HSL_spkname1 = objAccessGroupSchema.AccessGroupCode;
                         obj1.HSL_spkname2 = string.Empty;
@@ -751,7 +751,7 @@ namespace TORSADEX.HR.HRIS.UX
                         obj1.HSL_spkname4 = string.Empty;
                         obj1.HSL_spkname5 = string.Empty;
                         obj1.HSL_spkname6 = string.Empty;
-                        obj1.HSL_saction = SyncAction.Edit.ToString();
+                        obj1.HSL_saction = SyncAction.E.ToString();
                         obj1.HSL_syncTag = 0;
                         obj1.HSL_HRMSsyncTag = 0;
                         obj1.HSL_HRMSsyncMessage = string.Empty;
@@ -790,7 +790,7 @@ namespace TORSADEX.HR.HRIS.UX
                         objAccessGroupSchema.AccessGroupTitle = ACG_TITLE.Text.Trim();
 
                         obj1.HSL_Isyncid = CommonMethods.getMaxSyncID();
-                        obj1.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.Setup_AccessGroup.ToString());
+                        obj1.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_ACCESSGROUP.ToString());
                         obj1.HSL_sEmployee = ((Dictionary<String, String>)Session["User"])["Name"];
                         // With auto-tagging the box still reads "Auto", so the log key is set. An
                         // empty manual code leaves the log key unset.
@@ -801,7 +801,7 @@ namespace TORSADEX.HR.HRIS.UX
                         obj1.HSL_spkname4 = string.Empty;
                         obj1.HSL_spkname5 = string.Empty;
                         obj1.HSL_spkname6 = string.Empty;
-                        obj1.HSL_saction = SyncAction.Save.ToString();
+                        obj1.HSL_saction = SyncAction.A.ToString();
                         obj1.HSL_syncTag = 0;
                         obj1.HSL_HRMSsyncTag = 0;
                         obj1.HSL_HRMSsyncMessage = string.Empty;
@@ -823,7 +823,7 @@ namespace TORSADEX.HR.HRIS.UX
                         objTransactionScope.Dispose();
                     }
 
-                    this.ViewState["CurrentStatus"] = Convert.ToString(CurrentStatus.Add);
+                    this.ViewState["CurrentStatus"] = Convert.ToString(CurrentStatus.Insert);
                 }
                 else
                     throw new System.Exception("Your are not authorize to add record");

@@ -279,7 +279,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 imgerrorAddSchedule.Visible = true;
                 imgsuccessAddSchedule.Visible = false;
-                TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMassageAddSchedle, ex.Message, MessageType.Failure);
+                TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMassageAddSchedle, ex.Message, MessageType.Error);
                 RefreshUrl();
             }
         }
@@ -333,7 +333,7 @@ namespace TORSADEX.HR.HRIS.UX
                         table.DefaultView.RowFilter = "ASR_ID = '" + Assessor.SelectedItem.Value + "'";
                         if (table.DefaultView.Count > 0)
                         {
-                            TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMassageAddSchedle, "ASR ID is alreday exsist", MessageType.Failure);
+                            TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMassageAddSchedle, "ASR ID is alreday exsist", MessageType.Error);
                             imgerrorAddSchedule.Visible = true;
                             imgsuccessAddSchedule.Visible = true;
                             lblMassageAddSchedle.Visible = true;
@@ -358,7 +358,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 imgerrorAddSchedule.Visible = true;
                 imgsuccessAddSchedule.Visible = false;
-                TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMassageAddSchedle, ex.Message, MessageType.Failure);
+                TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMassageAddSchedle, ex.Message, MessageType.Error);
                 RefreshUrl();
             }
 

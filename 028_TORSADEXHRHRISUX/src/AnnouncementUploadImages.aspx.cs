@@ -45,7 +45,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
-                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
             }
         }
 

@@ -107,10 +107,10 @@ namespace TORSADEX.HR.HRIS.UX
             if (menuID == (int)Menus.REQUISITION)
                 UXUtilities.ShowMenus(Master, (int)SubMenus.CoreSetup, int.Parse(Request.QueryString["S"].ToString()), 0);
             else
-                UXUtilities.ShowMenus(Master, (int) SubMenus.Recruitment, int.Parse(Request.QueryString["S"].ToString()), (int)Groups.RecruitmentCore);
+                UXUtilities.ShowMenus(Master, (int) SubMenus.Recruitment, int.Parse(Request.QueryString["S"].ToString()), 0);
             UXUtilities.ShowGroups(Master, menuID);
 
-            Utilities.SetMessage(lblMessage, "");
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
 
             RadGrid1.SelectedIndexes.Add(0);
         }
@@ -142,7 +142,7 @@ namespace TORSADEX.HR.HRIS.UX
             ASF_TYPE_ID.Items.Clear();
             IBLOperations businessLayer = SetupBLFactory.GetAssesmentFormType();
             IEnvelope enveloped = new Envelope();
-            DataSet dsInfo = (DataSet)businessLayer.GetAll(RecordStatus.ALL).GetMaster();
+            DataSet dsInfo = (DataSet)businessLayer.GetAll(RecordStatus.All).GetMaster();
             if (_ddlSortOrder == "1" || _ddlSortOrder == "2")
                 dsInfo.Tables[0].Columns.Add("Desc", typeof(string), "'('+ASF_TYPE_CODE+')' + ' ' + ASF_TYPE_TITLE");
             else if (_ddlSortOrder == "3" || _ddlSortOrder == "4")
@@ -166,7 +166,7 @@ namespace TORSADEX.HR.HRIS.UX
             IBLOperations businessLayer = SetupBLFactory.GetDepartment();
             IEnvelope enveloped = new Envelope();
             DPT_ID.Items.Clear();
-            DataSet dsInfo = (DataSet)businessLayer.GetAll(RecordStatus.ALL).GetMaster();
+            DataSet dsInfo = (DataSet)businessLayer.GetAll(RecordStatus.All).GetMaster();
             if (_ddlSortOrder == "1" || _ddlSortOrder == "2")
                 dsInfo.Tables[0].Columns.Add("Desc", typeof(string), "'('+ DPT_CODE + ')'+ ' ' + DPT_TITLE");
             else if (_ddlSortOrder == "3" || _ddlSortOrder == "4")
@@ -191,7 +191,7 @@ namespace TORSADEX.HR.HRIS.UX
             IBLOperations businessLayer = SetupBLFactory.GetRating();
             IEnvelope enveloped = new Envelope();
             ASF_REQRATING.Items.Clear();
-            DataSet dsInfo = (DataSet)businessLayer.GetAll(RecordStatus.ALL).GetMaster();
+            DataSet dsInfo = (DataSet)businessLayer.GetAll(RecordStatus.All).GetMaster();
 
             ASF_REQRATING.DataSource = dsInfo.Tables[0];
             ASF_REQRATING.DataTextField = "RAT_TITLE";
@@ -393,7 +393,7 @@ namespace TORSADEX.HR.HRIS.UX
             DPT_ID.SelectedIndex = 0;
             ASF_THRESHOLD_POINT.SelectedIndex = 0;
             ASF_STATUS.SelectedIndex = 0;
-            Utilities.SetMessage(lblMessage, "");
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
         }
 
         protected void RadGrid1_NeedDataSource(object source, Telerik.Web.UI.GridNeedDataSourceEventArgs e)
@@ -402,7 +402,7 @@ namespace TORSADEX.HR.HRIS.UX
 
             imgerror.Visible = false;
             imgsuccess.Visible = false;
-            Utilities.SetMessage(lblMessage, "");
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
         }
 
 
@@ -796,7 +796,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLOperations businessLayer = SetupBLFactory.GetEvaluationSection();
             IEnvelope enveloped = new Envelope();
-            DataSet dsInfo = (DataSet)businessLayer.GetAll(RecordStatus.ALL).GetMaster();
+            DataSet dsInfo = (DataSet)businessLayer.GetAll(RecordStatus.All).GetMaster();
 
             ASF_SECTION.DataSource = dsInfo.Tables[0];
             ASF_SECTION.DataTextField = "SEV_TITLE";

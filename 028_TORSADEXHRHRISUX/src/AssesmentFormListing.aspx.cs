@@ -194,7 +194,7 @@ public class AssesmentFormListing : BaseClass
         else
             UXUtilities.ShowMenus(Master, iMenu, int.Parse(Request.QueryString["S"].ToString()), UXStartMenu.FarmEmployee);
         UXUtilities.ShowGroups(Master, iMenu);
-        Utilities.SetMessage(lblMessage, "", MessageType.Info);
+        Utilities.SetMessage(lblMessage, "", MessageType.Information);
         #endregion
 
         #region Clear Grid
@@ -230,7 +230,7 @@ public class AssesmentFormListing : BaseClass
                                 ListItem["STATUS"] = AssessmentFormStatus.Finalized.ToString();
                                 break;
                             case 2:
-                             ListItem["STATUS"] = AssessmentFormStatus.In_Active.ToString();                                    
+                             ListItem["STATUS"] = AssessmentFormStatus.InActive.ToString();                                    
                                 break;
                         }
                     }
@@ -242,7 +242,7 @@ public class AssesmentFormListing : BaseClass
         //Get all AssesmentFormType
         IBLOperations oBLAssesmentFormType = SetupBLFactory.GetAssesmentFormType();
         IEnvelope oEnv = new Envelope();
-        DataSet oOrderTypeList = (DataSet)oBLAssesmentFormType.GetAll(RecordStatus.Live).GetMaster();
+        DataSet oOrderTypeList = (DataSet)oBLAssesmentFormType.GetAll(RecordStatus.Active).GetMaster();
         if (oOrderTypeList.Tables[0].Rows.Count > 0)
         {
             // DropDownSortingOrder sets both the text format and the sort key. 1 and 2 put the
@@ -279,7 +279,7 @@ public class AssesmentFormListing : BaseClass
         //Get all Department
         IBLOperations oBLDepartment = SetupBLFactory.GetDepartment();
         IEnvelope oEnv = new Envelope();
-        DataSet oDepartmentList = (DataSet)oBLDepartment.GetAll(RecordStatus.Live).GetMaster();
+        DataSet oDepartmentList = (DataSet)oBLDepartment.GetAll(RecordStatus.Active).GetMaster();
         if (oDepartmentList.Tables[0].Rows.Count > 0)
         {
             if (_ddlSortOrder == "1" || _ddlSortOrder == "2")            
@@ -310,7 +310,7 @@ public class AssesmentFormListing : BaseClass
         ddlAssessmentFormStatus.Items.Insert(0, "Please Select");
         ddlAssessmentFormStatus.Items.Insert(1, AssessmentFormStatus.Drafted.ToString());
         ddlAssessmentFormStatus.Items.Insert(2, AssessmentFormStatus.Finalized.ToString());
-        ddlAssessmentFormStatus.Items.Insert(3, AssessmentFormStatus.In_Active.ToString());
+        ddlAssessmentFormStatus.Items.Insert(3, AssessmentFormStatus.InActive.ToString());
     }
 
     #endregion
@@ -382,7 +382,7 @@ public class AssesmentFormListing : BaseClass
                                
                                 break;
                             case 2:
-                                ListItem["STATUS"] = AssessmentFormStatus.In_Active.ToString();
+                                ListItem["STATUS"] = AssessmentFormStatus.InActive.ToString();
                                 break;
                         }
 

@@ -144,7 +144,7 @@ namespace TORSADEX.HR.HRIS.UX
                     // catch below as a message.
                     UXUtilities.CanView(Request.QueryString["sys"], "0f4792e5-b2d1-4362-9f70-d286854cecb8", Request.QueryString.ToString());
                     OnLoad();
-                    ViewState["CurrentStatus"] = CurrentStatus.None.ToString();
+                    ViewState["CurrentStatus"] = CurrentStatus.PageLoad.ToString();
                     AutoCodeTag();
                     ShowHideFilter();
                     BindData();
@@ -155,9 +155,9 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 string exMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (exMessage != null)
-                    Utilities.SetMessage(lblMessage, exMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, exMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
             }
@@ -181,7 +181,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 // After a load, delete or edit, the form shows row 0 on the details tab. After an
                 // add it switches to the add tab with empty fields, ready for the next entry.
-                if (ViewState["CurrentStatus"].ToString() == CurrentStatus.None.ToString() || ViewState["CurrentStatus"].ToString() == CurrentStatus.Deleted.ToString() || ViewState["CurrentStatus"].ToString() == CurrentStatus.Edited.ToString())
+                if (ViewState["CurrentStatus"].ToString() == CurrentStatus.PageLoad.ToString() || ViewState["CurrentStatus"].ToString() == CurrentStatus.Delete.ToString() || ViewState["CurrentStatus"].ToString() == CurrentStatus.Edit.ToString())
                 {
                     RadTabStrip1.Tabs[0].Selected = true;
                     if (CodePrefixLength != 0)
@@ -256,9 +256,9 @@ namespace TORSADEX.HR.HRIS.UX
                 imgsuccess.Visible = false;
                 string exMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (exMessage != null)
-                    Utilities.SetMessage(lblMessage, exMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, exMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 RefreshUrl();
             }
             finally
@@ -289,9 +289,9 @@ namespace TORSADEX.HR.HRIS.UX
 
                 string exMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (exMessage != null)
-                    Utilities.SetMessage(lblMessage, exMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, exMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
                 RefreshUrl();
@@ -520,7 +520,7 @@ namespace TORSADEX.HR.HRIS.UX
             // and message unchanged.
             if (Result == 1)
             {
-                ViewState["CurrentStatus"] = CurrentStatus.Deleted.ToString();
+                ViewState["CurrentStatus"] = CurrentStatus.Delete.ToString();
                 BindData();
                 RadGrid1.DataBind();
                 imgsuccess.Visible = true;
@@ -567,7 +567,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                         objEnvelope.SetMaster(objSchema);
                         result = objBusinessLogic.Edit(objEnvelope);
-                        ViewState["CurrentStatus"] = CurrentStatus.Edited.ToString();
+                        ViewState["CurrentStatus"] = CurrentStatus.Edit.ToString();
                     }
                     else
                         throw new Exception("Your are not authorize to update record");
@@ -604,7 +604,7 @@ namespace TORSADEX.HR.HRIS.UX
                         }
                         scope.Dispose();
                     }
-                    ViewState["CurrentStatus"] = CurrentStatus.Added.ToString();
+                    ViewState["CurrentStatus"] = CurrentStatus.Insert.ToString();
                 }
                 else
                     throw new Exception("Your are not authorize to add record");

@@ -43,7 +43,7 @@ namespace TORSADEX.HR.HRIS.UX
 
             // This must be set before BindData. RadGrid1_DataBound reads this ViewState value and
             // would fail on a null.
-            this.ViewState["CurrentStatus"] = CurrentStatus.Default.ToString();
+            this.ViewState["CurrentStatus"] = CurrentStatus.PageLoad.ToString();
 
             BindData();
             
@@ -86,7 +86,7 @@ namespace TORSADEX.HR.HRIS.UX
             IBLOperations bLOperations = SetupBLFactory.GetAssessor();
             IEnvelope envelope = new Envelope();
            
-            DataSet ds = (DataSet)bLOperations.GetAll(RecordStatus.Current).GetMaster();
+            DataSet ds = (DataSet)bLOperations.GetAll(RecordStatus.Active).GetMaster();
             RadGrid1.DataSource = ds;
 
             // With no records, the detail tab is disabled and the page opens on the add tab, since
@@ -130,9 +130,9 @@ namespace TORSADEX.HR.HRIS.UX
                     // Only after Default, Delete or Updated does the first row get loaded into the
                     // detail fields. After Added the page stays on the add tab, and the fields are
                     // cleared for the next entry.
-                    if (this.ViewState["CurrentStatus"].ToString() == CurrentStatus.Default.ToString() ||
+                    if (this.ViewState["CurrentStatus"].ToString() == CurrentStatus.PageLoad.ToString() ||
                         this.ViewState["CurrentStatus"].ToString() == CurrentStatus.Delete.ToString() ||
-                        this.ViewState["CurrentStatus"].ToString() == CurrentStatus.Updated.ToString())
+                        this.ViewState["CurrentStatus"].ToString() == CurrentStatus.Edit.ToString())
                     {
 
                         RadTabStrip1.Tabs[0].Selected = true;
@@ -327,7 +327,7 @@ namespace TORSADEX.HR.HRIS.UX
                         result = bLOperations.Edit(envelope);
                         // Setting Updated makes the next DataBound show the first grid row, which
                         // is not necessarily the row just edited.
-                        this.ViewState["CurrentStatus"] = CurrentStatus.Updated.ToString();
+                        this.ViewState["CurrentStatus"] = CurrentStatus.Edit.ToString();
                     }
                     else
                         throw new Exception("Your are not authorize to update record");
@@ -346,7 +346,7 @@ namespace TORSADEX.HR.HRIS.UX
                     envelope.SetMaster(assessorSchema);
                     result = bLOperations.Insert(envelope);
                     // Setting Added keeps the add tab open with empty fields after the rebind.
-                    this.ViewState["CurrentStatus"] = CurrentStatus.Added.ToString();
+                    this.ViewState["CurrentStatus"] = CurrentStatus.Insert.ToString();
                 }
                 else
                     throw new Exception("Your are not authorize to add record");

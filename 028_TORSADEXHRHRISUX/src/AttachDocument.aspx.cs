@@ -32,7 +32,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 imgsuccess.Visible = false;
                 imgerror.Visible = false;
-                Utilities.SetMessage(lblMessage, string.Empty, MessageType.Info);
+                Utilities.SetMessage(lblMessage, string.Empty, MessageType.Information);
 
                 AttachDoc();
             }
@@ -51,7 +51,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 imgsuccess.Visible = false;
                 imgerror.Visible = false;
-                Utilities.SetMessage(lblMessage, string.Empty, MessageType.Info);
+                Utilities.SetMessage(lblMessage, string.Empty, MessageType.Information);
 
                 OpenAttachMent();
             }
@@ -69,7 +69,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 imgsuccess.Visible = false;
                 imgerror.Visible = false;
-                Utilities.SetMessage(lblMessage, string.Empty, MessageType.Info);
+                Utilities.SetMessage(lblMessage, string.Empty, MessageType.Information);
 
 
                 if (!string.IsNullOrEmpty(Request.QueryString["ID"]))
@@ -90,7 +90,7 @@ namespace TORSADEX.HR.HRIS.UX
             contenttitle.InnerText = "Attach Document";
 
             contentcolumnModal.Visible = true;
-            Utilities.SetMessage(lblMessage, string.Empty, MessageType.Info);
+            Utilities.SetMessage(lblMessage, string.Empty, MessageType.Information);
         }
 
         private void AttachDoc()
@@ -142,7 +142,7 @@ namespace TORSADEX.HR.HRIS.UX
                             {
                                 imgsuccess.Visible = true;
                                 imgerror.Visible = false;
-                                Utilities.SetMessage(lblMessage, "Document Attached Successfully", MessageType.Info);
+                                Utilities.SetMessage(lblMessage, "Document Attached Successfully", MessageType.Information);
                                 GetDocumentID(Convert.ToInt32(Request.QueryString["ID"]));
                             }
                         }
@@ -175,7 +175,7 @@ namespace TORSADEX.HR.HRIS.UX
                             {
                                 imgsuccess.Visible = true;
                                 imgerror.Visible = false;
-                                Utilities.SetMessage(lblMessage, "Document Attached Successfully", MessageType.Info);
+                                Utilities.SetMessage(lblMessage, "Document Attached Successfully", MessageType.Information);
                                 GetDocumentID(Convert.ToInt32(Request.QueryString["ID"]));
                             }
                         }
@@ -290,7 +290,7 @@ namespace TORSADEX.HR.HRIS.UX
                         {
                             imgsuccess.Visible = true;
                             imgerror.Visible = false;
-                            Utilities.SetMessage(lblMessage, "Document Detached Successfully", MessageType.Info);
+                            Utilities.SetMessage(lblMessage, "Document Detached Successfully", MessageType.Information);
                             GetDocumentID(Convert.ToInt32(Request.QueryString["ID"]));
                         }
                     }

@@ -145,9 +145,9 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 string gsMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (gsMessage != null)
-                    Utilities.SetMessage(lblMessage, gsMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, gsMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
 
                 imgerror.Visible = true;
                 imgsuccess.Visible = false; 
@@ -177,7 +177,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
-                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
             }
         }
 
@@ -192,7 +192,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
-                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
             }
         }
 
@@ -217,9 +217,9 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 string gsMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (gsMessage != null)
-                    Utilities.SetMessage(lblMessage, gsMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, gsMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
 
                 imgerror.Visible = true;
                 imgsuccess.Visible = false; 
@@ -243,9 +243,9 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 string gsMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (gsMessage != null)
-                    Utilities.SetMessage(lblMessage, gsMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, gsMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
 
                 imgerror.Visible = true;
                 imgsuccess.Visible = false; 
@@ -295,9 +295,9 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 string gsMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (gsMessage != null)
-                    Utilities.SetMessage(lblMessage, gsMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, gsMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
 
                 imgerror.Visible = true;
                 imgsuccess.Visible = false; 
@@ -522,7 +522,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
-                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
             }
         }
         #endregion
@@ -679,9 +679,9 @@ namespace TORSADEX.HR.HRIS.UX
 
                         string gsMessage = Utilities.GetExceptionMessage(objException.Message);
                         if (gsMessage != null)
-                            Utilities.SetMessage(lblMessage, gsMessage, MessageType.Failure);
+                            Utilities.SetMessage(lblMessage, gsMessage, MessageType.Error);
                         else
-                            Utilities.SetMessage(lblMessage, objException.Message, MessageType.Failure);
+                            Utilities.SetMessage(lblMessage, objException.Message, MessageType.Error);
 
                         ScriptManager.RegisterClientScriptBlock(this.Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
 
@@ -757,9 +757,9 @@ namespace TORSADEX.HR.HRIS.UX
                         imgerror.Visible = true;
                         string gsMessage = Utilities.GetExceptionMessage(objException.Message);
                         if (gsMessage != null)
-                            Utilities.SetMessage(lblMessage, gsMessage, MessageType.Failure);
+                            Utilities.SetMessage(lblMessage, gsMessage, MessageType.Error);
                         else
-                            Utilities.SetMessage(lblMessage, objException.Message, MessageType.Failure);
+                            Utilities.SetMessage(lblMessage, objException.Message, MessageType.Error);
 
                         ScriptManager.RegisterClientScriptBlock(this.Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                     }
@@ -789,7 +789,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
-                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
             }
         }
         protected void GridTeamAttendance_ItemDataBound(object sender, GridItemEventArgs e)
@@ -1756,7 +1756,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLLocation objBLLocation;
             objBLLocation = SetupBLFactory.GetLocation();
-            DataSet dsLocation = (DataSet)objBLLocation.GetAll(RecordStatus.Current).GetMaster();
+            DataSet dsLocation = (DataSet)objBLLocation.GetAll(RecordStatus.Active).GetMaster();
             ddl_ActualData.DataSource = dsLocation.Tables[0];
             ddl_ActualData.DataTextField = "LOC_TITLE";
             ddl_ActualData.DataValueField = "LOC_ID";
@@ -1767,7 +1767,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLDepartment objBLDepartment;
             objBLDepartment = SetupBLFactory.GetDepartment();
-            DataSet dsDepartment = (DataSet)objBLDepartment.GetAll(RecordStatus.Current).GetMaster();
+            DataSet dsDepartment = (DataSet)objBLDepartment.GetAll(RecordStatus.Active).GetMaster();
             ddl_ActualData.DataSource = dsDepartment.Tables[0];
             ddl_ActualData.DataTextField = "DPT_TITLE";
             ddl_ActualData.DataValueField = "DPT_ID";
@@ -1778,7 +1778,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLDesignation objBLDesignation;
             objBLDesignation = SetupBLFactory.GetDesignation();
-            DataSet dsDesignation = (DataSet)objBLDesignation.GetAll(RecordStatus.Current).GetMaster();
+            DataSet dsDesignation = (DataSet)objBLDesignation.GetAll(RecordStatus.Active).GetMaster();
             ddl_ActualData.DataSource = dsDesignation.Tables[0];
             ddl_ActualData.DataTextField = "DSG_TITLE";
             ddl_ActualData.DataValueField = "DSG_ID";
@@ -1789,7 +1789,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLOperations objBLGrade;
             objBLGrade = SetupBLFactory.GetEmployeeGrade();
-            DataSet dscGrade = (DataSet)objBLGrade.GetAll(RecordStatus.Current).GetMaster();
+            DataSet dscGrade = (DataSet)objBLGrade.GetAll(RecordStatus.Active).GetMaster();
             ddl_ActualData.DataSource = dscGrade.Tables[0];
             ddl_ActualData.DataTextField = "EMPG_TITLE";
             ddl_ActualData.DataValueField = "EMPG_ID";
@@ -1801,7 +1801,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLOperations objBLGrade;
             objBLGrade = SetupBLFactory.GetEmployeeType();
-            DataSet dscGrade = (DataSet)objBLGrade.GetAll(RecordStatus.Current).GetMaster();
+            DataSet dscGrade = (DataSet)objBLGrade.GetAll(RecordStatus.Active).GetMaster();
             ddl_ActualData.DataSource = dscGrade.Tables[0];
             ddl_ActualData.DataTextField = "EMT_TITLE";
             ddl_ActualData.DataValueField = "EMT_ID";
@@ -1813,7 +1813,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLOperations objBLShift;
             objBLShift = SetupBLFactory.GetShift();
-            DataSet ds = (DataSet)objBLShift.GetAll(RecordStatus.Current).GetMaster();
+            DataSet ds = (DataSet)objBLShift.GetAll(RecordStatus.Active).GetMaster();
             ddl_ActualData.DataSource = ds.Tables[0];
             ddl_ActualData.DataTextField = "SHT_TITLE";
             ddl_ActualData.DataValueField = "SHT_ID";
@@ -1825,7 +1825,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLOperations objBLGrade;
             objBLGrade = SetupBLFactory.GetSection();
-            DataSet dscGrade = (DataSet)objBLGrade.GetAll(RecordStatus.Current).GetMaster();
+            DataSet dscGrade = (DataSet)objBLGrade.GetAll(RecordStatus.Active).GetMaster();
             ddl_ActualData.DataSource = dscGrade.Tables[0];
             ddl_ActualData.DataTextField = "SEC_TITLE";
             ddl_ActualData.DataValueField = "SEC_ID";

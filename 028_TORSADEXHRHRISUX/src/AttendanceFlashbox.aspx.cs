@@ -57,9 +57,9 @@ namespace TORSADEX.HR.HRIS.UX
                 // shown. The error image replaces the success image.
                 string expMessage = Utilities.GetExceptionMessage(exp.Message);
                 if (expMessage != null)
-                    Utilities.SetMessage(lblMessage, expMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, expMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, exp.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, exp.Message, MessageType.Error);
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
             }
@@ -95,9 +95,9 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 string expMessage = Utilities.GetExceptionMessage(exp.Message);
                 if (expMessage != null)
-                    Utilities.SetMessage(lblMessage, expMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, expMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, exp.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, exp.Message, MessageType.Error);
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
             }
@@ -117,9 +117,9 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 string expMessage = Utilities.GetExceptionMessage(exp.Message);
                 if (expMessage != null)
-                    Utilities.SetMessage(lblMessage, expMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, expMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, exp.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, exp.Message, MessageType.Error);
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
             }

@@ -35,7 +35,7 @@ UXUtilities.CanView(Request.QueryString["sys"], "f81d7f62-6167-4fbc-bd48-6a41069
                 OnLoad();
                 // RadGrid1_DataBound reads this value with ToString and no null check, so it must
                 // be set before BindData and any grid binding.
-                ViewState["CurrentStatus"] = CurrentStatus.None.ToString();
+                ViewState["CurrentStatus"] = CurrentStatus.PageLoad.ToString();
                 BindData();
                 UXUtilities.Refresh(SaveChanges,Delete);
             }
@@ -49,7 +49,7 @@ UXUtilities.CanView(Request.QueryString["sys"], "f81d7f62-6167-4fbc-bd48-6a41069
             contentcolumn.Visible = true;
             UXUtilities.ShowMenus(Master, 1, Int32.Parse(Request.QueryString["S"].ToString()), 1);
             UXUtilities.ShowGroups(Master, 1);
-            Utilities.SetMessage(lblMessage, "", MessageType.Info);
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
             // Pre-selects the first row so that SelectedItems[0] exists when Delete or Save later
             // read the record id from it.
             RadGrid1.SelectedIndexes.Add(0);
@@ -102,9 +102,9 @@ UXUtilities.CanView(Request.QueryString["sys"], "f81d7f62-6167-4fbc-bd48-6a41069
 
                 // After a load, delete or update the first row is shown for editing; after an
                 // insert the form is cleared for the next entry.
-                if (ViewState["CurrentStatus"].ToString() == CurrentStatus.None.ToString() ||
-                    ViewState["CurrentStatus"].ToString() == CurrentStatus.Deleted.ToString() ||
-                    ViewState["CurrentStatus"].ToString() == CurrentStatus.Updated.ToString())
+                if (ViewState["CurrentStatus"].ToString() == CurrentStatus.PageLoad.ToString() ||
+                    ViewState["CurrentStatus"].ToString() == CurrentStatus.Delete.ToString() ||
+                    ViewState["CurrentStatus"].ToString() == CurrentStatus.Edit.ToString())
                 {
                     RadTabStrip1.Tabs[0].Selected = true;
                     BSN_CODE.Text = ((GridEditableItem)item)["BSN_CODE"].Text;
@@ -137,7 +137,7 @@ UXUtilities.CanView(Request.QueryString["sys"], "f81d7f62-6167-4fbc-bd48-6a41069
             BindData();
             imgerror.Style["display"] = "none";
             imgsuccess.Style["display"] = "none";
-            Utilities.SetMessage(lblMessage, "", MessageType.Info);
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
             RadTabStrip1.SelectedIndex = 0;
             SaveChanges.Text = "Save"; 
             // An empty value removes the inline display style, leaving visibility to the page's
@@ -165,7 +165,7 @@ UXUtilities.CanView(Request.QueryString["sys"], "f81d7f62-6167-4fbc-bd48-6a41069
                 }
                 else
                 {
-                    Utilities.SetMessage(lblMessage, "No records to delete.", MessageType.Info);
+                    Utilities.SetMessage(lblMessage, "No records to delete.", MessageType.Information);
                 }
             }
             catch (Exception ex)
@@ -201,12 +201,12 @@ UXUtilities.CanView(Request.QueryString["sys"], "f81d7f62-6167-4fbc-bd48-6a41069
             {
                 // The status must be set before DataBind so RadGrid1_DataBound selects the list
                 // tab and loads the first row.
-                ViewState["CurrentStatus"] = CurrentStatus.Deleted.ToString();
+                ViewState["CurrentStatus"] = CurrentStatus.Delete.ToString();
                 BindData();
                 RadGrid1.DataBind();
                 imgsuccess.Visible = true;
                 imgerror.Visible = false;
-                Utilities.SetMessage(lblMessage, "Record deleted Successfully.", MessageType.Info);
+                Utilities.SetMessage(lblMessage, "Record deleted Successfully.", MessageType.Information);
             }
         }
 
@@ -240,7 +240,7 @@ UXUtilities.CanView(Request.QueryString["sys"], "f81d7f62-6167-4fbc-bd48-6a41069
                             i = blBusinessClass.Edit(objEnvelope); 
                             // Set even when Edit returns something other than 1, so the next grid
                             // bind still behaves as after an update.
-                            ViewState["CurrentStatus"] = CurrentStatus.Updated.ToString();
+                            ViewState["CurrentStatus"] = CurrentStatus.Edit.ToString();
                         }
                         else
                         {
@@ -260,7 +260,7 @@ UXUtilities.CanView(Request.QueryString["sys"], "f81d7f62-6167-4fbc-bd48-6a41069
                         BusinessClass.BusinessNatureTitle = BSN_TITLE.Text.Trim();
                         objEnvelope.SetMaster(BusinessClass);
                         i = blBusinessClass.Insert(objEnvelope);  
-                        ViewState["CurrentStatus"] = CurrentStatus.Inserted.ToString();
+                        ViewState["CurrentStatus"] = CurrentStatus.Insert.ToString();
                     }
                     else
                     {
@@ -274,7 +274,7 @@ UXUtilities.CanView(Request.QueryString["sys"], "f81d7f62-6167-4fbc-bd48-6a41069
                     RadGrid1.DataBind();
                     imgsuccess.Visible = true;
                     imgerror.Visible = false;
-                    Utilities.SetMessage(lblMessage, "Record saved Successfully.", MessageType.Info);
+                    Utilities.SetMessage(lblMessage, "Record saved Successfully.", MessageType.Information);
                 }
 
                 RefreshUrl(); 

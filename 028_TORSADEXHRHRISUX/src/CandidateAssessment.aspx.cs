@@ -330,8 +330,8 @@ namespace TORSADEX.HR.HRIS.UX
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
                 string mgsErMessage = Utilities.GetExceptionMessage(ex.Message);
-                if (mgsErMessage != null) Utilities.SetMessage(lblMessage, mgsErMessage, MessageType.Warning);
-                else Utilities.SetMessage(lblMessage, ex.Message, MessageType.Warning);
+                if (mgsErMessage != null) Utilities.SetMessage(lblMessage, mgsErMessage, MessageType.Error);
+                else Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
             }
 
         }
@@ -442,7 +442,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                         if (!isValidRating(index, int.Parse(txt_AssessRating.Text)))
                         {
-                            Utilities.SetMessage(lblMessage, "Invalid Rating", MessageType.Warning);
+                            Utilities.SetMessage(lblMessage, "Invalid Rating", MessageType.Error);
                             txt_AssessRating.Text = "0";
                         }
                         else

@@ -17,7 +17,6 @@ using RecruitmentBL = TORSADEX.HR.HRIS.RECRUITMENT.BUSINESSLOGIC;
 using ProfileCore = TORSADEX.HR.HRIS.PROFILE.CORE;
 using ProfileBL = TORSADEX.HR.HRIS.PROFILE.BUSINESSLOGIC;
 using WorkflowCore = TORSADEX.HR.HRIS.WORKFLOW.CORE;
-using CoreCommon = TORSADEX.HR.HRIS.CORE.Common;
 using Telerik.Web.UI;
 using System.Drawing;
 #endregion
@@ -218,7 +217,7 @@ namespace TORSADEX.HR.HRIS.UX
                 //....... Clear Message
                 imgerror.Visible = false;
                 imgsuccess.Visible = false;
-                Utilities.SetMessage(lblMessage, string.Empty, MessageType.Info);
+                Utilities.SetMessage(lblMessage, string.Empty, MessageType.Information);
 
                 // Authorization Check
                 if (UXUtilities.IsAuthorizedForAction((Convert.ToString(((System.Collections.Generic.Dictionary<string, string>)Session["User"])["Token"])), "D3058A0D-DC9F-4D67-A44C-A2CB4F7A8417"))
@@ -263,7 +262,7 @@ namespace TORSADEX.HR.HRIS.UX
                 //....... Clear Message
                 imgerror.Visible = false;
                 imgsuccess.Visible = false;
-                Utilities.SetMessage(lblMessage, string.Empty, MessageType.Info);
+                Utilities.SetMessage(lblMessage, string.Empty, MessageType.Information);
 
                 // Authorization Check
                 if (UXUtilities.IsAuthorizedForAction((Convert.ToString(((System.Collections.Generic.Dictionary<string, string>)Session["User"])["Token"])), "9348a423-5543-4d29-9483-24bfb2e835b8"))
@@ -297,7 +296,7 @@ namespace TORSADEX.HR.HRIS.UX
                 //....... Clear Message
                 imgerror.Visible = false;
                 imgsuccess.Visible = false;
-                Utilities.SetMessage(lblMessage, string.Empty, MessageType.Info);
+                Utilities.SetMessage(lblMessage, string.Empty, MessageType.Information);
                 // Authorization Check
                 if (UXUtilities.IsAuthorizedForAction((Convert.ToString(((System.Collections.Generic.Dictionary<string, string>)Session["User"])["Token"])), "A7774349-E562-41D9-8982-59D2D86916D7"))
                 {
@@ -472,7 +471,7 @@ namespace TORSADEX.HR.HRIS.UX
             // Get data from candidate table
             IBLOperations objBLJD = RecruitmentBL.RecruitmentBLFactory.GetCandidate();
             IEnvelope Envelope = new Envelope();
-            DataSet _dsJD = (DataSet)objBLJD.GetAll(RecordStatus.ALL).GetMaster();
+            DataSet _dsJD = (DataSet)objBLJD.GetAll(RecordStatus.All).GetMaster();
         }
 
         /// <summary>

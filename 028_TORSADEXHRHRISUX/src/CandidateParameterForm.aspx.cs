@@ -61,7 +61,7 @@ namespace TORSADEX.HR.HRIS.UX
             DepartmentSchema departmentSchema = new DepartmentSchema();
             // Sorting goes through a DataView over the first table, so the row order of the
             // DataSet itself is left unchanged.
-            System.Data.DataSet dsDepartment = (System.Data.DataSet)departmentBL.GetAll(RecordStatus.ALL).GetMaster();
+            System.Data.DataSet dsDepartment = (System.Data.DataSet)departmentBL.GetAll(RecordStatus.All).GetMaster();
 
             if (dsDepartment != null)
                 if (dsDepartment.Tables.Count > 0)
@@ -95,7 +95,7 @@ namespace TORSADEX.HR.HRIS.UX
             departmentBL = SetupBLFactory.GetCity();
             departmentBLEnvelope = new Envelope();
             CitySchema citySchema = new CitySchema();
-            System.Data.DataSet dsCity = (System.Data.DataSet)departmentBL.GetAll(RecordStatus.ALL).GetMaster();
+            System.Data.DataSet dsCity = (System.Data.DataSet)departmentBL.GetAll(RecordStatus.All).GetMaster();
             
             if (dsCity != null)
                 if (dsCity.Tables.Count > 0)
@@ -126,7 +126,7 @@ namespace TORSADEX.HR.HRIS.UX
             departmentBLEnvelope = new Envelope();
             // Unlike the two lists above, this one has no null or table-count check, so an empty
             // result throws here.
-            System.Data.DataSet dsjobtitle = (System.Data.DataSet)departmentBL.GetAll(RecordStatus.ALL).GetMaster();
+            System.Data.DataSet dsjobtitle = (System.Data.DataSet)departmentBL.GetAll(RecordStatus.All).GetMaster();
             
             if (_ddlSortOrder == "1" || _ddlSortOrder == "2")
                 dsjobtitle.Tables[0].Columns.Add("Desc", typeof(string), "'('+JBT_CODE+')' + ' ' + JBT_TITLE");

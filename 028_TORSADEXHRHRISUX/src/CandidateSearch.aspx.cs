@@ -655,7 +655,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLOperations _blCandidate = (IBLOperations)RecruitmentBLFactory.GetCandidate();
             IEnvelope Envelope = new Envelope();
-            DataSet resultds = (DataSet)_blCandidate.GetAll(RecordStatus.Enabled).GetMaster();
+            DataSet resultds = (DataSet)_blCandidate.GetAll(RecordStatus.Active).GetMaster();
         }
 
         private void SetStatusTable()
@@ -1022,7 +1022,7 @@ namespace TORSADEX.HR.HRIS.UX
             //HCM_Qualifications
             _blCandidate = (IBLOperations)SetupBLFactory.GetQualification();
             Envelope = new Envelope();
-            DataSet result = (DataSet)_blCandidate.GetAll(RecordStatus.Enabled).GetMaster();
+            DataSet result = (DataSet)_blCandidate.GetAll(RecordStatus.Active).GetMaster();
             rdc_Qualification.DataSource = result.Tables[0];
             rdc_Qualification.DataTextField = "QLF_TITLE";
             rdc_Qualification.DataValueField = "QLF_ID";
@@ -1032,7 +1032,7 @@ namespace TORSADEX.HR.HRIS.UX
             //HCM_Institues
             _blCandidate = (IBLOperations)SetupBLFactory.GetWJInstitute();
             Envelope = new Envelope();
-            DataSet result2 = (DataSet)_blCandidate.GetAll(RecordStatus.Enabled).GetMaster();
+            DataSet result2 = (DataSet)_blCandidate.GetAll(RecordStatus.Active).GetMaster();
             rdc_Institute.DataSource = result2.Tables[0];
             rdc_Institute.DataTextField = "IST_NAME";
             rdc_Institute.DataValueField = "IST_ID";
@@ -1042,7 +1042,7 @@ namespace TORSADEX.HR.HRIS.UX
             //HCM_JobTitle
             _blCandidate = (IBLOperations)SetupBLFactory.GetJobTitle();
             Envelope = new Envelope();
-            DataSet resultjt = (DataSet)_blCandidate.GetAll(RecordStatus.Enabled).GetMaster();
+            DataSet resultjt = (DataSet)_blCandidate.GetAll(RecordStatus.Active).GetMaster();
             rdc_JobTitle.DataSource = resultjt.Tables[0];
             rdc_JobTitle.DataTextField = "JBT_TITLE";
             rdc_JobTitle.DataValueField = "JBT_ID";
@@ -1051,7 +1051,7 @@ namespace TORSADEX.HR.HRIS.UX
 
             // HCM_Gender
             _blCandidate = (IBLOperations)SetupBLFactory.GetGender();
-            DataSet resultGender = (DataSet)_blCandidate.GetAll(RecordStatus.Enabled).GetMaster();
+            DataSet resultGender = (DataSet)_blCandidate.GetAll(RecordStatus.Active).GetMaster();
             rdc_Gender.DataSource = resultGender.Tables[0];
             rdc_Gender.DataTextField = "GEN_TITLE";
             rdc_Gender.DataValueField = "GEN_ID";
@@ -1195,7 +1195,7 @@ namespace TORSADEX.HR.HRIS.UX
 
             IBLOperations _blCandidate = (IBLOperations)SetupBLFactory.GetQualification();
             IEnvelope Envelope = new Envelope();
-            DataSet result = (DataSet)_blCandidate.GetAll(RecordStatus.Enabled).GetMaster();
+            DataSet result = (DataSet)_blCandidate.GetAll(RecordStatus.Active).GetMaster();
             Basic_Qualification.DataSource = result.Tables[0];
             Basic_Qualification.DataTextField = "QLF_TITLE";
             Basic_Qualification.DataValueField = "QLF_ID";
@@ -1844,7 +1844,7 @@ namespace TORSADEX.HR.HRIS.UX
         private string SaveGender(string Gender)
         {
             IBLOperations _blGenderOprerations = (IBLOperations)SetupBLFactory.GetGender();
-            GenderSchema schemaGender = new GenderSchema();
+            GenderrSchema schemaGender = new GenderrSchema();
             IEnvelope Envelope = new Envelope();
 
             int _iReturn = 0;

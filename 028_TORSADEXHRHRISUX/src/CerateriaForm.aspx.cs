@@ -78,9 +78,9 @@ namespace TORSADEX.HR.HRIS.UX
                 {
                     string _Message = Utilities.GetExceptionMessage(ex.Message);
                     if (_Message != null)
-                        Utilities.SetMessage(lblMessage, _Message, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, _Message, MessageType.Error);
                     else
-                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
 
                     imgerror.Visible = true;
                     imgsuccess.Visible = false;
@@ -162,7 +162,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
-                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
             }
         } 
         #endregion
@@ -179,7 +179,7 @@ namespace TORSADEX.HR.HRIS.UX
             }
             catch (Exception ex)
             {
-                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
                 RefreshUrl();
@@ -208,9 +208,9 @@ namespace TORSADEX.HR.HRIS.UX
                 imgerror.Visible = true;
                 string _Message = Utilities.GetExceptionMessage(ex.Message);
                 if (_Message != null)
-                    Utilities.SetMessage(lblMessage, _Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _Message, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 RefreshUrl();
             }
         } 
@@ -236,9 +236,9 @@ namespace TORSADEX.HR.HRIS.UX
                 imgerror.Visible = true;
                 string _Message = Utilities.GetExceptionMessage(ex.Message);
                 if (_Message != null)
-                    Utilities.SetMessage(lblMessage, _Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _Message, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 RefreshUrl();
             }
         }
@@ -264,9 +264,9 @@ namespace TORSADEX.HR.HRIS.UX
                 imgerror.Visible = true;
                 string _Message = Utilities.GetExceptionMessage(ex.Message);
                 if (_Message != null)
-                    Utilities.SetMessage(lblMessage, _Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _Message, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 RefreshUrl();
             }
         }
@@ -293,9 +293,9 @@ namespace TORSADEX.HR.HRIS.UX
                 imgerror.Visible = true;
                 string _Message = Utilities.GetExceptionMessage(ex.Message);
                 if (_Message != null)
-                    Utilities.SetMessage(lblMessage, _Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _Message, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 RefreshUrl();
             }
         }
@@ -318,9 +318,9 @@ namespace TORSADEX.HR.HRIS.UX
                
                 string _Message = Utilities.GetExceptionMessage(ex.Message);
                 if (_Message != null)
-                    Utilities.SetMessage(lblMessage, _Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _Message, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
             }
@@ -346,9 +346,9 @@ namespace TORSADEX.HR.HRIS.UX
 
                 string _Message = Utilities.GetExceptionMessage(ex.Message);
                 if (_Message != null)
-                    Utilities.SetMessage(lblMessage, _Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _Message, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
             }
@@ -375,9 +375,9 @@ namespace TORSADEX.HR.HRIS.UX
 
                 string _Message = Utilities.GetExceptionMessage(ex.Message);
                 if (_Message != null)
-                    Utilities.SetMessage(lblMessage, _Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _Message, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
             }
@@ -689,9 +689,9 @@ namespace TORSADEX.HR.HRIS.UX
                     imgerror.Visible = true;
                     string _Message = Utilities.GetExceptionMessage(ex.Message);
                     if (_Message != null)
-                        Utilities.SetMessage(lblMessage, _Message, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, _Message, MessageType.Error);
                     else
-                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                     System.Web.UI.ScriptManager.RegisterClientScriptBlock(this.Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                 }
 
@@ -715,7 +715,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
-                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
             }
         }
 

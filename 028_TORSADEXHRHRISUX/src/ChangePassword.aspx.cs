@@ -77,7 +77,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void CheckPasswordPolicy()
         {
             IBLChangePasswordPolicy lblChangePswPolicy = SetupBLFactory.GetChangePasswordPolicy();
-            DataSet dsChangePswPolicy = (DataSet)lblChangePswPolicy.GetAll(RecordStatus.Current).GetMaster();
+            DataSet dsChangePswPolicy = (DataSet)lblChangePswPolicy.GetAll(RecordStatus.Active).GetMaster();
 
             if (ConfigurationManager.AppSettings["ChangePasswordPolicys"] == "1")
             {
@@ -125,7 +125,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void PasswordPolicy()
         {
             IBLChangePasswordPolicy lblChangePswPolicy = SetupBLFactory.GetChangePasswordPolicy();
-            DataSet dsChangePswPolicy = (DataSet)lblChangePswPolicy.GetAll(RecordStatus.Current).GetMaster();
+            DataSet dsChangePswPolicy = (DataSet)lblChangePswPolicy.GetAll(RecordStatus.Active).GetMaster();
             if (dsChangePswPolicy.Tables[0].Rows.Count > 0)
             {
                 DataRow dr = dsChangePswPolicy.Tables[0].Rows[0];
@@ -231,7 +231,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void SaveRecord(string _userId, string newPsw)
         {
             IBLChangePasswordPolicy lblChangePswPolicy = SetupBLFactory.GetChangePasswordPolicy();
-            DataSet dsChangePswPolicy = (DataSet)lblChangePswPolicy.GetAll(RecordStatus.Current).GetMaster();
+            DataSet dsChangePswPolicy = (DataSet)lblChangePswPolicy.GetAll(RecordStatus.Active).GetMaster();
 
             ChangePasswordPolicySchema changeSchema = new ChangePasswordPolicySchema();
             IEnvelope env = new Envelope();

@@ -135,7 +135,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                     // The status starts as BeforeAdd, so the first DataBound shows the first row
                     // in the detail tab.
-                    ViewState["CurrentStatus"] = CurrentStatus.BeforeAdd.ToString();
+                    ViewState["CurrentStatus"] = CurrentStatus.PageLoad.ToString();
                     AutoCodeTag();
                     BindData();
                     UXUtilities.Refresh(new LinkButton[] { this.SaveChanges, this.Delete });
@@ -157,9 +157,9 @@ namespace TORSADEX.HR.HRIS.UX
                 {
                     string strmsg = Utilities.GetExceptionMessage(ex.Message);
                     if (strmsg != null)
-                        Utilities.SetMessage(lblMessage, strmsg, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, strmsg, MessageType.Error);
                     else
-                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                     imgerror.Visible = true;
                     imgsuccess.Visible = false;
                 }
@@ -192,9 +192,9 @@ namespace TORSADEX.HR.HRIS.UX
                 // While the status is one of the Before states, the detail tab shows the first
                 // row. After an add (AfterAdd) the new-record tab opens with empty fields so
                 // another city can be entered.
-                if (ViewState["CurrentStatus"].ToString() == CurrentStatus.BeforeAdd.ToString() ||
-                    ViewState["CurrentStatus"].ToString() == CurrentStatus.BeforeEdit.ToString() ||
-                    ViewState["CurrentStatus"].ToString() == CurrentStatus.BeforeDelete.ToString())
+                if (ViewState["CurrentStatus"].ToString() == CurrentStatus.PageLoad.ToString() ||
+                    ViewState["CurrentStatus"].ToString() == CurrentStatus.Edit.ToString() ||
+                    ViewState["CurrentStatus"].ToString() == CurrentStatus.Delete.ToString())
                 {
                     RadTabStrip1.Tabs[0].Selected = true;
                     if (this.CodePrefixLength != 0)
@@ -265,9 +265,9 @@ namespace TORSADEX.HR.HRIS.UX
                 }
                 string strmsg = Utilities.GetExceptionMessage(ex.Message);
                 if (strmsg != null)
-                    Utilities.SetMessage(lblMessage, strmsg, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, strmsg, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 RefreshUrl();
             }
             finally
@@ -314,7 +314,7 @@ namespace TORSADEX.HR.HRIS.UX
                 }
                 else
                 {
-                    Utilities.SetMessage(lblMessage, "No records to delete.", MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, "No records to delete.", MessageType.Error);
                 }
             }
             catch (Exception ex)
@@ -323,9 +323,9 @@ namespace TORSADEX.HR.HRIS.UX
                 imgsuccess.Visible = false;
                 string strmsg = Utilities.GetExceptionMessage(ex.Message);
                 if (strmsg != null)
-                    Utilities.SetMessage(lblMessage, strmsg, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, strmsg, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 RefreshUrl();
             }
             finally
@@ -500,7 +500,7 @@ namespace TORSADEX.HR.HRIS.UX
             IBLOperations _city = SetupBLFactory.GetCity();
             Envelope _envelopObj = new Envelope();
 
-            DataSet dsCity = (DataSet)_city.GetAll(RecordStatus.Temp).GetMaster();
+            DataSet dsCity = (DataSet)_city.GetAll(RecordStatus.All).GetMaster();
             RadGrid1.DataSource = dsCity.Tables[0];
 
             // With no cities the detail tab is disabled and the form opens for adding.
@@ -542,7 +542,7 @@ namespace TORSADEX.HR.HRIS.UX
 
             HRMSSynlogSchema _hrmsSynlogSchema = new HRMSSynlogSchema();
             _hrmsSynlogSchema.HSL_Isyncid = CommonMethods.getMaxSyncID();
-            _hrmsSynlogSchema.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TORSADEX.HR.HRIS.CORE.TableNames.StatusTypeInfo.ToString());
+            _hrmsSynlogSchema.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TORSADEX.HR.HRIS.CORE.TableNames.SETUP_CITY.ToString());
             _hrmsSynlogSchema.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
             // Cell 3 holds the full code and is recorded as the log key. Cell 2 holds the id
             // passed as the record to delete.
@@ -552,7 +552,7 @@ namespace TORSADEX.HR.HRIS.UX
             _hrmsSynlogSchema.HSL_spkname4 = String.Empty;
             _hrmsSynlogSchema.HSL_spkname5 = String.Empty;
             _hrmsSynlogSchema.HSL_spkname6 = String.Empty;
-            _hrmsSynlogSchema.HSL_saction = SyncAction.Delete.ToString();
+            _hrmsSynlogSchema.HSL_saction = SyncAction.D.ToString();
             _hrmsSynlogSchema.HSL_syncTag = 0;
             _hrmsSynlogSchema.HSL_HRMSsyncTag = 0;
             _hrmsSynlogSchema.HSL_HRMSsyncMessage = String.Empty;
@@ -571,7 +571,7 @@ namespace TORSADEX.HR.HRIS.UX
             // other count leaves the page as it was.
             if (delCount == 1)
             {
-                this.ViewState["CurrentStatus"] = CurrentStatus.BeforeDelete.ToString();
+                this.ViewState["CurrentStatus"] = CurrentStatus.Delete.ToString();
                 BindData();
                 this.RadGrid1.DataBind();
                 imgsuccess.Visible = true;
@@ -609,7 +609,7 @@ namespace TORSADEX.HR.HRIS.UX
                         _citySchema.CityTitle = CTY_TITLE.Text.Trim();
 
                         _hrmsSynlogSchema.HSL_Isyncid = CommonMethods.getMaxSyncID();
-                        _hrmsSynlogSchema.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TORSADEX.HR.HRIS.CORE.TableNames.StatusTypeInfo.ToString());
+                        _hrmsSynlogSchema.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TORSADEX.HR.HRIS.CORE.TableNames.SETUP_CITY.ToString());
                         _hrmsSynlogSchema.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
                         _hrmsSynlogSchema.HSL_spkname1 = _citySchema.CityCode;
                         _hrmsSynlogSchema.HSL_spkname2 = String.Empty;
@@ -617,7 +617,7 @@ namespace TORSADEX.HR.HRIS.UX
                         _hrmsSynlogSchema.HSL_spkname4 = String.Empty;
                         _hrmsSynlogSchema.HSL_spkname5 = String.Empty;
                         _hrmsSynlogSchema.HSL_spkname6 = String.Empty;
-                        _hrmsSynlogSchema.HSL_saction = SyncAction.Update.ToString();
+                        _hrmsSynlogSchema.HSL_saction = SyncAction.E.ToString();
                         _hrmsSynlogSchema.HSL_syncTag = 0;
                         _hrmsSynlogSchema.HSL_HRMSsyncTag = 0;
                         _hrmsSynlogSchema.HSL_HRMSsyncMessage = String.Empty;
@@ -630,7 +630,7 @@ namespace TORSADEX.HR.HRIS.UX
                         _envelopObj.SetMaster(_citySchema);
 
                         saveCount = _city.EditWithSyncLog(_envelopObj);
-                        this.ViewState["CurrentStatus"] = CurrentStatus.BeforeEdit.ToString();
+                        this.ViewState["CurrentStatus"] = CurrentStatus.Edit.ToString();
                     }
                     else
                         throw new Exception("Your are not authorize to update record");
@@ -658,7 +658,7 @@ namespace TORSADEX.HR.HRIS.UX
                         _citySchema.CityTitle = CTY_TITLE.Text.Trim();
 
                         _hrmsSynlogSchema.HSL_Isyncid = CommonMethods.getMaxSyncID();
-                        _hrmsSynlogSchema.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TORSADEX.HR.HRIS.CORE.TableNames.StatusTypeInfo.ToString());
+                        _hrmsSynlogSchema.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TORSADEX.HR.HRIS.CORE.TableNames.SETUP_CITY.ToString());
                         _hrmsSynlogSchema.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
                         // The log key is set only when the code box has text. With auto codes it
                         // holds "Auto", so the generated code is logged.
@@ -669,7 +669,7 @@ namespace TORSADEX.HR.HRIS.UX
                         _hrmsSynlogSchema.HSL_spkname4 = String.Empty;
                         _hrmsSynlogSchema.HSL_spkname5 = String.Empty;
                         _hrmsSynlogSchema.HSL_spkname6 = String.Empty;
-                        _hrmsSynlogSchema.HSL_saction = SyncAction.Add.ToString();
+                        _hrmsSynlogSchema.HSL_saction = SyncAction.A.ToString();
                         _hrmsSynlogSchema.HSL_syncTag = 0;
                         _hrmsSynlogSchema.HSL_HRMSsyncTag = 0;
                         _hrmsSynlogSchema.HSL_HRMSsyncMessage = String.Empty;
@@ -690,7 +690,7 @@ namespace TORSADEX.HR.HRIS.UX
                         }
                         objTrans.Dispose();
                     }
-                    this.ViewState["CurrentStatus"] = CurrentStatus.AfterAdd.ToString();
+                    this.ViewState["CurrentStatus"] = CurrentStatus.Insert.ToString();
                 }
                 else
                     throw new Exception("Your are not authorize to add record");

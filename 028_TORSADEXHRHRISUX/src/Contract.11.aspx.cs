@@ -168,7 +168,7 @@ namespace TORSADEX.HR.HRIS.UX
                 IBLOperations objIBLOperations = SetupBLFactory.GetFunctionalArea();
                 IEnvelope objencResource = new Envelope();
 
-                DataSet objResultset = (DataSet)objIBLOperations.GetAll(RecordStatus.Current).GetMaster();
+                DataSet objResultset = (DataSet)objIBLOperations.GetAll(RecordStatus.Active).GetMaster();
 
                 if (objResultset.Tables[0].Rows.Count > 0)
                 {
@@ -232,7 +232,7 @@ namespace TORSADEX.HR.HRIS.UX
                 objIBLOperations = SetupBLFactory.GetJobTitle();
                 objencResource = new Envelope();
 
-                objResultset = (DataSet)objIBLOperations.GetAll(RecordStatus.Current).GetMaster();
+                objResultset = (DataSet)objIBLOperations.GetAll(RecordStatus.Active).GetMaster();
                 if (objResultset.Tables[0].Rows.Count > 0)
                 {
                     if (this._ddlSortOrder == "1" || this._ddlSortOrder == "2")
@@ -288,7 +288,7 @@ namespace TORSADEX.HR.HRIS.UX
                 IBLOperations objIBLOperations = SetupBLFactory.GetFunctionalArea();
                 IEnvelope objencResource = new Envelope();
 
-                DataSet objResultset = (DataSet)objIBLOperations.GetAll(RecordStatus.Current).GetMaster();
+                DataSet objResultset = (DataSet)objIBLOperations.GetAll(RecordStatus.Active).GetMaster();
 
                 if (objResultset.Tables[0].Rows.Count > 0)
                 {
@@ -329,7 +329,7 @@ namespace TORSADEX.HR.HRIS.UX
                 objIBLOperations = SetupBLFactory.GetJobTitle();
                 objencResource = new Envelope();
 
-                objResultset = (DataSet)objIBLOperations.GetAll(RecordStatus.Current).GetMaster();
+                objResultset = (DataSet)objIBLOperations.GetAll(RecordStatus.Active).GetMaster();
                 if (objResultset.Tables[0].Rows.Count > 0)
                 {
                     if (this._ddlSortOrder == "1" || this._ddlSortOrder == "2")

@@ -9,7 +9,6 @@ using SETUPCORE = TORSADEX.HR.HRIS.SETUP.CORE;
 
 
 using CORE = TORSADEX.HR.HRIS.CORE;
-using REPORT = TORSADEX.HR.HRIS.CORE.Report;
 using TORSADEX.HR.HRIS.CORE;
 using TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC;
 using TORSADEX.HR.HRIS.SETUP.CORE;
@@ -156,7 +155,7 @@ namespace TORSADEX.HR.HRIS.UX
                         DirectSkillGrid();
                         gvSkills.DataBind();
                         BindDeleteSkillGrid(item, e);
-                        CORE.Utilities.SetMessage(lblMsg, "Record Deleted Successfully", CORE.MessageType.Info);
+                        CORE.Utilities.SetMessage(lblMsg, "Record Deleted Successfully", CORE.MessageType.Information);
                         // The message label is placed inside the grid's control tree so it is
                         // rendered with the grid after the callback.
                         gvSkills.Controls.Add(lblMsg);
@@ -184,7 +183,7 @@ namespace TORSADEX.HR.HRIS.UX
                     dtSkill.Rows.RemoveAt(item.ItemIndex);
                     gvSkills.DataSource = dtSkill;
                     gvSkills.DataBind();
-                    CORE.Utilities.SetMessage(lblMsg, "Record Deleted Successfully", CORE.MessageType.Info);
+                    CORE.Utilities.SetMessage(lblMsg, "Record Deleted Successfully", CORE.MessageType.Information);
                     gvSkills.Controls.Add(lblMsg);
 
                 }
@@ -241,7 +240,7 @@ namespace TORSADEX.HR.HRIS.UX
                         DirectSkillGrid();
                         gvSkills.DataBind();
                         BindUpdateSkillGrid(editedItem, e);
-                        CORE.Utilities.SetMessage(lblMsg, "Record Updated Successfully", CORE.MessageType.Info);
+                        CORE.Utilities.SetMessage(lblMsg, "Record Updated Successfully", CORE.MessageType.Information);
                         gvSkills.Controls.Add(lblMsg);
                     }
                 }
@@ -285,7 +284,7 @@ namespace TORSADEX.HR.HRIS.UX
                         throw new Exception("Please Select Skill Level");
                     gvSkills.DataSource = dtSkill;
                     gvSkills.DataBind();
-                    CORE.Utilities.SetMessage(lblMsg, "Record Updated Successfully", CORE.MessageType.Info);
+                    CORE.Utilities.SetMessage(lblMsg, "Record Updated Successfully", CORE.MessageType.Information);
                     gvSkills.Controls.Add(lblMsg);
                 }
 
@@ -334,7 +333,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 objBL = SetupBLFactory.GetSkills();
                 env = new Envelope();
-                objMasterData = (DataSet)objBL.GetAll(RecordStatus.Live).GetMaster();
+                objMasterData = (DataSet)objBL.GetAll(RecordStatus.Active).GetMaster();
                 if (objMasterData.Tables[0].Rows.Count > 0)
                 {
                     // _ddlSortOrder must be "1" to "4". Any other value adds no Desc column, and
@@ -418,7 +417,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 objBL = SetupBLFactory.GetSkills();
                 env = new Envelope();
-                objMasterData = (DataSet)objBL.GetAll(RecordStatus.Live).GetMaster();
+                objMasterData = (DataSet)objBL.GetAll(RecordStatus.Active).GetMaster();
                 if (objMasterData.Tables[0].Rows.Count > 0)
                 {
                     if (_ddlSortOrder == "1" || _ddlSortOrder == "2")
@@ -500,7 +499,7 @@ namespace TORSADEX.HR.HRIS.UX
                         if (i == 1)
                         {
                             gvSkills.DataBind();
-                            CORE.Utilities.SetMessage(lblMsg, "Record Saved Successfully", CORE.MessageType.Info);
+                            CORE.Utilities.SetMessage(lblMsg, "Record Saved Successfully", CORE.MessageType.Information);
                             gvSkills.Controls.Add(lblMsg);
                         }
                     }
@@ -543,7 +542,7 @@ namespace TORSADEX.HR.HRIS.UX
                         dtSkill.Rows.Add(newRow);
                         gvSkills.DataSource = dtSkill;
                         gvSkills.DataBind();
-                        CORE.Utilities.SetMessage(lblMsg, "Record Added Successfully", CORE.MessageType.Info);
+                        CORE.Utilities.SetMessage(lblMsg, "Record Added Successfully", CORE.MessageType.Information);
                         gvSkills.Controls.Add(lblMsg);
 
                     }

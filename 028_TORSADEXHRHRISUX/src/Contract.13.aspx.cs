@@ -101,7 +101,7 @@ namespace TORSADEX.HR.HRIS.UX
                 }
 
                 IBLJobDescription objJDBl = (IBLJobDescription)ProfileBLFactory.GetJobDescription();
-                DataSet dsJD = (DataSet)objJDBl.GetAllJDWithDepartments(RecordStatus.Current).GetMaster();
+                DataSet dsJD = (DataSet)objJDBl.GetAllJDWithDepartments(RecordStatus.Active).GetMaster();
 
                 if (dsJD.Tables[0].Rows.Count > 0)
                 {
@@ -305,7 +305,7 @@ namespace TORSADEX.HR.HRIS.UX
                 }
 
                 IBLJobDescription objJDBl = (IBLJobDescription)ProfileBLFactory.GetJobDescription();
-                DataSet dsJD = (DataSet)objJDBl.GetAllJDWithDepartments(RecordStatus.Current).GetMaster();
+                DataSet dsJD = (DataSet)objJDBl.GetAllJDWithDepartments(RecordStatus.Active).GetMaster();
 
                 if (dsJD.Tables[0].Rows.Count > 0)
                 {
@@ -417,9 +417,9 @@ namespace TORSADEX.HR.HRIS.UX
                         // exception text is shown only when none exists.
                         string strMsg = Utilities.GetExceptionMessage(ex.Message);
                         if (strMsg != null)
-                            Utilities.SetMessage(lblMessage, strMsg, MessageType.Failure);
+                            Utilities.SetMessage(lblMessage, strMsg, MessageType.Error);
                         else
-                            Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                            Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                         // Hides the client-side progress indicator, which otherwise stays shown
                         // after a failed postback.
                         ScriptManager.RegisterClientScriptBlock(this.Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
@@ -469,7 +469,7 @@ namespace TORSADEX.HR.HRIS.UX
                     }
                     catch (Exception ex)
                     {
-                        Utilities.SetMessage(lblMsg, ex.Message, MessageType.Failure);
+                        Utilities.SetMessage(lblMsg, ex.Message, MessageType.Error);
                     }
                 }
                 #endregion
@@ -551,9 +551,9 @@ namespace TORSADEX.HR.HRIS.UX
                     imgerror.Visible = true;
                     string strMsg = Utilities.GetExceptionMessage(ex.Message);
                     if (strMsg != null)
-                        Utilities.SetMessage(lblMessage, strMsg, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, strMsg, MessageType.Error);
                     else
-                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                     ScriptManager.RegisterClientScriptBlock(this.Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                 }
                 #endregion
@@ -612,7 +612,7 @@ namespace TORSADEX.HR.HRIS.UX
                 }
                 catch (Exception ex)
                 {
-                    Utilities.SetMessage(lblMsg, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMsg, ex.Message, MessageType.Error);
                     // Cancelling keeps the grid in edit mode so the user can correct the choice
                     // without retyping the rest.
                     e.Canceled = true;

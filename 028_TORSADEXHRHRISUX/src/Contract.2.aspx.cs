@@ -68,8 +68,8 @@ namespace TORSADEX.HR.HRIS.UX
                 // The same GetPendingCandidates call runs twice, once for the master set and once
                 // for the detail set, so the employee record is fetched twice. Both calls use the
                 // emp_code query value, which may be null when it is absent from the query string.
-                _dsPendingMaster = _blRequest.GetPendingCandidates(Request.QueryString["emp_code"]).GetMaster();
-                _dsPendingDetail = _blRequest.GetPendingCandidates(Request.QueryString["emp_code"]).GetDetail();
+                _dsPendingMaster = (DataSet)_blRequest.GetPendingCandidates(Request.QueryString["emp_code"]).GetMaster();
+                _dsPendingDetail = (DataSet)_blRequest.GetPendingCandidates(Request.QueryString["emp_code"]).GetDetail();
                 // The approver list and the hidden tabs are set up before the redirect check. This
                 // way an approver and a first-time visitor both see the reduced form.
                 GetCandidates();
@@ -128,7 +128,7 @@ namespace TORSADEX.HR.HRIS.UX
             ddl_Employee.Visible = true;
             IBLOperations _loRecuremntBl = SetupBLFactory.GetEmployee();
             IEnvelope _loEnvelope = new Envelope();
-            DataSet _loDataSet = (DataSet)_loRecuremntBl.GetAll(RecordStatus.Current).GetMaster();
+            DataSet _loDataSet = (DataSet)_loRecuremntBl.GetAll(RecordStatus.Active).GetMaster();
             ddl_Employee.DataSource = _loDataSet;
             ddl_Employee.DataTextField = "EMPFULLNAME";
             ddl_Employee.DataValueField = "EMP_CODE";

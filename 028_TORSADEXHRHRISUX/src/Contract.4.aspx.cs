@@ -870,7 +870,7 @@ public partial class Contract : BaseClass
 
                     
                     objSynLog.HSL_Isyncid = CommonMethods.getMaxSyncID();
-                    objSynLog.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.Employee.ToString());
+                    objSynLog.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_EMPLOYEE.ToString());
                     objSynLog.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
                     objSynLog.HSL_spkname1 = schemaEmployee.Code;
                     objSynLog.HSL_spkname2 = string.Empty;
@@ -878,7 +878,7 @@ public partial class Contract : BaseClass
                     objSynLog.HSL_spkname4 = string.Empty;
                     objSynLog.HSL_spkname5 = string.Empty;
                     objSynLog.HSL_spkname6 = string.Empty;
-                    objSynLog.HSL_saction = SyncAction.UPDATE.ToString();
+                    objSynLog.HSL_saction = SyncAction.E.ToString();
                     objSynLog.HSL_syncTag = 0;
                     objSynLog.HSL_HRMSsyncTag = 0;
                     objSynLog.HSL_HRMSsyncMessage = string.Empty;
@@ -887,7 +887,7 @@ public partial class Contract : BaseClass
                     objSynLog.HSL_Reject = 0;
 
                     objSynLog_Period.HSL_Isyncid = objSynLog.HSL_Isyncid + 1;
-                    objSynLog_Period.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.EmployeePlacement.ToString());
+                    objSynLog_Period.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_EMPLOYEEPLACEMENT.ToString());
                     objSynLog_Period.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
                     objSynLog_Period.HSL_spkname1 = EmployeePlacementSchema.Code;
                     objSynLog_Period.HSL_spkname2 = EmployeePlacementSchema.Period.ToString();
@@ -895,7 +895,7 @@ public partial class Contract : BaseClass
                     objSynLog_Period.HSL_spkname4 = string.Empty;
                     objSynLog_Period.HSL_spkname5 = string.Empty;
                     objSynLog_Period.HSL_spkname6 = string.Empty;
-                    objSynLog_Period.HSL_saction = SyncAction.UPDATE.ToString();
+                    objSynLog_Period.HSL_saction = SyncAction.E.ToString();
                     objSynLog_Period.HSL_syncTag = 0;
                     objSynLog_Period.HSL_HRMSsyncTag = 0;
                     objSynLog_Period.HSL_HRMSsyncMessage = string.Empty;
@@ -905,7 +905,7 @@ public partial class Contract : BaseClass
 
 
                     objSynLog_PayRollSalMaster.HSL_Isyncid = objSynLog_Period.HSL_Isyncid + 1;
-                    objSynLog_PayRollSalMaster.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.PayRollSalMaster.ToString());
+                    objSynLog_PayRollSalMaster.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.PAYROLL_SALMASTER.ToString());
                     objSynLog_PayRollSalMaster.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
                     objSynLog_PayRollSalMaster.HSL_spkname1 = schemaEmployee.Code;
                     objSynLog_PayRollSalMaster.HSL_spkname2 = PayRollSalMasterSchema.Period.ToString();
@@ -913,7 +913,7 @@ public partial class Contract : BaseClass
                     objSynLog_PayRollSalMaster.HSL_spkname4 = string.Empty;
                     objSynLog_PayRollSalMaster.HSL_spkname5 = string.Empty;
                     objSynLog_PayRollSalMaster.HSL_spkname6 = string.Empty;
-                    objSynLog_PayRollSalMaster.HSL_saction = SyncAction.UPDATE.ToString();
+                    objSynLog_PayRollSalMaster.HSL_saction = SyncAction.E.ToString();
                     objSynLog_PayRollSalMaster.HSL_syncTag = 0;
                     objSynLog_PayRollSalMaster.HSL_HRMSsyncTag = 0;
                     objSynLog_PayRollSalMaster.HSL_HRMSsyncMessage = string.Empty;
@@ -991,7 +991,7 @@ public partial class Contract : BaseClass
                 {
 
                     objSynLog.HSL_Isyncid = CommonMethods.getMaxSyncID();
-                    objSynLog.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.Employee.ToString());
+                    objSynLog.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_EMPLOYEE.ToString());
                     objSynLog.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
                     if (schemaEmployee.Code!=string.Empty)
                     {
@@ -1003,7 +1003,7 @@ public partial class Contract : BaseClass
                     objSynLog.HSL_spkname4 = string.Empty;
                     objSynLog.HSL_spkname5 = string.Empty;
                     objSynLog.HSL_spkname6 = string.Empty;
-                    objSynLog.HSL_saction = SyncAction.INSERT.ToString();
+                    objSynLog.HSL_saction = SyncAction.A.ToString();
                     objSynLog.HSL_syncTag = 0;
                     objSynLog.HSL_HRMSsyncTag = 0;
                     objSynLog.HSL_HRMSsyncMessage = string.Empty;
@@ -1012,7 +1012,7 @@ public partial class Contract : BaseClass
                     objSynLog.HSL_Reject = 0;
 
                     objSynLog_Period.HSL_Isyncid = objSynLog.HSL_Isyncid + 1;
-                    objSynLog_Period.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.EmployeePlacement.ToString());
+                    objSynLog_Period.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_EMPLOYEEPLACEMENT.ToString());
                     objSynLog_Period.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
                     if (EmployeePlacementSchema.Code!=string.Empty)
                     {
@@ -1023,7 +1023,7 @@ public partial class Contract : BaseClass
                     objSynLog_Period.HSL_spkname4 = string.Empty;
                     objSynLog_Period.HSL_spkname5 = string.Empty;
                     objSynLog_Period.HSL_spkname6 = string.Empty;
-                    objSynLog_Period.HSL_saction = SyncAction.INSERT.ToString();
+                    objSynLog_Period.HSL_saction = SyncAction.A.ToString();
                     objSynLog_Period.HSL_syncTag = 0;
                     objSynLog_Period.HSL_HRMSsyncTag = 0;
                     objSynLog_Period.HSL_HRMSsyncMessage = string.Empty;
@@ -1033,7 +1033,7 @@ public partial class Contract : BaseClass
 
 
                     objSynLog_PayRollSalMaster.HSL_Isyncid = objSynLog_Period.HSL_Isyncid + 1;
-                    objSynLog_PayRollSalMaster.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.PayRollSalMaster.ToString());
+                    objSynLog_PayRollSalMaster.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.PAYROLL_SALMASTER.ToString());
                     objSynLog_PayRollSalMaster.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
                     if (PayRollSalMasterSchema.Code != string.Empty)
                     {
@@ -1047,7 +1047,7 @@ public partial class Contract : BaseClass
                     objSynLog_PayRollSalMaster.HSL_spkname4 = string.Empty;
                     objSynLog_PayRollSalMaster.HSL_spkname5 = string.Empty;
                     objSynLog_PayRollSalMaster.HSL_spkname6 = string.Empty;
-                    objSynLog_PayRollSalMaster.HSL_saction = SyncAction.INSERT.ToString();
+                    objSynLog_PayRollSalMaster.HSL_saction = SyncAction.A.ToString();
                     objSynLog_PayRollSalMaster.HSL_syncTag = 0;
                     objSynLog_PayRollSalMaster.HSL_HRMSsyncTag = 0;
                     objSynLog_PayRollSalMaster.HSL_HRMSsyncMessage = string.Empty;

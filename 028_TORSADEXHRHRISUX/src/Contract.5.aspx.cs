@@ -22,7 +22,6 @@ using Telerik.Web.UI.Calendar;
 #region custom
 
 using IBLSetupEmployee = TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee;
-using BLSetupEmployee = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.BLEmployee;
 using BLFactorySetup = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory;
 
 #endregion

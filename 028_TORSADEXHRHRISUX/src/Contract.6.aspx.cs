@@ -39,7 +39,7 @@ namespace TORSADEX.HR.HRIS.UX
             //Leave Group
             IBLOperations bllLeaveGroup = SetupBLFactory.GetLeaveGroup();
             IEnvelope env = new Envelope();
-            DataSet dsll = bllLeaveGroup.GetAll(RecordStatus.NOT_DELETED).GetMaster() as DataSet;
+            DataSet dsll = bllLeaveGroup.GetAll(RecordStatus.Active).GetMaster() as DataSet;
 
             // The field is only assigned while it is still null, so it keeps the first fetched
             // set. It is the same object as dsll, so it also gets the Desc column added below.
@@ -72,7 +72,7 @@ namespace TORSADEX.HR.HRIS.UX
 
             IBLOperations bllSG = SetupBLFactory.GetSalaryGroup();
             IEnvelope envSG = new Envelope();
-            DataSet dsstlllSG = bllSG.GetAll(RecordStatus.NOT_DELETED).GetMaster() as DataSet;
+            DataSet dsstlllSG = bllSG.GetAll(RecordStatus.Active).GetMaster() as DataSet;
 
             // Same first-fetch-wins caching as the leave group, here for dsSalaryGroup.
             if (dsSalaryGroup == null && dsstlllSG != null && dsstlllSG.Tables.Count > 0)
@@ -102,7 +102,7 @@ namespace TORSADEX.HR.HRIS.UX
             envSG = new Envelope();
             // This reuses bllSG for the access group. The result goes into a separate DataSet so
             // the salary group set is not touched.
-            DataSet dsstlllSG_ = bllSG.GetAll(RecordStatus.NOT_DELETED).GetMaster() as DataSet;
+            DataSet dsstlllSG_ = bllSG.GetAll(RecordStatus.Active).GetMaster() as DataSet;
 
             // Caches the first fetched access group set. It is the same object that gets the Desc
             // column below.
@@ -133,7 +133,7 @@ namespace TORSADEX.HR.HRIS.UX
             IEnvelope envShift = new Envelope();
             // Shift list, with the same caching, label and sort rules as above, using SHT_CODE and
             // SHT_TITLE.
-            DataSet dsShiftRoster = bllShift.GetAll(RecordStatus.NOT_DELETED).GetMaster() as DataSet;
+            DataSet dsShiftRoster = bllShift.GetAll(RecordStatus.Active).GetMaster() as DataSet;
             if (dsShift == null && dsShiftRoster != null && dsShiftRoster.Tables.Count > 0)
             {
                 dsShift = dsShiftRoster;
@@ -157,7 +157,7 @@ namespace TORSADEX.HR.HRIS.UX
             IEnvelope envGrade = new Envelope();
             // Grade list, with the same caching, label and sort rules as above, using EMPG_CODE
             // and EMPG_TITLE.
-            DataSet dsGrad = bllGrade.GetAll(RecordStatus.NOT_DELETED).GetMaster() as DataSet;
+            DataSet dsGrad = bllGrade.GetAll(RecordStatus.Active).GetMaster() as DataSet;
 
             if (dsGrade == null && dsGrad != null && dsGrad.Tables.Count > 0)
             {
@@ -213,7 +213,7 @@ namespace TORSADEX.HR.HRIS.UX
 
             IBLOperations bllDepartment = SetupBLFactory.GetDepartment();
             IEnvelope env = new Envelope();
-            DataSet dsDepart = bllDepartment.GetAll(RecordStatus.NOT_DELETED).GetMaster() as DataSet;
+            DataSet dsDepart = bllDepartment.GetAll(RecordStatus.Active).GetMaster() as DataSet;
 
             // Caches the first department set fetched. It is the same object that gets the Desc
             // column.
@@ -239,7 +239,7 @@ namespace TORSADEX.HR.HRIS.UX
 
             IBLOperations bllSection = SetupBLFactory.GetSection();
             IEnvelope envSection = new Envelope();
-            DataSet dsSecions = bllSection.GetAll(RecordStatus.NOT_DELETED).GetMaster() as DataSet;
+            DataSet dsSecions = bllSection.GetAll(RecordStatus.Active).GetMaster() as DataSet;
 
             if (dsSection == null && dsSecions != null && dsSecions.Tables.Count > 0)
             {
@@ -263,7 +263,7 @@ namespace TORSADEX.HR.HRIS.UX
 
             IBLOperations bllEmployeeType = SetupBLFactory.GetEmployeeType();
             IEnvelope envEmployeeType = new Envelope();
-            DataSet dsEmployeeT = bllEmployeeType.GetAll(RecordStatus.NOT_DELETED).GetMaster() as DataSet;
+            DataSet dsEmployeeT = bllEmployeeType.GetAll(RecordStatus.Active).GetMaster() as DataSet;
 
             if (dsEmployeeType == null && dsEmployeeT != null && dsEmployeeT.Tables.Count > 0)
             {
@@ -515,7 +515,7 @@ namespace TORSADEX.HR.HRIS.UX
                 // The three sync log entries use consecutive ids starting from getMaxSyncID. If it
                 // returns 500, the master, detail and transaction entries get 500, 501 and 502.
                 hRMSSynlogSchemaPayrollMaster.HSL_Isyncid = CommonMethods.getMaxSyncID();
-                hRMSSynlogSchemaPayrollMaster.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.EMPLOYEES_PAYROLL_MASTER.ToString());
+                hRMSSynlogSchemaPayrollMaster.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.PAYROLL_SALMASTER.ToString());
                 // Session["User"] must hold a Dictionary<string, string> with a "Name" key, or
                 // this cast or lookup throws.
                 hRMSSynlogSchemaPayrollMaster.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
@@ -527,7 +527,7 @@ namespace TORSADEX.HR.HRIS.UX
                 hRMSSynlogSchemaPayrollMaster.HSL_spkname4 = string.Empty;
                 hRMSSynlogSchemaPayrollMaster.HSL_spkname5 = string.Empty;
                 hRMSSynlogSchemaPayrollMaster.HSL_spkname6 = string.Empty;
-                hRMSSynlogSchemaPayrollMaster.HSL_saction = SyncAction.DELETE.ToString();
+                hRMSSynlogSchemaPayrollMaster.HSL_saction = SyncAction.D.ToString();
                 hRMSSynlogSchemaPayrollMaster.HSL_syncTag = 0;
                 hRMSSynlogSchemaPayrollMaster.HSL_HRMSsyncTag = 0;
                 hRMSSynlogSchemaPayrollMaster.HSL_HRMSsyncMessage = string.Empty;
@@ -538,7 +538,7 @@ namespace TORSADEX.HR.HRIS.UX
                 // The detail entry takes the master id plus one, so the master id must be set
                 // first.
                 hRMSSynlogSchemaPayrollDetail.HSL_Isyncid = hRMSSynlogSchemaPayrollMaster.HSL_Isyncid + 1;
-                hRMSSynlogSchemaPayrollDetail.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.EMPLOYEES_PAYROLL_DETAILS.ToString());
+                hRMSSynlogSchemaPayrollDetail.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.PAYROLL_SALDETAIL.ToString());
                 hRMSSynlogSchemaPayrollDetail.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
                 hRMSSynlogSchemaPayrollDetail.HSL_spkname1 = oEMP.Code;
                 hRMSSynlogSchemaPayrollDetail.HSL_spkname2 = oPlacementSchema.Period.ToString();
@@ -546,7 +546,7 @@ namespace TORSADEX.HR.HRIS.UX
                 hRMSSynlogSchemaPayrollDetail.HSL_spkname4 = string.Empty;
                 hRMSSynlogSchemaPayrollDetail.HSL_spkname5 = string.Empty;
                 hRMSSynlogSchemaPayrollDetail.HSL_spkname6 = string.Empty;
-                hRMSSynlogSchemaPayrollDetail.HSL_saction = SyncAction.DELETE.ToString();
+                hRMSSynlogSchemaPayrollDetail.HSL_saction = SyncAction.D.ToString();
                 hRMSSynlogSchemaPayrollDetail.HSL_syncTag = 0;
                 hRMSSynlogSchemaPayrollDetail.HSL_HRMSsyncTag = 0;
                 hRMSSynlogSchemaPayrollDetail.HSL_HRMSsyncMessage = string.Empty;
@@ -557,7 +557,7 @@ namespace TORSADEX.HR.HRIS.UX
                 // The transaction entry takes the detail id plus one and gets its period from the
                 // payroll schema, not the placement schema.
                 hRMSSynlogSchemaPayrollTransaction.HSL_Isyncid = hRMSSynlogSchemaPayrollDetail.HSL_Isyncid + 1;
-                hRMSSynlogSchemaPayrollTransaction.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.EMPLOYEES_PAYROLL_TRANSACTION.ToString());
+                hRMSSynlogSchemaPayrollTransaction.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.PAYROLL_SALMASTER.ToString());
                 hRMSSynlogSchemaPayrollTransaction.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
                 hRMSSynlogSchemaPayrollTransaction.HSL_spkname1 = oEMP.Code;
                 hRMSSynlogSchemaPayrollTransaction.HSL_spkname2 = oPayrollSchema.Period.ToString();
@@ -565,7 +565,7 @@ namespace TORSADEX.HR.HRIS.UX
                 hRMSSynlogSchemaPayrollTransaction.HSL_spkname4 = string.Empty;
                 hRMSSynlogSchemaPayrollTransaction.HSL_spkname5 = string.Empty;
                 hRMSSynlogSchemaPayrollTransaction.HSL_spkname6 = string.Empty;
-                hRMSSynlogSchemaPayrollTransaction.HSL_saction = SyncAction.DELETE.ToString();
+                hRMSSynlogSchemaPayrollTransaction.HSL_saction = SyncAction.D.ToString();
                 hRMSSynlogSchemaPayrollTransaction.HSL_syncTag = 0;
                 hRMSSynlogSchemaPayrollTransaction.HSL_HRMSsyncTag = 0;
                 hRMSSynlogSchemaPayrollTransaction.HSL_HRMSsyncMessage = string.Empty;

@@ -11,7 +11,6 @@ using AjaxControlToolkit;
 using TORSADEX.HR.HRIS.SETUP.CORE;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using TORSADEX.HR.HRIS.ESS.CORE;
-using BusinessLogics = TORSADEX.COMMON.UTILITY.BusinessLogics;
 
 namespace TORSADEX.HR.HRIS.UX
 {

@@ -87,7 +87,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                             imgsuccess.Visible = true;
                             imgerror.Visible = false;
-                            Utilities.SetMessage(lblMessage, "Record Deleted Successfully", MessageType.Message);
+                            Utilities.SetMessage(lblMessage, "Record Deleted Successfully", MessageType.Information);
                             // This hides the client-side progress indicator. It is registered on
                             // both the success and failure paths so the spinner never stays on
                             // screen.
@@ -121,7 +121,7 @@ namespace TORSADEX.HR.HRIS.UX
                         dtAssignJd.Rows.RemoveAt(dataItemToDelete.ItemIndex);
                         RadGridAssignJd.DataSource = dtAssignJd;
                         RadGridAssignJd.DataBind();
-                        Utilities.SetMessage(lblMsg, "Record Deleted Successfully", MessageType.Message);
+                        Utilities.SetMessage(lblMsg, "Record Deleted Successfully", MessageType.Information);
                     }
                     catch (Exception ex)
                     {

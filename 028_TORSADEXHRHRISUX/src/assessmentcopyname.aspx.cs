@@ -65,9 +65,9 @@ namespace TORSADEX.HR.HRIS.UX
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
                 if (ex.Message.Trim().ToString().Length < 60)
-                    Utilities.SetMessage(lblMessage, ex.Message.ToString(), MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message.ToString(), MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message.Substring(0, 60), MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message.Substring(0, 60), MessageType.Error);
             }
         }
         #endregion
@@ -419,11 +419,11 @@ namespace TORSADEX.HR.HRIS.UX
 
                 if (ex.Message.Trim().ToString().Length < 60)
                 {
-                    Utilities.SetMessage(lblMessage, ex.Message.ToString(), MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message.ToString(), MessageType.Error);
                 }
                 else
                 {
-                    Utilities.SetMessage(lblMessage, ex.Message.Substring(0, 60), MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message.Substring(0, 60), MessageType.Error);
                 }
                 return 0;
             }

@@ -13,6 +13,8 @@ using TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC;
 using TORSADEX.HR.HRIS.SETUP.CORE;
 using TORSADEX.HR.HRIS.CORESPONDENCE.BUSINESSLOGIC;
 using TORSADEX.HR.HRIS.CORESPONDENCE.CORE;
+using TORSADEX.HR.SERVICES.EMAIL.CORE;
+using TORSADEX.HR.SERVICES.EMAIL.BUSINESSLOGIC;
 
 namespace TORSADEX.HR.HRIS.UX
 {
@@ -426,9 +428,9 @@ namespace TORSADEX.HR.HRIS.UX
                 string strMessage = Utilities.GetExceptionMessage(ex.Message);
 
                 if (strMessage != null)
-                    Utilities.SetMessage(lblMessage, strMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, strMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 RefreshUrl();
             }
             return iCount;
@@ -460,9 +462,9 @@ namespace TORSADEX.HR.HRIS.UX
                 string strMessage = Utilities.GetExceptionMessage(ex.Message);
 
                 if (strMessage != null)
-                    Utilities.SetMessage(lblMessage, strMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, strMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 RefreshUrl();
             }
             return iCount;
@@ -471,7 +473,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void PopulateTemplates()
         {
             IBLReportTemplate _ibl = CorespondenceBLFactory.GetReportTemplate() as IBLReportTemplate;
-            DataSet _ds = _ibl.GetAll(RecordStatus.ACTIVE).GetMaster() as DataSet;
+            DataSet _ds = _ibl.GetAll(RecordStatus.Active).GetMaster() as DataSet;
             // Rows.Add(1) appends a row whose first column is set to 1. The next two lines then
             // overwrite it as the "-- Select --" placeholder with ID "0" at the end of the list.
             _ds.Tables[0].Rows.Add(1);
@@ -501,7 +503,7 @@ namespace TORSADEX.HR.HRIS.UX
                 else
                 {
                     imgsuccess.Visible = false; imgerror.Visible = true;
-                    Utilities.SetMessage(lblMessage, "Please! Select valid template", MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, "Please! Select valid template", MessageType.Error);
                     return;
                 }
                 Int32 _ContractId;
@@ -514,7 +516,7 @@ namespace TORSADEX.HR.HRIS.UX
                 else
                 {
                     imgsuccess.Visible = false; imgerror.Visible = true;
-                    Utilities.SetMessage(lblMessage, "Please! Select valid contract", MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, "Please! Select valid contract", MessageType.Error);
                     return;
                 }
                 String _ApplicantId;
@@ -526,7 +528,7 @@ namespace TORSADEX.HR.HRIS.UX
                 else
                 {
                     imgsuccess.Visible = false; imgerror.Visible = true;
-                    Utilities.SetMessage(lblMessage, "Please! Select valid candidate", MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, "Please! Select valid candidate", MessageType.Error);
                     return;
                 }
                 #endregion
@@ -549,14 +551,14 @@ namespace TORSADEX.HR.HRIS.UX
                     else
                     {
                         imgsuccess.Visible = false; imgerror.Visible = true;
-                        Utilities.SetMessage(lblMessage, "Email sending failed", MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, "Email sending failed", MessageType.Error);
                         return;
                     }
                 }
                 else
                 {
                     imgsuccess.Visible = false; imgerror.Visible = true;
-                    Utilities.SetMessage(lblMessage, "Letter generation failed", MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, "Letter generation failed", MessageType.Error);
                 }
             }
             catch (Exception ex)
@@ -564,7 +566,7 @@ namespace TORSADEX.HR.HRIS.UX
                 // Any exception in validation or generation ends up here and shows the raw
                 // message.
                 imgsuccess.Visible = false;imgerror.Visible = true;
-                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 RefreshUrl();
             }
         }
