@@ -18,6 +18,7 @@ using TORSADEX.HR.HRIS.RECRUITMENT.CORE;
 using TORSADEX.HR.HRIS.RECRUITMENT.BUSINESSLOGIC;
 using TORSADEX.HR.HRIS.SETUP.CORE;
 using TORSADEX.HR.HRIS.CORESPONDENCE.CORE;
+using TORSADEX.HR.SERVICES.EMAIL.CORE;
 using System.Data.SqlClient;
 using System.IO;
 
@@ -94,7 +95,7 @@ namespace TORSADEX.HR.HRIS.UX
             GetAssessorForSheduling();
             GetFinalizedEvaluationForm();
             GetRejectReason();
-            Utilities.SetMessage(lblMessage, "", MessageType.Info);
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
             FillAllDropDowns();
 
             BlkCheckBox.Enabled = false;
@@ -128,7 +129,7 @@ namespace TORSADEX.HR.HRIS.UX
             UXUtilities.ShowMenus(this.Master, 1, int.Parse(Request.QueryString["S"].ToString()), 2);
             UXUtilities.ShowGroups(Master, 1);
 
-            Utilities.SetMessage(lblMessage, "", MessageType.Info);
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
 
             PopulateTemplates();
         }
@@ -360,7 +361,7 @@ namespace TORSADEX.HR.HRIS.UX
             Label lblCandidateID = (Label)row.FindControl("LblCandidateID");
             Label lblCandidateName = (Label)row.FindControl("lblCandidate");
             CanId = lblCandidateID.Text;
-            Utilities.SetMessage(lblMessage, "", MessageType.Info);
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
             imgerror.Visible = false;
             imgsuccess.Visible = false;
             RefreshUrl();
@@ -851,7 +852,7 @@ namespace TORSADEX.HR.HRIS.UX
                                     if (Result == 1)
                                     {
                                         SearchForScheduling_Click(null, null);
-                                        Utilities.SetMessage(lblMessage, "Record Deleted Successfully.", MessageType.Info);
+                                        Utilities.SetMessage(lblMessage, "Record Deleted Successfully.", MessageType.Information);
                                         imgsuccess.Visible = true;
                                         imgerror.Visible = false;
                                         BlkCheckBox.Checked = false;
@@ -872,7 +873,7 @@ namespace TORSADEX.HR.HRIS.UX
                             if (Result == 1)
                             {
                                 SearchForScheduling_Click(null, null);
-                                Utilities.SetMessage(lblMessage, "Record Deleted Successfully.", MessageType.Info);
+                                Utilities.SetMessage(lblMessage, "Record Deleted Successfully.", MessageType.Information);
                                 imgsuccess.Visible = true;
                                 imgerror.Visible = false;
                                 BlkCheckBox.Checked = false;
@@ -972,7 +973,7 @@ namespace TORSADEX.HR.HRIS.UX
             if (result == 1)
             {
                 SearchForScheduling_Click(null, null);
-                Utilities.SetMessage(lblMessage, "Bulk Scheduling saved Successfully.", MessageType.Info);
+                Utilities.SetMessage(lblMessage, "Bulk Scheduling saved Successfully.", MessageType.Information);
                 imgsuccess.Visible = true;
                 BlkCheckBox.Checked = false;
             }
@@ -1004,7 +1005,7 @@ namespace TORSADEX.HR.HRIS.UX
 
             imgerror.Visible = false;
             imgsuccess.Visible = false;
-            Utilities.SetMessage(lblMessage, "", MessageType.Info);
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
             RefreshUrl();
         }
 
@@ -1066,7 +1067,7 @@ namespace TORSADEX.HR.HRIS.UX
                     if (_flag == 1)
                     {
                         SearchForScheduling_Click(null, null);
-                        Utilities.SetMessage(lblMessage, "Final State Update Successfully.", MessageType.Info);
+                        Utilities.SetMessage(lblMessage, "Final State Update Successfully.", MessageType.Information);
                         imgsuccess.Visible = true;
                         imgerror.Visible = false;
                         lblMessage.Focus();
@@ -1074,7 +1075,7 @@ namespace TORSADEX.HR.HRIS.UX
                 }
                 else
                 {
-                    Utilities.SetMessage(lblMessage, "Please Select any Final Status.", MessageType.Info);
+                    Utilities.SetMessage(lblMessage, "Please Select any Final Status.", MessageType.Information);
                     imgsuccess.Visible = false;
                     imgerror.Visible = true;
                     lblMessage.Focus();
@@ -1106,7 +1107,7 @@ namespace TORSADEX.HR.HRIS.UX
             grdParent.DataBind();
             imgerror.Visible = false;
             imgsuccess.Visible = false;
-            Utilities.SetMessage(lblMessage, "", MessageType.Info);
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
             RefreshUrl();
         }
 

@@ -34,7 +34,7 @@ namespace TORSADEX.HR.HRIS.UX
                     UXUtilities.CanView(((Dictionary<string, string>)Session["User"])["Token"], "A7775A06-189E-4341-ABA4-71930C4B7080", Request.QueryString.ToString());
                     // The initial status is Actual, so the first DataBound shows the first row on
                     // the detail tab.
-                    this.ViewState["CurrentStatus"] = CurrentStatus.Actual.ToString();
+                    this.ViewState["CurrentStatus"] = CurrentStatus.PageLoad.ToString();
                     OnLoad();
                     GetCity();
                     GetCountry();
@@ -100,7 +100,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 // After load, update or delete, the first row is shown in detail. After an add
                 // (status Pending), the add tab is shown empty instead.
-                if (this.ViewState["CurrentStatus"].ToString() == ((object)CurrentStatus.Actual).ToString() || this.ViewState["CurrentStatus"].ToString() == ((object)CurrentStatus.Deleted).ToString() || this.ViewState["CurrentStatus"].ToString() == ((object)CurrentStatus.Updated).ToString())
+                if (this.ViewState["CurrentStatus"].ToString() == ((object)CurrentStatus.PageLoad).ToString() || this.ViewState["CurrentStatus"].ToString() == ((object)CurrentStatus.Delete).ToString() || this.ViewState["CurrentStatus"].ToString() == ((object)CurrentStatus.Edit).ToString())
                 {
                     RadTabStrip1.Tabs[0].Selected = true;
                     HEmpId.Value = items["EMP_ID"].Text;
@@ -370,7 +370,7 @@ namespace TORSADEX.HR.HRIS.UX
             IEnvelope dataEnvelope = new Envelope();
 
             DataSet oDataSet =
-                (DataSet)oIBLOperations.GetAll(RecordStatus.Actual).GetMaster();
+                (DataSet)oIBLOperations.GetAll(RecordStatus.Active).GetMaster();
             if (oDataSet.Tables[0].Rows.Count > 0)
             {
 
@@ -408,7 +408,7 @@ namespace TORSADEX.HR.HRIS.UX
             IEnvelope dataEnvelope = new Envelope();
 
             DataSet oDataSet =
-                (DataSet)oIBLOperations.GetAll(RecordStatus.Actual).GetMaster();
+                (DataSet)oIBLOperations.GetAll(RecordStatus.Active).GetMaster();
             if (oDataSet.Tables[0].Rows.Count > 0)
             {
 
@@ -637,7 +637,7 @@ namespace TORSADEX.HR.HRIS.UX
                 // The logged table id is the id looked up for the contact-person table plus 500.
                 // For example, a lookup result of 12 is stored as 512. The same offset is used for
                 // edit and delete, so all three actions must keep it in step.
-                oHRMSynLog.HSL_Itable_id = 500 + CommonMethods.getHRMSTableIDByTableName(((object)TableNames.SETUP_EMP_CONTPERSON
+                oHRMSynLog.HSL_Itable_id = 500 + CommonMethods.getHRMSTableIDByTableName(((object)TableNames.SETUP_EMP_CONTACTPERSON
                                 ).ToString());
                 oHRMSynLog.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
                 oHRMSynLog.HSL_spkname1 = CommonMethods.UserContext.EmployeeCode;
@@ -646,7 +646,7 @@ namespace TORSADEX.HR.HRIS.UX
                 oHRMSynLog.HSL_spkname4 = string.Empty;
                 oHRMSynLog.HSL_spkname5 = string.Empty;
                 oHRMSynLog.HSL_spkname6 = string.Empty;
-                oHRMSynLog.HSL_saction = ((object)SyncAction.ADD).ToString();
+                oHRMSynLog.HSL_saction = ((object)SyncAction.A).ToString();
                 oHRMSynLog.HSL_syncTag = 0;
                 oHRMSynLog.HSL_HRMSsyncTag = 0;
                 oHRMSynLog.HSL_HRMSsyncMessage = string.Empty;
@@ -698,7 +698,7 @@ namespace TORSADEX.HR.HRIS.UX
                 retVal = oIBLEmployee.InsertSecContactPersonPending(oIEnvelope);
                 // The status is set to Pending whether or not the insert reports success.
                 // SecGrid_DataBound reads it to choose between the detail tab and the add tab.
-                this.ViewState["CurrentStatus"] = ((object)CurrentStatus.Pending).ToString();
+                this.ViewState["CurrentStatus"] = ((object)CurrentStatus.Insert).ToString();
 
                 // Only a return value of 1 counts as success. Any other value leaves the grid
                 // unrefreshed and shows no message.
@@ -842,7 +842,7 @@ namespace TORSADEX.HR.HRIS.UX
                     csvModification = CommaSeparetedText.CSV(dsContactCountryChange, dsContactCountryChangeAfterEdit);
 
                     oHRMSynLog.HSL_Isyncid = CommonMethods.getMaxSyncID();
-                    oHRMSynLog.HSL_Itable_id = 500 + CommonMethods.getHRMSTableIDByTableName(((object)TableNames.SETUP_EMP_CONTPERSON
+                    oHRMSynLog.HSL_Itable_id = 500 + CommonMethods.getHRMSTableIDByTableName(((object)TableNames.SETUP_EMP_CONTACTPERSON
                                     ).ToString());
                     oHRMSynLog.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
                     oHRMSynLog.HSL_spkname1 = CommonMethods.UserContext.EmployeeCode;
@@ -851,7 +851,7 @@ namespace TORSADEX.HR.HRIS.UX
                     oHRMSynLog.HSL_spkname4 = string.Empty;
                     oHRMSynLog.HSL_spkname5 = string.Empty;
                     oHRMSynLog.HSL_spkname6 = string.Empty;
-                    oHRMSynLog.HSL_saction = ((object)SyncAction.MODIFY).ToString();
+                    oHRMSynLog.HSL_saction = ((object)SyncAction.E).ToString();
                     oHRMSynLog.HSL_syncTag = 0;
                     oHRMSynLog.HSL_HRMSsyncTag = 0;
                     oHRMSynLog.HSL_HRMSsyncMessage = string.Empty;
@@ -897,7 +897,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                     retVal = oIBLEmployee.UpdateEmpSecondaryInfo(oIEnvelope);
                     // Like the add path, the status is set to Updated before retVal is checked.
-                    this.ViewState["CurrentStatus"] = ((object)CurrentStatus.Updated).ToString();
+                    this.ViewState["CurrentStatus"] = ((object)CurrentStatus.Edit).ToString();
 
                     if (retVal == 1)
                     {
@@ -1093,7 +1093,7 @@ namespace TORSADEX.HR.HRIS.UX
             csvModification = CommaSeparetedText.CSV(dsContactCountryChange, dsContactCountryChangeAfterEdit);
 
             oHRMSynLog.HSL_Isyncid = CommonMethods.getMaxSyncID();
-            oHRMSynLog.HSL_Itable_id = 500 + CommonMethods.getHRMSTableIDByTableName(((object)TableNames.SETUP_EMP_CONTPERSON
+            oHRMSynLog.HSL_Itable_id = 500 + CommonMethods.getHRMSTableIDByTableName(((object)TableNames.SETUP_EMP_CONTACTPERSON
                             ).ToString());
             oHRMSynLog.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
             oHRMSynLog.HSL_spkname1 = CommonMethods.UserContext.EmployeeCode;
@@ -1102,7 +1102,7 @@ namespace TORSADEX.HR.HRIS.UX
             oHRMSynLog.HSL_spkname4 = string.Empty;
             oHRMSynLog.HSL_spkname5 = string.Empty;
             oHRMSynLog.HSL_spkname6 = string.Empty;
-            oHRMSynLog.HSL_saction = ((object)SyncAction.DELETE).ToString();
+            oHRMSynLog.HSL_saction = ((object)SyncAction.D).ToString();
             oHRMSynLog.HSL_syncTag = 0;
             oHRMSynLog.HSL_HRMSsyncTag = 0;
             oHRMSynLog.HSL_HRMSsyncMessage = string.Empty;
@@ -1149,7 +1149,7 @@ namespace TORSADEX.HR.HRIS.UX
             int retVal = oIBLEmployee.RemoveSecondaryInfoPending(oIEnvelope);
             if (retVal == 1)
             {
-                this.ViewState["CurrentStatus"] = ((object)CurrentStatus.Deleted).ToString();
+                this.ViewState["CurrentStatus"] = ((object)CurrentStatus.Delete).ToString();
                 BindDataWithUnion();
                 SecGrid.DataBind();
                 imgsuccess.Visible = false;

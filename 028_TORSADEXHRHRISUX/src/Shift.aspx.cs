@@ -159,7 +159,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                     // Status is set to New before binding, so the first DataBound shows the first
                     // row in the detail tab.
-                    ViewState["CurrentStatus"] = CurrentStatus.New.ToString();
+                    ViewState["CurrentStatus"] = CurrentStatus.Insert.ToString();
 
                     AutoCodeTag();
 
@@ -228,9 +228,9 @@ namespace TORSADEX.HR.HRIS.UX
 
                 // After a load, delete or update, the detail tab shows the first row. After a save
                 // of a new record, the add tab stays open with empty fields for the next entry.
-                if (ViewState["CurrentStatus"].ToString() == CurrentStatus.New.ToString() ||
-                       ViewState["CurrentStatus"].ToString() == CurrentStatus.Deleted.ToString() ||
-                           ViewState["CurrentStatus"].ToString() == CurrentStatus.Updated.ToString())
+                if (ViewState["CurrentStatus"].ToString() == CurrentStatus.Insert.ToString() ||
+                       ViewState["CurrentStatus"].ToString() == CurrentStatus.Delete.ToString() ||
+                           ViewState["CurrentStatus"].ToString() == CurrentStatus.Edit.ToString())
                 {
                     RadTabStrip1.Tabs[0].Selected = true;
 
@@ -289,7 +289,7 @@ namespace TORSADEX.HR.HRIS.UX
                 SHT_CODE.Text = "Auto";
 
 
-            Utilities.SetMessage(lblMessage, "", MessageType.Info);
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
 
             RadTabStrip1.SelectedIndex = 0;
             CommonMethods.SetDetailButtons(SaveChanges, imgdelete1, imgedit);
@@ -625,7 +625,7 @@ namespace TORSADEX.HR.HRIS.UX
             UXUtilities.ShowGroups(Master, 5);
 
 
-            Utilities.SetMessage(lblMessage, "", MessageType.Info);
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
 
             // Preselects row 0 so the first bind has a selected item.
             RadGrid1.SelectedIndexes.Add(0);
@@ -639,7 +639,7 @@ namespace TORSADEX.HR.HRIS.UX
 
             HRMSSynlogSchema _SynLog = new HRMSSynlogSchema();
             _SynLog.HSL_Isyncid = CommonMethods.getMaxSyncID();
-            _SynLog.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.REMDEF.ToString());
+            _SynLog.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_SHIFT.ToString());
             _SynLog.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
             // Cell 3 of the selected row is the shift code and cell 2 is its ID. These indexes
             // depend on the column order of the grid markup.
@@ -649,7 +649,7 @@ namespace TORSADEX.HR.HRIS.UX
             _SynLog.HSL_spkname4 = string.Empty;
             _SynLog.HSL_spkname5 = string.Empty;
             _SynLog.HSL_spkname6 = string.Empty;
-            _SynLog.HSL_saction = SyncAction.Delete.ToString();
+            _SynLog.HSL_saction = SyncAction.D.ToString();
             _SynLog.HSL_syncTag = 0;
             _SynLog.HSL_HRMSsyncTag = 0;
             _SynLog.HSL_HRMSsyncMessage = string.Empty;
@@ -668,14 +668,14 @@ namespace TORSADEX.HR.HRIS.UX
             // status, grid and message change.
             if (_Result == 1)
             {
-                ViewState["CurrentStatus"] = CurrentStatus.Deleted.ToString();
+                ViewState["CurrentStatus"] = CurrentStatus.Delete.ToString();
 
                 BindData();
                 RadGrid1.DataBind();
 
                 imgsuccess.Visible = true;
                 imgerror.Visible = false;
-                Utilities.SetMessage(lblMessage, "Record deleted succussfully.", MessageType.Info);
+                Utilities.SetMessage(lblMessage, "Record deleted succussfully.", MessageType.Information);
             }
         }
 
@@ -721,7 +721,7 @@ namespace TORSADEX.HR.HRIS.UX
                       
 
                         _SynLog.HSL_Isyncid = CommonMethods.getMaxSyncID();
-                        _SynLog.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.REMDEF.ToString());
+                        _SynLog.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_SHIFT.ToString());
                         _SynLog.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
                         _SynLog.HSL_spkname1 = _Shift.ShiftCode;
                         _SynLog.HSL_spkname2 = string.Empty;
@@ -729,7 +729,7 @@ namespace TORSADEX.HR.HRIS.UX
                         _SynLog.HSL_spkname4 = string.Empty;
                         _SynLog.HSL_spkname5 = string.Empty;
                         _SynLog.HSL_spkname6 = string.Empty;
-                        _SynLog.HSL_saction = SyncAction.Update.ToString();
+                        _SynLog.HSL_saction = SyncAction.E.ToString();
                         _SynLog.HSL_syncTag = 0;
                         _SynLog.HSL_HRMSsyncTag = 0;
                         _SynLog.HSL_HRMSsyncMessage = string.Empty;
@@ -741,7 +741,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                         _Result = boShift.EditWithSyncLog(_Envelope);
                         // The status becomes Updated whatever EditWithSyncLog returns.
-                        ViewState["CurrentStatus"] = CurrentStatus.Updated.ToString();
+                        ViewState["CurrentStatus"] = CurrentStatus.Edit.ToString();
                     }
                     else
                     {
@@ -774,7 +774,7 @@ namespace TORSADEX.HR.HRIS.UX
              
 
                         _SynLog.HSL_Isyncid = CommonMethods.getMaxSyncID();
-                        _SynLog.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.REMDEF.ToString());
+                        _SynLog.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_SHIFT.ToString());
                         _SynLog.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
                         // When the code box is blank, as it can be in auto mode before a preview
                         // is shown, the first key name of the sync log is left at its default
@@ -786,7 +786,7 @@ namespace TORSADEX.HR.HRIS.UX
                         _SynLog.HSL_spkname4 = string.Empty;
                         _SynLog.HSL_spkname5 = string.Empty;
                         _SynLog.HSL_spkname6 = string.Empty;
-                        _SynLog.HSL_saction = SyncAction.Insert.ToString();
+                        _SynLog.HSL_saction = SyncAction.A.ToString();
                         _SynLog.HSL_syncTag = 0;
                         _SynLog.HSL_HRMSsyncTag = 0;
                         _SynLog.HSL_HRMSsyncMessage = string.Empty;
@@ -806,7 +806,7 @@ namespace TORSADEX.HR.HRIS.UX
                         _tscope.Dispose();
                     }
 
-                    ViewState["CurrentStatus"] = CurrentStatus.Saved.ToString();
+                    ViewState["CurrentStatus"] = CurrentStatus.Insert.ToString();
                 }
                 else
                 {
@@ -836,7 +836,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 imgsuccess.Visible = true;
                 imgerror.Visible = false;
-                Utilities.SetMessage(lblMessage, "Record saved succussfully.", MessageType.Info);
+                Utilities.SetMessage(lblMessage, "Record saved succussfully.", MessageType.Information);
             }
             #endregion
         }

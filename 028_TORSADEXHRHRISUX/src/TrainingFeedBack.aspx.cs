@@ -75,9 +75,9 @@ namespace TORSADEX.HR.HRIS.UX
                     // fallback.
                     string exmessage = Utilities.GetExceptionMessage(ex.Message);
                     if (exmessage != null)
-                        Utilities.SetMessage(lblMessage, exmessage, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, exmessage, MessageType.Error);
                     else
-                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
 
                     imgerror.Visible = true;
                     imgsuccess.Visible = false;
@@ -95,9 +95,9 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 string exmessage = Utilities.GetExceptionMessage(ex.Message);
                 if (exmessage != null)
-                    Utilities.SetMessage(lblMessage, exmessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, exmessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
             }
@@ -243,7 +243,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void BindData(string empid)
         {
             string strWhere = string.Empty;
-            DataSet dsTndConf = CommonMethods.GetTndConfigrationEntity(((int)Entites.AssessmentFormID).ToString());
+            DataSet dsTndConf = CommonMethods.GetTndConfigrationEntity(((int)Entites.TrainingFeedback).ToString());
             if (dsTndConf.Tables[0].Rows.Count > 0)
             {
                 IBLTrainingFeedBack bl = TndBLFactory.GetTrainingFeedBack();
