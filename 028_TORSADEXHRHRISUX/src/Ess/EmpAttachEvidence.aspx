@@ -1,5 +1,7 @@
-<%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.EmpAttachEvidence" %>
-<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="TORSADEX.HR.HRIS.UX.EmpAttachEvidence" %>
+<!DOCTYPE html>
+<html><head runat="server"><title></title>
+</head><body><form id="form1" runat="server">
 <asp:ScriptManager ID="ScriptManager1" runat="server" />
 <div id="contentcolumnModal" runat="server"></div>
 <div id="contenttitle" runat="server"></div>
@@ -24,4 +26,4 @@
 <table id="tbOpenEvdence" runat="server"><tr><td></td></tr></table>
 <asp:Repeater ID="rptEvidence" runat="server" OnItemCommand="rptEvidence_ItemCommand" />
 <asp:Repeater ID="rptViewEvidence" runat="server" />
-</asp:Content>
+</form></body></html>
