@@ -259,7 +259,7 @@ namespace TORSADEX.HR.HRIS.UX
                 IBLOperations lCity = SetupBLFactory.GetCity();
                 // The lists are loaded once per bound row, so each data row costs one city query
                 // and one country query.
-                DataSet dsCity = (DataSet)lCity.GetAll(RecordStatus.Normal).GetMaster();
+                DataSet dsCity = (DataSet)lCity.GetAll(RecordStatus.Active).GetMaster();
                 // With no cities returned, nothing is added, not even the placeholder.
                 if (dsCity.Tables[0].Rows.Count > 0)
                 {
@@ -304,7 +304,7 @@ namespace TORSADEX.HR.HRIS.UX
                     }
                 }
                 IBLOperations lCon = SetupBLFactory.GetCountry();
-                DataSet dsCon = (DataSet)lCon.GetAll(RecordStatus.Normal).GetMaster();
+                DataSet dsCon = (DataSet)lCon.GetAll(RecordStatus.Active).GetMaster();
                 if (dsCon.Tables[0].Rows.Count > 0)
                 {
                     RadComboBoxItem lItem = new RadComboBoxItem();
@@ -361,7 +361,7 @@ namespace TORSADEX.HR.HRIS.UX
             if (e.Item is GridFooterItem && !e.Item.IsInEditMode)
             {
                 IBLOperations lCity = SetupBLFactory.GetCity();
-                DataSet dsCity = (DataSet)lCity.GetAll(RecordStatus.Normal).GetMaster();
+                DataSet dsCity = (DataSet)lCity.GetAll(RecordStatus.Active).GetMaster();
                 if (dsCity.Tables[0].Rows.Count > 0)
                 {
                     RadComboBoxItem lItem = new RadComboBoxItem();
@@ -383,7 +383,7 @@ namespace TORSADEX.HR.HRIS.UX
                     }
                 }
                 IBLOperations lCon = SetupBLFactory.GetCountry();
-                DataSet dsCon = (DataSet)lCon.GetAll(RecordStatus.Normal).GetMaster();
+                DataSet dsCon = (DataSet)lCon.GetAll(RecordStatus.Active).GetMaster();
                 if (dsCon.Tables[0].Rows.Count > 0)
                 {
                     RadComboBoxItem lItem = new RadComboBoxItem();

@@ -160,7 +160,7 @@ namespace TORSADEX.HR.HRIS.UX
                     // The next sync id is read separately from the insert, so two saves made at
                     // the same time can read the same value.
                     _objHrmsSync.HSL_Isyncid = CommonMethods.getMaxSyncID();
-                    _objHrmsSync.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.Employee_Master.ToString());
+                    _objHrmsSync.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_EMPLOYEE.ToString());
                     _objHrmsSync.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
                 _objHrmsSync.HSL_spkname1 = emp.Code;
                     _objHrmsSync.HSL_spkname2 = string.Empty;
@@ -168,7 +168,7 @@ namespace TORSADEX.HR.HRIS.UX
                     _objHrmsSync.HSL_spkname4 = string.Empty;
                     _objHrmsSync.HSL_spkname5 = string.Empty;
                     _objHrmsSync.HSL_spkname6 = string.Empty;
-                    _objHrmsSync.HSL_saction = SyncAction.U.ToString();
+                    _objHrmsSync.HSL_saction = SyncAction.E.ToString();
                     _objHrmsSync.HSL_syncTag = 0;
 
                     _objHrmsSync.HSL_HRMSsyncTag = 0;
@@ -184,7 +184,7 @@ namespace TORSADEX.HR.HRIS.UX
                     {
                         imgsuccess.Visible = true;
                         imgerror.Visible = false;
-                        TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, "Record saved Successfully.", MessageType.Suceess);                       
+                        TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, "Record saved Successfully.", MessageType.Success);                       
 
                     }
               

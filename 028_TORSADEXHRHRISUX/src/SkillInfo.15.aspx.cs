@@ -506,10 +506,10 @@ namespace TORSADEX.HR.HRIS.UX
                         _EmployeeDocumentsSchema.DocumentsDescription = txtDescription.Text;
                         _EmployeeDocumentsSchema.DocumentsCategory = "Personnel";
 
-                        if (rbNone.Checked) _EmployeeDocumentsSchema.DocViewRights = (int)RIGHTS.None;
-                        else if (rbEmployee.Checked) _EmployeeDocumentsSchema.DocViewRights = (int)RIGHTS.Employee;
-                        else if (rbAdmin.Checked) _EmployeeDocumentsSchema.DocViewRights = (int)RIGHTS.Admin;
-                        else if (rbBoth.Checked) _EmployeeDocumentsSchema.DocViewRights = (int)RIGHTS.Both;
+                        if (rbNone.Checked) _EmployeeDocumentsSchema.DocViewRights = (int)DocViewRight.None;
+                        else if (rbEmployee.Checked) _EmployeeDocumentsSchema.DocViewRights = (int)DocViewRight.Employee;
+                        else if (rbAdmin.Checked) _EmployeeDocumentsSchema.DocViewRights = (int)DocViewRight.Admin;
+                        else if (rbBoth.Checked) _EmployeeDocumentsSchema.DocViewRights = (int)DocViewRight.Both;
 
 
                         _env.SetMaster(_EmployeeDocumentsSchema);
@@ -551,16 +551,16 @@ namespace TORSADEX.HR.HRIS.UX
                             {
                                 switch (Convert.ToInt16(r["DOC_VIEW_RIGHTS"]))
                                 {
-                                    case (int)RIGHTS.None:
+                                    case (int)DocViewRight.None:
                                         r["ViewRights"] = "None";
                                         break;
-                                    case (int)RIGHTS.Employee:
+                                    case (int)DocViewRight.Employee:
                                         r["ViewRights"] = "Employee";
                                         break;
-                                    case (int)RIGHTS.Admin:
+                                    case (int)DocViewRight.Admin:
                                         r["ViewRights"] = "Immediate";
                                         break;
-                                    case (int)RIGHTS.Both:
+                                    case (int)DocViewRight.Both:
                                         r["ViewRights"] = "Both";
                                         break;
                                 }

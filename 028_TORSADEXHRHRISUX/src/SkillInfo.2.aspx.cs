@@ -31,7 +31,7 @@ namespace TORSADEX.HR.HRIS.UX
 
             // GetMaster() returns an untyped result, so the cast assumes the religion operation
             // always hands back a DataSet.
-            DataSet ds = (DataSet)_BLOperations.GetAll(RecordStatus.Latest).GetMaster();
+            DataSet ds = (DataSet)_BLOperations.GetAll(RecordStatus.Active).GetMaster();
             DataView dv = new DataView();
 
             if (ds != null)
@@ -80,7 +80,7 @@ namespace TORSADEX.HR.HRIS.UX
             IBLOperations _BLOperations = SetupBLFactory.GetCity();
             IEnvelope _IEnvelope = new Envelope();
 
-            DataSet ds = (DataSet)_BLOperations.GetAll(RecordStatus.Latest).GetMaster();
+            DataSet ds = (DataSet)_BLOperations.GetAll(RecordStatus.Active).GetMaster();
             DataView dv = new DataView();
 
             if (ds != null)
@@ -119,7 +119,7 @@ namespace TORSADEX.HR.HRIS.UX
             IBLOperations _BLOperations = SetupBLFactory.GetCountry();            
             IEnvelope _IEnvelope = new Envelope();
 
-            DataSet ds = (DataSet)_BLOperations.GetAll(RecordStatus.Latest).GetMaster();
+            DataSet ds = (DataSet)_BLOperations.GetAll(RecordStatus.Active).GetMaster();
             DataView dv = new DataView();
 
             if (ds != null)
@@ -158,7 +158,7 @@ namespace TORSADEX.HR.HRIS.UX
             IBLOperations _BLOperations = SetupBLFactory.GetBloodGroup();
             IEnvelope _IEnvelope = new Envelope();
 
-            DataSet ds = (DataSet)_BLOperations.GetAll(RecordStatus.Latest).GetMaster();
+            DataSet ds = (DataSet)_BLOperations.GetAll(RecordStatus.Active).GetMaster();
             DataView dv = new DataView();
 
             if (ds != null)
@@ -195,7 +195,7 @@ namespace TORSADEX.HR.HRIS.UX
             IBLOperations _BLOperations = SetupBLFactory.GetLeaveGroup();
             IEnvelope _IEnvelope = new Envelope();
 
-            DataSet ds = (DataSet)_BLOperations.GetAll(RecordStatus.Latest).GetMaster();
+            DataSet ds = (DataSet)_BLOperations.GetAll(RecordStatus.Active).GetMaster();
             DataView dv = new DataView();
 
             if (ds != null)
@@ -231,7 +231,7 @@ namespace TORSADEX.HR.HRIS.UX
             IBLOperations _BLOperations = SetupBLFactory.GetAccessGroup();
             IEnvelope _IEnvelope = new Envelope();
 
-            DataSet ds = (DataSet)_BLOperations.GetAll(RecordStatus.Latest).GetMaster();
+            DataSet ds = (DataSet)_BLOperations.GetAll(RecordStatus.Active).GetMaster();
             DataView dv = new DataView();
 
             if (ds != null)
@@ -267,7 +267,7 @@ namespace TORSADEX.HR.HRIS.UX
             IBLOperations _BLOperations = SetupBLFactory.GetMaritalStatus();
             IEnvelope _IEnvelope = new Envelope();
 
-            DataSet ds = (DataSet)_BLOperations.GetAll(RecordStatus.Latest).GetMaster();
+            DataSet ds = (DataSet)_BLOperations.GetAll(RecordStatus.Active).GetMaster();
             DataView dv = new DataView();
 
             if (ds != null)
@@ -305,7 +305,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 IEnvelope _IEnvelope = new Envelope();
 
-                DataSet ds = (DataSet)_BLOperations.GetAll(RecordStatus.Latest).GetMaster();
+                DataSet ds = (DataSet)_BLOperations.GetAll(RecordStatus.Active).GetMaster();
                 DataView dv = new DataView();
 
                 if (ds != null)

@@ -34,7 +34,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 // Tables[0] is read without a null or table-count check, so GetMaster must always
                 // return a DataSet with at least one table here.
-                DataSet ds = (DataSet)BlLocation.GetAll(RecordStatus.NONE).GetMaster();
+                DataSet ds = (DataSet)BlLocation.GetAll(RecordStatus.All).GetMaster();
 
                 // When the lookup returns no rows, the combo stays empty, with no "Please Select"
                 // entry either. Later preselection is skipped for that list.
@@ -94,7 +94,7 @@ namespace TORSADEX.HR.HRIS.UX
                 // the location pattern: fill with placeholder, then preselect from the row's key.
                 BlLocation = SetupBLFactory.GetDepartment();
 
-                ds = (DataSet)BlLocation.GetAll(RecordStatus.NONE).GetMaster();
+                ds = (DataSet)BlLocation.GetAll(RecordStatus.All).GetMaster();
 
                 if (ds.Tables[0].Rows.Count > 0)
                 {
@@ -134,7 +134,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 BlLocation = SetupBLFactory.GetSection();
 
-                ds = (DataSet)BlLocation.GetAll(RecordStatus.NONE).GetMaster();
+                ds = (DataSet)BlLocation.GetAll(RecordStatus.All).GetMaster();
 
                 if (ds.Tables[0].Rows.Count > 0)
                 {
@@ -174,7 +174,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 BlLocation = SetupBLFactory.GetShift();
 
-                ds = (DataSet)BlLocation.GetAll(RecordStatus.NONE).GetMaster();
+                ds = (DataSet)BlLocation.GetAll(RecordStatus.All).GetMaster();
 
                 if (ds.Tables[0].Rows.Count > 0)
                 {
@@ -214,7 +214,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 BlLocation = SetupBLFactory.GetDesignation();
 
-                ds = (DataSet)BlLocation.GetAll(RecordStatus.NONE).GetMaster();
+                ds = (DataSet)BlLocation.GetAll(RecordStatus.All).GetMaster();
 
                 if (ds.Tables[0].Rows.Count > 0)
                 {
@@ -254,7 +254,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 BlLocation = SetupBLFactory.GetEmployeeGrade();
 
-                ds = (DataSet)BlLocation.GetAll(RecordStatus.NONE).GetMaster();
+                ds = (DataSet)BlLocation.GetAll(RecordStatus.All).GetMaster();
 
                 if (ds.Tables[0].Rows.Count > 0)
                 {
@@ -294,7 +294,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 BlLocation = SetupBLFactory.GetEmployeeType();
 
-                ds = (DataSet)BlLocation.GetAll(RecordStatus.NONE).GetMaster();
+                ds = (DataSet)BlLocation.GetAll(RecordStatus.All).GetMaster();
 
                 if (ds.Tables[0].Rows.Count > 0)
                 {
@@ -334,7 +334,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 BlLocation = SetupBLFactory.GetSalaryGroup();
 
-                ds = (DataSet)BlLocation.GetAll(RecordStatus.NONE).GetMaster();
+                ds = (DataSet)BlLocation.GetAll(RecordStatus.All).GetMaster();
 
                 if (ds.Tables[0].Rows.Count > 0)
                 {
@@ -492,7 +492,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 IBLOperations BlLocation = SetupBLFactory.GetLocation();
 
-                DataSet ds = (DataSet)BlLocation.GetAll(RecordStatus.NONE).GetMaster();
+                DataSet ds = (DataSet)BlLocation.GetAll(RecordStatus.All).GetMaster();
 
                 if (ds.Tables[0].Rows.Count > 0)
                 {
@@ -521,7 +521,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 BlLocation = SetupBLFactory.GetDepartment();
 
-                ds = (DataSet)BlLocation.GetAll(RecordStatus.NONE).GetMaster();
+                ds = (DataSet)BlLocation.GetAll(RecordStatus.All).GetMaster();
 
                 if (ds.Tables[0].Rows.Count > 0)
                 {
@@ -548,7 +548,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 BlLocation = SetupBLFactory.GetSection();
 
-                ds = (DataSet)BlLocation.GetAll(RecordStatus.NONE).GetMaster();
+                ds = (DataSet)BlLocation.GetAll(RecordStatus.All).GetMaster();
 
                 if (ds.Tables[0].Rows.Count > 0)
                 {
@@ -575,7 +575,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 BlLocation = SetupBLFactory.GetShift();
 
-                ds = (DataSet)BlLocation.GetAll(RecordStatus.NONE).GetMaster();
+                ds = (DataSet)BlLocation.GetAll(RecordStatus.All).GetMaster();
 
                 if (ds.Tables[0].Rows.Count > 0)
                 {
@@ -602,7 +602,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 BlLocation = SetupBLFactory.GetDesignation();
 
-                ds = (DataSet)BlLocation.GetAll(RecordStatus.NONE).GetMaster();
+                ds = (DataSet)BlLocation.GetAll(RecordStatus.All).GetMaster();
 
                 if (ds.Tables[0].Rows.Count > 0)
                 {
@@ -629,7 +629,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 BlLocation = SetupBLFactory.GetEmployeeGrade();
 
-                ds = (DataSet)BlLocation.GetAll(RecordStatus.NONE).GetMaster();
+                ds = (DataSet)BlLocation.GetAll(RecordStatus.All).GetMaster();
 
                 if (ds.Tables[0].Rows.Count > 0)
                 {
@@ -656,7 +656,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 BlLocation = SetupBLFactory.GetEmployeeType();
 
-                ds = (DataSet)BlLocation.GetAll(RecordStatus.NONE).GetMaster();
+                ds = (DataSet)BlLocation.GetAll(RecordStatus.All).GetMaster();
 
                 if (ds.Tables[0].Rows.Count > 0)
                 {
@@ -683,7 +683,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 BlLocation = SetupBLFactory.GetSalaryGroup();
 
-                ds = (DataSet)BlLocation.GetAll(RecordStatus.NONE).GetMaster();
+                ds = (DataSet)BlLocation.GetAll(RecordStatus.All).GetMaster();
 
                 if (ds.Tables[0].Rows.Count > 0)
                 {

@@ -215,7 +215,7 @@ namespace TORSADEX.HR.HRIS.UX
                             // A sync ID is fetched here and the log row is inserted afterwards.
                             // Two saves at the same moment could both read the same value.
                             HRMSSynlog.HSL_Isyncid = CommonMethods.getMaxSyncID();
-                            HRMSSynlog.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.EMPLOYEEJOBDETAIL.ToString());
+                            HRMSSynlog.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_EMPLOYEEPLACEMENT.ToString());
                             // The session must hold a Dictionary under "User" with a "Name" entry.
                             // If it doesn't, the cast or the lookup throws, and the catch reports
                             // it even though the placement itself has already been saved.
@@ -230,7 +230,7 @@ namespace TORSADEX.HR.HRIS.UX
                             HRMSSynlog.HSL_spkname4 = string.Empty;
                             HRMSSynlog.HSL_spkname5 = string.Empty;    
                             HRMSSynlog.HSL_spkname6 = string.Empty;
-                            HRMSSynlog.HSL_saction = SyncAction.Update.ToString();
+                            HRMSSynlog.HSL_saction = SyncAction.E.ToString();
                             // Zero tags with Verify "Y" and Approve 1 queue the log row as already
                             // approved and not yet sent to the payroll system.
                             HRMSSynlog.HSL_syncTag = 0;
@@ -270,9 +270,9 @@ namespace TORSADEX.HR.HRIS.UX
                         // exception text is the fallback when it returns null.
                         var errMsg = TORSADEX.HR.HRIS.CORE.Utilities.GetExceptionMessage(ex.Message);
                         if(errMsg != null)
-                            TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, errMsg, TORSADEX.HR.HRIS.CORE.MessageType.Failure);
+                            TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, errMsg, TORSADEX.HR.HRIS.CORE.MessageType.Error);
                         else
-                            TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Failure);
+                            TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Error);
                         ScriptManager.RegisterClientScriptBlock(this.Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                     }
 
@@ -302,7 +302,7 @@ namespace TORSADEX.HR.HRIS.UX
                             #region InsertSynRecord
                             HRMSSynlogSchema HRMSSynlog = new HRMSSynlogSchema();
                             HRMSSynlog.HSL_Isyncid = CommonMethods.getMaxSyncID();
-                            HRMSSynlog.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.EMPLOYEEJOBDETAIL.ToString());
+                            HRMSSynlog.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_EMPLOYEEPLACEMENT.ToString());
                             HRMSSynlog.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
                             HRMSSynlog.HSL_spkname1 = txtCode.Text;
                             HRMSSynlog.HSL_spkname2 = search.Period.ToString();
@@ -310,7 +310,7 @@ namespace TORSADEX.HR.HRIS.UX
                             HRMSSynlog.HSL_spkname4 = string.Empty;
                             HRMSSynlog.HSL_spkname5 = string.Empty;
                             HRMSSynlog.HSL_spkname6 = string.Empty;
-                            HRMSSynlog.HSL_saction = SyncAction.Delete.ToString();
+                            HRMSSynlog.HSL_saction = SyncAction.D.ToString();
                             HRMSSynlog.HSL_syncTag = 0;
                             HRMSSynlog.HSL_HRMSsyncTag = 0;
                             HRMSSynlog.HSL_HRMSsyncMessage = string.Empty;
@@ -340,9 +340,9 @@ namespace TORSADEX.HR.HRIS.UX
                         imgsuccess.Visible = false; imgerror.Visible = true;
                         var errMsg = TORSADEX.HR.HRIS.CORE.Utilities.GetExceptionMessage(ex.Message);
                         if (errMsg != null)
-                            TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, errMsg, TORSADEX.HR.HRIS.CORE.MessageType.Failure);
+                            TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, errMsg, TORSADEX.HR.HRIS.CORE.MessageType.Error);
                         else
-                            TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Failure);
+                            TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Error);
                     }
                 }
                 else if (e.CommandName.Equals("AddNew"))
@@ -425,7 +425,7 @@ namespace TORSADEX.HR.HRIS.UX
                             #region InsertSynRecord
                             HRMSSynlogSchema HRMSSynlog = new HRMSSynlogSchema();
                             HRMSSynlog.HSL_Isyncid = CommonMethods.getMaxSyncID();
-                            HRMSSynlog.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.EMPLOYEEJOBDETAIL.ToString());
+                            HRMSSynlog.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_EMPLOYEEPLACEMENT.ToString());
                             HRMSSynlog.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
                             HRMSSynlog.HSL_spkname1 = txtCode.Text;
                             HRMSSynlog.HSL_spkname2 = search.Period.ToString();
@@ -433,7 +433,7 @@ namespace TORSADEX.HR.HRIS.UX
                             HRMSSynlog.HSL_spkname4 = string.Empty;    
                             HRMSSynlog.HSL_spkname5 = string.Empty;        
                             HRMSSynlog.HSL_spkname6 = string.Empty;
-                            HRMSSynlog.HSL_saction = SyncAction.Add.ToString();
+                            HRMSSynlog.HSL_saction = SyncAction.A.ToString();
                             HRMSSynlog.HSL_syncTag = 0;
                             HRMSSynlog.HSL_HRMSsyncTag = 0;
                             HRMSSynlog.HSL_HRMSsyncMessage = string.Empty;
@@ -463,9 +463,9 @@ namespace TORSADEX.HR.HRIS.UX
                         imgsuccess.Visible = false; imgerror.Visible = true;
                         var errMsg = TORSADEX.HR.HRIS.CORE.Utilities.GetExceptionMessage(ex.Message);
                         if (errMsg != null)
-                            TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, errMsg, TORSADEX.HR.HRIS.CORE.MessageType.Failure);
+                            TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, errMsg, TORSADEX.HR.HRIS.CORE.MessageType.Error);
                         else
-                            TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Failure);
+                            TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Error);
                         ScriptManager.RegisterClientScriptBlock(this.Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true); 
                     }
                 }

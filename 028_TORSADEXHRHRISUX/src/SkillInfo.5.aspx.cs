@@ -24,7 +24,7 @@ namespace TORSADEX.HR.HRIS.UX
             if (e.Item is GridDataItem && !e.Item.IsInEditMode)
             {
                 IBLOperations ioperation = SetupBLFactory.GetQualification();
-                DataSet ds = (DataSet)ioperation.GetAll().GetMaster();
+                DataSet ds = (DataSet)ioperation.GetAll(RecordStatus.All).GetMaster();
                 // With an empty qualification table the combo stays untouched, without even the
                 // "Please Select" entry.
                 if (ds.Tables[0].Rows.Count > 0)
@@ -71,7 +71,7 @@ namespace TORSADEX.HR.HRIS.UX
                     }
                 }
                 ioperation = SetupBLFactory.GetInstitute();
-                ds = (DataSet)ioperation.GetAll().GetMaster();
+                ds = (DataSet)ioperation.GetAll(RecordStatus.All).GetMaster();
                 // With no institutes the institute combo is left empty.
                 if (ds.Tables[0].Rows.Count > 0)
                 {
@@ -115,7 +115,7 @@ namespace TORSADEX.HR.HRIS.UX
             if (e.Item is GridFooterItem && !e.Item.IsInEditMode)
             {
                 IBLOperations ioperation = SetupBLFactory.GetQualification();
-                DataSet ds = (DataSet)ioperation.GetAll().GetMaster();
+                DataSet ds = (DataSet)ioperation.GetAll(RecordStatus.All).GetMaster();
                 if (ds.Tables[0].Rows.Count > 0)
                 {
                     RadComboBoxItem item = new RadComboBoxItem();
@@ -138,7 +138,7 @@ namespace TORSADEX.HR.HRIS.UX
                     }
                 }
                 ioperation = SetupBLFactory.GetInstitute();
-                ds = (DataSet)ioperation.GetAll().GetMaster();
+                ds = (DataSet)ioperation.GetAll(RecordStatus.All).GetMaster();
                 if (ds.Tables[0].Rows.Count > 0)
                 {
                     RadComboBoxItem item = new RadComboBoxItem();

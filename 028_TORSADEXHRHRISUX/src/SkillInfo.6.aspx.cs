@@ -17,25 +17,19 @@ namespace TORSADEX.HR.HRIS.UX
     {
         #region "Variables"
             #region TextBox       
-        protected TextBox txtCode;
+        // The controls of this piece (txtCode, lblMessage, lblEmp_Id, imgerror, imgsuccess, EmpId, RadGridQaul) are declared in SkillInfo.aspx.cs.
             #endregion
 
             #region Label
-        protected Label lblMessage;
-        protected Label lblEmp_Id;
             #endregion
 
             #region Images
-        protected Image imgerror;
-        protected Image imgsuccess;
             #endregion
 
             #region Hidden Fields
-        protected HtmlInputHidden EmpId;
             #endregion
 
             #region Telerik WebControls
-        protected RadGrid RadGridQaul;
             #endregion  
         #endregion
 
@@ -245,7 +239,7 @@ namespace TORSADEX.HR.HRIS.UX
                                 // The sync ID is fetched before the save in the same request. Two
                                 // concurrent saves can read the same value.
                                 objHRMSSynlogSchemaQual.HSL_Isyncid = CommonMethods.getMaxSyncID();
-                                objHRMSSynlogSchemaQual.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.EmployeeMonthlyIncome.ToString());
+                                objHRMSSynlogSchemaQual.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_EMP_QUALIFICATION.ToString());
                                 // This throws if the "User" session entry is missing or has no
                                 // "Name" key. The catch then reports the error after the
                                 // qualification itself has already been saved.
@@ -260,7 +254,7 @@ namespace TORSADEX.HR.HRIS.UX
                                 objHRMSSynlogSchemaQual.HSL_spkname6 = string.Empty;
                                 // Insert, update and delete are all logged as EDIT, because each
                                 // one rewrites the employee's qualification summary.
-                                objHRMSSynlogSchemaQual.HSL_saction = SyncAction.EDIT.ToString();
+                                objHRMSSynlogSchemaQual.HSL_saction = SyncAction.E.ToString();
                                 // Both sync tags start at 0, marking the entry as not yet
                                 // synchronised.
                                 objHRMSSynlogSchemaQual.HSL_syncTag = 0;
@@ -361,7 +355,7 @@ namespace TORSADEX.HR.HRIS.UX
                                 }
                                 HRMSSynlogSchema objHRMSSynlogSchemaQual = new HRMSSynlogSchema();
                                 objHRMSSynlogSchemaQual.HSL_Isyncid = CommonMethods.getMaxSyncID();
-                                objHRMSSynlogSchemaQual.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.EmployeeMonthlyIncome.ToString());
+                                objHRMSSynlogSchemaQual.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_EMP_QUALIFICATION.ToString());
                                 objHRMSSynlogSchemaQual.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"].ToString();
                                 if (objEmployeeSchema.Code != string.Empty) objHRMSSynlogSchemaQual.HSL_spkname1 = objEmployeeSchema.Code;
                                 objHRMSSynlogSchemaQual.HSL_spkname2 = string.Empty;
@@ -371,7 +365,7 @@ namespace TORSADEX.HR.HRIS.UX
                                 objHRMSSynlogSchemaQual.HSL_spkname6 = string.Empty;
                                 // Deletes are logged as EDIT because the summary is rewritten, not
                                 // removed.
-                                objHRMSSynlogSchemaQual.HSL_saction = SyncAction.EDIT.ToString();
+                                objHRMSSynlogSchemaQual.HSL_saction = SyncAction.E.ToString();
                                 objHRMSSynlogSchemaQual.HSL_syncTag = 0;
                                 objHRMSSynlogSchemaQual.HSL_HRMSsyncTag = 0;
                                 objHRMSSynlogSchemaQual.HSL_HRMSsyncMessage = string.Empty;
@@ -484,7 +478,7 @@ namespace TORSADEX.HR.HRIS.UX
                                 }
                                 HRMSSynlogSchema objHRMSSynlogSchemaQual = new HRMSSynlogSchema();
                                 objHRMSSynlogSchemaQual.HSL_Isyncid = CommonMethods.getMaxSyncID();
-                                objHRMSSynlogSchemaQual.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.EmployeeMonthlyIncome.ToString());
+                                objHRMSSynlogSchemaQual.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_EMP_QUALIFICATION.ToString());
                                 objHRMSSynlogSchemaQual.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"].ToString();
                                 if (objEmployeeSchema.Code != string.Empty) objHRMSSynlogSchemaQual.HSL_spkname1 = objEmployeeSchema.Code;
                                 objHRMSSynlogSchemaQual.HSL_spkname2 = string.Empty;
@@ -493,7 +487,7 @@ namespace TORSADEX.HR.HRIS.UX
                                 objHRMSSynlogSchemaQual.HSL_spkname5 = string.Empty;
                                 objHRMSSynlogSchemaQual.HSL_spkname6 = string.Empty;
                                 // Inserts are also logged as EDIT of the employee summary.
-                                objHRMSSynlogSchemaQual.HSL_saction = SyncAction.EDIT.ToString();
+                                objHRMSSynlogSchemaQual.HSL_saction = SyncAction.E.ToString();
                                 objHRMSSynlogSchemaQual.HSL_syncTag = 0;
                                 objHRMSSynlogSchemaQual.HSL_HRMSsyncTag = 0;
                                 objHRMSSynlogSchemaQual.HSL_HRMSsyncMessage = string.Empty;

@@ -90,9 +90,9 @@ namespace TORSADEX.HR.HRIS.UX
 
                 IBLOperations blOperation = SetupBLFactory.GetJobTitle();
                 e1 = new Envelope();
-                // RecordStatus.all is passed, so the job-title list includes every record
+                // RecordStatus.All is passed, so the job-title list includes every record
                 // regardless of status, and old saved titles can still be preselected.
-                var dsJBT = (DataSet)blOperation.GetAll(RecordStatus.all).GetMaster();
+                var dsJBT = (DataSet)blOperation.GetAll(RecordStatus.All).GetMaster();
                 if (dsJBT.Tables[0].Rows.Count > 0)
                 {
                     ListItem lstOps2 = new ListItem();
@@ -162,7 +162,7 @@ namespace TORSADEX.HR.HRIS.UX
                 }
                 IBLOperations blOperation = SetupBLFactory.GetJobTitle();
                 e1 = new Envelope();
-                var dsJBT = (DataSet)blOperation.GetAll(RecordStatus.all).GetMaster();
+                var dsJBT = (DataSet)blOperation.GetAll(RecordStatus.All).GetMaster();
                 if (dsJBT.Tables[0].Rows.Count > 0)
                 {
                     ListItem lstOps2 = new ListItem();

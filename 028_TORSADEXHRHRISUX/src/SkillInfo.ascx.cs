@@ -79,7 +79,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
 
                 IBLOperations objCardType = SetupBLFactory.GetCustomCardType();
-                DataSet dsCardType = (DataSet)objCardType.GetAll(RecordStatus.ALL).GetMaster();
+                DataSet dsCardType = (DataSet)objCardType.GetAll(RecordStatus.All).GetMaster();
                 // When a lookup table is empty, its combo gets no items at all, not even the
                 // "Please Select" entry.
                 if (dsCardType.Tables[0].Rows.Count > 0)
@@ -126,7 +126,7 @@ namespace TORSADEX.HR.HRIS.UX
                 }
 
                 IBLOperations objCountry = SetupBLFactory.GetCountry();
-                DataSet dsCountry = (DataSet)objCountry.GetAll(RecordStatus.ALL).GetMaster();
+                DataSet dsCountry = (DataSet)objCountry.GetAll(RecordStatus.All).GetMaster();
                 // Country follows the same pattern as card type: an optional placeholder, all
                 // rows, then the saved CON_ID is selected.
                 if (dsCountry.Tables[0].Rows.Count > 0)
@@ -165,7 +165,7 @@ namespace TORSADEX.HR.HRIS.UX
                 }
 
                 IBLOperations objCity = SetupBLFactory.GetCity();
-                DataSet dsCity = (DataSet)objCity.GetAll(RecordStatus.ALL).GetMaster();
+                DataSet dsCity = (DataSet)objCity.GetAll(RecordStatus.All).GetMaster();
                 // City follows the same pattern, keyed on CTY_ID.
                 if (dsCity.Tables[0].Rows.Count > 0)
                 {
@@ -222,7 +222,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
 
                 IBLOperations objCardType = SetupBLFactory.GetCustomCardType();
-                DataSet dsCardType = (DataSet)objCardType.GetAll(RecordStatus.ALL).GetMaster();
+                DataSet dsCardType = (DataSet)objCardType.GetAll(RecordStatus.All).GetMaster();
                 if (dsCardType.Tables[0].Rows.Count > 0)
                 {
                     RadComboBoxItem tItem = new RadComboBoxItem();
@@ -245,7 +245,7 @@ namespace TORSADEX.HR.HRIS.UX
                 }
 
                 IBLOperations objCountry = SetupBLFactory.GetCountry();
-                DataSet dsCountry = (DataSet)objCountry.GetAll(RecordStatus.ALL).GetMaster();
+                DataSet dsCountry = (DataSet)objCountry.GetAll(RecordStatus.All).GetMaster();
                 if (dsCountry.Tables[0].Rows.Count > 0)
                 {
                     RadComboBoxItem tItem = new RadComboBoxItem();
@@ -268,7 +268,7 @@ namespace TORSADEX.HR.HRIS.UX
                 }
 
                 IBLOperations objCity = SetupBLFactory.GetCity();
-                DataSet dsCity = (DataSet)objCity.GetAll(RecordStatus.ALL).GetMaster();
+                DataSet dsCity = (DataSet)objCity.GetAll(RecordStatus.All).GetMaster();
                 if (dsCity.Tables[0].Rows.Count > 0)
                 {
                     RadComboBoxItem tItem = new RadComboBoxItem();

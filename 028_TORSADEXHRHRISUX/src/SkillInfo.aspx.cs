@@ -282,7 +282,7 @@ public partial class SkillInfo : BaseClass
         {
             imgsuccess.Visible = false;
             imgerror.Visible = true;
-            Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+            Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
         }
 
     }
@@ -301,7 +301,7 @@ public partial class SkillInfo : BaseClass
         {
             imgsuccess.Visible = false;
             imgerror.Visible = true;
-            Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+            Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
         }
     }
 
@@ -315,7 +315,7 @@ public partial class SkillInfo : BaseClass
         {
             imgsuccess.Visible = false;
             imgerror.Visible = true;
-            Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+            Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
         }
     }
 
@@ -329,7 +329,7 @@ public partial class SkillInfo : BaseClass
         {
             imgsuccess.Visible = false;
             imgerror.Visible = true;
-            Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+            Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
         }
     }
 
@@ -343,7 +343,7 @@ public partial class SkillInfo : BaseClass
         {
             imgsuccess.Visible = false;
             imgerror.Visible = true;
-            Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+            Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
         }
     }
     protected void RadGridCont_NeedDataSource(object source, GridNeedDataSourceEventArgs e)
@@ -356,7 +356,7 @@ public partial class SkillInfo : BaseClass
         {
             imgsuccess.Visible = false;
             imgerror.Visible = true;
-            Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+            Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
         }
     }
     protected void RadGridEmpRef_NeedDataSource(object source, GridNeedDataSourceEventArgs e)
@@ -370,7 +370,7 @@ public partial class SkillInfo : BaseClass
         {
             imgsuccess.Visible = false;
             imgerror.Visible = true;
-            Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+            Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
         }
     }
     /// <summary>
@@ -412,7 +412,7 @@ public partial class SkillInfo : BaseClass
         {
             imgsuccess.Visible = false;
             imgerror.Visible = true;
-            Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+            Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
         }
     }
     protected void RadGridDriv_NeedDataSource(object source, GridNeedDataSourceEventArgs e)
@@ -425,7 +425,7 @@ public partial class SkillInfo : BaseClass
         {
             imgsuccess.Visible = false;
             imgerror.Visible = true;
-            Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+            Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
         }
     }
 
@@ -439,7 +439,7 @@ public partial class SkillInfo : BaseClass
         {
             imgsuccess.Visible = false;
             imgerror.Visible = true;
-            Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+            Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
         }
     }
 
@@ -453,7 +453,7 @@ public partial class SkillInfo : BaseClass
         {
             imgsuccess.Visible = false;
             imgerror.Visible = true;
-            Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+            Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
         }
     }
     protected void RadGridSkills_NeedDataSource(object source, GridNeedDataSourceEventArgs e)
@@ -466,7 +466,7 @@ public partial class SkillInfo : BaseClass
         {
             imgsuccess.Visible = false;
             imgerror.Visible = true;
-            Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+            Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
         }
     }
     protected void RadGridPass_NeedDataSource(object source, GridNeedDataSourceEventArgs e)
@@ -479,7 +479,7 @@ public partial class SkillInfo : BaseClass
         {
             imgsuccess.Visible = false;
             imgerror.Visible = true;
-            Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+            Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
         }
     }
 
@@ -511,19 +511,19 @@ public partial class SkillInfo : BaseClass
                 {
                     imgerror.Visible = true;
                     imgsuccess.Visible = false;
-                    Utilities.SetMessage(lblMessage, "Not a Valid ID", MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, "Not a Valid ID", MessageType.Error);
                 }
                 else if (string.IsNullOrEmpty(txtUserID.Text.Trim()))
                 {
                     imgerror.Visible = true;
                     imgsuccess.Visible = false;
-                    Utilities.SetMessage(lblMessage, "Please Enter the User ID", MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, "Please Enter the User ID", MessageType.Error);
                 }
                 else if (ValidateID(txtUserID.Text) != 1)
                 {
                     imgerror.Visible = true;
                     imgsuccess.Visible = false;
-                    Utilities.SetMessage(lblMessage, "This ID is already used by someone else", MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, "This ID is already used by someone else", MessageType.Error);
                 }
                 else
                 {
@@ -556,9 +556,9 @@ public partial class SkillInfo : BaseClass
             // result falls back to the raw exception text.
             string exMessage = Utilities.GetExceptionMessage(ex.Message);
             if (exMessage != null)
-                Utilities.SetMessage(lblMessage, exMessage, MessageType.Failure);
+                Utilities.SetMessage(lblMessage, exMessage, MessageType.Error);
             else
-                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
         }
     }
 
@@ -574,9 +574,9 @@ public partial class SkillInfo : BaseClass
             imgsuccess.Visible = false;
             string exMessage = Utilities.GetExceptionMessage(ex.Message);
             if (exMessage != null)
-                Utilities.SetMessage(lblMessage, exMessage, MessageType.Failure);
+                Utilities.SetMessage(lblMessage, exMessage, MessageType.Error);
             else
-                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
         }
     }
 
@@ -599,7 +599,7 @@ public partial class SkillInfo : BaseClass
         {
             imgsuccess.Visible = false;
             imgerror.Visible = true;
-            Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+            Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
         }
     }
 
@@ -620,7 +620,7 @@ public partial class SkillInfo : BaseClass
         }
         catch (Exception ex)
         {
-            Utilities.SetMessage(lblMsg, ex.Message, MessageType.Failure);
+            Utilities.SetMessage(lblMsg, ex.Message, MessageType.Error);
         }
     }
 
