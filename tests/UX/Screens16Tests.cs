@@ -1,0 +1,52 @@
+using System;
+using System.Data;
+using System.Text.RegularExpressions;
+using Microsoft.Practices.EnterpriseLibrary.Data;
+using Xunit;
+
+namespace TORSADEX.HR.HRIS.UX.Tests
+{
+    // Root screens ContractType to Employee (issue 16), through the served site signed in behind the licence.
+    public class Screens16Tests
+    {
+        const string P = "ctl00$ContentPlaceHolder1$";
+
+        /// <summary>A signed-in session at the screen, with the user's token as the menus give it.</summary>
+        static Site Open(string path)
+        {
+            Site site = Site.SignedIn();
+            site.Get("Pers/DashBoardPersonal.aspx?M=5&S=0");
+            string token = Regex.Match(site.Html, "sys=([0-9a-f]{32})").Groups[1].Value;
+            site.Get(path + (path.Contains("?") ? "&" : "?") + "sys=" + token);
+            return site;
+        }
+
+        static object Scalar(string sql) { return DatabaseFactory.CreateDatabase().ExecuteScalar(CommandType.Text, sql); }
+
+        // The code/title lists: the Add New tab, code and title filled, saved as a row of the table.
+        [Theory]
+        [InlineData("rec/ContractType.aspx?M=1&S=0", "CNT_TYPE", "SETUP_CONTRACTTYPE")]
+        [InlineData("Pers/Country.aspx?M=5&S=0", "CON", "SETUP_COUNTRY")]
+        [InlineData("Pers/Department.aspx?M=5&S=0", "DPT", "SETUP_DEPARTMENT")]
+        [InlineData("tnd/CourseLevel.aspx?M=3&S=0", "CSL", "SETUP_COURSELEVEL")]
+        [InlineData("tnd/CourseType.aspx?M=3&S=0", "CST", "SETUP_COURSETYPE")]
+        [InlineData("Pers/CustomCardType.aspx?M=5&S=0", "CRDT", "SETUP_CUSTOM_CARDTYPE")]
+        public void CodeTitleScreen_AddsRecord_EmptyTitleRefused(string path, string prefix, string table)
+        {
+            string code = "UX" + Guid.NewGuid().ToString("N").Substring(0, 6).ToUpper();
+            try
+            {
+                Site site = Open(path);
+                site.PostBack(P + "RadTabStrip1", "__EVENTARGUMENT", "1");
+                site.PostBack(P + "SaveChanges", P + prefix + "_CODE", code + "E", P + prefix + "_TITLE", " ");
+                Assert.Contains("Title cannot be empty", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                site.PostBack(P + "SaveChanges", P + prefix + "_CODE", code, P + prefix + "_TITLE", "Title " + code);
+                Assert.Contains("saved", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Equal("Title " + code, Scalar("SELECT " + prefix + "_TITLE FROM " + table + " WHERE " + prefix + "_CODE = '" + code + "'"));
+                Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM " + table + " WHERE " + prefix + "_CODE = '" + code + "E'")));
+                Assert.Contains("Title " + code, site.Html);
+            }
+            finally { Site.Exec("DELETE FROM " + table + " WHERE " + prefix + "_CODE LIKE '" + code + "%'"); }
+        }
+    }
+}
