@@ -113,7 +113,7 @@ namespace TORSADEX.HR.HRIS.UX.Ess
             {
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
-                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
             }
         }
 
@@ -152,9 +152,9 @@ namespace TORSADEX.HR.HRIS.UX.Ess
                 imgsuccess.Visible = false;
                 string msg = Utilities.GetExceptionMessage(ex.Message);
                 if (msg != null)
-                    Utilities.SetMessage(lblMessage, msg, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, msg, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
             }
         }
 
@@ -182,7 +182,7 @@ namespace TORSADEX.HR.HRIS.UX.Ess
             {
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
-                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
             }
             
         }
@@ -215,7 +215,7 @@ namespace TORSADEX.HR.HRIS.UX.Ess
                     {
                         imgerror.Visible = true;
                         imgsuccess.Visible = false;
-                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                     }
                     break;
 
@@ -228,7 +228,7 @@ namespace TORSADEX.HR.HRIS.UX.Ess
                     {
                         imgerror.Visible = true;
                         imgsuccess.Visible = false;
-                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                     }
                     break;
             }
@@ -328,7 +328,7 @@ namespace TORSADEX.HR.HRIS.UX.Ess
             {
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
-                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
             }
             return 0;
 
@@ -380,7 +380,7 @@ namespace TORSADEX.HR.HRIS.UX.Ess
             {
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
-                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
             }
      }
 

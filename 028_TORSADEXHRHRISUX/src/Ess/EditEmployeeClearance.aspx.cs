@@ -10,7 +10,7 @@ using TORSADEX.HR.HRIS.CORE;
 using TORSADEX.HR.HRIS.CORESPONDENCE.BUSINESSLOGIC;
 using TORSADEX.HR.HRIS.CORESPONDENCE.CORE;
 
-namespace TORSADEX.HR.HRIS.UX.ESS
+namespace TORSADEX.HR.HRIS.UX.Ess
 {
     public class EditEmployeeClearance : BaseClass
     {
@@ -143,7 +143,7 @@ namespace TORSADEX.HR.HRIS.UX.ESS
                 int colID = 1;
                 if (cValue.Message.ToString() != string.Empty)
                 {
-                    bool flg = CommonMethods.EmailSendForClearance(colID, Convert.ToString(CommonMethods.UserContext.EmployeeCode), cValue.Message.ToString());
+                    int flg = CommonMethods.EmailSendForClearance(colID, Convert.ToString(CommonMethods.UserContext.EmployeeCode), cValue.Message.ToString());
                 }
                 else
                 {

@@ -425,7 +425,7 @@ namespace TORSADEX.HR.HRIS.UX.Ess
             int _i = 1;
             int _j = 0;
             IBLWFTemplate _iBlTemplate = WFBLFactory.GetWFTemplate();
-            DataSet _dsTemplate = (DataSet)_iBlTemplate.GetAll(RecordStatus.ALL).GetMaster();
+            DataSet _dsTemplate = (DataSet)_iBlTemplate.GetAll(RecordStatus.All).GetMaster();
 
 
             if (_dsTemplate.Tables[0].Rows.Count > 0)

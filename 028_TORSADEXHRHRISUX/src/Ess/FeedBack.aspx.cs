@@ -38,7 +38,7 @@ namespace TORSADEX.HR.HRIS.UX.Ess
             {
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
-                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
             }
         }
         private void SaveRecord()

@@ -70,9 +70,9 @@ namespace TORSADEX.HR.HRIS.UX.Ess
                 // the raw exception message is shown instead.
                 string message = Utilities.GetExceptionMessage(ex.Message);
                 if (message != null)
-                    Utilities.SetMessage(lblMessage, message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, message, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
             }
@@ -112,9 +112,9 @@ namespace TORSADEX.HR.HRIS.UX.Ess
             {
                 string message = Utilities.GetExceptionMessage(ex.Message);
                 if (message != null)
-                    Utilities.SetMessage(lblMessage, message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, message, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
             }
@@ -139,9 +139,9 @@ namespace TORSADEX.HR.HRIS.UX.Ess
             {
                 string message = Utilities.GetExceptionMessage(ex.Message);
                 if (message != null)
-                    Utilities.SetMessage(lblMessage, message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, message, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
             }
@@ -159,7 +159,7 @@ namespace TORSADEX.HR.HRIS.UX.Ess
             {
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
-                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
             }
         }
 

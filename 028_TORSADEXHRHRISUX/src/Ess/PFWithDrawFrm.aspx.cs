@@ -13,7 +13,7 @@ namespace TORSADEX.HR.HRIS.UX.Ess
     using CorrespondenceBL = TORSADEX.HR.HRIS.CORESPONDENCE.BUSINESSLOGIC;
     using ProfileCore = TORSADEX.HR.HRIS.PROFILE.CORE;
     using ProfileBL = TORSADEX.HR.HRIS.PROFILE.BUSINESSLOGIC;
-    using Common = TORSADEX.HR.HRIS.UX.Common;
+    using Common = TORSADEX.HR.HRIS.UX;
     using CORE = TORSADEX.HR.HRIS.CORE;
     using SetupCore = TORSADEX.HR.HRIS.SETUP.CORE;
     using SetupBL = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC;
@@ -526,7 +526,7 @@ namespace TORSADEX.HR.HRIS.UX.Ess
                 {
                     WorkFlowCore.IBLCreateTemplateRequest objIBLCreateTemplateRequest =
                         (WorkFlowCore.IBLCreateTemplateRequest)WorkFlowBL.WFBLFactory.GetCreateTemplateRequest();
-                    WorkFlowBL.ImplementTemplate objImplementTemplate = new WorkFlowBL.ImplementTemplate();
+                    ImplementTemplate objImplementTemplate = new ImplementTemplate();
                     switch (_ds.Tables[0].Rows[0]["WSG_ACTORS"].ToString())
                     {
                         case "0":

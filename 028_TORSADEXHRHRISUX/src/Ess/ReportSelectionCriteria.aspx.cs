@@ -168,8 +168,8 @@ namespace TORSADEX.HR.HRIS.UX.Ess
 
             HtmlGenericControl columnVisible = (HtmlGenericControl)Master.FindControl("contentcolumn");
             columnVisible.Visible = true;
-            UXUtilities.ShowMenus(Master, (int)GlobalVariableClass.Modules.PMS, int.Parse(this.Request.QueryString["S"].ToString()), (int)GlobalVariableClass.NavigationKeys.SL);
-            UXUtilities.ShowGroups(Master, (int)GlobalVariableClass.Modules.PMS);
+            UXUtilities.ShowMenus(Master, Global.Module.ESS, int.Parse(this.Request.QueryString["S"].ToString()), 23); // ESS menu (M=7), its link 23 is this report
+            UXUtilities.ShowGroups(Master, Global.Module.ESS);
         }
 
         private void SetDefaultData()
@@ -277,7 +277,7 @@ namespace TORSADEX.HR.HRIS.UX.Ess
             IBLOperations blSetupEmployee = SetupBLFactory.GetEmployeeGrade();
             IEnvelope envEmployeeGrade = new Envelope();
 
-            DataSet ds = blSetupEmployee.GetAll(RecordStatus.ALL).GetMaster() as DataSet;
+            DataSet ds = blSetupEmployee.GetAll(RecordStatus.All).GetMaster() as DataSet;
             // DropDownSortingOrder picks the caption format: "1" and "2" give "(code) title", "3"
             // and "4" give "title (code)". Any other value adds no Desc column, and the DataBind
             // on Desc then fails.
@@ -316,7 +316,7 @@ namespace TORSADEX.HR.HRIS.UX.Ess
             IBLOperations blSetupEmployee = SetupBLFactory.GetDepartment();
             IEnvelope envDepartment = new Envelope();
 
-            DataSet ds = blSetupEmployee.GetAll(RecordStatus.ALL).GetMaster() as DataSet;
+            DataSet ds = blSetupEmployee.GetAll(RecordStatus.All).GetMaster() as DataSet;
             if (_ddlSortOrder == "1" || _ddlSortOrder == "2")
                 ds.Tables[0].Columns.Add("Desc", typeof(string), "'('+ DPT_CODE + ')'+ ' ' + DPT_TITLE");
             else if (_ddlSortOrder == "3" || _ddlSortOrder == "4")
@@ -349,7 +349,7 @@ namespace TORSADEX.HR.HRIS.UX.Ess
             IBLOperations blSetupEmployee = SetupBLFactory.GetEmployeeType();
             IEnvelope envEmployeeType = new Envelope();
 
-            DataSet ds = blSetupEmployee.GetAll(RecordStatus.ALL).GetMaster() as DataSet;
+            DataSet ds = blSetupEmployee.GetAll(RecordStatus.All).GetMaster() as DataSet;
             if (_ddlSortOrder == "1" || _ddlSortOrder == "2")
                 ds.Tables[0].Columns.Add("Desc", typeof(string), "'('+ EMT_CODE + ')'+ ' ' + EMT_TITLE");
             else if (_ddlSortOrder == "3" || _ddlSortOrder == "4")
@@ -383,7 +383,7 @@ namespace TORSADEX.HR.HRIS.UX.Ess
             IBLOperations blSetupEmployee = SetupBLFactory.GetDesignation();
             IEnvelope envDesignation = new Envelope();
 
-            DataSet ds = blSetupEmployee.GetAll(RecordStatus.ALL).GetMaster() as DataSet;
+            DataSet ds = blSetupEmployee.GetAll(RecordStatus.All).GetMaster() as DataSet;
             if (_ddlSortOrder == "1" || _ddlSortOrder == "2")
                 ds.Tables[0].Columns.Add("Desc", typeof(string), "'('+ DSG_CODE + ')'+ ' ' + DSG_TITLE");
             else if (_ddlSortOrder == "3" || _ddlSortOrder == "4")

@@ -75,7 +75,7 @@ namespace TORSADEX.HR.HRIS.UX.Ess
             IBLWFTemplate objBLWFTemplate = (IBLWFTemplate)WFBLFactory.GetWFTemplate();
             IEnvelope envelope = new Envelope();
 
-            DataSet dsTemplates = ((DataSet)objBLWFTemplate.GetAll(RecordStatus.Live).GetMaster());
+            DataSet dsTemplates = ((DataSet)objBLWFTemplate.GetAll(RecordStatus.Active).GetMaster());
 
             // The "All Template" item, with value "0", always comes first, even when no live
             // templates are found.

@@ -487,7 +487,7 @@ namespace TORSADEX.HR.HRIS.UX.Ess
             {
                 imgsuccess.Visible = false;
                 imgerror.Visible = false;
-                Utilities.SetMessage(lblMessage, "", MessageType.Info);
+                Utilities.SetMessage(lblMessage, "", MessageType.Information);
 
                 if (string.IsNullOrWhiteSpace(txt_vehicleno.Text))
                 {
@@ -567,7 +567,7 @@ namespace TORSADEX.HR.HRIS.UX.Ess
                        
                         _vehilce.Insert_Vehicle_History(_ienvelope, "VEHICLE_FORM_History");
 
-                        Utilities.SetMessage(lblMessage, "Request has been " + Action + " successfully..", MessageType.Info);
+                        Utilities.SetMessage(lblMessage, "Request has been " + Action + " successfully..", MessageType.Information);
                         _trans.Complete();
                     }
 
@@ -606,7 +606,7 @@ namespace TORSADEX.HR.HRIS.UX.Ess
                        
                         _vehilce.Insert_Vehicle_History(_ienvelope, "VEHICLE_FORM_History");
 
-                        Utilities.SetMessage(lblMessage, "Request has been " + Action + " successfully..", MessageType.Info);
+                        Utilities.SetMessage(lblMessage, "Request has been " + Action + " successfully..", MessageType.Information);
                         _trans.Complete();
                     }
 
@@ -751,7 +751,7 @@ namespace TORSADEX.HR.HRIS.UX.Ess
                 imgsuccess2.Visible = false;
                 imgerror2.Visible = false;
 
-                Utilities.SetMessage(lblMessage2, "", MessageType.Info);
+                Utilities.SetMessage(lblMessage2, "", MessageType.Information);
 
                 SubmitActor();
             }
@@ -840,7 +840,7 @@ namespace TORSADEX.HR.HRIS.UX.Ess
             {
                 imgsuccess2.Visible = true;
                 imgerror2.Visible = false;
-                Utilities.SetMessage(lblMessage2, "Request Sent Successfully.", MessageType.Info);
+                Utilities.SetMessage(lblMessage2, "Request Sent Successfully.", MessageType.Information);
                 btnSubmitActor.Enabled = false;
                 btn_Save.Enabled = false;
                 DisableControls();
@@ -877,7 +877,7 @@ namespace TORSADEX.HR.HRIS.UX.Ess
                 imgsuccess2.Visible = false;
                 imgerror2.Visible = false;
 
-                Utilities.SetMessage(lblMessage2, "", MessageType.Info);
+                Utilities.SetMessage(lblMessage2, "", MessageType.Information);
 
 
                 if (_pressSubmitBtn == 0)
@@ -1250,7 +1250,7 @@ namespace TORSADEX.HR.HRIS.UX.Ess
             imgsuccess.Visible = false;
             imgerror.Visible = false;
 
-            Utilities.SetMessage(lblMessage, "", MessageType.Info);
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
 
 
             #region EditVD
@@ -1512,7 +1512,7 @@ namespace TORSADEX.HR.HRIS.UX.Ess
                         imgsuccess.Visible = false;
                         imgerror.Visible = false;
 
-                        Utilities.SetMessage(lblMessage, "", MessageType.Info);
+                        Utilities.SetMessage(lblMessage, "", MessageType.Information);
                         ScriptManager.RegisterClientScriptBlock(Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                     }
 
@@ -1602,7 +1602,7 @@ namespace TORSADEX.HR.HRIS.UX.Ess
                         imgsuccess.Visible = false;
                         imgerror.Visible = false;
 
-                        Utilities.SetMessage(lblMessage, "", MessageType.Info);
+                        Utilities.SetMessage(lblMessage, "", MessageType.Information);
                         ScriptManager.RegisterClientScriptBlock(Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                     }
 
@@ -1734,7 +1734,7 @@ namespace TORSADEX.HR.HRIS.UX.Ess
                         imgsuccess.Visible = false;
                         imgerror.Visible = false;
 
-                        Utilities.SetMessage(lblMessage, "", MessageType.Info);
+                        Utilities.SetMessage(lblMessage, "", MessageType.Information);
                         ScriptManager.RegisterClientScriptBlock(Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                     }
 
@@ -1857,7 +1857,7 @@ namespace TORSADEX.HR.HRIS.UX.Ess
         {
             imgsuccess.Visible = false;
             imgerror.Visible = false;
-            Utilities.SetMessage(lblMessage, "", MessageType.Info);
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
 
 
             #region EditVM
@@ -1988,7 +1988,7 @@ namespace TORSADEX.HR.HRIS.UX.Ess
                         imgsuccess.Visible = false;
                         imgerror.Visible = false;
 
-                        Utilities.SetMessage(lblMessage, "", MessageType.Info);
+                        Utilities.SetMessage(lblMessage, "", MessageType.Information);
                         ScriptManager.RegisterClientScriptBlock(Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                     }
 
@@ -2050,7 +2050,7 @@ namespace TORSADEX.HR.HRIS.UX.Ess
                         imgsuccess.Visible = false;
                         imgerror.Visible = false;
 
-                        Utilities.SetMessage(lblMessage, "", MessageType.Info);
+                        Utilities.SetMessage(lblMessage, "", MessageType.Information);
                         ScriptManager.RegisterClientScriptBlock(Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                     }
 
@@ -2115,7 +2115,7 @@ namespace TORSADEX.HR.HRIS.UX.Ess
                         imgsuccess.Visible = false;
                         imgerror.Visible = false;
 
-                        Utilities.SetMessage(lblMessage, "", MessageType.Info);
+                        Utilities.SetMessage(lblMessage, "", MessageType.Information);
                         ScriptManager.RegisterClientScriptBlock(Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                     }
 

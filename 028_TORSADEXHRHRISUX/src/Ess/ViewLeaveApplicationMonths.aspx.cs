@@ -87,9 +87,9 @@ namespace TORSADEX.HR.HRIS.UX.Ess
                 strMessage = Utilities.GetExceptionMessage(ex.Message);
 
                 if (strMessage != null)
-                    Utilities.SetMessage(lblMessage, strMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, strMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
 
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
@@ -259,9 +259,9 @@ namespace TORSADEX.HR.HRIS.UX.Ess
                 strMessage = Utilities.GetExceptionMessage(ex.Message);
 
                 if (strMessage != null)
-                    Utilities.SetMessage(lblMessage, strMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, strMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
             }
@@ -284,9 +284,9 @@ namespace TORSADEX.HR.HRIS.UX.Ess
                 strMessage = Utilities.GetExceptionMessage(ex.Message);
 
                 if (strMessage != null)
-                    Utilities.SetMessage(lblMessage, strMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, strMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
             }
@@ -305,9 +305,9 @@ namespace TORSADEX.HR.HRIS.UX.Ess
                 strMessage = Utilities.GetExceptionMessage(ex.Message);
 
                 if (strMessage != null)
-                    Utilities.SetMessage(lblMessage, strMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, strMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
             }
@@ -481,7 +481,7 @@ namespace TORSADEX.HR.HRIS.UX.Ess
             {
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
-                Utilities.SetMessage(lblMessage, exp.Message, MessageType.Failure);
+                Utilities.SetMessage(lblMessage, exp.Message, MessageType.Error);
             }
         }
 

@@ -398,8 +398,8 @@ namespace TORSADEX.HR.HRIS.UX.Ess
                     {
 
 
-                        lbl_LMName.Text = TORSADEX.HR.HRIS.ESS.CORE.CommonMethods.UserContext.EmployeeName;
-                        lbl_SGnDate.Text = TORSADEX.HR.HRIS.ESS.CORE.CommonMethods.UserContext.EmployeeID + " " + DateTime.Now.ToString();
+                        lbl_LMName.Text = CommonMethods.UserContext.EmployeeName;
+                        lbl_SGnDate.Text = CommonMethods.UserContext.EmployeeID + " " + DateTime.Now.ToString();
                     }
                     else if (actionSchema.CURR_STG == 2)
                     {

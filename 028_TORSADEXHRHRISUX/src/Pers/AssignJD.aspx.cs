@@ -45,7 +45,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
             }
             catch (Exception ex)
             {
-                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
                 RefreshUrl();
@@ -179,10 +179,10 @@ namespace TORSADEX.HR.HRIS.UX.Pers
                 lblMessage.Visible = true;
                 var message = Utilities.GetExceptionMessage(oErr.Message);
                 if (message != null)
-                    Utilities.SetMessage(lblMessage, message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, message, MessageType.Error);
                 else
                 {
-                    Utilities.SetMessage(lblMessage, oErr.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, oErr.Message, MessageType.Error);
                     if (lblMessage.Text.Length > 60) lblMessage.Text = lblMessage.Text.Substring(0, 60);
                 }
             }
@@ -396,7 +396,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
             }
             catch (Exception oErr)
             {
-                Utilities.SetMessage(lblMessage, oErr.Message, MessageType.Failure);
+                Utilities.SetMessage(lblMessage, oErr.Message, MessageType.Error);
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
             }

@@ -38,7 +38,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
                 }
                 catch (Exception ex)
                 {
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                     imgsuccess.Visible = false;
                     imgerror.Visible = true;
                     RefreshUrl();
@@ -763,10 +763,10 @@ namespace TORSADEX.HR.HRIS.UX.Pers
 
                 String _DataMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (_DataMessage != null)
-                    Utilities.SetMessage(lblMessage, _DataMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _DataMessage, MessageType.Error);
                 else
                 {
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                     if (lblMessage.Text.Length > 60)
                         lblMessage.Text = lblMessage.Text.Substring(0, 60);
 
@@ -807,7 +807,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
             }
             catch (Exception ex)
             {
-                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
             }

@@ -42,9 +42,9 @@ namespace TORSADEX.HR.HRIS.UX.Pers
                     string strHandledException = Utilities.GetExceptionMessage(ex.Message);
 
                     if (strHandledException != null)
-                        Utilities.SetMessage(lblMessage, strHandledException, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, strHandledException, MessageType.Error);
                     else
-                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                     imgerror.Visible = true;
                     imgsuccess.Visible = false;
                 }
@@ -76,7 +76,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
             // throws, and Page_Load shows the error message.
             UXUtilities.ShowMenus(this.Master, 5, int.Parse(Request.QueryString["S"].ToString()), 5);
             UXUtilities.ShowGroups(this.Master, 5);
-            Utilities.SetMessage(lblMessage, "", MessageType.None);
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
 
         }
         #endregion
@@ -158,7 +158,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
             if (!String.IsNullOrEmpty(lblMessage.Text))
                 imgsuccess.Visible = true;
             imgerror.Visible = false;
-            Utilities.SetMessage(lblMessage, "", MessageType.None);
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
             string _ddl_Dept;
             // Index 0 is "All" and is sent as an empty id, which asks the report for every
             // department.

@@ -79,7 +79,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
                     OnLoad();
                     // Seeding the status as View makes the first DataBound show the first row's
                     // details instead of an empty add form.
-                    ViewState["CurrentStatus"] = CORE.CurrentStatus.View.ToString();
+                    ViewState["CurrentStatus"] = CORE.CurrentStatus.PageLoad.ToString();
                     // AutoCodeTag must run before BindData, because BindData reads
                     // CodePrefixLength to decide whether to add the ACTUALCODE column.
                     this.AutoCodeTag();
@@ -223,7 +223,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
 
                     // New is the only status that leaves the add tab open; View, Delete and Edit
                     // all return to the detail tab.
-                    if (this.ViewState["CurrentStatus"].ToString() == CORE.CurrentStatus.View.ToString()
+                    if (this.ViewState["CurrentStatus"].ToString() == CORE.CurrentStatus.PageLoad.ToString()
                         || this.ViewState["CurrentStatus"].ToString() == CORE.CurrentStatus.Delete.ToString()
                         || this.ViewState["CurrentStatus"].ToString() == CORE.CurrentStatus.Edit.ToString())
                     {
@@ -406,7 +406,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
         {
             CORE.IBLOperations iOps = BusinessLogic.SetupBLFactory.GetDocuments();
             // Only live records are listed.
-            DataSet ds = (DataSet)iOps.GetAll(RecordStatus.Live).GetMaster();
+            DataSet ds = (DataSet)iOps.GetAll(RecordStatus.Active).GetMaster();
 
             RadGrid1.DataSource = ds.Tables[0];
 
@@ -508,7 +508,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
                     }
                     txtScope.Dispose();
                 }
-                this.ViewState["CurrentStatus"] = CORE.CurrentStatus.New.ToString();
+                this.ViewState["CurrentStatus"] = CORE.CurrentStatus.Insert.ToString();
             }
 
             // Only exactly one affected row counts as success; any other result leaves the form

@@ -213,7 +213,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
             IEnvelope _Envelope = new Envelope();
            
 
-            DataSet _dsDepartments = (DataSet)_boDept.GetAll(RecordStatus.ACTIVE).GetMaster();
+            DataSet _dsDepartments = (DataSet)_boDept.GetAll(RecordStatus.Active).GetMaster();
 
             if (_ddlSortOrder == "1" || _ddlSortOrder == "2") _dsDepartments.Tables[0].Columns.Add("Desc", typeof(System.String), "'('+ DPT_CODE + ')'+ ' ' + DPT_TITLE");
             else if (_ddlSortOrder == "3" || _ddlSortOrder == "4") _dsDepartments.Tables[0].Columns.Add("Desc", typeof(System.String), "DPT_TITLE + ' ' + '('+ DPT_CODE +')'");
@@ -246,7 +246,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
             
 
             
-            DataSet _dsEmployee = (DataSet)_boCandidates.GetAll(RecordStatus.ACTIVE).GetMaster();
+            DataSet _dsEmployee = (DataSet)_boCandidates.GetAll(RecordStatus.Active).GetMaster();
             ddl_Candidates.DataSource = _dsEmployee;
             ddl_Candidates.DataTextField = "EMPFULLNAME";
             ddl_Candidates.DataValueField = "EMP_ID";
@@ -272,7 +272,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
             
 
             CitySchema _schLocation = new CitySchema();
-            DataSet _dsLocation = (DataSet)_boLocation.GetAll(RecordStatus.ACTIVE).GetMaster();
+            DataSet _dsLocation = (DataSet)_boLocation.GetAll(RecordStatus.Active).GetMaster();
             if (_dsLocation != null)
                 if (_dsLocation.Tables != null && _dsLocation.Tables.Count > 0)
                 {
@@ -304,7 +304,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
             IBLOperations _boGrade = SetupBLFactory.GetEmployeeGrade();
             IEnvelope _Envelope = new Envelope();
             EmployeeGradeSchema _schGrade = new EmployeeGradeSchema();
-            DataSet _dsGrade = (DataSet)_boGrade.GetAll(RecordStatus.ACTIVE).GetMaster();
+            DataSet _dsGrade = (DataSet)_boGrade.GetAll(RecordStatus.Active).GetMaster();
             if (_dsGrade != null)
                 if (_dsGrade.Tables != null && _dsGrade.Tables.Count > 0)
                 {
@@ -338,7 +338,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
             IBLOperations _boShift = SetupBLFactory.GetShift();
             IEnvelope _Envelope = new Envelope();
             ShiftSchema _schShift = new ShiftSchema();
-            DataSet _dsShift = (DataSet)_boShift.GetAll(RecordStatus.ACTIVE).GetMaster();
+            DataSet _dsShift = (DataSet)_boShift.GetAll(RecordStatus.Active).GetMaster();
             
             if (_dsShift != null)
                 if (_dsShift.Tables != null && _dsShift.Tables.Count > 0)
@@ -373,7 +373,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
             IBLOperations _boSection = SetupBLFactory.GetSection();
             IEnvelope _Envelope = new Envelope();
             SectionSchema _schSection = new SectionSchema();
-            DataSet _dsSection = (DataSet)_boSection.GetAll(RecordStatus.ACTIVE).GetMaster();
+            DataSet _dsSection = (DataSet)_boSection.GetAll(RecordStatus.Active).GetMaster();
             if (_dsSection != null)
                 if (_dsSection.Tables != null && _dsSection.Tables.Count > 0)
                 {
@@ -407,7 +407,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
             IBLOperations _boDesgn = SetupBLFactory.GetDesignation();
             IEnvelope _Envelope = new Envelope();
             DesignationSchema _schDesgn = new DesignationSchema();
-            DataSet _dsDesgn = (DataSet)_boDesgn.GetAll(RecordStatus.ACTIVE).GetMaster();
+            DataSet _dsDesgn = (DataSet)_boDesgn.GetAll(RecordStatus.Active).GetMaster();
             if (_dsDesgn != null)
                 if (_dsDesgn.Tables != null && _dsDesgn.Tables.Count > 0)
                 {

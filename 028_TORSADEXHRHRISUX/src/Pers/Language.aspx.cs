@@ -63,10 +63,10 @@ namespace TORSADEX.HR.HRIS.UX.Pers
             {
                 if (this.ViewState["Code"] != null)
                 {
-                    string field = (string)this.ViewState["Code"];
+                    string @field = (string)this.ViewState["Code"];
 
-                    if (field != null)
-                        return field;
+                    if (@field != null)
+                        return @field;
                     else
                         return null;
                 }
@@ -82,10 +82,10 @@ namespace TORSADEX.HR.HRIS.UX.Pers
             {
                 if (this.ViewState["CodePrefix"] != null)
                 {
-                    string field = (string)this.ViewState["CodePrefix"];
+                    string @field = (string)this.ViewState["CodePrefix"];
 
-                    if (field != null)
-                        return field;
+                    if (@field != null)
+                        return @field;
                     else
                         return null;
                 }
@@ -105,10 +105,10 @@ namespace TORSADEX.HR.HRIS.UX.Pers
             {
                 if (this.ViewState["CodeLength"] != null)
                 {
-                    int field = (int)this.ViewState["CodeLength"];
+                    int @field = (int)this.ViewState["CodeLength"];
 
-                    if (field != 0)
-                        return field;
+                    if (@field != 0)
+                        return @field;
                     else
                         return 0;
                 }
@@ -128,8 +128,8 @@ namespace TORSADEX.HR.HRIS.UX.Pers
             {
                 if ((this.ViewState["AutoTag"] != null))
                 {
-                    string field = (string)(this.ViewState["AutoTag"]);
-                    return field;
+                    string @field = (string)(this.ViewState["AutoTag"]);
+                    return @field;
                 }
                 else
                     return null;
@@ -147,10 +147,10 @@ namespace TORSADEX.HR.HRIS.UX.Pers
             {
                 if (this.ViewState["CodePrefixLength"] != null)
                 {
-                    int field = (int)this.ViewState["CodePrefixLength"];
+                    int @field = (int)this.ViewState["CodePrefixLength"];
 
-                    if (field != 0)
-                        return field;
+                    if (@field != 0)
+                        return @field;
                     else
                         return 0;
                 }
@@ -179,7 +179,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
                     OnLoad();
                     // CurrentStatus decides in RadGrid1_DataBound whether the first row is shown
                     // for editing or the add form is cleared. None starts the page in edit mode.
-                    ViewState["CurrentStatus"] = Enum.GetName(typeof(CurrentStatus), CurrentStatus.None);
+                    ViewState["CurrentStatus"] = Enum.GetName(typeof(CurrentStatus), CurrentStatus.PageLoad);
 
                     // Must run before BindData, because BindData reads CodePrefixLength to build
                     // the ACTUALCODE column.
@@ -205,9 +205,9 @@ namespace TORSADEX.HR.HRIS.UX.Pers
                     string error = Utilities.GetExceptionMessage(ex.Message);
                     if (error != null)
 
-                        Utilities.SetMessage(lblMessage, error, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, error, MessageType.Error);
                     else
-                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                     imgerror.Visible = true;
                     imgsuccess.Visible = false;
                 }
@@ -248,9 +248,9 @@ namespace TORSADEX.HR.HRIS.UX.Pers
                 string error = Utilities.GetExceptionMessage(ex.Message);
                 if (error != null)
 
-                    Utilities.SetMessage(lblMessage, error, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, error, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
             }
@@ -269,7 +269,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
                         // Cells[3] holds the stored code. A result of 1 means the code is still
                         // referenced elsewhere, so the row is kept.
                         if (CommonMethods.RecordDoesExist("LANGUAGE_CODE", RadGrid1.SelectedItems[0].Cells[3].Text) == 1)
-                            Utilities.SetMessage(lblMessage, "This record cannot be deleted due to dependency", MessageType.Failure);
+                            Utilities.SetMessage(lblMessage, "This record cannot be deleted due to dependency", MessageType.Error);
                         else
                             DeleteRecord();
                         // Once the grid is empty, the form is cleared. In auto mode the code box
@@ -289,7 +289,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
                         RefreshUrl();
                     }
                     else
-                        Utilities.SetMessage(lblMessage, "No records to delete.", MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, "No records to delete.", MessageType.Error);
                 }
                 catch (Exception ex)
                 {
@@ -298,9 +298,9 @@ namespace TORSADEX.HR.HRIS.UX.Pers
                     string error = Utilities.GetExceptionMessage(ex.Message);
                     if (error != null)
 
-                        Utilities.SetMessage(lblMessage, error, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, error, MessageType.Error);
                     else
-                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                     RefreshUrl();
                 }
             }
@@ -349,9 +349,9 @@ namespace TORSADEX.HR.HRIS.UX.Pers
 
                 // After loading, deleting or editing, the first row is shown read-only in the edit
                 // tab. After Saved, tab 1 opens with empty fields, ready for another entry.
-                if (ViewState["CurrentStatus"].ToString() == Enum.GetName(typeof(CurrentStatus), CurrentStatus.None) ||
-                    ViewState["CurrentStatus"].ToString() == Enum.GetName(typeof(CurrentStatus), CurrentStatus.Deleted) ||
-                    ViewState["CurrentStatus"].ToString() == Enum.GetName(typeof(CurrentStatus), CurrentStatus.Edited))
+                if (ViewState["CurrentStatus"].ToString() == Enum.GetName(typeof(CurrentStatus), CurrentStatus.PageLoad) ||
+                    ViewState["CurrentStatus"].ToString() == Enum.GetName(typeof(CurrentStatus), CurrentStatus.Delete) ||
+                    ViewState["CurrentStatus"].ToString() == Enum.GetName(typeof(CurrentStatus), CurrentStatus.Edit))
                 {
                     RadTabStrip1.Tabs[0].Selected = true;
                     if (CodePrefixLength != 0)
@@ -414,7 +414,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
                     ievLan.SetMaster(language);
                     result = ILanguage.Edit(ievLan);
 
-                    ViewState["CurrentStatus"] = Enum.GetName(typeof(CurrentStatus), CurrentStatus.Edited);
+                    ViewState["CurrentStatus"] = Enum.GetName(typeof(CurrentStatus), CurrentStatus.Edit);
                 }
                 else
                     throw new Exception("No Records to Edit");
@@ -443,7 +443,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
                     }
                     ts.Dispose();
                 }
-                ViewState["CurrentStatus"] = Enum.GetName(typeof(CurrentStatus), CurrentStatus.Saved);
+                ViewState["CurrentStatus"] = Enum.GetName(typeof(CurrentStatus), CurrentStatus.Insert);
             }
 
             // The grid reloads and a success message shows only when exactly one row was affected.
@@ -479,7 +479,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
             int result = IDelLanguage.Remove(ievDelLan);
             if (result == 1)
             {
-                ViewState["CurrentStatus"] = Enum.GetName(typeof(CurrentStatus), CurrentStatus.Deleted);
+                ViewState["CurrentStatus"] = Enum.GetName(typeof(CurrentStatus), CurrentStatus.Delete);
                 BindData();
                 RadGrid1.DataBind();
                 imgsuccess.Visible = true;
@@ -501,7 +501,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
             IBLOperations IallLanguage = SetupBLFactory.GetSLanguage();
             IEnvelope ievallLan = new Envelope();
 
-            DataSet dataset = (DataSet)IallLanguage.GetAll(RecordStatus.None).GetMaster();
+            DataSet dataset = (DataSet)IallLanguage.GetAll(RecordStatus.All).GetMaster();
 
             RadGrid1.DataSource = dataset.Tables[0];
             // With no rows, the edit tab is disabled and the add tab forced, because tab 0 needs a

@@ -123,7 +123,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
             // S must be present and numeric, or int.Parse throws on the first load.
             UXUtilities.ShowMenus(Master, 5, int.Parse(Request.QueryString["S"].ToString()), 11);
             UXUtilities.ShowGroups(Master, 5);
-            Utilities.SetMessage(lblMessage, "",MessageType.General);
+            Utilities.SetMessage(lblMessage, "",MessageType.Information);
         }
 
         /// <summary>
@@ -418,7 +418,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
                         {
                             imgsuccess.Visible = true;
                             imgerror.Visible = false;
-                            Utilities.SetMessage(lblMessage, "Password Policy Update Successfully", MessageType.General);
+                            Utilities.SetMessage(lblMessage, "Password Policy Update Successfully", MessageType.Information);
                             RefreshUrl();
                         }
                     }
@@ -429,14 +429,14 @@ namespace TORSADEX.HR.HRIS.UX.Pers
                         {
                             imgsuccess.Visible = true;
                             imgerror.Visible = false;
-                            Utilities.SetMessage(lblMessage, "Password Policy Saved Successfully", MessageType.General);
+                            Utilities.SetMessage(lblMessage, "Password Policy Saved Successfully", MessageType.Information);
                             RefreshUrl();
                         }
                         else
                         {
                             imgsuccess.Visible = false;
                             imgerror.Visible = true;
-                            Utilities.SetMessage(lblMessage, "Record Not Saved Successfully", MessageType.General);
+                            Utilities.SetMessage(lblMessage, "Record Not Saved Successfully", MessageType.Information);
                         }
                     }
                 }

@@ -159,7 +159,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
             IBLOperations objIBLOps = PerformanceBLFactory.GetAssessmentPlan();
             IEnvelope enveIn = new Envelope();
 
-            System.Data.DataSet ds = (System.Data.DataSet)objIBLOps.GetAll(RecordStatus.ACTIVE).GetMaster();
+            System.Data.DataSet ds = (System.Data.DataSet)objIBLOps.GetAll(RecordStatus.Active).GetMaster();
 
             // The Desc expression column is computed from the code and title columns, for example
             // code "P01" and title "Annual" give "(P01) Annual" or "Annual (P01)".
@@ -200,7 +200,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
 
             IEnvelope enveIn = new Envelope();
 
-            System.Data.DataSet ds = (System.Data.DataSet)objIBLOps.GetAll(RecordStatus.ACTIVE).GetMaster();
+            System.Data.DataSet ds = (System.Data.DataSet)objIBLOps.GetAll(RecordStatus.Active).GetMaster();
 
             if (_ddlSortOrder == "1" || _ddlSortOrder == "2")
                 ds.Tables[0].Columns.Add("Desc", typeof(string), "'('+ DPT_CODE + ')'+ ' ' + DPT_TITLE");
@@ -239,7 +239,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
             IBLOperations objIBLOps = ProfileBLFactory.GetJobDescription();
             IEnvelope enveIn = new Envelope();
 
-            System.Data.DataSet ds = (System.Data.DataSet)objIBLOps.GetAll(RecordStatus.ACTIVE).GetMaster();
+            System.Data.DataSet ds = (System.Data.DataSet)objIBLOps.GetAll(RecordStatus.Active).GetMaster();
 
             if (_ddlSortOrder == "1" || _ddlSortOrder == "2")
                 ds.Tables[0].Columns.Add("Desc", typeof(string), "'('+ JD_CODE + ')'+ ' ' + JD_TITLE");
@@ -277,7 +277,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
             IBLOperations objIBLOps = SetupBLFactory.GetEmployee();
             IEnvelope enveIn = new Envelope();
 
-            System.Data.DataSet ds = (System.Data.DataSet)objIBLOps.GetAll(RecordStatus.ACTIVE).GetMaster();
+            System.Data.DataSet ds = (System.Data.DataSet)objIBLOps.GetAll(RecordStatus.Active).GetMaster();
 
             // Employees are bound in the order returned, since no sort setting is applied here.
             ddl_Candidate.DataSource = ds;
@@ -301,7 +301,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
             IBLOperations objIBLOps = PerformanceBLFactory.GetAssessmentPlaneStage();
             IEnvelope enveIn = new Envelope();
 
-            System.Data.DataSet ds = (System.Data.DataSet)objIBLOps.GetAll(RecordStatus.ACTIVE).GetMaster();
+            System.Data.DataSet ds = (System.Data.DataSet)objIBLOps.GetAll(RecordStatus.Active).GetMaster();
 
             ddl_Stage.DataSource = ds;
             ddl_Stage.DataTextField = "PLNSTG_TITLE";
@@ -388,7 +388,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
 
             IEnvelope enveIn = new Envelope();
 
-            System.Data.DataSet ds = (System.Data.DataSet)objIBLOps.GetAll(RecordStatus.ACTIVE).GetMaster();
+            System.Data.DataSet ds = (System.Data.DataSet)objIBLOps.GetAll(RecordStatus.Active).GetMaster();
 
             if (_ddlSortOrder == "1" || _ddlSortOrder == "2")
                 ds.Tables[0].Columns.Add("Desc", typeof(string), "'('+ PLN_CODE + ')'+ ' ' + PLN_TITLE");
@@ -479,8 +479,8 @@ namespace TORSADEX.HR.HRIS.UX.Pers
                 // A mapped message is shown when one exists for the exception text; otherwise the
                 // raw exception message is shown.
                 string strEXMessageId = TORSADEX.HR.HRIS.CORE.Utilities.GetExceptionMessage(ex.Message);
-                if (strEXMessageId != null) TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, strEXMessageId, TORSADEX.HR.HRIS.CORE.MessageType.ERROR);
-                else TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.ERROR);
+                if (strEXMessageId != null) TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, strEXMessageId, TORSADEX.HR.HRIS.CORE.MessageType.Error);
+                else TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Error);
                 lblMessage.Visible = true;
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;

@@ -88,7 +88,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
         /// </summary>
         private void BindLoanTypes()
         {
-            SETUP.IBLStaffLoan objBLStaffLoan = (SETUP.IBLStaffLoan)SETUP.BUSINESSLOGIC.SetupBLFactory.GetStaffLoan();
+            SETUP.IBLStaffLoan objBLStaffLoan = (SETUP.IBLStaffLoan)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetStaffLoan();
             SETUP.StaffLoanSchema objStaffLoanSchema = new SETUP.StaffLoanSchema(); 
             CORE.IEnvelope objEnvelope = new CORE.Envelope();
             
@@ -112,10 +112,10 @@ namespace TORSADEX.HR.HRIS.UX.Pers
         private void BindAllGrades()
         {
             CORE.IEnvelope objEnvelope = new CORE.Envelope();
-            CORE.IBLOperations objblBlOperations = SETUP.BUSINESSLOGIC.SetupBLFactory.GetLeaveGroup();
-            objblBlOperations = SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployeeGrade();
+            CORE.IBLOperations objblBlOperations = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetLeaveGroup();
+            objblBlOperations = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployeeGrade();
             objEnvelope = new CORE.Envelope();
-            DataSet gradeDs = (DataSet)objblBlOperations.GetAll(CORE.RecordStatus.Current).GetMaster();
+            DataSet gradeDs = (DataSet)objblBlOperations.GetAll(CORE.RecordStatus.Active).GetMaster();
             if (gradeDs != null)
             {
                 // For example, with setting "1", a grade with code G1 and title Clerk is shown as
@@ -168,7 +168,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
         /// </summary>
         private void FillDataLoan()
         {
-            SETUP.IBLStaffLoan objBLStaffLoan = (SETUP.IBLStaffLoan)SETUP.BUSINESSLOGIC.SetupBLFactory.GetStaffLoan();
+            SETUP.IBLStaffLoan objBLStaffLoan = (SETUP.IBLStaffLoan)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetStaffLoan();
             SETUP.StaffLoanSchema objStaffLoanSchema = new SETUP.StaffLoanSchema();
             CORE.IEnvelope objEnvelope = new CORE.Envelope(); 
             DataSet ds = new DataSet();
@@ -192,7 +192,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
         /// </summary>
         private void FillDataGridLoanApplicant()
         {
-            SETUP.IBLStaffLoan objBLStaffLoan = (SETUP.IBLStaffLoan)SETUP.BUSINESSLOGIC.SetupBLFactory.GetStaffLoan();
+            SETUP.IBLStaffLoan objBLStaffLoan = (SETUP.IBLStaffLoan)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetStaffLoan();
             SETUP.StaffLoanSchema objStaffLoanSchema = new SETUP.StaffLoanSchema();
             CORE.IEnvelope objEnvelope = new CORE.Envelope(); 
             DataSet ds = new DataSet();
@@ -209,7 +209,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
         /// </summary>
         private void FillDataGridLimit()
         {
-            SETUP.IBLStaffLoan objBLStaffLoan = (SETUP.IBLStaffLoan)SETUP.BUSINESSLOGIC.SetupBLFactory.GetStaffLoan();
+            SETUP.IBLStaffLoan objBLStaffLoan = (SETUP.IBLStaffLoan)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetStaffLoan();
             SETUP.StaffLoanSchema objStaffLoanSchema = new SETUP.StaffLoanSchema();
             CORE.IEnvelope objEnvelope = new CORE.Envelope(); 
             DataSet ds = new DataSet();
@@ -306,7 +306,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
         private int InsertStaffLoan()
         {
 
-            SETUP.IBLStaffLoan objBLStaffLoan = (SETUP.IBLStaffLoan)SETUP.BUSINESSLOGIC.SetupBLFactory.GetStaffLoan();
+            SETUP.IBLStaffLoan objBLStaffLoan = (SETUP.IBLStaffLoan)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetStaffLoan();
             SETUP.StaffLoanSchema objStaffLoanSchema = new SETUP.StaffLoanSchema();
             CORE.IEnvelope objEnvelope = new CORE.Envelope(); 
             // Page_Load sets this session value to "" on the first request, so the ToString call
@@ -343,7 +343,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
         private int EditStaffLoan(string _loanTypeID,string _staffLoanID,string _Sno)
         {
 
-            SETUP.IBLStaffLoan objBLStaffLoan = (SETUP.IBLStaffLoan)SETUP.BUSINESSLOGIC.SetupBLFactory.GetStaffLoan();
+            SETUP.IBLStaffLoan objBLStaffLoan = (SETUP.IBLStaffLoan)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetStaffLoan();
             SETUP.StaffLoanSchema objStaffLoanSchema = new SETUP.StaffLoanSchema();
             CORE.IEnvelope objEnvelope = new CORE.Envelope(); 
 
@@ -368,7 +368,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
         private int InsertStaffLoanHistory(string _action)
         {
 
-            SETUP.IBLStaffLoan objBLStaffLoan = (SETUP.IBLStaffLoan)SETUP.BUSINESSLOGIC.SetupBLFactory.GetStaffLoan();
+            SETUP.IBLStaffLoan objBLStaffLoan = (SETUP.IBLStaffLoan)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetStaffLoan();
             SETUP.StaffLoanHistorySchema objStaffLoanHistorySchema = new SETUP.StaffLoanHistorySchema();
             CORE.IEnvelope objEnvelope = new CORE.Envelope(); 
             string _slID = Session["StaffLoanID"].ToString();
@@ -405,7 +405,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
         private int InsertLoanLimit()
         {
 
-            SETUP.IBLStaffLoan objBLStaffLoan = (SETUP.IBLStaffLoan)SETUP.BUSINESSLOGIC.SetupBLFactory.GetStaffLoan();
+            SETUP.IBLStaffLoan objBLStaffLoan = (SETUP.IBLStaffLoan)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetStaffLoan();
             SETUP.LoanLimitSchema objLoanLimitSchema = new SETUP.LoanLimitSchema();
             CORE.IEnvelope objEnvelope = new CORE.Envelope();
             int res = 0;
@@ -474,7 +474,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
         private int InsertLoanApplicant()
         {
 
-            SETUP.IBLStaffLoan objBLStaffLoan = (SETUP.IBLStaffLoan)SETUP.BUSINESSLOGIC.SetupBLFactory.GetStaffLoan();
+            SETUP.IBLStaffLoan objBLStaffLoan = (SETUP.IBLStaffLoan)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetStaffLoan();
             SETUP.LoanApplicantSchema objLoanApplicantSchema = new SETUP.LoanApplicantSchema();
             CORE.IEnvelope objEnvelope = new CORE.Envelope();
 
@@ -522,7 +522,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
                 int res = 0;
                 Validation();
 
-                SETUP.IBLStaffLoan objBLStaffLoan = (SETUP.IBLStaffLoan)SETUP.BUSINESSLOGIC.SetupBLFactory.GetStaffLoan();
+                SETUP.IBLStaffLoan objBLStaffLoan = (SETUP.IBLStaffLoan)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetStaffLoan();
                 SETUP.StaffLoanSchema objStaffLoanSchema = new SETUP.StaffLoanSchema();
                 CORE.IEnvelope objEnvelope = new CORE.Envelope(); 
                 DataSet ds = new DataSet();
@@ -588,15 +588,15 @@ namespace TORSADEX.HR.HRIS.UX.Pers
         protected void GridLimit_ItemDataBound(object sender, Telerik.Web.UI.GridItemEventArgs e)
         {
             CORE.IEnvelope objEnvelope = new CORE.Envelope();
-            CORE.IBLOperations objblBlOperations = SETUP.BUSINESSLOGIC.SetupBLFactory.GetLeaveGroup();
-            objblBlOperations = SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployeeGrade();
+            CORE.IBLOperations objblBlOperations = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetLeaveGroup();
+            objblBlOperations = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployeeGrade();
             objEnvelope = new CORE.Envelope();
 
             if (e.Item is GridDataItem)
             {
                 // The grade list is fetched again for every data row, so a page of N rows makes N
                 // calls.
-                DataSet gradeDs = (DataSet)objblBlOperations.GetAll(CORE.RecordStatus.Current).GetMaster();
+                DataSet gradeDs = (DataSet)objblBlOperations.GetAll(CORE.RecordStatus.Active).GetMaster();
                 GridDataItem item = (GridDataItem)e.Item;
                 RadComboBox RadComboBox1 = (RadComboBox)item["GradeID"].FindControl("ddlGrade");
                 RadComboBox RadComboBox3 = (RadComboBox)item["LGW_Equals"].FindControl("ddlEquals");
@@ -725,7 +725,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
             if (e.Item is GridFooterItem)
             {
                 GridFooterItem item = (GridFooterItem)e.Item;
-                DataSet gradeDs = (DataSet)objblBlOperations.GetAll(CORE.RecordStatus.Current).GetMaster();
+                DataSet gradeDs = (DataSet)objblBlOperations.GetAll(CORE.RecordStatus.Active).GetMaster();
 
                 GridFooterItem footeritem = (GridFooterItem)e.Item;
                 RadComboBox RadComboBox1 = (RadComboBox)footeritem["GradeID"].FindControl("ddlGrade");
@@ -893,7 +893,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
 
                 try
                 {
-                    SETUP.IBLStaffLoan objBLStaffLoan = (SETUP.IBLStaffLoan)SETUP.BUSINESSLOGIC.SetupBLFactory.GetStaffLoan();
+                    SETUP.IBLStaffLoan objBLStaffLoan = (SETUP.IBLStaffLoan)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetStaffLoan();
                     SETUP.StaffLoanSchema objStaffLoanSchema = new SETUP.StaffLoanSchema();
                     CORE.IEnvelope objEnvelope = new CORE.Envelope();
                     int res = 0;
@@ -971,7 +971,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
 
                 try
                 {
-                    SETUP.IBLStaffLoan objBLStaffLoan = (SETUP.IBLStaffLoan)SETUP.BUSINESSLOGIC.SetupBLFactory.GetStaffLoan();
+                    SETUP.IBLStaffLoan objBLStaffLoan = (SETUP.IBLStaffLoan)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetStaffLoan();
                     SETUP.LoanLimitSchema objLoanLimitSchema = new SETUP.LoanLimitSchema();
                     CORE.IEnvelope objEnvelope = new CORE.Envelope();
                     int res = 0;
@@ -1032,7 +1032,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
                 // the amount are required, in that order.
                 try
                 {
-                    SETUP.IBLStaffLoan objBLStaffLoan = (SETUP.IBLStaffLoan)SETUP.BUSINESSLOGIC.SetupBLFactory.GetStaffLoan();
+                    SETUP.IBLStaffLoan objBLStaffLoan = (SETUP.IBLStaffLoan)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetStaffLoan();
                     SETUP.LoanLimitSchema objLoanLimitSchema = new SETUP.LoanLimitSchema();
                     CORE.IEnvelope objEnvelope = new CORE.Envelope();
 
@@ -1130,7 +1130,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
                 // three-column table through BindLimitGrid.
                 if (!(e.RebindReason == GridRebindReason.InitialLoad))
                 {
-                    SETUP.IBLStaffLoan objBLStaffLoan = (SETUP.IBLStaffLoan)SETUP.BUSINESSLOGIC.SetupBLFactory.GetStaffLoan();
+                    SETUP.IBLStaffLoan objBLStaffLoan = (SETUP.IBLStaffLoan)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetStaffLoan();
                     CORE.IEnvelope objEnvelope = new CORE.Envelope();
                     DataTable objDataTable = new DataTable();
                     if (Session["CurrentData"] == null)

@@ -84,7 +84,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
             {
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
-                TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.ERROR);
+                TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Error);
             }
         }
 

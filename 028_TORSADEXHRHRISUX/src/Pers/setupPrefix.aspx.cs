@@ -33,7 +33,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
                 try
                 {
                     onLoad();
-                    this.ViewState["CurrentStatus"] = CurrentStatus.DataLoaded.ToString();
+                    this.ViewState["CurrentStatus"] = CurrentStatus.PageLoad.ToString();
                     //Auto Code Tag  
                     AutoCodeTag();
 
@@ -436,7 +436,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
 
                     Results = _opInterface.Edit(_Envelope);
 
-                    this.ViewState["CurrentStatus"] = CurrentStatus.DataEdited.ToString();
+                    this.ViewState["CurrentStatus"] = CurrentStatus.Edit.ToString();
 
                 }
                 else
@@ -472,7 +472,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
                 }
                 // The status is set to saved even when the insert added nothing. That makes the
                 // DataBound handler switch to the add layout.
-                this.ViewState["CurrentStatus"] = CurrentStatus.DataSaved.ToString();
+                this.ViewState["CurrentStatus"] = CurrentStatus.Insert.ToString();
             }
 
             // The grid is refreshed and success is reported only when exactly one row changed. Any
@@ -509,7 +509,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
 
             if (Result == 1)
             {
-                this.ViewState["CurrentStatus"] = CurrentStatus.DataDeleted.ToString();
+                this.ViewState["CurrentStatus"] = CurrentStatus.Delete.ToString();
                 BindData();
                 RadGrid1.DataBind();
                 imgsuccess.Visible = true;
@@ -542,9 +542,9 @@ namespace TORSADEX.HR.HRIS.UX.Pers
 
                 // CurrentStatus is set on the first load, so reading ViewState here expects the
                 // page to have loaded at least once.
-                if (ViewState["CurrentStatus"].ToString() == CurrentStatus.DataLoaded.ToString() ||
-                    ViewState["CurrentStatus"].ToString() == CurrentStatus.DataDeleted.ToString() ||
-                    ViewState["CurrentStatus"].ToString() == CurrentStatus.DataEdited.ToString())
+                if (ViewState["CurrentStatus"].ToString() == CurrentStatus.PageLoad.ToString() ||
+                    ViewState["CurrentStatus"].ToString() == CurrentStatus.Delete.ToString() ||
+                    ViewState["CurrentStatus"].ToString() == CurrentStatus.Edit.ToString())
                 {
                     RadTabStrip1.Tabs[0].Selected = true;
                     

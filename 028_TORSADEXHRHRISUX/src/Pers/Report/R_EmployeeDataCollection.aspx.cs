@@ -42,7 +42,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers.Report {
 
             TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee blEmp = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
             IEnvelope en = new Envelope();
-            DataSet dsEmp = (DataSet)blEmp.GetAll(RecordStatus.NONE).GetMaster();
+            DataSet dsEmp = (DataSet)blEmp.GetAll(RecordStatus.All).GetMaster();
             rdc_Employee.DataSource = dsEmp.Tables[0];
             rdc_Employee.DataTextField = "EMP_FIRSTNAME";
             rdc_Employee.DataValueField = "EMP_ID";
