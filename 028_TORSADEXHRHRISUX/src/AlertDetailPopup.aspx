@@ -1,0 +1,12 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="TORSADEX.HR.HRIS.UX.AlertDetailPopup" %>
+<!DOCTYPE html>
+<html><head id="Head1" runat="server"><title></title>
+</head><body><form id="form1" runat="server">
+<asp:ScriptManager ID="ScriptManager1" runat="server" />
+<div id="contentcolumnModal" runat="server"></div>
+<div id="contenttitle" runat="server"><asp:Image ID="imgerror" runat="server" /><asp:Image ID="imgsuccess" runat="server" /><asp:Label ID="lblMessage" runat="server" /></div>
+<asp:LinkButton ID="btnDismiss" runat="server" Text="btnDismiss" OnClick="btnDismiss_Click" />
+<asp:LinkButton ID="btnSnooze" runat="server" Text="btnSnooze" OnClick="btnSnooze_Click" />
+<asp:DropDownList ID="ddlSnooze" runat="server" />
+<telerik:RadGrid ID="GridAlertDetail" runat="server" OnNeedDataSource="GridAlertDetail_NeedDataSource"></telerik:RadGrid>
+</form></body></html>

@@ -1,0 +1,28 @@
+<%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.AttendanceShifListing" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<asp:Image ID="imgerror" runat="server" />
+<asp:Image ID="imgsuccess" runat="server" />
+<asp:Label ID="lblMessage" runat="server" />
+<input type="hidden" id="HBrowserTag" runat="server" />
+<input type="hidden" id="Hhide" runat="server" />
+<input type="hidden" id="HScreenName" runat="server" />
+<img id="imgsearch" runat="server" />
+<asp:LinkButton ID="btnSearch" runat="server" Text="btnSearch" OnClick="btnSearch_Click" />
+<img id="img3" runat="server" />
+<asp:LinkButton ID="btnNew" runat="server" Text="btnNew" OnClick="btnNew_Click" />
+<table id="tbCri" runat="server"><tr><td></td></tr></table>
+<asp:TextBox ID="txt_Description" runat="server" />
+<asp:RadioButton ID="rdb_Both" runat="server" Text="rdb_Both" />
+<asp:RadioButton ID="rdb_Working" runat="server" Text="rdb_Working" />
+<asp:RadioButton ID="rdb_Nonworking" runat="server" Text="rdb_Nonworking" />
+<telerik:RadTimePicker ID="rtp_TimeStart" runat="server"></telerik:RadTimePicker>
+<telerik:RadTimePicker ID="rtp_TimeEnd" runat="server"></telerik:RadTimePicker>
+<asp:TextBox ID="txt_WorkingHours" runat="server" />
+<a id="hide" runat="server">hide</a>
+<img id="Img1" runat="server" />
+<a id="show" runat="server">show</a>
+<img id="Img2" runat="server" />
+<telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel5" runat="server"></telerik:RadAjaxLoadingPanel>
+<telerik:RadAjaxPanel ID="RadAjaxPanel5" runat="server"></telerik:RadAjaxPanel>
+<telerik:RadGrid ID="RadGrid1" runat="server" OnItemCommand="RadGrid1_ItemCommand" OnNeedDataSource="RadGrid1_NeedDataSource" OnItemDataBound="RadGrid1_ItemDataBound"></telerik:RadGrid>
+</asp:Content>

@@ -1,0 +1,62 @@
+<%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.CandidateMangement" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<asp:Image ID="imgerror" runat="server" />
+<asp:Image ID="imgsuccess" runat="server" />
+<asp:Label ID="lblMessage" runat="server" />
+<input type="hidden" id="lblhidden" runat="server" />
+<input type="hidden" id="hQualTag" runat="server" />
+<input type="hidden" id="hExpTag" runat="server" />
+<input type="hidden" id="hOtherTag" runat="server" />
+<img id="imgsearch" runat="server" />
+<asp:LinkButton ID="btnSearch" runat="server" Text="btnSearch" OnClick="btnSearch_Click" />
+<img id="img1" runat="server" />
+<asp:LinkButton ID="btnSearchRelevence" runat="server" Text="btnSearchRelevence" OnClick="btnSearchRelevence_Click" />
+<img id="img2" runat="server" />
+<asp:LinkButton ID="btnBulk" runat="server" Text="btnBulk" OnClick="btnBulk_Click" />
+<asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
+<asp:Label ID="lbl_JobDescription" runat="server" />
+<asp:DropDownList ID="ddlJobRequest" runat="server" />
+<asp:CheckBox ID="chkClosed" runat="server" Text="chkClosed" />
+<asp:Label ID="Label1" runat="server" />
+<asp:DropDownList ID="ddlApplyDate" runat="server" OnSelectedIndexChanged="ddlApplyDate_SelectedIndexChanged" AutoPostBack="true" />
+<table><tr><td id="tdDateRange" runat="server"></td></tr></table>
+<telerik:RadDatePicker ID="rdp_FromDate" runat="server"></telerik:RadDatePicker>
+<telerik:RadDatePicker ID="rdp_ToDate" runat="server"></telerik:RadDatePicker>
+<asp:ImageButton ID="imgQual" runat="server" />
+<table id="tbQual" runat="server"><tr><td></td></tr></table>
+<asp:Label ID="lbl_Qualification" runat="server" />
+<asp:DropDownList ID="ddlQualification" runat="server" />
+<asp:Label ID="lblGpa" runat="server" />
+<asp:TextBox ID="txtGpa" runat="server" />
+<asp:Label ID="lbl_Institute" runat="server" />
+<asp:DropDownList ID="ddlInstitute" runat="server" />
+<asp:ImageButton ID="imgExp" runat="server" />
+<table id="tbExp" runat="server"><tr><td></td></tr></table>
+<asp:Label ID="lbl_Experience" runat="server" />
+<asp:DropDownList ID="rdc_Exp" runat="server" />
+<telerik:RadNumericTextBox ID="txt_Experince" runat="server"></telerik:RadNumericTextBox>
+<asp:Label ID="lbl_chkexp" runat="server" />
+<asp:CheckBox ID="Chk_Exp" runat="server" Text="Chk_Exp" />
+<asp:Label ID="lbl_JobTitle" runat="server" />
+<asp:DropDownList ID="ddlJobTitle" runat="server" />
+<asp:Label ID="lblIndustry" runat="server" />
+<asp:TextBox ID="txtIndustry" runat="server" />
+<asp:ImageButton ID="imgOther" runat="server" />
+<table id="tbOther" runat="server"><tr><td></td></tr></table>
+<asp:Label ID="lbl_AppStatus" runat="server" />
+<asp:DropDownList ID="ddlApplicationState" runat="server" />
+<asp:Label ID="Label2" runat="server" />
+<asp:DropDownList ID="ddlRating" runat="server" />
+<asp:Label ID="lblSalayForm" runat="server" />
+<telerik:RadNumericTextBox ID="txtSalaryFrom" runat="server"></telerik:RadNumericTextBox>
+<telerik:RadNumericTextBox ID="txtSalaryTo" runat="server"></telerik:RadNumericTextBox>
+<asp:Label ID="lblCanName" runat="server" />
+<asp:TextBox ID="txtCanName" runat="server" />
+<asp:Label ID="lblCanEmail" runat="server" />
+<asp:TextBox ID="txtCanEmail" runat="server" />
+<asp:Label ID="lbl_Gender" runat="server" />
+<asp:DropDownList ID="ddlGender" runat="server" />
+<asp:Label ID="lblAge" runat="server" />
+<telerik:RadNumericTextBox ID="txtAge" runat="server"></telerik:RadNumericTextBox>
+<telerik:RadGrid ID="gvCandidateLocal" runat="server" OnItemCommand="gvCandidateLocal_ItemCommand" OnNeedDataSource="gvCandidateLocal_NeedDataSource"></telerik:RadGrid>
+</asp:Content>

@@ -1,0 +1,72 @@
+<%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.CandidateSearch" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<asp:Label ID="lbl_FormName" runat="server" />
+<asp:Image ID="imgerror" runat="server" />
+<asp:Image ID="imgsuccess" runat="server" />
+<asp:Label ID="lblMessage" runat="server" />
+<input type="hidden" id="lblhidden" runat="server" />
+<a id="ab" runat="server">ab</a>
+<a id="aa" runat="server">aa</a>
+<table id="BasicSearch" runat="server"><tr><td></td></tr></table>
+<asp:Label ID="lbl_jobrequest" runat="server" />
+<asp:Label ID="lbl_asjob" runat="server" />
+<telerik:RadComboBox ID="Basic_jobRequest" runat="server"></telerik:RadComboBox>
+<asp:CheckBox ID="Basic_Chkclosed" runat="server" Text="Basic_Chkclosed" />
+<asp:Label ID="lbl_qul" runat="server" />
+<telerik:RadComboBox ID="Basic_Qualification" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lbl_BasicAppStatus" runat="server" />
+<telerik:RadComboBox ID="Basic_AppStatus" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lbl_basicExp" runat="server" />
+<telerik:RadComboBox ID="Basic_Exp" runat="server"></telerik:RadComboBox>
+<telerik:RadNumericTextBox ID="Basic_Exptxt" runat="server"></telerik:RadNumericTextBox>
+<asp:Label ID="lbl_basicSpacific" runat="server" />
+<asp:CheckBox ID="Basic_Chk" runat="server" Text="Basic_Chk" />
+<table id="AdvanceSearch" runat="server"><tr><td></td></tr></table>
+<asp:Label ID="lbl_JobDescription" runat="server" />
+<asp:Label ID="Label1" runat="server" />
+<telerik:RadComboBox ID="rdc_JobRequest" runat="server"></telerik:RadComboBox>
+<asp:CheckBox ID="chkClosed" runat="server" Text="chkClosed" />
+<asp:Label ID="lbl_Qualification" runat="server" />
+<telerik:RadComboBox ID="rdc_Qualification" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lblGpa" runat="server" />
+<telerik:RadTextBox ID="txtGpa" runat="server"></telerik:RadTextBox>
+<asp:Label ID="lbl_Institute" runat="server" />
+<telerik:RadComboBox ID="rdc_Institute" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lbl_Experience" runat="server" />
+<telerik:RadComboBox ID="rdc_Exp" runat="server"></telerik:RadComboBox>
+<telerik:RadNumericTextBox ID="txt_Experince" runat="server"></telerik:RadNumericTextBox>
+<asp:Label ID="lbl_chkexp" runat="server" />
+<asp:CheckBox ID="Chk_Exp" runat="server" Text="Chk_Exp" />
+<asp:Label ID="lbl_JobTitle" runat="server" />
+<telerik:RadComboBox ID="rdc_JobTitle" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lblIndustry" runat="server" />
+<telerik:RadTextBox ID="txtIndustry" runat="server"></telerik:RadTextBox>
+<asp:Label ID="lbl_AppStatus" runat="server" />
+<telerik:RadComboBox ID="rdc_ApplicationState" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lbl_Gender" runat="server" />
+<telerik:RadComboBox ID="rdc_Gender" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lblAge" runat="server" />
+<telerik:RadNumericTextBox ID="txtAge" runat="server"></telerik:RadNumericTextBox>
+<asp:Label ID="lblSalayForm" runat="server" />
+<telerik:RadNumericTextBox ID="txtSalaryFrom" runat="server"></telerik:RadNumericTextBox>
+<telerik:RadNumericTextBox ID="txtSalaryTo" runat="server"></telerik:RadNumericTextBox>
+<asp:Label ID="lblCanName" runat="server" />
+<telerik:RadTextBox ID="txtCanName" runat="server"></telerik:RadTextBox>
+<asp:Label ID="lblCanEmail" runat="server" />
+<telerik:RadTextBox ID="txtCanEmail" runat="server"></telerik:RadTextBox>
+<table id="RadioButtonTable" runat="server"><tr><td></td></tr></table>
+<asp:RadioButton ID="rdbLocal" runat="server" Text="rdbLocal" OnCheckedChanged="rdbLocal_CheckedChanged" AutoPostBack="true" />
+<asp:RadioButton ID="rdbOnline" runat="server" Text="rdbOnline" OnCheckedChanged="rdbOnline_CheckedChanged" AutoPostBack="true" />
+<asp:Button ID="btnSearch" runat="server" Text="btnSearch" />
+<asp:Button ID="btnDownloadAll" runat="server" Text="btnDownloadAll" OnClick="btnDownloadAll_Click" />
+<table id="tblCandStatus" runat="server"><tr><td></td></tr></table>
+<asp:Label ID="lblChangeApplication" runat="server" />
+<telerik:RadComboBox ID="rdc_ApplicationStatus" runat="server"></telerik:RadComboBox>
+<asp:Button ID="btnApply" runat="server" Text="btnApply" OnClick="btnApply_Click" />
+<asp:Label ID="lblRating" runat="server" />
+<telerik:RadComboBox ID="rdcRating" runat="server"></telerik:RadComboBox>
+<asp:Button ID="btnRating" runat="server" Text="btnRating" OnClick="btnRating_Click" />
+<asp:Label ID="lblTotalApplications" runat="server" />
+<telerik:RadGrid ID="gvCandidateLocal" runat="server" OnItemCommand="gvCandidateLocal_ItemCommand" OnNeedDataSource="gvCandidateLocal_NeedDataSource"></telerik:RadGrid>
+<telerik:RadGrid ID="gvCandidateOnline" runat="server" OnItemCommand="gvCandidateOnline_ItemCommand" OnNeedDataSource="gvCandidateOnline_NeedDataSource"></telerik:RadGrid>
+</asp:Content>

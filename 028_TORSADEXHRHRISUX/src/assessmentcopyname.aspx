@@ -1,0 +1,14 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="TORSADEX.HR.HRIS.UX.AssessmentCopyName" %>
+<!DOCTYPE html>
+<html><head id="Head1" runat="server"><title></title>
+</head><body><form id="form1" runat="server">
+<asp:ScriptManager ID="ScriptManager1" runat="server" />
+<div id="contentcolumnModal" runat="server"></div>
+<div id="contenttitle" runat="server"><asp:Image ID="imgerror" runat="server" /><asp:Image ID="imgsuccess" runat="server" /><asp:Label ID="lblMessage" runat="server" /><img id="imgedit" runat="server" /></div>
+<asp:LinkButton ID="btnCancel" runat="server" Text="btnCancel" />
+<img id="imgdelete" runat="server" />
+<asp:LinkButton ID="btnCopy" runat="server" Text="btnCopy" OnClick="btnCopy_Click" />
+<asp:Label ID="Label1" runat="server" />
+<input type="hidden" id="hPLNID" runat="server" />
+<asp:TextBox ID="txtAssessmentForm" runat="server" />
+</form></body></html>

@@ -1,0 +1,33 @@
+<%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.AssesmentForm" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<telerik:RadCodeBlock ID="RadCodeBlock1" runat="server"></telerik:RadCodeBlock>
+<asp:Image ID="imgerror" runat="server" />
+<asp:Image ID="imgsuccess" runat="server" />
+<asp:Label ID="lblMessage" runat="server" />
+<img id="imgadd" runat="server" />
+<asp:LinkButton ID="SaveChangesEvaluation" runat="server" Text="SaveChangesEvaluation" OnClick="SaveChangesEvaluation_Click" />
+<asp:Label ID="lblAsf_Id" runat="server" />
+<asp:TextBox ID="ASF_TITLE" runat="server" />
+<asp:Label ID="Label1" runat="server" />
+<telerik:RadComboBox ID="ASF_TYPE_ID" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="DPT_ID" runat="server"></telerik:RadComboBox>
+<asp:Label ID="Label2" runat="server" />
+<telerik:RadComboBox ID="ASF_THRESHOLD_POINT" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="ASF_STATUS" runat="server"></telerik:RadComboBox>
+<asp:TextBox ID="ASF_REMARKS" runat="server" />
+<input type="hidden" id="rowcount" runat="server" />
+<telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel1" runat="server"></telerik:RadAjaxLoadingPanel>
+<telerik:RadAjaxPanel ID="RadAjaxPanel1" runat="server"></telerik:RadAjaxPanel>
+<telerik:RadGrid ID="RadGrid1" runat="server" OnNeedDataSource="RadGrid1_NeedDataSource" OnDataBound="RadGrid1_DataBound"></telerik:RadGrid>
+<telerik:RadTabStrip ID="RadTabStrip1" runat="server"></telerik:RadTabStrip>
+<div id="Question" runat="server"><asp:Label ID="CKEY" runat="server" /><asp:Label ID="ASF_ID" runat="server" /><asp:Label ID="ASF_SEQ_NO" runat="server" /><img id="imgedit" runat="server" /></div>
+<asp:LinkButton ID="SaveChanges" runat="server" Text="SaveChanges" />
+<div id="imgdelete1" runat="server"><img id="imgdelete" runat="server" /></div>
+<asp:LinkButton ID="Delete" runat="server" Text="Delete" OnClick="Delete_Click" />
+<asp:Label ID="lblSection" runat="server" />
+<asp:DropDownList ID="ASF_SECTION" runat="server" />
+<asp:Label ID="lblQuestion" runat="server" />
+<telerik:RadTextBox ID="ASF_QUESTION" runat="server"></telerik:RadTextBox>
+<asp:Label ID="lblReqRating" runat="server" />
+<asp:DropDownList ID="ASF_REQRATING" runat="server" />
+</asp:Content>

@@ -1,0 +1,17 @@
+<%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.AssesmentFormListing" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<telerik:RadAjaxManager ID="RadAjaxManager1" runat="server"></telerik:RadAjaxManager>
+<asp:Image ID="imgerror" runat="server" />
+<asp:Image ID="imgsuccess" runat="server" />
+<asp:Label ID="lblMessage" runat="server" />
+<img id="imgedit" runat="server" />
+<asp:LinkButton ID="SearchEvaluation" runat="server" Text="SearchEvaluation" OnClick="SearchEvaluation_Click" />
+<img id="img1" runat="server" />
+<asp:LinkButton ID="NewEvaluation" runat="server" Text="NewEvaluation" OnClick="NewEvaluation_Click" />
+<telerik:RadComboBox ID="ddlDepartment" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="ddlAssessmentFormType" runat="server"></telerik:RadComboBox>
+<asp:DropDownList ID="ddlAssessmentFormStatus" runat="server" />
+<telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel1" runat="server"></telerik:RadAjaxLoadingPanel>
+<telerik:RadAjaxPanel ID="RadAjaxPanel1" runat="server"></telerik:RadAjaxPanel>
+<telerik:RadGrid ID="RadGrid1" runat="server" OnNeedDataSource="RadGrid1_NeedDataSource"></telerik:RadGrid>
+</asp:Content>

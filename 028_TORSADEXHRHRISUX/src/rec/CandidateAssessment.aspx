@@ -1,0 +1,24 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="TORSADEX.HR.HRIS.UX.CandidateAssessment" %>
+<!DOCTYPE html>
+<html><head id="Head1" runat="server"><title></title>
+</head><body><form id="form1" runat="server">
+<asp:ScriptManager ID="ScriptManager1" runat="server" />
+<div id="contentcolumnModal" runat="server"></div>
+<div id="contenttitle" runat="server"><asp:Label ID="lbl_FormName" runat="server" /><asp:Image ID="imgerror" runat="server" /><asp:Image ID="imgsuccess" runat="server" /><asp:Label ID="lblMessage" runat="server" /></div>
+<asp:UpdatePanel ID="UpdatePanel" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
+<asp:Button ID="btn_Save" runat="server" Text="btn_Save" />
+<asp:Button ID="btn_Back" runat="server" Text="btn_Back" />
+<asp:Label ID="lbl_Candidate" runat="server" />
+<asp:Label ID="lbl_ScheduledOn" runat="server" />
+<asp:Label ID="lbl_CandidateEmail" runat="server" />
+<asp:Label ID="lbl_Accessor" runat="server" />
+<asp:Label ID="lbl_FormType" runat="server" />
+<asp:Label ID="lbl_Rating" runat="server" />
+<asp:Label ID="lbl_TotalAveRating" runat="server" />
+<asp:Label ID="lbl_TotalObtained" runat="server" />
+<asp:Repeater ID="rpt_CandidateAssessment" runat="server" />
+<asp:Label ID="lblSchedule" runat="server" />
+<asp:Label ID="lblSeqNo" runat="server" />
+<asp:TextBox ID="txtOtherComments" runat="server" />
+<asp:RadioButtonList ID="rdblistRecommendation" runat="server" />
+</form></body></html>

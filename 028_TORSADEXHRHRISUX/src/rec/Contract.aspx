@@ -1,0 +1,215 @@
+<%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.Contract" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<asp:Image ID="imgerror" runat="server" />
+<asp:Image ID="imgsuccess" runat="server" />
+<asp:Label ID="lblMessage" runat="server" />
+<asp:Label ID="lblEmpID" runat="server" />
+<asp:Button ID="SaveChanges" runat="server" Text="SaveChanges" OnClick="SaveChanges_Click" />
+<asp:Button ID="Delete" runat="server" Text="Delete" OnClick="Delete_Click" />
+<asp:Button ID="btn_GenerateLetters" runat="server" Text="btn_GenerateLetters" />
+<asp:Button ID="reject" runat="server" Text="reject" />
+<asp:UpdatePanel ID="UpdtPnel_Template" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
+<telerik:RadComboBox ID="ddlb_Template" runat="server"></telerik:RadComboBox>
+<asp:Label ID="to" runat="server" />
+<telerik:RadComboBox ID="ddl_Employee" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="ddlJobPosition" runat="server" OnItemDataBound="ddlJobPosition_ItemDataBound" OnSelectedIndexChanged="ddlJobPosition_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
+<telerik:RadComboBox ID="rdc_Applicant" runat="server"></telerik:RadComboBox>
+<div id="ContentIframe" runat="server"></div>
+<asp:TextBox ID="txt_ContractId" runat="server" />
+<asp:Label ID="lbl_CDate" runat="server" />
+<telerik:RadDatePicker ID="rdp_CDate" runat="server"></telerik:RadDatePicker>
+<asp:Label ID="lbl_ContractType" runat="server" />
+<asp:Label ID="Label1" runat="server" />
+<telerik:RadComboBox ID="rdc_ContractType" runat="server"></telerik:RadComboBox>
+<telerik:RadTabStrip ID="rdTab_Contract" runat="server"></telerik:RadTabStrip>
+<telerik:RadMultiPage ID="RadMultiPage1" runat="server"></telerik:RadMultiPage>
+<telerik:RadPageView ID="rdpv_BasicInfo" runat="server"></telerik:RadPageView>
+<asp:Label ID="lbl_SubHead" runat="server" />
+<asp:Label ID="lbl_AppointmentDate" runat="server" />
+<telerik:RadDatePicker ID="rdp_AppointmentDate" runat="server"></telerik:RadDatePicker>
+<asp:CheckBox ID="chk_ManagementApproved" runat="server" Text="chk_ManagementApproved" />
+<asp:Label ID="Label30" runat="server" />
+<asp:Label ID="lbl_Probation" runat="server" />
+<asp:Label ID="Label2" runat="server" />
+<telerik:RadNumericTextBox ID="txt_Probation" runat="server"></telerik:RadNumericTextBox>
+<asp:Label ID="lbl_EmployeeCode" runat="server" />
+<asp:TextBox ID="txt_EmployeeCode_Prefix" runat="server" />
+<asp:TextBox ID="txt_EmployeeCode" runat="server" />
+<asp:Label ID="lbl_JoiningDate" runat="server" />
+<telerik:RadDatePicker ID="rdp_JoiningDate" runat="server"></telerik:RadDatePicker>
+<asp:Label ID="lbl_ConfirmationDate" runat="server" />
+<telerik:RadDatePicker ID="rdp_ConfirmationDate" runat="server"></telerik:RadDatePicker>
+<asp:Label ID="Label41" runat="server" />
+<asp:TextBox ID="txt_WWID" runat="server" />
+<asp:Label ID="lblPlacement" runat="server" />
+<asp:Label ID="lblLocation" runat="server" />
+<asp:Label ID="Label17" runat="server" />
+<telerik:RadComboBox ID="ddlLocation" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lbl_Department" runat="server" />
+<asp:Label ID="Label18" runat="server" />
+<telerik:RadComboBox ID="ddlDepartment" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lbl_Shift" runat="server" />
+<asp:Label ID="Label19" runat="server" />
+<telerik:RadComboBox ID="ddlShift" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lbl_Section" runat="server" />
+<telerik:RadComboBox ID="ddlSection" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lbl_EmployeeType" runat="server" />
+<asp:Label ID="Label20" runat="server" />
+<telerik:RadComboBox ID="ddlEmployeeType" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lbl_Grade" runat="server" />
+<telerik:RadComboBox ID="ddlGrade" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lblPeriod" runat="server" />
+<asp:Label ID="Period" runat="server" />
+<asp:Label ID="Label21" runat="server" />
+<telerik:RadComboBox ID="rdc_Calender_Period" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lbl_ApplicantName" runat="server" />
+<asp:Label ID="lbl_FirstName" runat="server" />
+<asp:Label ID="Label27" runat="server" />
+<asp:TextBox ID="txt_FirstName" runat="server" />
+<asp:Label ID="Label38" runat="server" />
+<asp:Label ID="Label39" runat="server" />
+<asp:TextBox ID="txt_LastName" runat="server" />
+<asp:Label ID="lbl_FName" runat="server" />
+<asp:Label ID="Label10" runat="server" />
+<asp:TextBox ID="txt_FName" runat="server" />
+<asp:Label ID="lbl_DOB" runat="server" />
+<telerik:RadDatePicker ID="rdp_DOB" runat="server"></telerik:RadDatePicker>
+<asp:Label ID="lbl_POB" runat="server" />
+<asp:Label ID="Label11" runat="server" />
+<asp:TextBox ID="txt_POB" runat="server" />
+<asp:Label ID="lbl_Gender" runat="server" />
+<asp:Label ID="Label25" runat="server" />
+<telerik:RadComboBox ID="ddlGender" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lbl_MaritalStatus" runat="server" />
+<asp:Label ID="Label26" runat="server" />
+<telerik:RadComboBox ID="ddlMaritalStatus" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lbl_Religion" runat="server" />
+<asp:Label ID="Label12" runat="server" />
+<telerik:RadComboBox ID="ddlReligion" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lbl_PermanentAddress" runat="server" />
+<asp:TextBox ID="txt_PermAddress" runat="server" />
+<asp:RadioButton ID="rdbPrmAsMailingAddress" runat="server" Text="rdbPrmAsMailingAddress" />
+<asp:Label ID="Label28" runat="server" />
+<asp:Label ID="lblPerCity" runat="server" />
+<asp:Label ID="Label3" runat="server" />
+<telerik:RadComboBox ID="ddlPerCity" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lblPerCountry" runat="server" />
+<asp:Label ID="Label4" runat="server" />
+<telerik:RadComboBox ID="ddlPerCountry" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lbl_PrAddress" runat="server" />
+<asp:Label ID="Label5" runat="server" />
+<asp:TextBox ID="txt_PrAddress" runat="server" />
+<asp:RadioButton ID="rdbPreMailingAddress" runat="server" Text="rdbPreMailingAddress" />
+<asp:Label ID="Label29" runat="server" />
+<asp:Label ID="lblPreCity" runat="server" />
+<asp:Label ID="Label6" runat="server" />
+<telerik:RadComboBox ID="ddlPreCity" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lblPreCountry" runat="server" />
+<asp:Label ID="Label7" runat="server" />
+<telerik:RadComboBox ID="ddlPreCountry" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lbl_Contact" runat="server" />
+<asp:Label ID="lbl_Email" runat="server" />
+<asp:Label ID="Label14" runat="server" />
+<asp:TextBox ID="txt_Email" runat="server" />
+<asp:Label ID="lbl_Residence" runat="server" />
+<asp:Label ID="Label15" runat="server" />
+<asp:TextBox ID="txt_PhResidence" runat="server" />
+<asp:Label ID="lbl_Mobile" runat="server" />
+<asp:Label ID="Label16" runat="server" />
+<asp:TextBox ID="txt_Mobile" runat="server" />
+<asp:Label ID="lbl_Secandary" runat="server" />
+<asp:Label ID="Label32" runat="server" />
+<asp:TextBox ID="txt_SecondryContact" runat="server" />
+<asp:Label ID="lbl_subHeading4" runat="server" />
+<asp:Label ID="lbl_NIC" runat="server" />
+<asp:Label ID="Label8" runat="server" />
+<asp:TextBox ID="txt_NIC" runat="server" />
+<asp:Label ID="lbl_DateOfIssuance" runat="server" />
+<asp:Label ID="Label9" runat="server" />
+<telerik:RadDatePicker ID="rdp_DateOfIssuance" runat="server"></telerik:RadDatePicker>
+<asp:Label ID="lbl_DateOfExpiry" runat="server" />
+<asp:Label ID="Label13" runat="server" />
+<telerik:RadDatePicker ID="rdp_DateOfExpiry" runat="server"></telerik:RadDatePicker>
+<asp:Label ID="lbl_NTN" runat="server" />
+<asp:TextBox ID="txt_NTN" runat="server" />
+<asp:Label ID="lbl_EOBI" runat="server" />
+<asp:CheckBox ID="chk_EOBI" runat="server" Text="chk_EOBI" />
+<asp:TextBox ID="txt_EOBI" runat="server" />
+<asp:Label ID="Label49" runat="server" />
+<telerik:RadDatePicker ID="rdp_EobiDate" runat="server"></telerik:RadDatePicker>
+<asp:Label ID="lbl_SSN" runat="server" />
+<asp:CheckBox ID="chk_SSN" runat="server" Text="chk_SSN" />
+<asp:TextBox ID="txt_SSN" runat="server" />
+<asp:Label ID="Label50" runat="server" />
+<telerik:RadDatePicker ID="rdp_SSNDate" runat="server"></telerik:RadDatePicker>
+<asp:Label ID="Label31" runat="server" />
+<asp:TextBox ID="txt_Medical" runat="server" />
+<asp:Label ID="Label48" runat="server" />
+<asp:CheckBox ID="chk_InsuranceMem" runat="server" Text="chk_InsuranceMem" />
+<asp:Label ID="lbl_subHeading5" runat="server" />
+<asp:Label ID="lbl_PassportNo" runat="server" />
+<asp:TextBox ID="txt_Passport" runat="server" />
+<asp:Label ID="lbl_Country" runat="server" />
+<telerik:RadComboBox ID="rdc_Country" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lbl_PlaceOfIssuance" runat="server" />
+<telerik:RadComboBox ID="rdc_PlaceOfIssuance" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lbl_DateOfIssue" runat="server" />
+<telerik:RadDatePicker ID="rdp_PIssueDate" runat="server"></telerik:RadDatePicker>
+<asp:Label ID="lbl_PIssueDate" runat="server" />
+<telerik:RadDatePicker ID="rdp_PExpiryDate" runat="server"></telerik:RadDatePicker>
+<asp:Label ID="lbl_subHeading6" runat="server" />
+<asp:Label ID="lbl_DLicence" runat="server" />
+<asp:TextBox ID="txt_DLicence" runat="server" />
+<asp:Label ID="lbl_DLicenceType" runat="server" />
+<telerik:RadComboBox ID="rdc_LicenseType" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lbl_DlIssueDate" runat="server" />
+<telerik:RadDatePicker ID="rdp_DLIssueDate" runat="server"></telerik:RadDatePicker>
+<asp:Label ID="lbl_DlExpiryDate" runat="server" />
+<telerik:RadDatePicker ID="rdp_DLExpiryDate" runat="server"></telerik:RadDatePicker>
+<asp:Label ID="lbl_DLCountry" runat="server" />
+<telerik:RadComboBox ID="rdc_DLCountry" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lbl_DLIssuePlace" runat="server" />
+<asp:TextBox ID="txt_DLIssuePlace" runat="server" />
+<asp:Label ID="lbl_subHeading7" runat="server" />
+<asp:Label ID="lbl_Health" runat="server" />
+<asp:CheckBox ID="chk_HealthDetails" runat="server" Text="chk_HealthDetails" />
+<asp:TextBox ID="txt_HealthDetails" runat="server" />
+<asp:Label ID="lbl_subHeading8" runat="server" />
+<asp:Label ID="lbl_CPName" runat="server" />
+<asp:Label ID="Label22" runat="server" />
+<asp:TextBox ID="txt_CPName" runat="server" />
+<asp:Label ID="lbl_CPPhone" runat="server" />
+<asp:Label ID="Label23" runat="server" />
+<asp:TextBox ID="txt_CPPhone" runat="server" />
+<asp:Label ID="lbl_CPAddress" runat="server" />
+<asp:Label ID="Label24" runat="server" />
+<asp:TextBox ID="txt_CPAddress" runat="server" />
+<asp:Label ID="Lbl_relationShip" runat="server" />
+<asp:Label ID="Label33" runat="server" />
+<asp:TextBox ID="txt_contactRelationShip" runat="server" />
+<asp:Label ID="lbl_subHeading9" runat="server" />
+<asp:Label ID="lbl_SalaryGroup" runat="server" />
+<telerik:RadComboBox ID="ddlSalaryGroup" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lbl_GrossSalary" runat="server" />
+<telerik:RadNumericTextBox ID="txt_GrossSalary" runat="server"></telerik:RadNumericTextBox>
+<asp:Label ID="lbl_LeaveGroup" runat="server" />
+<telerik:RadComboBox ID="rdc_LeaveGroup" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lbl_AccessGroup" runat="server" />
+<telerik:RadComboBox ID="rdc_AccessGroup" runat="server"></telerik:RadComboBox>
+<telerik:RadPageView ID="rdpv_Qualification" runat="server"></telerik:RadPageView>
+<telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel1" runat="server"></telerik:RadAjaxLoadingPanel>
+<telerik:RadAjaxPanel ID="RadAjaxPanel1" runat="server"></telerik:RadAjaxPanel>
+<telerik:RadGrid ID="gvQualification" runat="server" OnItemDataBound="gvQualification_ItemDataBound" OnItemCommand="gvQualification_ItemCommand" OnDeleteCommand="gvQualification_DeleteCommand" OnNeedDataSource="gvQualification_NeedDataSource"></telerik:RadGrid>
+<telerik:RadPageView ID="rdpv_Skills" runat="server"></telerik:RadPageView>
+<telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel2" runat="server"></telerik:RadAjaxLoadingPanel>
+<telerik:RadAjaxPanel ID="RadAjaxPanel2" runat="server"></telerik:RadAjaxPanel>
+<telerik:RadGrid ID="gvSkills" runat="server"></telerik:RadGrid>
+<telerik:RadPageView ID="rdpv_EmpHistory" runat="server"></telerik:RadPageView>
+<telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel3" runat="server"></telerik:RadAjaxLoadingPanel>
+<telerik:RadAjaxPanel ID="RadAjaxPanel3" runat="server"></telerik:RadAjaxPanel>
+<telerik:RadGrid ID="gvExperience" runat="server" OnDeleteCommand="gvExperience_DeleteCommand" OnUpdateCommand="gvExperience_UpdateCommand" OnNeedDataSource="gvExperience_NeedDataSource" OnItemDataBound="gvExperience_ItemDataBound" OnItemCommand="gvExperience_ItemCommand"></telerik:RadGrid>
+<telerik:RadPageView ID="rdp_vAssignJd" runat="server"></telerik:RadPageView>
+<telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel4" runat="server"></telerik:RadAjaxLoadingPanel>
+<telerik:RadAjaxPanel ID="RadAjaxPanel4" runat="server"></telerik:RadAjaxPanel>
+<telerik:RadGrid ID="RadGridAssignJd" runat="server" OnItemDataBound="RadGridAssignJd_ItemDataBound" OnItemCommand="RadGridAssignJd_ItemCommand" OnUpdateCommand="RadGridAssignJd_UpdateCommand" OnNeedDataSource="RadGridAssignJd_NeedDataSource"></telerik:RadGrid>
+</asp:Content>

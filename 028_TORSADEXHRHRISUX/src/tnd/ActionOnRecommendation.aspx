@@ -1,0 +1,39 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="TORSADEX.HR.HRIS.UX.ActionOnRecommendation" %>
+<!DOCTYPE html>
+<html><head runat="server"><title></title>
+</head><body><form id="form1" runat="server">
+<asp:ScriptManager ID="ScriptManager1" runat="server" />
+<div id="contentcolumnModal" runat="server"></div>
+<div id="contenttitle" runat="server"></div>
+<input type="hidden" id="hRcom_id" runat="server" />
+<input type="hidden" id="hCurrentStage" runat="server" />
+<input type="hidden" id="hWFId" runat="server" />
+<input type="hidden" id="hEmailIntimation" runat="server" />
+<input type="hidden" id="hMaxStageNo" runat="server" />
+<input type="hidden" id="hActionBy" runat="server" />
+<asp:Label ID="Label8" runat="server" />
+<asp:Label ID="lblRcomID" runat="server" />
+<asp:Label ID="Label12" runat="server" />
+<asp:Label ID="lblDesc" runat="server" />
+<asp:Label ID="Label10" runat="server" />
+<asp:Label ID="lblDate" runat="server" />
+<asp:Label ID="Label9" runat="server" />
+<asp:Label ID="lblPriority" runat="server" />
+<telerik:RadListBox ID="lstEmployee" runat="server"></telerik:RadListBox>
+<telerik:RadListBox ID="lstCourses" runat="server"></telerik:RadListBox>
+<table id="tbAction" runat="server"><tr><td></td></tr></table>
+<asp:Label ID="Label5" runat="server" />
+<asp:Label ID="Label1" runat="server" />
+<asp:Label ID="Label2" runat="server" />
+<asp:DropDownList ID="ddlAction" runat="server" />
+<asp:Button ID="btnSubmitRequest" runat="server" Text="btnSubmitRequest" />
+<asp:Button ID="btnCancel" runat="server" Text="btnCancel" />
+<asp:Label ID="Label4" runat="server" />
+<asp:Label ID="Label11" runat="server" />
+<asp:TextBox ID="txtComment" runat="server" />
+<asp:Image ID="imgerror" runat="server" />
+<asp:Image ID="imgsuccess" runat="server" />
+<asp:Label ID="lblMessage" runat="server" />
+<asp:Label ID="Label7" runat="server" />
+<telerik:RadGrid ID="HisGrid" runat="server" OnNeedDataSource="HisGrid_NeedDataSource"></telerik:RadGrid>
+</form></body></html>
