@@ -48,5 +48,24 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
             finally { Site.Exec("DELETE FROM " + table + " WHERE " + prefix + "_CODE LIKE '" + code + "%'"); }
         }
+
+        // The document lists of the employee (download) and of HR (upload): a search by name lists the document.
+        [Theory]
+        [InlineData("Ess/DocumentDownload.aspx?M=7&S=0")]
+        [InlineData("Ess/DocumentUpload.aspx?M=7&S=2")]
+        public void DocumentScreen_SearchByName_ListsDocument(string path)
+        {
+            string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Site.Exec("INSERT INTO SETUP_DOC_CATEGORY (DCT_ID, DCT_CODE, DCT_TITLE) VALUES ('" + id + "', '" + id + "', 'Category " + id + "')");
+            Site.Exec("INSERT INTO ESS_DOCUMENTS (EDC_ID, EMP_ID, EDC_NAME, EDC_DESC, EDC_STATUS, DCT_ID, EDC_FILENAME, EDC_FILEEXT, EDC_MIMETYPE) VALUES ('" + id + "', 'UXT1', '" + id + " handbook', 'Rules', 1, '" + id + "', 'h', '.pdf', 'application/pdf')");
+            try
+            {
+                Site site = Open(path);
+                Assert.DoesNotContain(id + " handbook", site.Html);
+                site.PostBack(P + "btnSearch", P + "txtDocName", id);
+                Assert.Contains("<td>" + id + " handbook</td><td>Category " + id + "</td>", site.Html);
+            }
+            finally { Site.Exec("DELETE FROM ESS_DOCUMENTS WHERE EDC_ID = '" + id + "'"); Site.Exec("DELETE FROM SETUP_DOC_CATEGORY WHERE DCT_ID = '" + id + "'"); }
+        }
     }
 }

@@ -12,5 +12,5 @@
 <telerik:RadComboBox ID="ddlDocCategory" runat="server"></telerik:RadComboBox>
 <asp:Label ID="lblDesc" runat="server" />
 <telerik:RadTextBox ID="txtDesc" runat="server"></telerik:RadTextBox>
-<telerik:RadGrid ID="DLGrid" runat="server" OnNeedDataSource="DLGrid_NeedDataSource" OnItemCommand="DLGrid_ItemCommand"></telerik:RadGrid>
+<telerik:RadGrid ID="DLGrid" runat="server" OnNeedDataSource="DLGrid_NeedDataSource" OnItemCommand="DLGrid_ItemCommand"><Columns><telerik:GridBoundColumn DataField="EDC_NAME" UniqueName="EDC_NAME" HeaderText="Document" /><telerik:GridBoundColumn DataField="DCT_TITLE" UniqueName="DCT_TITLE" HeaderText="Category" /><telerik:GridBoundColumn DataField="EDC_DESC" UniqueName="EDC_DESC" HeaderText="Description" /></Columns></telerik:RadGrid>
 </asp:Content>

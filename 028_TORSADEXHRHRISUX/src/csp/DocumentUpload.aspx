@@ -1,0 +1,38 @@
+<%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.DocumentUpload" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<asp:Image ID="Image1" runat="server" />
+<asp:Image ID="Image2" runat="server" />
+<input type="hidden" id="HBrowserTag" runat="server" />
+<input type="hidden" id="Hhide" runat="server" />
+<input type="hidden" id="HScreenName" runat="server" />
+<img id="imgsearch" runat="server" />
+<asp:LinkButton ID="btnSearch" runat="server" Text="btnSearch" OnClick="btnSearch_Click" />
+<asp:LinkButton ID="LinkButton1" runat="server" Text="LinkButton1" />
+<div id="divAllCri" runat="server"><asp:Label ID="lblSearchCriteria" runat="server" /><asp:Label ID="Label4" runat="server" /></div>
+<telerik:RadTextBox ID="txtDocName" runat="server"></telerik:RadTextBox>
+<asp:Label ID="lblCategory" runat="server" />
+<telerik:RadComboBox ID="ddlCategory" runat="server"></telerik:RadComboBox>
+<asp:Label ID="Label5" runat="server" />
+<telerik:RadTextBox ID="txtDesc" runat="server"></telerik:RadTextBox>
+<a id="hide" runat="server">hide</a>
+<img id="Img3" runat="server" />
+<a id="show" runat="server">show</a>
+<img id="Img4" runat="server" />
+<telerik:RadGrid ID="DLGrid" runat="server" OnNeedDataSource="DLGrid_NeedDataSource" OnItemDataBound="DLGrid_ItemDataBound" OnItemCommand="DLGrid_ItemCommand"><Columns><telerik:GridBoundColumn DataField="EDC_ID" UniqueName="EDC_ID" Display="false" /><telerik:GridBoundColumn DataField="EDC_NAME" UniqueName="EDC_NAME" HeaderText="Document" /><telerik:GridBoundColumn DataField="DCT_TITLE" UniqueName="DCT_TITLE" HeaderText="Category" /><telerik:GridBoundColumn DataField="EDC_DESC" UniqueName="EDC_DESC" HeaderText="Description" /></Columns></telerik:RadGrid>
+<asp:Image ID="imgerror" runat="server" />
+<asp:Image ID="imgsuccess" runat="server" />
+<asp:Label ID="lblMessage" runat="server" />
+<img id="imgdelete" runat="server" />
+<asp:LinkButton ID="btnUpload" runat="server" Text="btnUpload" />
+<asp:Label ID="lblDocName" runat="server" />
+<asp:Label ID="Label1" runat="server" />
+<asp:TextBox ID="txtDocumentName" runat="server" />
+<asp:Label ID="lblDocCategory" runat="server" />
+<asp:Label ID="Label2" runat="server" />
+<asp:DropDownList ID="ddlDocCategory" runat="server" />
+<asp:CheckBox ID="chkStatusOrignal" runat="server" Text="chkStatusOrignal" />
+<asp:Label ID="lblDesc" runat="server" />
+<asp:TextBox ID="txtDescription" runat="server" />
+<asp:Label ID="lblUploader" runat="server" />
+<asp:FileUpload ID="fuDoc" runat="server" />
+</asp:Content>
