@@ -1,6 +1,7 @@
 // Stand-in for more of Telerik.Web.UI that the root screens (EmployeeAppraisalTracking to HealthHistory)
-// call: a header row's cell by its column's unique name, filtering by column, and the export options of
-// paging and of the PDF document (the export itself sends the rendered table, see GridTableView.Export).
+// call: a header row's cell by its column's unique name, filtering by column, the export options of
+// paging and of the PDF document (the export itself sends the rendered table, see GridTableView.Export),
+// and the items a combo box's markup lists.
 using System;
 using System.Web.UI.WebControls;
 
@@ -42,5 +43,16 @@ namespace Telerik.Web.UI
         public string Title { get; set; }
         public string PageTitle { get; set; }
         public string Author { get; set; }
+    }
+
+    public partial class RadComboBox
+    {
+        /// <summary>Items written inside the combo box in the markup join its items.</summary>
+        protected override void AddParsedSubObject(object obj)
+        {
+            RadComboBoxItem item = obj as RadComboBoxItem;
+            if (item != null) Items.Add(item);
+            else base.AddParsedSubObject(obj);
+        }
     }
 }
