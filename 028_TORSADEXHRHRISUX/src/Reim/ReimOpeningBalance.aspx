@@ -1,0 +1,39 @@
+<%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.ReimOpeningBalance" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<telerik:RadAjaxManager ID="RadAjaxManager1" runat="server"></telerik:RadAjaxManager>
+<img id="img2" runat="server" />
+<asp:LinkButton ID="NewReimOpeningBal" runat="server" Text="NewReimOpeningBal" />
+<img id="imgedit" runat="server" />
+<asp:LinkButton ID="btnSearch" runat="server" Text="btnSearch" />
+<div id="divbackbutton" runat="server"></div>
+<asp:RadioButton ID="rbBoth" runat="server" Text="rbBoth" />
+<asp:RadioButton ID="rbOwn" runat="server" Text="rbOwn" />
+<asp:RadioButton ID="rbTeam" runat="server" Text="rbTeam" />
+<asp:Image ID="imgerror" runat="server" />
+<asp:Image ID="imgsuccess" runat="server" />
+<asp:Label ID="lblMessage" runat="server" />
+<div id="divTeam" runat="server"></div>
+<input type="hidden" id="HBrowserTag" runat="server" />
+<input type="hidden" id="Hhide" runat="server" />
+<input type="hidden" id="HScreenName" runat="server" />
+<div id="divAllCri" runat="server"></div>
+<table id="tbCri" runat="server"><tr><td></td></tr></table>
+<asp:Label ID="Label19" runat="server" />
+<asp:RadioButton ID="rbFuncTeam" runat="server" Text="rbFuncTeam" OnCheckedChanged="rbFuncTeam_CheckedChanged" AutoPostBack="true" />
+<asp:RadioButton ID="rbAdminTeam" runat="server" Text="rbAdminTeam" OnCheckedChanged="rbAdminTeam_CheckedChanged" AutoPostBack="true" />
+<asp:RadioButton ID="rbAllEmployee" runat="server" Text="rbAllEmployee" OnCheckedChanged="rbAllEmployee_CheckedChanged" AutoPostBack="true" />
+<asp:Label ID="Label2" runat="server" />
+<asp:ListBox ID="lsbEmployee" runat="server" />
+<asp:Label ID="Label1" runat="server" />
+<telerik:RadComboBox ID="ddlReimType" runat="server" OnSelectedIndexChanged="ddlReimType_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
+<asp:Label ID="Label3" runat="server" />
+<telerik:RadComboBox ID="ddlGroup" runat="server"></telerik:RadComboBox>
+<a id="hide" runat="server">hide</a>
+<img id="Img3" runat="server" />
+<a id="show" runat="server">show</a>
+<img id="Img4" runat="server" />
+<div id="divExport" runat="server"></div>
+<telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel5" runat="server"></telerik:RadAjaxLoadingPanel>
+<telerik:RadAjaxPanel ID="RadAjaxPanel5" runat="server"></telerik:RadAjaxPanel>
+<telerik:RadGrid ID="GridOpeningBal" runat="server" OnItemCommand="GridOpeningBal_ItemCommand" OnNeedDataSource="GridOpeningBal_NeedDataSource" OnItemDataBound="GridOpeningBal_ItemDataBound"></telerik:RadGrid>
+</asp:Content>

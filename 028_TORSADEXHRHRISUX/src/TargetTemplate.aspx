@@ -1,0 +1,32 @@
+<%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.TargetTemplate" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<telerik:RadCodeBlock ID="RadCodeBlock1" runat="server"></telerik:RadCodeBlock>
+<asp:UpdatePanel ID="UpdatePanel3" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
+<asp:Image ID="imgerror" runat="server" />
+<asp:Image ID="imgsuccess" runat="server" />
+<asp:Label ID="lblMessage" runat="server" />
+<asp:TextBox ID="txt_PlanId" runat="server" />
+<img id="imgsave" runat="server" />
+<asp:LinkButton ID="btn_SaveTemplate" runat="server" Text="btn_SaveTemplate" />
+<asp:Label ID="Label1" runat="server" />
+<asp:TextBox ID="TrgtTplt_Title" runat="server" />
+<telerik:RadComboBox ID="cmb_Template" runat="server"></telerik:RadComboBox>
+<asp:Label ID="Label2" runat="server" />
+<telerik:RadTextBox ID="TrgtTplt_Code" runat="server"></telerik:RadTextBox>
+<asp:CheckBox ID="TrgtTplt_Status" runat="server" Text="TrgtTplt_Status" />
+<telerik:RadGrid ID="RadGrid1" runat="server" OnItemCommand="RadGrid1_ItemCommand"></telerik:RadGrid>
+<telerik:RadTabStrip ID="RadTabStrip1" runat="server" OnTabClick="RadTabStrip1_TabClick"></telerik:RadTabStrip>
+<img id="imgedit" runat="server" />
+<asp:LinkButton ID="btn_SaveRules" runat="server" Text="btn_SaveRules" />
+<img id="imgdelete" runat="server" />
+<asp:LinkButton ID="Delete" runat="server" Text="Delete" OnClick="Delete_Click" />
+<asp:Label ID="CKEY" runat="server" />
+<asp:Label ID="TrgtTplt_Id" runat="server" />
+<asp:Label ID="TrgtTplt_Code12" runat="server" />
+<telerik:RadTextBox ID="txt_Section" runat="server"></telerik:RadTextBox>
+<telerik:RadNumericTextBox ID="txt_MinScore" runat="server"></telerik:RadNumericTextBox>
+<telerik:RadNumericTextBox ID="Txt_MaxScore" runat="server"></telerik:RadNumericTextBox>
+<telerik:RadNumericTextBox ID="Txt_IncrPercnt" runat="server"></telerik:RadNumericTextBox>
+<telerik:RadNumericTextBox ID="Txt_IncrAbsult" runat="server"></telerik:RadNumericTextBox>
+<asp:Label ID="TG_ID" runat="server" />
+</asp:Content>

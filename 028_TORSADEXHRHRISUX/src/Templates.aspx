@@ -1,0 +1,28 @@
+<%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.Template" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<telerik:RadCodeBlock ID="RadCodeBlock1" runat="server"></telerik:RadCodeBlock>
+<telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel5" runat="server"></telerik:RadAjaxLoadingPanel>
+<telerik:RadAjaxPanel ID="RadAjaxPanel5" runat="server"></telerik:RadAjaxPanel>
+<telerik:RadGrid ID="RadGrid1" runat="server" OnItemDataBound="RadGrid1_ItemDataBound" OnDataBound="RadGrid1_DataBound" OnNeedDataSource="RadGrid1_NeedDataSource"></telerik:RadGrid>
+<asp:Image ID="imgerror" runat="server" />
+<asp:Image ID="imgsuccess" runat="server" />
+<asp:Label ID="lblMessage" runat="server" />
+<input type="hidden" id="HCode" runat="server" />
+<input type="hidden" id="HName" runat="server" />
+<input type="hidden" id="HId" runat="server" />
+<telerik:RadTabStrip ID="RadTabStrip1" runat="server"></telerik:RadTabStrip>
+<asp:Label ID="TMP_ID" runat="server" />
+<img id="imgedit" runat="server" />
+<asp:LinkButton ID="SaveChanges" runat="server" Text="SaveChanges" OnClick="SaveChanges_Click" />
+<div id="imgdelete1" runat="server"><img id="imgdelete" runat="server" /></div>
+<asp:LinkButton ID="Delete" runat="server" Text="Delete" OnClick="Delete_Click" />
+<asp:Label ID="Label1" runat="server" />
+<asp:DropDownList ID="TMP_WF_ID" runat="server" />
+<asp:Label ID="Label2" runat="server" />
+<telerik:RadTextBox ID="TMP_NAME" runat="server"></telerik:RadTextBox>
+<asp:DropDownList ID="TMP_VERSION" runat="server" />
+<asp:CheckBox ID="TMP_ACTIVE" runat="server" Text="TMP_ACTIVE" />
+<asp:CheckBox ID="TMP_AttachEvidence" runat="server" Text="TMP_AttachEvidence" />
+<asp:CheckBox ID="chk_Printform" runat="server" Text="chk_Printform" />
+<asp:CheckBox ID="TMP_REQUIRE_DETAIL_EXP" runat="server" Text="TMP_REQUIRE_DETAIL_EXP" />
+</asp:Content>

@@ -1,0 +1,44 @@
+<%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.TaskManagement" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<asp:Image ID="imgerror" runat="server" />
+<asp:Image ID="imgsuccess" runat="server" />
+<asp:Label ID="lblMessage" runat="server" />
+<input type="hidden" id="lblhidden" runat="server" />
+<input type="hidden" id="hQualTag" runat="server" />
+<input type="hidden" id="hExpTag" runat="server" />
+<input type="hidden" id="hOtherTag" runat="server" />
+<input type="hidden" id="HBrowserTag" runat="server" />
+<input type="hidden" id="Hhide" runat="server" />
+<input type="hidden" id="HScreenName" runat="server" />
+<img id="imgsearch" runat="server" />
+<asp:LinkButton ID="btnSearch" runat="server" Text="btnSearch" OnClick="btnSearch_Click" />
+<li id="liRel" runat="server"><img id="img1" runat="server" /></li>
+<asp:LinkButton ID="btnSearchRelevence" runat="server" Text="btnSearchRelevence" OnClick="btnSearchRelevence_Click" />
+<li id="liBulk" runat="server"><img id="img2" runat="server" /></li>
+<asp:LinkButton ID="btnBulk" runat="server" Text="btnBulk" OnClick="btnBulk_Click" />
+<div id="divAllCri" runat="server"></div>
+<asp:RadioButton ID="rbFuncTeam" runat="server" Text="rbFuncTeam" OnCheckedChanged="rbFuncTeam_CheckedChanged" AutoPostBack="true" />
+<asp:RadioButton ID="rbAdminTeam" runat="server" Text="rbAdminTeam" OnCheckedChanged="rbAdminTeam_CheckedChanged" AutoPostBack="true" />
+<asp:RadioButton ID="rbAllEmployee" runat="server" Text="rbAllEmployee" OnCheckedChanged="rbAllEmployee_CheckedChanged" AutoPostBack="true" />
+<asp:HiddenField ID="hfIsAdminUser" runat="server" />
+<asp:CheckBox ID="chkClosed" runat="server" Text="chkClosed" />
+<asp:RadioButton ID="rdbAll" runat="server" Text="rdbAll" />
+<asp:RadioButton ID="rdbRecent" runat="server" Text="rdbRecent" />
+<asp:RadioButton ID="rdbInitial" runat="server" Text="rdbInitial" />
+<asp:DropDownList ID="ddlRequestRange" runat="server" OnSelectedIndexChanged="ddlRequestRange_SelectedIndexChanged" AutoPostBack="true" />
+<asp:Label ID="Label2" runat="server" />
+<asp:ListBox ID="lsbRequest" runat="server" />
+<asp:Label ID="Label1" runat="server" />
+<asp:UpdatePanel ID="UpdatePanel2" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
+<asp:DropDownList ID="ddlApplyDate" runat="server" OnSelectedIndexChanged="ddlApplyDate_SelectedIndexChanged" AutoPostBack="true" />
+<table><tr><td id="tdDateRange" runat="server"></td></tr></table>
+<asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
+<telerik:RadDatePicker ID="rdp_FromDate" runat="server"></telerik:RadDatePicker>
+<telerik:RadDatePicker ID="rdp_ToDate" runat="server"></telerik:RadDatePicker>
+<a id="hide" runat="server">hide</a>
+<img id="Img3" runat="server" />
+<a id="show" runat="server">show</a>
+<img id="Img4" runat="server" />
+<table id="tbGrid" runat="server"><tr><td></td></tr></table>
+<telerik:RadGrid ID="gvCandidateLocal" runat="server" OnItemCommand="gvCandidateLocal_ItemCommand" OnNeedDataSource="gvCandidateLocal_NeedDataSource" OnItemDataBound="gvCandidateLocal_ItemDataBound"></telerik:RadGrid>
+</asp:Content>

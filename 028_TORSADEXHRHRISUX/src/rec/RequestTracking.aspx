@@ -1,0 +1,39 @@
+<%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.RequestTracking" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<asp:Label ID="lblHeading" runat="server" />
+<asp:Image ID="imgerror" runat="server" />
+<asp:Image ID="imgsuccess" runat="server" />
+<asp:Label ID="lblMessage" runat="server" />
+<asp:Label ID="lblWF" runat="server" />
+<asp:Label ID="lblCurrentStage" runat="server" />
+<img id="imgedit" runat="server" />
+<asp:LinkButton ID="NewRequest" runat="server" Text="NewRequest" OnClick="NewRequest_Click" />
+<img id="imgdelete" runat="server" />
+<asp:LinkButton ID="btnSearch" runat="server" Text="btnSearch" />
+<asp:Label ID="lbl_RequestID" runat="server" />
+<telerik:RadNumericTextBox ID="TXT_REQID" runat="server"></telerik:RadNumericTextBox>
+<asp:Label ID="lbl_Location" runat="server" />
+<telerik:RadComboBox ID="ddlLocation" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lbl_Section" runat="server" />
+<telerik:RadComboBox ID="ddlSection" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lbl_EmployeeType" runat="server" />
+<telerik:RadComboBox ID="ddlEmployeeType" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lbl_Department" runat="server" />
+<telerik:RadComboBox ID="ddlDepartment" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lbl_JobDescription" runat="server" />
+<telerik:RadComboBox ID="ddlJobPosition" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lbl_RequestStatus" runat="server" />
+<telerik:RadComboBox ID="ddlRequestStatus" runat="server"></telerik:RadComboBox>
+<asp:Label ID="Label1" runat="server" />
+<asp:CheckBox ID="chkMyActions" runat="server" Text="chkMyActions" />
+<table><tr id="trMyActions" runat="server"><td></td></tr></table>
+<asp:Label ID="Label3" runat="server" />
+<asp:RadioButton ID="rdbMyCurrent" runat="server" Text="rdbMyCurrent" />
+<asp:RadioButton ID="rdbMyHistory" runat="server" Text="rdbMyHistory" />
+<asp:Label ID="Label4" runat="server" />
+<telerik:RadDatePicker ID="rdpActionDateForm" runat="server"></telerik:RadDatePicker>
+<telerik:RadDatePicker ID="rdpActionDateTo" runat="server"></telerik:RadDatePicker>
+<telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel1" runat="server"></telerik:RadAjaxLoadingPanel>
+<telerik:RadAjaxPanel ID="RadAjaxPanel1" runat="server"></telerik:RadAjaxPanel>
+<telerik:RadGrid ID="RadGrid1" runat="server" OnNeedDataSource="RadGrid1_NeedDataSource"></telerik:RadGrid>
+</asp:Content>

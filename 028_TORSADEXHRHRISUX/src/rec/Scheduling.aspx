@@ -1,0 +1,40 @@
+<%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.Scheduling" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<div id="Style1" runat="server"><img id="imgdelete" runat="server" /></div>
+<asp:LinkButton ID="SearchEvaluation" runat="server" Text="SearchEvaluation" />
+<asp:LinkButton ID="btn_GenerateLetters" runat="server" Text="btn_GenerateLetters" />
+<asp:UpdatePanel ID="UpdtPnel_Template" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
+<telerik:RadComboBox ID="ddlb_Template" runat="server"></telerik:RadComboBox>
+<asp:CheckBox ID="chkClosed" runat="server" Text="chkClosed" OnCheckedChanged="chkClosed_CheckedChanged" AutoPostBack="true" />
+<telerik:RadComboBox ID="ddlJobRequest" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="ddlEvaluationForm" runat="server"></telerik:RadComboBox>
+<telerik:RadDateTimePicker ID="From_Date_Time" runat="server"></telerik:RadDateTimePicker>
+<telerik:RadDateTimePicker ID="To_Date_Time" runat="server"></telerik:RadDateTimePicker>
+<telerik:RadComboBox ID="ddlAssessor" runat="server"></telerik:RadComboBox>
+<telerik:RadTextBox ID="txtCandidate" runat="server"></telerik:RadTextBox>
+<telerik:RadComboBox ID="ddlFinalStatus" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="ddlOfferStatus" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="ddlJoinStatus" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="ddlAssessmentStatus" runat="server"></telerik:RadComboBox>
+<asp:CheckBox ID="BlkCheckBox" runat="server" Text="BlkCheckBox" />
+<asp:Label ID="lblblkSchtitle" runat="server" />
+<asp:Label ID="Label8" runat="server" />
+<telerik:RadTextBox ID="txtblkSchTitle" runat="server"></telerik:RadTextBox>
+<asp:Label ID="BlkSchedule" runat="server" />
+<telerik:RadDateTimePicker ID="rdpBlkScheduleOn" runat="server"></telerik:RadDateTimePicker>
+<asp:Label ID="BlkAssessor" runat="server" />
+<telerik:RadComboBox ID="ddl_BlkAssessor" runat="server"></telerik:RadComboBox>
+<asp:Label ID="BlkEvaluation" runat="server" />
+<telerik:RadComboBox ID="ddl_BlkAssesmentForm" runat="server"></telerik:RadComboBox>
+<asp:Button ID="btnBlkSaveSchedule" runat="server" Text="btnBlkSaveSchedule" />
+<asp:GridView ID="grdParent" runat="server" OnRowCommand="grdParent_RowCommand" OnPageIndexChanging="grdParent_PageIndexChanging1" />
+<asp:Image ID="imgerror" runat="server" />
+<asp:Image ID="imgsuccess" runat="server" />
+<asp:Label ID="lblMessage" runat="server" />
+<telerik:RadToolTip ID="rdtpRemove" runat="server"></telerik:RadToolTip>
+<asp:UpdatePanel ID="Up1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
+<asp:Label ID="lblRejReas" runat="server" />
+<telerik:RadComboBox ID="ddlRejectReason" runat="server"></telerik:RadComboBox>
+<asp:LinkButton ID="btnStatusYes" runat="server" Text="btnStatusYes" OnClick="btnStatusYes_Click" />
+<asp:LinkButton ID="btnStatusNo" runat="server" Text="btnStatusNo" OnClick="btnStatusNo_Click" />
+</asp:Content>

@@ -1,0 +1,28 @@
+<%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.ThirdPartyCandidateListing" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<asp:Image ID="imgerror" runat="server" />
+<asp:Image ID="imgsuccess" runat="server" />
+<asp:Label ID="lblMessage" runat="server" />
+<input type="hidden" id="HBrowserTag" runat="server" />
+<input type="hidden" id="Hhide" runat="server" />
+<input type="hidden" id="HScreenName" runat="server" />
+<img id="imgsearch" runat="server" />
+<asp:LinkButton ID="btnSearchTPCandidate" runat="server" Text="btnSearchTPCandidate" OnClick="btnSearchTPCandidate_Click" />
+<img id="img4" runat="server" />
+<asp:LinkButton ID="btnSave" runat="server" Text="btnSave" OnClick="btnSave_Click" />
+<img id="img3" runat="server" />
+<asp:LinkButton ID="NewCandidateMail" runat="server" Text="NewCandidateMail" OnClick="NewCandidateMail_Click" />
+<table id="tbCri" runat="server"><tr><td></td></tr></table>
+<asp:TextBox ID="txtCandidateName" runat="server" />
+<asp:TextBox ID="txtEmail" runat="server" />
+<telerik:RadComboBox ID="ddlStatus" runat="server"></telerik:RadComboBox>
+<asp:TextBox ID="txtReference" runat="server" />
+<telerik:RadComboBox ID="ddlJobPosition" runat="server"></telerik:RadComboBox>
+<a id="hide" runat="server">hide</a>
+<img id="Img1" runat="server" />
+<a id="show" runat="server">show</a>
+<img id="Img2" runat="server" />
+<telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel5" runat="server"></telerik:RadAjaxLoadingPanel>
+<telerik:RadAjaxPanel ID="RadAjaxPanel5" runat="server"></telerik:RadAjaxPanel>
+<telerik:RadGrid ID="RadGrid1" runat="server" OnNeedDataSource="RadGrid1_NeedDataSource" OnDataBound="RadGrid1_DataBound" OnItemCommand="RadGrid1_ItemCommand"></telerik:RadGrid>
+</asp:Content>

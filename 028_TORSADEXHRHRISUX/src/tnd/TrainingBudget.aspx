@@ -1,0 +1,31 @@
+<%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.TrainingBudget" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<telerik:RadAjaxManager ID="RadAjaxManager_RadGrid1" runat="server"></telerik:RadAjaxManager>
+<asp:Image ID="imgerror" runat="server" />
+<asp:Image ID="imgsuccess" runat="server" />
+<asp:Label ID="lblMessage" runat="server" />
+<input type="hidden" id="HBrowserTag" runat="server" />
+<input type="hidden" id="Hhide" runat="server" />
+<input type="hidden" id="HScreenName" runat="server" />
+<input type="hidden" id="HCLPID" runat="server" />
+<input type="hidden" id="HCLYID" runat="server" />
+<img id="imgsearch" runat="server" />
+<asp:LinkButton ID="SearchEmployee" runat="server" Text="SearchEmployee" OnClick="SearchEmployee_Click" />
+<table id="tbCri" runat="server"><tr><td></td></tr></table>
+<asp:TextBox ID="EMP_CODE" runat="server" />
+<asp:TextBox ID="EMP_FIRSTNAME" runat="server" />
+<asp:TextBox ID="EMP_LASTNAME" runat="server" />
+<telerik:RadComboBox ID="ddlLeaveGroup" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="ddlAccessGroup" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="ddlYear" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="ddlSpeciField" runat="server" OnSelectedIndexChanged="ddlSpeciField_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
+<asp:Label ID="lblActualDataDdl" runat="server" />
+<telerik:RadComboBox ID="ddlActualData" runat="server"></telerik:RadComboBox>
+<a id="hide" runat="server">hide</a>
+<img id="Img1" runat="server" />
+<a id="show" runat="server">show</a>
+<img id="Img2" runat="server" />
+<telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel5" runat="server"></telerik:RadAjaxLoadingPanel>
+<telerik:RadAjaxPanel ID="RadAjaxPanel5" runat="server"></telerik:RadAjaxPanel>
+<telerik:RadGrid ID="RadGrid1" runat="server" OnNeedDataSource="RadGrid1_NeedDataSource" OnItemDataBound="RadGrid1_ItemDataBound" OnItemCommand="RadGrid1_ItemCommand"></telerik:RadGrid>
+</asp:Content>

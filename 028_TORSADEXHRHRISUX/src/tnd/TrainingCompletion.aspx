@@ -1,0 +1,49 @@
+<%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.TrainingCompletion" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<telerik:RadCodeBlock ID="RadCodeBlock1" runat="server"></telerik:RadCodeBlock>
+<div id="rightContainer" runat="server"></div>
+<input type="hidden" id="rowcount" runat="server" />
+<asp:Label ID="lblHeading" runat="server" />
+<asp:Image ID="imgerror" runat="server" />
+<asp:Image ID="imgsuccess" runat="server" />
+<asp:Label ID="lblMessage" runat="server" />
+<input type="hidden" id="HCLPID" runat="server" />
+<input type="hidden" id="HCLYID" runat="server" />
+<input type="hidden" id="HtotalUtilized" runat="server" />
+<img id="imgedit" runat="server" />
+<asp:LinkButton ID="btnUpdateEnrollment" runat="server" Text="btnUpdateEnrollment" OnClick="btnUpdateEnrollment_Click" />
+<telerik:RadComboBox ID="ddlCourse" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="ddlCourseCalender" runat="server" OnSelectedIndexChanged="ddlCourseCalender_SelectedIndexChanged" AutoPostBack="true" OnItemDataBound="ddlCourseCalender_ItemDataBound"></telerik:RadComboBox>
+<asp:Label ID="Label1" runat="server" />
+<asp:TextBox ID="txtMinSeat" runat="server" />
+<asp:Label ID="Label2" runat="server" />
+<asp:TextBox ID="txtMaxSeat" runat="server" />
+<asp:Label ID="Label11" runat="server" />
+<asp:TextBox ID="txtRegistered" runat="server" />
+<asp:Label ID="Label3" runat="server" />
+<asp:TextBox ID="txtFromDate" runat="server" />
+<asp:Label ID="Label4" runat="server" />
+<asp:TextBox ID="txtToDate" runat="server" />
+<asp:Label ID="Label5" runat="server" />
+<asp:TextBox ID="txtInstitute" runat="server" />
+<asp:Label ID="Label6" runat="server" />
+<asp:TextBox ID="txtVenue" runat="server" />
+<asp:UpdatePanel ID="Uppopup" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
+<telerik:RadGrid ID="RadGrid1" runat="server" OnItemCommand="RadGrid1_ItemCommand" OnNeedDataSource="RadGrid1_NeedDataSource"></telerik:RadGrid>
+<asp:Panel ID="PrePopup" runat="server" />
+<asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
+<asp:Label ID="LblCostDetail" runat="server" />
+<asp:Label ID="lblEmpName" runat="server" />
+<asp:ImageButton ID="btnOk" runat="server" />
+<asp:UpdatePanel ID="up1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
+<asp:Image ID="imgerrorCost" runat="server" />
+<asp:Image ID="imgsuccessCost" runat="server" />
+<asp:Label ID="lblMessageCost" runat="server" />
+<input type="hidden" id="hEnrId" runat="server" />
+<input type="hidden" id="hTccId" runat="server" />
+<input type="hidden" id="hEmpId" runat="server" />
+<asp:LinkButton ID="btnAddCost" runat="server" Text="btnAddCost" OnClick="btnAddCost_Click" />
+<telerik:RadGrid ID="gvCostDetail" runat="server" OnNeedDataSource="gvCostDetail_NeedDataSource"></telerik:RadGrid>
+<asp:Button ID="btnModelPopup" runat="server" Text="btnModelPopup" />
+<ajaxToolkit:ModalPopupExtender ID="ModalPopupEnrollment" runat="server" TargetControlID="txtVenue" />
+</asp:Content>
