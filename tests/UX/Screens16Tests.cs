@@ -67,5 +67,37 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
             finally { Site.Exec("DELETE FROM ESS_DOCUMENTS WHERE EDC_ID = '" + id + "'"); Site.Exec("DELETE FROM SETUP_DOC_CATEGORY WHERE DCT_ID = '" + id + "'"); }
         }
+
+        // Courses: a course needs its type; saved with type, level and category it is found by title in the course listing.
+        [Fact]
+        public void Courses_AddsCourse_NeedsType_CourseListingFindsIt()
+        {
+            string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Site.Exec("INSERT INTO SETUP_COURSETYPE (CST_ID, CST_CODE, CST_TITLE, CPY_ID) VALUES ('" + id + "', '" + id + "', 'Type " + id + "', 1)");
+            Site.Exec("INSERT INTO SETUP_COURSELEVEL (CSL_ID, CSL_CODE, CSL_TITLE, CPY_ID) VALUES ('" + id + "', '" + id + "', 'Level " + id + "', 1)");
+            Site.Exec("INSERT INTO SETUP_COURSECATEGORY (CSC_ID, CSC_CODE, CSC_TITLE) VALUES ('" + id + "', '" + id + "', 'Category " + id + "')");
+            try
+            {
+                Site site = Open("tnd/Courses.aspx?M=3&S=0");
+                string[] course = { P + "txt_Title", "Course " + id, P + "rdo_TypeA", "rdo_TypeA", P + "chk_Active", "on" };
+                site.PostBack(P + "SaveChanges", course);
+                Assert.Equal("Course Type cannot be empty", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                site.PostBack(P + "SaveChanges", P + "txt_Title", "Course " + id, P + "rdo_TypeA", "rdo_TypeA", P + "chk_Active", "on",
+                    P + "RDC_CourseType", id, P + "RDC_CourseLevel", id, P + "RDC_CourseCategory", id);
+                Assert.Equal("Record Saved Successfully", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Equal(id, Scalar("SELECT CST_ID FROM SETUP_COURSE WHERE CRS_TITLE = 'Course " + id + "'"));
+
+                site = Open("tnd/CourseListing.aspx?M=3&S=0");
+                site.PostBack(P + "btnSearch", P + "txtCourseTitle", id);
+                Assert.Contains("<td>Course " + id + "</td>", site.Html);
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM SETUP_COURSE WHERE CRS_TITLE = 'Course " + id + "'");
+                Site.Exec("DELETE FROM SETUP_COURSETYPE WHERE CST_ID = '" + id + "'");
+                Site.Exec("DELETE FROM SETUP_COURSELEVEL WHERE CSL_ID = '" + id + "'");
+                Site.Exec("DELETE FROM SETUP_COURSECATEGORY WHERE CSC_ID = '" + id + "'");
+            }
+        }
     }
 }

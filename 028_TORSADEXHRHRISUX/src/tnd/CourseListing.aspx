@@ -1,9 +1,9 @@
 <%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.CourseListing" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
 <img id="imgedit" runat="server" />
-<asp:LinkButton ID="NewRequest" runat="server" Text="NewRequest" />
+<asp:LinkButton ID="NewRequest" runat="server" Text="NewRequest" OnClick="NewCourse_Click" />
 <img id="imgdelete" runat="server" />
-<asp:LinkButton ID="btnSearch" runat="server" Text="btnSearch" />
+<asp:LinkButton ID="btnSearch" runat="server" Text="btnSearch" OnClick="Search_Click" />
 <input type="hidden" id="Hhide" runat="server" />
 <asp:RadioButton ID="rdo_TypeA" runat="server" Text="rdo_TypeA" />
 <asp:RadioButton ID="rdo_TypeM" runat="server" Text="rdo_TypeM" />
@@ -23,5 +23,5 @@
 <asp:UpdatePanel ID="UpdatePanel2" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel5" runat="server"></telerik:RadAjaxLoadingPanel>
 <telerik:RadAjaxPanel ID="RadAjaxPanel5" runat="server"></telerik:RadAjaxPanel>
-<telerik:RadGrid ID="RadGrid1" runat="server" OnNeedDataSource="RadGrid1_NeedDataSource"></telerik:RadGrid>
+<telerik:RadGrid ID="RadGrid1" runat="server" OnNeedDataSource="RadGrid1_NeedDataSource" OnItemDataBound="CourseItemDataBound"><Columns><telerik:GridTemplateColumn UniqueName="Edit"><ItemTemplate><asp:Label ID="lblCrs_id" runat="server" CRSID='<%# Eval("CRS_ID") %>' /><asp:ImageButton ID="lnkEditCourseListing" runat="server" /></ItemTemplate></telerik:GridTemplateColumn><telerik:GridBoundColumn DataField="CRS_CODE" UniqueName="CRS_CODE" HeaderText="Code" /><telerik:GridBoundColumn DataField="CRS_TITLE" UniqueName="CRS_TITLE" HeaderText="Title" /></Columns></telerik:RadGrid>
 </asp:Content>
