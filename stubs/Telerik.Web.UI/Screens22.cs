@@ -1,6 +1,13 @@
 // Stand-in for more of Telerik.Web.UI that the performance (pem/) screens call: the detail tables of a
-// hierarchical grid, which ask the page for their data through DetailTableDataBind.
+// hierarchical grid (under each row of a table that has detail tables, a copy of each is built with that
+// row as its parent, after asking the page for its data through DetailTableDataBind), finding a column by
+// its unique name, the selected indexes counted and read by position, the lowest value of a numeric box
+// and the position of a tab in its strip.
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Web.UI;
+using System.Web.UI.WebControls;
 
 namespace Telerik.Web.UI
 {
@@ -12,8 +19,78 @@ namespace Telerik.Web.UI
 
     public delegate void GridDetailTableDataBindEventHandler(object sender, GridDetailTableDataBindEventArgs e);
 
+    public partial class GridTableViewCollection : List<GridTableView> { }
+
+    public partial class GridTableView
+    {
+        readonly GridTableViewCollection detailTables = new GridTableViewCollection();
+
+        /// <summary>A detail table declared in the markup; the grid copies it under each parent row.</summary>
+        public GridTableView() : this(null) { }
+
+        [PersistenceMode(PersistenceMode.InnerProperty)]
+        public GridTableViewCollection DetailTables { get { return detailTables; } }
+    }
+
+    public partial class GridColumnCollection
+    {
+        public GridColumn FindByUniqueName(string uniqueName) { return Find(c => c.Key == uniqueName); }
+    }
+
     public partial class RadGrid
     {
         public event GridDetailTableDataBindEventHandler DetailTableDataBind;
+
+        protected override void OnInit(EventArgs e)
+        {
+            base.OnInit(e);
+            ItemDataBound += BuildDetailTables;
+        }
+
+        /// <summary>Builds, under a bound row, a copy of each detail table of its table with the data the page gives.</summary>
+        void BuildDetailTables(object sender, GridItemEventArgs e)
+        {
+            GridDataItem parent = e.Item as GridDataItem;
+            if (parent == null || parent.ItemIndex < 0 || parent.OwnerTableView.DetailTables.Count == 0) return;
+            foreach (GridTableView template in parent.OwnerTableView.DetailTables)
+            {
+                GridTableView detail = new GridTableView(this) { Name = template.Name, DataKeyNames = template.DataKeyNames, ParentItem = parent, ShowFooter = template.ShowFooter };
+                detail.Columns.AddRange(template.Columns);
+                detail.DetailTables.AddRange(template.DetailTables);
+                if (DetailTableDataBind != null) DetailTableDataBind(this, new GridDetailTableDataBindEventArgs(detail));
+                detail.Build(DataSourceHelper.Rows(detail.DataSource), new List<int>());
+                TableRow row = new TableRow();
+                TableCell cell = new TableCell { ColumnSpan = Math.Max(1, parent.Cells.Count) };
+                cell.Controls.Add(detail);
+                row.Cells.Add(cell);
+                parent.OwnerTableView.Rows.Add(row);
+            }
+        }
+    }
+
+    public partial class GridIndexCollection
+    {
+        public int Count { get { return this.Count<int>(); } }
+        public int this[int position] { get { return this.ElementAt(position); } }
+    }
+
+    public partial class RadNumericTextBox
+    {
+        public double MinValue { get; set; } = double.MinValue;
+    }
+
+    public partial class RadTab
+    {
+        internal RadTabStrip Strip { get; set; }
+        public int Index { get { return Strip == null ? -1 : Strip.Tabs.IndexOf(this); } }
+    }
+
+    public partial class RadTabStrip
+    {
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            foreach (RadTab tab in Tabs) tab.Strip = this;
+        }
     }
 }

@@ -96,7 +96,7 @@ namespace TORSADEX.HR.HRIS.UX.Setup
                     OnLoad();
                     // CurrentStatus must be set before BindData, because the DataBound handler
                     // reads it unconditionally and would throw on null.
-                    ViewState["CurrentStatus"] = CurrentStatus.Saved.ToString();
+                    ViewState["CurrentStatus"] = CurrentStatus.PageLoad.ToString();
                     // AutoCodeTag must run before BindData, because BindData decides whether to
                     // strip prefixes from CodePrefixLength.
                     AutoCodeTag();
@@ -115,8 +115,8 @@ namespace TORSADEX.HR.HRIS.UX.Setup
                 catch (Exception ex)
                 {
                     string myStr = Utilities.GetExceptionMessage(ex.Message);
-                    if (myStr != null) Utilities.SetMessage(lblMessage, myStr, MessageType.Failure);
-                    else Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    if (myStr != null) Utilities.SetMessage(lblMessage, myStr, MessageType.Error);
+                    else Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                     imgerror.Visible = true;
                     imgsuccess.Visible = false;
                 }
@@ -139,7 +139,7 @@ namespace TORSADEX.HR.HRIS.UX.Setup
 
                 // Saved, Deleted and Updated show the first row in the detail tab. Any other
                 // status, such as Added, opens an empty add form instead.
-                if (ViewState["CurrentStatus"].ToString() == CurrentStatus.Saved.ToString() || ViewState["CurrentStatus"].ToString() == CurrentStatus.Deleted.ToString() || ViewState["CurrentStatus"].ToString() == CurrentStatus.Updated.ToString())
+                if (ViewState["CurrentStatus"].ToString() == CurrentStatus.PageLoad.ToString() || ViewState["CurrentStatus"].ToString() == CurrentStatus.Delete.ToString() || ViewState["CurrentStatus"].ToString() == CurrentStatus.Edit.ToString())
                 {
                     RadTabStrip1.Tabs[0].Selected = true;
 
@@ -214,7 +214,7 @@ namespace TORSADEX.HR.HRIS.UX.Setup
                         throw new Exception("Your are not authorize to delete record");
                 }
                 else
-                    Utilities.SetMessage(lblMessage, "No records to delete.", MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, "No records to delete.", MessageType.Error);
 
             }
             catch (Exception ex)
@@ -222,9 +222,9 @@ namespace TORSADEX.HR.HRIS.UX.Setup
                 imgerror.Visible = true; imgsuccess.Visible = false;
                 string myStr = Utilities.GetExceptionMessage(ex.Message);
                 if (myStr != null)
-                    Utilities.SetMessage(lblMessage, myStr, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, myStr, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 RefreshUrl();
             }
             finally
@@ -251,9 +251,9 @@ namespace TORSADEX.HR.HRIS.UX.Setup
                 else CommonMethods.SetDetailButtons(SaveChanges, imgdelete1, imgedit);
                 string myStr = Utilities.GetExceptionMessage(ex.Message);
                 if (myStr != null)
-                    Utilities.SetMessage(lblMessage, myStr, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, myStr, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgerror.Visible = true; imgsuccess.Visible = false;
                 RefreshUrl();
             }
@@ -406,7 +406,7 @@ namespace TORSADEX.HR.HRIS.UX.Setup
         {
             IBLOperations _BLWorkflowType = SetupBLFactory.GetCourseCategory();
             IEnvelope _objEnv = new Envelope();
-            DataSet ds = (DataSet)_BLWorkflowType.GetAll(RecordStatus.AllRecords).GetMaster();
+            DataSet ds = (DataSet)_BLWorkflowType.GetAll(RecordStatus.All).GetMaster();
             RadGrid1.DataSource = ds;
             if (ds.Tables[0].Rows.Count == 0)
             {
@@ -464,7 +464,7 @@ namespace TORSADEX.HR.HRIS.UX.Setup
             Int32 intResultRow = _BLWorkflowType.Remove(_objEnv);
             if (intResultRow == 1)
             {
-                ViewState["CurrentStatus"] = CurrentStatus.Deleted.ToString();
+                ViewState["CurrentStatus"] = CurrentStatus.Delete.ToString();
                 BindData();
                 RadGrid1.DataBind();
                 imgsuccess.Visible = true; imgerror.Visible = false;
@@ -500,7 +500,7 @@ namespace TORSADEX.HR.HRIS.UX.Setup
                         _objCourseCategory.CourseCategoryTitle = CSC_TITLE.Text.Trim();
                         _objEnv.SetMaster(_objCourseCategory);
                         intResultRow = _BLWorkflowType.Edit(_objEnv);
-                        ViewState["CurrentStatus"] = CurrentStatus.Updated.ToString();
+                        ViewState["CurrentStatus"] = CurrentStatus.Edit.ToString();
                     }
                     else
                         throw new Exception("Your are not authorize to update record");
@@ -540,7 +540,7 @@ namespace TORSADEX.HR.HRIS.UX.Setup
                         // the using block disposes the scope a third time on exit.
                         _objTx.Dispose();
                     }
-                    ViewState["CurrentStatus"] = CurrentStatus.Added.ToString();
+                    ViewState["CurrentStatus"] = CurrentStatus.Insert.ToString();
                 }
                 else
                     throw new Exception("Your are not authorize to add record");

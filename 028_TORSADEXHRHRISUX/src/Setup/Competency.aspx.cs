@@ -96,7 +96,7 @@ namespace TORSADEX.HR.HRIS.UX.Setup
                     // failure message instead of data.
                     UXUtilities.CanView(Request.QueryString["sys"], "96998805-05fb-4b4b-bda8-1aa63bc14bea", Request.QueryString.ToString());
                     OnLoad();
-                    ViewState["CurrentStatus"] = CurrentStatus.None.ToString();
+                    ViewState["CurrentStatus"] = CurrentStatus.PageLoad.ToString();
                     GetFunctionalArea();
                     AutoCodeTag();
                     BindData();
@@ -119,9 +119,9 @@ namespace TORSADEX.HR.HRIS.UX.Setup
                 {
                     string exceptionMessage = Utilities.GetExceptionMessage(ex.Message);
                     if (exceptionMessage != null)
-                        Utilities.SetMessage(lblMessage, exceptionMessage, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, exceptionMessage, MessageType.Error);
                     else
-                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                     imgerror.Visible = true;
                     imgsuccess.Visible = false;
                 }
@@ -152,7 +152,7 @@ namespace TORSADEX.HR.HRIS.UX.Setup
                 // After a load, delete or update the form stays on the detail tab and shows the
                 // first grid row. Any other status, in practice an insert, moves to the add tab
                 // with empty fields so the next record can be typed.
-                if ((ViewState["CurrentStatus"].ToString() == CurrentStatus.None.ToString() || ViewState["CurrentStatus"].ToString() == CurrentStatus.Delete.ToString()) || ViewState["CurrentStatus"].ToString() == CurrentStatus.Update.ToString())
+                if ((ViewState["CurrentStatus"].ToString() == CurrentStatus.PageLoad.ToString() || ViewState["CurrentStatus"].ToString() == CurrentStatus.Delete.ToString()) || ViewState["CurrentStatus"].ToString() == CurrentStatus.Edit.ToString())
                 {
                     RadTabStrip1.Tabs[0].Selected = true;
                     if (CodePrefixLength != 0)
@@ -225,7 +225,7 @@ namespace TORSADEX.HR.HRIS.UX.Setup
                         throw new Exception("Your are not authorize to delete record");
                 }
                 else
-                    Utilities.SetMessage(lblMessage, "No records to delete.", MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, "No records to delete.", MessageType.Error);
             }
             catch (Exception ex)
             {
@@ -233,9 +233,9 @@ namespace TORSADEX.HR.HRIS.UX.Setup
                 imgsuccess.Visible = false;
                 string exceptionMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (exceptionMessage != null)
-                    Utilities.SetMessage(lblMessage, exceptionMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, exceptionMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 RefreshUrl();
             }
             finally
@@ -264,9 +264,9 @@ namespace TORSADEX.HR.HRIS.UX.Setup
                     CommonMethods.SetDetailButtons(SaveChanges, imgdelete1, imgedit);
                 string exceptionMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (exceptionMessage != null)
-                    Utilities.SetMessage(lblMessage, exceptionMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, exceptionMessage, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
                 RefreshUrl();
@@ -538,7 +538,7 @@ namespace TORSADEX.HR.HRIS.UX.Setup
                         _Revcord.FunctionalAreaID = FNA_ID.SelectedValue;
                         _env.SetMaster(_Revcord);
                         success = _obj.Edit(_env);
-                        ViewState["CurrentStatus"] = CurrentStatus.Update.ToString();
+                        ViewState["CurrentStatus"] = CurrentStatus.Edit.ToString();
                     }
                     else 
                         throw new Exception("Your are not authorize to update record");

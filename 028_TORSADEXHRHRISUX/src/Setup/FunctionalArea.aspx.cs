@@ -157,7 +157,7 @@ namespace TORSADEX.HR.HRIS.UX.Setup
                     OnLoad();
                     // CurrentStatus must be set before BindData, because RadGrid1_DataBound reads
                     // it to choose which tab to show.
-                    ViewState["CurrentStatus"] = CurrentStatus.None.ToString();
+                    ViewState["CurrentStatus"] = CurrentStatus.PageLoad.ToString();
                     AutoCodeTag();
                     BindData();
                     UXUtilities.Refresh(new LinkButton[] { SaveChanges, Delete });
@@ -205,7 +205,7 @@ namespace TORSADEX.HR.HRIS.UX.Setup
                     HCode.Value = item["ACTUALCODE"].Text;
                 else
                     HCode.Value = item["FNA_CODE"].Text;
-                if (ViewState["CurrentStatus"].ToString() == CurrentStatus.None.ToString() || ViewState["CurrentStatus"].ToString() == CurrentStatus.Remove.ToString() || ViewState["CurrentStatus"].ToString() == CurrentStatus.Edit.ToString())
+                if (ViewState["CurrentStatus"].ToString() == CurrentStatus.PageLoad.ToString() || ViewState["CurrentStatus"].ToString() == CurrentStatus.Delete.ToString() || ViewState["CurrentStatus"].ToString() == CurrentStatus.Edit.ToString())
                 {
                     RadTabStrip1.Tabs[0].Selected = true;
                     FNA_ID.Text = item["FNA_ID"].Text;
@@ -559,7 +559,7 @@ namespace TORSADEX.HR.HRIS.UX.Setup
             // Any other count leaves the page as it was, with no message.
             if (ret == 1)
             {
-                ViewState["CurrentStatus"] = CurrentStatus.Remove.ToString();
+                ViewState["CurrentStatus"] = CurrentStatus.Delete.ToString();
                 BindData();
                 RadGrid1.DataBind();
                 imgsuccess.Visible = true;
@@ -630,7 +630,7 @@ namespace TORSADEX.HR.HRIS.UX.Setup
                         }
                         scope.Dispose();
                     }
-                    ViewState["CurrentStatus"] = CurrentStatus.Add.ToString();
+                    ViewState["CurrentStatus"] = CurrentStatus.Insert.ToString();
                 }
                 else
                     throw new Exception("Your are not authorize to save record"); 

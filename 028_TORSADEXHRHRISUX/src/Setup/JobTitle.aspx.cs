@@ -155,7 +155,7 @@ namespace TORSADEX.HR.HRIS.UX.Setup
                     // it throws.
                     UXUtilities.CanView(Request.QueryString["sys"], "c14c8742-49bb-43a5-8057-cfb71d7d4f40", Request.QueryString.ToString());
                     OnLoad();
-                    this.ViewState["CurrentStatus"] = CurrentStatus.Idle.ToString();
+                    this.ViewState["CurrentStatus"] = CurrentStatus.PageLoad.ToString();
                     // AutoCodeTag must run before BindData. BindData reads CodePrefixLength to
                     // decide whether to add the ACTUALCODE column.
                     AutoCodeTag();
@@ -211,9 +211,9 @@ namespace TORSADEX.HR.HRIS.UX.Setup
 
                 // After load, delete or update, the form shows the first row for editing. After an
                 // insert, it stays on the add tab with empty fields, ready for the next entry.
-                if (this.ViewState["CurrentStatus"].ToString() == CurrentStatus.Idle.ToString() ||
-                    this.ViewState["CurrentStatus"].ToString() == CurrentStatus.Deleted.ToString() ||
-                    this.ViewState["CurrentStatus"].ToString() == CurrentStatus.Updated.ToString())
+                if (this.ViewState["CurrentStatus"].ToString() == CurrentStatus.PageLoad.ToString() ||
+                    this.ViewState["CurrentStatus"].ToString() == CurrentStatus.Delete.ToString() ||
+                    this.ViewState["CurrentStatus"].ToString() == CurrentStatus.Edit.ToString())
                 {
                     RadTabStrip1.Tabs[0].Selected = true;
                     if (CodePrefixLength != 0)
@@ -586,7 +586,7 @@ namespace TORSADEX.HR.HRIS.UX.Setup
             // and the message unchanged.
             if (retVal == 1)
             {
-                this.ViewState["CurrentStatus"] = CurrentStatus.Deleted.ToString();
+                this.ViewState["CurrentStatus"] = CurrentStatus.Delete.ToString();
                 BindData();
                 RadGrid1.DataBind();
                 imgsuccess.Visible = true;
@@ -622,7 +622,7 @@ namespace TORSADEX.HR.HRIS.UX.Setup
                         jobtitle.JobTitleTitle = JBT_TITLE.Text.Trim();
                         envelope.SetMaster(jobtitle);
                         retVal = blJOBTITLE.Edit(envelope);
-                        this.ViewState["CurrentStatus"] = CurrentStatus.Updated.ToString();
+                        this.ViewState["CurrentStatus"] = CurrentStatus.Edit.ToString();
                     }
                     else
                         throw (new Exception("Your are not authorize to update record"));
@@ -656,7 +656,7 @@ namespace TORSADEX.HR.HRIS.UX.Setup
                         }
                         ts.Dispose();
                     }
-                    this.ViewState["CurrentStatus"] = CurrentStatus.Inserted.ToString();
+                    this.ViewState["CurrentStatus"] = CurrentStatus.Insert.ToString();
                 }
                 else
                     throw (new Exception("Your are not authorize to save record"));

@@ -107,7 +107,7 @@ namespace TORSADEX.HR.HRIS.UX.Setup
                     OnLoad();
                     // CurrentStatus must be set before BindData and DataBound, which read it with
                     // ToString and would throw on null.
-                    ViewState["CurrentStatus"] = ((int)CurrentStatus.Refresh).ToString();
+                    ViewState["CurrentStatus"] = ((int)CurrentStatus.PageLoad).ToString();
                     AutoCodeTag();
                     BindData();
                     UXUtilities.Refresh(SaveChanges, Delete);
@@ -150,7 +150,7 @@ namespace TORSADEX.HR.HRIS.UX.Setup
                     HCode.Value = _selectedItem["QLF_CODE"].Text;
                 // After refresh, edit or delete the first row is shown in the detail tab; after a
                 // save the add tab is opened with cleared fields instead.
-                if (ViewState["CurrentStatus"].ToString() == ((int)CurrentStatus.Refresh).ToString() || ViewState["CurrentStatus"].ToString() == ((int)CurrentStatus.Delete).ToString() || ViewState["CurrentStatus"].ToString() == ((int)CurrentStatus.Edit).ToString())
+                if (ViewState["CurrentStatus"].ToString() == ((int)CurrentStatus.PageLoad).ToString() || ViewState["CurrentStatus"].ToString() == ((int)CurrentStatus.Delete).ToString() || ViewState["CurrentStatus"].ToString() == ((int)CurrentStatus.Edit).ToString())
                 {
                     RadTabStrip1.Tabs[0].Selected = true;
                     QLF_ID.Text = _selectedItem["QLF_ID"].Text;
@@ -187,7 +187,7 @@ namespace TORSADEX.HR.HRIS.UX.Setup
                 QLF_CODE.Text = "Auto";
             if (CodePrefixLength != 0)
                 SetCodePrefixWidth(System.Convert.ToInt32(CodePrefixLength));
-            TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, "", MessageType.Info);
+            TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, "", MessageType.Information);
             RadTabStrip1.SelectedIndex = 0;
             CommonMethods.SetDetailButtons(SaveChanges, imgdelete1, imgedit);
         }
@@ -232,7 +232,7 @@ namespace TORSADEX.HR.HRIS.UX.Setup
                 }
                 else
                 {
-                    TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, "No records to delete.", MessageType.Info);
+                    TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, "No records to delete.", MessageType.Information);
                 }
             }
             catch (Exception ex)
@@ -466,7 +466,7 @@ namespace TORSADEX.HR.HRIS.UX.Setup
             UXUtilities.ShowMenus(Master, (int)RelativeMenu.Setups, int.Parse(Request.QueryString["S"].ToString()), (int)AdminSubGroup.Zones);
             UXUtilities.ShowGroups(Master, (int)RelativeMenu.Setups);
 
-            TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, "", MessageType.Info);
+            TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, "", MessageType.Information);
             // Row 0 is preselected so that edit and delete have a selected item right after the
             // first load.
             RadGrid1.SelectedIndexes.Add(new int[]{0});
@@ -516,7 +516,7 @@ namespace TORSADEX.HR.HRIS.UX.Setup
                 RadGrid1.DataBind();
                 imgsuccess.Visible = true;
                 imgerror.Visible = false;
-                TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, "Record deleted Successfully.", MessageType.Info);
+                TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, "Record deleted Successfully.", MessageType.Information);
             }
         }
         private void SaveRecord()
@@ -596,7 +596,7 @@ namespace TORSADEX.HR.HRIS.UX.Setup
                            }
                            ts.Dispose();
                    }
-                    ViewState["CurrentStatus"] = ((int)CurrentStatus.Save).ToString();
+                    ViewState["CurrentStatus"] = ((int)CurrentStatus.Insert).ToString();
                     
                 }
                 else
@@ -614,7 +614,7 @@ namespace TORSADEX.HR.HRIS.UX.Setup
                       QLF_CODE.Text = "Auto";
                 imgsuccess.Visible = true;
                 imgerror.Visible = false;
-                TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, "Record saved Successfully.", MessageType.Info);
+                TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, "Record saved Successfully.", MessageType.Information);
             }
         }
         private int getmaxid()

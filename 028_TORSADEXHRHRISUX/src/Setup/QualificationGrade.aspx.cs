@@ -142,7 +142,7 @@ namespace TORSADEX.HR.HRIS.UX.Setup
                     OnLoad();
                     // The status starts as Add so that the first DataBound loads the first row
                     // into the detail tab.
-                    ViewState["CurrentStatus"] = CurrentStatus.Add.ToString();
+                    ViewState["CurrentStatus"] = CurrentStatus.PageLoad.ToString();
                     AutoCodeTag();
                     BindData();
                     UXUtilities.Refresh(SaveChanges,  Delete);
@@ -166,9 +166,9 @@ namespace TORSADEX.HR.HRIS.UX.Setup
                     // exception text is shown.
                     string error = Utilities.GetExceptionMessage(ex.Message);
                     if (error != null)
-                        Utilities.SetMessage(lblMessage, error, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, error, MessageType.Error);
                     else
-                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                     imgerror.Visible = true;
                     imgsuccess.Visible = false;
 
@@ -201,7 +201,7 @@ namespace TORSADEX.HR.HRIS.UX.Setup
 
                 // After Add, Delete or Update, the first grid row is loaded into the detail tab.
                 // Any other status, such as Inserted, switches to the Add tab with empty fields.
-                if (this.ViewState["CurrentStatus"].ToString() == CurrentStatus.Add.ToString() || this.ViewState["CurrentStatus"].ToString() == CurrentStatus.Deleted.ToString() || this.ViewState["CurrentStatus"].ToString() == CurrentStatus.Updated.ToString())
+                if (this.ViewState["CurrentStatus"].ToString() == CurrentStatus.PageLoad.ToString() || this.ViewState["CurrentStatus"].ToString() == CurrentStatus.Delete.ToString() || this.ViewState["CurrentStatus"].ToString() == CurrentStatus.Edit.ToString())
                 {
                     RadTabStrip1.Tabs[0].Selected = true;
                     if (CodePrefixLength != 0)
@@ -309,7 +309,7 @@ namespace TORSADEX.HR.HRIS.UX.Setup
                         throw new Exception("Your are not authorize for this Operation");
                 }
                 else
-                    Utilities.SetMessage(lblMessage, "No records to delete.", MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, "No records to delete.", MessageType.Error);
             }
             catch (Exception ex)
             {
@@ -317,9 +317,9 @@ namespace TORSADEX.HR.HRIS.UX.Setup
                 imgsuccess.Visible = false;
                 string error = Utilities.GetExceptionMessage(ex.Message);
                 if (error != null)
-                    Utilities.SetMessage(lblMessage, error, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, error, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 RefreshURL();
             }
             finally
@@ -350,9 +350,9 @@ namespace TORSADEX.HR.HRIS.UX.Setup
 
                 string error = Utilities.GetExceptionMessage(ex.Message);
                 if (error != null)
-                    Utilities.SetMessage(lblMessage, error, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, error, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 if (this.CodePrefixLength != 0)
                     SetCodePrefixWidth(Convert.ToInt32(this.CodePrefixLength));
 
@@ -605,7 +605,7 @@ namespace TORSADEX.HR.HRIS.UX.Setup
             int i = objQualificationGradesBL.Remove(Envelope);
             if (i == 1)
             {
-                ViewState["CurrentStatus"] = CurrentStatus.Deleted.ToString();
+                ViewState["CurrentStatus"] = CurrentStatus.Delete.ToString();
                 BindData();
                 RadGrid1.DataBind();
                 imgsuccess.Visible = true;
@@ -667,14 +667,14 @@ namespace TORSADEX.HR.HRIS.UX.Setup
                         // decimal.Parse first and never reaches these range checks. A failed check
                         // returns quietly after setting the message, so SaveChanges_Click still
                         // calls RefreshURL and no exception reaches its catch block.
-                        if (Mi_Pr > Ma_Pr) { try { throw new Exception("Min.%age should be less than or equal to Max.%age"); } catch { imgsuccess.Visible = false; imgerror.Visible = true; Utilities.SetMessage(lblMessage, "Min.%age should be less than or equal to Max.%age", MessageType.Failure); return; } }
+                        if (Mi_Pr > Ma_Pr) { try { throw new Exception("Min.%age should be less than or equal to Max.%age"); } catch { imgsuccess.Visible = false; imgerror.Visible = true; Utilities.SetMessage(lblMessage, "Min.%age should be less than or equal to Max.%age", MessageType.Error); return; } }
 
-                        if (Mi_Pr < 0) { try { throw new Exception("Min.%age Fields should not accept negative %age"); } catch { imgsuccess.Visible = false; imgerror.Visible = true; Utilities.SetMessage(lblMessage, "Min.%age Fields should not accept negative %age", MessageType.Failure); return; } }
-                        if (Ma_Pr < 0) { try { throw new Exception("Max.%age Fields should not accept negative %age"); } catch { imgsuccess.Visible = false; imgerror.Visible = true; Utilities.SetMessage(lblMessage, "Max.%age Fields should not accept negative %age", MessageType.Failure); return; } }
+                        if (Mi_Pr < 0) { try { throw new Exception("Min.%age Fields should not accept negative %age"); } catch { imgsuccess.Visible = false; imgerror.Visible = true; Utilities.SetMessage(lblMessage, "Min.%age Fields should not accept negative %age", MessageType.Error); return; } }
+                        if (Ma_Pr < 0) { try { throw new Exception("Max.%age Fields should not accept negative %age"); } catch { imgsuccess.Visible = false; imgerror.Visible = true; Utilities.SetMessage(lblMessage, "Max.%age Fields should not accept negative %age", MessageType.Error); return; } }
 
 
                         i = QualificationGradeBl.Edit(envelope);
-                        ViewState["CurrentStatus"] = CurrentStatus.Updated.ToString();
+                        ViewState["CurrentStatus"] = CurrentStatus.Edit.ToString();
                     }
                     else
                         throw new Exception("Your are not authorize to update record");
@@ -726,10 +726,10 @@ namespace TORSADEX.HR.HRIS.UX.Setup
                         // Because these checks return from inside the using block, the scope is
                         // disposed without Complete, so the transaction is rolled back.
                         // CurrentStatus is left unchanged and the success message is not shown.
-                        if (Mi_Pr > Ma_Pr) { try { throw new Exception("Min.%age should be less than or equal to Max.%age"); } catch { imgsuccess.Visible = false; imgerror.Visible = true; Utilities.SetMessage(lblMessage, "Min.%age should be less than or equal to Max.%age", MessageType.Failure); return; } }
+                        if (Mi_Pr > Ma_Pr) { try { throw new Exception("Min.%age should be less than or equal to Max.%age"); } catch { imgsuccess.Visible = false; imgerror.Visible = true; Utilities.SetMessage(lblMessage, "Min.%age should be less than or equal to Max.%age", MessageType.Error); return; } }
 
-                        if (Mi_Pr < 0) { try { throw new Exception("Min.%age Fields should not accept negative %age"); } catch { imgsuccess.Visible = false; imgerror.Visible = true; Utilities.SetMessage(lblMessage, "Min.%age Fields should not accept negative %age", MessageType.Failure); return; } }
-                        if (Ma_Pr < 0) { try { throw new Exception("Max.%age Fields should not accept negative %age"); } catch { imgsuccess.Visible = false; imgerror.Visible = true; Utilities.SetMessage(lblMessage, "Max.%age Fields should not accept negative %age", MessageType.Failure); return; } }
+                        if (Mi_Pr < 0) { try { throw new Exception("Min.%age Fields should not accept negative %age"); } catch { imgsuccess.Visible = false; imgerror.Visible = true; Utilities.SetMessage(lblMessage, "Min.%age Fields should not accept negative %age", MessageType.Error); return; } }
+                        if (Ma_Pr < 0) { try { throw new Exception("Max.%age Fields should not accept negative %age"); } catch { imgsuccess.Visible = false; imgerror.Visible = true; Utilities.SetMessage(lblMessage, "Max.%age Fields should not accept negative %age", MessageType.Error); return; } }
 
                         if (QLG_MIN_PERCENT.Text != "")
                             QualificationGradeSch.QualificationGradeMinPercentage = decimal.Parse(QLG_MIN_PERCENT.Text);
@@ -754,7 +754,7 @@ namespace TORSADEX.HR.HRIS.UX.Setup
                     
                     // This line is reached even when Insert returned 0. The success refresh
                     // further down still depends on i being exactly 1.
-                    ViewState["CurrentStatus"] = CurrentStatus.Inserted.ToString();
+                    ViewState["CurrentStatus"] = CurrentStatus.Insert.ToString();
                     
                 }
                 else

@@ -63,8 +63,8 @@ namespace TORSADEX.HR.HRIS.UX.Setup
 
             // Throws if the "S" query value is missing or not an integer, so every entry link to
             // this page must carry it.
-            UXUtilities.ShowMenus(Master, Utilities.SubsystemType.Setup, int.Parse(Request.QueryString["S"].ToString()));
-            UXUtilities.ShowGroups(Master, Utilities.SubsystemType.Setup);
+            UXUtilities.ShowMenus(Master, (int)SubsystemType.Setup, int.Parse(Request.QueryString["S"].ToString()));
+            UXUtilities.ShowGroups(Master, (int)SubsystemType.Setup);
            
             Utilities.SetMessage(lblMessage, "", MessageType.Success);
 
@@ -147,8 +147,8 @@ namespace TORSADEX.HR.HRIS.UX.Setup
                     {
                         DeleteRecord();
                         UXUtilities.Refresh(new Button[] { this.SaveChanges, this.Delete });
-                        UXUtilities.ShowMenus(Master, Utilities.SubsystemType.Setup, int.Parse(Request.QueryString["S"].ToString()));
-                        UXUtilities.ShowGroups(Master, Utilities.SubsystemType.Setup);
+                        UXUtilities.ShowMenus(Master, (int)SubsystemType.Setup, int.Parse(Request.QueryString["S"].ToString()));
+                        UXUtilities.ShowGroups(Master, (int)SubsystemType.Setup);
                     }
                     else
                     {
@@ -174,8 +174,8 @@ namespace TORSADEX.HR.HRIS.UX.Setup
                 UXUtilities.Refresh(new Button[] { this.SaveChanges, this.Delete });
                 // The menus are rebuilt on the error path as well, since the postback would
                 // otherwise render without them.
-                UXUtilities.ShowMenus(Master, Utilities.SubsystemType.Setup, int.Parse(Request.QueryString["S"].ToString()));
-                UXUtilities.ShowGroups(Master, Utilities.SubsystemType.Setup);
+                UXUtilities.ShowMenus(Master, (int)SubsystemType.Setup, int.Parse(Request.QueryString["S"].ToString()));
+                UXUtilities.ShowGroups(Master, (int)SubsystemType.Setup);
             }
         }
 
@@ -208,8 +208,8 @@ namespace TORSADEX.HR.HRIS.UX.Setup
             {
                 SaveRecord();
                 UXUtilities.Refresh(new Button[] { this.SaveChanges, this.Delete });
-                UXUtilities.ShowMenus(Master, Utilities.SubsystemType.Setup, int.Parse(Request.QueryString["S"].ToString()));
-                UXUtilities.ShowGroups(Master, Utilities.SubsystemType.Setup);
+                UXUtilities.ShowMenus(Master, (int)SubsystemType.Setup, int.Parse(Request.QueryString["S"].ToString()));
+                UXUtilities.ShowGroups(Master, (int)SubsystemType.Setup);
             }
             catch (Exception ex)
             {
@@ -235,8 +235,8 @@ namespace TORSADEX.HR.HRIS.UX.Setup
                 else
                     Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 UXUtilities.Refresh(new Button[] { this.SaveChanges, this.Delete });
-                UXUtilities.ShowMenus(Master, Utilities.SubsystemType.Setup, int.Parse(Request.QueryString["S"].ToString()));
-                UXUtilities.ShowGroups(Master, Utilities.SubsystemType.Setup);
+                UXUtilities.ShowMenus(Master, (int)SubsystemType.Setup, int.Parse(Request.QueryString["S"].ToString()));
+                UXUtilities.ShowGroups(Master, (int)SubsystemType.Setup);
             }
         }
 

@@ -24,7 +24,7 @@ namespace TORSADEX.HR.HRIS.UX.Setup
             }
             UXUtilities.CanView(Request.QueryString["sys"], "0974a87c-b9d0-41c6-ac30-a12338c62a0f", Request.QueryString.ToString());
             OnLoad();
-            ViewState["CurrentStatus"] = CurrentStatus.Loaded.ToString();
+            ViewState["CurrentStatus"] = CurrentStatus.PageLoad.ToString();
             BindData();
             UXUtilities.Refresh(this.SaveChanges, this.Delete);
         }
@@ -43,7 +43,7 @@ namespace TORSADEX.HR.HRIS.UX.Setup
         {
             IBLOperations objOperation = SetupBLFactory.GetSkillType();
             IEnvelope objEnvelopepData = new Envelope();
-            DataSet objDs = (DataSet)objOperation.GetAll(RecordStatus.ACTIVE).GetMaster();
+            DataSet objDs = (DataSet)objOperation.GetAll(RecordStatus.Active).GetMaster();
             RadGrid1.DataSource = objDs;
             if (objDs.Tables[0].Rows.Count == 0)
             {
@@ -71,7 +71,7 @@ namespace TORSADEX.HR.HRIS.UX.Setup
                 HCode.Value = item["STP_CODE"].Text; //data source column name
                 HId.Value = item["STP_ID"].Text; //data source column name
 
-                if (ViewState["CurrentStatus"].ToString() == CurrentStatus.Loaded.ToString() || ViewState["CurrentStatus"].ToString() == CurrentStatus.Deleted.ToString() || ViewState["CurrentStatus"].ToString() == CurrentStatus.Edit.ToString())
+                if (ViewState["CurrentStatus"].ToString() == CurrentStatus.PageLoad.ToString() || ViewState["CurrentStatus"].ToString() == CurrentStatus.Delete.ToString() || ViewState["CurrentStatus"].ToString() == CurrentStatus.Edit.ToString())
                 {
                     RadTabStrip1.Tabs[0].Selected = true;
                     STP_ID.Text = item["STP_ID"].Text;
@@ -149,7 +149,7 @@ namespace TORSADEX.HR.HRIS.UX.Setup
             int inserted = objOperation.Remove(objEnvelopepData);
             if (inserted == 1)
             {
-                ViewState["CurrentStatus"] = CurrentStatus.Deleted.ToString();
+                ViewState["CurrentStatus"] = CurrentStatus.Delete.ToString();
                 BindData();
                 RadGrid1.DataBind();
                 imgsuccess.Visible = true;
@@ -244,7 +244,7 @@ namespace TORSADEX.HR.HRIS.UX.Setup
                     objSchema.SkillTypeTitle = STP_TITLE.Text.Trim();
                     objEnvelopepData.SetMaster(objSchema);
                     inserted = objOperation.Insert(objEnvelopepData);
-                    ViewState["CurrentStatus"] = CurrentStatus.Saved.ToString();
+                    ViewState["CurrentStatus"] = CurrentStatus.Insert.ToString();
                 }
                 else
                 {

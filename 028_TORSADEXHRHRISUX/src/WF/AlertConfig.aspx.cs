@@ -324,7 +324,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
         private void GetRecipientGroups()
         {
             IBLEmployeeGroup _bl = (IBLEmployeeGroup)SetupBLFactory.GetEmployeeGroup();
-            DataSet dt = _bl.GetAll(RecordStatus.Saved).GetMaster() as DataSet;
+            DataSet dt = _bl.GetAll(RecordStatus.Active).GetMaster() as DataSet;
             lsbRecipient.DataSource = dt;
             lsbRecipient.DataTextField = "EMPGRP_TITLE";
             lsbRecipient.DataValueField = "EMPGRP_ID";
@@ -337,7 +337,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
         private void GetImplementGroups()
         {
             IBLEmployeeGroup _bl = (IBLEmployeeGroup)SetupBLFactory.GetEmployeeGroup();
-            DataSet dt = _bl.GetAll(RecordStatus.Saved).GetMaster() as DataSet;
+            DataSet dt = _bl.GetAll(RecordStatus.Active).GetMaster() as DataSet;
             lsbImplement.DataSource = dt;
             lsbImplement.DataTextField = "EMPGRP_TITLE";
             lsbImplement.DataValueField = "EMPGRP_ID";

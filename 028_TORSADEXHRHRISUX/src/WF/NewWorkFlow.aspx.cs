@@ -145,8 +145,8 @@ namespace TORSADEX.HR.HRIS.UX.WF
             // A missing "S" parameter defaults to menu index 0; a value that is present but not
             // numeric makes int.Parse throw.
             int sNo = string.IsNullOrEmpty(Request.QueryString["S"]) ? 0 : int.Parse(Request.QueryString["S"].ToString());
-            UXUtilities.ShowMenus(Master, (int)Module.Recruitment, sNo, 1);
-            UXUtilities.ShowGroups(Master, (int)Module.Recruitment);
+            UXUtilities.ShowMenus(Master, Global.Module.REC, sNo, 1);
+            UXUtilities.ShowGroups(Master, Global.Module.REC);
 
             CoreUtility.SetMessage(this.lblMessage, "", MessageType.Information);
 

@@ -178,7 +178,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
         {
             IBLWFTemplate BLWFTemplate = WFBLFactory.GetWFTemplate();
             IEnvelope Envelope = new Envelope();
-            DataSet ds = (DataSet)BLWFTemplate.GetAll(RecordStatus.ALL).GetMaster();
+            DataSet ds = (DataSet)BLWFTemplate.GetAll(RecordStatus.All).GetMaster();
             ddlTemplate.DataSource = ds.Tables[0];
             ddlTemplate.DataTextField = "TMP_NAME";
             ddlTemplate.DataValueField = "TMP_ID";
@@ -201,7 +201,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
         private void BindAllFields()
         {
             IBLOperations BLTemplateField= WFBLFactory.GetWFTemplateField();
-            DataSet ds = (DataSet)BLTemplateField.GetAll(RecordStatus.ALL).GetMaster();
+            DataSet ds = (DataSet)BLTemplateField.GetAll(RecordStatus.All).GetMaster();
             RGTmplisting.DataSource = ds.Tables[0];
         }
         /// <summary>

@@ -63,7 +63,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
                 }
                 catch (Exception ex)
                 {
-                    Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Error);
                     imgsuccess.Visible = false;
                     imgerror.Visible = true;
                     RefreshUrl();
@@ -90,7 +90,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
             }
             catch (Exception ex)
             {
-                Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Error);
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
                 RefreshUrl();
@@ -122,7 +122,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
             }
             catch (Exception ex)
             {
-                Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Error);
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
                 RefreshUrl();
@@ -179,7 +179,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
                 {
                     imgsuccess.Visible = false;
                     imgerror.Visible = false;
-                    Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Error);
                     // Cancelling stops the grid from processing the delete command any further
                     // after a failure.
                     e.Canceled = true;
@@ -210,7 +210,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
             }
             catch (Exception ex)
             {
-                Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Error);
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
                 RefreshUrl();
@@ -249,7 +249,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
             {
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
-                Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Error);
             }
 
         }

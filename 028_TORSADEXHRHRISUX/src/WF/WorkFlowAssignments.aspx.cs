@@ -42,7 +42,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
             {
                 IBLOperations objBLWFs = WORKFLOW.BUSINESSLOGIC.WFBLFactory.GetWF();
                 IEnvelope objResult = new Envelope();
-                DataSet dsWFs = (DataSet)objBLWFs.GetAll().GetMaster();
+                DataSet dsWFs = (DataSet)objBLWFs.GetAll(RecordStatus.All).GetMaster();
 
                 if (dsWFs.Tables[0].Rows.Count > 0)
                 {
@@ -175,7 +175,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
                         gvWFEntites.DataBind();
                         imgsuccess.Visible = true;
                         imgerror.Visible = false;
-                        Utilities.SetMessage(lblMessage, "Record Saved Successfully", MessageType.Info);
+                        Utilities.SetMessage(lblMessage, "Record Saved Successfully", MessageType.Information);
                         ScriptManager.RegisterClientScriptBlock(
                                       this.Page,
                                       typeof(Page),
@@ -224,7 +224,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
                         imgerror.Visible = false;
                         FillWFEntitesGrid();
                         gvWFEntites.DataBind();
-                        Utilities.SetMessage(lblMessage, "Record Deleted Successfully", MessageType.Info);
+                        Utilities.SetMessage(lblMessage, "Record Deleted Successfully", MessageType.Information);
                         ScriptManager.RegisterClientScriptBlock(
                                       this.Page,
                                       typeof(Page),
@@ -265,7 +265,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
 
             UXUtilities.ShowMenus(Master, 6, Mod, 2);
             UXUtilities.ShowGroups(Master, 6);
-            Utilities.SetMessage(lblMessage, "", MessageType.Info);
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
         }
 
         private void FillWFEntitesGrid()

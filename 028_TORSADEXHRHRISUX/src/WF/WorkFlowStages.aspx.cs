@@ -4,7 +4,6 @@ using System.Linq;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using TORSADEX.HR.HRIS.UX.ESS;
 using TORSADEX.HR.HRIS.WORKFLOW.BUSINESSLOGIC;
 using TORSADEX.HR.HRIS.WORKFLOW.CORE;
 using GridItem = Telerik.Web.UI.GridItem;
@@ -1418,7 +1417,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
         private void GetLocation()
         {
             IBLLocation bLLocation = (IBLLocation)SetupBLFactory.GetLocation();
-            System.Data.DataSet dsLocation = (System.Data.DataSet)bLLocation.GetAll(RecordStatus.NONE).GetMaster();
+            System.Data.DataSet dsLocation = (System.Data.DataSet)bLLocation.GetAll(RecordStatus.All).GetMaster();
             ddl_ActualData.DataSource = dsLocation.Tables[0];
             ddl_ActualData.DataTextField = "LOC_TITLE";
             ddl_ActualData.DataValueField = "LOC_ID";
@@ -1429,7 +1428,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
         private void GetDepartment()
         {
             IBLDepartment bLDepartment = (IBLDepartment)SetupBLFactory.GetDepartment();
-            System.Data.DataSet dsDepartment = (System.Data.DataSet)bLDepartment.GetAll(RecordStatus.NONE).GetMaster();
+            System.Data.DataSet dsDepartment = (System.Data.DataSet)bLDepartment.GetAll(RecordStatus.All).GetMaster();
             ddl_ActualData.DataSource = dsDepartment.Tables[0];
             ddl_ActualData.DataTextField = "DPT_TITLE";
             ddl_ActualData.DataValueField = "DPT_ID";
@@ -1440,7 +1439,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
         private void GetDesignation()
         {
             IBLDesignation bLDesignation = (IBLDesignation)SetupBLFactory.GetDesignation();
-            System.Data.DataSet dsDesignation = (System.Data.DataSet)bLDesignation.GetAll(RecordStatus.NONE).GetMaster();
+            System.Data.DataSet dsDesignation = (System.Data.DataSet)bLDesignation.GetAll(RecordStatus.All).GetMaster();
             ddl_ActualData.DataSource = dsDesignation.Tables[0];
             ddl_ActualData.DataTextField = "DSG_TITLE";
             ddl_ActualData.DataValueField = "DSG_ID";
@@ -1451,7 +1450,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
         private void GetGrade()
         {
             IBLOperations bLEmployeeGrade = (IBLOperations)SetupBLFactory.GetEmployeeGrade();
-            System.Data.DataSet dsEmpGrade = (System.Data.DataSet)bLEmployeeGrade.GetAll(RecordStatus.NONE).GetMaster();
+            System.Data.DataSet dsEmpGrade = (System.Data.DataSet)bLEmployeeGrade.GetAll(RecordStatus.All).GetMaster();
             ddl_ActualData.DataSource = dsEmpGrade.Tables[0];
             ddl_ActualData.DataTextField = "EMPG_TITLE";
             ddl_ActualData.DataValueField = "EMPG_ID";
@@ -1462,7 +1461,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
         private void GetEmployeeType()
         {
             IBLOperations bLEmpType = (IBLOperations)SetupBLFactory.GetEmployeeType();
-            System.Data.DataSet dsEmpType = (System.Data.DataSet)bLEmpType.GetAll(RecordStatus.NONE).GetMaster();
+            System.Data.DataSet dsEmpType = (System.Data.DataSet)bLEmpType.GetAll(RecordStatus.All).GetMaster();
             ddl_ActualData.DataSource = dsEmpType.Tables[0];
             ddl_ActualData.DataTextField = "EMT_TITLE";
             ddl_ActualData.DataValueField = "EMT_ID";
@@ -1473,7 +1472,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
         private void GetShift()
         {
             IBLOperations bLShift = (IBLOperations)SetupBLFactory.GetShift();
-            System.Data.DataSet dsShift = (System.Data.DataSet)bLShift.GetAll(RecordStatus.NONE).GetMaster();
+            System.Data.DataSet dsShift = (System.Data.DataSet)bLShift.GetAll(RecordStatus.All).GetMaster();
             ddl_ActualData.DataSource = dsShift.Tables[0];
             ddl_ActualData.DataTextField = "SHT_TITLE";
             ddl_ActualData.DataValueField = "SHT_ID";
@@ -1484,7 +1483,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
         private void GetSection()
         {
             IBLOperations bLSection = (IBLOperations)SetupBLFactory.GetSection();
-            System.Data.DataSet dsSection = (System.Data.DataSet)bLSection.GetAll(RecordStatus.NONE).GetMaster();
+            System.Data.DataSet dsSection = (System.Data.DataSet)bLSection.GetAll(RecordStatus.All).GetMaster();
             ddl_ActualData.DataSource = dsSection.Tables[0];
             ddl_ActualData.DataTextField = "SEC_TITLE";
             ddl_ActualData.DataValueField = "SEC_ID";
@@ -1727,7 +1726,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
         private void GetLocation(DropDownList ddlActualData)
         {
             IBLLocation bLLocation = (IBLLocation)SetupBLFactory.GetLocation();
-            System.Data.DataSet dsLocation = (System.Data.DataSet)bLLocation.GetAll(RecordStatus.NONE).GetMaster();
+            System.Data.DataSet dsLocation = (System.Data.DataSet)bLLocation.GetAll(RecordStatus.All).GetMaster();
             ddlActualData.DataSource = dsLocation.Tables[0];
             ddlActualData.DataTextField = "LOC_TITLE";
             ddlActualData.DataValueField = "LOC_ID";
@@ -1738,7 +1737,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
         private void GetDepartment(DropDownList ddlActualData)
         {
             IBLDepartment bLDepartment = (IBLDepartment)SetupBLFactory.GetDepartment();
-            System.Data.DataSet dsDepartment = (System.Data.DataSet)bLDepartment.GetAll(RecordStatus.NONE).GetMaster();
+            System.Data.DataSet dsDepartment = (System.Data.DataSet)bLDepartment.GetAll(RecordStatus.All).GetMaster();
             ddlActualData.DataSource = dsDepartment.Tables[0];
             ddlActualData.DataTextField = "DPT_TITLE";
             ddlActualData.DataValueField = "DPT_ID";
@@ -1749,7 +1748,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
         private void GetDesignation(DropDownList ddlActualData)
         {
             IBLDesignation bLDesignation = (IBLDesignation)SetupBLFactory.GetDesignation();
-            System.Data.DataSet dsDesignation = (System.Data.DataSet)bLDesignation.GetAll(RecordStatus.NONE).GetMaster();
+            System.Data.DataSet dsDesignation = (System.Data.DataSet)bLDesignation.GetAll(RecordStatus.All).GetMaster();
             ddlActualData.DataSource = dsDesignation.Tables[0];
             ddlActualData.DataTextField = "DSG_TITLE";
             ddlActualData.DataValueField = "DSG_ID";
@@ -1760,7 +1759,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
         private void GetGrade(DropDownList ddlActualData)
         {
             IBLOperations bLEmployeeGrade = (IBLOperations)SetupBLFactory.GetEmployeeGrade();
-            System.Data.DataSet dsEmpGrade = (System.Data.DataSet)bLEmployeeGrade.GetAll(RecordStatus.NONE).GetMaster();
+            System.Data.DataSet dsEmpGrade = (System.Data.DataSet)bLEmployeeGrade.GetAll(RecordStatus.All).GetMaster();
             ddlActualData.DataSource = dsEmpGrade.Tables[0];
             ddlActualData.DataTextField = "EMPG_TITLE";
             ddlActualData.DataValueField = "EMPG_ID";
@@ -1771,7 +1770,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
         private void GetEmployeeType(DropDownList ddlActualData)
         {
             IBLOperations bLEmpType = (IBLOperations)SetupBLFactory.GetEmployeeType();
-            System.Data.DataSet dsEmpType = (System.Data.DataSet)bLEmpType.GetAll(RecordStatus.NONE).GetMaster();
+            System.Data.DataSet dsEmpType = (System.Data.DataSet)bLEmpType.GetAll(RecordStatus.All).GetMaster();
             ddlActualData.DataSource = dsEmpType.Tables[0];
             ddlActualData.DataTextField = "EMT_TITLE";
             ddlActualData.DataValueField = "EMT_ID";
@@ -1782,7 +1781,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
         private void GetShift(DropDownList ddlActualData)
         {
             IBLOperations bLShift = (IBLOperations)SetupBLFactory.GetShift();
-            System.Data.DataSet dsShift = (System.Data.DataSet)bLShift.GetAll(RecordStatus.NONE).GetMaster();
+            System.Data.DataSet dsShift = (System.Data.DataSet)bLShift.GetAll(RecordStatus.All).GetMaster();
             ddlActualData.DataSource = dsShift.Tables[0];
             ddlActualData.DataTextField = "SHT_TITLE";
             ddlActualData.DataValueField = "SHT_ID";
@@ -1793,7 +1792,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
         private void GetSection(DropDownList ddlActualData)
         {
             IBLOperations bLSection = (IBLOperations)SetupBLFactory.GetSection();
-            System.Data.DataSet dsSection = (System.Data.DataSet)bLSection.GetAll(RecordStatus.NONE).GetMaster();
+            System.Data.DataSet dsSection = (System.Data.DataSet)bLSection.GetAll(RecordStatus.All).GetMaster();
             ddlActualData.DataSource = dsSection.Tables[0];
             ddlActualData.DataTextField = "SEC_TITLE";
             ddlActualData.DataValueField = "SEC_ID";

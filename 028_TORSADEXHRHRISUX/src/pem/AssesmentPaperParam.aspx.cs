@@ -30,7 +30,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         {
             imgsuccess.Visible = false;
             imgerror.Visible = false;
-            Utilities.SetMessage(lblMessage, "", MessageType.Info);  
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);  
 
             if (!this.Page.IsPostBack)
             {

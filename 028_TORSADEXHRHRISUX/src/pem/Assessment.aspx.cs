@@ -104,9 +104,9 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 // exception text is shown.
                 string _message = Utilities.GetExceptionMessage(ex.Message);
                 if (_message != null)
-                    Utilities.SetMessage(lblMessage, _message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _message, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
             }
@@ -142,7 +142,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         {
             IBLOperations _bl = SetupBLFactory.GetDepartment();
             IEnvelope _env = new Envelope();
-            DataSet _dsDepartment = (DataSet)_bl.GetAll(RecordStatus.Current).GetMaster();
+            DataSet _dsDepartment = (DataSet)_bl.GetAll(RecordStatus.Active).GetMaster();
             //Adding new column Description
             if (_ddlSortOrder == "1" || _ddlSortOrder == "2")
                 _dsDepartment.Tables[0].Columns.Add("Desc", typeof(string), "'('+ DPT_CODE + ')'+ ' ' + DPT_TITLE");
@@ -170,7 +170,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
             IBLOperations _bl = ProfileBLFactory.GetJobDescription();
             IEnvelope _env = new Envelope();
 
-            DataSet _JD = (DataSet)_bl.GetAll(RecordStatus.Current).GetMaster();
+            DataSet _JD = (DataSet)_bl.GetAll(RecordStatus.Active).GetMaster();
             //Adding new column Description
             if (_ddlSortOrder == "1" || _ddlSortOrder == "2")
                 _JD.Tables[0].Columns.Add("Desc", typeof(string), "'('+ JD_CODE + ')'+ ' ' + JD_TITLE");
@@ -192,7 +192,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         {
             IBLOperations _bl = SetupBLFactory.GetEmployee();
             IEnvelope _env = new Envelope();
-            DataSet _dsEmployee = (DataSet)_bl.GetAll(RecordStatus.Current).GetMaster();
+            DataSet _dsEmployee = (DataSet)_bl.GetAll(RecordStatus.Active).GetMaster();
             ddl_Candidate.DataSource = _dsEmployee; ;
             ddl_Candidate.DataTextField = "EMPFULLNAME";
             ddl_Candidate.DataValueField = "EMP_ID";
@@ -203,7 +203,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         {
             IBLOperations _bl = PerformanceBLFactory.GetAssessmentPlan();
             IEnvelope _env = new Envelope();
-            DataSet _dsForm = (DataSet)_bl.GetAll(RecordStatus.Current).GetMaster();
+            DataSet _dsForm = (DataSet)_bl.GetAll(RecordStatus.Active).GetMaster();
             //Adding new column Description
             if (_ddlSortOrder == "1" || _ddlSortOrder == "2")
                 _dsForm.Tables[0].Columns.Add("Desc", typeof(string), "'('+ PLN_CODE + ')'+ ' ' + PLN_TITLE");
@@ -475,9 +475,9 @@ namespace TORSADEX.HR.HRIS.UX.pem
             {
                 string _message = Utilities.GetExceptionMessage(ex.Message);
                 if (_message != null)
-                    Utilities.SetMessage(lblMessage, _message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _message, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
             }
@@ -496,9 +496,9 @@ namespace TORSADEX.HR.HRIS.UX.pem
             {
                 string _message = Utilities.GetExceptionMessage(ex.Message);
                 if (_message != null)
-                    Utilities.SetMessage(lblMessage, _message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _message, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
             }
@@ -517,9 +517,9 @@ namespace TORSADEX.HR.HRIS.UX.pem
             {
                 string _message = Utilities.GetExceptionMessage(ex.Message);
                 if (_message != null)
-                    Utilities.SetMessage(lblMessage, _message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _message, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
             }

@@ -129,11 +129,11 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 // is shown. The same rule is used in every handler on this page.
                 if (_err.Message.Trim().ToString().Length < 60)
                 {
-                    Utilities.SetMessage(lblMessage, _err.Message.ToString(), MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _err.Message.ToString(), MessageType.Error);
                 }
                 else
                 {
-                    Utilities.SetMessage(lblMessage, _err.Message.Substring(0, 60), MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _err.Message.Substring(0, 60), MessageType.Error);
                 }
             }
         }
@@ -259,7 +259,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         {
             IBLOperations lobjBLJob = SetupBLFactory.GetJobTitle();
             IEnvelope lobjEnvelope = new Envelope();
-            DataSet ds = (DataSet)lobjBLJob.GetAll(RecordStatus.ALL).GetMaster();
+            DataSet ds = (DataSet)lobjBLJob.GetAll(RecordStatus.All).GetMaster();
             ds.Tables[0].Rows.Add(1);
             ds.Tables[0].Rows[ds.Tables[0].Rows.Count - 1]["JBT_ID"] = "000";
             ds.Tables[0].Rows[ds.Tables[0].Rows.Count - 1]["JBT_TITLE"] = "Select";
@@ -294,11 +294,11 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 imgerror.Visible = true;
                 if (_err.Message.Trim().ToString().Length < 60)
                 {
-                    Utilities.SetMessage(lblMessage, _err.Message.ToString(), MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _err.Message.ToString(), MessageType.Error);
                 }
                 else
                 {
-                    Utilities.SetMessage(lblMessage, _err.Message.Substring(0, 60), MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _err.Message.Substring(0, 60), MessageType.Error);
                 }
             }
         }
@@ -349,11 +349,11 @@ namespace TORSADEX.HR.HRIS.UX.pem
                     imgerror.Visible = true;
                     if (_err.Message.Trim().ToString().Length < 60)
                     {
-                        Utilities.SetMessage(lblMessage, _err.Message.ToString(), MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, _err.Message.ToString(), MessageType.Error);
                     }
                     else
                     {
-                        Utilities.SetMessage(lblMessage, _err.Message.Substring(0, 60), MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, _err.Message.Substring(0, 60), MessageType.Error);
                     }
                 }
             }
@@ -472,11 +472,11 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 imgerror.Visible = true;
                 if (_err.Message.Trim().ToString().Length < 60)
                 {
-                    Utilities.SetMessage(lblMessage, _err.Message.ToString(), MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _err.Message.ToString(), MessageType.Error);
                 }
                 else
                 {
-                    Utilities.SetMessage(lblMessage, _err.Message.Substring(0, 60), MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _err.Message.Substring(0, 60), MessageType.Error);
                 }
             }
         }
@@ -491,7 +491,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         private void GetPlans()
         {
             IBLAssessmentPlan lobjIBLAssessmentPlan = (IBLAssessmentPlan)(PerformanceBLFactory.GetAssessmentPlan());
-            DataSet ldsMTCEWFPlan = (DataSet)lobjIBLAssessmentPlan.GetAll(RecordStatus.ALL).GetMaster();
+            DataSet ldsMTCEWFPlan = (DataSet)lobjIBLAssessmentPlan.GetAll(RecordStatus.All).GetMaster();
             // With any other setting value, no "Desc" column is added. Binding DataTextField
             // "Desc" would then fail.
             if ((_ddlSortOrder == "1" || _ddlSortOrder == "2") && checked_)
@@ -694,11 +694,11 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 imgerror.Visible = true;
                 if (_err.Message.Trim().ToString().Length < 60)
                 {
-                    Utilities.SetMessage(lblMessage, _err.Message.ToString(), MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _err.Message.ToString(), MessageType.Error);
                 }
                 else
                 {
-                    Utilities.SetMessage(lblMessage, _err.Message.Substring(0, 60), MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _err.Message.Substring(0, 60), MessageType.Error);
                 }
             }
         }
@@ -934,11 +934,11 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 imgerror.Visible = true;
                 if (_err.Message.Trim().ToString().Length < 60)
                 {
-                    Utilities.SetMessage(lblMessage, _err.Message.ToString(), MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _err.Message.ToString(), MessageType.Error);
                 }
                 else
                 {
-                    Utilities.SetMessage(lblMessage, _err.Message.Substring(0, 60), MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _err.Message.Substring(0, 60), MessageType.Error);
                 }
             }
         }
@@ -980,11 +980,11 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 imgerror.Visible = true;
                 if (_err.Message.Trim().ToString().Length < 60)
                 {
-                    Utilities.SetMessage(lblMessage, _err.Message.ToString(), MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _err.Message.ToString(), MessageType.Error);
                 }
                 else
                 {
-                    Utilities.SetMessage(lblMessage, _err.Message.Substring(0, 60), MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _err.Message.Substring(0, 60), MessageType.Error);
                 }
             }
             return result;
@@ -1564,11 +1564,11 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 imgerror.Visible = true;
                 if (_err.Message.Trim().ToString().Length < 60)
                 {
-                    Utilities.SetMessage(lblMessage, _err.Message.ToString(), MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _err.Message.ToString(), MessageType.Error);
                 }
                 else
                 {
-                    Utilities.SetMessage(lblMessage, _err.Message.Substring(0, 60), MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _err.Message.Substring(0, 60), MessageType.Error);
                 }
                 // Returning 0 tells Page_Load that the copy failed. Page_Load then falls back to
                 // the id from the query string.
@@ -1624,11 +1624,11 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 imgerror.Visible = true;
                 if (_err.Message.Trim().ToString().Length < 60)
                 {
-                    Utilities.SetMessage(lblMessage, _err.Message.ToString(), MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _err.Message.ToString(), MessageType.Error);
                 }
                 else
                 {
-                    Utilities.SetMessage(lblMessage, _err.Message.Substring(0, 60), MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _err.Message.Substring(0, 60), MessageType.Error);
                 }
             }
         }
@@ -1684,11 +1684,11 @@ namespace TORSADEX.HR.HRIS.UX.pem
                     imgerror.Visible = true;
                     if (x.Message.Trim().ToString().Length < 60)
                     {
-                        Utilities.SetMessage(lblMessage, x.Message.ToString(), MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, x.Message.ToString(), MessageType.Error);
                     }
                     else
                     {
-                        Utilities.SetMessage(lblMessage, x.Message.Substring(0, 60), MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, x.Message.Substring(0, 60), MessageType.Error);
                     }
                 }
             }
@@ -1697,7 +1697,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
                 
-                Utilities.SetMessage(lblMessage, "Record can't be deleted, please delete child records", MessageType.Failure);
+                Utilities.SetMessage(lblMessage, "Record can't be deleted, please delete child records", MessageType.Error);
                 RefreshUrl();
             }
         }
@@ -1725,11 +1725,11 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 imgerror.Visible = true;
                 if (_err.Message.Trim().ToString().Length < 60)
                 {
-                    Utilities.SetMessage(lblMessage, _err.Message.ToString(), MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _err.Message.ToString(), MessageType.Error);
                 }
                 else
                 {
-                    Utilities.SetMessage(lblMessage, _err.Message.Substring(0, 60), MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _err.Message.Substring(0, 60), MessageType.Error);
                 }
                 RefreshUrl();
             }
@@ -1794,11 +1794,11 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 imgerror.Visible = true;
                 if (_err.Message.Trim().ToString().Length < 60)
                 {
-                    Utilities.SetMessage(lblMessage, _err.Message.ToString(), MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _err.Message.ToString(), MessageType.Error);
                 }
                 else
                 {
-                    Utilities.SetMessage(lblMessage, _err.Message.Substring(0, 60), MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _err.Message.Substring(0, 60), MessageType.Error);
                 }
             }
         }
@@ -1842,11 +1842,11 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 imgerror.Visible = true;
                 if (_err.Message.Trim().ToString().Length < 60)
                 {
-                    Utilities.SetMessage(lblMessage, _err.Message.ToString(), MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _err.Message.ToString(), MessageType.Error);
                 }
                 else
                 {
-                    Utilities.SetMessage(lblMessage, _err.Message.Substring(0, 60), MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _err.Message.Substring(0, 60), MessageType.Error);
                 }
             }
         }
@@ -1870,11 +1870,11 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 imgerror.Visible = true;
                 if (_err.Message.Trim().ToString().Length < 60)
                 {
-                    Utilities.SetMessage(lblMessage, _err.Message.ToString(), MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _err.Message.ToString(), MessageType.Error);
                 }
                 else
                 {
-                    Utilities.SetMessage(lblMessage, _err.Message.Substring(0, 60), MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _err.Message.Substring(0, 60), MessageType.Error);
                 }
             }
         }
@@ -2028,11 +2028,11 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 imgerror.Visible = true;
                 if (_err.Message.Trim().ToString().Length < 60)
                 {
-                    Utilities.SetMessage(lblMessage, _err.Message.ToString(), MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _err.Message.ToString(), MessageType.Error);
                 }
                 else
                 {
-                    Utilities.SetMessage(lblMessage, _err.Message.Substring(0, 60), MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _err.Message.Substring(0, 60), MessageType.Error);
                 }
             }
         }
@@ -2093,11 +2093,11 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 // shown whole, trimmed.
                 if (_err.Message.ToString().Trim().Length > 60)
                 {
-                    Utilities.SetMessage(lblMessage, _err.Message.Substring(0, 60), MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _err.Message.Substring(0, 60), MessageType.Error);
                 }
                 else
                 {
-                    Utilities.SetMessage(lblMessage, _err.Message.ToString().Trim(), MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _err.Message.ToString().Trim(), MessageType.Error);
                 }
             }
         }
@@ -2163,11 +2163,11 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 imgerror.Visible = true;
                 if (_err.Message.Trim().ToString().Length < 60)
                 {
-                    Utilities.SetMessage(lblMessage, _err.Message.ToString(), MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _err.Message.ToString(), MessageType.Error);
                 }
                 else
                 {
-                    Utilities.SetMessage(lblMessage, _err.Message.Substring(0, 60), MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _err.Message.Substring(0, 60), MessageType.Error);
                 }
             }
         }
@@ -2300,11 +2300,11 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 imgerror.Visible = true;
                 if (_err.Message.Trim().ToString().Length < 60)
                 {
-                    Utilities.SetMessage(lblMessage, _err.Message.ToString(), MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _err.Message.ToString(), MessageType.Error);
                 }
                 else
                 {
-                    Utilities.SetMessage(lblMessage, _err.Message.Substring(0, 60), MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _err.Message.Substring(0, 60), MessageType.Error);
                 }
             }
 
@@ -2316,11 +2316,11 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 imgerror.Visible = true;
                 if (Utilities.GridActionMessage.Trim().ToString().Length < 60)
                 {
-                    Utilities.SetMessage(lblMessage, Utilities.GridActionMessage.ToString(), MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, Utilities.GridActionMessage.ToString(), MessageType.Error);
                 }
                 else
                 {
-                    Utilities.SetMessage(lblMessage, Utilities.GridActionMessage.Substring(0, 60), MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, Utilities.GridActionMessage.Substring(0, 60), MessageType.Error);
                 }
             }
         }
@@ -2360,11 +2360,11 @@ namespace TORSADEX.HR.HRIS.UX.pem
                         imgerror.Visible = true;
                         if (_err.Message.Trim().ToString().Length < 60)
                         {
-                            Utilities.SetMessage(lblMessage, _err.Message.ToString(), MessageType.Failure);
+                            Utilities.SetMessage(lblMessage, _err.Message.ToString(), MessageType.Error);
                         }
                         else
                         {
-                            Utilities.SetMessage(lblMessage, _err.Message.Substring(0, 60), MessageType.Failure);
+                            Utilities.SetMessage(lblMessage, _err.Message.Substring(0, 60), MessageType.Error);
                         }
                     }
                 }
@@ -2437,11 +2437,11 @@ namespace TORSADEX.HR.HRIS.UX.pem
                         imgerror.Visible = true;
                         if (_err.Message.Trim().ToString().Length < 60)
                         {
-                            Utilities.SetMessage(lblMessage, _err.Message.ToString(), MessageType.Failure);
+                            Utilities.SetMessage(lblMessage, _err.Message.ToString(), MessageType.Error);
                         }
                         else
                         {
-                            Utilities.SetMessage(lblMessage, _err.Message.Substring(0, 60), MessageType.Failure);
+                            Utilities.SetMessage(lblMessage, _err.Message.Substring(0, 60), MessageType.Error);
                         }
                     }
                 }
@@ -2468,11 +2468,11 @@ namespace TORSADEX.HR.HRIS.UX.pem
                         imgerror.Visible = true;
                         if (_err.Message.Trim().ToString().Length < 60)
                         {
-                            Utilities.SetMessage(lblMessage, _err.Message.ToString(), MessageType.Failure);
+                            Utilities.SetMessage(lblMessage, _err.Message.ToString(), MessageType.Error);
                         }
                         else
                         {
-                            Utilities.SetMessage(lblMessage, _err.Message.Substring(0, 60), MessageType.Failure);
+                            Utilities.SetMessage(lblMessage, _err.Message.Substring(0, 60), MessageType.Error);
                         }
                     }
                 }
@@ -2495,11 +2495,11 @@ namespace TORSADEX.HR.HRIS.UX.pem
                         imgerror.Visible = true;
                         if (_err.Message.Trim().ToString().Length < 60)
                         {
-                            Utilities.SetMessage(lblMessage, _err.Message.ToString(), MessageType.Failure);
+                            Utilities.SetMessage(lblMessage, _err.Message.ToString(), MessageType.Error);
                         }
                         else
                         {
-                            Utilities.SetMessage(lblMessage, _err.Message.Substring(0, 60), MessageType.Failure);
+                            Utilities.SetMessage(lblMessage, _err.Message.Substring(0, 60), MessageType.Error);
                         }
                     }
                 }
@@ -2540,11 +2540,11 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 imgerror.Visible = true;
                 if (_err.Message.Trim().ToString().Length < 60)
                 {
-                    Utilities.SetMessage(lblMessage, _err.Message.ToString(), MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _err.Message.ToString(), MessageType.Error);
                 }
                 else
                 {
-                    Utilities.SetMessage(lblMessage, _err.Message.Substring(0, 60), MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _err.Message.Substring(0, 60), MessageType.Error);
                 }
             }
         }
@@ -2659,11 +2659,11 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 imgerror.Visible = true;
                 if (_err.Message.Trim().ToString().Length < 60)
                 {
-                    Utilities.SetMessage(lblMessage, _err.Message.ToString(), MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _err.Message.ToString(), MessageType.Error);
                 }
                 else
                 {
-                    Utilities.SetMessage(lblMessage, _err.Message.Substring(0, 60), MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _err.Message.Substring(0, 60), MessageType.Error);
                 }
             }
         }
@@ -2696,11 +2696,11 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 imgerror.Visible = true;
                 if (_err.Message.Trim().ToString().Length < 60)
                 {
-                    Utilities.SetMessage(lblMessage, _err.Message.ToString(), MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _err.Message.ToString(), MessageType.Error);
                 }
                 else
                 {
-                    Utilities.SetMessage(lblMessage, _err.Message.Substring(0, 60), MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _err.Message.Substring(0, 60), MessageType.Error);
                 }
             }
         }
@@ -2743,11 +2743,11 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 imgerror.Visible = true;
                 if (_err.Message.Trim().ToString().Length < 60)
                 {
-                    Utilities.SetMessage(lblMessage, _err.Message.ToString(), MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _err.Message.ToString(), MessageType.Error);
                 }
                 else
                 {
-                    Utilities.SetMessage(lblMessage, _err.Message.Substring(0, 60), MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _err.Message.Substring(0, 60), MessageType.Error);
                 }
             }
         }
@@ -2817,11 +2817,11 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 imgerror.Visible = true;
                 if (_err.Message.Trim().ToString().Length < 60)
                 {
-                    Utilities.SetMessage(lblMessage, _err.Message.ToString(), MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _err.Message.ToString(), MessageType.Error);
                 }
                 else
                 {
-                    Utilities.SetMessage(lblMessage, _err.Message.Substring(0, 60), MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _err.Message.Substring(0, 60), MessageType.Error);
                 }
             }
         }
@@ -2881,11 +2881,11 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 imgerror.Visible = true;
                 if (_err.Message.Trim().ToString().Length < 60)
                 {
-                    Utilities.SetMessage(lblMessage, _err.Message.ToString(), MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _err.Message.ToString(), MessageType.Error);
                 }
                 else
                 {
-                    Utilities.SetMessage(lblMessage, _err.Message.Substring(0, 60), MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _err.Message.Substring(0, 60), MessageType.Error);
                 }
             }
         }
@@ -2987,11 +2987,11 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 imgerror.Visible = true;
                 if (_err.Message.Trim().ToString().Length < 60)
                 {
-                    Utilities.SetMessage(lblMessage, _err.Message.ToString(), MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _err.Message.ToString(), MessageType.Error);
                 }
                 else
                 {
-                    Utilities.SetMessage(lblMessage, _err.Message.Substring(0, 60), MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _err.Message.Substring(0, 60), MessageType.Error);
                 }
             }
         }
@@ -3080,11 +3080,11 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 imgerror.Visible = true;
                 if (_err.Message.Trim().ToString().Length < 60)
                 {
-                    Utilities.SetMessage(lblMessage, _err.Message.ToString(), MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _err.Message.ToString(), MessageType.Error);
                 }
                 else
                 {
-                    Utilities.SetMessage(lblMessage, _err.Message.Substring(0, 60), MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, _err.Message.Substring(0, 60), MessageType.Error);
                 }
             }
         }

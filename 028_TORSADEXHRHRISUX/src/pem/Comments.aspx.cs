@@ -23,7 +23,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
             bool returnBack = false;
             imgsuccess.Visible = false;
             imgerror.Visible = false;
-            Utilities.SetMessage(lblMessage, "", MessageType.INFORMATION);
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
             if (this.Page.IsPostBack)
             {
                 // nothing to do...
@@ -32,17 +32,17 @@ namespace TORSADEX.HR.HRIS.UX.pem
             {
                 if ((Request.QueryString["a"] == null) || (Request.QueryString["a"].ToString().Trim() == ""))
                 {
-                    Utilities.SetMessage(lblMessage, "Please save 'Assessment'.", MessageType.INFORMATION);
+                    Utilities.SetMessage(lblMessage, "Please save 'Assessment'.", MessageType.Information);
                     returnBack = true;
                 }
                 else if ((Request.QueryString["s"] == null) || (Request.QueryString["s"].ToString().Trim() == ""))
                 {
-                    Utilities.SetMessage(lblMessage, "Please save 'Assessment Stage'.", MessageType.INFORMATION);
+                    Utilities.SetMessage(lblMessage, "Please save 'Assessment Stage'.", MessageType.Information);
                     returnBack = true;
                 }
                 else if ((Request.QueryString["as"] == null) || (Request.QueryString["as"].ToString().Trim() == ""))
                 {
-                    Utilities.SetMessage(lblMessage, "Please attach assessor.", MessageType.INFORMATION);
+                    Utilities.SetMessage(lblMessage, "Please attach assessor.", MessageType.Information);
                     returnBack = true;
                 }
                 if (returnBack)
@@ -197,11 +197,11 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
                 if (ex.Message.Trim().ToString().Length >= 60)
                 {
-                    Utilities.SetMessage(lblMessage, ex.Message.Substring(0, 60), MessageType.ERROR);
+                    Utilities.SetMessage(lblMessage, ex.Message.Substring(0, 60), MessageType.Error);
                 }
                 else
                 {
-                    Utilities.SetMessage(lblMessage, ex.Message.ToString(), MessageType.ERROR);
+                    Utilities.SetMessage(lblMessage, ex.Message.ToString(), MessageType.Error);
                 }
             }
         }
@@ -284,11 +284,11 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 imgerror.Visible = true;
                 if (ex.Message.Trim().ToString().Length >= 60)
                 {
-                    Utilities.SetMessage(lblMessage, ex.Message.Substring(0, 60), MessageType.ERROR);
+                    Utilities.SetMessage(lblMessage, ex.Message.Substring(0, 60), MessageType.Error);
                 }
                 else
                 {
-                    Utilities.SetMessage(lblMessage, ex.Message.ToString(), MessageType.ERROR);
+                    Utilities.SetMessage(lblMessage, ex.Message.ToString(), MessageType.Error);
                 }
                 res = 0;
             }
@@ -355,7 +355,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 {
                     imgsuccess.Visible = true;
                     imgerror.Visible = false;
-                    Utilities.SetMessage(lblMessage, "Record Saved Successfully", MessageType.INFORMATION);
+                    Utilities.SetMessage(lblMessage, "Record Saved Successfully", MessageType.Information);
                     btnSaveComments.Enabled = false;
 
                 }
@@ -363,7 +363,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 {
                     imgsuccess.Visible = false;
                     imgerror.Visible = true;
-                    Utilities.SetMessage(lblMessage, "No assessor is attached to save comments", MessageType.ERROR);
+                    Utilities.SetMessage(lblMessage, "No assessor is attached to save comments", MessageType.Error);
 
                 }
 
@@ -378,11 +378,11 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
                 if (ex.Message.Trim().ToString().Length >= 60)
                 {
-                    Utilities.SetMessage(lblMessage, ex.Message.Substring(0, 60), MessageType.ERROR);
+                    Utilities.SetMessage(lblMessage, ex.Message.Substring(0, 60), MessageType.Error);
                 }
                 else
                 {
-                    Utilities.SetMessage(lblMessage, ex.Message.ToString(), MessageType.ERROR);
+                    Utilities.SetMessage(lblMessage, ex.Message.ToString(), MessageType.Error);
                 }
             }
         }
@@ -446,11 +446,11 @@ namespace TORSADEX.HR.HRIS.UX.pem
                     imgerror.Visible = true;
                     if (ex.Message.Trim().ToString().Length >= 60)
                     {
-                        Utilities.SetMessage(lblMessage, ex.Message.Substring(0, 60), MessageType.ERROR);
+                        Utilities.SetMessage(lblMessage, ex.Message.Substring(0, 60), MessageType.Error);
                     }
                     else
                     {
-                        Utilities.SetMessage(lblMessage, ex.Message.ToString(), MessageType.ERROR);
+                        Utilities.SetMessage(lblMessage, ex.Message.ToString(), MessageType.Error);
                     }
                 }
             }
@@ -500,11 +500,11 @@ namespace TORSADEX.HR.HRIS.UX.pem
                     imgerror.Visible = true;
                     if (ex.Message.Trim().ToString().Length >= 60)
                     {
-                        Utilities.SetMessage(lblMessage, ex.Message.Substring(0, 60), MessageType.ERROR);
+                        Utilities.SetMessage(lblMessage, ex.Message.Substring(0, 60), MessageType.Error);
                     }
                     else
                     {
-                        Utilities.SetMessage(lblMessage, ex.Message.ToString(), MessageType.ERROR);
+                        Utilities.SetMessage(lblMessage, ex.Message.ToString(), MessageType.Error);
                     }
                 }
 

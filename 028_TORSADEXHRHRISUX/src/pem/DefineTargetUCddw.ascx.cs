@@ -229,7 +229,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
             try
             {
-                dAstPaperScaleSet = BLAssPaperScale.GetAll(RecordStatus.Current).GetMaster() as DataSet;
+                dAstPaperScaleSet = BLAssPaperScale.GetAll(RecordStatus.Active).GetMaster() as DataSet;
                 if (dAstPaperScaleSet.Tables.Count > 0 && dAstPaperScaleSet.Tables[0].Rows.Count > 0)
                 {
                     AssPaperTotalPoint = Convert.ToInt32(dAstPaperScaleSet.Tables[0].Compute("Count( ASTPPRSCL_ID )", "").ToString());
@@ -294,7 +294,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
             int result = 0;
             try
             {
-                dAstPaperScaleSet = BLAssPaperScale.GetAll(RecordStatus.Current).GetMaster() as DataSet;
+                dAstPaperScaleSet = BLAssPaperScale.GetAll(RecordStatus.Active).GetMaster() as DataSet;
                 if (dAstPaperScaleSet.Tables.Count > 0 && dAstPaperScaleSet.Tables[0].Rows.Count > 0)
                 {
                     AssPaperTotalPoint = Convert.ToInt32(dAstPaperScaleSet.Tables[0].Compute("Count( ASTPPRSCL_ID )", "").ToString());
@@ -402,7 +402,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
             int result = 0;
 
-            dAstPaperScaleSet = BLAssPaperScale.GetAll(RecordStatus.Current).GetMaster() as DataSet;
+            dAstPaperScaleSet = BLAssPaperScale.GetAll(RecordStatus.Active).GetMaster() as DataSet;
             if (dAstPaperScaleSet.Tables.Count > 0 && dAstPaperScaleSet.Tables[0].Rows.Count > 0)
             {
                 AssPaperTotalPoint = Convert.ToInt32(dAstPaperScaleSet.Tables[0].Compute("Count( ASTPPRSCL_ID )", "").ToString());
@@ -462,7 +462,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
             int HODCounter = 0;
             try
             {
-                dAstPaperScaleSet = BLAssPaperScale.GetAll(RecordStatus.Current).GetMaster() as DataSet;
+                dAstPaperScaleSet = BLAssPaperScale.GetAll(RecordStatus.Active).GetMaster() as DataSet;
                 if (dAstPaperScaleSet.Tables.Count > 0 && dAstPaperScaleSet.Tables[0].Rows.Count > 0)
                 {
                     AssPaperTotalPoint = Convert.ToInt32(dAstPaperScaleSet.Tables[0].Compute("Count( ASTPPRSCL_ID )", "").ToString());
@@ -520,7 +520,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
             IBLOperations BLAssPaperScale = PerformanceBLFactory.GetAssessmentPaperScale();
             IEnvelope envelope = new Envelope();
 
-            DataSet dSet = (DataSet)BLAssPaperScale.GetAll(RecordStatus.Current).GetMaster();
+            DataSet dSet = (DataSet)BLAssPaperScale.GetAll(RecordStatus.Active).GetMaster();
             DataView objDataView = new DataView();
 
             dSet.Tables[0].Rows.Add(1);
@@ -561,7 +561,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
             int _RatingInDecimal = 0;
             string _YearDesc = "";
 
-            dAstPaperScaleSet = BLAssPaperScale.GetAll(RecordStatus.Current).GetMaster() as DataSet;
+            dAstPaperScaleSet = BLAssPaperScale.GetAll(RecordStatus.Active).GetMaster() as DataSet;
             if (dAstPaperScaleSet.Tables.Count > 0 && dAstPaperScaleSet.Tables[0].Rows.Count > 0)
             {
                 AssPaperTotalPoint = Convert.ToInt32(dAstPaperScaleSet.Tables[0].Compute("Count( ASTPPRSCL_ID )", "").ToString());

@@ -40,7 +40,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
             int _Success = 0;
             try
             {
-                dsAssePaper = BLAssePaper.GetAll(RecordStatus.ALL).GetMaster() as DataSet;
+                dsAssePaper = BLAssePaper.GetAll(RecordStatus.All).GetMaster() as DataSet;
                 if ((dsAssePaper.Tables.Count > 0) && (dsAssePaper.Tables[0].Rows.Count > 0))
                 {
                     // The scale size is the number of rating-scale rows, and it is used as the
@@ -223,7 +223,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
             int _MaxAssePaper = 0;
             int _Int = 0;
 
-            _dsAssePaper = BLAssePaper.GetAll(RecordStatus.ALL).GetMaster() as DataSet;
+            _dsAssePaper = BLAssePaper.GetAll(RecordStatus.All).GetMaster() as DataSet;
             if ((_dsAssePaper.Tables.Count > 0) && (_dsAssePaper.Tables[0].Rows.Count > 0))
             {
                 _MaxAssePaper = Convert.ToInt32(_dsAssePaper.Tables[0].Compute("Count( ASTPPRSCL_ID )", ""));
@@ -330,7 +330,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
             try
             {
-                _dsAssePaper = BLAssePaper.GetAll(RecordStatus.ALL).GetMaster() as DataSet;
+                _dsAssePaper = BLAssePaper.GetAll(RecordStatus.All).GetMaster() as DataSet;
                 if ((_dsAssePaper.Tables.Count > 0) && (_dsAssePaper.Tables[0].Rows.Count > 0))
                 {
                     _MaxAssePaper = Convert.ToInt32(_dsAssePaper.Tables[0].Compute("Count( ASTPPRSCL_ID )", ""));
@@ -441,7 +441,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
             IBLOperations BLOp = PerformanceBLFactory.GetAssessmentPaperScale();
             IEnvelope _envelope = new Envelope();
 
-            DataSet _dsRating = (DataSet)BLOp.GetAll(RecordStatus.ALL).GetMaster();
+            DataSet _dsRating = (DataSet)BLOp.GetAll(RecordStatus.All).GetMaster();
 
             DataView dv = new DataView();
 
@@ -472,7 +472,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
             try
             {
-                _dsAssePaper = BLAssePaper.GetAll(RecordStatus.ALL).GetMaster() as DataSet;
+                _dsAssePaper = BLAssePaper.GetAll(RecordStatus.All).GetMaster() as DataSet;
                 if ((_dsAssePaper.Tables.Count > 0) && (_dsAssePaper.Tables[0].Rows.Count > 0))
                 {
                     for (int Int = 0; Int <= _dsAssePaper.Tables[0].Rows.Count - 1; Int++)

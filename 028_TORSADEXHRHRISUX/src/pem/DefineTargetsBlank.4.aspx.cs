@@ -447,16 +447,16 @@ namespace TORSADEX.HR.HRIS.UX.pem
                     // first 80, so the label stays short. Because the length is checked after
                     // trimming but cut before, leading spaces count toward the shown text.
                     if (message.Trim().ToString().Length >= 60)
-                        Utilities.SetMessage(lblMessage, message.Substring(0, 60), MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, message.Substring(0, 60), MessageType.Error);
                     else
-                        Utilities.SetMessage(lblMessage, message.ToString(), MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, message.ToString(), MessageType.Error);
                 }
                 else
                 {
                     if (ex.Message.Trim().ToString().Length >= 80)
-                        Utilities.SetMessage(lblMessage, ex.Message.Substring(0, 80), MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, ex.Message.Substring(0, 80), MessageType.Error);
                     else
-                        Utilities.SetMessage(lblMessage, ex.Message.ToString(), MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, ex.Message.ToString(), MessageType.Error);
                 }
             }
         }

@@ -39,9 +39,9 @@ namespace TORSADEX.HR.HRIS.UX.pem
             {
                 string message = Utilities.GetExceptionMessage(ex.Message);
                 if (message != null)
-                    Utilities.SetMessage(lblMessage, message, MessageType.Fail);
+                    Utilities.SetMessage(lblMessage, message, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Fail);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
             }
@@ -62,9 +62,9 @@ namespace TORSADEX.HR.HRIS.UX.pem
             {
                 string message = Utilities.GetExceptionMessage(ex.Message);
                 if (message != null)
-                    Utilities.SetMessage(lblMessage, message, MessageType.Fail);
+                    Utilities.SetMessage(lblMessage, message, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Fail);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
             }
@@ -81,9 +81,9 @@ namespace TORSADEX.HR.HRIS.UX.pem
             {
                 string message = Utilities.GetExceptionMessage(ex.Message);
                 if (message != null)
-                    Utilities.SetMessage(lblMessage, message, MessageType.Fail);
+                    Utilities.SetMessage(lblMessage, message, MessageType.Error);
                 else
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Fail);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
             }

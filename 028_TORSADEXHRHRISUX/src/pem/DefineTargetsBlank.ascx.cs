@@ -658,7 +658,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 // characters. For example, a 100-character message shows only its first 60.
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
-                Utilities.SetMessage(lblMessage, ex.Message.Length > 60 ? ex.Message.Substring(0, 60) : ex.Message);
+                Utilities.SetMessage(lblMessage, ex.Message.Length > 60 ? ex.Message.Substring(0, 60) : ex.Message, MessageType.Error);
                 return -1;
             }
             // Reached only when a record was found and no exception occurred.

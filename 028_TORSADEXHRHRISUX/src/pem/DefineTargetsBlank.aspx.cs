@@ -18,7 +18,6 @@ using TORSADEX.HR.ADMIN.BUSINESSLOGIC;
 using TORSADEX.HR.HRIS.ESS.BUSINESSLOGIC;
 using TORSADEX.HR.HRIS.ESS.CORE;
 using System.Configuration;
-using PortalConstants = TORSADEX.HR.HRIS.ESS.BUSINESSLOGIC.PortalConstants;
 using TORSADEX.HR.HRIS.PROFILE.BUSINESSLOGIC;
 
 namespace TORSADEX.HR.HRIS.UX.pem
@@ -97,7 +96,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
             // The grid message flag is reset on every fresh load so a message set by an earlier
             // request does not show on this page.
             TORSADEX.HR.HRIS.CORE.Utilities.GridMessageFlag = 0;
-            Utilities.SetMessage(lblMessage, string.Empty);
+            Utilities.SetMessage(lblMessage, string.Empty, MessageType.Information);
             // The master page must hold controls with these IDs; otherwise the cast result is null
             // and the next line throws.
             var lbl = ((HtmlGenericControl)Master.FindControl("contenttitle"));

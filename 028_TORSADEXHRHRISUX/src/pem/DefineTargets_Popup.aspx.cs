@@ -43,7 +43,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
             imgsuccess.Visible = false;
             imgerror.Visible = false;
             Utilities.GridMessageFlag = 0;
-            Utilities.SetMessage(lblMessage, "", MessageType.Info);
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
             UpdateTitle();
             PopulateDepartment();
             PopulateSection();
@@ -261,7 +261,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         private void PopulateDepartment()
         {
             IBLOperations bllDepartment = SetupBLFactory.GetDepartment();
-            DataSet dsDepartment = (DataSet)bllDepartment.GetAll(RecordStatus.NONE).GetMaster();
+            DataSet dsDepartment = (DataSet)bllDepartment.GetAll(RecordStatus.All).GetMaster();
             ddlb_Department.DataTextField = "DPT_TITLE";
             ddlb_Department.DataValueField = "DPT_ID";
             ddlb_Department.DataSource = dsDepartment.Tables[0];
@@ -281,7 +281,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         private void PopulateSection()
         {
             IBLOperations bllSection = SetupBLFactory.GetSection();
-            DataSet dsSection = (DataSet)bllSection.GetAll(RecordStatus.NONE).GetMaster();
+            DataSet dsSection = (DataSet)bllSection.GetAll(RecordStatus.All).GetMaster();
             ddlb_Section.DataSource = dsSection.Tables[0];
             ddlb_Section.DataTextField = "SEC_TITLE";
             ddlb_Section.DataValueField = "SEC_ID";
@@ -301,7 +301,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         private void PopulateLocation()
         {
             IBLOperations bllLocation = SetupBLFactory.GetLocation();
-            DataSet dsLocation = (DataSet)bllLocation.GetAll(RecordStatus.NONE).GetMaster();
+            DataSet dsLocation = (DataSet)bllLocation.GetAll(RecordStatus.All).GetMaster();
             ddlb_Location.DataSource = dsLocation.Tables[0];
             ddlb_Location.DataTextField = "LOC_TITLE";
             ddlb_Location.DataValueField = "LOC_ID";
@@ -471,7 +471,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
             try
             {
 
-                ds = AssPaperBL.GetAll(RecordStatus.NONE).GetMaster() as DataSet;
+                ds = AssPaperBL.GetAll(RecordStatus.All).GetMaster() as DataSet;
                 if (ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
                 {
                     MaxRating = Convert.ToInt32(ds.Tables[0].Compute("Count( ASTPPRSCL_ID )", "").ToString());
@@ -543,7 +543,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
             int result = 0;
             try
             {
-                ds = AssPaperBL.GetAll(RecordStatus.NONE).GetMaster() as DataSet;
+                ds = AssPaperBL.GetAll(RecordStatus.All).GetMaster() as DataSet;
                 if (ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
                 {
                     MaxRating = Convert.ToInt32(ds.Tables[0].Compute("Count( ASTPPRSCL_ID )", "").ToString());
@@ -661,7 +661,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
             int result;
             int counter=0;
 
-            dsAssPaperCount = AssPaperBL.GetAll(RecordStatus.NONE).GetMaster() as DataSet;
+            dsAssPaperCount = AssPaperBL.GetAll(RecordStatus.All).GetMaster() as DataSet;
             if (dsAssPaperCount.Tables.Count > 0 && dsAssPaperCount.Tables[0].Rows.Count > 0)
             {
                 MaxRating = Convert.ToInt32(dsAssPaperCount.Tables[0].Compute("Count( ASTPPRSCL_ID )", "").ToString());
@@ -724,7 +724,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
             int HODcounter = 0;
             try
             {
-                dsAssPaper = AssPaperBL.GetAll(RecordStatus.NONE).GetMaster() as DataSet;
+                dsAssPaper = AssPaperBL.GetAll(RecordStatus.All).GetMaster() as DataSet;
                 if (dsAssPaper.Tables.Count > 0 && dsAssPaper.Tables[0].Rows.Count > 0)
                 {
                     MaxRating = Convert.ToInt32(dsAssPaper.Tables[0].Compute("Count( ASTPPRSCL_ID )", "").ToString());
@@ -782,7 +782,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         {
             IBLOperations AssPaperScaleBLO = PerformanceBLFactory.GetAssessmentPaperScale();
             IEnvelope Env = new Envelope();
-            DataSet ds = (DataSet)AssPaperScaleBLO.GetAll(RecordStatus.NONE).GetMaster();
+            DataSet ds = (DataSet)AssPaperScaleBLO.GetAll(RecordStatus.All).GetMaster();
             DataView dv = new DataView();
             ds.Tables[0].Rows.Add(1);
             ds.Tables[0].Rows[ds.Tables[0].Rows.Count - 1]["ASTPPRSCL_ID"] = "0";
@@ -803,7 +803,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
             try
             {
-                ds = ((IBLOperations)AssPaperScaleBLO).GetAll(RecordStatus.NONE).GetMaster() as DataSet;
+                ds = ((IBLOperations)AssPaperScaleBLO).GetAll(RecordStatus.All).GetMaster() as DataSet;
                 if (ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
                 {
                     for (int i = 0; i <= ds.Tables[0].Rows.Count - 1; i++)
@@ -871,7 +871,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
             IBLAssessmentPaperScale objBLObjectives = PerformanceBLFactory.GetAssessmentPaperScale() as IBLAssessmentPaperScale;
             DataSet dsAssScale = new DataSet();
             int MaxRating = 0 ;
-            dsAssScale = objBLObjectives.GetAll(RecordStatus.NONE).GetMaster() as DataSet;
+            dsAssScale = objBLObjectives.GetAll(RecordStatus.All).GetMaster() as DataSet;
             if (dsAssScale.Tables.Count > 0 && dsAssScale.Tables[0].Rows.Count > 0)
             {
                 MaxRating = Convert.ToInt32(dsAssScale.Tables[0].Compute("Count( ASTPPRSCL_ID )", "").ToString());
@@ -1026,7 +1026,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                         
                         imgsuccess.Visible = true;
                         imgerror.Visible = false;
-                        Utilities.SetMessage(lblMessage, "Record saved Successfully.", MessageType.Info);
+                        Utilities.SetMessage(lblMessage, "Record saved Successfully.", MessageType.Information);
 
                     }
                 }
@@ -1135,7 +1135,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                             GridView1.DataBind();
                             imgsuccess.Visible = true;
                             imgerror.Visible = false;
-                            Utilities.SetMessage(lblMessage, "Record Saved Successfully", MessageType.Info);
+                            Utilities.SetMessage(lblMessage, "Record Saved Successfully", MessageType.Information);
                         }
                     }
                     else
@@ -1254,7 +1254,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                         UpdateObjectiveRating(Convert.ToInt32(ViewState["ObjectiveID"].ToString()));
                         imgsuccess.Visible = true;
                         imgerror.Visible = false;
-                        Utilities.SetMessage(lblMessage, "Record Saved Successfully", MessageType.Info);
+                        Utilities.SetMessage(lblMessage, "Record Saved Successfully", MessageType.Information);
 
                     }
                 }
@@ -1348,7 +1348,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                         GridView1.DataBind();
                         imgsuccess.Visible = true;
                         imgerror.Visible = false;
-                        Utilities.SetMessage(lblMessage, "Record saved Successfully.", MessageType.Info);
+                        Utilities.SetMessage(lblMessage, "Record saved Successfully.", MessageType.Information);
                     }
                 }
             }
@@ -1392,7 +1392,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                         GridView1.DataBind();
                         imgerror.Visible = false;
                         imgsuccess.Visible = true;
-                        Utilities.SetMessage(lblMessage, "Record Deleted Successfully.", MessageType.Info);
+                        Utilities.SetMessage(lblMessage, "Record Deleted Successfully.", MessageType.Information);
                     }
                 }
                 catch (Exception ex)
@@ -1401,11 +1401,11 @@ namespace TORSADEX.HR.HRIS.UX.pem
                     imgsuccess.Visible = false;
                     if (ex.Message.Trim().ToString().Length >= 60)
                     {
-                        Utilities.SetMessage(lblMessage, ex.Message.Substring(0, 60), MessageType.Info);
+                        Utilities.SetMessage(lblMessage, ex.Message.Substring(0, 60), MessageType.Information);
                     }
                     else
                     {
-                        Utilities.SetMessage(lblMessage, ex.Message.ToString(), MessageType.Info);
+                        Utilities.SetMessage(lblMessage, ex.Message.ToString(), MessageType.Information);
                     }
                 }
             }
@@ -1424,7 +1424,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
                         imgerror.Visible = false;
                         imgsuccess.Visible = true;
-                        Utilities.SetMessage(lblMessage, "Record Deleted Successfully.", MessageType.Info);
+                        Utilities.SetMessage(lblMessage, "Record Deleted Successfully.", MessageType.Information);
                     }
                     Envobj.SetMaster(Objtid);
                     DataSet ds2 = (DataSet)ObjBl.GetObjtDtSectionByDetailID(Envobj).GetMaster();
@@ -1438,11 +1438,11 @@ namespace TORSADEX.HR.HRIS.UX.pem
                     imgsuccess.Visible = false;
                     if (ex.Message.Trim().ToString().Length >= 60)
                     {
-                        Utilities.SetMessage(lblMessage, ex.Message.Substring(0, 60), MessageType.Info);
+                        Utilities.SetMessage(lblMessage, ex.Message.Substring(0, 60), MessageType.Information);
                     }
                     else
                     {
-                        Utilities.SetMessage(lblMessage, ex.Message.ToString(), MessageType.Info);
+                        Utilities.SetMessage(lblMessage, ex.Message.ToString(), MessageType.Information);
                     }
                 }
             }
@@ -1534,7 +1534,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                         Retrieve();
                         imgsuccess.Visible = true;
                         imgerror.Visible = false;
-                        Utilities.SetMessage(lblMessage, "Record saved Successfully.", MessageType.Info);
+                        Utilities.SetMessage(lblMessage, "Record saved Successfully.", MessageType.Information);
                     }
                     else
                     {

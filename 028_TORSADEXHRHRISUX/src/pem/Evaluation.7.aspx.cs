@@ -435,11 +435,11 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 imgerror.Visible = true;
                 if ((ex.Message.Trim().ToString().Length < 60))
                 {
-                    Utilities.SetMessage(lblMessage, ex.Message.ToString(), MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message.ToString(), MessageType.Error);
                 }
                 else
                 {
-                    Utilities.SetMessage(lblMessage, ex.Message.Substring(0, 60), MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message.Substring(0, 60), MessageType.Error);
                 }
             }
         }
@@ -485,11 +485,11 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 imgerror.Visible = true;
                 if ((ex.Message.Trim().ToString().Length < 60))
                 {
-                    Utilities.SetMessage(lblMessage, ex.Message.ToString(), MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message.ToString(), MessageType.Error);
                 }
                 else
                 {
-                    Utilities.SetMessage(lblMessage, ex.Message.Substring(0, 60), MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message.Substring(0, 60), MessageType.Error);
                 }
             }
         }
@@ -533,7 +533,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                     if (ViewState["DecimalRating"].ToString() == "1" || ViewState["PercentRating"].ToString() == "1")
                     {
                         IBLAssessmentPaperScale _iblAssessmentPaperScale = PerformanceBLFactory.GetAssessmentPaperScale() as IBLAssessmentPaperScale;
-                        _parameter = (DataSet)_iblAssessmentPaperScale.GetAll(RecordStatus.ALL).GetMaster();
+                        _parameter = (DataSet)_iblAssessmentPaperScale.GetAll(RecordStatus.All).GetMaster();
                         for (int j = 0; j < _parameter.Tables[0].Rows.Count; j++)
                         {
                             _parameter.Tables[0].Rows[j]["ASTPPRSCL_SCALE"] = Convert.ToInt32(Math.Round(Convert.ToDecimal(_parameter.Tables[0].Rows[j]["ASTPPRSCL_SCALE"]), 0));
@@ -630,11 +630,11 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 imgerror.Visible = true;
                 if ((ex.Message.Trim().ToString().Length < 60))
                 {
-                    Utilities.SetMessage(lblMessage, ex.Message.ToString(), MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message.ToString(), MessageType.Error);
                 }
                 else
                 {
-                    Utilities.SetMessage(lblMessage, ex.Message.Substring(0, 60), MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message.Substring(0, 60), MessageType.Error);
                 }
             }
         }
@@ -685,7 +685,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                                 {
                                     imgsuccess.Visible = false;
                                     imgerror.Visible = true;
-                                    Utilities.SetMessage(lblMessage, "Rating can't be more than " + Session["MaxRating"].ToString(), MessageType.Failure);
+                                    Utilities.SetMessage(lblMessage, "Rating can't be more than " + Session["MaxRating"].ToString(), MessageType.Error);
                                     return;
                                 }
                         
@@ -738,7 +738,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 {
                     imgsuccess.Visible = false;
                     imgerror.Visible = true;
-                    Utilities.SetMessage(lblMessage, "Rating cant be zero", MessageType.Failure);                    
+                    Utilities.SetMessage(lblMessage, "Rating cant be zero", MessageType.Error);                    
                 }
 
                 RetrieveAssessmentSections(tabPlanStage.SelectedTab.Value);
@@ -756,7 +756,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
             {
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
-                Utilities.SetMessage(lblMessage, "Please Save Assessment first", MessageType.Failure);
+                Utilities.SetMessage(lblMessage, "Please Save Assessment first", MessageType.Error);
             }
             else
             {
@@ -772,11 +772,11 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
                     if ((ex.Message.Trim().ToString().Length < 60))
                     {
-                        Utilities.SetMessage(lblMessage, ex.Message.ToString(), MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, ex.Message.ToString(), MessageType.Error);
                     }
                     else
                     {
-                        Utilities.SetMessage(lblMessage, ex.Message.Substring(0, 60), MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, ex.Message.Substring(0, 60), MessageType.Error);
                     }
                 }
             }

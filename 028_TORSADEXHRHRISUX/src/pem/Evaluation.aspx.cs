@@ -337,11 +337,11 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 imgerror.Visible = true;
                 if (ex.Message.ToString().Trim().Length > 60)
                 {
-                Utilities.SetMessage(lblMessage, ex.Message.ToString().Trim().Substring(0, 60), MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message.ToString().Trim().Substring(0, 60), MessageType.Error);
                 }
                 else
                 {
-                    Utilities.SetMessage(lblMessage, ex.Message.ToString().Trim(), MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message.ToString().Trim(), MessageType.Error);
                 }
                 return -1;
             }
@@ -461,11 +461,11 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 imgerror.Visible = true;
                 if (ex.Message.ToString().Trim().Length > 60)
                 {
-                Utilities.SetMessage(lblMessage, ex.Message.ToString().Trim().Substring(0, 60), MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message.ToString().Trim().Substring(0, 60), MessageType.Error);
                 }
                 else
                 {
-                    Utilities.SetMessage(lblMessage, ex.Message.ToString().Trim(), MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message.ToString().Trim(), MessageType.Error);
                 }
                 return -1;
             }

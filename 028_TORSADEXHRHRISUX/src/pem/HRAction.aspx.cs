@@ -6,6 +6,8 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using TORSADEX.HR.HRIS.CORE;
+using TORSADEX.HR.SERVICES.EMAIL.CORE;
+using TORSADEX.HR.SERVICES.EMAIL.BUSINESSLOGIC;
 using TORSADEX.HR.HRIS.TND.CORE;
 using Telerik.Web.UI;
 using TORSADEX.HR.HRIS.TND.BUSINESSLOGIC;
@@ -34,7 +36,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         {
             imgsuccess.Visible = false;
             imgerror.Visible = false;
-            Utilities.SetMessage(lblMessage, "", MessageType.Others);
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
 
             if (Page.IsPostBack)
                 return;
@@ -183,7 +185,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
             {
                 imgsuccess.Visible = false;
                 imgerror.Visible = false;
-                Utilities.SetMessage(lblMessage, " ", MessageType.Others);
+                Utilities.SetMessage(lblMessage, " ", MessageType.Information);
 
                 lbl_HRActStatus.Text = "";
                 ddlb_CalendarPeriod.SelectedIndex = 0;
@@ -424,7 +426,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                         _SchemaEmployeePlacement.Period = Convert.ToInt32(ddlb_CalendarPeriod.SelectedValue);
 
                         _HRMSSynlogSchema.HSL_Isyncid = CommonMethods.getMaxSyncID();
-                        _HRMSSynlogSchema.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.EMPLOYEE_PO_PLACEMENT.ToString());
+                        _HRMSSynlogSchema.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_EMPLOYEEPLACEMENT.ToString());
                         _HRMSSynlogSchema.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
                         _HRMSSynlogSchema.HSL_spkname1 = _SchemaEmployeePlacement.Code;
                         _HRMSSynlogSchema.HSL_spkname2 = ddlb_CalendarPeriod.SelectedValue;
@@ -432,7 +434,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                         _HRMSSynlogSchema.HSL_spkname4 = string.Empty;
                         _HRMSSynlogSchema.HSL_spkname5 = string.Empty;
                         _HRMSSynlogSchema.HSL_spkname6 = string.Empty;
-                        _HRMSSynlogSchema.HSL_saction = SyncAction.UPDATE.ToString();
+                        _HRMSSynlogSchema.HSL_saction = SyncAction.E.ToString();
                         _HRMSSynlogSchema.HSL_syncTag = 0;
                         _HRMSSynlogSchema.HSL_HRMSsyncTag = 0;
                         _HRMSSynlogSchema.HSL_HRMSsyncMessage = string.Empty;
@@ -455,7 +457,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                         }
 
                         _HRMSSynlogSchema.HSL_Isyncid = CommonMethods.getMaxSyncID();
-                        _HRMSSynlogSchema.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.EMPLOYEE_PO_SALARY.ToString());
+                        _HRMSSynlogSchema.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.PAYROLL_SALMASTER.ToString());
                         _HRMSSynlogSchema.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
                         _HRMSSynlogSchema.HSL_spkname1 = _SchemaEmployeeSalary.Code;
                         _HRMSSynlogSchema.HSL_spkname2 = ddlb_CalendarPeriod.SelectedValue;
@@ -463,7 +465,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                         _HRMSSynlogSchema.HSL_spkname4 = string.Empty;
                         _HRMSSynlogSchema.HSL_spkname5 = string.Empty;
                         _HRMSSynlogSchema.HSL_spkname6 = string.Empty;
-                        _HRMSSynlogSchema.HSL_saction = SyncAction.UPDATE.ToString();
+                        _HRMSSynlogSchema.HSL_saction = SyncAction.E.ToString();
                         _HRMSSynlogSchema.HSL_syncTag = 0;
                         _HRMSSynlogSchema.HSL_HRMSsyncTag = 0;
                         _HRMSSynlogSchema.HSL_HRMSsyncMessage = string.Empty;
@@ -492,7 +494,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                         imgsuccess.Visible = true;
                         imgerror.Visible = false;
 
-                        Utilities.SetMessage(lblMessage, "Record Saved Successfully", MessageType.Info);
+                        Utilities.SetMessage(lblMessage, "Record Saved Successfully", MessageType.Information);
                     }
                 }
                 catch (Exception ex)
@@ -586,7 +588,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         {
             IBLJobDescription _jd = ProfileBLFactory.GetJobDescription() as IBLJobDescription;
 
-            DataSet _ds = _jd.GetAll(RecordStatus.UNCHANGED).GetMaster() as DataSet;
+            DataSet _ds = _jd.GetAll(RecordStatus.All).GetMaster() as DataSet;
             _ds.Tables[0].Rows.Add(1);
             _ds.Tables[0].Rows[_ds.Tables[0].Rows.Count - 1]["JD_ID"] = "0";
             _ds.Tables[0].Rows[_ds.Tables[0].Rows.Count - 1]["JD_TITLE"] = "-- Select --";
@@ -618,7 +620,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         private void PopulateCPYCombo()
         {
             IBLOperations _Cpy = SetupBLFactory.GetCompany();
-            DataSet _ds = _Cpy.GetAll(RecordStatus.UNCHANGED).GetMaster() as DataSet;
+            DataSet _ds = _Cpy.GetAll(RecordStatus.All).GetMaster() as DataSet;
             DataView _view = new DataView();
             _ds.Tables[0].Rows.Add(1);
             _ds.Tables[0].Rows[_ds.Tables[0].Rows.Count - 1]["CPY_ID"] = "0";
@@ -682,7 +684,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         {
             IBLEmployeeGrade _jd = SetupBLFactory.GetEmployeeGrade() as IBLEmployeeGrade;
 
-            DataSet _ds = _jd.GetAll(RecordStatus.UNCHANGED).GetMaster() as DataSet;
+            DataSet _ds = _jd.GetAll(RecordStatus.All).GetMaster() as DataSet;
             _ds.Tables[0].Rows.Add(1);
             _ds.Tables[0].Rows[_ds.Tables[0].Rows.Count - 1]["EMPG_ID"] = "0";
             _ds.Tables[0].Rows[_ds.Tables[0].Rows.Count - 1]["EMPG_TITLE"] = "-- Select --";
@@ -809,7 +811,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
             IBLOperations _Loc = SetupBLFactory.GetCalenderPeriod();
             IEnvelope request = new Envelope();
 
-            DataSet _ds = _Loc.GetAll(RecordStatus.UNCHANGED).GetMaster() as DataSet;
+            DataSet _ds = _Loc.GetAll(RecordStatus.All).GetMaster() as DataSet;
            
 
             DataView _view = new DataView();
@@ -879,7 +881,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
             IBLOperations _Dpt = SetupBLFactory.GetDepartment();
             IEnvelope request = new Envelope();
 
-            DataSet _ds = (DataSet)_Dpt.GetAll(RecordStatus.UNCHANGED).GetMaster();
+            DataSet _ds = (DataSet)_Dpt.GetAll(RecordStatus.All).GetMaster();
 
             if ((_ddlSortOrder == "1") || (_ddlSortOrder == "2"))
                 _ds.Tables[0].Columns.Add("Desc", typeof(string), "'('+ DPT_CODE + ')'+ ' ' + DPT_TITLE");
@@ -918,7 +920,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
             IBLOperations _Dpt = SetupBLFactory.GetSection();
             IEnvelope request = new Envelope();
 
-            DataSet _ds = (DataSet)_Dpt.GetAll(RecordStatus.UNCHANGED).GetMaster();
+            DataSet _ds = (DataSet)_Dpt.GetAll(RecordStatus.All).GetMaster();
 
             if ((_ddlSortOrder == "1") || (_ddlSortOrder == "2"))
                 _ds.Tables[0].Columns.Add("Desc", typeof(string), " '('+ SEC_CODE + ')' +' ' + SEC_TITLE");
@@ -957,7 +959,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
             IBLOperations _EmpGrd = SetupBLFactory.GetEmployeeGrade();
             IEnvelope request = new Envelope();
 
-            DataSet _ds = (DataSet)_EmpGrd.GetAll(RecordStatus.UNCHANGED).GetMaster();
+            DataSet _ds = (DataSet)_EmpGrd.GetAll(RecordStatus.All).GetMaster();
 
             if ((_ddlSortOrder == "1") || (_ddlSortOrder == "2"))
                 _ds.Tables[0].Columns.Add("Desc", typeof(string), "'('+EMPG_CODE +')'+ ' ' + EMPG_TITLE");
@@ -997,7 +999,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
             IBLOperations _Dpt = SetupBLFactory.GetLocation();
             IEnvelope request = new Envelope();
 
-            DataSet _ds = (DataSet)_Dpt.GetAll(RecordStatus.UNCHANGED).GetMaster();
+            DataSet _ds = (DataSet)_Dpt.GetAll(RecordStatus.All).GetMaster();
 
             if ((_ddlSortOrder == "1") || (_ddlSortOrder == "2"))
                 _ds.Tables[0].Columns.Add("Desc", typeof(string), "'('+LOC_CODE +')'+ ' ' + LOC_TITLE");
@@ -1094,7 +1096,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         private void PopulateForms()
         {
             IBLAssessmentPlan _APln = (IBLAssessmentPlan)PerformanceBLFactory.GetAssessmentPlan();
-            DataSet _ds = (DataSet)_APln.GetAll(RecordStatus.UNCHANGED).GetMaster();
+            DataSet _ds = (DataSet)_APln.GetAll(RecordStatus.All).GetMaster();
 
             if ((_ddlSortOrder == "1") || (_ddlSortOrder == "2"))
                 _ds.Tables[0].Columns.Add("Desc", typeof(string), "'('+PLN_CODE+')' + ' ' + PLN_TITLE");
@@ -1674,7 +1676,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
                 imgsuccess.Visible = false;
                 imgerror.Visible = false;
-                Utilities.SetMessage(lblMessage, "", MessageType.Others);
+                Utilities.SetMessage(lblMessage, "", MessageType.Information);
             }
            
         #endregion
@@ -1690,7 +1692,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                     switch (_Button.ID)
                     {
                         case "BTN_SUBMIT":
-                            UpdateStatus(RequestStatus.Modified);
+                            UpdateStatus(RequestStatus.Updated);
                             break;
 
 
@@ -1719,7 +1721,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                             break;
 
                         case "BTN_RETURN":
-                            UpdateStatus(RequestStatus.Returned);
+                            UpdateStatus(RequestStatus.Return);
                             RefreshUrl();
                             break;
 

@@ -49,7 +49,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                     string EmpId = CommonMethods.UserContext.EmployeeID.ToString();
                     PopulateEmpSelection();
                     visibilityCheckAdmin();
-                    if (((StateManagedCollection)(ddlb_Employee1.Items)).Count > 0)
+                    if (ddlb_Employee1.Items.Count > 0)
                     {
                         ddlb_Employee1.SelectedValue = EmpId;
                     }
@@ -248,7 +248,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         }
         private void PopulateAllMember()
         {
-            ((StateManagedCollection)(this.ddlb_Employee1.Items)).Clear();
+            this.ddlb_Employee1.Items.Clear();
             IBLEmployee blEmployee = SetupBLFactory.GetEmployee();
             DataSet ds = (DataSet)blEmployee.GetEmployeeFullNameForWorkFlow().GetMaster();
 
@@ -415,7 +415,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
             }
             else if (rbAllEmp1.Checked)
             {
-                ((StateManagedCollection)(this.ddlb_Employee1.Items)).Clear();
+                this.ddlb_Employee1.Items.Clear();
                 IBLEmployee blEmployee = SetupBLFactory.GetEmployee();
                 DataSet ds = (DataSet)blEmployee.GetEmployeeFullNameForWorkFlow().GetMaster();
                 ds.Tables[0].Rows.Add(new object[] { "-- All --", "11111111111" });

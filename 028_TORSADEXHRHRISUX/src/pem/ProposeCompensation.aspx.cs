@@ -257,14 +257,14 @@ namespace TORSADEX.HR.HRIS.UX.pem
             {
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
-                Utilities.SetMessage(lblMessage, "Please! Select year.", MessageType.Failure);
+                Utilities.SetMessage(lblMessage, "Please! Select year.", MessageType.Error);
                 return;
             }
             else if (ddlb_AssessmentForm.SelectedIndex == 0)
             {
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
-                Utilities.SetMessage(lblMessage, "Please! Select Assessment.", MessageType.Failure);
+                Utilities.SetMessage(lblMessage, "Please! Select Assessment.", MessageType.Error);
                 return;
             }
 
@@ -527,7 +527,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                         RefreshUrl();
                         break;
                     case "BTN_RETURN":
-                        UpdateStatus(RequestStatus.Returned);
+                        UpdateStatus(RequestStatus.Return);
                         RefreshUrl();
                         break;
                     case "BTN_MyAction":
@@ -548,11 +548,11 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 imgerror.Visible = true;
                 if (exp.Message.Trim().ToString().Length >= 60)
                 {
-                    Utilities.SetMessage(lblMessage, exp.Message.Substring(0, 60), MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, exp.Message.Substring(0, 60), MessageType.Error);
                 }
                 else
                 {
-                    Utilities.SetMessage(lblMessage, exp.Message.ToString(), MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, exp.Message.ToString(), MessageType.Error);
                 }
             }
         }
@@ -655,7 +655,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
 
                             scHRMSlog.HSL_Isyncid = CommonMethods.getMaxSyncID();
-                            scHRMSlog.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.EmployeePlacement.ToString());
+                            scHRMSlog.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_EMPLOYEEPLACEMENT.ToString());
                             scHRMSlog.HSL_sEmployee = ((Dictionary<string, string>)(Session["User"]))["Name"];
                             scHRMSlog.HSL_spkname1 = scEmpPlacement.Code;
                             scHRMSlog.HSL_spkname2 = _PeriodId;
@@ -679,7 +679,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                             scEmpSal.Period = Convert.ToInt32(_PeriodId);
 
                             scHRMSlog.HSL_Isyncid = CommonMethods.getMaxSyncID();
-                            scHRMSlog.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.EmployeeSalary.ToString());
+                            scHRMSlog.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.PAYROLL_SALMASTER.ToString());
                             scHRMSlog.HSL_sEmployee = ((Dictionary<string, string>)(Session["User"]))["Name"];
                             scHRMSlog.HSL_spkname1 = scEmpSal.Code;
                             scHRMSlog.HSL_spkname2 = _PeriodId;
@@ -722,22 +722,22 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 {
                     if (msg.Trim().ToString().Length >= 60)
                     {
-                        Utilities.SetMessage(lblMessage, msg.Substring(0, 60), MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, msg.Substring(0, 60), MessageType.Error);
                     }
                     else
                     {
-                        Utilities.SetMessage(lblMessage, msg.ToString(), MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, msg.ToString(), MessageType.Error);
                     }
                 }
                 else
                 {
                     if (exp.Message.Trim().ToString().Length >= 60)
                     {
-                        Utilities.SetMessage(lblMessage, exp.Message.Substring(0, 60), MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, exp.Message.Substring(0, 60), MessageType.Error);
                     }
                     else
                     {
-                        Utilities.SetMessage(lblMessage, exp.Message.ToString(), MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, exp.Message.ToString(), MessageType.Error);
                     }
                 }
 
@@ -889,7 +889,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 {
                     imgsuccess.Visible = false;
                     imgerror.Visible = true;
-                    Utilities.SetMessage(lblMessage, "Please! attach job profile with this employee", MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, "Please! attach job profile with this employee", MessageType.Error);
                     return;
                 }
 
@@ -1105,22 +1105,22 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 {
                     if (msg.Trim().ToString().Length >= 60)
                     {
-                        Utilities.SetMessage(lblMessage, msg.Substring(0, 60), MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, msg.Substring(0, 60), MessageType.Error);
                     }
                     else
                     {
-                        Utilities.SetMessage(lblMessage, msg.ToString(), MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, msg.ToString(), MessageType.Error);
                     }
                 }
                 else
                 {
                     if (exp.Message.Trim().ToString().Length >= 60)
                     {
-                        Utilities.SetMessage(lblMessage, exp.Message.Substring(0, 60), MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, exp.Message.Substring(0, 60), MessageType.Error);
                     }
                     else
                     {
-                        Utilities.SetMessage(lblMessage, exp.Message.ToString(), MessageType.Failure);
+                        Utilities.SetMessage(lblMessage, exp.Message.ToString(), MessageType.Error);
                     }
                 }
 
