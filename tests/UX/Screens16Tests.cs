@@ -68,6 +68,26 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             finally { Site.Exec("DELETE FROM ESS_DOCUMENTS WHERE EDC_ID = '" + id + "'"); Site.Exec("DELETE FROM SETUP_DOC_CATEGORY WHERE DCT_ID = '" + id + "'"); }
         }
 
+        // The employee's own screens (ESS profile, benefits) and HR's employee profile show the employee's record.
+        [Theory]
+        [InlineData("Ess/EmergencyContact.aspx?M=7&S=0", "value=\"Test\" name=\"ctl00$ContentPlaceHolder1$txtFirstName\"")]
+        [InlineData("Pers/Employee.aspx?id=UXT1&M=5&S=1", "value=\"Test\" name=\"ctl00$ContentPlaceHolder1$txtFirstName\"")]
+        [InlineData("Ess/EmpBenefitInfo.aspx?M=7&S=0", "<span id=\"ctl00_ContentPlaceHolder1_lblEmp_Id\">UXT1</span>")]
+        public void EmployeeScreen_ShowsTheEmployee(string path, string expected)
+        {
+            Assert.Contains(expected, Open(path).Html);
+        }
+
+        // The ESS profile is saved only with the date of birth the rules require.
+        [Fact]
+        public void EmergencyContact_SaveWithoutDateOfBirth_IsRefused()
+        {
+            Site site = Open("Ess/EmergencyContact.aspx?M=7&S=0");
+            site.PostBack(P + "Save", P + "txtFatherName", "Father UX");
+            Assert.Equal("Please Enter Date Of Birth", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+            Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM SETUP_EMPLOYEE WHERE EMP_FATHERNAME = 'Father UX'")));
+        }
+
         // Courses: a course needs its type; saved with type, level and category it is found by title in the course listing.
         [Fact]
         public void Courses_AddsCourse_NeedsType_CourseListingFindsIt()
