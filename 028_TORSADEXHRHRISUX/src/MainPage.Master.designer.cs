@@ -105,7 +105,7 @@ namespace TORSADEX.HR.HRIS.UX
         protected global::System.Web.UI.HtmlControls.HtmlAnchor ChildLink13;
         protected global::System.Web.UI.HtmlControls.HtmlGenericControl liChildLink14;
         protected global::System.Web.UI.WebControls.Image imgChildLink14;
-        protected global::System.Web.UI.HtmlControls.HtmlAnchor childlink14;
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor ChildLink14;
         protected global::System.Web.UI.HtmlControls.HtmlGenericControl liChildLink15;
         protected global::System.Web.UI.WebControls.Image imgChildLink15;
         protected global::System.Web.UI.HtmlControls.HtmlAnchor ChildLink15;

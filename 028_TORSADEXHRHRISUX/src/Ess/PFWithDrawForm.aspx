@@ -91,7 +91,6 @@
 <asp:RadioButton ID="Ranapp" runat="server" Text="Ranapp" />
 <telerik:RadComboBox ID="rcb_LoanPeriod" runat="server"></telerik:RadComboBox>
 <telerik:RadComboBox ID="rcb_WF" runat="server"></telerik:RadComboBox>
-<asp:ScriptManager ID="ScriptManager1" runat="server" />
 <table id="tbAction" runat="server"><tr><td></td></tr></table>
 <table id="tbCancel" runat="server"><tr><td></td></tr></table>
 <table><tr><td id="tbEvi1" runat="server"></td></tr></table>
