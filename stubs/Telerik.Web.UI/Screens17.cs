@@ -3,6 +3,7 @@
 // paging and of the PDF document (the export itself sends the rendered table, see GridTableView.Export),
 // and the items a combo box's markup lists.
 using System;
+using System.Web.UI;
 using System.Web.UI.WebControls;
 
 namespace Telerik.Web.UI
@@ -45,9 +46,10 @@ namespace Telerik.Web.UI
         public string Author { get; set; }
     }
 
+    /// <summary>Items written inside the combo box in the markup join its items.</summary>
+    [ParseChildren(false)]
     public partial class RadComboBox
     {
-        /// <summary>Items written inside the combo box in the markup join its items.</summary>
         protected override void AddParsedSubObject(object obj)
         {
             RadComboBoxItem item = obj as RadComboBoxItem;
