@@ -88,6 +88,23 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM SETUP_EMPLOYEE WHERE EMP_FATHERNAME = 'Father UX'")));
         }
 
+        // Disciplinary tracking lists the cases and searches them by severity, showing codes by their names.
+        [Fact]
+        public void DisciplinaryTracking_SearchBySeverity()
+        {
+            string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Site.Exec("INSERT INTO EMP_DISCIPLINARY (DSC_ID, DSC_SNO, DSC_ACCUSED_NAME, DSC_SOURCE, DSC_SEVERITY, DSC_STATUS) VALUES ('" + id + "L', '1', '" + id + " low', '1', '1', '1'), ('" + id + "S', '2', '" + id + " severe', '2', '3', '2')");
+            try
+            {
+                Site site = Open("Disciplinary/DisciplinaryTracking.aspx?M=9&S=0");
+                Assert.Contains(id + " low", site.Html);
+                site.PostBack(P + "SearchDisciplinary", P + "rc_Severity", "3");
+                Assert.DoesNotContain(id + " low", site.Html);
+                Assert.Contains("<td>" + id + " severe</td><td>Telecom</td><td>Severe</td><td>Closed</td>", site.Html);
+            }
+            finally { Site.Exec("DELETE FROM EMP_DISCIPLINARY WHERE DSC_ID LIKE '" + id + "%'"); }
+        }
+
         // Courses: a course needs its type; saved with type, level and category it is found by title in the course listing.
         [Fact]
         public void Courses_AddsCourse_NeedsType_CourseListingFindsIt()
