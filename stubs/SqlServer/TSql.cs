@@ -447,7 +447,8 @@ namespace SqlServer
             bool any = false;
             for (int s = 0; s < significant.Count; s++)
             {
-                if (pieces[significant[s]].Text != "+" || s == 0) continue;
+                // A + right after SELECT, a comma, = ... is T-SQL's unary plus: it stays as written.
+                if (pieces[significant[s]].Text != "+" || s == 0 || Delimiters.Contains(pieces[significant[s - 1]].Text)) continue;
                 // The chain: from the operand before this + over every + reached without a delimiter.
                 int first = s - 1, last = s + 1;
                 for (int t = s + 1; t < significant.Count && !Delimiters.Contains(pieces[significant[t]].Text); t++)
