@@ -105,6 +105,21 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             finally { Site.Exec("DELETE FROM EMP_DISCIPLINARY WHERE DSC_ID LIKE '" + id + "%'"); }
         }
 
+        // The ESS dashboard lists the employees whose birthday is today.
+        [Fact]
+        public void EssDashBoard_ListsTodaysBirthdays()
+        {
+            string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID, EMP_DOB) VALUES ('" + id + "', '" + id + "', 'Born', '" + id + "', '1', DATE_SUB(CURDATE(), INTERVAL 30 YEAR))");
+            try
+            {
+                Site site = Open("Ess/EssDashBoard.aspx?M=7&S=0");
+                Assert.Contains(">Born " + id + "</span>", site.Html);
+                Assert.Equal("", site.Text("ctl00_ContentPlaceHolder1_lblNoBirthDay"));
+            }
+            finally { Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + id + "'"); }
+        }
+
         // Courses: a course needs its type; saved with type, level and category it is found by title in the course listing.
         [Fact]
         public void Courses_AddsCourse_NeedsType_CourseListingFindsIt()

@@ -37,7 +37,7 @@
 <asp:HiddenField ID="hfIsAdminUser" runat="server" />
 <div id="divManualTimeSheet" runat="server"><asp:Label ID="lblmanualInbox" runat="server" /><asp:Label ID="lblmanualOutbox" runat="server" /></div>
 <div id="divBirthday" runat="server"></div>
-<asp:Repeater ID="rptBirthDay" runat="server" />
+<asp:Repeater ID="rptBirthDay" runat="server" OnItemDataBound="rptBirthDay_OnItemDataBound"><ItemTemplate><asp:Label ID="lblBirhtDay" runat="server" Text='<%# Eval("EMP_FIRSTNAME") + " " + Eval("EMP_LASTNAME") %>' /></ItemTemplate></asp:Repeater>
 <asp:Label ID="lblNoBirthDay" runat="server" />
 <div id="divCompensationAndBenefitOption" runat="server"></div>
 <table><tr id="tr1" runat="server"><td></td></tr></table>
