@@ -1,0 +1,28 @@
+<%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.EmployeeType" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<telerik:RadCodeBlock ID="RadCodeBlock1" runat="server"></telerik:RadCodeBlock>
+<telerik:RadFormDecorator ID="QsfFromDecorator" runat="server"></telerik:RadFormDecorator>
+<telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel1" runat="server"></telerik:RadAjaxLoadingPanel>
+<telerik:RadAjaxPanel ID="RadAjaxPanel1" runat="server"></telerik:RadAjaxPanel>
+<telerik:RadGrid ID="RadGrid1" runat="server" OnDataBound="RadGrid1_DataBound" OnNeedDataSource="RadGrid1_NeedDataSource"><MasterTableView DataKeyNames="EMT_ID"><Columns><telerik:GridBoundColumn UniqueName="Select" /><telerik:GridBoundColumn UniqueName="Row" /><telerik:GridBoundColumn DataField="EMT_ID" UniqueName="EMT_ID" Display="false" /><telerik:GridBoundColumn DataField="EMT_CODE" UniqueName="EMT_CODE" HeaderText="EMT_CODE" /><telerik:GridBoundColumn DataField="EMT_TITLE" UniqueName="EMT_TITLE" HeaderText="EMT_TITLE" /><telerik:GridBoundColumn DataField="EMT_ALLOWPROBATION" UniqueName="EMT_ALLOWPROBATION" HeaderText="EMT_ALLOWPROBATION" /><telerik:GridBoundColumn UniqueName="ACTUALCODE" Display="false" /></Columns></MasterTableView></telerik:RadGrid>
+<asp:Image ID="imgerror" runat="server" />
+<asp:Image ID="imgsuccess" runat="server" />
+<asp:Label ID="lblMessage" runat="server" />
+<input type="hidden" id="HCode" runat="server" />
+<input type="hidden" id="HName" runat="server" />
+<input type="hidden" id="HId" runat="server" />
+<input type="hidden" id="HAutoCode" runat="server" />
+<input type="hidden" id="HEnabledCodeTextBox" runat="server" />
+<input type="hidden" id="HPrefixLength" runat="server" />
+<input type="hidden" id="HCodePrefix" runat="server" />
+<telerik:RadTabStrip ID="RadTabStrip1" runat="server"><Tabs><telerik:RadTab Text="Detail" /><telerik:RadTab Text="Add New" /></Tabs></telerik:RadTabStrip>
+<asp:Label ID="EMT_ID" runat="server" />
+<img id="imgedit" runat="server" />
+<asp:LinkButton ID="SaveChanges" runat="server" Text="SaveChanges" OnClick="SaveChanges_Click" />
+<div id="imgdelete1" runat="server"><img id="imgdelete" runat="server" /></div>
+<asp:LinkButton ID="Delete" runat="server" Text="Delete" OnClick="Delete_Click" />
+<telerik:RadTextBox ID="EMT_CODE_PREFIX" runat="server"></telerik:RadTextBox>
+<telerik:RadTextBox ID="EMT_CODE" runat="server"></telerik:RadTextBox>
+<telerik:RadTextBox ID="EMT_TITLE" runat="server"></telerik:RadTextBox>
+<asp:CheckBox ID="EMT_ALLOWPROBATION" runat="server" Text="EMT_ALLOWPROBATION" />
+</asp:Content>

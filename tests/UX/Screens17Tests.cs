@@ -1,0 +1,56 @@
+using System;
+using System.Data;
+using System.Text.RegularExpressions;
+using Microsoft.Practices.EnterpriseLibrary.Data;
+using Xunit;
+
+namespace TORSADEX.HR.HRIS.UX.Tests
+{
+    // Root screens EmployeeAppraisalTracking to HealthHistory (issue 17), through the served site signed in behind the licence.
+    public class Screens17Tests
+    {
+        const string P = "ctl00$ContentPlaceHolder1$";
+        const string Message = "ctl00_ContentPlaceHolder1_lblMessage";
+
+        /// <summary>A signed-in session at the screen, with the user's token as the menus give it.</summary>
+        static Site Open(string path)
+        {
+            Site site = Site.SignedIn();
+            site.Get("Pers/DashBoardPersonal.aspx?M=5&S=0");
+            string token = Regex.Match(site.Html, "sys=([0-9a-f]{32})").Groups[1].Value;
+            site.Get(path + (path.Contains("?") ? "&" : "?") + "sys=" + token);
+            return site;
+        }
+
+        static object Scalar(string sql) { return DatabaseFactory.CreateDatabase().ExecuteScalar(CommandType.Text, sql); }
+
+        static string NewCode() { return "UX" + Guid.NewGuid().ToString("N").Substring(0, 6).ToUpper(); }
+
+        // The code/title lists: from the Add New tab a title with markup characters is refused, a plain one saved.
+        [Theory]
+        [InlineData("Pers/Gender.aspx?M=5&S=0", "GEN", "SYS_SETUP_GENDER")]
+        [InlineData("Pers/EmployeeGrade.aspx?M=5&S=0", "EMPG", "SETUP_EMPLOYEEGRADE")]
+        [InlineData("Pers/EmployeeType.aspx?M=5&S=0", "EMT", "SETUP_EMPLOYEETYPE")]
+        [InlineData("rec/EvaluationSection.aspx?M=1&S=0", "SEV", "SETUP_EVALUATIONSECTION")]
+        public void CodeTitleScreen_AddsRecord_InvalidCharactersRefused(string path, string prefix, string table)
+        {
+            string code = NewCode();
+            try
+            {
+                Site site = Open(path);
+                site.PostBack(P + "RadTabStrip1", "__EVENTARGUMENT", "1");
+                site.PostBack(P + "SaveChanges", P + prefix + "_CODE", code, P + prefix + "_TITLE", "a > b");
+                Assert.Equal("Invalid Characters are not allowed.", site.Text(Message));
+                site.PostBack(P + "SaveChanges", P + prefix + "_CODE", code, P + prefix + "_TITLE", "Title " + code);
+                Assert.Contains("saved", site.Text(Message));
+                Assert.Equal("Title " + code, Scalar("SELECT " + prefix + "_TITLE FROM " + table + " WHERE " + prefix + "_CODE = '" + code + "'"));
+                Assert.Contains("<td>Title " + code + "</td>", site.Html);
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM " + table + " WHERE " + prefix + "_CODE = '" + code + "'");
+                Site.Exec("DELETE FROM gn_code WHERE cd_scode = '" + code + "'");
+            }
+        }
+    }
+}
