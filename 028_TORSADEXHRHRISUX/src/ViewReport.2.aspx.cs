@@ -21,7 +21,7 @@ using TORSADEX.HR.HRIS.WORKFLOW.BUSINESSLOGIC;
 using TORSADEX.HR.HRIS.WORKFLOW.CORE;
 using SchemaClasses = TORSADEX.HR.HRIS.SETUP.CORE.SchemaClasses;
 using TORSADEX.HR.HRIS.UX.UserService;
-using PageID = TORSADEX.HR.HRIS.CORE.Constant.PageID;
+using TORSADEX.HR.HRIS.UX.jp.Reports;
 using System.Transactions;
 using TORSADEX.HR.HRIS.TND.BUSINESSLOGIC;
 using TORSADEX.HR.HRIS.TND.CORE;
@@ -79,7 +79,7 @@ namespace TORSADEX.HR.HRIS.UX
             IEnvelope _ienv = new Envelope();
             _ienv.SetMaster(_empId);
             DataSet ds = (DataSet)_iblemp.GetByEmpIDReport(_empId).GetMaster();
-            _empsecondarycontct = new SecondaryContacts();
+            _empsecondarycontct = new Ess.Report.SecondaryContacts();
             strRptPath = Server.MapPath("~/Ess/Report/") + _empsecondarycontct.ResourceName;
             rd.Load(strRptPath);
             rd.SetDataSource(ds.Tables[0]);
@@ -101,7 +101,7 @@ namespace TORSADEX.HR.HRIS.UX
             IEnvelope _ienv = new Envelope();
             _ienv.SetMaster(_empId);
             DataSet ds = (DataSet)_ibfamilyinfo.GetfamilyInfoByEmpIDReport(_ienv).GetMaster();
-            _empfamily = new FamilyInfo();
+            _empfamily = new Ess.Report.FamilyInfo();
             strRptPath = Server.MapPath("~/Ess/Report/") + _empfamily.ResourceName;
             rd.Load(strRptPath);
             rd.SetDataSource(ds.Tables[0]);
@@ -124,7 +124,7 @@ namespace TORSADEX.HR.HRIS.UX
             EmployeeSchema employeeSchema = new EmployeeSchema();
             _ienv.SetMaster(_empId);
             DataSet ds = (DataSet)_iblemp.GetEmployeeQualificationReport(_ienv).GetMaster();
-            _empqualification = new Qualification();
+            _empqualification = new Ess.Report.Qualification();
             strRptPath = Server.MapPath("~/Ess/Report/") + _empqualification.ResourceName;
             rd.Load(strRptPath);
             rd.SetDataSource(ds.Tables[0]);

@@ -17,7 +17,9 @@ using CrystalDecisions.CrystalReports.Engine;
 using CrystalDecisions.Web;
 using TORSADEX.HR.HRIS.UX.rec;
 using TORSADEX.HR.HRIS.UX.rec.Report;
+using TORSADEX.HR.HRIS.UX.jp.Reports;
 using TORSADEX.HR.HRIS.UX.tnd.Reports;
+using TORSADEX.HR.HRIS.UX.Ess.DataSets;
 using TORSADEX.HR.HRIS.UX.Ess.Report;
 using TORSADEX.HR.HRIS.PROFILE.BUSINESSLOGIC;
 using TORSADEX.HR.HRIS.PROFILE.CORE;
@@ -30,10 +32,12 @@ using System.Configuration;
 using TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC;
 using TORSADEX.HR.HRIS.PERFORMANCE.CORE;
 using TORSADEX.HR.HRIS.ESS.BUSINESSLOGIC;
+using TORSADEX.HR.HRIS.UX.pem.DataSets;
 using TORSADEX.HR.HRIS.UX.pem.Reports;
 
 using TORSADEX.HR.HRIS.CORESPONDENCE.BUSINESSLOGIC;
 using TORSADEX.HR.HRIS.CORESPONDENCE.CORE;
+using TORSADEX.HR.HRIS.UX.csp.DataSets;
 
 using System.Linq;
 using TORSADEX.HR.HRIS.ATTENDANCE.CORE;

@@ -15,7 +15,6 @@ using System.Net;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using System.Data.Common;
 using System.Data.SqlClient;
-using System.Configuration.Install;
 using System.Net.Mail;
 using TORSADEX.HR.HRIS.UX.rec.Report;
 using TORSADEX.HR.HRIS.UX.Pers.Report;
@@ -43,6 +42,8 @@ using TORSADEX.HR.HRIS.ATTENDANCE.CORE;
 
 using TORSADEX.HR.HRIS.CORESPONDENCE.BUSINESSLOGIC;
 using TORSADEX.HR.HRIS.CORESPONDENCE.CORE;
+using TORSADEX.HR.SERVICES.EMAIL.BUSINESSLOGIC;
+using TORSADEX.HR.SERVICES.EMAIL.CORE;
 
 
 
@@ -240,7 +241,7 @@ namespace TORSADEX.HR.HRIS.UX
         protected void btn_Save_Click(object sender, EventArgs e)
         {
             IBLDocument _bl = CorespondenceBLFactory.GetDocument() as IBLDocument;
-            DocumentSchema _schema = new DocumentSchema();
+            TORSADEX.HR.HRIS.CORESPONDENCE.CORE.DocumentSchema _schema = new TORSADEX.HR.HRIS.CORESPONDENCE.CORE.DocumentSchema();
             Envelope _env = new Envelope();
             int iD = 0;
             int result = 0;

@@ -23,19 +23,19 @@ namespace TORSADEX.HR.HRIS.UX
     {
         private String ReportName;
         private EarningDeduction _earndeduc;
-        private ProvidentFund _providentfund;
+        private Ess.Report.ProvidentFund _providentfund;
         private rpt_LeaveInformation _leaveinfo;
         private rpt_LoanInformation _loanInfo;
         private EmployementInfo _empmnetrpt;
         private PlacementInfo _placementrpt;
         private PrimaryContact _empprimarycnt;
         private BenefitsInfo _empbenefits;
-        private SecondaryContacts _empsecondarycontct;
-        private FamilyInfo _empfamily;
-        private Qualification _empqualification;
+        private Ess.Report.SecondaryContacts _empsecondarycontct;
+        private Ess.Report.FamilyInfo _empfamily;
+        private Ess.Report.Qualification _empqualification;
         private Passport _emppassport;
         private Driving_Liscence _empdrivinglisc;
-        private PersonalInfo _empPersnaldata;
+        private Ess.Report.PersonalInfo _empPersnaldata;
         private jp.Reports.rptJobPosition ps;
         private rec.Report.rptCandidateComparison _candidateComparison_source;
         private rec.Report.rptHiringRequestNew _hr_source;
@@ -106,11 +106,11 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 if (Utilities.GetExceptionMessage(ex.Message) != null)
                 {
-                    Utilities.SetMessage(lblMessage, Utilities.GetExceptionMessage(ex.Message), MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, Utilities.GetExceptionMessage(ex.Message), MessageType.Error);
                 }
                 else
                 {
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 }
                 lblMessage.ForeColor = System.Drawing.Color.Red;
             }
@@ -346,7 +346,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLEmployee EmployeeIBL = SetupBLFactory.GetEmployee();
             System.Data.DataSet StaffsetupDS = (System.Data.DataSet)EmployeeIBL.GetReportProvidentFund(_empId, _clpId, _year).GetMaster();
-            _providentfund = new ProvidentFund();
+            _providentfund = new Ess.Report.ProvidentFund();
             strRptPath = Server.MapPath("~/Ess/Report/") + _providentfund.ResourceName;
             rd.Load(strRptPath);
             rd.SetDataSource(StaffsetupDS.Tables[0]);

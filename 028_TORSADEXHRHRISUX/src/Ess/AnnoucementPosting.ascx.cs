@@ -119,13 +119,13 @@ namespace TORSADEX.HR.HRIS.UX.Ess
             IEnvelope _objEnvelope = new Envelope();
 
             int _result = 0;
-            _objSchema.EmployeeID = UserContext.EmployeeID;
+            _objSchema.EmployeeID = CommonMethods.UserContext.EmployeeID;
             _objSchema.AnnouncementID = announcementId;
             _objSchema.ID = _iBLReadAnnounement.GetNextID();
             _objEnvelope.SetMaster(_objSchema);
 
             _result = _iBLReadAnnounement.Insert(_objEnvelope);
-            ViewState["CurrentStatus"] =TORSADEX.HR.HRIS.CORE.CurrentStatus.EmployeeLeaveTransactionDetail.ToString();
+            ViewState["CurrentStatus"] =TORSADEX.HR.HRIS.CORE.CurrentStatus.Insert.ToString();
         }
 
         private void BindData()
