@@ -52,5 +52,29 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Site.Exec("DELETE FROM gn_code WHERE cd_scode = '" + code + "'");
             }
         }
+
+        // The phone directory: a private contact with a short phone number is refused, with a full one saved for the
+        // user; the directory listing finds it by the start of its name.
+        [Fact]
+        public void PhoneDirectory_AddsPrivateContact_BadPhoneRefused_ListingFindsIt()
+        {
+            string name = NewCode();
+            try
+            {
+                Site site = Open("Ess/ExternalPhoneDirectory.aspx?M=7&S=1");
+                site.PostBack(P + "RadTabStrip1", "__EVENTARGUMENT", "1");
+                string[] fields = { P + "ETD_CONTACTNAME", name, P + "ETD_COMPANYNAME", "Acme", P + "rdbPrivate", "rdbPrivate", P + "ETD_PHONE1", "123" };
+                site.PostBack(P + "SaveChanges", fields);
+                Assert.Equal("Please Enter Valid Phone Number", site.Text(Message));
+                fields[7] = "+923001234567";
+                site.PostBack(P + "SaveChanges", fields);
+                Assert.Contains("saved", site.Text(Message));
+                Assert.Equal("uxtester", Scalar("SELECT ETD_USERID FROM ESS_TD_CONTACTINFO WHERE ETD_CONTACTNAME = '" + name + "' AND ETD_CONTACTTYPE = 1 AND ETD_PHONE1 = '+923001234567'"));
+                site = Open("Ess/ExternalPDListing.aspx?M=7&S=1");
+                site.PostBack(P + "btnSearch", P + "txtContactName", name.Substring(0, 6).ToLower());
+                Assert.Contains("<td>" + name + "</td><td>Acme</td><td>+923001234567</td>", site.Html);
+            }
+            finally { Site.Exec("DELETE FROM ESS_TD_CONTACTINFO WHERE ETD_CONTACTNAME = '" + name + "'"); }
+        }
     }
 }
