@@ -216,7 +216,13 @@ namespace Telerik.Web.UI
                     index++;
                 }
             }
-            if (ShowFooter) AddItem(new GridFooterItem(this));
+            if (ShowFooter)
+            {
+                // The footer is bound with the rows: the page fills its add controls in ItemDataBound.
+                GridFooterItem footer = new GridFooterItem(this);
+                AddItem(footer);
+                OwnerGrid.OnItemDataBound(new GridItemEventArgs(footer));
+            }
         }
 
         void AddItem(GridItem item)
