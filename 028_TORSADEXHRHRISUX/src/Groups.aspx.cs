@@ -731,7 +731,7 @@ namespace TORSADEX.HR.HRIS.UX
                             if (CodePrefixLength != Convert.ToInt32("0"))
                                 _ReimBursementTypeSchema.GroupCode = CodePrefix + RTYP_CODE.Text.Trim();
                             else
-                                _ReimBursementTypeSchema.Code = RTYP_CODE.Text.Trim();
+                                _ReimBursementTypeSchema.GroupCode = RTYP_CODE.Text.Trim();
                             if (REIMGROUPTYPE.SelectedValue != "0")
                                 _ReimBursementTypeSchema.ID = REIMGROUPTYPE.SelectedValue;
                             else
@@ -848,7 +848,7 @@ namespace TORSADEX.HR.HRIS.UX
                         if (AutoTag == "true")
                             _ReimBursementTypeSchema.GroupCode = UXUtilities.GenerateCode("REIM_SETUP_GROUP_hr", "RGP_CODE");
                         else
-                            _ReimBursementTypeSchema.Code = CodePrefix + RTYP_CODE.Text.Trim();
+                            _ReimBursementTypeSchema.GroupCode = CodePrefix + RTYP_CODE.Text.Trim();
                         _ReimBursementTypeSchema.GroupId = Guid.NewGuid().ToString();
                         if (REIMGROUPTYPE.SelectedValue != "0")
                             _ReimBursementTypeSchema.ID = REIMGROUPTYPE.SelectedValue;

@@ -76,5 +76,35 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
             finally { Site.Exec("DELETE FROM ESS_TD_CONTACTINFO WHERE ETD_CONTACTNAME = '" + name + "'"); }
         }
+
+        // Reimbursement groups: a group without its type is refused; with type and payment it is saved under its code
+        // and listed with the type's and payment's titles.
+        [Fact]
+        public void ReimbursementGroup_AddsGroup_TypeRequired()
+        {
+            string code = NewCode();
+            Site.Exec("INSERT INTO REIM_SETUP_TYPE_HR (RTYP_ID, RTYP_CODE, RTYP_TITLE) VALUES ('" + code + "', '" + code + "', 'Type " + code + "')");
+            Site.Exec("INSERT INTO SETUP_PAYMENT (PAY_ID, PAY_CODE, PAY_DESCRIPTION) VALUES ('" + code + "', '" + code + "', 'Pay " + code + "')");
+            try
+            {
+                Site site = Open("Reim/Groups.aspx?M=9&S=0");
+                site.PostBack(P + "RadTabStrip1", "__EVENTARGUMENT", "1");
+                string[] fields = { P + "RTYP_CODE", code, P + "RTYP_TITLE", "Group " + code, P + "ddl_Payment", code, P + "REIMGROUPTYPE", "0" };
+                site.PostBack(P + "SaveChanges", fields);
+                Assert.Equal("Please Select Type", site.Text(Message));
+                fields[7] = code;
+                site.PostBack(P + "SaveChanges", fields);
+                Assert.Contains("saved", site.Text(Message));
+                Assert.Equal("Group " + code, Scalar("SELECT RGP_DESC FROM REIM_SETUP_GROUP_HR WHERE RGP_CODE = '" + code + "' AND RTYP_ID = '" + code + "' AND PAY_ID = '" + code + "'"));
+                Assert.Contains("<td>" + code + "</td><td>Group " + code + "</td><td>Type " + code + "</td><td>Pay " + code + "</td>", site.Html);
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM REIM_SETUP_GROUP_HR WHERE RTYP_ID = '" + code + "'");
+                Site.Exec("DELETE FROM REIM_SETUP_GROUP WHERE RSG_sTypeID = '" + code + "'");
+                Site.Exec("DELETE FROM REIM_SETUP_TYPE_HR WHERE RTYP_ID = '" + code + "'");
+                Site.Exec("DELETE FROM SETUP_PAYMENT WHERE PAY_ID = '" + code + "'");
+            }
+        }
     }
 }
