@@ -106,5 +106,24 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Site.Exec("DELETE FROM SETUP_PAYMENT WHERE PAY_ID = '" + code + "'");
             }
         }
+
+        // Feedback management: a search by title lists the feedback with its reply status; the status narrows it.
+        [Fact]
+        public void FeedBackManagement_SearchByTitle_StatusNarrows()
+        {
+            string code = NewCode();
+            Site.Exec("INSERT INTO SETUP_FEEDBACK (FED_ID, EMP_ID, EMP_EMAIL, FED_TITLE, FED_DESC, FED_REPLY, FED_DATE) VALUES ('" + code + "1', 'UXT1', 'u@x', 'Canteen " + code + "', 'Coffee', 1, '2026-12-01'), ('" + code + "2', 'UXT1', 'u@x', 'Parking " + code + "', 'Space', 0, '2026-12-02')");
+            try
+            {
+                Site site = Open("Pers/FeedBackManagement.aspx?M=5&S=3");
+                site.PostBack(P + "SearchFeedBack", P + "txtTitle", code);
+                Assert.Contains("<td>Canteen " + code + "</td><td>Coffee</td>", site.Html);
+                Assert.Contains("<td>Parking " + code + "</td><td>Space</td><td>12/02/2026 00:00:00</td><td>Test User ( UXT1 ) </td><td>UnReplied</td>", site.Html);
+                site.PostBack(P + "SearchFeedBack", P + "txtTitle", code, P + "ddl_Status", "1");
+                Assert.Contains("<td>Canteen " + code + "</td>", site.Html);
+                Assert.DoesNotContain("Parking " + code, site.Html);
+            }
+            finally { Site.Exec("DELETE FROM SETUP_FEEDBACK WHERE FED_ID LIKE '" + code + "%'"); }
+        }
     }
 }
