@@ -1,5 +1,7 @@
-<%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.Member" %>
-<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="TORSADEX.HR.HRIS.UX.Member" %>
+<!DOCTYPE html>
+<html><head id="Head1" runat="server"><title></title>
+</head><body><form id="form1" runat="server">
 <telerik:RadCodeBlock ID="RadCodeBlock1" runat="server"></telerik:RadCodeBlock>
 <asp:ScriptManager ID="ScriptManager1" runat="server" />
 <div id="contentcolumnModal" runat="server"></div>
@@ -21,4 +23,4 @@
 <asp:LinkButton ID="Delete" runat="server" Text="Delete" OnClick="Delete_Click" />
 <telerik:RadTextBox ID="EMP_ID" runat="server"></telerik:RadTextBox>
 <asp:DropDownList ID="ddlEmployee" runat="server" />
-</asp:Content>
+</form></body></html>

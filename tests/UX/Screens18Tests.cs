@@ -1,0 +1,92 @@
+using System;
+using System.Data;
+using Microsoft.Practices.EnterpriseLibrary.Data;
+using Xunit;
+
+namespace TORSADEX.HR.HRIS.UX.Tests
+{
+    /// <summary>The root screens HiringRequest to MyAssessment, at the URLs the menus and links give.</summary>
+    public class Screens18Tests
+    {
+        const string Content = "ctl00$ContentPlaceHolder1$";
+
+        static object Scalar(string sql) { return DatabaseFactory.CreateDatabase().ExecuteScalar(CommandType.Text, sql); }
+
+        /// <summary>A session signed in, with the token the screens check (sys), as the left menu links give it.</summary>
+        static Site SignedIn(out string token)
+        {
+            Site site = Site.SignedIn();
+            site.Get("Pers/DashBoardPersonal.aspx?M=5&S=0");
+            token = System.Text.RegularExpressions.Regex.Match(site.Html, "sys=([0-9a-zA-Z]+)").Groups[1].Value;
+            return site;
+        }
+
+        static string Open(Site site, string path, string token)
+        {
+            string html = site.Get(path + (path.Contains("?") ? "&" : "?") + "sys=" + token);
+            Assert.True(!html.Contains("Server Error") && !html.Contains("Exception") && !html.Contains("<title>Error")
+                && !site.Url.AbsolutePath.ToLower().Contains("/login/"), path + "\n" + html.Substring(0, Math.Min(3000, html.Length)));
+            return html;
+        }
+
+        [Theory]
+        [InlineData("rec/HiringRequest.aspx?M=1&S=1")]
+        [InlineData("rec/HistoryCandidateActions.aspx?Action=Bulk&CndId=0&AppStatus=0&ReqId=0&Rating=0&Name=0")]
+        [InlineData("Home/HomeIndex.aspx")]
+        [InlineData("tnd/HRFeedBack.aspx?M=3&S=4")]
+        [InlineData("Pers/HRMS_AUDIT.aspx?M=5&S=4")]
+        [InlineData("rec/ImportPageCandidate.aspx?M=1&S=2")]
+        [InlineData("Atten/index.aspx?M=8&S=0")]
+        [InlineData("InstallationParameter.aspx")]
+        [InlineData("tnd/Institute.aspx?M=3&S=0")]
+        [InlineData("InteractionLevalOnStage.aspx")]
+        [InlineData("Ess/InternalPhoneDirectory.aspx?M=7&S=1")]
+        [InlineData("rec/JobOffer.aspx?M=1&S=4")]
+        [InlineData("JobOfferWithOutMenu.aspx?CNDID=0")]
+        [InlineData("JobProfiling.aspx?M=0&S=0")]
+        [InlineData("Pers/LeaveGroup.aspx?M=5&S=0")]
+        [InlineData("Pers/ListPendingCandidates.aspx?M=5&S=1")]
+        [InlineData("Pers/Location.aspx?M=5&S=0")]
+        [InlineData("rec/ManageCandidate.aspx?refresh=0&M=1&S=2")]
+        [InlineData("Atten/ManualAttendance.aspx?M=8&S=2")]
+        [InlineData("rec/ManualDownloadCandidate.aspx?M=1&S=2")]
+        [InlineData("ManualTimeSheet.aspx")]
+        [InlineData("Pers/MaritalStatus.aspx?M=5&S=0")]
+        [InlineData("Member.aspx?M=5&S=0")]
+        [InlineData("ManualTimeSheet_Req_Action.aspx?ReqID=0&EmpActID=0")]
+        [InlineData("Ess/ImplementTemplate.aspx?M=7&S=0")]
+        public void Opens(string path)
+        {
+            string token;
+            Site site = SignedIn(out token);
+            Open(site, path, token);
+            Assert.Equal("", site.Text("ctl00_ContentPlaceHolder1_lblMessage") ?? site.Text("lblMessage") ?? "");
+        }
+
+        [Fact]
+        public void MaritalStatusAddedOnTheAddTab()
+        {
+            string code = "U" + DateTime.Now.ToString("HHmmssf");
+            string token;
+            Site site = SignedIn(out token);
+            Open(site, "Pers/MaritalStatus.aspx?M=5&S=0", token);
+            site.PostBack(Content + "RadTabStrip1", "__EVENTARGUMENT", "1");
+            site.PostBack(Content + "SaveChanges", Content + "MAT_CODE", code, Content + "MAT_TITLE", "Married " + code);
+            Assert.Equal("Married " + code, Scalar("SELECT MAT_TITLE FROM SYS_SETUP_MARITALSTATUS WHERE MAT_CODE = '" + code + "'"));
+            Site.Exec("DELETE FROM SYS_SETUP_MARITALSTATUS WHERE MAT_CODE = '" + code + "'");
+        }
+
+        [Fact]
+        public void MaritalStatusRefusesAnEmptyTitle()
+        {
+            string code = "V" + DateTime.Now.ToString("HHmmssf");
+            string token;
+            Site site = SignedIn(out token);
+            Open(site, "Pers/MaritalStatus.aspx?M=5&S=0", token);
+            site.PostBack(Content + "RadTabStrip1", "__EVENTARGUMENT", "1");
+            site.PostBack(Content + "SaveChanges", Content + "MAT_CODE", code, Content + "MAT_TITLE", " ");
+            Assert.Equal("Title cannot be empty", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+            Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM SYS_SETUP_MARITALSTATUS WHERE MAT_CODE = '" + code + "'")));
+        }
+    }
+}
