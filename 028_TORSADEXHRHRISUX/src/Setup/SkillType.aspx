@@ -1,0 +1,19 @@
+<%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.Setup.SkillType" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<telerik:RadCodeBlock ID="RadCodeBlock1" runat="server"></telerik:RadCodeBlock>
+<telerik:RadGrid ID="RadGrid1" runat="server" OnDataBound="RadGrid1_DataBound" OnNeedDataSource="RadGrid1_NeedDataSource"><Columns><telerik:GridBoundColumn UniqueName="Select" /><telerik:GridBoundColumn UniqueName="Row" /><telerik:GridBoundColumn DataField="STP_ID" UniqueName="STP_ID" Display="false" /><telerik:GridBoundColumn DataField="STP_CODE" UniqueName="STP_CODE" HeaderText="Code" /><telerik:GridBoundColumn DataField="STP_TITLE" UniqueName="STP_TITLE" HeaderText="Title" /></Columns></telerik:RadGrid>
+<asp:Image ID="imgerror" runat="server" />
+<asp:Image ID="imgsuccess" runat="server" />
+<asp:Label ID="lblMessage" runat="server" />
+<input type="hidden" id="HCode" runat="server" />
+<input type="hidden" id="HName" runat="server" />
+<input type="hidden" id="HId" runat="server" />
+<telerik:RadTabStrip ID="RadTabStrip1" runat="server"><Tabs><telerik:RadTab Text="Detail" /><telerik:RadTab Text="Add New" /></Tabs></telerik:RadTabStrip>
+<asp:Label ID="STP_ID" runat="server" />
+<img id="imgedit" runat="server" />
+<asp:LinkButton ID="SaveChanges" runat="server" Text="SaveChanges" OnClick="SaveChanges_Click" />
+<img id="imgdelete" runat="server" />
+<asp:LinkButton ID="Delete" runat="server" Text="Delete" OnClick="Delete_Click" />
+<telerik:RadTextBox ID="STP_CODE" runat="server"></telerik:RadTextBox>
+<telerik:RadTextBox ID="STP_TITLE" runat="server"></telerik:RadTextBox>
+</asp:Content>

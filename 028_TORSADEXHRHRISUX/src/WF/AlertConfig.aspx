@@ -1,0 +1,57 @@
+<%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.WF.AlertConfig" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<asp:Label ID="lblHeading" runat="server" />
+<asp:Image ID="imgerror" runat="server" />
+<asp:Image ID="imgsuccess" runat="server" />
+<asp:Label ID="lblMessage" runat="server" />
+<asp:RegularExpressionValidator ID="revtxtAdminEmail" runat="server" ControlToValidate="txtAdminEmail" ValidationExpression=".*" />
+<input type="hidden" id="HAlertId" runat="server" />
+<img id="imgedit" runat="server" />
+<asp:LinkButton ID="btnSave" runat="server" Text="Add" OnClick="btnSave_Click" />
+<img id="img3" runat="server" />
+<asp:LinkButton ID="btnBack" runat="server" Text="btnBack" OnClick="btnBack_Click" />
+<asp:Label ID="lblTitle" runat="server" />
+<asp:Label ID="Label1" runat="server" />
+<asp:TextBox ID="txtTitle" runat="server" />
+<asp:CheckBox ID="chkActive" runat="server" Text="chkActive" />
+<asp:Label ID="lblMsg" runat="server" />
+<asp:Label ID="Label4" runat="server" />
+<asp:TextBox ID="txtMsg" runat="server" />
+<asp:Label ID="Label9" runat="server" />
+<asp:Label ID="Label10" runat="server" />
+<telerik:RadDatePicker ID="rdtStartDate" runat="server"></telerik:RadDatePicker>
+<asp:Label ID="Label11" runat="server" />
+<asp:Label ID="Label12" runat="server" />
+<telerik:RadDatePicker ID="rdtExpiryDate" runat="server"></telerik:RadDatePicker>
+<asp:Label ID="lblNoOfStages" runat="server" />
+<asp:Label ID="Label3" runat="server" />
+<telerik:RadComboBox ID="ddlAlertOn" runat="server" OnSelectedIndexChanged="ddlAlertOn_SelectedIndexChanged" AutoPostBack="true"><Items><telerik:RadComboBoxItem Text="Please Select" Value="0" /><telerik:RadComboBoxItem Text="1" Value="1" /><telerik:RadComboBoxItem Text="2" Value="2" /><telerik:RadComboBoxItem Text="3" Value="3" /><telerik:RadComboBoxItem Text="4" Value="4" /></Items></telerik:RadComboBox>
+<asp:Label ID="lblfield" runat="server" />
+<asp:Label ID="Label20" runat="server" />
+<asp:UpdatePanel ID="updateField" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
+<telerik:RadComboBox ID="ddlField" runat="server"></telerik:RadComboBox>
+<asp:Label ID="Label13" runat="server" />
+<asp:RadioButton ID="rdbHour" runat="server" GroupName="Period" Text="rdbHour" />
+<asp:RadioButton ID="rdbDays" runat="server" GroupName="Period" Text="rdbDays" />
+<asp:RadioButton ID="rdbMonths" runat="server" GroupName="Period" Text="rdbMonths" />
+<asp:TextBox ID="txtDays" runat="server" />
+<asp:Label ID="Label15" runat="server" />
+<asp:Label ID="Label16" runat="server" />
+<telerik:RadComboBox ID="ddlDeliveryType" runat="server"><Items><telerik:RadComboBoxItem Text="Please Select" Value="0" /><telerik:RadComboBoxItem Text="Email" Value="Email" /><telerik:RadComboBoxItem Text="Alert" Value="Alert" /></Items></telerik:RadComboBox>
+<asp:RadioButton ID="rdbGroupRecipient" runat="server" GroupName="Recipient" Checked="true" Text="rdbGroupRecipient" OnCheckedChanged="rdbGroupRecipient_CheckedChanged" AutoPostBack="true" />
+<asp:RadioButton ID="rdbEmpRecipient" runat="server" GroupName="Recipient" Text="rdbEmpRecipient" OnCheckedChanged="rdbEmpRecipient_CheckedChanged" AutoPostBack="true" />
+<asp:Label ID="Label5" runat="server" />
+<asp:Label ID="Label6" runat="server" />
+<asp:TextBox ID="txtAdminEmail" runat="server" />
+<asp:Label ID="Label2" runat="server" />
+<asp:Label ID="Label8" runat="server" />
+<asp:ListBox ID="lsbRecipient" runat="server" />
+<table><tr id="trImplementRadios" runat="server"><td></td></tr></table>
+<asp:RadioButton ID="rdbGroupImplement" runat="server" GroupName="Implement" Checked="true" Text="rdbGroupImplement" OnCheckedChanged="rdbGroupImplement_CheckedChanged" AutoPostBack="true" />
+<asp:RadioButton ID="rdbEmpImplement" runat="server" GroupName="Implement" Text="rdbEmpImplement" OnCheckedChanged="rdbEmpImplement_CheckedChanged" AutoPostBack="true" />
+<asp:CheckBox ID="chkImplementCanReceive" runat="server" Text="chkImplementCanReceive" />
+<table><tr id="trImplement" runat="server"><td></td></tr></table>
+<asp:Label ID="Label7" runat="server" />
+<asp:Label ID="Label14" runat="server" />
+<asp:ListBox ID="lsbImplement" runat="server" />
+</asp:Content>

@@ -1,0 +1,32 @@
+<%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.WF.NewWorkFlow" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<asp:Label ID="lblHeading" runat="server" />
+<asp:Image ID="imgerror" runat="server" />
+<asp:Image ID="imgsuccess" runat="server" />
+<asp:Label ID="lblMessage" runat="server" />
+<img id="imgedit" runat="server" />
+<asp:LinkButton ID="SaveChanges" runat="server" Text="SaveChanges" OnClick="SaveChanges_Click" />
+<asp:Label ID="lblWFID" runat="server" />
+<asp:Label ID="lblTitle" runat="server" />
+<asp:Label ID="Label1" runat="server" />
+<asp:TextBox ID="txtWFTitle" runat="server" />
+<asp:Label ID="lblDesc" runat="server" />
+<asp:Label ID="Label4" runat="server" />
+<asp:TextBox ID="txtWFDesc" runat="server" />
+<asp:Label ID="lblNoOfStages" runat="server" />
+<asp:Label ID="Label3" runat="server" />
+<telerik:RadComboBox ID="ddlNoOfStages" runat="server"><Items><telerik:RadComboBoxItem Text="1" Value="1" /><telerik:RadComboBoxItem Text="2" Value="2" /><telerik:RadComboBoxItem Text="3" Value="3" /><telerik:RadComboBoxItem Text="4" Value="4" /><telerik:RadComboBoxItem Text="5" Value="5" /></Items></telerik:RadComboBox>
+<asp:Label ID="label13" runat="server" />
+<asp:Label ID="Label14" runat="server" />
+<telerik:RadComboBox ID="ddlStatus" runat="server"><Items><telerik:RadComboBoxItem Text="Active" Value="A" /><telerik:RadComboBoxItem Text="In-Active" Value="I" /></Items></telerik:RadComboBox>
+<asp:Label ID="Label5" runat="server" />
+<asp:Label ID="Label6" runat="server" />
+<asp:TextBox ID="txtAdminEmail" runat="server" />
+<asp:Label ID="Label7" runat="server" />
+<asp:Label ID="Label8" runat="server" />
+<asp:CheckBox ID="chkEmailIntimation" runat="server" Text="chkEmailIntimation" />
+<asp:Label ID="lblWFEntity" runat="server" />
+<asp:Label ID="Label2" runat="server" />
+<telerik:RadComboBox ID="ddlWFEntity" runat="server"></telerik:RadComboBox>
+<asp:RegularExpressionValidator ID="revtxtAdminEmail" runat="server" ControlToValidate="txtAdminEmail" ValidationExpression=".*" />
+</asp:Content>

@@ -1,0 +1,25 @@
+<%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.WF.TemplateAccessRights" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<asp:Image ID="imgerror" runat="server" />
+<asp:Image ID="imgsuccess" runat="server" />
+<asp:Label ID="lblMessage" runat="server" />
+<input type="hidden" id="hEMPGID" runat="server" />
+<img id="imgsave" runat="server" />
+<asp:LinkButton ID="btnSave" runat="server" Text="btnSave" OnClick="btnSave_Click" />
+<img id="img3" runat="server" />
+<asp:LinkButton ID="btnBack" runat="server" Text="btnBack" OnClick="btnBack_Click" />
+<asp:Label ID="Label1" runat="server" />
+<asp:Label ID="Label8" runat="server" />
+<asp:Label ID="lblCodePrefix" runat="server" />
+<asp:TextBox ID="txtCode" runat="server" />
+<asp:Label ID="Label3" runat="server" />
+<asp:Label ID="Label7" runat="server" />
+<asp:TextBox ID="txtTitle" runat="server" />
+<asp:Label ID="Label4" runat="server" />
+<asp:CheckBox ID="chkAdminGroup" runat="server" Text="chkAdminGroup" />
+<asp:Label ID="Label6" runat="server" />
+<asp:Label ID="Label5" runat="server" />
+<telerik:RadComboBox ID="ddl_GroupType" runat="server"></telerik:RadComboBox>
+<asp:Label ID="Label2" runat="server" />
+<asp:ListBox ID="lsbTemplates" runat="server" />
+</asp:Content>

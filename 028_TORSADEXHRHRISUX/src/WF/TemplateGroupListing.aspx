@@ -1,0 +1,16 @@
+<%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.WF.TemplateGroupListing" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<asp:Image ID="imgerror" runat="server" />
+<asp:Image ID="imgsuccess" runat="server" />
+<asp:Label ID="lblMessage" runat="server" />
+<input type="hidden" id="HScreenName" runat="server" />
+<input type="hidden" id="Hhide" runat="server" />
+<div id="show" runat="server"></div>
+<div id="hide" runat="server"></div>
+<table id="tbCri" runat="server"><tr><td></td></tr></table>
+<telerik:RadTextBox ID="txtTitle" runat="server"></telerik:RadTextBox>
+<telerik:RadComboBox ID="ddlCode" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="ddlEmployee" runat="server"></telerik:RadComboBox>
+<asp:LinkButton ID="btnSearch" runat="server" Text="btnSearch" OnClick="btnSearch_Click" />
+<telerik:RadGrid ID="RadGrid1" runat="server" OnNeedDataSource="RadGrid1_NeedDataSource" OnDataBound="RadGrid1_DataBound" OnItemCommand="RadGrid1_ItemCommand"></telerik:RadGrid>
+</asp:Content>

@@ -1,0 +1,68 @@
+<%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.WF.WorkFlowStages" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<asp:Label ID="lblHeading" runat="server" />
+<asp:Image ID="imgerror" runat="server" />
+<asp:Image ID="imgsuccess" runat="server" />
+<asp:Label ID="lblMessage" runat="server" />
+<input type="hidden" id="hRole" runat="server" />
+<input type="hidden" id="hEnity" runat="server" />
+<img id="imgedit" runat="server" />
+<asp:LinkButton ID="SaveChanges" runat="server" Text="SaveChanges" OnClick="SaveChanges_Click" />
+<img id="img1" runat="server" />
+<asp:LinkButton ID="NewWFStage" runat="server" Text="NewWFStage" OnClick="NewWFStage_Click" />
+<telerik:RadGrid ID="gvWFStages" runat="server" OnItemCommand="gvWFStages_ItemCommand" OnNeedDataSource="gvWFStages_NeedDataSource"></telerik:RadGrid>
+<asp:Label ID="lblWFID" runat="server" />
+<asp:Label ID="lblWSGID" runat="server" />
+<asp:Label ID="lblTitle" runat="server" />
+<asp:Label ID="Label1" runat="server" />
+<asp:TextBox ID="txtWFStageTitle" runat="server" />
+<asp:Label ID="lblSeqNo" runat="server" />
+<asp:Label ID="Label3" runat="server" />
+<asp:DropDownList ID="ddlSequenceNo" runat="server" />
+<asp:Label ID="lblDesc" runat="server" />
+<asp:Label ID="Label4" runat="server" />
+<asp:TextBox ID="txtWFStageDesc" runat="server" />
+<asp:Label ID="Label5" runat="server" />
+<asp:Label ID="Label6" runat="server" />
+<asp:ListBox ID="lsbWFActions" runat="server" />
+<asp:Label ID="Label2" runat="server" />
+<asp:Label ID="Label7" runat="server" />
+<asp:UpdatePanel ID="UpdatePanel9" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
+<asp:DropDownList ID="ddlActor" runat="server" />
+<table><tr id="trActorModify" runat="server"><td></td></tr></table>
+<asp:CheckBox ID="chkActorModify" runat="server" Text="chkActorModify" />
+<asp:HiddenField ID="chk_hidden" runat="server" />
+<table><tr id="specificPerson1" runat="server"><td></td></tr></table>
+<telerik:RadComboBox ID="ddl_SpeciField" runat="server"></telerik:RadComboBox>
+<table><tr><td id="lblspecified" runat="server"></td></tr></table>
+<asp:Label ID="lblActualDataDdl" runat="server" />
+<table><tr><td id="ddlspecified" runat="server"></td></tr></table>
+<telerik:RadComboBox ID="ddl_ActualData" runat="server"></telerik:RadComboBox>
+<table><tr id="specificPerson" runat="server"><td></td></tr></table>
+<asp:UpdatePanel ID="UpdatePanel2" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
+<asp:ListBox ID="lsbEmployees" runat="server" />
+<asp:UpdatePanel ID="UpdatePanel6" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
+<asp:Button ID="btnAddAllEmp" runat="server" Text="btnAddAllEmp" OnClick="btnAddAllEmp_Click" />
+<asp:Button ID="btnRemoveEmp" runat="server" Text="btnRemoveEmp" OnClick="btnRemoveEmp_Click" />
+<asp:Button ID="btnAddEmp" runat="server" Text="btnAddEmp" OnClick="btnAddEmp_Click" />
+<asp:Button ID="btnRemoveAllEmp" runat="server" Text="btnRemoveAllEmp" OnClick="btnRemoveAllEmp_Click" />
+<asp:UpdatePanel ID="UpdatePanel7" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
+<asp:ListBox ID="lsbSelectedEmp" runat="server" />
+<table><tr id="role" runat="server"><td></td></tr></table>
+<asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
+<asp:ListBox ID="lsbDesignation" runat="server" />
+<asp:UpdatePanel ID="UpdatePanel4" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
+<asp:Button ID="btnAddAllDsg" runat="server" Text="btnAddAllDsg" OnClick="btnAddAllDsg_Click" />
+<asp:Button ID="btnRemoveDsg" runat="server" Text="btnRemoveDsg" OnClick="btnRemoveDsg_Click" />
+<asp:Button ID="btnAddDsg" runat="server" Text="btnAddDsg" OnClick="btnAddDsg_Click" />
+<asp:Button ID="btnRemoveAllDsg" runat="server" Text="btnRemoveAllDsg" OnClick="btnRemoveAllDsg_Click" />
+<asp:UpdatePanel ID="UpdatePanel3" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
+<asp:ListBox ID="lsbSelectedDesig" runat="server" />
+<ajaxToolkit:ListSearchExtender ID="lseSelDesig" runat="server" TargetControlID="lsbSelectedDesig" />
+<asp:UpdatePanel ID="UpdatePanel8" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
+<asp:CheckBox ID="chkAddCri" runat="server" Text="chkAddCri" />
+<table><tr id="trRoleDetail" runat="server"><td></td></tr></table>
+<asp:UpdatePanel ID="UpdatePanel5" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
+<telerik:RadGrid ID="RadGridRoleDetail" runat="server" OnItemDataBound="RadGridRoleDetail_ItemDataBound" OnItemCommand="RadGridRoleDetail_ItemCommand" OnNeedDataSource="RadGridRoleDetail_NeedDataSource"></telerik:RadGrid>
+<input type="hidden" id="hFocus" runat="server" />
+</asp:Content>

@@ -1,0 +1,23 @@
+<%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.Setup.FunctionalArea" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<telerik:RadGrid ID="RadGrid1" runat="server" OnDataBound="RadGrid1_DataBound" OnNeedDataSource="RadGrid1_NeedDataSource" OnItemCreated="RadGrid1_ItemCreated"><Columns><telerik:GridBoundColumn UniqueName="Select" /><telerik:GridBoundColumn UniqueName="Row" /><telerik:GridBoundColumn DataField="FNA_ID" UniqueName="FNA_ID" Display="false" /><telerik:GridBoundColumn DataField="FNA_CODE" UniqueName="FNA_CODE" HeaderText="Code" /><telerik:GridBoundColumn DataField="FNA_TITLE" UniqueName="FNA_TITLE" HeaderText="Title" /></Columns></telerik:RadGrid>
+<asp:Image ID="imgerror" runat="server" />
+<asp:Image ID="imgsuccess" runat="server" />
+<asp:Label ID="lblMessage" runat="server" />
+<input type="hidden" id="HCode" runat="server" />
+<input type="hidden" id="HName" runat="server" />
+<input type="hidden" id="HId" runat="server" />
+<input type="hidden" id="HAutoCode" runat="server" />
+<input type="hidden" id="HEnabledCodeTextBox" runat="server" />
+<input type="hidden" id="HPrefixLength" runat="server" />
+<input type="hidden" id="HCodePrefix" runat="server" />
+<telerik:RadTabStrip ID="RadTabStrip1" runat="server"><Tabs><telerik:RadTab Text="Detail" /><telerik:RadTab Text="Add New" /></Tabs></telerik:RadTabStrip>
+<asp:Label ID="FNA_ID" runat="server" />
+<img id="imgedit" runat="server" />
+<asp:LinkButton ID="SaveChanges" runat="server" Text="SaveChanges" OnClick="SaveChanges_Click" />
+<div id="imgdelete1" runat="server"></div>
+<asp:LinkButton ID="Delete" runat="server" Text="Delete" OnClick="Delete_Click" />
+<telerik:RadTextBox ID="FNA_CODE_PREFIX" runat="server"></telerik:RadTextBox>
+<telerik:RadTextBox ID="FNA_CODE" runat="server"></telerik:RadTextBox>
+<telerik:RadTextBox ID="FNA_TITLE" runat="server"></telerik:RadTextBox>
+</asp:Content>

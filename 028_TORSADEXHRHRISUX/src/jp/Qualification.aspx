@@ -1,0 +1,29 @@
+<%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.Setup.Qualification" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<telerik:RadCodeBlock ID="RadCodeBlock1" runat="server"></telerik:RadCodeBlock>
+<telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel5" runat="server"></telerik:RadAjaxLoadingPanel>
+<telerik:RadAjaxPanel ID="RadAjaxPanel5" runat="server"></telerik:RadAjaxPanel>
+<telerik:RadGrid ID="RadGrid1" runat="server" OnDataBound="RadGrid1_DataBound" OnNeedDataSource="RadGrid1_NeedDataSource" OnItemCreated="RadGrid1_ItemCreated"><Columns><telerik:GridBoundColumn UniqueName="Select" /><telerik:GridBoundColumn UniqueName="Row" /><telerik:GridBoundColumn DataField="QLF_ID" UniqueName="QLF_ID" Display="false" /><telerik:GridBoundColumn DataField="QLF_CODE" UniqueName="QLF_CODE" HeaderText="Code" /><telerik:GridBoundColumn DataField="QLF_TITLE" UniqueName="QLF_TITLE" HeaderText="Title" /><telerik:GridBoundColumn DataField="QLF_TYPE" UniqueName="QLF_TYPE" Display="false" /><telerik:GridBoundColumn DataField="QLL_ID" UniqueName="QLL_ID" Display="false" /></Columns></telerik:RadGrid>
+<asp:Image ID="imgerror" runat="server" />
+<asp:Image ID="imgsuccess" runat="server" />
+<asp:Label ID="lblMessage" runat="server" />
+<input type="hidden" id="HCode" runat="server" />
+<input type="hidden" id="HName" runat="server" />
+<input type="hidden" id="HId" runat="server" />
+<input type="hidden" id="HAutoCode" runat="server" />
+<input type="hidden" id="HEnabledCodeTextBox" runat="server" />
+<input type="hidden" id="HPrefixLength" runat="server" />
+<input type="hidden" id="HCodePrefix" runat="server" />
+<telerik:RadTabStrip ID="RadTabStrip1" runat="server"><Tabs><telerik:RadTab Text="Detail" /><telerik:RadTab Text="Add New" /></Tabs></telerik:RadTabStrip>
+<asp:Label ID="QLF_ID" runat="server" />
+<img id="imgedit" runat="server" />
+<asp:LinkButton ID="SaveChanges" runat="server" Text="SaveChanges" OnClick="SaveChanges_Click" />
+<div id="imgdelete1" runat="server"><img id="imgdelete" runat="server" /></div>
+<asp:LinkButton ID="Delete" runat="server" Text="Delete" OnClick="Delete_Click" />
+<telerik:RadTextBox ID="QLF_CODE_PREFIX" runat="server"></telerik:RadTextBox>
+<telerik:RadTextBox ID="QLF_CODE" runat="server"></telerik:RadTextBox>
+<telerik:RadTextBox ID="QLF_TITLE" runat="server"></telerik:RadTextBox>
+<asp:RadioButton ID="rdbAcademic" runat="server" Text="rdbAcademic" />
+<asp:RadioButton ID="rdbProfessional" runat="server" Text="rdbProfessional" />
+<telerik:RadComboBox ID="QLL_ID" runat="server"></telerik:RadComboBox>
+</asp:Content>

@@ -1,0 +1,34 @@
+<%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.Setup.QualificationGrade" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<telerik:RadCodeBlock ID="RadCodeBlock1" runat="server"></telerik:RadCodeBlock>
+<telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel5" runat="server"></telerik:RadAjaxLoadingPanel>
+<telerik:RadAjaxPanel ID="RadAjaxPanel5" runat="server"></telerik:RadAjaxPanel>
+<telerik:RadGrid ID="RadGrid1" runat="server" OnDataBound="RadGrid1_DataBound" OnNeedDataSource="RadGrid1_NeedDataSource" OnItemCreated="RadGrid1_ItemCreated"><Columns><telerik:GridBoundColumn UniqueName="Select" /><telerik:GridBoundColumn UniqueName="Row" /><telerik:GridBoundColumn DataField="QLG_ID" UniqueName="QLG_ID" Display="false" /><telerik:GridBoundColumn DataField="QLG_CODE" UniqueName="QLG_CODE" HeaderText="Code" /><telerik:GridBoundColumn DataField="QLG_TITLE" UniqueName="QLG_TITLE" HeaderText="Title" /><telerik:GridBoundColumn DataField="QLG_MIN_PERCENT" UniqueName="QLG_MIN_PERCENT" HeaderText="Percent" /><telerik:GridBoundColumn DataField="QLG_MAX_PERCENT" UniqueName="QLG_MAX_PERCENT" HeaderText="Percent" /></Columns></telerik:RadGrid>
+<asp:Image ID="imgerror" runat="server" />
+<asp:Image ID="imgsuccess" runat="server" />
+<asp:Label ID="lblMessage" runat="server" />
+<input type="hidden" id="HCode" runat="server" />
+<input type="hidden" id="HName" runat="server" />
+<input type="hidden" id="HId" runat="server" />
+<input type="hidden" id="HMin" runat="server" />
+<input type="hidden" id="HMax" runat="server" />
+<input type="hidden" id="HAutoCode" runat="server" />
+<input type="hidden" id="HEnabledCodeTextBox" runat="server" />
+<input type="hidden" id="HPrefixLength" runat="server" />
+<input type="hidden" id="HCodePrefix" runat="server" />
+<telerik:RadTabStrip ID="RadTabStrip1" runat="server"><Tabs><telerik:RadTab Text="Detail" /><telerik:RadTab Text="Add New" /></Tabs></telerik:RadTabStrip>
+<asp:Label ID="QLG_ID" runat="server" />
+<img id="imgedit" runat="server" />
+<asp:LinkButton ID="SaveChanges" runat="server" Text="SaveChanges" OnClick="SaveChanges_Click" />
+<div id="imgdelete1" runat="server"><img id="imgdelete" runat="server" /></div>
+<asp:LinkButton ID="Delete" runat="server" Text="Delete" OnClick="Delete_Click" />
+<telerik:RadTextBox ID="QLG_CODE_PREFIX" runat="server"></telerik:RadTextBox>
+<telerik:RadTextBox ID="QLG_CODE" runat="server"></telerik:RadTextBox>
+<telerik:RadTextBox ID="QLG_TITLE" runat="server"></telerik:RadTextBox>
+<asp:Label ID="Label1" runat="server" />
+<telerik:RadTextBox ID="QLG_MIN_PERCENT" runat="server"></telerik:RadTextBox>
+<asp:RegularExpressionValidator ID="revMinPercent" runat="server" ControlToValidate="QLG_MIN_PERCENT" ValidationExpression=".*" />
+<asp:Label ID="Label2" runat="server" />
+<telerik:RadTextBox ID="QLG_MAX_PERCENT" runat="server"></telerik:RadTextBox>
+<asp:RegularExpressionValidator ID="revMaxPercent" runat="server" ControlToValidate="QLG_MAX_PERCENT" ValidationExpression=".*" />
+</asp:Content>

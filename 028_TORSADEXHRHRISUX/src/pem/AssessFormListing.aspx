@@ -1,0 +1,25 @@
+<%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.pem.AssessFormListing" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<asp:Image ID="imgerror" runat="server" />
+<asp:Image ID="imgsuccess" runat="server" />
+<asp:Label ID="lblMessage" runat="server" />
+<input type="hidden" id="HBrowserTag" runat="server" />
+<input type="hidden" id="Hhide" runat="server" />
+<input type="hidden" id="HScreenName" runat="server" />
+<img id="imgedit" runat="server" />
+<asp:LinkButton ID="NewAssessForm" runat="server" Text="NewAssessForm" />
+<img id="imgdelete" runat="server" />
+<asp:LinkButton ID="btnSearch" runat="server" Text="btnSearch" OnClick="btnSearch_Click" />
+<table id="tbCri" runat="server"><tr><td></td></tr></table>
+<asp:Label ID="lblFormTitle" runat="server" />
+<telerik:RadTextBox ID="txtFormTitle" runat="server" OnTextChanged="txtFormTitle_TextChanged" AutoPostBack="true"></telerik:RadTextBox>
+<asp:Label ID="lblFormType" runat="server" />
+<telerik:RadComboBox ID="ddl_PlanType" runat="server"></telerik:RadComboBox>
+<a id="hide" runat="server">hide</a>
+<img id="Img1" runat="server" />
+<a id="show" runat="server">show</a>
+<img id="Img2" runat="server" />
+<telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel1" runat="server"></telerik:RadAjaxLoadingPanel>
+<telerik:RadAjaxPanel ID="RadAjaxPanel1" runat="server"></telerik:RadAjaxPanel>
+<telerik:RadGrid ID="RadGrid1" runat="server" OnNeedDataSource="RadGrid1_NeedDataSource"></telerik:RadGrid>
+</asp:Content>

@@ -1,0 +1,36 @@
+<%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.pem.Assessment" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<asp:Label ID="lblHeading" runat="server" />
+<asp:Image ID="imgerror" runat="server" />
+<asp:Image ID="imgsuccess" runat="server" />
+<asp:Label ID="lblMessage" runat="server" />
+<asp:LinkButton ID="btn_preview" runat="server" Text="btn_preview" />
+<asp:Panel ID="AsmntPlanPanel" runat="server" />
+<asp:Label ID="Label1" runat="server" />
+<telerik:RadComboBox ID="ddl_AsmntPlan" runat="server"></telerik:RadComboBox>
+<asp:Panel ID="StagePanel" runat="server" />
+<asp:Label ID="lbl_Stage" runat="server" />
+<telerik:RadComboBox ID="ddl_Stage" runat="server"></telerik:RadComboBox>
+<asp:Panel ID="YearPanel" runat="server" />
+<asp:Label ID="lbl_Year" runat="server" />
+<telerik:RadComboBox ID="ddl_Year" runat="server"></telerik:RadComboBox>
+<asp:Panel ID="DepartmentPanel" runat="server" />
+<asp:Label ID="lbl_Department" runat="server" />
+<telerik:RadComboBox ID="ddl_Department" runat="server"></telerik:RadComboBox>
+<asp:Panel ID="TeamPanel" runat="server" />
+<asp:Label ID="Label2" runat="server" />
+<asp:Label ID="Label12" runat="server" />
+<telerik:RadioButton ID="rdbFunc" runat="server" OnCheckedChanged="rdbFunc_CheckedChanged" AutoPostBack="true"></telerik:RadioButton>
+<asp:Label ID="Label3" runat="server" />
+<telerik:RadioButton ID="rdbAdmin" runat="server"></telerik:RadioButton>
+<asp:Panel ID="CandidatePanel" runat="server" />
+<asp:Label ID="lbl_Candidate" runat="server" />
+<telerik:RadComboBox ID="ddl_Candidate" runat="server"></telerik:RadComboBox>
+<asp:Panel ID="JobPositionPanel" runat="server" />
+<asp:Label ID="lbl_JobPosition" runat="server" />
+<telerik:RadComboBox ID="ddl_JobPosition" runat="server"></telerik:RadComboBox>
+<asp:Panel ID="Panel1" runat="server" />
+<asp:Label ID="Label5" runat="server" />
+<telerik:RadioButton ID="rdbSummary" runat="server"></telerik:RadioButton>
+<telerik:RadioButton ID="rdbDetail" runat="server"></telerik:RadioButton>
+</asp:Content>

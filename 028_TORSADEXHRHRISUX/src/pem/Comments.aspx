@@ -1,0 +1,21 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="TORSADEX.HR.HRIS.UX.pem.Comments" %>
+<!DOCTYPE html>
+<html><head runat="server"><title></title>
+</head><body><form id="form1" runat="server">
+<asp:ScriptManager ID="ScriptManager1" runat="server" />
+<asp:Image ID="imgerror" runat="server" />
+<asp:Image ID="imgsuccess" runat="server" />
+<asp:Label ID="lblMessage" runat="server" />
+<asp:Label ID="lbl_Title" runat="server" />
+<asp:Label ID="lbl_ProblemHindering" runat="server" />
+<asp:Label ID="lblasmcmt_id" runat="server" />
+<asp:Label ID="lbl_asmId" runat="server" />
+<asp:Label ID="lbl_plnstgid" runat="server" />
+<asp:TextBox ID="txtComments" runat="server" />
+<asp:TextBox ID="txtProblemHindering" runat="server" />
+<asp:LinkButton ID="btnSaveComments" runat="server" Text="btnSaveComments" />
+<asp:Label ID="Label1" runat="server" />
+<telerik:RadGrid ID="grdProblemsHindering" runat="server" OnItemCommand="grdProblemsHindering_ItemCommand" OnDataBound="grdProblemsHindering_DataBound"></telerik:RadGrid>
+<asp:Label ID="Label2" runat="server" />
+<telerik:RadGrid ID="grdComments" runat="server" OnItemCommand="grdComments_ItemCommand" OnDataBound="grdComments_DataBound"></telerik:RadGrid>
+</form></body></html>

@@ -1,0 +1,42 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="TORSADEX.HR.HRIS.UX.pem.DefineTargets_Popup" %>
+<!DOCTYPE html>
+<html><head runat="server"><title></title>
+</head><body><form id="form" runat="server">
+<asp:ScriptManager ID="ScriptManager1" runat="server" />
+<div id="contentcolumnModal" runat="server"></div>
+<div id="contenttitle" runat="server"><asp:Image ID="imgerror" runat="server" /><asp:Image ID="imgsuccess" runat="server" /><asp:Label ID="lblMessage" runat="server" /><img id="imgsearch" runat="server" /></div>
+<asp:LinkButton ID="btnRefresh" runat="server" Text="btnRefresh" OnClick="btnRefresh_Click" />
+<img id="imgsave" runat="server" />
+<asp:LinkButton ID="btnSave" runat="server" Text="btnSave" OnClick="btnSave_Click" />
+<asp:Panel ID="Panel1" runat="server" />
+<asp:Button ID="btnShowHideSearchCriteria" runat="server" Text="btnShowHideSearchCriteria" OnClick="btnShowHideSearchCriteria_Click" />
+<asp:Label ID="lblSearchCriteria" runat="server" />
+<asp:Panel ID="SearchCriteriaPanel" runat="server" />
+<asp:Label ID="lbl_Department" runat="server" />
+<telerik:RadComboBox ID="ddlb_Department" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lbl_Section" runat="server" />
+<telerik:RadComboBox ID="ddlb_Section" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lbl_Location" runat="server" />
+<telerik:RadComboBox ID="ddlb_Location" runat="server"></telerik:RadComboBox>
+<asp:Label ID="Label5" runat="server" />
+<asp:Label ID="Label19" runat="server" />
+<asp:RadioButton ID="rbFuncTeam1" runat="server" Text="rbFuncTeam1" />
+<asp:RadioButton ID="rbAdminTeam1" runat="server" Text="rbAdminTeam1" />
+<asp:RadioButton ID="rbAllEmp1" runat="server" Text="rbAllEmp1" />
+<asp:Label ID="Label3" runat="server" />
+<asp:Label ID="Label2" runat="server" />
+<telerik:RadComboBox ID="ddlb_Employee" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="ddlb_Employee1" runat="server"></telerik:RadComboBox>
+<asp:Label ID="Label1" runat="server" />
+<asp:Label ID="Label7" runat="server" />
+<telerik:RadComboBox ID="ddlb_Year" runat="server"></telerik:RadComboBox>
+<asp:Label ID="Label4" runat="server" />
+<asp:UpdatePanel ID="updpnl_TotalAwards" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
+<telerik:RadNumericTextBox ID="txt_TotalAwards" runat="server"></telerik:RadNumericTextBox>
+<asp:Label ID="lbl_notes" runat="server" />
+<asp:TextBox ID="txt_Comments" runat="server" />
+<asp:Label ID="lbl_Title" runat="server" />
+<telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel1" runat="server"></telerik:RadAjaxLoadingPanel>
+<telerik:RadAjaxPanel ID="RadAjaxPanel1" runat="server"></telerik:RadAjaxPanel>
+<telerik:RadGrid ID="GridView1" runat="server" OnNeedDataSource="GridView1_NeedDataSource" OnDataBound="GridView1_DataBound" OnItemDataBound="GridView1_ItemDataBound" OnInsertCommand="GridView1_InsertCommand" OnDeleteCommand="GridView1_DeleteCommand" OnUpdateCommand="GridView1_UpdateCommand" OnDetailTableDataBind="GridView1_DetailTableDataBind" OnItemCommand="GridView1_ItemCommand"></telerik:RadGrid>
+</form></body></html>

@@ -1,0 +1,77 @@
+<%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.pem.Evaluation" %>
+<%@ Register Src="~/pem/DefineTargetUCddw.ascx" TagPrefix="uc" TagName="DefineTargetUCddw" %>
+<%@ Register Src="~/pem/DefineTargetUserControl.ascx" TagPrefix="uc" TagName="DefineTargetUserControl" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<div id="divAllCri" runat="server"><asp:Image ID="imgerror" runat="server" /><asp:Image ID="imgsuccess" runat="server" /><asp:Label ID="lblMessage" runat="server" /></div>
+<input type="hidden" id="hRedoStage" runat="server" />
+<img id="imgsearch" runat="server" />
+<asp:LinkButton ID="btnSubmit" runat="server" Text="btnSubmit" OnClick="btnSubmit_Click" />
+<img id="img2" runat="server" />
+<asp:LinkButton ID="btnRedoStage" runat="server" Text="btnRedoStage" OnClick="btnRedoStage_Click" />
+<img id="imgedit" runat="server" />
+<asp:LinkButton ID="btnSaveEvaluation" runat="server" Text="btnSaveEvaluation" OnClick="btnSaveEvaluation_Click" />
+<img id="imgback" runat="server" />
+<asp:LinkButton ID="btnBack" runat="server" Text="btnBack" OnClick="btnBack_Click" />
+<img id="img1" runat="server" />
+<asp:LinkButton ID="btnViewHistory" runat="server" Text="btnViewHistory" />
+<input type="hidden" id="HBrowserTag" runat="server" />
+<input type="hidden" id="Hhide" runat="server" />
+<input type="hidden" id="HScreenName" runat="server" />
+<asp:Label ID="Label5" runat="server" />
+<asp:Label ID="lblEmpCode" runat="server" />
+<asp:Label ID="lblEmployee" runat="server" />
+<asp:Label ID="Label1" runat="server" />
+<asp:Label ID="lblJobPosition" runat="server" />
+<asp:Label ID="Label2" runat="server" />
+<asp:Label ID="lblDepartment" runat="server" />
+<asp:Label ID="Label3" runat="server" />
+<asp:Label ID="lblYear" runat="server" />
+<asp:Label ID="Label4" runat="server" />
+<asp:Label ID="lblDate" runat="server" />
+<asp:Label ID="Label6" runat="server" />
+<asp:Label ID="lblYearOfExp" runat="server" />
+<asp:Label ID="Label7" runat="server" />
+<asp:Label ID="lblLastStageScore" runat="server" />
+<input type="hidden" id="lbl_FinalStageScore" runat="server" />
+<asp:Label ID="Label10" runat="server" />
+<asp:Label ID="lblAvgRating" runat="server" />
+<input type="hidden" id="Hidden1" runat="server" />
+<asp:Label ID="lbl_LastStagePercentage" runat="server" />
+<asp:Label ID="Label8" runat="server" />
+<asp:Label ID="lblCurrentStatus" runat="server" />
+<asp:Label ID="Label9" runat="server" />
+<asp:Label ID="lblAssessor" runat="server" />
+<a id="hide" runat="server">hide</a>
+<img id="Img3" runat="server" />
+<a id="show" runat="server">show</a>
+<img id="Img4" runat="server" />
+<div id="DivId" runat="server"></div>
+<telerik:RadTabStrip ID="tabPlanStage" runat="server" OnTabClick="tabPlanStage_TabClick"></telerik:RadTabStrip>
+<telerik:RadGrid ID="RadGrid1" runat="server" OnItemCommand="RadGrid1_ItemCommand" OnNeedDataSource="RadGrid1_NeedDataSource"></telerik:RadGrid>
+<telerik:RadGrid ID="grdComments" runat="server"></telerik:RadGrid>
+<input type="hidden" id="hPlanStageId" runat="server" />
+<asp:Panel ID="pnlSummary" runat="server" />
+<asp:HiddenField ID="hfHidden" runat="server" />
+<ajaxToolkit:ModalPopupExtender ID="ModalPopupExtender1Test" runat="server" TargetControlID="divAllCri" />
+<asp:Panel ID="Panel1" runat="server" />
+<asp:Button ID="Button1" runat="server" Text="Button1" />
+<div id="Iframe1" runat="server"></div>
+<asp:Panel ID="ParametersPanel" runat="server" />
+<telerik:RadGrid ID="grdParam" runat="server" OnItemDataBound="grdParam_ItemDataBound" OnDataBound="grdParam_DataBound"></telerik:RadGrid>
+<asp:Panel ID="TargetTemplatePanel" runat="server" />
+<uc:DefineTargetUserControl ID="DefineTargetUserControl1" runat="server" />
+<uc:DefineTargetUCddw ID="DefineTargetUCddw" runat="server" />
+<asp:Panel ID="PrePopup" runat="server" />
+<asp:UpdatePanel ID="UpdatePanel2" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
+<asp:Image ID="popuperror" runat="server" />
+<asp:Image ID="popupsuccess" runat="server" />
+<asp:Label ID="lblPopup" runat="server" />
+<input type="hidden" id="hPlnStgId" runat="server" />
+<asp:UpdatePanel ID="UpdatePanel3" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
+<asp:LinkButton ID="btnInterSave" runat="server" Text="btnInterSave" OnClick="btnInterSave_Click" />
+<asp:Label ID="Label11" runat="server" />
+<asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
+<asp:DropDownList ID="ddlInterationLevel" runat="server" />
+<asp:Button ID="btnModelPopup" runat="server" Text="btnModelPopup" />
+<ajaxToolkit:ModalPopupExtender ID="ModalPopupEnrollment" runat="server" TargetControlID="ddlInterationLevel" />
+</asp:Content>

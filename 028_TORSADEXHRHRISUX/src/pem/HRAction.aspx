@@ -1,0 +1,109 @@
+<%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.pem.HRAction" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<telerik:RadCodeBlock ID="RadCodeBlock1" runat="server"></telerik:RadCodeBlock>
+<asp:Image ID="imgerror" runat="server" />
+<asp:Image ID="imgsuccess" runat="server" />
+<asp:Label ID="lblMessage" runat="server" />
+<telerik:RadTextBox ID="txt_EmployeeId" runat="server"></telerik:RadTextBox>
+<img id="imgedit" runat="server" />
+<asp:LinkButton ID="btnSave" runat="server" Text="btnSave" OnClick="btnSave_Click" />
+<img id="imgsearch" runat="server" />
+<asp:LinkButton ID="btnSearch" runat="server" Text="btnSearch" OnClick="btnSearch_Click" />
+<telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel5" runat="server"></telerik:RadAjaxLoadingPanel>
+<telerik:RadAjaxPanel ID="RadAjaxPanel5" runat="server"></telerik:RadAjaxPanel>
+<telerik:RadGrid ID="DetailGrid" runat="server" OnDataBound="DetailGrid_DataBound" OnNeedDataSource="DetailGrid_NeedDataSource"></telerik:RadGrid>
+<asp:Label ID="lbl_Form" runat="server" />
+<asp:Label ID="Label1" runat="server" />
+<telerik:RadComboBox ID="ddl_Form" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lbl_Department" runat="server" />
+<telerik:RadComboBox ID="ddl_Department" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lbl_Location" runat="server" />
+<telerik:RadComboBox ID="ddl_Location" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lbl_Grade" runat="server" />
+<telerik:RadComboBox ID="ddl_Grade" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lbl_Section" runat="server" />
+<telerik:RadComboBox ID="ddl_Section" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lbl_Year" runat="server" />
+<telerik:RadComboBox ID="ddl_Year" runat="server"></telerik:RadComboBox>
+<telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel1" runat="server"></telerik:RadAjaxLoadingPanel>
+<telerik:RadAjaxPanel ID="RadAjaxPanel1" runat="server"></telerik:RadAjaxPanel>
+<telerik:RadGrid ID="Employee_Grid" runat="server"></telerik:RadGrid>
+<asp:Label ID="lbl_AssessmentDate" runat="server" />
+<telerik:RadDatePicker ID="dt_AssessmentDate" runat="server"></telerik:RadDatePicker>
+<asp:Label ID="lbl_Rating" runat="server" />
+<telerik:RadTextBox ID="txt_Score" runat="server"></telerik:RadTextBox>
+<asp:Label ID="lbl_Status" runat="server" />
+<asp:Label ID="lbl_HRActStatus" runat="server" />
+<asp:Label ID="lbl_EffectiveDate" runat="server" />
+<telerik:RadComboBox ID="ddlb_CalendarPeriod" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lbl_Reason" runat="server" />
+<telerik:RadComboBox ID="ddlb_ActionType" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lbl_Increment" runat="server" />
+<asp:Panel ID="lbl_Increment1" runat="server" />
+<asp:Label ID="lbl_CurrentSalary" runat="server" />
+<telerik:RadNumericTextBox ID="txt_CurrGorssSal" runat="server"></telerik:RadNumericTextBox>
+<asp:Label ID="lbl_IncrementPercent" runat="server" />
+<telerik:RadNumericTextBox ID="txt_IncrPrcnt" runat="server"></telerik:RadNumericTextBox>
+<asp:Label ID="lbl_mrktadjst" runat="server" />
+<telerik:RadNumericTextBox ID="txt_marketadjust" runat="server"></telerik:RadNumericTextBox>
+<asp:Label ID="lbl_IncrementMonth" runat="server" />
+<telerik:RadNumericTextBox ID="txt_IncrAbs" runat="server"></telerik:RadNumericTextBox>
+<asp:Label ID="lbl_GrossSalary" runat="server" />
+<telerik:RadNumericTextBox ID="txt_FinalGrossSal" runat="server"></telerik:RadNumericTextBox>
+<asp:Label ID="lbl_CurrentJobPosition" runat="server" />
+<telerik:RadTextBox ID="txt_CurrJobPosn" runat="server"></telerik:RadTextBox>
+<asp:Label ID="lbl_PromotTo" runat="server" />
+<telerik:RadComboBox ID="ddlb_NewJobPosn" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lbl_CurrentGrade" runat="server" />
+<telerik:RadTextBox ID="txt_CurrGarde" runat="server"></telerik:RadTextBox>
+<asp:Label ID="lbl_EmpGrade" runat="server" />
+<telerik:RadComboBox ID="ddlb_NewJobGrade" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lbl_Transerdetail" runat="server" />
+<asp:Panel ID="TranserDetail_Panel" runat="server" />
+<asp:Label ID="lbl_CurrentCompany" runat="server" />
+<telerik:RadTextBox ID="txt_CurrCmp" runat="server"></telerik:RadTextBox>
+<asp:Label ID="lbl_MoveToCmp" runat="server" />
+<telerik:RadComboBox ID="ddlb_NewCmp" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lbl_CurrentDepartment" runat="server" />
+<telerik:RadTextBox ID="txt_CurrDept" runat="server"></telerik:RadTextBox>
+<asp:Label ID="lbl_MoveToDept" runat="server" />
+<telerik:RadComboBox ID="ddlb_NewDept" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lbl_CurrentLocation" runat="server" />
+<telerik:RadTextBox ID="txt_Location" runat="server"></telerik:RadTextBox>
+<asp:Label ID="lbl_MoveToLocation" runat="server" />
+<telerik:RadComboBox ID="ddlb_Location" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lbl_CurrentLoc" runat="server" />
+<telerik:RadTextBox ID="txt_Section" runat="server"></telerik:RadTextBox>
+<asp:Label ID="lbl_MoveToLoc" runat="server" />
+<telerik:RadComboBox ID="ddlb_Section" runat="server"></telerik:RadComboBox>
+<asp:Label ID="Label2" runat="server" />
+<asp:Panel ID="ProbationDetail_Panel" runat="server" />
+<asp:Panel ID="ProbConfirmation" runat="server" />
+<asp:Label ID="lbl_ConfirmJob" runat="server" />
+<asp:Label ID="lbl_ConfirmDate" runat="server" />
+<telerik:RadDatePicker ID="dt_ConfirmationDate" runat="server"></telerik:RadDatePicker>
+<asp:Label ID="lbl_NoticePeriod" runat="server" />
+<telerik:RadNumericTextBox ID="txt_NoticePeriod" runat="server"></telerik:RadNumericTextBox>
+<asp:Label ID="lbl_ExtendProb" runat="server" />
+<asp:Label ID="lbl_ExtConfirmJob" runat="server" />
+<telerik:RadDatePicker ID="dt_ConfirmationDate2" runat="server"></telerik:RadDatePicker>
+<asp:Label ID="lbl_ProbationPeriod" runat="server" />
+<telerik:RadNumericTextBox ID="txt_ProbationPeriod" runat="server"></telerik:RadNumericTextBox>
+<asp:Label ID="lbl_DeclineJob" runat="server" />
+<asp:Label ID="lbl_DateLeave" runat="server" />
+<telerik:RadDatePicker ID="dt_DateLeave" runat="server"></telerik:RadDatePicker>
+<asp:Label ID="lbl_LeaveType" runat="server" />
+<telerik:RadComboBox ID="ddl_LeaveType" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lbl_PaymentPeriod" runat="server" />
+<telerik:RadComboBox ID="ddl_PaymentPeriod" runat="server"></telerik:RadComboBox>
+<telerik:RadGrid ID="grd_Rules" runat="server"></telerik:RadGrid>
+<asp:Label ID="lbl_SubmitTo" runat="server" />
+<telerik:RadComboBox ID="RDC_SUBMITEDTO" runat="server"></telerik:RadComboBox>
+<asp:Button ID="BTN_SUBMIT" runat="server" Text="BTN_SUBMIT" />
+<asp:Label ID="lbl_Comments" runat="server" />
+<asp:TextBox ID="TXT_REQCOMMENTS" runat="server" />
+<asp:Button ID="BTN_APPROVE" runat="server" Text="BTN_APPROVE" />
+<asp:Button ID="BTN_REJECT" runat="server" Text="BTN_REJECT" />
+<asp:Button ID="BTN_HOLD" runat="server" Text="BTN_HOLD" />
+<asp:Button ID="BTN_RETURN" runat="server" Text="BTN_RETURN" />
+</asp:Content>

@@ -1,0 +1,24 @@
+<%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.pem.ParameterForm_PerformanceTargets" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<asp:UpdatePanel ID="UpdatePanel" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
+<asp:Label ID="lblHeading" runat="server" />
+<asp:Image ID="imgerror" runat="server" />
+<asp:Image ID="imgsuccess" runat="server" />
+<asp:Label ID="lblMessage" runat="server" />
+<asp:LinkButton ID="btn_preview" runat="server" Text="btn_preview" />
+<asp:Panel ID="TargetsPanel" runat="server" />
+<asp:Label ID="Label19" runat="server" />
+<asp:RadioButton ID="rbFuncTeam1" runat="server" Text="rbFuncTeam1" />
+<asp:RadioButton ID="rbAdminTeam1" runat="server" Text="rbAdminTeam1" />
+<asp:RadioButton ID="rbAllEmp1" runat="server" Text="rbAllEmp1" />
+<asp:Label ID="lbl_Status" runat="server" />
+<asp:Label ID="Label8" runat="server" />
+<telerik:RadComboBox ID="ddlb_status" runat="server"></telerik:RadComboBox>
+<asp:Label ID="Label3" runat="server" />
+<asp:Label ID="Label2" runat="server" />
+<telerik:RadComboBox ID="ddlb_Employee" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="ddlb_Employee1" runat="server"></telerik:RadComboBox>
+<asp:Label ID="Label1" runat="server" />
+<asp:Label ID="Label7" runat="server" />
+<telerik:RadComboBox ID="ddlb_Year" runat="server"></telerik:RadComboBox>
+</asp:Content>
