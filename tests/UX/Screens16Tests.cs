@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using System.Text.RegularExpressions;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using Xunit;
@@ -118,6 +119,31 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Assert.Equal("", site.Text("ctl00_ContentPlaceHolder1_lblNoBirthDay"));
             }
             finally { Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + id + "'"); }
+        }
+
+        // The employee's driving licences: a licence added in the grid's footer is stored and listed; it needs its country.
+        [Fact]
+        public void DrivingLicenseInfo_AddsLicence_NeedsCountry()
+        {
+            string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Site.Exec("INSERT INTO SETUP_COUNTRY (CON_ID, CON_CODE, CON_TITLE, CPY_ID) VALUES ('" + id + "', '" + id + "', 'Land " + id + "', 1)");
+            try
+            {
+                Site site = Open("Ess/DrivingLicenseInfo.aspx?M=7&S=0");
+                string f = Regex.Match(site.Html, "name=\"([^\"]+\\$)lnkAddDriv\"").Groups[1].Value;
+                string[] licence = { f + "lnkAddDriv.x", "1", f + "lnkAddDriv.y", "1", f + "txtAddDLNumber", id, f + "ddlAddDLType", "HTV",
+                    f + "txtIssueDateAdd$dateInput", "2020-01-10", f + "txtExpiryDateAdd$dateInput", "2030-01-10", f + "txtAddIssuePlace", "Town" };
+                site.PostBack("", licence);
+                Assert.Contains("Please Select Driving Licence Country", site.Html);
+                site.PostBack("", (string[])licence.Concat(new[] { f + "ddlAddCountry", id }).ToArray());
+                Assert.Equal(id, Scalar("SELECT CON_ID FROM SETUP_EMP_DRIVINGLICENSE WHERE EDL_NUMBER = '" + id + "'"));
+                Assert.Contains(">" + id + "</span>", site.Html);
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM SETUP_EMP_DRIVINGLICENSE WHERE EDL_NUMBER = '" + id + "'");
+                Site.Exec("DELETE FROM SETUP_COUNTRY WHERE CON_ID = '" + id + "'");
+            }
         }
 
         // Courses: a course needs its type; saved with type, level and category it is found by title in the course listing.
