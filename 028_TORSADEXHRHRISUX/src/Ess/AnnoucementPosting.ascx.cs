@@ -15,7 +15,7 @@ using System.Web.UI.WebControls;
 
 namespace TORSADEX.HR.HRIS.UX.Ess
 {
-    public partial class AnnoucementPosting : System.Web.UI.Page
+    public partial class AnnoucementPosting : System.Web.UI.UserControl
     {
         #region Property
 

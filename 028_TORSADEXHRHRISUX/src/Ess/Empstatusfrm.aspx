@@ -1,0 +1,52 @@
+<%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.Ess.Empstatusfrm" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<asp:Image ID="imgerror" runat="server" />
+<asp:Image ID="imgsuccess" runat="server" />
+<asp:Label ID="lblMessage" runat="server" />
+<asp:Label ID="Label4" runat="server" />
+<asp:Label ID="lbl_action" runat="server" />
+<telerik:RadComboBox ID="ddl_wfActions" runat="server"></telerik:RadComboBox>
+<asp:LinkButton ID="btn_saveAction" runat="server" Text="btn_saveAction" />
+<asp:Label ID="Label1" runat="server" />
+<telerik:RadComboBox ID="rcb_WF" runat="server"></telerik:RadComboBox>
+<asp:LinkButton ID="btn_Save" runat="server" Text="btn_Save" />
+<asp:Label ID="Label5" runat="server" />
+<telerik:RadComboBox ID="ddl_emp_sel" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lblName" runat="server" />
+<asp:Label ID="lblempno" runat="server" />
+<asp:Label ID="lbldep" runat="server" />
+<asp:Label ID="lblloc" runat="server" />
+<asp:Label ID="lbldes" runat="server" />
+<asp:Label ID="lbldoj" runat="server" />
+<telerik:RadDatePicker ID="rdp_efdate" runat="server"></telerik:RadDatePicker>
+<asp:Label ID="lblcurrentdes" runat="server" />
+<telerik:RadComboBox ID="ddl_Designation" runat="server"></telerik:RadComboBox>
+<asp:TextBox ID="txt_reas1" runat="server" />
+<asp:Label ID="lblcdep" runat="server" />
+<telerik:RadComboBox ID="ddlDepartments" runat="server"></telerik:RadComboBox>
+<asp:TextBox ID="txt_reas2" runat="server" />
+<asp:Label ID="lblcg" runat="server" />
+<telerik:RadComboBox ID="ddlEmployeeGrade" runat="server"></telerik:RadComboBox>
+<asp:TextBox ID="txt_reas3" runat="server" />
+<asp:Label ID="lblcrlm" runat="server" />
+<telerik:RadComboBox ID="ddl_getlinemanager" runat="server"></telerik:RadComboBox>
+<asp:TextBox ID="txt_reas4" runat="server" />
+<asp:Label ID="lblcloc" runat="server" />
+<telerik:RadComboBox ID="ddlLocation" runat="server"></telerik:RadComboBox>
+<asp:TextBox ID="txt_reas5" runat="server" />
+<asp:Label ID="lblcgs" runat="server" />
+<asp:TextBox ID="txtngs" runat="server" />
+<asp:TextBox ID="txt_reas6" runat="server" />
+<asp:Label ID="lblces" runat="server" />
+<asp:TextBox ID="txt_nes" runat="server" />
+<asp:TextBox ID="txt_reas7" runat="server" />
+<asp:TextBox ID="txt_aoc" runat="server" />
+<asp:TextBox ID="txt_reas8" runat="server" />
+<asp:Label ID="lbllmsig" runat="server" />
+<asp:Label ID="lblamsig" runat="server" />
+<asp:Label ID="lblrhsig" runat="server" />
+<asp:Label ID="lblchd" runat="server" />
+<asp:Label ID="lblnhd" runat="server" />
+<asp:Label ID="lblhohr" runat="server" />
+<asp:Label ID="lblpc" runat="server" />
+</asp:Content>

@@ -1,0 +1,17 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="TORSADEX.HR.HRIS.UX.Ess.FeedBack" %>
+<!DOCTYPE html>
+<html><head id="Head1" runat="server"><title></title>
+</head><body><form id="form1" runat="server">
+<div id="contentcolumnModal" runat="server"></div>
+<div id="contenttitle" runat="server"><asp:Label ID="lblTitle" runat="server" /></div>
+<asp:LinkButton ID="btnSend" runat="server" Text="btnSend" />
+<asp:Label ID="lblEmpTitle" runat="server" />
+<asp:Label ID="Label9" runat="server" />
+<asp:TextBox ID="txtTitle" runat="server" />
+<asp:Label ID="lblFeedBack" runat="server" />
+<asp:TextBox ID="txtComments" runat="server" />
+<asp:Image ID="imgerror" runat="server" />
+<asp:Image ID="imgsuccess" runat="server" />
+<asp:Label ID="lblMessage" runat="server" />
+<asp:Label ID="lblEmpEmail" runat="server" />
+</form></body></html>

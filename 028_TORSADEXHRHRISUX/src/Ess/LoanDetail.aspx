@@ -1,0 +1,23 @@
+<%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.Ess.LoanDetail" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<asp:UpdatePanel ID="UpdatePanel" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
+<img id="imgedit" runat="server" />
+<asp:LinkButton ID="btnSubmit" runat="server" Text="btnSubmit" OnClick="btnSubmit_Click" />
+<telerik:RadDatePicker ID="rdpToDateSearch" runat="server"></telerik:RadDatePicker>
+<asp:Label ID="Label2" runat="server" />
+<telerik:RadDatePicker ID="rdpFromDateSearch" runat="server"></telerik:RadDatePicker>
+<asp:RadioButton ID="rbOwn" runat="server" Text="rbOwn" OnCheckedChanged="rbOwn_CheckedChanged" AutoPostBack="true" />
+<asp:RadioButton ID="rbTeam" runat="server" Text="rbTeam" OnCheckedChanged="rbTeam_CheckedChanged" AutoPostBack="true" />
+<asp:Label ID="Label44" runat="server" />
+<asp:CheckBox ID="chk_All" runat="server" Text="chk_All" />
+<asp:Label ID="Label1" runat="server" />
+<div id="DivId" runat="server"></div>
+<div id="divTeam" runat="server"><asp:Image ID="imgerror" runat="server" /><asp:Image ID="imgsuccess" runat="server" /><asp:Label ID="lblMessage" runat="server" /></div>
+<input type="hidden" id="HBrowserTag" runat="server" />
+<input type="hidden" id="Hhide" runat="server" />
+<input type="hidden" id="HScreenName" runat="server" />
+<input type="hidden" id="empid" runat="server" />
+<asp:RadioButton ID="rbFuncTeam" runat="server" Text="rbFuncTeam" OnCheckedChanged="rbFuncTeam_CheckedChanged" AutoPostBack="true" />
+<asp:RadioButton ID="rbAdminTeam" runat="server" Text="rbAdminTeam" OnCheckedChanged="rbAdminTeam_CheckedChanged" AutoPostBack="true" />
+<telerik:RadComboBox ID="ddlEmployees" runat="server" OnSelectedIndexChanged="ddlEmployees_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
+</asp:Content>

@@ -1,0 +1,20 @@
+<%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.Ess.LeaveApplicationDetail" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<div id="divTeam" runat="server"><asp:Image ID="imgerror" runat="server" /><asp:Image ID="imgsuccess" runat="server" /><asp:Label ID="lblMessage" runat="server" /></div>
+<input type="hidden" id="HBrowserTag" runat="server" />
+<input type="hidden" id="Hhide" runat="server" />
+<input type="hidden" id="HScreenName" runat="server" />
+<input type="hidden" id="Tmp_tblName" runat="server" />
+<telerik:RadComboBox ID="ddltemplates" runat="server"></telerik:RadComboBox>
+<asp:Label ID="Label3" runat="server" />
+<asp:CheckBox ID="chk_FilterDates" runat="server" Text="chk_FilterDates" />
+<asp:Label ID="Label2" runat="server" />
+<telerik:RadDatePicker ID="rdp_Date" runat="server"></telerik:RadDatePicker>
+<asp:Label ID="Label1" runat="server" />
+<telerik:RadDatePicker ID="toDate" runat="server"></telerik:RadDatePicker>
+<asp:Button ID="btnView" runat="server" Text="btnView" />
+<telerik:RadioButton ID="rbFuncTeam1" runat="server"></telerik:RadioButton>
+<telerik:RadioButton ID="rbAdminTeam1" runat="server"></telerik:RadioButton>
+<telerik:RadioButton ID="rbAllEmp1" runat="server"></telerik:RadioButton>
+<telerik:RadComboBox ID="ddlb_Employee1" runat="server"></telerik:RadComboBox>
+</asp:Content>

@@ -1,0 +1,50 @@
+<%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.Pers.AssignJD" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<asp:Image ID="imgerror" runat="server" />
+<asp:Image ID="imgsuccess" runat="server" />
+<asp:Label ID="lblMessage" runat="server" />
+<input type="hidden" id="HBrowserTag" runat="server" />
+<input type="hidden" id="Hhide" runat="server" />
+<input type="hidden" id="HScreenName" runat="server" />
+<img id="imgedit" runat="server" />
+<asp:LinkButton ID="btnSearch" runat="server" Text="btnSearch" OnClick="btnSearch_Click" />
+<asp:LinkButton ID="btnUpdate" runat="server" Text="btnUpdate" OnClick="btnUpdate_Click" />
+<table id="tbCri" runat="server"><tr><td></td></tr></table>
+<asp:Label ID="lbl_EmplyeeJD" runat="server" />
+<asp:CheckBox ID="chk_EmplyeeJD" runat="server" Text="chk_EmplyeeJD" />
+<asp:Label ID="lbl_Grade" runat="server" />
+<telerik:RadComboBox ID="ddl_Grade" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lbl_EmployeeCode" runat="server" />
+<telerik:RadTextBox ID="Employe_Code" runat="server"></telerik:RadTextBox>
+<asp:Label ID="lbl_SalaryGroup" runat="server" />
+<telerik:RadComboBox ID="ddl_SalaryGroup" runat="server"></telerik:RadComboBox>
+<asp:Label ID="Department" runat="server" />
+<telerik:RadComboBox ID="ddl_EmployeeDept" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lbl_Location" runat="server" />
+<telerik:RadComboBox ID="ddl_Location" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lbl_Section" runat="server" />
+<telerik:RadComboBox ID="ddl_Section" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lbl_Shift" runat="server" />
+<telerik:RadComboBox ID="ddl_Shift" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lbl_Designation" runat="server" />
+<telerik:RadComboBox ID="ddl_Designation" runat="server"></telerik:RadComboBox>
+<a id="hide" runat="server">hide</a>
+<img id="Img3" runat="server" />
+<a id="show" runat="server">show</a>
+<img id="Img4" runat="server" />
+<asp:Label ID="lbl_Jobpostion" runat="server" />
+<asp:Label ID="Label1" runat="server" />
+<telerik:RadComboBox ID="ddll_Jobpostion" runat="server"></telerik:RadComboBox>
+<asp:Label ID="LblFuncTo" runat="server" />
+<telerik:RadComboBox ID="ddl_ReportTo" runat="server"></telerik:RadComboBox>
+<asp:Label ID="LblAdminTo" runat="server" />
+<telerik:RadComboBox ID="ddl_AdminTo" runat="server"></telerik:RadComboBox>
+<asp:Button ID="Btn_ApplyJD" runat="server" Text="Btn_ApplyJD" />
+<asp:Label ID="Label2" runat="server" />
+<telerik:RadComboBox ID="ddlreportingtype" runat="server"></telerik:RadComboBox>
+<asp:Label ID="Label3" runat="server" />
+<telerik:RadComboBox ID="ddlreportinglevel" runat="server"></telerik:RadComboBox>
+<telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel1" runat="server"></telerik:RadAjaxLoadingPanel>
+<telerik:RadAjaxPanel ID="RadAjaxPanel1" runat="server"></telerik:RadAjaxPanel>
+<telerik:RadGrid ID="gvJobPosition" runat="server" OnNeedDataSource="gvJobPosition_NeedDataSource" OnItemDataBound="gvJobPosition_ItemDataBound"></telerik:RadGrid>
+</asp:Content>

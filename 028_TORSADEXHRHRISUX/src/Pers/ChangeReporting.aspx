@@ -1,0 +1,27 @@
+<%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.Pers.ChangeReporting" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<asp:Image ID="imgerror" runat="server" />
+<asp:Image ID="imgsuccess" runat="server" />
+<asp:Label ID="lblMessage" runat="server" />
+<input type="hidden" id="HBrowserTag" runat="server" />
+<input type="hidden" id="Hhide" runat="server" />
+<input type="hidden" id="HScreenName" runat="server" />
+<img id="imgedit" runat="server" />
+<asp:LinkButton ID="btnSearch" runat="server" Text="btnSearch" OnClick="btnSearch_Click" />
+<asp:LinkButton ID="btnUpdate" runat="server" Text="btnUpdate" OnClick="btnUpdate_Click" />
+<table id="tbCri" runat="server"><tr><td></td></tr></table>
+<a id="show" runat="server">show</a>
+<img id="Img4" runat="server" />
+<asp:Label ID="GradeA" runat="server" />
+<telerik:RadComboBox ID="ddl_gradeA" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lbl_functionalgrade" runat="server" />
+<telerik:RadComboBox ID="ddl_gradeB" runat="server"></telerik:RadComboBox>
+<asp:Label ID="LblFuncTo" runat="server" />
+<telerik:RadComboBox ID="ddl_ReportTo" runat="server"></telerik:RadComboBox>
+<asp:Label ID="Lblnewfuncto" runat="server" />
+<telerik:RadComboBox ID="ddl_newfuncto" runat="server"></telerik:RadComboBox>
+<asp:Button ID="Btn_ApplyJD" runat="server" Text="Btn_ApplyJD" />
+<telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel1" runat="server"></telerik:RadAjaxLoadingPanel>
+<telerik:RadAjaxPanel ID="RadAjaxPanel1" runat="server"></telerik:RadAjaxPanel>
+<telerik:RadGrid ID="gvJobPosition" runat="server" OnNeedDataSource="gvJobPosition_NeedDataSource"></telerik:RadGrid>
+</asp:Content>

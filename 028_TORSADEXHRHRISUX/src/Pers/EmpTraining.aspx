@@ -1,0 +1,44 @@
+<%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.Pers.EmpTraining" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<asp:Image ID="imgerror" runat="server" />
+<asp:Image ID="imgsuccess" runat="server" />
+<asp:Label ID="lblMessage" runat="server" />
+<img id="imgsearch" runat="server" />
+<asp:LinkButton ID="btn_preview" runat="server" Text="btn_preview" />
+<asp:Panel ID="CandidatePanels" runat="server" />
+<asp:Label ID="lbl_Candidates" runat="server" />
+<telerik:RadComboBox ID="ddl_Candidates" runat="server"></telerik:RadComboBox>
+<asp:Panel ID="DepartmentPanels" runat="server" />
+<asp:Label ID="lbl_Departments" runat="server" />
+<telerik:RadComboBox ID="ddl_Departments" runat="server"></telerik:RadComboBox>
+<asp:Panel ID="LocationPanel" runat="server" />
+<asp:Label ID="lbl_Locations" runat="server" />
+<telerik:RadComboBox ID="ddl_Location" runat="server"></telerik:RadComboBox>
+<asp:Panel ID="DesignationPanel" runat="server" />
+<asp:Label ID="lbl_Designation" runat="server" />
+<telerik:RadComboBox ID="ddl_Designation" runat="server"></telerik:RadComboBox>
+<asp:Panel ID="GradePanel" runat="server" />
+<asp:Label ID="lbl_Grade" runat="server" />
+<telerik:RadComboBox ID="ddl_Grade" runat="server"></telerik:RadComboBox>
+<asp:Panel ID="ShiftPanel" runat="server" />
+<asp:Label ID="lbl_Shift" runat="server" />
+<telerik:RadComboBox ID="ddl_Shift" runat="server"></telerik:RadComboBox>
+<asp:Panel ID="YearPanel" runat="server" />
+<asp:Label ID="lbl_Year" runat="server" />
+<telerik:RadComboBox ID="ddl_year" runat="server"></telerik:RadComboBox>
+<asp:Panel ID="PeriodPanel" runat="server" />
+<asp:Label ID="lbl_Period" runat="server" />
+<telerik:RadComboBox ID="ddl_Period" runat="server"></telerik:RadComboBox>
+<asp:Panel ID="SectionPanel" runat="server" />
+<asp:Label ID="lbl_Section" runat="server" />
+<telerik:RadComboBox ID="ddl_Section" runat="server"></telerik:RadComboBox>
+<asp:Panel ID="TrainingStatusPanel" runat="server" />
+<asp:Label ID="lbl_TrainingStatus" runat="server" />
+<asp:DropDownList ID="ddl_TrainingStatus" runat="server" />
+<asp:Panel ID="TrainingTypePanel" runat="server" />
+<asp:Label ID="lbl_TrainingType" runat="server" />
+<asp:DropDownList ID="ddl_TrainingType" runat="server" />
+<asp:Panel ID="ActiveCheck" runat="server" />
+<asp:Label ID="lbl_ActiveEmployee" runat="server" />
+<asp:CheckBox ID="ActiveEmployee" runat="server" Text="ActiveEmployee" />
+</asp:Content>

@@ -1,0 +1,24 @@
+<%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.Pers.OffDays" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<asp:Label ID="lblHeading" runat="server" />
+<asp:Image ID="imgerror" runat="server" />
+<asp:Image ID="imgsuccess" runat="server" />
+<asp:Label ID="lblMessage" runat="server" />
+<input type="hidden" id="hRole" runat="server" />
+<input type="hidden" id="hEnity" runat="server" />
+<img id="img1" runat="server" />
+<asp:LinkButton ID="View_button" runat="server" Text="View_button" />
+<img id="imgedit" runat="server" />
+<asp:LinkButton ID="SaveChanges" runat="server" Text="SaveChanges" OnClick="SaveChanges_Click" />
+<asp:Label ID="Period" runat="server" />
+<asp:Label ID="Label25" runat="server" />
+<telerik:RadComboBox ID="rdc_Calender_Period" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lblLeaveGroup" runat="server" />
+<asp:Label ID="Label3" runat="server" />
+<asp:DropDownList ID="ddlLeaveGroup" runat="server" />
+<asp:Label ID="Label5" runat="server" />
+<asp:Label ID="Label6" runat="server" />
+<asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
+<asp:ListBox ID="lsbOffdays" runat="server" />
+<input type="hidden" id="hFocus" runat="server" />
+</asp:Content>

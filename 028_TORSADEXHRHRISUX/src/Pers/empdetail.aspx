@@ -1,0 +1,46 @@
+<%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.Pers.empdetail" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<asp:Image ID="imgerror" runat="server" />
+<asp:Image ID="imgsuccess" runat="server" />
+<asp:Label ID="lblMessage" runat="server" />
+<input type="hidden" id="HBrowserTag" runat="server" />
+<input type="hidden" id="Hhide" runat="server" />
+<input type="hidden" id="HScreenName" runat="server" />
+<img id="imgedit" runat="server" />
+<asp:LinkButton ID="btnConfig" runat="server" Text="btnConfig" />
+<table id="Table1" runat="server"><tr><td></td></tr></table>
+<asp:Label ID="label1" runat="server" />
+<telerik:RadComboBox ID="ddl_Gender" runat="server"></telerik:RadComboBox>
+<asp:Label ID="label3" runat="server" />
+<telerik:RadComboBox ID="ddl_MaritalStatus" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="ddl_Religion" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="ddl_City" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="ddl_Country" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="ddl_SearchEmployee" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="ddl_LeaveGroup" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="ddl_AccessGroup" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="ddl_SpeciField" runat="server"></telerik:RadComboBox>
+<table><tr><td id="lblspecified" runat="server"></td></tr></table>
+<asp:Label ID="lblActualDataDdl" runat="server" />
+<table><tr><td id="ddlspecified" runat="server"></td></tr></table>
+<telerik:RadComboBox ID="ddl_ActualData" runat="server"></telerik:RadComboBox>
+<asp:Label ID="dtfrom" runat="server" />
+<telerik:RadDatePicker ID="rdpFromDateSearch" runat="server"></telerik:RadDatePicker>
+<asp:Label ID="lblActualDataDd2" runat="server" />
+<telerik:RadDatePicker ID="rdpToDateSearch" runat="server"></telerik:RadDatePicker>
+<a id="hide" runat="server">hide</a>
+<img id="Img3" runat="server" />
+<a id="show" runat="server">show</a>
+<img id="Img4" runat="server" />
+<asp:Label ID="lblEmp" runat="server" />
+<asp:UpdatePanel ID="UpdatePanel4" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
+<asp:ListBox ID="lsbEmployee" runat="server" />
+<asp:LinkButton ID="btnView1" runat="server" Text="btnView1" />
+<asp:UpdatePanel ID="UpdatePanel5" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
+<asp:ListBox ID="ListBox1" runat="server" />
+<asp:Label ID="lblErrorMsg" runat="server" />
+<input type="hidden" id="assignedIDHiddenInput" runat="server" />
+<input type="hidden" id="UnassignedIDHiddenInput" runat="server" />
+<input type="hidden" id="EmployeeId" runat="server" />
+<input type="hidden" id="TagId" runat="server" />
+</asp:Content>

@@ -1,0 +1,77 @@
+using System;
+using System.Data;
+using Microsoft.Practices.EnterpriseLibrary.Data;
+using Xunit;
+
+namespace TORSADEX.HR.HRIS.UX.Tests
+{
+    /// <summary>The self-service (Ess/) and personnel (Pers/) screens, at the URLs the menus and links give.</summary>
+    public class Screens23Tests
+    {
+        const string Content = "ctl00$ContentPlaceHolder1$";
+
+        static object Scalar(string sql) { return DatabaseFactory.CreateDatabase().ExecuteScalar(CommandType.Text, sql); }
+
+        /// <summary>Opens the screen with the session's token (as the menu links pass it) and checks it showed.</summary>
+        static string Open(Site site, string path)
+        {
+            site.Get("Pers/DashBoardPersonal.aspx?M=5&S=0");
+            string token = System.Text.RegularExpressions.Regex.Match(site.Html, "sys=([0-9a-f]{32})").Groups[1].Value;
+            string html = site.Get(path + (path.Contains("?") ? "&" : "?") + "sys=" + token);
+            Assert.True(!html.Contains("Server Error") && !html.Contains("Exception") && !site.Url.AbsolutePath.ToLower().Contains("login")
+                && !site.Url.AbsolutePath.Contains("ValidationMessage"), path + " -> " + site.Url + "\n" + html.Substring(0, Math.Min(3000, html.Length)));
+            return html;
+        }
+
+        [Theory]
+        [InlineData("Ess/ALoanRequests.aspx")]
+        [InlineData("Ess/AddEmail.aspx")]
+        [InlineData("Ess/DocumentRequestAction.aspx")]
+        [InlineData("Ess/EditEmployeeClearance.aspx?M=7&S=7&EMPID=(UXT1)&EMPNAME=[Test]")]
+        [InlineData("Ess/Empstatusfrm.aspx?M=7&S=0")]
+        [InlineData("Ess/EssReq.aspx?M=7&S=0")]
+        [InlineData("Ess/feedback.aspx?empId=UXT1")]
+        [InlineData("Ess/LoanDetail.aspx?M=7&S=5")]
+        [InlineData("Ess/Pending_Emails.aspx?M=7&S=0")]
+        [InlineData("Ess/PF_WITHD_REQUEST.aspx?M=7&S=0")]
+        [InlineData("Ess/PFWithDrawFrm.aspx?M=7&S=0")]
+        [InlineData("Ess/pro_emp_progressrpt.aspx?M=7&S=0")]
+        [InlineData("Ess/Prorecfrm.aspx?M=7&S=0")]
+        [InlineData("Ess/ProvidentFund.aspx?M=7&S=0")]
+        [InlineData("Ess/ReportSelectionCriteria.aspx?M=7&S=5&ReportName=LeaveTemplateReport")]
+        [InlineData("Ess/TemplateDetail.aspx?M=7&S=5")]
+        [InlineData("Ess/TemplateStatus.aspx?M=7&S=5")]
+        [InlineData("Ess/Vehicle_Info_Frm.aspx?M=7&S=0")]
+        [InlineData("Ess/View_Manualtimesheet_Req.aspx?M=7&S=0")]
+        [InlineData("Ess/ViewEmpClearance.aspx?M=7&S=7")]
+        [InlineData("Ess/ViewEmpStatusChange.aspx?M=7&S=0")]
+        [InlineData("Ess/ViewLeaveApplicationMonths.aspx?M=7&S=0")]
+        [InlineData("Ess/ViewProRec.aspx?M=7&S=0")]
+        [InlineData("Ess/WebForm1.aspx?M=7&S=0")]
+        [InlineData("Pers/AssignJD.aspx?M=5&S=1")]
+        [InlineData("Pers/ChangeReporting.aspx?M=5&S=1")]
+        [InlineData("Pers/CriteriaScreen.aspx?M=5&S=4")]
+        [InlineData("Pers/DepartmentList.aspx?M=5&S=4")]
+        [InlineData("Pers/Documents.aspx?M=5&S=0")]
+        [InlineData("Pers/EmailConfig.aspx?M=5&S=0")]
+        [InlineData("Pers/EmoCodelookup.aspx")]
+        [InlineData("Pers/Empdetail.aspx?M=6&S=4")]
+        [InlineData("Pers/EmployeeCard.aspx?M=5&S=1")]
+        [InlineData("Pers/EmpTraining.aspx?M=5&S=4&ReportName=EmpTraining")]
+        [InlineData("Pers/Language.aspx?M=5&S=0")]
+        [InlineData("Pers/OffDays.aspx?M=5&S=0")]
+        [InlineData("Pers/PasswordManagement.aspx?M=5&S=0")]
+        [InlineData("Pers/Report/R_EmployeeDataCollection.aspx?EmpId=UXT1")]
+        [InlineData("Pers/Report/ReportViewer.aspx?From=&To=")]
+        [InlineData("Pers/Report/ViewReports.aspx?ReportName=x")]
+        [InlineData("Pers/ReportConfiguration.aspx")]
+        [InlineData("Pers/ReportSelectionCriteria.aspx?M=5&S=4&ReportName=DeploymentStatus")]
+        [InlineData("Pers/setupPrefix.aspx?M=5&S=0")]
+        [InlineData("Pers/StaffLoanSetup.aspx?M=5&S=0")]
+        [InlineData("Pers/SynchingStatus.aspx?M=6&S=4")]
+        public void Opens(string path)
+        {
+            Open(Site.SignedIn(), path);
+        }
+    }
+}
