@@ -5,6 +5,6 @@
 <asp:Image ID="imgsuccess" runat="server" />
 <asp:Label ID="lblMessage" runat="server" />
 <asp:Label ID="lbl_Department" runat="server" />
-<telerik:RadComboBox ID="RDC_DEPARTMENTS" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="RDC_DEPARTMENTS" runat="server" AutoPostBack="true" OnSelectedIndexChanged="RDC_DEPARTMENTS_SelectedIndexChanged"></telerik:RadComboBox>
 <telerik:RadGrid ID="gvTR" runat="server" OnDeleteCommand="gvTR_DeleteCommand" OnUpdateCommand="gvTR_UpdateCommand" OnNeedDataSource="gvTR_NeedDataSource" OnItemDataBound="gvTR_ItemDataBound" OnItemCommand="gvTR_ItemCommand"></telerik:RadGrid>
 </asp:Content>

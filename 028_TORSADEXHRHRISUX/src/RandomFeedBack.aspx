@@ -9,7 +9,7 @@
 <input type="hidden" id="HScreenName" runat="server" />
 <input type="hidden" id="hCTP_ID" runat="server" />
 <img id="imgsearch" runat="server" />
-<asp:LinkButton ID="btnsubmit" runat="server" Text="btnsubmit" />
+<asp:LinkButton ID="btnsubmit" runat="server" OnClick="btnSubmit_Click" Text="btnsubmit" />
 <li id="liSendMail" runat="server"><img id="img2" runat="server" /></li>
 <asp:LinkButton ID="btnSendMail" runat="server" Text="btnSendMail" OnClick="btnSendMail_Click" />
 <img id="img1" runat="server" />
@@ -46,7 +46,7 @@
 <asp:Label ID="Label5" runat="server" />
 <asp:CheckBox ID="chkEarlyOutAllowed" runat="server" Text="chkEarlyOutAllowed" />
 <telerik:RadTimePicker ID="rtpGraceTimeOut" runat="server"></telerik:RadTimePicker>
-<asp:LinkButton ID="Btn_ApplyAll" runat="server" Text="Btn_ApplyAll" />
+<asp:LinkButton ID="Btn_ApplyAll" runat="server" OnClick="Btn_ApplyAll_Click" Text="Btn_ApplyAll" />
 <asp:LinkButton ID="Btn_Apply" runat="server" Text="Btn_Apply" />
 <asp:Label ID="Label9" runat="server" />
 <asp:DropDownList ID="ddlDisaster" runat="server" />

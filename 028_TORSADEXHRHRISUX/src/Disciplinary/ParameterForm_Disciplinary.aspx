@@ -8,7 +8,7 @@
 <input type="hidden" id="Hhide" runat="server" />
 <input type="hidden" id="HScreenName" runat="server" />
 <img id="imgsearch" runat="server" />
-<asp:LinkButton ID="ViewDisciplinary" runat="server" Text="ViewDisciplinary" />
+<asp:LinkButton ID="ViewDisciplinary" runat="server" OnClick="btnView_click" Text="ViewDisciplinary" />
 <table id="tbCri" runat="server"><tr><td></td></tr></table>
 <telerik:RadComboBox ID="rc_DisciplinaryType" runat="server"></telerik:RadComboBox>
 <asp:CheckBox ID="chk_SearchByDate" runat="server" Text="chk_SearchByDate" />

@@ -10,7 +10,7 @@
 <asp:LinkButton ID="btnSearch" runat="server" Text="btnSearch" OnClick="btnSearch_Click" />
 <table id="tbCri" runat="server"><tr><td></td></tr></table>
 <asp:Label ID="Label4" runat="server" />
-<telerik:RadComboBox ID="ddlAssessmentForm" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="ddlAssessmentForm" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ddlAssessmentForm_OnSelectedIndexChanged"></telerik:RadComboBox>
 <asp:Label ID="Label2" runat="server" />
 <telerik:RadComboBox ID="ddlYear" runat="server"></telerik:RadComboBox>
 <asp:Label ID="Label1" runat="server" />

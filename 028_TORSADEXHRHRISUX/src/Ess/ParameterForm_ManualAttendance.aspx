@@ -9,7 +9,7 @@
 <asp:LinkButton ID="btnViewReport" runat="server" Text="btnViewReport" OnClick="btnViewReport_Click" />
 <telerik:RadDatePicker ID="rdp_ToDate" runat="server"></telerik:RadDatePicker>
 <asp:Label ID="Label2" runat="server" />
-<telerik:RadDatePicker ID="rdp_FromDate" runat="server"></telerik:RadDatePicker>
+<telerik:RadDatePicker ID="rdp_FromDate" runat="server" AutoPostBack="true" OnSelectedDateChanged="rdp_FromDate_SelectedDateChanged"></telerik:RadDatePicker>
 <asp:RadioButton ID="rbOwn" runat="server" Text="rbOwn" OnCheckedChanged="rbOwn_CheckedChanged" AutoPostBack="true" />
 <asp:RadioButton ID="rbTeam" runat="server" Text="rbTeam" />
 <asp:Label ID="Label1" runat="server" />

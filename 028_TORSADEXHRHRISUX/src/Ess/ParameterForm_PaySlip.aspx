@@ -11,9 +11,9 @@
 <input type="hidden" id="HStart_p" runat="server" />
 <input type="hidden" id="HEnd_p" runat="server" />
 <input type="hidden" id="SelPeriod_p" runat="server" />
-<telerik:RadComboBox ID="rdc_Year" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="rdc_Year" runat="server" AutoPostBack="true" OnSelectedIndexChanged="rdc_Year_SelectedIndexChanged"></telerik:RadComboBox>
 <asp:Label ID="lblMonth" runat="server" />
-<telerik:RadComboBox ID="rdc_Month" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="rdc_Month" runat="server" AutoPostBack="true" OnSelectedIndexChanged="rdc_Month_SelectedIndexChanged"></telerik:RadComboBox>
 <asp:Button ID="btnView" runat="server" Text="btnView" OnClick="btnView_Click" />
 <asp:RadioButton ID="rbFuncTeam1" runat="server" Text="rbFuncTeam1" />
 <asp:RadioButton ID="rbAdminTeam1" runat="server" Text="rbAdminTeam1" />

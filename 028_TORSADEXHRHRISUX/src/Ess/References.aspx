@@ -39,15 +39,15 @@
 <input type="hidden" id="HRefNo" runat="server" />
 <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel5" runat="server"></telerik:RadAjaxLoadingPanel>
 <telerik:RadAjaxPanel ID="RadAjaxPanel5" runat="server"></telerik:RadAjaxPanel>
-<telerik:RadGrid ID="RadGridEmpRef" runat="server" OnItemCommand="RadGridEmpRef_ItemCommand" OnNeedDataSource="RadGridEmpRef_NeedDataSource" OnItemDataBound="RadGridEmpRef_ItemDataBound"></telerik:RadGrid>
+<telerik:RadGrid ID="RadGridEmpRef" runat="server" OnItemCommand="RadGridEmpRef_ItemCommand" OnNeedDataSource="RadGridEmpRef_NeedDataSource" OnItemDataBound="RadGridEmpRef_ItemDataBound"><MasterTableView DataKeyNames="EMP_ID,REF_SEQ_NO"><Columns><telerik:GridBoundColumn UniqueName="Action" /><telerik:GridBoundColumn UniqueName="Internal" /><telerik:GridBoundColumn UniqueName="REF_ADDRESS" /><telerik:GridBoundColumn UniqueName="REF_CELL_NO" /><telerik:GridBoundColumn UniqueName="REF_CNIC" /><telerik:GridBoundColumn UniqueName="REF_COMAPNY" /><telerik:GridBoundColumn UniqueName="REF_DESIGNATION" /><telerik:GridBoundColumn UniqueName="REF_EMAIL" /><telerik:GridBoundColumn UniqueName="REF_NAME" /><telerik:GridBoundColumn UniqueName="REF_PHONENO" /><telerik:GridBoundColumn UniqueName="REF_SEQ_NO" /></Columns></MasterTableView></telerik:RadGrid>
 <asp:Label ID="lblContactPerson" runat="server" />
-<telerik:RadGrid ID="RadGridCont" runat="server" OnItemCommand="RadGridCont_ItemCommand" OnNeedDataSource="RadGridCont_NeedDataSource"></telerik:RadGrid>
+<telerik:RadGrid ID="RadGridCont" runat="server" OnItemCommand="RadGridCont_ItemCommand" OnNeedDataSource="RadGridCont_NeedDataSource"><MasterTableView DataKeyNames=""><Columns></Columns></MasterTableView></telerik:RadGrid>
 <telerik:RadPageView ID="rdpv_HealthHistory" runat="server"></telerik:RadPageView>
-<telerik:RadGrid ID="RadGridHealth" runat="server" OnItemCommand="RadGridHealth_ItemCommand" OnNeedDataSource="RadGridHealth_NeedDataSource"></telerik:RadGrid>
+<telerik:RadGrid ID="RadGridHealth" runat="server" OnItemCommand="RadGridHealth_ItemCommand" OnNeedDataSource="RadGridHealth_NeedDataSource"><MasterTableView DataKeyNames=""><Columns><telerik:GridBoundColumn UniqueName="Action" /><telerik:GridBoundColumn UniqueName="EHH_DESCRIPTION" /><telerik:GridBoundColumn UniqueName="EHH_HASDISABILITY" /><telerik:GridBoundColumn UniqueName="EHH_SEQUENCENO" /></Columns></MasterTableView></telerik:RadGrid>
 <telerik:RadPageView ID="rdpv_Skills" runat="server"></telerik:RadPageView>
-<telerik:RadGrid ID="RadGridSkills" runat="server" OnItemCommand="RadGridSkills_ItemCommand" OnNeedDataSource="RadGridSkills_NeedDataSource"></telerik:RadGrid>
+<telerik:RadGrid ID="RadGridSkills" runat="server" OnItemCommand="RadGridSkills_ItemCommand" OnNeedDataSource="RadGridSkills_NeedDataSource"><MasterTableView DataKeyNames=""><Columns><telerik:GridBoundColumn UniqueName="Action" /><telerik:GridBoundColumn UniqueName="ESK_LEVEL" /><telerik:GridBoundColumn UniqueName="ESK_SEQUENCENO" /><telerik:GridBoundColumn UniqueName="SKL_TITLE" /></Columns></MasterTableView></telerik:RadGrid>
 <telerik:RadPageView ID="rdpv_EmpExperience" runat="server"></telerik:RadPageView>
-<telerik:RadGrid ID="RadGridExp" runat="server" OnItemDataBound="RadGridExp_ItemDataBound" OnNeedDataSource="RadGridExp_NeedDataSource"></telerik:RadGrid>
+<telerik:RadGrid ID="RadGridExp" runat="server" OnItemDataBound="RadGridExp_ItemDataBound" OnNeedDataSource="RadGridExp_NeedDataSource"><MasterTableView DataKeyNames=""><Columns><telerik:GridBoundColumn UniqueName="EFNA_TITLE" /><telerik:GridBoundColumn UniqueName="JBT_TITLE" /></Columns></MasterTableView></telerik:RadGrid>
 <telerik:RadPageView ID="rdpv_BasicInfo" runat="server"></telerik:RadPageView>
 <asp:Label ID="Label30" runat="server" />
 <asp:Label ID="Label31" runat="server" />
@@ -164,9 +164,9 @@
 <asp:Label ID="lblhthins" runat="server" />
 <asp:TextBox ID="txththins" runat="server" />
 <telerik:RadPageView ID="rdpv_EmpPlacement" runat="server"></telerik:RadPageView>
-<telerik:RadGrid ID="Place" runat="server" OnItemDataBound="Place_ItemDataBound" OnItemCommand="Place_ItemCommand" OnNeedDataSource="Place_NeedDataSource"></telerik:RadGrid>
+<telerik:RadGrid ID="Place" runat="server" OnItemDataBound="Place_ItemDataBound" OnItemCommand="Place_ItemCommand" OnNeedDataSource="Place_NeedDataSource"><MasterTableView DataKeyNames="CLP_ID,EMP_ID"><Columns><telerik:GridBoundColumn UniqueName="ADMINSTO" /><telerik:GridBoundColumn UniqueName="Action" /><telerik:GridBoundColumn UniqueName="CLP_DESCRIPTION" /><telerik:GridBoundColumn UniqueName="CLP_ID" /><telerik:GridBoundColumn UniqueName="DPT_TITLE" /><telerik:GridBoundColumn UniqueName="DSG_TITLE" /><telerik:GridBoundColumn UniqueName="EMPG_TITLE" /><telerik:GridBoundColumn UniqueName="EMT_TITLE" /><telerik:GridBoundColumn UniqueName="FUNT" /><telerik:GridBoundColumn UniqueName="LOC_TITLE" /><telerik:GridBoundColumn UniqueName="SEC_TITLE" /><telerik:GridBoundColumn UniqueName="SHT_TITLE" /><telerik:GridBoundColumn UniqueName="SLG_TITLE" /></Columns></MasterTableView></telerik:RadGrid>
 <telerik:RadPageView ID="rdpv_EmpQualification" runat="server"></telerik:RadPageView>
-<telerik:RadGrid ID="RadGridQaul" runat="server" OnItemDataBound="RadGridQaul_ItemDataBound" OnNeedDataSource="RadGridQaul_NeedDataSource" OnItemCommand="RadGridQaul_ItemCommand"></telerik:RadGrid>
+<telerik:RadGrid ID="RadGridQaul" runat="server" OnItemDataBound="RadGridQaul_ItemDataBound" OnNeedDataSource="RadGridQaul_NeedDataSource" OnItemCommand="RadGridQaul_ItemCommand"><MasterTableView DataKeyNames="EMP_ID,EQL_SEQUENCENO,IST_ID,QLF_ID"><Columns><telerik:GridBoundColumn UniqueName="Action" /><telerik:GridBoundColumn UniqueName="EQL_MAJOR" /><telerik:GridBoundColumn UniqueName="EQL_MINOR" /><telerik:GridBoundColumn UniqueName="EQL_PASSOUT" /><telerik:GridBoundColumn UniqueName="EQL_REMARKS" /><telerik:GridBoundColumn UniqueName="EQL_RESULT" /><telerik:GridBoundColumn UniqueName="EQL_SEQUENCENO" /><telerik:GridBoundColumn UniqueName="IST_NAME" /><telerik:GridBoundColumn UniqueName="QLF_TITLE" /></Columns></MasterTableView></telerik:RadGrid>
 <telerik:RadPageView ID="rdpv_Team" runat="server"></telerik:RadPageView>
 <div id="Div5" runat="server"><asp:Label ID="lblFuncteam" runat="server" /></div>
 <telerik:RadTreeView ID="Tv_Func" runat="server"></telerik:RadTreeView>
@@ -174,11 +174,11 @@
 <telerik:RadTreeView ID="Tv_Admmin" runat="server"></telerik:RadTreeView>
 <telerik:RadPageView ID="rdpv_EmpCardInfo" runat="server"></telerik:RadPageView>
 <asp:Label ID="lblDrivingLicense" runat="server" />
-<telerik:RadGrid ID="RadGridDriv" runat="server" OnItemDataBound="RadGridDriv_ItemDataBound" OnItemCommand="RadGridDriv_ItemCommand" OnNeedDataSource="RadGridDriv_NeedDataSource"></telerik:RadGrid>
+<telerik:RadGrid ID="RadGridDriv" runat="server" OnItemDataBound="RadGridDriv_ItemDataBound" OnItemCommand="RadGridDriv_ItemCommand" OnNeedDataSource="RadGridDriv_NeedDataSource"><MasterTableView DataKeyNames=""><Columns><telerik:GridBoundColumn UniqueName="Action" /><telerik:GridBoundColumn UniqueName="CON_TITLE" /><telerik:GridBoundColumn UniqueName="EDL_EXPIRYDATE" /><telerik:GridBoundColumn UniqueName="EDL_ISSUEDATE" /><telerik:GridBoundColumn UniqueName="EDL_ISSUEPLACE" /><telerik:GridBoundColumn UniqueName="EDL_NUMBER" /><telerik:GridBoundColumn UniqueName="EDL_SEQUENCENO" /><telerik:GridBoundColumn UniqueName="EDL_TYPE" /></Columns></MasterTableView></telerik:RadGrid>
 <asp:Label ID="lblPassport" runat="server" />
-<telerik:RadGrid ID="RadGridPass" runat="server" OnItemCommand="RadGridPass_ItemCommand" OnItemDataBound="RadGridPass_ItemDataBound" OnNeedDataSource="RadGridPass_NeedDataSource"></telerik:RadGrid>
+<telerik:RadGrid ID="RadGridPass" runat="server" OnItemCommand="RadGridPass_ItemCommand" OnItemDataBound="RadGridPass_ItemDataBound" OnNeedDataSource="RadGridPass_NeedDataSource"><MasterTableView DataKeyNames=""><Columns><telerik:GridBoundColumn UniqueName="Action" /><telerik:GridBoundColumn UniqueName="CON_TITLE" /><telerik:GridBoundColumn UniqueName="EPT_EXPIRYDATE" /><telerik:GridBoundColumn UniqueName="EPT_ISSUEDATE" /><telerik:GridBoundColumn UniqueName="EPT_ISSUEPLACE" /><telerik:GridBoundColumn UniqueName="EPT_NUMBER" /><telerik:GridBoundColumn UniqueName="EPT_SEQUENCENO" /></Columns></MasterTableView></telerik:RadGrid>
 <asp:Label ID="Label22" runat="server" />
-<telerik:RadGrid ID="RadGridCardInfo" runat="server" OnItemDataBound="RadGridCardInfo_ItemDataBound" OnItemCommand="RadGridCardInfo_ItemCommand" OnNeedDataSource="RadGridCardInfo_NeedDataSource"></telerik:RadGrid>
+<telerik:RadGrid ID="RadGridCardInfo" runat="server" OnItemDataBound="RadGridCardInfo_ItemDataBound" OnItemCommand="RadGridCardInfo_ItemCommand" OnNeedDataSource="RadGridCardInfo_NeedDataSource"><MasterTableView DataKeyNames="CRDT_ID,EMP_ID,OTH_SEQ_NO"><Columns><telerik:GridBoundColumn UniqueName="CON_TITLE" /><telerik:GridBoundColumn UniqueName="CRDT_TITLE" /><telerik:GridBoundColumn UniqueName="CTY_TITLE" /><telerik:GridBoundColumn UniqueName="OTH_CARD_NO" /><telerik:GridBoundColumn UniqueName="OTH_EXPIRY_DATE" /><telerik:GridBoundColumn UniqueName="OTH_ISSUE_DATE" /></Columns></MasterTableView></telerik:RadGrid>
 <telerik:RadPageView ID="rdpv_Empdocs" runat="server"></telerik:RadPageView>
 <asp:Label ID="Label23" runat="server" />
 <input type="hidden" id="hEmpId" runat="server" />
@@ -199,5 +199,5 @@
 <asp:Button ID="btnAttach" runat="server" Text="Attach" OnClick="btnAttach_Click" />
 <asp:Repeater ID="rptDocument" runat="server" OnItemCommand="rptDocument_ItemCommand" />
 <telerik:RadPageView ID="rdpv_AssignJd" runat="server"></telerik:RadPageView>
-<telerik:RadGrid ID="RadGridAssignJd" runat="server" OnItemDataBound="RadGridAssignJd_ItemDataBound" OnItemCommand="RadGridAssignJd_ItemCommand" OnNeedDataSource="RadGridAssignJd_NeedDataSource"></telerik:RadGrid>
+<telerik:RadGrid ID="RadGridAssignJd" runat="server" OnItemDataBound="RadGridAssignJd_ItemDataBound" OnItemCommand="RadGridAssignJd_ItemCommand" OnNeedDataSource="RadGridAssignJd_NeedDataSource"><MasterTableView DataKeyNames="ADMINEMPID,EMP_ID,FUNCEMPID,RT_ID"><Columns><telerik:GridBoundColumn UniqueName="ADMINEmpFullName" /><telerik:GridBoundColumn UniqueName="Action" /><telerik:GridBoundColumn UniqueName="FUNCEmpFullName" /><telerik:GridBoundColumn UniqueName="RT_TITLE" /><telerik:GridBoundColumn UniqueName="RT_TYPETAG" /></Columns></MasterTableView></telerik:RadGrid>
 </asp:Content>

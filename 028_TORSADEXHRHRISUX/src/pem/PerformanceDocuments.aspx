@@ -5,7 +5,7 @@
 <asp:Image ID="imgsuccess" runat="server" />
 <asp:Label ID="lblMessage" runat="server" />
 <input type="hidden" id="HEmpId" runat="server" />
-<asp:LinkButton ID="btnUpload" runat="server" Text="btnUpload" />
+<asp:LinkButton ID="btnUpload" runat="server" OnClick="btnAttach_Click" Text="btnUpload" />
 <asp:Label ID="Label19" runat="server" />
 <asp:RadioButton ID="rbAllEmp" runat="server" Text="rbAllEmp" OnCheckedChanged="rbAllEmp_CheckedChanged" AutoPostBack="true" />
 <asp:RadioButton ID="rbFuncTeam" runat="server" Text="rbFuncTeam" OnCheckedChanged="rbFuncTeam_CheckedChanged" AutoPostBack="true" />
