@@ -19,6 +19,7 @@
 //   JOIN t INT ON ... INT.c (a table alias MariaDB reserves) -> "INT"
 //   = 12ORDER BY (a number running into a keyword) -> = 12 ORDER BY
 //   DELETE t WHERE ... (no FROM)     -> DELETE FROM t WHERE ...
+//   --text (a comment with no space)  -> -- text
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -83,7 +84,10 @@ namespace SqlServer
                 else if (c == '-' && At(s, i + 1) == '-' || c == '/' && At(s, i + 1) == '*')
                 {
                     j = Skip(s, i);
-                    pieces.Add(new Piece(Kind.Space, s.Substring(i, j - i)));
+                    // MariaDB takes -- as a comment only before a space; T-SQL also takes --text.
+                    string comment = s.Substring(i, j - i);
+                    if (c == '-' && comment.Length > 2 && !char.IsWhiteSpace(comment[2])) comment = "-- " + comment.Substring(2);
+                    pieces.Add(new Piece(Kind.Space, comment));
                 }
                 else if (c == '\'' || (c == 'N' || c == 'n') && At(s, i + 1) == '\'' && !IsWordChar(At(s, i - 1)))
                 {
