@@ -74,7 +74,7 @@ namespace TORSADEX.HR.HRIS.UX
             string _strEnableDDLORDecimal = "";
             imgsuccess.Visible = false;
             imgerror.Visible = false;
-            Utilities.SetMessage(lblMessage, "", MessageType.Info);
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
             if (!Page.IsPostBack)
             {
                 _strEnableDDLORDecimal = _sysPara.GetSysParms("AllowDropDownInT&A");
@@ -738,7 +738,7 @@ namespace TORSADEX.HR.HRIS.UX
                                 btnSubmit.Enabled = false;
                                 imgsuccess.Visible = false;
                                 imgerror.Visible = false;
-                                Utilities.SetMessage(lblMessage, "Editing is possible after finalization of previous stage", MessageType.Info);
+                                Utilities.SetMessage(lblMessage, "Editing is possible after finalization of previous stage", MessageType.Information);
                             }
                             else
                             {
@@ -767,7 +767,7 @@ namespace TORSADEX.HR.HRIS.UX
                             btnSubmit.Enabled = false;
                             imgsuccess.Visible = true;
                             imgerror.Visible = false;
-                            Utilities.SetMessage(lblMessage, "Editing is possible after finalization of previous stage", MessageType.Info);
+                            Utilities.SetMessage(lblMessage, "Editing is possible after finalization of previous stage", MessageType.Information);
                         }
                         else
                         {
@@ -1693,7 +1693,7 @@ namespace TORSADEX.HR.HRIS.UX
                         UpdateHistory(Utilities.ActionId);
                         imgsuccess.Visible = true;
                         imgerror.Visible = false;
-                        Utilities.SetMessage(lblMessage, "Compensation recommendation has been generated", MessageType.Info);
+                        Utilities.SetMessage(lblMessage, "Compensation recommendation has been generated", MessageType.Information);
                     }
                 }
                 else
@@ -2275,7 +2275,7 @@ namespace TORSADEX.HR.HRIS.UX
                 {
                     imgsuccess.Visible = true;
                     imgerror.Visible = false;
-                    Utilities.SetMessage(lblMessage, "Record Saved Successfully", MessageType.Info);
+                    Utilities.SetMessage(lblMessage, "Record Saved Successfully", MessageType.Information);
                 }
                 else
                 {
@@ -2346,7 +2346,7 @@ namespace TORSADEX.HR.HRIS.UX
                     {
                         imgsuccess.Visible = true;
                         imgerror.Visible = false;
-                        Utilities.SetMessage(lblMessage, "Record Saved Successfully", MessageType.Info);
+                        Utilities.SetMessage(lblMessage, "Record Saved Successfully", MessageType.Information);
                     }
                 }
                 catch (Exception _Exception)
@@ -2509,7 +2509,7 @@ namespace TORSADEX.HR.HRIS.UX
                  UpdateSectionResult();
                 imgsuccess.Visible = true;
                 imgerror.Visible = false;
-                Utilities.SetMessage(lblMessage, "Record Successfully Saved", MessageType.Info);
+                Utilities.SetMessage(lblMessage, "Record Successfully Saved", MessageType.Information);
             }
             else
             {
@@ -2530,7 +2530,7 @@ namespace TORSADEX.HR.HRIS.UX
                         AvgSum = AvgSum / _Count;
                         imgsuccess.Visible = true;
                         imgerror.Visible = false;
-                        Utilities.SetMessage(lblMessage, "Record Successfully Saved", MessageType.Info);
+                        Utilities.SetMessage(lblMessage, "Record Successfully Saved", MessageType.Information);
                     }
                 }
             }
