@@ -16,9 +16,9 @@ namespace TORSADEX.HR.HRIS.UX
     /// <summary>Cells of a row of the rejection reason grid, in the order of its columns.</summary>
     public enum RejectionReasonGridColumns
     {
-        ID = 0,
-        CODE = 1,
-        CODE_EXCLUDING_PREFIX = 2,
-        TITLE = 3
+        ID = 2,
+        CODE = 3,
+        CODE_EXCLUDING_PREFIX = 5,
+        TITLE = 4
     }
 }

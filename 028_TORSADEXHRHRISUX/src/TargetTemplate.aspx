@@ -15,7 +15,7 @@
 <telerik:RadTextBox ID="TrgtTplt_Code" runat="server"></telerik:RadTextBox>
 <asp:CheckBox ID="TrgtTplt_Status" runat="server" Text="TrgtTplt_Status" />
 <telerik:RadGrid ID="RadGrid1" runat="server" OnItemCommand="RadGrid1_ItemCommand"></telerik:RadGrid>
-<telerik:RadTabStrip ID="RadTabStrip1" runat="server" OnTabClick="RadTabStrip1_TabClick"></telerik:RadTabStrip>
+<telerik:RadTabStrip ID="RadTabStrip1" runat="server" OnTabClick="RadTabStrip1_TabClick"><Tabs><telerik:RadTab Text="Detail" /><telerik:RadTab Text="Add New" /></Tabs></telerik:RadTabStrip>
 <img id="imgedit" runat="server" />
 <asp:LinkButton ID="btn_SaveRules" runat="server" Text="btn_SaveRules" />
 <img id="imgdelete" runat="server" />

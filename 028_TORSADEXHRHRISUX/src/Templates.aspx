@@ -10,7 +10,7 @@
 <input type="hidden" id="HCode" runat="server" />
 <input type="hidden" id="HName" runat="server" />
 <input type="hidden" id="HId" runat="server" />
-<telerik:RadTabStrip ID="RadTabStrip1" runat="server"></telerik:RadTabStrip>
+<telerik:RadTabStrip ID="RadTabStrip1" runat="server"><Tabs><telerik:RadTab Text="Detail" /><telerik:RadTab Text="Add New" /></Tabs></telerik:RadTabStrip>
 <asp:Label ID="TMP_ID" runat="server" />
 <img id="imgedit" runat="server" />
 <asp:LinkButton ID="SaveChanges" runat="server" Text="SaveChanges" OnClick="SaveChanges_Click" />

@@ -8,7 +8,7 @@
 <input type="hidden" id="HStatus" runat="server" />
 <input type="hidden" id="HRefNo" runat="server" />
 <input type="hidden" id="HEmpId" runat="server" />
-<telerik:RadTabStrip ID="RadTabStrip1" runat="server"></telerik:RadTabStrip>
+<telerik:RadTabStrip ID="RadTabStrip1" runat="server"><Tabs><telerik:RadTab Text="Detail" /><telerik:RadTab Text="Add New" /></Tabs></telerik:RadTabStrip>
 <div id="divTab" runat="server"><asp:Label ID="EMP_ID" runat="server" /><asp:Image ID="imgerror" runat="server" /><asp:Image ID="imgsuccess" runat="server" /><asp:Label ID="lblMessage" runat="server" /></div>
 <input type="hidden" id="HEvi" runat="server" />
 <a id="aShowEvidence" runat="server">aShowEvidence</a>

@@ -1,6 +1,5 @@
 <%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.Vehicle_Info_Form" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
-<asp:ScriptManager ID="ScriptManager1" runat="server" />
 <div id="contentcolumnModal" runat="server"></div>
 <table><tr><td id="tbEvi1" runat="server"></td></tr></table>
 <img id="img1" runat="server" />
