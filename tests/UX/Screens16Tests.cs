@@ -146,6 +146,40 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // The course calendar: listed for the course chosen, opened from the list, its venue edited and saved.
+        [Fact]
+        public void CourseCalendar_ListedByCourse_EditSaved()
+        {
+            string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Site.Exec("INSERT INTO SETUP_COURSE (CRS_ID, CRS_TITLE, CRS_CODE, CRS_TYPE, CRS_ACTIVE, CPY_ID) VALUES ('" + id + "', 'Course " + id + "', '" + id + "', 'a', 1, 1)");
+            Site.Exec("INSERT INTO SYS_SETUP_FREQUENCY (FRE_ID, FRE_CODE, FRE_TITLE, CPY_ID) VALUES ('" + id + "', '" + id + "', 'Yearly', 1)");
+            Site.Exec("INSERT INTO SETUP_INSTITUTE (IST_ID, IST_CODE, IST_NAME, IST_STATUS, CPY_ID) VALUES ('" + id + "', '" + id + "', 'Institute " + id + "', 1, 1)");
+            Site.Exec("INSERT INTO SYS_SETUP_LANGUAGE (LAN_ID, LAN_CODE, LAN_TITLE) VALUES ('" + id + "', '" + id + "', 'Lang')");
+            Site.Exec("INSERT INTO SETUP_TRAININGRESOURCE (TR_ID, TR_CODE, TR_TITLE, CPY_ID) VALUES ('" + id + "', '" + id + "', 'Trainer', 1)");
+            Site.Exec("INSERT INTO TND_COURSECALENDER (TCC_ID, CRS_ID, TCC_SEQ_NO, IST_ID, FRE_ID, LAN_ID, TR_ID, TCC_INT_TR_RESOURCE, TCC_VENUE, TCC_DESCRIPTION, TCC_FROMDATE, TCC_TODATE, TCC_ACTIVE_BEFORE_DATE, TCC_MIN_SEATS, TCC_MAX_SEATS, CPY_ID) " +
+                "VALUES ('" + id + "', '" + id + "', 1, '" + id + "', '" + id + "', '" + id + "', '" + id + "', '0', 'Hall A', 'Basics', '2026-03-01', '2026-03-05', '2026-03-10', 2, 10, 1)");
+            try
+            {
+                Site site = Open("tnd/CourseCalendarListing.aspx?M=3&S=1");
+                site.PostBack(P + "ddlCourse", P + "ddlCourse", id);
+                Assert.Contains("<td>Institute " + id + "</td><td>Hall A</td><td>01/03/2026</td><td>05/03/2026</td>", site.Html);
+
+                site = Open("tnd/CourseCalendar.aspx?crsid=" + id + "&seqno=1&tccid=" + id + "&Add=0&M=3&S=1");
+                Assert.Contains("value=\"Hall A\"", site.Html);
+                site.PostBack(P + "SaveChanges", P + "TCC_VENUE", "Hall B", P + "IST_ID", id, P + "FRE_ID", id, P + "LAN_ID", id, P + "TR_ID", id);
+                Assert.Equal("Hall B", Scalar("SELECT TCC_VENUE FROM TND_COURSECALENDER WHERE TCC_ID = '" + id + "'"));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM TND_COURSECALENDER WHERE TCC_ID = '" + id + "'");
+                Site.Exec("DELETE FROM SETUP_COURSE WHERE CRS_ID = '" + id + "'");
+                Site.Exec("DELETE FROM SYS_SETUP_FREQUENCY WHERE FRE_ID = '" + id + "'");
+                Site.Exec("DELETE FROM SETUP_INSTITUTE WHERE IST_ID = '" + id + "'");
+                Site.Exec("DELETE FROM SYS_SETUP_LANGUAGE WHERE LAN_ID = '" + id + "'");
+                Site.Exec("DELETE FROM SETUP_TRAININGRESOURCE WHERE TR_ID = '" + id + "'");
+            }
+        }
+
         // Courses: a course needs its type; saved with type, level and category it is found by title in the course listing.
         [Fact]
         public void Courses_AddsCourse_NeedsType_CourseListingFindsIt()
