@@ -125,5 +125,62 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
             finally { Site.Exec("DELETE FROM SETUP_FEEDBACK WHERE FED_ID LIKE '" + code + "%'"); }
         }
+
+        /// <summary>An employee of the test user's access group with a placement, as the employee searches join them.</summary>
+        static string NewEmployee()
+        {
+            string id = NewCode();
+            Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('" + id + "', '" + id + "', 'Track', 'Me', '1')");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD) VALUES ('" + id + "', 1)");
+            return id;
+        }
+
+        static void RemoveEmployee(string id)
+        {
+            Site.Exec("DELETE FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = '" + id + "'");
+            Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + id + "'");
+        }
+
+        // The employee tracking screens: a search by code lists the employee with the edit link.
+        [Theory]
+        [InlineData("Pers/EmployeeTracking.aspx?M=5&S=0")]
+        [InlineData("Pers/ExpatriatEmployeeTracking.aspx?M=5&S=0")]
+        public void EmployeeTracking_SearchByCode_ListsEmployee(string path)
+        {
+            string id = NewEmployee();
+            try
+            {
+                Site site = Open(path);
+                site.PostBack(P + "SearchEmployee", P + "EMP_CODE", id);
+                Assert.Matches("<td>" + id + "</td><td>[^<]*Track</td><td>Me</td>", site.Html);
+                Assert.Contains("lnkEdit", site.Html);
+            }
+            finally { RemoveEmployee(id); }
+        }
+
+        // Appraisal tracking: a search needs the assessment form; with form and year it lists the employee assessed.
+        [Fact]
+        public void AppraisalTracking_NeedsForm_ListsAssessedEmployee()
+        {
+            string id = NewEmployee();
+            int plan = new Random().Next(900000, 999999);
+            Site.Exec("INSERT INTO PRFM_ASMNTPLAN (PLN_ID, PLN_CODE, PLN_TITLE, PLN_STATUS) VALUES (" + plan + ", '" + id + "', 'Plan " + id + "', '1')");
+            Site.Exec("INSERT INTO PRFM_ASMNT (ASM_ID, EMP_ID, PLN_ID, ASM_YEAR) VALUES (" + plan + ", '" + id + "', " + plan + ", '2023')");
+            try
+            {
+                Site site = Open("pem/EmployeeAppraisalTracking.aspx?M=2&S=2");
+                site.PostBack(P + "SearchEmployee", P + "EMP_CODE", id, P + "ddl_Form", "0");
+                Assert.Equal("Please select assessment form", site.Text(Message));
+                Assert.DoesNotContain("<td>" + id + "</td>", site.Html);
+                site.PostBack(P + "SearchEmployee", P + "EMP_CODE", id, P + "ddl_Form", plan.ToString(), P + "ddl_Year", "2023");
+                Assert.Matches("<td>" + id + "</td><td>[^<]*Track</td><td>Me</td>", site.Html);
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM PRFM_ASMNT WHERE ASM_ID = " + plan);
+                Site.Exec("DELETE FROM PRFM_ASMNTPLAN WHERE PLN_ID = " + plan);
+                RemoveEmployee(id);
+            }
+        }
     }
 }
