@@ -10,7 +10,7 @@
 <asp:Button ID="btnRemoveAttach" runat="server" Text="btnRemoveAttach" OnClick="btnRemoveAttach_Click" />
 <asp:Label ID="lblUploader" runat="server" />
 <asp:FileUpload ID="fuDoc" runat="server" />
-<asp:Button ID="btnUpload" runat="server" Text="btnUpload" />
+<asp:Button ID="btnUpload" runat="server" OnClick="btnAttach_Click" Text="btnUpload" />
 <asp:Image ID="imgerror" runat="server" />
 <asp:Image ID="imgsuccess" runat="server" />
 <asp:Label ID="lblMessage" runat="server" />

@@ -6,7 +6,7 @@
 <div id="contentcolumnModal" runat="server"></div>
 <div id="contenttitle" runat="server"><asp:Label ID="lblUploader" runat="server" /></div>
 <asp:FileUpload ID="fuDoc" runat="server" />
-<asp:Button ID="btnUpload" runat="server" Text="btnUpload" />
+<asp:Button ID="btnUpload" runat="server" OnClick="btnAttach_Click" Text="btnUpload" />
 <asp:Label ID="Label1" runat="server" />
 <asp:Image ID="imgerror" runat="server" />
 <asp:Image ID="imgsuccess" runat="server" />

@@ -5,7 +5,7 @@
 <asp:ScriptManager ID="ScriptManager1" runat="server" />
 <div id="contentcolumnModal" runat="server"></div>
 <div id="contenttitle" runat="server"><img id="imgedit" runat="server" /></div>
-<asp:LinkButton ID="btnSearch" runat="server" Text="btnSearch" />
+<asp:LinkButton ID="btnSearch" runat="server" OnClick="SearchAttendance_Click" Text="btnSearch" />
 <asp:RadioButton ID="rbBoth" runat="server" Text="rbBoth" />
 <asp:RadioButton ID="rbOwn" runat="server" Text="rbOwn" OnCheckedChanged="rbOwn_CheckedChanged" AutoPostBack="true" />
 <asp:RadioButton ID="rbTeam" runat="server" Text="rbTeam" />
@@ -28,7 +28,7 @@
 <table><tr><td id="tdEmployee" runat="server"></td></tr></table>
 <asp:RadioButton ID="rbAllEmployee" runat="server" Text="rbAllEmployee" OnCheckedChanged="rbAllEmployee_CheckedChanged" AutoPostBack="true" />
 <telerik:RadComboBox ID="ddlEmployees" runat="server"></telerik:RadComboBox>
-<telerik:RadComboBox ID="ddl_SpeciField" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="ddl_SpeciField" runat="server" OnSelectedIndexChanged="ddl_SpeciField_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
 <table><tr><td id="lblspecified" runat="server"></td></tr></table>
 <asp:Label ID="lblActualDataDdl" runat="server" />
 <table><tr><td id="ddlspecified" runat="server"></td></tr></table>

@@ -16,7 +16,7 @@
 <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:Label ID="lbl_JobDescription" runat="server" />
 <asp:DropDownList ID="ddlJobRequest" runat="server" />
-<asp:CheckBox ID="chkClosed" runat="server" Text="chkClosed" />
+<asp:CheckBox ID="chkClosed" runat="server" OnCheckedChanged="chkClosed_Advance_CheckedChanged" AutoPostBack="true" Text="chkClosed" />
 <asp:Label ID="Label1" runat="server" />
 <asp:DropDownList ID="ddlApplyDate" runat="server" OnSelectedIndexChanged="ddlApplyDate_SelectedIndexChanged" AutoPostBack="true" />
 <table><tr><td id="tdDateRange" runat="server"></td></tr></table>

@@ -25,7 +25,7 @@
 <asp:Label ID="lbl_JobDescription" runat="server" />
 <asp:Label ID="Label1" runat="server" />
 <telerik:RadComboBox ID="rdc_JobRequest" runat="server"></telerik:RadComboBox>
-<asp:CheckBox ID="chkClosed" runat="server" Text="chkClosed" />
+<asp:CheckBox ID="chkClosed" runat="server" OnCheckedChanged="chkClosed_Advance_CheckedChanged" AutoPostBack="true" Text="chkClosed" />
 <asp:Label ID="lbl_Qualification" runat="server" />
 <telerik:RadComboBox ID="rdc_Qualification" runat="server"></telerik:RadComboBox>
 <asp:Label ID="lblGpa" runat="server" />
@@ -57,7 +57,7 @@
 <table id="RadioButtonTable" runat="server"><tr><td></td></tr></table>
 <asp:RadioButton ID="rdbLocal" runat="server" Text="rdbLocal" OnCheckedChanged="rdbLocal_CheckedChanged" AutoPostBack="true" />
 <asp:RadioButton ID="rdbOnline" runat="server" Text="rdbOnline" OnCheckedChanged="rdbOnline_CheckedChanged" AutoPostBack="true" />
-<asp:Button ID="btnSearch" runat="server" Text="btnSearch" />
+<asp:Button ID="btnSearch" runat="server" OnClick="Search_Click" Text="btnSearch" />
 <asp:Button ID="btnDownloadAll" runat="server" Text="btnDownloadAll" OnClick="btnDownloadAll_Click" />
 <table id="tblCandStatus" runat="server"><tr><td></td></tr></table>
 <asp:Label ID="lblChangeApplication" runat="server" />

@@ -85,7 +85,7 @@
 <asp:DropDownList ID="ddlAction" runat="server" OnSelectedIndexChanged="ddlAction_SelectedIndexChanged" AutoPostBack="true" />
 <asp:Label ID="Label3" runat="server" />
 <asp:CheckBox ID="chkComment" runat="server" Text="chkComment" />
-<asp:Button ID="btnSubmitRequest" runat="server" Text="btnSubmitRequest" />
+<asp:Button ID="btnSubmitRequest" runat="server" OnClick="SubmitRequest_Click" Text="btnSubmitRequest" />
 <table><tr id="trClaimAmount" runat="server"><td></td></tr></table>
 <asp:Label ID="Label10" runat="server" />
 <asp:Label ID="Label11" runat="server" />
@@ -94,7 +94,7 @@
 <asp:TextBox ID="txtComment" runat="server" />
 <table id="tbCancel" runat="server"><tr><td></td></tr></table>
 <asp:Label ID="Label6" runat="server" />
-<asp:Button ID="btnCancel" runat="server" Text="btnCancel" />
+<asp:Button ID="btnCancel" runat="server" OnClick="CancelRequest_Click" Text="btnCancel" />
 <asp:Image ID="imgerror" runat="server" />
 <asp:Image ID="imgsuccess" runat="server" />
 <asp:Label ID="lblMessage" runat="server" />

@@ -1,7 +1,7 @@
 <%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.CerateriaForm" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
 <img id="imgedit" runat="server" />
-<asp:LinkButton ID="btnSearch" runat="server" Text="btnSearch" />
+<asp:LinkButton ID="btnSearch" runat="server" OnClick="SearchAttendance_Click" Text="btnSearch" />
 <div id="divbackbutton" runat="server"></div>
 <asp:LinkButton ID="btnBack" runat="server" Text="btnBack" OnClick="btnBack_Click" />
 <asp:RadioButton ID="rbBoth" runat="server" Text="rbBoth" />

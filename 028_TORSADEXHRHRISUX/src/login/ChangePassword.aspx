@@ -4,7 +4,8 @@
 </head><body><form id="form1" runat="server">
 <asp:ScriptManager ID="ScriptManager1" runat="server" />
 <div id="contentcolumnModal" runat="server"></div>
-<div id="contenttitle" runat="server"><asp:Label ID="Label7" runat="server" /><asp:Label ID="lblUserId" runat="server" /><asp:Label ID="Label1" runat="server" /><asp:Label ID="Label2" runat="server" /></div>
+<div id="contenttitle" runat="server"></div>
+<asp:Label ID="Label7" runat="server" /><asp:Label ID="lblUserId" runat="server" /><asp:Label ID="Label1" runat="server" /><asp:Label ID="Label2" runat="server" />
 <telerik:RadTextBox ID="txtCrurrentPsw" runat="server"></telerik:RadTextBox>
 <asp:RequiredFieldValidator ID="RequiredFieldValidator1" runat="server" ControlToValidate="txtCrurrentPsw" />
 <asp:Label ID="Label3" runat="server" />
@@ -15,7 +16,7 @@
 <asp:Label ID="Label6" runat="server" />
 <telerik:RadTextBox ID="txtRetypePsw" runat="server"></telerik:RadTextBox>
 <asp:RequiredFieldValidator ID="RequiredFieldValidator3" runat="server" ControlToValidate="txtRetypePsw" />
-<asp:Button ID="btnSubmit" runat="server" Text="btnSubmit" />
+<asp:Button ID="btnSubmit" runat="server" Text="Submit" OnClick="Submit_Click" />
 <asp:Button ID="Back" runat="server" Text="Back" OnClick="Back_Click" />
 <asp:Image ID="imgerror" runat="server" />
 <asp:Image ID="imgsuccess" runat="server" />

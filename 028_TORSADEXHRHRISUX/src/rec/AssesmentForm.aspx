@@ -21,7 +21,7 @@
 <telerik:RadGrid ID="RadGrid1" runat="server" OnNeedDataSource="RadGrid1_NeedDataSource" OnDataBound="RadGrid1_DataBound"></telerik:RadGrid>
 <telerik:RadTabStrip ID="RadTabStrip1" runat="server"></telerik:RadTabStrip>
 <div id="Question" runat="server"><asp:Label ID="CKEY" runat="server" /><asp:Label ID="ASF_ID" runat="server" /><asp:Label ID="ASF_SEQ_NO" runat="server" /><img id="imgedit" runat="server" /></div>
-<asp:LinkButton ID="SaveChanges" runat="server" Text="SaveChanges" />
+<asp:LinkButton ID="SaveChanges" runat="server" OnClick="SaveChangesQuestion_Click" Text="SaveChanges" />
 <div id="imgdelete1" runat="server"><img id="imgdelete" runat="server" /></div>
 <asp:LinkButton ID="Delete" runat="server" Text="Delete" OnClick="Delete_Click" />
 <asp:Label ID="lblSection" runat="server" />

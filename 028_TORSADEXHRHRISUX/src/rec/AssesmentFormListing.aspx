@@ -13,5 +13,5 @@
 <asp:DropDownList ID="ddlAssessmentFormStatus" runat="server" />
 <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel1" runat="server"></telerik:RadAjaxLoadingPanel>
 <telerik:RadAjaxPanel ID="RadAjaxPanel1" runat="server"></telerik:RadAjaxPanel>
-<telerik:RadGrid ID="RadGrid1" runat="server" OnNeedDataSource="RadGrid1_NeedDataSource"></telerik:RadGrid>
+<telerik:RadGrid ID="RadGrid1" runat="server" OnItemDataBound="AssessmentFormItemDataBound" OnDeleteCommand="RadGrid_DeleteRecord" OnNeedDataSource="RadGrid1_NeedDataSource"></telerik:RadGrid>
 </asp:Content>

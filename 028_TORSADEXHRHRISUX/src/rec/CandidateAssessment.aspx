@@ -7,7 +7,7 @@
 <div id="contenttitle" runat="server"><asp:Label ID="lbl_FormName" runat="server" /><asp:Image ID="imgerror" runat="server" /><asp:Image ID="imgsuccess" runat="server" /><asp:Label ID="lblMessage" runat="server" /></div>
 <asp:UpdatePanel ID="UpdatePanel" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:Button ID="btn_Save" runat="server" Text="btn_Save" />
-<asp:Button ID="btn_Back" runat="server" Text="btn_Back" />
+<asp:Button ID="btn_Back" runat="server" OnClick="btn_Back_Click" Text="btn_Back" />
 <asp:Label ID="lbl_Candidate" runat="server" />
 <asp:Label ID="lbl_ScheduledOn" runat="server" />
 <asp:Label ID="lbl_CandidateEmail" runat="server" />

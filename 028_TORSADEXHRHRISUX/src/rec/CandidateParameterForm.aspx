@@ -13,5 +13,5 @@
 <telerik:RadTextBox ID="txtRequestNo" runat="server"></telerik:RadTextBox>
 <asp:Label ID="lblRequestStatus" runat="server" />
 <telerik:RadComboBox ID="rdc_ReqStatus" runat="server"></telerik:RadComboBox>
-<asp:Button ID="btnView" runat="server" Text="btnView" />
+<asp:Button ID="btnView" runat="server" OnClick="openCandidateListingReport" Text="btnView" />
 </asp:Content>

@@ -6,14 +6,14 @@
 <asp:Label ID="lblEmpID" runat="server" />
 <asp:Button ID="SaveChanges" runat="server" Text="SaveChanges" OnClick="SaveChanges_Click" />
 <asp:Button ID="Delete" runat="server" Text="Delete" OnClick="Delete_Click" />
-<asp:Button ID="btn_GenerateLetters" runat="server" Text="btn_GenerateLetters" />
+<asp:Button ID="btn_GenerateLetters" runat="server" OnClick="GenerateLetters_Click" Text="btn_GenerateLetters" />
 <asp:Button ID="reject" runat="server" Text="reject" />
 <asp:UpdatePanel ID="UpdtPnel_Template" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <telerik:RadComboBox ID="ddlb_Template" runat="server"></telerik:RadComboBox>
 <asp:Label ID="to" runat="server" />
 <telerik:RadComboBox ID="ddl_Employee" runat="server"></telerik:RadComboBox>
 <telerik:RadComboBox ID="ddlJobPosition" runat="server" OnItemDataBound="ddlJobPosition_ItemDataBound" OnSelectedIndexChanged="ddlJobPosition_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
-<telerik:RadComboBox ID="rdc_Applicant" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="rdc_Applicant" runat="server" OnSelectedIndexChanged="ddlApplicant_SelectedIndexChanged" OnItemDataBound="ddlApplicant_ItemDataBound" AutoPostBack="true"></telerik:RadComboBox>
 <div id="ContentIframe" runat="server"></div>
 <asp:TextBox ID="txt_ContractId" runat="server" />
 <asp:Label ID="lbl_CDate" runat="server" />
@@ -31,12 +31,12 @@
 <asp:Label ID="Label30" runat="server" />
 <asp:Label ID="lbl_Probation" runat="server" />
 <asp:Label ID="Label2" runat="server" />
-<telerik:RadNumericTextBox ID="txt_Probation" runat="server"></telerik:RadNumericTextBox>
+<telerik:RadNumericTextBox ID="txt_Probation" runat="server" OnTextChanged="txt_Probation_OnTextChanged" AutoPostBack="true"></telerik:RadNumericTextBox>
 <asp:Label ID="lbl_EmployeeCode" runat="server" />
 <asp:TextBox ID="txt_EmployeeCode_Prefix" runat="server" />
 <asp:TextBox ID="txt_EmployeeCode" runat="server" />
 <asp:Label ID="lbl_JoiningDate" runat="server" />
-<telerik:RadDatePicker ID="rdp_JoiningDate" runat="server"></telerik:RadDatePicker>
+<telerik:RadDatePicker ID="rdp_JoiningDate" runat="server" OnSelectedDateChanged="rdp_JoiningDate_SelectedDateChanged" AutoPostBack="true"></telerik:RadDatePicker>
 <asp:Label ID="lbl_ConfirmationDate" runat="server" />
 <telerik:RadDatePicker ID="rdp_ConfirmationDate" runat="server"></telerik:RadDatePicker>
 <asp:Label ID="Label41" runat="server" />
@@ -172,7 +172,7 @@
 <asp:TextBox ID="txt_DLIssuePlace" runat="server" />
 <asp:Label ID="lbl_subHeading7" runat="server" />
 <asp:Label ID="lbl_Health" runat="server" />
-<asp:CheckBox ID="chk_HealthDetails" runat="server" Text="chk_HealthDetails" />
+<asp:CheckBox ID="chk_HealthDetails" runat="server" OnCheckedChanged="chk_HealthDetails_Changed" AutoPostBack="true" Text="chk_HealthDetails" />
 <asp:TextBox ID="txt_HealthDetails" runat="server" />
 <asp:Label ID="lbl_subHeading8" runat="server" />
 <asp:Label ID="lbl_CPName" runat="server" />
@@ -203,7 +203,7 @@
 <telerik:RadPageView ID="rdpv_Skills" runat="server"></telerik:RadPageView>
 <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel2" runat="server"></telerik:RadAjaxLoadingPanel>
 <telerik:RadAjaxPanel ID="RadAjaxPanel2" runat="server"></telerik:RadAjaxPanel>
-<telerik:RadGrid ID="gvSkills" runat="server"></telerik:RadGrid>
+<telerik:RadGrid ID="gvSkills" runat="server" OnNeedDataSource="gvSkill_NeedDataSource" OnItemCommand="gvSkill_ItemCommand" OnItemDataBound="gvSkill_ItemDataBound" OnUpdateCommand="gvSkill_UpdateCommand" OnDeleteCommand="gvSkill_DeleteCommand"></telerik:RadGrid>
 <telerik:RadPageView ID="rdpv_EmpHistory" runat="server"></telerik:RadPageView>
 <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel3" runat="server"></telerik:RadAjaxLoadingPanel>
 <telerik:RadAjaxPanel ID="RadAjaxPanel3" runat="server"></telerik:RadAjaxPanel>
@@ -211,5 +211,5 @@
 <telerik:RadPageView ID="rdp_vAssignJd" runat="server"></telerik:RadPageView>
 <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel4" runat="server"></telerik:RadAjaxLoadingPanel>
 <telerik:RadAjaxPanel ID="RadAjaxPanel4" runat="server"></telerik:RadAjaxPanel>
-<telerik:RadGrid ID="RadGridAssignJd" runat="server" OnItemDataBound="RadGridAssignJd_ItemDataBound" OnItemCommand="RadGridAssignJd_ItemCommand" OnUpdateCommand="RadGridAssignJd_UpdateCommand" OnNeedDataSource="RadGridAssignJd_NeedDataSource"></telerik:RadGrid>
+<telerik:RadGrid ID="RadGridAssignJd" runat="server" OnDeleteCommand="RadGridAssignJd_DeleteCommand" OnItemDataBound="RadGridAssignJd_ItemDataBound" OnItemCommand="RadGridAssignJd_ItemCommand" OnUpdateCommand="RadGridAssignJd_UpdateCommand" OnNeedDataSource="RadGridAssignJd_NeedDataSource"></telerik:RadGrid>
 </asp:Content>

@@ -26,8 +26,8 @@
 <asp:Label ID="Label1" runat="server" />
 <asp:Label ID="Label2" runat="server" />
 <asp:DropDownList ID="ddlAction" runat="server" />
-<asp:Button ID="btnSubmitRequest" runat="server" Text="btnSubmitRequest" />
-<asp:Button ID="btnCancel" runat="server" Text="btnCancel" />
+<asp:Button ID="btnSubmitRequest" runat="server" OnClick="SubmitRequest_Click" Text="btnSubmitRequest" />
+<asp:Button ID="btnCancel" runat="server" OnClick="CancelRequest_Click" Text="btnCancel" />
 <asp:Label ID="Label4" runat="server" />
 <asp:Label ID="Label11" runat="server" />
 <asp:TextBox ID="txtComment" runat="server" />
