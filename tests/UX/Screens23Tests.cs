@@ -73,5 +73,34 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         {
             Open(Site.SignedIn(), path);
         }
+
+        /// <summary>The code/title screens of personnel setup add a record from the Add New tab.</summary>
+        [Theory]
+        [InlineData("Pers/setupPrefix.aspx?M=5&S=0", "PFX_CODE", "PFX_NAME", "SETUP_PREFIX")]
+        [InlineData("Pers/Language.aspx?M=5&S=0", "LANGUAGE_CODE", "LANGUAGE_TITLE", "SETUP_LANGUAGE")]
+        [InlineData("Pers/Documents.aspx?M=5&S=0", "DOCUMENT_CODE", "DOCUMENT_TITLE", "SETUP_DOCUMENTS")]
+        public void CodeTitleAdded(string path, string code, string title, string table)
+        {
+            string value = "U" + DateTime.Now.ToString("HHmmssff");
+            Site site = Site.SignedIn();
+            Open(site, path);
+            site.PostBack(Content + "RadTabStrip1", "__EVENTARGUMENT", "1");
+            site.PostBack(Content + "SaveChanges", Content + code, value, Content + title, "Title " + value);
+            Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM " + table + " WHERE " + title + " = 'Title " + value + "'")));
+            Site.Exec("DELETE FROM " + table + " WHERE " + title + " = 'Title " + value + "'");
+        }
+
+        /// <summary>A language with an empty title is refused with the rule's message, and nothing is stored.</summary>
+        [Fact]
+        public void LanguageWithoutTitleRefused()
+        {
+            string value = "R" + DateTime.Now.ToString("HHmmssff"), title = "", message = "Title cannot be empty";
+            Site site = Site.SignedIn();
+            Open(site, "Pers/Language.aspx?M=5&S=0");
+            site.PostBack(Content + "RadTabStrip1", "__EVENTARGUMENT", "1");
+            site.PostBack(Content + "SaveChanges", Content + "LANGUAGE_CODE", value, Content + "LANGUAGE_TITLE", title);
+            Assert.Equal(message, site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+            Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM SETUP_LANGUAGE WHERE LANGUAGE_CODE = '" + value + "' AND LANGUAGE_TITLE = '" + title + "'")));
+        }
     }
 }
