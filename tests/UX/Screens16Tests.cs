@@ -180,6 +180,23 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // The evidence pop-up of a record lists its attached evidences and detaches one.
+        [Fact]
+        public void EmpAttachEvidence_ListsAndDetachesEvidence()
+        {
+            string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Site.Exec("INSERT INTO SETUP_EMP_EVIDENCE (EMP_ID, REF_NO, EVD_GUID, EVD_FILENAME, EVD_TYPE, EVD_EXT, EVD_DESC) VALUES ('UXT1', '" + id + "', '" + id + "', 'degree.pdf', 'application/pdf', '.pdf', 'Scan " + id + "')");
+            try
+            {
+                Site site = Open("Ess/EmpAttachEvidence.aspx?ViewTag=0&ScreenName=FAM&RefNo=" + id + "&EmpId=UXT1");
+                Assert.Contains(">Scan " + id + "</span>", site.Html);
+                site.PostBack("rptEvidence$ctl00$lnkRemove");
+                Assert.Equal("Document Detached Successfully", site.Text("lblMessage"));
+                Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM SETUP_EMP_EVIDENCE WHERE REF_NO = '" + id + "'")));
+            }
+            finally { Site.Exec("DELETE FROM SETUP_EMP_EVIDENCE WHERE REF_NO = '" + id + "'"); }
+        }
+
         // Courses: a course needs its type; saved with type, level and category it is found by title in the course listing.
         [Fact]
         public void Courses_AddsCourse_NeedsType_CourseListingFindsIt()
