@@ -182,5 +182,29 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 RemoveEmployee(id);
             }
         }
+
+        // Employee groups: a group needs its code; saved with its type and a member, the group listing lists it.
+        [Fact]
+        public void EmployeeGroup_AddsGroup_CodeRequired_ListingListsIt()
+        {
+            string id = NewEmployee();
+            try
+            {
+                Site site = Open("Pers/EmployeeGroup.aspx?EMPGID=0&M=5&S=1");
+                site.PostBack(P + "btnSave", P + "txtCode", "", P + "txtTitle", "Group " + id, P + "lsbEmployee", id, P + "ddl_GroupType", "General");
+                Assert.Equal("Code can not be empty.", site.Text(Message));
+                site.PostBack(P + "btnSave", P + "txtCode", id, P + "txtTitle", "Group " + id, P + "lsbEmployee", id, P + "ddl_GroupType", "General");
+                Assert.Equal("Record Saved Successfully.", site.Text(Message));
+                Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM SETUP_EMP_GROUP G JOIN SETUP_EMP_GROUP_DETAIL D ON D.EMPGRP_ID = G.EMPGRP_ID WHERE G.EMPGRP_CODE = '" + id + "' AND G.EMPGRP_GROUP_TYPE = 'General' AND D.EMP_ID = '" + id + "'")));
+                site = Open("Pers/EmployeeGroupListing.aspx?ClickTag=0&M=5&S=1");
+                Assert.Contains("<td>" + id + "</td><td>Group " + id + "</td>", site.Html);
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM SETUP_EMP_GROUP_DETAIL WHERE EMP_ID = '" + id + "'");
+                Site.Exec("DELETE FROM SETUP_EMP_GROUP WHERE EMPGRP_CODE = '" + id + "'");
+                RemoveEmployee(id);
+            }
+        }
     }
 }

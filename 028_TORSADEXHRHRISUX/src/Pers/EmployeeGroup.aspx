@@ -5,7 +5,7 @@
 <asp:Label ID="lblMessage" runat="server" />
 <input type="hidden" id="hEMPGID" runat="server" />
 <img id="imgsave" runat="server" />
-<asp:LinkButton ID="btnSave" runat="server" Text="btnSave" OnClick="btnSave_Click" />
+<asp:LinkButton ID="btnSave" runat="server" Text="Add" OnClick="btnSave_Click" />
 <img id="img3" runat="server" />
 <asp:LinkButton ID="btnBack" runat="server" Text="btnBack" OnClick="btnBack_Click" />
 <asp:Label ID="Label1" runat="server" />
@@ -21,5 +21,5 @@
 <asp:Label ID="Label5" runat="server" />
 <telerik:RadComboBox ID="ddl_GroupType" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ddl_GroupType_IndexChanged"><telerik:RadComboBoxItem runat="server" Text="Please Select" Value="0" /><telerik:RadComboBoxItem runat="server" Text="General" Value="General" /><telerik:RadComboBoxItem runat="server" Text="Performance" Value="Performance" /><telerik:RadComboBoxItem runat="server" Text="Alert" Value="Alert" /></telerik:RadComboBox>
 <asp:Label ID="Label2" runat="server" />
-<asp:ListBox ID="lsbEmployee" runat="server" />
+<asp:ListBox ID="lsbEmployee" runat="server" SelectionMode="Multiple" />
 </asp:Content>
