@@ -1,0 +1,110 @@
+using System;
+using System.Data;
+using Microsoft.Practices.EnterpriseLibrary.Data;
+using Xunit;
+
+namespace TORSADEX.HR.HRIS.UX.Tests
+{
+    /// <summary>The root screens AccessGroup to Contract, at the URLs the menus, redirects and pop-ups give.</summary>
+    public class Screens15Tests
+    {
+        const string Content = "ctl00$ContentPlaceHolder1$";
+
+        static object Scalar(string sql) { return DatabaseFactory.CreateDatabase().ExecuteScalar(CommandType.Text, sql); }
+
+        /// <summary>A session signed in, with the token the screens check (sys), as the left menu links give it.</summary>
+        static Site SignedIn(out string token)
+        {
+            Site site = Site.SignedIn();
+            site.Get("rec/DashBoard.aspx?M=1&S=0");
+            token = System.Text.RegularExpressions.Regex.Match(site.Html, "sys=([0-9a-zA-Z]+)").Groups[1].Value;
+            return site;
+        }
+
+        static void Open(Site site, string path, string token)
+        {
+            string html = site.Get(path + (path.Contains("?") ? "&" : "?") + "sys=" + token);
+            Assert.True(!html.Contains("Server Error") && !html.Contains("Exception") && !site.Url.AbsolutePath.EndsWith("login.aspx"),
+                path + "\n" + html.Substring(0, Math.Min(3000, html.Length)));
+        }
+
+        [Theory]
+        [InlineData("Pers/AccessGroup.aspx?M=5&S=1")]
+        [InlineData("ActionHistory.aspx")]
+        [InlineData("tnd/ActionOnRecommendation.aspx?M=1&S=1")]
+        [InlineData("WF/AlertConfigListing.aspx?ClickTag=0&M=6&S=2")]
+        [InlineData("AlertDetailPopup.aspx")]
+        [InlineData("AnnouncementUploadImages.aspx?AncId=1")]
+        [InlineData("Reim/ApplyReim.aspx?ViewTag=1&EmpId=UXT1")]
+        [InlineData("rec/AssesmentForm.aspx?M=1&S=3")]
+        [InlineData("rec/AssesmentFormListing.aspx?M=1&S=3")]
+        [InlineData("rec/AssesmentFormType.aspx?M=1&S=0")]
+        [InlineData("assessmentcopyname.aspx")]
+        [InlineData("rec/Assessor.aspx?M=1&S=0")]
+        [InlineData("AttachDocument.aspx")]
+        [InlineData("AttachEvidence.aspx")]
+        [InlineData("Attendance.aspx")]
+        [InlineData("Ess/AttendanceFlashbox.aspx?M=7&S=0")]
+        [InlineData("Atten/AttendanceShifListing.aspx?ClickTag=0&M=8&S=0")]
+        [InlineData("Atten/AttendanceShift.aspx?M=8&S=0")]
+        [InlineData("rec/BusinessNature.aspx?M=1&S=0")]
+        [InlineData("rec/CandidateAssessment.aspx?M=1&S=3")]
+        [InlineData("rec/CandidateHistory.aspx?M=1&S=2")]
+        [InlineData("CandidateMangement.aspx?M=1&S=2")]
+        [InlineData("rec/CandidateParameterForm.aspx?M=1&S=5")]
+        [InlineData("CandidateSearch.aspx?M=1&S=2")]
+        [InlineData("Ess/CerateriaForm.aspx?M=7&S=5")]
+        [InlineData("login/ChangePassword.aspx")]
+        [InlineData("Pers/City.aspx?M=5&S=0")]
+        [InlineData("rec/Contract.aspx?M=1&S=4")]
+        public void Opens(string path)
+        {
+            string token;
+            Site site = SignedIn(out token);
+            Open(site, path, token);
+        }
+
+        /// <summary>The set-up screens: a code and title entered on the add tab are stored in the screen's table.</summary>
+        [Theory]
+        [InlineData("Pers/City.aspx?M=5&S=0", "SETUP_CITY", "CTY_CODE", "CTY_TITLE", null, "Record saved succussfully.")]
+        [InlineData("Pers/AccessGroup.aspx?M=5&S=1", "SETUP_ACCESSGROUP", "ACG_CODE", "ACG_TITLE", null, "Record saved succussfully.")]
+        [InlineData("rec/BusinessNature.aspx?M=1&S=0", "SETUP_BUSINESSNATURE", "BSN_CODE", "BSN_TITLE", null, "Record saved Successfully.")]
+        [InlineData("rec/AssesmentFormType.aspx?M=1&S=0", "SETUP_ASSESMENTFORMTYPE", "ASF_TYPE_CODE", "ASF_TYPE_TITLE", "ASF_TYPE_NATURE", "Record saved Successfully.")]
+        [InlineData("rec/Assessor.aspx?M=1&S=0", "SETUP_ASSESSOR", "ASR_CODE", "ASR_TITLE", null, "Record saved Successfully.")]
+        public void AddedOnTheAddTab(string path, string table, string codeField, string titleField, string natureField, string message)
+        {
+            string code = "U" + DateTime.Now.ToString("HHmmssff");
+            string token;
+            Site site = SignedIn(out token);
+            Open(site, path, token);
+            site.PostBack(Content + "RadTabStrip1", "__EVENTARGUMENT", "1");
+            site.PostBack(Content + "SaveChanges", Content + codeField, code, Content + titleField, "Title " + code, Content + (natureField ?? "x"), "Nature");
+            Assert.Equal(message, site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+            Assert.Equal("Title " + code, Scalar("SELECT " + titleField + " FROM " + table + " WHERE " + codeField + " = '" + code + "'"));
+            Site.Exec("DELETE FROM " + table + " WHERE " + codeField + " = '" + code + "'");
+        }
+
+        [Fact]
+        public void CityRefusesMarkupInTheTitle()
+        {
+            string code = "V" + DateTime.Now.ToString("HHmmssff");
+            string token;
+            Site site = SignedIn(out token);
+            Open(site, "Pers/City.aspx?M=5&S=0", token);
+            site.PostBack(Content + "RadTabStrip1", "__EVENTARGUMENT", "1");
+            site.PostBack(Content + "SaveChanges", Content + "CTY_CODE", code, Content + "CTY_TITLE", "a > b");
+            Assert.Equal("Invalid Characters are not allowed.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+            Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM SETUP_CITY WHERE CTY_CODE = '" + code + "'")));
+        }
+
+        [Fact]
+        public void ChangePasswordRefusesAWrongCurrentPassword()
+        {
+            string token;
+            Site site = SignedIn(out token);
+            Open(site, "login/ChangePassword.aspx", token);
+            site.PostBack("btnSubmit", "txtCrurrentPsw", "wrong", "txtNewPsw", "other1", "txtRetypePsw", "other1", "btnSubmit", "Submit");
+            Assert.Equal("Please enter correct current password", site.Text("lblMessage"));
+        }
+    }
+}
