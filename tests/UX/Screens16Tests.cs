@@ -180,21 +180,24 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
-        // The evidence pop-up of a record lists its attached evidences and detaches one.
-        [Fact]
-        public void EmpAttachEvidence_ListsAndDetachesEvidence()
+        // The evidence pop-ups of a record (family/personal, references) list its attached evidences and detach one.
+        [Theory]
+        [InlineData("Ess/EmpAttachEvidence.aspx?ViewTag=0&ScreenName=FAM&RefNo={0}&EmpId=UXT1", "SETUP_EMP_EVIDENCE", "REF_NO")]
+        [InlineData("Pers/EmpAttachReferenceEvidence.aspx?ViewTag=0&RefNo={0}&EmpId=UXT1", "SETUP_EMP_REFERENCE_DOCS", "REF_SEQ_NO")]
+        public void EvidencePopup_ListsAndDetachesEvidence(string path, string table, string refColumn)
         {
             string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            Site.Exec("INSERT INTO SETUP_EMP_EVIDENCE (EMP_ID, REF_NO, EVD_GUID, EVD_FILENAME, EVD_TYPE, EVD_EXT, EVD_DESC) VALUES ('UXT1', '" + id + "', '" + id + "', 'degree.pdf', 'application/pdf', '.pdf', 'Scan " + id + "')");
+            int refNo = new Random().Next(100000, 999999);
+            Site.Exec("INSERT INTO " + table + " (EMP_ID, " + refColumn + ", EVD_GUID, EVD_FILENAME, EVD_TYPE, EVD_EXT, EVD_DESC) VALUES ('UXT1', " + refNo + ", '" + id + "', 'degree.pdf', 'application/pdf', '.pdf', 'Scan " + id + "')");
             try
             {
-                Site site = Open("Ess/EmpAttachEvidence.aspx?ViewTag=0&ScreenName=FAM&RefNo=" + id + "&EmpId=UXT1");
+                Site site = Open(string.Format(path, refNo));
                 Assert.Contains(">Scan " + id + "</span>", site.Html);
                 site.PostBack("rptEvidence$ctl00$lnkRemove");
                 Assert.Equal("Document Detached Successfully", site.Text("lblMessage"));
-                Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM SETUP_EMP_EVIDENCE WHERE REF_NO = '" + id + "'")));
+                Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM " + table + " WHERE EVD_GUID = '" + id + "'")));
             }
-            finally { Site.Exec("DELETE FROM SETUP_EMP_EVIDENCE WHERE REF_NO = '" + id + "'"); }
+            finally { Site.Exec("DELETE FROM " + table + " WHERE EVD_GUID = '" + id + "'"); }
         }
 
         // Courses: a course needs its type; saved with type, level and category it is found by title in the course listing.

@@ -15,7 +15,7 @@
 <asp:Label ID="lblUploader" runat="server" />
 <asp:Label ID="Label3" runat="server" />
 <asp:FileUpload ID="fuDoc" runat="server" />
-<asp:Button ID="btnUpload" runat="server" Text="btnUpload" />
+<asp:Button ID="btnUpload" runat="server" Text="btnUpload" OnClick="btnAttach_Click" />
 <asp:Label ID="Label2" runat="server" />
 <asp:Label ID="Label4" runat="server" />
 <asp:TextBox ID="txtDescription" runat="server" />
@@ -24,6 +24,6 @@
 <asp:Image ID="imgsuccess" runat="server" />
 <asp:Label ID="lblMessage" runat="server" />
 <table id="tbOpenEvdence" runat="server"><tr><td></td></tr></table>
-<asp:Repeater ID="rptEvidence" runat="server" OnItemCommand="rptEvidence_ItemCommand" />
-<asp:Repeater ID="rptViewEvidence" runat="server" />
+<asp:Repeater ID="rptEvidence" runat="server" OnItemCommand="rptEvidence_ItemCommand"><ItemTemplate><asp:LinkButton ID="lnkOpen" runat="server" CommandName="Open" CommandArgument='<%# Eval("EVD_GUID") + "," + Eval("EVD_FILENAME") + "," + Eval("EVD_TYPE") + "," + Eval("EVD_EXT") %>' Text='<%# Eval("EVD_FILENAME") %>' /> <asp:Label ID="lblDesc" runat="server" Text='<%# Eval("EVD_DESC") %>' /> <asp:LinkButton ID="lnkRemove" runat="server" CommandName="Remove" CommandArgument='<%# Eval("EVD_GUID") + "," + Eval("EVD_FILENAME") + "," + Eval("EVD_TYPE") + "," + Eval("EVD_EXT") %>' Text="Remove" /></ItemTemplate></asp:Repeater>
+<asp:Repeater ID="rptViewEvidence" runat="server" OnItemCommand="rptEvidence_ItemCommand"><ItemTemplate><asp:LinkButton ID="lnkOpen" runat="server" CommandName="Open" CommandArgument='<%# Eval("EVD_GUID") + "," + Eval("EVD_FILENAME") + "," + Eval("EVD_TYPE") + "," + Eval("EVD_EXT") %>' Text='<%# Eval("EVD_FILENAME") %>' /> <asp:Label ID="lblDesc" runat="server" Text='<%# Eval("EVD_DESC") %>' /></ItemTemplate></asp:Repeater>
 </form></body></html>
