@@ -31,5 +31,5 @@
 <telerik:RadCodeBlock ID="RadCodeBlock1" runat="server"></telerik:RadCodeBlock>
 <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel5" runat="server"></telerik:RadAjaxLoadingPanel>
 <telerik:RadAjaxPanel ID="RadAjaxPanel5" runat="server"></telerik:RadAjaxPanel>
-<telerik:RadGrid ID="RadGrid1" runat="server" OnDataBound="RadGrid1_DataBound" OnNeedDataSource="RadGrid1_NeedDataSource" OnItemCreated="RadGrid1_ItemCreated"></telerik:RadGrid>
+<telerik:RadGrid ID="RadGrid1" runat="server" OnDataBound="RadGrid1_DataBound" OnNeedDataSource="RadGrid1_NeedDataSource" OnItemCreated="RadGrid1_ItemCreated"><Columns><telerik:GridBoundColumn UniqueName="Select" /><telerik:GridBoundColumn UniqueName="Row" /><telerik:GridBoundColumn DataField="TR_ID" UniqueName="TR_ID" Display="false" /><telerik:GridBoundColumn DataField="TR_CODE" UniqueName="TR_CODE" HeaderText="Code" /><telerik:GridBoundColumn DataField="TR_TITLE" UniqueName="TR_TITLE" HeaderText="Title" /><telerik:GridBoundColumn UniqueName="ACTUALCODE" Display="false" /></Columns></telerik:RadGrid>
 </asp:Content>

@@ -1,0 +1,56 @@
+using System;
+using System.Data;
+using System.Text.RegularExpressions;
+using Microsoft.Practices.EnterpriseLibrary.Data;
+using Xunit;
+
+namespace TORSADEX.HR.HRIS.UX.Tests
+{
+    // Root screens Reimbursment to _Implement_Template (issue 21), through the served site signed in behind the licence.
+    public class Screens21Tests
+    {
+        const string P = "ctl00$ContentPlaceHolder1$";
+
+        /// <summary>A signed-in session at the screen, with the user's token as the menus give it.</summary>
+        static Site Open(string path)
+        {
+            Site site = Site.SignedIn();
+            site.Get("Pers/DashBoardPersonal.aspx?M=5&S=0");
+            string token = Regex.Match(site.Html, "sys=([0-9a-f]{32})").Groups[1].Value;
+            site.Get(path + (path.Contains("?") ? "&" : "?") + "sys=" + token);
+            return site;
+        }
+
+        static object Scalar(string sql) { return DatabaseFactory.CreateDatabase().ExecuteScalar(CommandType.Text, sql); }
+
+        // The code/title lists: the Add New tab, an empty title refused, then code and title (and what else the
+        // screen asks) saved as a row of the table and listed.
+        [Theory]
+        [InlineData("Pers/Religion.aspx?M=5&S=0", "REL", "SETUP_RELIGION")]
+        [InlineData("Pers/Shift.aspx?M=5&S=0", "SHT", "SETUP_SHIFT")]
+        [InlineData("SalaryGroup.aspx?M=5&S=0", "SLG", "SETUP_SALARYGROUP")]
+        [InlineData("Pers/WorkingFrom.aspx?M=5&S=0", "MTWF", "SETUP_MT_WORKFROM")]
+        [InlineData("tnd/TrainingCostHead.aspx?M=3&S=0", "TCH", "SETUP_TRAININGCOSTHEAD")]
+        [InlineData("rec/RejectionReason.aspx?M=1&S=0", "RJR", "SETUP_REJECTIONREASON")]
+        [InlineData("Training_Resource.aspx?M=3&S=0", "TR", "SETUP_TRAININGRESOURCE")]
+        [InlineData("jp/Skills.aspx?M=0&S=0", "SKL", "SETUP_SKILLS", "SKL_DESCRIPTION", "Welding")]
+        public void CodeTitleScreen_AddsRecord_EmptyTitleRefused(string path, string prefix, string table, params string[] more)
+        {
+            string code = "UX" + Guid.NewGuid().ToString("N").Substring(0, 6).ToUpper();
+            try
+            {
+                Site site = Open(path);
+                site.PostBack(P + "RadTabStrip1", "__EVENTARGUMENT", "1");
+                string extra = more.Length > 0 ? P + more[0] : "unused", extraValue = more.Length > 0 ? more[1] : "";
+                site.PostBack(P + "SaveChanges", P + prefix + "_CODE", code + "E", P + prefix + "_TITLE", " ", extra, extraValue);
+                Assert.Contains("cannot be empty", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                site.PostBack(P + "SaveChanges", P + prefix + "_CODE", code, P + prefix + "_TITLE", "Title " + code, extra, extraValue);
+                Assert.Contains("saved", site.Text("ctl00_ContentPlaceHolder1_lblMessage"), StringComparison.OrdinalIgnoreCase);
+                Assert.Equal("Title " + code, Scalar("SELECT " + prefix + "_TITLE FROM " + table + " WHERE " + prefix + "_CODE = '" + code + "'"));
+                Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM " + table + " WHERE " + prefix + "_CODE = '" + code + "E'")));
+                Assert.Contains("Title " + code, site.Html);
+            }
+            finally { Site.Exec("DELETE FROM " + table + " WHERE " + prefix + "_CODE LIKE '" + code + "%'"); }
+        }
+    }
+}
