@@ -1,5 +1,5 @@
 // Stand-in for more of Telerik.Web.UI that the root screens (HiringApplicant to MyAssessment) call: a tab
-// that can be disabled, a tab strip bound to data, the data row behind a combo box item, a grid's selected indexes, filter menu, pager
+// that can be disabled, a tab strip bound to data whose selected tab follows the tab the page selects, the data row behind a combo box item, a grid's selected indexes, filter menu, pager
 // style and export settings (an export sends the grid's rendered table to the browser as a download), and
 // display options of the combo box, time picker and numeric box.
 using System;
@@ -38,6 +38,15 @@ namespace Telerik.Web.UI
                 bound.Add(tab.Text); bound.Add(tab.Value);
             }
             ViewState["BoundTabs"] = bound.ToArray();
+        }
+
+        /// <summary>A tab the page selects (tab.Selected = true) becomes the strip's selected tab, as with the real strip.</summary>
+        protected override object SaveViewState()
+        {
+            int current = SelectedIndex;
+            for (int i = 0; i < Tabs.Count; i++)
+                if (Tabs[i].Selected && i != current) { SelectedIndex = i; break; }
+            return base.SaveViewState();
         }
 
         /// <summary>Tabs made by DataBind come back on post-back from view state.</summary>
