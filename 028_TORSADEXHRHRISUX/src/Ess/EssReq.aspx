@@ -2,9 +2,9 @@
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
 <div id="contentcolumnModal" runat="server"></div>
 <div id="contenttitle" runat="server"><asp:Image ID="imgerror" runat="server" /><asp:Image ID="imgsuccess" runat="server" /><asp:Label ID="lblMessage" runat="server" /><asp:Label ID="Label2" runat="server" /></div>
-<telerik:RadioButton ID="rdbFunc" runat="server" OnCheckedChanged="rdbFunc_CheckedChanged" AutoPostBack="true"></telerik:RadioButton>
+<asp:RadioButton ID="rdbFunc" runat="server" GroupName="team" Text="rdbFunc" OnCheckedChanged="rdbFunc_CheckedChanged" AutoPostBack="true" />
 <asp:Label ID="Label3" runat="server" />
-<telerik:RadioButton ID="rdbAdmin1" runat="server"></telerik:RadioButton>
+<asp:RadioButton ID="rdbAdmin1" runat="server" GroupName="team" OnCheckedChanged="rdbAdmin1_OnCheckedChanged" AutoPostBack="true" Text="rdbAdmin1" />
 <asp:Label ID="Label1" runat="server" />
 <asp:DropDownList ID="ddlTeam1" runat="server" OnSelectedIndexChanged="ddlTeam1_SelectedIndexChanged" AutoPostBack="true" />
 <asp:LinkButton ID="btnGo" runat="server" Text="btnGo" OnClick="btnGo_Click" />

@@ -4,7 +4,7 @@
 </head><body><form id="form1" runat="server">
 <div id="contentcolumnModal" runat="server"></div>
 <div id="contenttitle" runat="server"><asp:Label ID="lblTitle" runat="server" /></div>
-<asp:LinkButton ID="btnSend" runat="server" Text="btnSend" />
+<asp:LinkButton ID="btnSend" runat="server" OnClick="Submit_Click" Text="btnSend" />
 <asp:Label ID="lblEmpTitle" runat="server" />
 <asp:Label ID="Label9" runat="server" />
 <asp:TextBox ID="txtTitle" runat="server" />

@@ -9,7 +9,7 @@
 <asp:RadioButton ID="rbOwn" runat="server" Text="rbOwn" OnCheckedChanged="rbOwn_CheckedChanged" AutoPostBack="true" />
 <asp:RadioButton ID="rbTeam" runat="server" Text="rbTeam" OnCheckedChanged="rbTeam_CheckedChanged" AutoPostBack="true" />
 <asp:Label ID="Label44" runat="server" />
-<asp:CheckBox ID="chk_All" runat="server" Text="chk_All" />
+<asp:CheckBox ID="chk_All" runat="server" OnCheckedChanged="chk_All_CheckedChanged" AutoPostBack="true" Text="chk_All" />
 <asp:Label ID="Label1" runat="server" />
 <div id="DivId" runat="server"></div>
 <div id="divTeam" runat="server"><asp:Image ID="imgerror" runat="server" /><asp:Image ID="imgsuccess" runat="server" /><asp:Label ID="lblMessage" runat="server" /></div>

@@ -50,12 +50,12 @@
 <ajaxToolkit:ModalPopupExtender ID="ModalPopupActor" runat="server" TargetControlID="lstActorModifiy" />
 <asp:Label ID="lbl_action" runat="server" />
 <telerik:RadComboBox ID="ddl_wfActions" runat="server"></telerik:RadComboBox>
-<asp:LinkButton ID="btn_saveAction" runat="server" Text="btn_saveAction" />
+<asp:LinkButton ID="btn_saveAction" runat="server" OnClick="SaveAction_Click" Text="btn_saveAction" />
 <img id="aEvi1" runat="server" />
-<asp:LinkButton ID="aEvi" runat="server" Text="aEvi" />
+<asp:LinkButton ID="aEvi" runat="server" OnClick="LinkButton4_Click" Text="aEvi" />
 <asp:Label ID="Label1" runat="server" />
 <telerik:RadComboBox ID="rcb_WF" runat="server"></telerik:RadComboBox>
-<asp:LinkButton ID="btn_Save" runat="server" Text="btn_Save" />
+<asp:LinkButton ID="btn_Save" runat="server" OnClick="SaveChanges_Click" Text="btn_Save" />
 <asp:UpdatePanel ID="UpdatePanel14" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:Image ID="Image1" runat="server" />
 <asp:Image ID="Image2" runat="server" />
@@ -77,9 +77,9 @@
 <asp:UpdatePanel ID="UpdatePanel4" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <telerik:RadComboBox ID="rcb_LoanPeriod" runat="server"></telerik:RadComboBox>
 <asp:UpdatePanel ID="UpdatePanel5" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:RadioButton ID="rb_perm" runat="server" Text="rb_perm" />
+<asp:RadioButton ID="rb_perm" runat="server" OnCheckedChanged="rbPerm_OnCheckedChanged" AutoPostBack="true" Text="rb_perm" />
 <asp:UpdatePanel ID="UpdatePanel6" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:RadioButton ID="rb_temp" runat="server" Text="rb_temp" />
+<asp:RadioButton ID="rb_temp" runat="server" OnCheckedChanged="rbTemp_OnCheckedChanged" AutoPostBack="true" Text="rb_temp" />
 <asp:UpdatePanel ID="UpdatePanel12" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:TextBox ID="txt_rfw" runat="server" />
 <asp:Label ID="lblesig" runat="server" />

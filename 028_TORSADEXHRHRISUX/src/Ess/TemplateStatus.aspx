@@ -12,5 +12,5 @@
 <telerik:RadDatePicker ID="rdp_Date" runat="server"></telerik:RadDatePicker>
 <asp:Label ID="Label1" runat="server" />
 <telerik:RadDatePicker ID="toDate" runat="server"></telerik:RadDatePicker>
-<asp:Button ID="btnView" runat="server" Text="btnView" />
+<asp:Button ID="btnView" runat="server" OnClick="btnView_click" Text="btnView" />
 </asp:Content>

@@ -51,12 +51,12 @@
 <ajaxToolkit:ModalPopupExtender ID="ModalPopupActor" runat="server" TargetControlID="lstActorModifiy" />
 <asp:Label ID="lbl_action" runat="server" />
 <telerik:RadComboBox ID="ddl_wfActions" runat="server"></telerik:RadComboBox>
-<asp:LinkButton ID="btn_saveAction" runat="server" Text="btn_saveAction" />
+<asp:LinkButton ID="btn_saveAction" runat="server" OnClick="SaveAction_Click" Text="btn_saveAction" />
 <img id="aEvi1" runat="server" />
-<asp:LinkButton ID="aEvi" runat="server" Text="aEvi" />
+<asp:LinkButton ID="aEvi" runat="server" OnClick="LinkButton4_Click" Text="aEvi" />
 <asp:Label ID="Label1" runat="server" />
 <telerik:RadComboBox ID="rcb_WF" runat="server"></telerik:RadComboBox>
-<asp:LinkButton ID="btn_Save" runat="server" Text="btn_Save" />
+<asp:LinkButton ID="btn_Save" runat="server" OnClick="SaveChanges_Click" Text="btn_Save" />
 <asp:Image ID="Comp_img" runat="server" />
 <asp:Label ID="lbl_CompanyName" runat="server" />
 <asp:TextBox ID="txt_chicks" runat="server" />
@@ -68,7 +68,7 @@
 <asp:Label ID="lblLoc" runat="server" />
 <asp:TextBox ID="txt_Area" runat="server" />
 <asp:TextBox ID="txt_vehicleno" runat="server" />
-<asp:LinkButton ID="btn_SearchVehicleData" runat="server" Text="btn_SearchVehicleData" />
+<asp:LinkButton ID="btn_SearchVehicleData" runat="server" OnClick="VehicleDataSearch_Click" Text="btn_SearchVehicleData" />
 <asp:TextBox ID="txt_month" runat="server" />
 <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel1" runat="server"></telerik:RadAjaxLoadingPanel>
 <telerik:RadAjaxPanel ID="RadAjaxPanel1" runat="server"></telerik:RadAjaxPanel>
@@ -80,6 +80,6 @@
 <asp:Label ID="lblTotalVM" runat="server" />
 <asp:Label ID="lblTotal_A" runat="server" />
 <asp:Label ID="lblTotal_B" runat="server" />
-<asp:LinkButton ID="btn_GetTotals" runat="server" Text="btn_GetTotals" />
+<asp:LinkButton ID="btn_GetTotals" runat="server" OnClick="GetTotals_Click" Text="btn_GetTotals" />
 <asp:Label ID="lblGrand_Total" runat="server" />
 </asp:Content>

@@ -12,9 +12,9 @@
 <telerik:RadDatePicker ID="rdp_Date" runat="server"></telerik:RadDatePicker>
 <asp:Label ID="Label1" runat="server" />
 <telerik:RadDatePicker ID="toDate" runat="server"></telerik:RadDatePicker>
-<asp:Button ID="btnView" runat="server" Text="btnView" />
-<telerik:RadioButton ID="rbFuncTeam1" runat="server"></telerik:RadioButton>
-<telerik:RadioButton ID="rbAdminTeam1" runat="server"></telerik:RadioButton>
-<telerik:RadioButton ID="rbAllEmp1" runat="server"></telerik:RadioButton>
+<asp:Button ID="btnView" runat="server" OnClick="btnView_click" Text="btnView" />
+<asp:RadioButton ID="rbFuncTeam1" runat="server" GroupName="team" OnCheckedChanged="rdbFunc_CheckedChanged" AutoPostBack="true" Text="rbFuncTeam1" />
+<asp:RadioButton ID="rbAdminTeam1" runat="server" GroupName="team" OnCheckedChanged="rdbAdmin_OnCheckedChanged" AutoPostBack="true" Text="rbAdminTeam1" />
+<asp:RadioButton ID="rbAllEmp1" runat="server" GroupName="team" OnCheckedChanged="rdbAll_OnCheckedChanged" AutoPostBack="true" Text="rbAllEmp1" />
 <telerik:RadComboBox ID="ddlb_Employee1" runat="server"></telerik:RadComboBox>
 </asp:Content>

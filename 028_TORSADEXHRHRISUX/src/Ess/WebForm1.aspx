@@ -3,10 +3,10 @@
 <asp:Label ID="lblMessage" runat="server" />
 <asp:Label ID="lbl_action" runat="server" />
 <telerik:RadComboBox ID="ddl_wfActions" runat="server"></telerik:RadComboBox>
-<asp:LinkButton ID="btn_saveAction" runat="server" Text="btn_saveAction" />
+<asp:LinkButton ID="btn_saveAction" runat="server" OnClick="SaveAction_Click" Text="btn_saveAction" />
 <asp:Label ID="Label12" runat="server" />
 <telerik:RadComboBox ID="rcb_WF" runat="server"></telerik:RadComboBox>
-<asp:LinkButton ID="btn_Save" runat="server" Text="btn_Save" />
+<asp:LinkButton ID="btn_Save" runat="server" OnClick="SaveChanges_Click" Text="btn_Save" />
 <asp:Label ID="lblName" runat="server" />
 <asp:Label ID="Label1" runat="server" />
 <asp:Label ID="lblDesignation" runat="server" />
@@ -30,7 +30,7 @@
 <asp:TextBox ID="txt_AmountLoan" runat="server" />
 <asp:Label ID="Label11" runat="server" />
 <asp:Label ID="lblLoanPeriod" runat="server" />
-<telerik:RadComboBox ID="rcb_LoanPeriod" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="rcb_LoanPeriod" runat="server" OnSelectedIndexChanged="rcb_LoanPeriod_OnSelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
 <asp:Label ID="Label13" runat="server" />
 <asp:Label ID="lblLoanInstallment" runat="server" />
 <asp:TextBox ID="txt_LoanInstPerMonth" runat="server" />

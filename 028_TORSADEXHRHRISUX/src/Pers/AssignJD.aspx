@@ -39,7 +39,7 @@
 <telerik:RadComboBox ID="ddl_ReportTo" runat="server"></telerik:RadComboBox>
 <asp:Label ID="LblAdminTo" runat="server" />
 <telerik:RadComboBox ID="ddl_AdminTo" runat="server"></telerik:RadComboBox>
-<asp:Button ID="Btn_ApplyJD" runat="server" Text="Btn_ApplyJD" />
+<asp:Button ID="Btn_ApplyJD" runat="server" OnClick="Btn_ApplyJD_Click" Text="Btn_ApplyJD" />
 <asp:Label ID="Label2" runat="server" />
 <telerik:RadComboBox ID="ddlreportingtype" runat="server"></telerik:RadComboBox>
 <asp:Label ID="Label3" runat="server" />

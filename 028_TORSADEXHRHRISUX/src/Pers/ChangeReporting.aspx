@@ -20,7 +20,7 @@
 <telerik:RadComboBox ID="ddl_ReportTo" runat="server"></telerik:RadComboBox>
 <asp:Label ID="Lblnewfuncto" runat="server" />
 <telerik:RadComboBox ID="ddl_newfuncto" runat="server"></telerik:RadComboBox>
-<asp:Button ID="Btn_ApplyJD" runat="server" Text="Btn_ApplyJD" />
+<asp:Button ID="Btn_ApplyJD" runat="server" OnClick="Btn_ApplyJD_Click" Text="Btn_ApplyJD" />
 <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel1" runat="server"></telerik:RadAjaxLoadingPanel>
 <telerik:RadAjaxPanel ID="RadAjaxPanel1" runat="server"></telerik:RadAjaxPanel>
 <telerik:RadGrid ID="gvJobPosition" runat="server" OnNeedDataSource="gvJobPosition_NeedDataSource"></telerik:RadGrid>

@@ -72,7 +72,7 @@
 <telerik:RadDatePicker ID="rdp_FromDate" runat="server"></telerik:RadDatePicker>
 <telerik:RadDatePicker ID="rdp_ToDate" runat="server"></telerik:RadDatePicker>
 <asp:Label ID="lblSeletedRating" runat="server" />
-<asp:Button ID="btnSubmitLoc" runat="server" Text="btnSubmitLoc" />
+<asp:Button ID="btnSubmitLoc" runat="server" OnClick="btnSubmit_ClickLoc" Text="btnSubmitLoc" />
 <table id="tbCri" runat="server"><tr><td></td></tr></table>
 <asp:Label ID="Department" runat="server" />
 <asp:DropDownList ID="ddl_EmployeeDept" runat="server" />
@@ -105,6 +105,6 @@
 <asp:DropDownList ID="ddl_ReportTo" runat="server" />
 <asp:Label ID="LblAdminTo" runat="server" />
 <asp:DropDownList ID="ddl_AdminTo" runat="server" />
-<asp:Button ID="Btn_ApplyJD" runat="server" Text="Btn_ApplyJD" />
+<asp:Button ID="Btn_ApplyJD" runat="server" OnClick="Btn_ApplyJD_Click" Text="Btn_ApplyJD" />
 <telerik:RadGrid ID="gvJobPosition" runat="server" OnNeedDataSource="gvJobPosition_NeedDataSource"></telerik:RadGrid>
 </asp:Content>

@@ -4,13 +4,13 @@
 <asp:Image ID="imgsuccess" runat="server" />
 <asp:Label ID="lblMessage" runat="server" />
 <img id="imgsearch" runat="server" />
-<asp:LinkButton ID="btn_preview" runat="server" Text="btn_preview" />
+<asp:LinkButton ID="btn_preview" runat="server" OnClick="btn_preview_Click" Text="btn_preview" />
 <asp:Panel ID="CandidatePanels" runat="server" />
 <asp:Label ID="lbl_Candidates" runat="server" />
 <telerik:RadComboBox ID="ddl_Candidates" runat="server"></telerik:RadComboBox>
 <asp:Panel ID="DepartmentPanels" runat="server" />
 <asp:Label ID="lbl_Departments" runat="server" />
-<telerik:RadComboBox ID="ddl_Departments" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="ddl_Departments" runat="server" OnSelectedIndexChanged="ddlDepartments_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
 <asp:Panel ID="LocationPanel" runat="server" />
 <asp:Label ID="lbl_Locations" runat="server" />
 <telerik:RadComboBox ID="ddl_Location" runat="server"></telerik:RadComboBox>
@@ -34,10 +34,10 @@
 <telerik:RadComboBox ID="ddl_Section" runat="server"></telerik:RadComboBox>
 <asp:Panel ID="TrainingStatusPanel" runat="server" />
 <asp:Label ID="lbl_TrainingStatus" runat="server" />
-<asp:DropDownList ID="ddl_TrainingStatus" runat="server" />
+<asp:DropDownList ID="ddl_TrainingStatus" runat="server" OnSelectedIndexChanged="TrainingStatus_SelectedIndexChanged" AutoPostBack="true" />
 <asp:Panel ID="TrainingTypePanel" runat="server" />
 <asp:Label ID="lbl_TrainingType" runat="server" />
-<asp:DropDownList ID="ddl_TrainingType" runat="server" />
+<asp:DropDownList ID="ddl_TrainingType" runat="server" OnSelectedIndexChanged="TrainingType_SelectedIndexChanged" AutoPostBack="true" />
 <asp:Panel ID="ActiveCheck" runat="server" />
 <asp:Label ID="lbl_ActiveEmployee" runat="server" />
 <asp:CheckBox ID="ActiveEmployee" runat="server" Text="ActiveEmployee" />

@@ -10,7 +10,7 @@
 <input type="hidden" id="HScreenName" runat="server" />
 <img id="imgedit" runat="server" />
 <asp:LinkButton ID="SaveChanges" runat="server" Text="SaveChanges" OnClick="SaveChanges_Click" />
-<asp:CheckBox ID="Pswd_Management" runat="server" Text="Pswd_Management" />
+<asp:CheckBox ID="Pswd_Management" runat="server" OnCheckedChanged="Pswd_Management_CheckedChanged" AutoPostBack="true" Text="Pswd_Management" />
 <asp:CheckBox ID="Pswd_Alpha" runat="server" Text="Pswd_Alpha" />
 <asp:CheckBox ID="Pswd_Userid" runat="server" Text="Pswd_Userid" />
 <asp:CheckBox ID="Pswd_frst" runat="server" Text="Pswd_frst" />

@@ -19,7 +19,7 @@
 <telerik:RadComboBox ID="ddl_SearchEmployee" runat="server"></telerik:RadComboBox>
 <telerik:RadComboBox ID="ddl_LeaveGroup" runat="server"></telerik:RadComboBox>
 <telerik:RadComboBox ID="ddl_AccessGroup" runat="server"></telerik:RadComboBox>
-<telerik:RadComboBox ID="ddl_SpeciField" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="ddl_SpeciField" runat="server" OnSelectedIndexChanged="ddl_SpeciField_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
 <table><tr><td id="lblspecified" runat="server"></td></tr></table>
 <asp:Label ID="lblActualDataDdl" runat="server" />
 <table><tr><td id="ddlspecified" runat="server"></td></tr></table>
@@ -35,7 +35,7 @@
 <asp:Label ID="lblEmp" runat="server" />
 <asp:UpdatePanel ID="UpdatePanel4" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:ListBox ID="lsbEmployee" runat="server" />
-<asp:LinkButton ID="btnView1" runat="server" Text="btnView1" />
+<asp:LinkButton ID="btnView1" runat="server" OnClick="btnView_click" Text="btnView1" />
 <asp:UpdatePanel ID="UpdatePanel5" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:ListBox ID="ListBox1" runat="server" />
 <asp:Label ID="lblErrorMsg" runat="server" />

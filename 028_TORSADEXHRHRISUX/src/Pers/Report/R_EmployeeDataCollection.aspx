@@ -6,6 +6,6 @@
 <div id="contentcolumnModalReportMaster" runat="server"></div>
 <div id="contenttitle" runat="server"><asp:Label ID="lblReportName" runat="server" /><asp:Label ID="lbl_FormName" runat="server" /><asp:Label ID="lblEmployee" runat="server" /></div>
 <asp:DropDownList ID="rdc_Employee" runat="server" />
-<asp:Button ID="btnView" runat="server" Text="btnView" />
+<asp:Button ID="btnView" runat="server" OnClick="openEmployeeData" Text="btnView" />
 <asp:Label ID="lblErrorMsg" runat="server" />
 </form></body></html>
