@@ -206,5 +206,30 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 RemoveEmployee(id);
             }
         }
+
+        // Family information (self-service): a member needs a name; added, it waits as a pending request and is listed
+        // among the user's family with its pending status.
+        [Fact]
+        public void FamilyInfo_AddsPendingMember_NameRequired()
+        {
+            string code = NewCode();
+            Site.Exec("INSERT INTO SYS_SETUP_GENDER (GEN_ID, GEN_CODE, GEN_TITLE) VALUES ('" + code + "', '" + code + "', 'Female " + code + "')");
+            try
+            {
+                Site site = Open("Ess/FamilyInfo.aspx?M=7&S=0");
+                site.PostBack(P + "RadTabStrip1", "__EVENTARGUMENT", "1");
+                site.PostBack(P + "SaveChanges", P + "EFI_NAME", "", P + "RLA_ID", "5", P + "GEN_ID", code);
+                Assert.Equal("Name cannot be empty", site.Text(Message));
+                site.PostBack(P + "SaveChanges", P + "EFI_NAME", "Kid " + code, P + "RLA_ID", "5", P + "GEN_ID", code);
+                Assert.Equal("Add request is pending.", site.Text(Message));
+                Assert.Equal("Submit", Scalar("SELECT ACTION_TAG FROM SETUP_EMP_FAMILYINFO_PENDING WHERE EMP_ID = 'UXT1' AND EFI_NAME = 'Kid " + code + "' AND GEN_ID = '" + code + "'"));
+                Assert.Matches("<td>Kid " + code + "</td><td>[^<]+</td><td>Female " + code + "</td>.*?<td>Pending</td>", site.Html);
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM SETUP_EMP_FAMILYINFO_PENDING WHERE GEN_ID = '" + code + "'");
+                Site.Exec("DELETE FROM SYS_SETUP_GENDER WHERE GEN_ID = '" + code + "'");
+            }
+        }
     }
 }
