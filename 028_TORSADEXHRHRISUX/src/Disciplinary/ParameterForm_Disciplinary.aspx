@@ -10,7 +10,7 @@
 <img id="imgsearch" runat="server" />
 <asp:LinkButton ID="ViewDisciplinary" runat="server" OnClick="btnView_click" Text="ViewDisciplinary" />
 <table id="tbCri" runat="server"><tr><td></td></tr></table>
-<telerik:RadComboBox ID="rc_DisciplinaryType" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="rc_DisciplinaryType" runat="server"><telerik:RadComboBoxItem runat="server" Text="Harassment" Value="1" /><telerik:RadComboBoxItem runat="server" Text="Disciplinary Counseling" Value="2" /></telerik:RadComboBox>
 <asp:CheckBox ID="chk_SearchByDate" runat="server" Text="chk_SearchByDate" />
 <telerik:RadDatePicker ID="rdpDate_From" runat="server"></telerik:RadDatePicker>
 <telerik:RadDatePicker ID="rdpDate_To" runat="server"></telerik:RadDatePicker>

@@ -8,7 +8,7 @@
 <asp:Label ID="lblJobPosition" runat="server" />
 <telerik:RadComboBox ID="rdc_JobPosition" runat="server"></telerik:RadComboBox>
 <asp:Label ID="lblDateRange" runat="server" />
-<asp:RadioButtonList ID="rbDate" runat="server" />
+<asp:RadioButtonList ID="rbDate" runat="server" AutoPostBack="true" OnSelectedIndexChanged="onRadiochange"><asp:ListItem Value="0" Text="None" Selected="True" /><asp:ListItem Value="1" Text="Require by date" /><asp:ListItem Value="2" Text="Initiation Date" /></asp:RadioButtonList>
 <asp:Panel ID="pnlFrom1" runat="server" />
 <asp:Panel ID="pnlFrom2" runat="server" />
 <telerik:RadDatePicker ID="rdpFromDate" runat="server"></telerik:RadDatePicker>
@@ -16,5 +16,5 @@
 <asp:Panel ID="pnlToDate2" runat="server" />
 <telerik:RadDatePicker ID="rdpToDate" runat="server"></telerik:RadDatePicker>
 <div id="lblMsg" runat="server"></div>
-<asp:Button ID="btnView" runat="server" Text="btnView" />
+<asp:Button ID="btnView" runat="server" Text="View" OnClick="openJobRequestStatus" />
 </asp:Content>

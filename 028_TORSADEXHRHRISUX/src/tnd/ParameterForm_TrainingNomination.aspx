@@ -8,5 +8,5 @@
 <telerik:RadComboBox ID="rdc_Course" runat="server"></telerik:RadComboBox>
 <asp:Label ID="lblInstitute" runat="server" />
 <telerik:RadComboBox ID="rdc_Institute" runat="server"></telerik:RadComboBox>
-<asp:Button ID="btnView" runat="server" Text="btnView" />
+<asp:Button ID="btnView" runat="server" Text="View" OnClick="openTrainingNomination" />
 </asp:Content>

@@ -7,6 +7,6 @@
 <asp:Label ID="lblMonth" runat="server" />
 <telerik:RadDatePicker ID="rdp_FromDate" runat="server"></telerik:RadDatePicker>
 <telerik:RadDatePicker ID="rdp_ToDate" runat="server"></telerik:RadDatePicker>
-<asp:Button ID="btnView" runat="server" Text="btnView" />
+<asp:Button ID="btnView" runat="server" Text="View" OnClick="btnView_Click" />
 <asp:Label ID="lblErrorMsg" runat="server" />
 </asp:Content>
