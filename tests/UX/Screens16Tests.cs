@@ -200,6 +200,32 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             finally { Site.Exec("DELETE FROM " + table + " WHERE EVD_GUID = '" + id + "'"); }
         }
 
+        // The personnel dashboard opens with the personnel menu; data verification lists the employees to filter by.
+        [Theory]
+        [InlineData("Pers/DashBoardPersonal.aspx?M=5&S=2", "/Pers/DataSyncVerification.aspx?M=5&amp;S=2&amp;sys=")]
+        [InlineData("Pers/DataSyncVerification.aspx?M=5&S=2", "(UXT1) ")]
+        public void Screen_OpensWithItsLists(string path, string expected)
+        {
+            Assert.Contains(expected, Open(path).Html);
+        }
+
+        // The recruitment dashboard lists the departments to search the posted jobs by, and searches by one.
+        [Fact]
+        public void RecruitmentDashBoard_SearchesByDepartment()
+        {
+            string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Site.Exec("INSERT INTO SETUP_DEPARTMENT (DPT_ID, DPT_CODE, DPT_TITLE, CPY_ID) VALUES ('" + id + "', '" + id + "', 'Dept " + id + "', 1)");
+            try
+            {
+                Site site = Open("rec/DashBoard.aspx?M=1&S=0");
+                Assert.Contains("(" + id + ") Dept " + id, site.Html);
+                site.PostBack(P + "btnSearch", P + "cmbSearchDepartment", id);
+                Assert.Contains("<option value=\"" + id + "\" selected=\"selected\">", site.Html);
+                Assert.Equal("There are no Interview Schedules.", site.Text("ctl00_ContentPlaceHolder1_lblNoSchInterview"));
+            }
+            finally { Site.Exec("DELETE FROM SETUP_DEPARTMENT WHERE DPT_ID = '" + id + "'"); }
+        }
+
         // Courses: a course needs its type; saved with type, level and category it is found by title in the course listing.
         [Fact]
         public void Courses_AddsCourse_NeedsType_CourseListingFindsIt()
