@@ -52,5 +52,22 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
             finally { Site.Exec("DELETE FROM " + table + " WHERE " + prefix + "_CODE LIKE '" + code + "%'"); }
         }
+
+        // The reimbursement types: a type added through the Add New tab is stored and listed (the title rule holds on edit only).
+        [Fact]
+        public void ReimType_AddsType()
+        {
+            string code = "UX" + Guid.NewGuid().ToString("N").Substring(0, 6).ToUpper();
+            try
+            {
+                Site site = Open("Reim/ReimType.aspx?M=9&S=0");
+                site.PostBack(P + "RadTabStrip1", "__EVENTARGUMENT", "1");
+                site.PostBack(P + "SaveChanges", P + "RTYP_CODE", code, P + "RTYP_TITLE", "Fuel " + code);
+                Assert.Equal("Record saved Successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Equal("Fuel " + code, Scalar("SELECT RTYP_TITLE FROM REIM_SETUP_TYPE_HR WHERE RTYP_CODE = '" + code + "'"));
+                Assert.Contains("Fuel " + code, site.Html);
+            }
+            finally { Site.Exec("DELETE FROM REIM_SETUP_TYPE_HR WHERE RTYP_CODE = '" + code + "'"); }
+        }
     }
 }
