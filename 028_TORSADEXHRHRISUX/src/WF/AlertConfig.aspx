@@ -25,7 +25,7 @@
 <telerik:RadDatePicker ID="rdtExpiryDate" runat="server"></telerik:RadDatePicker>
 <asp:Label ID="lblNoOfStages" runat="server" />
 <asp:Label ID="Label3" runat="server" />
-<telerik:RadComboBox ID="ddlAlertOn" runat="server" OnSelectedIndexChanged="ddlAlertOn_SelectedIndexChanged" AutoPostBack="true"><Items><telerik:RadComboBoxItem Text="Please Select" Value="0" /><telerik:RadComboBoxItem Text="1" Value="1" /><telerik:RadComboBoxItem Text="2" Value="2" /><telerik:RadComboBoxItem Text="3" Value="3" /><telerik:RadComboBoxItem Text="4" Value="4" /></Items></telerik:RadComboBox>
+<telerik:RadComboBox ID="ddlAlertOn" runat="server" OnSelectedIndexChanged="ddlAlertOn_SelectedIndexChanged" AutoPostBack="true"><telerik:RadComboBoxItem runat="server" Text="Please Select" Value="0" /><telerik:RadComboBoxItem runat="server" Text="1" Value="1" /><telerik:RadComboBoxItem runat="server" Text="2" Value="2" /><telerik:RadComboBoxItem runat="server" Text="3" Value="3" /><telerik:RadComboBoxItem runat="server" Text="4" Value="4" /></telerik:RadComboBox>
 <asp:Label ID="lblfield" runat="server" />
 <asp:Label ID="Label20" runat="server" />
 <asp:UpdatePanel ID="updateField" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
@@ -37,7 +37,7 @@
 <asp:TextBox ID="txtDays" runat="server" />
 <asp:Label ID="Label15" runat="server" />
 <asp:Label ID="Label16" runat="server" />
-<telerik:RadComboBox ID="ddlDeliveryType" runat="server"><Items><telerik:RadComboBoxItem Text="Please Select" Value="0" /><telerik:RadComboBoxItem Text="Email" Value="Email" /><telerik:RadComboBoxItem Text="Alert" Value="Alert" /></Items></telerik:RadComboBox>
+<telerik:RadComboBox ID="ddlDeliveryType" runat="server"><telerik:RadComboBoxItem runat="server" Text="Please Select" Value="0" /><telerik:RadComboBoxItem runat="server" Text="Email" Value="Email" /><telerik:RadComboBoxItem runat="server" Text="Alert" Value="Alert" /></telerik:RadComboBox>
 <asp:RadioButton ID="rdbGroupRecipient" runat="server" GroupName="Recipient" Checked="true" Text="rdbGroupRecipient" OnCheckedChanged="rdbGroupRecipient_CheckedChanged" AutoPostBack="true" />
 <asp:RadioButton ID="rdbEmpRecipient" runat="server" GroupName="Recipient" Text="rdbEmpRecipient" OnCheckedChanged="rdbEmpRecipient_CheckedChanged" AutoPostBack="true" />
 <asp:Label ID="Label5" runat="server" />

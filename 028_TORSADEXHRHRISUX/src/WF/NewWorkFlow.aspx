@@ -15,10 +15,10 @@
 <asp:TextBox ID="txtWFDesc" runat="server" />
 <asp:Label ID="lblNoOfStages" runat="server" />
 <asp:Label ID="Label3" runat="server" />
-<telerik:RadComboBox ID="ddlNoOfStages" runat="server"><Items><telerik:RadComboBoxItem Text="1" Value="1" /><telerik:RadComboBoxItem Text="2" Value="2" /><telerik:RadComboBoxItem Text="3" Value="3" /><telerik:RadComboBoxItem Text="4" Value="4" /><telerik:RadComboBoxItem Text="5" Value="5" /></Items></telerik:RadComboBox>
+<telerik:RadComboBox ID="ddlNoOfStages" runat="server"><telerik:RadComboBoxItem runat="server" Text="1" Value="1" /><telerik:RadComboBoxItem runat="server" Text="2" Value="2" /><telerik:RadComboBoxItem runat="server" Text="3" Value="3" /><telerik:RadComboBoxItem runat="server" Text="4" Value="4" /><telerik:RadComboBoxItem runat="server" Text="5" Value="5" /></telerik:RadComboBox>
 <asp:Label ID="label13" runat="server" />
 <asp:Label ID="Label14" runat="server" />
-<telerik:RadComboBox ID="ddlStatus" runat="server"><Items><telerik:RadComboBoxItem Text="Active" Value="A" /><telerik:RadComboBoxItem Text="In-Active" Value="I" /></Items></telerik:RadComboBox>
+<telerik:RadComboBox ID="ddlStatus" runat="server"><telerik:RadComboBoxItem runat="server" Text="Active" Value="A" /><telerik:RadComboBoxItem runat="server" Text="In-Active" Value="I" /></telerik:RadComboBox>
 <asp:Label ID="Label5" runat="server" />
 <asp:Label ID="Label6" runat="server" />
 <asp:TextBox ID="txtAdminEmail" runat="server" />

@@ -23,7 +23,7 @@
 <telerik:RadTextBox ID="QLF_CODE_PREFIX" runat="server"></telerik:RadTextBox>
 <telerik:RadTextBox ID="QLF_CODE" runat="server"></telerik:RadTextBox>
 <telerik:RadTextBox ID="QLF_TITLE" runat="server"></telerik:RadTextBox>
-<asp:RadioButton ID="rdbAcademic" runat="server" Text="rdbAcademic" />
-<asp:RadioButton ID="rdbProfessional" runat="server" Text="rdbProfessional" />
+<asp:RadioButton ID="rdbAcademic" runat="server" Text="Academic" GroupName="QualificationType" value="A" Checked="true" />
+<asp:RadioButton ID="rdbProfessional" runat="server" Text="Professional" GroupName="QualificationType" value="P" />
 <telerik:RadComboBox ID="QLL_ID" runat="server"></telerik:RadComboBox>
 </asp:Content>
