@@ -102,5 +102,20 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Equal(message, site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
             Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM SETUP_LANGUAGE WHERE LANGUAGE_CODE = '" + value + "' AND LANGUAGE_TITLE = '" + title + "'")));
         }
+
+        /// <summary>The feedback pop-up stores the employee's feedback with his mail; without a title it is refused.</summary>
+        [Theory]
+        [InlineData("Canteen", "Thank you for your feedback.", 1)]
+        [InlineData("", "Title cannot be empty", 0)]
+        public void FeedbackSent(string title, string message, long stored)
+        {
+            string text = "Feedback " + DateTime.Now.ToString("HHmmssff");
+            Site site = Site.SignedIn();
+            Open(site, "Ess/feedback.aspx?empId=UXT1");
+            site.PostBack("btnSend", "txtTitle", title, "txtComments", text);
+            Assert.Equal(message, site.Text("lblMessage"));
+            Assert.Equal(stored, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM SETUP_FEEDBACK WHERE EMP_ID = 'UXT1' AND EMP_EMAIL = 'uxtester@example.com' AND FED_DESC = '" + text + "'")));
+            Site.Exec("DELETE FROM SETUP_FEEDBACK WHERE FED_DESC = '" + text + "'");
+        }
     }
 }
