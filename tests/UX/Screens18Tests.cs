@@ -63,17 +63,21 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Equal("", site.Text("ctl00_ContentPlaceHolder1_lblMessage") ?? site.Text("lblMessage") ?? "");
         }
 
-        [Fact]
-        public void MaritalStatusAddedOnTheAddTab()
+        [Theory]
+        [InlineData("Pers/MaritalStatus.aspx?M=5&S=0", "MAT_CODE", "MAT_TITLE", "SYS_SETUP_MARITALSTATUS", "MAT_TITLE", null)]
+        [InlineData("Pers/Location.aspx?M=5&S=0", "LOC_CODE", "LOC_TITLE", "SETUP_LOCATION", "LOC_ADDRESS", "1 Main Street")]
+        [InlineData("Pers/LeaveGroup.aspx?M=5&S=0", "LVG_CODE", "LVG_TITLE", "SETUP_LEAVEGROUP", "LVG_TITLE", null)]
+        [InlineData("tnd/Institute.aspx?M=3&S=0", "IST_CODE", "IST_NAME", "SETUP_INSTITUTE", "IST_EMAIL", "institute@example.com")]
+        public void RecordAddedOnTheAddTab(string path, string codeField, string titleField, string table, string extraField, string extraValue)
         {
             string code = "U" + DateTime.Now.ToString("HHmmssf");
             string token;
             Site site = SignedIn(out token);
-            Open(site, "Pers/MaritalStatus.aspx?M=5&S=0", token);
+            Open(site, path, token);
             site.PostBack(Content + "RadTabStrip1", "__EVENTARGUMENT", "1");
-            site.PostBack(Content + "SaveChanges", Content + "MAT_CODE", code, Content + "MAT_TITLE", "Married " + code);
-            Assert.Equal("Married " + code, Scalar("SELECT MAT_TITLE FROM SYS_SETUP_MARITALSTATUS WHERE MAT_CODE = '" + code + "'"));
-            Site.Exec("DELETE FROM SYS_SETUP_MARITALSTATUS WHERE MAT_CODE = '" + code + "'");
+            site.PostBack(Content + "SaveChanges", Content + extraField, extraValue, Content + codeField, code, Content + titleField, "Title " + code);
+            Assert.Equal("Title " + code, Scalar("SELECT " + titleField + " FROM " + table + " WHERE " + codeField + " = '" + code + "'"));
+            Site.Exec("DELETE FROM " + table + " WHERE " + codeField + " = '" + code + "'");
         }
 
         [Fact]
@@ -87,6 +91,32 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             site.PostBack(Content + "SaveChanges", Content + "MAT_CODE", code, Content + "MAT_TITLE", " ");
             Assert.Equal("Title cannot be empty", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
             Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM SYS_SETUP_MARITALSTATUS WHERE MAT_CODE = '" + code + "'")));
+        }
+
+        [Fact]
+        public void InstituteRefusesAnInvalidEmail()
+        {
+            string code = "W" + DateTime.Now.ToString("HHmmssf");
+            string token;
+            Site site = SignedIn(out token);
+            Open(site, "tnd/Institute.aspx?M=3&S=0", token);
+            site.PostBack(Content + "RadTabStrip1", "__EVENTARGUMENT", "1");
+            site.PostBack(Content + "SaveChanges", Content + "IST_CODE", code, Content + "IST_NAME", "Institute " + code, Content + "IST_EMAIL", "not-an-email");
+            Assert.Equal("Please Enter Valid Email", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+            Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM SETUP_INSTITUTE WHERE IST_CODE = '" + code + "'")));
+        }
+
+        [Fact]
+        public void MemberAddedToAnEmptyTeam()
+        {
+            Site.Exec("INSERT IGNORE INTO SETUP_TEAMS (TEAM_ID, TEAM_CODE, TEAM_NAME, CPY_ID) VALUES ('UXTEAM18', 'UXTEAM18', 'UX team', 1)");
+            Site.Exec("DELETE FROM SETUP_MEMBERS WHERE TEAM_ID = 'UXTEAM18'");
+            string token;
+            Site site = SignedIn(out token);
+            Open(site, "Member.aspx?ID=UXTEAM18&M=5&S=0", token);
+            site.PostBack("SaveChanges", "ddlEmployee", "UXT1,UXT1");
+            Assert.Equal("Record saved succussfully.", site.Text("lblMessage"));
+            Assert.Equal("UXT1", Scalar("SELECT EMP_ID FROM SETUP_MEMBERS WHERE TEAM_ID = 'UXTEAM18'"));
         }
     }
 }
