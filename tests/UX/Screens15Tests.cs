@@ -106,5 +106,34 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             site.PostBack("btnSubmit", "txtCrurrentPsw", "wrong", "txtNewPsw", "other1", "txtRetypePsw", "other1", "btnSubmit", "Submit");
             Assert.Equal("Please enter correct current password", site.Text("lblMessage"));
         }
+
+        /// <summary>A shift saved on the shift screen is found by its description on the shift listing.</summary>
+        [Fact]
+        public void ShiftSavedAndFoundOnTheListing()
+        {
+            string description = "S" + DateTime.Now.ToString("HHmmssff");
+            string token;
+            Site site = SignedIn(out token);
+            Open(site, "Atten/AttendanceShift.aspx?M=8&S=0", token);
+            site.PostBack(Content + "btnSave", Content + "txt_description", description, Content + "txt_offdays", "2", Content + "chk_saterday", "on",
+                Content + "chk_sunday", "on", Content + "rtp_TimeStart$dateInput", "09:00", Content + "rtp_TimeEnd$dateInput", "17:00", Content + "txt_WorkingHours", "8");
+            Assert.Equal("Record Saved Successfully", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+            Open(site, "Atten/AttendanceShifListing.aspx?ClickTag=0&M=8&S=0", token);
+            site.PostBack(Content + "btnSearch", Content + "txt_Description", description, Content + "rdb_Both", "rdb_Both");
+            Assert.Contains(description, site.Html);
+            Site.Exec("DELETE FROM ATT_SHIFT WHERE ATS_SHORT_DESC = '" + description + "'");
+        }
+
+        [Theory]
+        [InlineData("", "2", "Please Enter Description")]
+        [InlineData("x", "1", "OFF Days must match the selected days")]
+        public void ShiftRefusedWithout(string description, string offDays, string message)
+        {
+            string token;
+            Site site = SignedIn(out token);
+            Open(site, "Atten/AttendanceShift.aspx?M=8&S=0", token);
+            site.PostBack(Content + "btnSave", Content + "txt_description", description, Content + "txt_offdays", offDays, Content + "chk_saterday", "on", Content + "chk_sunday", "on");
+            Assert.Equal(message, site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+        }
     }
 }

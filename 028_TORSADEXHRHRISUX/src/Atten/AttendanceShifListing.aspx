@@ -24,5 +24,5 @@
 <img id="Img2" runat="server" />
 <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel5" runat="server"></telerik:RadAjaxLoadingPanel>
 <telerik:RadAjaxPanel ID="RadAjaxPanel5" runat="server"></telerik:RadAjaxPanel>
-<telerik:RadGrid ID="RadGrid1" runat="server" OnItemCommand="RadGrid1_ItemCommand" OnNeedDataSource="RadGrid1_NeedDataSource" OnItemDataBound="RadGrid1_ItemDataBound"></telerik:RadGrid>
+<telerik:RadGrid ID="RadGrid1" runat="server" DataKeyNames="ATS_ID" OnItemCommand="RadGrid1_ItemCommand" OnNeedDataSource="RadGrid1_NeedDataSource" OnItemDataBound="RadGrid1_ItemDataBound"><Columns><telerik:GridBoundColumn DataField="ATS_ID" UniqueName="ATS_ID" Display="false" /><telerik:GridBoundColumn DataField="ATS_SHORT_DESC" UniqueName="ATS_SHORT_DESC" HeaderText="ATS_SHORT_DESC" /><telerik:GridBoundColumn DataField="ATS_START_TIME" UniqueName="ATS_START_TIME" HeaderText="ATS_START_TIME" /><telerik:GridBoundColumn DataField="ATS_TIME_END" UniqueName="ATS_TIME_END" HeaderText="ATS_TIME_END" /><telerik:GridBoundColumn DataField="ATS_WORKING_HOURS" UniqueName="ATS_WORKING_HOURS" HeaderText="ATS_WORKING_HOURS" /><telerik:GridBoundColumn DataField="_WorkingDay" UniqueName="_WorkingDay" HeaderText="_WorkingDay" /></Columns></telerik:RadGrid>
 </asp:Content>

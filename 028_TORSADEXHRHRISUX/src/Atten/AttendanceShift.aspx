@@ -5,7 +5,7 @@
 <asp:Label ID="lblMessage" runat="server" />
 <input type="hidden" id="hShiftID" runat="server" />
 <img id="imgedit" runat="server" />
-<asp:LinkButton ID="btnSave" runat="server" OnClick="SaveChanges_Click" Text="btnSave" />
+<asp:LinkButton ID="btnSave" runat="server" OnClick="SaveChanges_Click" Text="Add" />
 <img id="img1" runat="server" />
 <asp:LinkButton ID="btnBack" runat="server" Text="btnBack" OnClick="btnBack_Click" />
 <asp:Label ID="Label1" runat="server" />
