@@ -231,5 +231,34 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Site.Exec("DELETE FROM SYS_SETUP_GENDER WHERE GEN_ID = '" + code + "'");
             }
         }
+
+        // Expatriate employee (opened from its tracking list): with an air ticket the arrival date is required; saved,
+        // the ticket joins the employee's expatriate history.
+        [Fact]
+        public void ExpatriateEmployee_AddsTicketHistory_ArrivalDateRequired()
+        {
+            string id = NewEmployee();
+            try
+            {
+                Site site = Open("Pers/ExpatriateEmployee.aspx?ClickTag=0&id=" + id + "&empcode=" + id + "&M=5&S=1");
+                site.PostBack(P + "btnAdd");
+                string[] fields = { P + "txtTicketNo", "TK" + id, P + "txtAirline", "Air UX", P + "txtRoute", "KHI-DXB", P + "ddlMonths", "6",
+                    P + "txtAmount", "1200", P + "txtInvoiceNo", "INV1", P + "dateDeparture$dateInput", "2026-11-01",
+                    P + "rbLaborCardNo", "rbLaborCardNo", P + "rbVisaDetailNo", "rbVisaDetailNo" };
+                site.PostBack(P + "btnSave", fields);
+                Assert.Equal("Please Enter Arrival Date", site.Text(Message));
+                Array.Resize(ref fields, fields.Length + 6);
+                Array.Copy(new[] { P + "dateArrival$dateInput", "2026-11-02", P + "dateResiIssueDate$dateInput", "2026-11-03", P + "dateResiExpiryDate$dateInput", "2027-11-03" }, 0, fields, fields.Length - 6, 6);
+                site.PostBack(P + "btnSave", fields);
+                Assert.Equal("Record saved succussfully.", site.Text(Message));
+                Assert.Equal(6L, Convert.ToInt64(Scalar("SELECT EXP_MONTHS FROM SETUP_EXPATRIAT_EMPLOYEE WHERE EMP_ID = '" + id + "' AND EXP_TICKET_NO = 'TK" + id + "'")));
+                Assert.Contains("<td>TK" + id + "</td><td>Air UX</td><td>KHI-DXB</td><td>1200.00</td>", site.Html);
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM SETUP_EXPATRIAT_EMPLOYEE WHERE EMP_ID = '" + id + "'");
+                RemoveEmployee(id);
+            }
+        }
     }
 }

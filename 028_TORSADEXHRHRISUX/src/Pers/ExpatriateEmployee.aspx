@@ -44,7 +44,7 @@
 <img id="Img4" runat="server" />
 <a id="show" runat="server">show</a>
 <img id="Img5" runat="server" />
-<telerik:RadTabStrip ID="rdTab_ExatEmp" runat="server"></telerik:RadTabStrip>
+<telerik:RadTabStrip ID="rdTab_ExatEmp" runat="server"><Tabs><telerik:RadTab Text="History" /><telerik:RadTab Text="Add New" /></Tabs></telerik:RadTabStrip>
 <telerik:RadMultiPage ID="RadMultiPage1" runat="server"></telerik:RadMultiPage>
 <telerik:RadPageView ID="rdpv_History" runat="server"></telerik:RadPageView>
 <telerik:RadGrid ID="RadGrid1" runat="server" OnNeedDataSource="RadGrid1_NeedDataSource" OnItemCommand="RadGrid1_ItemCommand"><MasterTableView DataKeyNames="EMP_ID,SEQ_NO,CLP_ID"><Columns><telerik:GridBoundColumn DataField="SEQ_NO" UniqueName="SEQ_NO" HeaderText="SEQ_NO" /><telerik:GridBoundColumn DataField="CLP_ID" UniqueName="CLP_ID" HeaderText="CLP_ID" /><telerik:GridBoundColumn DataField="EXP_TICKET_NO" UniqueName="EXP_TICKET_NO" HeaderText="EXP_TICKET_NO" /><telerik:GridBoundColumn DataField="EXP_AIRLINE" UniqueName="EXP_AIRLINE" HeaderText="EXP_AIRLINE" /><telerik:GridBoundColumn DataField="EXP_ROUTE" UniqueName="EXP_ROUTE" HeaderText="EXP_ROUTE" /><telerik:GridBoundColumn DataField="EXP_AMOUNT" UniqueName="EXP_AMOUNT" HeaderText="EXP_AMOUNT" /><telerik:GridTemplateColumn UniqueName="Edit"><ItemTemplate><asp:LinkButton ID="lnkEditHistory" runat="server" Text="Edit" CommandName="EditHistory" /></ItemTemplate></telerik:GridTemplateColumn><telerik:GridTemplateColumn UniqueName="Delete"><ItemTemplate><asp:LinkButton ID="lnkDeleteHistory" runat="server" Text="Delete" CommandName="DeleteHistory" /></ItemTemplate></telerik:GridTemplateColumn></Columns></MasterTableView></telerik:RadGrid>
