@@ -117,5 +117,19 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Equal(stored, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM SETUP_FEEDBACK WHERE EMP_ID = 'UXT1' AND EMP_EMAIL = 'uxtester@example.com' AND FED_DESC = '" + text + "'")));
             Site.Exec("DELETE FROM SETUP_FEEDBACK WHERE FED_DESC = '" + text + "'");
         }
+
+        /// <summary>The password policy is saved (or updated) with valid values; a minimum length under 4 is refused and not stored.</summary>
+        [Theory]
+        [InlineData("7", "Password Policy")]
+        [InlineData("2", "(Password Minimum Lenght) Value must be Greater Than 4")]
+        public void PasswordPolicySaved(string minLength, string message)
+        {
+            Site site = Site.SignedIn();
+            Open(site, "Pers/PasswordManagement.aspx?M=5&S=0");
+            site.PostBack(Content + "SaveChanges", Content + "Pswd_History", "30", Content + "Pswd_Exp_Days", "90", Content + "Pswd_Exp_War", "5",
+                Content + "Pswd_History_lmt", "3", Content + "Pswd_Lenght_Min", minLength, Content + "Pswd_Lenght_Max", "20", Content + "Grace_Login", "2");
+            Assert.StartsWith(message, site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+            Assert.Equal(minLength == "7", Convert.ToInt64(Scalar("SELECT COUNT(*) FROM PASSWORD_POLICY WHERE Pwd_Lenght_Min = '" + minLength + "'")) > 0);
+        }
     }
 }
