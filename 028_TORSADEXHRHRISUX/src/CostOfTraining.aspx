@@ -14,7 +14,7 @@
 <img id="imgedit" runat="server" />
 <asp:LinkButton ID="SaveCostOfTraining" runat="server" Text="SaveCostOfTraining" />
 <asp:DropDownList ID="ddlCourses" runat="server" OnSelectedIndexChanged="ddlCourses_SelectedIndexChanged" AutoPostBack="true" />
-<asp:DropDownList ID="ddlInstitute" runat="server" OnSelectedIndexChanged="ddlInstitute_SelectedIndexChanged" AutoPostBack="true" />
+<asp:DropDownList ID="ddlInstitute" runat="server" OnSelectedIndexChanged="ddlInstitute_SelectedIndexChanged" AutoPostBack="true"><asp:ListItem Text="Please Select" Value="0" /></asp:DropDownList>
 <asp:TextBox ID="txtAvailSeats" runat="server" />
 <asp:TextBox ID="txtRegistered" runat="server" />
 <asp:Label ID="lblExpected" runat="server" />

@@ -226,6 +226,32 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             finally { Site.Exec("DELETE FROM SETUP_DEPARTMENT WHERE DPT_ID = '" + id + "'"); }
         }
 
+        // Cost of training: an enrolled course offers the institutes of its calendars; the institute chosen shows its seats.
+        [Fact]
+        public void CostOfTraining_CourseOffersInstitutes_InstituteShowsSeats()
+        {
+            string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Site.Exec("INSERT INTO SETUP_COURSE (CRS_ID, CRS_TITLE, CRS_CODE, CRS_TYPE, CRS_ACTIVE, CPY_ID) VALUES ('" + id + "', 'Course " + id + "', '" + id + "', 'a', 1, 1)");
+            Site.Exec("INSERT INTO SETUP_INSTITUTE (IST_ID, IST_CODE, IST_NAME, IST_STATUS, CPY_ID) VALUES ('" + id + "', '" + id + "', 'Institute " + id + "', 1, 1)");
+            Site.Exec("INSERT INTO TND_COURSECALENDER (TCC_ID, CRS_ID, TCC_SEQ_NO, IST_ID, TCC_FROMDATE, TCC_TODATE, TCC_MAX_SEATS, TCC_COURSEFEE, TCC_OTHERCOST, CPY_ID) VALUES ('" + id + "', '" + id + "', 1, '" + id + "', '2026-03-01', '2026-03-05', 12, 100, 20, 1)");
+            Site.Exec("INSERT INTO TND_EMPLOYEE_ENROLLMENT (EENR_ID, CRS_ID, TCC_SEQ_NO, EMP_ID, CPY_ID) VALUES ('" + id + "', '" + id + "', 1, 'UXT1', 1)");
+            try
+            {
+                Site site = Open("CostOfTraining.aspx?M=3&S=0");
+                site.PostBack(P + "ddlCourses", P + "ddlCourses", id);
+                Assert.Contains("Institute " + id + " (1)", site.Html);
+                site.PostBack(P + "ddlInstitute", P + "ddlCourses", id, P + "ddlInstitute", "1");
+                Assert.Contains("value=\"12\" name=\"ctl00$ContentPlaceHolder1$txtAvailSeats\"", site.Html);
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM TND_EMPLOYEE_ENROLLMENT WHERE EENR_ID = '" + id + "'");
+                Site.Exec("DELETE FROM TND_COURSECALENDER WHERE TCC_ID = '" + id + "'");
+                Site.Exec("DELETE FROM SETUP_INSTITUTE WHERE IST_ID = '" + id + "'");
+                Site.Exec("DELETE FROM SETUP_COURSE WHERE CRS_ID = '" + id + "'");
+            }
+        }
+
         // Courses: a course needs its type; saved with type, level and category it is found by title in the course listing.
         [Fact]
         public void Courses_AddsCourse_NeedsType_CourseListingFindsIt()
