@@ -69,5 +69,33 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
             finally { Site.Exec("DELETE FROM REIM_SETUP_TYPE_HR WHERE RTYP_CODE = '" + code + "'"); }
         }
+    
+        // The module start pages the main index links (Reim/index, WF/index) open with their module's side panel.
+        [Theory]
+        [InlineData("Reim/index.aspx?M=9&S=0", "Reimbursement")]
+        [InlineData("WF/index.aspx?M=6&S=0", "Work Flow")]
+        public void ModuleIndex_ShowsItsModule(string path, string title)
+        {
+            Assert.Contains("divsidepanelTitle\">" + title + "<", Open(path).Html);
+        }
+
+        // The report viewer: an employee's data collection report lists the employee's latest placement record.
+        [Fact]
+        public void ViewReport_EmployeeDataCollection_ListsEmployee()
+        {
+            string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('" + id + "', '" + id + "', 'Rana', 'Report', '1')");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD) VALUES ('" + id + "', 202601)");
+            try
+            {
+                string html = Open("Home/ViewReport.aspx?ReportName=empdatacollection&EmpId=" + id).Html;
+                Assert.Contains("<td>" + id + "</td><td>Rana</td><td>Report</td>", html);
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = '" + id + "'");
+                Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + id + "'");
+            }
+        }
     }
 }
