@@ -260,5 +260,30 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 RemoveEmployee(id);
             }
         }
+
+        // Self-service views of the user's own record: employment dates (with no appointment date the join date stands
+        // for it) and the placement of the current period.
+        [Fact]
+        public void EmploymentAndPlacementInfo_ShowOwnRecord()
+        {
+            string code = NewCode();
+            Site.Exec("UPDATE SETUP_EMPLOYEE SET EMP_JOINDATE = '2020-01-15', EMP_APPOINTMENTDATE = NULL WHERE EMP_ID = 'UXT1'");
+            Site.Exec("INSERT INTO SETUP_DEPARTMENT (DPT_ID, DPT_CODE, DPT_TITLE) VALUES ('" + code + "', '" + code + "', 'Dept " + code + "')");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD, PL_DEPARTMENT) VALUES ('UXT1', 12, '" + code + "')");
+            try
+            {
+                Site site = Open("Ess/EmploymentInfo.aspx?M=7&S=0");
+                Assert.Equal("15-Jan-2020", site.Text("ctl00_ContentPlaceHolder1_lblJoinDate"));
+                Assert.Equal("15-Jan-2020", site.Text("ctl00_ContentPlaceHolder1_lblAppDate"));
+                site = Open("Ess/EmpPlacementInfo.aspx?M=7&S=0");
+                Assert.Contains("value=\"Dept " + code + "\" name=\"ctl00$ContentPlaceHolder1$lblDepartment\"", site.Html);
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = 'UXT1' AND PL_DEPARTMENT = '" + code + "'");
+                Site.Exec("DELETE FROM SETUP_DEPARTMENT WHERE DPT_ID = '" + code + "'");
+                Site.Exec("UPDATE SETUP_EMPLOYEE SET EMP_JOINDATE = NULL WHERE EMP_ID = 'UXT1'");
+            }
+        }
     }
 }
