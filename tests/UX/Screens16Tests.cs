@@ -252,6 +252,15 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // The date example page lists its examples, the list added to itself at init, so each twice.
+        [Fact]
+        public void Default_ListsEachExampleTwice()
+        {
+            Site site = new Site();
+            site.Get("Default.aspx");
+            Assert.Equal(2, Regex.Matches(site.Html, "<td>another example</td><td>").Count);
+        }
+
         // Courses: a course needs its type; saved with type, level and category it is found by title in the course listing.
         [Fact]
         public void Courses_AddsCourse_NeedsType_CourseListingFindsIt()
