@@ -74,6 +74,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         [Theory]
         [InlineData("Reim/index.aspx?M=9&S=0", "Reimbursement")]
         [InlineData("WF/index.aspx?M=6&S=0", "Work Flow")]
+        [InlineData("tnd/index.aspx?M=3&S=0", "Training &amp; Development")]
         public void ModuleIndex_ShowsItsModule(string path, string title)
         {
             Assert.Contains("divsidepanelTitle\">" + title + "<", Open(path).Html);
