@@ -285,5 +285,28 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Site.Exec("UPDATE SETUP_EMPLOYEE SET EMP_JOINDATE = NULL WHERE EMP_ID = 'UXT1'");
             }
         }
+
+        // Gazetted holidays: the days of the chosen period are listed; a day checked with its name is saved as a holiday
+        // and shows checked when the period is chosen again.
+        [Fact]
+        public void GazettedHolidays_SavesCheckedDay()
+        {
+            string name = "Holiday " + NewCode();
+            try
+            {
+                Site site = Open("Pers/GazettedHolidays.aspx?M=5&S=0");
+                string period = Regex.Match(site.Html, "<option value=\"(12/01/2026[^\"]*)\"").Groups[1].Value;
+                site.PostBack(P + "rdc_Calender_Period", P + "rdc_Calender_Period", period);
+                Assert.Contains("<td>0</td><td>Tuesday</td><td>01/Dec/2026</td>", site.Html);
+                site.PostBack(P + "btnSave", P + "CheckBox11", "on", P + "TextBox1", name);
+                Assert.Equal("Record Saved Successfully", site.Text(Message));
+                Assert.Equal(new DateTime(2026, 12, 1), Convert.ToDateTime(Scalar("SELECT RHS_DATEHOLIDAY FROM HR_ROSTER_HOLIDAYSETUP WHERE RHS_SDESC = '" + name + "'")));
+                site = Open("Pers/GazettedHolidays.aspx?M=5&S=0");
+                site.PostBack(P + "rdc_Calender_Period", P + "rdc_Calender_Period", period);
+                Assert.Matches("name=\"ctl00\\$ContentPlaceHolder1\\$CheckBox11\"[^>]*checked", site.Html);
+                Assert.Contains("value=\"" + name + "\"", site.Html);
+            }
+            finally { Site.Exec("DELETE FROM HR_ROSTER_HOLIDAYSETUP WHERE RHS_SDESC = '" + name + "'"); }
+        }
     }
 }
