@@ -96,5 +96,84 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
             finally { Site.Exec("DELETE FROM SETUP_WF WHERE WF_TITLE = 'WF " + key + "'"); }
         }
+
+        // An alert needs the administrator's e-mail; saved, it keeps the checked employee group as its recipient.
+        [Fact]
+        public void AlertConfiguration_EmailRequired_SavedWithGroupRecipient()
+        {
+            string key = NewKey();
+            Site.Exec("INSERT INTO SETUP_EMP_GROUP (EMPGRP_ID, EMPGRP_CODE, EMPGRP_TITLE) VALUES ('" + key + "', '" + key + "', 'Group " + key + "')");
+            try
+            {
+                Site site = Open("WF/AlertConfiguration.aspx?ALCID=0&M=6&S=2");
+                string check = Regex.Match(site.Html, "name=\"([^\"]+GridRecipient\\$ctl\\d+\\$chkStatus)\" /></td><td>" + key + "</td>").Groups[1].Value;
+                string[] form = { P + "txtTitle", "Alert " + key, P + "chkActive", "on", P + "txtMsg", "Message", P + "rdtStartDate$dateInput", "2026-12-01",
+                    P + "rdtExpiryDate$dateInput", "2026-12-31", P + "ddlAlertOn", "4", P + "Period", "rdbDays", P + "txtDays", "3", P + "ddlDeliveryType", "Email",
+                    P + "Recipient", "rdbGroupRecipient", P + "Implement", "rdbGroupImplement", check, "on", P + "txtAdminEmail", "" };
+                site.PostBack(P + "btnSave", form);
+                Assert.Equal("Please Enter Email", Message(site));
+                form[form.Length - 1] = "hr@example.com";
+                site.PostBack(P + "btnSave", form);
+                Assert.Equal("Record Saved Successfully.", Message(site));
+                Assert.Equal("Recipient", Scalar("SELECT G.ALC_GROUP_FOR FROM SETUP_ALERT_CONFIG C JOIN SETUP_ALERT_CONFIG_GROUP G ON G.ALC_ID = C.ALC_ID WHERE C.ALC_TITLE = 'Alert " + key + "' AND G.EMPGRM_ID = '" + key + "'"));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM SETUP_ALERT_CONFIG_GROUP WHERE EMPGRM_ID = '" + key + "'");
+                Site.Exec("DELETE FROM SETUP_ALERT_CONFIG WHERE ALC_TITLE = 'Alert " + key + "'");
+                Site.Exec("DELETE FROM SETUP_EMP_GROUP WHERE EMPGRP_ID = '" + key + "'");
+            }
+        }
+
+        // The template group listing lists the employee groups that hold templates.
+        [Fact]
+        public void TemplateGroupListing_Search_ListsTemplateGroup()
+        {
+            string key = NewKey();
+            Site.Exec("INSERT INTO SETUP_EMP_GROUP (EMPGRP_ID, EMPGRP_CODE, EMPGRP_TITLE, EMPGRP_GROUP_TYPE) VALUES ('" + key + "', '" + key + "', 'Group " + key + "', 'Templates')");
+            Site.Exec("INSERT INTO SETUP_TEMP_GROUP_DETAIL (EMPGRP_ID, TEMPGRP_SEQ_NO, TMP_ID) VALUES ('" + key + "', 1, '" + key + "')");
+            try
+            {
+                Site site = Open("WF/TemplateGroupListing.aspx?ClickTag=0&M=6&S=1");
+                site.PostBack(P + "btnSearch");
+                Assert.Contains("<td>" + key + "</td><td>Group " + key + "</td>", site.Html);
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM SETUP_TEMP_GROUP_DETAIL WHERE EMPGRP_ID = '" + key + "'");
+                Site.Exec("DELETE FROM SETUP_EMP_GROUP WHERE EMPGRP_ID = '" + key + "'");
+            }
+        }
+
+        // The other screens open at the URLs their menus and links give, under their title.
+        [Theory]
+        [InlineData("pem/AssessFormListing.aspx?M=2&S=0", "Form Listing")]
+        [InlineData("pem/Assessment.aspx?M=2&S=0", "Evaluation Summary")]
+        [InlineData("pem/AssessmentForm.aspx?M=2&S=0", "Assessment Form")]
+        [InlineData("pem/BellCurveDefinition.aspx?M=2&S=0", "Bell Curve Definition (Department Wise)")]
+        [InlineData("pem/DefineTargetsBlank.aspx?M=2&S=1", "Define &amp; Mark Target")]
+        [InlineData("pem/ScheduledEvaluations.aspx?M=2&S=2", "Assessments")]
+        [InlineData("pem/ProposeCompensation.aspx?M=2&S=2", "Compensations")]
+        [InlineData("pem/ParameterForm_BellCurve.aspx?M=2&S=3", "Bell Curve (Department Wise)")]
+        [InlineData("pem/ParameterForm_PerformanceTargets.aspx?M=2&S=3", "Performance Targets")]
+        [InlineData("WF/TemplateFieldListing.aspx?M=6&S=1", "Template Field Listing")]
+        [InlineData("WF/WorkFlowAssignments.aspx?M=6&S=0", "Work Flow Assignments")]
+        [InlineData("WF/TemplateAccessRights.aspx?EMPGID=0&M=6&S=1", "Template Access Rights")]
+        [InlineData("WF/AlertConfig.aspx?ALCID=0&M=6&S=2", "Alert Configuration")]
+        public void Screen_OpensUnderItsTitle(string path, string title)
+        {
+            Site site = Open(path);
+            Assert.Contains("id=\"ctl00_contenttitle\">" + title + "<", site.Html);
+        }
+
+        // The comment and summary pop-ups of an evaluation ask for the assessment to be saved first.
+        [Theory]
+        [InlineData("pem/Comments.aspx?M=2", "Please save 'Assessment'.")]
+        [InlineData("pem/Summary.aspx?a=0", "Please save 'Assessment Stage'.")]
+        public void EvaluationPopup_WithoutAssessment_AsksToSaveIt(string path, string message)
+        {
+            Site site = Open(path);
+            Assert.Equal(message, site.Text("lblMessage"));
+        }
     }
 }

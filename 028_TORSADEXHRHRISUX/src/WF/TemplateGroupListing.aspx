@@ -12,5 +12,5 @@
 <telerik:RadComboBox ID="ddlCode" runat="server"></telerik:RadComboBox>
 <telerik:RadComboBox ID="ddlEmployee" runat="server"></telerik:RadComboBox>
 <asp:LinkButton ID="btnSearch" runat="server" Text="btnSearch" OnClick="btnSearch_Click" />
-<telerik:RadGrid ID="RadGrid1" runat="server" OnNeedDataSource="RadGrid1_NeedDataSource" OnDataBound="RadGrid1_DataBound" OnItemCommand="RadGrid1_ItemCommand"></telerik:RadGrid>
+<telerik:RadGrid ID="RadGrid1" runat="server" OnNeedDataSource="RadGrid1_NeedDataSource" OnItemDataBound="RadGrid1_DataBound" OnItemCommand="RadGrid1_ItemCommand"><MasterTableView DataKeyNames="EMPGRP_ID"></MasterTableView><Columns><telerik:GridTemplateColumn UniqueName="Edit"><ItemTemplate><asp:ImageButton ID="lnkEdit" runat="server" ImageUrl="~/images/tools-icon-3.png" /></ItemTemplate></telerik:GridTemplateColumn><telerik:GridBoundColumn DataField="EMPGRP_ID" UniqueName="EMPGRP_ID" Display="false" /><telerik:GridBoundColumn DataField="EMPGRP_CODE" UniqueName="EMPGRP_CODE" HeaderText="Code" /><telerik:GridBoundColumn DataField="EMPGRP_TITLE" UniqueName="EMPGRP_TITLE" HeaderText="Title" /><telerik:GridButtonColumn CommandName="DeleteEmp" Text="Delete" UniqueName="Delete" /></Columns></telerik:RadGrid>
 </asp:Content>
