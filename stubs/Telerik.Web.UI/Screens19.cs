@@ -48,6 +48,8 @@ namespace Telerik.Web.UI
         }
     }
 
+    /// <summary>Its page views are written inside it in the markup.</summary>
+    [ParseChildren(false), PersistChildren(true)]
     public partial class RadMultiPage
     {
         public List<RadPageView> PageViews

@@ -8,10 +8,10 @@
 <asp:Button ID="SaveChanges" runat="server" Text="SaveChanges" OnClick="SaveChanges_Click" />
 <asp:Button ID="UpdateChanges" runat="server" Text="UpdateChanges" OnClick="UpdateChanges_Click" />
 <asp:Button ID="btnBack" runat="server" Text="btnBack" OnClick="btnBack_Click" />
-<telerik:RadTabStrip ID="rdTab_Contract" runat="server"></telerik:RadTabStrip>
+<telerik:RadTabStrip ID="rdTab_Contract" runat="server" MultiPageID="RadMultiPage1"><Tabs><telerik:RadTab Text="Basic Info" /><telerik:RadTab Text="Qualification" /><telerik:RadTab Text="Experience" /><telerik:RadTab Text="Resume" /></Tabs></telerik:RadTabStrip>
 <asp:HiddenField ID="hfCandidateID" runat="server" />
-<telerik:RadMultiPage ID="RadMultiPage1" runat="server"></telerik:RadMultiPage>
-<telerik:RadPageView ID="rdpv_BasicInfo" runat="server"></telerik:RadPageView>
+<telerik:RadMultiPage ID="RadMultiPage1" runat="server">
+<telerik:RadPageView ID="rdpv_BasicInfo" runat="server">
 <table><tr><td id="_IsAppliedFor_1" runat="server"></td></tr></table>
 <asp:Label ID="Label5" runat="server" />
 <table id="_IsAppliedFor_2" runat="server"><tr><td></td></tr></table>
@@ -110,9 +110,14 @@
 <telerik:RadDatePicker ID="rdp_AppliedOn" runat="server"></telerik:RadDatePicker>
 <asp:Label ID="Label20" runat="server" />
 <asp:TextBox ID="txt_Remarks" runat="server" />
-<telerik:RadPageView ID="rdpv_Qualification" runat="server"></telerik:RadPageView>
+</telerik:RadPageView>
+<telerik:RadPageView ID="rdpv_Qualification" runat="server">
 <telerik:RadGrid ID="gvQualification" runat="server" OnDeleteCommand="gvQualification_DeleteCommand" OnUpdateCommand="gvQualification_UpdateCommand" OnItemCommand="gvQualification_ItemCommand" OnNeedDataSource="gvQualification_NeedDataSource" OnItemDataBound="gvQualification_ItemDataBound"></telerik:RadGrid>
-<telerik:RadPageView ID="rdpv_Experience" runat="server"></telerik:RadPageView>
+</telerik:RadPageView>
+<telerik:RadPageView ID="rdpv_Experience" runat="server">
 <telerik:RadGrid ID="gvExperience" runat="server" OnDeleteCommand="gvExperience_DeleteCommand" OnUpdateCommand="gvExperience_UpdateCommand" OnItemCommand="gvExperience_ItemCommand" OnNeedDataSource="gvExperience_NeedDataSource" OnItemDataBound="gvExperience_ItemDataBound"></telerik:RadGrid>
-<telerik:RadPageView ID="rdpv_Resume" runat="server"></telerik:RadPageView>
+</telerik:RadPageView>
+<telerik:RadPageView ID="rdpv_Resume" runat="server">
+</telerik:RadPageView>
+</telerik:RadMultiPage>
 </asp:Content>
