@@ -36,7 +36,7 @@
 <telerik:RadDatePicker ID="rdp_Joindate" runat="server"></telerik:RadDatePicker>
 <asp:Image ID="Empimg" runat="server" />
 <asp:LinkButton ID="lnkRemove" runat="server" Text="lnkRemove" />
-<telerik:RadTabStrip ID="rdTab_Emp" runat="server"></telerik:RadTabStrip>
+<telerik:RadTabStrip ID="rdTab_Emp" runat="server" MultiPageID="RadMultiPage1"><Tabs><telerik:RadTab Text="Basic Info" /><telerik:RadTab Text="Placement" /><telerik:RadTab Text="Qualification" /><telerik:RadTab Text="Experience" /><telerik:RadTab Text="Skills" /><telerik:RadTab Text="Family Info" /><telerik:RadTab Text="Team" /><telerik:RadTab Text="Health History" /><telerik:RadTab Text="Card Info" /><telerik:RadTab Text="Documents" /><telerik:RadTab Text="Others" /><telerik:RadTab Text="Assign JD" /><telerik:RadTab Text="Insurance Plan" /><telerik:RadTab Text="Training" /></Tabs></telerik:RadTabStrip>
 <telerik:RadMultiPage ID="RadMultiPage1" runat="server"></telerik:RadMultiPage>
 <telerik:RadPageView ID="rdpv_BasicInfo" runat="server"></telerik:RadPageView>
 <asp:Label ID="Label30" runat="server" />
