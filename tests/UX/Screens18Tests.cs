@@ -42,7 +42,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         [InlineData("InteractionLevalOnStage.aspx")]
         [InlineData("Ess/InternalPhoneDirectory.aspx?M=7&S=1")]
         [InlineData("rec/JobOffer.aspx?M=1&S=4")]
-        [InlineData("JobOfferWithOutMenu.aspx?CNDID=0")]
+        [InlineData("JobOfferWithOutMenu.aspx?CNDID=918")]
         [InlineData("JobProfiling.aspx?M=0&S=0")]
         [InlineData("Pers/LeaveGroup.aspx?M=5&S=0")]
         [InlineData("Pers/ListPendingCandidates.aspx?M=5&S=1")]
@@ -57,6 +57,9 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         [InlineData("Ess/ImplementTemplate.aspx?M=7&S=0")]
         public void Opens(string path)
         {
+            // The candidate the job offer pop-up opens on, with the published request he applied to.
+            Site.Exec("INSERT IGNORE INTO RECT_REQUEST1 (REQ_ID, JD_ID, DPT_ID, LOC_ID, REQ_STATUS, REQ_DATE, REQ_CLOSURE, REQ_EXP_JOINING) VALUES (918, 918, '0', '0', 7, '2026-12-01', '2027-12-31', '2026-12-31')");
+            Site.Exec("INSERT IGNORE INTO RECT_CANDIDATE (CND_ID, REQ_ID, CND_NAME, CND_EMAIL) VALUES (918, 918, 'UX Candidate', 'uxcand@example.com')");
             string token;
             Site site = SignedIn(out token);
             Open(site, path, token);
@@ -117,6 +120,25 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             site.PostBack("SaveChanges", "ddlEmployee", "UXT1,UXT1");
             Assert.Equal("Record saved succussfully.", site.Text("lblMessage"));
             Assert.Equal("UXT1", Scalar("SELECT EMP_ID FROM SETUP_MEMBERS WHERE TEAM_ID = 'UXTEAM18'"));
+        }
+
+        [Theory]
+        [InlineData("6", "Record Saved Successfully.", 1L)]
+        [InlineData("0", "Please select Length", 0L)]
+        public void InstallationParameterSavedForATableWithItsLength(string length, string message, long rows)
+        {
+            string prefix = "P" + DateTime.Now.ToString("HHmmssf");
+            Site.Exec("INSERT IGNORE INTO SYS_SETUP_TABLES (TABLENAME, TABLEDESCRIPTION) VALUES ('UX18_TABLE', 'UX test table')");
+            Site.Exec("DELETE FROM SETUP_INSTALLATIONPARAMETER WHERE TABLENAME = 'UX18_TABLE'");
+            string token;
+            Site site = SignedIn(out token);
+            Open(site, "InstallationParameter.aspx", token);
+            site.PostBack("ddlTableName", "ddlTableName", "UX18_TABLE");
+            site.PostBack("btnSaveParameter", "ddlTableName", "UX18_TABLE", "ddlCodeLength", length, "txtPrefix", prefix, "chkAutoCode", "on");
+            Assert.Equal(message, site.Text("lblMessage"));
+            Assert.Equal(rows, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM SETUP_INSTALLATIONPARAMETER WHERE TABLENAME = 'UX18_TABLE' AND PREFIX = '" + prefix + "'")));
+            Site.Exec("DELETE FROM SETUP_INSTALLATIONPARAMETER WHERE TABLENAME = 'UX18_TABLE'");
+            Site.Exec("DELETE FROM SYS_SETUP_TABLES WHERE TABLENAME = 'UX18_TABLE'");
         }
     }
 }
