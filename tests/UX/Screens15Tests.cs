@@ -135,5 +135,36 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             site.PostBack(Content + "btnSave", Content + "txt_description", description, Content + "txt_offdays", offDays, Content + "chk_saterday", "on", Content + "chk_sunday", "on");
             Assert.Equal(message, site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
         }
+
+        /// <summary>An evaluation form saved on the evaluation form screen is listed by its type on the evaluation form listing.</summary>
+        [Fact]
+        public void EvaluationFormSavedAndListedByType()
+        {
+            string title = "F" + DateTime.Now.ToString("HHmmssff"), type = "UXT" + title;
+            Site.Exec("INSERT IGNORE INTO SYS_SETUP_RATING (RAT_ID, RAT_TITLE) VALUES ('915', 'Good')");
+            Site.Exec("INSERT INTO SETUP_ASSESMENTFORMTYPE (ASF_TYPE_ID, ASF_TYPE_CODE, ASF_TYPE_TITLE, CPY_ID) VALUES ('" + type + "', '" + title + "', 'Interview " + title + "', 1)");
+            string token;
+            Site site = SignedIn(out token);
+            Open(site, "rec/AssesmentForm.aspx?M=1&S=3", token);
+            site.PostBack(Content + "SaveChangesEvaluation", Content + "ASF_TITLE", title, Content + "ASF_TYPE_ID", type, Content + "ASF_STATUS", "0", Content + "ASF_THRESHOLD_POINT", "915");
+            Assert.Equal("Record Saved Successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+            Open(site, "rec/AssesmentFormListing.aspx?M=1&S=3", token);
+            site.PostBack(Content + "SearchEvaluation", Content + "ddlAssessmentFormType", type);
+            Assert.Contains(title, site.Html);
+            Site.Exec("DELETE FROM RECT_ASSESMENTFORM WHERE ASF_TYPE_ID = '" + type + "'");
+            Site.Exec("DELETE FROM SETUP_ASSESMENTFORMTYPE WHERE ASF_TYPE_ID = '" + type + "'");
+        }
+
+        [Fact]
+        public void EvaluationFormRefusedWithoutType()
+        {
+            string title = "G" + DateTime.Now.ToString("HHmmssff");
+            string token;
+            Site site = SignedIn(out token);
+            Open(site, "rec/AssesmentForm.aspx?M=1&S=3", token);
+            site.PostBack(Content + "SaveChangesEvaluation", Content + "ASF_TITLE", title, Content + "ASF_STATUS", "0");
+            Assert.Equal("Please Select Evaluation Type.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+            Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM RECT_ASSESMENTFORM WHERE ASF_TITLE = '" + title + "'")));
+        }
     }
 }

@@ -13,5 +13,5 @@
 <asp:DropDownList ID="ddlAssessmentFormStatus" runat="server" />
 <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel1" runat="server"></telerik:RadAjaxLoadingPanel>
 <telerik:RadAjaxPanel ID="RadAjaxPanel1" runat="server"></telerik:RadAjaxPanel>
-<telerik:RadGrid ID="RadGrid1" runat="server" OnItemDataBound="AssessmentFormItemDataBound" OnDeleteCommand="RadGrid_DeleteRecord" OnNeedDataSource="RadGrid1_NeedDataSource"></telerik:RadGrid>
+<telerik:RadGrid ID="RadGrid1" runat="server" OnItemDataBound="AssessmentFormItemDataBound" OnDeleteCommand="RadGrid_DeleteRecord" OnNeedDataSource="RadGrid1_NeedDataSource"><Columns><telerik:GridTemplateColumn UniqueName="Edit"><ItemTemplate><asp:Label ID="lbl_ASFID" runat="server" ASFID='<%# Eval("ASF_ID") %>' /><asp:ImageButton ID="lnkEditAssesmentForm" runat="server" /><asp:ImageButton ID="lnkCopyAssessmentForm" runat="server" ASFID='<%# Eval("ASF_ID") %>' /></ItemTemplate></telerik:GridTemplateColumn><telerik:GridBoundColumn DataField="ASF_ID" UniqueName="ASF_ID" Display="false" /><telerik:GridBoundColumn DataField="ASF_TITLE" UniqueName="ASF_TITLE" HeaderText="Title" /><telerik:GridBoundColumn DataField="DPT_TITLE" UniqueName="DPT_TITLE" HeaderText="Department" /><telerik:GridBoundColumn DataField="STATUS" UniqueName="STATUS" HeaderText="Status" /></Columns></telerik:RadGrid>
 </asp:Content>
