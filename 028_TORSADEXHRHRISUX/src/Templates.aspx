@@ -3,7 +3,7 @@
 <telerik:RadCodeBlock ID="RadCodeBlock1" runat="server"></telerik:RadCodeBlock>
 <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel5" runat="server"></telerik:RadAjaxLoadingPanel>
 <telerik:RadAjaxPanel ID="RadAjaxPanel5" runat="server"></telerik:RadAjaxPanel>
-<telerik:RadGrid ID="RadGrid1" runat="server" OnItemDataBound="RadGrid1_ItemDataBound" OnDataBound="RadGrid1_DataBound" OnNeedDataSource="RadGrid1_NeedDataSource"></telerik:RadGrid>
+<telerik:RadGrid ID="RadGrid1" runat="server" OnItemDataBound="RadGrid1_ItemDataBound" OnDataBound="RadGrid1_DataBound" OnNeedDataSource="RadGrid1_NeedDataSource"><Columns><telerik:GridBoundColumn UniqueName="Select" /><telerik:GridBoundColumn UniqueName="Row" /><telerik:GridBoundColumn DataField="TMP_ID" UniqueName="TMP_ID" Display="false" /><telerik:GridBoundColumn DataField="TMP_VERSION" UniqueName="TMP_VERSION" Display="false" /><telerik:GridBoundColumn DataField="TMP_NAME" UniqueName="TMP_NAME" HeaderText="Template" /><telerik:GridBoundColumn DataField="TMP_ACTIVE" UniqueName="TMP_ACTIVE" HeaderText="Active" /><telerik:GridBoundColumn DataField="WF_ID" UniqueName="WF_ID" Display="false" /><telerik:GridBoundColumn UniqueName="C7" Display="false" /><telerik:GridBoundColumn UniqueName="C8" Display="false" /><telerik:GridBoundColumn UniqueName="C9" Display="false" /><telerik:GridBoundColumn DataField="TMP_TABLENAME" UniqueName="TMP_TABLENAME" Display="false" /></Columns></telerik:RadGrid>
 <asp:Image ID="imgerror" runat="server" />
 <asp:Image ID="imgsuccess" runat="server" />
 <asp:Label ID="lblMessage" runat="server" />

@@ -98,5 +98,22 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + id + "'");
             }
         }
+    
+        // The workflow templates: a template added through the Add New tab is stored with its request table name and listed.
+        [Fact]
+        public void Templates_AddsTemplate()
+        {
+            string name = "Ux Form " + Guid.NewGuid().ToString("N").Substring(0, 6).ToUpper();
+            try
+            {
+                Site site = Open("Templates.aspx?M=6&S=1");
+                site.PostBack(P + "RadTabStrip1", "__EVENTARGUMENT", "1");
+                site.PostBack(P + "SaveChanges", P + "TMP_NAME", name, P + "TMP_ACTIVE", "on");
+                Assert.Equal("Record saved Successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Equal("T_" + name.Replace(" ", "_").ToUpper(), Scalar("SELECT TMP_TABLENAME FROM WF_TEMPLATE WHERE TMP_NAME = '" + name + "' AND TMP_ACTIVE = 'Y'"));
+                Assert.Contains(name, site.Html);
+            }
+            finally { Site.Exec("DELETE FROM WF_TEMPLATE WHERE TMP_NAME = '" + name + "'"); }
+        }
     }
 }
