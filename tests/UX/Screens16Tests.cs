@@ -76,7 +76,9 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         [InlineData("Ess/EmpBenefitInfo.aspx?M=7&S=0", "<span id=\"ctl00_ContentPlaceHolder1_lblEmp_Id\">UXT1</span>")]
         public void EmployeeScreen_ShowsTheEmployee(string path, string expected)
         {
-            Assert.Contains(expected, Open(path).Html);
+            Site site = Open(path);
+            Assert.Contains(expected, site.Html);
+            Assert.Equal("", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
         }
 
         // The ESS profile is saved only with the date of birth the rules require.
