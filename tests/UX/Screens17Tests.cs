@@ -295,18 +295,44 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             try
             {
                 Site site = Open("Pers/GazettedHolidays.aspx?M=5&S=0");
-                string period = Regex.Match(site.Html, "<option value=\"(12/01/2026[^\"]*)\"").Groups[1].Value;
+                string period = Regex.Match(site.Html, "<option value=\"(\\d\\d/\\d\\d/\\d{4}[^\"]*)\"").Groups[1].Value;
+                DateTime start = DateTime.Parse(period, System.Globalization.CultureInfo.InvariantCulture);
                 site.PostBack(P + "rdc_Calender_Period", P + "rdc_Calender_Period", period);
-                Assert.Contains("<td>0</td><td>Tuesday</td><td>01/Dec/2026</td>", site.Html);
+                Assert.Contains("<td>0</td><td>" + start.DayOfWeek + "</td><td>" + start.ToString("dd/MMM/yyyy", System.Globalization.CultureInfo.InvariantCulture) + "</td>", site.Html);
                 site.PostBack(P + "btnSave", P + "CheckBox11", "on", P + "TextBox1", name);
                 Assert.Equal("Record Saved Successfully", site.Text(Message));
-                Assert.Equal(new DateTime(2026, 12, 1), Convert.ToDateTime(Scalar("SELECT RHS_DATEHOLIDAY FROM HR_ROSTER_HOLIDAYSETUP WHERE RHS_SDESC = '" + name + "'")));
+                Assert.Equal(start, Convert.ToDateTime(Scalar("SELECT RHS_DATEHOLIDAY FROM HR_ROSTER_HOLIDAYSETUP WHERE RHS_SDESC = '" + name + "'")));
                 site = Open("Pers/GazettedHolidays.aspx?M=5&S=0");
                 site.PostBack(P + "rdc_Calender_Period", P + "rdc_Calender_Period", period);
                 Assert.Matches("name=\"ctl00\\$ContentPlaceHolder1\\$CheckBox11\"[^>]*checked", site.Html);
                 Assert.Contains("value=\"" + name + "\"", site.Html);
             }
             finally { Site.Exec("DELETE FROM HR_ROSTER_HOLIDAYSETUP WHERE RHS_SDESC = '" + name + "'"); }
+        }
+
+        /// <summary>The post-back name of the control of the grid's footer (add row) whose id ends so.</summary>
+        static string Footer(Site site, string grid, string id)
+        {
+            return Regex.Match(site.Html, "(ctl00\\$ContentPlaceHolder1\\$" + grid + "\\$ctl\\d+\\$" + id + ")[\"&]").Groups[1].Value;
+        }
+
+        // Health history (self-service profile): the add row refuses an empty description; an entry with a disability is
+        // saved for the user and listed.
+        [Fact]
+        public void HealthHistory_AddsEntry_DescriptionRequired()
+        {
+            string name = "Asthma " + NewCode();
+            try
+            {
+                Site site = Open("Ess/HealthHistory.aspx?M=7&S=0");
+                site.PostBack(Footer(site, "RadGridHealth", "lnkAddHealth"), Footer(site, "RadGridHealth", "txtAddHealthDesc"), "");
+                Assert.Equal("Health Description cannot be empty", site.Text(Message));
+                site.PostBack(Footer(site, "RadGridHealth", "lnkAddHealth"), Footer(site, "RadGridHealth", "txtAddHealthDesc"), name, Footer(site, "RadGridHealth", "chkAddHealthDisability"), "on");
+                Assert.Equal("Record Saved Successfully", site.Text(Message));
+                Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT EHH_HASDISABILITY FROM SETUP_EMP_HEALTHHISTORY WHERE EMP_ID = 'UXT1' AND EHH_DESCRIPTION = '" + name + "'")));
+                Assert.Matches(name + "</span></td><td><span [^>]*>Yes</span>", site.Html);
+            }
+            finally { Site.Exec("DELETE FROM SETUP_EMP_HEALTHHISTORY WHERE EHH_DESCRIPTION = '" + name + "'"); }
         }
     }
 }
