@@ -131,5 +131,19 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.StartsWith(message, site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
             Assert.Equal(minLength == "7", Convert.ToInt64(Scalar("SELECT COUNT(*) FROM PASSWORD_POLICY WHERE Pwd_Lenght_Min = '" + minLength + "'")) > 0);
         }
+
+        /// <summary>Pending emails: searching by status lists the queued mails of that status only.</summary>
+        [Fact]
+        public void PendingEmailsSearchedByStatus()
+        {
+            string id = "UX23" + DateTime.Now.ToString("HHmmssff");
+            Site.Exec("INSERT INTO ADMIN_MAILQUEUE (MQ_ID, MQ_STATUS, MQ_FROM, MQ_RECIPIENT, MQ_SUBJECT) VALUES ('" + id + "P', 'Pending', 'hr@example.com', 'a@example.com', 'Subject " + id + "P'), ('" + id + "S', 'Sent', 'hr@example.com', 'a@example.com', 'Subject " + id + "S')");
+            Site site = Site.SignedIn();
+            Open(site, "Ess/Pending_Emails.aspx?M=7&S=0");
+            string html = site.PostBack(Content + "SearchEmail", Content + "rcb_status", "1");
+            Site.Exec("DELETE FROM ADMIN_MAILQUEUE WHERE MQ_ID LIKE '" + id + "%'");
+            Assert.Contains("Subject " + id + "P", html);
+            Assert.DoesNotContain("Subject " + id + "S", html);
+        }
     }
 }
