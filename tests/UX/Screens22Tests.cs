@@ -145,6 +145,38 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // A bell curve needs seven active employees in the department; with them, a band added in the grid's footer is stored.
+        [Fact]
+        public void BellCurveDefinition_NeedsSevenEmployees_AddsBand()
+        {
+            string key = NewKey();
+            Site.Exec("INSERT INTO SETUP_DEPARTMENT (DPT_ID, DPT_CODE, DPT_TITLE) VALUES ('" + key + "', '" + key + "', 'Dept " + key + "')");
+            for (int i = 1; i <= 7; i++)
+                Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME" + (i == 7 ? ", EMP_DATELEAVE" : "") + ") VALUES ('" + key + i + "', '" + key + i + "', 'Bell'" + (i == 7 ? ", '2026-01-01'" : "") + ")");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_DEPARTMENT) SELECT EMP_ID, '" + key + "' FROM SETUP_EMPLOYEE WHERE EMP_ID LIKE '" + key + "%'");
+            try
+            {
+                Site site = Open("pem/BellCurveDefinition.aspx?M=2&S=0");
+                site.PostBack(P + "ddlDepartments", P + "ddlDepartments", key);
+                Assert.StartsWith("Employee Count of this Department Doesn't Fulfill", Message(site));
+                Site.Exec("UPDATE SETUP_EMPLOYEE SET EMP_DATELEAVE = NULL WHERE EMP_ID = '" + key + "7'");
+                site.PostBack(P + "ddlDepartments", P + "ddlDepartments", key);
+                site.PostBack("", P + "ddlDepartments", key);
+                string footer = P + Regex.Match(site.Html, @"GridBellCurve\$ctl\d+\$(?=txtAddDesc)").Value;
+                site.PostBack(footer + "lnkAddBellCurve", P + "ddlDepartments", key, footer + "txtAddDesc", "Top", footer + "txtAddMinValue", "80", footer + "txtAddMaxValue", "100", footer + "txtAddValue", "10");
+                Assert.Equal("Record Saved Successfully", Message(site));
+                Assert.Equal("Top", Scalar("SELECT BCD_DESC FROM SETUP_BELLCURVEDEF WHERE DPT_ID = '" + key + "' AND BCD_MINVALUE = 80"));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM SETUP_BELLCURVEDEF WHERE DPT_ID = '" + key + "'");
+                Site.Exec("DELETE FROM SETUP_BELLCURVEDEFHISTORY WHERE DPT_ID = '" + key + "'");
+                Site.Exec("DELETE FROM SETUP_EMPLOYEEPLACEMENT WHERE PL_DEPARTMENT = '" + key + "'");
+                Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID LIKE '" + key + "%'");
+                Site.Exec("DELETE FROM SETUP_DEPARTMENT WHERE DPT_ID = '" + key + "'");
+            }
+        }
+
         // The other screens open at the URLs their menus and links give, under their title.
         [Theory]
         [InlineData("pem/AssessFormListing.aspx?M=2&S=0", "Form Listing")]
