@@ -166,5 +166,19 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Equal("Please Select Evaluation Type.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
             Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM RECT_ASSESMENTFORM WHERE ASF_TITLE = '" + title + "'")));
         }
+
+        /// <summary>The alert listing shows the alerts whose title holds the text searched, with their delivery named.</summary>
+        [Fact]
+        public void AlertListedByTitle()
+        {
+            string id = "A" + DateTime.Now.ToString("HHmmssff");
+            Site.Exec("INSERT INTO SETUP_ALERT_CONFIG (ALC_ID, ALC_TITLE, ALC_DELIVERY_TYPE, ALC_ON_ENTITY, ALC_START_DATE, ALC_EXPIRY_DATE, CPY_ID) VALUES ('" + id + "', 'Passport expiry " + id + "', 'E', '1', '2026-01-01', '2026-12-31', 1)");
+            string token;
+            Site site = SignedIn(out token);
+            Open(site, "WF/AlertConfigListing.aspx?ClickTag=0&M=6&S=2", token);
+            site.PostBack(Content + "btnSearch", Content + "txtTitle", id);
+            Assert.Matches("Passport expiry " + id + "</td><td>Email", site.Html.Replace("\r", "").Replace("\n", "").Replace("\t", ""));
+            Site.Exec("DELETE FROM SETUP_ALERT_CONFIG WHERE ALC_ID = '" + id + "'");
+        }
     }
 }

@@ -18,14 +18,14 @@
 <asp:Label ID="Label11" runat="server" />
 <telerik:RadDatePicker ID="rdtExpiryDate" runat="server"></telerik:RadDatePicker>
 <asp:Label ID="lblNoOfStages" runat="server" />
-<telerik:RadComboBox ID="ddlAlertOn" runat="server" OnSelectedIndexChanged="ddlAlertOn_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
+<telerik:RadComboBox ID="ddlAlertOn" runat="server" OnSelectedIndexChanged="ddlAlertOn_SelectedIndexChanged" AutoPostBack="true"><telerik:RadComboBoxItem runat="server" Text="Please Select" Value="0" /><telerik:RadComboBoxItem runat="server" Text="Employee" Value="1" /><telerik:RadComboBoxItem runat="server" Text="Employer" Value="2" /><telerik:RadComboBoxItem runat="server" Text="WorkFlow" Value="3" /></telerik:RadComboBox>
 <asp:Label ID="Label15" runat="server" />
-<telerik:RadComboBox ID="ddlDeliveryType" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="ddlDeliveryType" runat="server"><telerik:RadComboBoxItem runat="server" Text="Please Select" Value="0" /><telerik:RadComboBoxItem runat="server" Text="Email" Value="E" /><telerik:RadComboBoxItem runat="server" Text="PopUp" Value="P" /><telerik:RadComboBoxItem runat="server" Text="Both" Value="B" /></telerik:RadComboBox>
 <a id="hide" runat="server">hide</a>
 <img id="Img1" runat="server" />
 <a id="show" runat="server">show</a>
 <img id="Img2" runat="server" />
 <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel5" runat="server"></telerik:RadAjaxLoadingPanel>
 <telerik:RadAjaxPanel ID="RadAjaxPanel5" runat="server"></telerik:RadAjaxPanel>
-<telerik:RadGrid ID="RadGrid1" runat="server" OnNeedDataSource="RadGrid1_NeedDataSource" OnDataBound="RadGrid1_DataBound" OnItemCommand="RadGrid1_ItemCommand"></telerik:RadGrid>
+<telerik:RadGrid ID="RadGrid1" runat="server" DataKeyNames="ALC_ID" OnNeedDataSource="RadGrid1_NeedDataSource" OnItemDataBound="RadGrid1_DataBound" OnItemCommand="RadGrid1_ItemCommand"><Columns><telerik:GridTemplateColumn UniqueName="Edit"><ItemTemplate><asp:ImageButton ID="lnkEdit" runat="server" /></ItemTemplate></telerik:GridTemplateColumn><telerik:GridBoundColumn DataField="ALC_ID" UniqueName="ALC_ID" Display="false" /><telerik:GridBoundColumn DataField="ALC_TITLE" UniqueName="ALC_TITLE" HeaderText="Title" /><telerik:GridBoundColumn DataField="DELIVERY" UniqueName="DELIVERY" HeaderText="Delivery" /><telerik:GridBoundColumn DataField="ALERTON" UniqueName="ALERTON" HeaderText="Alert On" /><telerik:GridBoundColumn DataField="ALC_START_DATE" UniqueName="ALC_START_DATE" HeaderText="Start Date" /><telerik:GridBoundColumn DataField="ALC_EXPIRY_DATE" UniqueName="ALC_EXPIRY_DATE" HeaderText="Expiry Date" /></Columns></telerik:RadGrid>
 </asp:Content>
