@@ -140,5 +140,19 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Site.Exec("DELETE FROM SETUP_INSTALLATIONPARAMETER WHERE TABLENAME = 'UX18_TABLE'");
             Site.Exec("DELETE FROM SYS_SETUP_TABLES WHERE TABLENAME = 'UX18_TABLE'");
         }
+
+        [Theory]
+        [InlineData("on", "", "ViewReport.aspx?ReportName=newHRMSAuditLog&frmdate=12/01/2026&todate=12/13/2026")]
+        [InlineData(null, "Employee Selection is Required !!", null)]
+        public void AuditLogReportOpensForAllEmployeesOrASelectedOne(string all, string message, string report)
+        {
+            string token;
+            Site site = SignedIn(out token);
+            Open(site, "Pers/HRMS_AUDIT.aspx?M=5&S=4", token);
+            site.PostBack("", Content + "btnView1", "btnView1", Content + "chk_All", all,
+                Content + "rdp_Date$dateInput", "2026-12-01", Content + "toDate$dateInput", "2026-12-13");
+            Assert.Equal(message, site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+            if (report != null) Assert.Contains(report, site.Html);
+        }
     }
 }
