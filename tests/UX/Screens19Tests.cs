@@ -111,6 +111,19 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.DoesNotContain("ViewReport.aspx?ReportName=", site.Html);
         }
 
+        // The recruitment report forms (report area master): View without a candidate / request is refused.
+        [Theory]
+        [InlineData("rec/ParameterForm_CandidateComparison.aspx?M=1&S=5", "Please select any candidate")]
+        [InlineData("rec/ParameterForm_HiringRequest.aspx?M=1&S=5", "Please select any request ID")]
+        public void RecruitmentReportForm_WithoutItsChoice_IsRefused(string path, string message)
+        {
+            string token;
+            Site site = SignedIn(out token);
+            Open(site, token, path);
+            site.PostBack("ctl00$ContentPlaceHolder_Reports$btnView");
+            Assert.Equal(message, site.Text("ctl00_ContentPlaceHolder_Reports_lblErrorMsg"));
+        }
+
         [Fact]
         public void Project_IsAdded_AndATitleIsRequired()
         {
