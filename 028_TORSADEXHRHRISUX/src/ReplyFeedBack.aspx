@@ -4,7 +4,7 @@
 </head><body><form id="form1" runat="server">
 <div id="contentcolumnModal" runat="server"></div>
 <div id="contenttitle" runat="server"><asp:Label ID="lblTitle" runat="server" /></div>
-<asp:LinkButton ID="btnSend" runat="server" Text="btnSend" />
+<asp:LinkButton ID="btnSend" runat="server" Text="Send" OnClick="Send_Click" />
 <asp:Label ID="Label1" runat="server" />
 <asp:Label ID="Label2" runat="server" />
 <asp:TextBox ID="txtTo" runat="server" />

@@ -56,7 +56,7 @@ namespace LoginService
                 return null;
             string token = Guid.NewGuid().ToString("N");
             tokens[token] = userId;
-            return new object[] { "Name," + users.Rows[0]["UST_FULLNAME"], "Token," + token };
+            return new object[] { "Name," + users.Rows[0]["UST_FULLNAME"], "Token," + token, "Email," + users.Rows[0]["USR_EMAIL"] };
         }
 
         [WebMethod]

@@ -115,5 +115,28 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
             finally { Site.Exec("DELETE FROM WF_TEMPLATE WHERE TMP_NAME = '" + name + "'"); }
         }
+    
+        // The reply to an employee's feedback: refused without a subject; sent, it queues the mail and marks the feedback replied.
+        [Fact]
+        public void ReplyFeedBack_QueuesMailAndMarksReplied_SubjectRequired()
+        {
+            string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Site.Exec("INSERT INTO SETUP_FEEDBACK (FED_ID, EMP_ID, FED_TITLE, FED_REPLY) VALUES ('" + id + "', 'UXT1', 'Canteen', 0)");
+            try
+            {
+                Site site = Open("ReplyFeedBack.aspx?Email=uxtester@example.com&FEDID=" + id + "&EMPID=UXT1");
+                site.PostBack("btnSend", "txtSubject", "", "txtBody", "Thanks");
+                Assert.Equal("Please enter subject.", site.Text("lblMessage"));
+                site.PostBack("btnSend", "txtSubject", "Re " + id, "txtBody", "Thanks");
+                Assert.Equal("Reply has sent.", site.Text("lblMessage"));
+                Assert.Equal(1, Convert.ToInt32(Scalar("SELECT FED_REPLY FROM SETUP_FEEDBACK WHERE FED_ID = '" + id + "'")));
+                Assert.Equal("uxtester@example.com", Scalar("SELECT MQ_RECIPIENT FROM ADMIN_MAILQUEUE WHERE MQ_SUBJECT = 'Re " + id + "'"));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM ADMIN_MAILQUEUE WHERE MQ_SUBJECT = 'Re " + id + "'");
+                Site.Exec("DELETE FROM SETUP_FEEDBACK WHERE FED_ID = '" + id + "'");
+            }
+        }
     }
 }
