@@ -154,5 +154,17 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Equal(message, site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
             if (report != null) Assert.Contains(report, site.Html);
         }
+
+        [Fact]
+        public void PhoneDirectoryFindsAnEmployeeByCode()
+        {
+            Site.Exec("INSERT IGNORE INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID, EMP_PHONE, EMP_EXT) VALUES ('UXPD18', 'UXPD18', 'Phone', 'Owner', '1', '555-0118', '118')");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD) SELECT 'UXPD18', 1 FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = 'UXPD18')");
+            string token;
+            Site site = SignedIn(out token);
+            Open(site, "Ess/InternalPhoneDirectory.aspx?M=7&S=1", token);
+            site.PostBack(Content + "btnSearch", Content + "txtEmpCode", "UXPD18");
+            Assert.Contains("555-0118", site.Html);
+        }
     }
 }
