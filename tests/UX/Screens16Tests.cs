@@ -5,6 +5,10 @@ using System.Text.RegularExpressions;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using Xunit;
 
+// The site keeps the signed-in user's access groups in a static (GlobalVariableClass.SessionAccesGroupsId) that a
+// sign-in empties and refills: a request running beside another session's sign-in builds "IN()" SQL. One at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace TORSADEX.HR.HRIS.UX.Tests
 {
     // Root screens ContractType to Employee (issue 16), through the served site signed in behind the licence.
