@@ -4,10 +4,10 @@
 <asp:Image ID="imgsuccess" runat="server" />
 <asp:Label ID="lblMessage" runat="server" />
 <img id="imgedit" runat="server" />
-<asp:LinkButton ID="btnSearch" runat="server" Text="btnSearch" />
+<asp:LinkButton ID="btnSearch" runat="server" Text="btnSearch" OnClick="Search_Click" />
 <asp:Label ID="lblTempalte" runat="server" />
 <telerik:RadComboBox ID="ddlTemplate" runat="server"></telerik:RadComboBox>
 <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel5" runat="server"></telerik:RadAjaxLoadingPanel>
 <telerik:RadAjaxPanel ID="RadAjaxPanel5" runat="server"></telerik:RadAjaxPanel>
-<telerik:RadGrid ID="RGTmplisting" runat="server" OnNeedDataSource="RGTmplisting_NeedDataSource" OnItemDataBound="RGTmplisting_ItemDataBound"></telerik:RadGrid>
+<telerik:RadGrid ID="RGTmplisting" runat="server" OnNeedDataSource="RGTmplisting_NeedDataSource" OnItemDataBound="RGTmplisting_ItemDataBound" OnDeleteCommand="RGTmplisting_DeleteRecord"></telerik:RadGrid>
 </asp:Content>

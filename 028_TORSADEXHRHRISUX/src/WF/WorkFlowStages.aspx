@@ -33,11 +33,11 @@
 <asp:CheckBox ID="chkActorModify" runat="server" Text="chkActorModify" />
 <asp:HiddenField ID="chk_hidden" runat="server" />
 <table><tr id="specificPerson1" runat="server"><td></td></tr></table>
-<telerik:RadComboBox ID="ddl_SpeciField" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="ddl_SpeciField" runat="server" OnSelectedIndexChanged="ddl_SpeciField_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
 <table><tr><td id="lblspecified" runat="server"></td></tr></table>
 <asp:Label ID="lblActualDataDdl" runat="server" />
 <table><tr><td id="ddlspecified" runat="server"></td></tr></table>
-<telerik:RadComboBox ID="ddl_ActualData" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="ddl_ActualData" runat="server" OnSelectedIndexChanged="ddl_ActualData_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
 <table><tr id="specificPerson" runat="server"><td></td></tr></table>
 <asp:UpdatePanel ID="UpdatePanel2" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:ListBox ID="lsbEmployees" runat="server" />

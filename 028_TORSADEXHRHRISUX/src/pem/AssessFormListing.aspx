@@ -14,12 +14,13 @@
 <asp:Label ID="lblFormTitle" runat="server" />
 <telerik:RadTextBox ID="txtFormTitle" runat="server" OnTextChanged="txtFormTitle_TextChanged" AutoPostBack="true"></telerik:RadTextBox>
 <asp:Label ID="lblFormType" runat="server" />
-<telerik:RadComboBox ID="ddl_PlanType" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="ddl_PlanType" runat="server" OnSelectedIndexChanged="ddl_PlanType_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
 <a id="hide" runat="server">hide</a>
 <img id="Img1" runat="server" />
 <a id="show" runat="server">show</a>
 <img id="Img2" runat="server" />
 <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel1" runat="server"></telerik:RadAjaxLoadingPanel>
 <telerik:RadAjaxPanel ID="RadAjaxPanel1" runat="server"></telerik:RadAjaxPanel>
-<telerik:RadGrid ID="RadGrid1" runat="server" OnNeedDataSource="RadGrid1_NeedDataSource"></telerik:RadGrid>
+<telerik:RadGrid ID="RadGrid1" runat="server" OnNeedDataSource="RadGrid1_NeedDataSource" OnDeleteCommand="RadGrid_DeleteRecord" OnItemDataBound="FormListingItemDataBound"></telerik:RadGrid>
+<asp:LinkButton ID="NewForm" runat="server" Text="NewForm" OnClick="NewFormClick" />
 </asp:Content>

@@ -4,7 +4,7 @@
 <asp:Image ID="imgerror" runat="server" />
 <asp:Image ID="imgsuccess" runat="server" />
 <asp:Label ID="lblMessage" runat="server" />
-<asp:LinkButton ID="btn_preview" runat="server" Text="btn_preview" />
+<asp:LinkButton ID="btn_preview" runat="server" Text="btn_preview"  OnClick="btn_preview_Click" />
 <asp:Panel ID="AsmntPlanPanel" runat="server" />
 <asp:Label ID="Label1" runat="server" />
 <telerik:RadComboBox ID="ddl_AsmntPlan" runat="server"></telerik:RadComboBox>
@@ -22,7 +22,7 @@
 <asp:Label ID="Label12" runat="server" />
 <telerik:RadioButton ID="rdbFunc" runat="server" OnCheckedChanged="rdbFunc_CheckedChanged" AutoPostBack="true"></telerik:RadioButton>
 <asp:Label ID="Label3" runat="server" />
-<telerik:RadioButton ID="rdbAdmin" runat="server"></telerik:RadioButton>
+<telerik:RadioButton ID="rdbAdmin" runat="server" OnCheckedChanged="rdbAdmin_OnCheckedChanged" AutoPostBack="true"></telerik:RadioButton>
 <asp:Panel ID="CandidatePanel" runat="server" />
 <asp:Label ID="lbl_Candidate" runat="server" />
 <telerik:RadComboBox ID="ddl_Candidate" runat="server"></telerik:RadComboBox>

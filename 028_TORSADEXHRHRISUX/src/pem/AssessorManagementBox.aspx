@@ -16,4 +16,5 @@
 <asp:TextBox ID="txtRemarks" runat="server" />
 <asp:LinkButton ID="btnNo" runat="server" Text="btnNo" />
 <asp:LinkButton ID="btnYes" runat="server" Text="btnYes" />
+<asp:LinkButton ID="btnUpdateAssessor" runat="server" Text="btnUpdateAssessor" OnClick="btnUpdateAssessor_Click" />
 </form></body></html>

@@ -18,4 +18,5 @@
 <telerik:RadGrid ID="grdProblemsHindering" runat="server" OnItemCommand="grdProblemsHindering_ItemCommand" OnDataBound="grdProblemsHindering_DataBound"></telerik:RadGrid>
 <asp:Label ID="Label2" runat="server" />
 <telerik:RadGrid ID="grdComments" runat="server" OnItemCommand="grdComments_ItemCommand" OnDataBound="grdComments_DataBound"></telerik:RadGrid>
+<asp:LinkButton ID="btnSaveSummary" runat="server" Text="btnSaveSummary" OnClick="btnSaveSummary_Click" />
 </form></body></html>

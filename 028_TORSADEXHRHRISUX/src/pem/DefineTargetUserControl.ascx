@@ -1,6 +1,6 @@
 <%@ Control Language="C#" AutoEventWireup="true" Inherits="TORSADEX.HR.HRIS.UX.pem.DefineTargetUserControl" %>
 <asp:Label ID="Label3" runat="server" />
-<telerik:RadComboBox ID="ddlb_Employee" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="ddlb_Employee" runat="server" OnSelectedIndexChanged="ddlb_Employee_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
 <asp:Label ID="Label1" runat="server" />
 <telerik:RadComboBox ID="ddlb_Year" runat="server"></telerik:RadComboBox>
 <asp:Label ID="lbl_Title" runat="server" />

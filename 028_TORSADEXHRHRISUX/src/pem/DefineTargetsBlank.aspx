@@ -12,11 +12,11 @@
 <asp:Label ID="lblSearchCriteria" runat="server" />
 <asp:Panel ID="SearchCriteriaPanel" runat="server" />
 <asp:Label ID="lbl_Department" runat="server" />
-<telerik:RadComboBox ID="ddlb_Department" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="ddlb_Department" runat="server" OnSelectedIndexChanged="ddlb_Department_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
 <asp:Label ID="lbl_Section" runat="server" />
-<telerik:RadComboBox ID="ddlb_Section" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="ddlb_Section" runat="server" OnSelectedIndexChanged="ddlb_Section_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
 <asp:Label ID="lbl_Location" runat="server" />
-<telerik:RadComboBox ID="ddlb_Location" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="ddlb_Location" runat="server" OnSelectedIndexChanged="ddlb_Location_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
 <asp:Label ID="Label5" runat="server" />
 <asp:Label ID="lblReqMessage" runat="server" />
 <asp:Label ID="Label19" runat="server" />
@@ -25,7 +25,7 @@
 <asp:RadioButton ID="rbAllEmp1" runat="server" Text="rbAllEmp1" />
 <asp:Label ID="Label3" runat="server" />
 <asp:Label ID="Label2" runat="server" />
-<telerik:RadComboBox ID="ddlb_Employee" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="ddlb_Employee" runat="server" OnSelectedIndexChanged="ddlb_Employee_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
 <telerik:RadComboBox ID="ddlb_Employee1" runat="server"></telerik:RadComboBox>
 <asp:Label ID="Label1" runat="server" />
 <asp:Label ID="Label7" runat="server" />

@@ -74,4 +74,9 @@
 <asp:DropDownList ID="ddlInterationLevel" runat="server" />
 <asp:Button ID="btnModelPopup" runat="server" Text="btnModelPopup" />
 <ajaxToolkit:ModalPopupExtender ID="ModalPopupEnrollment" runat="server" TargetControlID="ddlInterationLevel" />
+<asp:LinkButton ID="btnHistory" runat="server" Text="btnHistory" OnClick="btnHistory_Click" />
+<asp:LinkButton ID="btnOk" runat="server" Text="btnOk" OnClick="btnOk_Click" />
+<asp:LinkButton ID="btnSaveParam" runat="server" Text="btnSaveParam" OnClick="btnSaveParam_Click" />
+<asp:LinkButton ID="btnSummaryNegative" runat="server" Text="btnSummaryNegative" OnClick="btnSummaryNegative_Click" />
+<asp:LinkButton ID="btnSummaryPosative" runat="server" Text="btnSummaryPosative" OnClick="btnSummaryPosative_Click" />
 </asp:Content>

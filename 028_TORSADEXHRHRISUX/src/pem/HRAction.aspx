@@ -27,7 +27,7 @@
 <telerik:RadComboBox ID="ddl_Year" runat="server"></telerik:RadComboBox>
 <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel1" runat="server"></telerik:RadAjaxLoadingPanel>
 <telerik:RadAjaxPanel ID="RadAjaxPanel1" runat="server"></telerik:RadAjaxPanel>
-<telerik:RadGrid ID="Employee_Grid" runat="server"></telerik:RadGrid>
+<telerik:RadGrid ID="Employee_Grid" runat="server" OnNeedDataSource="Employee_Grid_NeedDataSource"></telerik:RadGrid>
 <asp:Label ID="lbl_AssessmentDate" runat="server" />
 <telerik:RadDatePicker ID="dt_AssessmentDate" runat="server"></telerik:RadDatePicker>
 <asp:Label ID="lbl_Rating" runat="server" />
@@ -37,17 +37,17 @@
 <asp:Label ID="lbl_EffectiveDate" runat="server" />
 <telerik:RadComboBox ID="ddlb_CalendarPeriod" runat="server"></telerik:RadComboBox>
 <asp:Label ID="lbl_Reason" runat="server" />
-<telerik:RadComboBox ID="ddlb_ActionType" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="ddlb_ActionType" runat="server" OnSelectedIndexChanged="ddlb_ActionType_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
 <asp:Label ID="lbl_Increment" runat="server" />
 <asp:Panel ID="lbl_Increment1" runat="server" />
 <asp:Label ID="lbl_CurrentSalary" runat="server" />
 <telerik:RadNumericTextBox ID="txt_CurrGorssSal" runat="server"></telerik:RadNumericTextBox>
 <asp:Label ID="lbl_IncrementPercent" runat="server" />
-<telerik:RadNumericTextBox ID="txt_IncrPrcnt" runat="server"></telerik:RadNumericTextBox>
+<telerik:RadNumericTextBox ID="txt_IncrPrcnt" runat="server" OnTextChanged="txt_IncrPrcnt_TextChanged" AutoPostBack="true"></telerik:RadNumericTextBox>
 <asp:Label ID="lbl_mrktadjst" runat="server" />
-<telerik:RadNumericTextBox ID="txt_marketadjust" runat="server"></telerik:RadNumericTextBox>
+<telerik:RadNumericTextBox ID="txt_marketadjust" runat="server" OnTextChanged="txt_marketadjust_TextChanged" AutoPostBack="true"></telerik:RadNumericTextBox>
 <asp:Label ID="lbl_IncrementMonth" runat="server" />
-<telerik:RadNumericTextBox ID="txt_IncrAbs" runat="server"></telerik:RadNumericTextBox>
+<telerik:RadNumericTextBox ID="txt_IncrAbs" runat="server" OnTextChanged="txt_IncrAbs_TextChanged" AutoPostBack="true"></telerik:RadNumericTextBox>
 <asp:Label ID="lbl_GrossSalary" runat="server" />
 <telerik:RadNumericTextBox ID="txt_FinalGrossSal" runat="server"></telerik:RadNumericTextBox>
 <asp:Label ID="lbl_CurrentJobPosition" runat="server" />
@@ -63,7 +63,7 @@
 <asp:Label ID="lbl_CurrentCompany" runat="server" />
 <telerik:RadTextBox ID="txt_CurrCmp" runat="server"></telerik:RadTextBox>
 <asp:Label ID="lbl_MoveToCmp" runat="server" />
-<telerik:RadComboBox ID="ddlb_NewCmp" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="ddlb_NewCmp" runat="server" OnSelectedIndexChanged="ddlb_NewCmp_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
 <asp:Label ID="lbl_CurrentDepartment" runat="server" />
 <telerik:RadTextBox ID="txt_CurrDept" runat="server"></telerik:RadTextBox>
 <asp:Label ID="lbl_MoveToDept" runat="server" />
@@ -99,11 +99,13 @@
 <telerik:RadGrid ID="grd_Rules" runat="server"></telerik:RadGrid>
 <asp:Label ID="lbl_SubmitTo" runat="server" />
 <telerik:RadComboBox ID="RDC_SUBMITEDTO" runat="server"></telerik:RadComboBox>
-<asp:Button ID="BTN_SUBMIT" runat="server" Text="BTN_SUBMIT" />
+<asp:Button ID="BTN_SUBMIT" runat="server" Text="BTN_SUBMIT" OnClick="UpdateStatus_Click" />
 <asp:Label ID="lbl_Comments" runat="server" />
 <asp:TextBox ID="TXT_REQCOMMENTS" runat="server" />
-<asp:Button ID="BTN_APPROVE" runat="server" Text="BTN_APPROVE" />
-<asp:Button ID="BTN_REJECT" runat="server" Text="BTN_REJECT" />
-<asp:Button ID="BTN_HOLD" runat="server" Text="BTN_HOLD" />
-<asp:Button ID="BTN_RETURN" runat="server" Text="BTN_RETURN" />
+<asp:Button ID="BTN_APPROVE" runat="server" Text="BTN_APPROVE" OnClick="UpdateStatus_Click" />
+<asp:Button ID="BTN_REJECT" runat="server" Text="BTN_REJECT" OnClick="UpdateStatus_Click" />
+<asp:Button ID="BTN_HOLD" runat="server" Text="BTN_HOLD" OnClick="UpdateStatus_Click" />
+<asp:Button ID="BTN_RETURN" runat="server" Text="BTN_RETURN" OnClick="UpdateStatus_Click" />
+<asp:LinkButton ID="btn_Expand" runat="server" Text="btn_Expand" OnClick="btn_Expand_Click" />
+<asp:LinkButton ID="btn_Expand_Probation" runat="server" Text="btn_Expand_Probation" OnClick="btn_Expand_Probation_Click" />
 </asp:Content>

@@ -5,7 +5,7 @@
 <asp:Image ID="imgerror" runat="server" />
 <asp:Image ID="imgsuccess" runat="server" />
 <asp:Label ID="lblMessage" runat="server" />
-<asp:LinkButton ID="btn_preview" runat="server" Text="btn_preview" />
+<asp:LinkButton ID="btn_preview" runat="server" Text="btn_preview"  OnClick="btn_preview_Click" />
 <asp:Panel ID="TargetsPanel" runat="server" />
 <asp:Label ID="Label19" runat="server" />
 <asp:RadioButton ID="rbFuncTeam1" runat="server" Text="rbFuncTeam1" />
@@ -16,7 +16,7 @@
 <telerik:RadComboBox ID="ddlb_status" runat="server"></telerik:RadComboBox>
 <asp:Label ID="Label3" runat="server" />
 <asp:Label ID="Label2" runat="server" />
-<telerik:RadComboBox ID="ddlb_Employee" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="ddlb_Employee" runat="server" OnSelectedIndexChanged="ddlb_Employee_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
 <telerik:RadComboBox ID="ddlb_Employee1" runat="server"></telerik:RadComboBox>
 <asp:Label ID="Label1" runat="server" />
 <asp:Label ID="Label7" runat="server" />

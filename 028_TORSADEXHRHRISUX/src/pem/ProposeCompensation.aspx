@@ -27,14 +27,18 @@
 <img id="Img2" runat="server" />
 <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel1" runat="server"></telerik:RadAjaxLoadingPanel>
 <telerik:RadAjaxPanel ID="RadAjaxPanel1" runat="server"></telerik:RadAjaxPanel>
-<telerik:RadGrid ID="grd_Employees" runat="server"></telerik:RadGrid>
+<telerik:RadGrid ID="grd_Employees" runat="server" OnItemDataBound="grdEmployees_Item_DataBound" OnUpdateCommand="grdEmployees_UpdateCommand" OnNeedDataSource="grdEmployees_NeedDataSource" OnItemCommand="grdEmployees_ItemCommand"></telerik:RadGrid>
 <asp:Label ID="lbl_SubmitTo" runat="server" />
 <telerik:RadComboBox ID="RDC_SUBMITEDTO" runat="server"></telerik:RadComboBox>
-<asp:Button ID="BTN_SUBMIT" runat="server" Text="BTN_SUBMIT" />
+<asp:Button ID="BTN_SUBMIT" runat="server" Text="BTN_SUBMIT" OnClick="UpdateStatus_Click" />
 <div id="tb1" runat="server"><asp:Label ID="lbl_Comments" runat="server" /></div>
 <asp:TextBox ID="TXT_REQCOMMENTS" runat="server" />
-<asp:Button ID="BTN_APPROVE" runat="server" Text="BTN_APPROVE" />
-<asp:Button ID="BTN_REJECT" runat="server" Text="BTN_REJECT" />
-<asp:Button ID="BTN_HOLD" runat="server" Text="BTN_HOLD" />
-<asp:Button ID="BTN_RETURN" runat="server" Text="BTN_RETURN" />
+<asp:Button ID="BTN_APPROVE" runat="server" Text="BTN_APPROVE" OnClick="UpdateStatus_Click" />
+<asp:Button ID="BTN_REJECT" runat="server" Text="BTN_REJECT" OnClick="UpdateStatus_Click" />
+<asp:Button ID="BTN_HOLD" runat="server" Text="BTN_HOLD" OnClick="UpdateStatus_Click" />
+<asp:Button ID="BTN_RETURN" runat="server" Text="BTN_RETURN" OnClick="UpdateStatus_Click" />
+<asp:LinkButton ID="Search" runat="server" Text="Search" OnClick="Search_Click" />
+<asp:LinkButton ID="btnFinalize" runat="server" Text="btnFinalize" OnClick="btnFinalize_Click" />
+<asp:LinkButton ID="btnForward" runat="server" Text="btnForward" OnClick="btnForward_Click" />
+<asp:LinkButton ID="btnSave" runat="server" Text="btnSave" OnClick="btnSave_Click" />
 </asp:Content>

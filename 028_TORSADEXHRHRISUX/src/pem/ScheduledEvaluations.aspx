@@ -23,7 +23,7 @@
 <telerik:RadComboBox ID="ddlAssessmentForm" runat="server"></telerik:RadComboBox>
 <asp:Label ID="Label5" runat="server" />
 <asp:Label ID="Label1" runat="server" />
-<telerik:RadComboBox ID="ddl_Year" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="ddl_Year" runat="server" OnSelectedIndexChanged="ddl_Year_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
 <asp:RadioButton ID="rbMyAssessment" runat="server" Text="rbMyAssessment" />
 <asp:RadioButton ID="rbAllAssessment" runat="server" Text="rbAllAssessment" />
 <asp:CheckBox ID="chkFinal" runat="server" Text="chkFinal" />
@@ -40,4 +40,6 @@
 <asp:TextBox ID="txtTo" runat="server" />
 <asp:Label ID="lblLoginName" runat="server" />
 <telerik:RadGrid ID="RadGrid2" runat="server" OnSelectedIndexChanged="RadGrid2_SelectedIndexChanged" AutoPostBack="true"></telerik:RadGrid>
+<asp:LinkButton ID="btnAllAssessorBulk" runat="server" Text="btnAllAssessorBulk" OnClick="btnAllAssessorBulk_Click" />
+<asp:LinkButton ID="btnSelectedAssessorBulk" runat="server" Text="btnSelectedAssessorBulk" OnClick="btnSelectedAssessorBulk_Click" />
 </asp:Content>
