@@ -4,7 +4,8 @@
 </head><body><form id="form1" runat="server">
 <asp:ScriptManager ID="ScriptManager1" runat="server" />
 <div id="contentcolumnModal" runat="server"></div>
-<div id="contenttitle" runat="server"><asp:Image ID="imgerror" runat="server" /><asp:Image ID="imgsuccess" runat="server" /><asp:Label ID="lblMessage" runat="server" /></div>
+<div id="contenttitle" runat="server"></div>
+<asp:Image ID="imgerror" runat="server" /><asp:Image ID="imgsuccess" runat="server" /><asp:Label ID="lblMessage" runat="server" />
 <asp:LinkButton ID="btnDismiss" runat="server" Text="btnDismiss" OnClick="btnDismiss_Click" />
 <asp:LinkButton ID="btnSnooze" runat="server" Text="btnSnooze" OnClick="btnSnooze_Click" />
 <asp:DropDownList ID="ddlSnooze" runat="server" />

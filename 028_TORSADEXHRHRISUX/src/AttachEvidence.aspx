@@ -4,7 +4,8 @@
 </head><body><form id="form1" runat="server">
 <asp:ScriptManager ID="ScriptManager1" runat="server" />
 <div id="contentcolumnModal" runat="server"></div>
-<div id="contenttitle" runat="server"><asp:Label ID="lblUploader" runat="server" /></div>
+<div id="contenttitle" runat="server"></div>
+<asp:Label ID="lblUploader" runat="server" />
 <asp:FileUpload ID="fuDoc" runat="server" />
 <asp:Button ID="btnUpload" runat="server" OnClick="btnAttach_Click" Text="btnUpload" />
 <asp:Label ID="Label1" runat="server" />

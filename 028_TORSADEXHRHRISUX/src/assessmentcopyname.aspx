@@ -4,7 +4,8 @@
 </head><body><form id="form1" runat="server">
 <asp:ScriptManager ID="ScriptManager1" runat="server" />
 <div id="contentcolumnModal" runat="server"></div>
-<div id="contenttitle" runat="server"><asp:Image ID="imgerror" runat="server" /><asp:Image ID="imgsuccess" runat="server" /><asp:Label ID="lblMessage" runat="server" /><img id="imgedit" runat="server" /></div>
+<div id="contenttitle" runat="server"></div>
+<asp:Image ID="imgerror" runat="server" /><asp:Image ID="imgsuccess" runat="server" /><asp:Label ID="lblMessage" runat="server" /><img id="imgedit" runat="server" />
 <asp:LinkButton ID="btnCancel" runat="server" Text="btnCancel" />
 <img id="imgdelete" runat="server" />
 <asp:LinkButton ID="btnCopy" runat="server" Text="btnCopy" OnClick="btnCopy_Click" />

@@ -180,5 +180,24 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Matches("Passport expiry " + id + "</td><td>Email", site.Html.Replace("\r", "").Replace("\n", "").Replace("\t", ""));
             Site.Exec("DELETE FROM SETUP_ALERT_CONFIG WHERE ALC_ID = '" + id + "'");
         }
+
+        /// <summary>An assessment plan copied under a new title (the copy pop-up), then the plan opened by the script it writes.</summary>
+        [Fact]
+        public void AssessmentPlanCopiedUnderANewTitle()
+        {
+            string title = "Copy " + DateTime.Now.ToString("HHmmssff");
+            Site.Exec("DELETE FROM PRFM_ASMNTPLAN WHERE PLN_ID = 91501");
+            Site.Exec("INSERT INTO PRFM_ASMNTPLAN (PLN_ID, PLN_TITLE, PLN_CODE, PLN_STATUS, CPY_ID, MODULE_ID) VALUES (91501, 'Annual plan', '9150', 'Active', 1, 1)");
+            string token;
+            Site site = SignedIn(out token);
+            Open(site, "assessmentcopyname.aspx?id=91501", token);
+            site.PostBack("btnCopy", "txtAssessmentForm", "");
+            Assert.Equal("Please Enter Title", site.Text("lblMessage"));
+            site.PostBack("btnCopy", "txtAssessmentForm", title);
+            object id = Scalar("SELECT PLN_ID FROM PRFM_ASMNTPLAN WHERE PLN_TITLE = '" + title + "'");
+            Assert.NotNull(id);
+            Assert.Contains("redirectAssessment(" + id + ")", site.Html);
+            Site.Exec("DELETE FROM PRFM_ASMNTPLAN WHERE PLN_ID = 91501 OR PLN_TITLE = '" + title + "'");
+        }
     }
 }

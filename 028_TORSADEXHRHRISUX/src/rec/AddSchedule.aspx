@@ -4,7 +4,8 @@
 </head><body><form id="form1" runat="server">
 <asp:ScriptManager ID="ScriptManager1" runat="server" />
 <div id="contentcolumnModal" runat="server"></div>
-<div id="contenttitle" runat="server"><asp:Label ID="LblCandidateName" runat="server" /><img id="imgedit" runat="server" /></div>
+<div id="contenttitle" runat="server"></div>
+<asp:Label ID="LblCandidateName" runat="server" /><img id="imgedit" runat="server" />
 <asp:LinkButton ID="SaveSchedule" runat="server" Text="SaveSchedule" OnClick="SaveSchedule_Click" />
 <img id="img1" runat="server" />
 <asp:LinkButton ID="AddNewSchedule" runat="server" Text="AddNewSchedule" OnClick="AddNewSchedule_Click" />
