@@ -166,5 +166,15 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             site.PostBack(Content + "btnSearch", Content + "txtEmpCode", "UXPD18");
             Assert.Contains("555-0118", site.Html);
         }
+
+        [Fact]
+        public void InteractionLevelOfAStageIsRequired()
+        {
+            string token;
+            Site site = SignedIn(out token);
+            Open(site, "InteractionLevalOnStage.aspx?PLNSTG_ID=918", token);
+            site.PostBack("btnSave", "ddlInterationLevel", "Please Select");
+            Assert.Equal("Please Select Level Of Interacion", site.Text("lblMessage"));
+        }
     }
 }
