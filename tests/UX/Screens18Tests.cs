@@ -176,5 +176,16 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             site.PostBack("btnSave", "ddlInterationLevel", "Please Select");
             Assert.Equal("Please Select Level Of Interacion", site.Text("lblMessage"));
         }
+
+        [Fact]
+        public void PendingCandidatesListed()
+        {
+            Site.Exec("INSERT IGNORE INTO SETUP_DEPARTMENT (DPT_ID, DPT_CODE, DPT_TITLE, CPY_ID) VALUES ('UXD18', 'UXD18', 'UX Department', 1)");
+            Site.Exec("INSERT IGNORE INTO pending_candidates (ID, STATUS, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, department, approved, last_action) VALUES ('UXPC18', 'pending', 'UXPC18', 'Pending', 'Hire', 'UXD18', 0, 'Submitted')");
+            string token;
+            Site site = SignedIn(out token);
+            string html = Open(site, "Pers/ListPendingCandidates.aspx?M=5&S=1", token);
+            Assert.Contains("UXPC18 Pending Hire UX Department Submitted", html);
+        }
     }
 }

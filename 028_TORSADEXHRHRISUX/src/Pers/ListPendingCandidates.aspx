@@ -2,5 +2,5 @@
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
 <asp:Repeater ID="rptPostedJobs" runat="server" />
 <a id="aRecritSeeAll" runat="server">aRecritSeeAll</a>
-<asp:Repeater ID="rpt_Candidates" runat="server" />
+<asp:Repeater ID="rpt_Candidates" runat="server"><ItemTemplate><div><%# Eval("EMP_CODE") %> <%# Eval("CND_NAME") %> <%# Eval("Department") %> <%# Eval("last_action") %></div></ItemTemplate></asp:Repeater>
 </asp:Content>
