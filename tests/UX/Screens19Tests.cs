@@ -28,7 +28,6 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         [Theory]
         [InlineData("Ess/MyAssessmentSearch.aspx?M=7&S=0", "ddlAssessmentForm")]
         [InlineData("Ess/MyDocuments.aspx?M=7&S=0", "btnUpload")]
-        [InlineData("Ess/MyWorkSpace.aspx?M=7&S=3", "OutboxTab")]
         [InlineData("rec/NewCandidate.aspx?M=1&S=2", "rdTab_Contract")]
         [InlineData("Pers/NewEmployee.aspx?M=5&S=1", "SaveChanges")]
         [InlineData("NewRecommendation.aspx?M=3&S=0", "RDC_DEPARTMENTS")]
@@ -36,17 +35,13 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         [InlineData("ParameterForm_EmpDynamic.aspx?M=5&S=4", "lstEmpColumn")]
         [InlineData("Pers/ParameterForm_EmployeeData.aspx?M=5&S=4", "ddl_AccessGroup")]
         [InlineData("Pers/ParameterForm_EmployeeIdentification.aspx?M=5&S=4", "RadGrid1")]
-        [InlineData("Ess/PassportInfo.aspx?M=7&S=0", "lblEmp_Id")]
         [InlineData("pem/PerformanceDocuments.aspx?M=2&S=2", "btnUpload")]
         [InlineData("Performance_Management.aspx?M=2&S=0", ">Performance Management<")]
         [InlineData("Ess/PersonalInfo.aspx?M=7&S=0", "lnkRemove")]
         [InlineData("Pers/PersonnelIndex.aspx?M=5&S=0", ">Personnel<")]
-        [InlineData("Ess/PrimaryContacts.aspx?M=7&S=0", "lblEmpCode")]
-        [InlineData("Ess/QualificationInfo.aspx?M=7&S=0", "RadGridQaul")]
         [InlineData("RandomFeedBack.aspx?M=3&S=0", "btnsubmit")]
         [InlineData("tnd/Recommendation.aspx?M=3&S=0&id=0", "lblMessage")]
         [InlineData("tnd/RecommendationTracking.aspx?ClickTag=0&M=3&S=2", "lblMessage")]
-        [InlineData("Ess/References.aspx?M=7&S=0", "RadGridEmpRef")]
         [InlineData("Ess/PFWithDrawForm.aspx?M=7&S=7", "lblMessage")]
         public void Screen_OpensAtItsUrl(string path, string shown)
         {
@@ -122,6 +117,31 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Open(site, token, path);
             site.PostBack("ctl00$ContentPlaceHolder_Reports$btnView");
             Assert.Equal(message, site.Text("ctl00_ContentPlaceHolder_Reports_lblErrorMsg"));
+        }
+
+        // The profile screens show the signed-in employee (from the user context, not the query).
+        [Theory]
+        [InlineData("Ess/References.aspx?M=7&S=0", "lblEmp_Id")]
+        [InlineData("Ess/PassportInfo.aspx?M=7&S=0", "lblEmp_Id")]
+        [InlineData("Ess/QualificationInfo.aspx?M=7&S=0", "lblEmp_Id")]
+        [InlineData("Ess/PrimaryContacts.aspx?M=7&S=0", "lblEmpCode")]
+        public void ProfileScreen_ShowsTheSignedInEmployee(string path, string label)
+        {
+            string token;
+            Site site = SignedIn(out token);
+            Open(site, token, path + "&id=SOMEONE");
+            Assert.Equal("UXT1", site.Text("ctl00_ContentPlaceHolder1_" + label));
+        }
+
+        [Fact]
+        public void MyWorkSpace_OutboxShowsTheRequestHistory()
+        {
+            string token;
+            Site site = SignedIn(out token);
+            Open(site, token, "Ess/MyWorkSpace.aspx?M=7&S=3");
+            Assert.DoesNotContain("lnkSearchHistory", site.Html);
+            site.PostBack(P + "OutboxTab");
+            Assert.Contains("id=\"ctl00_ContentPlaceHolder1_WSHGrid\"", site.Html);
         }
 
         [Fact]
