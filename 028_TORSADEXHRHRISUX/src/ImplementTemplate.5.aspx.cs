@@ -46,7 +46,7 @@ namespace TORSADEX.HR.HRIS.UX
             #region "Reimbursement Group type"
             IBLOperations BLReimGroupType = REIMBURSEMENTBLFactory.GetGroupTypes();
             IEnvelope env = new Envelope();
-            DataSet ds = (DataSet)BLReimGroupType.GetAll(RecordStatus.ALL).GetMaster();
+            DataSet ds = (DataSet)BLReimGroupType.GetAll(RecordStatus.All).GetMaster();
             DropDownList ddl = new DropDownList();
             ddl.ID = "DDL" + _caption.Replace(" ", "_").ToUpper();
             if (ds.Tables[0].Rows.Count >= 0)
@@ -88,7 +88,7 @@ namespace TORSADEX.HR.HRIS.UX
             #region "Reimbursement Types"
             IBLOperations BLReimTypesOfSetup = REIMBURSEMENTBLFactory.GetTypesOfSetup();
             IEnvelope env = new Envelope();
-            DataSet ds = (DataSet)BLReimTypesOfSetup.GetAll(RecordStatus.ALL).GetMaster();
+            DataSet ds = (DataSet)BLReimTypesOfSetup.GetAll(RecordStatus.All).GetMaster();
             DropDownList ddl = new DropDownList();
             ddl.ID = "DDL" + _caption.Replace(" ", "_").ToUpper();
             if (ds.Tables[0].Rows.Count >= 0)

@@ -310,7 +310,7 @@ namespace TORSADEX.HR.HRIS.UX
                         RadGridExpenseDetail.DataBind();
                         // The success text is set without switching imgsuccess or imgerror.
                         // Whatever icon state an earlier error left in place stays as it was.
-                        Utilities.SetMessage(lblMessage, "Record Deleted Successfully", MessageType.Info);
+                        Utilities.SetMessage(lblMessage, "Record Deleted Successfully", MessageType.Information);
                         ScriptManager.RegisterClientScriptBlock(this.Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
 
                     }
