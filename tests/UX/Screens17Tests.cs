@@ -334,5 +334,47 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
             finally { Site.Exec("DELETE FROM SETUP_EMP_HEALTHHISTORY WHERE EHH_DESCRIPTION = '" + name + "'"); }
         }
+
+        // Passport information (self-service): the add row refuses a passport without its number; with number, dates,
+        // issue place and country the passport is saved for the user and listed.
+        [Fact]
+        public void PassportInfo_AddsPassport_NumberRequired()
+        {
+            string code = NewCode();
+            Site.Exec("INSERT INTO SETUP_COUNTRY (CON_ID, CON_CODE, CON_TITLE) VALUES ('" + code + "', '" + code + "', 'Country " + code + "')");
+            Site.Exec("INSERT INTO SETUP_CITY (CTY_ID, CTY_CODE, CTY_TITLE) VALUES ('" + code + "', '" + code + "', 'City " + code + "')");
+            try
+            {
+                Site site = Open("ExperienceInfo.aspx?M=7&S=0");
+                site.PostBack(Footer(site, "RadGridPass", "lnkAddPass"), Footer(site, "RadGridPass", "txtAddPassNumber"), "");
+                Assert.Contains(">Please Enter Passport No<", site.Html);
+                site.PostBack(Footer(site, "RadGridPass", "lnkAddPass"), Footer(site, "RadGridPass", "txtAddPassNumber"), code,
+                    Footer(site, "RadGridPass", "txtPassIssueDateAdd\\$dateInput"), "2020-01-01", Footer(site, "RadGridPass", "txtPassExpiryDateAdd\\$dateInput"), "2030-01-01",
+                    Footer(site, "RadGridPass", "ddlAddPassCountry"), code, Footer(site, "RadGridPass", "ddlAddPassIssuePlace"), code);
+                Assert.Contains(">Record Saved Successfully<", site.Html);
+                Assert.Equal(code, Scalar("SELECT CON_ID FROM SETUP_EMP_PASSPORT WHERE EMP_ID = 'UXT1' AND EPT_NUMBER = '" + code + "' AND EPT_ISSUEPLACE = '" + code + "'"));
+                Assert.Matches(code + "</span></td><td><span [^>]*>01/01/2020 00:00:00</span></td><td><span [^>]*>01/01/2030 00:00:00</span></td><td><span [^>]*>City " + code + "</span>", site.Html);
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM SETUP_EMP_PASSPORT WHERE EPT_NUMBER = '" + code + "'");
+                Site.Exec("DELETE FROM SETUP_CITY WHERE CTY_ID = '" + code + "'");
+                Site.Exec("DELETE FROM SETUP_COUNTRY WHERE CON_ID = '" + code + "'");
+            }
+        }
+
+        // Experience information (self-service profile): the user's past employments are listed.
+        [Fact]
+        public void ExperienceInfo_ListsOwnExperience()
+        {
+            string code = NewCode();
+            Site.Exec("INSERT INTO SETUP_EMP_EXPERIENCE (EMP_ID, EEX_SEQUENCENO, EEX_EMPLOYER, EEX_FROMDATE, EEX_TODATE, EEX_JOB_SUMMARY) VALUES ('UXT1', 917, 'Acme " + code + "', '2015-01-01', '2019-12-31', 'Clerk')");
+            try
+            {
+                Site site = Open("Ess/ExperienceInfo1.aspx?M=7&S=0");
+                Assert.Contains("<td>Acme " + code + "</td><td>01/01/2015 00:00:00</td><td>12/31/2019 00:00:00</td><td>Clerk</td>", site.Html);
+            }
+            finally { Site.Exec("DELETE FROM SETUP_EMP_EXPERIENCE WHERE EEX_EMPLOYER = 'Acme " + code + "'"); }
+        }
     }
 }

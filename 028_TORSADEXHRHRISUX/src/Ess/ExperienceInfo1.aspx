@@ -36,7 +36,7 @@
 <telerik:RadPageView ID="rdpv_EmpExperience" runat="server"></telerik:RadPageView>
 <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel5" runat="server"></telerik:RadAjaxLoadingPanel>
 <telerik:RadAjaxPanel ID="RadAjaxPanel5" runat="server"></telerik:RadAjaxPanel>
-<telerik:RadGrid ID="RadGridExp" runat="server" OnItemDataBound="RadGridExp_ItemDataBound" OnNeedDataSource="RadGridExp_NeedDataSource"></telerik:RadGrid>
+<telerik:RadGrid ID="RadGridExp" runat="server" OnItemDataBound="RadGridExp_ItemDataBound" OnNeedDataSource="RadGridExp_NeedDataSource"><MasterTableView DataKeyNames="EMP_ID,EEX_SEQUENCENO"><Columns><telerik:GridBoundColumn DataField="EEX_EMPLOYER" UniqueName="EEX_EMPLOYER" HeaderText="EEX_EMPLOYER" /><telerik:GridBoundColumn DataField="EEX_FROMDATE" UniqueName="EEX_FROMDATE" HeaderText="EEX_FROMDATE" /><telerik:GridBoundColumn DataField="EEX_TODATE" UniqueName="EEX_TODATE" HeaderText="EEX_TODATE" /><telerik:GridBoundColumn DataField="EEX_JOB_SUMMARY" UniqueName="EEX_JOB_SUMMARY" HeaderText="EEX_JOB_SUMMARY" /><telerik:GridTemplateColumn UniqueName="EFNA_TITLE"><ItemTemplate></ItemTemplate></telerik:GridTemplateColumn><telerik:GridTemplateColumn UniqueName="JBT_TITLE"><ItemTemplate></ItemTemplate></telerik:GridTemplateColumn></Columns></MasterTableView></telerik:RadGrid>
 <telerik:RadPageView ID="rdpv_BasicInfo" runat="server"></telerik:RadPageView>
 <asp:Label ID="Label30" runat="server" />
 <asp:Label ID="Label31" runat="server" />
