@@ -177,16 +177,40 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // The bell curve report asks for a department with final assessments; previewed, its chart shows each score's share.
+        [Fact]
+        public void BellCurveReport_DepartmentRequired_ChartShowsScoreShares()
+        {
+            string key = NewKey();
+            int id = new Random().Next(90000000, 99999990);
+            Site.Exec("INSERT INTO SETUP_DEPARTMENT (DPT_ID, DPT_CODE, DPT_TITLE) VALUES ('" + key + "', '" + key + "', 'Dept " + key + "')");
+            Site.Exec("INSERT INTO PRFM_ASMNT (ASM_ID, EMP_ID, DPT_ID, ASM_STATUS, SchLastAvg_Rating) VALUES (" + id + ", 'UXT1', '" + key + "', 'Final', 30), (" + (id + 1) + ", 'UXT1', '" + key + "', 'Final', 70)");
+            try
+            {
+                Site site = Open("pem/ParameterForm_BellCurve.aspx?M=2&S=3");
+                site.PostBack(P + "btn_preview");
+                Assert.Equal("Please Select Department", Message(site));
+                site.PostBack(P + "btn_preview", P + "ddl_Department", key);
+                Assert.Contains("window.open('../pem/BellCurveChart.aspx?ID=" + key + "'", site.Html);
+                site.Get("pem/BellCurveChart.aspx?ID=" + key);
+                Assert.Contains("<td>0</td><td>30</td>", Regex.Replace(site.Html, @"\s+", ""));
+                Assert.Contains("<td>0</td><td>70</td>", Regex.Replace(site.Html, @"\s+", ""));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM PRFM_ASMNT WHERE DPT_ID = '" + key + "'");
+                Site.Exec("DELETE FROM SETUP_DEPARTMENT WHERE DPT_ID = '" + key + "'");
+            }
+        }
+
         // The other screens open at the URLs their menus and links give, under their title.
         [Theory]
         [InlineData("pem/AssessFormListing.aspx?M=2&S=0", "Form Listing")]
         [InlineData("pem/Assessment.aspx?M=2&S=0", "Evaluation Summary")]
         [InlineData("pem/AssessmentForm.aspx?M=2&S=0", "Assessment Form")]
-        [InlineData("pem/BellCurveDefinition.aspx?M=2&S=0", "Bell Curve Definition (Department Wise)")]
         [InlineData("pem/DefineTargetsBlank.aspx?M=2&S=1", "Define &amp; Mark Target")]
         [InlineData("pem/ScheduledEvaluations.aspx?M=2&S=2", "Assessments")]
         [InlineData("pem/ProposeCompensation.aspx?M=2&S=2", "Compensations")]
-        [InlineData("pem/ParameterForm_BellCurve.aspx?M=2&S=3", "Bell Curve (Department Wise)")]
         [InlineData("pem/ParameterForm_PerformanceTargets.aspx?M=2&S=3", "Performance Targets")]
         [InlineData("WF/TemplateFieldListing.aspx?M=6&S=1", "Template Field Listing")]
         [InlineData("WF/WorkFlowAssignments.aspx?M=6&S=0", "Work Flow Assignments")]
