@@ -145,5 +145,30 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Contains("Subject " + id + "P", html);
             Assert.DoesNotContain("Subject " + id + "S", html);
         }
+
+        /// <summary>
+        /// Employee clearance: the actor's pending clearances are listed; his remarks and clearance are stored
+        /// (EditEmployeeClearance, the pop-up the list opens), and empty remarks are refused.
+        /// </summary>
+        [Theory]
+        [InlineData("Cleared all dues", "on", 1)]
+        [InlineData("", "on", 0)]
+        public void ClearanceListedAndCleared(string remarks, string status, int stored)
+        {
+            string emp = "UXC" + DateTime.Now.ToString("HHmmssff");
+            Site.Exec("INSERT IGNORE INTO gn_code (CD_SCODE, cd_sdesc) VALUES ('UXR', 'Resigned')");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME) VALUES ('" + emp + "', '" + emp + "', 'Leaving', 'Person')");
+            Site.Exec("INSERT INTO Emp_Clearance (Clr_ID, Emp_Code, EmpAct_Code, ClrReason, ClrStatus, ClrDate) VALUES ('" + emp + "', '" + emp + "', 'UXT1', 'UXR', 0, NOW())");
+            Site site = Site.SignedIn();
+            string list = Open(site, "Ess/ViewEmpClearance.aspx?M=7&S=7");
+            Assert.Contains("Leaving Person", list);
+            site.Get("Ess/EditEmployeeClearance.aspx?M=7&S=7&EMPID=(" + emp + ")&EMPNAME=[Leaving Person]");
+            site.PostBack("SaveChanges", "txt_Remarks", remarks, "chk_Status", status);
+            if (stored == 0) Assert.Equal("Remarks Cannot Be Empty", site.Text("lblMessage"));
+            object clrStatus = Scalar("SELECT ClrStatus FROM Emp_Clearance WHERE Clr_ID = '" + emp + "'");
+            Site.Exec("DELETE FROM Emp_Clearance WHERE Clr_ID = '" + emp + "'");
+            Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + emp + "'");
+            Assert.Equal(stored, Convert.ToInt32(clrStatus));
+        }
     }
 }

@@ -4,7 +4,12 @@
 </head><body><form id="form1" runat="server">
 <asp:ScriptManager ID="ScriptManager1" runat="server" />
 <div id="contentcolumnModal" runat="server"></div>
-<div id="contenttitle" runat="server"><asp:Label ID="lblHeading" runat="server" /><asp:Image ID="imgerror" runat="server" /><asp:Image ID="imgsuccess" runat="server" /><asp:Label ID="lblMessage" runat="server" /><asp:Label ID="lblUpload" runat="server" /></div>
+<div id="contenttitle" runat="server"></div>
+<asp:Label ID="lblHeading" runat="server" />
+<asp:Image ID="imgerror" runat="server" />
+<asp:Image ID="imgsuccess" runat="server" />
+<asp:Label ID="lblMessage" runat="server" />
+<asp:Label ID="lblUpload" runat="server" />
 <input type="hidden" id="EmpId" runat="server" />
 <div id="Docgrid1" runat="server"></div>
 <asp:Repeater ID="rptDocument" runat="server" OnItemCommand="rptDocument_ItemCommand" />

@@ -3,7 +3,8 @@
 <html><head id="Head1" runat="server"><title></title>
 </head><body><form id="form1" runat="server">
 <div id="contentcolumnModal" runat="server"></div>
-<div id="contenttitle" runat="server"><asp:Label ID="lblTitle" runat="server" /></div>
+<div id="contenttitle" runat="server"></div>
+<asp:Label ID="lblTitle" runat="server" />
 <asp:LinkButton ID="btnSend" runat="server" OnClick="Submit_Click" Text="btnSend" />
 <asp:Label ID="lblEmpTitle" runat="server" />
 <asp:Label ID="Label9" runat="server" />

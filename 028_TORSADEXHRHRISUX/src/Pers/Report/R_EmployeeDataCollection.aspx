@@ -4,7 +4,10 @@
 </head><body><form id="form1" runat="server">
 <asp:ScriptManager ID="Scriptmanager1" runat="server" />
 <div id="contentcolumnModalReportMaster" runat="server"></div>
-<div id="contenttitle" runat="server"><asp:Label ID="lblReportName" runat="server" /><asp:Label ID="lbl_FormName" runat="server" /><asp:Label ID="lblEmployee" runat="server" /></div>
+<div id="contenttitle" runat="server"></div>
+<asp:Label ID="lblReportName" runat="server" />
+<asp:Label ID="lbl_FormName" runat="server" />
+<asp:Label ID="lblEmployee" runat="server" />
 <asp:DropDownList ID="rdc_Employee" runat="server" />
 <asp:Button ID="btnView" runat="server" OnClick="openEmployeeData" Text="btnView" />
 <asp:Label ID="lblErrorMsg" runat="server" />
