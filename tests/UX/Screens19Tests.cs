@@ -28,7 +28,6 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         [Theory]
         [InlineData("Ess/MyAssessmentSearch.aspx?M=7&S=0", "ddlAssessmentForm")]
         [InlineData("Ess/MyDocuments.aspx?M=7&S=0", "btnUpload")]
-        [InlineData("rec/NewCandidate.aspx?M=1&S=2", "rdTab_Contract")]
         [InlineData("Pers/NewEmployee.aspx?M=5&S=1", "SaveChanges")]
         [InlineData("NewRecommendation.aspx?M=3&S=0", "RDC_DEPARTMENTS")]
         [InlineData("OffDaysDetails.aspx", "myTable")]
@@ -40,7 +39,6 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         [InlineData("Ess/PersonalInfo.aspx?M=7&S=0", "lnkRemove")]
         [InlineData("Pers/PersonnelIndex.aspx?M=5&S=0", ">Personnel<")]
         [InlineData("RandomFeedBack.aspx?M=3&S=0", "btnsubmit")]
-        [InlineData("tnd/Recommendation.aspx?M=3&S=0&id=0", "lblMessage")]
         [InlineData("tnd/RecommendationTracking.aspx?ClickTag=0&M=3&S=2", "lblMessage")]
         [InlineData("Ess/PFWithDrawForm.aspx?M=7&S=7", "lblMessage")]
         public void Screen_OpensAtItsUrl(string path, string shown)
@@ -90,18 +88,21 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Contains("ViewReport.aspx?ReportName=" + report, site.Html);
         }
 
-        // A report of a pay period needs its year (then month); a nomination report needs its course.
+        // What a form needs first: a pay-period report its year (then month), a nomination report its course,
+        // a candidate a CV, a recommendation its employees.
         [Theory]
-        [InlineData("Ess/ParameterForm_LoanInfo.aspx?M=7&S=5", "lblErrorMsg", "Please select Year")]
-        [InlineData("Ess/ParameterForm_ProvidentFund.aspx?M=7&S=5", "lblErrorMsg", "Please select Year")]
-        [InlineData("Ess/ParameterForm_PaySlip.aspx?M=7&S=5", "lblErrorMsg", "Please select Year")]
-        [InlineData("tnd/ParameterForm_TrainingNomination.aspx?M=3&S=5", "lblMessage", "Please Select Any Course")]
-        public void ReportForm_WithoutItsPeriodOrCourse_IsRefused(string path, string label, string message)
+        [InlineData("Ess/ParameterForm_LoanInfo.aspx?M=7&S=5", "btnView", "lblErrorMsg", "Please select Year")]
+        [InlineData("Ess/ParameterForm_ProvidentFund.aspx?M=7&S=5", "btnView", "lblErrorMsg", "Please select Year")]
+        [InlineData("Ess/ParameterForm_PaySlip.aspx?M=7&S=5", "btnView", "lblErrorMsg", "Please select Year")]
+        [InlineData("tnd/ParameterForm_TrainingNomination.aspx?M=3&S=5", "btnView", "lblMessage", "Please Select Any Course")]
+        [InlineData("rec/NewCandidate.aspx?M=1&S=2", "SaveChanges", "lblMessage", "No CV provided")]
+        [InlineData("tnd/Recommendation.aspx?M=3&S=2&id=0", "btnSave", "lblMessage", "Please Select Employee.")]
+        public void Form_WithoutWhatItNeeds_IsRefused(string path, string button, string label, string message)
         {
             string token;
             Site site = SignedIn(out token);
             Open(site, token, path);
-            site.PostBack(P + "btnView");
+            site.PostBack(P + button);
             Assert.Equal(message, site.Text("ctl00_ContentPlaceHolder1_" + label));
             Assert.DoesNotContain("ViewReport.aspx?ReportName=", site.Html);
         }

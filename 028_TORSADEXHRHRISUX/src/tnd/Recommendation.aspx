@@ -8,7 +8,7 @@
 <input type="hidden" id="hRecommdationId" runat="server" />
 <input type="hidden" id="hDeleteAnyOne" runat="server" />
 <img id="imgedit" runat="server" />
-<asp:LinkButton ID="btnSave" runat="server" Text="btnSave" OnClick="btnSave_Click" />
+<asp:LinkButton ID="btnSave" runat="server" Text="Add" OnClick="btnSave_Click" />
 <img id="img1" runat="server" />
 <asp:LinkButton ID="btnSearch" runat="server" Text="btnSearch" OnClick="btnSearch_Click" />
 <img id="img2" runat="server" />
