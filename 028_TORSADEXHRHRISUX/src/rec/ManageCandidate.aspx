@@ -31,7 +31,7 @@
 <asp:ListBox ID="lsbRequest" runat="server" />
 <asp:Label ID="Label1" runat="server" />
 <asp:UpdatePanel ID="UpdatePanel2" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<telerik:RadComboBox ID="ddlApplyDate" runat="server" OnSelectedIndexChanged="ddlApplyDate_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
+<telerik:RadComboBox ID="ddlApplyDate" runat="server" OnSelectedIndexChanged="ddlApplyDate_SelectedIndexChanged" AutoPostBack="true"><Items><telerik:RadComboBoxItem Text="Today" Value="Today" /><telerik:RadComboBoxItem Text="Yesterday" Value="Yesterday" /><telerik:RadComboBoxItem Text="This Week" Value="This Week" /><telerik:RadComboBoxItem Text="Last Week" Value="Last Week" /><telerik:RadComboBoxItem Text="This Month" Value="This Month" /><telerik:RadComboBoxItem Text="Last Month" Value="Last Month" /><telerik:RadComboBoxItem Text="Date Range" Value="Date Range" /></Items></telerik:RadComboBox>
 <table><tr><td id="tdDateRange" runat="server"></td></tr></table>
 <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <telerik:RadDatePicker ID="rdp_FromDate" runat="server"></telerik:RadDatePicker>
@@ -80,5 +80,5 @@
 <a id="show" runat="server">show</a>
 <img id="Img4" runat="server" />
 <table id="tbGrid" runat="server"><tr><td></td></tr></table>
-<telerik:RadGrid ID="gvCandidateLocal" runat="server" OnItemCommand="gvCandidateLocal_ItemCommand" OnNeedDataSource="gvCandidateLocal_NeedDataSource" OnItemDataBound="gvCandidateLocal_ItemDataBound"></telerik:RadGrid>
+<telerik:RadGrid ID="gvCandidateLocal" runat="server" OnItemCommand="gvCandidateLocal_ItemCommand" OnNeedDataSource="gvCandidateLocal_NeedDataSource" OnItemDataBound="gvCandidateLocal_ItemDataBound"><MasterTableView DataKeyNames="CND_ID"><Columns><telerik:GridBoundColumn DataField="CND_ID" UniqueName="CND_ID" Display="false" /><telerik:GridBoundColumn DataField="CND_NAME" UniqueName="CND_NAME" HeaderText="CND_NAME" /><telerik:GridBoundColumn DataField="CND_APPLICATIONSTATE" UniqueName="CND_APPLICATIONSTATE" HeaderText="CND_APPLICATIONSTATE" /><telerik:GridBoundColumn DataField="CND_RATING" UniqueName="CND_RATING" HeaderText="CND_RATING" /><telerik:GridBoundColumn DataField="REQ_ID" UniqueName="REQ_ID" Display="false" /><telerik:GridBoundColumn DataField="JD_ID" UniqueName="JD_ID" Display="false" /><telerik:GridBoundColumn DataField="CNDST_COLOUR" UniqueName="CNDST_COLOUR" Display="false" /></Columns></MasterTableView></telerik:RadGrid>
 </asp:Content>
