@@ -7,7 +7,7 @@
 <asp:LinkButton ID="btnSelectEmployee" runat="server" Text="btnSelectEmployee" OnClick="btnSelectEmployee_Click" />
 <telerik:RadComboBox ID="ddlCourses" runat="server" OnSelectedIndexChanged="ddlCourses_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
 <asp:Label ID="Label1" runat="server" />
-<telerik:RadComboBox ID="ddlInstitute" runat="server" OnSelectedIndexChanged="ddlInstitute_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
+<telerik:RadComboBox ID="ddlInstitute" runat="server" OnSelectedIndexChanged="ddlInstitute_SelectedIndexChanged" AutoPostBack="true"><telerik:RadComboBoxItem runat="server" Text="Please Select" Value="0" /></telerik:RadComboBox>
 <asp:TextBox ID="txtAvailSeats" runat="server" />
 <asp:TextBox ID="txtRegistered" runat="server" />
 <telerik:RadDateTimePicker ID="rdp_CourseOfferingDate" runat="server"></telerik:RadDateTimePicker>

@@ -376,5 +376,35 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
             finally { Site.Exec("DELETE FROM SETUP_EMP_EXPERIENCE WHERE EEX_EMPLOYER = 'Acme " + code + "'"); }
         }
+
+        // Employee enrollment (training): the course lists the institutes of its calendar; the institute chosen lists the
+        // employees enrolled in that calendar with their department and enrollment number.
+        [Fact]
+        public void EmployeeEnrollment_CourseAndInstitute_ListEnrolled()
+        {
+            string code = NewCode();
+            int seq = new Random().Next(900000, 999999);
+            Site.Exec("INSERT INTO SETUP_COURSE (CRS_ID, CRS_CODE, CRS_TITLE, CRS_ACTIVE) VALUES ('" + code + "', '" + code + "', 'Course " + code + "', 1)");
+            Site.Exec("INSERT INTO SETUP_INSTITUTE (IST_ID, IST_CODE, IST_NAME) VALUES ('" + code + "', '" + code + "', 'Inst " + code + "')");
+            Site.Exec("INSERT INTO TND_COURSECALENDER (TCC_ID, CRS_ID, TCC_SEQ_NO, IST_ID, TCC_FROMDATE, TCC_TODATE, TCC_MAX_SEATS, TCC_MIN_SEATS) VALUES ('" + code + "', '" + code + "', " + seq + ", '" + code + "', '2026-12-01', '2026-12-05', 10, 1)");
+            Site.Exec("INSERT INTO SETUP_DEPARTMENT (DPT_ID, DPT_CODE, DPT_TITLE) VALUES ('" + code + "', '" + code + "', 'Dept " + code + "')");
+            Site.Exec("INSERT INTO TND_EMPLOYEE_ENROLLMENT (EENR_ID, CRS_ID, TCC_SEQ_NO, EMP_ID, DPT_ID, EENR_NO) VALUES ('" + code + "', '" + code + "', " + seq + ", 'UXT1', '" + code + "', 'ENR" + code + "')");
+            try
+            {
+                Site site = Open("EmployeeEnrollment.aspx?M=3&S=0");
+                site.PostBack(P + "ddlCourses", P + "ddlCourses", code);
+                Assert.Matches("<option value=\"" + seq + "\">\\s*Inst " + code + " \\(" + seq + "\\)", site.Html);
+                site.PostBack(P + "ddlInstitute", P + "ddlInstitute", seq.ToString());
+                Assert.Contains("<td>Test</td><td>Dept " + code + "</td><td>ENR" + code + "</td><td>Course " + code + "</td>", site.Html);
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM TND_EMPLOYEE_ENROLLMENT WHERE EENR_ID = '" + code + "'");
+                Site.Exec("DELETE FROM TND_COURSECALENDER WHERE TCC_ID = '" + code + "'");
+                Site.Exec("DELETE FROM SETUP_INSTITUTE WHERE IST_ID = '" + code + "'");
+                Site.Exec("DELETE FROM SETUP_COURSE WHERE CRS_ID = '" + code + "'");
+                Site.Exec("DELETE FROM SETUP_DEPARTMENT WHERE DPT_ID = '" + code + "'");
+            }
+        }
     }
 }
