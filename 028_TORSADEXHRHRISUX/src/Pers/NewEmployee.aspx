@@ -5,10 +5,10 @@
 <asp:Label ID="lblMessage" runat="server" />
 <asp:Label ID="lblEmpID" runat="server" />
 <input type="hidden" id="HScreenName" runat="server" />
-<asp:Button ID="SaveChanges" runat="server" Text="SaveChanges" OnClick="SaveChanges_Click" />
+<asp:Button ID="SaveChanges" runat="server" Text="Save" OnClick="SaveChanges_Click" />
 <asp:Button ID="btnRejectEmpReq" runat="server" Text="btnRejectEmpReq" OnClick="btnRejectEmpReq_Click" />
-<asp:Button ID="Delete" runat="server" Text="Delete" />
-<asp:Button ID="btn_GenerateLetters" runat="server" Text="btn_GenerateLetters" />
+<asp:Button ID="Delete" runat="server" OnClick="Delete_Click" Text="Delete" />
+<asp:Button ID="btn_GenerateLetters" runat="server" OnClick="GenerateLetters_Click" Text="btn_GenerateLetters" />
 <asp:UpdatePanel ID="UpdtPnel_Template" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <telerik:RadComboBox ID="ddlb_Template" runat="server"></telerik:RadComboBox>
 <table id="ReqAppEmpTable" runat="server"><tr><td></td></tr></table>
@@ -44,10 +44,10 @@
 <asp:TextBox ID="txt_EmployeeCode" runat="server" />
 <asp:Label ID="lbl_JoiningDate" runat="server" />
 <asp:Label ID="Label31" runat="server" />
-<telerik:RadDatePicker ID="rdp_JoiningDate" runat="server"></telerik:RadDatePicker>
+<telerik:RadDatePicker ID="rdp_JoiningDate" runat="server" AutoPostBack="true" OnSelectedDateChanged="rdp_JoiningDate_SelectedDateChanged"></telerik:RadDatePicker>
 <asp:Label ID="lbl_Probation" runat="server" />
 <asp:Label ID="Label2" runat="server" />
-<telerik:RadNumericTextBox ID="txt_Probation" runat="server"></telerik:RadNumericTextBox>
+<telerik:RadNumericTextBox ID="txt_Probation" runat="server" AutoPostBack="true" OnTextChanged="txt_Probation_OnTextChanged"></telerik:RadNumericTextBox>
 <asp:Label ID="lbl_ConfirmationDate" runat="server" />
 <asp:Label ID="Label32" runat="server" />
 <telerik:RadDatePicker ID="rdp_ConfirmationDate" runat="server"></telerik:RadDatePicker>
@@ -215,7 +215,7 @@
 <asp:TextBox ID="txt_DLIssuePlace" runat="server" />
 <asp:Label ID="lbl_subHeading7" runat="server" />
 <asp:Label ID="lbl_Health" runat="server" />
-<asp:CheckBox ID="chk_HealthDetails" runat="server" Text="chk_HealthDetails" />
+<asp:CheckBox ID="chk_HealthDetails" runat="server" AutoPostBack="true" OnCheckedChanged="chk_HealthDetails_Changed" Text="chk_HealthDetails" />
 <asp:TextBox ID="txt_HealthDetails" runat="server" />
 <asp:Label ID="lbl_subHeading8" runat="server" />
 <asp:Label ID="lbl_CPName" runat="server" />
@@ -267,7 +267,7 @@
 <telerik:RadPageView ID="rdpv_Skills" runat="server"></telerik:RadPageView>
 <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel2" runat="server"></telerik:RadAjaxLoadingPanel>
 <telerik:RadAjaxPanel ID="RadAjaxPanel2" runat="server"></telerik:RadAjaxPanel>
-<telerik:RadGrid ID="gvSkills" runat="server"></telerik:RadGrid>
+<telerik:RadGrid ID="gvSkills" runat="server" OnNeedDataSource="gvSkill_NeedDataSource" OnItemCommand="gvSkill_ItemCommand" OnItemDataBound="gvSkill_ItemDataBound" OnUpdateCommand="gvSkill_UpdateCommand" OnDeleteCommand="gvSkill_DeleteCommand"></telerik:RadGrid>
 <telerik:RadPageView ID="rdpv_EmpHistory" runat="server"></telerik:RadPageView>
 <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel3" runat="server"></telerik:RadAjaxLoadingPanel>
 <telerik:RadAjaxPanel ID="RadAjaxPanel3" runat="server"></telerik:RadAjaxPanel>
