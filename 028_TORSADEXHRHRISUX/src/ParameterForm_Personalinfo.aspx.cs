@@ -38,7 +38,7 @@ namespace TORSADEX.HR.HRIS.UX
             IBLEmployee setup = SetupBLFactory.GetEmployee();
             // Only the signed-in user's EmployeeID is passed, so this page never loads another
             // employee's details.
-            DataSet master = setup.GetEmpPersonalInfo(CommonMethods.UserContext.EmployeeID).GetMaster();
+            DataSet master = (DataSet)setup.GetEmpPersonalInfo(CommonMethods.UserContext.EmployeeID).GetMaster();
         }
 
 
