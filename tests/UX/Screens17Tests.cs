@@ -406,5 +406,35 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Site.Exec("DELETE FROM SETUP_DEPARTMENT WHERE DPT_ID = '" + code + "'");
             }
         }
+
+        // Enrollment (training): the course lists its open calendars; a search of the calendar lists its enrollments
+        // with the employee, calendar, enrollment number and remarks.
+        [Fact]
+        public void Enrollment_SearchCalendar_ListsEnrollments()
+        {
+            string id = NewEmployee();
+            int seq = new Random().Next(900000, 999999);
+            Site.Exec("INSERT INTO SETUP_COURSE (CRS_ID, CRS_CODE, CRS_TITLE, CRS_ACTIVE) VALUES ('" + id + "', '" + id + "', 'Course " + id + "', 1)");
+            Site.Exec("INSERT INTO SETUP_INSTITUTE (IST_ID, IST_CODE, IST_NAME) VALUES ('" + id + "', '" + id + "', 'Inst " + id + "')");
+            Site.Exec("INSERT INTO TND_COURSECALENDER (TCC_ID, CRS_ID, TCC_SEQ_NO, IST_ID, TCC_DESCRIPTION, TCC_FROMDATE, TCC_TODATE, TCC_ACTIVE_BEFORE_DATE, TCC_MAX_SEATS, TCC_MIN_SEATS) VALUES ('" + id + "', '" + id + "', " + seq + ", '" + id + "', 'Cal " + id + "', '2026-12-20', '2026-12-22', '2099-01-01', 10, 1)");
+            Site.Exec("INSERT INTO TND_ENROLLMENT (ENR_ID, TCC_ID, EMP_ID, ENR_NO, ENR_REMARKS) VALUES ('" + id + "', '" + id + "', '" + id + "', 'ENR" + id + "', 'Front row')");
+            try
+            {
+                Site site = Open("tnd/Enrollment.aspx?M=3&S=3");
+                site.PostBack(P + "ddlCourse", P + "ddlCourse", id);
+                Assert.Matches("<option value=\"" + id + "\">\\s*Cal " + id, site.Html);
+                site.PostBack(P + "ddlCourseCalender", P + "ddlCourseCalender", id);
+                site.PostBack(P + "btnSearch");
+                Assert.Matches("<td>" + id + "</td><td>Track</td><td>Me</td><td><span [^>]*>Cal " + id + "</span></td><td><span [^>]*>ENR" + id + "</span></td><td><span [^>]*>Front row</span>", site.Html);
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM TND_ENROLLMENT WHERE ENR_ID = '" + id + "'");
+                Site.Exec("DELETE FROM TND_COURSECALENDER WHERE TCC_ID = '" + id + "'");
+                Site.Exec("DELETE FROM SETUP_INSTITUTE WHERE IST_ID = '" + id + "'");
+                Site.Exec("DELETE FROM SETUP_COURSE WHERE CRS_ID = '" + id + "'");
+                RemoveEmployee(id);
+            }
+        }
     }
 }
