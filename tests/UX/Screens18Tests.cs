@@ -187,5 +187,21 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             string html = Open(site, "Pers/ListPendingCandidates.aspx?M=5&S=1", token);
             Assert.Contains("UXPC18 Pending Hire UX Department Submitted", html);
         }
+
+        [Fact]
+        public void AssessmentOpensOnTheScheduledStageOfAnEmployee()
+        {
+            Site.Exec("INSERT IGNORE INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID, EMP_JOINDATE) VALUES ('UXAS18', 'UXAS18', 'Assessed', 'Employee', '1', '2020-01-01')");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD) SELECT 'UXAS18', 1 FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = 'UXAS18')");
+            Site.Exec("INSERT IGNORE INTO PRFM_ASMNTPLANSTAGE (PLNSTG_ID, PLN_ID, PLNSTG_CODE, PLNSTG_TITLE, PLNSTG_SORTORDER) VALUES (918, 918, 'UX918', 'Annual review', 1)");
+            Site.Exec("INSERT INTO PRFM_ASMNTSCHEDULE (ASMSCH_ID, PLN_ID, ASMSCH_CANDIDATEID, ASMSCH_YEAR, PERIOD_ID) SELECT 918, 918, 'UXAS18', '2026', 1 FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM PRFM_ASMNTSCHEDULE WHERE ASMSCH_ID = 918)");
+            Site.Exec("INSERT INTO PRFM_ASMNTSCHDETAIL (ASMSCH_ID, PLNSTG_ID) SELECT 918, 918 FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM PRFM_ASMNTSCHDETAIL WHERE ASMSCH_ID = 918)");
+            string token;
+            Site site = SignedIn(out token);
+            string html = Open(site, "Ess/MyAssessment.aspx?MU=PM&M=7&S=0&c=UXAS18&p=918&STGID=918&Year=2026&PeriodId=1", token);
+            Assert.Equal("Assessed Employee", site.Text("ctl00_ContentPlaceHolder1_lblEmployee"));
+            Assert.Equal("Pending", site.Text("ctl00_ContentPlaceHolder1_lblCurrentStatus"));
+            Assert.Contains("Annual review", html);
+        }
     }
 }
