@@ -170,5 +170,17 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + emp + "'");
             Assert.Equal(stored, Convert.ToInt32(clrStatus));
         }
+
+        /// <summary>The synchronisation status screen opens the sync report in the report viewer, which shows it.</summary>
+        [Fact]
+        public void SynchReportOpened()
+        {
+            Site site = Site.SignedIn();
+            Open(site, "Pers/SynchingStatus.aspx?M=6&S=4");
+            string html = site.PostBack(Content + "btnView1");
+            string url = System.Text.RegularExpressions.Regex.Match(html, @"window.open\('\.\./(Home/ViewReport\.aspx\?ReportName=SynchReport[^']*)'").Groups[1].Value;
+            Assert.NotEqual("", url);
+            Open(site, url);
+        }
     }
 }
