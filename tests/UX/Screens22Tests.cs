@@ -203,6 +203,26 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // The template field listing lists the fields of the chosen template with their element.
+        [Fact]
+        public void TemplateFieldListing_SearchByTemplate_ListsItsFields()
+        {
+            string key = NewKey();
+            Site.Exec("INSERT INTO WF_TEMPLATE (TMP_ID, TMP_NAME) VALUES ('" + key + "', 'Template " + key + "')");
+            Site.Exec("INSERT INTO WF_TEMPLATE_FIELDS (FLD_ID, FLD_CAPTION, TMP_ID, FELMNT_ID, FLD_SORTORDER) VALUES ('" + key + "', 'Caption " + key + "', '" + key + "', '1', 1)");
+            try
+            {
+                Site site = Open("WF/TemplateFieldListing.aspx?M=6&S=1");
+                site.PostBack(P + "btnSearch", P + "ddlTemplate", key);
+                Assert.Contains("<td>Caption " + key + "</td><td>Single Line TextBox</td>", site.Html);
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM WF_TEMPLATE_FIELDS WHERE FLD_ID = '" + key + "'");
+                Site.Exec("DELETE FROM WF_TEMPLATE WHERE TMP_ID = '" + key + "'");
+            }
+        }
+
         // The other screens open at the URLs their menus and links give, under their title.
         [Theory]
         [InlineData("pem/AssessFormListing.aspx?M=2&S=0", "Form Listing")]
@@ -212,7 +232,6 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         [InlineData("pem/ScheduledEvaluations.aspx?M=2&S=2", "Assessments")]
         [InlineData("pem/ProposeCompensation.aspx?M=2&S=2", "Compensations")]
         [InlineData("pem/ParameterForm_PerformanceTargets.aspx?M=2&S=3", "Performance Targets")]
-        [InlineData("WF/TemplateFieldListing.aspx?M=6&S=1", "Template Field Listing")]
         [InlineData("WF/WorkFlowAssignments.aspx?M=6&S=0", "Work Flow Assignments")]
         [InlineData("WF/TemplateAccessRights.aspx?EMPGID=0&M=6&S=1", "Template Access Rights")]
         [InlineData("WF/AlertConfig.aspx?ALCID=0&M=6&S=2", "Alert Configuration")]
