@@ -32,6 +32,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         [InlineData("Pers/AccessGroup.aspx?M=5&S=1")]
         [InlineData("ActionHistory.aspx")]
         [InlineData("tnd/ActionOnRecommendation.aspx?M=1&S=1")]
+        [InlineData("rec/AddSchedule.aspx?M=1&S=3&CNDID=1&SCHID=0")]
         [InlineData("WF/AlertConfigListing.aspx?ClickTag=0&M=6&S=2")]
         [InlineData("AlertDetailPopup.aspx")]
         [InlineData("AnnouncementUploadImages.aspx?AncId=1")]
