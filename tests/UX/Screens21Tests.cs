@@ -156,5 +156,29 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
             finally { Site.Exec("DELETE FROM SETUP_EMP_CONTPERSON_PENDING WHERE ECP_NAME = '" + name + "'"); }
         }
+
+        // The other screens of the issue open at their URLs, signed in, their load run through to their title.
+        [Theory]
+        [InlineData("Reim/ReimOpeningBalance.aspx?M=9&S=0", "Opening Balance")]
+        [InlineData("rec/RequestTracking.aspx?M=1&S=1", "Request Tracking")]
+        [InlineData("rec/Scheduling.aspx?M=1&S=2", "Scheduling")]
+        [InlineData("SeeAllReaquest.aspx?M=1&S=1", "All Open Hiring Request")]
+        [InlineData("Ess/SkillInfo.aspx?M=7&S=0", "Skill Information")]
+        [InlineData("TargetTemplate.aspx?M=2&S=0", "Reward Calculation Template")]
+        [InlineData("pem/TaskManagement.aspx?M=2&S=0", "Task Management")]
+        [InlineData("rec/ThirdPartyCandidateListing.aspx?M=1&S=0&ClickTag=0", "Third Party Candidate Listing")]
+        [InlineData("tnd/TNDConfiguration.aspx?M=3&S=0", "Evaluation Form Configuration")]
+        [InlineData("Trainer_profile_form.aspx?M=3&S=0", "ProvidentFund WithDrawal Form")]
+        [InlineData("tnd/TrainingBudget.aspx?M=3&S=0", "Training Budget")]
+        [InlineData("tnd/TrainingCompletion.aspx?M=3&S=0", "Training Completion")]
+        [InlineData("TrainingFeedBack.aspx?M=3&S=0", "Training FeedBack")]
+        [InlineData("Ess/TemplateAttachReferenceEvidence.aspx?TmpId=1&SeqNo=1&WFId=1&EmpId=UXT1&Mode=Attach", "Attach Evidences")]
+        [InlineData("UploadPicture.aspx?ScreenName=Employee&EmpId=UXT1", "Upload Picture")]
+        public void Screen_Opens_WithItsTitle(string path, string title)
+        {
+            Site site = Open(path);
+            Assert.Matches(">\\s*" + Regex.Escape(title) + "\\s*<", site.Html);
+            Assert.DoesNotContain("Object reference not set", site.Html);
+        }
     }
 }
