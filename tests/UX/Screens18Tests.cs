@@ -203,5 +203,17 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Equal("Pending", site.Text("ctl00_ContentPlaceHolder1_lblCurrentStatus"));
             Assert.Contains("Annual review", html);
         }
+
+        [Fact]
+        public void HomeShowsTheUserTheModuleLinksAndNewAnnouncements()
+        {
+            string token;
+            Site site = SignedIn(out token);
+            string html = Open(site, "Home/HomeIndex.aspx", token);
+            Assert.Equal("HRMS", site.Text("lblProjectName"));
+            Assert.Equal("Test User", site.Text("lblUser"));
+            Assert.Matches("^ [0-9]+$", site.Text("LnkAnnouncement"));
+            Assert.Contains("id=\"personnelLink\" href=\"/pers/PersonnelIndex.aspx?M=5&amp;S=0\"", html);
+        }
     }
 }
