@@ -436,5 +436,49 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 RemoveEmployee(id);
             }
         }
+
+        // Training feedback (self-service): the user's calendar brings the questions of its assessment form; a comment
+        // over 500 characters is refused; rated, the feedback is saved with the rating of each question.
+        [Fact]
+        public void TrainingFeedBack_SavesRatings_LongCommentRefused()
+        {
+            string id = NewCode();
+            int rating = new Random().Next(900000, 999999);
+            Site.Exec("INSERT INTO SETUP_EVALUATIONSECTION (SEV_ID, SEV_CODE, SEV_TITLE) VALUES ('" + id + "', '" + id + "', 'Section " + id + "')");
+            Site.Exec("INSERT INTO RECT_ASSESMENTFORM (ASF_ID, ASF_TITLE, ASF_STATUS) VALUES ('" + id + "', 'Form " + id + "', 1)");
+            Site.Exec("INSERT INTO SYS_SETUP_RATING (RAT_ID, RAT_TITLE) VALUES ('" + rating + "', 'Fine " + id + "')");
+            Site.Exec("INSERT INTO RECT_ASF_QUESTIONS (ASF_ID, ASF_SEQ_NO, ASF_SECTION, ASF_QUESTION, ASF_RATINGUPTO, ASF_REQRATING) VALUES ('" + id + "', 1, '" + id + "', 'Useful?', 5, " + rating + ")");
+            Site.Exec("INSERT INTO SETUP_COURSE (CRS_ID, CRS_CODE, CRS_TITLE, CRS_ACTIVE) VALUES ('" + id + "', '" + id + "', 'Course " + id + "', 1)");
+            Site.Exec("INSERT INTO SETUP_INSTITUTE (IST_ID, IST_CODE, IST_NAME) VALUES ('" + id + "', '" + id + "', 'Inst " + id + "')");
+            Site.Exec("INSERT INTO TND_COURSECALENDER (TCC_ID, CRS_ID, TCC_SEQ_NO, IST_ID, TCC_DESCRIPTION, TCC_FROMDATE, TCC_TODATE, TCC_ACTIVE_BEFORE_DATE, TCC_MAX_SEATS, TCC_MIN_SEATS, ASF_ID_EMP) VALUES ('" + id + "', '" + id + "', " + rating + ", '" + id + "', 'Cal " + id + "', '2026-12-20', '2026-12-22', '2099-01-01', 10, 1, '" + id + "')");
+            Site.Exec("INSERT INTO TND_ENROLLMENT (ENR_ID, TCC_ID, EMP_ID, ENR_NO, ENR_ISPRESENT) VALUES ('" + id + "', '" + id + "', 'UXT1', 'ENR" + id + "', 1)");
+            try
+            {
+                Site site = Open("tnd/EmpTrainingFeedBack.aspx?M=3&S=4");
+                site.PostBack(P + "ddlCourse", P + "ddlCourse", id);
+                site.PostBack(P + "ddlCourseCalender", P + "ddlCourseCalender", id);
+                site.PostBack(P + "ddlEmployee", P + "ddlEmployee", "UXT1");
+                string ratingList = Regex.Match(site.Html, "name=\"([^\"]*rptTFBDetail[^\"]*dll_AssessRating)\"").Groups[1].Value;
+                Assert.NotEqual("", ratingList);
+                site.PostBack(P + "SaveTrainingFeedBack", ratingList, rating.ToString(), P + "txtOtherComments", new string('x', 501));
+                Assert.Equal("Comments length cannot be greater than 500 characters.", site.Text(Message));
+                site.PostBack(P + "SaveTrainingFeedBack", ratingList, rating.ToString(), P + "txtOtherComments", "Nice");
+                Assert.Equal("Record Saved Successfully", site.Text(Message));
+                Assert.Equal(rating.ToString(), Convert.ToString(Scalar("SELECT D.TFB_RATING FROM TND_TRAINING_FEEDBACK F JOIN TND_TRAINING_FEEDBACK_DETAIL D ON D.TFB_ID = F.TFB_ID WHERE F.TCC_ID = '" + id + "' AND F.EMP_ID = 'UXT1' AND F.TFB_COMMENT = 'Nice' AND D.ASF_SEQ_NO = 1")));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM TND_TRAINING_FEEDBACK_DETAIL WHERE TCC_ID = '" + id + "'");
+                Site.Exec("DELETE FROM TND_TRAINING_FEEDBACK WHERE TCC_ID = '" + id + "'");
+                Site.Exec("DELETE FROM TND_ENROLLMENT WHERE ENR_ID = '" + id + "'");
+                Site.Exec("DELETE FROM TND_COURSECALENDER WHERE TCC_ID = '" + id + "'");
+                Site.Exec("DELETE FROM SETUP_INSTITUTE WHERE IST_ID = '" + id + "'");
+                Site.Exec("DELETE FROM SETUP_COURSE WHERE CRS_ID = '" + id + "'");
+                Site.Exec("DELETE FROM RECT_ASF_QUESTIONS WHERE ASF_ID = '" + id + "'");
+                Site.Exec("DELETE FROM SYS_SETUP_RATING WHERE RAT_ID = '" + rating + "'");
+                Site.Exec("DELETE FROM RECT_ASSESMENTFORM WHERE ASF_ID = '" + id + "'");
+                Site.Exec("DELETE FROM SETUP_EVALUATIONSECTION WHERE SEV_ID = '" + id + "'");
+            }
+        }
     }
 }
