@@ -182,5 +182,17 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.NotEqual("", url);
             Open(site, url);
         }
+
+        /// <summary>Add email: each click on create adds one more address box, kept across post-backs.</summary>
+        [Fact]
+        public void EmailBoxesAdded()
+        {
+            Site site = Site.SignedIn();
+            Open(site, "Ess/AddEmail.aspx");
+            site.PostBack("btnCreate");
+            string html = site.PostBack("btnCreate", "txtData0", "a@example.com");
+            Assert.Contains("name=\"txtData1\"", html);
+            Assert.Contains("value=\"a@example.com\"", html);
+        }
     }
 }
