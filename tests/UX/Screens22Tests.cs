@@ -223,6 +223,33 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // A work flow stage needs a status (action); with one, the stage is stored and listed with its sequence.
+        [Fact]
+        public void WorkFlowStages_StatusRequired_StageSavedAndListed()
+        {
+            string key = NewKey();
+            Site.Exec("INSERT INTO SYS_SETUP_WF_ACTIONS (WAC_ID, WAC_TITLE) VALUES ('" + key + "', 'Submit')");
+            Site.Exec("INSERT INTO SETUP_WF (WF_ID, WF_TITLE, WF_NOOFSTAGES, WF_STATUS, WFE_ID) VALUES ('" + key + "', 'WF " + key + "', 2, 'A', 1)");
+            try
+            {
+                Site site = Open("WF/WorkFlowStages.aspx?M=6&S=0&wfID=" + key + "&maxStages=2&entity=1");
+                string[] form = { P + "txtWFStageTitle", "Stage " + key, P + "txtWFStageDesc", "First", P + "ddlSequenceNo", "1", P + "ddlActor", "0" };
+                site.PostBack(P + "SaveChanges", form);
+                Assert.Equal("Please select status", Message(site));
+                site.PostBack(P + "SaveChanges", form[0], form[1], form[2], form[3], form[4], form[5], form[6], form[7], P + "lsbWFActions", key);
+                Assert.Equal("Record Saved Successfully", Message(site));
+                Assert.Contains("<td>1</td><td>Stage " + key + "</td><td>First</td>", site.Html);
+                Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM SETUP_WF_STAGEACTIONS A JOIN SETUP_WF_STAGES S ON S.WSG_ID = A.WSG_ID WHERE S.WF_ID = '" + key + "'")));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM SETUP_WF_STAGEACTIONS WHERE WSG_ID IN (SELECT WSG_ID FROM SETUP_WF_STAGES WHERE WF_ID = '" + key + "')");
+                Site.Exec("DELETE FROM SETUP_WF_STAGES WHERE WF_ID = '" + key + "'");
+                Site.Exec("DELETE FROM SETUP_WF WHERE WF_ID = '" + key + "'");
+                Site.Exec("DELETE FROM SYS_SETUP_WF_ACTIONS WHERE WAC_ID = '" + key + "'");
+            }
+        }
+
         // The other screens open at the URLs their menus and links give, under their title.
         [Theory]
         [InlineData("pem/AssessFormListing.aspx?M=2&S=0", "Form Listing")]

@@ -10,7 +10,7 @@
 <asp:LinkButton ID="SaveChanges" runat="server" Text="SaveChanges" OnClick="SaveChanges_Click" />
 <img id="img1" runat="server" />
 <asp:LinkButton ID="NewWFStage" runat="server" Text="NewWFStage" OnClick="NewWFStage_Click" />
-<telerik:RadGrid ID="gvWFStages" runat="server" OnItemCommand="gvWFStages_ItemCommand" OnNeedDataSource="gvWFStages_NeedDataSource"></telerik:RadGrid>
+<telerik:RadGrid ID="gvWFStages" runat="server" OnItemCommand="gvWFStages_ItemCommand" OnNeedDataSource="gvWFStages_NeedDataSource"><Columns><telerik:GridButtonColumn CommandName="EditWF" Text="Edit" UniqueName="EditWF" /><telerik:GridButtonColumn CommandName="DeleteWF" Text="Delete" UniqueName="DeleteWF" /><telerik:GridBoundColumn DataField="WSG_SEQUENCENO" UniqueName="WSG_SEQUENCENO" HeaderText="Sequence" /><telerik:GridBoundColumn DataField="WSG_ID" UniqueName="WSG_ID" Display="false" /><telerik:GridBoundColumn DataField="WSG_TITLE" UniqueName="WSG_TITLE" HeaderText="Stage" /><telerik:GridBoundColumn DataField="WSG_DESCRIPTION" UniqueName="WSG_DESCRIPTION" HeaderText="Description" /></Columns></telerik:RadGrid>
 <asp:Label ID="lblWFID" runat="server" />
 <asp:Label ID="lblWSGID" runat="server" />
 <asp:Label ID="lblTitle" runat="server" />
