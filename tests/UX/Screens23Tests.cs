@@ -194,5 +194,19 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Contains("name=\"txtData1\"", html);
             Assert.Contains("value=\"a@example.com\"", html);
         }
+
+        /// <summary>Screens that act on a chosen item refuse to act while nothing is chosen.</summary>
+        [Theory]
+        [InlineData("Pers/AssignJD.aspx?M=5&S=1", "Btn_ApplyJD", "Please Select Job Position")]
+        [InlineData("Pers/CriteriaScreen.aspx?M=5&S=4", "Btn_ApplyJD", "Please Select Job Position")]
+        [InlineData("Pers/OffDays.aspx?M=5&S=0", "SaveChanges", "Please Select Period")]
+        [InlineData("Pers/StaffLoanSetup.aspx?M=5&S=0", "SaveChanges", "Please Select Loan Type")]
+        public void NothingChosenRefused(string path, string button, string message)
+        {
+            Site site = Site.SignedIn();
+            Open(site, path);
+            site.PostBack(Content + button);
+            Assert.Equal(message, site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+        }
     }
 }
