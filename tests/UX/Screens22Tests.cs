@@ -250,6 +250,32 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // A work flow entity is assigned its work flow from the row's list; the assignment is stored and shown.
+        [Fact]
+        public void WorkFlowAssignments_EntityAssignedItsWorkFlow()
+        {
+            string key = NewKey();
+            string entity = new Random().Next(900000, 999999).ToString();
+            Site.Exec("INSERT INTO SYS_SETUP_WF_ENTITES (WFE_ID, WFE_TITLE) VALUES ('" + entity + "', 'Entity " + key + "')");
+            Site.Exec("INSERT INTO SETUP_WF (WF_ID, WF_TITLE, WF_NOOFSTAGES, WF_STATUS, WFE_ID) VALUES ('" + key + "', 'WF " + key + "', 2, 'A', 1)");
+            try
+            {
+                Site site = Open("WF/WorkFlowAssignments.aspx?M=6&S=0");
+                string row = P + Regex.Match(site.Html, @"gvWFEntites\$ctl\d+\$(?=lnkEditWFEntites""[^\n]*)(?<=Entity " + key + @"</span>.*)").Value;
+                site.PostBack(row + "lnkEditWFEntites");
+                site.PostBack(row + "lnkUpdateWFEntites", row + "ddlWFTitle", key);
+                Assert.Equal("Record Saved Successfully", Message(site));
+                Assert.Equal(key, Scalar("SELECT WF_ID FROM SYS_SETUP_WF_ENTITES WHERE WFE_ID = '" + entity + "'"));
+                Assert.Contains(">Entity " + key + "</span></td><td><span id=\"", site.Html);
+                Assert.Contains(">WF " + key + "</span>", site.Html);
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM SYS_SETUP_WF_ENTITES WHERE WFE_ID = '" + entity + "'");
+                Site.Exec("DELETE FROM SETUP_WF WHERE WF_ID = '" + key + "'");
+            }
+        }
+
         // The other screens open at the URLs their menus and links give, under their title.
         [Theory]
         [InlineData("pem/AssessFormListing.aspx?M=2&S=0", "Form Listing")]
@@ -259,7 +285,6 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         [InlineData("pem/ScheduledEvaluations.aspx?M=2&S=2", "Assessments")]
         [InlineData("pem/ProposeCompensation.aspx?M=2&S=2", "Compensations")]
         [InlineData("pem/ParameterForm_PerformanceTargets.aspx?M=2&S=3", "Performance Targets")]
-        [InlineData("WF/WorkFlowAssignments.aspx?M=6&S=0", "Work Flow Assignments")]
         [InlineData("WF/TemplateAccessRights.aspx?EMPGID=0&M=6&S=1", "Template Access Rights")]
         [InlineData("WF/AlertConfig.aspx?ALCID=0&M=6&S=2", "Alert Configuration")]
         public void Screen_OpensUnderItsTitle(string path, string title)
