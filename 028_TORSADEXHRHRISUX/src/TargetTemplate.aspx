@@ -7,17 +7,17 @@
 <asp:Label ID="lblMessage" runat="server" />
 <asp:TextBox ID="txt_PlanId" runat="server" />
 <img id="imgsave" runat="server" />
-<asp:LinkButton ID="btn_SaveTemplate" runat="server" Text="btn_SaveTemplate" />
+<asp:LinkButton ID="btn_SaveTemplate" runat="server" OnClick="btn_SaveTemplate_Click" Text="btn_SaveTemplate" />
 <asp:Label ID="Label1" runat="server" />
 <asp:TextBox ID="TrgtTplt_Title" runat="server" />
-<telerik:RadComboBox ID="cmb_Template" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="cmb_Template" runat="server" OnSelectedIndexChanged="cmb_Template_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
 <asp:Label ID="Label2" runat="server" />
 <telerik:RadTextBox ID="TrgtTplt_Code" runat="server"></telerik:RadTextBox>
 <asp:CheckBox ID="TrgtTplt_Status" runat="server" Text="TrgtTplt_Status" />
 <telerik:RadGrid ID="RadGrid1" runat="server" OnItemCommand="RadGrid1_ItemCommand"></telerik:RadGrid>
 <telerik:RadTabStrip ID="RadTabStrip1" runat="server" OnTabClick="RadTabStrip1_TabClick"><Tabs><telerik:RadTab Text="Detail" /><telerik:RadTab Text="Add New" /></Tabs></telerik:RadTabStrip>
 <img id="imgedit" runat="server" />
-<asp:LinkButton ID="btn_SaveRules" runat="server" Text="btn_SaveRules" />
+<asp:LinkButton ID="btn_SaveRules" runat="server" OnClick="btn_SaveRules_Click" Text="btn_SaveRules" />
 <img id="imgdelete" runat="server" />
 <asp:LinkButton ID="Delete" runat="server" Text="Delete" OnClick="Delete_Click" />
 <asp:Label ID="CKEY" runat="server" />

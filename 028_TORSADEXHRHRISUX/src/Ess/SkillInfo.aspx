@@ -53,7 +53,7 @@
 <asp:Label ID="Label39" runat="server" />
 <asp:CheckBox ID="chk_OutsourceEmployee" runat="server" Text="chk_OutsourceEmployee" />
 <asp:Label ID="Label46" runat="server" />
-<asp:CheckBox ID="chk_ContractualEmployee" runat="server" Text="chk_ContractualEmployee" />
+<asp:CheckBox ID="chk_ContractualEmployee" runat="server" OnCheckedChanged="chk_ContractualEmployee_CheckedChanged" AutoPostBack="true" Text="chk_ContractualEmployee" />
 <table><tr><td id="trContract" runat="server"></td></tr></table>
 <asp:Label ID="Label38" runat="server" />
 <table><tr><td id="trContract1" runat="server"></td></tr></table>
@@ -180,7 +180,7 @@
 <asp:Label ID="lblUploader" runat="server" />
 <asp:Label ID="Label25" runat="server" />
 <asp:FileUpload ID="fuDoc" runat="server" />
-<asp:Button ID="btnUpload" runat="server" Text="btnUpload" />
+<asp:Button ID="btnUpload" runat="server" OnClick="btnAttach_Click" Text="btnUpload" />
 <asp:Label ID="Label26" runat="server" />
 <asp:Label ID="Label27" runat="server" />
 <asp:TextBox ID="txtDescription" runat="server" />

@@ -45,10 +45,10 @@
 <asp:Label ID="lblMessage" runat="server" />
 <asp:Label ID="lbl_action" runat="server" />
 <telerik:RadComboBox ID="ddl_wfActions" runat="server"></telerik:RadComboBox>
-<asp:LinkButton ID="btn_saveAction" runat="server" Text="btn_saveAction" />
+<asp:LinkButton ID="btn_saveAction" runat="server" OnClick="SaveAction_Click" Text="btn_saveAction" />
 <asp:Label ID="Label7" runat="server" />
 <telerik:RadComboBox ID="rcb_WF" runat="server"></telerik:RadComboBox>
-<asp:LinkButton ID="btn_Save" runat="server" Text="btn_Save" />
+<asp:LinkButton ID="btn_Save" runat="server" OnClick="SaveChanges_Click" Text="btn_Save" />
 <asp:Label ID="lbl_CompanyName" runat="server" />
 <asp:Label ID="lbl_chicks" runat="server" />
 <asp:Label ID="lbl_feed" runat="server" />
@@ -92,7 +92,7 @@
 <asp:DropDownList ID="ddlAction" runat="server" OnSelectedIndexChanged="ddlAction_SelectedIndexChanged" AutoPostBack="true" />
 <asp:Label ID="Label3" runat="server" />
 <asp:CheckBox ID="chkComment" runat="server" Text="chkComment" />
-<asp:Button ID="btnSubmitRequest" runat="server" Text="btnSubmitRequest" />
+<asp:Button ID="btnSubmitRequest" runat="server" OnClick="SubmitRequest_Click" Text="btnSubmitRequest" />
 <table><tr id="trClaimAmount" runat="server"><td></td></tr></table>
 <asp:Label ID="Label10" runat="server" />
 <asp:Label ID="Label11" runat="server" />
@@ -101,5 +101,5 @@
 <asp:TextBox ID="txtComment" runat="server" />
 <table id="tbCancel" runat="server"><tr><td></td></tr></table>
 <asp:Label ID="Label6" runat="server" />
-<asp:Button ID="btnCancel" runat="server" Text="btnCancel" />
+<asp:Button ID="btnCancel" runat="server" OnClick="CancelRequest_Click" Text="btnCancel" />
 </asp:Content>

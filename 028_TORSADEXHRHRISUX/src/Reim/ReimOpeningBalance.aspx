@@ -2,9 +2,9 @@
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
 <telerik:RadAjaxManager ID="RadAjaxManager1" runat="server"></telerik:RadAjaxManager>
 <img id="img2" runat="server" />
-<asp:LinkButton ID="NewReimOpeningBal" runat="server" Text="NewReimOpeningBal" />
+<asp:LinkButton ID="NewReimOpeningBal" runat="server" OnClick="NewReimOpeningBal_click" Text="NewReimOpeningBal" />
 <img id="imgedit" runat="server" />
-<asp:LinkButton ID="btnSearch" runat="server" Text="btnSearch" />
+<asp:LinkButton ID="btnSearch" runat="server" OnClick="SearchAttendance_Click" Text="btnSearch" />
 <div id="divbackbutton" runat="server"></div>
 <asp:RadioButton ID="rbBoth" runat="server" Text="rbBoth" />
 <asp:RadioButton ID="rbOwn" runat="server" Text="rbOwn" />

@@ -21,7 +21,7 @@
 <asp:RadioButton ID="rbAdminTeam" runat="server" Text="rbAdminTeam" OnCheckedChanged="rbAdminTeam_CheckedChanged" AutoPostBack="true" />
 <asp:RadioButton ID="rbAllEmployee" runat="server" Text="rbAllEmployee" OnCheckedChanged="rbAllEmployee_CheckedChanged" AutoPostBack="true" />
 <asp:HiddenField ID="hfIsAdminUser" runat="server" />
-<asp:CheckBox ID="chkClosed" runat="server" Text="chkClosed" />
+<asp:CheckBox ID="chkClosed" runat="server" OnCheckedChanged="chkClosedJob_CheckedChanged" AutoPostBack="true" Text="chkClosed" />
 <asp:RadioButton ID="rdbAll" runat="server" Text="rdbAll" />
 <asp:RadioButton ID="rdbRecent" runat="server" Text="rdbRecent" />
 <asp:RadioButton ID="rdbInitial" runat="server" Text="rdbInitial" />

@@ -9,7 +9,7 @@
 <img id="imgedit" runat="server" />
 <asp:LinkButton ID="NewRequest" runat="server" Text="NewRequest" OnClick="NewRequest_Click" />
 <img id="imgdelete" runat="server" />
-<asp:LinkButton ID="btnSearch" runat="server" Text="btnSearch" />
+<asp:LinkButton ID="btnSearch" runat="server" OnClick="Search_Click" Text="btnSearch" />
 <asp:Label ID="lbl_RequestID" runat="server" />
 <telerik:RadNumericTextBox ID="TXT_REQID" runat="server"></telerik:RadNumericTextBox>
 <asp:Label ID="lbl_Location" runat="server" />

@@ -1,8 +1,8 @@
 <%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.Scheduling" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
 <div id="Style1" runat="server"><img id="imgdelete" runat="server" /></div>
-<asp:LinkButton ID="SearchEvaluation" runat="server" Text="SearchEvaluation" />
-<asp:LinkButton ID="btn_GenerateLetters" runat="server" Text="btn_GenerateLetters" />
+<asp:LinkButton ID="SearchEvaluation" runat="server" OnClick="SearchForScheduling_Click" Text="SearchEvaluation" />
+<asp:LinkButton ID="btn_GenerateLetters" runat="server" OnClick="GenerateLetters_Click" Text="btn_GenerateLetters" />
 <asp:UpdatePanel ID="UpdtPnel_Template" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <telerik:RadComboBox ID="ddlb_Template" runat="server"></telerik:RadComboBox>
 <asp:CheckBox ID="chkClosed" runat="server" Text="chkClosed" OnCheckedChanged="chkClosed_CheckedChanged" AutoPostBack="true" />
@@ -12,7 +12,7 @@
 <telerik:RadDateTimePicker ID="To_Date_Time" runat="server"></telerik:RadDateTimePicker>
 <telerik:RadComboBox ID="ddlAssessor" runat="server"></telerik:RadComboBox>
 <telerik:RadTextBox ID="txtCandidate" runat="server"></telerik:RadTextBox>
-<telerik:RadComboBox ID="ddlFinalStatus" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="ddlFinalStatus" runat="server" OnSelectedIndexChanged="DDFinalState_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
 <telerik:RadComboBox ID="ddlOfferStatus" runat="server"></telerik:RadComboBox>
 <telerik:RadComboBox ID="ddlJoinStatus" runat="server"></telerik:RadComboBox>
 <telerik:RadComboBox ID="ddlAssessmentStatus" runat="server"></telerik:RadComboBox>
@@ -26,7 +26,7 @@
 <telerik:RadComboBox ID="ddl_BlkAssessor" runat="server"></telerik:RadComboBox>
 <asp:Label ID="BlkEvaluation" runat="server" />
 <telerik:RadComboBox ID="ddl_BlkAssesmentForm" runat="server"></telerik:RadComboBox>
-<asp:Button ID="btnBlkSaveSchedule" runat="server" Text="btnBlkSaveSchedule" />
+<asp:Button ID="btnBlkSaveSchedule" runat="server" OnClick="BlkSaveSchedule_Click" Text="btnBlkSaveSchedule" />
 <asp:GridView ID="grdParent" runat="server" OnRowCommand="grdParent_RowCommand" OnPageIndexChanging="grdParent_PageIndexChanging1" />
 <asp:Image ID="imgerror" runat="server" />
 <asp:Image ID="imgsuccess" runat="server" />

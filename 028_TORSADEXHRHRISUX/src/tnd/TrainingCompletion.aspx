@@ -12,7 +12,7 @@
 <input type="hidden" id="HtotalUtilized" runat="server" />
 <img id="imgedit" runat="server" />
 <asp:LinkButton ID="btnUpdateEnrollment" runat="server" Text="btnUpdateEnrollment" OnClick="btnUpdateEnrollment_Click" />
-<telerik:RadComboBox ID="ddlCourse" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="ddlCourse" runat="server" OnSelectedIndexChanged="ddlcourse_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
 <telerik:RadComboBox ID="ddlCourseCalender" runat="server" OnSelectedIndexChanged="ddlCourseCalender_SelectedIndexChanged" AutoPostBack="true" OnItemDataBound="ddlCourseCalender_ItemDataBound"></telerik:RadComboBox>
 <asp:Label ID="Label1" runat="server" />
 <asp:TextBox ID="txtMinSeat" runat="server" />
