@@ -208,5 +208,23 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             site.PostBack(Content + button);
             Assert.Equal(message, site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
         }
+
+        /// <summary>Off days: Sunday chosen as the off day of a leave group in December 2026 sets its four Sundays off.</summary>
+        [Fact]
+        public void OffDaysSaved()
+        {
+            string group = "UXLG" + DateTime.Now.ToString("HHmmssff");
+            Site.Exec("INSERT INTO SETUP_LEAVEGROUP (LVG_ID, LVG_CODE, LVG_TITLE, CPY_ID) VALUES ('" + group + "', '" + group + "', 'Off day group', 1)");
+            Site site = Site.SignedIn();
+            Open(site, "Pers/OffDays.aspx?M=5&S=0");
+            site.PostBack(Content + "SaveChanges", Content + "rdc_Calender_Period", "12", Content + "ddlLeaveGroup", group, Content + "lsbOffdays", "Sunday");
+            string message = site.Text("ctl00_ContentPlaceHolder1_lblMessage");
+            object days = Scalar("SELECT COUNT(*) FROM hr_leave_offday_setup WHERE lod_lg_code = '" + group + "' AND lod_period = '12' AND lod_day_desc = 'Sunday'");
+            Site.Exec("DELETE FROM hr_leave_offday_setup WHERE lod_lg_code = '" + group + "'");
+            Site.Exec("DELETE FROM setup_hr_offdays WHERE od_lg_code = '" + group + "'");
+            Site.Exec("DELETE FROM SETUP_LEAVEGROUP WHERE LVG_ID = '" + group + "'");
+            Assert.Equal("Record saved succussfully.", message);
+            Assert.Equal(4L, Convert.ToInt64(days));
+        }
     }
 }
