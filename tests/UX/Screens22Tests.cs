@@ -125,22 +125,31 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
-        // The template group listing lists the employee groups that hold templates.
+        // Template access rights need a template; saved for a template group, the group is listed by the template group listing.
         [Fact]
-        public void TemplateGroupListing_Search_ListsTemplateGroup()
+        public void TemplateAccessRights_TemplateRequired_SavedGroupListed()
         {
             string key = NewKey();
             Site.Exec("INSERT INTO SETUP_EMP_GROUP (EMPGRP_ID, EMPGRP_CODE, EMPGRP_TITLE, EMPGRP_GROUP_TYPE) VALUES ('" + key + "', '" + key + "', 'Group " + key + "', 'Templates')");
-            Site.Exec("INSERT INTO SETUP_TEMP_GROUP_DETAIL (EMPGRP_ID, TEMPGRP_SEQ_NO, TMP_ID) VALUES ('" + key + "', 1, '" + key + "')");
+            Site.Exec("INSERT INTO SETUP_WF (WF_ID, WF_TITLE, WF_NOOFSTAGES, WF_STATUS, WFE_ID) VALUES ('" + key + "', 'WF " + key + "', 2, 'A', 5)");
+            Site.Exec("INSERT INTO WF_TEMPLATE (TMP_ID, TMP_NAME, WF_ID) VALUES ('" + key + "', 'Template " + key + "', '" + key + "')");
             try
             {
-                Site site = Open("WF/TemplateGroupListing.aspx?ClickTag=0&M=6&S=1");
+                Site site = Open("WF/TemplateAccessRights.aspx?EMPGID=0&M=6&S=1");
+                site.PostBack(P + "btnSave", P + "ddl_GroupType", key);
+                Assert.Equal("Please select Templates.", Message(site));
+                site.PostBack(P + "btnSave", P + "ddl_GroupType", key, P + "lsbTemplates", key);
+                Assert.Equal("Record Saved Successfully.", Message(site));
+                Assert.Equal(key, Scalar("SELECT TMP_ID FROM SETUP_TEMP_GROUP_DETAIL WHERE EMPGRP_ID = '" + key + "'"));
+                site.PostBack(P + "btnBack");
                 site.PostBack(P + "btnSearch");
                 Assert.Contains("<td>" + key + "</td><td>Group " + key + "</td>", site.Html);
             }
             finally
             {
                 Site.Exec("DELETE FROM SETUP_TEMP_GROUP_DETAIL WHERE EMPGRP_ID = '" + key + "'");
+                Site.Exec("DELETE FROM WF_TEMPLATE WHERE TMP_ID = '" + key + "'");
+                Site.Exec("DELETE FROM SETUP_WF WHERE WF_ID = '" + key + "'");
                 Site.Exec("DELETE FROM SETUP_EMP_GROUP WHERE EMPGRP_ID = '" + key + "'");
             }
         }
@@ -285,7 +294,6 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         [InlineData("pem/ScheduledEvaluations.aspx?M=2&S=2", "Assessments")]
         [InlineData("pem/ProposeCompensation.aspx?M=2&S=2", "Compensations")]
         [InlineData("pem/ParameterForm_PerformanceTargets.aspx?M=2&S=3", "Performance Targets")]
-        [InlineData("WF/TemplateAccessRights.aspx?EMPGID=0&M=6&S=1", "Template Access Rights")]
         [InlineData("WF/AlertConfig.aspx?ALCID=0&M=6&S=2", "Alert Configuration")]
         public void Screen_OpensUnderItsTitle(string path, string title)
         {

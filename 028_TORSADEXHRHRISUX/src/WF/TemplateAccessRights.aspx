@@ -5,7 +5,7 @@
 <asp:Label ID="lblMessage" runat="server" />
 <input type="hidden" id="hEMPGID" runat="server" />
 <img id="imgsave" runat="server" />
-<asp:LinkButton ID="btnSave" runat="server" Text="btnSave" OnClick="btnSave_Click" />
+<asp:LinkButton ID="btnSave" runat="server" Text="Add" OnClick="btnSave_Click" />
 <img id="img3" runat="server" />
 <asp:LinkButton ID="btnBack" runat="server" Text="btnBack" OnClick="btnBack_Click" />
 <asp:Label ID="Label1" runat="server" />
@@ -19,7 +19,7 @@
 <asp:CheckBox ID="chkAdminGroup" runat="server" Text="chkAdminGroup" />
 <asp:Label ID="Label6" runat="server" />
 <asp:Label ID="Label5" runat="server" />
-<telerik:RadComboBox ID="ddl_GroupType" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="ddl_GroupType" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ddl_GroupType_IndexChanged"></telerik:RadComboBox>
 <asp:Label ID="Label2" runat="server" />
-<asp:ListBox ID="lsbTemplates" runat="server" />
+<asp:ListBox ID="lsbTemplates" runat="server" SelectionMode="Multiple" />
 </asp:Content>
