@@ -215,5 +215,20 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Matches("^ [0-9]+$", site.Text("LnkAnnouncement"));
             Assert.Contains("id=\"personnelLink\" href=\"/pers/PersonnelIndex.aspx?M=5&amp;S=0\"", html);
         }
+
+        [Fact]
+        public void AttendanceOfAnEmployeeListedForTheDates()
+        {
+            Site.Exec("INSERT IGNORE INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('UXAT18', 'UXAT18', 'Attending', 'Employee', '1')");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD) SELECT 'UXAT18', 1 FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = 'UXAT18')");
+            Site.Exec("INSERT IGNORE INTO ATT_ATTENDANCE_SCHEDULE (ASS_ID, EMP_ID, CLP_ID, ATD_SCHEDULE_DATE, ATD_REMARKS, ATD_LATE_IN, LT_ID, ATD_DISASTER_TAG, ATD_LATEIN_ALLOWED, ATD_EARLYOUT_ALLOWED) VALUES (918018, 'UXAT18', 12, '2026-12-10', 'On site 918018', 0, '0', 0, 0, 0)");
+            string token;
+            Site site = SignedIn(out token);
+            Open(site, "Atten/ManualAttendance.aspx?M=8&S=2", token);
+            site.PostBack(Content + "rbAllEmployee", Content + "Team", "rbAllEmployee");
+            site.PostBack(Content + "btnSearch", Content + "Team", "rbAllEmployee", Content + "lsbEmployee", "UXAT18",
+                Content + "rdpFromDateSearch$dateInput", "2026-12-01", Content + "rdpToDateSearch$dateInput", "2026-12-13");
+            Assert.Contains("On site 918018", site.Html);
+        }
     }
 }
