@@ -200,5 +200,23 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Contains("redirectAssessment(" + id + ")", site.Html);
             Site.Exec("DELETE FROM PRFM_ASMNTPLAN WHERE PLN_ID = 91501 OR PLN_TITLE = '" + title + "'");
         }
+
+        /// <summary>The candidate history search lists the history candidates who applied in the period chosen.</summary>
+        [Fact]
+        public void CandidateHistoryListsTodaysApplicants()
+        {
+            string id = "C" + DateTime.Now.ToString("HHmmssff");
+            Site.Exec("INSERT INTO RECT_CANDIDATE (CND_ID, CND_NAME, CND_LASTNAME, CND_APPLIEDON, CND_APPLICATIONSTATE, CND_IS_HISTORY, CPY_ID) VALUES ('" + id + "', 'Zara', '" + id + "', CURDATE(), 3, 1, 1)");
+            Site.Exec("INSERT INTO RECT_CANDIDATESTATUSHISTORY (CND_ID, CND_SEQUENCENO, CND_HISCURRENT, CPY_ID) VALUES ('" + id + "', 1, '3', 1)");
+            string token;
+            Site site = SignedIn(out token);
+            Open(site, "rec/CandidateHistory.aspx?M=1&S=2", token);
+            site.PostBack(Content + "btnSearch", Content + "ddlApplyDate", "Today");
+            Assert.Contains("Zara  " + id, site.Html);
+            site.PostBack(Content + "btnSearch", Content + "ddlApplyDate", "Yesterday");
+            Assert.DoesNotContain("Zara  " + id, site.Html);
+            Site.Exec("DELETE FROM RECT_CANDIDATESTATUSHISTORY WHERE CND_ID = '" + id + "'");
+            Site.Exec("DELETE FROM RECT_CANDIDATE WHERE CND_ID = '" + id + "'");
+        }
     }
 }
