@@ -285,6 +285,15 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // The performance targets report hands the chosen year and status to the report viewer it opens.
+        [Fact]
+        public void PerformanceTargetsReport_PreviewOpensViewerForYearAndStatus()
+        {
+            Site site = Open("pem/ParameterForm_PerformanceTargets.aspx?M=2&S=3");
+            site.PostBack(P + "btn_preview", P + "ddlb_Year", "2010", P + "ddlb_status", "-1");
+            Assert.Contains("window.open('../Home/ViewReport.aspx?ReportName=PerformanceTargets&EmpID=&Year=2010&Status=-1'", site.Html);
+        }
+
         // The other screens open at the URLs their menus and links give, under their title.
         [Theory]
         [InlineData("pem/AssessFormListing.aspx?M=2&S=0", "Form Listing")]
@@ -293,7 +302,6 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         [InlineData("pem/DefineTargetsBlank.aspx?M=2&S=1", "Define &amp; Mark Target")]
         [InlineData("pem/ScheduledEvaluations.aspx?M=2&S=2", "Assessments")]
         [InlineData("pem/ProposeCompensation.aspx?M=2&S=2", "Compensations")]
-        [InlineData("pem/ParameterForm_PerformanceTargets.aspx?M=2&S=3", "Performance Targets")]
         [InlineData("WF/AlertConfig.aspx?ALCID=0&M=6&S=2", "Alert Configuration")]
         public void Screen_OpensUnderItsTitle(string path, string title)
         {

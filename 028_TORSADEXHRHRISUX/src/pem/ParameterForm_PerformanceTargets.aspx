@@ -13,7 +13,7 @@
 <asp:RadioButton ID="rbAllEmp1" runat="server" Text="rbAllEmp1" />
 <asp:Label ID="lbl_Status" runat="server" />
 <asp:Label ID="Label8" runat="server" />
-<telerik:RadComboBox ID="ddlb_status" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="ddlb_status" runat="server"><telerik:RadComboBoxItem runat="server" Text="All" Value="-1" /></telerik:RadComboBox>
 <asp:Label ID="Label3" runat="server" />
 <asp:Label ID="Label2" runat="server" />
 <telerik:RadComboBox ID="ddlb_Employee" runat="server" OnSelectedIndexChanged="ddlb_Employee_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
