@@ -171,16 +171,33 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Equal(stored, Convert.ToInt32(clrStatus));
         }
 
-        /// <summary>The synchronisation status screen opens the sync report in the report viewer, which shows it.</summary>
-        [Fact]
-        public void SynchReportOpened()
+        /// <summary>The report screens open their report in the report viewer, which shows it.</summary>
+        [Theory]
+        [InlineData("Pers/SynchingStatus.aspx?M=6&S=4", "btnView1", "SynchReport")]
+        [InlineData("Ess/ReportSelectionCriteria.aspx?M=7&S=5&ReportName=LeaveTemplateReport", "btn_preview", "LeaveTemplateReport")]
+        [InlineData("Pers/ReportSelectionCriteria.aspx?M=5&S=4&ReportName=DeploymentStatus", "btn_preview", "DeploymentStatus")]
+        [InlineData("Pers/EmpTraining.aspx?M=5&S=4&ReportName=EmpTraining", "btn_preview", "EmpTraining")]
+        [InlineData("Pers/DepartmentList.aspx?M=5&S=4", "rdbtnSubmitt", "")]
+        public void ReportOpened(string path, string button, string report)
         {
+            // a grade, department and designation to choose "ALL" of
+            Site.Exec("INSERT IGNORE INTO SETUP_EMPLOYEEGRADE (EMPG_ID, EMPG_CODE, EMPG_TITLE, CPY_ID) VALUES ('UX23', 'UX23', 'Grade', 1)");
+            Site.Exec("INSERT IGNORE INTO SETUP_DEPARTMENT (DPT_ID, DPT_CODE, DPT_TITLE, CPY_ID) VALUES ('UX23', 'UX23', 'Department', 1)");
+            Site.Exec("INSERT IGNORE INTO SETUP_DESIGNATION (DSG_ID, DSG_CODE, DSG_TITLE, CPY_ID) VALUES ('UX23', 'UX23', 'Designation', 1)");
             Site site = Site.SignedIn();
-            Open(site, "Pers/SynchingStatus.aspx?M=6&S=4");
-            string html = site.PostBack(Content + "btnView1");
-            string url = System.Text.RegularExpressions.Regex.Match(html, @"window.open\('\.\./(Home/ViewReport\.aspx\?ReportName=SynchReport[^']*)'").Groups[1].Value;
-            Assert.NotEqual("", url);
-            Open(site, url);
+            Open(site, path);
+            string html = site.PostBack(Content + button);
+            string url = System.Text.RegularExpressions.Regex.Match(html, @"window.open\('\.\./([Hh]ome/ViewReport\.aspx\?ReportName=" + report + "[^']*)'").Groups[1].Value;
+            try
+            {
+                Assert.True(url != "", html);
+                Open(site, url);
+            }
+            finally
+            {
+                foreach (string t in new[] { "SETUP_EMPLOYEEGRADE WHERE EMPG_ID", "SETUP_DEPARTMENT WHERE DPT_ID", "SETUP_DESIGNATION WHERE DSG_ID" })
+                    Site.Exec("DELETE FROM " + t + " = 'UX23'");
+            }
         }
 
         /// <summary>Add email: each click on create adds one more address box, kept across post-backs.</summary>
