@@ -18,7 +18,7 @@
 <asp:DropDownList ID="ddlJobRequest" runat="server" />
 <asp:CheckBox ID="chkClosed" runat="server" OnCheckedChanged="chkClosed_Advance_CheckedChanged" AutoPostBack="true" Text="chkClosed" />
 <asp:Label ID="Label1" runat="server" />
-<asp:DropDownList ID="ddlApplyDate" runat="server" OnSelectedIndexChanged="ddlApplyDate_SelectedIndexChanged" AutoPostBack="true" />
+<asp:DropDownList ID="ddlApplyDate" runat="server" OnSelectedIndexChanged="ddlApplyDate_SelectedIndexChanged" AutoPostBack="true"><asp:ListItem Text="Today" Value="Today" /><asp:ListItem Text="Yesterday" Value="Yesterday" /><asp:ListItem Text="This Week" Value="This Week" /><asp:ListItem Text="Last Week" Value="Last Week" /><asp:ListItem Text="This Month" Value="This Month" /><asp:ListItem Text="Last Month" Value="Last Month" /><asp:ListItem Text="Date Range" Value="Date Range" /></asp:DropDownList>
 <table><tr><td id="tdDateRange" runat="server"></td></tr></table>
 <telerik:RadDatePicker ID="rdp_FromDate" runat="server"></telerik:RadDatePicker>
 <telerik:RadDatePicker ID="rdp_ToDate" runat="server"></telerik:RadDatePicker>
@@ -44,7 +44,7 @@
 <asp:ImageButton ID="imgOther" runat="server" />
 <table id="tbOther" runat="server"><tr><td></td></tr></table>
 <asp:Label ID="lbl_AppStatus" runat="server" />
-<asp:DropDownList ID="ddlApplicationState" runat="server" />
+<asp:DropDownList ID="ddlApplicationState" runat="server"><asp:ListItem Text="Please Select" Value="0" /><asp:ListItem Text="Short listed" Value="3" /><asp:ListItem Text="Rejected" Value="4" /><asp:ListItem Text="Reviewed" Value="5" /><asp:ListItem Text="Not Suitable" Value="6" /><asp:ListItem Text="Future Interest" Value="7" /><asp:ListItem Text="Being Processed" Value="8" /></asp:DropDownList>
 <asp:Label ID="Label2" runat="server" />
 <asp:DropDownList ID="ddlRating" runat="server" />
 <asp:Label ID="lblSalayForm" runat="server" />
@@ -58,5 +58,5 @@
 <asp:DropDownList ID="ddlGender" runat="server" />
 <asp:Label ID="lblAge" runat="server" />
 <telerik:RadNumericTextBox ID="txtAge" runat="server"></telerik:RadNumericTextBox>
-<telerik:RadGrid ID="gvCandidateLocal" runat="server" OnItemCommand="gvCandidateLocal_ItemCommand" OnNeedDataSource="gvCandidateLocal_NeedDataSource"></telerik:RadGrid>
+<telerik:RadGrid ID="gvCandidateLocal" runat="server" OnItemCommand="gvCandidateLocal_ItemCommand" OnNeedDataSource="gvCandidateLocal_NeedDataSource"><Columns><telerik:GridBoundColumn UniqueName="Select" /><telerik:GridBoundColumn UniqueName="Row" /><telerik:GridBoundColumn DataField="CND_ID" UniqueName="CND_ID" Display="false" /><telerik:GridBoundColumn DataField="CND_NAME" UniqueName="CND_NAME" HeaderText="Name" /><telerik:GridBoundColumn DataField="JD_TITLE" UniqueName="JD_TITLE" HeaderText="Job" /><telerik:GridBoundColumn DataField="STATUS" UniqueName="STATUS" HeaderText="Status" /><telerik:GridBoundColumn DataField="CND_EMAIL" UniqueName="CND_EMAIL" HeaderText="Email" /><telerik:GridBoundColumn DataField="CND_APPLIEDON" UniqueName="CND_APPLIEDON" HeaderText="Applied On" /></Columns></telerik:RadGrid>
 </asp:Content>

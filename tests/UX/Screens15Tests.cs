@@ -218,5 +218,22 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Site.Exec("DELETE FROM RECT_CANDIDATESTATUSHISTORY WHERE CND_ID = '" + id + "'");
             Site.Exec("DELETE FROM RECT_CANDIDATE WHERE CND_ID = '" + id + "'");
         }
+
+        /// <summary>The candidate search lists the candidates found by name and application state, with the state named.</summary>
+        [Theory]
+        [InlineData("3", true)]
+        [InlineData("4", false)]
+        public void CandidatesFoundByNameAndState(string state, bool found)
+        {
+            string id = "M" + DateTime.Now.ToString("HHmmssff");
+            Site.Exec("INSERT INTO RECT_CANDIDATE (CND_ID, CND_NAME, CND_LASTNAME, CND_APPLIEDON, CND_APPLICATIONSTATE, REQ_ID, CPY_ID) VALUES ('" + id + "', 'Omar" + id + "', 'Ali', CURDATE(), 3, 0, 1)");
+            string token;
+            Site site = SignedIn(out token);
+            Open(site, "CandidateMangement.aspx?M=1&S=2", token);
+            site.PostBack(Content + "btnSearch", Content + "ddlApplyDate", "Today", Content + "txtCanName", "Omar" + id, Content + "ddlApplicationState", state);
+            Assert.Equal(found, site.Html.Contains("Omar" + id + "  Ali"));
+            if (found) Assert.Contains("Short listed", site.Html);
+            Site.Exec("DELETE FROM RECT_CANDIDATE WHERE CND_ID = '" + id + "'");
+        }
     }
 }
