@@ -321,7 +321,7 @@ namespace Telerik.Web.UI
         public event GridCommandEventHandler CancelCommand;
         public event GridPageChangedEventHandler PageIndexChanged;
 
-        List<int> EditIndexes
+        public List<int> EditIndexes
         {
             get { List<int> list = ViewState["EditIndexes"] as List<int>; if (list == null) ViewState["EditIndexes"] = list = new List<int>(); return list; }
         }

@@ -138,7 +138,7 @@ namespace TORSADEX.HR.HRIS.UX.csp
         {
             IBLOperations _DocumentCategory = EssBLFactory.GetDocumentCategory();
             IEnvelope _envelope = new Envelope();
-            DataSet _ds = (DataSet)_DocumentCategory.GetAll(RecordStatus.Count).GetMaster();
+            DataSet _ds = (DataSet)_DocumentCategory.GetAll(RecordStatus.All).GetMaster();
 
             if ((_ddlSortOrder == "1") || (_ddlSortOrder == "2"))
                 _ds.Tables[0].Columns.Add("Desc", typeof(string), "'('+DCT_CODE+')' + ' ' + DCT_TITLE");
@@ -171,7 +171,7 @@ namespace TORSADEX.HR.HRIS.UX.csp
         {
             IBLReportGroup _ReportGroupBL = CorespondenceBLFactory.GetReportGroup() as IBLReportGroup;
             IEnvelope _env = new Envelope();
-            DataSet ds = (DataSet)_ReportGroupBL.GetAll(RecordStatus.Count).GetMaster();
+            DataSet ds = (DataSet)_ReportGroupBL.GetAll(RecordStatus.All).GetMaster();
             if (ds.Tables[0].Rows.Count > 0)
             {
 

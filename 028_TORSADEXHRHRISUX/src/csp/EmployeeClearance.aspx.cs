@@ -258,7 +258,7 @@ namespace TORSADEX.HR.HRIS.UX.csp
             contentcolumn.Visible = true;
             UXUtilities.ShowMenus(Master, 4, int.Parse(Request.QueryString["S"].ToString()), 4);
             UXUtilities.ShowGroups(Master, 4);
-            Utilities.SetMessage(lblMessage, "", MessageType.Info);
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
         }
 
 
@@ -410,7 +410,7 @@ namespace TORSADEX.HR.HRIS.UX.csp
 
             imgsuccess.Visible = true;
             imgerror.Visible = false;
-            Utilities.SetMessage(lblMessage, "Record Saved Successfully", MessageType.Info);
+            Utilities.SetMessage(lblMessage, "Record Saved Successfully", MessageType.Information);
             RefreshUrl();
             ResetControls();
 

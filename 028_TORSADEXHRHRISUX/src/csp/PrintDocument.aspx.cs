@@ -32,7 +32,7 @@ namespace TORSADEX.HR.HRIS.UX.csp
 
             imgerror.Visible = false;
             imgsuccess.Visible = false;
-            Utilities.SetMessage(lblMessage, "", MessageType.Info);  
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);  
             if (Page.IsPostBack)
             { 
             }

@@ -145,7 +145,7 @@ namespace TORSADEX.HR.HRIS.UX.csp
          
             // RadGrid1_DataBound reads CurrentStatus and fails if it is missing, so it must be set
             // before the grid is bound.
-            ViewState["CurrentStatus"] = CurrentStatus.Active.ToString();
+            ViewState["CurrentStatus"] = CurrentStatus.PageLoad.ToString();
             // The code settings must be loaded before BindData, which uses CodePrefixLength to
             // decide whether to add the ACTUALCODE column.
             AutoCodeTag();
@@ -532,11 +532,11 @@ namespace TORSADEX.HR.HRIS.UX.csp
                     HCode.Value = item["ACTUALCODE"].Text;
                 else
                     HCode.Value = item["RptGrp_Code"].Text;
-                // Active, Hold and Inactive all open the first row in the detail tab. Any other
+                // PageLoad, Edit and Delete all open the first row in the detail tab. Any other
                 // status clears the form for a new entry.
-                if (ViewState["CurrentStatus"].ToString() == CurrentStatus.Active.ToString() ||
-                    ViewState["CurrentStatus"].ToString() == CurrentStatus.Hold.ToString() ||
-                    ViewState["CurrentStatus"].ToString() == CurrentStatus.Inactive.ToString())
+                if (ViewState["CurrentStatus"].ToString() == CurrentStatus.PageLoad.ToString() ||
+                    ViewState["CurrentStatus"].ToString() == CurrentStatus.Edit.ToString() ||
+                    ViewState["CurrentStatus"].ToString() == CurrentStatus.Delete.ToString())
                 {
                     RadTabStrip1.Tabs[0].Selected = true;
                     if (CodePrefixLength != 0)

@@ -23,7 +23,7 @@ namespace TORSADEX.HR.HRIS.UX.csp
             imgerror.Visible = false;
             imgsuccess.Visible = false;
             lblMessage.Visible = true;
-            Utilities.SetMessage(lblMessage, " ", MessageType.Info);
+            Utilities.SetMessage(lblMessage, " ", MessageType.Information);
 
             if (!IsPostBack)
             {
@@ -148,7 +148,7 @@ namespace TORSADEX.HR.HRIS.UX.csp
             IBLReportGroup _ibl =  CORESPONDENCE.BUSINESSLOGIC.CorespondenceBLFactory.GetReportGroup() as IBLReportGroup;
             IEnvelope _env = new Envelope();
 
-            DataSet ds = _ibl.GetAll(RecordStatus.ALL).GetMaster() as DataSet;
+            DataSet ds = _ibl.GetAll(RecordStatus.All).GetMaster() as DataSet;
 
             if (_ddlSortOrder == "1" || _ddlSortOrder == "2")
                 ds.Tables[0].Columns.Add("Desc", typeof(string), "'('+RptGrp_CODE+')' + ' ' + RptGrp_Title");
@@ -529,7 +529,7 @@ namespace TORSADEX.HR.HRIS.UX.csp
                     {
                         imgerror.Visible = false;
                         imgsuccess.Visible = true;
-                        Utilities.SetMessage(lblMessage, "Record Deleted Successfully",  MessageType.Info);
+                        Utilities.SetMessage(lblMessage, "Record Deleted Successfully",  MessageType.Information);
 
                         
 
@@ -574,7 +574,7 @@ namespace TORSADEX.HR.HRIS.UX.csp
                         LoadTemplateGrid();
                         imgerror.Visible = false;
                         imgsuccess.Visible = true;
-                        Utilities.SetMessage(lblMessage, "Record Saved Successfully",  MessageType.Info);
+                        Utilities.SetMessage(lblMessage, "Record Saved Successfully",  MessageType.Information);
                         ResetForm(); 
                     }
                     else if (result == 0)

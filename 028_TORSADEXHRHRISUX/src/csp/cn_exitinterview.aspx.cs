@@ -471,10 +471,10 @@ namespace TORSADEX.HR.HRIS.UX.csp
 
                 string exceptionMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (exceptionMessage != null)
-                    Utilities.SetMessage(lblMessage, exceptionMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, exceptionMessage, MessageType.Error);
                 else
                 {
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                     if (lblMessage.Text.Length > 60)
                         lblMessage.Text = lblMessage.Text.Substring(0, 60);
 
@@ -617,10 +617,10 @@ namespace TORSADEX.HR.HRIS.UX.csp
 
                 string exceptionMessage = Utilities.GetExceptionMessage(ex.Message);
                 if (exceptionMessage != null)
-                    Utilities.SetMessage(lblMessage, exceptionMessage, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, exceptionMessage, MessageType.Error);
                 else
                 {
-                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                     if (lblMessage.Text.Length > 100)
                         lblMessage.Text = lblMessage.Text.Substring(0, 100);
 

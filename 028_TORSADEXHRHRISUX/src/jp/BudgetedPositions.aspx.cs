@@ -54,7 +54,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
         private void GetDepartments()
         {
             IBLOperations ddlDepartmentsBLO = SetupBLFactory.GetDepartment();
-            DataSet dsDepartment = (DataSet)ddlDepartmentsBLO.GetAll(RecordStatus.ACTIVE).GetMaster();
+            DataSet dsDepartment = (DataSet)ddlDepartmentsBLO.GetAll(RecordStatus.Active).GetMaster();
             DataView dataView;
             if (_ddlSortOrder == "1" || _ddlSortOrder == "2")
                 dsDepartment.Tables[0].Columns.Add("Desc", typeof(string),
@@ -77,7 +77,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
         private void GetLocation()
         {
             IBLOperations ddlLocations = SetupBLFactory.GetLocation();
-            DataSet dsLocation = (DataSet)ddlLocations.GetAll(RecordStatus.ACTIVE).GetMaster();
+            DataSet dsLocation = (DataSet)ddlLocations.GetAll(RecordStatus.Active).GetMaster();
             DataView dataView;
             if (_ddlSortOrder == "1" || _ddlSortOrder == "2")
                 dsLocation.Tables[0].Columns.Add("Desc", typeof(string),
@@ -261,7 +261,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
         {
             imgsuccess.Visible = false;
             imgerror.Visible = false;
-            TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, "", MessageType.Info);
+            TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, "", MessageType.Information);
             GridBudgetedPositions.DataSource = null;
             GridBudgetedPositions.DataBind();
             getJDSearchCriteria();
@@ -274,7 +274,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
             ScriptManager.RegisterClientScriptBlock(Page, typeof(Page), "",
                  "$.showprogress();", true);
             imgsuccess.Visible = false; imgerror.Visible = false;
-            TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, "", MessageType.Info);
+            TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, "", MessageType.Information);
             try
             {
                 bool isChecked = false;
@@ -443,7 +443,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
 
             imgsuccess.Visible = false;
             imgerror.Visible = false;
-            TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, "", MessageType.Info);
+            TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, "", MessageType.Information);
 
             if (e.CommandName.Equals("UpdateBP"))
             {

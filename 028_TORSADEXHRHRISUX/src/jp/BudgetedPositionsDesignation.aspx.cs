@@ -188,7 +188,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
         {
             imgsuccess.Visible = false;
             imgerror.Visible = false;
-            Utilities.SetMessage(this.lblMessage, "", MessageType.Info);
+            Utilities.SetMessage(this.lblMessage, "", MessageType.Information);
             // Clearing and binding first drops the current rows, so a failed reload leaves the
             // grid empty rather than showing stale data.
             this.GridBudgetedPositions.DataSource = null;
@@ -206,7 +206,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
             ScriptManager.RegisterClientScriptBlock(this.Page, typeof(Page), "", "$.showprogress();", true);
             imgsuccess.Visible = false;
             imgerror.Visible = false;
-            Utilities.SetMessage(this.lblMessage, "", MessageType.Info);
+            Utilities.SetMessage(this.lblMessage, "", MessageType.Information);
             try
             {
                 bool IsEmpEffected = false;
@@ -357,7 +357,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
         {
             imgsuccess.Visible = false;
             imgerror.Visible = false;
-            Utilities.SetMessage(this.lblMessage, "", MessageType.Info);
+            Utilities.SetMessage(this.lblMessage, "", MessageType.Information);
             if (e.CommandName.Equals("UpdateBP"))
             {
                 // The row values are read before the try block, so a failure in these lookups is

@@ -483,7 +483,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
 
                 SETUP.CORE.HRMSSynlogSchema BSynLog1 = new SETUP.CORE.HRMSSynlogSchema();
                 BSynLog1.HSL_Isyncid = CommonMethods.getMaxSyncID();
-                BSynLog1.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.JD.ToString());
+                BSynLog1.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.JPFL_JD.ToString());
                 BSynLog1.HSL_sEmployee = Convert.ToString(((Dictionary<string, string>)Session["User"])["Name"]);
                 BSynLog1.HSL_spkname1 = JDCode;
                 BSynLog1.HSL_spkname2 = string.Empty;
@@ -491,7 +491,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
                 BSynLog1.HSL_spkname4 = string.Empty;
                 BSynLog1.HSL_spkname5 = string.Empty;
                 BSynLog1.HSL_spkname6 = string.Empty;
-                BSynLog1.HSL_saction = TORSADEX.HR.HRIS.CORE.SyncAction.Delete.ToString();
+                BSynLog1.HSL_saction = TORSADEX.HR.HRIS.CORE.SyncAction.D.ToString();
                 BSynLog1.HSL_syncTag = 0;
                 BSynLog1.HSL_HRMSsyncTag = 0;
                 BSynLog1.HSL_HRMSsyncMessage = string.Empty;

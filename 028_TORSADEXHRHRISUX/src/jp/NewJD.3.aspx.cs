@@ -33,7 +33,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
             imgerror.Visible = false;
             // The message is cleared at the start of every command, so a result from an earlier
             // postback never stays on screen.
-            Utilities.SetMessage(lblMessage, "", MessageType.Failure);
+            Utilities.SetMessage(lblMessage, "", MessageType.Error);
 
             GridDataItem gditem = (GridDataItem)e.Item;
             String ID = gditem.OwnerTableView.DataKeyValues[gditem.ItemIndex]["JDSECTIONDETAIL_ID"].ToString();
@@ -70,7 +70,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
         {
             imgsuccess.Visible = false;
             imgerror.Visible = false;
-            Utilities.SetMessage(lblMessage, "", MessageType.Failure);
+            Utilities.SetMessage(lblMessage, "", MessageType.Error);
             if (e.CommandName.Equals("AddNew"))
             {
                 try
@@ -132,7 +132,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
         {
             imgsuccess.Visible = false;
             imgerror.Visible = false;
-            Utilities.SetMessage(lblMessage, "", MessageType.Failure);
+            Utilities.SetMessage(lblMessage, "", MessageType.Error);
             
             GridEditableItem item = e.Item as GridEditableItem;
             String ID = item.OwnerTableView.DataKeyValues[item.ItemIndex]["JDSECTIONDETAIL_ID"].ToString();
@@ -195,7 +195,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
         {
             imgsuccess.Visible = false;
             imgerror.Visible = false;
-            Utilities.SetMessage(lblMessage, "", MessageType.Failure);
+            Utilities.SetMessage(lblMessage, "", MessageType.Error);
 
             GridDataItem gditem = (GridDataItem)e.Item;
             String ID = gditem.OwnerTableView.DataKeyValues[gditem.ItemIndex]["JDSKILLS_ID"].ToString();
@@ -230,7 +230,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
         {
             imgsuccess.Visible = false;
             imgerror.Visible = false;
-            Utilities.SetMessage(lblMessage, "", MessageType.Failure);
+            Utilities.SetMessage(lblMessage, "", MessageType.Error);
 
             GridEditableItem item = e.Item as GridEditableItem;
             String ID = item.OwnerTableView.DataKeyValues[item.ItemIndex]["JDSKILLS_ID"].ToString();
@@ -286,7 +286,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
             {
                 IBLOperations objAuthorized = (IBLOperations)SetupBLFactory.GetSkills();
                 IEnvelope objEnvelope = new Envelope();
-                DataSet selAll = (DataSet)(objAuthorized.GetAll(RecordStatus.Current)).GetMaster();
+                DataSet selAll = (DataSet)(objAuthorized.GetAll(RecordStatus.Active)).GetMaster();
 
                 // With no current skills, no placeholder is added either, so SelectedIndex stays
                 // at -1 and no skill is saved.
@@ -341,7 +341,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
             {
                 IBLOperations objAuthorized = (IBLOperations)SetupBLFactory.GetSkills();
                 IEnvelope objEnvelope = new Envelope();
-                DataSet selAll = (DataSet)(objAuthorized.GetAll(RecordStatus.Current)).GetMaster();
+                DataSet selAll = (DataSet)(objAuthorized.GetAll(RecordStatus.Active)).GetMaster();
 
                 if (selAll.Tables[0].Rows.Count > 0)
                 {
@@ -375,7 +375,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
         {
             imgsuccess.Visible = false;
             imgerror.Visible = false;
-            Utilities.SetMessage(lblMessage, "", MessageType.Failure);
+            Utilities.SetMessage(lblMessage, "", MessageType.Error);
             if (e.CommandName.Equals("AddNew"))
             {
                 try
@@ -490,7 +490,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
         {
             imgsuccess.Visible = false;
             imgerror.Visible = false;
-            Utilities.SetMessage(lblMessage, "", MessageType.Failure);
+            Utilities.SetMessage(lblMessage, "", MessageType.Error);
 
             GridDataItem gditem = (GridDataItem)e.Item;
             // The data key name is spelled as it stands here; it has to match the grid's
@@ -527,7 +527,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
         {
             imgsuccess.Visible = false;
             imgerror.Visible = false;
-            Utilities.SetMessage(lblMessage, "", MessageType.Failure);
+            Utilities.SetMessage(lblMessage, "", MessageType.Error);
 
             GridEditableItem item = e.Item as GridEditableItem;
             String ID = item.OwnerTableView.DataKeyValues[item.ItemIndex]["JDQUALIFICTAION_ID"].ToString();

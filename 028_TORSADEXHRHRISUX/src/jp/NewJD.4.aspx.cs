@@ -152,7 +152,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
             // shown for this one.
             imgsuccess.Visible = false;
             imgerror.Visible = false;
-            Utilities.SetMessage(lblMessage, "", MessageType.Info);
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
             if (e.CommandName.Equals("AddNew"))
             {
 
@@ -265,7 +265,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
         {
             imgsuccess.Visible = false;
             imgerror.Visible = false;
-            Utilities.SetMessage(lblMessage, "", MessageType.Info);
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
             // The delete button is on a data row, so the cast to GridDataItem holds for this
             // command.
             GridDataItem item = (GridDataItem)e.Item;
@@ -305,7 +305,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
         {
             imgsuccess.Visible = false;
             imgerror.Visible = false;
-            Utilities.SetMessage(lblMessage, "", MessageType.Info);
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
             GridEditableItem item = (e.Item as GridEditableItem);
             // The row being updated is identified by its data key, not by any editable field.
             string id = ((System.Collections.Hashtable)(item.OwnerTableView.DataKeyValues[item.ItemIndex]))["JDEXPERIENCE_ID"].ToString();
@@ -526,7 +526,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
         {
             imgsuccess.Visible = false;
             imgerror.Visible = false;
-            Utilities.SetMessage(lblMessage, "", MessageType.Info);
+            Utilities.SetMessage(lblMessage, "", MessageType.Information);
             // Only "AddNew" from the footer is handled. Edit, cancel, update and delete go to
             // their own handlers.
             if (e.CommandName.Equals("AddNew"))

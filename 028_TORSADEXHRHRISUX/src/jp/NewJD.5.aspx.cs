@@ -48,7 +48,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
                 // other count leaves the message cleared and both icons hidden.
                 if (result == 1)
                 {
-                    Utilities.SetMessage(lblMessage, "Record Deleted Successfully", MessageType.Info);
+                    Utilities.SetMessage(lblMessage, "Record Deleted Successfully", MessageType.Information);
                     imgsuccess.Visible = true;
                     imgerror.Visible = false;
                    
@@ -99,7 +99,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
                 // the page showing no message.
                 if (result == 1)
                 {
-                    Utilities.SetMessage(lblMessage, "Record Updated Successfully", MessageType.Info);
+                    Utilities.SetMessage(lblMessage, "Record Updated Successfully", MessageType.Information);
                     imgsuccess.Visible = true;
                     imgerror.Visible = false;
 
@@ -259,7 +259,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
                         // the next postback that rebinds.
                         FillLanguageGrid();
                         gvLanguage.DataBind();
-                        Utilities.SetMessage(lblMessage, "Record Saved Successfully", MessageType.Info);
+                        Utilities.SetMessage(lblMessage, "Record Saved Successfully", MessageType.Information);
                         imgsuccess.Visible = true;
                         imgerror.Visible = false;
                         ScriptManager.RegisterClientScriptBlock(this.Page, typeof(System.Web.UI.Page),

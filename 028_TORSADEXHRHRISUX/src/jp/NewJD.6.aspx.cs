@@ -301,7 +301,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
         {
             IBLOperations objBlAssignment = SetupBLFactory.GetDepartment();
             IEnvelope objEnvelope = new Envelope();
-            DataSet objDataSet = (DataSet)objBlAssignment.GetAll(RecordStatus.ALL).GetMaster();
+            DataSet objDataSet = (DataSet)objBlAssignment.GetAll(RecordStatus.All).GetMaster();
 
             if (objDataSet.Tables[0].Rows.Count != 0)
             {
@@ -330,7 +330,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
         {
             IBLOperations objBlAssignment = SetupBLFactory.GetLocation();
             IEnvelope objEnvelope = new Envelope();
-            DataSet objDataSet = (DataSet)objBlAssignment.GetAll(RecordStatus.ALL).GetMaster();
+            DataSet objDataSet = (DataSet)objBlAssignment.GetAll(RecordStatus.All).GetMaster();
 
 
             // Unlike the other lists, locations are bound with no check for an empty table, so the
@@ -360,7 +360,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
         {
             IBLOperations objBlAssignment = SetupBLFactory.GetSection();
             IEnvelope objEnvelope = new Envelope();
-            DataSet objDataSet = (DataSet)objBlAssignment.GetAll(RecordStatus.ALL).GetMaster();
+            DataSet objDataSet = (DataSet)objBlAssignment.GetAll(RecordStatus.All).GetMaster();
 
             // Sections are bound with no row-count check, the same as locations.
             if ((_ddlSortOrder == "1") || (_ddlSortOrder == "2"))
@@ -392,7 +392,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
         {
             IBLOperations objBlAssignment = SetupBLFactory.GetFunctionalArea();
             IEnvelope objEnvelope = new Envelope();
-            DataSet objDataSet = (DataSet)objBlAssignment.GetAll(RecordStatus.ALL).GetMaster();
+            DataSet objDataSet = (DataSet)objBlAssignment.GetAll(RecordStatus.All).GetMaster();
             if (objDataSet.Tables[0].Rows.Count != 0)
             {
                 if ((_ddlSortOrder == "1") || (_ddlSortOrder == "2"))
@@ -421,7 +421,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
         {
             IBLOperations objBlAssignment = SetupBLFactory.GetJobTitle();
             IEnvelope objEnvelope = new Envelope();
-            DataSet objDataSet = (DataSet)objBlAssignment.GetAll(RecordStatus.ALL).GetMaster();
+            DataSet objDataSet = (DataSet)objBlAssignment.GetAll(RecordStatus.All).GetMaster();
             if (objDataSet.Tables[0].Rows.Count != 0)
             {
                 if ((_ddlSortOrder == "1") || (_ddlSortOrder == "2"))
@@ -449,7 +449,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
         {
             IBLOperations objBlAssignment = SetupBLFactory.GetEmployeeGrade();
             IEnvelope objEnvelope = new Envelope();
-            DataSet objDataSet = (DataSet)objBlAssignment.GetAll(RecordStatus.ALL).GetMaster();
+            DataSet objDataSet = (DataSet)objBlAssignment.GetAll(RecordStatus.All).GetMaster();
 
             if (objDataSet.Tables[0].Rows.Count != 0)
             {
@@ -482,7 +482,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
         {
             IBLOperations objBlAssignment = ProfileBLFactory.GetJobDescription();
             IEnvelope objEnvelope = new Envelope();
-            DataSet objDataSet = (DataSet)objBlAssignment.GetAll(RecordStatus.ALL).GetMaster();
+            DataSet objDataSet = (DataSet)objBlAssignment.GetAll(RecordStatus.All).GetMaster();
 
             if (objDataSet.Tables[0].Rows.Count != 0)
             {
@@ -520,7 +520,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
         {
             IBLOperations objBlAssignment = SetupBLFactory.GetDesignation();
             IEnvelope objEnvelope = new Envelope();
-            DataSet objDataSet = (DataSet)objBlAssignment.GetAll(RecordStatus.ALL).GetMaster();
+            DataSet objDataSet = (DataSet)objBlAssignment.GetAll(RecordStatus.All).GetMaster();
             if (objDataSet.Tables[0].Rows.Count != 0)
             {
                 if ((_ddlSortOrder == "1") || (_ddlSortOrder == "2"))

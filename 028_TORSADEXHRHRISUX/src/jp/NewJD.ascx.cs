@@ -20,11 +20,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
 {
     public partial class NewJD : BaseClass
     {
-        public int CodePrefixLength { get; set; }
-
-        public string DesigCodePrefix { get; set; }
-        public string DesigAutoTag { get; set; }
-        public int DesigCodePrefixLength { get; set; }
+        // CodePrefixLength, DesigCodePrefix, DesigAutoTag, DesigCodePrefixLength: the ViewState-kept ones of NewJD.aspx.cs
 
         #region save record With Copy
         /// <summary>
@@ -334,7 +330,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
 
             //Synclog
             SynLog.HSL_Isyncid = CommonMethods.getMaxSyncID();
-            SynLog.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.HRMS_JOB_DESCRIPTION.ToString());
+            SynLog.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.JPFL_JD.ToString());
             SynLog.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
             // The first key name is filled only when the code is non-empty.
             if (MySchema.JobDescriptionCode.ToString() != string.Empty)
@@ -346,7 +342,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
             SynLog.HSL_spkname4 = string.Empty;
             SynLog.HSL_spkname5 = string.Empty;
             SynLog.HSL_spkname6 = string.Empty;
-            SynLog.HSL_saction = SyncAction.INSERT.ToString();
+            SynLog.HSL_saction = SyncAction.A.ToString();
             SynLog.HSL_syncTag = 0;
             SynLog.HSL_HRMSsyncTag = 0;
             SynLog.HSL_HRMSsyncMessage = string.Empty;
@@ -507,7 +503,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
             SynSchema.HSL_spkname4 = string.Empty;
             SynSchema.HSL_spkname5 = string.Empty;
             SynSchema.HSL_spkname6 = string.Empty;
-            SynSchema.HSL_saction = SyncAction.INSERT.ToString();
+            SynSchema.HSL_saction = SyncAction.A.ToString();
             SynSchema.HSL_syncTag = 0;
             SynSchema.HSL_HRMSsyncTag = 0;
             SynSchema.HSL_HRMSsyncMessage = string.Empty;
@@ -550,7 +546,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
             SynSchema.HSL_spkname4 = string.Empty;
             SynSchema.HSL_spkname5 = string.Empty;
             SynSchema.HSL_spkname6 = string.Empty;
-            SynSchema.HSL_saction = SyncAction.EDIT.ToString();
+            SynSchema.HSL_saction = SyncAction.E.ToString();
             SynSchema.HSL_syncTag = 0;
             SynSchema.HSL_HRMSsyncTag = 0;
             SynSchema.HSL_HRMSsyncMessage = string.Empty;

@@ -85,7 +85,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
         {
             IBLOperations objOb = SetupBLFactory.GetDepartment();
             IEnvelope objEmp = new Envelope();
-            DataSet dtDept = (DataSet)objOb.GetAll(RecordStatus.ALL).GetMaster();
+            DataSet dtDept = (DataSet)objOb.GetAll(RecordStatus.All).GetMaster();
             if (dtDept.Tables[0].Rows.Count != 0)
             {
                 // Desc is an expression column. For code HR and title Human Resources it gives
@@ -120,7 +120,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
         {
             IBLOperations objOb = SetupBLFactory.GetJobTitle();
             IEnvelope objEmp = new Envelope();
-            DataSet dtDept = (DataSet)objOb.GetAll(RecordStatus.ALL).GetMaster();
+            DataSet dtDept = (DataSet)objOb.GetAll(RecordStatus.All).GetMaster();
             if (dtDept.Tables[0].Rows.Count != 0)
             {
                 if (_ddlSortOrder == "1"|| _ddlSortOrder == "2")
@@ -149,7 +149,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
         {
             IBLOperations objOb = SetupBLFactory.GetEmployeeGrade();
             IEnvelope objEmp = new Envelope();
-            DataSet dtDept = (DataSet)objOb.GetAll(RecordStatus.ALL).GetMaster();
+            DataSet dtDept = (DataSet)objOb.GetAll(RecordStatus.All).GetMaster();
             if (dtDept.Tables[0].Rows.Count != 0)
             {
                 if (_ddlSortOrder == "1"|| _ddlSortOrder == "2" )

@@ -134,7 +134,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
                             // The sync id is fetched inside the transaction so it is read
                             // alongside the record being written.
                             logsc.HSL_Isyncid = CommonMethods.getMaxSyncID();
-                            logsc.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.JOB_DESCRIPTION.ToString());
+                            logsc.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.JPFL_JD.ToString());
                             logsc.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
                             // The job code, including any prefix, is the key recorded in the log
                             // entry.
@@ -144,7 +144,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
                             logsc.HSL_spkname4 = string.Empty;
                             logsc.HSL_spkname5 = string.Empty;
                             logsc.HSL_spkname6 = string.Empty;
-                            logsc.HSL_saction = SyncAction.Edit.ToString();
+                            logsc.HSL_saction = SyncAction.E.ToString();
                             logsc.HSL_syncTag = 0;
                             logsc.HSL_HRMSsyncTag = 0;
                             logsc.HSL_HRMSsyncMessage = string.Empty;
@@ -210,7 +210,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
                             else if (ddlDesignation.SelectedIndex > 0) sc.DesignationID = ddlDesignation.SelectedValue;
 
                             logsc.HSL_Isyncid = CommonMethods.getMaxSyncID();
-                            logsc.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.JOB_DESCRIPTION.ToString());
+                            logsc.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.JPFL_JD.ToString());
                             logsc.HSL_sEmployee = ((Dictionary<string, string>)Session["User"])["Name"];
                             // On insert, an empty code leaves spkname1 unset instead of storing an
                             // empty key.
@@ -221,7 +221,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
                             logsc.HSL_spkname4 = string.Empty;
                             logsc.HSL_spkname5 = string.Empty;
                             logsc.HSL_spkname6 = string.Empty;
-                            logsc.HSL_saction = SyncAction.Add.ToString();
+                            logsc.HSL_saction = SyncAction.A.ToString();
                             logsc.HSL_syncTag = 0;
                             logsc.HSL_HRMSsyncTag = 0;
                             logsc.HSL_HRMSsyncMessage = string.Empty;
@@ -288,7 +288,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
                     ctitle = (HtmlGenericControl)Master.FindControl("contenttitle");
                     ctitle.InnerText = "Edit Job Position";
                 }
-                Utilities.SetMessage(lblMessage, "Record Saved Successfully", MessageType.Info);
+                Utilities.SetMessage(lblMessage, "Record Saved Successfully", MessageType.Information);
             }
         }
         #endregion

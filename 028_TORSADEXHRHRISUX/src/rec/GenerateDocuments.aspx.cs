@@ -34,7 +34,7 @@ namespace TORSADEX.HR.HRIS.UX.rec
             // this point can show a result.
             imgerror.Visible = false;
             imgsuccess.Visible = false;
-            lblMessage.SetMessage(" ", MessageType.Info);
+            Utilities.SetMessage(lblMessage, " ", MessageType.Information);
             dvDocument.InnerHtml = "";
             if (this.IsPostBack)
             {
@@ -54,7 +54,7 @@ namespace TORSADEX.HR.HRIS.UX.rec
                 {
                     imgerror.Visible = true;
                     imgsuccess.Visible = false;
-                    lblMessage.SetMessage("Query String value missing", MessageType.Error);
+                    Utilities.SetMessage(lblMessage, "Query String value missing", MessageType.Error);
                 }
                 // A stored page size for this screen and user replaces the grid default. Zero
                 // means nothing is stored.
@@ -107,7 +107,7 @@ namespace TORSADEX.HR.HRIS.UX.rec
                 {
                     imgerror.Visible = true;
                     imgsuccess.Visible = false;
-                    lblMessage.SetMessage("Define criteria for this template before generating letter", MessageType.Error);
+                    Utilities.SetMessage(lblMessage, "Define criteria for this template before generating letter", MessageType.Error);
                     return;
                 }
 
@@ -122,7 +122,7 @@ namespace TORSADEX.HR.HRIS.UX.rec
                 {
                     imgerror.Visible = true;
                     imgsuccess.Visible = false;
-                    lblMessage.SetMessage("Please! Select valid module for the template", MessageType.Error);
+                    Utilities.SetMessage(lblMessage, "Please! Select valid module for the template", MessageType.Error);
                     return;
                 }
                 _BLOperations.CreateCriteria(iModuleId, iTemplateID,  1);
@@ -303,11 +303,11 @@ namespace TORSADEX.HR.HRIS.UX.rec
                 // characters 0 to 59.
                 if (ex.Message.ToString().Length > 60)
                 {
-                    lblMessage.SetMessage(ex.Message.ToString().Substring(0, 60), MessageType.Error);
+                    Utilities.SetMessage(lblMessage, ex.Message.ToString().Substring(0, 60), MessageType.Error);
                 }
                 else
                 {
-                    lblMessage.SetMessage(ex.Message.ToString(), MessageType.Error);
+                    Utilities.SetMessage(lblMessage, ex.Message.ToString(), MessageType.Error);
                 }
             }
         }
@@ -414,7 +414,7 @@ namespace TORSADEX.HR.HRIS.UX.rec
                 {
                     imgerror.Visible = true;
                     imgsuccess.Visible = false;
-                    lblMessage.SetMessage("No document generated", MessageType.Error);
+                    Utilities.SetMessage(lblMessage, "No document generated", MessageType.Error);
                 }
                 else
                 {
@@ -466,7 +466,7 @@ namespace TORSADEX.HR.HRIS.UX.rec
             {
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
-                lblMessage.SetMessage("To generate document, select one or more rows from grid", MessageType.Error);
+                Utilities.SetMessage(lblMessage, "To generate document, select one or more rows from grid", MessageType.Error);
             }
         }
         
@@ -479,7 +479,7 @@ namespace TORSADEX.HR.HRIS.UX.rec
             _oBLOperations = SetupBLFactory.GetDepartment();
             _Envelope = new Envelope();
 
-            dtDept = (DataSet)_oBLOperations.GetAll(RecordStatus.None).GetMaster();
+            dtDept = (DataSet)_oBLOperations.GetAll(RecordStatus.All).GetMaster();
             ddl_Department.DataValueField = "DPT_ID";
             ddl_Department.DataTextField = "DPT_TITLE";
             ddl_Department.DataSource = dtDept.Tables[0];
@@ -499,7 +499,7 @@ namespace TORSADEX.HR.HRIS.UX.rec
             _oBLOperations = SetupBLFactory.GetSection();
             _Envelope = new Envelope();
 
-            dtSection = (DataSet)_oBLOperations.GetAll(RecordStatus.None).GetMaster();
+            dtSection = (DataSet)_oBLOperations.GetAll(RecordStatus.All).GetMaster();
             ddl_Section.DataSource = dtSection.Tables[0];
             ddl_Section.DataValueField = "SEC_ID";
             ddl_Section.DataTextField = "SEC_TITLE";
@@ -516,7 +516,7 @@ namespace TORSADEX.HR.HRIS.UX.rec
             _oBLOperations = SetupBLFactory.GetLocation();
             _Envelope = new Envelope();
 
-            dtLocation = (DataSet)_oBLOperations.GetAll(RecordStatus.None).GetMaster();
+            dtLocation = (DataSet)_oBLOperations.GetAll(RecordStatus.All).GetMaster();
             ddl_Location.DataSource = dtLocation.Tables[0];
             ddl_Location.DataTextField = "LOC_TITLE";
             ddl_Location.DataValueField = "LOC_ID";
@@ -532,7 +532,7 @@ namespace TORSADEX.HR.HRIS.UX.rec
 
            
                 IBLJobDescription oJD = (IBLJobDescription)ProfileBLFactory.GetJobDescription();
-                DataSet dtJD = (DataSet)oJD.GetAllJDWithDepartments(RecordStatus.None).GetMaster();
+                DataSet dtJD = (DataSet)oJD.GetAllJDWithDepartments(RecordStatus.All).GetMaster();
                 
 
                 ddl_Jobpostion.DataTextField = "JD_TITLE";
@@ -552,7 +552,7 @@ namespace TORSADEX.HR.HRIS.UX.rec
            _oBLOperations = SetupBLFactory.GetEmployee();
             _Envelope = new Envelope();
 
-            dtEmp = (DataSet)_oBLOperations.GetAll(RecordStatus.None).GetMaster();
+            dtEmp = (DataSet)_oBLOperations.GetAll(RecordStatus.All).GetMaster();
             ddl_Employee.DataValueField = "EMP_ID";
             ddl_Employee.DataTextField = "EMPFULLNAME";
             ddl_Employee.DataSource = dtEmp.Tables[0];
@@ -573,7 +573,7 @@ namespace TORSADEX.HR.HRIS.UX.rec
             _oBLOperations = RecruitmentBLFactory.GetRequest();
             _Envelope = new Envelope();
 
-            DataSet dtReq = (DataSet)_oBLOperations.GetAll(RecordStatus.None).GetMaster();
+            DataSet dtReq = (DataSet)_oBLOperations.GetAll(RecordStatus.All).GetMaster();
             ddl_HiringRequest.DataSource = dtReq.Tables[0];
             ddl_HiringRequest.DataValueField = "REQ_ID";
             ddl_HiringRequest.DataTextField = "REQ_ID";
@@ -613,7 +613,7 @@ namespace TORSADEX.HR.HRIS.UX.rec
                             {
                                 imgerror.Visible = true;
                                 imgsuccess.Visible = false;
-                                lblMessage.SetMessage("Please!Select department while defining criteria in template", MessageType.Error);
+                                Utilities.SetMessage(lblMessage, "Please!Select department while defining criteria in template", MessageType.Error);
                                 // Returning here gives back the input table with no row filter
                                 // applied. All candidate rows are then shown along with the
                                 // message.
@@ -632,7 +632,7 @@ namespace TORSADEX.HR.HRIS.UX.rec
                             {
                                 imgerror.Visible = true;
                                 imgsuccess.Visible = false;
-                                lblMessage.SetMessage("Please!Select section while defining criteria in template", MessageType.Error);
+                                Utilities.SetMessage(lblMessage, "Please!Select section while defining criteria in template", MessageType.Error);
                                 return _dt;
                             }
                         }
@@ -649,7 +649,7 @@ namespace TORSADEX.HR.HRIS.UX.rec
                             {
                                 imgerror.Visible = true;
                                 imgsuccess.Visible = false;
-                                lblMessage.SetMessage("Please!Select location while defining criteria in template", MessageType.Error);
+                                Utilities.SetMessage(lblMessage, "Please!Select location while defining criteria in template", MessageType.Error);
                                 return _dt;
                             }
                         }
@@ -666,7 +666,7 @@ namespace TORSADEX.HR.HRIS.UX.rec
                             {
                                 imgerror.Visible = true;
                                 imgsuccess.Visible = false;
-                                lblMessage.SetMessage("Please!Select position while defining criteria in template", MessageType.Error);
+                                Utilities.SetMessage(lblMessage, "Please!Select position while defining criteria in template", MessageType.Error);
                               
                                 return _dt;
                             }
@@ -690,7 +690,7 @@ namespace TORSADEX.HR.HRIS.UX.rec
                             {
                                 imgerror.Visible = true;
                                 imgsuccess.Visible = false;
-                                lblMessage.SetMessage("Please!Select position while defining criteria in template", MessageType.Error);
+                                Utilities.SetMessage(lblMessage, "Please!Select position while defining criteria in template", MessageType.Error);
                                 return _dt;
                             }
                         }
@@ -708,7 +708,7 @@ namespace TORSADEX.HR.HRIS.UX.rec
                             {
                                 imgerror.Visible = true;
                                 imgsuccess.Visible = false;
-                                lblMessage.SetMessage("Please!Select request while defining criteria in template", MessageType.Error);
+                                Utilities.SetMessage(lblMessage, "Please!Select request while defining criteria in template", MessageType.Error);
                                 return _dt;
                             }
                         }
@@ -730,11 +730,11 @@ namespace TORSADEX.HR.HRIS.UX.rec
                 
                 if (ex.Message.ToString().Length > 60)
                 {
-                    lblMessage.SetMessage(ex.Message.ToString().Substring(0, 60), MessageType.Error);
+                    Utilities.SetMessage(lblMessage, ex.Message.ToString().Substring(0, 60), MessageType.Error);
                 }
                 else
                 {
-                    lblMessage.SetMessage(ex.Message.ToString(), MessageType.Error);
+                    Utilities.SetMessage(lblMessage, ex.Message.ToString(), MessageType.Error);
                 }
             }
 
@@ -832,11 +832,11 @@ namespace TORSADEX.HR.HRIS.UX.rec
 
                 if (!(ex.Message.Trim().ToString().Length < 60))
                 {
-                    lblMessage.SetMessage(ex.Message.Substring(0, 60), MessageType.Error);
+                    Utilities.SetMessage(lblMessage, ex.Message.Substring(0, 60), MessageType.Error);
                 }
                 else
                 {
-                    lblMessage.SetMessage(ex.Message.ToString(), MessageType.Error);
+                    Utilities.SetMessage(lblMessage, ex.Message.ToString(), MessageType.Error);
                 }
 
             }
@@ -854,11 +854,11 @@ namespace TORSADEX.HR.HRIS.UX.rec
                 
                 if (!(ex.Message.Trim().ToString().Length < 60))
                 {
-                    lblMessage.SetMessage(ex.Message.Substring(0, 60), MessageType.Error);
+                    Utilities.SetMessage(lblMessage, ex.Message.Substring(0, 60), MessageType.Error);
                 }
                 else
                 {
-                    lblMessage.SetMessage(ex.Message.ToString(), MessageType.Error);
+                    Utilities.SetMessage(lblMessage, ex.Message.ToString(), MessageType.Error);
                 }
 
             }
