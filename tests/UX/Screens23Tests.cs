@@ -243,5 +243,18 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Equal("Record saved succussfully.", message);
             Assert.Equal(4L, Convert.ToInt64(days));
         }
+
+        /// <summary>Employee data collection: the chosen employee's data collection report is shown; none chosen is refused.</summary>
+        [Theory]
+        [InlineData("UXT1", "Report/ViewReports.aspx")]
+        [InlineData("Please Select", "R_EmployeeDataCollection.aspx")]
+        public void EmployeeDataCollectionShown(string employee, string page)
+        {
+            Site site = Site.SignedIn();
+            Open(site, "Pers/Report/R_EmployeeDataCollection.aspx");
+            string html = site.PostBack("btnView", "rdc_Employee", employee);
+            Assert.True(site.Url.AbsolutePath.EndsWith(page) && !html.Contains("Exception"), site.Url + "\n" + html);
+            if (employee != "UXT1") Assert.Equal("Please select an employee name", site.Text("lblErrorMsg"));
+        }
     }
 }
