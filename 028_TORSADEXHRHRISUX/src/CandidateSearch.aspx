@@ -4,7 +4,7 @@
 <asp:Image ID="imgerror" runat="server" />
 <asp:Image ID="imgsuccess" runat="server" />
 <asp:Label ID="lblMessage" runat="server" />
-<input type="hidden" id="lblhidden" runat="server" />
+<input type="hidden" id="lblhidden" runat="server" value="0" />
 <a id="ab" runat="server">ab</a>
 <a id="aa" runat="server">aa</a>
 <table id="BasicSearch" runat="server"><tr><td></td></tr></table>
@@ -15,7 +15,7 @@
 <asp:Label ID="lbl_qul" runat="server" />
 <telerik:RadComboBox ID="Basic_Qualification" runat="server"></telerik:RadComboBox>
 <asp:Label ID="lbl_BasicAppStatus" runat="server" />
-<telerik:RadComboBox ID="Basic_AppStatus" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="Basic_AppStatus" runat="server"><telerik:RadComboBoxItem runat="server" Text="Please Select" Value="0" /><telerik:RadComboBoxItem runat="server" Text="Short listed" Value="3" /><telerik:RadComboBoxItem runat="server" Text="Rejected" Value="4" /><telerik:RadComboBoxItem runat="server" Text="Reviewed" Value="5" /><telerik:RadComboBoxItem runat="server" Text="Not Suitable" Value="6" /><telerik:RadComboBoxItem runat="server" Text="Future Interest" Value="7" /><telerik:RadComboBoxItem runat="server" Text="Being Processed" Value="8" /></telerik:RadComboBox>
 <asp:Label ID="lbl_basicExp" runat="server" />
 <telerik:RadComboBox ID="Basic_Exp" runat="server"></telerik:RadComboBox>
 <telerik:RadNumericTextBox ID="Basic_Exptxt" runat="server"></telerik:RadNumericTextBox>
@@ -42,7 +42,7 @@
 <asp:Label ID="lblIndustry" runat="server" />
 <telerik:RadTextBox ID="txtIndustry" runat="server"></telerik:RadTextBox>
 <asp:Label ID="lbl_AppStatus" runat="server" />
-<telerik:RadComboBox ID="rdc_ApplicationState" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="rdc_ApplicationState" runat="server"><telerik:RadComboBoxItem runat="server" Text="Please Select" Value="0" /><telerik:RadComboBoxItem runat="server" Text="Short listed" Value="3" /><telerik:RadComboBoxItem runat="server" Text="Rejected" Value="4" /><telerik:RadComboBoxItem runat="server" Text="Reviewed" Value="5" /><telerik:RadComboBoxItem runat="server" Text="Not Suitable" Value="6" /><telerik:RadComboBoxItem runat="server" Text="Future Interest" Value="7" /><telerik:RadComboBoxItem runat="server" Text="Being Processed" Value="8" /></telerik:RadComboBox>
 <asp:Label ID="lbl_Gender" runat="server" />
 <telerik:RadComboBox ID="rdc_Gender" runat="server"></telerik:RadComboBox>
 <asp:Label ID="lblAge" runat="server" />
@@ -55,8 +55,8 @@
 <asp:Label ID="lblCanEmail" runat="server" />
 <telerik:RadTextBox ID="txtCanEmail" runat="server"></telerik:RadTextBox>
 <table id="RadioButtonTable" runat="server"><tr><td></td></tr></table>
-<asp:RadioButton ID="rdbLocal" runat="server" Text="rdbLocal" OnCheckedChanged="rdbLocal_CheckedChanged" AutoPostBack="true" />
-<asp:RadioButton ID="rdbOnline" runat="server" Text="rdbOnline" OnCheckedChanged="rdbOnline_CheckedChanged" AutoPostBack="true" />
+<asp:RadioButton ID="rdbLocal" runat="server" GroupName="Source" Checked="true" Text="Local" OnCheckedChanged="rdbLocal_CheckedChanged" AutoPostBack="true" />
+<asp:RadioButton ID="rdbOnline" runat="server" GroupName="Source" Text="Online" OnCheckedChanged="rdbOnline_CheckedChanged" AutoPostBack="true" />
 <asp:Button ID="btnSearch" runat="server" OnClick="Search_Click" Text="btnSearch" />
 <asp:Button ID="btnDownloadAll" runat="server" Text="btnDownloadAll" OnClick="btnDownloadAll_Click" />
 <table id="tblCandStatus" runat="server"><tr><td></td></tr></table>
@@ -67,6 +67,6 @@
 <telerik:RadComboBox ID="rdcRating" runat="server"></telerik:RadComboBox>
 <asp:Button ID="btnRating" runat="server" Text="btnRating" OnClick="btnRating_Click" />
 <asp:Label ID="lblTotalApplications" runat="server" />
-<telerik:RadGrid ID="gvCandidateLocal" runat="server" OnItemCommand="gvCandidateLocal_ItemCommand" OnNeedDataSource="gvCandidateLocal_NeedDataSource"></telerik:RadGrid>
+<telerik:RadGrid ID="gvCandidateLocal" runat="server" OnItemCommand="gvCandidateLocal_ItemCommand" OnNeedDataSource="gvCandidateLocal_NeedDataSource"><Columns><telerik:GridTemplateColumn UniqueName="Select"><ItemTemplate><asp:CheckBox ID="chkCandidateDownload" runat="server" /></ItemTemplate></telerik:GridTemplateColumn><telerik:GridBoundColumn UniqueName="Row" /><telerik:GridBoundColumn DataField="CND_ID" UniqueName="CND_ID" Display="false" /><telerik:GridBoundColumn DataField="CND_NAME" UniqueName="CND_NAME" HeaderText="Name" /><telerik:GridBoundColumn DataField="JD_TITLE" UniqueName="JD_TITLE" HeaderText="Job" /><telerik:GridBoundColumn DataField="STATUS" UniqueName="STATUS" HeaderText="Status" /><telerik:GridBoundColumn DataField="CND_EMAIL" UniqueName="CND_EMAIL" HeaderText="Email" /><telerik:GridBoundColumn DataField="CND_APPLIEDON" UniqueName="CND_APPLIEDON" HeaderText="Applied On" /></Columns></telerik:RadGrid>
 <telerik:RadGrid ID="gvCandidateOnline" runat="server" OnItemCommand="gvCandidateOnline_ItemCommand" OnNeedDataSource="gvCandidateOnline_NeedDataSource"></telerik:RadGrid>
 </asp:Content>
