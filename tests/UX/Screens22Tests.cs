@@ -294,9 +294,24 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Contains("window.open('../Home/ViewReport.aspx?ReportName=PerformanceTargets&EmpID=&Year=2010&Status=-1'", site.Html);
         }
 
+        // The form listing finds an assessment form by title, with its type and status in words.
+        [Fact]
+        public void AssessFormListing_SearchByTitle_ListsForm()
+        {
+            string key = NewKey();
+            int id = new Random().Next(90000000, 99999999);
+            Site.Exec("INSERT INTO PRFM_ASMNTPLAN (PLN_ID, PLN_TITLE, PLN_ISPROBATIONARY, PLN_STATUS, PLN_CODE) VALUES (" + id + ", 'Form " + key + "', 12, 1, '" + key + "')");
+            try
+            {
+                Site site = Open("pem/AssessFormListing.aspx?M=2&S=0");
+                site.PostBack(P + "btnSearch", P + "txtFormTitle", "form " + key.ToLower());
+                Assert.Contains("<td>Form " + key + "</td><td>Yearly</td><td>Active</td>", site.Html);
+            }
+            finally { Site.Exec("DELETE FROM PRFM_ASMNTPLAN WHERE PLN_ID = " + id); }
+        }
+
         // The other screens open at the URLs their menus and links give, under their title.
         [Theory]
-        [InlineData("pem/AssessFormListing.aspx?M=2&S=0", "Form Listing")]
         [InlineData("pem/Assessment.aspx?M=2&S=0", "Evaluation Summary")]
         [InlineData("pem/AssessmentForm.aspx?M=2&S=0", "Assessment Form")]
         [InlineData("pem/DefineTargetsBlank.aspx?M=2&S=1", "Define &amp; Mark Target")]

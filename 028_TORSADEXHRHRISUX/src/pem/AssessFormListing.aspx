@@ -7,7 +7,7 @@
 <input type="hidden" id="Hhide" runat="server" />
 <input type="hidden" id="HScreenName" runat="server" />
 <img id="imgedit" runat="server" />
-<asp:LinkButton ID="NewAssessForm" runat="server" Text="NewAssessForm" />
+<asp:LinkButton ID="NewAssessForm" runat="server" Text="NewAssessForm" OnClick="NewFormClick" />
 <img id="imgdelete" runat="server" />
 <asp:LinkButton ID="btnSearch" runat="server" Text="btnSearch" OnClick="btnSearch_Click" />
 <table id="tbCri" runat="server"><tr><td></td></tr></table>
@@ -21,6 +21,5 @@
 <img id="Img2" runat="server" />
 <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel1" runat="server"></telerik:RadAjaxLoadingPanel>
 <telerik:RadAjaxPanel ID="RadAjaxPanel1" runat="server"></telerik:RadAjaxPanel>
-<telerik:RadGrid ID="RadGrid1" runat="server" OnNeedDataSource="RadGrid1_NeedDataSource" OnDeleteCommand="RadGrid_DeleteRecord" OnItemDataBound="FormListingItemDataBound"></telerik:RadGrid>
-<asp:LinkButton ID="NewForm" runat="server" Text="NewForm" OnClick="NewFormClick" />
+<telerik:RadGrid ID="RadGrid1" runat="server" OnNeedDataSource="RadGrid1_NeedDataSource" OnDeleteCommand="RadGrid_DeleteRecord" OnItemDataBound="FormListingItemDataBound"><Columns><telerik:GridTemplateColumn UniqueName="Edit"><ItemTemplate><asp:ImageButton ID="lnkEdit" runat="server" ImageUrl="~/images/tools-icon-3.png" /><asp:ImageButton ID="lnkCopy" runat="server" AlternateText="Copy" /></ItemTemplate></telerik:GridTemplateColumn><telerik:GridBoundColumn DataField="PLN_ID" UniqueName="PLN_ID" Display="false" /><telerik:GridBoundColumn DataField="PLN_TITLE" UniqueName="PLN_TITLE" HeaderText="Form" /><telerik:GridBoundColumn DataField="PLN_ISPROBATIONARY" UniqueName="PLN_ISPROBATIONARY" HeaderText="Type" /><telerik:GridBoundColumn DataField="PLN_STATUS" UniqueName="PLN_STATUS" HeaderText="Status" /><telerik:GridButtonColumn CommandName="Delete" Text="Delete" UniqueName="Delete" /></Columns></telerik:RadGrid>
 </asp:Content>

@@ -7,8 +7,8 @@
 <input type="hidden" id="Hhide" runat="server" />
 <input type="hidden" id="HScreenName" runat="server" />
 <img id="imgsearch" runat="server" />
-<asp:LinkButton ID="btnSearch" runat="server" Text="btnSearch" />
-<asp:Button ID="BTN_MyAction" runat="server" Text="BTN_MyAction" />
+<asp:LinkButton ID="btnSearch" runat="server" Text="btnSearch" OnClick="Search_Click" />
+<asp:Button ID="BTN_MyAction" runat="server" Text="BTN_MyAction" OnClick="UpdateStatus_Click" />
 <asp:Label ID="Label2" runat="server" />
 <asp:Label ID="Label1" runat="server" />
 <telerik:RadComboBox ID="ddlb_Year" runat="server"></telerik:RadComboBox>
@@ -37,7 +37,6 @@
 <asp:Button ID="BTN_REJECT" runat="server" Text="BTN_REJECT" OnClick="UpdateStatus_Click" />
 <asp:Button ID="BTN_HOLD" runat="server" Text="BTN_HOLD" OnClick="UpdateStatus_Click" />
 <asp:Button ID="BTN_RETURN" runat="server" Text="BTN_RETURN" OnClick="UpdateStatus_Click" />
-<asp:LinkButton ID="Search" runat="server" Text="Search" OnClick="Search_Click" />
 <asp:LinkButton ID="btnFinalize" runat="server" Text="btnFinalize" OnClick="btnFinalize_Click" />
 <asp:LinkButton ID="btnForward" runat="server" Text="btnForward" OnClick="btnForward_Click" />
 <asp:LinkButton ID="btnSave" runat="server" Text="btnSave" OnClick="btnSave_Click" />

@@ -9,9 +9,9 @@
 <img id="imgsearch" runat="server" />
 <asp:LinkButton ID="btnRefresh" runat="server" Text="btnRefresh" OnClick="btnRefresh_Click" />
 <li id="liSelectedAssessor" runat="server"></li>
-<asp:LinkButton ID="lbtnSelectedAssessor" runat="server" Text="lbtnSelectedAssessor" />
+<asp:LinkButton ID="lbtnSelectedAssessor" runat="server" Text="lbtnSelectedAssessor" OnClick="btnSelectedAssessorBulk_Click" />
 <li id="liAllAssessor" runat="server"></li>
-<asp:LinkButton ID="lBtnAllAssessor" runat="server" Text="lBtnAllAssessor" />
+<asp:LinkButton ID="lBtnAllAssessor" runat="server" Text="lBtnAllAssessor" OnClick="btnAllAssessorBulk_Click" />
 <table id="tbCri" runat="server"><tr><td></td></tr></table>
 <asp:Label ID="lblFormTitle" runat="server" />
 <telerik:RadComboBox ID="ddlDepartment" runat="server"></telerik:RadComboBox>
@@ -40,6 +40,4 @@
 <asp:TextBox ID="txtTo" runat="server" />
 <asp:Label ID="lblLoginName" runat="server" />
 <telerik:RadGrid ID="RadGrid2" runat="server" OnSelectedIndexChanged="RadGrid2_SelectedIndexChanged" AutoPostBack="true"></telerik:RadGrid>
-<asp:LinkButton ID="btnAllAssessorBulk" runat="server" Text="btnAllAssessorBulk" OnClick="btnAllAssessorBulk_Click" />
-<asp:LinkButton ID="btnSelectedAssessorBulk" runat="server" Text="btnSelectedAssessorBulk" OnClick="btnSelectedAssessorBulk_Click" />
 </asp:Content>
