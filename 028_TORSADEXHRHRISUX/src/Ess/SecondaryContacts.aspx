@@ -1,7 +1,7 @@
 <%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.SecondaryContacts" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
 <telerik:RadCodeBlock ID="RadCodeBlock1" runat="server"></telerik:RadCodeBlock>
-<telerik:RadGrid ID="SecGrid" runat="server" OnDataBound="SecGrid_DataBound" OnNeedDataSource="SecGrid_NeedDataSource"></telerik:RadGrid>
+<telerik:RadGrid ID="SecGrid" runat="server" OnDataBound="SecGrid_DataBound" OnNeedDataSource="SecGrid_NeedDataSource"><Columns><telerik:GridBoundColumn UniqueName="ECP_NAME" HeaderText="ECP_NAME" /><telerik:GridBoundColumn UniqueName="EMP_ID" HeaderText="EMP_ID" /><telerik:GridBoundColumn UniqueName="ECP_ADDRESS" HeaderText="ECP_ADDRESS" /><telerik:GridBoundColumn UniqueName="CTY_ID" HeaderText="CTY_ID" /><telerik:GridBoundColumn UniqueName="CON_ID" HeaderText="CON_ID" /><telerik:GridBoundColumn UniqueName="ECP_CELLNO" HeaderText="ECP_CELLNO" /><telerik:GridBoundColumn UniqueName="ECP_PHONE" HeaderText="ECP_PHONE" /><telerik:GridBoundColumn UniqueName="ECP_FAXNO" HeaderText="ECP_FAXNO" /><telerik:GridBoundColumn UniqueName="ECP_EMAIL" HeaderText="ECP_EMAIL" /><telerik:GridBoundColumn UniqueName="ECP_REMARKS" HeaderText="ECP_REMARKS" /><telerik:GridBoundColumn UniqueName="status_" HeaderText="status_" /><telerik:GridBoundColumn UniqueName="refno_" HeaderText="refno_" /></Columns></telerik:RadGrid>
 <input type="hidden" id="HCode" runat="server" />
 <input type="hidden" id="HName" runat="server" />
 <input type="hidden" id="HId" runat="server" />

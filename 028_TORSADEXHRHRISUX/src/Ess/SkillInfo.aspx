@@ -36,7 +36,7 @@
 <telerik:RadPageView ID="rdpv_Skills" runat="server"></telerik:RadPageView>
 <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel5" runat="server"></telerik:RadAjaxLoadingPanel>
 <telerik:RadAjaxPanel ID="RadAjaxPanel5" runat="server"></telerik:RadAjaxPanel>
-<telerik:RadGrid ID="RadGridSkills" runat="server" OnItemCommand="RadGridSkills_ItemCommand" OnNeedDataSource="RadGridSkills_NeedDataSource"></telerik:RadGrid>
+<telerik:RadGrid ID="RadGridSkills" runat="server" OnItemCommand="RadGridSkills_ItemCommand" OnNeedDataSource="RadGridSkills_NeedDataSource"><Columns><telerik:GridBoundColumn UniqueName="Action" HeaderText="Action" /><telerik:GridBoundColumn UniqueName="ESK_SEQUENCENO" HeaderText="ESK_SEQUENCENO" /><telerik:GridBoundColumn UniqueName="SKL_TITLE" HeaderText="SKL_TITLE" /><telerik:GridBoundColumn UniqueName="ESK_LEVEL" HeaderText="ESK_LEVEL" /></Columns></telerik:RadGrid>
 <telerik:RadPageView ID="rdpv_EmpExperience" runat="server"></telerik:RadPageView>
 <telerik:RadGrid ID="RadGridExp" runat="server" OnItemDataBound="RadGridExp_ItemDataBound" OnNeedDataSource="RadGridExp_NeedDataSource"><Columns><telerik:GridBoundColumn UniqueName="Select" /><telerik:GridBoundColumn UniqueName="Row" /><telerik:GridBoundColumn UniqueName="EFNA_TITLE" HeaderText="EFNA_TITLE" /><telerik:GridBoundColumn UniqueName="JBT_TITLE" HeaderText="JBT_TITLE" /><telerik:GridBoundColumn UniqueName="Action" HeaderText="Action" /></Columns></telerik:RadGrid>
 <telerik:RadPageView ID="rdpv_BasicInfo" runat="server"></telerik:RadPageView>
@@ -164,7 +164,7 @@
 <asp:Label ID="lblAdminteam" runat="server" />
 <telerik:RadTreeView ID="Tv_Admmin" runat="server"></telerik:RadTreeView>
 <telerik:RadPageView ID="rdpv_HealthHistory" runat="server"></telerik:RadPageView>
-<telerik:RadGrid ID="RadGridHealth" runat="server" OnItemCommand="RadGridHealth_ItemCommand" OnNeedDataSource="RadGridHealth_NeedDataSource"></telerik:RadGrid>
+<telerik:RadGrid ID="RadGridHealth" runat="server" OnItemCommand="RadGridHealth_ItemCommand" OnNeedDataSource="RadGridHealth_NeedDataSource"><Columns><telerik:GridBoundColumn UniqueName="Action" HeaderText="Action" /><telerik:GridBoundColumn UniqueName="EHH_SEQUENCENO" HeaderText="EHH_SEQUENCENO" /><telerik:GridBoundColumn UniqueName="EHH_DESCRIPTION" HeaderText="EHH_DESCRIPTION" /><telerik:GridBoundColumn UniqueName="EHH_HASDISABILITY" HeaderText="EHH_HASDISABILITY" /></Columns></telerik:RadGrid>
 <telerik:RadPageView ID="rdpv_EmpCardInfo" runat="server"></telerik:RadPageView>
 <asp:Label ID="lblDrivingLicense" runat="server" />
 <telerik:RadGrid ID="RadGridDriv" runat="server" OnItemDataBound="RadGridDriv_ItemDataBound" OnItemCommand="RadGridDriv_ItemCommand" OnNeedDataSource="RadGridDriv_NeedDataSource"><Columns><telerik:GridBoundColumn UniqueName="Select" /><telerik:GridBoundColumn UniqueName="Row" /><telerik:GridBoundColumn UniqueName="CON_TITLE" HeaderText="CON_TITLE" /><telerik:GridBoundColumn UniqueName="EDL_NUMBER" HeaderText="EDL_NUMBER" /><telerik:GridBoundColumn UniqueName="EDL_TYPE" HeaderText="EDL_TYPE" /><telerik:GridBoundColumn UniqueName="EDL_ISSUEDATE" HeaderText="EDL_ISSUEDATE" /><telerik:GridBoundColumn UniqueName="EDL_EXPIRYDATE" HeaderText="EDL_EXPIRYDATE" /><telerik:GridBoundColumn UniqueName="EDL_ISSUEPLACE" HeaderText="EDL_ISSUEPLACE" /><telerik:GridBoundColumn UniqueName="EDL_SEQUENCENO" HeaderText="EDL_SEQUENCENO" /><telerik:GridBoundColumn UniqueName="Action" HeaderText="Action" /></Columns></telerik:RadGrid>

@@ -35,5 +35,5 @@
 <div id="divExport" runat="server"></div>
 <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel5" runat="server"></telerik:RadAjaxLoadingPanel>
 <telerik:RadAjaxPanel ID="RadAjaxPanel5" runat="server"></telerik:RadAjaxPanel>
-<telerik:RadGrid ID="GridOpeningBal" runat="server" OnItemCommand="GridOpeningBal_ItemCommand" OnNeedDataSource="GridOpeningBal_NeedDataSource" OnItemDataBound="GridOpeningBal_ItemDataBound"></telerik:RadGrid>
+<telerik:RadGrid ID="GridOpeningBal" runat="server" OnItemCommand="GridOpeningBal_ItemCommand" OnNeedDataSource="GridOpeningBal_NeedDataSource" OnItemDataBound="GridOpeningBal_ItemDataBound"><Columns><telerik:GridBoundColumn UniqueName="Action" HeaderText="Action" /><telerik:GridBoundColumn UniqueName="OP_BALANCE" HeaderText="OP_BALANCE" /><telerik:GridBoundColumn UniqueName="OP_MONTHLY_LIMIT" HeaderText="OP_MONTHLY_LIMIT" /></Columns></telerik:RadGrid>
 </asp:Content>

@@ -24,5 +24,5 @@
 <img id="Img2" runat="server" />
 <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel5" runat="server"></telerik:RadAjaxLoadingPanel>
 <telerik:RadAjaxPanel ID="RadAjaxPanel5" runat="server"></telerik:RadAjaxPanel>
-<telerik:RadGrid ID="RadGrid1" runat="server" OnNeedDataSource="RadGrid1_NeedDataSource" OnDataBound="RadGrid1_DataBound" OnItemCommand="RadGrid1_ItemCommand"></telerik:RadGrid>
+<telerik:RadGrid ID="RadGrid1" runat="server" OnNeedDataSource="RadGrid1_NeedDataSource" OnDataBound="RadGrid1_DataBound" OnItemCommand="RadGrid1_ItemCommand"><Columns><telerik:GridBoundColumn UniqueName="CTP_ID" HeaderText="CTP_ID" /><telerik:GridBoundColumn UniqueName="REQ_ID" HeaderText="REQ_ID" /><telerik:GridBoundColumn UniqueName="CTP_EMAIL" HeaderText="CTP_EMAIL" /><telerik:GridBoundColumn UniqueName="REQ_POSTED_URL" HeaderText="REQ_POSTED_URL" /></Columns></telerik:RadGrid>
 </asp:Content>

@@ -5,5 +5,5 @@
 <asp:Image ID="imgsuccess" runat="server" />
 <asp:Label ID="lblMessage" runat="server" />
 <asp:UpdatePanel ID="UpdatePanel6" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<telerik:RadGrid ID="gvTNDConfiguration" runat="server" OnNeedDataSource="gvTNDConfiguration_NeedDataSource" OnItemDataBound="gvTNDConfiguration_ItemDataBound" OnItemCommand="gvTNDConfiguration_ItemCommand"></telerik:RadGrid>
+<telerik:RadGrid ID="gvTNDConfiguration" runat="server" OnNeedDataSource="gvTNDConfiguration_NeedDataSource" OnItemDataBound="gvTNDConfiguration_ItemDataBound" OnItemCommand="gvTNDConfiguration_ItemCommand"><Columns><telerik:GridBoundColumn UniqueName="ASF_TITLE" HeaderText="ASF_TITLE" /><telerik:GridBoundColumn UniqueName="Action" HeaderText="Action" /><telerik:GridBoundColumn UniqueName="TND_CONFIG_TITLE" HeaderText="TND_CONFIG_TITLE" /></Columns></telerik:RadGrid>
 </asp:Content>

@@ -27,5 +27,5 @@
 <img id="Img2" runat="server" />
 <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel5" runat="server"></telerik:RadAjaxLoadingPanel>
 <telerik:RadAjaxPanel ID="RadAjaxPanel5" runat="server"></telerik:RadAjaxPanel>
-<telerik:RadGrid ID="RadGrid1" runat="server" OnNeedDataSource="RadGrid1_NeedDataSource" OnItemDataBound="RadGrid1_ItemDataBound" OnItemCommand="RadGrid1_ItemCommand"></telerik:RadGrid>
+<telerik:RadGrid ID="RadGrid1" runat="server" OnNeedDataSource="RadGrid1_NeedDataSource" OnItemDataBound="RadGrid1_ItemDataBound" OnItemCommand="RadGrid1_ItemCommand"><Columns><telerik:GridBoundColumn UniqueName="EMP_ID" HeaderText="EMP_ID" /><telerik:GridBoundColumn UniqueName="Action" HeaderText="Action" /><telerik:GridBoundColumn UniqueName="TEB_BUDGET" HeaderText="TEB_BUDGET" /><telerik:GridBoundColumn UniqueName="TEB_UTILIZED" HeaderText="TEB_UTILIZED" /></Columns></telerik:RadGrid>
 </asp:Content>
