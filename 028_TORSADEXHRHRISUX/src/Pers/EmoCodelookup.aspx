@@ -8,5 +8,5 @@
 <div id="DivId" runat="server"><asp:Image ID="imgerror" runat="server" /><asp:Image ID="imgsuccess" runat="server" /><asp:Label ID="lblMessage" runat="server" /></div>
 <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel1" runat="server"></telerik:RadAjaxLoadingPanel>
 <telerik:RadAjaxPanel ID="RadAjaxPanel1" runat="server"></telerik:RadAjaxPanel>
-<telerik:RadGrid ID="RadGrid1" runat="server" OnNeedDataSource="RadGrid1_NeedDataSource"></telerik:RadGrid>
+<telerik:RadGrid ID="RadGrid1" runat="server" OnNeedDataSource="RadGrid1_NeedDataSource"><Columns><telerik:GridBoundColumn DataField="emp_id" UniqueName="emp_id" Display="false" /><telerik:GridBoundColumn DataField="Emp_code" UniqueName="Emp_code" HeaderText="Code" /><telerik:GridBoundColumn DataField="Name" UniqueName="Name" HeaderText="Name" /><telerik:GridBoundColumn DataField="EMP_DESIGNATION" UniqueName="EMP_DESIGNATION" HeaderText="Designation" /><telerik:GridBoundColumn DataField="EMP_JOINDATE" UniqueName="EMP_JOINDATE" HeaderText="Joined" /></Columns></telerik:RadGrid>
 </form></body></html>
