@@ -5,5 +5,5 @@
 <asp:ScriptManager ID="ScriptManager1" runat="server" />
 <div id="contentcolumnModal" runat="server"></div>
 <div id="contenttitle" runat="server"></div>
-<telerik:RadGrid ID="rGridActionHistory" runat="server" OnNeedDataSource="rGridActionHistory_NeedDataSource"></telerik:RadGrid>
+<telerik:RadGrid ID="rGridActionHistory" runat="server" OnNeedDataSource="rGridActionHistory_NeedDataSource"><Columns><telerik:GridBoundColumn DataField="REQ_SEQUENCE" UniqueName="REQ_SEQUENCE" Display="false" /><telerik:GridBoundColumn DataField="ACTION" UniqueName="ACTION" HeaderText="ACTION" /><telerik:GridBoundColumn DataField="REQ_ACTION_BY" UniqueName="REQ_ACTION_BY" HeaderText="REQ_ACTION_BY" /><telerik:GridBoundColumn DataField="REQ_ACTION_DATETIME" UniqueName="REQ_ACTION_DATETIME" HeaderText="REQ_ACTION_DATETIME" /><telerik:GridBoundColumn DataField="REQ_COMMENTS" UniqueName="REQ_COMMENTS" HeaderText="REQ_COMMENTS" /></Columns></telerik:RadGrid>
 </form></body></html>

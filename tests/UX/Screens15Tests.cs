@@ -235,5 +235,18 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             if (found) Assert.Contains("Short listed", site.Html);
             Site.Exec("DELETE FROM RECT_CANDIDATE WHERE CND_ID = '" + id + "'");
         }
+
+        /// <summary>The action history pop-up lists the actions taken on a request, with the action named.</summary>
+        [Fact]
+        public void ActionHistoryListsTheActionsOfARequest()
+        {
+            Site.Exec("DELETE FROM RECT_REQUEST2 WHERE REQ_ID = 91515");
+            Site.Exec("INSERT INTO RECT_REQUEST2 (REQ_ID, REQ_SEQUENCE, REQ_ACTION_BY, REQ_ACTION_DATETIME, REQ_COMMENTS, REQ_ACTION, CPY_ID) VALUES (91515, 1, 'uxtester', NOW(), 'fine by me', 3, 1)");
+            string token;
+            Site site = SignedIn(out token);
+            Open(site, "ActionHistory.aspx?id=91515", token);
+            Assert.Contains("<td>Approved</td><td>uxtester</td>", site.Html);
+            Site.Exec("DELETE FROM RECT_REQUEST2 WHERE REQ_ID = 91515");
+        }
     }
 }
