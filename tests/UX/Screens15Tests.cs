@@ -248,5 +248,16 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Contains("<td>Approved</td><td>uxtester</td>", site.Html);
             Site.Exec("DELETE FROM RECT_REQUEST2 WHERE REQ_ID = 91515");
         }
+
+        /// <summary>The candidate listing report form opens the report with the criteria entered.</summary>
+        [Fact]
+        public void CandidateListingReportOpenedWithTheCriteria()
+        {
+            string token;
+            Site site = SignedIn(out token);
+            Open(site, "rec/CandidateParameterForm.aspx?M=1&S=5", token);
+            site.PostBack(Content + "btnView", Content + "txtRequestNo", "12");
+            Assert.Contains("window.open('../Home/ViewReport.aspx?ReportName=rptcandidatelisting&deptID=&cityID=&jdID=&expectedDate=&requestStatus=&requestNO=12')", site.Html);
+        }
     }
 }
