@@ -1,10 +1,10 @@
 // Stand-in for more of Telerik.Web.UI that the root screens (HiringApplicant to MyAssessment) call: a tab
 // that can be disabled, a tab strip bound to data whose selected tab follows the tab the page selects, the data row behind a combo box item, a grid's selected indexes, filter menu, pager
-// style and export settings (an export sends the grid's rendered table to the browser as a download), and
+// style and export settings (an export sends the grid's data to the browser as a download), and
 // display options of the combo box, time picker and numeric box.
 using System;
 using System.Collections.Generic;
-using System.IO;
+using System.Text;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
@@ -151,17 +151,45 @@ namespace Telerik.Web.UI
         public void ExportToPdf() { Export("application/pdf", "pdf"); }
         public void ExportToCSV() { Export("text/csv", "csv"); }
 
-        /// <summary>Sends the grid's rows, as the page renders them, to the browser as a file.</summary>
+        /// <summary>
+        /// Sends the grid's data to the browser as a file: the visible columns that name a field of the rows
+        /// (a CSV file, or an HTML table the other formats' readers open), and the page renders nothing more.
+        /// </summary>
         void Export(string contentType, string extension)
         {
+            List<GridColumn> columns = new List<GridColumn>();
+            List<string> fields = new List<string>();
+            StringBuilder text = new StringBuilder();
+            bool csv = extension == "csv";
+            foreach (object record in DataSourceHelper.Rows(DataSource) ?? new object[0])
+            {
+                System.Data.DataRowView row = record as System.Data.DataRowView;
+                if (columns.Count == 0 && fields.Count == 0)
+                {
+                    foreach (GridColumn column in Columns)
+                    {
+                        string field = string.IsNullOrEmpty(column.DataField) ? column.UniqueName : column.DataField;
+                        if (!column.Visible || !column.Display || row == null || field == null || !row.Row.Table.Columns.Contains(field)) continue;
+                        columns.Add(column); fields.Add(field);
+                    }
+                    foreach (GridColumn column in columns) text.Append(csv ? "\"" + (column.HeaderText ?? column.UniqueName) + "\"," : "<th>" + HttpUtility.HtmlEncode(column.HeaderText ?? column.UniqueName) + "</th>");
+                    text.Append(csv ? "\r\n" : "</tr>");
+                }
+                if (!csv) text.Append("<tr>");
+                for (int i = 0; i < columns.Count; i++)
+                {
+                    object value = row[fields[i]];
+                    string cell = string.IsNullOrEmpty(columns[i].DataFormatString) ? Convert.ToString(value) : string.Format(columns[i].DataFormatString, value);
+                    text.Append(csv ? "\"" + cell.Replace("\"", "\"\"") + "\"," : "<td>" + HttpUtility.HtmlEncode(cell) + "</td>");
+                }
+                text.Append(csv ? "\r\n" : "</tr>");
+            }
             HttpResponse response = HttpContext.Current.Response;
-            StringWriter text = new StringWriter();
-            RenderControl(new HtmlTextWriter(text));
             response.Clear();
             response.ContentType = contentType;
             response.AddHeader("Content-Disposition", "attachment; filename=" + OwnerGrid.ID + "." + extension);
-            response.Write(text.ToString());
-            response.End();
+            response.Write(csv ? text.ToString() : "<table><tr>" + text + "</table>");
+            OwnerGrid.Page.Visible = false;
         }
     }
 }

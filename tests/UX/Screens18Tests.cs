@@ -217,7 +217,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         }
 
         [Fact]
-        public void AttendanceOfAnEmployeeListedForTheDates()
+        public void AttendanceOfAnEmployeeListedForTheDatesAndExported()
         {
             Site.Exec("INSERT IGNORE INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('UXAT18', 'UXAT18', 'Attending', 'Employee', '1')");
             Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD) SELECT 'UXAT18', 1 FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = 'UXAT18')");
@@ -229,6 +229,11 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             site.PostBack(Content + "btnSearch", Content + "Team", "rbAllEmployee", Content + "lsbEmployee", "UXAT18",
                 Content + "rdpFromDateSearch$dateInput", "2026-12-01", Content + "rdpToDateSearch$dateInput", "2026-12-13");
             Assert.Contains("On site 918018", site.Html);
+            site.PostBack(Content + "btnCsvExport", Content + "Team", "rbAllEmployee", Content + "lsbEmployee", "UXAT18",
+                Content + "rdpFromDateSearch$dateInput", "2026-12-01", Content + "rdpToDateSearch$dateInput", "2026-12-13");
+            Assert.StartsWith("\"Employee\",\"Date\",", site.Html);
+            Assert.Contains("\"2026-12-10\"", site.Html);
+            Assert.Contains("\"On site 918018\"", site.Html);
         }
     }
 }
