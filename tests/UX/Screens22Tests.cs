@@ -310,9 +310,27 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             finally { Site.Exec("DELETE FROM PRFM_ASMNTPLAN WHERE PLN_ID = " + id); }
         }
 
+        // The evaluation summary report needs an assessment plan; with plan and year it opens the report viewer in the chosen mode.
+        [Fact]
+        public void EvaluationSummaryReport_PlanRequired_OpensViewerForYearAndMode()
+        {
+            string key = NewKey();
+            int id = new Random().Next(90000000, 99999999);
+            Site.Exec("INSERT INTO PRFM_ASMNTPLAN (PLN_ID, PLN_TITLE, PLN_ISPROBATIONARY, PLN_STATUS, PLN_CODE) VALUES (" + id + ", 'Form " + key + "', 12, 1, '" + key + "')");
+            try
+            {
+                Site site = Open("pem/Assessment.aspx?M=2&S=0");
+                string year = Regex.Match(site.Html, "ddl_Year\"[^>]*>\\s*<option[^>]*>[^<]*</option>\\s*<option value=\"(\\d+)\"").Groups[1].Value;
+                site.PostBack(P + "btn_preview", P + "ddl_Year", year);
+                Assert.Equal("Please Select Assessment Plan", Message(site));
+                site.PostBack(P + "btn_preview", P + "ddl_AsmntPlan", id.ToString(), P + "ddl_Year", year, P + "Mode", "rdbDetail");
+                Assert.Contains("window.open('../home/ViewReport.aspx?ReportName=rptEvalutionSummery&year=" + year + "&reportmode=1'", site.Html);
+            }
+            finally { Site.Exec("DELETE FROM PRFM_ASMNTPLAN WHERE PLN_ID = " + id); }
+        }
+
         // The other screens open at the URLs their menus and links give, under their title.
         [Theory]
-        [InlineData("pem/Assessment.aspx?M=2&S=0", "Evaluation Summary")]
         [InlineData("pem/AssessmentForm.aspx?M=2&S=0", "Assessment Form")]
         [InlineData("pem/DefineTargetsBlank.aspx?M=2&S=1", "Define &amp; Mark Target")]
         [InlineData("pem/ScheduledEvaluations.aspx?M=2&S=2", "Assessments")]

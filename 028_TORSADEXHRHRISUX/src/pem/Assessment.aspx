@@ -20,9 +20,9 @@
 <asp:Panel ID="TeamPanel" runat="server" />
 <asp:Label ID="Label2" runat="server" />
 <asp:Label ID="Label12" runat="server" />
-<telerik:RadioButton ID="rdbFunc" runat="server" OnCheckedChanged="rdbFunc_CheckedChanged" AutoPostBack="true"></telerik:RadioButton>
+<asp:RadioButton ID="rdbFunc" runat="server" OnCheckedChanged="rdbFunc_CheckedChanged" AutoPostBack="true" />
 <asp:Label ID="Label3" runat="server" />
-<telerik:RadioButton ID="rdbAdmin" runat="server" OnCheckedChanged="rdbAdmin_OnCheckedChanged" AutoPostBack="true"></telerik:RadioButton>
+<asp:RadioButton ID="rdbAdmin" runat="server" OnCheckedChanged="rdbAdmin_OnCheckedChanged" AutoPostBack="true" />
 <asp:Panel ID="CandidatePanel" runat="server" />
 <asp:Label ID="lbl_Candidate" runat="server" />
 <telerik:RadComboBox ID="ddl_Candidate" runat="server"></telerik:RadComboBox>
@@ -31,6 +31,6 @@
 <telerik:RadComboBox ID="ddl_JobPosition" runat="server"></telerik:RadComboBox>
 <asp:Panel ID="Panel1" runat="server" />
 <asp:Label ID="Label5" runat="server" />
-<telerik:RadioButton ID="rdbSummary" runat="server"></telerik:RadioButton>
-<telerik:RadioButton ID="rdbDetail" runat="server"></telerik:RadioButton>
+<asp:RadioButton ID="rdbSummary" runat="server" GroupName="Mode" Checked="true" Text="Summary" />
+<asp:RadioButton ID="rdbDetail" runat="server" GroupName="Mode" Text="Detail" />
 </asp:Content>
