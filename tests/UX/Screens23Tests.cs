@@ -218,6 +218,10 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         [InlineData("Pers/CriteriaScreen.aspx?M=5&S=4", "Btn_ApplyJD", "Please Select Job Position")]
         [InlineData("Pers/OffDays.aspx?M=5&S=0", "SaveChanges", "Please Select Period")]
         [InlineData("Pers/StaffLoanSetup.aspx?M=5&S=0", "SaveChanges", "Please Select Loan Type")]
+        [InlineData("Ess/Empstatusfrm.aspx?M=7&S=0", "btn_Save", "Please Select Employee")]
+        [InlineData("Ess/Prorecfrm.aspx?M=7&S=0", "btn_Save", "Please Select Employee")]
+        [InlineData("Ess/pro_emp_progressrpt.aspx?M=7&S=0", "btn_Save", "Please Select Employee")]
+        [InlineData("Ess/WebForm1.aspx?M=7&S=0", "btn_Save", "Kindly Enter Amount of Loan")]
         public void NothingChosenRefused(string path, string button, string message)
         {
             Site site = Site.SignedIn();
