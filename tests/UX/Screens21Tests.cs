@@ -205,5 +205,27 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + id + "'");
             }
         }
+    
+        // The training budget: a search by employee code lists the employee with the year's budget and its use.
+        [Fact]
+        public void TrainingBudget_SearchByCode_ListsBudget()
+        {
+            string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('" + id + "', '" + id + "', 'Budget', 'Holder', '1')");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD) VALUES ('" + id + "', 202601)");
+            Site.Exec("INSERT INTO TND_EMPLOYEE_BUDGET (TEB_ID, EMP_ID, CLY_ID, TEB_BUDGET, TEB_UTILIZED) VALUES ('" + id + "', '" + id + "', 2026, 5000, 1200)");
+            try
+            {
+                Site site = Open("tnd/TrainingBudget.aspx?M=3&S=0");
+                site.PostBack(P + "SearchEmployee", P + "EMP_CODE", id);
+                Assert.Contains("<td>" + id + "</td><td>Budget Holder ( " + id + " ) </td><td>5000.00</td><td>1200.00</td>", site.Html);
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM TND_EMPLOYEE_BUDGET WHERE EMP_ID = '" + id + "'");
+                Site.Exec("DELETE FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = '" + id + "'");
+                Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + id + "'");
+            }
+        }
     }
 }
