@@ -222,6 +222,8 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         [InlineData("Ess/Prorecfrm.aspx?M=7&S=0", "btn_Save", "Please Select Employee")]
         [InlineData("Ess/pro_emp_progressrpt.aspx?M=7&S=0", "btn_Save", "Please Select Employee")]
         [InlineData("Ess/WebForm1.aspx?M=7&S=0", "btn_Save", "Kindly Enter Amount of Loan")]
+        [InlineData("Ess/PFWithDrawFrm.aspx?M=7&S=0", "btn_Save", "Kindly Enter Withdrawal Amount")]
+        [InlineData("Ess/Vehicle_Info_Frm.aspx?M=7&S=0", "btn_Save", "Kindly Enter Vehicle No")]
         public void NothingChosenRefused(string path, string button, string message)
         {
             Site site = Site.SignedIn();
