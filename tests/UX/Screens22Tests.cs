@@ -142,7 +142,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Assert.Equal("Record Saved Successfully.", Message(site));
                 Assert.Equal(key, Scalar("SELECT TMP_ID FROM SETUP_TEMP_GROUP_DETAIL WHERE EMPGRP_ID = '" + key + "'"));
                 site.PostBack(P + "btnBack");
-                site.PostBack(P + "btnSearch");
+                site.PostBack(P + "btnSearch", P + "txtTitle", "", P + "ddlCode", "0", P + "ddlEmployee", "0");
                 Assert.Contains("<td>" + key + "</td><td>Group " + key + "</td>", site.Html);
             }
             finally
@@ -329,9 +329,25 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             finally { Site.Exec("DELETE FROM PRFM_ASMNTPLAN WHERE PLN_ID = " + id); }
         }
 
+        // An assessment form opened from the listing is saved with the status chosen.
+        [Fact]
+        public void AssessmentForm_SavesPlanStatus()
+        {
+            string key = NewKey();
+            int id = new Random().Next(20000, 32000);
+            Site.Exec("INSERT INTO PRFM_ASMNTPLAN (PLN_ID, PLN_TITLE, PLN_ISPROBATIONARY, PLN_STATUS, PLN_CODE) VALUES (" + id + ", 'Form " + key + "', 12, 1, '" + key + "')");
+            try
+            {
+                Site site = Open("pem/AssessmentForm.aspx?id=" + id + "&M=2&S=0");
+                site.PostBack(P + "SaveChanges", P + "ddl_Plan", id.ToString(), P + "ddl_Status", "0");
+                Assert.Equal("Record Saved Successfully", Message(site));
+                Assert.Equal("0", Convert.ToString(Scalar("SELECT PLN_STATUS FROM PRFM_ASMNTPLAN WHERE PLN_ID = " + id)));
+            }
+            finally { Site.Exec("DELETE FROM PRFM_ASMNTPLAN WHERE PLN_ID = " + id); }
+        }
+
         // The other screens open at the URLs their menus and links give, under their title.
         [Theory]
-        [InlineData("pem/AssessmentForm.aspx?M=2&S=0", "Assessment Form")]
         [InlineData("pem/DefineTargetsBlank.aspx?M=2&S=1", "Define &amp; Mark Target")]
         [InlineData("pem/ScheduledEvaluations.aspx?M=2&S=2", "Assessments")]
         [InlineData("pem/ProposeCompensation.aspx?M=2&S=2", "Compensations")]

@@ -17,7 +17,7 @@
 <asp:Label ID="Label2" runat="server" />
 <telerik:RadComboBox ID="ddl_PlanType" runat="server" OnSelectedIndexChanged="ddl_PlanType_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
 <asp:Label ID="lbl_status" runat="server" />
-<telerik:RadComboBox ID="ddl_Status" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="ddl_Status" runat="server"><telerik:RadComboBoxItem runat="server" Text="Active" Value="1" /><telerik:RadComboBoxItem runat="server" Text="In-Active" Value="0" /></telerik:RadComboBox>
 <asp:Label ID="lblWorkFlow" runat="server" />
 <asp:Label ID="Label4" runat="server" />
 <telerik:RadComboBox ID="ddlWorkFlow" runat="server"></telerik:RadComboBox>
