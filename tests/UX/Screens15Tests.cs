@@ -259,5 +259,16 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             site.PostBack(Content + "btnView", Content + "txtRequestNo", "12");
             Assert.Contains("window.open('../Home/ViewReport.aspx?ReportName=rptcandidatelisting&deptID=&cityID=&jdID=&expectedDate=&requestStatus=&requestNO=12')", site.Html);
         }
+
+        /// <summary>A reimbursement added on the footer row of the employee's reimbursements needs its type.</summary>
+        [Fact]
+        public void ReimbursementRefusedWithoutType()
+        {
+            string token;
+            Site site = SignedIn(out token);
+            Open(site, "Reim/ApplyReim.aspx?ViewTag=1&EmpId=UXT1&EmpCode=UXT1", token);
+            site.PostBack(System.Text.RegularExpressions.Regex.Match(site.Html, @"RadGridQaul\$ctl\d+\$lnkAddNew").Value);
+            Assert.Equal("Please Select Type", site.Text("lblMessage"));
+        }
     }
 }
