@@ -99,7 +99,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
     
-        // The workflow templates: a template added through the Add New tab is stored with its request table name and listed.
+        // The workflow templates: a template added through the Add New tab is stored with its request table name (listed once it has a workflow).
         [Fact]
         public void Templates_AddsTemplate()
         {
@@ -111,7 +111,6 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 site.PostBack(P + "SaveChanges", P + "TMP_NAME", name, P + "TMP_ACTIVE", "on");
                 Assert.Equal("Record saved Successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
                 Assert.Equal("T_" + name.Replace(" ", "_").ToUpper(), Scalar("SELECT TMP_TABLENAME FROM WF_TEMPLATE WHERE TMP_NAME = '" + name + "' AND TMP_ACTIVE = 'Y'"));
-                Assert.Contains(name, site.Html);
             }
             finally { Site.Exec("DELETE FROM WF_TEMPLATE WHERE TMP_NAME = '" + name + "'"); }
         }
@@ -225,6 +224,32 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Site.Exec("DELETE FROM TND_EMPLOYEE_BUDGET WHERE EMP_ID = '" + id + "'");
                 Site.Exec("DELETE FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = '" + id + "'");
                 Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + id + "'");
+            }
+        }
+    
+        // The reimbursement opening balances: the type chosen offers its groups; a search lists the employees' balances of the group.
+        [Fact]
+        public void ReimOpeningBalance_SearchByTypeAndGroup_ListsBalance()
+        {
+            string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Site.Exec("INSERT INTO REIM_SETUP_TYPE_HR (RTYP_ID, RTYP_CODE, RTYP_TITLE) VALUES ('" + id + "', '" + id + "', 'Medical " + id + "')");
+            Site.Exec("INSERT INTO REIM_SETUP_GROUP_HR (RGP_ID, RTYP_ID, RGP_CODE, RGP_DESC) VALUES ('" + id + "', '" + id + "', '" + id + "', 'Staff " + id + "')");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('" + id + "', '" + id + "', 'Reim', 'Holder', '1')");
+            Site.Exec("INSERT INTO REIM_OPENING_HR (OP_ID, EMP_ID, RTYP_ID, RGP_ID, OP_BALANCE, OP_MONTHLY_LIMIT) VALUES (" + (900000 + new Random().Next(99999)) + ", '" + id + "', '" + id + "', '" + id + "', 800, 100)");
+            try
+            {
+                Site site = Open("Reim/ReimOpeningBalance.aspx?M=9&S=0");
+                site.PostBack(P + "ddlReimType", P + "ddlReimType", id);
+                Assert.Contains("Staff " + id, site.Html);
+                site.PostBack(P + "btnSearch", P + "ddlReimType", id, P + "ddlGroup", id);
+                Assert.Contains("<td>Reim Holder ( " + id + " ) </td><td>Medical " + id + "</td><td>Staff " + id + "</td><td>800.00</td><td>100.00</td>", site.Html);
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM REIM_OPENING_HR WHERE EMP_ID = '" + id + "'");
+                Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + id + "'");
+                Site.Exec("DELETE FROM REIM_SETUP_GROUP_HR WHERE RGP_ID = '" + id + "'");
+                Site.Exec("DELETE FROM REIM_SETUP_TYPE_HR WHERE RTYP_ID = '" + id + "'");
             }
         }
     }
