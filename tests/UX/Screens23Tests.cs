@@ -274,5 +274,17 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Site.Exec("DELETE FROM RPT_VU_EMPLOYEE WHERE EMP_ID = 'UXLOOKUP'");
             Assert.Contains(expected, html);
         }
+
+        /// <summary>Loan details of the team need the employee chosen; one's own need none.</summary>
+        [Theory]
+        [InlineData("rbOwn", "")]
+        [InlineData("rbTeam", "Please Select Any Employee")]
+        public void LoanDetailsAsked(string whose, string message)
+        {
+            Site site = Site.SignedIn();
+            Open(site, "Ess/LoanDetail.aspx?M=7&S=5");
+            site.PostBack(Content + "btnSubmit", Content + "who", whose, Content + "rdpFromDateSearch$dateInput", "2026-01-01", Content + "rdpToDateSearch$dateInput", "2026-12-31");
+            Assert.Equal(message, site.Text("ctl00_ContentPlaceHolder1_lblMessage") ?? "");
+        }
     }
 }
