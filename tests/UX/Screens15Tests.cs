@@ -270,5 +270,16 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             site.PostBack(System.Text.RegularExpressions.Regex.Match(site.Html, @"RadGridQaul\$ctl\d+\$lnkAddNew").Value);
             Assert.Equal("Please Select Type", site.Text("lblMessage"));
         }
+
+        /// <summary>The self-service criteria form opens the personal information report for the employees chosen (none: all its list gives).</summary>
+        [Fact]
+        public void CriteriaFormOpensThePersonalInfoReport()
+        {
+            string token;
+            Site site = SignedIn(out token);
+            Open(site, "Ess/CerateriaForm.aspx?M=7&S=5", token);
+            site.PostBack(Content + "btnSearch");
+            Assert.Contains("window.open('../home/ViewReport.aspx?ReportName=rptpersonalinfo&sys='", site.Html);
+        }
     }
 }
