@@ -1,0 +1,13 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="TORSADEX.HR.HRIS.UX.csp.Attributes" %>
+<!DOCTYPE html>
+<html><head runat="server"><title></title>
+</head><body><form id="form1" runat="server">
+<asp:ScriptManager ID="ScriptManager1" runat="server" />
+<asp:Image ID="imgerror" runat="server" />
+<asp:Image ID="imgsuccess" runat="server" />
+<asp:Label ID="lblMessage" runat="server" />
+<asp:TextBox ID="txtTemplateTitle" runat="server" />
+<telerik:RadTreeView ID="trEntities" runat="server" OnNodeClick="trEntities_NodeClick"></telerik:RadTreeView>
+<asp:Button ID="btnInsertAttribute" runat="server" Text="btnInsertAttribute" OnClick="btnInsertAttribute_Click" />
+<telerik:RadGrid ID="grdAttributes" runat="server" OnNeedDataSource="grdAttributes_NeedDataSource" OnDeleteCommand="grdAttributes_DeleteCommand" OnEditCommand="grdAttributes_EditCommand" OnUpdateCommand="grdAttributes_UpdateCommand" OnCancelCommand="grdAttributes_CancelCommand"></telerik:RadGrid>
+</form></body></html>

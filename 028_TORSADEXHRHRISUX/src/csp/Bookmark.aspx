@@ -1,0 +1,22 @@
+<%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.csp.Bookmark" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<asp:Image ID="imgerror" runat="server" />
+<asp:Image ID="imgsuccess" runat="server" />
+<asp:Label ID="lblMessage" runat="server" />
+<img id="img1" runat="server" />
+<asp:LinkButton ID="btnSave" runat="server" Text="btnSave" OnClick="btnSave_Click" />
+<img id="imgCriteriaColumn" runat="server" />
+<asp:LinkButton ID="btnCriteriaColumn" runat="server" Text="btnCriteriaColumn" OnClick="btnCriteriaColumn_Click" />
+<img id="imgback" runat="server" />
+<asp:LinkButton ID="btnBack" runat="server" Text="btnBack" OnClick="btnBack_Click" />
+<asp:Label ID="lbl_Title" runat="server" />
+<asp:TextBox ID="txtTitle" runat="server" />
+<asp:Label ID="lbl_Document" runat="server" />
+<telerik:RadComboBox ID="ddlEntities" runat="server" OnSelectedIndexChanged="ddlEntities_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
+<telerik:RadEditor ID="txt_document" runat="server"></telerik:RadEditor>
+<input type="hidden" id="hdSelectedNodeValue" runat="server" />
+<input type="hidden" id="hdParentNodeValue" runat="server" />
+<input type="hidden" id="hdBookMark" runat="server" />
+<asp:TreeView ID="trEntities" runat="server" />
+<asp:ListBox ID="lbExternalRefrences" runat="server" OnSelectedIndexChanged="lbExternalRefrences_SelectedIndexChanged" AutoPostBack="true" />
+</asp:Content>

@@ -1,0 +1,7 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="TORSADEX.HR.HRIS.UX.csp.DocumentPreView" %>
+<!DOCTYPE html>
+<html><head runat="server"><title></title>
+</head><body><form id="form1" runat="server">
+<div id="dvDocument" runat="server"></div>
+<asp:Button ID="btn_Print" runat="server" Text="btn_Print" />
+</form></body></html>

@@ -1,0 +1,56 @@
+<%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.csp.ReportTemplate" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<asp:Label ID="Label4" runat="server" />
+<telerik:RadComboBox ID="ddlReportGroup" runat="server" OnSelectedIndexChanged="ddlReportGroup_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
+<telerik:RadGrid ID="grdTemplate" runat="server" OnItemCommand="grdTemplate_ItemCommand" OnItemDataBound="grdTemplate_ItemDataBound" OnNeedDataSource="grdTemplate_NeedDataSource"></telerik:RadGrid>
+<asp:Image ID="imgerror" runat="server" />
+<asp:Image ID="imgsuccess" runat="server" />
+<asp:Label ID="lblMessage" runat="server" />
+<telerik:RadTabStrip ID="tabTemplate" runat="server" OnTabClick="tabTemplate_TabClick"><Tabs><telerik:RadTab Text="List" /><telerik:RadTab Text="Detail" /></Tabs></telerik:RadTabStrip>
+<asp:Label ID="lblTemplateID" runat="server" />
+<img id="imgedit" runat="server" />
+<asp:LinkButton ID="btnSaveTemplate" runat="server" Text="btnSaveTemplate" OnClick="btnSaveTemplate_Click" />
+<div id="imgdelete1" runat="server"><img id="imgdelete" runat="server" /></div>
+<asp:LinkButton ID="btnDeleteTemplate" runat="server" Text="btnDeleteTemplate" OnClick="btnDeleteTemplate_Click" />
+<asp:Label ID="lbl_Code" runat="server" />
+<asp:Label ID="Label3" runat="server" />
+<telerik:RadTextBox ID="txtCode" runat="server"></telerik:RadTextBox>
+<asp:Label ID="lbl_Module" runat="server" />
+<asp:Label ID="Label8" runat="server" />
+<telerik:RadComboBox ID="ddlModule" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lbl_FileName" runat="server" />
+<asp:Label ID="Label2" runat="server" />
+<asp:UpdatePanel ID="UpdatePanel2" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
+<asp:FileUpload ID="txtFileUpload" runat="server" />
+<asp:Label ID="lblfilename" runat="server" />
+<asp:Button ID="btnUpload" runat="server" Text="btnUpload" />
+<asp:Label ID="lbl_Active" runat="server" />
+<asp:CheckBox ID="chkActive" runat="server" Text="chkActive" />
+<asp:Label ID="lbl_Title" runat="server" />
+<asp:Label ID="Label5" runat="server" />
+<telerik:RadTextBox ID="txtTitle" runat="server"></telerik:RadTextBox>
+<asp:Label ID="lbl_Notes" runat="server" />
+<asp:TextBox ID="txtRemarks" runat="server" />
+<asp:Label ID="lbl_DGO" runat="server" />
+<asp:Label ID="lbl_TEAC" runat="server" />
+<asp:Label ID="Label20" runat="server" />
+<asp:Label ID="Label9" runat="server" />
+<telerik:RadTextBox ID="txtPrefix" runat="server"></telerik:RadTextBox>
+<asp:Label ID="Label1" runat="server" />
+<asp:Label ID="Label10" runat="server" />
+<telerik:RadTextBox ID="txtDocNoLength" runat="server"></telerik:RadTextBox>
+<asp:Label ID="Label19" runat="server" />
+<asp:Label ID="Label11" runat="server" />
+<asp:CheckBox ID="chkAllowPadding" runat="server" Text="chkAllowPadding" />
+<asp:RadioButton ID="rbtnIndividual" runat="server" Text="rbtnIndividual" />
+<asp:RadioButton ID="rbtnBatch" runat="server" Text="rbtnBatch" />
+<asp:RadioButton ID="rbtnGeneralCorrespondence" runat="server" Text="rbtnGeneralCorrespondence" />
+<asp:Label ID="Label6" runat="server" />
+<asp:RadioButton ID="rbtnApplicationLetter" runat="server" Text="rbtnApplicationLetter" />
+<asp:Label ID="Label7" runat="server" />
+<asp:RadioButton ID="rbtnExplanationLetter" runat="server" Text="rbtnExplanationLetter" />
+<asp:Label ID="Label12" runat="server" />
+<asp:RadioButton ID="rbtnWarningLetter" runat="server" Text="rbtnWarningLetter" />
+<asp:Label ID="Label13" runat="server" />
+<asp:CheckBox ID="chkManualEntry" runat="server" Text="chkManualEntry" />
+</asp:Content>

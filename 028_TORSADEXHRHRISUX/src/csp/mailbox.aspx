@@ -1,0 +1,36 @@
+<%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.csp.MailBox" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<asp:Image ID="imgerror" runat="server" />
+<asp:Image ID="imgsuccess" runat="server" />
+<asp:Label ID="lblMessage" runat="server" />
+<input type="hidden" id="HBrowserTag" runat="server" />
+<input type="hidden" id="Hhide" runat="server" />
+<input type="hidden" id="HScreenName" runat="server" />
+<img id="img3" runat="server" />
+<asp:LinkButton ID="btnSearch" runat="server" Text="btnSearch" OnClick="btnSearch_Click" />
+<asp:RadioButton ID="rdo_Inbox" runat="server" Text="rdo_Inbox" />
+<asp:RadioButton ID="rdo_Outbox" runat="server" Text="rdo_Outbox" />
+<table id="tbCri" runat="server"><tr><td></td></tr></table>
+<asp:Label ID="Label1" runat="server" />
+<telerik:RadComboBox ID="ddl_Category" runat="server"></telerik:RadComboBox>
+<asp:Label ID="Label2" runat="server" />
+<telerik:RadComboBox ID="ddl_Template" runat="server"></telerik:RadComboBox>
+<asp:Label ID="Label3" runat="server" />
+<telerik:RadComboBox ID="ddl_Employee" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lbl_Jobpostion" runat="server" />
+<telerik:RadComboBox ID="ddl_Jobpostion" runat="server"></telerik:RadComboBox>
+<asp:Label ID="Label4" runat="server" />
+<telerik:RadDatePicker ID="dt_From" runat="server"></telerik:RadDatePicker>
+<asp:Label ID="Label5" runat="server" />
+<telerik:RadDatePicker ID="dt_To" runat="server"></telerik:RadDatePicker>
+<asp:Label ID="lbl_SpecifiedField" runat="server" />
+<telerik:RadComboBox ID="ddl_SpecifiedField" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lbl_ActualData" runat="server" />
+<telerik:RadComboBox ID="ddl_ActualData" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lbl_CurrentEmpId" runat="server" />
+<a id="hide" runat="server">hide</a>
+<img id="Img1" runat="server" />
+<a id="show" runat="server">show</a>
+<img id="Img2" runat="server" />
+<telerik:RadGrid ID="RadGrid1" runat="server" OnNeedDataSource="RadGrid1_NeedDataSource" OnItemCommand="RadGrid1_ItemCommand"></telerik:RadGrid>
+</asp:Content>

@@ -1,0 +1,34 @@
+<%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.jp.JDListing" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<telerik:RadAjaxManager ID="RadAjaxManager1" runat="server"></telerik:RadAjaxManager>
+<asp:Image ID="imgerror" runat="server" />
+<asp:Image ID="imgsuccess" runat="server" />
+<asp:Label ID="lblMessage" runat="server" />
+<img id="imgedit" runat="server" />
+<asp:LinkButton ID="NewJD" runat="server" Text="NewJD" />
+<img id="imgdelete" runat="server" />
+<asp:LinkButton ID="btnSearch" runat="server" Text="btnSearch" OnClick="btnSearch_Click" />
+<asp:Label ID="lblSearchCriteria" runat="server" />
+<asp:Label ID="lblDepartment" runat="server" />
+<telerik:RadComboBox ID="ddlDepartments" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lblSection" runat="server" />
+<telerik:RadComboBox ID="ddlSection" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lblFuncArea" runat="server" />
+<telerik:RadComboBox ID="ddlFunctionalArea" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lblJobTitle" runat="server" />
+<telerik:RadComboBox ID="ddlJobTitle" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lblJDStatus" runat="server" />
+<telerik:RadComboBox ID="ddlJDStatus" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lblLocation" runat="server" />
+<telerik:RadComboBox ID="ddlLocation" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lblJobCode" runat="server" />
+<telerik:RadTextBox ID="txtJDCode" runat="server"></telerik:RadTextBox>
+<div id="divExport" runat="server"></div>
+<asp:LinkButton ID="btnWordExport" runat="server" Text="btnWordExport" OnClick="btnWordExport_Click" />
+<asp:LinkButton ID="btnPdfExport" runat="server" Text="btnPdfExport" OnClick="btnPdfExport_Click" />
+<asp:LinkButton ID="btnExcelExport" runat="server" Text="btnExcelExport" OnClick="btnExcelExport_Click" />
+<asp:LinkButton ID="btnCsvExport" runat="server" Text="btnCsvExport" OnClick="btnCsvExport_Click" />
+<telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel5" runat="server"></telerik:RadAjaxLoadingPanel>
+<telerik:RadAjaxPanel ID="RadAjaxPanel5" runat="server"></telerik:RadAjaxPanel>
+<telerik:RadGrid ID="RadGrid1" runat="server" OnNeedDataSource="RadGrid1_NeedDataSource" OnItemCreated="RadGrid1_ItemCreated"></telerik:RadGrid>
+</asp:Content>

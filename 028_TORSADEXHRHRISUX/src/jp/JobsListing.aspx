@@ -1,0 +1,118 @@
+<%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.jp.JobsListing" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<asp:Label ID="lblHeading" runat="server" />
+<div id="dvPostedJobs" runat="server"></div>
+<asp:DataList ID="dlPostedJobs" runat="server" OnItemCommand="dlPostedJobs_ItemCommand" />
+<asp:LinkButton ID="lnk_Prev" runat="server" Text="lnk_Prev" />
+<asp:Repeater ID="rptPages" runat="server" OnItemCommand="rptPages_ItemCommand" OnItemDataBound="rptPages_ItemDataBound" />
+<asp:LinkButton ID="lnk_Next" runat="server" Text="lnk_Next" />
+<div id="dvJobPreview" runat="server" OnItemCommand="dvJobPreview_ItemCommand"></div>
+<asp:DataList ID="dlPreviewJobs" runat="server" />
+<div id="divjdSection1" runat="server"><asp:Label ID="lblTitle" runat="server" /><asp:Label ID="lblColumn1Title" runat="server" /><asp:Label ID="lblColumn2Title" runat="server" /></div>
+<telerik:RadGrid ID="gvJDSection" runat="server"></telerik:RadGrid>
+<div id="divjdSection2" runat="server"><asp:Label ID="lblTitle2" runat="server" /><asp:Label ID="lblColumn1Title2" runat="server" /><asp:Label ID="lblColumn2Title2" runat="server" /></div>
+<telerik:RadGrid ID="gvJDSection2" runat="server"></telerik:RadGrid>
+<div id="divjdSection3" runat="server"><asp:Label ID="lblTitle3" runat="server" /><asp:Label ID="lblColumn1Title3" runat="server" /><asp:Label ID="lblColumn2Title3" runat="server" /></div>
+<telerik:RadGrid ID="gvJDSection3" runat="server"></telerik:RadGrid>
+<div id="divjdSection4" runat="server"><asp:Label ID="lblTitle4" runat="server" /><asp:Label ID="lblColumn1Title4" runat="server" /><asp:Label ID="lblColumn2Title4" runat="server" /></div>
+<telerik:RadGrid ID="gvJDSection4" runat="server"></telerik:RadGrid>
+<div id="divjdSection5" runat="server"><asp:Label ID="lblTitle5" runat="server" /><asp:Label ID="lblColumn1Title5" runat="server" /><asp:Label ID="lblColumn2Title5" runat="server" /></div>
+<telerik:RadGrid ID="gvJDSection5" runat="server"></telerik:RadGrid>
+<div id="dvKeyCriteria" runat="server"></div>
+<telerik:RadGrid ID="gvKeyCriteria" runat="server"></telerik:RadGrid>
+<div id="dvQualification" runat="server"></div>
+<telerik:RadGrid ID="gvQualifications" runat="server"></telerik:RadGrid>
+<div id="dvExperience" runat="server"></div>
+<telerik:RadGrid ID="gvExperiences" runat="server"></telerik:RadGrid>
+<div id="dvJobApply" runat="server"><asp:Label ID="lblAppFirstName" runat="server" /></div>
+<telerik:RadTextBox ID="txtAppFName" runat="server"></telerik:RadTextBox>
+<asp:Label ID="lblAppLastName" runat="server" />
+<telerik:RadTextBox ID="txtAppLName" runat="server"></telerik:RadTextBox>
+<asp:Label ID="lblAppEmail" runat="server" />
+<telerik:RadTextBox ID="txtAppEmail" runat="server"></telerik:RadTextBox>
+<asp:Label ID="lblAppDOB" runat="server" />
+<telerik:RadDatePicker ID="rdpDOB" runat="server"></telerik:RadDatePicker>
+<asp:Label ID="lblGender" runat="server" />
+<asp:DropDownList ID="ddlAppGender" runat="server" />
+<asp:Label ID="lblAppMarStat" runat="server" />
+<asp:DropDownList ID="ddlAppMarStat" runat="server" />
+<asp:Label ID="lblAppExpSal" runat="server" />
+<telerik:RadTextBox ID="txtAppExpSal" runat="server"></telerik:RadTextBox>
+<asp:Label ID="lblAppCurSal" runat="server" />
+<telerik:RadTextBox ID="txtAppCurSal" runat="server"></telerik:RadTextBox>
+<asp:Label ID="lblAppTotExp" runat="server" />
+<telerik:RadTextBox ID="txtAppTotExp" runat="server"></telerik:RadTextBox>
+<asp:Label ID="lblAppNotPer" runat="server" />
+<telerik:RadTextBox ID="txtAppNotPer" runat="server"></telerik:RadTextBox>
+<asp:DropDownList ID="ddlAppNotPer" runat="server" />
+<asp:Label ID="lblAppRelatives" runat="server" />
+<asp:RadioButton ID="rbAppyes" runat="server" Text="rbAppyes" />
+<asp:RadioButton ID="rbAppNo" runat="server" Text="rbAppNo" />
+<asp:Label ID="lblAppAdd" runat="server" />
+<telerik:RadTextBox ID="txtAppAddress" runat="server"></telerik:RadTextBox>
+<asp:Label ID="lblAppCity" runat="server" />
+<telerik:RadTextBox ID="txtAppCity" runat="server"></telerik:RadTextBox>
+<asp:Label ID="lblAppCountry" runat="server" />
+<telerik:RadTextBox ID="txtAppCountry" runat="server"></telerik:RadTextBox>
+<asp:Label ID="lblAppPhone" runat="server" />
+<telerik:RadTextBox ID="txtAppPhone" runat="server"></telerik:RadTextBox>
+<asp:Label ID="lblAppCell" runat="server" />
+<telerik:RadTextBox ID="txtAppCell" runat="server"></telerik:RadTextBox>
+<asp:UpdatePanel ID="UpdatePanel8" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
+<telerik:RadGrid ID="gvQualification" runat="server" OnItemCommand="gvQualification_ItemCommand"></telerik:RadGrid>
+<asp:Label ID="lblAppQual" runat="server" />
+<asp:DropDownList ID="ddlQualification" runat="server" />
+<asp:Label ID="lblAppInst" runat="server" />
+<asp:DropDownList ID="ddlInstitute" runat="server" />
+<asp:Label ID="lblAppMajDisc" runat="server" />
+<telerik:RadTextBox ID="txtAppMajDisc" runat="server"></telerik:RadTextBox>
+<asp:Label ID="lblMinDisc" runat="server" />
+<telerik:RadTextBox ID="txtAppMinDisc" runat="server"></telerik:RadTextBox>
+<asp:Label ID="lblAppPassYear" runat="server" />
+<telerik:RadTextBox ID="txtAppPassYear" runat="server"></telerik:RadTextBox>
+<asp:Label ID="lblAppResult" runat="server" />
+<telerik:RadTextBox ID="txtAppResult" runat="server"></telerik:RadTextBox>
+<asp:Button ID="btnSaveQualification" runat="server" Text="btnSaveQualification" OnClick="btnSaveQualification_Click" />
+<asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
+<telerik:RadGrid ID="gvExperience" runat="server" OnItemCommand="gvExperience_ItemCommand"></telerik:RadGrid>
+<asp:Label ID="lblAppJT" runat="server" />
+<telerik:RadTextBox ID="txtAppJT" runat="server"></telerik:RadTextBox>
+<asp:Label ID="lblAppEmp" runat="server" />
+<telerik:RadTextBox ID="txtAppEmp" runat="server"></telerik:RadTextBox>
+<asp:Label ID="lblAppQualTotExp" runat="server" />
+<telerik:RadTextBox ID="txtAppQualTotExp" runat="server"></telerik:RadTextBox>
+<asp:Label ID="lblAppFuncArea" runat="server" />
+<asp:DropDownList ID="ddlFunctionalArea" runat="server" />
+<asp:Label ID="lblAppDurFrom" runat="server" />
+<telerik:RadDatePicker ID="rdpAppDurFrom" runat="server"></telerik:RadDatePicker>
+<asp:Label ID="lblAppDurTo" runat="server" />
+<telerik:RadDatePicker ID="rdpAppDurTo" runat="server"></telerik:RadDatePicker>
+<asp:Button ID="btnSaveExperience" runat="server" Text="btnSaveExperience" OnClick="btnSaveExperience_Click" />
+<asp:Label ID="lblAppResFile" runat="server" />
+<asp:FileUpload ID="fpAppResFile" runat="server" />
+<asp:Label ID="lblAppResPText" runat="server" />
+<telerik:RadTextBox ID="txtAppResPText" runat="server"></telerik:RadTextBox>
+<asp:Button ID="btnApplyingBack" runat="server" Text="btnApplyingBack" />
+<asp:Button ID="btnApplying" runat="server" Text="btnApplying" OnClick="btnApplying_Click" />
+<asp:Label ID="lblMessage" runat="server" />
+<div id="dvRegister" runat="server"><asp:Label ID="lblFirstName" runat="server" /></div>
+<telerik:RadTextBox ID="txtFirstName" runat="server"></telerik:RadTextBox>
+<asp:Label ID="lblLastName" runat="server" />
+<telerik:RadTextBox ID="txtLastName" runat="server"></telerik:RadTextBox>
+<asp:Label ID="lblUserID" runat="server" />
+<telerik:RadTextBox ID="txtRegEmail" runat="server"></telerik:RadTextBox>
+<asp:Label ID="lblRegPwd" runat="server" />
+<telerik:RadTextBox ID="txtRegPwd" runat="server"></telerik:RadTextBox>
+<asp:Label ID="lblRetypePwd" runat="server" />
+<telerik:RadTextBox ID="txtRetypePwd" runat="server"></telerik:RadTextBox>
+<asp:Label ID="lblLegNote" runat="server" />
+<telerik:RadTextBox ID="txtLegNote" runat="server"></telerik:RadTextBox>
+<asp:Button ID="btnRegBack" runat="server" Text="btnRegBack" />
+<asp:Button ID="btnRegister" runat="server" Text="btnRegister" />
+<asp:Label ID="lblEmail" runat="server" />
+<telerik:RadTextBox ID="txtEmail" runat="server"></telerik:RadTextBox>
+<asp:Label ID="lblPwd" runat="server" />
+<telerik:RadTextBox ID="txtPwd" runat="server"></telerik:RadTextBox>
+<asp:Button ID="btnLogin" runat="server" Text="btnLogin" />
+<asp:HyperLink ID="lnkRegNow" runat="server" Text="lnkRegNow" />
+</asp:Content>
