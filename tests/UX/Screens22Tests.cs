@@ -346,6 +346,17 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             finally { Site.Exec("DELETE FROM PRFM_ASMNTPLAN WHERE PLN_ID = " + id); }
         }
 
+        // The HR action of an employee (from the appraisal tracking) opens with the action types; its search needs an assessment form.
+        [Fact]
+        public void HRAction_OpensForEmployee_SearchNeedsForm()
+        {
+            Site site = Open("pem/HRAction.aspx?id=UXT1&plnId=0&M=2&S=2");
+            Assert.Contains("id=\"ctl00_contenttitle\">HR Action<", site.Html);
+            Assert.Contains(">(INC) Increment<", Regex.Replace(site.Html, @"\s*\n\s*", ""));
+            site.PostBack(P + "btnSearch", P + "ddl_Form", "0");
+            Assert.Equal("Please Select Assessment Form", Message(site));
+        }
+
         // The other screens open at the URLs their menus and links give, under their title.
         [Theory]
         [InlineData("pem/DefineTargetsBlank.aspx?M=2&S=1", "Define &amp; Mark Target")]
