@@ -77,21 +77,21 @@
 <asp:UpdatePanel ID="UpdatePanel4" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <telerik:RadComboBox ID="rcb_LoanPeriod" runat="server"></telerik:RadComboBox>
 <asp:UpdatePanel ID="UpdatePanel5" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:RadioButton ID="rb_perm" runat="server" OnCheckedChanged="rbPerm_OnCheckedChanged" AutoPostBack="true" Text="rb_perm" />
+<asp:RadioButton ID="rb_perm" runat="server" GroupName="nature" OnCheckedChanged="rbPerm_OnCheckedChanged" AutoPostBack="true" Text="rb_perm" />
 <asp:UpdatePanel ID="UpdatePanel6" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:RadioButton ID="rb_temp" runat="server" OnCheckedChanged="rbTemp_OnCheckedChanged" AutoPostBack="true" Text="rb_temp" />
+<asp:RadioButton ID="rb_temp" runat="server" GroupName="nature" OnCheckedChanged="rbTemp_OnCheckedChanged" AutoPostBack="true" Text="rb_temp" />
 <asp:UpdatePanel ID="UpdatePanel12" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:TextBox ID="txt_rfw" runat="server" />
 <asp:Label ID="lblesig" runat="server" />
 <asp:Label ID="lblexad" runat="server" />
 <asp:UpdatePanel ID="UpdatePanel7" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:RadioButton ID="Ra1" runat="server" Text="Ra1" />
+<asp:RadioButton ID="Ra1" runat="server" GroupName="ra" Text="Ra1" />
 <asp:UpdatePanel ID="UpdatePanel8" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:RadioButton ID="Ra2" runat="server" Text="Ra2" />
+<asp:RadioButton ID="Ra2" runat="server" GroupName="ra" Text="Ra2" />
 <asp:UpdatePanel ID="UpdatePanel9" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:RadioButton ID="Raapp" runat="server" Text="Raapp" />
+<asp:RadioButton ID="Raapp" runat="server" GroupName="app" Text="Raapp" />
 <asp:UpdatePanel ID="UpdatePanel10" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:RadioButton ID="Ranapp" runat="server" Text="Ranapp" />
+<asp:RadioButton ID="Ranapp" runat="server" GroupName="app" Text="Ranapp" />
 <asp:UpdatePanel ID="UpdatePanel13" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:TextBox ID="txt_app_reason" runat="server" />
 <asp:Label ID="lbloffhr" runat="server" />
