@@ -7,7 +7,7 @@
 <div id="contenttitle" runat="server"></div>
 <asp:Label ID="lbl_FormName" runat="server" /><asp:Image ID="imgerror" runat="server" /><asp:Image ID="imgsuccess" runat="server" /><asp:Label ID="lblMessage" runat="server" />
 <asp:UpdatePanel ID="UpdatePanel" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:Button ID="btn_Save" runat="server" Text="btn_Save" />
+<asp:Button ID="btn_Save" runat="server" Text="Save" OnClick="btn_Save_Click" />
 <asp:Button ID="btn_Back" runat="server" OnClick="btn_Back_Click" Text="btn_Back" />
 <asp:Label ID="lbl_Candidate" runat="server" />
 <asp:Label ID="lbl_ScheduledOn" runat="server" />
@@ -17,7 +17,7 @@
 <asp:Label ID="lbl_Rating" runat="server" />
 <asp:Label ID="lbl_TotalAveRating" runat="server" />
 <asp:Label ID="lbl_TotalObtained" runat="server" />
-<asp:Repeater ID="rpt_CandidateAssessment" runat="server" />
+<asp:Repeater ID="rpt_CandidateAssessment" runat="server" OnItemDataBound="rpt_CandidateAssessment_OnItemDataBound"><ItemTemplate><div><asp:Label ID="lbl_SeqNo" runat="server" Text='<%# Eval("ASF_SEQ_NO") %>' /> <%# Eval("ASF_QUESTION") %> <asp:DropDownList ID="dll_AssessRating" runat="server" AutoPostBack="true" OnSelectedIndexChanged="dll_AssessRating_SelectedIndexChanged" /><telerik:RadNumericTextBox ID="txt_AssessRating" runat="server" AutoPostBack="true" OnTextChanged="txt_Changed"></telerik:RadNumericTextBox></div></ItemTemplate></asp:Repeater>
 <asp:Label ID="lblSchedule" runat="server" />
 <asp:Label ID="lblSeqNo" runat="server" />
 <asp:TextBox ID="txtOtherComments" runat="server" />

@@ -199,7 +199,7 @@
 <telerik:RadPageView ID="rdpv_Qualification" runat="server"></telerik:RadPageView>
 <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel1" runat="server"></telerik:RadAjaxLoadingPanel>
 <telerik:RadAjaxPanel ID="RadAjaxPanel1" runat="server"></telerik:RadAjaxPanel>
-<telerik:RadGrid ID="gvQualification" runat="server" OnItemDataBound="gvQualification_ItemDataBound" OnItemCommand="gvQualification_ItemCommand" OnDeleteCommand="gvQualification_DeleteCommand" OnNeedDataSource="gvQualification_NeedDataSource"></telerik:RadGrid>
+<telerik:RadGrid ID="gvQualification" runat="server" OnUpdateCommand="gvQualification_UpdateCommand" OnItemDataBound="gvQualification_ItemDataBound" OnItemCommand="gvQualification_ItemCommand" OnDeleteCommand="gvQualification_DeleteCommand" OnNeedDataSource="gvQualification_NeedDataSource"></telerik:RadGrid>
 <telerik:RadPageView ID="rdpv_Skills" runat="server"></telerik:RadPageView>
 <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel2" runat="server"></telerik:RadAjaxLoadingPanel>
 <telerik:RadAjaxPanel ID="RadAjaxPanel2" runat="server"></telerik:RadAjaxPanel>
