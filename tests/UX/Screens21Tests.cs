@@ -252,5 +252,31 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Site.Exec("DELETE FROM REIM_SETUP_TYPE_HR WHERE RTYP_ID = '" + id + "'");
             }
         }
+    
+        // The training configuration: a configuration row edited in the grid takes the evaluation form chosen, stored and shown.
+        [Fact]
+        public void TNDConfiguration_EditRow_SetsEvaluationForm()
+        {
+            string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Site.Exec("INSERT INTO RECT_ASSESMENTFORM (ASF_ID, ASF_TITLE, ASF_STATUS) VALUES ('" + id + "', 'Evaluation " + id + "', 1)");
+            Site.Exec("INSERT INTO RECT_ASF_QUESTIONS (ASF_ID, ASF_SEQ_NO, ASF_QUESTION) VALUES ('" + id + "', 1, 'Useful?')");
+            Site.Exec("INSERT INTO SYS_SETUP_TND_CONFIGRATION (TND_CONFIG_ID, TND_CONFIG_TITLE) VALUES ('" + id + "', 'Feedback " + id + "')");
+            try
+            {
+                Site site = Open("tnd/TNDConfiguration.aspx?M=3&S=0");
+                string row = Regex.Match(site.Html, ">Feedback " + id + "<.*?name=\"([^\"]+\\$)lnkEditTNDConfig\"", RegexOptions.Singleline).Groups[1].Value;
+                site.PostBack(row + "lnkEditTNDConfig");
+                site.PostBack(row + "lnkUpdateTNDConfig", row + "ddlASFTitle", id);
+                Assert.Equal("Record Saved Successfully", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Equal(id, Scalar("SELECT ASF_ID FROM SYS_SETUP_TND_CONFIGRATION WHERE TND_CONFIG_ID = '" + id + "'"));
+                Assert.Contains(">Evaluation " + id + "<", site.Html);
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM SYS_SETUP_TND_CONFIGRATION WHERE TND_CONFIG_ID = '" + id + "'");
+                Site.Exec("DELETE FROM RECT_ASF_QUESTIONS WHERE ASF_ID = '" + id + "'");
+                Site.Exec("DELETE FROM RECT_ASSESMENTFORM WHERE ASF_ID = '" + id + "'");
+            }
+        }
     }
 }
