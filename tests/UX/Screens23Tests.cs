@@ -178,7 +178,9 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         [InlineData("Pers/ReportSelectionCriteria.aspx?M=5&S=4&ReportName=DeploymentStatus", "btn_preview", "DeploymentStatus")]
         [InlineData("Pers/EmpTraining.aspx?M=5&S=4&ReportName=EmpTraining", "btn_preview", "EmpTraining")]
         [InlineData("Pers/DepartmentList.aspx?M=5&S=4", "rdbtnSubmitt", "")]
-        public void ReportOpened(string path, string button, string report)
+        [InlineData("Ess/ViewLeaveApplicationMonths.aspx?M=7&S=5", "btnView", "LeaveApplicationDetail", "rdp_Date$dateInput", "2026-01-01", "toDate$dateInput", "2026-12-31")]
+        [InlineData("Ess/TemplateStatus.aspx?M=7&S=5", "btnView", "TemplateStatus", "rdp_Date$dateInput", "2026-01-01", "toDate$dateInput", "2026-12-31")]
+        public void ReportOpened(string path, string button, string report, params string[] fields)
         {
             // a grade, department and designation to choose "ALL" of
             Site.Exec("INSERT IGNORE INTO SETUP_EMPLOYEEGRADE (EMPG_ID, EMPG_CODE, EMPG_TITLE, CPY_ID) VALUES ('UX23', 'UX23', 'Grade', 1)");
@@ -186,7 +188,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Site.Exec("INSERT IGNORE INTO SETUP_DESIGNATION (DSG_ID, DSG_CODE, DSG_TITLE, CPY_ID) VALUES ('UX23', 'UX23', 'Designation', 1)");
             Site site = Site.SignedIn();
             Open(site, path);
-            string html = site.PostBack(Content + button);
+            string html = site.PostBack(Content + button, Array.ConvertAll(fields, f => f.Contains("$") ? Content + f : f));
             string url = System.Text.RegularExpressions.Regex.Match(html, @"window.open\('\.\./([Hh]ome/ViewReport\.aspx\?ReportName=" + report + "[^']*)'").Groups[1].Value;
             try
             {
