@@ -250,5 +250,25 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             site.PostBack(eventTarget, button, button);
             Assert.Equal(message, site.Text(messageId));
         }
+
+        [Fact]
+        public void RequestFormShowsTheFieldsOfItsTemplate()
+        {
+            Site.Exec("INSERT IGNORE INTO SETUP_WF (WF_ID, WF_NOOFSTAGES, WF_TITLE, WF_STATUS, CPY_ID) VALUES ('UXWF18', 1, 'UX request flow', 1, 1)");
+            Site.Exec("INSERT IGNORE INTO WF_TEMPLATE (TMP_ID, TMP_NAME, TMP_TABLENAME, TMP_ACTIVE, WF_ID, TMP_TABLECREATED, TMP_REQUIRE_DETAIL_EXP, TMP_EVIDENCE_TAG, TMP_PRINT_TAG, CPY_ID) VALUES ('UXTMP18', 'UX request', 'UXTMP18_TABLE', 'Y', 'UXWF18', 0, 0, 0, 0, 1)");
+            Site.Exec("DELETE FROM WF_TEMPLATE_FIELDS WHERE TMP_ID = 'UXTMP18'");
+            Site.Exec("INSERT INTO WF_TEMPLATE_FIELDS (FLD_ID, FLD_CAPTION, TMP_ID, FTYP_ID, FELMNT_ID, FLD_ROWCOUNT, FLD_COLUMNCOUNT, FLD_REQUIRED, FLD_MULTISELECT, FLD_SELECTSIZE, FLD_SORTORDER, CPY_ID) VALUES " +
+                "('UXF1', 'Reason', 'UXTMP18', '1', '2', 3, 40, 1, 0, 200, 1, 1), ('UXF2', 'Travel mode', 'UXTMP18', '1', '3', 0, 0, 0, 0, 0, 2, 1), ('UXF3', 'Start date', 'UXTMP18', '1', '5', 0, 0, 1, 0, 0, 3, 1)");
+            Site.Exec("DELETE FROM WF_FIELD_VALUES WHERE FLD_ID = 'UXF2'");
+            Site.Exec("INSERT INTO WF_FIELD_VALUES (TMP_ID, FLDVAL_ID, FLD_ID, FLDVAL_VALUE, FLDVAL_CAPTION, FLDVAL_DEFAULT, CPY_ID) VALUES ('UXTMP18', 1, 'UXF2', 'AIR', 'By air', 1, 1), ('UXTMP18', 2, 'UXF2', 'ROAD', 'By road', 0, 1)");
+            string token;
+            Site site = SignedIn(out token);
+            Open(site, "Ess/MyWorkSpace.aspx?M=7&S=0", token);
+            string html = Open(site, "Ess/ImplementTemplate.aspx?tmp_id=UXTMP18&ilink=0&M=7&S=5", token);
+            Assert.Matches("<textarea[^>]*name=\"ctl00\\$ContentPlaceHolder1\\$TXA_REASON0\"", html);
+            Assert.Matches("id=\"ctl00_ContentPlaceHolder1_RDB_TRAVEL_MODE1_0\"[^>]*value=\"AIR\"[^>]*checked|checked[^>]*id=\"ctl00_ContentPlaceHolder1_RDB_TRAVEL_MODE1_0\"", html);
+            Assert.Contains("By road", html);
+            Assert.Contains("id=\"ctl00_ContentPlaceHolder1_START_DATE", html);
+        }
     }
 }
