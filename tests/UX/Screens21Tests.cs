@@ -278,5 +278,28 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Site.Exec("DELETE FROM RECT_ASSESMENTFORM WHERE ASF_ID = '" + id + "'");
             }
         }
+    
+        // The third-party candidates: a search by name lists the candidate with the job of the request.
+        [Fact]
+        public void ThirdPartyCandidates_SearchByName_ListsCandidate()
+        {
+            string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            int req = 800000 + new Random().Next(99999);
+            Site.Exec("INSERT INTO JPFL_JD (JD_ID, JD_CODE, JD_TITLE) VALUES ('" + id + "', '" + id + "', 'Welder " + id + "')");
+            Site.Exec("INSERT INTO RECT_REQUEST1 (REQ_ID, JD_ID) VALUES (" + req + ", '" + id + "')");
+            Site.Exec("INSERT INTO RECT_CAN_THIRD_PARTY (CTP_ID, REQ_ID, CTP_CAN_NAME, CTP_EMAIL, CTP_TAG_SHOOTMAIL) VALUES ('" + id + "', " + req + ", 'Cand " + id + "', 'c@example.com', 0)");
+            try
+            {
+                Site site = Open("rec/ThirdPartyCandidateListing.aspx?M=1&S=0&ClickTag=0");
+                site.PostBack(P + "btnSearchTPCandidate", P + "txtCandidateName", "cand " + id);
+                Assert.Contains("<td>Cand " + id + "</td><td>c@example.com</td><td>Welder " + id + "</td>", site.Html);
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM RECT_CAN_THIRD_PARTY WHERE CTP_ID = '" + id + "'");
+                Site.Exec("DELETE FROM RECT_REQUEST1 WHERE REQ_ID = " + req);
+                Site.Exec("DELETE FROM JPFL_JD WHERE JD_ID = '" + id + "'");
+            }
+        }
     }
 }
