@@ -2,7 +2,7 @@
 <!DOCTYPE html>
 <html><head id="Head1" runat="server"><title></title>
 </head><body><form id="form1" runat="server">
-<asp:Panel ID="Panel1" runat="server" />
+<asp:Panel ID="Panel1" runat="server" Visible="false" />
 <ajaxToolkit:ToolkitScriptManager ID="ToolkitScriptManager1" runat="server" />
 <asp:Image ID="CompLogo" runat="server" />
 <asp:Label ID="Label1" runat="server" />
@@ -160,6 +160,6 @@
 <asp:Label ID="Sign2" runat="server" />
 <asp:Label ID="Sign3" runat="server" />
 <asp:Label ID="Sign4" runat="server" />
-<asp:Panel ID="Panel2" runat="server" />
+<asp:Panel ID="Panel2" runat="server" Visible="false" />
 <asp:Image ID="CompLogo2" runat="server" />
 </form></body></html>
