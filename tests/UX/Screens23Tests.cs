@@ -288,5 +288,22 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             site.PostBack(Content + "btnSubmit", Content + "who", whose, Content + "rdpFromDateSearch$dateInput", "2026-01-01", Content + "rdpToDateSearch$dateInput", "2026-12-31");
             Assert.Equal(message, site.Text("ctl00_ContentPlaceHolder1_lblMessage") ?? "");
         }
+
+        /// <summary>Manual time sheet requests submitted to the user for employees he acts for are listed with their status.</summary>
+        [Fact]
+        public void ManualTimesheetRequestsListed()
+        {
+            int req = 230000 + DateTime.Now.Second * 100 + DateTime.Now.Millisecond / 10;
+            string emp = "UXM" + req;
+            Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, EMP_FULLNAME) VALUES ('" + emp + "', '" + emp + "', 'Time', 'Sheet', 'Time Sheet')");
+            Site.Exec("INSERT INTO mt_atten_master (MT_SNO, MT_REQ_ID, MT_SubmitTo, MT_SubmitBy, MT_CLP_ID, MT_STATUS, MT_CREATED_BY, MT_CREATED_WHEN, MT_MODIFIED_BY) VALUES (" + req + ", " + req + ", 'UXT1', '" + emp + "', '12', 1, '" + emp + "', NOW(), '" + emp + "')");
+            Site.Exec("INSERT INTO mt_atten_detail (MT_SNO, MT_REQ_ID, MT_EMP_ID, MT_ACT_EMP_ID, MT_CLP_ID, MT_STATUS) VALUES (" + req + ", " + req + ", '" + emp + "', 'UXT1', '12', 1)");
+            string html = Open(Site.SignedIn(), "Ess/View_Manualtimesheet_Req.aspx?M=7&S=0");
+            Site.Exec("DELETE FROM mt_atten_detail WHERE MT_REQ_ID = " + req);
+            Site.Exec("DELETE FROM mt_atten_master WHERE MT_REQ_ID = " + req);
+            Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + emp + "'");
+            Assert.Contains("Time Sheet (" + emp + ")", html);
+            Assert.Contains("Submitted", html);
+        }
     }
 }
