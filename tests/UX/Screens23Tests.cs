@@ -265,11 +265,12 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             if (employee != "UXT1") Assert.Equal("Please select an employee name", site.Text("lblErrorMsg"));
         }
 
-        /// <summary>The look-up screens list the employees to choose from.</summary>
+        /// <summary>The look-up screens list what there is to choose from (employees, templates).</summary>
         [Theory]
         [InlineData("Pers/EmployeeCard.aspx?M=5&S=1", "Test User")]
         [InlineData("Pers/EmoCodelookup.aspx", "UXLOOKUP")]
-        public void EmployeesListed(string path, string expected)
+        [InlineData("Ess/TemplateDetail.aspx?M=7&S=5", "All Template")]
+        public void ChoicesListed(string path, string expected)
         {
             Site.Exec("INSERT IGNORE INTO RPT_VU_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, EMP_DESIGNATION, EMP_JOINDATE) VALUES ('UXLOOKUP', 'UXLOOKUP', 'Look', 'Up', 'Clerk', '2020-01-01')");
             string html = Open(Site.SignedIn(), path);
