@@ -294,6 +294,15 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Contains("window.open('../Home/ViewReport.aspx?ReportName=PerformanceTargets&EmpID=&Year=2010&Status=-1'", site.Html);
         }
 
+        // The HR report filter (the Reports menu of pem/) hands the chosen report to the report viewer.
+        [Fact]
+        public void ReportSelectionCriteria_PreviewOpensViewerForTheReport()
+        {
+            Site site = Open("pem/ReportSelectionCriteria.aspx?M=2&S=3&ReportName=AsmntPlan&sys=t");
+            site.PostBack(P + "btn_preview");
+            Assert.Contains("window.open('../home/ViewReport.aspx?ReportName=AsmntPlan'", site.Html);
+        }
+
         // The form listing finds an assessment form by title, with its type and status in words.
         [Fact]
         public void AssessFormListing_SearchByTitle_ListsForm()

@@ -691,9 +691,9 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 string strMsg = TORSADEX.HR.HRIS.CORE.Utilities.GetExceptionMessage(ex.Message);
 
                 if (strMsg != null)
-                    TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, strMsg, TORSADEX.HR.HRIS.CORE.MessageType.Failure);
+                    TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, strMsg, TORSADEX.HR.HRIS.CORE.MessageType.Error);
                 else
-                    TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Failure);
+                    TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Error);
 
                 lblMessage.Visible = true;
                 imgerror.Visible = true;
