@@ -109,13 +109,17 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         [InlineData("", "Title cannot be empty", 0)]
         public void FeedbackSent(string title, string message, long stored)
         {
-            string text = "Feedback " + DateTime.Now.ToString("HHmmssff");
+            string emp = "UXF" + DateTime.Now.ToString("HHmmssff"), text = "Feedback " + emp;
+            Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, EMP_EMAIL, ACG_ID) VALUES ('" + emp + "', '" + emp + "', 'Feed', 'Back', 'feed@example.com', '1')");
             Site site = Site.SignedIn();
-            Open(site, "Ess/feedback.aspx?empId=UXT1");
+            Open(site, "Ess/feedback.aspx?empId=" + emp);
             site.PostBack("btnSend", "txtTitle", title, "txtComments", text);
-            Assert.Equal(message, site.Text("lblMessage"));
-            Assert.Equal(stored, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM SETUP_FEEDBACK WHERE EMP_ID = 'UXT1' AND EMP_EMAIL = 'uxtester@example.com' AND FED_DESC = '" + text + "'")));
-            Site.Exec("DELETE FROM SETUP_FEEDBACK WHERE FED_DESC = '" + text + "'");
+            string shown = site.Text("lblMessage");
+            object count = Scalar("SELECT COUNT(*) FROM SETUP_FEEDBACK WHERE EMP_ID = '" + emp + "' AND EMP_EMAIL = 'feed@example.com' AND FED_DESC = '" + text + "'");
+            Site.Exec("DELETE FROM SETUP_FEEDBACK WHERE EMP_ID = '" + emp + "'");
+            Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + emp + "'");
+            Assert.Equal(message, shown);
+            Assert.Equal(stored, Convert.ToInt64(count));
         }
 
         /// <summary>The password policy is saved (or updated) with valid values; a minimum length under 4 is refused and not stored.</summary>
