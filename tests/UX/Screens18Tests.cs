@@ -270,5 +270,22 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Contains("By road", html);
             Assert.Contains("id=\"ctl00_ContentPlaceHolder1_START_DATE", html);
         }
+
+        [Theory]
+        [InlineData("Agency 918", "Change is updated successfully")]
+        [InlineData("", "Please Enter for Referred By")]
+        public void CandidateInterviewHistoryRecordedWithItsReferrer(string referredBy, string message)
+        {
+            Site.Exec("INSERT IGNORE INTO RECT_REQUEST1 (REQ_ID, JD_ID, DPT_ID, LOC_ID, REQ_STATUS, REQ_DATE, REQ_CLOSURE, REQ_EXP_JOINING) VALUES (918, 918, '0', '0', 7, '2026-12-01', '2027-12-31', '2026-12-31')");
+            Site.Exec("INSERT IGNORE INTO RECT_CANDIDATE (CND_ID, REQ_ID, CND_NAME, CND_EMAIL) VALUES (918, 918, 'UX Candidate', 'uxcand@example.com')");
+            Site.Exec("UPDATE RECT_CANDIDATE SET CND_REFERREDBY = NULL WHERE CND_ID = 918");
+            string token;
+            Site site = SignedIn(out token);
+            Open(site, "rec/HistoryCandidateActions.aspx?Action=SingleOperation&CndId=918&AppStatus=0&ReqId=918&Rating=0&Jd=918&Name=UX", token);
+            site.PostBack("btnSave", "chkHistory", "on", "txtReferredBy", referredBy, "rdp_TestDate$dateInput", "2026-12-01", "txtScore", "77",
+                "rdp_InterviewDate$dateInput", "2026-12-05", "txtTechAreaExp", "Payroll", "txtSummary", "Strong");
+            Assert.Equal(message, site.Text("lblMessage"));
+            Assert.Equal(referredBy == "" ? (object)DBNull.Value : referredBy, Scalar("SELECT CND_REFERREDBY FROM RECT_CANDIDATE WHERE CND_ID = 918"));
+        }
     }
 }
