@@ -10,6 +10,17 @@ namespace TORSADEX.HR.HRIS.UX.Tests
     {
         const string Content = "ctl00$ContentPlaceHolder1$";
 
+        /// <summary>The setup rows a job position needs (department, location, section, job title, grade, designation).</summary>
+        static void JobSetups()
+        {
+            Site.Exec("INSERT IGNORE INTO SETUP_DEPARTMENT (DPT_ID, DPT_CODE, DPT_TITLE, CPY_ID) VALUES ('UX24D', 'UX24D', 'UX24 Department', 1)");
+            Site.Exec("INSERT IGNORE INTO SETUP_LOCATION (LOC_ID, LOC_CODE, LOC_TITLE, CPY_ID) VALUES ('UX24L', 'UX24L', 'UX24 Location', 1)");
+            Site.Exec("INSERT IGNORE INTO SETUP_SECTION (SEC_ID, DPT_ID, SEC_CODE, SEC_TITLE, CPY_ID) VALUES ('UX24S', 'UX24D', 'UX24S', 'UX24 Section', 1)");
+            Site.Exec("INSERT IGNORE INTO SETUP_JOBTITLE (JBT_ID, JBT_CODE, JBT_TITLE) VALUES ('UX24T', 'UX24T', 'UX24 Job Title')");
+            Site.Exec("INSERT IGNORE INTO SETUP_EMPLOYEEGRADE (EMPG_ID, EMPG_CODE, EMPG_TITLE, CPY_ID) VALUES ('UX24G', 'UX24G', 'UX24 Grade', 1)");
+            Site.Exec("INSERT IGNORE INTO SETUP_DESIGNATION (DSG_ID, DSG_CODE, DSG_TITLE, CPY_ID) VALUES ('UX24N', 'UX24N', 'UX24 Designation', 1)");
+        }
+
         static object Scalar(string sql) { return DatabaseFactory.CreateDatabase().ExecuteScalar(CommandType.Text, sql); }
 
         static Site SignedIn(out string token)
@@ -98,6 +109,42 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             string html = Open(site, "csp/Letters.aspx?M=4&S=0&id=24001", token);
             Assert.Contains("UX24 warning letter", html);
             Assert.Contains("GenerateDocument.aspx?id=24001&amp;rg=24001", html);
+        }
+
+        /// <summary>A job position saved with its department, location, section, job title, grade and designation; without a department it is refused.</summary>
+        [Theory]
+        [InlineData(true, "Record Saved Successfully", 1)]
+        [InlineData(false, "Please Select Department", 0)]
+        public void JobPositionSaved(bool withDepartment, string message, int rows)
+        {
+            JobSetups();
+            string token, code = "J" + Guid.NewGuid().ToString("N").Substring(0, 7);
+            Site site = SignedIn(out token);
+            Open(site, "jp/NewJD.aspx?M=0&S=1&id=0", token);
+            site.PostBack(Content + "SaveChanges", Content + "txtJobCode", code, Content + "txtJobDesc", "UX24 Clerk",
+                Content + "ddlDepartments", withDepartment ? "UX24D" : "0", Content + "ddlLocation", "UX24L", Content + "ddlSection", "UX24S",
+                Content + "ddlJobTitle", "UX24T", Content + "ddlEmployeeGrade", "UX24G", Content + "ddlDesignation", "UX24N");
+            Assert.Equal(message, site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+            Assert.Equal((long)rows, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM JPFL_JD WHERE JD_CODE = '" + code + "' AND DPT_ID = 'UX24D' AND DSG_ID = 'UX24N'")));
+        }
+
+        /// <summary>The positions budgeted for a job position checked in the list are stored; with none checked the save is refused.</summary>
+        [Theory]
+        [InlineData(true, "Records Updated Successfully")]
+        [InlineData(false, "Please Select at Least One Record to Save")]
+        public void BudgetedPositionsSaved(bool check, string message)
+        {
+            JobSetups();
+            Site.Exec("INSERT IGNORE INTO JPFL_JD (JD_ID, JD_CODE, JD_TITLE, DPT_ID, LOC_ID, SEC_ID, JBT_ID, EMPG_ID, JD_STATUS) VALUES ('UX24JB', 'UX24JB', 'UX24 Budget Clerk', 'UX24D', 'UX24L', 'UX24S', 'UX24T', 'UX24G', 1)");
+            int positions = new Random().Next(10, 99);
+            string token;
+            Site site = SignedIn(out token);
+            string html = Open(site, "jp/BudgetedPositions.aspx?M=0&S=0", token);
+            var row = System.Text.RegularExpressions.Regex.Match(html, "name=\"([^\"]*chkH)\" /></td><td>UX24 Budget Clerk</td>.*?name=\"([^\"]*txtRemarksEdit)\"", System.Text.RegularExpressions.RegexOptions.Singleline);
+            site.PostBack(Content + "Button2", check ? row.Groups[1].Value : "unchecked", "on", row.Groups[2].Value, positions.ToString());
+            Assert.Equal(message, site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+            object stored = Scalar("SELECT JD_POSITIONS FROM SETUP_BudgetedPositions WHERE JD_ID = 'UX24JB' ORDER BY S_NO DESC LIMIT 1");
+            Assert.Equal(check, stored != null && Convert.ToInt32(stored) == positions);
         }
     }
 }
