@@ -288,5 +288,15 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Equal(message, site.Text("lblMessage"));
             Assert.Equal(referredBy == "" ? (object)DBNull.Value : referredBy, Scalar("SELECT CND_REFERREDBY FROM RECT_CANDIDATE WHERE CND_ID = 918"));
         }
+
+        [Fact]
+        public void AttendanceCalendarOpensOnTheActivePeriodOfItsYear()
+        {
+            string token;
+            Site site = SignedIn(out token);
+            string html = Open(site, "Atten/index.aspx?M=8&S=0", token);
+            Assert.Matches("ddlYear\"[^>]*>\\s*<option value=\"2026\" selected=\"selected\">", html);
+            Assert.Matches("<option value=\"[0-9]+,1,[^\"]*\" selected=\"selected\">\\s*[A-Z][a-z]{2} 2026\\s*</option>", html);
+        }
     }
 }
