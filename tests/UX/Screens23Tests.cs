@@ -183,6 +183,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         [InlineData("Pers/EmpTraining.aspx?M=5&S=4&ReportName=EmpTraining", "btn_preview", "EmpTraining")]
         [InlineData("Pers/DepartmentList.aspx?M=5&S=4", "rdbtnSubmitt", "")]
         [InlineData("Ess/ViewLeaveApplicationMonths.aspx?M=7&S=5", "btnView", "LeaveApplicationDetail", "rdp_Date$dateInput", "2026-01-01", "toDate$dateInput", "2026-12-31")]
+        [InlineData("Pers/Empdetail.aspx?M=6&S=4", "btnView1", "rptEmpDetail")]
         [InlineData("Ess/TemplateStatus.aspx?M=7&S=5", "btnView", "TemplateStatus", "rdp_Date$dateInput", "2026-01-01", "toDate$dateInput", "2026-12-31")]
         public void ReportOpened(string path, string button, string report, params string[] fields)
         {

@@ -16,7 +16,7 @@
 <telerik:RadComboBox ID="ddl_Religion" runat="server"></telerik:RadComboBox>
 <telerik:RadComboBox ID="ddl_City" runat="server"></telerik:RadComboBox>
 <telerik:RadComboBox ID="ddl_Country" runat="server"></telerik:RadComboBox>
-<telerik:RadComboBox ID="ddl_SearchEmployee" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="ddl_SearchEmployee" runat="server"><Items><telerik:RadComboBoxItem runat="server" Text="Current Employees" Value="0" /><telerik:RadComboBoxItem runat="server" Text="Left Employees" Value="1" /><telerik:RadComboBoxItem runat="server" Text="All Employees" Value="2" /></Items></telerik:RadComboBox>
 <telerik:RadComboBox ID="ddl_LeaveGroup" runat="server"></telerik:RadComboBox>
 <telerik:RadComboBox ID="ddl_AccessGroup" runat="server"></telerik:RadComboBox>
 <telerik:RadComboBox ID="ddl_SpeciField" runat="server" OnSelectedIndexChanged="ddl_SpeciField_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
