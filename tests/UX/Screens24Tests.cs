@@ -146,5 +146,36 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             object stored = Scalar("SELECT JD_POSITIONS FROM SETUP_BudgetedPositions WHERE JD_ID = 'UX24JB' ORDER BY S_NO DESC LIMIT 1");
             Assert.Equal(check, stored != null && Convert.ToInt32(stored) == positions);
         }
+
+        /// <summary>The job positions of the department searched are listed, each with its edit link to the job position screen.</summary>
+        [Fact]
+        public void JobPositionsListedByDepartment()
+        {
+            JobSetups();
+            Site.Exec("INSERT IGNORE INTO JPFL_JD (JD_ID, JD_CODE, JD_TITLE, DPT_ID, LOC_ID, SEC_ID, JBT_ID, EMPG_ID, JD_STATUS) VALUES ('UX24JB', 'UX24JB', 'UX24 Budget Clerk', 'UX24D', 'UX24L', 'UX24S', 'UX24T', 'UX24G', 1)");
+            string token;
+            Site site = SignedIn(out token);
+            Open(site, "jp/JDListing.aspx?ClickTag=0&M=0&S=1", token);
+            string html = site.PostBack(Content + "btnSearch", Content + "ddlDepartments", "UX24D");
+            Assert.Contains("UX24 Budget Clerk", html);
+            Assert.Contains("NewJD.aspx?id=UX24JB&amp;M=0&amp;S=1", html);
+        }
+
+        /// <summary>A letter template needs its report group, code, title and an HTML file, in that order.</summary>
+        [Theory]
+        [InlineData("0", "X1", "T", "Please select category")]
+        [InlineData("24001", "", "T", "Please! enter code.")]
+        [InlineData("24001", "X1", "", "Please! enter title.")]
+        [InlineData("24001", "X1", "T", "Please! Select valid html file.")]
+        public void ReportTemplateRequiresGroupCodeTitleAndFile(string group, string code, string title, string message)
+        {
+            Site.Exec("INSERT IGNORE INTO RPT_GROUP (RptGrp_Id, RptGrp_Code, RptGrp_Title) VALUES (24001, 'UX24G', 'UX24 letters')");
+            string token;
+            Site site = SignedIn(out token);
+            Open(site, "csp/ReportTemplate.aspx?M=4&S=0", token);
+            if (group != "0") site.PostBack(Content + "ddlReportGroup", Content + "ddlReportGroup", group);
+            site.PostBack(Content + "btnSaveTemplate", Content + "ddlReportGroup", group, Content + "txtCode", code, Content + "txtTitle", title);
+            Assert.Equal(message, site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+        }
     }
 }
