@@ -241,6 +241,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         [InlineData("rec/JobOffer.aspx?M=1&S=4", "", Content + "SaveChanges", "ctl00_ContentPlaceHolder1_lblMessage", "Request ID cannot be empty")]
         [InlineData("JobOfferWithOutMenu.aspx?CNDID=918", "SaveChanges", null, "lblMessage", "Request ID cannot be empty")]
         [InlineData("tnd/HRFeedBack.aspx?M=3&S=4", Content + "SaveTrainingFeedBack", null, "ctl00_ContentPlaceHolder1_lblMessage", "Institute is not selected in Course Calendar")]
+        [InlineData("ManualTimeSheet.aspx", "", "SubmitAtten", "lblMessage", "Please Select at Least One Day to Submit")]
         public void SaveRefusedWithoutItsRequiredChoice(string path, string eventTarget, string button, string messageId, string message)
         {
             Site.Exec("INSERT IGNORE INTO RECT_REQUEST1 (REQ_ID, JD_ID, DPT_ID, LOC_ID, REQ_STATUS, REQ_DATE, REQ_CLOSURE, REQ_EXP_JOINING) VALUES (918, 918, '0', '0', 7, '2026-12-01', '2027-12-31', '2026-12-31')");
