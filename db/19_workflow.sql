@@ -354,7 +354,9 @@ INSERT IGNORE INTO SYS_WF_FIELD_ELEMENT (FELMNT_ID, FELMNT_TITLE) VALUES
 INSERT IGNORE INTO SYS_SETUP_WF_ENTITES (WFE_ID, WFE_TITLE, CPY_ID) VALUES
   ('1', 'Hiring Request', 1), ('4', 'Training Recommendation', 1), ('5', 'Leave', 1),
   ('7', 'Performance Assessment', 1), ('9', 'Loan', 1), ('10', 'PF WithDrawal', 1), ('11', 'Vehicle', 1);
--- The actions that mark a template request approved by the system, with the ids TemplateStatus gives them.
+-- The workflow actions the request screens compare by id (1 accept, 2 reject, 3 inquiry, 4 approve,
+-- 6 close), and those after which TemplateStatus counts a template request approved by the system.
 INSERT IGNORE INTO SYS_SETUP_WF_ACTIONS (WAC_ID, WAC_TITLE, CPY_ID) VALUES
-  ('1', 'Approved', 1), ('2', 'Updated', 1), ('3', 'Amended', 1), ('4', 'Executed', 1), ('5', 'Paid', 1),
-  ('6', 'Verified', 1), ('7', 'Confirmed', 1);
+  ('1', 'Accept', 1), ('2', 'Reject', 1), ('3', 'Inquiry', 1), ('4', 'Approve', 1), ('6', 'Close', 1),
+  ('7', 'Updated', 1), ('8', 'Amended', 1), ('9', 'Executed', 1), ('10', 'Paid', 1), ('11', 'Verified', 1),
+  ('12', 'Confirmed', 1);

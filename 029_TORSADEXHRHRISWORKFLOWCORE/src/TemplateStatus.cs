@@ -6,12 +6,12 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.CORE
     /// </summary>
     public enum TemplateStatus
     {
-        Approved = 1,
-        Updated = 2,
-        Amended = 3,
-        Executed = 4,
-        Paid = 5,
-        Verified = 6,
-        Confirmed = 7
+        Approved = 4,
+        Updated = 7,
+        Amended = 8,
+        Executed = 9,
+        Paid = 10,
+        Verified = 11,
+        Confirmed = 12
     }
 }
