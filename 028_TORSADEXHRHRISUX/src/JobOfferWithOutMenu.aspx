@@ -7,7 +7,7 @@
 <div id="contenttitle" runat="server"></div>
 <asp:Image ID="imgerror" runat="server" /><asp:Image ID="imgsuccess" runat="server" /><asp:Label ID="lblMessage" runat="server" /><img id="imgsearch" runat="server" />
 <asp:LinkButton ID="SaveChanges" runat="server" Text="SaveChanges" OnClick="SaveChanges_Click" />
-<asp:LinkButton ID="btn_Delete" runat="server" Text="btn_Delete" />
+<asp:LinkButton ID="btn_Delete" runat="server" OnClick="Delete_Click" Text="btn_Delete" />
 <telerik:RadComboBox ID="ddlb_Template" runat="server"></telerik:RadComboBox>
 <telerik:RadComboBox ID="ddlJobPosition" runat="server" OnSelectedIndexChanged="ddlJobPosition_SelectedIndexChanged" AutoPostBack="true" OnItemDataBound="ddlJobPosition_ItemDataBound"></telerik:RadComboBox>
 <telerik:RadComboBox ID="ddlApplicant" runat="server" OnSelectedIndexChanged="ddlApplicant_SelectedIndexChanged" AutoPostBack="true" OnItemDataBound="ddlApplicant_ItemDataBound"></telerik:RadComboBox>
@@ -36,9 +36,9 @@
 <telerik:RadComboBox ID="RDC_GRADE" runat="server"></telerik:RadComboBox>
 <asp:TextBox ID="txtCompensationDetail" runat="server" />
 <asp:Label ID="lblApproverStatus" runat="server" />
-<asp:Button ID="btnApproverYes" runat="server" Text="btnApproverYes" />
-<asp:Button ID="btnApproverNo" runat="server" Text="btnApproverNo" />
+<asp:Button ID="btnApproverYes" runat="server" OnClick="UpdateApproverAction" Text="btnApproverYes" />
+<asp:Button ID="btnApproverNo" runat="server" OnClick="UpdateApproverAction" Text="btnApproverNo" />
 <asp:Label ID="lblCandidateStatus" runat="server" />
-<asp:Button ID="btnCandidateYes" runat="server" Text="btnCandidateYes" />
-<asp:Button ID="btnCandidateNo" runat="server" Text="btnCandidateNo" />
+<asp:Button ID="btnCandidateYes" runat="server" OnClick="UpdateCandidateAction" Text="btnCandidateYes" />
+<asp:Button ID="btnCandidateNo" runat="server" OnClick="UpdateCandidateAction" Text="btnCandidateNo" />
 </form></body></html>

@@ -11,8 +11,8 @@
 <input type="hidden" id="HBrowserTag" runat="server" />
 <input type="hidden" id="Hhide" runat="server" />
 <input type="hidden" id="HScreenName" runat="server" />
-<telerik:RadButton ID="btnApprove" runat="server"></telerik:RadButton>
-<telerik:RadButton ID="btnReject" runat="server"></telerik:RadButton>
+<telerik:RadButton ID="btnApprove" runat="server" OnClick="ApproveAttendance_Click"></telerik:RadButton>
+<telerik:RadButton ID="btnReject" runat="server" OnClick="RejectAttendance_Click"></telerik:RadButton>
 <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel1" runat="server"></telerik:RadAjaxLoadingPanel>
 <telerik:RadAjaxPanel ID="RadAjaxPanel1" runat="server"></telerik:RadAjaxPanel>
 <telerik:RadGrid ID="GridTeamAttendance" runat="server" OnItemCommand="GridTeamAttendance_ItemCommand" OnNeedDataSource="GridTeamAttendance_NeedDataSource" OnItemDataBound="GridTeamAttendance_ItemDataBound"></telerik:RadGrid>

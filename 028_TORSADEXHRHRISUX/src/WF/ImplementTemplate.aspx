@@ -24,7 +24,7 @@
 <img id="aEvi1" runat="server" />
 <asp:LinkButton ID="aEvi" runat="server" Text="aEvi" />
 <li id="liGenAtt" runat="server"></li>
-<asp:LinkButton ID="btnGenerateAtten" runat="server" Text="btnGenerateAtten" />
+<asp:LinkButton ID="btnGenerateAtten" runat="server" OnClick="Generate_Click" Text="btnGenerateAtten" />
 <li id="liPrint" runat="server"></li>
 <asp:LinkButton ID="print" runat="server" Text="print" />
 <img id="Img1" runat="server" />

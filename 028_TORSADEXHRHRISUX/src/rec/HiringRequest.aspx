@@ -53,13 +53,13 @@
 <asp:TextBox ID="txt_PreRequestComments" runat="server" />
 <asp:Label ID="lbl_SubmitTo" runat="server" />
 <telerik:RadComboBox ID="RDC_SUBMITEDTO" runat="server"></telerik:RadComboBox>
-<asp:Button ID="BTN_SUBMIT" runat="server" Text="BTN_SUBMIT" />
+<asp:Button ID="BTN_SUBMIT" runat="server" OnClick="UpdateStatus_Click" Text="BTN_SUBMIT" />
 <asp:Label ID="lbl_Comments" runat="server" />
 <asp:TextBox ID="TXT_REQCOMMENTS" runat="server" />
-<asp:Button ID="BTN_APPROVE" runat="server" Text="BTN_APPROVE" />
-<asp:Button ID="BTN_REJECT" runat="server" Text="BTN_REJECT" />
-<asp:Button ID="BTN_HOLD" runat="server" Text="BTN_HOLD" />
-<asp:Button ID="BTN_RETURN" runat="server" Text="BTN_RETURN" />
+<asp:Button ID="BTN_APPROVE" runat="server" OnClick="UpdateStatus_Click" Text="BTN_APPROVE" />
+<asp:Button ID="BTN_REJECT" runat="server" OnClick="UpdateStatus_Click" Text="BTN_REJECT" />
+<asp:Button ID="BTN_HOLD" runat="server" OnClick="UpdateStatus_Click" Text="BTN_HOLD" />
+<asp:Button ID="BTN_RETURN" runat="server" OnClick="UpdateStatus_Click" Text="BTN_RETURN" />
 <asp:Button ID="btnPublishToWJ" runat="server" Text="btnPublishToWJ" OnClick="btnPublishToWJ_Click" />
-<asp:Button ID="BTN_CLOSE" runat="server" Text="BTN_CLOSE" />
+<asp:Button ID="BTN_CLOSE" runat="server" OnClick="UpdateStatus_Click" Text="BTN_CLOSE" />
 </asp:Content>

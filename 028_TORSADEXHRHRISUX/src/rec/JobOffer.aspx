@@ -4,8 +4,8 @@
 <asp:Image ID="imgsuccess" runat="server" />
 <asp:Label ID="lblMessage" runat="server" />
 <asp:Button ID="SaveChanges" runat="server" Text="SaveChanges" OnClick="SaveChanges_Click" />
-<asp:Button ID="btn_Delete" runat="server" Text="btn_Delete" />
-<asp:Button ID="btn_GenerateLetters" runat="server" Text="btn_GenerateLetters" />
+<asp:Button ID="btn_Delete" runat="server" OnClick="Delete_Click" Text="btn_Delete" />
+<asp:Button ID="btn_GenerateLetters" runat="server" OnClick="GenerateLetters_Click" Text="btn_GenerateLetters" />
 <telerik:RadComboBox ID="ddlb_Template" runat="server"></telerik:RadComboBox>
 <telerik:RadComboBox ID="ddlJobPosition" runat="server" OnSelectedIndexChanged="ddlJobPosition_SelectedIndexChanged" AutoPostBack="true" OnItemDataBound="ddlJobPosition_ItemDataBound"></telerik:RadComboBox>
 <telerik:RadComboBox ID="ddlApplicant" runat="server" OnSelectedIndexChanged="ddlApplicant_SelectedIndexChanged" AutoPostBack="true" OnItemDataBound="ddlApplicant_ItemDataBound"></telerik:RadComboBox>
@@ -32,9 +32,9 @@
 <telerik:RadComboBox ID="RDC_GRADE" runat="server"></telerik:RadComboBox>
 <asp:TextBox ID="txtCompensationDetail" runat="server" />
 <asp:Label ID="lblApproverStatus" runat="server" />
-<asp:Button ID="btnApproverYes" runat="server" Text="btnApproverYes" />
-<asp:Button ID="btnApproverNo" runat="server" Text="btnApproverNo" />
+<asp:Button ID="btnApproverYes" runat="server" OnClick="UpdateApproverAction" Text="btnApproverYes" />
+<asp:Button ID="btnApproverNo" runat="server" OnClick="UpdateApproverAction" Text="btnApproverNo" />
 <asp:Label ID="lblCandidateStatus" runat="server" />
-<asp:Button ID="btnCandidateYes" runat="server" Text="btnCandidateYes" />
-<asp:Button ID="btnCandidateNo" runat="server" Text="btnCandidateNo" />
+<asp:Button ID="btnCandidateYes" runat="server" OnClick="UpdateCandidateAction" Text="btnCandidateYes" />
+<asp:Button ID="btnCandidateNo" runat="server" OnClick="UpdateCandidateAction" Text="btnCandidateNo" />
 </asp:Content>

@@ -26,7 +26,7 @@
 <asp:RadioButton ID="rdbAll" runat="server" Text="rdbAll" OnCheckedChanged="rdbAll_CheckedChanged" AutoPostBack="true" />
 <asp:RadioButton ID="rdbRecent" runat="server" Text="rdbRecent" />
 <asp:RadioButton ID="rdbInitial" runat="server" Text="rdbInitial" />
-<telerik:RadComboBox ID="ddl_RequestRange" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="ddl_RequestRange" runat="server" OnSelectedIndexChanged="ddlRequestRange_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
 <asp:Label ID="Label2" runat="server" />
 <asp:ListBox ID="lsbRequest" runat="server" />
 <asp:Label ID="Label1" runat="server" />

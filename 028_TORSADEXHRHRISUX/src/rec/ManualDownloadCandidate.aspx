@@ -17,12 +17,12 @@
 <asp:RadioButton ID="rdbAll" runat="server" Text="rdbAll" OnCheckedChanged="rdbAll_CheckedChanged" AutoPostBack="true" />
 <asp:RadioButton ID="rdbRecent" runat="server" Text="rdbRecent" />
 <asp:RadioButton ID="rdbInitial" runat="server" Text="rdbInitial" />
-<telerik:RadComboBox ID="ddl_RequestRange" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="ddl_RequestRange" runat="server" OnSelectedIndexChanged="ddlRequestRange_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
 <asp:Label ID="Label2" runat="server" />
 <asp:ListBox ID="lsbRequest" runat="server" />
 <asp:Label ID="Label1" runat="server" />
 <asp:UpdatePanel ID="UpdatePanel2" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<telerik:RadComboBox ID="ddl_ApplyDate" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="ddl_ApplyDate" runat="server" OnSelectedIndexChanged="ddlApplyDate_SelectedIndexChanged" AutoPostBack="true"><Items><telerik:RadComboBoxItem Text="Today" Value="Today" /><telerik:RadComboBoxItem Text="Yesterday" Value="Yesterday" /><telerik:RadComboBoxItem Text="This Week" Value="This Week" /><telerik:RadComboBoxItem Text="Last Week" Value="Last Week" /><telerik:RadComboBoxItem Text="This Month" Value="This Month" /><telerik:RadComboBoxItem Text="Last Month" Value="Last Month" /><telerik:RadComboBoxItem Text="Date Range" Value="Date Range" /></Items></telerik:RadComboBox>
 <table><tr><td id="tdDateRange" runat="server"></td></tr></table>
 <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <telerik:RadDatePicker ID="rdp_FromDate" runat="server"></telerik:RadDatePicker>
