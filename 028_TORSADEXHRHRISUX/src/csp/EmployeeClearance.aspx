@@ -11,7 +11,7 @@
 <asp:LinkButton ID="SaveChanges" runat="server" Text="SaveChanges" OnClick="SaveChanges_Click" />
 <table id="tbCri" runat="server"><tr><td></td></tr></table>
 <asp:TextBox ID="txt_EmpName" runat="server" />
-<telerik:RadComboBox ID="txt_CardNo" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="txt_CardNo" runat="server" AutoPostBack="true" OnSelectedIndexChanged="txt_CardNo_SelectedIndexChanged"></telerik:RadComboBox>
 <asp:TextBox ID="txt_Designation" runat="server" />
 <asp:TextBox ID="txt_Department" runat="server" />
 <asp:TextBox ID="txt_City" runat="server" />

@@ -24,7 +24,7 @@
 <asp:Label ID="lbl_Jobpostion" runat="server" />
 <telerik:RadComboBox ID="ddl_Jobpostion" runat="server"></telerik:RadComboBox>
 <asp:Label ID="lbl_Employee" runat="server" />
-<telerik:RadComboBox ID="ddl_Employee" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="ddl_Employee" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ddl_Employee_SelectedIndexChanged"></telerik:RadComboBox>
 <asp:Label ID="lbl_Request" runat="server" />
 <telerik:RadComboBox ID="ddl_HiringRequest" runat="server"></telerik:RadComboBox>
 <telerik:RadGrid ID="grdExternalEntity" runat="server" OnItemCreated="grdExternalEntity_ItemCreated"></telerik:RadGrid>

@@ -14,4 +14,7 @@
 <telerik:RadComboBox ID="ddl_Section" runat="server"></telerik:RadComboBox>
 <telerik:RadComboBox ID="ddl_Employee" runat="server"></telerik:RadComboBox>
 <telerik:RadGrid ID="grdDetail" runat="server" OnNeedDataSource="grdDetail_NeedDataSource"></telerik:RadGrid>
+<asp:LinkButton ID="btnSearch" runat="server" Text="Search" OnClick="btnSearch_Click" />
+<asp:LinkButton ID="btnPreview" runat="server" Text="Preview" OnClick="btnPreview_Click" />
+<asp:LinkButton ID="btnBack" runat="server" Text="Back" OnClick="btnBack_Click" />
 </asp:Content>

@@ -8,8 +8,8 @@
 <input type="hidden" id="HScreenName" runat="server" />
 <img id="img3" runat="server" />
 <asp:LinkButton ID="btnSearch" runat="server" Text="btnSearch" OnClick="btnSearch_Click" />
-<asp:RadioButton ID="rdo_Inbox" runat="server" Text="rdo_Inbox" />
-<asp:RadioButton ID="rdo_Outbox" runat="server" Text="rdo_Outbox" />
+<asp:RadioButton ID="rdo_Inbox" runat="server" Text="Inbox" GroupName="box" AutoPostBack="true" OnCheckedChanged="rdo_Inbox_CheckedChanged" />
+<asp:RadioButton ID="rdo_Outbox" runat="server" Text="Outbox" GroupName="box" AutoPostBack="true" OnCheckedChanged="rdo_Outbox_CheckedChanged" />
 <table id="tbCri" runat="server"><tr><td></td></tr></table>
 <asp:Label ID="Label1" runat="server" />
 <telerik:RadComboBox ID="ddl_Category" runat="server"></telerik:RadComboBox>
@@ -24,7 +24,7 @@
 <asp:Label ID="Label5" runat="server" />
 <telerik:RadDatePicker ID="dt_To" runat="server"></telerik:RadDatePicker>
 <asp:Label ID="lbl_SpecifiedField" runat="server" />
-<telerik:RadComboBox ID="ddl_SpecifiedField" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="ddl_SpecifiedField" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ddl_SpecifiedField_SelectedIndexChanged"></telerik:RadComboBox>
 <asp:Label ID="lbl_ActualData" runat="server" />
 <telerik:RadComboBox ID="ddl_ActualData" runat="server"></telerik:RadComboBox>
 <asp:Label ID="lbl_CurrentEmpId" runat="server" />
