@@ -177,5 +177,18 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             site.PostBack(Content + "btnSaveTemplate", Content + "ddlReportGroup", group, Content + "txtCode", code, Content + "txtTitle", title);
             Assert.Equal(message, site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
         }
+
+        /// <summary>The organisation chart offers the departments, grades and job titles its chart is drawn for.</summary>
+        [Fact]
+        public void OrgChartOffersItsChoices()
+        {
+            JobSetups();
+            string token;
+            Site site = SignedIn(out token);
+            string html = Open(site, "jp/OrgChart.aspx?M=0&S=2&Report=JD", token);
+            Assert.Contains("(UX24D) UX24 Department", html);
+            Assert.Contains("(UX24G) UX24 Grade", html);
+            Assert.Contains("(UX24T) UX24 Job Title", html);
+        }
     }
 }
