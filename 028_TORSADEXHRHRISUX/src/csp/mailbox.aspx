@@ -32,5 +32,5 @@
 <img id="Img1" runat="server" />
 <a id="show" runat="server">show</a>
 <img id="Img2" runat="server" />
-<telerik:RadGrid ID="RadGrid1" runat="server" OnNeedDataSource="RadGrid1_NeedDataSource" OnItemCommand="RadGrid1_ItemCommand"></telerik:RadGrid>
+<telerik:RadGrid ID="RadGrid1" runat="server" OnNeedDataSource="RadGrid1_NeedDataSource" OnItemCommand="RadGrid1_ItemCommand"><MasterTableView DataKeyNames="DOC_ID"></MasterTableView><Columns><telerik:GridBoundColumn DataField="DOC_NUMBER" UniqueName="DOC_NUMBER" HeaderText="Document No" /><telerik:GridBoundColumn DataField="DOC_DATE" UniqueName="DOC_DATE" HeaderText="Date" /><telerik:GridBoundColumn DataField="RptGrp_Title" UniqueName="RptGrp_Title" HeaderText="Group" /><telerik:GridBoundColumn DataField="Tmplt_Title" UniqueName="Tmplt_Title" HeaderText="Template" /><telerik:GridBoundColumn DataField="EMP_FIRSTNAME" UniqueName="EMP_FIRSTNAME" HeaderText="Employee" /><telerik:GridTemplateColumn UniqueName="Actions"><ItemTemplate><asp:ImageButton ID="btn_Preview" runat="server" CommandName="Preview" AlternateText="Preview" /><asp:ImageButton ID="btn_SendEmail" runat="server" CommandName="SendEmail" AlternateText="Send" Visible="false" /></ItemTemplate></telerik:GridTemplateColumn></Columns></telerik:RadGrid>
 </asp:Content>
