@@ -24,7 +24,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         static void Open(Site site, string path, string token)
         {
             string html = site.Get(path + (path.Contains("?") ? "&" : "?") + "sys=" + token);
-            Assert.True(!html.Contains("Server Error") && !html.Contains("Exception") && !site.Url.AbsolutePath.EndsWith("login.aspx"),
+            Assert.True(!html.Contains("Server Error") && !html.Contains("Exception") && !site.Url.AbsolutePath.ToLower().EndsWith("login.aspx"),
                 path + "\n" + html.Substring(0, Math.Min(3000, html.Length)));
         }
 
