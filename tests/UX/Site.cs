@@ -40,10 +40,29 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             return site;
         }
 
-        public string Get(string path) { return Send(new Uri(new Uri(Root), path), null); }
+        public string Get(string path) { return Send(new Uri(new Uri(Root), path), null, null); }
 
         /// <summary>Posts the current page back as the control eventTarget would (a link button), with the given fields.</summary>
         public string PostBack(string eventTarget, params string[] nameValues)
+        {
+            NameValueCollection form = Form(eventTarget, nameValues);
+            StringBuilder body = new StringBuilder();
+            foreach (string key in form) body.Append(WebUtility.UrlEncode(key)).Append('=').Append(WebUtility.UrlEncode(form[key])).Append('&');
+            return Send(Url, Encoding.UTF8.GetBytes(body.ToString()), "application/x-www-form-urlencoded");
+        }
+
+        /// <summary>Posts the current page back as PostBack does, with a file chosen in the upload control fileField.</summary>
+        public string PostFile(string eventTarget, string fileField, string fileName, string content, params string[] nameValues)
+        {
+            NameValueCollection form = Form(eventTarget, nameValues);
+            string boundary = "----uxtest" + Guid.NewGuid().ToString("N");
+            StringBuilder body = new StringBuilder();
+            foreach (string key in form) body.Append("--" + boundary + "\r\nContent-Disposition: form-data; name=\"" + key + "\"\r\n\r\n" + form[key] + "\r\n");
+            body.Append("--" + boundary + "\r\nContent-Disposition: form-data; name=\"" + fileField + "\"; filename=\"" + fileName + "\"\r\nContent-Type: application/octet-stream\r\n\r\n" + content + "\r\n--" + boundary + "--\r\n");
+            return Send(Url, Encoding.UTF8.GetBytes(body.ToString()), "multipart/form-data; boundary=" + boundary);
+        }
+
+        NameValueCollection Form(string eventTarget, string[] nameValues)
         {
             NameValueCollection form = new NameValueCollection();
             foreach (Match m in Regex.Matches(Html, "<input type=\"hidden\" name=\"([^\"]+)\"[^>]*value=\"([^\"]*)\""))
@@ -51,9 +70,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             form["__EVENTTARGET"] = eventTarget;
             form["__EVENTARGUMENT"] = "";
             for (int i = 0; i + 1 < nameValues.Length; i += 2) form[nameValues[i]] = nameValues[i + 1];
-            StringBuilder body = new StringBuilder();
-            foreach (string key in form) body.Append(WebUtility.UrlEncode(key)).Append('=').Append(WebUtility.UrlEncode(form[key])).Append('&');
-            return Send(Url, body.ToString());
+            return form;
         }
 
         /// <summary>The text of the element with the given id (a label's message), HTML-decoded.</summary>
@@ -63,7 +80,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             return m.Success ? WebUtility.HtmlDecode(m.Groups[1].Value) : null;
         }
 
-        string Send(Uri url, string body)
+        string Send(Uri url, byte[] body, string contentType)
         {
             for (int hops = 0; hops < 5; hops++)
             {
@@ -74,9 +91,8 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 if (body != null)
                 {
                     request.Method = "POST";
-                    request.ContentType = "application/x-www-form-urlencoded";
-                    byte[] bytes = Encoding.UTF8.GetBytes(body);
-                    using (Stream s = request.GetRequestStream()) s.Write(bytes, 0, bytes.Length);
+                    request.ContentType = contentType;
+                    using (Stream s = request.GetRequestStream()) s.Write(body, 0, body.Length);
                 }
                 HttpWebResponse response;
                 try { response = (HttpWebResponse)request.GetResponse(); }
