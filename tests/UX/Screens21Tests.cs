@@ -301,5 +301,39 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Site.Exec("DELETE FROM JPFL_JD WHERE JD_ID = '" + id + "'");
             }
         }
+
+        // The vehicle request as the inbox link opens it (ESS vehicle form submitted on the seeded one-stage vehicle workflow):
+        // its running data and maintenance totals shown; no action refused; approve completes it, reject cancels it, each logged.
+        [Theory]
+        [InlineData("4", "Approved", 0)]
+        [InlineData("2", "Rejected", 1)]
+        public void VehicleInfoForm_ActionOnRequest_StoredAndLogged(string action, string logged, int cancelled)
+        {
+            int seq = 9000000 + new Random().Next(999999);
+            string id = "UXV" + seq, where = " WHERE FLD_SEQUENCENO = " + seq;
+            Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('" + id + "', '" + id + "', 'Vic', 'Driver', '1')");
+            Site.Exec("INSERT INTO VEHICLE_FORM (WF_ID, FLD_SEQUENCENO, FLD_REQ_CANCEL, FLD_CURRENT_STAGE, FLD_COMPLETED, FLD_DATE_SUBMIT, FLD_EMP_ID, FLD_EMP_NAME, FLD_EMP_CODE, FLD_DESIGNATION, FLD_MONTH, FLD_AREA, FLD_VEHICLE_NO) VALUES ('ESSVH', " + seq + ", 0, 1, 0, NOW(), '" + id + "', 'Vic Driver', '" + id + "', 'Driver', 'November', 'North', 'LEV-77')");
+            Site.Exec("INSERT INTO VEHICLE_FORM_HISTORY (SNO, FLD_SEQUENCENO, WAC_DESCRIPTION, ACTOR_ID, ACTOR_NAME, ACTION_DATE) SELECT IFNULL(MAX(SNO), 0) + 1, " + seq + ", 'Submitted', '" + id + "', 'Vic Driver', NOW() FROM VEHICLE_FORM_HISTORY");
+            Site.Exec("INSERT INTO VEHICLE_DATA (WF_ID, FLD_SEQUENCENO, EMP_ID, VD_MONTH, FLD_VEHICLE_NO, VD_DATE, MR_MORNING, MR_EVENING, TA_BUS, TA_RAIL, N_STAY_HOTEL, N_STAY_OWN, PETROL, TOTAL, ISSUBMITTED) VALUES ('ESSVH', " + seq + ", '" + id + "', 'November', 'LEV-77', '2026-11-02', 20, 30, '10', '0', '0', '0', '40', 100, '1')");
+            Site.Exec("INSERT INTO VEHICLE_MAINTAINANCE (WF_ID, FLD_SEQUENCENO, EMP_ID, VM_MONTH, FLD_VEHICLE_NO, VM_DATE, DETAILS, AMOUNT, ISSUBMITTED) VALUES ('ESSVH', " + seq + ", '" + id + "', 'November', 'LEV-77', '2026-11-03', 'Oil change', 250, '1')");
+            try
+            {
+                Site site = Site.SignedIn();
+                site.Get("Ess/Vehicle_Info_Form.aspx?M=7&S=7&TmpName=Vehicle%20Request&TableName=VEHICLE_FORM&TMPID=0&WFId=ESSVH&WF_Stages=&SNO=" + seq + "&EMPID=" + id + "&VNO=LEV-77&Grid=Inbox&CurrStageNo=1&WSG_ACTORS=&Htag=1&redirect=1");
+                Assert.Equal("Vic Driver", site.Text("ctl00_ContentPlaceHolder1_lblName"));
+                Assert.Equal("350.00", site.Text("ctl00_ContentPlaceHolder1_lblGrand_Total"));
+                site.PostBack(P + "btn_saveAction", P + "ddl_wfActions", "0");
+                Assert.Equal("Please Select Action", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                site.PostBack(P + "btn_saveAction", P + "ddl_wfActions", action);
+                Assert.Equal("Request has been " + logged + " successfully..", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Equal(cancelled + ",1", Scalar("SELECT CONCAT(FLD_REQ_CANCEL, ',', FLD_COMPLETED) FROM VEHICLE_FORM" + where));
+                Assert.Equal(logged, Scalar("SELECT WAC_DESCRIPTION FROM VEHICLE_FORM_HISTORY" + where + " AND ACTOR_ID = 'UXT1'"));
+            }
+            finally
+            {
+                foreach (string table in new[] { "VEHICLE_FORM", "VEHICLE_FORM_HISTORY", "VEHICLE_DATA", "VEHICLE_MAINTAINANCE" }) Site.Exec("DELETE FROM " + table + where);
+                Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + id + "'");
+            }
+        }
     }
 }
