@@ -12,5 +12,8 @@
 <asp:Image ID="imgerror" runat="server" />
 <asp:Image ID="imgsuccess" runat="server" />
 <asp:Label ID="lblMessage" runat="server" />
-<asp:Repeater ID="rptEvidence" runat="server" OnItemCommand="rptEvidence_ItemCommand" />
+<asp:Repeater ID="rptEvidence" runat="server" OnItemCommand="rptEvidence_ItemCommand"><ItemTemplate>
+<asp:LinkButton ID="lnkOpen" runat="server" CommandName="Open" CommandArgument='<%# Eval("Doc_Guid") + "," + Eval("Doc_Name") + "," + Eval("Doc_Type") + "," + Eval("Doc_Ext") %>' Text='<%# Eval("Doc_Name") %>' />
+<asp:LinkButton ID="lnkRemove" runat="server" CommandName="Remove" CommandArgument='<%# Eval("Doc_Guid") + "," + Eval("Doc_Name") + "," + Eval("Doc_Type") + "," + Eval("Doc_Ext") %>' Text="Remove" />
+</ItemTemplate></asp:Repeater>
 </form></body></html>

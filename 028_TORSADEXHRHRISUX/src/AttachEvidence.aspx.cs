@@ -51,7 +51,7 @@ namespace TORSADEX.HR.HRIS.UX
                     string type = arrRow[2].ToString();
                     string exten = arrRow[3].ToString();
 
-                    string evidencePath = GetEvidencePath("~/Pem/PemEvidences/", Id + exten);
+                    string evidencePath = GetEvidencePath("~/pem/PemEvidences/", Id + exten);
 
                     if (File.Exists(evidencePath))
                     {

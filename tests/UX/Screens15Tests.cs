@@ -35,7 +35,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         [InlineData("rec/AddSchedule.aspx?M=1&S=3&CNDID=1&SCHID=0")]
         [InlineData("WF/AlertConfigListing.aspx?ClickTag=0&M=6&S=2")]
         [InlineData("AlertDetailPopup.aspx")]
-        [InlineData("AnnouncementUploadImages.aspx?AncId=1")]
+        [InlineData("Ess/AnnouncementUploadImages.aspx?AncId=1")]
         [InlineData("Reim/ApplyReim.aspx?ViewTag=1&EmpId=UXT1")]
         [InlineData("rec/AssesmentForm.aspx?M=1&S=3")]
         [InlineData("rec/AssesmentFormListing.aspx?M=1&S=3")]
@@ -280,6 +280,56 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Open(site, "Ess/CerateriaForm.aspx?M=7&S=5", token);
             site.PostBack(Content + "btnSearch");
             Assert.Contains("window.open('../home/ViewReport.aspx?ReportName=rptpersonalinfo&sys='", site.Html);
+        }
+            /// <summary>The attach pop-ups of the objectives and the assessment parameters: a file chosen is stored with its row, opened again and detached.</summary>
+        [Theory]
+        [InlineData("AttachDocument.aspx?ID=91502", "btnOpenAttach", "btnRemoveAttach", "SELECT DOC_NAME FROM PRFM_ObjtDetail WHERE OBJTDT_ID = 91502")]
+        [InlineData("AttachEvidence.aspx?PPID=91502", "rptEvidence$ctl00$lnkOpen", "rptEvidence$ctl00$lnkRemove", "SELECT DOC_NAME FROM PRFM_ASMNTEVIDENCE WHERE ASTPPRPARM_ID = 91502")]
+        public void DocumentAttachedOpenedAndDetached(string path, string openButton, string removeButton, string nameSql)
+        {
+            string name = "D" + DateTime.Now.ToString("HHmmssff") + ".txt";
+            Site.Exec("DELETE FROM PRFM_ASMNTEVIDENCE WHERE ASTPPRPARM_ID = 91502");
+            Site.Exec("DELETE FROM PRFM_ObjtDetail WHERE OBJTDT_ID = 91502");
+            Site.Exec("INSERT INTO PRFM_ObjtDetail (OBJTDT_ID, OBJT_ID, CPY_ID, OBJTDT_MILESTONE) VALUES (91502, 91502, 1, 'Milestone')");
+            string token;
+            Site site = SignedIn(out token);
+            Open(site, path, token);
+            site.PostFile("btnUpload", "fuDoc", name, "text of " + name);
+            Assert.Equal("Document Attached Successfully", site.Text("lblMessage"));
+            Assert.Equal(name, Scalar(nameSql));
+            site.PostBack(openButton);
+            Assert.StartsWith("text of " + name, site.Html);
+            Open(site, path, token);
+            site.PostBack(removeButton);
+            Assert.Equal("Document Detached Successfully", site.Text("lblMessage"));
+            Assert.True(string.IsNullOrEmpty(Convert.ToString(Scalar(nameSql))));
+            Site.Exec("DELETE FROM PRFM_ObjtDetail WHERE OBJTDT_ID = 91502");
+        }
+
+        /// <summary>An announcement's image is stored under the announcement's id, where the site serves it, and the pop-up closes.</summary>
+        [Fact]
+        public void AnnouncementImageStoredAndServed()
+        {
+            string content = "image " + DateTime.Now.ToString("HHmmssff");
+            string token;
+            Site site = SignedIn(out token);
+            Open(site, "Ess/AnnouncementUploadImages.aspx?AncId=91501", token);
+            site.PostFile("btnUpload", "fuDoc", "poster.png", content);
+            Assert.Contains("Windowclose();", site.Html);
+            Assert.Equal(content, site.Get("Docs/AnncImages/91501_1.png"));
+        }
+
+        [Theory]
+        [InlineData("Ess/AnnouncementUploadImages.aspx?AncId=91501", "poster.exe", "This Extension file is not allowed")]
+        [InlineData("AttachDocument.aspx?ID=91502", "", "Please Select Document.")]
+        [InlineData("AttachEvidence.aspx?PPID=91502", "notes.exe", "This Extension file is not allowed")]
+        public void UploadRefused(string path, string fileName, string message)
+        {
+            string token;
+            Site site = SignedIn(out token);
+            Open(site, path, token);
+            site.PostFile("btnUpload", "fuDoc", fileName, "x");
+            Assert.Equal(message, site.Text("lblMessage"));
         }
     }
 }
