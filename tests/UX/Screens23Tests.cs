@@ -311,5 +311,31 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Contains("Time Sheet (" + emp + ")", html);
             Assert.Contains("Submitted", html);
         }
+
+        /// <summary>The test user's data as the request forms read it (designation, department, pay, PF balance).</summary>
+        static void Requester()
+        {
+            Site.Exec("INSERT INTO RPT_VU_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, EMP_DESIGNATION, EMP_JOINDATE, EMP_DOB, DPT_TITLE, LOC_TITLE, GROSS_SALARY, Deductions, Basic_Salary, PF_Closing_Balance) "
+                + "SELECT 'UXT1', 'UXT1', 'Test', 'User', 'Clerk', '2020-01-01', '1990-01-01', 'Accounts', 'Head Office', 120000, 20000, 80000, 300000 FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM RPT_VU_EMPLOYEE WHERE EMP_ID = 'UXT1')");
+        }
+
+        /// <summary>The advance loan form stores the test user's request on the advance loan workflow, with its first history row;
+        /// the installment is the amount over the period, and one over half the basic salary is refused.</summary>
+        [Theory]
+        [InlineData("120000", "12", "Request has been forwarded successfully..", 1)]
+        [InlineData("300000", "6", "Monthly installment amount can not exceed 50% of the basic salary", 0)]
+        public void AdvanceLoanRequested(string amount, string period, string message, long stored)
+        {
+            string reason = "Loan " + DateTime.Now.ToString("HHmmssff");
+            Requester();
+            Site site = Site.SignedIn();
+            Open(site, "Ess/WebForm1.aspx?M=7&S=0");
+            site.PostBack(Content + "btn_Save", Content + "txt_AmountLoan", amount, Content + "rcb_LoanPeriod", period, Content + "txt_rsforLoan", reason, Content + "rcb_WF", "ESSAL");
+            Assert.Equal(message, site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+            object seq = Scalar("SELECT COALESCE(MAX(FLD_SEQUENCENO), 0) FROM ADVANCE_LOAN WHERE FLD_LOAN_REASON = '" + reason + "' AND FLD_EMP_ID = 'UXT1' AND WF_ID = 'ESSAL' AND FLD_LOAN_INSTAL = '10000' AND FLD_EMP_DPT = 'Accounts'");
+            Assert.Equal(stored, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM ADVANCELOAN_HISTORY WHERE FLD_SEQUENCENO = " + seq + " AND ACTOR_ID = 'UXT1'")));
+            Site.Exec("DELETE FROM ADVANCELOAN_HISTORY WHERE FLD_SEQUENCENO = " + seq);
+            Site.Exec("DELETE FROM ADVANCE_LOAN WHERE FLD_SEQUENCENO = " + seq);
+        }
     }
 }

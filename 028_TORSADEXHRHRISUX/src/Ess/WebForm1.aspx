@@ -30,7 +30,7 @@
 <asp:TextBox ID="txt_AmountLoan" runat="server" />
 <asp:Label ID="Label11" runat="server" />
 <asp:Label ID="lblLoanPeriod" runat="server" />
-<telerik:RadComboBox ID="rcb_LoanPeriod" runat="server" OnSelectedIndexChanged="rcb_LoanPeriod_OnSelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
+<telerik:RadComboBox ID="rcb_LoanPeriod" runat="server" OnSelectedIndexChanged="rcb_LoanPeriod_OnSelectedIndexChanged" AutoPostBack="true"><Items><telerik:RadComboBoxItem runat="server" Text="Please Select" Value="0" /><telerik:RadComboBoxItem runat="server" Text="6" Value="6" /><telerik:RadComboBoxItem runat="server" Text="12" Value="12" /><telerik:RadComboBoxItem runat="server" Text="24" Value="24" /><telerik:RadComboBoxItem runat="server" Text="36" Value="36" /></Items></telerik:RadComboBox>
 <asp:Label ID="Label13" runat="server" />
 <asp:Label ID="lblLoanInstallment" runat="server" />
 <asp:TextBox ID="txt_LoanInstPerMonth" runat="server" />
