@@ -335,5 +335,26 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + id + "'");
             }
         }
+
+        // The employee's picture: a file of another kind refused; an image stored under the employee's code (the window then closes).
+        [Fact]
+        public void UploadPicture_StoresImage_OtherFilesRefused()
+        {
+            Site.Exec("INSERT IGNORE INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, ACG_ID) VALUES ('UXPIC21', 'UXPIC21C', 'Pic', '1')");
+            try
+            {
+                Site site = Open("UploadPicture.aspx?ScreenName=Employee&EmpId=UXPIC21");
+                site.PostFile("btnUpload", "fuDoc", "cv.txt", "TEXT");
+                Assert.Equal("This Extension file is not allowed", site.Text("lblMessage"));
+                site.PostFile("btnUpload", "fuDoc", "me.png", "PNG21");
+                Assert.Contains("Windowclose();", site.Html);
+                Assert.Equal("PNG21", System.Text.Encoding.ASCII.GetString((byte[])Scalar("SELECT EI_BIMAGE FROM EMPBASIC_IMAGES WHERE EI_SEMPLOYEE = 'UXPIC21C'")));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM EMPBASIC_IMAGES WHERE EI_SEMPLOYEE = 'UXPIC21C'");
+                Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID = 'UXPIC21'");
+            }
+        }
     }
 }
