@@ -356,5 +356,26 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID = 'UXPIC21'");
             }
         }
+
+        // A workflow request's evidence: a file of another kind refused; a document attached is stored and listed, then detached.
+        [Fact]
+        public void TemplateEvidence_AttachedListedAndDetached()
+        {
+            string tmp = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            try
+            {
+                Site site = Open("Ess/TemplateAttachReferenceEvidence.aspx?TmpId=" + tmp + "&SeqNo=7&WFId=ESSVH&EmpId=UXT1&Mode=Attach");
+                site.PostFile("btnUpload", "fuDoc", "tool.exe", "EXE", "txtDescription", "Tool");
+                Assert.Equal("This Extension file is not allowed", site.Text("lblMessage"));
+                site.PostFile("btnUpload", "fuDoc", "bill.pdf", "PDF21", "txtDescription", "Hotel bill");
+                Assert.Equal("Evidence Attached Successfully", site.Text("lblMessage"));
+                Assert.Equal("bill.pdf,Hotel bill", Scalar("SELECT CONCAT(TEVD_FILENAME, ',', TEVD_DESC) FROM WF_TEMPLATE_EVIDENCE WHERE TMP_ID = '" + tmp + "' AND FLD_SEQUENCENO = 7 AND EMP_ID = 'UXT1'"));
+                Assert.Contains("lnkOpen&#39;,&#39;&#39;)\">bill.pdf</a>", site.Html);
+                site.PostBack("rptEvidence$ctl00$lnkRemove");
+                Assert.Equal("Document Detached Successfully", site.Text("lblMessage"));
+                Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM WF_TEMPLATE_EVIDENCE WHERE TMP_ID = '" + tmp + "'")));
+            }
+            finally { Site.Exec("DELETE FROM WF_TEMPLATE_EVIDENCE WHERE TMP_ID = '" + tmp + "'"); }
+        }
     }
 }

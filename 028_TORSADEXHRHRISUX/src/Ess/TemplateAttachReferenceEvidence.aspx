@@ -25,6 +25,6 @@
 <asp:Label ID="Label4" runat="server" />
 <asp:TextBox ID="txtDescription" runat="server" />
 <table id="tbOpenEvdence" runat="server"><tr><td></td></tr></table>
-<asp:Repeater ID="rptEvidence" runat="server" OnItemCommand="rptEvidence_ItemCommand" />
-<asp:Repeater ID="rptViewEvidence" runat="server" />
+<asp:Repeater ID="rptEvidence" runat="server" OnItemCommand="rptEvidence_ItemCommand"><ItemTemplate><asp:LinkButton ID="lnkOpen" runat="server" CommandName="Open" CommandArgument='<%# Eval("TEVD_GUID") + "," + Eval("TEVD_FILENAME") + "," + Eval("TEVD_TYPE") + "," + Eval("TEVD_EXT") %>' Text='<%# Eval("TEVD_FILENAME") %>' /> <asp:Label ID="lblDesc" runat="server" Text='<%# Eval("TEVD_DESC") %>' /> <asp:LinkButton ID="lnkRemove" runat="server" CommandName="Remove" CommandArgument='<%# Eval("TEVD_GUID") + "," + Eval("TEVD_FILENAME") + "," + Eval("TEVD_TYPE") + "," + Eval("TEVD_EXT") %>' Text="Remove" /></ItemTemplate></asp:Repeater>
+<asp:Repeater ID="rptViewEvidence" runat="server" OnItemCommand="rptEvidence_ItemCommand"><ItemTemplate><asp:LinkButton ID="lnkOpen" runat="server" CommandName="Open" CommandArgument='<%# Eval("TEVD_GUID") + "," + Eval("TEVD_FILENAME") + "," + Eval("TEVD_TYPE") + "," + Eval("TEVD_EXT") %>' Text='<%# Eval("TEVD_FILENAME") %>' /> <asp:Label ID="lblDesc" runat="server" Text='<%# Eval("TEVD_DESC") %>' /></ItemTemplate></asp:Repeater>
 </form></body></html>
