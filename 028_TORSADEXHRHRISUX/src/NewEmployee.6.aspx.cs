@@ -45,6 +45,44 @@ namespace TORSADEX.HR.HRIS.UX
 
         #region Events
 
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            try
+            {
+                if (!IsPostBack)
+                {
+                    OnLoad();
+                    dtQualification = CreateQualificationDataTable();
+                    dtExperience = CreateExperienceDataTable();
+                    dtSkill = CreateSkillDataTable();
+                    populateBasicInfo();
+                    populateSalary();
+                    PopulateCalenderPeriod();
+                    populateform(null);
+                    City();
+                    CountryDrivinglic();
+                    CountryPassport();
+                    populateApprovalAuthority();
+                    PopulateJobPosition();
+                    PopulateTemplates();
+                    GetAssessmentForms();
+                    SetlabelText();
+                    ResetForm();
+                    AutoCodeTag();
+                    SetContractualCheckBox();
+                    ShowHideFilter();
+                    if (Request.QueryString["emp_id"] != null)
+                        PendingEmpAppCandidatesFilter();
+                }
+            }
+            catch (Exception ex)
+            {
+                imgsuccess.Visible = false;
+                imgerror.Visible = true;
+                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
+            }
+        }
+
         /// <summary>
         /// Every write below runs inside one TransactionScope, so the employee insert and the
         /// employee-code update commit together or not at all. Complete is reached only when no

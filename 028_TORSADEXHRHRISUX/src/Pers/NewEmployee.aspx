@@ -11,7 +11,7 @@
 <asp:Button ID="btn_GenerateLetters" runat="server" OnClick="GenerateLetters_Click" Text="btn_GenerateLetters" />
 <asp:UpdatePanel ID="UpdtPnel_Template" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <telerik:RadComboBox ID="ddlb_Template" runat="server"></telerik:RadComboBox>
-<table id="ReqAppEmpTable" runat="server"><tr><td></td></tr></table>
+<table id="ReqAppEmpTable" runat="server" visible="false"><tr><td></td></tr></table>
 <asp:CheckBox ID="chkReqApp" runat="server" Text="chkReqApp" />
 <asp:Label ID="Label71" runat="server" />
 <asp:Label ID="Label72" runat="server" />
