@@ -331,5 +331,68 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             site.PostFile("btnUpload", "fuDoc", fileName, "x");
             Assert.Equal(message, site.Text("lblMessage"));
         }
+            /// <summary>An assessor employee (placed, of the signed-in access group) and a finalized evaluation form with one question rated up to 5.</summary>
+        static void AssessorAndForm()
+        {
+            Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID = 'ASR915'");
+            Site.Exec("DELETE FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = 'ASR915'");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, USER_ID, ACG_ID) VALUES ('ASR915', 'ASR915', 'Asad', 'Assessor', 'uxtester', '1')");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD) VALUES ('ASR915', '1')");
+            Site.Exec("DELETE FROM RECT_ASF_QUESTIONS WHERE ASF_ID = 'UX15F'");
+            Site.Exec("DELETE FROM RECT_ASSESMENTFORM WHERE ASF_ID = 'UX15F'");
+            Site.Exec("INSERT INTO RECT_ASSESMENTFORM (ASF_ID, ASF_TITLE, ASF_STATUS, CPY_ID) VALUES ('UX15F', 'Panel interview', 1, 1)");
+            Site.Exec("INSERT INTO RECT_ASF_QUESTIONS (ASF_ID, ASF_SEQ_NO, ASF_SECTION, ASF_QUESTION, ASF_RATINGUPTO, ASF_REQRATING, CPY_ID) VALUES ('UX15F', 1, 'General', 'Communication', 5, 4, 1)");
+            Site.Exec("INSERT IGNORE INTO SYS_SETUP_RATING (RAT_ID, RAT_TITLE) VALUES ('4', 'Very good')");
+        }
+
+        /// <summary>A candidate's interview scheduled with an assessor and a form (then its title edited), and assessed on that schedule: ratings, score and recommendation stored.</summary>
+        [Fact]
+        public void CandidateScheduledAndAssessed()
+        {
+            string candidate = "S" + DateTime.Now.ToString("HHmmssff");
+            AssessorAndForm();
+            Site.Exec("INSERT INTO RECT_CANDIDATE (CND_ID, CND_NAME, CND_LASTNAME, CND_APPLIEDON, CND_APPLICATIONSTATE, CPY_ID) VALUES ('" + candidate + "', 'Nadia', 'Khan', CURDATE(), 3, 1)");
+            string token;
+            Site site = SignedIn(out token);
+            Open(site, "rec/AddSchedule.aspx?M=1&S=3&CNDID=" + candidate + "&SCHID=0", token);
+            site.PostBack("SaveSchedule", "txtSchTitle", "First interview", "ScheduleOn$dateInput", "2026-12-20 10:30", "Assessor", "ASR915", "ddl_AssesmentForm", "UX15F");
+            object schedule = Scalar("SELECT SCH_ID FROM RECT_SCHEDULING WHERE CND_ID = '" + candidate + "' AND ASR_ID = 'ASR915' AND ASF_ID = 'UX15F' AND SCH_ON = '2026-12-20 10:30:00'");
+            Assert.NotNull(schedule);
+            Open(site, "rec/AddSchedule.aspx?M=1&S=3&CNDID=" + candidate + "&SCHID=" + schedule, token);
+            Assert.Contains("value=\"First interview\"", site.Html);
+            site.PostBack("SaveSchedule", "txtSchTitle", "Second interview");
+            Assert.Equal("Second interview", Scalar("SELECT SCH_TITLE FROM RECT_SCHEDULING WHERE SCH_ID = " + schedule));
+
+            Open(site, "rec/CandidateAssessment.aspx?M=1&S=3&CNDID=" + candidate + "&ASRID=ASR915&ASFID=UX15F&SCHID=" + schedule, token);
+            Assert.Equal("Candidate: Nadia", site.Text("lbl_Candidate"));
+            site.PostBack("rpt_CandidateAssessment$ctl00$dll_AssessRating", "rpt_CandidateAssessment$ctl00$dll_AssessRating", "4");
+            Assert.Equal("Rating  :  Very good", site.Text("lbl_Rating"));
+            site.PostBack("btn_Save", "btn_Save", "Save", "rdblistRecommendation", "1", "txtOtherComments", "Clear speaker");
+            Assert.Equal("Record Saved Successfully", site.Text("lblMessage"));
+            Assert.Equal(4, Convert.ToInt32(Scalar("SELECT ASC_RATING FROM RECT_ASSESSMENTCANDIDATE WHERE ASF_ID = 'UX15F' AND SCH_ID = " + schedule)));
+            Assert.Equal("4 1 Clear speaker", Scalar("SELECT CONCAT(ASM_RATING, ' ', ASM_RECOMMENDATION, ' ', ASM_OTHERCOMMENTS) FROM RECT_ASMNT_STATUS WHERE SCH_ID = " + schedule));
+            Site.Exec("DELETE FROM RECT_ASMNT_STATUS WHERE SCH_ID = " + schedule);
+            Site.Exec("DELETE FROM RECT_ASSESSMENTCANDIDATE WHERE SCH_ID = " + schedule);
+            Site.Exec("DELETE FROM RECT_SCHEDULING WHERE CND_ID = '" + candidate + "'");
+            Site.Exec("DELETE FROM RECT_CANDIDATE WHERE CND_ID = '" + candidate + "'");
+        }
+
+        [Fact]
+        public void AssessmentRefusedWithoutRecommendation()
+        {
+            AssessorAndForm();
+            Site.Exec("DELETE FROM RECT_SCHEDULING WHERE SCH_ID = 91515");
+            Site.Exec("INSERT IGNORE INTO RECT_CANDIDATE (CND_ID, CND_NAME, CND_APPLIEDON, CND_APPLICATIONSTATE, CPY_ID) VALUES ('UX15C', 'Rami', CURDATE(), 3, 1)");
+            Site.Exec("INSERT INTO RECT_SCHEDULING (SCH_ID, CND_ID, SCH_ON, ASR_ID, ASF_ID, SCH_TITLE) VALUES (91515, 'UX15C', '2026-12-20 10:30', 'ASR915', 'UX15F', 'Interview')");
+            string token;
+            Site site = SignedIn(out token);
+            Open(site, "rec/CandidateAssessment.aspx?M=1&S=3&CNDID=UX15C&ASRID=ASR915&ASFID=UX15F&SCHID=91515", token);
+            site.PostBack("rpt_CandidateAssessment$ctl00$dll_AssessRating", "rpt_CandidateAssessment$ctl00$dll_AssessRating", "4");
+            site.PostBack("btn_Save", "btn_Save", "Save");
+            Assert.Equal("Please Select Recommendation", site.Text("lblMessage"));
+            Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM RECT_ASMNT_STATUS WHERE SCH_ID = 91515")));
+            Site.Exec("DELETE FROM RECT_ASSESSMENTCANDIDATE WHERE SCH_ID = 91515");
+            Site.Exec("DELETE FROM RECT_SCHEDULING WHERE SCH_ID = 91515");
+        }
     }
 }
