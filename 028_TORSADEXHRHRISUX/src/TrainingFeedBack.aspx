@@ -24,7 +24,7 @@
 <asp:Label ID="lbl_Rating" runat="server" />
 <asp:Label ID="lbl_TotalAveRating" runat="server" />
 <asp:Label ID="lbl_TotalObtained" runat="server" />
-<asp:Repeater ID="rptTFBDetail" runat="server" />
+<asp:Repeater ID="rptTFBDetail" runat="server" OnItemDataBound="rptTFBDetail_OnItemDataBound"><ItemTemplate><asp:Label ID="lbl_SeqNo" runat="server" Text='<%# Eval("ASF_SEQ_NO") %>' /> <asp:Label ID="lbl_Question" runat="server" Text='<%# Eval("ASF_QUESTION") %>' /> <asp:Label ID="lbl_ReqRating" runat="server" Text='<%# Eval("ReqRating") %>' /> <asp:DropDownList ID="dll_AssessRating" runat="server" AutoPostBack="true" OnSelectedIndexChanged="dll_AssessRating_SelectedIndexChanged" /></ItemTemplate></asp:Repeater>
 <asp:Label ID="lblcomment" runat="server" />
 <asp:TextBox ID="txtOtherComments" runat="server" />
 </asp:Content>

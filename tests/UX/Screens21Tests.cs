@@ -377,5 +377,45 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
             finally { Site.Exec("DELETE FROM WF_TEMPLATE_EVIDENCE WHERE TMP_ID = '" + tmp + "'"); }
         }
+
+        // The training feedback: a save with no course refused; institute, course and attending employee chosen, the
+        // configured evaluation form's questions rated: the average rating shown, the feedback and its ratings stored.
+        [Fact]
+        public void TrainingFeedBack_RatedQuestionsStored_CourseRequired()
+        {
+            string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8), seq = (700000 + new Random().Next(99999)).ToString(), R = P + "rptTFBDetail$ctl0{0}$dll_AssessRating";
+            Site.Exec("INSERT IGNORE INTO SYS_SETUP_RATING (RAT_ID, RAT_TITLE) VALUES ('4', 'Very good')");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('" + id + "', '" + id + "', 'Tina', 'Trainee', '1')");
+            Site.Exec("INSERT INTO SETUP_INSTITUTE (IST_ID, IST_CODE, IST_NAME) VALUES ('" + id + "', '" + id + "', 'Inst " + id + "')");
+            Site.Exec("INSERT INTO SETUP_COURSE (CRS_ID, CRS_TITLE) VALUES ('" + id + "', 'Course " + id + "')");
+            Site.Exec("INSERT INTO TND_COURSECALENDER (TCC_ID, CRS_ID, TCC_SEQ_NO, IST_ID, TCC_FROMDATE, TCC_TODATE) VALUES ('" + id + "', '" + id + "', " + seq + ", '" + id + "', '2026-03-01', '2026-03-05')");
+            Site.Exec("INSERT INTO TND_COSTOFTRAINING (CRS_ID, COT_ID, TCC_SEQ_NO, EMP_ID) VALUES ('" + id + "', " + seq + ", " + seq + ", '" + id + "')");
+            Site.Exec("INSERT INTO TND_EMPLOYEE_ENROLLMENT (EENR_ID, CRS_ID, TCC_SEQ_NO, EMP_ID, EENR_ISPRESENT) VALUES ('" + id + "', '" + id + "', " + seq + ", '" + id + "', 1)");
+            Site.Exec("INSERT INTO RECT_ASSESMENTFORM (ASF_ID, ASF_TITLE) VALUES ('" + id + "', 'Feedback form')");
+            Site.Exec("INSERT INTO SETUP_EVALUATIONSECTION (SEV_ID, SEV_TITLE) VALUES ('" + id + "', 'Content')");
+            Site.Exec("INSERT INTO RECT_ASF_QUESTIONS (ASF_ID, ASF_SEQ_NO, ASF_SECTION, ASF_QUESTION, ASF_REQRATING) VALUES ('" + id + "', 1, '" + id + "', 'Useful?', 4), ('" + id + "', 2, '" + id + "', 'Clear?', 4)");
+            Site.Exec("UPDATE SYS_SETUP_TND_CONFIGRATION SET ASF_ID = '" + id + "' WHERE TND_CONFIG_ID = 'TFB'");
+            try
+            {
+                Site site = Open("TrainingFeedBack.aspx?M=3&S=0");
+                site.PostBack(P + "SaveTrainingFeedBack");
+                Assert.Equal("Course cannot be empty", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                string[] form = { P + "ddlInstitute", seq, P + "ddlCourses", id, P + "ddlEmployee", id, string.Format(R, 0), "4", string.Format(R, 1), "4" };
+                foreach (string target in new[] { P + "ddlInstitute", P + "ddlCourses", P + "ddlEmployee", string.Format(R, 0), string.Format(R, 1) }) site.PostBack(target, form);
+                Assert.Equal("Rating  :  Very good", site.Text("ctl00_ContentPlaceHolder1_lbl_Rating"));
+                site.PostBack(P + "SaveTrainingFeedBack", form);
+                Assert.Equal("Record Saved Successfully", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Equal("Course " + id + ":" + seq + ":" + id + ":8", Scalar("SELECT CONCAT(C.CRS_TITLE, ':', F.IST_ID, ':', F.ASF_ID, ':', SUM(D.TFB_RATING)) FROM TND_TRAINING_FEEDBACK F JOIN SETUP_COURSE C ON C.CRS_ID = F.CRS_ID JOIN TND_TRAINING_FEEDBACK_DETAIL D ON D.TFB_ID = F.TFB_ID WHERE F.EMP_ID = '" + id + "' GROUP BY F.TFB_ID"));
+            }
+            finally
+            {
+                Site.Exec("UPDATE SYS_SETUP_TND_CONFIGRATION SET ASF_ID = NULL WHERE TND_CONFIG_ID = 'TFB'");
+                Site.Exec("DELETE FROM TND_TRAINING_FEEDBACK_DETAIL WHERE TFB_ID IN (SELECT TFB_ID FROM TND_TRAINING_FEEDBACK WHERE EMP_ID = '" + id + "')");
+                Site.Exec("DELETE FROM TND_TRAINING_FEEDBACK WHERE EMP_ID = '" + id + "'");
+                foreach (string t in new[] { "RECT_ASF_QUESTIONS WHERE ASF_ID", "SETUP_EVALUATIONSECTION WHERE SEV_ID", "RECT_ASSESMENTFORM WHERE ASF_ID", "TND_EMPLOYEE_ENROLLMENT WHERE EENR_ID",
+                    "TND_COSTOFTRAINING WHERE CRS_ID", "TND_COURSECALENDER WHERE TCC_ID", "SETUP_COURSE WHERE CRS_ID", "SETUP_INSTITUTE WHERE IST_ID", "SETUP_EMPLOYEE WHERE EMP_ID" })
+                    Site.Exec("DELETE FROM " + t + " = '" + id + "'");
+            }
+        }
     }
 }
