@@ -15,3 +15,6 @@ SELECT t.ID, t.CODE, t.DESCR, t.NATURE FROM (
   SELECT 4, 'EXT', 'Extend Probation', 'Probation' UNION ALL
   SELECT 5, 'DCL', 'Decline Job', 'Probation') t
 WHERE NOT EXISTS (SELECT 1 FROM SYS_PRFM_ACTIONTYPE a WHERE a.ACTTYP_ID = t.ID);
+-- The highest rating of a plan section is a whole number (AssessmentPlanSectionSchema.MaxRating is an int;
+-- the evaluation reads the section's maximum with Convert.ToInt32).
+ALTER TABLE PRFM_ASMNTPLNSECTION MODIFY COLUMN PLNSCT_MAXRATING INT;

@@ -366,6 +366,73 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Equal("Please Select Assessment Form", Message(site));
         }
 
+        /// <summary>
+        /// A scheduled evaluation as the form, plan stage and scheduling screens store it: form id with one stage,
+        /// one section rated 1-5 with two parameters, the candidate key (an employee placed in the first period)
+        /// scheduled for the year with its stage assessed by the assessor.
+        /// </summary>
+        static void Schedule(string key, int id, string assessor, int year)
+        {
+            Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, EMP_JOINDATE) VALUES ('" + key + "', '" + key + "', 'Cand', '" + key + "', '2020-01-01')");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD) VALUES ('" + key + "', 1)");
+            Site.Exec("INSERT INTO PRFM_ASMNTPLAN (PLN_ID, PLN_TITLE, PLN_ISPROBATIONARY, PLN_STATUS, PLN_CODE, PLN_EFFCTVEMONTHFR, MODULE_ID, CPY_ID) VALUES (" + id + ", 'Form " + key + "', 12, '1', '" + key + "', 1, 3, 1)");
+            Site.Exec("INSERT INTO PRFM_ASMNTPLANSTAGE (PLNSTG_ID, PLN_ID, PLNSTG_TITLE, PLNSTG_DUEAFTER, PLNSTG_MINSCORE, PLNSTG_SORTORDER, CPY_ID, PLNSTG_ISINTERVIEW, PLNSTG_ISCOMMENTS, SUPLVL_ID, PLNSTG_REDO_TAG, PLNSTG_ISREVIEWER, PLNSTG_AVG_EXCLUDE_ZERO) VALUES (" + id + ", " + id + ", 'Stage " + key + "', 0, 0, 1, 1, 0, '0', 0, 0, 0, 0)");
+            Site.Exec("INSERT INTO PRFM_ASMNTPLNSECTION (PLNSCT_ID, PLNSTG_ID, PLNSCT_TITLE, CPY_ID, ENTREF_ID, PLNSCT_PRCNTRATING, PLNSCT_ALLOWRATINGINDEC, PLNSCT_WEIGHTAGE, PLNSCT_MAXRATING, PLNSCT_TNARATE_DECIMAL) VALUES (" + id + ", " + id + ", 'Section " + key + "', 1, NULL, NULL, 1, 100, 5, NULL)");
+            Site.Exec("INSERT INTO PRFM_ASMNTPAPERPARAM (ASTPPRPARM_ID, ASTPPRPARM_CODE, ASTPPRPARM_TITLE, ASTPPRPARM_DESCRIPTION, ASTPPRPARM_LINK, ENTREF_ID, ASTPPRPARM_WEIGHTAGE, CPY_ID, PLNSCT_ID, ASTPPRPARM_CORRECTCHOICE) VALUES (" + id + ", 'P1', 'Quality " + key + "', '', '', 0, 50, 1, " + id + ", ''), (" + (id + 1) + ", 'P2', 'Speed " + key + "', '', '', 0, 50, 1, " + id + ", '')");
+            Site.Exec("INSERT INTO PRFM_ASMNTSCHEDULE (ASMSCH_ID, ASMSCH_CANDIDATEID, MODULE_ID, PLN_ID, PERIOD_ID, CPY_ID, ASMSCH_YEAR) VALUES (" + id + ", '" + key + "', 3, " + id + ", '1', 1, " + year + ")");
+            Site.Exec("INSERT INTO PRFM_ASMNTSCHDETAIL (ASMSCHDT_ID, ASMSCH_ID, PLNSTG_ID, ASMSCHDT_DATESCHEDULED, ASMSCHDT_DATESCHEDULEDEND, ASMSCHDT_DATEUSERSCH, ASMSCHDT_DATESYSTEMSCH, ASMSCHDT_STATUS, CPY_ID, ASMSCHDT_SENDEMAIL) VALUES (" + id + ", " + id + ", " + id + ", '" + year + "-12-01', '" + year + "-12-31', '" + year + "-12-01', '" + year + "-12-01', 'Pending', 1, 0)");
+            Site.Exec("INSERT INTO PRFM_ASMNTSCHASESOR (SCHASR_ID, ASMSCHDT_ID, SCHASR_ASSESSORID, CPY_ID, SCHASR_ENTRYBYID) VALUES (" + id + ", " + id + ", '" + assessor + "', 1, 'UXT1')");
+        }
+
+        static void Unschedule(string key, int id)
+        {
+            Site.Exec("DELETE FROM PRFM_ASMNTPARAM WHERE ASTPPRPARM_ID IN (" + id + ", " + (id + 1) + ")");
+            Site.Exec("DELETE FROM PRFM_ASMNTSECTION WHERE PLNSCT_ID = " + id);
+            Site.Exec("DELETE FROM PRFM_ASMNTSTAGE WHERE PLNSTG_ID = " + id);
+            Site.Exec("DELETE FROM PRFM_ASMNT WHERE EMP_ID = '" + key + "'");
+            Site.Exec("DELETE FROM PRFM_ASMNTSCHASESOR WHERE SCHASR_ID = " + id);
+            Site.Exec("DELETE FROM PRFM_ASMNTSCHDETAIL WHERE ASMSCHDT_ID = " + id);
+            Site.Exec("DELETE FROM PRFM_ASMNTSCHEDULE WHERE ASMSCH_ID = " + id);
+            Site.Exec("DELETE FROM PRFM_ASMNTPAPERPARAM WHERE PLNSCT_ID = " + id);
+            Site.Exec("DELETE FROM PRFM_ASMNTPLNSECTION WHERE PLNSCT_ID = " + id);
+            Site.Exec("DELETE FROM PRFM_ASMNTPLANSTAGE WHERE PLNSTG_ID = " + id);
+            Site.Exec("DELETE FROM PRFM_ASMNTPLAN WHERE PLN_ID = " + id);
+            Site.Exec("DELETE FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = '" + key + "'");
+            Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + key + "'");
+        }
+
+        /// <summary>The scheduled evaluations of the form for this year (the user's own, or all where offered), searched.</summary>
+        static Site Scheduled(int id, string which = "rbMyAssessment")
+        {
+            Site site = Open("pem/ScheduledEvaluations.aspx?M=2&S=2");
+            site.PostBack(P + "btnRefresh", P + "ddlAssessmentForm", id.ToString(), P + "ddl_Year", DateTime.Now.Year.ToString(), P + "Assessments", which);
+            return site;
+        }
+
+        // The assessor evaluates the candidate from the scheduled list: the chosen scale ratings are stored
+        // as the parameters' scores with their percentage, and the section shows their average.
+        [Fact]
+        public void Evaluation_FromSchedule_SavesScoresAndSectionResult()
+        {
+            string key = NewKey();
+            int id = new Random().Next(20000, 32000) * 2;
+            Schedule(key, id, "UXT1", DateTime.Now.Year);
+            try
+            {
+                Site site = Scheduled(id);
+                site.PostBack(P + Regex.Match(site.Html, @"RadGrid1\$ctl\d+\$ctl\d+(?=&#39;,&#39;&#39;\)"">Evaluate<)").Value);
+                Assert.EndsWith("/pem/Evaluation.aspx", site.Url.AbsolutePath);
+                Assert.Equal("Cand " + key, site.Text("ctl00_ContentPlaceHolder1_lblEmployee"));
+                site.PostBack("");
+                MatchCollection rating = Regex.Matches(site.Html, "name=\"([^\"]+drpRating)\"");
+                site.PostBack(P + "btnSaveParam", rating[0].Groups[1].Value, "4", rating[1].Groups[1].Value, "2");
+                Assert.Equal("Record Saved Successfully", Message(site));
+                Assert.Equal(id + ":4.0000:80.0000," + (id + 1) + ":2.0000:40.0000", Scalar("SELECT GROUP_CONCAT(CONCAT(ASTPPRPARM_ID, ':', ASMPRM_SCORE, ':', ASMPRM_PRCNTSCORE) ORDER BY ASTPPRPARM_ID) FROM PRFM_ASMNTPARAM WHERE ASTPPRPARM_ID IN (" + id + ", " + (id + 1) + ")"));
+                Assert.Contains("<td>Section " + key + "</td><td>100.0000</td><td>3</td><td>60</td>", site.Html);
+            }
+            finally { Unschedule(key, id); }
+        }
+
         // The other screens open at the URLs their menus and links give, under their title.
         [Theory]
         [InlineData("pem/DefineTargetsBlank.aspx?M=2&S=1", "Define &amp; Mark Target")]

@@ -24,8 +24,8 @@
 <asp:Label ID="Label5" runat="server" />
 <asp:Label ID="Label1" runat="server" />
 <telerik:RadComboBox ID="ddl_Year" runat="server" OnSelectedIndexChanged="ddl_Year_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
-<asp:RadioButton ID="rbMyAssessment" runat="server" Text="rbMyAssessment" />
-<asp:RadioButton ID="rbAllAssessment" runat="server" Text="rbAllAssessment" />
+<asp:RadioButton ID="rbMyAssessment" runat="server" GroupName="Assessments" Checked="true" Text="My Assessments" />
+<asp:RadioButton ID="rbAllAssessment" runat="server" GroupName="Assessments" Text="All Assessments" />
 <asp:CheckBox ID="chkFinal" runat="server" Text="chkFinal" />
 <telerik:RadDatePicker ID="dtDateFrom" runat="server"></telerik:RadDatePicker>
 <telerik:RadDatePicker ID="dtDateTo" runat="server"></telerik:RadDatePicker>
@@ -33,7 +33,18 @@
 <img id="Img1" runat="server" />
 <a id="show" runat="server">show</a>
 <img id="Img2" runat="server" />
-<telerik:RadGrid ID="RadGrid1" runat="server" OnItemCommand="RadGrid1_ItemCommand" OnNeedDataSource="RadGrid1_NeedDataSource"></telerik:RadGrid>
+<telerik:RadGrid ID="RadGrid1" runat="server" OnItemCommand="RadGrid1_ItemCommand" OnNeedDataSource="RadGrid1_NeedDataSource"><MasterTableView DataKeyNames="SCHASR_ID"><Columns>
+<telerik:GridTemplateColumn UniqueName="Select"><ItemTemplate><asp:CheckBox ID="chkCandidate" runat="server" /></ItemTemplate></telerik:GridTemplateColumn>
+<telerik:GridBoundColumn DataField="EMP_CODE" UniqueName="EMP_CODE" HeaderText="Code" /><telerik:GridBoundColumn DataField="EMP_FIRSTNAME" UniqueName="EMP_FIRSTNAME" HeaderText="Name" />
+<telerik:GridBoundColumn DataField="PLN_TITLE" UniqueName="PLN_TITLE" HeaderText="Form" /><telerik:GridBoundColumn DataField="PLNSTG_TITLE" UniqueName="PLNSTG_TITLE" HeaderText="Stage" />
+<telerik:GridBoundColumn DataField="Assessor_FullName" UniqueName="Assessor_FullName" HeaderText="Assessor" /><telerik:GridBoundColumn DataField="ASMNT_STATUS" UniqueName="ASMNT_STATUS" HeaderText="Status" />
+<telerik:GridButtonColumn UniqueName="Evaluate" CommandName="Evaluate" Text="Evaluate" />
+<telerik:GridBoundColumn DataField="Assessor_UserId" UniqueName="Assessor_UserId" Display="false" /><telerik:GridBoundColumn DataField="AsmSch_CandidateId" UniqueName="AsmSch_CandidateId" Display="false" />
+<telerik:GridBoundColumn DataField="PLN_ID" UniqueName="PLN_ID" Display="false" /><telerik:GridBoundColumn DataField="PLNSTG_ID" UniqueName="PLNSTG_ID" Display="false" />
+<telerik:GridBoundColumn DataField="ASMSCH_YEAR" UniqueName="ASMSCH_YEAR" Display="false" /><telerik:GridBoundColumn DataField="JD_TITLE" UniqueName="JD_TITLE" Display="false" />
+<telerik:GridBoundColumn DataField="PERIOD_ID" UniqueName="PERIOD_ID" Display="false" /><telerik:GridBoundColumn DataField="PLN_EFFCTVEMONTHFR" UniqueName="PLN_EFFCTVEMONTHFR" Display="false" />
+<telerik:GridBoundColumn DataField="SCHASR_ID" UniqueName="SCHASR_ID" Display="false" />
+</Columns></MasterTableView></telerik:RadGrid>
 <asp:TextBox ID="txtSubject" runat="server" />
 <asp:TextBox ID="detail" runat="server" />
 <asp:Button ID="btnSend" runat="server" Text="btnSend" />

@@ -413,7 +413,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
             lstitem.Value = "0";
             ddl_Year.Items.Add(lstitem);
 
-            for (int yyyy = 2008; yyyy <= 2023; yyyy++)
+            for (int yyyy = 2008; yyyy <= DateTime.Now.Year; yyyy++)
             {
                 RadComboBoxItem item = new RadComboBoxItem();
                 item.Text = yyyy.ToString();
