@@ -10,14 +10,14 @@ ALTER TABLE RPT_VU_EMPLOYEE ADD COLUMN IF NOT EXISTS DPT_TITLE VARCHAR(200), ADD
   ADD COLUMN IF NOT EXISTS PF_Closing_Balance DECIMAL(18,2), ADD COLUMN IF NOT EXISTS EMP_FATHERNAME VARCHAR(200), ADD COLUMN IF NOT EXISTS EMP_NIC VARCHAR(50),
   ADD COLUMN IF NOT EXISTS EMP_DOB DATETIME;
 -- The workflows of the ESS request forms, as each form finds its own (by title or by workflow entity), one stage each
--- whose actor is the requester's immediate boss.
+-- whose actors are the employees named for it (SETUP_WF_STAGEACTIONSEMP).
 INSERT IGNORE INTO SETUP_WF (WF_ID, WF_TITLE, WF_NOOFSTAGES, WF_STATUS, CPY_ID, WFE_ID) VALUES
   ('ESSAL', 'Advance Loan', 1, 'A', 1, 9), ('ESSPF', 'PF WithDrawal', 1, 'A', 1, 10), ('ESSVH', 'Vehicle', 1, 'A', 1, 11),
   ('ESSSC', 'Emp Status Change', 1, 'A', 1, NULL), ('ESSPR', 'PromotionRecommendation', 1, 'A', 1, NULL),
   ('ESSPP', 'PROBATIONARY EMPLOYEE PROGRESS', 1, 'A', 1, NULL);
 INSERT IGNORE INTO SETUP_WF_STAGES (WSG_ID, WF_ID, WSG_SEQUENCENO, WSG_TITLE, WSG_ACTORS, WSG_ACTOR_MODIFY, CPY_ID) VALUES
-  ('ESSAL1', 'ESSAL', 1, 'Line manager', 0, 0, 1), ('ESSPF1', 'ESSPF', 1, 'Line manager', 0, 0, 1), ('ESSVH1', 'ESSVH', 1, 'Line manager', 0, 0, 1),
-  ('ESSSC1', 'ESSSC', 1, 'Line manager', 0, 0, 1), ('ESSPR1', 'ESSPR', 1, 'Line manager', 0, 0, 1), ('ESSPP1', 'ESSPP', 1, 'Line manager', 0, 0, 1);
+  ('ESSAL1', 'ESSAL', 1, 'Approver', 1, 0, 1), ('ESSPF1', 'ESSPF', 1, 'Approver', 1, 0, 1), ('ESSVH1', 'ESSVH', 1, 'Approver', 1, 0, 1),
+  ('ESSSC1', 'ESSSC', 1, 'Approver', 1, 0, 1), ('ESSPR1', 'ESSPR', 1, 'Approver', 1, 0, 1), ('ESSPP1', 'ESSPP', 1, 'Approver', 1, 0, 1);
 INSERT IGNORE INTO SETUP_WF_STAGEACTIONS (WSG_ID, WAC_ID, CPY_ID)
   SELECT s.WSG_ID, a.WAC_ID, 1 FROM SETUP_WF_STAGES s, SYS_SETUP_WF_ACTIONS a WHERE s.WSG_ID IN ('ESSAL1', 'ESSPF1', 'ESSVH1', 'ESSSC1', 'ESSPR1', 'ESSPP1')
   AND a.WAC_ID IN ('2', '4') AND NOT EXISTS (SELECT 1 FROM SETUP_WF_STAGEACTIONS x WHERE x.WSG_ID = s.WSG_ID AND x.WAC_ID = a.WAC_ID);

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using Xunit;
 
@@ -336,6 +337,38 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Equal(stored, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM ADVANCELOAN_HISTORY WHERE FLD_SEQUENCENO = " + seq + " AND ACTOR_ID = 'UXT1'")));
             Site.Exec("DELETE FROM ADVANCELOAN_HISTORY WHERE FLD_SEQUENCENO = " + seq);
             Site.Exec("DELETE FROM ADVANCE_LOAN WHERE FLD_SEQUENCENO = " + seq);
+        }
+
+        /// <summary>The approver named for the first stage of a request workflow (the actor the form offers to send the request to).</summary>
+        static void Approver(string stage)
+        {
+            Site.Exec("INSERT IGNORE INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('UXA23', 'UXA23', 'Approving', 'Manager', '1')");
+            Site.Exec("INSERT INTO SETUP_WF_STAGEACTIONSEMP (WSG_ID, EMP_ID, CPY_ID) SELECT '" + stage + "', 'UXA23', 1 FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM SETUP_WF_STAGEACTIONSEMP WHERE WSG_ID = '" + stage + "' AND EMP_ID = 'UXA23')");
+        }
+
+        /// <summary>
+        /// The PF withdrawal and vehicle forms offer the approver of their workflow's first stage, then store the test user's
+        /// request (its reason/area in the field given) with its submitted history row.
+        /// </summary>
+        [Theory]
+        [InlineData("Ess/PFWithDrawFrm.aspx?M=7&S=0", "ESSPF", "PF_WITHDRAWL_FORM", "PF_WITHDRAWL_HISTORY", "FLD_WD_REASON", "txt_rfw", "txt_pwa", "50000", "nature", "rb_perm")]
+        [InlineData("Ess/Vehicle_Info_Frm.aspx?M=7&S=0", "ESSVH", "VEHICLE_FORM", "VEHICLE_FORM_HISTORY", "FLD_AREA", "txt_Area", "txt_vehicleno", "LEB-1234")]
+        public void RequestSentToApprover(string path, string workflow, string table, string history, string column, params string[] fields)
+        {
+            string text = "Request " + DateTime.Now.ToString("HHmmssff");
+            Requester();
+            Approver(workflow + "1");
+            Site site = Site.SignedIn();
+            Open(site, path);
+            string html = site.PostBack(Content + "btn_Save", new[] { fields[0], text, "rcb_WF", workflow }.Concat(fields.Skip(1)).Select((f, k) => k % 2 == 0 ? Content + f : f).ToArray());
+            Assert.Contains("value=\"UXA23\"", html);
+            site.PostBack(Content + "btnSubmitActor", Content + "lstActorModifiy", "UXA23");
+            Assert.Equal("Request Sent Successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage2"));
+            object seq = Scalar("SELECT COALESCE(MAX(FLD_SEQUENCENO), 0) FROM " + table + " WHERE " + column + " = '" + text + "' AND FLD_EMP_ID = 'UXT1' AND FLD_DESIGNATION = 'Clerk' AND WF_ID = '" + workflow + "'");
+            object submitted = Scalar("SELECT COUNT(*) FROM " + history + " WHERE FLD_SEQUENCENO = " + seq + " AND ACTOR_ID = 'UXT1' AND WAC_DESCRIPTION = 'Submitted'");
+            Site.Exec("DELETE FROM " + history + " WHERE FLD_SEQUENCENO = " + seq);
+            Site.Exec("DELETE FROM " + table + " WHERE FLD_SEQUENCENO = " + seq);
+            Assert.Equal(1L, Convert.ToInt64(submitted));
         }
     }
 }
