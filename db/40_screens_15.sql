@@ -3,3 +3,6 @@
 ALTER TABLE SETUP_ALERT_MAKING
   ADD COLUMN IF NOT EXISTS SEQ_NO INT NULL,
   ADD COLUMN IF NOT EXISTS ALC_DELIVERY_DATE DATETIME NULL;
+-- The stages a work flow action moves a request or recommendation on (ActionOnRequest, ActionOnRecommendation
+-- read WAC_STAGEACTION of the action chosen; empty means one stage).
+ALTER TABLE SYS_SETUP_WF_ACTIONS ADD COLUMN IF NOT EXISTS WAC_STAGEACTION INT NULL;

@@ -336,7 +336,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         {
             Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID = 'ASR915'");
             Site.Exec("DELETE FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = 'ASR915'");
-            Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, USER_ID, ACG_ID) VALUES ('ASR915', 'ASR915', 'Asad', 'Assessor', 'uxtester', '1')");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, USER_ID, ACG_ID) VALUES ('ASR915', 'ASR915', 'Asad', 'Assessor', 'asr915', '1')");
             Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD) VALUES ('ASR915', '1')");
             Site.Exec("DELETE FROM RECT_ASF_QUESTIONS WHERE ASF_ID = 'UX15F'");
             Site.Exec("DELETE FROM RECT_ASSESMENTFORM WHERE ASF_ID = 'UX15F'");
@@ -393,6 +393,54 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM RECT_ASMNT_STATUS WHERE SCH_ID = 91515")));
             Site.Exec("DELETE FROM RECT_ASSESSMENTCANDIDATE WHERE SCH_ID = 91515");
             Site.Exec("DELETE FROM RECT_SCHEDULING WHERE SCH_ID = 91515");
+        }
+            /// <summary>A training recommendation at stage 1 of a two-stage work flow whose stage offers approve and reject, submitted by the test user.</summary>
+        static void Recommendation()
+        {
+            Site.Exec("DELETE FROM TND_RECOMMENDATION WHERE RCOM_ID = 91501");
+            Site.Exec("DELETE FROM TND_RECOMMENDATION_HISTORY WHERE RCOM_ID = 91501");
+            Site.Exec("DELETE FROM SETUP_WF WHERE WF_ID = 'UX15WF'");
+            Site.Exec("DELETE FROM SETUP_WF_STAGES WHERE WF_ID = 'UX15WF'");
+            Site.Exec("DELETE FROM SETUP_WF_STAGEACTIONS WHERE WSG_ID = 'UX15WS'");
+            Site.Exec("INSERT INTO SETUP_WF (WF_ID, WF_TITLE, WF_NOOFSTAGES, WF_STATUS, WFE_ID, WF_EMAILINTIMATION) VALUES ('UX15WF', 'Recommendation flow', 2, 'A', 1, 0)");
+            Site.Exec("INSERT INTO SETUP_WF_STAGES (WSG_ID, WF_ID, WSG_SEQUENCENO, WSG_TITLE, WSG_ACTORS) VALUES ('UX15WS', 'UX15WF', 1, 'Review', 1)");
+            Site.Exec("INSERT INTO SETUP_WF_STAGEACTIONS (WSG_ID, WAC_ID) VALUES ('UX15WS', '4'), ('UX15WS', '2')");
+            Site.Exec("INSERT INTO TND_RECOMMENDATION (RCOM_ID, RCOM_DESCRIPTION, RCOM_PRIORITY, RCOM_REQUEST_DATE, RCOM_CURRENT_STAGE, RCOM_LAST_ACTION, RCOM_CLOSE, RCOM_CANCEL, WF_ID, CPY_ID, EMP_ID) VALUES (91501, 'Excel course', 'High', '2026-12-01', 1, 'Submit', 0, 0, 'UX15WF', 1, 'UXT1')");
+            Site.Exec("INSERT INTO TND_RECOMMENDATION_HISTORY (RCOM_ID, SEQ_NO, RCOM_ACTION_BY, RCOM_ACTION_DATE, RCOM_COMMENTS, RCOM_ACTION) VALUES (91501, 1, 'uxtester', '2026-12-01', 'please', 'Submit')");
+        }
+
+        const string RecommendationPath = "tnd/ActionOnRecommendation.aspx?M=1&S=1&RcomId=91501&WFId=UX15WF&CruStage=1&Canceltag=0&Action=Submit&ActionBy=uxtester";
+
+        /// <summary>An action taken on a recommendation moves it to the next stage with the action as its last, and is listed in its history.</summary>
+        [Fact]
+        public void RecommendationApprovedToTheNextStage()
+        {
+            Recommendation();
+            string token;
+            Site site = SignedIn(out token);
+            Open(site, RecommendationPath, token);
+            Assert.Equal("Excel course", site.Text("lblDesc"));
+            site.PostBack("btnSubmitRequest", "btnSubmitRequest", "Submit", "ddlAction", "4", "txtComment", "Approved for Q1");
+            Assert.Equal("Record Saved Successfully", site.Text("lblMessage"));
+            Assert.Equal("2 Approve", Scalar("SELECT CONCAT(RCOM_CURRENT_STAGE, ' ', RCOM_LAST_ACTION) FROM TND_RECOMMENDATION WHERE RCOM_ID = 91501"));
+            Assert.Contains("<td>2</td><td>Approve</td><td>Test</td>", site.Html);
+            Assert.Contains("<td>Approved for Q1</td>", site.Html);
+            Site.Exec("DELETE FROM TND_RECOMMENDATION_HISTORY WHERE RCOM_ID = 91501");
+            Site.Exec("DELETE FROM TND_RECOMMENDATION WHERE RCOM_ID = 91501");
+        }
+
+        [Theory]
+        [InlineData("0", "Approved", "Please Select Action")]
+        [InlineData("4", "", "Please Enter Comments.")]
+        public void RecommendationActionRefusedWithout(string action, string comment, string message)
+        {
+            Recommendation();
+            string token;
+            Site site = SignedIn(out token);
+            Open(site, RecommendationPath, token);
+            site.PostBack("btnSubmitRequest", "btnSubmitRequest", "Submit", "ddlAction", action, "txtComment", comment);
+            Assert.Equal(message, site.Text("lblMessage"));
+            Assert.Equal("1 Submit", Scalar("SELECT CONCAT(RCOM_CURRENT_STAGE, ' ', RCOM_LAST_ACTION) FROM TND_RECOMMENDATION WHERE RCOM_ID = 91501"));
         }
     }
 }

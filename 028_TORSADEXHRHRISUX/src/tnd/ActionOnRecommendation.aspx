@@ -35,5 +35,5 @@
 <asp:Image ID="imgsuccess" runat="server" />
 <asp:Label ID="lblMessage" runat="server" />
 <asp:Label ID="Label7" runat="server" />
-<telerik:RadGrid ID="HisGrid" runat="server" OnNeedDataSource="HisGrid_NeedDataSource"></telerik:RadGrid>
+<telerik:RadGrid ID="HisGrid" runat="server" OnNeedDataSource="HisGrid_NeedDataSource"><Columns><telerik:GridBoundColumn DataField="SEQ_NO" UniqueName="SEQ_NO" HeaderText="No" /><telerik:GridBoundColumn DataField="RCOM_ACTION" UniqueName="RCOM_ACTION" HeaderText="Action" /><telerik:GridBoundColumn DataField="EMP_FIRSTNAME" UniqueName="EMP_FIRSTNAME" HeaderText="Action By" /><telerik:GridBoundColumn DataField="RCOM_ACTION_DATE" UniqueName="RCOM_ACTION_DATE" HeaderText="Date" /><telerik:GridBoundColumn DataField="RCOM_COMMENTS" UniqueName="RCOM_COMMENTS" HeaderText="Comments" /></Columns></telerik:RadGrid>
 </form></body></html>
