@@ -4,6 +4,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Collections.Specialized;
+using System.Linq;
 using System.ComponentModel;
 using System.Web.UI;
 using System.Web.UI.WebControls;
@@ -74,6 +75,10 @@ namespace Telerik.Web.UI
     {
         readonly RadComboBoxItemCollection items;
         string postedOldText, postedOldValue;
+        // The value posted in this request: a rebind on post-back keeps it chosen, as the posted text is kept.
+        string postedValue;
+        // Text typed that matches no item (AllowCustomText).
+        string customText;
 
         public RadComboBox() : base(HtmlTextWriterTag.Select) { items = new RadComboBoxItemCollection(this); }
 
@@ -94,11 +99,13 @@ namespace Telerik.Web.UI
         {
             get
             {
+                if (customText != null) return -1;
                 for (int i = 0; i < items.Count; i++) if (items[i].Selected) return i;
                 return items.Count > 0 && string.IsNullOrEmpty(EmptyMessage) ? 0 : -1;
             }
             set
             {
+                customText = null;
                 for (int i = 0; i < items.Count; i++) items[i].Selected = i == value;
             }
         }
@@ -117,11 +124,12 @@ namespace Telerik.Web.UI
 
         public string Text
         {
-            get { RadComboBoxItem item = SelectedItem; return item == null ? string.Empty : item.Text; }
+            get { RadComboBoxItem item = SelectedItem; return customText ?? (item == null ? string.Empty : item.Text); }
             set
             {
                 RadComboBoxItem item = items.FindItemByText(value);
                 SelectedIndex = item == null ? -1 : item.Index;
+                if (item == null && AllowCustomText && !string.IsNullOrEmpty(value)) customText = value;
             }
         }
 
@@ -145,6 +153,8 @@ namespace Telerik.Web.UI
                 items.Add(item);
                 if (ItemDataBound != null) ItemDataBound(this, new RadComboBoxItemEventArgs(item));
             }
+            RadComboBoxItem posted = postedValue == null ? null : items.FindItemByValue(postedValue);
+            if (posted != null && !items.Cast<RadComboBoxItem>().Any(i => i.Selected)) posted.Selected = true;
         }
 
         protected override object SaveViewState()
@@ -182,6 +192,29 @@ namespace Telerik.Web.UI
             base.AddAttributesToRender(writer);
         }
 
+        /// <summary>With AllowCustomText the box is a text input offering the items' texts.</summary>
+        protected override void Render(HtmlTextWriter writer)
+        {
+            if (!AllowCustomText) { base.Render(writer); return; }
+            writer.AddAttribute(HtmlTextWriterAttribute.Id, ClientID);
+            writer.AddAttribute(HtmlTextWriterAttribute.Name, UniqueID);
+            writer.AddAttribute(HtmlTextWriterAttribute.Value, Text);
+            writer.AddAttribute("list", ClientID + "_items");
+            if (AutoPostBack && Page != null)
+                writer.AddAttribute("onchange", Page.ClientScript.GetPostBackEventReference(this, string.Empty));
+            writer.RenderBeginTag(HtmlTextWriterTag.Input);
+            writer.RenderEndTag();
+            writer.AddAttribute(HtmlTextWriterAttribute.Id, ClientID + "_items");
+            writer.RenderBeginTag("datalist");
+            foreach (RadComboBoxItem item in items)
+            {
+                writer.AddAttribute(HtmlTextWriterAttribute.Value, item.Text ?? string.Empty);
+                writer.RenderBeginTag(HtmlTextWriterTag.Option);
+                writer.RenderEndTag();
+            }
+            writer.RenderEndTag();
+        }
+
         protected override void RenderContents(HtmlTextWriter writer)
         {
             int selected = SelectedIndex;
@@ -201,7 +234,14 @@ namespace Telerik.Web.UI
             string posted = postCollection[postDataKey];
             if (posted == null) return false;
             postedOldText = Text; postedOldValue = SelectedValue;
-            RadComboBoxItem item = items.FindItemByValue(posted);
+            RadComboBoxItem item = items.FindItemByValue(posted) ?? (AllowCustomText ? items.FindItemByText(posted) : null);
+            if (item == null && AllowCustomText)
+            {
+                if (posted == Text) return false;
+                Text = posted;
+                return true;
+            }
+            postedValue = posted;
             if (item == null || item.Index == SelectedIndex) return false;
             SelectedIndex = item.Index;
             return true;
