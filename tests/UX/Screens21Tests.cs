@@ -417,5 +417,38 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                     Site.Exec("DELETE FROM " + t + " = '" + id + "'");
             }
         }
+
+        // The training completion: the course and its calendar chosen list the enrolled employees; an absence without
+        // reason refused; with its reason the enrollment is stored absent.
+        [Fact]
+        public void TrainingCompletion_AbsenceStoredWithReason_ReasonRequired()
+        {
+            string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8), row = P + "RadGrid1$ctl02$";
+            Site.Exec("INSERT INTO SETUP_DEPARTMENT (DPT_ID, DPT_CODE, DPT_TITLE) VALUES ('" + id + "', '" + id + "', 'Dept " + id + "')");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('" + id + "', '" + id + "', 'Cora', 'Course', '1')");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD, PL_DEPARTMENT) VALUES ('" + id + "', 202601, '" + id + "')");
+            Site.Exec("INSERT INTO SETUP_INSTITUTE (IST_ID, IST_CODE, IST_NAME) VALUES ('" + id + "', '" + id + "', 'Inst " + id + "')");
+            Site.Exec("INSERT INTO SETUP_COURSE (CRS_ID, CRS_CODE, CRS_TITLE, CRS_ACTIVE) VALUES ('" + id + "', '" + id + "', 'Course " + id + "', 1)");
+            Site.Exec("INSERT INTO TND_COURSECALENDER (TCC_ID, CRS_ID, TCC_SEQ_NO, IST_ID, TCC_DESCRIPTION, TCC_FROMDATE, TCC_TODATE, TCC_ACTIVE_BEFORE_DATE) VALUES ('" + id + "', '" + id + "', 1, '" + id + "', 'March batch', '2026-03-01', '2026-03-05', '2099-01-01')");
+            Site.Exec("INSERT INTO TND_ENROLLMENT (ENR_ID, EMP_ID, TCC_ID, ENR_NO) VALUES ('" + id + "', '" + id + "', '" + id + "', 'EN-1')");
+            try
+            {
+                Site site = Open("tnd/TrainingCompletion.aspx?M=3&S=0");
+                site.PostBack(P + "ddlCourse", P + "ddlCourse", id);
+                site.PostBack(P + "ddlCourseCalender", P + "ddlCourse", id, P + "ddlCourseCalender", id);
+                Assert.Contains("<td>EN-1</td><td>" + id + "</td><td>Cora Course ( " + id + " ) </td><td>Dept " + id + "</td>", site.Html);
+                site.PostBack(P + "btnUpdateEnrollment", P + "ddlCourse", id, P + "ddlCourseCalender", id, row + "chkStatus", "on");
+                Assert.Equal("Please Enter reason", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                site.PostBack(P + "btnUpdateEnrollment", P + "ddlCourse", id, P + "ddlCourseCalender", id, row + "chkStatus", "on", row + "txtReason", "Sick leave");
+                Assert.Equal("Record saved Successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Equal("0:Sick leave", Scalar("SELECT CONCAT(ENR_ISPRESENT, ':', ENR_ABSENT_REASON) FROM TND_ENROLLMENT WHERE ENR_ID = '" + id + "'"));
+            }
+            finally
+            {
+                foreach (string t in new[] { "TND_ENROLLMENT WHERE ENR_ID", "TND_COURSECALENDER WHERE TCC_ID", "SETUP_COURSE WHERE CRS_ID", "SETUP_INSTITUTE WHERE IST_ID",
+                    "SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID", "SETUP_EMPLOYEE WHERE EMP_ID", "SETUP_DEPARTMENT WHERE DPT_ID" })
+                    Site.Exec("DELETE FROM " + t + " = '" + id + "'");
+            }
+        }
     }
 }
