@@ -370,5 +370,34 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Site.Exec("DELETE FROM " + table + " WHERE FLD_SEQUENCENO = " + seq);
             Assert.Equal(1L, Convert.ToInt64(submitted));
         }
+
+        /// <summary>
+        /// Promotion recommendation: the chosen employee's data is shown (grade from his data collection), and the recommendation
+        /// with its new designation and grade is stored on the workflow with its history row.
+        /// </summary>
+        [Fact]
+        public void PromotionRecommended()
+        {
+            string text = "Promote " + DateTime.Now.ToString("HHmmssff");
+            Requester();
+            Site.Exec("INSERT IGNORE INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('UXE23', 'UXE23', 'Promising', 'Person', '1')");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD) SELECT 'UXE23', 1 FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = 'UXE23')");
+            Site.Exec("INSERT INTO VU_ADVANCELOAN (EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, DPT_TITLE, EMP_DESIGNATION, LOC_TITLE, EMP_JOINDATE) SELECT 'UXE23', 'Promising', 'Person', 'Sales', 'Officer', 'Branch', '2019-05-01' FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM VU_ADVANCELOAN WHERE EMP_CODE = 'UXE23')");
+            Site.Exec("INSERT INTO VU_EMPLOYEEDATACOLLECTION (EMP_CODE, EMP_FIRSTNAME, GRD_TITLE) SELECT 'UXE23', 'Promising', 'G5' FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM VU_EMPLOYEEDATACOLLECTION WHERE EMP_CODE = 'UXE23')");
+            Site.Exec("INSERT IGNORE INTO SETUP_EMPLOYEEGRADE (EMPG_ID, EMPG_CODE, EMPG_TITLE, CPY_ID) VALUES ('UXG23', 'UXG23', 'Grade six', 1)");
+            Site.Exec("INSERT IGNORE INTO SETUP_DESIGNATION (DSG_ID, DSG_CODE, DSG_TITLE, CPY_ID) VALUES ('UXD23', 'UXD23', 'Senior officer', 1)");
+            Site site = Site.SignedIn();
+            Open(site, "Ess/Prorecfrm.aspx?M=7&S=0");
+            site.PostBack(Content + "ddl_emp_sel", Content + "ddl_emp_sel", "UXE23");
+            Assert.Equal("G5", site.Text("ctl00_ContentPlaceHolder1_lblgrade"));
+            site.PostBack(Content + "btn_Save", Content + "rcb_WF", "ESSPR", Content + "txt_lmanager", text, Content + "ddl_newrecom", "UXD23", Content + "ddl_newgrade", "UXG23",
+                Content + "txthodrec", "Agreed", Content + "txthrrec", "Agreed");
+            Assert.Equal("Request has been forwarded successfully..", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+            object seq = Scalar("SELECT COALESCE(MAX(FLD_SEQUENCENO), 0) FROM EMPPROREC WHERE FLD_LineMGRRec = '" + text + "' AND FLD_EMP_CODE = 'UXE23' AND FLD_EMP_ID = 'UXT1' AND FLD_NewGrade = 'UXG23' AND FLD_NewRecDesignation = 'UXD23' AND FLD_CurGrade = 'G5' AND WF_ID = 'ESSPR'");
+            object history = Scalar("SELECT COUNT(*) FROM EMPPROREC_HISTORY WHERE FLD_SEQUENCENO = " + seq + " AND ACTOR_ID = 'UXT1'");
+            Site.Exec("DELETE FROM EMPPROREC_HISTORY WHERE FLD_SEQUENCENO = " + seq);
+            Site.Exec("DELETE FROM EMPPROREC WHERE FLD_SEQUENCENO = " + seq);
+            Assert.Equal(1L, Convert.ToInt64(history));
+        }
     }
 }
