@@ -6,7 +6,7 @@ using System;
 using System.Data;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using System.Data.OracleClient;
-using System.Data.SqlClient;
+using SqlServer;
 
 namespace TORSADEX.HR.HRIS.PROFILE.DATA
 {

@@ -7,7 +7,7 @@ using TORSADEX.HR.HRIS.CORE;
 using Telerik.Web.UI;
 using System.Configuration;
 using System.Data;
-using System.Data.SqlClient;
+using SqlServer;
 using TORSADEX.HR.HRIS.SETUP.CORE;
 using TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC;
 

@@ -7,7 +7,7 @@ using TORSADEX.HR.HRIS.CORE;
 using TORSADEX.HR.HRIS.SETUP.CORE;
 using TORSADEX.HR.HRIS.ESS.CORE;
 using System.Configuration;
-using System.Data.SqlClient;
+using SqlServer;
 
 
 namespace TORSADEX.HR.HRIS.UX

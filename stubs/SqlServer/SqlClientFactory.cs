@@ -17,5 +17,9 @@ namespace SqlServer
     }
 
     /// <summary>Stand-in for SqlDataAdapter: the framework's adapter over the wrapped commands.</summary>
-    public sealed class SqlDataAdapter : DbDataAdapter { }
+    public sealed class SqlDataAdapter : DbDataAdapter
+    {
+        public SqlDataAdapter() { }
+        public SqlDataAdapter(SqlCommand selectCommand) { SelectCommand = selectCommand; }
+    }
 }

@@ -45,6 +45,7 @@ namespace SqlServer
         }
 
         protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior) { return Run(() => Prepared().ExecuteReader(behavior)); }
+        public new SqlDataReader ExecuteReader() { return new SqlDataReader(ExecuteDbDataReader(CommandBehavior.Default)); }
         public override int ExecuteNonQuery() { return Run(() => Prepared().ExecuteNonQuery()); }
         public override object ExecuteScalar() { return Run(() => Prepared().ExecuteScalar()); }
 
@@ -75,5 +76,19 @@ namespace SqlServer
         internal SqlParameterCollection(MySqlParameterCollection inner) { this.inner = inner; }
 
         public DbParameter Add(string parameterName, SqlDbType sqlDbType) { return inner.AddWithValue(parameterName, null); }
+        public DbParameter AddWithValue(string parameterName, object value) { return inner.AddWithValue(parameterName, value); }
+    }
+
+    /// <summary>Stand-in for SqlDataReader: the rows of the wrapped reader, read forward.</summary>
+    public sealed class SqlDataReader : System.IDisposable
+    {
+        readonly DbDataReader inner;
+
+        internal SqlDataReader(DbDataReader inner) { this.inner = inner; }
+
+        public bool Read() { return inner.Read(); }
+        public System.DateTime GetDateTime(int i) { return inner.GetDateTime(i); }
+        public void Close() { inner.Close(); }
+        public void Dispose() { inner.Dispose(); }
     }
 }

@@ -39,6 +39,55 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             return html;
         }
 
+        /// <summary>A session signed in as the given fixture user, with the password policy turned on (Pwd_Management) while run.</summary>
+        static Site SignedInAs(string user, string password, string expires, Action<Site> run)
+        {
+            Site.Exec("DELETE FROM ADMIN_USERS WHERE USER_ID = '" + user + "'");
+            Site.Exec("DELETE FROM User_Password_History WHERE Uph_suserid = '" + user + "'");
+            Site.Exec("INSERT INTO ADMIN_USERS (USER_ID, USER_FIRST_NAME, USER_LAST_NAME, USER_EMAIL, USER_PASSWORD) VALUES ('" + user + "', 'Pass', 'Word', '" + user + "@example.com', '" + password + "')");
+            Site.Exec("INSERT IGNORE INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, USER_ID, ACG_ID, EMP_EMAIL) VALUES ('" + user + "', '" + user + "', 'Pass', 'Word', '" + user + "', '1', '" + user + "@example.com')");
+            if (expires != null)
+                Site.Exec("INSERT INTO User_Password_History (Uph_suserid, Uph_spassword1, Uph_iactive1, Uph_Lstdatecreation, Uph_Lstdateexpire, Uph_PasswordHistoryCount, Uph_firstLogin_Para, Uph_historycreation_date) VALUES ('" + user + "', '" + password + "', 1, NOW(), " + expires + ", '3', '1', NOW())");
+            Site.Exec("INSERT INTO Password_Policy (Pwd_ID, Pwd_Management, Pwd_Alphanumeric, Pwd_Userid, Pwd_First_Login, Pwd_History, Pwd_Exp_In, Pwd_Exp_Warning, Pwd_History_limit, Pwd_Lenght_Min, Pwd_Lenght_Max, Grace_Login, Grace_Login_Lock) SELECT 'UX24P', '0', '0', '0', '0', '30', '90', '5', 3, '7', '20', '2', '0' FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM Password_Policy)");
+            string policy = Convert.ToString(Scalar("SELECT Pwd_ID FROM Password_Policy LIMIT 1"));
+            string restore = Convert.ToString(Scalar("SELECT CONCAT('Pwd_Management = ''', Pwd_Management, ''', Pwd_First_Login = ''', Pwd_First_Login, ''', Pwd_Exp_Warning = ''', Pwd_Exp_Warning, '''') FROM Password_Policy WHERE Pwd_ID = '" + policy + "'"));
+            Site.Exec("UPDATE Password_Policy SET Pwd_Management = '1', Pwd_First_Login = '0', Pwd_Exp_Warning = '5' WHERE Pwd_ID = '" + policy + "'");
+            try
+            {
+                Site site = new Site();
+                site.Get("tests/TestSignIn.aspx");
+                site.PostBack("btnSignIn", "txtLogin", user, "txtPassword", password);
+                Assert.EndsWith("/Home/MainIndex.aspx", site.Url.AbsolutePath);
+                run(site);
+                return site;
+            }
+            finally { Site.Exec("UPDATE Password_Policy SET " + restore + " WHERE Pwd_ID = '" + policy + "'"); }
+        }
+
+        /// <summary>Signed in with a password that expires within the policy's warning days, the main index warns; with one far off, not.</summary>
+        [Theory]
+        [InlineData("DATE_ADD(NOW(), INTERVAL 3 DAY)", true)]
+        [InlineData("DATE_ADD(NOW(), INTERVAL 60 DAY)", false)]
+        public void MainIndexWarnsOfPasswordExpiry(string expires, bool warned)
+        {
+            Site site = SignedInAs("ux24exp", "expire24", expires, s => { });
+            Assert.Equal(warned, site.Html.Contains("Your password will expire soon. You have 2 days left to update it."));
+        }
+
+        /// <summary>The signed-in user's password is changed: the stored user and the password history hold the new one.</summary>
+        [Fact]
+        public void PasswordChanged()
+        {
+            SignedInAs("ux24pwd", "before24", null, site =>
+            {
+                site.Get("login/ChangePassword.aspx");
+                site.PostBack("btnSubmit", "txtCrurrentPsw", "before24", "txtNewPsw", "after24x", "txtRetypePsw", "after24x", "btnSubmit", "Submit");
+                Assert.Equal("Password is changed successfully", site.Text("lblMessage"));
+            });
+            Assert.Equal("after24x", Scalar("SELECT USER_PASSWORD FROM ADMIN_USERS WHERE USER_ID = 'ux24pwd'"));
+            Assert.Equal("after24x", Scalar("SELECT Uph_spassword1 FROM User_Password_History WHERE Uph_suserid = 'ux24pwd'"));
+        }
+
         [Theory]
         [InlineData("jp/BudgetedPositions.aspx?M=0&S=0")]
         [InlineData("jp/BudgetedPositionsDesignation.aspx?M=0&S=0")]

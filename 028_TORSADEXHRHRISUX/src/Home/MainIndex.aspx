@@ -2,9 +2,10 @@
 <!DOCTYPE html>
 <html><head id="Head1" runat="server"><title></title>
 </head><body><form id="Form1" runat="server">
+<asp:ScriptManager ID="ScriptManager1" runat="server" />
 <asp:Label ID="lblUser" runat="server" />
 <asp:Label ID="LnkAnnouncement" runat="server" />
-<asp:LinkButton ID="lnkChangePassword" runat="server" Text="lnkChangePassword" />
+<asp:LinkButton ID="lnkChangePassword" runat="server" Text="lnkChangePassword" PostBackUrl="~/login/ChangePassword.aspx" />
 <asp:LinkButton ID="lnkSignOut" runat="server" Text="lnkSignOut" OnClick="lnkSignOut_Click" />
 <asp:Label ID="lblActiveMonth" runat="server" />
 <a id="homelink" runat="server">homelink</a>
@@ -22,4 +23,5 @@
 <div id="mnuFeedback" runat="server"><a id="feedbacklink" runat="server">feedbacklink</a><asp:Image ID="Image10" runat="server" /></div>
 <div id="mnuDisciplinary" runat="server"><a id="disciplinarylink" runat="server">disciplinarylink</a><asp:Image ID="Image13" runat="server" /></div>
 <div id="divfooter" runat="server"></div>
+<div id="popup" style="display:none"><span id="popupMessage"></span></div>
 </form></body></html>

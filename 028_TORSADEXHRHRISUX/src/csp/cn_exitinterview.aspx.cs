@@ -7,7 +7,7 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
-using System.Data.SqlClient;
+using SqlServer;
 using System.Drawing;
 using System.Web.UI.WebControls;
 
