@@ -433,6 +433,40 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             finally { Unschedule(key, id); }
         }
 
+        // A performance administrator who is not the stage's assessor is offered the assessor box from the list; the
+        // remarks are required; the assessor changed to another employee of the user's access group is stored.
+        [Fact]
+        public void AssessorManagementBox_AdminChangesAssessor_RemarksRequired()
+        {
+            string key = NewKey();
+            int id = new Random().Next(20000, 32000) * 2;
+            Schedule(key, id, key + "A", DateTime.Now.Year);
+            Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, ACG_ID) VALUES ('" + key + "A', '" + key + "A', 'Assessor', '1'), ('" + key + "B', '" + key + "B', 'Assessor', '1')");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD) VALUES ('" + key + "B', 1)");
+            Site.Exec("INSERT INTO SETUP_EMP_GROUP (EMPGRP_ID, EMPGRP_CODE, EMPGRP_TITLE, EMPGRP_ADMIN_TAG, EMPGRP_GROUP_TYPE) VALUES ('" + key + "P', '" + key + "P', 'Performance admins', 1, 'Performance'), ('" + key + "G', '" + key + "G', 'General admins', 1, 'General')");
+            Site.Exec("INSERT INTO SETUP_EMP_GROUP_DETAIL (EMPGRP_ID, EMPGRP_SEQ_NO, EMP_ID) VALUES ('" + key + "P', 1, 'UXT1'), ('" + key + "G', 1, 'UXT1')");
+            try
+            {
+                Site site = Scheduled(id, "rbAllAssessment");
+                site.PostBack(P + Regex.Match(site.Html, @"RadGrid1\$ctl\d+\$ctl\d+(?=&#39;,&#39;&#39;\)"">Evaluate<)").Value);
+                site.Get(Regex.Match(site.Html, @"window\.open\('\.\./(pem/AssessorManagementBox\.aspx[^']*)'").Groups[1].Value.Replace("\\u0026", "&"));
+                Assert.Contains(key + " ).", site.Text("lblDescription"));
+                site.PostBack("btnUpdateAssessor", "lsbEmployees", key + "B", "txtRemarks", "");
+                Assert.Equal("Please enter the Remarks", site.Text("lblMessage"));
+                site.PostBack("btnUpdateAssessor", "lsbEmployees", key + "B", "txtRemarks", "On leave");
+                Assert.Equal("Assessor updated successfully", site.Text("lblMessage"));
+                Assert.Equal(key + "B|On leave|" + key + "A", Scalar("SELECT CONCAT(SCHASR_ASSESSORID, '|', SCHASR_REMARKS, '|', SCHASR_OLD_ASSESSORID) FROM PRFM_ASMNTSCHASESOR WHERE SCHASR_ID = " + id));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM SETUP_EMP_GROUP_DETAIL WHERE EMPGRP_ID IN ('" + key + "P', '" + key + "G')");
+                Site.Exec("DELETE FROM SETUP_EMP_GROUP WHERE EMPGRP_ID IN ('" + key + "P', '" + key + "G')");
+                Site.Exec("DELETE FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = '" + key + "B'");
+                Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID IN ('" + key + "A', '" + key + "B')");
+                Unschedule(key, id);
+            }
+        }
+
         // The other screens open at the URLs their menus and links give, under their title.
         [Theory]
         [InlineData("pem/DefineTargetsBlank.aspx?M=2&S=1", "Define &amp; Mark Target")]
