@@ -350,6 +350,9 @@ namespace Telerik.Web.UI
         void Build()
         {
             EnsureChildControls();
+            // The rows are named afresh (the grid's naming restarts), so a grid built twice in a request (a search after
+            // the post-back rebuild) names its rows as the next request rebuilds them and a box ticked in a row is read.
+            masterTableView.Rows.Clear(); Controls.Clear(); Controls.Add(masterTableView);
             masterTableView.Build(DataSourceHelper.Rows(DataSource), EditIndexes);
             System.Data.DataView view = DataSourceHelper.Rows(DataSource) as System.Data.DataView;
             if (view != null) ViewState["Data"] = view.ToTable();
