@@ -76,7 +76,6 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         // The employee's own screens (ESS profile, benefits) and HR's employee profile show the employee's record.
         [Theory]
         [InlineData("Ess/EmergencyContact.aspx?M=7&S=0", "value=\"Test\" name=\"ctl00$ContentPlaceHolder1$txtFirstName\"")]
-        [InlineData("Pers/Employee.aspx?id=UXT1&M=5&S=1", "value=\"Test\" name=\"ctl00$ContentPlaceHolder1$txtFirstName\"")]
         [InlineData("Ess/EmpBenefitInfo.aspx?M=7&S=0", "<span id=\"ctl00_ContentPlaceHolder1_lblEmp_Id\">UXT1</span>")]
         public void EmployeeScreen_ShowsTheEmployee(string path, string expected)
         {
@@ -296,6 +295,72 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Site.Exec("DELETE FROM SETUP_COURSETYPE WHERE CST_ID = '" + id + "'");
                 Site.Exec("DELETE FROM SETUP_COURSELEVEL WHERE CSL_ID = '" + id + "'");
                 Site.Exec("DELETE FROM SETUP_COURSECATEGORY WHERE CSC_ID = '" + id + "'");
+            }
+        }
+
+        // The HR employee profile: saved with its required fields as a user fills them; refused without the father's name.
+        [Fact]
+        public void Employee_SavesProfile_RefusesEmptyFatherName()
+        {
+            string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string[] lookups = { "SYS_SETUP_GENDER GEN", "SYS_SETUP_MARITALSTATUS MAT", "SETUP_RELIGION REL", "SETUP_CITY CTY", "SETUP_COUNTRY CON", "SETUP_LEAVEGROUP LVG" };
+            Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID, EMP_DOB, EMP_JOINDATE) VALUES ('" + id + "', '" + id + "', 'Old', 'Name', '1', '1980-01-01', '2010-01-01')");
+            foreach (string l in lookups)
+            {
+                string[] t = l.Split(' ');
+                Site.Exec("INSERT INTO " + t[0] + " (" + t[1] + "_ID, " + t[1] + "_CODE, " + t[1] + "_TITLE) VALUES ('" + id + "', '" + id + "', 'Single')");
+            }
+            try
+            {
+                Site site = Open("Pers/Employee.aspx?id=" + id + "&M=5&S=1");
+                string[] profile = { P + "txtCode", id, P + "txtFirstName", "Nadia", P + "txtLastName", "Khan", P + "txtFatherName", "",
+                    P + "rdp_Dob$dateInput", "1990-02-03", P + "rdp_Joindate$dateInput", "2020-01-01", P + "txtPerAddress", "Street 1",
+                    P + "txtCell", "0300", P + "txtEmail", "nadia@example.com", P + "EMP_NIC", "42101", P + "rcb_AccessGroup", "1",
+                    P + "rcb_Gender", id, P + "rcb_MaritalStatus", id, P + "rcb_Religion", id, P + "rcb_City", id, P + "rcb_Country", id, P + "rcb_LeaveGroup", id };
+                site.PostBack(P + "Save", profile);
+                Assert.Equal("Please Enter Father Name", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Equal("Old", Scalar("SELECT EMP_FIRSTNAME FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + id + "'"));
+                profile[7] = "Imran";
+                site.PostBack(P + "Save", profile);
+                Assert.Equal("Record saved Successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Equal("Nadia Khan Imran 1990-02-03 Street 1 nadia@example.com " + id + " " + id, Scalar("SELECT CONCAT_WS(' ', EMP_FIRSTNAME, EMP_LASTNAME, EMP_FATHERNAME, DATE(EMP_DOB), EMP_PEMADDRESS, EMP_EMAIL, GEN_ID, LVG_ID) FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + id + "'"));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM HRMS_SYNCLOG WHERE HSL_spkname1 = '" + id + "'");
+                Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + id + "'");
+                foreach (string l in lookups) Site.Exec("DELETE FROM " + l.Split(' ')[0] + " WHERE " + l.Split(' ')[1] + "_ID = '" + id + "'");
+            }
+        }
+
+        // Data verification: an employee's pending change of the ESS personal screen is refused unticked, applied when approved.
+        [Fact]
+        public void DataVerification_ApprovesPendingPersonalChange()
+        {
+            string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, EMP_FATHERNAME, ACG_ID, EMP_DOB) VALUES ('" + id + "', '" + id + "', 'Ver', 'Ify', 'Old Father', '1', '1985-05-05')");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD) VALUES ('" + id + "', 1)");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEE_PENDING (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, EMP_FATHERNAME, ACG_ID, EMP_DOB, REF_NO, PEN_SCREEN_TAG) VALUES ('" + id + "', '" + id + "', 'Ver', 'Ify', 'New Father', '1', '1985-05-05', '" + id + "R', 'P')");
+            Site.Exec("INSERT INTO HRMS_SYNCLOG (HSL_Isyncid, HSL_Itable_id, HSL_sEmployee, HSL_spkname1, HSL_saction, HSL_syncTag, HSL_HRMSsyncTag, HSL_Verify, HSL_CHANGEDATA, HSL_ScreenName, HSL_PendingTableName, EMP_ID, Ref_No) VALUES ("
+                + new Random().Next(900000000, 999999999) + ", 515, 'Ver Ify', '" + id + "', 'E', '0', '0', 'N', 'FNEMPLOYEE_FATHER_NAME=OVOld Father/NVNew Father,', 'Personal Information', 'SETUP_EMPLOYEE_PENDING', '" + id + "', '" + id + "R')");
+            try
+            {
+                Site site = Open("Pers/DataSyncVerification.aspx?M=5&S=2");
+                site.PostBack(P + "lnkbtnSearch", P + "txtEmpCode", id);
+                Assert.Contains("<td>" + id + "</td><td>Ver Ify</td><td>Personal Information</td><td>Edit</td>", site.Html);
+                site.PostBack(P + "SaveChanges");
+                Assert.Equal("Please select approve or reject checkbox.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                string row = Regex.Match(site.Html, "name=\"([^\"]+\\$)ChkAccept\"").Groups[1].Value;
+                site.PostBack(P + "SaveChanges", row + "ChkAccept", "on", row + "txtRemarks", "Checked");
+                Assert.Equal("Record verify successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Equal("New Father", Scalar("SELECT EMP_FATHERNAME FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + id + "'"));
+                Assert.Equal("Y Checked", Scalar("SELECT CONCAT_WS(' ', HSL_Verify, HSL_HRMSsyncMessage) FROM HRMS_SYNCLOG WHERE EMP_ID = '" + id + "'"));
+                Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM SETUP_EMPLOYEE_PENDING WHERE EMP_ID = '" + id + "'")));
+            }
+            finally
+            {
+                foreach (string table in new[] { "HRMS_SYNCLOG", "SETUP_EMPLOYEE_PENDING", "SETUP_EMPLOYEE_APPROVED", "SETUP_EMPLOYEEPLACEMENT", "SETUP_EMPLOYEE" })
+                    Site.Exec("DELETE FROM " + table + " WHERE EMP_ID = '" + id + "'");
             }
         }
     }
