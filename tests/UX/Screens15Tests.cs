@@ -442,5 +442,23 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Equal(message, site.Text("lblMessage"));
             Assert.Equal("1 Submit", Scalar("SELECT CONCAT(RCOM_CURRENT_STAGE, ' ', RCOM_LAST_ACTION) FROM TND_RECOMMENDATION WHERE RCOM_ID = 91501"));
         }
+            /// <summary>The attendance flash box of the signed-in employee: the month chosen summarised (late days, average hours) and each day of it listed.</summary>
+        [Fact]
+        public void AttendanceFlashboxSummarisesTheMonthChosen()
+        {
+            Site.Exec("DELETE FROM ATT_SHIFT WHERE ATS_ID = 'UX15SH'");
+            Site.Exec("INSERT INTO ATT_SHIFT (ATS_ID, ATS_SHORT_DESC, ATS_NONWORKING) VALUES ('UX15SH', 'Day shift', 0)");
+            Site.Exec("DELETE FROM ATT_ATTENDANCE_SCHEDULE WHERE ASS_ID IN (91501, 91502)");
+            Site.Exec("INSERT INTO ATT_ATTENDANCE_SCHEDULE (ASS_ID, EMP_ID, CLP_ID, ATS_ID, ATD_SCHEDULE_DATE, ATD_ACTUAL_ARRIVAL_TIME, ATD_ACTUAL_DEPARTURE_TIME, ATD_WORKED_HOURS, ATD_LATE_IN, ATD_LATE_MINUTES, ATD_STATUS, ATD_REMARKS) VALUES " +
+                "(91501, 'UXT1', 12, 'UX15SH', '2026-12-07', '2026-12-07 09:20', '2026-12-07 18:00', 8.40, 1, 20, 1, 'traffic'), (91502, 'UXT1', 12, 'UX15SH', '2026-12-08', '2026-12-08 08:55', '2026-12-08 19:00', 10.05, 0, 0, 1, NULL)");
+            string token;
+            Site site = SignedIn(out token);
+            Open(site, "Ess/AttendanceFlashbox.aspx?M=7&S=0", token);
+            site.PostBack(Content + "ddlMonth", Content + "ddlYear", "2026", Content + "ddlMonth", "12");
+            Assert.Contains("<div>Dec 2026 | 1 | 09.23 |", site.Html);
+            Assert.Contains("<div>07-Dec-2026 | 09:20 | 18:00 | 8.40 | 20.00 |  | traffic</div>", site.Html);
+            Assert.Contains("<div>08-Dec-2026 | 08:55 | 19:00 | 10.05 |", site.Html);
+            Site.Exec("DELETE FROM ATT_ATTENDANCE_SCHEDULE WHERE ASS_ID IN (91501, 91502)");
+        }
     }
 }
