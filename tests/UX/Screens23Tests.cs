@@ -380,12 +380,8 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         {
             string text = "Promote " + DateTime.Now.ToString("HHmmssff");
             Requester();
-            Site.Exec("INSERT IGNORE INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('UXE23', 'UXE23', 'Promising', 'Person', '1')");
-            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD) SELECT 'UXE23', 1 FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = 'UXE23')");
+            Employee();
             Site.Exec("INSERT INTO VU_ADVANCELOAN (EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, DPT_TITLE, EMP_DESIGNATION, LOC_TITLE, EMP_JOINDATE) SELECT 'UXE23', 'Promising', 'Person', 'Sales', 'Officer', 'Branch', '2019-05-01' FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM VU_ADVANCELOAN WHERE EMP_CODE = 'UXE23')");
-            Site.Exec("INSERT INTO VU_EMPLOYEEDATACOLLECTION (EMP_CODE, EMP_FIRSTNAME, GRD_TITLE) SELECT 'UXE23', 'Promising', 'G5' FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM VU_EMPLOYEEDATACOLLECTION WHERE EMP_CODE = 'UXE23')");
-            Site.Exec("INSERT IGNORE INTO SETUP_EMPLOYEEGRADE (EMPG_ID, EMPG_CODE, EMPG_TITLE, CPY_ID) VALUES ('UXG23', 'UXG23', 'Grade six', 1)");
-            Site.Exec("INSERT IGNORE INTO SETUP_DESIGNATION (DSG_ID, DSG_CODE, DSG_TITLE, CPY_ID) VALUES ('UXD23', 'UXD23', 'Senior officer', 1)");
             Site site = Site.SignedIn();
             Open(site, "Ess/Prorecfrm.aspx?M=7&S=0");
             site.PostBack(Content + "ddl_emp_sel", Content + "ddl_emp_sel", "UXE23");
@@ -397,6 +393,51 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             object history = Scalar("SELECT COUNT(*) FROM EMPPROREC_HISTORY WHERE FLD_SEQUENCENO = " + seq + " AND ACTOR_ID = 'UXT1'");
             Site.Exec("DELETE FROM EMPPROREC_HISTORY WHERE FLD_SEQUENCENO = " + seq);
             Site.Exec("DELETE FROM EMPPROREC WHERE FLD_SEQUENCENO = " + seq);
+            Assert.Equal(1L, Convert.ToInt64(history));
+        }
+
+        /// <summary>
+        /// An employee of the test user's team (placed, reporting to the approver, grade G5, on RPT_VU_EMPLOYEE), and the grade,
+        /// designation, department and location the request forms offer as new ones.
+        /// </summary>
+        static void Employee()
+        {
+            Approver("ESSSC1");
+            Site.Exec("INSERT IGNORE INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('UXE23', 'UXE23', 'Promising', 'Person', '1')");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD, JBT_ID_FUNC) SELECT e.EMP_ID, 1, 'UXA23' FROM SETUP_EMPLOYEE e WHERE e.EMP_ID IN ('UXE23', 'UXA23') AND NOT EXISTS (SELECT 1 FROM SETUP_EMPLOYEEPLACEMENT p WHERE p.EMP_ID = e.EMP_ID)");
+            Site.Exec("INSERT INTO RPT_VU_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, EMP_DESIGNATION, EMP_JOINDATE, EMP_JOINDATENEW, DPT_TITLE, LOC_TITLE, GROSS_SALARY, EMT_TITLE) "
+                + "SELECT 'UXE23', 'UXE23', 'Promising', 'Person', 'Officer', '2019-05-01', '2019-05-01', 'Sales', 'Branch', 90000, 'Permanent' FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM RPT_VU_EMPLOYEE WHERE EMP_ID = 'UXE23')");
+            Site.Exec("INSERT INTO VU_EMPLOYEEDATACOLLECTION (EMP_CODE, EMP_FIRSTNAME, GRD_TITLE) SELECT 'UXE23', 'Promising', 'G5' FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM VU_EMPLOYEEDATACOLLECTION WHERE EMP_CODE = 'UXE23')");
+            Site.Exec("INSERT IGNORE INTO SETUP_EMPLOYEEGRADE (EMPG_ID, EMPG_CODE, EMPG_TITLE, CPY_ID) VALUES ('UXG23', 'UXG23', 'Grade six', 1)");
+            Site.Exec("INSERT IGNORE INTO SETUP_DESIGNATION (DSG_ID, DSG_CODE, DSG_TITLE, CPY_ID) VALUES ('UXD23', 'UXD23', 'Senior officer', 1)");
+            Site.Exec("INSERT IGNORE INTO SETUP_DEPARTMENT (DPT_ID, DPT_CODE, DPT_TITLE, CPY_ID) VALUES ('UXP23', 'UXP23', 'Marketing', 1)");
+            Site.Exec("INSERT IGNORE INTO SETUP_LOCATION (LOC_ID, LOC_CODE, LOC_TITLE, CPY_ID) VALUES ('UXL23', 'UXL23', 'North office', 1)");
+        }
+
+        /// <summary>
+        /// Employee status change: the chosen employee's current grade, pay, status and line manager are shown, and the request
+        /// with its new designation, department, grade, line manager and location is stored on the workflow with its history row.
+        /// </summary>
+        [Fact]
+        public void StatusChangeRequested()
+        {
+            string text = "Change " + DateTime.Now.ToString("HHmmssff");
+            Requester();
+            Employee();
+            Site site = Site.SignedIn();
+            Open(site, "Ess/Empstatusfrm.aspx?M=7&S=0");
+            site.PostBack(Content + "ddl_emp_sel", Content + "ddl_emp_sel", "UXE23");
+            Assert.Equal("G5 90000.00 Permanent", site.Text("ctl00_ContentPlaceHolder1_lblcg") + " " + site.Text("ctl00_ContentPlaceHolder1_lblcgs") + " " + site.Text("ctl00_ContentPlaceHolder1_lblces"));
+            Assert.StartsWith("Approving", site.Text("ctl00_ContentPlaceHolder1_lblcrlm"));
+            string[] fields = { "rcb_WF", "ESSSC", "rdp_efdate$dateInput", "2027-01-01", "ddl_Designation", "UXD23", "ddlDepartments", "UXP23", "ddlEmployeeGrade", "UXG23",
+                "ddl_getlinemanager", "Approving  Manager", "ddlLocation", "UXL23", "txtngs", "110000", "txt_nes", "Confirmed", "txt_aoc", text };
+            for (int k = 1; k <= 8; k++) fields = fields.Concat(new[] { "txt_reas" + k, "Reason " + k }).ToArray();
+            site.PostBack(Content + "btn_Save", fields.Select((f, k) => k % 2 == 0 ? Content + f : f).ToArray());
+            Assert.Equal("Record Saved Successfully", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+            object seq = Scalar("SELECT COALESCE(MAX(FLD_SEQUENCENO), 0) FROM EMPSTATUSCHANGE WHERE FLD_OtherChange = '" + text + "' AND FLD_EMPACT_CODE = 'UXE23' AND FLD_EMP_ID = 'UXT1' AND FLD_NewGrade LIKE '%Grade six%' AND FLD_NewLocation = 'North office' AND FLD_CurGrade = 'G5' AND WF_ID = 'ESSSC'");
+            object history = Scalar("SELECT COUNT(*) FROM EMPSTATUSCHANGE_HISTORY WHERE FLD_SEQUENCENO = " + seq + " AND ACTOR_ID = 'UXT1'");
+            Site.Exec("DELETE FROM EMPSTATUSCHANGE_HISTORY WHERE FLD_SEQUENCENO = " + seq);
+            Site.Exec("DELETE FROM EMPSTATUSCHANGE WHERE FLD_SEQUENCENO = " + seq);
             Assert.Equal(1L, Convert.ToInt64(history));
         }
     }
