@@ -11,10 +11,18 @@ namespace TORSADEX.HR.HRIS.UX.Tests
     {
         const string P = "ctl00$ContentPlaceHolder1$";
 
-        /// <summary>A signed-in session and the token (sys) its menu links carry.</summary>
-        static Site SignedIn(out string token)
+        /// <summary>A signed-in session (as the test user, or as user with an employee of its own) and the token (sys) its menu links carry.</summary>
+        static Site SignedIn(out string token, string user = null)
         {
             Site site = Site.SignedIn();
+            if (user != null)
+            {
+                Site.Exec("INSERT INTO ADMIN_USERS (USER_ID, USER_FIRST_NAME, USER_LAST_NAME, USER_EMAIL, USER_PASSWORD) VALUES ('" + user + "', 'Per', 'Sonal', '" + user + "@example.com', 'secret')");
+                Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, USER_ID, ACG_ID, EMP_EMAIL, EMP_FATHERNAME) VALUES ('" + user + "', '" + user + "', 'Per', 'Sonal', '" + user + "', '1', '" + user + "@example.com', 'Old Father')");
+                site = new Site();
+                site.Get("tests/TestSignIn.aspx");
+                site.PostBack("btnSignIn", "txtLogin", user, "txtPassword", "secret");
+            }
             site.Get("Pers/Project.aspx?M=5&S=1");
             token = Regex.Match(site.Html, "sys=([0-9a-f]{32})").Groups[1].Value;
             return site;
@@ -36,8 +44,8 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         [InlineData("Pers/ParameterForm_EmployeeIdentification.aspx?M=5&S=4", "RadGrid1")]
         [InlineData("pem/PerformanceDocuments.aspx?M=2&S=2", "btnUpload")]
         [InlineData("Performance_Management.aspx?M=2&S=0", ">Performance Management<")]
-        [InlineData("Ess/PersonalInfo.aspx?M=7&S=0", "lnkRemove")]
         [InlineData("Pers/PersonnelIndex.aspx?M=5&S=0", ">Personnel<")]
+        [InlineData("ParameterForm_Personalinfo.aspx", ">Personal Info<")]
         [InlineData("RandomFeedBack.aspx?M=3&S=0", "btnsubmit")]
         [InlineData("tnd/RecommendationTracking.aspx?ClickTag=0&M=3&S=2", "lblMessage")]
         [InlineData("Ess/PFWithDrawForm.aspx?M=7&S=7", "lblMessage")]
@@ -162,6 +170,72 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Assert.Contains("Project " + code, site.Html);
             }
             finally { Site.Exec("DELETE FROM SETUP_PROJECT WHERE PRJ_CODE = '" + code + "'"); }
+        }
+
+        // The lookups a new employee needs (gender, marital status, religion, city, country, leave group, contract
+        // type, job position), each with the key k.
+        static readonly string[] Lookups = { "SYS_SETUP_GENDER:GEN", "SYS_SETUP_MARITALSTATUS:MAT", "SETUP_RELIGION:REL", "SETUP_CITY:CTY",
+            "SETUP_COUNTRY:CON", "SETUP_LEAVEGROUP:LVG", "SETUP_CONTRACTTYPE:CNT_TYPE", "JPFL_JD:JD" };
+
+        [Fact]
+        public void NewEmployee_IsHired_AndAFirstNameIsRequired()
+        {
+            string k = "U19" + DateTime.Now.Ticks % 100000000;
+            string token;
+            Site site = SignedIn(out token);
+            try
+            {
+                foreach (string l in Lookups)
+                {
+                    string[] t = l.Split(':');
+                    Site.Exec("INSERT INTO " + t[0] + " (" + t[1] + "_ID, " + t[1] + "_CODE, " + t[1] + "_TITLE" + (t[1] == "JD" ? ", JD_STATUS" : "") + ") VALUES ('" + k + "', '" + k + "', 'T" + k + "'" + (t[1] == "JD" ? ", 1" : "") + ")");
+                }
+                Open(site, token, "Pers/NewEmployee.aspx?M=5&S=1");
+                Assert.Contains("<option value=\"" + k + "\">", site.Html);
+                string[] form = { P + "SaveChanges", "Save", P + "txt_EmployeeCode", k, P + "txt_FirstName", "", P + "txt_LastName", "Hire", P + "txt_FName", "Father",
+                    P + "txt_POB", "Town", P + "ddlGender", k, P + "ddlMaritalStatus", k, P + "ddlReligion", k, P + "txt_PermAddress", "Street", P + "ddlPreCity", k,
+                    P + "ddlPreCountry", k, P + "txt_Email", "new@example.com", P + "txt_Mobile", "555", P + "txt_NIC", "42", P + "rdc_LeaveGroup", k,
+                    P + "rdc_AccessGroup", "1", P + "rdc_ContractType", k, P + "ddlJobPosition", k };
+                site.PostBack(P + "SaveChanges", form);
+                Assert.Equal("Please Enter Applicant First Name", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                form[5] = "New";
+                site.PostBack(P + "SaveChanges", form);
+                Assert.Equal("Record Saved Successfully", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Equal(1, Site.Exec("UPDATE SETUP_EMPLOYEE SET EMP_LASTNAME = 'Hire' WHERE EMP_CODE = '" + k + "' AND EMP_FIRSTNAME = 'New' AND GEN_ID = '" + k + "' AND LVG_ID = '" + k + "'"));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM RECT_CONTRACT WHERE JD_ID = '" + k + "'");
+                Site.Exec("DELETE FROM AUDIT_HRMSLOGDATA WHERE add_empcode = '" + k + "'");
+                Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "'");
+                foreach (string l in Lookups) Site.Exec("DELETE FROM " + l.Split(':')[0] + " WHERE " + l.Split(':')[1] + "_ID = '" + k + "'");
+            }
+        }
+
+        [Fact]
+        public void PersonalInfo_ShowsTheEmployee_AndAChangeIsRequested()
+        {
+            string k = "U19P" + DateTime.Now.Ticks % 100000000;
+            string token;
+            try
+            {
+                foreach (string l in new[] { "SYS_SETUP_MARITALSTATUS:MAT", "SETUP_RELIGION:REL", "SETUP_COUNTRY:CON" })
+                    Site.Exec("INSERT INTO " + l.Split(':')[0] + " (" + l.Split(':')[1] + "_ID, " + l.Split(':')[1] + "_CODE, " + l.Split(':')[1] + "_TITLE) VALUES ('" + k + "', '" + k + "', 'T" + k + "')");
+                Site site = SignedIn(out token, k);
+                Open(site, token, "Ess/PersonalInfo.aspx?M=7&S=0");
+                Assert.Equal(k, site.Text("ctl00_ContentPlaceHolder1_lblEmpCode"));
+                Assert.Contains("value=\"Old Father\"", site.Html);
+                site.PostBack(P + "btnSave", P + "txtFatherName", "New Father", P + "ddlMaritalSt1", k, P + "ddlReligion1", k, P + "ddlNationality1", k);
+                Assert.Equal("Change request is pending.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Equal(1, Site.Exec("UPDATE SETUP_EMPLOYEE_PENDING SET PEN_SCREEN_TAG = 'P' WHERE EMP_ID = '" + k + "' AND EMP_FATHERNAME = 'New Father' AND MAT_ID = '" + k + "' AND REL_ID = '" + k + "' AND CON_ID = '" + k + "' AND PEN_REQUEST_STATUS = 'Submit'"));
+            }
+            finally
+            {
+                foreach (string t in new[] { "SETUP_EMPLOYEE_PENDING", "HRMS_SYNCING", "HRMS_SYNCLOG", "SETUP_EMPLOYEE" }) Site.Exec("DELETE FROM " + t + " WHERE EMP_ID = '" + k + "'");
+                Site.Exec("DELETE FROM ADMIN_MAILQUEUE WHERE MQ_FROM = '" + k + "@example.com'");
+                Site.Exec("DELETE FROM ADMIN_USERS WHERE USER_ID = '" + k + "'");
+                foreach (string l in new[] { "SYS_SETUP_MARITALSTATUS:MAT", "SETUP_RELIGION:REL", "SETUP_COUNTRY:CON" }) Site.Exec("DELETE FROM " + l.Split(':')[0] + " WHERE " + l.Split(':')[1] + "_ID = '" + k + "'");
+            }
         }
 
         [Fact]
