@@ -14,7 +14,7 @@
 <telerik:RadDatePicker ID="rdpToDateSearch" runat="server"></telerik:RadDatePicker>
 <div id="divAllCri" runat="server"></div>
 <table id="tbAttendance" runat="server"><tr><td></td></tr></table>
-<asp:Repeater ID="rptMyAttendance" runat="server" />
+<asp:Repeater ID="rptMyAttendance" runat="server"><ItemTemplate><div><%# Eval("EA_DATE", "{0:dd-MMM-yyyy}") %> | <%# Eval("EA_DAY") %> | <%# Eval("EA_IN", "{0:HH:mm}") %> | <%# Eval("EA_OUT", "{0:HH:mm}") %> | <%# Eval("EA_WORK_HOURS") %> | <%# Eval("EA_REMARKS") %></div></ItemTemplate></asp:Repeater>
 <a id="hide" runat="server">hide</a>
 <img id="Img3" runat="server" />
 <a id="show" runat="server">show</a>

@@ -460,5 +460,24 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Contains("<div>08-Dec-2026 | 08:55 | 19:00 | 10.05 |", site.Html);
             Site.Exec("DELETE FROM ATT_ATTENDANCE_SCHEDULE WHERE ASS_ID IN (91501, 91502)");
         }
+            /// <summary>The attendance screen lists the signed-in employee's own attendance of the month (its fixed search range), not other months'; a team search needs its employee.</summary>
+        [Fact]
+        public void OwnAttendanceOfTheMonthListed()
+        {
+            DateTime today = DateTime.Today;
+            string remark = "Visit " + DateTime.Now.ToString("HHmmssff");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEE_ATTENDENCE (EMP_ID, CLP_ID, EA_DATE, EA_DAY, EA_IN, EA_OUT, EA_WORK_HOURS, EA_STATUS, EA_REMARKS) VALUES " +
+                "('UXT1', '0', '" + today.ToString("yyyy-MM-dd") + "', 'Today', '" + today.ToString("yyyy-MM-dd") + " 09:05', '" + today.ToString("yyyy-MM-dd") + " 17:35', 8.50, 1, '" + remark + "'), " +
+                "('UXT1', '0', '" + today.AddMonths(-1).ToString("yyyy-MM-dd") + "', 'Before', NULL, NULL, 8.00, 1, '" + remark + " before')");
+            string token;
+            Site site = SignedIn(out token);
+            Open(site, "Attendance.aspx", token);
+            site.PostBack("btnSearch", "rbOwn", "rbOwn");
+            Assert.Contains("<div>" + today.ToString("dd-MMM-yyyy") + " | Today | 09:05 | 17:35 | 8.50 | " + remark + "</div>", site.Html);
+            Assert.DoesNotContain(remark + " before", site.Html);
+            site.PostBack("btnSearch", "rbTeam", "rbTeam");
+            Assert.Equal("Please Select Employee !!", site.Text("lblMessage"));
+            Site.Exec("DELETE FROM SETUP_EMPLOYEE_ATTENDENCE WHERE EA_REMARKS LIKE '" + remark + "%'");
+        }
     }
 }
