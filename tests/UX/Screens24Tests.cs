@@ -88,6 +88,40 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Equal("after24x", Scalar("SELECT Uph_spassword1 FROM User_Password_History WHERE Uph_suserid = 'ux24pwd'"));
         }
 
+        /// <summary>An exit interview is saved for the employee whose code is typed in (his details filled in from it); without a last working day it is refused.</summary>
+        [Theory]
+        [InlineData("2026-12-31", "Record Saved Successfully", 1)]
+        [InlineData("", "Please Enter Last Working Day", 0)]
+        public void ExitInterviewSaved(string lastDay, string message, int rows)
+        {
+            Site.Exec("DELETE FROM Emp_ExitInterview WHERE Emp_ID = 'UX24X'");
+            Site.Exec("DELETE FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = 'UX24X'");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD, PL_DEPARTMENT, PL_DESIGNATION) VALUES ('UX24X', '1', 'UX24D', 'UX24N')");
+            JobSetups();
+            Site.Exec("INSERT IGNORE INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID, EMP_PERSONALEMAIL, EMP_JOINDATE) VALUES ('UX24X', 'UX24X', 'Exit', 'Leaver', '1', 'leaver@example.com', '2020-01-01')");
+            string token;
+            Site site = SignedIn(out token);
+            Open(site, "csp/ExitInterview.aspx?M=4&S=0", token);
+            site.PostBack(Content + "SaveChanges", Content + "txt_CardNo", "UX24X", Content + "Rdp_ResignationDate$dateInput", "2026-12-01", Content + "Rdp_LastWorkingDay$dateInput", lastDay);
+            Assert.Equal(message, site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+            Assert.Equal((long)rows, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM Emp_ExitInterview WHERE Emp_ID = 'UX24X' AND Emp_Code = 'UX24X' AND TRIM(Emp_Name) = 'Exit Leaver' AND Emp_Department = 'UX24 Department' AND Emp_PersonalEmail = 'leaver@example.com' AND Emp_LstDay = '2026-12-31'")));
+        }
+
+        /// <summary>The exit interview form shows the employee's interview with what he filled on the portal.</summary>
+        [Fact]
+        public void ExitInterviewFormShowsTheAnswers()
+        {
+            Site.Exec("INSERT IGNORE INTO Emp_ExitInterview (Ext_ID, Emp_ID, Emp_Code, Emp_Name, Emp_Department, Ext_Email_Status, Emp_LstDay) VALUES ('UX24F', 'UX24F', 'UX24F', 'Form Leaver', 'UX24 Department', 0, '2026-12-31')");
+            Site.Exec("INSERT IGNORE INTO JP_EXITINTERVIEW (EIF_ED_EmpID, EIF_ED_Hod, EIF_PO_LeavingReason) VALUES ('UX24F', 'Head of UX', 'Moving abroad')");
+            string token;
+            Site site = SignedIn(out token);
+            string html = Open(site, "csp/ExitInterviewForm.aspx?cid=UX24F", token);
+            Assert.Contains("value=\"Form Leaver\"", html);
+            Assert.Contains("value=\"31-12-2026\"", html);
+            Assert.Contains("value=\"Head of UX\"", html);
+            Assert.Contains(">Moving abroad</textarea>", html);
+        }
+
         [Theory]
         [InlineData("jp/BudgetedPositions.aspx?M=0&S=0")]
         [InlineData("jp/BudgetedPositionsDesignation.aspx?M=0&S=0")]
