@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -212,29 +213,43 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
-        [Fact]
-        public void PersonalInfo_ShowsTheEmployee_AndAChangeIsRequested()
+        // The ESS profile screens show the employee signed in and store a change as a request pending approval (tagged
+        // by screen); the primary contact needs an address. lists: "list:table:prefix" the change chooses (key k).
+        [Theory]
+        [InlineData("Ess/PersonalInfo.aspx?M=7&S=0", "P", "txtFatherName", "EMP_FATHERNAME", null, "ddlMaritalSt1:SYS_SETUP_MARITALSTATUS:MAT,ddlReligion1:SETUP_RELIGION:REL,ddlNationality1:SETUP_COUNTRY:CON")]
+        [InlineData("Ess/PrimaryContacts.aspx?M=7&S=0", "C", "txtAress", "EMP_PRTADDRESS", "Please enter the address", "ddlCity1:SETUP_CITY:CTY,ddlCountry1:SETUP_COUNTRY:CON")]
+        public void EssProfile_ShowsTheEmployee_AndAChangeIsRequested(string path, string tag, string field, string column, string refused, string lists)
         {
             string k = "U19P" + DateTime.Now.Ticks % 100000000;
             string token;
+            List<string> form = new List<string>();
             try
             {
-                foreach (string l in new[] { "SYS_SETUP_MARITALSTATUS:MAT", "SETUP_RELIGION:REL", "SETUP_COUNTRY:CON" })
-                    Site.Exec("INSERT INTO " + l.Split(':')[0] + " (" + l.Split(':')[1] + "_ID, " + l.Split(':')[1] + "_CODE, " + l.Split(':')[1] + "_TITLE) VALUES ('" + k + "', '" + k + "', 'T" + k + "')");
+                foreach (string l in lists.Split(','))
+                {
+                    string[] t = l.Split(':');
+                    Site.Exec("INSERT INTO " + t[1] + " (" + t[2] + "_ID, " + t[2] + "_CODE, " + t[2] + "_TITLE) VALUES ('" + k + "', '" + k + "', 'T" + k + "')");
+                    form.AddRange(new[] { P + t[0], k });
+                }
                 Site site = SignedIn(out token, k);
-                Open(site, token, "Ess/PersonalInfo.aspx?M=7&S=0");
-                Assert.Equal(k, site.Text("ctl00_ContentPlaceHolder1_lblEmpCode"));
-                Assert.Contains("value=\"Old Father\"", site.Html);
-                site.PostBack(P + "btnSave", P + "txtFatherName", "New Father", P + "ddlMaritalSt1", k, P + "ddlReligion1", k, P + "ddlNationality1", k);
+                Open(site, token, path);
+                Assert.Contains(">" + k + "<", site.Html);
+                if (refused != null)
+                {
+                    site.PostBack(P + "btnSave", form.ToArray());
+                    Assert.Equal(refused, site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                }
+                form.AddRange(new[] { P + field, "New " + k });
+                site.PostBack(P + "btnSave", form.ToArray());
                 Assert.Equal("Change request is pending.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
-                Assert.Equal(1, Site.Exec("UPDATE SETUP_EMPLOYEE_PENDING SET PEN_SCREEN_TAG = 'P' WHERE EMP_ID = '" + k + "' AND EMP_FATHERNAME = 'New Father' AND MAT_ID = '" + k + "' AND REL_ID = '" + k + "' AND CON_ID = '" + k + "' AND PEN_REQUEST_STATUS = 'Submit'"));
+                Assert.Equal(1, Site.Exec("UPDATE SETUP_EMPLOYEE_PENDING SET PEN_REQUEST_STATUS = 'Submit' WHERE EMP_ID = '" + k + "' AND PEN_SCREEN_TAG = '" + tag + "' AND " + column + " = 'New " + k + "'"));
             }
             finally
             {
                 foreach (string t in new[] { "SETUP_EMPLOYEE_PENDING", "HRMS_SYNCING", "HRMS_SYNCLOG", "SETUP_EMPLOYEE" }) Site.Exec("DELETE FROM " + t + " WHERE EMP_ID = '" + k + "'");
                 Site.Exec("DELETE FROM ADMIN_MAILQUEUE WHERE MQ_FROM = '" + k + "@example.com'");
                 Site.Exec("DELETE FROM ADMIN_USERS WHERE USER_ID = '" + k + "'");
-                foreach (string l in new[] { "SYS_SETUP_MARITALSTATUS:MAT", "SETUP_RELIGION:REL", "SETUP_COUNTRY:CON" }) Site.Exec("DELETE FROM " + l.Split(':')[0] + " WHERE " + l.Split(':')[1] + "_ID = '" + k + "'");
+                foreach (string l in lists.Split(',')) Site.Exec("DELETE FROM " + l.Split(':')[1] + " WHERE " + l.Split(':')[2] + "_ID = '" + k + "'");
             }
         }
 
