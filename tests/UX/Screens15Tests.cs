@@ -479,5 +479,53 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Equal("Please Select Employee !!", site.Text("lblMessage"));
             Site.Exec("DELETE FROM SETUP_EMPLOYEE_ATTENDENCE WHERE EA_REMARKS LIKE '" + remark + "%'");
         }
+            /// <summary>A published job request (with its job, type, department, location and section) and two of its candidates, reviewed and rejected.</summary>
+        static void JobRequestWithCandidates()
+        {
+            Site.Exec("INSERT IGNORE INTO JPFL_JD (JD_ID, JD_TITLE, JD_CODE) VALUES ('UX15JD', 'Data Analyst', 'UX15JD')");
+            Site.Exec("INSERT IGNORE INTO SETUP_EMPLOYEETYPE (EMT_ID, EMT_TITLE, EMT_CODE) VALUES ('UX15ET', 'Permanent', 'UX15ET')");
+            Site.Exec("INSERT IGNORE INTO SETUP_DEPARTMENT (DPT_ID, DPT_TITLE) VALUES ('UX15DP', 'Analytics')");
+            Site.Exec("INSERT IGNORE INTO SETUP_LOCATION (LOC_ID) VALUES ('UX15LC')");
+            Site.Exec("INSERT IGNORE INTO SETUP_SECTION (SEC_ID, SEC_TITLE, SEC_CODE) VALUES ('UX15SC', 'Reporting', 'UX15SC')");
+            Site.Exec("DELETE FROM RECT_REQUEST1 WHERE REQ_ID = 91501");
+            Site.Exec("INSERT INTO RECT_REQUEST1 (REQ_ID, JD_ID, DPT_ID, EMT_ID, LOC_ID, SEC_ID, REQ_STATUS, REQ_DATE, REQ_CLOSURE, REQ_HCM_REF_NO, CPY_ID) VALUES (91501, 'UX15JD', 'UX15DP', 'UX15ET', 'UX15LC', 'UX15SC', 7, CURDATE(), '2099-12-31', 'UX15REF', 1)");
+            Site.Exec("DELETE FROM RECT_CANDIDATE WHERE CND_ID IN ('UX15C1', 'UX15C2')");
+            Site.Exec("DELETE FROM RECT_CANDIDATESTATUSHISTORY WHERE CND_ID IN ('UX15C1', 'UX15C2')");
+            Site.Exec("INSERT INTO RECT_CANDIDATE (CND_ID, CND_NAME, CND_LASTNAME, CND_APPLIEDON, CND_APPLICATIONSTATE, REQ_ID, CPY_ID) VALUES ('UX15C1', 'Hina', 'Raza', CURDATE(), 5, 91501, 1), ('UX15C2', 'Omar', 'Farooq', CURDATE(), 4, 91501, 1)");
+        }
+
+        /// <summary>The candidate search lists the candidates of the job request chosen; the status applied to the one checked is stored with its history and shown.</summary>
+        [Fact]
+        public void CandidateSearchAppliesAStatusToTheChecked()
+        {
+            JobRequestWithCandidates();
+            string token;
+            Site site = SignedIn(out token);
+            Open(site, "CandidateSearch.aspx?M=1&S=2", token);
+            site.PostBack(Content + "btnSearch", Content + "btnSearch", "Search", Content + "Basic_jobRequest", "UX15REF", Content + "Source", "rdbLocal");
+            Assert.Contains("<td>Omar  Farooq</td><td>Data Analyst</td><td>Rejected</td>", site.Html);
+            string row = System.Text.RegularExpressions.Regex.Match(site.Html, @"gvCandidateLocal\$(ctl\d+)\$chkStatus"" /></td><td></td><td>Hina  Raza").Groups[1].Value;
+            site.PostBack(Content + "btnApply", Content + "btnApply", "Apply", Content + "Basic_jobRequest", "UX15REF", Content + "Source", "rdbLocal", Content + "rdc_ApplicationStatus", "3", Content + "gvCandidateLocal$" + row + "$chkStatus", "on");
+            Assert.Equal("Status is applied successfully", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+            Assert.Contains("<td>Hina  Raza</td><td>Data Analyst</td><td>Short listed</td>", site.Html);
+            Assert.Equal("3 4", Scalar("SELECT CONCAT(a.CND_APPLICATIONSTATE, ' ', b.CND_APPLICATIONSTATE) FROM RECT_CANDIDATE a, RECT_CANDIDATE b WHERE a.CND_ID = 'UX15C1' AND b.CND_ID = 'UX15C2'"));
+            Assert.Equal("5 3 uxtester", Scalar("SELECT CONCAT(CND_HISPREVOIUS, ' ', CND_HISCURRENT, ' ', CND_HISCHANGEDBY) FROM RECT_CANDIDATESTATUSHISTORY WHERE CND_ID = 'UX15C1'"));
+        }
+
+        [Theory]
+        [InlineData("btnSearch", "000", "0", false, "Please select a job request")]
+        [InlineData("btnApply", "UX15REF", "3", false, "Please select candidate.")]
+        [InlineData("btnApply", "UX15REF", "0", true, "Please select status.")]
+        public void CandidateSearchRefusedWithout(string button, string request, string status, bool check, string message)
+        {
+            JobRequestWithCandidates();
+            string token;
+            Site site = SignedIn(out token);
+            Open(site, "CandidateSearch.aspx?M=1&S=2", token);
+            site.PostBack(Content + "btnSearch", Content + "btnSearch", "Search", Content + "Basic_jobRequest", "UX15REF", Content + "Source", "rdbLocal");
+            site.PostBack(Content + button, Content + button, "x", Content + "Basic_jobRequest", request, Content + "Source", "rdbLocal", Content + "rdc_ApplicationStatus", status, Content + "gvCandidateLocal$ctl02$chkStatus", check ? "on" : "");
+            Assert.Equal(message, site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+            Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM RECT_CANDIDATESTATUSHISTORY WHERE CND_ID IN ('UX15C1', 'UX15C2')")));
+        }
     }
 }
