@@ -28,3 +28,6 @@ ALTER TABLE VU_ADVANCELOAN ADD COLUMN IF NOT EXISTS EMP_FIRSTNAME VARCHAR(100), 
 ALTER TABLE VU_EMPLOYEEDATACOLLECTION ADD COLUMN IF NOT EXISTS GRD_TITLE VARCHAR(200);
 -- The status change form reads the chosen employee's new joining date and employment status there too.
 ALTER TABLE RPT_VU_EMPLOYEE ADD COLUMN IF NOT EXISTS EMP_JOINDATENEW DATETIME, ADD COLUMN IF NOT EXISTS EMT_TITLE VARCHAR(200);
+-- Assign JD (Employee.InsertAssignJD) and the ESS JD save insert five values without a column list into SETUP_EMP_JD_DETAIL,
+-- while the reporting list reads its jd_id by name: jd_id is left out of the table's implicit column list.
+ALTER TABLE SETUP_EMP_JD_DETAIL MODIFY COLUMN jd_id VARCHAR(50) NULL INVISIBLE;

@@ -397,14 +397,14 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         }
 
         /// <summary>
-        /// An employee of the test user's team (placed, reporting to the approver, grade G5, on RPT_VU_EMPLOYEE), and the grade,
+        /// An employee of the test user's team (placed, reporting to the approver who holds the branch manager position, grade G5, on RPT_VU_EMPLOYEE), and the grade,
         /// designation, department and location the request forms offer as new ones.
         /// </summary>
         static void Employee()
         {
             Approver("ESSSC1");
             Site.Exec("INSERT IGNORE INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('UXE23', 'UXE23', 'Promising', 'Person', '1')");
-            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD, JBT_ID_FUNC) SELECT e.EMP_ID, 1, 'UXA23' FROM SETUP_EMPLOYEE e WHERE e.EMP_ID IN ('UXE23', 'UXA23') AND NOT EXISTS (SELECT 1 FROM SETUP_EMPLOYEEPLACEMENT p WHERE p.EMP_ID = e.EMP_ID)");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD, JBT_ID_FUNC, JD_ID) SELECT e.EMP_ID, 1, 'UXA23', IF(e.EMP_ID = 'UXA23', 'UXJM23', NULL) FROM SETUP_EMPLOYEE e WHERE e.EMP_ID IN ('UXE23', 'UXA23') AND NOT EXISTS (SELECT 1 FROM SETUP_EMPLOYEEPLACEMENT p WHERE p.EMP_ID = e.EMP_ID)");
             Site.Exec("INSERT INTO RPT_VU_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, EMP_DESIGNATION, EMP_JOINDATE, EMP_JOINDATENEW, DPT_TITLE, LOC_TITLE, GROSS_SALARY, EMT_TITLE) "
                 + "SELECT 'UXE23', 'UXE23', 'Promising', 'Person', 'Officer', '2019-05-01', '2019-05-01', 'Sales', 'Branch', 90000, 'Permanent' FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM RPT_VU_EMPLOYEE WHERE EMP_ID = 'UXE23')");
             Site.Exec("INSERT INTO VU_EMPLOYEEDATACOLLECTION (EMP_CODE, EMP_FIRSTNAME, GRD_TITLE) SELECT 'UXE23', 'Promising', 'G5' FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM VU_EMPLOYEEDATACOLLECTION WHERE EMP_CODE = 'UXE23')");
@@ -439,6 +439,36 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Site.Exec("DELETE FROM EMPSTATUSCHANGE_HISTORY WHERE FLD_SEQUENCENO = " + seq);
             Site.Exec("DELETE FROM EMPSTATUSCHANGE WHERE FLD_SEQUENCENO = " + seq);
             Assert.Equal(1L, Convert.ToInt64(history));
+        }
+
+        /// <summary>
+        /// Assign JD: an employee found by code is given a job position and, from those placed on the position it reports to,
+        /// his functional superior: the reporting row and his placement in the active period are stored.
+        /// </summary>
+        [Fact]
+        public void JobPositionAssigned()
+        {
+            Employee();
+            Site.Exec("INSERT IGNORE INTO SETUP_SHIFT (SHT_ID, SHT_CODE, SHT_TITLE, CPY_ID) VALUES ('UXS23', 'UXS23', 'Morning', 1)");
+            Site.Exec("INSERT IGNORE INTO JPFL_JD (JD_ID, JD_CODE, JD_TITLE, DPT_ID, JD_STATUS, JBT_ID_FUNC, JBT_ID_ADMIN, CPY_ID) VALUES ('UXJM23', 'UXJM23', 'Branch manager', 'UXP23', 1, NULL, NULL, 1), ('UXJD23', 'UXJD23', 'Cashier', 'UXP23', 1, 'UXJM23', 'UXJM23', 1)");
+            Site.Exec("INSERT IGNORE INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('UXJ23', 'UXJ23', 'New', 'Cashier', '1')");
+            Site.Exec("DELETE FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = 'UXJ23'");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD, PL_DEPARTMENT, PL_SHIFT, PL_LOCATION) VALUES ('UXJ23', 12, 'UXP23', 'UXS23', 'UXL23')");
+            Site site = Site.SignedIn();
+            Open(site, "Pers/AssignJD.aspx?M=5&S=1");
+            string html = site.PostBack(Content + "btnSearch", Content + "Employe_Code", "UXJ23", Content + "chk_EmplyeeJD", "on");
+            string check = System.Text.RegularExpressions.Regex.Match(html, "name=\"([^\"]*chkStatus)\"").Groups[1].Value;
+            Assert.Contains("New", html);
+            html = site.PostBack(Content + "ddll_Jobpostion", Content + "ddll_Jobpostion", "UXJD23", Content + "Employe_Code", "UXJ23");
+            Assert.Contains("<option value=\"UXA23\"", html);
+            site.PostBack(Content + "Btn_ApplyJD", check, "on", Content + "ddlreportingtype", "0", Content + "ddl_ReportTo", "UXA23", Content + "Employe_Code", "UXJ23");
+            string message = site.Text("ctl00_ContentPlaceHolder1_lblMessage");
+            object reporting = Scalar("SELECT COUNT(*) FROM SETUP_EMP_JD_DETAIL WHERE EMP_ID = 'UXJ23' AND RT_ID = 0 AND EMP_FUNCID = 'UXA23'");
+            object placed = Scalar("SELECT CONCAT(JD_ID, ' ', JBT_ID_FUNC) FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = 'UXJ23' AND PL_PERIOD = 12");
+            Site.Exec("DELETE FROM SETUP_EMP_JD_DETAIL WHERE EMP_ID = 'UXJ23'");
+            Assert.Equal("Record Saved Successfully.", message);
+            Assert.Equal(1L, Convert.ToInt64(reporting));
+            Assert.Equal("UXJD23 UXA23", placed);
         }
     }
 }

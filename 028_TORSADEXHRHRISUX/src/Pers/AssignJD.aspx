@@ -34,7 +34,7 @@
 <img id="Img4" runat="server" />
 <asp:Label ID="lbl_Jobpostion" runat="server" />
 <asp:Label ID="Label1" runat="server" />
-<telerik:RadComboBox ID="ddll_Jobpostion" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="ddll_Jobpostion" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ddll_Jobpostion_ClientSelectedIndexChanging"></telerik:RadComboBox>
 <asp:Label ID="LblFuncTo" runat="server" />
 <telerik:RadComboBox ID="ddl_ReportTo" runat="server"></telerik:RadComboBox>
 <asp:Label ID="LblAdminTo" runat="server" />
@@ -46,5 +46,5 @@
 <telerik:RadComboBox ID="ddlreportinglevel" runat="server"></telerik:RadComboBox>
 <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel1" runat="server"></telerik:RadAjaxLoadingPanel>
 <telerik:RadAjaxPanel ID="RadAjaxPanel1" runat="server"></telerik:RadAjaxPanel>
-<telerik:RadGrid ID="gvJobPosition" runat="server" OnNeedDataSource="gvJobPosition_NeedDataSource" OnItemDataBound="gvJobPosition_ItemDataBound"></telerik:RadGrid>
+<telerik:RadGrid ID="gvJobPosition" runat="server" OnNeedDataSource="gvJobPosition_NeedDataSource" OnItemDataBound="gvJobPosition_ItemDataBound"><Columns><telerik:GridTemplateColumn UniqueName="Select"><ItemTemplate><asp:CheckBox ID="chkStatus" runat="server" /></ItemTemplate></telerik:GridTemplateColumn><telerik:GridBoundColumn DataField="EMP_ID" UniqueName="EMP_ID" Display="false" /><telerik:GridBoundColumn DataField="EMP_ID" UniqueName="EMP_CODE" Display="false" /><telerik:GridBoundColumn DataField="emp_firstname" UniqueName="emp_firstname" HeaderText="Employee" /><telerik:GridBoundColumn DataField="JD_TITLE" UniqueName="JD_TITLE" HeaderText="Job Position" /><telerik:GridBoundColumn DataField="FUNCTIONALTOEMPLOYEE" UniqueName="FUNCTIONALTOEMPLOYEE" HeaderText="Reports To" /><telerik:GridBoundColumn DataField="DSG_TITLE" UniqueName="DSG_TITLE" /><telerik:GridBoundColumn DataField="LOC_TITLE" UniqueName="LOC_TITLE" /><telerik:GridBoundColumn DataField="DPT_TITLE" UniqueName="DPT_TITLE" /><telerik:GridBoundColumn DataField="SEC_TITLE" UniqueName="SEC_TITLE" /><telerik:GridBoundColumn DataField="SHT_TITLE" UniqueName="SHT_TITLE" /></Columns></telerik:RadGrid>
 </asp:Content>
