@@ -165,7 +165,7 @@ namespace TORSADEX.HR.HRIS.UX
                 }
                 _envelope.SetMaster(_schema);
 
-                bl.Insert(_envelope);
+                SaveRecord();
                 SearchCriteria();
                 DLGrid.DataBind();
             }

@@ -73,6 +73,29 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             finally { Site.Exec("DELETE FROM ESS_DOCUMENTS WHERE EDC_ID = '" + id + "'"); Site.Exec("DELETE FROM SETUP_DOC_CATEGORY WHERE DCT_ID = '" + id + "'"); }
         }
 
+        // HR's document upload: a document needs its category; uploaded with it, its file is stored and listed.
+        [Fact]
+        public void DocumentUpload_UploadsDocument_NeedsCategory()
+        {
+            string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Site.Exec("INSERT INTO SETUP_DOC_CATEGORY (DCT_ID, DCT_CODE, DCT_TITLE) VALUES ('" + id + "', '" + id + "', 'Category " + id + "')");
+            try
+            {
+                Site site = Open("Ess/DocumentUpload.aspx?M=7&S=2");
+                site.PostFile(P + "btnUpload", P + "fuDoc", "rules.pdf", "%PDF-1.4", P + "txtDocumentName", id + " rules");
+                Assert.Equal("Please Select Category.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                site.PostFile(P + "btnUpload", P + "fuDoc", "rules.pdf", "%PDF-1.4", P + "txtDocumentName", id + " rules", P + "ddlDocCategory", id, P + "txtDescription", "Office rules");
+                Assert.Equal("Record Saved Successfully", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Equal(id + " rules.pdf .pdf Office rules", Scalar("SELECT CONCAT_WS(' ', DCT_ID, EDC_FILENAME, EDC_FILEEXT, EDC_DESC) FROM ESS_DOCUMENTS WHERE EDC_NAME = '" + id + " rules'"));
+                Assert.Contains("<td>" + id + " rules</td><td>Category " + id + "</td>", site.Html);
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM ESS_DOCUMENTS WHERE DCT_ID = '" + id + "'");
+                Site.Exec("DELETE FROM SETUP_DOC_CATEGORY WHERE DCT_ID = '" + id + "'");
+            }
+        }
+
         // The employee's own screens (ESS profile, benefits) and HR's employee profile show the employee's record.
         [Theory]
         [InlineData("Ess/EmergencyContact.aspx?M=7&S=0", "value=\"Test\" name=\"ctl00$ContentPlaceHolder1$txtFirstName\"")]
@@ -205,10 +228,10 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             finally { Site.Exec("DELETE FROM " + table + " WHERE EVD_GUID = '" + id + "'"); }
         }
 
-        // The personnel dashboard opens with the personnel menu; data verification lists the employees to filter by.
+        // The personnel dashboard opens with the personnel menu; the configuration page (Login's redirect) tells the database is not set up.
         [Theory]
         [InlineData("Pers/DashBoardPersonal.aspx?M=5&S=2", "/Pers/DataSyncVerification.aspx?M=5&amp;S=2&amp;sys=")]
-        [InlineData("Pers/DataSyncVerification.aspx?M=5&S=2", "(UXT1) ")]
+        [InlineData("login/DBConfigValidationMessage.aspx", "> Application is not configured. Please </span>")]
         public void Screen_OpensWithItsLists(string path, string expected)
         {
             Assert.Contains(expected, Open(path).Html);

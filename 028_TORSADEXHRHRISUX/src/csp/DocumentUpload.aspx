@@ -23,7 +23,7 @@
 <asp:Image ID="imgsuccess" runat="server" />
 <asp:Label ID="lblMessage" runat="server" />
 <img id="imgdelete" runat="server" />
-<asp:LinkButton ID="btnUpload" runat="server" Text="btnUpload" />
+<asp:LinkButton ID="btnUpload" runat="server" Text="Upload" OnClick="btnSave_Click" />
 <asp:Label ID="lblDocName" runat="server" />
 <asp:Label ID="Label1" runat="server" />
 <asp:TextBox ID="txtDocumentName" runat="server" />

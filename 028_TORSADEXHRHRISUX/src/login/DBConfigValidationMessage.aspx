@@ -2,6 +2,6 @@
 <!DOCTYPE html>
 <html><head id="Head1" runat="server"><title></title>
 </head><body><form id="form1" runat="server">
-<div id="contentcolumnModal" runat="server"></div>
-<div id="contenttitle" runat="server"><asp:Label ID="lblMessage" runat="server" /></div>
+<div id="contenttitle" runat="server"></div>
+<div id="contentcolumnModal" runat="server"><asp:Label ID="lblMessage" runat="server" />contact the administrator.</div>
 </form></body></html>
