@@ -164,6 +164,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Equal("Record saved Successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
             Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM RPT_GROUP WHERE RptGrp_Title = '" + title + "'")));
             Assert.Contains(title, site.Html);
+            Site.Exec("DELETE FROM RPT_GROUP WHERE RptGrp_Title = '" + title + "'");
         }
 
         /// <summary>The pre-employment form a candidate filled on the job portal (its stand-in) shows in the candidate's form; an unknown candidate gets none.</summary>
@@ -259,6 +260,26 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             if (group != "0") site.PostBack(Content + "ddlReportGroup", Content + "ddlReportGroup", group);
             site.PostBack(Content + "btnSaveTemplate", Content + "ddlReportGroup", group, Content + "txtCode", code, Content + "txtTitle", title);
             Assert.Equal(message, site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+        }
+
+        /// <summary>A letter template is saved in the report group chosen with its HTML file (kept in the template); a file of another kind is refused.</summary>
+        [Theory]
+        [InlineData("ux24letter.html", "Record Saved Successfully", 1)]
+        [InlineData("ux24letter.txt", "Invalid file format, please select only html file", 0)]
+        public void ReportTemplateSavedWithItsFile(string file, string message, int rows)
+        {
+            Site.Exec("INSERT IGNORE INTO RPT_GROUP (RptGrp_Id, RptGrp_Code, RptGrp_Title) VALUES (24001, 'UX24G', 'UX24 letters')");
+            Site.Exec("INSERT IGNORE INTO RPT_TEMPLATE (Tmplt_Id, Tmplt_Code, Tmplt_Title, RptGrp_Id, Tmplt_Active) VALUES (24001, 'UX24T', 'UX24 warning letter', 24001, 1)");
+            string token, code = "L" + Guid.NewGuid().ToString("N").Substring(0, 7);
+            Site site = SignedIn(out token);
+            Open(site, "csp/ReportTemplate.aspx?M=4&S=0", token);
+            site.PostBack(Content + "ddlReportGroup", Content + "ddlReportGroup", "24001");
+            site.PostBack(Content + "tabTemplate", "__EVENTARGUMENT", "1", Content + "ddlReportGroup", "24001");
+            site.PostFile(Content + "btnSaveTemplate", Content + "txtFileUpload", file, "<html><body>Dear [EMP_NAME]</body></html>",
+                Content + "ddlReportGroup", "24001", Content + "txtCode", code, Content + "txtTitle", "UX24 letter " + code, Content + "ddlModule", "1");
+            Assert.Equal(message, site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+            Assert.Equal((long)rows, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM RPT_TEMPLATE WHERE Tmplt_Code = '" + code + "' AND RptGrp_Id = 24001 AND Tmplt_Document = '<html><body>Dear [EMP_NAME]</body></html>'")));
+            Site.Exec("DELETE FROM RPT_TEMPLATE WHERE Tmplt_Code = '" + code + "'");
         }
 
         /// <summary>The organisation chart offers the departments, grades and job titles its chart is drawn for.</summary>
