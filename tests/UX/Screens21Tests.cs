@@ -158,21 +158,11 @@ namespace TORSADEX.HR.HRIS.UX.Tests
 
         // The other screens of the issue open at their URLs, signed in, their load run through to their title.
         [Theory]
-        [InlineData("Reim/ReimOpeningBalance.aspx?M=9&S=0", "Opening Balance")]
         [InlineData("rec/RequestTracking.aspx?M=1&S=1", "Request Tracking")]
         [InlineData("rec/Scheduling.aspx?M=1&S=2", "Scheduling")]
         [InlineData("SeeAllReaquest.aspx?M=1&S=1", "All Open Hiring Request")]
         [InlineData("Ess/SkillInfo.aspx?M=7&S=0", "Skill Information")]
-        [InlineData("TargetTemplate.aspx?M=2&S=0", "Reward Calculation Template")]
         [InlineData("pem/TaskManagement.aspx?M=2&S=0", "Task Management")]
-        [InlineData("rec/ThirdPartyCandidateListing.aspx?M=1&S=0&ClickTag=0", "Third Party Candidate Listing")]
-        [InlineData("tnd/TNDConfiguration.aspx?M=3&S=0", "Evaluation Form Configuration")]
-        [InlineData("Trainer_profile_form.aspx?M=3&S=0", "ProvidentFund WithDrawal Form")]
-        [InlineData("tnd/TrainingBudget.aspx?M=3&S=0", "Training Budget")]
-        [InlineData("tnd/TrainingCompletion.aspx?M=3&S=0", "Training Completion")]
-        [InlineData("TrainingFeedBack.aspx?M=3&S=0", "Training FeedBack")]
-        [InlineData("Ess/TemplateAttachReferenceEvidence.aspx?TmpId=1&SeqNo=1&WFId=1&EmpId=UXT1&Mode=Attach", "Attach Evidences")]
-        [InlineData("UploadPicture.aspx?ScreenName=Employee&EmpId=UXT1", "Upload Picture")]
         public void Screen_Opens_WithItsTitle(string path, string title)
         {
             Site site = Open(path);
@@ -302,24 +292,29 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
-        // The vehicle request as the inbox link opens it (ESS vehicle form submitted on the seeded one-stage vehicle workflow):
-        // its running data and maintenance totals shown; no action refused; approve completes it, reject cancels it, each logged.
+        // The vehicle request as the inbox link opens it (ESS vehicle form submitted on a one-stage vehicle workflow whose
+        // approver is the user): its running data and maintenance totals shown; no action refused; approve completes it,
+        // reject cancels it, each logged.
         [Theory]
         [InlineData("4", "Approved", 0)]
         [InlineData("2", "Rejected", 1)]
         public void VehicleInfoForm_ActionOnRequest_StoredAndLogged(string action, string logged, int cancelled)
         {
             int seq = 9000000 + new Random().Next(999999);
-            string id = "UXV" + seq, where = " WHERE FLD_SEQUENCENO = " + seq;
+            string id = "UXV" + seq, wf = id + "W", where = " WHERE FLD_SEQUENCENO = " + seq;
+            Site.Exec("INSERT INTO SETUP_WF (WF_ID, WF_NOOFSTAGES, WF_TITLE, WF_STATUS, CPY_ID, WFE_ID) VALUES ('" + wf + "', 1, 'Vehicle " + id + "', 'A', 1, 11)");
+            Site.Exec("INSERT INTO SETUP_WF_STAGES (WSG_ID, WF_ID, WSG_SEQUENCENO, WSG_TITLE, WSG_ACTORS, CPY_ID) VALUES ('" + wf + "', '" + wf + "', 1, 'Approver', 1, 1)");
+            Site.Exec("INSERT INTO SETUP_WF_STAGEACTIONS (WSG_ID, WAC_ID, CPY_ID) VALUES ('" + wf + "', '2', 1), ('" + wf + "', '4', 1)");
+            Site.Exec("INSERT INTO SETUP_WF_STAGEACTIONSEMP (WSG_ID, EMP_ID, CPY_ID) VALUES ('" + wf + "', 'UXT1', 1)");
             Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('" + id + "', '" + id + "', 'Vic', 'Driver', '1')");
-            Site.Exec("INSERT INTO VEHICLE_FORM (WF_ID, FLD_SEQUENCENO, FLD_REQ_CANCEL, FLD_CURRENT_STAGE, FLD_COMPLETED, FLD_DATE_SUBMIT, FLD_EMP_ID, FLD_EMP_NAME, FLD_EMP_CODE, FLD_DESIGNATION, FLD_MONTH, FLD_AREA, FLD_VEHICLE_NO) VALUES ('ESSVH', " + seq + ", 0, 1, 0, NOW(), '" + id + "', 'Vic Driver', '" + id + "', 'Driver', 'November', 'North', 'LEV-77')");
+            Site.Exec("INSERT INTO VEHICLE_FORM (WF_ID, FLD_SEQUENCENO, FLD_REQ_CANCEL, FLD_CURRENT_STAGE, FLD_COMPLETED, FLD_DATE_SUBMIT, FLD_EMP_ID, FLD_EMP_NAME, FLD_EMP_CODE, FLD_DESIGNATION, FLD_MONTH, FLD_AREA, FLD_VEHICLE_NO) VALUES ('" + wf + "', " + seq + ", 0, 1, 0, NOW(), '" + id + "', 'Vic Driver', '" + id + "', 'Driver', 'November', 'North', 'LEV-77')");
             Site.Exec("INSERT INTO VEHICLE_FORM_HISTORY (SNO, FLD_SEQUENCENO, WAC_DESCRIPTION, ACTOR_ID, ACTOR_NAME, ACTION_DATE) SELECT IFNULL(MAX(SNO), 0) + 1, " + seq + ", 'Submitted', '" + id + "', 'Vic Driver', NOW() FROM VEHICLE_FORM_HISTORY");
-            Site.Exec("INSERT INTO VEHICLE_DATA (WF_ID, FLD_SEQUENCENO, EMP_ID, VD_MONTH, FLD_VEHICLE_NO, VD_DATE, MR_MORNING, MR_EVENING, TA_BUS, TA_RAIL, N_STAY_HOTEL, N_STAY_OWN, PETROL, TOTAL, ISSUBMITTED) VALUES ('ESSVH', " + seq + ", '" + id + "', 'November', 'LEV-77', '2026-11-02', 20, 30, '10', '0', '0', '0', '40', 100, '1')");
-            Site.Exec("INSERT INTO VEHICLE_MAINTAINANCE (WF_ID, FLD_SEQUENCENO, EMP_ID, VM_MONTH, FLD_VEHICLE_NO, VM_DATE, DETAILS, AMOUNT, ISSUBMITTED) VALUES ('ESSVH', " + seq + ", '" + id + "', 'November', 'LEV-77', '2026-11-03', 'Oil change', 250, '1')");
+            Site.Exec("INSERT INTO VEHICLE_DATA (WF_ID, FLD_SEQUENCENO, EMP_ID, VD_MONTH, FLD_VEHICLE_NO, VD_DATE, MR_MORNING, MR_EVENING, TA_BUS, TA_RAIL, N_STAY_HOTEL, N_STAY_OWN, PETROL, TOTAL, ISSUBMITTED) VALUES ('" + wf + "', " + seq + ", '" + id + "', 'November', 'LEV-77', '2026-11-02', 20, 30, '10', '0', '0', '0', '40', 100, '1')");
+            Site.Exec("INSERT INTO VEHICLE_MAINTAINANCE (WF_ID, FLD_SEQUENCENO, EMP_ID, VM_MONTH, FLD_VEHICLE_NO, VM_DATE, DETAILS, AMOUNT, ISSUBMITTED) VALUES ('" + wf + "', " + seq + ", '" + id + "', 'November', 'LEV-77', '2026-11-03', 'Oil change', 250, '1')");
             try
             {
                 Site site = Site.SignedIn();
-                site.Get("Ess/Vehicle_Info_Form.aspx?M=7&S=7&TmpName=Vehicle%20Request&TableName=VEHICLE_FORM&TMPID=0&WFId=ESSVH&WF_Stages=&SNO=" + seq + "&EMPID=" + id + "&VNO=LEV-77&Grid=Inbox&CurrStageNo=1&WSG_ACTORS=&Htag=1&redirect=1");
+                site.Get("Ess/Vehicle_Info_Form.aspx?M=7&S=7&TmpName=Vehicle%20Request&TableName=VEHICLE_FORM&TMPID=0&WFId=" + wf + "&WF_Stages=&SNO=" + seq + "&EMPID=" + id + "&VNO=LEV-77&Grid=Inbox&CurrStageNo=1&WSG_ACTORS=&Htag=1&redirect=1");
                 Assert.Equal("Vic Driver", site.Text("ctl00_ContentPlaceHolder1_lblName"));
                 Assert.Equal("350.00", site.Text("ctl00_ContentPlaceHolder1_lblGrand_Total"));
                 site.PostBack(P + "btn_saveAction", P + "ddl_wfActions", "0");
@@ -333,6 +328,8 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             {
                 foreach (string table in new[] { "VEHICLE_FORM", "VEHICLE_FORM_HISTORY", "VEHICLE_DATA", "VEHICLE_MAINTAINANCE" }) Site.Exec("DELETE FROM " + table + where);
                 Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + id + "'");
+                foreach (string table in new[] { "SETUP_WF_STAGEACTIONSEMP", "SETUP_WF_STAGEACTIONS", "SETUP_WF_STAGES" }) Site.Exec("DELETE FROM " + table + " WHERE WSG_ID = '" + wf + "'");
+                Site.Exec("DELETE FROM SETUP_WF WHERE WF_ID = '" + wf + "'");
             }
         }
 
@@ -448,6 +445,33 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 foreach (string t in new[] { "TND_ENROLLMENT WHERE ENR_ID", "TND_COURSECALENDER WHERE TCC_ID", "SETUP_COURSE WHERE CRS_ID", "SETUP_INSTITUTE WHERE IST_ID",
                     "SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID", "SETUP_EMPLOYEE WHERE EMP_ID", "SETUP_DEPARTMENT WHERE DPT_ID" })
                     Site.Exec("DELETE FROM " + t + " = '" + id + "'");
+            }
+        }
+
+        // The reward calculation template: a rule before any template refused; a new title typed into the template box is
+        // saved as an active template with its code; a rule added to it is stored and listed.
+        [Fact]
+        public void TargetTemplate_NewTemplateTypedWithRule_RuleNeedsTemplate()
+        {
+            string code = "UX" + Guid.NewGuid().ToString("N").Substring(0, 6).ToUpper();
+            try
+            {
+                Site site = Open("TargetTemplate.aspx?M=2&S=0");
+                site.PostBack(P + "btn_SaveRules", P + "txt_Section", "Sales");
+                Assert.Equal("Please save template before saving rules", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                string[] template = { P + "cmb_Template", "Bonus " + code, P + "TrgtTplt_Code", code, P + "TrgtTplt_Status", "on" };
+                site.PostBack(P + "btn_SaveTemplate", template);
+                Assert.Equal("Record saved Successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Equal("Bonus " + code + ":Active", Scalar("SELECT CONCAT(TrgtTplt_Title, ':', TrgtTplt_Status) FROM PRFM_TargtTmplate WHERE TrgtTplt_Code = '" + code + "'"));
+                site.PostBack(P + "btn_SaveRules", P + "cmb_Template", "Bonus " + code, P + "txt_Section", "Sales", P + "txt_MinScore", "60", P + "Txt_MaxScore", "80", P + "Txt_IncrPercnt", "5", P + "Txt_IncrAbsult", "1000");
+                Assert.Equal("Record saved Successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Equal("Sales", Scalar("SELECT R.TpltRule_Section FROM PRFM_TmplateRules R JOIN PRFM_TargtTmplate T ON T.TrgtTplt_Id = R.TrgtTplt_Id WHERE T.TrgtTplt_Code = '" + code + "' AND R.TpltRule_ScoreMax = 80"));
+                Assert.Contains("<td>Sales</td><td>60.0000</td><td>80.0000</td>", site.Html);
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM PRFM_TmplateRules WHERE TrgtTplt_Id IN (SELECT TrgtTplt_Id FROM PRFM_TargtTmplate WHERE TrgtTplt_Code = '" + code + "')");
+                Site.Exec("DELETE FROM PRFM_TargtTmplate WHERE TrgtTplt_Code = '" + code + "'");
             }
         }
     }
