@@ -253,6 +253,36 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // The ESS passports: one added in the grid's footer is stored and listed; it needs its country.
+        [Fact]
+        public void PassportInfo_AddsPassport_NeedsCountry()
+        {
+            string k = "U19S" + DateTime.Now.Ticks % 100000000;
+            string token;
+            Site.Exec("INSERT INTO SETUP_CITY (CTY_ID, CTY_CODE, CTY_TITLE) VALUES ('" + k + "', '" + k + "', 'City " + k + "')");
+            Site.Exec("INSERT INTO SETUP_COUNTRY (CON_ID, CON_CODE, CON_TITLE) VALUES ('" + k + "', '" + k + "', 'Land " + k + "')");
+            try
+            {
+                Site site = SignedIn(out token, k);
+                Open(site, token, "Ess/PassportInfo.aspx?M=7&S=0");
+                string f = Regex.Match(site.Html, "name=\"([^\"]+\\$)lnkAddPass\"").Groups[1].Value;
+                string[] passport = { f + "lnkAddPass.x", "1", f + "lnkAddPass.y", "1", f + "txtAddPassNumber", k, f + "txtPassIssueDateAdd$dateInput", "2020-01-10",
+                    f + "txtPassExpiryDateAdd$dateInput", "2030-01-10", f + "ddlAddPassIssuePlace", k };
+                site.PostBack("", passport);
+                Assert.Contains("Please Select Passport of Country", site.Html);
+                site.PostBack("", passport[0], "1", passport[2], "1", f + "txtAddPassNumber", k, passport[6], passport[7], passport[8], passport[9], passport[10], k, f + "ddlAddPassCountry", k);
+                Assert.Equal(1, Site.Exec("UPDATE SETUP_EMP_PASSPORT SET CON_ID = '" + k + "' WHERE EMP_ID = '" + k + "' AND EPT_NUMBER = '" + k + "' AND EPT_ISSUEPLACE = '" + k + "'"));
+                Assert.Contains(">Land " + k + "</span>", site.Html);
+            }
+            finally
+            {
+                foreach (string t in new[] { "SETUP_EMP_PASSPORT", "SETUP_EMPLOYEE" }) Site.Exec("DELETE FROM " + t + " WHERE EMP_ID = '" + k + "'");
+                Site.Exec("DELETE FROM ADMIN_USERS WHERE USER_ID = '" + k + "'");
+                Site.Exec("DELETE FROM SETUP_CITY WHERE CTY_ID = '" + k + "'");
+                Site.Exec("DELETE FROM SETUP_COUNTRY WHERE CON_ID = '" + k + "'");
+            }
+        }
+
         [Fact]
         public void InsurancePlan_IsAdded()
         {
