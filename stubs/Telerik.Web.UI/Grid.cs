@@ -27,8 +27,9 @@ namespace Telerik.Web.UI
 
         internal virtual void InitializeCell(TableCell cell, GridItem item)
         {
-            if (string.IsNullOrEmpty(DataField) || item.DataItem == null) return;
-            object value = DataBinder.GetPropertyValue(item.DataItem, DataField);
+            // The insert row has no record: its boxes start empty.
+            if (string.IsNullOrEmpty(DataField) || (item.DataItem == null && !(item is GridDataInsertItem))) return;
+            object value = item.DataItem == null ? null : DataBinder.GetPropertyValue(item.DataItem, DataField);
             if (item.IsInEditMode && !ReadOnly)
                 cell.Controls.Add(new TextBox { ID = "TB_" + Key, Text = Convert.ToString(value) });
             else
@@ -170,7 +171,8 @@ namespace Telerik.Web.UI
         public List<GridDataItem> Items { get { return items; } }
         public object DataSource { get; set; }
         public GridItem ParentItem { get; internal set; }
-        public bool IsItemInserted { get; set; }
+        // Kept across post-backs, so that the insert row is built again for its own Insert button.
+        public bool IsItemInserted { get { return ViewState["IsItemInserted"] != null && (bool)ViewState["IsItemInserted"]; } set { ViewState["IsItemInserted"] = value; } }
         public bool IsFilterItemExpanded { get; set; }
         public bool ShowFooter { get; set; }
         public int CurrentPageIndex { get; set; }

@@ -1,8 +1,8 @@
 // Stand-in for more of Telerik.Web.UI that the performance (pem/) screens call: the detail tables of a
 // hierarchical grid (under each row of a table that has detail tables, a copy of each is built with that
 // row as its parent, after asking the page for its data through DetailTableDataBind), finding a column by
-// its unique name, the selected indexes counted and read by position, the lowest value of a numeric box
-// and the position of a tab in its strip.
+// its unique name, the selected indexes counted and read by position, the lowest value of a numeric box,
+// the position of a tab in its strip, and the command item of a table (its Add new record button).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -32,6 +32,13 @@ namespace Telerik.Web.UI
         public GridTableViewCollection DetailTables { get { return detailTables; } }
     }
 
+    public enum GridCommandItemDisplay { None, Top, Bottom, TopAndBottom }
+
+    public partial class GridTableView
+    {
+        public GridCommandItemDisplay CommandItemDisplay { get; set; }
+    }
+
     public partial class GridColumnCollection
     {
         public GridColumn FindByUniqueName(string uniqueName) { return Find(c => c.Key == uniqueName); }
@@ -45,6 +52,17 @@ namespace Telerik.Web.UI
         {
             base.OnInit(e);
             ItemDataBound += BuildDetailTables;
+            ItemCreated += AddNewRecordButton;
+        }
+
+        /// <summary>A table with a command item gets its Add new record button (InitInsert) in the header row.</summary>
+        void AddNewRecordButton(object sender, GridItemEventArgs e)
+        {
+            GridTableView table = e.Item.OwnerTableView;
+            if (!(e.Item is GridHeaderItem) || table.CommandItemDisplay == GridCommandItemDisplay.None || !table.CommandItemSettings.ShowAddNewRecordButton) return;
+            TableHeaderCell cell = new TableHeaderCell();
+            cell.Controls.Add(new LinkButton { Text = "Add new record", CommandName = InitInsertCommandName, CausesValidation = false });
+            e.Item.Cells.Add(cell);
         }
 
         /// <summary>Builds, under a bound row, a copy of each detail table of its table with the data the page gives.</summary>

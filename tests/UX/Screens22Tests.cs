@@ -467,6 +467,32 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // The parameters pop-up of a form's section (at the URL the section's button opens) lists its parameters; a new
+        // one added is stored under the section with a numbered code, and deleted again.
+        [Fact]
+        public void AssessmentPaperParam_ListsAddsAndDeletesSectionParameters()
+        {
+            string key = NewKey();
+            int id = new Random().Next(20000, 32000) * 2;
+            Schedule(key, id, "UXT1", DateTime.Now.Year);
+            try
+            {
+                Site site = Open("pem/AssessmentPaperParam.aspx?SectionId=" + id + "&Title=Section+" + key);
+                Assert.Contains("<td>Quality " + key + "</td><td>50.0000</td>", site.Html);
+                site.PostBack(Regex.Match(site.Html, @"RadGrid1\$[\w$]+(?=&#39;,&#39;&#39;\)"">Add new record<)").Value);
+                site.PostBack("");
+                string insert = Regex.Match(site.Html, @"RadGrid1\$[^""]*\$(?=TB_AstPprParm_TITLE)").Value;
+                site.PostBack(Regex.Match(site.Html, @"RadGrid1\$[\w$]+(?=&#39;,&#39;&#39;\)"">Save<)").Value, insert + "TB_AstPprParm_TITLE", "Accuracy " + key, insert + "TB_AstPprParm_Weightage", "20");
+                Assert.Equal("Record Saved Successfully", site.Text("lblMessage"));
+                Assert.Equal("20.0000", Convert.ToString(Scalar("SELECT AstPprParm_Weightage FROM PRFM_ASMNTPAPERPARAM WHERE PLNSCT_ID = " + id + " AND AstPprParm_TITLE = 'Accuracy " + key + "' AND AstPprParm_Code LIKE '0%'")));
+                site.PostBack("");
+                site.PostBack(Regex.Match(site.Html, @"(?<=Accuracy " + key + @"</td>.*?)RadGrid1\$[\w$]+(?=&#39;,&#39;&#39;\)"">Delete<)", RegexOptions.Singleline).Value);
+                Assert.Equal("Record Deleted Successfully", site.Text("lblMessage"));
+                Assert.Equal(2L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM PRFM_ASMNTPAPERPARAM WHERE PLNSCT_ID = " + id)));
+            }
+            finally { Unschedule(key, id); }
+        }
+
         // The other screens open at the URLs their menus and links give, under their title.
         [Theory]
         [InlineData("pem/DefineTargetsBlank.aspx?M=2&S=1", "Define &amp; Mark Target")]
