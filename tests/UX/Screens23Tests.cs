@@ -470,5 +470,29 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Equal(1L, Convert.ToInt64(reporting));
             Assert.Equal("UXJD23 UXA23", placed);
         }
+
+        /// <summary>
+        /// Change reporting: the employees reporting to a manager of a grade are listed, and those ticked are given a new
+        /// functional manager chosen from a grade; their latest placement is updated.
+        /// </summary>
+        [Fact]
+        public void FunctionalReportingChanged()
+        {
+            Employee();
+            Site.Exec("INSERT IGNORE INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('UXB23', 'UXB23', 'Branch', 'Boss', '1'), ('UXR23', 'UXR23', 'Reporting', 'Clerk', '1')");
+            Site.Exec("DELETE FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID IN ('UXB23', 'UXR23')");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_EMPLOYEE, PL_PERIOD, PL_GRADE, JBT_ID_FUNC) VALUES ('UXB23', 'UXB23', 1, 'UXG23', NULL), ('UXR23', 'UXR23', 1, NULL, 'UXA23')");
+            Site.Exec("UPDATE SETUP_EMPLOYEEPLACEMENT SET PL_GRADE = 'UXG23' WHERE EMP_ID = 'UXA23'");
+            Site site = Site.SignedIn();
+            Open(site, "Pers/ChangeReporting.aspx?M=5&S=1");
+            site.PostBack(Content + "ddl_gradeA", Content + "ddl_gradeA", "UXG23");
+            string html = site.PostBack(Content + "ddl_ReportTo", Content + "ddl_ReportTo", "UXA23");
+            string check = System.Text.RegularExpressions.Regex.Match(html, "name=\"([^\"]*chkStatus)\" /></td><td>UXR23<").Groups[1].Value;
+            Assert.Contains("Reporting  Clerk", html);
+            site.PostBack(Content + "ddl_gradeB", Content + "ddl_gradeB", "UXG23");
+            site.PostBack(Content + "Btn_ApplyJD", check, "on", Content + "ddl_newfuncto", "UXB23");
+            Assert.Equal("Record saved Successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+            Assert.Equal("UXB23", Scalar("SELECT JBT_ID_FUNC FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = 'UXR23'"));
+        }
     }
 }

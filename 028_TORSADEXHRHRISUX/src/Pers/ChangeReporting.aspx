@@ -13,15 +13,15 @@
 <a id="show" runat="server">show</a>
 <img id="Img4" runat="server" />
 <asp:Label ID="GradeA" runat="server" />
-<telerik:RadComboBox ID="ddl_gradeA" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="ddl_gradeA" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ddl_gradeA_ClientSelectedIndexChanging"></telerik:RadComboBox>
 <asp:Label ID="lbl_functionalgrade" runat="server" />
-<telerik:RadComboBox ID="ddl_gradeB" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="ddl_gradeB" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ddl_gradeB_ClientSelectedIndexChanging"></telerik:RadComboBox>
 <asp:Label ID="LblFuncTo" runat="server" />
-<telerik:RadComboBox ID="ddl_ReportTo" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="ddl_ReportTo" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ddl_ReportTo_ClientSelectedIndexChanging"></telerik:RadComboBox>
 <asp:Label ID="Lblnewfuncto" runat="server" />
 <telerik:RadComboBox ID="ddl_newfuncto" runat="server"></telerik:RadComboBox>
 <asp:Button ID="Btn_ApplyJD" runat="server" OnClick="Btn_ApplyJD_Click" Text="Btn_ApplyJD" />
 <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel1" runat="server"></telerik:RadAjaxLoadingPanel>
 <telerik:RadAjaxPanel ID="RadAjaxPanel1" runat="server"></telerik:RadAjaxPanel>
-<telerik:RadGrid ID="gvJobPosition" runat="server" OnNeedDataSource="gvJobPosition_NeedDataSource"></telerik:RadGrid>
+<telerik:RadGrid ID="gvJobPosition" runat="server" OnNeedDataSource="gvJobPosition_NeedDataSource"><Columns><telerik:GridTemplateColumn UniqueName="Select"><ItemTemplate><asp:CheckBox ID="chkStatus" runat="server" /></ItemTemplate></telerik:GridTemplateColumn><telerik:GridBoundColumn DataField="EMP_ID" UniqueName="EMP_ID" Display="false" /><telerik:GridBoundColumn DataField="pl_employee" UniqueName="EMP_CODE" HeaderText="Code" /><telerik:GridBoundColumn DataField="EmpFullName" UniqueName="EmpFullName" HeaderText="Employee" /></Columns></telerik:RadGrid>
 </asp:Content>
