@@ -13,7 +13,7 @@
 //   NEWID()                          -> UUID()
 //   dbo.T / [dbo].T                  -> T
 //   'a\b' (backslash in a literal)    -> 'a\\b' 
-//   'dd/Mon/yyyy' (a date literal)   -> 'yyyy-mm-dd'
+//   'dd/Mon/yyyy[ hh:mm:ss AM]' (a date literal) -> 'yyyy-mm-dd[ HH:mm:ss]'
 //   column = '12/13/2026', column BETWEEN CONVERT(VARCHAR(10), '12/1/2026 ...', 101) AND ... -> 'yyyy-mm-dd'
 //   VALUES (..., CONVERT(VARCHAR(10), '12/13/2026', 101), ...) -> 'yyyy-mm-dd'
 //   JOIN t INT ON ... INT.c (a table alias MariaDB reserves) -> "INT"
@@ -151,13 +151,14 @@ namespace SqlServer
             return pieces;
         }
 
-        /// <summary>A date literal 'dd/Mon/yyyy' (SQL Server reads it as a date) as 'yyyy-mm-dd'.</summary>
+        /// <summary>A date literal 'dd/Mon/yyyy[ hh:mm:ss AM]' (SQL Server reads it as a date) as 'yyyy-mm-dd[ HH:mm:ss]'.</summary>
         static string DayMonthYear(string literal)
         {
-            Match m = Regex.Match(literal, @"^'(\d{1,2})/([A-Za-z]{3})/(\d{4})'$");
+            Match m = Regex.Match(literal, @"^'(\d{1,2})/([A-Za-z]{3})/(\d{4})( \d{2}:\d{2}:\d{2} [AP]M)?'$");
             DateTime date;
-            return m.Success && DateTime.TryParseExact(m.Groups[1].Value.PadLeft(2, '0') + " " + m.Groups[2].Value + " " + m.Groups[3].Value, "dd MMM yyyy",
-                System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out date) ? "'" + date.ToString("yyyy-MM-dd") + "'" : literal;
+            return m.Success && DateTime.TryParseExact(m.Groups[1].Value.PadLeft(2, '0') + " " + m.Groups[2].Value + " " + m.Groups[3].Value + m.Groups[4].Value,
+                m.Groups[4].Success ? "dd MMM yyyy hh:mm:ss tt" : "dd MMM yyyy", System.Globalization.CultureInfo.InvariantCulture,
+                System.Globalization.DateTimeStyles.None, out date) ? "'" + date.ToString(m.Groups[4].Success ? "yyyy-MM-dd HH:mm:ss" : "yyyy-MM-dd") + "'" : literal;
         }
 
         static char At(string s, int i) { return i >= 0 && i < s.Length ? s[i] : '\0'; }

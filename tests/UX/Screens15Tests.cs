@@ -527,5 +527,55 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Equal(message, site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
             Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM RECT_CANDIDATESTATUSHISTORY WHERE CND_ID IN ('UX15C1', 'UX15C2')")));
         }
+            /// <summary>A training request of a one-field template (its data and history tables as the template creates them), at stage 1 of a two-stage work flow offering approve and reject, submitted by the test user.</summary>
+        static void TemplateRequest()
+        {
+            Site.Exec("DELETE FROM SETUP_WF WHERE WF_ID = 'UX15W2'");
+            Site.Exec("DELETE FROM SETUP_WF_STAGES WHERE WF_ID = 'UX15W2'");
+            Site.Exec("DELETE FROM SETUP_WF_STAGEACTIONS WHERE WSG_ID = 'UX15S2'");
+            Site.Exec("INSERT INTO SETUP_WF (WF_ID, WF_TITLE, WF_NOOFSTAGES, WF_STATUS, WFE_ID, WF_EMAILINTIMATION, CPY_ID) VALUES ('UX15W2', 'Training request flow', 2, 'A', 1, 0, 1)");
+            Site.Exec("INSERT INTO SETUP_WF_STAGES (WSG_ID, WF_ID, WSG_SEQUENCENO, WSG_TITLE, WSG_ACTORS, WSG_ACTOR_MODIFY, CPY_ID) VALUES ('UX15S2', 'UX15W2', 1, 'Review', 1, 0, 1)");
+            Site.Exec("INSERT INTO SETUP_WF_STAGEACTIONS (WSG_ID, WAC_ID, CPY_ID) VALUES ('UX15S2', '4', 1), ('UX15S2', '2', 1)");
+            Site.Exec("DELETE FROM WF_TEMPLATE WHERE TMP_ID = 'UX15T'");
+            Site.Exec("DELETE FROM WF_TEMPLATE_FIELDS WHERE TMP_ID = 'UX15T'");
+            Site.Exec("INSERT INTO WF_TEMPLATE (TMP_ID, TMP_NAME, TMP_TABLENAME, TMP_ACTIVE, WF_ID, TMP_TABLECREATED, TMP_REQUIRE_DETAIL_EXP, TMP_EVIDENCE_TAG, TMP_PRINT_TAG, CPY_ID) VALUES ('UX15T', 'Training request', 'T_UX15REQ', 'Y', 'UX15W2', 1, 0, 0, 0, 1)");
+            Site.Exec("INSERT INTO WF_TEMPLATE_FIELDS (FLD_ID, FLD_CAPTION, TMP_ID, FTYP_ID, FELMNT_ID, FLD_ROWCOUNT, FLD_COLUMNCOUNT, FLD_REQUIRED, FLD_MULTISELECT, FLD_SELECTSIZE, FLD_SORTORDER, CPY_ID) VALUES ('UX15F1', 'Reason', 'UX15T', '1', '1', 1, 40, 1, 0, 200, 1, 1)");
+            Site.Exec("CREATE TABLE IF NOT EXISTS T_UX15REQ (WF_ID VARCHAR(40) NOT NULL, TMP_ID VARCHAR(40) NOT NULL, FLD_SEQUENCENO INT NOT NULL, FLD_REQ_CANCEL INT NULL, FLD_CURRENT_STAGE INT NULL, FLD_COMPLETED INT NULL, FLD_REASON VARCHAR(200) NULL, CREATOR_EMP_ID VARCHAR(100) NULL)");
+            Site.Exec("CREATE TABLE IF NOT EXISTS H_UX15REQ (SERIAL_NO INT NOT NULL, TMP_ID VARCHAR(40) NOT NULL, FLD_SEQUENCENO INT NOT NULL, EMP_ID VARCHAR(40) NULL, CLP_ID VARCHAR(40) NULL, HIS_COMMENTS VARCHAR(200) NULL, HIS_SHOW_COMMENT INT NULL, HIS_STATUS VARCHAR(100) NULL, HIS_SUBMIT_DATE DATETIME NULL, HIS_EVIDENCE_TAG INT NULL, CREATOR_EMP_ID VARCHAR(100) NULL)");
+            Site.Exec("DELETE FROM T_UX15REQ");
+            Site.Exec("DELETE FROM H_UX15REQ");
+            Site.Exec("INSERT INTO T_UX15REQ VALUES ('UX15W2', 'UX15T', 1, 0, 1, 0, 'Excel course', 'UXT1')");
+            Site.Exec("INSERT INTO H_UX15REQ VALUES (1, 'UX15T', 1, 'UXT1', '12', 'please approve', 1, 'Submitted', '2026-12-01 10:00', 0, 'UXT1')");
+        }
+
+        const string RequestPath = "Ess/ActionOnRequest.aspx?M=7&S=7&TmpName=Training%20request&TableName=T_UX15REQ&TMPID=UX15T&SeqNo=1&WFId=UX15W2&Grid=Inbox&CurrStageNo=1";
+
+        /// <summary>An action taken on a template request (from the inbox) is stored in its history with the status the action gives, moves it to the next stage and is listed.</summary>
+        [Fact]
+        public void TemplateRequestApprovedToTheNextStage()
+        {
+            TemplateRequest();
+            string token;
+            Site site = SignedIn(out token);
+            Open(site, RequestPath, token);
+            Assert.Contains("<b>Reason</b></span></td><td align=\"left\" style=\"width:35%;\"><span class=\"lbl\">Excel course</span>", site.Html);
+            site.PostBack("btnSubmitRequest", "btnSubmitRequest", "Submit", "ddlAction", "4,Approved", "txtComment", "Go ahead", "chkComment", "on");
+            Assert.Equal("Record Saved Successfully", site.Text("lblMessage"));
+            Assert.Equal(2, Convert.ToInt32(Scalar("SELECT FLD_CURRENT_STAGE FROM T_UX15REQ WHERE TMP_ID = 'UX15T' AND FLD_SEQUENCENO = 1")));
+            Assert.Equal("Approved Go ahead UXT1 " + DateTime.Now.ToString("yyyy-MM-dd"), Scalar("SELECT CONCAT(HIS_STATUS, ' ', HIS_COMMENTS, ' ', CREATOR_EMP_ID, ' ', DATE(HIS_SUBMIT_DATE)) FROM H_UX15REQ WHERE SERIAL_NO = 2"));
+            Assert.Contains("<td>Approved</td><td>Test User</td>", site.Html);
+        }
+
+        [Fact]
+        public void TemplateRequestActionRefusedWithoutAction()
+        {
+            TemplateRequest();
+            string token;
+            Site site = SignedIn(out token);
+            Open(site, RequestPath, token);
+            site.PostBack("btnSubmitRequest", "btnSubmitRequest", "Submit", "ddlAction", "0", "txtComment", "Go ahead");
+            Assert.Equal("Please Select Action", site.Text("lblMessage"));
+            Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM H_UX15REQ")));
+        }
     }
 }
