@@ -158,7 +158,6 @@ namespace TORSADEX.HR.HRIS.UX.Tests
 
         // The other screens of the issue open at their URLs, signed in, their load run through to their title.
         [Theory]
-        [InlineData("rec/RequestTracking.aspx?M=1&S=1", "Request Tracking")]
         [InlineData("rec/Scheduling.aspx?M=1&S=2", "Scheduling")]
         [InlineData("SeeAllReaquest.aspx?M=1&S=1", "All Open Hiring Request")]
         [InlineData("Ess/SkillInfo.aspx?M=7&S=0", "Skill Information")]
@@ -472,6 +471,41 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             {
                 Site.Exec("DELETE FROM PRFM_TmplateRules WHERE TrgtTplt_Id IN (SELECT TrgtTplt_Id FROM PRFM_TargtTmplate WHERE TrgtTplt_Code = '" + code + "')");
                 Site.Exec("DELETE FROM PRFM_TargtTmplate WHERE TrgtTplt_Code = '" + code + "'");
+            }
+        }
+
+        // The hiring request tracking: a search by request number lists the request the user raised (on its workflow's
+        // last stage) with job, department, section, type and status; a drafted request is deleted, another refused.
+        [Theory]
+        [InlineData(0, "Drafted", "", 0)]
+        [InlineData(3, "Approved", "Only Drafted request can be deleted.", 1)]
+        public void RequestTracking_SearchListsRequest_OnlyDraftedDeleted(int status, string shown, string message, int left)
+        {
+            string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8), req = (880000 + new Random().Next(99999)).ToString();
+            Site.Exec("INSERT INTO SETUP_DEPARTMENT (DPT_ID, DPT_CODE, DPT_TITLE) VALUES ('" + id + "', '" + id + "', 'Dept " + id + "')");
+            Site.Exec("INSERT INTO SETUP_SECTION (SEC_ID, DPT_ID, SEC_CODE, SEC_TITLE) VALUES ('" + id + "', '" + id + "', '" + id + "', 'Sec " + id + "')");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEETYPE (EMT_ID, EMT_CODE, EMT_TITLE) VALUES ('" + id + "', '" + id + "', 'Permanent')");
+            Site.Exec("INSERT INTO JPFL_JD (JD_ID, JD_CODE, JD_TITLE) VALUES ('" + id + "', '" + id + "', 'Welder " + id + "')");
+            Site.Exec("INSERT INTO SETUP_WF (WF_ID, WF_NOOFSTAGES, WF_TITLE, WF_STATUS, CPY_ID) VALUES ('" + id + "', 1, 'Hiring', 'A', 1)");
+            Site.Exec("INSERT INTO SETUP_WF_STAGES (WSG_ID, WF_ID, WSG_SEQUENCENO, WSG_TITLE, WSG_ACTORS, CPY_ID) VALUES ('" + id + "', '" + id + "', 1, 'HR', 0, 1)");
+            Site.Exec("INSERT INTO RECT_REQUEST1 (REQ_ID, WF_ID, REQ_CURRENTSTAGE, JD_ID, DPT_ID, SEC_ID, EMT_ID, REQ_STATUS, REQ_ACTIVE, REQ_DATE, REQ_JOBS, REQ_EXP_JOINING, REQ_EXP_SALARY_FROM, REQ_EXP_SALARY_TO) " +
+                "VALUES (" + req + ", '" + id + "', 1, '" + id + "', '" + id + "', '" + id + "', '" + id + "', " + status + ", 1, '2026-12-01', 3, '2099-01-01', 50000, 70000)");
+            Site.Exec("INSERT INTO RECT_REQUEST2 (REQ_ID, REQ_SEQUENCE, REQ_ACTION_BY, REQ_ACTION, REQ_ACTION_DATETIME) VALUES (" + req + ", 1, 'uxtester', " + status + ", NOW())");
+            try
+            {
+                Site site = Open("rec/RequestTracking.aspx?M=1&S=1");
+                site.PostBack(P + "btnSearch", P + "TXT_REQID", req);
+                Assert.Contains("<td>" + req + "</td><td>Welder " + id + "</td><td>Dept " + id + "</td><td>Sec " + id + "</td><td>Permanent</td><td>3</td><td>" + shown + "</td>", site.Html);
+                site.PostBack(P + "RadGrid1$ctl02$ctl00", P + "TXT_REQID", req);
+                Assert.Equal(message, site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Equal((long)left, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM RECT_REQUEST1 WHERE REQ_ID = " + req)));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM RECT_REQUEST2 WHERE REQ_ID = " + req);
+                Site.Exec("DELETE FROM RECT_REQUEST1 WHERE REQ_ID = " + req);
+                foreach (string t in new[] { "SETUP_WF_STAGES WHERE WSG_ID", "SETUP_WF WHERE WF_ID", "JPFL_JD WHERE JD_ID", "SETUP_EMPLOYEETYPE WHERE EMT_ID", "SETUP_SECTION WHERE SEC_ID", "SETUP_DEPARTMENT WHERE DPT_ID" })
+                    Site.Exec("DELETE FROM " + t + " = '" + id + "'");
             }
         }
     }

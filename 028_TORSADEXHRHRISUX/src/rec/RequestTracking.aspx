@@ -23,7 +23,7 @@
 <asp:Label ID="lbl_JobDescription" runat="server" />
 <telerik:RadComboBox ID="ddlJobPosition" runat="server"></telerik:RadComboBox>
 <asp:Label ID="lbl_RequestStatus" runat="server" />
-<telerik:RadComboBox ID="ddlRequestStatus" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="ddlRequestStatus" runat="server"><Items><telerik:RadComboBoxItem Text="Please Select" Value="-1" /><telerik:RadComboBoxItem Text="Drafted" Value="0" /><telerik:RadComboBoxItem Text="Submitted" Value="1" /><telerik:RadComboBoxItem Text="Hold" Value="2" /><telerik:RadComboBoxItem Text="Approved" Value="3" /><telerik:RadComboBoxItem Text="Rejected" Value="4" /><telerik:RadComboBoxItem Text="Return" Value="5" /><telerik:RadComboBoxItem Text="Published" Value="7" /><telerik:RadComboBoxItem Text="Closed (hired)" Value="8" /><telerik:RadComboBoxItem Text="Closed (not hired)" Value="9" /></Items></telerik:RadComboBox>
 <asp:Label ID="Label1" runat="server" />
 <asp:CheckBox ID="chkMyActions" runat="server" Text="chkMyActions" />
 <table><tr id="trMyActions" runat="server"><td></td></tr></table>
@@ -35,5 +35,5 @@
 <telerik:RadDatePicker ID="rdpActionDateTo" runat="server"></telerik:RadDatePicker>
 <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel1" runat="server"></telerik:RadAjaxLoadingPanel>
 <telerik:RadAjaxPanel ID="RadAjaxPanel1" runat="server"></telerik:RadAjaxPanel>
-<telerik:RadGrid ID="RadGrid1" runat="server" OnNeedDataSource="RadGrid1_NeedDataSource"></telerik:RadGrid>
+<telerik:RadGrid ID="RadGrid1" runat="server" OnNeedDataSource="RadGrid1_NeedDataSource" OnDeleteCommand="RadGrid_DeleteRecord" OnItemDataBound="HiringRequestOnItemDataBound"><MasterTableView DataKeyNames="REQ_ID"><Columns><telerik:GridBoundColumn UniqueName="REQ_ID" DataField="REQ_ID" HeaderText="Request No" /><telerik:GridBoundColumn UniqueName="JD_TITLE" DataField="JD_TITLE" HeaderText="Job" /><telerik:GridBoundColumn UniqueName="DPT_TITLE" DataField="DPT_TITLE" HeaderText="Department" /><telerik:GridBoundColumn UniqueName="SEC_TITLE" DataField="SEC_TITLE" HeaderText="Section" /><telerik:GridBoundColumn UniqueName="EMT_TITLE" DataField="EMT_TITLE" HeaderText="Employee Type" /><telerik:GridBoundColumn UniqueName="REQ_JOBS" DataField="REQ_JOBS" HeaderText="Positions" /><telerik:GridBoundColumn UniqueName="ACTION" DataField="ACTION" HeaderText="Status" /><telerik:GridBoundColumn UniqueName="REQ_STATUS" DataField="REQ_STATUS" HeaderText="REQ_STATUS" Display="false" /><telerik:GridBoundColumn UniqueName="TotalApp" DataField="TotalApp" HeaderText="Applicants" /><telerik:GridBoundColumn UniqueName="TotalHired" DataField="TotalHired" HeaderText="Hired" /><telerik:GridBoundColumn UniqueName="DUEDAYS" DataField="DUEDAYS" HeaderText="Due Days" /><telerik:GridBoundColumn UniqueName="OVERDAYS" DataField="OVERDAYS" HeaderText="Over Days" /><telerik:GridTemplateColumn UniqueName="Edit"><ItemTemplate><asp:ImageButton ID="lnkEdit" runat="server" AlternateText="Edit" /></ItemTemplate></telerik:GridTemplateColumn><telerik:GridButtonColumn UniqueName="Delete" CommandName="Delete" Text="Delete" /></Columns></MasterTableView></telerik:RadGrid>
 </asp:Content>
