@@ -31,3 +31,12 @@ ALTER TABLE RPT_VU_EMPLOYEE ADD COLUMN IF NOT EXISTS EMP_JOINDATENEW DATETIME, A
 -- Assign JD (Employee.InsertAssignJD) and the ESS JD save insert five values without a column list into SETUP_EMP_JD_DETAIL,
 -- while the reporting list reads its jd_id by name: jd_id is left out of the table's implicit column list.
 ALTER TABLE SETUP_EMP_JD_DETAIL MODIFY COLUMN jd_id VARCHAR(50) NULL INVISIBLE;
+-- A request's action (Employee.InsertDocumentRequestDetail) inserts nine values without a column list into DOCS_REQUEST2:
+-- request, sequence, actor, date, comments, submitted to, action, company, stage.
+ALTER TABLE DOCS_REQUEST2 ADD COLUMN IF NOT EXISTS Req_SubmitTo VARCHAR(50) AFTER Req_Comments, MODIFY COLUMN Req_Action TEXT AFTER Req_SubmitTo,
+  ADD COLUMN IF NOT EXISTS CPY_ID INT AFTER Req_Action, ADD COLUMN IF NOT EXISTS Req_CurrentStage INT AFTER CPY_ID;
+-- The document request workflow: one stage whose actor accepts or rejects the request (DocumentRequestAction).
+INSERT IGNORE INTO SETUP_WF (WF_ID, WF_TITLE, WF_NOOFSTAGES, WF_STATUS, CPY_ID, WFE_ID) VALUES ('ESSDR', 'Document Request', 1, 'A', 1, NULL);
+INSERT IGNORE INTO SETUP_WF_STAGES (WSG_ID, WF_ID, WSG_SEQUENCENO, WSG_TITLE, WSG_ACTORS, WSG_ACTOR_MODIFY, CPY_ID) VALUES ('ESSDR1', 'ESSDR', 1, 'Approver', 1, 0, 1);
+INSERT INTO SETUP_WF_STAGEACTIONS (WSG_ID, WAC_ID, CPY_ID) SELECT 'ESSDR1', a.WAC_ID, 1 FROM SYS_SETUP_WF_ACTIONS a WHERE a.WAC_ID IN ('1', '2')
+  AND NOT EXISTS (SELECT 1 FROM SETUP_WF_STAGEACTIONS x WHERE x.WSG_ID = 'ESSDR1' AND x.WAC_ID = a.WAC_ID);

@@ -494,5 +494,37 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Equal("Record saved Successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
             Assert.Equal("UXB23", Scalar("SELECT JBT_ID_FUNC FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = 'UXR23'"));
         }
+
+        /// <summary>
+        /// Document request action: the approver accepts a document request at the last stage of its workflow; the action is
+        /// recorded, and the uploaded document is posted to the employee's documents with the request marked approved.
+        /// Without a comment the action is refused and nothing changes.
+        /// </summary>
+        [Theory]
+        [InlineData("Verified and fine", "Status updated Successfully", "2 3 1", 1)]
+        [InlineData("", "please write comment", "1 1 0", 0)]
+        public void DocumentRequestAccepted(string comment, string message, string request, long posted)
+        {
+            int id = 23000000 + DateTime.Now.Second * 10000 + DateTime.Now.Millisecond * 10;
+            string guid = Guid.NewGuid().ToString();
+            Site.Exec("INSERT INTO DOCS_REQUEST1 (DOC_REQUEST_ID, DOC_CURRENTSTAGE, DOC_STATUS, DOC_POST, DOC_GUID) VALUES ('" + id + "', '1', '1', '0', '" + guid + "')");
+            Site.Exec("INSERT INTO DOCUMENT_TEMP (DOC_GUID, EMP_ID, DOC_FILENAME, DOC_TYPE, DOC_EXT, DOC_DESC, DOC_VIEW_RIGHTS) VALUES ('" + guid + "', 'UXT1', 'degree.pdf', 'application/pdf', '.pdf', 'Degree', 1)");
+            Site site = Site.SignedIn();
+            Open(site, "Ess/DocumentRequestAction.aspx?M=7&S=7&TmpName=Documentation&TableName=DOCS_REQUEST1&TMPID=" + id + "&SeqNo=" + id + "&WFId=ESSDR&Grid=Inbox&CurrStageNo=1&emp_id=UXT1&emp_code=UXT1&action=Submitted&HisFlag=0&Comment=");
+            string accept = System.Text.RegularExpressions.Regex.Match(site.Html, "<option value=\"(1,[^\"]*)\">Accept<").Groups[1].Value;
+            site.PostBack("btnSubmitRequest", "ddlAction", accept, "txtComment", comment);
+            string shown = site.Text("lblMessage");
+            object state = Scalar("SELECT CONCAT(DOC_CURRENTSTAGE, ' ', DOC_STATUS, ' ', DOC_POST) FROM DOCS_REQUEST1 WHERE DOC_REQUEST_ID = '" + id + "'");
+            object actions = Scalar("SELECT COUNT(*) FROM DOCS_REQUEST2 WHERE DOC_REQUEST_ID = '" + id + "' AND Req_Actionby = 'UXT1' AND Req_Comments = 'Verified and fine' AND Req_CurrentStage = 2");
+            object documents = Scalar("SELECT COUNT(*) FROM SETUP_EMPLOYEE_DOCS WHERE DOC_GUID = '" + guid + "' AND EMP_ID = 'UXT1'");
+            Site.Exec("DELETE FROM SETUP_EMPLOYEE_DOCS WHERE DOC_GUID = '" + guid + "'");
+            Site.Exec("DELETE FROM DOCUMENT_TEMP WHERE DOC_GUID = '" + guid + "'");
+            Site.Exec("DELETE FROM DOCS_REQUEST2 WHERE DOC_REQUEST_ID = '" + id + "'");
+            Site.Exec("DELETE FROM DOCS_REQUEST1 WHERE DOC_REQUEST_ID = '" + id + "'");
+            Assert.Equal(message, shown);
+            Assert.Equal(request, state);
+            Assert.Equal(posted, Convert.ToInt64(actions));
+            Assert.Equal(posted, Convert.ToInt64(documents));
+        }
     }
 }
