@@ -159,7 +159,6 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         // The other screens of the issue open at their URLs, signed in, their load run through to their title.
         [Theory]
         [InlineData("rec/Scheduling.aspx?M=1&S=2", "Scheduling")]
-        [InlineData("SeeAllReaquest.aspx?M=1&S=1", "All Open Hiring Request")]
         [InlineData("Ess/SkillInfo.aspx?M=7&S=0", "Skill Information")]
         [InlineData("pem/TaskManagement.aspx?M=2&S=0", "Task Management")]
         public void Screen_Opens_WithItsTitle(string path, string title)
@@ -505,6 +504,37 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Site.Exec("DELETE FROM RECT_REQUEST2 WHERE REQ_ID = " + req);
                 Site.Exec("DELETE FROM RECT_REQUEST1 WHERE REQ_ID = " + req);
                 foreach (string t in new[] { "SETUP_WF_STAGES WHERE WSG_ID", "SETUP_WF WHERE WF_ID", "JPFL_JD WHERE JD_ID", "SETUP_EMPLOYEETYPE WHERE EMT_ID", "SETUP_SECTION WHERE SEC_ID", "SETUP_DEPARTMENT WHERE DPT_ID" })
+                    Site.Exec("DELETE FROM " + t + " = '" + id + "'");
+            }
+        }
+
+        // All open hiring requests: a department's search lists its open request awaiting the user (actor of its stage),
+        // marked for action, with job, positions, status, last actor and salary range; a closed request is left out.
+        [Fact]
+        public void SeeAllRequests_DepartmentSearch_ListsOpenRequestsAwaitingUser()
+        {
+            string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            int req = 880000 + new Random().Next(99998);
+            Site.Exec("INSERT INTO SETUP_DEPARTMENT (DPT_ID, DPT_CODE, DPT_TITLE) VALUES ('" + id + "', '" + id + "', 'Dept " + id + "')");
+            Site.Exec("INSERT INTO JPFL_JD (JD_ID, JD_CODE, JD_TITLE) VALUES ('" + id + "', '" + id + "', 'Welder')");
+            Site.Exec("INSERT INTO SETUP_WF (WF_ID, WF_NOOFSTAGES, WF_TITLE, WF_STATUS, CPY_ID) VALUES ('" + id + "', 1, 'Hiring', 'A', 1)");
+            Site.Exec("INSERT INTO SETUP_WF_STAGES (WSG_ID, WF_ID, WSG_SEQUENCENO, WSG_TITLE, WSG_ACTORS, CPY_ID) VALUES ('" + id + "', '" + id + "', 1, 'HR', 1, 1)");
+            Site.Exec("INSERT INTO SETUP_WF_STAGEACTIONSEMP (WSG_ID, EMP_ID, CPY_ID) VALUES ('" + id + "', 'UXT1', 1)");
+            Site.Exec("INSERT INTO RECT_REQUEST1 (REQ_ID, WF_ID, REQ_CURRENTSTAGE, JD_ID, DPT_ID, REQ_STATUS, REQ_ACTIVE, REQ_DATE, REQ_JOBS, REQ_CLOSURE, REQ_EXP_SALARY_FROM, REQ_EXP_SALARY_TO) VALUES " +
+                "(" + req + ", '" + id + "', 1, '" + id + "', '" + id + "', 1, 1, '2026-12-01', 2, '2027-01-31', 50000, 70000), (" + (req + 1) + ", '" + id + "', 1, '" + id + "', '" + id + "', 8, 1, '2026-12-01', 1, '2027-01-31', 1, 2)");
+            Site.Exec("INSERT INTO RECT_REQUEST2 (REQ_ID, REQ_SEQUENCE, REQ_ACTION_BY, REQ_ACTION, REQ_ACTION_DATETIME) VALUES (" + req + ", 1, 'uxtester', 1, NOW()), (" + (req + 1) + ", 1, 'uxtester', 8, NOW())");
+            try
+            {
+                Site site = Open("SeeAllReaquest.aspx?M=1&S=1");
+                site.PostBack(P + "btnSearch", P + "cmbSearchDepartment", id);
+                Assert.Contains("<tr><td>**</td><td>" + req + "</td><td>Welder</td><td>Dept " + id + "</td><td>2</td><td>Submited</td><td>Test User</td><td>50000 - 70000</td>", site.Html);
+                Assert.DoesNotContain("<td>" + (req + 1) + "</td>", site.Html);
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM RECT_REQUEST2 WHERE REQ_ID IN (" + req + ", " + (req + 1) + ")");
+                Site.Exec("DELETE FROM RECT_REQUEST1 WHERE REQ_ID IN (" + req + ", " + (req + 1) + ")");
+                foreach (string t in new[] { "SETUP_WF_STAGEACTIONSEMP WHERE WSG_ID", "SETUP_WF_STAGES WHERE WSG_ID", "SETUP_WF WHERE WF_ID", "JPFL_JD WHERE JD_ID", "SETUP_DEPARTMENT WHERE DPT_ID" })
                     Site.Exec("DELETE FROM " + t + " = '" + id + "'");
             }
         }
