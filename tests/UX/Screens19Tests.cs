@@ -283,6 +283,37 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // The ESS qualifications: one added (add tab) is stored as a request pending approval and listed; it needs its result.
+        [Fact]
+        public void QualificationInfo_AddIsRequested_NeedsResult()
+        {
+            string k = "U19Q" + DateTime.Now.Ticks % 100000000;
+            string token;
+            Site.Exec("INSERT INTO SETUP_QUALIFICATION (QLF_ID, QLF_CODE, QLF_TITLE) VALUES ('" + k + "', '" + k + "', 'Degree " + k + "')");
+            Site.Exec("INSERT INTO SETUP_INSTITUTE (IST_ID, IST_CODE, IST_NAME, IST_STATUS) VALUES ('" + k + "', '" + k + "', 'Institute " + k + "', 1)");
+            try
+            {
+                Site site = SignedIn(out token, k);
+                Open(site, token, "Ess/QualificationInfo.aspx?M=7&S=0");
+                site.PostBack(P + "RadTabStrip1", "__EVENTARGUMENT", "1");
+                string[] form = { P + "ddlEditQualification", k, P + "ddlEditInstitute", k, P + "EQL_MAJOR", "Math", P + "txtAddQualificationPassOut", "2010", P + "txtAddQualificationResult", "" };
+                site.PostBack(P + "SaveChanges", form);
+                Assert.Contains("Please Enter Result", site.Html);
+                form[9] = "A";
+                site.PostBack(P + "SaveChanges", form);
+                Assert.Equal(1, Site.Exec("UPDATE SETUP_EMP_QUAL_PENDING SET ACTION_TAG = 'Submit' WHERE EMP_ID = '" + k + "' AND QLF_ID = '" + k + "' AND IST_ID = '" + k + "' AND EQL_RESULT = 'A' AND ACTION_TAG = 'Submit'"));
+                Assert.Contains(">Degree " + k + "</span>", site.Html);
+            }
+            finally
+            {
+                foreach (string t in new[] { "SETUP_EMP_QUAL_PENDING", "HRMS_SYNCLOG", "SETUP_EMPLOYEE" }) Site.Exec("DELETE FROM " + t + " WHERE EMP_ID = '" + k + "'");
+                Site.Exec("DELETE FROM ADMIN_MAILQUEUE WHERE MQ_FROM = '" + k + "@example.com'");
+                Site.Exec("DELETE FROM ADMIN_USERS WHERE USER_ID = '" + k + "'");
+                Site.Exec("DELETE FROM SETUP_QUALIFICATION WHERE QLF_ID = '" + k + "'");
+                Site.Exec("DELETE FROM SETUP_INSTITUTE WHERE IST_ID = '" + k + "'");
+            }
+        }
+
         [Fact]
         public void InsurancePlan_IsAdded()
         {
