@@ -160,7 +160,6 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         [Theory]
         [InlineData("rec/Scheduling.aspx?M=1&S=2", "Scheduling")]
         [InlineData("Ess/SkillInfo.aspx?M=7&S=0", "Skill Information")]
-        [InlineData("pem/TaskManagement.aspx?M=2&S=0", "Task Management")]
         public void Screen_Opens_WithItsTitle(string path, string title)
         {
             Site site = Open(path);
@@ -536,6 +535,33 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Site.Exec("DELETE FROM RECT_REQUEST1 WHERE REQ_ID IN (" + req + ", " + (req + 1) + ")");
                 foreach (string t in new[] { "SETUP_WF_STAGEACTIONSEMP WHERE WSG_ID", "SETUP_WF_STAGES WHERE WSG_ID", "SETUP_WF WHERE WF_ID", "JPFL_JD WHERE JD_ID", "SETUP_DEPARTMENT WHERE DPT_ID" })
                     Site.Exec("DELETE FROM " + t + " = '" + id + "'");
+            }
+        }
+
+        // The task management: the user's functional team is offered; the tasks of the team member chosen are listed
+        // with their date, activity, task, duration and comment; with nobody chosen none are.
+        [Fact]
+        public void TaskManagement_TeamMemberChosen_ListsTasks()
+        {
+            string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            int task = 880000 + new Random().Next(99999);
+            Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('" + id + "', '" + id + "', 'Tom', 'Teammate', '1')");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD, JBT_ID_FUNC) VALUES ('" + id + "', 202601, 'UXT1')");
+            Site.Exec("INSERT INTO PRFM_TASKMANAGEMENT (TS_ID, EMP_ID, TS_ACTIVITY, TS_TASK, TS_START_DATE, TS_DURATION, TS_COMMENT) VALUES (" + task + ", '" + id + "', 'Audit', 'Stock count', '2026-12-01', 3, 'On site')");
+            try
+            {
+                Site site = Open("pem/TaskManagement.aspx?M=2&S=0");
+                Assert.Contains("<option value=\"" + id + "\">Tom  Teammate----(" + id + ")</option>", site.Html);
+                site.PostBack(P + "btnSearch");
+                Assert.DoesNotContain("Stock count", site.Html);
+                site.PostBack(P + "btnSearch", P + "lsbRequest", id);
+                Assert.Contains("<td>Tom  Teammate</td><td>01-Dec-2026</td><td>Audit</td><td>Stock count</td><td>3</td>", site.Html);
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM PRFM_TASKMANAGEMENT WHERE TS_ID = " + task);
+                Site.Exec("DELETE FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = '" + id + "'");
+                Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + id + "'");
             }
         }
     }
