@@ -40,3 +40,5 @@ INSERT IGNORE INTO SETUP_WF (WF_ID, WF_TITLE, WF_NOOFSTAGES, WF_STATUS, CPY_ID, 
 INSERT IGNORE INTO SETUP_WF_STAGES (WSG_ID, WF_ID, WSG_SEQUENCENO, WSG_TITLE, WSG_ACTORS, WSG_ACTOR_MODIFY, CPY_ID) VALUES ('ESSDR1', 'ESSDR', 1, 'Approver', 1, 0, 1);
 INSERT INTO SETUP_WF_STAGEACTIONS (WSG_ID, WAC_ID, CPY_ID) SELECT 'ESSDR1', a.WAC_ID, 1 FROM SYS_SETUP_WF_ACTIONS a WHERE a.WAC_ID IN ('1', '2')
   AND NOT EXISTS (SELECT 1 FROM SETUP_WF_STAGEACTIONS x WHERE x.WSG_ID = 'ESSDR1' AND x.WAC_ID = a.WAC_ID);
+-- A staff loan type of the payroll setup (StaffLoanSetup offers house building products for the first type listed).
+INSERT IGNORE INTO loan_title_setup (lt_sloan_type, lt_sloan_description) VALUES ('SLHB', 'Advance House Building');
