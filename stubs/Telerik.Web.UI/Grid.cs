@@ -24,6 +24,8 @@ namespace Telerik.Web.UI
         public string DataField { get; set; }
         public string DataFormatString { get; set; }
         internal string Key { get { return UniqueName ?? DataField; } }
+        // Made by the grid from its data (AutoGenerateColumns), made again on each build.
+        internal bool Generated;
 
         internal virtual void InitializeCell(TableCell cell, GridItem item)
         {
@@ -191,6 +193,14 @@ namespace Telerik.Web.UI
         internal void Build(IEnumerable data, ICollection<int> editIndexes)
         {
             Rows.Clear(); items.Clear(); dataKeyValues.Clear(); InsertItem = null;
+            // AutoGenerateColumns: a bound column for each column of the data the markup does not declare, after the declared
+            // ones, named by the data column; columns the data hides (ColumnMapping Hidden) are kept but not shown.
+            Columns.RemoveAll(c => c.Generated);
+            System.Data.DataView view = data as System.Data.DataView;
+            if (OwnerGrid.AutoGenerateColumns && view != null)
+                foreach (System.Data.DataColumn c in view.Table.Columns)
+                    if (!Columns.Exists(k => k.Key == c.ColumnName))
+                        Columns.Add(new GridBoundColumn { DataField = c.ColumnName, UniqueName = c.ColumnName, HeaderText = c.ColumnName, Display = c.ColumnMapping != System.Data.MappingType.Hidden, Generated = true });
             GridHeaderItem header = new GridHeaderItem(this);
             foreach (GridColumn column in Columns)
                 if (column.Visible) header.Cells.Add(new TableHeaderCell { Text = column.HeaderText, Visible = column.Display });

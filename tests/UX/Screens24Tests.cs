@@ -262,7 +262,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Equal(message, site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
         }
 
-        /// <summary>A letter template is saved in the report group chosen with its HTML file (kept in the template); a file of another kind is refused.</summary>
+        /// <summary>A letter template is saved in the report group chosen with its HTML file (kept in the template) and listed in the group; a file of another kind is refused.</summary>
         [Theory]
         [InlineData("ux24letter.html", "Record Saved Successfully", 1)]
         [InlineData("ux24letter.txt", "Invalid file format, please select only html file", 0)]
@@ -279,7 +279,29 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Content + "ddlReportGroup", "24001", Content + "txtCode", code, Content + "txtTitle", "UX24 letter " + code, Content + "ddlModule", "1");
             Assert.Equal(message, site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
             Assert.Equal((long)rows, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM RPT_TEMPLATE WHERE Tmplt_Code = '" + code + "' AND RptGrp_Id = 24001 AND Tmplt_Document = '<html><body>Dear [EMP_NAME]</body></html>'")));
+            Assert.Equal(rows == 1, site.Html.Contains("<td>UX24 letter " + code + "</td>"));
             Site.Exec("DELETE FROM RPT_TEMPLATE WHERE Tmplt_Code = '" + code + "'");
+        }
+
+        /// <summary>A letter is generated from its template for the employee ticked in the list (its bookmarks filled in, numbered with the template's prefix) and opened for printing; with none ticked none is.</summary>
+        [Theory]
+        [InlineData(true, "")]
+        [InlineData(false, "To generate document, select one or more rows from grid")]
+        public void LetterGeneratedForTheEmployeeTicked(bool tick, string message)
+        {
+            Site.Exec("INSERT IGNORE INTO RPT_GROUP (RptGrp_Id, RptGrp_Code, RptGrp_Title) VALUES (24001, 'UX24G', 'UX24 letters')");
+            Site.Exec("INSERT IGNORE INTO RPT_TEMPLATE (Tmplt_Id, Tmplt_Code, Tmplt_Title, RptGrp_Id, Entity_Id, Module_Id, Tmplt_Active, Tmplt_Document, Tmplt_DocGeneration, Tmplt_DocPrefix, Tmplt_DocNoLength, Tmplt_AllowPadding) VALUES (24010, 'UX24OF', 'UX24 offer letter', 24001, 1, 1, 1, '<p>Dear «Employee.First Name» («Employee.Code»), ref «Reference #»</p>', 'Individual', 'UX24-', 4, 1)");
+            Site.Exec("INSERT IGNORE INTO RPT_TMPLTSELECTIONCRITERIA (TPTSNCR_ID, TMPLT_ID, ENTITY_ID, TPTSNCR_AATID, TPTSNCR_ACTIVE) VALUES (24010, 24010, 1, 1, 1), (24011, 24010, 1, 2, 1)");
+            Site.Exec("INSERT IGNORE INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('UX24E1', 'UX24E1', 'Nadia', 'Letter', '1')");
+            Site.Exec("DELETE FROM RPT_DOCUMENT WHERE TMPLT_ID = 24010");
+            string token;
+            Site site = SignedIn(out token);
+            string html = Open(site, "csp/GenerateDocument.aspx?id=24010&rg=24001&M=4&S=0", token);
+            string box = System.Text.RegularExpressions.Regex.Match(html, "name=\"([^\"]*chkGenerate)\" /></td><td></td><td>UX24E1</td>").Groups[1].Value;
+            html = site.PostBack(Content + "btnPreview", tick ? box : "unticked", "on");
+            Assert.Equal(message, site.Text("ctl00_ContentPlaceHolder1_lblMessage").Trim());
+            Assert.Equal(tick ? "<p>Dear Nadia (UX24E1), ref UX24-0001</p>" : null, Scalar("SELECT DOC_LETTER FROM RPT_DOCUMENT WHERE TMPLT_ID = 24010 AND DOC_RECIPIENTID = 'UX24E1'"));
+            Assert.Equal(tick, html.Contains("ViewReport.aspx?ReportName=CorrespondanceDocPrint&DocumentNo=" + Scalar("SELECT DOC_ID FROM RPT_DOCUMENT WHERE TMPLT_ID = 24010") + "'"));
         }
 
         /// <summary>The organisation chart offers the departments, grades and job titles its chart is drawn for.</summary>

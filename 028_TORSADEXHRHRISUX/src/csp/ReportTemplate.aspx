@@ -2,7 +2,7 @@
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
 <asp:Label ID="Label4" runat="server" />
 <telerik:RadComboBox ID="ddlReportGroup" runat="server" OnSelectedIndexChanged="ddlReportGroup_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
-<telerik:RadGrid ID="grdTemplate" runat="server" OnItemCommand="grdTemplate_ItemCommand" OnItemDataBound="grdTemplate_ItemDataBound" OnNeedDataSource="grdTemplate_NeedDataSource"></telerik:RadGrid>
+<telerik:RadGrid ID="grdTemplate" runat="server" OnItemCommand="grdTemplate_ItemCommand" OnItemDataBound="grdTemplate_ItemDataBound" OnNeedDataSource="grdTemplate_NeedDataSource"><Columns><telerik:GridBoundColumn DataField="Tmplt_Id" UniqueName="Tmplt_Id" Display="false" /><telerik:GridBoundColumn DataField="Tmplt_Code" UniqueName="Tmplt_Code" HeaderText="Code" /><telerik:GridBoundColumn DataField="Tmplt_Title" UniqueName="Tmplt_Title" HeaderText="Title" /><telerik:GridBoundColumn DataField="MODULE_TITLE" UniqueName="MODULE_TITLE" HeaderText="Module" /><telerik:GridBoundColumn DataField="isActive" UniqueName="isActive" HeaderText="Active" /><telerik:GridTemplateColumn UniqueName="bookmark" HeaderText="Bookmarks"><ItemTemplate><asp:LinkButton ID="link" runat="server" Text="Bookmarks" /></ItemTemplate></telerik:GridTemplateColumn></Columns></telerik:RadGrid>
 <asp:Image ID="imgerror" runat="server" />
 <asp:Image ID="imgsuccess" runat="server" />
 <asp:Label ID="lblMessage" runat="server" />
