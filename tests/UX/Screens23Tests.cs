@@ -442,11 +442,14 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         }
 
         /// <summary>
-        /// Assign JD: an employee found by code is given a job position and, from those placed on the position it reports to,
-        /// his functional superior: the reporting row and his placement in the active period are stored.
+        /// Assign JD and the criteria screen: an employee found by code is given a job position and, from those placed on the
+        /// position it reports to, his functional superior: his placement in the active period is stored (Assign JD also
+        /// stores the reporting row).
         /// </summary>
-        [Fact]
-        public void JobPositionAssigned()
+        [Theory]
+        [InlineData("Pers/AssignJD.aspx?M=5&S=1", "Record Saved Successfully.", 1)]
+        [InlineData("Pers/CriteriaScreen.aspx?M=5&S=4", "Record saved Successfully.", 0)]
+        public void JobPositionAssigned(string path, string saved, long reportingRows)
         {
             Employee();
             Site.Exec("INSERT IGNORE INTO SETUP_SHIFT (SHT_ID, SHT_CODE, SHT_TITLE, CPY_ID) VALUES ('UXS23', 'UXS23', 'Morning', 1)");
@@ -455,7 +458,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Site.Exec("DELETE FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = 'UXJ23'");
             Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD, PL_DEPARTMENT, PL_SHIFT, PL_LOCATION) VALUES ('UXJ23', 12, 'UXP23', 'UXS23', 'UXL23')");
             Site site = Site.SignedIn();
-            Open(site, "Pers/AssignJD.aspx?M=5&S=1");
+            Open(site, path);
             string html = site.PostBack(Content + "btnSearch", Content + "Employe_Code", "UXJ23", Content + "chk_EmplyeeJD", "on");
             string check = System.Text.RegularExpressions.Regex.Match(html, "name=\"([^\"]*chkStatus)\"").Groups[1].Value;
             Assert.Contains("New", html);
@@ -466,8 +469,8 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             object reporting = Scalar("SELECT COUNT(*) FROM SETUP_EMP_JD_DETAIL WHERE EMP_ID = 'UXJ23' AND RT_ID = 0 AND EMP_FUNCID = 'UXA23'");
             object placed = Scalar("SELECT CONCAT(JD_ID, ' ', JBT_ID_FUNC) FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = 'UXJ23' AND PL_PERIOD = 12");
             Site.Exec("DELETE FROM SETUP_EMP_JD_DETAIL WHERE EMP_ID = 'UXJ23'");
-            Assert.Equal("Record Saved Successfully.", message);
-            Assert.Equal(1L, Convert.ToInt64(reporting));
+            Assert.Equal(saved, message);
+            Assert.Equal(reportingRows, Convert.ToInt64(reporting));
             Assert.Equal("UXJD23 UXA23", placed);
         }
 

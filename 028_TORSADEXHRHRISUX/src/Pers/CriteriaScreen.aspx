@@ -100,11 +100,11 @@
 <img id="Img4" runat="server" />
 <asp:Label ID="lbl_Jobpostion" runat="server" />
 <asp:Label ID="Label1" runat="server" />
-<asp:DropDownList ID="ddll_Jobpostion" runat="server" />
+<asp:DropDownList ID="ddll_Jobpostion" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ddll_Jobpostion_ClientSelectedIndexChanging" />
 <asp:Label ID="LblFuncTo" runat="server" />
 <asp:DropDownList ID="ddl_ReportTo" runat="server" />
 <asp:Label ID="LblAdminTo" runat="server" />
 <asp:DropDownList ID="ddl_AdminTo" runat="server" />
 <asp:Button ID="Btn_ApplyJD" runat="server" OnClick="Btn_ApplyJD_Click" Text="Btn_ApplyJD" />
-<telerik:RadGrid ID="gvJobPosition" runat="server" OnNeedDataSource="gvJobPosition_NeedDataSource"></telerik:RadGrid>
+<telerik:RadGrid ID="gvJobPosition" runat="server" OnNeedDataSource="gvJobPosition_NeedDataSource"><Columns><telerik:GridTemplateColumn UniqueName="Select"><ItemTemplate><asp:CheckBox ID="chkStatus" runat="server" /></ItemTemplate></telerik:GridTemplateColumn><telerik:GridBoundColumn DataField="EMP_ID" UniqueName="EMP_ID" Display="false" /><telerik:GridBoundColumn DataField="emp_firstname" UniqueName="emp_firstname" HeaderText="Employee" /><telerik:GridBoundColumn DataField="JD_TITLE" UniqueName="JD_TITLE" HeaderText="Job Position" /><telerik:GridBoundColumn DataField="FUNCTIONALTOEMPLOYEE" UniqueName="FUNCTIONALTOEMPLOYEE" HeaderText="Reports To" /></Columns></telerik:RadGrid>
 </asp:Content>
