@@ -529,5 +529,34 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Equal(posted, Convert.ToInt64(actions));
             Assert.Equal(posted, Convert.ToInt64(documents));
         }
+
+        /// <summary>
+        /// Probationary progress report: the chosen employee's four assessed job responsibilities and their scores are shown,
+        /// and the appraiser's report is stored on its workflow with the submitter's history row.
+        /// </summary>
+        [Fact]
+        public void ProbationProgressReported()
+        {
+            string text = "Probation " + DateTime.Now.ToString("HHmmssff");
+            Employee();
+            foreach (string t in new[] { "PRFM_ASMNT WHERE ASM_ID", "PRFM_ASMNTSTAGE WHERE ASMSTG_ID", "PRFM_ASMNTSECTION WHERE ASMSCT_ID", "PRFM_ASMNTPARAM WHERE ASMSCT_ID", "PRFM_ASMNTPAPERPARAM WHERE ASTPPRPARM_ID BETWEEN 923001 AND 923004 OR ASTPPRPARM_ID" })
+                Site.Exec("DELETE FROM " + t + " = 923001");
+            Site.Exec("INSERT INTO PRFM_ASMNT (ASM_ID, EMP_ID, CPY_ID) VALUES (923001, 'UXE23', 1)");
+            Site.Exec("INSERT INTO PRFM_ASMNTSTAGE (ASMSTG_ID, ASM_ID, ASMSTG_SCORE) VALUES (923001, 923001, 4)");
+            Site.Exec("INSERT INTO PRFM_ASMNTSECTION (ASMSCT_ID, ASMSTG_ID) VALUES (923001, 923001)");
+            Site.Exec("INSERT INTO PRFM_ASMNTPAPERPARAM (ASTPPRPARM_ID, ASTPPRPARM_TITLE) VALUES (923001, 'Punctuality'), (923002, 'Teamwork'), (923003, 'Quality'), (923004, 'Learning')");
+            Site.Exec("INSERT INTO PRFM_ASMNTPARAM (ASMPRM_ID, ASMSCT_ID, ASTPPRPARM_ID, ASMPRM_SCORE) VALUES (923001, 923001, 923001, 4), (923002, 923001, 923002, 3), (923003, 923001, 923003, 5), (923004, 923001, 923004, 4)");
+            Site site = Site.SignedIn();
+            Open(site, "Ess/pro_emp_progressrpt.aspx?M=7&S=0");
+            site.PostBack(Content + "ddl_emp_sel", Content + "ddl_emp_sel", "UXE23");
+            Assert.Equal("Promising", site.Text("ctl00_ContentPlaceHolder1_lblName"));
+            site.PostBack(Content + "btn_Save", Content + "rcb_WF", "ESSPP", Content + "txt_appraiser_comment", text, Content + "txt_salary_after", "95000");
+            Assert.Equal("Request has been forwarded successfully..", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+            object seq = Scalar("SELECT COALESCE(MAX(FLD_SEQUENCENO), 0) FROM EMPPROBPROGRESS WHERE FLD_RemarksProbPerEnd = '" + text + "' AND FLD_EMP_ID = 'UXT1' AND FLD_Job_Res2Q = 'Teamwork' AND FLD_Job_Res3 = '5' AND WF_ID = 'ESSPP'");
+            object history = Scalar("SELECT COUNT(*) FROM EMPPROBPROGRESS_HISTORY WHERE FLD_SEQUENCENO = " + seq + " AND ACTOR_ID = 'UXT1' AND WAC_DESCRIPTION = 'Submitted'");
+            Site.Exec("DELETE FROM EMPPROBPROGRESS_HISTORY WHERE FLD_SEQUENCENO = " + seq);
+            Site.Exec("DELETE FROM EMPPROBPROGRESS WHERE FLD_SEQUENCENO = " + seq);
+            Assert.Equal(1L, Convert.ToInt64(history));
+        }
     }
 }

@@ -335,6 +335,7 @@ namespace TORSADEX.HR.HRIS.UX.Ess
 
                 #region Fill the History Object
 
+                lObj.Actor_ID = CommonMethods.UserContext.EmployeeID;
                 lObj.ActorName = CommonMethods.UserContext.EmployeeName;
                 lObj.ActionDate = System.DateTime.Now;
                 lObj.SeqNo = objEntity.FLD_SEQUENCENO;
