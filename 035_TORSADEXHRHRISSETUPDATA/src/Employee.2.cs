@@ -154,8 +154,8 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             {
                 _sb.Append(" EMP_APPOINTMENTDATE = " + GlobalVariableClass.SetDateFormat(_data.AppointmentDate, _sqlCommd) + ",");
             }
-            _sb.Append(" EMP_DOMICILE = '" + _data.Domicile.Replace("'", "''") + "',");
-            _sb.Append(" EMP_RFID_NO = '" + _data.RFID.Replace("'", "''") + "',");
+            _sb.Append(" EMP_DOMICILE = '" + EscapeSqlLiteral(_data.Domicile) + "',");
+            _sb.Append(" EMP_RFID_NO = '" + EscapeSqlLiteral(_data.RFID) + "',");
             _sb.Append(" EMP_BANK_ACCOUNT = '" + _data.BankAccountNo.Replace("'", "''") + "',");
             if (ConfigurationManager.AppSettings["ShowPrefixSetup"].ToString() == "1")
             {

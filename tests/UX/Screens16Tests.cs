@@ -17,9 +17,9 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         const string P = "ctl00$ContentPlaceHolder1$";
 
         /// <summary>A signed-in session at the screen, with the user's token as the menus give it.</summary>
-        static Site Open(string path)
+        static Site Open(string path, Site site = null)
         {
-            Site site = Site.SignedIn();
+            site = site ?? Site.SignedIn();
             site.Get("Pers/DashBoardPersonal.aspx?M=5&S=0");
             string token = Regex.Match(site.Html, "sys=([0-9a-f]{32})").Groups[1].Value;
             site.Get(path + (path.Contains("?") ? "&" : "?") + "sys=" + token);
@@ -98,23 +98,12 @@ namespace TORSADEX.HR.HRIS.UX.Tests
 
         // The employee's own screens (ESS profile, benefits) and HR's employee profile show the employee's record.
         [Theory]
-        [InlineData("Ess/EmergencyContact.aspx?M=7&S=0", "value=\"Test\" name=\"ctl00$ContentPlaceHolder1$txtFirstName\"")]
         [InlineData("Ess/EmpBenefitInfo.aspx?M=7&S=0", "<span id=\"ctl00_ContentPlaceHolder1_lblEmp_Id\">UXT1</span>")]
         public void EmployeeScreen_ShowsTheEmployee(string path, string expected)
         {
             Site site = Open(path);
             Assert.Contains(expected, site.Html);
             Assert.Equal("", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
-        }
-
-        // The ESS profile is saved only with the date of birth the rules require.
-        [Fact]
-        public void EmergencyContact_SaveWithoutDateOfBirth_IsRefused()
-        {
-            Site site = Open("Ess/EmergencyContact.aspx?M=7&S=0");
-            site.PostBack(P + "Save", P + "txtFatherName", "Father UX");
-            Assert.Equal("Please Enter Date Of Birth", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
-            Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM SETUP_EMPLOYEE WHERE EMP_FATHERNAME = 'Father UX'")));
         }
 
         // Disciplinary tracking lists the cases and searches them by severity, showing codes by their names.
@@ -321,39 +310,76 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        static readonly string[] Lookups = { "SYS_SETUP_GENDER GEN", "SYS_SETUP_MARITALSTATUS MAT", "SETUP_RELIGION REL", "SETUP_CITY CTY", "SETUP_COUNTRY CON", "SETUP_LEAVEGROUP LVG" };
+
+        /// <summary>An employee (of the test access group, signing in as user when given) and a gender, marital status... of his own, keyed id.</summary>
+        static void NewEmployee(string id, string user)
+        {
+            Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID, EMP_DOB, EMP_JOINDATE, USER_ID) VALUES ('" + id + "', '" + id + "', 'Old', 'Name', '1', '1980-01-01', '2010-01-01', " + (user == null ? "NULL" : "'" + user + "'") + ")");
+            foreach (string[] t in Array.ConvertAll(Lookups, l => l.Split(' ')))
+                Site.Exec("INSERT INTO " + t[0] + " (" + t[1] + "_ID, " + t[1] + "_CODE, " + t[1] + "_TITLE) VALUES ('" + id + "', '" + id + "', 'Single')");
+        }
+
+        static void RemoveEmployee(string id)
+        {
+            Site.Exec("DELETE FROM HRMS_SYNCLOG WHERE HSL_spkname1 = '" + id + "'");
+            Site.Exec("DELETE FROM EMPBASIC_EMPLOYEE WHERE em_semployee = '" + id + "'");
+            Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + id + "'");
+            foreach (string[] t in Array.ConvertAll(Lookups, l => l.Split(' '))) Site.Exec("DELETE FROM " + t[0] + " WHERE " + t[1] + "_ID = '" + id + "'");
+        }
+
+        /// <summary>The profile's required fields as a user fills them (employee id's lookups chosen).</summary>
+        static string[] Profile(string id, string fatherName, string dateOfBirth)
+        {
+            return new[] { P + "txtCode", id, P + "txtFirstName", "Nadia", P + "txtLastName", "Khan", P + "txtFatherName", fatherName,
+                P + "rdp_Dob$dateInput", dateOfBirth, P + "rdp_Joindate$dateInput", "2020-01-01", P + "txtPerAddress", "Street 1",
+                P + "txtCell", "0300", P + "txtEmail", "nadia@example.com", P + "EMP_NIC", "42101", P + "rcb_AccessGroup", "1",
+                P + "rcb_Gender", id, P + "rcb_MaritalStatus", id, P + "rcb_Religion", id, P + "rcb_City", id, P + "rcb_Country", id, P + "rcb_LeaveGroup", id };
+        }
+
+        const string SavedProfile = "SELECT CONCAT_WS(' ', EMP_FIRSTNAME, EMP_LASTNAME, EMP_FATHERNAME, DATE(EMP_DOB), EMP_PEMADDRESS, EMP_EMAIL, GEN_ID, LVG_ID) FROM SETUP_EMPLOYEE WHERE EMP_ID = '";
+
         // The HR employee profile: saved with its required fields as a user fills them; refused without the father's name.
         [Fact]
         public void Employee_SavesProfile_RefusesEmptyFatherName()
         {
             string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            string[] lookups = { "SYS_SETUP_GENDER GEN", "SYS_SETUP_MARITALSTATUS MAT", "SETUP_RELIGION REL", "SETUP_CITY CTY", "SETUP_COUNTRY CON", "SETUP_LEAVEGROUP LVG" };
-            Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID, EMP_DOB, EMP_JOINDATE) VALUES ('" + id + "', '" + id + "', 'Old', 'Name', '1', '1980-01-01', '2010-01-01')");
-            foreach (string l in lookups)
-            {
-                string[] t = l.Split(' ');
-                Site.Exec("INSERT INTO " + t[0] + " (" + t[1] + "_ID, " + t[1] + "_CODE, " + t[1] + "_TITLE) VALUES ('" + id + "', '" + id + "', 'Single')");
-            }
+            NewEmployee(id, null);
             try
             {
                 Site site = Open("Pers/Employee.aspx?id=" + id + "&M=5&S=1");
-                string[] profile = { P + "txtCode", id, P + "txtFirstName", "Nadia", P + "txtLastName", "Khan", P + "txtFatherName", "",
-                    P + "rdp_Dob$dateInput", "1990-02-03", P + "rdp_Joindate$dateInput", "2020-01-01", P + "txtPerAddress", "Street 1",
-                    P + "txtCell", "0300", P + "txtEmail", "nadia@example.com", P + "EMP_NIC", "42101", P + "rcb_AccessGroup", "1",
-                    P + "rcb_Gender", id, P + "rcb_MaritalStatus", id, P + "rcb_Religion", id, P + "rcb_City", id, P + "rcb_Country", id, P + "rcb_LeaveGroup", id };
-                site.PostBack(P + "Save", profile);
+                site.PostBack(P + "Save", Profile(id, "", "1990-02-03"));
                 Assert.Equal("Please Enter Father Name", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
                 Assert.Equal("Old", Scalar("SELECT EMP_FIRSTNAME FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + id + "'"));
-                profile[7] = "Imran";
-                site.PostBack(P + "Save", profile);
+                site.PostBack(P + "Save", Profile(id, "Imran", "1990-02-03"));
                 Assert.Equal("Record saved Successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
-                Assert.Equal("Nadia Khan Imran 1990-02-03 Street 1 nadia@example.com " + id + " " + id, Scalar("SELECT CONCAT_WS(' ', EMP_FIRSTNAME, EMP_LASTNAME, EMP_FATHERNAME, DATE(EMP_DOB), EMP_PEMADDRESS, EMP_EMAIL, GEN_ID, LVG_ID) FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + id + "'"));
+                Assert.Equal("Nadia Khan Imran 1990-02-03 Street 1 nadia@example.com " + id + " " + id, Scalar(SavedProfile + id + "'"));
             }
-            finally
+            finally { RemoveEmployee(id); }
+        }
+
+        // The ESS profile: an employee signed in saves his own record; refused without the date of birth the rules require.
+        [Fact]
+        public void EmergencyContact_SavesOwnProfile_RefusesEmptyDateOfBirth()
+        {
+            string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            NewEmployee(id, "ux16self");
+            Site.Exec("INSERT IGNORE INTO ADMIN_USERS (USER_ID, USER_FIRST_NAME, USER_LAST_NAME, USER_EMAIL, USER_PASSWORD) VALUES ('ux16self', 'Own', 'Profile', 'ux16self@example.com', 'secret')");
+            try
             {
-                Site.Exec("DELETE FROM HRMS_SYNCLOG WHERE HSL_spkname1 = '" + id + "'");
-                Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + id + "'");
-                foreach (string l in lookups) Site.Exec("DELETE FROM " + l.Split(' ')[0] + " WHERE " + l.Split(' ')[1] + "_ID = '" + id + "'");
+                Site site = new Site();
+                site.Get("tests/TestSignIn.aspx");
+                site.PostBack("btnSignIn", "txtLogin", "ux16self", "txtPassword", "secret");
+                site = Open("Ess/EmergencyContact.aspx?M=7&S=0", site);
+                Assert.Contains("value=\"Old\" name=\"ctl00$ContentPlaceHolder1$txtFirstName\"", site.Html);
+                site.PostBack(P + "Save", Profile(id, "Imran", ""));
+                Assert.Equal("Please Enter Date Of Birth", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                site.PostBack(P + "Save", Profile(id, "Imran", "1990-02-03"));
+                Assert.Equal("Record Updated Successfully", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Equal("Nadia Khan Imran 1990-02-03 Street 1 nadia@example.com " + id + " " + id, Scalar(SavedProfile + id + "'"));
+                Assert.Equal("Imran", Scalar("SELECT em_sfather FROM EMPBASIC_EMPLOYEE WHERE em_semployee = '" + id + "'"));
             }
+            finally { RemoveEmployee(id); }
         }
 
         // Data verification: an employee's pending change of the ESS personal screen is refused unticked, applied when approved.
