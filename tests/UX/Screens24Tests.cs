@@ -21,6 +21,15 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Site.Exec("INSERT IGNORE INTO SETUP_DESIGNATION (DSG_ID, DSG_CODE, DSG_TITLE, CPY_ID) VALUES ('UX24N', 'UX24N', 'UX24 Designation', 1)");
         }
 
+        /// <summary>A letter template of the employee entity (code and first name its criteria, a reference number) and an employee to write to.</summary>
+        static void LetterTemplate()
+        {
+            Site.Exec("INSERT IGNORE INTO RPT_GROUP (RptGrp_Id, RptGrp_Code, RptGrp_Title) VALUES (24001, 'UX24G', 'UX24 letters')");
+            Site.Exec("INSERT IGNORE INTO RPT_TEMPLATE (Tmplt_Id, Tmplt_Code, Tmplt_Title, RptGrp_Id, Entity_Id, Module_Id, Tmplt_Active, Tmplt_Document, Tmplt_DocGeneration, Tmplt_DocPrefix, Tmplt_DocNoLength, Tmplt_AllowPadding) VALUES (24010, 'UX24OF', 'UX24 offer letter', 24001, 1, 1, 1, '<p>Dear «Employee.First Name» («Employee.Code»), ref «Reference #»</p>', 'Individual', 'UX24-', 4, 1)");
+            Site.Exec("INSERT IGNORE INTO RPT_TMPLTSELECTIONCRITERIA (TPTSNCR_ID, TMPLT_ID, ENTITY_ID, TPTSNCR_AATID, TPTSNCR_ACTIVE) VALUES (24010, 24010, 1, 1, 1), (24011, 24010, 1, 2, 1)");
+            Site.Exec("INSERT IGNORE INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('UX24E1', 'UX24E1', 'Nadia', 'Letter', '1')");
+        }
+
         static object Scalar(string sql) { return DatabaseFactory.CreateDatabase().ExecuteScalar(CommandType.Text, sql); }
 
         static Site SignedIn(out string token)
@@ -289,10 +298,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         [InlineData(false, "To generate document, select one or more rows from grid")]
         public void LetterGeneratedForTheEmployeeTicked(bool tick, string message)
         {
-            Site.Exec("INSERT IGNORE INTO RPT_GROUP (RptGrp_Id, RptGrp_Code, RptGrp_Title) VALUES (24001, 'UX24G', 'UX24 letters')");
-            Site.Exec("INSERT IGNORE INTO RPT_TEMPLATE (Tmplt_Id, Tmplt_Code, Tmplt_Title, RptGrp_Id, Entity_Id, Module_Id, Tmplt_Active, Tmplt_Document, Tmplt_DocGeneration, Tmplt_DocPrefix, Tmplt_DocNoLength, Tmplt_AllowPadding) VALUES (24010, 'UX24OF', 'UX24 offer letter', 24001, 1, 1, 1, '<p>Dear «Employee.First Name» («Employee.Code»), ref «Reference #»</p>', 'Individual', 'UX24-', 4, 1)");
-            Site.Exec("INSERT IGNORE INTO RPT_TMPLTSELECTIONCRITERIA (TPTSNCR_ID, TMPLT_ID, ENTITY_ID, TPTSNCR_AATID, TPTSNCR_ACTIVE) VALUES (24010, 24010, 1, 1, 1), (24011, 24010, 1, 2, 1)");
-            Site.Exec("INSERT IGNORE INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('UX24E1', 'UX24E1', 'Nadia', 'Letter', '1')");
+            LetterTemplate();
             Site.Exec("DELETE FROM RPT_DOCUMENT WHERE TMPLT_ID = 24010");
             string token;
             Site site = SignedIn(out token);
@@ -302,6 +308,29 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Equal(message, site.Text("ctl00_ContentPlaceHolder1_lblMessage").Trim());
             Assert.Equal(tick ? "<p>Dear Nadia (UX24E1), ref UX24-0001</p>" : null, Scalar("SELECT DOC_LETTER FROM RPT_DOCUMENT WHERE TMPLT_ID = 24010 AND DOC_RECIPIENTID = 'UX24E1'"));
             Assert.Equal(tick, html.Contains("ViewReport.aspx?ReportName=CorrespondanceDocPrint&DocumentNo=" + Scalar("SELECT DOC_ID FROM RPT_DOCUMENT WHERE TMPLT_ID = 24010") + "'"));
+        }
+
+        /// <summary>A letter generated for an employee is listed among the template's documents, printed (its print count goes up) and opened in the report viewer; printing with none ticked is refused.</summary>
+        [Theory]
+        [InlineData(true, "", 1)]
+        [InlineData(false, "Please Select at Least One Employee", 0)]
+        public void LetterPrinted(bool tick, string message, int printed)
+        {
+            LetterTemplate();
+            JobSetups();
+            Site.Exec("DELETE FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = 'UX24E1'");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD, PL_DEPARTMENT, PL_LOCATION, PL_DIVISION) VALUES ('UX24E1', '1', 'UX24D', 'UX24L', 'UX24S')");
+            Site.Exec("DELETE FROM RPT_DOCUMENT WHERE DOC_ID = 24090");
+            Site.Exec("INSERT INTO RPT_DOCUMENT (DOC_ID, TMPLT_ID, DOC_NUMBER, DOC_DATE, DOC_LETTER, DOC_KEYCOLUMNS, DOC_KEYVALUES, MODULE_ID, DOC_RECIPIENTID) VALUES (24090, 24010, 'UX24-P001', NOW(), '<p>Dear Nadia</p>', 'EMP_ID', 'UX24E1', 1, 'UX24E1')");
+            string token;
+            Site site = SignedIn(out token);
+            Open(site, "csp/PrintDocument.aspx?id=24010&M=4&S=0", token);
+            string html = site.PostBack(Content + "btnSearch");
+            string box = System.Text.RegularExpressions.Regex.Match(html, "name=\"([^\"]*ChkBox)\" /></td><td>UX24E1</td><td>[^<]*</td><td>UX24-P001</td>").Groups[1].Value;
+            html = site.PostBack(Content + "btnPreview", tick ? box : "unticked", "on");
+            Assert.Equal(message, site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+            Assert.Equal((long)printed, Convert.ToInt64(Scalar("SELECT IFNULL(DOC_PRINTCOUNT, 0) FROM RPT_DOCUMENT WHERE DOC_ID = 24090")));
+            Assert.Equal(tick, html.Contains("ViewReport.aspx?ReportName=CorrespondanceDocPrint&DocumentNo=24090 "));
         }
 
         /// <summary>The organisation chart offers the departments, grades and job titles its chart is drawn for.</summary>
