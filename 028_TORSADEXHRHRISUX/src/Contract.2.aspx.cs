@@ -28,11 +28,12 @@ namespace TORSADEX.HR.HRIS.UX
                 {
                     // On the recruitment dashboard path, emp_code is passed on to the framed form
                     // URL-encoded, so any reserved characters in it cannot break the query string.
-                    // The other path passes no employee code.
+                    // The other path passes no employee code. Both pass on S, which the framed form's
+                    // load reads.
                     if ((Request.QueryString["RecModuleDashboard"] == "1"))
-                        ContentIframe.Attributes["src"] = "../Pers/NewEmployee.aspx?iframe=true&RecModule=1&RecModuleDashboard=1&emp_code=" + HttpUtility.UrlEncode(Request.QueryString["emp_code"]);
+                        ContentIframe.Attributes["src"] = "../Pers/NewEmployee.aspx?iframe=true&RecModule=1&RecModuleDashboard=1&emp_code=" + HttpUtility.UrlEncode(Request.QueryString["emp_code"]) + "&S=" + HttpUtility.UrlEncode(Request.QueryString["S"]);
                     else
-                        ContentIframe.Attributes["src"] = "../Pers/NewEmployee.aspx?iframe=true&RecModule=1&RecModuleDashboard=0";
+                        ContentIframe.Attributes["src"] = "../Pers/NewEmployee.aspx?iframe=true&RecModule=1&RecModuleDashboard=0&S=" + HttpUtility.UrlEncode(Request.QueryString["S"]);
 
                     // OnLoad is the base page load; calling it here runs it only on the first
                     // request, before the buttons are refreshed.

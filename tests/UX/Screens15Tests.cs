@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Net;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using Xunit;
 
@@ -576,6 +577,32 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             site.PostBack("btnSubmitRequest", "btnSubmitRequest", "Submit", "ddlAction", "0", "txtComment", "Go ahead");
             Assert.Equal("Please Select Action", site.Text("lblMessage"));
             Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM H_UX15REQ")));
+        }
+            /// <summary>The contract screen frames the new-employee form in its recruitment mode: a hire entered there for a job request is parked as a pending candidate (the test user its approver); a CNIC of the wrong length is refused.</summary>
+        [Theory]
+        [InlineData("42101-1234567-1", "Record Saved Successfully", 1)]
+        [InlineData("42101", "CNIC Length is not proper.", 0)]
+        public void ContractParksTheHireOfAJobRequest(string nic, string message, int parked)
+        {
+            const string k = "U15N1";
+            JobRequestWithCandidates();
+            Site.Exec("DELETE FROM pending_candidates WHERE EMP_CODE = '" + k + "'");
+            foreach (string t in new[] { "SYS_SETUP_GENDER GEN", "SYS_SETUP_MARITALSTATUS MAT", "SETUP_RELIGION REL", "SETUP_CITY CTY", "SETUP_COUNTRY CON", "SETUP_LEAVEGROUP LVG", "SETUP_CONTRACTTYPE CNT_TYPE" })
+                Site.Exec("INSERT IGNORE INTO " + t.Split(' ')[0] + " (" + t.Split(' ')[1] + "_ID, " + t.Split(' ')[1] + "_CODE, " + t.Split(' ')[1] + "_TITLE) VALUES ('" + k + "', '" + k + "', 'T" + k + "')");
+            string token;
+            Site site = SignedIn(out token);
+            Open(site, "rec/Contract.aspx?M=1&S=4", token);
+            string frame = WebUtility.HtmlDecode(System.Text.RegularExpressions.Regex.Match(site.Html, "<iframe id=\"ctl00_ContentPlaceHolder1_ContentIframe\" src=\"../([^\"]+)\"").Groups[1].Value);
+            Assert.Equal("Pers/NewEmployee.aspx?iframe=true&RecModule=1&RecModuleDashboard=0&S=4", frame);
+            Open(site, frame, token);
+            site.PostBack(Content + "ddlJobPosition1", Content + "ddlJobPosition1", "91501");
+            site.PostBack(Content + "SaveChanges", Content + "SaveChanges", "Save", Content + "ddlJobPosition1", "91501", Content + "txt_EmployeeCode", k, Content + "txt_FirstName", "New",
+                Content + "txt_LastName", "Hire", Content + "txt_FName", "Father", Content + "ddlGender", k, Content + "ddlMaritalStatus", k, Content + "ddlReligion", k, Content + "txt_PermAddress", "Street",
+                Content + "ddlPreCity", k, Content + "ddlPreCountry", k, Content + "txt_Email", "new@example.com", Content + "txt_Mobile", "555", Content + "txt_NIC", nic,
+                Content + "rdc_LeaveGroup", k, Content + "rdc_AccessGroup", "1", Content + "rdc_ContractType", k);
+            Assert.Equal(message, site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+            Assert.Equal(parked, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM pending_candidates WHERE EMP_CODE = '" + k + "' AND EMP_FIRSTNAME = 'New' AND GEN_ID = '" + k + "' AND EMP_nic = '" + nic + "' AND Approver = 'UXT1' AND STATUS = 'pending'")));
+            Site.Exec("DELETE FROM pending_candidates WHERE EMP_CODE = '" + k + "'");
         }
     }
 }

@@ -14,7 +14,7 @@
 <telerik:RadComboBox ID="ddl_Employee" runat="server"></telerik:RadComboBox>
 <telerik:RadComboBox ID="ddlJobPosition" runat="server" OnItemDataBound="ddlJobPosition_ItemDataBound" OnSelectedIndexChanged="ddlJobPosition_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
 <telerik:RadComboBox ID="rdc_Applicant" runat="server" OnSelectedIndexChanged="ddlApplicant_SelectedIndexChanged" OnItemDataBound="ddlApplicant_ItemDataBound" AutoPostBack="true"></telerik:RadComboBox>
-<div id="ContentIframe" runat="server"></div>
+<iframe id="ContentIframe" runat="server"></iframe>
 <asp:TextBox ID="txt_ContractId" runat="server" />
 <asp:Label ID="lbl_CDate" runat="server" />
 <telerik:RadDatePicker ID="rdp_CDate" runat="server"></telerik:RadDatePicker>
