@@ -2,7 +2,8 @@
 // hierarchical grid (under each row of a table that has detail tables, a copy of each is built with that
 // row as its parent, after asking the page for its data through DetailTableDataBind), finding a column by
 // its unique name, the selected indexes counted and read by position, the lowest value of a numeric box,
-// the position of a tab in its strip, and the command item of a table (its Add new record button).
+// the position of a tab in its strip, the command item of a table (its Add new record button), and the
+// numeric, check box and date columns (their edit boxes a numeric box, a check box, a date picker).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -37,6 +38,35 @@ namespace Telerik.Web.UI
     public partial class GridTableView
     {
         public GridCommandItemDisplay CommandItemDisplay { get; set; }
+    }
+
+    public partial class GridNumericColumn : GridBoundColumn
+    {
+        internal override void InitializeCell(TableCell cell, GridItem item)
+        {
+            if (!item.IsInEditMode || ReadOnly) { base.InitializeCell(cell, item); return; }
+            cell.Controls.Add(new RadNumericTextBox { ID = "TB_" + Key, Text = item.DataItem == null ? "" : Convert.ToString(DataBinder.GetPropertyValue(item.DataItem, DataField)) });
+        }
+    }
+
+    public partial class GridDateTimeColumn : GridBoundColumn
+    {
+        internal override void InitializeCell(TableCell cell, GridItem item)
+        {
+            if (!item.IsInEditMode || ReadOnly) { base.InitializeCell(cell, item); return; }
+            RadDatePicker picker = new RadDatePicker { ID = "DP_" + Key };
+            cell.Controls.Add(picker);
+            if (item.DataItem != null) picker.DbSelectedDate = DataBinder.GetPropertyValue(item.DataItem, DataField);
+        }
+    }
+
+    public partial class GridCheckBoxColumn : GridBoundColumn
+    {
+        internal override void InitializeCell(TableCell cell, GridItem item)
+        {
+            object value = item.DataItem == null ? null : DataBinder.GetPropertyValue(item.DataItem, DataField);
+            cell.Controls.Add(new CheckBox { ID = "CB_" + Key, Checked = value is bool && (bool)value, Enabled = item.IsInEditMode });
+        }
     }
 
     public partial class GridColumnCollection

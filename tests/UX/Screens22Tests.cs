@@ -493,6 +493,40 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             finally { Unschedule(key, id); }
         }
 
+        // From the evaluation of a scheduled candidate, the define-targets pop-up needs an employee; it saves the candidate's
+        // objective for the form and year, and a target added to it is stored under that objective.
+        [Fact]
+        public void DefineTargetsPopup_SavesObjectiveForTheFormAndAddsTarget()
+        {
+            string key = NewKey();
+            int id = new Random().Next(20000, 32000) * 2;
+            Schedule(key, id, "UXT1", DateTime.Now.Year);
+            try
+            {
+                Site site = Scheduled(id);
+                site.PostBack(P + Regex.Match(site.Html, @"RadGrid1\$ctl\d+\$ctl\d+(?=&#39;,&#39;&#39;\)"">Evaluate<)").Value);
+                site.Get("pem/DefineTargets_Popup.aspx");
+                string year = DateTime.Now.Year.ToString();
+                site.PostBack("btnSave", "ddlb_Employee1", "0", "ddlb_Year", year);
+                Assert.Equal("Please select employee", site.Text("lblMessage"));
+                site.PostBack("btnSave", "ddlb_Employee1", key, "ddlb_Year", year, "txt_Comments", "Targets " + key);
+                Assert.Equal("Record saved Successfully.", site.Text("lblMessage"));
+                string objective = Convert.ToString(Scalar("SELECT OBJT_ID FROM PRFM_OBJECTIVES WHERE EMP_ID = '" + key + "' AND PLN_ID = " + id + " AND OBJT_YEAR = " + year + " AND OBJT_REMARKS = 'Targets " + key + "'"));
+                site.PostBack(Regex.Match(site.Html, @"GridView1\$[\w$]+(?=&#39;,&#39;&#39;\)"">Add new record<)").Value);
+                site.PostBack("");
+                string insert = Regex.Match(site.Html, @"GridView1\$[\w$]+\$(?=TB_ObjtDt_Milestone)").Value;
+                site.PostBack(Regex.Match(site.Html, @"GridView1\$[\w$]+(?=&#39;,&#39;&#39;\)"">Save<)").Value, insert + "TB_ObjtDt_Milestone", "Deliver " + key, insert + "TB_ObjtDt_Rating", "3");
+                Assert.Equal("Record Saved Successfully", site.Text("lblMessage"));
+                Assert.Equal("3.0000", Convert.ToString(Scalar("SELECT OBJTDT_RATING FROM PRFM_OBJTDETAIL WHERE OBJT_ID = " + objective + " AND OBJTDT_MILESTONE = 'Deliver " + key + "'")));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM PRFM_OBJTDETAIL WHERE OBJT_ID IN (SELECT OBJT_ID FROM PRFM_OBJECTIVES WHERE EMP_ID = '" + key + "')");
+                Site.Exec("DELETE FROM PRFM_OBJECTIVES WHERE EMP_ID = '" + key + "'");
+                Unschedule(key, id);
+            }
+        }
+
         // The other screens open at the URLs their menus and links give, under their title.
         [Theory]
         [InlineData("pem/DefineTargetsBlank.aspx?M=2&S=1", "Define &amp; Mark Target")]

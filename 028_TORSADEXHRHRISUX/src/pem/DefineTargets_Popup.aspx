@@ -38,5 +38,18 @@
 <asp:Label ID="lbl_Title" runat="server" />
 <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel1" runat="server"></telerik:RadAjaxLoadingPanel>
 <telerik:RadAjaxPanel ID="RadAjaxPanel1" runat="server"></telerik:RadAjaxPanel>
-<telerik:RadGrid ID="GridView1" runat="server" OnNeedDataSource="GridView1_NeedDataSource" OnDataBound="GridView1_DataBound" OnItemDataBound="GridView1_ItemDataBound" OnInsertCommand="GridView1_InsertCommand" OnDeleteCommand="GridView1_DeleteCommand" OnUpdateCommand="GridView1_UpdateCommand" OnDetailTableDataBind="GridView1_DetailTableDataBind" OnItemCommand="GridView1_ItemCommand"></telerik:RadGrid>
+<telerik:RadGrid ID="GridView1" runat="server" OnNeedDataSource="GridView1_NeedDataSource" OnDataBound="GridView1_DataBound" OnItemDataBound="GridView1_ItemDataBound" OnInsertCommand="GridView1_InsertCommand" OnDeleteCommand="GridView1_DeleteCommand" OnUpdateCommand="GridView1_UpdateCommand" OnDetailTableDataBind="GridView1_DetailTableDataBind" OnItemCommand="GridView1_ItemCommand"><MasterTableView Name="Objectives" DataKeyNames="ObjtDt_Id" CommandItemDisplay="Top"><Columns>
+<telerik:GridEditCommandColumn UniqueName="EditCommandColumn" /><telerik:GridBoundColumn DataField="ObjtDt_Id" UniqueName="ObjtDt_Id" Display="false" />
+<telerik:GridBoundColumn DataField="ObjtDt_Milestone" UniqueName="ObjtDt_Milestone" HeaderText="Target" /><telerik:GridCheckBoxColumn DataField="ObjtDt_AddTask" UniqueName="ObjtDt_AddTask" HeaderText="Additional Task" />
+<telerik:GridBoundColumn DataField="ObjtDt_AssesseRemarks" UniqueName="ObjtDt_AssesseRemarks" HeaderText="Self Remarks" /><telerik:GridNumericColumn DataField="ObjtDt_Rating" UniqueName="ObjtDt_Rating" HeaderText="Self Rating" />
+<telerik:GridBoundColumn DataField="ObjtDt_HODRemarks" UniqueName="ObjtDt_HODRemarks" HeaderText="Supervisor's Remarks" /><telerik:GridNumericColumn DataField="ObjtDt_HODRating" UniqueName="ObjtDt_HODRating" HeaderText="Supervisor's Rating" />
+<telerik:GridButtonColumn UniqueName="Delete" CommandName="Delete" Text="Delete" />
+</Columns><DetailTables><telerik:GridTableView Name="Sections" DataKeyNames="ObjtDtSec_Id" CommandItemDisplay="Top"><Columns>
+<telerik:GridEditCommandColumn UniqueName="EditCommandColumn" /><telerik:GridBoundColumn DataField="ObjtDtSec_Id" UniqueName="ObjtDtSec_Id" Display="false" /><telerik:GridBoundColumn DataField="ObjtDt_Id" UniqueName="ObjtDt_Id" Display="false" />
+<telerik:GridBoundColumn DataField="ObjtDt_Objective" UniqueName="ObjtDt_Objective" HeaderText="Objective" /><telerik:GridDateTimeColumn DataField="OBJTDT_STARTDATE" UniqueName="OBJTDT_STARTDATE" HeaderText="Start Date" />
+<telerik:GridDateTimeColumn DataField="ObjtDt_TargetDate" UniqueName="ObjtDt_TargetDate" HeaderText="Target Date" /><telerik:GridDateTimeColumn DataField="OBJTDT_ACTUALDATE" UniqueName="OBJTDT_ACTUALDATE" HeaderText="Actual Date" />
+<telerik:GridBoundColumn DataField="ObjtDtSec_Remarks" UniqueName="ObjtDtSec_Remarks" HeaderText="Self Remarks" /><telerik:GridNumericColumn DataField="ObjtDtSec_Rating" UniqueName="ObjtDtSec_Rating" HeaderText="Self Rating" />
+<telerik:GridBoundColumn DataField="ObjtDtSec_HODRemarks" UniqueName="ObjtDtSec_HODRemarks" HeaderText="Supervisor's Remarks" /><telerik:GridNumericColumn DataField="ObjtDtSec_HODRating" UniqueName="ObjtDtSec_HODRating" HeaderText="Supervisor's Rating" />
+<telerik:GridNumericColumn DataField="ObjtDtSec_PrcntCompltd" UniqueName="ObjtDtSec_PrcntCompltd" HeaderText="% Completed" /><telerik:GridButtonColumn UniqueName="DeleteSection" CommandName="DeleteSection" Text="Delete" />
+</Columns></telerik:GridTableView></DetailTables></MasterTableView></telerik:RadGrid>
 </form></body></html>

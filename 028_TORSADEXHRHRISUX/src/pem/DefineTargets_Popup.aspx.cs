@@ -352,7 +352,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         private int PopulateYear()
         {
             RadComboBoxItem rcEmployeeselect = new RadComboBoxItem();
-            for (int i = 2008; i <= 2023; i++)
+            for (int i = 2008; i <= DateTime.Now.Year; i++)
             {
                 RadComboBoxItem rcYear = new RadComboBoxItem();
                 rcYear.Text = i.ToString();
@@ -444,6 +444,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 objSchema.VerifiedWhen = DateTime.Now;
                 objSchema.Date = DateTime.Now;
                 objSchema.Remarks = txt_Comments.Text;
+                if (!string.IsNullOrWhiteSpace(Session["Plan_id"].ToString())) objSchema.PLN_ID = Convert.ToInt32(Session["Plan_id"].ToString());
                 Env.SetMaster(objSchema);
                 result = ((IBLOperations)ObjectBL).Insert(Env);
 
