@@ -228,7 +228,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 if (ds.Tables[0].Rows[0]["EMP_PENSION_MEMBER"].ToString() != string.Empty && ds.Tables[0].Rows[0]["EMP_PENSION_MEMBER"] != null)
                 {
-                    if (ds.Tables[0].Rows[0]["EMP_PENSION_MEMBER"].ToString() == "0")
+                    if (ds.Tables[0].Rows[0]["EMP_PENSION_MEMBER"].ToString() == "1")
                     {
                         tbPension.Visible = true;
                         

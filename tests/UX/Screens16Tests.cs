@@ -26,6 +26,16 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             return site;
         }
 
+        /// <summary>A session signed in as the employee's own user (ux16self), through the test sign-in as Site.SignedIn.</summary>
+        static Site SignedInAsSelf()
+        {
+            Site.Exec("INSERT IGNORE INTO ADMIN_USERS (USER_ID, USER_FIRST_NAME, USER_LAST_NAME, USER_EMAIL, USER_PASSWORD) VALUES ('ux16self', 'Own', 'Profile', 'ux16self@example.com', 'secret')");
+            Site site = new Site();
+            site.Get("tests/TestSignIn.aspx");
+            site.PostBack("btnSignIn", "txtLogin", "ux16self", "txtPassword", "secret");
+            return site;
+        }
+
         static object Scalar(string sql) { return DatabaseFactory.CreateDatabase().ExecuteScalar(CommandType.Text, sql); }
 
         // The code/title lists: the Add New tab, code and title filled, saved as a row of the table.
@@ -96,14 +106,23 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
-        // The employee's own screens (ESS profile, benefits) and HR's employee profile show the employee's record.
-        [Theory]
-        [InlineData("Ess/EmpBenefitInfo.aspx?M=7&S=0", "<span id=\"ctl00_ContentPlaceHolder1_lblEmp_Id\">UXT1</span>")]
-        public void EmployeeScreen_ShowsTheEmployee(string path, string expected)
+        // The employee's benefits: the general benefits he has (union, bonus) in pairs, provident fund membership; not a
+        // pension member (flag 0).
+        [Fact]
+        public void EmpBenefitInfo_ShowsOwnBenefits()
         {
-            Site site = Open(path);
-            Assert.Contains(expected, site.Html);
-            Assert.Equal("", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+            string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            NewEmployee(id, "ux16self");
+            Site.Exec("UPDATE SETUP_EMPLOYEE SET EMP_UNION = 1, EMP_BONUS = 1, EMP_PF_MEMEBER = 1, EMP_PENSION_MEMBER = 0 WHERE EMP_ID = '" + id + "'");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD) VALUES ('" + id + "', 1)");
+            try
+            {
+                Site site = Open("Ess/EmpBenefitInfo.aspx?M=7&S=0", SignedInAsSelf());
+                Assert.Equal("Union Yes Bonus Yes", string.Join(" ", new[] { "Label1", "Label2", "Label3", "Label4" }.Select(l => site.Text("ctl00_ContentPlaceHolder1_" + l))));
+                Assert.Equal("Yes", site.Text("ctl00_ContentPlaceHolder1_lblPFMember"));
+                Assert.Equal("", site.Text("ctl00_ContentPlaceHolder1_lblPenMember"));
+            }
+            finally { RemoveEmployee(id); }
         }
 
         // Disciplinary tracking lists the cases and searches them by severity, showing codes by their names.
@@ -324,6 +343,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         {
             Site.Exec("DELETE FROM HRMS_SYNCLOG WHERE HSL_spkname1 = '" + id + "'");
             Site.Exec("DELETE FROM EMPBASIC_EMPLOYEE WHERE em_semployee = '" + id + "'");
+            Site.Exec("DELETE FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = '" + id + "'");
             Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + id + "'");
             foreach (string[] t in Array.ConvertAll(Lookups, l => l.Split(' '))) Site.Exec("DELETE FROM " + t[0] + " WHERE " + t[1] + "_ID = '" + id + "'");
         }
@@ -364,13 +384,9 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         {
             string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
             NewEmployee(id, "ux16self");
-            Site.Exec("INSERT IGNORE INTO ADMIN_USERS (USER_ID, USER_FIRST_NAME, USER_LAST_NAME, USER_EMAIL, USER_PASSWORD) VALUES ('ux16self', 'Own', 'Profile', 'ux16self@example.com', 'secret')");
             try
             {
-                Site site = new Site();
-                site.Get("tests/TestSignIn.aspx");
-                site.PostBack("btnSignIn", "txtLogin", "ux16self", "txtPassword", "secret");
-                site = Open("Ess/EmergencyContact.aspx?M=7&S=0", site);
+                Site site = Open("Ess/EmergencyContact.aspx?M=7&S=0", SignedInAsSelf());
                 Assert.Contains("value=\"Old\" name=\"ctl00$ContentPlaceHolder1$txtFirstName\"", site.Html);
                 site.PostBack(P + "Save", Profile(id, "Imran", ""));
                 Assert.Equal("Please Enter Date Of Birth", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
