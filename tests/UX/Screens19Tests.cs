@@ -1,5 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Reflection;
+using System.Text;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -311,6 +315,61 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Site.Exec("DELETE FROM ADMIN_USERS WHERE USER_ID = '" + k + "'");
                 Site.Exec("DELETE FROM SETUP_QUALIFICATION WHERE QLF_ID = '" + k + "'");
                 Site.Exec("DELETE FROM SETUP_INSTITUTE WHERE IST_ID = '" + k + "'");
+            }
+        }
+
+        /// <summary>
+        /// Posts the page of site back multipart with a PDF in fileField (Site.PostFile sends every file as
+        /// application/octet-stream, which the CV check refuses); returns the page that comes back.
+        /// </summary>
+        static string PostPdf(Site site, string target, string fileField, params string[] nameValues)
+        {
+            string b = "----u19" + Guid.NewGuid().ToString("N");
+            StringBuilder body = new StringBuilder();
+            Action<string, string> add = (n, v) => body.Append("--" + b + "\r\nContent-Disposition: form-data; name=\"" + n + "\"\r\n\r\n" + v + "\r\n");
+            foreach (Match m in Regex.Matches(site.Html, "<input type=\"hidden\" name=\"([^\"]+)\"[^>]*value=\"([^\"]*)\""))
+                if (m.Groups[1].Value != "__EVENTTARGET") add(m.Groups[1].Value, WebUtility.HtmlDecode(m.Groups[2].Value));
+            add("__EVENTTARGET", target);
+            for (int i = 0; i + 1 < nameValues.Length; i += 2) add(nameValues[i], nameValues[i + 1]);
+            body.Append("--" + b + "\r\nContent-Disposition: form-data; name=\"" + fileField + "\"; filename=\"cv.pdf\"\r\nContent-Type: application/pdf\r\n\r\n%PDF-1.4 CV\r\n--" + b + "--\r\n");
+            HttpWebRequest request = (HttpWebRequest)WebRequest.Create(site.Url);
+            request.CookieContainer = (CookieContainer)typeof(Site).GetField("cookies", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(site);
+            request.Method = "POST";
+            request.ContentType = "multipart/form-data; boundary=" + b;
+            byte[] bytes = Encoding.UTF8.GetBytes(body.ToString());
+            using (Stream s = request.GetRequestStream()) s.Write(bytes, 0, bytes.Length);
+            using (WebResponse response = request.GetResponse())
+            using (StreamReader reader = new StreamReader(response.GetResponseStream())) return reader.ReadToEnd();
+        }
+
+        // A candidate entered with a PDF CV is stored with the CV.
+        [Fact]
+        public void NewCandidate_IsStoredWithItsCv()
+        {
+            string k = "U19C" + DateTime.Now.Ticks % 100000000;
+            string token;
+            string[] lookups = { "ddlGender:SYS_SETUP_GENDER:GEN", "ddlMaritalStatus:SYS_SETUP_MARITALSTATUS:MAT", "ddlPerCity:SETUP_CITY:CTY", "ddlCountry:SETUP_COUNTRY:CON" };
+            List<string> form = new List<string> { P + "txt_FirstName", "Cand", P + "txt_LastName", k, P + "txt_Email", "cand@example.com", P + "txt_Mobile", "555",
+                P + "txt_cnic", "4210", P + "rdp_ExpiryDate$dateInput", "2030-01-01", P + "rdp_CnicIssue$dateInput", "2020-01-01", P + "txt_PlaceBirth", "Town", P + "txt_PresentAddress", "Street" };
+            try
+            {
+                foreach (string l in lookups)
+                {
+                    string[] t = l.Split(':');
+                    Site.Exec("INSERT INTO " + t[1] + " (" + t[2] + "_ID, " + t[2] + "_CODE, " + t[2] + "_TITLE) VALUES ('" + k + "', '" + k + "', 'T" + k + "')");
+                    form.AddRange(new[] { P + t[0], k });
+                }
+                Site site = SignedIn(out token);
+                Open(site, token, "rec/NewCandidate.aspx?M=1&S=2");
+                string html = PostPdf(site, P + "SaveChanges", P + "fuploadResume", form.ToArray());
+                Assert.Contains("Candidate Saved Successfully", html);
+                Assert.Equal(1, Site.Exec("UPDATE RECT_CANDIDATERESUMES SET CPY_ID = CPY_ID WHERE CND_RESUMEFILE IS NOT NULL AND CND_ID IN (SELECT CND_ID FROM RECT_CANDIDATE WHERE CND_LASTNAME = '" + k + "' AND GEN_ID = '" + k + "' AND CTY_ID = '" + k + "')"));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM RECT_CANDIDATERESUMES WHERE CND_ID IN (SELECT CND_ID FROM RECT_CANDIDATE WHERE GEN_ID = '" + k + "')");
+                Site.Exec("DELETE FROM RECT_CANDIDATE WHERE GEN_ID = '" + k + "'");
+                foreach (string l in lookups) Site.Exec("DELETE FROM " + l.Split(':')[1] + " WHERE " + l.Split(':')[2] + "_ID = '" + k + "'");
             }
         }
 
