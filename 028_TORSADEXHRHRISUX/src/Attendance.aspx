@@ -7,9 +7,9 @@
 <div id="contenttitle" runat="server"></div>
 <img id="imgedit" runat="server" />
 <asp:LinkButton ID="btnSearch" runat="server" OnClick="SearchAttendance_Click" Text="btnSearch" />
-<asp:RadioButton ID="rbBoth" runat="server" Text="rbBoth" />
-<asp:RadioButton ID="rbOwn" runat="server" Text="rbOwn" OnCheckedChanged="rbOwn_CheckedChanged" AutoPostBack="true" />
-<asp:RadioButton ID="rbTeam" runat="server" Text="rbTeam" />
+<asp:RadioButton ID="rbBoth" runat="server" GroupName="Whose" Text="rbBoth" />
+<asp:RadioButton ID="rbOwn" runat="server" GroupName="Whose" Checked="true" Text="rbOwn" OnCheckedChanged="rbOwn_CheckedChanged" AutoPostBack="true" />
+<asp:RadioButton ID="rbTeam" runat="server" GroupName="Whose" Text="rbTeam" OnCheckedChanged="rbOwn_CheckedChanged" AutoPostBack="true" />
 <telerik:RadDatePicker ID="rdpFromDateSearch" runat="server"></telerik:RadDatePicker>
 <telerik:RadDatePicker ID="rdpToDateSearch" runat="server"></telerik:RadDatePicker>
 <div id="divAllCri" runat="server"></div>
@@ -24,10 +24,10 @@
 <input type="hidden" id="HBrowserTag" runat="server" />
 <input type="hidden" id="Hhide" runat="server" />
 <input type="hidden" id="HScreenName" runat="server" />
-<asp:RadioButton ID="rbFuncTeam" runat="server" Text="rbFuncTeam" OnCheckedChanged="rbFuncTeam_CheckedChanged" AutoPostBack="true" />
-<asp:RadioButton ID="rbAdminTeam" runat="server" Text="rbAdminTeam" OnCheckedChanged="rbAdminTeam_CheckedChanged" AutoPostBack="true" />
+<asp:RadioButton ID="rbFuncTeam" runat="server" GroupName="Team" Checked="true" Text="rbFuncTeam" OnCheckedChanged="rbFuncTeam_CheckedChanged" AutoPostBack="true" />
+<asp:RadioButton ID="rbAdminTeam" runat="server" GroupName="Team" Text="rbAdminTeam" OnCheckedChanged="rbAdminTeam_CheckedChanged" AutoPostBack="true" />
 <table><tr><td id="tdEmployee" runat="server"></td></tr></table>
-<asp:RadioButton ID="rbAllEmployee" runat="server" Text="rbAllEmployee" OnCheckedChanged="rbAllEmployee_CheckedChanged" AutoPostBack="true" />
+<asp:RadioButton ID="rbAllEmployee" runat="server" GroupName="Team" Text="rbAllEmployee" OnCheckedChanged="rbAllEmployee_CheckedChanged" AutoPostBack="true" />
 <telerik:RadComboBox ID="ddlEmployees" runat="server"></telerik:RadComboBox>
 <telerik:RadComboBox ID="ddl_SpeciField" runat="server" OnSelectedIndexChanged="ddl_SpeciField_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
 <table><tr><td id="lblspecified" runat="server"></td></tr></table>

@@ -473,10 +473,10 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             string token;
             Site site = SignedIn(out token);
             Open(site, "Attendance.aspx", token);
-            site.PostBack("btnSearch", "rbOwn", "rbOwn");
+            site.PostBack("btnSearch", "Whose", "rbOwn", "Team", "rbFuncTeam");
             Assert.Contains("<div>" + today.ToString("dd-MMM-yyyy") + " | Today | 09:05 | 17:35 | 8.50 | " + remark + "</div>", site.Html);
             Assert.DoesNotContain(remark + " before", site.Html);
-            site.PostBack("btnSearch", "rbTeam", "rbTeam");
+            site.PostBack("btnSearch", "Whose", "rbTeam", "Team", "rbFuncTeam");
             Assert.Equal("Please Select Employee !!", site.Text("lblMessage"));
             Site.Exec("DELETE FROM SETUP_EMPLOYEE_ATTENDENCE WHERE EA_REMARKS LIKE '" + remark + "%'");
         }
