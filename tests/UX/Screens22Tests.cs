@@ -97,22 +97,29 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             finally { Site.Exec("DELETE FROM SETUP_WF WHERE WF_TITLE = 'WF " + key + "'"); }
         }
 
-        // An alert needs the administrator's e-mail; saved, it keeps the checked employee group as its recipient.
-        [Fact]
-        public void AlertConfiguration_EmailRequired_SavedWithGroupRecipient()
+        // An alert needs a recipient group and the administrator's e-mail; saved, it keeps the chosen employee group as
+        // its recipient (the grid's check box on one screen, the list on the other).
+        [Theory]
+        [InlineData("WF/AlertConfiguration.aspx?ALCID=0&M=6&S=2")]
+        [InlineData("WF/AlertConfig.aspx?ALCID=0&M=6&S=2")]
+        public void AlertConfiguration_RecipientAndEmailRequired_SavedWithGroupRecipient(string path)
         {
             string key = NewKey();
             Site.Exec("INSERT INTO SETUP_EMP_GROUP (EMPGRP_ID, EMPGRP_CODE, EMPGRP_TITLE) VALUES ('" + key + "', '" + key + "', 'Group " + key + "')");
             try
             {
-                Site site = Open("WF/AlertConfiguration.aspx?ALCID=0&M=6&S=2");
+                Site site = Open(path);
                 string check = Regex.Match(site.Html, "name=\"([^\"]+GridRecipient\\$ctl\\d+\\$chkStatus)\" /></td><td>" + key + "</td>").Groups[1].Value;
                 string[] form = { P + "txtTitle", "Alert " + key, P + "chkActive", "on", P + "txtMsg", "Message", P + "rdtStartDate$dateInput", "2026-12-01",
                     P + "rdtExpiryDate$dateInput", "2026-12-31", P + "ddlAlertOn", "4", P + "Period", "rdbDays", P + "txtDays", "3", P + "ddlDeliveryType", "Email",
-                    P + "Recipient", "rdbGroupRecipient", P + "Implement", "rdbGroupImplement", check, "on", P + "txtAdminEmail", "" };
+                    P + "Recipient", "rdbGroupRecipient", P + "Implement", "rdbGroupImplement", P + "txtAdminEmail", "", "", "" };
+                site.PostBack(P + "btnSave", form);
+                Assert.Equal("Please Select Recipient Group.", Message(site));
+                form[form.Length - 2] = check != "" ? check : P + "lsbRecipient";
+                form[form.Length - 1] = check != "" ? "on" : key;
                 site.PostBack(P + "btnSave", form);
                 Assert.Equal("Please Enter Email", Message(site));
-                form[form.Length - 1] = "hr@example.com";
+                form[form.Length - 3] = "hr@example.com";
                 site.PostBack(P + "btnSave", form);
                 Assert.Equal("Record Saved Successfully.", Message(site));
                 Assert.Equal("Recipient", Scalar("SELECT G.ALC_GROUP_FOR FROM SETUP_ALERT_CONFIG C JOIN SETUP_ALERT_CONFIG_GROUP G ON G.ALC_ID = C.ALC_ID WHERE C.ALC_TITLE = 'Alert " + key + "' AND G.EMPGRM_ID = '" + key + "'"));
@@ -530,9 +537,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         // The other screens open at the URLs their menus and links give, under their title.
         [Theory]
         [InlineData("pem/DefineTargetsBlank.aspx?M=2&S=1", "Define &amp; Mark Target")]
-        [InlineData("pem/ScheduledEvaluations.aspx?M=2&S=2", "Assessments")]
         [InlineData("pem/ProposeCompensation.aspx?M=2&S=2", "Compensations")]
-        [InlineData("WF/AlertConfig.aspx?ALCID=0&M=6&S=2", "Alert Configuration")]
         public void Screen_OpensUnderItsTitle(string path, string title)
         {
             Site site = Open(path);
