@@ -35,9 +35,14 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         static Site SignedIn(out string token)
         {
             Site site = Site.SignedIn();
-            site.Get("rec/DashBoard.aspx?M=1&S=0");
-            token = System.Text.RegularExpressions.Regex.Match(site.Html, "sys=([0-9a-zA-Z]+)").Groups[1].Value;
+            token = Token(site);
             return site;
+        }
+
+        static string Token(Site site)
+        {
+            site.Get("rec/DashBoard.aspx?M=1&S=0");
+            return System.Text.RegularExpressions.Regex.Match(site.Html, "sys=([0-9a-zA-Z]+)").Groups[1].Value;
         }
 
         static string Open(Site site, string path, string token)
@@ -48,13 +53,23 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             return html;
         }
 
+        /// <summary>A fixture user, with his employee of the same id, signed in.</summary>
+        static Site UserSignedIn(string user, string password)
+        {
+            Site.Exec("DELETE FROM ADMIN_USERS WHERE USER_ID = '" + user + "'");
+            Site.Exec("INSERT INTO ADMIN_USERS (USER_ID, USER_FIRST_NAME, USER_LAST_NAME, USER_EMAIL, USER_PASSWORD) VALUES ('" + user + "', 'Pass', 'Word', '" + user + "@example.com', '" + password + "')");
+            Site.Exec("INSERT IGNORE INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, USER_ID, ACG_ID, EMP_EMAIL) VALUES ('" + user + "', '" + user + "', 'Pass', 'Word', '" + user + "', '1', '" + user + "@example.com')");
+            Site site = new Site();
+            site.Get("tests/TestSignIn.aspx");
+            site.PostBack("btnSignIn", "txtLogin", user, "txtPassword", password);
+            Assert.EndsWith("/Home/MainIndex.aspx", site.Url.AbsolutePath);
+            return site;
+        }
+
         /// <summary>A session signed in as the given fixture user, with the password policy turned on (Pwd_Management) while run.</summary>
         static Site SignedInAs(string user, string password, string expires, Action<Site> run)
         {
-            Site.Exec("DELETE FROM ADMIN_USERS WHERE USER_ID = '" + user + "'");
             Site.Exec("DELETE FROM User_Password_History WHERE Uph_suserid = '" + user + "'");
-            Site.Exec("INSERT INTO ADMIN_USERS (USER_ID, USER_FIRST_NAME, USER_LAST_NAME, USER_EMAIL, USER_PASSWORD) VALUES ('" + user + "', 'Pass', 'Word', '" + user + "@example.com', '" + password + "')");
-            Site.Exec("INSERT IGNORE INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, USER_ID, ACG_ID, EMP_EMAIL) VALUES ('" + user + "', '" + user + "', 'Pass', 'Word', '" + user + "', '1', '" + user + "@example.com')");
             if (expires != null)
                 Site.Exec("INSERT INTO User_Password_History (Uph_suserid, Uph_spassword1, Uph_iactive1, Uph_Lstdatecreation, Uph_Lstdateexpire, Uph_PasswordHistoryCount, Uph_firstLogin_Para, Uph_historycreation_date) VALUES ('" + user + "', '" + password + "', 1, NOW(), " + expires + ", '3', '1', NOW())");
             Site.Exec("INSERT INTO Password_Policy (Pwd_ID, Pwd_Management, Pwd_Alphanumeric, Pwd_Userid, Pwd_First_Login, Pwd_History, Pwd_Exp_In, Pwd_Exp_Warning, Pwd_History_limit, Pwd_Lenght_Min, Pwd_Lenght_Max, Grace_Login, Grace_Login_Lock) SELECT 'UX24P', '0', '0', '0', '0', '30', '90', '5', 3, '7', '20', '2', '0' FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM Password_Policy)");
@@ -63,10 +78,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Site.Exec("UPDATE Password_Policy SET Pwd_Management = '1', Pwd_First_Login = '0', Pwd_Exp_Warning = '5' WHERE Pwd_ID = '" + policy + "'");
             try
             {
-                Site site = new Site();
-                site.Get("tests/TestSignIn.aspx");
-                site.PostBack("btnSignIn", "txtLogin", user, "txtPassword", password);
-                Assert.EndsWith("/Home/MainIndex.aspx", site.Url.AbsolutePath);
+                Site site = UserSignedIn(user, password);
                 run(site);
                 return site;
             }
@@ -331,6 +343,27 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Equal(message, site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
             Assert.Equal((long)printed, Convert.ToInt64(Scalar("SELECT IFNULL(DOC_PRINTCOUNT, 0) FROM RPT_DOCUMENT WHERE DOC_ID = 24090")));
             Assert.Equal(tick, html.Contains("ViewReport.aspx?ReportName=CorrespondanceDocPrint&DocumentNo=24090 "));
+        }
+
+        /// <summary>A letter sent to the signed-in employee is in his mail box; previewed, it opens in the report viewer, and he mails it on (queued with the letter as its body).</summary>
+        [Fact]
+        public void LetterInTheMailBoxPreviewedAndMailed()
+        {
+            LetterTemplate();
+            Site.Exec("DELETE FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = 'ux24mail'");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD) VALUES ('ux24mail', '1')");
+            Site.Exec("DELETE FROM ADMIN_MAILQUEUE WHERE MQ_RECIPIENT = 'ux24mail@example.com'");
+            Site.Exec("DELETE FROM RPT_DOCUMENT WHERE DOC_ID = 24092");
+            Site.Exec("INSERT INTO RPT_DOCUMENT (DOC_ID, TMPLT_ID, DOC_NUMBER, DOC_DATE, DOC_LETTER, DOC_KEYCOLUMNS, DOC_KEYVALUES, MODULE_ID, DOC_SENDERID, DOC_RECIPIENTID) VALUES (24092, 24010, 'UX24-M001', NOW(), '<p>Dear Mail</p>', 'EMP_ID', 'ux24mail', 1, 'UX24E1', 'ux24mail')");
+            Site site = UserSignedIn("ux24mail", "mail24");
+            string html = Open(site, "csp/mailbox.aspx?M=4&S=0", Token(site));
+            Assert.Contains("<td>UX24-M001</td>", html);
+            string row = System.Text.RegularExpressions.Regex.Match(html, "name=\"([^\"]*)btn_Preview\"").Groups[1].Value;
+            html = site.PostBack("", row + "btn_Preview.x", "1", row + "btn_Preview.y", "1", Content + "box", "rdo_Inbox");
+            Assert.Contains("ViewReport.aspx?ReportName=CorrespondanceDocPrint&DocumentNo=24092'", html);
+            site.PostBack("", row + "btn_SendEmail.x", "1", row + "btn_SendEmail.y", "1", Content + "box", "rdo_Inbox");
+            Assert.Equal("Email Sent Successfully", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+            Assert.Equal("<p>Dear Mail</p>", Scalar("SELECT MQ_BODY FROM ADMIN_MAILQUEUE WHERE MQ_RECIPIENT = 'ux24mail@example.com' AND MQ_SUBJECT = 'UX24 offer letter'"));
         }
 
         /// <summary>The organisation chart offers the departments, grades and job titles its chart is drawn for.</summary>

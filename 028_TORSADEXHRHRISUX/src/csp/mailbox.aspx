@@ -8,7 +8,7 @@
 <input type="hidden" id="HScreenName" runat="server" />
 <img id="img3" runat="server" />
 <asp:LinkButton ID="btnSearch" runat="server" Text="btnSearch" OnClick="btnSearch_Click" />
-<asp:RadioButton ID="rdo_Inbox" runat="server" Text="Inbox" GroupName="box" AutoPostBack="true" OnCheckedChanged="rdo_Inbox_CheckedChanged" />
+<asp:RadioButton ID="rdo_Inbox" runat="server" Text="Inbox" GroupName="box" Checked="true" AutoPostBack="true" OnCheckedChanged="rdo_Inbox_CheckedChanged" />
 <asp:RadioButton ID="rdo_Outbox" runat="server" Text="Outbox" GroupName="box" AutoPostBack="true" OnCheckedChanged="rdo_Outbox_CheckedChanged" />
 <table id="tbCri" runat="server"><tr><td></td></tr></table>
 <asp:Label ID="Label1" runat="server" />
