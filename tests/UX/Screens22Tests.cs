@@ -534,6 +534,15 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // The qualification level list (system levels) is assigned to no view: its view check names none, so every user
+        // is sent to the validation message.
+        [Fact]
+        public void QualificationLevel_AssignedNoView_SendsToValidationMessage()
+        {
+            Site site = Open("Setup/QualificationLevel.aspx?M=5&S=0");
+            Assert.EndsWith("/ValidationMessage.aspx", site.Url.AbsolutePath);
+        }
+
         // The other screens open at the URLs their menus and links give, under their title.
         [Theory]
         [InlineData("pem/DefineTargetsBlank.aspx?M=2&S=1", "Define &amp; Mark Target")]
