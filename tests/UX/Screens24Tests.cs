@@ -366,6 +366,23 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Equal("<p>Dear Mail</p>", Scalar("SELECT MQ_BODY FROM ADMIN_MAILQUEUE WHERE MQ_RECIPIENT = 'ux24mail@example.com' AND MQ_SUBJECT = 'UX24 offer letter'"));
         }
 
+        /// <summary>A template's document is saved with the bookmarks put in it and the entity they come from; without an entity it is refused.</summary>
+        [Theory]
+        [InlineData("1", "Record Saved Successfully", "<p>Dear «Employee.First Name»</p>")]
+        [InlineData("0", "Please select entities", "<p>Dear</p>")]
+        public void TemplateBookmarksSaved(string entity, string message, string stored)
+        {
+            Site.Exec("INSERT IGNORE INTO RPT_GROUP (RptGrp_Id, RptGrp_Code, RptGrp_Title) VALUES (24001, 'UX24G', 'UX24 letters')");
+            Site.Exec("DELETE FROM RPT_TEMPLATE WHERE Tmplt_Id = 24012");
+            Site.Exec("INSERT INTO RPT_TEMPLATE (Tmplt_Id, Tmplt_Code, Tmplt_Title, RptGrp_Id, Module_Id, Tmplt_Active, Tmplt_Document) VALUES (24012, 'UX24BM', 'UX24 bookmark letter', 24001, 1, 1, '<p>Dear</p>')");
+            string token;
+            Site site = SignedIn(out token);
+            Open(site, "csp/Bookmark.aspx?id=24012&M=4&S=0", token);
+            site.PostBack(Content + "btnSave", Content + "ddlEntities", entity, Content + "txt_document", "<p>Dear «Employee.First Name»</p>");
+            Assert.Equal(message, site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+            Assert.Equal(stored, Scalar("SELECT Tmplt_Document FROM RPT_TEMPLATE WHERE Tmplt_Id = 24012"));
+        }
+
         /// <summary>The organisation chart offers the departments, grades and job titles its chart is drawn for.</summary>
         [Fact]
         public void OrgChartOffersItsChoices()
