@@ -408,6 +408,7 @@ namespace TORSADEX.HR.HRIS.UX
                         ote.DocumentsExt = sDocExtension;
                         ote.DocumentsDescription = txtDescription.Text;
                         ote.DocumentsCategory = "Personnel";
+                        ote.DocumentsGridCategory = "0";
                         if (rbNone.Checked) ote.DocViewRights = 0; else if (rbEmployee.Checked) ote.DocViewRights = 1; else if (rbAdmin.Checked) ote.DocViewRights = 2; else if (rbBoth.Checked) ote.DocViewRights = 3;
 
                         env.SetMaster(ote);

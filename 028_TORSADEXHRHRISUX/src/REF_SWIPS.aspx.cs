@@ -530,6 +530,7 @@ namespace TORSADEX.HR.HRIS.UX
                         objSchema.DocumentsExt = docsExt;
                         objSchema.DocumentsDescription = txtDescription.Text;
                         objSchema.DocumentsCategory = "Personnel";
+                        objSchema.DocumentsGridCategory = "0";
 
                         #region DocView
                         // The radio buttons map to the codes 0 to 3, which BindAllAttachment turns

@@ -373,6 +373,29 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // ESS documents: a document uploaded is stored as a request awaiting verification; a file of another kind is refused.
+        [Theory]
+        [InlineData("notes.txt", "Document Attached Successfully", 1)]
+        [InlineData("tool.exe", "This Extension file is not allowed", 0)]
+        public void MyDocuments_UploadIsStored_OfItsKindsOnly(string file, string message, int stored)
+        {
+            string k = "U19D" + DateTime.Now.Ticks % 100000000;
+            string token;
+            try
+            {
+                Site site = SignedIn(out token, k);
+                Open(site, token, "Ess/MyDocuments.aspx?M=7&S=0");
+                site.PostFile("", P + "fuDoc", file, "content " + k, P + "btnUpload", "btnUpload", P + "txtDescription", "Doc " + k, P + "rbNone", "rbNone");
+                Assert.Equal(message, site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Equal(stored, Site.Exec("UPDATE DOCUMENT_TEMP SET DOC_VIEW_RIGHTS = 0 WHERE EMP_ID = '" + k + "' AND DOC_FILENAME = '" + file + "' AND DOC_DESC = 'Doc " + k + "'"));
+            }
+            finally
+            {
+                foreach (string t in new[] { "DOCUMENT_TEMP", "SETUP_EMPLOYEE" }) Site.Exec("DELETE FROM " + t + " WHERE EMP_ID = '" + k + "'");
+                Site.Exec("DELETE FROM ADMIN_USERS WHERE USER_ID = '" + k + "'");
+            }
+        }
+
         [Fact]
         public void InsurancePlan_IsAdded()
         {
