@@ -144,8 +144,6 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         }
 
         [Theory]
-        [InlineData("jp/BudgetedPositions.aspx?M=0&S=0")]
-        [InlineData("jp/BudgetedPositionsDesignation.aspx?M=0&S=0")]
         [InlineData("jp/JDListing.aspx?ClickTag=0&M=0&S=1")]
         [InlineData("jp/NewJD.aspx?M=0&S=1&id=0")]
         [InlineData("jp/OrgChart.aspx?M=0&S=2&Report=DEPT")]
@@ -233,22 +231,25 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Equal((long)rows, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM JPFL_JD WHERE JD_CODE = '" + code + "' AND DPT_ID = 'UX24D' AND DSG_ID = 'UX24N'")));
         }
 
-        /// <summary>The positions budgeted for a job position checked in the list are stored; with none checked the save is refused.</summary>
+        /// <summary>The positions budgeted for a job position (or a designation) checked in the list are stored; with none checked the save is refused.</summary>
         [Theory]
-        [InlineData(true, "Records Updated Successfully")]
-        [InlineData(false, "Please Select at Least One Record to Save")]
-        public void BudgetedPositionsSaved(bool check, string message)
+        [InlineData("jp/BudgetedPositions.aspx", "UX24 Budget Clerk", "SELECT JD_POSITIONS FROM SETUP_BudgetedPositions WHERE JD_ID = 'UX24JB' ORDER BY S_NO DESC LIMIT 1", true, "Records Updated Successfully")]
+        [InlineData("jp/BudgetedPositions.aspx", "UX24 Budget Clerk", "SELECT JD_POSITIONS FROM SETUP_BudgetedPositions WHERE JD_ID = 'UX24JB' ORDER BY S_NO DESC LIMIT 1", false, "Please Select at Least One Record to Save")]
+        [InlineData("jp/BudgetedPositionsDesignation.aspx", "UX24 Designation", "SELECT BPD_POSITIONS FROM Setup_BudgetedPositionsDesignation WHERE BPD_ID = 'UX24N'", true, "Records Updated Successfully")]
+        [InlineData("jp/BudgetedPositionsDesignation.aspx", "UX24 Designation", "SELECT BPD_POSITIONS FROM Setup_BudgetedPositionsDesignation WHERE BPD_ID = 'UX24N'", false, "Please Select at Least One Record to Save")]
+        public void BudgetedPositionsSaved(string path, string title, string storedSql, bool check, string message)
         {
             JobSetups();
             Site.Exec("INSERT IGNORE INTO JPFL_JD (JD_ID, JD_CODE, JD_TITLE, DPT_ID, LOC_ID, SEC_ID, JBT_ID, EMPG_ID, JD_STATUS) VALUES ('UX24JB', 'UX24JB', 'UX24 Budget Clerk', 'UX24D', 'UX24L', 'UX24S', 'UX24T', 'UX24G', 1)");
+            Site.Exec("INSERT IGNORE INTO Setup_BudgetedPositionsDesignation (S_NO, BPD_ID, BPD_TITLE, BPD_STATUS, BPD_POSITIONS) VALUES (24001, 'UX24N', 'UX24 Designation', 1, 0)");
             int positions = new Random().Next(10, 99);
             string token;
             Site site = SignedIn(out token);
-            string html = Open(site, "jp/BudgetedPositions.aspx?M=0&S=0", token);
-            var row = System.Text.RegularExpressions.Regex.Match(html, "name=\"([^\"]*chkH)\" /></td><td>UX24 Budget Clerk</td>.*?name=\"([^\"]*txtRemarksEdit)\"", System.Text.RegularExpressions.RegexOptions.Singleline);
+            string html = Open(site, path + "?M=0&S=0", token);
+            var row = System.Text.RegularExpressions.Regex.Match(html, "name=\"([^\"]*chkH)\" /></td><td>" + title + "</td>.*?name=\"([^\"]*txtRemarksEdit)\"", System.Text.RegularExpressions.RegexOptions.Singleline);
             site.PostBack(Content + "Button2", check ? row.Groups[1].Value : "unchecked", "on", row.Groups[2].Value, positions.ToString());
             Assert.Equal(message, site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
-            object stored = Scalar("SELECT JD_POSITIONS FROM SETUP_BudgetedPositions WHERE JD_ID = 'UX24JB' ORDER BY S_NO DESC LIMIT 1");
+            object stored = Scalar(storedSql);
             Assert.Equal(check, stored != null && Convert.ToInt32(stored) == positions);
         }
 
