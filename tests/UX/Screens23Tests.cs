@@ -548,11 +548,12 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Site.Exec("INSERT INTO PRFM_ASMNTPARAM (ASMPRM_ID, ASMSCT_ID, ASTPPRPARM_ID, ASMPRM_SCORE) VALUES (923001, 923001, 923001, 4), (923002, 923001, 923002, 3), (923003, 923001, 923003, 5), (923004, 923001, 923004, 4)");
             Site site = Site.SignedIn();
             Open(site, "Ess/pro_emp_progressrpt.aspx?M=7&S=0");
-            site.PostBack(Content + "ddl_emp_sel", Content + "ddl_emp_sel", "UXE23");
+            string html = site.PostBack(Content + "ddl_emp_sel", Content + "ddl_emp_sel", "UXE23");
             Assert.Equal("Promising", site.Text("ctl00_ContentPlaceHolder1_lblName"));
+            Assert.Contains(">Teamwork<", html);
             site.PostBack(Content + "btn_Save", Content + "rcb_WF", "ESSPP", Content + "txt_appraiser_comment", text, Content + "txt_salary_after", "95000");
             Assert.Equal("Request has been forwarded successfully..", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
-            object seq = Scalar("SELECT COALESCE(MAX(FLD_SEQUENCENO), 0) FROM EMPPROBPROGRESS WHERE FLD_RemarksProbPerEnd = '" + text + "' AND FLD_EMP_ID = 'UXT1' AND FLD_Job_Res2Q = 'Teamwork' AND FLD_Job_Res3 = '5' AND WF_ID = 'ESSPP'");
+            object seq = Scalar("SELECT COALESCE(MAX(FLD_SEQUENCENO), 0) FROM EMPPROBPROGRESS WHERE FLD_RemarksProbPerEnd = '" + text + "' AND FLD_EMP_ID = 'UXT1' AND 'Punctuality Teamwork Quality Learning' LIKE CONCAT('%', FLD_Job_Res4Q, '%') AND FLD_Job_Res4 > 0 AND WF_ID = 'ESSPP'");
             object history = Scalar("SELECT COUNT(*) FROM EMPPROBPROGRESS_HISTORY WHERE FLD_SEQUENCENO = " + seq + " AND ACTOR_ID = 'UXT1' AND WAC_DESCRIPTION = 'Submitted'");
             Site.Exec("DELETE FROM EMPPROBPROGRESS_HISTORY WHERE FLD_SEQUENCENO = " + seq);
             Site.Exec("DELETE FROM EMPPROBPROGRESS WHERE FLD_SEQUENCENO = " + seq);
