@@ -417,7 +417,8 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         }
 
         // The assessor evaluates the candidate from the scheduled list: the chosen scale ratings are stored
-        // as the parameters' scores with their percentage, and the section shows their average.
+        // as the parameters' scores with their percentage, the section shows their average, and the
+        // performance form report opened from the evaluation shows the scores.
         [Fact]
         public void Evaluation_FromSchedule_SavesScoresAndSectionResult()
         {
@@ -436,6 +437,10 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Assert.Equal("Record Saved Successfully", Message(site));
                 Assert.Equal(id + ":4.0000:80.0000," + (id + 1) + ":2.0000:40.0000", Scalar("SELECT GROUP_CONCAT(CONCAT(ASTPPRPARM_ID, ':', ASMPRM_SCORE, ':', ASMPRM_PRCNTSCORE) ORDER BY ASTPPRPARM_ID) FROM PRFM_ASMNTPARAM WHERE ASTPPRPARM_ID IN (" + id + ", " + (id + 1) + ")"));
                 Assert.Contains("<td>Section " + key + "</td><td>100.0000</td><td>3</td><td>60</td>", site.Html);
+                site.PostBack(P + "btnViewHistory");
+                Assert.Contains("window.open('../Home/ViewReport.aspx?ReportName=performanceform')", site.Html);
+                site.Get("Home/ViewReport.aspx?ReportName=performanceform");
+                Assert.Contains("<td>Quality " + key + "</td><td>4.0000</td><td>Very Good</td>", site.Html);
             }
             finally { Unschedule(key, id); }
         }

@@ -13,7 +13,7 @@
 <img id="imgback" runat="server" />
 <asp:LinkButton ID="btnBack" runat="server" Text="btnBack" OnClick="btnBack_Click" />
 <img id="img1" runat="server" />
-<asp:LinkButton ID="btnViewHistory" runat="server" Text="btnViewHistory" />
+<asp:LinkButton ID="btnViewHistory" runat="server" Text="View History" OnClick="btnHistory_Click" />
 <input type="hidden" id="HBrowserTag" runat="server" />
 <input type="hidden" id="Hhide" runat="server" />
 <input type="hidden" id="HScreenName" runat="server" />
@@ -86,7 +86,6 @@
 <asp:DropDownList ID="ddlInterationLevel" runat="server" />
 <asp:Button ID="btnModelPopup" runat="server" Text="btnModelPopup" />
 <ajaxToolkit:ModalPopupExtender ID="ModalPopupEnrollment" runat="server" TargetControlID="ddlInterationLevel" />
-<asp:LinkButton ID="btnHistory" runat="server" Text="btnHistory" OnClick="btnHistory_Click" />
 <asp:LinkButton ID="btnOk" runat="server" Text="btnOk" OnClick="btnOk_Click" />
 <asp:LinkButton ID="btnSaveParam" runat="server" Text="btnSaveParam" OnClick="btnSaveParam_Click" />
 <asp:LinkButton ID="btnSummaryNegative" runat="server" Text="btnSummaryNegative" OnClick="btnSummaryNegative_Click" />
