@@ -412,20 +412,22 @@ namespace TORSADEX.HR.HRIS.UX.Tests
 
         const string RecommendationPath = "tnd/ActionOnRecommendation.aspx?M=1&S=1&RcomId=91501&WFId=UX15WF&CruStage=1&Canceltag=0&Action=Submit&ActionBy=uxtester";
 
-        /// <summary>An action taken on a recommendation moves it to the next stage with the action as its last, and is listed in its history.</summary>
-        [Fact]
-        public void RecommendationApprovedToTheNextStage()
+        /// <summary>An action taken on a recommendation moves it to the next stage with the action as its last; its requester's cancel marks it cancelled; either is listed in its history.</summary>
+        [Theory]
+        [InlineData("btnSubmitRequest", "4", "2 Approve 0", "<td>2</td><td>Approve</td><td>Test</td>")]
+        [InlineData("btnCancel", "0", "1 Cancel 1", "<td>2</td><td>Cancel</td><td>Test</td>")]
+        public void RecommendationActedOn(string button, string action, string stored, string listed)
         {
             Recommendation();
             string token;
             Site site = SignedIn(out token);
             Open(site, RecommendationPath, token);
             Assert.Equal("Excel course", site.Text("lblDesc"));
-            site.PostBack("btnSubmitRequest", "btnSubmitRequest", "Submit", "ddlAction", "4", "txtComment", "Approved for Q1");
+            site.PostBack(button, button, "Submit", "ddlAction", action, "txtComment", "Noted for Q1");
             Assert.Equal("Record Saved Successfully", site.Text("lblMessage"));
-            Assert.Equal("2 Approve", Scalar("SELECT CONCAT(RCOM_CURRENT_STAGE, ' ', RCOM_LAST_ACTION) FROM TND_RECOMMENDATION WHERE RCOM_ID = 91501"));
-            Assert.Contains("<td>2</td><td>Approve</td><td>Test</td>", site.Html);
-            Assert.Contains("<td>Approved for Q1</td>", site.Html);
+            Assert.Equal(stored, Scalar("SELECT CONCAT(RCOM_CURRENT_STAGE, ' ', RCOM_LAST_ACTION, ' ', RCOM_CANCEL) FROM TND_RECOMMENDATION WHERE RCOM_ID = 91501"));
+            Assert.Contains(listed, site.Html);
+            Assert.Contains("<td>Noted for Q1</td>", site.Html);
             Site.Exec("DELETE FROM TND_RECOMMENDATION_HISTORY WHERE RCOM_ID = 91501");
             Site.Exec("DELETE FROM TND_RECOMMENDATION WHERE RCOM_ID = 91501");
         }
