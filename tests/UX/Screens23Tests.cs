@@ -559,5 +559,19 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Site.Exec("DELETE FROM EMPPROBPROGRESS WHERE FLD_SEQUENCENO = " + seq);
             Assert.Equal(1L, Convert.ToInt64(history));
         }
+
+        /// <summary>Staff loan product: a loan type offers its products; saved with product and grade but no limit it is refused and not stored.</summary>
+        [Fact]
+        public void StaffLoanProductRefusedWithoutLimit()
+        {
+            Employee();
+            Site site = Site.SignedIn();
+            Open(site, "Pers/StaffLoanSetup.aspx?M=5&S=0");
+            string html = site.PostBack(Content + "ddlLoanType", Content + "ddlLoanType", "SLHB");
+            string product = System.Text.RegularExpressions.Regex.Match(html, "<option value=\"([1-6])\">\\s*(Purchase|Advance Salary|Vehicles|Advance House Rent)").Groups[1].Value;
+            site.PostBack(Content + "SaveChanges", Content + "ddl_Product", product, Content + "lsbApplicable", "UXG23");
+            Assert.Equal("Please Enter Atleast One Limit Grade Amount", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+            Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM SETUP_STAFFLOAN WHERE SL_LOANTYPEID = 'SLHB'")));
+        }
     }
 }
