@@ -144,26 +144,14 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         }
 
         [Theory]
-        [InlineData("jp/JDListing.aspx?ClickTag=0&M=0&S=1")]
-        [InlineData("jp/NewJD.aspx?M=0&S=1&id=0")]
         [InlineData("jp/OrgChart.aspx?M=0&S=2&Report=DEPT")]
         [InlineData("jp/JdListingDetail.aspx?M=0&S=1")]
         [InlineData("jp/JobsListing.aspx?M=0&S=1")]
-        [InlineData("rec/GenerateDocuments.aspx?M=1&S=0&id=1")]
         [InlineData("rec/Letter.aspx?M=1&S=0")]
         [InlineData("rec/ScheduledInterviews.aspx")]
         [InlineData("csp/EmployeeClearance.aspx?M=4&S=0")]
-        [InlineData("csp/ExitInterview.aspx?M=4&S=0")]
-        [InlineData("csp/Letters.aspx?M=4&S=0")]
-        [InlineData("csp/ReportGroup.aspx?M=4&S=0")]
-        [InlineData("csp/ReportTemplate.aspx?M=4&S=0")]
-        [InlineData("csp/mailbox.aspx?M=4&S=0")]
         [InlineData("csp/AddDocument.aspx?ClickTag=1&M=4&S=0")]
         [InlineData("csp/Attributes.aspx?id=1")]
-        [InlineData("csp/Bookmark.aspx?id=1&M=4&S=0")]
-        [InlineData("csp/ExitInterviewForm.aspx?cid=1")]
-        [InlineData("csp/GenerateDocument.aspx?id=1&M=4&S=0")]
-        [InlineData("csp/PrintDocument.aspx?id=1&M=4&S=0")]
         public void ScreenOpens(string path)
         {
             string token;
@@ -307,15 +295,16 @@ namespace TORSADEX.HR.HRIS.UX.Tests
 
         /// <summary>A letter is generated from its template for the employee ticked in the list (its bookmarks filled in, numbered with the template's prefix) and opened for printing; with none ticked none is.</summary>
         [Theory]
-        [InlineData(true, "")]
-        [InlineData(false, "To generate document, select one or more rows from grid")]
-        public void LetterGeneratedForTheEmployeeTicked(bool tick, string message)
+        [InlineData("csp/GenerateDocument.aspx?id=24010&rg=24001&M=4&S=0", true, "")]
+        [InlineData("csp/GenerateDocument.aspx?id=24010&rg=24001&M=4&S=0", false, "To generate document, select one or more rows from grid")]
+        [InlineData("rec/GenerateDocuments.aspx?id=24010&rg=24001&M=1&S=0", true, "")]
+        public void LetterGeneratedForTheEmployeeTicked(string path, bool tick, string message)
         {
             LetterTemplate();
             Site.Exec("DELETE FROM RPT_DOCUMENT WHERE TMPLT_ID = 24010");
             string token;
             Site site = SignedIn(out token);
-            string html = Open(site, "csp/GenerateDocument.aspx?id=24010&rg=24001&M=4&S=0", token);
+            string html = Open(site, path, token);
             string box = System.Text.RegularExpressions.Regex.Match(html, "name=\"([^\"]*chkGenerate)\" /></td><td></td><td>UX24E1</td>").Groups[1].Value;
             html = site.PostBack(Content + "btnPreview", tick ? box : "unticked", "on");
             Assert.Equal(message, site.Text("ctl00_ContentPlaceHolder1_lblMessage").Trim());

@@ -27,12 +27,12 @@
 <telerik:RadComboBox ID="ddl_Employee" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ddl_Employee_SelectedIndexChanged"></telerik:RadComboBox>
 <asp:Label ID="lbl_Request" runat="server" />
 <telerik:RadComboBox ID="ddl_HiringRequest" runat="server"></telerik:RadComboBox>
-<telerik:RadGrid ID="grdExternalEntity" runat="server" OnItemCreated="grdExternalEntity_ItemCreated"></telerik:RadGrid>
+<telerik:RadGrid ID="grdExternalEntity" runat="server" OnItemCreated="grdExternalEntity_ItemCreated"><Columns><telerik:GridBoundColumn DataField="Entity" UniqueName="Entity" HeaderText="Entity" /><telerik:GridTemplateColumn UniqueName="EntityDataDisplay" HeaderText="Value" /></Columns></telerik:RadGrid>
 <a id="hide" runat="server">hide</a>
 <img id="Img1" runat="server" />
 <a id="show" runat="server">show</a>
 <img id="Img2" runat="server" />
 <asp:Label ID="lblHeader" runat="server" />
-<telerik:RadGrid ID="grdDetails" runat="server" OnNeedDataSource="grdDetails_NeedDataSource"></telerik:RadGrid>
+<telerik:RadGrid ID="grdDetails" runat="server" AutoGenerateColumns="true" OnNeedDataSource="grdDetails_NeedDataSource"><Columns><telerik:GridTemplateColumn UniqueName="chkGenerateColumn"><ItemTemplate><asp:CheckBox ID="chkGenerate" runat="server" /></ItemTemplate></telerik:GridTemplateColumn></Columns></telerik:RadGrid>
 <div id="dvDocument" runat="server"></div>
 </asp:Content>
