@@ -15,7 +15,9 @@ namespace Telerik.Web.UI
     public partial class ControlItem : Control
     {
         public string Text { get; set; }
-        public string Value { get; set; }
+        string value;
+        /// <summary>An item made without a value has the empty one.</summary>
+        public string Value { get { return value ?? string.Empty; } set { this.value = value; } }
     }
 
     public partial class RadComboBoxItem : ControlItem
