@@ -396,6 +396,41 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // A training recommendation: an employee found by department and a course calendar chosen are saved as a draft
+        // recommendation on the workflow chosen.
+        [Fact]
+        public void Recommendation_IsSavedForTheEmployeesAndCoursesChosen()
+        {
+            string k = "U19R" + DateTime.Now.Ticks % 100000000;
+            string token;
+            string[] fixtures = {
+                "INSERT INTO SETUP_DEPARTMENT (DPT_ID, DPT_CODE, DPT_TITLE) VALUES ('{0}', '{0}', 'Dept {0}')",
+                "INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('{0}', '{0}', 'Reco', 'Mended', '1')",
+                "INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD, PL_DEPARTMENT) VALUES ('{0}', 12, '{0}')",
+                "INSERT INTO SETUP_INSTITUTE (IST_ID, IST_CODE, IST_NAME, IST_STATUS) VALUES ('{0}', '{0}', 'Institute {0}', 1)",
+                "INSERT INTO SETUP_COURSE (CRS_ID, CRS_TITLE, CRS_CODE, CRS_ACTIVE) VALUES ('{0}', 'Course {0}', '{0}', 1)",
+                "INSERT INTO TND_COURSECALENDER (TCC_ID, TCC_SEQ_NO, CRS_ID, IST_ID, TCC_DESCRIPTION, TCC_ACTIVE_BEFORE_DATE) VALUES ('{0}', 1, '{0}', '{0}', 'Calendar {0}', DATE_ADD(NOW(), INTERVAL 30 DAY))",
+                "INSERT INTO SETUP_WF (WF_ID, WF_TITLE, WF_NOOFSTAGES, WF_STATUS, WFE_ID) VALUES ('{0}', 'Flow {0}', 0, 'A', 4)" };
+            try
+            {
+                foreach (string f in fixtures) Site.Exec(string.Format(f, k));
+                Site site = SignedIn(out token);
+                Open(site, token, "tnd/Recommendation.aspx?M=3&S=2&id=0");
+                site.PostBack(P + "btnSearch", P + "ddlDepartment", k);
+                site.PostBack("", P + "btnAddEmp", "btnAddEmp", P + "lstEmployee", k);
+                site.PostBack("", P + "btnAddCourse", "btnAddCourse", P + "lstCourses", k);
+                site.PostBack(P + "btnSave", P + "ddlPriority", "High", P + "rdpRequestDate$dateInput", DateTime.Today.ToString("yyyy-MM-dd"), P + "ddlWorkflow", k, P + "txtDescription", "Reco " + k);
+                Assert.Equal("Record is saved successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Equal(1, Site.Exec("UPDATE TND_RECOMMENDATION_DETAIL SET EMP_ID = EMP_ID WHERE EMP_ID = '" + k + "' AND TCC_ID = '" + k + "' AND RCOM_ID IN (SELECT RCOM_ID FROM TND_RECOMMENDATION WHERE WF_ID = '" + k + "' AND RCOM_PRIORITY = 'High')"));
+            }
+            finally
+            {
+                foreach (string t in new[] { "TND_RECOMMENDATION_HISTORY", "TND_RECOMMENDATION_DETAIL" }) Site.Exec("DELETE FROM " + t + " WHERE RCOM_ID IN (SELECT RCOM_ID FROM TND_RECOMMENDATION WHERE WF_ID = '" + k + "')");
+                foreach (string t in new[] { "TND_RECOMMENDATION:WF", "SETUP_WF:WF", "TND_COURSECALENDER:TCC", "SETUP_COURSE:CRS", "SETUP_INSTITUTE:IST", "SETUP_EMPLOYEEPLACEMENT:EMP", "SETUP_EMPLOYEE:EMP", "SETUP_DEPARTMENT:DPT" })
+                    Site.Exec("DELETE FROM " + t.Split(':')[0] + " WHERE " + t.Split(':')[1] + "_ID = '" + k + "'");
+            }
+        }
+
         [Fact]
         public void InsurancePlan_IsAdded()
         {

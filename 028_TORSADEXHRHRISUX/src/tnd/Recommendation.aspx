@@ -17,7 +17,7 @@
 <asp:TextBox ID="txtRecomId" runat="server" />
 <asp:Label ID="Label12" runat="server" />
 <asp:Label ID="Label20" runat="server" />
-<telerik:RadComboBox ID="ddlPriority" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="ddlPriority" runat="server"><telerik:RadComboBoxItem runat="server" Text="Please Select" Value="0" /><telerik:RadComboBoxItem runat="server" Text="High" Value="High" /><telerik:RadComboBoxItem runat="server" Text="Medium" Value="Medium" /><telerik:RadComboBoxItem runat="server" Text="Low" Value="Low" /></telerik:RadComboBox>
 <asp:Label ID="Label16" runat="server" />
 <asp:Label ID="Label21" runat="server" />
 <telerik:RadDatePicker ID="rdpRequestDate" runat="server"></telerik:RadDatePicker>
