@@ -158,7 +158,6 @@ namespace TORSADEX.HR.HRIS.UX.Tests
 
         // The other screens of the issue open at their URLs, signed in, their load run through to their title.
         [Theory]
-        [InlineData("rec/Scheduling.aspx?M=1&S=2", "Scheduling")]
         [InlineData("Ess/SkillInfo.aspx?M=7&S=0", "Skill Information")]
         public void Screen_Opens_WithItsTitle(string path, string title)
         {
@@ -562,6 +561,45 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Site.Exec("DELETE FROM PRFM_TASKMANAGEMENT WHERE TS_ID = " + task);
                 Site.Exec("DELETE FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = '" + id + "'");
                 Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + id + "'");
+            }
+        }
+
+        // The interview scheduling: a shortlisted candidate found by name is scheduled in bulk with the assessor, form, time
+        // and title chosen (stored, listed under the candidate); no final state refused; a final state chosen is stored
+        // with its history.
+        [Fact]
+        public void Scheduling_BulkScheduleListed_FinalStateStored()
+        {
+            string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8), name = "Sam " + id, state = P + "grdParent$ctl02$DDFinalState";
+            Site.Exec("INSERT INTO RECT_CANDIDATE (CND_ID, REQ_ID, CND_NAME, CND_CELL, CND_EMAIL, CND_APPLICATIONSTATE) VALUES ('" + id + "', 0, '" + name + "', '0300-1', 'sam@example.com', 3)");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID, USER_ID) VALUES ('" + id + "', '" + id + "', 'Asha', 'Assessor', '1', 'u" + id + "')");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD) VALUES ('" + id + "', 202601)");
+            Site.Exec("INSERT INTO RECT_ASSESMENTFORM (ASF_ID, ASF_TITLE, ASF_STATUS) VALUES ('" + id + "', 'Interview form', 1)");
+            Site.Exec("INSERT INTO RECT_ASF_QUESTIONS (ASF_ID, ASF_SEQ_NO, ASF_QUESTION) VALUES ('" + id + "', 1, 'Fit?')");
+            try
+            {
+                Site site = Open("rec/Scheduling.aspx?M=1&S=2");
+                site.PostBack(P + "SearchEvaluation", P + "txtCandidate", name);
+                Assert.Matches("stat=\"3\">" + name + "<", site.Html);
+                site.PostBack(P + "btnBlkSaveSchedule", P + "txtCandidate", name, P + "BlkCheckBox", "on", P + "txtblkSchTitle", "First interview",
+                    P + "rdpBlkScheduleOn$dateInput", "2026-12-20 10:00", P + "ddl_BlkAssessor", id, P + "ddl_BlkAssesmentForm", id);
+                Assert.Equal("Bulk Scheduling saved Successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Equal("First interview:" + id + ":uxtester:u" + id + ":2026-12-20 10:00", Scalar("SELECT CONCAT(SCH_TITLE, ':', ASR_ID, ':', SCH_CREATED_BY, ':', SCH_SUBMIT_TO, ':', DATE_FORMAT(SCH_ON, '%Y-%m-%d %H:%i')) FROM RECT_SCHEDULING WHERE CND_ID = '" + id + "' AND ASF_ID = '" + id + "'"));
+                Assert.Contains("<td>First interview</td>", site.Html);
+                site.PostBack(state, P + "txtCandidate", name, state, "-1");
+                site.PostBack(P + "btnStatusYes", P + "txtCandidate", name, state, "-1");
+                Assert.Equal("Please Select any Final Status.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                site.PostBack(state, P + "txtCandidate", name, state, "7");
+                site.PostBack(P + "btnStatusYes", P + "txtCandidate", name, state, "7");
+                Assert.Equal("Final State Update Successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Equal(7, Convert.ToInt32(Scalar("SELECT CND_APPLICATIONSTATE FROM RECT_CANDIDATE WHERE CND_ID = '" + id + "'")));
+                Assert.Equal("3:7:Future Interest", Scalar("SELECT CONCAT(CND_HISPREVOIUS, ':', CND_HISCURRENT, ':', CND_REMARKS) FROM RECT_CANDIDATESTATUSHISTORY WHERE CND_ID = '" + id + "'"));
+            }
+            finally
+            {
+                foreach (string t in new[] { "RECT_SCHEDULING WHERE CND_ID", "RECT_CANDIDATESTATUSHISTORY WHERE CND_ID", "RECT_CANDIDATE WHERE CND_ID", "RECT_ASF_QUESTIONS WHERE ASF_ID",
+                    "RECT_ASSESMENTFORM WHERE ASF_ID", "SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID", "SETUP_EMPLOYEE WHERE EMP_ID" })
+                    Site.Exec("DELETE FROM " + t + " = '" + id + "'");
             }
         }
     }

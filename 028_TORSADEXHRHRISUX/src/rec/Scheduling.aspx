@@ -27,7 +27,19 @@
 <asp:Label ID="BlkEvaluation" runat="server" />
 <telerik:RadComboBox ID="ddl_BlkAssesmentForm" runat="server"></telerik:RadComboBox>
 <asp:Button ID="btnBlkSaveSchedule" runat="server" OnClick="BlkSaveSchedule_Click" Text="btnBlkSaveSchedule" />
-<asp:GridView ID="grdParent" runat="server" OnRowCommand="grdParent_RowCommand" OnPageIndexChanging="grdParent_PageIndexChanging1" />
+<asp:GridView ID="grdParent" runat="server" OnRowCommand="grdParent_RowCommand" OnPageIndexChanging="grdParent_PageIndexChanging1" OnRowDataBound="grdParent_OnRowDataBound" AutoGenerateColumns="false" DataKeyNames="CND_ID"><Columns><asp:TemplateField HeaderText="Candidate"><ItemTemplate>
+<asp:Label ID="LblCandidateID" runat="server" Text='<%# Eval("CND_ID") %>' Visible="false" />
+<asp:Label ID="lblCandidate" runat="server" Text='<%# Eval("CND_NAME") %>' stat='<%# Eval("CND_APPLICATIONSTATE") %>' />
+<asp:Label ID="lblCandName" runat="server" Text='<%# Eval("CND_NAME") %>' Visible="false" />
+<asp:Label ID="lblCandCellNo" runat="server" Text='<%# Eval("CND_CELL") %>' />
+<asp:Label ID="lblCandEmail" runat="server" Text='<%# Eval("CND_EMAIL") %>' />
+<asp:Label ID="LblOverAllScore" runat="server" Text='<%# Eval("OverAllScore") %>' />
+<telerik:RadComboBox ID="DDFinalState" runat="server" AppendDataBoundItems="true" AutoPostBack="true" OnSelectedIndexChanged="DDFinalState_SelectedIndexChanged"><telerik:RadComboBoxItem runat="server" Text="Please Select" Value="-1" /><telerik:RadComboBoxItem runat="server" Text="Selected" Value="2" /><telerik:RadComboBoxItem runat="server" Text="Short listed" Value="3" /><telerik:RadComboBoxItem runat="server" Text="Rejected" Value="4" /><telerik:RadComboBoxItem runat="server" Text="Future Interest" Value="7" /></telerik:RadComboBox>
+<asp:LinkButton ID="Add_Schedul" runat="server" Text="Add Schedule" OnClick="AddSchedule_Click" />
+<asp:Label ID="LblMakeOffer" runat="server" Text='<%# Eval("MakeOffer") %>' />
+<asp:Label ID="LblStatus" runat="server" Text='<%# Eval("JoinState") %>' />
+<asp:GridView ID="grdInner" runat="server" AutoGenerateColumns="false" DataKeyNames="SCH_ID" OnRowDeleting="grdInner_RowDeleting" OnPageIndexChanging="grdInner_PageIndexChanging"><Columns><asp:TemplateField><ItemTemplate><asp:Label ID="lblIndex" runat="server" Text='<%# Container.DataItemIndex + 1 %>' /></ItemTemplate></asp:TemplateField><asp:BoundField DataField="SCH_TITLE" HeaderText="Title" /><asp:BoundField DataField="SCH_ID" HeaderText="No" /><asp:BoundField DataField="SCH_ON" HeaderText="Scheduled On"/><asp:BoundField DataField="EMP_FIRSTNAME" HeaderText="Assessor" /><asp:BoundField DataField="ASF_TITLE" HeaderText="Evaluation Form" /><asp:BoundField DataField="ASS_STATUS" HeaderText="Status" HtmlEncode="false" /><asp:BoundField DataField="RAT_TITLE" HeaderText="Rating" /><asp:TemplateField><ItemTemplate><asp:LinkButton ID="lnkDeleteInner" runat="server" CommandName="Delete" Text="Delete" /></ItemTemplate></asp:TemplateField></Columns></asp:GridView>
+</ItemTemplate></asp:TemplateField></Columns></asp:GridView>
 <asp:Image ID="imgerror" runat="server" />
 <asp:Image ID="imgsuccess" runat="server" />
 <asp:Label ID="lblMessage" runat="server" />
