@@ -147,7 +147,6 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         [InlineData("jp/OrgChart.aspx?M=0&S=2&Report=DEPT")]
         [InlineData("jp/JdListingDetail.aspx?M=0&S=1")]
         [InlineData("jp/JobsListing.aspx?M=0&S=1")]
-        [InlineData("rec/Letter.aspx?M=1&S=0")]
         [InlineData("rec/ScheduledInterviews.aspx")]
         [InlineData("csp/EmployeeClearance.aspx?M=4&S=0")]
         [InlineData("csp/AddDocument.aspx?ClickTag=1&M=4&S=0")]
@@ -189,17 +188,20 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Contains("id=\"Panel2\"", html);
         }
 
-        /// <summary>The letters screen lists the templates of the report group chosen, each with its generate and print links.</summary>
-        [Fact]
-        public void LettersListTemplatesOfGroup()
+        /// <summary>The letters screens (correspondence, recruitment) list the templates of the report group chosen, each with its generate and print links.</summary>
+        [Theory]
+        [InlineData("csp/Letters.aspx?M=4&S=0&id=24001", "GenerateDocument.aspx?id=24001&amp;rg=24001", "PrintDocument.aspx?id=24001&amp;rg=24001")]
+        [InlineData("rec/Letter.aspx?M=1&S=0&id=24001", "GenerateDocuments.aspx?id=24001&amp;rg=24001", "PrintDocument.aspx?id=24001&amp;rg=24001")]
+        public void LettersListTemplatesOfGroup(string path, string generate, string print)
         {
             Site.Exec("INSERT IGNORE INTO RPT_GROUP (RptGrp_Id, RptGrp_Code, RptGrp_Title) VALUES (24001, 'UX24G', 'UX24 letters')");
             Site.Exec("INSERT IGNORE INTO RPT_TEMPLATE (Tmplt_Id, Tmplt_Code, Tmplt_Title, RptGrp_Id, Tmplt_Active) VALUES (24001, 'UX24T', 'UX24 warning letter', 24001, 1)");
             string token;
             Site site = SignedIn(out token);
-            string html = Open(site, "csp/Letters.aspx?M=4&S=0&id=24001", token);
+            string html = Open(site, path, token);
             Assert.Contains("UX24 warning letter", html);
-            Assert.Contains("GenerateDocument.aspx?id=24001&amp;rg=24001", html);
+            Assert.Contains(generate, html);
+            Assert.Contains(print, html);
         }
 
         /// <summary>A job position saved with its department, location, section, job title, grade and designation; without a department it is refused.</summary>
@@ -314,9 +316,10 @@ namespace TORSADEX.HR.HRIS.UX.Tests
 
         /// <summary>A letter generated for an employee is listed among the template's documents, printed (its print count goes up) and opened in the report viewer; printing with none ticked is refused.</summary>
         [Theory]
-        [InlineData(true, "", 1)]
-        [InlineData(false, "Please Select at Least One Employee", 0)]
-        public void LetterPrinted(bool tick, string message, int printed)
+        [InlineData("csp", true, "", 1)]
+        [InlineData("csp", false, "Please Select at Least One Employee", 0)]
+        [InlineData("rec", true, "", 1)]
+        public void LetterPrinted(string folder, bool tick, string message, int printed)
         {
             LetterTemplate();
             JobSetups();
@@ -326,7 +329,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Site.Exec("INSERT INTO RPT_DOCUMENT (DOC_ID, TMPLT_ID, DOC_NUMBER, DOC_DATE, DOC_LETTER, DOC_KEYCOLUMNS, DOC_KEYVALUES, MODULE_ID, DOC_RECIPIENTID) VALUES (24090, 24010, 'UX24-P001', NOW(), '<p>Dear Nadia</p>', 'EMP_ID', 'UX24E1', 1, 'UX24E1')");
             string token;
             Site site = SignedIn(out token);
-            Open(site, "csp/PrintDocument.aspx?id=24010&M=4&S=0", token);
+            Open(site, folder + "/PrintDocument.aspx?id=24010&M=4&S=0", token);
             string html = site.PostBack(Content + "btnSearch");
             string box = System.Text.RegularExpressions.Regex.Match(html, "name=\"([^\"]*ChkBox)\" /></td><td>UX24E1</td><td>[^<]*</td><td>UX24-P001</td>").Groups[1].Value;
             html = site.PostBack(Content + "btnPreview", tick ? box : "unticked", "on");
