@@ -59,3 +59,5 @@ ALTER TABLE SETUP_EMPLOYEE_REJECTED MODIFY COLUMN REJ_SCREEN_TAG VARCHAR(10) NUL
 -- The employee's gender, marital status and religion titles are read from their own tables (joined or by sub-select);
 -- the same names on the employee table make the ESS/benefit joins ambiguous and shadow the sub-selected titles.
 ALTER TABLE SETUP_EMPLOYEE DROP COLUMN IF EXISTS GEN_TITLE, DROP COLUMN IF EXISTS MAT_TITLE, DROP COLUMN IF EXISTS REL_TITLE;
+-- The placement edit of the employee profile reads the placement's section with its other funds and groups.
+ALTER TABLE SETUP_EMPLOYEEPLACEMENT ADD COLUMN IF NOT EXISTS PL_SECTION VARCHAR(50);

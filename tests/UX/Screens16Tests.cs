@@ -329,7 +329,8 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
-        static readonly string[] Lookups = { "SYS_SETUP_GENDER GEN", "SYS_SETUP_MARITALSTATUS MAT", "SETUP_RELIGION REL", "SETUP_CITY CTY", "SETUP_COUNTRY CON", "SETUP_LEAVEGROUP LVG" };
+        static readonly string[] Lookups = { "SYS_SETUP_GENDER GEN", "SYS_SETUP_MARITALSTATUS MAT", "SETUP_RELIGION REL", "SETUP_CITY CTY", "SETUP_COUNTRY CON", "SETUP_LEAVEGROUP LVG",
+            "SETUP_LOCATION LOC", "SETUP_SHIFT SHT", "SETUP_SECTION SEC", "SETUP_DEPARTMENT DPT" };
 
         /// <summary>An employee (of the test access group, signing in as user when given) and a gender, marital status... of his own, keyed id.</summary>
         static void NewEmployee(string id, string user)
@@ -359,12 +360,16 @@ namespace TORSADEX.HR.HRIS.UX.Tests
 
         const string SavedProfile = "SELECT CONCAT_WS(' ', EMP_FIRSTNAME, EMP_LASTNAME, EMP_FATHERNAME, DATE(EMP_DOB), EMP_PEMADDRESS, EMP_EMAIL, GEN_ID, LVG_ID) FROM SETUP_EMPLOYEE WHERE EMP_ID = '";
 
-        // The HR employee profile: saved with its required fields as a user fills them; refused without the father's name.
+        // The HR employee profile: saved with its required fields as a user fills them, refused without the father's name;
+        // its placement of the active period edited in the placement grid (department changed, the rest kept).
         [Fact]
-        public void Employee_SavesProfile_RefusesEmptyFatherName()
+        public void Employee_SavesProfileAndPlacement_RefusesEmptyFatherName()
         {
             string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
             NewEmployee(id, null);
+            Site.Exec("INSERT INTO SETUP_DEPARTMENT (DPT_ID, DPT_CODE, DPT_TITLE) VALUES ('" + id + "N', '" + id + "N', 'Sales " + id + "')");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_EMPLOYEE, PL_PERIOD, PL_LOCATION, PL_DEPARTMENT, PL_SHIFT, PL_DIVISION, PL_COMPANY) SELECT '"
+                + id + "', '" + id + "', CLP_ID, '" + id + "', '" + id + "', '" + id + "', '" + id + "', '1' FROM SETUP_CALENDER_PERIOD WHERE CLP_ACTIVEPERIOD = 1");
             try
             {
                 Site site = Open("Pers/Employee.aspx?id=" + id + "&M=5&S=1");
@@ -374,8 +379,15 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 site.PostBack(P + "Save", Profile(id, "Imran", "1990-02-03"));
                 Assert.Equal("Record saved Successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
                 Assert.Equal("Nadia Khan Imran 1990-02-03 Street 1 nadia@example.com " + id + " " + id, Scalar(SavedProfile + id + "'"));
+
+                string row = Regex.Match(site.Html, "name=\"([^\"]+\\$)lnkEditPlace\"").Groups[1].Value;
+                site.PostBack("", row + "lnkEditPlace.x", "1", row + "lnkEditPlace.y", "1");
+                site.PostBack("", row + "lnkUpdatePlace.x", "1", row + "lnkUpdatePlace.y", "1", row + "ddlEditDepartment", id + "N");
+                Assert.Equal("Record Updated Successfully", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Equal(id + "N " + id + " " + id, Scalar("SELECT CONCAT_WS(' ', PL_DEPARTMENT, PL_LOCATION, PL_SHIFT) FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = '" + id + "'"));
+                Assert.Equal("Sales " + id, site.Text(row.Replace('$', '_') + "lblDepartment_0"));
             }
-            finally { RemoveEmployee(id); }
+            finally { RemoveEmployee(id); Site.Exec("DELETE FROM SETUP_DEPARTMENT WHERE DPT_ID = '" + id + "N'"); }
         }
 
         // The ESS profile: an employee signed in saves his own record; refused without the date of birth the rules require.
