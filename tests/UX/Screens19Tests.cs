@@ -431,6 +431,41 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // A PF withdrawal request as the inbox link opens it (one-stage PF workflow whose approver is the user): approve
+        // completes it, reject cancels it, each logged in its history; no action chosen is refused.
+        [Theory]
+        [InlineData("4", "Approved", 0)]
+        [InlineData("2", "Rejected", 1)]
+        public void PFWithDrawForm_ActionOnRequest_StoredAndLogged(string action, string logged, int cancelled)
+        {
+            int seq = 8000000 + new Random().Next(999999);
+            string id = "U19F" + seq, wf = id + "W", where = " WHERE FLD_SEQUENCENO = " + seq;
+            Site.Exec("INSERT INTO SETUP_WF (WF_ID, WF_NOOFSTAGES, WF_TITLE, WF_STATUS, CPY_ID, WFE_ID) VALUES ('" + wf + "', 1, 'PF " + id + "', 'A', 1, 10)");
+            Site.Exec("INSERT INTO SETUP_WF_STAGES (WSG_ID, WF_ID, WSG_SEQUENCENO, WSG_TITLE, WSG_ACTORS, CPY_ID) VALUES ('" + wf + "', '" + wf + "', 1, 'Approver', 1, 1)");
+            Site.Exec("INSERT INTO SETUP_WF_STAGEACTIONS (WSG_ID, WAC_ID, CPY_ID) VALUES ('" + wf + "', '2', 1), ('" + wf + "', '4', 1)");
+            Site.Exec("INSERT INTO SETUP_WF_STAGEACTIONSEMP (WSG_ID, EMP_ID, CPY_ID) VALUES ('" + wf + "', 'UXT1', 1)");
+            Site.Exec("INSERT INTO PF_WITHDRAWL_FORM (WF_ID, FLD_SEQUENCENO, FLD_REQ_CANCEL, FLD_CURRENT_STAGE, FLD_COMPLETED, FLD_DATE_SUBMIT, FLD_EMP_ID, FLD_EMP_NAME, FLD_EMP_CODE, FLD_DESIGNATION, FLD_CURR_PF_BAL, FLD_PF_WD_AMOUNT, FLD_INST_MONTH, FLD_WD_NATURE, FLD_WD_REASON) VALUES ('" + wf + "', " + seq + ", 0, 1, 0, NOW(), '" + id + "', 'Pat Fund', '" + id + "', 'Clerk', 90000, '5000', '12', 1, 'House " + id + "')");
+            Site.Exec("INSERT INTO PF_WITHDRAWL_HISTORY (SNO, FLD_SEQUENCENO, WAC_DESCRIPTION, ACTOR_ID, ACTOR_NAME, ACTION_DATE) SELECT IFNULL(MAX(SNO), 0) + 1, " + seq + ", 'Submitted', '" + id + "', 'Pat Fund', NOW() FROM PF_WITHDRAWL_HISTORY");
+            try
+            {
+                Site site = Site.SignedIn();
+                site.Get("Ess/PFWithDrawForm.aspx?M=7&S=7&TmpName=PF%20WithDrawl&TableName=PF_WITHDRAWL_FORM&TMPID=0&WFId=" + wf + "&WF_Stages=&SNO=" + seq + "&Grid=Inbox&CurrStageNo=1&WSG_ACTORS=&Htag=1&redirect=1");
+                Assert.Equal("Pat Fund", site.Text("ctl00_ContentPlaceHolder1_lblName"));
+                site.PostBack(P + "btn_saveAction", P + "ddl_wfActions", "0");
+                Assert.Equal("Please Select Action", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                site.PostBack(P + "btn_saveAction", P + "ddl_wfActions", action);
+                Assert.Equal("Request has been " + logged + " successfully..", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Equal(1, Site.Exec("UPDATE PF_WITHDRAWL_FORM SET FLD_COMPLETED = 1" + where + " AND FLD_REQ_CANCEL = " + cancelled + " AND FLD_COMPLETED = 1"));
+                Assert.Equal(1, Site.Exec("UPDATE PF_WITHDRAWL_HISTORY SET ACTOR_ID = 'UXT1'" + where + " AND ACTOR_ID = 'UXT1' AND WAC_DESCRIPTION = '" + logged + "'"));
+            }
+            finally
+            {
+                foreach (string table in new[] { "PF_WITHDRAWL_FORM", "PF_WITHDRAWL_HISTORY" }) Site.Exec("DELETE FROM " + table + where);
+                foreach (string table in new[] { "SETUP_WF_STAGEACTIONSEMP", "SETUP_WF_STAGEACTIONS", "SETUP_WF_STAGES" }) Site.Exec("DELETE FROM " + table + " WHERE WSG_ID = '" + wf + "'");
+                Site.Exec("DELETE FROM SETUP_WF WHERE WF_ID = '" + wf + "'");
+            }
+        }
+
         [Fact]
         public void InsurancePlan_IsAdded()
         {

@@ -2,13 +2,13 @@
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
 <asp:LinkButton ID="aAttachEvi1" runat="server" Text="aAttachEvi1" />
 <asp:LinkButton ID="aEvi1" runat="server" Text="aEvi1" />
-<asp:LinkButton ID="btn_Save" runat="server" Text="btn_Save" />
-<asp:LinkButton ID="btn_saveAction" runat="server" Text="btn_saveAction" />
-<asp:Button ID="btnCancel" runat="server" Text="btnCancel" />
+<asp:LinkButton ID="btn_Save" runat="server" OnClick="SaveChanges_Click" Text="btn_Save" />
+<asp:LinkButton ID="btn_saveAction" runat="server" OnClick="SaveAction_Click" Text="btn_saveAction" />
+<asp:Button ID="btnCancel" runat="server" OnClick="CancelRequest_Click" Text="btnCancel" />
 <asp:Button ID="btnModelPopup" runat="server" Text="btnModelPopup" />
 <asp:ImageButton ID="btnOk" runat="server" OnClick="btnOk_Click" />
 <asp:LinkButton ID="btnSubmitActor" runat="server" Text="btnSubmitActor" OnClick="btnSubmitActor_Click" />
-<asp:Button ID="btnSubmitRequest" runat="server" Text="btnSubmitRequest" />
+<asp:Button ID="btnSubmitRequest" runat="server" OnClick="SubmitRequest_Click" Text="btnSubmitRequest" />
 <asp:CheckBox ID="chkComment" runat="server" Text="chkComment" />
 <div id="contentcolumnModal" runat="server"></div>
 <telerik:RadComboBox ID="ddl_wfActions" runat="server"></telerik:RadComboBox>
