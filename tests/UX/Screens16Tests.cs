@@ -216,24 +216,27 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
-        // The evidence pop-ups of a record (family/personal, references) list its attached evidences and detach one.
+        // The evidence pop-ups of a record (family/personal, references): an evidence file attached with its description is
+        // stored and listed, and detached again.
         [Theory]
         [InlineData("Ess/EmpAttachEvidence.aspx?ViewTag=0&ScreenName=FAM&RefNo={0}&EmpId=UXT1", "SETUP_EMP_EVIDENCE", "REF_NO")]
         [InlineData("Pers/EmpAttachReferenceEvidence.aspx?ViewTag=0&RefNo={0}&EmpId=UXT1", "SETUP_EMP_REFERENCE_DOCS", "REF_SEQ_NO")]
-        public void EvidencePopup_ListsAndDetachesEvidence(string path, string table, string refColumn)
+        public void EvidencePopup_AttachesAndDetachesEvidence(string path, string table, string refColumn)
         {
             string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
             int refNo = new Random().Next(100000, 999999);
-            Site.Exec("INSERT INTO " + table + " (EMP_ID, " + refColumn + ", EVD_GUID, EVD_FILENAME, EVD_TYPE, EVD_EXT, EVD_DESC) VALUES ('UXT1', " + refNo + ", '" + id + "', 'degree.pdf', 'application/pdf', '.pdf', 'Scan " + id + "')");
             try
             {
                 Site site = Open(string.Format(path, refNo));
+                site.PostFile("btnUpload", "fuDoc", "degree.pdf", "%PDF-1.4", "txtDescription", "Scan " + id);
+                Assert.Equal("Evidence Attached Successfully", site.Text("lblMessage"));
+                Assert.Equal("degree.pdf .pdf", Scalar("SELECT CONCAT_WS(' ', EVD_FILENAME, EVD_EXT) FROM " + table + " WHERE EMP_ID = 'UXT1' AND " + refColumn + " = " + refNo + " AND EVD_DESC = 'Scan " + id + "'"));
                 Assert.Contains(">Scan " + id + "</span>", site.Html);
                 site.PostBack("rptEvidence$ctl00$lnkRemove");
                 Assert.Equal("Document Detached Successfully", site.Text("lblMessage"));
-                Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM " + table + " WHERE EVD_GUID = '" + id + "'")));
+                Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM " + table + " WHERE " + refColumn + " = " + refNo)));
             }
-            finally { Site.Exec("DELETE FROM " + table + " WHERE EVD_GUID = '" + id + "'"); }
+            finally { Site.Exec("DELETE FROM " + table + " WHERE " + refColumn + " = " + refNo); }
         }
 
         // The personnel dashboard opens with the personnel menu; the configuration page (Login's redirect) tells the database is not set up.
