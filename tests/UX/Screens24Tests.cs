@@ -147,7 +147,6 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         [InlineData("jp/OrgChart.aspx?M=0&S=2&Report=DEPT")]
         [InlineData("jp/JdListingDetail.aspx?M=0&S=1")]
         [InlineData("jp/JobsListing.aspx?M=0&S=1")]
-        [InlineData("rec/ScheduledInterviews.aspx")]
         [InlineData("csp/EmployeeClearance.aspx?M=4&S=0")]
         [InlineData("csp/AddDocument.aspx?ClickTag=1&M=4&S=0")]
         [InlineData("csp/Attributes.aspx?id=1")]
@@ -374,6 +373,19 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             site.PostBack(Content + "btnSave", Content + "ddlEntities", entity, Content + "txt_document", "<p>Dear «Employee.First Name»</p>");
             Assert.Equal(message, site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
             Assert.Equal(stored, Scalar("SELECT Tmplt_Document FROM RPT_TEMPLATE WHERE Tmplt_Id = 24012"));
+        }
+
+        /// <summary>The interviews scheduled with assessors of the signed-in employee's department are listed with their candidates.</summary>
+        [Fact]
+        public void ScheduledInterviewsListed()
+        {
+            Site.Exec("DELETE FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = 'ux24sch'");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD, PL_DEPARTMENT) VALUES ('ux24sch', '1', 'UX24D')");
+            Site.Exec("INSERT IGNORE INTO RECT_CANDIDATE (CND_ID, CND_NAME) VALUES ('UX24CA', 'Hina Candidate')");
+            Site.Exec("INSERT IGNORE INTO RECT_SCHEDULING (SCH_ID, SCH_TITLE, SCH_ON, CND_ID, ASR_ID) VALUES ('UX24SC', 'UX24 technical interview', '2026-12-20 10:00', 'UX24CA', 'ux24sch')");
+            Site site = UserSignedIn("ux24sch", "sched24");
+            string html = Open(site, "rec/ScheduledInterviews.aspx", Token(site));
+            Assert.Contains("<div>UX24 technical interview | Hina Candidate | ", html);
         }
 
         /// <summary>The organisation chart offers the departments, grades and job titles its chart is drawn for.</summary>

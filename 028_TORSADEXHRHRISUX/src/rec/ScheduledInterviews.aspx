@@ -3,8 +3,8 @@
 <html><head runat="server"><title></title>
 </head><body><form id="form1" runat="server">
 <asp:ScriptManager ID="manager1" runat="server" />
-<asp:Repeater ID="rptPostedJobs" runat="server" />
+<asp:Repeater ID="rptPostedJobs" runat="server"><ItemTemplate><div><%# Eval("SCH_TITLE") %> | <%# Eval("CND_NAME") %> | <%# Eval("SCH_ON") %> | <%# Eval("EMP_FIRSTNAME") %></div></ItemTemplate></asp:Repeater>
 <asp:LinkButton ID="LnkPrevious" runat="server" Text="LnkPrevious" OnClick="LnkPrevious_Click" />
-<asp:Repeater ID="rptPages" runat="server" OnItemCommand="rptPages_ItemCommand" OnItemDataBound="rptPages_ItemDataBound" />
+<asp:Repeater ID="rptPages" runat="server" OnItemCommand="rptPages_ItemCommand" OnItemDataBound="rptPages_ItemDataBound"><ItemTemplate><asp:LinkButton ID="btnPage" runat="server" Text='<%# Container.DataItem %>' CommandArgument='<%# Container.DataItem %>' /></ItemTemplate></asp:Repeater>
 <asp:LinkButton ID="LnkNext" runat="server" Text="LnkNext" OnClick="LnkNext_Click" />
 </form></body></html>
