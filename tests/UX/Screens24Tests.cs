@@ -145,7 +145,6 @@ namespace TORSADEX.HR.HRIS.UX.Tests
 
         [Theory]
         [InlineData("jp/OrgChart.aspx?M=0&S=2&Report=DEPT")]
-        [InlineData("jp/JdListingDetail.aspx?M=0&S=1")]
         [InlineData("jp/JobsListing.aspx?M=0&S=1")]
         [InlineData("csp/EmployeeClearance.aspx?M=4&S=0")]
         [InlineData("csp/AddDocument.aspx?ClickTag=1&M=4&S=0")]
@@ -386,6 +385,21 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Site site = UserSignedIn("ux24sch", "sched24");
             string html = Open(site, "rec/ScheduledInterviews.aspx", Token(site));
             Assert.Contains("<div>UX24 technical interview | Hina Candidate | ", html);
+        }
+
+        /// <summary>The job description hierarchy screen offers the active job positions, and its view opens the hierarchy report of the one chosen.</summary>
+        [Fact]
+        public void JobHierarchyReportOfThePositionChosen()
+        {
+            JobSetups();
+            Site.Exec("INSERT IGNORE INTO JPFL_JD (JD_ID, JD_CODE, JD_TITLE, DPT_ID, LOC_ID, SEC_ID, JBT_ID, EMPG_ID, JD_STATUS) VALUES ('UX24JB', 'UX24JB', 'UX24 Budget Clerk', 'UX24D', 'UX24L', 'UX24S', 'UX24T', 'UX24G', 1)");
+            string token;
+            Site site = SignedIn(out token);
+            string html = Open(site, "jp/JdListingDetail.aspx?M=0&S=1", token);
+            Assert.Contains("<option value=\"UX24JB\">", html);
+            Assert.Contains("ViewReport.aspx?ReportName=rptJdHierarchy&amp;jdid=", html);
+            html = Open(site, "Home/ViewReport.aspx?ReportName=rptJdHierarchy&jdid=UX24JB", token);
+            Assert.Contains("<td>UX24JB</td><td>UX24 Budget Clerk</td>", html);
         }
 
         /// <summary>The organisation chart offers the departments, grades and job titles its chart is drawn for.</summary>

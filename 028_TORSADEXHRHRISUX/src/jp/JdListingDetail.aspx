@@ -4,6 +4,6 @@
 <asp:Label ID="lbl_FormName" runat="server" />
 <asp:Label ID="lblJD" runat="server" />
 <telerik:RadComboBox ID="rdc_JD" runat="server"></telerik:RadComboBox>
-<asp:Button ID="btnView" runat="server" Text="btnView" />
+<asp:Button ID="btnView" runat="server" Text="View" OnClientClick="window.open('../Home/ViewReport.aspx?ReportName=rptJdHierarchy&amp;jdid=' + document.getElementById('ctl00_ContentPlaceHolder1_rdc_JD').value); return false;" />
 <asp:Label ID="lblErrorMsg" runat="server" />
 </asp:Content>
