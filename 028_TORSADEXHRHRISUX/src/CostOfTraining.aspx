@@ -12,7 +12,7 @@
 <asp:Label ID="TCCSeq" runat="server" />
 <asp:Label ID="EmpId" runat="server" />
 <img id="imgedit" runat="server" />
-<asp:LinkButton ID="SaveCostOfTraining" runat="server" Text="SaveCostOfTraining" />
+<asp:LinkButton ID="SaveCostOfTraining" runat="server" Text="Save" OnClick="UpdateEnrollment_Click" />
 <asp:DropDownList ID="ddlCourses" runat="server" OnSelectedIndexChanged="ddlCourses_SelectedIndexChanged" AutoPostBack="true" />
 <asp:DropDownList ID="ddlInstitute" runat="server" OnSelectedIndexChanged="ddlInstitute_SelectedIndexChanged" AutoPostBack="true"><asp:ListItem Text="Please Select" Value="0" /></asp:DropDownList>
 <asp:TextBox ID="txtAvailSeats" runat="server" />
@@ -22,7 +22,8 @@
 <telerik:RadDateTimePicker ID="rdp_CourseOfferingDate" runat="server"></telerik:RadDateTimePicker>
 <telerik:RadDateTimePicker ID="rdp_CourseOfferingDateTo" runat="server"></telerik:RadDateTimePicker>
 <asp:UpdatePanel ID="Uppopup" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<telerik:RadGrid ID="RadGrid1" runat="server" OnDataBound="RadGrid1_DataBound" OnItemDataBound="RadGrid1_ItemDataBound" OnItemCommand="RadGrid1_ItemCommand" OnNeedDataSource="RadGrid1_NeedDataSource"></telerik:RadGrid>
+<%-- RadGrid1: the code reads the enrollment id (cell 2), employee id (cell 3) and calendar sequence (cell 11) by position. --%>
+<telerik:RadGrid ID="RadGrid1" runat="server" OnDataBound="RadGrid1_DataBound" OnItemDataBound="RadGrid1_ItemDataBound" OnItemCommand="RadGrid1_ItemCommand" OnNeedDataSource="RadGrid1_NeedDataSource"><Columns><telerik:GridTemplateColumn UniqueName="Absent" HeaderText="Absent"><ItemTemplate><asp:CheckBox ID="chkStatus" runat="server" /></ItemTemplate></telerik:GridTemplateColumn><telerik:GridTemplateColumn UniqueName="Reason" HeaderText="Reason"><ItemTemplate><telerik:RadTextBox ID="txtReason" runat="server" Text='<%# Eval("EENR_ABSENTREASON") %>' /></ItemTemplate></telerik:GridTemplateColumn><telerik:GridBoundColumn DataField="EENR_ID" UniqueName="EENR_ID" Display="false" /><telerik:GridBoundColumn DataField="EMP_ID" UniqueName="EMP_ID" Display="false" /><telerik:GridBoundColumn DataField="EENR_NO" UniqueName="EENR_NO" HeaderText="Enrollment No." /><telerik:GridBoundColumn DataField="EMP_FIRSTNAME" UniqueName="EMP_FIRSTNAME" HeaderText="Employee" /><telerik:GridBoundColumn DataField="DPT_TITLE" UniqueName="DPT_TITLE" HeaderText="Department" /><telerik:GridBoundColumn DataField="CRS_TITLE" UniqueName="CRS_TITLE" HeaderText="Course" /><telerik:GridBoundColumn DataField="EENR_ISPRESENT" UniqueName="EENR_ISPRESENT" HeaderText="Present" /><telerik:GridBoundColumn DataField="TotalCost" UniqueName="TotalCost" HeaderText="Total Cost" /><telerik:GridTemplateColumn UniqueName="AddCost"><ItemTemplate><asp:ImageButton ID="lnkAddCost" runat="server" CommandName="AddCost" AlternateText="Add Cost" /></ItemTemplate></telerik:GridTemplateColumn><telerik:GridBoundColumn DataField="TCC_SEQ_NO" UniqueName="TCC_SEQ_NO" Display="false" /></Columns></telerik:RadGrid>
 <telerik:RadToolTip ID="rdtpRemove" runat="server"></telerik:RadToolTip>
 <asp:Label ID="LblCostDetail" runat="server" />
 <telerik:RadComboBox ID="rdcId" runat="server"></telerik:RadComboBox>

@@ -265,27 +265,38 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             finally { Site.Exec("DELETE FROM SETUP_DEPARTMENT WHERE DPT_ID = '" + id + "'"); }
         }
 
-        // Cost of training: an enrolled course offers the institutes of its calendars; the institute chosen shows its seats.
+        // Cost of training: an enrolled course offers the institutes of its calendars; the institute chosen shows its seats and
+        // lists its enrollments; an employee marked absent needs a reason, and is saved absent with it.
         [Fact]
-        public void CostOfTraining_CourseOffersInstitutes_InstituteShowsSeats()
+        public void CostOfTraining_InstituteListsEnrollments_AbsenceSavedWithReason()
         {
             string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string seq = new Random().Next(700000, 799999).ToString();
             Site.Exec("INSERT INTO SETUP_COURSE (CRS_ID, CRS_TITLE, CRS_CODE, CRS_TYPE, CRS_ACTIVE, CPY_ID) VALUES ('" + id + "', 'Course " + id + "', '" + id + "', 'a', 1, 1)");
             Site.Exec("INSERT INTO SETUP_INSTITUTE (IST_ID, IST_CODE, IST_NAME, IST_STATUS, CPY_ID) VALUES ('" + id + "', '" + id + "', 'Institute " + id + "', 1, 1)");
-            Site.Exec("INSERT INTO TND_COURSECALENDER (TCC_ID, CRS_ID, TCC_SEQ_NO, IST_ID, TCC_FROMDATE, TCC_TODATE, TCC_MAX_SEATS, TCC_COURSEFEE, TCC_OTHERCOST, CPY_ID) VALUES ('" + id + "', '" + id + "', 1, '" + id + "', '2026-03-01', '2026-03-05', 12, 100, 20, 1)");
-            Site.Exec("INSERT INTO TND_EMPLOYEE_ENROLLMENT (EENR_ID, CRS_ID, TCC_SEQ_NO, EMP_ID, CPY_ID) VALUES ('" + id + "', '" + id + "', 1, 'UXT1', 1)");
+            Site.Exec("INSERT INTO SETUP_DEPARTMENT (DPT_ID, DPT_CODE, DPT_TITLE, CPY_ID) VALUES ('" + id + "', '" + id + "', 'Dept " + id + "', 1)");
+            Site.Exec("INSERT INTO TND_COURSECALENDER (TCC_ID, CRS_ID, TCC_SEQ_NO, IST_ID, TCC_FROMDATE, TCC_TODATE, TCC_MAX_SEATS, TCC_COURSEFEE, TCC_OTHERCOST, CPY_ID) VALUES ('" + id + "', '" + id + "', " + seq + ", '" + id + "', '2026-03-01', '2026-03-05', 12, 100, 20, 1)");
+            Site.Exec("INSERT INTO TND_EMPLOYEE_ENROLLMENT (EENR_ID, CRS_ID, TCC_SEQ_NO, EMP_ID, DPT_ID, EENR_NO, EENR_ISPRESENT, CPY_ID) VALUES ('" + id + "', '" + id + "', " + seq + ", 'UXT1', '" + id + "', 'E1', 1, 1)");
             try
             {
                 Site site = Open("CostOfTraining.aspx?M=3&S=0");
                 site.PostBack(P + "ddlCourses", P + "ddlCourses", id);
-                Assert.Contains("Institute " + id + " (1)", site.Html);
-                site.PostBack(P + "ddlInstitute", P + "ddlCourses", id, P + "ddlInstitute", "1");
+                Assert.Contains("Institute " + id + " (" + seq + ")", site.Html);
+                site.PostBack(P + "ddlInstitute", P + "ddlCourses", id, P + "ddlInstitute", seq);
                 Assert.Contains("value=\"12\" name=\"ctl00$ContentPlaceHolder1$txtAvailSeats\"", site.Html);
+                Assert.Contains("<td>E1</td><td>Test</td><td>Dept " + id + "</td><td>Course " + id + "</td><td>1</td>", site.Html);
+                string row = Regex.Match(site.Html, "name=\"([^\"]+\\$)chkStatus\"").Groups[1].Value;
+                site.PostBack(P + "SaveCostOfTraining", row + "chkStatus", "on");
+                Assert.Equal("Please Enter reason", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                site.PostBack(P + "SaveCostOfTraining", row + "chkStatus", "on", row + "txtReason", "Sick leave");
+                Assert.Equal("Record saved Successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Equal("0 Sick leave", Scalar("SELECT CONCAT_WS(' ', EENR_ISPRESENT, EENR_ABSENTREASON) FROM TND_EMPLOYEE_ENROLLMENT WHERE EENR_ID = '" + id + "'"));
             }
             finally
             {
                 Site.Exec("DELETE FROM TND_EMPLOYEE_ENROLLMENT WHERE EENR_ID = '" + id + "'");
                 Site.Exec("DELETE FROM TND_COURSECALENDER WHERE TCC_ID = '" + id + "'");
+                Site.Exec("DELETE FROM SETUP_DEPARTMENT WHERE DPT_ID = '" + id + "'");
                 Site.Exec("DELETE FROM SETUP_INSTITUTE WHERE IST_ID = '" + id + "'");
                 Site.Exec("DELETE FROM SETUP_COURSE WHERE CRS_ID = '" + id + "'");
             }
