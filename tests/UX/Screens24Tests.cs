@@ -128,6 +128,22 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Equal((long)rows, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM Emp_ExitInterview WHERE Emp_ID = 'UX24X' AND Emp_Code = 'UX24X' AND TRIM(Emp_Name) = 'Exit Leaver' AND Emp_Department = 'UX24 Department' AND Emp_PersonalEmail = 'leaver@example.com' AND Emp_LstDay = '2026-12-31'")));
         }
 
+        /// <summary>An exit interview listed is deleted by its delete button; its resend, with no mail server, says the mail is not sent and keeps it.</summary>
+        [Theory]
+        [InlineData("DeleteButton", "Record Deleted Successfully.", 0)]
+        [InlineData("ActionButton", "At this time Email not Sent, due to Email Service is not Working.\nKindly contact your IT Administrator.", 1)]
+        public void ExitInterviewDeletedOrResent(string button, string message, int rows)
+        {
+            Site.Exec("INSERT IGNORE INTO Emp_ExitInterview (Ext_ID, Emp_ID, Emp_Code, Emp_Name, Emp_PersonalEmail, Ext_Email_Status) VALUES ('UX24DEL', 'UX24DL', 'UX24DL', 'Delete Me', 'dl@example.com', 0)");
+            string token;
+            Site site = SignedIn(out token);
+            string html = Open(site, "csp/ExitInterview.aspx?M=4&S=0", token);
+            string name = System.Text.RegularExpressions.Regex.Match(html, "<td>UX24DL</td>.*?name=\"([^\"]*" + button + ")\"", System.Text.RegularExpressions.RegexOptions.Singleline).Groups[1].Value;
+            site.PostBack("", name, "x");
+            Assert.Equal(message, site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+            Assert.Equal((long)rows, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM Emp_ExitInterview WHERE Emp_ID = 'UX24DL'")));
+        }
+
         /// <summary>The exit interview form shows the employee's interview with what he filled on the portal.</summary>
         [Fact]
         public void ExitInterviewFormShowsTheAnswers()
