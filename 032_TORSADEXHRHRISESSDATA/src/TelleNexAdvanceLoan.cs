@@ -548,7 +548,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
             if (_schema.CURR_STG < _schema.WF_Stages)
             {
                 _qry = @"UPDATE " + table + " SET fld_completed=" + _completed +
-                              ", fld_current_stage = fld_current_stage+" + _schema.CURR_STG + @"   where fld_sequenceno =" +
+                              ", fld_current_stage = fld_current_stage+1   where fld_sequenceno =" +
                              _schema.SeqNo;
             }
             else

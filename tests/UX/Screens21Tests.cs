@@ -288,43 +288,49 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
-        // The vehicle request as the inbox link opens it (ESS vehicle form submitted on a one-stage vehicle workflow whose
-        // approver is the user): its running data and maintenance totals shown; no action refused; approve completes it,
-        // reject cancels it, each logged.
+        // The vehicle request as the inbox link opens it (ESS vehicle form submitted on a vehicle workflow whose approver at
+        // each stage is the user): its running data and maintenance totals shown; no action refused; at the last stage
+        // approve completes it and reject cancels it; approved before the last stage it goes to the next stage's approver
+        // chosen; each logged.
         [Theory]
-        [InlineData("4", "Approved", 0)]
-        [InlineData("2", "Rejected", 1)]
-        public void VehicleInfoForm_ActionOnRequest_StoredAndLogged(string action, string logged, int cancelled)
+        [InlineData(1, 1, "4", "Approved", "Request has been Approved successfully..", "0,1,1")]
+        [InlineData(1, 1, "2", "Rejected", "Request has been Rejected successfully..", "1,1,1")]
+        [InlineData(3, 2, "4", "Approved", "Request Sent Successfully.", "0,0,3")]
+        public void VehicleInfoForm_ActionOnRequest_StoredAndLogged(int stages, int stage, string action, string logged, string message, string stored)
         {
             int seq = 9000000 + new Random().Next(999999);
             string id = "UXV" + seq, wf = id + "W", where = " WHERE FLD_SEQUENCENO = " + seq;
-            Site.Exec("INSERT INTO SETUP_WF (WF_ID, WF_NOOFSTAGES, WF_TITLE, WF_STATUS, CPY_ID, WFE_ID) VALUES ('" + wf + "', 1, 'Vehicle " + id + "', 'A', 1, 11)");
-            Site.Exec("INSERT INTO SETUP_WF_STAGES (WSG_ID, WF_ID, WSG_SEQUENCENO, WSG_TITLE, WSG_ACTORS, CPY_ID) VALUES ('" + wf + "', '" + wf + "', 1, 'Approver', 1, 1)");
-            Site.Exec("INSERT INTO SETUP_WF_STAGEACTIONS (WSG_ID, WAC_ID, CPY_ID) VALUES ('" + wf + "', '2', 1), ('" + wf + "', '4', 1)");
-            Site.Exec("INSERT INTO SETUP_WF_STAGEACTIONSEMP (WSG_ID, EMP_ID, CPY_ID) VALUES ('" + wf + "', 'UXT1', 1)");
+            Site.Exec("INSERT INTO SETUP_WF (WF_ID, WF_NOOFSTAGES, WF_TITLE, WF_STATUS, CPY_ID, WFE_ID) VALUES ('" + wf + "', " + stages + ", 'Vehicle " + id + "', 'A', 1, 11)");
+            for (int i = 1; i <= stages; i++)
+            {
+                Site.Exec("INSERT INTO SETUP_WF_STAGES (WSG_ID, WF_ID, WSG_SEQUENCENO, WSG_TITLE, WSG_ACTORS, CPY_ID) VALUES ('" + wf + i + "', '" + wf + "', " + i + ", 'Approver', 1, 1)");
+                Site.Exec("INSERT INTO SETUP_WF_STAGEACTIONS (WSG_ID, WAC_ID, CPY_ID) VALUES ('" + wf + i + "', '2', 1), ('" + wf + i + "', '4', 1)");
+                Site.Exec("INSERT INTO SETUP_WF_STAGEACTIONSEMP (WSG_ID, EMP_ID, CPY_ID) VALUES ('" + wf + i + "', 'UXT1', 1)");
+            }
             Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('" + id + "', '" + id + "', 'Vic', 'Driver', '1')");
-            Site.Exec("INSERT INTO VEHICLE_FORM (WF_ID, FLD_SEQUENCENO, FLD_REQ_CANCEL, FLD_CURRENT_STAGE, FLD_COMPLETED, FLD_DATE_SUBMIT, FLD_EMP_ID, FLD_EMP_NAME, FLD_EMP_CODE, FLD_DESIGNATION, FLD_MONTH, FLD_AREA, FLD_VEHICLE_NO) VALUES ('" + wf + "', " + seq + ", 0, 1, 0, NOW(), '" + id + "', 'Vic Driver', '" + id + "', 'Driver', 'November', 'North', 'LEV-77')");
+            Site.Exec("INSERT INTO VEHICLE_FORM (WF_ID, FLD_SEQUENCENO, FLD_REQ_CANCEL, FLD_CURRENT_STAGE, FLD_COMPLETED, FLD_DATE_SUBMIT, FLD_EMP_ID, FLD_EMP_NAME, FLD_EMP_CODE, FLD_DESIGNATION, FLD_MONTH, FLD_AREA, FLD_VEHICLE_NO) VALUES ('" + wf + "', " + seq + ", 0, " + stage + ", 0, NOW(), '" + id + "', 'Vic Driver', '" + id + "', 'Driver', 'November', 'North', 'LEV-77')");
             Site.Exec("INSERT INTO VEHICLE_FORM_HISTORY (SNO, FLD_SEQUENCENO, WAC_DESCRIPTION, ACTOR_ID, ACTOR_NAME, ACTION_DATE) SELECT IFNULL(MAX(SNO), 0) + 1, " + seq + ", 'Submitted', '" + id + "', 'Vic Driver', NOW() FROM VEHICLE_FORM_HISTORY");
             Site.Exec("INSERT INTO VEHICLE_DATA (WF_ID, FLD_SEQUENCENO, EMP_ID, VD_MONTH, FLD_VEHICLE_NO, VD_DATE, MR_MORNING, MR_EVENING, TA_BUS, TA_RAIL, N_STAY_HOTEL, N_STAY_OWN, PETROL, TOTAL, ISSUBMITTED) VALUES ('" + wf + "', " + seq + ", '" + id + "', 'November', 'LEV-77', '2026-11-02', 20, 30, '10', '0', '0', '0', '40', 100, '1')");
             Site.Exec("INSERT INTO VEHICLE_MAINTAINANCE (WF_ID, FLD_SEQUENCENO, EMP_ID, VM_MONTH, FLD_VEHICLE_NO, VM_DATE, DETAILS, AMOUNT, ISSUBMITTED) VALUES ('" + wf + "', " + seq + ", '" + id + "', 'November', 'LEV-77', '2026-11-03', 'Oil change', 250, '1')");
             try
             {
                 Site site = Site.SignedIn();
-                site.Get("Ess/Vehicle_Info_Form.aspx?M=7&S=7&TmpName=Vehicle%20Request&TableName=VEHICLE_FORM&TMPID=0&WFId=" + wf + "&WF_Stages=&SNO=" + seq + "&EMPID=" + id + "&VNO=LEV-77&Grid=Inbox&CurrStageNo=1&WSG_ACTORS=&Htag=1&redirect=1");
+                site.Get("Ess/Vehicle_Info_Form.aspx?M=7&S=7&TmpName=Vehicle%20Request&TableName=VEHICLE_FORM&TMPID=0&WFId=" + wf + "&WF_Stages=&SNO=" + seq + "&EMPID=" + id + "&VNO=LEV-77&Grid=Inbox&CurrStageNo=" + stage + "&WSG_ACTORS=&Htag=1&redirect=1");
                 Assert.Equal("Vic Driver", site.Text("ctl00_ContentPlaceHolder1_lblName"));
                 Assert.Equal("350.00", site.Text("ctl00_ContentPlaceHolder1_lblGrand_Total"));
                 site.PostBack(P + "btn_saveAction", P + "ddl_wfActions", "0");
                 Assert.Equal("Please Select Action", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
                 site.PostBack(P + "btn_saveAction", P + "ddl_wfActions", action);
-                Assert.Equal("Request has been " + logged + " successfully..", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
-                Assert.Equal(cancelled + ",1", Scalar("SELECT CONCAT(FLD_REQ_CANCEL, ',', FLD_COMPLETED) FROM VEHICLE_FORM" + where));
+                if (stage < stages) site.PostBack(P + "btnSubmitActor", P + "ddl_wfActions", action, P + "lstActorModifiy", "UXT1");
+                Assert.Equal(message, site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Equal(stored, Scalar("SELECT CONCAT(FLD_REQ_CANCEL, ',', FLD_COMPLETED, ',', FLD_CURRENT_STAGE) FROM VEHICLE_FORM" + where));
                 Assert.Equal(logged, Scalar("SELECT WAC_DESCRIPTION FROM VEHICLE_FORM_HISTORY" + where + " AND ACTOR_ID = 'UXT1'"));
             }
             finally
             {
                 foreach (string table in new[] { "VEHICLE_FORM", "VEHICLE_FORM_HISTORY", "VEHICLE_DATA", "VEHICLE_MAINTAINANCE" }) Site.Exec("DELETE FROM " + table + where);
                 Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + id + "'");
-                foreach (string table in new[] { "SETUP_WF_STAGEACTIONSEMP", "SETUP_WF_STAGEACTIONS", "SETUP_WF_STAGES" }) Site.Exec("DELETE FROM " + table + " WHERE WSG_ID = '" + wf + "'");
+                foreach (string table in new[] { "SETUP_WF_STAGEACTIONSEMP", "SETUP_WF_STAGEACTIONS", "SETUP_WF_STAGES" }) Site.Exec("DELETE FROM " + table + " WHERE WSG_ID LIKE '" + wf + "%'");
                 Site.Exec("DELETE FROM SETUP_WF WHERE WF_ID = '" + wf + "'");
             }
         }
