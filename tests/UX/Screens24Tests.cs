@@ -163,7 +163,6 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         [InlineData("jp/OrgChart.aspx?M=0&S=2&Report=DEPT")]
         [InlineData("jp/JobsListing.aspx?M=0&S=1")]
         [InlineData("csp/EmployeeClearance.aspx?M=4&S=0")]
-        [InlineData("csp/AddDocument.aspx?ClickTag=1&M=4&S=0")]
         [InlineData("csp/Attributes.aspx?id=1")]
         public void ScreenOpens(string path)
         {
@@ -416,6 +415,24 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Contains("ViewReport.aspx?ReportName=rptJdHierarchy&amp;jdid=", html);
             html = Open(site, "Home/ViewReport.aspx?ReportName=rptJdHierarchy&jdid=UX24JB", token);
             Assert.Contains("<td>UX24JB</td><td>UX24 Budget Clerk</td>", html);
+        }
+
+        /// <summary>A document attached with its name, category and file is stored; without a category it is refused.</summary>
+        [Theory]
+        [InlineData(true, "Record Saved Successfully", 1)]
+        [InlineData(false, "Please Select Category.", 0)]
+        public void DocumentAttached(bool category, string message, int rows)
+        {
+            string id = "UX24" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Site.Exec("INSERT INTO SETUP_DOC_CATEGORY (DCT_ID, DCT_CODE, DCT_TITLE) VALUES ('" + id + "', '" + id + "', 'Category " + id + "')");
+            string token;
+            Site site = SignedIn(out token);
+            Open(site, "csp/AddDocument.aspx?ClickTag=1&M=4&S=0", token);
+            site.PostFile(Content + "btnAttach", Content + "fuDoc", "policy.pdf", "%PDF-1.4", Content + "txtDocumentName", id + " policy", Content + "ddlDocCategory", category ? id : "0");
+            Assert.Equal(message, site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+            Assert.Equal((long)rows, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM ESS_DOCUMENTS WHERE EDC_NAME = '" + id + " policy' AND DCT_ID = '" + id + "' AND EDC_FILENAME = 'policy.pdf'")));
+            Site.Exec("DELETE FROM ESS_DOCUMENTS WHERE DCT_ID = '" + id + "'");
+            Site.Exec("DELETE FROM SETUP_DOC_CATEGORY WHERE DCT_ID = '" + id + "'");
         }
 
         /// <summary>The organisation chart offers the departments, grades and job titles its chart is drawn for.</summary>

@@ -4,8 +4,8 @@
 <asp:Label ID="lblEmp_Id" runat="server" />
 <input type="hidden" id="EmpId" runat="server" />
 <asp:Label ID="lblTemplateID" runat="server" />
-<asp:LinkButton ID="btnAttach" runat="server" Text="btnAttach" />
-<asp:LinkButton ID="btnUpdate" runat="server" Text="btnUpdate" />
+<asp:LinkButton ID="btnAttach" runat="server" Text="Attach" OnClick="Attach_Click" />
+<asp:LinkButton ID="btnUpdate" runat="server" Text="Update" OnClick="Update_Click" />
 <asp:LinkButton ID="btnBack" runat="server" Text="btnBack" OnClick="btnBack_Click" />
 <asp:Image ID="imgerror" runat="server" />
 <asp:Image ID="imgsuccess" runat="server" />
