@@ -19,9 +19,10 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         /// <summary>A signed-in session (as the test user, or as user with an employee of its own) and the token (sys) its menu links carry.</summary>
         static Site SignedIn(out string token, string user = null)
         {
-            Site site = Site.SignedIn();
+            Site site = user == null ? Site.SignedIn() : null;
             if (user != null)
             {
+                Site.Exec("INSERT IGNORE INTO SETUP_ACCESSGROUP (ACG_ID, ACG_CODE, ACG_TITLE, CPY_ID) VALUES ('1', 'ALL', 'All employees', 1)");
                 Site.Exec("INSERT INTO ADMIN_USERS (USER_ID, USER_FIRST_NAME, USER_LAST_NAME, USER_EMAIL, USER_PASSWORD) VALUES ('" + user + "', 'Per', 'Sonal', '" + user + "@example.com', 'secret')");
                 Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, USER_ID, ACG_ID, EMP_EMAIL, EMP_FATHERNAME) VALUES ('" + user + "', '" + user + "', 'Per', 'Sonal', '" + user + "', '1', '" + user + "@example.com', 'Old Father')");
                 site = new Site();
@@ -463,6 +464,45 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 foreach (string table in new[] { "PF_WITHDRAWL_FORM", "PF_WITHDRAWL_HISTORY" }) Site.Exec("DELETE FROM " + table + where);
                 foreach (string table in new[] { "SETUP_WF_STAGEACTIONSEMP", "SETUP_WF_STAGEACTIONS", "SETUP_WF_STAGES" }) Site.Exec("DELETE FROM " + table + " WHERE WSG_ID = '" + wf + "'");
                 Site.Exec("DELETE FROM SETUP_WF WHERE WF_ID = '" + wf + "'");
+            }
+        }
+
+        // A training need recommended in the grid's footer (employee, functional area, course, priority, dates) is stored
+        // and listed; it needs its functional area.
+        [Fact]
+        public void NewRecommendation_IsAddedAndListed_NeedsFunctionalArea()
+        {
+            string k = "U19N" + DateTime.Now.Ticks % 100000000;
+            string token;
+            string[] fixtures = {
+                "INSERT INTO SYS_SETUP_GENDER (GEN_ID, GEN_CODE, GEN_TITLE) VALUES ('{0}', '{0}', 'Male')",
+                "INSERT INTO SYS_SETUP_MARITALSTATUS (MAT_ID, MAT_CODE, MAT_TITLE) VALUES ('{0}', '{0}', 'Single')",
+                "INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID, GEN_ID, MAT_ID) VALUES ('{0}', '{0}', 'Trainee', 'Person', '1', '{0}', '{0}')",
+                "INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD) VALUES ('{0}', 12)",
+                "INSERT INTO SETUP_FUNCTIONALAREA (FNA_ID, FNA_CODE, FNA_TITLE) VALUES ('{0}', '{0}', 'Area {0}')",
+                "INSERT INTO SETUP_INSTITUTE (IST_ID, IST_CODE, IST_NAME, IST_STATUS) VALUES ('{0}', '{0}', 'Institute {0}', 1)",
+                "INSERT INTO SETUP_COURSE (CRS_ID, CRS_TITLE, CRS_CODE, CRS_ACTIVE) VALUES ('{0}', 'Course {0}', '{0}', 1)",
+                "INSERT INTO TND_COURSECALENDER (TCC_ID, TCC_SEQ_NO, CRS_ID, IST_ID, TCC_DESCRIPTION, TCC_ACTIVE_BEFORE_DATE) VALUES ('{0}', 1, '{0}', '{0}', 'Calendar {0}', DATE_ADD(NOW(), INTERVAL 30 DAY))" };
+            try
+            {
+                foreach (string f in fixtures) Site.Exec(string.Format(f, k));
+                Site site = SignedIn(out token);
+                Open(site, token, "NewRecommendation.aspx?M=3&S=0");
+                string p = Regex.Match(site.Html, "name=\"([^\"]+\\$)lnkAdd\"").Groups[1].Value, today = DateTime.Today.ToString("yyyy-MM-dd");
+                List<string> need = new List<string> { p + "lnkAdd.x", "1", p + "lnkAdd.y", "1", p + "ddlEmployeeAdd", k + ",Trainee", p + "ddlCourseAdd", k,
+                    p + "ddlPriorityAdd", "High", p + "txtExpectedDateAdd$dateInput", today, p + "txtRequestDateAdd$dateInput", today };
+                site.PostBack("", need.ToArray());
+                Assert.Contains("Reason: Please select Functional Area", site.Html);
+                need.AddRange(new[] { p + "ddlFAreaAdd", k + ",Area " + k });
+                site.PostBack("", need.ToArray());
+                Assert.Equal(1, Site.Exec("UPDATE TND_EMP_RECOMMENDATION SET PRIORITY = 'High' WHERE EMP_ID = '" + k + "' AND FNA_ID = '" + k + "' AND CRS_ID = '" + k + "' AND PRIORITY = 'High'"));
+                Assert.Contains(">Course " + k + "</span>", site.Html);
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM TND_EMP_RECOMMENDATION WHERE EMP_ID = '" + k + "'");
+                foreach (string t in new[] { "TND_COURSECALENDER:TCC", "SETUP_COURSE:CRS", "SETUP_INSTITUTE:IST", "SETUP_FUNCTIONALAREA:FNA", "SETUP_EMPLOYEEPLACEMENT:EMP", "SETUP_EMPLOYEE:EMP", "SYS_SETUP_MARITALSTATUS:MAT", "SYS_SETUP_GENDER:GEN" })
+                    Site.Exec("DELETE FROM " + t.Split(':')[0] + " WHERE " + t.Split(':')[1] + "_ID = '" + k + "'");
             }
         }
 
