@@ -424,9 +424,12 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             finally { RemoveEmployee(id); }
         }
 
-        // Data verification: an employee's pending change of the ESS personal screen is refused unticked, applied when approved.
-        [Fact]
-        public void DataVerification_ApprovesPendingPersonalChange()
+        // Data verification: an employee's pending change of the ESS personal screen is refused unticked; approved it is applied,
+        // rejected the employee keeps his value; either way the request is verified and leaves the pending list.
+        [Theory]
+        [InlineData("ChkAccept", "New Father", "SETUP_EMPLOYEE_APPROVED")]
+        [InlineData("ChkReject", "Old Father", "SETUP_EMPLOYEE_REJECTED")]
+        public void DataVerification_ApprovesOrRejectsPendingPersonalChange(string box, string fatherName, string verifiedTable)
         {
             string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
             Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, EMP_FATHERNAME, ACG_ID, EMP_DOB) VALUES ('" + id + "', '" + id + "', 'Ver', 'Ify', 'Old Father', '1', '1985-05-05')");
@@ -442,15 +445,16 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 site.PostBack(P + "SaveChanges");
                 Assert.Equal("Please select approve or reject checkbox.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
                 string row = Regex.Match(site.Html, "name=\"([^\"]+\\$)ChkAccept\"").Groups[1].Value;
-                site.PostBack(P + "SaveChanges", row + "ChkAccept", "on", row + "txtRemarks", "Checked");
+                site.PostBack(P + "SaveChanges", row + box, "on", row + "txtRemarks", "Checked");
                 Assert.Equal("Record verify successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
-                Assert.Equal("New Father", Scalar("SELECT EMP_FATHERNAME FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + id + "'"));
+                Assert.Equal(fatherName, Scalar("SELECT EMP_FATHERNAME FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + id + "'"));
                 Assert.Equal("Y Checked", Scalar("SELECT CONCAT_WS(' ', HSL_Verify, HSL_HRMSsyncMessage) FROM HRMS_SYNCLOG WHERE EMP_ID = '" + id + "'"));
                 Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM SETUP_EMPLOYEE_PENDING WHERE EMP_ID = '" + id + "'")));
+                Assert.Equal("New Father", Scalar("SELECT EMP_FATHERNAME FROM " + verifiedTable + " WHERE EMP_ID = '" + id + "'"));
             }
             finally
             {
-                foreach (string table in new[] { "HRMS_SYNCLOG", "SETUP_EMPLOYEE_PENDING", "SETUP_EMPLOYEE_APPROVED", "SETUP_EMPLOYEEPLACEMENT", "SETUP_EMPLOYEE" })
+                foreach (string table in new[] { "HRMS_SYNCLOG", "SETUP_EMPLOYEE_PENDING", "SETUP_EMPLOYEE_APPROVED", "SETUP_EMPLOYEE_REJECTED", "SETUP_EMPLOYEEPLACEMENT", "SETUP_EMPLOYEE" })
                     Site.Exec("DELETE FROM " + table + " WHERE EMP_ID = '" + id + "'");
             }
         }
