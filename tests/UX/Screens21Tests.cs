@@ -418,9 +418,10 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         }
 
         // The training completion: the course and its calendar chosen list the enrolled employees; an absence without
-        // reason refused; with its reason the enrollment is stored absent.
+        // reason refused; with its reason the enrollment is stored absent; a cost entered under a cost head of the
+        // enrollment is stored and totalled.
         [Fact]
-        public void TrainingCompletion_AbsenceStoredWithReason_ReasonRequired()
+        public void TrainingCompletion_AbsenceAndCostStored_ReasonRequired()
         {
             string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8), row = P + "RadGrid1$ctl02$";
             Site.Exec("INSERT INTO SETUP_DEPARTMENT (DPT_ID, DPT_CODE, DPT_TITLE) VALUES ('" + id + "', '" + id + "', 'Dept " + id + "')");
@@ -430,6 +431,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Site.Exec("INSERT INTO SETUP_COURSE (CRS_ID, CRS_CODE, CRS_TITLE, CRS_ACTIVE) VALUES ('" + id + "', '" + id + "', 'Course " + id + "', 1)");
             Site.Exec("INSERT INTO TND_COURSECALENDER (TCC_ID, CRS_ID, TCC_SEQ_NO, IST_ID, TCC_DESCRIPTION, TCC_FROMDATE, TCC_TODATE, TCC_ACTIVE_BEFORE_DATE) VALUES ('" + id + "', '" + id + "', 1, '" + id + "', 'March batch', '2026-03-01', '2026-03-05', '2099-01-01')");
             Site.Exec("INSERT INTO TND_ENROLLMENT (ENR_ID, EMP_ID, TCC_ID, ENR_NO) VALUES ('" + id + "', '" + id + "', '" + id + "', 'EN-1')");
+            Site.Exec("INSERT INTO SETUP_TRAININGCOSTHEAD (TCH_ID, TCH_CODE, TCH_TITLE) VALUES ('" + id + "', '" + id + "', 'Travel " + id + "')");
             try
             {
                 Site site = Open("tnd/TrainingCompletion.aspx?M=3&S=0");
@@ -441,10 +443,17 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 site.PostBack(P + "btnUpdateEnrollment", P + "ddlCourse", id, P + "ddlCourseCalender", id, row + "chkStatus", "on", row + "txtReason", "Sick leave");
                 Assert.Equal("Record saved Successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
                 Assert.Equal("0:Sick leave", Scalar("SELECT CONCAT(ENR_ISPRESENT, ':', ENR_ABSENT_REASON) FROM TND_ENROLLMENT WHERE ENR_ID = '" + id + "'"));
+                site.PostBack(row + "ctl00", P + "ddlCourse", id, P + "ddlCourseCalender", id);
+                string cost = Regex.Match(site.Html, ">Travel " + id + "</td><td><input [^>]*name=\"([^\"]+)\"").Groups[1].Value;
+                site.PostBack(P + "btnAddCost", P + "ddlCourse", id, P + "ddlCourseCalender", id, cost, "1500");
+                Assert.Equal("Record saved Successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessageCost"));
+                Assert.Equal(1500m, Scalar("SELECT COT_COST FROM TND_TRAINING_COST WHERE ENR_ID = '" + id + "' AND TCC_ID = '" + id + "' AND EMP_ID = '" + id + "' AND TCH_ID = '" + id + "'"));
+                Assert.Matches("<td>Dept " + id + "</td>.*?<td>1500</td>", site.Html);
+                Assert.Contains(">1,500.00</span>", site.Html);
             }
             finally
             {
-                foreach (string t in new[] { "TND_ENROLLMENT WHERE ENR_ID", "TND_COURSECALENDER WHERE TCC_ID", "SETUP_COURSE WHERE CRS_ID", "SETUP_INSTITUTE WHERE IST_ID",
+                foreach (string t in new[] { "TND_TRAINING_COST WHERE ENR_ID", "SETUP_TRAININGCOSTHEAD WHERE TCH_ID", "TND_ENROLLMENT WHERE ENR_ID", "TND_COURSECALENDER WHERE TCC_ID", "SETUP_COURSE WHERE CRS_ID", "SETUP_INSTITUTE WHERE IST_ID",
                     "SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID", "SETUP_EMPLOYEE WHERE EMP_ID", "SETUP_DEPARTMENT WHERE DPT_ID" })
                     Site.Exec("DELETE FROM " + t + " = '" + id + "'");
             }
