@@ -398,7 +398,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         }
 
         // A training recommendation: an employee found by department and a course calendar chosen are saved as a draft
-        // recommendation on the workflow chosen.
+        // recommendation on the workflow chosen, which the tracking screen then lists to the stage's approver (the user).
         [Fact]
         public void Recommendation_IsSavedForTheEmployeesAndCoursesChosen()
         {
@@ -411,7 +411,9 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 "INSERT INTO SETUP_INSTITUTE (IST_ID, IST_CODE, IST_NAME, IST_STATUS) VALUES ('{0}', '{0}', 'Institute {0}', 1)",
                 "INSERT INTO SETUP_COURSE (CRS_ID, CRS_TITLE, CRS_CODE, CRS_ACTIVE) VALUES ('{0}', 'Course {0}', '{0}', 1)",
                 "INSERT INTO TND_COURSECALENDER (TCC_ID, TCC_SEQ_NO, CRS_ID, IST_ID, TCC_DESCRIPTION, TCC_ACTIVE_BEFORE_DATE) VALUES ('{0}', 1, '{0}', '{0}', 'Calendar {0}', DATE_ADD(NOW(), INTERVAL 30 DAY))",
-                "INSERT INTO SETUP_WF (WF_ID, WF_TITLE, WF_NOOFSTAGES, WF_STATUS, WFE_ID) VALUES ('{0}', 'Flow {0}', 0, 'A', 4)" };
+                "INSERT INTO SETUP_WF (WF_ID, WF_TITLE, WF_NOOFSTAGES, WF_STATUS, WFE_ID) VALUES ('{0}', 'Flow {0}', 1, 'A', 4)",
+                "INSERT INTO SETUP_WF_STAGES (WSG_ID, WF_ID, WSG_SEQUENCENO, WSG_TITLE, WSG_ACTORS, CPY_ID) VALUES ('{0}', '{0}', 1, 'Approver', 1, 1)",
+                "INSERT INTO SETUP_WF_STAGEACTIONSEMP (WSG_ID, EMP_ID, CPY_ID) VALUES ('{0}', 'UXT1', 1)" };
             try
             {
                 foreach (string f in fixtures) Site.Exec(string.Format(f, k));
@@ -423,10 +425,15 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 site.PostBack(P + "btnSave", P + "ddlPriority", "High", P + "rdpRequestDate$dateInput", DateTime.Today.ToString("yyyy-MM-dd"), P + "ddlWorkflow", k, P + "txtDescription", "Reco " + k);
                 Assert.Equal("Record is saved successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
                 Assert.Equal(1, Site.Exec("UPDATE TND_RECOMMENDATION_DETAIL SET EMP_ID = EMP_ID WHERE EMP_ID = '" + k + "' AND TCC_ID = '" + k + "' AND RCOM_ID IN (SELECT RCOM_ID FROM TND_RECOMMENDATION WHERE WF_ID = '" + k + "' AND RCOM_PRIORITY = 'High')"));
+                // The tracking screen finds it by the employee recommended.
+                Open(site, token, "tnd/RecommendationTracking.aspx?ClickTag=0&M=3&S=2");
+                site.PostBack(P + "btnSearch", P + "ddlRcomEmp", k);
+                Assert.Contains("Reco " + k, site.Html);
             }
             finally
             {
                 foreach (string t in new[] { "TND_RECOMMENDATION_HISTORY", "TND_RECOMMENDATION_DETAIL" }) Site.Exec("DELETE FROM " + t + " WHERE RCOM_ID IN (SELECT RCOM_ID FROM TND_RECOMMENDATION WHERE WF_ID = '" + k + "')");
+                foreach (string t in new[] { "SETUP_WF_STAGEACTIONSEMP", "SETUP_WF_STAGES" }) Site.Exec("DELETE FROM " + t + " WHERE WSG_ID = '" + k + "'");
                 foreach (string t in new[] { "TND_RECOMMENDATION:WF", "SETUP_WF:WF", "TND_COURSECALENDER:TCC", "SETUP_COURSE:CRS", "SETUP_INSTITUTE:IST", "SETUP_EMPLOYEEPLACEMENT:EMP", "SETUP_EMPLOYEE:EMP", "SETUP_DEPARTMENT:DPT" })
                     Site.Exec("DELETE FROM " + t.Split(':')[0] + " WHERE " + t.Split(':')[1] + "_ID = '" + k + "'");
             }

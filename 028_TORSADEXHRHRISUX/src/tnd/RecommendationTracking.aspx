@@ -31,5 +31,5 @@
 <img id="Img1" runat="server" />
 <a id="show" runat="server">show</a>
 <img id="Img2" runat="server" />
-<telerik:RadGrid ID="RadGrid1" runat="server" OnNeedDataSource="RadGrid1_NeedDataSource" OnItemCommand="RadGrid1_ItemCommand"></telerik:RadGrid>
+<telerik:RadGrid ID="RadGrid1" runat="server" OnNeedDataSource="RadGrid1_NeedDataSource" OnItemCommand="RadGrid1_ItemCommand"><MasterTableView DataKeyNames="RCOM_ID"><Columns><telerik:GridTemplateColumn UniqueName="Action"><ItemTemplate><asp:ImageButton ID="lnkEditRcom" runat="server" CommandName="EditRcom" /></ItemTemplate></telerik:GridTemplateColumn><telerik:GridBoundColumn DataField="RCOM_ID" UniqueName="RCOM_ID" /><telerik:GridBoundColumn DataField="RCOM_DESCRIPTION" UniqueName="RCOM_DESCRIPTION" /><telerik:GridBoundColumn DataField="RCOM_PRIORITY" UniqueName="RCOM_PRIORITY" /><telerik:GridBoundColumn DataField="RCOM_ACTION" UniqueName="RCOM_ACTION" /><telerik:GridBoundColumn DataField="ACTION_BY_NAME" UniqueName="ACTION_BY_NAME" /><telerik:GridBoundColumn DataField="RCOM_ACTION_DATE" UniqueName="RCOM_ACTION_DATE" /><telerik:GridBoundColumn DataField="CREATOR" UniqueName="CREATOR" /><telerik:GridBoundColumn DataField="CREATOR_USERID" UniqueName="CREATOR_USERID" Display="false" /></Columns></MasterTableView></telerik:RadGrid>
 </asp:Content>
