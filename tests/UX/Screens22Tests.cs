@@ -548,9 +548,40 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.EndsWith("/ValidationMessage.aspx", site.Url.AbsolutePath);
         }
 
+        // Define & Mark Target (the menu's screen) refuses a rejection without its reason; it saves an employee's objective
+        // for the year, outside any form, and a target added to it is stored under that objective.
+        [Fact]
+        public void DefineTargetsBlank_SavesObjectiveAndAddsTarget()
+        {
+            string key = NewKey();
+            Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('" + key + "', '" + key + "', 'Target', '" + key + "', '1')");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD) VALUES ('" + key + "', 1)");
+            try
+            {
+                Site site = Open("pem/DefineTargetsBlank.aspx?M=2&S=1");
+                site.PostBack(P + "btnSave", P + "ddlb_Employee1", key, P + "ddlb_Year", "2024", P + "ddlb_status", "2", P + "txt_Comments", "");
+                Assert.Equal("Please Enter Rejected Points Reason In Notes Area ", Message(site));
+                site.PostBack(P + "btnSave", P + "ddlb_Employee1", key, P + "ddlb_Year", "2024", P + "ddlb_status", "0", P + "txt_Comments", "Targets " + key);
+                Assert.Equal("Record saved Successfully.", Message(site));
+                string objective = Convert.ToString(Scalar("SELECT OBJT_ID FROM PRFM_OBJECTIVES WHERE EMP_ID = '" + key + "' AND PLN_ID IS NULL AND OBJT_YEAR = 2024 AND OBJT_REMARKS = 'Targets " + key + "'"));
+                site.PostBack(Regex.Match(site.Html, @"[\w$]+GridView1\$[\w$]+(?=&#39;,&#39;&#39;\)"">Add new record<)").Value);
+                site.PostBack("");
+                string insert = Regex.Match(site.Html, @"[\w$]+GridView1\$[\w$]+\$(?=TB_ObjtDt_Milestone)").Value;
+                site.PostBack(Regex.Match(site.Html, @"[\w$]+GridView1\$[\w$]+(?=&#39;,&#39;&#39;\)"">Save<)").Value, insert + "TB_ObjtDt_Milestone", "Deliver " + key);
+                Assert.Equal("Record Saved Successfully", Message(site));
+                Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM PRFM_OBJTDETAIL WHERE OBJT_ID = " + objective + " AND OBJTDT_MILESTONE = 'Deliver " + key + "'")));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM PRFM_OBJTDETAIL WHERE OBJT_ID IN (SELECT OBJT_ID FROM PRFM_OBJECTIVES WHERE EMP_ID = '" + key + "')");
+                Site.Exec("DELETE FROM PRFM_OBJECTIVES WHERE EMP_ID = '" + key + "'");
+                Site.Exec("DELETE FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = '" + key + "'");
+                Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + key + "'");
+            }
+        }
+
         // The other screens open at the URLs their menus and links give, under their title.
         [Theory]
-        [InlineData("pem/DefineTargetsBlank.aspx?M=2&S=1", "Define &amp; Mark Target")]
         [InlineData("pem/ProposeCompensation.aspx?M=2&S=2", "Compensations")]
         public void Screen_OpensUnderItsTitle(string path, string title)
         {
