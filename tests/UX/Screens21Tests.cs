@@ -356,20 +356,26 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
-        // A workflow request's evidence: a file of another kind refused; a document attached is stored and listed, then detached.
+        // A workflow request's evidence: a file of another kind refused; a document attached is stored and listed, viewed
+        // and opened (the file's content comes back), then detached.
         [Fact]
         public void TemplateEvidence_AttachedListedAndDetached()
         {
-            string tmp = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string tmp = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8), url = "Ess/TemplateAttachReferenceEvidence.aspx?TmpId=" + tmp + "&SeqNo=7&WFId=ESSVH&EmpId=UXT1&Mode=";
             try
             {
-                Site site = Open("Ess/TemplateAttachReferenceEvidence.aspx?TmpId=" + tmp + "&SeqNo=7&WFId=ESSVH&EmpId=UXT1&Mode=Attach");
+                Site site = Open(url + "Attach");
                 site.PostFile("btnUpload", "fuDoc", "tool.exe", "EXE", "txtDescription", "Tool");
                 Assert.Equal("This Extension file is not allowed", site.Text("lblMessage"));
                 site.PostFile("btnUpload", "fuDoc", "bill.pdf", "PDF21", "txtDescription", "Hotel bill");
                 Assert.Equal("Evidence Attached Successfully", site.Text("lblMessage"));
                 Assert.Equal("bill.pdf,Hotel bill", Scalar("SELECT CONCAT(TEVD_FILENAME, ',', TEVD_DESC) FROM WF_TEMPLATE_EVIDENCE WHERE TMP_ID = '" + tmp + "' AND FLD_SEQUENCENO = 7 AND EMP_ID = 'UXT1'"));
                 Assert.Contains("lnkOpen&#39;,&#39;&#39;)\">bill.pdf</a>", site.Html);
+                site.Get(url + "View");
+                Assert.Equal("View Evidences", site.Text("contenttitle"));
+                site.PostBack("rptViewEvidence$ctl00$lnkOpen");
+                Assert.Equal("PDF21", site.Html);
+                site.Get(url + "Attach");
                 site.PostBack("rptEvidence$ctl00$lnkRemove");
                 Assert.Equal("Document Detached Successfully", site.Text("lblMessage"));
                 Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM WF_TEMPLATE_EVIDENCE WHERE TMP_ID = '" + tmp + "'")));
