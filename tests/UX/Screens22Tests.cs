@@ -580,6 +580,18 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // The pages with no job of their own (an empty load) open at their URLs.
+        [Theory]
+        [InlineData("Docs/EmpEvidences/Documents.aspx")]
+        [InlineData("Docs/JsonFile2/Dummy1.aspx")]
+        [InlineData("AdminFiles/Admin/Reports/ChartGraph/ChartColorEmployee_Spec.aspx")]
+        public void EmptyPage_Opens(string path)
+        {
+            Site site = Open(path);
+            Assert.EndsWith(path.Substring(path.LastIndexOf('/')), site.Url.AbsolutePath);
+            Assert.Contains("<form", site.Html);
+        }
+
         // The other screens open at the URLs their menus and links give, under their title.
         [Theory]
         [InlineData("pem/ProposeCompensation.aspx?M=2&S=2", "Compensations")]
