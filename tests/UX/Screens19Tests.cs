@@ -513,6 +513,32 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // The ESS references: a reference added in the grid's footer is stored and listed; it needs its address.
+        [Fact]
+        public void References_AddsReference_NeedsAddress()
+        {
+            string k = "U19E" + DateTime.Now.Ticks % 100000000;
+            string token;
+            try
+            {
+                Site site = SignedIn(out token, k);
+                Open(site, token, "Ess/References.aspx?M=7&S=0");
+                string f = Regex.Match(site.Html, "name=\"([^\"]+\\$)lnkAddRef\"").Groups[1].Value;
+                List<string> reference = new List<string> { f + "lnkAddRef.x", "1", f + "lnkAddRef.y", "1", f + "txtAddRefName", "Ref " + k, f + "txtAddRefCnic", "42101" };
+                site.PostBack("", reference.ToArray());
+                Assert.Equal("Please Enter Reference Address", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                reference.AddRange(new[] { f + "txtAddRefAddr", "Street 1" });
+                site.PostBack("", reference.ToArray());
+                Assert.Equal(1, Site.Exec("UPDATE SETUP_EMP_REFERENCES SET REF_CNIC = '42101' WHERE EMP_ID = '" + k + "' AND REF_NAME = 'Ref " + k + "' AND REF_ADDRESS = 'Street 1'"));
+                Assert.Contains(">Ref " + k + "</span>", site.Html);
+            }
+            finally
+            {
+                foreach (string t in new[] { "SETUP_EMP_REFERENCES", "SETUP_EMPLOYEE" }) Site.Exec("DELETE FROM " + t + " WHERE EMP_ID = '" + k + "'");
+                Site.Exec("DELETE FROM ADMIN_USERS WHERE USER_ID = '" + k + "'");
+            }
+        }
+
         [Fact]
         public void InsurancePlan_IsAdded()
         {
