@@ -182,9 +182,10 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
-        // The course calendar: listed for the course chosen, opened from the list, its venue edited and saved.
+        // The course calendar: listed for the course chosen, opened from the list, its venue edited and saved; a new calendar
+        // of the course (its next sequence) refused ending before it starts, added with its dates.
         [Fact]
-        public void CourseCalendar_ListedByCourse_EditSaved()
+        public void CourseCalendar_ListedByCourse_EditSaved_NewOneAdded()
         {
             string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
             Site.Exec("INSERT INTO SETUP_COURSE (CRS_ID, CRS_TITLE, CRS_CODE, CRS_TYPE, CRS_ACTIVE, CPY_ID) VALUES ('" + id + "', 'Course " + id + "', '" + id + "', 'a', 1, 1)");
@@ -204,10 +205,21 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Assert.Contains("value=\"Hall A\"", site.Html);
                 site.PostBack(P + "SaveChanges", P + "TCC_VENUE", "Hall B", P + "IST_ID", id, P + "FRE_ID", id, P + "LAN_ID", id, P + "TR_ID", id);
                 Assert.Equal("Hall B", Scalar("SELECT TCC_VENUE FROM TND_COURSECALENDER WHERE TCC_ID = '" + id + "'"));
+
+                site = Open("tnd/CourseCalendar.aspx?crsid=" + id + "&seqno=0&tccid=0&Add=1&M=3&S=1");
+                string[] calendar = { P + "TCC_VENUE", "Hall C", P + "IST_ID", id, P + "FRE_ID", id, P + "LAN_ID", id, P + "TR_ID", id,
+                    P + "TCC_FROMDATE$dateInput", "2026-05-05", P + "TCC_TODATE$dateInput", "2026-05-01", P + "TCC_MAX_SEATS", "8", P + "txtDescription", "Advanced",
+                    P + "TCC_ACTIVE_BEFORE_DATE$dateInput", "2026-05-20", P + "TCC_MIN_SEATS", "2" };
+                site.PostBack(P + "SaveChanges", calendar);
+                Assert.Equal("ToDate must be Greater than FromDate. ", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                calendar[13] = "2026-05-09";
+                site.PostBack(P + "SaveChanges", calendar);
+                Assert.Equal("Record saved Successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Equal("2 2026-05-09 8", Scalar("SELECT CONCAT_WS(' ', TCC_SEQ_NO, DATE(TCC_TODATE), TCC_MAX_SEATS) FROM TND_COURSECALENDER WHERE CRS_ID = '" + id + "' AND TCC_VENUE = 'Hall C'"));
             }
             finally
             {
-                Site.Exec("DELETE FROM TND_COURSECALENDER WHERE TCC_ID = '" + id + "'");
+                Site.Exec("DELETE FROM TND_COURSECALENDER WHERE CRS_ID = '" + id + "'");
                 Site.Exec("DELETE FROM SETUP_COURSE WHERE CRS_ID = '" + id + "'");
                 Site.Exec("DELETE FROM SYS_SETUP_FREQUENCY WHERE FRE_ID = '" + id + "'");
                 Site.Exec("DELETE FROM SETUP_INSTITUTE WHERE IST_ID = '" + id + "'");
