@@ -163,7 +163,6 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         [InlineData("jp/OrgChart.aspx?M=0&S=2&Report=DEPT")]
         [InlineData("jp/JobsListing.aspx?M=0&S=1")]
         [InlineData("csp/EmployeeClearance.aspx?M=4&S=0")]
-        [InlineData("csp/Attributes.aspx?id=1")]
         public void ScreenOpens(string path)
         {
             string token;
@@ -433,6 +432,26 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Equal((long)rows, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM ESS_DOCUMENTS WHERE EDC_NAME = '" + id + " policy' AND DCT_ID = '" + id + "' AND EDC_FILENAME = 'policy.pdf'")));
             Site.Exec("DELETE FROM ESS_DOCUMENTS WHERE DCT_ID = '" + id + "'");
             Site.Exec("DELETE FROM SETUP_DOC_CATEGORY WHERE DCT_ID = '" + id + "'");
+        }
+
+        /// <summary>An attribute chosen in the entity tree becomes a criteria column of the template (listed as entity.attribute), and is deleted from the list.</summary>
+        [Fact]
+        public void TemplateCriteriaColumnAddedAndDeleted()
+        {
+            Site.Exec("INSERT IGNORE INTO RPT_TEMPLATE (Tmplt_Id, Tmplt_Code, Tmplt_Title, RptGrp_Id, Entity_Id, Module_Id, Tmplt_Active, Tmplt_Document) VALUES (24013, 'UX24AT', 'UX24 criteria letter', 24001, 1, 1, 1, '<p>x</p>')");
+            Site.Exec("DELETE FROM RPT_TMPLTSELECTIONCRITERIA WHERE TMPLT_ID = 24013");
+            const string stored = "SELECT COUNT(*) FROM RPT_TMPLTSELECTIONCRITERIA WHERE TMPLT_ID = 24013 AND ENTITY_ID = 1 AND TPTSNCR_AATID = 2";
+            string token;
+            Site site = SignedIn(out token);
+            Open(site, "csp/Attributes.aspx?id=24013", token);
+            site.PostBack("trEntities", "__EVENTARGUMENT", "2");
+            string html = site.PostBack("", "btnInsertAttribute", "x");
+            Assert.Equal("Record Saved Successfully", site.Text("lblMessage"));
+            Assert.Contains("<td>Employee.First Name</td>", html);
+            Assert.Equal(1L, Convert.ToInt64(Scalar(stored)));
+            site.PostBack(System.Text.RegularExpressions.Regex.Match(html, "__doPostBack\\(&#39;([^&]*)&#39;,&#39;&#39;\\)\">Delete").Groups[1].Value);
+            Assert.Equal("Record Deleted Successfully", site.Text("lblMessage"));
+            Assert.Equal(0L, Convert.ToInt64(Scalar(stored)));
         }
 
         /// <summary>The organisation chart offers the departments, grades and job titles its chart is drawn for.</summary>
