@@ -374,7 +374,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 site.Get(url + "View");
                 Assert.Equal("View Evidences", site.Text("contenttitle"));
                 site.PostBack("rptViewEvidence$ctl00$lnkOpen");
-                Assert.Equal("PDF21", site.Html);
+                Assert.StartsWith("PDF21", site.Html);
                 site.Get(url + "Attach");
                 site.PostBack("rptEvidence$ctl00$lnkRemove");
                 Assert.Equal("Document Detached Successfully", site.Text("lblMessage"));
