@@ -539,6 +539,25 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // A random feedback is stored with its mood and type; it needs its subject.
+        [Theory]
+        [InlineData("", "Please enter the Subject", 0)]
+        [InlineData("Subject", "Record Saved Successfully.", 1)]
+        public void RandomFeedBack_IsStored_NeedsSubject(string subject, string message, int stored)
+        {
+            string k = "U19B" + DateTime.Now.Ticks % 100000000;
+            string token;
+            try
+            {
+                Site site = SignedIn(out token);
+                Open(site, token, "RandomFeedBack.aspx?M=3&S=0");
+                site.PostBack(P + "btnsubmit", P + "txtSubject", subject, P + "txtMsg", k, P + "ddlMoodfb", "1", P + "ddlTypefb", "2", P + "dtfb$dateInput", DateTime.Today.ToString("yyyy-MM-dd"));
+                Assert.Equal(message, site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Equal(stored, Site.Exec("UPDATE RANDOM_FEEDBACK SET RFB_STATUS = 'Pending' WHERE RFB_MESSAGE = '" + k + "' AND EMP_ID = 'uxtester' AND RFB_MOOD = '1' AND RFB_TYPE = '2'"));
+            }
+            finally { Site.Exec("DELETE FROM RANDOM_FEEDBACK WHERE RFB_MESSAGE = '" + k + "'"); }
+        }
+
         [Fact]
         public void InsurancePlan_IsAdded()
         {
