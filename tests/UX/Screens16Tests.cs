@@ -260,6 +260,23 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Contains(expected, Open(path).Html);
         }
 
+        // The personnel dashboard's head count: the employees of the user's access group who have not left (one who left is not counted).
+        [Fact]
+        public void DashBoardPersonal_CountsCurrentEmployees()
+        {
+            string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Site site = Site.SignedIn();
+            site.Get("Pers/DashBoardPersonal.aspx?M=5&S=0");
+            int before = int.Parse(site.Text("ctl00_ContentPlaceHolder1_lblTotalEmpCurrent"));
+            Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, ACG_ID, EMP_DATELEAVE) VALUES ('" + id + "', '" + id + "', 'Staying', '1', NULL), ('" + id + "L', '" + id + "L', 'Left', '1', '2020-01-31')");
+            try
+            {
+                site.Get("Pers/DashBoardPersonal.aspx?M=5&S=0");
+                Assert.Equal((before + 1).ToString(), site.Text("ctl00_ContentPlaceHolder1_lblTotalEmpCurrent"));
+            }
+            finally { Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID LIKE '" + id + "%'"); }
+        }
+
         // The recruitment dashboard lists the departments to search the posted jobs by, and searches by one.
         [Fact]
         public void RecruitmentDashBoard_SearchesByDepartment()
