@@ -46,8 +46,6 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         [InlineData("NewRecommendation.aspx?M=3&S=0", "RDC_DEPARTMENTS")]
         [InlineData("OffDaysDetails.aspx", "myTable")]
         [InlineData("ParameterForm_EmpDynamic.aspx?M=5&S=4", "lstEmpColumn")]
-        [InlineData("Pers/ParameterForm_EmployeeData.aspx?M=5&S=4", "ddl_AccessGroup")]
-        [InlineData("Pers/ParameterForm_EmployeeIdentification.aspx?M=5&S=4", "RadGrid1")]
         [InlineData("pem/PerformanceDocuments.aspx?M=2&S=2", "btnUpload")]
         [InlineData("Performance_Management.aspx?M=2&S=0", ">Performance Management<")]
         [InlineData("Pers/PersonnelIndex.aspx?M=5&S=0", ">Personnel<")]
@@ -556,6 +554,33 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Assert.Equal(stored, Site.Exec("UPDATE RANDOM_FEEDBACK SET RFB_STATUS = 'Pending' WHERE RFB_MESSAGE = '" + k + "' AND EMP_ID = 'uxtester' AND RFB_MOOD = '1' AND RFB_TYPE = '2'"));
             }
             finally { Site.Exec("DELETE FROM RANDOM_FEEDBACK WHERE RFB_MESSAGE = '" + k + "'"); }
+        }
+
+        // The employee report forms: an employee found by code, and its preview opens the report of that employee.
+        [Theory]
+        [InlineData("EmployeeData", "rptempdatareport")]
+        [InlineData("EmployeeIdentification", "rptempdataIdenreport")]
+        public void EmployeeReportForm_FindsAndPreviewsTheEmployee(string form, string report)
+        {
+            string k = "U19V" + DateTime.Now.Ticks % 100000000;
+            string token;
+            Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('" + k + "', '" + k + "', 'Pre', 'View', '1')");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD) VALUES ('" + k + "', 12)");
+            try
+            {
+                Site site = SignedIn(out token);
+                Open(site, token, "Pers/ParameterForm_" + form + ".aspx?M=5&S=4");
+                site.PostBack(P + "SearchEmployee", P + "txt_EMPCode", k);
+                string preview = Regex.Match(site.Html, "name=\"([^\"]+\\$Button1)\"").Groups[1].Value;
+                Assert.Contains(">" + k + "<", site.Html);
+                site.PostBack("", preview, "Preview", P + "txt_EMPCode", k);
+                Assert.Contains("ViewReport.aspx?ReportName=" + report + "&empid=" + k, site.Html);
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = '" + k + "'");
+                Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + k + "'");
+            }
         }
 
         [Fact]
