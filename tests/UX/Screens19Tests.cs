@@ -45,7 +45,6 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         [InlineData("Pers/NewEmployee.aspx?M=5&S=1", "SaveChanges")]
         [InlineData("NewRecommendation.aspx?M=3&S=0", "RDC_DEPARTMENTS")]
         [InlineData("OffDaysDetails.aspx", "myTable")]
-        [InlineData("ParameterForm_EmpDynamic.aspx?M=5&S=4", "lstEmpColumn")]
         [InlineData("pem/PerformanceDocuments.aspx?M=2&S=2", "btnUpload")]
         [InlineData("Performance_Management.aspx?M=2&S=0", ">Performance Management<")]
         [InlineData("Pers/PersonnelIndex.aspx?M=5&S=0", ">Personnel<")]
@@ -87,6 +86,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         // The other report forms: View opens the report with the criteria chosen.
         [Theory]
         [InlineData("tnd/ParameterForm_TrainingPlan.aspx?M=3&S=5", "btnView", "rptTrainingPlan")]
+        [InlineData("ParameterForm_EmpDynamic.aspx?M=5&S=4", "btnViewReport", "rptEmpDynamic")]
         [InlineData("tnd/ParameterForm_DptWiseTrainingProgram.aspx?M=3&S=5", "btnView", "rptDptTrainingWise")]
         [InlineData("rec/ParameterForm_RequestTracking.aspx?M=1&S=5", "btnView", "rptjobrequeststatus")]
         [InlineData("Ess/ParameterForm_ManualAttendance.aspx?M=7&S=5", "btnViewReport", "rptEmployeeManualAttendance")]
