@@ -583,6 +583,27 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // Performance documents: a document uploaded for an employee chosen (all employees) is stored as a performance
+        // document of that employee; it needs the employee.
+        [Fact]
+        public void PerformanceDocuments_UploadForTheEmployee_NeedsEmployee()
+        {
+            string k = "U19P" + DateTime.Now.Ticks % 100000000;
+            string token;
+            try
+            {
+                Site site = SignedIn(out token);
+                Open(site, token, "pem/PerformanceDocuments.aspx?M=2&S=2");
+                site.PostBack(P + "rbAllEmp", P + "rbAllEmp", "rbAllEmp");
+                site.PostFile(P + "btnUpload", P + "fuDoc", "review.txt", "content", P + "txtDescription", k, P + "rbAllEmp", "rbAllEmp");
+                Assert.Equal("Please Select Employee", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                site.PostFile(P + "btnUpload", P + "fuDoc", "review.txt", "content", P + "txtDescription", k, P + "rbAllEmp", "rbAllEmp", P + "ddlEmployees", "UXT1");
+                Assert.Equal("Document Attached Successfully", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Equal(1, Site.Exec("UPDATE SETUP_EMPLOYEE_DOCS SET DOC_CATERGORY = 'Performance' WHERE EMP_ID = 'UXT1' AND DOC_DESC = '" + k + "' AND DOC_CATERGORY = 'Performance' AND DOC_FILENAME = 'review.txt'"));
+            }
+            finally { Site.Exec("DELETE FROM SETUP_EMPLOYEE_DOCS WHERE DOC_DESC = '" + k + "'"); }
+        }
+
         [Fact]
         public void InsurancePlan_IsAdded()
         {

@@ -29,5 +29,5 @@
 <asp:RadioButton ID="rbEmployee" runat="server" Text="rbEmployee" />
 <asp:RadioButton ID="rbAdmin" runat="server" Text="rbAdmin" />
 <asp:RadioButton ID="rbBoth" runat="server" Text="rbBoth" />
-<asp:Repeater ID="rptDocument" runat="server" />
+<asp:Repeater ID="rptDocument" runat="server" OnItemCommand="rptDocument_ItemCommand"><ItemTemplate><div><asp:LinkButton ID="lnkOpen" runat="server" CommandName="Open" CommandArgument='<%# Eval("DOC_GUID") + "," + Eval("DOC_FILENAME") + "," + Eval("DOC_TYPE") + "," + Eval("DOC_EXT") %>' Text='<%# Eval("DOC_FILENAME") %>' /> <%# Eval("doc_desc") %> <%# Eval("ViewRights") %> <asp:LinkButton ID="lnkRemove" runat="server" CommandName="Remove" CommandArgument='<%# Eval("DOC_GUID") + "," + Eval("DOC_FILENAME") + "," + Eval("DOC_TYPE") + "," + Eval("DOC_EXT") %>' Text="Remove" /></div></ItemTemplate></asp:Repeater>
 </asp:Content>
