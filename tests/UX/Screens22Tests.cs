@@ -580,6 +580,45 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // Compensations: the search needs a year; HR (by the user's job title) finds the employees finally assessed on the
+        // form that year with their score, and a proposal saved on a row is stored pending for that year.
+        [Fact]
+        public void ProposeCompensation_ListsFinalAssessed_ProposalStored()
+        {
+            string key = NewKey();
+            int id = new Random().Next(20000, 32000) * 2;
+            Schedule(key, id, "UXT1", 2023);
+            Site.Exec("INSERT INTO JPFL_JD (JD_ID, JD_CODE, JD_TITLE) VALUES ('" + key + "', '" + key + "', 'HR Officer " + key + "')");
+            Site.Exec("UPDATE SETUP_EMPLOYEEPLACEMENT SET JD_ID = '" + key + "' WHERE EMP_ID = '" + key + "'");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD, JD_ID) VALUES ('UXT1', 1, '" + key + "')");
+            Site.Exec("INSERT INTO PRFM_ASMNT (ASM_ID, EMP_ID, PLN_ID, ASM_YEAR, ASM_STATUS) VALUES (" + id + ", '" + key + "', " + id + ", 2023, 'Final')");
+            Site.Exec("INSERT INTO PRFM_ASMNTSTAGE (ASMSTG_ID, ASM_ID, PLNSTG_ID, ASMSTG_STATUS, ASMSTG_SCORE) VALUES (" + id + ", " + id + ", " + id + ", 'Final', 4)");
+            try
+            {
+                Site site = Open("pem/ProposeCompensation.aspx?M=2&S=2");
+                site.PostBack(P + "btnSearch", P + "ddlb_AssessmentForm", id.ToString());
+                Assert.Equal("Please! Select year.", Message(site));
+                site.PostBack(P + "btnSearch", P + "ddlb_Year", "2023", P + "ddlb_AssessmentForm", id.ToString());
+                Assert.Contains("<td>" + key + "</td><td>Cand</td><td>&nbsp;</td><td>HR Officer " + key + "</td><td>4.000</td>", site.Html);
+                site.PostBack("");
+                string action = Regex.Match(site.Html, @"name=""([\w$]+btnAction)""").Groups[1].Value;
+                site.PostBack("", action + ".x", "1", action + ".y", "1");
+                site.PostBack("");
+                string row = Regex.Match(site.Html, @"[\w$]+\$(?=TB_ACT_COMMENTS)").Value;
+                site.PostBack(Regex.Match(site.Html, @"[\w$]+grd_Employees\$[\w$]+(?=&#39;,&#39;&#39;\)"">Save<)").Value, row + "TB_ACT_COMMENTS", "Raise " + key, row + "TB_ACT_RATING", "4");
+                Assert.Equal("Record Saved Successfully", Message(site));
+                Assert.Equal("Pending|2023", Scalar("SELECT CONCAT(ACT_STATUS, '|', ACT_YEAR) FROM PRFM_ACTION WHERE EMP_ID = '" + key + "' AND ACT_COMMENTS = 'Raise " + key + "'"));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM PRFM_ACTION_HIST WHERE ACT_ID IN (SELECT ACT_ID FROM PRFM_ACTION WHERE EMP_ID = '" + key + "')");
+                Site.Exec("DELETE FROM PRFM_ACTION WHERE EMP_ID = '" + key + "'");
+                Site.Exec("DELETE FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = 'UXT1' AND JD_ID = '" + key + "'");
+                Site.Exec("DELETE FROM JPFL_JD WHERE JD_ID = '" + key + "'");
+                Unschedule(key, id);
+            }
+        }
+
         // The pages with no job of their own (an empty load) open at their URLs.
         [Theory]
         [InlineData("Docs/EmpEvidences/Documents.aspx")]
@@ -590,15 +629,6 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Site site = Open(path);
             Assert.EndsWith(path.Substring(path.LastIndexOf('/')), site.Url.AbsolutePath);
             Assert.Contains("<form", site.Html);
-        }
-
-        // The other screens open at the URLs their menus and links give, under their title.
-        [Theory]
-        [InlineData("pem/ProposeCompensation.aspx?M=2&S=2", "Compensations")]
-        public void Screen_OpensUnderItsTitle(string path, string title)
-        {
-            Site site = Open(path);
-            Assert.Contains("id=\"ctl00_contenttitle\">" + title + "<", site.Html);
         }
 
         // The comment and summary pop-ups of an evaluation ask for the assessment to be saved first.

@@ -242,11 +242,11 @@ namespace TORSADEX.HR.HRIS.UX.pem
             IBLProposeCompensation blprpcomp = PerformanceBLFactory.GetProposeCompensation() as IBLProposeCompensation;
             ProposeCompensationSchema sc = new ProposeCompensationSchema();
             IEnvelope env = new Envelope();
-            string _Year = "''";
-            string _AssessForm = "''";
-            string _Dept = "''";
-            string _Loc = "''";
-            string _Sec = "''";
+            string _Year = "0";
+            string _AssessForm = "0";
+            string _Dept = "0";
+            string _Loc = "0";
+            string _Sec = "0";
             int _AllYear = 1;
             int _AllAssessForm = 1;
             int _AllDept = 1;
@@ -384,13 +384,13 @@ namespace TORSADEX.HR.HRIS.UX.pem
             Utilities.ds = _dsEmployees;
         }
         /// <summary>
-        /// Wrap a value as a quoted SQL string literal
+        /// The value as the search hands it on: the data layer binds it as a number parameter
         /// </summary>
         /// <param name="value"></param>
         /// <returns></returns>
         private static string QuoteLiteral(string value)
         {
-            return "'" + (value ?? string.Empty).Replace("'", "''") + "'";
+            return (value ?? string.Empty).Trim();
         }
         /// <summary>
         /// Populate Department
