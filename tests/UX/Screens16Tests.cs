@@ -277,21 +277,37 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             finally { Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID LIKE '" + id + "%'"); }
         }
 
-        // The recruitment dashboard lists the departments to search the posted jobs by, and searches by one.
+        // The recruitment dashboard lists the departments to search the hiring requests by; a department's search lists its open
+        // request awaiting the user (actor of its stage), not a closed one.
         [Fact]
-        public void RecruitmentDashBoard_SearchesByDepartment()
+        public void RecruitmentDashBoard_SearchesRequestsByDepartment()
         {
             string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            int req = 770000 + new Random().Next(99998);
             Site.Exec("INSERT INTO SETUP_DEPARTMENT (DPT_ID, DPT_CODE, DPT_TITLE, CPY_ID) VALUES ('" + id + "', '" + id + "', 'Dept " + id + "', 1)");
+            Site.Exec("INSERT INTO JPFL_JD (JD_ID, JD_CODE, JD_TITLE) VALUES ('" + id + "', '" + id + "', 'Welder')");
+            Site.Exec("INSERT INTO SETUP_WF (WF_ID, WF_NOOFSTAGES, WF_TITLE, WF_STATUS, CPY_ID) VALUES ('" + id + "', 1, 'Hiring', 'A', 1)");
+            Site.Exec("INSERT INTO SETUP_WF_STAGES (WSG_ID, WF_ID, WSG_SEQUENCENO, WSG_TITLE, WSG_ACTORS, CPY_ID) VALUES ('" + id + "', '" + id + "', 1, 'HR', 1, 1)");
+            Site.Exec("INSERT INTO SETUP_WF_STAGEACTIONSEMP (WSG_ID, EMP_ID, CPY_ID) VALUES ('" + id + "', 'UXT1', 1)");
+            Site.Exec("INSERT INTO RECT_REQUEST1 (REQ_ID, WF_ID, REQ_CURRENTSTAGE, JD_ID, DPT_ID, REQ_STATUS, REQ_ACTIVE, REQ_DATE, REQ_JOBS, REQ_CLOSURE, REQ_EXP_SALARY_FROM, REQ_EXP_SALARY_TO) VALUES " +
+                "(" + req + ", '" + id + "', 1, '" + id + "', '" + id + "', 1, 1, '2026-12-01', 2, '2027-01-31', 50000, 70000), (" + (req + 1) + ", '" + id + "', 1, '" + id + "', '" + id + "', 8, 1, '2026-12-01', 1, '2027-01-31', 1, 2)");
+            Site.Exec("INSERT INTO RECT_REQUEST2 (REQ_ID, REQ_SEQUENCE, REQ_ACTION_BY, REQ_ACTION, REQ_ACTION_DATETIME) VALUES (" + req + ", 1, 'uxtester', 1, NOW()), (" + (req + 1) + ", 1, 'uxtester', 8, NOW())");
             try
             {
                 Site site = Open("rec/DashBoard.aspx?M=1&S=0");
                 Assert.Contains("(" + id + ") Dept " + id, site.Html);
                 site.PostBack(P + "btnSearch", P + "cmbSearchDepartment", id);
                 Assert.Contains("<option value=\"" + id + "\" selected=\"selected\">", site.Html);
-                Assert.Equal("There are no Interview Schedules.", site.Text("ctl00_ContentPlaceHolder1_lblNoSchInterview"));
+                Assert.Contains("<p>** " + req + ": Welder, Dept " + id + " (2)</p>", site.Html);
+                Assert.DoesNotContain(" " + (req + 1) + ": ", site.Html);
             }
-            finally { Site.Exec("DELETE FROM SETUP_DEPARTMENT WHERE DPT_ID = '" + id + "'"); }
+            finally
+            {
+                Site.Exec("DELETE FROM RECT_REQUEST2 WHERE REQ_ID IN (" + req + ", " + (req + 1) + ")");
+                Site.Exec("DELETE FROM RECT_REQUEST1 WHERE REQ_ID IN (" + req + ", " + (req + 1) + ")");
+                foreach (string t in new[] { "SETUP_WF_STAGEACTIONSEMP WHERE WSG_ID", "SETUP_WF_STAGES WHERE WSG_ID", "SETUP_WF WHERE WF_ID", "JPFL_JD WHERE JD_ID", "SETUP_DEPARTMENT WHERE DPT_ID" })
+                    Site.Exec("DELETE FROM " + t + " = '" + id + "'");
+            }
         }
 
         // Cost of training: an enrolled course offers the institutes of its calendars; the institute chosen shows its seats and

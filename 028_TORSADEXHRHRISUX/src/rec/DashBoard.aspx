@@ -4,7 +4,7 @@
 <asp:Button ID="btnSearch" runat="server" Text="btnSearch" OnClick="GetJobs" />
 <asp:Repeater ID="rptSchedule" runat="server" />
 <asp:Label ID="lblNoSchInterview" runat="server" />
-<asp:Repeater ID="rptPostedJobs" runat="server" />
+<asp:Repeater ID="rptPostedJobs" runat="server"><ItemTemplate><p><%# Eval("ACTIONREQURIED") %> <%# Eval("REQ_ID") %>: <%# Eval("JD_TITLE") %>, <%# Eval("DPT_TITLE") %> (<%# Eval("REQ_JOBS") %>)</p></ItemTemplate></asp:Repeater>
 <a id="aRecritSeeAll" runat="server">aRecritSeeAll</a>
 <asp:Repeater ID="rpt_Candidates" runat="server" />
 </asp:Content>
