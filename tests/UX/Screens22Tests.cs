@@ -619,6 +619,29 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // The comment and summary pop-ups of a saved assessment stage (assessment, plan stage and assessor given) store
+        // what the assessor writes for that stage.
+        [Theory]
+        [InlineData("pem/Comments.aspx", "txtComments", "SELECT ASMCMT_TITLE FROM PRFM_ASMNTCOMMENTS")]
+        [InlineData("pem/Summary.aspx", "txtSummaryPosative", "SELECT ASMSUM_REMARKS FROM PRFM_ASMNTSUMMARY")]
+        public void EvaluationPopup_SavesForTheStage(string path, string field, string select)
+        {
+            int id = new Random().Next(90000000, 99999999);
+            string text = "Note " + NewKey();
+            try
+            {
+                Site site = Open(path + "?a=" + id + "&s=" + id + "&as=UXT1");
+                site.PostBack("btnSaveSummary", field, text);
+                Assert.Equal("Record Saved Successfully", site.Text("lblMessage"));
+                Assert.Equal(text, Scalar(select + " WHERE ASM_ID = " + id + " AND PLNSTG_ID = " + id));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM PRFM_ASMNTCOMMENTS WHERE ASM_ID = " + id);
+                Site.Exec("DELETE FROM PRFM_ASMNTSUMMARY WHERE ASM_ID = " + id);
+            }
+        }
+
         // The pages with no job of their own (an empty load) open at their URLs.
         [Theory]
         [InlineData("Docs/EmpEvidences/Documents.aspx")]

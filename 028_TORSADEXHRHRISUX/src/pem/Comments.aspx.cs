@@ -253,7 +253,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
             {
                 oAssessmentCommentsSchema.ID = oCommentsBL.GetMaxID() + 1;
                 oAssessmentCommentsSchema.AssessmentID = Request.QueryString["a"].ToString();
-                oAssessmentCommentsSchema.PlanStageID = Request.QueryString["plnstgid"].ToString();
+                oAssessmentCommentsSchema.PlanStageID = Request.QueryString["s"].ToString();
 				oAssessmentCommentsSchema.AssessorID = (Request.QueryString["as"] == null ? "0" : Request.QueryString["as"].ToString());
              
                

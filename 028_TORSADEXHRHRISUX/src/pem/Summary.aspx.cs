@@ -264,7 +264,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
             {
                 schemaAssessmentSummary.ID = objBLAssessmentSummary.GetMaxID() + 1;
                 schemaAssessmentSummary.AssessmentID = Convert.ToInt32(Request.QueryString["a"].ToString());
-                schemaAssessmentSummary.PlanStageID = Convert.ToInt32(Request.QueryString["plnstgid"].ToString());
+                schemaAssessmentSummary.PlanStageID = Convert.ToInt32(Request.QueryString["s"].ToString());
                 schemaAssessmentSummary.AssessorID = Request.QueryString["as"] == null ? "0" : Request.QueryString["as"].ToString();
                 schemaAssessmentSummary.EntryTime = DateTime.Now.Date;
                 schemaAssessmentSummary.CompanyID = Utilities.GetCurrentCompanyID();
