@@ -156,16 +156,6 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             finally { Site.Exec("DELETE FROM SETUP_EMP_CONTPERSON_PENDING WHERE ECP_NAME = '" + name + "'"); }
         }
 
-        // The other screens of the issue open at their URLs, signed in, their load run through to their title.
-        [Theory]
-        [InlineData("Ess/SkillInfo.aspx?M=7&S=0", "Skill Information")]
-        public void Screen_Opens_WithItsTitle(string path, string title)
-        {
-            Site site = Open(path);
-            Assert.Matches(">\\s*" + Regex.Escape(title) + "\\s*<", site.Html);
-            Assert.DoesNotContain("Object reference not set", site.Html);
-        }
-    
         // The trainer profile: the trainer chosen from the employees fills the form from the employee's data.
         [Fact]
         public void TrainerProfile_ChosenEmployee_FillsForm()
@@ -622,6 +612,29 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                     "RECT_ASSESMENTFORM WHERE ASF_ID", "SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID", "SETUP_EMPLOYEE WHERE EMP_ID" })
                     Site.Exec("DELETE FROM " + t + " = '" + id + "'");
             }
+        }
+
+        // The employee's own profile (skill information): a reference added from the references grid's footer is refused
+        // without its CNIC; with it, stored for the signed-in employee with company, designation and internal mark, and listed.
+        [Fact]
+        public void SkillInfo_ReferenceAdded_CnicRequired()
+        {
+            string name = "Ref " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            try
+            {
+                Site site = Open("Ess/SkillInfo.aspx?M=7&S=0");
+                string F = Regex.Match(site.Html, "name=\"([^\"]*RadGridEmpRef\\$ctl\\d+\\$)txtAddRefName\"").Groups[1].Value;
+                string[] reference = { F + "txtAddRefName", name, F + "txtAddRefComp", "Acme", F + "txtAddRefDesig", "Manager", F + "txtAddRefAddr", "1 Mall Road",
+                    F + "txtAddRefCell", "0300-2", F + "chkAddEmpRefInternal", "on", F + "txtAddRefCnic", "" };
+                site.PostBack(F + "lnkAddRef", reference);
+                Assert.Equal("Please CNIC Number", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                reference[reference.Length - 1] = "35202-1234567-1";
+                site.PostBack(F + "lnkAddRef", reference);
+                Assert.Equal("Record Saved Successfully", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Equal("Acme:Manager:1 Mall Road:1:35202-1234567-1", Scalar("SELECT CONCAT(REF_COMAPNY, ':', REF_DESIGNATION, ':', REF_ADDRESS, ':', REF_INTERNAL_TAG, ':', REF_CNIC) FROM SETUP_EMP_REFERENCES WHERE EMP_ID = 'UXT1' AND REF_NAME = '" + name + "'"));
+                Assert.Contains(">" + name + "</span>", site.Html);
+            }
+            finally { Site.Exec("DELETE FROM SETUP_EMP_REFERENCES WHERE EMP_ID = 'UXT1' AND REF_NAME = '" + name + "'"); }
         }
     }
 }
