@@ -647,6 +647,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         [InlineData("Docs/EmpEvidences/Documents.aspx")]
         [InlineData("Docs/JsonFile2/Dummy1.aspx")]
         [InlineData("AdminFiles/Admin/Reports/ChartGraph/ChartColorEmployee_Spec.aspx")]
+        [InlineData("pem/PemDocuments/pemdoc.aspx")]
         public void EmptyPage_Opens(string path)
         {
             Site site = Open(path);
