@@ -161,7 +161,6 @@ namespace TORSADEX.HR.HRIS.UX.Tests
 
         [Theory]
         [InlineData("jp/OrgChart.aspx?M=0&S=2&Report=DEPT")]
-        [InlineData("jp/JobsListing.aspx?M=0&S=1")]
         [InlineData("csp/EmployeeClearance.aspx?M=4&S=0")]
         public void ScreenOpens(string path)
         {
@@ -452,6 +451,27 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             site.PostBack(System.Text.RegularExpressions.Regex.Match(html, "__doPostBack\\(&#39;([^&]*)&#39;,&#39;&#39;\\)\">Delete").Groups[1].Value);
             Assert.Equal("Record Deleted Successfully", site.Text("lblMessage"));
             Assert.Equal(0L, Convert.ToInt64(Scalar(stored)));
+        }
+
+        /// <summary>The jobs of approved hiring requests are listed; a job's apply link opens its application form, its preview the job.</summary>
+        [Fact]
+        public void JobsListedWithTheirApplicationForm()
+        {
+            JobSetups();
+            Site.Exec("INSERT IGNORE INTO SETUP_FUNCTIONALAREA (FNA_ID, FNA_CODE, FNA_TITLE) VALUES ('UX24F', 'UX24F', 'UX24 Area')");
+            Site.Exec("INSERT IGNORE INTO SETUP_EMPLOYEETYPE (EMT_ID, EMT_CODE, EMT_TITLE) VALUES ('UX24E', 'UX24E', 'UX24 Permanent')");
+            Site.Exec("INSERT IGNORE INTO JPFL_JD (JD_ID, JD_CODE, JD_TITLE, DPT_ID, LOC_ID, SEC_ID, JBT_ID, EMPG_ID, FNA_ID, JD_STATUS) VALUES ('UX24JL', 'UX24JL', 'UX24 Listed Analyst', 'UX24D', 'UX24L', 'UX24S', 'UX24T', 'UX24G', 'UX24F', 1)");
+            Site.Exec("INSERT IGNORE INTO RECT_REQUEST1 (REQ_ID, JD_ID, DPT_ID, EMT_ID, REQ_STATUS) VALUES (24001, 'UX24JL', 'UX24D', 'UX24E', 7)");
+            Site.Exec("INSERT INTO RECT_REQUEST2 (REQ_ID, REQ_SEQUENCE, REQ_ACTION) SELECT 24001, 1, 7 FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM RECT_REQUEST2 WHERE REQ_ID = 24001)");
+            string token;
+            Site site = SignedIn(out token);
+            string html = Open(site, "jp/JobsListing.aspx?M=0&S=1", token);
+            string first = System.Text.RegularExpressions.Regex.Match(html, "<span class=\"job\">([^<(]*) \\(").Groups[1].Value;
+            Assert.NotEmpty(first);
+            site.PostBack(System.Text.RegularExpressions.Regex.Match(html, "__doPostBack\\(&#39;([^&]*lnkApply)&#39;").Groups[1].Value);
+            Assert.Equal("Apply For " + first, site.Text("ctl00_ContentPlaceHolder1_lblHeading"));
+            Open(site, "jp/JobsListing.aspx?p=dvJobPreview&JDID=UX24JL&M=0&S=1", token);
+            Assert.Equal("Job Preview : UX24 Listed Analyst", site.Text("ctl00_ContentPlaceHolder1_lblHeading"));
         }
 
         /// <summary>The organisation chart offers the departments, grades and job titles its chart is drawn for.</summary>

@@ -1,11 +1,12 @@
 <%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.jp.JobsListing" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
 <asp:Label ID="lblHeading" runat="server" />
-<div id="dvPostedJobs" runat="server"></div>
-<asp:DataList ID="dlPostedJobs" runat="server" OnItemCommand="dlPostedJobs_ItemCommand" />
+<div id="dvPostedJobs" runat="server">
+<asp:DataList ID="dlPostedJobs" runat="server" OnItemCommand="dlPostedJobs_ItemCommand"><ItemTemplate><span class="job"><%# Eval("JD_TITLE") %> (<%# Eval("DPT_TITLE") %>, <%# Eval("EMT_TITLE") %>)</span> <a href='JobsListing.aspx?p=dvJobPreview&amp;JDID=<%# Eval("JD_ID") %>&amp;M=0&amp;S=1'>Preview</a> <asp:LinkButton ID="lnkApply" runat="server" Text="Apply" CommandArgument='<%# Eval("JD_ID") + "," + Eval("REQ_ID") %>' /></ItemTemplate></asp:DataList>
 <asp:LinkButton ID="lnk_Prev" runat="server" Text="lnk_Prev" />
-<asp:Repeater ID="rptPages" runat="server" OnItemCommand="rptPages_ItemCommand" OnItemDataBound="rptPages_ItemDataBound" />
+<asp:Repeater ID="rptPages" runat="server" OnItemCommand="rptPages_ItemCommand" OnItemDataBound="rptPages_ItemDataBound"><ItemTemplate><asp:LinkButton ID="btnPage" runat="server" Text='<%# Container.DataItem %>' /></ItemTemplate></asp:Repeater>
 <asp:LinkButton ID="lnk_Next" runat="server" Text="lnk_Next" />
+</div>
 <div id="dvJobPreview" runat="server" OnItemCommand="dvJobPreview_ItemCommand"></div>
 <asp:DataList ID="dlPreviewJobs" runat="server" />
 <div id="divjdSection1" runat="server"><asp:Label ID="lblTitle" runat="server" /><asp:Label ID="lblColumn1Title" runat="server" /><asp:Label ID="lblColumn2Title" runat="server" /></div>

@@ -405,12 +405,12 @@ namespace TORSADEX.HR.HRIS.UX.jp
         protected void dlPostedJobs_ItemCommand(object source, DataListCommandEventArgs e)
         {
             string[] arg = e.CommandArgument.ToString().Split(',');
-            Response.Redirect("~/jp/JobsListing.aspx?p=dvJobApply&JDID=" + arg[0] + "&REQID=" + arg[1]);
+            Response.Redirect("~/jp/JobsListing.aspx?p=dvJobApply&JDID=" + arg[0] + "&REQID=" + arg[1] + "&M=" + Request.QueryString["M"] + "&S=" + Request.QueryString["S"]);
         }
         protected void dvJobPreview_ItemCommand(object source, DataListCommandEventArgs e)
         {
             string[] arg = e.CommandArgument.ToString().Split(',');
-            Response.Redirect("~/jp/JobsListing.aspx?p=dvJobApply&JDID=" + arg[0] + "&REQID=" + arg[1]);
+            Response.Redirect("~/jp/JobsListing.aspx?p=dvJobApply&JDID=" + arg[0] + "&REQID=" + arg[1] + "&M=" + Request.QueryString["M"] + "&S=" + Request.QueryString["S"]);
         }
 
         #region Qualification
