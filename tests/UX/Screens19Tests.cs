@@ -40,7 +40,6 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         }
 
         [Theory]
-        [InlineData("Ess/MyAssessmentSearch.aspx?M=7&S=0", "ddlAssessmentForm")]
         [InlineData("Ess/MyDocuments.aspx?M=7&S=0", "btnUpload")]
         [InlineData("Pers/NewEmployee.aspx?M=5&S=1", "SaveChanges")]
         [InlineData("NewRecommendation.aspx?M=3&S=0", "RDC_DEPARTMENTS")]
@@ -602,6 +601,43 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Assert.Equal(1, Site.Exec("UPDATE SETUP_EMPLOYEE_DOCS SET DOC_CATERGORY = 'Performance' WHERE EMP_ID = 'UXT1' AND DOC_DESC = '" + k + "' AND DOC_CATERGORY = 'Performance' AND DOC_FILENAME = 'review.txt'"));
             }
             finally { Site.Exec("DELETE FROM SETUP_EMPLOYEE_DOCS WHERE DOC_DESC = '" + k + "'"); }
+        }
+
+        // My assessments: the signed-in employee's final assessment of the form, stage and year chosen is listed, and
+        // opened from the list on that employee, form, stage and year.
+        [Fact]
+        public void MyAssessmentSearch_ListsTheFinalAssessment_AndOpensIt()
+        {
+            int id = 7000000 + new Random().Next(999999), year = DateTime.Now.Year;
+            string k = "U19A" + id, token;
+            string[] fixtures = {
+                "INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD) VALUES ('{0}', 1)",
+                "INSERT INTO PRFM_ASMNTPLAN (PLN_ID, PLN_TITLE, PLN_ISPROBATIONARY, PLN_STATUS, PLN_CODE, PLN_EFFCTVEMONTHFR, MODULE_ID, CPY_ID) VALUES ({1}, 'Form {0}', 12, '1', '{0}', 1, 3, 1)",
+                "INSERT INTO PRFM_ASMNTPLANSTAGE (PLNSTG_ID, PLN_ID, PLNSTG_TITLE, PLNSTG_DUEAFTER, PLNSTG_MINSCORE, PLNSTG_SORTORDER, CPY_ID, PLNSTG_ISINTERVIEW, PLNSTG_ISCOMMENTS, SUPLVL_ID, PLNSTG_REDO_TAG, PLNSTG_ISREVIEWER, PLNSTG_AVG_EXCLUDE_ZERO) VALUES ({1}, {1}, 'Stage {0}', 0, 0, 1, 1, 0, '0', 0, 0, 0, 0)",
+                "INSERT INTO PRFM_ASMNTSCHEDULE (ASMSCH_ID, ASMSCH_CANDIDATEID, MODULE_ID, PLN_ID, PERIOD_ID, CPY_ID, ASMSCH_YEAR) VALUES ({1}, '{0}', 3, {1}, '1', 1, {2})",
+                "INSERT INTO PRFM_ASMNTSCHDETAIL (ASMSCHDT_ID, ASMSCH_ID, PLNSTG_ID, ASMSCHDT_DATESCHEDULED, ASMSCHDT_DATESCHEDULEDEND, ASMSCHDT_STATUS, CPY_ID, ASMSCHDT_SENDEMAIL) VALUES ({1}, {1}, {1}, '{2}-12-01', '{2}-12-31', 'Completed', 1, 0)",
+                "INSERT INTO PRFM_ASMNTSCHASESOR (SCHASR_ID, ASMSCHDT_ID, SCHASR_ASSESSORID, CPY_ID, SCHASR_ENTRYBYID) VALUES ({1}, {1}, 'UXT1', 1, 'UXT1')",
+                "INSERT INTO PRFM_ASMNT (ASM_ID, EMP_ID, PLN_ID, ASM_YEAR, CPY_ID) VALUES ({1}, '{0}', {1}, {2}, 1)",
+                "INSERT INTO PRFM_ASMNTSTAGE (ASMSTG_ID, ASM_ID, PLNSTG_ID, ASMSTG_STATUS) VALUES ({1}, {1}, {1}, 'Final')" };
+            try
+            {
+                Site site = SignedIn(out token, k);
+                foreach (string f in fixtures) Site.Exec(string.Format(f, k, id, year));
+                Open(site, token, "Ess/MyAssessmentSearch.aspx?M=7&S=0");
+                site.PostBack(P + "ddlAssessmentForm", P + "ddlAssessmentForm", id.ToString(), P + "ddlYear", year.ToString());
+                site.PostBack(P + "btnSearch", P + "ddlAssessmentForm", id.ToString(), P + "ddlYear", year.ToString(), P + "ddlSatge", id.ToString());
+                Assert.Contains("<td>Stage " + k + "</td>", site.Html);
+                site.PostBack(Regex.Match(site.Html, "__doPostBack\\(&#39;([^&]+RadGrid1[^&]+)&#39;").Groups[1].Value);
+                Assert.EndsWith("/Ess/MyAssessment.aspx", site.Url.AbsolutePath);
+                Assert.Contains("&c=" + k + "&p=" + id + "&STGID=" + id + "&Year=" + year, site.Url.Query);
+            }
+            finally
+            {
+                foreach (string t in new[] { "PRFM_ASMNTSTAGE:ASMSTG", "PRFM_ASMNT:ASM", "PRFM_ASMNTSCHASESOR:SCHASR", "PRFM_ASMNTSCHDETAIL:ASMSCHDT", "PRFM_ASMNTSCHEDULE:ASMSCH", "PRFM_ASMNTPLANSTAGE:PLNSTG", "PRFM_ASMNTPLAN:PLN" })
+                    Site.Exec("DELETE FROM " + t.Split(':')[0] + " WHERE " + t.Split(':')[1] + "_ID = " + id);
+                foreach (string t in new[] { "SETUP_EMPLOYEEPLACEMENT", "SETUP_EMPLOYEE" }) Site.Exec("DELETE FROM " + t + " WHERE EMP_ID = '" + k + "'");
+                Site.Exec("DELETE FROM ADMIN_USERS WHERE USER_ID = '" + k + "'");
+            }
         }
 
         [Fact]
