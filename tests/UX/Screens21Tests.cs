@@ -181,19 +181,27 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
     
-        // The training budget: a search by employee code lists the employee with the year's budget and its use.
+        // The training budget: a search by employee code lists the employee; a budget and its use entered on the row are
+        // stored for the active period and shown; entered again, the same budget row is updated.
         [Fact]
-        public void TrainingBudget_SearchByCode_ListsBudget()
+        public void TrainingBudget_SearchedEmployee_BudgetStoredThenUpdated()
         {
-            string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8), row = P + "RadGrid1$ctl02$";
             Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('" + id + "', '" + id + "', 'Budget', 'Holder', '1')");
             Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD) VALUES ('" + id + "', 202601)");
-            Site.Exec("INSERT INTO TND_EMPLOYEE_BUDGET (TEB_ID, EMP_ID, CLY_ID, TEB_BUDGET, TEB_UTILIZED) VALUES ('" + id + "', '" + id + "', 2026, 5000, 1200)");
             try
             {
                 Site site = Open("tnd/TrainingBudget.aspx?M=3&S=0");
                 site.PostBack(P + "SearchEmployee", P + "EMP_CODE", id);
-                Assert.Contains("<td>" + id + "</td><td>Budget Holder ( " + id + " ) </td><td>5000.00</td><td>1200.00</td>", site.Html);
+                Assert.Contains("<td>" + id + "</td><td>Budget Holder ( " + id + " ) </td>", site.Html);
+                foreach (string[] budget in new[] { new[] { "6000", "250" }, new[] { "7000", "300" } })
+                {
+                    site.PostBack(row + "lnkEdit", P + "EMP_CODE", id);
+                    site.PostBack(row + "lnkUpdate", P + "EMP_CODE", id, row + "txtEditBudget", budget[0], row + "txtEditUtilized", budget[1]);
+                    Assert.Equal("Record Updated Successfully", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                    Assert.Matches(">" + budget[0] + ".00</span></td><td><span [^>]*>" + budget[1] + ".00</span>", site.Html);
+                }
+                Assert.Equal("1:7000.00:300.00", Scalar("SELECT CONCAT(COUNT(*), ':', MAX(TEB_BUDGET), ':', MAX(TEB_UTILIZED)) FROM TND_EMPLOYEE_BUDGET WHERE EMP_ID = '" + id + "' AND CLP_ID = (SELECT CLP_ID FROM SETUP_CALENDER_PERIOD WHERE CLP_ACTIVEPERIOD = 1 LIMIT 1)"));
             }
             finally
             {
