@@ -211,9 +211,10 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
     
-        // The reimbursement opening balances: the type chosen offers its groups; a search lists the employees' balances of the group.
+        // The reimbursement opening balances: the type chosen offers its groups; a search lists the employees' balances of
+        // the group; a balance edited on its row is stored and shown.
         [Fact]
-        public void ReimOpeningBalance_SearchByTypeAndGroup_ListsBalance()
+        public void ReimOpeningBalance_SearchByTypeAndGroup_BalanceEdited()
         {
             string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
             Site.Exec("INSERT INTO REIM_SETUP_TYPE_HR (RTYP_ID, RTYP_CODE, RTYP_TITLE) VALUES ('" + id + "', '" + id + "', 'Medical " + id + "')");
@@ -226,7 +227,13 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 site.PostBack(P + "ddlReimType", P + "ddlReimType", id);
                 Assert.Contains("Staff " + id, site.Html);
                 site.PostBack(P + "btnSearch", P + "ddlReimType", id, P + "ddlGroup", id);
-                Assert.Contains("<td>Reim Holder ( " + id + " ) </td><td>Medical " + id + "</td><td>Staff " + id + "</td><td>800.00</td><td>100.00</td>", site.Html);
+                Assert.Matches("<td>Reim Holder \\( " + id + " \\) </td><td>Medical " + id + "</td><td>Staff " + id + "</td><td><span [^>]*>800.00</span>.*?<span [^>]*>100.00</span>", site.Html);
+                string row = P + "GridOpeningBal$ctl02$", search = P + "ddlReimType";
+                site.PostBack(row + "lnkEdit", search, id, P + "ddlGroup", id);
+                site.PostBack(row + "lnkUpdate", search, id, P + "ddlGroup", id, row + "txtEditYear", "1200", row + "txtEditMonth", "150");
+                Assert.Equal("Record Updated Successfully", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Equal("1200.00:150.00", Scalar("SELECT CONCAT(OP_BALANCE, ':', OP_MONTHLY_LIMIT) FROM REIM_OPENING_HR WHERE EMP_ID = '" + id + "'"));
+                Assert.Contains(">1200.00</span>", site.Html);
             }
             finally
             {
