@@ -270,9 +270,10 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
     
-        // The third-party candidates: a search by name lists the candidate with the job of the request.
+        // The third-party candidates: a search by name lists the candidate with the job of the request; marked as
+        // responded with remarks, stored; none marked refused.
         [Fact]
-        public void ThirdPartyCandidates_SearchByName_ListsCandidate()
+        public void ThirdPartyCandidates_SearchByName_ResponseMarked()
         {
             string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
             int req = 800000 + new Random().Next(99999);
@@ -284,6 +285,12 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Site site = Open("rec/ThirdPartyCandidateListing.aspx?M=1&S=0&ClickTag=0");
                 site.PostBack(P + "btnSearchTPCandidate", P + "txtCandidateName", "cand " + id);
                 Assert.Contains("<td>Cand " + id + "</td><td>c@example.com</td><td>Welder " + id + "</td>", site.Html);
+                string row = P + "RadGrid1$ctl02$", name = P + "txtCandidateName";
+                site.PostBack(P + "btnSave", name, "cand " + id);
+                Assert.Equal("Please select candidate.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                site.PostBack(P + "btnSave", name, "cand " + id, row + "chkMarkReponse", "on", row + "txtRemarks", "Called back");
+                Assert.Equal("Record saved Successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Equal("1:Called back", Scalar("SELECT CONCAT(CTP_REPONSE, ':', CTP_REMARKS) FROM RECT_CAN_THIRD_PARTY WHERE CTP_ID = '" + id + "'"));
             }
             finally
             {
