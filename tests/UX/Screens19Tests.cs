@@ -582,13 +582,15 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
-        // Performance documents: a document uploaded for an employee chosen (all employees) is stored as a performance
-        // document of that employee; it needs the employee.
+        // Performance documents: a document uploaded for an employee (placed) chosen from all employees is stored as a
+        // performance document of that employee; it needs the employee.
         [Fact]
         public void PerformanceDocuments_UploadForTheEmployee_NeedsEmployee()
         {
             string k = "U19P" + DateTime.Now.Ticks % 100000000;
             string token;
+            Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('" + k + "', '" + k + "', 'Per', 'Formed', '1')");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD) VALUES ('" + k + "', 12)");
             try
             {
                 Site site = SignedIn(out token);
@@ -596,11 +598,15 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 site.PostBack(P + "rbAllEmp", P + "rbAllEmp", "rbAllEmp");
                 site.PostFile(P + "btnUpload", P + "fuDoc", "review.txt", "content", P + "txtDescription", k, P + "rbAllEmp", "rbAllEmp");
                 Assert.Equal("Please Select Employee", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
-                site.PostFile(P + "btnUpload", P + "fuDoc", "review.txt", "content", P + "txtDescription", k, P + "rbAllEmp", "rbAllEmp", P + "ddlEmployees", "UXT1");
+                site.PostFile(P + "btnUpload", P + "fuDoc", "review.txt", "content", P + "txtDescription", k, P + "rbAllEmp", "rbAllEmp", P + "ddlEmployees", k);
                 Assert.Equal("Document Attached Successfully", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
-                Assert.Equal(1, Site.Exec("UPDATE SETUP_EMPLOYEE_DOCS SET DOC_CATERGORY = 'Performance' WHERE EMP_ID = 'UXT1' AND DOC_DESC = '" + k + "' AND DOC_CATERGORY = 'Performance' AND DOC_FILENAME = 'review.txt'"));
+                Assert.Equal(1, Site.Exec("UPDATE SETUP_EMPLOYEE_DOCS SET DOC_CATERGORY = 'Performance' WHERE EMP_ID = '" + k + "' AND DOC_DESC = '" + k + "' AND DOC_CATERGORY = 'Performance' AND DOC_FILENAME = 'review.txt'"));
             }
-            finally { Site.Exec("DELETE FROM SETUP_EMPLOYEE_DOCS WHERE DOC_DESC = '" + k + "'"); }
+            finally
+            {
+                Site.Exec("DELETE FROM SETUP_EMPLOYEE_DOCS WHERE DOC_DESC = '" + k + "'");
+                foreach (string t in new[] { "SETUP_EMPLOYEEPLACEMENT", "SETUP_EMPLOYEE" }) Site.Exec("DELETE FROM " + t + " WHERE EMP_ID = '" + k + "'");
+            }
         }
 
         // My assessments: the signed-in employee's final assessment of the form, stage and year chosen is listed, and
