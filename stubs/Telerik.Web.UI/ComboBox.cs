@@ -166,18 +166,19 @@ namespace Telerik.Web.UI
             {
                 state.Add(item.Text); state.Add(item.Value); state.Add(item.Selected ? "1" : "0"); state.Add(item.Enabled ? "1" : "0");
             }
-            return new Pair(base.SaveViewState(), state.ToArray());
+            return new object[] { base.SaveViewState(), state.ToArray(), customText };
         }
 
         protected override void LoadViewState(object savedState)
         {
-            Pair pair = savedState as Pair;
-            if (pair == null) { base.LoadViewState(savedState); return; }
-            base.LoadViewState(pair.First);
-            string[] state = (string[])pair.Second;
+            object[] saved = savedState as object[];
+            if (saved == null) { base.LoadViewState(savedState); return; }
+            base.LoadViewState(saved[0]);
+            string[] state = (string[])saved[1];
             items.Clear();
             for (int i = 0; i + 3 < state.Length; i += 4)
                 items.Add(new RadComboBoxItem(state[i], state[i + 1]) { Selected = state[i + 2] == "1", Enabled = state[i + 3] == "1" });
+            customText = (string)saved[2];
         }
 
         protected override void OnPreRender(EventArgs e)
