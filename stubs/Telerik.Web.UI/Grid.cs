@@ -222,6 +222,7 @@ namespace Telerik.Web.UI
                     dataKeyValues.Add(keys);
                     GridDataItem item = new GridDataItem(this, items.Count, items.Count % 2 == 0 ? GridItemType.Item : GridItemType.AlternatingItem);
                     item.Edit = editIndexes.Contains(items.Count);
+                    item.Selected = OwnerGrid.SelectedRows.Contains(items.Count);
                     item.DataItem = record;
                     items.Add(item);
                     AddItem(item);
@@ -305,6 +306,7 @@ namespace Telerik.Web.UI
         public const string InitInsertCommandName = "InitInsert";
         public const string PerformInsertCommandName = "PerformInsert";
         public const string PageCommandName = "Page";
+        public const string SelectCommandName = "Select";
 
         readonly GridTableView masterTableView;
         bool built;
@@ -332,6 +334,12 @@ namespace Telerik.Web.UI
         public event GridCommandEventHandler DeleteCommand;
         public event GridCommandEventHandler CancelCommand;
         public event GridPageChangedEventHandler PageIndexChanged;
+
+        /// <summary>The row a Select command chose, kept across post-backs as the grid keeps its selection.</summary>
+        internal List<int> SelectedRows
+        {
+            get { List<int> list = ViewState["SelectedRows"] as List<int>; if (list == null) ViewState["SelectedRows"] = list = new List<int>(); return list; }
+        }
 
         public List<int> EditIndexes
         {
@@ -367,7 +375,8 @@ namespace Telerik.Web.UI
             masterTableView.Rows.Clear(); Controls.Clear(); Controls.Add(masterTableView);
             masterTableView.Build(DataSourceHelper.Rows(DataSource), EditIndexes);
             System.Data.DataView view = DataSourceHelper.Rows(DataSource) as System.Data.DataView;
-            if (view != null) ViewState["Data"] = view.ToTable();
+            // Bound to nothing, it keeps that too: a plain post-back rebuilds it empty without asking the page (NeedDataSource).
+            if (view != null) ViewState["Data"] = view.ToTable(); else if (DataSource == null) ViewState["Data"] = new System.Data.DataTable("Data");
             built = true;
         }
 
@@ -423,6 +432,9 @@ namespace Telerik.Web.UI
                 case CancelCommandName:
                     if (CancelCommand != null) CancelCommand(this, e);
                     EditIndexes.Clear(); masterTableView.IsItemInserted = false; Rebind();
+                    break;
+                case SelectCommandName:
+                    if (e.Item.ItemIndex >= 0) { SelectedRows.Clear(); SelectedRows.Add(e.Item.ItemIndex); e.Item.Selected = true; }
                     break;
                 case PageCommandName:
                     int page = Convert.ToInt32(e.CommandArgument);
