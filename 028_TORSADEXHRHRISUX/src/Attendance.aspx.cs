@@ -1335,7 +1335,7 @@ namespace TORSADEX.HR.HRIS.UX
                 foreach (DataRow row in ds.Tables[0].Rows)
                 {
                     RadComboBoxItem item = new RadComboBoxItem();
-                    item.Value = row["EMP_CODE"].ToString();
+                    item.Value = row["EMP_ID"].ToString();
                     item.Text = row["EMPFULLNAME"].ToString();
                     ddlEmployees.Items.Add(item);
                 }
@@ -1367,7 +1367,7 @@ namespace TORSADEX.HR.HRIS.UX
                 foreach (DataRow row in ds.Tables[0].Rows)
                 {
                     RadComboBoxItem item = new RadComboBoxItem();
-                    item.Value = row["EMP_CODE"].ToString();
+                    item.Value = row["EMP_ID"].ToString();
                     item.Text = row["EMPFULLNAME"].ToString();
                     ddlEmployees.Items.Add(item);
                 }
@@ -1702,7 +1702,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 if (Convert.ToInt32(ConfigurationManager.AppSettings["RosterAttendence"].ToString()) == 1)
                 {
-                    ds1 = (DataSet)objBLEmployeeAttendance.GetRosterAttenByEmpcodeandCri(ddlEmployees.SelectedValue, whereCondition).GetMaster();
+                    ds1 = (DataSet)objBLEmployeeAttendance.GetRosterAttenByEmpcodeandCri(SetupBLFactory.GetEmployee().GetEmployeeCodeByID(ddlEmployees.SelectedValue), whereCondition).GetMaster();
                     rptMyAttendance.DataSource = ds1.Tables[0];
                     rptMyAttendance.DataBind();
                 }
@@ -1715,7 +1715,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 if (Convert.ToInt32(ConfigurationManager.AppSettings["RosterAttendence"].ToString()) == 1)
                 {
-                    ds1 = (DataSet)objBLEmployeeAttendance.GetRosterAttenByEmpcodeandCri(ddlEmployees.SelectedValue, whereCondition).GetMaster();
+                    ds1 = (DataSet)objBLEmployeeAttendance.GetRosterAttenByEmpcodeandCri(SetupBLFactory.GetEmployee().GetEmployeeCodeByID(ddlEmployees.SelectedValue), whereCondition).GetMaster();
                     rptMyAttendance.DataSource = ds1.Tables[0];
                     rptMyAttendance.DataBind();
                 }

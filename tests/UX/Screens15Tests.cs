@@ -482,6 +482,24 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Equal("Please Select Employee !!", site.Text("lblMessage"));
             Site.Exec("DELETE FROM SETUP_EMPLOYEE_ATTENDENCE WHERE EA_REMARKS LIKE '" + remark + "%'");
         }
+            /// <summary>The team search lists the attendance of the team member chosen (one placed under the signed-in employee), kept chosen through the post-back.</summary>
+        [Fact]
+        public void TeamMembersAttendanceListed()
+        {
+            string today = DateTime.Today.ToString("yyyy-MM-dd"), remark = "Team " + DateTime.Now.ToString("HHmmssff");
+            Site.Exec("INSERT IGNORE INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('UX15TM-ID', 'UX15TM', 'Team', 'Member', '1')");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD, jbt_id_func) VALUES ('UX15TM-ID', '1', 'UXT1')");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEE_ATTENDENCE (EMP_ID, CLP_ID, EA_DATE, EA_DAY, EA_IN, EA_OUT, EA_WORK_HOURS, EA_STATUS, EA_REMARKS) VALUES " +
+                "('UX15TM-ID', '0', '" + today + "', 'Today', '" + today + " 08:10', '" + today + " 16:40', 8.50, 1, '" + remark + "')");
+            string token;
+            Site site = SignedIn(out token);
+            Open(site, "Attendance.aspx", token);
+            site.PostBack("btnSearch", "Whose", "rbTeam", "Team", "rbFuncTeam", "ddlEmployees", "UX15TM-ID");
+            Site.Exec("DELETE FROM SETUP_EMPLOYEE_ATTENDENCE WHERE EA_REMARKS = '" + remark + "'");
+            Site.Exec("DELETE FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = 'UX15TM-ID'");
+            Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID = 'UX15TM-ID'");
+            Assert.Contains("| Today | 08:10 | 16:40 | 8.50 | " + remark + "</div>", site.Html);
+        }
             /// <summary>A published job request (with its job, type, department, location and section) and two of its candidates, reviewed and rejected.</summary>
         static void JobRequestWithCandidates()
         {
