@@ -478,7 +478,8 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         }
 
         // The reward calculation template: a rule before any template refused; a new title typed into the template box is
-        // saved as an active template with its code; a rule added to it is stored and listed.
+        // saved as an active template with its code; a rule added to it is stored and listed; the rule selected fills the
+        // boxes, saved again it is updated, and deleted.
         [Fact]
         public void TargetTemplate_NewTemplateTypedWithRule_RuleNeedsTemplate()
         {
@@ -496,6 +497,14 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Assert.Equal("Record saved Successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
                 Assert.Equal("Sales", Scalar("SELECT R.TpltRule_Section FROM PRFM_TmplateRules R JOIN PRFM_TargtTmplate T ON T.TrgtTplt_Id = R.TrgtTplt_Id WHERE T.TrgtTplt_Code = '" + code + "' AND R.TpltRule_ScoreMax = 80"));
                 Assert.Contains("<td>Sales</td><td>60.0000</td><td>80.0000</td>", site.Html);
+                site.PostBack(P + "RadGrid1$ctl02$ctl00", P + "cmb_Template", "Bonus " + code);
+                Assert.Contains("value=\"Sales\" name=\"" + P + "txt_Section\"", site.Html);
+                site.PostBack(P + "btn_SaveRules", P + "cmb_Template", "Bonus " + code, P + "txt_Section", "Sales North", P + "txt_MinScore", "65", P + "Txt_MaxScore", "85", P + "Txt_IncrPercnt", "6", P + "Txt_IncrAbsult", "1100");
+                Assert.Equal("Sales North:65.0000", Scalar("SELECT CONCAT(R.TpltRule_Section, ':', R.TpltRule_ScoreMin) FROM PRFM_TmplateRules R JOIN PRFM_TargtTmplate T ON T.TrgtTplt_Id = R.TrgtTplt_Id WHERE T.TrgtTplt_Code = '" + code + "'"));
+                site.PostBack(P + "RadGrid1$ctl02$ctl00", P + "cmb_Template", "Bonus " + code);
+                site.PostBack(P + "Delete", P + "cmb_Template", "Bonus " + code);
+                Assert.Equal("Record deleted Successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM PRFM_TmplateRules R JOIN PRFM_TargtTmplate T ON T.TrgtTplt_Id = R.TrgtTplt_Id WHERE T.TrgtTplt_Code = '" + code + "'")));
             }
             finally
             {
