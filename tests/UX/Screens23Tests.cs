@@ -250,7 +250,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Open(site, "Pers/OffDays.aspx?M=5&S=0");
             site.PostBack(Content + "SaveChanges", Content + "rdc_Calender_Period", "12", Content + "ddlLeaveGroup", group, Content + "lsbOffdays", "Sunday");
             string message = site.Text("ctl00_ContentPlaceHolder1_lblMessage");
-            object days = Scalar("SELECT COUNT(*) FROM hr_leave_offday_setup WHERE lod_lg_code = '" + group + "' AND lod_period = '12' AND lod_day_desc = 'Sunday'");
+            object days = Scalar("SELECT COUNT(*) FROM hr_leave_offday_setup WHERE lod_lg_code = '" + group + "' AND lod_period = '12' AND lod_offdayDesc = 'Sunday'");
             Site.Exec("DELETE FROM hr_leave_offday_setup WHERE lod_lg_code = '" + group + "'");
             Site.Exec("DELETE FROM setup_hr_offdays WHERE od_lg_code = '" + group + "'");
             Site.Exec("DELETE FROM SETUP_LEAVEGROUP WHERE LVG_ID = '" + group + "'");
@@ -560,18 +560,30 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Equal(1L, Convert.ToInt64(history));
         }
 
-        /// <summary>Staff loan product: a loan type offers its products; saved with product and grade but no limit it is refused and not stored.</summary>
-        [Fact]
-        public void StaffLoanProductRefusedWithoutLimit()
+        /// <summary>
+        /// Staff loan product: a loan type offers its products; with product and grade it is saved with the limit added in the grid's
+        /// footer (grade, comparison, amount); when that add lacks its amount the save is refused without a limit and nothing is stored.
+        /// </summary>
+        [Theory]
+        [InlineData("250000", "Record Saved Successfully", "1 UXG23 4 250000.00")]
+        [InlineData("", "Please Enter Atleast One Limit Grade Amount", null)]
+        public void StaffLoanProductSavedWithItsLimit(string amount, string message, string stored)
         {
             Employee();
             Site site = Site.SignedIn();
             Open(site, "Pers/StaffLoanSetup.aspx?M=5&S=0");
             string html = site.PostBack(Content + "ddlLoanType", Content + "ddlLoanType", "SLHB");
             string product = System.Text.RegularExpressions.Regex.Match(html, "<option value=\"([1-6])\">\\s*(Purchase|Advance Salary|Vehicles|Advance House Rent)").Groups[1].Value;
+            string footer = Content + "GridLimit$ctl02$";
+            site.PostBack("", Content + "ddl_Product", product, Content + "lsbApplicable", "UXG23", footer + "ddlGrade", "UXG23", footer + "ddlEquals", "4",
+                footer + "txtAddLoanLimitAmt", amount, footer + "lnkAddLimit.x", "1", footer + "lnkAddLimit.y", "1");
             site.PostBack(Content + "SaveChanges", Content + "ddl_Product", product, Content + "lsbApplicable", "UXG23");
-            Assert.Equal("Please Enter Atleast One Limit Grade Amount", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
-            Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM SETUP_STAFFLOAN WHERE SL_LOANTYPEID = 'SLHB'")));
+            object row = Scalar("SELECT CONCAT_WS(' ', s.SL_PRODUCT, a.GradeID, l.LGW_Equals, l.LGW_Amount) FROM SETUP_STAFFLOAN s LEFT JOIN SETUP_LOAN_APPLICANT a ON a.SL_LOANTYPEID = s.SL_LOANTYPEID "
+                + "LEFT JOIN SETUP_LOAN_LIMIT l ON l.SL_LOANTYPEID = s.SL_LOANTYPEID AND l.GradeID = a.GradeID WHERE s.SL_LOANTYPEID = 'SLHB'");
+            foreach (string table in new[] { "SETUP_STAFFLOAN", "SETUP_LOAN_APPLICANT", "SETUP_LOAN_LIMIT" }) Site.Exec("DELETE FROM " + table + " WHERE SL_LOANTYPEID = 'SLHB'");
+            Site.Exec("DELETE FROM SETUP_STAFFLOAN_HISTORY WHERE SLH_LOANTYPEID = 'SLHB'");
+            Assert.Equal(message, site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+            Assert.Equal(stored, row as string);
         }
     }
 }
