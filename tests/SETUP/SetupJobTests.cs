@@ -327,7 +327,7 @@ namespace TORSADEX.HR.HRIS.SETUP.Tests
             Assert.Equal(1, bl.Insert(save));
             Assert.Equal(1, bl.Insert(Env(new List<OffDaysSchema> { day(new DateTime(2026, 12, 20)) }, selected)));
             DataTable days = Table(bl.GetDataOffDays(Env(null, new OffDaysSchema { od_lg_code = group, od_period = "12" })));
-            Assert.Equal("Sunday", days.Rows.Cast<DataRow>().Single()["lod_day_desc"]);
+            Assert.Equal("Sunday", days.Rows.Cast<DataRow>().Single()["lod_offdayDesc"]);
         }
 
         [Fact]
