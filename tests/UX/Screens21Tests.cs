@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using System.Text.RegularExpressions;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using Xunit;
@@ -396,12 +397,13 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         }
 
         // The training feedback: a save with no course refused; institute, course and attending employee chosen, the
-        // configured evaluation form's questions rated: the average rating shown, the feedback and its ratings stored.
+        // configured evaluation form's questions rated: the average rating shown, the feedback and its ratings stored;
+        // the employee chosen again shows the ratings given, and changed with a comment they are updated.
         [Fact]
         public void TrainingFeedBack_RatedQuestionsStored_CourseRequired()
         {
             string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8), seq = (700000 + new Random().Next(99999)).ToString(), R = P + "rptTFBDetail$ctl0{0}$dll_AssessRating";
-            Site.Exec("INSERT IGNORE INTO SYS_SETUP_RATING (RAT_ID, RAT_TITLE) VALUES ('4', 'Very good')");
+            Site.Exec("INSERT IGNORE INTO SYS_SETUP_RATING (RAT_ID, RAT_TITLE) VALUES ('4', 'Very good'), ('915', 'Good')");
             Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('" + id + "', '" + id + "', 'Tina', 'Trainee', '1')");
             Site.Exec("INSERT INTO SETUP_INSTITUTE (IST_ID, IST_CODE, IST_NAME) VALUES ('" + id + "', '" + id + "', 'Inst " + id + "')");
             Site.Exec("INSERT INTO SETUP_COURSE (CRS_ID, CRS_TITLE) VALUES ('" + id + "', 'Course " + id + "')");
@@ -423,6 +425,13 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 site.PostBack(P + "SaveTrainingFeedBack", form);
                 Assert.Equal("Record Saved Successfully", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
                 Assert.Equal("Course " + id + ":" + seq + ":" + id + ":8", Scalar("SELECT CONCAT(C.CRS_TITLE, ':', F.IST_ID, ':', F.ASF_ID, ':', SUM(D.TFB_RATING)) FROM TND_TRAINING_FEEDBACK F JOIN SETUP_COURSE C ON C.CRS_ID = F.CRS_ID JOIN TND_TRAINING_FEEDBACK_DETAIL D ON D.TFB_ID = F.TFB_ID WHERE F.EMP_ID = '" + id + "' GROUP BY F.TFB_ID"));
+                site = Open("TrainingFeedBack.aspx?M=3&S=0");
+                foreach (string target in new[] { P + "ddlInstitute", P + "ddlCourses", P + "ddlEmployee" }) site.PostBack(target, form);
+                Assert.Equal(2, Regex.Matches(site.Html, "<option selected=\"selected\" value=\"4\">").Count);
+                form[7] = "915";
+                site.PostBack(P + "SaveTrainingFeedBack", form.Concat(new[] { P + "txtOtherComments", "Good course" }).ToArray());
+                Assert.Equal("Record Saved Successfully", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Equal("1:Good course:919", Scalar("SELECT CONCAT(COUNT(DISTINCT F.TFB_ID), ':', MAX(F.TFB_COMMENT), ':', SUM(D.TFB_RATING)) FROM TND_TRAINING_FEEDBACK F JOIN TND_TRAINING_FEEDBACK_DETAIL D ON D.TFB_ID = F.TFB_ID WHERE F.EMP_ID = '" + id + "'"));
             }
             finally
             {
