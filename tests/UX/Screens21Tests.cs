@@ -386,6 +386,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Assert.Contains("lnkOpen&#39;,&#39;&#39;)\">bill.pdf</a>", site.Html);
                 site.Get(url + "View");
                 Assert.Equal("View Evidences", site.Text("contenttitle"));
+                Assert.DoesNotContain("name=\"fuDoc\"", site.Html);
                 site.PostBack("rptViewEvidence$ctl00$lnkOpen");
                 Assert.StartsWith("PDF21", site.Html);
                 site.Get(url + "Attach");

@@ -16,7 +16,7 @@
 <asp:Image ID="imgerror" runat="server" />
 <asp:Image ID="imgsuccess" runat="server" />
 <asp:Label ID="lblMessage" runat="server" />
-<table id="tbUpload" runat="server"><tr><td></td></tr></table>
+<table id="tbUpload" runat="server"><tr><td>
 <asp:Label ID="lblUploader" runat="server" />
 <asp:Label ID="Label3" runat="server" />
 <asp:FileUpload ID="fuDoc" runat="server" />
@@ -24,7 +24,8 @@
 <asp:Label ID="Label2" runat="server" />
 <asp:Label ID="Label4" runat="server" />
 <asp:TextBox ID="txtDescription" runat="server" />
-<table id="tbOpenEvdence" runat="server"><tr><td></td></tr></table>
+</td></tr></table>
+<table id="tbOpenEvdence" runat="server" visible="false"><tr><td><asp:Repeater ID="rptViewEvidence" runat="server" OnItemCommand="rptEvidence_ItemCommand"><ItemTemplate><asp:LinkButton ID="lnkOpen" runat="server" CommandName="Open" CommandArgument='<%# Eval("TEVD_GUID") + "," + Eval("TEVD_FILENAME") + "," + Eval("TEVD_TYPE") + "," + Eval("TEVD_EXT") %>' Text='<%# Eval("TEVD_FILENAME") %>' /> <asp:Label ID="lblDesc" runat="server" Text='<%# Eval("TEVD_DESC") %>' /></ItemTemplate></asp:Repeater></td></tr></table>
 <asp:Repeater ID="rptEvidence" runat="server" OnItemCommand="rptEvidence_ItemCommand"><ItemTemplate><asp:LinkButton ID="lnkOpen" runat="server" CommandName="Open" CommandArgument='<%# Eval("TEVD_GUID") + "," + Eval("TEVD_FILENAME") + "," + Eval("TEVD_TYPE") + "," + Eval("TEVD_EXT") %>' Text='<%# Eval("TEVD_FILENAME") %>' /> <asp:Label ID="lblDesc" runat="server" Text='<%# Eval("TEVD_DESC") %>' /> <asp:LinkButton ID="lnkRemove" runat="server" CommandName="Remove" CommandArgument='<%# Eval("TEVD_GUID") + "," + Eval("TEVD_FILENAME") + "," + Eval("TEVD_TYPE") + "," + Eval("TEVD_EXT") %>' Text="Remove" /></ItemTemplate></asp:Repeater>
-<asp:Repeater ID="rptViewEvidence" runat="server" OnItemCommand="rptEvidence_ItemCommand"><ItemTemplate><asp:LinkButton ID="lnkOpen" runat="server" CommandName="Open" CommandArgument='<%# Eval("TEVD_GUID") + "," + Eval("TEVD_FILENAME") + "," + Eval("TEVD_TYPE") + "," + Eval("TEVD_EXT") %>' Text='<%# Eval("TEVD_FILENAME") %>' /> <asp:Label ID="lblDesc" runat="server" Text='<%# Eval("TEVD_DESC") %>' /></ItemTemplate></asp:Repeater>
+
 </form></body></html>
