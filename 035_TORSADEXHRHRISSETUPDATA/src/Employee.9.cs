@@ -144,7 +144,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 
             if (GlobalVariableClass.SessionAccesGroupsId != null && GlobalVariableClass.SessionAccesGroupsId != "")
             {
-                strQuery = strQuery + " AND emp.ACG_ID IN(" + GlobalVariableClass.SessionAccesGroupsId + ")";
+                strQuery = strQuery.Replace("WHERE ", "WHERE emp.ACG_ID IN(" + GlobalVariableClass.SessionAccesGroupsId + ") AND ");
             }
             DataSet data = db.ExecuteDataSet(CommandType.Text, strQuery);
             IEnvelope _envelope = new Envelope();
@@ -196,7 +196,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 
             if (GlobalVariableClass.SessionAccesGroupsId != null && GlobalVariableClass.SessionAccesGroupsId != "")
             {
-                strQuery = strQuery + " AND emp.ACG_ID IN(" + GlobalVariableClass.SessionAccesGroupsId + ")";
+                strQuery = strQuery.Replace("WHERE ", "WHERE emp.ACG_ID IN(" + GlobalVariableClass.SessionAccesGroupsId + ") AND ");
             }
             DataSet data = db.ExecuteDataSet(CommandType.Text, strQuery);
             IEnvelope _envelope = new Envelope();
@@ -243,7 +243,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 
             if (GlobalVariableClass.SessionAccesGroupsId != null && GlobalVariableClass.SessionAccesGroupsId != "")
             {
-                strQuery = strQuery + " AND emp.ACG_ID IN(" + GlobalVariableClass.SessionAccesGroupsId + ")";
+                strQuery = strQuery.Replace("WHERE ", "WHERE emp.ACG_ID IN(" + GlobalVariableClass.SessionAccesGroupsId + ") AND ");
             }
             DataSet data = db.ExecuteDataSet(CommandType.Text, strQuery);
             IEnvelope _envelope = new Envelope();

@@ -27,6 +27,31 @@ namespace TORSADEX.HR.HRIS.SETUP.Tests
             return id;
         }
 
+        /// <summary>The personnel dashboard's figures, filtered by the user's access groups: the turnover lists the department of a placed employee of the group.</summary>
+        [Fact]
+        public void PersonnelDashboard_FiguresOfTheUsersAccessGroups()
+        {
+            string code, id = NewEmployee(out code), dept = Id(), group = "G" + code;
+            Exec("UPDATE SETUP_EMPLOYEE SET ACG_ID = '" + group + "' WHERE EMP_ID = '" + id + "'");
+            Exec("INSERT INTO SETUP_DEPARTMENT (DPT_ID, DPT_CODE, DPT_TITLE) VALUES ('" + dept + "', '" + code + "', 'Dept " + code + "')");
+            Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD, PL_DEPARTMENT) VALUES ('" + id + "', '12', '" + dept + "')");
+            GlobalVariableClass.SessionAccesGroupsId = "'" + group + "'";
+            try
+            {
+                IBLEmployee bl = SetupBLFactory.GetEmployee();
+                Assert.Equal(new[] { "Dept " + code }, Table(bl.GetTurnOverByDepartments()).Rows.Cast<DataRow>().Select(r => r["DPT_TITLE"].ToString()));
+                Assert.Empty(Table(bl.GetTopPerformers()).Rows);
+                Assert.Empty(Table(bl.GetTargetAchievment()).Rows);
+            }
+            finally
+            {
+                GlobalVariableClass.SessionAccesGroupsId = "";
+                Exec("DELETE FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = '" + id + "'");
+                Exec("DELETE FROM SETUP_DEPARTMENT WHERE DPT_ID = '" + dept + "'");
+                Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + id + "'");
+            }
+        }
+
         [Fact]
         public void PasswordPolicy_SavedReadAndEdited()
         {
