@@ -642,6 +642,41 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // The HR action of a finally assessed employee (drafted from the employee's placement as the evaluation's final
+        // submission does, opened as the appraisal tracking links it): an increment of a percentage on the current
+        // salary saved is stored on the action with its type.
+        [Fact]
+        public void HRAction_IncrementSavedOnTheAction()
+        {
+            string key = NewKey();
+            int id = new Random().Next(20000, 32000) * 2;
+            Schedule(key, id, "UXT1", 2023);
+            Site.Exec("INSERT INTO JPFL_JD (JD_ID, JD_CODE, JD_TITLE) VALUES ('" + key + "', '" + key + "', 'Officer " + key + "')");
+            Site.Exec("INSERT INTO SETUP_DEPARTMENT (DPT_ID, DPT_CODE, DPT_TITLE) VALUES ('" + key + "', '" + key + "', 'Dept " + key + "')");
+            Site.Exec("INSERT INTO SETUP_LOCATION (LOC_ID, LOC_CODE, LOC_TITLE) VALUES ('" + key + "', '" + key + "', 'Loc " + key + "')");
+            Site.Exec("INSERT INTO SETUP_SECTION (SEC_ID, SEC_CODE, SEC_TITLE) VALUES ('" + key + "', '" + key + "', 'Sec " + key + "')");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEGRADE (EMPG_ID, EMPG_CODE, EMPG_TITLE) VALUES ('" + key + "', '" + key + "', 'Grade " + key + "')");
+            Site.Exec("UPDATE SETUP_EMPLOYEEPLACEMENT SET JD_ID = '" + key + "', PL_DEPARTMENT = '" + key + "', PL_LOCATION = '" + key + "', PL_DIVISION = '" + key + "', PL_GRADE = '" + key + "' WHERE EMP_ID = '" + key + "'");
+            Site.Exec("INSERT INTO PRFM_ASMNT (ASM_ID, EMP_ID, PLN_ID, ASM_YEAR, ASM_STATUS, ASM_DATE) VALUES (" + id + ", '" + key + "', " + id + ", 2023, 'Final', '2023-12-01')");
+            Site.Exec("INSERT INTO PRFM_ASMNTSTAGE (ASMSTG_ID, ASM_ID, PLNSTG_ID, ASMSTG_STATUS, ASMSTG_SCORE) VALUES (" + id + ", " + id + ", " + id + ", 'Final', 4)");
+            Site.Exec("INSERT INTO PRFM_ACTION (ACT_ID, ACT_CODE, ACT_DATE, ACT_YEAR, ACT_STATUS, MODULE_ID, EMP_ID, JD_ID, CPY_ID, DPT_ID, ASM_ID, ACT_REVJD_ID, ACT_REVCPY_ID, ACT_REVDPT_ID, ACTTYP_ID, GRD_ID, LOC_ID, ACT_REVLOC_ID, SEC_ID, ACT_REVSEC_ID, CLP_ID) VALUES (" + id + ", '" + key + "', '2023-12-15', 2023, 'Drafted', 3, '" + key + "', '" + key + "', 1, '" + key + "', " + id + ", '" + key + "', 1, '" + key + "', 1, '" + key + "', '" + key + "', '" + key + "', '" + key + "', '" + key + "', '1')");
+            try
+            {
+                Site site = Open("pem/HRAction.aspx?id=" + key + "&plnId=" + id + "&M=2&S=2");
+                site.PostBack(P + "btnSave", P + "ddlb_ActionType", "1", P + "txt_CurrGorssSal", "1000", P + "txt_IncrPrcnt", "10");
+                Assert.Equal("Record Saved Successfully", Message(site));
+                Assert.Equal("1|10.0000", Scalar("SELECT CONCAT(ACTTYP_ID, '|', ACT_INCRRATE) FROM PRFM_ACTION WHERE ACT_ID = " + id));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM PRFM_ACTION_HIST WHERE ACT_ID = " + id);
+                Site.Exec("DELETE FROM PRFM_ACTION WHERE ACT_ID = " + id);
+                foreach (string table in new[] { "JPFL_JD WHERE JD_ID", "SETUP_DEPARTMENT WHERE DPT_ID", "SETUP_LOCATION WHERE LOC_ID", "SETUP_SECTION WHERE SEC_ID", "SETUP_EMPLOYEEGRADE WHERE EMPG_ID" })
+                    Site.Exec("DELETE FROM " + table + " = '" + key + "'");
+                Unschedule(key, id);
+            }
+        }
+
         // The pages with no job of their own (an empty load) open at their URLs.
         [Theory]
         [InlineData("Docs/EmpEvidences/Documents.aspx")]
