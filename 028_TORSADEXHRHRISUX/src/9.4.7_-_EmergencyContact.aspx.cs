@@ -495,6 +495,7 @@ namespace TORSADEX.HR.HRIS.UX
                         empDocSchema.DocumentsExt = docExt;
                         empDocSchema.DocumentsDescription = txtDescription.Text;
                         empDocSchema.DocumentsCategory = "Personnel";
+                        empDocSchema.DocumentsGridCategory = "0";
 
                         // View rights are stored as 0 None, 1 Employee, 2 Admin, 3 Both.
                         // BindAllAttachment maps the same numbers back to text. If no radio button

@@ -451,6 +451,7 @@ namespace TORSADEX.HR.HRIS.UX
                         _schema.DocumentsExt = strExt;
                         _schema.DocumentsDescription = txtDescription.Text;
                         _schema.DocumentsCategory = "Personnel";
+                        _schema.DocumentsGridCategory = "0";
                         // The view-rights codes are 0 none, 1 employee, 2 admin and 3 both.
                         // BindAllAttachment maps the same codes back to display text. If no option
                         // is checked, the value is not set here.

@@ -491,6 +491,7 @@ namespace TORSADEX.HR.HRIS.UX
                         _EmployeeDocumentsSchema.DocumentsExt = extension;
                         _EmployeeDocumentsSchema.DocumentsDescription = txtDescription.Text;
                         _EmployeeDocumentsSchema.DocumentsCategory = "Personnel";
+                        _EmployeeDocumentsSchema.DocumentsGridCategory = "0";
                         // If no view-rights option is checked, DocViewRights keeps the schema
                         // default.
                         if (rbNone.Checked)

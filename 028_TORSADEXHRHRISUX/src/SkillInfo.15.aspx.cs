@@ -505,6 +505,7 @@ namespace TORSADEX.HR.HRIS.UX
                         _EmployeeDocumentsSchema.DocumentsExt = oriFileExt;
                         _EmployeeDocumentsSchema.DocumentsDescription = txtDescription.Text;
                         _EmployeeDocumentsSchema.DocumentsCategory = "Personnel";
+                        _EmployeeDocumentsSchema.DocumentsGridCategory = "0";
 
                         if (rbNone.Checked) _EmployeeDocumentsSchema.DocViewRights = (int)DocViewRight.None;
                         else if (rbEmployee.Checked) _EmployeeDocumentsSchema.DocViewRights = (int)DocViewRight.Employee;

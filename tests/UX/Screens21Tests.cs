@@ -677,5 +677,23 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
             finally { Site.Exec("DELETE FROM SETUP_EMP_REFERENCES WHERE EMP_ID = 'UXT1' AND REF_NAME = '" + name + "'"); }
         }
+
+        /// <summary>The ESS profile screens attach a document to the signed-in employee (Personnel category).</summary>
+        [Theory]
+        [InlineData("Ess/SkillInfo.aspx?M=7&S=0")]
+        [InlineData("Ess/HealthHistory.aspx?M=7&S=0")]
+        [InlineData("Ess/ExperienceInfo1.aspx?M=7&S=0")]
+        public void ProfileScreen_AttachesADocument(string path)
+        {
+            string description = "UXDOC" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            try
+            {
+                Site site = Open(path);
+                site.PostFile(P + "btnUpload", P + "fuDoc", "note.txt", "a note", P + "txtDescription", description, P + "rbEmployee", "rbEmployee");
+                Assert.Equal("Document Attached Successfully", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM DOCUMENT_TEMP WHERE EMP_ID = 'UXT1' AND DOC_DESC = '" + description + "' AND DOC_CATERGORY = 'Personnel' AND DOC_GRID_CATEGORY = '0'")));
+            }
+            finally { Site.Exec("DELETE FROM DOCUMENT_TEMP WHERE DOC_DESC = '" + description + "'"); }
+        }
     }
 }
