@@ -81,6 +81,8 @@ namespace Telerik.Web.UI
         string postedValue;
         // Text typed that matches no item (AllowCustomText).
         string customText;
+        // A value chosen before the items it names are bound: the next DataBind chooses it.
+        string cachedValue;
 
         public RadComboBox() : base(HtmlTextWriterTag.Select) { items = new RadComboBoxItemCollection(this); }
 
@@ -121,6 +123,7 @@ namespace Telerik.Web.UI
             {
                 RadComboBoxItem item = items.FindItemByValue(value);
                 if (item != null) SelectedIndex = item.Index;
+                cachedValue = item == null ? value : null;
             }
         }
 
@@ -155,7 +158,8 @@ namespace Telerik.Web.UI
                 items.Add(item);
                 if (ItemDataBound != null) ItemDataBound(this, new RadComboBoxItemEventArgs(item));
             }
-            RadComboBoxItem posted = postedValue == null ? null : items.FindItemByValue(postedValue);
+            RadComboBoxItem posted = items.FindItemByValue(cachedValue ?? postedValue);
+            cachedValue = null;
             if (posted != null && !items.Cast<RadComboBoxItem>().Any(i => i.Selected)) posted.Selected = true;
         }
 
