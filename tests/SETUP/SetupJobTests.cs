@@ -27,6 +27,28 @@ namespace TORSADEX.HR.HRIS.SETUP.Tests
             return id;
         }
 
+        /// <summary>A document request (the employee screen's attach with its workflow) is stored with its first action, under the next request number.</summary>
+        [Fact]
+        public void DocumentRequest_StoredWithItsFirstAction()
+        {
+            IBLEmployee bl = SetupBLFactory.GetEmployee();
+            int id = bl.GetMaxRequestId();
+            string guid = Id();
+            var request = new CORE.SchemaClasses.DocRequestSchema { Request_id = id, Request_date = DateTime.Now, Request_Remarks = "", Request_Active = 1, Request_CurrentStage = 1, doc_guid = guid, Wf_id = "ESSDR", emp_id = "E1" };
+            var action = new CORE.SchemaClasses.DocRequestDetailSchema { RequestID = id, RequestActionBy = "E1", RequestComments = "initiated", RequestAction = 9, RequestActionDateTime = DateTime.Now, RequestSubmitTo = "DR", Detail_currentstage = 1 };
+            try
+            {
+                Assert.Equal(1, bl.InsertDocumentRequest(Env(request, action)));
+                Assert.Equal(id + 1, bl.GetMaxRequestId());
+                Assert.Equal("E1 ESSDR 1", Convert.ToString(DatabaseFactory.CreateDatabase().ExecuteScalar(CommandType.Text, "SELECT CONCAT(r.EMP_ID, ' ', r.WF_ID, ' ', COUNT(a.DOC_REQUEST_ID)) FROM DOCS_REQUEST1 r JOIN DOCS_REQUEST2 a ON a.DOC_REQUEST_ID = r.DOC_REQUEST_ID WHERE r.DOC_GUID = '" + guid + "' GROUP BY r.EMP_ID, r.WF_ID")));
+            }
+            finally
+            {
+                Exec("DELETE FROM DOCS_REQUEST2 WHERE DOC_REQUEST_ID = '" + id + "'");
+                Exec("DELETE FROM DOCS_REQUEST1 WHERE DOC_GUID = '" + guid + "'");
+            }
+        }
+
         /// <summary>The personnel dashboard's figures, filtered by the user's access groups: the turnover lists the department of a placed employee of the group.</summary>
         [Fact]
         public void PersonnelDashboard_FiguresOfTheUsersAccessGroups()

@@ -82,7 +82,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 run(site);
                 return site;
             }
-            finally { Site.Exec("UPDATE Password_Policy SET " + restore + " WHERE Pwd_ID = '" + policy + "'"); }
+            finally { Site.Exec("UPDATE Password_Policy SET " + restore + " WHERE Pwd_ID = '" + policy + "'"); Site.Exec("DELETE FROM Password_Policy WHERE Pwd_ID = 'UX24P'"); }
         }
 
         /// <summary>Signed in with a password that expires within the policy's warning days, the main index warns; with one far off, not.</summary>
