@@ -316,6 +316,29 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // The ESS secondary contacts: a contact person added is stored as a request pending approval, tagged Submit.
+        [Fact]
+        public void SecondaryContacts_AddIsRequested()
+        {
+            string k = "U19C" + DateTime.Now.Ticks % 100000000;
+            string token;
+            try
+            {
+                Site site = SignedIn(out token, k);
+                Open(site, token, "Ess/SecondaryContacts.aspx?M=7&S=0");
+                site.PostBack(P + "RadTabStrip1", "__EVENTARGUMENT", "1");
+                site.PostBack(P + "SaveChanges", P + "ECP_NAME", "Contact " + k, P + "ECP_ADDRESS", "Street 2", P + "ECP_PHONE", "0300123456789");
+                Assert.Equal(1, Site.Exec("UPDATE SETUP_EMP_CONTPERSON_PENDING SET ACTION_TAG = 'Submit' WHERE EMP_ID = '" + k + "' AND ECP_NAME = 'Contact " + k + "' AND ECP_PHONE = '0300123456789' AND ACTION_TAG = 'Submit'"));
+                Assert.Contains("Contact " + k, site.Html);
+            }
+            finally
+            {
+                foreach (string t in new[] { "SETUP_EMP_CONTPERSON_PENDING", "HRMS_SYNCING", "HRMS_SYNCLOG", "SETUP_EMPLOYEE" }) Site.Exec("DELETE FROM " + t + " WHERE EMP_ID = '" + k + "'");
+                Site.Exec("DELETE FROM ADMIN_MAILQUEUE WHERE MQ_FROM = '" + k + "@example.com'");
+                Site.Exec("DELETE FROM ADMIN_USERS WHERE USER_ID = '" + k + "'");
+            }
+        }
+
         /// <summary>
         /// Posts the page of site back multipart with a PDF in fileField (Site.PostFile sends every file as
         /// application/octet-stream, which the CV check refuses); returns the page that comes back.
