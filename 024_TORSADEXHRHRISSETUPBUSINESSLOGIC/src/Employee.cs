@@ -21,8 +21,9 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
 
         /// <summary>
         /// Each call gives the master row a new GUID before validation and create, so any ID sent
-        /// by the caller is overwritten. Returns 3 when the create reports rows written, and 0
-        /// otherwise.
+        /// by the caller is overwritten. A detail list holds the records passed with it (placement,
+        /// salary, contact person...), stored through addAgainContractEmp. Returns 3 when these
+        /// report rows written, and 0 otherwise.
         /// </summary>
         public int Insert(IEnvelope _envelope)
         {
@@ -37,7 +38,7 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
             _envMaster.ID = Guid.NewGuid().ToString();
             // Validation runs before the create. If it throws, nothing is written.
             validateEmployee(_envMaster);
-            if (_iDA.Create(_envelope) > 0)
+            if (_iDA.Create(_envelope) > 0 && (!(_envelope.GetDetail() is List<object>) || addAgainContractEmp(_envelope) > 0))
             {
                 _nResult = 3;
             }

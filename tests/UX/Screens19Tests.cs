@@ -176,9 +176,10 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         }
 
         // The lookups a new employee needs (gender, marital status, religion, city, country, leave group, contract
-        // type, job position), each with the key k.
+        // type, job position; its placement's location, department, shift, section, type, salary group), each with the key k.
         static readonly string[] Lookups = { "SYS_SETUP_GENDER:GEN", "SYS_SETUP_MARITALSTATUS:MAT", "SETUP_RELIGION:REL", "SETUP_CITY:CTY",
-            "SETUP_COUNTRY:CON", "SETUP_LEAVEGROUP:LVG", "SETUP_CONTRACTTYPE:CNT_TYPE", "JPFL_JD:JD" };
+            "SETUP_COUNTRY:CON", "SETUP_LEAVEGROUP:LVG", "SETUP_CONTRACTTYPE:CNT_TYPE", "JPFL_JD:JD", "SETUP_LOCATION:LOC", "SETUP_DEPARTMENT:DPT",
+            "SETUP_SHIFT:SHT", "SETUP_SECTION:SEC", "SETUP_EMPLOYEETYPE:EMT", "SETUP_SALARYGROUP:SLG" };
 
         [Fact]
         public void NewEmployee_IsHired_AndAFirstNameIsRequired()
@@ -198,18 +199,25 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 string[] form = { P + "SaveChanges", "Save", P + "txt_EmployeeCode", k, P + "txt_FirstName", "", P + "txt_LastName", "Hire", P + "txt_FName", "Father",
                     P + "txt_POB", "Town", P + "ddlGender", k, P + "ddlMaritalStatus", k, P + "ddlReligion", k, P + "txt_PermAddress", "Street", P + "ddlPreCity", k,
                     P + "ddlPreCountry", k, P + "txt_Email", "new@example.com", P + "txt_Mobile", "555", P + "txt_NIC", "42", P + "rdc_LeaveGroup", k,
-                    P + "rdc_AccessGroup", "1", P + "rdc_ContractType", k, P + "ddlJobPosition", k };
+                    P + "rdc_AccessGroup", "1", P + "rdc_ContractType", k, P + "ddlJobPosition", k, P + "ddlLocation", k, P + "ddlDepartment", k, P + "ddlShift", k,
+                    P + "ddlSection", k, P + "ddlEmployeeType", k, P + "ddlSalaryGroup", k, P + "rdc_Calender_Period", "12", P + "txt_GrossSalary", "1000", P + "txt_CPName", "Contact" };
                 site.PostBack(P + "SaveChanges", form);
                 Assert.Equal("Please Enter Applicant First Name", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
                 form[5] = "New";
                 site.PostBack(P + "SaveChanges", form);
                 Assert.Equal("Record Saved Successfully", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
                 Assert.Equal(1, Site.Exec("UPDATE SETUP_EMPLOYEE SET EMP_LASTNAME = 'Hire' WHERE EMP_CODE = '" + k + "' AND EMP_FIRSTNAME = 'New' AND GEN_ID = '" + k + "' AND LVG_ID = '" + k + "'"));
+                Assert.Equal(1, Site.Exec("UPDATE SETUP_EMPLOYEEPLACEMENT SET PL_PERIOD = 12 WHERE PL_EMPLOYEE = '" + k + "' AND PL_PERIOD = 12 AND PL_LOCATION = '" + k + "' AND PL_DEPARTMENT = '" + k + "' AND EMP_ID IN (SELECT EMP_ID FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "')"));
             }
             finally
             {
                 Site.Exec("DELETE FROM RECT_CONTRACT WHERE JD_ID = '" + k + "'");
                 Site.Exec("DELETE FROM AUDIT_HRMSLOGDATA WHERE add_empcode = '" + k + "'");
+                // The employee, placement and salary master are stored with their sync log and mirrored (sal_master...).
+                foreach (string t in new[] { "HRMS_SYNCLOG:HSL_spkname1", "HRMS_SYNCING:HSL_spkname1", "sal_master:sm_semployee", "empbasic_employee:em_semployee", "empbasic_placement:PL_SEMPLOYEE" })
+                    Site.Exec("DELETE FROM " + t.Split(':')[0] + " WHERE " + t.Split(':')[1] + " = '" + k + "'");
+                foreach (string t in new[] { "SETUP_EMPLOYEEPLACEMENT", "PAYROLL_SALMASTER", "SETUP_EMP_CONTACTPERSON" })
+                    Site.Exec("DELETE FROM " + t + " WHERE EMP_ID IN (SELECT EMP_ID FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "')");
                 Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "'");
                 foreach (string l in Lookups) Site.Exec("DELETE FROM " + l.Split(':')[0] + " WHERE " + l.Split(':')[1] + "_ID = '" + k + "'");
             }
