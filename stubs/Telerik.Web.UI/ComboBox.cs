@@ -83,6 +83,9 @@ namespace Telerik.Web.UI
         string customText;
         // A value chosen before the items it names are bound: the next DataBind chooses it.
         string cachedValue;
+        // This request's post changed the choice: the text shown stays when the selection is cleared or
+        // a text no item has is set afterwards, as with the real control.
+        bool choicePosted;
 
         public RadComboBox() : base(HtmlTextWriterTag.Select) { items = new RadComboBoxItemCollection(this); }
 
@@ -109,7 +112,8 @@ namespace Telerik.Web.UI
             }
             set
             {
-                customText = null;
+                string kept = value < 0 && choicePosted ? Text : null;
+                customText = string.IsNullOrEmpty(kept) ? null : kept;
                 for (int i = 0; i < items.Count; i++) items[i].Selected = i == value;
             }
         }
@@ -134,7 +138,7 @@ namespace Telerik.Web.UI
             {
                 RadComboBoxItem item = items.FindItemByText(value);
                 SelectedIndex = item == null ? -1 : item.Index;
-                if (item == null && AllowCustomText && !string.IsNullOrEmpty(value)) customText = value;
+                if (item == null && (AllowCustomText || choicePosted)) customText = string.IsNullOrEmpty(value) ? null : value;
             }
         }
 
@@ -225,6 +229,14 @@ namespace Telerik.Web.UI
         protected override void RenderContents(HtmlTextWriter writer)
         {
             int selected = SelectedIndex;
+            if (customText != null)
+            {
+                writer.AddAttribute(HtmlTextWriterAttribute.Value, customText);
+                writer.AddAttribute(HtmlTextWriterAttribute.Selected, "selected");
+                writer.RenderBeginTag(HtmlTextWriterTag.Option);
+                writer.WriteEncodedText(customText);
+                writer.RenderEndTag();
+            }
             for (int i = 0; i < items.Count; i++)
             {
                 writer.AddAttribute(HtmlTextWriterAttribute.Value, items[i].Value ?? string.Empty);
@@ -246,12 +258,12 @@ namespace Telerik.Web.UI
             {
                 if (posted == Text) return false;
                 Text = posted;
-                return true;
+                return choicePosted = true;
             }
             postedValue = posted;
             if (item == null || item.Index == SelectedIndex) return false;
             SelectedIndex = item.Index;
-            return true;
+            return choicePosted = true;
         }
 
         void IPostBackDataHandler.RaisePostDataChangedEvent()

@@ -159,6 +159,31 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Contains(">Moving abroad</textarea>", html);
         }
 
+        /// <summary>An employee chosen from the clearance combo (his details filled in) is sent for clearance to the employee
+        /// selected in the list: one row of his code stored; with no one selected it is refused.</summary>
+        [Theory]
+        [InlineData(true, "Record Saved Successfully", 1)]
+        [InlineData(false, "Please Select Atleast One Employee", 0)]
+        public void ClearanceSaved(bool selectClearer, string message, int rows)
+        {
+            Site.Exec("DELETE FROM EMP_CLEARANCE WHERE Emp_Code = 'UX24C'");
+            Site.Exec("DELETE FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = 'UX24C'");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD, PL_DEPARTMENT, PL_DESIGNATION) VALUES ('UX24C', '1', 'UX24D', 'UX24N')");
+            JobSetups();
+            Site.Exec("INSERT IGNORE INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID, EMP_NIC, EMP_JOINDATE) VALUES ('UX24C', 'UX24C', 'Clear', 'Leaver', '1', '12345-1234567-1', '2020-01-01'), ('UX24H', 'UX24H', 'Clear', 'Head', '1', NULL, '2020-01-01')");
+            string token;
+            Site site = SignedIn(out token);
+            string html = Open(site, "csp/EmployeeClearance.aspx?M=4&S=0", token);
+            string leaver = System.Net.WebUtility.HtmlDecode(System.Text.RegularExpressions.Regex.Match(html, "<option value=\"([^\"]*\\[UX24C\\][^\"]*)\"").Groups[1].Value);
+            string head = System.Net.WebUtility.HtmlDecode(System.Text.RegularExpressions.Regex.Match(html.Substring(html.IndexOf("_lsbEmployee")), "<option value=\"([^\"]*\\[UX24H\\][^\"]*)\"").Groups[1].Value);
+            site.PostBack(Content + "txt_CardNo", Content + "txt_CardNo", leaver);
+            Assert.Contains("value=\"12345-1234567-1\"", site.Html);
+            site.PostBack(Content + "SaveChanges", Content + "Rdp_ResignationDate$dateInput", "2026-12-01", Content + "Rdp_LastWorkingDay$dateInput", "2026-12-31",
+                Content + "ddl_ReasonForLeaving", "LT01", Content + "lsbEmployee", selectClearer ? head : "");
+            Assert.Equal(message, site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+            Assert.Equal((long)rows, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM EMP_CLEARANCE WHERE Emp_Code = 'UX24C' AND EmpAct_Code = 'UX24H' AND ClrReason = 'LT01' AND ClrLstDay = '2026-12-31'")));
+        }
+
         [Theory]
         [InlineData("jp/OrgChart.aspx?M=0&S=2&Report=DEPT")]
         [InlineData("csp/EmployeeClearance.aspx?M=4&S=0")]
