@@ -409,10 +409,10 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         }
 
         /// <summary>The scheduled evaluations of the form for this year (the user's own, or all where offered), searched.</summary>
-        static Site Scheduled(int id, string which = "rbMyAssessment")
+        static Site Scheduled(int id, string which = "rbMyAssessment", int year = 0)
         {
             Site site = Open("pem/ScheduledEvaluations.aspx?M=2&S=2");
-            site.PostBack(P + "btnRefresh", P + "ddlAssessmentForm", id.ToString(), P + "ddl_Year", DateTime.Now.Year.ToString(), P + "Assessments", which);
+            site.PostBack(P + "btnRefresh", P + "ddlAssessmentForm", id.ToString(), P + "ddl_Year", (year == 0 ? DateTime.Now.Year : year).ToString(), P + "Assessments", which);
             return site;
         }
 
@@ -443,6 +443,45 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Assert.Contains("<td>Quality " + key + "</td><td>4.0000</td><td>Very Good</td>", site.Html);
             }
             finally { Unschedule(key, id); }
+        }
+
+        // A target section of the evaluation (opened from the schedule) shows the candidate's targets for the year in the
+        // target control (the drop-down one when the system parameter AllowDropDownInT&A is on); the assessor's remarks
+        // written on a target are stored on it.
+        [Theory]
+        [InlineData("No", "TB_ObjtDt_HODRemarks", true)]
+        [InlineData("Yes", "txt_HODRemarks", false)]
+        public void Evaluation_TargetSection_AssessorRemarksOnTargetStored(string dropDowns, string field, bool ofForm)
+        {
+            string key = NewKey();
+            int id = new Random().Next(20000, 32000) * 2;
+            Schedule(key, id, "UXT1", 2020);
+            Site.Exec("UPDATE PRFM_ASMNTPLNSECTION SET ENTREF_ID = 1 WHERE PLNSCT_ID = " + id);
+            Site.Exec("INSERT INTO SETUP_CALENDER_PERIOD (CLP_ID, CLP_DATESTART, CLP_DATEEND) VALUES (" + id + ", '2020-12-01', '2020-12-31')");
+            Site.Exec("UPDATE SETUP_EMPLOYEEPLACEMENT SET PL_PERIOD = " + id + " WHERE EMP_ID = '" + key + "'");
+            Site.Exec("INSERT INTO PRFM_OBJECTIVES (OBJT_ID, CPY_ID, EMP_ID, OBJT_YEAR, PLN_ID) VALUES (" + id + ", 1, '" + key + "', 2020, " + (ofForm ? id.ToString() : "NULL") + ")");
+            Site.Exec("INSERT INTO PRFM_OBJTDETAIL (OBJTDT_ID, OBJT_ID, CPY_ID, OBJTDT_MILESTONE) VALUES (" + id + ", " + id + ", 1, 'Deliver " + key + "')");
+            Site.Exec("INSERT INTO SYS_SYSTEMPARMS (SysPrm_Code, SysPrm_RefData) VALUES ('AllowDropDownInT&A', '" + dropDowns + "')");
+            try
+            {
+                Site site = Scheduled(id, year: 2020);
+                site.PostBack(P + Regex.Match(site.Html, @"RadGrid1\$ctl\d+\$ctl\d+(?=&#39;,&#39;&#39;\)"">Evaluate<)").Value);
+                site.PostBack(Regex.Match(site.Html, @"[\w$]+RadGrid1\$[\w$]+(?=&#39;,&#39;&#39;\)"">Select<)").Value);
+                Assert.Contains("Deliver " + key, site.Html);
+                site.PostBack(Regex.Match(site.Html, @"[\w$]+GridView1\$[\w$]+(?=&#39;,&#39;&#39;\)"">Edit<)").Value);
+                string row = Regex.Match(site.Html, @"[\w$]+GridView1\$[\w$]+\$(?=" + field + ")").Value;
+                site.PostBack(Regex.Match(site.Html, @"[\w$]+GridView1\$[\w$]+(?=&#39;,&#39;&#39;\)"">Save<)").Value, row + field, "Met " + key);
+                Assert.Equal("Met " + key, Scalar("SELECT OBJTDT_HODREMARKS FROM PRFM_OBJTDETAIL WHERE OBJTDT_ID = " + id));
+                Assert.Contains("Met " + key, site.Html);
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM SYS_SYSTEMPARMS WHERE SysPrm_Code = 'AllowDropDownInT&A'");
+                Site.Exec("DELETE FROM SETUP_CALENDER_PERIOD WHERE CLP_ID = " + id);
+                Site.Exec("DELETE FROM PRFM_OBJTDETAIL WHERE OBJT_ID IN (SELECT OBJT_ID FROM PRFM_OBJECTIVES WHERE EMP_ID = '" + key + "')");
+                Site.Exec("DELETE FROM PRFM_OBJECTIVES WHERE EMP_ID = '" + key + "'");
+                Unschedule(key, id);
+            }
         }
 
         // A performance administrator who is not the stage's assessor is offered the assessor box from the list; the

@@ -35,6 +35,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
             if (!(Page.IsPostBack))
             {
                 PopulateEmployee();                
+                PopulateYear();
             }
 
         }

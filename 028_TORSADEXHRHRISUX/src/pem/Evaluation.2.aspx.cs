@@ -214,8 +214,8 @@ namespace TORSADEX.HR.HRIS.UX.pem
                     }
                     else if (this.DefineTargetUCddw.Visible == true)
                     {
-                        DefineTargetUserControl1.SetValues(_empID, _strYear, _SelfStage, "Current", _IsRating, Convert.ToInt32(Request.QueryString["p"].ToString()), _MultiReview);
-                        DefineTargetUserControl1.Retrieve();
+                        DefineTargetUCddw.SetValues(_empID, _strYear, _SelfStage, "Current", _IsRating);
+                        DefineTargetUCddw.Retrieve();
                     }
                     Utilities.Title = _strYear;
                 }
@@ -235,8 +235,8 @@ namespace TORSADEX.HR.HRIS.UX.pem
                     }
                     else if (this.DefineTargetUCddw.Visible == true)
                     {
-                        DefineTargetUserControl1.SetValues(_empID, _strYear, _SelfStage, "Current", _IsRating, Convert.ToInt32(Request.QueryString["p"].ToString()), _MultiReview);
-                        DefineTargetUserControl1.Retrieve();
+                        DefineTargetUCddw.SetValues(_empID, _strYear, _SelfStage, "Current", _IsRating);
+                        DefineTargetUCddw.Retrieve();
                     }
                     // The title is one year after the query-string Year. "Year" must therefore be
                     // numeric, or Convert.ToInt32 throws and the catch below reports it.
