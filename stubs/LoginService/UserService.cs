@@ -1,6 +1,6 @@
 // Stand-in for the sign-in service (LoginService/UserService.asmx), an outside server that can't be had.
 // It signs in the program's own users (ADMIN_USERS, password as the ADMIN module stores it), issues a
-// random token per sign-in kept in memory, and gives every signed-in user all module menus.
+// random token per sign-in kept in memory, and gives every signed-in user every menu the program checks.
 using System;
 using System.Collections.Concurrent;
 using System.Configuration;
@@ -16,8 +16,53 @@ namespace LoginService
     {
         private static readonly ConcurrentDictionary<string, string> tokens = new ConcurrentDictionary<string, string>();
 
-        private static readonly string[] menus = { "mnuPersonnel", "mnuJobProfile", "mnuRecruitment", "mnuPerformance", "mnuTraining",
-            "mnuCorrespondance", "mnuWorkFlow", "mnuEss", "mnuFeedBack", "mnuDisciplinary" };
+        // Every menu physical name the program checks: the module menus (Mainindex, MainPage.Master, DashBoard)
+        // and each name UXUtilities.ShowMenus passes to IsAuthorizeMenu for a screen link of a left menu.
+        private static readonly string[] menus = {
+            "mnuPersonnel", "mnuJobProfile", "mnuRecruitment", "mnuPerformance", "mnuTraining",
+            "mnuCorrespondance", "mnuWorkFlow", "mnuEss", "mnuFeedBack", "mnuDisciplinary", "mnuAttendanceModule",
+            "mnuReimModule", "mnuAccessGroup", "mnuAlertConfiguration", "mnuAnnouncement",
+            "mnuAnnouncementListing", "mnuAppraisal", "mnuAsmntForm", "mnuAsmntTaskManagement", "mnuAsmntTraining",
+            "mnuAssesmentComment", "mnuAssessmentPlan", "mnuAssessmentSummary", "mnuAssignJD", "mnuAttFlashBox",
+            "mnuAttendanceSheetReport", "mnuBellCurve", "mnuBenefitInfo", "mnuBenefitInfoReport",
+            "mnuBudgetedPositions", "mnuBudgetedPositionsDesignations", "mnuCDT", "mnuCandidate",
+            "mnuCandidateComparison", "mnuCandidateHistory", "mnuCandidateListing", "mnuCity", "mnuClearanceForm",
+            "mnuCompensationDetail", "mnuCompensationSummary", "mnuCompetency", "mnuCompletion", "mnuContract",
+            "mnuContractType", "mnuCountry", "mnuCourse", "mnuCourseCal", "mnuCourseCat", "mnuCourseLevel",
+            "mnuCourseLst", "mnuCourseType", "mnuCustomCardType", "mnuDefineCat", "mnuDefineMarkTargets",
+            "mnuDepartment", "mnuDepartmentList", "mnuDepartmentWisePlan", "mnuDeploymentStatus", "mnuDesignation",
+            "mnuDivingInfoReport", "mnuDocAssignRights", "mnuDocCategory", "mnuDocmentUpload",
+            "mnuDocumentDownload", "mnuDocumentManager", "mnuDocuments", "mnuDownloadCandidate",
+            "mnuDrivinglicenseInfo", "mnuEarningDeductionReport", "mnuEmpEnrollment", "mnuEmpExpInfo",
+            "mnuEmpGrade", "mnuEmpGroup", "mnuEmpIdentification", "mnuEmpTracking", "mnuEmpType", "mnuEmployee",
+            "mnuEmployeeCard", "mnuEmployeeClearance", "mnuEmployeeData", "mnuEmployeeDetailReport",
+            "mnuEmployeeFeedBack", "mnuEmployeeProfile", "mnuEmployeeRecord", "mnuEmployeeSyncInfo",
+            "mnuEmploymentInfo", "mnuEmploymentInfoReport", "mnuEmrContact", "mnuEnrollment", "mnuEssAnnouncement",
+            "mnuEssBenefitInfo", "mnuEssReports", "mnuEssprofile", "mnuEvalForm", "mnuEvaluation",
+            "mnuEvaluationLst", "mnuEvaluationSummary", "mnuEvlFormType", "mnuEvlSection", "mnuExirInterview",
+            "mnuExpatriatEmployee", "mnuExternalPhoneDir", "mnuExternalPhoneDirListing", "mnuFamilyInfo",
+            "mnuFamilyInfoReport", "mnuFunctionalArea", "mnuGenerateLetters", "mnuGrpJPReports",
+            "mnuGrpPrfmReports", "mnuGrpRecReports", "mnuGrpTndReports", "mnuHRMSAUDITLOG", "mnuHealthHis",
+            "mnuHiring", "mnuHiringRequest", "mnuHrFeedBack", "mnuImportCandidate", "mnuInstitute",
+            "mnuInternalPhoneDir", "mnuJDDetail", "mnuJDHierarchy", "mnuJPListing", "mnuJPSetup", "mnuJobOffer",
+            "mnuJobPosition", "mnuJobRequestStatus", "mnuJobTitle", "mnuJoiningReport",
+            "mnuLeaveApplicationDetail", "mnuLeaveDetail", "mnuLeaveTemplateReport", "mnuLevGroup", "mnuLevInfo",
+            "mnuLoanDetail", "mnuLoanInfoReport", "mnuLocation", "mnuManageCandidate", "mnuManualAttendance",
+            "mnuMyAssessments", "mnuMyDocument", "mnuNewEmployee", "mnuNewEvaluation", "mnuNewHiringReq",
+            "mnuNewJobPosition", "mnuNewRecd", "mnuNewWF", "mnuPEvl", "mnuPMRptCapbtyRevw", "mnuPMRptCompn",
+            "mnuPMRptPrfmMgtFrm", "mnuPPerfEvaluations", "mnuPassportInfo", "mnuPassportInfoReport",
+            "mnuPasswordManagement", "mnuPaySlipReport", "mnuPerReports", "mnuPerformanceTargets",
+            "mnuPermDeptComparision", "mnuPermRPAppGanttChart", "mnuPermRPTransactionStatus", "mnuPersonalInfo",
+            "mnuPersonalInfoReport", "mnuPhoneDirectory", "mnuPlacementInfo", "mnuPlacementInfoReport",
+            "mnuPrSetup", "mnuPrimaryContact", "mnuPrimaryContactReport", "mnuProject", "mnuProvidentFund",
+            "mnuQLFGrade", "mnuQualification", "mnuQualificationInfo", "mnuQualificationInfoReport",
+            "mnuRSContract", "mnuRecommendation", "mnuRectSetup", "mnuRefrenceEss", "mnuRejectionReason",
+            "mnuReligion", "mnuReqTracking", "mnuRptJobPosition", "mnuScheduleEvaluations", "mnuScheduling",
+            "mnuSecondaryContact", "mnuSecondaryContactReport", "mnuSection", "mnuSetupPM", "mnuSetupTD",
+            "mnuSetups", "mnuShift", "mnuSkillInfo", "mnuSkills", "mnuTCH", "mnuTR", "mnuTargetStatus",
+            "mnuTargetsAchv", "mnuTemplate", "mnuTemplateDetail", "mnuTemplateFieldListing", "mnuTemplateStatus",
+            "mnuTemplateStatusReport", "mnuThirdPartyCandidate", "mnuTrainBudget", "mnuTrainComp",
+            "mnuTrainingNomination", "mnuTrainingPlan", "mnuWFListing" };
 
         private const string UserQuery = "SELECT USER_ID AS USR_ID, CONCAT_WS(' ', USER_FIRST_NAME, USER_LAST_NAME) AS UST_FULLNAME, USER_EMAIL AS USR_EMAIL FROM ADMIN_USERS";
 
