@@ -45,7 +45,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         [InlineData("NewRecommendation.aspx?M=3&S=0", "RDC_DEPARTMENTS")]
         [InlineData("OffDaysDetails.aspx", "myTable")]
         [InlineData("pem/PerformanceDocuments.aspx?M=2&S=2", "btnUpload")]
-        [InlineData("Performance_Management.aspx?M=2&S=0", ">Performance Management<")]
+        [InlineData("pem/index.aspx?M=2&S=0", ">Performance Management<")]
         [InlineData("Pers/PersonnelIndex.aspx?M=5&S=0", ">Personnel<")]
         [InlineData("ParameterForm_Personalinfo.aspx", ">Personal Info<")]
         [InlineData("RandomFeedBack.aspx?M=3&S=0", "btnsubmit")]

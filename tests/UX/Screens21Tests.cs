@@ -33,7 +33,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         [InlineData("Pers/WorkingFrom.aspx?M=5&S=0", "MTWF", "SETUP_MT_WORKFROM")]
         [InlineData("tnd/TrainingCostHead.aspx?M=3&S=0", "TCH", "SETUP_TRAININGCOSTHEAD")]
         [InlineData("rec/RejectionReason.aspx?M=1&S=0", "RJR", "SETUP_REJECTIONREASON")]
-        [InlineData("Training_Resource.aspx?M=3&S=0", "TR", "SETUP_TRAININGRESOURCE")]
+        [InlineData("tnd/TrainingResource.aspx?M=3&S=0", "TR", "SETUP_TRAININGRESOURCE")]
         [InlineData("jp/Skills.aspx?M=0&S=0", "SKL", "SETUP_SKILLS", "SKL_DESCRIPTION", "Welding")]
         public void CodeTitleScreen_AddsRecord_EmptyTitleRefused(string path, string prefix, string table, params string[] more)
         {
@@ -107,7 +107,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             string name = "Ux Form " + Guid.NewGuid().ToString("N").Substring(0, 6).ToUpper();
             try
             {
-                Site site = Open("Templates.aspx?M=6&S=1");
+                Site site = Open("WF/Template.aspx?M=6&S=1");
                 site.PostBack(P + "RadTabStrip1", "__EVENTARGUMENT", "1");
                 site.PostBack(P + "SaveChanges", P + "TMP_NAME", name, P + "TMP_ACTIVE", "on");
                 Assert.Equal("Record saved Successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));

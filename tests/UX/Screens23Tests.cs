@@ -46,7 +46,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         [InlineData("Ess/View_Manualtimesheet_Req.aspx?M=7&S=0")]
         [InlineData("Ess/ViewEmpClearance.aspx?M=7&S=7")]
         [InlineData("Ess/ViewEmpStatusChange.aspx?M=7&S=0")]
-        [InlineData("Ess/ViewLeaveApplicationMonths.aspx?M=7&S=0")]
+        [InlineData("Ess/LeaveApplicationDetail.aspx?M=7&S=0")]
         [InlineData("Ess/ViewProRec.aspx?M=7&S=0")]
         [InlineData("Ess/WebForm1.aspx?M=7&S=0")]
         [InlineData("Pers/AssignJD.aspx?M=5&S=1")]
@@ -183,7 +183,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         [InlineData("Pers/ReportSelectionCriteria.aspx?M=5&S=4&ReportName=DeploymentStatus", "btn_preview", "DeploymentStatus")]
         [InlineData("Pers/EmpTraining.aspx?M=5&S=4&ReportName=EmpTraining", "btn_preview", "EmpTraining")]
         [InlineData("Pers/DepartmentList.aspx?M=5&S=4", "rdbtnSubmitt", "")]
-        [InlineData("Ess/ViewLeaveApplicationMonths.aspx?M=7&S=5", "btnView", "LeaveApplicationDetail", "rdp_Date$dateInput", "2026-01-01", "toDate$dateInput", "2026-12-31")]
+        [InlineData("Ess/LeaveApplicationDetail.aspx?M=7&S=5", "btnView", "LeaveApplicationDetail", "rdp_Date$dateInput", "2026-01-01", "toDate$dateInput", "2026-12-31")]
         [InlineData("Pers/Empdetail.aspx?M=6&S=4", "btnView1", "rptEmpDetail")]
         [InlineData("Ess/TemplateStatus.aspx?M=7&S=5", "btnView", "TemplateStatus", "rdp_Date$dateInput", "2026-01-01", "toDate$dateInput", "2026-12-31")]
         public void ReportOpened(string path, string button, string report, params string[] fields)
