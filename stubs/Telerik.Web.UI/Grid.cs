@@ -84,6 +84,19 @@ namespace Telerik.Web.UI
 
     public partial class GridColumnCollection : List<GridColumn> { }
 
+    /// <summary>Row selection: with AllowRowSelect a row clicked is selected (see RadGrid.RaisePostBackEvent).</summary>
+    public partial class GridClientSelectingSettings
+    {
+        public bool AllowRowSelect { get; set; }
+    }
+
+    public partial class GridClientSettings
+    {
+        readonly GridClientSelectingSettings selecting = new GridClientSelectingSettings();
+        [PersistenceMode(PersistenceMode.InnerProperty)]
+        public GridClientSelectingSettings Selecting { get { return selecting; } }
+    }
+
     public partial class GridCommandItemSettings
     {
         public bool ShowAddNewRecordButton { get; set; } = true;
@@ -104,7 +117,13 @@ namespace Telerik.Web.UI
         public object DataItem { get; internal set; }
         public virtual bool IsInEditMode { get { return false; } }
         public bool Edit { get; set; }
-        public bool Selected { get; set; }
+        internal bool selected;
+        /// <summary>Selecting a row of the grid's own table is kept across post-backs (the grid's selection), one row at a time.</summary>
+        public bool Selected
+        {
+            get { return selected; }
+            set { selected = value; if (this is GridDataItem && ItemIndex >= 0 && OwnerTableView == OwnerTableView.OwnerGrid.MasterTableView) OwnerTableView.OwnerGrid.Select(this, value); }
+        }
         int IDataItemContainer.DataItemIndex { get { return ItemIndex; } }
         int IDataItemContainer.DisplayIndex { get { return ItemIndex; } }
 
@@ -222,7 +241,7 @@ namespace Telerik.Web.UI
                     dataKeyValues.Add(keys);
                     GridDataItem item = new GridDataItem(this, items.Count, items.Count % 2 == 0 ? GridItemType.Item : GridItemType.AlternatingItem);
                     item.Edit = editIndexes.Contains(items.Count);
-                    item.Selected = OwnerGrid.SelectedRows.Contains(items.Count);
+                    item.selected = OwnerGrid.SelectedRows.Contains(items.Count) && this == OwnerGrid.MasterTableView;
                     item.DataItem = record;
                     items.Add(item);
                     AddItem(item);
@@ -321,6 +340,9 @@ namespace Telerik.Web.UI
         public bool AllowPaging { get; set; }
         public int PageSize { get; set; } = 10;
         public bool AutoGenerateColumns { get; set; }
+        readonly GridClientSettings clientSettings = new GridClientSettings();
+        [PersistenceMode(PersistenceMode.InnerProperty)]
+        public GridClientSettings ClientSettings { get { return clientSettings; } }
 
         public List<GridDataItem> SelectedItems { get { return Items.FindAll(i => i.Selected); } }
 
@@ -334,6 +356,8 @@ namespace Telerik.Web.UI
         public event GridCommandEventHandler DeleteCommand;
         public event GridCommandEventHandler CancelCommand;
         public event GridPageChangedEventHandler PageIndexChanged;
+        public event EventHandler DataBound;
+        public event EventHandler SelectedIndexChanged;
 
         /// <summary>The row a Select command chose, kept across post-backs as the grid keeps its selection.</summary>
         internal List<int> SelectedRows
@@ -346,25 +370,67 @@ namespace Telerik.Web.UI
             get { List<int> list = ViewState["EditIndexes"] as List<int>; if (list == null) ViewState["EditIndexes"] = list = new List<int>(); return list; }
         }
 
+        internal void Select(GridItem item, bool value)
+        {
+            if (value) { foreach (GridDataItem other in Items) if (other != item) other.selected = false; SelectedRows.Clear(); SelectedRows.Add(item.ItemIndex); }
+            else SelectedRows.Remove(item.ItemIndex);
+        }
+
         internal void OnItemCreated(GridItemEventArgs e) { if (ItemCreated != null) ItemCreated(this, e); }
         internal void OnItemDataBound(GridItemEventArgs e) { if (ItemDataBound != null) ItemDataBound(this, e); }
 
         /// <summary>Asks the page for data again and builds the rows.</summary>
         public void Rebind() { Bind(GridRebindReason.ExplicitRebind); }
 
-        /// <summary>A post-back aimed at the grid itself asks the page for its data again.</summary>
-        public void RaisePostBackEvent(string eventArgument) { Rebind(); }
+        /// <summary>
+        /// A post-back aimed at the grid itself asks the page for its data again; a row clicked (RowClick:index, rendered
+        /// on each row when row selection is on in ClientSettings) selects that row instead and raises SelectedIndexChanged.
+        /// </summary>
+        public void RaisePostBackEvent(string eventArgument)
+        {
+            int row;
+            if (eventArgument == null || !eventArgument.StartsWith(RowClickArgument) || !int.TryParse(eventArgument.Substring(RowClickArgument.Length), out row)) { Rebind(); return; }
+            if (row < 0 || row >= Items.Count) return;
+            Items[row].Selected = true;
+            ShowSelectedRow(Items[row]);
+            if (SelectedIndexChanged != null) SelectedIndexChanged(this, EventArgs.Empty);
+        }
+
+        const string RowClickArgument = "RowClick:";
+
+        /// <summary>
+        /// What the pages' row-selected scripts do in the browser (this stand-in runs none): the page's text boxes and
+        /// labels named as the grid's columns show the cells of the row clicked.
+        /// </summary>
+        void ShowSelectedRow(GridDataItem item)
+        {
+            foreach (GridColumn column in Columns)
+            {
+                ITextControl box = column.Key == null ? null : NamingContainer.FindControl(column.Key) as ITextControl;
+                if (box != null && box != (object)this) box.Text = System.Web.HttpUtility.HtmlDecode(item[column.Key].Text).Replace('\u00a0', ' ').Trim();
+            }
+        }
+
+        protected override void OnPreRender(EventArgs e)
+        {
+            base.OnPreRender(e);
+            if (!built && NeedDataSource != null) Bind(GridRebindReason.InitialLoad);
+            if (ClientSettings.Selecting.AllowRowSelect)
+                foreach (GridDataItem item in Items) item.Attributes["onclick"] = Page.ClientScript.GetPostBackEventReference(this, RowClickArgument + item.ItemIndex);
+        }
 
         public override void DataBind()
         {
             OnDataBinding(EventArgs.Empty);
             Build();
+            if (DataBound != null) DataBound(this, EventArgs.Empty);
         }
 
         void Bind(GridRebindReason reason)
         {
             if (NeedDataSource != null) NeedDataSource(this, new GridNeedDataSourceEventArgs(reason));
             Build();
+            if (DataBound != null) DataBound(this, EventArgs.Empty);
         }
 
         void Build()
@@ -398,12 +464,6 @@ namespace Telerik.Web.UI
             }
         }
 
-        protected override void OnPreRender(EventArgs e)
-        {
-            base.OnPreRender(e);
-            if (!built && NeedDataSource != null) Bind(GridRebindReason.InitialLoad);
-        }
-
         internal void OnItemCommand(GridCommandEventArgs e)
         {
             if (ItemCommand != null) ItemCommand(this, e);
@@ -434,7 +494,7 @@ namespace Telerik.Web.UI
                     EditIndexes.Clear(); masterTableView.IsItemInserted = false; Rebind();
                     break;
                 case SelectCommandName:
-                    if (e.Item.ItemIndex >= 0) { SelectedRows.Clear(); SelectedRows.Add(e.Item.ItemIndex); e.Item.Selected = true; }
+                    if (e.Item.ItemIndex >= 0) e.Item.Selected = true;
                     break;
                 case PageCommandName:
                     int page = Convert.ToInt32(e.CommandArgument);

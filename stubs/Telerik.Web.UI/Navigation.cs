@@ -14,7 +14,11 @@ namespace Telerik.Web.UI
         public RadTab() { }
         public RadTab(string text) { Text = text; }
         public RadTab(string text, string value) { Text = text; Value = value; }
-        public bool Selected { get; set; }
+        bool selected;
+        static long clock;
+        internal long SelectedAt;
+        /// <summary>The tab selected last is the strip's selected one, as selecting a tab deselects the others.</summary>
+        public bool Selected { get { return selected; } set { selected = value; if (value) SelectedAt = System.Threading.Interlocked.Increment(ref clock); } }
         public string PageViewID { get; set; }
         public string NavigateUrl { get; set; }
     }

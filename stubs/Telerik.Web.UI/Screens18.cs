@@ -43,9 +43,10 @@ namespace Telerik.Web.UI
         /// <summary>A tab the page selects (tab.Selected = true) becomes the strip's selected tab, as with the real strip.</summary>
         protected override object SaveViewState()
         {
-            int current = SelectedIndex;
+            int current = SelectedIndex, last = -1;
             for (int i = 0; i < Tabs.Count; i++)
-                if (Tabs[i].Selected && i != current) { SelectedIndex = i; break; }
+                if (Tabs[i].Selected && (last < 0 || Tabs[i].SelectedAt > Tabs[last].SelectedAt)) last = i;
+            if (last >= 0 && last != current) SelectedIndex = last;
             return base.SaveViewState();
         }
 
