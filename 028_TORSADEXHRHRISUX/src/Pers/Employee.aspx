@@ -270,5 +270,5 @@
 <telerik:RadPageView ID="rdpv_Training" runat="server"></telerik:RadPageView>
 <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel15" runat="server"></telerik:RadAjaxLoadingPanel>
 <telerik:RadAjaxPanel ID="RadAjaxPanel15" runat="server"></telerik:RadAjaxPanel>
-<telerik:RadGrid ID="raddgvTraining" runat="server" OnDataBound="raddgvTraining_DataBound"></telerik:RadGrid>
+<telerik:RadGrid ID="raddgvTraining" runat="server" OnItemDataBound="raddgvTraining_DataBound"></telerik:RadGrid>
 </asp:Content>

@@ -15,8 +15,8 @@
 <asp:TextBox ID="txtProblemHindering" runat="server" />
 <asp:LinkButton ID="btnSaveComments" runat="server" Text="btnSaveComments" />
 <asp:Label ID="Label1" runat="server" />
-<telerik:RadGrid ID="grdProblemsHindering" runat="server" OnItemCommand="grdProblemsHindering_ItemCommand" OnDataBound="grdProblemsHindering_DataBound"></telerik:RadGrid>
+<telerik:RadGrid ID="grdProblemsHindering" runat="server" OnItemCommand="grdProblemsHindering_ItemCommand" OnItemDataBound="grdProblemsHindering_DataBound"></telerik:RadGrid>
 <asp:Label ID="Label2" runat="server" />
-<telerik:RadGrid ID="grdComments" runat="server" OnItemCommand="grdComments_ItemCommand" OnDataBound="grdComments_DataBound"></telerik:RadGrid>
+<telerik:RadGrid ID="grdComments" runat="server" OnItemCommand="grdComments_ItemCommand" OnItemDataBound="grdComments_DataBound"></telerik:RadGrid>
 <asp:LinkButton ID="btnSaveSummary" runat="server" Text="btnSaveSummary" OnClick="btnSaveSummary_Click" />
 </form></body></html>

@@ -50,5 +50,5 @@
 <asp:Button ID="btnSend" runat="server" Text="btnSend" />
 <asp:TextBox ID="txtTo" runat="server" />
 <asp:Label ID="lblLoginName" runat="server" />
-<telerik:RadGrid ID="RadGrid2" runat="server" OnSelectedIndexChanged="RadGrid2_SelectedIndexChanged" AutoPostBack="true"></telerik:RadGrid>
+<telerik:RadGrid ID="RadGrid2" runat="server" OnSelectedIndexChanged="RadGrid2_SelectedIndexChanged"><ClientSettings><Selecting AllowRowSelect="true" /></ClientSettings></telerik:RadGrid>
 </asp:Content>
