@@ -778,8 +778,8 @@ public partial class ManageCandidate : BaseClass
                string _date_from = _calApplyDate.Substring(9, 10);
                string _date_to = _calApplyDate.Substring(26, 10);
 
-               _dtFromDate = Convert.ToDateTime( _date_from);
-               _dtToDate = Convert.ToDateTime( _date_to);
+               _dtFromDate = DateTime.ParseExact(_date_from, "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture);
+               _dtToDate = DateTime.ParseExact(_date_to, "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture);
             }
 
             string _backEnd = "";
@@ -1132,8 +1132,8 @@ public partial class ManageCandidate : BaseClass
                 _applydate = DateTime.Now;
                 _applydate = _applydate.AddDays(0);
                 _date = _applydate.ToString("dd/MM/yyyy");
-                rdp_FromDate.SelectedDate = Convert.ToDateTime(_date);
-                rdp_ToDate.SelectedDate = Convert.ToDateTime(_date);
+                rdp_FromDate.SelectedDate = DateTime.ParseExact(_date, "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture);
+                rdp_ToDate.SelectedDate = DateTime.ParseExact(_date, "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture);
                 _applydate = DateTime.Now;
                 _applydate = _applydate.AddDays(1);
                 _todate = _applydate.ToString("dd/MM/yyyy");
@@ -1145,8 +1145,8 @@ public partial class ManageCandidate : BaseClass
                 _applydate = DateTime.Now;
                 _applydate = _applydate.AddDays(-1);
                 _date = _applydate.ToString("dd/MM/yyyy");
-                rdp_FromDate.SelectedDate =Convert.ToDateTime(_date);
-                rdp_ToDate.SelectedDate = Convert.ToDateTime(_date);
+                rdp_FromDate.SelectedDate =DateTime.ParseExact(_date, "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture);
+                rdp_ToDate.SelectedDate = DateTime.ParseExact(_date, "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture);
 
                 _date = "Between '" + _date.ToString() + "' AND '" + _date.ToString() + "'";
             }
