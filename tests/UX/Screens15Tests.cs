@@ -504,7 +504,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         static void JobRequestWithCandidates()
         {
             Site.Exec("INSERT IGNORE INTO JPFL_JD (JD_ID, JD_TITLE, JD_CODE) VALUES ('UX15JD', 'Data Analyst', 'UX15JD')");
-            Site.Exec("INSERT IGNORE INTO SETUP_EMPLOYEETYPE (EMT_ID, EMT_TITLE, EMT_CODE) VALUES ('UX15ET', 'Permanent', 'UX15ET')");
+            Site.Exec("INSERT IGNORE INTO SETUP_EMPLOYEETYPE (EMT_ID, EMT_TITLE, EMT_CODE, EMT_ALLOWPROBATION) VALUES ('UX15ET', 'Permanent', 'UX15ET', 0)");
             Site.Exec("INSERT IGNORE INTO SETUP_DEPARTMENT (DPT_ID, DPT_TITLE) VALUES ('UX15DP', 'Analytics')");
             Site.Exec("INSERT IGNORE INTO SETUP_LOCATION (LOC_ID) VALUES ('UX15LC')");
             Site.Exec("INSERT IGNORE INTO SETUP_SECTION (SEC_ID, SEC_TITLE, SEC_CODE) VALUES ('UX15SC', 'Reporting', 'UX15SC')");

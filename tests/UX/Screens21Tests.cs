@@ -533,7 +533,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8), req = (880000 + new Random().Next(99999)).ToString();
             Site.Exec("INSERT INTO SETUP_DEPARTMENT (DPT_ID, DPT_CODE, DPT_TITLE) VALUES ('" + id + "', '" + id + "', 'Dept " + id + "')");
             Site.Exec("INSERT INTO SETUP_SECTION (SEC_ID, DPT_ID, SEC_CODE, SEC_TITLE) VALUES ('" + id + "', '" + id + "', '" + id + "', 'Sec " + id + "')");
-            Site.Exec("INSERT INTO SETUP_EMPLOYEETYPE (EMT_ID, EMT_CODE, EMT_TITLE) VALUES ('" + id + "', '" + id + "', 'Permanent')");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEETYPE (EMT_ID, EMT_CODE, EMT_TITLE, EMT_ALLOWPROBATION) VALUES ('" + id + "', '" + id + "', 'Permanent', 0)");
             Site.Exec("INSERT INTO JPFL_JD (JD_ID, JD_CODE, JD_TITLE) VALUES ('" + id + "', '" + id + "', 'Welder " + id + "')");
             Site.Exec("INSERT INTO SETUP_WF (WF_ID, WF_NOOFSTAGES, WF_TITLE, WF_STATUS, CPY_ID) VALUES ('" + id + "', 1, 'Hiring', 'A', 1)");
             Site.Exec("INSERT INTO SETUP_WF_STAGES (WSG_ID, WF_ID, WSG_SEQUENCENO, WSG_TITLE, WSG_ACTORS, CPY_ID) VALUES ('" + id + "', '" + id + "', 1, 'HR', 0, 1)");

@@ -12,7 +12,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
 {
     /// <summary>
     /// A browser for the served site: keeps the session cookie, opens a screen, fills its form and posts
-    /// it back with the hidden fields of the page it came from, following redirects.
+    /// it back with every field of the page it came from, as a browser does, following redirects.
     /// </summary>
     public class Site
     {
@@ -42,7 +42,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
 
         public string Get(string path) { return Send(new Uri(new Uri(Root), path), null, null); }
 
-        /// <summary>Posts the current page back as the control eventTarget would (a link button), with the given fields.</summary>
+        /// <summary>Posts the current page back as the control eventTarget would (a link button), with its fields and the given ones.</summary>
         public string PostBack(string eventTarget, params string[] nameValues)
         {
             NameValueCollection form = Form(eventTarget, nameValues);
@@ -62,15 +62,72 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             return Send(Url, Encoding.UTF8.GetBytes(body.ToString()), "multipart/form-data; boundary=" + boundary);
         }
 
+        /// <summary>Clicks the grid row that shows the given text, as its onclick posts back (a row of a grid with row selection).</summary>
+        public string ClickRow(string text)
+        {
+            foreach (Match row in Regex.Matches(Html, "<tr[^>]*onclick=\"([^\"]*)\"[^>]*>(.*?)</tr>", RegexOptions.Singleline))
+            {
+                if (!row.Groups[2].Value.Contains(">" + WebUtility.HtmlEncode(text) + "<")) continue;
+                Match call = Regex.Match(WebUtility.HtmlDecode(row.Groups[1].Value), "__doPostBack\\('([^']*)','([^']*)'\\)");
+                return PostBack(call.Groups[1].Value, "__EVENTARGUMENT", call.Groups[2].Value);
+            }
+            throw new InvalidOperationException("no row to click shows " + text);
+        }
+
+        /// <summary>
+        /// The form as the browser posts it: each field that is not disabled with its current value (text boxes, text
+        /// areas, hidden fields, the chosen option of each list, the first of a drop-down when none is chosen, checked boxes only),
+        /// then the event target and the fields the test types or clicks.
+        /// </summary>
         NameValueCollection Form(string eventTarget, string[] nameValues)
         {
             NameValueCollection form = new NameValueCollection();
-            foreach (Match m in Regex.Matches(Html, "<input type=\"hidden\" name=\"([^\"]+)\"[^>]*value=\"([^\"]*)\""))
-                form[m.Groups[1].Value] = WebUtility.HtmlDecode(m.Groups[2].Value);
+            foreach (Match m in Regex.Matches(Html, "<(input|textarea|select)\\b([^>]*)>(?:(?<=<textarea\\b[^>]*>)(.*?)</textarea>|(?<=<select\\b[^>]*>)(.*?)</select>)?", RegexOptions.Singleline | RegexOptions.IgnoreCase))
+            {
+                Dictionary<string, string> a = Attributes(m.Groups[2].Value);
+                string name, type;
+                if (!a.TryGetValue("name", out name) || a.ContainsKey("disabled")) continue;
+                a.TryGetValue("type", out type);
+                type = (type ?? "text").ToLowerInvariant();
+                switch (m.Groups[1].Value.ToLowerInvariant())
+                {
+                    case "textarea":
+                        form.Add(name, WebUtility.HtmlDecode(Regex.Replace(m.Groups[3].Value, "^\\r?\\n", "")));
+                        break;
+                    case "select":
+                        List<string> chosen = new List<string>(), all = new List<string>();
+                        foreach (Match o in Regex.Matches(m.Groups[4].Value, "<option\\b([^>]*)>([^<]*)", RegexOptions.IgnoreCase))
+                        {
+                            Dictionary<string, string> oa = Attributes(o.Groups[1].Value);
+                            string value;
+                            if (!oa.TryGetValue("value", out value)) value = o.Groups[2].Value.Trim();
+                            all.Add(WebUtility.HtmlDecode(value));
+                            if (oa.ContainsKey("selected")) chosen.Add(WebUtility.HtmlDecode(value));
+                        }
+                        string size;
+                        if (chosen.Count == 0 && !a.ContainsKey("multiple") && (!a.TryGetValue("size", out size) || size == "1") && all.Count > 0) chosen.Add(all[0]);
+                        foreach (string value in chosen) form.Add(name, value);
+                        break;
+                    default:
+                        if (type == "submit" || type == "button" || type == "image" || type == "reset" || type == "file") break;
+                        if ((type == "checkbox" || type == "radio") && !a.ContainsKey("checked")) break;
+                        string v;
+                        form.Add(name, a.TryGetValue("value", out v) ? WebUtility.HtmlDecode(v) : (type == "checkbox" || type == "radio" ? "on" : ""));
+                        break;
+                }
+            }
             form["__EVENTTARGET"] = eventTarget;
             form["__EVENTARGUMENT"] = "";
             for (int i = 0; i + 1 < nameValues.Length; i += 2) form[nameValues[i]] = nameValues[i + 1];
             return form;
+        }
+
+        static Dictionary<string, string> Attributes(string text)
+        {
+            Dictionary<string, string> a = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+            foreach (Match m in Regex.Matches(text, "([\\w:-]+)(?:\\s*=\\s*(?:\"([^\"]*)\"|'([^']*)'|([^\\s>]+)))?"))
+                a[m.Groups[1].Value] = m.Groups[2].Success ? m.Groups[2].Value : m.Groups[3].Success ? m.Groups[3].Value : m.Groups[4].Value;
+            return a;
         }
 
         /// <summary>The text of the element with the given id (a label's message), HTML-decoded.</summary>
