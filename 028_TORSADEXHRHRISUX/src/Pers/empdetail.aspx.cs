@@ -574,7 +574,24 @@ namespace TORSADEX.HR.HRIS.UX.Pers
                 OnLoad();
                 PopulateSpecField();
                 populatelist();
-
+                // An employee without a layout of this report gets its setting and fields (TagId "0"), which
+                // the report viewer reads; nothing else made them.
+                if (TagId.Value == "0" && !string.IsNullOrEmpty(EmployeeId.Value))
+                {
+                    ReportSetting setting = new ReportSetting();
+                    setting.rp_id = _rptname;
+                    setting.rp_name = "Employee Detail Report";
+                    setting.rp_zoom = "100";
+                    setting.rp_emp_id = EmployeeId.Value;
+                    EmployeeDetailColumn columns = new EmployeeDetailColumn();
+                    columns.rp_emp_id = EmployeeId.Value;
+                    columns.rp_id = _rptname;
+                    Envelope env = new Envelope();
+                    env.SetMaster(setting);
+                    env.SetDetail(columns);
+                    SetupBLFactory.GetEmployeeDetail().InsertColumnsAndAddSetting(env);
+                    populatelist();
+                }
             }
         }
 
