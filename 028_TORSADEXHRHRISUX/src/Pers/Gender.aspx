@@ -4,7 +4,7 @@
 <telerik:RadFormDecorator ID="QsfFromDecorator" runat="server"></telerik:RadFormDecorator>
 <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel1" runat="server"></telerik:RadAjaxLoadingPanel>
 <telerik:RadAjaxPanel ID="RadAjaxPanel1" runat="server"></telerik:RadAjaxPanel>
-<telerik:RadGrid ID="RadGrid1" runat="server" OnDataBound="RadGrid1_DataBound" OnNeedDataSource="RadGrid1_NeedDataSource"><MasterTableView DataKeyNames="GEN_ID"><Columns><telerik:GridBoundColumn UniqueName="Select" /><telerik:GridBoundColumn UniqueName="Row" /><telerik:GridBoundColumn DataField="GEN_ID" UniqueName="GEN_ID" Display="false" /><telerik:GridBoundColumn DataField="GEN_CODE" UniqueName="GEN_CODE" HeaderText="GEN_CODE" /><telerik:GridBoundColumn DataField="GEN_TITLE" UniqueName="GEN_TITLE" HeaderText="GEN_TITLE" /><telerik:GridBoundColumn UniqueName="ACTUALCODE" Display="false" /></Columns></MasterTableView></telerik:RadGrid>
+<telerik:RadGrid ID="RadGrid1" runat="server" OnDataBound="RadGrid1_DataBound" OnNeedDataSource="RadGrid1_NeedDataSource"><ClientSettings><Selecting AllowRowSelect="true" /></ClientSettings><MasterTableView DataKeyNames="GEN_ID"><Columns><telerik:GridBoundColumn UniqueName="Select" /><telerik:GridBoundColumn UniqueName="Row" /><telerik:GridBoundColumn DataField="GEN_ID" UniqueName="GEN_ID" Display="false" /><telerik:GridBoundColumn DataField="GEN_CODE" UniqueName="GEN_CODE" HeaderText="GEN_CODE" /><telerik:GridBoundColumn DataField="GEN_TITLE" UniqueName="GEN_TITLE" HeaderText="GEN_TITLE" /><telerik:GridBoundColumn UniqueName="ACTUALCODE" Display="false" /></Columns></MasterTableView></telerik:RadGrid>
 <asp:Image ID="imgerror" runat="server" />
 <asp:Image ID="imgsuccess" runat="server" />
 <asp:Label ID="lblMessage" runat="server" />

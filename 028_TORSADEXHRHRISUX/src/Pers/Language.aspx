@@ -4,7 +4,7 @@
 <telerik:RadFormDecorator ID="QsfFromDecorator" runat="server"></telerik:RadFormDecorator>
 <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel1" runat="server"></telerik:RadAjaxLoadingPanel>
 <telerik:RadAjaxPanel ID="RadAjaxPanel1" runat="server"></telerik:RadAjaxPanel>
-<telerik:RadGrid ID="RadGrid1" runat="server" OnNeedDataSource="RadGrid1_NeedDataSource" OnDataBound="RadGrid1_DataBound"><Columns><telerik:GridBoundColumn UniqueName="Select" /><telerik:GridBoundColumn UniqueName="Row" /><telerik:GridBoundColumn DataField="LANGUAGE_ID" UniqueName="LANGUAGE_ID" Display="false" /><telerik:GridBoundColumn DataField="LANGUAGE_CODE" UniqueName="LANGUAGE_CODE" HeaderText="LANGUAGE_CODE" /><telerik:GridBoundColumn DataField="LANGUAGE_TITLE" UniqueName="LANGUAGE_TITLE" HeaderText="LANGUAGE_TITLE" /><telerik:GridBoundColumn UniqueName="ACTUALCODE" Display="false" /></Columns></telerik:RadGrid>
+<telerik:RadGrid ID="RadGrid1" runat="server" OnNeedDataSource="RadGrid1_NeedDataSource" OnDataBound="RadGrid1_DataBound"><ClientSettings><Selecting AllowRowSelect="true" /></ClientSettings><Columns><telerik:GridBoundColumn UniqueName="Select" /><telerik:GridBoundColumn UniqueName="Row" /><telerik:GridBoundColumn DataField="LANGUAGE_ID" UniqueName="LANGUAGE_ID" Display="false" /><telerik:GridBoundColumn DataField="LANGUAGE_CODE" UniqueName="LANGUAGE_CODE" HeaderText="LANGUAGE_CODE" /><telerik:GridBoundColumn DataField="LANGUAGE_TITLE" UniqueName="LANGUAGE_TITLE" HeaderText="LANGUAGE_TITLE" /><telerik:GridBoundColumn UniqueName="ACTUALCODE" Display="false" /></Columns></telerik:RadGrid>
 <asp:Image ID="imgerror" runat="server" />
 <asp:Image ID="imgsuccess" runat="server" />
 <asp:Label ID="lblMessage" runat="server" />

@@ -1,6 +1,6 @@
 <%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.Setup.FunctionalArea" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
-<telerik:RadGrid ID="RadGrid1" runat="server" OnDataBound="RadGrid1_DataBound" OnNeedDataSource="RadGrid1_NeedDataSource" OnItemCreated="RadGrid1_ItemCreated"><Columns><telerik:GridBoundColumn UniqueName="Select" /><telerik:GridBoundColumn UniqueName="Row" /><telerik:GridBoundColumn DataField="FNA_ID" UniqueName="FNA_ID" Display="false" /><telerik:GridBoundColumn DataField="FNA_CODE" UniqueName="FNA_CODE" HeaderText="Code" /><telerik:GridBoundColumn DataField="FNA_TITLE" UniqueName="FNA_TITLE" HeaderText="Title" /></Columns></telerik:RadGrid>
+<telerik:RadGrid ID="RadGrid1" runat="server" OnDataBound="RadGrid1_DataBound" OnNeedDataSource="RadGrid1_NeedDataSource" OnItemCreated="RadGrid1_ItemCreated"><ClientSettings><Selecting AllowRowSelect="true" /></ClientSettings><Columns><telerik:GridBoundColumn UniqueName="Select" /><telerik:GridBoundColumn UniqueName="Row" /><telerik:GridBoundColumn DataField="FNA_ID" UniqueName="FNA_ID" Display="false" /><telerik:GridBoundColumn DataField="FNA_CODE" UniqueName="FNA_CODE" HeaderText="Code" /><telerik:GridBoundColumn DataField="FNA_TITLE" UniqueName="FNA_TITLE" HeaderText="Title" /></Columns></telerik:RadGrid>
 <asp:Image ID="imgerror" runat="server" />
 <asp:Image ID="imgsuccess" runat="server" />
 <asp:Label ID="lblMessage" runat="server" />
