@@ -126,6 +126,8 @@ INSERT IGNORE INTO SYS_HRMS_TABLES (HT_Itable_id, HT_stablename) VALUES
 -- A hire chooses a section and a designation; no screen of these sources enters them (Section, Designation).
 INSERT IGNORE INTO SETUP_SECTION (SEC_ID, DPT_ID, SEC_CODE, SEC_TITLE, CPY_ID) VALUES ('1', NULL, 'GEN', 'General', 1);
 INSERT IGNORE INTO SETUP_DESIGNATION (DSG_ID, DSG_CODE, DSG_TITLE, CPY_ID) VALUES ('1', 'GEN', 'General', 1);
+-- A qualification needs its level; the Qualification Level screen is on no menu.
+INSERT IGNORE INTO SYS_SETUP_QUALIFICATIONLEVEL (QLL_ID, QLL_CODE, QLL_TITLE, CPY_ID) VALUES ('1', 'GEN', 'General', 1);
 INSERT IGNORE INTO SYS_SETUP_EMP_RELATION (RLA_ID, RLA_CODE, RLA_TITLE) VALUES
   ('1', 'F', 'Father'), ('2', 'M', 'Mother'), ('3', 'S', 'Spouse'), ('4', 'SO', 'Son'), ('5', 'D', 'Daughter'), ('6', 'B', 'Brother'), ('7', 'SI', 'Sister');
 
