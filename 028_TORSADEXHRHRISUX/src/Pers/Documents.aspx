@@ -22,8 +22,8 @@
 <div id="imgdelete1" runat="server"><img id="imgdelete" runat="server" /></div>
 <asp:LinkButton ID="Delete" runat="server" Text="Delete" OnClick="Delete_Click" />
 <asp:Label ID="Label1" runat="server" />
-<telerik:RadTextBox ID="DOCUMENT_CODE_PREFIX" runat="server"></telerik:RadTextBox>
+Code <telerik:RadTextBox ID="DOCUMENT_CODE_PREFIX" runat="server"></telerik:RadTextBox>
 <telerik:RadTextBox ID="DOCUMENT_CODE" runat="server"></telerik:RadTextBox>
 <asp:Label ID="Label2" runat="server" />
-<telerik:RadTextBox ID="DOCUMENT_TITLE" runat="server"></telerik:RadTextBox>
+Title <telerik:RadTextBox ID="DOCUMENT_TITLE" runat="server"></telerik:RadTextBox>
 </asp:Content>

@@ -21,8 +21,8 @@
 <asp:LinkButton ID="SaveChanges" runat="server" Text="SaveChanges" OnClick="SaveChanges_Click" />
 <div id="imgdelete1" runat="server"><img id="imgdelete" runat="server" /></div>
 <asp:LinkButton ID="Delete" runat="server" Text="Delete" OnClick="Delete_Click" />
-<telerik:RadTextBox ID="EMT_CODE_PREFIX" runat="server"></telerik:RadTextBox>
+Code <telerik:RadTextBox ID="EMT_CODE_PREFIX" runat="server"></telerik:RadTextBox>
 <telerik:RadTextBox ID="EMT_CODE" runat="server"></telerik:RadTextBox>
-<telerik:RadTextBox ID="EMT_TITLE" runat="server"></telerik:RadTextBox>
-<asp:CheckBox ID="EMT_ALLOWPROBATION" runat="server" Text="EMT_ALLOWPROBATION" />
+Title <telerik:RadTextBox ID="EMT_TITLE" runat="server"></telerik:RadTextBox>
+<asp:CheckBox ID="EMT_ALLOWPROBATION" runat="server" Text="Allow Probation" />
 </asp:Content>

@@ -22,8 +22,8 @@
 <asp:LinkButton ID="SaveChanges" runat="server" Text="SaveChanges" OnClick="SaveChanges_Click" />
 <div id="imgdelete1" runat="server"><img id="imgdelete" runat="server" /></div>
 <asp:LinkButton ID="Delete" runat="server" Text="Delete" OnClick="Delete_Click" />
-<telerik:RadTextBox ID="LOC_CODE_PREFIX" runat="server"></telerik:RadTextBox>
+Code <telerik:RadTextBox ID="LOC_CODE_PREFIX" runat="server"></telerik:RadTextBox>
 <telerik:RadTextBox ID="LOC_CODE" runat="server"></telerik:RadTextBox>
-<telerik:RadTextBox ID="LOC_TITLE" runat="server"></telerik:RadTextBox>
-<telerik:RadTextBox ID="LOC_ADDRESS" runat="server"></telerik:RadTextBox>
+Title <telerik:RadTextBox ID="LOC_TITLE" runat="server"></telerik:RadTextBox>
+Address <telerik:RadTextBox ID="LOC_ADDRESS" runat="server"></telerik:RadTextBox>
 </asp:Content>

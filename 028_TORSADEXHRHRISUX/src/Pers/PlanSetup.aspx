@@ -22,14 +22,14 @@
 <div id="imgdelete1" runat="server"><img id="imgdelete" runat="server" /></div>
 <asp:LinkButton ID="Delete" runat="server" Text="Delete" OnClick="Delete_Click" />
 <asp:Label ID="Label1" runat="server" />
-<telerik:RadTextBox ID="PLAN_CODE_PREFIX" runat="server"></telerik:RadTextBox>
+Code <telerik:RadTextBox ID="PLAN_CODE_PREFIX" runat="server"></telerik:RadTextBox>
 <telerik:RadTextBox ID="PLAN_CODE" runat="server"></telerik:RadTextBox>
 <asp:Label ID="Label2" runat="server" />
-<telerik:RadTextBox ID="IP_PANELORGANIZATION" runat="server"></telerik:RadTextBox>
-<telerik:RadNumericTextBox ID="IP_ROOM_LIMIT" runat="server"></telerik:RadNumericTextBox>
-<telerik:RadTextBox ID="IP_COVERAGEDETAIL" runat="server"></telerik:RadTextBox>
+Panel Organization <telerik:RadTextBox ID="IP_PANELORGANIZATION" runat="server"></telerik:RadTextBox>
+Room Limit <telerik:RadNumericTextBox ID="IP_ROOM_LIMIT" runat="server"></telerik:RadNumericTextBox>
+Coverage Detail <telerik:RadTextBox ID="IP_COVERAGEDETAIL" runat="server"></telerik:RadTextBox>
 <asp:Label ID="Label5" runat="server" />
-<telerik:RadTextBox ID="IP_COVERAGETYPE" runat="server"></telerik:RadTextBox>
-<telerik:RadNumericTextBox ID="IP_COVERAGELIMIT" runat="server"></telerik:RadNumericTextBox>
-<asp:CheckBox ID="IP_PAYORGANIZATION" runat="server" Text="IP_PAYORGANIZATION" />
+Coverage Type <telerik:RadTextBox ID="IP_COVERAGETYPE" runat="server"></telerik:RadTextBox>
+Coverage Limit <telerik:RadNumericTextBox ID="IP_COVERAGELIMIT" runat="server"></telerik:RadNumericTextBox>
+<asp:CheckBox ID="IP_PAYORGANIZATION" runat="server" Text="Pay Organization" />
 </asp:Content>

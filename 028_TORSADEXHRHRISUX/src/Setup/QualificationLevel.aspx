@@ -9,6 +9,6 @@
 <asp:Label ID="QLL_ID" runat="server" />
 <asp:Button ID="SaveChanges" runat="server" Text="Save" OnClick="SaveChanges_Click" />
 <asp:Button ID="Delete" runat="server" Text="Delete" OnClick="Delete_Click" />
-<telerik:RadTextBox ID="QLL_CODE" runat="server"></telerik:RadTextBox>
-<telerik:RadTextBox ID="QLL_TITLE" runat="server"></telerik:RadTextBox>
+Code <telerik:RadTextBox ID="QLL_CODE" runat="server"></telerik:RadTextBox>
+Title <telerik:RadTextBox ID="QLL_TITLE" runat="server"></telerik:RadTextBox>
 </asp:Content>

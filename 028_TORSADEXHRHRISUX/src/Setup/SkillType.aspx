@@ -14,6 +14,6 @@
 <asp:LinkButton ID="SaveChanges" runat="server" Text="SaveChanges" OnClick="SaveChanges_Click" />
 <img id="imgdelete" runat="server" />
 <asp:LinkButton ID="Delete" runat="server" Text="Delete" OnClick="Delete_Click" />
-<telerik:RadTextBox ID="STP_CODE" runat="server"></telerik:RadTextBox>
-<telerik:RadTextBox ID="STP_TITLE" runat="server"></telerik:RadTextBox>
+Code <telerik:RadTextBox ID="STP_CODE" runat="server"></telerik:RadTextBox>
+Title <telerik:RadTextBox ID="STP_TITLE" runat="server"></telerik:RadTextBox>
 </asp:Content>

@@ -20,10 +20,10 @@
 <asp:LinkButton ID="SaveChanges" runat="server" Text="SaveChanges" OnClick="SaveChanges_Click" />
 <div id="imgdelete1" runat="server"><img id="imgdelete" runat="server" /></div>
 <asp:LinkButton ID="Delete" runat="server" Text="Delete" OnClick="Delete_Click" />
-<telerik:RadTextBox ID="QLF_CODE_PREFIX" runat="server"></telerik:RadTextBox>
+Code <telerik:RadTextBox ID="QLF_CODE_PREFIX" runat="server"></telerik:RadTextBox>
 <telerik:RadTextBox ID="QLF_CODE" runat="server"></telerik:RadTextBox>
-<telerik:RadTextBox ID="QLF_TITLE" runat="server"></telerik:RadTextBox>
+Title <telerik:RadTextBox ID="QLF_TITLE" runat="server"></telerik:RadTextBox>
 <asp:RadioButton ID="rdbAcademic" runat="server" Text="Academic" GroupName="QualificationType" value="A" Checked="true" />
 <asp:RadioButton ID="rdbProfessional" runat="server" Text="Professional" GroupName="QualificationType" value="P" />
-<telerik:RadComboBox ID="QLL_ID" runat="server"></telerik:RadComboBox>
+Qualification Level <telerik:RadComboBox ID="QLL_ID" runat="server"></telerik:RadComboBox>
 </asp:Content>

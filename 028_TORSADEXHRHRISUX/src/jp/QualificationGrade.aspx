@@ -22,13 +22,13 @@
 <asp:LinkButton ID="SaveChanges" runat="server" Text="SaveChanges" OnClick="SaveChanges_Click" />
 <div id="imgdelete1" runat="server"><img id="imgdelete" runat="server" /></div>
 <asp:LinkButton ID="Delete" runat="server" Text="Delete" OnClick="Delete_Click" />
-<telerik:RadTextBox ID="QLG_CODE_PREFIX" runat="server"></telerik:RadTextBox>
+Code <telerik:RadTextBox ID="QLG_CODE_PREFIX" runat="server"></telerik:RadTextBox>
 <telerik:RadTextBox ID="QLG_CODE" runat="server"></telerik:RadTextBox>
-<telerik:RadTextBox ID="QLG_TITLE" runat="server"></telerik:RadTextBox>
+Title <telerik:RadTextBox ID="QLG_TITLE" runat="server"></telerik:RadTextBox>
 <asp:Label ID="Label1" runat="server" />
-<telerik:RadTextBox ID="QLG_MIN_PERCENT" runat="server"></telerik:RadTextBox>
+Min Percent <telerik:RadTextBox ID="QLG_MIN_PERCENT" runat="server"></telerik:RadTextBox>
 <asp:RegularExpressionValidator ID="revMinPercent" runat="server" ControlToValidate="QLG_MIN_PERCENT" ValidationExpression=".*" />
 <asp:Label ID="Label2" runat="server" />
-<telerik:RadTextBox ID="QLG_MAX_PERCENT" runat="server"></telerik:RadTextBox>
+Max Percent <telerik:RadTextBox ID="QLG_MAX_PERCENT" runat="server"></telerik:RadTextBox>
 <asp:RegularExpressionValidator ID="revMaxPercent" runat="server" ControlToValidate="QLG_MAX_PERCENT" ValidationExpression=".*" />
 </asp:Content>

@@ -21,9 +21,9 @@
 <asp:LinkButton ID="SaveChanges" runat="server" Text="SaveChanges" OnClick="SaveChanges_Click" />
 <div id="imgdelete1" runat="server"><img id="imgdelete" runat="server" /></div>
 <asp:LinkButton ID="Delete" runat="server" Text="Delete" OnClick="Delete_Click" />
-<telerik:RadTextBox ID="SKL_CODE_PREFIX" runat="server"></telerik:RadTextBox>
+Code <telerik:RadTextBox ID="SKL_CODE_PREFIX" runat="server"></telerik:RadTextBox>
 <telerik:RadTextBox ID="SKL_CODE" runat="server"></telerik:RadTextBox>
-<telerik:RadTextBox ID="SKL_TITLE" runat="server"></telerik:RadTextBox>
+Title <telerik:RadTextBox ID="SKL_TITLE" runat="server"></telerik:RadTextBox>
 <asp:Label ID="Label1" runat="server" />
-<telerik:RadTextBox ID="SKL_DESCRIPTION" runat="server"></telerik:RadTextBox>
+Description <telerik:RadTextBox ID="SKL_DESCRIPTION" runat="server"></telerik:RadTextBox>
 </asp:Content>
