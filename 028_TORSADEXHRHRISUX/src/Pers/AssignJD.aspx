@@ -7,11 +7,11 @@
 <input type="hidden" id="Hhide" runat="server" />
 <input type="hidden" id="HScreenName" runat="server" />
 <img id="imgedit" runat="server" />
-<asp:LinkButton ID="btnSearch" runat="server" Text="btnSearch" OnClick="btnSearch_Click" />
-<asp:LinkButton ID="btnUpdate" runat="server" Text="btnUpdate" OnClick="btnUpdate_Click" />
+<asp:LinkButton ID="btnSearch" runat="server" Text="Search" OnClick="btnSearch_Click" />
+<asp:LinkButton ID="btnUpdate" runat="server" Text="Update" OnClick="btnUpdate_Click" />
 <table id="tbCri" runat="server"><tr><td></td></tr></table>
 <asp:Label ID="lbl_EmplyeeJD" runat="server" />
-<asp:CheckBox ID="chk_EmplyeeJD" runat="server" Text="chk_EmplyeeJD" />
+<asp:CheckBox ID="chk_EmplyeeJD" runat="server" Text="Employee JD" />
 <asp:Label ID="lbl_Grade" runat="server" />
 <telerik:RadComboBox ID="ddl_Grade" runat="server"></telerik:RadComboBox>
 <asp:Label ID="lbl_EmployeeCode" runat="server" />
@@ -39,7 +39,7 @@
 <telerik:RadComboBox ID="ddl_ReportTo" runat="server"></telerik:RadComboBox>
 <asp:Label ID="LblAdminTo" runat="server" />
 <telerik:RadComboBox ID="ddl_AdminTo" runat="server"></telerik:RadComboBox>
-<asp:Button ID="Btn_ApplyJD" runat="server" OnClick="Btn_ApplyJD_Click" Text="Btn_ApplyJD" />
+<asp:Button ID="Btn_ApplyJD" runat="server" OnClick="Btn_ApplyJD_Click" Text="Apply JD" />
 <asp:Label ID="Label2" runat="server" />
 <telerik:RadComboBox ID="ddlreportingtype" runat="server"></telerik:RadComboBox>
 <asp:Label ID="Label3" runat="server" />

@@ -7,8 +7,8 @@
 <input type="hidden" id="Hhide" runat="server" />
 <input type="hidden" id="HScreenName" runat="server" />
 <img id="imgedit" runat="server" />
-<asp:LinkButton ID="btnSearch" runat="server" Text="btnSearch" OnClick="btnSearch_Click" />
-<asp:LinkButton ID="btnUpdate" runat="server" Text="btnUpdate" OnClick="btnUpdate_Click" />
+<asp:LinkButton ID="btnSearch" runat="server" Text="Search" OnClick="btnSearch_Click" />
+<asp:LinkButton ID="btnUpdate" runat="server" Text="Update" OnClick="btnUpdate_Click" />
 <table id="tbCri" runat="server"><tr><td></td></tr></table>
 <a id="show" runat="server">show</a>
 <img id="Img4" runat="server" />
@@ -20,7 +20,7 @@
 <telerik:RadComboBox ID="ddl_ReportTo" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ddl_ReportTo_ClientSelectedIndexChanging"></telerik:RadComboBox>
 <asp:Label ID="Lblnewfuncto" runat="server" />
 <telerik:RadComboBox ID="ddl_newfuncto" runat="server"></telerik:RadComboBox>
-<asp:Button ID="Btn_ApplyJD" runat="server" OnClick="Btn_ApplyJD_Click" Text="Btn_ApplyJD" />
+<asp:Button ID="Btn_ApplyJD" runat="server" OnClick="Btn_ApplyJD_Click" Text="Apply JD" />
 <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel1" runat="server"></telerik:RadAjaxLoadingPanel>
 <telerik:RadAjaxPanel ID="RadAjaxPanel1" runat="server"></telerik:RadAjaxPanel>
 <telerik:RadGrid ID="gvJobPosition" runat="server" OnNeedDataSource="gvJobPosition_NeedDataSource"><Columns><telerik:GridTemplateColumn UniqueName="Select"><ItemTemplate><asp:CheckBox ID="chkStatus" runat="server" /></ItemTemplate></telerik:GridTemplateColumn><telerik:GridBoundColumn DataField="EMP_ID" UniqueName="EMP_ID" Display="false" /><telerik:GridBoundColumn DataField="pl_employee" UniqueName="EMP_CODE" HeaderText="Code" /><telerik:GridBoundColumn DataField="EmpFullName" UniqueName="EmpFullName" HeaderText="Employee" /></Columns></telerik:RadGrid>

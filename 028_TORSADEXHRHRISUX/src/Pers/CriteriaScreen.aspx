@@ -7,8 +7,8 @@
 <input type="hidden" id="Hhide" runat="server" />
 <input type="hidden" id="HScreenName" runat="server" />
 <img id="imgedit" runat="server" />
-<asp:LinkButton ID="btnSearch" runat="server" Text="btnSearch" OnClick="btnSearch_Click" />
-<asp:LinkButton ID="btnUpdate" runat="server" Text="btnUpdate" OnClick="btnUpdate_Click" />
+<asp:LinkButton ID="btnSearch" runat="server" Text="Search" OnClick="btnSearch_Click" />
+<asp:LinkButton ID="btnUpdate" runat="server" Text="Update" OnClick="btnUpdate_Click" />
 <asp:Label ID="Label20" runat="server" />
 <asp:Label ID="Label2" runat="server" />
 <telerik:RadComboBox ID="ddl_Candidatefrom" runat="server"></telerik:RadComboBox>
@@ -72,7 +72,7 @@
 <telerik:RadDatePicker ID="rdp_FromDate" runat="server"></telerik:RadDatePicker>
 <telerik:RadDatePicker ID="rdp_ToDate" runat="server"></telerik:RadDatePicker>
 <asp:Label ID="lblSeletedRating" runat="server" />
-<asp:Button ID="btnSubmitLoc" runat="server" OnClick="btnSubmit_ClickLoc" Text="btnSubmitLoc" />
+<asp:Button ID="btnSubmitLoc" runat="server" OnClick="btnSubmit_ClickLoc" Text="Submit" />
 <table id="tbCri" runat="server"><tr><td></td></tr></table>
 <asp:Label ID="Department" runat="server" />
 <asp:DropDownList ID="ddl_EmployeeDept" runat="server" />
@@ -81,7 +81,7 @@
 <asp:DropDownList ID="ddl_Location" runat="server" />
 <telerik:RadComboBox ID="RadComboBox1" runat="server"></telerik:RadComboBox>
 <asp:Label ID="lbl_EmplyeeJD" runat="server" />
-<asp:CheckBox ID="chk_EmplyeeJD" runat="server" Text="chk_EmplyeeJD" />
+<asp:CheckBox ID="chk_EmplyeeJD" runat="server" Text="Employee JD" />
 <asp:Label ID="lbl_Grade" runat="server" />
 <asp:DropDownList ID="ddl_Grade" runat="server" />
 <asp:Label ID="lbl_EmployeeCode" runat="server" />
@@ -105,6 +105,6 @@
 <asp:DropDownList ID="ddl_ReportTo" runat="server" />
 <asp:Label ID="LblAdminTo" runat="server" />
 <asp:DropDownList ID="ddl_AdminTo" runat="server" />
-<asp:Button ID="Btn_ApplyJD" runat="server" OnClick="Btn_ApplyJD_Click" Text="Btn_ApplyJD" />
+<asp:Button ID="Btn_ApplyJD" runat="server" OnClick="Btn_ApplyJD_Click" Text="Apply JD" />
 <telerik:RadGrid ID="gvJobPosition" runat="server" OnNeedDataSource="gvJobPosition_NeedDataSource"><Columns><telerik:GridTemplateColumn UniqueName="Select"><ItemTemplate><asp:CheckBox ID="chkStatus" runat="server" /></ItemTemplate></telerik:GridTemplateColumn><telerik:GridBoundColumn DataField="EMP_ID" UniqueName="EMP_ID" Display="false" /><telerik:GridBoundColumn DataField="emp_firstname" UniqueName="emp_firstname" HeaderText="Employee" /><telerik:GridBoundColumn DataField="JD_TITLE" UniqueName="JD_TITLE" HeaderText="Job Position" /><telerik:GridBoundColumn DataField="FUNCTIONALTOEMPLOYEE" UniqueName="FUNCTIONALTOEMPLOYEE" HeaderText="Reports To" /></Columns></telerik:RadGrid>
 </asp:Content>

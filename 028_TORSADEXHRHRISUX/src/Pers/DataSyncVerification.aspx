@@ -13,7 +13,7 @@
 <img id="imgedit" runat="server" />
 <asp:LinkButton ID="SaveChanges" runat="server" Text="SaveChanges" OnClick="SaveChanges_Click" />
 <div id="imgdelete1" runat="server"><img id="imgdelete" runat="server" /></div>
-<asp:LinkButton ID="lnkbtnSearch" runat="server" Text="lnkbtnSearch" OnClick="lnkbtnSearch_Click" />
+<asp:LinkButton ID="lnkbtnSearch" runat="server" Text="Search" OnClick="lnkbtnSearch_Click" />
 <table id="tbCri" runat="server"><tr><td></td></tr></table>
 <asp:Label ID="lblcode" runat="server" />
 <asp:TextBox ID="txtEmpCode" runat="server" />

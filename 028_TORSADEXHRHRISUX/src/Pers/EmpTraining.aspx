@@ -4,7 +4,7 @@
 <asp:Image ID="imgsuccess" runat="server" />
 <asp:Label ID="lblMessage" runat="server" />
 <img id="imgsearch" runat="server" />
-<asp:LinkButton ID="btn_preview" runat="server" OnClick="btn_preview_Click" Text="btn_preview" />
+<asp:LinkButton ID="btn_preview" runat="server" OnClick="btn_preview_Click" Text="Preview" />
 <asp:Panel ID="CandidatePanels" runat="server" />
 <asp:Label ID="lbl_Candidates" runat="server" />
 <telerik:RadComboBox ID="ddl_Candidates" runat="server"></telerik:RadComboBox>
@@ -40,5 +40,5 @@
 <asp:DropDownList ID="ddl_TrainingType" runat="server" OnSelectedIndexChanged="TrainingType_SelectedIndexChanged" AutoPostBack="true" />
 <asp:Panel ID="ActiveCheck" runat="server" />
 <asp:Label ID="lbl_ActiveEmployee" runat="server" />
-<asp:CheckBox ID="ActiveEmployee" runat="server" Text="ActiveEmployee" />
+<asp:CheckBox ID="ActiveEmployee" runat="server" Text="Active Employee" />
 </asp:Content>

@@ -3,6 +3,6 @@
 <asp:Label ID="lbl_FormName" runat="server" />
 <asp:Label ID="lblCandidate" runat="server" />
 <telerik:RadComboBox ID="rdc_employee" runat="server"></telerik:RadComboBox>
-<asp:Button ID="btnView" runat="server" Text="btnView" />
+<asp:Button ID="btnView" runat="server" Text="View" />
 <asp:Label ID="lblErrorMsg" runat="server" />
 </asp:Content>

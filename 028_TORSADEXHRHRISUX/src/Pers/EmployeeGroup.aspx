@@ -7,7 +7,7 @@
 <img id="imgsave" runat="server" />
 <asp:LinkButton ID="btnSave" runat="server" Text="Add" OnClick="btnSave_Click" />
 <img id="img3" runat="server" />
-<asp:LinkButton ID="btnBack" runat="server" Text="btnBack" OnClick="btnBack_Click" />
+<asp:LinkButton ID="btnBack" runat="server" Text="Back" OnClick="btnBack_Click" />
 <asp:Label ID="Label1" runat="server" />
 <asp:Label ID="Label8" runat="server" />
 <asp:Label ID="lblCodePrefix" runat="server" />
@@ -16,7 +16,7 @@
 <asp:Label ID="Label7" runat="server" />
 <asp:TextBox ID="txtTitle" runat="server" />
 <asp:Label ID="Label4" runat="server" />
-<asp:CheckBox ID="chkAdminGroup" runat="server" Text="chkAdminGroup" />
+<asp:CheckBox ID="chkAdminGroup" runat="server" Text="Admin Group" />
 <asp:Label ID="Label6" runat="server" />
 <asp:Label ID="Label5" runat="server" />
 <telerik:RadComboBox ID="ddl_GroupType" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ddl_GroupType_IndexChanged"><telerik:RadComboBoxItem runat="server" Text="Please Select" Value="0" /><telerik:RadComboBoxItem runat="server" Text="General" Value="General" /><telerik:RadComboBoxItem runat="server" Text="Performance" Value="Performance" /><telerik:RadComboBoxItem runat="server" Text="Alert" Value="Alert" /></telerik:RadComboBox>

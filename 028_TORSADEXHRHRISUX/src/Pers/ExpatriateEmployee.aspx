@@ -12,9 +12,9 @@
 <input type="hidden" id="HPeriodNo" runat="server" />
 <input type="hidden" id="HSeqNo" runat="server" />
 <img id="img3" runat="server" />
-<asp:LinkButton ID="btnBack" runat="server" Text="btnBack" OnClick="btnBack_Click" />
+<asp:LinkButton ID="btnBack" runat="server" Text="Back" OnClick="btnBack_Click" />
 <img id="imgAdd" runat="server" />
-<asp:LinkButton ID="btnAdd" runat="server" Text="btnAdd" OnClick="btnAdd_Click" />
+<asp:LinkButton ID="btnAdd" runat="server" Text="Add" OnClick="btnAdd_Click" />
 <img id="imgSave" runat="server" />
 <asp:LinkButton ID="btnSave" runat="server" Text="btnSave" OnClick="btnSave_Click" />
 <table id="tbCri" runat="server"><tr><td></td></tr></table>
@@ -50,9 +50,9 @@
 <telerik:RadGrid ID="RadGrid1" runat="server" OnNeedDataSource="RadGrid1_NeedDataSource" OnItemCommand="RadGrid1_ItemCommand"><MasterTableView DataKeyNames="EMP_ID,SEQ_NO,CLP_ID"><Columns><telerik:GridBoundColumn DataField="SEQ_NO" UniqueName="SEQ_NO" HeaderText="SEQ_NO" /><telerik:GridBoundColumn DataField="CLP_ID" UniqueName="CLP_ID" HeaderText="CLP_ID" /><telerik:GridBoundColumn DataField="EXP_TICKET_NO" UniqueName="EXP_TICKET_NO" HeaderText="EXP_TICKET_NO" /><telerik:GridBoundColumn DataField="EXP_AIRLINE" UniqueName="EXP_AIRLINE" HeaderText="EXP_AIRLINE" /><telerik:GridBoundColumn DataField="EXP_ROUTE" UniqueName="EXP_ROUTE" HeaderText="EXP_ROUTE" /><telerik:GridBoundColumn DataField="EXP_AMOUNT" UniqueName="EXP_AMOUNT" HeaderText="EXP_AMOUNT" /><telerik:GridTemplateColumn UniqueName="Edit"><ItemTemplate><asp:LinkButton ID="lnkEditHistory" runat="server" Text="Edit" CommandName="EditHistory" /></ItemTemplate></telerik:GridTemplateColumn><telerik:GridTemplateColumn UniqueName="Delete"><ItemTemplate><asp:LinkButton ID="lnkDeleteHistory" runat="server" Text="Delete" CommandName="DeleteHistory" /></ItemTemplate></telerik:GridTemplateColumn></Columns></MasterTableView></telerik:RadGrid>
 <telerik:RadPageView ID="rdpv_AddExpatEmpInfo" runat="server"></telerik:RadPageView>
 <asp:Label ID="Label1" runat="server" />
-<asp:RadioButton ID="rbAirTicketYes" runat="server" Text="rbAirTicketYes" />
-<asp:RadioButton ID="rbAirTicketNo" runat="server" Text="rbAirTicketNo" />
-<asp:CheckBox ID="chkfamily" runat="server" Text="chkfamily" />
+<asp:RadioButton ID="rbAirTicketYes" runat="server" Text="Yes" />
+<asp:RadioButton ID="rbAirTicketNo" runat="server" Text="No" />
+<asp:CheckBox ID="chkfamily" runat="server" Text="Family" />
 <asp:DropDownList ID="ddlMonths" runat="server"><asp:ListItem Value="0">0</asp:ListItem><asp:ListItem Value="1">1</asp:ListItem><asp:ListItem Value="2">2</asp:ListItem><asp:ListItem Value="3">3</asp:ListItem><asp:ListItem Value="4">4</asp:ListItem><asp:ListItem Value="5">5</asp:ListItem><asp:ListItem Value="6">6</asp:ListItem><asp:ListItem Value="7">7</asp:ListItem><asp:ListItem Value="8">8</asp:ListItem><asp:ListItem Value="9">9</asp:ListItem><asp:ListItem Value="10">10</asp:ListItem><asp:ListItem Value="11">11</asp:ListItem><asp:ListItem Value="12">12</asp:ListItem></asp:DropDownList>
 <asp:TextBox ID="txtTicketNo" runat="server" />
 <asp:TextBox ID="txtAirline" runat="server" />
@@ -67,8 +67,8 @@
 <asp:Label ID="Label5" runat="server" />
 <telerik:RadNumericTextBox ID="txtAmount" runat="server"></telerik:RadNumericTextBox>
 <asp:Label ID="Label6" runat="server" />
-<asp:RadioButton ID="rbLaborCardYes" runat="server" Text="rbLaborCardYes" />
-<asp:RadioButton ID="rbLaborCardNo" runat="server" Text="rbLaborCardNo" />
+<asp:RadioButton ID="rbLaborCardYes" runat="server" Text="Yes" />
+<asp:RadioButton ID="rbLaborCardNo" runat="server" Text="No" />
 <asp:Label ID="Label11" runat="server" />
 <asp:TextBox ID="txtCamp" runat="server" />
 <asp:TextBox ID="txtCampLocation" runat="server" />
@@ -81,8 +81,8 @@
 <asp:Label ID="Label12" runat="server" />
 <telerik:RadDatePicker ID="dateResiExpiryDate" runat="server"></telerik:RadDatePicker>
 <asp:Label ID="Label9" runat="server" />
-<asp:RadioButton ID="rbVisaDetailYes" runat="server" Text="rbVisaDetailYes" />
-<asp:RadioButton ID="rbVisaDetailNo" runat="server" Text="rbVisaDetailNo" />
+<asp:RadioButton ID="rbVisaDetailYes" runat="server" Text="Yes" />
+<asp:RadioButton ID="rbVisaDetailNo" runat="server" Text="No" />
 <asp:Label ID="Label10" runat="server" />
 <asp:TextBox ID="txtVisaType" runat="server" />
 <asp:Label ID="Label14" runat="server" />

@@ -7,8 +7,8 @@
 <input type="hidden" id="Hhide" runat="server" />
 <input type="hidden" id="HScreenName" runat="server" />
 <img id="imgsearch" runat="server" />
-<asp:LinkButton ID="SearchFeedBack" runat="server" Text="SearchFeedBack" OnClick="SearchFeedBack_Click" />
-<asp:LinkButton ID="NewRequest" runat="server" Text="NewRequest" />
+<asp:LinkButton ID="SearchFeedBack" runat="server" Text="Search" OnClick="SearchFeedBack_Click" />
+<asp:LinkButton ID="NewRequest" runat="server" Text="New Request" />
 <table id="tbCri" runat="server"><tr><td></td></tr></table>
 <asp:Label ID="Label4" runat="server" />
 <telerik:RadDatePicker ID="rdpDateFrom" runat="server"></telerik:RadDatePicker>

@@ -7,7 +7,7 @@
 <input type="hidden" id="Hhide" runat="server" />
 <input type="hidden" id="HScreenName" runat="server" />
 <asp:Label ID="Label3" runat="server" />
-<asp:CheckBox ID="chk_All" runat="server" Text="chk_All" />
+<asp:CheckBox ID="chk_All" runat="server" Text="All" />
 <asp:Label ID="Label2" runat="server" />
 <telerik:RadDatePicker ID="rdp_Date" runat="server"></telerik:RadDatePicker>
 <asp:Label ID="Label1" runat="server" />

@@ -6,13 +6,13 @@
 <asp:Label ID="lblEmpID" runat="server" />
 <input type="hidden" id="HScreenName" runat="server" />
 <asp:Button ID="SaveChanges" runat="server" Text="Save" OnClick="SaveChanges_Click" />
-<asp:Button ID="btnRejectEmpReq" runat="server" Text="btnRejectEmpReq" OnClick="btnRejectEmpReq_Click" />
+<asp:Button ID="btnRejectEmpReq" runat="server" Text="Reject Request" OnClick="btnRejectEmpReq_Click" />
 <asp:Button ID="Delete" runat="server" OnClick="Delete_Click" Text="Delete" />
-<asp:Button ID="btn_GenerateLetters" runat="server" OnClick="GenerateLetters_Click" Text="btn_GenerateLetters" />
+<asp:Button ID="btn_GenerateLetters" runat="server" OnClick="GenerateLetters_Click" Text="Generate Letters" />
 <asp:UpdatePanel ID="UpdtPnel_Template" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <telerik:RadComboBox ID="ddlb_Template" runat="server"></telerik:RadComboBox>
 <table id="ReqAppEmpTable" runat="server" visible="false"><tr><td></td></tr></table>
-<asp:CheckBox ID="chkReqApp" runat="server" Text="chkReqApp" />
+<asp:CheckBox ID="chkReqApp" runat="server" Text="Request Approval" />
 <asp:Label ID="Label71" runat="server" />
 <asp:Label ID="Label72" runat="server" />
 <telerik:RadComboBox ID="ddlAppAuthority" runat="server"></telerik:RadComboBox>
@@ -31,7 +31,7 @@
 <telerik:RadPageView ID="rdpv_BasicInfo" runat="server"></telerik:RadPageView>
 <asp:Label ID="lbl_SubHead" runat="server" />
 <asp:Label ID="Label44" runat="server" />
-<asp:CheckBox ID="chk_ManagementApproved" runat="server" Text="chk_ManagementApproved" />
+<asp:CheckBox ID="chk_ManagementApproved" runat="server" Text="Management Approved" />
 <asp:Label ID="Label70" runat="server" />
 <asp:TextBox ID="txt_RFID" runat="server" />
 <asp:Label ID="lbl_AppointmentDate" runat="server" />
@@ -52,8 +52,8 @@
 <asp:Label ID="Label32" runat="server" />
 <telerik:RadDatePicker ID="rdp_ConfirmationDate" runat="server"></telerik:RadDatePicker>
 <asp:Label ID="Label43" runat="server" />
-<asp:CheckBox ID="chk_OutsourceEmployee" runat="server" Text="chk_OutsourceEmployee" />
-<asp:CheckBox ID="chk_ContractualEmployee" runat="server" Text="chk_ContractualEmployee" />
+<asp:CheckBox ID="chk_OutsourceEmployee" runat="server" Text="Outsource Employee" />
+<asp:CheckBox ID="chk_ContractualEmployee" runat="server" Text="Contractual Employee" />
 <asp:Label ID="Label41" runat="server" />
 <asp:TextBox ID="txt_WWID" runat="server" />
 <table><tr id="trContract" runat="server"><td></td></tr></table>
@@ -120,7 +120,7 @@
 <asp:Label ID="lbl_PermanentAddress" runat="server" />
 <asp:Label ID="Label5" runat="server" />
 <asp:TextBox ID="txt_PermAddress" runat="server" />
-<asp:RadioButton ID="rdbPrmAsMailingAddress" runat="server" Text="rdbPrmAsMailingAddress" />
+<asp:RadioButton ID="rdbPrmAsMailingAddress" runat="server" Text="Permanent Address As Mailing Address" />
 <asp:Label ID="lblPerCity" runat="server" />
 <asp:Label ID="Label3" runat="server" />
 <telerik:RadComboBox ID="ddlPerCity" runat="server"></telerik:RadComboBox>
@@ -129,7 +129,7 @@
 <telerik:RadComboBox ID="ddlPerCountry" runat="server"></telerik:RadComboBox>
 <asp:Label ID="lbl_PrAddress" runat="server" />
 <asp:TextBox ID="txt_PrAddress" runat="server" />
-<asp:RadioButton ID="rdbPreMailingAddress" runat="server" Text="rdbPreMailingAddress" />
+<asp:RadioButton ID="rdbPreMailingAddress" runat="server" Text="Present Address As Mailing Address" />
 <asp:Label ID="lblPreCity" runat="server" />
 <asp:Label ID="Label6" runat="server" />
 <telerik:RadComboBox ID="ddlPreCity" runat="server"></telerik:RadComboBox>
@@ -175,14 +175,14 @@
 <asp:Label ID="lbl_Medical" runat="server" />
 <asp:TextBox ID="txt_Medical" runat="server" />
 <asp:Label ID="Label48" runat="server" />
-<asp:CheckBox ID="chk_InsuranceMem" runat="server" Text="chk_InsuranceMem" />
+<asp:CheckBox ID="chk_InsuranceMem" runat="server" Text="Insurance Member" />
 <asp:Label ID="lbl_EOBI" runat="server" />
-<asp:CheckBox ID="chk_EOBI" runat="server" Text="chk_EOBI" />
+<asp:CheckBox ID="chk_EOBI" runat="server" Text="EOBI" />
 <asp:TextBox ID="txt_EOBI" runat="server" />
 <asp:Label ID="Label49" runat="server" />
 <telerik:RadDatePicker ID="rdp_EobiDate" runat="server"></telerik:RadDatePicker>
 <asp:Label ID="lbl_SSN" runat="server" />
-<asp:CheckBox ID="chk_SSN" runat="server" Text="chk_SSN" />
+<asp:CheckBox ID="chk_SSN" runat="server" Text="SSN" />
 <asp:TextBox ID="txt_SSN" runat="server" />
 <asp:Label ID="Label50" runat="server" />
 <telerik:RadDatePicker ID="rdp_SSNDate" runat="server"></telerik:RadDatePicker>
@@ -215,7 +215,7 @@
 <asp:TextBox ID="txt_DLIssuePlace" runat="server" />
 <asp:Label ID="lbl_subHeading7" runat="server" />
 <asp:Label ID="lbl_Health" runat="server" />
-<asp:CheckBox ID="chk_HealthDetails" runat="server" AutoPostBack="true" OnCheckedChanged="chk_HealthDetails_Changed" Text="chk_HealthDetails" />
+<asp:CheckBox ID="chk_HealthDetails" runat="server" AutoPostBack="true" OnCheckedChanged="chk_HealthDetails_Changed" Text="Health Details" />
 <asp:TextBox ID="txt_HealthDetails" runat="server" />
 <asp:Label ID="lbl_subHeading8" runat="server" />
 <asp:Label ID="lbl_CPName" runat="server" />
@@ -247,12 +247,12 @@
 <asp:Label ID="Label37" runat="server" />
 <telerik:RadComboBox ID="rdc_AccessGroup" runat="server"></telerik:RadComboBox>
 <asp:Label ID="Label51" runat="server" />
-<asp:CheckBox ID="chk_MultipleBank" runat="server" Text="chk_MultipleBank" />
+<asp:CheckBox ID="chk_MultipleBank" runat="server" Text="Multiple Bank" />
 <asp:TextBox ID="txt_BankAccountNo" runat="server" />
 <asp:Label ID="Label52" runat="server" />
 <telerik:RadComboBox ID="rdc_BankBranchId" runat="server"></telerik:RadComboBox>
 <asp:Label ID="Label53" runat="server" />
-<asp:CheckBox ID="chk_schedule" runat="server" Text="chk_schedule" />
+<asp:CheckBox ID="chk_schedule" runat="server" Text="Schedule" />
 <asp:HiddenField ID="hfEmployeeID" runat="server" />
 <asp:Label ID="Label54" runat="server" />
 <asp:Label ID="Label56" runat="server" />

@@ -7,7 +7,7 @@
 <input type="hidden" id="hRole" runat="server" />
 <input type="hidden" id="hEnity" runat="server" />
 <img id="img1" runat="server" />
-<asp:LinkButton ID="View_button" runat="server" OnClick="View_Click" Text="View_button" />
+<asp:LinkButton ID="View_button" runat="server" OnClick="View_Click" Text="View" />
 <img id="imgedit" runat="server" />
 <asp:LinkButton ID="SaveChanges" runat="server" Text="SaveChanges" OnClick="SaveChanges_Click" />
 <asp:Label ID="Period" runat="server" />

@@ -7,7 +7,7 @@
 <input type="hidden" id="Hhide" runat="server" />
 <input type="hidden" id="HScreenName" runat="server" />
 <img id="imgsearch" runat="server" />
-<asp:LinkButton ID="SearchEmployee" runat="server" Text="SearchEmployee" OnClick="SearchEmployee_Click" />
+<asp:LinkButton ID="SearchEmployee" runat="server" Text="Search" OnClick="SearchEmployee_Click" />
 <asp:Label ID="lbl_FormName" runat="server" />
 <table id="tbCri" runat="server"><tr><td></td></tr></table>
 <asp:Label ID="Label3" runat="server" />

@@ -7,7 +7,7 @@
 <input type="hidden" id="Hhide" runat="server" />
 <input type="hidden" id="HScreenName" runat="server" />
 <img id="imgsearch" runat="server" />
-<asp:LinkButton ID="SearchEmployee" runat="server" Text="SearchEmployee" OnClick="SearchEmployee_Click" />
+<asp:LinkButton ID="SearchEmployee" runat="server" Text="Search" OnClick="SearchEmployee_Click" />
 <asp:Label ID="lbl_FormName" runat="server" />
 <asp:Label ID="Label3" runat="server" />
 <asp:TextBox ID="txt_EMPCode" runat="server" />

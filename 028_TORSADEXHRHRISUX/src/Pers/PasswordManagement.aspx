@@ -10,10 +10,10 @@
 <input type="hidden" id="HScreenName" runat="server" />
 <img id="imgedit" runat="server" />
 <asp:LinkButton ID="SaveChanges" runat="server" Text="SaveChanges" OnClick="SaveChanges_Click" />
-<asp:CheckBox ID="Pswd_Management" runat="server" OnCheckedChanged="Pswd_Management_CheckedChanged" AutoPostBack="true" Text="Pswd_Management" />
-<asp:CheckBox ID="Pswd_Alpha" runat="server" Text="Pswd_Alpha" />
-<asp:CheckBox ID="Pswd_Userid" runat="server" Text="Pswd_Userid" />
-<asp:CheckBox ID="Pswd_frst" runat="server" Text="Pswd_frst" />
+<asp:CheckBox ID="Pswd_Management" runat="server" OnCheckedChanged="Pswd_Management_CheckedChanged" AutoPostBack="true" Text="Password Management" />
+<asp:CheckBox ID="Pswd_Alpha" runat="server" Text="Password Alpha" />
+<asp:CheckBox ID="Pswd_Userid" runat="server" Text="Password User Id" />
+<asp:CheckBox ID="Pswd_frst" runat="server" Text="Password First" />
 <asp:Label ID="Label47" runat="server" />
 <asp:TextBox ID="Pswd_History" runat="server" />
 <asp:Label ID="Label1" runat="server" />
@@ -38,5 +38,5 @@
 <asp:TextBox ID="Grace_Login" runat="server" />
 <asp:Label ID="Label6" runat="server" />
 <asp:Label ID="Label7" runat="server" />
-<asp:CheckBox ID="Grace_Login_Lock" runat="server" Text="Grace_Login_Lock" />
+<asp:CheckBox ID="Grace_Login_Lock" runat="server" Text="Grace Login Lock" />
 </asp:Content>

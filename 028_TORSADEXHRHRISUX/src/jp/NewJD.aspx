@@ -17,7 +17,7 @@
 <img id="imgedit" runat="server" />
 <asp:LinkButton ID="SaveChanges" runat="server" Text="SaveChanges" OnClick="SaveChanges_Click" />
 <img id="img1" runat="server" />
-<asp:LinkButton ID="btnBack" runat="server" Text="btnBack" OnClick="btnBack_Click" />
+<asp:LinkButton ID="btnBack" runat="server" Text="Back" OnClick="btnBack_Click" />
 <telerik:RadTabStrip ID="rdTab_JD" runat="server"><Tabs><telerik:RadTab Text="Basic Info" /><telerik:RadTab Text="Other Details" /><telerik:RadTab Text="Key Criteria" /><telerik:RadTab Text="Qualification" /><telerik:RadTab Text="Experience" /><telerik:RadTab Text="Language" /></Tabs></telerik:RadTabStrip>
 <telerik:RadMultiPage ID="RadMultiPage1" runat="server"></telerik:RadMultiPage>
 <telerik:RadPageView ID="rdpv_BasicInfo" runat="server"></telerik:RadPageView>
@@ -26,7 +26,7 @@
 <asp:Label ID="Label1" runat="server" />
 <telerik:RadTextBox ID="txtJobCodePrefix" runat="server"></telerik:RadTextBox>
 <telerik:RadTextBox ID="txtJobCode" runat="server"></telerik:RadTextBox>
-<asp:CheckBox ID="chkActive" runat="server" Text="chkActive" />
+<asp:CheckBox ID="chkActive" runat="server" Text="Active" />
 <asp:Label ID="lblDepartment" runat="server" />
 <asp:Label ID="Label2" runat="server" />
 <telerik:RadComboBox ID="ddlDepartments" runat="server" OnSelectedIndexChanged="ddlDepartments_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
@@ -34,7 +34,7 @@
 <asp:Label ID="Label3" runat="server" />
 <telerik:RadComboBox ID="ddlEmployeeGrade" runat="server"></telerik:RadComboBox>
 <div id="divJDImage" runat="server"><asp:Image ID="JDimg" runat="server" /><a id="anchorID" runat="server">anchorID</a></div>
-<asp:LinkButton ID="lnkRemove" runat="server" Text="lnkRemove" OnClick="lnkRemove_Click" />
+<asp:LinkButton ID="lnkRemove" runat="server" Text="Remove" OnClick="lnkRemove_Click" />
 <asp:Label ID="Label9" runat="server" />
 <asp:Label ID="Label10" runat="server" />
 <telerik:RadComboBox ID="ddlLocation" runat="server"></telerik:RadComboBox>

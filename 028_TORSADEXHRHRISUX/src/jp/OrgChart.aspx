@@ -16,6 +16,6 @@
 <table><tr><td id="tdDdlJobTitle" runat="server"></td></tr></table>
 <telerik:RadComboBox ID="ddlJobTitle" runat="server"></telerik:RadComboBox>
 <table><tr><td id="tdTeam" runat="server"></td></tr></table>
-<asp:RadioButton ID="rdbFunc" runat="server" Text="rdbFunc" />
-<asp:RadioButton ID="rdbAdmin" runat="server" Text="rdbAdmin" />
+<asp:RadioButton ID="rdbFunc" runat="server" Text="Functional" />
+<asp:RadioButton ID="rdbAdmin" runat="server" Text="Administrative" />
 </asp:Content>
