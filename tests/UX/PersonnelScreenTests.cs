@@ -1,0 +1,209 @@
+using System;
+using System.Data;
+using System.Net;
+using System.Text.RegularExpressions;
+using Microsoft.Practices.EnterpriseLibrary.Data;
+using Xunit;
+
+namespace TORSADEX.HR.HRIS.UX.Tests
+{
+    // Set-up, personnel and job profile screens (issue 31), opened from their menus and used as a user does.
+    public class PersonnelScreenTests
+    {
+        const string P = "ctl00$ContentPlaceHolder1$";
+        const string Message = "ctl00_ContentPlaceHolder1_lblMessage";
+
+        static object Scalar(string sql) { return DatabaseFactory.CreateDatabase().ExecuteScalar(CommandType.Text, sql); }
+
+        /// <summary>A signed-in session at the screen, with the token the menu links carry.</summary>
+        static Site Open(string path, Site site = null)
+        {
+            site = site ?? Site.SignedIn();
+            site.Get("Pers/DashBoardPersonal.aspx?M=5&S=0");
+            string token = Regex.Match(site.Html, "sys=([0-9a-f]{32})").Groups[1].Value;
+            site.Get(path + (path.Contains("?") ? "&" : "?") + "sys=" + token);
+            return site;
+        }
+
+        /// <summary>The value the page shows in the box of that name.</summary>
+        static string Box(Site site, string name)
+        {
+            string tag = Regex.Match(site.Html, "<input[^>]*name=\"" + Regex.Escape(P + name) + "\"[^>]*>").Value;
+            return WebUtility.HtmlDecode(Regex.Match(tag, "value=\"([^\"]*)\"").Groups[1].Value);
+        }
+
+        // A code/title master: two records added from the Add New tab, the second chosen in the grid shows on the Detail tab, its title
+        // changed and saved: stored and listed with the new title, the first unchanged. extra: boxes the add needs (a=b&c=d).
+        [Theory]
+        [InlineData("Pers/AccessGroup.aspx?M=5&S=0", "ACG_CODE", "ACG_TITLE", "SETUP_ACCESSGROUP", null)]
+        [InlineData("Pers/City.aspx?M=5&S=0", "CTY_CODE", "CTY_TITLE", "SETUP_CITY", null)]
+        [InlineData("Pers/Country.aspx?M=5&S=0", "CON_CODE", "CON_TITLE", "SETUP_COUNTRY", null)]
+        [InlineData("Pers/CustomCardType.aspx?M=5&S=0", "CRDT_CODE", "CRDT_TITLE", "SETUP_CUSTOM_CARDTYPE", null)]
+        [InlineData("Pers/Documents.aspx?M=5&S=0", "DOCUMENT_CODE", "DOCUMENT_TITLE", "SETUP_DOCUMENTS", null)]
+        [InlineData("Pers/EmployeeGrade.aspx?M=5&S=0", "EMPG_CODE", "EMPG_TITLE", "SETUP_EMPLOYEEGRADE", null)]
+        [InlineData("Pers/EmployeeType.aspx?M=5&S=0", "EMT_CODE", "EMT_TITLE", "SETUP_EMPLOYEETYPE", null)]
+        [InlineData("Pers/Gender.aspx?M=5&S=0", "GEN_CODE", "GEN_TITLE", "SYS_SETUP_GENDER", null)]
+        [InlineData("Pers/Language.aspx?M=5&S=0", "LANGUAGE_CODE", "LANGUAGE_TITLE", "SETUP_LANGUAGE", null)]
+        [InlineData("Pers/LeaveGroup.aspx?M=5&S=0", "LVG_CODE", "LVG_TITLE", "SETUP_LEAVEGROUP", null)]
+        [InlineData("Pers/Location.aspx?M=5&S=0", "LOC_CODE", "LOC_TITLE", "SETUP_LOCATION", "LOC_ADDRESS=1 Main Street")]
+        [InlineData("Pers/MaritalStatus.aspx?M=5&S=0", "MAT_CODE", "MAT_TITLE", "SYS_SETUP_MARITALSTATUS", null)]
+        [InlineData("Pers/PlanSetup.aspx?M=5&S=0", "PLAN_CODE", "IP_PANELORGANIZATION", "SETUP_INSURANCE_PLAN", "IP_ROOM_LIMIT=5&IP_COVERAGEDETAIL=Ward&IP_COVERAGETYPE=Family&IP_COVERAGELIMIT=900")]
+        [InlineData("Pers/Project.aspx?M=5&S=0", "PRJ_CODE", "PRJ_TITLE", "SETUP_PROJECT", null)]
+        [InlineData("Pers/Religion.aspx?M=5&S=0", "REL_CODE", "REL_TITLE", "SETUP_RELIGION", null)]
+        [InlineData("Pers/Shift.aspx?M=5&S=0", "SHT_CODE", "SHT_TITLE", "SETUP_SHIFT", null)]
+        [InlineData("Pers/WorkingFrom.aspx?M=5&S=0", "MTWF_CODE", "MTWF_TITLE", "SETUP_MT_WORKFROM", null)]
+        [InlineData("Pers/setupPrefix.aspx?M=5&S=0", "PFX_CODE", "PFX_NAME", "SETUP_PREFIX", null)]
+        [InlineData("jp/FunctionalArea.aspx?M=0&S=0", "FNA_CODE", "FNA_TITLE", "SETUP_FUNCTIONALAREA", null)]
+        [InlineData("jp/jobtitle.aspx?M=0&S=0", "JBT_CODE", "JBT_TITLE", "SETUP_JOBTITLE", null)]
+        [InlineData("jp/Qualification.aspx?M=0&S=0", "QLF_CODE", "QLF_TITLE", "SETUP_QUALIFICATION", "QLL_ID=1")]
+        [InlineData("jp/QualificationGrade.aspx?M=0&S=0", "QLG_CODE", "QLG_TITLE", "SETUP_QUALIFICATIONGRADE", "QLG_MIN_PERCENT=10&QLG_MAX_PERCENT=20")]
+        [InlineData("jp/Skills.aspx?M=0&S=0", "SKL_CODE", "SKL_TITLE", "SETUP_SKILLS", "SKL_DESCRIPTION=Typing")]
+        [InlineData("Setup/SkillType.aspx?M=0&S=0", "STP_CODE", "STP_TITLE", "SETUP_SKILLTYPE", null)]
+        public void Master_RowChosenInTheGrid_EditedTitleSaved(string path, string code, string title, string table, string extra)
+        {
+            string k = "UX" + Guid.NewGuid().ToString("N").Substring(0, 6).ToUpper();
+            string[] more = extra == null ? new string[0] : (P + extra.Replace("&", "&" + P)).Split('&', '=');
+            try
+            {
+                Site site = Open(path);
+                site.PostBack(P + "RadTabStrip1", "__EVENTARGUMENT", "1");
+                site.PostBack(P + "SaveChanges", Join(more, P + code, k + "A", P + title, "First " + k));
+                site.PostBack(P + "RadTabStrip1", "__EVENTARGUMENT", "1");
+                site.PostBack(P + "SaveChanges", Join(more, P + code, k + "B", P + title, "Second " + k));
+                Assert.Equal("Second " + k, Scalar("SELECT " + title + " FROM " + table + " WHERE " + code + " = '" + k + "B'"));
+                site.ClickRow(k + "B");
+                site.PostBack(P + "RadTabStrip1", "__EVENTARGUMENT", "0");
+                Assert.Equal(k + "B", Box(site, code));
+                Assert.Equal("Second " + k, Box(site, title));
+                site.PostBack(P + "SaveChanges", Join(more, P + title, "Renamed " + k));
+                Assert.Equal("Renamed " + k, Scalar("SELECT " + title + " FROM " + table + " WHERE " + code + " = '" + k + "B'"));
+                Assert.Equal("First " + k, Scalar("SELECT " + title + " FROM " + table + " WHERE " + code + " = '" + k + "A'"));
+                Assert.Contains(">Renamed " + k + "<", site.Html);
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM " + table + " WHERE " + code + " LIKE '" + k + "%'");
+                Site.Exec("DELETE FROM gn_code WHERE cd_scode LIKE '" + k + "%'");
+                Site.Exec("DELETE FROM HRMS_SYNCLOG WHERE HSL_spkname1 LIKE '" + k + "%'");
+            }
+        }
+
+        static string[] Join(string[] a, params string[] b)
+        {
+            string[] all = new string[a.Length + b.Length];
+            a.CopyTo(all, 0);
+            b.CopyTo(all, a.Length);
+            return all;
+        }
+
+        static readonly string[] Lookups = { "SYS_SETUP_GENDER:GEN", "SYS_SETUP_MARITALSTATUS:MAT", "SETUP_RELIGION:REL", "SETUP_CITY:CTY",
+            "SETUP_COUNTRY:CON", "SETUP_LEAVEGROUP:LVG", "SETUP_CONTRACTTYPE:CNT_TYPE", "JPFL_JD:JD", "SETUP_LOCATION:LOC", "SETUP_DEPARTMENT:DPT",
+            "SETUP_SHIFT:SHT", "SETUP_EMPLOYEETYPE:EMT", "SETUP_SALARYGROUP:SLG" };
+
+        // An employee hired on New Employee (in the section a fresh install has) is listed by Expatriate Employee
+        // Tracking when searched by last name.
+        [Fact]
+        public void ExpatriateTracking_LastNameSearch_ListsTheEmployeeHired()
+        {
+            string k = "UX" + Guid.NewGuid().ToString("N").Substring(0, 6).ToUpper();
+            try
+            {
+                foreach (string l in Lookups)
+                {
+                    string[] t = l.Split(':');
+                    Site.Exec("INSERT INTO " + t[0] + " (" + t[1] + "_ID, " + t[1] + "_CODE, " + t[1] + "_TITLE" + (t[1] == "JD" ? ", JD_STATUS" : "") + ") VALUES ('" + k + "', '" + k + "', 'T" + k + "'" + (t[1] == "JD" ? ", 1" : "") + ")");
+                }
+                Site site = Open("Pers/NewEmployee.aspx?M=5&S=1");
+                Assert.Matches("<option value=\"1\">\\s*\\(GEN\\) General\\s*</option>", Regex.Match(site.Html, "name=\"" + Regex.Escape(P + "ddlSection") + "\".*?</select>", RegexOptions.Singleline).Value);
+                site.PostBack(P + "SaveChanges", P + "SaveChanges", "Save", P + "txt_EmployeeCode", k, P + "txt_FirstName", "New", P + "txt_LastName", "Last" + k,
+                    P + "txt_FName", "Father", P + "txt_POB", "Town", P + "ddlGender", k, P + "ddlMaritalStatus", k, P + "ddlReligion", k, P + "txt_PermAddress", "Street",
+                    P + "ddlPreCity", k, P + "ddlPreCountry", k, P + "txt_Email", "new@example.com", P + "txt_Mobile", "555", P + "txt_NIC", "42", P + "rdc_LeaveGroup", k,
+                    P + "rdc_AccessGroup", "1", P + "rdc_ContractType", k, P + "ddlJobPosition", k, P + "ddlLocation", k, P + "ddlDepartment", k, P + "ddlShift", k,
+                    P + "ddlSection", "1", P + "ddlEmployeeType", k, P + "ddlSalaryGroup", k, P + "rdc_Calender_Period", "12", P + "txt_GrossSalary", "1000", P + "txt_CPName", "Contact");
+                Assert.Equal("Record Saved Successfully", site.Text(Message));
+                Open("Pers/ExpatriatEmployeeTracking.aspx?ClickTag=0&M=5&S=1", site);
+                site.PostBack(P + "SearchEmployee", P + "EMP_LASTNAME", "last" + k);
+                Assert.Matches("<td>" + k + "</td><td>New</td><td>Last" + k + "</td>", site.Html);
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM RECT_CONTRACT WHERE JD_ID = '" + k + "'");
+                Site.Exec("DELETE FROM AUDIT_HRMSLOGDATA WHERE add_empcode = '" + k + "'");
+                foreach (string t in new[] { "HRMS_SYNCLOG:HSL_spkname1", "HRMS_SYNCING:HSL_spkname1", "sal_master:sm_semployee", "empbasic_employee:em_semployee", "empbasic_placement:PL_SEMPLOYEE" })
+                    Site.Exec("DELETE FROM " + t.Split(':')[0] + " WHERE " + t.Split(':')[1] + " = '" + k + "'");
+                foreach (string t in new[] { "SETUP_EMPLOYEEPLACEMENT", "PAYROLL_SALMASTER", "SETUP_EMP_CONTACTPERSON" })
+                    Site.Exec("DELETE FROM " + t + " WHERE EMP_ID IN (SELECT EMP_ID FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "')");
+                Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "'");
+                foreach (string l in Lookups) Site.Exec("DELETE FROM " + l.Split(':')[0] + " WHERE " + l.Split(':')[1] + "_ID = '" + k + "'");
+            }
+        }
+
+        // A location may have the code a department already has: both are stored (the sync log passes both codes on).
+        [Fact]
+        public void Location_WithADepartmentsCode_IsStored()
+        {
+            string k = "UX" + Guid.NewGuid().ToString("N").Substring(0, 6).ToUpper();
+            try
+            {
+                Site site = Open("Pers/Department.aspx?M=5&S=0");
+                site.PostBack(P + "RadTabStrip1", "__EVENTARGUMENT", "1");
+                site.PostBack(P + "SaveChanges", P + "DPT_CODE", k, P + "DPT_TITLE", "Dept " + k);
+                Open("Pers/Location.aspx?M=5&S=0", site);
+                site.PostBack(P + "RadTabStrip1", "__EVENTARGUMENT", "1");
+                site.PostBack(P + "SaveChanges", P + "LOC_CODE", k, P + "LOC_TITLE", "Loc " + k, P + "LOC_ADDRESS", "Street");
+                Assert.Equal("Record saved Successfully.", site.Text(Message));
+                Assert.Equal("Loc " + k, Scalar("SELECT LOC_TITLE FROM SETUP_LOCATION WHERE LOC_CODE = '" + k + "'"));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM SETUP_LOCATION WHERE LOC_CODE = '" + k + "'");
+                Site.Exec("DELETE FROM SETUP_DEPARTMENT WHERE DPT_CODE = '" + k + "'");
+                Site.Exec("DELETE FROM gn_code WHERE cd_scode = '" + k + "'");
+                Site.Exec("DELETE FROM HRMS_SYNCLOG WHERE HSL_spkname1 = '" + k + "'");
+            }
+        }
+
+        // The Employee Detail Report: View opens the report of the signed-in employee's layout, made on first opening.
+        [Fact]
+        public void EmployeeDetailReport_ViewOpensTheReport()
+        {
+            Site.Exec("DELETE FROM SETUP_RPSETTING WHERE RP_EMP_ID = 'UXT1'");
+            Site.Exec("DELETE FROM SETUP_RPEMPFIELD WHERE RP_EMP_ID = 'UXT1'");
+            Site site = Open("Pers/Empdetail.aspx?M=6&S=4");
+            Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM SETUP_RPSETTING WHERE RP_EMP_ID = 'UXT1'")));
+            Assert.Equal(14L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM SETUP_RPEMPFIELD WHERE RP_EMP_ID = 'UXT1' AND col_reportname = 'employeedetail'")));
+            site.PostBack(P + "btnView1");
+            string report = Regex.Match(site.Html, "window.open\\('([^']*ViewReport\\.aspx\\?ReportName=rptEmpDetail[^']*)'").Groups[1].Value;
+            Assert.NotEqual("", report);
+            site.Get(new Uri(site.Url, report).PathAndQuery);
+            Assert.Equal("", site.Text("lblMessage"));
+            Assert.Contains("crvReports", site.Html);
+        }
+
+        // Employee Data: the preview of an employee without a picture opens its report with the blank picture.
+        [Fact]
+        public void EmployeeData_PreviewOfAnEmployeeWithoutPicture_OpensTheReport()
+        {
+            string k = "UX" + Guid.NewGuid().ToString("N").Substring(0, 6).ToUpper();
+            Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('" + k + "', '" + k + "', 'Pre', 'View', '1')");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD) VALUES ('" + k + "', 12)");
+            try
+            {
+                Site site = Open("Pers/ParameterForm_EmployeeData.aspx?M=5&S=4");
+                site.PostBack(P + "SearchEmployee", P + "txt_EMPCode", k);
+                string preview = Regex.Match(site.Html, "name=\"([^\"]+\\$Button1)\"").Groups[1].Value;
+                site.PostBack("", preview, "Preview", P + "txt_EMPCode", k);
+                string report = Regex.Match(site.Html, "window.open\\('([^']*ViewReport\\.aspx\\?ReportName=rptempdatareport&empid=" + k + ")").Groups[1].Value;
+                Assert.NotEqual("", report);
+                site.Get(new Uri(site.Url, report).PathAndQuery);
+                Assert.Equal("", site.Text("lblMessage"));
+                Assert.Contains(">" + k + "<", site.Html);
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = '" + k + "'");
+                Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + k + "'");
+            }
+        }
+    }
+}
