@@ -4,7 +4,7 @@
 <telerik:RadFormDecorator ID="QsfFromDecorator" runat="server"></telerik:RadFormDecorator>
 <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel1" runat="server"></telerik:RadAjaxLoadingPanel>
 <telerik:RadAjaxPanel ID="RadAjaxPanel1" runat="server"></telerik:RadAjaxPanel>
-<telerik:RadGrid ID="RadGrid1" runat="server" OnDataBound="RadGrid1_DataBound" OnNeedDataSource="RadGrid1_NeedDataSource"><MasterTableView DataKeyNames="PLAN_ID"><Columns><telerik:GridBoundColumn UniqueName="Select" /><telerik:GridBoundColumn UniqueName="Row" /><telerik:GridBoundColumn DataField="PLAN_ID" UniqueName="PLAN_ID" Display="false" /><telerik:GridBoundColumn DataField="PLAN_CODE" UniqueName="PLAN_CODE" /><telerik:GridBoundColumn DataField="IP_PANELORGANIZATION" UniqueName="IP_PANELORGANIZATION" /><telerik:GridBoundColumn DataField="IP_ROOM_LIMIT" UniqueName="IP_ROOM_LIMIT" /><telerik:GridBoundColumn DataField="IP_COVERAGEDETAIL" UniqueName="IP_COVERAGEDETAIL" /><telerik:GridBoundColumn DataField="IP_COVERAGETYPE" UniqueName="IP_COVERAGETYPE" /><telerik:GridBoundColumn DataField="IP_COVERAGELIMIT" UniqueName="IP_COVERAGELIMIT" /><telerik:GridBoundColumn DataField="IP_PAYORGANIZATION" UniqueName="IP_PAYORGANIZATION " /><telerik:GridBoundColumn UniqueName="ACTUALCODE" /></Columns></MasterTableView></telerik:RadGrid>
+<telerik:RadGrid ID="RadGrid1" runat="server" OnDataBound="RadGrid1_DataBound" OnNeedDataSource="RadGrid1_NeedDataSource"><ClientSettings><Selecting AllowRowSelect="true" /></ClientSettings><MasterTableView DataKeyNames="PLAN_ID"><Columns><telerik:GridBoundColumn UniqueName="Select" /><telerik:GridBoundColumn UniqueName="Row" /><telerik:GridBoundColumn DataField="PLAN_ID" UniqueName="PLAN_ID" Display="false" /><telerik:GridBoundColumn DataField="PLAN_CODE" UniqueName="PLAN_CODE" /><telerik:GridBoundColumn DataField="IP_PANELORGANIZATION" UniqueName="IP_PANELORGANIZATION" /><telerik:GridBoundColumn DataField="IP_ROOM_LIMIT" UniqueName="IP_ROOM_LIMIT" /><telerik:GridBoundColumn DataField="IP_COVERAGEDETAIL" UniqueName="IP_COVERAGEDETAIL" /><telerik:GridBoundColumn DataField="IP_COVERAGETYPE" UniqueName="IP_COVERAGETYPE" /><telerik:GridBoundColumn DataField="IP_COVERAGELIMIT" UniqueName="IP_COVERAGELIMIT" /><telerik:GridBoundColumn DataField="IP_PAYORGANIZATION" UniqueName="IP_PAYORGANIZATION " /><telerik:GridBoundColumn UniqueName="ACTUALCODE" /></Columns></MasterTableView></telerik:RadGrid>
 <asp:Image ID="imgerror" runat="server" />
 <asp:Image ID="imgsuccess" runat="server" />
 <asp:Label ID="lblMessage" runat="server" />
@@ -22,14 +22,14 @@
 <div id="imgdelete1" runat="server"><img id="imgdelete" runat="server" /></div>
 <asp:LinkButton ID="Delete" runat="server" Text="Delete" OnClick="Delete_Click" />
 <asp:Label ID="Label1" runat="server" />
-<telerik:RadTextBox ID="PLAN_CODE_PREFIX" runat="server"></telerik:RadTextBox>
+Code <telerik:RadTextBox ID="PLAN_CODE_PREFIX" runat="server"></telerik:RadTextBox>
 <telerik:RadTextBox ID="PLAN_CODE" runat="server"></telerik:RadTextBox>
 <asp:Label ID="Label2" runat="server" />
-<telerik:RadTextBox ID="IP_PANELORGANIZATION" runat="server"></telerik:RadTextBox>
-<telerik:RadNumericTextBox ID="IP_ROOM_LIMIT" runat="server"></telerik:RadNumericTextBox>
-<telerik:RadTextBox ID="IP_COVERAGEDETAIL" runat="server"></telerik:RadTextBox>
+Panel Organization <telerik:RadTextBox ID="IP_PANELORGANIZATION" runat="server"></telerik:RadTextBox>
+Room Limit <telerik:RadNumericTextBox ID="IP_ROOM_LIMIT" runat="server"></telerik:RadNumericTextBox>
+Coverage Detail <telerik:RadTextBox ID="IP_COVERAGEDETAIL" runat="server"></telerik:RadTextBox>
 <asp:Label ID="Label5" runat="server" />
-<telerik:RadTextBox ID="IP_COVERAGETYPE" runat="server"></telerik:RadTextBox>
-<telerik:RadNumericTextBox ID="IP_COVERAGELIMIT" runat="server"></telerik:RadNumericTextBox>
-<asp:CheckBox ID="IP_PAYORGANIZATION" runat="server" Text="IP_PAYORGANIZATION" />
+Coverage Type <telerik:RadTextBox ID="IP_COVERAGETYPE" runat="server"></telerik:RadTextBox>
+Coverage Limit <telerik:RadNumericTextBox ID="IP_COVERAGELIMIT" runat="server"></telerik:RadNumericTextBox>
+<asp:CheckBox ID="IP_PAYORGANIZATION" runat="server" Text="Pay Organization" />
 </asp:Content>

@@ -3,7 +3,7 @@
 <telerik:RadCodeBlock ID="RadCodeBlock1" runat="server"></telerik:RadCodeBlock>
 <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel5" runat="server"></telerik:RadAjaxLoadingPanel>
 <telerik:RadAjaxPanel ID="RadAjaxPanel5" runat="server"></telerik:RadAjaxPanel>
-<telerik:RadGrid ID="RadGrid1" runat="server" OnDataBound="RadGrid1_DataBound" OnNeedDataSource="RadGrid1_NeedDataSource" OnItemCreated="RadGrid1_ItemCreated"><Columns><telerik:GridBoundColumn UniqueName="Select" /><telerik:GridBoundColumn UniqueName="Row" /><telerik:GridBoundColumn DataField="QLF_ID" UniqueName="QLF_ID" Display="false" /><telerik:GridBoundColumn DataField="QLF_CODE" UniqueName="QLF_CODE" HeaderText="Code" /><telerik:GridBoundColumn DataField="QLF_TITLE" UniqueName="QLF_TITLE" HeaderText="Title" /><telerik:GridBoundColumn DataField="QLF_TYPE" UniqueName="QLF_TYPE" Display="false" /><telerik:GridBoundColumn DataField="QLL_ID" UniqueName="QLL_ID" Display="false" /></Columns></telerik:RadGrid>
+<telerik:RadGrid ID="RadGrid1" runat="server" OnDataBound="RadGrid1_DataBound" OnNeedDataSource="RadGrid1_NeedDataSource" OnItemCreated="RadGrid1_ItemCreated"><ClientSettings><Selecting AllowRowSelect="true" /></ClientSettings><Columns><telerik:GridBoundColumn UniqueName="Select" /><telerik:GridBoundColumn UniqueName="Row" /><telerik:GridBoundColumn DataField="QLF_ID" UniqueName="QLF_ID" Display="false" /><telerik:GridBoundColumn DataField="QLF_CODE" UniqueName="QLF_CODE" HeaderText="Code" /><telerik:GridBoundColumn DataField="QLF_TITLE" UniqueName="QLF_TITLE" HeaderText="Title" /><telerik:GridBoundColumn DataField="QLF_TYPE" UniqueName="QLF_TYPE" Display="false" /><telerik:GridBoundColumn DataField="QLL_ID" UniqueName="QLL_ID" Display="false" /></Columns></telerik:RadGrid>
 <asp:Image ID="imgerror" runat="server" />
 <asp:Image ID="imgsuccess" runat="server" />
 <asp:Label ID="lblMessage" runat="server" />
@@ -20,10 +20,10 @@
 <asp:LinkButton ID="SaveChanges" runat="server" Text="SaveChanges" OnClick="SaveChanges_Click" />
 <div id="imgdelete1" runat="server"><img id="imgdelete" runat="server" /></div>
 <asp:LinkButton ID="Delete" runat="server" Text="Delete" OnClick="Delete_Click" />
-<telerik:RadTextBox ID="QLF_CODE_PREFIX" runat="server"></telerik:RadTextBox>
+Code <telerik:RadTextBox ID="QLF_CODE_PREFIX" runat="server"></telerik:RadTextBox>
 <telerik:RadTextBox ID="QLF_CODE" runat="server"></telerik:RadTextBox>
-<telerik:RadTextBox ID="QLF_TITLE" runat="server"></telerik:RadTextBox>
+Title <telerik:RadTextBox ID="QLF_TITLE" runat="server"></telerik:RadTextBox>
 <asp:RadioButton ID="rdbAcademic" runat="server" Text="Academic" GroupName="QualificationType" value="A" Checked="true" />
 <asp:RadioButton ID="rdbProfessional" runat="server" Text="Professional" GroupName="QualificationType" value="P" />
-<telerik:RadComboBox ID="QLL_ID" runat="server"></telerik:RadComboBox>
+Qualification Level <telerik:RadComboBox ID="QLL_ID" runat="server"></telerik:RadComboBox>
 </asp:Content>
