@@ -360,3 +360,8 @@ INSERT IGNORE INTO SYS_SETUP_WF_ACTIONS (WAC_ID, WAC_TITLE, CPY_ID) VALUES
   ('1', 'Accept', 1), ('2', 'Reject', 1), ('3', 'Inquiry', 1), ('4', 'Approve', 1), ('6', 'Close', 1),
   ('7', 'Updated', 1), ('8', 'Amended', 1), ('9', 'Executed', 1), ('10', 'Paid', 1), ('11', 'Verified', 1),
   ('12', 'Confirmed', 1);
+-- The other action titles the screens compare with a stage action's title (the hiring request's buttons,
+-- CommonMethods' workflow lists, the training recommendation's Recommend/Cancel, the job portal's Post).
+INSERT IGNORE INTO SYS_SETUP_WF_ACTIONS (WAC_ID, WAC_TITLE, CPY_ID) VALUES
+  ('13', 'Submit', 1), ('14', 'Hold', 1), ('15', 'Return', 1), ('16', 'Publish', 1), ('17', 'Response', 1),
+  ('18', 'Recommend', 1), ('19', 'Post', 1), ('20', 'Cancel', 1);

@@ -8,7 +8,7 @@ using Telerik.Web.UI;
 using TORSADEX.HR.HRIS.CORE;
 using TORSADEX.HR.HRIS.RECRUITMENT.CORE;
 using TORSADEX.HR.HRIS.RECRUITMENT.BUSINESSLOGIC;
-using System.Data.OleDb;
+using ExcelOleDb;
 
 namespace TORSADEX.HR.HRIS.UX
 {

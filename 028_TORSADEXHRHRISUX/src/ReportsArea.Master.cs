@@ -320,7 +320,7 @@ namespace TORSADEX.HR.HRIS.UX
             IBLRequest ibl = RecruitmentBLFactory.GetRequest();
             IEnvelope env = new Envelope();
             string _RequestID = requestID;
-            env.SetMaster(_RequestID);
+            env.SetMaster(Convert.ToInt32(_RequestID));
             DataSet ds = (DataSet)ibl.GetRequestByID(env).GetMaster();
 
             if (ds == null || ds.Tables.Count == 0 || ds.Tables[0].Rows.Count == 0)

@@ -35,7 +35,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         [InlineData("Home/HomeIndex.aspx")]
         [InlineData("tnd/HRFeedBack.aspx?M=3&S=4")]
         [InlineData("Pers/HRMS_AUDIT.aspx?M=5&S=4")]
-        [InlineData("rec/ImportPageCandidate.aspx?M=1&S=2")]
+        [InlineData("rec/ImportPageCandidate1.aspx?M=1&S=2")]
         [InlineData("Atten/index.aspx?M=8&S=0")]
         [InlineData("InstallationParameter.aspx")]
         [InlineData("tnd/Institute.aspx?M=3&S=0")]

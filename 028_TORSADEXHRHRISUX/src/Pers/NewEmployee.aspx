@@ -18,7 +18,7 @@
 <telerik:RadComboBox ID="ddlAppAuthority" runat="server"></telerik:RadComboBox>
 <table id="ReqApplicantTable" runat="server"><tr><td></td></tr></table>
 <telerik:RadComboBox ID="ddlJobPosition1" runat="server" OnItemDataBound="ddlJobPosition1_ItemDataBound" OnSelectedIndexChanged="ddlJobPosition1_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
-<telerik:RadComboBox ID="rdc_Applicant" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="rdc_Applicant" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ddlApplicant_SelectedIndexChanged"></telerik:RadComboBox>
 <asp:UpdatePanel ID="UpdatePanel" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:TextBox ID="txt_ContractId" runat="server" />
 <asp:Label ID="lbl_CDate" runat="server" />

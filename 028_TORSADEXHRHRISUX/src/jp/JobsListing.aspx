@@ -3,9 +3,9 @@
 <asp:Label ID="lblHeading" runat="server" />
 <div id="dvPostedJobs" runat="server">
 <asp:DataList ID="dlPostedJobs" runat="server" OnItemCommand="dlPostedJobs_ItemCommand"><ItemTemplate><span class="job"><%# Eval("JD_TITLE") %> (<%# Eval("DPT_TITLE") %>, <%# Eval("EMT_TITLE") %>)</span> <a href='JobsListing.aspx?p=dvJobPreview&amp;JDID=<%# Eval("JD_ID") %>&amp;M=0&amp;S=1'>Preview</a> <asp:LinkButton ID="lnkApply" runat="server" Text="Apply" CommandArgument='<%# Eval("JD_ID") + "," + Eval("REQ_ID") %>' /></ItemTemplate></asp:DataList>
-<asp:LinkButton ID="lnk_Prev" runat="server" Text="lnk_Prev" />
+<asp:LinkButton ID="lnk_Prev" runat="server" Text="Previous" />
 <asp:Repeater ID="rptPages" runat="server" OnItemCommand="rptPages_ItemCommand" OnItemDataBound="rptPages_ItemDataBound"><ItemTemplate><asp:LinkButton ID="btnPage" runat="server" Text='<%# Container.DataItem %>' /></ItemTemplate></asp:Repeater>
-<asp:LinkButton ID="lnk_Next" runat="server" Text="lnk_Next" />
+<asp:LinkButton ID="lnk_Next" runat="server" Text="Next" />
 </div>
 <div id="dvJobPreview" runat="server" OnItemCommand="dvJobPreview_ItemCommand"></div>
 <asp:DataList ID="dlPreviewJobs" runat="server" />
@@ -25,95 +25,95 @@
 <telerik:RadGrid ID="gvQualifications" runat="server"></telerik:RadGrid>
 <div id="dvExperience" runat="server"></div>
 <telerik:RadGrid ID="gvExperiences" runat="server"></telerik:RadGrid>
-<div id="dvJobApply" runat="server"><asp:Label ID="lblAppFirstName" runat="server" /></div>
+<div id="dvJobApply" runat="server"><asp:Label ID="lblAppFirstName" runat="server" Text="First name" /></div>
 <telerik:RadTextBox ID="txtAppFName" runat="server"></telerik:RadTextBox>
-<asp:Label ID="lblAppLastName" runat="server" />
+<asp:Label ID="lblAppLastName" runat="server" Text="Last name" />
 <telerik:RadTextBox ID="txtAppLName" runat="server"></telerik:RadTextBox>
-<asp:Label ID="lblAppEmail" runat="server" />
+<asp:Label ID="lblAppEmail" runat="server" Text="Email" />
 <telerik:RadTextBox ID="txtAppEmail" runat="server"></telerik:RadTextBox>
-<asp:Label ID="lblAppDOB" runat="server" />
+<asp:Label ID="lblAppDOB" runat="server" Text="Date of birth" />
 <telerik:RadDatePicker ID="rdpDOB" runat="server"></telerik:RadDatePicker>
-<asp:Label ID="lblGender" runat="server" />
-<asp:DropDownList ID="ddlAppGender" runat="server" />
-<asp:Label ID="lblAppMarStat" runat="server" />
-<asp:DropDownList ID="ddlAppMarStat" runat="server" />
-<asp:Label ID="lblAppExpSal" runat="server" />
+<asp:Label ID="lblGender" runat="server" Text="Gender" />
+<asp:DropDownList ID="ddlAppGender" runat="server"><asp:ListItem Text="Male" Value="1" /><asp:ListItem Text="Female" Value="2" /></asp:DropDownList>
+<asp:Label ID="lblAppMarStat" runat="server" Text="Marital status" />
+<asp:DropDownList ID="ddlAppMarStat" runat="server"><asp:ListItem Text="Single" Value="1" /><asp:ListItem Text="Married" Value="2" /></asp:DropDownList>
+<asp:Label ID="lblAppExpSal" runat="server" Text="Expected salary" />
 <telerik:RadTextBox ID="txtAppExpSal" runat="server"></telerik:RadTextBox>
-<asp:Label ID="lblAppCurSal" runat="server" />
+<asp:Label ID="lblAppCurSal" runat="server" Text="Current salary" />
 <telerik:RadTextBox ID="txtAppCurSal" runat="server"></telerik:RadTextBox>
-<asp:Label ID="lblAppTotExp" runat="server" />
+<asp:Label ID="lblAppTotExp" runat="server" Text="Total experience" />
 <telerik:RadTextBox ID="txtAppTotExp" runat="server"></telerik:RadTextBox>
-<asp:Label ID="lblAppNotPer" runat="server" />
+<asp:Label ID="lblAppNotPer" runat="server" Text="Notice period" />
 <telerik:RadTextBox ID="txtAppNotPer" runat="server"></telerik:RadTextBox>
-<asp:DropDownList ID="ddlAppNotPer" runat="server" />
-<asp:Label ID="lblAppRelatives" runat="server" />
-<asp:RadioButton ID="rbAppyes" runat="server" Text="rbAppyes" />
-<asp:RadioButton ID="rbAppNo" runat="server" Text="rbAppNo" />
-<asp:Label ID="lblAppAdd" runat="server" />
+<asp:DropDownList ID="ddlAppNotPer" runat="server"><asp:ListItem Text="Days" Value="Days" /><asp:ListItem Text="Weeks" Value="Weeks" /><asp:ListItem Text="Months" Value="Months" /></asp:DropDownList>
+<asp:Label ID="lblAppRelatives" runat="server" Text="Relatives working here" />
+<asp:RadioButton ID="rbAppyes" runat="server" GroupName="AppRelatives" Text="Yes" />
+<asp:RadioButton ID="rbAppNo" runat="server" GroupName="AppRelatives" Checked="true" Text="No" />
+<asp:Label ID="lblAppAdd" runat="server" Text="Address" />
 <telerik:RadTextBox ID="txtAppAddress" runat="server"></telerik:RadTextBox>
-<asp:Label ID="lblAppCity" runat="server" />
+<asp:Label ID="lblAppCity" runat="server" Text="City" />
 <telerik:RadTextBox ID="txtAppCity" runat="server"></telerik:RadTextBox>
-<asp:Label ID="lblAppCountry" runat="server" />
+<asp:Label ID="lblAppCountry" runat="server" Text="Country" />
 <telerik:RadTextBox ID="txtAppCountry" runat="server"></telerik:RadTextBox>
-<asp:Label ID="lblAppPhone" runat="server" />
+<asp:Label ID="lblAppPhone" runat="server" Text="Phone" />
 <telerik:RadTextBox ID="txtAppPhone" runat="server"></telerik:RadTextBox>
-<asp:Label ID="lblAppCell" runat="server" />
+<asp:Label ID="lblAppCell" runat="server" Text="Cell" />
 <telerik:RadTextBox ID="txtAppCell" runat="server"></telerik:RadTextBox>
 <asp:UpdatePanel ID="UpdatePanel8" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <telerik:RadGrid ID="gvQualification" runat="server" OnItemCommand="gvQualification_ItemCommand"></telerik:RadGrid>
-<asp:Label ID="lblAppQual" runat="server" />
+<asp:Label ID="lblAppQual" runat="server" Text="Qualification" />
 <asp:DropDownList ID="ddlQualification" runat="server" />
-<asp:Label ID="lblAppInst" runat="server" />
+<asp:Label ID="lblAppInst" runat="server" Text="Institute" />
 <asp:DropDownList ID="ddlInstitute" runat="server" />
-<asp:Label ID="lblAppMajDisc" runat="server" />
+<asp:Label ID="lblAppMajDisc" runat="server" Text="Major discipline" />
 <telerik:RadTextBox ID="txtAppMajDisc" runat="server"></telerik:RadTextBox>
-<asp:Label ID="lblMinDisc" runat="server" />
+<asp:Label ID="lblMinDisc" runat="server" Text="Minor discipline" />
 <telerik:RadTextBox ID="txtAppMinDisc" runat="server"></telerik:RadTextBox>
-<asp:Label ID="lblAppPassYear" runat="server" />
+<asp:Label ID="lblAppPassYear" runat="server" Text="Passing year" />
 <telerik:RadTextBox ID="txtAppPassYear" runat="server"></telerik:RadTextBox>
-<asp:Label ID="lblAppResult" runat="server" />
+<asp:Label ID="lblAppResult" runat="server" Text="Result" />
 <telerik:RadTextBox ID="txtAppResult" runat="server"></telerik:RadTextBox>
-<asp:Button ID="btnSaveQualification" runat="server" Text="btnSaveQualification" OnClick="btnSaveQualification_Click" />
+<asp:Button ID="btnSaveQualification" runat="server" Text="Add qualification" OnClick="btnSaveQualification_Click" />
 <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <telerik:RadGrid ID="gvExperience" runat="server" OnItemCommand="gvExperience_ItemCommand"></telerik:RadGrid>
-<asp:Label ID="lblAppJT" runat="server" />
+<asp:Label ID="lblAppJT" runat="server" Text="Job title" />
 <telerik:RadTextBox ID="txtAppJT" runat="server"></telerik:RadTextBox>
-<asp:Label ID="lblAppEmp" runat="server" />
+<asp:Label ID="lblAppEmp" runat="server" Text="Employer" />
 <telerik:RadTextBox ID="txtAppEmp" runat="server"></telerik:RadTextBox>
-<asp:Label ID="lblAppQualTotExp" runat="server" />
+<asp:Label ID="lblAppQualTotExp" runat="server" Text="Total experience" />
 <telerik:RadTextBox ID="txtAppQualTotExp" runat="server"></telerik:RadTextBox>
-<asp:Label ID="lblAppFuncArea" runat="server" />
+<asp:Label ID="lblAppFuncArea" runat="server" Text="Functional area" />
 <asp:DropDownList ID="ddlFunctionalArea" runat="server" />
-<asp:Label ID="lblAppDurFrom" runat="server" />
+<asp:Label ID="lblAppDurFrom" runat="server" Text="From" />
 <telerik:RadDatePicker ID="rdpAppDurFrom" runat="server"></telerik:RadDatePicker>
-<asp:Label ID="lblAppDurTo" runat="server" />
+<asp:Label ID="lblAppDurTo" runat="server" Text="To" />
 <telerik:RadDatePicker ID="rdpAppDurTo" runat="server"></telerik:RadDatePicker>
-<asp:Button ID="btnSaveExperience" runat="server" Text="btnSaveExperience" OnClick="btnSaveExperience_Click" />
-<asp:Label ID="lblAppResFile" runat="server" />
+<asp:Button ID="btnSaveExperience" runat="server" Text="Add experience" OnClick="btnSaveExperience_Click" />
+<asp:Label ID="lblAppResFile" runat="server" Text="Resume file" />
 <asp:FileUpload ID="fpAppResFile" runat="server" />
-<asp:Label ID="lblAppResPText" runat="server" />
+<asp:Label ID="lblAppResPText" runat="server" Text="Resume as plain text" />
 <telerik:RadTextBox ID="txtAppResPText" runat="server"></telerik:RadTextBox>
-<asp:Button ID="btnApplyingBack" runat="server" Text="btnApplyingBack" />
-<asp:Button ID="btnApplying" runat="server" Text="btnApplying" OnClick="btnApplying_Click" />
+<asp:Button ID="btnApplyingBack" runat="server" Text="Back" />
+<asp:Button ID="btnApplying" runat="server" Text="Apply" OnClick="btnApplying_Click" />
 <asp:Label ID="lblMessage" runat="server" />
-<div id="dvRegister" runat="server"><asp:Label ID="lblFirstName" runat="server" /></div>
+<div id="dvRegister" runat="server"><asp:Label ID="lblFirstName" runat="server" Text="First name" /></div>
 <telerik:RadTextBox ID="txtFirstName" runat="server"></telerik:RadTextBox>
-<asp:Label ID="lblLastName" runat="server" />
+<asp:Label ID="lblLastName" runat="server" Text="Last name" />
 <telerik:RadTextBox ID="txtLastName" runat="server"></telerik:RadTextBox>
-<asp:Label ID="lblUserID" runat="server" />
+<asp:Label ID="lblUserID" runat="server" Text="Email" />
 <telerik:RadTextBox ID="txtRegEmail" runat="server"></telerik:RadTextBox>
-<asp:Label ID="lblRegPwd" runat="server" />
+<asp:Label ID="lblRegPwd" runat="server" Text="Password" />
 <telerik:RadTextBox ID="txtRegPwd" runat="server"></telerik:RadTextBox>
-<asp:Label ID="lblRetypePwd" runat="server" />
+<asp:Label ID="lblRetypePwd" runat="server" Text="Retype password" />
 <telerik:RadTextBox ID="txtRetypePwd" runat="server"></telerik:RadTextBox>
-<asp:Label ID="lblLegNote" runat="server" />
+<asp:Label ID="lblLegNote" runat="server" Text="Legal note" />
 <telerik:RadTextBox ID="txtLegNote" runat="server"></telerik:RadTextBox>
-<asp:Button ID="btnRegBack" runat="server" Text="btnRegBack" />
-<asp:Button ID="btnRegister" runat="server" Text="btnRegister" />
-<asp:Label ID="lblEmail" runat="server" />
+<asp:Button ID="btnRegBack" runat="server" Text="Back" />
+<asp:Button ID="btnRegister" runat="server" Text="Register" />
+<asp:Label ID="lblEmail" runat="server" Text="Email" />
 <telerik:RadTextBox ID="txtEmail" runat="server"></telerik:RadTextBox>
-<asp:Label ID="lblPwd" runat="server" />
+<asp:Label ID="lblPwd" runat="server" Text="Password" />
 <telerik:RadTextBox ID="txtPwd" runat="server"></telerik:RadTextBox>
-<asp:Button ID="btnLogin" runat="server" Text="btnLogin" />
-<asp:HyperLink ID="lnkRegNow" runat="server" Text="lnkRegNow" />
+<asp:Button ID="btnLogin" runat="server" Text="Sign in" />
+<asp:HyperLink ID="lnkRegNow" runat="server" Text="Register now" />
 </asp:Content>
