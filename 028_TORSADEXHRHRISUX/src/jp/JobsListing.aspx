@@ -7,8 +7,8 @@
 <asp:Repeater ID="rptPages" runat="server" OnItemCommand="rptPages_ItemCommand" OnItemDataBound="rptPages_ItemDataBound"><ItemTemplate><asp:LinkButton ID="btnPage" runat="server" Text='<%# Container.DataItem %>' /></ItemTemplate></asp:Repeater>
 <asp:LinkButton ID="lnk_Next" runat="server" Text="Next" />
 </div>
-<div id="dvJobPreview" runat="server" OnItemCommand="dvJobPreview_ItemCommand"></div>
-<asp:DataList ID="dlPreviewJobs" runat="server" />
+<div id="dvJobPreview" runat="server">
+<asp:DataList ID="dlPreviewJobs" runat="server" OnItemCommand="dvJobPreview_ItemCommand"><ItemTemplate><span class="job"><%# Eval("JD_TITLE") %></span> <asp:LinkButton ID="lnkApply" runat="server" Text="Apply" CommandArgument='<%# Eval("JD_ID") + "," + Eval("REQ_ID") %>' /></ItemTemplate></asp:DataList>
 <div id="divjdSection1" runat="server"><asp:Label ID="lblTitle" runat="server" /><asp:Label ID="lblColumn1Title" runat="server" /><asp:Label ID="lblColumn2Title" runat="server" /></div>
 <telerik:RadGrid ID="gvJDSection" runat="server"></telerik:RadGrid>
 <div id="divjdSection2" runat="server"><asp:Label ID="lblTitle2" runat="server" /><asp:Label ID="lblColumn1Title2" runat="server" /><asp:Label ID="lblColumn2Title2" runat="server" /></div>
@@ -25,7 +25,8 @@
 <telerik:RadGrid ID="gvQualifications" runat="server"></telerik:RadGrid>
 <div id="dvExperience" runat="server"></div>
 <telerik:RadGrid ID="gvExperiences" runat="server"></telerik:RadGrid>
-<div id="dvJobApply" runat="server"><asp:Label ID="lblAppFirstName" runat="server" Text="First name" /></div>
+</div>
+<div id="dvJobApply" runat="server"><asp:Label ID="lblAppFirstName" runat="server" Text="First name" />
 <telerik:RadTextBox ID="txtAppFName" runat="server"></telerik:RadTextBox>
 <asp:Label ID="lblAppLastName" runat="server" Text="Last name" />
 <telerik:RadTextBox ID="txtAppLName" runat="server"></telerik:RadTextBox>
@@ -95,8 +96,9 @@
 <telerik:RadTextBox ID="txtAppResPText" runat="server"></telerik:RadTextBox>
 <asp:Button ID="btnApplyingBack" runat="server" Text="Back" />
 <asp:Button ID="btnApplying" runat="server" Text="Apply" OnClick="btnApplying_Click" />
+</div>
 <asp:Label ID="lblMessage" runat="server" />
-<div id="dvRegister" runat="server"><asp:Label ID="lblFirstName" runat="server" Text="First name" /></div>
+<div id="dvRegister" runat="server"><asp:Label ID="lblFirstName" runat="server" Text="First name" />
 <telerik:RadTextBox ID="txtFirstName" runat="server"></telerik:RadTextBox>
 <asp:Label ID="lblLastName" runat="server" Text="Last name" />
 <telerik:RadTextBox ID="txtLastName" runat="server"></telerik:RadTextBox>
@@ -116,4 +118,5 @@
 <telerik:RadTextBox ID="txtPwd" runat="server"></telerik:RadTextBox>
 <asp:Button ID="btnLogin" runat="server" Text="Sign in" />
 <asp:HyperLink ID="lnkRegNow" runat="server" Text="Register now" />
+</div>
 </asp:Content>

@@ -762,6 +762,11 @@ namespace TORSADEX.HR.HRIS.UX.jp
 
             try
             {
+                // The candidate's key, the date applied (the candidate screens list by it) and the text the insert stores
+                // beside the job (CND_REFERREDBY, none here) are set by no box of this form.
+                navigator.CandidateID = Guid.NewGuid().ToString();
+                navigator.CandidateAppliedOn = DateTime.Now;
+                navigator.JobTitle = string.Empty;
                 navigator.CandidateName = txtAppFName.Text;
                 navigator.CandidateLastName = txtAppLName.Text;
                 navigator.CandidateEmail = txtAppEmail.Text;
