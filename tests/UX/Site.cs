@@ -62,6 +62,23 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             return Send(Url, Encoding.UTF8.GetBytes(body.ToString()), "multipart/form-data; boundary=" + boundary);
         }
 
+        /// <summary>Posts the current page back as PostFile does, with a binary file (a workbook) chosen in fileField.</summary>
+        public string PostFile(string eventTarget, string fileField, string fileName, byte[] content, params string[] nameValues)
+        {
+            NameValueCollection form = Form(eventTarget, nameValues);
+            string boundary = "----uxtest" + Guid.NewGuid().ToString("N");
+            MemoryStream body = new MemoryStream();
+            StringBuilder head = new StringBuilder();
+            foreach (string key in form) head.Append("--" + boundary + "\r\nContent-Disposition: form-data; name=\"" + key + "\"\r\n\r\n" + form[key] + "\r\n");
+            head.Append("--" + boundary + "\r\nContent-Disposition: form-data; name=\"" + fileField + "\"; filename=\"" + fileName + "\"\r\nContent-Type: application/octet-stream\r\n\r\n");
+            byte[] bytes = Encoding.UTF8.GetBytes(head.ToString());
+            body.Write(bytes, 0, bytes.Length);
+            body.Write(content, 0, content.Length);
+            bytes = Encoding.UTF8.GetBytes("\r\n--" + boundary + "--\r\n");
+            body.Write(bytes, 0, bytes.Length);
+            return Send(Url, body.ToArray(), "multipart/form-data; boundary=" + boundary);
+        }
+
         NameValueCollection Form(string eventTarget, string[] nameValues)
         {
             NameValueCollection form = new NameValueCollection();

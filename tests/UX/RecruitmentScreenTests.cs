@@ -1,0 +1,296 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.IO.Compression;
+using System.Net;
+using System.Text;
+using System.Text.RegularExpressions;
+using Microsoft.Practices.EnterpriseLibrary.Data;
+using Xunit;
+
+namespace TORSADEX.HR.HRIS.UX.Tests
+{
+    // Recruitment (issue 33): the jobs of the recruitment menu and the job portal, walked through the served site.
+    public class RecruitmentScreenTests
+    {
+        const string P = "ctl00$ContentPlaceHolder1$";
+
+        /// <summary>A signed-in session at the screen, with the user's token as the recruitment menu's links give it.</summary>
+        static Site Open(string path, Site site = null)
+        {
+            site = site ?? Site.SignedIn();
+            site.Get("rec/DashBoard.aspx?M=1&S=0");
+            string token = Regex.Match(site.Html, "sys=([0-9a-f]{32})").Groups[1].Value;
+            site.Get(path + (path.Contains("?") ? "&" : "?") + "sys=" + token);
+            return site;
+        }
+
+        /// <summary>The form's boxes and lists with the values the page shows (the chosen option of a list), as a browser posts them.</summary>
+        static string[] Shown(Site site, params string[] typed)
+        {
+            var values = new List<string>();
+            foreach (Match m in Regex.Matches(site.Html, "<input type=\"text\"(?: value=\"([^\"]*)\")?[^>]*name=\"([^\"]+)\""))
+                values.AddRange(new[] { m.Groups[2].Value, WebUtility.HtmlDecode(m.Groups[1].Value) });
+            foreach (Match m in Regex.Matches(site.Html, "<select name=\"([^\"]+)\"[^>]*>(.*?)</select>", RegexOptions.Singleline))
+            {
+                Match o = Regex.Match(m.Groups[2].Value, "<option selected=\"selected\" value=\"([^\"]*)\"|<option value=\"([^\"]*)\" selected=\"selected\"");
+                if (!o.Success) o = Regex.Match(m.Groups[2].Value, "<option value=\"([^\"]*)\"()");
+                if (o.Success) values.AddRange(new[] { m.Groups[1].Value, WebUtility.HtmlDecode(o.Groups[1].Value + o.Groups[2].Value) });
+            }
+            foreach (Match m in Regex.Matches(site.Html, "<input[^>]*type=\"(?:checkbox|radio)\"[^>]*>"))
+                if (m.Value.Contains("checked=\"checked\""))
+                    values.AddRange(new[] { Regex.Match(m.Value, "name=\"([^\"]+)\"").Groups[1].Value, Regex.Match(m.Value, "value=\"([^\"]*)\"").Success ? Regex.Match(m.Value, "value=\"([^\"]*)\"").Groups[1].Value : "on" });
+            values.AddRange(typed);
+            return values.ToArray();
+        }
+
+        static bool Enabled(Site site, string button)
+        {
+            Match m = Regex.Match(site.Html, "<input type=\"submit\" name=\"" + Regex.Escape(P + button) + "\"[^>]*>");
+            Assert.True(m.Success, button + " is not on the page");
+            return !m.Value.Contains("disabled=");
+        }
+
+        static object Scalar(string sql) { return DatabaseFactory.CreateDatabase().ExecuteScalar(CommandType.Text, sql); }
+
+        /// <summary>The lists a hiring request is raised from, as the set-up screens make them, and a job description of theirs.</summary>
+        static void JobDescription(string id)
+        {
+            Site.Exec("INSERT INTO SETUP_DEPARTMENT (DPT_ID, DPT_CODE, DPT_TITLE, CPY_ID) VALUES ('" + id + "', '" + id + "', 'Works " + id + "', 1)");
+            Site.Exec("INSERT INTO SETUP_SECTION (SEC_ID, SEC_CODE, SEC_TITLE, DPT_ID) VALUES ('" + id + "', '" + id + "', 'Welding', '" + id + "')");
+            Site.Exec("INSERT INTO SETUP_LOCATION (LOC_ID, LOC_CODE, LOC_TITLE) VALUES ('" + id + "', '" + id + "', 'Karachi')");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEETYPE (EMT_ID, EMT_CODE, EMT_TITLE) VALUES ('" + id + "', '" + id + "', 'Permanent')");
+            Site.Exec("INSERT INTO SETUP_JOBTITLE (JBT_ID, JBT_CODE, JBT_TITLE) VALUES ('" + id + "', '" + id + "', 'Welder')");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEGRADE (EMPG_ID, EMPG_CODE, EMPG_TITLE) VALUES ('" + id + "', '" + id + "', 'Grade 1')");
+            Site.Exec("INSERT INTO SETUP_FUNCTIONALAREA (FNA_ID, FNA_CODE, FNA_TITLE) VALUES ('" + id + "', '" + id + "', 'Production')");
+            Site.Exec("INSERT INTO JPFL_JD (JD_ID, JD_CODE, JD_TITLE, JD_STATUS, DPT_ID, JBT_ID, EMPG_ID, FNA_ID) VALUES ('" + id + "', '" + id + "', 'Welder " + id + "', 1, '" + id + "', '" + id + "', '" + id + "', '" + id + "')");
+        }
+
+        /// <summary>A published request for the job description, as the hiring request's workflow leaves it.</summary>
+        static int PublishedRequest(string id)
+        {
+            int req = 880000 + new Random().Next(99998);
+            Site.Exec("INSERT INTO RECT_REQUEST1 (REQ_ID, JD_ID, DPT_ID, SEC_ID, LOC_ID, EMT_ID, REQ_STATUS, REQ_ACTIVE, REQ_DATE, REQ_JOBS, REQ_CLOSURE, REQ_EXP_SALARY_FROM, REQ_EXP_SALARY_TO, REQ_HCM_REF_NO, CPY_ID) VALUES (" +
+                req + ", '" + id + "', '" + id + "', '" + id + "', '" + id + "', '" + id + "', 7, 1, NOW(), 2, '2030-01-31', 50000, 70000, '" + id + "', 1)");
+            Site.Exec("INSERT INTO RECT_REQUEST2 (REQ_ID, REQ_SEQUENCE, REQ_ACTION_BY, REQ_ACTION, REQ_ACTION_DATETIME, CPY_ID) VALUES (" + req + ", 1, 'uxtester', 9, NOW(), 1), (" + req + ", 2, 'uxtester', 3, NOW(), 1), (" + req + ", 3, 'uxtester', 7, NOW(), 1)");
+            return req;
+        }
+
+        static void Clean(string id, int req)
+        {
+            foreach (string t in new[] { "RECT_CANDIDATEQUALIFICATION", "RECT_CANDIDATEEXPERIENCE", "RECT_CANDIDATERESUMES" })
+                Site.Exec("DELETE FROM " + t + " WHERE CND_ID IN (SELECT CND_ID FROM RECT_CANDIDATE WHERE REQ_ID = " + req + ")");
+            Site.Exec("DELETE FROM RECT_JOBOFFER WHERE REQ_ID = " + req);
+            Site.Exec("DELETE FROM RECT_CANDIDATE WHERE REQ_ID = " + req);
+            Site.Exec("DELETE FROM RECT_REQUEST2 WHERE REQ_ID = " + req);
+            Site.Exec("DELETE FROM RECT_REQUEST1 WHERE REQ_ID = " + req + " OR JD_ID = '" + id + "'");
+            foreach (string t in new[] { "JPFL_JD:JD", "SETUP_SECTION:SEC", "SETUP_DEPARTMENT:DPT", "SETUP_LOCATION:LOC", "SETUP_EMPLOYEETYPE:EMT", "SETUP_JOBTITLE:JBT", "SETUP_EMPLOYEEGRADE:EMPG", "SETUP_FUNCTIONALAREA:FNA" })
+                Site.Exec("DELETE FROM " + t.Split(':')[0] + " WHERE " + t.Split(':')[1] + "_ID = '" + id + "'");
+        }
+
+        // A hiring request raised on its workflow is submitted, approved and published through the buttons its stages' actions
+        // enable (the buttons read the action titles; every one stayed disabled), its status following each step.
+        [Fact]
+        public void HiringRequest_RaisedSubmittedApprovedAndPublishedThroughItsWorkflowButtons()
+        {
+            string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            JobDescription(id);
+            Site.Exec("INSERT INTO SETUP_WF (WF_ID, WF_NOOFSTAGES, WF_TITLE, WF_STATUS, CPY_ID, WFE_ID, WF_EMAILINTIMATION) VALUES ('" + id + "', 3, 'Hiring " + id + "', 'A', 1, 1, 0)");
+            string[] actions = { "Submit", "Approve", "Publish" };
+            for (int i = 0; i < 3; i++)
+            {
+                Site.Exec("INSERT INTO SETUP_WF_STAGES (WSG_ID, WF_ID, WSG_SEQUENCENO, WSG_TITLE, WSG_ACTORS, CPY_ID) VALUES ('" + id + i + "', '" + id + "', " + (i + 1) + ", '" + actions[i] + "', 1, 1)");
+                Site.Exec("INSERT INTO SETUP_WF_STAGEACTIONS (WSG_ID, WAC_ID, CPY_ID) SELECT '" + id + i + "', WAC_ID, 1 FROM SYS_SETUP_WF_ACTIONS WHERE WAC_TITLE = '" + actions[i] + "'");
+                Site.Exec("INSERT INTO SETUP_WF_STAGEACTIONSEMP (WSG_ID, EMP_ID, CPY_ID) VALUES ('" + id + i + "', 'UXT1', 1)");
+            }
+            int req = 0;
+            try
+            {
+                Site site = Open("rec/HiringRequest.aspx?M=1&S=1");
+                Assert.Matches("<option[^>]*value=\"" + id + "\"[^>]*>\\s*Hiring " + id + "\\s*</option>", site.Html);
+                site.PostBack(P + "ddlJobPostions", Shown(site, P + "ddlJobPostions", id));
+                site.PostBack(P + "SaveChanges", Shown(site, P + "ddlWorkFlow", id, P + "RDC_DEPARTMENTS", id, P + "RDC_SECTION", id, P + "RDC_LOCATION", id,
+                    P + "RDC_EMPLOYEETYPE", id, P + "TXT_REQJOBS", "2", P + "TXT_EXPSALARYFROM", "50000", P + "TXT_EXPSALARYTO", "70000", P + "TXT_REMARKS", "Two welders"));
+                Assert.Equal("Record Saved Successfully", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                req = Convert.ToInt32(Scalar("SELECT MAX(REQ_ID) FROM RECT_REQUEST1 WHERE JD_ID = '" + id + "'"));
+
+                Assert.True(Enabled(site, "BTN_SUBMIT"));
+                Assert.False(Enabled(site, "BTN_APPROVE"));
+                site.PostBack(P + "BTN_SUBMIT", Shown(site, P + "RDC_SUBMITEDTO", "uxtester", P + "TXT_REQCOMMENTS", "please approve"));
+                Assert.Equal("Status : Submitted", site.Text("ctl00_ContentPlaceHolder1_LBL_REQSTATUS"));
+
+                Assert.True(Enabled(site, "BTN_APPROVE"));
+                site.PostBack(P + "BTN_APPROVE", Shown(site, P + "TXT_REQCOMMENTS", "approved"));
+                Assert.Equal("Status : Approved", site.Text("ctl00_ContentPlaceHolder1_LBL_REQSTATUS"));
+
+                Assert.True(Enabled(site, "btnPublishToWJ"));
+                site.PostBack(P + "btnPublishToWJ", Shown(site, P + "TXT_REQCOMMENTS", "publish"));
+                Assert.Equal("Job Published on web Successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Equal(7, Convert.ToInt32(Scalar("SELECT REQ_STATUS FROM RECT_REQUEST1 WHERE REQ_ID = " + req)));
+            }
+            finally
+            {
+                for (int i = 0; i < 3; i++)
+                    foreach (string t in new[] { "SETUP_WF_STAGEACTIONSEMP", "SETUP_WF_STAGEACTIONS", "SETUP_WF_STAGES" })
+                        Site.Exec("DELETE FROM " + t + " WHERE WSG_ID = '" + id + i + "'");
+                Site.Exec("DELETE FROM SETUP_WF WHERE WF_ID = '" + id + "'");
+                Clean(id, req);
+            }
+        }
+
+        // The hiring request report, viewed for a request, shows it with who raised and approved it (it failed with a cast of the
+        // request number, then with columns its query did not give).
+        [Fact]
+        public void HiringRequestReport_ViewShowsTheRequest()
+        {
+            string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            JobDescription(id);
+            int req = PublishedRequest(id);
+            try
+            {
+                Site site = Open("rec/ParameterForm_HiringRequest.aspx?M=1&S=5");
+                Assert.Contains("<option value=\"" + req + "\">", site.Html);
+                site.PostBack("ctl00$ContentPlaceHolder_Reports$btnView", "ctl00$ContentPlaceHolder_Reports$rdc_Request", req.ToString());
+                Assert.Contains("Welder " + id, site.Html);
+                Assert.Contains("Test User", site.Html);
+                Assert.DoesNotContain("Request not found", site.Html);
+            }
+            finally { Clean(id, req); }
+        }
+
+        // A candidate entered as NewCandidate stores one (its insert writes no application state) is listed by the candidate search
+        // of its request (the search read the empty state as a number and failed).
+        [Fact]
+        public void CandidateSearch_ListsANewCandidateOfTheRequest()
+        {
+            string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            JobDescription(id);
+            int req = PublishedRequest(id);
+            try
+            {
+                Site.Exec("INSERT INTO RECT_CANDIDATE (CND_ID, CND_NAME, CND_LASTNAME, CND_EMAIL, CND_APPLIEDON, CND_APPLICATIONSTATE, REQ_ID, CPY_ID, JD_ID) VALUES ('" + id + "', 'Nadia', 'Shah', 'nadia@example.com', NOW(), NULL, " + req + ", 1, '" + id + "')");
+                Site site = Open("CandidateSearch.aspx?M=1&S=2");
+                site.PostBack(P + "btnSearch", Shown(site, P + "Basic_jobRequest", id));
+                Assert.Equal("", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Contains("Nadia  Shah", site.Html);
+            }
+            finally { Clean(id, req); }
+        }
+
+        // The job portal lists the published request; its Apply link opens the form, whose lists offer their choices, and the
+        // application with a resume is stored as the request's candidate (the lists were empty and the apply failed).
+        [Fact]
+        public void JobsListing_ApplyStoresTheCandidateForTheRequest()
+        {
+            string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            JobDescription(id);
+            int req = PublishedRequest(id);
+            try
+            {
+                Site site = Open("jp/JobsListing.aspx?M=0&S=1");
+                Match apply = Regex.Match(site.Html, "Welder " + id + " .*?__doPostBack\\(&#39;([^&]+lnkApply)&#39;");
+                // One job a page: the pages' links lead to it.
+                foreach (Match page in Regex.Matches(site.Html, "__doPostBack\\(&#39;([^&]+btnPage)&#39;"))
+                {
+                    if (apply.Success) break;
+                    site.PostBack(page.Groups[1].Value);
+                    apply = Regex.Match(site.Html, "Welder " + id + " .*?__doPostBack\\(&#39;([^&]+lnkApply)&#39;");
+                }
+                Assert.True(apply.Success, "the published job is not listed");
+                site.PostBack(apply.Groups[1].Value);
+                Assert.Contains("Apply For Welder " + id, site.Html);
+                Assert.Contains("<option value=\"Weeks\">Weeks</option>", site.Html);
+                site.PostFile(P + "btnApplying", P + "fpAppResFile", "cv.txt", "Welder, five years", Shown(site, P + "txtAppFName", "Imran", P + "txtAppLName", "Ali",
+                    P + "txtAppEmail", "imran@example.com", P + "rdpDOB$dateInput", "1990-05-01", P + "ddlAppGender", "1", P + "txtAppExpSal", "60000",
+                    P + "txtAppCurSal", "50000", P + "txtAppTotExp", "5", P + "txtAppNotPer", "4", P + "ddlAppNotPer", "Weeks"));
+                Assert.Equal("4 Weeks", Scalar("SELECT CND_AVAILIBILITY FROM RECT_CANDIDATE WHERE REQ_ID = " + req + " AND CND_NAME = 'Imran'"));
+                Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM RECT_CANDIDATERESUMES r JOIN RECT_CANDIDATE c ON c.CND_ID = r.CND_ID WHERE c.REQ_ID = " + req)));
+            }
+            finally { Clean(id, req); }
+        }
+
+        // The contract of a candidate who accepted the request's offer: choosing the request lists the candidate, and choosing the
+        // candidate fills the employee form with the candidate's details (the applicant list did not post back).
+        [Fact]
+        public void ContractEmployeeForm_ChosenApplicantFillsTheForm()
+        {
+            string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            JobDescription(id);
+            int req = PublishedRequest(id);
+            try
+            {
+                Site.Exec("INSERT INTO RECT_CANDIDATE (CND_ID, CND_NAME, CND_LASTNAME, CND_EMAIL, CND_APPLIEDON, CND_APPLICATIONSTATE, REQ_ID, CPY_ID) VALUES ('" + id + "', 'Sara', 'Malik', 'sara@example.com', NOW(), 2, " + req + ", 1)");
+                Site.Exec("INSERT INTO RECT_JOBOFFER (JFR_ID, cnd_id, REQ_ID, CPY_ID, JFR_DATE, JFR_JOININGDATE, JFR_EXPIRYDATE, JFR_APPR_ACTION, JFR_CAND_ACTION, JD_ID, DPT_ID, JFR_GROSSSALARY) VALUES (" + req + ", '" + id + "', " + req + ", 1, NOW(), '2030-01-15', '2030-01-31', 'Y', 'A', '" + id + "', '" + id + "', 60000)");
+                Site site = Open("rec/Contract.aspx?M=1&S=4");
+                Match frame = Regex.Match(site.Html, "<iframe[^>]*src=\"([^\"]+)\"");
+                Assert.True(frame.Success, "no employee form in the contract screen");
+                site.Get("rec/" + WebUtility.HtmlDecode(frame.Groups[1].Value));
+                site.PostBack(P + "ddlJobPosition1", Shown(site, P + "ddlJobPosition1", req.ToString()));
+                Assert.Matches("<option value=\"" + id + "\">\\s*Sara  Malik\\s*</option>", site.Html);
+                site.PostBack(P + "rdc_Applicant", Shown(site, P + "rdc_Applicant", id));
+                Assert.Contains("value=\"Sara\" name=\"" + P + "txt_FirstName\"", site.Html);
+                Assert.Contains("value=\"sara@example.com\" name=\"" + P + "txt_Email\"", site.Html);
+            }
+            finally { Clean(id, req); }
+        }
+
+        /// <summary>A workbook of one sheet "Sheet1" with the rows given (numbers as numbers, the rest as text).</summary>
+        static byte[] Workbook(params object[][] rows)
+        {
+            StringBuilder sheet = new StringBuilder();
+            for (int r = 0; r < rows.Length; r++)
+            {
+                sheet.Append("<row r=\"" + (r + 1) + "\">");
+                for (int c = 0; c < rows[r].Length; c++)
+                {
+                    string cell = (char)('A' + c) + (r + 1).ToString();
+                    object v = rows[r][c];
+                    sheet.Append(v is string ? "<c r=\"" + cell + "\" t=\"inlineStr\"><is><t>" + WebUtility.HtmlEncode((string)v) + "</t></is></c>" : "<c r=\"" + cell + "\"><v>" + v + "</v></c>");
+                }
+                sheet.Append("</row>");
+            }
+            const string rel = "http://schemas.openxmlformats.org/officeDocument/2006/relationships";
+            var parts = new Dictionary<string, string>
+            {
+                { "[Content_Types].xml", "<Types xmlns=\"http://schemas.openxmlformats.org/package/2006/content-types\"><Default Extension=\"rels\" ContentType=\"application/vnd.openxmlformats-package.relationships+xml\"/><Default Extension=\"xml\" ContentType=\"application/xml\"/><Override PartName=\"/xl/workbook.xml\" ContentType=\"application/vnd.openxmlformats-officedocument.spreadsheetml.sheet.main+xml\"/><Override PartName=\"/xl/worksheets/sheet1.xml\" ContentType=\"application/vnd.openxmlformats-officedocument.spreadsheetml.worksheet+xml\"/></Types>" },
+                { "_rels/.rels", "<Relationships xmlns=\"http://schemas.openxmlformats.org/package/2006/relationships\"><Relationship Id=\"rId1\" Type=\"" + rel + "/officeDocument\" Target=\"xl/workbook.xml\"/></Relationships>" },
+                { "xl/workbook.xml", "<workbook xmlns=\"http://schemas.openxmlformats.org/spreadsheetml/2006/main\" xmlns:r=\"" + rel + "\"><sheets><sheet name=\"Sheet1\" sheetId=\"1\" r:id=\"rId1\"/></sheets></workbook>" },
+                { "xl/_rels/workbook.xml.rels", "<Relationships xmlns=\"http://schemas.openxmlformats.org/package/2006/relationships\"><Relationship Id=\"rId1\" Type=\"" + rel + "/worksheet\" Target=\"worksheets/sheet1.xml\"/></Relationships>" },
+                { "xl/worksheets/sheet1.xml", "<worksheet xmlns=\"http://schemas.openxmlformats.org/spreadsheetml/2006/main\"><sheetData>" + sheet + "</sheetData></worksheet>" },
+            };
+            MemoryStream file = new MemoryStream();
+            using (ZipArchive zip = new ZipArchive(file, ZipArchiveMode.Create, true))
+                foreach (var part in parts)
+                    using (StreamWriter w = new StreamWriter(zip.CreateEntry(part.Key).Open())) w.Write(part.Value);
+            return file.ToArray();
+        }
+
+        // The candidate import reads the uploaded workbook (the ACE provider it named is not on this host, nor the folder it saves
+        // to) and stores each numbered candidate with experience and qualification.
+        [Fact]
+        public void ImportCandidates_WorkbookRowsStoredAsCandidates()
+        {
+            string name = "Bilal " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            byte[] book = Workbook(
+                new object[] { "NO", "Name", "Email", "Phone No", "Experience (Years)", "Expected Salary", "City", "Father Name", "Age", "Experience History", "Education", "CGPA", "Percent Marks" },
+                new object[] { 1, name, "bilal@example.com", "0300222", "3 years 6 months", 80000, "Karachi", "Ahmed", "30 years", "Fitter, Steel Mills [3 yrs 6 mon]", "BSc", 3.1, 70 });
+            try
+            {
+                Site site = Open("rec/ImportPageCandidate1.aspx?refresh=0&M=1&S=2");
+                Assert.Contains("value=\"Import\"", site.Html);
+                site.PostFile(P + "UploadButton", P + "FileUpload1", name.Replace(' ', '_') + ".xlsx", book);
+                Assert.Equal("Record Save Sucessfully", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Equal(80000m, Convert.ToDecimal(Scalar("SELECT CND_EXPECTEDSALARY FROM RECT_CANDIDATE WHERE CND_NAME = '" + name + "'")));
+                Assert.Equal("Fitter", Scalar("SELECT e.CND_LAST_JBT FROM RECT_CANDIDATEEXPERIENCE e JOIN RECT_CANDIDATE c ON c.CND_ID = e.CND_ID WHERE c.CND_NAME = '" + name + "'"));
+                Assert.Equal("BSc", Scalar("SELECT q.CND_QUAL_MAJORDISC FROM RECT_CANDIDATEQUALIFICATION q JOIN RECT_CANDIDATE c ON c.CND_ID = q.CND_ID WHERE c.CND_NAME = '" + name + "'"));
+            }
+            finally
+            {
+                foreach (string t in new[] { "RECT_CANDIDATEQUALIFICATION", "RECT_CANDIDATEEXPERIENCE" })
+                    Site.Exec("DELETE FROM " + t + " WHERE CND_ID IN (SELECT CND_ID FROM RECT_CANDIDATE WHERE CND_NAME = '" + name + "')");
+                Site.Exec("DELETE FROM RECT_CANDIDATE WHERE CND_NAME = '" + name + "'");
+            }
+        }
+    }
+}
