@@ -9,63 +9,63 @@
 <a id="aa" runat="server">aa</a>
 <table id="BasicSearch" runat="server"><tr><td></td></tr></table>
 <asp:Label ID="lbl_jobrequest" runat="server" />
-<asp:Label ID="lbl_asjob" runat="server" />
+<asp:Label ID="lbl_asjob" runat="server" Text="Asjob" />
 <telerik:RadComboBox ID="Basic_jobRequest" runat="server"></telerik:RadComboBox>
-<asp:CheckBox ID="Basic_Chkclosed" runat="server" Text="Basic_Chkclosed" />
-<asp:Label ID="lbl_qul" runat="server" />
+<asp:CheckBox ID="Basic_Chkclosed" runat="server" Text="Chkclosed" />
+<asp:Label ID="lbl_qul" runat="server" Text="Qul" />
 <telerik:RadComboBox ID="Basic_Qualification" runat="server"></telerik:RadComboBox>
-<asp:Label ID="lbl_BasicAppStatus" runat="server" />
+<asp:Label ID="lbl_BasicAppStatus" runat="server" Text="Basic app status" />
 <telerik:RadComboBox ID="Basic_AppStatus" runat="server"><telerik:RadComboBoxItem runat="server" Text="Please Select" Value="0" /><telerik:RadComboBoxItem runat="server" Text="Short listed" Value="3" /><telerik:RadComboBoxItem runat="server" Text="Rejected" Value="4" /><telerik:RadComboBoxItem runat="server" Text="Reviewed" Value="5" /><telerik:RadComboBoxItem runat="server" Text="Not Suitable" Value="6" /><telerik:RadComboBoxItem runat="server" Text="Future Interest" Value="7" /><telerik:RadComboBoxItem runat="server" Text="Being Processed" Value="8" /></telerik:RadComboBox>
-<asp:Label ID="lbl_basicExp" runat="server" />
+<asp:Label ID="lbl_basicExp" runat="server" Text="Basic exp" />
 <telerik:RadComboBox ID="Basic_Exp" runat="server"></telerik:RadComboBox>
 <telerik:RadNumericTextBox ID="Basic_Exptxt" runat="server"></telerik:RadNumericTextBox>
 <asp:Label ID="lbl_basicSpacific" runat="server" />
-<asp:CheckBox ID="Basic_Chk" runat="server" Text="Basic_Chk" />
+<asp:CheckBox ID="Basic_Chk" runat="server" Text="Chk" />
 <table id="AdvanceSearch" runat="server"><tr><td></td></tr></table>
 <asp:Label ID="lbl_JobDescription" runat="server" />
-<asp:Label ID="Label1" runat="server" />
+<asp:Label ID="Label1" runat="server" Text="Job request" />
 <telerik:RadComboBox ID="rdc_JobRequest" runat="server"></telerik:RadComboBox>
-<asp:CheckBox ID="chkClosed" runat="server" OnCheckedChanged="chkClosed_Advance_CheckedChanged" AutoPostBack="true" Text="chkClosed" />
-<asp:Label ID="lbl_Qualification" runat="server" />
+<asp:CheckBox ID="chkClosed" runat="server" OnCheckedChanged="chkClosed_Advance_CheckedChanged" AutoPostBack="true" Text="Closed" />
+<asp:Label ID="lbl_Qualification" runat="server" Text="Qualification" />
 <telerik:RadComboBox ID="rdc_Qualification" runat="server"></telerik:RadComboBox>
-<asp:Label ID="lblGpa" runat="server" />
+<asp:Label ID="lblGpa" runat="server" Text="Gpa" />
 <telerik:RadTextBox ID="txtGpa" runat="server"></telerik:RadTextBox>
-<asp:Label ID="lbl_Institute" runat="server" />
+<asp:Label ID="lbl_Institute" runat="server" Text="Institute" />
 <telerik:RadComboBox ID="rdc_Institute" runat="server"></telerik:RadComboBox>
-<asp:Label ID="lbl_Experience" runat="server" />
+<asp:Label ID="lbl_Experience" runat="server" Text="Experience" />
 <telerik:RadComboBox ID="rdc_Exp" runat="server"></telerik:RadComboBox>
 <telerik:RadNumericTextBox ID="txt_Experince" runat="server"></telerik:RadNumericTextBox>
 <asp:Label ID="lbl_chkexp" runat="server" />
-<asp:CheckBox ID="Chk_Exp" runat="server" Text="Chk_Exp" />
-<asp:Label ID="lbl_JobTitle" runat="server" />
+<asp:CheckBox ID="Chk_Exp" runat="server" Text="Chk exp" />
+<asp:Label ID="lbl_JobTitle" runat="server" Text="Job title" />
 <telerik:RadComboBox ID="rdc_JobTitle" runat="server"></telerik:RadComboBox>
-<asp:Label ID="lblIndustry" runat="server" />
+<asp:Label ID="lblIndustry" runat="server" Text="Industry" />
 <telerik:RadTextBox ID="txtIndustry" runat="server"></telerik:RadTextBox>
-<asp:Label ID="lbl_AppStatus" runat="server" />
+<asp:Label ID="lbl_AppStatus" runat="server" Text="App status" />
 <telerik:RadComboBox ID="rdc_ApplicationState" runat="server"><telerik:RadComboBoxItem runat="server" Text="Please Select" Value="0" /><telerik:RadComboBoxItem runat="server" Text="Short listed" Value="3" /><telerik:RadComboBoxItem runat="server" Text="Rejected" Value="4" /><telerik:RadComboBoxItem runat="server" Text="Reviewed" Value="5" /><telerik:RadComboBoxItem runat="server" Text="Not Suitable" Value="6" /><telerik:RadComboBoxItem runat="server" Text="Future Interest" Value="7" /><telerik:RadComboBoxItem runat="server" Text="Being Processed" Value="8" /></telerik:RadComboBox>
-<asp:Label ID="lbl_Gender" runat="server" />
+<asp:Label ID="lbl_Gender" runat="server" Text="Gender" />
 <telerik:RadComboBox ID="rdc_Gender" runat="server"></telerik:RadComboBox>
-<asp:Label ID="lblAge" runat="server" />
+<asp:Label ID="lblAge" runat="server" Text="Age" />
 <telerik:RadNumericTextBox ID="txtAge" runat="server"></telerik:RadNumericTextBox>
-<asp:Label ID="lblSalayForm" runat="server" />
+<asp:Label ID="lblSalayForm" runat="server" Text="Salay form" />
 <telerik:RadNumericTextBox ID="txtSalaryFrom" runat="server"></telerik:RadNumericTextBox>
 <telerik:RadNumericTextBox ID="txtSalaryTo" runat="server"></telerik:RadNumericTextBox>
-<asp:Label ID="lblCanName" runat="server" />
+<asp:Label ID="lblCanName" runat="server" Text="Can name" />
 <telerik:RadTextBox ID="txtCanName" runat="server"></telerik:RadTextBox>
-<asp:Label ID="lblCanEmail" runat="server" />
+<asp:Label ID="lblCanEmail" runat="server" Text="Can email" />
 <telerik:RadTextBox ID="txtCanEmail" runat="server"></telerik:RadTextBox>
 <table id="RadioButtonTable" runat="server"><tr><td></td></tr></table>
 <asp:RadioButton ID="rdbLocal" runat="server" GroupName="Source" Checked="true" Text="Local" OnCheckedChanged="rdbLocal_CheckedChanged" AutoPostBack="true" />
 <asp:RadioButton ID="rdbOnline" runat="server" GroupName="Source" Text="Online" OnCheckedChanged="rdbOnline_CheckedChanged" AutoPostBack="true" />
-<asp:Button ID="btnSearch" runat="server" OnClick="Search_Click" Text="btnSearch" />
-<asp:Button ID="btnDownloadAll" runat="server" Text="btnDownloadAll" OnClick="btnDownloadAll_Click" />
+<asp:Button ID="btnSearch" runat="server" OnClick="Search_Click" Text="Search" />
+<asp:Button ID="btnDownloadAll" runat="server" Text="Download all" OnClick="btnDownloadAll_Click" />
 <table id="tblCandStatus" runat="server"><tr><td></td></tr></table>
-<asp:Label ID="lblChangeApplication" runat="server" />
+<asp:Label ID="lblChangeApplication" runat="server" Text="Change application" />
 <telerik:RadComboBox ID="rdc_ApplicationStatus" runat="server"><telerik:RadComboBoxItem runat="server" Text="Please Select" Value="0" /><telerik:RadComboBoxItem runat="server" Text="Short listed" Value="3" /><telerik:RadComboBoxItem runat="server" Text="Rejected" Value="4" /><telerik:RadComboBoxItem runat="server" Text="Reviewed" Value="5" /><telerik:RadComboBoxItem runat="server" Text="Not Suitable" Value="6" /><telerik:RadComboBoxItem runat="server" Text="Future Interest" Value="7" /><telerik:RadComboBoxItem runat="server" Text="Being Processed" Value="8" /></telerik:RadComboBox>
-<asp:Button ID="btnApply" runat="server" Text="btnApply" OnClick="btnApply_Click" />
-<asp:Label ID="lblRating" runat="server" />
+<asp:Button ID="btnApply" runat="server" Text="Apply" OnClick="btnApply_Click" />
+<asp:Label ID="lblRating" runat="server" Text="Rating" />
 <telerik:RadComboBox ID="rdcRating" runat="server"></telerik:RadComboBox>
-<asp:Button ID="btnRating" runat="server" Text="btnRating" OnClick="btnRating_Click" />
+<asp:Button ID="btnRating" runat="server" Text="Rating" OnClick="btnRating_Click" />
 <asp:Label ID="lblTotalApplications" runat="server" />
 <telerik:RadGrid ID="gvCandidateLocal" runat="server" OnItemCommand="gvCandidateLocal_ItemCommand" OnNeedDataSource="gvCandidateLocal_NeedDataSource"><Columns><telerik:GridTemplateColumn UniqueName="Select"><ItemTemplate><asp:CheckBox ID="chkCandidateDownload" runat="server" /><asp:CheckBox ID="chkStatus" runat="server" /></ItemTemplate></telerik:GridTemplateColumn><telerik:GridBoundColumn UniqueName="Row" /><telerik:GridBoundColumn DataField="CND_ID" UniqueName="CND_ID" Display="false" /><telerik:GridBoundColumn DataField="CND_NAME" UniqueName="CND_NAME" HeaderText="Name" /><telerik:GridBoundColumn DataField="JD_TITLE" UniqueName="JD_TITLE" HeaderText="Job" /><telerik:GridBoundColumn DataField="STATUS" UniqueName="STATUS" HeaderText="Status" /><telerik:GridBoundColumn DataField="CND_EMAIL" UniqueName="CND_EMAIL" HeaderText="Email" /><telerik:GridBoundColumn DataField="CND_APPLIEDON" UniqueName="CND_APPLIEDON" HeaderText="Applied On" /><telerik:GridBoundColumn DataField="SCH_ID" UniqueName="SCH_ID" Display="false" /><telerik:GridBoundColumn DataField="CND_APPLICATIONSTATE" UniqueName="CND_APPLICATIONSTATE" Display="false" /></Columns></telerik:RadGrid>
 <telerik:RadGrid ID="gvCandidateOnline" runat="server" OnItemCommand="gvCandidateOnline_ItemCommand" OnNeedDataSource="gvCandidateOnline_NeedDataSource"></telerik:RadGrid>

@@ -79,6 +79,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
 
         static void Clean(string id, int req)
         {
+            if (req == 0) req = -1;
             foreach (string t in new[] { "RECT_CANDIDATEQUALIFICATION", "RECT_CANDIDATEEXPERIENCE", "RECT_CANDIDATERESUMES" })
                 Site.Exec("DELETE FROM " + t + " WHERE CND_ID IN (SELECT CND_ID FROM RECT_CANDIDATE WHERE REQ_ID = " + req + ")");
             Site.Exec("DELETE FROM RECT_JOBOFFER WHERE REQ_ID = " + req);

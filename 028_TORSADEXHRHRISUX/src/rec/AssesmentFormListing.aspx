@@ -5,9 +5,9 @@
 <asp:Image ID="imgsuccess" runat="server" />
 <asp:Label ID="lblMessage" runat="server" />
 <img id="imgedit" runat="server" />
-<asp:LinkButton ID="SearchEvaluation" runat="server" Text="SearchEvaluation" OnClick="SearchEvaluation_Click" />
+<asp:LinkButton ID="SearchEvaluation" runat="server" Text="Search evaluation" OnClick="SearchEvaluation_Click" />
 <img id="img1" runat="server" />
-<asp:LinkButton ID="NewEvaluation" runat="server" Text="NewEvaluation" OnClick="NewEvaluation_Click" />
+<asp:LinkButton ID="NewEvaluation" runat="server" Text="New evaluation" OnClick="NewEvaluation_Click" />
 <telerik:RadComboBox ID="ddlDepartment" runat="server"></telerik:RadComboBox>
 <telerik:RadComboBox ID="ddlAssessmentFormType" runat="server"></telerik:RadComboBox>
 <asp:DropDownList ID="ddlAssessmentFormStatus" runat="server" />

@@ -8,7 +8,7 @@
 <asp:Label ID="lbl_FormName" runat="server" /><asp:Image ID="imgerror" runat="server" /><asp:Image ID="imgsuccess" runat="server" /><asp:Label ID="lblMessage" runat="server" />
 <asp:UpdatePanel ID="UpdatePanel" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:Button ID="btn_Save" runat="server" Text="Save" OnClick="btn_Save_Click" />
-<asp:Button ID="btn_Back" runat="server" OnClick="btn_Back_Click" Text="btn_Back" />
+<asp:Button ID="btn_Back" runat="server" OnClick="btn_Back_Click" Text="Back" />
 <asp:Label ID="lbl_Candidate" runat="server" />
 <asp:Label ID="lbl_ScheduledOn" runat="server" />
 <asp:Label ID="lbl_CandidateEmail" runat="server" />

@@ -11,19 +11,19 @@
 <input type="hidden" id="Hhide" runat="server" />
 <input type="hidden" id="HScreenName" runat="server" />
 <img id="imgsearch" runat="server" />
-<asp:LinkButton ID="btnSearch" runat="server" Text="btnSearch" OnClick="btnSearch_Click" />
+<asp:LinkButton ID="btnSearch" runat="server" Text="Search" OnClick="btnSearch_Click" />
 <li id="liRel" runat="server"><img id="img1" runat="server" /></li>
-<asp:LinkButton ID="btnSearchRelevence" runat="server" Text="btnSearchRelevence" OnClick="btnSearchRelevence_Click" />
+<asp:LinkButton ID="btnSearchRelevence" runat="server" Text="Search relevence" OnClick="btnSearchRelevence_Click" />
 <li id="liBulk" runat="server"><img id="img2" runat="server" /></li>
-<asp:LinkButton ID="btnBulk" runat="server" Text="btnBulk" OnClick="btnBulk_Click" />
+<asp:LinkButton ID="btnBulk" runat="server" Text="Bulk" OnClick="btnBulk_Click" />
 <div id="divAllCri" runat="server"><asp:Label ID="Label3" runat="server" /></div>
 <asp:ListBox ID="lsbJobPosition" runat="server" />
-<asp:CheckBox ID="chkClosed" runat="server" OnCheckedChanged="chkClosedJob_CheckedChanged" AutoPostBack="true" Text="chkClosed" />
-<asp:RadioButton ID="rdbAll" runat="server" Text="rdbAll" OnCheckedChanged="rdbAll_CheckedChanged" AutoPostBack="true" />
-<asp:RadioButton ID="rdbRecent" runat="server" Text="rdbRecent" />
-<asp:RadioButton ID="rdbInitial" runat="server" Text="rdbInitial" />
+<asp:CheckBox ID="chkClosed" runat="server" OnCheckedChanged="chkClosedJob_CheckedChanged" AutoPostBack="true" Text="Closed" />
+<asp:RadioButton ID="rdbAll" runat="server" Text="All" OnCheckedChanged="rdbAll_CheckedChanged" AutoPostBack="true" />
+<asp:RadioButton ID="rdbRecent" runat="server" Text="Recent" />
+<asp:RadioButton ID="rdbInitial" runat="server" Text="Initial" />
 <telerik:RadComboBox ID="ddl_RequestRange" runat="server" OnSelectedIndexChanged="ddlRequestRange_SelectedIndexChanged" AutoPostBack="true"><telerik:RadComboBoxItem runat="server" Text="Today" Value="Today" /><telerik:RadComboBoxItem runat="server" Text="Yesterday" Value="Yesterday" /><telerik:RadComboBoxItem runat="server" Text="This Week" Value="This Week" /><telerik:RadComboBoxItem runat="server" Text="Last Week" Value="Last Week" /><telerik:RadComboBoxItem runat="server" Text="This Month" Value="This Month" /><telerik:RadComboBoxItem runat="server" Text="Last Month" Value="Last Month" /><telerik:RadComboBoxItem runat="server" Text="Date Range" Value="Date Range" /></telerik:RadComboBox>
-<asp:Label ID="Label2" runat="server" />
+<asp:Label ID="Label2" runat="server" Text="Request" />
 <asp:ListBox ID="lsbRequest" runat="server" />
 <asp:Label ID="Label1" runat="server" />
 <asp:UpdatePanel ID="UpdatePanel2" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>

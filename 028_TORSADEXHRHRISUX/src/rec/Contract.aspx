@@ -4,197 +4,197 @@
 <asp:Image ID="imgsuccess" runat="server" />
 <asp:Label ID="lblMessage" runat="server" />
 <asp:Label ID="lblEmpID" runat="server" />
-<asp:Button ID="SaveChanges" runat="server" Text="SaveChanges" OnClick="SaveChanges_Click" />
+<asp:Button ID="SaveChanges" runat="server" Text="Save" OnClick="SaveChanges_Click" />
 <asp:Button ID="Delete" runat="server" Text="Delete" OnClick="Delete_Click" />
-<asp:Button ID="btn_GenerateLetters" runat="server" OnClick="GenerateLetters_Click" Text="btn_GenerateLetters" />
-<asp:Button ID="reject" runat="server" Text="reject" />
+<asp:Button ID="btn_GenerateLetters" runat="server" OnClick="GenerateLetters_Click" Text="Generate letters" />
+<asp:Button ID="reject" runat="server" Text="Reject" />
 <asp:UpdatePanel ID="UpdtPnel_Template" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <telerik:RadComboBox ID="ddlb_Template" runat="server"></telerik:RadComboBox>
-<asp:Label ID="to" runat="server" />
+<asp:Label ID="to" runat="server" Text="To" />
 <telerik:RadComboBox ID="ddl_Employee" runat="server"></telerik:RadComboBox>
 <telerik:RadComboBox ID="ddlJobPosition" runat="server" OnItemDataBound="ddlJobPosition_ItemDataBound" OnSelectedIndexChanged="ddlJobPosition_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
 <telerik:RadComboBox ID="rdc_Applicant" runat="server" OnSelectedIndexChanged="ddlApplicant_SelectedIndexChanged" OnItemDataBound="ddlApplicant_ItemDataBound" AutoPostBack="true"></telerik:RadComboBox>
 <iframe id="ContentIframe" runat="server"></iframe>
 <asp:TextBox ID="txt_ContractId" runat="server" />
-<asp:Label ID="lbl_CDate" runat="server" />
+<asp:Label ID="lbl_CDate" runat="server" Text="CDate" />
 <telerik:RadDatePicker ID="rdp_CDate" runat="server"></telerik:RadDatePicker>
 <asp:Label ID="lbl_ContractType" runat="server" />
-<asp:Label ID="Label1" runat="server" />
+<asp:Label ID="Label1" runat="server" Text="Contract type" />
 <telerik:RadComboBox ID="rdc_ContractType" runat="server"></telerik:RadComboBox>
 <telerik:RadTabStrip ID="rdTab_Contract" runat="server"></telerik:RadTabStrip>
 <telerik:RadMultiPage ID="RadMultiPage1" runat="server"></telerik:RadMultiPage>
 <telerik:RadPageView ID="rdpv_BasicInfo" runat="server"></telerik:RadPageView>
 <asp:Label ID="lbl_SubHead" runat="server" />
-<asp:Label ID="lbl_AppointmentDate" runat="server" />
+<asp:Label ID="lbl_AppointmentDate" runat="server" Text="Appointment date" />
 <telerik:RadDatePicker ID="rdp_AppointmentDate" runat="server"></telerik:RadDatePicker>
-<asp:CheckBox ID="chk_ManagementApproved" runat="server" Text="chk_ManagementApproved" />
+<asp:CheckBox ID="chk_ManagementApproved" runat="server" Text="Management approved" />
 <asp:Label ID="Label30" runat="server" />
 <asp:Label ID="lbl_Probation" runat="server" />
-<asp:Label ID="Label2" runat="server" />
+<asp:Label ID="Label2" runat="server" Text="Probation" />
 <telerik:RadNumericTextBox ID="txt_Probation" runat="server" OnTextChanged="txt_Probation_OnTextChanged" AutoPostBack="true"></telerik:RadNumericTextBox>
-<asp:Label ID="lbl_EmployeeCode" runat="server" />
+<asp:Label ID="lbl_EmployeeCode" runat="server" Text="Employee code" />
 <asp:TextBox ID="txt_EmployeeCode_Prefix" runat="server" />
 <asp:TextBox ID="txt_EmployeeCode" runat="server" />
-<asp:Label ID="lbl_JoiningDate" runat="server" />
+<asp:Label ID="lbl_JoiningDate" runat="server" Text="Joining date" />
 <telerik:RadDatePicker ID="rdp_JoiningDate" runat="server" OnSelectedDateChanged="rdp_JoiningDate_SelectedDateChanged" AutoPostBack="true"></telerik:RadDatePicker>
-<asp:Label ID="lbl_ConfirmationDate" runat="server" />
+<asp:Label ID="lbl_ConfirmationDate" runat="server" Text="Confirmation date" />
 <telerik:RadDatePicker ID="rdp_ConfirmationDate" runat="server"></telerik:RadDatePicker>
-<asp:Label ID="Label41" runat="server" />
+<asp:Label ID="Label41" runat="server" Text="Wwid" />
 <asp:TextBox ID="txt_WWID" runat="server" />
 <asp:Label ID="lblPlacement" runat="server" />
 <asp:Label ID="lblLocation" runat="server" />
-<asp:Label ID="Label17" runat="server" />
+<asp:Label ID="Label17" runat="server" Text="Location" />
 <telerik:RadComboBox ID="ddlLocation" runat="server"></telerik:RadComboBox>
 <asp:Label ID="lbl_Department" runat="server" />
-<asp:Label ID="Label18" runat="server" />
+<asp:Label ID="Label18" runat="server" Text="Department" />
 <telerik:RadComboBox ID="ddlDepartment" runat="server"></telerik:RadComboBox>
 <asp:Label ID="lbl_Shift" runat="server" />
-<asp:Label ID="Label19" runat="server" />
+<asp:Label ID="Label19" runat="server" Text="Shift" />
 <telerik:RadComboBox ID="ddlShift" runat="server"></telerik:RadComboBox>
-<asp:Label ID="lbl_Section" runat="server" />
+<asp:Label ID="lbl_Section" runat="server" Text="Section" />
 <telerik:RadComboBox ID="ddlSection" runat="server"></telerik:RadComboBox>
 <asp:Label ID="lbl_EmployeeType" runat="server" />
-<asp:Label ID="Label20" runat="server" />
+<asp:Label ID="Label20" runat="server" Text="Employee type" />
 <telerik:RadComboBox ID="ddlEmployeeType" runat="server"></telerik:RadComboBox>
-<asp:Label ID="lbl_Grade" runat="server" />
+<asp:Label ID="lbl_Grade" runat="server" Text="Grade" />
 <telerik:RadComboBox ID="ddlGrade" runat="server"></telerik:RadComboBox>
 <asp:Label ID="lblPeriod" runat="server" />
 <asp:Label ID="Period" runat="server" />
-<asp:Label ID="Label21" runat="server" />
+<asp:Label ID="Label21" runat="server" Text="Calender period" />
 <telerik:RadComboBox ID="rdc_Calender_Period" runat="server"></telerik:RadComboBox>
 <asp:Label ID="lbl_ApplicantName" runat="server" />
 <asp:Label ID="lbl_FirstName" runat="server" />
-<asp:Label ID="Label27" runat="server" />
+<asp:Label ID="Label27" runat="server" Text="First name" />
 <asp:TextBox ID="txt_FirstName" runat="server" />
 <asp:Label ID="Label38" runat="server" />
-<asp:Label ID="Label39" runat="server" />
+<asp:Label ID="Label39" runat="server" Text="Last name" />
 <asp:TextBox ID="txt_LastName" runat="server" />
 <asp:Label ID="lbl_FName" runat="server" />
-<asp:Label ID="Label10" runat="server" />
+<asp:Label ID="Label10" runat="server" Text="FName" />
 <asp:TextBox ID="txt_FName" runat="server" />
-<asp:Label ID="lbl_DOB" runat="server" />
+<asp:Label ID="lbl_DOB" runat="server" Text="DOB" />
 <telerik:RadDatePicker ID="rdp_DOB" runat="server"></telerik:RadDatePicker>
 <asp:Label ID="lbl_POB" runat="server" />
-<asp:Label ID="Label11" runat="server" />
+<asp:Label ID="Label11" runat="server" Text="POB" />
 <asp:TextBox ID="txt_POB" runat="server" />
 <asp:Label ID="lbl_Gender" runat="server" />
-<asp:Label ID="Label25" runat="server" />
+<asp:Label ID="Label25" runat="server" Text="Gender" />
 <telerik:RadComboBox ID="ddlGender" runat="server"></telerik:RadComboBox>
 <asp:Label ID="lbl_MaritalStatus" runat="server" />
-<asp:Label ID="Label26" runat="server" />
+<asp:Label ID="Label26" runat="server" Text="Marital status" />
 <telerik:RadComboBox ID="ddlMaritalStatus" runat="server"></telerik:RadComboBox>
 <asp:Label ID="lbl_Religion" runat="server" />
-<asp:Label ID="Label12" runat="server" />
+<asp:Label ID="Label12" runat="server" Text="Religion" />
 <telerik:RadComboBox ID="ddlReligion" runat="server"></telerik:RadComboBox>
-<asp:Label ID="lbl_PermanentAddress" runat="server" />
+<asp:Label ID="lbl_PermanentAddress" runat="server" Text="Permanent address" />
 <asp:TextBox ID="txt_PermAddress" runat="server" />
-<asp:RadioButton ID="rdbPrmAsMailingAddress" runat="server" Text="rdbPrmAsMailingAddress" />
+<asp:RadioButton ID="rdbPrmAsMailingAddress" runat="server" Text="Prm as mailing address" />
 <asp:Label ID="Label28" runat="server" />
 <asp:Label ID="lblPerCity" runat="server" />
-<asp:Label ID="Label3" runat="server" />
+<asp:Label ID="Label3" runat="server" Text="Per city" />
 <telerik:RadComboBox ID="ddlPerCity" runat="server"></telerik:RadComboBox>
 <asp:Label ID="lblPerCountry" runat="server" />
-<asp:Label ID="Label4" runat="server" />
+<asp:Label ID="Label4" runat="server" Text="Per country" />
 <telerik:RadComboBox ID="ddlPerCountry" runat="server"></telerik:RadComboBox>
 <asp:Label ID="lbl_PrAddress" runat="server" />
-<asp:Label ID="Label5" runat="server" />
+<asp:Label ID="Label5" runat="server" Text="Pr address" />
 <asp:TextBox ID="txt_PrAddress" runat="server" />
-<asp:RadioButton ID="rdbPreMailingAddress" runat="server" Text="rdbPreMailingAddress" />
+<asp:RadioButton ID="rdbPreMailingAddress" runat="server" Text="Pre mailing address" />
 <asp:Label ID="Label29" runat="server" />
 <asp:Label ID="lblPreCity" runat="server" />
-<asp:Label ID="Label6" runat="server" />
+<asp:Label ID="Label6" runat="server" Text="Pre city" />
 <telerik:RadComboBox ID="ddlPreCity" runat="server"></telerik:RadComboBox>
 <asp:Label ID="lblPreCountry" runat="server" />
-<asp:Label ID="Label7" runat="server" />
+<asp:Label ID="Label7" runat="server" Text="Pre country" />
 <telerik:RadComboBox ID="ddlPreCountry" runat="server"></telerik:RadComboBox>
 <asp:Label ID="lbl_Contact" runat="server" />
 <asp:Label ID="lbl_Email" runat="server" />
-<asp:Label ID="Label14" runat="server" />
+<asp:Label ID="Label14" runat="server" Text="Email" />
 <asp:TextBox ID="txt_Email" runat="server" />
 <asp:Label ID="lbl_Residence" runat="server" />
-<asp:Label ID="Label15" runat="server" />
+<asp:Label ID="Label15" runat="server" Text="Ph residence" />
 <asp:TextBox ID="txt_PhResidence" runat="server" />
 <asp:Label ID="lbl_Mobile" runat="server" />
-<asp:Label ID="Label16" runat="server" />
+<asp:Label ID="Label16" runat="server" Text="Mobile" />
 <asp:TextBox ID="txt_Mobile" runat="server" />
 <asp:Label ID="lbl_Secandary" runat="server" />
-<asp:Label ID="Label32" runat="server" />
+<asp:Label ID="Label32" runat="server" Text="Secondry contact" />
 <asp:TextBox ID="txt_SecondryContact" runat="server" />
 <asp:Label ID="lbl_subHeading4" runat="server" />
 <asp:Label ID="lbl_NIC" runat="server" />
-<asp:Label ID="Label8" runat="server" />
+<asp:Label ID="Label8" runat="server" Text="NIC" />
 <asp:TextBox ID="txt_NIC" runat="server" />
 <asp:Label ID="lbl_DateOfIssuance" runat="server" />
-<asp:Label ID="Label9" runat="server" />
+<asp:Label ID="Label9" runat="server" Text="Date of issuance" />
 <telerik:RadDatePicker ID="rdp_DateOfIssuance" runat="server"></telerik:RadDatePicker>
 <asp:Label ID="lbl_DateOfExpiry" runat="server" />
-<asp:Label ID="Label13" runat="server" />
+<asp:Label ID="Label13" runat="server" Text="Date of expiry" />
 <telerik:RadDatePicker ID="rdp_DateOfExpiry" runat="server"></telerik:RadDatePicker>
-<asp:Label ID="lbl_NTN" runat="server" />
+<asp:Label ID="lbl_NTN" runat="server" Text="NTN" />
 <asp:TextBox ID="txt_NTN" runat="server" />
 <asp:Label ID="lbl_EOBI" runat="server" />
-<asp:CheckBox ID="chk_EOBI" runat="server" Text="chk_EOBI" />
+<asp:CheckBox ID="chk_EOBI" runat="server" Text="Eobi" />
 <asp:TextBox ID="txt_EOBI" runat="server" />
-<asp:Label ID="Label49" runat="server" />
+<asp:Label ID="Label49" runat="server" Text="Eobi date" />
 <telerik:RadDatePicker ID="rdp_EobiDate" runat="server"></telerik:RadDatePicker>
 <asp:Label ID="lbl_SSN" runat="server" />
-<asp:CheckBox ID="chk_SSN" runat="server" Text="chk_SSN" />
+<asp:CheckBox ID="chk_SSN" runat="server" Text="SSN" />
 <asp:TextBox ID="txt_SSN" runat="server" />
-<asp:Label ID="Label50" runat="server" />
+<asp:Label ID="Label50" runat="server" Text="SSNDate" />
 <telerik:RadDatePicker ID="rdp_SSNDate" runat="server"></telerik:RadDatePicker>
-<asp:Label ID="Label31" runat="server" />
+<asp:Label ID="Label31" runat="server" Text="Medical" />
 <asp:TextBox ID="txt_Medical" runat="server" />
 <asp:Label ID="Label48" runat="server" />
-<asp:CheckBox ID="chk_InsuranceMem" runat="server" Text="chk_InsuranceMem" />
+<asp:CheckBox ID="chk_InsuranceMem" runat="server" Text="Insurance mem" />
 <asp:Label ID="lbl_subHeading5" runat="server" />
-<asp:Label ID="lbl_PassportNo" runat="server" />
+<asp:Label ID="lbl_PassportNo" runat="server" Text="Passport no" />
 <asp:TextBox ID="txt_Passport" runat="server" />
-<asp:Label ID="lbl_Country" runat="server" />
+<asp:Label ID="lbl_Country" runat="server" Text="Country" />
 <telerik:RadComboBox ID="rdc_Country" runat="server"></telerik:RadComboBox>
-<asp:Label ID="lbl_PlaceOfIssuance" runat="server" />
+<asp:Label ID="lbl_PlaceOfIssuance" runat="server" Text="Place of issuance" />
 <telerik:RadComboBox ID="rdc_PlaceOfIssuance" runat="server"></telerik:RadComboBox>
-<asp:Label ID="lbl_DateOfIssue" runat="server" />
+<asp:Label ID="lbl_DateOfIssue" runat="server" Text="Date of issue" />
 <telerik:RadDatePicker ID="rdp_PIssueDate" runat="server"></telerik:RadDatePicker>
-<asp:Label ID="lbl_PIssueDate" runat="server" />
+<asp:Label ID="lbl_PIssueDate" runat="server" Text="PIssue date" />
 <telerik:RadDatePicker ID="rdp_PExpiryDate" runat="server"></telerik:RadDatePicker>
 <asp:Label ID="lbl_subHeading6" runat="server" />
-<asp:Label ID="lbl_DLicence" runat="server" />
+<asp:Label ID="lbl_DLicence" runat="server" Text="DLicence" />
 <asp:TextBox ID="txt_DLicence" runat="server" />
-<asp:Label ID="lbl_DLicenceType" runat="server" />
+<asp:Label ID="lbl_DLicenceType" runat="server" Text="DLicence type" />
 <telerik:RadComboBox ID="rdc_LicenseType" runat="server"></telerik:RadComboBox>
-<asp:Label ID="lbl_DlIssueDate" runat="server" />
+<asp:Label ID="lbl_DlIssueDate" runat="server" Text="Dl issue date" />
 <telerik:RadDatePicker ID="rdp_DLIssueDate" runat="server"></telerik:RadDatePicker>
-<asp:Label ID="lbl_DlExpiryDate" runat="server" />
+<asp:Label ID="lbl_DlExpiryDate" runat="server" Text="Dl expiry date" />
 <telerik:RadDatePicker ID="rdp_DLExpiryDate" runat="server"></telerik:RadDatePicker>
-<asp:Label ID="lbl_DLCountry" runat="server" />
+<asp:Label ID="lbl_DLCountry" runat="server" Text="DLCountry" />
 <telerik:RadComboBox ID="rdc_DLCountry" runat="server"></telerik:RadComboBox>
-<asp:Label ID="lbl_DLIssuePlace" runat="server" />
+<asp:Label ID="lbl_DLIssuePlace" runat="server" Text="DLIssue place" />
 <asp:TextBox ID="txt_DLIssuePlace" runat="server" />
 <asp:Label ID="lbl_subHeading7" runat="server" />
 <asp:Label ID="lbl_Health" runat="server" />
-<asp:CheckBox ID="chk_HealthDetails" runat="server" OnCheckedChanged="chk_HealthDetails_Changed" AutoPostBack="true" Text="chk_HealthDetails" />
+<asp:CheckBox ID="chk_HealthDetails" runat="server" OnCheckedChanged="chk_HealthDetails_Changed" AutoPostBack="true" Text="Health details" />
 <asp:TextBox ID="txt_HealthDetails" runat="server" />
 <asp:Label ID="lbl_subHeading8" runat="server" />
 <asp:Label ID="lbl_CPName" runat="server" />
-<asp:Label ID="Label22" runat="server" />
+<asp:Label ID="Label22" runat="server" Text="CPName" />
 <asp:TextBox ID="txt_CPName" runat="server" />
 <asp:Label ID="lbl_CPPhone" runat="server" />
-<asp:Label ID="Label23" runat="server" />
+<asp:Label ID="Label23" runat="server" Text="CPPhone" />
 <asp:TextBox ID="txt_CPPhone" runat="server" />
 <asp:Label ID="lbl_CPAddress" runat="server" />
-<asp:Label ID="Label24" runat="server" />
+<asp:Label ID="Label24" runat="server" Text="CPAddress" />
 <asp:TextBox ID="txt_CPAddress" runat="server" />
 <asp:Label ID="Lbl_relationShip" runat="server" />
-<asp:Label ID="Label33" runat="server" />
+<asp:Label ID="Label33" runat="server" Text="Contact relation ship" />
 <asp:TextBox ID="txt_contactRelationShip" runat="server" />
 <asp:Label ID="lbl_subHeading9" runat="server" />
-<asp:Label ID="lbl_SalaryGroup" runat="server" />
+<asp:Label ID="lbl_SalaryGroup" runat="server" Text="Salary group" />
 <telerik:RadComboBox ID="ddlSalaryGroup" runat="server"></telerik:RadComboBox>
-<asp:Label ID="lbl_GrossSalary" runat="server" />
+<asp:Label ID="lbl_GrossSalary" runat="server" Text="Gross salary" />
 <telerik:RadNumericTextBox ID="txt_GrossSalary" runat="server"></telerik:RadNumericTextBox>
-<asp:Label ID="lbl_LeaveGroup" runat="server" />
+<asp:Label ID="lbl_LeaveGroup" runat="server" Text="Leave group" />
 <telerik:RadComboBox ID="rdc_LeaveGroup" runat="server"></telerik:RadComboBox>
-<asp:Label ID="lbl_AccessGroup" runat="server" />
+<asp:Label ID="lbl_AccessGroup" runat="server" Text="Access group" />
 <telerik:RadComboBox ID="rdc_AccessGroup" runat="server"></telerik:RadComboBox>
 <telerik:RadPageView ID="rdpv_Qualification" runat="server"></telerik:RadPageView>
 <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel1" runat="server"></telerik:RadAjaxLoadingPanel>

@@ -11,23 +11,23 @@
 <input type="hidden" id="Hhide" runat="server" />
 <input type="hidden" id="HScreenName" runat="server" />
 <img id="imgsearch" runat="server" />
-<asp:LinkButton ID="btnSearch" runat="server" Text="btnSearch" OnClick="btnSearch_Click" />
+<asp:LinkButton ID="btnSearch" runat="server" Text="Search" OnClick="btnSearch_Click" />
 <li id="liRel" runat="server"><img id="img1" runat="server" /></li>
-<asp:LinkButton ID="btnSearchRelevence" runat="server" Text="btnSearchRelevence" OnClick="btnSearchRelevence_Click" />
+<asp:LinkButton ID="btnSearchRelevence" runat="server" Text="Search relevence" OnClick="btnSearchRelevence_Click" />
 <li id="liBulk" runat="server"><img id="img2" runat="server" /></li>
-<asp:LinkButton ID="btnBulk" runat="server" Text="btnBulk" OnClick="btnBulk_Click" />
+<asp:LinkButton ID="btnBulk" runat="server" Text="Bulk" OnClick="btnBulk_Click" />
 <li id="li1" runat="server"><img id="img5" runat="server" /></li>
-<asp:LinkButton ID="btnNew" runat="server" Text="btnNew" OnClick="btnNew_Click" />
+<asp:LinkButton ID="btnNew" runat="server" Text="New" OnClick="btnNew_Click" />
 <li id="li2" runat="server"><img id="img6" runat="server" /></li>
-<asp:LinkButton ID="LinkButton2" runat="server" Text="LinkButton2" />
+<asp:LinkButton ID="LinkButton2" runat="server" Text="Link button2" />
 <div id="divAllCri" runat="server"></div>
-<asp:CheckBox ID="chkClosed" runat="server" Text="chkClosed" />
+<asp:CheckBox ID="chkClosed" runat="server" Text="Closed" />
 <telerik:RadMaskedTextBox ID="txtNic" runat="server"></telerik:RadMaskedTextBox>
-<asp:RadioButton ID="rdbAll" runat="server" Text="rdbAll" OnCheckedChanged="rdbAll_CheckedChanged" AutoPostBack="true" />
-<asp:RadioButton ID="rdbRecent" runat="server" Text="rdbRecent" />
-<asp:RadioButton ID="rdbInitial" runat="server" Text="rdbInitial" />
+<asp:RadioButton ID="rdbAll" runat="server" Text="All" OnCheckedChanged="rdbAll_CheckedChanged" AutoPostBack="true" />
+<asp:RadioButton ID="rdbRecent" runat="server" Text="Recent" />
+<asp:RadioButton ID="rdbInitial" runat="server" Text="Initial" />
 <telerik:RadComboBox ID="ddl_RequestRange" runat="server" OnSelectedIndexChanged="ddlRequestRange_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
-<asp:Label ID="Label2" runat="server" />
+<asp:Label ID="Label2" runat="server" Text="Request" />
 <asp:ListBox ID="lsbRequest" runat="server" />
 <asp:Label ID="Label1" runat="server" />
 <asp:UpdatePanel ID="UpdatePanel2" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
@@ -39,41 +39,41 @@
 <asp:ImageButton ID="imgQual" runat="server" />
 <asp:ImageButton ID="imgQualMinus" runat="server" />
 <table id="tbQual" runat="server"><tr><td></td></tr></table>
-<asp:Label ID="lbl_Institute" runat="server" />
+<asp:Label ID="lbl_Institute" runat="server" Text="Institute" />
 <telerik:RadComboBox ID="ddlInstitute" runat="server"></telerik:RadComboBox>
-<asp:Label ID="lblGpa" runat="server" />
+<asp:Label ID="lblGpa" runat="server" Text="Gpa" />
 <asp:TextBox ID="txtGpa" runat="server" />
-<asp:Label ID="Label3" runat="server" />
+<asp:Label ID="Label3" runat="server" Text="Qual" />
 <asp:ListBox ID="lsbQual" runat="server" />
 <asp:ImageButton ID="imgExp" runat="server" />
 <asp:ImageButton ID="imgExpMinus" runat="server" />
 <table id="tbExp" runat="server"><tr><td></td></tr></table>
-<asp:Label ID="lbl_Experience" runat="server" />
+<asp:Label ID="lbl_Experience" runat="server" Text="Experience" />
 <telerik:RadComboBox ID="rdc_Exp" runat="server"></telerik:RadComboBox>
 <telerik:RadNumericTextBox ID="txt_Experince" runat="server"></telerik:RadNumericTextBox>
 <asp:Label ID="lbl_chkexp" runat="server" />
-<asp:CheckBox ID="Chk_Exp" runat="server" Text="Chk_Exp" />
-<asp:Label ID="lbl_JobTitle" runat="server" />
+<asp:CheckBox ID="Chk_Exp" runat="server" Text="Chk exp" />
+<asp:Label ID="lbl_JobTitle" runat="server" Text="Job title" />
 <telerik:RadComboBox ID="ddlJobTitle" runat="server"></telerik:RadComboBox>
-<asp:Label ID="lblIndustry" runat="server" />
+<asp:Label ID="lblIndustry" runat="server" Text="Industry" />
 <asp:TextBox ID="txtIndustry" runat="server" />
 <asp:ImageButton ID="imgOther" runat="server" />
 <asp:ImageButton ID="imgOtherMinus" runat="server" />
 <table id="tbOther" runat="server"><tr><td></td></tr></table>
-<asp:Label ID="lblSalayForm" runat="server" />
+<asp:Label ID="lblSalayForm" runat="server" Text="Salay form" />
 <telerik:RadNumericTextBox ID="txtSalaryFrom" runat="server"></telerik:RadNumericTextBox>
 <telerik:RadNumericTextBox ID="txtSalaryTo" runat="server"></telerik:RadNumericTextBox>
-<asp:Label ID="lblCanName" runat="server" />
+<asp:Label ID="lblCanName" runat="server" Text="Can name" />
 <asp:TextBox ID="txtCanName" runat="server" />
-<asp:Label ID="lblCanEmail" runat="server" />
+<asp:Label ID="lblCanEmail" runat="server" Text="Can email" />
 <asp:TextBox ID="txtCanEmail" runat="server" />
-<asp:Label ID="lbl_Gender" runat="server" />
+<asp:Label ID="lbl_Gender" runat="server" Text="Gender" />
 <telerik:RadComboBox ID="ddlGender" runat="server"></telerik:RadComboBox>
-<asp:Label ID="lblAge" runat="server" />
+<asp:Label ID="lblAge" runat="server" Text="Age" />
 <telerik:RadNumericTextBox ID="txtAge" runat="server"></telerik:RadNumericTextBox>
-<asp:Label ID="Label4" runat="server" />
+<asp:Label ID="Label4" runat="server" Text="Status" />
 <asp:ListBox ID="lsbStatus" runat="server" />
-<asp:Label ID="Label5" runat="server" />
+<asp:Label ID="Label5" runat="server" Text="Rating" />
 <asp:ListBox ID="lsbRating" runat="server" />
 <a id="hide" runat="server">hide</a>
 <img id="Img3" runat="server" />

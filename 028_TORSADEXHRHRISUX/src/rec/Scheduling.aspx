@@ -1,11 +1,11 @@
 <%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.Scheduling" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
 <div id="Style1" runat="server"><img id="imgdelete" runat="server" /></div>
-<asp:LinkButton ID="SearchEvaluation" runat="server" OnClick="SearchForScheduling_Click" Text="SearchEvaluation" />
-<asp:LinkButton ID="btn_GenerateLetters" runat="server" OnClick="GenerateLetters_Click" Text="btn_GenerateLetters" />
+<asp:LinkButton ID="SearchEvaluation" runat="server" OnClick="SearchForScheduling_Click" Text="Search evaluation" />
+<asp:LinkButton ID="btn_GenerateLetters" runat="server" OnClick="GenerateLetters_Click" Text="Generate letters" />
 <asp:UpdatePanel ID="UpdtPnel_Template" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <telerik:RadComboBox ID="ddlb_Template" runat="server"></telerik:RadComboBox>
-<asp:CheckBox ID="chkClosed" runat="server" Text="chkClosed" OnCheckedChanged="chkClosed_CheckedChanged" AutoPostBack="true" />
+<asp:CheckBox ID="chkClosed" runat="server" Text="Closed" OnCheckedChanged="chkClosed_CheckedChanged" AutoPostBack="true" />
 <telerik:RadComboBox ID="ddlJobRequest" runat="server"></telerik:RadComboBox>
 <telerik:RadComboBox ID="ddlEvaluationForm" runat="server"></telerik:RadComboBox>
 <telerik:RadDateTimePicker ID="From_Date_Time" runat="server"></telerik:RadDateTimePicker>
@@ -16,17 +16,17 @@
 <telerik:RadComboBox ID="ddlOfferStatus" runat="server"></telerik:RadComboBox>
 <telerik:RadComboBox ID="ddlJoinStatus" runat="server"></telerik:RadComboBox>
 <telerik:RadComboBox ID="ddlAssessmentStatus" runat="server"></telerik:RadComboBox>
-<asp:CheckBox ID="BlkCheckBox" runat="server" Text="BlkCheckBox" />
+<asp:CheckBox ID="BlkCheckBox" runat="server" Text="Blk check box" />
 <asp:Label ID="lblblkSchtitle" runat="server" />
-<asp:Label ID="Label8" runat="server" />
+<asp:Label ID="Label8" runat="server" Text="Blk sch title" />
 <telerik:RadTextBox ID="txtblkSchTitle" runat="server"></telerik:RadTextBox>
-<asp:Label ID="BlkSchedule" runat="server" />
+<asp:Label ID="BlkSchedule" runat="server" Text="Blk schedule" />
 <telerik:RadDateTimePicker ID="rdpBlkScheduleOn" runat="server"></telerik:RadDateTimePicker>
-<asp:Label ID="BlkAssessor" runat="server" />
+<asp:Label ID="BlkAssessor" runat="server" Text="Blk assessor" />
 <telerik:RadComboBox ID="ddl_BlkAssessor" runat="server"></telerik:RadComboBox>
-<asp:Label ID="BlkEvaluation" runat="server" />
+<asp:Label ID="BlkEvaluation" runat="server" Text="Blk evaluation" />
 <telerik:RadComboBox ID="ddl_BlkAssesmentForm" runat="server"></telerik:RadComboBox>
-<asp:Button ID="btnBlkSaveSchedule" runat="server" OnClick="BlkSaveSchedule_Click" Text="btnBlkSaveSchedule" />
+<asp:Button ID="btnBlkSaveSchedule" runat="server" OnClick="BlkSaveSchedule_Click" Text="Blk save schedule" />
 <asp:GridView ID="grdParent" runat="server" OnRowCommand="grdParent_RowCommand" OnPageIndexChanging="grdParent_PageIndexChanging1" OnRowDataBound="grdParent_OnRowDataBound" AutoGenerateColumns="false" DataKeyNames="CND_ID"><Columns><asp:TemplateField HeaderText="Candidate"><ItemTemplate>
 <asp:Label ID="LblCandidateID" runat="server" Text='<%# Eval("CND_ID") %>' Visible="false" />
 <asp:Label ID="lblCandidate" runat="server" Text='<%# Eval("CND_NAME") %>' stat='<%# Eval("CND_APPLICATIONSTATE") %>' />
@@ -45,8 +45,8 @@
 <asp:Label ID="lblMessage" runat="server" />
 <telerik:RadToolTip ID="rdtpRemove" runat="server"></telerik:RadToolTip>
 <asp:UpdatePanel ID="Up1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:Label ID="lblRejReas" runat="server" />
+<asp:Label ID="lblRejReas" runat="server" Text="Rej reas" />
 <telerik:RadComboBox ID="ddlRejectReason" runat="server"></telerik:RadComboBox>
-<asp:LinkButton ID="btnStatusYes" runat="server" Text="btnStatusYes" OnClick="btnStatusYes_Click" />
-<asp:LinkButton ID="btnStatusNo" runat="server" Text="btnStatusNo" OnClick="btnStatusNo_Click" />
+<asp:LinkButton ID="btnStatusYes" runat="server" Text="Status yes" OnClick="btnStatusYes_Click" />
+<asp:LinkButton ID="btnStatusNo" runat="server" Text="Status no" OnClick="btnStatusNo_Click" />
 </asp:Content>

@@ -7,11 +7,11 @@
 <input type="hidden" id="Hhide" runat="server" />
 <input type="hidden" id="HScreenName" runat="server" />
 <img id="imgsearch" runat="server" />
-<asp:LinkButton ID="btnSearchTPCandidate" runat="server" Text="btnSearchTPCandidate" OnClick="btnSearchTPCandidate_Click" />
+<asp:LinkButton ID="btnSearchTPCandidate" runat="server" Text="Search tpcandidate" OnClick="btnSearchTPCandidate_Click" />
 <img id="img4" runat="server" />
-<asp:LinkButton ID="btnSave" runat="server" Text="btnSave" OnClick="btnSave_Click" />
+<asp:LinkButton ID="btnSave" runat="server" Text="Save" OnClick="btnSave_Click" />
 <img id="img3" runat="server" />
-<asp:LinkButton ID="NewCandidateMail" runat="server" Text="NewCandidateMail" OnClick="NewCandidateMail_Click" />
+<asp:LinkButton ID="NewCandidateMail" runat="server" Text="New candidate mail" OnClick="NewCandidateMail_Click" />
 <table id="tbCri" runat="server"><tr><td></td></tr></table>
 <asp:TextBox ID="txtCandidateName" runat="server" />
 <asp:TextBox ID="txtEmail" runat="server" />

@@ -5,50 +5,50 @@
 <asp:Panel ID="Panel1" runat="server" Visible="false" />
 <ajaxToolkit:ToolkitScriptManager ID="ToolkitScriptManager1" runat="server" />
 <asp:Image ID="CompLogo" runat="server" />
-<asp:Label ID="Label1" runat="server" />
+<asp:Label ID="Label1" runat="server" Text="Emp name" />
 <asp:TextBox ID="AF_PI_EMP_NAME" runat="server" />
-<asp:Label ID="Label3" runat="server" />
+<asp:Label ID="Label3" runat="server" Text="Cnic no" />
 <asp:TextBox ID="AF_PI_CNIC_NO" runat="server" />
-<asp:Label ID="Label4" runat="server" />
+<asp:Label ID="Label4" runat="server" Text="DOB" />
 <asp:TextBox ID="AF_PI_DOB" runat="server" />
-<asp:Label ID="Label6" runat="server" />
+<asp:Label ID="Label6" runat="server" Text="Fname" />
 <asp:TextBox ID="AF_PI_FNAME" runat="server" />
-<asp:Label ID="Label8" runat="server" />
+<asp:Label ID="Label8" runat="server" Text="Marital status" />
 <asp:DropDownList ID="AF_PI_MARITAL_STATUS" runat="server" />
-<asp:Label ID="Label9" runat="server" />
+<asp:Label ID="Label9" runat="server" Text="Gender" />
 <asp:DropDownList ID="AF_PI_GENDER" runat="server" />
-<asp:Label ID="Label10" runat="server" />
+<asp:Label ID="Label10" runat="server" Text="Religion" />
 <asp:TextBox ID="AF_PI_RELIGION" runat="server" />
-<asp:Label ID="Label12" runat="server" />
+<asp:Label ID="Label12" runat="server" Text="Mobile no" />
 <asp:TextBox ID="AF_PI_MOBILE_NO" runat="server" />
-<asp:Label ID="Label14" runat="server" />
+<asp:Label ID="Label14" runat="server" Text="Email address" />
 <asp:TextBox ID="AF_PI_EMAIL_ADDRESS" runat="server" />
-<asp:Label ID="Label16" runat="server" />
+<asp:Label ID="Label16" runat="server" Text="Per address" />
 <asp:TextBox ID="AF_PI_PER_ADDRESS" runat="server" />
-<asp:Label ID="Label18" runat="server" />
+<asp:Label ID="Label18" runat="server" Text="Landline1 no" />
 <asp:TextBox ID="AF_PI_LANDLINE1_NO" runat="server" />
-<asp:Label ID="Label20" runat="server" />
+<asp:Label ID="Label20" runat="server" Text="Curr address" />
 <asp:TextBox ID="AF_PI_CURR_ADDRESS" runat="server" />
-<asp:Label ID="Label22" runat="server" />
+<asp:Label ID="Label22" runat="server" Text="Landline2 no" />
 <asp:TextBox ID="AF_PI_LANDLINE2_NO" runat="server" />
-<asp:Label ID="Label24" runat="server" />
+<asp:Label ID="Label24" runat="server" Text="Ntn no" />
 <asp:TextBox ID="AF_PI_NTN_NO" runat="server" />
-<asp:Label ID="Label26" runat="server" />
+<asp:Label ID="Label26" runat="server" Text="Cnin exp" />
 <asp:TextBox ID="AF_PI_CNIN_EXP" runat="server" />
-<asp:Label ID="Label28" runat="server" />
+<asp:Label ID="Label28" runat="server" Text="Pmdc no" />
 <asp:TextBox ID="AF_PI_PMDC_NO" runat="server" />
-<asp:Label ID="Label30" runat="server" />
+<asp:Label ID="Label30" runat="server" Text="Exp slry" />
 <asp:TextBox ID="AF_PI_EXP_SLRY" runat="server" />
-<asp:Label ID="Label32" runat="server" />
+<asp:Label ID="Label32" runat="server" Text="Mark ident" />
 <asp:TextBox ID="AF_PI_MARK_IDENT" runat="server" />
-<asp:Label ID="Label34" runat="server" />
+<asp:Label ID="Label34" runat="server" Text="Blood grp" />
 <asp:TextBox ID="AF_PI_BLOOD_GRP" runat="server" />
-<asp:Label ID="Label36" runat="server" />
+<asp:Label ID="Label36" runat="server" Text="Any othr" />
 <asp:TextBox ID="AF_PI_ANY_OTHR" runat="server" />
-<asp:Label ID="AF_PI_POLITIC_AFF0" runat="server" />
+<asp:Label ID="AF_PI_POLITIC_AFF0" runat="server" Text="Politic aff0" />
 <asp:RadioButtonList ID="AF_PI_POLITIC_AFF" runat="server" />
 <asp:TextBox ID="AF_PI_POLITIC_AFF_DESC" runat="server" />
-<asp:Label ID="AF_PI_GUILTY_COURT0" runat="server" />
+<asp:Label ID="AF_PI_GUILTY_COURT0" runat="server" Text="Guilty court0" />
 <asp:RadioButtonList ID="AF_PI_GUILTY_COURT" runat="server" />
 <asp:TextBox ID="AF_PI_GUILTY_COURT_DESC" runat="server" />
 <asp:Label ID="Label46" runat="server" />
@@ -56,7 +56,7 @@
 <asp:Label ID="Label48" runat="server" />
 <asp:Label ID="Label49" runat="server" />
 <asp:Label ID="Label50" runat="server" />
-<asp:Label ID="Label51" runat="server" />
+<asp:Label ID="Label51" runat="server" Text="Exp emp1 name" />
 <asp:TextBox ID="AF_EXP_EMP1_NAME" runat="server" />
 <asp:TextBox ID="AF_EXP_ORG1_NAME" runat="server" />
 <asp:TextBox ID="AF_EXP_DES1_HELD" runat="server" />
@@ -85,7 +85,7 @@
 <asp:Label ID="Label77" runat="server" />
 <asp:Label ID="Label78" runat="server" />
 <asp:Label ID="Label79" runat="server" />
-<asp:Label ID="Label80" runat="server" />
+<asp:Label ID="Label80" runat="server" Text="Edu1 degree" />
 <asp:TextBox ID="AF_EDU1_DEGREE" runat="server" />
 <asp:TextBox ID="AF_EDU1_INS_NAME" runat="server" />
 <asp:TextBox ID="AF_EDU1_STR_DATE" runat="server" />
@@ -102,7 +102,7 @@
 <asp:TextBox ID="AF_EDU3_END_DATE" runat="server" />
 <asp:TextBox ID="AF_EDU3_GRADE" runat="server" />
 <asp:Label ID="Label96" runat="server" />
-<asp:Label ID="Label97" runat="server" />
+<asp:Label ID="Label97" runat="server" Text="Rc1 course" />
 <asp:TextBox ID="AF_RC1_COURSE" runat="server" />
 <asp:TextBox ID="AF_RC1_INS_NAME" runat="server" />
 <asp:TextBox ID="AF_RC1_STR_DATE" runat="server" />
@@ -138,14 +138,14 @@
 <asp:TextBox ID="AF_RF2_DESIGNATION" runat="server" />
 <asp:TextBox ID="AF_RF1_PHONE" runat="server" />
 <asp:TextBox ID="AF_RF2_PHONE" runat="server" />
-<asp:CheckBox ID="AF_IMP_PHOTO" runat="server" Text="AF_IMP_PHOTO" />
-<asp:CheckBox ID="AF_IMP_EXP_CERTIFICATE" runat="server" Text="AF_IMP_EXP_CERTIFICATE" />
-<asp:CheckBox ID="AF_IMP_CNIC" runat="server" Text="AF_IMP_CNIC" />
-<asp:CheckBox ID="AF_IMP_APP_LETTER" runat="server" Text="AF_IMP_APP_LETTER" />
-<asp:CheckBox ID="AF_IMP_KIN_CNIC" runat="server" Text="AF_IMP_KIN_CNIC" />
-<asp:CheckBox ID="AF_IMP_DEGREE" runat="server" Text="AF_IMP_DEGREE" />
-<asp:CheckBox ID="AF_IMP_PAYSLIP" runat="server" Text="AF_IMP_PAYSLIP" />
-<asp:CheckBox ID="AF_IMP_EOBI" runat="server" Text="AF_IMP_EOBI" />
+<asp:CheckBox ID="AF_IMP_PHOTO" runat="server" Text="Photo" />
+<asp:CheckBox ID="AF_IMP_EXP_CERTIFICATE" runat="server" Text="Exp certificate" />
+<asp:CheckBox ID="AF_IMP_CNIC" runat="server" Text="Cnic" />
+<asp:CheckBox ID="AF_IMP_APP_LETTER" runat="server" Text="App letter" />
+<asp:CheckBox ID="AF_IMP_KIN_CNIC" runat="server" Text="Kin cnic" />
+<asp:CheckBox ID="AF_IMP_DEGREE" runat="server" Text="Degree" />
+<asp:CheckBox ID="AF_IMP_PAYSLIP" runat="server" Text="Payslip" />
+<asp:CheckBox ID="AF_IMP_EOBI" runat="server" Text="Eobi" />
 <asp:TextBox ID="AF_OFFUSE_EMP_CODE" runat="server" />
 <asp:TextBox ID="AF_OFFUSE_DESIGNATION" runat="server" />
 <asp:TextBox ID="AF_OFFUSE_DEPART" runat="server" />
