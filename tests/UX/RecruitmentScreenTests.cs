@@ -26,25 +26,6 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             return site;
         }
 
-        /// <summary>The form's boxes and lists with the values the page shows (the chosen option of a list), as a browser posts them.</summary>
-        static string[] Shown(Site site, params string[] typed)
-        {
-            var values = new List<string>();
-            foreach (Match m in Regex.Matches(site.Html, "<input type=\"text\"(?: value=\"([^\"]*)\")?[^>]*name=\"([^\"]+)\""))
-                values.AddRange(new[] { m.Groups[2].Value, WebUtility.HtmlDecode(m.Groups[1].Value) });
-            foreach (Match m in Regex.Matches(site.Html, "<select name=\"([^\"]+)\"[^>]*>(.*?)</select>", RegexOptions.Singleline))
-            {
-                Match o = Regex.Match(m.Groups[2].Value, "<option selected=\"selected\" value=\"([^\"]*)\"|<option value=\"([^\"]*)\" selected=\"selected\"");
-                if (!o.Success) o = Regex.Match(m.Groups[2].Value, "<option value=\"([^\"]*)\"()");
-                if (o.Success) values.AddRange(new[] { m.Groups[1].Value, WebUtility.HtmlDecode(o.Groups[1].Value + o.Groups[2].Value) });
-            }
-            foreach (Match m in Regex.Matches(site.Html, "<input[^>]*type=\"(?:checkbox|radio)\"[^>]*>"))
-                if (m.Value.Contains("checked=\"checked\""))
-                    values.AddRange(new[] { Regex.Match(m.Value, "name=\"([^\"]+)\"").Groups[1].Value, Regex.Match(m.Value, "value=\"([^\"]*)\"").Success ? Regex.Match(m.Value, "value=\"([^\"]*)\"").Groups[1].Value : "on" });
-            values.AddRange(typed);
-            return values.ToArray();
-        }
-
         static bool Enabled(Site site, string button)
         {
             Match m = Regex.Match(site.Html, "<input type=\"submit\" name=\"" + Regex.Escape(P + button) + "\"[^>]*>");
@@ -110,23 +91,23 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             {
                 Site site = Open("rec/HiringRequest.aspx?M=1&S=1");
                 Assert.Matches("<option[^>]*value=\"" + id + "\"[^>]*>\\s*Hiring " + id + "\\s*</option>", site.Html);
-                site.PostBack(P + "ddlJobPostions", Shown(site, P + "ddlJobPostions", id));
-                site.PostBack(P + "SaveChanges", Shown(site, P + "ddlWorkFlow", id, P + "RDC_DEPARTMENTS", id, P + "RDC_SECTION", id, P + "RDC_LOCATION", id,
-                    P + "RDC_EMPLOYEETYPE", id, P + "TXT_REQJOBS", "2", P + "TXT_EXPSALARYFROM", "50000", P + "TXT_EXPSALARYTO", "70000", P + "TXT_REMARKS", "Two welders"));
+                site.PostBack(P + "ddlJobPostions", P + "ddlJobPostions", id);
+                site.PostBack(P + "SaveChanges", P + "ddlWorkFlow", id, P + "RDC_DEPARTMENTS", id, P + "RDC_SECTION", id, P + "RDC_LOCATION", id,
+                    P + "RDC_EMPLOYEETYPE", id, P + "TXT_REQJOBS", "2", P + "TXT_EXPSALARYFROM", "50000", P + "TXT_EXPSALARYTO", "70000", P + "TXT_REMARKS", "Two welders");
                 Assert.Equal("Record Saved Successfully", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
                 req = Convert.ToInt32(Scalar("SELECT MAX(REQ_ID) FROM RECT_REQUEST1 WHERE JD_ID = '" + id + "'"));
 
                 Assert.True(Enabled(site, "BTN_SUBMIT"));
                 Assert.False(Enabled(site, "BTN_APPROVE"));
-                site.PostBack(P + "BTN_SUBMIT", Shown(site, P + "RDC_SUBMITEDTO", "uxtester", P + "TXT_REQCOMMENTS", "please approve"));
+                site.PostBack(P + "BTN_SUBMIT", P + "RDC_SUBMITEDTO", "uxtester", P + "TXT_REQCOMMENTS", "please approve");
                 Assert.Equal("Status : Submitted", site.Text("ctl00_ContentPlaceHolder1_LBL_REQSTATUS"));
 
                 Assert.True(Enabled(site, "BTN_APPROVE"));
-                site.PostBack(P + "BTN_APPROVE", Shown(site, P + "TXT_REQCOMMENTS", "approved"));
+                site.PostBack(P + "BTN_APPROVE", P + "TXT_REQCOMMENTS", "approved");
                 Assert.Equal("Status : Approved", site.Text("ctl00_ContentPlaceHolder1_LBL_REQSTATUS"));
 
                 Assert.True(Enabled(site, "btnPublishToWJ"));
-                site.PostBack(P + "btnPublishToWJ", Shown(site, P + "TXT_REQCOMMENTS", "publish"));
+                site.PostBack(P + "btnPublishToWJ", P + "TXT_REQCOMMENTS", "publish");
                 Assert.Equal("Job Published on web Successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
                 Assert.Equal(7, Convert.ToInt32(Scalar("SELECT REQ_STATUS FROM RECT_REQUEST1 WHERE REQ_ID = " + req)));
             }
@@ -172,7 +153,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             {
                 Site.Exec("INSERT INTO RECT_CANDIDATE (CND_ID, CND_NAME, CND_LASTNAME, CND_EMAIL, CND_APPLIEDON, CND_APPLICATIONSTATE, REQ_ID, CPY_ID, JD_ID) VALUES ('" + id + "', 'Nadia', 'Shah', 'nadia@example.com', NOW(), NULL, " + req + ", 1, '" + id + "')");
                 Site site = Open("CandidateSearch.aspx?M=1&S=2");
-                site.PostBack(P + "btnSearch", Shown(site, P + "Basic_jobRequest", id));
+                site.PostBack(P + "btnSearch", P + "Basic_jobRequest", id);
                 Assert.Equal("", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
                 Assert.Contains("Nadia  Shah", site.Html);
             }
@@ -202,9 +183,9 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 site.PostBack(apply.Groups[1].Value);
                 Assert.Contains("Apply For Welder " + id, site.Html);
                 Assert.Contains("<option value=\"Weeks\">Weeks</option>", site.Html);
-                site.PostFile(P + "btnApplying", P + "fpAppResFile", "cv.txt", "Welder, five years", Shown(site, P + "txtAppFName", "Imran", P + "txtAppLName", "Ali",
+                site.PostFile(P + "btnApplying", P + "fpAppResFile", "cv.txt", "Welder, five years", P + "txtAppFName", "Imran", P + "txtAppLName", "Ali",
                     P + "txtAppEmail", "imran@example.com", P + "rdpDOB$dateInput", "1990-05-01", P + "ddlAppGender", "1", P + "txtAppExpSal", "60000",
-                    P + "txtAppCurSal", "50000", P + "txtAppTotExp", "5", P + "txtAppNotPer", "4", P + "ddlAppNotPer", "Weeks"));
+                    P + "txtAppCurSal", "50000", P + "txtAppTotExp", "5", P + "txtAppNotPer", "4", P + "ddlAppNotPer", "Weeks");
                 Assert.Equal("4 Weeks", Scalar("SELECT CND_AVAILIBILITY FROM RECT_CANDIDATE WHERE REQ_ID = " + req + " AND CND_NAME = 'Imran'"));
                 Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM RECT_CANDIDATERESUMES r JOIN RECT_CANDIDATE c ON c.CND_ID = r.CND_ID WHERE c.REQ_ID = " + req)));
             }
@@ -227,9 +208,9 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Match frame = Regex.Match(site.Html, "<iframe[^>]*src=\"([^\"]+)\"");
                 Assert.True(frame.Success, "no employee form in the contract screen");
                 site.Get("rec/" + WebUtility.HtmlDecode(frame.Groups[1].Value));
-                site.PostBack(P + "ddlJobPosition1", Shown(site, P + "ddlJobPosition1", req.ToString()));
+                site.PostBack(P + "ddlJobPosition1", P + "ddlJobPosition1", req.ToString());
                 Assert.Matches("<option value=\"" + id + "\">\\s*Sara  Malik\\s*</option>", site.Html);
-                site.PostBack(P + "rdc_Applicant", Shown(site, P + "rdc_Applicant", id));
+                site.PostBack(P + "rdc_Applicant", P + "rdc_Applicant", id);
                 Assert.Contains("value=\"Sara\" name=\"" + P + "txt_FirstName\"", site.Html);
                 Assert.Contains("value=\"sara@example.com\" name=\"" + P + "txt_Email\"", site.Html);
             }
