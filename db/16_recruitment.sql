@@ -442,3 +442,5 @@ ALTER TABLE SYS_SETUP_WJ_INSTITUTE ADD COLUMN IF NOT EXISTS IST_ID TEXT;
 -- the state as a number: a new candidate's state is 0, none of the statuses the screens list.
 CREATE TRIGGER IF NOT EXISTS RECT_CANDIDATE_NEW_STATE BEFORE INSERT ON RECT_CANDIDATE FOR EACH ROW
   SET NEW.CND_APPLICATIONSTATE = IFNULL(NEW.CND_APPLICATIONSTATE, 0);
+-- The job portal's id of this company, which the candidate download sends with its search (GetWJCompanyID).
+ALTER TABLE SYS_WJ_COMPANY ADD COLUMN IF NOT EXISTS Company_sID VARCHAR(50) NULL;

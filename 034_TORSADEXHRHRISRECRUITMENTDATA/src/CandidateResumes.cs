@@ -85,9 +85,10 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
                DbType.String, column.ResumePlainText.Length, ParameterDirection.Input, true,
                0, 0, null, DataRowVersion.Default, column.ResumePlainText);
 
+                // A resume given as text alone (the business layer takes text or a file) stores no file.
                 db.AddParameter(command, "@bFile",
-               DbType.Binary, column.ResumeFile.Length, ParameterDirection.Input, true,
-               0, 0, null, DataRowVersion.Default, column.ResumeFile);
+               DbType.Binary, column.ResumeFile == null ? 0 : column.ResumeFile.Length, ParameterDirection.Input, true,
+               0, 0, null, DataRowVersion.Default, (object)column.ResumeFile ?? DBNull.Value);
                 db.AddParameter(command, "@CPY_ID",
               DbType.Int32, HRIS.CORE.Utilities.GetCurrentCompanyID().ToString().Length, ParameterDirection.Input, true,
               0, 0, null, DataRowVersion.Default, HRIS.CORE.Utilities.GetCurrentCompanyID());

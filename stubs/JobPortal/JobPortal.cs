@@ -80,11 +80,16 @@ namespace JobPortal
             return criteria.Length == 0 ? "1 = 1" : "(" + criteria + ")";
         }
 
-        /// <summary>Applications not yet received by the program, meeting the criteria, at most noOfRecords.</summary>
+        /// <summary>Applications not yet received by the program, meeting the criteria, at most noOfRecords, and their number in all.</summary>
         [WebMethod]
         public DataSet GetApplicantsByCriteria(string serviceKey, string compId, string criteria, int noOfRecords)
         {
-            return Db.Fill(Applications + " WHERE JobAppReceive.Received = 0 AND " + Where(criteria) + " ORDER BY JobAppReceive.EnteredOn LIMIT " + Math.Max(noOfRecords, 0));
+            DataSet ds = Db.Fill(Applications + " WHERE JobAppReceive.Received = 0 AND " + Where(criteria) + " ORDER BY JobAppReceive.EnteredOn LIMIT " + Math.Max(noOfRecords, 0));
+            // The screen reads how many applications meet the criteria in all from a second table, CountApps.
+            DataTable count = Db.Fill("SELECT COUNT(*) FROM (" + Applications + " WHERE JobAppReceive.Received = 0 AND " + Where(criteria) + ") Apps").Tables[0].Copy();
+            count.TableName = "CountApps";
+            ds.Tables.Add(count);
+            return ds;
         }
 
         /// <summary>Marks the application received by the program.</summary>
