@@ -217,6 +217,35 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             finally { Clean(id, req); }
         }
 
+        // The candidate download takes the applications the job portal received for the request chosen, at most the number of
+        // records chosen, and stores them as the request's candidates (the number list was empty, and the download stored nothing).
+        [Fact]
+        public void ManualDownload_PortalApplicationsStoredAsCandidates()
+        {
+            string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            JobDescription(id);
+            int req = PublishedRequest(id);
+            try
+            {
+                Site.Exec("INSERT INTO JP_JOBPOST (JobPost_sHCM_Ref, REQ_ID, JobPost_Title, EnteredOn) VALUES ('" + id + "', '" + req + "', 'Welder', NOW())");
+                Site.Exec("INSERT INTO JP_JOBAPPRECEIVE (App_ID, JobPost_ID, EnteredOn, First_Name, Last_Name, Email, Job_Title, Expected_Salary, Total_Experience, Availability, Mobile) " +
+                    "SELECT '" + id + "', JobPost_ID, NOW(), 'Kamran', 'Butt', 'kamran@example.com', 'Welder', '55000', '4', '30', '0300333' FROM JP_JOBPOST WHERE JobPost_sHCM_Ref = '" + id + "'");
+                Site site = Open("rec/ManualDownloadCandidate.aspx?M=1&S=2");
+                Assert.Contains("<option value=\"" + req + "," + id + "\">", site.Html);
+                Assert.Matches("<option[^>]*value=\"50\"", site.Html);
+                site.PostBack(P + "btnDownload", P + "lsbRequest", req + "," + id, P + "ddlNoOfRecords", "50");
+                Assert.Equal("1", site.Text("ctl00_ContentPlaceHolder1_lblDownloaded"));
+                Assert.Equal("Kamran", Scalar("SELECT CND_NAME FROM RECT_CANDIDATE WHERE CND_ID = '" + id + "' AND REQ_ID = " + req));
+                Assert.Equal(1, Convert.ToInt32(Scalar("SELECT Received FROM JP_JOBAPPRECEIVE WHERE App_ID = '" + id + "'")));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM JP_JOBAPPRECEIVE WHERE App_ID = '" + id + "'");
+                Site.Exec("DELETE FROM JP_JOBPOST WHERE JobPost_sHCM_Ref = '" + id + "'");
+                Clean(id, req);
+            }
+        }
+
         /// <summary>A workbook of one sheet "Sheet1" with the rows given (numbers as numbers, the rest as text).</summary>
         static byte[] Workbook(params object[][] rows)
         {
