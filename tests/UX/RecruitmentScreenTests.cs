@@ -246,6 +246,30 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // The candidate history lists the request's candidates moved to history who applied in the period chosen from its list
+        // (the list rendered no periods, and the search compared with no date).
+        [Fact]
+        public void CandidateHistory_ListsHistoryCandidatesOfThePeriod()
+        {
+            string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            JobDescription(id);
+            int req = PublishedRequest(id);
+            try
+            {
+                Site.Exec("INSERT INTO RECT_CANDIDATE (CND_ID, CND_NAME, CND_LASTNAME, CND_APPLIEDON, CND_APPLICATIONSTATE, REQ_ID, CPY_ID, CND_IS_HISTORY) VALUES ('" + id + "', 'Zara', 'Haq', NOW(), 0, " + req + ", 1, 1)");
+                Site.Exec("INSERT INTO RECT_CANDIDATESTATUSHISTORY (CND_ID, CND_SEQUENCENO, CND_ACTION_TYPE, CND_HISCHANGEDBY, CND_HISCHANGEDDATE) VALUES ('" + id + "', 1, 'History', 'uxtester', NOW())");
+                Site site = Open("rec/CandidateHistory.aspx?refresh=0&M=1&S=2");
+                Assert.Matches("<option[^>]*value=\"This Month\"", site.Html);
+                site.PostBack(P + "btnSearch", P + "ddlApplyDate", "This Month", P + "lsbRequest", req + "," + id);
+                Assert.Matches("Zara\\s+Haq", site.Html);
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM RECT_CANDIDATESTATUSHISTORY WHERE CND_ID = '" + id + "'");
+                Clean(id, req);
+            }
+        }
+
         /// <summary>A workbook of one sheet "Sheet1" with the rows given (numbers as numbers, the rest as text).</summary>
         static byte[] Workbook(params object[][] rows)
         {
