@@ -354,6 +354,16 @@ INSERT IGNORE INTO SYS_WF_FIELD_ELEMENT (FELMNT_ID, FELMNT_TITLE) VALUES
 INSERT IGNORE INTO SYS_SETUP_WF_ENTITES (WFE_ID, WFE_TITLE, CPY_ID) VALUES
   ('1', 'Hiring Request', 1), ('4', 'Training Recommendation', 1), ('5', 'Leave', 1),
   ('7', 'Performance Assessment', 1), ('9', 'Loan', 1), ('10', 'PF WithDrawal', 1), ('11', 'Vehicle', 1);
+-- The fields an alert is set on (AlertConfiguration lists them by the entity chosen, ALTFLD_TYPE; the
+-- alerts read the dates of these columns of the employee, his passport, licence, cards and expatriate record).
+ALTER TABLE SYS_SETUP_ALERTFIELDS ADD COLUMN IF NOT EXISTS ALTFLD_DESCP VARCHAR(100) NULL;
+ALTER TABLE SYS_SETUP_ALERTFIELDS ADD COLUMN IF NOT EXISTS ALTFLD_TYPE VARCHAR(10) NULL;
+INSERT INTO SYS_SETUP_ALERTFIELDS (ALTFLD_ID, ALTFLD_DESCP, ALTFLD_TYPE)
+  SELECT * FROM (SELECT 'EMP_DOB', 'Date of Birth', '1' UNION ALL SELECT 'EMP_JOINDATE', 'Joining Date', '1'
+  UNION ALL SELECT 'EMP_APPOINTMENTDATE', 'Appointment Date', '1' UNION ALL SELECT 'EMP_NICEXPIRYDATE', 'NIC Expiry', '1'
+  UNION ALL SELECT 'EPT_EXPIRYDATE', 'Passport Expiry', '1' UNION ALL SELECT 'EDL_EXPIRYDATE', 'Driving License Expiry', '1'
+  UNION ALL SELECT 'OTH_EXPIRY_DATE', 'Card Expiry', '1' UNION ALL SELECT 'EXP_VISAEXPIRE_DATE', 'Visa Expiry', '1'
+  UNION ALL SELECT 'EXP_RESIEXPIRE_DATE', 'Residence Expiry', '1') F WHERE NOT EXISTS (SELECT 1 FROM SYS_SETUP_ALERTFIELDS);
 -- The workflow actions the request screens compare by id (1 accept, 2 reject, 3 inquiry, 4 approve,
 -- 6 close), and those after which TemplateStatus counts a template request approved by the system.
 INSERT IGNORE INTO SYS_SETUP_WF_ACTIONS (WAC_ID, WAC_TITLE, CPY_ID) VALUES
