@@ -8,23 +8,23 @@
 <input type="hidden" id="Hhide" runat="server" />
 <input type="hidden" id="HScreenName" runat="server" />
 <img id="imgsearch" runat="server" />
-<asp:LinkButton ID="SearchDisciplinary" runat="server" Text="SearchDisciplinary" OnClick="SearchDisciplinary_Click" />
+<asp:LinkButton ID="SearchDisciplinary" runat="server" Text="Search" OnClick="SearchDisciplinary_Click" />
 <img id="imgAdd" runat="server" />
-<asp:LinkButton ID="AddDisciplinary" runat="server" Text="AddDisciplinary" OnClick="AddDisciplinary_Click" />
+<asp:LinkButton ID="AddDisciplinary" runat="server" Text="Add New" OnClick="AddDisciplinary_Click" />
 <table id="tbCri" runat="server"><tr><td></td></tr></table>
-<telerik:RadComboBox ID="rb_DisciplinaryType" runat="server"><telerik:RadComboBoxItem runat="server" Text="Please Select" Value="0" /></telerik:RadComboBox>
-<asp:CheckBox ID="chk_SearchByDate" runat="server" Text="chk_SearchByDate" />
-<telerik:RadDatePicker ID="rdpDate_From" runat="server"></telerik:RadDatePicker>
-<telerik:RadDatePicker ID="rdpDate_To" runat="server"></telerik:RadDatePicker>
-<telerik:RadComboBox ID="rc_Status" runat="server"><telerik:RadComboBoxItem runat="server" Text="Please Select" Value="0" /><telerik:RadComboBoxItem runat="server" Text="Ongoing" Value="1" /><telerik:RadComboBoxItem runat="server" Text="Closed" Value="2" /></telerik:RadComboBox>
-<telerik:RadComboBox ID="rc_Severity" runat="server"><telerik:RadComboBoxItem runat="server" Text="Please Select" Value="0" /><telerik:RadComboBoxItem runat="server" Text="Low" Value="1" /><telerik:RadComboBoxItem runat="server" Text="Moderate" Value="2" /><telerik:RadComboBoxItem runat="server" Text="Severe" Value="3" /></telerik:RadComboBox>
-<asp:CheckBox ID="chk_SearchByClosedDate" runat="server" Text="chk_SearchByClosedDate" />
-<telerik:RadDatePicker ID="rdpClosedDate_From" runat="server"></telerik:RadDatePicker>
-<telerik:RadDatePicker ID="rdpClosedDate_To" runat="server"></telerik:RadDatePicker>
-<telerik:RadComboBox ID="rc_Source" runat="server"><telerik:RadComboBoxItem runat="server" Text="Please Select" Value="0" /><telerik:RadComboBoxItem runat="server" Text="Email" Value="1" /><telerik:RadComboBoxItem runat="server" Text="Telecom" Value="2" /><telerik:RadComboBoxItem runat="server" Text="Walking" Value="3" /><telerik:RadComboBoxItem runat="server" Text="M&amp;E" Value="4" /><telerik:RadComboBoxItem runat="server" Text="Others" Value="5" /></telerik:RadComboBox>
+Type <telerik:RadComboBox ID="rb_DisciplinaryType" runat="server"><telerik:RadComboBoxItem runat="server" Text="Please Select" Value="0" /><telerik:RadComboBoxItem runat="server" Text="Harassment" Value="1" /><telerik:RadComboBoxItem runat="server" Text="Administrative" Value="2" /></telerik:RadComboBox>
+<asp:CheckBox ID="chk_SearchByDate" runat="server" Text="Search by date" />
+From <telerik:RadDatePicker ID="rdpDate_From" runat="server"></telerik:RadDatePicker>
+To <telerik:RadDatePicker ID="rdpDate_To" runat="server"></telerik:RadDatePicker>
+Status <telerik:RadComboBox ID="rc_Status" runat="server"><telerik:RadComboBoxItem runat="server" Text="Please Select" Value="0" /><telerik:RadComboBoxItem runat="server" Text="Ongoing" Value="1" /><telerik:RadComboBoxItem runat="server" Text="Closed" Value="2" /></telerik:RadComboBox>
+Severity <telerik:RadComboBox ID="rc_Severity" runat="server"><telerik:RadComboBoxItem runat="server" Text="Please Select" Value="0" /><telerik:RadComboBoxItem runat="server" Text="Low" Value="1" /><telerik:RadComboBoxItem runat="server" Text="Moderate" Value="2" /><telerik:RadComboBoxItem runat="server" Text="Severe" Value="3" /></telerik:RadComboBox>
+<asp:CheckBox ID="chk_SearchByClosedDate" runat="server" Text="Search by closed date" />
+Closed from <telerik:RadDatePicker ID="rdpClosedDate_From" runat="server"></telerik:RadDatePicker>
+Closed to <telerik:RadDatePicker ID="rdpClosedDate_To" runat="server"></telerik:RadDatePicker>
+Source <telerik:RadComboBox ID="rc_Source" runat="server"><telerik:RadComboBoxItem runat="server" Text="Please Select" Value="0" /><telerik:RadComboBoxItem runat="server" Text="Email" Value="1" /><telerik:RadComboBoxItem runat="server" Text="Telecom" Value="2" /><telerik:RadComboBoxItem runat="server" Text="Walking" Value="3" /><telerik:RadComboBoxItem runat="server" Text="M&amp;E" Value="4" /><telerik:RadComboBoxItem runat="server" Text="Others" Value="5" /></telerik:RadComboBox>
 <a id="hide" runat="server">hide</a>
 <img id="Img3" runat="server" />
 <a id="show" runat="server">show</a>
 <img id="Img4" runat="server" />
-<telerik:RadGrid ID="RadGrid1" runat="server" OnNeedDataSource="RadGrid1_NeedDataSource" OnItemDataBound="DisciplinaryItemDataBound" OnDeleteCommand="RadGrid_DeleteRecord"><Columns><telerik:GridTemplateColumn UniqueName="Edit"><ItemTemplate><asp:ImageButton ID="lnkEdit" runat="server" /></ItemTemplate></telerik:GridTemplateColumn><telerik:GridBoundColumn DataField="DSC_ID" UniqueName="DSC_ID" Display="false" /><telerik:GridBoundColumn DataField="DSC_SNO" UniqueName="DSC_SNO" HeaderText="No." /><telerik:GridBoundColumn DataField="DSC_ACCUSED_NAME" UniqueName="DSC_ACCUSED_NAME" HeaderText="Accused" /><telerik:GridBoundColumn DataField="DSC_SOURCE" UniqueName="DSC_SOURCE" HeaderText="Source" /><telerik:GridBoundColumn DataField="DSC_SEVERITY" UniqueName="DSC_SEVERITY" HeaderText="Severity" /><telerik:GridBoundColumn DataField="DSC_STATUS" UniqueName="DSC_STATUS" HeaderText="Status" /></Columns></telerik:RadGrid>
+<telerik:RadGrid ID="RadGrid1" runat="server" OnNeedDataSource="RadGrid1_NeedDataSource" OnItemDataBound="DisciplinaryItemDataBound" OnDeleteCommand="RadGrid_DeleteRecord"><Columns><telerik:GridTemplateColumn UniqueName="Edit"><ItemTemplate><asp:ImageButton ID="lnkEdit" runat="server" /></ItemTemplate></telerik:GridTemplateColumn><telerik:GridBoundColumn DataField="DSC_ID" UniqueName="DSC_ID" Display="false" /><telerik:GridBoundColumn DataField="DSC_SNO" UniqueName="DSC_SNO" HeaderText="No." /><telerik:GridBoundColumn DataField="DSC_ACCUSED_NAME" UniqueName="DSC_ACCUSED_NAME" HeaderText="Accused" /><telerik:GridBoundColumn DataField="DSC_ACCUSED_EMPCODE" UniqueName="DSC_ACCUSED_EMPCODE" HeaderText="Accused Code" /><telerik:GridBoundColumn DataField="DSC_SOURCE" UniqueName="DSC_SOURCE" HeaderText="Source" /><telerik:GridBoundColumn DataField="DSC_SEVERITY" UniqueName="DSC_SEVERITY" HeaderText="Severity" /><telerik:GridBoundColumn DataField="DSC_STATUS" UniqueName="DSC_STATUS" HeaderText="Status" /></Columns></telerik:RadGrid>
 </asp:Content>

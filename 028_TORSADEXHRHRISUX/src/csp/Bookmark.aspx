@@ -4,14 +4,14 @@
 <asp:Image ID="imgsuccess" runat="server" />
 <asp:Label ID="lblMessage" runat="server" />
 <img id="img1" runat="server" />
-<asp:LinkButton ID="btnSave" runat="server" Text="btnSave" OnClick="btnSave_Click" />
+<asp:LinkButton ID="btnSave" runat="server" Text="Save" OnClick="btnSave_Click" />
 <img id="imgCriteriaColumn" runat="server" />
-<asp:LinkButton ID="btnCriteriaColumn" runat="server" Text="btnCriteriaColumn" OnClick="btnCriteriaColumn_Click" />
+<asp:LinkButton ID="btnCriteriaColumn" runat="server" Text="Criteria Columns" OnClick="btnCriteriaColumn_Click" />
 <img id="imgback" runat="server" />
-<asp:LinkButton ID="btnBack" runat="server" Text="btnBack" OnClick="btnBack_Click" />
-<asp:Label ID="lbl_Title" runat="server" />
+<asp:LinkButton ID="btnBack" runat="server" Text="Back" OnClick="btnBack_Click" />
+<asp:Label ID="lbl_Title" runat="server" Text="Title" />
 <asp:TextBox ID="txtTitle" runat="server" />
-<asp:Label ID="lbl_Document" runat="server" />
+<asp:Label ID="lbl_Document" runat="server" Text="Entity" />
 <telerik:RadComboBox ID="ddlEntities" runat="server" OnSelectedIndexChanged="ddlEntities_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
 <telerik:RadEditor ID="txt_document" runat="server"></telerik:RadEditor>
 <input type="hidden" id="hdSelectedNodeValue" runat="server" />
