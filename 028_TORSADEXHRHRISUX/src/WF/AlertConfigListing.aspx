@@ -7,19 +7,19 @@
 <input type="hidden" id="Hhide" runat="server" />
 <input type="hidden" id="HScreenName" runat="server" />
 <img id="imgsearch" runat="server" />
-<asp:LinkButton ID="btnSearch" runat="server" Text="btnSearch" OnClick="btnSearch_Click" />
+<asp:LinkButton ID="btnSearch" runat="server" Text="Search" OnClick="btnSearch_Click" />
 <img id="img3" runat="server" />
-<asp:LinkButton ID="btnNew" runat="server" Text="btnNew" OnClick="btnNew_Click" />
+<asp:LinkButton ID="btnNew" runat="server" Text="Add New" OnClick="btnNew_Click" />
 <table id="tbCri" runat="server"><tr><td></td></tr></table>
-<asp:Label ID="Label1" runat="server" />
+<asp:Label ID="Label1" runat="server" Text="Title" />
 <asp:TextBox ID="txtTitle" runat="server" />
-<asp:Label ID="Label9" runat="server" />
+<asp:Label ID="Label9" runat="server" Text="Start Date" />
 <telerik:RadDatePicker ID="rdtStartDate" runat="server"></telerik:RadDatePicker>
-<asp:Label ID="Label11" runat="server" />
+<asp:Label ID="Label11" runat="server" Text="Expiry Date" />
 <telerik:RadDatePicker ID="rdtExpiryDate" runat="server"></telerik:RadDatePicker>
-<asp:Label ID="lblNoOfStages" runat="server" />
+<asp:Label ID="lblNoOfStages" runat="server" Text="Alert On" />
 <telerik:RadComboBox ID="ddlAlertOn" runat="server" OnSelectedIndexChanged="ddlAlertOn_SelectedIndexChanged" AutoPostBack="true"><telerik:RadComboBoxItem runat="server" Text="Please Select" Value="0" /><telerik:RadComboBoxItem runat="server" Text="Employee" Value="1" /><telerik:RadComboBoxItem runat="server" Text="Employer" Value="2" /><telerik:RadComboBoxItem runat="server" Text="WorkFlow" Value="3" /></telerik:RadComboBox>
-<asp:Label ID="Label15" runat="server" />
+<asp:Label ID="Label15" runat="server" Text="Delivery Type" />
 <telerik:RadComboBox ID="ddlDeliveryType" runat="server"><telerik:RadComboBoxItem runat="server" Text="Please Select" Value="0" /><telerik:RadComboBoxItem runat="server" Text="Email" Value="E" /><telerik:RadComboBoxItem runat="server" Text="PopUp" Value="P" /><telerik:RadComboBoxItem runat="server" Text="Both" Value="B" /></telerik:RadComboBox>
 <a id="hide" runat="server">hide</a>
 <img id="Img1" runat="server" />

@@ -4,8 +4,8 @@
 <asp:Image ID="imgsuccess" runat="server" />
 <asp:Label ID="lblMessage" runat="server" />
 <img id="imgedit" runat="server" />
-<asp:LinkButton ID="btnSearch" runat="server" Text="btnSearch" OnClick="Search_Click" />
-<asp:Label ID="lblTempalte" runat="server" />
+<asp:LinkButton ID="btnSearch" runat="server" Text="Search" OnClick="Search_Click" />
+<asp:Label ID="lblTempalte" runat="server" Text="Template" />
 <telerik:RadComboBox ID="ddlTemplate" runat="server"></telerik:RadComboBox>
 <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel5" runat="server"></telerik:RadAjaxLoadingPanel>
 <telerik:RadAjaxPanel ID="RadAjaxPanel5" runat="server"></telerik:RadAjaxPanel>

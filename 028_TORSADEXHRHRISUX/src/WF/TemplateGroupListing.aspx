@@ -8,10 +8,10 @@
 <div id="show" runat="server"></div>
 <div id="hide" runat="server"></div>
 <table id="tbCri" runat="server"><tr><td></td></tr></table>
-<telerik:RadTextBox ID="txtTitle" runat="server"></telerik:RadTextBox>
-<telerik:RadComboBox ID="ddlCode" runat="server"></telerik:RadComboBox>
-<telerik:RadComboBox ID="ddlEmployee" runat="server"></telerik:RadComboBox>
-<asp:LinkButton ID="btnSearch" runat="server" Text="btnSearch" OnClick="btnSearch_Click" />
+Title <telerik:RadTextBox ID="txtTitle" runat="server"></telerik:RadTextBox>
+Code <telerik:RadComboBox ID="ddlCode" runat="server"></telerik:RadComboBox>
+Employee <telerik:RadComboBox ID="ddlEmployee" runat="server"></telerik:RadComboBox>
+<asp:LinkButton ID="btnSearch" runat="server" Text="Search" OnClick="btnSearch_Click" />
 <telerik:RadGrid ID="RadGrid1" runat="server" OnNeedDataSource="RadGrid1_NeedDataSource" OnItemDataBound="RadGrid1_DataBound" OnItemCommand="RadGrid1_ItemCommand"><MasterTableView DataKeyNames="EMPGRP_ID"></MasterTableView><Columns><telerik:GridTemplateColumn UniqueName="Edit"><ItemTemplate><asp:ImageButton ID="lnkEdit" runat="server" ImageUrl="~/images/tools-icon-3.png" /></ItemTemplate></telerik:GridTemplateColumn><telerik:GridBoundColumn DataField="EMPGRP_ID" UniqueName="EMPGRP_ID" Display="false" /><telerik:GridBoundColumn DataField="EMPGRP_CODE" UniqueName="EMPGRP_CODE" HeaderText="Code" /><telerik:GridBoundColumn DataField="EMPGRP_TITLE" UniqueName="EMPGRP_TITLE" HeaderText="Title" /><telerik:GridButtonColumn CommandName="DeleteEmp" Text="Delete" UniqueName="Delete" /></Columns></telerik:RadGrid>
-<asp:LinkButton ID="btnNew" runat="server" Text="btnNew" OnClick="btnNew_Click" />
+<asp:LinkButton ID="btnNew" runat="server" Text="Add New" OnClick="btnNew_Click" />
 </asp:Content>

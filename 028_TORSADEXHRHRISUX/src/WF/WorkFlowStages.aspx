@@ -7,30 +7,30 @@
 <input type="hidden" id="hRole" runat="server" />
 <input type="hidden" id="hEnity" runat="server" />
 <img id="imgedit" runat="server" />
-<asp:LinkButton ID="SaveChanges" runat="server" Text="SaveChanges" OnClick="SaveChanges_Click" />
+<asp:LinkButton ID="SaveChanges" runat="server" Text="Save" OnClick="SaveChanges_Click" />
 <img id="img1" runat="server" />
-<asp:LinkButton ID="NewWFStage" runat="server" Text="NewWFStage" OnClick="NewWFStage_Click" />
+<asp:LinkButton ID="NewWFStage" runat="server" Text="New Stage" OnClick="NewWFStage_Click" />
 <telerik:RadGrid ID="gvWFStages" runat="server" OnItemCommand="gvWFStages_ItemCommand" OnNeedDataSource="gvWFStages_NeedDataSource"><Columns><telerik:GridButtonColumn CommandName="EditWF" Text="Edit" UniqueName="EditWF" /><telerik:GridButtonColumn CommandName="DeleteWF" Text="Delete" UniqueName="DeleteWF" /><telerik:GridBoundColumn DataField="WSG_SEQUENCENO" UniqueName="WSG_SEQUENCENO" HeaderText="Sequence" /><telerik:GridBoundColumn DataField="WSG_ID" UniqueName="WSG_ID" Display="false" /><telerik:GridBoundColumn DataField="WSG_TITLE" UniqueName="WSG_TITLE" HeaderText="Stage" /><telerik:GridBoundColumn DataField="WSG_DESCRIPTION" UniqueName="WSG_DESCRIPTION" HeaderText="Description" /></Columns></telerik:RadGrid>
 <asp:Label ID="lblWFID" runat="server" />
 <asp:Label ID="lblWSGID" runat="server" />
-<asp:Label ID="lblTitle" runat="server" />
+<asp:Label ID="lblTitle" runat="server" Text="Title" />
 <asp:Label ID="Label1" runat="server" />
 <asp:TextBox ID="txtWFStageTitle" runat="server" />
-<asp:Label ID="lblSeqNo" runat="server" />
+<asp:Label ID="lblSeqNo" runat="server" Text="Sequence No." />
 <asp:Label ID="Label3" runat="server" />
 <asp:DropDownList ID="ddlSequenceNo" runat="server" />
-<asp:Label ID="lblDesc" runat="server" />
+<asp:Label ID="lblDesc" runat="server" Text="Description" />
 <asp:Label ID="Label4" runat="server" />
 <asp:TextBox ID="txtWFStageDesc" runat="server" />
-<asp:Label ID="Label5" runat="server" />
+<asp:Label ID="Label5" runat="server" Text="Status" />
 <asp:Label ID="Label6" runat="server" />
 <asp:ListBox ID="lsbWFActions" runat="server" />
-<asp:Label ID="Label2" runat="server" />
+<asp:Label ID="Label2" runat="server" Text="Actor" />
 <asp:Label ID="Label7" runat="server" />
 <asp:UpdatePanel ID="UpdatePanel9" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:DropDownList ID="ddlActor" runat="server" />
 <table><tr id="trActorModify" runat="server"><td></td></tr></table>
-<asp:CheckBox ID="chkActorModify" runat="server" Text="chkActorModify" />
+<asp:CheckBox ID="chkActorModify" runat="server" Text="Actor can modify" />
 <asp:HiddenField ID="chk_hidden" runat="server" />
 <table><tr id="specificPerson1" runat="server"><td></td></tr></table>
 <telerik:RadComboBox ID="ddl_SpeciField" runat="server" OnSelectedIndexChanged="ddl_SpeciField_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
@@ -42,25 +42,25 @@
 <asp:UpdatePanel ID="UpdatePanel2" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:ListBox ID="lsbEmployees" runat="server" />
 <asp:UpdatePanel ID="UpdatePanel6" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:Button ID="btnAddAllEmp" runat="server" Text="btnAddAllEmp" OnClick="btnAddAllEmp_Click" />
-<asp:Button ID="btnRemoveEmp" runat="server" Text="btnRemoveEmp" OnClick="btnRemoveEmp_Click" />
-<asp:Button ID="btnAddEmp" runat="server" Text="btnAddEmp" OnClick="btnAddEmp_Click" />
-<asp:Button ID="btnRemoveAllEmp" runat="server" Text="btnRemoveAllEmp" OnClick="btnRemoveAllEmp_Click" />
+<asp:Button ID="btnAddAllEmp" runat="server" Text="Add all" OnClick="btnAddAllEmp_Click" />
+<asp:Button ID="btnRemoveEmp" runat="server" Text="Remove" OnClick="btnRemoveEmp_Click" />
+<asp:Button ID="btnAddEmp" runat="server" Text="Add" OnClick="btnAddEmp_Click" />
+<asp:Button ID="btnRemoveAllEmp" runat="server" Text="Remove all" OnClick="btnRemoveAllEmp_Click" />
 <asp:UpdatePanel ID="UpdatePanel7" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:ListBox ID="lsbSelectedEmp" runat="server" />
 <table><tr id="role" runat="server"><td></td></tr></table>
 <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:ListBox ID="lsbDesignation" runat="server" />
 <asp:UpdatePanel ID="UpdatePanel4" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:Button ID="btnAddAllDsg" runat="server" Text="btnAddAllDsg" OnClick="btnAddAllDsg_Click" />
-<asp:Button ID="btnRemoveDsg" runat="server" Text="btnRemoveDsg" OnClick="btnRemoveDsg_Click" />
-<asp:Button ID="btnAddDsg" runat="server" Text="btnAddDsg" OnClick="btnAddDsg_Click" />
-<asp:Button ID="btnRemoveAllDsg" runat="server" Text="btnRemoveAllDsg" OnClick="btnRemoveAllDsg_Click" />
+<asp:Button ID="btnAddAllDsg" runat="server" Text="Add all" OnClick="btnAddAllDsg_Click" />
+<asp:Button ID="btnRemoveDsg" runat="server" Text="Remove" OnClick="btnRemoveDsg_Click" />
+<asp:Button ID="btnAddDsg" runat="server" Text="Add" OnClick="btnAddDsg_Click" />
+<asp:Button ID="btnRemoveAllDsg" runat="server" Text="Remove all" OnClick="btnRemoveAllDsg_Click" />
 <asp:UpdatePanel ID="UpdatePanel3" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:ListBox ID="lsbSelectedDesig" runat="server" />
 <ajaxToolkit:ListSearchExtender ID="lseSelDesig" runat="server" TargetControlID="lsbSelectedDesig" />
 <asp:UpdatePanel ID="UpdatePanel8" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:CheckBox ID="chkAddCri" runat="server" Text="chkAddCri" />
+<asp:CheckBox ID="chkAddCri" runat="server" Text="Add criteria" />
 <table><tr id="trRoleDetail" runat="server"><td></td></tr></table>
 <asp:UpdatePanel ID="UpdatePanel5" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <telerik:RadGrid ID="RadGridRoleDetail" runat="server" OnItemDataBound="RadGridRoleDetail_ItemDataBound" OnItemCommand="RadGridRoleDetail_ItemCommand" OnNeedDataSource="RadGridRoleDetail_NeedDataSource"></telerik:RadGrid>
