@@ -2,7 +2,7 @@
 <!DOCTYPE html>
 <html><head id="Head1" runat="server"><title></title>
 </head><body><form id="Form1" runat="server">
-<asp:Button ID="btnPrint" runat="server" Text="btnPrint" OnClick="btnPrint_Click" />
+<asp:Button ID="btnPrint" runat="server" Text="Print" OnClick="btnPrint_Click" />
 <asp:Image ID="CompLogo" runat="server" />
 <asp:Label ID="Label47" runat="server" />
 <asp:TextBox ID="ED_EmpName" runat="server" />

@@ -7,25 +7,25 @@
 <input type="hidden" id="Hhide" runat="server" />
 <input type="hidden" id="HScreenName" runat="server" />
 <img id="imgsearch" runat="server" />
-<asp:LinkButton ID="btnPreview" runat="server" Text="btnPreview" OnClick="btnPreview_Click" />
+<asp:LinkButton ID="btnPreview" runat="server" Text="Preview" OnClick="btnPreview_Click" />
 <img id="imgsearch1" runat="server" />
-<asp:LinkButton ID="btnSearch" runat="server" Text="btnSearch" OnClick="btnSearch_Click" />
+<asp:LinkButton ID="btnSearch" runat="server" Text="Search" OnClick="btnSearch_Click" />
 <img id="imgback" runat="server" />
-<asp:LinkButton ID="btnBack" runat="server" Text="btnBack" OnClick="btnBack_Click" />
+<asp:LinkButton ID="btnBack" runat="server" Text="Back" OnClick="btnBack_Click" />
 <table id="tbCri" runat="server"><tr><td></td></tr></table>
 <asp:Label ID="Label5" runat="server" />
 <asp:Label ID="Label1" runat="server" />
-<asp:Label ID="lbl_Department" runat="server" />
+<asp:Label ID="lbl_Department" runat="server" Text="Department" />
 <telerik:RadComboBox ID="ddl_Department" runat="server"></telerik:RadComboBox>
-<asp:Label ID="lbl_Location" runat="server" />
+<asp:Label ID="lbl_Location" runat="server" Text="Location" />
 <telerik:RadComboBox ID="ddl_Location" runat="server"></telerik:RadComboBox>
-<asp:Label ID="lbl_Section" runat="server" />
+<asp:Label ID="lbl_Section" runat="server" Text="Section" />
 <telerik:RadComboBox ID="ddl_Section" runat="server"></telerik:RadComboBox>
-<asp:Label ID="lbl_Jobpostion" runat="server" />
+<asp:Label ID="lbl_Jobpostion" runat="server" Text="Job Position" />
 <telerik:RadComboBox ID="ddl_Jobpostion" runat="server"></telerik:RadComboBox>
-<asp:Label ID="lbl_Employee" runat="server" />
+<asp:Label ID="lbl_Employee" runat="server" Text="Employee" />
 <telerik:RadComboBox ID="ddl_Employee" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ddl_Employee_SelectedIndexChanged"></telerik:RadComboBox>
-<asp:Label ID="lbl_Request" runat="server" />
+<asp:Label ID="lbl_Request" runat="server" Text="Hiring Request" />
 <telerik:RadComboBox ID="ddl_HiringRequest" runat="server"></telerik:RadComboBox>
 <telerik:RadGrid ID="grdExternalEntity" runat="server" OnItemCreated="grdExternalEntity_ItemCreated"><Columns><telerik:GridBoundColumn DataField="Entity" UniqueName="Entity" HeaderText="Entity" /><telerik:GridTemplateColumn UniqueName="EntityDataDisplay" HeaderText="Value" /></Columns></telerik:RadGrid>
 <a id="hide" runat="server">hide</a>

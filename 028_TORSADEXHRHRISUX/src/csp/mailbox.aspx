@@ -7,23 +7,23 @@
 <input type="hidden" id="Hhide" runat="server" />
 <input type="hidden" id="HScreenName" runat="server" />
 <img id="img3" runat="server" />
-<asp:LinkButton ID="btnSearch" runat="server" Text="btnSearch" OnClick="btnSearch_Click" />
+<asp:LinkButton ID="btnSearch" runat="server" Text="Search" OnClick="btnSearch_Click" />
 <asp:RadioButton ID="rdo_Inbox" runat="server" Text="Inbox" GroupName="box" Checked="true" AutoPostBack="true" OnCheckedChanged="rdo_Inbox_CheckedChanged" />
 <asp:RadioButton ID="rdo_Outbox" runat="server" Text="Outbox" GroupName="box" AutoPostBack="true" OnCheckedChanged="rdo_Outbox_CheckedChanged" />
 <table id="tbCri" runat="server"><tr><td></td></tr></table>
-<asp:Label ID="Label1" runat="server" />
+<asp:Label ID="Label1" runat="server" Text="Category" />
 <telerik:RadComboBox ID="ddl_Category" runat="server"></telerik:RadComboBox>
-<asp:Label ID="Label2" runat="server" />
+<asp:Label ID="Label2" runat="server" Text="Template" />
 <telerik:RadComboBox ID="ddl_Template" runat="server"></telerik:RadComboBox>
-<asp:Label ID="Label3" runat="server" />
+<asp:Label ID="Label3" runat="server" Text="Employee" />
 <telerik:RadComboBox ID="ddl_Employee" runat="server"></telerik:RadComboBox>
-<asp:Label ID="lbl_Jobpostion" runat="server" />
+<asp:Label ID="lbl_Jobpostion" runat="server" Text="Job Position" />
 <telerik:RadComboBox ID="ddl_Jobpostion" runat="server"></telerik:RadComboBox>
-<asp:Label ID="Label4" runat="server" />
+<asp:Label ID="Label4" runat="server" Text="From" />
 <telerik:RadDatePicker ID="dt_From" runat="server"></telerik:RadDatePicker>
-<asp:Label ID="Label5" runat="server" />
+<asp:Label ID="Label5" runat="server" Text="To" />
 <telerik:RadDatePicker ID="dt_To" runat="server"></telerik:RadDatePicker>
-<asp:Label ID="lbl_SpecifiedField" runat="server" />
+<asp:Label ID="lbl_SpecifiedField" runat="server" Text="Specified Field" />
 <telerik:RadComboBox ID="ddl_SpecifiedField" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ddl_SpecifiedField_SelectedIndexChanged"></telerik:RadComboBox>
 <asp:Label ID="lbl_ActualData" runat="server" />
 <telerik:RadComboBox ID="ddl_ActualData" runat="server"></telerik:RadComboBox>
