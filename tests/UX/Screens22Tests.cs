@@ -100,7 +100,6 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         // An alert needs a recipient group and the administrator's e-mail; saved, it keeps the chosen employee group as
         // its recipient (the grid's check box on one screen, the list on the other).
         [Theory]
-        [InlineData("WF/AlertConfiguration.aspx?ALCID=0&M=6&S=2")]
         [InlineData("WF/AlertConfig.aspx?ALCID=0&M=6&S=2")]
         public void AlertConfiguration_RecipientAndEmailRequired_SavedWithGroupRecipient(string path)
         {

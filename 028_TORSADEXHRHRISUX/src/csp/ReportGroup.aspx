@@ -3,7 +3,7 @@
 <telerik:RadCodeBlock ID="RadCodeBlock1" runat="server"></telerik:RadCodeBlock>
 <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel5" runat="server"></telerik:RadAjaxLoadingPanel>
 <telerik:RadAjaxPanel ID="RadAjaxPanel5" runat="server"></telerik:RadAjaxPanel>
-<telerik:RadGrid ID="RadGrid1" runat="server" OnDataBound="RadGrid1_DataBound" OnNeedDataSource="RadGrid1_OnNeedDataSource"><Columns><telerik:GridBoundColumn UniqueName="Select" /><telerik:GridBoundColumn UniqueName="Row" /><telerik:GridBoundColumn DataField="RptGrp_Id" UniqueName="RptGrp_Id" Display="false" /><telerik:GridBoundColumn DataField="RptGrp_Code" UniqueName="RptGrp_Code" HeaderText="Code" /><telerik:GridBoundColumn DataField="RptGrp_Title" UniqueName="RptGrp_Title" HeaderText="Title" /><telerik:GridBoundColumn DataField="RptGrp_Description" UniqueName="RptGrp_Description" HeaderText="Description" /></Columns></telerik:RadGrid>
+<telerik:RadGrid ID="RadGrid1" runat="server" OnDataBound="RadGrid1_DataBound" OnNeedDataSource="RadGrid1_OnNeedDataSource"><ClientSettings><Selecting AllowRowSelect="true" /></ClientSettings><Columns><telerik:GridBoundColumn UniqueName="Select" /><telerik:GridBoundColumn UniqueName="Row" /><telerik:GridBoundColumn DataField="RptGrp_Id" UniqueName="ID" Display="false" /><telerik:GridBoundColumn DataField="RptGrp_Code" UniqueName="RptGrp_Code" HeaderText="Code" /><telerik:GridBoundColumn DataField="RptGrp_Title" UniqueName="RptGrp_Title" HeaderText="Title" /><telerik:GridBoundColumn DataField="RptGrp_Description" UniqueName="RptGrp_Description" HeaderText="Description" /></Columns></telerik:RadGrid>
 <asp:Image ID="imgerror" runat="server" />
 <asp:Image ID="imgsuccess" runat="server" />
 <asp:Label ID="lblMessage" runat="server" />
@@ -14,7 +14,7 @@
 <input type="hidden" id="HEnabledCodeTextBox" runat="server" />
 <input type="hidden" id="HPrefixLength" runat="server" />
 <input type="hidden" id="HCodePrefix" runat="server" />
-<telerik:RadTabStrip ID="RadTabStrip1" runat="server"><Tabs><telerik:RadTab Text="List" /><telerik:RadTab Text="Detail" /></Tabs></telerik:RadTabStrip>
+<telerik:RadTabStrip ID="RadTabStrip1" runat="server"><Tabs><telerik:RadTab Text="Detail" /><telerik:RadTab Text="Add New" /></Tabs></telerik:RadTabStrip>
 <asp:Label ID="RptGrp_Id" runat="server" />
 <img id="imgedit" runat="server" />
 <asp:LinkButton ID="SaveChanges" runat="server" Text="Save" OnClick="SaveChanges_Click" />

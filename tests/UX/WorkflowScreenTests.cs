@@ -1,0 +1,128 @@
+using System;
+using System.Data;
+using System.Text.RegularExpressions;
+using Microsoft.Practices.EnterpriseLibrary.Data;
+using Xunit;
+
+namespace TORSADEX.HR.HRIS.UX.Tests
+{
+    // The workflow screens (WF/, issue 35) walked as a user: from the menus' URLs, records made through the screens.
+    public class WorkflowScreenTests
+    {
+        const string P = "ctl00$ContentPlaceHolder1$";
+
+        static object Scalar(string sql) { return DatabaseFactory.CreateDatabase().ExecuteScalar(CommandType.Text, sql); }
+
+        static string NewKey() { return "UX" + Guid.NewGuid().ToString("N").Substring(0, 6).ToUpper(); }
+
+        /// <summary>A signed-in session at the screen, with the user's token as the menus give it.</summary>
+        static Site Open(string path)
+        {
+            Site site = Site.SignedIn();
+            site.Get("Pers/DashBoardPersonal.aspx?M=5&S=0");
+            string token = Regex.Match(site.Html, "sys=([0-9a-f]{32})").Groups[1].Value;
+            site.Get(path + (path.Contains("?") ? "&" : "?") + "sys=" + token);
+            return site;
+        }
+
+        /// <summary>Clicks an image button as a browser does (its name with the click's x and y).</summary>
+        static void Click(Site site, string imageButton, params string[] fields)
+        {
+            string[] form = new string[fields.Length + 4];
+            form[0] = imageButton + ".x"; form[1] = "4"; form[2] = imageButton + ".y"; form[3] = "4";
+            fields.CopyTo(form, 4);
+            site.PostBack("", form);
+        }
+
+        // An alert is set on a field of the entity chosen (the field list follows the entity) and saved for the groups
+        // ticked as recipients and implementers, with the delivery type's code.
+        [Fact]
+        public void AlertConfiguration_FieldOfEntityChosen_SavedForTickedGroups()
+        {
+            string key = NewKey();
+            Site.Exec("INSERT INTO SETUP_EMP_GROUP (EMPGRP_ID, EMPGRP_CODE, EMPGRP_TITLE) VALUES ('" + key + "', '" + key + "', 'Group " + key + "')");
+            try
+            {
+                Site site = Open("WF/AlertConfigListing.aspx?ClickTag=0&M=6&S=2");
+                site.PostBack(P + "btnNew");
+                Assert.EndsWith("/WF/AlertConfiguration.aspx", site.Url.AbsolutePath);
+                site.PostBack(P + "ddlAlertOn", P + "ddlAlertOn", "1", P + "Recipient", "rdbGroupRecipient", P + "Implement", "rdbGroupImplement");
+                Assert.Equal("", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Contains("<option value=\"EMP_DOB\"", site.Html);
+                string recipient = Regex.Match(site.Html, "name=\"([^\"]+GridRecipient\\$ctl\\d+\\$chkStatus)\" /></td><td>" + key + "</td>").Groups[1].Value;
+                string implement = Regex.Match(site.Html, "name=\"([^\"]+GridImplement\\$ctl\\d+\\$chkStatus)\" /></td><td>" + key + "</td>").Groups[1].Value;
+                site.PostBack(P + "btnSave", P + "txtTitle", "Alert " + key, P + "chkActive", "on", P + "txtMsg", "Birthday", P + "rdtStartDate$dateInput", "2026-12-01",
+                    P + "rdtExpiryDate$dateInput", "2026-12-31", P + "ddlAlertOn", "1", P + "ddlField", "EMP_DOB", P + "Period", "rdbDays", P + "txtDays", "3",
+                    P + "ddlDeliveryType", "E", P + "Recipient", "rdbGroupRecipient", P + "Implement", "rdbGroupImplement", P + "txtAdminEmail", "hr@example.com",
+                    recipient, "on", implement, "on");
+                Assert.Equal("Record Saved Successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Equal("EMP_DOB E", Scalar("SELECT CONCAT(ALC_ON_FIELD, ' ', ALC_DELIVERY_TYPE) FROM SETUP_ALERT_CONFIG WHERE ALC_TITLE = 'Alert " + key + "'"));
+                Assert.Equal(2L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM SETUP_ALERT_CONFIG_GROUP WHERE EMPGRM_ID = '" + key + "'")));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM SETUP_ALERT_CONFIG_GROUP WHERE EMPGRM_ID = '" + key + "'");
+                Site.Exec("DELETE FROM SETUP_ALERT_CONFIG_EMPLOYEE WHERE ALC_ID IN (SELECT ALC_ID FROM SETUP_ALERT_CONFIG WHERE ALC_TITLE = 'Alert " + key + "')");
+                Site.Exec("DELETE FROM SETUP_ALERT_CONFIG WHERE ALC_TITLE = 'Alert " + key + "'");
+                Site.Exec("DELETE FROM SETUP_EMP_GROUP WHERE EMPGRP_ID = '" + key + "'");
+            }
+        }
+
+        // A work flow made on the New Work Flow screen is assigned to an entity: the row's edit and update buttons clicked.
+        [Fact]
+        public void WorkFlowAssignments_NewWorkFlowAssignedFromTheRow()
+        {
+            string key = NewKey();
+            string entity = new Random().Next(900000, 999999).ToString();
+            Site.Exec("INSERT INTO SYS_SETUP_WF_ENTITES (WFE_ID, WFE_TITLE) VALUES ('" + entity + "', 'Entity " + key + "')");
+            try
+            {
+                Site site = Open("WF/NewWorkFlow.aspx?M=6&S=0");
+                site.PostBack(P + "SaveChanges", P + "txtWFTitle", "WF " + key, P + "txtWFDesc", "Desc", P + "ddlNoOfStages", "2", P + "ddlStatus", "A", P + "txtAdminEmail", "wf@example.com", P + "ddlWFEntity", "1");
+                string id = Convert.ToString(Scalar("SELECT WF_ID FROM SETUP_WF WHERE WF_TITLE = 'WF " + key + "'"));
+                site.Get("WF/WorkFlowAssignments.aspx?M=6&S=0&sys=" + Regex.Match(site.Url.Query, "sys=([0-9a-f]{32})").Groups[1].Value);
+                string row = P + Regex.Match(site.Html, @"gvWFEntites\$ctl\d+\$(?=lnkEditWFEntites""[^\n]*)(?<=Entity " + key + @"</span>.*)").Value;
+                Click(site, row + "lnkEditWFEntites");
+                Assert.Contains("<option value=\"" + id + "\">WF " + key + "</option>", site.Html);
+                Click(site, row + "lnkUpdateWFEntites", row + "ddlWFTitle", id);
+                Assert.Equal("Record Saved Successfully", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Equal(id, Scalar("SELECT WF_ID FROM SYS_SETUP_WF_ENTITES WHERE WFE_ID = '" + entity + "'"));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM SYS_SETUP_WF_ENTITES WHERE WFE_ID = '" + entity + "'");
+                Site.Exec("DELETE FROM SETUP_WF WHERE WF_TITLE = 'WF " + key + "'");
+            }
+        }
+
+        // A template group is given its templates from the group listing's Add New; back on the listing it is found.
+        [Fact]
+        public void TemplateGroupListing_NewAccessRightsSaved_GroupListed()
+        {
+            string key = NewKey();
+            Site.Exec("INSERT INTO SETUP_EMP_GROUP (EMPGRP_ID, EMPGRP_CODE, EMPGRP_TITLE, EMPGRP_GROUP_TYPE) VALUES ('" + key + "', '" + key + "', 'Group " + key + "', 'Templates')");
+            Site.Exec("INSERT INTO SETUP_WF (WF_ID, WF_TITLE, WF_NOOFSTAGES, WF_STATUS, WFE_ID) VALUES ('" + key + "', 'WF " + key + "', 1, 'A', 5)");
+            Site.Exec("INSERT INTO WF_TEMPLATE (TMP_ID, TMP_NAME, TMP_ACTIVE, WF_ID) VALUES ('" + key + "', 'Leave " + key + "', 'Y', '" + key + "')");
+            try
+            {
+                Site site = Open("WF/TemplateGroupListing.aspx?ClickTag=0&M=6&S=1");
+                site.PostBack(P + "btnNew");
+                Assert.EndsWith("/WF/TemplateAccessRights.aspx", site.Url.AbsolutePath);
+                Assert.Contains("<option value=\"" + key + "\">Leave " + key + "</option>", site.Html);
+                site.PostBack(P + "ddl_GroupType", P + "ddl_GroupType", key);
+                site.PostBack(P + "btnSave", P + "ddl_GroupType", key, P + "lsbTemplates", key);
+                Assert.Equal("Record Saved Successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                site.PostBack(P + "btnBack");
+                site.PostBack(P + "btnSearch");
+                Assert.Contains("<td>" + key + "</td><td>Group " + key + "</td>", site.Html);
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM SETUP_TEMP_GROUP_DETAIL WHERE EMPGRP_ID = '" + key + "'");
+                Site.Exec("DELETE FROM WF_TEMPLATE WHERE TMP_ID = '" + key + "'");
+                Site.Exec("DELETE FROM SETUP_WF WHERE WF_ID = '" + key + "'");
+                Site.Exec("DELETE FROM SETUP_EMP_GROUP WHERE EMPGRP_ID = '" + key + "'");
+            }
+        }
+    }
+}
