@@ -1,5 +1,9 @@
 <%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.csp.Bookmark" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<script type="text/javascript">
+// The criteria columns button (btnCriteriaColumn) calls this with the template and the entity chosen, as its click handler opens them.
+function NewWindow(id, entity) { window.open('Attributes.aspx?id=' + encodeURIComponent(id) + '&EntityID=' + encodeURIComponent(entity), 'welcome', 'width=800,height=600,menubar=no,status=no,location=no,toolbar=no,scrollbars=yes'); }
+</script>
 <asp:Image ID="imgerror" runat="server" />
 <asp:Image ID="imgsuccess" runat="server" />
 <asp:Label ID="lblMessage" runat="server" />
