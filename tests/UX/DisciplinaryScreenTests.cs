@@ -14,7 +14,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         static object Scalar(string sql) { return DatabaseFactory.CreateDatabase().ExecuteScalar(CommandType.Text, sql); }
 
         // A case added from the tracking's Add New (the case form), found by its type and status, closed on its form
-        // (the closed date set from the status) and then found among the closed cases.
+        // (the closed date set from the status), then found among the closed cases and shown by the disciplinary report.
         [Fact]
         public void DisciplinaryCase_Added_Searched_Closed()
         {
@@ -57,6 +57,13 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 site.PostBack("", P + "btnBack", "Back");
                 site.PostBack(P + "SearchDisciplinary", P + "rb_DisciplinaryType", "1", P + "rc_Status", "2");
                 Assert.Contains("<td>" + key + "</td><td></td><td>Telecom</td><td>Severe</td><td>Closed</td>", site.Html);
+
+                // The disciplinary report of harassment cases opens the viewer, which shows the case.
+                site.Get("Disciplinary/ParameterForm_Disciplinary.aspx?M=10&S=0" + site.Url.Query.Substring(site.Url.Query.IndexOf("&sys=")));
+                site.PostBack(P + "ViewDisciplinary", P + "rc_DisciplinaryType", "1");
+                Assert.Contains("../Home/ViewReport.aspx?ReportName=HarrassmentReport&DisciplinaryType=1", site.Html);
+                site.Get("Home/ViewReport.aspx?ReportName=HarrassmentReport&DisciplinaryType=1");
+                Assert.Contains("<td>Complaint " + key + "</td>", site.Html);
             }
             finally
             {

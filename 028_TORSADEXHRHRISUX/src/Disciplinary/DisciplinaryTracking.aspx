@@ -12,7 +12,7 @@
 <img id="imgAdd" runat="server" />
 <asp:LinkButton ID="AddDisciplinary" runat="server" Text="Add New" OnClick="AddDisciplinary_Click" />
 <table id="tbCri" runat="server"><tr><td></td></tr></table>
-Type <telerik:RadComboBox ID="rb_DisciplinaryType" runat="server"><telerik:RadComboBoxItem runat="server" Text="Please Select" Value="0" /><telerik:RadComboBoxItem runat="server" Text="Harassment" Value="1" /><telerik:RadComboBoxItem runat="server" Text="Administrative" Value="2" /></telerik:RadComboBox>
+Type <telerik:RadComboBox ID="rb_DisciplinaryType" runat="server"><telerik:RadComboBoxItem runat="server" Text="Please Select" Value="0" /><telerik:RadComboBoxItem runat="server" Text="Harassment" Value="1" /><telerik:RadComboBoxItem runat="server" Text="Disciplinary Counseling" Value="2" /></telerik:RadComboBox>
 <asp:CheckBox ID="chk_SearchByDate" runat="server" Text="Search by date" />
 From <telerik:RadDatePicker ID="rdpDate_From" runat="server"></telerik:RadDatePicker>
 To <telerik:RadDatePicker ID="rdpDate_To" runat="server"></telerik:RadDatePicker>

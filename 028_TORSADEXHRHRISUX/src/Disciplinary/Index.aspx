@@ -9,7 +9,7 @@
 <asp:Button ID="Save" runat="server" Text="Save" OnClick="Save_Click" />
 <asp:Button ID="btnBack" runat="server" Text="Back" OnClick="btnBack_Click" />
 <asp:RadioButton ID="rbHarrassment" runat="server" GroupName="DisciplinaryType" Text="Harassment" />
-<asp:RadioButton ID="rbAdmin" runat="server" GroupName="DisciplinaryType" Text="Administrative" />
+<asp:RadioButton ID="rbAdmin" runat="server" GroupName="DisciplinaryType" Text="Disciplinary Counseling" />
 Date <telerik:RadDatePicker ID="rdpDate" runat="server"></telerik:RadDatePicker>
 Severity <asp:DropDownList ID="ddl_Severity" runat="server"><asp:ListItem Text="Please Select" Value="0" /><asp:ListItem Text="Low" Value="1" /><asp:ListItem Text="Moderate" Value="2" /><asp:ListItem Text="Severe" Value="3" /></asp:DropDownList>
 Source <asp:DropDownList ID="ddl_Source" runat="server"><asp:ListItem Text="Please Select" Value="0" /><asp:ListItem Text="Email" Value="1" /><asp:ListItem Text="Telecom" Value="2" /><asp:ListItem Text="Walking" Value="3" /><asp:ListItem Text="M&amp;E" Value="4" /><asp:ListItem Text="Others" Value="5" /></asp:DropDownList>
