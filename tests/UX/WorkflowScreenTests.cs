@@ -35,7 +35,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         }
 
         // An alert is set on a field of the entity chosen (the field list follows the entity) and saved for the groups
-        // ticked as recipients and implementers, with the delivery type's code.
+        // ticked as recipients and implementers, with the delivery type's code; opened again, the groups stay ticked.
         [Fact]
         public void AlertConfiguration_FieldOfEntityChosen_SavedForTickedGroups()
         {
@@ -58,6 +58,14 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Assert.Equal("Record Saved Successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
                 Assert.Equal("EMP_DOB E", Scalar("SELECT CONCAT(ALC_ON_FIELD, ' ', ALC_DELIVERY_TYPE) FROM SETUP_ALERT_CONFIG WHERE ALC_TITLE = 'Alert " + key + "'"));
                 Assert.Equal(2L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM SETUP_ALERT_CONFIG_GROUP WHERE EMPGRM_ID = '" + key + "'")));
+
+                // Opened again from the alert listing's edit link, it shows the group ticked.
+                site.Get("WF/AlertConfigListing.aspx?ClickTag=0&M=6&S=2" + site.Url.Query.Substring(site.Url.Query.IndexOf("&sys=")));
+                site.PostBack(P + "btnSearch", P + "txtTitle", "Alert " + key);
+                string edit = System.Net.WebUtility.HtmlDecode(Regex.Match(site.Html, "AlertConfiguration\\.aspx\\?ALCID=[^&]+(&amp;[^&]*)*(?=&quot;)").Value);
+                site.Get("WF/" + edit);
+                Assert.Equal("Save", Regex.Match(site.Html, "id=\"ctl00_ContentPlaceHolder1_btnSave\"[^>]*>([^<]*)<").Groups[1].Value);
+                Assert.Matches("GridRecipient\\$ctl\\d+\\$chkStatus\" checked=\"checked\" /></td><td>" + key + "</td>", site.Html);
             }
             finally
             {
@@ -113,7 +121,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 site.PostBack(P + "btnSave", P + "ddl_GroupType", key, P + "lsbTemplates", key);
                 Assert.Equal("Record Saved Successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
                 site.PostBack(P + "btnBack");
-                site.PostBack(P + "btnSearch");
+                site.PostBack(P + "btnSearch", P + "txtTitle", "", P + "ddlCode", "0", P + "ddlEmployee", "0");
                 Assert.Contains("<td>" + key + "</td><td>Group " + key + "</td>", site.Html);
             }
             finally

@@ -803,10 +803,10 @@ namespace TORSADEX.HR.HRIS.UX.WF
                 foreach (DataRow row in _set.Tables[0].Rows)
                 {
 
-                    // Rows with an empty EMPGRP_ID are skipped.
-                    if (!string.IsNullOrEmpty(row["EMPGRP_ID"].ToString()))
+                    // Rows with an empty EMPGRM_ID are skipped.
+                    if (!string.IsNullOrEmpty(row["EMPGRM_ID"].ToString()))
                     {
-                        if (item.Value == row["EMPGRP_ID"].ToString())
+                        if (item.Value == row["EMPGRM_ID"].ToString())
                         {
                             item.Selected = true;
                         }
@@ -870,9 +870,9 @@ namespace TORSADEX.HR.HRIS.UX.WF
                 foreach (DataRow row in _set.Tables[0].Rows)
                 {
 
-                    if (!string.IsNullOrEmpty(row["EMPGRP_ID"].ToString()))
+                    if (!string.IsNullOrEmpty(row["EMPGRM_ID"].ToString()))
                     {
-                        if (item.Value == row["EMPGRP_ID"].ToString())
+                        if (item.Value == row["EMPGRM_ID"].ToString())
                         {
                             item.Selected = true;
                         }

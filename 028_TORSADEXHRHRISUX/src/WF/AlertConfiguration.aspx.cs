@@ -842,9 +842,9 @@ namespace TORSADEX.HR.HRIS.UX.WF
                 CheckBox chk = item.FindControl("chkStatus") as CheckBox;
                 foreach (DataRow row in ds.Tables[0].Rows)
                 {
-                    if (!string.IsNullOrEmpty(row["EMPGRP_ID"].ToString()))
+                    if (!string.IsNullOrEmpty(row["EMPGRM_ID"].ToString()))
                     {
-                        if (item["EMP_ID"].Text == row["EMPGRP_ID"].ToString())
+                        if (item["EMP_ID"].Text == row["EMPGRM_ID"].ToString())
                         {
                             chk.Checked = true;
                         }
@@ -906,9 +906,9 @@ namespace TORSADEX.HR.HRIS.UX.WF
                 CheckBox chk = item.FindControl("chkStatus") as CheckBox;
                 foreach (DataRow row in ds.Tables[0].Rows)
                 {
-                    if (!string.IsNullOrEmpty(row["EMPGRP_ID"].ToString()))
+                    if (!string.IsNullOrEmpty(row["EMPGRM_ID"].ToString()))
                     {
-                        if (item["EMP_ID"].Text == row["EMPGRP_ID"].ToString())
+                        if (item["EMP_ID"].Text == row["EMPGRM_ID"].ToString())
                         {
                             chk.Checked = true;
                         }
