@@ -38,11 +38,9 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 site.PostBack(P + "SaveChanges", P + "RptGrp_Code", key, P + "RptGrp_Title", "Letters " + key, P + "RptGrp_Description", "Desc");
                 Assert.Equal("Record saved Successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
                 Assert.Contains("<td>" + key + "</td><td>Letters " + key + "</td><td>Desc</td>", site.Html);
-                Match click = Regex.Match(site.Html, "<tr onclick=\"__doPostBack\\(&#39;([^&]+)&#39;,&#39;(RowClick:\\d+)&#39;\\)\">\\s*<td>[^<]*</td><td>[^<]*</td><td>" + key + "</td>");
-                site.PostBack(click.Groups[1].Value, "__EVENTARGUMENT", click.Groups[2].Value);
-                string id = Regex.Match(site.Html, "value=\"([^\"]*)\" name=\"" + Regex.Escape(P + "ID") + "\"").Groups[1].Value;
-                Assert.Equal(Convert.ToString(Scalar("SELECT RptGrp_Id FROM RPT_GROUP WHERE RptGrp_Code = '" + key + "'")), id);
-                site.PostBack(P + "SaveChanges", P + "ID", id, P + "RptGrp_Code", key, P + "RptGrp_Title", "Edited " + key, P + "RptGrp_Description", "Desc");
+                site.ClickRow(key);
+                Assert.Contains("value=\"" + Scalar("SELECT RptGrp_Id FROM RPT_GROUP WHERE RptGrp_Code = '" + key + "'") + "\" name=\"" + P + "ID\"", site.Html);
+                site.PostBack(P + "SaveChanges", P + "RptGrp_Title", "Edited " + key);
                 Assert.Equal("Record saved Successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
                 Assert.Equal("Edited " + key, Scalar("SELECT RptGrp_Title FROM RPT_GROUP WHERE RptGrp_Code = '" + key + "'"));
             }
