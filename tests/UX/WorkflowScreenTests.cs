@@ -103,22 +103,30 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
-        // A template group is given its templates from the group listing's Add New; back on the listing it is found.
+        // A group of the Templates type made on the employee group screen is given its templates from the template group
+        // listing's Add New; back on the listing it is found.
         [Fact]
         public void TemplateGroupListing_NewAccessRightsSaved_GroupListed()
         {
             string key = NewKey();
-            Site.Exec("INSERT INTO SETUP_EMP_GROUP (EMPGRP_ID, EMPGRP_CODE, EMPGRP_TITLE, EMPGRP_GROUP_TYPE) VALUES ('" + key + "', '" + key + "', 'Group " + key + "', 'Templates')");
             Site.Exec("INSERT INTO SETUP_WF (WF_ID, WF_TITLE, WF_NOOFSTAGES, WF_STATUS, WFE_ID) VALUES ('" + key + "', 'WF " + key + "', 1, 'A', 5)");
             Site.Exec("INSERT INTO WF_TEMPLATE (TMP_ID, TMP_NAME, TMP_ACTIVE, WF_ID) VALUES ('" + key + "', 'Leave " + key + "', 'Y', '" + key + "')");
             try
             {
-                Site site = Open("WF/TemplateGroupListing.aspx?ClickTag=0&M=6&S=1");
+                Site site = Open("Pers/EmployeeGroupListing.aspx?ClickTag=0&M=5&S=1");
+                site.PostBack(P + "btnNew");
+                site.PostBack(P + "ddl_GroupType", P + "ddl_GroupType", "Templates");
+                string employee = Regex.Match(site.Html, "name=\"" + Regex.Escape(P) + "lsbEmployee\"[^>]*>\\s*<option value=\"([^\"]+)\"").Groups[1].Value;
+                site.PostBack(P + "btnSave", P + "txtCode", key, P + "txtTitle", "Group " + key, P + "lsbEmployee", employee);
+                Assert.Equal("Record Saved Successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                string group = Convert.ToString(Scalar("SELECT EMPGRP_ID FROM SETUP_EMP_GROUP WHERE EMPGRP_CODE = '" + key + "'"));
+
+                site.Get("WF/TemplateGroupListing.aspx?ClickTag=0&M=6&S=1" + site.Url.Query.Substring(site.Url.Query.IndexOf("&sys=")));
                 site.PostBack(P + "btnNew");
                 Assert.EndsWith("/WF/TemplateAccessRights.aspx", site.Url.AbsolutePath);
                 Assert.Contains("<option value=\"" + key + "\">Leave " + key + "</option>", site.Html);
-                site.PostBack(P + "ddl_GroupType", P + "ddl_GroupType", key);
-                site.PostBack(P + "btnSave", P + "ddl_GroupType", key, P + "lsbTemplates", key);
+                site.PostBack(P + "ddl_GroupType", P + "ddl_GroupType", group);
+                site.PostBack(P + "btnSave", P + "ddl_GroupType", group, P + "lsbTemplates", key);
                 Assert.Equal("Record Saved Successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
                 site.PostBack(P + "btnBack");
                 site.PostBack(P + "btnSearch", P + "txtTitle", "", P + "ddlCode", "0", P + "ddlEmployee", "0");
@@ -126,10 +134,11 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
             finally
             {
-                Site.Exec("DELETE FROM SETUP_TEMP_GROUP_DETAIL WHERE EMPGRP_ID = '" + key + "'");
+                Site.Exec("DELETE FROM SETUP_TEMP_GROUP_DETAIL WHERE TMP_ID = '" + key + "'");
                 Site.Exec("DELETE FROM WF_TEMPLATE WHERE TMP_ID = '" + key + "'");
                 Site.Exec("DELETE FROM SETUP_WF WHERE WF_ID = '" + key + "'");
-                Site.Exec("DELETE FROM SETUP_EMP_GROUP WHERE EMPGRP_ID = '" + key + "'");
+                Site.Exec("DELETE FROM SETUP_EMP_GROUP_DETAIL WHERE EMPGRP_ID IN (SELECT EMPGRP_ID FROM SETUP_EMP_GROUP WHERE EMPGRP_CODE = '" + key + "')");
+                Site.Exec("DELETE FROM SETUP_EMP_GROUP WHERE EMPGRP_CODE = '" + key + "'");
             }
         }
     }

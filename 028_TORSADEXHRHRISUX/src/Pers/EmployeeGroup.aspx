@@ -19,7 +19,7 @@
 <asp:CheckBox ID="chkAdminGroup" runat="server" Text="chkAdminGroup" />
 <asp:Label ID="Label6" runat="server" />
 <asp:Label ID="Label5" runat="server" />
-<telerik:RadComboBox ID="ddl_GroupType" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ddl_GroupType_IndexChanged"><telerik:RadComboBoxItem runat="server" Text="Please Select" Value="0" /><telerik:RadComboBoxItem runat="server" Text="General" Value="General" /><telerik:RadComboBoxItem runat="server" Text="Performance" Value="Performance" /><telerik:RadComboBoxItem runat="server" Text="Alert" Value="Alert" /></telerik:RadComboBox>
+<telerik:RadComboBox ID="ddl_GroupType" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ddl_GroupType_IndexChanged"><telerik:RadComboBoxItem runat="server" Text="Please Select" Value="0" /><telerik:RadComboBoxItem runat="server" Text="General" Value="General" /><telerik:RadComboBoxItem runat="server" Text="Performance" Value="Performance" /><telerik:RadComboBoxItem runat="server" Text="Alert" Value="Alert" /><telerik:RadComboBoxItem runat="server" Text="Templates" Value="Templates" /></telerik:RadComboBox>
 <asp:Label ID="Label2" runat="server" />
 <asp:ListBox ID="lsbEmployee" runat="server" SelectionMode="Multiple" />
 </asp:Content>
