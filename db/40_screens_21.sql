@@ -1,11 +1,4 @@
 -- Root screens Reimbursment to _Implement_Template (issue 21): the columns they read that other files don't make.
--- Trainer_profile_form fills the trainer's name, address, cell, designation and e-mail from the employee data view.
-ALTER TABLE VU_EMPLOYEEDATACOLLECTION
-  ADD COLUMN IF NOT EXISTS EMP_FIRSTNAME VARCHAR(200) NULL,
-  ADD COLUMN IF NOT EXISTS EMP_PRTADDRESS VARCHAR(500) NULL,
-  ADD COLUMN IF NOT EXISTS EMP_CELL VARCHAR(50) NULL,
-  ADD COLUMN IF NOT EXISTS DSG_TITLE VARCHAR(200) NULL,
-  ADD COLUMN IF NOT EXISTS EMP_EMAIL VARCHAR(200) NULL;
 -- TrainingFeedBack finds its evaluation form by the configuration titled with the training feedback entity's
 -- number ("0"); HR picks the form on TNDConfiguration, which edits the rows but adds none.
 INSERT INTO SYS_SETUP_TND_CONFIGRATION (TND_CONFIG_ID, TND_CONFIG_TITLE, CPY_ID)

@@ -75,7 +75,7 @@
 <asp:UpdatePanel ID="UpdatePanel11" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:TextBox ID="txt_pwa" runat="server" />
 <asp:UpdatePanel ID="UpdatePanel4" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<telerik:RadComboBox ID="rcb_LoanPeriod" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lblInstMonths" runat="server" Text="Installment months" /><telerik:RadComboBox ID="rcb_LoanPeriod" runat="server"><Items><telerik:RadComboBoxItem Text="Please Select" Value="0" /><telerik:RadComboBoxItem Text="6" Value="6" /><telerik:RadComboBoxItem Text="12" Value="12" /><telerik:RadComboBoxItem Text="24" Value="24" /><telerik:RadComboBoxItem Text="36" Value="36" /></Items></telerik:RadComboBox>
 <asp:UpdatePanel ID="UpdatePanel5" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:RadioButton ID="rb_perm" runat="server" GroupName="nature" OnCheckedChanged="rbPerm_OnCheckedChanged" AutoPostBack="true" Text="rb_perm" />
 <asp:UpdatePanel ID="UpdatePanel6" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>

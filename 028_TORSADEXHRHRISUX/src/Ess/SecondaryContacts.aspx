@@ -1,7 +1,7 @@
 <%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.SecondaryContacts" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
 <telerik:RadCodeBlock ID="RadCodeBlock1" runat="server"></telerik:RadCodeBlock>
-<telerik:RadGrid ID="SecGrid" runat="server" OnDataBound="SecGrid_DataBound" OnNeedDataSource="SecGrid_NeedDataSource"><Columns><telerik:GridBoundColumn UniqueName="ECP_NAME" HeaderText="ECP_NAME" /><telerik:GridBoundColumn UniqueName="EMP_ID" HeaderText="EMP_ID" /><telerik:GridBoundColumn UniqueName="ECP_ADDRESS" HeaderText="ECP_ADDRESS" /><telerik:GridBoundColumn UniqueName="CTY_ID" HeaderText="CTY_ID" /><telerik:GridBoundColumn UniqueName="CON_ID" HeaderText="CON_ID" /><telerik:GridBoundColumn UniqueName="ECP_CELLNO" HeaderText="ECP_CELLNO" /><telerik:GridBoundColumn UniqueName="ECP_PHONE" HeaderText="ECP_PHONE" /><telerik:GridBoundColumn UniqueName="ECP_FAXNO" HeaderText="ECP_FAXNO" /><telerik:GridBoundColumn UniqueName="ECP_EMAIL" HeaderText="ECP_EMAIL" /><telerik:GridBoundColumn UniqueName="ECP_REMARKS" HeaderText="ECP_REMARKS" /><telerik:GridBoundColumn UniqueName="status_" HeaderText="status_" /><telerik:GridBoundColumn UniqueName="refno_" HeaderText="refno_" /></Columns></telerik:RadGrid>
+<telerik:RadGrid ID="SecGrid" runat="server" OnDataBound="SecGrid_DataBound" OnNeedDataSource="SecGrid_NeedDataSource"><MasterTableView DataKeyNames="EMP_ID,ECP_SEQUENCENO"><Columns><telerik:GridBoundColumn DataField="ECP_NAME" UniqueName="ECP_NAME" HeaderText="Name" /><telerik:GridBoundColumn DataField="EMP_ID" UniqueName="EMP_ID" HeaderText="" Display="false" /><telerik:GridBoundColumn DataField="ECP_ADDRESS" UniqueName="ECP_ADDRESS" HeaderText="Address" /><telerik:GridBoundColumn DataField="ECP_SEQUENCENO" UniqueName="ECP_SEQUENCENO" HeaderText="" Display="false" /><telerik:GridBoundColumn DataField="CTY_ID" UniqueName="CTY_ID" HeaderText="" Display="false" /><telerik:GridBoundColumn DataField="CTY_TITLE" UniqueName="CTY_TITLE" HeaderText="City" /><telerik:GridBoundColumn DataField="CON_ID" UniqueName="CON_ID" HeaderText="" Display="false" /><telerik:GridBoundColumn DataField="CON_TITLE" UniqueName="CON_TITLE" HeaderText="Country" /><telerik:GridBoundColumn DataField="ECP_CELLNO" UniqueName="ECP_CELLNO" HeaderText="Cell No" /><telerik:GridBoundColumn DataField="ECP_PHONE" UniqueName="ECP_PHONE" HeaderText="Phone" /><telerik:GridBoundColumn DataField="ECP_FAXNO" UniqueName="ECP_FAXNO" HeaderText="Fax" /><telerik:GridBoundColumn DataField="ECP_EMAIL" UniqueName="ECP_EMAIL" HeaderText="E-mail" /><telerik:GridBoundColumn DataField="ECP_REMARKS" UniqueName="ECP_REMARKS" HeaderText="Remarks" /><telerik:GridBoundColumn DataField="status_" UniqueName="status_" HeaderText="Status" /><telerik:GridBoundColumn DataField="refno_" UniqueName="refno_" HeaderText="" Display="false" /></Columns></MasterTableView></telerik:RadGrid>
 <input type="hidden" id="HCode" runat="server" />
 <input type="hidden" id="HName" runat="server" />
 <input type="hidden" id="HId" runat="server" />
@@ -13,32 +13,32 @@
 <input type="hidden" id="HEvi" runat="server" />
 <a id="aShowEvidence" runat="server">aShowEvidence</a>
 <li id="lisave" runat="server"><img id="imgedit" runat="server" /></li>
-<asp:LinkButton ID="SaveChanges" runat="server" Text="SaveChanges" OnClick="SaveChanges_Click" />
+<asp:LinkButton ID="SaveChanges" runat="server" Text="Save" OnClick="SaveChanges_Click" />
 <div id="imgdelete1" runat="server"><img id="imgdelete" runat="server" /></div>
 <asp:LinkButton ID="Delete" runat="server" Text="Delete" OnClick="Delete_Click" />
 <asp:Label ID="ECP_SEQUENCENO" runat="server" />
-<asp:Label ID="lblContName" runat="server" />
+<asp:Label ID="lblContName" runat="server" Text="Name" />
 <telerik:RadTextBox ID="ECP_NAME" runat="server"></telerik:RadTextBox>
-<asp:Label ID="lblAddress" runat="server" />
+<asp:Label ID="lblAddress" runat="server" Text="Address" />
 <asp:Label ID="Label1" runat="server" />
 <telerik:RadTextBox ID="ECP_ADDRESS" runat="server"></telerik:RadTextBox>
-<asp:Label ID="lblCity" runat="server" />
+<asp:Label ID="lblCity" runat="server" Text="City" />
 <telerik:RadComboBox ID="CTY_ID" runat="server"></telerik:RadComboBox>
-<asp:Label ID="lblCountry" runat="server" />
+<asp:Label ID="lblCountry" runat="server" Text="Country" />
 <telerik:RadComboBox ID="CON_ID" runat="server"></telerik:RadComboBox>
-<asp:Label ID="lblcellNo" runat="server" />
+<asp:Label ID="lblcellNo" runat="server" Text="Cell No" />
 <asp:Label ID="Label2" runat="server" />
 <telerik:RadTextBox ID="ECP_CELLNO" runat="server"></telerik:RadTextBox>
 <asp:RegularExpressionValidator ID="RegularExpressionValidator3" runat="server" ControlToValidate="ECP_CELLNO" ValidationExpression=".*" />
-<asp:Label ID="Label3" runat="server" />
+<asp:Label ID="Label3" runat="server" Text="Phone" />
 <telerik:RadTextBox ID="ECP_PHONE" runat="server"></telerik:RadTextBox>
 <asp:RegularExpressionValidator ID="RegularExpressionValidator2" runat="server" ControlToValidate="ECP_PHONE" ValidationExpression=".*" />
-<asp:Label ID="Label4" runat="server" />
+<asp:Label ID="Label4" runat="server" Text="Fax" />
 <telerik:RadTextBox ID="ECP_FAXNO" runat="server"></telerik:RadTextBox>
 <asp:RegularExpressionValidator ID="RegularExpressionValidator1" runat="server" ControlToValidate="ECP_FAXNO" ValidationExpression=".*" />
-<asp:Label ID="Label5" runat="server" />
+<asp:Label ID="Label5" runat="server" Text="E-mail" />
 <telerik:RadTextBox ID="ECP_EMAIL" runat="server"></telerik:RadTextBox>
 <asp:RegularExpressionValidator ID="ValidatorEmail" runat="server" ControlToValidate="ECP_EMAIL" ValidationExpression=".*" />
-<asp:Label ID="Label6" runat="server" />
+<asp:Label ID="Label6" runat="server" Text="Remarks" />
 <telerik:RadTextBox ID="ECP_REMARKS" runat="server"></telerik:RadTextBox>
 </asp:Content>
