@@ -162,10 +162,8 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         public void TrainerProfile_ChosenEmployee_FillsForm()
         {
             string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('" + id + "', '" + id + "', 'Sara', 'Trainer', '1')");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID, EMP_PRTADDRESS, EMP_CELL) VALUES ('" + id + "', '" + id + "', 'Sara', 'Trainer', '1', '5 Canal Road', '0300-1234567')");
             Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD) VALUES ('" + id + "', 202601)");
-            Site.Exec("INSERT INTO VU_EMPLOYEEDATACOLLECTION (EMP_CODE, EMP_FIRSTNAME, EMP_PRTADDRESS, EMP_CELL) VALUES ('" + id + "', 'Sara', '5 Canal Road', '0300-1234567')");
-            Site.Exec("INSERT INTO RPT_VU_EMPLOYEE (EMP_ID, EMP_CODE) VALUES ('" + id + "', '" + id + "')");
             try
             {
                 Site site = Open("Trainer_profile_form.aspx?M=3&S=0");
@@ -175,8 +173,6 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
             finally
             {
-                Site.Exec("DELETE FROM VU_EMPLOYEEDATACOLLECTION WHERE EMP_CODE = '" + id + "'");
-                Site.Exec("DELETE FROM RPT_VU_EMPLOYEE WHERE EMP_ID = '" + id + "'");
                 Site.Exec("DELETE FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = '" + id + "'");
                 Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + id + "'");
             }

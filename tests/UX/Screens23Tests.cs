@@ -278,9 +278,9 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         [InlineData("Ess/TemplateDetail.aspx?M=7&S=5", "All Template")]
         public void ChoicesListed(string path, string expected)
         {
-            Site.Exec("INSERT IGNORE INTO RPT_VU_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, EMP_DESIGNATION, EMP_JOINDATE) VALUES ('UXLOOKUP', 'UXLOOKUP', 'Look', 'Up', 'Clerk', '2020-01-01')");
+            Site.Exec("INSERT IGNORE INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, EMP_JOINDATE) VALUES ('UXLOOKUP', 'UXLOOKUP', 'Look', 'Up', '2020-01-01')");
             string html = Open(Site.SignedIn(), path);
-            Site.Exec("DELETE FROM RPT_VU_EMPLOYEE WHERE EMP_ID = 'UXLOOKUP'");
+            Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID = 'UXLOOKUP'");
             Assert.Contains(expected, html);
         }
 
@@ -313,11 +313,27 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Contains("Submitted", html);
         }
 
-        /// <summary>The test user's data as the request forms read it (designation, department, pay, PF balance).</summary>
+        /// <summary>The test user's data as the request forms read it (designation, department, pay, PF balance): his placement, and the
+        /// gross pay, basic pay and PF balance of the payroll's tables.</summary>
         static void Requester()
         {
-            Site.Exec("INSERT INTO RPT_VU_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, EMP_DESIGNATION, EMP_JOINDATE, EMP_DOB, DPT_TITLE, LOC_TITLE, GROSS_SALARY, Deductions, Basic_Salary, PF_Closing_Balance) "
-                + "SELECT 'UXT1', 'UXT1', 'Test', 'User', 'Clerk', '2020-01-01', '1990-01-01', 'Accounts', 'Head Office', 120000, 20000, 80000, 300000 FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM RPT_VU_EMPLOYEE WHERE EMP_ID = 'UXT1')");
+            Site.Exec("INSERT IGNORE INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, USER_ID, ACG_ID) VALUES ('UXT1', 'UXT1', 'Test', 'User', 'uxtester', '1')");
+            Site.Exec("UPDATE SETUP_EMPLOYEE SET EMP_JOINDATE = '2020-01-01', EMP_DOB = '1990-01-01' WHERE EMP_ID = 'UXT1'");
+            Placed("UXT1", "UXC23", "Clerk", "UXF23", "Accounts", "UXH23", "Head Office", 120000);
+            Site.Exec("INSERT INTO pr_default_values (pdv_code, pdv_desc, pdv_value) SELECT 'SBASIC', 'UO_PR_SALARY.SBASIC', 'B001' FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM pr_default_values WHERE pdv_desc LIKE '%UO_PR_SALARY.SBASIC%')");
+            Site.Exec("INSERT INTO SAL_DETAIL (dt_semployee, dt_iperiod, dt_spayment, dt_decfixed, dt_decadjustment, dt_decadjsystem) SELECT 'UXT1', 1, pdv_value, 80000, 0, 0 FROM pr_default_values WHERE pdv_desc LIKE '%UO_PR_SALARY.SBASIC%' AND NOT EXISTS (SELECT 1 FROM SAL_DETAIL WHERE dt_semployee = 'UXT1') LIMIT 1");
+            Site.Exec("INSERT INTO PF_HISTORY_BALANCE (pfh_semployee, pfh_iyear, pfh_iperiod, PFH_DECEMP_CLOS_BALANCE, PFH_DECEMPR_CLOS_BALANCE) SELECT 'UXT1', 2026, 1, 150000, 150000 FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM PF_HISTORY_BALANCE WHERE pfh_semployee = 'UXT1')");
+        }
+
+        /// <summary>The employee (an existing one) placed in the period 1 with the designation, department and location given, and his gross pay.</summary>
+        static void Placed(string emp, string dsg, string designation, string dpt, string department, string loc, string location, int gross)
+        {
+            Site.Exec("INSERT IGNORE INTO SETUP_DESIGNATION (DSG_ID, DSG_CODE, DSG_TITLE, CPY_ID) VALUES ('" + dsg + "', '" + dsg + "', '" + designation + "', 1)");
+            Site.Exec("INSERT IGNORE INTO SETUP_DEPARTMENT (DPT_ID, DPT_CODE, DPT_TITLE, CPY_ID) VALUES ('" + dpt + "', '" + dpt + "', '" + department + "', 1)");
+            Site.Exec("INSERT IGNORE INTO SETUP_LOCATION (LOC_ID, LOC_CODE, LOC_TITLE, CPY_ID) VALUES ('" + loc + "', '" + loc + "', '" + location + "', 1)");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_EMPLOYEE, PL_PERIOD) SELECT '" + emp + "', '" + emp + "', 1 FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = '" + emp + "')");
+            Site.Exec("UPDATE SETUP_EMPLOYEEPLACEMENT SET PL_DESIGNATION = '" + dsg + "', PL_DEPARTMENT = '" + dpt + "', PL_LOCATION = '" + loc + "' WHERE EMP_ID = '" + emp + "'");
+            Site.Exec("INSERT INTO SAL_MASTER (sm_semployee, sm_iperiod, sm_decgross) SELECT '" + emp + "', 1, " + gross + " FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM SAL_MASTER WHERE sm_semployee = '" + emp + "')");
         }
 
         /// <summary>The advance loan form stores the test user's request on the advance loan workflow, with its first history row;
@@ -381,7 +397,6 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             string text = "Promote " + DateTime.Now.ToString("HHmmssff");
             Requester();
             Employee();
-            Site.Exec("INSERT INTO VU_ADVANCELOAN (EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, DPT_TITLE, EMP_DESIGNATION, LOC_TITLE, EMP_JOINDATE) SELECT 'UXE23', 'Promising', 'Person', 'Sales', 'Officer', 'Branch', '2019-05-01' FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM VU_ADVANCELOAN WHERE EMP_CODE = 'UXE23')");
             Site site = Site.SignedIn();
             Open(site, "Ess/Prorecfrm.aspx?M=7&S=0");
             site.PostBack(Content + "ddl_emp_sel", Content + "ddl_emp_sel", "UXE23");
@@ -397,7 +412,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         }
 
         /// <summary>
-        /// An employee of the test user's team (placed, reporting to the approver who holds the branch manager position, grade G5, on RPT_VU_EMPLOYEE), and the grade,
+        /// An employee of the test user's team (placed, reporting to the approver who holds the branch manager position, grade G5, as RPT_VU_EMPLOYEE reads them), and the grade,
         /// designation, department and location the request forms offer as new ones.
         /// </summary>
         static void Employee()
@@ -405,9 +420,11 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Approver("ESSSC1");
             Site.Exec("INSERT IGNORE INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('UXE23', 'UXE23', 'Promising', 'Person', '1')");
             Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD, JBT_ID_FUNC, JD_ID) SELECT e.EMP_ID, 1, 'UXA23', IF(e.EMP_ID = 'UXA23', 'UXJM23', NULL) FROM SETUP_EMPLOYEE e WHERE e.EMP_ID IN ('UXE23', 'UXA23') AND NOT EXISTS (SELECT 1 FROM SETUP_EMPLOYEEPLACEMENT p WHERE p.EMP_ID = e.EMP_ID)");
-            Site.Exec("INSERT INTO RPT_VU_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, EMP_DESIGNATION, EMP_JOINDATE, EMP_JOINDATENEW, DPT_TITLE, LOC_TITLE, GROSS_SALARY, EMT_TITLE) "
-                + "SELECT 'UXE23', 'UXE23', 'Promising', 'Person', 'Officer', '2019-05-01', '2019-05-01', 'Sales', 'Branch', 90000, 'Permanent' FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM RPT_VU_EMPLOYEE WHERE EMP_ID = 'UXE23')");
-            Site.Exec("INSERT INTO VU_EMPLOYEEDATACOLLECTION (EMP_CODE, EMP_FIRSTNAME, GRD_TITLE) SELECT 'UXE23', 'Promising', 'G5' FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM VU_EMPLOYEEDATACOLLECTION WHERE EMP_CODE = 'UXE23')");
+            Site.Exec("UPDATE SETUP_EMPLOYEE SET EMP_JOINDATE = '2019-05-01', EMP_JOINDATENEW = '2019-05-01' WHERE EMP_ID = 'UXE23'");
+            Placed("UXE23", "UXO23", "Officer", "UXS23", "Sales", "UXB23", "Branch", 90000);
+            Site.Exec("INSERT IGNORE INTO SETUP_EMPLOYEETYPE (EMT_ID, EMT_CODE, EMT_TITLE) VALUES ('UXT23', 'UXT23', 'Permanent')");
+            Site.Exec("INSERT IGNORE INTO SETUP_EMPLOYEEGRADE (EMPG_ID, EMPG_CODE, EMPG_TITLE, CPY_ID) VALUES ('UXG523', 'UXG523', 'G5', 1)");
+            Site.Exec("UPDATE SETUP_EMPLOYEEPLACEMENT SET PL_EMPLOYEE_TYPE = 'UXT23', PL_GRADE = 'UXG523' WHERE EMP_ID = 'UXE23'");
             Site.Exec("INSERT IGNORE INTO SETUP_EMPLOYEEGRADE (EMPG_ID, EMPG_CODE, EMPG_TITLE, CPY_ID) VALUES ('UXG23', 'UXG23', 'Grade six', 1)");
             Site.Exec("INSERT IGNORE INTO SETUP_DESIGNATION (DSG_ID, DSG_CODE, DSG_TITLE, CPY_ID) VALUES ('UXD23', 'UXD23', 'Senior officer', 1)");
             Site.Exec("INSERT IGNORE INTO SETUP_DEPARTMENT (DPT_ID, DPT_CODE, DPT_TITLE, CPY_ID) VALUES ('UXP23', 'UXP23', 'Marketing', 1)");

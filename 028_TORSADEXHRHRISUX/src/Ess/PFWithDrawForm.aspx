@@ -89,7 +89,7 @@
 <asp:RadioButton ID="Ra2" runat="server" Text="Ra2" />
 <asp:RadioButton ID="Raapp" runat="server" Text="Raapp" />
 <asp:RadioButton ID="Ranapp" runat="server" Text="Ranapp" />
-<asp:Label ID="lblInstMonths" runat="server" Text="Installment months" /><telerik:RadComboBox ID="rcb_LoanPeriod" runat="server"><Items><telerik:RadComboBoxItem Text="Please Select" Value="0" /><telerik:RadComboBoxItem Text="6" Value="6" /><telerik:RadComboBoxItem Text="12" Value="12" /><telerik:RadComboBoxItem Text="24" Value="24" /><telerik:RadComboBoxItem Text="36" Value="36" /></Items></telerik:RadComboBox>
+<asp:Label ID="lblInstMonths" runat="server" Text="Installment months" /><telerik:RadComboBox ID="rcb_LoanPeriod" runat="server"><Items><telerik:RadComboBoxItem runat="server" Text="Please Select" Value="0" /><telerik:RadComboBoxItem runat="server" Text="6" Value="6" /><telerik:RadComboBoxItem runat="server" Text="12" Value="12" /><telerik:RadComboBoxItem runat="server" Text="24" Value="24" /><telerik:RadComboBoxItem runat="server" Text="36" Value="36" /></Items></telerik:RadComboBox>
 <telerik:RadComboBox ID="rcb_WF" runat="server"></telerik:RadComboBox>
 <table id="tbAction" runat="server"><tr><td></td></tr></table>
 <table id="tbCancel" runat="server"><tr><td></td></tr></table>

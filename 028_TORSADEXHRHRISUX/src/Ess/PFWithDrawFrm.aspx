@@ -42,7 +42,7 @@
 <asp:Image ID="imgsuccess2" runat="server" />
 <asp:Label ID="lblMessage2" runat="server" />
 <asp:UpdatePanel ID="UpdatePanel3" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:LinkButton ID="btnSubmitActor" runat="server" Text="btnSubmitActor" OnClick="btnSubmitActor_Click" />
+<asp:LinkButton ID="btnSubmitActor" runat="server" Text="Submit" OnClick="btnSubmitActor_Click" />
 <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:ListBox ID="lstActorModifiy" runat="server" />
 <ajaxToolkit:ListSearchExtender ID="lseActorM" runat="server" TargetControlID="lstActorModifiy" />
@@ -50,12 +50,12 @@
 <ajaxToolkit:ModalPopupExtender ID="ModalPopupActor" runat="server" TargetControlID="lstActorModifiy" />
 <asp:Label ID="lbl_action" runat="server" />
 <telerik:RadComboBox ID="ddl_wfActions" runat="server"></telerik:RadComboBox>
-<asp:LinkButton ID="btn_saveAction" runat="server" OnClick="SaveAction_Click" Text="btn_saveAction" />
+<asp:LinkButton ID="btn_saveAction" runat="server" OnClick="SaveAction_Click" Text="Save action" />
 <img id="aEvi1" runat="server" />
-<asp:LinkButton ID="aEvi" runat="server" OnClick="LinkButton4_Click" Text="aEvi" />
+<asp:LinkButton ID="aEvi" runat="server" OnClick="LinkButton4_Click" Text="Attach evidence" />
 <asp:Label ID="Label1" runat="server" />
-<telerik:RadComboBox ID="rcb_WF" runat="server"></telerik:RadComboBox>
-<asp:LinkButton ID="btn_Save" runat="server" OnClick="SaveChanges_Click" Text="btn_Save" />
+<asp:Label ID="lblWF" runat="server" Text="Workflow" /><telerik:RadComboBox ID="rcb_WF" runat="server"></telerik:RadComboBox>
+<asp:LinkButton ID="btn_Save" runat="server" OnClick="SaveChanges_Click" Text="Save" />
 <asp:UpdatePanel ID="UpdatePanel14" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:Image ID="Image1" runat="server" />
 <asp:Image ID="Image2" runat="server" />
@@ -73,15 +73,15 @@
 <asp:Label ID="lbldoj" runat="server" />
 <asp:Label ID="lblcpb" runat="server" />
 <asp:UpdatePanel ID="UpdatePanel11" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:TextBox ID="txt_pwa" runat="server" />
+<asp:Label ID="lblPwa" runat="server" Text="Withdrawal amount" /><asp:TextBox ID="txt_pwa" runat="server" />
 <asp:UpdatePanel ID="UpdatePanel4" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:Label ID="lblInstMonths" runat="server" Text="Installment months" /><telerik:RadComboBox ID="rcb_LoanPeriod" runat="server"><Items><telerik:RadComboBoxItem Text="Please Select" Value="0" /><telerik:RadComboBoxItem Text="6" Value="6" /><telerik:RadComboBoxItem Text="12" Value="12" /><telerik:RadComboBoxItem Text="24" Value="24" /><telerik:RadComboBoxItem Text="36" Value="36" /></Items></telerik:RadComboBox>
+<asp:Label ID="lblInstMonths" runat="server" Text="Installment months" /><telerik:RadComboBox ID="rcb_LoanPeriod" runat="server"><Items><telerik:RadComboBoxItem runat="server" Text="Please Select" Value="0" /><telerik:RadComboBoxItem runat="server" Text="6" Value="6" /><telerik:RadComboBoxItem runat="server" Text="12" Value="12" /><telerik:RadComboBoxItem runat="server" Text="24" Value="24" /><telerik:RadComboBoxItem runat="server" Text="36" Value="36" /></Items></telerik:RadComboBox>
 <asp:UpdatePanel ID="UpdatePanel5" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:RadioButton ID="rb_perm" runat="server" GroupName="nature" OnCheckedChanged="rbPerm_OnCheckedChanged" AutoPostBack="true" Text="rb_perm" />
+<asp:RadioButton ID="rb_perm" runat="server" GroupName="nature" OnCheckedChanged="rbPerm_OnCheckedChanged" AutoPostBack="true" Text="Permanent" />
 <asp:UpdatePanel ID="UpdatePanel6" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:RadioButton ID="rb_temp" runat="server" GroupName="nature" OnCheckedChanged="rbTemp_OnCheckedChanged" AutoPostBack="true" Text="rb_temp" />
+<asp:RadioButton ID="rb_temp" runat="server" GroupName="nature" OnCheckedChanged="rbTemp_OnCheckedChanged" AutoPostBack="true" Text="Temporary" />
 <asp:UpdatePanel ID="UpdatePanel12" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:TextBox ID="txt_rfw" runat="server" />
+<asp:Label ID="lblRfw" runat="server" Text="Reason for withdrawal" /><asp:TextBox ID="txt_rfw" runat="server" />
 <asp:Label ID="lblesig" runat="server" />
 <asp:Label ID="lblexad" runat="server" />
 <asp:UpdatePanel ID="UpdatePanel7" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>

@@ -1,0 +1,136 @@
+using System;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace TORSADEX.HR.HRIS.UX.Tests
+{
+    // Self-service and attendance (issue 32), walked as an employee hired through Pers/NewEmployee (with his placement)
+    // who signs in: each screen opened at the URL its menu gives and the job done through what the page renders.
+    public class SelfServiceScreenTests
+    {
+        const string P = "ctl00$ContentPlaceHolder1$";
+
+        // The lookups a new employee and his placement need, each with the key k (as the HR user picks them on NewEmployee).
+        static readonly string[] Lookups = { "SYS_SETUP_GENDER:GEN", "SYS_SETUP_MARITALSTATUS:MAT", "SETUP_RELIGION:REL", "SETUP_CITY:CTY",
+            "SETUP_COUNTRY:CON", "SETUP_LEAVEGROUP:LVG", "SETUP_CONTRACTTYPE:CNT_TYPE", "JPFL_JD:JD", "SETUP_LOCATION:LOC", "SETUP_DEPARTMENT:DPT",
+            "SETUP_SHIFT:SHT", "SETUP_SECTION:SEC", "SETUP_EMPLOYEETYPE:EMT", "SETUP_SALARYGROUP:SLG" };
+
+        /// <summary>
+        /// HR hires the employee k on NewEmployee (placed in location, department... k of the active period, gross pay 1000, contact
+        /// person "Contact k"); he gets the user k, and a session signed in as him is returned.
+        /// </summary>
+        static Site Hired(string k)
+        {
+            foreach (string l in Lookups)
+            {
+                string[] t = l.Split(':');
+                Site.Exec("INSERT INTO " + t[0] + " (" + t[1] + "_ID, " + t[1] + "_CODE, " + t[1] + "_TITLE" + (t[1] == "JD" ? ", JD_STATUS" : "") + ") VALUES ('" + k + "', '" + k + "', 'T" + k + "'" + (t[1] == "JD" ? ", 1" : "") + ")");
+            }
+            Site hr = Site.SignedIn();
+            hr.Get("Pers/NewEmployee.aspx?M=5&S=1");
+            hr.PostBack(P + "SaveChanges", P + "txt_EmployeeCode", k, P + "txt_FirstName", "New", P + "txt_LastName", "Hire", P + "txt_FName", "Father",
+                P + "txt_POB", "Town", P + "ddlGender", k, P + "ddlMaritalStatus", k, P + "ddlReligion", k, P + "txt_PermAddress", "Street", P + "ddlPreCity", k,
+                P + "ddlPreCountry", k, P + "txt_Email", k + "@example.com", P + "txt_Mobile", "555", P + "txt_NIC", "42", P + "rdc_LeaveGroup", k,
+                P + "rdc_AccessGroup", "1", P + "rdc_ContractType", k, P + "ddlJobPosition", k, P + "ddlLocation", k, P + "ddlDepartment", k, P + "ddlShift", k,
+                P + "ddlSection", k, P + "ddlEmployeeType", k, P + "ddlSalaryGroup", k, P + "rdc_Calender_Period", "12", P + "txt_GrossSalary", "1000", P + "txt_CPName", "Contact " + k);
+            Assert.Equal("Record Saved Successfully", hr.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+            // His user account (the administration's): signing in as k opens his own self-service.
+            Site.Exec("INSERT INTO ADMIN_USERS (USER_ID, USER_FIRST_NAME, USER_LAST_NAME, USER_EMAIL, USER_PASSWORD) VALUES ('" + k + "', 'New', 'Hire', '" + k + "@example.com', 'secret')");
+            Site.Exec("UPDATE SETUP_EMPLOYEE SET USER_ID = '" + k + "' WHERE EMP_CODE = '" + k + "'");
+            Site site = new Site();
+            site.Get("tests/TestSignIn.aspx");
+            site.PostBack("btnSignIn", "txtLogin", k, "txtPassword", "secret");
+            Assert.EndsWith("/Home/MainIndex.aspx", site.Url.AbsolutePath);
+            return site;
+        }
+
+        static void Remove(string k)
+        {
+            string emp = "(SELECT EMP_ID FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "')";
+            foreach (string t in new[] { "MT_ATTEN_DETAIL:MT_EMP_ID", "MT_ATTEN_MASTER:MT_SubmitBy", "SETUP_EMPLOYEEPLACEMENT:EMP_ID", "PAYROLL_SALMASTER:EMP_ID", "SETUP_EMP_CONTACTPERSON:EMP_ID" })
+                Site.Exec("DELETE FROM " + t.Split(':')[0] + " WHERE " + t.Split(':')[1] + " IN " + emp);
+            foreach (string t in new[] { "HRMS_SYNCLOG:HSL_spkname1", "HRMS_SYNCING:HSL_spkname1", "sal_master:sm_semployee", "empbasic_employee:em_semployee", "empbasic_placement:PL_SEMPLOYEE", "AUDIT_HRMSLOGDATA:add_empcode" })
+                Site.Exec("DELETE FROM " + t.Split(':')[0] + " WHERE " + t.Split(':')[1] + " = '" + k + "'");
+            Site.Exec("DELETE FROM RECT_CONTRACT WHERE JD_ID = '" + k + "'");
+            Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "'");
+            Site.Exec("DELETE FROM ADMIN_USERS WHERE USER_ID = '" + k + "'");
+            foreach (string l in Lookups) Site.Exec("DELETE FROM " + l.Split(':')[0] + " WHERE " + l.Split(':')[1] + "_ID = '" + k + "'");
+        }
+
+        static string Key(string prefix) { return prefix + DateTime.Now.Ticks % 100000000; }
+
+        // The hired employee's secondary contacts list the contact person stored with his hire (the grid showed none).
+        [Fact]
+        public void SecondaryContacts_ListsTheHiresContact()
+        {
+            string k = Key("U32C");
+            try
+            {
+                Site site = Hired(k);
+                site.Get("Ess/SecondaryContacts.aspx?M=7&S=0");
+                Assert.Contains("<td>Contact " + k + "</td>", site.Html);
+            }
+            finally { Remove(k); }
+        }
+
+        // The request forms read the hired employee from RPT_VU_EMPLOYEE (an empty table before: "There is no row at position 0"):
+        // the vehicle form shows his department and location of his placement.
+        [Fact]
+        public void RequestForm_ShowsTheHiresPlacement()
+        {
+            string k = Key("U32R");
+            try
+            {
+                Site site = Hired(k);
+                site.Get("Ess/Vehicle_Info_Frm.aspx?M=7&S=0");
+                Assert.DoesNotContain("There is no row at position 0", site.Html);
+                Assert.Contains(">T" + k + "<", site.Html);
+            }
+            finally { Remove(k); }
+        }
+
+        // The employment and placement screens open for the hired employee (HTTP 500 before for an employee without a joining
+        // date or active period): his joining date (the day of the hire), his placement's department.
+        [Theory]
+        [InlineData("Ess/EmploymentInfo.aspx?M=7&S=0", "Joining date <span id=\"ctl00_ContentPlaceHolder1_lblJoinDate\">{0:dd-MMM-yyyy}</span>")]
+        [InlineData("Ess/EmpPlacementInfo.aspx?M=7&S=0", "value=\"T{1}\"")]
+        public void EmploymentScreens_ShowTheHire(string path, string shown)
+        {
+            string k = Key("U32E");
+            try
+            {
+                Site site = Hired(k);
+                site.Get(path);
+                Assert.EndsWith("/" + path.Split('?')[0], site.Url.AbsolutePath, StringComparison.OrdinalIgnoreCase);
+                Assert.Contains(string.Format(shown, DateTime.Today, k), site.Html);
+            }
+            finally { Remove(k); }
+        }
+
+        // A temporary PF withdrawal needs its installment months, chosen from the months the form offers (it offered none).
+        [Fact]
+        public void PFWithdrawal_Temporary_TakesTheInstallmentMonthsOffered()
+        {
+            string k = Key("U32P");
+            try
+            {
+                Site site = Hired(k);
+                site.Get("Ess/PFWithDrawFrm.aspx?M=7&S=0");
+                site.PostBack(P + "rb_temp", P + "nature", "rb_temp");
+                string[] form = { P + "txt_pwa", "5000", P + "txt_rfw", "Wedding " + k, P + "nature", "rb_temp", P + "rcb_WF", "ESSPF" };
+                site.PostBack(P + "btn_Save", form);
+                Assert.Contains("Kindly Select Installment Months", site.Html);
+                string months = Regex.Match(site.Html, "<option value=\"(\\d+)\">\\s*12\\s*</option>").Groups[1].Value;
+                site.PostBack(P + "btn_Save", form[0], form[1], form[2], form[3], form[4], form[5], form[6], form[7], P + "rcb_LoanPeriod", months);
+                Assert.Equal("12", months);
+                Assert.Equal("Request Sent Successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage3"));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM PF_WITHDRAWL_HISTORY WHERE FLD_SEQUENCENO IN (SELECT FLD_SEQUENCENO FROM PF_WITHDRAWL_FORM WHERE FLD_WD_REASON = 'Wedding " + k + "')");
+                Site.Exec("DELETE FROM PF_WITHDRAWL_FORM WHERE FLD_WD_REASON = 'Wedding " + k + "'");
+                Remove(k);
+            }
+        }
+    }
+}
