@@ -4,14 +4,14 @@ INSERT IGNORE INTO SYS_CONFIG_COMPANY (CPY_ID, CPY_CODE, CPY_TITLE, CPY_NAME) VA
 -- The workflows of the ESS request forms, as each form finds its own (by title or by workflow entity), one stage each
 -- whose actors are the employees named for it (SETUP_WF_STAGEACTIONSEMP).
 INSERT IGNORE INTO SETUP_WF (WF_ID, WF_TITLE, WF_NOOFSTAGES, WF_STATUS, CPY_ID, WFE_ID) VALUES
-  ('ESSAL', 'Advance Loan', 1, 'A', 1, 9), ('ESSPF', 'PF WithDrawal', 1, 'A', 1, 10), ('ESSVH', 'Vehicle', 1, 'A', 1, 11),
+  ('ESSAL', 'Advance Loan', 1, 'A', 1, 9), ('ESSPF', 'PF WithDrawal', 1, 'A', 1, 10),
   ('ESSSC', 'Emp Status Change', 1, 'A', 1, NULL), ('ESSPR', 'PromotionRecommendation', 1, 'A', 1, NULL),
   ('ESSPP', 'PROBATIONARY EMPLOYEE PROGRESS', 1, 'A', 1, NULL);
 INSERT IGNORE INTO SETUP_WF_STAGES (WSG_ID, WF_ID, WSG_SEQUENCENO, WSG_TITLE, WSG_ACTORS, WSG_ACTOR_MODIFY, CPY_ID) VALUES
-  ('ESSAL1', 'ESSAL', 1, 'Approver', 1, 0, 1), ('ESSPF1', 'ESSPF', 1, 'Approver', 1, 0, 1), ('ESSVH1', 'ESSVH', 1, 'Approver', 1, 0, 1),
+  ('ESSAL1', 'ESSAL', 1, 'Approver', 1, 0, 1), ('ESSPF1', 'ESSPF', 1, 'Approver', 1, 0, 1),
   ('ESSSC1', 'ESSSC', 1, 'Approver', 1, 0, 1), ('ESSPR1', 'ESSPR', 1, 'Approver', 1, 0, 1), ('ESSPP1', 'ESSPP', 1, 'Approver', 1, 0, 1);
 INSERT IGNORE INTO SETUP_WF_STAGEACTIONS (WSG_ID, WAC_ID, CPY_ID)
-  SELECT s.WSG_ID, a.WAC_ID, 1 FROM SETUP_WF_STAGES s, SYS_SETUP_WF_ACTIONS a WHERE s.WSG_ID IN ('ESSAL1', 'ESSPF1', 'ESSVH1', 'ESSSC1', 'ESSPR1', 'ESSPP1')
+  SELECT s.WSG_ID, a.WAC_ID, 1 FROM SETUP_WF_STAGES s, SYS_SETUP_WF_ACTIONS a WHERE s.WSG_ID IN ('ESSAL1', 'ESSPF1', 'ESSSC1', 'ESSPR1', 'ESSPP1')
   AND a.WAC_ID IN ('2', '4') AND NOT EXISTS (SELECT 1 FROM SETUP_WF_STAGEACTIONS x WHERE x.WSG_ID = s.WSG_ID AND x.WAC_ID = a.WAC_ID);
 -- Assign JD (Employee.InsertAssignJD) and the ESS JD save insert five values without a column list into SETUP_EMP_JD_DETAIL,
 -- while the reporting list reads its jd_id by name: jd_id is left out of the table's implicit column list.

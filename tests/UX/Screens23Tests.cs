@@ -363,12 +363,11 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         }
 
         /// <summary>
-        /// The PF withdrawal and vehicle forms offer the approver of their workflow's first stage, then store the test user's
+        /// The PF withdrawal form offers the approver of its workflow's first stage, then store the test user's
         /// request (its reason/area in the field given) with its submitted history row.
         /// </summary>
         [Theory]
         [InlineData("Ess/PFWithDrawFrm.aspx?M=7&S=0", "ESSPF", "PF_WITHDRAWL_FORM", "PF_WITHDRAWL_HISTORY", "FLD_WD_REASON", "txt_rfw", "txt_pwa", "50000", "nature", "rb_perm")]
-        [InlineData("Ess/Vehicle_Info_Frm.aspx?M=7&S=0", "ESSVH", "VEHICLE_FORM", "VEHICLE_FORM_HISTORY", "FLD_AREA", "txt_Area", "txt_vehicleno", "LEB-1234")]
         public void RequestSentToApprover(string path, string workflow, string table, string history, string column, params string[] fields)
         {
             string text = "Request " + DateTime.Now.ToString("HHmmssff");

@@ -132,5 +132,53 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Remove(k);
             }
         }
+
+        /// <summary>HR makes a one-stage work flow of the entity given on the WF screens, its actor the employee chosen; returns its id.</summary>
+        static string Workflow(string title, string entity, string actor)
+        {
+            Site hr = Site.SignedIn();
+            hr.Get("WF/NewWorkFlow.aspx?M=6&S=0");
+            hr.PostBack(P + "SaveChanges", P + "txtWFTitle", title, P + "txtWFDesc", title, P + "ddlNoOfStages", "1", P + "ddlStatus", "A", P + "txtAdminEmail", "wf@example.com", P + "ddlWFEntity", entity);
+            string[] stage = { P + "txtWFStageTitle", "Approver", P + "txtWFStageDesc", "First", P + "ddlSequenceNo", "1", P + "ddlActor", "1", P + "lsbWFActions", "4" };
+            hr.PostBack(P + "btnAddEmp", stage[0], stage[1], stage[2], stage[3], stage[4], stage[5], stage[6], stage[7], stage[8], stage[9], P + "lsbEmployees", actor);
+            hr.PostBack(P + "SaveChanges", stage[0], stage[1], stage[2], stage[3], stage[4], stage[5], stage[6], stage[7], stage[8], stage[9], P + "lsbSelectedEmp", actor);
+            Assert.Equal("Record Saved Successfully", hr.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+            return Regex.Match(hr.Url.Query, "wfID=([^&]+)").Groups[1].Value;
+        }
+
+        static void RemoveWorkflow(string title)
+        {
+            string stages = "(SELECT WSG_ID FROM SETUP_WF_STAGES WHERE WF_ID IN (SELECT WF_ID FROM SETUP_WF WHERE WF_TITLE = '" + title + "'))";
+            Site.Exec("DELETE FROM SETUP_WF_STAGEACTIONSEMP WHERE WSG_ID IN " + stages);
+            Site.Exec("DELETE FROM SETUP_WF_STAGEACTIONS WHERE WSG_ID IN " + stages);
+            Site.Exec("DELETE FROM SETUP_WF_STAGES WHERE WF_ID IN (SELECT WF_ID FROM SETUP_WF WHERE WF_TITLE = '" + title + "')");
+            Site.Exec("DELETE FROM SETUP_WF WHERE WF_TITLE = '" + title + "'");
+        }
+
+        // The vehicle form on a work flow HR made on the WF screens with its approver (the stage saved the employees of the list
+        // they were not moved to): the actor pop-up lists him (it listed no one), and the request is sent to him and stored.
+        [Fact]
+        public void VehicleRequest_SentToTheActorOfTheWorkFlowMadeOnTheWFScreens()
+        {
+            string k = Key("U32V");
+            try
+            {
+                string wf = Workflow("Vehicle " + k, "11", "UXT1");
+                Site site = Hired(k);
+                site.Get("Ess/Vehicle_Info_Frm.aspx?M=7&S=0");
+                site.PostBack(P + "btn_Save", P + "txt_Area", "Area " + k, P + "txt_vehicleno", "LEB-1", P + "rcb_WF", wf);
+                Assert.Matches("<option value=\"UXT1\">Test\\s+User", site.Html);
+                site.PostBack(P + "btnSubmitActor", P + "lstActorModifiy", "UXT1");
+                Assert.Equal("Request Sent Successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage2"));
+                Assert.Equal(1, Site.Exec("UPDATE VEHICLE_FORM SET FLD_AREA = FLD_AREA WHERE FLD_AREA = 'Area " + k + "' AND WF_ID = '" + wf + "' AND FLD_EMP_ID IN (SELECT EMP_ID FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "')"));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM VEHICLE_FORM_HISTORY WHERE FLD_SEQUENCENO IN (SELECT FLD_SEQUENCENO FROM VEHICLE_FORM WHERE FLD_AREA = 'Area " + k + "')");
+                Site.Exec("DELETE FROM VEHICLE_FORM WHERE FLD_AREA = 'Area " + k + "'");
+                RemoveWorkflow("Vehicle " + k);
+                Remove(k);
+            }
+        }
     }
 }

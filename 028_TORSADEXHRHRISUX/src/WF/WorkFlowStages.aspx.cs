@@ -1566,7 +1566,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
                 int count2 = 0;
                 WFStageActionEmpSchema objWFEmployees;
 
-                foreach (ListItem currentListItem in lsbEmployees.Items)
+                foreach (ListItem currentListItem in lsbSelectedEmp.Items)
                 {
                     objWFEmployees = new WFStageActionEmpSchema();
                     if (currentListItem.Selected)
@@ -1585,7 +1585,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
                 int count2 = 0;
                 WFStageActionRolesSchema objWFRoles;
 
-                foreach (ListItem currentListItem in lsbDesignation.Items)
+                foreach (ListItem currentListItem in lsbSelectedDesig.Items)
                 {
                     if (currentListItem.Selected)
                     {
