@@ -43,7 +43,7 @@
 <asp:Image ID="imgsuccess2" runat="server" />
 <asp:Label ID="lblMessage2" runat="server" />
 <asp:UpdatePanel ID="UpdatePanel3" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:LinkButton ID="btnSubmitActor" runat="server" Text="btnSubmitActor" OnClick="btnSubmitActor_Click" />
+<asp:LinkButton ID="btnSubmitActor" runat="server" Text="Submit" OnClick="btnSubmitActor_Click" />
 <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:ListBox ID="lstActorModifiy" runat="server" />
 <ajaxToolkit:ListSearchExtender ID="lseActorM" runat="server" TargetControlID="lstActorModifiy" />
@@ -51,25 +51,25 @@
 <ajaxToolkit:ModalPopupExtender ID="ModalPopupActor" runat="server" TargetControlID="lstActorModifiy" />
 <asp:Label ID="lbl_action" runat="server" />
 <telerik:RadComboBox ID="ddl_wfActions" runat="server"></telerik:RadComboBox>
-<asp:LinkButton ID="btn_saveAction" runat="server" OnClick="SaveAction_Click" Text="btn_saveAction" />
+<asp:LinkButton ID="btn_saveAction" runat="server" OnClick="SaveAction_Click" Text="Save action" />
 <img id="aEvi1" runat="server" />
-<asp:LinkButton ID="aEvi" runat="server" OnClick="LinkButton4_Click" Text="aEvi" />
+<asp:LinkButton ID="aEvi" runat="server" OnClick="LinkButton4_Click" Text="Attach evidence" />
 <asp:Label ID="Label1" runat="server" />
-<telerik:RadComboBox ID="rcb_WF" runat="server"></telerik:RadComboBox>
-<asp:LinkButton ID="btn_Save" runat="server" OnClick="SaveChanges_Click" Text="btn_Save" />
+Workflow <telerik:RadComboBox ID="rcb_WF" runat="server"></telerik:RadComboBox>
+<asp:LinkButton ID="btn_Save" runat="server" OnClick="SaveChanges_Click" Text="Save" />
 <asp:Image ID="Comp_img" runat="server" />
 <asp:Label ID="lbl_CompanyName" runat="server" />
-<asp:TextBox ID="txt_chicks" runat="server" />
-<asp:TextBox ID="txt_feed" runat="server" />
-<asp:TextBox ID="txt_farms" runat="server" />
-<asp:TextBox ID="txt_admin" runat="server" />
+Chicks <asp:TextBox ID="txt_chicks" runat="server" />
+Feed <asp:TextBox ID="txt_feed" runat="server" />
+Farms <asp:TextBox ID="txt_farms" runat="server" />
+Admin <asp:TextBox ID="txt_admin" runat="server" />
 <asp:Label ID="lblName" runat="server" />
 <asp:Label ID="lbldes" runat="server" />
 <asp:Label ID="lblLoc" runat="server" />
-<asp:TextBox ID="txt_Area" runat="server" />
-<asp:TextBox ID="txt_vehicleno" runat="server" />
-<asp:LinkButton ID="btn_SearchVehicleData" runat="server" OnClick="VehicleDataSearch_Click" Text="btn_SearchVehicleData" />
-<asp:TextBox ID="txt_month" runat="server" />
+Area <asp:TextBox ID="txt_Area" runat="server" />
+Vehicle no <asp:TextBox ID="txt_vehicleno" runat="server" />
+<asp:LinkButton ID="btn_SearchVehicleData" runat="server" OnClick="VehicleDataSearch_Click" Text="Search" />
+Month <asp:TextBox ID="txt_month" runat="server" />
 <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel1" runat="server"></telerik:RadAjaxLoadingPanel>
 <telerik:RadAjaxPanel ID="RadAjaxPanel1" runat="server"></telerik:RadAjaxPanel>
 <telerik:RadGrid ID="GridVehicleData" runat="server" OnItemCommand="GridVehicleData_ItemCommand" OnNeedDataSource="GridVehicleData_NeedDataSource" OnItemDataBound="GridVehicleData_ItemDataBound"></telerik:RadGrid>
@@ -80,6 +80,6 @@
 <asp:Label ID="lblTotalVM" runat="server" />
 <asp:Label ID="lblTotal_A" runat="server" />
 <asp:Label ID="lblTotal_B" runat="server" />
-<asp:LinkButton ID="btn_GetTotals" runat="server" OnClick="GetTotals_Click" Text="btn_GetTotals" />
+<asp:LinkButton ID="btn_GetTotals" runat="server" OnClick="GetTotals_Click" Text="Get totals" />
 <asp:Label ID="lblGrand_Total" runat="server" />
 </asp:Content>
