@@ -345,14 +345,16 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         {
             string reason = "Loan " + DateTime.Now.ToString("HHmmssff");
             Requester();
+            string wf = SelfServiceScreenTests.Workflow("Advance Loan " + reason, "9", "UXT1");
             Site site = Site.SignedIn();
             Open(site, "Ess/WebForm1.aspx?M=7&S=0");
-            site.PostBack(Content + "btn_Save", Content + "txt_AmountLoan", amount, Content + "rcb_LoanPeriod", period, Content + "txt_rsforLoan", reason, Content + "rcb_WF", "ESSAL");
+            site.PostBack(Content + "btn_Save", Content + "txt_AmountLoan", amount, Content + "rcb_LoanPeriod", period, Content + "txt_rsforLoan", reason, Content + "rcb_WF", wf);
             Assert.Equal(message, site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
-            object seq = Scalar("SELECT COALESCE(MAX(FLD_SEQUENCENO), 0) FROM ADVANCE_LOAN WHERE FLD_LOAN_REASON = '" + reason + "' AND FLD_EMP_ID = 'UXT1' AND WF_ID = 'ESSAL' AND FLD_LOAN_INSTAL = '10000' AND FLD_EMP_DPT = 'Accounts'");
+            object seq = Scalar("SELECT COALESCE(MAX(FLD_SEQUENCENO), 0) FROM ADVANCE_LOAN WHERE FLD_LOAN_REASON = '" + reason + "' AND FLD_EMP_ID = 'UXT1' AND WF_ID = '" + wf + "' AND FLD_LOAN_INSTAL = '10000' AND FLD_EMP_DPT = 'Accounts'");
             Assert.Equal(stored, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM ADVANCELOAN_HISTORY WHERE FLD_SEQUENCENO = " + seq + " AND ACTOR_ID = 'UXT1'")));
             Site.Exec("DELETE FROM ADVANCELOAN_HISTORY WHERE FLD_SEQUENCENO = " + seq);
             Site.Exec("DELETE FROM ADVANCE_LOAN WHERE FLD_SEQUENCENO = " + seq);
+            SelfServiceScreenTests.RemoveWorkflow("Advance Loan " + reason);
         }
 
         /// <summary>The approver named for the first stage of a request workflow (the actor the form offers to send the request to).</summary>
@@ -396,17 +398,19 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             string text = "Promote " + DateTime.Now.ToString("HHmmssff");
             Requester();
             Employee();
+            string wf = SelfServiceScreenTests.Workflow("PromotionRecommendation " + text, "1", "UXA23");
             Site site = Site.SignedIn();
             Open(site, "Ess/Prorecfrm.aspx?M=7&S=0");
             site.PostBack(Content + "ddl_emp_sel", Content + "ddl_emp_sel", "UXE23");
             Assert.Equal("G5", site.Text("ctl00_ContentPlaceHolder1_lblgrade"));
-            site.PostBack(Content + "btn_Save", Content + "rcb_WF", "ESSPR", Content + "txt_lmanager", text, Content + "ddl_newrecom", "UXD23", Content + "ddl_newgrade", "UXG23",
+            site.PostBack(Content + "btn_Save", Content + "rcb_WF", wf, Content + "txt_lmanager", text, Content + "ddl_newrecom", "UXD23", Content + "ddl_newgrade", "UXG23",
                 Content + "txthodrec", "Agreed", Content + "txthrrec", "Agreed");
             Assert.Equal("Request has been forwarded successfully..", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
-            object seq = Scalar("SELECT COALESCE(MAX(FLD_SEQUENCENO), 0) FROM EMPPROREC WHERE FLD_LineMGRRec = '" + text + "' AND FLD_EMP_CODE = 'UXE23' AND FLD_EMP_ID = 'UXT1' AND FLD_NewGrade = 'UXG23' AND FLD_NewRecDesignation = 'UXD23' AND FLD_CurGrade = 'G5' AND WF_ID = 'ESSPR'");
+            object seq = Scalar("SELECT COALESCE(MAX(FLD_SEQUENCENO), 0) FROM EMPPROREC WHERE FLD_LineMGRRec = '" + text + "' AND FLD_EMP_CODE = 'UXE23' AND FLD_EMP_ID = 'UXT1' AND FLD_NewGrade = 'UXG23' AND FLD_NewRecDesignation = 'UXD23' AND FLD_CurGrade = 'G5' AND WF_ID = '" + wf + "'");
             object history = Scalar("SELECT COUNT(*) FROM EMPPROREC_HISTORY WHERE FLD_SEQUENCENO = " + seq + " AND ACTOR_ID = 'UXT1'");
             Site.Exec("DELETE FROM EMPPROREC_HISTORY WHERE FLD_SEQUENCENO = " + seq);
             Site.Exec("DELETE FROM EMPPROREC WHERE FLD_SEQUENCENO = " + seq);
+            SelfServiceScreenTests.RemoveWorkflow("PromotionRecommendation " + text);
             Assert.Equal(1L, Convert.ToInt64(history));
         }
 
@@ -416,7 +420,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         /// </summary>
         static void Employee()
         {
-            Approver("ESSSC1");
+            Site.Exec("INSERT IGNORE INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('UXA23', 'UXA23', 'Approving', 'Manager', '1')");
             Site.Exec("INSERT IGNORE INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('UXE23', 'UXE23', 'Promising', 'Person', '1')");
             Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD, JBT_ID_FUNC, JD_ID) SELECT e.EMP_ID, 1, 'UXA23', IF(e.EMP_ID = 'UXA23', 'UXJM23', NULL) FROM SETUP_EMPLOYEE e WHERE e.EMP_ID IN ('UXE23', 'UXA23') AND NOT EXISTS (SELECT 1 FROM SETUP_EMPLOYEEPLACEMENT p WHERE p.EMP_ID = e.EMP_ID)");
             Site.Exec("UPDATE SETUP_EMPLOYEE SET EMP_JOINDATE = '2019-05-01', EMP_JOINDATENEW = '2019-05-01' WHERE EMP_ID = 'UXE23'");
@@ -440,20 +444,22 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             string text = "Change " + DateTime.Now.ToString("HHmmssff");
             Requester();
             Employee();
+            string wf = SelfServiceScreenTests.Workflow("Emp Status Change " + text, "1", "UXA23");
             Site site = Site.SignedIn();
             Open(site, "Ess/Empstatusfrm.aspx?M=7&S=0");
             site.PostBack(Content + "ddl_emp_sel", Content + "ddl_emp_sel", "UXE23");
             Assert.Equal("G5 90000.00 Permanent", site.Text("ctl00_ContentPlaceHolder1_lblcg") + " " + site.Text("ctl00_ContentPlaceHolder1_lblcgs") + " " + site.Text("ctl00_ContentPlaceHolder1_lblces"));
             Assert.StartsWith("Approving", site.Text("ctl00_ContentPlaceHolder1_lblcrlm"));
-            string[] fields = { "rcb_WF", "ESSSC", "rdp_efdate$dateInput", "2027-01-01", "ddl_Designation", "UXD23", "ddlDepartments", "UXP23", "ddlEmployeeGrade", "UXG23",
+            string[] fields = { "rcb_WF", wf, "rdp_efdate$dateInput", "2027-01-01", "ddl_Designation", "UXD23", "ddlDepartments", "UXP23", "ddlEmployeeGrade", "UXG23",
                 "ddl_getlinemanager", "Approving  Manager", "ddlLocation", "UXL23", "txtngs", "110000", "txt_nes", "Confirmed", "txt_aoc", text };
             for (int k = 1; k <= 8; k++) fields = fields.Concat(new[] { "txt_reas" + k, "Reason " + k }).ToArray();
             site.PostBack(Content + "btn_Save", fields.Select((f, k) => k % 2 == 0 ? Content + f : f).ToArray());
             Assert.Equal("Record Saved Successfully", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
-            object seq = Scalar("SELECT COALESCE(MAX(FLD_SEQUENCENO), 0) FROM EMPSTATUSCHANGE WHERE FLD_OtherChange = '" + text + "' AND FLD_EMPACT_CODE = 'UXE23' AND FLD_EMP_ID = 'UXT1' AND FLD_NewGrade LIKE '%Grade six%' AND FLD_NewLocation = 'North office' AND FLD_CurGrade = 'G5' AND WF_ID = 'ESSSC'");
+            object seq = Scalar("SELECT COALESCE(MAX(FLD_SEQUENCENO), 0) FROM EMPSTATUSCHANGE WHERE FLD_OtherChange = '" + text + "' AND FLD_EMPACT_CODE = 'UXE23' AND FLD_EMP_ID = 'UXT1' AND FLD_NewGrade LIKE '%Grade six%' AND FLD_NewLocation = 'North office' AND FLD_CurGrade = 'G5' AND WF_ID = '" + wf + "'");
             object history = Scalar("SELECT COUNT(*) FROM EMPSTATUSCHANGE_HISTORY WHERE FLD_SEQUENCENO = " + seq + " AND ACTOR_ID = 'UXT1'");
             Site.Exec("DELETE FROM EMPSTATUSCHANGE_HISTORY WHERE FLD_SEQUENCENO = " + seq);
             Site.Exec("DELETE FROM EMPSTATUSCHANGE WHERE FLD_SEQUENCENO = " + seq);
+            SelfServiceScreenTests.RemoveWorkflow("Emp Status Change " + text);
             Assert.Equal(1L, Convert.ToInt64(history));
         }
 
@@ -528,8 +534,9 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             string guid = Guid.NewGuid().ToString();
             Site.Exec("INSERT INTO DOCS_REQUEST1 (DOC_REQUEST_ID, DOC_CURRENTSTAGE, DOC_STATUS, DOC_POST, DOC_GUID) VALUES ('" + id + "', '1', '1', '0', '" + guid + "')");
             Site.Exec("INSERT INTO DOCUMENT_TEMP (DOC_GUID, EMP_ID, DOC_FILENAME, DOC_TYPE, DOC_EXT, DOC_DESC, DOC_VIEW_RIGHTS) VALUES ('" + guid + "', 'UXT1', 'degree.pdf', 'application/pdf', '.pdf', 'Degree', 1)");
+            string wf = SelfServiceScreenTests.Workflow("Document Request " + id, "11", "UXT1", "1");
             Site site = Site.SignedIn();
-            Open(site, "Ess/DocumentRequestAction.aspx?M=7&S=7&TmpName=Documentation&TableName=DOCS_REQUEST1&TMPID=" + id + "&SeqNo=" + id + "&WFId=ESSDR&Grid=Inbox&CurrStageNo=1&emp_id=UXT1&emp_code=UXT1&action=Submitted&HisFlag=0&Comment=");
+            Open(site, "Ess/DocumentRequestAction.aspx?M=7&S=7&TmpName=Documentation&TableName=DOCS_REQUEST1&TMPID=" + id + "&SeqNo=" + id + "&WFId=" + wf + "&Grid=Inbox&CurrStageNo=1&emp_id=UXT1&emp_code=UXT1&action=Submitted&HisFlag=0&Comment=");
             string accept = System.Text.RegularExpressions.Regex.Match(site.Html, "<option value=\"(1,[^\"]*)\">Accept<").Groups[1].Value;
             site.PostBack("btnSubmitRequest", "ddlAction", accept, "txtComment", comment);
             string shown = site.Text("lblMessage");
@@ -540,6 +547,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Site.Exec("DELETE FROM DOCUMENT_TEMP WHERE DOC_GUID = '" + guid + "'");
             Site.Exec("DELETE FROM DOCS_REQUEST2 WHERE DOC_REQUEST_ID = '" + id + "'");
             Site.Exec("DELETE FROM DOCS_REQUEST1 WHERE DOC_REQUEST_ID = '" + id + "'");
+            SelfServiceScreenTests.RemoveWorkflow("Document Request " + id);
             Assert.Equal(message, shown);
             Assert.Equal(request, state);
             Assert.Equal(posted, Convert.ToInt64(actions));
@@ -562,17 +570,19 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Site.Exec("INSERT INTO PRFM_ASMNTSECTION (ASMSCT_ID, ASMSTG_ID) VALUES (923001, 923001)");
             Site.Exec("INSERT INTO PRFM_ASMNTPAPERPARAM (ASTPPRPARM_ID, ASTPPRPARM_TITLE) VALUES (923001, 'Punctuality'), (923002, 'Teamwork'), (923003, 'Quality'), (923004, 'Learning')");
             Site.Exec("INSERT INTO PRFM_ASMNTPARAM (ASMPRM_ID, ASMSCT_ID, ASTPPRPARM_ID, ASMPRM_SCORE) VALUES (923001, 923001, 923001, 4), (923002, 923001, 923002, 3), (923003, 923001, 923003, 5), (923004, 923001, 923004, 4)");
+            string wf = SelfServiceScreenTests.Workflow("PROBATIONARY EMPLOYEE PROGRESS " + text, "1", "UXA23");
             Site site = Site.SignedIn();
             Open(site, "Ess/pro_emp_progressrpt.aspx?M=7&S=0");
             string html = site.PostBack(Content + "ddl_emp_sel", Content + "ddl_emp_sel", "UXE23");
             Assert.Equal("Promising", site.Text("ctl00_ContentPlaceHolder1_lblName"));
             Assert.Contains(">Teamwork<", html);
-            site.PostBack(Content + "btn_Save", Content + "rcb_WF", "ESSPP", Content + "txt_appraiser_comment", text, Content + "txt_salary_after", "95000");
+            site.PostBack(Content + "btn_Save", Content + "rcb_WF", wf, Content + "txt_appraiser_comment", text, Content + "txt_salary_after", "95000");
             Assert.Equal("Request has been forwarded successfully..", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
-            object seq = Scalar("SELECT COALESCE(MAX(FLD_SEQUENCENO), 0) FROM EMPPROBPROGRESS WHERE FLD_RemarksProbPerEnd = '" + text + "' AND FLD_EMP_ID = 'UXT1' AND 'Punctuality Teamwork Quality Learning' LIKE CONCAT('%', FLD_Job_Res4Q, '%') AND FLD_Job_Res4 > 0 AND WF_ID = 'ESSPP'");
+            object seq = Scalar("SELECT COALESCE(MAX(FLD_SEQUENCENO), 0) FROM EMPPROBPROGRESS WHERE FLD_RemarksProbPerEnd = '" + text + "' AND FLD_EMP_ID = 'UXT1' AND 'Punctuality Teamwork Quality Learning' LIKE CONCAT('%', FLD_Job_Res4Q, '%') AND FLD_Job_Res4 > 0 AND WF_ID = '" + wf + "'");
             object history = Scalar("SELECT COUNT(*) FROM EMPPROBPROGRESS_HISTORY WHERE FLD_SEQUENCENO = " + seq + " AND ACTOR_ID = 'UXT1' AND WAC_DESCRIPTION = 'Submitted'");
             Site.Exec("DELETE FROM EMPPROBPROGRESS_HISTORY WHERE FLD_SEQUENCENO = " + seq);
             Site.Exec("DELETE FROM EMPPROBPROGRESS WHERE FLD_SEQUENCENO = " + seq);
+            SelfServiceScreenTests.RemoveWorkflow("PROBATIONARY EMPLOYEE PROGRESS " + text);
             Assert.Equal(1L, Convert.ToInt64(history));
         }
 

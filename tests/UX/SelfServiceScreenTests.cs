@@ -133,25 +133,26 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
-        /// <summary>HR makes a one-stage work flow of the entity given on the WF screens, its actor the employee chosen; returns its id.</summary>
-        static string Workflow(string title, string entity, string actor)
+        /// <summary>HR makes a one-stage work flow of the entity given on the WF screens, its actor the employee chosen, its action
+        /// the one given (4 approve); returns its id.</summary>
+        internal static string Workflow(string title, string entity, string actor, string action = "4")
         {
             Site hr = Site.SignedIn();
             hr.Get("WF/NewWorkFlow.aspx?M=6&S=0");
             hr.PostBack(P + "SaveChanges", P + "txtWFTitle", title, P + "txtWFDesc", title, P + "ddlNoOfStages", "1", P + "ddlStatus", "A", P + "txtAdminEmail", "wf@example.com", P + "ddlWFEntity", entity);
-            string[] stage = { P + "txtWFStageTitle", "Approver", P + "txtWFStageDesc", "First", P + "ddlSequenceNo", "1", P + "ddlActor", "1", P + "lsbWFActions", "4" };
+            string[] stage = { P + "txtWFStageTitle", "Approver", P + "txtWFStageDesc", "First", P + "ddlSequenceNo", "1", P + "ddlActor", "1", P + "lsbWFActions", action };
             hr.PostBack(P + "btnAddEmp", stage[0], stage[1], stage[2], stage[3], stage[4], stage[5], stage[6], stage[7], stage[8], stage[9], P + "lsbEmployees", actor);
             hr.PostBack(P + "SaveChanges", stage[0], stage[1], stage[2], stage[3], stage[4], stage[5], stage[6], stage[7], stage[8], stage[9], P + "lsbSelectedEmp", actor);
             Assert.Equal("Record Saved Successfully", hr.Text("ctl00_ContentPlaceHolder1_lblMessage"));
             return Regex.Match(hr.Url.Query, "wfID=([^&]+)").Groups[1].Value;
         }
 
-        static void RemoveWorkflow(string title)
+        internal static void RemoveWorkflow(string title)
         {
-            string stages = "(SELECT WSG_ID FROM SETUP_WF_STAGES WHERE WF_ID IN (SELECT WF_ID FROM SETUP_WF WHERE WF_TITLE = '" + title + "'))";
+            string flows = "(SELECT WF_ID FROM SETUP_WF WHERE WF_TITLE = '" + title + "')", stages = "(SELECT WSG_ID FROM SETUP_WF_STAGES WHERE WF_ID IN " + flows + ")";
             Site.Exec("DELETE FROM SETUP_WF_STAGEACTIONSEMP WHERE WSG_ID IN " + stages);
             Site.Exec("DELETE FROM SETUP_WF_STAGEACTIONS WHERE WSG_ID IN " + stages);
-            Site.Exec("DELETE FROM SETUP_WF_STAGES WHERE WF_ID IN (SELECT WF_ID FROM SETUP_WF WHERE WF_TITLE = '" + title + "')");
+            Site.Exec("DELETE FROM SETUP_WF_STAGES WHERE WF_ID IN " + flows);
             Site.Exec("DELETE FROM SETUP_WF WHERE WF_TITLE = '" + title + "'");
         }
 
