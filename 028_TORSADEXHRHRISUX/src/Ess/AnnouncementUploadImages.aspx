@@ -11,7 +11,7 @@
 <asp:Label ID="lblUploader" runat="server" />
 <asp:Label ID="Label3" runat="server" />
 <asp:FileUpload ID="fuDoc" runat="server" />
-<asp:Button ID="btnUpload" runat="server" OnClick="btnAttach_Click" Text="btnUpload" />
+<asp:Button ID="btnUpload" runat="server" OnClick="btnAttach_Click" Text="Upload" />
 <table id="tbMsg" runat="server"><tr><td></td></tr></table>
 <asp:Image ID="imgerror" runat="server" />
 <asp:Image ID="imgsuccess" runat="server" />

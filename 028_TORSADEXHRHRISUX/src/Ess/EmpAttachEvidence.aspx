@@ -15,7 +15,7 @@
 <asp:Label ID="lblUploader" runat="server" />
 <asp:Label ID="Label3" runat="server" />
 <asp:FileUpload ID="fuDoc" runat="server" />
-<asp:Button ID="btnUpload" runat="server" Text="btnUpload" OnClick="btnAttach_Click" />
+<asp:Button ID="btnUpload" runat="server" Text="Upload" OnClick="btnAttach_Click" />
 <asp:Label ID="Label2" runat="server" />
 <asp:Label ID="Label4" runat="server" />
 <asp:TextBox ID="txtDescription" runat="server" />

@@ -38,10 +38,10 @@
 <a id="show" runat="server">show</a>
 <img id="Img4" runat="server" />
 <div id="divExport" runat="server"></div>
-<asp:LinkButton ID="btnWordExport" runat="server" Text="btnWordExport" OnClick="btnWordExport_Click" />
-<asp:LinkButton ID="btnExcelExport" runat="server" Text="btnExcelExport" OnClick="btnExcelExport_Click" />
-<asp:LinkButton ID="btnCsvExport" runat="server" Text="btnCsvExport" OnClick="btnCsvExport_Click" />
-<asp:LinkButton ID="btnPdfExport" runat="server" Text="btnPdfExport" OnClick="btnPdfExport_Click" />
+<asp:LinkButton ID="btnWordExport" runat="server" Text="Word" OnClick="btnWordExport_Click" />
+<asp:LinkButton ID="btnExcelExport" runat="server" Text="Excel" OnClick="btnExcelExport_Click" />
+<asp:LinkButton ID="btnCsvExport" runat="server" Text="CSV" OnClick="btnCsvExport_Click" />
+<asp:LinkButton ID="btnPdfExport" runat="server" Text="PDF" OnClick="btnPdfExport_Click" />
 <asp:LinkButton ID="NewEmployee" runat="server" Text="NewEmployee" OnClick="NewEmployee_Click" />
 <telerik:RadGrid ID="RadGrid1" runat="server" OnNeedDataSource="RadGrid1_NeedDataSource" OnItemDataBound="EmployeeItemDataBound"><MasterTableView DataKeyNames="EMP_ID"><Columns><telerik:GridBoundColumn DataField="EMP_ID" UniqueName="EMP_ID" Display="false" /><telerik:GridBoundColumn DataField="EMP_CODE" UniqueName="EMP_CODE" HeaderText="EMP_CODE" /><telerik:GridBoundColumn DataField="EMP_FIRSTNAME" UniqueName="EMP_FIRSTNAME" HeaderText="EMP_FIRSTNAME" /><telerik:GridBoundColumn DataField="EMP_LASTNAME" UniqueName="EMP_LASTNAME" HeaderText="EMP_LASTNAME" /><telerik:GridBoundColumn DataField="DSG_TITLE" UniqueName="DSG_TITLE" HeaderText="DSG_TITLE" /><telerik:GridBoundColumn DataField="LOC_TITLE" UniqueName="LOC_TITLE" HeaderText="LOC_TITLE" /><telerik:GridBoundColumn DataField="DPT_TITLE" UniqueName="DPT_TITLE" HeaderText="DPT_TITLE" /><telerik:GridBoundColumn DataField="SEC_TITLE" UniqueName="SEC_TITLE" HeaderText="SEC_TITLE" /><telerik:GridBoundColumn DataField="EMPG_TITLE" UniqueName="EMPG_TITLE" HeaderText="EMPG_TITLE" /><telerik:GridBoundColumn DataField="EMT_TITLE" UniqueName="EMT_TITLE" HeaderText="EMT_TITLE" /><telerik:GridBoundColumn DataField="SHT_TITLE" UniqueName="SHT_TITLE" HeaderText="SHT_TITLE" /><telerik:GridBoundColumn DataField="AdminRepDesig" UniqueName="AdminRepDesig" HeaderText="AdminRepDesig" /><telerik:GridBoundColumn DataField="FuncRepDesig" UniqueName="FuncRepDesig" HeaderText="FuncRepDesig" /><telerik:GridTemplateColumn UniqueName="Action"><ItemTemplate><asp:ImageButton ID="lnkEdit" runat="server" AlternateText="Edit" /></ItemTemplate></telerik:GridTemplateColumn></Columns></MasterTableView></telerik:RadGrid>
 </asp:Content>

@@ -6,8 +6,8 @@
 <telerik:RadDatePicker ID="rdpToDateSearch" runat="server"></telerik:RadDatePicker>
 <asp:Label ID="Label2" runat="server" />
 <telerik:RadDatePicker ID="rdpFromDateSearch" runat="server"></telerik:RadDatePicker>
-<asp:RadioButton ID="rbOwn" runat="server" GroupName="who" Checked="true" Text="rbOwn" OnCheckedChanged="rbOwn_CheckedChanged" AutoPostBack="true" />
-<asp:RadioButton ID="rbTeam" runat="server" GroupName="who" Text="rbTeam" OnCheckedChanged="rbTeam_CheckedChanged" AutoPostBack="true" />
+<asp:RadioButton ID="rbOwn" runat="server" GroupName="who" Checked="true" Text="Own" OnCheckedChanged="rbOwn_CheckedChanged" AutoPostBack="true" />
+<asp:RadioButton ID="rbTeam" runat="server" GroupName="who" Text="Team" OnCheckedChanged="rbTeam_CheckedChanged" AutoPostBack="true" />
 <asp:Label ID="Label44" runat="server" />
 <asp:CheckBox ID="chk_All" runat="server" OnCheckedChanged="chk_All_CheckedChanged" AutoPostBack="true" Text="chk_All" />
 <asp:Label ID="Label1" runat="server" />
@@ -17,7 +17,7 @@
 <input type="hidden" id="Hhide" runat="server" />
 <input type="hidden" id="HScreenName" runat="server" />
 <input type="hidden" id="empid" runat="server" />
-<asp:RadioButton ID="rbFuncTeam" runat="server" GroupName="team" Text="rbFuncTeam" OnCheckedChanged="rbFuncTeam_CheckedChanged" AutoPostBack="true" />
-<asp:RadioButton ID="rbAdminTeam" runat="server" GroupName="team" Text="rbAdminTeam" OnCheckedChanged="rbAdminTeam_CheckedChanged" AutoPostBack="true" />
+<asp:RadioButton ID="rbFuncTeam" runat="server" GroupName="team" Text="Functional team" OnCheckedChanged="rbFuncTeam_CheckedChanged" AutoPostBack="true" />
+<asp:RadioButton ID="rbAdminTeam" runat="server" GroupName="team" Text="Administrative team" OnCheckedChanged="rbAdminTeam_CheckedChanged" AutoPostBack="true" />
 <telerik:RadComboBox ID="ddlEmployees" runat="server" OnSelectedIndexChanged="ddlEmployees_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
 </asp:Content>

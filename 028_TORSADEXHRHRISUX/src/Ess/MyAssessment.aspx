@@ -10,7 +10,7 @@
 <img id="imgedit" runat="server" />
 <asp:LinkButton ID="btnSaveEvaluation" runat="server" Text="btnSaveEvaluation" OnClick="btnSaveEvaluation_Click" />
 <img id="imgback" runat="server" />
-<asp:LinkButton ID="btnBack" runat="server" Text="btnBack" OnClick="btnBack_Click" />
+<asp:LinkButton ID="btnBack" runat="server" Text="Back" OnClick="btnBack_Click" />
 <img id="img1" runat="server" />
 <asp:LinkButton ID="btnViewHistory" runat="server" Text="btnViewHistory" />
 <asp:Label ID="Label5" runat="server" />

@@ -3,10 +3,10 @@
 <img id="imgedit" runat="server" />
 <asp:LinkButton ID="btnSearch" runat="server" Text="Search" OnClick="SearchAttendance_Click" />
 <div id="divbackbutton" runat="server"></div>
-<asp:LinkButton ID="btnBack" runat="server" Text="btnBack" OnClick="btnBack_Click" />
+<asp:LinkButton ID="btnBack" runat="server" Text="Back" OnClick="btnBack_Click" />
 <asp:RadioButton ID="rbBoth" runat="server" Text="rbBoth" />
-<asp:RadioButton ID="rbOwn" runat="server" Text="rbOwn" />
-<asp:RadioButton ID="rbTeam" runat="server" Text="rbTeam" />
+<asp:RadioButton ID="rbOwn" runat="server" Text="Own" />
+<asp:RadioButton ID="rbTeam" runat="server" Text="Team" />
 <telerik:RadDatePicker ID="rdpFromDateSearch" runat="server"></telerik:RadDatePicker>
 <telerik:RadDatePicker ID="rdpToDateSearch" runat="server"></telerik:RadDatePicker>
 <asp:Image ID="imgerror" runat="server" />
@@ -19,9 +19,9 @@
 <div id="divAllCri" runat="server"></div>
 <table id="tbCri" runat="server"><tr><td></td></tr></table>
 <asp:Label ID="Label19" runat="server" />
-<asp:RadioButton ID="rbFuncTeam" runat="server" Text="rbFuncTeam" OnCheckedChanged="rbFuncTeam_CheckedChanged" AutoPostBack="true" />
-<asp:RadioButton ID="rbAdminTeam" runat="server" Text="rbAdminTeam" OnCheckedChanged="rbAdminTeam_CheckedChanged" AutoPostBack="true" />
-<asp:RadioButton ID="rbAllEmployee" runat="server" Text="rbAllEmployee" OnCheckedChanged="rbAllEmployee_CheckedChanged" AutoPostBack="true" />
+<asp:RadioButton ID="rbFuncTeam" runat="server" Text="Functional team" OnCheckedChanged="rbFuncTeam_CheckedChanged" AutoPostBack="true" />
+<asp:RadioButton ID="rbAdminTeam" runat="server" Text="Administrative team" OnCheckedChanged="rbAdminTeam_CheckedChanged" AutoPostBack="true" />
+<asp:RadioButton ID="rbAllEmployee" runat="server" Text="All employees" OnCheckedChanged="rbAllEmployee_CheckedChanged" AutoPostBack="true" />
 <asp:Label ID="Label2" runat="server" />
 <asp:ListBox ID="lsbEmployee" runat="server" />
 <a id="hide" runat="server">hide</a>
@@ -29,8 +29,8 @@
 <a id="show" runat="server">show</a>
 <img id="Img4" runat="server" />
 <div id="divExport" runat="server"></div>
-<asp:LinkButton ID="btnWordExport" runat="server" Text="btnWordExport" OnClick="btnWordExport_Click" />
-<asp:LinkButton ID="btnExcelExport" runat="server" Text="btnExcelExport" OnClick="btnExcelExport_Click" />
-<asp:LinkButton ID="btnCsvExport" runat="server" Text="btnCsvExport" OnClick="btnCsvExport_Click" />
-<asp:LinkButton ID="btnPdfExport" runat="server" Text="btnPdfExport" OnClick="btnPdfExport_Click" />
+<asp:LinkButton ID="btnWordExport" runat="server" Text="Word" OnClick="btnWordExport_Click" />
+<asp:LinkButton ID="btnExcelExport" runat="server" Text="Excel" OnClick="btnExcelExport_Click" />
+<asp:LinkButton ID="btnCsvExport" runat="server" Text="CSV" OnClick="btnCsvExport_Click" />
+<asp:LinkButton ID="btnPdfExport" runat="server" Text="PDF" OnClick="btnPdfExport_Click" />
 </asp:Content>

@@ -45,5 +45,5 @@
 <asp:Label ID="Label26" runat="server" />
 <asp:Label ID="lblFunctionalReportingDesignation" runat="server" />
 <table id="tbimage" runat="server"><tr><td></td></tr></table>
-<asp:LinkButton ID="lnkRemove" runat="server" OnClick="ClicklnkRemove" Text="lnkRemove" />
+<asp:LinkButton ID="lnkRemove" runat="server" OnClick="ClicklnkRemove" Text="Remove" />
 </asp:Content>

@@ -6,7 +6,7 @@
 <asp:Label ID="lblMessage" runat="server" />
 <input type="hidden" id="EmpId" runat="server" />
 <asp:Button ID="Save" runat="server" Text="Save" OnClick="Save_Click" />
-<asp:Button ID="btnBack" runat="server" Text="btnBack" OnClick="btnBack_Click" />
+<asp:Button ID="btnBack" runat="server" Text="Back" OnClick="btnBack_Click" />
 <asp:Button ID="btnReim" runat="server" Text="btnReim" OnClick="btnReim_Click" />
 <asp:Label ID="lblCode" runat="server" />
 <asp:TextBox ID="txtCode" runat="server" />
@@ -30,7 +30,7 @@
 <asp:Label ID="Label5" runat="server" />
 <telerik:RadDatePicker ID="rdp_Joindate" runat="server"></telerik:RadDatePicker>
 <asp:Image ID="Empimg" runat="server" />
-<asp:LinkButton ID="lnkRemove" runat="server" Text="lnkRemove" />
+<asp:LinkButton ID="lnkRemove" runat="server" Text="Remove" />
 <telerik:RadTabStrip ID="rdTab_Emp" runat="server"></telerik:RadTabStrip>
 <telerik:RadMultiPage ID="RadMultiPage1" runat="server"></telerik:RadMultiPage>
 <telerik:RadPageView ID="rdpv_Skills" runat="server"></telerik:RadPageView>
@@ -180,7 +180,7 @@
 <asp:Label ID="lblUploader" runat="server" />
 <asp:Label ID="Label25" runat="server" />
 <asp:FileUpload ID="fuDoc" runat="server" />
-<asp:Button ID="btnUpload" runat="server" OnClick="btnAttach_Click" Text="btnUpload" />
+<asp:Button ID="btnUpload" runat="server" OnClick="btnAttach_Click" Text="Upload" />
 <asp:Label ID="Label26" runat="server" />
 <asp:Label ID="Label27" runat="server" />
 <asp:TextBox ID="txtDescription" runat="server" />

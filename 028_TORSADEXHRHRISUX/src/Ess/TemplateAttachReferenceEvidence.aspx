@@ -20,7 +20,7 @@
 <asp:Label ID="lblUploader" runat="server" />
 <asp:Label ID="Label3" runat="server" />
 <asp:FileUpload ID="fuDoc" runat="server" />
-<asp:Button ID="btnUpload" runat="server" OnClick="btnAttach_Click" Text="btnUpload" />
+<asp:Button ID="btnUpload" runat="server" OnClick="btnAttach_Click" Text="Upload" />
 <asp:Label ID="Label2" runat="server" />
 <asp:Label ID="Label4" runat="server" />
 <asp:TextBox ID="txtDescription" runat="server" />
