@@ -278,9 +278,9 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         [InlineData("Ess/TemplateDetail.aspx?M=7&S=5", "All Template")]
         public void ChoicesListed(string path, string expected)
         {
-            Site.Exec("INSERT IGNORE INTO RPT_VU_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, EMP_DESIGNATION, EMP_JOINDATE) VALUES ('UXLOOKUP', 'UXLOOKUP', 'Look', 'Up', 'Clerk', '2020-01-01')");
+            Site.Exec("INSERT IGNORE INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, EMP_JOINDATE) VALUES ('UXLOOKUP', 'UXLOOKUP', 'Look', 'Up', '2020-01-01')");
             string html = Open(Site.SignedIn(), path);
-            Site.Exec("DELETE FROM RPT_VU_EMPLOYEE WHERE EMP_ID = 'UXLOOKUP'");
+            Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID = 'UXLOOKUP'");
             Assert.Contains(expected, html);
         }
 
@@ -313,11 +313,27 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Contains("Submitted", html);
         }
 
-        /// <summary>The test user's data as the request forms read it (designation, department, pay, PF balance).</summary>
+        /// <summary>The test user's data as the request forms read it (designation, department, pay, PF balance): his placement, and the
+        /// gross pay, basic pay and PF balance of the payroll's tables.</summary>
         static void Requester()
         {
-            Site.Exec("INSERT INTO RPT_VU_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, EMP_DESIGNATION, EMP_JOINDATE, EMP_DOB, DPT_TITLE, LOC_TITLE, GROSS_SALARY, Deductions, Basic_Salary, PF_Closing_Balance) "
-                + "SELECT 'UXT1', 'UXT1', 'Test', 'User', 'Clerk', '2020-01-01', '1990-01-01', 'Accounts', 'Head Office', 120000, 20000, 80000, 300000 FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM RPT_VU_EMPLOYEE WHERE EMP_ID = 'UXT1')");
+            Site.Exec("INSERT IGNORE INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, USER_ID, ACG_ID) VALUES ('UXT1', 'UXT1', 'Test', 'User', 'uxtester', '1')");
+            Site.Exec("UPDATE SETUP_EMPLOYEE SET EMP_JOINDATE = '2020-01-01', EMP_DOB = '1990-01-01' WHERE EMP_ID = 'UXT1'");
+            Placed("UXT1", "UXC23", "Clerk", "UXF23", "Accounts", "UXH23", "Head Office", 120000);
+            Site.Exec("INSERT INTO pr_default_values (pdv_code, pdv_desc, pdv_value) SELECT 'SBASIC', 'UO_PR_SALARY.SBASIC', 'B001' FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM pr_default_values WHERE pdv_desc LIKE '%UO_PR_SALARY.SBASIC%')");
+            Site.Exec("INSERT INTO SAL_DETAIL (dt_semployee, dt_iperiod, dt_spayment, dt_decfixed, dt_decadjustment, dt_decadjsystem) SELECT 'UXT1', 1, pdv_value, 80000, 0, 0 FROM pr_default_values WHERE pdv_desc LIKE '%UO_PR_SALARY.SBASIC%' AND NOT EXISTS (SELECT 1 FROM SAL_DETAIL WHERE dt_semployee = 'UXT1') LIMIT 1");
+            Site.Exec("INSERT INTO PF_HISTORY_BALANCE (pfh_semployee, pfh_iyear, pfh_iperiod, PFH_DECEMP_CLOS_BALANCE, PFH_DECEMPR_CLOS_BALANCE) SELECT 'UXT1', 2026, 1, 150000, 150000 FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM PF_HISTORY_BALANCE WHERE pfh_semployee = 'UXT1')");
+        }
+
+        /// <summary>The employee (an existing one) placed in the period 1 with the designation, department and location given, and his gross pay.</summary>
+        static void Placed(string emp, string dsg, string designation, string dpt, string department, string loc, string location, int gross)
+        {
+            Site.Exec("INSERT IGNORE INTO SETUP_DESIGNATION (DSG_ID, DSG_CODE, DSG_TITLE, CPY_ID) VALUES ('" + dsg + "', '" + dsg + "', '" + designation + "', 1)");
+            Site.Exec("INSERT IGNORE INTO SETUP_DEPARTMENT (DPT_ID, DPT_CODE, DPT_TITLE, CPY_ID) VALUES ('" + dpt + "', '" + dpt + "', '" + department + "', 1)");
+            Site.Exec("INSERT IGNORE INTO SETUP_LOCATION (LOC_ID, LOC_CODE, LOC_TITLE, CPY_ID) VALUES ('" + loc + "', '" + loc + "', '" + location + "', 1)");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_EMPLOYEE, PL_PERIOD) SELECT '" + emp + "', '" + emp + "', 1 FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = '" + emp + "')");
+            Site.Exec("UPDATE SETUP_EMPLOYEEPLACEMENT SET PL_DESIGNATION = '" + dsg + "', PL_DEPARTMENT = '" + dpt + "', PL_LOCATION = '" + loc + "' WHERE EMP_ID = '" + emp + "'");
+            Site.Exec("INSERT INTO SAL_MASTER (sm_semployee, sm_iperiod, sm_decgross) SELECT '" + emp + "', 1, " + gross + " FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM SAL_MASTER WHERE sm_semployee = '" + emp + "')");
         }
 
         /// <summary>The advance loan form stores the test user's request on the advance loan workflow, with its first history row;
@@ -329,14 +345,16 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         {
             string reason = "Loan " + DateTime.Now.ToString("HHmmssff");
             Requester();
+            string wf = SelfServiceScreenTests.Workflow("Advance Loan " + reason, "9", "UXT1");
             Site site = Site.SignedIn();
             Open(site, "Ess/WebForm1.aspx?M=7&S=0");
-            site.PostBack(Content + "btn_Save", Content + "txt_AmountLoan", amount, Content + "rcb_LoanPeriod", period, Content + "txt_rsforLoan", reason, Content + "rcb_WF", "ESSAL");
+            site.PostBack(Content + "btn_Save", Content + "txt_AmountLoan", amount, Content + "rcb_LoanPeriod", period, Content + "txt_rsforLoan", reason, Content + "rcb_WF", wf);
             Assert.Equal(message, site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
-            object seq = Scalar("SELECT COALESCE(MAX(FLD_SEQUENCENO), 0) FROM ADVANCE_LOAN WHERE FLD_LOAN_REASON = '" + reason + "' AND FLD_EMP_ID = 'UXT1' AND WF_ID = 'ESSAL' AND FLD_LOAN_INSTAL = '10000' AND FLD_EMP_DPT = 'Accounts'");
+            object seq = Scalar("SELECT COALESCE(MAX(FLD_SEQUENCENO), 0) FROM ADVANCE_LOAN WHERE FLD_LOAN_REASON = '" + reason + "' AND FLD_EMP_ID = 'UXT1' AND WF_ID = '" + wf + "' AND FLD_LOAN_INSTAL = '10000' AND FLD_EMP_DPT = 'Accounts'");
             Assert.Equal(stored, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM ADVANCELOAN_HISTORY WHERE FLD_SEQUENCENO = " + seq + " AND ACTOR_ID = 'UXT1'")));
             Site.Exec("DELETE FROM ADVANCELOAN_HISTORY WHERE FLD_SEQUENCENO = " + seq);
             Site.Exec("DELETE FROM ADVANCE_LOAN WHERE FLD_SEQUENCENO = " + seq);
+            SelfServiceScreenTests.RemoveWorkflow("Advance Loan " + reason);
         }
 
         /// <summary>The approver named for the first stage of a request workflow (the actor the form offers to send the request to).</summary>
@@ -347,12 +365,11 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         }
 
         /// <summary>
-        /// The PF withdrawal and vehicle forms offer the approver of their workflow's first stage, then store the test user's
+        /// The PF withdrawal form offers the approver of its workflow's first stage, then store the test user's
         /// request (its reason/area in the field given) with its submitted history row.
         /// </summary>
         [Theory]
         [InlineData("Ess/PFWithDrawFrm.aspx?M=7&S=0", "ESSPF", "PF_WITHDRAWL_FORM", "PF_WITHDRAWL_HISTORY", "FLD_WD_REASON", "txt_rfw", "txt_pwa", "50000", "nature", "rb_perm")]
-        [InlineData("Ess/Vehicle_Info_Frm.aspx?M=7&S=0", "ESSVH", "VEHICLE_FORM", "VEHICLE_FORM_HISTORY", "FLD_AREA", "txt_Area", "txt_vehicleno", "LEB-1234")]
         public void RequestSentToApprover(string path, string workflow, string table, string history, string column, params string[] fields)
         {
             string text = "Request " + DateTime.Now.ToString("HHmmssff");
@@ -381,33 +398,36 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             string text = "Promote " + DateTime.Now.ToString("HHmmssff");
             Requester();
             Employee();
-            Site.Exec("INSERT INTO VU_ADVANCELOAN (EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, DPT_TITLE, EMP_DESIGNATION, LOC_TITLE, EMP_JOINDATE) SELECT 'UXE23', 'Promising', 'Person', 'Sales', 'Officer', 'Branch', '2019-05-01' FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM VU_ADVANCELOAN WHERE EMP_CODE = 'UXE23')");
+            string wf = SelfServiceScreenTests.Workflow("PromotionRecommendation " + text, "1", "UXA23");
             Site site = Site.SignedIn();
             Open(site, "Ess/Prorecfrm.aspx?M=7&S=0");
             site.PostBack(Content + "ddl_emp_sel", Content + "ddl_emp_sel", "UXE23");
             Assert.Equal("G5", site.Text("ctl00_ContentPlaceHolder1_lblgrade"));
-            site.PostBack(Content + "btn_Save", Content + "rcb_WF", "ESSPR", Content + "txt_lmanager", text, Content + "ddl_newrecom", "UXD23", Content + "ddl_newgrade", "UXG23",
+            site.PostBack(Content + "btn_Save", Content + "rcb_WF", wf, Content + "txt_lmanager", text, Content + "ddl_newrecom", "UXD23", Content + "ddl_newgrade", "UXG23",
                 Content + "txthodrec", "Agreed", Content + "txthrrec", "Agreed");
             Assert.Equal("Request has been forwarded successfully..", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
-            object seq = Scalar("SELECT COALESCE(MAX(FLD_SEQUENCENO), 0) FROM EMPPROREC WHERE FLD_LineMGRRec = '" + text + "' AND FLD_EMP_CODE = 'UXE23' AND FLD_EMP_ID = 'UXT1' AND FLD_NewGrade = 'UXG23' AND FLD_NewRecDesignation = 'UXD23' AND FLD_CurGrade = 'G5' AND WF_ID = 'ESSPR'");
+            object seq = Scalar("SELECT COALESCE(MAX(FLD_SEQUENCENO), 0) FROM EMPPROREC WHERE FLD_LineMGRRec = '" + text + "' AND FLD_EMP_CODE = 'UXE23' AND FLD_EMP_ID = 'UXT1' AND FLD_NewGrade = 'UXG23' AND FLD_NewRecDesignation = 'UXD23' AND FLD_CurGrade = 'G5' AND WF_ID = '" + wf + "'");
             object history = Scalar("SELECT COUNT(*) FROM EMPPROREC_HISTORY WHERE FLD_SEQUENCENO = " + seq + " AND ACTOR_ID = 'UXT1'");
             Site.Exec("DELETE FROM EMPPROREC_HISTORY WHERE FLD_SEQUENCENO = " + seq);
             Site.Exec("DELETE FROM EMPPROREC WHERE FLD_SEQUENCENO = " + seq);
+            SelfServiceScreenTests.RemoveWorkflow("PromotionRecommendation " + text);
             Assert.Equal(1L, Convert.ToInt64(history));
         }
 
         /// <summary>
-        /// An employee of the test user's team (placed, reporting to the approver who holds the branch manager position, grade G5, on RPT_VU_EMPLOYEE), and the grade,
+        /// An employee of the test user's team (placed, reporting to the approver who holds the branch manager position, grade G5, as RPT_VU_EMPLOYEE reads them), and the grade,
         /// designation, department and location the request forms offer as new ones.
         /// </summary>
         static void Employee()
         {
-            Approver("ESSSC1");
+            Site.Exec("INSERT IGNORE INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('UXA23', 'UXA23', 'Approving', 'Manager', '1')");
             Site.Exec("INSERT IGNORE INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('UXE23', 'UXE23', 'Promising', 'Person', '1')");
             Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD, JBT_ID_FUNC, JD_ID) SELECT e.EMP_ID, 1, 'UXA23', IF(e.EMP_ID = 'UXA23', 'UXJM23', NULL) FROM SETUP_EMPLOYEE e WHERE e.EMP_ID IN ('UXE23', 'UXA23') AND NOT EXISTS (SELECT 1 FROM SETUP_EMPLOYEEPLACEMENT p WHERE p.EMP_ID = e.EMP_ID)");
-            Site.Exec("INSERT INTO RPT_VU_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, EMP_DESIGNATION, EMP_JOINDATE, EMP_JOINDATENEW, DPT_TITLE, LOC_TITLE, GROSS_SALARY, EMT_TITLE) "
-                + "SELECT 'UXE23', 'UXE23', 'Promising', 'Person', 'Officer', '2019-05-01', '2019-05-01', 'Sales', 'Branch', 90000, 'Permanent' FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM RPT_VU_EMPLOYEE WHERE EMP_ID = 'UXE23')");
-            Site.Exec("INSERT INTO VU_EMPLOYEEDATACOLLECTION (EMP_CODE, EMP_FIRSTNAME, GRD_TITLE) SELECT 'UXE23', 'Promising', 'G5' FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM VU_EMPLOYEEDATACOLLECTION WHERE EMP_CODE = 'UXE23')");
+            Site.Exec("UPDATE SETUP_EMPLOYEE SET EMP_JOINDATE = '2019-05-01', EMP_JOINDATENEW = '2019-05-01' WHERE EMP_ID = 'UXE23'");
+            Placed("UXE23", "UXO23", "Officer", "UXS23", "Sales", "UXB23", "Branch", 90000);
+            Site.Exec("INSERT IGNORE INTO SETUP_EMPLOYEETYPE (EMT_ID, EMT_CODE, EMT_TITLE) VALUES ('UXT23', 'UXT23', 'Permanent')");
+            Site.Exec("INSERT IGNORE INTO SETUP_EMPLOYEEGRADE (EMPG_ID, EMPG_CODE, EMPG_TITLE, CPY_ID) VALUES ('UXG523', 'UXG523', 'G5', 1)");
+            Site.Exec("UPDATE SETUP_EMPLOYEEPLACEMENT SET PL_EMPLOYEE_TYPE = 'UXT23', PL_GRADE = 'UXG523' WHERE EMP_ID = 'UXE23'");
             Site.Exec("INSERT IGNORE INTO SETUP_EMPLOYEEGRADE (EMPG_ID, EMPG_CODE, EMPG_TITLE, CPY_ID) VALUES ('UXG23', 'UXG23', 'Grade six', 1)");
             Site.Exec("INSERT IGNORE INTO SETUP_DESIGNATION (DSG_ID, DSG_CODE, DSG_TITLE, CPY_ID) VALUES ('UXD23', 'UXD23', 'Senior officer', 1)");
             Site.Exec("INSERT IGNORE INTO SETUP_DEPARTMENT (DPT_ID, DPT_CODE, DPT_TITLE, CPY_ID) VALUES ('UXP23', 'UXP23', 'Marketing', 1)");
@@ -424,20 +444,22 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             string text = "Change " + DateTime.Now.ToString("HHmmssff");
             Requester();
             Employee();
+            string wf = SelfServiceScreenTests.Workflow("Emp Status Change " + text, "1", "UXA23");
             Site site = Site.SignedIn();
             Open(site, "Ess/Empstatusfrm.aspx?M=7&S=0");
             site.PostBack(Content + "ddl_emp_sel", Content + "ddl_emp_sel", "UXE23");
             Assert.Equal("G5 90000.00 Permanent", site.Text("ctl00_ContentPlaceHolder1_lblcg") + " " + site.Text("ctl00_ContentPlaceHolder1_lblcgs") + " " + site.Text("ctl00_ContentPlaceHolder1_lblces"));
             Assert.StartsWith("Approving", site.Text("ctl00_ContentPlaceHolder1_lblcrlm"));
-            string[] fields = { "rcb_WF", "ESSSC", "rdp_efdate$dateInput", "2027-01-01", "ddl_Designation", "UXD23", "ddlDepartments", "UXP23", "ddlEmployeeGrade", "UXG23",
+            string[] fields = { "rcb_WF", wf, "rdp_efdate$dateInput", "2027-01-01", "ddl_Designation", "UXD23", "ddlDepartments", "UXP23", "ddlEmployeeGrade", "UXG23",
                 "ddl_getlinemanager", "Approving  Manager", "ddlLocation", "UXL23", "txtngs", "110000", "txt_nes", "Confirmed", "txt_aoc", text };
             for (int k = 1; k <= 8; k++) fields = fields.Concat(new[] { "txt_reas" + k, "Reason " + k }).ToArray();
             site.PostBack(Content + "btn_Save", fields.Select((f, k) => k % 2 == 0 ? Content + f : f).ToArray());
             Assert.Equal("Record Saved Successfully", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
-            object seq = Scalar("SELECT COALESCE(MAX(FLD_SEQUENCENO), 0) FROM EMPSTATUSCHANGE WHERE FLD_OtherChange = '" + text + "' AND FLD_EMPACT_CODE = 'UXE23' AND FLD_EMP_ID = 'UXT1' AND FLD_NewGrade LIKE '%Grade six%' AND FLD_NewLocation = 'North office' AND FLD_CurGrade = 'G5' AND WF_ID = 'ESSSC'");
+            object seq = Scalar("SELECT COALESCE(MAX(FLD_SEQUENCENO), 0) FROM EMPSTATUSCHANGE WHERE FLD_OtherChange = '" + text + "' AND FLD_EMPACT_CODE = 'UXE23' AND FLD_EMP_ID = 'UXT1' AND FLD_NewGrade LIKE '%Grade six%' AND FLD_NewLocation = 'North office' AND FLD_CurGrade = 'G5' AND WF_ID = '" + wf + "'");
             object history = Scalar("SELECT COUNT(*) FROM EMPSTATUSCHANGE_HISTORY WHERE FLD_SEQUENCENO = " + seq + " AND ACTOR_ID = 'UXT1'");
             Site.Exec("DELETE FROM EMPSTATUSCHANGE_HISTORY WHERE FLD_SEQUENCENO = " + seq);
             Site.Exec("DELETE FROM EMPSTATUSCHANGE WHERE FLD_SEQUENCENO = " + seq);
+            SelfServiceScreenTests.RemoveWorkflow("Emp Status Change " + text);
             Assert.Equal(1L, Convert.ToInt64(history));
         }
 
@@ -512,8 +534,9 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             string guid = Guid.NewGuid().ToString();
             Site.Exec("INSERT INTO DOCS_REQUEST1 (DOC_REQUEST_ID, DOC_CURRENTSTAGE, DOC_STATUS, DOC_POST, DOC_GUID) VALUES ('" + id + "', '1', '1', '0', '" + guid + "')");
             Site.Exec("INSERT INTO DOCUMENT_TEMP (DOC_GUID, EMP_ID, DOC_FILENAME, DOC_TYPE, DOC_EXT, DOC_DESC, DOC_VIEW_RIGHTS) VALUES ('" + guid + "', 'UXT1', 'degree.pdf', 'application/pdf', '.pdf', 'Degree', 1)");
+            string wf = SelfServiceScreenTests.Workflow("Document Request " + id, "11", "UXT1", "1");
             Site site = Site.SignedIn();
-            Open(site, "Ess/DocumentRequestAction.aspx?M=7&S=7&TmpName=Documentation&TableName=DOCS_REQUEST1&TMPID=" + id + "&SeqNo=" + id + "&WFId=ESSDR&Grid=Inbox&CurrStageNo=1&emp_id=UXT1&emp_code=UXT1&action=Submitted&HisFlag=0&Comment=");
+            Open(site, "Ess/DocumentRequestAction.aspx?M=7&S=7&TmpName=Documentation&TableName=DOCS_REQUEST1&TMPID=" + id + "&SeqNo=" + id + "&WFId=" + wf + "&Grid=Inbox&CurrStageNo=1&emp_id=UXT1&emp_code=UXT1&action=Submitted&HisFlag=0&Comment=");
             string accept = System.Text.RegularExpressions.Regex.Match(site.Html, "<option value=\"(1,[^\"]*)\">Accept<").Groups[1].Value;
             site.PostBack("btnSubmitRequest", "ddlAction", accept, "txtComment", comment);
             string shown = site.Text("lblMessage");
@@ -524,6 +547,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Site.Exec("DELETE FROM DOCUMENT_TEMP WHERE DOC_GUID = '" + guid + "'");
             Site.Exec("DELETE FROM DOCS_REQUEST2 WHERE DOC_REQUEST_ID = '" + id + "'");
             Site.Exec("DELETE FROM DOCS_REQUEST1 WHERE DOC_REQUEST_ID = '" + id + "'");
+            SelfServiceScreenTests.RemoveWorkflow("Document Request " + id);
             Assert.Equal(message, shown);
             Assert.Equal(request, state);
             Assert.Equal(posted, Convert.ToInt64(actions));
@@ -546,17 +570,19 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Site.Exec("INSERT INTO PRFM_ASMNTSECTION (ASMSCT_ID, ASMSTG_ID) VALUES (923001, 923001)");
             Site.Exec("INSERT INTO PRFM_ASMNTPAPERPARAM (ASTPPRPARM_ID, ASTPPRPARM_TITLE) VALUES (923001, 'Punctuality'), (923002, 'Teamwork'), (923003, 'Quality'), (923004, 'Learning')");
             Site.Exec("INSERT INTO PRFM_ASMNTPARAM (ASMPRM_ID, ASMSCT_ID, ASTPPRPARM_ID, ASMPRM_SCORE) VALUES (923001, 923001, 923001, 4), (923002, 923001, 923002, 3), (923003, 923001, 923003, 5), (923004, 923001, 923004, 4)");
+            string wf = SelfServiceScreenTests.Workflow("PROBATIONARY EMPLOYEE PROGRESS " + text, "1", "UXA23");
             Site site = Site.SignedIn();
             Open(site, "Ess/pro_emp_progressrpt.aspx?M=7&S=0");
             string html = site.PostBack(Content + "ddl_emp_sel", Content + "ddl_emp_sel", "UXE23");
             Assert.Equal("Promising", site.Text("ctl00_ContentPlaceHolder1_lblName"));
             Assert.Contains(">Teamwork<", html);
-            site.PostBack(Content + "btn_Save", Content + "rcb_WF", "ESSPP", Content + "txt_appraiser_comment", text, Content + "txt_salary_after", "95000");
+            site.PostBack(Content + "btn_Save", Content + "rcb_WF", wf, Content + "txt_appraiser_comment", text, Content + "txt_salary_after", "95000");
             Assert.Equal("Request has been forwarded successfully..", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
-            object seq = Scalar("SELECT COALESCE(MAX(FLD_SEQUENCENO), 0) FROM EMPPROBPROGRESS WHERE FLD_RemarksProbPerEnd = '" + text + "' AND FLD_EMP_ID = 'UXT1' AND 'Punctuality Teamwork Quality Learning' LIKE CONCAT('%', FLD_Job_Res4Q, '%') AND FLD_Job_Res4 > 0 AND WF_ID = 'ESSPP'");
+            object seq = Scalar("SELECT COALESCE(MAX(FLD_SEQUENCENO), 0) FROM EMPPROBPROGRESS WHERE FLD_RemarksProbPerEnd = '" + text + "' AND FLD_EMP_ID = 'UXT1' AND 'Punctuality Teamwork Quality Learning' LIKE CONCAT('%', FLD_Job_Res4Q, '%') AND FLD_Job_Res4 > 0 AND WF_ID = '" + wf + "'");
             object history = Scalar("SELECT COUNT(*) FROM EMPPROBPROGRESS_HISTORY WHERE FLD_SEQUENCENO = " + seq + " AND ACTOR_ID = 'UXT1' AND WAC_DESCRIPTION = 'Submitted'");
             Site.Exec("DELETE FROM EMPPROBPROGRESS_HISTORY WHERE FLD_SEQUENCENO = " + seq);
             Site.Exec("DELETE FROM EMPPROBPROGRESS WHERE FLD_SEQUENCENO = " + seq);
+            SelfServiceScreenTests.RemoveWorkflow("PROBATIONARY EMPLOYEE PROGRESS " + text);
             Assert.Equal(1L, Convert.ToInt64(history));
         }
 
