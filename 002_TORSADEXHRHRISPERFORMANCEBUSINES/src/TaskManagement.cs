@@ -38,5 +38,23 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC
         }
 
         #endregion
+
+        public int Insert(IEnvelope _envelope)
+        {
+            ICRUDOperations idb = DataFactory.GetTaskManagement();
+            return idb.Create(_envelope);
+        }
+
+        public int Edit(IEnvelope _envelope)
+        {
+            ICRUDOperations idb = DataFactory.GetTaskManagement();
+            return idb.Update(_envelope);
+        }
+
+        public IEnvelope GetAll(RecordStatus _status)
+        {
+            ICRUDOperations idb = DataFactory.GetTaskManagement();
+            return idb.SelectAll(_status);
+        }
     }
 }

@@ -249,6 +249,17 @@ namespace TORSADEX.HR.HRIS.UX
             return result;
         }
 
+        /// <summary>The screens pass their buttons one by one (SaveChanges, Delete): same as the array forms.</summary>
+        public static void Refresh(params IButtonControl[] buttons)
+        {
+            List<Button> btns = new List<Button>();
+            List<LinkButton> lnks = new List<LinkButton>();
+            foreach (IButtonControl b in buttons)
+                if (b is Button) btns.Add((Button)b);
+                else if (b is LinkButton) lnks.Add((LinkButton)b);
+            Refresh(btns.ToArray(), lnks.ToArray());
+        }
+
 
 
     }

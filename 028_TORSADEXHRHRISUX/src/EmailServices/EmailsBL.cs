@@ -14,7 +14,7 @@ using TORSADEX.HR.SERVICES.EMAIL.CORE;
 
 namespace TORSADEX.HR.SERVICES.EMAIL.BUSINESSLOGIC
 {
-    public static partial class EmailsBLFactory
+    public static class EmailsBLFactory
     {
         public static IBLGenLetters GetGenLettersBL()
         {
@@ -27,7 +27,7 @@ namespace TORSADEX.HR.SERVICES.EMAIL.BUSINESSLOGIC
         }
     }
 
-    internal partial class GenLetters : IBLGenLetters
+    internal class GenLetters : IBLGenLetters
     {
         /// <summary>Generates the template's letters for the key rows; 1 when they were made, else 0.</summary>
         public int GenerateLetters(IEnvelope _envelope)
@@ -46,7 +46,7 @@ namespace TORSADEX.HR.SERVICES.EMAIL.BUSINESSLOGIC
         }
     }
 
-    internal partial class Emails : IBLEmails
+    internal class Emails : IBLEmails
     {
         /// <summary>Queues one mail per recipient with an address; 1 when one or more were queued, else 0.</summary>
         public int GenerateEmails(IEnvelope _envelope)
@@ -94,6 +94,24 @@ namespace TORSADEX.HR.SERVICES.EMAIL.BUSINESSLOGIC
                 _queued++;
             }
             return _queued > 0 ? 1 : 0;
+        }
+
+        /// <summary>Queues the letter of the document to the employees listed; 1 when queued, else 0.</summary>
+        public int GenerateEmails_ByDocId(IEnvelope _envelope)
+        {
+            EmailsSchema _schema = (EmailsSchema)_envelope.GetMaster();
+            if (String.IsNullOrEmpty(_schema.EmailBody))
+            {
+                Database _db = DatabaseFactory.CreateDatabase();
+                DbCommand _cmd = _db.GetSqlStringCommand("SELECT DOC_LETTER FROM RPT_DOCUMENT WHERE DOC_ID = @DOC_ID");
+                _db.AddInParameter(_cmd, "@DOC_ID", DbType.Int32, _schema.DocId);
+                object _letter = _db.ExecuteScalar(_cmd);
+                if (_letter == null || _letter == DBNull.Value)
+                    return 0;
+                _schema.EmailBody = _letter.ToString();
+            }
+            _schema.DocKeyValue = null;
+            return GenerateEmails(_envelope);
         }
     }
 }

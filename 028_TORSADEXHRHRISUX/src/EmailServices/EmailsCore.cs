@@ -7,7 +7,7 @@ using TORSADEX.HR.HRIS.CORE;
 namespace TORSADEX.HR.SERVICES.EMAIL.CORE
 {
     /// <summary>Letters to generate from a correspondence template, one per row of key values.</summary>
-    public partial class GenLettersSchema
+    public class GenLettersSchema
     {
         public DataTable dt { get; set; }
         public int TemplateId { get; set; }
@@ -18,7 +18,7 @@ namespace TORSADEX.HR.SERVICES.EMAIL.CORE
     /// E-mails to queue: to the applicants or employees whose quoted ids are listed, with the letter
     /// generated from the template for the key value, or the body given.
     /// </summary>
-    public partial class EmailsSchema
+    public class EmailsSchema
     {
         public string Case { get; set; }
         public string RecipientIds { get; set; }
@@ -26,15 +26,19 @@ namespace TORSADEX.HR.SERVICES.EMAIL.CORE
         public int TemplateId { get; set; }
         public string DocKeyValue { get; set; }
         public string EmailBody { get; set; }
+        public int DocId { get; set; }
+        public string SenderIds { get; set; }
+        public string UserID { get; set; }
     }
 
-    public partial interface IBLGenLetters
+    public interface IBLGenLetters
     {
         int GenerateLetters(IEnvelope _envelope);
     }
 
-    public partial interface IBLEmails
+    public interface IBLEmails
     {
         int GenerateEmails(IEnvelope _envelope);
+        int GenerateEmails_ByDocId(IEnvelope _envelope);
     }
 }

@@ -313,5 +313,163 @@ namespace TORSADEX.HR.HRIS.UX.UserService {
         
         /// <remarks/>
         public event GetUserTypeLoginDaysByIdCompletedEventHandler GetUserTypeLoginDaysByIdCompleted;
+        
+        private GetUserTypePolicyByIdCompletedEventHandler gc;
+        
+        private GetUserTypePolicysWithPagingCompletedEventHandler gd;
+        
+        private AddCompanyUserCompletedEventHandler ge;
+        
+        private UpdateCompanyUserCompletedEventHandler gf;
+        
+        private DeleteCompanyUserCompletedEventHandler gg;
+        
+        private GetAllCompanyUsersCompletedEventHandler gh;
+        
+        private GetCompanyUserByIdCompletedEventHandler gi;
+        
+        private GetCompanyByUserTypeIdCompletedEventHandler gj;
+        
+        private GetCompanyUsersWithPagingCompletedEventHandler gk;
+        
+        private GetSearchedCompanyUsersNoPagingCompletedEventHandler gl;
+        
+        private GetSearchedCompanyUsersWithPagingCompletedEventHandler gm;
+        
+        private AddGroupCompletedEventHandler gn;
+        
+        private UpdateGroupCompletedEventHandler go;
+        
+        private DeleteGroupCompletedEventHandler gp;
+        
+        private GetAllGroupsCompletedEventHandler gq;
+        
+        private GetGroupByIdCompletedEventHandler gr;
+        
+        private GetAllCompanyGroupsCompletedEventHandler gs;
+        
+        private GetGroupsWithPagingCompletedEventHandler gt;
+        
+        private GetGroupWithParentCompletedEventHandler gu;
+        
+        private AddSystemRoleCompletedEventHandler gw;
+        
+        private UpdateSystemRoleCompletedEventHandler gx;
+        
+        private DeleteSystemRoleCompletedEventHandler gy;
+        
+        private GetAllSystemRolesCompletedEventHandler gz;
+        
+        private GetSystemRoleByIdCompletedEventHandler ha;
+        
+        private GetSystemRolesWithPagingCompletedEventHandler hb;
+        
+        private AddUsersCompletedEventHandler hc;
+        
+        private UpdateUsersCompletedEventHandler hd;
+        
+        /// <remarks/>
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/AuthenticateUser", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public bool AuthenticateUser(string serviceKey, string userId) {
+            object[] results = this.Invoke("AuthenticateUser", new object[] {
+                        serviceKey,
+                        userId});
+            return ((bool)(results[0]));
+        }
+        
+        /// <remarks/>
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/Authenticate", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public object[] Authenticate(string serviceKey, string userId, string password, string ip1, string ip2, string clientName, int appId) {
+            object[] results = this.Invoke("Authenticate", new object[] {
+                        serviceKey,
+                        userId,
+                        password,
+                        ip1,
+                        ip2,
+                        clientName,
+                        appId});
+            return ((object[])(results[0]));
+        }
+        
+        /// <remarks/>
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetAuthorizedMenus", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public System.Data.DataSet GetAuthorizedMenus(string serviceKey, string token, string ip, string s, int appId) {
+            object[] results = this.Invoke("GetAuthorizedMenus", new object[] {
+                        serviceKey,
+                        token,
+                        ip,
+                        s,
+                        appId});
+            return ((System.Data.DataSet)(results[0]));
+        }
+        
+        /// <remarks/>
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/IsAuthorizedAction", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public System.Data.DataSet IsAuthorizedAction(string serviceKey, string token, string dlgActionId, string ip, string s, int appId) {
+            object[] results = this.Invoke("IsAuthorizedAction", new object[] {
+                        serviceKey,
+                        token,
+                        dlgActionId,
+                        ip,
+                        s,
+                        appId});
+            return ((System.Data.DataSet)(results[0]));
+        }
+        
+        /// <remarks/>
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetMailByUserId", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public string GetMailByUserId(string userId) {
+            object[] results = this.Invoke("GetMailByUserId", new object[] {
+                        userId});
+            return ((string)(results[0]));
+        }
+        
+        /// <remarks/>
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/SignOut", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public bool SignOut(string token, string ip, string s1, string s2) {
+            object[] results = this.Invoke("SignOut", new object[] {
+                        token,
+                        ip,
+                        s1,
+                        s2});
+            return ((bool)(results[0]));
+        }
+        
+        /// <remarks/>
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/ChangePassword", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public bool ChangePassword(string userId, string newPassword) {
+            object[] results = this.Invoke("ChangePassword", new object[] {
+                        userId,
+                        newPassword});
+            return ((bool)(results[0]));
+        }
+        
+        /// <remarks/>
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetAllUsers", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public System.Data.DataSet GetAllUsers() {
+            object[] results = this.Invoke("GetAllUsers", new object[0]);
+            return ((System.Data.DataSet)(results[0]));
+        }
+        
+        /// <remarks/>
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetUserByUserId", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public System.Data.DataSet GetUserByUserId(string userId) {
+            object[] results = this.Invoke("GetUserByUserId", new object[] {
+                        userId});
+            return ((System.Data.DataSet)(results[0]));
+        }
+        
+        private bool IsLocalFileSystemWebService(string url) {
+            if (((url == null) 
+                        || (url == string.Empty))) {
+                return false;
+            }
+            System.Uri wsUri = new System.Uri(url);
+            if (((wsUri.Port >= 1024) 
+                        && (string.Compare(wsUri.Host, "localHost", System.StringComparison.OrdinalIgnoreCase) == 0))) {
+                return true;
+            }
+            return false;
+        }
     }
 }
