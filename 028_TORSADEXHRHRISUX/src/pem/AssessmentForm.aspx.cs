@@ -409,9 +409,11 @@ namespace TORSADEX.HR.HRIS.UX.pem
                     CommonMethods.getmaxidplan(txt_PlanId);
 
                 AP.PlanID = txt_PlanId.Text;
-                // The plan title is taken from the combo box text, so a title typed into it is
-                // what gets saved.
-                AP.PlanTitle = ddl_Plan.Text;
+                // A new plan takes the title typed into the combo box; a plan chosen from it keeps
+                // its stored title, since the box shows it with its code ("(code) title").
+                IEnvelope lobjPlanID = new Envelope();
+                lobjPlanID.SetMaster(txt_PlanId.Text);
+                AP.PlanTitle = ddl_Plan.SelectedValue != "" ? ((DataSet)((IBLAssessmentPlan)lobjPlansBL).GetByID(lobjPlanID).GetMaster()).Tables[0].Rows[0]["PLN_TITLE"].ToString() : ddl_Plan.Text;
                 AP.CompanyID = Convert.ToString(Utilities.GetCurrentCompanyID());
                 AP.ModuleId = module_id;
                 AP.IsProbationary = ddl_PlanType.SelectedValue;
