@@ -824,7 +824,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 sbCriteria.Append("Asm.PLN_ID = '" + ddl_Form.SelectedValue.ToString().Replace("'", "''") + "' AND ");
             }
-            if (ddl_Year.SelectedValue != "0")
+            if (ddl_Year.SelectedValue != "0000")
             {
                 sbCriteria.Append("Asm.ASM_YEAR = '" + ddl_Year.SelectedValue.ToString().Replace("'", "''") + "' AND ");
             }
@@ -1048,7 +1048,7 @@ namespace TORSADEX.HR.HRIS.UX
             item.Text = "ALL";
             item.Value = "0000";
             ddl_Year.Items.Add(item);
-            for (int i = 2008; i <= 2023; i++)
+            for (int i = 2008; i <= DateTime.Now.Year; i++)
             {
                 RadComboBoxItem item1 = new RadComboBoxItem();
                 item1.Text = i.ToString();

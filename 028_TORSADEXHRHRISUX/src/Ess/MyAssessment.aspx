@@ -6,38 +6,50 @@
 <asp:Image ID="imgsuccess" runat="server" />
 <asp:Label ID="lblMessage" runat="server" />
 <img id="imgsearch" runat="server" />
-<asp:LinkButton ID="btnSubmit" runat="server" Text="btnSubmit" OnClick="btnSubmit_Click" />
+<asp:LinkButton ID="btnSubmit" runat="server" Text="Submit" OnClick="btnSubmit_Click" />
 <img id="imgedit" runat="server" />
-<asp:LinkButton ID="btnSaveEvaluation" runat="server" Text="btnSaveEvaluation" OnClick="btnSaveEvaluation_Click" />
+<asp:LinkButton ID="btnSaveEvaluation" runat="server" Text="Save" OnClick="btnSaveEvaluation_Click" />
 <img id="imgback" runat="server" />
-<asp:LinkButton ID="btnBack" runat="server" Text="btnBack" OnClick="btnBack_Click" />
+<asp:LinkButton ID="btnBack" runat="server" Text="Back" OnClick="btnBack_Click" />
 <img id="img1" runat="server" />
-<asp:LinkButton ID="btnViewHistory" runat="server" Text="btnViewHistory" />
-<asp:Label ID="Label5" runat="server" />
+<asp:LinkButton ID="btnViewHistory" runat="server" Text="View History" />
+<asp:Label ID="Label5" runat="server" Text="Employee" />
 <asp:Label ID="lblEmpCode" runat="server" />
 <asp:Label ID="lblEmployee" runat="server" />
-<asp:Label ID="Label1" runat="server" />
+<asp:Label ID="Label1" runat="server" Text="Job Position" />
 <asp:Label ID="lblJobPosition" runat="server" />
-<asp:Label ID="Label2" runat="server" />
+<asp:Label ID="Label2" runat="server" Text="Department" />
 <asp:Label ID="lblDepartment" runat="server" />
-<asp:Label ID="Label3" runat="server" />
+<asp:Label ID="Label3" runat="server" Text="Year" />
 <asp:Label ID="lblYear" runat="server" />
-<asp:Label ID="Label4" runat="server" />
+<asp:Label ID="Label4" runat="server" Text="Date" />
 <asp:Label ID="lblDate" runat="server" />
-<asp:Label ID="Label6" runat="server" />
+<asp:Label ID="Label6" runat="server" Text="Years of Experience" />
 <asp:Label ID="lblYearOfExp" runat="server" />
-<asp:Label ID="Label7" runat="server" />
+<asp:Label ID="Label7" runat="server" Text="Last Stage Score" />
 <asp:Label ID="lblLastStageScore" runat="server" />
 <input type="hidden" id="lbl_FinalStageScore" runat="server" />
 <asp:Label ID="lbl_LastStagePercentage" runat="server" />
-<asp:Label ID="Label8" runat="server" />
+<asp:Label ID="Label8" runat="server" Text="Status" />
 <asp:Label ID="lblCurrentStatus" runat="server" />
-<asp:Label ID="Label9" runat="server" />
+<asp:Label ID="Label9" runat="server" Text="Assessor" />
 <asp:Label ID="lblAssessor" runat="server" />
 <telerik:RadTabStrip ID="tabPlanStage" runat="server" OnTabClick="tabPlanStage_TabClick"></telerik:RadTabStrip>
-<telerik:RadGrid ID="RadGrid1" runat="server" OnItemCommand="RadGrid1_ItemCommand" OnNeedDataSource="RadGrid1_NeedDataSource"></telerik:RadGrid>
+<telerik:RadGrid ID="RadGrid1" runat="server" OnItemCommand="RadGrid1_ItemCommand" OnNeedDataSource="RadGrid1_NeedDataSource"><MasterTableView><Columns>
+<telerik:GridButtonColumn UniqueName="Select" CommandName="Select" Text="Select" /><telerik:GridBoundColumn DataField="PLNSCT_TITLE" UniqueName="PLNSCT_TITLE" HeaderText="Section" />
+<telerik:GridBoundColumn DataField="ENTREF_ID" UniqueName="ENTREF_ID" Display="false" /><telerik:GridBoundColumn DataField="PLNSCT_WEIGHTAGE" UniqueName="PLNSCT_WEIGHTAGE" HeaderText="Weightage" />
+<telerik:GridBoundColumn UniqueName="Result" HeaderText="Result" /><telerik:GridBoundColumn UniqueName="Percentage" HeaderText="Percentage" />
+<telerik:GridBoundColumn DataField="PLNSCT_ID" UniqueName="PLNSCT_ID" Display="false" /><telerik:GridBoundColumn DataField="PLNSCT_MAXRATING" UniqueName="PLNSCT_MAXRATING" Display="false" />
+<telerik:GridBoundColumn DataField="PLNSCT_PRCNTRATING" UniqueName="PLNSCT_PRCNTRATING" Display="false" /><telerik:GridBoundColumn DataField="PLNSCT_ALLOWRATINGINDEC" UniqueName="PLNSCT_ALLOWRATINGINDEC" Display="false" />
+<telerik:GridBoundColumn DataField="PLNSCT_TNARATE_DECIMAL" UniqueName="PLNSCT_TNARATE_DECIMAL" Display="false" />
+</Columns></MasterTableView></telerik:RadGrid>
 <asp:Panel ID="ParametersPanel" runat="server" />
-<telerik:RadGrid ID="grdParam" runat="server" OnItemDataBound="grdParam_ItemDataBound" OnDataBound="grdParam_DataBound"></telerik:RadGrid>
+<telerik:RadGrid ID="grdParam" runat="server" OnItemDataBound="grdParam_ItemDataBound" OnDataBound="grdParam_DataBound"><MasterTableView><Columns>
+<telerik:GridBoundColumn DataField="ASTPPRPARM_TITLE" UniqueName="ASTPPRPARM_TITLE" HeaderText="Parameter" />
+<telerik:GridTemplateColumn UniqueName="ASTPPRPARM_WEIGHTAGE" HeaderText="%"><ItemTemplate><telerik:RadNumericTextBox ID="txt_PrcntRating" runat="server" /></ItemTemplate></telerik:GridTemplateColumn>
+<telerik:GridTemplateColumn UniqueName="Rating" HeaderText="Rating"><ItemTemplate><asp:DropDownList ID="drpRating" runat="server" /><telerik:RadNumericTextBox ID="txt_DecimalRating" runat="server" /></ItemTemplate></telerik:GridTemplateColumn>
+<telerik:GridBoundColumn DataField="AstPprParm_Id" UniqueName="AstPprParm_Id" Display="false" /><telerik:GridBoundColumn DataField="ENTREF_ID" UniqueName="ENTREF_ID" Display="false" />
+</Columns></MasterTableView></telerik:RadGrid>
 <asp:Panel ID="TargetTemplatePanel" runat="server" />
 <uc:DefineTargetUserControl ID="DefineTargetUserControl1" runat="server" />
 <uc:DefineTargetUCddw ID="DefineTargetUCddw" runat="server" />

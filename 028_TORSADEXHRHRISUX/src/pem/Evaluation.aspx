@@ -5,41 +5,41 @@
 <div id="divAllCri" runat="server"><asp:Image ID="imgerror" runat="server" /><asp:Image ID="imgsuccess" runat="server" /><asp:Label ID="lblMessage" runat="server" /></div>
 <input type="hidden" id="hRedoStage" runat="server" />
 <img id="imgsearch" runat="server" />
-<asp:LinkButton ID="btnSubmit" runat="server" Text="btnSubmit" OnClick="btnSubmit_Click" />
+<asp:LinkButton ID="btnSubmit" runat="server" Text="Submit" OnClick="btnSubmit_Click" />
 <img id="img2" runat="server" />
-<asp:LinkButton ID="btnRedoStage" runat="server" Text="btnRedoStage" OnClick="btnRedoStage_Click" />
+<asp:LinkButton ID="btnRedoStage" runat="server" Text="Redo Stage" OnClick="btnRedoStage_Click" />
 <img id="imgedit" runat="server" />
-<asp:LinkButton ID="btnSaveEvaluation" runat="server" Text="btnSaveEvaluation" OnClick="btnSaveEvaluation_Click" />
+<asp:LinkButton ID="btnSaveEvaluation" runat="server" Text="Save" OnClick="btnSaveEvaluation_Click" />
 <img id="imgback" runat="server" />
-<asp:LinkButton ID="btnBack" runat="server" Text="btnBack" OnClick="btnBack_Click" />
+<asp:LinkButton ID="btnBack" runat="server" Text="Back" OnClick="btnBack_Click" />
 <img id="img1" runat="server" />
 <asp:LinkButton ID="btnViewHistory" runat="server" Text="View History" OnClick="btnHistory_Click" />
 <input type="hidden" id="HBrowserTag" runat="server" />
 <input type="hidden" id="Hhide" runat="server" />
 <input type="hidden" id="HScreenName" runat="server" />
-<asp:Label ID="Label5" runat="server" />
+<asp:Label ID="Label5" runat="server" Text="Employee" />
 <asp:Label ID="lblEmpCode" runat="server" />
 <asp:Label ID="lblEmployee" runat="server" />
-<asp:Label ID="Label1" runat="server" />
+<asp:Label ID="Label1" runat="server" Text="Job Position" />
 <asp:Label ID="lblJobPosition" runat="server" />
-<asp:Label ID="Label2" runat="server" />
+<asp:Label ID="Label2" runat="server" Text="Department" />
 <asp:Label ID="lblDepartment" runat="server" />
-<asp:Label ID="Label3" runat="server" />
+<asp:Label ID="Label3" runat="server" Text="Year" />
 <asp:Label ID="lblYear" runat="server" />
-<asp:Label ID="Label4" runat="server" />
+<asp:Label ID="Label4" runat="server" Text="Date" />
 <asp:Label ID="lblDate" runat="server" />
-<asp:Label ID="Label6" runat="server" />
+<asp:Label ID="Label6" runat="server" Text="Years of Experience" />
 <asp:Label ID="lblYearOfExp" runat="server" />
-<asp:Label ID="Label7" runat="server" />
+<asp:Label ID="Label7" runat="server" Text="Last Stage Score" />
 <asp:Label ID="lblLastStageScore" runat="server" />
 <input type="hidden" id="lbl_FinalStageScore" runat="server" />
-<asp:Label ID="Label10" runat="server" />
+<asp:Label ID="Label10" runat="server" Text="Average Rating" />
 <asp:Label ID="lblAvgRating" runat="server" />
 <input type="hidden" id="Hidden1" runat="server" />
 <asp:Label ID="lbl_LastStagePercentage" runat="server" />
-<asp:Label ID="Label8" runat="server" />
+<asp:Label ID="Label8" runat="server" Text="Status" />
 <asp:Label ID="lblCurrentStatus" runat="server" />
-<asp:Label ID="Label9" runat="server" />
+<asp:Label ID="Label9" runat="server" Text="Assessor" />
 <asp:Label ID="lblAssessor" runat="server" />
 <a id="hide" runat="server">hide</a>
 <img id="Img3" runat="server" />
@@ -80,14 +80,14 @@
 <asp:Label ID="lblPopup" runat="server" />
 <input type="hidden" id="hPlnStgId" runat="server" />
 <asp:UpdatePanel ID="UpdatePanel3" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:LinkButton ID="btnInterSave" runat="server" Text="btnInterSave" OnClick="btnInterSave_Click" />
-<asp:Label ID="Label11" runat="server" />
+<asp:LinkButton ID="btnInterSave" runat="server" Text="Save" OnClick="btnInterSave_Click" />
+<asp:Label ID="Label11" runat="server" Text="Interaction Level" />
 <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:DropDownList ID="ddlInterationLevel" runat="server" />
 <asp:Button ID="btnModelPopup" runat="server" Text="btnModelPopup" />
 <ajaxToolkit:ModalPopupExtender ID="ModalPopupEnrollment" runat="server" TargetControlID="ddlInterationLevel" />
-<asp:LinkButton ID="btnOk" runat="server" Text="btnOk" OnClick="btnOk_Click" />
-<asp:LinkButton ID="btnSaveParam" runat="server" Text="btnSaveParam" OnClick="btnSaveParam_Click" />
-<asp:LinkButton ID="btnSummaryNegative" runat="server" Text="btnSummaryNegative" OnClick="btnSummaryNegative_Click" />
-<asp:LinkButton ID="btnSummaryPosative" runat="server" Text="btnSummaryPosative" OnClick="btnSummaryPosative_Click" />
+<asp:LinkButton ID="btnOk" runat="server" Text="OK" OnClick="btnOk_Click" />
+<asp:LinkButton ID="btnSaveParam" runat="server" Text="Save Ratings" OnClick="btnSaveParam_Click" />
+<asp:LinkButton ID="btnSummaryNegative" runat="server" Text="Summary" OnClick="btnSummaryNegative_Click" />
+<asp:LinkButton ID="btnSummaryPosative" runat="server" Text="Save Strengths" OnClick="btnSummaryPosative_Click" />
 </asp:Content>
