@@ -133,7 +133,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
             RadComboBoxItem cbiTemp = new RadComboBoxItem();
 
-            for (int i = 2008; i <= 2020; i++)
+            for (int i = 2008; i <= DateTime.Now.Year; i++)
             {
                 RadComboBoxItem myItem = new RadComboBoxItem();
                 myItem.Text = i.ToString();

@@ -143,7 +143,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         private int PopulateYear()
         {
             RadComboBoxItem __temp = new RadComboBoxItem();
-            for (int i = 2008; i <= 2023; i++)
+            for (int i = 2008; i <= DateTime.Now.Year; i++)
             {
                 RadComboBoxItem _temp = new RadComboBoxItem();
 

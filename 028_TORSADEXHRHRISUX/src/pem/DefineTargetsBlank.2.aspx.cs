@@ -297,7 +297,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         private Int32 PopulateYear()
         {
             // The year list is a fixed range from 2008 to 2024 inclusive.
-            for (int i = 2008; i <= 2024; i++)
+            for (int i = 2008; i <= DateTime.Now.Year; i++)
             {
                 RadComboBoxItem objRadCmbBoxItem = new RadComboBoxItem();
                 objRadCmbBoxItem.Text = i.ToString();

@@ -1082,7 +1082,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
             ddl_Year.Items.Add(_default);
 
-            for (int _cy = 2008; _cy <= 2020; _cy ++ )
+            for (int _cy = 2008; _cy <= DateTime.Now.Year; _cy ++ )
             {
                 RadComboBoxItem _itm = new RadComboBoxItem();
                 _itm.Text = _cy.ToString();

@@ -281,7 +281,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         {
             RadComboBoxItem item = new RadComboBoxItem();
 
-            for (int year = 2008; year <= 2023; year++)
+            for (int year = 2008; year <= DateTime.Now.Year; year++)
             {
                 RadComboBoxItem item1 = new RadComboBoxItem();
                 item1.Text = year.ToString();

@@ -7,19 +7,19 @@
 <input type="hidden" id="Hhide" runat="server" />
 <input type="hidden" id="HScreenName" runat="server" />
 <img id="imgsearch" runat="server" />
-<asp:LinkButton ID="btnSearch" runat="server" Text="btnSearch" OnClick="Search_Click" />
-<asp:Button ID="BTN_MyAction" runat="server" Text="BTN_MyAction" OnClick="UpdateStatus_Click" />
+<asp:LinkButton ID="btnSearch" runat="server" Text="Search" OnClick="Search_Click" />
+<asp:Button ID="BTN_MyAction" runat="server" Text="My Approvals" OnClick="UpdateStatus_Click" />
 <asp:Label ID="Label2" runat="server" />
-<asp:Label ID="Label1" runat="server" />
+<asp:Label ID="Label1" runat="server" Text="Year" />
 <telerik:RadComboBox ID="ddlb_Year" runat="server"></telerik:RadComboBox>
-<asp:Label ID="Label3" runat="server" />
+<asp:Label ID="Label3" runat="server" Text="Assessment Form" />
 <asp:Label ID="Label7" runat="server" />
 <telerik:RadComboBox ID="ddlb_AssessmentForm" runat="server"></telerik:RadComboBox>
-<asp:Label ID="Label4" runat="server" />
+<asp:Label ID="Label4" runat="server" Text="Department" />
 <telerik:RadComboBox ID="ddlb_Department" runat="server"></telerik:RadComboBox>
-<asp:Label ID="Label5" runat="server" />
+<asp:Label ID="Label5" runat="server" Text="Location" />
 <telerik:RadComboBox ID="ddlb_Location" runat="server"></telerik:RadComboBox>
-<asp:Label ID="Label6" runat="server" />
+<asp:Label ID="Label6" runat="server" Text="Section" />
 <telerik:RadComboBox ID="ddlb_Section" runat="server"></telerik:RadComboBox>
 <a id="hide" runat="server">hide</a>
 <img id="Img1" runat="server" />
@@ -37,16 +37,16 @@
 <telerik:GridBoundColumn DataField="ACT_FINALGROSSSAL" UniqueName="ACT_FINALGROSSSAL" HeaderText="Final Gross Salary" /><telerik:GridBoundColumn DataField="ACT_EFFECTIVEFROM" UniqueName="ACT_EFFECTIVEFROM" HeaderText="Effective From" />
 <telerik:GridBoundColumn DataField="ACT_COMMENTS" UniqueName="ACT_COMMENTS" HeaderText="Comments" /><telerik:GridBoundColumn DataField="Status" UniqueName="Status" HeaderText="Status" ReadOnly="true" /><telerik:GridEditCommandColumn UniqueName="EditCommandColumn" />
 </Columns></MasterTableView></telerik:RadGrid>
-<asp:Label ID="lbl_SubmitTo" runat="server" />
+<asp:Label ID="lbl_SubmitTo" runat="server" Text="Submit To" />
 <telerik:RadComboBox ID="RDC_SUBMITEDTO" runat="server"></telerik:RadComboBox>
-<asp:Button ID="BTN_SUBMIT" runat="server" Text="BTN_SUBMIT" OnClick="UpdateStatus_Click" />
-<div id="tb1" runat="server"><asp:Label ID="lbl_Comments" runat="server" /></div>
+<asp:Button ID="BTN_SUBMIT" runat="server" Text="Submit" OnClick="UpdateStatus_Click" />
+<div id="tb1" runat="server"><asp:Label ID="lbl_Comments" runat="server" Text="Comments" /></div>
 <asp:TextBox ID="TXT_REQCOMMENTS" runat="server" />
-<asp:Button ID="BTN_APPROVE" runat="server" Text="BTN_APPROVE" OnClick="UpdateStatus_Click" />
-<asp:Button ID="BTN_REJECT" runat="server" Text="BTN_REJECT" OnClick="UpdateStatus_Click" />
-<asp:Button ID="BTN_HOLD" runat="server" Text="BTN_HOLD" OnClick="UpdateStatus_Click" />
-<asp:Button ID="BTN_RETURN" runat="server" Text="BTN_RETURN" OnClick="UpdateStatus_Click" />
-<asp:LinkButton ID="btnFinalize" runat="server" Text="btnFinalize" OnClick="btnFinalize_Click" />
-<asp:LinkButton ID="btnForward" runat="server" Text="btnForward" OnClick="btnForward_Click" />
-<asp:LinkButton ID="btnSave" runat="server" Text="btnSave" OnClick="btnSave_Click" />
+<asp:Button ID="BTN_APPROVE" runat="server" Text="Approve" OnClick="UpdateStatus_Click" />
+<asp:Button ID="BTN_REJECT" runat="server" Text="Reject" OnClick="UpdateStatus_Click" />
+<asp:Button ID="BTN_HOLD" runat="server" Text="Hold" OnClick="UpdateStatus_Click" />
+<asp:Button ID="BTN_RETURN" runat="server" Text="Return" OnClick="UpdateStatus_Click" />
+<asp:LinkButton ID="btnFinalize" runat="server" Text="Finalize" OnClick="btnFinalize_Click" />
+<asp:LinkButton ID="btnForward" runat="server" Text="Forward" OnClick="btnForward_Click" />
+<asp:LinkButton ID="btnSave" runat="server" Text="Save" OnClick="btnSave_Click" />
 </asp:Content>

@@ -94,7 +94,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
             objItem.Value = "000";
             ddlb_Year.Items.Add(objItem);
 
-            for (int i = 2008; i <= 2023; i++)
+            for (int i = 2008; i <= DateTime.Now.Year; i++)
             {
                 RadComboBoxItem objItem1 = new RadComboBoxItem();
                 objItem1.Text = i.ToString();

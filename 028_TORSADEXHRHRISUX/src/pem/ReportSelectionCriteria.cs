@@ -545,7 +545,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
             // The year list is a fixed range. For example 2005 through 2023 gives 19 items after
             // "ALL", and later years are not offered until this bound changes.
-            for (int year = 2005; year <= 2023; year++)
+            for (int year = 2005; year <= DateTime.Now.Year; year++)
             {
                 Telerik.Web.UI.RadComboBoxItem item = new Telerik.Web.UI.RadComboBoxItem();
                 item.Text = year.ToString();
