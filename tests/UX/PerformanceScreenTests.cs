@@ -120,19 +120,21 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
-        // No screen of these sources makes a schedule: the employee (who signs in) is scheduled on a one-stage form for
-        // this year with the test user as assessor. The assessor rates and submits the stage from the scheduled
-        // evaluations; the employee then finds it in My Assessments and opens it with the section's result, and the
-        // appraisal tracking lists the employee for this year and for all years.
+        // No screen of these sources makes a schedule: the employee (who signs in, placed on a job profile) is scheduled on a
+        // one-stage form for this year with the test user as assessor. An increment rule is added on the form; the assessor
+        // rates and submits the stage from the scheduled evaluations, which generates the increment as an HR action; the
+        // employee then finds it in My Assessments and opens it with the section's result; the appraisal tracking lists
+        // the employee for this year and for all years, and the employee's HR action page lists the increment.
         [Fact]
-        public void EvaluatedEmployee_SeesFinalAssessment_TrackingListsThem()
+        public void EvaluatedEmployee_SeesFinalAssessment_TrackingListsThem_IncrementGenerated()
         {
             string key = NewKey(), user = key.ToLower();
             int id = new Random().Next(20000, 32000), year = DateTime.Now.Year;
             Site.Exec("INSERT IGNORE INTO SETUP_ACCESSGROUP (ACG_ID, ACG_CODE, ACG_TITLE, CPY_ID) VALUES ('1', 'ALL', 'All employees', 1)");
             Site.Exec("INSERT INTO ADMIN_USERS (USER_ID, USER_FIRST_NAME, USER_LAST_NAME, USER_EMAIL, USER_PASSWORD) VALUES ('" + user + "', 'Cand', '" + key + "', '" + user + "@example.com', 'secret')");
             Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, EMP_JOINDATE, USER_ID, ACG_ID) VALUES ('" + key + "', '" + key + "', 'Cand', '" + key + "', '2020-01-01', '" + user + "', '1')");
-            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD) VALUES ('" + key + "', 1)");
+            Site.Exec("INSERT INTO JPFL_JD (JD_ID, JD_CODE, JD_TITLE) VALUES ('" + id + "', '" + key + "', 'Officer " + key + "')");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD, JD_ID) VALUES ('" + key + "', 1, '" + id + "')");
             Site.Exec("INSERT INTO PRFM_ASMNTPLAN (PLN_ID, PLN_TITLE, PLN_ISPROBATIONARY, PLN_STATUS, PLN_CODE, PLN_EFFCTVEMONTHFR, MODULE_ID, CPY_ID) VALUES (" + id + ", 'Form " + key + "', 12, '1', '" + key + "', 1, 3, 1)");
             Site.Exec("INSERT INTO PRFM_ASMNTPLANSTAGE (PLNSTG_ID, PLN_ID, PLNSTG_TITLE, PLNSTG_DUEAFTER, PLNSTG_MINSCORE, PLNSTG_SORTORDER, CPY_ID, PLNSTG_ISINTERVIEW, PLNSTG_ISCOMMENTS, SUPLVL_ID, PLNSTG_REDO_TAG, PLNSTG_ISREVIEWER, PLNSTG_AVG_EXCLUDE_ZERO) VALUES (" + id + ", " + id + ", 'Stage " + key + "', 0, 0, 1, 1, 0, '0', 0, 0, 0, 0)");
             Site.Exec("INSERT INTO PRFM_ASMNTPLNSECTION (PLNSCT_ID, PLNSTG_ID, PLNSCT_TITLE, CPY_ID, ENTREF_ID, PLNSCT_ALLOWRATINGINDEC, PLNSCT_WEIGHTAGE, PLNSCT_MAXRATING) VALUES (" + id + ", " + id + ", 'Section " + key + "', 1, NULL, 1, 100, 5)");
@@ -142,7 +144,14 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Site.Exec("INSERT INTO PRFM_ASMNTSCHASESOR (SCHASR_ID, ASMSCHDT_ID, SCHASR_ASSESSORID, CPY_ID, SCHASR_ENTRYBYID) VALUES (" + id + ", " + id + ", 'UXT1', 1, 'UXT1')");
             try
             {
-                Site site = Open("pem/ScheduledEvaluations.aspx?M=2&S=2");
+                Site site = Open("pem/AssessmentForm.aspx?id=" + id + "&M=2&S=0");
+                site.PostBack(Link(site, "RadGrid3", "Add new record"), P + "ddl_Plan", Shown(site, P + "ddl_Plan"));
+                string row = Regex.Match(site.Html, @"[\w$]+RadGrid3\$\w+\$(?=TB_BRClc_ScoreMin)").Value;
+                site.PostBack(Link(site, "RadGrid3", "Save"), P + "ddl_Plan", Shown(site, P + "ddl_Plan"),
+                    row + "TB_BRClc_ScoreMin", "1", row + "TB_BRClc_ScoreMax", "100", row + "CB_IsIncrement", "on", row + "TB_BRClc_IncrPercentage", "10");
+                Assert.Equal("Record Saved Successfully", Message(site));
+
+                site = Open("pem/ScheduledEvaluations.aspx?M=2&S=2");
                 site.PostBack(P + "btnRefresh", P + "ddlAssessmentForm", id.ToString(), P + "ddl_Year", year.ToString(), P + "Assessments", "rbMyAssessment");
                 site.PostBack(P + Regex.Match(site.Html, @"RadGrid1\$ctl\d+\$ctl\d+(?=&#39;,&#39;&#39;\)"">Evaluate<)").Value);
                 site.PostBack("");
@@ -150,7 +159,9 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Assert.Equal("Record Saved Successfully", Message(site));
                 Assert.Contains(">Submit</a>", site.Html);
                 site.PostBack(P + "btnSubmit");
+                Assert.Equal("Compensation recommendation has been generated", Message(site));
                 Assert.Equal("Final", Scalar("SELECT ASMSTG_STATUS FROM PRFM_ASMNTSTAGE WHERE PLNSTG_ID = " + id));
+                Assert.Equal("10.0000", Convert.ToString(Scalar("SELECT ACT_INCRRATE FROM PRFM_ACTION WHERE EMP_ID = '" + key + "'")));
 
                 Site employee = Open("Ess/MyAssessmentSearch.aspx?M=7&S=0", user);
                 employee.PostBack(P + "ddlAssessmentForm", P + "ddlAssessmentForm", id.ToString(), P + "ddlYear", year.ToString());
@@ -166,9 +177,15 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                     site.PostBack(P + "SearchEmployee", P + "ddl_Form", id.ToString(), P + "ddl_Year", chosen);
                     Assert.Contains("<td>" + key + "</td><td>", site.Html);
                 }
+                site.Get("pem/" + WebUtility.HtmlDecode(Regex.Match(site.Html, @"lnkEdit[^>]*onclick=""[^""]*&quot;(HRAction\.aspx\?id=" + key + "[^&]*(?:&amp;[^&]*)*?)&quot;").Groups[1].Value));
+                Assert.Contains("<td>" + key + "</td><td>10.0000</td>", site.Html);
             }
             finally
             {
+                Site.Exec("DELETE FROM PRFM_ACTION_HIST WHERE ACT_ID IN (SELECT ACT_ID FROM PRFM_ACTION WHERE EMP_ID = '" + key + "')");
+                Site.Exec("DELETE FROM PRFM_ACTION WHERE EMP_ID = '" + key + "'");
+                Site.Exec("DELETE FROM PRFM_BRCalculation WHERE PLN_Id = " + id);
+                Site.Exec("DELETE FROM JPFL_JD WHERE JD_ID = '" + id + "'");
                 Site.Exec("DELETE FROM PRFM_ASMNTPARAM WHERE ASTPPRPARM_ID = " + id);
                 Site.Exec("DELETE FROM PRFM_ASMNTSECTION WHERE PLNSCT_ID = " + id);
                 Site.Exec("DELETE FROM PRFM_ASMNTSTAGE WHERE PLNSTG_ID = " + id);
