@@ -5,20 +5,20 @@
 <asp:Image ID="imgerror" runat="server" />
 <asp:Image ID="imgsuccess" runat="server" />
 <asp:Label ID="lblMessage" runat="server" />
-<asp:LinkButton ID="btn_preview" runat="server" Text="btn_preview"  OnClick="btn_preview_Click" />
+<asp:LinkButton ID="btn_preview" runat="server" Text="Preview"  OnClick="btn_preview_Click" />
 <asp:Panel ID="TargetsPanel" runat="server" />
 <asp:Label ID="Label19" runat="server" />
-<asp:RadioButton ID="rbFuncTeam1" runat="server" Text="rbFuncTeam1" />
-<asp:RadioButton ID="rbAdminTeam1" runat="server" Text="rbAdminTeam1" />
-<asp:RadioButton ID="rbAllEmp1" runat="server" Text="rbAllEmp1" />
-<asp:Label ID="lbl_Status" runat="server" />
+<asp:RadioButton ID="rbFuncTeam1" runat="server" Text="Functional Team" />
+<asp:RadioButton ID="rbAdminTeam1" runat="server" Text="Admin Team" />
+<asp:RadioButton ID="rbAllEmp1" runat="server" Text="All Employees" />
+<asp:Label ID="lbl_Status" runat="server" Text="Status" />
 <asp:Label ID="Label8" runat="server" />
 <telerik:RadComboBox ID="ddlb_status" runat="server"><telerik:RadComboBoxItem runat="server" Text="All" Value="-1" /></telerik:RadComboBox>
 <asp:Label ID="Label3" runat="server" />
-<asp:Label ID="Label2" runat="server" />
+<asp:Label ID="Label2" runat="server" Text="Employee" />
 <telerik:RadComboBox ID="ddlb_Employee" runat="server" OnSelectedIndexChanged="ddlb_Employee_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
 <telerik:RadComboBox ID="ddlb_Employee1" runat="server"></telerik:RadComboBox>
 <asp:Label ID="Label1" runat="server" />
-<asp:Label ID="Label7" runat="server" />
+<asp:Label ID="Label7" runat="server" Text="Year" />
 <telerik:RadComboBox ID="ddlb_Year" runat="server"></telerik:RadComboBox>
 </asp:Content>

@@ -11,24 +11,24 @@
 <input type="hidden" id="Hhide" runat="server" />
 <input type="hidden" id="HScreenName" runat="server" />
 <img id="imgsearch" runat="server" />
-<asp:LinkButton ID="btnSearch" runat="server" Text="btnSearch" OnClick="btnSearch_Click" />
+<asp:LinkButton ID="btnSearch" runat="server" Text="Search" OnClick="btnSearch_Click" />
 <li id="liRel" runat="server"><img id="img1" runat="server" /></li>
-<asp:LinkButton ID="btnSearchRelevence" runat="server" Text="btnSearchRelevence" OnClick="btnSearchRelevence_Click" />
+<asp:LinkButton ID="btnSearchRelevence" runat="server" Text="Search by Relevance" OnClick="btnSearchRelevence_Click" />
 <li id="liBulk" runat="server"><img id="img2" runat="server" /></li>
-<asp:LinkButton ID="btnBulk" runat="server" Text="btnBulk" OnClick="btnBulk_Click" />
+<asp:LinkButton ID="btnBulk" runat="server" Text="Bulk Action" OnClick="btnBulk_Click" />
 <div id="divAllCri" runat="server"></div>
-<asp:RadioButton ID="rbFuncTeam" runat="server" Text="rbFuncTeam" OnCheckedChanged="rbFuncTeam_CheckedChanged" AutoPostBack="true" />
-<asp:RadioButton ID="rbAdminTeam" runat="server" Text="rbAdminTeam" OnCheckedChanged="rbAdminTeam_CheckedChanged" AutoPostBack="true" />
-<asp:RadioButton ID="rbAllEmployee" runat="server" Text="rbAllEmployee" OnCheckedChanged="rbAllEmployee_CheckedChanged" AutoPostBack="true" />
+<asp:RadioButton ID="rbFuncTeam" runat="server" Text="Functional Team" OnCheckedChanged="rbFuncTeam_CheckedChanged" AutoPostBack="true" />
+<asp:RadioButton ID="rbAdminTeam" runat="server" Text="Admin Team" OnCheckedChanged="rbAdminTeam_CheckedChanged" AutoPostBack="true" />
+<asp:RadioButton ID="rbAllEmployee" runat="server" Text="All Employees" OnCheckedChanged="rbAllEmployee_CheckedChanged" AutoPostBack="true" />
 <asp:HiddenField ID="hfIsAdminUser" runat="server" />
-<asp:CheckBox ID="chkClosed" runat="server" OnCheckedChanged="chkClosedJob_CheckedChanged" AutoPostBack="true" Text="chkClosed" />
-<asp:RadioButton ID="rdbAll" runat="server" Text="rdbAll" />
-<asp:RadioButton ID="rdbRecent" runat="server" Text="rdbRecent" />
-<asp:RadioButton ID="rdbInitial" runat="server" Text="rdbInitial" />
-<asp:DropDownList ID="ddlRequestRange" runat="server" OnSelectedIndexChanged="ddlRequestRange_SelectedIndexChanged" AutoPostBack="true" />
+<asp:CheckBox ID="chkClosed" runat="server" OnCheckedChanged="chkClosedJob_CheckedChanged" AutoPostBack="true" Text="Closed" />
+<asp:RadioButton ID="rdbAll" runat="server" Text="All" />
+<asp:RadioButton ID="rdbRecent" runat="server" Text="Recent" />
+<asp:RadioButton ID="rdbInitial" runat="server" Text="Initial" />
+Requests <asp:DropDownList ID="ddlRequestRange" runat="server" OnSelectedIndexChanged="ddlRequestRange_SelectedIndexChanged" AutoPostBack="true" />
 <asp:Label ID="Label2" runat="server" />
 <asp:ListBox ID="lsbRequest" runat="server" />
-<asp:Label ID="Label1" runat="server" />
+<asp:Label ID="Label1" runat="server" Text="Apply Date" />
 <asp:UpdatePanel ID="UpdatePanel2" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:DropDownList ID="ddlApplyDate" runat="server" OnSelectedIndexChanged="ddlApplyDate_SelectedIndexChanged" AutoPostBack="true" />
 <table><tr><td id="tdDateRange" runat="server"></td></tr></table>
