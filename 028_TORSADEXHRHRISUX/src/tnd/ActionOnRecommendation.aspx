@@ -11,29 +11,29 @@
 <input type="hidden" id="hEmailIntimation" runat="server" />
 <input type="hidden" id="hMaxStageNo" runat="server" />
 <input type="hidden" id="hActionBy" runat="server" />
-<asp:Label ID="Label8" runat="server" />
+<asp:Label ID="Label8" runat="server" Text="Recommendation ID" />
 <asp:Label ID="lblRcomID" runat="server" />
-<asp:Label ID="Label12" runat="server" />
+<asp:Label ID="Label12" runat="server" Text="Description" />
 <asp:Label ID="lblDesc" runat="server" />
-<asp:Label ID="Label10" runat="server" />
+<asp:Label ID="Label10" runat="server" Text="Request Date" />
 <asp:Label ID="lblDate" runat="server" />
-<asp:Label ID="Label9" runat="server" />
+<asp:Label ID="Label9" runat="server" Text="Priority" />
 <asp:Label ID="lblPriority" runat="server" />
 <telerik:RadListBox ID="lstEmployee" runat="server"></telerik:RadListBox>
-<telerik:RadListBox ID="lstCourses" runat="server"></telerik:RadListBox>
+<telerik:RadListBox ID="lstCourses" runat="server" DataTextField="CRS_TITLE"></telerik:RadListBox>
 <table id="tbAction" runat="server"><tr><td></td></tr></table>
-<asp:Label ID="Label5" runat="server" />
+<asp:Label ID="Label5" runat="server" Text="Action" />
 <asp:Label ID="Label1" runat="server" />
 <asp:Label ID="Label2" runat="server" />
 <asp:DropDownList ID="ddlAction" runat="server" />
-<asp:Button ID="btnSubmitRequest" runat="server" OnClick="SubmitRequest_Click" Text="btnSubmitRequest" />
-<asp:Button ID="btnCancel" runat="server" OnClick="CancelRequest_Click" Text="btnCancel" />
-<asp:Label ID="Label4" runat="server" />
+<asp:Button ID="btnSubmitRequest" runat="server" OnClick="SubmitRequest_Click" Text="Submit" />
+<asp:Button ID="btnCancel" runat="server" OnClick="CancelRequest_Click" Text="Cancel Recommendation" />
+<asp:Label ID="Label4" runat="server" Text="Comments" />
 <asp:Label ID="Label11" runat="server" />
 <asp:TextBox ID="txtComment" runat="server" />
 <asp:Image ID="imgerror" runat="server" />
 <asp:Image ID="imgsuccess" runat="server" />
 <asp:Label ID="lblMessage" runat="server" />
-<asp:Label ID="Label7" runat="server" />
+<asp:Label ID="Label7" runat="server" Text="History" />
 <telerik:RadGrid ID="HisGrid" runat="server" OnNeedDataSource="HisGrid_NeedDataSource"><Columns><telerik:GridBoundColumn DataField="SEQ_NO" UniqueName="SEQ_NO" HeaderText="No" /><telerik:GridBoundColumn DataField="RCOM_ACTION" UniqueName="RCOM_ACTION" HeaderText="Action" /><telerik:GridBoundColumn DataField="EMP_FIRSTNAME" UniqueName="EMP_FIRSTNAME" HeaderText="Action By" /><telerik:GridBoundColumn DataField="RCOM_ACTION_DATE" UniqueName="RCOM_ACTION_DATE" HeaderText="Date" /><telerik:GridBoundColumn DataField="RCOM_COMMENTS" UniqueName="RCOM_COMMENTS" HeaderText="Comments" /></Columns></telerik:RadGrid>
 </form></body></html>

@@ -10,50 +10,50 @@
 <img id="imgedit" runat="server" />
 <asp:LinkButton ID="btnSave" runat="server" Text="Add" OnClick="btnSave_Click" />
 <img id="img1" runat="server" />
-<asp:LinkButton ID="btnSearch" runat="server" Text="btnSearch" OnClick="btnSearch_Click" />
+<asp:LinkButton ID="btnSearch" runat="server" Text="Search" OnClick="btnSearch_Click" />
 <img id="img2" runat="server" />
-<asp:LinkButton ID="btnSubmit" runat="server" Text="btnSubmit" OnClick="btnSubmit_Click" />
-<asp:Label ID="Label11" runat="server" />
+<asp:LinkButton ID="btnSubmit" runat="server" Text="Submit" OnClick="btnSubmit_Click" />
+<asp:Label ID="Label11" runat="server" Text="Recommendation ID" />
 <asp:TextBox ID="txtRecomId" runat="server" />
-<asp:Label ID="Label12" runat="server" />
+<asp:Label ID="Label12" runat="server" Text="Priority" />
 <asp:Label ID="Label20" runat="server" />
 <telerik:RadComboBox ID="ddlPriority" runat="server"><telerik:RadComboBoxItem runat="server" Text="Please Select" Value="0" /><telerik:RadComboBoxItem runat="server" Text="High" Value="High" /><telerik:RadComboBoxItem runat="server" Text="Medium" Value="Medium" /><telerik:RadComboBoxItem runat="server" Text="Low" Value="Low" /></telerik:RadComboBox>
-<asp:Label ID="Label16" runat="server" />
+<asp:Label ID="Label16" runat="server" Text="Request Date" />
 <asp:Label ID="Label21" runat="server" />
 <telerik:RadDatePicker ID="rdpRequestDate" runat="server"></telerik:RadDatePicker>
-<asp:Label ID="Label15" runat="server" />
+<asp:Label ID="Label15" runat="server" Text="Workflow" />
 <asp:Label ID="Label22" runat="server" />
 <telerik:RadComboBox ID="ddlWorkflow" runat="server"></telerik:RadComboBox>
-<asp:Label ID="Label17" runat="server" />
+<asp:Label ID="Label17" runat="server" Text="Description" />
 <asp:Label ID="Label23" runat="server" />
 <asp:TextBox ID="txtDescription" runat="server" />
-<asp:Label ID="Label19" runat="server" />
-<asp:RadioButton ID="rbFuncTeam" runat="server" Text="rbFuncTeam" OnCheckedChanged="rbFuncTeam_CheckedChanged" AutoPostBack="true" />
-<asp:RadioButton ID="rbAdminTeam" runat="server" Text="rbAdminTeam" OnCheckedChanged="rbAdminTeam_CheckedChanged" AutoPostBack="true" />
-<asp:RadioButton ID="rbAllEmp" runat="server" Text="rbAllEmp" OnCheckedChanged="rbAllEmp_CheckedChanged" AutoPostBack="true" />
-<asp:Label ID="Label14" runat="server" />
+<asp:Label ID="Label19" runat="server" Text="Employees of" />
+<asp:RadioButton ID="rbFuncTeam" runat="server" GroupName="Team" Checked="true" Text="Functional Team" OnCheckedChanged="rbFuncTeam_CheckedChanged" AutoPostBack="true" />
+<asp:RadioButton ID="rbAdminTeam" runat="server" GroupName="Team" Text="Admin Team" OnCheckedChanged="rbAdminTeam_CheckedChanged" AutoPostBack="true" />
+<asp:RadioButton ID="rbAllEmp" runat="server" GroupName="Team" Text="All Employees" OnCheckedChanged="rbAllEmp_CheckedChanged" AutoPostBack="true" />
+<asp:Label ID="Label14" runat="server" Text="Employee Code" />
 <telerik:RadComboBox ID="ddlEmpCodes" runat="server"></telerik:RadComboBox>
-<asp:Label ID="Label13" runat="server" />
+<asp:Label ID="Label13" runat="server" Text="Department" />
 <telerik:RadComboBox ID="ddlDepartment" runat="server"></telerik:RadComboBox>
-<asp:Label ID="Label18" runat="server" />
+<asp:Label ID="Label18" runat="server" Text="Designation" />
 <telerik:RadComboBox ID="ddlDesignation" runat="server"></telerik:RadComboBox>
 <telerik:RadListBox ID="lstEmployee" runat="server"></telerik:RadListBox>
-<asp:Button ID="btnAddEmpAll" runat="server" Text="btnAddEmpAll" OnClick="btnAddEmpAll_Click" />
-<asp:Button ID="btnRemoveEmp" runat="server" Text="btnRemoveEmp" OnClick="btnRemoveEmp_Click" />
-<asp:Button ID="btnAddEmp" runat="server" Text="btnAddEmp" OnClick="btnAddEmp_Click" />
-<asp:Button ID="btnRemoveAllEmp" runat="server" Text="btnRemoveAllEmp" OnClick="btnRemoveAllEmp_Click" />
+<asp:Button ID="btnAddEmpAll" runat="server" Text="&gt;&gt;" OnClick="btnAddEmpAll_Click" />
+<asp:Button ID="btnRemoveEmp" runat="server" Text="&lt;" OnClick="btnRemoveEmp_Click" />
+<asp:Button ID="btnAddEmp" runat="server" Text="&gt;" OnClick="btnAddEmp_Click" />
+<asp:Button ID="btnRemoveAllEmp" runat="server" Text="&lt;&lt;" OnClick="btnRemoveAllEmp_Click" />
 <telerik:RadListBox ID="lstSelectedEmp" runat="server"></telerik:RadListBox>
-<telerik:RadListBox ID="lstCourses" runat="server"></telerik:RadListBox>
-<asp:Button ID="btnAddAllCourse" runat="server" Text="btnAddAllCourse" OnClick="btnAddAllCourse_Click" />
-<asp:Button ID="btnRemoveCourse" runat="server" Text="btnRemoveCourse" OnClick="btnRemoveCourse_Click" />
-<asp:Button ID="btnAddCourse" runat="server" Text="btnAddCourse" OnClick="btnAddCourse_Click" />
-<asp:Button ID="btnRemoveAllCourse" runat="server" Text="btnRemoveAllCourse" OnClick="btnRemoveAllCourse_Click" />
-<telerik:RadListBox ID="lstSelectedCourses" runat="server"></telerik:RadListBox>
+<telerik:RadListBox ID="lstCourses" runat="server" DataTextField="CRS_TITLE"></telerik:RadListBox>
+<asp:Button ID="btnAddAllCourse" runat="server" Text="&gt;&gt;" OnClick="btnAddAllCourse_Click" />
+<asp:Button ID="btnRemoveCourse" runat="server" Text="&lt;" OnClick="btnRemoveCourse_Click" />
+<asp:Button ID="btnAddCourse" runat="server" Text="&gt;" OnClick="btnAddCourse_Click" />
+<asp:Button ID="btnRemoveAllCourse" runat="server" Text="&lt;&lt;" OnClick="btnRemoveAllCourse_Click" />
+<telerik:RadListBox ID="lstSelectedCourses" runat="server" DataTextField="CRS_TITLE"></telerik:RadListBox>
 <asp:Panel ID="PrePopup" runat="server" />
 <asp:Label ID="lblDupRcom" runat="server" />
 <asp:ImageButton ID="btnOk" runat="server" />
 <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <telerik:RadGrid ID="gvPreRcom" runat="server" OnItemCommand="gvPreRcom_ItemCommand" OnNeedDataSource="gvPreRcom_NeedDataSource"></telerik:RadGrid>
-<asp:Button ID="btnModelPopup" runat="server" Text="btnModelPopup" />
+<asp:Button ID="btnModelPopup" runat="server" Text="OK" />
 <ajaxToolkit:ModalPopupExtender ID="ModalPopupPreRcom" runat="server" TargetControlID="ddlDesignation" />
 </asp:Content>
