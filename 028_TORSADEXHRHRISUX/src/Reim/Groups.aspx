@@ -19,37 +19,37 @@
 <input type="hidden" id="HCodePrefix" runat="server" />
 <input type="hidden" id="Hidden1" runat="server" />
 <img id="imgedit" runat="server" />
-<asp:LinkButton ID="SaveChanges" runat="server" Text="SaveChanges" OnClick="SaveChanges_Click" />
+<asp:LinkButton ID="SaveChanges" runat="server" Text="Save" OnClick="SaveChanges_Click" />
 <div id="imgdelete1" runat="server"><img id="imgdelete" runat="server" /></div>
 <asp:LinkButton ID="Delete" runat="server" Text="Delete" OnClick="Delete_Click" />
-<asp:Label ID="Label1" runat="server" />
+<asp:Label ID="Label1" runat="server" Text="Code" />
 <telerik:RadTextBox ID="RTYP_CODE_PREFIX" runat="server"></telerik:RadTextBox>
 <telerik:RadTextBox ID="RTYP_CODE" runat="server"></telerik:RadTextBox>
-<asp:Label ID="Label3" runat="server" />
+<asp:Label ID="Label3" runat="server" Text="Reimbursement Type" />
 <telerik:RadComboBox ID="REIMGROUPTYPE" runat="server"></telerik:RadComboBox>
-<asp:Label ID="Label2" runat="server" />
+<asp:Label ID="Label2" runat="server" Text="Description" />
 <telerik:RadTextBox ID="RTYP_TITLE" runat="server"></telerik:RadTextBox>
-<asp:Label ID="Label4" runat="server" />
+<asp:Label ID="Label4" runat="server" Text="Payment" />
 <telerik:RadComboBox ID="ddl_Payment" runat="server"></telerik:RadComboBox>
 <asp:Label ID="lblEvidence" runat="server" />
 <asp:Label ID="Label5" runat="server" />
-<asp:CheckBox ID="chk_Evidence" runat="server" Text="chk_Evidence" />
+<asp:CheckBox ID="chk_Evidence" runat="server" Text="Evidence required" />
 <asp:Label ID="lblBalance" runat="server" />
-<asp:CheckBox ID="chk_ReqBalance" runat="server" Text="chk_ReqBalance" />
+<asp:CheckBox ID="chk_ReqBalance" runat="server" Text="Balance required" />
 <asp:Label ID="lblEntitlmnt" runat="server" />
-<asp:CheckBox ID="chk_Entitlement" runat="server" Text="chk_Entitlement" />
+<asp:CheckBox ID="chk_Entitlement" runat="server" Text="Entitlement" />
 <asp:Label ID="lblCarryFw" runat="server" />
-<asp:CheckBox ID="chk_CarryFw" runat="server" Text="chk_CarryFw" />
+<asp:CheckBox ID="chk_CarryFw" runat="server" Text="Carry forward" />
 <asp:Label ID="lblExcess" runat="server" />
-<asp:CheckBox ID="chk_Excess" runat="server" Text="chk_Excess" />
+<asp:CheckBox ID="chk_Excess" runat="server" Text="Excess allowed" />
 <table><tr id="tr_ExcessAmount" runat="server"><td></td></tr></table>
-<telerik:RadNumericTextBox ID="txtAmount" runat="server"></telerik:RadNumericTextBox>
-<asp:Label ID="Label11" runat="server" />
-<asp:RadioButton ID="rdb_Basic" runat="server" Text="rdb_Basic" />
-<asp:RadioButton ID="rdb_Gross" runat="server" Text="rdb_Gross" />
-<asp:RadioButton ID="rdb_FixedAmount" runat="server" Text="rdb_FixedAmount" />
+Excess amount <telerik:RadNumericTextBox ID="txtAmount" runat="server"></telerik:RadNumericTextBox>
+<asp:Label ID="Label11" runat="server" Text="Yearly entitlement" />
+<asp:RadioButton ID="rdb_Basic" runat="server" GroupName="Entitle" Text="Basic salary" />
+<asp:RadioButton ID="rdb_Gross" runat="server" GroupName="Entitle" Text="Gross salary" />
+<asp:RadioButton ID="rdb_FixedAmount" runat="server" GroupName="Entitle" Text="Fixed amount" />
 <table><tr id="tr_Balance" runat="server"><td></td></tr></table>
-<telerik:RadNumericTextBox ID="txtBalance" runat="server"></telerik:RadNumericTextBox>
-<telerik:RadComboBox ID="ddl_ProrateType" runat="server"><telerik:RadComboBoxItem runat="server" Text="Monthly" Value="0" /><telerik:RadComboBoxItem runat="server" Text="Daily" Value="1" /></telerik:RadComboBox>
-<asp:CheckBox ID="REIM_ALLOWPROBATION" runat="server" Text="REIM_ALLOWPROBATION" />
+Fixed amount <telerik:RadNumericTextBox ID="txtBalance" runat="server"></telerik:RadNumericTextBox>
+Prorate <telerik:RadComboBox ID="ddl_ProrateType" runat="server"><telerik:RadComboBoxItem runat="server" Text="Monthly" Value="0" /><telerik:RadComboBoxItem runat="server" Text="Daily" Value="1" /></telerik:RadComboBox>
+<asp:CheckBox ID="REIM_ALLOWPROBATION" runat="server" Text="Allowed in probation" />
 </asp:Content>

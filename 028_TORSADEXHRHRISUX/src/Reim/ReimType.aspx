@@ -20,10 +20,10 @@
 <asp:LinkButton ID="SaveChanges" runat="server" Text="SaveChanges" OnClick="SaveChanges_Click" />
 <div id="imgdelete1" runat="server"><img id="imgdelete" runat="server" /></div>
 <asp:LinkButton ID="Delete" runat="server" Text="Delete" OnClick="Delete_Click" />
-<asp:Label ID="Label1" runat="server" />
+<asp:Label ID="Label1" runat="server" Text="Code" />
 <telerik:RadTextBox ID="RTYP_CODE_PREFIX" runat="server"></telerik:RadTextBox>
 <telerik:RadTextBox ID="RTYP_CODE" runat="server"></telerik:RadTextBox>
-<asp:Label ID="Label2" runat="server" />
+<asp:Label ID="Label2" runat="server" Text="Title" />
 <telerik:RadTextBox ID="RTYP_TITLE" runat="server"></telerik:RadTextBox>
-<asp:CheckBox ID="REIM_ALLOWPROBATION" runat="server" Text="REIM_ALLOWPROBATION" />
+<asp:CheckBox ID="REIM_ALLOWPROBATION" runat="server" Text="Allowed in probation" />
 </asp:Content>
