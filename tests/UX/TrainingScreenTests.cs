@@ -1,0 +1,117 @@
+using System;
+using System.Data;
+using System.Net;
+using System.Text.RegularExpressions;
+using Microsoft.Practices.EnterpriseLibrary.Data;
+using Xunit;
+
+namespace TORSADEX.HR.HRIS.UX.Tests
+{
+    // Training (issue 35): the recommendation walked as a user does it, from its screen to the enrolment and the plan report.
+    public class TrainingScreenTests
+    {
+        const string P = "ctl00$ContentPlaceHolder1$";
+
+        static object Scalar(string sql) { return DatabaseFactory.CreateDatabase().ExecuteScalar(CommandType.Text, sql); }
+
+        static string Token(Site site)
+        {
+            site.Get("Pers/DashBoardPersonal.aspx?M=5&S=0");
+            return Regex.Match(site.Html, "sys=([0-9a-f]{32})").Groups[1].Value;
+        }
+
+        /// <summary>The value of the option showing the given text in the list named name.</summary>
+        static string Option(Site site, string name, string text)
+        {
+            string list = Regex.Match(site.Html, "<select name=\"" + Regex.Escape(name) + "\".*?</select>", RegexOptions.Singleline).Value;
+            return Regex.Match(list, "<option[^>]*value=\"([^\"]*)\"[^>]*>\\s*" + Regex.Escape(text) + "\\s*</option>").Groups[1].Value;
+        }
+
+        /// <summary>The page a pop-up script of the current page opens.</summary>
+        static string PopUp(Site site, string page)
+        {
+            return WebUtility.HtmlDecode(Regex.Match(site.Html, "window.open\\('(?:\\.\\./)?([^']*" + page + "[^']*)'").Groups[1].Value);
+        }
+
+        // A recommendation for an employee of another department on a course calendar: the course list reads the
+        // course's title, the recommendation is saved, submitted, found on the tracking screen, opened there and
+        // recommended by the stage's approver; enrolment then generates the employee for the calendar and saves the
+        // enrolment, and the training plan report lists the course with the employee.
+        [Fact]
+        public void Recommendation_SubmittedRecommended_EnrolledAndReported()
+        {
+            string k = "U35T" + DateTime.Now.Ticks % 100000000;
+            string[] fixtures = {
+                "INSERT INTO SETUP_DEPARTMENT (DPT_ID, DPT_CODE, DPT_TITLE) VALUES ('{0}', '{0}', 'Dept {0}')",
+                "INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID, EMP_EMAIL) VALUES ('{0}', '{0}', 'Trainee', 'Person', '1', '{0}@example.com')",
+                "INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD, PL_DEPARTMENT) VALUES ('{0}', 12, '{0}')",
+                "INSERT INTO SETUP_INSTITUTE (IST_ID, IST_CODE, IST_NAME, IST_STATUS) VALUES ('{0}', '{0}', 'Institute {0}', 1)",
+                "INSERT INTO SETUP_TRAININGRESOURCE (TR_ID, TR_CODE, TR_TITLE) VALUES ('{0}', '{0}', 'Trainer {0}')",
+                "INSERT INTO SETUP_COURSE (CRS_ID, CRS_TITLE, CRS_CODE, CRS_ACTIVE) VALUES ('{0}', 'Course {0}', '{0}', 1)",
+                "INSERT INTO TND_COURSECALENDER (TCC_ID, TCC_SEQ_NO, CRS_ID, IST_ID, TR_ID, TCC_DESCRIPTION, TCC_FROMDATE, TCC_TODATE, TCC_ACTIVE_BEFORE_DATE, TCC_MAX_SEATS, TCC_MIN_SEATS) VALUES ('{0}', 1, '{0}', '{0}', '{0}', 'Run {0}', '2026-12-20', '2026-12-22', DATE_ADD(NOW(), INTERVAL 30 DAY), 10, 1)",
+                "INSERT INTO SETUP_WF (WF_ID, WF_TITLE, WF_NOOFSTAGES, WF_STATUS, WF_EMAILINTIMATION, WF_ADMINEMAILADDRESS, CPY_ID, WFE_ID) VALUES ('{0}', 'Flow {0}', 1, 'A', 0, 'hr@example.com', 1, 4)",
+                "INSERT INTO SETUP_WF_STAGES (WSG_ID, WF_ID, WSG_SEQUENCENO, WSG_TITLE, WSG_ACTORS, CPY_ID) VALUES ('{0}', '{0}', 1, 'HR', 1, 1)",
+                "INSERT INTO SETUP_WF_STAGEACTIONS (WSG_ID, WAC_ID, CPY_ID) SELECT '{0}', WAC_ID, 1 FROM SYS_SETUP_WF_ACTIONS WHERE WAC_TITLE IN ('Recommend', 'Reject')",
+                "INSERT INTO SETUP_WF_STAGEACTIONSEMP (WSG_ID, EMP_ID, CPY_ID) VALUES ('{0}', 'UXT1', 1)" };
+            string rcom = " WHERE RCOM_ID IN (SELECT RCOM_ID FROM TND_RECOMMENDATION WHERE WF_ID = '" + k + "')";
+            try
+            {
+                foreach (string f in fixtures) Site.Exec(string.Format(f, k));
+                Site site = Site.SignedIn();
+                string token = Token(site);
+                site.Get("tnd/Recommendation.aspx?id=0&M=3&S=2&sys=" + token);
+                Assert.Equal(k, Option(site, P + "lstCourses", "Course " + k));
+                site.PostBack(P + "rbAllEmp", P + "Team", "rbAllEmp");
+                string[] who = { P + "Team", "rbAllEmp", P + "ddlEmpCodes", k, P + "ddlDepartment", k };
+                site.PostBack(P + "btnSearch", who);
+                site.PostBack("", P + "btnAddEmp", ">", P + "lstEmployee", Option(site, P + "lstEmployee", "Trainee"));
+                site.PostBack("", P + "btnAddCourse", ">", P + "lstCourses", k);
+                Assert.Equal(k, Option(site, P + "lstSelectedCourses", "Course " + k));
+                site.PostBack(P + "btnSave", P + "ddlPriority", "High", P + "rdpRequestDate$dateInput", "2026-12-13", P + "ddlWorkflow", k, P + "txtDescription", "Reco " + k);
+                Assert.Equal("Record is saved successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                site.PostBack(P + "btnSubmit");
+                Assert.Equal("Recommendation is submitted.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+
+                // The approver finds it on the tracking screen and opens it from its row.
+                site.Get("tnd/RecommendationTracking.aspx?ClickTag=0&M=3&S=2&sys=" + token);
+                site.PostBack(P + "btnSearch", P + "ddlRcomEmp", k);
+                string row = Regex.Match(site.Html, "name=\"([^\"]+)\\$lnkEditRcom\"[^>]*/></td><td>\\d+</td><td>Reco " + k + "<").Groups[1].Value;
+                Assert.NotEqual("", row);
+                site.PostBack("", row + "$lnkEditRcom.x", "1", row + "$lnkEditRcom.y", "1", P + "ddlRcomEmp", k);
+                string action = PopUp(site, "ActionOnRecommendation.aspx");
+                Assert.Contains("WFId=" + k, action);
+                site.Get("tnd/" + action);
+                Assert.Equal(k, Option(site, "lstCourses", "Course " + k));
+                site.PostBack("", "btnSubmitRequest", "Submit", "ddlAction", Option(site, "ddlAction", "Recommend"), "txtComment", "Go");
+                Assert.Equal("Record Saved Successfully", site.Text("lblMessage"));
+                Assert.Equal("Recommend", Scalar("SELECT RCOM_LAST_ACTION FROM TND_RECOMMENDATION WHERE WF_ID = '" + k + "'"));
+
+                // Enrolment lists the recommended employee for the calendar and saves the enrolment.
+                site.Get("tnd/Enrollment.aspx?M=3&S=3&sys=" + token);
+                site.PostBack(P + "ddlCourse", P + "ddlCourse", k);
+                site.PostBack(P + "ddlCourseCalender", P + "ddlCourse", k, P + "ddlCourseCalender", k);
+                site.PostBack(P + "btnGenerate", P + "ddlCourse", k, P + "ddlCourseCalender", k);
+                Assert.Contains("<td>" + k + "</td><td>Trainee</td><td>Person</td>", site.Html);
+                site.PostBack(P + "btnSave", P + "ddlCourse", k, P + "ddlCourseCalender", k);
+                Assert.Equal("Record Saved Successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM TND_ENROLLMENT WHERE TCC_ID = '" + k + "' AND EMP_ID = '" + k + "'")));
+
+                // The training plan of the course lists the enrolled employee.
+                site.Get("tnd/ParameterForm_TrainingPlan.aspx?M=3&S=5&sys=" + token);
+                site.PostBack("", P + "btnView", "View", P + "rdc_Course", k);
+                // The form names the folder "home"; the viewer stands in Home (the folder's case is the navigation issue's).
+                site.Get(Regex.Replace(PopUp(site, "ViewReport.aspx"), "^home/", "Home/"));
+                Assert.Matches("<td>Course " + k + "</td><td>Run " + k + "</td><td>Institute " + k + "</td><td>Trainee Person \\( " + k + " \\) </td>", site.Html);
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM TND_ENROLLMENT WHERE TCC_ID = '" + k + "'");
+                Site.Exec("DELETE FROM ADMIN_MAILQUEUE WHERE MQ_RECIPIENT = '" + k + "@example.com'");
+                foreach (string t in new[] { "TND_RECOMMENDATION_HISTORY", "TND_RECOMMENDATION_DETAIL" }) Site.Exec("DELETE FROM " + t + rcom);
+                foreach (string t in new[] { "SETUP_WF_STAGEACTIONSEMP", "SETUP_WF_STAGEACTIONS", "SETUP_WF_STAGES" }) Site.Exec("DELETE FROM " + t + " WHERE WSG_ID = '" + k + "'");
+                foreach (string t in new[] { "TND_RECOMMENDATION:WF", "SETUP_WF:WF", "TND_COURSECALENDER:TCC", "SETUP_COURSE:CRS", "SETUP_TRAININGRESOURCE:TR", "SETUP_INSTITUTE:IST", "SETUP_EMPLOYEEPLACEMENT:EMP", "SETUP_EMPLOYEE:EMP", "SETUP_DEPARTMENT:DPT" })
+                    Site.Exec("DELETE FROM " + t.Split(':')[0] + " WHERE " + t.Split(':')[1] + "_ID = '" + k + "'");
+            }
+        }
+    }
+}
