@@ -10,15 +10,15 @@
 <input type="hidden" id="HCLPID" runat="server" />
 <input type="hidden" id="HCLYID" runat="server" />
 <img id="imgsearch" runat="server" />
-<asp:LinkButton ID="SearchEmployee" runat="server" Text="SearchEmployee" OnClick="SearchEmployee_Click" />
+<asp:LinkButton ID="SearchEmployee" runat="server" Text="Search" OnClick="SearchEmployee_Click" />
 <table id="tbCri" runat="server"><tr><td></td></tr></table>
-<asp:TextBox ID="EMP_CODE" runat="server" />
-<asp:TextBox ID="EMP_FIRSTNAME" runat="server" />
-<asp:TextBox ID="EMP_LASTNAME" runat="server" />
-<telerik:RadComboBox ID="ddlLeaveGroup" runat="server"></telerik:RadComboBox>
-<telerik:RadComboBox ID="ddlAccessGroup" runat="server"></telerik:RadComboBox>
-<telerik:RadComboBox ID="ddlYear" runat="server"></telerik:RadComboBox>
-<telerik:RadComboBox ID="ddlSpeciField" runat="server" OnSelectedIndexChanged="ddlSpeciField_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
+Code <asp:TextBox ID="EMP_CODE" runat="server" />
+First Name <asp:TextBox ID="EMP_FIRSTNAME" runat="server" />
+Last Name <asp:TextBox ID="EMP_LASTNAME" runat="server" />
+Leave Group <telerik:RadComboBox ID="ddlLeaveGroup" runat="server"></telerik:RadComboBox>
+Access Group <telerik:RadComboBox ID="ddlAccessGroup" runat="server"></telerik:RadComboBox>
+Year <telerik:RadComboBox ID="ddlYear" runat="server"></telerik:RadComboBox>
+Specific Field <telerik:RadComboBox ID="ddlSpeciField" runat="server" OnSelectedIndexChanged="ddlSpeciField_SelectedIndexChanged" AutoPostBack="true"><Items><telerik:RadComboBoxItem runat="server" Text="Please Select" Value="0" /><telerik:RadComboBoxItem runat="server" Text="Location" Value="1" /><telerik:RadComboBoxItem runat="server" Text="Department" Value="2" /><telerik:RadComboBoxItem runat="server" Text="Section" Value="3" /><telerik:RadComboBoxItem runat="server" Text="Designation" Value="4" /><telerik:RadComboBoxItem runat="server" Text="Grade" Value="5" /><telerik:RadComboBoxItem runat="server" Text="Employee Type" Value="6" /><telerik:RadComboBoxItem runat="server" Text="Shift" Value="7" /></Items></telerik:RadComboBox>
 <asp:Label ID="lblActualDataDdl" runat="server" />
 <telerik:RadComboBox ID="ddlActualData" runat="server"></telerik:RadComboBox>
 <a id="hide" runat="server">hide</a>

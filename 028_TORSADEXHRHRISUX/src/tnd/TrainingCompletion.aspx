@@ -11,22 +11,22 @@
 <input type="hidden" id="HCLYID" runat="server" />
 <input type="hidden" id="HtotalUtilized" runat="server" />
 <img id="imgedit" runat="server" />
-<asp:LinkButton ID="btnUpdateEnrollment" runat="server" Text="btnUpdateEnrollment" OnClick="btnUpdateEnrollment_Click" />
-<telerik:RadComboBox ID="ddlCourse" runat="server" OnSelectedIndexChanged="ddlcourse_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
-<telerik:RadComboBox ID="ddlCourseCalender" runat="server" OnSelectedIndexChanged="ddlCourseCalender_SelectedIndexChanged" AutoPostBack="true" OnItemDataBound="ddlCourseCalender_ItemDataBound"></telerik:RadComboBox>
-<asp:Label ID="Label1" runat="server" />
+<asp:LinkButton ID="btnUpdateEnrollment" runat="server" Text="Update Enrollment" OnClick="btnUpdateEnrollment_Click" />
+Course <telerik:RadComboBox ID="ddlCourse" runat="server" OnSelectedIndexChanged="ddlcourse_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
+Course Calendar <telerik:RadComboBox ID="ddlCourseCalender" runat="server" OnSelectedIndexChanged="ddlCourseCalender_SelectedIndexChanged" AutoPostBack="true" OnItemDataBound="ddlCourseCalender_ItemDataBound"></telerik:RadComboBox>
+<asp:Label ID="Label1" runat="server" Text="Min Seats" />
 <asp:TextBox ID="txtMinSeat" runat="server" />
-<asp:Label ID="Label2" runat="server" />
+<asp:Label ID="Label2" runat="server" Text="Max Seats" />
 <asp:TextBox ID="txtMaxSeat" runat="server" />
-<asp:Label ID="Label11" runat="server" />
+<asp:Label ID="Label11" runat="server" Text="Registered" />
 <asp:TextBox ID="txtRegistered" runat="server" />
-<asp:Label ID="Label3" runat="server" />
+<asp:Label ID="Label3" runat="server" Text="From Date" />
 <asp:TextBox ID="txtFromDate" runat="server" />
-<asp:Label ID="Label4" runat="server" />
+<asp:Label ID="Label4" runat="server" Text="To Date" />
 <asp:TextBox ID="txtToDate" runat="server" />
-<asp:Label ID="Label5" runat="server" />
+<asp:Label ID="Label5" runat="server" Text="Institute" />
 <asp:TextBox ID="txtInstitute" runat="server" />
-<asp:Label ID="Label6" runat="server" />
+<asp:Label ID="Label6" runat="server" Text="Venue" />
 <asp:TextBox ID="txtVenue" runat="server" />
 <asp:UpdatePanel ID="Uppopup" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <telerik:RadGrid ID="RadGrid1" runat="server" OnItemCommand="RadGrid1_ItemCommand" OnNeedDataSource="RadGrid1_NeedDataSource"><MasterTableView><Columns><telerik:GridBoundColumn UniqueName="ExpandColumn" Display="false" /><telerik:GridBoundColumn UniqueName="RowIndicator" Display="false" /><telerik:GridBoundColumn UniqueName="ENR_ID" DataField="ENR_ID" Display="false" /><telerik:GridBoundColumn UniqueName="TCC_ID" DataField="TCC_ID" Display="false" /><telerik:GridBoundColumn UniqueName="EMP_ID" DataField="EMP_ID" Display="false" /><telerik:GridBoundColumn UniqueName="ENR_NO" DataField="ENR_NO" HeaderText="Enrollment No" /><telerik:GridBoundColumn UniqueName="EMP_CODE" DataField="EMP_CODE" HeaderText="Code" /><telerik:GridBoundColumn UniqueName="EMP_FIRSTNAME" DataField="EMP_FIRSTNAME" HeaderText="Employee" /><telerik:GridBoundColumn UniqueName="DPT_TITLE" DataField="DPT_TITLE" HeaderText="Department" /><telerik:GridTemplateColumn UniqueName="Absent" HeaderText="Absent"><ItemTemplate><asp:CheckBox ID="chkStatus" runat="server" Checked='<%# Convert.ToString(Eval("ENR_ISPRESENT")) == "0" %>' /></ItemTemplate></telerik:GridTemplateColumn><telerik:GridTemplateColumn UniqueName="Reason" HeaderText="Reason"><ItemTemplate><telerik:RadTextBox ID="txtReason" runat="server" Text='<%# Eval("ENR_ABSENT_REASON") %>' /></ItemTemplate></telerik:GridTemplateColumn><telerik:GridBoundColumn UniqueName="TotalCost" DataField="TotalCost" HeaderText="Total Cost" /><telerik:GridButtonColumn UniqueName="AddCost" CommandName="AddCost" Text="Add Cost" /></Columns></MasterTableView></telerik:RadGrid>
