@@ -1,0 +1,60 @@
+using System;
+using System.Data;
+using System.Text.RegularExpressions;
+using Microsoft.Practices.EnterpriseLibrary.Data;
+using Xunit;
+
+namespace TORSADEX.HR.HRIS.UX.Tests
+{
+    // Reimbursement (issue 35): the set-up walked as a user does it, through the served site.
+    public class ReimbursementScreenTests
+    {
+        const string P = "ctl00$ContentPlaceHolder1$";
+
+        static object Scalar(string sql) { return DatabaseFactory.CreateDatabase().ExecuteScalar(CommandType.Text, sql); }
+
+        static Site Open(string path)
+        {
+            Site site = Site.SignedIn();
+            site.Get("Pers/DashBoardPersonal.aspx?M=5&S=0");
+            string token = Regex.Match(site.Html, "sys=([0-9a-f]{32})").Groups[1].Value;
+            site.Get(path + "&sys=" + token);
+            return site;
+        }
+
+        static string Option(Site site, string name, string text)
+        {
+            string list = Regex.Match(site.Html, "<select name=\"" + Regex.Escape(name) + "\".*?</select>", RegexOptions.Singleline).Value;
+            return Regex.Match(list, "<option[^>]*value=\"([^\"]*)\"[^>]*>\\s*" + Regex.Escape(text) + "\\s*</option>").Groups[1].Value;
+        }
+
+        // A type made on the type screen, then a group of it with a fixed yearly entitlement, paid through the payment
+        // head its list offers (payroll's heads, which no screen here fills): the group is stored with its limit.
+        [Fact]
+        public void Group_OfANewType_StoredWithPaymentAndFixedEntitlement()
+        {
+            string code = "U35R" + DateTime.Now.Ticks % 1000000;
+            try
+            {
+                Site site = Open("Reim/ReimType.aspx?M=9&S=0");
+                site.PostBack(P + "RadTabStrip1", "__EVENTARGUMENT", "1");
+                site.PostBack(P + "SaveChanges", P + "RTYP_CODE", code, P + "RTYP_TITLE", "Medical " + code);
+                Assert.Equal("Record saved Successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+
+                site.Get(site.Url.PathAndQuery.Replace("ReimType.aspx", "Groups.aspx"));
+                site.PostBack(P + "RadTabStrip1", "__EVENTARGUMENT", "1");
+                string type = Option(site, P + "REIMGROUPTYPE", "(" + code + ") Medical " + code), payment = Option(site, P + "ddl_Payment", "(REIM) Reimbursement");
+                Assert.NotEqual("", payment);
+                site.PostBack(P + "SaveChanges", P + "RTYP_CODE", code, P + "REIMGROUPTYPE", type, P + "RTYP_TITLE", "Staff " + code, P + "ddl_Payment", payment,
+                    P + "chk_Entitlement", "on", P + "Entitle", "rdb_FixedAmount", P + "txtBalance", "1200");
+                Assert.Equal("Record saved Successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Equal("2:1200.00", Scalar("SELECT CONCAT(RGP_ENTITLE_YEALY_MONTH_TAG, ':', RGP_ENTITLE_FIXED_AMOUNT) FROM REIM_SETUP_GROUP_HR WHERE RGP_CODE = '" + code + "' AND RTYP_ID = '" + type + "' AND PAY_ID = '" + payment + "'"));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM REIM_SETUP_GROUP_HR WHERE RGP_CODE = '" + code + "'");
+                Site.Exec("DELETE FROM REIM_SETUP_TYPE_HR WHERE RTYP_CODE = '" + code + "'");
+            }
+        }
+    }
+}
