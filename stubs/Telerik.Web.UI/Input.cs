@@ -108,6 +108,14 @@ namespace Telerik.Web.UI
             Controls.Add(dateInput);
         }
 
+        // A page that disables typing in the date (DateInput.Enabled = false) leaves the date to the calendar pop-up,
+        // which this stand-in has not: its text box stands for the pop-up and stays enabled while the picker is.
+        protected override void OnPreRender(EventArgs e)
+        {
+            base.OnPreRender(e);
+            if (IsEnabled && popupButton.Enabled) dateInput.Enabled = true;
+        }
+
         protected override void OnInit(EventArgs e)
         {
             base.OnInit(e);

@@ -56,5 +56,39 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Site.Exec("DELETE FROM REIM_SETUP_TYPE_HR WHERE RTYP_CODE = '" + code + "'");
             }
         }
+
+        // An employee's reimbursement eligibility, added on the page the profile's Reimbursement button opens: the type
+        // and group chosen and the dates picked open the employee's balance for the reimbursement year, the group's
+        // fixed yearly entitlement with its monthly limit, and the row is listed.
+        [Fact]
+        public void Eligibility_AddedFromProfile_OpensBalanceWithinGroupLimit()
+        {
+            string k = "U35E" + DateTime.Now.Ticks % 1000000;
+            Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('" + k + "', '" + k + "', 'Claire', 'Claimant', '1')");
+            // RPT_VU_EMPLOYEE stands for the payroll's employee view, which nothing here fills.
+            Site.Exec("INSERT INTO RPT_VU_EMPLOYEE (EMP_ID, EMP_CODE) VALUES ('" + k + "', '" + k + "')");
+            Site.Exec("INSERT INTO REIM_SETUP_TYPE_HR (RTYP_ID, RTYP_CODE, RTYP_TITLE) VALUES ('" + k + "', '" + k + "', 'Optical " + k + "')");
+            Site.Exec("INSERT INTO REIM_SETUP_GROUP_HR (RGP_ID, RTYP_ID, RGP_CODE, RGP_DESC, PAY_ID, RGP_ENTITLE_YEALY_MONTH_TAG, RGP_ENTITLE_FIXED_AMOUNT) VALUES ('" + k + "', '" + k + "', '" + k + "', 'Glasses " + k + "', '1', '2', 1200)");
+            try
+            {
+                Site site = Open("Reim/ApplyReim.aspx?ViewTag=1&EmpId=" + k + "&EmpCode=" + k);
+                string add = Regex.Match(site.Html, "name=\"([^\"]+\\$)ddlAddType\"").Groups[1].Value;
+                Assert.Matches("<input type=\"text\" name=\"" + Regex.Escape(add) + "rdp_AddStartDate\\$dateInput\" id=\"[^\"]*\" />", site.Html);
+                site.PostBack(add + "lnkAddNew", add + "ddlAddType", Option(site, add + "ddlAddType", "(" + k + ") Optical " + k), add + "ddlAddGroup", Option(site, add + "ddlAddGroup", "(" + k + ") Glasses " + k),
+                    add + "rdp_AddStartDate$dateInput", "2026-12-01", add + "rdp_AddEndDate$dateInput", "2026-12-31");
+                Assert.Equal("Record Saved Successfully", site.Text("lblMessage"));
+                Assert.Equal("2:1200.00:100.00", Scalar("SELECT CONCAT(CLY_ID, ':', OP_BALANCE, ':', OP_MONTHLY_LIMIT) FROM REIM_OPENING_HR WHERE EMP_ID = '" + k + "' AND RGP_ID = '" + k + "'"));
+                Assert.Contains(">Glasses " + k + "</span>", site.Html);
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM REIM_OPENING_HR WHERE EMP_ID = '" + k + "'");
+                Site.Exec("DELETE FROM SETUP_EMP_REIMBURSEMENT WHERE EMP_ID = '" + k + "'");
+                Site.Exec("DELETE FROM EMPBASIC_REIMB_ELIGIBILITY WHERE ERE_sEmployee = '" + k + "'");
+                Site.Exec("DELETE FROM REIM_OPENING WHERE RO_Semployee = '" + k + "'");
+                foreach (string t in new[] { "REIM_SETUP_GROUP_HR:RGP", "REIM_SETUP_TYPE_HR:RTYP", "RPT_VU_EMPLOYEE:EMP", "SETUP_EMPLOYEE:EMP" })
+                    Site.Exec("DELETE FROM " + t.Split(':')[0] + " WHERE " + t.Split(':')[1] + "_ID = '" + k + "'");
+            }
+        }
     }
 }
