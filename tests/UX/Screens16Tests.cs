@@ -367,10 +367,10 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             try
             {
                 Site site = Open("tnd/Courses.aspx?M=3&S=0");
-                string[] course = { P + "txt_Title", "Course " + id, P + "rdo_TypeA", "rdo_TypeA", P + "chk_Active", "on" };
+                string[] course = { P + "txt_Title", "Course " + id, P + "CourseType", "rdo_TypeA", P + "chk_Active", "on" };
                 site.PostBack(P + "SaveChanges", course);
                 Assert.Equal("Course Type cannot be empty", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
-                site.PostBack(P + "SaveChanges", P + "txt_Title", "Course " + id, P + "rdo_TypeA", "rdo_TypeA", P + "chk_Active", "on",
+                site.PostBack(P + "SaveChanges", P + "txt_Title", "Course " + id, P + "CourseType", "rdo_TypeA", P + "chk_Active", "on",
                     P + "RDC_CourseType", id, P + "RDC_CourseLevel", id, P + "RDC_CourseCategory", id);
                 Assert.Equal("Record Saved Successfully", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
                 Assert.Equal(id, Scalar("SELECT CST_ID FROM SETUP_COURSE WHERE CRS_TITLE = 'Course " + id + "'"));

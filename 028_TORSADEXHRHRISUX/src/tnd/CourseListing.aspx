@@ -1,20 +1,20 @@
 <%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.CourseListing" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
 <img id="imgedit" runat="server" />
-<asp:LinkButton ID="NewRequest" runat="server" Text="NewRequest" OnClick="NewCourse_Click" />
+<asp:LinkButton ID="NewRequest" runat="server" Text="New Course" OnClick="NewCourse_Click" />
 <img id="imgdelete" runat="server" />
-<asp:LinkButton ID="btnSearch" runat="server" Text="btnSearch" OnClick="Search_Click" />
+<asp:LinkButton ID="btnSearch" runat="server" Text="Search" OnClick="Search_Click" />
 <input type="hidden" id="Hhide" runat="server" />
-<asp:RadioButton ID="rdo_TypeA" runat="server" Text="rdo_TypeA" />
-<asp:RadioButton ID="rdo_TypeM" runat="server" Text="rdo_TypeM" />
-<asp:RadioButton ID="rdo_TypeN" runat="server" Text="rdo_TypeN" />
-<asp:Label ID="lblCourseType" runat="server" />
+<asp:RadioButton ID="rdo_TypeA" runat="server" GroupName="CourseType" Text="Type A" />
+<asp:RadioButton ID="rdo_TypeM" runat="server" GroupName="CourseType" Text="Type M" />
+<asp:RadioButton ID="rdo_TypeN" runat="server" GroupName="CourseType" Text="Type N" />
+<asp:Label ID="lblCourseType" runat="server" Text="Course Type" />
 <telerik:RadComboBox ID="ddlCourseType" runat="server"></telerik:RadComboBox>
-<asp:Label ID="lblCourseCategory" runat="server" />
+<asp:Label ID="lblCourseCategory" runat="server" Text="Course Category" />
 <telerik:RadComboBox ID="ddlCourseCategory" runat="server"></telerik:RadComboBox>
-<asp:Label ID="lblCourseLevel" runat="server" />
+<asp:Label ID="lblCourseLevel" runat="server" Text="Course Level" />
 <telerik:RadComboBox ID="ddlCourseLevel" runat="server"></telerik:RadComboBox>
-<asp:Label ID="Label1" runat="server" />
+<asp:Label ID="Label1" runat="server" Text="Title" />
 <telerik:RadTextBox ID="txtCourseTitle" runat="server"></telerik:RadTextBox>
 <a id="hide" runat="server">hide</a>
 <img id="Img1" runat="server" />

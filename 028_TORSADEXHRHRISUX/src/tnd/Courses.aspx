@@ -4,28 +4,28 @@
 <asp:UpdatePanel ID="UpdatePanel3" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:LinkButton ID="SaveChanges" runat="server" Text="SaveChanges" OnClick="SaveChanges_Click" />
 <div id="imgdelete1" runat="server"><img id="imgdelete" runat="server" /></div>
-<asp:LinkButton ID="btn_Delete" runat="server" Text="btn_Delete" />
+<asp:LinkButton ID="btn_Delete" runat="server" Text="Delete" />
 <li id="LiBack" runat="server"></li>
-<asp:LinkButton ID="btnBack1" runat="server" Text="btnBack1" />
-<asp:Label ID="lbl_Code" runat="server" />
+<asp:LinkButton ID="btnBack1" runat="server" Text="Back" />
+<asp:Label ID="lbl_Code" runat="server" Text="Code" />
 <asp:Label ID="CourseIDlbl" runat="server" />
 <asp:TextBox ID="txt_Code" runat="server" />
-<asp:RadioButton ID="rdo_TypeA" runat="server" Text="rdo_TypeA" />
-<asp:RadioButton ID="rdo_TypeM" runat="server" Text="rdo_TypeM" />
-<asp:RadioButton ID="rdo_TypeN" runat="server" Text="rdo_TypeN" />
-<asp:CheckBox ID="chk_Active" runat="server" Text="chk_Active" />
-<asp:Label ID="lbl_Title" runat="server" />
+<asp:RadioButton ID="rdo_TypeA" runat="server" GroupName="CourseType" Text="Type A" />
+<asp:RadioButton ID="rdo_TypeM" runat="server" GroupName="CourseType" Text="Type M" />
+<asp:RadioButton ID="rdo_TypeN" runat="server" GroupName="CourseType" Text="Type N" />
+<asp:CheckBox ID="chk_Active" runat="server" Text="Active" />
+<asp:Label ID="lbl_Title" runat="server" Text="Title" />
 <asp:TextBox ID="txt_Title" runat="server" />
-<asp:Label ID="Lbl_Description" runat="server" />
+<asp:Label ID="Lbl_Description" runat="server" Text="Description" />
 <asp:TextBox ID="Txt_CourseDescription" runat="server" />
-<asp:Label ID="lbl_CourseType" runat="server" />
+<asp:Label ID="lbl_CourseType" runat="server" Text="Course Type" />
 <telerik:RadComboBox ID="RDC_CourseType" runat="server"></telerik:RadComboBox>
-<asp:Label ID="Lbl_Fre" runat="server" />
+<asp:Label ID="Lbl_Fre" runat="server" Text="Frequency" />
 <telerik:RadComboBox ID="Rdc_Frequency" runat="server"></telerik:RadComboBox>
-<asp:CheckBox ID="Chk_ReCourse" runat="server" Text="Chk_ReCourse" />
-<asp:Label ID="lbl_CourseLevel" runat="server" />
+<asp:CheckBox ID="Chk_ReCourse" runat="server" Text="Recurring Course" />
+<asp:Label ID="lbl_CourseLevel" runat="server" Text="Course Level" />
 <telerik:RadComboBox ID="RDC_CourseLevel" runat="server"></telerik:RadComboBox>
-<asp:Label ID="lbl_CourseCategory" runat="server" />
+<asp:Label ID="lbl_CourseCategory" runat="server" Text="Course Category" />
 <asp:Label ID="Label1" runat="server" />
 <telerik:RadComboBox ID="RDC_CourseCategory" runat="server"></telerik:RadComboBox>
 <div id="dvQualification" runat="server"></div>
