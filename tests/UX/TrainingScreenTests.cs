@@ -113,5 +113,49 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                     Site.Exec("DELETE FROM " + t.Split(':')[0] + " WHERE " + t.Split(':')[1] + "_ID = '" + k + "'");
             }
         }
+
+        // HR's feedback on a trainee: the course chosen lists its calendars, the calendar its enrolled employees; the
+        // employee chosen brings the questions of the calendar's HR form, and the rating given is saved with the comment.
+        [Fact]
+        public void HRFeedBack_CourseCalendarEmployeeChosen_RatingSaved()
+        {
+            string k = "U35F" + DateTime.Now.Ticks % 100000000;
+            int rating = new Random().Next(900000, 999999);
+            string[] fixtures = {
+                "INSERT INTO SETUP_EVALUATIONSECTION (SEV_ID, SEV_CODE, SEV_TITLE) VALUES ('{0}', '{0}', 'Section {0}')",
+                "INSERT INTO RECT_ASSESMENTFORM (ASF_ID, ASF_TITLE, ASF_STATUS) VALUES ('{0}', 'Form {0}', 1)",
+                "INSERT INTO SYS_SETUP_RATING (RAT_ID, RAT_TITLE) VALUES ('{1}', 'Good {0}')",
+                "INSERT INTO RECT_ASF_QUESTIONS (ASF_ID, ASF_SEQ_NO, ASF_SECTION, ASF_QUESTION, ASF_RATINGUPTO, ASF_REQRATING) VALUES ('{0}', 1, '{0}', 'Applied it?', 5, {1})",
+                "INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('{0}', '{0}', 'Rated', 'Trainee', '1')",
+                "INSERT INTO SETUP_COURSE (CRS_ID, CRS_CODE, CRS_TITLE, CRS_ACTIVE) VALUES ('{0}', '{0}', 'Course {0}', 1)",
+                "INSERT INTO SETUP_INSTITUTE (IST_ID, IST_CODE, IST_NAME) VALUES ('{0}', '{0}', 'Inst {0}')",
+                "INSERT INTO TND_COURSECALENDER (TCC_ID, CRS_ID, TCC_SEQ_NO, IST_ID, TCC_DESCRIPTION, TCC_FROMDATE, TCC_TODATE, TCC_ACTIVE_BEFORE_DATE, TCC_MAX_SEATS, TCC_MIN_SEATS, ASF_ID_HR) VALUES ('{0}', '{0}', 1, '{0}', 'Run {0}', '2026-12-01', '2026-12-02', '2099-01-01', 10, 1, '{0}')",
+                "INSERT INTO TND_ENROLLMENT (ENR_ID, TCC_ID, EMP_ID, ENR_NO, ENR_ISPRESENT) VALUES ('{0}', '{0}', '{0}', 'ENR{0}', 1)" };
+            try
+            {
+                foreach (string f in fixtures) Site.Exec(string.Format(f, k, rating));
+                Site site = Site.SignedIn();
+                site.Get("tnd/HRFeedBack.aspx?M=3&S=4&sys=" + Token(site));
+                site.PostBack(P + "ddlCourse", P + "ddlCourse", Option(site, P + "ddlCourse", "(" + k + ") Course " + k));
+                string calendar = Option(site, P + "ddlCourseCalender", "Run " + k);
+                Assert.Equal(k, calendar);
+                site.PostBack(P + "ddlCourseCalender", P + "ddlCourse", k, P + "ddlCourseCalender", calendar);
+                site.PostBack(P + "ddlEmployee", P + "ddlCourse", k, P + "ddlCourseCalender", calendar, P + "ddlEmployee", k);
+                string ratingList = Regex.Match(site.Html, "name=\"([^\"]*rptTFBDetail[^\"]*dll_AssessRating)\"").Groups[1].Value;
+                Assert.NotEqual("", ratingList);
+                Assert.Contains("Applied it?", site.Html);
+                site.PostBack(P + "SaveTrainingFeedBack", P + "ddlCourse", k, P + "ddlCourseCalender", calendar, P + "ddlEmployee", k, ratingList, rating.ToString(), P + "txtOtherComments", "Applies it");
+                Assert.Equal("Record Saved Successfully", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Equal(rating.ToString(), Convert.ToString(Scalar("SELECT D.TFB_RATING FROM TND_TRAINING_FEEDBACK F JOIN TND_TRAINING_FEEDBACK_DETAIL D ON D.TFB_ID = F.TFB_ID WHERE F.TCC_ID = '" + k + "' AND F.EMP_ID = '" + k + "' AND F.TFB_COMMENT = 'Applies it'")));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM TND_TRAINING_FEEDBACK_DETAIL WHERE TCC_ID = '" + k + "'");
+                Site.Exec("DELETE FROM TND_TRAINING_FEEDBACK WHERE TCC_ID = '" + k + "'");
+                Site.Exec("DELETE FROM SYS_SETUP_RATING WHERE RAT_ID = '" + rating + "'");
+                foreach (string t in new[] { "TND_ENROLLMENT:ENR", "TND_COURSECALENDER:TCC", "SETUP_INSTITUTE:IST", "SETUP_COURSE:CRS", "SETUP_EMPLOYEE:EMP", "RECT_ASF_QUESTIONS:ASF", "RECT_ASSESMENTFORM:ASF", "SETUP_EVALUATIONSECTION:SEV" })
+                    Site.Exec("DELETE FROM " + t.Split(':')[0] + " WHERE " + t.Split(':')[1] + "_ID = '" + k + "'");
+            }
+        }
     }
 }

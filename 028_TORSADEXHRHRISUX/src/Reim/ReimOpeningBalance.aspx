@@ -2,13 +2,13 @@
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
 <telerik:RadAjaxManager ID="RadAjaxManager1" runat="server"></telerik:RadAjaxManager>
 <img id="img2" runat="server" />
-<asp:LinkButton ID="NewReimOpeningBal" runat="server" OnClick="NewReimOpeningBal_click" Text="NewReimOpeningBal" />
+<asp:LinkButton ID="NewReimOpeningBal" runat="server" OnClick="NewReimOpeningBal_click" Text="New" />
 <img id="imgedit" runat="server" />
-<asp:LinkButton ID="btnSearch" runat="server" OnClick="SearchAttendance_Click" Text="btnSearch" />
+<asp:LinkButton ID="btnSearch" runat="server" OnClick="SearchAttendance_Click" Text="Search" />
 <div id="divbackbutton" runat="server"></div>
-<asp:RadioButton ID="rbBoth" runat="server" Text="rbBoth" />
-<asp:RadioButton ID="rbOwn" runat="server" Text="rbOwn" />
-<asp:RadioButton ID="rbTeam" runat="server" Text="rbTeam" />
+<asp:RadioButton ID="rbBoth" runat="server" GroupName="Whose" Text="Both" />
+<asp:RadioButton ID="rbOwn" runat="server" GroupName="Whose" Text="Own" />
+<asp:RadioButton ID="rbTeam" runat="server" GroupName="Whose" Text="Team" />
 <asp:Image ID="imgerror" runat="server" />
 <asp:Image ID="imgsuccess" runat="server" />
 <asp:Label ID="lblMessage" runat="server" />
@@ -18,15 +18,15 @@
 <input type="hidden" id="HScreenName" runat="server" />
 <div id="divAllCri" runat="server"></div>
 <table id="tbCri" runat="server"><tr><td></td></tr></table>
-<asp:Label ID="Label19" runat="server" />
-<asp:RadioButton ID="rbFuncTeam" runat="server" Text="rbFuncTeam" OnCheckedChanged="rbFuncTeam_CheckedChanged" AutoPostBack="true" />
-<asp:RadioButton ID="rbAdminTeam" runat="server" Text="rbAdminTeam" OnCheckedChanged="rbAdminTeam_CheckedChanged" AutoPostBack="true" />
-<asp:RadioButton ID="rbAllEmployee" runat="server" Text="rbAllEmployee" OnCheckedChanged="rbAllEmployee_CheckedChanged" AutoPostBack="true" />
-<asp:Label ID="Label2" runat="server" />
+<asp:Label ID="Label19" runat="server" Text="Employees of" />
+<asp:RadioButton ID="rbFuncTeam" runat="server" GroupName="Team" Text="Functional Team" OnCheckedChanged="rbFuncTeam_CheckedChanged" AutoPostBack="true" />
+<asp:RadioButton ID="rbAdminTeam" runat="server" GroupName="Team" Text="Admin Team" OnCheckedChanged="rbAdminTeam_CheckedChanged" AutoPostBack="true" />
+<asp:RadioButton ID="rbAllEmployee" runat="server" GroupName="Team" Text="All Employees" OnCheckedChanged="rbAllEmployee_CheckedChanged" AutoPostBack="true" />
+<asp:Label ID="Label2" runat="server" Text="Employee" />
 <asp:ListBox ID="lsbEmployee" runat="server" />
-<asp:Label ID="Label1" runat="server" />
+<asp:Label ID="Label1" runat="server" Text="Reimbursement Type" />
 <telerik:RadComboBox ID="ddlReimType" runat="server" OnSelectedIndexChanged="ddlReimType_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
-<asp:Label ID="Label3" runat="server" />
+<asp:Label ID="Label3" runat="server" Text="Group" />
 <telerik:RadComboBox ID="ddlGroup" runat="server"></telerik:RadComboBox>
 <a id="hide" runat="server">hide</a>
 <img id="Img3" runat="server" />

@@ -11,19 +11,19 @@
 <input type="hidden" id="HTFBID" runat="server" />
 <input type="hidden" id="hIst_Id" runat="server" />
 <img id="imgedit" runat="server" />
-<asp:LinkButton ID="SaveTrainingFeedBack" runat="server" Text="SaveTrainingFeedBack" OnClick="SaveTrainingFeedBack_Click" />
-<asp:Label ID="Label2" runat="server" />
+<asp:LinkButton ID="SaveTrainingFeedBack" runat="server" Text="Save" OnClick="SaveTrainingFeedBack_Click" />
+<asp:Label ID="Label2" runat="server" Text="Course" />
 <telerik:RadComboBox ID="ddlCourse" runat="server" OnSelectedIndexChanged="ddlcourse_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
-<asp:Label ID="Label3" runat="server" />
+<asp:Label ID="Label3" runat="server" Text="Course Calendar" />
 <telerik:RadComboBox ID="ddlCourseCalender" runat="server" OnSelectedIndexChanged="ddlCourseCalender_SelectedIndexChanged" AutoPostBack="true" OnItemDataBound="ddlCourseCalender_ItemDataBound"></telerik:RadComboBox>
-<asp:Label ID="lblEmp" runat="server" />
+<asp:Label ID="lblEmp" runat="server" Text="Employee" />
 <telerik:RadComboBox ID="ddlEmployee" runat="server" OnSelectedIndexChanged="ddlEmployee_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
-<asp:Label ID="lblAssess" runat="server" />
+<asp:Label ID="lblAssess" runat="server" Text="Assessment Form" />
 <asp:TextBox ID="lblAssessForm" runat="server" />
 <asp:Label ID="lbl_Rating" runat="server" />
 <asp:Label ID="lbl_TotalAveRating" runat="server" />
 <asp:Label ID="lbl_TotalObtained" runat="server" />
-<asp:Repeater ID="rptTFBDetail" runat="server" OnItemDataBound="rptTFBDetail_OnItemDataBound"><ItemTemplate><div><asp:Label ID="lbl_SeqNo" runat="server" Text='<%# Eval("ASF_SEQ_NO") %>' /> <%# Eval("ReqRating") %> <asp:DropDownList ID="dll_AssessRating" runat="server" AutoPostBack="true" OnSelectedIndexChanged="dll_AssessRating_SelectedIndexChanged" /></div></ItemTemplate></asp:Repeater>
-<asp:Label ID="lblcomment" runat="server" />
+<asp:Repeater ID="rptTFBDetail" runat="server" OnItemDataBound="rptTFBDetail_OnItemDataBound"><ItemTemplate><div><asp:Label ID="lbl_SeqNo" runat="server" Text='<%# Eval("ASF_SEQ_NO") %>' /> <%# Eval("ASF_QUESTION") %> (required: <%# Eval("ReqRating") %>) <asp:DropDownList ID="dll_AssessRating" runat="server" AutoPostBack="true" OnSelectedIndexChanged="dll_AssessRating_SelectedIndexChanged" /></div></ItemTemplate></asp:Repeater>
+<asp:Label ID="lblcomment" runat="server" Text="Other Comments" />
 <asp:TextBox ID="txtOtherComments" runat="server" />
 </asp:Content>
