@@ -4,9 +4,9 @@
 <asp:UpdatePanel ID="UpdatePanel3" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:LinkButton ID="SaveChanges" runat="server" Text="SaveChanges" OnClick="SaveChanges_Click" />
 <div id="imgdelete1" runat="server"><img id="imgdelete" runat="server" /></div>
-<asp:LinkButton ID="btn_Delete" runat="server" Text="Delete" />
+<asp:LinkButton ID="btn_Delete" runat="server" Text="Delete" OnClick="Delete_Click" />
 <li id="LiBack" runat="server"></li>
-<asp:LinkButton ID="btnBack1" runat="server" Text="Back" />
+<asp:LinkButton ID="btnBack1" runat="server" Text="Back" OnClick="btnBack_Click" />
 <asp:Label ID="lbl_Code" runat="server" Text="Code" />
 <asp:Label ID="CourseIDlbl" runat="server" />
 <asp:TextBox ID="txt_Code" runat="server" />
@@ -22,7 +22,7 @@
 <telerik:RadComboBox ID="RDC_CourseType" runat="server"></telerik:RadComboBox>
 <asp:Label ID="Lbl_Fre" runat="server" Text="Frequency" />
 <telerik:RadComboBox ID="Rdc_Frequency" runat="server"></telerik:RadComboBox>
-<asp:CheckBox ID="Chk_ReCourse" runat="server" Text="Recurring Course" />
+<asp:CheckBox ID="Chk_ReCourse" runat="server" Text="Recurring Course" OnCheckedChanged="Chk_ReCourse_CheckedChanged" AutoPostBack="true" />
 <asp:Label ID="lbl_CourseLevel" runat="server" Text="Course Level" />
 <telerik:RadComboBox ID="RDC_CourseLevel" runat="server"></telerik:RadComboBox>
 <asp:Label ID="lbl_CourseCategory" runat="server" Text="Course Category" />

@@ -13,7 +13,7 @@
 <asp:Label ID="label1" runat="server" />
 <telerik:RadComboBox ID="rdc_Course" runat="server" AutoPostBack="true" OnSelectedIndexChanged="rdc_Course_SelectedIndexChanged"></telerik:RadComboBox>
 <asp:Label ID="label2" runat="server" />
-<telerik:RadComboBox ID="rdc_CourseCalender" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="rdc_CourseCalender" runat="server" OnItemDataBound="rdc_CourseCalender_ItemDataBound"></telerik:RadComboBox>
 <asp:Label ID="label3" runat="server" />
 <telerik:RadComboBox ID="rdc_Year" runat="server" AutoPostBack="true" OnSelectedIndexChanged="rdc_Year_SelectedIndexChanged"></telerik:RadComboBox>
 <asp:Label ID="lbldate" runat="server" />

@@ -5,7 +5,7 @@
 <asp:Label ID="lblMessage" runat="server" />
 <asp:Label ID="lbl_FormName" runat="server" />
 <asp:Label ID="lblCourse" runat="server" />
-<telerik:RadComboBox ID="rdc_Course" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="rdc_Course" runat="server" OnSelectedIndexChanged="ddlCourse_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
 <asp:Label ID="lblInstitute" runat="server" />
 <telerik:RadComboBox ID="rdc_Institute" runat="server"></telerik:RadComboBox>
 <asp:Button ID="btnView" runat="server" Text="View" OnClick="openTrainingNomination" />
