@@ -65,8 +65,6 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         {
             string k = "U35E" + DateTime.Now.Ticks % 1000000;
             Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('" + k + "', '" + k + "', 'Claire', 'Claimant', '1')");
-            // RPT_VU_EMPLOYEE stands for the payroll's employee view, which nothing here fills.
-            Site.Exec("INSERT INTO RPT_VU_EMPLOYEE (EMP_ID, EMP_CODE) VALUES ('" + k + "', '" + k + "')");
             Site.Exec("INSERT INTO REIM_SETUP_TYPE_HR (RTYP_ID, RTYP_CODE, RTYP_TITLE) VALUES ('" + k + "', '" + k + "', 'Optical " + k + "')");
             Site.Exec("INSERT INTO REIM_SETUP_GROUP_HR (RGP_ID, RTYP_ID, RGP_CODE, RGP_DESC, PAY_ID, RGP_ENTITLE_YEALY_MONTH_TAG, RGP_ENTITLE_FIXED_AMOUNT) VALUES ('" + k + "', '" + k + "', '" + k + "', 'Glasses " + k + "', '1', '2', 1200)");
             try
@@ -86,7 +84,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Site.Exec("DELETE FROM SETUP_EMP_REIMBURSEMENT WHERE EMP_ID = '" + k + "'");
                 Site.Exec("DELETE FROM EMPBASIC_REIMB_ELIGIBILITY WHERE ERE_sEmployee = '" + k + "'");
                 Site.Exec("DELETE FROM REIM_OPENING WHERE RO_Semployee = '" + k + "'");
-                foreach (string t in new[] { "REIM_SETUP_GROUP_HR:RGP", "REIM_SETUP_TYPE_HR:RTYP", "RPT_VU_EMPLOYEE:EMP", "SETUP_EMPLOYEE:EMP" })
+                foreach (string t in new[] { "REIM_SETUP_GROUP_HR:RGP", "REIM_SETUP_TYPE_HR:RTYP", "SETUP_EMPLOYEE:EMP" })
                     Site.Exec("DELETE FROM " + t.Split(':')[0] + " WHERE " + t.Split(':')[1] + "_ID = '" + k + "'");
             }
         }
