@@ -27,9 +27,11 @@ namespace Telerik.Web.UI
 
     public partial class RadPageView : Panel { }
 
-    /// <summary>Shows the one page view whose index is selected.</summary>
+    /// <summary>Renders its page views, showing the one whose index is selected (the tab strip's script shows another).</summary>
     public partial class RadMultiPage : WebControl
     {
+        public RadMultiPage() : base(HtmlTextWriterTag.Div) { }
+
         public int SelectedIndex
         {
             get { object o = ViewState["SelectedIndex"]; return o == null ? 0 : (int)o; }
@@ -43,7 +45,9 @@ namespace Telerik.Web.UI
             foreach (Control child in Controls)
             {
                 RadPageView view = child as RadPageView;
-                if (view != null) view.Visible = index++ == SelectedIndex;
+                if (view == null) continue;
+                if (index++ == SelectedIndex) view.Style.Remove("display");
+                else view.Style["display"] = "none";
             }
         }
     }

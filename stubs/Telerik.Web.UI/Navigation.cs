@@ -31,15 +31,28 @@ namespace Telerik.Web.UI
 
     public delegate void RadTabStripEventHandler(object sender, RadTabStripEventArgs e);
 
-    /// <summary>A row of tabs; clicking one selects it, shows its page of the multi-page and raises TabClick.</summary>
+    /// <summary>
+    /// A row of tabs; clicking one selects it in the browser (a script marks it, shows its page of the multi-page,
+    /// keeps its index in a hidden field posted with the next post-back and calls OnClientTabSelected) and posts
+    /// back at once, raising TabClick, only when AutoPostBack is set.
+    /// </summary>
     [ParseChildren(true), PersistChildren(false)]
-    public partial class RadTabStrip : WebControl, IPostBackEventHandler
+    public partial class RadTabStrip : WebControl, IPostBackEventHandler, IPostBackDataHandler
     {
+        const string Script = @"function RadTabStrip_select(link, index, multiPage, clientTabSelected) {
+    var strip = link.parentNode, links = strip.getElementsByTagName('a'), views = multiPage ? document.getElementById(multiPage).children : [];
+    document.getElementById(strip.id + '_index').value = index;
+    for (var i = 0; i < links.length; i++) links[i].className = links[i] == link ? 'selected' : '';
+    for (var i = 0; i < views.length; i++) views[i].style.display = i == index ? '' : 'none';
+    if (clientTabSelected) window[clientTabSelected](strip, { get_tab: function () { return { get_index: function () { return index; }, get_text: function () { return link.innerHTML; } }; } });
+}";
         readonly List<RadTab> tabs = new List<RadTab>();
 
         [PersistenceMode(PersistenceMode.InnerProperty)]
         public List<RadTab> Tabs { get { return tabs; } }
         public string MultiPageID { get; set; }
+        public bool AutoPostBack { get; set; }
+        public string OnClientTabSelected { get; set; }
         public event RadTabStripEventHandler TabClick;
 
         public int SelectedIndex
@@ -58,13 +71,44 @@ namespace Telerik.Web.UI
             if (TabClick != null) TabClick(this, new RadTabStripEventArgs(SelectedTab));
         }
 
+        /// <summary>The tab selected in the browser, posted in the strip's hidden field, is the selected one (and its page view).</summary>
+        bool IPostBackDataHandler.LoadPostData(string postDataKey, NameValueCollection postCollection)
+        {
+            int index;
+            if (!int.TryParse(postCollection[postDataKey], out index) || index == SelectedIndex) return false;
+            SelectedIndex = index;
+            RadMultiPage pages = string.IsNullOrEmpty(MultiPageID) ? null : NamingContainer.FindControl(MultiPageID) as RadMultiPage;
+            if (pages != null) pages.SelectedIndex = index;
+            return false;
+        }
+
+        void IPostBackDataHandler.RaisePostDataChangedEvent() { }
+
+        protected override void OnPreRender(EventArgs e)
+        {
+            base.OnPreRender(e);
+            Page.ClientScript.RegisterClientScriptBlock(typeof(RadTabStrip), "select", Script, true);
+        }
+
         protected override void RenderContents(HtmlTextWriter writer)
         {
+            RadMultiPage pages = string.IsNullOrEmpty(MultiPageID) ? null : NamingContainer.FindControl(MultiPageID) as RadMultiPage;
+            writer.AddAttribute(HtmlTextWriterAttribute.Type, "hidden");
+            writer.AddAttribute(HtmlTextWriterAttribute.Name, UniqueID);
+            writer.AddAttribute(HtmlTextWriterAttribute.Id, ClientID + "_index");
+            writer.AddAttribute(HtmlTextWriterAttribute.Value, SelectedIndex.ToString());
+            writer.RenderBeginTag(HtmlTextWriterTag.Input);
+            writer.RenderEndTag();
             for (int i = 0; i < tabs.Count; i++)
             {
                 if (!tabs[i].Visible) continue;
-                writer.AddAttribute(HtmlTextWriterAttribute.Href, string.IsNullOrEmpty(tabs[i].NavigateUrl)
-                    ? Page.ClientScript.GetPostBackClientHyperlink(this, i.ToString()) : ResolveUrl(tabs[i].NavigateUrl));
+                if (string.IsNullOrEmpty(tabs[i].NavigateUrl))
+                {
+                    writer.AddAttribute(HtmlTextWriterAttribute.Href, "#");
+                    writer.AddAttribute(HtmlTextWriterAttribute.Onclick, "RadTabStrip_select(this, " + i + ", '" + (pages == null ? "" : pages.ClientID) + "', '"
+                        + OnClientTabSelected + "'); " + (AutoPostBack ? Page.ClientScript.GetPostBackEventReference(this, i.ToString()) + "; " : "") + "return false;");
+                }
+                else writer.AddAttribute(HtmlTextWriterAttribute.Href, ResolveUrl(tabs[i].NavigateUrl));
                 if (i == SelectedIndex) writer.AddAttribute(HtmlTextWriterAttribute.Class, "selected");
                 writer.RenderBeginTag(HtmlTextWriterTag.A);
                 writer.WriteEncodedText(tabs[i].Text ?? string.Empty);

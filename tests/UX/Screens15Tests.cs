@@ -79,7 +79,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             string token;
             Site site = SignedIn(out token);
             Open(site, path, token);
-            site.PostBack(Content + "RadTabStrip1", "__EVENTARGUMENT", "1");
+            site.ClickTab("Add New");
             site.PostBack(Content + "SaveChanges", Content + codeField, code, Content + titleField, "Title " + code, Content + (natureField ?? "x"), "Nature");
             Assert.Equal(message, site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
             Assert.Equal("Title " + code, Scalar("SELECT " + titleField + " FROM " + table + " WHERE " + codeField + " = '" + code + "'"));
@@ -93,7 +93,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             string token;
             Site site = SignedIn(out token);
             Open(site, "Pers/City.aspx?M=5&S=0", token);
-            site.PostBack(Content + "RadTabStrip1", "__EVENTARGUMENT", "1");
+            site.ClickTab("Add New");
             site.PostBack(Content + "SaveChanges", Content + "CTY_CODE", code, Content + "CTY_TITLE", "a > b");
             Assert.Equal("Invalid Characters are not allowed.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
             Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM SETUP_CITY WHERE CTY_CODE = '" + code + "'")));

@@ -52,7 +52,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             try
             {
                 Site site = Open(path);
-                site.PostBack(P + "RadTabStrip1", "__EVENTARGUMENT", "1");
+                site.ClickTab("Add New");
                 site.PostBack(P + "SaveChanges", P + prefix + "_CODE", code + "E", P + prefix + "_TITLE", " ");
                 Assert.Contains("Title cannot be empty", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
                 site.PostBack(P + "SaveChanges", P + prefix + "_CODE", code, P + prefix + "_TITLE", "Title " + code);

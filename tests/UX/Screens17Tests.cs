@@ -38,7 +38,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             try
             {
                 Site site = Open(path);
-                site.PostBack(P + "RadTabStrip1", "__EVENTARGUMENT", "1");
+                site.ClickTab("Add New");
                 site.PostBack(P + "SaveChanges", P + prefix + "_CODE", code, P + prefix + "_TITLE", "a > b");
                 Assert.Equal("Invalid Characters are not allowed.", site.Text(Message));
                 site.PostBack(P + "SaveChanges", P + prefix + "_CODE", code, P + prefix + "_TITLE", "Title " + code);
@@ -62,7 +62,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             try
             {
                 Site site = Open("Ess/ExternalPhoneDirectory.aspx?M=7&S=1");
-                site.PostBack(P + "RadTabStrip1", "__EVENTARGUMENT", "1");
+                site.ClickTab("Add New");
                 string[] fields = { P + "ETD_CONTACTNAME", name, P + "ETD_COMPANYNAME", "Acme", P + "rdbPrivate", "rdbPrivate", P + "ETD_PHONE1", "123" };
                 site.PostBack(P + "SaveChanges", fields);
                 Assert.Equal("Please Enter Valid Phone Number", site.Text(Message));
@@ -88,7 +88,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             try
             {
                 Site site = Open("Reim/Groups.aspx?M=9&S=0");
-                site.PostBack(P + "RadTabStrip1", "__EVENTARGUMENT", "1");
+                site.ClickTab("Add New");
                 string[] fields = { P + "RTYP_CODE", code, P + "RTYP_TITLE", "Group " + code, P + "ddl_Payment", code, P + "REIMGROUPTYPE", "0" };
                 site.PostBack(P + "SaveChanges", fields);
                 Assert.Equal("Please Select Type", site.Text(Message));
@@ -217,7 +217,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             try
             {
                 Site site = Open("Ess/FamilyInfo.aspx?M=7&S=0");
-                site.PostBack(P + "RadTabStrip1", "__EVENTARGUMENT", "1");
+                site.ClickTab("Add New");
                 site.PostBack(P + "SaveChanges", P + "EFI_NAME", "", P + "RLA_ID", "5", P + "GEN_ID", code);
                 Assert.Equal("Name cannot be empty", site.Text(Message));
                 site.PostBack(P + "SaveChanges", P + "EFI_NAME", "Kid " + code, P + "RLA_ID", "5", P + "GEN_ID", code);

@@ -77,7 +77,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             string token;
             Site site = SignedIn(out token);
             Open(site, path, token);
-            site.PostBack(Content + "RadTabStrip1", "__EVENTARGUMENT", "1");
+            site.ClickTab("Add New");
             site.PostBack(Content + "SaveChanges", Content + extraField, extraValue, Content + codeField, code, Content + titleField, "Title " + code);
             Assert.Equal("Title " + code, Scalar("SELECT " + titleField + " FROM " + table + " WHERE " + codeField + " = '" + code + "'"));
             Site.Exec("DELETE FROM " + table + " WHERE " + codeField + " = '" + code + "'");
@@ -90,7 +90,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             string token;
             Site site = SignedIn(out token);
             Open(site, "Pers/MaritalStatus.aspx?M=5&S=0", token);
-            site.PostBack(Content + "RadTabStrip1", "__EVENTARGUMENT", "1");
+            site.ClickTab("Add New");
             site.PostBack(Content + "SaveChanges", Content + "MAT_CODE", code, Content + "MAT_TITLE", " ");
             Assert.Equal("Title cannot be empty", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
             Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM SYS_SETUP_MARITALSTATUS WHERE MAT_CODE = '" + code + "'")));
@@ -103,7 +103,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             string token;
             Site site = SignedIn(out token);
             Open(site, "tnd/Institute.aspx?M=3&S=0", token);
-            site.PostBack(Content + "RadTabStrip1", "__EVENTARGUMENT", "1");
+            site.ClickTab("Add New");
             site.PostBack(Content + "SaveChanges", Content + "IST_CODE", code, Content + "IST_NAME", "Institute " + code, Content + "IST_EMAIL", "not-an-email");
             Assert.Equal("Please Enter Valid Email", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
             Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM SETUP_INSTITUTE WHERE IST_CODE = '" + code + "'")));

@@ -165,7 +165,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             try
             {
                 Open(site, token, "Pers/Project.aspx?M=5&S=1");
-                site.PostBack(P + "RadTabStrip1", "__EVENTARGUMENT", "1");
+                site.ClickTab("Add New");
                 site.PostBack(P + "SaveChanges", P + "PRJ_CODE", code, P + "PRJ_TITLE", "");
                 Assert.Equal("Title cannot be empty", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
                 site.PostBack(P + "SaveChanges", P + "PRJ_CODE", code, P + "PRJ_TITLE", "Project " + code);
@@ -305,7 +305,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             {
                 Site site = SignedIn(out token, k);
                 Open(site, token, "Ess/QualificationInfo.aspx?M=7&S=0");
-                site.PostBack(P + "RadTabStrip1", "__EVENTARGUMENT", "1");
+                site.ClickTab("Add New");
                 string[] form = { P + "ddlEditQualification", k, P + "ddlEditInstitute", k, P + "EQL_MAJOR", "Math", P + "txtAddQualificationPassOut", "2010", P + "txtAddQualificationResult", "" };
                 site.PostBack(P + "SaveChanges", form);
                 Assert.Contains("Please Enter Result", site.Html);
@@ -334,7 +334,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             {
                 Site site = SignedIn(out token, k);
                 Open(site, token, "Ess/SecondaryContacts.aspx?M=7&S=0");
-                site.PostBack(P + "RadTabStrip1", "__EVENTARGUMENT", "1");
+                site.ClickTab("Add New");
                 site.PostBack(P + "SaveChanges", P + "ECP_NAME", "Contact " + k, P + "ECP_ADDRESS", "Street 2", P + "ECP_PHONE", "0300123456789");
                 Assert.Equal(1, Site.Exec("UPDATE SETUP_EMP_CONTPERSON_PENDING SET ACTION_TAG = 'Submit' WHERE EMP_ID = '" + k + "' AND ECP_NAME = 'Contact " + k + "' AND ECP_PHONE = '0300123456789' AND ACTION_TAG = 'Submit'"));
                 Assert.Contains("Contact " + k, site.Html);
@@ -686,7 +686,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             try
             {
                 Open(site, token, "Pers/PlanSetup.aspx?M=5&S=1");
-                site.PostBack(P + "RadTabStrip1", "__EVENTARGUMENT", "1");
+                site.ClickTab("Add New");
                 site.PostBack(P + "SaveChanges", P + "PLAN_CODE", code, P + "IP_PANELORGANIZATION", "Panel " + code, P + "IP_COVERAGETYPE", "Family",
                     P + "IP_COVERAGELIMIT", "1000", P + "IP_ROOM_LIMIT", "100", P + "IP_COVERAGEDETAIL", "All", P + "IP_PAYORGANIZATION", "Company");
                 Assert.Equal("Record saved succussfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));

@@ -41,7 +41,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             try
             {
                 Site site = Open(path);
-                site.PostBack(P + "RadTabStrip1", "__EVENTARGUMENT", "1");
+                site.ClickTab("Add New");
                 string extra = more.Length > 0 ? P + more[0] : "unused", extraValue = more.Length > 0 ? more[1] : "";
                 site.PostBack(P + "SaveChanges", P + prefix + "_CODE", code + "E", P + prefix + "_TITLE", " ", extra, extraValue);
                 Assert.Contains("cannot be empty", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
@@ -62,7 +62,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             try
             {
                 Site site = Open("Reim/ReimType.aspx?M=9&S=0");
-                site.PostBack(P + "RadTabStrip1", "__EVENTARGUMENT", "1");
+                site.ClickTab("Add New");
                 site.PostBack(P + "SaveChanges", P + "RTYP_CODE", code, P + "RTYP_TITLE", "Fuel " + code);
                 Assert.Equal("Record saved Successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
                 Assert.Equal("Fuel " + code, Scalar("SELECT RTYP_TITLE FROM REIM_SETUP_TYPE_HR WHERE RTYP_CODE = '" + code + "'"));
@@ -108,7 +108,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             try
             {
                 Site site = Open("WF/Template.aspx?M=6&S=1");
-                site.PostBack(P + "RadTabStrip1", "__EVENTARGUMENT", "1");
+                site.ClickTab("Add New");
                 site.PostBack(P + "SaveChanges", P + "TMP_NAME", name, P + "TMP_ACTIVE", "on");
                 Assert.Equal("Record saved Successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
                 Assert.Equal("T_" + name.Replace(" ", "_").ToUpper(), Scalar("SELECT TMP_TABLENAME FROM WF_TEMPLATE WHERE TMP_NAME = '" + name + "' AND TMP_ACTIVE = 'Y'"));
@@ -147,7 +147,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             try
             {
                 Site site = Open("Ess/SecondaryContacts.aspx?M=7&S=0");
-                site.PostBack(P + "RadTabStrip1", "__EVENTARGUMENT", "1");
+                site.ClickTab("Add New");
                 site.PostBack(P + "SaveChanges", P + "ECP_NAME", name, P + "ECP_ADDRESS", "", P + "ECP_PHONE", "0300-12345678");
                 Assert.Equal("Please Enter Contact Person Address", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
                 site.PostBack(P + "SaveChanges", P + "ECP_NAME", name, P + "ECP_ADDRESS", "12 Mall Road", P + "ECP_PHONE", "0300-12345678");

@@ -41,7 +41,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             try
             {
                 Site site = Open(path);
-                site.PostBack(P + "RadTabStrip1", "__EVENTARGUMENT", "1");
+                site.ClickTab("Add New");
                 site.PostBack(P + "SaveChanges", P + prefix + "_CODE", code, P + prefix + "_TITLE", "Title " + code);
                 Assert.Contains("saved", Message(site));
                 Assert.Equal("Title " + code, Scalar("SELECT " + prefix + "_TITLE FROM " + table + " WHERE " + prefix + "_CODE = '" + code + "'"));
@@ -61,7 +61,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             try
             {
                 Site site = Open(path);
-                site.PostBack(P + "RadTabStrip1", "__EVENTARGUMENT", "1");
+                site.ClickTab("Add New");
                 site.PostBack(P + "SaveChanges", P + prefix + "_CODE", code, P + prefix + "_TITLE", "Title " + code, P + "QLG_MAX_PERCENT", "60");
                 Assert.Equal(refusal, Message(site));
                 site.PostBack(P + "SaveChanges", P + prefix + "_CODE", code, P + prefix + "_TITLE", "Title " + code, P + "QLG_MAX_PERCENT", "60", P + field, field == "QLL_ID" ? code : "40");

@@ -85,7 +85,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             string value = "U" + DateTime.Now.ToString("HHmmssff");
             Site site = Site.SignedIn();
             Open(site, path);
-            site.PostBack(Content + "RadTabStrip1", "__EVENTARGUMENT", "1");
+            site.ClickTab("Add New");
             site.PostBack(Content + "SaveChanges", Content + code, value, Content + title, "Title " + value);
             Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM " + table + " WHERE " + title + " = 'Title " + value + "'")));
             Site.Exec("DELETE FROM " + table + " WHERE " + title + " = 'Title " + value + "'");
@@ -98,7 +98,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             string value = "R" + DateTime.Now.ToString("HHmmssff"), title = "", message = "Title cannot be empty";
             Site site = Site.SignedIn();
             Open(site, "Pers/Language.aspx?M=5&S=0");
-            site.PostBack(Content + "RadTabStrip1", "__EVENTARGUMENT", "1");
+            site.ClickTab("Add New");
             site.PostBack(Content + "SaveChanges", Content + "LANGUAGE_CODE", value, Content + "LANGUAGE_TITLE", title);
             Assert.Equal(message, site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
             Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM SETUP_LANGUAGE WHERE LANGUAGE_CODE = '" + value + "' AND LANGUAGE_TITLE = '" + title + "'")));

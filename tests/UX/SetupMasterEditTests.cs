@@ -31,12 +31,12 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Site site = Site.SignedIn();
                 site.Get("Pers/DashBoardPersonal.aspx?M=5&S=0");
                 site.Get("Pers/Department.aspx?M=5&S=0&sys=" + Regex.Match(site.Html, "sys=([0-9a-f]{32})").Groups[1].Value);
-                site.PostBack(P + "RadTabStrip1", "__EVENTARGUMENT", "1");
+                site.ClickTab("Add New");
                 site.PostBack(P + "SaveChanges", P + "DPT_CODE", code + "A", P + "DPT_TITLE", "First " + code);
                 site.PostBack(P + "SaveChanges", P + "DPT_CODE", code + "B", P + "DPT_TITLE", "Second " + code);
                 Assert.Equal("Record saved Successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
                 site.ClickRow(code + "B");
-                site.PostBack(P + "RadTabStrip1", "__EVENTARGUMENT", "0");
+                site.ClickTab("Detail");
                 Assert.Equal(code + "B", Box(site, "DPT_CODE"));
                 Assert.Equal("Second " + code, Box(site, "DPT_TITLE"));
                 site.PostBack(P + "SaveChanges", P + "DPT_TITLE", "Renamed " + code);

@@ -18,6 +18,9 @@ namespace TORSADEX.HR.HRIS.UX.Tests
     {
         public const string Root = "http://127.0.0.1:8080/";
         readonly CookieContainer cookies = new CookieContainer();
+        // What the page's script changed since it came (ClickTab): field values, and disabled boxes it unlocked.
+        readonly Dictionary<string, string> scripted = new Dictionary<string, string>();
+        readonly HashSet<string> unlocked = new HashSet<string>();
 
         public string Html { get; private set; }
         public Uri Url { get; private set; }
@@ -75,18 +78,53 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         }
 
         /// <summary>
+        /// Clicks the tab of that text as the tab strip's script does in the browser: the strip's hidden field takes the
+        /// tab's index and, where the strip names MainPage.Master's MasterTabSelected, the Add New tab (index 1) empties
+        /// the page's text boxes but the *_PREFIX ones and unlocks the *_CODE box unless HEnabledCodeTextBox is "1" (then
+        /// it shows HAutoCode), while Detail (0) gives them back; the page posts back only when the tab does (AutoPostBack).
+        /// </summary>
+        public string ClickTab(string text)
+        {
+            foreach (Match strip in Regex.Matches(Html, "<input type=\"hidden\" name=\"([^\"]*)\" id=\"[^\"]*_index\"[^>]*>(.*?)</span>", RegexOptions.Singleline))
+            {
+                Match tab = Regex.Match(WebUtility.HtmlDecode(strip.Groups[2].Value), "onclick=\"RadTabStrip_select\\(this, (\\d+), '[^']*', '([^']*)'\\); ([^\"]*)\"[^>]*>" + Regex.Escape(text) + "</a>");
+                if (!tab.Success) continue;
+                int index = int.Parse(tab.Groups[1].Value);
+                scripted.Clear();
+                unlocked.Clear();
+                scripted[strip.Groups[1].Value] = index.ToString();
+                if (tab.Groups[2].Value == "MasterTabSelected" && index == 1)
+                    foreach (Match box in Regex.Matches(Html, "<(?:input|textarea)\\b[^>]*name=\"(ctl00\\$ContentPlaceHolder1\\$\\w+)\"[^>]*>"))
+                    {
+                        string name = box.Groups[1].Value, type;
+                        if (name.EndsWith("_PREFIX") || !box.Value.StartsWith("<textarea") && Attributes(box.Value).TryGetValue("type", out type) && type != "text") continue;
+                        bool auto = Regex.IsMatch(Html, "name=\"ctl00\\$ContentPlaceHolder1\\$HEnabledCodeTextBox\"[^>]*value=\"1\"");
+                        bool code = name.EndsWith("_CODE", StringComparison.OrdinalIgnoreCase);
+                        scripted[name] = code && auto ? Regex.Match(Html, "name=\"ctl00\\$ContentPlaceHolder1\\$HAutoCode\"[^>]*value=\"([^\"]*)\"").Groups[1].Value : "";
+                        if (code && !auto) unlocked.Add(name);
+                    }
+                Match call = Regex.Match(tab.Groups[3].Value, "__doPostBack\\('([^']*)','([^']*)'\\)");
+                return call.Success ? PostBack(call.Groups[1].Value, "__EVENTARGUMENT", call.Groups[2].Value) : Html;
+            }
+            throw new InvalidOperationException("no tab to click reads " + text);
+        }
+
+        /// <summary>
         /// The form as the browser posts it: each field that is not disabled with its current value (text boxes, text
         /// areas, hidden fields, the chosen option of each list, the first of a drop-down when none is chosen, checked boxes only),
-        /// then the event target and the fields the test types or clicks.
+        /// with what the page's script changed (ClickTab), then the event target and the fields the test types or clicks;
+        /// a box the page shows disabled cannot be typed into.
         /// </summary>
         NameValueCollection Form(string eventTarget, string[] nameValues)
         {
             NameValueCollection form = new NameValueCollection();
+            HashSet<string> disabled = new HashSet<string>();
             foreach (Match m in Regex.Matches(Html, "<(input|textarea|select)\\b([^>]*)>(?:(?<=<textarea\\b[^>]*>)(.*?)</textarea>|(?<=<select\\b[^>]*>)(.*?)</select>)?", RegexOptions.Singleline | RegexOptions.IgnoreCase))
             {
                 Dictionary<string, string> a = Attributes(m.Groups[2].Value);
                 string name, type;
-                if (!a.TryGetValue("name", out name) || a.ContainsKey("disabled")) continue;
+                if (!a.TryGetValue("name", out name)) continue;
+                if (a.ContainsKey("disabled") && !unlocked.Contains(name)) { disabled.Add(name); continue; }
                 a.TryGetValue("type", out type);
                 type = (type ?? "text").ToLowerInvariant();
                 switch (m.Groups[1].Value.ToLowerInvariant())
@@ -116,9 +154,14 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                         break;
                 }
             }
+            foreach (KeyValuePair<string, string> field in scripted) form[field.Key] = field.Value;
             form["__EVENTTARGET"] = eventTarget;
             form["__EVENTARGUMENT"] = "";
-            for (int i = 0; i + 1 < nameValues.Length; i += 2) form[nameValues[i]] = nameValues[i + 1];
+            for (int i = 0; i + 1 < nameValues.Length; i += 2)
+            {
+                if (disabled.Contains(nameValues[i])) throw new InvalidOperationException(nameValues[i] + " is disabled on the page");
+                form[nameValues[i]] = nameValues[i + 1];
+            }
             return form;
         }
 
@@ -157,6 +200,8 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 using (response)
                 {
                     Url = url;
+                    scripted.Clear();
+                    unlocked.Clear();
                     using (StreamReader reader = new StreamReader(response.GetResponseStream())) Html = reader.ReadToEnd();
                     if ((int)response.StatusCode / 100 != 3) return Html;
                     url = new Uri(url, response.Headers["Location"]);

@@ -34,7 +34,7 @@
 <asp:Label ID="lblCurrentStatus" runat="server" />
 <asp:Label ID="Label9" runat="server" />
 <asp:Label ID="lblAssessor" runat="server" />
-<telerik:RadTabStrip ID="tabPlanStage" runat="server" OnTabClick="tabPlanStage_TabClick"></telerik:RadTabStrip>
+<telerik:RadTabStrip ID="tabPlanStage" runat="server" AutoPostBack="true" OnTabClick="tabPlanStage_TabClick"></telerik:RadTabStrip>
 <telerik:RadGrid ID="RadGrid1" runat="server" OnItemCommand="RadGrid1_ItemCommand" OnNeedDataSource="RadGrid1_NeedDataSource"></telerik:RadGrid>
 <asp:Panel ID="ParametersPanel" runat="server" />
 <telerik:RadGrid ID="grdParam" runat="server" OnItemDataBound="grdParam_ItemDataBound" OnDataBound="grdParam_DataBound"></telerik:RadGrid>

@@ -4,7 +4,7 @@
 <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel5" runat="server"></telerik:RadAjaxLoadingPanel>
 <telerik:RadAjaxPanel ID="RadAjaxPanel5" runat="server"></telerik:RadAjaxPanel>
 <telerik:RadGrid ID="RadGrid1" runat="server" OnDataBound="RadGrid1_DataBound" OnNeedDataSource="RadGrid1_NeedDataSource"><Columns><telerik:GridBoundColumn UniqueName="Select" /><telerik:GridBoundColumn UniqueName="Row" /><telerik:GridBoundColumn DataField="RTYP_ID" UniqueName="RTYP_ID" Display="false" /><telerik:GridBoundColumn DataField="RTYP_CODE" UniqueName="RTYP_CODE" HeaderText="Code" /><telerik:GridBoundColumn DataField="RTYP_TITLE" UniqueName="RTYP_TITLE" HeaderText="Title" /><telerik:GridBoundColumn UniqueName="RTYP_ACTIVE" Display="false" /><telerik:GridBoundColumn UniqueName="ACTUALCODE" Display="false" /></Columns></telerik:RadGrid>
-<telerik:RadTabStrip ID="RadTabStrip1" runat="server"><Tabs><telerik:RadTab Text="Detail" /><telerik:RadTab Text="Add New" /></Tabs></telerik:RadTabStrip>
+<telerik:RadTabStrip ID="RadTabStrip1" runat="server" OnClientTabSelected="MasterTabSelected"><Tabs><telerik:RadTab Text="Detail" /><telerik:RadTab Text="Add New" /></Tabs></telerik:RadTabStrip>
 <asp:Label ID="RTYP_ID" runat="server" />
 <asp:Image ID="imgerror" runat="server" />
 <asp:Image ID="imgsuccess" runat="server" />

@@ -6,7 +6,7 @@
 <asp:Image ID="imgerror" runat="server" />
 <asp:Image ID="imgsuccess" runat="server" />
 <asp:Label ID="lblMessage" runat="server" />
-<telerik:RadTabStrip ID="tabTemplate" runat="server" OnTabClick="tabTemplate_TabClick"><Tabs><telerik:RadTab Text="List" /><telerik:RadTab Text="Detail" /></Tabs></telerik:RadTabStrip>
+<telerik:RadTabStrip ID="tabTemplate" runat="server" AutoPostBack="true" OnTabClick="tabTemplate_TabClick"><Tabs><telerik:RadTab Text="List" /><telerik:RadTab Text="Detail" /></Tabs></telerik:RadTabStrip>
 <asp:Label ID="lblTemplateID" runat="server" />
 <img id="imgedit" runat="server" />
 <asp:LinkButton ID="btnSaveTemplate" runat="server" Text="btnSaveTemplate" OnClick="btnSaveTemplate_Click" />

@@ -46,7 +46,7 @@
 <a id="show" runat="server">show</a>
 <img id="Img4" runat="server" />
 <div id="DivId" runat="server"></div>
-<telerik:RadTabStrip ID="tabPlanStage" runat="server" OnTabClick="tabPlanStage_TabClick"></telerik:RadTabStrip>
+<telerik:RadTabStrip ID="tabPlanStage" runat="server" AutoPostBack="true" OnTabClick="tabPlanStage_TabClick"></telerik:RadTabStrip>
 <telerik:RadGrid ID="RadGrid1" runat="server" OnItemCommand="RadGrid1_ItemCommand" OnNeedDataSource="RadGrid1_NeedDataSource"><MasterTableView><Columns>
 <telerik:GridButtonColumn UniqueName="Select" CommandName="Select" Text="Select" /><telerik:GridBoundColumn DataField="PLNSCT_TITLE" UniqueName="PLNSCT_TITLE" HeaderText="Section" />
 <telerik:GridBoundColumn DataField="ENTREF_ID" UniqueName="ENTREF_ID" Display="false" /><telerik:GridBoundColumn DataField="PLNSCT_WEIGHTAGE" UniqueName="PLNSCT_WEIGHTAGE" HeaderText="Weightage" />
