@@ -201,7 +201,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             string token, title = "UX24 group " + Guid.NewGuid().ToString("N").Substring(0, 8);
             Site site = SignedIn(out token);
             Open(site, "csp/ReportGroup.aspx?M=4&S=0", token);
-            site.ClickTab("Add New");
+            site.ClickTab("Detail");
             site.PostBack(Content + "SaveChanges", Content + "RptGrp_Code", title.Substring(10), Content + "RptGrp_Title", title, Content + "RptGrp_Description", "letters");
             Assert.Equal("Record saved Successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
             Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM RPT_GROUP WHERE RptGrp_Title = '" + title + "'")));

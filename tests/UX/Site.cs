@@ -89,31 +89,36 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             {
                 Match tab = Regex.Match(WebUtility.HtmlDecode(strip.Groups[2].Value), "onclick=\"RadTabStrip_select\\(this, (\\d+), '[^']*', '([^']*)'\\); ([^\"]*)\"[^>]*>" + Regex.Escape(text) + "</a>");
                 if (!tab.Success) continue;
-                int index = int.Parse(tab.Groups[1].Value);
                 scripted.Clear();
                 unlocked.Clear();
-                scripted[strip.Groups[1].Value] = index.ToString();
-                if (tab.Groups[2].Value == "MasterTabSelected" && index == 1)
-                    foreach (Match box in Regex.Matches(Html, "<(?:input|textarea)\\b[^>]*name=\"(ctl00\\$ContentPlaceHolder1\\$\\w+)\"[^>]*>"))
-                    {
-                        string name = box.Groups[1].Value, type;
-                        if (name.EndsWith("_PREFIX") || !box.Value.StartsWith("<textarea") && Attributes(box.Value).TryGetValue("type", out type) && type != "text") continue;
-                        bool auto = Regex.IsMatch(Html, "name=\"ctl00\\$ContentPlaceHolder1\\$HEnabledCodeTextBox\"[^>]*value=\"1\"");
-                        bool code = name.EndsWith("_CODE", StringComparison.OrdinalIgnoreCase);
-                        scripted[name] = code && auto ? Regex.Match(Html, "name=\"ctl00\\$ContentPlaceHolder1\\$HAutoCode\"[^>]*value=\"([^\"]*)\"").Groups[1].Value : "";
-                        if (code && !auto) unlocked.Add(name);
-                    }
+                scripted[strip.Groups[1].Value] = tab.Groups[1].Value;
+                if (tab.Groups[2].Value == "MasterTabSelected" && tab.Groups[1].Value == "1") MasterBoxes(true);
                 Match call = Regex.Match(tab.Groups[3].Value, "__doPostBack\\('([^']*)','([^']*)'\\)");
                 return call.Success ? PostBack(call.Groups[1].Value, "__EVENTARGUMENT", call.Groups[2].Value) : Html;
             }
             throw new InvalidOperationException("no tab to click reads " + text);
         }
 
+        /// <summary>MasterBoxes of MainPage.Master, also run when a master comes back on its Add New tab (not emptying then).</summary>
+        void MasterBoxes(bool empty)
+        {
+            bool auto = Regex.IsMatch(Html, "name=\"ctl00\\$ContentPlaceHolder1\\$HEnabledCodeTextBox\"[^>]*value=\"1\"");
+            foreach (Match box in Regex.Matches(Html, "<(?:input|textarea)\\b[^>]*name=\"(ctl00\\$ContentPlaceHolder1\\$\\w+)\"[^>]*>"))
+            {
+                string name = box.Groups[1].Value, type;
+                if (name.EndsWith("_PREFIX") || !box.Value.StartsWith("<textarea") && Attributes(box.Value).TryGetValue("type", out type) && type != "text") continue;
+                bool code = name.EndsWith("_CODE", StringComparison.OrdinalIgnoreCase);
+                if (empty) scripted[name] = code && auto ? Regex.Match(Html, "name=\"ctl00\\$ContentPlaceHolder1\\$HAutoCode\"[^>]*value=\"([^\"]*)\"").Groups[1].Value : "";
+                if (code && !auto) unlocked.Add(name);
+            }
+        }
+
         /// <summary>
         /// The form as the browser posts it: each field that is not disabled with its current value (text boxes, text
         /// areas, hidden fields, the chosen option of each list, the first of a drop-down when none is chosen, checked boxes only),
         /// with what the page's script changed (ClickTab), then the event target and the fields the test types or clicks;
-        /// a box the page shows disabled cannot be typed into.
+        /// a box the page shows disabled cannot be typed into on a set-up master (whose script ClickTab mirrors; other
+        /// pages' scripts that enable boxes are not mirrored, so there the box typed into is posted).
         /// </summary>
         NameValueCollection Form(string eventTarget, string[] nameValues)
         {
@@ -159,7 +164,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             form["__EVENTARGUMENT"] = "";
             for (int i = 0; i + 1 < nameValues.Length; i += 2)
             {
-                if (disabled.Contains(nameValues[i])) throw new InvalidOperationException(nameValues[i] + " is disabled on the page");
+                if (disabled.Contains(nameValues[i]) && Html.Contains("&#39;MasterTabSelected&#39;")) throw new InvalidOperationException(nameValues[i] + " is disabled on the page");
                 form[nameValues[i]] = nameValues[i + 1];
             }
             return form;
@@ -203,7 +208,11 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                     scripted.Clear();
                     unlocked.Clear();
                     using (StreamReader reader = new StreamReader(response.GetResponseStream())) Html = reader.ReadToEnd();
-                    if ((int)response.StatusCode / 100 != 3) return Html;
+                    if ((int)response.StatusCode / 100 != 3)
+                    {
+                        if (Regex.IsMatch(Html, "id=\"ctl00_ContentPlaceHolder1_RadTabStrip1_index\" value=\"1\" /><a [^>]*&#39;MasterTabSelected&#39;")) MasterBoxes(false);
+                        return Html;
+                    }
                     url = new Uri(url, response.Headers["Location"]);
                     body = null;
                 }

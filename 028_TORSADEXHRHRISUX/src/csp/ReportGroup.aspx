@@ -14,7 +14,7 @@
 <input type="hidden" id="HEnabledCodeTextBox" runat="server" />
 <input type="hidden" id="HPrefixLength" runat="server" />
 <input type="hidden" id="HCodePrefix" runat="server" />
-<telerik:RadTabStrip ID="RadTabStrip1" runat="server"><Tabs><telerik:RadTab Text="List" /><telerik:RadTab Text="Detail" /></Tabs></telerik:RadTabStrip>
+<telerik:RadTabStrip ID="RadTabStrip1" runat="server" OnClientTabSelected="MasterTabSelected"><Tabs><telerik:RadTab Text="List" /><telerik:RadTab Text="Detail" /></Tabs></telerik:RadTabStrip>
 <asp:Label ID="RptGrp_Id" runat="server" />
 <img id="imgedit" runat="server" />
 <asp:LinkButton ID="SaveChanges" runat="server" Text="SaveChanges" OnClick="SaveChanges_Click" />
