@@ -34,7 +34,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             try
             {
                 Site site = Open("csp/ReportGroup.aspx?M=4&S=0");
-                site.PostBack(P + "RadTabStrip1", "__EVENTARGUMENT", "1");
+                site.ClickTab("Add New");
                 site.PostBack(P + "SaveChanges", P + "RptGrp_Code", key, P + "RptGrp_Title", "Letters " + key, P + "RptGrp_Description", "Desc");
                 Assert.Equal("Record saved Successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
                 Assert.Contains("<td>" + key + "</td><td>Letters " + key + "</td><td>Desc</td>", site.Html);
