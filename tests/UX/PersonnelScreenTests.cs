@@ -66,13 +66,13 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             try
             {
                 Site site = Open(path);
-                site.PostBack(P + "RadTabStrip1", "__EVENTARGUMENT", "1");
+                site.ClickTab("Add New");
                 site.PostBack(P + "SaveChanges", Join(more, P + code, k + "A", P + title, "First " + k));
-                site.PostBack(P + "RadTabStrip1", "__EVENTARGUMENT", "1");
+                site.ClickTab("Add New");
                 site.PostBack(P + "SaveChanges", Join(more, P + code, k + "B", P + title, "Second " + k));
                 Assert.Equal("Second " + k, Scalar("SELECT " + title + " FROM " + table + " WHERE " + code + " = '" + k + "B'"));
                 site.ClickRow(k + "B");
-                site.PostBack(P + "RadTabStrip1", "__EVENTARGUMENT", "0");
+                site.ClickTab("Detail");
                 Assert.Equal(k + "B", Box(site, code));
                 Assert.Equal("Second " + k, Box(site, title));
                 site.PostBack(P + "SaveChanges", Join(more, P + title, "Renamed " + k));
@@ -146,10 +146,10 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             try
             {
                 Site site = Open("Pers/Department.aspx?M=5&S=0");
-                site.PostBack(P + "RadTabStrip1", "__EVENTARGUMENT", "1");
+                site.ClickTab("Add New");
                 site.PostBack(P + "SaveChanges", P + "DPT_CODE", k, P + "DPT_TITLE", "Dept " + k);
                 Open("Pers/Location.aspx?M=5&S=0", site);
-                site.PostBack(P + "RadTabStrip1", "__EVENTARGUMENT", "1");
+                site.ClickTab("Add New");
                 site.PostBack(P + "SaveChanges", P + "LOC_CODE", k, P + "LOC_TITLE", "Loc " + k, P + "LOC_ADDRESS", "Street");
                 Assert.Equal("Record saved Successfully.", site.Text(Message));
                 Assert.Equal("Loc " + k, Scalar("SELECT LOC_TITLE FROM SETUP_LOCATION WHERE LOC_CODE = '" + k + "'"));

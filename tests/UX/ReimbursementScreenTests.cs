@@ -37,12 +37,12 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             try
             {
                 Site site = Open("Reim/ReimType.aspx?M=9&S=0");
-                site.PostBack(P + "RadTabStrip1", "__EVENTARGUMENT", "1");
+                site.ClickTab("Add New");
                 site.PostBack(P + "SaveChanges", P + "RTYP_CODE", code, P + "RTYP_TITLE", "Medical " + code);
                 Assert.Equal("Record saved Successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
 
                 site.Get(site.Url.PathAndQuery.Replace("ReimType.aspx", "Groups.aspx"));
-                site.PostBack(P + "RadTabStrip1", "__EVENTARGUMENT", "1");
+                site.ClickTab("Add New");
                 string type = Option(site, P + "REIMGROUPTYPE", "(" + code + ") Medical " + code), payment = Option(site, P + "ddl_Payment", "(REIM) Reimbursement");
                 Assert.NotEqual("", payment);
                 site.PostBack(P + "SaveChanges", P + "RTYP_CODE", code, P + "REIMGROUPTYPE", type, P + "RTYP_TITLE", "Staff " + code, P + "ddl_Payment", payment,
