@@ -41,7 +41,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Site.Exec("INSERT INTO SETUP_DEPARTMENT (DPT_ID, DPT_CODE, DPT_TITLE, CPY_ID) VALUES ('" + id + "', '" + id + "', 'Works " + id + "', 1)");
             Site.Exec("INSERT INTO SETUP_SECTION (SEC_ID, SEC_CODE, SEC_TITLE, DPT_ID) VALUES ('" + id + "', '" + id + "', 'Welding', '" + id + "')");
             Site.Exec("INSERT INTO SETUP_LOCATION (LOC_ID, LOC_CODE, LOC_TITLE) VALUES ('" + id + "', '" + id + "', 'Karachi')");
-            Site.Exec("INSERT INTO SETUP_EMPLOYEETYPE (EMT_ID, EMT_CODE, EMT_TITLE) VALUES ('" + id + "', '" + id + "', 'Permanent')");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEETYPE (EMT_ID, EMT_CODE, EMT_TITLE, EMT_ALLOWPROBATION) VALUES ('" + id + "', '" + id + "', 'Permanent', 0)");
             Site.Exec("INSERT INTO SETUP_JOBTITLE (JBT_ID, JBT_CODE, JBT_TITLE) VALUES ('" + id + "', '" + id + "', 'Welder')");
             Site.Exec("INSERT INTO SETUP_EMPLOYEEGRADE (EMPG_ID, EMPG_CODE, EMPG_TITLE) VALUES ('" + id + "', '" + id + "', 'Grade 1')");
             Site.Exec("INSERT INTO SETUP_FUNCTIONALAREA (FNA_ID, FNA_CODE, FNA_TITLE) VALUES ('" + id + "', '" + id + "', 'Production')");
