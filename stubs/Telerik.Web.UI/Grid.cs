@@ -192,8 +192,9 @@ namespace Telerik.Web.UI
         public List<GridDataItem> Items { get { return items; } }
         public object DataSource { get; set; }
         public GridItem ParentItem { get; internal set; }
-        // Kept across post-backs, so that the insert row is built again for its own Insert button.
-        public bool IsItemInserted { get { return ViewState["IsItemInserted"] != null && (bool)ViewState["IsItemInserted"]; } set { ViewState["IsItemInserted"] = value; } }
+        // Kept across post-backs (in the grid's view state, which its rows are restored with), so that the insert row is
+        // built again for its own Insert button.
+        public bool IsItemInserted { get { return OwnerGrid.State["IsItemInserted" + Name] != null && (bool)OwnerGrid.State["IsItemInserted" + Name]; } set { OwnerGrid.State["IsItemInserted" + Name] = value; } }
         public bool IsFilterItemExpanded { get; set; }
         public bool ShowFooter { get; set; }
         public int CurrentPageIndex { get; set; }
@@ -450,6 +451,16 @@ namespace Telerik.Web.UI
         {
             Controls.Clear();
             Controls.Add(masterTableView);
+        }
+
+        // A grid restores its rows with its view state, before the page's posted values are read: boxes of the page its
+        // ItemDataBound fills from a row keep what was typed in them.
+        internal StateBag State { get { return ViewState; } }
+
+        protected override void LoadViewState(object savedState)
+        {
+            base.LoadViewState(savedState);
+            if (Page != null && Page.IsPostBack && !built && ViewState["Data"] != null) { DataSource = ViewState["Data"]; Build(); }
         }
 
         protected override void OnLoad(EventArgs e)

@@ -181,5 +181,39 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Remove(k);
             }
         }
+
+        // A qualification requested on the add tab keeps its typed result and year, a second one too (once the grid listed a
+        // row, the post-back copied row 0 over them: "Please Enter Result").
+        [Fact]
+        public void QualificationRequests_KeepTheirResultAndYear()
+        {
+            string k = Key("U32Q");
+            string emp = "(SELECT EMP_ID FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "')";
+            Site.Exec("INSERT INTO SETUP_QUALIFICATION (QLF_ID, QLF_CODE, QLF_TITLE) VALUES ('" + k + "', '" + k + "', 'Degree " + k + "')");
+            Site.Exec("INSERT INTO SETUP_INSTITUTE (IST_ID, IST_CODE, IST_NAME, IST_STATUS) VALUES ('" + k + "', '" + k + "', 'Institute " + k + "', 1)");
+            try
+            {
+                Site site = Hired(k);
+                // From the self-service menu (the link carries the token the screen asks for).
+                site.Get("Ess/SecondaryContacts.aspx?M=7&S=0");
+                site.Get(System.Net.WebUtility.HtmlDecode(Regex.Match(site.Html, "Ess/QualificationInfo.aspx[^\"]*").Value));
+                foreach (string[] typed in new[] { new[] { "B", "2000" }, new[] { "A", "2001" } })
+                {
+                    site.PostBack(P + "RadTabStrip1", "__EVENTARGUMENT", "1");
+                    site.PostBack(P + "SaveChanges", P + "ddlEditQualification", k, P + "ddlEditInstitute", k, P + "EQL_MAJOR", "Math",
+                        P + "txtAddQualificationPassOut", typed[1], P + "txtAddQualificationResult", typed[0]);
+                    Assert.Contains("Record Saved Successfully", site.Html);
+                    Assert.Equal(1, Site.Exec("UPDATE SETUP_EMP_QUAL_PENDING SET ACTION_TAG = 'Submit' WHERE EMP_ID = " + emp + " AND EQL_RESULT = '" + typed[0] + "' AND EQL_PASSOUT = " + typed[1]));
+                }
+            }
+            finally
+            {
+                foreach (string t in new[] { "SETUP_EMP_QUAL_PENDING", "HRMS_SYNCLOG" }) Site.Exec("DELETE FROM " + t + " WHERE EMP_ID IN " + emp);
+                Site.Exec("DELETE FROM ADMIN_MAILQUEUE WHERE MQ_FROM = '" + k + "@example.com'");
+                Site.Exec("DELETE FROM SETUP_QUALIFICATION WHERE QLF_ID = '" + k + "'");
+                Site.Exec("DELETE FROM SETUP_INSTITUTE WHERE IST_ID = '" + k + "'");
+                Remove(k);
+            }
+        }
     }
 }
