@@ -7,7 +7,7 @@
 <input type="hidden" id="EmpId" runat="server" />
 <asp:Button ID="Save" runat="server" Text="Save" OnClick="Save_Click" />
 <asp:Button ID="btnBack" runat="server" Text="Back" OnClick="btnBack_Click" />
-<asp:Button ID="btnReim" runat="server" Text="btnReim" OnClick="btnReim_Click" />
+<asp:Button ID="btnReim" runat="server" Text="Reimbursement" OnClick="btnReim_Click" />
 <asp:Label ID="lblCode" runat="server" />
 <asp:TextBox ID="txtCode" runat="server" />
 <asp:Label ID="lblFirstName" runat="server" />
@@ -53,9 +53,9 @@
 <asp:Label ID="Label36" runat="server" />
 <telerik:RadDatePicker ID="rdp_Confirmationdate" runat="server"></telerik:RadDatePicker>
 <asp:Label ID="Label39" runat="server" />
-<asp:CheckBox ID="chk_OutsourceEmployee" runat="server" Text="chk_OutsourceEmployee" />
+<asp:CheckBox ID="chk_OutsourceEmployee" runat="server" Text="Outsource Employee" />
 <asp:Label ID="Label46" runat="server" />
-<asp:CheckBox ID="chk_ContractualEmployee" runat="server" Text="chk_ContractualEmployee" />
+<asp:CheckBox ID="chk_ContractualEmployee" runat="server" Text="Contractual Employee" />
 <table><tr><td id="trContract" runat="server"></td></tr></table>
 <asp:Label ID="Label38" runat="server" />
 <table><tr><td id="trContract1" runat="server"></td></tr></table>
@@ -91,10 +91,10 @@
 <asp:Label ID="Label17" runat="server" />
 <asp:Label ID="Label19" runat="server" />
 <asp:TextBox ID="txtCurrent" runat="server" />
-<asp:RadioButton ID="rdbPreMailingAddress" runat="server" Text="rdbPreMailingAddress" />
+<asp:RadioButton ID="rdbPreMailingAddress" runat="server" Text="Present Address As Mailing Address" />
 <asp:Label ID="Label44" runat="server" />
 <asp:TextBox ID="txtPerAddress" runat="server" />
-<asp:RadioButton ID="rdbPrmAsMailingAddress" runat="server" Text="rdbPrmAsMailingAddress" />
+<asp:RadioButton ID="rdbPrmAsMailingAddress" runat="server" Text="Permanent Address As Mailing Address" />
 <asp:Label ID="lblPhone" runat="server" />
 <asp:Label ID="Label11" runat="server" />
 <asp:TextBox ID="txtResidence" runat="server" />
@@ -118,13 +118,13 @@
 <asp:Label ID="Label16" runat="server" />
 <telerik:RadDatePicker ID="rdp_ExpiryDate" runat="server"></telerik:RadDatePicker>
 <asp:Label ID="lbl_EOBI" runat="server" />
-<asp:CheckBox ID="chk_EOBI" runat="server" Text="chk_EOBI" />
+<asp:CheckBox ID="chk_EOBI" runat="server" Text="EOBI" />
 <asp:Label ID="lblEobi" runat="server" />
 <asp:TextBox ID="txtEobi" runat="server" />
 <asp:Label ID="Label24" runat="server" />
 <telerik:RadDatePicker ID="rdp_EobiDate" runat="server"></telerik:RadDatePicker>
 <asp:Label ID="lbl_SSN" runat="server" />
-<asp:CheckBox ID="chk_SSN" runat="server" Text="chk_SSN" />
+<asp:CheckBox ID="chk_SSN" runat="server" Text="SSN" />
 <asp:Label ID="lblSsn" runat="server" />
 <asp:TextBox ID="txtSsn" runat="server" />
 <asp:Label ID="Label50" runat="server" />
@@ -137,21 +137,21 @@
 <asp:Label ID="Label45" runat="server" />
 <telerik:RadComboBox ID="rcb_LeaveGroup" runat="server"></telerik:RadComboBox>
 <asp:Label ID="Label48" runat="server" />
-<asp:CheckBox ID="chk_InsuranceMem" runat="server" Text="chk_InsuranceMem" />
+<asp:CheckBox ID="chk_InsuranceMem" runat="server" Text="Insurance Member" />
 <asp:Label ID="lblAccessGroup" runat="server" />
 <asp:Label ID="Label20" runat="server" />
 <telerik:RadComboBox ID="rcb_AccessGroup" runat="server"></telerik:RadComboBox>
 <asp:Label ID="Label61" runat="server" />
-<asp:CheckBox ID="chk_MultipleBank" runat="server" Text="chk_MultipleBank" />
+<asp:CheckBox ID="chk_MultipleBank" runat="server" Text="Multiple Bank" />
 <asp:TextBox ID="txt_BankAccountNo" runat="server" />
 <asp:Label ID="Label47" runat="server" />
 <telerik:RadComboBox ID="rdc_BankBranchId" runat="server"></telerik:RadComboBox>
 <asp:Label ID="LblGrchk" runat="server" />
-<asp:CheckBox ID="CBgrchk" runat="server" Text="CBgrchk" />
+<asp:CheckBox ID="CBgrchk" runat="server" Text="Gratuity" />
 <asp:Label ID="lblgrchk2" runat="server" />
 <telerik:RadDatePicker ID="RadDatePickerGrChk" runat="server"></telerik:RadDatePicker>
 <asp:Label ID="lblpfchk" runat="server" />
-<asp:CheckBox ID="CBpfchk" runat="server" Text="CBpfchk" />
+<asp:CheckBox ID="CBpfchk" runat="server" Text="Provident Fund" />
 <asp:Label ID="lbldoj" runat="server" />
 <telerik:RadDatePicker ID="RadDatePickerPFChk" runat="server"></telerik:RadDatePicker>
 <asp:Label ID="lblhthins" runat="server" />
@@ -185,10 +185,10 @@
 <asp:Label ID="Label27" runat="server" />
 <asp:TextBox ID="txtDescription" runat="server" />
 <asp:Label ID="Label28" runat="server" />
-<asp:RadioButton ID="rbNone" runat="server" Text="rbNone" />
-<asp:RadioButton ID="rbEmployee" runat="server" Text="rbEmployee" />
-<asp:RadioButton ID="rbAdmin" runat="server" Text="rbAdmin" />
-<asp:RadioButton ID="rbBoth" runat="server" Text="rbBoth" />
+<asp:RadioButton ID="rbNone" runat="server" Text="None" />
+<asp:RadioButton ID="rbEmployee" runat="server" Text="Employee" />
+<asp:RadioButton ID="rbAdmin" runat="server" Text="Admin" />
+<asp:RadioButton ID="rbBoth" runat="server" Text="Both" />
 <asp:Repeater ID="rptDocument" runat="server" OnItemCommand="rptDocument_ItemCommand" />
 <telerik:RadPageView ID="rdpv_EmpOthers" runat="server"></telerik:RadPageView>
 <asp:Label ID="lblContactPerson" runat="server" />
