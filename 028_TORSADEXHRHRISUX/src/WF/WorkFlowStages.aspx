@@ -33,7 +33,7 @@
 <asp:CheckBox ID="chkActorModify" runat="server" Text="Actor can modify" />
 <asp:HiddenField ID="chk_hidden" runat="server" />
 <table><tr id="specificPerson1" runat="server"><td></td></tr></table>
-<telerik:RadComboBox ID="ddl_SpeciField" runat="server" OnSelectedIndexChanged="ddl_SpeciField_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
+<telerik:RadComboBox ID="ddl_SpeciField" runat="server" OnSelectedIndexChanged="ddl_SpeciField_SelectedIndexChanged" AutoPostBack="true"><Items><telerik:RadComboBoxItem runat="server" Text="Please Select" Value="0" /><telerik:RadComboBoxItem runat="server" Text="Location" Value="1" /><telerik:RadComboBoxItem runat="server" Text="Department" Value="2" /><telerik:RadComboBoxItem runat="server" Text="Section" Value="3" /><telerik:RadComboBoxItem runat="server" Text="Designation" Value="4" /><telerik:RadComboBoxItem runat="server" Text="Grade" Value="5" /><telerik:RadComboBoxItem runat="server" Text="Employee Type" Value="6" /><telerik:RadComboBoxItem runat="server" Text="Shift" Value="7" /></Items></telerik:RadComboBox>
 <table><tr><td id="lblspecified" runat="server"></td></tr></table>
 <asp:Label ID="lblActualDataDdl" runat="server" />
 <table><tr><td id="ddlspecified" runat="server"></td></tr></table>
