@@ -141,11 +141,18 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             hr.Get("WF/NewWorkFlow.aspx?M=6&S=0");
             hr.PostBack(P + "SaveChanges", P + "txtWFTitle", title, P + "txtWFDesc", title, P + "ddlNoOfStages", "1", P + "ddlStatus", "A", P + "txtAdminEmail", "wf@example.com", P + "ddlWFEntity", entity);
             string[] stage = { P + "txtWFStageTitle", "Approver", P + "txtWFStageDesc", "First", P + "ddlSequenceNo", "1", P + "ddlActor", "1", P + "lsbWFActions", action };
-            // The placed employees to choose from are listed by a field and its value: the actor's department.
-            Site.Exec("INSERT IGNORE INTO SETUP_DEPARTMENT (DPT_ID, DPT_CODE, DPT_TITLE) VALUES ('UX32WF', 'UX32WF', 'Workflow department')");
-            Site.Exec("INSERT IGNORE INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD, PL_DEPARTMENT) VALUES ('" + actor + "', 190001, 'UX32WF')");
+            // The placed employees to choose from are listed by a field and its value: the actor's department (one given
+            // to an actor placed in none).
+            string department = Convert.ToString(Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase().ExecuteScalar(System.Data.CommandType.Text,
+                "SELECT PL_DEPARTMENT FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = '" + actor + "' ORDER BY PL_PERIOD DESC LIMIT 1"));
+            if (department == "")
+            {
+                department = "UX32WF";
+                Site.Exec("INSERT IGNORE INTO SETUP_DEPARTMENT (DPT_ID, DPT_CODE, DPT_TITLE) VALUES ('UX32WF', 'UX32WF', 'Workflow department')");
+                Site.Exec("INSERT IGNORE INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD, PL_DEPARTMENT) VALUES ('" + actor + "', 190001, 'UX32WF')");
+            }
             hr.PostBack(P + "ddl_SpeciField", stage[0], stage[1], stage[2], stage[3], stage[4], stage[5], stage[6], stage[7], stage[8], stage[9], P + "ddl_SpeciField", "2");
-            hr.PostBack(P + "ddl_ActualData", P + "ddl_ActualData", "UX32WF");
+            hr.PostBack(P + "ddl_ActualData", P + "ddl_ActualData", department);
             hr.PostBack(P + "btnAddEmp", P + "lsbEmployees", actor);
             hr.PostBack(P + "SaveChanges", P + "lsbSelectedEmp", actor);
             Assert.Equal("Record Saved Successfully", hr.Text("ctl00_ContentPlaceHolder1_lblMessage"));
