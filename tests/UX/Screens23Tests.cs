@@ -563,8 +563,8 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         {
             string text = "Probation " + DateTime.Now.ToString("HHmmssff");
             Employee();
-            foreach (string t in new[] { "PRFM_ASMNT WHERE ASM_ID", "PRFM_ASMNTSTAGE WHERE ASMSTG_ID", "PRFM_ASMNTSECTION WHERE ASMSCT_ID", "PRFM_ASMNTPARAM WHERE ASMSCT_ID", "PRFM_ASMNTPAPERPARAM WHERE ASTPPRPARM_ID BETWEEN 923001 AND 923004 OR ASTPPRPARM_ID" })
-                Site.Exec("DELETE FROM " + t + " = 923001");
+            string[] assessed = { "PRFM_ASMNT WHERE ASM_ID", "PRFM_ASMNTSTAGE WHERE ASMSTG_ID", "PRFM_ASMNTSECTION WHERE ASMSCT_ID", "PRFM_ASMNTPARAM WHERE ASMSCT_ID", "PRFM_ASMNTPAPERPARAM WHERE ASTPPRPARM_ID BETWEEN 923001 AND 923004 OR ASTPPRPARM_ID" };
+            foreach (string t in assessed) Site.Exec("DELETE FROM " + t + " = 923001");
             Site.Exec("INSERT INTO PRFM_ASMNT (ASM_ID, EMP_ID, CPY_ID) VALUES (923001, 'UXE23', 1)");
             Site.Exec("INSERT INTO PRFM_ASMNTSTAGE (ASMSTG_ID, ASM_ID, ASMSTG_SCORE) VALUES (923001, 923001, 4)");
             Site.Exec("INSERT INTO PRFM_ASMNTSECTION (ASMSCT_ID, ASMSTG_ID) VALUES (923001, 923001)");
@@ -583,6 +583,8 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Site.Exec("DELETE FROM EMPPROBPROGRESS_HISTORY WHERE FLD_SEQUENCENO = " + seq);
             Site.Exec("DELETE FROM EMPPROBPROGRESS WHERE FLD_SEQUENCENO = " + seq);
             SelfServiceScreenTests.RemoveWorkflow("PROBATIONARY EMPLOYEE PROGRESS " + text);
+            // Its assessment ids are above the 16-bit ids the evaluation screens make next (MAX + 1).
+            foreach (string t in assessed) Site.Exec("DELETE FROM " + t + " = 923001");
             Assert.Equal(1L, Convert.ToInt64(history));
         }
 
