@@ -111,13 +111,16 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             string key = NewKey();
             Site.Exec("INSERT INTO SETUP_WF (WF_ID, WF_TITLE, WF_NOOFSTAGES, WF_STATUS, WFE_ID) VALUES ('" + key + "', 'WF " + key + "', 1, 'A', 5)");
             Site.Exec("INSERT INTO WF_TEMPLATE (TMP_ID, TMP_NAME, TMP_ACTIVE, WF_ID) VALUES ('" + key + "', 'Leave " + key + "', 'Y', '" + key + "')");
+            // The group's employees are chosen among the placed ones.
+            Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('" + key + "', '" + key + "', 'Grouped', 'Member', '1')");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD) VALUES ('" + key + "', 1)");
             try
             {
                 Site site = Open("Pers/EmployeeGroupListing.aspx?ClickTag=0&M=5&S=1");
                 site.PostBack(P + "btnNew");
                 site.PostBack(P + "ddl_GroupType", P + "ddl_GroupType", "Templates");
-                string employee = Regex.Match(site.Html, "name=\"" + Regex.Escape(P) + "lsbEmployee\"[^>]*>\\s*<option value=\"([^\"]+)\"").Groups[1].Value;
-                site.PostBack(P + "btnSave", P + "txtCode", key, P + "txtTitle", "Group " + key, P + "lsbEmployee", employee);
+                Assert.Contains("<option value=\"" + key + "\">", site.Html);
+                site.PostBack(P + "btnSave", P + "txtCode", key, P + "txtTitle", "Group " + key, P + "lsbEmployee", key);
                 Assert.Equal("Record Saved Successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
                 string group = Convert.ToString(Scalar("SELECT EMPGRP_ID FROM SETUP_EMP_GROUP WHERE EMPGRP_CODE = '" + key + "'"));
 
@@ -139,6 +142,8 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Site.Exec("DELETE FROM SETUP_WF WHERE WF_ID = '" + key + "'");
                 Site.Exec("DELETE FROM SETUP_EMP_GROUP_DETAIL WHERE EMPGRP_ID IN (SELECT EMPGRP_ID FROM SETUP_EMP_GROUP WHERE EMPGRP_CODE = '" + key + "')");
                 Site.Exec("DELETE FROM SETUP_EMP_GROUP WHERE EMPGRP_CODE = '" + key + "'");
+                Site.Exec("DELETE FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = '" + key + "'");
+                Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + key + "'");
             }
         }
     }
