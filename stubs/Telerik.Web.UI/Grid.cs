@@ -238,7 +238,7 @@ namespace Telerik.Web.UI
                 {
                     if (index < first || (OwnerGrid.AllowPaging && index >= first + OwnerGrid.PageSize)) { index++; continue; }
                     Hashtable keys = new Hashtable();
-                    foreach (string name in DataKeyNames) keys[name] = DataBinder.GetPropertyValue(record, name);
+                    foreach (string name in DataKeyNames) if (name.Length > 0) keys[name] = DataBinder.GetPropertyValue(record, name);
                     dataKeyValues.Add(keys);
                     GridDataItem item = new GridDataItem(this, items.Count, items.Count % 2 == 0 ? GridItemType.Item : GridItemType.AlternatingItem);
                     item.Edit = editIndexes.Contains(items.Count);

@@ -30,7 +30,9 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         [Fact]
         public void EachModuleMenuListsItsScreensAndEachOpens_SignOutReturnsToSignIn()
         {
-            Site site = Site.SignedIn();
+            // Signed in as an employee hired on the program's own screens (his self-service shows his employment).
+            string k = SelfServiceScreenTests.Key("U29N");
+            Site site = SelfServiceScreenTests.Hired(k);
             var modules = Regex.Matches(site.Html, "<div id=\"mnu\\w+\"><a id=\"\\w+\"[^>]*href=\"([^\"]+)\">([^<]+)</a>")
                 .Cast<Match>().ToDictionary(m => m.Groups[2].Value, m => WebUtility.HtmlDecode(m.Groups[1].Value));
             Assert.Equal(new[] { "Correspondence", "Disciplinary", "Job Profile", "Performance", "Personnel", "Recruitment",
@@ -74,6 +76,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Site stranger = new Site();
             stranger.Get(modules["Personnel"].TrimStart('/'));
             Assert.EndsWith("/login/Login.aspx", stranger.Url.AbsolutePath);
+            SelfServiceScreenTests.Remove(k);
             Assert.True(failures.Count == 0, string.Join("\n", failures));
         }
     }

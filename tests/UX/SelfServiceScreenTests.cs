@@ -19,12 +19,13 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         /// HR hires the employee k on NewEmployee (placed in location, department... k of the active period, gross pay 1000, contact
         /// person "Contact k"); he gets the user k, and a session signed in as him is returned.
         /// </summary>
-        static Site Hired(string k)
+        internal static Site Hired(string k)
         {
             foreach (string l in Lookups)
             {
                 string[] t = l.Split(':');
-                Site.Exec("INSERT INTO " + t[0] + " (" + t[1] + "_ID, " + t[1] + "_CODE, " + t[1] + "_TITLE" + (t[1] == "JD" ? ", JD_STATUS" : "") + ") VALUES ('" + k + "', '" + k + "', 'T" + k + "'" + (t[1] == "JD" ? ", 1" : "") + ")");
+                string flag = t[1] == "JD" ? ", JD_STATUS" : t[1] == "EMT" ? ", EMT_ALLOWPROBATION" : "";
+                Site.Exec("INSERT INTO " + t[0] + " (" + t[1] + "_ID, " + t[1] + "_CODE, " + t[1] + "_TITLE" + flag + ") VALUES ('" + k + "', '" + k + "', 'T" + k + "'" + (t[1] == "JD" ? ", 1" : t[1] == "EMT" ? ", 0" : "") + ")");
             }
             Site hr = Site.SignedIn();
             hr.Get("Pers/NewEmployee.aspx?M=5&S=1");
@@ -44,7 +45,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             return site;
         }
 
-        static void Remove(string k)
+        internal static void Remove(string k)
         {
             string emp = "(SELECT EMP_ID FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "')";
             foreach (string t in new[] { "MT_ATTEN_DETAIL:MT_EMP_ID", "MT_ATTEN_MASTER:MT_SubmitBy", "SETUP_EMPLOYEEPLACEMENT:EMP_ID", "PAYROLL_SALMASTER:EMP_ID", "SETUP_EMP_CONTACTPERSON:EMP_ID" })
@@ -57,7 +58,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             foreach (string l in Lookups) Site.Exec("DELETE FROM " + l.Split(':')[0] + " WHERE " + l.Split(':')[1] + "_ID = '" + k + "'");
         }
 
-        static string Key(string prefix) { return prefix + DateTime.Now.Ticks % 100000000; }
+        internal static string Key(string prefix) { return prefix + DateTime.Now.Ticks % 100000000; }
 
         // The hired employee's secondary contacts list the contact person stored with his hire (the grid showed none).
         [Fact]

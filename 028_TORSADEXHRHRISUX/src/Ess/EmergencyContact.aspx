@@ -164,7 +164,7 @@
 <asp:Label ID="lblhthins" runat="server" />
 <asp:TextBox ID="txththins" runat="server" />
 <telerik:RadPageView ID="rdpv_EmpPlacement" runat="server"></telerik:RadPageView>
-<telerik:RadGrid ID="Place" runat="server" OnItemDataBound="Place_ItemDataBound" OnItemCommand="Place_ItemCommand" OnNeedDataSource="Place_NeedDataSource"></telerik:RadGrid>
+<telerik:RadGrid ID="Place" runat="server" OnItemDataBound="Place_ItemDataBound" OnItemCommand="Place_ItemCommand" OnNeedDataSource="Place_NeedDataSource"><MasterTableView DataKeyNames="CLP_ID,EMP_ID"><Columns><telerik:GridBoundColumn UniqueName="ADMINSTO" /><telerik:GridBoundColumn UniqueName="Action" /><telerik:GridBoundColumn UniqueName="CLP_DESCRIPTION" /><telerik:GridBoundColumn UniqueName="CLP_ID" /><telerik:GridBoundColumn UniqueName="DPT_TITLE" /><telerik:GridBoundColumn UniqueName="DSG_TITLE" /><telerik:GridBoundColumn UniqueName="EMPG_TITLE" /><telerik:GridBoundColumn UniqueName="EMT_TITLE" /><telerik:GridBoundColumn UniqueName="FUNT" /><telerik:GridBoundColumn UniqueName="LOC_TITLE" /><telerik:GridBoundColumn UniqueName="SEC_TITLE" /><telerik:GridBoundColumn UniqueName="SHT_TITLE" /><telerik:GridBoundColumn UniqueName="SLG_TITLE" /></Columns></MasterTableView></telerik:RadGrid>
 <telerik:RadPageView ID="rdpv_EmpQualification" runat="server"></telerik:RadPageView>
 <telerik:RadGrid ID="RadGridQaul" runat="server" OnItemCommand="RadGridQaul_ItemCommand" OnItemDataBound="RadGridQaul_ItemDataBound" OnNeedDataSource="RadGridQaul_NeedDataSource"></telerik:RadGrid>
 <telerik:RadPageView ID="rdpv_Team" runat="server"></telerik:RadPageView>
