@@ -267,11 +267,13 @@ namespace Telerik.Web.UI
                     editable.AddCell(column.Key, cell);
                 }
             Rows.Add(item);
+            // The cells get their controls before ItemCreated, so that the page finds them there (a template's button).
+            bool bound = editable != null && (item.DataItem != null || item is GridDataInsertItem);
+            int i = 0;
+            if (bound) foreach (GridColumn column in Columns) column.InitializeCell(editable.Cells[i++], item);
             OwnerGrid.OnItemCreated(new GridItemEventArgs(item));
-            if (editable != null && (item.DataItem != null || item is GridDataInsertItem))
+            if (bound)
             {
-                int i = 0;
-                foreach (GridColumn column in Columns) column.InitializeCell(editable.Cells[i++], item);
                 item.DataBind();
                 OwnerGrid.OnItemDataBound(new GridItemEventArgs(item));
             }
@@ -472,18 +474,18 @@ namespace Telerik.Web.UI
             {
                 case EditCommandName:
                     if (EditCommand != null) EditCommand(this, e);
-                    if (!e.Canceled && e.Item.ItemIndex >= 0) { EditIndexes.Clear(); EditIndexes.Add(e.Item.ItemIndex); Rebind(); }
+                    if (!e.Canceled && e.Item.ItemIndex >= 0) { Edited(e.Item); Rebind(); }
                     break;
                 case UpdateCommandName:
                     if (UpdateCommand != null) UpdateCommand(this, e);
-                    if (!e.Canceled) { EditIndexes.Clear(); Rebind(); }
+                    if (!e.Canceled) { Edited(null); Rebind(); }
                     break;
                 case InitInsertCommandName:
-                    masterTableView.IsItemInserted = true; Rebind();
+                    Inserted(e.Item.OwnerTableView, true); Rebind();
                     break;
                 case PerformInsertCommandName:
                     if (InsertCommand != null) InsertCommand(this, e);
-                    if (!e.Canceled) { masterTableView.IsItemInserted = false; Rebind(); }
+                    if (!e.Canceled) { Inserted(e.Item.OwnerTableView, false); Rebind(); }
                     break;
                 case DeleteCommandName:
                     if (DeleteCommand != null) DeleteCommand(this, e);
@@ -491,7 +493,7 @@ namespace Telerik.Web.UI
                     break;
                 case CancelCommandName:
                     if (CancelCommand != null) CancelCommand(this, e);
-                    EditIndexes.Clear(); masterTableView.IsItemInserted = false; Rebind();
+                    Edited(null); masterTableView.IsItemInserted = false; Inserted(e.Item.OwnerTableView, false); Rebind();
                     break;
                 case SelectCommandName:
                     if (e.Item.ItemIndex >= 0) e.Item.Selected = true;

@@ -95,6 +95,28 @@ namespace Telerik.Web.UI
             e.Item.Cells.Add(cell);
         }
 
+        // The insert row and the edited row of a detail table, kept across post-backs by the table's place (its parent
+        // row and name), as the grid's own table keeps them: the detail tables are built afresh under each row.
+        string DetailInserted { get { return ViewState["DetailInserted"] as string; } set { ViewState["DetailInserted"] = value; } }
+        string DetailEdited { get { return ViewState["DetailEdited"] as string; } set { ViewState["DetailEdited"] = value; } }
+        static string Place(GridTableView table) { return table.ParentItem.ItemIndex + "/" + table.Name; }
+
+        /// <summary>Opens or closes the insert row of the table whose Add new record, Save or Cancel was clicked.</summary>
+        void Inserted(GridTableView table, bool value)
+        {
+            if (table == MasterTableView) table.IsItemInserted = value;
+            else DetailInserted = value ? Place(table) : null;
+        }
+
+        /// <summary>Puts the given row (of the grid's table or of a detail table) in edit mode, or none when null.</summary>
+        void Edited(GridItem item)
+        {
+            EditIndexes.Clear(); DetailEdited = null;
+            if (item == null) return;
+            if (item.OwnerTableView == MasterTableView) EditIndexes.Add(item.ItemIndex);
+            else DetailEdited = Place(item.OwnerTableView) + "#" + item.ItemIndex;
+        }
+
         /// <summary>Builds, under a bound row, a copy of each detail table of its table with the data the page gives.</summary>
         void BuildDetailTables(object sender, GridItemEventArgs e)
         {
@@ -102,16 +124,21 @@ namespace Telerik.Web.UI
             if (parent == null || parent.ItemIndex < 0 || parent.OwnerTableView.DetailTables.Count == 0) return;
             foreach (GridTableView template in parent.OwnerTableView.DetailTables)
             {
-                GridTableView detail = new GridTableView(this) { Name = template.Name, DataKeyNames = template.DataKeyNames, ParentItem = parent, ShowFooter = template.ShowFooter };
+                GridTableView detail = new GridTableView(this) { Name = template.Name, DataKeyNames = template.DataKeyNames, ParentItem = parent, ShowFooter = template.ShowFooter, CommandItemDisplay = template.CommandItemDisplay };
                 detail.Columns.AddRange(template.Columns);
                 detail.DetailTables.AddRange(template.DetailTables);
-                if (DetailTableDataBind != null) DetailTableDataBind(this, new GridDetailTableDataBindEventArgs(detail));
-                detail.Build(DataSourceHelper.Rows(detail.DataSource), new List<int>());
+                // Under its parent row before it is built, so that its rows bind their templates on the page.
                 TableRow row = new TableRow();
                 TableCell cell = new TableCell { ColumnSpan = Math.Max(1, parent.Cells.Count) };
                 cell.Controls.Add(detail);
                 row.Cells.Add(cell);
                 parent.OwnerTableView.Rows.Add(row);
+                detail.IsItemInserted = DetailInserted == Place(detail);
+                List<int> edited = new List<int>();
+                string edit = DetailEdited;
+                if (edit != null && edit.StartsWith(Place(detail) + "#")) edited.Add(int.Parse(edit.Substring(edit.IndexOf('#') + 1)));
+                if (DetailTableDataBind != null) DetailTableDataBind(this, new GridDetailTableDataBindEventArgs(detail));
+                detail.Build(DataSourceHelper.Rows(detail.DataSource), edited);
             }
         }
     }
