@@ -120,6 +120,45 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // A section is added under a stage made on the form screen, through the Add new record of the stage's nested
+        // section table: it is stored under that stage and listed under it.
+        [Fact]
+        public void AssessmentForm_SectionAddedUnderStage()
+        {
+            string title = "Form " + NewKey();
+            try
+            {
+                Site site = Open("pem/AssessmentForm.aspx?M=2&S=0");
+                site.PostBack(P + "ddl_Plan", P + "ddl_Plan", title);
+                site.PostBack(P + "SaveChanges", P + "ddl_Plan", title, P + "ddl_PlanType", "12");
+                site.PostBack(Link(site, "GridView1", "Add new record"), P + "ddl_Plan", Shown(site, P + "ddl_Plan"));
+                string row = Regex.Match(site.Html, @"[\w$]+GridView1\$\w+\$(?=TB_PLNSTG_TITLE)").Value;
+                site.PostBack(Link(site, "GridView1", "Save"), P + "ddl_Plan", Shown(site, P + "ddl_Plan"),
+                    row + "TB_PLNSTG_TITLE", "Self assessment", row + "TB_PLNSTG_DUEAFTER", "5", row + "TB_PLNSTG_SORTORDER", "1", row + "TB_PLNSTG_MINSCORE", "0");
+                string stage = Convert.ToString(Scalar("SELECT PLNSTG_ID FROM PRFM_ASMNTPLANSTAGE WHERE PLN_ID IN (SELECT PLN_ID FROM PRFM_ASMNTPLAN WHERE PLN_TITLE = '" + title + "')"));
+
+                // The stage's row is followed by its section table, with its own Add new record (the second of the grid).
+                MatchCollection adds = Regex.Matches(site.Html, @"[\w$]+GridView1\$[\w$]+(?=&#39;,&#39;&#39;\)"">Add new record<)");
+                Assert.Equal(2, adds.Count);
+                site.PostBack(adds[1].Value, P + "ddl_Plan", Shown(site, P + "ddl_Plan"));
+                row = Regex.Match(site.Html, @"[\w$]+GridView1\$[\w$]+\$(?=TB_PLNSCT_TITLE)").Value;
+                Assert.NotEmpty(row);
+                Assert.DoesNotMatch(@"TB_PLNSTG_TITLE", site.Html);
+                site.PostBack(Link(site, "GridView1", "Save"), P + "ddl_Plan", Shown(site, P + "ddl_Plan"),
+                    row + "TB_PLNSCT_TITLE", "Core skills", row + "TB_PLNSCT_WEIGHTAGE", "60");
+                Assert.Equal("Record Saved Successfully", Message(site));
+                Assert.Equal(stage + "|60", Scalar("SELECT CONCAT_WS('|', PLNSTG_ID, ROUND(PLNSCT_WEIGHTAGE)) FROM PRFM_ASMNTPLNSECTION WHERE PLNSCT_TITLE = 'Core skills' ORDER BY PLNSCT_ID DESC LIMIT 1"));
+                Assert.Contains("<td>Core skills</td>", site.Html);
+                Assert.True(site.Html.IndexOf("<td>Self assessment</td>") < site.Html.IndexOf("<td>Core skills</td>"));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM PRFM_ASMNTPLNSECTION WHERE PLNSTG_ID IN (SELECT PLNSTG_ID FROM PRFM_ASMNTPLANSTAGE WHERE PLN_ID IN (SELECT PLN_ID FROM PRFM_ASMNTPLAN WHERE PLN_TITLE = '" + title + "'))");
+                Site.Exec("DELETE FROM PRFM_ASMNTPLANSTAGE WHERE PLN_ID IN (SELECT PLN_ID FROM PRFM_ASMNTPLAN WHERE PLN_TITLE = '" + title + "')");
+                Site.Exec("DELETE FROM PRFM_ASMNTPLAN WHERE PLN_TITLE = '" + title + "'");
+            }
+        }
+
         // No screen of these sources makes a schedule: the employee (who signs in, placed on a job profile) is scheduled on a
         // one-stage form for this year with the test user as assessor. An increment rule is added on the form; the assessor
         // rates and submits the stage from the scheduled evaluations, which generates the increment as an HR action; the

@@ -42,6 +42,21 @@
 <telerik:GridCheckBoxColumn DataField="PLNSTG_ISREVIEWER1" UniqueName="PLNSTG_ISREVIEWER1" HeaderText="Reviewer" />
 <telerik:GridCheckBoxColumn DataField="PlanStageAvg" UniqueName="PlanStageAvg" HeaderText="Average without zeros" />
 </Columns>
+<DetailTables><telerik:GridTableView Name="Sections" DataKeyNames="PLNSCT_ID" CommandItemDisplay="Top"><Columns>
+<telerik:GridEditCommandColumn UniqueName="EditCommandColumn" />
+<telerik:GridButtonColumn UniqueName="DeleteSection" CommandName="DeleteSection" Text="Delete" />
+<telerik:GridBoundColumn DataField="PLNSCT_ID" UniqueName="PLNSCT_ID" Display="false" ReadOnly="true" />
+<telerik:GridBoundColumn DataField="PLNSCT_TITLE" UniqueName="PLNSCT_TITLE" HeaderText="Section" />
+<telerik:GridBoundColumn DataField="ENTREF_ID" UniqueName="ENTREF_ID" Display="false" ReadOnly="true" />
+<telerik:GridTemplateColumn UniqueName="GetResult" HeaderText="Result"><ItemTemplate><asp:Label ID="lblResult" runat="server" Text='<%# Eval("ENTREF_TITLE") %>' /></ItemTemplate><EditItemTemplate><asp:DropDownList ID="ddl_Result" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ddl_Result_SelectedIndexChanged"><asp:ListItem Text="Select" Value="0" /><asp:ListItem Text="Stage" Value="2" /><asp:ListItem Text="Current Year Objectives" Value="1" /><asp:ListItem Text="Next Year Objectives" Value="3" /></asp:DropDownList></EditItemTemplate></telerik:GridTemplateColumn>
+<telerik:GridNumericColumn DataField="PLNSCT_WEIGHTAGE" UniqueName="PLNSCT_WEIGHTAGE" HeaderText="Weightage (%)" />
+<telerik:GridTemplateColumn UniqueName="GetRatingStyle" HeaderText="Rating type"><ItemTemplate><%# GetRatingStyleText(Convert.ToInt32(Eval("RatingBy"))) %></ItemTemplate><EditItemTemplate><asp:DropDownList ID="ddlRating" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ddlRating_SelectedIndexChanged"><asp:ListItem Text="Please Select" Value="0" /><asp:ListItem Text="Qualitative Description" Value="1" /><asp:ListItem Text="Quantitative (Decimal)" Value="2" /><asp:ListItem Text="Quantitative (Percentage)" Value="3" /></asp:DropDownList></EditItemTemplate></telerik:GridTemplateColumn>
+<telerik:GridNumericColumn DataField="PLNSCT_MAXRATING" UniqueName="PLNSCT_MAXRATING" HeaderText="Max rating" />
+<telerik:GridCheckBoxColumn DataField="ExternalEntity" UniqueName="ExternalEntity" HeaderText="External entity" />
+<telerik:GridCheckBoxColumn DataField="Chk_PRCNTRATING" UniqueName="Chk_PRCNTRATING" Display="false" />
+<telerik:GridCheckBoxColumn DataField="Chk_ALLOWRATINGINDEC" UniqueName="Chk_ALLOWRATINGINDEC" Display="false" />
+<telerik:GridTemplateColumn UniqueName="Parameters" HeaderText="Parameters"><ItemTemplate><asp:LinkButton ID="btn_Parameters" runat="server" Text="Parameters" CausesValidation="false" /></ItemTemplate></telerik:GridTemplateColumn>
+</Columns></telerik:GridTableView></DetailTables>
 </MasterTableView>
 </telerik:RadGrid>
 <telerik:RadPageView ID="rdpv_Section" runat="server"></telerik:RadPageView>
