@@ -204,8 +204,8 @@ INSERT IGNORE INTO SYS_RPT_DEFAULTAAT (AAT_ID, ENTITY_ID, AAT_NAME, AAT_TITLE, A
   (5, 4, 'Period', 'Period', 'SETUP_EMPLOYEEPLACEMENT', 'PL_PERIOD', '1');
 INSERT IGNORE INTO SYS_RPT_FOREIGNKEY (FK_ID, Entity_IdFK, Entity_IdPK, FK_Table, FK_Column, FK_MidExp, PK_Table, PK_Column) VALUES
   (1, 1, 4, 'SETUP_EMPLOYEE', 'EMP_ID', ' = ', 'SETUP_EMPLOYEEPLACEMENT', 'EMP_ID');
-INSERT IGNORE INTO GN_CODE (CD_SCODE, CD_SDESC) VALUES
-  ('LT01', 'Resignation'), ('LT02', 'Termination'), ('LT03', 'Retirement');
+INSERT INTO GN_CODE (CD_SCODE, CD_SDESC) SELECT V.C, V.D FROM (SELECT 'LT01' AS C, 'Resignation' AS D UNION ALL
+  SELECT 'LT02', 'Termination' UNION ALL SELECT 'LT03', 'Retirement') V WHERE NOT EXISTS (SELECT 1 FROM GN_CODE G WHERE G.CD_SCODE = V.C);
 -- The clearance report (ParameterForm_ClearanceForm): an employee's clearance stored by the clearance screens, with his latest placement.
 CREATE OR REPLACE VIEW RPT_VU_CLEARANCE AS SELECT C.Emp_Code AS emp_code, E.EMP_FIRSTNAME, E.EMP_LASTNAME, DSG.DSG_TITLE AS EMP_DESIGNATION,
   DPT.DPT_TITLE, LOC.LOC_TITLE, E.EMP_JOINDATE, C.Clr_ID, C.ClrDate, C.ClrResignationDate, C.ClrLstDay, C.ClrNtcPperiod, C.ClrReason, C.ClrRemarks, C.ClrStatus

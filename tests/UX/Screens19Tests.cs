@@ -447,7 +447,8 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 foreach (string f in fixtures) Site.Exec(string.Format(f, k));
                 Site site = SignedIn(out token);
                 Open(site, token, "tnd/Recommendation.aspx?M=3&S=2&id=0");
-                site.PostBack(P + "btnSearch", P + "ddlDepartment", k);
+                site.PostBack(P + "rbAllEmp", P + "Team", "rbAllEmp");
+                site.PostBack(P + "btnSearch", P + "Team", "rbAllEmp", P + "ddlEmpCodes", "0", P + "ddlDepartment", k, P + "ddlDesignation", "0");
                 site.PostBack("", P + "btnAddEmp", "btnAddEmp", P + "lstEmployee", k);
                 site.PostBack("", P + "btnAddCourse", "btnAddCourse", P + "lstCourses", k);
                 site.PostBack(P + "btnSave", P + "ddlPriority", "High", P + "rdpRequestDate$dateInput", DateTime.Today.ToString("yyyy-MM-dd"), P + "ddlWorkflow", k, P + "txtDescription", "Reco " + k);

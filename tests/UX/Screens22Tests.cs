@@ -628,7 +628,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Schedule(key, id, "UXT1", 2023);
             Site.Exec("INSERT INTO JPFL_JD (JD_ID, JD_CODE, JD_TITLE) VALUES ('" + key + "', '" + key + "', 'HR Officer " + key + "')");
             Site.Exec("UPDATE SETUP_EMPLOYEEPLACEMENT SET JD_ID = '" + key + "' WHERE EMP_ID = '" + key + "'");
-            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD, JD_ID) VALUES ('UXT1', 1, '" + key + "')");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD, JD_ID) SELECT 'UXT1', COALESCE(MAX(PL_PERIOD), 0) + 1, '" + key + "' FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = 'UXT1'");
             Site.Exec("INSERT INTO PRFM_ASMNT (ASM_ID, EMP_ID, PLN_ID, ASM_YEAR, ASM_STATUS) VALUES (" + id + ", '" + key + "', " + id + ", 2023, 'Final')");
             Site.Exec("INSERT INTO PRFM_ASMNTSTAGE (ASMSTG_ID, ASM_ID, PLNSTG_ID, ASMSTG_STATUS, ASMSTG_SCORE) VALUES (" + id + ", " + id + ", " + id + ", 'Final', 4)");
             try

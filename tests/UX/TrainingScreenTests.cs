@@ -62,7 +62,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 site.Get("tnd/Recommendation.aspx?id=0&M=3&S=2&sys=" + token);
                 Assert.Equal(k, Option(site, P + "lstCourses", "Course " + k));
                 site.PostBack(P + "rbAllEmp", P + "Team", "rbAllEmp");
-                string[] who = { P + "Team", "rbAllEmp", P + "ddlEmpCodes", k, P + "ddlDepartment", k };
+                string[] who = { P + "Team", "rbAllEmp", P + "ddlEmpCodes", k, P + "ddlDepartment", k, P + "ddlDesignation", "0" };
                 site.PostBack(P + "btnSearch", who);
                 site.PostBack("", P + "btnAddEmp", ">", P + "lstEmployee", Option(site, P + "lstEmployee", "Trainee"));
                 site.PostBack("", P + "btnAddCourse", ">", P + "lstCourses", k);

@@ -32,7 +32,7 @@
 <asp:RadioButton ID="rbAdminTeam" runat="server" GroupName="Team" Text="Admin Team" OnCheckedChanged="rbAdminTeam_CheckedChanged" AutoPostBack="true" />
 <asp:RadioButton ID="rbAllEmp" runat="server" GroupName="Team" Text="All Employees" OnCheckedChanged="rbAllEmp_CheckedChanged" AutoPostBack="true" />
 <asp:Label ID="Label14" runat="server" Text="Employee Code" />
-<telerik:RadComboBox ID="ddlEmpCodes" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="ddlEmpCodes" runat="server" AppendDataBoundItems="true"><Items><telerik:RadComboBoxItem runat="server" Text="Please Select" Value="0" /></Items></telerik:RadComboBox>
 <asp:Label ID="Label13" runat="server" Text="Department" />
 <telerik:RadComboBox ID="ddlDepartment" runat="server"></telerik:RadComboBox>
 <asp:Label ID="Label18" runat="server" Text="Designation" />
