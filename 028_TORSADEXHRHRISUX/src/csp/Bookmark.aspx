@@ -3,6 +3,9 @@
 <script type="text/javascript">
 // The criteria columns button (btnCriteriaColumn) calls this with the template and the entity chosen, as its click handler opens them.
 function NewWindow(id, entity) { window.open('Attributes.aspx?id=' + encodeURIComponent(id) + '&EntityID=' + encodeURIComponent(entity), 'welcome', 'width=800,height=600,menubar=no,status=no,location=no,toolbar=no,scrollbars=yes'); }
+// A node of the entity tree or an external reference clicked puts its bookmark in hdBookMark (trEntities_SelectedNodeChanged,
+// lbExternalRefrences_SelectedIndexChanged): the document takes it at its end.
+window.addEventListener('load', function () { var b = document.getElementById('ctl00_ContentPlaceHolder1_hdBookMark'), d = document.getElementById('ctl00_ContentPlaceHolder1_txt_document'); if (b && d && b.value) { d.value += b.value; b.value = ''; } });
 </script>
 <asp:Image ID="imgerror" runat="server" />
 <asp:Image ID="imgsuccess" runat="server" />
@@ -21,6 +24,6 @@ function NewWindow(id, entity) { window.open('Attributes.aspx?id=' + encodeURICo
 <input type="hidden" id="hdSelectedNodeValue" runat="server" />
 <input type="hidden" id="hdParentNodeValue" runat="server" />
 <input type="hidden" id="hdBookMark" runat="server" />
-<asp:TreeView ID="trEntities" runat="server" />
+<asp:TreeView ID="trEntities" runat="server" OnSelectedNodeChanged="trEntities_SelectedNodeChanged" />
 <asp:ListBox ID="lbExternalRefrences" runat="server" OnSelectedIndexChanged="lbExternalRefrences_SelectedIndexChanged" AutoPostBack="true" />
 </asp:Content>
