@@ -160,11 +160,13 @@ namespace CrystalDecisions.CrystalReports.Engine
         public ReportObjects ReportObjects { get; private set; }
     }
 
-    /// <summary>Sections are made as the typed report classes ask for them by position.</summary>
+    /// <summary>Sections are made as the typed report classes ask for them by position, and as the screens ask for them by name.</summary>
     public partial class Sections : IEnumerable
     {
         readonly List<Section> sections = new List<Section>();
+        readonly Dictionary<string, Section> byName = new Dictionary<string, Section>();
         public Section this[int index] { get { while (sections.Count <= index) sections.Add(new Section()); return sections[index]; } }
+        public Section this[string name] { get { Section s; if (!byName.TryGetValue(name, out s)) byName[name] = s = new Section(); return s; } }
         public IEnumerator GetEnumerator() { return sections.GetEnumerator(); }
     }
 

@@ -1,6 +1,8 @@
 // Plain stand-in for CrystalDecisions.Shared and CrystalDecisions.ReportSource (the Crystal Reports
-// runtime): logon information, report object kinds, parameter fields and the cached-report contract.
+// runtime): logon information, report object kinds, parameter fields (with their current discrete values,
+// handed to the report viewer), the export options type and the cached-report contract.
 using System;
+using System.Collections.Generic;
 
 namespace CrystalDecisions.Shared
 {
@@ -27,6 +29,26 @@ namespace CrystalDecisions.Shared
     }
 
     public partial class RequestContext { }
+
+    public partial class ParameterValue { }
+
+    public partial class ParameterDiscreteValue : ParameterValue
+    {
+        public object Value { get; set; }
+    }
+
+    public partial class ParameterValues : List<ParameterValue> { }
+
+    public partial class ParameterField
+    {
+        readonly ParameterValues currentValues = new ParameterValues();
+        public string Name { get; set; }
+        public ParameterValues CurrentValues { get { return currentValues; } }
+    }
+
+    public partial class ParameterFields : List<ParameterField> { }
+
+    public partial class ExportOptions { }
 }
 
 namespace CrystalDecisions.ReportSource

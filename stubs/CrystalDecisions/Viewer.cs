@@ -1,9 +1,11 @@
 // Plain stand-in for CrystalDecisions.Web's report viewer (the Crystal Reports runtime): shows the
-// title and the data tables of its report source as HTML tables.
+// title and the data tables of its report source as HTML tables; its toolbar options, zoom and parameter
+// fields are taken and not shown.
 using System.Data;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using CrystalDecisions.CrystalReports.Engine;
+using CrystalDecisions.Shared;
 
 namespace CrystalDecisions.Web
 {
@@ -16,6 +18,15 @@ namespace CrystalDecisions.Web
         public bool HasPageNavigationButtons { get; set; }
         public bool DisplayToolbar { get; set; }
         public PrintMode PrintMode { get; set; }
+        public bool EnableDrillDown { get; set; }
+        public bool HasZoomFactorList { get; set; }
+        public bool HasSearchButton { get; set; }
+        public bool HasExportButton { get; set; }
+        public bool HasPrintButton { get; set; }
+        public bool SeparatePages { get; set; }
+        public bool ShowAllPageIds { get; set; }
+        public ParameterFields ParameterFieldInfo { get; set; }
+        public void Zoom(int zoomLevel) { }
 
         protected override void RenderContents(HtmlTextWriter writer)
         {

@@ -1,5 +1,6 @@
 // Plain stand-in for System.Web.UI.DataVisualization.Charting (ASP.NET chart controls; Mono has none):
-// a chart keeps its series and their points and shows them as a table of x and y values.
+// a chart keeps its series and their points (bound from x and y values) and shows them as a table of x and
+// y values.
 using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
@@ -26,6 +27,11 @@ namespace System.Web.UI.DataVisualization.Charting
                     XValue = string.IsNullOrEmpty(xField) ? x.Current : DataBinder.GetPropertyValue(x.Current, xField),
                     YValue = string.IsNullOrEmpty(yFields) ? y.Current : DataBinder.GetPropertyValue(y.Current, yFields)
                 });
+        }
+
+        public void DataBindXY(IEnumerable xValue, params IEnumerable[] yValues)
+        {
+            DataBindXY(xValue, null, yValues[0], null);
         }
     }
 

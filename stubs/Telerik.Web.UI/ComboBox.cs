@@ -1,5 +1,6 @@
 // Stand-in for Telerik.Web.UI's RadComboBox: a drop-down list rendered as an HTML select, holding its
-// items in view state, bound from a data source and raising SelectedIndexChanged on post-back.
+// items in view state, bound from a data source and raising SelectedIndexChanged on post-back; the items
+// its markup lists (inside it or its Items tag) join its items.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -30,6 +31,7 @@ namespace Telerik.Web.UI
         public bool Enabled { get; set; }
         public RadComboBox ComboBoxParent { get; internal set; }
         public int Index { get { return ComboBoxParent == null ? -1 : ComboBoxParent.Items.IndexOf(this); } }
+        public object DataItem { get; internal set; }
     }
 
     public partial class RadComboBoxItemCollection : IEnumerable<RadComboBoxItem>
@@ -49,6 +51,7 @@ namespace Telerik.Web.UI
         public int IndexOf(RadComboBoxItem item) { return items.IndexOf(item); }
         public RadComboBoxItem FindItemByValue(string value) { return items.Find(i => i.Value == value); }
         public RadComboBoxItem FindItemByText(string text) { return items.Find(i => i.Text == text); }
+        public int FindItemIndexByText(string text) { RadComboBoxItem i = FindItemByText(text); return i == null ? -1 : IndexOf(i); }
         public IEnumerator<RadComboBoxItem> GetEnumerator() { return items.GetEnumerator(); }
         IEnumerator IEnumerable.GetEnumerator() { return items.GetEnumerator(); }
     }
@@ -73,6 +76,8 @@ namespace Telerik.Web.UI
         public RadComboBoxItem Item { get; private set; }
     }
 
+    /// <summary>Items written inside the combo box in the markup, directly or in its Items tag, join its items.</summary>
+    [ParseChildren(false), ControlBuilder(typeof(RadComboBoxItemsBuilder))]
     public partial class RadComboBox : WebControl, IPostBackDataHandler
     {
         readonly RadComboBoxItemCollection items;
@@ -98,6 +103,7 @@ namespace Telerik.Web.UI
         public string EmptyMessage { get; set; }
         public bool MarkFirstMatch { get; set; }
         public bool AllowCustomText { get; set; }
+        public bool OpenDropDownOnLoad { get; set; }
 
         public event RadComboBoxSelectedIndexChangedEventHandler SelectedIndexChanged;
         public event EventHandler<RadComboBoxItemEventArgs> ItemDataBound;
@@ -165,6 +171,15 @@ namespace Telerik.Web.UI
             RadComboBoxItem posted = items.FindItemByValue(cachedValue ?? postedValue);
             cachedValue = null;
             if (posted != null && !items.Cast<RadComboBoxItem>().Any(i => i.Selected)) posted.Selected = true;
+        }
+
+        protected override void AddParsedSubObject(object obj)
+        {
+            RadComboBoxItem item = obj as RadComboBoxItem;
+            RadComboBoxItemsTag tag = obj as RadComboBoxItemsTag;
+            if (item != null) Items.Add(item);
+            else if (tag != null) foreach (RadComboBoxItem i in tag.Items) Items.Add(i);
+            else base.AddParsedSubObject(obj);
         }
 
         protected override object SaveViewState()
@@ -270,6 +285,31 @@ namespace Telerik.Web.UI
         {
             if (SelectedIndexChanged != null)
                 SelectedIndexChanged(this, new RadComboBoxSelectedIndexChangedEventArgs(Text, postedOldText, SelectedValue, postedOldValue));
+        }
+    }
+
+    /// <summary>The Items tag of a combo box in the markup: the items written in it.</summary>
+    [ControlBuilder(typeof(RadComboBoxItemsBuilder))]
+    public partial class RadComboBoxItemsTag : Control
+    {
+        internal readonly System.Collections.Generic.List<RadComboBoxItem> Items = new System.Collections.Generic.List<RadComboBoxItem>();
+
+        protected override void AddParsedSubObject(object obj)
+        {
+            RadComboBoxItem item = obj as RadComboBoxItem;
+            if (item != null) Items.Add(item);
+        }
+    }
+
+    /// <summary>Reads the Items tag and the RadComboBoxItem tags in a combo box's markup (written without runat="server").</summary>
+    public partial class RadComboBoxItemsBuilder : ControlBuilder
+    {
+        public override Type GetChildControlType(string tagName, System.Collections.IDictionary attribs)
+        {
+            string name = tagName.Substring(tagName.IndexOf(':') + 1);
+            if (string.Equals(name, "Items", StringComparison.OrdinalIgnoreCase)) return typeof(RadComboBoxItemsTag);
+            if (string.Equals(name, "RadComboBoxItem", StringComparison.OrdinalIgnoreCase)) return typeof(RadComboBoxItem);
+            return null;
         }
     }
 

@@ -1,5 +1,8 @@
 // Stand-in for Telerik.Web.UI's AJAX and layout controls: the panels, managers and decorators are plain
-// containers that render their children (pages post back in full instead of by AJAX).
+// containers that render their children (pages post back in full instead of by AJAX); the script manager
+// registers a client script block on the page; the multi-page shows the page view selected.
+using System;
+using System.Collections.Generic;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 
@@ -16,7 +19,13 @@ namespace Telerik.Web.UI
 
     public partial class RadCodeBlock : Control { }
 
-    public partial class RadScriptManager : Control { }
+    public partial class RadScriptManager : Control
+    {
+        public static void RegisterClientScriptBlock(Control control, Type type, string key, string script, bool addScriptTags)
+        {
+            control.Page.ClientScript.RegisterClientScriptBlock(type, key, script, addScriptTags);
+        }
+    }
 
     public partial class RadStyleSheetManager : Control { }
 
@@ -25,12 +34,29 @@ namespace Telerik.Web.UI
         public string DecoratedControls { get; set; }
     }
 
-    public partial class RadPageView : Panel { }
+    public partial class RadPageView : Panel
+    {
+        /// <summary>Selecting a view makes it the one its multi-page shows.</summary>
+        public bool Selected
+        {
+            get { RadMultiPage pages = Parent as RadMultiPage; return pages != null && pages.PageViews.IndexOf(this) == pages.SelectedIndex; }
+            set { RadMultiPage pages = Parent as RadMultiPage; if (value && pages != null) pages.SelectedIndex = pages.PageViews.IndexOf(this); }
+        }
+    }
 
-    /// <summary>Renders its page views, showing the one whose index is selected (the tab strip's script shows another).</summary>
+    /// <summary>
+    /// Renders its page views, written inside it in the markup, showing the one whose index is selected (the tab
+    /// strip's script shows another).
+    /// </summary>
+    [ParseChildren(false), PersistChildren(true)]
     public partial class RadMultiPage : WebControl
     {
         public RadMultiPage() : base(HtmlTextWriterTag.Div) { }
+
+        public List<RadPageView> PageViews
+        {
+            get { List<RadPageView> views = new List<RadPageView>(); foreach (Control child in Controls) if (child is RadPageView) views.Add((RadPageView)child); return views; }
+        }
 
         public int SelectedIndex
         {

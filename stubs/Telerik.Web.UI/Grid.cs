@@ -1,11 +1,17 @@
 // Stand-in for Telerik.Web.UI's RadGrid: a data grid built on System.Web's Table. It asks its page for
 // data (NeedDataSource) or takes a DataSource, renders a row a record under the declared columns, keeps
 // the data key values, and turns the commands of buttons in its rows into ItemCommand, EditCommand,
-// UpdateCommand, InsertCommand, DeleteCommand and page changes.
+// UpdateCommand, InsertCommand, DeleteCommand and page changes. Detail tables of a hierarchical grid are
+// built under each row of their table, with that row as their parent, after asking the page for their data
+// (DetailTableDataBind); the footer row has a cell a column (template columns put their FooterTemplate in
+// it); an export sends the grid's data to the browser as a download.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Linq;
+using System.Text;
+using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 
@@ -13,6 +19,7 @@ namespace Telerik.Web.UI
 {
     public enum GridItemType { Header, Footer, Item, AlternatingItem, EditItem, EditFormItem, FilteringItem, CommandItem, NoRecordsItem }
     public enum GridRebindReason { InitialLoad, ExplicitRebind, PostBackEvent }
+    public enum GridCommandItemDisplay { None, Top, Bottom, TopAndBottom }
 
     public partial class GridColumn
     {
@@ -42,12 +49,43 @@ namespace Telerik.Web.UI
 
     public partial class GridBoundColumn : GridColumn { }
 
+    public partial class GridNumericColumn : GridBoundColumn
+    {
+        internal override void InitializeCell(TableCell cell, GridItem item)
+        {
+            if (!item.IsInEditMode || ReadOnly) { base.InitializeCell(cell, item); return; }
+            cell.Controls.Add(new RadNumericTextBox { ID = "TB_" + Key, Text = item.DataItem == null ? "" : Convert.ToString(DataBinder.GetPropertyValue(item.DataItem, DataField)) });
+        }
+    }
+
+    public partial class GridDateTimeColumn : GridBoundColumn
+    {
+        internal override void InitializeCell(TableCell cell, GridItem item)
+        {
+            if (!item.IsInEditMode || ReadOnly) { base.InitializeCell(cell, item); return; }
+            RadDatePicker picker = new RadDatePicker { ID = "DP_" + Key };
+            cell.Controls.Add(picker);
+            if (item.DataItem != null) picker.DbSelectedDate = DataBinder.GetPropertyValue(item.DataItem, DataField);
+        }
+    }
+
+    public partial class GridCheckBoxColumn : GridBoundColumn
+    {
+        internal override void InitializeCell(TableCell cell, GridItem item)
+        {
+            object value = item.DataItem == null ? null : DataBinder.GetPropertyValue(item.DataItem, DataField);
+            cell.Controls.Add(new CheckBox { ID = "CB_" + Key, Checked = value is bool && (bool)value, Enabled = item.IsInEditMode });
+        }
+    }
+
     public partial class GridTemplateColumn : GridColumn
     {
         [PersistenceMode(PersistenceMode.InnerProperty), TemplateContainer(typeof(GridItem))]
         public ITemplate ItemTemplate { get; set; }
         [PersistenceMode(PersistenceMode.InnerProperty), TemplateContainer(typeof(GridItem))]
         public ITemplate EditItemTemplate { get; set; }
+        [PersistenceMode(PersistenceMode.InnerProperty), TemplateContainer(typeof(GridItem))]
+        public ITemplate FooterTemplate { get; set; }
 
         internal override void InitializeCell(TableCell cell, GridItem item)
         {
@@ -82,7 +120,10 @@ namespace Telerik.Web.UI
         }
     }
 
-    public partial class GridColumnCollection : List<GridColumn> { }
+    public partial class GridColumnCollection : List<GridColumn>
+    {
+        public GridColumn FindByUniqueName(string uniqueName) { return Find(c => c.Key == uniqueName); }
+    }
 
     /// <summary>Row selection: with AllowRowSelect a row clicked is selected (see RadGrid.RaisePostBackEvent).</summary>
     public partial class GridClientSelectingSettings
@@ -101,6 +142,37 @@ namespace Telerik.Web.UI
     {
         public bool ShowAddNewRecordButton { get; set; } = true;
         public bool ShowRefreshButton { get; set; } = true;
+    }
+
+    public partial class GridFilterMenu
+    {
+        public bool Visible { get; set; } = true;
+    }
+
+    public partial class GridPagerStyle
+    {
+        public bool Visible { get; set; } = true;
+    }
+
+    public partial class GridPdfSettings
+    {
+        public Unit PageWidth { get; set; }
+        public Unit PageHeight { get; set; }
+        public Unit PageLeftMargin { get; set; }
+        public Unit PageRightMargin { get; set; }
+        public Unit PageTopMargin { get; set; }
+        public Unit PageBottomMargin { get; set; }
+        public string Title { get; set; }
+        public string PageTitle { get; set; }
+        public string Author { get; set; }
+    }
+
+    public partial class GridExportSettings
+    {
+        readonly GridPdfSettings pdf = new GridPdfSettings();
+        public bool IgnorePaging { get; set; }
+        public bool OpenInNewWindow { get; set; }
+        public GridPdfSettings Pdf { get { return pdf; } }
     }
 
     /// <summary>A row of the grid; cells are found by their column's unique name.</summary>
@@ -127,6 +199,11 @@ namespace Telerik.Web.UI
         int IDataItemContainer.DataItemIndex { get { return ItemIndex; } }
         int IDataItemContainer.DisplayIndex { get { return ItemIndex; } }
 
+        public int DataSetIndex
+        {
+            get { return (OwnerTableView.OwnerGrid.AllowPaging ? OwnerTableView.CurrentPageIndex * OwnerTableView.OwnerGrid.PageSize : 0) + ItemIndex; }
+        }
+
         protected override bool OnBubbleEvent(object source, EventArgs args)
         {
             CommandEventArgs command = args as CommandEventArgs;
@@ -150,6 +227,12 @@ namespace Telerik.Web.UI
         {
             return OwnerTableView.DataKeyValues[ItemIndex][keyName];
         }
+
+        /// <summary>The screens write (GridEditableItem)item["Column"]: the row that holds the cell.</summary>
+        public static explicit operator GridEditableItem(System.Web.UI.WebControls.TableCell cell)
+        {
+            return cell == null ? null : cell.Parent as GridEditableItem;
+        }
     }
 
     public partial class GridDataItem : GridEditableItem
@@ -165,20 +248,97 @@ namespace Telerik.Web.UI
     public partial class GridHeaderItem : GridItem
     {
         public GridHeaderItem(GridTableView ownerTableView) : base(ownerTableView, -1, GridItemType.Header) { }
+
+        /// <summary>The header cell of the column of that unique name (header cells stand for visible columns).</summary>
+        public TableCell this[string columnUniqueName]
+        {
+            get
+            {
+                int i = 0;
+                foreach (GridColumn column in OwnerTableView.Columns)
+                {
+                    if (!column.Visible) continue;
+                    if (column.Key == columnUniqueName) return Cells[i];
+                    i++;
+                }
+                throw new InvalidOperationException("Cannot find a column with UniqueName '" + columnUniqueName + "'");
+            }
+        }
     }
 
     public partial class GridFooterItem : GridItem
     {
+        readonly Dictionary<string, TableCell> footerCells = new Dictionary<string, TableCell>();
+
         public GridFooterItem(GridTableView ownerTableView) : base(ownerTableView, -1, GridItemType.Footer) { }
+
+        /// <summary>The footer cell of the column of that unique name.</summary>
+        public TableCell this[string columnUniqueName] { get { EnsureCells(); return footerCells[columnUniqueName]; } }
+
+        protected override void OnInit(EventArgs e) { EnsureCells(); base.OnInit(e); }
+
+        void EnsureCells()
+        {
+            if (footerCells.Count > 0) return;
+            foreach (GridColumn column in OwnerTableView.Columns)
+            {
+                TableCell cell = new TableCell { Visible = column.Visible && column.Display };
+                if (column.Key != null) footerCells[column.Key] = cell;
+                Cells.Add(cell);
+                GridTemplateColumn template = column as GridTemplateColumn;
+                if (template != null && template.FooterTemplate != null) template.FooterTemplate.InstantiateIn(cell);
+            }
+        }
+    }
+
+    public partial class GridFilteringItem : GridItem
+    {
+        readonly Dictionary<string, TableCell> cells = new Dictionary<string, TableCell>();
+
+        public GridFilteringItem(GridTableView ownerTableView) : base(ownerTableView, -1, GridItemType.FilteringItem) { }
+
+        public TableCell this[string columnUniqueName] { get { return cells[columnUniqueName]; } }
     }
 
     public partial class GridDataKeyArray : List<Hashtable> { }
 
-    /// <summary>A table of the grid: its columns, its data key names and values, and its rows.</summary>
+    /// <summary>The selected rows of a grid by index: adding an index selects that row.</summary>
+    public partial class GridIndexCollection : IEnumerable<int>
+    {
+        readonly RadGrid grid;
+        internal GridIndexCollection(RadGrid grid) { this.grid = grid; }
+
+        public int Count { get { return this.Count<int>(); } }
+        public int this[int position] { get { return this.ElementAt(position); } }
+
+        public void Add(params int[] index)
+        {
+            if (index.Length > 0 && index[0] >= 0 && index[0] < grid.Items.Count) grid.Items[index[0]].Selected = true;
+        }
+
+        public IEnumerator<int> GetEnumerator()
+        {
+            for (int i = 0; i < grid.Items.Count; i++) if (grid.Items[i].Selected) yield return i;
+        }
+
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() { return GetEnumerator(); }
+    }
+
+    public partial class GridTableViewCollection : List<GridTableView> { }
+
+    /// <summary>
+    /// A table of the grid: its columns, its data key names and values, and its rows. Its Columns, DetailTables...
+    /// are written inside it in the markup (not table rows).
+    /// </summary>
+    [ParseChildren(true), PersistChildren(false)]
     public partial class GridTableView : Table
     {
         readonly List<GridDataItem> items = new List<GridDataItem>();
         readonly GridDataKeyArray dataKeyValues = new GridDataKeyArray();
+        readonly GridTableViewCollection detailTables = new GridTableViewCollection();
+
+        /// <summary>A detail table declared in the markup; the grid copies it under each parent row.</summary>
+        public GridTableView() : this(null) { }
 
         public GridTableView(RadGrid ownerGrid) { OwnerGrid = ownerGrid; Columns = new GridColumnCollection(); CommandItemSettings = new GridCommandItemSettings(); }
 
@@ -199,6 +359,9 @@ namespace Telerik.Web.UI
         public bool ShowFooter { get; set; }
         public int CurrentPageIndex { get; set; }
         public GridDataInsertItem InsertItem { get; private set; }
+        [PersistenceMode(PersistenceMode.InnerProperty)]
+        public GridTableViewCollection DetailTables { get { return detailTables; } }
+        public GridCommandItemDisplay CommandItemDisplay { get; set; }
 
         public GridColumn GetColumn(string columnUniqueName)
         {
@@ -208,6 +371,67 @@ namespace Telerik.Web.UI
         }
 
         public void Rebind() { OwnerGrid.Rebind(); }
+
+        /// <summary>The rows of the grid of the given type (header, items, footer...).</summary>
+        public GridItem[] GetItems(GridItemType itemType)
+        {
+            List<GridItem> found = new List<GridItem>();
+            foreach (System.Web.UI.WebControls.TableRow row in Rows)
+            {
+                GridItem item = row as GridItem;
+                if (item != null && item.ItemType == itemType) found.Add(item);
+            }
+            return found.ToArray();
+        }
+
+        /// <summary>The rows of the table that are selected.</summary>
+        public GridDataItem[] GetSelectedItems() { return Items.FindAll(i => i.Selected).ToArray(); }
+
+        public void ExportToExcel() { Export("application/vnd.ms-excel", "xls"); }
+        public void ExportToWord() { Export("application/msword", "doc"); }
+        public void ExportToPdf() { Export("application/pdf", "pdf"); }
+        public void ExportToCSV() { Export("text/csv", "csv"); }
+
+        /// <summary>
+        /// Sends the grid's data to the browser as a file: the visible columns that name a field of the rows
+        /// (a CSV file, or an HTML table the other formats' readers open), and the page renders nothing more.
+        /// </summary>
+        void Export(string contentType, string extension)
+        {
+            List<GridColumn> columns = new List<GridColumn>();
+            List<string> fields = new List<string>();
+            StringBuilder text = new StringBuilder();
+            bool csv = extension == "csv";
+            foreach (object record in DataSourceHelper.Rows(DataSource) ?? new object[0])
+            {
+                System.Data.DataRowView row = record as System.Data.DataRowView;
+                if (columns.Count == 0 && fields.Count == 0)
+                {
+                    foreach (GridColumn column in Columns)
+                    {
+                        string field = string.IsNullOrEmpty(column.DataField) ? column.UniqueName : column.DataField;
+                        if (!column.Visible || !column.Display || row == null || field == null || !row.Row.Table.Columns.Contains(field)) continue;
+                        columns.Add(column); fields.Add(field);
+                    }
+                    foreach (GridColumn column in columns) text.Append(csv ? "\"" + (column.HeaderText ?? column.UniqueName) + "\"," : "<th>" + HttpUtility.HtmlEncode(column.HeaderText ?? column.UniqueName) + "</th>");
+                    text.Append(csv ? "\r\n" : "</tr>");
+                }
+                if (!csv) text.Append("<tr>");
+                for (int i = 0; i < columns.Count; i++)
+                {
+                    object value = row[fields[i]];
+                    string cell = string.IsNullOrEmpty(columns[i].DataFormatString) ? Convert.ToString(value) : string.Format(columns[i].DataFormatString, value);
+                    text.Append(csv ? "\"" + cell.Replace("\"", "\"\"") + "\"," : "<td>" + HttpUtility.HtmlEncode(cell) + "</td>");
+                }
+                text.Append(csv ? "\r\n" : "</tr>");
+            }
+            HttpResponse response = HttpContext.Current.Response;
+            response.Clear();
+            response.ContentType = contentType;
+            response.AddHeader("Content-Disposition", "attachment; filename=" + OwnerGrid.ID + "." + extension);
+            response.Write(csv ? text.ToString() : "<table><tr>" + text + "</table>");
+            OwnerGrid.Page.Visible = false;
+        }
 
         /// <summary>Builds the rows from the data: header, insert row, a row a record, footer.</summary>
         internal void Build(IEnumerable data, ICollection<int> editIndexes)
@@ -318,6 +542,14 @@ namespace Telerik.Web.UI
 
     public delegate void GridPageChangedEventHandler(object sender, GridPageChangedEventArgs e);
 
+    public partial class GridDetailTableDataBindEventArgs : EventArgs
+    {
+        public GridDetailTableDataBindEventArgs(GridTableView detailTableView) { DetailTableView = detailTableView; }
+        public GridTableView DetailTableView { get; private set; }
+    }
+
+    public delegate void GridDetailTableDataBindEventHandler(object sender, GridDetailTableDataBindEventArgs e);
+
     [ParseChildren(true), PersistChildren(false)]
     public partial class RadGrid : WebControl, INamingContainer, IPostBackEventHandler
     {
@@ -343,11 +575,22 @@ namespace Telerik.Web.UI
         public bool AllowPaging { get; set; }
         public int PageSize { get; set; } = 10;
         public bool AutoGenerateColumns { get; set; }
+        public bool AllowCustomPaging { get; set; }
+        public int VirtualItemCount { get; set; }
+        public bool AllowFilteringByColumn { get; set; }
+        public bool ShowFooter { get { return MasterTableView.ShowFooter; } set { MasterTableView.ShowFooter = value; } }
         readonly GridClientSettings clientSettings = new GridClientSettings();
         [PersistenceMode(PersistenceMode.InnerProperty)]
         public GridClientSettings ClientSettings { get { return clientSettings; } }
+        readonly GridFilterMenu filterMenu = new GridFilterMenu();
+        readonly GridPagerStyle pagerStyle = new GridPagerStyle();
+        readonly GridExportSettings exportSettings = new GridExportSettings();
+        public GridFilterMenu FilterMenu { get { return filterMenu; } }
+        public GridPagerStyle PagerStyle { get { return pagerStyle; } }
+        public GridExportSettings ExportSettings { get { return exportSettings; } }
 
         public List<GridDataItem> SelectedItems { get { return Items.FindAll(i => i.Selected); } }
+        public GridIndexCollection SelectedIndexes { get { return new GridIndexCollection(this); } }
 
         public event GridNeedDataSourceEventHandler NeedDataSource;
         public event GridItemEventHandler ItemCreated;
@@ -361,6 +604,7 @@ namespace Telerik.Web.UI
         public event GridPageChangedEventHandler PageIndexChanged;
         public event EventHandler DataBound;
         public event EventHandler SelectedIndexChanged;
+        public event GridDetailTableDataBindEventHandler DetailTableDataBind;
 
         /// <summary>The row a Select command chose, kept across post-backs as the grid keeps its selection.</summary>
         internal List<int> SelectedRows
@@ -412,6 +656,13 @@ namespace Telerik.Web.UI
                 ITextControl box = column.Key == null ? null : NamingContainer.FindControl(column.Key) as ITextControl;
                 if (box != null && box != (object)this) box.Text = System.Web.HttpUtility.HtmlDecode(item[column.Key].Text).Replace('\u00a0', ' ').Trim();
             }
+        }
+
+        protected override void OnInit(EventArgs e)
+        {
+            base.OnInit(e);
+            ItemDataBound += BuildDetailTables;
+            ItemCreated += AddNewRecordButton;
         }
 
         protected override void OnPreRender(EventArgs e)
@@ -514,6 +765,63 @@ namespace Telerik.Web.UI
                     if (PageIndexChanged != null) PageIndexChanged(this, new GridPageChangedEventArgs(page));
                     masterTableView.CurrentPageIndex = page; Rebind();
                     break;
+            }
+        }
+
+        /// <summary>A table with a command item gets its Add new record button (InitInsert) in the header row.</summary>
+        void AddNewRecordButton(object sender, GridItemEventArgs e)
+        {
+            GridTableView table = e.Item.OwnerTableView;
+            if (!(e.Item is GridHeaderItem) || table.CommandItemDisplay == GridCommandItemDisplay.None || !table.CommandItemSettings.ShowAddNewRecordButton) return;
+            TableHeaderCell cell = new TableHeaderCell();
+            cell.Controls.Add(new LinkButton { Text = "Add new record", CommandName = InitInsertCommandName, CausesValidation = false });
+            e.Item.Cells.Add(cell);
+        }
+
+        // The insert row and the edited row of a detail table, kept across post-backs by the table's place (its parent
+        // row and name), as the grid's own table keeps them: the detail tables are built afresh under each row.
+        string DetailInserted { get { return ViewState["DetailInserted"] as string; } set { ViewState["DetailInserted"] = value; } }
+        string DetailEdited { get { return ViewState["DetailEdited"] as string; } set { ViewState["DetailEdited"] = value; } }
+        static string Place(GridTableView table) { return table.ParentItem.ItemIndex + "/" + table.Name; }
+
+        /// <summary>Opens or closes the insert row of the table whose Add new record, Save or Cancel was clicked.</summary>
+        void Inserted(GridTableView table, bool value)
+        {
+            if (table == MasterTableView) table.IsItemInserted = value;
+            else DetailInserted = value ? Place(table) : null;
+        }
+
+        /// <summary>Puts the given row (of the grid's table or of a detail table) in edit mode, or none when null.</summary>
+        void Edited(GridItem item)
+        {
+            EditIndexes.Clear(); DetailEdited = null;
+            if (item == null) return;
+            if (item.OwnerTableView == MasterTableView) EditIndexes.Add(item.ItemIndex);
+            else DetailEdited = Place(item.OwnerTableView) + "#" + item.ItemIndex;
+        }
+
+        /// <summary>Builds, under a bound row, a copy of each detail table of its table with the data the page gives.</summary>
+        void BuildDetailTables(object sender, GridItemEventArgs e)
+        {
+            GridDataItem parent = e.Item as GridDataItem;
+            if (parent == null || parent.ItemIndex < 0 || parent.OwnerTableView.DetailTables.Count == 0) return;
+            foreach (GridTableView template in parent.OwnerTableView.DetailTables)
+            {
+                GridTableView detail = new GridTableView(this) { Name = template.Name, DataKeyNames = template.DataKeyNames, ParentItem = parent, ShowFooter = template.ShowFooter, CommandItemDisplay = template.CommandItemDisplay };
+                detail.Columns.AddRange(template.Columns);
+                detail.DetailTables.AddRange(template.DetailTables);
+                // Under its parent row before it is built, so that its rows bind their templates on the page.
+                TableRow row = new TableRow();
+                TableCell cell = new TableCell { ColumnSpan = Math.Max(1, parent.Cells.Count) };
+                cell.Controls.Add(detail);
+                row.Cells.Add(cell);
+                parent.OwnerTableView.Rows.Add(row);
+                detail.IsItemInserted = DetailInserted == Place(detail);
+                List<int> edited = new List<int>();
+                string edit = DetailEdited;
+                if (edit != null && edit.StartsWith(Place(detail) + "#")) edited.Add(int.Parse(edit.Substring(edit.IndexOf('#') + 1)));
+                if (DetailTableDataBind != null) DetailTableDataBind(this, new GridDetailTableDataBindEventArgs(detail));
+                detail.Build(DataSourceHelper.Rows(detail.DataSource), edited);
             }
         }
     }

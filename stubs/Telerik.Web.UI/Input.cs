@@ -1,5 +1,6 @@
 // Stand-in for Telerik.Web.UI's input controls (RadTextBox, RadNumericTextBox, RadMaskedTextBox) and
-// date and time pickers: text boxes built on System.Web's TextBox; the pickers parse the posted text.
+// date and time pickers: text boxes built on System.Web's TextBox; the pickers parse the posted text; the
+// numeric box keeps its number format and range, the time picker its display options.
 using System;
 using System.Globalization;
 using System.Web.UI;
@@ -19,8 +20,18 @@ namespace Telerik.Web.UI
         public string Mask { get; set; }
     }
 
+    public partial class NumberFormat
+    {
+        public int DecimalDigits { get; set; } = 2;
+    }
+
     public partial class RadNumericTextBox : RadInputControl
     {
+        readonly NumberFormat numberFormat = new NumberFormat();
+        public NumberFormat NumberFormat { get { return numberFormat; } }
+        public double MaxValue { get; set; } = double.MaxValue;
+        public double MinValue { get; set; } = double.MinValue;
+
         /// <summary>The number in the box, or null when it is empty or not a number.</summary>
         public double? Value
         {
@@ -131,5 +142,6 @@ namespace Telerik.Web.UI
     public partial class RadTimePicker : RadDateTimePicker
     {
         protected override string Format { get { return "HH:mm"; } }
+        public bool ShowPopupOnFocus { get; set; }
     }
 }

@@ -1,5 +1,8 @@
 // Stand-in for Telerik.Web.UI's tab strip, tree view, list box, button, tool tip and editor: working
-// controls on System.Web's own, holding their items in view state where pages post back with them.
+// controls on System.Web's own, holding their items in view state where pages post back with them. A tab
+// strip can be bound to data and drives the multi-page named beside it; the tab the page selects becomes its
+// selected tab. The tree's selected node is the node last clicked (kept by its value and found again among
+// the nodes the page built). The editor in preview mode shows its content, not edits it.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -21,6 +24,9 @@ namespace Telerik.Web.UI
         public bool Selected { get { return selected; } set { selected = value; if (value) SelectedAt = System.Threading.Interlocked.Increment(ref clock); } }
         public string PageViewID { get; set; }
         public string NavigateUrl { get; set; }
+        public bool Enabled { get; set; } = true;
+        internal RadTabStrip Strip { get; set; }
+        public int Index { get { return Strip == null ? -1 : Strip.Tabs.IndexOf(this); } }
     }
 
     public partial class RadTabStripEventArgs : EventArgs
@@ -54,6 +60,13 @@ namespace Telerik.Web.UI
         public bool AutoPostBack { get; set; }
         public string OnClientTabSelected { get; set; }
         public event RadTabStripEventHandler TabClick;
+        public object DataSource { get; set; }
+        public string DataTextField { get; set; }
+        public string DataValueField { get; set; }
+        public string DataFieldID { get; set; }
+
+        /// <summary>The multi-page named by MultiPageID, beside the tab strip.</summary>
+        public RadMultiPage MultiPage { get { return string.IsNullOrEmpty(MultiPageID) ? null : NamingContainer.FindControl(MultiPageID) as RadMultiPage; } }
 
         public int SelectedIndex
         {
@@ -62,6 +75,52 @@ namespace Telerik.Web.UI
         }
 
         public RadTab SelectedTab { get { int i = SelectedIndex; return i >= 0 && i < tabs.Count ? tabs[i] : null; } }
+
+        public RadTab FindTabByText(string text) { return Tabs.Find(t => t.Text == text); }
+
+        /// <summary>Bound to data, the strip makes one tab a row (text and value from the fields named).</summary>
+        public override void DataBind()
+        {
+            OnDataBinding(EventArgs.Empty);
+            System.Collections.IEnumerable data = DataSourceHelper.Rows(DataSource);
+            if (data == null) return;
+            Tabs.Clear();
+            List<string> bound = new List<string>();
+            foreach (object row in data)
+            {
+                RadTab tab = new RadTab(DataSourceHelper.Field(row, DataTextField), DataSourceHelper.Field(row, DataValueField));
+                Tabs.Add(tab);
+                bound.Add(tab.Text); bound.Add(tab.Value);
+            }
+            ViewState["BoundTabs"] = bound.ToArray();
+        }
+
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            foreach (RadTab tab in Tabs) tab.Strip = this;
+        }
+
+        /// <summary>A tab the page selects (tab.Selected = true) becomes the strip's selected tab, as with the real strip.</summary>
+        protected override object SaveViewState()
+        {
+            int current = SelectedIndex, last = -1;
+            for (int i = 0; i < Tabs.Count; i++)
+                if (Tabs[i].Selected && (last < 0 || Tabs[i].SelectedAt > Tabs[last].SelectedAt)) last = i;
+            if (last >= 0 && last != current) SelectedIndex = last;
+            return base.SaveViewState();
+        }
+
+        /// <summary>Tabs made by DataBind come back on post-back from view state.</summary>
+        protected override void LoadViewState(object savedState)
+        {
+            base.LoadViewState(savedState);
+            string[] bound = ViewState["BoundTabs"] as string[];
+            if (bound == null || Tabs.Count > 0) return;
+            for (int i = 0; i + 1 < bound.Length; i += 2) Tabs.Add(new RadTab(bound[i], bound[i + 1]));
+            int selected = SelectedIndex;
+            if (selected < Tabs.Count) Tabs[selected].Selected = true;
+        }
 
         public void RaisePostBackEvent(string eventArgument)
         {
@@ -125,6 +184,7 @@ namespace Telerik.Web.UI
         public RadTreeNode(string text, string value) { Text = text; Value = value; }
         public List<RadTreeNode> Nodes { get { return nodes; } }
         public bool Expanded { get; set; }
+        public RadTreeNode ParentNode { get; internal set; }
     }
 
     public partial class RadTreeNodeEventArgs : EventArgs
@@ -141,10 +201,59 @@ namespace Telerik.Web.UI
         readonly List<RadTreeNode> nodes = new List<RadTreeNode>();
         public List<RadTreeNode> Nodes { get { return nodes; } }
         public event RadTreeViewEventHandler NodeClick;
+        public RadTreeNode SelectedNode { get { return Find(Nodes, null, ViewState["SelectedValue"] as string); } }
 
         public void RaisePostBackEvent(string eventArgument)
         {
             if (NodeClick != null) NodeClick(this, new RadTreeNodeEventArgs(new RadTreeNode(eventArgument, eventArgument)));
+        }
+
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            if (Page != null && Page.IsPostBack && Page.Request.Form["__EVENTTARGET"] == UniqueID)
+                ViewState["SelectedValue"] = Page.Request.Form["__EVENTARGUMENT"];
+        }
+
+        // The nodes are kept in the view state, as the tree keeps them across post-backs (pages build them on the first request).
+        protected override object SaveViewState() { return new Pair(base.SaveViewState(), Save(Nodes)); }
+
+        protected override void LoadViewState(object savedState)
+        {
+            Pair pair = savedState as Pair;
+            if (pair == null) { base.LoadViewState(savedState); return; }
+            base.LoadViewState(pair.First);
+            Nodes.Clear();
+            Load(Nodes, (object[])pair.Second);
+        }
+
+        static object[] Save(List<RadTreeNode> list)
+        {
+            object[] state = new object[list.Count];
+            for (int i = 0; i < list.Count; i++) state[i] = new object[] { list[i].Text, list[i].Value, Save(list[i].Nodes) };
+            return state;
+        }
+
+        static void Load(List<RadTreeNode> list, object[] state)
+        {
+            foreach (object[] n in state)
+            {
+                RadTreeNode node = new RadTreeNode((string)n[0], (string)n[1]);
+                Load(node.Nodes, (object[])n[2]);
+                list.Add(node);
+            }
+        }
+
+        static RadTreeNode Find(List<RadTreeNode> list, RadTreeNode parent, string value)
+        {
+            foreach (RadTreeNode node in list)
+            {
+                node.ParentNode = parent;
+                if ((node.Value ?? node.Text) == value) return node;
+                RadTreeNode found = Find(node.Nodes, node, value);
+                if (found != null) return found;
+            }
+            return null;
         }
 
         protected override void RenderContents(HtmlTextWriter writer) { Render(writer, nodes); }
@@ -253,9 +362,15 @@ namespace Telerik.Web.UI
         public string TargetControlID { get; set; }
     }
 
+    [System.Flags]
+    public enum EditModes { Design = 1, Html = 2, Preview = 4, All = 7 }
+
+    /// <summary>The editor's modes; in preview its content is shown, not edited.</summary>
     public partial class RadEditor : TextBox
     {
+        EditModes editModes = EditModes.All;
         public string Content { get { return Text; } set { Text = value; } }
+        public EditModes EditModes { get { return editModes; } set { editModes = value; ReadOnly = value == EditModes.Preview; } }
     }
 }
 
