@@ -9,7 +9,7 @@ using CrystalDecisions.Shared;
 
 namespace CrystalDecisions.CrystalReports.Engine
 {
-    public partial class ReportDocument : System.ComponentModel.Component
+    public class ReportDocument : System.ComponentModel.Component
     {
         readonly SubreportsCollection subreports = new SubreportsCollection();
 
@@ -52,14 +52,14 @@ namespace CrystalDecisions.CrystalReports.Engine
     }
 
     /// <summary>Base of the typed report classes generated for each report file.</summary>
-    public partial class ReportClass : ReportDocument
+    public class ReportClass : ReportDocument
     {
         public virtual string ResourceName { get; set; }
         public virtual bool NewGenerator { get; set; }
         public virtual string FullResourceName { get; set; }
     }
 
-    public partial class SubreportsCollection
+    public class SubreportsCollection
     {
         readonly Dictionary<string, ReportDocument> byName = new Dictionary<string, ReportDocument>();
         readonly List<ReportDocument> byIndex = new List<ReportDocument>();
@@ -84,18 +84,18 @@ namespace CrystalDecisions.CrystalReports.Engine
         }
     }
 
-    public partial class SummaryInfo
+    public class SummaryInfo
     {
         public string ReportTitle { get; set; }
         public string ReportComments { get; set; }
     }
 
-    public partial class FormulaFieldDefinition
+    public class FormulaFieldDefinition
     {
         public string Text { get; set; }
     }
 
-    public partial class FormulaFieldDefinitions
+    public class FormulaFieldDefinitions
     {
         readonly Dictionary<string, FormulaFieldDefinition> fields = new Dictionary<string, FormulaFieldDefinition>();
         public FormulaFieldDefinition this[string name]
@@ -104,13 +104,13 @@ namespace CrystalDecisions.CrystalReports.Engine
         }
     }
 
-    public partial class ParameterFieldDefinition : IParameterField
+    public class ParameterFieldDefinition : IParameterField
     {
         public string Name { get; set; }
         public object CurrentValue { get; set; }
     }
 
-    public partial class ParameterFieldDefinitions
+    public class ParameterFieldDefinitions
     {
         readonly List<ParameterFieldDefinition> fields = new List<ParameterFieldDefinition>();
 
@@ -127,33 +127,33 @@ namespace CrystalDecisions.CrystalReports.Engine
         }
     }
 
-    public partial class DataDefinition
+    public class DataDefinition
     {
         public DataDefinition() { FormulaFields = new FormulaFieldDefinitions(); ParameterFields = new ParameterFieldDefinitions(); }
         public FormulaFieldDefinitions FormulaFields { get; private set; }
         public ParameterFieldDefinitions ParameterFields { get; private set; }
     }
 
-    public partial class SectionFormat
+    public class SectionFormat
     {
         public bool EnableSuppress { get; set; }
     }
 
-    public partial class ReportObject
+    public class ReportObject
     {
         public ReportObjectKind Kind { get; protected set; }
     }
 
-    public partial class SubreportObject : ReportObject
+    public class SubreportObject : ReportObject
     {
         public SubreportObject() { Kind = ReportObjectKind.SubreportObject; }
         public string SubreportName { get; set; }
         public ReportDocument OpenSubreport(string subreportName) { return new ReportDocument(); }
     }
 
-    public partial class ReportObjects : List<ReportObject> { }
+    public class ReportObjects : List<ReportObject> { }
 
-    public partial class Section
+    public class Section
     {
         public Section() { SectionFormat = new SectionFormat(); ReportObjects = new ReportObjects(); }
         public SectionFormat SectionFormat { get; private set; }
@@ -161,7 +161,7 @@ namespace CrystalDecisions.CrystalReports.Engine
     }
 
     /// <summary>Sections are made as the typed report classes ask for them by position, and as the screens ask for them by name.</summary>
-    public partial class Sections : IEnumerable
+    public class Sections : IEnumerable
     {
         readonly List<Section> sections = new List<Section>();
         readonly Dictionary<string, Section> byName = new Dictionary<string, Section>();
@@ -170,22 +170,22 @@ namespace CrystalDecisions.CrystalReports.Engine
         public IEnumerator GetEnumerator() { return sections.GetEnumerator(); }
     }
 
-    public partial class ReportDefinition
+    public class ReportDefinition
     {
         public ReportDefinition() { Sections = new Sections(); }
         public Sections Sections { get; private set; }
     }
 
-    public partial class Table
+    public class Table
     {
         public Table() { LogOnInfo = new TableLogOnInfo(); }
         public TableLogOnInfo LogOnInfo { get; private set; }
         public void ApplyLogOnInfo(TableLogOnInfo logOnInfo) { LogOnInfo = logOnInfo; }
     }
 
-    public partial class Tables : List<Table> { }
+    public class Tables : List<Table> { }
 
-    public partial class Database
+    public class Database
     {
         public Database() { Tables = new Tables(); }
         public Tables Tables { get; private set; }

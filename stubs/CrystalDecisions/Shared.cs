@@ -6,7 +6,7 @@ using System.Collections.Generic;
 
 namespace CrystalDecisions.Shared
 {
-    public partial class ConnectionInfo
+    public class ConnectionInfo
     {
         public string ServerName { get; set; }
         public string DatabaseName { get; set; }
@@ -14,7 +14,7 @@ namespace CrystalDecisions.Shared
         public string Password { get; set; }
     }
 
-    public partial class TableLogOnInfo
+    public class TableLogOnInfo
     {
         public TableLogOnInfo() { ConnectionInfo = new ConnectionInfo(); }
         public ConnectionInfo ConnectionInfo { get; set; }
@@ -28,27 +28,27 @@ namespace CrystalDecisions.Shared
         object CurrentValue { get; }
     }
 
-    public partial class RequestContext { }
+    public class RequestContext { }
 
-    public partial class ParameterValue { }
+    public class ParameterValue { }
 
-    public partial class ParameterDiscreteValue : ParameterValue
+    public class ParameterDiscreteValue : ParameterValue
     {
         public object Value { get; set; }
     }
 
-    public partial class ParameterValues : List<ParameterValue> { }
+    public class ParameterValues : List<ParameterValue> { }
 
-    public partial class ParameterField
+    public class ParameterField
     {
         readonly ParameterValues currentValues = new ParameterValues();
         public string Name { get; set; }
         public ParameterValues CurrentValues { get { return currentValues; } }
     }
 
-    public partial class ParameterFields : List<ParameterField> { }
+    public class ParameterFields : List<ParameterField> { }
 
-    public partial class ExportOptions { }
+    public class ExportOptions { }
 }
 
 namespace CrystalDecisions.ReportSource

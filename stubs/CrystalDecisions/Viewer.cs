@@ -11,7 +11,7 @@ namespace CrystalDecisions.Web
 {
     public enum PrintMode { Pdf, ActiveX }
 
-    public partial class CrystalReportViewer : WebControl
+    public class CrystalReportViewer : WebControl
     {
         public object ReportSource { get; set; }
         public bool HasToggleGroupTreeButton { get; set; }

@@ -9,13 +9,13 @@ using System.Web.UI.WebControls;
 
 namespace System.Web.UI.DataVisualization.Charting
 {
-    public partial class DataPoint
+    public class DataPoint
     {
         public object XValue { get; set; }
         public object YValue { get; set; }
     }
 
-    public partial class DataPointCollection : List<DataPoint>
+    public class DataPointCollection : List<DataPoint>
     {
         public void DataBindXY(IEnumerable xValues, string xField, IEnumerable yValues, string yFields)
         {
@@ -35,7 +35,7 @@ namespace System.Web.UI.DataVisualization.Charting
         }
     }
 
-    public partial class Series
+    public class Series
     {
         public Series() { Points = new DataPointCollection(); }
         public string Name { get; set; }
@@ -45,7 +45,7 @@ namespace System.Web.UI.DataVisualization.Charting
         public Color Color { get; set; }
     }
 
-    public partial class SeriesCollection : List<Series>
+    public class SeriesCollection : List<Series>
     {
         public Series this[string name]
         {
@@ -53,7 +53,7 @@ namespace System.Web.UI.DataVisualization.Charting
         }
     }
 
-    public partial class Chart : WebControl
+    public class Chart : WebControl
     {
         public Chart() { Series = new SeriesCollection(); }
         public SeriesCollection Series { get; private set; }

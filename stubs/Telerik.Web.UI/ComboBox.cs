@@ -13,7 +13,7 @@ using System.Web.UI.WebControls;
 namespace Telerik.Web.UI
 {
     /// <summary>An item of a list control: a text and a value.</summary>
-    public partial class ControlItem : Control
+    public class ControlItem : Control
     {
         public string Text { get; set; }
         string value;
@@ -21,7 +21,7 @@ namespace Telerik.Web.UI
         public string Value { get { return value ?? string.Empty; } set { this.value = value; } }
     }
 
-    public partial class RadComboBoxItem : ControlItem
+    public class RadComboBoxItem : ControlItem
     {
         public RadComboBoxItem() : this(string.Empty, string.Empty) { }
         public RadComboBoxItem(string text) : this(text, text) { }
@@ -34,7 +34,7 @@ namespace Telerik.Web.UI
         public object DataItem { get; internal set; }
     }
 
-    public partial class RadComboBoxItemCollection : IEnumerable<RadComboBoxItem>
+    public class RadComboBoxItemCollection : IEnumerable<RadComboBoxItem>
     {
         readonly RadComboBox owner;
         readonly List<RadComboBoxItem> items = new List<RadComboBoxItem>();
@@ -56,7 +56,7 @@ namespace Telerik.Web.UI
         IEnumerator IEnumerable.GetEnumerator() { return items.GetEnumerator(); }
     }
 
-    public partial class RadComboBoxSelectedIndexChangedEventArgs : EventArgs
+    public class RadComboBoxSelectedIndexChangedEventArgs : EventArgs
     {
         public RadComboBoxSelectedIndexChangedEventArgs(string text, string oldText, string value, string oldValue)
         {
@@ -70,7 +70,7 @@ namespace Telerik.Web.UI
 
     public delegate void RadComboBoxSelectedIndexChangedEventHandler(object sender, RadComboBoxSelectedIndexChangedEventArgs e);
 
-    public partial class RadComboBoxItemEventArgs : EventArgs
+    public class RadComboBoxItemEventArgs : EventArgs
     {
         public RadComboBoxItemEventArgs(RadComboBoxItem item) { Item = item; }
         public RadComboBoxItem Item { get; private set; }
@@ -78,7 +78,7 @@ namespace Telerik.Web.UI
 
     /// <summary>Items written inside the combo box in the markup, directly or in its Items tag, join its items.</summary>
     [ParseChildren(false), ControlBuilder(typeof(RadComboBoxItemsBuilder))]
-    public partial class RadComboBox : WebControl, IPostBackDataHandler
+    public class RadComboBox : WebControl, IPostBackDataHandler
     {
         readonly RadComboBoxItemCollection items;
         string postedOldText, postedOldValue;
@@ -290,7 +290,7 @@ namespace Telerik.Web.UI
 
     /// <summary>The Items tag of a combo box in the markup: the items written in it.</summary>
     [ControlBuilder(typeof(RadComboBoxItemsBuilder))]
-    public partial class RadComboBoxItemsTag : Control
+    public class RadComboBoxItemsTag : Control
     {
         internal readonly System.Collections.Generic.List<RadComboBoxItem> Items = new System.Collections.Generic.List<RadComboBoxItem>();
 
@@ -302,7 +302,7 @@ namespace Telerik.Web.UI
     }
 
     /// <summary>Reads the Items tag and the RadComboBoxItem tags in a combo box's markup (written without runat="server").</summary>
-    public partial class RadComboBoxItemsBuilder : ControlBuilder
+    public class RadComboBoxItemsBuilder : ControlBuilder
     {
         public override Type GetChildControlType(string tagName, System.Collections.IDictionary attribs)
         {
@@ -314,7 +314,7 @@ namespace Telerik.Web.UI
     }
 
     /// <summary>Reads rows and fields from the data sources the pages bind: DataSet, DataTable, DataView, lists.</summary>
-    static partial class DataSourceHelper
+    static class DataSourceHelper
     {
         public static IEnumerable Rows(object source)
         {

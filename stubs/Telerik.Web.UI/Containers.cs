@@ -8,18 +8,18 @@ using System.Web.UI.WebControls;
 
 namespace Telerik.Web.UI
 {
-    public partial class RadAjaxPanel : Panel
+    public class RadAjaxPanel : Panel
     {
         public string LoadingPanelID { get; set; }
     }
 
-    public partial class RadAjaxLoadingPanel : Panel { }
+    public class RadAjaxLoadingPanel : Panel { }
 
-    public partial class RadAjaxManager : Control { }
+    public class RadAjaxManager : Control { }
 
-    public partial class RadCodeBlock : Control { }
+    public class RadCodeBlock : Control { }
 
-    public partial class RadScriptManager : Control
+    public class RadScriptManager : Control
     {
         public static void RegisterClientScriptBlock(Control control, Type type, string key, string script, bool addScriptTags)
         {
@@ -27,14 +27,14 @@ namespace Telerik.Web.UI
         }
     }
 
-    public partial class RadStyleSheetManager : Control { }
+    public class RadStyleSheetManager : Control { }
 
-    public partial class RadFormDecorator : Control
+    public class RadFormDecorator : Control
     {
         public string DecoratedControls { get; set; }
     }
 
-    public partial class RadPageView : Panel
+    public class RadPageView : Panel
     {
         /// <summary>Selecting a view makes it the one its multi-page shows.</summary>
         public bool Selected
@@ -49,7 +49,7 @@ namespace Telerik.Web.UI
     /// strip's script shows another).
     /// </summary>
     [ParseChildren(false), PersistChildren(true)]
-    public partial class RadMultiPage : WebControl
+    public class RadMultiPage : WebControl
     {
         public RadMultiPage() : base(HtmlTextWriterTag.Div) { }
 

@@ -21,7 +21,7 @@ namespace Telerik.Web.UI
     public enum GridRebindReason { InitialLoad, ExplicitRebind, PostBackEvent }
     public enum GridCommandItemDisplay { None, Top, Bottom, TopAndBottom }
 
-    public partial class GridColumn
+    public class GridColumn
     {
         public string UniqueName { get; set; }
         public string HeaderText { get; set; }
@@ -47,9 +47,9 @@ namespace Telerik.Web.UI
         }
     }
 
-    public partial class GridBoundColumn : GridColumn { }
+    public class GridBoundColumn : GridColumn { }
 
-    public partial class GridNumericColumn : GridBoundColumn
+    public class GridNumericColumn : GridBoundColumn
     {
         internal override void InitializeCell(TableCell cell, GridItem item)
         {
@@ -58,7 +58,7 @@ namespace Telerik.Web.UI
         }
     }
 
-    public partial class GridDateTimeColumn : GridBoundColumn
+    public class GridDateTimeColumn : GridBoundColumn
     {
         internal override void InitializeCell(TableCell cell, GridItem item)
         {
@@ -69,7 +69,7 @@ namespace Telerik.Web.UI
         }
     }
 
-    public partial class GridCheckBoxColumn : GridBoundColumn
+    public class GridCheckBoxColumn : GridBoundColumn
     {
         internal override void InitializeCell(TableCell cell, GridItem item)
         {
@@ -78,7 +78,7 @@ namespace Telerik.Web.UI
         }
     }
 
-    public partial class GridTemplateColumn : GridColumn
+    public class GridTemplateColumn : GridColumn
     {
         [PersistenceMode(PersistenceMode.InnerProperty), TemplateContainer(typeof(GridItem))]
         public ITemplate ItemTemplate { get; set; }
@@ -94,7 +94,7 @@ namespace Telerik.Web.UI
         }
     }
 
-    public partial class GridButtonColumn : GridColumn
+    public class GridButtonColumn : GridColumn
     {
         public string CommandName { get; set; }
         public string Text { get; set; }
@@ -106,7 +106,7 @@ namespace Telerik.Web.UI
         }
     }
 
-    public partial class GridEditCommandColumn : GridColumn
+    public class GridEditCommandColumn : GridColumn
     {
         internal override void InitializeCell(TableCell cell, GridItem item)
         {
@@ -120,41 +120,41 @@ namespace Telerik.Web.UI
         }
     }
 
-    public partial class GridColumnCollection : List<GridColumn>
+    public class GridColumnCollection : List<GridColumn>
     {
         public GridColumn FindByUniqueName(string uniqueName) { return Find(c => c.Key == uniqueName); }
     }
 
     /// <summary>Row selection: with AllowRowSelect a row clicked is selected (see RadGrid.RaisePostBackEvent).</summary>
-    public partial class GridClientSelectingSettings
+    public class GridClientSelectingSettings
     {
         public bool AllowRowSelect { get; set; }
     }
 
-    public partial class GridClientSettings
+    public class GridClientSettings
     {
         readonly GridClientSelectingSettings selecting = new GridClientSelectingSettings();
         [PersistenceMode(PersistenceMode.InnerProperty)]
         public GridClientSelectingSettings Selecting { get { return selecting; } }
     }
 
-    public partial class GridCommandItemSettings
+    public class GridCommandItemSettings
     {
         public bool ShowAddNewRecordButton { get; set; } = true;
         public bool ShowRefreshButton { get; set; } = true;
     }
 
-    public partial class GridFilterMenu
+    public class GridFilterMenu
     {
         public bool Visible { get; set; } = true;
     }
 
-    public partial class GridPagerStyle
+    public class GridPagerStyle
     {
         public bool Visible { get; set; } = true;
     }
 
-    public partial class GridPdfSettings
+    public class GridPdfSettings
     {
         public Unit PageWidth { get; set; }
         public Unit PageHeight { get; set; }
@@ -167,7 +167,7 @@ namespace Telerik.Web.UI
         public string Author { get; set; }
     }
 
-    public partial class GridExportSettings
+    public class GridExportSettings
     {
         readonly GridPdfSettings pdf = new GridPdfSettings();
         public bool IgnorePaging { get; set; }
@@ -176,7 +176,7 @@ namespace Telerik.Web.UI
     }
 
     /// <summary>A row of the grid; cells are found by their column's unique name.</summary>
-    public partial class GridItem : TableRow, INamingContainer, IDataItemContainer
+    public class GridItem : TableRow, INamingContainer, IDataItemContainer
     {
         public GridItem(GridTableView ownerTableView, int itemIndex, GridItemType itemType)
         {
@@ -213,7 +213,7 @@ namespace Telerik.Web.UI
         }
     }
 
-    public partial class GridEditableItem : GridItem
+    public class GridEditableItem : GridItem
     {
         readonly Dictionary<string, TableCell> cells = new Dictionary<string, TableCell>();
 
@@ -235,17 +235,17 @@ namespace Telerik.Web.UI
         }
     }
 
-    public partial class GridDataItem : GridEditableItem
+    public class GridDataItem : GridEditableItem
     {
         public GridDataItem(GridTableView ownerTableView, int itemIndex, GridItemType itemType) : base(ownerTableView, itemIndex, itemType) { }
     }
 
-    public partial class GridDataInsertItem : GridDataItem
+    public class GridDataInsertItem : GridDataItem
     {
         public GridDataInsertItem(GridTableView ownerTableView) : base(ownerTableView, -1, GridItemType.EditItem) { Edit = true; }
     }
 
-    public partial class GridHeaderItem : GridItem
+    public class GridHeaderItem : GridItem
     {
         public GridHeaderItem(GridTableView ownerTableView) : base(ownerTableView, -1, GridItemType.Header) { }
 
@@ -266,7 +266,7 @@ namespace Telerik.Web.UI
         }
     }
 
-    public partial class GridFooterItem : GridItem
+    public class GridFooterItem : GridItem
     {
         readonly Dictionary<string, TableCell> footerCells = new Dictionary<string, TableCell>();
 
@@ -291,7 +291,7 @@ namespace Telerik.Web.UI
         }
     }
 
-    public partial class GridFilteringItem : GridItem
+    public class GridFilteringItem : GridItem
     {
         readonly Dictionary<string, TableCell> cells = new Dictionary<string, TableCell>();
 
@@ -300,10 +300,10 @@ namespace Telerik.Web.UI
         public TableCell this[string columnUniqueName] { get { return cells[columnUniqueName]; } }
     }
 
-    public partial class GridDataKeyArray : List<Hashtable> { }
+    public class GridDataKeyArray : List<Hashtable> { }
 
     /// <summary>The selected rows of a grid by index: adding an index selects that row.</summary>
-    public partial class GridIndexCollection : IEnumerable<int>
+    public class GridIndexCollection : IEnumerable<int>
     {
         readonly RadGrid grid;
         internal GridIndexCollection(RadGrid grid) { this.grid = grid; }
@@ -324,14 +324,14 @@ namespace Telerik.Web.UI
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() { return GetEnumerator(); }
     }
 
-    public partial class GridTableViewCollection : List<GridTableView> { }
+    public class GridTableViewCollection : List<GridTableView> { }
 
     /// <summary>
     /// A table of the grid: its columns, its data key names and values, and its rows. Its Columns, DetailTables...
     /// are written inside it in the markup (not table rows).
     /// </summary>
     [ParseChildren(true), PersistChildren(false)]
-    public partial class GridTableView : Table
+    public class GridTableView : Table
     {
         readonly List<GridDataItem> items = new List<GridDataItem>();
         readonly GridDataKeyArray dataKeyValues = new GridDataKeyArray();
@@ -505,7 +505,7 @@ namespace Telerik.Web.UI
         }
     }
 
-    public partial class GridItemEventArgs : EventArgs
+    public class GridItemEventArgs : EventArgs
     {
         public GridItemEventArgs(GridItem item) { Item = item; }
         public GridItem Item { get; private set; }
@@ -513,7 +513,7 @@ namespace Telerik.Web.UI
 
     public delegate void GridItemEventHandler(object sender, GridItemEventArgs e);
 
-    public partial class GridCommandEventArgs : CommandEventArgs
+    public class GridCommandEventArgs : CommandEventArgs
     {
         public GridCommandEventArgs(GridItem item, object commandSource, CommandEventArgs originalArgs) : base(originalArgs)
         {
@@ -526,7 +526,7 @@ namespace Telerik.Web.UI
 
     public delegate void GridCommandEventHandler(object sender, GridCommandEventArgs e);
 
-    public partial class GridNeedDataSourceEventArgs : EventArgs
+    public class GridNeedDataSourceEventArgs : EventArgs
     {
         public GridNeedDataSourceEventArgs(GridRebindReason rebindReason) { RebindReason = rebindReason; }
         public GridRebindReason RebindReason { get; private set; }
@@ -534,7 +534,7 @@ namespace Telerik.Web.UI
 
     public delegate void GridNeedDataSourceEventHandler(object sender, GridNeedDataSourceEventArgs e);
 
-    public partial class GridPageChangedEventArgs : EventArgs
+    public class GridPageChangedEventArgs : EventArgs
     {
         public GridPageChangedEventArgs(int newPageIndex) { NewPageIndex = newPageIndex; }
         public int NewPageIndex { get; private set; }
@@ -542,7 +542,7 @@ namespace Telerik.Web.UI
 
     public delegate void GridPageChangedEventHandler(object sender, GridPageChangedEventArgs e);
 
-    public partial class GridDetailTableDataBindEventArgs : EventArgs
+    public class GridDetailTableDataBindEventArgs : EventArgs
     {
         public GridDetailTableDataBindEventArgs(GridTableView detailTableView) { DetailTableView = detailTableView; }
         public GridTableView DetailTableView { get; private set; }
@@ -551,7 +551,7 @@ namespace Telerik.Web.UI
     public delegate void GridDetailTableDataBindEventHandler(object sender, GridDetailTableDataBindEventArgs e);
 
     [ParseChildren(true), PersistChildren(false)]
-    public partial class RadGrid : WebControl, INamingContainer, IPostBackEventHandler
+    public class RadGrid : WebControl, INamingContainer, IPostBackEventHandler
     {
         public const string EditCommandName = "Edit";
         public const string UpdateCommandName = "Update";

@@ -8,24 +8,24 @@ using System.Web.UI.WebControls;
 
 namespace Telerik.Web.UI
 {
-    public partial class RadInputControl : TextBox
+    public class RadInputControl : TextBox
     {
         public string EmptyMessage { get; set; }
     }
 
-    public partial class RadTextBox : RadInputControl { }
+    public class RadTextBox : RadInputControl { }
 
-    public partial class RadMaskedTextBox : RadInputControl
+    public class RadMaskedTextBox : RadInputControl
     {
         public string Mask { get; set; }
     }
 
-    public partial class NumberFormat
+    public class NumberFormat
     {
         public int DecimalDigits { get; set; } = 2;
     }
 
-    public partial class RadNumericTextBox : RadInputControl
+    public class RadNumericTextBox : RadInputControl
     {
         readonly NumberFormat numberFormat = new NumberFormat();
         public NumberFormat NumberFormat { get { return numberFormat; } }
@@ -45,16 +45,16 @@ namespace Telerik.Web.UI
     }
 
     /// <summary>The text part of a date picker.</summary>
-    public partial class DateInput : RadInputControl
+    public class DateInput : RadInputControl
     {
         public string DateFormat { get; set; }
         public string DisplayDateFormat { get; set; }
     }
 
-    public partial class DatePopupButton : WebControl { }
+    public class DatePopupButton : WebControl { }
 
     /// <summary>A date picker: a text box whose text is read as a date in the picker's format.</summary>
-    public partial class RadDateTimePicker : WebControl, INamingContainer
+    public class RadDateTimePicker : WebControl, INamingContainer
     {
         readonly DateInput dateInput = new DateInput { ID = "dateInput" };
         readonly DatePopupButton popupButton = new DatePopupButton();
@@ -134,12 +134,12 @@ namespace Telerik.Web.UI
         }
     }
 
-    public partial class RadDatePicker : RadDateTimePicker
+    public class RadDatePicker : RadDateTimePicker
     {
         protected override string Format { get { return "yyyy-MM-dd"; } }
     }
 
-    public partial class RadTimePicker : RadDateTimePicker
+    public class RadTimePicker : RadDateTimePicker
     {
         protected override string Format { get { return "HH:mm"; } }
         public bool ShowPopupOnFocus { get; set; }

@@ -12,7 +12,7 @@ using System.Web.UI.WebControls;
 
 namespace Telerik.Web.UI
 {
-    public partial class RadTab : ControlItem
+    public class RadTab : ControlItem
     {
         public RadTab() { }
         public RadTab(string text) { Text = text; }
@@ -29,7 +29,7 @@ namespace Telerik.Web.UI
         public int Index { get { return Strip == null ? -1 : Strip.Tabs.IndexOf(this); } }
     }
 
-    public partial class RadTabStripEventArgs : EventArgs
+    public class RadTabStripEventArgs : EventArgs
     {
         public RadTabStripEventArgs(RadTab tab) { Tab = tab; }
         public RadTab Tab { get; private set; }
@@ -43,7 +43,7 @@ namespace Telerik.Web.UI
     /// back at once, raising TabClick, only when AutoPostBack is set.
     /// </summary>
     [ParseChildren(true), PersistChildren(false)]
-    public partial class RadTabStrip : WebControl, IPostBackEventHandler, IPostBackDataHandler
+    public class RadTabStrip : WebControl, IPostBackEventHandler, IPostBackDataHandler
     {
         const string Script = @"function RadTabStrip_select(link, index, multiPage, clientTabSelected) {
     var strip = link.parentNode, links = strip.getElementsByTagName('a'), views = multiPage ? document.getElementById(multiPage).children : [];
@@ -176,7 +176,7 @@ namespace Telerik.Web.UI
         }
     }
 
-    public partial class RadTreeNode : ControlItem
+    public class RadTreeNode : ControlItem
     {
         readonly List<RadTreeNode> nodes = new List<RadTreeNode>();
         public RadTreeNode() { }
@@ -187,7 +187,7 @@ namespace Telerik.Web.UI
         public RadTreeNode ParentNode { get; internal set; }
     }
 
-    public partial class RadTreeNodeEventArgs : EventArgs
+    public class RadTreeNodeEventArgs : EventArgs
     {
         public RadTreeNodeEventArgs(RadTreeNode node) { Node = node; }
         public RadTreeNode Node { get; private set; }
@@ -196,7 +196,7 @@ namespace Telerik.Web.UI
     public delegate void RadTreeViewEventHandler(object sender, RadTreeNodeEventArgs e);
 
     /// <summary>A tree of nodes rendered as nested lists; a node's link raises NodeClick with its value.</summary>
-    public partial class RadTreeView : WebControl, IPostBackEventHandler
+    public class RadTreeView : WebControl, IPostBackEventHandler
     {
         readonly List<RadTreeNode> nodes = new List<RadTreeNode>();
         public List<RadTreeNode> Nodes { get { return nodes; } }
@@ -275,7 +275,7 @@ namespace Telerik.Web.UI
         }
     }
 
-    public partial class RadListBoxItem : ControlItem
+    public class RadListBoxItem : ControlItem
     {
         public RadListBoxItem() { }
         public RadListBoxItem(string text) { Text = text; Value = text; }
@@ -284,10 +284,10 @@ namespace Telerik.Web.UI
         public bool Checked { get; set; }
     }
 
-    public partial class RadListBoxItemCollection : List<RadListBoxItem> { }
+    public class RadListBoxItemCollection : List<RadListBoxItem> { }
 
     /// <summary>A list box rendered as a multiple select; the posted selection marks its items.</summary>
-    public partial class RadListBox : WebControl, IPostBackDataHandler
+    public class RadListBox : WebControl, IPostBackDataHandler
     {
         readonly RadListBoxItemCollection items = new RadListBoxItemCollection();
         public RadListBox() : base(HtmlTextWriterTag.Select) { }
@@ -355,9 +355,9 @@ namespace Telerik.Web.UI
         void IPostBackDataHandler.RaisePostDataChangedEvent() { }
     }
 
-    public partial class RadButton : Button { }
+    public class RadButton : Button { }
 
-    public partial class RadToolTip : Panel
+    public class RadToolTip : Panel
     {
         public string TargetControlID { get; set; }
     }
@@ -366,7 +366,7 @@ namespace Telerik.Web.UI
     public enum EditModes { Design = 1, Html = 2, Preview = 4, All = 7 }
 
     /// <summary>The editor's modes; in preview its content is shown, not edited.</summary>
-    public partial class RadEditor : TextBox
+    public class RadEditor : TextBox
     {
         EditModes editModes = EditModes.All;
         public string Content { get { return Text; } set { Text = value; } }
@@ -376,7 +376,7 @@ namespace Telerik.Web.UI
 
 namespace Telerik.Web.UI.Calendar
 {
-    public partial class SelectedDateChangedEventArgs : EventArgs
+    public class SelectedDateChangedEventArgs : EventArgs
     {
         public SelectedDateChangedEventArgs(DateTime? oldDate, DateTime? newDate) { OldDate = oldDate; NewDate = newDate; }
         public DateTime? OldDate { get; private set; }
