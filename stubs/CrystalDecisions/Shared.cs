@@ -1,10 +1,12 @@
 // Plain stand-in for CrystalDecisions.Shared and CrystalDecisions.ReportSource (the Crystal Reports
-// runtime): logon information, report object kinds, parameter fields and the cached-report contract.
+// runtime): logon information, report object kinds, parameter fields (with their current discrete values,
+// handed to the report viewer), the export options type and the cached-report contract.
 using System;
+using System.Collections.Generic;
 
 namespace CrystalDecisions.Shared
 {
-    public partial class ConnectionInfo
+    public class ConnectionInfo
     {
         public string ServerName { get; set; }
         public string DatabaseName { get; set; }
@@ -12,7 +14,7 @@ namespace CrystalDecisions.Shared
         public string Password { get; set; }
     }
 
-    public partial class TableLogOnInfo
+    public class TableLogOnInfo
     {
         public TableLogOnInfo() { ConnectionInfo = new ConnectionInfo(); }
         public ConnectionInfo ConnectionInfo { get; set; }
@@ -26,7 +28,27 @@ namespace CrystalDecisions.Shared
         object CurrentValue { get; }
     }
 
-    public partial class RequestContext { }
+    public class RequestContext { }
+
+    public class ParameterValue { }
+
+    public class ParameterDiscreteValue : ParameterValue
+    {
+        public object Value { get; set; }
+    }
+
+    public class ParameterValues : List<ParameterValue> { }
+
+    public class ParameterField
+    {
+        readonly ParameterValues currentValues = new ParameterValues();
+        public string Name { get; set; }
+        public ParameterValues CurrentValues { get { return currentValues; } }
+    }
+
+    public class ParameterFields : List<ParameterField> { }
+
+    public class ExportOptions { }
 }
 
 namespace CrystalDecisions.ReportSource

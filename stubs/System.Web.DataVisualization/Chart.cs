@@ -1,5 +1,6 @@
 // Plain stand-in for System.Web.UI.DataVisualization.Charting (ASP.NET chart controls; Mono has none):
-// a chart keeps its series and their points and shows them as a table of x and y values.
+// a chart keeps its series and their points (bound from x and y values) and shows them as a table of x and
+// y values.
 using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
@@ -8,13 +9,13 @@ using System.Web.UI.WebControls;
 
 namespace System.Web.UI.DataVisualization.Charting
 {
-    public partial class DataPoint
+    public class DataPoint
     {
         public object XValue { get; set; }
         public object YValue { get; set; }
     }
 
-    public partial class DataPointCollection : List<DataPoint>
+    public class DataPointCollection : List<DataPoint>
     {
         public void DataBindXY(IEnumerable xValues, string xField, IEnumerable yValues, string yFields)
         {
@@ -27,9 +28,14 @@ namespace System.Web.UI.DataVisualization.Charting
                     YValue = string.IsNullOrEmpty(yFields) ? y.Current : DataBinder.GetPropertyValue(y.Current, yFields)
                 });
         }
+
+        public void DataBindXY(IEnumerable xValue, params IEnumerable[] yValues)
+        {
+            DataBindXY(xValue, null, yValues[0], null);
+        }
     }
 
-    public partial class Series
+    public class Series
     {
         public Series() { Points = new DataPointCollection(); }
         public string Name { get; set; }
@@ -39,7 +45,7 @@ namespace System.Web.UI.DataVisualization.Charting
         public Color Color { get; set; }
     }
 
-    public partial class SeriesCollection : List<Series>
+    public class SeriesCollection : List<Series>
     {
         public Series this[string name]
         {
@@ -47,7 +53,7 @@ namespace System.Web.UI.DataVisualization.Charting
         }
     }
 
-    public partial class Chart : WebControl
+    public class Chart : WebControl
     {
         public Chart() { Series = new SeriesCollection(); }
         public SeriesCollection Series { get; private set; }

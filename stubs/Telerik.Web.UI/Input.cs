@@ -1,5 +1,6 @@
 // Stand-in for Telerik.Web.UI's input controls (RadTextBox, RadNumericTextBox, RadMaskedTextBox) and
-// date and time pickers: text boxes built on System.Web's TextBox; the pickers parse the posted text.
+// date and time pickers: text boxes built on System.Web's TextBox; the pickers parse the posted text; the
+// numeric box keeps its number format and range, the time picker its display options.
 using System;
 using System.Globalization;
 using System.Web.UI;
@@ -7,20 +8,30 @@ using System.Web.UI.WebControls;
 
 namespace Telerik.Web.UI
 {
-    public partial class RadInputControl : TextBox
+    public class RadInputControl : TextBox
     {
         public string EmptyMessage { get; set; }
     }
 
-    public partial class RadTextBox : RadInputControl { }
+    public class RadTextBox : RadInputControl { }
 
-    public partial class RadMaskedTextBox : RadInputControl
+    public class RadMaskedTextBox : RadInputControl
     {
         public string Mask { get; set; }
     }
 
-    public partial class RadNumericTextBox : RadInputControl
+    public class NumberFormat
     {
+        public int DecimalDigits { get; set; } = 2;
+    }
+
+    public class RadNumericTextBox : RadInputControl
+    {
+        readonly NumberFormat numberFormat = new NumberFormat();
+        public NumberFormat NumberFormat { get { return numberFormat; } }
+        public double MaxValue { get; set; } = double.MaxValue;
+        public double MinValue { get; set; } = double.MinValue;
+
         /// <summary>The number in the box, or null when it is empty or not a number.</summary>
         public double? Value
         {
@@ -34,16 +45,16 @@ namespace Telerik.Web.UI
     }
 
     /// <summary>The text part of a date picker.</summary>
-    public partial class DateInput : RadInputControl
+    public class DateInput : RadInputControl
     {
         public string DateFormat { get; set; }
         public string DisplayDateFormat { get; set; }
     }
 
-    public partial class DatePopupButton : WebControl { }
+    public class DatePopupButton : WebControl { }
 
     /// <summary>A date picker: a text box whose text is read as a date in the picker's format.</summary>
-    public partial class RadDateTimePicker : WebControl, INamingContainer
+    public class RadDateTimePicker : WebControl, INamingContainer
     {
         readonly DateInput dateInput = new DateInput { ID = "dateInput" };
         readonly DatePopupButton popupButton = new DatePopupButton();
@@ -123,13 +134,14 @@ namespace Telerik.Web.UI
         }
     }
 
-    public partial class RadDatePicker : RadDateTimePicker
+    public class RadDatePicker : RadDateTimePicker
     {
         protected override string Format { get { return "yyyy-MM-dd"; } }
     }
 
-    public partial class RadTimePicker : RadDateTimePicker
+    public class RadTimePicker : RadDateTimePicker
     {
         protected override string Format { get { return "HH:mm"; } }
+        public bool ShowPopupOnFocus { get; set; }
     }
 }
