@@ -53,14 +53,6 @@ CREATE TABLE IF NOT EXISTS audit_HRMSlogdata (
   add_datetime DATETIME NULL
 );
 
--- Access groups (SETUP's AccessGroup writes its rows: ACG_ID, ACG_CODE, ACG_TITLE, CPY_ID).
-CREATE TABLE IF NOT EXISTS SETUP_ACCESSGROUP (
-  ACG_ID VARCHAR(50) NOT NULL PRIMARY KEY,
-  ACG_CODE VARCHAR(50) NULL,
-  ACG_TITLE VARCHAR(200) NULL,
-  CPY_ID INT NULL
-);
-
 -- The sign-in users' security groups and what each group may reach.
 CREATE TABLE IF NOT EXISTS Gn_User_Detail (
   ud_suser VARCHAR(200) NOT NULL PRIMARY KEY,
