@@ -675,6 +675,8 @@ CREATE TABLE IF NOT EXISTS SETUP_EMPLOYEE_DOCS (
   DOC_SUBMITTED TEXT NULL,
   DOC_CATERGORY TEXT NULL
 );
+-- Assign JD (Employee.InsertAssignJD) and the ESS JD save insert five values without a column list, while the
+-- reporting list reads jd_id by name: jd_id is left out of the implicit column list.
 CREATE TABLE IF NOT EXISTS SETUP_EMP_JD_DETAIL (
   RT_ID INT NULL,
   EMP_ID VARCHAR(50) NULL,
@@ -1257,6 +1259,8 @@ CREATE TABLE IF NOT EXISTS SETUP_EMP_EXPERIENCE (
 );
 CREATE TABLE IF NOT EXISTS SETUP_JOBTITLE (JBT_ID VARCHAR(50) NOT NULL PRIMARY KEY, JBT_TITLE TEXT NULL, JBT_CODE VARCHAR(50) NULL);
 CREATE TABLE IF NOT EXISTS SETUP_EMP_EXP_FUNCAREA (EFNA_ID VARCHAR(50) NULL, EFNA_TITLE TEXT NULL);
+-- A request's action (Employee.InsertDocumentRequestDetail) inserts nine values without a column list: request,
+-- sequence, actor, date, comments, submitted to, action, company, stage.
 CREATE TABLE IF NOT EXISTS DOCS_REQUEST2 (
   DOC_REQUEST_ID VARCHAR(50) NULL,
   Req_Seq INT NULL,
@@ -1671,3 +1675,70 @@ CREATE OR REPLACE VIEW VU_EMPREPORTING AS SELECT E.EMP_ID AS Emp_ID, CONCAT_WS('
   LEFT JOIN SETUP_DESIGNATION AD ON AD.DSG_ID = APL.PL_DESIGNATION
   LEFT JOIN SETUP_EMPLOYEEPLACEMENT FPL ON FPL.EMP_ID = F.EMP_ID AND FPL.PL_PERIOD = (SELECT MAX(P.PL_PERIOD) FROM SETUP_EMPLOYEEPLACEMENT P WHERE P.EMP_ID = F.EMP_ID)
   LEFT JOIN SETUP_DESIGNATION FD ON FD.DSG_ID = FPL.PL_DESIGNATION;
+
+-- The calendar year of the payroll calendar (2026), from its first period.
+INSERT INTO SETUP_CALENDER_YEAR (CLY_ID, CLP_ID, CLY_TYPE, CLY_DESCRIPTION, CLY_YEAR)
+SELECT 'CY2026', 1, 'CALENDAR YEAR', '2026', 2026 FROM DUAL
+WHERE NOT EXISTS (SELECT 1 FROM SETUP_CALENDER_YEAR WHERE CLY_ID = 'CY2026');
+-- The setup tables whose codes the installation parameter screen configures (the tables the screens ask UXUtilities.GetInstallationParameter about),
+-- listed by TABLENAME and the TABLEDESCRIPTION the screen shows.
+INSERT IGNORE INTO SYS_SETUP_TABLES (TABLENAME, TABLEDESCRIPTION) VALUES
+  ('JPFL_JD', 'Jd'),
+  ('REIM_SETUP_GROUP_hr', 'Group'),
+  ('REIM_SETUP_TYPE_HR', 'Type'),
+  ('RPT_GROUP', 'Group'),
+  ('SETUP_ACCESSGROUP', 'Accessgroup'),
+  ('SETUP_ASSESMENTFORMTYPE', 'Assesmentformtype'),
+  ('SETUP_CITY', 'City'),
+  ('SETUP_COMPETENCY', 'Competency'),
+  ('SETUP_CONTRACTTYPE', 'Contracttype'),
+  ('SETUP_COUNTRY', 'Country'),
+  ('SETUP_COURSECATEGORY', 'Coursecategory'),
+  ('SETUP_COURSELEVEL', 'Courselevel'),
+  ('SETUP_COURSETYPE', 'Coursetype'),
+  ('SETUP_CUSTOM_CARDTYPE', 'Custom Cardtype'),
+  ('SETUP_DEPARTMENT', 'Department'),
+  ('SETUP_DESIGNATION', 'Designation'),
+  ('SETUP_DOCUMENTS', 'Documents'),
+  ('SETUP_EMPLOYEE', 'Employee'),
+  ('SETUP_EMPLOYEEGRADE', 'Employeegrade'),
+  ('SETUP_EMPLOYEETYPE', 'Employeetype'),
+  ('SETUP_EMP_GROUP', 'Emp Group'),
+  ('SETUP_EVALUATIONSECTION', 'Evaluationsection'),
+  ('SETUP_FUNCTIONALAREA', 'Functionalarea'),
+  ('SETUP_INSTITUTE', 'Institute'),
+  ('SETUP_INSURANCE_PLAN', 'Insurance Plan'),
+  ('SETUP_JOBTITLE', 'Jobtitle'),
+  ('SETUP_LANGUAGE', 'Language'),
+  ('SETUP_LEAVEGROUP', 'Leavegroup'),
+  ('SETUP_LOCATION', 'Location'),
+  ('SETUP_MT_WORKFROM', 'Mt Workfrom'),
+  ('SETUP_PREFIX', 'Prefix'),
+  ('SETUP_PROJECT', 'Project'),
+  ('SETUP_QUALIFICATION', 'Qualification'),
+  ('SETUP_QUALIFICATIONGRADE', 'Qualificationgrade'),
+  ('SETUP_REJECTIONREASON', 'Rejectionreason'),
+  ('SETUP_RELIGION', 'Religion'),
+  ('SETUP_SALARYGROUP', 'Salarygroup'),
+  ('SETUP_SHIFT', 'Shift'),
+  ('SETUP_SKILLS', 'Skills'),
+  ('SETUP_TRAININGCOSTHEAD', 'Trainingcosthead'),
+  ('SETUP_TRAININGRESOURCE', 'Trainingresource'),
+  ('SYS_SETUP_GENDER', 'Gender'),
+  ('SYS_SETUP_MARITALSTATUS', 'Maritalstatus');
+-- Random feedback (RandomFeedBack): its mood and type lists show FB_MOOD_DESCRIPTION / FB_TYPE_DESCRIPTION; no screen
+-- enters these system lists, so they ship with their rows.
+INSERT IGNORE INTO SYS_SETUP_FB_MOOD (FB_MOOD_ID, FB_MOOD_TITLE, FB_MOOD_DESCRIPTION) VALUES ('1', 'Happy', 'Happy'), ('2', 'Neutral', 'Neutral'), ('3', 'Unhappy', 'Unhappy');
+INSERT IGNORE INTO SYS_SETUP_FB_TYPE (FB_TYPE_ID, FB_TYPE_TITLE, FB_TYPE_DESCRIPTION) VALUES ('1', 'Appreciation', 'Appreciation'), ('2', 'Suggestion', 'Suggestion'), ('3', 'Complaint', 'Complaint');
+-- TrainingFeedBack finds its evaluation form by the configuration titled with the training feedback entity's
+-- number ("0"); HR picks the form on TNDConfiguration, which edits the rows but adds none.
+INSERT INTO SYS_SETUP_TND_CONFIGRATION (TND_CONFIG_ID, TND_CONFIG_TITLE, CPY_ID)
+  SELECT 'TFB', '0', 1 FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM SYS_SETUP_TND_CONFIGRATION WHERE TND_CONFIG_ID = 'TFB');
+-- The immediate actor of a work flow stage (RT_ID 0, as the JD details name the direct supervisor);
+-- WorkFlowStages lists the reporting types and puts "Specific Employees" (1) and "Specific
+-- Role/Designation" (2) after the first of them.
+INSERT IGNORE INTO SYS_SETUP_REPORTING_TYPE (RT_ID, RT_TITLE) VALUES (0, 'Immediate Supervisor');
+-- The current company (Utilities.GetCurrentCompanyID() is 1): report titles and the vehicle form show its name.
+INSERT IGNORE INTO SYS_CONFIG_COMPANY (CPY_ID, CPY_CODE, CPY_TITLE, CPY_NAME) VALUES ('1', 'CPY1', 'Company', 'Company');
+-- A staff loan type of the payroll setup (StaffLoanSetup offers house building products for the first type listed).
+INSERT IGNORE INTO loan_title_setup (lt_sloan_type, lt_sloan_description) VALUES ('SLHB', 'Advance House Building');

@@ -207,3 +207,16 @@ INSERT IGNORE INTO SYS_SETUP_WF_ACTIONS (WAC_ID, WAC_TITLE, CPY_ID) VALUES
 INSERT IGNORE INTO SYS_SETUP_WF_ACTIONS (WAC_ID, WAC_TITLE, CPY_ID) VALUES
   ('13', 'Submit', 1), ('14', 'Hold', 1), ('15', 'Return', 1), ('16', 'Publish', 1), ('17', 'Response', 1),
   ('18', 'Recommend', 1), ('19', 'Post', 1), ('20', 'Cancel', 1);
+
+-- The status an action leaves a request in (ActionOnRequest lists the stage's actions as WAC_ID,WAC_DESCRIPTION and stores
+-- the description in the request's history as HIS_STATUS; "Inquiry" is compared as such).
+UPDATE SYS_SETUP_WF_ACTIONS SET WAC_DESCRIPTION = CASE WAC_TITLE WHEN 'Accept' THEN 'Accepted' WHEN 'Reject' THEN 'Rejected'
+  WHEN 'Approve' THEN 'Approved' WHEN 'Close' THEN 'Closed' ELSE WAC_TITLE END WHERE WAC_DESCRIPTION IS NULL;
+-- The PF withdrawal workflow (entity 10): WF/NewWorkFlow leaves that entity out while divPFWithdrawal is not 1, so no screen
+-- makes it here; one stage whose actors are the employees named for it on WF/WorkFlowStages. The other request forms' workflows
+-- are made on the WF screens.
+INSERT IGNORE INTO SETUP_WF (WF_ID, WF_TITLE, WF_NOOFSTAGES, WF_STATUS, CPY_ID, WFE_ID) VALUES ('ESSPF', 'PF WithDrawal', 1, 'A', 1, 10);
+INSERT IGNORE INTO SETUP_WF_STAGES (WSG_ID, WF_ID, WSG_SEQUENCENO, WSG_TITLE, WSG_ACTORS, WSG_ACTOR_MODIFY, CPY_ID) VALUES ('ESSPF1', 'ESSPF', 1, 'Approver', 1, 0, 1);
+INSERT IGNORE INTO SETUP_WF_STAGEACTIONS (WSG_ID, WAC_ID, CPY_ID)
+  SELECT s.WSG_ID, a.WAC_ID, 1 FROM SETUP_WF_STAGES s, SYS_SETUP_WF_ACTIONS a WHERE s.WSG_ID = 'ESSPF1'
+  AND a.WAC_ID IN ('2', '4') AND NOT EXISTS (SELECT 1 FROM SETUP_WF_STAGEACTIONS x WHERE x.WSG_ID = s.WSG_ID AND x.WAC_ID = a.WAC_ID);
