@@ -147,8 +147,8 @@ CREATE TABLE IF NOT EXISTS T_EXPENSE_DETIAL (
   EXP_START_DATETIME DATETIME NULL,
   EXP_END_DATETIME DATETIME NULL
 );
--- Report entities and their attributes, also read by CORESPONDENCE: created here if missing, with the
--- columns the workflow's template fields read.
+-- Report entities and their attributes (the entity/attribute catalogue), read by the workflow's template fields
+-- and by CORESPONDENCE.
 CREATE TABLE IF NOT EXISTS SYS_RPT_ENTITY (
   ENTITY_ID INT NOT NULL PRIMARY KEY,
   ENTITY_DTABLE VARCHAR(100) NULL,
