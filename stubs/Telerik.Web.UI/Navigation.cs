@@ -1,7 +1,7 @@
 // Stand-in for Telerik.Web.UI's tab strip, tree view, list box, button, tool tip and editor: working
 // controls on System.Web's own, holding their items in view state where pages post back with them. A tab
 // strip can be bound to data and drives the multi-page named beside it; the tab the page selects becomes its
-// selected tab. The tree's selected node is the node last clicked (kept by its value and found again among
+// selected tab. The tree's selected node is the node last clicked (kept by its place in the tree and found again among
 // the nodes the page built). The editor in preview mode shows its content, not edits it.
 using System;
 using System.Collections;
@@ -195,24 +195,24 @@ namespace Telerik.Web.UI
 
     public delegate void RadTreeViewEventHandler(object sender, RadTreeNodeEventArgs e);
 
-    /// <summary>A tree of nodes rendered as nested lists; a node's link raises NodeClick with its value.</summary>
+    /// <summary>A tree of nodes rendered as nested lists; a node's link raises NodeClick with that node and selects it.</summary>
     public class RadTreeView : WebControl, IPostBackEventHandler
     {
         readonly List<RadTreeNode> nodes = new List<RadTreeNode>();
         public List<RadTreeNode> Nodes { get { return nodes; } }
         public event RadTreeViewEventHandler NodeClick;
-        public RadTreeNode SelectedNode { get { return Find(Nodes, null, ViewState["SelectedValue"] as string); } }
+        public RadTreeNode SelectedNode { get { return Find(ViewState["SelectedPath"] as string); } }
 
         public void RaisePostBackEvent(string eventArgument)
         {
-            if (NodeClick != null) NodeClick(this, new RadTreeNodeEventArgs(new RadTreeNode(eventArgument, eventArgument)));
+            if (NodeClick != null) NodeClick(this, new RadTreeNodeEventArgs(Find(eventArgument)));
         }
 
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
             if (Page != null && Page.IsPostBack && Page.Request.Form["__EVENTTARGET"] == UniqueID)
-                ViewState["SelectedValue"] = Page.Request.Form["__EVENTARGUMENT"];
+                ViewState["SelectedPath"] = Page.Request.Form["__EVENTARGUMENT"];
         }
 
         // The nodes are kept in the view state, as the tree keeps them across post-backs (pages build them on the first request).
@@ -244,31 +244,37 @@ namespace Telerik.Web.UI
             }
         }
 
-        static RadTreeNode Find(List<RadTreeNode> list, RadTreeNode parent, string value)
+        // A node is posted by its place in the tree ("0_2": the third node under the first), as values may repeat across levels.
+        RadTreeNode Find(string path)
         {
-            foreach (RadTreeNode node in list)
+            if (string.IsNullOrEmpty(path)) return null;
+            List<RadTreeNode> list = Nodes;
+            RadTreeNode node = null;
+            foreach (string index in path.Split('_'))
             {
-                node.ParentNode = parent;
-                if ((node.Value ?? node.Text) == value) return node;
-                RadTreeNode found = Find(node.Nodes, node, value);
-                if (found != null) return found;
+                int i;
+                if (!int.TryParse(index, out i) || i < 0 || i >= list.Count) return null;
+                list[i].ParentNode = node;
+                node = list[i];
+                list = node.Nodes;
             }
-            return null;
+            return node;
         }
 
-        protected override void RenderContents(HtmlTextWriter writer) { Render(writer, nodes); }
+        protected override void RenderContents(HtmlTextWriter writer) { Render(writer, nodes, ""); }
 
-        void Render(HtmlTextWriter writer, List<RadTreeNode> list)
+        void Render(HtmlTextWriter writer, List<RadTreeNode> list, string place)
         {
             writer.RenderBeginTag(HtmlTextWriterTag.Ul);
-            foreach (RadTreeNode node in list)
+            for (int i = 0; i < list.Count; i++)
             {
+                RadTreeNode node = list[i];
                 writer.RenderBeginTag(HtmlTextWriterTag.Li);
-                writer.AddAttribute(HtmlTextWriterAttribute.Href, Page.ClientScript.GetPostBackClientHyperlink(this, node.Value ?? node.Text));
+                writer.AddAttribute(HtmlTextWriterAttribute.Href, Page.ClientScript.GetPostBackClientHyperlink(this, place + i));
                 writer.RenderBeginTag(HtmlTextWriterTag.A);
                 writer.WriteEncodedText(node.Text ?? string.Empty);
                 writer.RenderEndTag();
-                if (node.Nodes.Count > 0) Render(writer, node.Nodes);
+                if (node.Nodes.Count > 0) Render(writer, node.Nodes, place + i + "_");
                 writer.RenderEndTag();
             }
             writer.RenderEndTag();
