@@ -1,6 +1,7 @@
 using System;
 using System.Text.RegularExpressions;
 using Xunit;
+using static TORSADEX.HR.HRIS.UX.Tests.Site;
 
 namespace TORSADEX.HR.HRIS.UX.Tests
 {
@@ -18,9 +19,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Site.Exec("INSERT INTO ADMIN_USERS (USER_ID, USER_FIRST_NAME, USER_LAST_NAME, USER_EMAIL, USER_PASSWORD) VALUES ('" + k + "', 'Time', 'Keeper', '" + k + "@example.com', 'secret')");
             try
             {
-                Site site = new Site();
-                site.Get("tests/TestSignIn.aspx");
-                site.PostBack("btnSignIn", "txtLogin", k, "txtPassword", "secret");
+                Site site = Site.SignedIn(k);
                 site.Get("ManualTimeSheet.aspx");
                 site.PostBack("rbOwn", "Whose", "rbOwn");
                 site.PostBack("btnSearch", "Whose", "rbOwn");

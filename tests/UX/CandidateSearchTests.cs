@@ -1,14 +1,13 @@
 using System;
 using System.Text.RegularExpressions;
 using Xunit;
+using static TORSADEX.HR.HRIS.UX.Tests.Site;
 
 namespace TORSADEX.HR.HRIS.UX.Tests
 {
     // The recruitment candidate search (issue 30): its apply-date list offers the periods its markup lists.
     public class CandidateSearchTests
     {
-        const string P = "ctl00$ContentPlaceHolder1$";
-
         // The apply-date list offers its periods; a search for today's applicants lists a candidate who applied today,
         // one for yesterday's does not.
         [Fact]

@@ -1,31 +1,14 @@
 using System;
-using System.Data;
 using System.Net;
 using System.Text.RegularExpressions;
-using Microsoft.Practices.EnterpriseLibrary.Data;
 using Xunit;
+using static TORSADEX.HR.HRIS.UX.Tests.Site;
 
 namespace TORSADEX.HR.HRIS.UX.Tests
 {
     // The correspondence screens (csp/, issue 35) walked as a user: from the menus' URLs, records made through the screens.
     public class CorrespondenceScreenTests
     {
-        const string P = "ctl00$ContentPlaceHolder1$";
-
-        static object Scalar(string sql) { return DatabaseFactory.CreateDatabase().ExecuteScalar(CommandType.Text, sql); }
-
-        static string NewKey() { return "UX" + Guid.NewGuid().ToString("N").Substring(0, 6).ToUpper(); }
-
-        /// <summary>A signed-in session at the screen, with the user's token as the menus give it.</summary>
-        static Site Open(string path)
-        {
-            Site site = Site.SignedIn();
-            site.Get("Pers/DashBoardPersonal.aspx?M=5&S=0");
-            string token = Regex.Match(site.Html, "sys=([0-9a-f]{32})").Groups[1].Value;
-            site.Get(path + (path.Contains("?") ? "&" : "?") + "sys=" + token);
-            return site;
-        }
-
         // A report group added on the Add New tab is listed by the grid; its row clicked, its title edited is stored.
         [Fact]
         public void ReportGroup_AddedGroupListed_RowClickedEdited()

@@ -1,24 +1,19 @@
 using System;
-using System.Data;
 using System.Text.RegularExpressions;
-using Microsoft.Practices.EnterpriseLibrary.Data;
 using Xunit;
+using static TORSADEX.HR.HRIS.UX.Tests.Site;
 
 namespace TORSADEX.HR.HRIS.UX.Tests
 {
     // The disciplinary screens (Disciplinary/, issue 35) walked as a user, from the menu's URL.
     public class DisciplinaryScreenTests
     {
-        const string P = "ctl00$ContentPlaceHolder1$";
-
-        static object Scalar(string sql) { return DatabaseFactory.CreateDatabase().ExecuteScalar(CommandType.Text, sql); }
-
         // A case added from the tracking's Add New (the case form), found by its type and status, closed on its form
         // (the closed date set from the status), then found among the closed cases and shown by the disciplinary report.
         [Fact]
         public void DisciplinaryCase_Added_Searched_Closed()
         {
-            string key = "UX" + Guid.NewGuid().ToString("N").Substring(0, 6).ToUpper();
+            string key = NewKey();
             Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('" + key + "', '" + key + "', 'Accused', '" + key + "', '1')");
             try
             {

@@ -1,9 +1,8 @@
 using System;
-using System.Data;
 using System.Net;
 using System.Text.RegularExpressions;
-using Microsoft.Practices.EnterpriseLibrary.Data;
 using Xunit;
+using static TORSADEX.HR.HRIS.UX.Tests.Site;
 
 namespace TORSADEX.HR.HRIS.UX.Tests
 {
@@ -11,30 +10,6 @@ namespace TORSADEX.HR.HRIS.UX.Tests
     // scheduled employee, what that employee then sees, the appraisal tracking, through the served site.
     public class PerformanceScreenTests
     {
-        const string P = "ctl00$ContentPlaceHolder1$";
-
-        static object Scalar(string sql) { return DatabaseFactory.CreateDatabase().ExecuteScalar(CommandType.Text, sql); }
-
-        static string Message(Site site) { return site.Text("ctl00_ContentPlaceHolder1_lblMessage"); }
-
-        static string NewKey() { return "UX" + Guid.NewGuid().ToString("N").Substring(0, 6).ToUpper(); }
-
-        /// <summary>A session signed in as the given user (the test user when null), at the screen with the token the menus give.</summary>
-        static Site Open(string path, string user = null)
-        {
-            Site site = Site.SignedIn();
-            if (user != null)
-            {
-                site = new Site();
-                site.Get("tests/TestSignIn.aspx");
-                site.PostBack("btnSignIn", "txtLogin", user, "txtPassword", "secret");
-            }
-            site.Get("Pers/DashBoardPersonal.aspx?M=5&S=0");
-            string token = Regex.Match(site.Html, "sys=([0-9a-f]{32})").Groups[1].Value;
-            site.Get(path + (path.Contains("?") ? "&" : "?") + "sys=" + token);
-            return site;
-        }
-
         /// <summary>The value the page shows in a box (a text input) or list (its chosen option), as a browser posts it.</summary>
         static string Shown(Site site, string name)
         {
@@ -202,7 +177,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Assert.Equal("Final", Scalar("SELECT ASMSTG_STATUS FROM PRFM_ASMNTSTAGE WHERE PLNSTG_ID = " + id));
                 Assert.Equal("10.0000", Convert.ToString(Scalar("SELECT ACT_INCRRATE FROM PRFM_ACTION WHERE EMP_ID = '" + key + "'")));
 
-                Site employee = Open("Ess/MyAssessmentSearch.aspx?M=7&S=0", user);
+                Site employee = Open("Ess/MyAssessmentSearch.aspx?M=7&S=0", SignedIn(user));
                 employee.PostBack(P + "ddlAssessmentForm", P + "ddlAssessmentForm", id.ToString(), P + "ddlYear", year.ToString());
                 employee.PostBack(P + "btnSearch", P + "ddlAssessmentForm", id.ToString(), P + "ddlYear", year.ToString(), P + "ddlSatge", id.ToString());
                 Assert.Contains("<td>Stage " + key + "</td>", employee.Html);

@@ -1,37 +1,13 @@
 using System;
-using System.Data;
-using System.Net;
 using System.Text.RegularExpressions;
-using Microsoft.Practices.EnterpriseLibrary.Data;
 using Xunit;
+using static TORSADEX.HR.HRIS.UX.Tests.Site;
 
 namespace TORSADEX.HR.HRIS.UX.Tests
 {
     // Set-up, personnel and job profile screens (issue 31), opened from their menus and used as a user does.
     public class PersonnelScreenTests
     {
-        const string P = "ctl00$ContentPlaceHolder1$";
-        const string Message = "ctl00_ContentPlaceHolder1_lblMessage";
-
-        static object Scalar(string sql) { return DatabaseFactory.CreateDatabase().ExecuteScalar(CommandType.Text, sql); }
-
-        /// <summary>A signed-in session at the screen, with the token the menu links carry.</summary>
-        static Site Open(string path, Site site = null)
-        {
-            site = site ?? Site.SignedIn();
-            site.Get("Pers/DashBoardPersonal.aspx?M=5&S=0");
-            string token = Regex.Match(site.Html, "sys=([0-9a-f]{32})").Groups[1].Value;
-            site.Get(path + (path.Contains("?") ? "&" : "?") + "sys=" + token);
-            return site;
-        }
-
-        /// <summary>The value the page shows in the box of that name.</summary>
-        static string Box(Site site, string name)
-        {
-            string tag = Regex.Match(site.Html, "<input[^>]*name=\"" + Regex.Escape(P + name) + "\"[^>]*>").Value;
-            return WebUtility.HtmlDecode(Regex.Match(tag, "value=\"([^\"]*)\"").Groups[1].Value);
-        }
-
         // A code/title master: two records added from the Add New tab, the second chosen in the grid shows on the Detail tab, its title
         // changed and saved: stored and listed with the new title, the first unchanged. extra: boxes the add needs (a=b&c=d).
         [Theory]
@@ -61,7 +37,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         [InlineData("Setup/SkillType.aspx?M=0&S=0", "STP_CODE", "STP_TITLE", "SETUP_SKILLTYPE", null)]
         public void Master_RowChosenInTheGrid_EditedTitleSaved(string path, string code, string title, string table, string extra)
         {
-            string k = "UX" + Guid.NewGuid().ToString("N").Substring(0, 6).ToUpper();
+            string k = NewKey();
             string[] more = extra == null ? new string[0] : (P + extra.Replace("&", "&" + P)).Split('&', '=');
             try
             {
@@ -105,7 +81,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         [Fact]
         public void ExpatriateTracking_LastNameSearch_ListsTheEmployeeHired()
         {
-            string k = "UX" + Guid.NewGuid().ToString("N").Substring(0, 6).ToUpper();
+            string k = NewKey();
             try
             {
                 foreach (string l in Lookups)
@@ -120,29 +96,19 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                     P + "ddlPreCity", k, P + "ddlPreCountry", k, P + "txt_Email", "new@example.com", P + "txt_Mobile", "555", P + "txt_NIC", "42", P + "rdc_LeaveGroup", k,
                     P + "rdc_AccessGroup", "1", P + "rdc_ContractType", k, P + "ddlJobPosition", k, P + "ddlLocation", k, P + "ddlDepartment", k, P + "ddlShift", k,
                     P + "ddlSection", "1", P + "ddlEmployeeType", k, P + "ddlSalaryGroup", k, P + "rdc_Calender_Period", "12", P + "txt_GrossSalary", "1000", P + "txt_CPName", "Contact");
-                Assert.Equal("Record Saved Successfully", site.Text(Message));
+                Assert.Equal("Record Saved Successfully", Message(site));
                 Open("Pers/ExpatriatEmployeeTracking.aspx?ClickTag=0&M=5&S=1", site);
                 site.PostBack(P + "SearchEmployee", P + "EMP_LASTNAME", "last" + k);
                 Assert.Matches("<td>" + k + "</td><td>New</td><td>Last" + k + "</td>", site.Html);
             }
-            finally
-            {
-                Site.Exec("DELETE FROM RECT_CONTRACT WHERE JD_ID = '" + k + "'");
-                Site.Exec("DELETE FROM AUDIT_HRMSLOGDATA WHERE add_empcode = '" + k + "'");
-                foreach (string t in new[] { "HRMS_SYNCLOG:HSL_spkname1", "HRMS_SYNCING:HSL_spkname1", "sal_master:sm_semployee", "empbasic_employee:em_semployee", "empbasic_placement:PL_SEMPLOYEE" })
-                    Site.Exec("DELETE FROM " + t.Split(':')[0] + " WHERE " + t.Split(':')[1] + " = '" + k + "'");
-                foreach (string t in new[] { "SETUP_EMPLOYEEPLACEMENT", "PAYROLL_SALMASTER", "SETUP_EMP_CONTACTPERSON" })
-                    Site.Exec("DELETE FROM " + t + " WHERE EMP_ID IN (SELECT EMP_ID FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "')");
-                Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "'");
-                foreach (string l in Lookups) Site.Exec("DELETE FROM " + l.Split(':')[0] + " WHERE " + l.Split(':')[1] + "_ID = '" + k + "'");
-            }
+            finally { SelfServiceScreenTests.Remove(k); }
         }
 
         // A location may have the code a department already has: both are stored (the sync log passes both codes on).
         [Fact]
         public void Location_WithADepartmentsCode_IsStored()
         {
-            string k = "UX" + Guid.NewGuid().ToString("N").Substring(0, 6).ToUpper();
+            string k = NewKey();
             try
             {
                 Site site = Open("Pers/Department.aspx?M=5&S=0");
@@ -151,7 +117,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Open("Pers/Location.aspx?M=5&S=0", site);
                 site.ClickTab("Add New");
                 site.PostBack(P + "SaveChanges", P + "LOC_CODE", k, P + "LOC_TITLE", "Loc " + k, P + "LOC_ADDRESS", "Street");
-                Assert.Equal("Record saved Successfully.", site.Text(Message));
+                Assert.Equal("Record saved Successfully.", Message(site));
                 Assert.Equal("Loc " + k, Scalar("SELECT LOC_TITLE FROM SETUP_LOCATION WHERE LOC_CODE = '" + k + "'"));
             }
             finally
@@ -184,7 +150,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         [Fact]
         public void EmployeeData_PreviewOfAnEmployeeWithoutPicture_OpensTheReport()
         {
-            string k = "UX" + Guid.NewGuid().ToString("N").Substring(0, 6).ToUpper();
+            string k = NewKey();
             Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('" + k + "', '" + k + "', 'Pre', 'View', '1')");
             Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD) VALUES ('" + k + "', 12)");
             try

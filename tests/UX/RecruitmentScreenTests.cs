@@ -1,39 +1,24 @@
 using System;
 using System.Collections.Generic;
-using System.Data;
 using System.IO;
 using System.IO.Compression;
 using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
-using Microsoft.Practices.EnterpriseLibrary.Data;
 using Xunit;
+using static TORSADEX.HR.HRIS.UX.Tests.Site;
 
 namespace TORSADEX.HR.HRIS.UX.Tests
 {
     // Recruitment (issue 33): the jobs of the recruitment menu and the job portal, walked through the served site.
     public class RecruitmentScreenTests
     {
-        const string P = "ctl00$ContentPlaceHolder1$";
-
-        /// <summary>A signed-in session at the screen, with the user's token as the recruitment menu's links give it.</summary>
-        static Site Open(string path, Site site = null)
-        {
-            site = site ?? Site.SignedIn();
-            site.Get("rec/DashBoard.aspx?M=1&S=0");
-            string token = Regex.Match(site.Html, "sys=([0-9a-f]{32})").Groups[1].Value;
-            site.Get(path + (path.Contains("?") ? "&" : "?") + "sys=" + token);
-            return site;
-        }
-
         static bool Enabled(Site site, string button)
         {
             Match m = Regex.Match(site.Html, "<input type=\"submit\" name=\"" + Regex.Escape(P + button) + "\"[^>]*>");
             Assert.True(m.Success, button + " is not on the page");
             return !m.Value.Contains("disabled=");
         }
-
-        static object Scalar(string sql) { return DatabaseFactory.CreateDatabase().ExecuteScalar(CommandType.Text, sql); }
 
         /// <summary>The lists a hiring request is raised from, as the set-up screens make them, and a job description of theirs.</summary>
         static void JobDescription(string id)

@@ -1,33 +1,13 @@
 using System;
-using System.Data;
 using System.Text.RegularExpressions;
-using Microsoft.Practices.EnterpriseLibrary.Data;
 using Xunit;
+using static TORSADEX.HR.HRIS.UX.Tests.Site;
 
 namespace TORSADEX.HR.HRIS.UX.Tests
 {
     // Reimbursement (issue 35): the set-up walked as a user does it, through the served site.
     public class ReimbursementScreenTests
     {
-        const string P = "ctl00$ContentPlaceHolder1$";
-
-        static object Scalar(string sql) { return DatabaseFactory.CreateDatabase().ExecuteScalar(CommandType.Text, sql); }
-
-        static Site Open(string path)
-        {
-            Site site = Site.SignedIn();
-            site.Get("Pers/DashBoardPersonal.aspx?M=5&S=0");
-            string token = Regex.Match(site.Html, "sys=([0-9a-f]{32})").Groups[1].Value;
-            site.Get(path + "&sys=" + token);
-            return site;
-        }
-
-        static string Option(Site site, string name, string text)
-        {
-            string list = Regex.Match(site.Html, "<select name=\"" + Regex.Escape(name) + "\".*?</select>", RegexOptions.Singleline).Value;
-            return Regex.Match(list, "<option[^>]*value=\"([^\"]*)\"[^>]*>\\s*" + Regex.Escape(text) + "\\s*</option>").Groups[1].Value;
-        }
-
         // A type made on the type screen, then a group of it with a fixed yearly entitlement, paid through the payment
         // head its list offers (payroll's heads, which no screen here fills): the group is stored with its limit.
         [Fact]

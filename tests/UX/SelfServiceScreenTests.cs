@@ -1,6 +1,8 @@
 using System;
 using System.Text.RegularExpressions;
 using Xunit;
+using static TORSADEX.HR.HRIS.UX.Tests.Site;
+using static TORSADEX.HR.HRIS.UX.Tests.Fixtures;
 
 namespace TORSADEX.HR.HRIS.UX.Tests
 {
@@ -8,13 +10,6 @@ namespace TORSADEX.HR.HRIS.UX.Tests
     // who signs in: each screen opened at the URL its menu gives and the job done through what the page renders.
     public class SelfServiceScreenTests
     {
-        const string P = "ctl00$ContentPlaceHolder1$";
-
-        // The lookups a new employee and his placement need, each with the key k (as the HR user picks them on NewEmployee).
-        static readonly string[] Lookups = { "SYS_SETUP_GENDER:GEN", "SYS_SETUP_MARITALSTATUS:MAT", "SETUP_RELIGION:REL", "SETUP_CITY:CTY",
-            "SETUP_COUNTRY:CON", "SETUP_LEAVEGROUP:LVG", "SETUP_CONTRACTTYPE:CNT_TYPE", "JPFL_JD:JD", "SETUP_LOCATION:LOC", "SETUP_DEPARTMENT:DPT",
-            "SETUP_SHIFT:SHT", "SETUP_SECTION:SEC", "SETUP_EMPLOYEETYPE:EMT", "SETUP_SALARYGROUP:SLG" };
-
         /// <summary>
         /// HR hires the employee k on NewEmployee (placed in location, department... k of the active period, gross pay 1000, contact
         /// person "Contact k"); he gets the user k, and a session signed in as him is returned.
@@ -38,9 +33,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             // His user account (the administration's): signing in as k opens his own self-service.
             Site.Exec("INSERT INTO ADMIN_USERS (USER_ID, USER_FIRST_NAME, USER_LAST_NAME, USER_EMAIL, USER_PASSWORD) VALUES ('" + k + "', 'New', 'Hire', '" + k + "@example.com', 'secret')");
             Site.Exec("UPDATE SETUP_EMPLOYEE SET USER_ID = '" + k + "' WHERE EMP_CODE = '" + k + "'");
-            Site site = new Site();
-            site.Get("tests/TestSignIn.aspx");
-            site.PostBack("btnSignIn", "txtLogin", k, "txtPassword", "secret");
+            Site site = Site.SignedIn(k);
             Assert.EndsWith("/Home/MainIndex.aspx", site.Url.AbsolutePath);
             return site;
         }

@@ -1,8 +1,7 @@
 using System;
-using System.Data;
 using System.Text.RegularExpressions;
-using Microsoft.Practices.EnterpriseLibrary.Data;
 using Xunit;
+using static TORSADEX.HR.HRIS.UX.Tests.Site;
 
 namespace TORSADEX.HR.HRIS.UX.Tests
 {
@@ -10,10 +9,6 @@ namespace TORSADEX.HR.HRIS.UX.Tests
     // the Add New tab (its script, MainPage.Master's MasterTabSelected) empties and unlocks it.
     public class SetupMasterAddTests
     {
-        const string P = "ctl00$ContentPlaceHolder1$";
-
-        static object Scalar(string sql) { return DatabaseFactory.CreateDatabase().ExecuteScalar(CommandType.Text, sql); }
-
         static Site OpenDepartment(Site site)
         {
             site.Get("Pers/DashBoardPersonal.aspx?M=5&S=0");
@@ -25,7 +20,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         [Fact]
         public void Department_AddNewWhileListed_SecondStored()
         {
-            string code = "UX" + Guid.NewGuid().ToString("N").Substring(0, 6).ToUpper();
+            string code = NewKey();
             try
             {
                 Site site = OpenDepartment(Site.SignedIn());

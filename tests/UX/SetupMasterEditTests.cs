@@ -1,31 +1,19 @@
 using System;
-using System.Data;
 using System.Text.RegularExpressions;
-using Microsoft.Practices.EnterpriseLibrary.Data;
 using Xunit;
+using static TORSADEX.HR.HRIS.UX.Tests.Site;
 
 namespace TORSADEX.HR.HRIS.UX.Tests
 {
     // A set-up master edited as a user does it (issue 30): a row chosen in the grid, shown on the Detail tab, saved.
     public class SetupMasterEditTests
     {
-        const string P = "ctl00$ContentPlaceHolder1$";
-
-        static object Scalar(string sql) { return DatabaseFactory.CreateDatabase().ExecuteScalar(CommandType.Text, sql); }
-
-        /// <summary>The value the page shows in the box of that name.</summary>
-        static string Box(Site site, string name)
-        {
-            return System.Net.WebUtility.HtmlDecode(Regex.Match(site.Html, "<input[^>]*name=\"" + Regex.Escape(P + name) + "\"[^>]*>").Value is string tag
-                ? Regex.Match(tag, "value=\"([^\"]*)\"").Groups[1].Value : null);
-        }
-
         // Two departments added; the second chosen in the grid shows on the Detail tab, its title changed and saved:
         // stored and listed with the new title, the first unchanged.
         [Fact]
         public void Department_SecondRowSelected_EditedTitleSaved()
         {
-            string code = "UX" + Guid.NewGuid().ToString("N").Substring(0, 6).ToUpper();
+            string code = NewKey();
             try
             {
                 Site site = Site.SignedIn();

@@ -7,6 +7,11 @@ using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
 using Microsoft.Practices.EnterpriseLibrary.Data;
+using Xunit;
+
+// The site keeps the signed-in user's access groups in a static (GlobalVariableClass.SessionAccesGroupsId) that a
+// sign-in empties and refills: a request running beside another session's sign-in builds "IN()" SQL. One at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace TORSADEX.HR.HRIS.UX.Tests
 {
@@ -25,7 +30,18 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         public string Html { get; private set; }
         public Uri Url { get; private set; }
 
+        /// <summary>The prefix of the names the content page's controls post under.</summary>
+        public const string P = "ctl00$ContentPlaceHolder1$";
+
         public static int Exec(string sql) { return DatabaseFactory.CreateDatabase().ExecuteNonQuery(CommandType.Text, sql); }
+
+        public static object Scalar(string sql) { return DatabaseFactory.CreateDatabase().ExecuteScalar(CommandType.Text, sql); }
+
+        /// <summary>A fresh code for a record a test makes.</summary>
+        public static string NewKey() { return "UX" + Guid.NewGuid().ToString("N").Substring(0, 6).ToUpper(); }
+
+        /// <summary>The message the content page shows in its label.</summary>
+        public static string Message(Site site) { return site.Text("ctl00_ContentPlaceHolder1_lblMessage"); }
 
         /// <summary>
         /// A session signed in as the test user (an employee of the default access group) through the
@@ -36,14 +52,86 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Exec("INSERT IGNORE INTO ADMIN_USERS (USER_ID, USER_FIRST_NAME, USER_LAST_NAME, USER_EMAIL, USER_PASSWORD) VALUES ('uxtester', 'Test', 'User', 'uxtester@example.com', 'secret')");
             Exec("INSERT IGNORE INTO SETUP_ACCESSGROUP (ACG_ID, ACG_CODE, ACG_TITLE, CPY_ID) VALUES ('1', 'ALL', 'All employees', 1)");
             Exec("INSERT IGNORE INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, USER_ID, ACG_ID, EMP_EMAIL) VALUES ('UXT1', 'UXT1', 'Test', 'User', 'uxtester', '1', 'uxtester@example.com')");
-            Site site = new Site();
-            site.Get("tests/TestSignIn.aspx");
-            site.PostBack("btnSignIn", "txtLogin", "uxtester", "txtPassword", "secret");
+            Site site = SignedIn("uxtester");
             if (!site.Url.AbsolutePath.EndsWith("/Home/MainIndex.aspx")) throw new InvalidOperationException("sign-in failed: " + site.Text("lblMessage"));
             return site;
         }
 
+        /// <summary>A session of the given user through the test sign-in page, as SignedIn (the user's rows made by the caller).</summary>
+        public static Site SignedIn(string user, string password = "secret")
+        {
+            Site site = new Site();
+            site.Get("tests/TestSignIn.aspx");
+            site.PostBack("btnSignIn", "txtLogin", user, "txtPassword", password);
+            return site;
+        }
+
+        /// <summary>A signed-in session (as the test user, or as user with an employee of its own) and the token (sys) its menu links carry.</summary>
+        public static Site SignedIn(out string token, string user = null)
+        {
+            Site site;
+            if (user == null) site = SignedIn();
+            else
+            {
+                Exec("INSERT IGNORE INTO SETUP_ACCESSGROUP (ACG_ID, ACG_CODE, ACG_TITLE, CPY_ID) VALUES ('1', 'ALL', 'All employees', 1)");
+                Exec("INSERT INTO ADMIN_USERS (USER_ID, USER_FIRST_NAME, USER_LAST_NAME, USER_EMAIL, USER_PASSWORD) VALUES ('" + user + "', 'Per', 'Sonal', '" + user + "@example.com', 'secret')");
+                Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, USER_ID, ACG_ID, EMP_EMAIL, EMP_FATHERNAME) VALUES ('" + user + "', '" + user + "', 'Per', 'Sonal', '" + user + "', '1', '" + user + "@example.com', 'Old Father')");
+                site = SignedIn(user);
+            }
+            token = Token(site);
+            return site;
+        }
+
+        /// <summary>The token (sys) the session's menu links carry, which the screens check.</summary>
+        public static string Token(Site site)
+        {
+            site.Get("Pers/DashBoardPersonal.aspx?M=5&S=0");
+            return Regex.Match(site.Html, "sys=([0-9a-f]{32})").Groups[1].Value;
+        }
+
+        /// <summary>A signed-in session (the test user's when none is given) at the screen, with the token as the menus give it.</summary>
+        public static Site Open(string path, Site site = null)
+        {
+            site = site ?? SignedIn();
+            site.Get(path, Token(site));
+            return site;
+        }
+
+        /// <summary>Opens the screen with the session's token and checks that it showed: no error page, no sign-in or validation page sent instead.</summary>
+        public static string Opened(Site site, string path, string token = null)
+        {
+            string html = site.Get(path, token ?? Token(site)), at = site.Url.AbsolutePath.ToLower();
+            int error = Math.Max(0, Math.Max(html.IndexOf("Exception"), html.IndexOf("Server Error")) - 300);
+            Assert.True(!html.Contains("Server Error") && !html.Contains("Exception") && !html.Contains("<title>Error") && !at.EndsWith("login.aspx")
+                && !(at.Contains("/login/") && !path.ToLower().StartsWith("login/")) && !at.Contains("validationmessage"),
+                path + " -> " + site.Url + "\n" + html.Substring(error, Math.Min(3000, html.Length - error)));
+            return html;
+        }
+
+        /// <summary>The value the page shows in the box of that name.</summary>
+        public static string Box(Site site, string name)
+        {
+            string tag = Regex.Match(site.Html, "<input[^>]*name=\"" + Regex.Escape(P + name) + "\"[^>]*>").Value;
+            return WebUtility.HtmlDecode(Regex.Match(tag, "value=\"([^\"]*)\"").Groups[1].Value);
+        }
+
+        /// <summary>The value of the option showing the given text in the list named name.</summary>
+        public static string Option(Site site, string name, string text)
+        {
+            string list = Regex.Match(site.Html, "<select name=\"" + Regex.Escape(name) + "\".*?</select>", RegexOptions.Singleline).Value;
+            return Regex.Match(list, "<option[^>]*value=\"([^\"]*)\"[^>]*>\\s*" + Regex.Escape(text) + "\\s*</option>").Groups[1].Value;
+        }
+
+        /// <summary>The page a pop-up script of the current page opens.</summary>
+        public static string PopUp(Site site, string page)
+        {
+            return WebUtility.HtmlDecode(Regex.Match(site.Html, "window.open\\('(?:\\.\\./)?([^']*" + page + "[^']*)'").Groups[1].Value);
+        }
+
         public string Get(string path) { return Send(new Uri(new Uri(Root), path), null, null); }
+
+        /// <summary>Opens the path with the token (sys) as the menu links pass it.</summary>
+        public string Get(string path, string token) { return Get(path + (path.Contains("?") ? "&" : "?") + "sys=" + token); }
 
         /// <summary>Posts the current page back as the control eventTarget would (a link button), with its fields and the given ones.</summary>
         public string PostBack(string eventTarget, params string[] nameValues)

@@ -1,38 +1,13 @@
 using System;
-using System.Data;
-using System.Net;
 using System.Text.RegularExpressions;
-using Microsoft.Practices.EnterpriseLibrary.Data;
 using Xunit;
+using static TORSADEX.HR.HRIS.UX.Tests.Site;
 
 namespace TORSADEX.HR.HRIS.UX.Tests
 {
     // Training (issue 35): the recommendation walked as a user does it, from its screen to the enrolment and the plan report.
     public class TrainingScreenTests
     {
-        const string P = "ctl00$ContentPlaceHolder1$";
-
-        static object Scalar(string sql) { return DatabaseFactory.CreateDatabase().ExecuteScalar(CommandType.Text, sql); }
-
-        static string Token(Site site)
-        {
-            site.Get("Pers/DashBoardPersonal.aspx?M=5&S=0");
-            return Regex.Match(site.Html, "sys=([0-9a-f]{32})").Groups[1].Value;
-        }
-
-        /// <summary>The value of the option showing the given text in the list named name.</summary>
-        static string Option(Site site, string name, string text)
-        {
-            string list = Regex.Match(site.Html, "<select name=\"" + Regex.Escape(name) + "\".*?</select>", RegexOptions.Singleline).Value;
-            return Regex.Match(list, "<option[^>]*value=\"([^\"]*)\"[^>]*>\\s*" + Regex.Escape(text) + "\\s*</option>").Groups[1].Value;
-        }
-
-        /// <summary>The page a pop-up script of the current page opens.</summary>
-        static string PopUp(Site site, string page)
-        {
-            return WebUtility.HtmlDecode(Regex.Match(site.Html, "window.open\\('(?:\\.\\./)?([^']*" + page + "[^']*)'").Groups[1].Value);
-        }
-
         // A recommendation for an employee of another department on a course calendar: the course list reads the
         // course's title, the recommendation is saved, submitted, found on the tracking screen, opened there and
         // recommended by the stage's approver; enrolment then generates the employee for the calendar and saves the

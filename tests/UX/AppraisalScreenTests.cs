@@ -1,162 +1,242 @@
 using System;
-using System.Data;
+using System.Linq;
 using System.Text.RegularExpressions;
-using Microsoft.Practices.EnterpriseLibrary.Data;
 using Xunit;
+using static TORSADEX.HR.HRIS.UX.Tests.Site;
+using static TORSADEX.HR.HRIS.UX.Tests.Fixtures;
 
 namespace TORSADEX.HR.HRIS.UX.Tests
 {
-    // The pem/ (issue 22) and WF/, Setup/, Docs/, AdminFiles/ (issue 25) screens, through the served site
-    // signed in behind the licence.
-    public class Screens22Tests
+    /// <summary>The performance screens (pem/): assessment forms and plans, targets, bell curves and reports, the evaluation of a scheduled employee, the assessor's box, the HR action and compensation.</summary>
+    public class AppraisalScreenTests
     {
-        const string P = "ctl00$ContentPlaceHolder1$";
-
-        /// <summary>A signed-in session at the screen, with the user's token as the menus give it.</summary>
-        static Site Open(string path)
+        /// <summary>
+        /// A scheduled evaluation as the form, plan stage and scheduling screens store it: form id with one stage,
+        /// one section rated 1-5 with two parameters, the candidate key (an employee placed in the first period)
+        /// scheduled for the year with its stage assessed by the assessor.
+        /// </summary>
+        static void Schedule(string key, int id, string assessor, int year)
         {
-            Site site = Site.SignedIn();
-            site.Get("Pers/DashBoardPersonal.aspx?M=5&S=0");
-            string token = Regex.Match(site.Html, "sys=([0-9a-f]{32})").Groups[1].Value;
-            site.Get(path + (path.Contains("?") ? "&" : "?") + "sys=" + token);
+            Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, EMP_JOINDATE) VALUES ('" + key + "', '" + key + "', 'Cand', '" + key + "', '2020-01-01')");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD) VALUES ('" + key + "', 1)");
+            Site.Exec("INSERT INTO PRFM_ASMNTPLAN (PLN_ID, PLN_TITLE, PLN_ISPROBATIONARY, PLN_STATUS, PLN_CODE, PLN_EFFCTVEMONTHFR, MODULE_ID, CPY_ID) VALUES (" + id + ", 'Form " + key + "', 12, '1', '" + key + "', 1, 3, 1)");
+            Site.Exec("INSERT INTO PRFM_ASMNTPLANSTAGE (PLNSTG_ID, PLN_ID, PLNSTG_TITLE, PLNSTG_DUEAFTER, PLNSTG_MINSCORE, PLNSTG_SORTORDER, CPY_ID, PLNSTG_ISINTERVIEW, PLNSTG_ISCOMMENTS, SUPLVL_ID, PLNSTG_REDO_TAG, PLNSTG_ISREVIEWER, PLNSTG_AVG_EXCLUDE_ZERO) VALUES (" + id + ", " + id + ", 'Stage " + key + "', 0, 0, 1, 1, 0, '0', 0, 0, 0, 0)");
+            Site.Exec("INSERT INTO PRFM_ASMNTPLNSECTION (PLNSCT_ID, PLNSTG_ID, PLNSCT_TITLE, CPY_ID, ENTREF_ID, PLNSCT_PRCNTRATING, PLNSCT_ALLOWRATINGINDEC, PLNSCT_WEIGHTAGE, PLNSCT_MAXRATING, PLNSCT_TNARATE_DECIMAL) VALUES (" + id + ", " + id + ", 'Section " + key + "', 1, NULL, NULL, 1, 100, 5, NULL)");
+            Site.Exec("INSERT INTO PRFM_ASMNTPAPERPARAM (ASTPPRPARM_ID, ASTPPRPARM_CODE, ASTPPRPARM_TITLE, ASTPPRPARM_DESCRIPTION, ASTPPRPARM_LINK, ENTREF_ID, ASTPPRPARM_WEIGHTAGE, CPY_ID, PLNSCT_ID, ASTPPRPARM_CORRECTCHOICE) VALUES (" + id + ", 'P1', 'Quality " + key + "', '', '', 0, 50, 1, " + id + ", ''), (" + (id + 1) + ", 'P2', 'Speed " + key + "', '', '', 0, 50, 1, " + id + ", '')");
+            Site.Exec("INSERT INTO PRFM_ASMNTSCHEDULE (ASMSCH_ID, ASMSCH_CANDIDATEID, MODULE_ID, PLN_ID, PERIOD_ID, CPY_ID, ASMSCH_YEAR) VALUES (" + id + ", '" + key + "', 3, " + id + ", '1', 1, " + year + ")");
+            Site.Exec("INSERT INTO PRFM_ASMNTSCHDETAIL (ASMSCHDT_ID, ASMSCH_ID, PLNSTG_ID, ASMSCHDT_DATESCHEDULED, ASMSCHDT_DATESCHEDULEDEND, ASMSCHDT_DATEUSERSCH, ASMSCHDT_DATESYSTEMSCH, ASMSCHDT_STATUS, CPY_ID, ASMSCHDT_SENDEMAIL) VALUES (" + id + ", " + id + ", " + id + ", '" + year + "-12-01', '" + year + "-12-31', '" + year + "-12-01', '" + year + "-12-01', 'Pending', 1, 0)");
+            Site.Exec("INSERT INTO PRFM_ASMNTSCHASESOR (SCHASR_ID, ASMSCHDT_ID, SCHASR_ASSESSORID, CPY_ID, SCHASR_ENTRYBYID) VALUES (" + id + ", " + id + ", '" + assessor + "', 1, 'UXT1')");
+        }
+
+        static void Unschedule(string key, int id)
+        {
+            Site.Exec("DELETE FROM PRFM_ASMNTPARAM WHERE ASTPPRPARM_ID IN (" + id + ", " + (id + 1) + ")");
+            Site.Exec("DELETE FROM PRFM_ASMNTSECTION WHERE PLNSCT_ID = " + id);
+            Site.Exec("DELETE FROM PRFM_ASMNTSTAGE WHERE PLNSTG_ID = " + id);
+            Site.Exec("DELETE FROM PRFM_ASMNT WHERE EMP_ID = '" + key + "'");
+            Site.Exec("DELETE FROM PRFM_ASMNTSCHASESOR WHERE SCHASR_ID = " + id);
+            Site.Exec("DELETE FROM PRFM_ASMNTSCHDETAIL WHERE ASMSCHDT_ID = " + id);
+            Site.Exec("DELETE FROM PRFM_ASMNTSCHEDULE WHERE ASMSCH_ID = " + id);
+            Site.Exec("DELETE FROM PRFM_ASMNTPAPERPARAM WHERE PLNSCT_ID = " + id);
+            Site.Exec("DELETE FROM PRFM_ASMNTPLNSECTION WHERE PLNSCT_ID = " + id);
+            Site.Exec("DELETE FROM PRFM_ASMNTPLANSTAGE WHERE PLNSTG_ID = " + id);
+            Site.Exec("DELETE FROM PRFM_ASMNTPLAN WHERE PLN_ID = " + id);
+            Site.Exec("DELETE FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = '" + key + "'");
+            Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + key + "'");
+        }
+
+        /// <summary>The scheduled evaluations of the form for this year (the user's own, or all where offered), searched.</summary>
+        static Site Scheduled(int id, string which = "rbMyAssessment", int year = 0)
+        {
+            Site site = Open("pem/ScheduledEvaluations.aspx?M=2&S=2");
+            site.PostBack(P + "btnRefresh", P + "ddlAssessmentForm", id.ToString(), P + "ddl_Year", (year == 0 ? DateTime.Now.Year : year).ToString(), P + "Assessments", which);
             return site;
         }
 
-        static object Scalar(string sql) { return DatabaseFactory.CreateDatabase().ExecuteScalar(CommandType.Text, sql); }
+        /// <summary>An assessment plan copied under a new title (the copy pop-up), then the plan opened by the script it writes.</summary>
+        [Fact]
+        public void AssessmentPlanCopiedUnderANewTitle()
+        {
+            string title = "Copy " + DateTime.Now.ToString("HHmmssff");
+            Site.Exec("DELETE FROM PRFM_ASMNTPLAN WHERE PLN_ID = 91501");
+            Site.Exec("INSERT INTO PRFM_ASMNTPLAN (PLN_ID, PLN_TITLE, PLN_CODE, PLN_STATUS, CPY_ID, MODULE_ID) VALUES (91501, 'Annual plan', '9150', 'Active', 1, 1)");
+            string token;
+            Site site = SignedIn(out token);
+            Opened(site, "assessmentcopyname.aspx?id=91501", token);
+            site.PostBack("btnCopy", "txtAssessmentForm", "");
+            Assert.Equal("Please Enter Title", site.Text("lblMessage"));
+            site.PostBack("btnCopy", "txtAssessmentForm", title);
+            object id = Scalar("SELECT PLN_ID FROM PRFM_ASMNTPLAN WHERE PLN_TITLE = '" + title + "'");
+            Assert.NotNull(id);
+            Assert.Contains("redirectAssessment(" + id + ")", site.Html);
+            Site.Exec("DELETE FROM PRFM_ASMNTPLAN WHERE PLN_ID = 91501 OR PLN_TITLE = '" + title + "'");
+        }
 
-        static string Message(Site site) { return site.Text("ctl00_ContentPlaceHolder1_lblMessage"); }
+        // Appraisal tracking: a search needs the assessment form; with form and year it lists the employee assessed.
+        [Fact]
+        public void AppraisalTracking_NeedsForm_ListsAssessedEmployee()
+        {
+            string id = NewEmployee();
+            int plan = new Random().Next(900000, 999999);
+            Site.Exec("INSERT INTO PRFM_ASMNTPLAN (PLN_ID, PLN_CODE, PLN_TITLE, PLN_STATUS) VALUES (" + plan + ", '" + id + "', 'Plan " + id + "', '1')");
+            Site.Exec("INSERT INTO PRFM_ASMNT (ASM_ID, EMP_ID, PLN_ID, ASM_YEAR) VALUES (" + plan + ", '" + id + "', " + plan + ", '2023')");
+            try
+            {
+                Site site = Open("pem/EmployeeAppraisalTracking.aspx?M=2&S=2");
+                site.PostBack(P + "SearchEmployee", P + "EMP_CODE", id, P + "ddl_Form", "0");
+                Assert.Equal("Please select assessment form", Message(site));
+                Assert.DoesNotContain("<td>" + id + "</td>", site.Html);
+                site.PostBack(P + "SearchEmployee", P + "EMP_CODE", id, P + "ddl_Form", plan.ToString(), P + "ddl_Year", "2023");
+                Assert.Matches("<td>" + id + "</td><td>[^<]*Track</td><td>Me</td>", site.Html);
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM PRFM_ASMNT WHERE ASM_ID = " + plan);
+                Site.Exec("DELETE FROM PRFM_ASMNTPLAN WHERE PLN_ID = " + plan);
+                RemoveEmployee(id);
+            }
+        }
 
-        static string NewKey() { return "UX" + Guid.NewGuid().ToString("N").Substring(0, 6).ToUpper(); }
+        [Fact]
+        public void AssessmentOpensOnTheScheduledStageOfAnEmployee()
+        {
+            Site.Exec("INSERT IGNORE INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID, EMP_JOINDATE) VALUES ('UXAS18', 'UXAS18', 'Assessed', 'Employee', '1', '2020-01-01')");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD) SELECT 'UXAS18', 1 FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = 'UXAS18')");
+            Site.Exec("INSERT IGNORE INTO PRFM_ASMNTPLANSTAGE (PLNSTG_ID, PLN_ID, PLNSTG_CODE, PLNSTG_TITLE, PLNSTG_SORTORDER) VALUES (918, 918, 'UX918', 'Annual review', 1)");
+            Site.Exec("INSERT INTO PRFM_ASMNTSCHEDULE (ASMSCH_ID, PLN_ID, ASMSCH_CANDIDATEID, ASMSCH_YEAR, PERIOD_ID) SELECT 918, 918, 'UXAS18', '2026', 1 FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM PRFM_ASMNTSCHEDULE WHERE ASMSCH_ID = 918)");
+            Site.Exec("INSERT INTO PRFM_ASMNTSCHDETAIL (ASMSCH_ID, PLNSTG_ID) SELECT 918, 918 FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM PRFM_ASMNTSCHDETAIL WHERE ASMSCH_ID = 918)");
+            string token;
+            Site site = SignedIn(out token);
+            string html = Opened(site, "Ess/MyAssessment.aspx?MU=PM&M=7&S=0&c=UXAS18&p=918&STGID=918&Year=2026&PeriodId=1", token);
+            Assert.Equal("Assessed Employee", site.Text("ctl00_ContentPlaceHolder1_lblEmployee"));
+            Assert.Equal("Pending", site.Text("ctl00_ContentPlaceHolder1_lblCurrentStatus"));
+            Assert.Contains("Annual review", html);
+        }
 
-        // The set-up lists at the menus' URLs: the Add New tab, code and title filled, saved as a row that the grid lists.
-        [Theory]
-        [InlineData("tnd/Competency.aspx?M=3&S=0", "CPT", "SETUP_COMPETENCY")]
-        [InlineData("tnd/CourseCategory.aspx?M=3&S=0", "CSC", "SETUP_COURSECATEGORY")]
-        [InlineData("jp/FunctionalArea.aspx?M=0&S=0", "FNA", "SETUP_FUNCTIONALAREA")]
-        [InlineData("jp/jobtitle.aspx?M=0&S=0", "JBT", "SETUP_JOBTITLE")]
-        [InlineData("Setup/SkillType.aspx?M=5&S=0", "STP", "SETUP_SKILLTYPE")]
-        public void SetupScreen_AddsRecord(string path, string prefix, string table)
+        // Performance documents: a document uploaded for an employee (placed) chosen from all employees is stored as a
+        // performance document of that employee; it needs the employee.
+        [Fact]
+        public void PerformanceDocuments_UploadForTheEmployee_NeedsEmployee()
+        {
+            string k = "U19P" + DateTime.Now.Ticks % 100000000;
+            string token;
+            Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('" + k + "', '" + k + "', 'Per', 'Formed', '1')");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD) VALUES ('" + k + "', 12)");
+            try
+            {
+                Site site = SignedIn(out token);
+                site.Get("pem/PerformanceDocuments.aspx?M=2&S=2", token);
+                site.PostBack(P + "rbAllEmp", P + "rbAllEmp", "rbAllEmp");
+                site.PostFile(P + "btnUpload", P + "fuDoc", "review.txt", "content", P + "txtDescription", k, P + "rbAllEmp", "rbAllEmp");
+                Assert.Equal("Please Select Employee", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                site.PostFile(P + "btnUpload", P + "fuDoc", "review.txt", "content", P + "txtDescription", k, P + "rbAllEmp", "rbAllEmp", P + "ddlEmployees", k);
+                Assert.Equal("Document Attached Successfully", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Equal(1, Site.Exec("UPDATE SETUP_EMPLOYEE_DOCS SET DOC_CATERGORY = 'Performance' WHERE EMP_ID = '" + k + "' AND DOC_DESC = '" + k + "' AND DOC_CATERGORY = 'Performance' AND DOC_FILENAME = 'review.txt'"));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM SETUP_EMPLOYEE_DOCS WHERE DOC_DESC = '" + k + "'");
+                foreach (string t in new[] { "SETUP_EMPLOYEEPLACEMENT", "SETUP_EMPLOYEE" }) Site.Exec("DELETE FROM " + t + " WHERE EMP_ID = '" + k + "'");
+            }
+        }
+
+        // My assessments: the signed-in employee's final assessment of the form, stage and year chosen is listed, and
+        // opened from the list on that employee, form, stage and year.
+        [Fact]
+        public void MyAssessmentSearch_ListsTheFinalAssessment_AndOpensIt()
+        {
+            int id = 7000000 + new Random().Next(999999), year = DateTime.Now.Year;
+            string k = "U19A" + id, token;
+            string[] fixtures = {
+                "INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD) VALUES ('{0}', 1)",
+                "INSERT INTO PRFM_ASMNTPLAN (PLN_ID, PLN_TITLE, PLN_ISPROBATIONARY, PLN_STATUS, PLN_CODE, PLN_EFFCTVEMONTHFR, MODULE_ID, CPY_ID) VALUES ({1}, 'Form {0}', 12, '1', '{0}', 1, 3, 1)",
+                "INSERT INTO PRFM_ASMNTPLANSTAGE (PLNSTG_ID, PLN_ID, PLNSTG_TITLE, PLNSTG_DUEAFTER, PLNSTG_MINSCORE, PLNSTG_SORTORDER, CPY_ID, PLNSTG_ISINTERVIEW, PLNSTG_ISCOMMENTS, SUPLVL_ID, PLNSTG_REDO_TAG, PLNSTG_ISREVIEWER, PLNSTG_AVG_EXCLUDE_ZERO) VALUES ({1}, {1}, 'Stage {0}', 0, 0, 1, 1, 0, '0', 0, 0, 0, 0)",
+                "INSERT INTO PRFM_ASMNTSCHEDULE (ASMSCH_ID, ASMSCH_CANDIDATEID, MODULE_ID, PLN_ID, PERIOD_ID, CPY_ID, ASMSCH_YEAR) VALUES ({1}, '{0}', 3, {1}, '1', 1, {2})",
+                "INSERT INTO PRFM_ASMNTSCHDETAIL (ASMSCHDT_ID, ASMSCH_ID, PLNSTG_ID, ASMSCHDT_DATESCHEDULED, ASMSCHDT_DATESCHEDULEDEND, ASMSCHDT_STATUS, CPY_ID, ASMSCHDT_SENDEMAIL) VALUES ({1}, {1}, {1}, '{2}-12-01', '{2}-12-31', 'Completed', 1, 0)",
+                "INSERT INTO PRFM_ASMNTSCHASESOR (SCHASR_ID, ASMSCHDT_ID, SCHASR_ASSESSORID, CPY_ID, SCHASR_ENTRYBYID) VALUES ({1}, {1}, 'UXT1', 1, 'UXT1')",
+                "INSERT INTO PRFM_ASMNT (ASM_ID, EMP_ID, PLN_ID, ASM_YEAR, CPY_ID) VALUES ({1}, '{0}', {1}, {2}, 1)",
+                "INSERT INTO PRFM_ASMNTSTAGE (ASMSTG_ID, ASM_ID, PLNSTG_ID, ASMSTG_STATUS) VALUES ({1}, {1}, {1}, 'Final')" };
+            try
+            {
+                Site site = SignedIn(out token, k);
+                foreach (string f in fixtures) Site.Exec(string.Format(f, k, id, year));
+                site.Get("Ess/MyAssessmentSearch.aspx?M=7&S=0", token);
+                site.PostBack(P + "ddlAssessmentForm", P + "ddlAssessmentForm", id.ToString(), P + "ddlYear", year.ToString());
+                site.PostBack(P + "btnSearch", P + "ddlAssessmentForm", id.ToString(), P + "ddlYear", year.ToString(), P + "ddlSatge", id.ToString());
+                Assert.Contains("<td>Stage " + k + "</td>", site.Html);
+                site.PostBack(Regex.Match(site.Html, "__doPostBack\\(&#39;([^&]+RadGrid1[^&]+)&#39;").Groups[1].Value);
+                Assert.EndsWith("/Ess/MyAssessment.aspx", site.Url.AbsolutePath);
+                Assert.Contains("&c=" + k + "&p=" + id + "&STGID=" + id + "&Year=" + year, site.Url.Query);
+            }
+            finally
+            {
+                foreach (string t in new[] { "PRFM_ASMNTSTAGE:ASMSTG", "PRFM_ASMNT:ASM", "PRFM_ASMNTSCHASESOR:SCHASR", "PRFM_ASMNTSCHDETAIL:ASMSCHDT", "PRFM_ASMNTSCHEDULE:ASMSCH", "PRFM_ASMNTPLANSTAGE:PLNSTG", "PRFM_ASMNTPLAN:PLN" })
+                    Site.Exec("DELETE FROM " + t.Split(':')[0] + " WHERE " + t.Split(':')[1] + "_ID = " + id);
+                foreach (string t in new[] { "SETUP_EMPLOYEEPLACEMENT", "SETUP_EMPLOYEE" }) Site.Exec("DELETE FROM " + t + " WHERE EMP_ID = '" + k + "'");
+                Site.Exec("DELETE FROM ADMIN_USERS WHERE USER_ID = '" + k + "'");
+            }
+        }
+
+        // The reward calculation template: a rule before any template refused; a new title typed into the template box is
+        // saved as an active template with its code; a rule added to it is stored and listed; the rule selected fills the
+        // boxes, saved again it is updated, and deleted.
+        [Fact]
+        public void TargetTemplate_NewTemplateTypedWithRule_RuleNeedsTemplate()
         {
             string code = NewKey();
             try
             {
-                Site site = Open(path);
-                site.ClickTab("Add New");
-                site.PostBack(P + "SaveChanges", P + prefix + "_CODE", code, P + prefix + "_TITLE", "Title " + code);
-                Assert.Contains("saved", Message(site));
-                Assert.Equal("Title " + code, Scalar("SELECT " + prefix + "_TITLE FROM " + table + " WHERE " + prefix + "_CODE = '" + code + "'"));
-                Assert.Contains("Title " + code, site.Html);
-            }
-            finally { Site.Exec("DELETE FROM " + table + " WHERE " + prefix + "_CODE = '" + code + "'"); }
-        }
-
-        // A qualification grade needs its percentages; a qualification needs its level.
-        [Theory]
-        [InlineData("jp/QualificationGrade.aspx?M=0&S=0", "QLG", "SETUP_QUALIFICATIONGRADE", "QLG_MIN_PERCENT", "Min.%age can not be empty")]
-        [InlineData("jp/Qualification.aspx?M=0&S=0", "QLF", "SETUP_QUALIFICATION", "QLL_ID", "Please select Qualification Level")]
-        public void QualificationScreen_RequiredFieldRefused_ThenSaved(string path, string prefix, string table, string field, string refusal)
-        {
-            string code = NewKey();
-            Site.Exec("INSERT INTO SYS_SETUP_QUALIFICATIONLEVEL (QLL_ID, QLL_CODE, QLL_TITLE) VALUES ('" + code + "', '" + code + "', 'Level " + code + "')");
-            try
-            {
-                Site site = Open(path);
-                site.ClickTab("Add New");
-                site.PostBack(P + "SaveChanges", P + prefix + "_CODE", code, P + prefix + "_TITLE", "Title " + code, P + "QLG_MAX_PERCENT", "60");
-                Assert.Equal(refusal, Message(site));
-                site.PostBack(P + "SaveChanges", P + prefix + "_CODE", code, P + prefix + "_TITLE", "Title " + code, P + "QLG_MAX_PERCENT", "60", P + field, field == "QLL_ID" ? code : "40");
-                Assert.Contains("saved", Message(site));
-                Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM " + table + " WHERE " + prefix + "_CODE = '" + code + "'")));
+                Site site = Open("TargetTemplate.aspx?M=2&S=0");
+                site.PostBack(P + "btn_SaveRules", P + "txt_Section", "Sales");
+                Assert.Equal("Please save template before saving rules", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                string[] template = { P + "cmb_Template", "Bonus " + code, P + "TrgtTplt_Code", code, P + "TrgtTplt_Status", "on" };
+                site.PostBack(P + "btn_SaveTemplate", template);
+                Assert.Equal("Record saved Successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Equal("Bonus " + code + ":Active", Scalar("SELECT CONCAT(TrgtTplt_Title, ':', TrgtTplt_Status) FROM PRFM_TargtTmplate WHERE TrgtTplt_Code = '" + code + "'"));
+                site.PostBack(P + "btn_SaveRules", P + "cmb_Template", "Bonus " + code, P + "txt_Section", "Sales", P + "txt_MinScore", "60", P + "Txt_MaxScore", "80", P + "Txt_IncrPercnt", "5", P + "Txt_IncrAbsult", "1000");
+                Assert.Equal("Record saved Successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Equal("Sales", Scalar("SELECT R.TpltRule_Section FROM PRFM_TmplateRules R JOIN PRFM_TargtTmplate T ON T.TrgtTplt_Id = R.TrgtTplt_Id WHERE T.TrgtTplt_Code = '" + code + "' AND R.TpltRule_ScoreMax = 80"));
+                Assert.Contains("<td>Sales</td><td>60.0000</td><td>80.0000</td>", site.Html);
+                site.PostBack(P + "RadGrid1$ctl02$ctl00", P + "cmb_Template", "Bonus " + code);
+                Assert.Contains("value=\"Sales\" name=\"" + P + "txt_Section\"", site.Html);
+                site.PostBack(P + "btn_SaveRules", P + "cmb_Template", "Bonus " + code, P + "txt_Section", "Sales North", P + "txt_MinScore", "65", P + "Txt_MaxScore", "85", P + "Txt_IncrPercnt", "6", P + "Txt_IncrAbsult", "1100");
+                Assert.Equal("Sales North:65.0000", Scalar("SELECT CONCAT(R.TpltRule_Section, ':', R.TpltRule_ScoreMin) FROM PRFM_TmplateRules R JOIN PRFM_TargtTmplate T ON T.TrgtTplt_Id = R.TrgtTplt_Id WHERE T.TrgtTplt_Code = '" + code + "'"));
+                site.PostBack(P + "RadGrid1$ctl02$ctl00", P + "cmb_Template", "Bonus " + code);
+                site.PostBack(P + "Delete", P + "cmb_Template", "Bonus " + code);
+                Assert.Equal("Record deleted Successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM PRFM_TmplateRules R JOIN PRFM_TargtTmplate T ON T.TrgtTplt_Id = R.TrgtTplt_Id WHERE T.TrgtTplt_Code = '" + code + "'")));
             }
             finally
             {
-                Site.Exec("DELETE FROM " + table + " WHERE " + prefix + "_CODE = '" + code + "'");
-                Site.Exec("DELETE FROM SYS_SETUP_QUALIFICATIONLEVEL WHERE QLL_ID = '" + code + "'");
+                Site.Exec("DELETE FROM PRFM_TmplateRules WHERE TrgtTplt_Id IN (SELECT TrgtTplt_Id FROM PRFM_TargtTmplate WHERE TrgtTplt_Code = '" + code + "')");
+                Site.Exec("DELETE FROM PRFM_TargtTmplate WHERE TrgtTplt_Code = '" + code + "'");
             }
         }
 
-        // A new work flow needs its title; saved, it goes on to its stages and the work flow listing shows it.
+        // The task management: the user's functional team is offered; the tasks of the team member chosen are listed
+        // with their date, activity, task, duration and comment; with nobody chosen none are.
         [Fact]
-        public void NewWorkFlow_TitleRequired_SavedGoesToStages_ListingShowsIt()
+        public void TaskManagement_TeamMemberChosen_ListsTasks()
         {
-            string key = NewKey();
+            string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            int task = 880000 + new Random().Next(99999);
+            Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('" + id + "', '" + id + "', 'Tom', 'Teammate', '1')");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD, JBT_ID_FUNC) VALUES ('" + id + "', 202601, 'UXT1')");
+            Site.Exec("INSERT INTO PRFM_TASKMANAGEMENT (TS_ID, EMP_ID, TS_ACTIVITY, TS_TASK, TS_START_DATE, TS_DURATION, TS_COMMENT) VALUES (" + task + ", '" + id + "', 'Audit', 'Stock count', '2026-12-01', 3, 'On site')");
             try
             {
-                Site site = Open("WF/NewWorkFlow.aspx?M=6&S=0");
-                string token = Regex.Match(site.Url.Query, "sys=([0-9a-f]{32})").Groups[1].Value;
-                site.PostBack(P + "SaveChanges", P + "txtWFDesc", "Desc", P + "ddlNoOfStages", "2", P + "ddlStatus", "A", P + "txtAdminEmail", "wf@example.com", P + "ddlWFEntity", "1");
-                Assert.Equal("Please enter Work Flow Title", Message(site));
-                site.PostBack(P + "SaveChanges", P + "txtWFTitle", "WF " + key, P + "txtWFDesc", "Desc", P + "ddlNoOfStages", "2", P + "ddlStatus", "A", P + "txtAdminEmail", "wf@example.com", P + "ddlWFEntity", "1");
-                string id = Convert.ToString(Scalar("SELECT WF_ID FROM SETUP_WF WHERE WF_TITLE = 'WF " + key + "'"));
-                Assert.EndsWith("/WF/WorkFlowStages.aspx", site.Url.AbsolutePath);
-                Assert.Contains("wfID=" + id, site.Url.Query);
-                Assert.Equal("", Message(site));
-                site.Get("WF/WorkFlowListing.aspx?M=6&S=0&sys=" + token);
-                Assert.Contains("<td>WF " + key + "</td><td>Desc</td><td>2</td><td>Active</td>", site.Html);
-            }
-            finally { Site.Exec("DELETE FROM SETUP_WF WHERE WF_TITLE = 'WF " + key + "'"); }
-        }
-
-        // An alert needs a recipient group and the administrator's e-mail; saved, it keeps the chosen employee group as
-        // its recipient (the grid's check box on one screen, the list on the other).
-        [Theory]
-        [InlineData("WF/AlertConfig.aspx?ALCID=0&M=6&S=2")]
-        public void AlertConfiguration_RecipientAndEmailRequired_SavedWithGroupRecipient(string path)
-        {
-            string key = NewKey();
-            Site.Exec("INSERT INTO SETUP_EMP_GROUP (EMPGRP_ID, EMPGRP_CODE, EMPGRP_TITLE) VALUES ('" + key + "', '" + key + "', 'Group " + key + "')");
-            try
-            {
-                Site site = Open(path);
-                string check = Regex.Match(site.Html, "name=\"([^\"]+GridRecipient\\$ctl\\d+\\$chkStatus)\" /></td><td>" + key + "</td>").Groups[1].Value;
-                string[] form = { P + "txtTitle", "Alert " + key, P + "chkActive", "on", P + "txtMsg", "Message", P + "rdtStartDate$dateInput", "2026-12-01",
-                    P + "rdtExpiryDate$dateInput", "2026-12-31", P + "ddlAlertOn", "4", P + "Period", "rdbDays", P + "txtDays", "3", P + "ddlDeliveryType", "Email",
-                    P + "Recipient", "rdbGroupRecipient", P + "Implement", "rdbGroupImplement", P + "txtAdminEmail", "", "", "" };
-                site.PostBack(P + "btnSave", form);
-                Assert.Equal("Please Select Recipient Group.", Message(site));
-                form[form.Length - 2] = check != "" ? check : P + "lsbRecipient";
-                form[form.Length - 1] = check != "" ? "on" : key;
-                site.PostBack(P + "btnSave", form);
-                Assert.Equal("Please Enter Email", Message(site));
-                form[form.Length - 3] = "hr@example.com";
-                site.PostBack(P + "btnSave", form);
-                Assert.Equal("Record Saved Successfully.", Message(site));
-                Assert.Equal("Recipient", Scalar("SELECT G.ALC_GROUP_FOR FROM SETUP_ALERT_CONFIG C JOIN SETUP_ALERT_CONFIG_GROUP G ON G.ALC_ID = C.ALC_ID WHERE C.ALC_TITLE = 'Alert " + key + "' AND G.EMPGRM_ID = '" + key + "'"));
+                Site site = Open("pem/TaskManagement.aspx?M=2&S=0");
+                Assert.Contains("<option value=\"" + id + "\">Tom  Teammate----(" + id + ")</option>", site.Html);
+                site.PostBack(P + "btnSearch");
+                Assert.DoesNotContain("Stock count", site.Html);
+                site.PostBack(P + "btnSearch", P + "lsbRequest", id);
+                Assert.Contains("<td>Tom  Teammate</td><td>01-Dec-2026</td><td>Audit</td><td>Stock count</td><td>3</td>", site.Html);
             }
             finally
             {
-                Site.Exec("DELETE FROM SETUP_ALERT_CONFIG_GROUP WHERE EMPGRM_ID = '" + key + "'");
-                Site.Exec("DELETE FROM SETUP_ALERT_CONFIG WHERE ALC_TITLE = 'Alert " + key + "'");
-                Site.Exec("DELETE FROM SETUP_EMP_GROUP WHERE EMPGRP_ID = '" + key + "'");
-            }
-        }
-
-        // Template access rights need a template; saved for a template group, the group is listed by the template group listing.
-        [Fact]
-        public void TemplateAccessRights_TemplateRequired_SavedGroupListed()
-        {
-            string key = NewKey();
-            Site.Exec("INSERT INTO SETUP_EMP_GROUP (EMPGRP_ID, EMPGRP_CODE, EMPGRP_TITLE, EMPGRP_GROUP_TYPE) VALUES ('" + key + "', '" + key + "', 'Group " + key + "', 'Templates')");
-            Site.Exec("INSERT INTO SETUP_WF (WF_ID, WF_TITLE, WF_NOOFSTAGES, WF_STATUS, WFE_ID) VALUES ('" + key + "', 'WF " + key + "', 2, 'A', 5)");
-            Site.Exec("INSERT INTO WF_TEMPLATE (TMP_ID, TMP_NAME, WF_ID) VALUES ('" + key + "', 'Template " + key + "', '" + key + "')");
-            try
-            {
-                Site site = Open("WF/TemplateAccessRights.aspx?EMPGID=0&M=6&S=1");
-                site.PostBack(P + "btnSave", P + "ddl_GroupType", key);
-                Assert.Equal("Please select Templates.", Message(site));
-                site.PostBack(P + "btnSave", P + "ddl_GroupType", key, P + "lsbTemplates", key);
-                Assert.Equal("Record Saved Successfully.", Message(site));
-                Assert.Equal(key, Scalar("SELECT TMP_ID FROM SETUP_TEMP_GROUP_DETAIL WHERE EMPGRP_ID = '" + key + "'"));
-                site.PostBack(P + "btnBack");
-                site.PostBack(P + "btnSearch", P + "txtTitle", "", P + "ddlCode", "0", P + "ddlEmployee", "0");
-                Assert.Contains("<td>" + key + "</td><td>Group " + key + "</td>", site.Html);
-            }
-            finally
-            {
-                Site.Exec("DELETE FROM SETUP_TEMP_GROUP_DETAIL WHERE EMPGRP_ID = '" + key + "'");
-                Site.Exec("DELETE FROM WF_TEMPLATE WHERE TMP_ID = '" + key + "'");
-                Site.Exec("DELETE FROM SETUP_WF WHERE WF_ID = '" + key + "'");
-                Site.Exec("DELETE FROM SETUP_EMP_GROUP WHERE EMPGRP_ID = '" + key + "'");
+                Site.Exec("DELETE FROM PRFM_TASKMANAGEMENT WHERE TS_ID = " + task);
+                Site.Exec("DELETE FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = '" + id + "'");
+                Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + id + "'");
             }
         }
 
@@ -215,79 +295,6 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             {
                 Site.Exec("DELETE FROM PRFM_ASMNT WHERE DPT_ID = '" + key + "'");
                 Site.Exec("DELETE FROM SETUP_DEPARTMENT WHERE DPT_ID = '" + key + "'");
-            }
-        }
-
-        // The template field listing lists the fields of the chosen template with their element.
-        [Fact]
-        public void TemplateFieldListing_SearchByTemplate_ListsItsFields()
-        {
-            string key = NewKey();
-            Site.Exec("INSERT INTO WF_TEMPLATE (TMP_ID, TMP_NAME) VALUES ('" + key + "', 'Template " + key + "')");
-            Site.Exec("INSERT INTO WF_TEMPLATE_FIELDS (FLD_ID, FLD_CAPTION, TMP_ID, FELMNT_ID, FLD_SORTORDER) VALUES ('" + key + "', 'Caption " + key + "', '" + key + "', '1', 1)");
-            try
-            {
-                Site site = Open("WF/TemplateFieldListing.aspx?M=6&S=1");
-                site.PostBack(P + "btnSearch", P + "ddlTemplate", key);
-                Assert.Contains("<td>Caption " + key + "</td><td>Single Line TextBox</td>", site.Html);
-            }
-            finally
-            {
-                Site.Exec("DELETE FROM WF_TEMPLATE_FIELDS WHERE FLD_ID = '" + key + "'");
-                Site.Exec("DELETE FROM WF_TEMPLATE WHERE TMP_ID = '" + key + "'");
-            }
-        }
-
-        // A work flow stage needs a status (action); with one, the stage is stored and listed with its sequence.
-        [Fact]
-        public void WorkFlowStages_StatusRequired_StageSavedAndListed()
-        {
-            string key = NewKey();
-            Site.Exec("INSERT INTO SYS_SETUP_WF_ACTIONS (WAC_ID, WAC_TITLE) VALUES ('" + key + "', 'Submit')");
-            Site.Exec("INSERT INTO SETUP_WF (WF_ID, WF_TITLE, WF_NOOFSTAGES, WF_STATUS, WFE_ID) VALUES ('" + key + "', 'WF " + key + "', 2, 'A', 1)");
-            try
-            {
-                Site site = Open("WF/WorkFlowStages.aspx?M=6&S=0&wfID=" + key + "&maxStages=2&entity=1");
-                string[] form = { P + "txtWFStageTitle", "Stage " + key, P + "txtWFStageDesc", "First", P + "ddlSequenceNo", "1", P + "ddlActor", "0" };
-                site.PostBack(P + "SaveChanges", form);
-                Assert.Equal("Please select status", Message(site));
-                site.PostBack(P + "SaveChanges", form[0], form[1], form[2], form[3], form[4], form[5], form[6], form[7], P + "lsbWFActions", key);
-                Assert.Equal("Record Saved Successfully", Message(site));
-                Assert.Contains("<td>1</td><td>Stage " + key + "</td><td>First</td>", site.Html);
-                Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM SETUP_WF_STAGEACTIONS A JOIN SETUP_WF_STAGES S ON S.WSG_ID = A.WSG_ID WHERE S.WF_ID = '" + key + "'")));
-            }
-            finally
-            {
-                Site.Exec("DELETE FROM SETUP_WF_STAGEACTIONS WHERE WSG_ID IN (SELECT WSG_ID FROM SETUP_WF_STAGES WHERE WF_ID = '" + key + "')");
-                Site.Exec("DELETE FROM SETUP_WF_STAGES WHERE WF_ID = '" + key + "'");
-                Site.Exec("DELETE FROM SETUP_WF WHERE WF_ID = '" + key + "'");
-                Site.Exec("DELETE FROM SYS_SETUP_WF_ACTIONS WHERE WAC_ID = '" + key + "'");
-            }
-        }
-
-        // A work flow entity is assigned its work flow from the row's list; the assignment is stored and shown.
-        [Fact]
-        public void WorkFlowAssignments_EntityAssignedItsWorkFlow()
-        {
-            string key = NewKey();
-            string entity = new Random().Next(900000, 999999).ToString();
-            Site.Exec("INSERT INTO SYS_SETUP_WF_ENTITES (WFE_ID, WFE_TITLE) VALUES ('" + entity + "', 'Entity " + key + "')");
-            Site.Exec("INSERT INTO SETUP_WF (WF_ID, WF_TITLE, WF_NOOFSTAGES, WF_STATUS, WFE_ID) VALUES ('" + key + "', 'WF " + key + "', 2, 'A', 1)");
-            try
-            {
-                Site site = Open("WF/WorkFlowAssignments.aspx?M=6&S=0");
-                string row = P + Regex.Match(site.Html, @"gvWFEntites\$ctl\d+\$(?=lnkEditWFEntites""[^\n]*)(?<=Entity " + key + @"</span>.*)").Value;
-                site.PostBack(row + "lnkEditWFEntites");
-                site.PostBack(row + "lnkUpdateWFEntites", row + "ddlWFTitle", key);
-                Assert.Equal("Record Saved Successfully", Message(site));
-                Assert.Equal(key, Scalar("SELECT WF_ID FROM SYS_SETUP_WF_ENTITES WHERE WFE_ID = '" + entity + "'"));
-                Assert.Contains(">Entity " + key + "</span></td><td><span id=\"", site.Html);
-                Assert.Contains(">WF " + key + "</span>", site.Html);
-            }
-            finally
-            {
-                Site.Exec("DELETE FROM SYS_SETUP_WF_ENTITES WHERE WFE_ID = '" + entity + "'");
-                Site.Exec("DELETE FROM SETUP_WF WHERE WF_ID = '" + key + "'");
             }
         }
 
@@ -370,49 +377,6 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Contains(">(INC) Increment<", Regex.Replace(site.Html, @"\s*\n\s*", ""));
             site.PostBack(P + "btnSearch", P + "ddl_Form", "0");
             Assert.Equal("Please Select Assessment Form", Message(site));
-        }
-
-        /// <summary>
-        /// A scheduled evaluation as the form, plan stage and scheduling screens store it: form id with one stage,
-        /// one section rated 1-5 with two parameters, the candidate key (an employee placed in the first period)
-        /// scheduled for the year with its stage assessed by the assessor.
-        /// </summary>
-        static void Schedule(string key, int id, string assessor, int year)
-        {
-            Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, EMP_JOINDATE) VALUES ('" + key + "', '" + key + "', 'Cand', '" + key + "', '2020-01-01')");
-            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD) VALUES ('" + key + "', 1)");
-            Site.Exec("INSERT INTO PRFM_ASMNTPLAN (PLN_ID, PLN_TITLE, PLN_ISPROBATIONARY, PLN_STATUS, PLN_CODE, PLN_EFFCTVEMONTHFR, MODULE_ID, CPY_ID) VALUES (" + id + ", 'Form " + key + "', 12, '1', '" + key + "', 1, 3, 1)");
-            Site.Exec("INSERT INTO PRFM_ASMNTPLANSTAGE (PLNSTG_ID, PLN_ID, PLNSTG_TITLE, PLNSTG_DUEAFTER, PLNSTG_MINSCORE, PLNSTG_SORTORDER, CPY_ID, PLNSTG_ISINTERVIEW, PLNSTG_ISCOMMENTS, SUPLVL_ID, PLNSTG_REDO_TAG, PLNSTG_ISREVIEWER, PLNSTG_AVG_EXCLUDE_ZERO) VALUES (" + id + ", " + id + ", 'Stage " + key + "', 0, 0, 1, 1, 0, '0', 0, 0, 0, 0)");
-            Site.Exec("INSERT INTO PRFM_ASMNTPLNSECTION (PLNSCT_ID, PLNSTG_ID, PLNSCT_TITLE, CPY_ID, ENTREF_ID, PLNSCT_PRCNTRATING, PLNSCT_ALLOWRATINGINDEC, PLNSCT_WEIGHTAGE, PLNSCT_MAXRATING, PLNSCT_TNARATE_DECIMAL) VALUES (" + id + ", " + id + ", 'Section " + key + "', 1, NULL, NULL, 1, 100, 5, NULL)");
-            Site.Exec("INSERT INTO PRFM_ASMNTPAPERPARAM (ASTPPRPARM_ID, ASTPPRPARM_CODE, ASTPPRPARM_TITLE, ASTPPRPARM_DESCRIPTION, ASTPPRPARM_LINK, ENTREF_ID, ASTPPRPARM_WEIGHTAGE, CPY_ID, PLNSCT_ID, ASTPPRPARM_CORRECTCHOICE) VALUES (" + id + ", 'P1', 'Quality " + key + "', '', '', 0, 50, 1, " + id + ", ''), (" + (id + 1) + ", 'P2', 'Speed " + key + "', '', '', 0, 50, 1, " + id + ", '')");
-            Site.Exec("INSERT INTO PRFM_ASMNTSCHEDULE (ASMSCH_ID, ASMSCH_CANDIDATEID, MODULE_ID, PLN_ID, PERIOD_ID, CPY_ID, ASMSCH_YEAR) VALUES (" + id + ", '" + key + "', 3, " + id + ", '1', 1, " + year + ")");
-            Site.Exec("INSERT INTO PRFM_ASMNTSCHDETAIL (ASMSCHDT_ID, ASMSCH_ID, PLNSTG_ID, ASMSCHDT_DATESCHEDULED, ASMSCHDT_DATESCHEDULEDEND, ASMSCHDT_DATEUSERSCH, ASMSCHDT_DATESYSTEMSCH, ASMSCHDT_STATUS, CPY_ID, ASMSCHDT_SENDEMAIL) VALUES (" + id + ", " + id + ", " + id + ", '" + year + "-12-01', '" + year + "-12-31', '" + year + "-12-01', '" + year + "-12-01', 'Pending', 1, 0)");
-            Site.Exec("INSERT INTO PRFM_ASMNTSCHASESOR (SCHASR_ID, ASMSCHDT_ID, SCHASR_ASSESSORID, CPY_ID, SCHASR_ENTRYBYID) VALUES (" + id + ", " + id + ", '" + assessor + "', 1, 'UXT1')");
-        }
-
-        static void Unschedule(string key, int id)
-        {
-            Site.Exec("DELETE FROM PRFM_ASMNTPARAM WHERE ASTPPRPARM_ID IN (" + id + ", " + (id + 1) + ")");
-            Site.Exec("DELETE FROM PRFM_ASMNTSECTION WHERE PLNSCT_ID = " + id);
-            Site.Exec("DELETE FROM PRFM_ASMNTSTAGE WHERE PLNSTG_ID = " + id);
-            Site.Exec("DELETE FROM PRFM_ASMNT WHERE EMP_ID = '" + key + "'");
-            Site.Exec("DELETE FROM PRFM_ASMNTSCHASESOR WHERE SCHASR_ID = " + id);
-            Site.Exec("DELETE FROM PRFM_ASMNTSCHDETAIL WHERE ASMSCHDT_ID = " + id);
-            Site.Exec("DELETE FROM PRFM_ASMNTSCHEDULE WHERE ASMSCH_ID = " + id);
-            Site.Exec("DELETE FROM PRFM_ASMNTPAPERPARAM WHERE PLNSCT_ID = " + id);
-            Site.Exec("DELETE FROM PRFM_ASMNTPLNSECTION WHERE PLNSCT_ID = " + id);
-            Site.Exec("DELETE FROM PRFM_ASMNTPLANSTAGE WHERE PLNSTG_ID = " + id);
-            Site.Exec("DELETE FROM PRFM_ASMNTPLAN WHERE PLN_ID = " + id);
-            Site.Exec("DELETE FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = '" + key + "'");
-            Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + key + "'");
-        }
-
-        /// <summary>The scheduled evaluations of the form for this year (the user's own, or all where offered), searched.</summary>
-        static Site Scheduled(int id, string which = "rbMyAssessment", int year = 0)
-        {
-            Site site = Open("pem/ScheduledEvaluations.aspx?M=2&S=2");
-            site.PostBack(P + "btnRefresh", P + "ddlAssessmentForm", id.ToString(), P + "ddl_Year", (year == 0 ? DateTime.Now.Year : year).ToString(), P + "Assessments", which);
-            return site;
         }
 
         // The assessor evaluates the candidate from the scheduled list: the chosen scale ratings are stored
@@ -577,15 +541,6 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
-        // The qualification level list (system levels) is assigned to no view: its view check names none, so every user
-        // is sent to the validation message.
-        [Fact]
-        public void QualificationLevel_AssignedNoView_SendsToValidationMessage()
-        {
-            Site site = Open("Setup/QualificationLevel.aspx?M=5&S=0");
-            Assert.EndsWith("/ValidationMessage.aspx", site.Url.AbsolutePath);
-        }
-
         // Define & Mark Target (the menu's screen) refuses a rejection without its reason; it saves an employee's objective
         // for the year, outside any form, and a target added to it is stored under that objective.
         [Fact]
@@ -713,19 +668,6 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                     Site.Exec("DELETE FROM " + table + " = '" + key + "'");
                 Unschedule(key, id);
             }
-        }
-
-        // The pages with no job of their own (an empty load) open at their URLs.
-        [Theory]
-        [InlineData("Docs/EmpEvidences/Documents.aspx")]
-        [InlineData("Docs/JsonFile2/Dummy1.aspx")]
-        [InlineData("AdminFiles/Admin/Reports/ChartGraph/ChartColorEmployee_Spec.aspx")]
-        [InlineData("pem/PemDocuments/pemdoc.aspx")]
-        public void EmptyPage_Opens(string path)
-        {
-            Site site = Open(path);
-            Assert.EndsWith(path.Substring(path.LastIndexOf('/')), site.Url.AbsolutePath);
-            Assert.Contains("<form", site.Html);
         }
 
         // The comment and summary pop-ups of an evaluation ask for the assessment to be saved first.

@@ -1,0 +1,357 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Reflection;
+using System.Text;
+using System.Text.RegularExpressions;
+using Xunit;
+using static TORSADEX.HR.HRIS.UX.Tests.Site;
+using static TORSADEX.HR.HRIS.UX.Tests.Fixtures;
+
+namespace TORSADEX.HR.HRIS.UX.Tests
+{
+    /// <summary>The recruitment screens of candidates: history, search and status, scheduling and assessment, interviews, third-party and new candidates.</summary>
+    public class CandidateScreenTests
+    {
+            /// <summary>An assessor employee (placed, of the signed-in access group) and a finalized evaluation form with one question rated up to 5.</summary>
+        static void AssessorAndForm()
+        {
+            Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID = 'ASR915'");
+            Site.Exec("DELETE FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = 'ASR915'");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, USER_ID, ACG_ID) VALUES ('ASR915', 'ASR915', 'Asad', 'Assessor', 'asr915', '1')");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD) VALUES ('ASR915', '1')");
+            Site.Exec("DELETE FROM RECT_ASF_QUESTIONS WHERE ASF_ID = 'UX15F'");
+            Site.Exec("DELETE FROM RECT_ASSESMENTFORM WHERE ASF_ID = 'UX15F'");
+            Site.Exec("INSERT INTO RECT_ASSESMENTFORM (ASF_ID, ASF_TITLE, ASF_STATUS, CPY_ID) VALUES ('UX15F', 'Panel interview', 1, 1)");
+            Site.Exec("INSERT INTO RECT_ASF_QUESTIONS (ASF_ID, ASF_SEQ_NO, ASF_SECTION, ASF_QUESTION, ASF_RATINGUPTO, ASF_REQRATING, CPY_ID) VALUES ('UX15F', 1, 'General', 'Communication', 5, 4, 1)");
+            Site.Exec("INSERT IGNORE INTO SYS_SETUP_RATING (RAT_ID, RAT_TITLE) VALUES ('4', 'Very good')");
+        }
+
+        /// <summary>
+        /// Posts the page of site back multipart with a PDF in fileField (Site.PostFile sends every file as
+        /// application/octet-stream, which the CV check refuses); returns the page that comes back.
+        /// </summary>
+        static string PostPdf(Site site, string target, string fileField, params string[] nameValues)
+        {
+            string b = "----u19" + Guid.NewGuid().ToString("N");
+            StringBuilder body = new StringBuilder();
+            Action<string, string> add = (n, v) => body.Append("--" + b + "\r\nContent-Disposition: form-data; name=\"" + n + "\"\r\n\r\n" + v + "\r\n");
+            foreach (Match m in Regex.Matches(site.Html, "<input type=\"hidden\" name=\"([^\"]+)\"[^>]*value=\"([^\"]*)\""))
+                if (m.Groups[1].Value != "__EVENTTARGET") add(m.Groups[1].Value, WebUtility.HtmlDecode(m.Groups[2].Value));
+            add("__EVENTTARGET", target);
+            for (int i = 0; i + 1 < nameValues.Length; i += 2) add(nameValues[i], nameValues[i + 1]);
+            body.Append("--" + b + "\r\nContent-Disposition: form-data; name=\"" + fileField + "\"; filename=\"cv.pdf\"\r\nContent-Type: application/pdf\r\n\r\n%PDF-1.4 CV\r\n--" + b + "--\r\n");
+            HttpWebRequest request = (HttpWebRequest)WebRequest.Create(site.Url);
+            request.CookieContainer = (CookieContainer)typeof(Site).GetField("cookies", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(site);
+            request.Method = "POST";
+            request.ContentType = "multipart/form-data; boundary=" + b;
+            byte[] bytes = Encoding.UTF8.GetBytes(body.ToString());
+            using (Stream s = request.GetRequestStream()) s.Write(bytes, 0, bytes.Length);
+            using (WebResponse response = request.GetResponse())
+            using (StreamReader reader = new StreamReader(response.GetResponseStream())) return reader.ReadToEnd();
+        }
+
+        /// <summary>The candidate history search lists the history candidates who applied in the period chosen.</summary>
+        [Fact]
+        public void CandidateHistoryListsTodaysApplicants()
+        {
+            string id = "C" + DateTime.Now.ToString("HHmmssff");
+            Site.Exec("INSERT INTO RECT_CANDIDATE (CND_ID, CND_NAME, CND_LASTNAME, CND_APPLIEDON, CND_APPLICATIONSTATE, CND_IS_HISTORY, CPY_ID) VALUES ('" + id + "', 'Zara', '" + id + "', CURDATE(), 3, 1, 1)");
+            Site.Exec("INSERT INTO RECT_CANDIDATESTATUSHISTORY (CND_ID, CND_SEQUENCENO, CND_HISCURRENT, CPY_ID) VALUES ('" + id + "', 1, '3', 1)");
+            string token;
+            Site site = SignedIn(out token);
+            Opened(site, "rec/CandidateHistory.aspx?M=1&S=2", token);
+            site.PostBack(P + "btnSearch", P + "ddlApplyDate", "Today");
+            Assert.Contains("Zara  " + id, site.Html);
+            site.PostBack(P + "btnSearch", P + "ddlApplyDate", "Yesterday");
+            Assert.DoesNotContain("Zara  " + id, site.Html);
+            Site.Exec("DELETE FROM RECT_CANDIDATESTATUSHISTORY WHERE CND_ID = '" + id + "'");
+            Site.Exec("DELETE FROM RECT_CANDIDATE WHERE CND_ID = '" + id + "'");
+        }
+
+        /// <summary>The candidate search lists the candidates found by name and application state, with the state named.</summary>
+        [Theory]
+        [InlineData("3", true)]
+        [InlineData("4", false)]
+        public void CandidatesFoundByNameAndState(string state, bool found)
+        {
+            string id = "M" + DateTime.Now.ToString("HHmmssff");
+            Site.Exec("INSERT INTO RECT_CANDIDATE (CND_ID, CND_NAME, CND_LASTNAME, CND_APPLIEDON, CND_APPLICATIONSTATE, REQ_ID, CPY_ID) VALUES ('" + id + "', 'Omar" + id + "', 'Ali', CURDATE(), 3, 0, 1)");
+            string token;
+            Site site = SignedIn(out token);
+            Opened(site, "CandidateMangement.aspx?M=1&S=2", token);
+            site.PostBack(P + "btnSearch", P + "ddlApplyDate", "Today", P + "txtCanName", "Omar" + id, P + "ddlApplicationState", state);
+            Assert.Equal(found, site.Html.Contains("Omar" + id + "  Ali"));
+            if (found) Assert.Contains("Short listed", site.Html);
+            Site.Exec("DELETE FROM RECT_CANDIDATE WHERE CND_ID = '" + id + "'");
+        }
+
+        /// <summary>A candidate's interview scheduled with an assessor and a form (then its title edited), and assessed on that schedule: ratings, score and recommendation stored.</summary>
+        [Fact]
+        public void CandidateScheduledAndAssessed()
+        {
+            string candidate = "S" + DateTime.Now.ToString("HHmmssff");
+            AssessorAndForm();
+            Site.Exec("INSERT INTO RECT_CANDIDATE (CND_ID, CND_NAME, CND_LASTNAME, CND_APPLIEDON, CND_APPLICATIONSTATE, CPY_ID) VALUES ('" + candidate + "', 'Nadia', 'Khan', CURDATE(), 3, 1)");
+            string token;
+            Site site = SignedIn(out token);
+            Opened(site, "rec/AddSchedule.aspx?M=1&S=3&CNDID=" + candidate + "&SCHID=0", token);
+            site.PostBack("SaveSchedule", "txtSchTitle", "First interview", "ScheduleOn$dateInput", "2026-12-20 10:30", "Assessor", "ASR915", "ddl_AssesmentForm", "UX15F");
+            object schedule = Scalar("SELECT SCH_ID FROM RECT_SCHEDULING WHERE CND_ID = '" + candidate + "' AND ASR_ID = 'ASR915' AND ASF_ID = 'UX15F' AND SCH_ON = '2026-12-20 10:30:00'");
+            Assert.NotNull(schedule);
+            Opened(site, "rec/AddSchedule.aspx?M=1&S=3&CNDID=" + candidate + "&SCHID=" + schedule, token);
+            Assert.Contains("value=\"First interview\"", site.Html);
+            site.PostBack("SaveSchedule", "txtSchTitle", "Second interview");
+            Assert.Equal("Second interview", Scalar("SELECT SCH_TITLE FROM RECT_SCHEDULING WHERE SCH_ID = " + schedule));
+
+            Opened(site, "rec/CandidateAssessment.aspx?M=1&S=3&CNDID=" + candidate + "&ASRID=ASR915&ASFID=UX15F&SCHID=" + schedule, token);
+            Assert.Equal("Candidate: Nadia", site.Text("lbl_Candidate"));
+            site.PostBack("rpt_CandidateAssessment$ctl00$dll_AssessRating", "rpt_CandidateAssessment$ctl00$dll_AssessRating", "4");
+            Assert.Equal("Rating  :  Very good", site.Text("lbl_Rating"));
+            site.PostBack("btn_Save", "btn_Save", "Save", "rdblistRecommendation", "1", "txtOtherComments", "Clear speaker");
+            Assert.Equal("Record Saved Successfully", site.Text("lblMessage"));
+            Assert.Equal(4, Convert.ToInt32(Scalar("SELECT ASC_RATING FROM RECT_ASSESSMENTCANDIDATE WHERE ASF_ID = 'UX15F' AND SCH_ID = " + schedule)));
+            Assert.Equal("4 1 Clear speaker", Scalar("SELECT CONCAT(ASM_RATING, ' ', ASM_RECOMMENDATION, ' ', ASM_OTHERCOMMENTS) FROM RECT_ASMNT_STATUS WHERE SCH_ID = " + schedule));
+            Site.Exec("DELETE FROM RECT_ASMNT_STATUS WHERE SCH_ID = " + schedule);
+            Site.Exec("DELETE FROM RECT_ASSESSMENTCANDIDATE WHERE SCH_ID = " + schedule);
+            Site.Exec("DELETE FROM RECT_SCHEDULING WHERE CND_ID = '" + candidate + "'");
+            Site.Exec("DELETE FROM RECT_CANDIDATE WHERE CND_ID = '" + candidate + "'");
+        }
+
+        [Fact]
+        public void AssessmentRefusedWithoutRecommendation()
+        {
+            AssessorAndForm();
+            Site.Exec("DELETE FROM RECT_SCHEDULING WHERE SCH_ID = 91515");
+            Site.Exec("INSERT IGNORE INTO RECT_CANDIDATE (CND_ID, CND_NAME, CND_APPLIEDON, CND_APPLICATIONSTATE, CPY_ID) VALUES ('UX15C', 'Rami', CURDATE(), 3, 1)");
+            Site.Exec("INSERT INTO RECT_SCHEDULING (SCH_ID, CND_ID, SCH_ON, ASR_ID, ASF_ID, SCH_TITLE) VALUES (91515, 'UX15C', '2026-12-20 10:30', 'ASR915', 'UX15F', 'Interview')");
+            string token;
+            Site site = SignedIn(out token);
+            Opened(site, "rec/CandidateAssessment.aspx?M=1&S=3&CNDID=UX15C&ASRID=ASR915&ASFID=UX15F&SCHID=91515", token);
+            site.PostBack("rpt_CandidateAssessment$ctl00$dll_AssessRating", "rpt_CandidateAssessment$ctl00$dll_AssessRating", "4");
+            site.PostBack("btn_Save", "btn_Save", "Save");
+            Assert.Equal("Please Select Recommendation", site.Text("lblMessage"));
+            Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM RECT_ASMNT_STATUS WHERE SCH_ID = 91515")));
+            Site.Exec("DELETE FROM RECT_ASSESSMENTCANDIDATE WHERE SCH_ID = 91515");
+            Site.Exec("DELETE FROM RECT_SCHEDULING WHERE SCH_ID = 91515");
+        }
+
+        /// <summary>The candidate search lists the candidates of the job request chosen; the status applied to the one checked is stored with its history and shown.</summary>
+        [Fact]
+        public void CandidateSearchAppliesAStatusToTheChecked()
+        {
+            JobRequestWithCandidates();
+            string token;
+            Site site = SignedIn(out token);
+            Opened(site, "CandidateSearch.aspx?M=1&S=2", token);
+            site.PostBack(P + "btnSearch", P + "btnSearch", "Search", P + "Basic_jobRequest", "UX15REF", P + "Source", "rdbLocal");
+            Assert.Contains("<td>Omar  Farooq</td><td>Data Analyst</td><td>Rejected</td>", site.Html);
+            string row = System.Text.RegularExpressions.Regex.Match(site.Html, @"gvCandidateLocal\$(ctl\d+)\$chkStatus"" /></td><td></td><td>Hina  Raza").Groups[1].Value;
+            site.PostBack(P + "btnApply", P + "btnApply", "Apply", P + "Basic_jobRequest", "UX15REF", P + "Source", "rdbLocal", P + "rdc_ApplicationStatus", "3", P + "gvCandidateLocal$" + row + "$chkStatus", "on");
+            Assert.Equal("Status is applied successfully", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+            Assert.Contains("<td>Hina  Raza</td><td>Data Analyst</td><td>Short listed</td>", site.Html);
+            Assert.Equal("3 4", Scalar("SELECT CONCAT(a.CND_APPLICATIONSTATE, ' ', b.CND_APPLICATIONSTATE) FROM RECT_CANDIDATE a, RECT_CANDIDATE b WHERE a.CND_ID = 'UX15C1' AND b.CND_ID = 'UX15C2'"));
+            Assert.Equal("5 3 uxtester", Scalar("SELECT CONCAT(CND_HISPREVOIUS, ' ', CND_HISCURRENT, ' ', CND_HISCHANGEDBY) FROM RECT_CANDIDATESTATUSHISTORY WHERE CND_ID = 'UX15C1'"));
+        }
+
+        [Theory]
+        [InlineData("btnSearch", "000", "0", false, "Please select a job request")]
+        [InlineData("btnApply", "UX15REF", "3", false, "Please select candidate.")]
+        [InlineData("btnApply", "UX15REF", "0", true, "Please select status.")]
+        public void CandidateSearchRefusedWithout(string button, string request, string status, bool check, string message)
+        {
+            JobRequestWithCandidates();
+            string token;
+            Site site = SignedIn(out token);
+            Opened(site, "CandidateSearch.aspx?M=1&S=2", token);
+            site.PostBack(P + "btnSearch", P + "btnSearch", "Search", P + "Basic_jobRequest", "UX15REF", P + "Source", "rdbLocal");
+            site.PostBack(P + button, P + button, "x", P + "Basic_jobRequest", request, P + "Source", "rdbLocal", P + "rdc_ApplicationStatus", status, P + "gvCandidateLocal$ctl02$chkStatus", check ? "on" : "");
+            Assert.Equal(message, site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+            Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM RECT_CANDIDATESTATUSHISTORY WHERE CND_ID IN ('UX15C1', 'UX15C2')")));
+        }
+
+        [Theory]
+        [InlineData("rec/HiringRequest.aspx?M=1&S=1")]
+        [InlineData("rec/HistoryCandidateActions.aspx?Action=Bulk&CndId=0&AppStatus=0&ReqId=0&Rating=0&Name=0")]
+        [InlineData("Home/HomeIndex.aspx")]
+        [InlineData("tnd/HRFeedBack.aspx?M=3&S=4")]
+        [InlineData("Pers/HRMS_AUDIT.aspx?M=5&S=4")]
+        [InlineData("rec/ImportPageCandidate1.aspx?M=1&S=2")]
+        [InlineData("Atten/index.aspx?M=8&S=0")]
+        [InlineData("InstallationParameter.aspx")]
+        [InlineData("tnd/Institute.aspx?M=3&S=0")]
+        [InlineData("InteractionLevalOnStage.aspx")]
+        [InlineData("Ess/InternalPhoneDirectory.aspx?M=7&S=1")]
+        [InlineData("rec/JobOffer.aspx?M=1&S=4")]
+        [InlineData("JobOfferWithOutMenu.aspx?CNDID=918")]
+        [InlineData("jp/index.aspx?M=0&S=0")]
+        [InlineData("Pers/LeaveGroup.aspx?M=5&S=0")]
+        [InlineData("Pers/ListPendingCandidates.aspx?M=5&S=1")]
+        [InlineData("Pers/Location.aspx?M=5&S=0")]
+        [InlineData("rec/ManageCandidate.aspx?refresh=0&M=1&S=2")]
+        [InlineData("Atten/ManualAttendance.aspx?M=8&S=2")]
+        [InlineData("rec/ManualDownloadCandidate.aspx?M=1&S=2")]
+        [InlineData("ManualTimeSheet.aspx")]
+        [InlineData("Pers/MaritalStatus.aspx?M=5&S=0")]
+        [InlineData("Member.aspx?M=5&S=0")]
+        [InlineData("ManualTimeSheet_Req_Action.aspx?ReqID=0&EmpActID=0")]
+        [InlineData("Ess/ImplementTemplate.aspx?M=7&S=0")]
+        public void Opens(string path)
+        {
+            // The candidate the job offer pop-up opens on, with the published request he applied to.
+            Site.Exec("INSERT IGNORE INTO RECT_REQUEST1 (REQ_ID, JD_ID, DPT_ID, LOC_ID, REQ_STATUS, REQ_DATE, REQ_CLOSURE, REQ_EXP_JOINING) VALUES (918, 918, '0', '0', 7, '2026-12-01', '2027-12-31', '2026-12-31')");
+            Site.Exec("INSERT IGNORE INTO RECT_CANDIDATE (CND_ID, REQ_ID, CND_NAME, CND_EMAIL) VALUES (918, 918, 'UX Candidate', 'uxcand@example.com')");
+            string token;
+            Site site = SignedIn(out token);
+            Opened(site, path, token);
+            Assert.Equal("", site.Text("ctl00_ContentPlaceHolder1_lblMessage") ?? site.Text("lblMessage") ?? "");
+        }
+
+        [Theory]
+        [InlineData("Agency 918", "Change is updated successfully")]
+        [InlineData("", "Please Enter for Referred By")]
+        public void CandidateInterviewHistoryRecordedWithItsReferrer(string referredBy, string message)
+        {
+            Site.Exec("INSERT IGNORE INTO RECT_REQUEST1 (REQ_ID, JD_ID, DPT_ID, LOC_ID, REQ_STATUS, REQ_DATE, REQ_CLOSURE, REQ_EXP_JOINING) VALUES (918, 918, '0', '0', 7, '2026-12-01', '2027-12-31', '2026-12-31')");
+            Site.Exec("INSERT IGNORE INTO RECT_CANDIDATE (CND_ID, REQ_ID, CND_NAME, CND_EMAIL) VALUES (918, 918, 'UX Candidate', 'uxcand@example.com')");
+            Site.Exec("UPDATE RECT_CANDIDATE SET CND_REFERREDBY = NULL WHERE CND_ID = 918");
+            string token;
+            Site site = SignedIn(out token);
+            Opened(site, "rec/HistoryCandidateActions.aspx?Action=SingleOperation&CndId=918&AppStatus=0&ReqId=918&Rating=0&Jd=918&Name=UX", token);
+            site.PostBack("btnSave", "chkHistory", "on", "txtReferredBy", referredBy, "rdp_TestDate$dateInput", "2026-12-01", "txtScore", "77",
+                "rdp_InterviewDate$dateInput", "2026-12-05", "txtTechAreaExp", "Payroll", "txtSummary", "Strong");
+            Assert.Equal(message, site.Text("lblMessage"));
+            Assert.Equal(referredBy == "" ? (object)DBNull.Value : referredBy, Scalar("SELECT CND_REFERREDBY FROM RECT_CANDIDATE WHERE CND_ID = 918"));
+        }
+
+        // A candidate entered with a PDF CV is stored with the CV.
+        [Fact]
+        public void NewCandidate_IsStoredWithItsCv()
+        {
+            string k = "U19C" + DateTime.Now.Ticks % 100000000;
+            string token;
+            string[] lookups = { "ddlGender:SYS_SETUP_GENDER:GEN", "ddlMaritalStatus:SYS_SETUP_MARITALSTATUS:MAT", "ddlPerCity:SETUP_CITY:CTY", "ddlCountry:SETUP_COUNTRY:CON" };
+            List<string> form = new List<string> { P + "txt_FirstName", "Cand", P + "txt_LastName", k, P + "txt_Email", "cand@example.com", P + "txt_Mobile", "555",
+                P + "txt_cnic", "4210", P + "rdp_ExpiryDate$dateInput", "2030-01-01", P + "rdp_CnicIssue$dateInput", "2020-01-01", P + "txt_PlaceBirth", "Town", P + "txt_PresentAddress", "Street" };
+            try
+            {
+                foreach (string l in lookups)
+                {
+                    string[] t = l.Split(':');
+                    Site.Exec("INSERT INTO " + t[1] + " (" + t[2] + "_ID, " + t[2] + "_CODE, " + t[2] + "_TITLE) VALUES ('" + k + "', '" + k + "', 'T" + k + "')");
+                    form.AddRange(new[] { P + t[0], k });
+                }
+                Site site = SignedIn(out token);
+                site.Get("rec/NewCandidate.aspx?M=1&S=2", token);
+                string html = PostPdf(site, P + "SaveChanges", P + "fuploadResume", form.ToArray());
+                Assert.Contains("Candidate Saved Successfully", html);
+                Assert.Equal(1, Site.Exec("UPDATE RECT_CANDIDATERESUMES SET CPY_ID = CPY_ID WHERE CND_RESUMEFILE IS NOT NULL AND CND_ID IN (SELECT CND_ID FROM RECT_CANDIDATE WHERE CND_LASTNAME = '" + k + "' AND GEN_ID = '" + k + "' AND CTY_ID = '" + k + "')"));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM RECT_CANDIDATERESUMES WHERE CND_ID IN (SELECT CND_ID FROM RECT_CANDIDATE WHERE GEN_ID = '" + k + "')");
+                Site.Exec("DELETE FROM RECT_CANDIDATE WHERE GEN_ID = '" + k + "'");
+                foreach (string l in lookups) Site.Exec("DELETE FROM " + l.Split(':')[1] + " WHERE " + l.Split(':')[2] + "_ID = '" + k + "'");
+            }
+        }
+
+        // The third-party candidates: a search by name lists the candidate with the job of the request; marked as
+        // responded with remarks, stored; none marked refused.
+        [Fact]
+        public void ThirdPartyCandidates_SearchByName_ResponseMarked()
+        {
+            string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            int req = 800000 + new Random().Next(99999);
+            Site.Exec("INSERT INTO JPFL_JD (JD_ID, JD_CODE, JD_TITLE) VALUES ('" + id + "', '" + id + "', 'Welder " + id + "')");
+            Site.Exec("INSERT INTO RECT_REQUEST1 (REQ_ID, JD_ID) VALUES (" + req + ", '" + id + "')");
+            Site.Exec("INSERT INTO RECT_CAN_THIRD_PARTY (CTP_ID, REQ_ID, CTP_CAN_NAME, CTP_EMAIL, CTP_TAG_SHOOTMAIL) VALUES ('" + id + "', " + req + ", 'Cand " + id + "', 'c@example.com', 0)");
+            try
+            {
+                Site site = Open("rec/ThirdPartyCandidateListing.aspx?M=1&S=0&ClickTag=0");
+                site.PostBack(P + "btnSearchTPCandidate", P + "txtCandidateName", "cand " + id);
+                Assert.Contains("<td>Cand " + id + "</td><td>c@example.com</td><td>Welder " + id + "</td>", site.Html);
+                string row = P + "RadGrid1$ctl02$", name = P + "txtCandidateName";
+                site.PostBack(P + "btnSave", name, "cand " + id);
+                Assert.Equal("Please select candidate.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                site.PostBack(P + "btnSave", name, "cand " + id, row + "chkMarkReponse", "on", row + "txtRemarks", "Called back");
+                Assert.Equal("Record saved Successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Equal("1:Called back", Scalar("SELECT CONCAT(CTP_REPONSE, ':', CTP_REMARKS) FROM RECT_CAN_THIRD_PARTY WHERE CTP_ID = '" + id + "'"));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM RECT_CAN_THIRD_PARTY WHERE CTP_ID = '" + id + "'");
+                Site.Exec("DELETE FROM RECT_REQUEST1 WHERE REQ_ID = " + req);
+                Site.Exec("DELETE FROM JPFL_JD WHERE JD_ID = '" + id + "'");
+            }
+        }
+
+        // The interview scheduling: a shortlisted candidate found by name is scheduled in bulk with the assessor, form, time
+        // and title chosen (stored, listed under the candidate); no final state refused; a final state chosen is stored
+        // with its history.
+        [Fact]
+        public void Scheduling_BulkScheduleListed_FinalStateStored()
+        {
+            string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8), name = "Sam " + id, state = P + "grdParent$ctl02$DDFinalState";
+            Site.Exec("INSERT INTO RECT_CANDIDATE (CND_ID, REQ_ID, CND_NAME, CND_CELL, CND_EMAIL, CND_APPLICATIONSTATE) VALUES ('" + id + "', 0, '" + name + "', '0300-1', 'sam@example.com', 3)");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID, USER_ID) VALUES ('" + id + "', '" + id + "', 'Asha', 'Assessor', '1', 'u" + id + "')");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD) VALUES ('" + id + "', 202601)");
+            Site.Exec("INSERT INTO RECT_ASSESMENTFORM (ASF_ID, ASF_TITLE, ASF_STATUS) VALUES ('" + id + "', 'Interview form', 1)");
+            Site.Exec("INSERT INTO RECT_ASF_QUESTIONS (ASF_ID, ASF_SEQ_NO, ASF_QUESTION) VALUES ('" + id + "', 1, 'Fit?')");
+            try
+            {
+                Site site = Open("rec/Scheduling.aspx?M=1&S=2");
+                site.PostBack(P + "SearchEvaluation", P + "txtCandidate", name);
+                Assert.Matches("stat=\"3\">" + name + "<", site.Html);
+                site.PostBack(P + "btnBlkSaveSchedule", P + "txtCandidate", name, P + "BlkCheckBox", "on", P + "txtblkSchTitle", "First interview",
+                    P + "rdpBlkScheduleOn$dateInput", "2026-12-20 10:00", P + "ddl_BlkAssessor", id, P + "ddl_BlkAssesmentForm", id);
+                Assert.Equal("Bulk Scheduling saved Successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Equal("First interview:" + id + ":uxtester:u" + id + ":2026-12-20 10:00", Scalar("SELECT CONCAT(SCH_TITLE, ':', ASR_ID, ':', SCH_CREATED_BY, ':', SCH_SUBMIT_TO, ':', DATE_FORMAT(SCH_ON, '%Y-%m-%d %H:%i')) FROM RECT_SCHEDULING WHERE CND_ID = '" + id + "' AND ASF_ID = '" + id + "'"));
+                Assert.Contains("<td>First interview</td>", site.Html);
+                site.PostBack(state, P + "txtCandidate", name, state, "-1");
+                site.PostBack(P + "btnStatusYes", P + "txtCandidate", name, state, "-1");
+                Assert.Equal("Please Select any Final Status.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                site.PostBack(state, P + "txtCandidate", name, state, "7");
+                site.PostBack(P + "btnStatusYes", P + "txtCandidate", name, state, "7");
+                Assert.Equal("Final State Update Successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Equal(7, Convert.ToInt32(Scalar("SELECT CND_APPLICATIONSTATE FROM RECT_CANDIDATE WHERE CND_ID = '" + id + "'")));
+                Assert.Equal("3:7:Future Interest", Scalar("SELECT CONCAT(CND_HISPREVOIUS, ':', CND_HISCURRENT, ':', CND_REMARKS) FROM RECT_CANDIDATESTATUSHISTORY WHERE CND_ID = '" + id + "'"));
+            }
+            finally
+            {
+                foreach (string t in new[] { "RECT_SCHEDULING WHERE CND_ID", "RECT_CANDIDATESTATUSHISTORY WHERE CND_ID", "RECT_CANDIDATE WHERE CND_ID", "RECT_ASF_QUESTIONS WHERE ASF_ID",
+                    "RECT_ASSESMENTFORM WHERE ASF_ID", "SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID", "SETUP_EMPLOYEE WHERE EMP_ID" })
+                    Site.Exec("DELETE FROM " + t + " = '" + id + "'");
+            }
+        }
+
+        /// <summary>The pre-employment form a candidate filled on the job portal (its stand-in) shows in the candidate's form; an unknown candidate gets none.</summary>
+        [Fact]
+        public void PreEmploymentFormFromJobPortal()
+        {
+            Site.Exec("INSERT IGNORE INTO JP_PREEMPFORM (CAND_ID, AF_PI_EMP_NAME, AF_PI_CNIC_NO) VALUES ('UX24C1', 'Sana Malik', '35202-1234567-1')");
+            string token;
+            Site site = SignedIn(out token);
+            string html = Opened(site, "rec/cn_assesmentform.aspx?cid=UX24C1", token);
+            Assert.Contains("value=\"Sana Malik\"", html);
+            Assert.Contains("id=\"Panel1\"", html);
+            html = Opened(site, "rec/cn_assesmentform.aspx?cid=UX24NONE", token);
+            Assert.DoesNotContain("id=\"Panel1\"", html);
+            Assert.Contains("id=\"Panel2\"", html);
+        }
+
+        /// <summary>The interviews scheduled with assessors of the signed-in employee's department are listed with their candidates.</summary>
+        [Fact]
+        public void ScheduledInterviewsListed()
+        {
+            Site.Exec("DELETE FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = 'ux24sch'");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD, PL_DEPARTMENT) VALUES ('ux24sch', '1', 'UX24D')");
+            Site.Exec("INSERT IGNORE INTO RECT_CANDIDATE (CND_ID, CND_NAME) VALUES ('UX24CA', 'Hina Candidate')");
+            Site.Exec("INSERT IGNORE INTO RECT_SCHEDULING (SCH_ID, SCH_TITLE, SCH_ON, CND_ID, ASR_ID) VALUES ('UX24SC', 'UX24 technical interview', '2026-12-20 10:00', 'UX24CA', 'ux24sch')");
+            Site site = UserSignedIn("ux24sch", "sched24");
+            string html = Opened(site, "rec/ScheduledInterviews.aspx", Token(site));
+            Assert.Contains("<div>UX24 technical interview | Hina Candidate | ", html);
+        }
+    }
+}

@@ -1,0 +1,447 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using System.Text.RegularExpressions;
+using Xunit;
+using static TORSADEX.HR.HRIS.UX.Tests.Site;
+using static TORSADEX.HR.HRIS.UX.Tests.Fixtures;
+
+namespace TORSADEX.HR.HRIS.UX.Tests
+{
+    /// <summary>The self-service profile screens: the employee signed in sees his own record and adds to it, as a change pending approval where the screen asks for one.</summary>
+    public class EmployeeProfileTests
+    {
+        /// <summary>A session signed in as the employee's own user (ux16self), through the test sign-in as Site.SignedIn.</summary>
+        static Site SignedInAsSelf()
+        {
+            Site.Exec("INSERT IGNORE INTO ADMIN_USERS (USER_ID, USER_FIRST_NAME, USER_LAST_NAME, USER_EMAIL, USER_PASSWORD) VALUES ('ux16self', 'Own', 'Profile', 'ux16self@example.com', 'secret')");
+            return Site.SignedIn("ux16self");
+        }
+
+        /// <summary>The post-back name of the control of the grid's footer (add row) whose id ends so.</summary>
+        static string Footer(Site site, string grid, string id)
+        {
+            return Regex.Match(site.Html, "(ctl00\\$ContentPlaceHolder1\\$" + grid + "\\$ctl\\d+\\$" + id + ")[\"&]").Groups[1].Value;
+        }
+
+        // The employee's benefits: the general benefits he has (union, bonus) in pairs, provident fund membership; not a
+        // pension member (flag 0).
+        [Fact]
+        public void EmpBenefitInfo_ShowsOwnBenefits()
+        {
+            string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            ProfileEmployee(id, "ux16self");
+            Site.Exec("UPDATE SETUP_EMPLOYEE SET EMP_UNION = 1, EMP_BONUS = 1, EMP_PF_MEMEBER = 1, EMP_PENSION_MEMBER = 0 WHERE EMP_ID = '" + id + "'");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD) VALUES ('" + id + "', 1)");
+            try
+            {
+                Site site = Open("Ess/EmpBenefitInfo.aspx?M=7&S=0", SignedInAsSelf());
+                Assert.Equal("Union Yes Bonus Yes", string.Join(" ", new[] { "Label1", "Label2", "Label3", "Label4" }.Select(l => site.Text("ctl00_ContentPlaceHolder1_" + l))));
+                Assert.Equal("Yes", site.Text("ctl00_ContentPlaceHolder1_lblPFMember"));
+                Assert.Equal("", site.Text("ctl00_ContentPlaceHolder1_lblPenMember"));
+            }
+            finally { RemoveEmployee(id); }
+        }
+
+        // The employee's driving licences: a licence added in the grid's footer is stored and listed; it needs its country.
+        [Fact]
+        public void DrivingLicenseInfo_AddsLicence_NeedsCountry()
+        {
+            string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Site.Exec("INSERT INTO SETUP_COUNTRY (CON_ID, CON_CODE, CON_TITLE, CPY_ID) VALUES ('" + id + "', '" + id + "', 'Land " + id + "', 1)");
+            try
+            {
+                Site site = Open("Ess/DrivingLicenseInfo.aspx?M=7&S=0");
+                string f = Regex.Match(site.Html, "name=\"([^\"]+\\$)lnkAddDriv\"").Groups[1].Value;
+                string[] licence = { f + "lnkAddDriv.x", "1", f + "lnkAddDriv.y", "1", f + "txtAddDLNumber", id, f + "ddlAddDLType", "HTV",
+                    f + "txtIssueDateAdd$dateInput", "2020-01-10", f + "txtExpiryDateAdd$dateInput", "2030-01-10", f + "txtAddIssuePlace", "Town" };
+                site.PostBack("", licence);
+                Assert.Contains("Please Select Driving Licence Country", site.Html);
+                site.PostBack("", (string[])licence.Concat(new[] { f + "ddlAddCountry", id }).ToArray());
+                Assert.Equal(id, Scalar("SELECT CON_ID FROM SETUP_EMP_DRIVINGLICENSE WHERE EDL_NUMBER = '" + id + "'"));
+                Assert.Contains(">" + id + "</span>", site.Html);
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM SETUP_EMP_DRIVINGLICENSE WHERE EDL_NUMBER = '" + id + "'");
+                Site.Exec("DELETE FROM SETUP_COUNTRY WHERE CON_ID = '" + id + "'");
+            }
+        }
+
+        // The ESS profile: an employee signed in saves his own record; refused without the date of birth the rules require.
+        [Fact]
+        public void EmergencyContact_SavesOwnProfile_RefusesEmptyDateOfBirth()
+        {
+            string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            ProfileEmployee(id, "ux16self");
+            try
+            {
+                Site site = Open("Ess/EmergencyContact.aspx?M=7&S=0", SignedInAsSelf());
+                Assert.Contains("value=\"Old\" name=\"ctl00$ContentPlaceHolder1$txtFirstName\"", site.Html);
+                site.PostBack(P + "Save", Profile(id, "Imran", ""));
+                Assert.Equal("Please Enter Date Of Birth", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                site.PostBack(P + "Save", Profile(id, "Imran", "1990-02-03"));
+                Assert.Equal("Record Updated Successfully", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Equal("Nadia Khan Imran 1990-02-03 Street 1 nadia@example.com " + id + " " + id, Scalar(SavedProfile + id + "'"));
+                Assert.Equal("Imran", Scalar("SELECT em_sfather FROM EMPBASIC_EMPLOYEE WHERE em_semployee = '" + id + "'"));
+            }
+            finally { RemoveEmployee(id); }
+        }
+
+        // Family information (self-service): a member needs a name; added, it waits as a pending request and is listed
+        // among the user's family with its pending status.
+        [Fact]
+        public void FamilyInfo_AddsPendingMember_NameRequired()
+        {
+            string code = NewKey();
+            Site.Exec("INSERT INTO SYS_SETUP_GENDER (GEN_ID, GEN_CODE, GEN_TITLE) VALUES ('" + code + "', '" + code + "', 'Female " + code + "')");
+            try
+            {
+                Site site = Open("Ess/FamilyInfo.aspx?M=7&S=0");
+                site.ClickTab("Add New");
+                site.PostBack(P + "SaveChanges", P + "EFI_NAME", "", P + "RLA_ID", "5", P + "GEN_ID", code);
+                Assert.Equal("Name cannot be empty", Message(site));
+                site.PostBack(P + "SaveChanges", P + "EFI_NAME", "Kid " + code, P + "RLA_ID", "5", P + "GEN_ID", code);
+                Assert.Equal("Add request is pending.", Message(site));
+                Assert.Equal("Submit", Scalar("SELECT ACTION_TAG FROM SETUP_EMP_FAMILYINFO_PENDING WHERE EMP_ID = 'UXT1' AND EFI_NAME = 'Kid " + code + "' AND GEN_ID = '" + code + "'"));
+                Assert.Matches("<td>Kid " + code + "</td><td>[^<]+</td><td>Female " + code + "</td>.*?<td>Pending</td>", site.Html);
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM SETUP_EMP_FAMILYINFO_PENDING WHERE GEN_ID = '" + code + "'");
+                Site.Exec("DELETE FROM SYS_SETUP_GENDER WHERE GEN_ID = '" + code + "'");
+            }
+        }
+
+        // Self-service views of the user's own record: employment dates (with no appointment date the join date stands
+        // for it) and the placement of the current period.
+        [Fact]
+        public void EmploymentAndPlacementInfo_ShowOwnRecord()
+        {
+            string code = NewKey();
+            Site.Exec("UPDATE SETUP_EMPLOYEE SET EMP_JOINDATE = '2020-01-15', EMP_APPOINTMENTDATE = NULL WHERE EMP_ID = 'UXT1'");
+            Site.Exec("INSERT INTO SETUP_DEPARTMENT (DPT_ID, DPT_CODE, DPT_TITLE) VALUES ('" + code + "', '" + code + "', 'Dept " + code + "')");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD, PL_DEPARTMENT) VALUES ('UXT1', 12, '" + code + "')");
+            try
+            {
+                Site site = Open("Ess/EmploymentInfo.aspx?M=7&S=0");
+                Assert.Equal("15-Jan-2020", site.Text("ctl00_ContentPlaceHolder1_lblJoinDate"));
+                Assert.Equal("15-Jan-2020", site.Text("ctl00_ContentPlaceHolder1_lblAppDate"));
+                site = Open("Ess/EmpPlacementInfo.aspx?M=7&S=0");
+                Assert.Contains("value=\"Dept " + code + "\" name=\"ctl00$ContentPlaceHolder1$lblDepartment\"", site.Html);
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = 'UXT1' AND PL_DEPARTMENT = '" + code + "'");
+                Site.Exec("DELETE FROM SETUP_DEPARTMENT WHERE DPT_ID = '" + code + "'");
+                Site.Exec("UPDATE SETUP_EMPLOYEE SET EMP_JOINDATE = NULL WHERE EMP_ID = 'UXT1'");
+            }
+        }
+
+        // Health history (self-service profile): the add row refuses an empty description; an entry with a disability is
+        // saved for the user and listed.
+        [Fact]
+        public void HealthHistory_AddsEntry_DescriptionRequired()
+        {
+            string name = "Asthma " + NewKey();
+            try
+            {
+                Site site = Open("Ess/HealthHistory.aspx?M=7&S=0");
+                site.PostBack(Footer(site, "RadGridHealth", "lnkAddHealth"), Footer(site, "RadGridHealth", "txtAddHealthDesc"), "");
+                Assert.Equal("Health Description cannot be empty", Message(site));
+                site.PostBack(Footer(site, "RadGridHealth", "lnkAddHealth"), Footer(site, "RadGridHealth", "txtAddHealthDesc"), name, Footer(site, "RadGridHealth", "chkAddHealthDisability"), "on");
+                Assert.Equal("Record Saved Successfully", Message(site));
+                Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT EHH_HASDISABILITY FROM SETUP_EMP_HEALTHHISTORY WHERE EMP_ID = 'UXT1' AND EHH_DESCRIPTION = '" + name + "'")));
+                Assert.Matches(name + "</span></td><td><span [^>]*>Yes</span>", site.Html);
+            }
+            finally { Site.Exec("DELETE FROM SETUP_EMP_HEALTHHISTORY WHERE EHH_DESCRIPTION = '" + name + "'"); }
+        }
+
+        // Passport information (self-service): the add row refuses a passport without its number; with number, dates,
+        // issue place and country the passport is saved for the user and listed.
+        [Fact]
+        public void PassportInfo_AddsPassport_NumberRequired()
+        {
+            string code = NewKey();
+            Site.Exec("INSERT INTO SETUP_COUNTRY (CON_ID, CON_CODE, CON_TITLE) VALUES ('" + code + "', '" + code + "', 'Country " + code + "')");
+            Site.Exec("INSERT INTO SETUP_CITY (CTY_ID, CTY_CODE, CTY_TITLE) VALUES ('" + code + "', '" + code + "', 'City " + code + "')");
+            try
+            {
+                Site site = Open("ExperienceInfo.aspx?M=7&S=0");
+                site.PostBack(Footer(site, "RadGridPass", "lnkAddPass"), Footer(site, "RadGridPass", "txtAddPassNumber"), "");
+                Assert.Contains(">Please Enter Passport No<", site.Html);
+                site.PostBack(Footer(site, "RadGridPass", "lnkAddPass"), Footer(site, "RadGridPass", "txtAddPassNumber"), code,
+                    Footer(site, "RadGridPass", "txtPassIssueDateAdd\\$dateInput"), "2020-01-01", Footer(site, "RadGridPass", "txtPassExpiryDateAdd\\$dateInput"), "2030-01-01",
+                    Footer(site, "RadGridPass", "ddlAddPassCountry"), code, Footer(site, "RadGridPass", "ddlAddPassIssuePlace"), code);
+                Assert.Contains(">Record Saved Successfully<", site.Html);
+                Assert.Equal(code, Scalar("SELECT CON_ID FROM SETUP_EMP_PASSPORT WHERE EMP_ID = 'UXT1' AND EPT_NUMBER = '" + code + "' AND EPT_ISSUEPLACE = '" + code + "'"));
+                Assert.Matches(code + "</span></td><td><span [^>]*>01/01/2020 00:00:00</span></td><td><span [^>]*>01/01/2030 00:00:00</span></td><td><span [^>]*>City " + code + "</span>", site.Html);
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM SETUP_EMP_PASSPORT WHERE EPT_NUMBER = '" + code + "'");
+                Site.Exec("DELETE FROM SETUP_CITY WHERE CTY_ID = '" + code + "'");
+                Site.Exec("DELETE FROM SETUP_COUNTRY WHERE CON_ID = '" + code + "'");
+            }
+        }
+
+        // Experience information (self-service profile): the user's past employments are listed.
+        [Fact]
+        public void ExperienceInfo_ListsOwnExperience()
+        {
+            string code = NewKey();
+            Site.Exec("INSERT INTO SETUP_EMP_EXPERIENCE (EMP_ID, EEX_SEQUENCENO, EEX_EMPLOYER, EEX_FROMDATE, EEX_TODATE, EEX_JOB_SUMMARY) VALUES ('UXT1', 917, 'Acme " + code + "', '2015-01-01', '2019-12-31', 'Clerk')");
+            try
+            {
+                Site site = Open("Ess/ExperienceInfo1.aspx?M=7&S=0");
+                Assert.Contains("<td>Acme " + code + "</td><td>01/01/2015 00:00:00</td><td>12/31/2019 00:00:00</td><td>Clerk</td>", site.Html);
+            }
+            finally { Site.Exec("DELETE FROM SETUP_EMP_EXPERIENCE WHERE EEX_EMPLOYER = 'Acme " + code + "'"); }
+        }
+
+        // The profile screens show the signed-in employee (from the user context, not the query).
+        [Theory]
+        [InlineData("Ess/References.aspx?M=7&S=0", "lblEmp_Id")]
+        [InlineData("Ess/PassportInfo.aspx?M=7&S=0", "lblEmp_Id")]
+        [InlineData("Ess/QualificationInfo.aspx?M=7&S=0", "lblEmp_Id")]
+        [InlineData("Ess/PrimaryContacts.aspx?M=7&S=0", "lblEmpCode")]
+        public void ProfileScreen_ShowsTheSignedInEmployee(string path, string label)
+        {
+            string token;
+            Site site = SignedIn(out token);
+            site.Get(path + "&id=SOMEONE", token);
+            Assert.Equal("UXT1", site.Text("ctl00_ContentPlaceHolder1_" + label));
+        }
+
+        // The ESS profile screens show the employee signed in and store a change as a request pending approval (tagged
+        // by screen); the primary contact needs an address. lists: "list:table:prefix" the change chooses (key k).
+        [Theory]
+        [InlineData("Ess/PersonalInfo.aspx?M=7&S=0", "P", "txtFatherName", "EMP_FATHERNAME", null, "ddlMaritalSt1:SYS_SETUP_MARITALSTATUS:MAT,ddlReligion1:SETUP_RELIGION:REL,ddlNationality1:SETUP_COUNTRY:CON")]
+        [InlineData("Ess/PrimaryContacts.aspx?M=7&S=0", "C", "txtAress", "EMP_PRTADDRESS", "Please enter the address", "ddlCity1:SETUP_CITY:CTY,ddlCountry1:SETUP_COUNTRY:CON")]
+        public void EssProfile_ShowsTheEmployee_AndAChangeIsRequested(string path, string tag, string field, string column, string refused, string lists)
+        {
+            string k = "U19P" + DateTime.Now.Ticks % 100000000;
+            string token;
+            List<string> form = new List<string>();
+            try
+            {
+                foreach (string l in lists.Split(','))
+                {
+                    string[] t = l.Split(':');
+                    Site.Exec("INSERT INTO " + t[1] + " (" + t[2] + "_ID, " + t[2] + "_CODE, " + t[2] + "_TITLE) VALUES ('" + k + "', '" + k + "', 'T" + k + "')");
+                    form.AddRange(new[] { P + t[0], k });
+                }
+                Site site = SignedIn(out token, k);
+                site.Get(path, token);
+                Assert.Contains(">" + k + "<", site.Html);
+                if (refused != null)
+                {
+                    site.PostBack(P + "btnSave", form.ToArray());
+                    Assert.Equal(refused, site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                }
+                form.AddRange(new[] { P + field, "New " + k });
+                site.PostBack(P + "btnSave", form.ToArray());
+                Assert.Equal("Change request is pending.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Equal(1, Site.Exec("UPDATE SETUP_EMPLOYEE_PENDING SET PEN_REQUEST_STATUS = 'Submit' WHERE EMP_ID = '" + k + "' AND PEN_SCREEN_TAG = '" + tag + "' AND " + column + " = 'New " + k + "'"));
+            }
+            finally
+            {
+                foreach (string t in new[] { "SETUP_EMPLOYEE_PENDING", "HRMS_SYNCING", "HRMS_SYNCLOG", "SETUP_EMPLOYEE" }) Site.Exec("DELETE FROM " + t + " WHERE EMP_ID = '" + k + "'");
+                Site.Exec("DELETE FROM ADMIN_MAILQUEUE WHERE MQ_FROM = '" + k + "@example.com'");
+                Site.Exec("DELETE FROM ADMIN_USERS WHERE USER_ID = '" + k + "'");
+                foreach (string l in lists.Split(',')) Site.Exec("DELETE FROM " + l.Split(':')[1] + " WHERE " + l.Split(':')[2] + "_ID = '" + k + "'");
+            }
+        }
+
+        // The ESS passports: one added in the grid's footer is stored and listed; it needs its country.
+        [Fact]
+        public void PassportInfo_AddsPassport_NeedsCountry()
+        {
+            string k = "U19S" + DateTime.Now.Ticks % 100000000;
+            string token;
+            Site.Exec("INSERT INTO SETUP_CITY (CTY_ID, CTY_CODE, CTY_TITLE) VALUES ('" + k + "', '" + k + "', 'City " + k + "')");
+            Site.Exec("INSERT INTO SETUP_COUNTRY (CON_ID, CON_CODE, CON_TITLE) VALUES ('" + k + "', '" + k + "', 'Land " + k + "')");
+            try
+            {
+                Site site = SignedIn(out token, k);
+                site.Get("Ess/PassportInfo.aspx?M=7&S=0", token);
+                string f = Regex.Match(site.Html, "name=\"([^\"]+\\$)lnkAddPass\"").Groups[1].Value;
+                string[] passport = { f + "lnkAddPass.x", "1", f + "lnkAddPass.y", "1", f + "txtAddPassNumber", k, f + "txtPassIssueDateAdd$dateInput", "2020-01-10",
+                    f + "txtPassExpiryDateAdd$dateInput", "2030-01-10", f + "ddlAddPassIssuePlace", k };
+                site.PostBack("", passport);
+                Assert.Contains("Please Select Passport of Country", site.Html);
+                site.PostBack("", passport[0], "1", passport[2], "1", f + "txtAddPassNumber", k, passport[6], passport[7], passport[8], passport[9], passport[10], k, f + "ddlAddPassCountry", k);
+                Assert.Equal(1, Site.Exec("UPDATE SETUP_EMP_PASSPORT SET CON_ID = '" + k + "' WHERE EMP_ID = '" + k + "' AND EPT_NUMBER = '" + k + "' AND EPT_ISSUEPLACE = '" + k + "'"));
+                Assert.Contains(">Land " + k + "</span>", site.Html);
+            }
+            finally
+            {
+                foreach (string t in new[] { "SETUP_EMP_PASSPORT", "SETUP_EMPLOYEE" }) Site.Exec("DELETE FROM " + t + " WHERE EMP_ID = '" + k + "'");
+                Site.Exec("DELETE FROM ADMIN_USERS WHERE USER_ID = '" + k + "'");
+                Site.Exec("DELETE FROM SETUP_CITY WHERE CTY_ID = '" + k + "'");
+                Site.Exec("DELETE FROM SETUP_COUNTRY WHERE CON_ID = '" + k + "'");
+            }
+        }
+
+        // The ESS qualifications: one added (add tab) is stored as a request pending approval and listed; it needs its result.
+        [Fact]
+        public void QualificationInfo_AddIsRequested_NeedsResult()
+        {
+            string k = "U19Q" + DateTime.Now.Ticks % 100000000;
+            string token;
+            Site.Exec("INSERT INTO SETUP_QUALIFICATION (QLF_ID, QLF_CODE, QLF_TITLE) VALUES ('" + k + "', '" + k + "', 'Degree " + k + "')");
+            Site.Exec("INSERT INTO SETUP_INSTITUTE (IST_ID, IST_CODE, IST_NAME, IST_STATUS) VALUES ('" + k + "', '" + k + "', 'Institute " + k + "', 1)");
+            try
+            {
+                Site site = SignedIn(out token, k);
+                site.Get("Ess/QualificationInfo.aspx?M=7&S=0", token);
+                site.ClickTab("Add New");
+                string[] form = { P + "ddlEditQualification", k, P + "ddlEditInstitute", k, P + "EQL_MAJOR", "Math", P + "txtAddQualificationPassOut", "2010", P + "txtAddQualificationResult", "" };
+                site.PostBack(P + "SaveChanges", form);
+                Assert.Contains("Please Enter Result", site.Html);
+                form[9] = "A";
+                site.PostBack(P + "SaveChanges", form);
+                Assert.Equal(1, Site.Exec("UPDATE SETUP_EMP_QUAL_PENDING SET ACTION_TAG = 'Submit' WHERE EMP_ID = '" + k + "' AND QLF_ID = '" + k + "' AND IST_ID = '" + k + "' AND EQL_RESULT = 'A' AND ACTION_TAG = 'Submit'"));
+                Assert.Contains(">Degree " + k + "</span>", site.Html);
+            }
+            finally
+            {
+                foreach (string t in new[] { "SETUP_EMP_QUAL_PENDING", "HRMS_SYNCLOG", "SETUP_EMPLOYEE" }) Site.Exec("DELETE FROM " + t + " WHERE EMP_ID = '" + k + "'");
+                Site.Exec("DELETE FROM ADMIN_MAILQUEUE WHERE MQ_FROM = '" + k + "@example.com'");
+                Site.Exec("DELETE FROM ADMIN_USERS WHERE USER_ID = '" + k + "'");
+                Site.Exec("DELETE FROM SETUP_QUALIFICATION WHERE QLF_ID = '" + k + "'");
+                Site.Exec("DELETE FROM SETUP_INSTITUTE WHERE IST_ID = '" + k + "'");
+            }
+        }
+
+        // The ESS secondary contacts: a contact person added is stored as a request pending approval, tagged Submit.
+        [Fact]
+        public void SecondaryContacts_AddIsRequested()
+        {
+            string k = "U19C" + DateTime.Now.Ticks % 100000000;
+            string token;
+            try
+            {
+                Site site = SignedIn(out token, k);
+                site.Get("Ess/SecondaryContacts.aspx?M=7&S=0", token);
+                site.ClickTab("Add New");
+                site.PostBack(P + "SaveChanges", P + "ECP_NAME", "Contact " + k, P + "ECP_ADDRESS", "Street 2", P + "ECP_PHONE", "0300123456789");
+                Assert.Equal(1, Site.Exec("UPDATE SETUP_EMP_CONTPERSON_PENDING SET ACTION_TAG = 'Submit' WHERE EMP_ID = '" + k + "' AND ECP_NAME = 'Contact " + k + "' AND ECP_PHONE = '0300123456789' AND ACTION_TAG = 'Submit'"));
+                Assert.Contains("Contact " + k, site.Html);
+            }
+            finally
+            {
+                foreach (string t in new[] { "SETUP_EMP_CONTPERSON_PENDING", "HRMS_SYNCING", "HRMS_SYNCLOG", "SETUP_EMPLOYEE" }) Site.Exec("DELETE FROM " + t + " WHERE EMP_ID = '" + k + "'");
+                Site.Exec("DELETE FROM ADMIN_MAILQUEUE WHERE MQ_FROM = '" + k + "@example.com'");
+                Site.Exec("DELETE FROM ADMIN_USERS WHERE USER_ID = '" + k + "'");
+            }
+        }
+
+        // The ESS references: a reference added in the grid's footer is stored and listed; it needs its address.
+        [Fact]
+        public void References_AddsReference_NeedsAddress()
+        {
+            string k = "U19E" + DateTime.Now.Ticks % 100000000;
+            string token;
+            try
+            {
+                Site site = SignedIn(out token, k);
+                site.Get("Ess/References.aspx?M=7&S=0", token);
+                string f = Regex.Match(site.Html, "name=\"([^\"]+\\$)lnkAddRef\"").Groups[1].Value;
+                List<string> reference = new List<string> { f + "lnkAddRef.x", "1", f + "lnkAddRef.y", "1", f + "txtAddRefName", "Ref " + k, f + "txtAddRefCnic", "42101" };
+                site.PostBack("", reference.ToArray());
+                Assert.Equal("Please Enter Reference Address", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                reference.AddRange(new[] { f + "txtAddRefAddr", "Street 1" });
+                site.PostBack("", reference.ToArray());
+                Assert.Equal(1, Site.Exec("UPDATE SETUP_EMP_REFERENCES SET REF_CNIC = '42101' WHERE EMP_ID = '" + k + "' AND REF_NAME = 'Ref " + k + "' AND REF_ADDRESS = 'Street 1'"));
+                Assert.Contains(">Ref " + k + "</span>", site.Html);
+            }
+            finally
+            {
+                foreach (string t in new[] { "SETUP_EMP_REFERENCES", "SETUP_EMPLOYEE" }) Site.Exec("DELETE FROM " + t + " WHERE EMP_ID = '" + k + "'");
+                Site.Exec("DELETE FROM ADMIN_USERS WHERE USER_ID = '" + k + "'");
+            }
+        }
+
+        // The employee's secondary contacts: an add without address refused; with name, address and phone it is a pending request.
+        [Fact]
+        public void SecondaryContacts_AddIsPending_AddressRequired()
+        {
+            string name = "Ux Contact " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            try
+            {
+                Site site = Open("Ess/SecondaryContacts.aspx?M=7&S=0");
+                site.ClickTab("Add New");
+                site.PostBack(P + "SaveChanges", P + "ECP_NAME", name, P + "ECP_ADDRESS", "", P + "ECP_PHONE", "0300-12345678");
+                Assert.Equal("Please Enter Contact Person Address", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                site.PostBack(P + "SaveChanges", P + "ECP_NAME", name, P + "ECP_ADDRESS", "12 Mall Road", P + "ECP_PHONE", "0300-12345678");
+                Assert.Equal("Add request is pending.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Equal("12 Mall Road", Scalar("SELECT ECP_ADDRESS FROM SETUP_EMP_CONTPERSON_PENDING WHERE EMP_ID = 'UXT1' AND ECP_NAME = '" + name + "'"));
+            }
+            finally { Site.Exec("DELETE FROM SETUP_EMP_CONTPERSON_PENDING WHERE ECP_NAME = '" + name + "'"); }
+        }
+
+        // The employee's picture: a file of another kind refused; an image stored under the employee's code (the window then closes).
+        [Fact]
+        public void UploadPicture_StoresImage_OtherFilesRefused()
+        {
+            Site.Exec("INSERT IGNORE INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, ACG_ID) VALUES ('UXPIC21', 'UXPIC21C', 'Pic', '1')");
+            try
+            {
+                Site site = Open("UploadPicture.aspx?ScreenName=Employee&EmpId=UXPIC21");
+                site.PostFile("btnUpload", "fuDoc", "cv.txt", "TEXT");
+                Assert.Equal("This Extension file is not allowed", site.Text("lblMessage"));
+                site.PostFile("btnUpload", "fuDoc", "me.png", "PNG21");
+                Assert.Contains("Windowclose();", site.Html);
+                Assert.Equal("PNG21", System.Text.Encoding.ASCII.GetString((byte[])Scalar("SELECT EI_BIMAGE FROM EMPBASIC_IMAGES WHERE EI_SEMPLOYEE = 'UXPIC21C'")));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM EMPBASIC_IMAGES WHERE EI_SEMPLOYEE = 'UXPIC21C'");
+                Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID = 'UXPIC21'");
+            }
+        }
+
+        // The employee's own profile (skill information): a reference added from the references grid's footer is refused
+        // without its CNIC; with it, stored for the signed-in employee with company, designation and internal mark, and listed.
+        [Fact]
+        public void SkillInfo_ReferenceAdded_CnicRequired()
+        {
+            string name = "Ref " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            try
+            {
+                Site site = Open("Ess/SkillInfo.aspx?M=7&S=0");
+                string F = Regex.Match(site.Html, "name=\"([^\"]*RadGridEmpRef\\$ctl\\d+\\$)txtAddRefName\"").Groups[1].Value;
+                string[] reference = { F + "txtAddRefName", name, F + "txtAddRefComp", "Acme", F + "txtAddRefDesig", "Manager", F + "txtAddRefAddr", "1 Mall Road",
+                    F + "txtAddRefCell", "0300-2", F + "chkAddEmpRefInternal", "on", F + "txtAddRefCnic", "" };
+                site.PostBack(F + "lnkAddRef", reference);
+                Assert.Equal("Please CNIC Number", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                reference[reference.Length - 1] = "35202-1234567-1";
+                site.PostBack(F + "lnkAddRef", reference);
+                Assert.Equal("Record Saved Successfully", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Equal("Acme:Manager:1 Mall Road:1:35202-1234567-1", Scalar("SELECT CONCAT(REF_COMAPNY, ':', REF_DESIGNATION, ':', REF_ADDRESS, ':', REF_INTERNAL_TAG, ':', REF_CNIC) FROM SETUP_EMP_REFERENCES WHERE EMP_ID = 'UXT1' AND REF_NAME = '" + name + "'"));
+                Assert.Contains(">" + name + "</span>", site.Html);
+            }
+            finally { Site.Exec("DELETE FROM SETUP_EMP_REFERENCES WHERE EMP_ID = 'UXT1' AND REF_NAME = '" + name + "'"); }
+        }
+
+        /// <summary>The ESS profile screens attach a document to the signed-in employee (Personnel category).</summary>
+        [Theory]
+        [InlineData("Ess/SkillInfo.aspx?M=7&S=0")]
+        [InlineData("Ess/HealthHistory.aspx?M=7&S=0")]
+        [InlineData("Ess/ExperienceInfo1.aspx?M=7&S=0")]
+        public void ProfileScreen_AttachesADocument(string path)
+        {
+            string description = "UXDOC" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            try
+            {
+                Site site = Open(path);
+                site.PostFile(P + "btnUpload", P + "fuDoc", "note.txt", "a note", P + "txtDescription", description, P + "rbEmployee", "rbEmployee");
+                Assert.Equal("Document Attached Successfully", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM DOCUMENT_TEMP WHERE EMP_ID = 'UXT1' AND DOC_DESC = '" + description + "' AND DOC_CATERGORY = 'Personnel' AND DOC_GRID_CATEGORY = '0'")));
+            }
+            finally { Site.Exec("DELETE FROM DOCUMENT_TEMP WHERE DOC_DESC = '" + description + "'"); }
+        }
+    }
+}

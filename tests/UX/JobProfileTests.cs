@@ -1,0 +1,113 @@
+using System;
+using Xunit;
+using static TORSADEX.HR.HRIS.UX.Tests.Site;
+using static TORSADEX.HR.HRIS.UX.Tests.Fixtures;
+
+namespace TORSADEX.HR.HRIS.UX.Tests
+{
+    /// <summary>The job profile screens (jp/): job positions and budgets by department, the jobs listing, the hierarchy report and the organisation chart.</summary>
+    public class JobProfileTests
+    {
+        /// <summary>A job position saved with its department, location, section, job title, grade and designation; without a department it is refused.</summary>
+        [Theory]
+        [InlineData(true, "Record Saved Successfully", 1)]
+        [InlineData(false, "Please Select Department", 0)]
+        public void JobPositionSaved(bool withDepartment, string message, int rows)
+        {
+            JobSetups();
+            string token, code = "J" + Guid.NewGuid().ToString("N").Substring(0, 7);
+            Site site = SignedIn(out token);
+            Opened(site, "jp/NewJD.aspx?M=0&S=1&id=0", token);
+            site.PostBack(P + "SaveChanges", P + "txtJobCode", code, P + "txtJobDesc", "UX24 Clerk",
+                P + "ddlDepartments", withDepartment ? "UX24D" : "0", P + "ddlLocation", "UX24L", P + "ddlSection", "UX24S",
+                P + "ddlJobTitle", "UX24T", P + "ddlEmployeeGrade", "UX24G", P + "ddlDesignation", "UX24N");
+            Assert.Equal(message, site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+            Assert.Equal((long)rows, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM JPFL_JD WHERE JD_CODE = '" + code + "' AND DPT_ID = 'UX24D' AND DSG_ID = 'UX24N'")));
+        }
+
+        /// <summary>The positions budgeted for a job position (or a designation) checked in the list are stored; with none checked the save is refused.</summary>
+        [Theory]
+        [InlineData("jp/BudgetedPositions.aspx", "UX24 Budget Clerk", "SELECT JD_POSITIONS FROM SETUP_BudgetedPositions WHERE JD_ID = 'UX24JB' ORDER BY S_NO DESC LIMIT 1", true, "Records Updated Successfully")]
+        [InlineData("jp/BudgetedPositions.aspx", "UX24 Budget Clerk", "SELECT JD_POSITIONS FROM SETUP_BudgetedPositions WHERE JD_ID = 'UX24JB' ORDER BY S_NO DESC LIMIT 1", false, "Please Select at Least One Record to Save")]
+        [InlineData("jp/BudgetedPositionsDesignation.aspx", "UX24 Designation", "SELECT BPD_POSITIONS FROM Setup_BudgetedPositionsDesignation WHERE BPD_ID = 'UX24N'", true, "Records Updated Successfully")]
+        [InlineData("jp/BudgetedPositionsDesignation.aspx", "UX24 Designation", "SELECT BPD_POSITIONS FROM Setup_BudgetedPositionsDesignation WHERE BPD_ID = 'UX24N'", false, "Please Select at Least One Record to Save")]
+        public void BudgetedPositionsSaved(string path, string title, string storedSql, bool check, string message)
+        {
+            JobSetups();
+            Site.Exec("INSERT IGNORE INTO JPFL_JD (JD_ID, JD_CODE, JD_TITLE, DPT_ID, LOC_ID, SEC_ID, JBT_ID, EMPG_ID, JD_STATUS) VALUES ('UX24JB', 'UX24JB', 'UX24 Budget Clerk', 'UX24D', 'UX24L', 'UX24S', 'UX24T', 'UX24G', 1)");
+            Site.Exec("INSERT IGNORE INTO Setup_BudgetedPositionsDesignation (S_NO, BPD_ID, BPD_TITLE, BPD_STATUS, BPD_POSITIONS) VALUES (24001, 'UX24N', 'UX24 Designation', 1, 0)");
+            int positions = new Random().Next(10, 99);
+            string token;
+            Site site = SignedIn(out token);
+            string html = Opened(site, path + "?M=0&S=0", token);
+            var row = System.Text.RegularExpressions.Regex.Match(html, "name=\"([^\"]*chkH)\" /></td><td>" + title + "</td>.*?name=\"([^\"]*txtRemarksEdit)\"", System.Text.RegularExpressions.RegexOptions.Singleline);
+            site.PostBack(P + "Button2", check ? row.Groups[1].Value : "unchecked", "on", row.Groups[2].Value, positions.ToString());
+            Assert.Equal(message, site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+            object stored = Scalar(storedSql);
+            Assert.Equal(check, stored != null && Convert.ToInt32(stored) == positions);
+        }
+
+        /// <summary>The job positions of the department searched are listed, each with its edit link to the job position screen.</summary>
+        [Fact]
+        public void JobPositionsListedByDepartment()
+        {
+            JobSetups();
+            Site.Exec("INSERT IGNORE INTO JPFL_JD (JD_ID, JD_CODE, JD_TITLE, DPT_ID, LOC_ID, SEC_ID, JBT_ID, EMPG_ID, JD_STATUS) VALUES ('UX24JB', 'UX24JB', 'UX24 Budget Clerk', 'UX24D', 'UX24L', 'UX24S', 'UX24T', 'UX24G', 1)");
+            string token;
+            Site site = SignedIn(out token);
+            Opened(site, "jp/JDListing.aspx?ClickTag=0&M=0&S=1", token);
+            string html = site.PostBack(P + "btnSearch", P + "ddlDepartments", "UX24D");
+            Assert.Contains("UX24 Budget Clerk", html);
+            Assert.Contains("NewJD.aspx?id=UX24JB&amp;M=0&amp;S=1", html);
+        }
+
+        /// <summary>The job description hierarchy screen offers the active job positions, and its view opens the hierarchy report of the one chosen.</summary>
+        [Fact]
+        public void JobHierarchyReportOfThePositionChosen()
+        {
+            JobSetups();
+            Site.Exec("INSERT IGNORE INTO JPFL_JD (JD_ID, JD_CODE, JD_TITLE, DPT_ID, LOC_ID, SEC_ID, JBT_ID, EMPG_ID, JD_STATUS) VALUES ('UX24JB', 'UX24JB', 'UX24 Budget Clerk', 'UX24D', 'UX24L', 'UX24S', 'UX24T', 'UX24G', 1)");
+            string token;
+            Site site = SignedIn(out token);
+            string html = Opened(site, "jp/JdListingDetail.aspx?M=0&S=1", token);
+            Assert.Contains("<option value=\"UX24JB\">", html);
+            Assert.Contains("ViewReport.aspx?ReportName=rptJdHierarchy&amp;jdid=", html);
+            html = Opened(site, "Home/ViewReport.aspx?ReportName=rptJdHierarchy&jdid=UX24JB", token);
+            Assert.Contains("<td>UX24JB</td><td>UX24 Budget Clerk</td>", html);
+        }
+
+        /// <summary>The jobs of approved hiring requests are listed; a job's apply link opens its application form, its preview the job.</summary>
+        [Fact]
+        public void JobsListedWithTheirApplicationForm()
+        {
+            JobSetups();
+            Site.Exec("INSERT IGNORE INTO SETUP_FUNCTIONALAREA (FNA_ID, FNA_CODE, FNA_TITLE) VALUES ('UX24F', 'UX24F', 'UX24 Area')");
+            Site.Exec("INSERT IGNORE INTO SETUP_EMPLOYEETYPE (EMT_ID, EMT_CODE, EMT_TITLE, EMT_ALLOWPROBATION) VALUES ('UX24E', 'UX24E', 'UX24 Permanent', 0)");
+            Site.Exec("INSERT IGNORE INTO JPFL_JD (JD_ID, JD_CODE, JD_TITLE, DPT_ID, LOC_ID, SEC_ID, JBT_ID, EMPG_ID, FNA_ID, JD_STATUS) VALUES ('UX24JL', 'UX24JL', 'UX24 Listed Analyst', 'UX24D', 'UX24L', 'UX24S', 'UX24T', 'UX24G', 'UX24F', 1)");
+            Site.Exec("INSERT IGNORE INTO RECT_REQUEST1 (REQ_ID, JD_ID, DPT_ID, EMT_ID, REQ_STATUS) VALUES (24001, 'UX24JL', 'UX24D', 'UX24E', 7)");
+            Site.Exec("INSERT INTO RECT_REQUEST2 (REQ_ID, REQ_SEQUENCE, REQ_ACTION) SELECT 24001, 1, 7 FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM RECT_REQUEST2 WHERE REQ_ID = 24001)");
+            string token;
+            Site site = SignedIn(out token);
+            string html = Opened(site, "jp/JobsListing.aspx?M=0&S=1", token);
+            string first = System.Text.RegularExpressions.Regex.Match(html, "<span class=\"job\">([^<(]*) \\(").Groups[1].Value;
+            Assert.NotEmpty(first);
+            site.PostBack(System.Text.RegularExpressions.Regex.Match(html, "__doPostBack\\(&#39;([^&]*lnkApply)&#39;").Groups[1].Value);
+            Assert.Equal("Apply For " + first, site.Text("ctl00_ContentPlaceHolder1_lblHeading"));
+            Opened(site, "jp/JobsListing.aspx?p=dvJobPreview&JDID=UX24JL&M=0&S=1", token);
+            Assert.Equal("Job Preview : UX24 Listed Analyst", site.Text("ctl00_ContentPlaceHolder1_lblHeading"));
+        }
+
+        /// <summary>The organisation chart offers the departments, grades and job titles its chart is drawn for.</summary>
+        [Fact]
+        public void OrgChartOffersItsChoices()
+        {
+            JobSetups();
+            string token;
+            Site site = SignedIn(out token);
+            string html = Opened(site, "jp/OrgChart.aspx?M=0&S=2&Report=JD", token);
+            Assert.Contains("(UX24D) UX24 Department", html);
+            Assert.Contains("(UX24G) UX24 Grade", html);
+            Assert.Contains("(UX24T) UX24 Job Title", html);
+        }
+    }
+}

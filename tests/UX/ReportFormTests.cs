@@ -1,0 +1,197 @@
+using System;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
+using static TORSADEX.HR.HRIS.UX.Tests.Site;
+
+namespace TORSADEX.HR.HRIS.UX.Tests
+{
+    /// <summary>The report forms: the criteria chosen open their report in the viewer, a form without its choice is refused.</summary>
+    public class ReportFormTests
+    {
+        /// <summary>The candidate listing report form opens the report with the criteria entered.</summary>
+        [Fact]
+        public void CandidateListingReportOpenedWithTheCriteria()
+        {
+            string token;
+            Site site = SignedIn(out token);
+            Opened(site, "rec/CandidateParameterForm.aspx?M=1&S=5", token);
+            site.PostBack(P + "btnView", P + "txtRequestNo", "12");
+            Assert.Contains("window.open('../Home/ViewReport.aspx?ReportName=rptcandidatelisting&deptID=&cityID=&jdID=&expectedDate=&requestStatus=&requestNO=12')", site.Html);
+        }
+
+        /// <summary>The self-service criteria form opens the personal information report for the employees chosen (none: all its list gives).</summary>
+        [Fact]
+        public void CriteriaFormOpensThePersonalInfoReport()
+        {
+            string token;
+            Site site = SignedIn(out token);
+            Opened(site, "Ess/CerateriaForm.aspx?M=7&S=5", token);
+            site.PostBack(P + "btnSearch");
+            Assert.Contains("window.open('../home/ViewReport.aspx?ReportName=rptpersonalinfo&sys='", site.Html);
+        }
+
+        [Theory]
+        [InlineData("on", "", "ViewReport.aspx?ReportName=newHRMSAuditLog&frmdate=12/01/2026&todate=12/13/2026")]
+        [InlineData(null, "Employee Selection is Required !!", null)]
+        public void AuditLogReportOpensForAllEmployeesOrASelectedOne(string all, string message, string report)
+        {
+            string token;
+            Site site = SignedIn(out token);
+            Opened(site, "Pers/HRMS_AUDIT.aspx?M=5&S=4", token);
+            site.PostBack("", P + "btnView1", "btnView1", P + "chk_All", all,
+                P + "rdp_Date$dateInput", "2026-12-01", P + "toDate$dateInput", "2026-12-13");
+            Assert.Equal(message, site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+            if (report != null) Assert.Contains(report, site.Html);
+        }
+
+        // The ESS report forms: Search opens the report of the employees chosen.
+        [Theory]
+        [InlineData("BenefitsInfo", "rptbenefitsinfo")]
+        [InlineData("DrivingInfo", "rptdrivingliscinfo")]
+        [InlineData("EmploymentInfo", "rptemployementinfo")]
+        [InlineData("FamilyInfo", "rptfamilyinfo")]
+        [InlineData("PassportInfo", "rptpassportinfo")]
+        [InlineData("PlacementInfo", "rptplacementinfo")]
+        [InlineData("PrimaryContact", "rptprimarycontact")]
+        [InlineData("Qualification", "rptqualificationinfo")]
+        [InlineData("SecondaryContact", "rptsecondarycontact")]
+        public void EssReportForm_SearchOpensItsReport(string form, string report)
+        {
+            string token;
+            Site site = SignedIn(out token);
+            site.Get("Ess/ParameterForm_" + form + ".aspx?M=7&S=5", token);
+            Assert.DoesNotContain("ReportName=" + report, site.Html);
+            site.PostBack(P + "btnSearch");
+            Assert.Contains("ViewReport.aspx?ReportName=" + report, site.Html);
+        }
+
+        // The other report forms: View opens the report with the criteria chosen.
+        [Theory]
+        [InlineData("tnd/ParameterForm_TrainingPlan.aspx?M=3&S=5", "btnView", "rptTrainingPlan")]
+        [InlineData("ParameterForm_EmpDynamic.aspx?M=5&S=4", "btnViewReport", "rptEmpDynamic")]
+        [InlineData("tnd/ParameterForm_DptWiseTrainingProgram.aspx?M=3&S=5", "btnView", "rptDptTrainingWise")]
+        [InlineData("rec/ParameterForm_RequestTracking.aspx?M=1&S=5", "btnView", "rptjobrequeststatus")]
+        [InlineData("Ess/ParameterForm_ManualAttendance.aspx?M=7&S=5", "btnViewReport", "rptEmployeeManualAttendance")]
+        [InlineData("Disciplinary/ParameterForm_Disciplinary.aspx?M=10&S=0", "ViewDisciplinary", "AdminReport&DisciplinaryType=2")]
+        public void ReportForm_ViewOpensItsReport(string path, string button, string report)
+        {
+            string token;
+            Site site = SignedIn(out token);
+            site.Get(path, token);
+            site.PostBack(P + button, P + "rc_DisciplinaryType", "2");
+            Assert.Contains("ViewReport.aspx?ReportName=" + report, site.Html);
+        }
+
+        // What a form needs first: a pay-period report its year (then month), a nomination report its course,
+        // a candidate a CV, a recommendation its employees.
+        [Theory]
+        [InlineData("Ess/ParameterForm_LoanInfo.aspx?M=7&S=5", "btnView", "lblErrorMsg", "Please select Year")]
+        [InlineData("Ess/ParameterForm_ProvidentFund.aspx?M=7&S=5", "btnView", "lblErrorMsg", "Please select Year")]
+        [InlineData("Ess/ParameterForm_PaySlip.aspx?M=7&S=5", "btnView", "lblErrorMsg", "Please select Year")]
+        [InlineData("tnd/ParameterForm_TrainingNomination.aspx?M=3&S=5", "btnView", "lblMessage", "Please Select Any Course")]
+        [InlineData("rec/NewCandidate.aspx?M=1&S=2", "SaveChanges", "lblMessage", "No CV provided")]
+        [InlineData("tnd/Recommendation.aspx?M=3&S=2&id=0", "btnSave", "lblMessage", "Please Select Employee.")]
+        public void Form_WithoutWhatItNeeds_IsRefused(string path, string button, string label, string message)
+        {
+            string token;
+            Site site = SignedIn(out token);
+            site.Get(path, token);
+            site.PostBack(P + button);
+            Assert.Equal(message, site.Text("ctl00_ContentPlaceHolder1_" + label));
+            Assert.DoesNotContain("ViewReport.aspx?ReportName=", site.Html);
+        }
+
+        // The recruitment report forms (report area master): View without a candidate / request is refused.
+        [Theory]
+        [InlineData("rec/ParameterForm_CandidateComparison.aspx?M=1&S=5", "Please select any candidate")]
+        [InlineData("rec/ParameterForm_HiringRequest.aspx?M=1&S=5", "Please select any request ID")]
+        public void RecruitmentReportForm_WithoutItsChoice_IsRefused(string path, string message)
+        {
+            string token;
+            Site site = SignedIn(out token);
+            site.Get(path, token);
+            site.PostBack("ctl00$ContentPlaceHolder_Reports$btnView");
+            Assert.Equal(message, site.Text("ctl00_ContentPlaceHolder_Reports_lblErrorMsg"));
+        }
+
+        // The employee report forms: an employee found by code, and its preview opens the report of that employee.
+        [Theory]
+        [InlineData("EmployeeData", "rptempdatareport")]
+        [InlineData("EmployeeIdentification", "rptempdataIdenreport")]
+        public void EmployeeReportForm_FindsAndPreviewsTheEmployee(string form, string report)
+        {
+            string k = "U19V" + DateTime.Now.Ticks % 100000000;
+            string token;
+            Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('" + k + "', '" + k + "', 'Pre', 'View', '1')");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD) VALUES ('" + k + "', 12)");
+            try
+            {
+                Site site = SignedIn(out token);
+                site.Get("Pers/ParameterForm_" + form + ".aspx?M=5&S=4", token);
+                site.PostBack(P + "SearchEmployee", P + "txt_EMPCode", k);
+                string preview = Regex.Match(site.Html, "name=\"([^\"]+\\$Button1)\"").Groups[1].Value;
+                Assert.Contains(">" + k + "<", site.Html);
+                site.PostBack("", preview, "Preview", P + "txt_EMPCode", k);
+                Assert.Contains("ViewReport.aspx?ReportName=" + report + "&empid=" + k, site.Html);
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = '" + k + "'");
+                Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + k + "'");
+            }
+        }
+
+        /// <summary>The report screens open their report in the report viewer, which shows it.</summary>
+        [Theory]
+        [InlineData("Pers/SynchingStatus.aspx?M=6&S=4", "btnView1", "SynchReport")]
+        [InlineData("Ess/ReportSelectionCriteria.aspx?M=7&S=5&ReportName=LeaveTemplateReport", "btn_preview", "LeaveTemplateReport")]
+        [InlineData("Pers/ReportSelectionCriteria.aspx?M=5&S=4&ReportName=DeploymentStatus", "btn_preview", "DeploymentStatus")]
+        [InlineData("Pers/EmpTraining.aspx?M=5&S=4&ReportName=EmpTraining", "btn_preview", "EmpTraining")]
+        [InlineData("Pers/DepartmentList.aspx?M=5&S=4", "rdbtnSubmitt", "")]
+        [InlineData("Ess/LeaveApplicationDetail.aspx?M=7&S=5", "btnView", "LeaveApplicationDetail", "rdp_Date$dateInput", "2026-01-01", "toDate$dateInput", "2026-12-31")]
+        [InlineData("Pers/Empdetail.aspx?M=6&S=4", "btnView1", "rptEmpDetail")]
+        [InlineData("Ess/TemplateStatus.aspx?M=7&S=5", "btnView", "TemplateStatus", "rdp_Date$dateInput", "2026-01-01", "toDate$dateInput", "2026-12-31")]
+        public void ReportOpened(string path, string button, string report, params string[] fields)
+        {
+            // a grade, department and designation to choose "ALL" of
+            Site.Exec("INSERT IGNORE INTO SETUP_EMPLOYEEGRADE (EMPG_ID, EMPG_CODE, EMPG_TITLE, CPY_ID) VALUES ('UX23', 'UX23', 'Grade', 1)");
+            Site.Exec("INSERT IGNORE INTO SETUP_DEPARTMENT (DPT_ID, DPT_CODE, DPT_TITLE, CPY_ID) VALUES ('UX23', 'UX23', 'Department', 1)");
+            Site.Exec("INSERT IGNORE INTO SETUP_DESIGNATION (DSG_ID, DSG_CODE, DSG_TITLE, CPY_ID) VALUES ('UX23', 'UX23', 'Designation', 1)");
+            Site site = Site.SignedIn();
+            Opened(site, path);
+            string html = site.PostBack(P + button, Array.ConvertAll(fields, f => f.Contains("$") ? P + f : f));
+            string url = System.Text.RegularExpressions.Regex.Match(html, @"window.open\('\.\./([Hh]ome/ViewReport\.aspx\?ReportName=" + report + "[^']*)'").Groups[1].Value;
+            try
+            {
+                Assert.True(url != "", html);
+                Opened(site, url);
+            }
+            finally
+            {
+                foreach (string t in new[] { "SETUP_EMPLOYEEGRADE WHERE EMPG_ID", "SETUP_DEPARTMENT WHERE DPT_ID", "SETUP_DESIGNATION WHERE DSG_ID" })
+                    Site.Exec("DELETE FROM " + t + " = 'UX23'");
+            }
+        }
+
+        /// <summary>Screens that act on a chosen item refuse to act while nothing is chosen.</summary>
+        [Theory]
+        [InlineData("Pers/AssignJD.aspx?M=5&S=1", "Btn_ApplyJD", "Please Select Job Position")]
+        [InlineData("Pers/CriteriaScreen.aspx?M=5&S=4", "Btn_ApplyJD", "Please Select Job Position")]
+        [InlineData("Pers/OffDays.aspx?M=5&S=0", "SaveChanges", "Please Select Period")]
+        [InlineData("Pers/StaffLoanSetup.aspx?M=5&S=0", "SaveChanges", "Please Select Loan Type")]
+        [InlineData("Ess/Empstatusfrm.aspx?M=7&S=0", "btn_Save", "Please Select Employee")]
+        [InlineData("Ess/Prorecfrm.aspx?M=7&S=0", "btn_Save", "Please Select Employee")]
+        [InlineData("Ess/pro_emp_progressrpt.aspx?M=7&S=0", "btn_Save", "Please Select Employee")]
+        [InlineData("Ess/WebForm1.aspx?M=7&S=0", "btn_Save", "Kindly Enter Amount of Loan")]
+        [InlineData("Ess/PFWithDrawFrm.aspx?M=7&S=0", "btn_Save", "Kindly Enter Withdrawal Amount")]
+        [InlineData("Ess/Vehicle_Info_Frm.aspx?M=7&S=0", "btn_Save", "Kindly Enter Vehicle No")]
+        public void NothingChosenRefused(string path, string button, string message)
+        {
+            Site site = Site.SignedIn();
+            Opened(site, path);
+            site.PostBack(P + button);
+            Assert.Equal(message, site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+        }
+    }
+}

@@ -1,0 +1,101 @@
+using System;
+using System.Linq;
+using Xunit;
+using static TORSADEX.HR.HRIS.UX.Tests.Site;
+
+namespace TORSADEX.HR.HRIS.UX.Tests
+{
+    /// <summary>The self-service desk: the dashboard, the phone directory, the mail boxes and pending mails, the announcements.</summary>
+    public class SelfServiceHomeTests
+    {
+        /// <summary>An announcement's image is stored under the announcement's id, where the site serves it, and the pop-up closes.</summary>
+        [Fact]
+        public void AnnouncementImageStoredAndServed()
+        {
+            string content = "image " + DateTime.Now.ToString("HHmmssff");
+            string token;
+            Site site = SignedIn(out token);
+            Opened(site, "Ess/AnnouncementUploadImages.aspx?AncId=91501", token);
+            site.PostFile("btnUpload", "fuDoc", "poster.png", content);
+            Assert.Contains("Windowclose();", site.Html);
+            Assert.Equal(content, site.Get("Docs/AnncImages/91501_1.png"));
+        }
+
+        // The ESS dashboard lists the employees whose birthday is today.
+        [Fact]
+        public void EssDashBoard_ListsTodaysBirthdays()
+        {
+            string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID, EMP_DOB) VALUES ('" + id + "', '" + id + "', 'Born', '" + id + "', '1', DATE_SUB(CURDATE(), INTERVAL 30 YEAR))");
+            try
+            {
+                Site site = Open("Ess/EssDashBoard.aspx?M=7&S=0");
+                Assert.Contains(">Born " + id + "</span>", site.Html);
+                Assert.Equal("", site.Text("ctl00_ContentPlaceHolder1_lblNoBirthDay"));
+            }
+            finally { Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + id + "'"); }
+        }
+
+        // The phone directory: a private contact with a short phone number is refused, with a full one saved for the
+        // user; the directory listing finds it by the start of its name.
+        [Fact]
+        public void PhoneDirectory_AddsPrivateContact_BadPhoneRefused_ListingFindsIt()
+        {
+            string name = NewKey();
+            try
+            {
+                Site site = Open("Ess/ExternalPhoneDirectory.aspx?M=7&S=1");
+                site.ClickTab("Add New");
+                string[] fields = { P + "ETD_CONTACTNAME", name, P + "ETD_COMPANYNAME", "Acme", P + "rdbPrivate", "rdbPrivate", P + "ETD_PHONE1", "123" };
+                site.PostBack(P + "SaveChanges", fields);
+                Assert.Equal("Please Enter Valid Phone Number", Message(site));
+                fields[7] = "+923001234567";
+                site.PostBack(P + "SaveChanges", fields);
+                Assert.Contains("saved", Message(site));
+                Assert.Equal("uxtester", Scalar("SELECT ETD_USERID FROM ESS_TD_CONTACTINFO WHERE ETD_CONTACTNAME = '" + name + "' AND ETD_CONTACTTYPE = 1 AND ETD_PHONE1 = '+923001234567'"));
+                site = Open("Ess/ExternalPDListing.aspx?M=7&S=1");
+                site.PostBack(P + "btnSearch", P + "txtContactName", name.Substring(0, 6).ToLower());
+                Assert.Contains("<td>" + name + "</td><td>Acme</td><td>+923001234567</td>", site.Html);
+            }
+            finally { Site.Exec("DELETE FROM ESS_TD_CONTACTINFO WHERE ETD_CONTACTNAME = '" + name + "'"); }
+        }
+
+        [Fact]
+        public void PhoneDirectoryFindsAnEmployeeByCode()
+        {
+            Site.Exec("INSERT IGNORE INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID, EMP_PHONE, EMP_EXT) VALUES ('UXPD18', 'UXPD18', 'Phone', 'Owner', '1', '555-0118', '118')");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD) SELECT 'UXPD18', 1 FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = 'UXPD18')");
+            string token;
+            Site site = SignedIn(out token);
+            Opened(site, "Ess/InternalPhoneDirectory.aspx?M=7&S=1", token);
+            site.PostBack(P + "btnSearch", P + "txtEmpCode", "UXPD18");
+            Assert.Contains("555-0118", site.Html);
+        }
+
+        /// <summary>Pending emails: searching by status lists the queued mails of that status only.</summary>
+        [Fact]
+        public void PendingEmailsSearchedByStatus()
+        {
+            string id = "UX23" + DateTime.Now.ToString("HHmmssff");
+            Site.Exec("INSERT INTO ADMIN_MAILQUEUE (MQ_ID, MQ_STATUS, MQ_FROM, MQ_RECIPIENT, MQ_SUBJECT) VALUES ('" + id + "P', 'Pending', 'hr@example.com', 'a@example.com', 'Subject " + id + "P'), ('" + id + "S', 'Sent', 'hr@example.com', 'a@example.com', 'Subject " + id + "S')");
+            Site site = Site.SignedIn();
+            Opened(site, "Ess/Pending_Emails.aspx?M=7&S=0");
+            string html = site.PostBack(P + "SearchEmail", P + "rcb_status", "1");
+            Site.Exec("DELETE FROM ADMIN_MAILQUEUE WHERE MQ_ID LIKE '" + id + "%'");
+            Assert.Contains("Subject " + id + "P", html);
+            Assert.DoesNotContain("Subject " + id + "S", html);
+        }
+
+        /// <summary>Add email: each click on create adds one more address box, kept across post-backs.</summary>
+        [Fact]
+        public void EmailBoxesAdded()
+        {
+            Site site = Site.SignedIn();
+            Opened(site, "Ess/AddEmail.aspx");
+            site.PostBack("btnCreate");
+            string html = site.PostBack("btnCreate", "txtData0", "a@example.com");
+            Assert.Contains("name=\"txtData1\"", html);
+            Assert.Contains("value=\"a@example.com\"", html);
+        }
+    }
+}
