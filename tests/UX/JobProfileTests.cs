@@ -36,7 +36,9 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             JobSetups();
             Site.Exec("INSERT IGNORE INTO JPFL_JD (JD_ID, JD_CODE, JD_TITLE, DPT_ID, LOC_ID, SEC_ID, JBT_ID, EMPG_ID, JD_STATUS) VALUES ('UX24JB', 'UX24JB', 'UX24 Budget Clerk', 'UX24D', 'UX24L', 'UX24S', 'UX24T', 'UX24G', 1)");
             Site.Exec("INSERT IGNORE INTO Setup_BudgetedPositionsDesignation (S_NO, BPD_ID, BPD_TITLE, BPD_STATUS, BPD_POSITIONS) VALUES (24001, 'UX24N', 'UX24 Designation', 1, 0)");
+            object before = Scalar(storedSql);
             int positions = new Random().Next(10, 99);
+            if (before != null && Convert.ToInt32(before) == positions) positions++;
             string token;
             Site site = SignedIn(out token);
             string html = Opened(site, path + "?M=0&S=0", token);

@@ -260,20 +260,20 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Site.Exec("DELETE FROM SETUP_DOC_CATEGORY WHERE DCT_ID = '" + id + "'");
         }
 
-        /// <summary>An attribute chosen in the entity tree becomes a criteria column of the template (listed as entity.attribute), and is deleted from the list.</summary>
+        /// <summary>An attribute clicked in the entity tree (Code, whose id is its entity's) becomes a criteria column of the template (listed as entity.attribute), and is deleted from the list.</summary>
         [Fact]
         public void TemplateCriteriaColumnAddedAndDeleted()
         {
             Site.Exec("INSERT IGNORE INTO RPT_TEMPLATE (Tmplt_Id, Tmplt_Code, Tmplt_Title, RptGrp_Id, Entity_Id, Module_Id, Tmplt_Active, Tmplt_Document) VALUES (24013, 'UX24AT', 'UX24 criteria letter', 24001, 1, 1, 1, '<p>x</p>')");
             Site.Exec("DELETE FROM RPT_TMPLTSELECTIONCRITERIA WHERE TMPLT_ID = 24013");
-            const string stored = "SELECT COUNT(*) FROM RPT_TMPLTSELECTIONCRITERIA WHERE TMPLT_ID = 24013 AND ENTITY_ID = 1 AND TPTSNCR_AATID = 2";
+            const string stored = "SELECT COUNT(*) FROM RPT_TMPLTSELECTIONCRITERIA WHERE TMPLT_ID = 24013 AND ENTITY_ID = 1 AND TPTSNCR_AATID = 1";
             string token;
             Site site = SignedIn(out token);
             Opened(site, "csp/Attributes.aspx?id=24013", token);
-            site.PostBack("trEntities", "__EVENTARGUMENT", "2");
+            site.PostBack("trEntities", "__EVENTARGUMENT", System.Text.RegularExpressions.Regex.Match(site.Html, "__doPostBack\\(&#39;trEntities&#39;,&#39;([^&]*)&#39;\\)\">Code<").Groups[1].Value);
             string html = site.PostBack("", "btnInsertAttribute", "x");
             Assert.Equal("Record Saved Successfully", site.Text("lblMessage"));
-            Assert.Contains("<td>Employee.First Name</td>", html);
+            Assert.Contains("<td>Employee.Code</td>", html);
             Assert.Equal(1L, Convert.ToInt64(Scalar(stored)));
             site.PostBack(System.Text.RegularExpressions.Regex.Match(html, "__doPostBack\\(&#39;([^&]*)&#39;,&#39;&#39;\\)\">Delete").Groups[1].Value);
             Assert.Equal("Record Deleted Successfully", site.Text("lblMessage"));
