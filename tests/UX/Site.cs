@@ -187,6 +187,18 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             return form;
         }
 
+        /// <summary>Runs the page's script callback (a field's processText calling callserver) with the argument, as the browser
+        /// does: the form posted with __CALLBACKID and __CALLBACKPARAM; the page stays as it was. Returns the callback's answer.</summary>
+        public string Callback(string argument)
+        {
+            string html = Html;
+            Uri url = Url;
+            string answer = PostBack("", "__CALLBACKID", "__Page", "__CALLBACKPARAM", argument);
+            Html = html;
+            Url = url;
+            return answer;
+        }
+
         static Dictionary<string, string> Attributes(string text)
         {
             Dictionary<string, string> a = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);

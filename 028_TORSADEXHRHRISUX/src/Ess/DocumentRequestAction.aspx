@@ -39,7 +39,7 @@
 <asp:Label ID="Label2" runat="server" />
 <asp:UpdatePanel ID="UpdatePanel" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:DropDownList ID="ddlAction" runat="server" />
-<asp:Button ID="btnSubmitRequest" runat="server" Text="btnSubmitRequest" OnClick="btnSubmitRequest_Click" />
+<asp:Button ID="btnSubmitRequest" runat="server" Text="Submit" OnClick="btnSubmitRequest_Click" />
 <asp:Label ID="Label3" runat="server" />
 <asp:Label ID="Label4" runat="server" />
 <asp:TextBox ID="txtComment" runat="server" />

@@ -1,6 +1,18 @@
 <%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.ImplementTemplate" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
 <asp:Label ID="lblHeading" runat="server" />
+<script type="text/javascript">
+// The field scripts the request form's builders name: processText hands a field's value to the page's callback
+// (callserver, "index`value"), which keeps it for the save; isNumberKey lets only digits be typed.
+function processText(id, n) {
+    var c = document.getElementById(id), v = c.value, a = [], i;
+    if (v === undefined) { var k = c.querySelectorAll('input:checked'); for (i = 0; i < k.length; i++) a.push(k[i].value); v = a.join(','); }
+    else if (c.multiple) { for (i = 0; i < c.options.length; i++) if (c.options[i].selected) a.push(c.options[i].value); v = a.join(','); }
+    callserver(n + '`' + v, id);
+}
+function ReceiveServerData(result, context) { }
+function isNumberKey(e) { var k = e.which || e.keyCode; return k < 32 || (k >= 48 && k <= 57); }
+</script>
 <asp:UpdatePanel ID="UpdatePanel4" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:Image ID="imgerror" runat="server" />
 <asp:Image ID="imgsuccess" runat="server" />
@@ -20,13 +32,13 @@
 <asp:Label ID="lblExpenseDetailShowTag" runat="server" />
 <asp:Label ID="lblTmpEviTag" runat="server" />
 <img id="imgedit" runat="server" />
-<asp:LinkButton ID="SaveChanges" runat="server" Text="SaveChanges" OnClick="SaveChanges_Click" />
+<asp:LinkButton ID="SaveChanges" runat="server" Text="Submit" OnClick="SaveChanges_Click" />
 <img id="aEvi1" runat="server" />
-<asp:LinkButton ID="aEvi" runat="server" Text="aEvi" />
+<asp:LinkButton ID="aEvi" runat="server" Text="Attach evidence" />
 <li id="liGenAtt" runat="server"></li>
-<asp:LinkButton ID="btnGenerateAtten" runat="server" OnClick="Generate_Click" Text="btnGenerateAtten" />
+<asp:LinkButton ID="btnGenerateAtten" runat="server" OnClick="Generate_Click" Text="Generate attendance" />
 <li id="liPrint" runat="server"></li>
-<asp:LinkButton ID="print" runat="server" Text="print" />
+<asp:LinkButton ID="print" runat="server" Text="Print" />
 <img id="Img1" runat="server" />
 <asp:LinkButton ID="LinkButton1" runat="server" Text="LinkButton1" />
 <table id="tblImage" runat="server"><tr><td></td></tr></table>
@@ -62,7 +74,7 @@
 <asp:Image ID="imgsuccess2" runat="server" />
 <asp:Label ID="lblMessage2" runat="server" />
 <asp:UpdatePanel ID="UpdatePanel3" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:LinkButton ID="btnSubmitActor" runat="server" Text="btnSubmitActor" OnClick="btnSubmitActor_Click" />
+<asp:LinkButton ID="btnSubmitActor" runat="server" Text="Submit" OnClick="btnSubmitActor_Click" />
 <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:ListBox ID="lstActorModifiy" runat="server" />
 <ajaxToolkit:ListSearchExtender ID="lseActorM" runat="server" TargetControlID="lstActorModifiy" />

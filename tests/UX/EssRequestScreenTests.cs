@@ -1,0 +1,75 @@
+using System;
+using System.Net;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace TORSADEX.HR.HRIS.UX.Tests
+{
+    // Self-service requests (issue 32) walked as users: a request template HR makes on the WF screens, requested by an
+    // employee hired on the program's screens from his workspace, and acted on by its approver from his workspace's inbox.
+    public class EssRequestScreenTests
+    {
+        const string P = "ctl00$ContentPlaceHolder1$";
+
+        /// <summary>The link the page's pattern captures (a menu item's href, the window a row's onclick opens), as the browser reads it.</summary>
+        static string Link(Site site, string pattern)
+        {
+            Match m = Regex.Match(WebUtility.HtmlDecode(site.Html), pattern);
+            Assert.True(m.Success, "no link " + pattern);
+            return m.Groups[1].Value;
+        }
+
+        // HR makes a template on its work flow (approver the test user); the hired employee finds it in his workspace's menu and
+        // sends it; the approver finds it in his inbox, opens it and approves it (the inbox showed no row: its grid had no columns).
+        [Fact]
+        public void TemplateRequest_MadeOnTheWFScreens_SentFromTheWorkspace_ApprovedFromTheInbox()
+        {
+            string k = SelfServiceScreenTests.Key("U32T"), name = "Form " + k;
+            try
+            {
+                string wf = SelfServiceScreenTests.Workflow("Template flow " + k, "5", "UXT1");
+                Site hr = Site.SignedIn();
+                hr.Get("Pers/DashBoardPersonal.aspx?M=5&S=0");
+                hr.Get("WF/Template.aspx?M=6&S=1&sys=" + Regex.Match(hr.Html, "sys=([0-9a-f]{32})").Groups[1].Value);
+                hr.ClickTab("Add New");
+                hr.PostBack(P + "SaveChanges", P + "TMP_NAME", name, P + "TMP_ACTIVE", "on", P + "TMP_WF_ID", wf);
+                Assert.Equal("Record saved Successfully.", hr.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+
+                // Its fields (WF/TemplateFields, where fields are made, is not in these sources): a required reason, and the
+                // requester's code from his employee record (the request lists read it).
+                Site.Exec("INSERT INTO WF_TEMPLATE_FIELDS (FLD_ID, FLD_CAPTION, TMP_ID, FTYP_ID, FELMNT_ID, FLD_ROWCOUNT, FLD_COLUMNCOUNT, FLD_REQUIRED, FLD_MULTISELECT, FLD_SELECTSIZE, FLD_SORTORDER, FLD_ENTITY, FLD_ATTRIBUTE, FLD_ATT_DATATYPE, CPY_ID) " +
+                    "SELECT '" + k + "', 'Reason', TMP_ID, '1', '2', 3, 40, 1, 0, 200, 1, NULL, NULL, NULL, 1 FROM WF_TEMPLATE WHERE TMP_NAME = '" + name + "' UNION ALL " +
+                    "SELECT '" + k + "C', 'Employee code', TMP_ID, '1', '7', 0, 0, 0, 0, 50, 2, 1, 'EMP_CODE', 'String', 1 FROM WF_TEMPLATE WHERE TMP_NAME = '" + name + "'");
+                Site site = SelfServiceScreenTests.Hired(k);
+                site.Get("Ess/MyWorkSpace.aspx?M=7&S=0");
+                site.Get(Link(site, "<a id=\"ctl00_ChildLink\\d+\" href=\"/([^\"]+)\" title=\" " + name + "\""));
+                // The reason typed: the box's script hands it to the page (it named a script the page did not have).
+                Assert.Contains("function processText(", site.Html);
+                site.Callback("0`Leave for " + k);
+                site.PostBack(P + "SaveChanges");
+                Assert.Equal("Record Saved Successfully", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                // The stage lets the requester choose its approver among its actors.
+                site.PostBack(P + "btnSubmitActor", P + "lstActorModifiy", "UXT1");
+                Assert.Equal("Request Sent Successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage2"));
+
+                Site approver = Site.SignedIn();
+                approver.Get("Ess/MyWorkSpace.aspx?M=7&S=0");
+                approver.Get("Ess/" + Link(approver, "window.open\\('(ActionOnRequest\\.aspx\\?[^']*TmpName=" + name + "[^']*)'"));
+                approver.PostBack("btnSubmitRequest", "ddlAction", "4,Approved", "txtComment", "Granted " + k, "chkComment", "on");
+                Assert.Equal("Record Saved Successfully", approver.Text("lblMessage"));
+                approver.Get("Ess/MyWorkSpace.aspx?M=7&S=0");
+                Assert.DoesNotContain("TmpName=" + name, WebUtility.HtmlDecode(approver.Html));
+            }
+            finally
+            {
+                string table = Convert.ToString(Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase().ExecuteScalar(System.Data.CommandType.Text,
+                    "SELECT TMP_TABLENAME FROM WF_TEMPLATE WHERE TMP_NAME = '" + name + "'"));
+                if (table != "") { Site.Exec("DROP TABLE IF EXISTS " + table); Site.Exec("DROP TABLE IF EXISTS H" + table.Substring(1)); }
+                Site.Exec("DELETE FROM WF_TEMPLATE_FIELDS WHERE FLD_ID IN ('" + k + "', '" + k + "C')");
+                Site.Exec("DELETE FROM WF_TEMPLATE WHERE TMP_NAME = '" + name + "'");
+                SelfServiceScreenTests.RemoveWorkflow("Template flow " + k);
+                SelfServiceScreenTests.Remove(k);
+            }
+        }
+    }
+}
