@@ -350,6 +350,9 @@ ALTER TABLE SYS_SETUP_REPORTING_TYPE ADD COLUMN IF NOT EXISTS RT_TITLE VARCHAR(1
 INSERT IGNORE INTO SYS_WF_FIELD_ELEMENT (FELMNT_ID, FELMNT_TITLE) VALUES
   ('1', 'Single Line TextBox'), ('2', 'Multiple Line TextBox'), ('3', 'Radio Button'), ('4', 'List Box'),
   ('5', 'Date'), ('6', 'Static'), ('7', 'DropDown'), ('8', 'Grid Binding');
+-- The field types a template field is given (the request form builds a text box only for a field with a type; type 2
+-- takes digits only).
+INSERT IGNORE INTO SYS_WF_FIELD_TYPE (FTYP_ID, FTYP_TITLE) VALUES ('1', 'Text'), ('2', 'Number');
 -- The workflow entities that screens ask for by id.
 INSERT IGNORE INTO SYS_SETUP_WF_ENTITES (WFE_ID, WFE_TITLE, CPY_ID) VALUES
   ('1', 'Hiring Request', 1), ('4', 'Training Recommendation', 1), ('5', 'Leave', 1),

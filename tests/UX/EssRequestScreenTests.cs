@@ -38,12 +38,14 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 // Its fields (WF/TemplateFields, where fields are made, is not in these sources): a required reason, and the
                 // requester's code from his employee record (the request lists read it).
                 Site.Exec("INSERT INTO WF_TEMPLATE_FIELDS (FLD_ID, FLD_CAPTION, TMP_ID, FTYP_ID, FELMNT_ID, FLD_ROWCOUNT, FLD_COLUMNCOUNT, FLD_REQUIRED, FLD_MULTISELECT, FLD_SELECTSIZE, FLD_SORTORDER, FLD_ENTITY, FLD_ATTRIBUTE, FLD_ATT_DATATYPE, CPY_ID) " +
-                    "SELECT '" + k + "', 'Reason', TMP_ID, '1', '2', 3, 40, 1, 0, 200, 1, NULL, NULL, NULL, 1 FROM WF_TEMPLATE WHERE TMP_NAME = '" + name + "' UNION ALL " +
+                    "SELECT '" + k + "', 'Reason', TMP_ID, '1', '1', 1, 40, 1, 0, 200, 1, NULL, NULL, NULL, 1 FROM WF_TEMPLATE WHERE TMP_NAME = '" + name + "' UNION ALL " +
                     "SELECT '" + k + "C', 'Employee code', TMP_ID, '1', '7', 0, 0, 0, 0, 50, 2, 1, 'EMP_CODE', 'String', 1 FROM WF_TEMPLATE WHERE TMP_NAME = '" + name + "'");
                 Site site = SelfServiceScreenTests.Hired(k);
                 site.Get("Ess/MyWorkSpace.aspx?M=7&S=0");
                 site.Get(Link(site, "<a id=\"ctl00_ChildLink\\d+\" href=\"/([^\"]+)\" title=\" " + name + "\""));
-                // The reason typed: the box's script hands it to the page (it named a script the page did not have).
+                // The reason typed in its box (drawn once its field type is listed): the box's script hands it to the page
+                // (it named a script the page did not have).
+                Assert.Contains("id=\"ctl00_ContentPlaceHolder1_TXT_REASON0\"", site.Html);
                 Assert.Contains("function processText(", site.Html);
                 site.Callback("0`Leave for " + k);
                 site.PostBack(P + "SaveChanges");
