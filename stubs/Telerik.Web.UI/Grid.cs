@@ -177,7 +177,8 @@ namespace Telerik.Web.UI
     /// <summary>A table of the grid: its columns, its data key names and values, and its rows.</summary>
     public partial class GridTableView : Table
     {
-        readonly List<GridDataItem> items = new List<GridDataItem>();
+        // Made anew by each build, so a loop over the rows that binds the grid again goes on over the rows it began with.
+        List<GridDataItem> items = new List<GridDataItem>();
         readonly GridDataKeyArray dataKeyValues = new GridDataKeyArray();
 
         public GridTableView(RadGrid ownerGrid) { OwnerGrid = ownerGrid; Columns = new GridColumnCollection(); CommandItemSettings = new GridCommandItemSettings(); }
@@ -212,7 +213,7 @@ namespace Telerik.Web.UI
         /// <summary>Builds the rows from the data: header, insert row, a row a record, footer.</summary>
         internal void Build(IEnumerable data, ICollection<int> editIndexes)
         {
-            Rows.Clear(); items.Clear(); dataKeyValues.Clear(); InsertItem = null;
+            Rows.Clear(); items = new List<GridDataItem>(); dataKeyValues.Clear(); InsertItem = null;
             // AutoGenerateColumns: a bound column for each column of the data the markup does not declare, after the declared
             // ones, named by the data column; columns the data hides (ColumnMapping Hidden) are kept but not shown.
             Columns.RemoveAll(c => c.Generated);

@@ -73,5 +73,36 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 SelfServiceScreenTests.Remove(k);
             }
         }
+
+        // The hired employee's manual time sheet: two days he submits reach his functional manager (the test user), who opens
+        // the request from his list of time sheet requests and approves both days at once (it answered "Collection was
+        // modified": approving a day binds the grid again while the days are still being gone through).
+        [Fact]
+        public void ManualTimeSheet_DaysSubmitted_ApprovedByTheManagerFromHisRequests()
+        {
+            string k = SelfServiceScreenTests.Key("U32A");
+            try
+            {
+                Site site = SelfServiceScreenTests.Hired(k);
+                // His functional manager (Pers/ChangeReporting sets it for the employees of a grade).
+                Site.Exec("UPDATE SETUP_EMPLOYEEPLACEMENT SET JBT_ID_FUNC = 'UXT1' WHERE EMP_ID IN (SELECT EMP_ID FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "')");
+                site.Get("ManualTimeSheet.aspx");
+                site.PostBack("rbOwn", "Whose", "rbOwn");
+                site.PostBack("btnSearch", "Whose", "rbOwn");
+                MatchCollection days = Regex.Matches(site.Html, "name=\"([^\"]*\\$chkH)\"");
+                site.PostBack("SubmitAtten", "Whose", "rbOwn", days[0].Groups[1].Value, "on", days[1].Groups[1].Value, "on");
+                Assert.Equal("Attendance Submitted Successfully", site.Text("lblMessage"));
+
+                Site manager = Site.SignedIn();
+                manager.Get("Ess/View_Manualtimesheet_Req.aspx?M=7&S=0");
+                manager.Get(Link(manager, "<a id=\"[^\"]*lnkDays_0\" href=\"\\.\\./([^\"]+)\">Open</a>"));
+                days = Regex.Matches(manager.Html, "name=\"([^\"]*\\$chkH)\"");
+                Assert.Equal(2, days.Count);
+                manager.PostBack("btnApprove", days[0].Groups[1].Value, "on", days[1].Groups[1].Value, "on");
+                Assert.Equal("Attendance Approved Successfully", manager.Text("lblMessage"));
+                Assert.Equal(2, Site.Exec("UPDATE MT_ATTEN_DETAIL SET MT_STATUS = 3 WHERE MT_STATUS = 3 AND MT_ACT_EMP_ID = 'UXT1' AND MT_EMP_ID IN (SELECT EMP_ID FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "')"));
+            }
+            finally { SelfServiceScreenTests.Remove(k); }
+        }
     }
 }
