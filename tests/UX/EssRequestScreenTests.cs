@@ -74,8 +74,8 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
-        // The hired employee's manual time sheet: two days he submits reach his functional manager (the test user), who opens
-        // the request from his list of time sheet requests and approves both days at once (it answered "Collection was
+        // The hired employee's manual time sheet (from his dashboard): two days he submits reach his functional manager (the test
+        // user), who opens the request from his dashboard's list of time sheet requests and approves both days at once (it answered "Collection was
         // modified": approving a day binds the grid again while the days are still being gone through).
         [Fact]
         public void ManualTimeSheet_DaysSubmitted_ApprovedByTheManagerFromHisRequests()
@@ -86,7 +86,8 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Site site = SelfServiceScreenTests.Hired(k);
                 // His functional manager (Pers/ChangeReporting sets it for the employees of a grade).
                 Site.Exec("UPDATE SETUP_EMPLOYEEPLACEMENT SET JBT_ID_FUNC = 'UXT1' WHERE EMP_ID IN (SELECT EMP_ID FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "')");
-                site.Get("ManualTimeSheet.aspx");
+                site.Get("Ess/EssDashBoard.aspx?M=7&S=0");
+                site.Get(Link(site, "<a id=\"lnkManualOutbox\" href=\"\\.\\./([^\"]+)\">"));
                 site.PostBack("rbOwn", "Whose", "rbOwn");
                 site.PostBack("btnSearch", "Whose", "rbOwn");
                 MatchCollection days = Regex.Matches(site.Html, "name=\"([^\"]*\\$chkH)\"");
@@ -94,7 +95,8 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Assert.Equal("Attendance Submitted Successfully", site.Text("lblMessage"));
 
                 Site manager = Site.SignedIn();
-                manager.Get("Ess/View_Manualtimesheet_Req.aspx?M=7&S=0");
+                manager.Get("Ess/EssDashBoard.aspx?M=7&S=0");
+                manager.Get("Ess/" + Link(manager, "<a id=\"lnkManualInbox\" href=\"([^\"]+)\">Requests to approve <span[^>]*>\\d+<"));
                 manager.Get(Link(manager, "<a id=\"[^\"]*lnkDays_0\" href=\"\\.\\./([^\"]+)\">Open</a>"));
                 days = Regex.Matches(manager.Html, "name=\"([^\"]*\\$chkH)\"");
                 Assert.Equal(2, days.Count);

@@ -35,7 +35,7 @@
 <div id="divGeneral" runat="server"></div>
 <table><tr id="trAttendance" runat="server"><td></td></tr></table>
 <asp:HiddenField ID="hfIsAdminUser" runat="server" />
-<div id="divManualTimeSheet" runat="server"><asp:Label ID="lblmanualInbox" runat="server" /><asp:Label ID="lblmanualOutbox" runat="server" /></div>
+<div id="divManualTimeSheet" runat="server">Manual time sheet <a id="lnkManualInbox" href="View_Manualtimesheet_Req.aspx?M=7&amp;S=0">Requests to approve <asp:Label ID="lblmanualInbox" runat="server" /></a> <a id="lnkManualOutbox" href="../ManualTimeSheet.aspx">My time sheet <asp:Label ID="lblmanualOutbox" runat="server" /></a></div>
 <div id="divBirthday" runat="server"></div>
 <asp:Repeater ID="rptBirthDay" runat="server" OnItemDataBound="rptBirthDay_OnItemDataBound"><ItemTemplate><asp:Label ID="lblBirhtDay" runat="server" Text='<%# Eval("EMP_FIRSTNAME") + " " + Eval("EMP_LASTNAME") %>' /></ItemTemplate></asp:Repeater>
 <asp:Label ID="lblNoBirthDay" runat="server" />
