@@ -106,5 +106,35 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
             finally { SelfServiceScreenTests.Remove(k); }
         }
+
+        // A document HR attaches on the hired employee's profile (its Upload ran nothing) is stored with his documents and listed
+        // on his My Documents; one attached without a description is refused. (Documents go straight to the employee:
+        // Documentation_Workflow is 0, see the README.)
+        [Theory]
+        [InlineData("Degree", "Document Attached Successfully", true)]
+        [InlineData("", "Please Enter Document Description", false)]
+        public void Document_AttachedByHR_ListedInMyDocuments(string description, string message, bool listed)
+        {
+            string k = SelfServiceScreenTests.Key("U32D");
+            try
+            {
+                Site site = SelfServiceScreenTests.Hired(k);
+                string emp = Convert.ToString(Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase().ExecuteScalar(System.Data.CommandType.Text,
+                    "SELECT EMP_ID FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "'"));
+                Site hr = Site.SignedIn();
+                hr.Get("Pers/DashBoardPersonal.aspx?M=5&S=0");
+                hr.Get("Pers/Employee.aspx?id=" + emp + "&M=5&S=1&sys=" + Regex.Match(hr.Html, "sys=([0-9a-f]{32})").Groups[1].Value);
+                hr.PostFile(P + "btnUpload", P + "fuDoc", "degree" + k + ".pdf", "%PDF-1.4", P + "btnUpload", "Upload", P + "txtDescription", description,
+                    P + "rbEmployee", "rbEmployee");
+                Assert.Equal(message, hr.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                site.Get("Ess/MyDocuments.aspx?M=7&S=0");
+                Assert.Equal(listed, site.Html.Contains(">degree" + k + ".pdf<"));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM SETUP_EMPLOYEE_DOCS WHERE EMP_ID IN (SELECT EMP_ID FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "')");
+                SelfServiceScreenTests.Remove(k);
+            }
+        }
     }
 }

@@ -12,7 +12,7 @@
 <asp:Label ID="lblUpload" runat="server" />
 <input type="hidden" id="EmpId" runat="server" />
 <div id="Docgrid1" runat="server"></div>
-<asp:Repeater ID="rptDocument" runat="server" OnItemCommand="rptDocument_ItemCommand" />
+<asp:Repeater ID="rptDocument" runat="server" OnItemCommand="rptDocument_ItemCommand"><ItemTemplate><div><asp:LinkButton ID="lnkOpen" runat="server" CommandName="Open" CommandArgument='<%# Eval("DOC_GUID") + "," + Eval("DOC_FILENAME") + "," + Eval("DOC_TYPE") + "," + Eval("DOC_EXT") %>' Text='<%# Eval("DOC_FILENAME") %>' /> <%# Eval("DOC_DESC") %> <%# Eval("ViewRights") %></div></ItemTemplate></asp:Repeater>
 <asp:Label ID="lblTmpName" runat="server" />
 <asp:Label ID="lblTmpTableName" runat="server" />
 <asp:Label ID="lblHisTableName" runat="server" />

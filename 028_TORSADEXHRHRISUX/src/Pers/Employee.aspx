@@ -230,7 +230,7 @@
 <asp:Label ID="lblUploader" runat="server" />
 <asp:Label ID="Label25" runat="server" />
 <asp:FileUpload ID="fuDoc" runat="server" />
-<asp:Button ID="btnUpload" runat="server" Text="Upload" />
+<asp:Button ID="btnUpload" runat="server" Text="Upload" OnClick="btnAttach_Click" />
 <asp:Label ID="Label26" runat="server" />
 <asp:Label ID="Label27" runat="server" />
 <asp:TextBox ID="txtDescription" runat="server" />
@@ -239,10 +239,10 @@
 <asp:RadioButton ID="rbEmployee" runat="server" Text="Employee" />
 <asp:RadioButton ID="rbAdmin" runat="server" Text="Admin" />
 <asp:RadioButton ID="rbBoth" runat="server" Text="Both" />
-<asp:Label ID="lbl_Document" runat="server" />
-<asp:Label ID="Label59" runat="server" />
+<asp:Label ID="lbl_Document" runat="server" Text="Documentation" />
+<asp:Label ID="Label59" runat="server" Text="Workflow" />
 <asp:DropDownList ID="TMP_WF_ID" runat="server" />
-<asp:Repeater ID="rptDocument" runat="server" OnItemCommand="rptDocument_ItemCommand" OnItemDataBound="rptDocument_ItemDataBound" />
+<asp:Repeater ID="rptDocument" runat="server" OnItemCommand="rptDocument_ItemCommand" OnItemDataBound="rptDocument_ItemDataBound"><ItemTemplate><div><asp:LinkButton ID="lnkOpen" runat="server" CommandName="Open" CommandArgument='<%# Eval("DOC_GUID") + "," + Eval("DOC_FILENAME") + "," + Eval("DOC_TYPE") + "," + Eval("DOC_EXT") %>' Text='<%# Eval("DOC_FILENAME") %>' /> <%# Eval("DOC_DESC") %> <%# Eval("ViewRights") %> <asp:ImageButton ID="lnkRemove" runat="server" CommandName="Remove" AlternateText="Remove" CommandArgument='<%# Eval("DOC_GUID") + "," + Eval("DOC_FILENAME") + "," + Eval("DOC_TYPE") + "," + Eval("DOC_EXT") %>' /></div></ItemTemplate></asp:Repeater>
 <div id="Docgrid2" runat="server"></div>
 <asp:GridView ID="GridView1" runat="server" OnRowCommand="GridView1_RowCommand" OnRowDataBound="GridView1_RowDataBound" />
 <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel14" runat="server"></telerik:RadAjaxLoadingPanel>
