@@ -333,7 +333,8 @@ namespace Telerik.Web.UI
     [ParseChildren(true), PersistChildren(false)]
     public class GridTableView : Table
     {
-        readonly List<GridDataItem> items = new List<GridDataItem>();
+        // Made anew by each build, so a loop over the rows that binds the grid again goes on over the rows it began with.
+        List<GridDataItem> items = new List<GridDataItem>();
         readonly GridDataKeyArray dataKeyValues = new GridDataKeyArray();
         readonly GridTableViewCollection detailTables = new GridTableViewCollection();
 
@@ -436,7 +437,7 @@ namespace Telerik.Web.UI
         /// <summary>Builds the rows from the data: header, insert row, a row a record, footer.</summary>
         internal void Build(IEnumerable data, ICollection<int> editIndexes)
         {
-            Rows.Clear(); items.Clear(); dataKeyValues.Clear(); InsertItem = null;
+            Rows.Clear(); items = new List<GridDataItem>(); dataKeyValues.Clear(); InsertItem = null;
             // AutoGenerateColumns: a bound column for each column of the data the markup does not declare, after the declared
             // ones, named by the data column; columns the data hides (ColumnMapping Hidden) are kept but not shown.
             Columns.RemoveAll(c => c.Generated);
