@@ -31,6 +31,17 @@ namespace Telerik.Web.UI
             }
             set { Text = value.HasValue ? value.Value.ToString(CultureInfo.InvariantCulture) : string.Empty; }
         }
+
+        /// <summary>The box keeps a number, so its text reads as that number ("60.0000" bound from a decimal column reads "60").</summary>
+        public override string Text
+        {
+            get
+            {
+                double value;
+                return double.TryParse(base.Text, NumberStyles.Any, CultureInfo.InvariantCulture, out value) ? value.ToString(CultureInfo.InvariantCulture) : base.Text;
+            }
+            set { base.Text = value; }
+        }
     }
 
     /// <summary>The text part of a date picker.</summary>

@@ -54,6 +54,15 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             return Send(Url, Encoding.UTF8.GetBytes(body.ToString()), "application/x-www-form-urlencoded");
         }
 
+        /// <summary>Posts the current page as PostBack does to the page a control's PostBackUrl names (its WebForm_DoPostback).</summary>
+        public string PostBackTo(string url, string eventTarget, params string[] nameValues)
+        {
+            NameValueCollection form = Form(eventTarget, nameValues);
+            StringBuilder body = new StringBuilder();
+            foreach (string key in form) body.Append(WebUtility.UrlEncode(key)).Append('=').Append(WebUtility.UrlEncode(form[key])).Append('&');
+            return Send(new Uri(Url, url), Encoding.UTF8.GetBytes(body.ToString()), "application/x-www-form-urlencoded");
+        }
+
         /// <summary>Posts the current page back as PostBack does, with a file chosen in the upload control fileField.</summary>
         public string PostFile(string eventTarget, string fileField, string fileName, string content, params string[] nameValues)
         {
