@@ -134,5 +134,38 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                     Site.Exec("DELETE FROM " + t.Split(':')[0] + " WHERE " + t.Split(':')[1] + "_ID = " + id);
             }
         }
+
+        // The performance targets report: the user's functional team is offered (the team chosen by its radio button);
+        // a member's targets of the year chosen, previewed, are shown by the report viewer it opens.
+        [Fact]
+        public void PerformanceTargetsReport_TeamMemberChosen_ViewerShowsTargets()
+        {
+            string key = NewKey();
+            int id = new Random().Next(90000000, 99999999), year = DateTime.Now.Year;
+            Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('" + key + "', '" + key + "', 'Tom', 'Teammate', '1')");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD, JBT_ID_FUNC) VALUES ('" + key + "', 202601, 'UXT1')");
+            Site.Exec("INSERT INTO PRFM_OBJECTIVES (OBJT_ID, EMP_ID, OBJT_YEAR, OBJT_STATUS, OBJT_ENTEREDBY, CPY_ID) VALUES (" + id + ", '" + key + "', " + year + ", '0', 'UXT1', 1)");
+            Site.Exec("INSERT INTO PRFM_OBJTDETAIL (OBJTDT_ID, OBJT_ID, OBJTDT_MILESTONE, OBJTDT_WEIGHT, CPY_ID) VALUES (" + id + ", " + id + ", 'Milestone " + key + "', 100, 1)");
+            Site.Exec("INSERT INTO PRFM_OBJTDTSECTION (OBJTDTSEC_ID, OBJTDT_ID, OBJTDT_OBJECTIVE, OBJTDTSEC_WEIGHT, CPY_ID) VALUES (" + id + ", " + id + ", 'Objective " + key + "', 100, 1)");
+            try
+            {
+                Site site = Open("pem/ParameterForm_PerformanceTargets.aspx?M=2&S=3");
+                Assert.Contains("<option value=\"" + key + "\"", site.Html);
+                site.PostBack(P + "btn_preview", P + "ddlb_Employee1", key, P + "ddlb_Year", year.ToString());
+                string report = Regex.Match(site.Html, @"window\.open\('\.\./(Home/ViewReport\.aspx\?ReportName=PerformanceTargets[^']*)'").Groups[1].Value;
+                Assert.Contains("EmpID=" + key + "&Year=" + year, report);
+                site.Get(report);
+                Assert.Contains("Objective " + key, site.Html);
+                Assert.Contains("Milestone " + key, site.Html);
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM PRFM_OBJTDTSECTION WHERE OBJTDTSEC_ID = " + id);
+                Site.Exec("DELETE FROM PRFM_OBJTDETAIL WHERE OBJTDT_ID = " + id);
+                Site.Exec("DELETE FROM PRFM_OBJECTIVES WHERE OBJT_ID = " + id);
+                Site.Exec("DELETE FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = '" + key + "'");
+                Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + key + "'");
+            }
+        }
     }
 }

@@ -8,9 +8,9 @@
 <asp:LinkButton ID="btn_preview" runat="server" Text="Preview"  OnClick="btn_preview_Click" />
 <asp:Panel ID="TargetsPanel" runat="server" />
 <asp:Label ID="Label19" runat="server" />
-<asp:RadioButton ID="rbFuncTeam1" runat="server" Text="Functional Team" />
-<asp:RadioButton ID="rbAdminTeam1" runat="server" Text="Admin Team" />
-<asp:RadioButton ID="rbAllEmp1" runat="server" Text="All Employees" />
+<asp:RadioButton ID="rbFuncTeam1" runat="server" GroupName="Team" Checked="true" Text="Functional Team" OnCheckedChanged="rdbFunc_CheckedChanged" AutoPostBack="true" />
+<asp:RadioButton ID="rbAdminTeam1" runat="server" GroupName="Team" Text="Admin Team" OnCheckedChanged="rdbAdmin_OnCheckedChanged" AutoPostBack="true" />
+<asp:RadioButton ID="rbAllEmp1" runat="server" GroupName="Team" Text="All Employees" OnCheckedChanged="rdbAll_OnCheckedChanged" AutoPostBack="true" />
 <asp:Label ID="lbl_Status" runat="server" Text="Status" />
 <asp:Label ID="Label8" runat="server" />
 <telerik:RadComboBox ID="ddlb_status" runat="server"><telerik:RadComboBoxItem runat="server" Text="All" Value="-1" /></telerik:RadComboBox>
