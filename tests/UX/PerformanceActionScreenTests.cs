@@ -135,7 +135,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
-        // The performance targets report: the user's functional team is offered (the team chosen by its radio button);
+        // The performance targets report: the user's functional team is offered when its radio button is chosen;
         // a member's targets of the year chosen, previewed, are shown by the report viewer it opens.
         [Fact]
         public void PerformanceTargetsReport_TeamMemberChosen_ViewerShowsTargets()
@@ -150,6 +150,8 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             try
             {
                 Site site = Open("pem/ParameterForm_PerformanceTargets.aspx?M=2&S=3");
+                Assert.DoesNotContain("<option value=\"" + key + "\"", site.Html);
+                site.PostBack(P + "rbFuncTeam1", P + "Team", "rbFuncTeam1");
                 Assert.Contains("<option value=\"" + key + "\"", site.Html);
                 site.PostBack(P + "btn_preview", P + "ddlb_Employee1", key, P + "ddlb_Year", year.ToString());
                 string report = Regex.Match(site.Html, @"window\.open\('\.\./(Home/ViewReport\.aspx\?ReportName=PerformanceTargets[^']*)'").Groups[1].Value;

@@ -8,7 +8,7 @@
 <asp:LinkButton ID="btn_preview" runat="server" Text="Preview"  OnClick="btn_preview_Click" />
 <asp:Panel ID="TargetsPanel" runat="server" />
 <asp:Label ID="Label19" runat="server" />
-<asp:RadioButton ID="rbFuncTeam1" runat="server" GroupName="Team" Checked="true" Text="Functional Team" OnCheckedChanged="rdbFunc_CheckedChanged" AutoPostBack="true" />
+<asp:RadioButton ID="rbFuncTeam1" runat="server" GroupName="Team" Text="Functional Team" OnCheckedChanged="rdbFunc_CheckedChanged" AutoPostBack="true" />
 <asp:RadioButton ID="rbAdminTeam1" runat="server" GroupName="Team" Text="Admin Team" OnCheckedChanged="rdbAdmin_OnCheckedChanged" AutoPostBack="true" />
 <asp:RadioButton ID="rbAllEmp1" runat="server" GroupName="Team" Text="All Employees" OnCheckedChanged="rdbAll_OnCheckedChanged" AutoPostBack="true" />
 <asp:Label ID="lbl_Status" runat="server" Text="Status" />
