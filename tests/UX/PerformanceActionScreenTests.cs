@@ -1,9 +1,8 @@
 using System;
-using System.Data;
 using System.Net;
 using System.Text.RegularExpressions;
-using Microsoft.Practices.EnterpriseLibrary.Data;
 using Xunit;
+using static TORSADEX.HR.HRIS.UX.Tests.Site;
 
 namespace TORSADEX.HR.HRIS.UX.Tests
 {
@@ -11,14 +10,6 @@ namespace TORSADEX.HR.HRIS.UX.Tests
     // chosen in its row, the HR action opened from the appraisal tracking.
     public class PerformanceActionScreenTests
     {
-        const string P = "ctl00$ContentPlaceHolder1$";
-
-        static object Scalar(string sql) { return DatabaseFactory.CreateDatabase().ExecuteScalar(CommandType.Text, sql); }
-
-        static string Message(Site site) { return site.Text("ctl00_ContentPlaceHolder1_lblMessage"); }
-
-        static string NewKey() { return "UX" + Guid.NewGuid().ToString("N").Substring(0, 6).ToUpper(); }
-
         /// <summary>A session signed in as the test user, at the screen with the token the menus give.</summary>
         static Site Open(string path)
         {

@@ -1,30 +1,14 @@
 using System;
-using System.Data;
 using System.Net;
 using System.Text.RegularExpressions;
-using Microsoft.Practices.EnterpriseLibrary.Data;
 using Xunit;
+using static TORSADEX.HR.HRIS.UX.Tests.Site;
 
 namespace TORSADEX.HR.HRIS.UX.Tests
 {
     // Work flow templates and letter templates (WF/, csp/; issue 35) walked as a user, each record made on the screens.
     public class WorkflowTemplateScreenTests
     {
-        const string P = "ctl00$ContentPlaceHolder1$";
-
-        static object Scalar(string sql) { return DatabaseFactory.CreateDatabase().ExecuteScalar(CommandType.Text, sql); }
-
-        static string NewKey() { return "UX" + Guid.NewGuid().ToString("N").Substring(0, 6).ToUpper(); }
-
-        /// <summary>A signed-in session at the screen, with the user's token as the menus give it.</summary>
-        static Site Open(string path)
-        {
-            Site site = Site.SignedIn();
-            site.Get("Pers/DashBoardPersonal.aspx?M=5&S=0");
-            site.Get(path + "&sys=" + Regex.Match(site.Html, "sys=([0-9a-f]{32})").Groups[1].Value);
-            return site;
-        }
-
         // A template takes only a work flow whose stages are all defined: a new work flow is offered once its stage is
         // saved; the template saved with it is stored on it and offered by the template field listing.
         [Fact]
