@@ -720,13 +720,9 @@ namespace Telerik.Web.UI
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
-            // The rows are built again on every request, so that the commands of their buttons reach the page:
-            // from the data kept in the view state, as a grid restores itself; the page is asked only without it.
-            if (Page != null && Page.IsPostBack && !built)
-            {
-                if (ViewState["Data"] != null) { DataSource = ViewState["Data"]; Build(); }
-                else if (NeedDataSource != null) Bind(GridRebindReason.PostBackEvent);
-            }
+            // The rows are built again on every request, so that the commands of their buttons reach the page: from the
+            // data kept in the view state (LoadViewState), as a grid restores itself; the page is asked only without it.
+            if (Page != null && Page.IsPostBack && !built && NeedDataSource != null) Bind(GridRebindReason.PostBackEvent);
         }
 
         internal void OnItemCommand(GridCommandEventArgs e)

@@ -125,7 +125,7 @@ namespace Telerik.Web.UI
         public void RaisePostBackEvent(string eventArgument)
         {
             SelectedIndex = Convert.ToInt32(eventArgument);
-            RadMultiPage pages = string.IsNullOrEmpty(MultiPageID) ? null : NamingContainer.FindControl(MultiPageID) as RadMultiPage;
+            RadMultiPage pages = MultiPage;
             if (pages != null) pages.SelectedIndex = SelectedIndex;
             if (TabClick != null) TabClick(this, new RadTabStripEventArgs(SelectedTab));
         }
@@ -136,7 +136,7 @@ namespace Telerik.Web.UI
             int index;
             if (!int.TryParse(postCollection[postDataKey], out index) || index == SelectedIndex) return false;
             SelectedIndex = index;
-            RadMultiPage pages = string.IsNullOrEmpty(MultiPageID) ? null : NamingContainer.FindControl(MultiPageID) as RadMultiPage;
+            RadMultiPage pages = MultiPage;
             if (pages != null) pages.SelectedIndex = index;
             return false;
         }
@@ -151,7 +151,7 @@ namespace Telerik.Web.UI
 
         protected override void RenderContents(HtmlTextWriter writer)
         {
-            RadMultiPage pages = string.IsNullOrEmpty(MultiPageID) ? null : NamingContainer.FindControl(MultiPageID) as RadMultiPage;
+            RadMultiPage pages = MultiPage;
             writer.AddAttribute(HtmlTextWriterAttribute.Type, "hidden");
             writer.AddAttribute(HtmlTextWriterAttribute.Name, UniqueID);
             writer.AddAttribute(HtmlTextWriterAttribute.Id, ClientID + "_index");

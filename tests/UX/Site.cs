@@ -134,13 +134,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         public string Get(string path, string token) { return Get(path + (path.Contains("?") ? "&" : "?") + "sys=" + token); }
 
         /// <summary>Posts the current page back as the control eventTarget would (a link button), with its fields and the given ones.</summary>
-        public string PostBack(string eventTarget, params string[] nameValues)
-        {
-            NameValueCollection form = Form(eventTarget, nameValues);
-            StringBuilder body = new StringBuilder();
-            foreach (string key in form) body.Append(WebUtility.UrlEncode(key)).Append('=').Append(WebUtility.UrlEncode(form[key])).Append('&');
-            return Send(Url, Encoding.UTF8.GetBytes(body.ToString()), "application/x-www-form-urlencoded");
-        }
+        public string PostBack(string eventTarget, params string[] nameValues) { return PostBackTo(Url.AbsoluteUri, eventTarget, nameValues); }
 
         /// <summary>Posts the current page as PostBack does to the page a control's PostBackUrl names (its WebForm_DoPostback).</summary>
         public string PostBackTo(string url, string eventTarget, params string[] nameValues)
@@ -154,12 +148,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         /// <summary>Posts the current page back as PostBack does, with a file chosen in the upload control fileField.</summary>
         public string PostFile(string eventTarget, string fileField, string fileName, string content, params string[] nameValues)
         {
-            NameValueCollection form = Form(eventTarget, nameValues);
-            string boundary = "----uxtest" + Guid.NewGuid().ToString("N");
-            StringBuilder body = new StringBuilder();
-            foreach (string key in form) body.Append("--" + boundary + "\r\nContent-Disposition: form-data; name=\"" + key + "\"\r\n\r\n" + form[key] + "\r\n");
-            body.Append("--" + boundary + "\r\nContent-Disposition: form-data; name=\"" + fileField + "\"; filename=\"" + fileName + "\"\r\nContent-Type: application/octet-stream\r\n\r\n" + content + "\r\n--" + boundary + "--\r\n");
-            return Send(Url, Encoding.UTF8.GetBytes(body.ToString()), "multipart/form-data; boundary=" + boundary);
+            return PostFile(eventTarget, fileField, fileName, Encoding.UTF8.GetBytes(content), nameValues);
         }
 
         /// <summary>Posts the current page back as PostFile does, with a binary file (a workbook) chosen in fileField.</summary>
