@@ -363,6 +363,8 @@ namespace Telerik.Web.UI
         [PersistenceMode(PersistenceMode.InnerProperty)]
         public GridTableViewCollection DetailTables { get { return detailTables; } }
         public GridCommandItemDisplay CommandItemDisplay { get; set; }
+        // Off on either the grid or its table, the table makes no columns of its own from the data.
+        public bool AutoGenerateColumns { get; set; } = true;
 
         public GridColumn GetColumn(string columnUniqueName)
         {
@@ -442,7 +444,7 @@ namespace Telerik.Web.UI
             // ones, named by the data column; columns the data hides (ColumnMapping Hidden) are kept but not shown.
             Columns.RemoveAll(c => c.Generated);
             System.Data.DataView view = data as System.Data.DataView;
-            if (OwnerGrid.AutoGenerateColumns && view != null)
+            if (OwnerGrid.AutoGenerateColumns && AutoGenerateColumns && view != null)
                 foreach (System.Data.DataColumn c in view.Table.Columns)
                     if (!Columns.Exists(k => k.Key == c.ColumnName))
                         Columns.Add(new GridBoundColumn { DataField = c.ColumnName, UniqueName = c.ColumnName, HeaderText = c.ColumnName, Display = c.ColumnMapping != System.Data.MappingType.Hidden, Generated = true });

@@ -222,5 +222,46 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Remove(k);
             }
         }
+
+        // The self-service profile (Ess/EmergencyContact, from the menu) lists the hired employee's contact person (the family member
+        // stored with his hire), the passport he adds on Ess/PassportInfo, the qualification he adds on the profile's own grid and his
+        // experience, and opens again with them (HTTP 500 once he had a qualification: KeyNotFoundException 'QLF_TITLE', its grids
+        // declared no columns).
+        [Fact]
+        public void Profile_ListsTheHiresQualificationExperienceContactAndPassport()
+        {
+            string k = Key("U39P");
+            string emp = "(SELECT EMP_ID FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "')";
+            Site.Exec("INSERT INTO SETUP_QUALIFICATION (QLF_ID, QLF_CODE, QLF_TITLE) VALUES ('" + k + "', '" + k + "', 'Degree " + k + "')");
+            Site.Exec("INSERT INTO SETUP_INSTITUTE (IST_ID, IST_CODE, IST_NAME, IST_STATUS) VALUES ('" + k + "', '" + k + "', 'Institute " + k + "', 1)");
+            try
+            {
+                Site site = Hired(k);
+                // His experience as HR's employee record stores it.
+                Site.Exec("INSERT INTO SETUP_EMP_EXPERIENCE (EMP_ID, EEX_SEQUENCENO, EEX_EMPLOYER, EEX_FROMDATE, EEX_TODATE) SELECT EMP_ID, 1, 'Employer " + k + "', '2015-01-01', '2019-12-31' FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "'");
+                site.Get("Ess/SecondaryContacts.aspx?M=7&S=0");
+                string menu = site.Html;
+                site.Get(System.Net.WebUtility.HtmlDecode(Regex.Match(menu, "Ess/PassportInfo.aspx[^\"]*").Value));
+                string add = P + Regex.Match(site.Html, @"RadGridPass\$ctl\d+\$(?=txtAddPassNumber)").Value;
+                site.PostBack("", add + "lnkAddPass.x", "1", add + "lnkAddPass.y", "1", add + "txtAddPassNumber", "PP" + k,
+                    add + "txtPassIssueDateAdd$dateInput", "2020-01-10", add + "txtPassExpiryDateAdd$dateInput", "2030-01-10", add + "ddlAddPassIssuePlace", k, add + "ddlAddPassCountry", k);
+                string profile = System.Net.WebUtility.HtmlDecode(Regex.Match(menu, "Ess/EmergencyContact.aspx[^\"]*").Value);
+                site.Get(profile);
+                add = P + Regex.Match(site.Html, @"RadGridQaul\$ctl\d+\$(?=ddlAddQualification)").Value;
+                site.PostBack(add + "lnkAddQual", add + "ddlAddQualification", k, add + "ddlAddInstitute", k, add + "txtAddQualificationMajor", "Math",
+                    add + "txtAddQualificationPassOut", "2010", add + "txtAddQualificationResult", "First");
+                Assert.Equal("Record Saved Successfully", Message(site));
+                site.Get(profile);
+                foreach (string shown in new[] { "Degree " + k, "Institute " + k, "2010", "PP" + k, "Contact " + k, "Employer " + k })
+                    Assert.Contains(">" + shown + "<", site.Html);
+            }
+            finally
+            {
+                foreach (string t in new[] { "SETUP_EMP_QUALIFICATION", "SETUP_EMP_EXPERIENCE", "SETUP_EMP_PASSPORT" }) Site.Exec("DELETE FROM " + t + " WHERE EMP_ID IN " + emp);
+                Site.Exec("DELETE FROM SETUP_QUALIFICATION WHERE QLF_ID = '" + k + "'");
+                Site.Exec("DELETE FROM SETUP_INSTITUTE WHERE IST_ID = '" + k + "'");
+                Remove(k);
+            }
+        }
     }
 }
