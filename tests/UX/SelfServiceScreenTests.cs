@@ -237,7 +237,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             try
             {
                 Site site = Hired(k);
-                // His experience as HR's employee record stores it.
+                // His experience as HR's Employee screen stores it on his record (its grid is mended apart; no self-service page adds one).
                 Site.Exec("INSERT INTO SETUP_EMP_EXPERIENCE (EMP_ID, EEX_SEQUENCENO, EEX_EMPLOYER, EEX_FROMDATE, EEX_TODATE) SELECT EMP_ID, 1, 'Employer " + k + "', '2015-01-01', '2019-12-31' FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "'");
                 site.Get("Ess/SecondaryContacts.aspx?M=7&S=0");
                 string menu = site.Html;
