@@ -35,5 +35,48 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
             finally { Site.Exec("DELETE FROM SETUP_DEPARTMENT WHERE DPT_CODE LIKE '" + code + "%'"); }
         }
+
+        // A contract type clicked in the grid of Recruitment's set-up (no row could be clicked: the grid had no row select)
+        // shows on the Detail tab; its title changed and saved.
+        [Fact]
+        public void ContractType_RowClicked_EditedTitleSaved()
+        {
+            string code = NewKey();
+            try
+            {
+                Site site = Open("rec/ContractType.aspx?M=1&S=0");
+                site.ClickTab("Add New");
+                site.PostBack(P + "SaveChanges", P + "CNT_TYPE_CODE", code, P + "CNT_TYPE_TITLE", "Fixed " + code);
+                Assert.Equal("Record saved Successfully.", Message(site));
+                site.ClickRow(code);
+                site.ClickTab("Detail");
+                Assert.Equal("Fixed " + code, Box(site, "CNT_TYPE_TITLE"));
+                site.PostBack(P + "SaveChanges", P + "CNT_TYPE_TITLE", "Seasonal " + code);
+                Assert.Equal("Record saved Successfully.", Message(site));
+                Assert.Equal("Seasonal " + code, Scalar("SELECT CNT_TYPE_TITLE FROM SETUP_CONTRACTTYPE WHERE CNT_TYPE_CODE = '" + code + "'"));
+            }
+            finally { Site.Exec("DELETE FROM SETUP_CONTRACTTYPE WHERE CNT_TYPE_CODE = '" + code + "'"); }
+        }
+
+        // A language clicked in Personnel's set-up and deleted is gone (the dependency check asked the employees for a column
+        // they lacked, and the row stayed).
+        [Fact]
+        public void Language_RowClicked_Deleted()
+        {
+            string code = NewKey();
+            try
+            {
+                Site site = Open("Pers/Language.aspx?M=5&S=0");
+                site.ClickTab("Add New");
+                site.PostBack(P + "SaveChanges", P + "LANGUAGE_CODE", code, P + "LANGUAGE_TITLE", "Urdu " + code);
+                site.ClickRow(code);
+                site.ClickTab("Detail");
+                site.PostBack(P + "Delete");
+                Assert.DoesNotContain("Unknown column", site.Html);
+                Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM SETUP_LANGUAGE WHERE LANGUAGE_CODE = '" + code + "'")));
+                Assert.DoesNotContain(">Urdu " + code + "<", site.Html);
+            }
+            finally { Site.Exec("DELETE FROM SETUP_LANGUAGE WHERE LANGUAGE_CODE = '" + code + "'"); }
+        }
     }
 }
