@@ -1,5 +1,9 @@
 <%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.Pers.OffDays" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<script type="text/javascript">
+// View (View_Click) keeps the period's off days in the session and calls this: it opens the off days' details.
+function popupWindow() { window.open('../OffDaysDetails.aspx', 'OffDays', 'width=500,height=600,menubar=no,status=no,location=no,toolbar=no,scrollbars=yes'); }
+</script>
 <asp:Label ID="lblHeading" runat="server" />
 <asp:Image ID="imgerror" runat="server" />
 <asp:Image ID="imgsuccess" runat="server" />
