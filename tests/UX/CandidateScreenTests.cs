@@ -185,7 +185,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         [InlineData("InteractionLevalOnStage.aspx")]
         [InlineData("Ess/InternalPhoneDirectory.aspx?M=7&S=1")]
         [InlineData("rec/JobOffer.aspx?M=1&S=4")]
-        [InlineData("JobOfferWithOutMenu.aspx?CNDID=918")]
+        [InlineData("rec/JobOfferWithOutMenu.aspx?CNDID=918")]
         [InlineData("jp/index.aspx?M=0&S=0")]
         [InlineData("Pers/LeaveGroup.aspx?M=5&S=0")]
         [InlineData("Pers/ListPendingCandidates.aspx?M=5&S=1")]

@@ -202,6 +202,29 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             finally { Clean(id, req); }
         }
 
+        // The interview scheduling's View Offer link of a selected candidate with an offer opens the offer (its script was
+        // missing, and the offer screen, which the Offered link names relative to rec/, answered 404 there).
+        [Fact]
+        public void Scheduling_ViewOfferOpensTheOffer()
+        {
+            string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            JobDescription(id);
+            int req = PublishedRequest(id);
+            try
+            {
+                Site.Exec("INSERT INTO RECT_CANDIDATE (CND_ID, CND_NAME, CND_LASTNAME, CND_EMAIL, CND_APPLIEDON, CND_APPLICATIONSTATE, CND_OFFERSTAT, REQ_ID, CPY_ID) VALUES ('" + id + "', 'Sara " + id + "', 'Malik', 'sara@example.com', NOW(), 2, 1, " + req + ", 1)");
+                Site.Exec("INSERT INTO RECT_JOBOFFER (JFR_ID, cnd_id, REQ_ID, CPY_ID, JFR_DATE, JFR_JOININGDATE, JFR_EXPIRYDATE, JFR_APPR_ACTION, JFR_CAND_ACTION, JD_ID, DPT_ID, JFR_GROSSSALARY) VALUES (" + req + ", '" + id + "', " + req + ", 1, NOW(), '2030-01-15', '2030-01-31', 'Y', 'A', '" + id + "', '" + id + "', 60000)");
+                Site site = Open("rec/Scheduling.aspx?M=1&S=2");
+                site.PostBack(P + "SearchEvaluation", P + "txtCandidate", "Sara " + id);
+                Match link = Regex.Match(site.Html, "href=javascript:openNewWindow\\('" + id + "','([0-9a-f]+)'\\);>&nbsp;View Offer</a>");
+                Assert.True(link.Success, "no View Offer link");
+                site.Get("rec/" + PopUp(site, "JobOfferWithOutMenu.aspx") + id + "&sys=" + link.Groups[1].Value);
+                Assert.Equal("Approved", site.Text("lblApproverStatus"));
+                Assert.Equal("Accepted", site.Text("lblCandidateStatus"));
+            }
+            finally { Clean(id, req); }
+        }
+
         // The candidate download takes the applications the job portal received for the request chosen, at most the number of
         // records chosen, and stores them as the request's candidates (the number list was empty, and the download stored nothing).
         [Fact]

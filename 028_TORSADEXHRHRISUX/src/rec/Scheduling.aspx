@@ -1,5 +1,9 @@
 <%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.Scheduling" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<script type="text/javascript">
+// A candidate's Make Offer / View Offer link (the search's rows) calls this with the candidate and the session's token: it opens the candidate's job offer.
+function openNewWindow(id, token) { window.open('JobOfferWithOutMenu.aspx?CNDID=' + encodeURIComponent(id) + '&sys=' + token, 'JobOffer', 'width=900,height=700,menubar=no,status=no,location=no,toolbar=no,scrollbars=yes'); }
+</script>
 <div id="Style1" runat="server"><img id="imgdelete" runat="server" /></div>
 <asp:LinkButton ID="SearchEvaluation" runat="server" OnClick="SearchForScheduling_Click" Text="Search evaluation" />
 <asp:LinkButton ID="btn_GenerateLetters" runat="server" OnClick="GenerateLetters_Click" Text="Generate letters" />
