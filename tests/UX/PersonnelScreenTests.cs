@@ -1,4 +1,5 @@
 using System;
+using System.Net;
 using System.Text.RegularExpressions;
 using Xunit;
 using static TORSADEX.HR.HRIS.UX.Tests.Site;
@@ -127,6 +128,20 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Site.Exec("DELETE FROM gn_code WHERE cd_scode = '" + k + "'");
                 Site.Exec("DELETE FROM HRMS_SYNCLOG WHERE HSL_spkname1 = '" + k + "'");
             }
+        }
+
+        // Personnel's Reports group, opened from its group link, lists the audit log and the rest of the group (the group stopped
+        // at a setting web.config lacked); the audit log opens from it.
+        [Fact]
+        public void ReportsGroup_ListsTheAuditLog()
+        {
+            Site site = SignedIn();
+            site.Get("Pers/DashBoardPersonal.aspx?M=5&S=0");
+            site.Get(WebUtility.HtmlDecode(Regex.Match(site.Html, "href=\"/?([^\"]*DashBoardPersonal\\.aspx\\?M=5&amp;S=4)\"").Groups[1].Value));
+            string audit = Regex.Match(site.Html, "href=\"/?([^\"]*Pers/HRMS_AUDIT\\.aspx\\?M=5&amp;S=4)&amp;sys=[0-9a-f]+\">HRMS AUDIT LOG</a>").Groups[1].Value;
+            Assert.NotEqual("", audit);
+            Assert.Matches("Pers/DepartmentList\\.aspx[^\"]*\">Department List</a>", site.Html);
+            Opened(site, WebUtility.HtmlDecode(audit));
         }
 
         // The Employee Detail Report: View opens the report of the signed-in employee's layout, made on first opening.
