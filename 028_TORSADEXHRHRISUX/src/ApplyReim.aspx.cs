@@ -416,7 +416,7 @@ public partial class ApplyReim : BaseClass
 
                 if (dsGroup.Tables[0].Rows.Count > 0)
                 {
-                    foreach (DataRow dr in dsGroup.Tables[0].Rows)
+                    foreach (DataRow dr in dsGroup.Tables[0].Select("RGP_ID = '" + ddlGrpType.SelectedValue.Replace("'", "''") + "'"))
                     {
                         switch (dr["RGP_ENTITLE_YEALY_MONTH_TAG"].ToString())
                         {
@@ -427,7 +427,7 @@ public partial class ApplyReim : BaseClass
                                 objsch.YearlyOP = dsEmp.Tables[0].Rows[0]["GROSS_SALARY"].ToString();
                             break;
                             case "2":
-                            objsch.YearlyOP = dsGroup.Tables[0].Rows[0]["RGP_ENTITLE_FIXED_AMOUNT"].ToString();
+                            objsch.YearlyOP = dr["RGP_ENTITLE_FIXED_AMOUNT"].ToString();
                             break;
                         }
                         
@@ -682,7 +682,7 @@ public partial class ApplyReim : BaseClass
 
                 if (dsGroup.Tables[0].Rows.Count > 0)
                 {
-                    foreach (DataRow dr in dsGroup.Tables[0].Rows)
+                    foreach (DataRow dr in dsGroup.Tables[0].Select("RGP_ID = '" + ddlGroup.SelectedValue.Replace("'", "''") + "'"))
                     {
                         switch (dr["RGP_ENTITLE_YEALY_MONTH_TAG"].ToString())
                         {
@@ -693,7 +693,7 @@ public partial class ApplyReim : BaseClass
                                 objsch.YearlyOP = dsEmp.Tables[0].Rows[0]["GROSS_SALARY"].ToString();
                             break;
                             case "2":
-                            objsch.YearlyOP = dsGroup.Tables[0].Rows[0]["RGP_ENTITLE_FIXED_AMOUNT"].ToString();
+                            objsch.YearlyOP = dr["RGP_ENTITLE_FIXED_AMOUNT"].ToString();
                             break;
                         }
                         

@@ -68,5 +68,46 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                     Site.Exec("DELETE FROM " + t.Split(':')[0] + " WHERE " + t.Split(':')[1] + "_ID = '" + k + "'");
             }
         }
+
+        // A reimbursement applied for, as the profile's Reimbursement button opens the page, for an employee whose basic pay the
+        // payroll provides (its salary detail, under the basic pay code), in a type with a basic-salary group and a fixed one:
+        // each group chosen opens the balance of its own entitlement (the basic-salary group answered "Input string was not
+        // in a correct format." and stored nothing).
+        [Fact]
+        public void Apply_BasicSalaryAndFixedGroups_BalanceOfTheChosenGroup()
+        {
+            string k = "U40R" + DateTime.Now.Ticks % 1000000;
+            Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('" + k + "', '" + k + "', 'Basil', 'Claimant', '1')");
+            Site.Exec("INSERT INTO pr_default_values (pdv_code, pdv_desc, pdv_value) SELECT 'SBASIC', 'UO_PR_SALARY.SBASIC', 'B001' FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM pr_default_values WHERE pdv_desc LIKE '%UO_PR_SALARY.SBASIC%')");
+            Site.Exec("INSERT INTO SAL_MASTER (sm_semployee, sm_iperiod, sm_decgross) VALUES ('" + k + "', 1, 90000)");
+            Site.Exec("INSERT INTO SAL_DETAIL (dt_semployee, dt_iperiod, dt_spayment, dt_decfixed, dt_decadjustment, dt_decadjsystem) SELECT '" + k + "', 1, pdv_value, 60000, 0, 0 FROM pr_default_values WHERE pdv_desc LIKE '%UO_PR_SALARY.SBASIC%' LIMIT 1");
+            Site.Exec("INSERT INTO REIM_SETUP_TYPE_HR (RTYP_ID, RTYP_CODE, RTYP_TITLE) VALUES ('" + k + "', '" + k + "', 'Medical " + k + "')");
+            Site.Exec("INSERT INTO REIM_SETUP_GROUP_HR (RGP_ID, RTYP_ID, RGP_CODE, RGP_DESC, PAY_ID, RGP_ENTITLE_YEALY_MONTH_TAG, RGP_ENTITLE_FIXED_AMOUNT) VALUES ('" + k + "B', '" + k + "', '" + k + "B', 'Basic " + k + "', '1', '0', NULL), ('" + k + "F', '" + k + "', '" + k + "F', 'Fixed " + k + "', '1', '2', 1200)");
+            try
+            {
+                Site site = Open("Reim/ApplyReim.aspx?ViewTag=1&EmpId=" + k + "&EmpCode=" + k);
+                foreach (string g in new[] { "Basic", "Fixed" })
+                {
+                    string add = Regex.Match(site.Html, "name=\"([^\"]+\\$)ddlAddType\"").Groups[1].Value;
+                    site.PostBack(add + "lnkAddNew", add + "ddlAddType", Option(site, add + "ddlAddType", "(" + k + ") Medical " + k), add + "ddlAddGroup", Option(site, add + "ddlAddGroup", "(" + k + g[0] + ") " + g + " " + k),
+                        add + "rdp_AddStartDate$dateInput", "2026-12-01", add + "rdp_AddEndDate$dateInput", "2026-12-31");
+                    Assert.Equal("Record Saved Successfully", site.Text("lblMessage"));
+                }
+                Assert.Equal("60000.00:5000.00", Scalar("SELECT CONCAT(OP_BALANCE, ':', OP_MONTHLY_LIMIT) FROM REIM_OPENING_HR WHERE EMP_ID = '" + k + "' AND RGP_ID = '" + k + "B'"));
+                Assert.Equal("1200.00:100.00", Scalar("SELECT CONCAT(OP_BALANCE, ':', OP_MONTHLY_LIMIT) FROM REIM_OPENING_HR WHERE EMP_ID = '" + k + "' AND RGP_ID = '" + k + "F'"));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM REIM_OPENING_HR WHERE EMP_ID = '" + k + "'");
+                Site.Exec("DELETE FROM SETUP_EMP_REIMBURSEMENT WHERE EMP_ID = '" + k + "'");
+                Site.Exec("DELETE FROM EMPBASIC_REIMB_ELIGIBILITY WHERE ERE_sEmployee = '" + k + "'");
+                Site.Exec("DELETE FROM REIM_OPENING WHERE RO_Semployee = '" + k + "'");
+                Site.Exec("DELETE FROM SAL_DETAIL WHERE dt_semployee = '" + k + "'");
+                Site.Exec("DELETE FROM SAL_MASTER WHERE sm_semployee = '" + k + "'");
+                Site.Exec("DELETE FROM REIM_SETUP_GROUP_HR WHERE RTYP_ID = '" + k + "'");
+                foreach (string t in new[] { "REIM_SETUP_TYPE_HR:RTYP", "SETUP_EMPLOYEE:EMP" })
+                    Site.Exec("DELETE FROM " + t.Split(':')[0] + " WHERE " + t.Split(':')[1] + "_ID = '" + k + "'");
+            }
+        }
     }
 }
