@@ -59,6 +59,38 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // An alert sent to an employee chosen in the Recipient Employees list, which lists the employees who have a user of the
+        // sign-in system (its user table Gn_User_Detail, whose rows that system writes: made here as it would); one without is not listed.
+        [Fact]
+        public void AlertConfiguration_RecipientEmployeeChosen_Saved()
+        {
+            string key = NewKey();
+            Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID, EMP_EMAIL) VALUES ('" + key + "', '" + key + "', 'Alerted', 'Person', '1', '" + key + "@example.com'), ('" + key + "N', '" + key + "N', 'Userless', 'Person', '1', NULL)");
+            Site.Exec("INSERT INTO Gn_User_Detail (ud_suser, ud_ssecurity_group, ud_semployee) VALUES ('" + key + "@EXAMPLE.COM', 'USERS', '" + key + "')");
+            try
+            {
+                Site site = Open("WF/AlertConfigListing.aspx?ClickTag=0&M=6&S=2");
+                site.PostBack(P + "btnNew");
+                site.PostBack(P + "ddlAlertOn", P + "ddlAlertOn", "1", P + "Recipient", "rdbEmpRecipient", P + "Implement", "rdbEmpImplement");
+                string recipient = Regex.Match(site.Html, "name=\"([^\"]+GridRecipient\\$ctl\\d+\\$chkStatus)\" /></td><td>" + key + "</td>").Groups[1].Value;
+                Assert.NotEqual("", recipient);
+                Assert.DoesNotMatch("GridRecipient\\$ctl\\d+\\$chkStatus\" /></td><td>" + key + "N</td>", site.Html);
+                site.PostBack(P + "btnSave", P + "txtTitle", "Alert " + key, P + "chkActive", "on", P + "txtMsg", "Birthday", P + "rdtStartDate$dateInput", "2026-12-01",
+                    P + "rdtExpiryDate$dateInput", "2026-12-31", P + "ddlAlertOn", "1", P + "ddlField", "EMP_DOB", P + "Period", "rdbDays", P + "txtDays", "3",
+                    P + "ddlDeliveryType", "E", P + "Recipient", "rdbEmpRecipient", P + "Implement", "rdbEmpImplement", P + "txtAdminEmail", "hr@example.com",
+                    recipient, "on");
+                Assert.Equal("Record Saved Successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Equal("Recipient", Scalar("SELECT e.ALC_EMPLOYEE_FOR FROM SETUP_ALERT_CONFIG_EMPLOYEE e JOIN SETUP_ALERT_CONFIG a ON a.ALC_ID = e.ALC_ID WHERE a.ALC_TITLE = 'Alert " + key + "' AND e.EMP_ID = '" + key + "'"));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM SETUP_ALERT_CONFIG_EMPLOYEE WHERE ALC_ID IN (SELECT ALC_ID FROM SETUP_ALERT_CONFIG WHERE ALC_TITLE = 'Alert " + key + "')");
+                Site.Exec("DELETE FROM SETUP_ALERT_CONFIG WHERE ALC_TITLE = 'Alert " + key + "'");
+                Site.Exec("DELETE FROM Gn_User_Detail WHERE ud_semployee = '" + key + "'");
+                Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID IN ('" + key + "', '" + key + "N')");
+            }
+        }
+
         // A work flow made on the New Work Flow screen is assigned to an entity: the row's edit and update buttons clicked.
         [Fact]
         public void WorkFlowAssignments_NewWorkFlowAssignedFromTheRow()
