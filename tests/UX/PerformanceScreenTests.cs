@@ -138,7 +138,9 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         // one-stage form for this year with the test user as assessor. An increment rule is added on the form; the assessor
         // rates and submits the stage from the scheduled evaluations, which generates the increment as an HR action; the
         // employee then finds it in My Assessments and opens it with the section's result; the appraisal tracking lists
-        // the employee for this year and for all years, and the employee's HR action page lists the increment.
+        // the employee for this year and for all years, and the employee's HR action page lists the increment. The employee's
+        // department has a bell curve band (AssessmentBellCurveRule): the final assessment keeps the department, which the bell
+        // curve report offers (it offered none).
         [Fact]
         public void EvaluatedEmployee_SeesFinalAssessment_TrackingListsThem_IncrementGenerated()
         {
@@ -148,7 +150,9 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Site.Exec("INSERT INTO ADMIN_USERS (USER_ID, USER_FIRST_NAME, USER_LAST_NAME, USER_EMAIL, USER_PASSWORD) VALUES ('" + user + "', 'Cand', '" + key + "', '" + user + "@example.com', 'secret')");
             Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, EMP_JOINDATE, USER_ID, ACG_ID) VALUES ('" + key + "', '" + key + "', 'Cand', '" + key + "', '2020-01-01', '" + user + "', '1')");
             Site.Exec("INSERT INTO JPFL_JD (JD_ID, JD_CODE, JD_TITLE) VALUES ('" + id + "', '" + key + "', 'Officer " + key + "')");
-            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD, JD_ID) VALUES ('" + key + "', 1, '" + id + "')");
+            Site.Exec("INSERT INTO SETUP_DEPARTMENT (DPT_ID, DPT_CODE, DPT_TITLE) VALUES ('" + key + "', '" + key + "', 'Dept " + key + "')");
+            Site.Exec("INSERT INTO SETUP_BELLCURVEDEF (DPT_ID, BCD_DESC, BCD_MINVALUE, BCD_MAXVALUE, BCD_VALUE, BCD_STATUS) VALUES ('" + key + "', 'All', 0, 100, 100, '1')");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD, JD_ID, PL_DEPARTMENT) VALUES ('" + key + "', 1, '" + id + "', '" + key + "')");
             Site.Exec("INSERT INTO PRFM_ASMNTPLAN (PLN_ID, PLN_TITLE, PLN_ISPROBATIONARY, PLN_STATUS, PLN_CODE, PLN_EFFCTVEMONTHFR, MODULE_ID, CPY_ID) VALUES (" + id + ", 'Form " + key + "', 12, '1', '" + key + "', 1, 3, 1)");
             Site.Exec("INSERT INTO PRFM_ASMNTPLANSTAGE (PLNSTG_ID, PLN_ID, PLNSTG_TITLE, PLNSTG_DUEAFTER, PLNSTG_MINSCORE, PLNSTG_SORTORDER, CPY_ID, PLNSTG_ISINTERVIEW, PLNSTG_ISCOMMENTS, SUPLVL_ID, PLNSTG_REDO_TAG, PLNSTG_ISREVIEWER, PLNSTG_AVG_EXCLUDE_ZERO) VALUES (" + id + ", " + id + ", 'Stage " + key + "', 0, 0, 1, 1, 0, '0', 0, 0, 0, 0)");
             Site.Exec("INSERT INTO PRFM_ASMNTPLNSECTION (PLNSCT_ID, PLNSTG_ID, PLNSCT_TITLE, CPY_ID, ENTREF_ID, PLNSCT_ALLOWRATINGINDEC, PLNSCT_WEIGHTAGE, PLNSCT_MAXRATING) VALUES (" + id + ", " + id + ", 'Section " + key + "', 1, NULL, 1, 100, 5)");
@@ -176,6 +180,8 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Assert.Equal("Compensation recommendation has been generated", Message(site));
                 Assert.Equal("Final", Scalar("SELECT ASMSTG_STATUS FROM PRFM_ASMNTSTAGE WHERE PLNSTG_ID = " + id));
                 Assert.Equal("10.0000", Convert.ToString(Scalar("SELECT ACT_INCRRATE FROM PRFM_ACTION WHERE EMP_ID = '" + key + "'")));
+                site = Open("pem/ParameterForm_BellCurve.aspx?M=2&S=3");
+                Assert.Equal(key, Option(site, P + "ddl_Department", "(" + key + ") Dept " + key));
 
                 Site employee = Open("Ess/MyAssessmentSearch.aspx?M=7&S=0", SignedIn(user));
                 employee.PostBack(P + "ddlAssessmentForm", P + "ddlAssessmentForm", id.ToString(), P + "ddlYear", year.ToString());
@@ -210,6 +216,8 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Site.Exec("DELETE FROM PRFM_ASMNTPLNSECTION WHERE PLNSCT_ID = " + id);
                 Site.Exec("DELETE FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = '" + key + "'");
                 Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + key + "'");
+                Site.Exec("DELETE FROM SETUP_BELLCURVEDEF WHERE DPT_ID = '" + key + "'");
+                Site.Exec("DELETE FROM SETUP_DEPARTMENT WHERE DPT_ID = '" + key + "'");
                 Site.Exec("DELETE FROM ADMIN_USERS WHERE USER_ID = '" + user + "'");
             }
         }
