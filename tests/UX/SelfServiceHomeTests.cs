@@ -36,6 +36,33 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             finally { Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + id + "'"); }
         }
 
+        // The dashboard's profile links (Experience Info, Skill Info, Health History, References) open for an employee
+        // with a driving licence, each listing his licence.
+        [Fact]
+        public void ProfileLinks_OpenForAnEmployeeWithADrivingLicence()
+        {
+            string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8), token;
+            Site.Exec("INSERT INTO SETUP_COUNTRY (CON_ID, CON_CODE, CON_TITLE, CPY_ID) VALUES ('" + id + "', '" + id + "', 'Land " + id + "', 1)");
+            try
+            {
+                Site site = SignedIn(out token, id);
+                Site.Exec("INSERT INTO SETUP_EMP_DRIVINGLICENSE (EMP_ID, EDL_SEQUENCENO, EDL_NUMBER, EDL_TYPE, EDL_ISSUEDATE, EDL_EXPIRYDATE, EDL_ISSUEPLACE, CON_ID) VALUES ('" + id + "', 1, 'DL" + id + "', 'LTV', '2020-01-10', '2030-01-10', 'Town', '" + id + "')");
+                string dashboard = Opened(site, "Ess/EssDashBoard.aspx?M=7&S=0", token);
+                foreach (string page in new[] { "ExperienceInfo1", "SkillInfo", "HealthHistory", "References" })
+                {
+                    Assert.Contains("href=\"/Ess/" + page + ".aspx?M=7&amp;S=0&amp;sys=" + token + "\"", dashboard);
+                    Assert.Contains(">DL" + id + "</span>", Opened(site, "Ess/" + page + ".aspx?M=7&S=0", token));
+                }
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM SETUP_EMP_DRIVINGLICENSE WHERE EMP_ID = '" + id + "'");
+                Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + id + "'");
+                Site.Exec("DELETE FROM ADMIN_USERS WHERE USER_ID = '" + id + "'");
+                Site.Exec("DELETE FROM SETUP_COUNTRY WHERE CON_ID = '" + id + "'");
+            }
+        }
+
         // The phone directory: a private contact with a short phone number is refused, with a full one saved for the
         // user; the directory listing finds it by the start of its name.
         [Fact]
