@@ -144,7 +144,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             else if (dbTORSADEX.DbProviderFactory.ToString().Contains("SqlClient"))
             {
                 strSQL = @"SELECT CPR.CLP_ID,CPR.CLP_DESCRIPTION FROM SETUP_CALENDER_PERIOD CPR
-							WHERE CPR.CLP_DATESTART = '" + GlobalVariableClass.SetDateFormat(StartDate, dbTORSADEX) + "'";
+							WHERE CPR.CLP_DATESTART = " + GlobalVariableClass.SetDateFormat(StartDate, dbTORSADEX);
             }
             DataSet dstEmployee = dbTORSADEX.ExecuteDataSet(CommandType.Text, strSQL);
 

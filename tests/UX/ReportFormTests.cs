@@ -174,6 +174,31 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // The loan info report: the year chosen lists its payroll months, the month chosen (500 before), View opens the
+        // employee's loans of that month in the viewer.
+        [Fact]
+        public void LoanInfoReportShowsTheMonthsLoans()
+        {
+            string year = DateTime.Now.Year.ToString(), loan = NewKey(), token;
+            Site.Exec("INSERT INTO GN_CALENDER_PERIOD (CL_IPERIOD, CL_SDESCRIPTION, CL_DATEPERIOD) VALUES (5, '" + loan + " May " + year + "', '" + year + "-05-01')");
+            Site.Exec("INSERT INTO RPT_VU_LOANINFORMATION (EMP_ID, LSD_SEMPLOYEE, LSD_SLOAN_NUMBER, LT_SLOAN_DESCRIPTION, LSD_DECOPENING, LSD_IPERIOD) VALUES ('UXT1', 'UXT1', '" + loan + "', 'Car loan', 50000, 5)");
+            try
+            {
+                Site site = SignedIn(out token);
+                Opened(site, "Ess/ParameterForm_LoanInfo.aspx?M=7&S=5", token);
+                site.PostBack(P + "rdc_Year", P + "rdc_Year", year);
+                site.PostBack(P + "rdc_Month", P + "rdc_Month", "5");
+                site.PostBack(P + "btnView");
+                string url = Regex.Match(System.Net.WebUtility.HtmlDecode(site.Html), @"window.open\('\.\./(home/ViewReport\.aspx\?ReportName=rptloaninfo[^']*)'").Groups[1].Value;
+                Assert.Contains(loan, Opened(site, url.Replace(" ", "%20")));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM RPT_VU_LOANINFORMATION WHERE LSD_SLOAN_NUMBER = '" + loan + "'");
+                Site.Exec("DELETE FROM GN_CALENDER_PERIOD WHERE CL_SDESCRIPTION LIKE '" + loan + "%'");
+            }
+        }
+
         /// <summary>Screens that act on a chosen item refuse to act while nothing is chosen.</summary>
         [Theory]
         [InlineData("Pers/AssignJD.aspx?M=5&S=1", "Btn_ApplyJD", "Please Select Job Position")]
