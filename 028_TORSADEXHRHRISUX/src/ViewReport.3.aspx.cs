@@ -287,8 +287,8 @@ namespace TORSADEX.HR.HRIS.UX
 
             CourseCalendarSchema course = new CourseCalendarSchema();
 
-            course.CourseID = "'" + EscapeSqlLiteral(strCourseID) + "'";
-            course.InstitutionID = "'" + EscapeSqlLiteral(instituteID) + "'";
+            course.CourseID = strCourseID;
+            course.InstitutionID = instituteID;
 
             oEnvelope.SetMaster(course);
 

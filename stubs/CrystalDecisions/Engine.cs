@@ -59,10 +59,12 @@ namespace CrystalDecisions.CrystalReports.Engine
         public virtual string FullResourceName { get; set; }
     }
 
-    public class SubreportsCollection
+    public class SubreportsCollection : IEnumerable
     {
         readonly Dictionary<string, ReportDocument> byName = new Dictionary<string, ReportDocument>();
         readonly List<ReportDocument> byIndex = new List<ReportDocument>();
+
+        public IEnumerator GetEnumerator() { return byIndex.GetEnumerator(); }
 
         public ReportDocument this[string name]
         {

@@ -1,6 +1,7 @@
 // Plain stand-in for CrystalDecisions.Web's report viewer (the Crystal Reports runtime): shows the
-// title and the data tables of its report source as HTML tables; its toolbar options, zoom and parameter
+// title and the data tables of its report source and of its subreports as HTML tables; its toolbar options, zoom and parameter
 // fields are taken and not shown.
+using System.Collections.Generic;
 using System.Data;
 using System.Web.UI;
 using System.Web.UI.WebControls;
@@ -38,7 +39,10 @@ namespace CrystalDecisions.Web
                 writer.WriteEncodedText(report.SummaryInfo.ReportTitle);
                 writer.RenderEndTag();
             }
-            foreach (DataTable table in report.Data.Tables)
+            List<ReportDocument> parts = new List<ReportDocument> { report };
+            foreach (ReportDocument subreport in report.Subreports) parts.Add(subreport);
+            foreach (ReportDocument part in parts)
+            foreach (DataTable table in part.Data.Tables)
             {
                 GridView grid = new GridView { DataSource = table, AutoGenerateColumns = true };
                 grid.DataBind();

@@ -199,6 +199,37 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // The training nomination report: the course and institute chosen, View opens the course with its nominee.
+        [Fact]
+        public void TrainingNominationReportListsTheNominee()
+        {
+            string k = "U42N" + DateTime.Now.Ticks % 100000000, token;
+            string[] fixtures = {
+                "INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('{0}', '{0}', 'Nominee', '{0}', '1')",
+                "INSERT INTO SETUP_INSTITUTE (IST_ID, IST_CODE, IST_NAME, IST_STATUS) VALUES ('{0}', '{0}', 'Institute {0}', 1)",
+                "INSERT INTO SETUP_COURSE (CRS_ID, CRS_TITLE, CRS_CODE, CRS_ACTIVE) VALUES ('{0}', 'Course {0}', '{0}', 1)",
+                "INSERT INTO SYS_SETUP_FREQUENCY (FRE_ID, FRE_CODE, FRE_TITLE, CPY_ID) VALUES ('{0}', '{0}', 'Yearly', 1)",
+                "INSERT INTO TND_COURSECALENDER (TCC_ID, TCC_SEQ_NO, CRS_ID, IST_ID, FRE_ID, LAN_ID, TCC_VENUE, TCC_FROMDATE, TCC_TODATE) VALUES ('{0}', 1, '{0}', '{0}', '{0}', '1', 'Hall {0}', '2026-12-20', '2026-12-22')",
+                "INSERT INTO TND_ENROLLMENT (ENR_ID, TCC_ID, EMP_ID, ENR_NO) VALUES ('{0}', '{0}', '{0}', 'ENR{0}')" };
+            try
+            {
+                foreach (string f in fixtures) Site.Exec(string.Format(f, k));
+                Site site = SignedIn(out token);
+                Opened(site, "tnd/ParameterForm_TrainingNomination.aspx?M=3&S=5", token);
+                site.PostBack(P + "rdc_Course", P + "rdc_Course", k);
+                site.PostBack(P + "btnView", P + "rdc_Institute", k);
+                string url = Regex.Match(site.Html, @"window.open\('\.\./(home/ViewReport\.aspx\?ReportName=rptTrainingNomination[^']*)'").Groups[1].Value;
+                string report = Opened(site, url);
+                Assert.Contains("Hall " + k, report);
+                Assert.Contains("Nominee " + k, report);
+            }
+            finally
+            {
+                foreach (string t in new[] { "TND_ENROLLMENT:ENR", "TND_COURSECALENDER:TCC", "SYS_SETUP_FREQUENCY:FRE", "SETUP_COURSE:CRS", "SETUP_INSTITUTE:IST", "SETUP_EMPLOYEE:EMP" })
+                    Site.Exec("DELETE FROM " + t.Split(':')[0] + " WHERE " + t.Split(':')[1] + "_ID = '" + k + "'");
+            }
+        }
+
         /// <summary>Screens that act on a chosen item refuse to act while nothing is chosen.</summary>
         [Theory]
         [InlineData("Pers/AssignJD.aspx?M=5&S=1", "Btn_ApplyJD", "Please Select Job Position")]
