@@ -230,6 +230,28 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // The clearance report: View with an employee chosen opens the viewer on his clearance.
+        [Fact]
+        public void ClearanceReportOpensForTheEmployeeChosen()
+        {
+            string k = "U42C" + DateTime.Now.Ticks % 100000000, token;
+            Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('" + k + "', '" + k + "', 'Leaving', 'Soon', '1')");
+            Site.Exec("INSERT INTO EMP_CLEARANCE (Clr_ID, Emp_Code, ClrReason, ClrRemarks, ClrLstDay) VALUES ('" + k + "', '" + k + "', 'LT01', 'Handed over " + k + "', '2026-12-31')");
+            try
+            {
+                Site site = SignedIn(out token);
+                string html = System.Net.WebUtility.HtmlDecode(Opened(site, "Ess/ParameterForm_ClearanceForm.aspx?M=7&S=5", token));
+                Assert.Contains("<option value=\"" + k + "\">", html);
+                Assert.Contains("window.open('../Home/ViewReport.aspx?ReportName=rptclearance&empid=' + e.value", html);
+                Assert.Contains("Handed over " + k, Opened(site, "Home/ViewReport.aspx?ReportName=rptclearance&empid=" + k, token));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM EMP_CLEARANCE WHERE Clr_ID = '" + k + "'");
+                Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + k + "'");
+            }
+        }
+
         /// <summary>Screens that act on a chosen item refuse to act while nothing is chosen.</summary>
         [Theory]
         [InlineData("Pers/AssignJD.aspx?M=5&S=1", "Btn_ApplyJD", "Please Select Job Position")]
