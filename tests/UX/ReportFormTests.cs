@@ -252,6 +252,27 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // The disciplinary report: the status, severity and source chosen limit it to the cases of those.
+        [Fact]
+        public void DisciplinaryReportShowsTheCasesOfTheStatusSeverityAndSourceChosen()
+        {
+            string k = NewKey(), token;
+            Site.Exec("INSERT INTO EMP_DISCIPLINARY (DSC_ID, DSC_TYPE, DSC_STATUS, DSC_SEVERITY, DSC_SOURCE, DSC_COMPLAIN) VALUES ('" + k + "C', '1', '2', '3', '1', 'Closed " + k + "'), ('" + k + "O', '1', '1', '3', '1', 'Ongoing " + k + "')");
+            try
+            {
+                Site site = SignedIn(out token);
+                Opened(site, "Disciplinary/ParameterForm_Disciplinary.aspx?M=10&S=0", token);
+                site.PostBack(P + "ViewDisciplinary", P + "rc_DisciplinaryType", "1", P + "rc_Status", Option(site, P + "rc_Status", "Closed"),
+                    P + "rc_Severity", Option(site, P + "rc_Severity", "Severe"), P + "rc_Source", Option(site, P + "rc_Source", "Email"));
+                string url = Regex.Match(site.Html, @"window.open\('\.\./(Home/ViewReport\.aspx\?ReportName=HarrassmentReport[^']*)'").Groups[1].Value;
+                Assert.EndsWith("&status=2&severity=3&source=1", url);
+                string report = Opened(site, url);
+                Assert.Contains("Closed " + k, report);
+                Assert.DoesNotContain("Ongoing " + k, report);
+            }
+            finally { Site.Exec("DELETE FROM EMP_DISCIPLINARY WHERE DSC_ID LIKE '" + k + "%'"); }
+        }
+
         /// <summary>Screens that act on a chosen item refuse to act while nothing is chosen.</summary>
         [Theory]
         [InlineData("Pers/AssignJD.aspx?M=5&S=1", "Btn_ApplyJD", "Please Select Job Position")]
