@@ -37,9 +37,9 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         }
 
         // The dashboard's profile links (Experience Info, Skill Info, Health History, References) open for an employee
-        // with a driving licence, each listing his licence.
+        // with a driving licence and a passport, each listing both.
         [Fact]
-        public void ProfileLinks_OpenForAnEmployeeWithADrivingLicence()
+        public void ProfileLinks_OpenForAnEmployeeWithADrivingLicenceAndPassport()
         {
             string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8), token;
             Site.Exec("INSERT INTO SETUP_COUNTRY (CON_ID, CON_CODE, CON_TITLE, CPY_ID) VALUES ('" + id + "', '" + id + "', 'Land " + id + "', 1)");
@@ -47,16 +47,20 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             {
                 Site site = SignedIn(out token, id);
                 Site.Exec("INSERT INTO SETUP_EMP_DRIVINGLICENSE (EMP_ID, EDL_SEQUENCENO, EDL_NUMBER, EDL_TYPE, EDL_ISSUEDATE, EDL_EXPIRYDATE, EDL_ISSUEPLACE, CON_ID) VALUES ('" + id + "', 1, 'DL" + id + "', 'LTV', '2020-01-10', '2030-01-10', 'Town', '" + id + "')");
+                Site.Exec("INSERT INTO SETUP_EMP_PASSPORT (EMP_ID, EPT_SEQUENCENO, EPT_NUMBER, EPT_ISSUEDATE, EPT_EXPIRYDATE, CON_ID) VALUES ('" + id + "', 1, 'PP" + id + "', '2020-01-10', '2030-01-10', '" + id + "')");
                 string dashboard = Opened(site, "Ess/EssDashBoard.aspx?M=7&S=0", token);
                 foreach (string page in new[] { "ExperienceInfo1", "SkillInfo", "HealthHistory", "References" })
                 {
                     Assert.Contains("href=\"/Ess/" + page + ".aspx?M=7&amp;S=0&amp;sys=" + token + "\"", dashboard);
-                    Assert.Contains(">DL" + id + "</span>", Opened(site, "Ess/" + page + ".aspx?M=7&S=0", token));
+                    string html = Opened(site, "Ess/" + page + ".aspx?M=7&S=0", token);
+                    Assert.Contains(">DL" + id + "</span>", html);
+                    Assert.Contains(">PP" + id + "</span>", html);
                 }
             }
             finally
             {
                 Site.Exec("DELETE FROM SETUP_EMP_DRIVINGLICENSE WHERE EMP_ID = '" + id + "'");
+                Site.Exec("DELETE FROM SETUP_EMP_PASSPORT WHERE EMP_ID = '" + id + "'");
                 Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + id + "'");
                 Site.Exec("DELETE FROM ADMIN_USERS WHERE USER_ID = '" + id + "'");
                 Site.Exec("DELETE FROM SETUP_COUNTRY WHERE CON_ID = '" + id + "'");
