@@ -174,6 +174,105 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // The loan info report: the year chosen lists its payroll months, the month chosen (500 before), View opens the
+        // employee's loans of that month in the viewer.
+        [Fact]
+        public void LoanInfoReportShowsTheMonthsLoans()
+        {
+            string year = DateTime.Now.Year.ToString(), loan = NewKey(), token;
+            Site.Exec("INSERT INTO GN_CALENDER_PERIOD (CL_IPERIOD, CL_SDESCRIPTION, CL_DATEPERIOD) VALUES (5, '" + loan + " May " + year + "', '" + year + "-05-01')");
+            Site.Exec("INSERT INTO RPT_VU_LOANINFORMATION (EMP_ID, LSD_SEMPLOYEE, LSD_SLOAN_NUMBER, LT_SLOAN_DESCRIPTION, LSD_DECOPENING, LSD_IPERIOD) VALUES ('UXT1', 'UXT1', '" + loan + "', 'Car loan', 50000, 5)");
+            try
+            {
+                Site site = SignedIn(out token);
+                Opened(site, "Ess/ParameterForm_LoanInfo.aspx?M=7&S=5", token);
+                site.PostBack(P + "rdc_Year", P + "rdc_Year", year);
+                site.PostBack(P + "rdc_Month", P + "rdc_Month", "5");
+                site.PostBack(P + "btnView");
+                string url = Regex.Match(System.Net.WebUtility.HtmlDecode(site.Html), @"window.open\('\.\./(home/ViewReport\.aspx\?ReportName=rptloaninfo[^']*)'").Groups[1].Value;
+                Assert.Contains(loan, Opened(site, url.Replace(" ", "%20")));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM RPT_VU_LOANINFORMATION WHERE LSD_SLOAN_NUMBER = '" + loan + "'");
+                Site.Exec("DELETE FROM GN_CALENDER_PERIOD WHERE CL_SDESCRIPTION LIKE '" + loan + "%'");
+            }
+        }
+
+        // The training nomination report: the course and institute chosen, View opens the course with its nominee.
+        [Fact]
+        public void TrainingNominationReportListsTheNominee()
+        {
+            string k = "U42N" + DateTime.Now.Ticks % 100000000, token;
+            string[] fixtures = {
+                "INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('{0}', '{0}', 'Nominee', '{0}', '1')",
+                "INSERT INTO SETUP_INSTITUTE (IST_ID, IST_CODE, IST_NAME, IST_STATUS) VALUES ('{0}', '{0}', 'Institute {0}', 1)",
+                "INSERT INTO SETUP_COURSE (CRS_ID, CRS_TITLE, CRS_CODE, CRS_ACTIVE) VALUES ('{0}', 'Course {0}', '{0}', 1)",
+                "INSERT INTO SYS_SETUP_FREQUENCY (FRE_ID, FRE_CODE, FRE_TITLE, CPY_ID) VALUES ('{0}', '{0}', 'Yearly', 1)",
+                "INSERT INTO TND_COURSECALENDER (TCC_ID, TCC_SEQ_NO, CRS_ID, IST_ID, FRE_ID, LAN_ID, TCC_VENUE, TCC_FROMDATE, TCC_TODATE) VALUES ('{0}', 1, '{0}', '{0}', '{0}', '1', 'Hall {0}', '2026-12-20', '2026-12-22')",
+                "INSERT INTO TND_ENROLLMENT (ENR_ID, TCC_ID, EMP_ID, ENR_NO) VALUES ('{0}', '{0}', '{0}', 'ENR{0}')" };
+            try
+            {
+                foreach (string f in fixtures) Site.Exec(string.Format(f, k));
+                Site site = SignedIn(out token);
+                Opened(site, "tnd/ParameterForm_TrainingNomination.aspx?M=3&S=5", token);
+                site.PostBack(P + "rdc_Course", P + "rdc_Course", k);
+                site.PostBack(P + "btnView", P + "rdc_Institute", k);
+                string url = Regex.Match(site.Html, @"window.open\('\.\./(home/ViewReport\.aspx\?ReportName=rptTrainingNomination[^']*)'").Groups[1].Value;
+                string report = Opened(site, url);
+                Assert.Contains("Hall " + k, report);
+                Assert.Contains("Nominee " + k, report);
+            }
+            finally
+            {
+                foreach (string t in new[] { "TND_ENROLLMENT:ENR", "TND_COURSECALENDER:TCC", "SYS_SETUP_FREQUENCY:FRE", "SETUP_COURSE:CRS", "SETUP_INSTITUTE:IST", "SETUP_EMPLOYEE:EMP" })
+                    Site.Exec("DELETE FROM " + t.Split(':')[0] + " WHERE " + t.Split(':')[1] + "_ID = '" + k + "'");
+            }
+        }
+
+        // The clearance report: View with an employee chosen opens the viewer on his clearance.
+        [Fact]
+        public void ClearanceReportOpensForTheEmployeeChosen()
+        {
+            string k = "U42C" + DateTime.Now.Ticks % 100000000, token;
+            Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('" + k + "', '" + k + "', 'Leaving', 'Soon', '1')");
+            Site.Exec("INSERT INTO EMP_CLEARANCE (Clr_ID, Emp_Code, ClrReason, ClrRemarks, ClrLstDay) VALUES ('" + k + "', '" + k + "', 'LT01', 'Handed over " + k + "', '2026-12-31')");
+            try
+            {
+                Site site = SignedIn(out token);
+                string html = System.Net.WebUtility.HtmlDecode(Opened(site, "Ess/ParameterForm_ClearanceForm.aspx?M=7&S=5", token));
+                Assert.Contains("<option value=\"" + k + "\">", html);
+                Assert.Contains("window.open('../Home/ViewReport.aspx?ReportName=rptclearance&empid=' + e.value", html);
+                Assert.Contains("Handed over " + k, Opened(site, "Home/ViewReport.aspx?ReportName=rptclearance&empid=" + k, token));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM EMP_CLEARANCE WHERE Clr_ID = '" + k + "'");
+                Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + k + "'");
+            }
+        }
+
+        // The disciplinary report: the status, severity and source chosen limit it to the cases of those.
+        [Fact]
+        public void DisciplinaryReportShowsTheCasesOfTheStatusSeverityAndSourceChosen()
+        {
+            string k = NewKey(), token;
+            Site.Exec("INSERT INTO EMP_DISCIPLINARY (DSC_ID, DSC_TYPE, DSC_STATUS, DSC_SEVERITY, DSC_SOURCE, DSC_COMPLAIN) VALUES ('" + k + "C', '1', '2', '3', '1', 'Closed " + k + "'), ('" + k + "O', '1', '1', '3', '1', 'Ongoing " + k + "')");
+            try
+            {
+                Site site = SignedIn(out token);
+                Opened(site, "Disciplinary/ParameterForm_Disciplinary.aspx?M=10&S=0", token);
+                site.PostBack(P + "ViewDisciplinary", P + "rc_DisciplinaryType", "1", P + "rc_Status", Option(site, P + "rc_Status", "Closed"),
+                    P + "rc_Severity", Option(site, P + "rc_Severity", "Severe"), P + "rc_Source", Option(site, P + "rc_Source", "Email"));
+                string url = Regex.Match(site.Html, @"window.open\('\.\./(Home/ViewReport\.aspx\?ReportName=HarrassmentReport[^']*)'").Groups[1].Value;
+                Assert.EndsWith("&status=2&severity=3&source=1", url);
+                string report = Opened(site, url);
+                Assert.Contains("Closed " + k, report);
+                Assert.DoesNotContain("Ongoing " + k, report);
+            }
+            finally { Site.Exec("DELETE FROM EMP_DISCIPLINARY WHERE DSC_ID LIKE '" + k + "%'"); }
+        }
+
         /// <summary>Screens that act on a chosen item refuse to act while nothing is chosen.</summary>
         [Theory]
         [InlineData("Pers/AssignJD.aspx?M=5&S=1", "Btn_ApplyJD", "Please Select Job Position")]
