@@ -7,12 +7,12 @@
 <div id="contenttitle" runat="server"></div>
 <table><tr><td id="tbEvi1" runat="server"></td></tr></table>
 <img id="img1" runat="server" />
-<asp:LinkButton ID="aEvi1" runat="server" Text="aEvi1" />
+<asp:LinkButton ID="aEvi1" runat="server" Text="View evidence" />
 <table><tr><td id="tdAttachEvi" runat="server"></td></tr></table>
 <img id="Img2" runat="server" />
-<asp:LinkButton ID="aAttachEvi1" runat="server" Text="aAttachEvi1" />
+<asp:LinkButton ID="aAttachEvi1" runat="server" Text="Attach evidence" />
 <li id="liPrint" runat="server"></li>
-<asp:LinkButton ID="print" runat="server" Text="print" />
+<asp:LinkButton ID="print" runat="server" Text="Print" />
 <asp:Label ID="lblTmpName" runat="server" />
 <asp:Label ID="lblTmpTableName" runat="server" />
 <asp:Label ID="lblHisTableName" runat="server" />
@@ -65,36 +65,36 @@
 <telerik:RadGrid ID="RadGridExpense" runat="server"></telerik:RadGrid>
 <asp:Panel ID="PrePopup" runat="server" />
 <asp:Label ID="label8" runat="server" />
-<asp:ImageButton ID="btnOk" runat="server" OnClick="btnOk_Click" />
+<asp:ImageButton ID="btnOk" runat="server" OnClick="btnOk_Click" AlternateText="OK" />
 <asp:UpdatePanel ID="UpdatePanel2" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:Image ID="imgerror2" runat="server" />
 <asp:Image ID="imgsuccess2" runat="server" />
 <asp:Label ID="lblMessage2" runat="server" />
 <asp:UpdatePanel ID="UpdatePanel3" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:LinkButton ID="btnSubmitActor" runat="server" Text="btnSubmitActor" OnClick="btnSubmitActor_Click" />
+<asp:LinkButton ID="btnSubmitActor" runat="server" Text="Submit" OnClick="btnSubmitActor_Click" />
 <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:ListBox ID="lstActorModifiy" runat="server" />
+Approvers <asp:ListBox ID="lstActorModifiy" runat="server" />
 <ajaxToolkit:ListSearchExtender ID="lseActorM" runat="server" TargetControlID="lstActorModifiy" />
-<asp:Button ID="btnModelPopup" runat="server" Text="btnModelPopup" />
+<asp:Button ID="btnModelPopup" runat="server" Text="OK" />
 <ajaxToolkit:ModalPopupExtender ID="ModalPopupActor" runat="server" TargetControlID="lstActorModifiy" />
 <table id="tbAction" runat="server"><tr><td></td></tr></table>
 <asp:Label ID="Label5" runat="server" />
 <asp:Label ID="Label1" runat="server" />
 <asp:Label ID="Label2" runat="server" />
 <asp:UpdatePanel ID="UpdatePanel" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:DropDownList ID="ddlAction" runat="server" OnSelectedIndexChanged="ddlAction_SelectedIndexChanged" AutoPostBack="true" />
+Action <asp:DropDownList ID="ddlAction" runat="server" OnSelectedIndexChanged="ddlAction_SelectedIndexChanged" AutoPostBack="true" />
 <asp:Label ID="Label3" runat="server" />
-<asp:CheckBox ID="chkComment" runat="server" Text="chkComment" />
-<asp:Button ID="btnSubmitRequest" runat="server" OnClick="SubmitRequest_Click" Text="btnSubmitRequest" />
+<asp:CheckBox ID="chkComment" runat="server" Text="Show comment" />
+<asp:Button ID="btnSubmitRequest" runat="server" OnClick="SubmitRequest_Click" Text="Submit" />
 <table><tr id="trClaimAmount" runat="server"><td></td></tr></table>
 <asp:Label ID="Label10" runat="server" />
 <asp:Label ID="Label11" runat="server" />
-<telerik:RadNumericTextBox ID="txtClaimAmount" runat="server"></telerik:RadNumericTextBox>
+Claim amount <telerik:RadNumericTextBox ID="txtClaimAmount" runat="server"></telerik:RadNumericTextBox>
 <asp:Label ID="Label4" runat="server" />
-<asp:TextBox ID="txtComment" runat="server" />
+Comments <asp:TextBox ID="txtComment" runat="server" />
 <table id="tbCancel" runat="server"><tr><td></td></tr></table>
 <asp:Label ID="Label6" runat="server" />
-<asp:Button ID="btnCancel" runat="server" OnClick="CancelRequest_Click" Text="btnCancel" />
+<asp:Button ID="btnCancel" runat="server" OnClick="CancelRequest_Click" Text="Cancel request" />
 <asp:Image ID="imgerror" runat="server" />
 <asp:Image ID="imgsuccess" runat="server" />
 <asp:Label ID="lblMessage" runat="server" />

@@ -37,7 +37,7 @@
 <asp:Label ID="lblMessage" runat="server" />
 <asp:Panel ID="PrePopup" runat="server" />
 <asp:Label ID="label8" runat="server" />
-<asp:ImageButton ID="btnOk" runat="server" OnClick="btnOk_Click" />
+<asp:ImageButton ID="btnOk" runat="server" OnClick="btnOk_Click" AlternateText="OK" />
 <asp:UpdatePanel ID="UpdatePanel2" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:Image ID="imgerror2" runat="server" />
 <asp:Image ID="imgsuccess2" runat="server" />
@@ -45,11 +45,11 @@
 <asp:UpdatePanel ID="UpdatePanel3" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:LinkButton ID="btnSubmitActor" runat="server" Text="Submit" OnClick="btnSubmitActor_Click" />
 <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:ListBox ID="lstActorModifiy" runat="server" />
+Approvers <asp:ListBox ID="lstActorModifiy" runat="server" />
 <ajaxToolkit:ListSearchExtender ID="lseActorM" runat="server" TargetControlID="lstActorModifiy" />
-<asp:Button ID="btnModelPopup" runat="server" Text="btnModelPopup" />
+<asp:Button ID="btnModelPopup" runat="server" Text="OK" />
 <ajaxToolkit:ModalPopupExtender ID="ModalPopupActor" runat="server" TargetControlID="lstActorModifiy" />
-<asp:Label ID="lbl_action" runat="server" />
+<asp:Label ID="lbl_action" runat="server" Text="Action" />
 <telerik:RadComboBox ID="ddl_wfActions" runat="server"></telerik:RadComboBox>
 <asp:LinkButton ID="btn_saveAction" runat="server" OnClick="SaveAction_Click" Text="Save action" />
 <img id="aEvi1" runat="server" />

@@ -13,16 +13,16 @@ function popupWindow() { window.open('../OffDaysDetails.aspx', 'OffDays', 'width
 <img id="img1" runat="server" />
 <asp:LinkButton ID="View_button" runat="server" OnClick="View_Click" Text="View" />
 <img id="imgedit" runat="server" />
-<asp:LinkButton ID="SaveChanges" runat="server" Text="SaveChanges" OnClick="SaveChanges_Click" />
+<asp:LinkButton ID="SaveChanges" runat="server" Text="Save" OnClick="SaveChanges_Click" />
 <asp:Label ID="Period" runat="server" />
 <asp:Label ID="Label25" runat="server" />
-<telerik:RadComboBox ID="rdc_Calender_Period" runat="server"></telerik:RadComboBox>
+Period <telerik:RadComboBox ID="rdc_Calender_Period" runat="server"></telerik:RadComboBox>
 <asp:Label ID="lblLeaveGroup" runat="server" />
 <asp:Label ID="Label3" runat="server" />
-<asp:DropDownList ID="ddlLeaveGroup" runat="server" />
+Leave group <asp:DropDownList ID="ddlLeaveGroup" runat="server" />
 <asp:Label ID="Label5" runat="server" />
 <asp:Label ID="Label6" runat="server" />
 <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:ListBox ID="lsbOffdays" runat="server" SelectionMode="Multiple"><asp:ListItem>Monday</asp:ListItem><asp:ListItem>Tuesday</asp:ListItem><asp:ListItem>Wednesday</asp:ListItem><asp:ListItem>Thursday</asp:ListItem><asp:ListItem>Friday</asp:ListItem><asp:ListItem>Saturday</asp:ListItem><asp:ListItem>Sunday</asp:ListItem></asp:ListBox>
+Off days <asp:ListBox ID="lsbOffdays" runat="server" SelectionMode="Multiple"><asp:ListItem>Monday</asp:ListItem><asp:ListItem>Tuesday</asp:ListItem><asp:ListItem>Wednesday</asp:ListItem><asp:ListItem>Thursday</asp:ListItem><asp:ListItem>Friday</asp:ListItem><asp:ListItem>Saturday</asp:ListItem><asp:ListItem>Sunday</asp:ListItem></asp:ListBox>
 <input type="hidden" id="hFocus" runat="server" />
 </asp:Content>

@@ -1,7 +1,7 @@
 <%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.BusinessNature" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
 <telerik:RadCodeBlock ID="RadCodeBlock1" runat="server"></telerik:RadCodeBlock>
-<telerik:RadGrid ID="RadGrid1" runat="server" OnDataBound="RadGrid1_DataBound" OnNeedDataSource="RadGrid1_NeedDataSource"><ClientSettings><Selecting AllowRowSelect="true" /></ClientSettings><Columns><telerik:GridBoundColumn UniqueName="Select" /><telerik:GridBoundColumn UniqueName="Row" /><telerik:GridBoundColumn DataField="BSN_ID" UniqueName="BSN_ID" Display="false" /><telerik:GridBoundColumn DataField="BSN_CODE" UniqueName="BSN_CODE" HeaderText="BSN_CODE" /><telerik:GridBoundColumn DataField="BSN_TITLE" UniqueName="BSN_TITLE" HeaderText="BSN_TITLE" /></Columns></telerik:RadGrid>
+<telerik:RadGrid ID="RadGrid1" runat="server" OnDataBound="RadGrid1_DataBound" OnNeedDataSource="RadGrid1_NeedDataSource"><ClientSettings><Selecting AllowRowSelect="true" /></ClientSettings><Columns><telerik:GridBoundColumn UniqueName="Select" /><telerik:GridBoundColumn UniqueName="Row" /><telerik:GridBoundColumn DataField="BSN_ID" UniqueName="BSN_ID" Display="false" /><telerik:GridBoundColumn DataField="BSN_CODE" UniqueName="BSN_CODE" HeaderText="Code" /><telerik:GridBoundColumn DataField="BSN_TITLE" UniqueName="BSN_TITLE" HeaderText="Title" /></Columns></telerik:RadGrid>
 <asp:Image ID="imgerror" runat="server" />
 <asp:Image ID="imgsuccess" runat="server" />
 <asp:Label ID="lblMessage" runat="server" />
@@ -11,9 +11,9 @@
 <telerik:RadTabStrip ID="RadTabStrip1" runat="server" OnClientTabSelected="MasterTabSelected"><Tabs><telerik:RadTab Text="Detail" /><telerik:RadTab Text="Add New" /></Tabs></telerik:RadTabStrip>
 <asp:Label ID="BSN_ID" runat="server" />
 <img id="imgedit" runat="server" />
-<asp:LinkButton ID="SaveChanges" runat="server" Text="SaveChanges" OnClick="SaveChanges_Click" />
+<asp:LinkButton ID="SaveChanges" runat="server" Text="Save" OnClick="SaveChanges_Click" />
 <img id="imgdelete" runat="server" />
 <asp:LinkButton ID="Delete" runat="server" Text="Delete" OnClick="Delete_Click" />
-<telerik:RadTextBox ID="BSN_CODE" runat="server"></telerik:RadTextBox>
-<telerik:RadTextBox ID="BSN_TITLE" runat="server"></telerik:RadTextBox>
+Code <telerik:RadTextBox ID="BSN_CODE" runat="server"></telerik:RadTextBox>
+Title <telerik:RadTextBox ID="BSN_TITLE" runat="server"></telerik:RadTextBox>
 </asp:Content>

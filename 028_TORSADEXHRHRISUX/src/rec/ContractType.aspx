@@ -16,7 +16,7 @@
 <asp:LinkButton ID="SaveChanges" runat="server" Text="Save" OnClick="SaveChanges_Click" />
 <div id="imgdelete1" runat="server"></div>
 <asp:LinkButton ID="Delete" runat="server" Text="Delete" OnClick="Delete_Click" />
-<telerik:RadTextBox ID="CNT_TYPE_CODE_PREFIX" runat="server"></telerik:RadTextBox>
+Code <telerik:RadTextBox ID="CNT_TYPE_CODE_PREFIX" runat="server"></telerik:RadTextBox>
 <telerik:RadTextBox ID="CNT_TYPE_CODE" runat="server"></telerik:RadTextBox>
-<telerik:RadTextBox ID="CNT_TYPE_TITLE" runat="server"></telerik:RadTextBox>
+Title <telerik:RadTextBox ID="CNT_TYPE_TITLE" runat="server"></telerik:RadTextBox>
 </asp:Content>
