@@ -6,11 +6,11 @@
 <div id="contentcolumnModal" runat="server"></div>
 <div id="contenttitle" runat="server"></div>
 <table id="tbOpen" runat="server"><tr><td></td></tr></table>
-<asp:Button ID="btnOpenAttach" runat="server" Text="btnOpenAttach" OnClick="btnOpenAttach_Click" />
-<asp:Button ID="btnRemoveAttach" runat="server" Text="btnRemoveAttach" OnClick="btnRemoveAttach_Click" />
+<asp:Button ID="btnOpenAttach" runat="server" Text="Open Attachment" OnClick="btnOpenAttach_Click" />
+<asp:Button ID="btnRemoveAttach" runat="server" Text="Remove Attachment" OnClick="btnRemoveAttach_Click" />
 <asp:Label ID="lblUploader" runat="server" />
 <asp:FileUpload ID="fuDoc" runat="server" />
-<asp:Button ID="btnUpload" runat="server" OnClick="btnAttach_Click" Text="btnUpload" />
+<asp:Button ID="btnUpload" runat="server" OnClick="btnAttach_Click" Text="Upload" />
 <asp:Image ID="imgerror" runat="server" />
 <asp:Image ID="imgsuccess" runat="server" />
 <asp:Label ID="lblMessage" runat="server" />

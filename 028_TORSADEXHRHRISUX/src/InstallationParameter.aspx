@@ -6,7 +6,7 @@
 <div id="contentcolumnModal" runat="server"></div>
 <div id="contenttitle" runat="server"></div>
 <asp:Image ID="imgerror" runat="server" /><asp:Image ID="imgsuccess" runat="server" /><asp:Label ID="lblMessage" runat="server" />
-<asp:Button ID="btnSaveParameter" runat="server" Text="btnSaveParameter" OnClick="btnSaveParameter_Click" />
+<asp:Button ID="btnSaveParameter" runat="server" Text="Save" OnClick="btnSaveParameter_Click" />
 <asp:HiddenField ID="hInstallParamID" runat="server" />
 <asp:Label ID="lblTableName" runat="server" />
 <asp:DropDownList ID="ddlTableName" runat="server" OnSelectedIndexChanged="ddlTableName_SelectedIndexChanged" AutoPostBack="true" />
@@ -15,5 +15,5 @@
 <asp:Label ID="lblPrefix" runat="server" />
 <asp:TextBox ID="txtPrefix" runat="server" />
 <asp:Label ID="lblAutoCode" runat="server" />
-<asp:CheckBox ID="chkAutoCode" runat="server" Text="chkAutoCode" />
+<asp:CheckBox ID="chkAutoCode" runat="server" Text="Automatic Codes" />
 </form></body></html>

@@ -8,7 +8,7 @@
 <asp:Image ID="imgerror" runat="server" /><asp:Image ID="imgsuccess" runat="server" /><asp:Label ID="lblMessage" runat="server" />
 <input type="hidden" id="hPlnStgId" runat="server" />
 <img id="imgsearch" runat="server" />
-<asp:LinkButton ID="btnSave" runat="server" Text="btnSave" OnClick="btnSave_Click" />
+<asp:LinkButton ID="btnSave" runat="server" Text="Save" OnClick="btnSave_Click" />
 <asp:Label ID="Label3" runat="server" />
 <asp:DropDownList ID="ddlInterationLevel" runat="server" />
 </form></body></html>

@@ -4,11 +4,11 @@
 <asp:Image ID="imgsuccess" runat="server" />
 <asp:Label ID="lblMessage" runat="server" />
 <img id="imgedit" runat="server" />
-<asp:LinkButton ID="btnConfig" runat="server" Text="btnConfig" OnClick="btnConfig_Click" />
+<asp:LinkButton ID="btnConfig" runat="server" Text="Configure" OnClick="btnConfig_Click" />
 <asp:Label ID="lblEmp" runat="server" />
-<asp:RadioButton ID="rbAll" runat="server" Text="rbAll" />
-<asp:RadioButton ID="rbRange" runat="server" Text="rbRange" />
-<asp:RadioButton ID="rbDiscrete" runat="server" Text="rbDiscrete" />
+<asp:RadioButton ID="rbAll" runat="server" Text="All Employees" />
+<asp:RadioButton ID="rbRange" runat="server" Text="Range" />
+<asp:RadioButton ID="rbDiscrete" runat="server" Text="Selected" />
 <table id="tbRange" runat="server"><tr><td></td></tr></table>
 <asp:Label ID="lblFrom" runat="server" />
 <asp:DropDownList ID="ddlEmpFrom" runat="server" />
@@ -19,18 +19,18 @@
 <asp:ListBox ID="lsbEmployee" runat="server" />
 <ajaxToolkit:ListSearchExtender ID="lseEmp" runat="server" TargetControlID="lsbEmployee" />
 <asp:UpdatePanel ID="UpdatePanel3" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:Button ID="btnAddEmpAll" runat="server" Text="btnAddEmpAll" OnClick="btnAddEmpAll_Click" />
-<asp:Button ID="btnRemoveEmp" runat="server" Text="btnRemoveEmp" OnClick="btnRemoveEmp_Click" />
-<asp:Button ID="btnAddEmp" runat="server" Text="btnAddEmp" OnClick="btnAddEmp_Click" />
-<asp:Button ID="btnRemoveAllEmp" runat="server" Text="btnRemoveAllEmp" OnClick="btnRemoveAllEmp_Click" />
+<asp:Button ID="btnAddEmpAll" runat="server" Text="Add All" OnClick="btnAddEmpAll_Click" />
+<asp:Button ID="btnRemoveEmp" runat="server" Text="Remove" OnClick="btnRemoveEmp_Click" />
+<asp:Button ID="btnAddEmp" runat="server" Text="Add" OnClick="btnAddEmp_Click" />
+<asp:Button ID="btnRemoveAllEmp" runat="server" Text="Remove All" OnClick="btnRemoveAllEmp_Click" />
 <asp:UpdatePanel ID="UpdatePanel5" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:ListBox ID="lsbSelectedEmployee" runat="server" />
 <ajaxToolkit:ListSearchExtender ID="ListSearchExtender1" runat="server" TargetControlID="lsbSelectedEmployee" />
-<asp:CheckBox ID="chkLoc" runat="server" Text="chkLoc" />
+<asp:CheckBox ID="chkLoc" runat="server" Text="Location" />
 <asp:Label ID="lblLocation" runat="server" />
-<asp:RadioButton ID="rbAllLoc" runat="server" Text="rbAllLoc" />
-<asp:RadioButton ID="rbRangeLoc" runat="server" Text="rbRangeLoc" />
-<asp:RadioButton ID="rbDiscreteLoc" runat="server" Text="rbDiscreteLoc" />
+<asp:RadioButton ID="rbAllLoc" runat="server" Text="All Locations" />
+<asp:RadioButton ID="rbRangeLoc" runat="server" Text="Range" />
+<asp:RadioButton ID="rbDiscreteLoc" runat="server" Text="Selected" />
 <table id="tbRangeLoc" runat="server"><tr><td></td></tr></table>
 <asp:Label ID="lblLocFrom" runat="server" />
 <asp:DropDownList ID="ddlLocForm" runat="server" />
@@ -41,18 +41,18 @@
 <asp:ListBox ID="lsbLoc" runat="server" />
 <ajaxToolkit:ListSearchExtender ID="ListSearchExtender4" runat="server" TargetControlID="lsbLoc" />
 <asp:UpdatePanel ID="UpdatePanel11" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:Button ID="btnAddLocAll" runat="server" Text="btnAddLocAll" OnClick="btnAddLocAll_Click" />
-<asp:Button ID="btnRemoveLoc" runat="server" Text="btnRemoveLoc" OnClick="btnRemoveLoc_Click" />
-<asp:Button ID="btnAddLoc" runat="server" Text="btnAddLoc" OnClick="btnAddLoc_Click" />
-<asp:Button ID="btnRemoveAllLoc" runat="server" Text="btnRemoveAllLoc" OnClick="btnRemoveAllLoc_Click" />
+<asp:Button ID="btnAddLocAll" runat="server" Text="Add All" OnClick="btnAddLocAll_Click" />
+<asp:Button ID="btnRemoveLoc" runat="server" Text="Remove" OnClick="btnRemoveLoc_Click" />
+<asp:Button ID="btnAddLoc" runat="server" Text="Add" OnClick="btnAddLoc_Click" />
+<asp:Button ID="btnRemoveAllLoc" runat="server" Text="Remove All" OnClick="btnRemoveAllLoc_Click" />
 <asp:UpdatePanel ID="UpdatePanel12" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:ListBox ID="lsbSelectedLoc" runat="server" />
 <ajaxToolkit:ListSearchExtender ID="ListSearchExtender5" runat="server" TargetControlID="lsbSelectedLoc" />
-<asp:CheckBox ID="chkdpt" runat="server" Text="chkdpt" />
+<asp:CheckBox ID="chkdpt" runat="server" Text="Department" />
 <asp:Label ID="lblDpt" runat="server" />
-<asp:RadioButton ID="rbAllDpt" runat="server" Text="rbAllDpt" />
-<asp:RadioButton ID="rbRangeDpt" runat="server" Text="rbRangeDpt" />
-<asp:RadioButton ID="rbDiscreteDpt" runat="server" Text="rbDiscreteDpt" />
+<asp:RadioButton ID="rbAllDpt" runat="server" Text="All Departments" />
+<asp:RadioButton ID="rbRangeDpt" runat="server" Text="Range" />
+<asp:RadioButton ID="rbDiscreteDpt" runat="server" Text="Selected" />
 <table id="tbRangeDpt" runat="server"><tr><td></td></tr></table>
 <asp:Label ID="Label2" runat="server" />
 <asp:DropDownList ID="ddlDptFrom" runat="server" />
@@ -63,18 +63,18 @@
 <asp:ListBox ID="lsbDpt" runat="server" />
 <ajaxToolkit:ListSearchExtender ID="ListSearchExtender2" runat="server" TargetControlID="lsbDpt" />
 <asp:UpdatePanel ID="UpdatePanel7" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:Button ID="Button1" runat="server" Text="Button1" />
-<asp:Button ID="Button2" runat="server" Text="Button2" />
-<asp:Button ID="Button3" runat="server" Text="Button3" />
-<asp:Button ID="Button4" runat="server" Text="Button4" />
+<asp:Button ID="Button1" runat="server" Text="Add All" />
+<asp:Button ID="Button2" runat="server" Text="Remove" />
+<asp:Button ID="Button3" runat="server" Text="Add" />
+<asp:Button ID="Button4" runat="server" Text="Remove All" />
 <asp:UpdatePanel ID="UpdatePanel8" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:ListBox ID="lsbSelectedDpt" runat="server" />
 <ajaxToolkit:ListSearchExtender ID="ListSearchExtender3" runat="server" TargetControlID="lsbSelectedDpt" />
-<asp:CheckBox ID="chkGrade" runat="server" Text="chkGrade" />
+<asp:CheckBox ID="chkGrade" runat="server" Text="Grade" />
 <asp:Label ID="lblGrade" runat="server" />
-<asp:RadioButton ID="rbAllGrade" runat="server" Text="rbAllGrade" />
-<asp:RadioButton ID="rbRangeGrade" runat="server" Text="rbRangeGrade" />
-<asp:RadioButton ID="rbDiscreteGrade" runat="server" Text="rbDiscreteGrade" />
+<asp:RadioButton ID="rbAllGrade" runat="server" Text="All Grades" />
+<asp:RadioButton ID="rbRangeGrade" runat="server" Text="Range" />
+<asp:RadioButton ID="rbDiscreteGrade" runat="server" Text="Selected" />
 <table id="tbRangeGrade" runat="server"><tr><td></td></tr></table>
 <asp:Label ID="lblGradeFrom" runat="server" />
 <asp:DropDownList ID="ddlGradeFrom" runat="server" />
@@ -85,18 +85,18 @@
 <asp:ListBox ID="lsbGrade" runat="server" />
 <ajaxToolkit:ListSearchExtender ID="ListSearchExtender6" runat="server" TargetControlID="lsbGrade" />
 <asp:UpdatePanel ID="UpdatePanel15" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:Button ID="btnAddGradeAll" runat="server" Text="btnAddGradeAll" OnClick="btnAddGradeAll_Click" />
-<asp:Button ID="btnRemoveGrade" runat="server" Text="btnRemoveGrade" OnClick="btnRemoveGrade_Click" />
-<asp:Button ID="btnAddGrade" runat="server" Text="btnAddGrade" OnClick="btnAddGrade_Click" />
-<asp:Button ID="btnRemoveAllGrade" runat="server" Text="btnRemoveAllGrade" OnClick="btnRemoveAllGrade_Click" />
+<asp:Button ID="btnAddGradeAll" runat="server" Text="Add All" OnClick="btnAddGradeAll_Click" />
+<asp:Button ID="btnRemoveGrade" runat="server" Text="Remove" OnClick="btnRemoveGrade_Click" />
+<asp:Button ID="btnAddGrade" runat="server" Text="Add" OnClick="btnAddGrade_Click" />
+<asp:Button ID="btnRemoveAllGrade" runat="server" Text="Remove All" OnClick="btnRemoveAllGrade_Click" />
 <asp:UpdatePanel ID="UpdatePanel16" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:ListBox ID="lsbSelectedGrade" runat="server" />
 <ajaxToolkit:ListSearchExtender ID="ListSearchExtender7" runat="server" TargetControlID="lsbSelectedGrade" />
-<asp:CheckBox ID="chkDsg" runat="server" Text="chkDsg" />
+<asp:CheckBox ID="chkDsg" runat="server" Text="Designation" />
 <asp:Label ID="Label4" runat="server" />
-<asp:RadioButton ID="rbAllDsg" runat="server" Text="rbAllDsg" />
-<asp:RadioButton ID="rbRangeDsg" runat="server" Text="rbRangeDsg" />
-<asp:RadioButton ID="rbDiscreteDsg" runat="server" Text="rbDiscreteDsg" />
+<asp:RadioButton ID="rbAllDsg" runat="server" Text="All Designations" />
+<asp:RadioButton ID="rbRangeDsg" runat="server" Text="Range" />
+<asp:RadioButton ID="rbDiscreteDsg" runat="server" Text="Selected" />
 <table id="tbRangeDsg" runat="server"><tr><td></td></tr></table>
 <asp:Label ID="lblDsgFrom" runat="server" />
 <asp:DropDownList ID="ddlDsgFrom" runat="server" />
@@ -107,18 +107,18 @@
 <asp:ListBox ID="lsbDsg" runat="server" />
 <ajaxToolkit:ListSearchExtender ID="ListSearchExtender8" runat="server" TargetControlID="lsbDsg" />
 <asp:UpdatePanel ID="UpdatePanel19" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:Button ID="btnAddDsgAll" runat="server" Text="btnAddDsgAll" OnClick="btnAddDsgAll_Click" />
-<asp:Button ID="btnRemoveDsg" runat="server" Text="btnRemoveDsg" OnClick="btnRemoveDsg_Click" />
-<asp:Button ID="btnAddDsg" runat="server" Text="btnAddDsg" OnClick="btnAddDsg_Click" />
-<asp:Button ID="btnRemoveAllDsg" runat="server" Text="btnRemoveAllDsg" OnClick="btnRemoveAllDsg_Click" />
+<asp:Button ID="btnAddDsgAll" runat="server" Text="Add All" OnClick="btnAddDsgAll_Click" />
+<asp:Button ID="btnRemoveDsg" runat="server" Text="Remove" OnClick="btnRemoveDsg_Click" />
+<asp:Button ID="btnAddDsg" runat="server" Text="Add" OnClick="btnAddDsg_Click" />
+<asp:Button ID="btnRemoveAllDsg" runat="server" Text="Remove All" OnClick="btnRemoveAllDsg_Click" />
 <asp:UpdatePanel ID="UpdatePanel20" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:ListBox ID="lsbSelectedDsg" runat="server" />
 <ajaxToolkit:ListSearchExtender ID="ListSearchExtender9" runat="server" TargetControlID="lsbSelectedDsg" />
-<asp:CheckBox ID="chkShift" runat="server" Text="chkShift" />
+<asp:CheckBox ID="chkShift" runat="server" Text="Shift" />
 <asp:Label ID="lblShift" runat="server" />
-<asp:RadioButton ID="rbAllShift" runat="server" Text="rbAllShift" />
-<asp:RadioButton ID="rbRangeShift" runat="server" Text="rbRangeShift" />
-<asp:RadioButton ID="rbDiscreteShift" runat="server" Text="rbDiscreteShift" />
+<asp:RadioButton ID="rbAllShift" runat="server" Text="All Shifts" />
+<asp:RadioButton ID="rbRangeShift" runat="server" Text="Range" />
+<asp:RadioButton ID="rbDiscreteShift" runat="server" Text="Selected" />
 <table id="tbRangeShift" runat="server"><tr><td></td></tr></table>
 <asp:Label ID="lblShiftFrom" runat="server" />
 <asp:DropDownList ID="ddlShiftFrom" runat="server" />
@@ -129,18 +129,18 @@
 <asp:ListBox ID="lsbShift" runat="server" />
 <ajaxToolkit:ListSearchExtender ID="ListSearchExtender10" runat="server" TargetControlID="lsbShift" />
 <asp:UpdatePanel ID="UpdatePanel23" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:Button ID="btnAddShiftAll" runat="server" Text="btnAddShiftAll" OnClick="btnAddShiftAll_Click" />
-<asp:Button ID="btnRemoveShift" runat="server" Text="btnRemoveShift" OnClick="btnRemoveShift_Click" />
-<asp:Button ID="btnAddShift" runat="server" Text="btnAddShift" OnClick="btnAddShift_Click" />
-<asp:Button ID="btnRemoveAllShift" runat="server" Text="btnRemoveAllShift" OnClick="btnRemoveAllShift_Click" />
+<asp:Button ID="btnAddShiftAll" runat="server" Text="Add All" OnClick="btnAddShiftAll_Click" />
+<asp:Button ID="btnRemoveShift" runat="server" Text="Remove" OnClick="btnRemoveShift_Click" />
+<asp:Button ID="btnAddShift" runat="server" Text="Add" OnClick="btnAddShift_Click" />
+<asp:Button ID="btnRemoveAllShift" runat="server" Text="Remove All" OnClick="btnRemoveAllShift_Click" />
 <asp:UpdatePanel ID="UpdatePanel24" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:ListBox ID="lsbSelectedShift" runat="server" />
 <ajaxToolkit:ListSearchExtender ID="ListSearchExtender11" runat="server" TargetControlID="lsbSelectedShift" />
-<asp:CheckBox ID="chkEmt" runat="server" Text="chkEmt" />
+<asp:CheckBox ID="chkEmt" runat="server" Text="Employee Type" />
 <asp:Label ID="Label5" runat="server" />
-<asp:RadioButton ID="rbAllEmt" runat="server" Text="rbAllEmt" />
-<asp:RadioButton ID="rbRangeEmt" runat="server" Text="rbRangeEmt" />
-<asp:RadioButton ID="rbDiscreteEmt" runat="server" Text="rbDiscreteEmt" />
+<asp:RadioButton ID="rbAllEmt" runat="server" Text="All Employee Types" />
+<asp:RadioButton ID="rbRangeEmt" runat="server" Text="Range" />
+<asp:RadioButton ID="rbDiscreteEmt" runat="server" Text="Selected" />
 <table id="tbRangeEmt" runat="server"><tr><td></td></tr></table>
 <asp:Label ID="lblEmtFrom" runat="server" />
 <asp:DropDownList ID="ddlEmtFrom" runat="server" />
@@ -151,18 +151,18 @@
 <asp:ListBox ID="lsbEmt" runat="server" />
 <ajaxToolkit:ListSearchExtender ID="ListSearchExtender12" runat="server" TargetControlID="lsbEmt" />
 <asp:UpdatePanel ID="UpdatePanel27" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:Button ID="btnAddEmtAll" runat="server" Text="btnAddEmtAll" OnClick="btnAddEmtAll_Click" />
-<asp:Button ID="btnRemoveEmt" runat="server" Text="btnRemoveEmt" OnClick="btnRemoveEmt_Click" />
-<asp:Button ID="btnAddEmt" runat="server" Text="btnAddEmt" OnClick="btnAddEmt_Click" />
-<asp:Button ID="btnRemoveAllEmt" runat="server" Text="btnRemoveAllEmt" OnClick="btnRemoveAllEmt_Click" />
+<asp:Button ID="btnAddEmtAll" runat="server" Text="Add All" OnClick="btnAddEmtAll_Click" />
+<asp:Button ID="btnRemoveEmt" runat="server" Text="Remove" OnClick="btnRemoveEmt_Click" />
+<asp:Button ID="btnAddEmt" runat="server" Text="Add" OnClick="btnAddEmt_Click" />
+<asp:Button ID="btnRemoveAllEmt" runat="server" Text="Remove All" OnClick="btnRemoveAllEmt_Click" />
 <asp:UpdatePanel ID="UpdatePanel28" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:ListBox ID="lsbSelectedEmt" runat="server" />
 <ajaxToolkit:ListSearchExtender ID="ListSearchExtender13" runat="server" TargetControlID="lsbSelectedEmt" />
-<asp:CheckBox ID="chkSec" runat="server" Text="chkSec" />
+<asp:CheckBox ID="chkSec" runat="server" Text="Section" />
 <asp:Label ID="Label6" runat="server" />
-<asp:RadioButton ID="rbAllSec" runat="server" Text="rbAllSec" />
-<asp:RadioButton ID="rbRangeSec" runat="server" Text="rbRangeSec" />
-<asp:RadioButton ID="rbDiscreteSec" runat="server" Text="rbDiscreteSec" />
+<asp:RadioButton ID="rbAllSec" runat="server" Text="All Sections" />
+<asp:RadioButton ID="rbRangeSec" runat="server" Text="Range" />
+<asp:RadioButton ID="rbDiscreteSec" runat="server" Text="Selected" />
 <table id="tbRangeSec" runat="server"><tr><td></td></tr></table>
 <asp:Label ID="lblSecFrom" runat="server" />
 <asp:DropDownList ID="ddlSecFrom" runat="server" />
@@ -173,15 +173,15 @@
 <asp:ListBox ID="lsbSec" runat="server" />
 <ajaxToolkit:ListSearchExtender ID="ListSearchExtender14" runat="server" TargetControlID="lsbSec" />
 <asp:UpdatePanel ID="UpdatePanel31" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:Button ID="btnAddSecAll" runat="server" Text="btnAddSecAll" OnClick="btnAddSecAll_Click" />
-<asp:Button ID="btnRemoveSec" runat="server" Text="btnRemoveSec" OnClick="btnRemoveSec_Click" />
-<asp:Button ID="btnAddSec" runat="server" Text="btnAddSec" OnClick="btnAddSec_Click" />
-<asp:Button ID="btnRemoveAllSec" runat="server" Text="btnRemoveAllSec" OnClick="btnRemoveAllSec_Click" />
+<asp:Button ID="btnAddSecAll" runat="server" Text="Add All" OnClick="btnAddSecAll_Click" />
+<asp:Button ID="btnRemoveSec" runat="server" Text="Remove" OnClick="btnRemoveSec_Click" />
+<asp:Button ID="btnAddSec" runat="server" Text="Add" OnClick="btnAddSec_Click" />
+<asp:Button ID="btnRemoveAllSec" runat="server" Text="Remove All" OnClick="btnRemoveAllSec_Click" />
 <asp:UpdatePanel ID="UpdatePanel32" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:ListBox ID="lsbSelectedSec" runat="server" />
 <ajaxToolkit:ListSearchExtender ID="ListSearchExtender15" runat="server" TargetControlID="lsbSelectedSec" />
 <asp:Label ID="lblEmployee" runat="server" />
 <asp:ListBox ID="lstEmpColumn" runat="server" />
-<asp:Button ID="btnViewReport" runat="server" Text="btnViewReport" OnClick="btnViewReport_Click" />
+<asp:Button ID="btnViewReport" runat="server" Text="View Report" OnClick="btnViewReport_Click" />
 <asp:Label ID="lblErrorMsg" runat="server" />
 </asp:Content>

@@ -7,17 +7,17 @@
 <asp:Label ID="lblMessage" runat="server" />
 <asp:TextBox ID="txt_PlanId" runat="server" />
 <img id="imgsave" runat="server" />
-<asp:LinkButton ID="btn_SaveTemplate" runat="server" OnClick="btn_SaveTemplate_Click" Text="btn_SaveTemplate" />
+<asp:LinkButton ID="btn_SaveTemplate" runat="server" OnClick="btn_SaveTemplate_Click" Text="Save Template" />
 <asp:Label ID="Label1" runat="server" />
 <asp:TextBox ID="TrgtTplt_Title" runat="server" />
 <telerik:RadComboBox ID="cmb_Template" runat="server" AllowCustomText="true" OnSelectedIndexChanged="cmb_Template_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
 <asp:Label ID="Label2" runat="server" />
 <telerik:RadTextBox ID="TrgtTplt_Code" runat="server"></telerik:RadTextBox>
-<asp:CheckBox ID="TrgtTplt_Status" runat="server" Text="TrgtTplt_Status" />
+<asp:CheckBox ID="TrgtTplt_Status" runat="server" Text="Active" />
 <telerik:RadGrid ID="RadGrid1" runat="server" OnItemCommand="RadGrid1_ItemCommand"><MasterTableView><Columns><telerik:GridBoundColumn UniqueName="ExpandColumn" Display="false" /><telerik:GridBoundColumn UniqueName="RowIndicator" Display="false" /><telerik:GridBoundColumn UniqueName="TpltRule_Id" DataField="TpltRule_Id" Display="false" /><telerik:GridBoundColumn UniqueName="TpltRule_Section" DataField="TpltRule_Section" HeaderText="Section" /><telerik:GridBoundColumn UniqueName="TpltRule_ScoreMin" DataField="TpltRule_ScoreMin" HeaderText="Min. Score" /><telerik:GridBoundColumn UniqueName="TpltRule_ScoreMax" DataField="TpltRule_ScoreMax" HeaderText="Max. Score" /><telerik:GridBoundColumn UniqueName="TpltRule_IncrPercentage" DataField="TpltRule_IncrPercentage" HeaderText="Increment %" /><telerik:GridBoundColumn UniqueName="TpltRule_IncrAbsolute" DataField="TpltRule_IncrAbsolute" HeaderText="Increment" /><telerik:GridButtonColumn UniqueName="Select" CommandName="Select" Text="Select" /></Columns></MasterTableView></telerik:RadGrid>
 <telerik:RadTabStrip ID="RadTabStrip1" runat="server" AutoPostBack="true" OnTabClick="RadTabStrip1_TabClick"><Tabs><telerik:RadTab Text="Detail" /><telerik:RadTab Text="Add New" /></Tabs></telerik:RadTabStrip>
 <img id="imgedit" runat="server" />
-<asp:LinkButton ID="btn_SaveRules" runat="server" OnClick="btn_SaveRules_Click" Text="btn_SaveRules" />
+<asp:LinkButton ID="btn_SaveRules" runat="server" OnClick="btn_SaveRules_Click" Text="Save" />
 <img id="imgdelete" runat="server" />
 <asp:LinkButton ID="Delete" runat="server" Text="Delete" OnClick="Delete_Click" />
 <asp:Label ID="CKEY" runat="server" />

@@ -9,7 +9,7 @@
 <asp:Label ID="EmpId" runat="server" />
 <input type="hidden" id="HTFBID" runat="server" />
 <img id="imgedit" runat="server" />
-<asp:LinkButton ID="SaveTrainingFeedBack" runat="server" Text="SaveTrainingFeedBack" OnClick="SaveTrainingFeedBack_Click" />
+<asp:LinkButton ID="SaveTrainingFeedBack" runat="server" Text="Save" OnClick="SaveTrainingFeedBack_Click" />
 <asp:Label ID="Label1" runat="server" />
 <asp:DropDownList ID="ddlInstitute" runat="server" OnSelectedIndexChanged="ddlInstitute_SelectedIndexChanged" AutoPostBack="true" />
 <asp:DropDownList ID="ddlCourses" runat="server" OnSelectedIndexChanged="ddlCourses_SelectedIndexChanged" AutoPostBack="true" />

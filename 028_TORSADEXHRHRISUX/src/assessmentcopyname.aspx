@@ -6,9 +6,9 @@
 <div id="contentcolumnModal" runat="server"></div>
 <div id="contenttitle" runat="server"></div>
 <asp:Image ID="imgerror" runat="server" /><asp:Image ID="imgsuccess" runat="server" /><asp:Label ID="lblMessage" runat="server" /><img id="imgedit" runat="server" />
-<asp:LinkButton ID="btnCancel" runat="server" Text="btnCancel" />
+<asp:LinkButton ID="btnCancel" runat="server" Text="Cancel" />
 <img id="imgdelete" runat="server" />
-<asp:LinkButton ID="btnCopy" runat="server" Text="btnCopy" OnClick="btnCopy_Click" />
+<asp:LinkButton ID="btnCopy" runat="server" Text="Copy" OnClick="btnCopy_Click" />
 <asp:Label ID="Label1" runat="server" />
 <input type="hidden" id="hPLNID" runat="server" />
 <asp:TextBox ID="txtAssessmentForm" runat="server" />
