@@ -7,12 +7,12 @@
 <img id="imgedit" runat="server" />
 <asp:LinkButton ID="btnSave" runat="server" OnClick="SaveChanges_Click" Text="Add" />
 <img id="img1" runat="server" />
-<asp:LinkButton ID="btnBack" runat="server" Text="btnBack" OnClick="btnBack_Click" />
+<asp:LinkButton ID="btnBack" runat="server" Text="Back" OnClick="btnBack_Click" />
 <asp:Label ID="Label1" runat="server" />
 <asp:Label ID="Label46" runat="server" />
 <asp:TextBox ID="txt_description" runat="server" />
 <asp:Label ID="Label21" runat="server" />
-<asp:CheckBox ID="chk_WorkingDay" runat="server" Text="chk_WorkingDay" />
+<asp:CheckBox ID="chk_WorkingDay" runat="server" Text="Working Day" />
 <telerik:RadTabStrip ID="rdTab_Arrival" runat="server"></telerik:RadTabStrip>
 <telerik:RadMultiPage ID="RadMultiPage1" runat="server"></telerik:RadMultiPage>
 <telerik:RadPageView ID="rdpv_Properties" runat="server"></telerik:RadPageView>
@@ -20,19 +20,19 @@
 <asp:Label ID="Label57" runat="server" />
 <asp:TextBox ID="txt_offdays" runat="server" />
 <asp:Label ID="Label58" runat="server" />
-<asp:CheckBox ID="chk_saterday" runat="server" Text="chk_saterday" />
+<asp:CheckBox ID="chk_saterday" runat="server" Text="Saturday" />
 <asp:Label ID="Label59" runat="server" />
-<asp:CheckBox ID="chk_sunday" runat="server" Text="chk_sunday" />
+<asp:CheckBox ID="chk_sunday" runat="server" Text="Sunday" />
 <asp:Label ID="Label60" runat="server" />
-<asp:CheckBox ID="chk_monday" runat="server" Text="chk_monday" />
+<asp:CheckBox ID="chk_monday" runat="server" Text="Monday" />
 <asp:Label ID="Label61" runat="server" />
-<asp:CheckBox ID="chk_Tuesday" runat="server" Text="chk_Tuesday" />
+<asp:CheckBox ID="chk_Tuesday" runat="server" Text="Tuesday" />
 <asp:Label ID="Label62" runat="server" />
-<asp:CheckBox ID="chk_Wednesday" runat="server" Text="chk_Wednesday" />
+<asp:CheckBox ID="chk_Wednesday" runat="server" Text="Wednesday" />
 <asp:Label ID="Label63" runat="server" />
-<asp:CheckBox ID="chk_Thursday" runat="server" Text="chk_Thursday" />
+<asp:CheckBox ID="chk_Thursday" runat="server" Text="Thursday" />
 <asp:Label ID="Label64" runat="server" />
-<asp:CheckBox ID="chk_Friday" runat="server" Text="chk_Friday" />
+<asp:CheckBox ID="chk_Friday" runat="server" Text="Friday" />
 <asp:Label ID="Label2" runat="server" />
 <asp:Label ID="Label13" runat="server" />
 <telerik:RadTimePicker ID="rtp_TimeStart" runat="server"></telerik:RadTimePicker>
@@ -48,7 +48,7 @@
 <telerik:RadTimePicker ID="rtp_TimeEarlyOut" runat="server"></telerik:RadTimePicker>
 <asp:Label ID="Label8" runat="server" />
 <telerik:RadTimePicker ID="rtp_TimeLateOut" runat="server"></telerik:RadTimePicker>
-<asp:CheckBox ID="chk_HalfDayTiming" runat="server" Text="chk_HalfDayTiming" />
+<asp:CheckBox ID="chk_HalfDayTiming" runat="server" Text="Half Day Timing" />
 <asp:Label ID="Label9" runat="server" />
 <asp:Label ID="Label47" runat="server" />
 <telerik:RadTimePicker ID="rtp_TimeHalfDayIn" runat="server"></telerik:RadTimePicker>
@@ -59,7 +59,7 @@
 <telerik:RadNumericTextBox ID="txt_MinHalfDay" runat="server"></telerik:RadNumericTextBox>
 <asp:Label ID="Label12" runat="server" />
 <telerik:RadNumericTextBox ID="txt_MaxHalfDay" runat="server"></telerik:RadNumericTextBox>
-<asp:CheckBox ID="chk_BreakTime" runat="server" Text="chk_BreakTime" />
+<asp:CheckBox ID="chk_BreakTime" runat="server" Text="Break Time" />
 <asp:Label ID="Label14" runat="server" />
 <asp:Label ID="Label49" runat="server" />
 <telerik:RadTimePicker ID="rtp_TimeBreakStart" runat="server"></telerik:RadTimePicker>
@@ -69,8 +69,8 @@
 <asp:Label ID="Label16" runat="server" />
 <telerik:RadNumericTextBox ID="txt_MaxBreakLimit" runat="server"></telerik:RadNumericTextBox>
 <asp:Label ID="Label17" runat="server" />
-<asp:CheckBox ID="chk_Deductable" runat="server" Text="chk_Deductable" />
-<asp:CheckBox ID="chk_OverTime" runat="server" Text="chk_OverTime" />
+<asp:CheckBox ID="chk_Deductable" runat="server" Text="Deductible" />
+<asp:CheckBox ID="chk_OverTime" runat="server" Text="Overtime" />
 <asp:Label ID="Label18" runat="server" />
 <asp:Label ID="Label51" runat="server" />
 <telerik:RadTimePicker ID="rtp_TimeOverTimeStart" runat="server"></telerik:RadTimePicker>
@@ -87,9 +87,9 @@
 <asp:Label ID="Label55" runat="server" />
 <asp:DropDownList ID="ddl_OffDaysOTType" runat="server" />
 <asp:Label ID="Label24" runat="server" />
-<asp:CheckBox ID="chk_ChangeDate" runat="server" Text="chk_ChangeDate" />
+<asp:CheckBox ID="chk_ChangeDate" runat="server" Text="Change Date" />
 <asp:Label ID="Label25" runat="server" />
-<asp:CheckBox ID="chk_Rotation" runat="server" Text="chk_Rotation" />
+<asp:CheckBox ID="chk_Rotation" runat="server" Text="Rotation" />
 <asp:Label ID="Label26" runat="server" />
 <telerik:RadNumericTextBox ID="txt_RotationSequence" runat="server"></telerik:RadNumericTextBox>
 <telerik:RadPageView ID="rdpv_Policy" runat="server"></telerik:RadPageView>
