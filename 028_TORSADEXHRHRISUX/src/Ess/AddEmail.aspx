@@ -3,8 +3,8 @@
 <html><head runat="server"><title></title>
 </head><body><form id="form1" runat="server">
 <div id="contenttitle" runat="server"></div>
-<asp:LinkButton ID="btnSend0" runat="server" OnClick="Submit_Click" Text="btnSend0" />
+<asp:LinkButton ID="btnSend0" runat="server" OnClick="Submit_Click" Text="Send" />
 <asp:TextBox ID="TextBox1" runat="server" />
-<asp:Button ID="btnCreate" runat="server" Text="btnCreate" OnClick="btnCreate_Click" />
+<asp:Button ID="btnCreate" runat="server" Text="Create" OnClick="btnCreate_Click" />
 <asp:Panel ID="Panel1" runat="server" />
 </form></body></html>

@@ -1,10 +1,10 @@
 <%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.CerateriaForm" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
 <img id="imgedit" runat="server" />
-<asp:LinkButton ID="btnSearch" runat="server" OnClick="SearchAttendance_Click" Text="btnSearch" />
+<asp:LinkButton ID="btnSearch" runat="server" OnClick="SearchAttendance_Click" Text="Search" />
 <div id="divbackbutton" runat="server"></div>
 <asp:LinkButton ID="btnBack" runat="server" Text="Back" OnClick="btnBack_Click" />
-<asp:RadioButton ID="rbBoth" runat="server" Text="rbBoth" />
+<asp:RadioButton ID="rbBoth" runat="server" Text="Both" />
 <asp:RadioButton ID="rbOwn" runat="server" Text="Own" />
 <asp:RadioButton ID="rbTeam" runat="server" Text="Team" />
 <telerik:RadDatePicker ID="rdpFromDateSearch" runat="server"></telerik:RadDatePicker>

@@ -4,7 +4,7 @@
 <asp:Image ID="imgsuccess" runat="server" />
 <asp:Label ID="lblMessage" runat="server" />
 <img id="imgdelete" runat="server" />
-<asp:LinkButton ID="btnSearch" runat="server" Text="btnSearch" OnClick="btnSearch_Click" />
+<asp:LinkButton ID="btnSearch" runat="server" Text="Search" OnClick="btnSearch_Click" />
 <asp:Label ID="lblSearchCriteria" runat="server" />
 <asp:Label ID="lblDocName" runat="server" />
 <telerik:RadTextBox ID="txtDocName" runat="server"></telerik:RadTextBox>

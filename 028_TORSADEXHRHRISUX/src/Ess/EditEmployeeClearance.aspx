@@ -12,10 +12,10 @@
 <input type="hidden" id="Hhide" runat="server" />
 <input type="hidden" id="HScreenName" runat="server" />
 <img id="imgedit" runat="server" />
-<asp:LinkButton ID="SaveChanges" runat="server" Text="SaveChanges" OnClick="SaveChanges_Click" />
+<asp:LinkButton ID="SaveChanges" runat="server" Text="Save" OnClick="SaveChanges_Click" />
 <table id="tbCri" runat="server"><tr><td></td></tr></table>
 <asp:TextBox ID="txt_EmpCode" runat="server" />
 <asp:TextBox ID="txt_EmpName" runat="server" />
-<asp:CheckBox ID="chk_Status" runat="server" Text="chk_Status" />
+<asp:CheckBox ID="chk_Status" runat="server" Text="Cleared" />
 <asp:TextBox ID="txt_Remarks" runat="server" />
 </form></body></html>

@@ -7,24 +7,24 @@
 <input type="hidden" id="Hhide" runat="server" />
 <input type="hidden" id="HScreenName" runat="server" />
 <img id="imgsearch" runat="server" />
-<asp:LinkButton ID="SearchEmployee" runat="server" Text="SearchEmployee" OnClick="SearchEmployee_Click" />
+<asp:LinkButton ID="SearchEmployee" runat="server" Text="Search" OnClick="SearchEmployee_Click" />
 <table id="tbCri" runat="server"><tr><td></td></tr></table>
-<asp:TextBox ID="EMP_CODE" runat="server" />
-<asp:TextBox ID="EMP_RFID" runat="server" />
-<asp:Label ID="lbl_Prefix" runat="server" />
+Code <asp:TextBox ID="EMP_CODE" runat="server" />
+RFID <asp:TextBox ID="EMP_RFID" runat="server" />
+<asp:Label ID="lbl_Prefix" runat="server" Text="Prefix" />
 <telerik:RadComboBox ID="ddl_Prefix" runat="server"></telerik:RadComboBox>
-<asp:TextBox ID="EMP_FIRSTNAME" runat="server" />
-<asp:TextBox ID="EMP_LASTNAME" runat="server" />
-<telerik:RadComboBox ID="ddl_Gender" runat="server"></telerik:RadComboBox>
-<telerik:RadComboBox ID="ddl_MaritalStatus" runat="server"></telerik:RadComboBox>
-<telerik:RadComboBox ID="ddl_Religion" runat="server"></telerik:RadComboBox>
-<telerik:RadMaskedTextBox ID="txtEmpNic" runat="server"></telerik:RadMaskedTextBox>
-<telerik:RadComboBox ID="ddl_City" runat="server"></telerik:RadComboBox>
-<telerik:RadComboBox ID="ddl_Country" runat="server"></telerik:RadComboBox>
-<telerik:RadComboBox ID="ddl_LeaveGroup" runat="server"></telerik:RadComboBox>
-<telerik:RadComboBox ID="ddl_AccessGroup" runat="server"></telerik:RadComboBox>
-<telerik:RadComboBox ID="ddl_SearchEmployee" runat="server"><telerik:RadComboBoxItem runat="server" Text="Current" Value="0" /><telerik:RadComboBoxItem runat="server" Text="Left" Value="1" /><telerik:RadComboBoxItem runat="server" Text="All" Value="2" /></telerik:RadComboBox>
-<telerik:RadComboBox ID="ddl_SpeciField" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ddl_SpeciField_SelectedIndexChanged"><telerik:RadComboBoxItem runat="server" Text="Please Select" Value="0" /><telerik:RadComboBoxItem runat="server" Text="Location" Value="1" /><telerik:RadComboBoxItem runat="server" Text="Department" Value="2" /><telerik:RadComboBoxItem runat="server" Text="Section" Value="3" /><telerik:RadComboBoxItem runat="server" Text="Designation" Value="4" /><telerik:RadComboBoxItem runat="server" Text="Grade" Value="5" /><telerik:RadComboBoxItem runat="server" Text="Employee Type" Value="6" /><telerik:RadComboBoxItem runat="server" Text="Shift" Value="7" /><telerik:RadComboBoxItem runat="server" Text="Joining Date" Value="8" /><telerik:RadComboBoxItem runat="server" Text="Leaving Date" Value="9" /></telerik:RadComboBox>
+First Name <asp:TextBox ID="EMP_FIRSTNAME" runat="server" />
+Last Name <asp:TextBox ID="EMP_LASTNAME" runat="server" />
+Gender <telerik:RadComboBox ID="ddl_Gender" runat="server"></telerik:RadComboBox>
+Marital Status <telerik:RadComboBox ID="ddl_MaritalStatus" runat="server"></telerik:RadComboBox>
+Religion <telerik:RadComboBox ID="ddl_Religion" runat="server"></telerik:RadComboBox>
+NIC <telerik:RadMaskedTextBox ID="txtEmpNic" runat="server"></telerik:RadMaskedTextBox>
+City <telerik:RadComboBox ID="ddl_City" runat="server"></telerik:RadComboBox>
+Country <telerik:RadComboBox ID="ddl_Country" runat="server"></telerik:RadComboBox>
+Leave Group <telerik:RadComboBox ID="ddl_LeaveGroup" runat="server"></telerik:RadComboBox>
+Access Group <telerik:RadComboBox ID="ddl_AccessGroup" runat="server"></telerik:RadComboBox>
+Employees <telerik:RadComboBox ID="ddl_SearchEmployee" runat="server"><telerik:RadComboBoxItem runat="server" Text="Current" Value="0" /><telerik:RadComboBoxItem runat="server" Text="Left" Value="1" /><telerik:RadComboBoxItem runat="server" Text="All" Value="2" /></telerik:RadComboBox>
+Specific Field <telerik:RadComboBox ID="ddl_SpeciField" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ddl_SpeciField_SelectedIndexChanged"><telerik:RadComboBoxItem runat="server" Text="Please Select" Value="0" /><telerik:RadComboBoxItem runat="server" Text="Location" Value="1" /><telerik:RadComboBoxItem runat="server" Text="Department" Value="2" /><telerik:RadComboBoxItem runat="server" Text="Section" Value="3" /><telerik:RadComboBoxItem runat="server" Text="Designation" Value="4" /><telerik:RadComboBoxItem runat="server" Text="Grade" Value="5" /><telerik:RadComboBoxItem runat="server" Text="Employee Type" Value="6" /><telerik:RadComboBoxItem runat="server" Text="Shift" Value="7" /><telerik:RadComboBoxItem runat="server" Text="Joining Date" Value="8" /><telerik:RadComboBoxItem runat="server" Text="Leaving Date" Value="9" /></telerik:RadComboBox>
 <table><tr><td id="lblspecified" runat="server"></td></tr></table>
 <asp:Label ID="lblActualDataDdl" runat="server" />
 <table><tr><td id="ddlspecified" runat="server"></td></tr></table>
@@ -42,6 +42,6 @@
 <asp:LinkButton ID="btnExcelExport" runat="server" Text="Excel" OnClick="btnExcelExport_Click" />
 <asp:LinkButton ID="btnCsvExport" runat="server" Text="CSV" OnClick="btnCsvExport_Click" />
 <asp:LinkButton ID="btnPdfExport" runat="server" Text="PDF" OnClick="btnPdfExport_Click" />
-<asp:LinkButton ID="NewEmployee" runat="server" Text="NewEmployee" OnClick="NewEmployee_Click" />
-<telerik:RadGrid ID="RadGrid1" runat="server" OnNeedDataSource="RadGrid1_NeedDataSource" OnItemDataBound="EmployeeItemDataBound"><MasterTableView DataKeyNames="EMP_ID"><Columns><telerik:GridBoundColumn DataField="EMP_ID" UniqueName="EMP_ID" Display="false" /><telerik:GridBoundColumn DataField="EMP_CODE" UniqueName="EMP_CODE" HeaderText="EMP_CODE" /><telerik:GridBoundColumn DataField="EMP_FIRSTNAME" UniqueName="EMP_FIRSTNAME" HeaderText="EMP_FIRSTNAME" /><telerik:GridBoundColumn DataField="EMP_LASTNAME" UniqueName="EMP_LASTNAME" HeaderText="EMP_LASTNAME" /><telerik:GridBoundColumn DataField="DSG_TITLE" UniqueName="DSG_TITLE" HeaderText="DSG_TITLE" /><telerik:GridBoundColumn DataField="LOC_TITLE" UniqueName="LOC_TITLE" HeaderText="LOC_TITLE" /><telerik:GridBoundColumn DataField="DPT_TITLE" UniqueName="DPT_TITLE" HeaderText="DPT_TITLE" /><telerik:GridBoundColumn DataField="SEC_TITLE" UniqueName="SEC_TITLE" HeaderText="SEC_TITLE" /><telerik:GridBoundColumn DataField="EMPG_TITLE" UniqueName="EMPG_TITLE" HeaderText="EMPG_TITLE" /><telerik:GridBoundColumn DataField="EMT_TITLE" UniqueName="EMT_TITLE" HeaderText="EMT_TITLE" /><telerik:GridBoundColumn DataField="SHT_TITLE" UniqueName="SHT_TITLE" HeaderText="SHT_TITLE" /><telerik:GridBoundColumn DataField="AdminRepDesig" UniqueName="AdminRepDesig" HeaderText="AdminRepDesig" /><telerik:GridBoundColumn DataField="FuncRepDesig" UniqueName="FuncRepDesig" HeaderText="FuncRepDesig" /><telerik:GridTemplateColumn UniqueName="Action"><ItemTemplate><asp:ImageButton ID="lnkEdit" runat="server" AlternateText="Edit" /></ItemTemplate></telerik:GridTemplateColumn></Columns></MasterTableView></telerik:RadGrid>
+<asp:LinkButton ID="NewEmployee" runat="server" Text="New Employee" OnClick="NewEmployee_Click" />
+<telerik:RadGrid ID="RadGrid1" runat="server" OnNeedDataSource="RadGrid1_NeedDataSource" OnItemDataBound="EmployeeItemDataBound"><MasterTableView DataKeyNames="EMP_ID"><Columns><telerik:GridBoundColumn DataField="EMP_ID" UniqueName="EMP_ID" Display="false" /><telerik:GridBoundColumn DataField="EMP_CODE" UniqueName="EMP_CODE" HeaderText="Code" /><telerik:GridBoundColumn DataField="EMP_FIRSTNAME" UniqueName="EMP_FIRSTNAME" HeaderText="First Name" /><telerik:GridBoundColumn DataField="EMP_LASTNAME" UniqueName="EMP_LASTNAME" HeaderText="Last Name" /><telerik:GridBoundColumn DataField="DSG_TITLE" UniqueName="DSG_TITLE" HeaderText="Designation" /><telerik:GridBoundColumn DataField="LOC_TITLE" UniqueName="LOC_TITLE" HeaderText="Location" /><telerik:GridBoundColumn DataField="DPT_TITLE" UniqueName="DPT_TITLE" HeaderText="Department" /><telerik:GridBoundColumn DataField="SEC_TITLE" UniqueName="SEC_TITLE" HeaderText="Section" /><telerik:GridBoundColumn DataField="EMPG_TITLE" UniqueName="EMPG_TITLE" HeaderText="Grade" /><telerik:GridBoundColumn DataField="EMT_TITLE" UniqueName="EMT_TITLE" HeaderText="Employee Type" /><telerik:GridBoundColumn DataField="SHT_TITLE" UniqueName="SHT_TITLE" HeaderText="Shift" /><telerik:GridBoundColumn DataField="AdminRepDesig" UniqueName="AdminRepDesig" HeaderText="AdminRepDesig" /><telerik:GridBoundColumn DataField="FuncRepDesig" UniqueName="FuncRepDesig" HeaderText="FuncRepDesig" /><telerik:GridTemplateColumn UniqueName="Action"><ItemTemplate><asp:ImageButton ID="lnkEdit" runat="server" AlternateText="Edit" /></ItemTemplate></telerik:GridTemplateColumn></Columns></MasterTableView></telerik:RadGrid>
 </asp:Content>

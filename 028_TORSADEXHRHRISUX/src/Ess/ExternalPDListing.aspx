@@ -5,8 +5,8 @@
 <asp:Label ID="lblMessage" runat="server" />
 <input type="hidden" id="Hhide" runat="server" />
 <img id="imgdelete" runat="server" />
-<asp:LinkButton ID="btnSearch" runat="server" Text="btnSearch" OnClick="btnSearch_Click" />
-<asp:LinkButton ID="btnClear" runat="server" Text="btnClear" OnClick="btnClear_Click" />
+<asp:LinkButton ID="btnSearch" runat="server" Text="Search" OnClick="btnSearch_Click" />
+<asp:LinkButton ID="btnClear" runat="server" Text="Clear" OnClick="btnClear_Click" />
 <asp:Label ID="lblSearchCriteria" runat="server" />
 <a id="hide" runat="server">hide</a>
 <a id="show" runat="server">show</a>
@@ -34,5 +34,5 @@
 <telerik:RadTextBox ID="ddlCountry" runat="server"></telerik:RadTextBox>
 <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel5" runat="server"></telerik:RadAjaxLoadingPanel>
 <telerik:RadAjaxPanel ID="RadAjaxPanel5" runat="server"></telerik:RadAjaxPanel>
-<telerik:RadGrid ID="PDGrid" runat="server" OnNeedDataSource="PDGrid_NeedDataSource"><MasterTableView DataKeyNames="ETD_ID"><Columns><telerik:GridBoundColumn DataField="ETD_CONTACTNAME" UniqueName="ETD_CONTACTNAME" HeaderText="ETD_CONTACTNAME" /><telerik:GridBoundColumn DataField="ETD_COMPANYNAME" UniqueName="ETD_COMPANYNAME" HeaderText="ETD_COMPANYNAME" /><telerik:GridBoundColumn DataField="ETD_PHONE1" UniqueName="ETD_PHONE1" HeaderText="ETD_PHONE1" /><telerik:GridBoundColumn DataField="ETD_PHONE2" UniqueName="ETD_PHONE2" HeaderText="ETD_PHONE2" /><telerik:GridBoundColumn DataField="ETD_CELLNO" UniqueName="ETD_CELLNO" HeaderText="ETD_CELLNO" /><telerik:GridBoundColumn DataField="ETD_EXT" UniqueName="ETD_EXT" HeaderText="ETD_EXT" /></Columns></MasterTableView></telerik:RadGrid>
+<telerik:RadGrid ID="PDGrid" runat="server" OnNeedDataSource="PDGrid_NeedDataSource"><MasterTableView DataKeyNames="ETD_ID"><Columns><telerik:GridBoundColumn DataField="ETD_CONTACTNAME" UniqueName="ETD_CONTACTNAME" HeaderText="Contact Name" /><telerik:GridBoundColumn DataField="ETD_COMPANYNAME" UniqueName="ETD_COMPANYNAME" HeaderText="Company" /><telerik:GridBoundColumn DataField="ETD_PHONE1" UniqueName="ETD_PHONE1" HeaderText="Phone 1" /><telerik:GridBoundColumn DataField="ETD_PHONE2" UniqueName="ETD_PHONE2" HeaderText="Phone 2" /><telerik:GridBoundColumn DataField="ETD_CELLNO" UniqueName="ETD_CELLNO" HeaderText="Cell No" /><telerik:GridBoundColumn DataField="ETD_EXT" UniqueName="ETD_EXT" HeaderText="Extension" /></Columns></MasterTableView></telerik:RadGrid>
 </asp:Content>

@@ -7,14 +7,14 @@
 <input type="hidden" id="Tmp_tblName" runat="server" />
 <telerik:RadComboBox ID="ddltemplates" runat="server"></telerik:RadComboBox>
 <asp:Label ID="Label3" runat="server" />
-<asp:CheckBox ID="chk_FilterDates" runat="server" Text="chk_FilterDates" />
+<asp:CheckBox ID="chk_FilterDates" runat="server" Text="Filter by Dates" />
 <asp:Label ID="Label2" runat="server" />
 <telerik:RadDatePicker ID="rdp_Date" runat="server"></telerik:RadDatePicker>
 <asp:Label ID="Label1" runat="server" />
 <telerik:RadDatePicker ID="toDate" runat="server"></telerik:RadDatePicker>
-<asp:Button ID="btnView" runat="server" OnClick="btnView_click" Text="btnView" />
-<asp:RadioButton ID="rbFuncTeam1" runat="server" GroupName="team" OnCheckedChanged="rdbFunc_CheckedChanged" AutoPostBack="true" Text="rbFuncTeam1" />
-<asp:RadioButton ID="rbAdminTeam1" runat="server" GroupName="team" OnCheckedChanged="rdbAdmin_OnCheckedChanged" AutoPostBack="true" Text="rbAdminTeam1" />
-<asp:RadioButton ID="rbAllEmp1" runat="server" GroupName="team" OnCheckedChanged="rdbAll_OnCheckedChanged" AutoPostBack="true" Text="rbAllEmp1" />
+<asp:Button ID="btnView" runat="server" OnClick="btnView_click" Text="View" />
+<asp:RadioButton ID="rbFuncTeam1" runat="server" GroupName="team" OnCheckedChanged="rdbFunc_CheckedChanged" AutoPostBack="true" Text="Functional Team" />
+<asp:RadioButton ID="rbAdminTeam1" runat="server" GroupName="team" OnCheckedChanged="rdbAdmin_OnCheckedChanged" AutoPostBack="true" Text="Admin Team" />
+<asp:RadioButton ID="rbAllEmp1" runat="server" GroupName="team" OnCheckedChanged="rdbAll_OnCheckedChanged" AutoPostBack="true" Text="All Employees" />
 <telerik:RadComboBox ID="ddlb_Employee1" runat="server"></telerik:RadComboBox>
 </asp:Content>

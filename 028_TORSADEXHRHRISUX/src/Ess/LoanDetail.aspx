@@ -2,14 +2,14 @@
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
 <asp:UpdatePanel ID="UpdatePanel" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <img id="imgedit" runat="server" />
-<asp:LinkButton ID="btnSubmit" runat="server" Text="btnSubmit" OnClick="btnSubmit_Click" />
+<asp:LinkButton ID="btnSubmit" runat="server" Text="Submit" OnClick="btnSubmit_Click" />
 <telerik:RadDatePicker ID="rdpToDateSearch" runat="server"></telerik:RadDatePicker>
 <asp:Label ID="Label2" runat="server" />
 <telerik:RadDatePicker ID="rdpFromDateSearch" runat="server"></telerik:RadDatePicker>
 <asp:RadioButton ID="rbOwn" runat="server" GroupName="who" Checked="true" Text="Own" OnCheckedChanged="rbOwn_CheckedChanged" AutoPostBack="true" />
 <asp:RadioButton ID="rbTeam" runat="server" GroupName="who" Text="Team" OnCheckedChanged="rbTeam_CheckedChanged" AutoPostBack="true" />
 <asp:Label ID="Label44" runat="server" />
-<asp:CheckBox ID="chk_All" runat="server" OnCheckedChanged="chk_All_CheckedChanged" AutoPostBack="true" Text="chk_All" />
+<asp:CheckBox ID="chk_All" runat="server" OnCheckedChanged="chk_All_CheckedChanged" AutoPostBack="true" Text="All" />
 <asp:Label ID="Label1" runat="server" />
 <div id="DivId" runat="server"></div>
 <div id="divTeam" runat="server"><asp:Image ID="imgerror" runat="server" /><asp:Image ID="imgsuccess" runat="server" /><asp:Label ID="lblMessage" runat="server" /></div>

@@ -7,7 +7,7 @@
 <input type="hidden" id="Hhide" runat="server" />
 <input type="hidden" id="HScreenName" runat="server" />
 <img id="imgsearch" runat="server" />
-<asp:LinkButton ID="btnSearch" runat="server" Text="btnSearch" OnClick="btnSearch_Click" />
+<asp:LinkButton ID="btnSearch" runat="server" Text="Search" OnClick="btnSearch_Click" />
 <table id="tbCri" runat="server"><tr><td></td></tr></table>
 <asp:Label ID="Label4" runat="server" />
 <telerik:RadComboBox ID="ddlAssessmentForm" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ddlAssessmentForm_OnSelectedIndexChanged"></telerik:RadComboBox>

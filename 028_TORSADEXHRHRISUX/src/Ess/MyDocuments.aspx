@@ -18,9 +18,9 @@
 <asp:Label ID="Label27" runat="server" />
 <asp:TextBox ID="txtDescription" runat="server" />
 <asp:Label ID="Label28" runat="server" />
-<asp:RadioButton ID="rbNone" runat="server" Text="rbNone" />
-<asp:RadioButton ID="rbEmployee" runat="server" Text="rbEmployee" />
-<asp:RadioButton ID="rbAdmin" runat="server" Text="rbAdmin" />
-<asp:RadioButton ID="rbBoth" runat="server" Text="rbBoth" />
+<asp:RadioButton ID="rbNone" runat="server" Text="None" />
+<asp:RadioButton ID="rbEmployee" runat="server" Text="Employee" />
+<asp:RadioButton ID="rbAdmin" runat="server" Text="Admin" />
+<asp:RadioButton ID="rbBoth" runat="server" Text="Both" />
 <asp:Repeater ID="rptDocument" runat="server" OnItemCommand="rptDocument_ItemCommand"><ItemTemplate><div><asp:LinkButton ID="lnkOpen" runat="server" CommandName="Open" CommandArgument='<%# Eval("DOC_GUID") + "," + Eval("DOC_FILENAME") + "," + Eval("DOC_TYPE") + "," + Eval("DOC_EXT") %>' Text='<%# Eval("DOC_FILENAME") %>' /> <%# Eval("doc_desc") %> <%# Eval("ViewRights") %> <asp:LinkButton ID="lnkRemove" runat="server" CommandName="Remove" CommandArgument='<%# Eval("DOC_GUID") + "," + Eval("DOC_FILENAME") + "," + Eval("DOC_TYPE") + "," + Eval("DOC_EXT") %>' Text="Remove" /></div></ItemTemplate></asp:Repeater>
 </asp:Content>

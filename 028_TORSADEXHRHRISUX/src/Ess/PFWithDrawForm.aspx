@@ -1,15 +1,15 @@
 <%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.PFWithDrawForm" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
-<asp:LinkButton ID="aAttachEvi1" runat="server" Text="aAttachEvi1" />
-<asp:LinkButton ID="aEvi1" runat="server" Text="aEvi1" />
-<asp:LinkButton ID="btn_Save" runat="server" OnClick="SaveChanges_Click" Text="btn_Save" />
-<asp:LinkButton ID="btn_saveAction" runat="server" OnClick="SaveAction_Click" Text="btn_saveAction" />
-<asp:Button ID="btnCancel" runat="server" OnClick="CancelRequest_Click" Text="btnCancel" />
-<asp:Button ID="btnModelPopup" runat="server" Text="btnModelPopup" />
+<asp:LinkButton ID="aAttachEvi1" runat="server" Text="Attach Evidence" />
+<asp:LinkButton ID="aEvi1" runat="server" Text="View Evidence" />
+<asp:LinkButton ID="btn_Save" runat="server" OnClick="SaveChanges_Click" Text="Save" />
+<asp:LinkButton ID="btn_saveAction" runat="server" OnClick="SaveAction_Click" Text="Save Action" />
+<asp:Button ID="btnCancel" runat="server" OnClick="CancelRequest_Click" Text="Cancel" />
+<asp:Button ID="btnModelPopup" runat="server" Text="Select Actor" />
 <asp:ImageButton ID="btnOk" runat="server" OnClick="btnOk_Click" />
-<asp:LinkButton ID="btnSubmitActor" runat="server" Text="btnSubmitActor" OnClick="btnSubmitActor_Click" />
-<asp:Button ID="btnSubmitRequest" runat="server" OnClick="SubmitRequest_Click" Text="btnSubmitRequest" />
-<asp:CheckBox ID="chkComment" runat="server" Text="chkComment" />
+<asp:LinkButton ID="btnSubmitActor" runat="server" Text="Submit" OnClick="btnSubmitActor_Click" />
+<asp:Button ID="btnSubmitRequest" runat="server" OnClick="SubmitRequest_Click" Text="Submit Request" />
+<asp:CheckBox ID="chkComment" runat="server" Text="Comment" />
 <div id="contentcolumnModal" runat="server"></div>
 <telerik:RadComboBox ID="ddl_wfActions" runat="server"></telerik:RadComboBox>
 <asp:DropDownList ID="ddlAction" runat="server" OnSelectedIndexChanged="ddlAction_SelectedIndexChanged" AutoPostBack="true" />
@@ -83,10 +83,10 @@
 <ajaxToolkit:ListSearchExtender ID="lseActorM" runat="server" TargetControlID="lstActorModifiy" />
 <ajaxToolkit:ModalPopupExtender ID="ModalPopupActor" runat="server" TargetControlID="lstActorModifiy" />
 <asp:Panel ID="PrePopup" runat="server" />
-<asp:RadioButton ID="rb_perm" runat="server" Text="rb_perm" />
-<asp:RadioButton ID="rb_temp" runat="server" Text="rb_temp" />
-<asp:RadioButton ID="Ra1" runat="server" Text="Ra1" />
-<asp:RadioButton ID="Ra2" runat="server" Text="Ra2" />
+<asp:RadioButton ID="rb_perm" runat="server" Text="Permanent" />
+<asp:RadioButton ID="rb_temp" runat="server" Text="Temporary" />
+<asp:RadioButton ID="Ra1" runat="server" Text="Recommended" />
+<asp:RadioButton ID="Ra2" runat="server" Text="Not Recommended" />
 <asp:RadioButton ID="Raapp" runat="server" Text="Raapp" />
 <asp:RadioButton ID="Ranapp" runat="server" Text="Ranapp" />
 <asp:Label ID="lblInstMonths" runat="server" Text="Installment months" /><telerik:RadComboBox ID="rcb_LoanPeriod" runat="server"><Items><telerik:RadComboBoxItem runat="server" Text="Please Select" Value="0" /><telerik:RadComboBoxItem runat="server" Text="6" Value="6" /><telerik:RadComboBoxItem runat="server" Text="12" Value="12" /><telerik:RadComboBoxItem runat="server" Text="24" Value="24" /><telerik:RadComboBoxItem runat="server" Text="36" Value="36" /></Items></telerik:RadComboBox>

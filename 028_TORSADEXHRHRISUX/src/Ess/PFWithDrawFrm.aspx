@@ -46,7 +46,7 @@
 <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:ListBox ID="lstActorModifiy" runat="server" />
 <ajaxToolkit:ListSearchExtender ID="lseActorM" runat="server" TargetControlID="lstActorModifiy" />
-<asp:Button ID="btnModelPopup" runat="server" Text="btnModelPopup" />
+<asp:Button ID="btnModelPopup" runat="server" Text="Select Actor" />
 <ajaxToolkit:ModalPopupExtender ID="ModalPopupActor" runat="server" TargetControlID="lstActorModifiy" />
 <asp:Label ID="lbl_action" runat="server" />
 <telerik:RadComboBox ID="ddl_wfActions" runat="server"></telerik:RadComboBox>
@@ -85,9 +85,9 @@
 <asp:Label ID="lblesig" runat="server" />
 <asp:Label ID="lblexad" runat="server" />
 <asp:UpdatePanel ID="UpdatePanel7" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:RadioButton ID="Ra1" runat="server" GroupName="ra" Text="Ra1" />
+<asp:RadioButton ID="Ra1" runat="server" GroupName="ra" Text="Recommended" />
 <asp:UpdatePanel ID="UpdatePanel8" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:RadioButton ID="Ra2" runat="server" GroupName="ra" Text="Ra2" />
+<asp:RadioButton ID="Ra2" runat="server" GroupName="ra" Text="Not Recommended" />
 <asp:UpdatePanel ID="UpdatePanel9" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:RadioButton ID="Raapp" runat="server" GroupName="app" Text="Raapp" />
 <asp:UpdatePanel ID="UpdatePanel10" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>

@@ -4,7 +4,7 @@
 <asp:LinkButton ID="btnSearch" runat="server" Text="Search" OnClick="SearchAttendance_Click" />
 <div id="divbackbutton" runat="server"></div>
 <asp:LinkButton ID="btnBack" runat="server" Text="Back" OnClick="btnBack_Click" />
-<asp:RadioButton ID="rbBoth" runat="server" Text="rbBoth" />
+<asp:RadioButton ID="rbBoth" runat="server" Text="Both" />
 <asp:RadioButton ID="rbOwn" runat="server" Text="Own" />
 <asp:RadioButton ID="rbTeam" runat="server" Text="Team" />
 <telerik:RadDatePicker ID="rdpFromDateSearch" runat="server"></telerik:RadDatePicker>

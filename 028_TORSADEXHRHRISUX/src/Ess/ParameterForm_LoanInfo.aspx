@@ -9,6 +9,6 @@
 <telerik:RadComboBox ID="rdc_Year" runat="server" AutoPostBack="true" OnSelectedIndexChanged="rdc_Year_SelectedIndexChanged"></telerik:RadComboBox>
 <asp:Label ID="lblMonth" runat="server" />
 <telerik:RadComboBox ID="rdc_Month" runat="server" AutoPostBack="true" OnSelectedIndexChanged="rdc_Month_SelectedIndexChanged"></telerik:RadComboBox>
-<asp:Button ID="btnView" runat="server" Text="btnView" OnClick="btnView_Click" />
+<asp:Button ID="btnView" runat="server" Text="View" OnClick="btnView_Click" />
 <asp:Label ID="lblErrorMsg" runat="server" />
 </asp:Content>

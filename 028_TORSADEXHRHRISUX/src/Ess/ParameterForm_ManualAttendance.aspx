@@ -6,7 +6,7 @@
 <asp:Label ID="lblMessage" runat="server" />
 <input type="hidden" id="HEmpId" runat="server" />
 <img id="imgedit" runat="server" />
-<asp:LinkButton ID="btnViewReport" runat="server" Text="btnViewReport" OnClick="btnViewReport_Click" />
+<asp:LinkButton ID="btnViewReport" runat="server" Text="View Report" OnClick="btnViewReport_Click" />
 <telerik:RadDatePicker ID="rdp_ToDate" runat="server"></telerik:RadDatePicker>
 <asp:Label ID="Label2" runat="server" />
 <telerik:RadDatePicker ID="rdp_FromDate" runat="server" AutoPostBack="true" OnSelectedDateChanged="rdp_FromDate_SelectedDateChanged"></telerik:RadDatePicker>

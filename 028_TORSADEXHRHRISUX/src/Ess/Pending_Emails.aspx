@@ -7,9 +7,9 @@
 <input type="hidden" id="Hhide" runat="server" />
 <input type="hidden" id="HScreenName" runat="server" />
 <img id="imgsearch" runat="server" />
-<asp:LinkButton ID="SearchEmail" runat="server" Text="SearchEmail" OnClick="SearchEmail_Click" />
+<asp:LinkButton ID="SearchEmail" runat="server" Text="Search" OnClick="SearchEmail_Click" />
 <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel1" runat="server"></telerik:RadAjaxLoadingPanel>
 <telerik:RadAjaxPanel ID="RadAjaxPanel1" runat="server"></telerik:RadAjaxPanel>
 <telerik:RadComboBox ID="rcb_status" runat="server"><Items><telerik:RadComboBoxItem runat="server" Text="All" Value="0" /><telerik:RadComboBoxItem runat="server" Text="Pending" Value="1" /><telerik:RadComboBoxItem runat="server" Text="Sent" Value="2" /></Items></telerik:RadComboBox>
-<telerik:RadGrid ID="RadGrid1" runat="server" OnNeedDataSource="RadGrid1_NeedDataSource"><Columns><telerik:GridBoundColumn DataField="MQ_Recipient" UniqueName="MQ_Recipient" HeaderText="MQ_Recipient" /><telerik:GridBoundColumn DataField="mq_status" UniqueName="mq_status" HeaderText="mq_status" /><telerik:GridBoundColumn DataField="mq_subject" UniqueName="mq_subject" HeaderText="mq_subject" /><telerik:GridBoundColumn DataField="mq_from" UniqueName="mq_from" HeaderText="mq_from" /></Columns></telerik:RadGrid>
+<telerik:RadGrid ID="RadGrid1" runat="server" OnNeedDataSource="RadGrid1_NeedDataSource"><Columns><telerik:GridBoundColumn DataField="MQ_Recipient" UniqueName="MQ_Recipient" HeaderText="Recipient" /><telerik:GridBoundColumn DataField="mq_status" UniqueName="mq_status" HeaderText="Status" /><telerik:GridBoundColumn DataField="mq_subject" UniqueName="mq_subject" HeaderText="Subject" /><telerik:GridBoundColumn DataField="mq_from" UniqueName="mq_from" HeaderText="From" /></Columns></telerik:RadGrid>
 </asp:Content>

@@ -11,9 +11,9 @@
 <input type="hidden" id="HRefNo" runat="server" />
 <a id="aShowEvidence" runat="server">aShowEvidence</a>
 <img id="imgsave" runat="server" />
-<asp:LinkButton ID="btnSave" runat="server" Text="btnSave" OnClick="btnSave_Click" />
+<asp:LinkButton ID="btnSave" runat="server" Text="Save" OnClick="btnSave_Click" />
 <asp:Image ID="Empimg" runat="server" />
-<asp:LinkButton ID="LinkButton1" runat="server" Text="LinkButton1" />
+<asp:LinkButton ID="LinkButton1" runat="server" Text="Change Picture" />
 <asp:Label ID="Label2" runat="server" />
 <asp:Label ID="lblEmployeeName" runat="server" />
 <asp:Label ID="Label11" runat="server" />

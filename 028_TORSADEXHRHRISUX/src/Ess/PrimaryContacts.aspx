@@ -9,7 +9,7 @@
 <input type="hidden" id="HEmpId" runat="server" />
 <a id="aShowEvidence" runat="server">aShowEvidence</a>
 <img id="imgsave" runat="server" />
-<asp:LinkButton ID="btnSave" runat="server" Text="btnSave" OnClick="btnSave_Click" />
+<asp:LinkButton ID="btnSave" runat="server" Text="Save" OnClick="btnSave_Click" />
 <asp:Label ID="lblAddress" runat="server" />
 <asp:Label ID="Label1" runat="server" />
 <asp:TextBox ID="txtAress" runat="server" />

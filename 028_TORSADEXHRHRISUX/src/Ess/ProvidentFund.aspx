@@ -4,7 +4,7 @@
 </head><body><form id="form1" runat="server">
 <asp:Label ID="Label12" runat="server" />
 <telerik:RadComboBox ID="ddl_wfActions" runat="server"></telerik:RadComboBox>
-<asp:LinkButton ID="LinkButton1" runat="server" Text="LinkButton1" />
+<asp:LinkButton ID="LinkButton1" runat="server" Text="Submit" />
 <telerik:RadComboBox ID="rcb_WF" runat="server"></telerik:RadComboBox>
 <asp:Label ID="lblName" runat="server" />
 <asp:Label ID="Label1" runat="server" />

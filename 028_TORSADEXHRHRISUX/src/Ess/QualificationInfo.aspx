@@ -15,7 +15,7 @@
 <input type="hidden" id="Hidden1" runat="server" />
 <a id="aShowEvidence" runat="server">aShowEvidence</a>
 <li id="lisave" runat="server"><img id="imgedit" runat="server" /></li>
-<asp:LinkButton ID="SaveChanges" runat="server" Text="SaveChanges" OnClick="SaveChanges_Click" />
+<asp:LinkButton ID="SaveChanges" runat="server" Text="Save" OnClick="SaveChanges_Click" />
 <div id="imgdelete1" runat="server"><img id="imgdelete" runat="server" /></div>
 <asp:LinkButton ID="Delete" runat="server" Text="Delete" OnClick="Delete_Click" />
 <asp:Label ID="EFI_SEQUENCENO" runat="server" />

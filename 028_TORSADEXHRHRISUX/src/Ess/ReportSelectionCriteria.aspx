@@ -4,7 +4,7 @@
 <asp:Image ID="imgsuccess" runat="server" />
 <asp:Label ID="lblMessage" runat="server" />
 <img id="imgsearch" runat="server" />
-<asp:LinkButton ID="btn_preview" runat="server" OnClick="btn_preview_Click" Text="btn_preview" />
+<asp:LinkButton ID="btn_preview" runat="server" OnClick="btn_preview_Click" Text="Preview" />
 <asp:Panel ID="TemplatesPanel" runat="server" />
 <asp:Label ID="lbl_Templates" runat="server" />
 <telerik:RadComboBox ID="ddl_Templates" runat="server"></telerik:RadComboBox>
@@ -46,8 +46,8 @@
 <telerik:RadComboBox ID="ddl_LeaveReason" runat="server"></telerik:RadComboBox>
 <asp:Panel ID="ActiveCheck" runat="server" />
 <asp:Label ID="lbl_ActiveEmployee" runat="server" />
-<asp:CheckBox ID="ActiveEmployee" runat="server" Text="ActiveEmployee" OnCheckedChanged="ActiveEmployee_CheckedChanged" AutoPostBack="true" />
+<asp:CheckBox ID="ActiveEmployee" runat="server" Text="Active Employees" OnCheckedChanged="ActiveEmployee_CheckedChanged" AutoPostBack="true" />
 <asp:Panel ID="LastStageCheck" runat="server" />
 <asp:Label ID="lbl_LastStage" runat="server" />
-<asp:CheckBox ID="LastStage" runat="server" Text="LastStage" />
+<asp:CheckBox ID="LastStage" runat="server" Text="Last Stage" />
 </asp:Content>

@@ -3,10 +3,10 @@
 <div id="contentcolumnModal" runat="server"></div>
 <table><tr><td id="tbEvi1" runat="server"></td></tr></table>
 <img id="img1" runat="server" />
-<asp:LinkButton ID="aEvi1" runat="server" Text="aEvi1" />
+<asp:LinkButton ID="aEvi1" runat="server" Text="View Evidence" />
 <table><tr><td id="tdAttachEvi" runat="server"></td></tr></table>
 <img id="Img2" runat="server" />
-<asp:LinkButton ID="aAttachEvi1" runat="server" Text="aAttachEvi1" />
+<asp:LinkButton ID="aAttachEvi1" runat="server" Text="Attach Evidence" />
 <asp:Label ID="lblTmpName" runat="server" />
 <asp:Label ID="lblTmpTableName" runat="server" />
 <asp:Label ID="lblHisTableName" runat="server" />
@@ -45,10 +45,10 @@
 <asp:Label ID="lblMessage" runat="server" />
 <asp:Label ID="lbl_action" runat="server" />
 <telerik:RadComboBox ID="ddl_wfActions" runat="server"></telerik:RadComboBox>
-<asp:LinkButton ID="btn_saveAction" runat="server" OnClick="SaveAction_Click" Text="btn_saveAction" />
+<asp:LinkButton ID="btn_saveAction" runat="server" OnClick="SaveAction_Click" Text="Save Action" />
 <asp:Label ID="Label7" runat="server" />
 <telerik:RadComboBox ID="rcb_WF" runat="server"></telerik:RadComboBox>
-<asp:LinkButton ID="btn_Save" runat="server" OnClick="SaveChanges_Click" Text="btn_Save" />
+<asp:LinkButton ID="btn_Save" runat="server" OnClick="SaveChanges_Click" Text="Save" />
 <asp:Label ID="lbl_CompanyName" runat="server" />
 <asp:Label ID="lbl_chicks" runat="server" />
 <asp:Label ID="lbl_feed" runat="server" />
@@ -78,11 +78,11 @@
 <asp:Image ID="imgsuccess2" runat="server" />
 <asp:Label ID="lblMessage2" runat="server" />
 <asp:UpdatePanel ID="UpdatePanel3" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:LinkButton ID="btnSubmitActor" runat="server" Text="btnSubmitActor" OnClick="btnSubmitActor_Click" />
+<asp:LinkButton ID="btnSubmitActor" runat="server" Text="Submit" OnClick="btnSubmitActor_Click" />
 <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:ListBox ID="lstActorModifiy" runat="server" />
 <ajaxToolkit:ListSearchExtender ID="lseActorM" runat="server" TargetControlID="lstActorModifiy" />
-<asp:Button ID="btnModelPopup" runat="server" Text="btnModelPopup" />
+<asp:Button ID="btnModelPopup" runat="server" Text="Select Actor" />
 <ajaxToolkit:ModalPopupExtender ID="ModalPopupActor" runat="server" TargetControlID="lstActorModifiy" />
 <table id="tbAction" runat="server"><tr><td></td></tr></table>
 <asp:Label ID="Label5" runat="server" />
@@ -91,8 +91,8 @@
 <asp:UpdatePanel ID="UpdatePanel" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:DropDownList ID="ddlAction" runat="server" OnSelectedIndexChanged="ddlAction_SelectedIndexChanged" AutoPostBack="true" />
 <asp:Label ID="Label3" runat="server" />
-<asp:CheckBox ID="chkComment" runat="server" Text="chkComment" />
-<asp:Button ID="btnSubmitRequest" runat="server" OnClick="SubmitRequest_Click" Text="btnSubmitRequest" />
+<asp:CheckBox ID="chkComment" runat="server" Text="Comment" />
+<asp:Button ID="btnSubmitRequest" runat="server" OnClick="SubmitRequest_Click" Text="Submit Request" />
 <table><tr id="trClaimAmount" runat="server"><td></td></tr></table>
 <asp:Label ID="Label10" runat="server" />
 <asp:Label ID="Label11" runat="server" />
@@ -101,5 +101,5 @@
 <asp:TextBox ID="txtComment" runat="server" />
 <table id="tbCancel" runat="server"><tr><td></td></tr></table>
 <asp:Label ID="Label6" runat="server" />
-<asp:Button ID="btnCancel" runat="server" OnClick="CancelRequest_Click" Text="btnCancel" />
+<asp:Button ID="btnCancel" runat="server" OnClick="CancelRequest_Click" Text="Cancel" />
 </asp:Content>

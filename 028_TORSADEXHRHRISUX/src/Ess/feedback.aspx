@@ -5,7 +5,7 @@
 <div id="contentcolumnModal" runat="server"></div>
 <div id="contenttitle" runat="server"></div>
 <asp:Label ID="lblTitle" runat="server" />
-<asp:LinkButton ID="btnSend" runat="server" OnClick="Submit_Click" Text="btnSend" />
+<asp:LinkButton ID="btnSend" runat="server" OnClick="Submit_Click" Text="Send" />
 <asp:Label ID="lblEmpTitle" runat="server" />
 <asp:Label ID="Label9" runat="server" />
 <asp:TextBox ID="txtTitle" runat="server" />

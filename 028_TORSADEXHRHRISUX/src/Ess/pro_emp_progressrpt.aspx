@@ -6,10 +6,10 @@
 <asp:Label ID="Label4" runat="server" />
 <asp:Label ID="lbl_action" runat="server" />
 <telerik:RadComboBox ID="ddl_wfActions" runat="server"></telerik:RadComboBox>
-<asp:LinkButton ID="btn_saveAction" runat="server" OnClick="SaveAction_Click" Text="btn_saveAction" />
+<asp:LinkButton ID="btn_saveAction" runat="server" OnClick="SaveAction_Click" Text="Save Action" />
 <asp:Label ID="Label1" runat="server" />
 <telerik:RadComboBox ID="rcb_WF" runat="server"></telerik:RadComboBox>
-<asp:LinkButton ID="btn_Save" runat="server" OnClick="SaveChanges_Click" Text="btn_Save" />
+<asp:LinkButton ID="btn_Save" runat="server" OnClick="SaveChanges_Click" Text="Save" />
 <asp:Label ID="Label5" runat="server" />
 <telerik:RadComboBox ID="ddl_emp_sel" runat="server" OnSelectedIndexChanged="Emp_selction_populate_frm" AutoPostBack="true"></telerik:RadComboBox>
 <asp:Label ID="lblName" runat="server" />
