@@ -7,9 +7,9 @@
 <asp:Image ID="imgsuccess" runat="server" />
 <asp:Label ID="lblMessage" runat="server" />
 <li id="li_Save" runat="server"><img id="imgedit" runat="server" /></li>
-<asp:LinkButton ID="btn_Save" runat="server" OnClick="btn_Save_Click" Text="btn_Save" />
+<asp:LinkButton ID="btn_Save" runat="server" OnClick="btn_Save_Click" Text="Save" />
 <li id="li_SendEmail" runat="server"><img id="imgMail" runat="server" /></li>
-<asp:LinkButton ID="btn_SendEmail" runat="server" OnClick="btn_SendEmail_Click" Text="btn_SendEmail" />
+<asp:LinkButton ID="btn_SendEmail" runat="server" OnClick="btn_SendEmail_Click" Text="Send Email" />
 <asp:Label ID="lblId" runat="server" />
 <asp:Label ID="lbl_Subject" runat="server" />
 <asp:Label ID="lbl_SenderId" runat="server" />
