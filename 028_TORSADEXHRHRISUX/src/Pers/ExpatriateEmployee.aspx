@@ -16,7 +16,7 @@
 <img id="imgAdd" runat="server" />
 <asp:LinkButton ID="btnAdd" runat="server" Text="Add" OnClick="btnAdd_Click" />
 <img id="imgSave" runat="server" />
-<asp:LinkButton ID="btnSave" runat="server" Text="btnSave" OnClick="btnSave_Click" />
+<asp:LinkButton ID="btnSave" runat="server" Text="Save" OnClick="btnSave_Click" />
 <table id="tbCri" runat="server"><tr><td></td></tr></table>
 <asp:Label ID="lbl_empno" runat="server" />
 <asp:TextBox ID="txtEmpCode" runat="server" OnTextChanged="txtEmpCode_TextChanged" AutoPostBack="true" />
@@ -47,7 +47,7 @@
 <telerik:RadTabStrip ID="rdTab_ExatEmp" runat="server"><Tabs><telerik:RadTab Text="History" /><telerik:RadTab Text="Add New" /></Tabs></telerik:RadTabStrip>
 <telerik:RadMultiPage ID="RadMultiPage1" runat="server"></telerik:RadMultiPage>
 <telerik:RadPageView ID="rdpv_History" runat="server"></telerik:RadPageView>
-<telerik:RadGrid ID="RadGrid1" runat="server" OnNeedDataSource="RadGrid1_NeedDataSource" OnItemCommand="RadGrid1_ItemCommand"><MasterTableView DataKeyNames="EMP_ID,SEQ_NO,CLP_ID"><Columns><telerik:GridBoundColumn DataField="SEQ_NO" UniqueName="SEQ_NO" HeaderText="SEQ_NO" /><telerik:GridBoundColumn DataField="CLP_ID" UniqueName="CLP_ID" HeaderText="CLP_ID" /><telerik:GridBoundColumn DataField="EXP_TICKET_NO" UniqueName="EXP_TICKET_NO" HeaderText="EXP_TICKET_NO" /><telerik:GridBoundColumn DataField="EXP_AIRLINE" UniqueName="EXP_AIRLINE" HeaderText="EXP_AIRLINE" /><telerik:GridBoundColumn DataField="EXP_ROUTE" UniqueName="EXP_ROUTE" HeaderText="EXP_ROUTE" /><telerik:GridBoundColumn DataField="EXP_AMOUNT" UniqueName="EXP_AMOUNT" HeaderText="EXP_AMOUNT" /><telerik:GridTemplateColumn UniqueName="Edit"><ItemTemplate><asp:LinkButton ID="lnkEditHistory" runat="server" Text="Edit" CommandName="EditHistory" /></ItemTemplate></telerik:GridTemplateColumn><telerik:GridTemplateColumn UniqueName="Delete"><ItemTemplate><asp:LinkButton ID="lnkDeleteHistory" runat="server" Text="Delete" CommandName="DeleteHistory" /></ItemTemplate></telerik:GridTemplateColumn></Columns></MasterTableView></telerik:RadGrid>
+<telerik:RadGrid ID="RadGrid1" runat="server" OnNeedDataSource="RadGrid1_NeedDataSource" OnItemCommand="RadGrid1_ItemCommand"><MasterTableView DataKeyNames="EMP_ID,SEQ_NO,CLP_ID"><Columns><telerik:GridBoundColumn DataField="SEQ_NO" UniqueName="SEQ_NO" HeaderText="No" /><telerik:GridBoundColumn DataField="CLP_ID" UniqueName="CLP_ID" HeaderText="Period" /><telerik:GridBoundColumn DataField="EXP_TICKET_NO" UniqueName="EXP_TICKET_NO" HeaderText="Ticket No" /><telerik:GridBoundColumn DataField="EXP_AIRLINE" UniqueName="EXP_AIRLINE" HeaderText="Airline" /><telerik:GridBoundColumn DataField="EXP_ROUTE" UniqueName="EXP_ROUTE" HeaderText="Route" /><telerik:GridBoundColumn DataField="EXP_AMOUNT" UniqueName="EXP_AMOUNT" HeaderText="Amount" /><telerik:GridTemplateColumn UniqueName="Edit"><ItemTemplate><asp:LinkButton ID="lnkEditHistory" runat="server" Text="Edit" CommandName="EditHistory" /></ItemTemplate></telerik:GridTemplateColumn><telerik:GridTemplateColumn UniqueName="Delete"><ItemTemplate><asp:LinkButton ID="lnkDeleteHistory" runat="server" Text="Delete" CommandName="DeleteHistory" /></ItemTemplate></telerik:GridTemplateColumn></Columns></MasterTableView></telerik:RadGrid>
 <telerik:RadPageView ID="rdpv_AddExpatEmpInfo" runat="server"></telerik:RadPageView>
 <asp:Label ID="Label1" runat="server" />
 <asp:RadioButton ID="rbAirTicketYes" runat="server" Text="Yes" />

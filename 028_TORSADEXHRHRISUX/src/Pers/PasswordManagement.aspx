@@ -9,7 +9,7 @@
 <input type="hidden" id="Hhide" runat="server" />
 <input type="hidden" id="HScreenName" runat="server" />
 <img id="imgedit" runat="server" />
-<asp:LinkButton ID="SaveChanges" runat="server" Text="SaveChanges" OnClick="SaveChanges_Click" />
+<asp:LinkButton ID="SaveChanges" runat="server" Text="Save" OnClick="SaveChanges_Click" />
 <asp:CheckBox ID="Pswd_Management" runat="server" OnCheckedChanged="Pswd_Management_CheckedChanged" AutoPostBack="true" Text="Password Management" />
 <asp:CheckBox ID="Pswd_Alpha" runat="server" Text="Password Alpha" />
 <asp:CheckBox ID="Pswd_Userid" runat="server" Text="Password User Id" />

@@ -9,7 +9,7 @@
 <input type="hidden" id="Hhide" runat="server" />
 <input type="hidden" id="HScreenName" runat="server" />
 <img id="imgedit" runat="server" />
-<asp:LinkButton ID="SaveChanges" runat="server" Text="SaveChanges" OnClick="SaveChanges_Click" />
+<asp:LinkButton ID="SaveChanges" runat="server" Text="Save" OnClick="SaveChanges_Click" />
 <asp:Label ID="lblLoanType" runat="server" />
 <asp:Label ID="Label1" runat="server" />
 <telerik:RadComboBox ID="ddlLoanType" runat="server" OnSelectedIndexChanged="ddlLoanType_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
