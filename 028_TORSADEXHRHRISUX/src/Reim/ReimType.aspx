@@ -17,7 +17,7 @@
 <input type="hidden" id="HPrefixLength" runat="server" />
 <input type="hidden" id="HCodePrefix" runat="server" />
 <img id="imgedit" runat="server" />
-<asp:LinkButton ID="SaveChanges" runat="server" Text="SaveChanges" OnClick="SaveChanges_Click" />
+<asp:LinkButton ID="SaveChanges" runat="server" Text="Save" OnClick="SaveChanges_Click" />
 <div id="imgdelete1" runat="server"><img id="imgdelete" runat="server" /></div>
 <asp:LinkButton ID="Delete" runat="server" Text="Delete" OnClick="Delete_Click" />
 <asp:Label ID="Label1" runat="server" Text="Code" />
