@@ -9,11 +9,11 @@
 <img id="imgedit" runat="server" />
 <asp:LinkButton ID="btnSave" runat="server" Text="Add" OnClick="btnSave_Click" />
 <img id="img3" runat="server" />
-<asp:LinkButton ID="btnBack" runat="server" Text="btnBack" OnClick="btnBack_Click" />
+<asp:LinkButton ID="btnBack" runat="server" Text="Back" OnClick="btnBack_Click" />
 <asp:Label ID="lblTitle" runat="server" />
 <asp:Label ID="Label1" runat="server" />
 <asp:TextBox ID="txtTitle" runat="server" />
-<asp:CheckBox ID="chkActive" runat="server" Text="chkActive" />
+<asp:CheckBox ID="chkActive" runat="server" Text="Active" />
 <asp:Label ID="lblMsg" runat="server" />
 <asp:Label ID="Label4" runat="server" />
 <asp:TextBox ID="txtMsg" runat="server" />
@@ -31,15 +31,15 @@
 <asp:UpdatePanel ID="updateField" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <telerik:RadComboBox ID="ddlField" runat="server"></telerik:RadComboBox>
 <asp:Label ID="Label13" runat="server" />
-<asp:RadioButton ID="rdbHour" runat="server" GroupName="Period" Text="rdbHour" />
-<asp:RadioButton ID="rdbDays" runat="server" GroupName="Period" Text="rdbDays" />
-<asp:RadioButton ID="rdbMonths" runat="server" GroupName="Period" Text="rdbMonths" />
+<asp:RadioButton ID="rdbHour" runat="server" GroupName="Period" Text="Hours" />
+<asp:RadioButton ID="rdbDays" runat="server" GroupName="Period" Text="Days" />
+<asp:RadioButton ID="rdbMonths" runat="server" GroupName="Period" Text="Months" />
 <asp:TextBox ID="txtDays" runat="server" />
 <asp:Label ID="Label15" runat="server" />
 <asp:Label ID="Label16" runat="server" />
 <telerik:RadComboBox ID="ddlDeliveryType" runat="server"><telerik:RadComboBoxItem runat="server" Text="Please Select" Value="0" /><telerik:RadComboBoxItem runat="server" Text="Email" Value="Email" /><telerik:RadComboBoxItem runat="server" Text="Alert" Value="Alert" /></telerik:RadComboBox>
-<asp:RadioButton ID="rdbGroupRecipient" runat="server" GroupName="Recipient" Checked="true" Text="rdbGroupRecipient" OnCheckedChanged="rdbGroupRecipient_CheckedChanged" AutoPostBack="true" />
-<asp:RadioButton ID="rdbEmpRecipient" runat="server" GroupName="Recipient" Text="rdbEmpRecipient" OnCheckedChanged="rdbEmpRecipient_CheckedChanged" AutoPostBack="true" />
+<asp:RadioButton ID="rdbGroupRecipient" runat="server" GroupName="Recipient" Checked="true" Text="Group" OnCheckedChanged="rdbGroupRecipient_CheckedChanged" AutoPostBack="true" />
+<asp:RadioButton ID="rdbEmpRecipient" runat="server" GroupName="Recipient" Text="Employees" OnCheckedChanged="rdbEmpRecipient_CheckedChanged" AutoPostBack="true" />
 <asp:Label ID="Label5" runat="server" />
 <asp:Label ID="Label6" runat="server" />
 <asp:TextBox ID="txtAdminEmail" runat="server" />
@@ -47,9 +47,9 @@
 <asp:Label ID="Label8" runat="server" />
 <asp:ListBox ID="lsbRecipient" runat="server" />
 <table><tr id="trImplementRadios" runat="server"><td></td></tr></table>
-<asp:RadioButton ID="rdbGroupImplement" runat="server" GroupName="Implement" Checked="true" Text="rdbGroupImplement" OnCheckedChanged="rdbGroupImplement_CheckedChanged" AutoPostBack="true" />
-<asp:RadioButton ID="rdbEmpImplement" runat="server" GroupName="Implement" Text="rdbEmpImplement" OnCheckedChanged="rdbEmpImplement_CheckedChanged" AutoPostBack="true" />
-<asp:CheckBox ID="chkImplementCanReceive" runat="server" Text="chkImplementCanReceive" />
+<asp:RadioButton ID="rdbGroupImplement" runat="server" GroupName="Implement" Checked="true" Text="Group" OnCheckedChanged="rdbGroupImplement_CheckedChanged" AutoPostBack="true" />
+<asp:RadioButton ID="rdbEmpImplement" runat="server" GroupName="Implement" Text="Employees" OnCheckedChanged="rdbEmpImplement_CheckedChanged" AutoPostBack="true" />
+<asp:CheckBox ID="chkImplementCanReceive" runat="server" Text="Can Also Receive" />
 <table><tr id="trImplement" runat="server"><td></td></tr></table>
 <asp:Label ID="Label7" runat="server" />
 <asp:Label ID="Label14" runat="server" />

@@ -13,7 +13,7 @@
 <telerik:RadTabStrip ID="RadTabStrip1" runat="server"><Tabs><telerik:RadTab Text="Detail" /><telerik:RadTab Text="Add New" /></Tabs></telerik:RadTabStrip>
 <asp:Label ID="TMP_ID" runat="server" />
 <img id="imgedit" runat="server" />
-<asp:LinkButton ID="SaveChanges" runat="server" Text="SaveChanges" OnClick="SaveChanges_Click" />
+<asp:LinkButton ID="SaveChanges" runat="server" Text="Save" OnClick="SaveChanges_Click" />
 <div id="imgdelete1" runat="server"><img id="imgdelete" runat="server" /></div>
 <asp:LinkButton ID="Delete" runat="server" Text="Delete" OnClick="Delete_Click" />
 <asp:Label ID="Label1" runat="server" />
@@ -21,8 +21,8 @@
 <asp:Label ID="Label2" runat="server" />
 <telerik:RadTextBox ID="TMP_NAME" runat="server"></telerik:RadTextBox>
 <asp:DropDownList ID="TMP_VERSION" runat="server" />
-<asp:CheckBox ID="TMP_ACTIVE" runat="server" Text="TMP_ACTIVE" />
-<asp:CheckBox ID="TMP_AttachEvidence" runat="server" Text="TMP_AttachEvidence" />
-<asp:CheckBox ID="chk_Printform" runat="server" Text="chk_Printform" />
-<asp:CheckBox ID="TMP_REQUIRE_DETAIL_EXP" runat="server" Text="TMP_REQUIRE_DETAIL_EXP" />
+<asp:CheckBox ID="TMP_ACTIVE" runat="server" Text="Active" />
+<asp:CheckBox ID="TMP_AttachEvidence" runat="server" Text="Attach Evidence" />
+<asp:CheckBox ID="chk_Printform" runat="server" Text="Print Form" />
+<asp:CheckBox ID="TMP_REQUIRE_DETAIL_EXP" runat="server" Text="Require Detail" />
 </asp:Content>
