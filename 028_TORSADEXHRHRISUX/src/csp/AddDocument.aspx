@@ -6,7 +6,7 @@
 <asp:Label ID="lblTemplateID" runat="server" />
 <asp:LinkButton ID="btnAttach" runat="server" Text="Attach" OnClick="Attach_Click" />
 <asp:LinkButton ID="btnUpdate" runat="server" Text="Update" OnClick="Update_Click" />
-<asp:LinkButton ID="btnBack" runat="server" Text="btnBack" OnClick="btnBack_Click" />
+<asp:LinkButton ID="btnBack" runat="server" Text="Back" OnClick="btnBack_Click" />
 <asp:Image ID="imgerror" runat="server" />
 <asp:Image ID="imgsuccess" runat="server" />
 <asp:Label ID="lblMessage" runat="server" />
@@ -16,7 +16,7 @@
 <asp:Label ID="lblDocCategory" runat="server" />
 <asp:Label ID="Label7" runat="server" />
 <asp:DropDownList ID="ddlDocCategory" runat="server" />
-<asp:CheckBox ID="chkStatusOrignal" runat="server" Text="chkStatusOrignal" />
+<asp:CheckBox ID="chkStatusOrignal" runat="server" Text="Active" />
 <asp:Label ID="lblDesc" runat="server" />
 <asp:TextBox ID="txtDescription" runat="server" />
 <asp:Label ID="Label1" runat="server" />

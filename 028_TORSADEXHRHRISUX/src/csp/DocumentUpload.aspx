@@ -6,8 +6,8 @@
 <input type="hidden" id="Hhide" runat="server" />
 <input type="hidden" id="HScreenName" runat="server" />
 <img id="imgsearch" runat="server" />
-<asp:LinkButton ID="btnSearch" runat="server" Text="btnSearch" OnClick="btnSearch_Click" />
-<asp:LinkButton ID="LinkButton1" runat="server" Text="LinkButton1" />
+<asp:LinkButton ID="btnSearch" runat="server" Text="Search" OnClick="btnSearch_Click" />
+<asp:LinkButton ID="LinkButton1" runat="server" Text="Add New" />
 <div id="divAllCri" runat="server"><asp:Label ID="lblSearchCriteria" runat="server" /><asp:Label ID="Label4" runat="server" /></div>
 <telerik:RadTextBox ID="txtDocName" runat="server"></telerik:RadTextBox>
 <asp:Label ID="lblCategory" runat="server" />
@@ -30,7 +30,7 @@
 <asp:Label ID="lblDocCategory" runat="server" />
 <asp:Label ID="Label2" runat="server" />
 <asp:DropDownList ID="ddlDocCategory" runat="server" />
-<asp:CheckBox ID="chkStatusOrignal" runat="server" Text="chkStatusOrignal" />
+<asp:CheckBox ID="chkStatusOrignal" runat="server" Text="Active" />
 <asp:Label ID="lblDesc" runat="server" />
 <asp:TextBox ID="txtDescription" runat="server" />
 <asp:Label ID="lblUploader" runat="server" />
