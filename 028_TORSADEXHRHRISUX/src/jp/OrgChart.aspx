@@ -4,7 +4,7 @@
 <asp:Image ID="imgerror" runat="server" />
 <asp:Image ID="imgsuccess" runat="server" />
 <asp:Label ID="lblMessage" runat="server" />
-<asp:LinkButton ID="SaveChanges" runat="server" Text="SaveChanges" />
+<asp:LinkButton ID="SaveChanges" runat="server" Text="Save" />
 <table><tr id="trDpt" runat="server"><td></td></tr></table>
 <telerik:RadComboBox ID="ddlDepartments" runat="server"></telerik:RadComboBox>
 <telerik:RadComboBox ID="ddlEmployeeGrade" runat="server"></telerik:RadComboBox>
