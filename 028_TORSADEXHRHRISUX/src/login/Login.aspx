@@ -9,7 +9,7 @@
 <asp:Label ID="lblMessage" runat="server" />
 <div id="dvSession" runat="server"><asp:Label ID="lblSessionMsg" runat="server" /></div>
 <div id="ResignedEmpdiv" runat="server"><asp:Label ID="lblResignedEmp" runat="server" /></div>
-<asp:LinkButton ID="btnSignIn" runat="server" Text="btnSignIn" OnClick="btnSignIn_Click" />
-<asp:LinkButton ID="btnUpgrade" runat="server" Text="btnUpgrade" OnClick="btnUpgrade_Click1" />
-<asp:HyperLink ID="btnParameter" runat="server" Text="btnParameter" />
+<asp:LinkButton ID="btnSignIn" runat="server" Text="Sign In" OnClick="btnSignIn_Click" />
+<asp:LinkButton ID="btnUpgrade" runat="server" Text="Upgrade" OnClick="btnUpgrade_Click1" />
+<asp:HyperLink ID="btnParameter" runat="server" Text="Parameters" />
 </form></body></html>
