@@ -7,9 +7,9 @@
 <input type="hidden" id="Hhide" runat="server" />
 <input type="hidden" id="HScreenName" runat="server" />
 <img id="imgedit" runat="server" />
-<asp:LinkButton ID="NewAssessForm" runat="server" Text="NewAssessForm" OnClick="NewFormClick" />
+<asp:LinkButton ID="NewAssessForm" runat="server" Text="New Assessment Form" OnClick="NewFormClick" />
 <img id="imgdelete" runat="server" />
-<asp:LinkButton ID="btnSearch" runat="server" Text="btnSearch" OnClick="btnSearch_Click" />
+<asp:LinkButton ID="btnSearch" runat="server" Text="Search" OnClick="btnSearch_Click" />
 <table id="tbCri" runat="server"><tr><td></td></tr></table>
 <asp:Label ID="lblFormTitle" runat="server" />
 <telerik:RadTextBox ID="txtFormTitle" runat="server" OnTextChanged="txtFormTitle_TextChanged" AutoPostBack="true"></telerik:RadTextBox>

@@ -4,7 +4,7 @@
 <asp:Image ID="imgerror" runat="server" />
 <asp:Image ID="imgsuccess" runat="server" />
 <asp:Label ID="lblMessage" runat="server" />
-<asp:LinkButton ID="btn_preview" runat="server" Text="btn_preview"  OnClick="btn_preview_Click" />
+<asp:LinkButton ID="btn_preview" runat="server" Text="Preview"  OnClick="btn_preview_Click" />
 <asp:Panel ID="AsmntPlanPanel" runat="server" />
 <asp:Label ID="Label1" runat="server" />
 <telerik:RadComboBox ID="ddl_AsmntPlan" runat="server"></telerik:RadComboBox>

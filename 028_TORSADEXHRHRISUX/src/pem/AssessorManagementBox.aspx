@@ -14,7 +14,7 @@
 <ajaxToolkit:ListSearchExtender ID="lseEmp" runat="server" TargetControlID="lsbEmployees" />
 <asp:Label ID="lblRemarks" runat="server" />
 <asp:TextBox ID="txtRemarks" runat="server" />
-<asp:LinkButton ID="btnNo" runat="server" Text="btnNo" />
-<asp:LinkButton ID="btnYes" runat="server" Text="btnYes" />
-<asp:LinkButton ID="btnUpdateAssessor" runat="server" Text="btnUpdateAssessor" OnClick="btnUpdateAssessor_Click" />
+<asp:LinkButton ID="btnNo" runat="server" Text="No" />
+<asp:LinkButton ID="btnYes" runat="server" Text="Yes" />
+<asp:LinkButton ID="btnUpdateAssessor" runat="server" Text="Update Assessor" OnClick="btnUpdateAssessor_Click" />
 </form></body></html>

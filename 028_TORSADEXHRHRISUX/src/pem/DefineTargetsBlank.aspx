@@ -1,14 +1,14 @@
 <%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.pem.DefineTargetsBlank" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
 <div id="divAllCri" runat="server"><asp:Image ID="imgerror" runat="server" /><asp:Image ID="imgsuccess" runat="server" /><asp:Label ID="lblMessage" runat="server" /><img id="imgsearch" runat="server" /></div>
-<asp:LinkButton ID="btnRefresh" runat="server" Text="btnRefresh" OnClick="btnRefresh_Click" />
+<asp:LinkButton ID="btnRefresh" runat="server" Text="Refresh" OnClick="btnRefresh_Click" />
 <img id="imgsave" runat="server" />
-<asp:LinkButton ID="btnSave" runat="server" Text="btnSave" OnClick="btnSave_Click" />
+<asp:LinkButton ID="btnSave" runat="server" Text="Save" OnClick="btnSave_Click" />
 <input type="hidden" id="HBrowserTag" runat="server" />
 <input type="hidden" id="Hhide" runat="server" />
 <input type="hidden" id="HScreenName" runat="server" />
 <asp:Panel ID="Panel1" runat="server" />
-<asp:Button ID="btnShowHideSearchCriteria" runat="server" Text="btnShowHideSearchCriteria" OnClick="btnShowHideSearchCriteria_Click" />
+<asp:Button ID="btnShowHideSearchCriteria" runat="server" Text=" - " OnClick="btnShowHideSearchCriteria_Click" />
 <asp:Label ID="lblSearchCriteria" runat="server" />
 <asp:Panel ID="SearchCriteriaPanel" runat="server" />
 <asp:Label ID="lbl_Department" runat="server" />
@@ -20,9 +20,9 @@
 <asp:Label ID="Label5" runat="server" />
 <asp:Label ID="lblReqMessage" runat="server" />
 <asp:Label ID="Label19" runat="server" />
-<asp:RadioButton ID="rbFuncTeam1" runat="server" Text="rbFuncTeam1" />
-<asp:RadioButton ID="rbAdminTeam1" runat="server" Text="rbAdminTeam1" />
-<asp:RadioButton ID="rbAllEmp1" runat="server" Text="rbAllEmp1" />
+<asp:RadioButton ID="rbFuncTeam1" runat="server" Text="Functional Team" />
+<asp:RadioButton ID="rbAdminTeam1" runat="server" Text="Admin Team" />
+<asp:RadioButton ID="rbAllEmp1" runat="server" Text="All Employees" />
 <asp:Label ID="Label3" runat="server" />
 <asp:Label ID="Label2" runat="server" />
 <telerik:RadComboBox ID="ddlb_Employee" runat="server" OnSelectedIndexChanged="ddlb_Employee_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
