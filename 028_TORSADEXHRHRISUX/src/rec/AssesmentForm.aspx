@@ -5,7 +5,7 @@
 <asp:Image ID="imgsuccess" runat="server" />
 <asp:Label ID="lblMessage" runat="server" />
 <img id="imgadd" runat="server" />
-<asp:LinkButton ID="SaveChangesEvaluation" runat="server" Text="SaveChangesEvaluation" OnClick="SaveChangesEvaluation_Click" />
+<asp:LinkButton ID="SaveChangesEvaluation" runat="server" Text="Save" OnClick="SaveChangesEvaluation_Click" />
 <asp:Label ID="lblAsf_Id" runat="server" />
 <asp:TextBox ID="ASF_TITLE" runat="server" />
 <asp:Label ID="Label1" runat="server" Text="Type id" />
@@ -18,7 +18,7 @@
 <input type="hidden" id="rowcount" runat="server" />
 <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel1" runat="server"></telerik:RadAjaxLoadingPanel>
 <telerik:RadAjaxPanel ID="RadAjaxPanel1" runat="server"></telerik:RadAjaxPanel>
-<telerik:RadGrid ID="RadGrid1" runat="server" OnNeedDataSource="RadGrid1_NeedDataSource" OnDataBound="RadGrid1_DataBound"><Columns><telerik:GridBoundColumn UniqueName="Select" /><telerik:GridBoundColumn UniqueName="Row" /><telerik:GridBoundColumn DataField="CKEY" UniqueName="CKEY" Display="false" /><telerik:GridBoundColumn DataField="ASF_ID" UniqueName="ASF_ID" Display="false" /><telerik:GridBoundColumn DataField="ASF_SEQ_NO" UniqueName="ASF_SEQ_NO" Display="false" /><telerik:GridBoundColumn DataField="ASF_SECTION" UniqueName="ASF_SECTION" Display="false" /><telerik:GridBoundColumn DataField="ASF_REQRATING" UniqueName="ASF_REQRATING" Display="false" /><telerik:GridBoundColumn DataField="ASF_QUESTION" UniqueName="ASF_QUESTION" HeaderText="ASF_QUESTION" /><telerik:GridBoundColumn DataField="SEV_TITLE" UniqueName="SEV_TITLE" HeaderText="SEV_TITLE" /><telerik:GridBoundColumn DataField="Req_Rating" UniqueName="Req_Rating" HeaderText="Req_Rating" /></Columns></telerik:RadGrid>
+<telerik:RadGrid ID="RadGrid1" runat="server" OnNeedDataSource="RadGrid1_NeedDataSource" OnDataBound="RadGrid1_DataBound"><Columns><telerik:GridBoundColumn UniqueName="Select" /><telerik:GridBoundColumn UniqueName="Row" /><telerik:GridBoundColumn DataField="CKEY" UniqueName="CKEY" Display="false" /><telerik:GridBoundColumn DataField="ASF_ID" UniqueName="ASF_ID" Display="false" /><telerik:GridBoundColumn DataField="ASF_SEQ_NO" UniqueName="ASF_SEQ_NO" Display="false" /><telerik:GridBoundColumn DataField="ASF_SECTION" UniqueName="ASF_SECTION" Display="false" /><telerik:GridBoundColumn DataField="ASF_REQRATING" UniqueName="ASF_REQRATING" Display="false" /><telerik:GridBoundColumn DataField="ASF_QUESTION" UniqueName="ASF_QUESTION" HeaderText="Question" /><telerik:GridBoundColumn DataField="SEV_TITLE" UniqueName="SEV_TITLE" HeaderText="Section" /><telerik:GridBoundColumn DataField="Req_Rating" UniqueName="Req_Rating" HeaderText="Rating" /></Columns></telerik:RadGrid>
 <telerik:RadTabStrip ID="RadTabStrip1" runat="server"><Tabs><telerik:RadTab Text="Detail" /><telerik:RadTab Text="Add New" /></Tabs></telerik:RadTabStrip>
 <div id="Question" runat="server"><asp:Label ID="CKEY" runat="server" /><asp:Label ID="ASF_ID" runat="server" /><asp:Label ID="ASF_SEQ_NO" runat="server" /><img id="imgedit" runat="server" /></div>
 <asp:LinkButton ID="SaveChanges" runat="server" OnClick="SaveChangesQuestion_Click" Text="Save" />

@@ -3,7 +3,7 @@
 <asp:Image ID="imgerror" runat="server" />
 <asp:Image ID="imgsuccess" runat="server" />
 <asp:Label ID="lblMessage" runat="server" />
-<asp:Button ID="SaveChanges" runat="server" Text="SaveChanges" OnClick="SaveChanges_Click" />
+<asp:Button ID="SaveChanges" runat="server" Text="Add" OnClick="SaveChanges_Click" />
 <asp:Button ID="btn_Delete" runat="server" OnClick="Delete_Click" Text="Delete" />
 <asp:Button ID="btn_GenerateLetters" runat="server" OnClick="GenerateLetters_Click" Text="Generate letters" />
 <telerik:RadComboBox ID="ddlb_Template" runat="server"></telerik:RadComboBox>
