@@ -6,7 +6,7 @@
 <asp:Image ID="imgsuccess" runat="server" />
 <asp:Label ID="lblMessage" runat="server" />
 <li id="liAddNew" runat="server"><img id="imgedit" runat="server" /></li>
-<asp:LinkButton ID="AddNew" runat="server" Text="AddNew" OnClick="AddNew_Click" />
+<asp:LinkButton ID="AddNew" runat="server" Text="Add New" OnClick="AddNew_Click" />
 <asp:Label ID="lblCourse" runat="server" />
 <telerik:RadComboBox ID="ddlCourse" runat="server" OnSelectedIndexChanged="ddlCourse_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
 <input type="hidden" id="rowcount" runat="server" />

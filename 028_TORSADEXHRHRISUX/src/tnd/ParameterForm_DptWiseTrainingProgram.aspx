@@ -19,7 +19,7 @@
 <asp:Label ID="lbldate" runat="server" />
 <telerik:RadDatePicker ID="rdp_FromDate" runat="server"></telerik:RadDatePicker>
 <telerik:RadDatePicker ID="rdp_ToDate" runat="server"></telerik:RadDatePicker>
-<asp:Button ID="btnView" runat="server" Text="btnView" OnClick="btnView_Click" />
+<asp:Button ID="btnView" runat="server" Text="View" OnClick="btnView_Click" />
 <asp:Image ID="imgerror" runat="server" />
 <asp:Image ID="imgsuccess" runat="server" />
 <asp:Label ID="lblErrorMsg" runat="server" />

@@ -42,8 +42,8 @@ Course Calendar <telerik:RadComboBox ID="ddlCourseCalender" runat="server" OnSel
 <input type="hidden" id="hEnrId" runat="server" />
 <input type="hidden" id="hTccId" runat="server" />
 <input type="hidden" id="hEmpId" runat="server" />
-<asp:LinkButton ID="btnAddCost" runat="server" Text="btnAddCost" OnClick="btnAddCost_Click" />
+<asp:LinkButton ID="btnAddCost" runat="server" Text="Add Cost" OnClick="btnAddCost_Click" />
 <telerik:RadGrid ID="gvCostDetail" runat="server" OnNeedDataSource="gvCostDetail_NeedDataSource" ShowFooter="true"><MasterTableView><Columns><telerik:GridBoundColumn UniqueName="ExpandColumn" Display="false" /><telerik:GridBoundColumn UniqueName="RowIndicator" Display="false" /><telerik:GridBoundColumn UniqueName="TCH_ID" DataField="TCH_ID" Display="false" /><telerik:GridBoundColumn UniqueName="TCH_TITLE" DataField="TCH_TITLE" HeaderText="Cost Head" /><telerik:GridTemplateColumn UniqueName="COT_COST" HeaderText="Cost"><ItemTemplate><telerik:RadNumericTextBox ID="txtCost" runat="server" Text='<%# Eval("COT_COST") %>' /></ItemTemplate><FooterTemplate><asp:Label ID="lblTotalCost" runat="server" Text="0.00" /></FooterTemplate></telerik:GridTemplateColumn><telerik:GridBoundColumn UniqueName="COT_ID" DataField="COT_ID" Display="false" /></Columns></MasterTableView></telerik:RadGrid>
-<asp:Button ID="btnModelPopup" runat="server" Text="btnModelPopup" />
+<asp:Button ID="btnModelPopup" runat="server" Text="Select Actor" />
 <ajaxToolkit:ModalPopupExtender ID="ModalPopupEnrollment" runat="server" TargetControlID="txtVenue" />
 </asp:Content>
