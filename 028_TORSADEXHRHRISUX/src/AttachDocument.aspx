@@ -8,7 +8,7 @@
 <table id="tbOpen" runat="server"><tr><td></td></tr></table>
 <asp:Button ID="btnOpenAttach" runat="server" Text="Open Attachment" OnClick="btnOpenAttach_Click" />
 <asp:Button ID="btnRemoveAttach" runat="server" Text="Remove Attachment" OnClick="btnRemoveAttach_Click" />
-<asp:Label ID="lblUploader" runat="server" />
+<asp:Label ID="lblUploader" runat="server" Text="File" />
 <asp:FileUpload ID="fuDoc" runat="server" />
 <asp:Button ID="btnUpload" runat="server" OnClick="btnAttach_Click" Text="Upload" />
 <asp:Image ID="imgerror" runat="server" />

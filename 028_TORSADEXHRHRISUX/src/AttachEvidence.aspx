@@ -6,7 +6,7 @@
 <div id="contentcolumnModal" runat="server"></div>
 <div id="contenttitle" runat="server"></div>
 <asp:Label ID="lblUploader" runat="server" />
-<asp:FileUpload ID="fuDoc" runat="server" />
+File <asp:FileUpload ID="fuDoc" runat="server" />
 <asp:Button ID="btnUpload" runat="server" OnClick="btnAttach_Click" Text="Upload" />
 <asp:Label ID="Label1" runat="server" />
 <asp:Image ID="imgerror" runat="server" />

@@ -34,7 +34,7 @@ To <telerik:RadDatePicker ID="rdp_ToDate" runat="server"></telerik:RadDatePicker
 <table id="tbExp" runat="server"><tr><td></td></tr></table>
 <asp:Label ID="lbl_Experience" runat="server" Text="Experience (years)" />
 <asp:DropDownList ID="rdc_Exp" runat="server" />
-<telerik:RadNumericTextBox ID="txt_Experince" runat="server"></telerik:RadNumericTextBox>
+Experience (years) <telerik:RadNumericTextBox ID="txt_Experince" runat="server"></telerik:RadNumericTextBox>
 <asp:Label ID="lbl_chkexp" runat="server" />
 <asp:CheckBox ID="Chk_Exp" runat="server" Text="Filter by experience" />
 <asp:Label ID="lbl_JobTitle" runat="server" Text="Job title" />

@@ -9,6 +9,6 @@
 <input type="hidden" id="hPlnStgId" runat="server" />
 <img id="imgsearch" runat="server" />
 <asp:LinkButton ID="btnSave" runat="server" Text="Save" OnClick="btnSave_Click" />
-<asp:Label ID="Label3" runat="server" />
+<asp:Label ID="Label3" runat="server" Text="Interaction level" />
 <asp:DropDownList ID="ddlInterationLevel" runat="server" />
 </form></body></html>

@@ -8,7 +8,7 @@
 <telerik:RadAjaxManager ID="RadAjaxManager1" runat="server"></telerik:RadAjaxManager>
 <img id="imgedit" runat="server" />
 <asp:LinkButton ID="btnSearch" runat="server" Text="Search" OnClick="SearchAttendance_Click" />
-<asp:Label ID="lblToDate" runat="server" Text="To" /><telerik:RadDatePicker ID="rdpToDateSearch" runat="server"></telerik:RadDatePicker>
+<asp:Label ID="lblToDate" runat="server" Text="To" />To <telerik:RadDatePicker ID="rdpToDateSearch" runat="server"></telerik:RadDatePicker>
 <asp:Label ID="Label2" runat="server" Text="From" />
 <telerik:RadDatePicker ID="rdpFromDateSearch" runat="server"></telerik:RadDatePicker>
 <asp:RadioButton ID="rbOwn" runat="server" GroupName="Whose" Text="My attendance" OnCheckedChanged="rbOwn_CheckedChanged" AutoPostBack="true" />
@@ -23,7 +23,7 @@
 <asp:RadioButton ID="rbAdminTeam" runat="server" GroupName="Team" Text="Administrative team" OnCheckedChanged="rbAdminTeam_CheckedChanged" AutoPostBack="true" />
 <table><tr><td id="tdEmployee" runat="server"></td></tr></table>
 <asp:RadioButton ID="rbAllEmployee" runat="server" GroupName="Team" Text="All employees" OnCheckedChanged="rbAllEmployee_CheckedChanged" AutoPostBack="true" />
-<asp:Label ID="lblEmployees" runat="server" Text="Employee" /><telerik:RadComboBox ID="ddlEmployees" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lblEmployees" runat="server" Text="Employee" />Employee <telerik:RadComboBox ID="ddlEmployees" runat="server"></telerik:RadComboBox>
 <telerik:RadButton ID="SubmitAtten" runat="server" Text="Submit" OnClick="SubmitAttendance_Click"></telerik:RadButton>
 <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel1" runat="server"></telerik:RadAjaxLoadingPanel>
 <telerik:RadAjaxPanel ID="RadAjaxPanel1" runat="server"></telerik:RadAjaxPanel>

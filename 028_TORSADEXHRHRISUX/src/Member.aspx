@@ -22,5 +22,5 @@
 <div id="imgdelete1" runat="server"><img id="imgdelete" runat="server" /></div>
 <asp:LinkButton ID="Delete" runat="server" Text="Delete" OnClick="Delete_Click" />
 <telerik:RadTextBox ID="EMP_ID" runat="server"></telerik:RadTextBox>
-<asp:DropDownList ID="ddlEmployee" runat="server" OnSelectedIndexChanged="OnEmployeeChange" AutoPostBack="true" />
+Employee <asp:DropDownList ID="ddlEmployee" runat="server" OnSelectedIndexChanged="OnEmployeeChange" AutoPostBack="true" />
 </form></body></html>

@@ -11,12 +11,12 @@
 <asp:RadioButton ID="rbDiscrete" runat="server" Text="Selected" />
 <table id="tbRange" runat="server"><tr><td></td></tr></table>
 <asp:Label ID="lblFrom" runat="server" />
-<asp:DropDownList ID="ddlEmpFrom" runat="server" />
+From <asp:DropDownList ID="ddlEmpFrom" runat="server" />
 <asp:Label ID="Label1" runat="server" />
-<asp:DropDownList ID="ddlEmpTo" runat="server" />
+To <asp:DropDownList ID="ddlEmpTo" runat="server" />
 <table id="tbDiscrete" runat="server"><tr><td></td></tr></table>
 <asp:UpdatePanel ID="UpdatePanel4" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:ListBox ID="lsbEmployee" runat="server" />
+Employees <asp:ListBox ID="lsbEmployee" runat="server" />
 <ajaxToolkit:ListSearchExtender ID="lseEmp" runat="server" TargetControlID="lsbEmployee" />
 <asp:UpdatePanel ID="UpdatePanel3" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:Button ID="btnAddEmpAll" runat="server" Text="Add All" OnClick="btnAddEmpAll_Click" />
@@ -24,7 +24,7 @@
 <asp:Button ID="btnAddEmp" runat="server" Text="Add" OnClick="btnAddEmp_Click" />
 <asp:Button ID="btnRemoveAllEmp" runat="server" Text="Remove All" OnClick="btnRemoveAllEmp_Click" />
 <asp:UpdatePanel ID="UpdatePanel5" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:ListBox ID="lsbSelectedEmployee" runat="server" />
+Selected employee <asp:ListBox ID="lsbSelectedEmployee" runat="server" />
 <ajaxToolkit:ListSearchExtender ID="ListSearchExtender1" runat="server" TargetControlID="lsbSelectedEmployee" />
 <asp:CheckBox ID="chkLoc" runat="server" Text="Location" />
 <asp:Label ID="lblLocation" runat="server" />
@@ -33,12 +33,12 @@
 <asp:RadioButton ID="rbDiscreteLoc" runat="server" Text="Selected" />
 <table id="tbRangeLoc" runat="server"><tr><td></td></tr></table>
 <asp:Label ID="lblLocFrom" runat="server" />
-<asp:DropDownList ID="ddlLocForm" runat="server" />
+From <asp:DropDownList ID="ddlLocForm" runat="server" />
 <asp:Label ID="lblLocTo" runat="server" />
-<asp:DropDownList ID="ddlLocTo" runat="server" />
+To <asp:DropDownList ID="ddlLocTo" runat="server" />
 <table id="tbDiscreteLoc" runat="server"><tr><td></td></tr></table>
 <asp:UpdatePanel ID="UpdatePanel10" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:ListBox ID="lsbLoc" runat="server" />
+Locations <asp:ListBox ID="lsbLoc" runat="server" />
 <ajaxToolkit:ListSearchExtender ID="ListSearchExtender4" runat="server" TargetControlID="lsbLoc" />
 <asp:UpdatePanel ID="UpdatePanel11" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:Button ID="btnAddLocAll" runat="server" Text="Add All" OnClick="btnAddLocAll_Click" />
@@ -46,7 +46,7 @@
 <asp:Button ID="btnAddLoc" runat="server" Text="Add" OnClick="btnAddLoc_Click" />
 <asp:Button ID="btnRemoveAllLoc" runat="server" Text="Remove All" OnClick="btnRemoveAllLoc_Click" />
 <asp:UpdatePanel ID="UpdatePanel12" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:ListBox ID="lsbSelectedLoc" runat="server" />
+Selected <asp:ListBox ID="lsbSelectedLoc" runat="server" />
 <ajaxToolkit:ListSearchExtender ID="ListSearchExtender5" runat="server" TargetControlID="lsbSelectedLoc" />
 <asp:CheckBox ID="chkdpt" runat="server" Text="Department" />
 <asp:Label ID="lblDpt" runat="server" />
@@ -55,12 +55,12 @@
 <asp:RadioButton ID="rbDiscreteDpt" runat="server" Text="Selected" />
 <table id="tbRangeDpt" runat="server"><tr><td></td></tr></table>
 <asp:Label ID="Label2" runat="server" />
-<asp:DropDownList ID="ddlDptFrom" runat="server" />
+From <asp:DropDownList ID="ddlDptFrom" runat="server" />
 <asp:Label ID="Label3" runat="server" />
-<asp:DropDownList ID="ddlDptTo" runat="server" />
+To <asp:DropDownList ID="ddlDptTo" runat="server" />
 <table id="tbDiscreteDpt" runat="server"><tr><td></td></tr></table>
 <asp:UpdatePanel ID="UpdatePanel6" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:ListBox ID="lsbDpt" runat="server" />
+Departments <asp:ListBox ID="lsbDpt" runat="server" />
 <ajaxToolkit:ListSearchExtender ID="ListSearchExtender2" runat="server" TargetControlID="lsbDpt" />
 <asp:UpdatePanel ID="UpdatePanel7" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:Button ID="Button1" runat="server" Text="Add All" />
@@ -68,7 +68,7 @@
 <asp:Button ID="Button3" runat="server" Text="Add" />
 <asp:Button ID="Button4" runat="server" Text="Remove All" />
 <asp:UpdatePanel ID="UpdatePanel8" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:ListBox ID="lsbSelectedDpt" runat="server" />
+Selected <asp:ListBox ID="lsbSelectedDpt" runat="server" />
 <ajaxToolkit:ListSearchExtender ID="ListSearchExtender3" runat="server" TargetControlID="lsbSelectedDpt" />
 <asp:CheckBox ID="chkGrade" runat="server" Text="Grade" />
 <asp:Label ID="lblGrade" runat="server" />
@@ -77,12 +77,12 @@
 <asp:RadioButton ID="rbDiscreteGrade" runat="server" Text="Selected" />
 <table id="tbRangeGrade" runat="server"><tr><td></td></tr></table>
 <asp:Label ID="lblGradeFrom" runat="server" />
-<asp:DropDownList ID="ddlGradeFrom" runat="server" />
+From <asp:DropDownList ID="ddlGradeFrom" runat="server" />
 <asp:Label ID="lblGradeTo" runat="server" />
-<asp:DropDownList ID="ddlGradeTo" runat="server" />
+To <asp:DropDownList ID="ddlGradeTo" runat="server" />
 <table id="tbDiscreteGrade" runat="server"><tr><td></td></tr></table>
 <asp:UpdatePanel ID="UpdatePanel14" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:ListBox ID="lsbGrade" runat="server" />
+Grades <asp:ListBox ID="lsbGrade" runat="server" />
 <ajaxToolkit:ListSearchExtender ID="ListSearchExtender6" runat="server" TargetControlID="lsbGrade" />
 <asp:UpdatePanel ID="UpdatePanel15" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:Button ID="btnAddGradeAll" runat="server" Text="Add All" OnClick="btnAddGradeAll_Click" />
@@ -90,7 +90,7 @@
 <asp:Button ID="btnAddGrade" runat="server" Text="Add" OnClick="btnAddGrade_Click" />
 <asp:Button ID="btnRemoveAllGrade" runat="server" Text="Remove All" OnClick="btnRemoveAllGrade_Click" />
 <asp:UpdatePanel ID="UpdatePanel16" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:ListBox ID="lsbSelectedGrade" runat="server" />
+Selected <asp:ListBox ID="lsbSelectedGrade" runat="server" />
 <ajaxToolkit:ListSearchExtender ID="ListSearchExtender7" runat="server" TargetControlID="lsbSelectedGrade" />
 <asp:CheckBox ID="chkDsg" runat="server" Text="Designation" />
 <asp:Label ID="Label4" runat="server" />
@@ -99,12 +99,12 @@
 <asp:RadioButton ID="rbDiscreteDsg" runat="server" Text="Selected" />
 <table id="tbRangeDsg" runat="server"><tr><td></td></tr></table>
 <asp:Label ID="lblDsgFrom" runat="server" />
-<asp:DropDownList ID="ddlDsgFrom" runat="server" />
+From <asp:DropDownList ID="ddlDsgFrom" runat="server" />
 <asp:Label ID="lblDsgTo" runat="server" />
-<asp:DropDownList ID="ddlDsgTo" runat="server" />
+To <asp:DropDownList ID="ddlDsgTo" runat="server" />
 <table id="tbDiscreteDsg" runat="server"><tr><td></td></tr></table>
 <asp:UpdatePanel ID="UpdatePanel18" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:ListBox ID="lsbDsg" runat="server" />
+Designations <asp:ListBox ID="lsbDsg" runat="server" />
 <ajaxToolkit:ListSearchExtender ID="ListSearchExtender8" runat="server" TargetControlID="lsbDsg" />
 <asp:UpdatePanel ID="UpdatePanel19" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:Button ID="btnAddDsgAll" runat="server" Text="Add All" OnClick="btnAddDsgAll_Click" />
@@ -112,7 +112,7 @@
 <asp:Button ID="btnAddDsg" runat="server" Text="Add" OnClick="btnAddDsg_Click" />
 <asp:Button ID="btnRemoveAllDsg" runat="server" Text="Remove All" OnClick="btnRemoveAllDsg_Click" />
 <asp:UpdatePanel ID="UpdatePanel20" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:ListBox ID="lsbSelectedDsg" runat="server" />
+Selected <asp:ListBox ID="lsbSelectedDsg" runat="server" />
 <ajaxToolkit:ListSearchExtender ID="ListSearchExtender9" runat="server" TargetControlID="lsbSelectedDsg" />
 <asp:CheckBox ID="chkShift" runat="server" Text="Shift" />
 <asp:Label ID="lblShift" runat="server" />
@@ -121,12 +121,12 @@
 <asp:RadioButton ID="rbDiscreteShift" runat="server" Text="Selected" />
 <table id="tbRangeShift" runat="server"><tr><td></td></tr></table>
 <asp:Label ID="lblShiftFrom" runat="server" />
-<asp:DropDownList ID="ddlShiftFrom" runat="server" />
+From <asp:DropDownList ID="ddlShiftFrom" runat="server" />
 <asp:Label ID="lblShiftTo" runat="server" />
-<asp:DropDownList ID="ddlShiftTo" runat="server" />
+To <asp:DropDownList ID="ddlShiftTo" runat="server" />
 <table id="tbDiscreteShift" runat="server"><tr><td></td></tr></table>
 <asp:UpdatePanel ID="UpdatePanel22" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:ListBox ID="lsbShift" runat="server" />
+Shifts <asp:ListBox ID="lsbShift" runat="server" />
 <ajaxToolkit:ListSearchExtender ID="ListSearchExtender10" runat="server" TargetControlID="lsbShift" />
 <asp:UpdatePanel ID="UpdatePanel23" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:Button ID="btnAddShiftAll" runat="server" Text="Add All" OnClick="btnAddShiftAll_Click" />
@@ -134,7 +134,7 @@
 <asp:Button ID="btnAddShift" runat="server" Text="Add" OnClick="btnAddShift_Click" />
 <asp:Button ID="btnRemoveAllShift" runat="server" Text="Remove All" OnClick="btnRemoveAllShift_Click" />
 <asp:UpdatePanel ID="UpdatePanel24" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:ListBox ID="lsbSelectedShift" runat="server" />
+Selected <asp:ListBox ID="lsbSelectedShift" runat="server" />
 <ajaxToolkit:ListSearchExtender ID="ListSearchExtender11" runat="server" TargetControlID="lsbSelectedShift" />
 <asp:CheckBox ID="chkEmt" runat="server" Text="Employee Type" />
 <asp:Label ID="Label5" runat="server" />
@@ -143,12 +143,12 @@
 <asp:RadioButton ID="rbDiscreteEmt" runat="server" Text="Selected" />
 <table id="tbRangeEmt" runat="server"><tr><td></td></tr></table>
 <asp:Label ID="lblEmtFrom" runat="server" />
-<asp:DropDownList ID="ddlEmtFrom" runat="server" />
+From <asp:DropDownList ID="ddlEmtFrom" runat="server" />
 <asp:Label ID="lblEmtTo" runat="server" />
-<asp:DropDownList ID="ddlEmtTo" runat="server" />
+To <asp:DropDownList ID="ddlEmtTo" runat="server" />
 <table id="tbDiscreteEmt" runat="server"><tr><td></td></tr></table>
 <asp:UpdatePanel ID="UpdatePanel26" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:ListBox ID="lsbEmt" runat="server" />
+Employee types <asp:ListBox ID="lsbEmt" runat="server" />
 <ajaxToolkit:ListSearchExtender ID="ListSearchExtender12" runat="server" TargetControlID="lsbEmt" />
 <asp:UpdatePanel ID="UpdatePanel27" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:Button ID="btnAddEmtAll" runat="server" Text="Add All" OnClick="btnAddEmtAll_Click" />
@@ -156,7 +156,7 @@
 <asp:Button ID="btnAddEmt" runat="server" Text="Add" OnClick="btnAddEmt_Click" />
 <asp:Button ID="btnRemoveAllEmt" runat="server" Text="Remove All" OnClick="btnRemoveAllEmt_Click" />
 <asp:UpdatePanel ID="UpdatePanel28" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:ListBox ID="lsbSelectedEmt" runat="server" />
+Selected <asp:ListBox ID="lsbSelectedEmt" runat="server" />
 <ajaxToolkit:ListSearchExtender ID="ListSearchExtender13" runat="server" TargetControlID="lsbSelectedEmt" />
 <asp:CheckBox ID="chkSec" runat="server" Text="Section" />
 <asp:Label ID="Label6" runat="server" />
@@ -165,12 +165,12 @@
 <asp:RadioButton ID="rbDiscreteSec" runat="server" Text="Selected" />
 <table id="tbRangeSec" runat="server"><tr><td></td></tr></table>
 <asp:Label ID="lblSecFrom" runat="server" />
-<asp:DropDownList ID="ddlSecFrom" runat="server" />
+From <asp:DropDownList ID="ddlSecFrom" runat="server" />
 <asp:Label ID="lblSecTo" runat="server" />
-<asp:DropDownList ID="ddlSecTo" runat="server" />
+To <asp:DropDownList ID="ddlSecTo" runat="server" />
 <table id="tbDiscreteSec" runat="server"><tr><td></td></tr></table>
 <asp:UpdatePanel ID="UpdatePanel30" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:ListBox ID="lsbSec" runat="server" />
+Sections <asp:ListBox ID="lsbSec" runat="server" />
 <ajaxToolkit:ListSearchExtender ID="ListSearchExtender14" runat="server" TargetControlID="lsbSec" />
 <asp:UpdatePanel ID="UpdatePanel31" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:Button ID="btnAddSecAll" runat="server" Text="Add All" OnClick="btnAddSecAll_Click" />
@@ -178,10 +178,10 @@
 <asp:Button ID="btnAddSec" runat="server" Text="Add" OnClick="btnAddSec_Click" />
 <asp:Button ID="btnRemoveAllSec" runat="server" Text="Remove All" OnClick="btnRemoveAllSec_Click" />
 <asp:UpdatePanel ID="UpdatePanel32" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:ListBox ID="lsbSelectedSec" runat="server" />
+Selected <asp:ListBox ID="lsbSelectedSec" runat="server" />
 <ajaxToolkit:ListSearchExtender ID="ListSearchExtender15" runat="server" TargetControlID="lsbSelectedSec" />
 <asp:Label ID="lblEmployee" runat="server" />
-<asp:ListBox ID="lstEmpColumn" runat="server" />
+Columns <asp:ListBox ID="lstEmpColumn" runat="server" />
 <asp:Button ID="btnViewReport" runat="server" Text="View Report" OnClick="btnViewReport_Click" />
 <asp:Label ID="lblErrorMsg" runat="server" />
 </asp:Content>

@@ -7,10 +7,10 @@
 <asp:Label ID="lbl_action" runat="server" />
 <telerik:RadComboBox ID="ddl_wfActions" runat="server"></telerik:RadComboBox>
 <asp:LinkButton ID="btn_saveAction" runat="server" Text="Save Action" OnClick="SaveAction_Click" />
-<asp:Label ID="Label1" runat="server" />
+<asp:Label ID="Label1" runat="server" Text="Workflow" />
 <telerik:RadComboBox ID="rcb_WF" runat="server"></telerik:RadComboBox>
 <asp:LinkButton ID="btn_Save" runat="server" Text="Save" OnClick="SaveChanges_Click" />
-<asp:Label ID="Label5" runat="server" />
+<asp:Label ID="Label5" runat="server" Text="Employee" />
 <telerik:RadComboBox ID="ddl_emp_sel" runat="server" AutoPostBack="true" OnSelectedIndexChanged="Emp_selction_populate_frm"></telerik:RadComboBox>
 <asp:Label ID="lblName" runat="server" />
 <asp:Label ID="lblDesig" runat="server" />

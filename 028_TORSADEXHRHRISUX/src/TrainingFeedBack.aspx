@@ -11,16 +11,16 @@
 <img id="imgedit" runat="server" />
 <asp:LinkButton ID="SaveTrainingFeedBack" runat="server" Text="Save" OnClick="SaveTrainingFeedBack_Click" />
 <asp:Label ID="Label1" runat="server" />
-<asp:DropDownList ID="ddlInstitute" runat="server" OnSelectedIndexChanged="ddlInstitute_SelectedIndexChanged" AutoPostBack="true" />
-<asp:DropDownList ID="ddlCourses" runat="server" OnSelectedIndexChanged="ddlCourses_SelectedIndexChanged" AutoPostBack="true" />
+Institute <asp:DropDownList ID="ddlInstitute" runat="server" OnSelectedIndexChanged="ddlInstitute_SelectedIndexChanged" AutoPostBack="true" />
+Course <asp:DropDownList ID="ddlCourses" runat="server" OnSelectedIndexChanged="ddlCourses_SelectedIndexChanged" AutoPostBack="true" />
 <asp:Label ID="lblEmp" runat="server" />
-<asp:DropDownList ID="ddlEmployee" runat="server" OnSelectedIndexChanged="ddlEmployee_SelectedIndexChanged" AutoPostBack="true" />
+Employee <asp:DropDownList ID="ddlEmployee" runat="server" OnSelectedIndexChanged="ddlEmployee_SelectedIndexChanged" AutoPostBack="true" />
 <asp:Label ID="lblAssess" runat="server" />
 <asp:TextBox ID="lblAssessForm" runat="server" />
 <asp:Label ID="lblOfferfrom" runat="server" />
-<asp:TextBox ID="OfferFromDate" runat="server" />
+Offered from <asp:TextBox ID="OfferFromDate" runat="server" />
 <asp:Label ID="lblOfferTo" runat="server" />
-<asp:TextBox ID="OfferToDate" runat="server" />
+to <asp:TextBox ID="OfferToDate" runat="server" />
 <asp:Label ID="lbl_Rating" runat="server" />
 <asp:Label ID="lbl_TotalAveRating" runat="server" />
 <asp:Label ID="lbl_TotalObtained" runat="server" />

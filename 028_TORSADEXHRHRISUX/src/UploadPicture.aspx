@@ -8,7 +8,7 @@
 <input type="hidden" id="HScreenName" runat="server" />
 <input type="hidden" id="EmpId" runat="server" />
 <asp:Label ID="lblUploader" runat="server" />
-<asp:FileUpload ID="fuDoc" runat="server" />
+File <asp:FileUpload ID="fuDoc" runat="server" />
 <asp:Button ID="btnUpload" runat="server" Text="Upload" OnClick="btnUpload_Click" />
 <asp:Image ID="imgerror" runat="server" />
 <asp:Image ID="imgsuccess" runat="server" />

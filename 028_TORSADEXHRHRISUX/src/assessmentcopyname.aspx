@@ -11,5 +11,5 @@
 <asp:LinkButton ID="btnCopy" runat="server" Text="Copy" OnClick="btnCopy_Click" />
 <asp:Label ID="Label1" runat="server" />
 <input type="hidden" id="hPLNID" runat="server" />
-<asp:TextBox ID="txtAssessmentForm" runat="server" />
+New form title <asp:TextBox ID="txtAssessmentForm" runat="server" />
 </form></body></html>
