@@ -8,16 +8,16 @@
 <input type="hidden" id="hEmpId" runat="server" />
 <input type="hidden" id="hDpt" runat="server" />
 <input type="hidden" id="hSecId" runat="server" />
-<asp:Label ID="Label26" runat="server" />
+<asp:Label ID="Label26" runat="server" Text="Year" />
 <telerik:RadComboBox ID="ddlYear" runat="server" OnSelectedIndexChanged="ddlYear_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
-<asp:Label ID="Label16" runat="server" />
+<asp:Label ID="Label16" runat="server" Text="Month" />
 <telerik:RadComboBox ID="ddlMonth" runat="server" OnSelectedIndexChanged="ddlMonth_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
-<asp:Label ID="Label17" runat="server" />
+<asp:Label ID="Label17" runat="server" Text="Department" />
 <telerik:RadComboBox ID="ddldepartment" runat="server" OnSelectedIndexChanged="ddldepartment_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
-<asp:Label ID="Label27" runat="server" />
+<asp:Label ID="Label27" runat="server" Text="Section" />
 <telerik:RadComboBox ID="ddlSection" runat="server" OnSelectedIndexChanged="ddlSection_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
 <asp:Repeater ID="rptTeamAverage" runat="server" OnItemCommand="rptTeamAverage_ItemCommand" />
-<asp:Label ID="Label19" runat="server" />
+<asp:Label ID="Label19" runat="server" Text="Employee" />
 <telerik:RadComboBox ID="ddlemp" runat="server" OnSelectedIndexChanged="ddlemp_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
 <asp:Repeater ID="rptAttendanceSummary" runat="server" />
 <div id="div_1" runat="server"></div>
