@@ -4,7 +4,7 @@
 </head><body><form id="form1" runat="server">
 <div id="contenttitle" runat="server"></div>
 <asp:LinkButton ID="btnSend0" runat="server" OnClick="Submit_Click" Text="Send" />
-<asp:TextBox ID="TextBox1" runat="server" />
+Email <asp:TextBox ID="TextBox1" runat="server" />
 <asp:Button ID="btnCreate" runat="server" Text="Create" OnClick="btnCreate_Click" />
 <asp:Panel ID="Panel1" runat="server" />
 </form></body></html>

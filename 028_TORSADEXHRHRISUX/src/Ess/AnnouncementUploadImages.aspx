@@ -9,7 +9,7 @@
 <asp:Label ID="Label1" runat="server" />
 <asp:Label ID="lblAncId" runat="server" />
 <asp:Label ID="lblUploader" runat="server" />
-<asp:Label ID="Label3" runat="server" />
+<asp:Label ID="Label3" runat="server" Text="File" />
 <asp:FileUpload ID="fuDoc" runat="server" />
 <asp:Button ID="btnUpload" runat="server" OnClick="btnAttach_Click" Text="Upload" />
 <table id="tbMsg" runat="server"><tr><td></td></tr></table>

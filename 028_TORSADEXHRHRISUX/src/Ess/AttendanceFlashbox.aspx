@@ -3,9 +3,9 @@
 <asp:Image ID="imgerror" runat="server" />
 <asp:Image ID="imgsuccess" runat="server" />
 <asp:Label ID="lblMessage" runat="server" />
-<asp:Label ID="Label26" runat="server" />
+<asp:Label ID="Label26" runat="server" Text="Year" />
 <telerik:RadComboBox ID="ddlYear" runat="server" OnSelectedIndexChanged="ddlYear_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
-<asp:Label ID="Label16" runat="server" />
+<asp:Label ID="Label16" runat="server" Text="Month" />
 <telerik:RadComboBox ID="ddlMonth" runat="server" OnSelectedIndexChanged="ddlMonth_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
 <asp:Repeater ID="rptTeamAverage" runat="server"><ItemTemplate><div><%# Eval("FullEmpName") %> | <%# Eval("days_worked") %> | <%# Eval("total_absents") %> | <%# Eval("days_marked") %> | <%# Eval("Avg_Time") %> | <%# Eval("less_than_9") %> | <%# Eval("between_9and1030") %> | <%# Eval("More_Than1030") %></div></ItemTemplate></asp:Repeater>
 <asp:Repeater ID="rptAttendanceSummary" runat="server"><ItemTemplate><div><%# Eval("clp_description") %> | <%# Eval("late") %> | <%# Eval("Avg_Time") %> | <%# Eval("less_than_9") %> | <%# Eval("between_9and1030") %> | <%# Eval("more_than1030") %></div></ItemTemplate></asp:Repeater>

@@ -38,9 +38,9 @@
 <asp:Label ID="Label1" runat="server" />
 <asp:Label ID="Label2" runat="server" />
 <asp:UpdatePanel ID="UpdatePanel" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:DropDownList ID="ddlAction" runat="server" />
+Action <asp:DropDownList ID="ddlAction" runat="server" />
 <asp:Button ID="btnSubmitRequest" runat="server" Text="Submit" OnClick="btnSubmitRequest_Click" />
 <asp:Label ID="Label3" runat="server" />
 <asp:Label ID="Label4" runat="server" />
-<asp:TextBox ID="txtComment" runat="server" />
+Comment <asp:TextBox ID="txtComment" runat="server" />
 </form></body></html>

@@ -14,8 +14,8 @@
 <img id="imgedit" runat="server" />
 <asp:LinkButton ID="SaveChanges" runat="server" Text="Save" OnClick="SaveChanges_Click" />
 <table id="tbCri" runat="server"><tr><td></td></tr></table>
-<asp:TextBox ID="txt_EmpCode" runat="server" />
-<asp:TextBox ID="txt_EmpName" runat="server" />
+Employee code <asp:TextBox ID="txt_EmpCode" runat="server" />
+Employee name <asp:TextBox ID="txt_EmpName" runat="server" />
 <asp:CheckBox ID="chk_Status" runat="server" Text="Cleared" />
-<asp:TextBox ID="txt_Remarks" runat="server" />
+Remarks <asp:TextBox ID="txt_Remarks" runat="server" />
 </form></body></html>

@@ -3,10 +3,10 @@
 <div id="divRecruit" runat="server"></div>
 <table id="tbRecruit" runat="server"><tr><td></td></tr></table>
 <asp:Label ID="lblMessage" runat="server" />
-<a id="aRecritSeeAll" runat="server">aRecritSeeAll</a>
+<a id="aRecritSeeAll" runat="server">See All</a>
 <asp:Repeater ID="Rpt_JobRequest" runat="server" />
 <asp:Label ID="lblNoJobRequest" runat="server" />
-<a id="a1" runat="server">a1</a>
+<a id="a1" runat="server">See All</a>
 <asp:Repeater ID="Rpt_Schedule" runat="server" />
 <asp:Label ID="lblNoSchedule" runat="server" />
 <div id="divAttendence" runat="server"></div>

@@ -11,26 +11,26 @@
 <a id="hide" runat="server">hide</a>
 <a id="show" runat="server">show</a>
 <table id="tbCri" runat="server"><tr><td></td></tr></table>
-<asp:Label ID="lblContactName" runat="server" />
+<asp:Label ID="lblContactName" runat="server" Text="Contact name" />
 <telerik:RadTextBox ID="txtContactName" runat="server"></telerik:RadTextBox>
-<asp:Label ID="lblCompanyName" runat="server" />
+<asp:Label ID="lblCompanyName" runat="server" Text="Company" />
 <telerik:RadTextBox ID="txtCompanyName" runat="server"></telerik:RadTextBox>
-<asp:Label ID="lblPhone1" runat="server" />
+<asp:Label ID="lblPhone1" runat="server" Text="Phone 1" />
 <telerik:RadTextBox ID="txtPhone1" runat="server"></telerik:RadTextBox>
 <asp:RegularExpressionValidator ID="RegularExpressionValidator1" runat="server" ControlToValidate="txtPhone1" ValidationExpression=".*" />
-<asp:Label ID="lblPhone2" runat="server" />
+<asp:Label ID="lblPhone2" runat="server" Text="Phone 2" />
 <telerik:RadTextBox ID="txtPhone2" runat="server"></telerik:RadTextBox>
 <asp:RegularExpressionValidator ID="RegularExpressionValidator2" runat="server" ControlToValidate="txtPhone2" ValidationExpression=".*" />
-<asp:Label ID="lblCellNo" runat="server" />
+<asp:Label ID="lblCellNo" runat="server" Text="Cell no" />
 <telerik:RadTextBox ID="txtCellNo" runat="server"></telerik:RadTextBox>
 <asp:RegularExpressionValidator ID="RegularExpressionValidator3" runat="server" ControlToValidate="txtCellNo" ValidationExpression=".*" />
-<asp:Label ID="lblExt" runat="server" />
+<asp:Label ID="lblExt" runat="server" Text="Extension" />
 <telerik:RadTextBox ID="txtExt" runat="server"></telerik:RadTextBox>
-<asp:Label ID="lblDesignation" runat="server" />
+<asp:Label ID="lblDesignation" runat="server" Text="Designation" />
 <telerik:RadTextBox ID="ddlDesignation" runat="server"></telerik:RadTextBox>
-<asp:Label ID="lblCity" runat="server" />
+<asp:Label ID="lblCity" runat="server" Text="City" />
 <telerik:RadTextBox ID="ddlCity" runat="server"></telerik:RadTextBox>
-<asp:Label ID="lblCountry" runat="server" />
+<asp:Label ID="lblCountry" runat="server" Text="Country" />
 <telerik:RadTextBox ID="ddlCountry" runat="server"></telerik:RadTextBox>
 <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel5" runat="server"></telerik:RadAjaxLoadingPanel>
 <telerik:RadAjaxPanel ID="RadAjaxPanel5" runat="server"></telerik:RadAjaxPanel>

@@ -7,15 +7,15 @@
 <input type="hidden" id="HName" runat="server" />
 <telerik:RadTabStrip ID="RadTabStrip1" runat="server"><Tabs><telerik:RadTab Text="Detail" /><telerik:RadTab Text="Add New" /></Tabs></telerik:RadTabStrip>
 <asp:TextBox ID="ETD_ID" runat="server" />
-<asp:TextBox ID="ETD_CONTACTNAME" runat="server" />
-<asp:TextBox ID="ETD_COMPANYNAME" runat="server" />
-<asp:TextBox ID="ETD_PHONE1" runat="server" />
-<asp:TextBox ID="ETD_PHONE2" runat="server" />
-<asp:TextBox ID="ETD_CELLNO" runat="server" />
-<asp:TextBox ID="ETD_EXT" runat="server" />
-<asp:TextBox ID="ETD_DSG" runat="server" />
-<asp:TextBox ID="ETD_CITY" runat="server" />
-<asp:TextBox ID="ETD_COUNTRY" runat="server" />
+Contact name <asp:TextBox ID="ETD_CONTACTNAME" runat="server" />
+Company <asp:TextBox ID="ETD_COMPANYNAME" runat="server" />
+Phone 1 <asp:TextBox ID="ETD_PHONE1" runat="server" />
+Phone 2 <asp:TextBox ID="ETD_PHONE2" runat="server" />
+Cell no <asp:TextBox ID="ETD_CELLNO" runat="server" />
+Extension <asp:TextBox ID="ETD_EXT" runat="server" />
+Designation <asp:TextBox ID="ETD_DSG" runat="server" />
+City <asp:TextBox ID="ETD_CITY" runat="server" />
+Country <asp:TextBox ID="ETD_COUNTRY" runat="server" />
 <asp:RadioButton ID="rdbPublic" runat="server" Text="Public" />
 <asp:RadioButton ID="rdbPrivate" runat="server" Text="Private" />
 <img id="imgedit" runat="server" />

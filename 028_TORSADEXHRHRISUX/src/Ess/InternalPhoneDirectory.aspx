@@ -15,19 +15,19 @@
 <a id="show" runat="server">show</a>
 <table id="tbCri" runat="server"><tr><td></td></tr></table>
 <asp:Label ID="lblEmpcode" runat="server" />
-<telerik:RadTextBox ID="txtEmpCode" runat="server"></telerik:RadTextBox>
+Code <telerik:RadTextBox ID="txtEmpCode" runat="server"></telerik:RadTextBox>
 <asp:Label ID="lblEmpName" runat="server" />
-<telerik:RadTextBox ID="txtEmpName" runat="server"></telerik:RadTextBox>
+Name <telerik:RadTextBox ID="txtEmpName" runat="server"></telerik:RadTextBox>
 <asp:Label ID="lblDepartment" runat="server" />
-<telerik:RadComboBox ID="ddlDepartments" runat="server"></telerik:RadComboBox>
+Department <telerik:RadComboBox ID="ddlDepartments" runat="server"></telerik:RadComboBox>
 <asp:Label ID="lblLocation" runat="server" />
-<telerik:RadComboBox ID="ddlLocation" runat="server"></telerik:RadComboBox>
+Location <telerik:RadComboBox ID="ddlLocation" runat="server"></telerik:RadComboBox>
 <asp:Label ID="lblDesig" runat="server" />
-<telerik:RadComboBox ID="ddlDesignation" runat="server"></telerik:RadComboBox>
+Designation <telerik:RadComboBox ID="ddlDesignation" runat="server"></telerik:RadComboBox>
 <asp:Label ID="lblEmpGrade" runat="server" />
-<telerik:RadComboBox ID="ddlEmpGrade" runat="server"></telerik:RadComboBox>
+Grade <telerik:RadComboBox ID="ddlEmpGrade" runat="server"></telerik:RadComboBox>
 <asp:Label ID="lblExt" runat="server" />
-<telerik:RadTextBox ID="txtExt" runat="server"></telerik:RadTextBox>
+Extension <telerik:RadTextBox ID="txtExt" runat="server"></telerik:RadTextBox>
 <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel5" runat="server"></telerik:RadAjaxLoadingPanel>
 <telerik:RadAjaxPanel ID="RadAjaxPanel5" runat="server"></telerik:RadAjaxPanel>
 <asp:PlaceHolder ID="PlaceHolder1" runat="server" />

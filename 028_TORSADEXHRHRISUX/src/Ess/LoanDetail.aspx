@@ -3,8 +3,8 @@
 <asp:UpdatePanel ID="UpdatePanel" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <img id="imgedit" runat="server" />
 <asp:LinkButton ID="btnSubmit" runat="server" Text="Submit" OnClick="btnSubmit_Click" />
-<telerik:RadDatePicker ID="rdpToDateSearch" runat="server"></telerik:RadDatePicker>
-<asp:Label ID="Label2" runat="server" />
+To <telerik:RadDatePicker ID="rdpToDateSearch" runat="server"></telerik:RadDatePicker>
+<asp:Label ID="Label2" runat="server" Text="From" />
 <telerik:RadDatePicker ID="rdpFromDateSearch" runat="server"></telerik:RadDatePicker>
 <asp:RadioButton ID="rbOwn" runat="server" GroupName="who" Checked="true" Text="Own" OnCheckedChanged="rbOwn_CheckedChanged" AutoPostBack="true" />
 <asp:RadioButton ID="rbTeam" runat="server" GroupName="who" Text="Team" OnCheckedChanged="rbTeam_CheckedChanged" AutoPostBack="true" />
@@ -19,5 +19,5 @@
 <input type="hidden" id="empid" runat="server" />
 <asp:RadioButton ID="rbFuncTeam" runat="server" GroupName="team" Text="Functional team" OnCheckedChanged="rbFuncTeam_CheckedChanged" AutoPostBack="true" />
 <asp:RadioButton ID="rbAdminTeam" runat="server" GroupName="team" Text="Administrative team" OnCheckedChanged="rbAdminTeam_CheckedChanged" AutoPostBack="true" />
-<telerik:RadComboBox ID="ddlEmployees" runat="server" OnSelectedIndexChanged="ddlEmployees_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
+Employee <telerik:RadComboBox ID="ddlEmployees" runat="server" OnSelectedIndexChanged="ddlEmployees_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
 </asp:Content>

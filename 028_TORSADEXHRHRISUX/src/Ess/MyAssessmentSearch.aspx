@@ -9,11 +9,11 @@
 <img id="imgsearch" runat="server" />
 <asp:LinkButton ID="btnSearch" runat="server" Text="Search" OnClick="btnSearch_Click" />
 <table id="tbCri" runat="server"><tr><td></td></tr></table>
-<asp:Label ID="Label4" runat="server" />
+<asp:Label ID="Label4" runat="server" Text="Assessment form" />
 <telerik:RadComboBox ID="ddlAssessmentForm" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ddlAssessmentForm_OnSelectedIndexChanged"></telerik:RadComboBox>
-<asp:Label ID="Label2" runat="server" />
+<asp:Label ID="Label2" runat="server" Text="Year" />
 <telerik:RadComboBox ID="ddlYear" runat="server"></telerik:RadComboBox>
-<asp:Label ID="Label1" runat="server" />
+<asp:Label ID="Label1" runat="server" Text="Stage" />
 <telerik:RadComboBox ID="ddlSatge" runat="server"></telerik:RadComboBox>
 <a id="hide" runat="server">hide</a>
 <img id="Img1" runat="server" />

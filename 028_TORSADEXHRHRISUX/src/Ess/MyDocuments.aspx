@@ -11,11 +11,11 @@
 <input type="hidden" id="HScreenTag" runat="server" />
 <input type="hidden" id="HQueryString" runat="server" />
 <asp:Label ID="lblUploader" runat="server" />
-<asp:Label ID="Label25" runat="server" />
+<asp:Label ID="Label25" runat="server" Text="File" />
 <asp:FileUpload ID="fuDoc" runat="server" />
 <asp:Button ID="btnUpload" runat="server" OnClick="btnAttach_Click" Text="Upload" />
 <asp:Label ID="Label26" runat="server" />
-<asp:Label ID="Label27" runat="server" />
+<asp:Label ID="Label27" runat="server" Text="Description" />
 <asp:TextBox ID="txtDescription" runat="server" />
 <asp:Label ID="Label28" runat="server" />
 <asp:RadioButton ID="rbNone" runat="server" Text="None" />

@@ -12,7 +12,7 @@
 <asp:CheckBox ID="chkComment" runat="server" Text="Comment" />
 <div id="contentcolumnModal" runat="server"></div>
 <telerik:RadComboBox ID="ddl_wfActions" runat="server"></telerik:RadComboBox>
-<asp:DropDownList ID="ddlAction" runat="server" OnSelectedIndexChanged="ddlAction_SelectedIndexChanged" AutoPostBack="true" />
+Action <asp:DropDownList ID="ddlAction" runat="server" OnSelectedIndexChanged="ddlAction_SelectedIndexChanged" AutoPostBack="true" />
 <img id="img1" runat="server" />
 <img id="Img2" runat="server" />
 <asp:Image ID="imgerror" runat="server" />
@@ -79,7 +79,7 @@
 <asp:Label ID="lblWF_Id" runat="server" />
 <asp:Label ID="lblUtilizedAmount" runat="server" />
 <asp:Label ID="lblWSGId" runat="server" />
-<asp:ListBox ID="lstActorModifiy" runat="server" />
+Actors <asp:ListBox ID="lstActorModifiy" runat="server" />
 <ajaxToolkit:ListSearchExtender ID="lseActorM" runat="server" TargetControlID="lstActorModifiy" />
 <ajaxToolkit:ModalPopupExtender ID="ModalPopupActor" runat="server" TargetControlID="lstActorModifiy" />
 <asp:Panel ID="PrePopup" runat="server" />
@@ -87,20 +87,20 @@
 <asp:RadioButton ID="rb_temp" runat="server" Text="Temporary" />
 <asp:RadioButton ID="Ra1" runat="server" Text="Recommended" />
 <asp:RadioButton ID="Ra2" runat="server" Text="Not Recommended" />
-<asp:RadioButton ID="Raapp" runat="server" Text="Raapp" />
-<asp:RadioButton ID="Ranapp" runat="server" Text="Ranapp" />
-<asp:Label ID="lblInstMonths" runat="server" Text="Installment months" /><telerik:RadComboBox ID="rcb_LoanPeriod" runat="server"><Items><telerik:RadComboBoxItem runat="server" Text="Please Select" Value="0" /><telerik:RadComboBoxItem runat="server" Text="6" Value="6" /><telerik:RadComboBoxItem runat="server" Text="12" Value="12" /><telerik:RadComboBoxItem runat="server" Text="24" Value="24" /><telerik:RadComboBoxItem runat="server" Text="36" Value="36" /></Items></telerik:RadComboBox>
+<asp:RadioButton ID="Raapp" runat="server" Text="Approved" />
+<asp:RadioButton ID="Ranapp" runat="server" Text="Not Approved" />
+<asp:Label ID="lblInstMonths" runat="server" Text="Installment months" />Installment months <telerik:RadComboBox ID="rcb_LoanPeriod" runat="server"><Items><telerik:RadComboBoxItem runat="server" Text="Please Select" Value="0" /><telerik:RadComboBoxItem runat="server" Text="6" Value="6" /><telerik:RadComboBoxItem runat="server" Text="12" Value="12" /><telerik:RadComboBoxItem runat="server" Text="24" Value="24" /><telerik:RadComboBoxItem runat="server" Text="36" Value="36" /></Items></telerik:RadComboBox>
 <telerik:RadComboBox ID="rcb_WF" runat="server"></telerik:RadComboBox>
 <table id="tbAction" runat="server"><tr><td></td></tr></table>
 <table id="tbCancel" runat="server"><tr><td></td></tr></table>
 <table><tr><td id="tbEvi1" runat="server"></td></tr></table>
 <table><tr><td id="tdAttachEvi" runat="server"></td></tr></table>
 <table><tr id="trClaimAmount" runat="server"><td></td></tr></table>
-<telerik:RadNumericTextBox ID="txtClaimAmount" runat="server"></telerik:RadNumericTextBox>
-<asp:TextBox ID="txtComment" runat="server" />
-<asp:TextBox ID="txt_app_reason" runat="server" />
-<asp:TextBox ID="txt_pwa" runat="server" />
-<asp:TextBox ID="txt_rfw" runat="server" />
+Claim amount <telerik:RadNumericTextBox ID="txtClaimAmount" runat="server"></telerik:RadNumericTextBox>
+Comment <asp:TextBox ID="txtComment" runat="server" />
+Approval remarks <asp:TextBox ID="txt_app_reason" runat="server" />
+Withdrawal amount <asp:TextBox ID="txt_pwa" runat="server" />
+Reason for withdrawal <asp:TextBox ID="txt_rfw" runat="server" />
 <asp:UpdatePanel ID="UpdatePanel" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:UpdatePanel ID="UpdatePanel13" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>

@@ -44,7 +44,7 @@
 <asp:UpdatePanel ID="UpdatePanel3" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:LinkButton ID="btnSubmitActor" runat="server" Text="Submit" OnClick="btnSubmitActor_Click" />
 <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:ListBox ID="lstActorModifiy" runat="server" />
+Actors <asp:ListBox ID="lstActorModifiy" runat="server" />
 <ajaxToolkit:ListSearchExtender ID="lseActorM" runat="server" TargetControlID="lstActorModifiy" />
 <asp:Button ID="btnModelPopup" runat="server" Text="Select Actor" />
 <ajaxToolkit:ModalPopupExtender ID="ModalPopupActor" runat="server" TargetControlID="lstActorModifiy" />
@@ -53,7 +53,7 @@
 <asp:LinkButton ID="btn_saveAction" runat="server" OnClick="SaveAction_Click" Text="Save action" />
 <img id="aEvi1" runat="server" />
 <asp:LinkButton ID="aEvi" runat="server" OnClick="LinkButton4_Click" Text="Attach evidence" />
-<asp:Label ID="Label1" runat="server" />
+<asp:Label ID="Label1" runat="server" Text="Workflow" />
 <asp:Label ID="lblWF" runat="server" Text="Workflow" /><telerik:RadComboBox ID="rcb_WF" runat="server"></telerik:RadComboBox>
 <asp:LinkButton ID="btn_Save" runat="server" OnClick="SaveChanges_Click" Text="Save" />
 <asp:UpdatePanel ID="UpdatePanel14" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
@@ -73,15 +73,15 @@
 <asp:Label ID="lbldoj" runat="server" />
 <asp:Label ID="lblcpb" runat="server" />
 <asp:UpdatePanel ID="UpdatePanel11" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:Label ID="lblPwa" runat="server" Text="Withdrawal amount" /><asp:TextBox ID="txt_pwa" runat="server" />
+<asp:Label ID="lblPwa" runat="server" Text="Withdrawal amount" />Withdrawal amount <asp:TextBox ID="txt_pwa" runat="server" />
 <asp:UpdatePanel ID="UpdatePanel4" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:Label ID="lblInstMonths" runat="server" Text="Installment months" /><telerik:RadComboBox ID="rcb_LoanPeriod" runat="server"><Items><telerik:RadComboBoxItem runat="server" Text="Please Select" Value="0" /><telerik:RadComboBoxItem runat="server" Text="6" Value="6" /><telerik:RadComboBoxItem runat="server" Text="12" Value="12" /><telerik:RadComboBoxItem runat="server" Text="24" Value="24" /><telerik:RadComboBoxItem runat="server" Text="36" Value="36" /></Items></telerik:RadComboBox>
+<asp:Label ID="lblInstMonths" runat="server" Text="Installment months" />Installment months <telerik:RadComboBox ID="rcb_LoanPeriod" runat="server"><Items><telerik:RadComboBoxItem runat="server" Text="Please Select" Value="0" /><telerik:RadComboBoxItem runat="server" Text="6" Value="6" /><telerik:RadComboBoxItem runat="server" Text="12" Value="12" /><telerik:RadComboBoxItem runat="server" Text="24" Value="24" /><telerik:RadComboBoxItem runat="server" Text="36" Value="36" /></Items></telerik:RadComboBox>
 <asp:UpdatePanel ID="UpdatePanel5" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:RadioButton ID="rb_perm" runat="server" GroupName="nature" OnCheckedChanged="rbPerm_OnCheckedChanged" AutoPostBack="true" Text="Permanent" />
 <asp:UpdatePanel ID="UpdatePanel6" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:RadioButton ID="rb_temp" runat="server" GroupName="nature" OnCheckedChanged="rbTemp_OnCheckedChanged" AutoPostBack="true" Text="Temporary" />
 <asp:UpdatePanel ID="UpdatePanel12" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:Label ID="lblRfw" runat="server" Text="Reason for withdrawal" /><asp:TextBox ID="txt_rfw" runat="server" />
+<asp:Label ID="lblRfw" runat="server" Text="Reason for withdrawal" />Reason for withdrawal <asp:TextBox ID="txt_rfw" runat="server" />
 <asp:Label ID="lblesig" runat="server" />
 <asp:Label ID="lblexad" runat="server" />
 <asp:UpdatePanel ID="UpdatePanel7" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
@@ -89,11 +89,11 @@
 <asp:UpdatePanel ID="UpdatePanel8" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:RadioButton ID="Ra2" runat="server" GroupName="ra" Text="Not Recommended" />
 <asp:UpdatePanel ID="UpdatePanel9" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:RadioButton ID="Raapp" runat="server" GroupName="app" Text="Raapp" />
+<asp:RadioButton ID="Raapp" runat="server" GroupName="app" Text="Approved" />
 <asp:UpdatePanel ID="UpdatePanel10" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:RadioButton ID="Ranapp" runat="server" GroupName="app" Text="Ranapp" />
+<asp:RadioButton ID="Ranapp" runat="server" GroupName="app" Text="Not Approved" />
 <asp:UpdatePanel ID="UpdatePanel13" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:TextBox ID="txt_app_reason" runat="server" />
+Approval remarks <asp:TextBox ID="txt_app_reason" runat="server" />
 <asp:Label ID="lbloffhr" runat="server" />
 <asp:Label ID="lblmgrhr" runat="server" />
 </asp:Content>

@@ -7,8 +7,8 @@
 <asp:RadioButton ID="rbBoth" runat="server" Text="Both" />
 <asp:RadioButton ID="rbOwn" runat="server" Text="Own" />
 <asp:RadioButton ID="rbTeam" runat="server" Text="Team" />
-<telerik:RadDatePicker ID="rdpFromDateSearch" runat="server"></telerik:RadDatePicker>
-<telerik:RadDatePicker ID="rdpToDateSearch" runat="server"></telerik:RadDatePicker>
+From <telerik:RadDatePicker ID="rdpFromDateSearch" runat="server"></telerik:RadDatePicker>
+To <telerik:RadDatePicker ID="rdpToDateSearch" runat="server"></telerik:RadDatePicker>
 <asp:Image ID="imgerror" runat="server" />
 <asp:Image ID="imgsuccess" runat="server" />
 <asp:Label ID="lblMessage" runat="server" />
@@ -22,7 +22,7 @@
 <asp:RadioButton ID="rbFuncTeam" runat="server" Text="Functional team" OnCheckedChanged="rbFuncTeam_CheckedChanged" AutoPostBack="true" />
 <asp:RadioButton ID="rbAdminTeam" runat="server" Text="Administrative team" OnCheckedChanged="rbAdminTeam_CheckedChanged" AutoPostBack="true" />
 <asp:RadioButton ID="rbAllEmployee" runat="server" Text="All employees" OnCheckedChanged="rbAllEmployee_CheckedChanged" AutoPostBack="true" />
-<asp:Label ID="Label2" runat="server" />
+<asp:Label ID="Label2" runat="server" Text="Employees" />
 <asp:ListBox ID="lsbEmployee" runat="server" />
 <a id="hide" runat="server">hide</a>
 <img id="Img3" runat="server" />

@@ -6,9 +6,9 @@
 <input type="hidden" id="HStart_p" runat="server" />
 <input type="hidden" id="HEnd_p" runat="server" />
 <input type="hidden" id="SelPeriod_p" runat="server" />
-<telerik:RadComboBox ID="rdc_Year" runat="server" AutoPostBack="true" OnSelectedIndexChanged="rdc_Year_SelectedIndexChanged"></telerik:RadComboBox>
+Year <telerik:RadComboBox ID="rdc_Year" runat="server" AutoPostBack="true" OnSelectedIndexChanged="rdc_Year_SelectedIndexChanged"></telerik:RadComboBox>
 <asp:Label ID="lblMonth" runat="server" />
-<telerik:RadComboBox ID="rdc_Month" runat="server" AutoPostBack="true" OnSelectedIndexChanged="rdc_Month_SelectedIndexChanged"></telerik:RadComboBox>
+Month <telerik:RadComboBox ID="rdc_Month" runat="server" AutoPostBack="true" OnSelectedIndexChanged="rdc_Month_SelectedIndexChanged"></telerik:RadComboBox>
 <asp:Button ID="btnView" runat="server" Text="View" OnClick="btnView_Click" />
 <asp:Label ID="lblErrorMsg" runat="server" />
 </asp:Content>

@@ -11,13 +11,13 @@
 <input type="hidden" id="HStart_p" runat="server" />
 <input type="hidden" id="HEnd_p" runat="server" />
 <input type="hidden" id="SelPeriod_p" runat="server" />
-<telerik:RadComboBox ID="rdc_Year" runat="server" AutoPostBack="true" OnSelectedIndexChanged="rdc_Year_SelectedIndexChanged"></telerik:RadComboBox>
-<asp:Label ID="lblMonth" runat="server" />
+Year <telerik:RadComboBox ID="rdc_Year" runat="server" AutoPostBack="true" OnSelectedIndexChanged="rdc_Year_SelectedIndexChanged"></telerik:RadComboBox>
+<asp:Label ID="lblMonth" runat="server" Text="Month" />
 <telerik:RadComboBox ID="rdc_Month" runat="server" AutoPostBack="true" OnSelectedIndexChanged="rdc_Month_SelectedIndexChanged"></telerik:RadComboBox>
 <asp:Button ID="btnView" runat="server" Text="View" OnClick="btnView_Click" />
 <asp:RadioButton ID="rbFuncTeam1" runat="server" Text="Functional Team" />
 <asp:RadioButton ID="rbAdminTeam1" runat="server" Text="Admin Team" />
 <asp:RadioButton ID="rbAllEmp1" runat="server" Text="All Employees" />
-<telerik:RadComboBox ID="ddlb_Employee1" runat="server"></telerik:RadComboBox>
+Employee <telerik:RadComboBox ID="ddlb_Employee1" runat="server"></telerik:RadComboBox>
 <asp:Label ID="lblErrorMsg" runat="server" />
 </asp:Content>

@@ -10,6 +10,6 @@
 <asp:LinkButton ID="SearchEmail" runat="server" Text="Search" OnClick="SearchEmail_Click" />
 <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel1" runat="server"></telerik:RadAjaxLoadingPanel>
 <telerik:RadAjaxPanel ID="RadAjaxPanel1" runat="server"></telerik:RadAjaxPanel>
-<telerik:RadComboBox ID="rcb_status" runat="server"><Items><telerik:RadComboBoxItem runat="server" Text="All" Value="0" /><telerik:RadComboBoxItem runat="server" Text="Pending" Value="1" /><telerik:RadComboBoxItem runat="server" Text="Sent" Value="2" /></Items></telerik:RadComboBox>
+Status <telerik:RadComboBox ID="rcb_status" runat="server"><Items><telerik:RadComboBoxItem runat="server" Text="All" Value="0" /><telerik:RadComboBoxItem runat="server" Text="Pending" Value="1" /><telerik:RadComboBoxItem runat="server" Text="Sent" Value="2" /></Items></telerik:RadComboBox>
 <telerik:RadGrid ID="RadGrid1" runat="server" OnNeedDataSource="RadGrid1_NeedDataSource"><Columns><telerik:GridBoundColumn DataField="MQ_Recipient" UniqueName="MQ_Recipient" HeaderText="Recipient" /><telerik:GridBoundColumn DataField="mq_status" UniqueName="mq_status" HeaderText="Status" /><telerik:GridBoundColumn DataField="mq_subject" UniqueName="mq_subject" HeaderText="Subject" /><telerik:GridBoundColumn DataField="mq_from" UniqueName="mq_from" HeaderText="From" /></Columns></telerik:RadGrid>
 </asp:Content>

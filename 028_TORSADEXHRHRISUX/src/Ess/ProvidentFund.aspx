@@ -2,10 +2,10 @@
 <!DOCTYPE html>
 <html><head runat="server"><title></title>
 </head><body><form id="form1" runat="server">
-<asp:Label ID="Label12" runat="server" />
+<asp:Label ID="Label12" runat="server" Text="Action" />
 <telerik:RadComboBox ID="ddl_wfActions" runat="server"></telerik:RadComboBox>
 <asp:LinkButton ID="LinkButton1" runat="server" Text="Submit" />
-<telerik:RadComboBox ID="rcb_WF" runat="server"></telerik:RadComboBox>
+Workflow <telerik:RadComboBox ID="rcb_WF" runat="server"></telerik:RadComboBox>
 <asp:Label ID="lblName" runat="server" />
 <asp:Label ID="Label1" runat="server" />
 <asp:Label ID="lblDesignation" runat="server" />
@@ -20,7 +20,7 @@
 <asp:Label ID="Label5" runat="server" />
 <asp:Label ID="lblLocation" runat="server" />
 <asp:Label ID="Label8" runat="server" />
-<asp:Label ID="lblSalary" runat="server" />
+<asp:Label ID="lblSalary" runat="server" Text="Reason" />
 <asp:TextBox ID="txt_rsforLeave" runat="server" />
 <asp:Label ID="lblCurPFBlnc" runat="server" />
 <asp:Label ID="Label7" runat="server" />
@@ -35,7 +35,7 @@
 <asp:Label ID="lbl_sgApplicant" runat="server" />
 <asp:Label ID="Label14" runat="server" />
 <asp:Label ID="lbl_date" runat="server" />
-<asp:Label ID="Label16" runat="server" />
+<asp:Label ID="Label16" runat="server" Text="Remarks" />
 <asp:TextBox ID="txt_LMRmks" runat="server" />
 <asp:Label ID="Label22" runat="server" />
 <asp:Label ID="lbl_LMName" runat="server" />

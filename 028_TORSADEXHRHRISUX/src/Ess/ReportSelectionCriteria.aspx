@@ -7,13 +7,13 @@
 <asp:LinkButton ID="btn_preview" runat="server" OnClick="btn_preview_Click" Text="Preview" />
 <asp:Panel ID="TemplatesPanel" runat="server" />
 <asp:Label ID="lbl_Templates" runat="server" />
-<telerik:RadComboBox ID="ddl_Templates" runat="server"></telerik:RadComboBox>
+Template <telerik:RadComboBox ID="ddl_Templates" runat="server"></telerik:RadComboBox>
 <asp:Panel ID="EmployeeFromPanel" runat="server" />
 <asp:Label ID="lbl_EmployeeFrom" runat="server" />
-<telerik:RadComboBox ID="ddl_EmployeeFrom" runat="server"></telerik:RadComboBox>
+Employee from <telerik:RadComboBox ID="ddl_EmployeeFrom" runat="server"></telerik:RadComboBox>
 <asp:Panel ID="EmployeeToPanel" runat="server" />
 <asp:Label ID="lbl_EmployeeTo" runat="server" />
-<telerik:RadComboBox ID="ddl_EmployeeTo" runat="server"></telerik:RadComboBox>
+to <telerik:RadComboBox ID="ddl_EmployeeTo" runat="server"></telerik:RadComboBox>
 <asp:Panel ID="UCPanel" runat="server" />
 <asp:Label ID="lbl_UC" runat="server" />
 <telerik:RadComboBox ID="ddl_UC" runat="server"></telerik:RadComboBox>
@@ -22,28 +22,28 @@
 <telerik:RadComboBox ID="ddl_Department" runat="server"></telerik:RadComboBox>
 <asp:Panel ID="ContractPanel" runat="server" />
 <asp:Label ID="lbl_Contract" runat="server" />
-<telerik:RadComboBox ID="ddl_Contract" runat="server"></telerik:RadComboBox>
+Contract <telerik:RadComboBox ID="ddl_Contract" runat="server"></telerik:RadComboBox>
 <asp:Panel ID="DesignationPanel" runat="server" />
 <asp:Label ID="lbl_Designation" runat="server" />
-<telerik:RadComboBox ID="ddl_Designation" runat="server"></telerik:RadComboBox>
+Designation <telerik:RadComboBox ID="ddl_Designation" runat="server"></telerik:RadComboBox>
 <asp:Panel ID="ApproverPanel" runat="server" />
 <asp:Label ID="lbl_Approver" runat="server" />
-<telerik:RadComboBox ID="ddl_Approver" runat="server"></telerik:RadComboBox>
+Approver <telerik:RadComboBox ID="ddl_Approver" runat="server"></telerik:RadComboBox>
 <asp:Panel ID="LeaveApplicateDateFromPanel" runat="server" />
 <asp:Label ID="lbl_LeaveApplicateDateFrom" runat="server" />
-<telerik:RadDatePicker ID="Leave_ApplicateDateFrom" runat="server"></telerik:RadDatePicker>
+Applied from <telerik:RadDatePicker ID="Leave_ApplicateDateFrom" runat="server"></telerik:RadDatePicker>
 <asp:Panel ID="LeaveApplicateDateToPanel" runat="server" />
 <asp:Label ID="lbl_LeaveApplicateDateTo" runat="server" />
-<telerik:RadDatePicker ID="Leave_ApplicateDateTo" runat="server"></telerik:RadDatePicker>
+to <telerik:RadDatePicker ID="Leave_ApplicateDateTo" runat="server"></telerik:RadDatePicker>
 <asp:Panel ID="LeaveDateFromPanel" runat="server" />
 <asp:Label ID="lbl_LeaveDateFrom" runat="server" />
-<telerik:RadDatePicker ID="Leave_DateFrom" runat="server"></telerik:RadDatePicker>
+Leave from <telerik:RadDatePicker ID="Leave_DateFrom" runat="server"></telerik:RadDatePicker>
 <asp:Panel ID="LeaveDateToPanel" runat="server" />
 <asp:Label ID="lbl_LeaveDateTo" runat="server" />
-<telerik:RadDatePicker ID="Leave_DateTo" runat="server"></telerik:RadDatePicker>
+to <telerik:RadDatePicker ID="Leave_DateTo" runat="server"></telerik:RadDatePicker>
 <asp:Panel ID="LeaveReasonPanel" runat="server" />
 <asp:Label ID="lbl_LeaveReason" runat="server" />
-<telerik:RadComboBox ID="ddl_LeaveReason" runat="server"></telerik:RadComboBox>
+Leave reason <telerik:RadComboBox ID="ddl_LeaveReason" runat="server"></telerik:RadComboBox>
 <asp:Panel ID="ActiveCheck" runat="server" />
 <asp:Label ID="lbl_ActiveEmployee" runat="server" />
 <asp:CheckBox ID="ActiveEmployee" runat="server" Text="Active Employees" OnCheckedChanged="ActiveEmployee_CheckedChanged" AutoPostBack="true" />

@@ -11,7 +11,7 @@
 <telerik:RadTabStrip ID="RadTabStrip1" runat="server"><Tabs><telerik:RadTab Text="Detail" /><telerik:RadTab Text="Add New" /></Tabs></telerik:RadTabStrip>
 <div id="divTab" runat="server"><asp:Label ID="EMP_ID" runat="server" /><asp:Image ID="imgerror" runat="server" /><asp:Image ID="imgsuccess" runat="server" /><asp:Label ID="lblMessage" runat="server" /></div>
 <input type="hidden" id="HEvi" runat="server" />
-<a id="aShowEvidence" runat="server">aShowEvidence</a>
+<a id="aShowEvidence" runat="server">Show Evidence</a>
 <li id="lisave" runat="server"><img id="imgedit" runat="server" /></li>
 <asp:LinkButton ID="SaveChanges" runat="server" Text="Save" OnClick="SaveChanges_Click" />
 <div id="imgdelete1" runat="server"><img id="imgdelete" runat="server" /></div>
@@ -20,14 +20,14 @@
 <asp:Label ID="lblContName" runat="server" Text="Name" />
 <telerik:RadTextBox ID="ECP_NAME" runat="server"></telerik:RadTextBox>
 <asp:Label ID="lblAddress" runat="server" Text="Address" />
-<asp:Label ID="Label1" runat="server" />
+<asp:Label ID="Label1" runat="server" Text="Address" />
 <telerik:RadTextBox ID="ECP_ADDRESS" runat="server"></telerik:RadTextBox>
 <asp:Label ID="lblCity" runat="server" Text="City" />
 <telerik:RadComboBox ID="CTY_ID" runat="server"></telerik:RadComboBox>
 <asp:Label ID="lblCountry" runat="server" Text="Country" />
 <telerik:RadComboBox ID="CON_ID" runat="server"></telerik:RadComboBox>
 <asp:Label ID="lblcellNo" runat="server" Text="Cell No" />
-<asp:Label ID="Label2" runat="server" />
+<asp:Label ID="Label2" runat="server" Text="Cell no" />
 <telerik:RadTextBox ID="ECP_CELLNO" runat="server"></telerik:RadTextBox>
 <asp:RegularExpressionValidator ID="RegularExpressionValidator3" runat="server" ControlToValidate="ECP_CELLNO" ValidationExpression=".*" />
 <asp:Label ID="Label3" runat="server" Text="Phone" />

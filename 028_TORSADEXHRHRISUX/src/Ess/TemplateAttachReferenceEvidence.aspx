@@ -18,11 +18,11 @@
 <asp:Label ID="lblMessage" runat="server" />
 <table id="tbUpload" runat="server"><tr><td>
 <asp:Label ID="lblUploader" runat="server" />
-<asp:Label ID="Label3" runat="server" />
+<asp:Label ID="Label3" runat="server" Text="File" />
 <asp:FileUpload ID="fuDoc" runat="server" />
 <asp:Button ID="btnUpload" runat="server" OnClick="btnAttach_Click" Text="Upload" />
 <asp:Label ID="Label2" runat="server" />
-<asp:Label ID="Label4" runat="server" />
+<asp:Label ID="Label4" runat="server" Text="Description" />
 <asp:TextBox ID="txtDescription" runat="server" />
 </td></tr></table>
 <table id="tbOpenEvdence" runat="server" visible="false"><tr><td><asp:Repeater ID="rptViewEvidence" runat="server" OnItemCommand="rptEvidence_ItemCommand"><ItemTemplate><asp:LinkButton ID="lnkOpen" runat="server" CommandName="Open" CommandArgument='<%# Eval("TEVD_GUID") + "," + Eval("TEVD_FILENAME") + "," + Eval("TEVD_TYPE") + "," + Eval("TEVD_EXT") %>' Text='<%# Eval("TEVD_FILENAME") %>' /> <asp:Label ID="lblDesc" runat="server" Text='<%# Eval("TEVD_DESC") %>' /></ItemTemplate></asp:Repeater></td></tr></table>

@@ -5,6 +5,6 @@
 <input type="hidden" id="Hhide" runat="server" />
 <input type="hidden" id="HScreenName" runat="server" />
 <input type="hidden" id="Tmp_Id" runat="server" />
-<telerik:RadComboBox ID="ddltemplates" runat="server" OnSelectedIndexChanged="ddltemplates_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
+Template <telerik:RadComboBox ID="ddltemplates" runat="server" OnSelectedIndexChanged="ddltemplates_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
 <asp:Button ID="btnView" runat="server" Text="View" />
 </asp:Content>

@@ -5,12 +5,12 @@
 <input type="hidden" id="Hhide" runat="server" />
 <input type="hidden" id="HScreenName" runat="server" />
 <input type="hidden" id="Tmp_tblName" runat="server" />
-<telerik:RadComboBox ID="ddltemplates" runat="server"></telerik:RadComboBox>
+Template <telerik:RadComboBox ID="ddltemplates" runat="server"></telerik:RadComboBox>
 <asp:Label ID="Label3" runat="server" />
 <asp:CheckBox ID="chk_FilterDates" runat="server" Text="Filter by Dates" />
-<asp:Label ID="Label2" runat="server" />
+<asp:Label ID="Label2" runat="server" Text="From" />
 <telerik:RadDatePicker ID="rdp_Date" runat="server"></telerik:RadDatePicker>
-<asp:Label ID="Label1" runat="server" />
+<asp:Label ID="Label1" runat="server" Text="To" />
 <telerik:RadDatePicker ID="toDate" runat="server"></telerik:RadDatePicker>
 <asp:Button ID="btnView" runat="server" OnClick="btnView_click" Text="View" />
 </asp:Content>

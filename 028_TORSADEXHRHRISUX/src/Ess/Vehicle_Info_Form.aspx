@@ -46,7 +46,7 @@
 <asp:Label ID="lbl_action" runat="server" />
 <telerik:RadComboBox ID="ddl_wfActions" runat="server"></telerik:RadComboBox>
 <asp:LinkButton ID="btn_saveAction" runat="server" OnClick="SaveAction_Click" Text="Save Action" />
-<asp:Label ID="Label7" runat="server" />
+<asp:Label ID="Label7" runat="server" Text="Workflow" />
 <telerik:RadComboBox ID="rcb_WF" runat="server"></telerik:RadComboBox>
 <asp:LinkButton ID="btn_Save" runat="server" OnClick="SaveChanges_Click" Text="Save" />
 <asp:Label ID="lbl_CompanyName" runat="server" />
@@ -80,7 +80,7 @@
 <asp:UpdatePanel ID="UpdatePanel3" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:LinkButton ID="btnSubmitActor" runat="server" Text="Submit" OnClick="btnSubmitActor_Click" />
 <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:ListBox ID="lstActorModifiy" runat="server" />
+Actors <asp:ListBox ID="lstActorModifiy" runat="server" />
 <ajaxToolkit:ListSearchExtender ID="lseActorM" runat="server" TargetControlID="lstActorModifiy" />
 <asp:Button ID="btnModelPopup" runat="server" Text="Select Actor" />
 <ajaxToolkit:ModalPopupExtender ID="ModalPopupActor" runat="server" TargetControlID="lstActorModifiy" />
@@ -89,15 +89,15 @@
 <asp:Label ID="Label1" runat="server" />
 <asp:Label ID="Label2" runat="server" />
 <asp:UpdatePanel ID="UpdatePanel" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:DropDownList ID="ddlAction" runat="server" OnSelectedIndexChanged="ddlAction_SelectedIndexChanged" AutoPostBack="true" />
+Action <asp:DropDownList ID="ddlAction" runat="server" OnSelectedIndexChanged="ddlAction_SelectedIndexChanged" AutoPostBack="true" />
 <asp:Label ID="Label3" runat="server" />
 <asp:CheckBox ID="chkComment" runat="server" Text="Comment" />
 <asp:Button ID="btnSubmitRequest" runat="server" OnClick="SubmitRequest_Click" Text="Submit Request" />
 <table><tr id="trClaimAmount" runat="server"><td></td></tr></table>
 <asp:Label ID="Label10" runat="server" />
-<asp:Label ID="Label11" runat="server" />
+<asp:Label ID="Label11" runat="server" Text="Claim amount" />
 <telerik:RadNumericTextBox ID="txtClaimAmount" runat="server"></telerik:RadNumericTextBox>
-<asp:Label ID="Label4" runat="server" />
+<asp:Label ID="Label4" runat="server" Text="Comment" />
 <asp:TextBox ID="txtComment" runat="server" />
 <table id="tbCancel" runat="server"><tr><td></td></tr></table>
 <asp:Label ID="Label6" runat="server" />

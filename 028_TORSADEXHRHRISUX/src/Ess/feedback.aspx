@@ -7,9 +7,9 @@
 <asp:Label ID="lblTitle" runat="server" />
 <asp:LinkButton ID="btnSend" runat="server" OnClick="Submit_Click" Text="Send" />
 <asp:Label ID="lblEmpTitle" runat="server" />
-<asp:Label ID="Label9" runat="server" />
+<asp:Label ID="Label9" runat="server" Text="Title" />
 <asp:TextBox ID="txtTitle" runat="server" />
-<asp:Label ID="lblFeedBack" runat="server" />
+<asp:Label ID="lblFeedBack" runat="server" Text="Comments" />
 <asp:TextBox ID="txtComments" runat="server" />
 <asp:Image ID="imgerror" runat="server" />
 <asp:Image ID="imgsuccess" runat="server" />

@@ -7,10 +7,10 @@
 <asp:Label ID="lbl_action" runat="server" />
 <telerik:RadComboBox ID="ddl_wfActions" runat="server"></telerik:RadComboBox>
 <asp:LinkButton ID="btn_saveAction" runat="server" OnClick="SaveAction_Click" Text="Save Action" />
-<asp:Label ID="Label1" runat="server" />
+<asp:Label ID="Label1" runat="server" Text="Workflow" />
 <telerik:RadComboBox ID="rcb_WF" runat="server"></telerik:RadComboBox>
 <asp:LinkButton ID="btn_Save" runat="server" OnClick="SaveChanges_Click" Text="Save" />
-<asp:Label ID="Label5" runat="server" />
+<asp:Label ID="Label5" runat="server" Text="Employee" />
 <telerik:RadComboBox ID="ddl_emp_sel" runat="server" OnSelectedIndexChanged="Emp_selction_populate_frm" AutoPostBack="true"></telerik:RadComboBox>
 <asp:Label ID="lblName" runat="server" />
 <asp:Label ID="lblloc" runat="server" />
@@ -29,11 +29,11 @@
 <asp:Label ID="Label10" runat="server" />
 <asp:Label ID="Label16" runat="server" />
 <asp:Label ID="Label11" runat="server" />
-<asp:Label ID="Label17" runat="server" />
+<asp:Label ID="Label17" runat="server" Text="Appraiser's comments" />
 <asp:TextBox ID="txt_appraiser_comment" runat="server" />
-<asp:TextBox ID="txt_salary_after" runat="server" />
+Salary after confirmation <asp:TextBox ID="txt_salary_after" runat="server" />
 <asp:Label ID="lblpdsa" runat="server" />
-<asp:Label ID="lblpdsb" runat="server" />
+<asp:Label ID="lblpdsb" runat="server" Text="Comments" />
 <asp:TextBox ID="TextBox1" runat="server" />
 <asp:Label ID="Label2" runat="server" />
 <asp:Label ID="Label3" runat="server" />
