@@ -14,9 +14,9 @@
 <asp:CheckBox ID="chk_EmplyeeJD" runat="server" Text="Employee JD" />
 <asp:Label ID="lbl_Grade" runat="server" />
 <telerik:RadComboBox ID="ddl_Grade" runat="server"></telerik:RadComboBox>
-<asp:Label ID="lbl_EmployeeCode" runat="server" />
+<asp:Label ID="lbl_EmployeeCode" runat="server" Text="Employee code" />
 <telerik:RadTextBox ID="Employe_Code" runat="server"></telerik:RadTextBox>
-<asp:Label ID="lbl_SalaryGroup" runat="server" />
+<asp:Label ID="lbl_SalaryGroup" runat="server" Text="Salary group" />
 <telerik:RadComboBox ID="ddl_SalaryGroup" runat="server"></telerik:RadComboBox>
 <asp:Label ID="Department" runat="server" />
 <telerik:RadComboBox ID="ddl_EmployeeDept" runat="server"></telerik:RadComboBox>
@@ -33,16 +33,16 @@
 <a id="show" runat="server">show</a>
 <img id="Img4" runat="server" />
 <asp:Label ID="lbl_Jobpostion" runat="server" />
-<asp:Label ID="Label1" runat="server" />
+<asp:Label ID="Label1" runat="server" Text="Job position" />
 <telerik:RadComboBox ID="ddll_Jobpostion" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ddll_Jobpostion_ClientSelectedIndexChanging"></telerik:RadComboBox>
-<asp:Label ID="LblFuncTo" runat="server" />
+<asp:Label ID="LblFuncTo" runat="server" Text="Reports to (functional)" />
 <telerik:RadComboBox ID="ddl_ReportTo" runat="server"></telerik:RadComboBox>
-<asp:Label ID="LblAdminTo" runat="server" />
+<asp:Label ID="LblAdminTo" runat="server" Text="Reports to (admin)" />
 <telerik:RadComboBox ID="ddl_AdminTo" runat="server"></telerik:RadComboBox>
 <asp:Button ID="Btn_ApplyJD" runat="server" OnClick="Btn_ApplyJD_Click" Text="Apply JD" />
-<asp:Label ID="Label2" runat="server" />
+<asp:Label ID="Label2" runat="server" Text="Reporting type" />
 <telerik:RadComboBox ID="ddlreportingtype" runat="server"></telerik:RadComboBox>
-<asp:Label ID="Label3" runat="server" />
+<asp:Label ID="Label3" runat="server" Text="Reporting level" />
 <telerik:RadComboBox ID="ddlreportinglevel" runat="server"></telerik:RadComboBox>
 <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel1" runat="server"></telerik:RadAjaxLoadingPanel>
 <telerik:RadAjaxPanel ID="RadAjaxPanel1" runat="server"></telerik:RadAjaxPanel>

@@ -16,9 +16,9 @@
 <telerik:RadComboBox ID="ddl_gradeA" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ddl_gradeA_ClientSelectedIndexChanging"></telerik:RadComboBox>
 <asp:Label ID="lbl_functionalgrade" runat="server" />
 <telerik:RadComboBox ID="ddl_gradeB" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ddl_gradeB_ClientSelectedIndexChanging"></telerik:RadComboBox>
-<asp:Label ID="LblFuncTo" runat="server" />
+<asp:Label ID="LblFuncTo" runat="server" Text="Reports to" />
 <telerik:RadComboBox ID="ddl_ReportTo" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ddl_ReportTo_ClientSelectedIndexChanging"></telerik:RadComboBox>
-<asp:Label ID="Lblnewfuncto" runat="server" />
+<asp:Label ID="Lblnewfuncto" runat="server" Text="New functional head" />
 <telerik:RadComboBox ID="ddl_newfuncto" runat="server"></telerik:RadComboBox>
 <asp:Button ID="Btn_ApplyJD" runat="server" OnClick="Btn_ApplyJD_Click" Text="Apply JD" />
 <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel1" runat="server"></telerik:RadAjaxLoadingPanel>

@@ -11,7 +11,7 @@
 <input type="hidden" id="HPrefixLength" runat="server" />
 <input type="hidden" id="HCodePrefix" runat="server" />
 <asp:Label ID="lbl_Department" runat="server" />
-<asp:Label ID="Lbl" runat="server" />
+<asp:Label ID="Lbl" runat="server" Text="Department" />
 <telerik:RadComboBox ID="ddlDepartment" runat="server"></telerik:RadComboBox>
 <telerik:RadButton ID="rdbtnSubmitt" runat="server" OnClick="rdbtnSubmitt_Click"></telerik:RadButton>
 </asp:Content>

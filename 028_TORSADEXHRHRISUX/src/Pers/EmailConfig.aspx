@@ -6,6 +6,6 @@
 <input type="hidden" id="HCode" runat="server" />
 <input type="hidden" id="HName" runat="server" />
 <input type="hidden" id="HId" runat="server" />
-<asp:TextBox ID="txt_code" runat="server" />
+Code <asp:TextBox ID="txt_code" runat="server" />
 <asp:Button ID="Button1" runat="server" OnClick="Submit" Text="Submit" />
 </asp:Content>

@@ -13,11 +13,11 @@
 <input type="hidden" id="HScreenTag" runat="server" />
 <input type="hidden" id="HQueryString" runat="server" />
 <asp:Label ID="lblUploader" runat="server" />
-<asp:Label ID="Label3" runat="server" />
+<asp:Label ID="Label3" runat="server" Text="File" />
 <asp:FileUpload ID="fuDoc" runat="server" />
 <asp:Button ID="btnUpload" runat="server" Text="Upload" OnClick="btnAttach_Click" />
 <asp:Label ID="Label2" runat="server" />
-<asp:Label ID="Label4" runat="server" />
+<asp:Label ID="Label4" runat="server" Text="Description" />
 <asp:TextBox ID="txtDescription" runat="server" />
 <table id="tbMsg" runat="server"><tr><td></td></tr></table>
 <asp:Image ID="imgerror" runat="server" />

@@ -13,13 +13,13 @@
 <asp:Label ID="lblCodePrefix" runat="server" />
 <asp:TextBox ID="txtCode" runat="server" />
 <asp:Label ID="Label3" runat="server" />
-<asp:Label ID="Label7" runat="server" />
+<asp:Label ID="Label7" runat="server" Text="Title" />
 <asp:TextBox ID="txtTitle" runat="server" />
 <asp:Label ID="Label4" runat="server" />
 <asp:CheckBox ID="chkAdminGroup" runat="server" Text="Admin Group" />
 <asp:Label ID="Label6" runat="server" />
-<asp:Label ID="Label5" runat="server" />
+<asp:Label ID="Label5" runat="server" Text="Group type" />
 <telerik:RadComboBox ID="ddl_GroupType" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ddl_GroupType_IndexChanged"><telerik:RadComboBoxItem runat="server" Text="Please Select" Value="0" /><telerik:RadComboBoxItem runat="server" Text="General" Value="General" /><telerik:RadComboBoxItem runat="server" Text="Performance" Value="Performance" /><telerik:RadComboBoxItem runat="server" Text="Alert" Value="Alert" /><telerik:RadComboBoxItem runat="server" Text="Templates" Value="Templates" /></telerik:RadComboBox>
-<asp:Label ID="Label2" runat="server" />
+<asp:Label ID="Label2" runat="server" Text="Employees" />
 <asp:ListBox ID="lsbEmployee" runat="server" SelectionMode="Multiple" />
 </asp:Content>

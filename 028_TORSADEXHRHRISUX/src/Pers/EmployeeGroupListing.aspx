@@ -19,9 +19,9 @@
 <asp:ImageButton ID="lnkSend" runat="server" />
 <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel1" runat="server"></telerik:RadAjaxLoadingPanel>
 <telerik:RadAjaxPanel ID="RadAjaxPanel1" runat="server"></telerik:RadAjaxPanel>
-<telerik:RadComboBox ID="ddlCode" runat="server"></telerik:RadComboBox>
-<telerik:RadComboBox ID="ddlEmployee" runat="server"></telerik:RadComboBox>
+Code <telerik:RadComboBox ID="ddlCode" runat="server"></telerik:RadComboBox>
+Employee <telerik:RadComboBox ID="ddlEmployee" runat="server"></telerik:RadComboBox>
 <telerik:RadFormDecorator ID="QsfFromDecorator" runat="server"></telerik:RadFormDecorator>
 <telerik:RadGrid ID="RadGrid1" runat="server" OnItemDataBound="RadGrid1_DataBound" OnItemCommand="RadGrid1_ItemCommand" OnNeedDataSource="RadGrid1_NeedDataSource"><MasterTableView DataKeyNames="EMPGRP_ID"><Columns><telerik:GridBoundColumn DataField="EMPGRP_ID" UniqueName="EMPGRP_ID" Display="false" /><telerik:GridBoundColumn DataField="EMPGRP_CODE" UniqueName="EMPGRP_CODE" HeaderText="Code" /><telerik:GridBoundColumn DataField="EMPGRP_TITLE" UniqueName="EMPGRP_TITLE" HeaderText="Title" /><telerik:GridTemplateColumn UniqueName="Edit"><ItemTemplate><asp:ImageButton ID="lnkEdit" runat="server" AlternateText="Edit" /></ItemTemplate></telerik:GridTemplateColumn><telerik:GridTemplateColumn UniqueName="Delete"><ItemTemplate><asp:LinkButton ID="lnkDelete" runat="server" Text="Delete" CommandName="DeleteEmp" /></ItemTemplate></telerik:GridTemplateColumn></Columns></MasterTableView></telerik:RadGrid>
-<asp:TextBox ID="txtTitle" runat="server" />
+Title <asp:TextBox ID="txtTitle" runat="server" />
 </asp:Content>

@@ -18,13 +18,13 @@
 <img id="imgSave" runat="server" />
 <asp:LinkButton ID="btnSave" runat="server" Text="Save" OnClick="btnSave_Click" />
 <table id="tbCri" runat="server"><tr><td></td></tr></table>
-<asp:Label ID="lbl_empno" runat="server" />
+<asp:Label ID="lbl_empno" runat="server" Text="Code" />
 <asp:TextBox ID="txtEmpCode" runat="server" OnTextChanged="txtEmpCode_TextChanged" AutoPostBack="true" />
-<asp:Label ID="lbl_firstname" runat="server" />
+<asp:Label ID="lbl_firstname" runat="server" Text="First name" />
 <asp:TextBox ID="txtEmpFirstName" runat="server" />
-<asp:Label ID="lbl_lastname" runat="server" />
+<asp:Label ID="lbl_lastname" runat="server" Text="Last name" />
 <asp:TextBox ID="txtEmpLastName" runat="server" />
-<asp:Label ID="lbl_coompany" runat="server" />
+<asp:Label ID="lbl_coompany" runat="server" Text="Company" />
 <asp:TextBox ID="txtCompany" runat="server" />
 <asp:Label ID="lbl_location" runat="server" />
 <asp:TextBox ID="txtLocation" runat="server" />
@@ -53,40 +53,40 @@
 <asp:RadioButton ID="rbAirTicketYes" runat="server" Text="Yes" />
 <asp:RadioButton ID="rbAirTicketNo" runat="server" Text="No" />
 <asp:CheckBox ID="chkfamily" runat="server" Text="Family" />
-<asp:DropDownList ID="ddlMonths" runat="server"><asp:ListItem Value="0">0</asp:ListItem><asp:ListItem Value="1">1</asp:ListItem><asp:ListItem Value="2">2</asp:ListItem><asp:ListItem Value="3">3</asp:ListItem><asp:ListItem Value="4">4</asp:ListItem><asp:ListItem Value="5">5</asp:ListItem><asp:ListItem Value="6">6</asp:ListItem><asp:ListItem Value="7">7</asp:ListItem><asp:ListItem Value="8">8</asp:ListItem><asp:ListItem Value="9">9</asp:ListItem><asp:ListItem Value="10">10</asp:ListItem><asp:ListItem Value="11">11</asp:ListItem><asp:ListItem Value="12">12</asp:ListItem></asp:DropDownList>
-<asp:TextBox ID="txtTicketNo" runat="server" />
-<asp:TextBox ID="txtAirline" runat="server" />
-<asp:TextBox ID="txtRoute" runat="server" />
-<asp:Label ID="Label2" runat="server" />
+Months <asp:DropDownList ID="ddlMonths" runat="server"><asp:ListItem Value="0">0</asp:ListItem><asp:ListItem Value="1">1</asp:ListItem><asp:ListItem Value="2">2</asp:ListItem><asp:ListItem Value="3">3</asp:ListItem><asp:ListItem Value="4">4</asp:ListItem><asp:ListItem Value="5">5</asp:ListItem><asp:ListItem Value="6">6</asp:ListItem><asp:ListItem Value="7">7</asp:ListItem><asp:ListItem Value="8">8</asp:ListItem><asp:ListItem Value="9">9</asp:ListItem><asp:ListItem Value="10">10</asp:ListItem><asp:ListItem Value="11">11</asp:ListItem><asp:ListItem Value="12">12</asp:ListItem></asp:DropDownList>
+Ticket no <asp:TextBox ID="txtTicketNo" runat="server" />
+Airline <asp:TextBox ID="txtAirline" runat="server" />
+Route <asp:TextBox ID="txtRoute" runat="server" />
+<asp:Label ID="Label2" runat="server" Text="Departure" />
 <telerik:RadDatePicker ID="dateDeparture" runat="server"></telerik:RadDatePicker>
-<asp:Label ID="Label3" runat="server" />
+<asp:Label ID="Label3" runat="server" Text="Arrival" />
 <telerik:RadDatePicker ID="dateArrival" runat="server"></telerik:RadDatePicker>
-<asp:TextBox ID="txtVendor" runat="server" />
-<asp:Label ID="Label4" runat="server" />
+Vendor <asp:TextBox ID="txtVendor" runat="server" />
+<asp:Label ID="Label4" runat="server" Text="Invoice no" />
 <asp:TextBox ID="txtInvoiceNo" runat="server" />
-<asp:Label ID="Label5" runat="server" />
+<asp:Label ID="Label5" runat="server" Text="Amount" />
 <telerik:RadNumericTextBox ID="txtAmount" runat="server"></telerik:RadNumericTextBox>
 <asp:Label ID="Label6" runat="server" />
 <asp:RadioButton ID="rbLaborCardYes" runat="server" Text="Yes" />
 <asp:RadioButton ID="rbLaborCardNo" runat="server" Text="No" />
-<asp:Label ID="Label11" runat="server" />
+<asp:Label ID="Label11" runat="server" Text="Camp" />
 <asp:TextBox ID="txtCamp" runat="server" />
-<asp:TextBox ID="txtCampLocation" runat="server" />
-<asp:TextBox ID="txtRoomNo" runat="server" />
-<asp:TextBox ID="txtStatus" runat="server" />
-<asp:Label ID="Label7" runat="server" />
+Camp location <asp:TextBox ID="txtCampLocation" runat="server" />
+Room no <asp:TextBox ID="txtRoomNo" runat="server" />
+Status <asp:TextBox ID="txtStatus" runat="server" />
+<asp:Label ID="Label7" runat="server" Text="Residence no" />
 <asp:TextBox ID="txtResidenceNo" runat="server" />
-<asp:Label ID="Label8" runat="server" />
+<asp:Label ID="Label8" runat="server" Text="Residence issue date" />
 <telerik:RadDatePicker ID="dateResiIssueDate" runat="server"></telerik:RadDatePicker>
-<asp:Label ID="Label12" runat="server" />
+<asp:Label ID="Label12" runat="server" Text="Residence expiry date" />
 <telerik:RadDatePicker ID="dateResiExpiryDate" runat="server"></telerik:RadDatePicker>
 <asp:Label ID="Label9" runat="server" />
 <asp:RadioButton ID="rbVisaDetailYes" runat="server" Text="Yes" />
 <asp:RadioButton ID="rbVisaDetailNo" runat="server" Text="No" />
-<asp:Label ID="Label10" runat="server" />
+<asp:Label ID="Label10" runat="server" Text="Visa type" />
 <asp:TextBox ID="txtVisaType" runat="server" />
-<asp:Label ID="Label14" runat="server" />
+<asp:Label ID="Label14" runat="server" Text="Visa issue date" />
 <telerik:RadDatePicker ID="dateVisaIssueDate" runat="server"></telerik:RadDatePicker>
-<asp:Label ID="Label15" runat="server" />
+<asp:Label ID="Label15" runat="server" Text="Visa expiry date" />
 <telerik:RadDatePicker ID="dateVisaExpiryDate" runat="server"></telerik:RadDatePicker>
 </asp:Content>

@@ -9,9 +9,9 @@
 <asp:Label ID="Label3" runat="server" />
 <asp:CheckBox ID="chk_All" runat="server" Text="All" />
 <asp:Label ID="Label2" runat="server" />
-<telerik:RadDatePicker ID="rdp_Date" runat="server"></telerik:RadDatePicker>
+From <telerik:RadDatePicker ID="rdp_Date" runat="server"></telerik:RadDatePicker>
 <asp:Label ID="Label1" runat="server" />
-<telerik:RadDatePicker ID="toDate" runat="server"></telerik:RadDatePicker>
+To <telerik:RadDatePicker ID="toDate" runat="server"></telerik:RadDatePicker>
 <telerik:RadButton ID="btnView1" runat="server" OnClick="btnView_click"></telerik:RadButton>
 <asp:Label ID="lblErrorMsg" runat="server" />
 <telerik:RadGrid ID="RadGrid1" runat="server" OnNeedDataSource="RadGrid1_NeedDataSource" OnItemDataBound="EmployeeItemDataBound"><Columns><telerik:GridBoundColumn DataField="EMP_ID" UniqueName="EMP_ID" Display="false" /><telerik:GridBoundColumn DataField="EMP_CODE" UniqueName="EMP_CODE" HeaderText="Code" /><telerik:GridBoundColumn DataField="EMP_FIRSTNAME" UniqueName="EMP_FIRSTNAME" HeaderText="Name" /></Columns></telerik:RadGrid>

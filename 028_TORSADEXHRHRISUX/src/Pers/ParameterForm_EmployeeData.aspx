@@ -10,28 +10,28 @@
 <asp:LinkButton ID="SearchEmployee" runat="server" Text="Search" OnClick="SearchEmployee_Click" />
 <asp:Label ID="lbl_FormName" runat="server" />
 <table id="tbCri" runat="server"><tr><td></td></tr></table>
-<asp:Label ID="Label3" runat="server" />
+<asp:Label ID="Label3" runat="server" Text="Code" />
 <asp:TextBox ID="txt_EMPCode" runat="server" />
-<asp:Label ID="lblEmployee" runat="server" />
+<asp:Label ID="lblEmployee" runat="server" Text="First name" />
 <asp:TextBox ID="txt_firstName" runat="server" />
-<asp:Label ID="Label2" runat="server" />
+<asp:Label ID="Label2" runat="server" Text="Last name" />
 <asp:TextBox ID="txt_LastName" runat="server" />
-<telerik:RadComboBox ID="ddl_Gender" runat="server"></telerik:RadComboBox>
-<telerik:RadComboBox ID="ddl_MaritalStatus" runat="server"></telerik:RadComboBox>
-<telerik:RadComboBox ID="ddl_Religion" runat="server"></telerik:RadComboBox>
-<telerik:RadMaskedTextBox ID="txtEmpNic" runat="server"></telerik:RadMaskedTextBox>
-<telerik:RadComboBox ID="ddl_City" runat="server"></telerik:RadComboBox>
-<telerik:RadComboBox ID="ddl_Country" runat="server"></telerik:RadComboBox>
-<telerik:RadComboBox ID="ddl_LeaveGroup" runat="server"></telerik:RadComboBox>
-<telerik:RadComboBox ID="ddl_AccessGroup" runat="server"></telerik:RadComboBox>
-<asp:Label ID="lblStatus" runat="server" />
+Gender <telerik:RadComboBox ID="ddl_Gender" runat="server"></telerik:RadComboBox>
+Marital status <telerik:RadComboBox ID="ddl_MaritalStatus" runat="server"></telerik:RadComboBox>
+Religion <telerik:RadComboBox ID="ddl_Religion" runat="server"></telerik:RadComboBox>
+NIC <telerik:RadMaskedTextBox ID="txtEmpNic" runat="server"></telerik:RadMaskedTextBox>
+City <telerik:RadComboBox ID="ddl_City" runat="server"></telerik:RadComboBox>
+Country <telerik:RadComboBox ID="ddl_Country" runat="server"></telerik:RadComboBox>
+Leave group <telerik:RadComboBox ID="ddl_LeaveGroup" runat="server"></telerik:RadComboBox>
+Access group <telerik:RadComboBox ID="ddl_AccessGroup" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lblStatus" runat="server" Text="Employees" />
 <telerik:RadComboBox ID="ddl_Status" runat="server"></telerik:RadComboBox>
-<telerik:RadComboBox ID="ddl_SpeciField" runat="server"></telerik:RadComboBox>
+Specific field <telerik:RadComboBox ID="ddl_SpeciField" runat="server"></telerik:RadComboBox>
 <table><tr><td id="lblspecified" runat="server"></td></tr></table>
 <asp:Label ID="lblActualDataDdl" runat="server" />
 <table><tr><td id="ddlspecified" runat="server"></td></tr></table>
 <telerik:RadComboBox ID="ddl_ActualData" runat="server"></telerik:RadComboBox>
-<asp:Label ID="dtfrom" runat="server" />
+<asp:Label ID="dtfrom" runat="server" Text="From" />
 <telerik:RadDatePicker ID="rdpFromDateSearch" runat="server"></telerik:RadDatePicker>
 <asp:Label ID="lblActualDataDd2" runat="server" />
 <telerik:RadDatePicker ID="rdpToDateSearch" runat="server"></telerik:RadDatePicker>

@@ -5,13 +5,13 @@
 <asp:ScriptManager ID="ScriptManager1" runat="server" />
 <asp:Label ID="Label1" runat="server" />
 <input type="hidden" id="hRptName" runat="server" />
-<asp:TextBox ID="txtReportName" runat="server" />
+Report name <asp:TextBox ID="txtReportName" runat="server" />
 <asp:Label ID="Label2" runat="server" />
-<asp:DropDownList ID="DropDownList1" runat="server" />
+Module <asp:DropDownList ID="DropDownList1" runat="server" />
 <asp:Label ID="Label3" runat="server" />
-<asp:TextBox ID="txtDesc" runat="server" />
+Description <asp:TextBox ID="txtDesc" runat="server" />
 <asp:Label ID="Label4" runat="server" />
 <asp:UpdatePanel ID="UpdatePanel2" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:ListBox ID="lsbEmployees" runat="server" />
+Employees <asp:ListBox ID="lsbEmployees" runat="server" />
 <ajaxToolkit:ListSearchExtender ID="lseEmp" runat="server" TargetControlID="lsbEmployees" />
 </form></body></html>

@@ -6,36 +6,36 @@
 <img id="imgsearch" runat="server" />
 <asp:LinkButton ID="btn_preview" runat="server" OnClick="btn_preview_Click" Text="Preview" />
 <asp:Panel ID="AsmntPlanPanel" runat="server" />
-<asp:Label ID="Label1" runat="server" />
+<asp:Label ID="Label1" runat="server" Text="Assessment plan" />
 <telerik:RadComboBox ID="ddl_AsmntPlan" runat="server"></telerik:RadComboBox>
 <asp:Panel ID="AsmntPlanPanel2" runat="server" />
-<asp:Label ID="Label12" runat="server" />
+<asp:Label ID="Label12" runat="server" Text="Assessment plan" />
 <telerik:RadComboBox ID="ddl_AsmntPlan2" runat="server"></telerik:RadComboBox>
 <asp:Panel ID="StagePanel2" runat="server" />
-<asp:Label ID="lbl_Stage2" runat="server" />
+<asp:Label ID="lbl_Stage2" runat="server" Text="Stage" />
 <telerik:RadComboBox ID="ddl_Stage2" runat="server"></telerik:RadComboBox>
 <asp:Panel ID="DepartmentPanel" runat="server" />
-<asp:Label ID="lbl_Department" runat="server" />
+<asp:Label ID="lbl_Department" runat="server" Text="Department" />
 <telerik:RadComboBox ID="ddl_Department" runat="server"></telerik:RadComboBox>
 <asp:Panel ID="CandidatePanel" runat="server" />
-<asp:Label ID="lbl_Candidate" runat="server" />
+<asp:Label ID="lbl_Candidate" runat="server" Text="Candidate" />
 <telerik:RadComboBox ID="ddl_Candidate" runat="server"></telerik:RadComboBox>
 <asp:Panel ID="JobPositionPanel" runat="server" />
-<asp:Label ID="lbl_JobPosition" runat="server" />
+<asp:Label ID="lbl_JobPosition" runat="server" Text="Job position" />
 <telerik:RadComboBox ID="ddl_JobPosition" runat="server"></telerik:RadComboBox>
 <asp:Panel ID="StagePanel" runat="server" />
-<asp:Label ID="lbl_Stage" runat="server" />
+<asp:Label ID="lbl_Stage" runat="server" Text="Stage" />
 <telerik:RadComboBox ID="ddl_Stage" runat="server"></telerik:RadComboBox>
 <asp:Panel ID="DateStartPanel" runat="server" />
-<asp:Label ID="lbl_DateStart" runat="server" />
+<asp:Label ID="lbl_DateStart" runat="server" Text="Start date" />
 <telerik:RadDatePicker ID="Date_Start" runat="server"></telerik:RadDatePicker>
 <asp:Panel ID="DateEndPanel" runat="server" />
-<asp:Label ID="lbl_DateEnd" runat="server" />
+<asp:Label ID="lbl_DateEnd" runat="server" Text="End date" />
 <telerik:RadDatePicker ID="Date_End" runat="server"></telerik:RadDatePicker>
 <asp:Panel ID="YearPanel" runat="server" />
-<asp:Label ID="lbl_Year" runat="server" />
+<asp:Label ID="lbl_Year" runat="server" Text="Year" />
 <telerik:RadComboBox ID="ddl_Year" runat="server"></telerik:RadComboBox>
 <asp:Panel ID="PeriodPanel" runat="server" />
-<asp:Label ID="lbl_Period" runat="server" />
+<asp:Label ID="lbl_Period" runat="server" Text="Period" />
 <telerik:RadComboBox ID="ddl_Period" runat="server"></telerik:RadComboBox>
 </asp:Content>

@@ -11,15 +11,15 @@
 <img id="imgedit" runat="server" />
 <asp:LinkButton ID="SaveChanges" runat="server" Text="Save" OnClick="SaveChanges_Click" />
 <asp:Label ID="lblLoanType" runat="server" />
-<asp:Label ID="Label1" runat="server" />
+<asp:Label ID="Label1" runat="server" Text="Loan type" />
 <telerik:RadComboBox ID="ddlLoanType" runat="server" OnSelectedIndexChanged="ddlLoanType_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
 <asp:Label ID="lblLoanDate" runat="server" />
-<asp:Label ID="Label3" runat="server" />
+<asp:Label ID="Label3" runat="server" Text="Loan date" />
 <telerik:RadDatePicker ID="rdp_LoanDate" runat="server"></telerik:RadDatePicker>
-<telerik:RadComboBox ID="ddl_Product" runat="server"></telerik:RadComboBox>
-<telerik:RadComboBox ID="ddl_Markup" runat="server"></telerik:RadComboBox>
-<telerik:RadComboBox ID="ddl_DBR" runat="server"></telerik:RadComboBox>
-<asp:Label ID="lblApplicableTo" runat="server" />
+Product <telerik:RadComboBox ID="ddl_Product" runat="server"></telerik:RadComboBox>
+Markup <telerik:RadComboBox ID="ddl_Markup" runat="server"></telerik:RadComboBox>
+DBR <telerik:RadComboBox ID="ddl_DBR" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lblApplicableTo" runat="server" Text="Applicable to" />
 <asp:ListBox ID="lsbApplicable" runat="server" />
 <asp:Label ID="lblLimit" runat="server" />
 <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel1" runat="server"></telerik:RadAjaxLoadingPanel>

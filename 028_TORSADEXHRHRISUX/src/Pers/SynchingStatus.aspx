@@ -8,6 +8,6 @@
 <input type="hidden" id="HScreenName" runat="server" />
 <asp:Label ID="lblErrorMsg" runat="server" />
 <table id="tbCri" runat="server"><tr><td></td></tr></table>
-<telerik:RadComboBox ID="ddl_SearchEmployee" runat="server"></telerik:RadComboBox>
+Employees <telerik:RadComboBox ID="ddl_SearchEmployee" runat="server"></telerik:RadComboBox>
 <telerik:RadButton ID="btnView1" runat="server" OnClick="btnView_click"></telerik:RadButton>
 </asp:Content>

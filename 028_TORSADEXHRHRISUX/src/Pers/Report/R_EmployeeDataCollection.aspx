@@ -8,7 +8,7 @@
 <asp:Label ID="lblReportName" runat="server" />
 <asp:Label ID="lbl_FormName" runat="server" />
 <asp:Label ID="lblEmployee" runat="server" />
-<asp:DropDownList ID="rdc_Employee" runat="server" />
+Employee <asp:DropDownList ID="rdc_Employee" runat="server" />
 <asp:Button ID="btnView" runat="server" OnClick="openEmployeeData" Text="View" />
 <asp:Label ID="lblErrorMsg" runat="server" />
 </form></body></html>
