@@ -24,7 +24,7 @@
 <asp:LinkButton ID="Delete" runat="server" Text="Delete" OnClick="Delete_Click" />
 <asp:Label ID="Label1" runat="server" Text="Code" />
 <telerik:RadTextBox ID="RTYP_CODE_PREFIX" runat="server"></telerik:RadTextBox>
-<telerik:RadTextBox ID="RTYP_CODE" runat="server"></telerik:RadTextBox>
+Reimbursement type <telerik:RadTextBox ID="RTYP_CODE" runat="server"></telerik:RadTextBox>
 <asp:Label ID="Label3" runat="server" Text="Reimbursement Type" />
 <telerik:RadComboBox ID="REIMGROUPTYPE" runat="server"></telerik:RadComboBox>
 <asp:Label ID="Label2" runat="server" Text="Description" />

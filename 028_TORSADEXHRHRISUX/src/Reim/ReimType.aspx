@@ -22,7 +22,7 @@
 <asp:LinkButton ID="Delete" runat="server" Text="Delete" OnClick="Delete_Click" />
 <asp:Label ID="Label1" runat="server" Text="Code" />
 <telerik:RadTextBox ID="RTYP_CODE_PREFIX" runat="server"></telerik:RadTextBox>
-<telerik:RadTextBox ID="RTYP_CODE" runat="server"></telerik:RadTextBox>
+Code <telerik:RadTextBox ID="RTYP_CODE" runat="server"></telerik:RadTextBox>
 <asp:Label ID="Label2" runat="server" Text="Title" />
 <telerik:RadTextBox ID="RTYP_TITLE" runat="server"></telerik:RadTextBox>
 <asp:CheckBox ID="REIM_ALLOWPROBATION" runat="server" Text="Allowed in probation" />
