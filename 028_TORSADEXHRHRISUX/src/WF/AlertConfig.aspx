@@ -11,40 +11,40 @@
 <img id="img3" runat="server" />
 <asp:LinkButton ID="btnBack" runat="server" Text="Back" OnClick="btnBack_Click" />
 <asp:Label ID="lblTitle" runat="server" />
-<asp:Label ID="Label1" runat="server" />
+<asp:Label ID="Label1" runat="server" Text="Title" />
 <asp:TextBox ID="txtTitle" runat="server" />
 <asp:CheckBox ID="chkActive" runat="server" Text="Active" />
 <asp:Label ID="lblMsg" runat="server" />
-<asp:Label ID="Label4" runat="server" />
+<asp:Label ID="Label4" runat="server" Text="Message" />
 <asp:TextBox ID="txtMsg" runat="server" />
 <asp:Label ID="Label9" runat="server" />
-<asp:Label ID="Label10" runat="server" />
+<asp:Label ID="Label10" runat="server" Text="Start date" />
 <telerik:RadDatePicker ID="rdtStartDate" runat="server"></telerik:RadDatePicker>
 <asp:Label ID="Label11" runat="server" />
-<asp:Label ID="Label12" runat="server" />
+<asp:Label ID="Label12" runat="server" Text="Expiry date" />
 <telerik:RadDatePicker ID="rdtExpiryDate" runat="server"></telerik:RadDatePicker>
 <asp:Label ID="lblNoOfStages" runat="server" />
-<asp:Label ID="Label3" runat="server" />
+<asp:Label ID="Label3" runat="server" Text="Alert on" />
 <telerik:RadComboBox ID="ddlAlertOn" runat="server" OnSelectedIndexChanged="ddlAlertOn_SelectedIndexChanged" AutoPostBack="true"><telerik:RadComboBoxItem runat="server" Text="Please Select" Value="0" /><telerik:RadComboBoxItem runat="server" Text="1" Value="1" /><telerik:RadComboBoxItem runat="server" Text="2" Value="2" /><telerik:RadComboBoxItem runat="server" Text="3" Value="3" /><telerik:RadComboBoxItem runat="server" Text="4" Value="4" /></telerik:RadComboBox>
 <asp:Label ID="lblfield" runat="server" />
 <asp:Label ID="Label20" runat="server" />
 <asp:UpdatePanel ID="updateField" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<telerik:RadComboBox ID="ddlField" runat="server"></telerik:RadComboBox>
+Field <telerik:RadComboBox ID="ddlField" runat="server"></telerik:RadComboBox>
 <asp:Label ID="Label13" runat="server" />
 <asp:RadioButton ID="rdbHour" runat="server" GroupName="Period" Text="Hours" />
 <asp:RadioButton ID="rdbDays" runat="server" GroupName="Period" Text="Days" />
 <asp:RadioButton ID="rdbMonths" runat="server" GroupName="Period" Text="Months" />
-<asp:TextBox ID="txtDays" runat="server" />
+Days <asp:TextBox ID="txtDays" runat="server" />
 <asp:Label ID="Label15" runat="server" />
-<asp:Label ID="Label16" runat="server" />
+<asp:Label ID="Label16" runat="server" Text="Delivery type" />
 <telerik:RadComboBox ID="ddlDeliveryType" runat="server"><telerik:RadComboBoxItem runat="server" Text="Please Select" Value="0" /><telerik:RadComboBoxItem runat="server" Text="Email" Value="Email" /><telerik:RadComboBoxItem runat="server" Text="Alert" Value="Alert" /></telerik:RadComboBox>
 <asp:RadioButton ID="rdbGroupRecipient" runat="server" GroupName="Recipient" Checked="true" Text="Group" OnCheckedChanged="rdbGroupRecipient_CheckedChanged" AutoPostBack="true" />
 <asp:RadioButton ID="rdbEmpRecipient" runat="server" GroupName="Recipient" Text="Employees" OnCheckedChanged="rdbEmpRecipient_CheckedChanged" AutoPostBack="true" />
 <asp:Label ID="Label5" runat="server" />
-<asp:Label ID="Label6" runat="server" />
+<asp:Label ID="Label6" runat="server" Text="Admin email" />
 <asp:TextBox ID="txtAdminEmail" runat="server" />
 <asp:Label ID="Label2" runat="server" />
-<asp:Label ID="Label8" runat="server" />
+<asp:Label ID="Label8" runat="server" Text="Recipients" />
 <asp:ListBox ID="lsbRecipient" runat="server" />
 <table><tr id="trImplementRadios" runat="server"><td></td></tr></table>
 <asp:RadioButton ID="rdbGroupImplement" runat="server" GroupName="Implement" Checked="true" Text="Group" OnCheckedChanged="rdbGroupImplement_CheckedChanged" AutoPostBack="true" />
@@ -52,6 +52,6 @@
 <asp:CheckBox ID="chkImplementCanReceive" runat="server" Text="Can Also Receive" />
 <table><tr id="trImplement" runat="server"><td></td></tr></table>
 <asp:Label ID="Label7" runat="server" />
-<asp:Label ID="Label14" runat="server" />
+<asp:Label ID="Label14" runat="server" Text="Implemented by" />
 <asp:ListBox ID="lsbImplement" runat="server" />
 </asp:Content>

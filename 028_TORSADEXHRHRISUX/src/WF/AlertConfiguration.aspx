@@ -12,37 +12,37 @@
 <img id="img3" runat="server" />
 <asp:LinkButton ID="btnBack" runat="server" Text="Back" OnClick="btnBack_Click" />
 <asp:Label ID="lblTitle" runat="server" Text="Title" />
-<asp:Label ID="Label1" runat="server" />
+<asp:Label ID="Label1" runat="server" Text="Title" />
 <asp:TextBox ID="txtTitle" runat="server" />
 <asp:CheckBox ID="chkActive" runat="server" Text="Active" />
 <asp:Label ID="lblMsg" runat="server" Text="Message" />
-<asp:Label ID="Label4" runat="server" />
+<asp:Label ID="Label4" runat="server" Text="Message" />
 <asp:TextBox ID="txtMsg" runat="server" />
 <asp:Label ID="Label9" runat="server" Text="Start Date" />
-<asp:Label ID="Label10" runat="server" />
+<asp:Label ID="Label10" runat="server" Text="Start date" />
 <telerik:RadDatePicker ID="rdtStartDate" runat="server"></telerik:RadDatePicker>
 <asp:Label ID="Label11" runat="server" Text="Expiry Date" />
-<asp:Label ID="Label12" runat="server" />
+<asp:Label ID="Label12" runat="server" Text="Expiry date" />
 <telerik:RadDatePicker ID="rdtExpiryDate" runat="server"></telerik:RadDatePicker>
 <asp:Label ID="lblNoOfStages" runat="server" Text="Alert On" />
-<asp:Label ID="Label3" runat="server" />
+<asp:Label ID="Label3" runat="server" Text="Alert on" />
 <telerik:RadComboBox ID="ddlAlertOn" runat="server" OnSelectedIndexChanged="ddlAlertOn_SelectedIndexChanged" AutoPostBack="true"><telerik:RadComboBoxItem runat="server" Text="Please Select" Value="0" /><telerik:RadComboBoxItem runat="server" Text="Employee" Value="1" /><telerik:RadComboBoxItem runat="server" Text="Employer" Value="2" /><telerik:RadComboBoxItem runat="server" Text="WorkFlow" Value="3" /></telerik:RadComboBox>
 <asp:Label ID="lblfield" runat="server" Text="Field" />
 <asp:Label ID="Label20" runat="server" />
 <asp:UpdatePanel ID="updateField" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<telerik:RadComboBox ID="ddlField" runat="server"></telerik:RadComboBox>
+Field <telerik:RadComboBox ID="ddlField" runat="server"></telerik:RadComboBox>
 <asp:Label ID="Label13" runat="server" Text="Alert Before" />
 <asp:RadioButton ID="rdbHour" runat="server" GroupName="Period" Text="Hours" />
 <asp:RadioButton ID="rdbDays" runat="server" GroupName="Period" Text="Days" />
 <asp:RadioButton ID="rdbMonths" runat="server" GroupName="Period" Text="Months" />
-<asp:TextBox ID="txtDays" runat="server" />
+Days <asp:TextBox ID="txtDays" runat="server" />
 <asp:Label ID="Label15" runat="server" Text="Delivery Type" />
-<asp:Label ID="Label16" runat="server" />
+<asp:Label ID="Label16" runat="server" Text="Delivery type" />
 <telerik:RadComboBox ID="ddlDeliveryType" runat="server"><telerik:RadComboBoxItem runat="server" Text="Please Select" Value="0" /><telerik:RadComboBoxItem runat="server" Text="Email" Value="E" /><telerik:RadComboBoxItem runat="server" Text="PopUp" Value="P" /><telerik:RadComboBoxItem runat="server" Text="Both" Value="B" /></telerik:RadComboBox>
 <asp:RadioButton ID="rdbGroupRecipient" runat="server" GroupName="Recipient" Checked="true" Text="Recipient Groups" OnCheckedChanged="rdbGroupRecipient_CheckedChanged" AutoPostBack="true" />
 <asp:RadioButton ID="rdbEmpRecipient" runat="server" GroupName="Recipient" Text="Recipient Employees" OnCheckedChanged="rdbEmpRecipient_CheckedChanged" AutoPostBack="true" />
 <asp:Label ID="Label5" runat="server" Text="Admin Email" />
-<asp:Label ID="Label6" runat="server" />
+<asp:Label ID="Label6" runat="server" Text="Admin email" />
 <asp:TextBox ID="txtAdminEmail" runat="server" />
 <asp:Label ID="Label2" runat="server" Text="Recipients" />
 <asp:Label ID="Label8" runat="server" />

@@ -16,11 +16,11 @@
 <asp:LinkButton ID="SaveChanges" runat="server" Text="Save" OnClick="SaveChanges_Click" />
 <div id="imgdelete1" runat="server"><img id="imgdelete" runat="server" /></div>
 <asp:LinkButton ID="Delete" runat="server" Text="Delete" OnClick="Delete_Click" />
-<asp:Label ID="Label1" runat="server" />
+<asp:Label ID="Label1" runat="server" Text="Workflow" />
 <asp:DropDownList ID="TMP_WF_ID" runat="server" />
-<asp:Label ID="Label2" runat="server" />
+<asp:Label ID="Label2" runat="server" Text="Name" />
 <telerik:RadTextBox ID="TMP_NAME" runat="server"></telerik:RadTextBox>
-<asp:DropDownList ID="TMP_VERSION" runat="server" />
+Version <asp:DropDownList ID="TMP_VERSION" runat="server" />
 <asp:CheckBox ID="TMP_ACTIVE" runat="server" Text="Active" />
 <asp:CheckBox ID="TMP_AttachEvidence" runat="server" Text="Attach Evidence" />
 <asp:CheckBox ID="chk_Printform" runat="server" Text="Print Form" />

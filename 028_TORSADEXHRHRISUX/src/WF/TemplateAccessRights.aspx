@@ -13,12 +13,12 @@
 <asp:Label ID="lblCodePrefix" runat="server" />
 <asp:TextBox ID="txtCode" runat="server" />
 <asp:Label ID="Label3" runat="server" Text="Title" />
-<asp:Label ID="Label7" runat="server" />
+<asp:Label ID="Label7" runat="server" Text="Title" />
 <asp:TextBox ID="txtTitle" runat="server" />
 <asp:Label ID="Label4" runat="server" Text="Admin Group" />
 <asp:CheckBox ID="chkAdminGroup" runat="server" Text="Admin group" />
 <asp:Label ID="Label6" runat="server" Text="Employee Group" />
-<asp:Label ID="Label5" runat="server" />
+<asp:Label ID="Label5" runat="server" Text="Group type" />
 <telerik:RadComboBox ID="ddl_GroupType" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ddl_GroupType_IndexChanged"></telerik:RadComboBox>
 <asp:Label ID="Label2" runat="server" Text="Templates" />
 <asp:ListBox ID="lsbTemplates" runat="server" SelectionMode="Multiple" />
