@@ -12,15 +12,15 @@
 <asp:Label ID="lblMessage" runat="server" />
 <asp:Label ID="lblDocName" runat="server" />
 <asp:Label ID="Label6" runat="server" />
-<asp:TextBox ID="txtDocumentName" runat="server" />
+Document name <asp:TextBox ID="txtDocumentName" runat="server" />
 <asp:Label ID="lblDocCategory" runat="server" />
 <asp:Label ID="Label7" runat="server" />
-<asp:DropDownList ID="ddlDocCategory" runat="server" />
+Category <asp:DropDownList ID="ddlDocCategory" runat="server" />
 <asp:CheckBox ID="chkStatusOrignal" runat="server" Text="Active" />
 <asp:Label ID="lblDesc" runat="server" />
-<asp:TextBox ID="txtDescription" runat="server" />
+Description <asp:TextBox ID="txtDescription" runat="server" />
 <asp:Label ID="Label1" runat="server" />
 <asp:Label ID="Label3" runat="server" />
-<asp:FileUpload ID="fuDoc" runat="server" />
+File <asp:FileUpload ID="fuDoc" runat="server" />
 <asp:Label ID="lblfuDocName" runat="server" />
 </asp:Content>

@@ -20,10 +20,10 @@ window.addEventListener('load', function () { var b = document.getElementById('c
 <asp:TextBox ID="txtTitle" runat="server" />
 <asp:Label ID="lbl_Document" runat="server" Text="Entity" />
 <telerik:RadComboBox ID="ddlEntities" runat="server" OnSelectedIndexChanged="ddlEntities_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
-<telerik:RadEditor ID="txt_document" runat="server"></telerik:RadEditor>
+Document <telerik:RadEditor ID="txt_document" runat="server"></telerik:RadEditor>
 <input type="hidden" id="hdSelectedNodeValue" runat="server" />
 <input type="hidden" id="hdParentNodeValue" runat="server" />
 <input type="hidden" id="hdBookMark" runat="server" />
 <asp:TreeView ID="trEntities" runat="server" OnSelectedNodeChanged="trEntities_SelectedNodeChanged" />
-<asp:ListBox ID="lbExternalRefrences" runat="server" OnSelectedIndexChanged="lbExternalRefrences_SelectedIndexChanged" AutoPostBack="true" />
+External references <asp:ListBox ID="lbExternalRefrences" runat="server" OnSelectedIndexChanged="lbExternalRefrences_SelectedIndexChanged" AutoPostBack="true" />
 </asp:Content>

@@ -9,10 +9,10 @@
 <asp:LinkButton ID="btnSearch" runat="server" Text="Search" OnClick="btnSearch_Click" />
 <asp:LinkButton ID="LinkButton1" runat="server" Text="Add New" />
 <div id="divAllCri" runat="server"><asp:Label ID="lblSearchCriteria" runat="server" /><asp:Label ID="Label4" runat="server" /></div>
-<telerik:RadTextBox ID="txtDocName" runat="server"></telerik:RadTextBox>
-<asp:Label ID="lblCategory" runat="server" />
+Document name <telerik:RadTextBox ID="txtDocName" runat="server"></telerik:RadTextBox>
+<asp:Label ID="lblCategory" runat="server" Text="Category" />
 <telerik:RadComboBox ID="ddlCategory" runat="server"></telerik:RadComboBox>
-<asp:Label ID="Label5" runat="server" />
+<asp:Label ID="Label5" runat="server" Text="Description" />
 <telerik:RadTextBox ID="txtDesc" runat="server"></telerik:RadTextBox>
 <a id="hide" runat="server">hide</a>
 <img id="Img3" runat="server" />
@@ -25,14 +25,14 @@
 <img id="imgdelete" runat="server" />
 <asp:LinkButton ID="btnUpload" runat="server" Text="Upload" OnClick="btnSave_Click" />
 <asp:Label ID="lblDocName" runat="server" />
-<asp:Label ID="Label1" runat="server" />
+<asp:Label ID="Label1" runat="server" Text="Document name" />
 <asp:TextBox ID="txtDocumentName" runat="server" />
 <asp:Label ID="lblDocCategory" runat="server" />
-<asp:Label ID="Label2" runat="server" />
+<asp:Label ID="Label2" runat="server" Text="Category" />
 <asp:DropDownList ID="ddlDocCategory" runat="server" />
 <asp:CheckBox ID="chkStatusOrignal" runat="server" Text="Active" />
-<asp:Label ID="lblDesc" runat="server" />
+<asp:Label ID="lblDesc" runat="server" Text="Description" />
 <asp:TextBox ID="txtDescription" runat="server" />
-<asp:Label ID="lblUploader" runat="server" />
+<asp:Label ID="lblUploader" runat="server" Text="File" />
 <asp:FileUpload ID="fuDoc" runat="server" />
 </asp:Content>

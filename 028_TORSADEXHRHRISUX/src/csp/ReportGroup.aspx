@@ -21,11 +21,11 @@
 <div id="imgdelete1" runat="server"><img id="imgdelete" runat="server" /></div>
 <asp:LinkButton ID="Delete" runat="server" Text="Delete" OnClick="Delete_Click" />
 <asp:Label ID="lbl_Code" runat="server" Text="Code" />
-<asp:Label ID="Label1" runat="server" />
+<asp:Label ID="Label1" runat="server" Text="Code" />
 <telerik:RadTextBox ID="CAT_CODE_PREFIX" runat="server"></telerik:RadTextBox>
 <telerik:RadTextBox ID="RptGrp_Code" runat="server"></telerik:RadTextBox>
 <asp:Label ID="lbl_Title" runat="server" Text="Title" />
-<asp:Label ID="Label2" runat="server" />
+<asp:Label ID="Label2" runat="server" Text="Title" />
 <telerik:RadTextBox ID="RptGrp_Title" runat="server"></telerik:RadTextBox>
 <asp:Label ID="lbl_Description" runat="server" Text="Description" />
 <telerik:RadTextBox ID="RptGrp_Description" runat="server"></telerik:RadTextBox>

@@ -13,21 +13,21 @@
 <div id="imgdelete1" runat="server"><img id="imgdelete" runat="server" /></div>
 <asp:LinkButton ID="btnDeleteTemplate" runat="server" Text="Delete" OnClick="btnDeleteTemplate_Click" />
 <asp:Label ID="lbl_Code" runat="server" Text="Code" />
-<asp:Label ID="Label3" runat="server" />
+<asp:Label ID="Label3" runat="server" Text="Code" />
 <telerik:RadTextBox ID="txtCode" runat="server"></telerik:RadTextBox>
 <asp:Label ID="lbl_Module" runat="server" Text="Module" />
-<asp:Label ID="Label8" runat="server" />
+<asp:Label ID="Label8" runat="server" Text="Module" />
 <telerik:RadComboBox ID="ddlModule" runat="server"></telerik:RadComboBox>
 <asp:Label ID="lbl_FileName" runat="server" Text="File" />
 <asp:Label ID="Label2" runat="server" />
 <asp:UpdatePanel ID="UpdatePanel2" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:FileUpload ID="txtFileUpload" runat="server" />
+File <asp:FileUpload ID="txtFileUpload" runat="server" />
 <asp:Label ID="lblfilename" runat="server" />
 <asp:Button ID="btnUpload" runat="server" Text="Upload" />
 <asp:Label ID="lbl_Active" runat="server" Text="Active" />
 <asp:CheckBox ID="chkActive" runat="server" Text="Active" />
 <asp:Label ID="lbl_Title" runat="server" Text="Title" />
-<asp:Label ID="Label5" runat="server" />
+<asp:Label ID="Label5" runat="server" Text="Title" />
 <telerik:RadTextBox ID="txtTitle" runat="server"></telerik:RadTextBox>
 <asp:Label ID="lbl_Notes" runat="server" Text="Notes" />
 <asp:TextBox ID="txtRemarks" runat="server" />
