@@ -5,10 +5,10 @@
 <asp:Image ID="imgsuccess" runat="server" />
 <asp:Label ID="lblMessage" runat="server" />
 <asp:Label ID="lblSearchCriteria" runat="server" />
-<asp:Label ID="lblDepartment" runat="server" />
+<asp:Label ID="lblDepartment" runat="server" Text="Department" />
 <telerik:RadComboBox ID="ddlDepartments" runat="server"></telerik:RadComboBox>
 <asp:Button ID="Btn_Search" runat="server" Text="Search" OnClick="Btn_Search_Click" />
-<asp:Label ID="lblLocation" runat="server" />
+<asp:Label ID="lblLocation" runat="server" Text="Location" />
 <telerik:RadComboBox ID="ddlLocation" runat="server"></telerik:RadComboBox>
 <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel1" runat="server"></telerik:RadAjaxLoadingPanel>
 <telerik:RadAjaxPanel ID="RadAjaxPanel1" runat="server"></telerik:RadAjaxPanel>

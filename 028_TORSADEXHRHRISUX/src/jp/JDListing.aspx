@@ -9,19 +9,19 @@
 <img id="imgdelete" runat="server" />
 <asp:LinkButton ID="btnSearch" runat="server" Text="Search" OnClick="btnSearch_Click" />
 <asp:Label ID="lblSearchCriteria" runat="server" />
-<asp:Label ID="lblDepartment" runat="server" />
+<asp:Label ID="lblDepartment" runat="server" Text="Department" />
 <telerik:RadComboBox ID="ddlDepartments" runat="server"></telerik:RadComboBox>
-<asp:Label ID="lblSection" runat="server" />
+<asp:Label ID="lblSection" runat="server" Text="Section" />
 <telerik:RadComboBox ID="ddlSection" runat="server"></telerik:RadComboBox>
-<asp:Label ID="lblFuncArea" runat="server" />
+<asp:Label ID="lblFuncArea" runat="server" Text="Functional area" />
 <telerik:RadComboBox ID="ddlFunctionalArea" runat="server"></telerik:RadComboBox>
-<asp:Label ID="lblJobTitle" runat="server" />
+<asp:Label ID="lblJobTitle" runat="server" Text="Job title" />
 <telerik:RadComboBox ID="ddlJobTitle" runat="server"></telerik:RadComboBox>
-<asp:Label ID="lblJDStatus" runat="server" />
+<asp:Label ID="lblJDStatus" runat="server" Text="Status" />
 <telerik:RadComboBox ID="ddlJDStatus" runat="server"></telerik:RadComboBox>
-<asp:Label ID="lblLocation" runat="server" />
+<asp:Label ID="lblLocation" runat="server" Text="Location" />
 <telerik:RadComboBox ID="ddlLocation" runat="server"></telerik:RadComboBox>
-<asp:Label ID="lblJobCode" runat="server" />
+<asp:Label ID="lblJobCode" runat="server" Text="Code" />
 <telerik:RadTextBox ID="txtJDCode" runat="server"></telerik:RadTextBox>
 <div id="divExport" runat="server"></div>
 <asp:LinkButton ID="btnWordExport" runat="server" Text="Word" OnClick="btnWordExport_Click" />

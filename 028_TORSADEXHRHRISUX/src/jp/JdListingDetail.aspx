@@ -2,7 +2,7 @@
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
 <asp:UpdatePanel ID="UpdatePanel" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:Label ID="lbl_FormName" runat="server" />
-<asp:Label ID="lblJD" runat="server" />
+<asp:Label ID="lblJD" runat="server" Text="Job description" />
 <telerik:RadComboBox ID="rdc_JD" runat="server"></telerik:RadComboBox>
 <asp:Button ID="btnView" runat="server" Text="View" OnClientClick="window.open('../Home/ViewReport.aspx?ReportName=rptJdHierarchy&amp;jdid=' + document.getElementById('ctl00_ContentPlaceHolder1_rdc_JD').value); return false;" />
 <asp:Label ID="lblErrorMsg" runat="server" />
