@@ -6,14 +6,14 @@
 <div id="contentcolumnModal" runat="server"></div>
 <div id="contenttitle" runat="server"></div>
 <asp:Label ID="Label7" runat="server" /><asp:Label ID="lblUserId" runat="server" /><asp:Label ID="Label1" runat="server" /><asp:Label ID="Label2" runat="server" />
-<telerik:RadTextBox ID="txtCrurrentPsw" runat="server"></telerik:RadTextBox>
+Current password <telerik:RadTextBox ID="txtCrurrentPsw" runat="server"></telerik:RadTextBox>
 <asp:RequiredFieldValidator ID="RequiredFieldValidator1" runat="server" ControlToValidate="txtCrurrentPsw" />
 <asp:Label ID="Label3" runat="server" />
-<asp:Label ID="Label4" runat="server" />
+<asp:Label ID="Label4" runat="server" Text="New password" />
 <telerik:RadTextBox ID="txtNewPsw" runat="server"></telerik:RadTextBox>
 <asp:RequiredFieldValidator ID="RequiredFieldValidator2" runat="server" ControlToValidate="txtNewPsw" />
 <asp:Label ID="Label5" runat="server" />
-<asp:Label ID="Label6" runat="server" />
+<asp:Label ID="Label6" runat="server" Text="Retype password" />
 <telerik:RadTextBox ID="txtRetypePsw" runat="server"></telerik:RadTextBox>
 <asp:RequiredFieldValidator ID="RequiredFieldValidator3" runat="server" ControlToValidate="txtRetypePsw" />
 <asp:Button ID="btnSubmit" runat="server" Text="Submit" OnClick="Submit_Click" />

@@ -2,9 +2,9 @@
 <!DOCTYPE html>
 <html><head runat="server"><title></title>
 </head><body><form id="form1" runat="server">
-<asp:TextBox ID="txtLogin" runat="server" />
+User name <asp:TextBox ID="txtLogin" runat="server" />
 <asp:RequiredFieldValidator ID="RequiredFieldValidator1" runat="server" ControlToValidate="txtLogin" />
-<asp:TextBox ID="txtPassword" runat="server" TextMode="Password" />
+Password <asp:TextBox ID="txtPassword" runat="server" TextMode="Password" />
 <asp:RequiredFieldValidator ID="RequiredFieldValidator2" runat="server" ControlToValidate="txtPassword" />
 <asp:Label ID="lblMessage" runat="server" />
 <div id="dvSession" runat="server"><asp:Label ID="lblSessionMsg" runat="server" /></div>
