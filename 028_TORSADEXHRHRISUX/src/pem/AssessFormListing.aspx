@@ -12,9 +12,9 @@
 <asp:LinkButton ID="btnSearch" runat="server" Text="Search" OnClick="btnSearch_Click" />
 <table id="tbCri" runat="server"><tr><td></td></tr></table>
 <asp:Label ID="lblFormTitle" runat="server" />
-<telerik:RadTextBox ID="txtFormTitle" runat="server" OnTextChanged="txtFormTitle_TextChanged" AutoPostBack="true"></telerik:RadTextBox>
+Form title <telerik:RadTextBox ID="txtFormTitle" runat="server" OnTextChanged="txtFormTitle_TextChanged" AutoPostBack="true"></telerik:RadTextBox>
 <asp:Label ID="lblFormType" runat="server" />
-<telerik:RadComboBox ID="ddl_PlanType" runat="server" OnSelectedIndexChanged="ddl_PlanType_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
+Plan type <telerik:RadComboBox ID="ddl_PlanType" runat="server" OnSelectedIndexChanged="ddl_PlanType_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
 <a id="hide" runat="server">hide</a>
 <img id="Img1" runat="server" />
 <a id="show" runat="server">show</a>

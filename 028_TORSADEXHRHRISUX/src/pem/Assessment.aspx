@@ -7,16 +7,16 @@
 <asp:LinkButton ID="btn_preview" runat="server" Text="Preview"  OnClick="btn_preview_Click" />
 <asp:Panel ID="AsmntPlanPanel" runat="server" />
 <asp:Label ID="Label1" runat="server" />
-<telerik:RadComboBox ID="ddl_AsmntPlan" runat="server"></telerik:RadComboBox>
+Assessment plan <telerik:RadComboBox ID="ddl_AsmntPlan" runat="server"></telerik:RadComboBox>
 <asp:Panel ID="StagePanel" runat="server" />
 <asp:Label ID="lbl_Stage" runat="server" />
-<telerik:RadComboBox ID="ddl_Stage" runat="server"></telerik:RadComboBox>
+Stage <telerik:RadComboBox ID="ddl_Stage" runat="server"></telerik:RadComboBox>
 <asp:Panel ID="YearPanel" runat="server" />
 <asp:Label ID="lbl_Year" runat="server" />
-<telerik:RadComboBox ID="ddl_Year" runat="server"></telerik:RadComboBox>
+Year <telerik:RadComboBox ID="ddl_Year" runat="server"></telerik:RadComboBox>
 <asp:Panel ID="DepartmentPanel" runat="server" />
 <asp:Label ID="lbl_Department" runat="server" />
-<telerik:RadComboBox ID="ddl_Department" runat="server"></telerik:RadComboBox>
+Department <telerik:RadComboBox ID="ddl_Department" runat="server"></telerik:RadComboBox>
 <asp:Panel ID="TeamPanel" runat="server" />
 <asp:Label ID="Label2" runat="server" />
 <asp:Label ID="Label12" runat="server" />
@@ -25,10 +25,10 @@
 <asp:RadioButton ID="rdbAdmin" runat="server" OnCheckedChanged="rdbAdmin_OnCheckedChanged" AutoPostBack="true" />
 <asp:Panel ID="CandidatePanel" runat="server" />
 <asp:Label ID="lbl_Candidate" runat="server" />
-<telerik:RadComboBox ID="ddl_Candidate" runat="server"></telerik:RadComboBox>
+Employee <telerik:RadComboBox ID="ddl_Candidate" runat="server"></telerik:RadComboBox>
 <asp:Panel ID="JobPositionPanel" runat="server" />
 <asp:Label ID="lbl_JobPosition" runat="server" />
-<telerik:RadComboBox ID="ddl_JobPosition" runat="server"></telerik:RadComboBox>
+Job position <telerik:RadComboBox ID="ddl_JobPosition" runat="server"></telerik:RadComboBox>
 <asp:Panel ID="Panel1" runat="server" />
 <asp:Label ID="Label5" runat="server" />
 <asp:RadioButton ID="rdbSummary" runat="server" GroupName="Mode" Checked="true" Text="Summary" />

@@ -10,9 +10,9 @@
 <asp:HiddenField ID="hfLoginUserId" runat="server" />
 <asp:Label ID="lblAssessors" runat="server" />
 <asp:UpdatePanel ID="UpdatePanel2" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:ListBox ID="lsbEmployees" runat="server" />
+Assessors <asp:ListBox ID="lsbEmployees" runat="server" />
 <ajaxToolkit:ListSearchExtender ID="lseEmp" runat="server" TargetControlID="lsbEmployees" />
-<asp:Label ID="lblRemarks" runat="server" />
+<asp:Label ID="lblRemarks" runat="server" Text="Remarks" />
 <asp:TextBox ID="txtRemarks" runat="server" />
 <asp:LinkButton ID="btnNo" runat="server" Text="No" />
 <asp:LinkButton ID="btnYes" runat="server" Text="Yes" />

@@ -12,11 +12,11 @@
 <asp:Label ID="lblSearchCriteria" runat="server" />
 <asp:Panel ID="SearchCriteriaPanel" runat="server" />
 <asp:Label ID="lbl_Department" runat="server" />
-<telerik:RadComboBox ID="ddlb_Department" runat="server" OnSelectedIndexChanged="ddlb_Department_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
+Department <telerik:RadComboBox ID="ddlb_Department" runat="server" OnSelectedIndexChanged="ddlb_Department_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
 <asp:Label ID="lbl_Section" runat="server" />
-<telerik:RadComboBox ID="ddlb_Section" runat="server" OnSelectedIndexChanged="ddlb_Section_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
+Section <telerik:RadComboBox ID="ddlb_Section" runat="server" OnSelectedIndexChanged="ddlb_Section_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
 <asp:Label ID="lbl_Location" runat="server" />
-<telerik:RadComboBox ID="ddlb_Location" runat="server" OnSelectedIndexChanged="ddlb_Location_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
+Location <telerik:RadComboBox ID="ddlb_Location" runat="server" OnSelectedIndexChanged="ddlb_Location_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
 <asp:Label ID="Label5" runat="server" />
 <asp:Label ID="lblReqMessage" runat="server" />
 <asp:Label ID="Label19" runat="server" />
@@ -25,19 +25,19 @@
 <asp:RadioButton ID="rbAllEmp1" runat="server" Text="All Employees" />
 <asp:Label ID="Label3" runat="server" />
 <asp:Label ID="Label2" runat="server" />
-<telerik:RadComboBox ID="ddlb_Employee" runat="server" OnSelectedIndexChanged="ddlb_Employee_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
-<telerik:RadComboBox ID="ddlb_Employee1" runat="server"></telerik:RadComboBox>
+Employee <telerik:RadComboBox ID="ddlb_Employee" runat="server" OnSelectedIndexChanged="ddlb_Employee_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
+Employee <telerik:RadComboBox ID="ddlb_Employee1" runat="server"></telerik:RadComboBox>
 <asp:Label ID="Label1" runat="server" />
 <asp:Label ID="Label7" runat="server" />
-<telerik:RadComboBox ID="ddlb_Year" runat="server"></telerik:RadComboBox>
+Year <telerik:RadComboBox ID="ddlb_Year" runat="server"></telerik:RadComboBox>
 <asp:Label ID="lbl_Status" runat="server" />
 <asp:Label ID="Label8" runat="server" />
 <telerik:RadComboBox ID="ddlb_status" runat="server"><Items><telerik:RadComboBoxItem runat="server" Text="Submitted" Value="0" /><telerik:RadComboBoxItem runat="server" Text="Approved" Value="1" /><telerik:RadComboBoxItem runat="server" Text="Rejected" Value="2" /></Items></telerik:RadComboBox>
 <asp:Label ID="Label4" runat="server" />
 <asp:UpdatePanel ID="updpnl_TotalAwards" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<telerik:RadNumericTextBox ID="txt_TotalAwards" runat="server"></telerik:RadNumericTextBox>
+Total awards <telerik:RadNumericTextBox ID="txt_TotalAwards" runat="server"></telerik:RadNumericTextBox>
 <asp:Label ID="lbl_notes" runat="server" />
-<asp:TextBox ID="txt_Comments" runat="server" />
+Comments <asp:TextBox ID="txt_Comments" runat="server" />
 <a id="hide" runat="server">hide</a>
 <img id="Img3" runat="server" />
 <a id="show" runat="server">show</a>

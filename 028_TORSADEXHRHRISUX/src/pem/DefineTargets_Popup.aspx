@@ -12,11 +12,11 @@
 <asp:Button ID="btnShowHideSearchCriteria" runat="server" Text=" - " OnClick="btnShowHideSearchCriteria_Click" />
 <asp:Label ID="lblSearchCriteria" runat="server" />
 <asp:Panel ID="SearchCriteriaPanel" runat="server" />
-<asp:Label ID="lbl_Department" runat="server" />
+<asp:Label ID="lbl_Department" runat="server" Text="Department" />
 <telerik:RadComboBox ID="ddlb_Department" runat="server" OnSelectedIndexChanged="ddlb_Department_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
-<asp:Label ID="lbl_Section" runat="server" />
+<asp:Label ID="lbl_Section" runat="server" Text="Section" />
 <telerik:RadComboBox ID="ddlb_Section" runat="server" OnSelectedIndexChanged="ddlb_Section_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
-<asp:Label ID="lbl_Location" runat="server" />
+<asp:Label ID="lbl_Location" runat="server" Text="Location" />
 <telerik:RadComboBox ID="ddlb_Location" runat="server" OnSelectedIndexChanged="ddlb_Location_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
 <asp:Label ID="Label5" runat="server" />
 <asp:Label ID="Label19" runat="server" />
@@ -24,16 +24,16 @@
 <asp:RadioButton ID="rbAdminTeam1" runat="server" Text="Admin Team" />
 <asp:RadioButton ID="rbAllEmp1" runat="server" Text="All Employees" />
 <asp:Label ID="Label3" runat="server" />
-<asp:Label ID="Label2" runat="server" />
+<asp:Label ID="Label2" runat="server" Text="Employee" />
 <telerik:RadComboBox ID="ddlb_Employee" runat="server" OnSelectedIndexChanged="ddlb_Employee_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
-<telerik:RadComboBox ID="ddlb_Employee1" runat="server"></telerik:RadComboBox>
+Employee <telerik:RadComboBox ID="ddlb_Employee1" runat="server"></telerik:RadComboBox>
 <asp:Label ID="Label1" runat="server" />
-<asp:Label ID="Label7" runat="server" />
+<asp:Label ID="Label7" runat="server" Text="Year" />
 <telerik:RadComboBox ID="ddlb_Year" runat="server"></telerik:RadComboBox>
 <asp:Label ID="Label4" runat="server" />
 <asp:UpdatePanel ID="updpnl_TotalAwards" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<telerik:RadNumericTextBox ID="txt_TotalAwards" runat="server"></telerik:RadNumericTextBox>
-<asp:Label ID="lbl_notes" runat="server" />
+Total awards <telerik:RadNumericTextBox ID="txt_TotalAwards" runat="server"></telerik:RadNumericTextBox>
+<asp:Label ID="lbl_notes" runat="server" Text="Comments" />
 <asp:TextBox ID="txt_Comments" runat="server" />
 <asp:Label ID="lbl_Title" runat="server" />
 <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel1" runat="server"></telerik:RadAjaxLoadingPanel>

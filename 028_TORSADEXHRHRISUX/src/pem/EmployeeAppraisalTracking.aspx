@@ -10,10 +10,10 @@
 <asp:LinkButton ID="SearchEmployee" runat="server" Text="Search" OnClick="SearchEmployee_Click" />
 <table id="tbCri" runat="server"><tr><td></td></tr></table>
 <asp:Label ID="lbl_Form" runat="server" Text="Assessment Form" />
-<asp:Label ID="Label1" runat="server" />
+<asp:Label ID="Label1" runat="server" Text="Assessment form" />
 <telerik:RadComboBox ID="ddl_Form" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ddlForm_SelectedIndexChanged"></telerik:RadComboBox>
 <asp:Label ID="lbl_Year" runat="server" Text="Year" />
-<asp:Label ID="Label2" runat="server" />
+<asp:Label ID="Label2" runat="server" Text="Year" />
 <telerik:RadComboBox ID="ddl_Year" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ddlyear_SelectedIndexChanged"></telerik:RadComboBox>
 <table id="tbCri1" runat="server"><tr><td></td></tr></table>
 Code <asp:TextBox ID="EMP_CODE" runat="server" />
@@ -33,7 +33,7 @@ Search By <telerik:RadComboBox ID="ddl_SpeciField" runat="server" AutoPostBack="
 <asp:Label ID="lblActualDataDdl" runat="server" />
 <table><tr><td id="ddlspecified" runat="server"></td></tr></table>
 <telerik:RadComboBox ID="ddl_ActualData" runat="server"></telerik:RadComboBox>
-<asp:Label ID="dtfrom" runat="server" />
+<asp:Label ID="dtfrom" runat="server" Text="From" />
 <telerik:RadDatePicker ID="rdpFromDateSearch" runat="server"></telerik:RadDatePicker>
 <asp:Label ID="lblActualDataDd2" runat="server" />
 <telerik:RadDatePicker ID="rdpToDateSearch" runat="server"></telerik:RadDatePicker>

@@ -12,12 +12,12 @@
 <asp:RadioButton ID="rbAdminTeam1" runat="server" GroupName="Team" Text="Admin Team" OnCheckedChanged="rdbAdmin_OnCheckedChanged" AutoPostBack="true" />
 <asp:RadioButton ID="rbAllEmp1" runat="server" GroupName="Team" Text="All Employees" OnCheckedChanged="rdbAll_OnCheckedChanged" AutoPostBack="true" />
 <asp:Label ID="lbl_Status" runat="server" Text="Status" />
-<asp:Label ID="Label8" runat="server" />
+<asp:Label ID="Label8" runat="server" Text="Status" />
 <telerik:RadComboBox ID="ddlb_status" runat="server"><telerik:RadComboBoxItem runat="server" Text="All" Value="-1" /></telerik:RadComboBox>
 <asp:Label ID="Label3" runat="server" />
 <asp:Label ID="Label2" runat="server" Text="Employee" />
 <telerik:RadComboBox ID="ddlb_Employee" runat="server" OnSelectedIndexChanged="ddlb_Employee_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
-<telerik:RadComboBox ID="ddlb_Employee1" runat="server"></telerik:RadComboBox>
+Employee <telerik:RadComboBox ID="ddlb_Employee1" runat="server"></telerik:RadComboBox>
 <asp:Label ID="Label1" runat="server" />
 <asp:Label ID="Label7" runat="server" Text="Year" />
 <telerik:RadComboBox ID="ddlb_Year" runat="server"></telerik:RadComboBox>

@@ -13,7 +13,7 @@
 <asp:Label ID="Label1" runat="server" Text="Year" />
 <telerik:RadComboBox ID="ddlb_Year" runat="server"></telerik:RadComboBox>
 <asp:Label ID="Label3" runat="server" Text="Assessment Form" />
-<asp:Label ID="Label7" runat="server" />
+<asp:Label ID="Label7" runat="server" Text="Assessment form" />
 <telerik:RadComboBox ID="ddlb_AssessmentForm" runat="server"></telerik:RadComboBox>
 <asp:Label ID="Label4" runat="server" Text="Department" />
 <telerik:RadComboBox ID="ddlb_Department" runat="server"></telerik:RadComboBox>

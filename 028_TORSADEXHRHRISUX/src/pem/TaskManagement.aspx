@@ -26,15 +26,15 @@
 <asp:RadioButton ID="rdbRecent" runat="server" Text="Recent" />
 <asp:RadioButton ID="rdbInitial" runat="server" Text="Initial" />
 Requests <asp:DropDownList ID="ddlRequestRange" runat="server" OnSelectedIndexChanged="ddlRequestRange_SelectedIndexChanged" AutoPostBack="true" />
-<asp:Label ID="Label2" runat="server" />
+<asp:Label ID="Label2" runat="server" Text="Requests" />
 <asp:ListBox ID="lsbRequest" runat="server" />
 <asp:Label ID="Label1" runat="server" Text="Apply Date" />
 <asp:UpdatePanel ID="UpdatePanel2" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:DropDownList ID="ddlApplyDate" runat="server" OnSelectedIndexChanged="ddlApplyDate_SelectedIndexChanged" AutoPostBack="true" />
+Applied on <asp:DropDownList ID="ddlApplyDate" runat="server" OnSelectedIndexChanged="ddlApplyDate_SelectedIndexChanged" AutoPostBack="true" />
 <table><tr><td id="tdDateRange" runat="server"></td></tr></table>
 <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<telerik:RadDatePicker ID="rdp_FromDate" runat="server"></telerik:RadDatePicker>
-<telerik:RadDatePicker ID="rdp_ToDate" runat="server"></telerik:RadDatePicker>
+From <telerik:RadDatePicker ID="rdp_FromDate" runat="server"></telerik:RadDatePicker>
+To <telerik:RadDatePicker ID="rdp_ToDate" runat="server"></telerik:RadDatePicker>
 <a id="hide" runat="server">hide</a>
 <img id="Img3" runat="server" />
 <a id="show" runat="server">show</a>
