@@ -10,11 +10,11 @@
 <asp:TextBox ID="ASF_TITLE" runat="server" />
 <asp:Label ID="Label1" runat="server" Text="Type id" />
 <telerik:RadComboBox ID="ASF_TYPE_ID" runat="server"></telerik:RadComboBox>
-<telerik:RadComboBox ID="DPT_ID" runat="server"></telerik:RadComboBox>
+Department <telerik:RadComboBox ID="DPT_ID" runat="server"></telerik:RadComboBox>
 <asp:Label ID="Label2" runat="server" Text="Threshold point" />
 <telerik:RadComboBox ID="ASF_THRESHOLD_POINT" runat="server"></telerik:RadComboBox>
-<telerik:RadComboBox ID="ASF_STATUS" runat="server"><telerik:RadComboBoxItem runat="server" Text="Drafted" Value="0" /><telerik:RadComboBoxItem runat="server" Text="Finalized" Value="1" /></telerik:RadComboBox>
-<asp:TextBox ID="ASF_REMARKS" runat="server" />
+Status <telerik:RadComboBox ID="ASF_STATUS" runat="server"><telerik:RadComboBoxItem runat="server" Text="Drafted" Value="0" /><telerik:RadComboBoxItem runat="server" Text="Finalized" Value="1" /></telerik:RadComboBox>
+Remarks <asp:TextBox ID="ASF_REMARKS" runat="server" />
 <input type="hidden" id="rowcount" runat="server" />
 <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel1" runat="server"></telerik:RadAjaxLoadingPanel>
 <telerik:RadAjaxPanel ID="RadAjaxPanel1" runat="server"></telerik:RadAjaxPanel>

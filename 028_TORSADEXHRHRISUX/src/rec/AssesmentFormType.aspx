@@ -21,8 +21,8 @@
 <asp:LinkButton ID="SaveChanges" runat="server" Text="Save" OnClick="SaveChanges_Click" />
 <div id="imgdelete1" runat="server"><img id="imgdelete" runat="server" /></div>
 <asp:LinkButton ID="Delete" runat="server" Text="Delete" OnClick="Delete_Click" />
-<telerik:RadTextBox ID="ASF_TYPE_CODE_PREFIX" runat="server"></telerik:RadTextBox>
+Code <telerik:RadTextBox ID="ASF_TYPE_CODE_PREFIX" runat="server"></telerik:RadTextBox>
 <telerik:RadTextBox ID="ASF_TYPE_CODE" runat="server"></telerik:RadTextBox>
-<telerik:RadTextBox ID="ASF_TYPE_TITLE" runat="server"></telerik:RadTextBox>
-<telerik:RadTextBox ID="ASF_TYPE_NATURE" runat="server"></telerik:RadTextBox>
+Title <telerik:RadTextBox ID="ASF_TYPE_TITLE" runat="server"></telerik:RadTextBox>
+Nature <telerik:RadTextBox ID="ASF_TYPE_NATURE" runat="server"></telerik:RadTextBox>
 </asp:Content>

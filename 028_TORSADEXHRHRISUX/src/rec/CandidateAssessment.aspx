@@ -21,5 +21,5 @@
 <asp:Label ID="lblSchedule" runat="server" />
 <asp:Label ID="lblSeqNo" runat="server" />
 <asp:TextBox ID="txtOtherComments" runat="server" />
-<asp:RadioButtonList ID="rdblistRecommendation" runat="server"><asp:ListItem Value="0" Text="No Recommendation" /><asp:ListItem Value="1" Text="Hire" /><asp:ListItem Value="2" Text="Do Not Hire" /><asp:ListItem Value="3" Text="Future Interest" /><asp:ListItem Value="4" Text="No Further Assessment Require" /></asp:RadioButtonList>
+Recommendation <asp:RadioButtonList ID="rdblistRecommendation" runat="server"><asp:ListItem Value="0" Text="No Recommendation" /><asp:ListItem Value="1" Text="Hire" /><asp:ListItem Value="2" Text="Do Not Hire" /><asp:ListItem Value="3" Text="Future Interest" /><asp:ListItem Value="4" Text="No Further Assessment Require" /></asp:RadioButtonList>
 </form></body></html>

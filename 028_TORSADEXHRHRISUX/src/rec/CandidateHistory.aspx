@@ -17,21 +17,21 @@
 <li id="liBulk" runat="server"><img id="img2" runat="server" /></li>
 <asp:LinkButton ID="btnBulk" runat="server" Text="Bulk" OnClick="btnBulk_Click" />
 <div id="divAllCri" runat="server"><asp:Label ID="Label3" runat="server" /></div>
-<asp:ListBox ID="lsbJobPosition" runat="server" />
+Job positions <asp:ListBox ID="lsbJobPosition" runat="server" />
 <asp:CheckBox ID="chkClosed" runat="server" OnCheckedChanged="chkClosedJob_CheckedChanged" AutoPostBack="true" Text="Closed" />
 <asp:RadioButton ID="rdbAll" runat="server" Text="All" OnCheckedChanged="rdbAll_CheckedChanged" AutoPostBack="true" />
 <asp:RadioButton ID="rdbRecent" runat="server" Text="Recent" />
 <asp:RadioButton ID="rdbInitial" runat="server" Text="Initial" />
-<telerik:RadComboBox ID="ddl_RequestRange" runat="server" OnSelectedIndexChanged="ddlRequestRange_SelectedIndexChanged" AutoPostBack="true"><telerik:RadComboBoxItem runat="server" Text="Today" Value="Today" /><telerik:RadComboBoxItem runat="server" Text="Yesterday" Value="Yesterday" /><telerik:RadComboBoxItem runat="server" Text="This Week" Value="This Week" /><telerik:RadComboBoxItem runat="server" Text="Last Week" Value="Last Week" /><telerik:RadComboBoxItem runat="server" Text="This Month" Value="This Month" /><telerik:RadComboBoxItem runat="server" Text="Last Month" Value="Last Month" /><telerik:RadComboBoxItem runat="server" Text="Date Range" Value="Date Range" /></telerik:RadComboBox>
+Requests <telerik:RadComboBox ID="ddl_RequestRange" runat="server" OnSelectedIndexChanged="ddlRequestRange_SelectedIndexChanged" AutoPostBack="true"><telerik:RadComboBoxItem runat="server" Text="Today" Value="Today" /><telerik:RadComboBoxItem runat="server" Text="Yesterday" Value="Yesterday" /><telerik:RadComboBoxItem runat="server" Text="This Week" Value="This Week" /><telerik:RadComboBoxItem runat="server" Text="Last Week" Value="Last Week" /><telerik:RadComboBoxItem runat="server" Text="This Month" Value="This Month" /><telerik:RadComboBoxItem runat="server" Text="Last Month" Value="Last Month" /><telerik:RadComboBoxItem runat="server" Text="Date Range" Value="Date Range" /></telerik:RadComboBox>
 <asp:Label ID="Label2" runat="server" Text="Request" />
 <asp:ListBox ID="lsbRequest" runat="server" />
 <asp:Label ID="Label1" runat="server" />
 <asp:UpdatePanel ID="UpdatePanel2" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<telerik:RadComboBox ID="ddlApplyDate" runat="server" OnSelectedIndexChanged="ddlApplyDate_SelectedIndexChanged" AutoPostBack="true"><telerik:RadComboBoxItem runat="server" Text="Today" Value="Today" /><telerik:RadComboBoxItem runat="server" Text="Yesterday" Value="Yesterday" /><telerik:RadComboBoxItem runat="server" Text="This Week" Value="This Week" /><telerik:RadComboBoxItem runat="server" Text="Last Week" Value="Last Week" /><telerik:RadComboBoxItem runat="server" Text="This Month" Value="This Month" /><telerik:RadComboBoxItem runat="server" Text="Last Month" Value="Last Month" /><telerik:RadComboBoxItem runat="server" Text="Date Range" Value="Date Range" /></telerik:RadComboBox>
+Applied on <telerik:RadComboBox ID="ddlApplyDate" runat="server" OnSelectedIndexChanged="ddlApplyDate_SelectedIndexChanged" AutoPostBack="true"><telerik:RadComboBoxItem runat="server" Text="Today" Value="Today" /><telerik:RadComboBoxItem runat="server" Text="Yesterday" Value="Yesterday" /><telerik:RadComboBoxItem runat="server" Text="This Week" Value="This Week" /><telerik:RadComboBoxItem runat="server" Text="Last Week" Value="Last Week" /><telerik:RadComboBoxItem runat="server" Text="This Month" Value="This Month" /><telerik:RadComboBoxItem runat="server" Text="Last Month" Value="Last Month" /><telerik:RadComboBoxItem runat="server" Text="Date Range" Value="Date Range" /></telerik:RadComboBox>
 <table><tr><td id="tdDateRange" runat="server"></td></tr></table>
 <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<telerik:RadDatePicker ID="rdp_FromDate" runat="server"></telerik:RadDatePicker>
-<telerik:RadDatePicker ID="rdp_ToDate" runat="server"></telerik:RadDatePicker>
+From <telerik:RadDatePicker ID="rdp_FromDate" runat="server"></telerik:RadDatePicker>
+To <telerik:RadDatePicker ID="rdp_ToDate" runat="server"></telerik:RadDatePicker>
 <a id="hide" runat="server">hide</a>
 <img id="Img3" runat="server" />
 <a id="show" runat="server">show</a>

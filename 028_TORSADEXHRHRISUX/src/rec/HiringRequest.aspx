@@ -41,7 +41,7 @@
 <telerik:RadNumericTextBox ID="TXT_REQJOBS" runat="server"></telerik:RadNumericTextBox>
 <asp:Label ID="lblWorkFlow" runat="server" Text="Workflow" />
 <asp:Label ID="Label2" runat="server" />
-<telerik:RadComboBox ID="ddlWorkFlow" runat="server"></telerik:RadComboBox>
+Workflow <telerik:RadComboBox ID="ddlWorkFlow" runat="server"></telerik:RadComboBox>
 <asp:Label ID="Label1" runat="server" />
 <asp:Label ID="lbl_ExpSalaryRange" runat="server" Text="Expected salary from" />
 <telerik:RadNumericTextBox ID="TXT_EXPSALARYFROM" runat="server"></telerik:RadNumericTextBox>

@@ -22,20 +22,20 @@
 <asp:LinkButton ID="LinkButton2" runat="server" Text="Link button2" />
 <div id="divAllCri" runat="server"></div>
 <asp:CheckBox ID="chkClosed" runat="server" Text="Closed" />
-<telerik:RadMaskedTextBox ID="txtNic" runat="server"></telerik:RadMaskedTextBox>
+NIC <telerik:RadMaskedTextBox ID="txtNic" runat="server"></telerik:RadMaskedTextBox>
 <asp:RadioButton ID="rdbAll" runat="server" Text="All" OnCheckedChanged="rdbAll_CheckedChanged" AutoPostBack="true" />
 <asp:RadioButton ID="rdbRecent" runat="server" Text="Recent" />
 <asp:RadioButton ID="rdbInitial" runat="server" Text="Initial" />
-<telerik:RadComboBox ID="ddl_RequestRange" runat="server" OnSelectedIndexChanged="ddlRequestRange_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
+Requests <telerik:RadComboBox ID="ddl_RequestRange" runat="server" OnSelectedIndexChanged="ddlRequestRange_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
 <asp:Label ID="Label2" runat="server" Text="Request" />
 <asp:ListBox ID="lsbRequest" runat="server" />
 <asp:Label ID="Label1" runat="server" />
 <asp:UpdatePanel ID="UpdatePanel2" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<telerik:RadComboBox ID="ddlApplyDate" runat="server" OnSelectedIndexChanged="ddlApplyDate_SelectedIndexChanged" AutoPostBack="true"><Items><telerik:RadComboBoxItem Text="Today" Value="Today" /><telerik:RadComboBoxItem Text="Yesterday" Value="Yesterday" /><telerik:RadComboBoxItem Text="This Week" Value="This Week" /><telerik:RadComboBoxItem Text="Last Week" Value="Last Week" /><telerik:RadComboBoxItem Text="This Month" Value="This Month" /><telerik:RadComboBoxItem Text="Last Month" Value="Last Month" /><telerik:RadComboBoxItem Text="Date Range" Value="Date Range" /></Items></telerik:RadComboBox>
+Applied on <telerik:RadComboBox ID="ddlApplyDate" runat="server" OnSelectedIndexChanged="ddlApplyDate_SelectedIndexChanged" AutoPostBack="true"><Items><telerik:RadComboBoxItem Text="Today" Value="Today" /><telerik:RadComboBoxItem Text="Yesterday" Value="Yesterday" /><telerik:RadComboBoxItem Text="This Week" Value="This Week" /><telerik:RadComboBoxItem Text="Last Week" Value="Last Week" /><telerik:RadComboBoxItem Text="This Month" Value="This Month" /><telerik:RadComboBoxItem Text="Last Month" Value="Last Month" /><telerik:RadComboBoxItem Text="Date Range" Value="Date Range" /></Items></telerik:RadComboBox>
 <table><tr><td id="tdDateRange" runat="server"></td></tr></table>
 <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<telerik:RadDatePicker ID="rdp_FromDate" runat="server"></telerik:RadDatePicker>
-<telerik:RadDatePicker ID="rdp_ToDate" runat="server"></telerik:RadDatePicker>
+From <telerik:RadDatePicker ID="rdp_FromDate" runat="server"></telerik:RadDatePicker>
+To <telerik:RadDatePicker ID="rdp_ToDate" runat="server"></telerik:RadDatePicker>
 <asp:ImageButton ID="imgQual" runat="server" />
 <asp:ImageButton ID="imgQualMinus" runat="server" />
 <table id="tbQual" runat="server"><tr><td></td></tr></table>
@@ -50,7 +50,7 @@
 <table id="tbExp" runat="server"><tr><td></td></tr></table>
 <asp:Label ID="lbl_Experience" runat="server" Text="Experience" />
 <telerik:RadComboBox ID="rdc_Exp" runat="server"></telerik:RadComboBox>
-<telerik:RadNumericTextBox ID="txt_Experince" runat="server"></telerik:RadNumericTextBox>
+Experience (years) <telerik:RadNumericTextBox ID="txt_Experince" runat="server"></telerik:RadNumericTextBox>
 <asp:Label ID="lbl_chkexp" runat="server" />
 <asp:CheckBox ID="Chk_Exp" runat="server" Text="Chk exp" />
 <asp:Label ID="lbl_JobTitle" runat="server" Text="Job title" />
@@ -62,7 +62,7 @@
 <table id="tbOther" runat="server"><tr><td></td></tr></table>
 <asp:Label ID="lblSalayForm" runat="server" Text="Salay form" />
 <telerik:RadNumericTextBox ID="txtSalaryFrom" runat="server"></telerik:RadNumericTextBox>
-<telerik:RadNumericTextBox ID="txtSalaryTo" runat="server"></telerik:RadNumericTextBox>
+to <telerik:RadNumericTextBox ID="txtSalaryTo" runat="server"></telerik:RadNumericTextBox>
 <asp:Label ID="lblCanName" runat="server" Text="Can name" />
 <asp:TextBox ID="txtCanName" runat="server" />
 <asp:Label ID="lblCanEmail" runat="server" Text="Can email" />

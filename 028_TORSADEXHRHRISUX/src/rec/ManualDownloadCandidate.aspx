@@ -17,16 +17,16 @@
 <asp:RadioButton ID="rdbAll" runat="server" GroupName="Range" Text="All" OnCheckedChanged="rdbAll_CheckedChanged" AutoPostBack="true" />
 <asp:RadioButton ID="rdbRecent" runat="server" GroupName="Range" Text="Recent" />
 <asp:RadioButton ID="rdbInitial" runat="server" GroupName="Range" Text="Initial" />
-<telerik:RadComboBox ID="ddl_RequestRange" runat="server" OnSelectedIndexChanged="ddlRequestRange_SelectedIndexChanged" AutoPostBack="true"><Items><telerik:RadComboBoxItem Text="5" Value="5" /><telerik:RadComboBoxItem Text="10" Value="10" /><telerik:RadComboBoxItem Text="20" Value="20" /></Items></telerik:RadComboBox>
+Requests <telerik:RadComboBox ID="ddl_RequestRange" runat="server" OnSelectedIndexChanged="ddlRequestRange_SelectedIndexChanged" AutoPostBack="true"><Items><telerik:RadComboBoxItem Text="5" Value="5" /><telerik:RadComboBoxItem Text="10" Value="10" /><telerik:RadComboBoxItem Text="20" Value="20" /></Items></telerik:RadComboBox>
 <asp:Label ID="Label2" runat="server" Text="Job requests" />
 <asp:ListBox ID="lsbRequest" runat="server" SelectionMode="Multiple" />
 <asp:Label ID="Label1" runat="server" Text="Applied" />
 <asp:UpdatePanel ID="UpdatePanel2" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<telerik:RadComboBox ID="ddl_ApplyDate" runat="server" OnSelectedIndexChanged="ddlApplyDate_SelectedIndexChanged" AutoPostBack="true"><Items><telerik:RadComboBoxItem Text="Today" Value="Today" /><telerik:RadComboBoxItem Text="Yesterday" Value="Yesterday" /><telerik:RadComboBoxItem Text="This Week" Value="This Week" /><telerik:RadComboBoxItem Text="Last Week" Value="Last Week" /><telerik:RadComboBoxItem Text="This Month" Value="This Month" /><telerik:RadComboBoxItem Text="Last Month" Value="Last Month" /><telerik:RadComboBoxItem Text="Date Range" Value="Date Range" /></Items></telerik:RadComboBox>
+Applied on <telerik:RadComboBox ID="ddl_ApplyDate" runat="server" OnSelectedIndexChanged="ddlApplyDate_SelectedIndexChanged" AutoPostBack="true"><Items><telerik:RadComboBoxItem Text="Today" Value="Today" /><telerik:RadComboBoxItem Text="Yesterday" Value="Yesterday" /><telerik:RadComboBoxItem Text="This Week" Value="This Week" /><telerik:RadComboBoxItem Text="Last Week" Value="Last Week" /><telerik:RadComboBoxItem Text="This Month" Value="This Month" /><telerik:RadComboBoxItem Text="Last Month" Value="Last Month" /><telerik:RadComboBoxItem Text="Date Range" Value="Date Range" /></Items></telerik:RadComboBox>
 <table><tr><td id="tdDateRange" runat="server"></td></tr></table>
 <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<telerik:RadDatePicker ID="rdp_FromDate" runat="server"></telerik:RadDatePicker>
-<telerik:RadDatePicker ID="rdp_ToDate" runat="server"></telerik:RadDatePicker>
+From <telerik:RadDatePicker ID="rdp_FromDate" runat="server"></telerik:RadDatePicker>
+To <telerik:RadDatePicker ID="rdp_ToDate" runat="server"></telerik:RadDatePicker>
 <asp:Label ID="Label6" runat="server" Text="No. of records" />
 <telerik:RadComboBox ID="ddlNoOfRecords" runat="server"><Items><telerik:RadComboBoxItem Text="10" Value="10" /><telerik:RadComboBoxItem Text="50" Value="50" /><telerik:RadComboBoxItem Text="100" Value="100" /></Items></telerik:RadComboBox>
 <a id="hide" runat="server">hide</a>

@@ -11,10 +11,10 @@
 <asp:RadioButtonList ID="rbDate" runat="server" AutoPostBack="true" OnSelectedIndexChanged="onRadiochange"><asp:ListItem Value="0" Text="None" Selected="True" /><asp:ListItem Value="1" Text="Require by date" /><asp:ListItem Value="2" Text="Initiation Date" /></asp:RadioButtonList>
 <asp:Panel ID="pnlFrom1" runat="server" />
 <asp:Panel ID="pnlFrom2" runat="server" />
-<telerik:RadDatePicker ID="rdpFromDate" runat="server"></telerik:RadDatePicker>
+From <telerik:RadDatePicker ID="rdpFromDate" runat="server"></telerik:RadDatePicker>
 <asp:Panel ID="pnlToDate1" runat="server" />
 <asp:Panel ID="pnlToDate2" runat="server" />
-<telerik:RadDatePicker ID="rdpToDate" runat="server"></telerik:RadDatePicker>
+To <telerik:RadDatePicker ID="rdpToDate" runat="server"></telerik:RadDatePicker>
 <div id="lblMsg" runat="server"></div>
 <asp:Button ID="btnView" runat="server" Text="View" OnClick="openJobRequestStatus" />
 </asp:Content>

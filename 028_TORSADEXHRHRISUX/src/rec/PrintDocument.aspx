@@ -9,10 +9,10 @@
 <div id="tbCri" runat="server"></div>
 <div id="hide" runat="server"></div>
 <div id="show" runat="server"></div>
-<telerik:RadComboBox ID="ddl_Departments" runat="server"></telerik:RadComboBox>
-<telerik:RadComboBox ID="ddl_Location" runat="server"></telerik:RadComboBox>
-<telerik:RadComboBox ID="ddl_Section" runat="server"></telerik:RadComboBox>
-<telerik:RadComboBox ID="ddl_Employee" runat="server"></telerik:RadComboBox>
+Department <telerik:RadComboBox ID="ddl_Departments" runat="server"></telerik:RadComboBox>
+Location <telerik:RadComboBox ID="ddl_Location" runat="server"></telerik:RadComboBox>
+Section <telerik:RadComboBox ID="ddl_Section" runat="server"></telerik:RadComboBox>
+Employee <telerik:RadComboBox ID="ddl_Employee" runat="server"></telerik:RadComboBox>
 <telerik:RadGrid ID="grdDetail" runat="server" OnNeedDataSource="grdDetail_NeedDataSource"><Columns><telerik:GridTemplateColumn UniqueName="Select"><ItemTemplate><asp:CheckBox ID="ChkBox" runat="server" /></ItemTemplate></telerik:GridTemplateColumn><telerik:GridBoundColumn DataField="EMP_CODE" UniqueName="EMP_CODE" HeaderText="Code" /><telerik:GridBoundColumn DataField="EMP_FIRSTNAME" UniqueName="EMP_FIRSTNAME" HeaderText="Name" /><telerik:GridBoundColumn DataField="DOC_ID" UniqueName="DOC_ID" Display="false" /><telerik:GridBoundColumn DataField="DOC_NUMBER" UniqueName="DOC_NUMBER" HeaderText="Document No" /><telerik:GridBoundColumn DataField="DPT_TITLE" UniqueName="DPT_TITLE" HeaderText="Department" /><telerik:GridBoundColumn DataField="Tmplt_Title" UniqueName="Tmplt_Title" HeaderText="Template" /><telerik:GridBoundColumn DataField="DOC_DATE" UniqueName="DOC_DATE" HeaderText="Date" /><telerik:GridBoundColumn DataField="DOC_PRINTCOUNT" UniqueName="DOC_PRINTCOUNT" HeaderText="Printed" /></Columns></telerik:RadGrid>
 <asp:LinkButton ID="btnSearch" runat="server" Text="Search" OnClick="btnSearch_Click" />
 <asp:LinkButton ID="btnPreview" runat="server" Text="Preview" OnClick="btnPreview_Click" />

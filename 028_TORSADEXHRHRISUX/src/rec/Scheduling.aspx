@@ -4,18 +4,18 @@
 <asp:LinkButton ID="SearchEvaluation" runat="server" OnClick="SearchForScheduling_Click" Text="Search evaluation" />
 <asp:LinkButton ID="btn_GenerateLetters" runat="server" OnClick="GenerateLetters_Click" Text="Generate letters" />
 <asp:UpdatePanel ID="UpdtPnel_Template" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<telerik:RadComboBox ID="ddlb_Template" runat="server"></telerik:RadComboBox>
+Template <telerik:RadComboBox ID="ddlb_Template" runat="server"></telerik:RadComboBox>
 <asp:CheckBox ID="chkClosed" runat="server" Text="Closed" OnCheckedChanged="chkClosed_CheckedChanged" AutoPostBack="true" />
-<telerik:RadComboBox ID="ddlJobRequest" runat="server"></telerik:RadComboBox>
-<telerik:RadComboBox ID="ddlEvaluationForm" runat="server"></telerik:RadComboBox>
-<telerik:RadDateTimePicker ID="From_Date_Time" runat="server"></telerik:RadDateTimePicker>
-<telerik:RadDateTimePicker ID="To_Date_Time" runat="server"></telerik:RadDateTimePicker>
-<telerik:RadComboBox ID="ddlAssessor" runat="server"></telerik:RadComboBox>
-<telerik:RadTextBox ID="txtCandidate" runat="server"></telerik:RadTextBox>
-<telerik:RadComboBox ID="ddlFinalStatus" runat="server" OnSelectedIndexChanged="DDFinalState_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
-<telerik:RadComboBox ID="ddlOfferStatus" runat="server"></telerik:RadComboBox>
-<telerik:RadComboBox ID="ddlJoinStatus" runat="server"></telerik:RadComboBox>
-<telerik:RadComboBox ID="ddlAssessmentStatus" runat="server"></telerik:RadComboBox>
+Job request <telerik:RadComboBox ID="ddlJobRequest" runat="server"></telerik:RadComboBox>
+Evaluation form <telerik:RadComboBox ID="ddlEvaluationForm" runat="server"></telerik:RadComboBox>
+From <telerik:RadDateTimePicker ID="From_Date_Time" runat="server"></telerik:RadDateTimePicker>
+To <telerik:RadDateTimePicker ID="To_Date_Time" runat="server"></telerik:RadDateTimePicker>
+Assessor <telerik:RadComboBox ID="ddlAssessor" runat="server"></telerik:RadComboBox>
+Candidate <telerik:RadTextBox ID="txtCandidate" runat="server"></telerik:RadTextBox>
+Final status <telerik:RadComboBox ID="ddlFinalStatus" runat="server" OnSelectedIndexChanged="DDFinalState_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
+Offer status <telerik:RadComboBox ID="ddlOfferStatus" runat="server"></telerik:RadComboBox>
+Join status <telerik:RadComboBox ID="ddlJoinStatus" runat="server"></telerik:RadComboBox>
+Assessment status <telerik:RadComboBox ID="ddlAssessmentStatus" runat="server"></telerik:RadComboBox>
 <asp:CheckBox ID="BlkCheckBox" runat="server" Text="Blk check box" />
 <asp:Label ID="lblblkSchtitle" runat="server" />
 <asp:Label ID="Label8" runat="server" Text="Blk sch title" />
@@ -34,7 +34,7 @@
 <asp:Label ID="lblCandCellNo" runat="server" Text='<%# Eval("CND_CELL") %>' />
 <asp:Label ID="lblCandEmail" runat="server" Text='<%# Eval("CND_EMAIL") %>' />
 <asp:Label ID="LblOverAllScore" runat="server" Text='<%# Eval("OverAllScore") %>' />
-<telerik:RadComboBox ID="DDFinalState" runat="server" AppendDataBoundItems="true" AutoPostBack="true" OnSelectedIndexChanged="DDFinalState_SelectedIndexChanged"><telerik:RadComboBoxItem runat="server" Text="Please Select" Value="-1" /><telerik:RadComboBoxItem runat="server" Text="Selected" Value="2" /><telerik:RadComboBoxItem runat="server" Text="Short listed" Value="3" /><telerik:RadComboBoxItem runat="server" Text="Rejected" Value="4" /><telerik:RadComboBoxItem runat="server" Text="Future Interest" Value="7" /></telerik:RadComboBox>
+Final state <telerik:RadComboBox ID="DDFinalState" runat="server" AppendDataBoundItems="true" AutoPostBack="true" OnSelectedIndexChanged="DDFinalState_SelectedIndexChanged"><telerik:RadComboBoxItem runat="server" Text="Please Select" Value="-1" /><telerik:RadComboBoxItem runat="server" Text="Selected" Value="2" /><telerik:RadComboBoxItem runat="server" Text="Short listed" Value="3" /><telerik:RadComboBoxItem runat="server" Text="Rejected" Value="4" /><telerik:RadComboBoxItem runat="server" Text="Future Interest" Value="7" /></telerik:RadComboBox>
 <asp:LinkButton ID="Add_Schedul" runat="server" Text="Add Schedule" OnClick="AddSchedule_Click" />
 <asp:Label ID="LblMakeOffer" runat="server" Text='<%# Eval("MakeOffer") %>' />
 <asp:Label ID="LblStatus" runat="server" Text='<%# Eval("JoinState") %>' />

@@ -13,11 +13,11 @@
 <img id="img3" runat="server" />
 <asp:LinkButton ID="NewCandidateMail" runat="server" Text="New candidate mail" OnClick="NewCandidateMail_Click" />
 <table id="tbCri" runat="server"><tr><td></td></tr></table>
-<asp:TextBox ID="txtCandidateName" runat="server" />
-<asp:TextBox ID="txtEmail" runat="server" />
-<telerik:RadComboBox ID="ddlStatus" runat="server"></telerik:RadComboBox>
-<asp:TextBox ID="txtReference" runat="server" />
-<telerik:RadComboBox ID="ddlJobPosition" runat="server"></telerik:RadComboBox>
+Name <asp:TextBox ID="txtCandidateName" runat="server" />
+Email <asp:TextBox ID="txtEmail" runat="server" />
+Status <telerik:RadComboBox ID="ddlStatus" runat="server"></telerik:RadComboBox>
+Reference <asp:TextBox ID="txtReference" runat="server" />
+Job position <telerik:RadComboBox ID="ddlJobPosition" runat="server"></telerik:RadComboBox>
 <a id="hide" runat="server">hide</a>
 <img id="Img1" runat="server" />
 <a id="show" runat="server">show</a>

@@ -47,10 +47,10 @@
 <asp:TextBox ID="AF_PI_ANY_OTHR" runat="server" />
 <asp:Label ID="AF_PI_POLITIC_AFF0" runat="server" Text="Politic aff0" />
 <asp:RadioButtonList ID="AF_PI_POLITIC_AFF" runat="server" />
-<asp:TextBox ID="AF_PI_POLITIC_AFF_DESC" runat="server" />
+Political affiliation details <asp:TextBox ID="AF_PI_POLITIC_AFF_DESC" runat="server" />
 <asp:Label ID="AF_PI_GUILTY_COURT0" runat="server" Text="Guilty court0" />
 <asp:RadioButtonList ID="AF_PI_GUILTY_COURT" runat="server" />
-<asp:TextBox ID="AF_PI_GUILTY_COURT_DESC" runat="server" />
+Court conviction details <asp:TextBox ID="AF_PI_GUILTY_COURT_DESC" runat="server" />
 <asp:Label ID="Label46" runat="server" />
 <asp:Label ID="Label47" runat="server" />
 <asp:Label ID="Label48" runat="server" />
@@ -58,86 +58,86 @@
 <asp:Label ID="Label50" runat="server" />
 <asp:Label ID="Label51" runat="server" Text="Exp emp1 name" />
 <asp:TextBox ID="AF_EXP_EMP1_NAME" runat="server" />
-<asp:TextBox ID="AF_EXP_ORG1_NAME" runat="server" />
-<asp:TextBox ID="AF_EXP_DES1_HELD" runat="server" />
-<asp:TextBox ID="AF_EXP_STR1_DATE" runat="server" />
-<asp:TextBox ID="AF_EXP_END1_DATE" runat="server" />
-<asp:TextBox ID="AF_EXP_LST1_SALARY" runat="server" />
-<asp:TextBox ID="AF_EXP_EMP2_NAME" runat="server" />
-<asp:TextBox ID="AF_EXP_ORG2_NAME" runat="server" />
-<asp:TextBox ID="AF_EXP_DES2_HELD" runat="server" />
-<asp:TextBox ID="AF_EXP_STR2_DATE" runat="server" />
-<asp:TextBox ID="AF_EXP_END2_DATE" runat="server" />
-<asp:TextBox ID="AF_EXP_LST2_SALARY" runat="server" />
-<asp:TextBox ID="AF_EXP_EMP3_NAME" runat="server" />
-<asp:TextBox ID="AF_EXP_ORG3_NAME" runat="server" />
-<asp:TextBox ID="AF_EXP_DES3_HELD" runat="server" />
-<asp:TextBox ID="AF_EXP_STR3_DATE" runat="server" />
-<asp:TextBox ID="AF_EXP_END3_DATE" runat="server" />
-<asp:TextBox ID="AF_EXP_LST3_SALARY" runat="server" />
-<asp:TextBox ID="AF_EXP_EMP4_NAME" runat="server" />
-<asp:TextBox ID="AF_EXP_ORG4_NAME" runat="server" />
-<asp:TextBox ID="AF_EXP_DES4_HELD" runat="server" />
-<asp:TextBox ID="AF_EXP_STR4_DATE" runat="server" />
-<asp:TextBox ID="AF_EXP_END4_DATE" runat="server" />
-<asp:TextBox ID="AF_EXP_LST4_SALARY" runat="server" />
+Organisation 1 <asp:TextBox ID="AF_EXP_ORG1_NAME" runat="server" />
+Designation held <asp:TextBox ID="AF_EXP_DES1_HELD" runat="server" />
+Start date <asp:TextBox ID="AF_EXP_STR1_DATE" runat="server" />
+End date <asp:TextBox ID="AF_EXP_END1_DATE" runat="server" />
+Last salary <asp:TextBox ID="AF_EXP_LST1_SALARY" runat="server" />
+Employer 2 <asp:TextBox ID="AF_EXP_EMP2_NAME" runat="server" />
+Organisation 2 <asp:TextBox ID="AF_EXP_ORG2_NAME" runat="server" />
+Designation held <asp:TextBox ID="AF_EXP_DES2_HELD" runat="server" />
+Start date <asp:TextBox ID="AF_EXP_STR2_DATE" runat="server" />
+End date <asp:TextBox ID="AF_EXP_END2_DATE" runat="server" />
+Last salary <asp:TextBox ID="AF_EXP_LST2_SALARY" runat="server" />
+Employer 3 <asp:TextBox ID="AF_EXP_EMP3_NAME" runat="server" />
+Organisation 3 <asp:TextBox ID="AF_EXP_ORG3_NAME" runat="server" />
+Designation held <asp:TextBox ID="AF_EXP_DES3_HELD" runat="server" />
+Start date <asp:TextBox ID="AF_EXP_STR3_DATE" runat="server" />
+End date <asp:TextBox ID="AF_EXP_END3_DATE" runat="server" />
+Last salary <asp:TextBox ID="AF_EXP_LST3_SALARY" runat="server" />
+Employer 4 <asp:TextBox ID="AF_EXP_EMP4_NAME" runat="server" />
+Organisation 4 <asp:TextBox ID="AF_EXP_ORG4_NAME" runat="server" />
+Designation held <asp:TextBox ID="AF_EXP_DES4_HELD" runat="server" />
+Start date <asp:TextBox ID="AF_EXP_STR4_DATE" runat="server" />
+End date <asp:TextBox ID="AF_EXP_END4_DATE" runat="server" />
+Last salary <asp:TextBox ID="AF_EXP_LST4_SALARY" runat="server" />
 <asp:Label ID="Label76" runat="server" />
 <asp:Label ID="Label77" runat="server" />
 <asp:Label ID="Label78" runat="server" />
 <asp:Label ID="Label79" runat="server" />
 <asp:Label ID="Label80" runat="server" Text="Edu1 degree" />
 <asp:TextBox ID="AF_EDU1_DEGREE" runat="server" />
-<asp:TextBox ID="AF_EDU1_INS_NAME" runat="server" />
-<asp:TextBox ID="AF_EDU1_STR_DATE" runat="server" />
-<asp:TextBox ID="AF_EDU1_END_DATE" runat="server" />
-<asp:TextBox ID="AF_EDU1_GRADE" runat="server" />
-<asp:TextBox ID="AF_EDU2_DEGREE" runat="server" />
-<asp:TextBox ID="AF_EDU2_INS_NAME" runat="server" />
-<asp:TextBox ID="AF_EDU2_STR_DATE" runat="server" />
-<asp:TextBox ID="AF_EDU2_END_DATE" runat="server" />
-<asp:TextBox ID="AF_EDU2_GRADE" runat="server" />
-<asp:TextBox ID="AF_EDU3_DEGREE" runat="server" />
-<asp:TextBox ID="AF_EDU3_INS_NAME" runat="server" />
-<asp:TextBox ID="AF_EDU3_STR_DATE" runat="server" />
-<asp:TextBox ID="AF_EDU3_END_DATE" runat="server" />
-<asp:TextBox ID="AF_EDU3_GRADE" runat="server" />
+Institute <asp:TextBox ID="AF_EDU1_INS_NAME" runat="server" />
+Start date <asp:TextBox ID="AF_EDU1_STR_DATE" runat="server" />
+End date <asp:TextBox ID="AF_EDU1_END_DATE" runat="server" />
+Grade <asp:TextBox ID="AF_EDU1_GRADE" runat="server" />
+Degree <asp:TextBox ID="AF_EDU2_DEGREE" runat="server" />
+Institute <asp:TextBox ID="AF_EDU2_INS_NAME" runat="server" />
+Start date <asp:TextBox ID="AF_EDU2_STR_DATE" runat="server" />
+End date <asp:TextBox ID="AF_EDU2_END_DATE" runat="server" />
+Grade <asp:TextBox ID="AF_EDU2_GRADE" runat="server" />
+Degree <asp:TextBox ID="AF_EDU3_DEGREE" runat="server" />
+Institute <asp:TextBox ID="AF_EDU3_INS_NAME" runat="server" />
+Start date <asp:TextBox ID="AF_EDU3_STR_DATE" runat="server" />
+End date <asp:TextBox ID="AF_EDU3_END_DATE" runat="server" />
+Grade <asp:TextBox ID="AF_EDU3_GRADE" runat="server" />
 <asp:Label ID="Label96" runat="server" />
 <asp:Label ID="Label97" runat="server" Text="Rc1 course" />
 <asp:TextBox ID="AF_RC1_COURSE" runat="server" />
-<asp:TextBox ID="AF_RC1_INS_NAME" runat="server" />
-<asp:TextBox ID="AF_RC1_STR_DATE" runat="server" />
-<asp:TextBox ID="AF_RC1_END_DATE" runat="server" />
-<asp:TextBox ID="AF_RC1_DURATION" runat="server" />
-<asp:TextBox ID="AF_RC2_COURSE" runat="server" />
-<asp:TextBox ID="AF_RC2_INS_NAME" runat="server" />
-<asp:TextBox ID="AF_RC2_STR_DATE" runat="server" />
-<asp:TextBox ID="AF_RC2_END_DATE" runat="server" />
-<asp:TextBox ID="AF_RC2_DURATION" runat="server" />
-<asp:TextBox ID="AF_BNK_NAME" runat="server" />
-<asp:TextBox ID="AF_BNK_BR_NAME" runat="server" />
-<asp:TextBox ID="AF_BNK_AC_NO" runat="server" />
-<asp:TextBox ID="AF_BNK_BR_CODE" runat="server" />
-<asp:TextBox ID="AF_BNK_BR_CITY" runat="server" />
-<asp:DropDownList ID="AF_BNK_AC_TYPE" runat="server" />
-<asp:TextBox ID="AF_BNK_AC_TYPE_DESC" runat="server" />
-<asp:TextBox ID="AF_KIN_NAME" runat="server" />
-<asp:TextBox ID="AF_KIN_CONTACT" runat="server" />
-<asp:TextBox ID="AF_KIN_CNIC" runat="server" />
-<asp:TextBox ID="AF_KIN_RELATION" runat="server" />
-<asp:TextBox ID="AF_KIN_ADDRESS" runat="server" />
-<asp:TextBox ID="AF_EMR_NAME" runat="server" />
-<asp:TextBox ID="AF_EMR_CONTACT" runat="server" />
-<asp:TextBox ID="AF_EMR_CNIC" runat="server" />
-<asp:TextBox ID="AF_EMR_RELATION" runat="server" />
-<asp:TextBox ID="AF_EMR_ADDRESS" runat="server" />
-<asp:TextBox ID="AF_RF1_NAME" runat="server" />
-<asp:TextBox ID="AF_RF2_NAME" runat="server" />
-<asp:TextBox ID="AF_RF1_CMP_NAME" runat="server" />
-<asp:TextBox ID="AF_RF2_CMP_NAME" runat="server" />
-<asp:TextBox ID="AF_RF1_DESIGNATION" runat="server" />
-<asp:TextBox ID="AF_RF2_DESIGNATION" runat="server" />
-<asp:TextBox ID="AF_RF1_PHONE" runat="server" />
-<asp:TextBox ID="AF_RF2_PHONE" runat="server" />
+Institute <asp:TextBox ID="AF_RC1_INS_NAME" runat="server" />
+Start date <asp:TextBox ID="AF_RC1_STR_DATE" runat="server" />
+End date <asp:TextBox ID="AF_RC1_END_DATE" runat="server" />
+Duration <asp:TextBox ID="AF_RC1_DURATION" runat="server" />
+Course <asp:TextBox ID="AF_RC2_COURSE" runat="server" />
+Institute <asp:TextBox ID="AF_RC2_INS_NAME" runat="server" />
+Start date <asp:TextBox ID="AF_RC2_STR_DATE" runat="server" />
+End date <asp:TextBox ID="AF_RC2_END_DATE" runat="server" />
+Duration <asp:TextBox ID="AF_RC2_DURATION" runat="server" />
+Bank <asp:TextBox ID="AF_BNK_NAME" runat="server" />
+Branch <asp:TextBox ID="AF_BNK_BR_NAME" runat="server" />
+Account no <asp:TextBox ID="AF_BNK_AC_NO" runat="server" />
+Branch code <asp:TextBox ID="AF_BNK_BR_CODE" runat="server" />
+Branch city <asp:TextBox ID="AF_BNK_BR_CITY" runat="server" />
+Account type <asp:DropDownList ID="AF_BNK_AC_TYPE" runat="server" />
+Account type details <asp:TextBox ID="AF_BNK_AC_TYPE_DESC" runat="server" />
+Next of kin name <asp:TextBox ID="AF_KIN_NAME" runat="server" />
+Next of kin contact <asp:TextBox ID="AF_KIN_CONTACT" runat="server" />
+Next of kin cnic <asp:TextBox ID="AF_KIN_CNIC" runat="server" />
+Next of kin relation <asp:TextBox ID="AF_KIN_RELATION" runat="server" />
+Next of kin address <asp:TextBox ID="AF_KIN_ADDRESS" runat="server" />
+Emergency contact name <asp:TextBox ID="AF_EMR_NAME" runat="server" />
+Emergency contact contact <asp:TextBox ID="AF_EMR_CONTACT" runat="server" />
+Emergency contact cnic <asp:TextBox ID="AF_EMR_CNIC" runat="server" />
+Emergency contact relation <asp:TextBox ID="AF_EMR_RELATION" runat="server" />
+Emergency contact address <asp:TextBox ID="AF_EMR_ADDRESS" runat="server" />
+Reference 1 name <asp:TextBox ID="AF_RF1_NAME" runat="server" />
+Reference 2 name <asp:TextBox ID="AF_RF2_NAME" runat="server" />
+Reference 1 company <asp:TextBox ID="AF_RF1_CMP_NAME" runat="server" />
+Reference 2 company <asp:TextBox ID="AF_RF2_CMP_NAME" runat="server" />
+Reference 1 designation <asp:TextBox ID="AF_RF1_DESIGNATION" runat="server" />
+Reference 2 designation <asp:TextBox ID="AF_RF2_DESIGNATION" runat="server" />
+Reference 1 phone <asp:TextBox ID="AF_RF1_PHONE" runat="server" />
+Reference 2 phone <asp:TextBox ID="AF_RF2_PHONE" runat="server" />
 <asp:CheckBox ID="AF_IMP_PHOTO" runat="server" Text="Photo" />
 <asp:CheckBox ID="AF_IMP_EXP_CERTIFICATE" runat="server" Text="Exp certificate" />
 <asp:CheckBox ID="AF_IMP_CNIC" runat="server" Text="Cnic" />
@@ -146,16 +146,16 @@
 <asp:CheckBox ID="AF_IMP_DEGREE" runat="server" Text="Degree" />
 <asp:CheckBox ID="AF_IMP_PAYSLIP" runat="server" Text="Payslip" />
 <asp:CheckBox ID="AF_IMP_EOBI" runat="server" Text="Eobi" />
-<asp:TextBox ID="AF_OFFUSE_EMP_CODE" runat="server" />
-<asp:TextBox ID="AF_OFFUSE_DESIGNATION" runat="server" />
-<asp:TextBox ID="AF_OFFUSE_DEPART" runat="server" />
-<asp:TextBox ID="AF_OFFUSE_JOIN_DATE" runat="server" />
-<asp:TextBox ID="AF_OFFUSE_APP_SALARY" runat="server" />
-<asp:TextBox ID="AF_OFFUSE_WORK_HOUR" runat="server" />
-<asp:TextBox ID="AF_OFFUSE_SHIFT_TIME" runat="server" />
-<asp:TextBox ID="AF_OFFUSE_EOBI" runat="server" />
-<asp:TextBox ID="AF_OFFUSE_REP_EMP_ID" runat="server" />
-<asp:TextBox ID="AF_OFFUSE_REP_EMP_NAME" runat="server" />
+Employee code <asp:TextBox ID="AF_OFFUSE_EMP_CODE" runat="server" />
+Designation <asp:TextBox ID="AF_OFFUSE_DESIGNATION" runat="server" />
+Department <asp:TextBox ID="AF_OFFUSE_DEPART" runat="server" />
+Joining date <asp:TextBox ID="AF_OFFUSE_JOIN_DATE" runat="server" />
+Approved salary <asp:TextBox ID="AF_OFFUSE_APP_SALARY" runat="server" />
+Working hours <asp:TextBox ID="AF_OFFUSE_WORK_HOUR" runat="server" />
+Shift time <asp:TextBox ID="AF_OFFUSE_SHIFT_TIME" runat="server" />
+EOBI no <asp:TextBox ID="AF_OFFUSE_EOBI" runat="server" />
+Reports to (code) <asp:TextBox ID="AF_OFFUSE_REP_EMP_ID" runat="server" />
+Reports to (name) <asp:TextBox ID="AF_OFFUSE_REP_EMP_NAME" runat="server" />
 <asp:Label ID="Sign1" runat="server" />
 <asp:Label ID="Sign2" runat="server" />
 <asp:Label ID="Sign3" runat="server" />
