@@ -20,16 +20,16 @@
 <asp:Label ID="Label9" runat="server" Text="Priority" />
 <asp:Label ID="lblPriority" runat="server" />
 <telerik:RadListBox ID="lstEmployee" runat="server"></telerik:RadListBox>
-<telerik:RadListBox ID="lstCourses" runat="server" DataTextField="CRS_TITLE"></telerik:RadListBox>
+Courses <telerik:RadListBox ID="lstCourses" runat="server" DataTextField="CRS_TITLE"></telerik:RadListBox>
 <table id="tbAction" runat="server"><tr><td></td></tr></table>
 <asp:Label ID="Label5" runat="server" Text="Action" />
 <asp:Label ID="Label1" runat="server" />
-<asp:Label ID="Label2" runat="server" />
+<asp:Label ID="Label2" runat="server" Text="Action" />
 <asp:DropDownList ID="ddlAction" runat="server" />
 <asp:Button ID="btnSubmitRequest" runat="server" OnClick="SubmitRequest_Click" Text="Submit" />
 <asp:Button ID="btnCancel" runat="server" OnClick="CancelRequest_Click" Text="Cancel Recommendation" />
 <asp:Label ID="Label4" runat="server" Text="Comments" />
-<asp:Label ID="Label11" runat="server" />
+<asp:Label ID="Label11" runat="server" Text="Comment" />
 <asp:TextBox ID="txtComment" runat="server" />
 <asp:Image ID="imgerror" runat="server" />
 <asp:Image ID="imgsuccess" runat="server" />

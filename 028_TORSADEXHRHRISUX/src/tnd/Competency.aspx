@@ -19,11 +19,11 @@
 <asp:LinkButton ID="SaveChanges" runat="server" Text="Save" OnClick="SaveChanges_Click" />
 <div id="imgdelete1" runat="server"></div>
 <asp:LinkButton ID="Delete" runat="server" Text="Delete" OnClick="Delete_Click" />
-<telerik:RadTextBox ID="CPT_CODE_PREFIX" runat="server"></telerik:RadTextBox>
+Code <telerik:RadTextBox ID="CPT_CODE_PREFIX" runat="server"></telerik:RadTextBox>
 <telerik:RadTextBox ID="CPT_CODE" runat="server"></telerik:RadTextBox>
-<telerik:RadTextBox ID="CPT_TITLE" runat="server"></telerik:RadTextBox>
-<telerik:RadTextBox ID="CPT_NATURE" runat="server"></telerik:RadTextBox>
-<telerik:RadTextBox ID="CPT_LEVEL" runat="server"></telerik:RadTextBox>
-<telerik:RadTextBox ID="CPT_REMARKS" runat="server"></telerik:RadTextBox>
-<telerik:RadComboBox ID="FNA_ID" runat="server"></telerik:RadComboBox>
+Title <telerik:RadTextBox ID="CPT_TITLE" runat="server"></telerik:RadTextBox>
+Nature <telerik:RadTextBox ID="CPT_NATURE" runat="server"></telerik:RadTextBox>
+Level <telerik:RadTextBox ID="CPT_LEVEL" runat="server"></telerik:RadTextBox>
+Remarks <telerik:RadTextBox ID="CPT_REMARKS" runat="server"></telerik:RadTextBox>
+Functional area <telerik:RadComboBox ID="FNA_ID" runat="server"></telerik:RadComboBox>
 </asp:Content>

@@ -7,7 +7,7 @@
 <asp:Label ID="lblMessage" runat="server" />
 <li id="liAddNew" runat="server"><img id="imgedit" runat="server" /></li>
 <asp:LinkButton ID="AddNew" runat="server" Text="Add New" OnClick="AddNew_Click" />
-<asp:Label ID="lblCourse" runat="server" />
+<asp:Label ID="lblCourse" runat="server" Text="Course" />
 <telerik:RadComboBox ID="ddlCourse" runat="server" OnSelectedIndexChanged="ddlCourse_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
 <input type="hidden" id="rowcount" runat="server" />
 <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel5" runat="server"></telerik:RadAjaxLoadingPanel>

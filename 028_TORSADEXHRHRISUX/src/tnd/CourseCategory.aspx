@@ -20,7 +20,7 @@
 <asp:LinkButton ID="SaveChanges" runat="server" Text="Save" OnClick="SaveChanges_Click" />
 <div id="imgdelete1" runat="server"><img id="imgdelete" runat="server" /></div>
 <asp:LinkButton ID="Delete" runat="server" Text="Delete" OnClick="Delete_Click" />
-<telerik:RadTextBox ID="CSC_CODE_PREFIX" runat="server"></telerik:RadTextBox>
+Code <telerik:RadTextBox ID="CSC_CODE_PREFIX" runat="server"></telerik:RadTextBox>
 <telerik:RadTextBox ID="CSC_CODE" runat="server"></telerik:RadTextBox>
-<telerik:RadTextBox ID="CSC_TITLE" runat="server"></telerik:RadTextBox>
+Title <telerik:RadTextBox ID="CSC_TITLE" runat="server"></telerik:RadTextBox>
 </asp:Content>

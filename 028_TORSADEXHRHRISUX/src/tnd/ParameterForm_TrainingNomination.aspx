@@ -4,9 +4,9 @@
 <asp:Image ID="imgsuccess" runat="server" />
 <asp:Label ID="lblMessage" runat="server" />
 <asp:Label ID="lbl_FormName" runat="server" />
-<asp:Label ID="lblCourse" runat="server" />
+<asp:Label ID="lblCourse" runat="server" Text="Course" />
 <telerik:RadComboBox ID="rdc_Course" runat="server" OnSelectedIndexChanged="ddlCourse_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
-<asp:Label ID="lblInstitute" runat="server" />
+<asp:Label ID="lblInstitute" runat="server" Text="Institute" />
 <telerik:RadComboBox ID="rdc_Institute" runat="server"></telerik:RadComboBox>
 <asp:Button ID="btnView" runat="server" Text="View" OnClick="openTrainingNomination" />
 </asp:Content>

@@ -6,7 +6,7 @@
 <telerik:RadComboBox ID="rdc_Course" runat="server"></telerik:RadComboBox>
 <asp:Label ID="lblMonth" runat="server" Text="From / To Date" />
 <telerik:RadDatePicker ID="rdp_FromDate" runat="server"></telerik:RadDatePicker>
-<telerik:RadDatePicker ID="rdp_ToDate" runat="server"></telerik:RadDatePicker>
+To <telerik:RadDatePicker ID="rdp_ToDate" runat="server"></telerik:RadDatePicker>
 <asp:Button ID="btnView" runat="server" Text="View" OnClick="btnView_Click" />
 <asp:Label ID="lblErrorMsg" runat="server" />
 </asp:Content>

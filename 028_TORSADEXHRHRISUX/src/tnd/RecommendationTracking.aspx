@@ -26,7 +26,7 @@ Initiator <telerik:RadComboBox ID="ddlInitiatorEmp" runat="server"></telerik:Rad
 <asp:RadioButton ID="rdbMyHistory" runat="server" GroupName="My" Text="History" />
 <asp:Label ID="Label4" runat="server" Text="Action Date From / To" />
 <telerik:RadDatePicker ID="rdpActionDateForm" runat="server"></telerik:RadDatePicker>
-<telerik:RadDatePicker ID="rdpActionDateTo" runat="server"></telerik:RadDatePicker>
+To <telerik:RadDatePicker ID="rdpActionDateTo" runat="server"></telerik:RadDatePicker>
 <a id="hide" runat="server">hide</a>
 <img id="Img1" runat="server" />
 <a id="show" runat="server">show</a>

@@ -16,18 +16,18 @@
 <asp:LinkButton ID="SaveChanges" runat="server" Text="Save" OnClick="SaveChanges_Click" />
 <div id="imgdelete1" runat="server"><img id="imgdelete" runat="server" /></div>
 <asp:LinkButton ID="Delete" runat="server" Text="Delete" OnClick="Delete_Click" />
-<telerik:RadTextBox ID="TR_CODE_PREFIX" runat="server"></telerik:RadTextBox>
+Code <telerik:RadTextBox ID="TR_CODE_PREFIX" runat="server"></telerik:RadTextBox>
 <telerik:RadTextBox ID="TR_CODE" runat="server"></telerik:RadTextBox>
-<telerik:RadTextBox ID="TR_TITLE" runat="server"></telerik:RadTextBox>
-<telerik:RadTextBox ID="TR_ADDRESS" runat="server"></telerik:RadTextBox>
-<telerik:RadTextBox ID="TR_EMAIL" runat="server"></telerik:RadTextBox>
+Name <telerik:RadTextBox ID="TR_TITLE" runat="server"></telerik:RadTextBox>
+Address <telerik:RadTextBox ID="TR_ADDRESS" runat="server"></telerik:RadTextBox>
+Email <telerik:RadTextBox ID="TR_EMAIL" runat="server"></telerik:RadTextBox>
 <asp:RegularExpressionValidator ID="RegularExpressionValidator1" runat="server" ControlToValidate="TR_EMAIL" ValidationExpression=".*" />
-<telerik:RadTextBox ID="TR_CELLNO" runat="server"></telerik:RadTextBox>
-<telerik:RadTextBox ID="TR_PHONENO" runat="server"></telerik:RadTextBox>
-<telerik:RadTextBox ID="TR_COMPANY" runat="server"></telerik:RadTextBox>
-<telerik:RadTextBox ID="TR_DESIGNATION" runat="server"></telerik:RadTextBox>
-<telerik:RadTextBox ID="TR_QUALIFICATION" runat="server"></telerik:RadTextBox>
-<telerik:RadNumericTextBox ID="TR_EXP" runat="server"></telerik:RadNumericTextBox>
+Cell no <telerik:RadTextBox ID="TR_CELLNO" runat="server"></telerik:RadTextBox>
+Phone no <telerik:RadTextBox ID="TR_PHONENO" runat="server"></telerik:RadTextBox>
+Company <telerik:RadTextBox ID="TR_COMPANY" runat="server"></telerik:RadTextBox>
+Designation <telerik:RadTextBox ID="TR_DESIGNATION" runat="server"></telerik:RadTextBox>
+Qualification <telerik:RadTextBox ID="TR_QUALIFICATION" runat="server"></telerik:RadTextBox>
+Experience <telerik:RadNumericTextBox ID="TR_EXP" runat="server"></telerik:RadNumericTextBox>
 <telerik:RadCodeBlock ID="RadCodeBlock1" runat="server"></telerik:RadCodeBlock>
 <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel5" runat="server"></telerik:RadAjaxLoadingPanel>
 <telerik:RadAjaxPanel ID="RadAjaxPanel5" runat="server"></telerik:RadAjaxPanel>
