@@ -17,20 +17,20 @@
 <input type="hidden" id="hEndClpId" runat="server" />
 <input type="hidden" id="hCurId" runat="server" />
 <input type="hidden" id="HCurYear" runat="server" />
-<asp:Label ID="lblAllocated" runat="server" />
-<asp:Label ID="lblUtilized" runat="server" />
-<asp:Label ID="lblBalance" runat="server" />
+Training budget allocated <asp:Label ID="lblAllocated" runat="server" />
+Utilized <asp:Label ID="lblUtilized" runat="server" />
+Balance <asp:Label ID="lblBalance" runat="server" />
 <div id="divEnrollment" runat="server"></div>
 <asp:Repeater ID="rpt_EmpEnrollments" runat="server" />
 <asp:Label ID="lblNoEmpEnroll" runat="server" />
 <div id="divUpcommingCourse" runat="server"></div>
 <asp:Repeater ID="Rpt_UpComing" runat="server" />
 <asp:Label ID="lblNoUpComingCrs" runat="server" />
-<div id="divWorkspace" runat="server"><asp:Label ID="lblInbox" runat="server" /><asp:Label ID="lblOutbox" runat="server" /></div>
-<div id="divCorresponding" runat="server"><asp:Label ID="lblInbox1" runat="server" /><asp:Label ID="lblOutbox1" runat="server" /></div>
-<div id="divAdvanceLoan" runat="server"><asp:Label ID="lblAloan" runat="server" /><asp:Label ID="Label5" runat="server" /></div>
-<div id="div1" runat="server"><asp:Label ID="lblTargetAchi" runat="server" /><asp:Label ID="lblTargetAchi2" runat="server" /></div>
-<div id="divCorrespondence" runat="server"><asp:Label ID="lblAppreciation" runat="server" /><asp:Label ID="lblExplanation" runat="server" /><asp:Label ID="lblWarning" runat="server" /><asp:Label ID="lblGCorrespondence" runat="server" /></div>
+<div id="divWorkspace" runat="server">Requests to approve <asp:Label ID="lblInbox" runat="server" /><asp:Label ID="lblOutbox" runat="server" /></div>
+<div id="divCorresponding" runat="server">Clearances <asp:Label ID="lblInbox1" runat="server" /><asp:Label ID="lblOutbox1" runat="server" /></div>
+<div id="divAdvanceLoan" runat="server">Advance loan requests <asp:Label ID="lblAloan" runat="server" /><asp:Label ID="Label5" runat="server" /></div>
+<div id="div1" runat="server">Target achievement <asp:Label ID="lblTargetAchi" runat="server" /><asp:Label ID="lblTargetAchi2" runat="server" /></div>
+<div id="divCorrespondence" runat="server">Appreciation letters <asp:Label ID="lblAppreciation" runat="server" /> Explanation letters<asp:Label ID="lblExplanation" runat="server" /> Warning letters<asp:Label ID="lblWarning" runat="server" /><asp:Label ID="lblGCorrespondence" runat="server" /></div>
 <div id="divAppraisal" runat="server"><asp:Label ID="lblDueToday" runat="server" /><asp:Label ID="lblScheduled" runat="server" /><asp:Label ID="lblOverdue" runat="server" /></div>
 <div id="divGeneral" runat="server"></div>
 <table><tr id="trAttendance" runat="server"><td></td></tr></table>
@@ -50,6 +50,6 @@
 <div id="divTrainerProfile" runat="server"><asp:Label ID="lblTrainerProfile" runat="server" /><asp:Label ID="Label13" runat="server" /></div>
 <div id="divPFWithdrawal" runat="server"></div>
 <table id="Table1" runat="server"><tr><td></td></tr></table>
-<asp:Label ID="PF_WITHDRAWL_FORM" runat="server" />
+PF withdrawal requests <asp:Label ID="PF_WITHDRAWL_FORM" runat="server" />
 <asp:Label ID="Label14" runat="server" />
 </asp:Content>
