@@ -20,9 +20,9 @@ Department <telerik:RadComboBox ID="ddl_Department" runat="server"></telerik:Rad
 <asp:Panel ID="TeamPanel" runat="server" />
 <asp:Label ID="Label2" runat="server" />
 <asp:Label ID="Label12" runat="server" />
-<asp:RadioButton ID="rdbFunc" runat="server" OnCheckedChanged="rdbFunc_CheckedChanged" AutoPostBack="true" />
+<asp:RadioButton ID="rdbFunc" runat="server" Text="Functional Team" OnCheckedChanged="rdbFunc_CheckedChanged" AutoPostBack="true" />
 <asp:Label ID="Label3" runat="server" />
-<asp:RadioButton ID="rdbAdmin" runat="server" OnCheckedChanged="rdbAdmin_OnCheckedChanged" AutoPostBack="true" />
+<asp:RadioButton ID="rdbAdmin" runat="server" Text="Admin Team" OnCheckedChanged="rdbAdmin_OnCheckedChanged" AutoPostBack="true" />
 <asp:Panel ID="CandidatePanel" runat="server" />
 <asp:Label ID="lbl_Candidate" runat="server" />
 Employee <telerik:RadComboBox ID="ddl_Candidate" runat="server"></telerik:RadComboBox>
