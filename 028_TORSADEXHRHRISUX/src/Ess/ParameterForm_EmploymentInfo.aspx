@@ -4,11 +4,11 @@
 <asp:LinkButton ID="btnSearch" runat="server" Text="Search" OnClick="SearchAttendance_Click" />
 <div id="divbackbutton" runat="server"></div>
 <asp:LinkButton ID="btnBack" runat="server" Text="Back" OnClick="btnBack_Click" />
-<asp:RadioButton ID="rbBoth" runat="server" Text="rbBoth" />
+<asp:RadioButton ID="rbBoth" runat="server" Text="Both" />
 <asp:RadioButton ID="rbOwn" runat="server" Text="Own" />
 <asp:RadioButton ID="rbTeam" runat="server" Text="Team" />
-<telerik:RadDatePicker ID="rdpFromDateSearch" runat="server"></telerik:RadDatePicker>
-<telerik:RadDatePicker ID="rdpToDateSearch" runat="server"></telerik:RadDatePicker>
+From <telerik:RadDatePicker ID="rdpFromDateSearch" runat="server"></telerik:RadDatePicker>
+To <telerik:RadDatePicker ID="rdpToDateSearch" runat="server"></telerik:RadDatePicker>
 <asp:Image ID="imgerror" runat="server" />
 <asp:Image ID="imgsuccess" runat="server" />
 <asp:Label ID="lblMessage" runat="server" />
@@ -23,7 +23,7 @@
 <asp:RadioButton ID="rbAdminTeam" runat="server" Text="Administrative team" OnCheckedChanged="rbAdminTeam_CheckedChanged" AutoPostBack="true" />
 <asp:RadioButton ID="rbAllEmployee" runat="server" Text="All employees" OnCheckedChanged="rbAllEmployee_CheckedChanged" AutoPostBack="true" />
 <asp:Label ID="Label2" runat="server" />
-<asp:ListBox ID="lsbEmployee" runat="server" />
+Employees <asp:ListBox ID="lsbEmployee" runat="server" />
 <a id="hide" runat="server">hide</a>
 <img id="Img3" runat="server" />
 <a id="show" runat="server">show</a>

@@ -17,12 +17,12 @@
 <input type="hidden" id="HPrefixLength" runat="server" />
 <input type="hidden" id="HCodePrefix" runat="server" />
 <img id="imgedit" runat="server" />
-<asp:LinkButton ID="SaveChanges" runat="server" Text="SaveChanges" OnClick="SaveChanges_Click" />
+<asp:LinkButton ID="SaveChanges" runat="server" Text="Save" OnClick="SaveChanges_Click" />
 <div id="imgdelete1" runat="server"><img id="imgdelete" runat="server" /></div>
 <asp:LinkButton ID="Delete" runat="server" Text="Delete" OnClick="Delete_Click" />
 <asp:Label ID="Label1" runat="server" Text="Code" />
 <telerik:RadTextBox ID="RTYP_CODE_PREFIX" runat="server"></telerik:RadTextBox>
-<telerik:RadTextBox ID="RTYP_CODE" runat="server"></telerik:RadTextBox>
+Code <telerik:RadTextBox ID="RTYP_CODE" runat="server"></telerik:RadTextBox>
 <asp:Label ID="Label2" runat="server" Text="Title" />
 <telerik:RadTextBox ID="RTYP_TITLE" runat="server"></telerik:RadTextBox>
 <asp:CheckBox ID="REIM_ALLOWPROBATION" runat="server" Text="Allowed in probation" />
