@@ -242,7 +242,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Equal(stored, Scalar("SELECT Tmplt_Document FROM RPT_TEMPLATE WHERE Tmplt_Id = 24012"));
         }
 
-        /// <summary>A document attached with its name, category and file is stored; without a category it is refused.</summary>
+        /// <summary>A document attached with its name, category and file (Add New of the upload list from the menu) is stored; without a category it is refused.</summary>
         [Theory]
         [InlineData(true, "Record Saved Successfully", 1)]
         [InlineData(false, "Please Select Category.", 0)]
@@ -252,7 +252,9 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Site.Exec("INSERT INTO SETUP_DOC_CATEGORY (DCT_ID, DCT_CODE, DCT_TITLE) VALUES ('" + id + "', '" + id + "', 'Category " + id + "')");
             string token;
             Site site = SignedIn(out token);
-            Opened(site, "csp/AddDocument.aspx?ClickTag=1&M=4&S=0", token);
+            Opened(site, "Ess/DocumentUpload.aspx?M=7&S=2", token);
+            site.PostBack(P + "LinkButton1");
+            Assert.EndsWith("/Ess/AddDocument.aspx", site.Url.AbsolutePath);
             site.PostFile(P + "btnAttach", P + "fuDoc", "policy.pdf", "%PDF-1.4", P + "txtDocumentName", id + " policy", P + "ddlDocCategory", category ? id : "0");
             Assert.Equal(message, site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
             Assert.Equal((long)rows, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM ESS_DOCUMENTS WHERE EDC_NAME = '" + id + " policy' AND DCT_ID = '" + id + "' AND EDC_FILENAME = 'policy.pdf'")));

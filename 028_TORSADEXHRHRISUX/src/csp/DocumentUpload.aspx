@@ -7,7 +7,7 @@
 <input type="hidden" id="HScreenName" runat="server" />
 <img id="imgsearch" runat="server" />
 <asp:LinkButton ID="btnSearch" runat="server" Text="Search" OnClick="btnSearch_Click" />
-<asp:LinkButton ID="LinkButton1" runat="server" Text="Add New" />
+<asp:LinkButton ID="LinkButton1" runat="server" Text="Add New" OnClick="AddNew_Click" />
 <div id="divAllCri" runat="server"><asp:Label ID="lblSearchCriteria" runat="server" /><asp:Label ID="Label4" runat="server" /></div>
 Document name <telerik:RadTextBox ID="txtDocName" runat="server"></telerik:RadTextBox>
 <asp:Label ID="lblCategory" runat="server" Text="Category" />
