@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
 using static TORSADEX.HR.HRIS.UX.Tests.Site;
 
@@ -36,34 +37,54 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             finally { Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + id + "'"); }
         }
 
-        // The dashboard's profile links (Experience Info, Skill Info, Health History, References) open for an employee
-        // with a driving licence and a passport, each listing both.
+        // The dashboard's profile links (Experience Info, Skill Info, Health History, References) open for a hired employee
+        // (placed on NewEmployee) with a driving licence and a passport, each listing both, his placement, the qualification he
+        // adds on Skill Info and the reference he adds on References (their grids' columns had no DataField: empty cells); the
+        // reference is stored with its designation and company in their own fields (the two add boxes carried each other's ids).
         [Fact]
-        public void ProfileLinks_OpenForAnEmployeeWithADrivingLicenceAndPassport()
+        public void ProfileLinks_ListTheHiresLicencePassportPlacementQualificationAndReference()
         {
-            string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8), token;
-            Site.Exec("INSERT INTO SETUP_COUNTRY (CON_ID, CON_CODE, CON_TITLE, CPY_ID) VALUES ('" + id + "', '" + id + "', 'Land " + id + "', 1)");
+            string k = SelfServiceScreenTests.Key("U39L"), token;
+            string emp = "(SELECT EMP_ID FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "')";
+            Site.Exec("INSERT INTO SETUP_QUALIFICATION (QLF_ID, QLF_CODE, QLF_TITLE) VALUES ('" + k + "', '" + k + "', 'Degree " + k + "')");
+            Site.Exec("INSERT INTO SETUP_INSTITUTE (IST_ID, IST_CODE, IST_NAME, IST_STATUS) VALUES ('" + k + "', '" + k + "', 'Institute " + k + "', 1)");
             try
             {
-                Site site = SignedIn(out token, id);
-                Site.Exec("INSERT INTO SETUP_EMP_DRIVINGLICENSE (EMP_ID, EDL_SEQUENCENO, EDL_NUMBER, EDL_TYPE, EDL_ISSUEDATE, EDL_EXPIRYDATE, EDL_ISSUEPLACE, CON_ID) VALUES ('" + id + "', 1, 'DL" + id + "', 'LTV', '2020-01-10', '2030-01-10', 'Town', '" + id + "')");
-                Site.Exec("INSERT INTO SETUP_EMP_PASSPORT (EMP_ID, EPT_SEQUENCENO, EPT_NUMBER, EPT_ISSUEDATE, EPT_EXPIRYDATE, CON_ID) VALUES ('" + id + "', 1, 'PP" + id + "', '2020-01-10', '2030-01-10', '" + id + "')");
+                Site site = SelfServiceScreenTests.Hired(k);
+                token = Token(site);
+                Site.Exec("INSERT INTO SETUP_EMP_DRIVINGLICENSE (EMP_ID, EDL_SEQUENCENO, EDL_NUMBER, EDL_TYPE, EDL_ISSUEDATE, EDL_EXPIRYDATE, EDL_ISSUEPLACE, CON_ID) SELECT EMP_ID, 1, 'DL" + k + "', 'LTV', '2020-01-10', '2030-01-10', 'Town', '" + k + "' FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "'");
+                Site.Exec("INSERT INTO SETUP_EMP_PASSPORT (EMP_ID, EPT_SEQUENCENO, EPT_NUMBER, EPT_ISSUEDATE, EPT_EXPIRYDATE, CON_ID) SELECT EMP_ID, 1, 'PP" + k + "', '2020-01-10', '2030-01-10', '" + k + "' FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "'");
                 string dashboard = Opened(site, "Ess/EssDashBoard.aspx?M=7&S=0", token);
+                Opened(site, "Ess/SkillInfo.aspx?M=7&S=0", token);
+                string add = P + Regex.Match(site.Html, @"RadGridQaul\$ctl\d+\$(?=ddlAddQualification)").Value;
+                site.PostBack(add + "lnkAddQual", add + "ddlAddQualification", k, add + "ddlAddInstitute", k, add + "txtAddQualificationMajor", "Math",
+                    add + "txtAddQualificationPassOut", "2010", add + "txtAddQualificationResult", "First");
+                Assert.Equal("Record Saved Successfully", Message(site));
+                Opened(site, "Ess/References.aspx?M=7&S=0", token);
+                // The add boxes as the user sees them: the footer's box under each header.
+                string grid = Regex.Match(site.Html, "RadGridEmpRef\">.*?</table>", RegexOptions.Singleline).Value;
+                var headers = Regex.Matches(grid, "<th>(.*?)</th>").Cast<Match>().Select(m => m.Groups[1].Value).ToList();
+                string footer = Regex.Match(grid, "<tr>(?:(?!</tr>).)*lnkAddRef.*?</tr>", RegexOptions.Singleline).Value;
+                var boxes = Regex.Matches(footer, "<td>(.*?)</td>").Cast<Match>().Select(m => Regex.Match(m.Groups[1].Value, "name=\"([^\"]+)\"").Groups[1].Value).ToList();
+                Func<string, string> under = header => boxes[headers.IndexOf(header)];
+                site.PostBack("", under("Action") + ".x", "1", under("Action") + ".y", "1", under("Name"), "Ref " + k, under("Designation"), "Manager",
+                    under("Company"), "Firm " + k, under("CNIC"), "42101", under("Address"), "Street");
+                Assert.Equal("Record Saved Successfully", Message(site));
+                Assert.Equal("Manager|Firm " + k, Scalar("SELECT CONCAT(REF_DESIGNATION, '|', REF_COMAPNY) FROM SETUP_EMP_REFERENCES WHERE EMP_ID IN " + emp));
                 foreach (string page in new[] { "ExperienceInfo1", "SkillInfo", "HealthHistory", "References" })
                 {
                     Assert.Contains("href=\"/Ess/" + page + ".aspx?M=7&amp;S=0&amp;sys=" + token + "\"", dashboard);
                     string html = Opened(site, "Ess/" + page + ".aspx?M=7&S=0", token);
-                    Assert.Contains(">DL" + id + "</span>", html);
-                    Assert.Contains(">PP" + id + "</span>", html);
+                    foreach (string shown in new[] { "DL" + k, "PP" + k, "T" + k, "Degree " + k, "Institute " + k, "Ref " + k, "Manager", "Firm " + k })
+                        Assert.Contains(">" + shown + "<", html);
                 }
             }
             finally
             {
-                Site.Exec("DELETE FROM SETUP_EMP_DRIVINGLICENSE WHERE EMP_ID = '" + id + "'");
-                Site.Exec("DELETE FROM SETUP_EMP_PASSPORT WHERE EMP_ID = '" + id + "'");
-                Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + id + "'");
-                Site.Exec("DELETE FROM ADMIN_USERS WHERE USER_ID = '" + id + "'");
-                Site.Exec("DELETE FROM SETUP_COUNTRY WHERE CON_ID = '" + id + "'");
+                foreach (string t in new[] { "SETUP_EMP_DRIVINGLICENSE", "SETUP_EMP_PASSPORT", "SETUP_EMP_QUALIFICATION", "SETUP_EMP_REFERENCES" }) Site.Exec("DELETE FROM " + t + " WHERE EMP_ID IN " + emp);
+                Site.Exec("DELETE FROM SETUP_QUALIFICATION WHERE QLF_ID = '" + k + "'");
+                Site.Exec("DELETE FROM SETUP_INSTITUTE WHERE IST_ID = '" + k + "'");
+                SelfServiceScreenTests.Remove(k);
             }
         }
 
