@@ -105,12 +105,12 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
         }
 
         /// <summary>
-        /// Employee codes for the relative-employee lists: EMP_CODE, with code and name as Desc.
+        /// Employee codes for the relative-employee lists: EMP_ID, EMP_CODE and EMP_FIRSTNAME (the page builds its Desc from them).
         /// </summary>
         public IEnvelope EMPCODE(RecordStatus _status)
         {
             Database _database = DatabaseFactory.CreateDatabase();
-            return Wrap(_database.ExecuteDataSet(CommandType.Text, "SELECT EMP_ID, EMP_CODE, EMP_CODE + ' - ' + EMP_FIRSTNAME + ' ' + ISNULL(EMP_LASTNAME, '') AS [Desc] FROM SETUP_EMPLOYEE ORDER BY EMP_CODE"));
+            return Wrap(_database.ExecuteDataSet(CommandType.Text, "SELECT EMP_ID, EMP_CODE, EMP_FIRSTNAME FROM SETUP_EMPLOYEE ORDER BY EMP_CODE"));
         }
 
         /// <summary>

@@ -25,6 +25,74 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             return Regex.Match(site.Html, "(ctl00\\$ContentPlaceHolder1\\$" + grid + "\\$ctl\\d+\\$" + id + ")[\"&]").Groups[1].Value;
         }
 
+        /// <summary>
+        /// In the grid's add row the fields given (id, value pairs) are filled and Add clicked: the row lists the text shown;
+        /// its Edit clicked, its box set to the value and Update clicked: the record opened again lists the value; its Delete clicked: the
+        /// value is no longer listed. The page's messages after the three steps.
+        /// </summary>
+        static string Walk(Site site, string grid, string sfx, string shown, string box, string value, params string[] fields)
+        {
+            List<string> form = new List<string>(), said = new List<string>();
+            for (int i = 0; i < fields.Length; i += 2) form.AddRange(new[] { Footer(site, grid, fields[i]), fields[i + 1] });
+            site.PostBack(Footer(site, grid, "lnkAdd" + sfx), form.ToArray());
+            said.Add(Message(site));
+            Assert.True(site.Html.Contains(">" + shown + "</span>"), Message(site));
+            Click(site, Footer(site, grid, "lnkEdit" + sfx));
+            Click(site, Footer(site, grid, sfx == "EFI" ? "lnkUpdateFEI" : "lnkUpdate" + sfx), Footer(site, grid, box), value);
+            said.Add(Message(site));
+            site.Get(site.Url.PathAndQuery);
+            Assert.Contains(">" + value + "</span>", site.Html);
+            if (sfx == "Qual") return string.Join("|", said);
+            Click(site, Footer(site, grid, "lnkDelete" + sfx));
+            said.Add(Message(site));
+            Assert.True(!site.Html.Contains(">" + value + "</span>"), string.Join("|", said));
+            return string.Join("|", said);
+        }
+
+        /// <summary>Clicks the image button of that post-back name as a browser does (the point clicked is posted).</summary>
+        static void Click(Site site, string name, params string[] fields)
+        {
+            site.PostBack("", fields.Concat(new[] { name + ".x", "1", name + ".y", "1" }).ToArray());
+        }
+
+        // HR fills a hired employee's record on Pers/Employee (its grids had no columns, add row or commands): a
+        // qualification, an experience, a family member and a passport are added in their sections' add rows and
+        // listed, edited in their rows and deleted.
+        [Fact]
+        public void Employee_SectionsAddedListedEditedDeleted()
+        {
+            string k = SelfServiceScreenTests.Key("U39P");
+            Site.Exec("INSERT INTO SETUP_QUALIFICATION (QLF_ID, QLF_CODE, QLF_TITLE, CPY_ID) VALUES ('" + k + "', '" + k + "', 'BSc " + k + "', 1)");
+            Site.Exec("INSERT INTO SETUP_INSTITUTE (IST_ID, IST_CODE, IST_NAME, IST_STATUS) VALUES ('" + k + "', '" + k + "', 'College " + k + "', 1)");
+            Site.Exec("INSERT INTO SYS_SETUP_EMP_RELATION (RLA_ID, RLA_CODE, RLA_TITLE) VALUES ('" + k + "', '" + k + "', 'Son " + k + "')");
+            Site.Exec("INSERT INTO SETUP_EMP_BLOODGROUP (BLG_ID, BLG_CODE, BLG_TITLE) VALUES ('" + k + "', '" + k + "', 'O+ " + k + "')");
+            string emp = "(SELECT EMP_ID FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "')";
+            try
+            {
+                SelfServiceScreenTests.Hired(k);
+                Site site = Open("Pers/Employee.aspx?id=" + Scalar("SELECT EMP_ID FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "'") + "&M=5&S=1");
+                Assert.Equal("Record Saved Successfully|Record Updated Successfully", Walk(site, "RadGridQaul", "Qual", "BSc " + k,
+                    "txtEditQualificationMajor", "Chemistry", "ddlAddQualification", k, "ddlAddInstitute", k, "txtAddQualificationMajor", "Physics",
+                    "txtAddQualificationPassOut", "2010", "txtAddQualificationResult", "First"));
+                Assert.Equal("Record Saved Successfully|Record Updated Successfully|Record Deleted Successfully", Walk(site, "RadGridExp", "Exp", "Acme " + k,
+                    "txtEditExpEmployer", "Beta " + k, "txtAddExpEmployer", "Acme " + k, "txtAddJobTitle", "Clerk",
+                    "txtFromDateAdd\\$dateInput", "2015-01-01", "txtToDateAdd\\$dateInput", "2019-12-31"));
+                Assert.Equal("Record Saved Successfully|Record Updated Successfully|Record Deleted Successfully", Walk(site, "GridFamily", "EFI", "Kid " + k,
+                    "txtEditEFIName", "Child " + k, "txtAddEFIName", "Kid " + k, "ddlAddEFIRla", k, "txtAddEFIEmail", "kid@example.com", "txtAddEFIFaxno", "555", "ddlAddBloodGroup", k, "txtExpiryDateAdd\\$dateInput", "2012-05-06"));
+                Assert.Equal("Record Saved Successfully|Record Updated Successfully|Record Deleted Successfully", Walk(site, "RadGridPass", "Pass", "P" + k,
+                    "txtEditPassNumber", "Q" + k, "txtAddPassNumber", "P" + k, "txtPassIssueDateAdd\\$dateInput", "2020-01-01",
+                    "txtPassExpiryDateAdd\\$dateInput", "2030-01-01", "ddlAddPassCountry", k, "ddlAddPassIssuePlace", k));
+            }
+            finally
+            {
+                foreach (string t in new[] { "SETUP_EMP_QUALIFICATION", "SETUP_EMP_EXPERIENCE", "SETUP_EMP_FAMILYINFO", "SETUP_EMP_PASSPORT" })
+                    Site.Exec("DELETE FROM " + t + " WHERE EMP_ID IN " + emp);
+                SelfServiceScreenTests.Remove(k);
+                foreach (string t in new[] { "SETUP_QUALIFICATION:QLF", "SETUP_INSTITUTE:IST", "SYS_SETUP_EMP_RELATION:RLA", "SETUP_EMP_BLOODGROUP:BLG" })
+                    Site.Exec("DELETE FROM " + t.Split(':')[0] + " WHERE " + t.Split(':')[1] + "_ID = '" + k + "'");
+            }
+        }
+
         // The employee's benefits: the general benefits he has (union, bonus) in pairs, provident fund membership; not a
         // pension member (flag 0).
         [Fact]
