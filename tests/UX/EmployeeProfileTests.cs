@@ -93,6 +93,37 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // Assign JD gives the hired employee a job position and his superior; his record then opens (it answered 500,
+        // KeyNotFoundException 'RT_TITLE') and its Assign JD section lists the reporting row, which is deleted there.
+        [Fact]
+        public void Employee_OpensAfterAssignJd_ListsAndDeletesTheReporting()
+        {
+            string k = SelfServiceScreenTests.Key("U39J");
+            try
+            {
+                SelfServiceScreenTests.Hired(k);
+                Employee();
+                Site.Exec("INSERT IGNORE INTO JPFL_JD (JD_ID, JD_CODE, JD_TITLE, DPT_ID, JD_STATUS, JBT_ID_FUNC, JBT_ID_ADMIN, CPY_ID) VALUES ('UXJM23', 'UXJM23', 'Branch manager', 'UXP23', 1, NULL, NULL, 1), ('UXJD23', 'UXJD23', 'Cashier', 'UXP23', 1, 'UXJM23', 'UXJM23', 1)");
+                Site site = Site.SignedIn();
+                Opened(site, "Pers/AssignJD.aspx?M=5&S=1");
+                string check = Regex.Match(site.PostBack(P + "btnSearch", P + "Employe_Code", k), "name=\"([^\"]*chkStatus)\"").Groups[1].Value;
+                site.PostBack(P + "ddll_Jobpostion", P + "ddll_Jobpostion", "UXJD23", P + "Employe_Code", k);
+                site.PostBack(P + "Btn_ApplyJD", check, "on", P + "ddlreportingtype", "0", P + "ddl_ReportTo", "UXA23", P + "Employe_Code", k);
+                Assert.Equal("Record Saved Successfully.", Message(site));
+                string record = "Pers/Employee.aspx?id=" + Scalar("SELECT EMP_ID FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "'") + "&M=5&S=1";
+                Opened(site, record);
+                Assert.Matches(">Immediate Supervisor</span>.*>Cashier</span>.*>Approving Manager \\( UXA23 \\) </span>", site.Html);
+                Click(site, Footer(site, "RadGridAssignJd", "lnkDeleteAssignId"));
+                Assert.Equal("Record Deleted Successfully", Message(site));
+                Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM SETUP_EMP_JD_DETAIL WHERE EMP_ID IN (SELECT EMP_ID FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "')")));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM SETUP_EMP_JD_DETAIL WHERE EMP_ID IN (SELECT EMP_ID FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "')");
+                SelfServiceScreenTests.Remove(k);
+            }
+        }
+
         // The employee's benefits: the general benefits he has (union, bonus) in pairs, provident fund membership; not a
         // pension member (flag 0).
         [Fact]
