@@ -157,9 +157,10 @@ namespace Telerik.Web.UI
         public override void DataBind()
         {
             OnDataBinding(EventArgs.Empty);
-            if (!AppendDataBoundItems) items.Clear();
+            // Bound to nothing (a grid row binding its template), it keeps the items its markup lists.
             IEnumerable data = DataSourceHelper.Rows(DataSource);
             if (data == null) return;
+            if (!AppendDataBoundItems) items.Clear();
             foreach (object row in data)
             {
                 string text = DataSourceHelper.Field(row, DataTextField);

@@ -19,34 +19,41 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             return Site.SignedIn("ux16self");
         }
 
-        /// <summary>The post-back name of the control of the grid's footer (add row) whose id ends so.</summary>
+        /// <summary>The post-back name of the grid's control whose id ends so (in its first row that has one: a row, or the add row).</summary>
         static string Footer(Site site, string grid, string id)
         {
             return Regex.Match(site.Html, "(ctl00\\$ContentPlaceHolder1\\$" + grid + "\\$ctl\\d+\\$" + id + ")[\"&]").Groups[1].Value;
         }
 
         /// <summary>
-        /// In the grid's add row the fields given (id, value pairs) are filled and Add clicked: the row lists the text shown;
-        /// its Edit clicked, its box set to the value and Update clicked: the record opened again lists the value; its Delete clicked: the
-        /// value is no longer listed. The page's messages after the three steps.
+        /// In the grid's add row the fields given (id, value pairs) are filled and Add clicked: the row lists the text shown.
+        /// Its Edit clicked, the edit boxes (id, value pairs) set and Update clicked: the record opened again lists the first
+        /// value. Its Delete clicked (where asked): the value is no longer listed. The page's messages after the steps.
         /// </summary>
-        static string Walk(Site site, string grid, string sfx, string shown, string box, string value, params string[] fields)
+        static string Walk(Site site, string grid, string sfx, string shown, string[] edit, bool delete, params string[] fields)
         {
-            List<string> form = new List<string>(), said = new List<string>();
-            for (int i = 0; i < fields.Length; i += 2) form.AddRange(new[] { Footer(site, grid, fields[i]), fields[i + 1] });
-            site.PostBack(Footer(site, grid, "lnkAdd" + sfx), form.ToArray());
+            List<string> said = new List<string>();
+            site.PostBack(Footer(site, grid, "lnkAdd" + sfx), Named(site, grid, fields));
             said.Add(Message(site));
             Assert.True(site.Html.Contains(">" + shown + "</span>"), Message(site));
             Click(site, Footer(site, grid, "lnkEdit" + sfx));
-            Click(site, Footer(site, grid, sfx == "EFI" ? "lnkUpdateFEI" : "lnkUpdate" + sfx), Footer(site, grid, box), value);
+            Click(site, Footer(site, grid, sfx == "EFI" ? "lnkUpdateFEI" : "lnkUpdate" + sfx), Named(site, grid, edit));
             said.Add(Message(site));
             site.Get(site.Url.PathAndQuery);
-            Assert.Contains(">" + value + "</span>", site.Html);
-            if (sfx == "Qual") return string.Join("|", said);
+            Assert.True(site.Html.Contains(">" + edit[1] + "</span>"), string.Join("|", said));
+            if (!delete) return string.Join("|", said);
             Click(site, Footer(site, grid, "lnkDelete" + sfx));
             said.Add(Message(site));
-            Assert.True(!site.Html.Contains(">" + value + "</span>"), string.Join("|", said));
+            Assert.True(!site.Html.Contains(">" + edit[1] + "</span>"), string.Join("|", said));
             return string.Join("|", said);
+        }
+
+        /// <summary>The (id, value) pairs with each id replaced by the post-back name of the grid's control so named.</summary>
+        static string[] Named(Site site, string grid, string[] fields)
+        {
+            string[] named = (string[])fields.Clone();
+            for (int i = 0; i < named.Length; i += 2) named[i] = Footer(site, grid, named[i]);
+            return named;
         }
 
         /// <summary>Clicks the image button of that post-back name as a browser does (the point clicked is posted).</summary>
@@ -72,15 +79,15 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 SelfServiceScreenTests.Hired(k);
                 Site site = Open("Pers/Employee.aspx?id=" + Scalar("SELECT EMP_ID FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "'") + "&M=5&S=1");
                 Assert.Equal("Record Saved Successfully|Record Updated Successfully", Walk(site, "RadGridQaul", "Qual", "BSc " + k,
-                    "txtEditQualificationMajor", "Chemistry", "ddlAddQualification", k, "ddlAddInstitute", k, "txtAddQualificationMajor", "Physics",
+                    new[] { "txtEditQualificationMajor", "Chemistry" }, false, "ddlAddQualification", k, "ddlAddInstitute", k, "txtAddQualificationMajor", "Physics",
                     "txtAddQualificationPassOut", "2010", "txtAddQualificationResult", "First"));
                 Assert.Equal("Record Saved Successfully|Record Updated Successfully|Record Deleted Successfully", Walk(site, "RadGridExp", "Exp", "Acme " + k,
-                    "txtEditExpEmployer", "Beta " + k, "txtAddExpEmployer", "Acme " + k, "txtAddJobTitle", "Clerk",
+                    new[] { "txtEditExpEmployer", "Beta " + k }, true, "txtAddExpEmployer", "Acme " + k, "txtAddJobTitle", "Clerk",
                     "txtFromDateAdd\\$dateInput", "2015-01-01", "txtToDateAdd\\$dateInput", "2019-12-31"));
                 Assert.Equal("Record Saved Successfully|Record Updated Successfully|Record Deleted Successfully", Walk(site, "GridFamily", "EFI", "Kid " + k,
-                    "txtEditEFIName", "Child " + k, "txtAddEFIName", "Kid " + k, "ddlAddEFIRla", k, "txtAddEFIEmail", "kid@example.com", "txtAddEFIFaxno", "555", "ddlAddBloodGroup", k, "txtExpiryDateAdd\\$dateInput", "2012-05-06"));
+                    new[] { "txtEditEFIName", "Child " + k }, true, "txtAddEFIName", "Kid " + k, "ddlAddEFIRla", k, "txtAddEFIEmail", "kid@example.com", "txtAddEFIFaxno", "555", "ddlAddBloodGroup", k, "txtExpiryDateAdd\\$dateInput", "2012-05-06"));
                 Assert.Equal("Record Saved Successfully|Record Updated Successfully|Record Deleted Successfully", Walk(site, "RadGridPass", "Pass", "P" + k,
-                    "txtEditPassNumber", "Q" + k, "txtAddPassNumber", "P" + k, "txtPassIssueDateAdd\\$dateInput", "2020-01-01",
+                    new[] { "txtEditPassNumber", "Q" + k }, true, "txtAddPassNumber", "P" + k, "txtPassIssueDateAdd\\$dateInput", "2020-01-01",
                     "txtPassExpiryDateAdd\\$dateInput", "2030-01-01", "ddlAddPassCountry", k, "ddlAddPassIssuePlace", k));
             }
             finally
@@ -121,6 +128,47 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             {
                 Site.Exec("DELETE FROM SETUP_EMP_JD_DETAIL WHERE EMP_ID IN (SELECT EMP_ID FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "')");
                 SelfServiceScreenTests.Remove(k);
+            }
+        }
+
+        // The record's other sections (their grids declared no columns either): a skill, a health entry, a driving licence,
+        // a card, a contact person, an insurance plan and a training are added, listed, edited and deleted; a reference is
+        // added and edited (the code deletes a reference only with its evidence).
+        [Fact]
+        public void Employee_OtherSectionsAddedEditedDeleted()
+        {
+            string k = SelfServiceScreenTests.Key("U39O");
+            Site.Exec("INSERT INTO SETUP_SKILLS (SKL_ID, SKL_CODE, SKL_TITLE, CPY_ID) VALUES ('" + k + "', '" + k + "', 'Typing " + k + "', 1)");
+            Site.Exec("INSERT INTO SETUP_CUSTOM_CARDTYPE (CRDT_ID, CRDT_CODE, CRDT_TITLE) VALUES ('" + k + "', '" + k + "', 'Club " + k + "')");
+            Site.Exec("INSERT INTO SETUP_INSURANCE_PLAN (PLAN_ID, PLAN_CODE, IP_PANELORGANIZATION) VALUES ('" + k + "', '" + k + "', 'Panel " + k + "')");
+            string done = "Record Saved Successfully|Record Updated Successfully|Record Deleted Successfully";
+            try
+            {
+                SelfServiceScreenTests.Hired(k);
+                Site site = Open("Pers/Employee.aspx?id=" + Scalar("SELECT EMP_ID FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "'") + "&M=5&S=1");
+                Assert.Equal(done, Walk(site, "RadGridSkills", "Skill", "Typing " + k, new[] { "txtEditSkillLevel", "Expert" }, true, "ddlAddSkill", k, "txtAddSkillLevel", "Good"));
+                Assert.Equal(done, Walk(site, "RadGridHealth", "Health", "Asthma " + k, new[] { "txtEditHealthDesc", "Flu " + k }, true, "txtAddHealthDesc", "Asthma " + k));
+                Assert.Equal(done, Walk(site, "RadGridDriv", "Driv", "D" + k, new[] { "txtEditDLNumber", "E" + k, "ddlEditDLType", "LTV" }, true, "txtAddDLNumber", "D" + k,
+                    "ddlAddDLType", "HTV", "ddlAddCountry", k, "txtIssueDateAdd\\$dateInput", "2020-01-01", "txtExpiryDateAdd\\$dateInput", "2030-01-01", "txtAddIssuePlace", "Town"));
+                Assert.Equal(done, Walk(site, "RadGridCardInfo", "Card", "C" + k, new[] { "txtEditCardNumber", "F" + k }, true, "txtAddCardNumber", "C" + k, "ddlAddCardType", k,
+                    "ddlAddCountry", k, "ddlAddCity", k, "txtIssueDateAdd\\$dateInput", "2020-01-01", "txtExpiryDateAdd\\$dateInput", "2030-01-01"));
+                Assert.Equal(done, Walk(site, "RadGridCont", "Cont", "Aunt " + k, new[] { "txtEditContName", "Uncle " + k }, true, "txtAddContName", "Aunt " + k,
+                    "txtAddRelation", "Aunt", "txtAddContAdd", "Street", "txtAddContCell", "555", "txtAddSecondryNo", "556"));
+                Assert.Equal("Record Saved Successfully|Record Updated Successfully", Walk(site, "RadGridEmpRef", "Ref", "Ref " + k, new[] { "txtEditRefName", "Reff " + k }, false,
+                    "txtAddRefName", "Ref " + k, "txtAddRefComp", "Acme", "txtAddRefDesig", "Boss", "txtAddRefAddr", "St", "txtAddRefCell", "5", "txtAddRefCnic", "35202-1234567-1"));
+                Assert.Equal(done, Walk(site, "RadGridINSPLANE", "EFI", "Plan " + k, new[] { "txtEditEIPPLAN", "Cover " + k }, true, "txtAddEIPPLAN", "Plan " + k,
+                    "ddlAddEIPPanelORG", k, "txtExpiryDateAdd1\\$dateInput", "2030-01-01"));
+                Assert.Equal("Record Saved SuccessFull ... |Record Updated Successfully|Record Deleted Successfully", Walk(site, "raddgvTraining", "Trn", "Fully Trained",
+                    new[] { "ddl_EditTrnStatus", "Un-trained" }, true, "radDTPICKER\\$dateInput", "2020-01-01", "ddlAddYear", "2020", "ddlAddTransType", "Induction Training ",
+                    "ddlAddTransStatus", "Fully Trained"));
+            }
+            finally
+            {
+                foreach (string t in new[] { "SETUP_EMP_SKILLS", "SETUP_EMP_HEALTHHISTORY", "SETUP_EMP_DRIVINGLICENSE", "SETUP_EMP_OTHERCARDS", "SETUP_EMP_REFERENCES", "SETUP_EMPLOYEE_INS_PLAN", "SETUP_EMP_TRAINING" })
+                    Site.Exec("DELETE FROM " + t + " WHERE EMP_ID IN (SELECT EMP_ID FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "')");
+                SelfServiceScreenTests.Remove(k);
+                foreach (string t in new[] { "SETUP_SKILLS:SKL", "SETUP_CUSTOM_CARDTYPE:CRDT", "SETUP_INSURANCE_PLAN:PLAN" })
+                    Site.Exec("DELETE FROM " + t.Split(':')[0] + " WHERE " + t.Split(':')[1] + "_ID = '" + k + "'");
             }
         }
 
