@@ -64,12 +64,13 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
         }
 
         /// <summary>
-        /// The master is the employee ID: every family row of that employee.
+        /// The master is the employee ID: every family row of that employee, with its relation's and blood group's titles.
         /// </summary>
         public IEnvelope SelectByID(IEnvelope _envelope)
         {
             Database _database = DatabaseFactory.CreateDatabase();
-            DbCommand _command = _database.GetSqlStringCommand("SELECT * FROM SETUP_EMP_FAMILYINFO WHERE EMP_ID = " + _database.BuildParameterName("EMP_ID") + " ORDER BY EFI_SEQUENCENO");
+            DbCommand _command = _database.GetSqlStringCommand("SELECT FI.*, RLA.RLA_TITLE, BLG.BLG_TITLE FROM SETUP_EMP_FAMILYINFO FI LEFT OUTER JOIN SYS_SETUP_EMP_RELATION RLA ON FI.RLA_ID = RLA.RLA_ID"
+                + " LEFT OUTER JOIN SETUP_EMP_BLOODGROUP BLG ON FI.BLG_ID = BLG.BLG_ID WHERE FI.EMP_ID = " + _database.BuildParameterName("EMP_ID") + " ORDER BY FI.EFI_SEQUENCENO");
             _database.AddInParameter(_command, "EMP_ID", DbType.String, (string)_envelope.GetMaster());
             return Wrap(_database.ExecuteDataSet(_command));
         }

@@ -84,7 +84,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Assert.Equal("Record Saved Successfully|Record Updated Successfully|Record Deleted Successfully", Walk(site, "RadGridExp", "Exp", "Acme " + k,
                     new[] { "txtEditExpEmployer", "Beta " + k }, true, "txtAddExpEmployer", "Acme " + k, "txtAddJobTitle", "Clerk",
                     "txtFromDateAdd\\$dateInput", "2015-01-01", "txtToDateAdd\\$dateInput", "2019-12-31"));
-                Assert.Equal("Record Saved Successfully|Record Updated Successfully|Record Deleted Successfully", Walk(site, "GridFamily", "EFI", "Kid " + k,
+                Assert.Equal("Record Saved Successfully|Record Updated Successfully|Record Deleted Successfully", Walk(site, "GridFamily", "EFI", "Son " + k,
                     new[] { "txtEditEFIName", "Child " + k }, true, "txtAddEFIName", "Kid " + k, "ddlAddEFIRla", k, "txtAddEFIEmail", "kid@example.com", "txtAddEFIFaxno", "555", "ddlAddBloodGroup", k, "txtExpiryDateAdd\\$dateInput", "2012-05-06"));
                 Assert.Equal("Record Saved Successfully|Record Updated Successfully|Record Deleted Successfully", Walk(site, "RadGridPass", "Pass", "P" + k,
                     new[] { "txtEditPassNumber", "Q" + k }, true, "txtAddPassNumber", "P" + k, "txtPassIssueDateAdd\\$dateInput", "2020-01-01",
