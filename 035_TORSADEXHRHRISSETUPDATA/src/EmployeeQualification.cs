@@ -377,7 +377,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             if (_Query != System.DBNull.Value)
                 return Convert.ToInt32(_Query);
             else
-                return 0;
+                return 1;
         }
 
         #endregion
