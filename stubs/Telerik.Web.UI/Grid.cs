@@ -575,7 +575,8 @@ namespace Telerik.Web.UI
         public object DataSource { get { return masterTableView.DataSource; } set { masterTableView.DataSource = value; } }
         public bool AllowPaging { get; set; }
         public int PageSize { get; set; } = 10;
-        public bool AutoGenerateColumns { get; set; }
+        // On by default, as the real control has it: the grids whose markup declares their columns turn it off.
+        public bool AutoGenerateColumns { get; set; } = true;
         public bool AllowCustomPaging { get; set; }
         public int VirtualItemCount { get; set; }
         public bool AllowFilteringByColumn { get; set; }

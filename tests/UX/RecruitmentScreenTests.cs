@@ -287,7 +287,8 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         }
 
         // The candidate import reads the uploaded workbook (the ACE provider it named is not on this host, nor the folder it saves
-        // to) and stores each numbered candidate with experience and qualification.
+        // to) and stores each numbered candidate with experience and qualification; its preview lists the workbook's rows (the grid
+        // makes a column of each of the sheet's columns, as it does by default).
         [Fact]
         public void ImportCandidates_WorkbookRowsStoredAsCandidates()
         {
@@ -301,6 +302,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Assert.Contains("value=\"Import\"", site.Html);
                 site.PostFile(P + "UploadButton", P + "FileUpload1", name.Replace(' ', '_') + ".xlsx", book);
                 Assert.Equal("Record Save Sucessfully", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Contains("<td>" + name + "</td><td>bilal@example.com</td>", site.Html);
                 Assert.Equal(80000m, Convert.ToDecimal(Scalar("SELECT CND_EXPECTEDSALARY FROM RECT_CANDIDATE WHERE CND_NAME = '" + name + "'")));
                 Assert.Equal("Fitter", Scalar("SELECT e.CND_LAST_JBT FROM RECT_CANDIDATEEXPERIENCE e JOIN RECT_CANDIDATE c ON c.CND_ID = e.CND_ID WHERE c.CND_NAME = '" + name + "'"));
                 Assert.Equal("BSc", Scalar("SELECT q.CND_QUAL_MAJORDISC FROM RECT_CANDIDATEQUALIFICATION q JOIN RECT_CANDIDATE c ON c.CND_ID = q.CND_ID WHERE c.CND_NAME = '" + name + "'"));

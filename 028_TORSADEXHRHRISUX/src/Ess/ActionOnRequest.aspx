@@ -99,5 +99,5 @@
 <asp:Image ID="imgsuccess" runat="server" />
 <asp:Label ID="lblMessage" runat="server" />
 <asp:Label ID="Label7" runat="server" />
-<telerik:RadGrid ID="WSGrid" runat="server" OnNeedDataSource="WSGrid_NeedDataSource"><Columns><telerik:GridBoundColumn DataField="HIS_STATUS" UniqueName="HIS_STATUS" HeaderText="Action" /><telerik:GridBoundColumn DataField="ACTIONBY" UniqueName="ACTIONBY" HeaderText="Action By" /><telerik:GridBoundColumn DataField="HIS_SUBMIT_DATE" UniqueName="HIS_SUBMIT_DATE" HeaderText="Date" /><telerik:GridBoundColumn DataField="COMMENT" UniqueName="COMMENT" HeaderText="Comments" /></Columns></telerik:RadGrid>
+<telerik:RadGrid ID="WSGrid" runat="server" AutoGenerateColumns="false" OnNeedDataSource="WSGrid_NeedDataSource"><Columns><telerik:GridBoundColumn DataField="HIS_STATUS" UniqueName="HIS_STATUS" HeaderText="Action" /><telerik:GridBoundColumn DataField="ACTIONBY" UniqueName="ACTIONBY" HeaderText="Action By" /><telerik:GridBoundColumn DataField="HIS_SUBMIT_DATE" UniqueName="HIS_SUBMIT_DATE" HeaderText="Date" /><telerik:GridBoundColumn DataField="COMMENT" UniqueName="COMMENT" HeaderText="Comments" /></Columns></telerik:RadGrid>
 </form></body></html>

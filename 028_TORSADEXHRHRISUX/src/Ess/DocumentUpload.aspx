@@ -18,7 +18,7 @@
 <img id="Img3" runat="server" />
 <a id="show" runat="server">show</a>
 <img id="Img4" runat="server" />
-<telerik:RadGrid ID="DLGrid" runat="server" OnNeedDataSource="DLGrid_NeedDataSource" OnItemDataBound="DLGrid_ItemDataBound" OnItemCommand="DLGrid_ItemCommand"><Columns><telerik:GridBoundColumn DataField="EDC_ID" UniqueName="EDC_ID" Display="false" /><telerik:GridBoundColumn DataField="EDC_NAME" UniqueName="EDC_NAME" HeaderText="Document" /><telerik:GridBoundColumn DataField="DCT_TITLE" UniqueName="DCT_TITLE" HeaderText="Category" /><telerik:GridBoundColumn DataField="EDC_DESC" UniqueName="EDC_DESC" HeaderText="Description" /></Columns></telerik:RadGrid>
+<telerik:RadGrid ID="DLGrid" runat="server" AutoGenerateColumns="false" OnNeedDataSource="DLGrid_NeedDataSource" OnItemDataBound="DLGrid_ItemDataBound" OnItemCommand="DLGrid_ItemCommand"><Columns><telerik:GridBoundColumn DataField="EDC_ID" UniqueName="EDC_ID" Display="false" /><telerik:GridBoundColumn DataField="EDC_NAME" UniqueName="EDC_NAME" HeaderText="Document" /><telerik:GridBoundColumn DataField="DCT_TITLE" UniqueName="DCT_TITLE" HeaderText="Category" /><telerik:GridBoundColumn DataField="EDC_DESC" UniqueName="EDC_DESC" HeaderText="Description" /></Columns></telerik:RadGrid>
 <asp:Image ID="imgerror" runat="server" />
 <asp:Image ID="imgsuccess" runat="server" />
 <asp:Label ID="lblMessage" runat="server" />

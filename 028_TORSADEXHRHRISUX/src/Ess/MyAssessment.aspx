@@ -35,7 +35,7 @@
 <asp:Label ID="Label9" runat="server" Text="Assessor" />
 <asp:Label ID="lblAssessor" runat="server" />
 <telerik:RadTabStrip ID="tabPlanStage" runat="server" AutoPostBack="true" OnTabClick="tabPlanStage_TabClick"></telerik:RadTabStrip>
-<telerik:RadGrid ID="RadGrid1" runat="server" OnItemCommand="RadGrid1_ItemCommand" OnNeedDataSource="RadGrid1_NeedDataSource"><MasterTableView><Columns>
+<telerik:RadGrid ID="RadGrid1" runat="server" AutoGenerateColumns="false" OnItemCommand="RadGrid1_ItemCommand" OnNeedDataSource="RadGrid1_NeedDataSource"><MasterTableView><Columns>
 <telerik:GridButtonColumn UniqueName="Select" CommandName="Select" Text="Select" /><telerik:GridBoundColumn DataField="PLNSCT_TITLE" UniqueName="PLNSCT_TITLE" HeaderText="Section" />
 <telerik:GridBoundColumn DataField="ENTREF_ID" UniqueName="ENTREF_ID" Display="false" /><telerik:GridBoundColumn DataField="PLNSCT_WEIGHTAGE" UniqueName="PLNSCT_WEIGHTAGE" HeaderText="Weightage" />
 <telerik:GridBoundColumn UniqueName="Result" HeaderText="Result" /><telerik:GridBoundColumn UniqueName="Percentage" HeaderText="Percentage" />
@@ -44,7 +44,7 @@
 <telerik:GridBoundColumn DataField="PLNSCT_TNARATE_DECIMAL" UniqueName="PLNSCT_TNARATE_DECIMAL" Display="false" />
 </Columns></MasterTableView></telerik:RadGrid>
 <asp:Panel ID="ParametersPanel" runat="server" />
-<telerik:RadGrid ID="grdParam" runat="server" OnItemDataBound="grdParam_ItemDataBound" OnDataBound="grdParam_DataBound"><MasterTableView><Columns>
+<telerik:RadGrid ID="grdParam" runat="server" AutoGenerateColumns="false" OnItemDataBound="grdParam_ItemDataBound" OnDataBound="grdParam_DataBound"><MasterTableView><Columns>
 <telerik:GridBoundColumn DataField="ASTPPRPARM_TITLE" UniqueName="ASTPPRPARM_TITLE" HeaderText="Parameter" />
 <telerik:GridTemplateColumn UniqueName="ASTPPRPARM_WEIGHTAGE" HeaderText="%"><ItemTemplate><telerik:RadNumericTextBox ID="txt_PrcntRating" runat="server" /></ItemTemplate></telerik:GridTemplateColumn>
 <telerik:GridTemplateColumn UniqueName="Rating" HeaderText="Rating"><ItemTemplate><asp:DropDownList ID="drpRating" runat="server" /><telerik:RadNumericTextBox ID="txt_DecimalRating" runat="server" /></ItemTemplate></telerik:GridTemplateColumn>

@@ -4,7 +4,7 @@
 <telerik:RadFormDecorator ID="QsfFromDecorator" runat="server"></telerik:RadFormDecorator>
 <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel1" runat="server"></telerik:RadAjaxLoadingPanel>
 <telerik:RadAjaxPanel ID="RadAjaxPanel1" runat="server"></telerik:RadAjaxPanel>
-<telerik:RadGrid ID="RadGrid1" runat="server" OnDataBound="RadGrid1_DataBound" OnNeedDataSource="RadGrid1_NeedDataSource"><ClientSettings><Selecting AllowRowSelect="true" /></ClientSettings><Columns><telerik:GridBoundColumn UniqueName="Select" /><telerik:GridBoundColumn UniqueName="Row" /><telerik:GridBoundColumn DataField="CRDT_ID" UniqueName="CRDT_ID" Display="false" /><telerik:GridBoundColumn DataField="CRDT_CODE" UniqueName="CRDT_CODE" HeaderText="Code" /><telerik:GridBoundColumn DataField="CRDT_TITLE" UniqueName="CRDT_TITLE" HeaderText="Title" /></Columns></telerik:RadGrid>
+<telerik:RadGrid ID="RadGrid1" runat="server" AutoGenerateColumns="false" OnDataBound="RadGrid1_DataBound" OnNeedDataSource="RadGrid1_NeedDataSource"><ClientSettings><Selecting AllowRowSelect="true" /></ClientSettings><Columns><telerik:GridBoundColumn UniqueName="Select" /><telerik:GridBoundColumn UniqueName="Row" /><telerik:GridBoundColumn DataField="CRDT_ID" UniqueName="CRDT_ID" Display="false" /><telerik:GridBoundColumn DataField="CRDT_CODE" UniqueName="CRDT_CODE" HeaderText="Code" /><telerik:GridBoundColumn DataField="CRDT_TITLE" UniqueName="CRDT_TITLE" HeaderText="Title" /></Columns></telerik:RadGrid>
 <telerik:RadTabStrip ID="RadTabStrip1" runat="server" OnClientTabSelected="MasterTabSelected"><Tabs><telerik:RadTab Text="Detail" /><telerik:RadTab Text="Add New" /></Tabs></telerik:RadTabStrip>
 <asp:Label ID="CRDT_ID" runat="server" />
 <asp:Image ID="imgerror" runat="server" />

@@ -46,7 +46,7 @@
 <asp:TextBox ID="txtAdminEmail" runat="server" />
 <asp:Label ID="Label2" runat="server" Text="Recipients" />
 <asp:Label ID="Label8" runat="server" />
-<telerik:RadGrid ID="GridRecipient" runat="server" OnNeedDataSource="RadGrid1_NeedDataSource"><Columns><telerik:GridTemplateColumn UniqueName="Select"><ItemTemplate><asp:CheckBox ID="chkStatus" runat="server" /></ItemTemplate></telerik:GridTemplateColumn><telerik:GridBoundColumn DataField="EMP_ID" UniqueName="EMP_ID" Display="false" /><telerik:GridBoundColumn DataField="EMP_CODE" UniqueName="EMP_CODE" HeaderText="Code" /><telerik:GridBoundColumn DataField="EMP_FULLNAME" UniqueName="EMP_FULLNAME" HeaderText="Name" /></Columns></telerik:RadGrid>
+<telerik:RadGrid ID="GridRecipient" runat="server" AutoGenerateColumns="false" OnNeedDataSource="RadGrid1_NeedDataSource"><Columns><telerik:GridTemplateColumn UniqueName="Select"><ItemTemplate><asp:CheckBox ID="chkStatus" runat="server" /></ItemTemplate></telerik:GridTemplateColumn><telerik:GridBoundColumn DataField="EMP_ID" UniqueName="EMP_ID" Display="false" /><telerik:GridBoundColumn DataField="EMP_CODE" UniqueName="EMP_CODE" HeaderText="Code" /><telerik:GridBoundColumn DataField="EMP_FULLNAME" UniqueName="EMP_FULLNAME" HeaderText="Name" /></Columns></telerik:RadGrid>
 <table><tr id="trImplementRadios" runat="server"><td></td></tr></table>
 <asp:RadioButton ID="rdbGroupImplement" runat="server" GroupName="Implement" Checked="true" Text="Implement Groups" OnCheckedChanged="rdbGroupImplement_CheckedChanged" AutoPostBack="true" />
 <asp:RadioButton ID="rdbEmpImplement" runat="server" GroupName="Implement" Text="Implement Employees" OnCheckedChanged="rdbEmpImplement_CheckedChanged" AutoPostBack="true" />
@@ -54,5 +54,5 @@
 <table><tr id="trImplement" runat="server"><td></td></tr></table>
 <asp:Label ID="Label7" runat="server" Text="Implementers" />
 <asp:Label ID="Label14" runat="server" />
-<telerik:RadGrid ID="GridImplement" runat="server" OnNeedDataSource="GridImplement_NeedDataSource"><Columns><telerik:GridTemplateColumn UniqueName="Select"><ItemTemplate><asp:CheckBox ID="chkStatus" runat="server" /></ItemTemplate></telerik:GridTemplateColumn><telerik:GridBoundColumn DataField="EMP_ID" UniqueName="EMP_ID" Display="false" /><telerik:GridBoundColumn DataField="EMP_CODE" UniqueName="EMP_CODE" HeaderText="Code" /><telerik:GridBoundColumn DataField="EMP_FULLNAME" UniqueName="EMP_FULLNAME" HeaderText="Name" /></Columns></telerik:RadGrid>
+<telerik:RadGrid ID="GridImplement" runat="server" AutoGenerateColumns="false" OnNeedDataSource="GridImplement_NeedDataSource"><Columns><telerik:GridTemplateColumn UniqueName="Select"><ItemTemplate><asp:CheckBox ID="chkStatus" runat="server" /></ItemTemplate></telerik:GridTemplateColumn><telerik:GridBoundColumn DataField="EMP_ID" UniqueName="EMP_ID" Display="false" /><telerik:GridBoundColumn DataField="EMP_CODE" UniqueName="EMP_CODE" HeaderText="Code" /><telerik:GridBoundColumn DataField="EMP_FULLNAME" UniqueName="EMP_FULLNAME" HeaderText="Name" /></Columns></telerik:RadGrid>
 </asp:Content>

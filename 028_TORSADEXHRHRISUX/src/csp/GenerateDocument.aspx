@@ -27,7 +27,7 @@
 <telerik:RadComboBox ID="ddl_Employee" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ddl_Employee_SelectedIndexChanged"></telerik:RadComboBox>
 <asp:Label ID="lbl_Request" runat="server" Text="Hiring Request" />
 <telerik:RadComboBox ID="ddl_HiringRequest" runat="server"></telerik:RadComboBox>
-<telerik:RadGrid ID="grdExternalEntity" runat="server" OnItemCreated="grdExternalEntity_ItemCreated"><Columns><telerik:GridBoundColumn DataField="Entity" UniqueName="Entity" HeaderText="Entity" /><telerik:GridTemplateColumn UniqueName="EntityDataDisplay" HeaderText="Value" /></Columns></telerik:RadGrid>
+<telerik:RadGrid ID="grdExternalEntity" runat="server" AutoGenerateColumns="false" OnItemCreated="grdExternalEntity_ItemCreated"><Columns><telerik:GridBoundColumn DataField="Entity" UniqueName="Entity" HeaderText="Entity" /><telerik:GridTemplateColumn UniqueName="EntityDataDisplay" HeaderText="Value" /></Columns></telerik:RadGrid>
 <a id="hide" runat="server">hide</a>
 <img id="Img1" runat="server" />
 <a id="show" runat="server">show</a>

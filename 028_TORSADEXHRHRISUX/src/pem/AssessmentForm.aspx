@@ -26,7 +26,7 @@
 <telerik:RadTabStrip ID="RadTabStrip1" runat="server"></telerik:RadTabStrip>
 <telerik:RadMultiPage ID="RadMultiPage1" runat="server"></telerik:RadMultiPage>
 <telerik:RadPageView ID="rdpv_Stage" runat="server"></telerik:RadPageView>
-<telerik:RadGrid ID="GridView1" runat="server" OnNeedDataSource="GridView1_NeedDataSource" OnInsertCommand="GridView1_InsertCommand" OnUpdateCommand="GridView1_UpdateCommand" OnDetailTableDataBind="GridView1_DetailTableDataBind" OnItemCommand="GridView1_ItemCommand" OnItemCreated="GridView1_ItemCreated" OnItemDataBound="Item_DataBound">
+<telerik:RadGrid ID="GridView1" runat="server" AutoGenerateColumns="false" OnNeedDataSource="GridView1_NeedDataSource" OnInsertCommand="GridView1_InsertCommand" OnUpdateCommand="GridView1_UpdateCommand" OnDetailTableDataBind="GridView1_DetailTableDataBind" OnItemCommand="GridView1_ItemCommand" OnItemCreated="GridView1_ItemCreated" OnItemDataBound="Item_DataBound">
 <MasterTableView Name="Objectives" DataKeyNames="PLNSTG_ID" CommandItemDisplay="Top">
 <Columns>
 <telerik:GridEditCommandColumn UniqueName="EditCommandColumn" />
@@ -60,7 +60,7 @@
 </MasterTableView>
 </telerik:RadGrid>
 <telerik:RadPageView ID="rdpv_Section" runat="server"></telerik:RadPageView>
-<telerik:RadGrid ID="RadGrid3" runat="server" OnNeedDataSource="RadGrid3_NeedDataSource" OnInsertCommand="RadGrid3_InsertCommand" OnUpdateCommand="RadGrid3_UpdateCommand" OnItemCommand="RadGrid3_ItemCommand" OnItemDataBound="RadGrid3_Item_DataBound">
+<telerik:RadGrid ID="RadGrid3" runat="server" AutoGenerateColumns="false" OnNeedDataSource="RadGrid3_NeedDataSource" OnInsertCommand="RadGrid3_InsertCommand" OnUpdateCommand="RadGrid3_UpdateCommand" OnItemCommand="RadGrid3_ItemCommand" OnItemDataBound="RadGrid3_Item_DataBound">
 <MasterTableView DataKeyNames="BRClc_Id" CommandItemDisplay="Top">
 <Columns>
 <telerik:GridEditCommandColumn UniqueName="EditCommandColumn" />

@@ -6,7 +6,7 @@
 <asp:Image ID="imgsuccess" runat="server" />
 <asp:Label ID="lblMessage" runat="server" />
 <asp:Label ID="txtAssessmentPaperTitle" runat="server" />
-<telerik:RadGrid ID="RadGrid1" runat="server" OnNeedDataSource="RadGrid1_NeedDataSource" OnInsertCommand="RadGrid1_InsertCommand" OnItemCommand="RadGrid1_ItemCommand" OnUpdateCommand="RadGrid1_UpdateCommand" OnItemDataBound="RadGrid1_ItemDataBound"><MasterTableView DataKeyNames="AstPprParm_Id" CommandItemDisplay="Top"><Columns>
+<telerik:RadGrid ID="RadGrid1" runat="server" AutoGenerateColumns="false" OnNeedDataSource="RadGrid1_NeedDataSource" OnInsertCommand="RadGrid1_InsertCommand" OnItemCommand="RadGrid1_ItemCommand" OnUpdateCommand="RadGrid1_UpdateCommand" OnItemDataBound="RadGrid1_ItemDataBound"><MasterTableView DataKeyNames="AstPprParm_Id" CommandItemDisplay="Top"><Columns>
 <telerik:GridBoundColumn DataField="AstPprParm_Id" UniqueName="AstPprParm_Id" HeaderText="Id" /><telerik:GridBoundColumn DataField="AstPprParm_TITLE" UniqueName="AstPprParm_TITLE" HeaderText="Parameter" />
 <telerik:GridBoundColumn DataField="AstPprParm_Weightage" UniqueName="AstPprParm_Weightage" HeaderText="Weightage" /><telerik:GridEditCommandColumn UniqueName="EditCommandColumn" />
 <telerik:GridButtonColumn UniqueName="Delete" CommandName="Delete" Text="Delete" />

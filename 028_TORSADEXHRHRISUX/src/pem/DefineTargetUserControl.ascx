@@ -4,7 +4,7 @@
 <asp:Label ID="Label1" runat="server" />
 <telerik:RadComboBox ID="ddlb_Year" runat="server"></telerik:RadComboBox>
 <asp:Label ID="lbl_Title" runat="server" />
-<telerik:RadGrid ID="GridView1" runat="server" OnNeedDataSource="GridView1_NeedDataSource" OnDataBound="GridView1_DataBound" OnItemDataBound="GridView1_ItemDataBound" OnInsertCommand="GridView1_InsertCommand" OnDeleteCommand="GridView1_DeleteCommand" OnUpdateCommand="GridView1_UpdateCommand" OnDetailTableDataBind="GridView1_DetailTableDataBind" OnItemCommand="GridView1_ItemCommand"><MasterTableView Name="Objectives" DataKeyNames="ObjtDt_Id" CommandItemDisplay="Top"><Columns>
+<telerik:RadGrid ID="GridView1" runat="server" AutoGenerateColumns="false" OnNeedDataSource="GridView1_NeedDataSource" OnDataBound="GridView1_DataBound" OnItemDataBound="GridView1_ItemDataBound" OnInsertCommand="GridView1_InsertCommand" OnDeleteCommand="GridView1_DeleteCommand" OnUpdateCommand="GridView1_UpdateCommand" OnDetailTableDataBind="GridView1_DetailTableDataBind" OnItemCommand="GridView1_ItemCommand"><MasterTableView Name="Objectives" DataKeyNames="ObjtDt_Id" CommandItemDisplay="Top"><Columns>
 <telerik:GridEditCommandColumn UniqueName="EditCommandColumn" /><telerik:GridBoundColumn DataField="ObjtDt_Id" UniqueName="ObjtDt_Id" Display="false" />
 <telerik:GridBoundColumn DataField="ObjtDt_Milestone" UniqueName="ObjtDt_Milestone" HeaderText="Target" /><telerik:GridCheckBoxColumn DataField="ObjtDt_AddTask" UniqueName="ObjtDt_AddTask" HeaderText="Additional Task" />
 <telerik:GridBoundColumn DataField="ObjtDt_AssesseRemarks" UniqueName="ObjtDt_AssesseRemarks" HeaderText="Self Remarks" /><telerik:GridNumericColumn DataField="ObjtDt_Rating" UniqueName="ObjtDt_Rating" HeaderText="Self Rating" />

@@ -47,7 +47,7 @@
 <img id="Img4" runat="server" />
 <div id="DivId" runat="server"></div>
 <telerik:RadTabStrip ID="tabPlanStage" runat="server" AutoPostBack="true" OnTabClick="tabPlanStage_TabClick"></telerik:RadTabStrip>
-<telerik:RadGrid ID="RadGrid1" runat="server" OnItemCommand="RadGrid1_ItemCommand" OnNeedDataSource="RadGrid1_NeedDataSource"><MasterTableView><Columns>
+<telerik:RadGrid ID="RadGrid1" runat="server" AutoGenerateColumns="false" OnItemCommand="RadGrid1_ItemCommand" OnNeedDataSource="RadGrid1_NeedDataSource"><MasterTableView><Columns>
 <telerik:GridButtonColumn UniqueName="Select" CommandName="Select" Text="Select" /><telerik:GridBoundColumn DataField="PLNSCT_TITLE" UniqueName="PLNSCT_TITLE" HeaderText="Section" />
 <telerik:GridBoundColumn DataField="ENTREF_ID" UniqueName="ENTREF_ID" Display="false" /><telerik:GridBoundColumn DataField="PLNSCT_WEIGHTAGE" UniqueName="PLNSCT_WEIGHTAGE" HeaderText="Weightage" />
 <telerik:GridBoundColumn UniqueName="Result" HeaderText="Result" /><telerik:GridBoundColumn UniqueName="Percentage" HeaderText="Percentage" />
@@ -64,7 +64,7 @@
 <asp:Button ID="Button1" runat="server" Text="Button1" />
 <div id="Iframe1" runat="server"></div>
 <asp:Panel ID="ParametersPanel" runat="server" />
-<telerik:RadGrid ID="grdParam" runat="server" OnItemDataBound="grdParam_ItemDataBound" OnDataBound="grdParam_DataBound"><MasterTableView><Columns>
+<telerik:RadGrid ID="grdParam" runat="server" AutoGenerateColumns="false" OnItemDataBound="grdParam_ItemDataBound" OnDataBound="grdParam_DataBound"><MasterTableView><Columns>
 <telerik:GridBoundColumn DataField="ASTPPRPARM_TITLE" UniqueName="ASTPPRPARM_TITLE" HeaderText="Parameter" />
 <telerik:GridTemplateColumn UniqueName="ASTPPRPARM_WEIGHTAGE" HeaderText="%"><ItemTemplate><telerik:RadNumericTextBox ID="txt_PrcntRating" runat="server" /></ItemTemplate></telerik:GridTemplateColumn>
 <telerik:GridTemplateColumn UniqueName="Rating" HeaderText="Rating"><ItemTemplate><asp:DropDownList ID="drpRating" runat="server" /><telerik:RadNumericTextBox ID="txt_DecimalRating" runat="server" /></ItemTemplate></telerik:GridTemplateColumn>

@@ -11,7 +11,7 @@
 <asp:LinkButton ID="btnSearch" runat="server" Text="Search" OnClick="btnSearch_Click" />
 <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel5" runat="server"></telerik:RadAjaxLoadingPanel>
 <telerik:RadAjaxPanel ID="RadAjaxPanel5" runat="server"></telerik:RadAjaxPanel>
-<telerik:RadGrid ID="DetailGrid" runat="server" OnDataBound="DetailGrid_DataBound" OnNeedDataSource="DetailGrid_NeedDataSource"><MasterTableView DataKeyNames="ACT_ID"><Columns>
+<telerik:RadGrid ID="DetailGrid" runat="server" AutoGenerateColumns="false" OnDataBound="DetailGrid_DataBound" OnNeedDataSource="DetailGrid_NeedDataSource"><MasterTableView DataKeyNames="ACT_ID"><Columns>
 <telerik:GridBoundColumn DataField="ACT_ID" UniqueName="ACT_ID" Display="false" /><telerik:GridBoundColumn DataField="EMP_ID" UniqueName="EMP_ID" Display="false" />
 <telerik:GridBoundColumn DataField="ACT_CODE" UniqueName="ACT_CODE" HeaderText="Action" /><telerik:GridBoundColumn DataField="ACT_Period" UniqueName="ACT_Period" HeaderText="Period" />
 <telerik:GridBoundColumn DataField="EMP_CODE" UniqueName="EMP_CODE" HeaderText="Employee" /><telerik:GridBoundColumn DataField="ACT_INCRRATE" UniqueName="ACT_INCRRATE" HeaderText="Increment %" />

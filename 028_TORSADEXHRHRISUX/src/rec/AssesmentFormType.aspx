@@ -3,7 +3,7 @@
 <telerik:RadCodeBlock ID="RadCodeBlock1" runat="server"></telerik:RadCodeBlock>
 <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel1" runat="server"></telerik:RadAjaxLoadingPanel>
 <telerik:RadAjaxPanel ID="RadAjaxPanel1" runat="server"></telerik:RadAjaxPanel>
-<telerik:RadGrid ID="RadGrid1" runat="server" OnDataBound="RadGrid1_DataBound" OnNeedDataSource="RadGrid1_NeedDataSource"><Columns><telerik:GridBoundColumn UniqueName="Select" /><telerik:GridBoundColumn UniqueName="Row" /><telerik:GridBoundColumn DataField="ASF_TYPE_ID" UniqueName="ASF_TYPE_ID" Display="false" /><telerik:GridBoundColumn DataField="ASF_TYPE_CODE" UniqueName="ASF_TYPE_CODE" HeaderText="ASF_TYPE_CODE" /><telerik:GridBoundColumn DataField="ASF_TYPE_TITLE" UniqueName="ASF_TYPE_TITLE" HeaderText="ASF_TYPE_TITLE" /><telerik:GridBoundColumn DataField="ASF_TYPE_NATURE" UniqueName="ASF_TYPE_NATURE" HeaderText="ASF_TYPE_NATURE" /></Columns></telerik:RadGrid>
+<telerik:RadGrid ID="RadGrid1" runat="server" AutoGenerateColumns="false" OnDataBound="RadGrid1_DataBound" OnNeedDataSource="RadGrid1_NeedDataSource"><Columns><telerik:GridBoundColumn UniqueName="Select" /><telerik:GridBoundColumn UniqueName="Row" /><telerik:GridBoundColumn DataField="ASF_TYPE_ID" UniqueName="ASF_TYPE_ID" Display="false" /><telerik:GridBoundColumn DataField="ASF_TYPE_CODE" UniqueName="ASF_TYPE_CODE" HeaderText="ASF_TYPE_CODE" /><telerik:GridBoundColumn DataField="ASF_TYPE_TITLE" UniqueName="ASF_TYPE_TITLE" HeaderText="ASF_TYPE_TITLE" /><telerik:GridBoundColumn DataField="ASF_TYPE_NATURE" UniqueName="ASF_TYPE_NATURE" HeaderText="ASF_TYPE_NATURE" /></Columns></telerik:RadGrid>
 <asp:Image ID="imgerror" runat="server" />
 <asp:Image ID="imgsuccess" runat="server" />
 <asp:Label ID="lblMessage" runat="server" />

@@ -1,7 +1,7 @@
 <%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.BusinessNature" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
 <telerik:RadCodeBlock ID="RadCodeBlock1" runat="server"></telerik:RadCodeBlock>
-<telerik:RadGrid ID="RadGrid1" runat="server" OnDataBound="RadGrid1_DataBound" OnNeedDataSource="RadGrid1_NeedDataSource"><Columns><telerik:GridBoundColumn UniqueName="Select" /><telerik:GridBoundColumn UniqueName="Row" /><telerik:GridBoundColumn DataField="BSN_ID" UniqueName="BSN_ID" Display="false" /><telerik:GridBoundColumn DataField="BSN_CODE" UniqueName="BSN_CODE" HeaderText="BSN_CODE" /><telerik:GridBoundColumn DataField="BSN_TITLE" UniqueName="BSN_TITLE" HeaderText="BSN_TITLE" /></Columns></telerik:RadGrid>
+<telerik:RadGrid ID="RadGrid1" runat="server" AutoGenerateColumns="false" OnDataBound="RadGrid1_DataBound" OnNeedDataSource="RadGrid1_NeedDataSource"><Columns><telerik:GridBoundColumn UniqueName="Select" /><telerik:GridBoundColumn UniqueName="Row" /><telerik:GridBoundColumn DataField="BSN_ID" UniqueName="BSN_ID" Display="false" /><telerik:GridBoundColumn DataField="BSN_CODE" UniqueName="BSN_CODE" HeaderText="BSN_CODE" /><telerik:GridBoundColumn DataField="BSN_TITLE" UniqueName="BSN_TITLE" HeaderText="BSN_TITLE" /></Columns></telerik:RadGrid>
 <asp:Image ID="imgerror" runat="server" />
 <asp:Image ID="imgsuccess" runat="server" />
 <asp:Label ID="lblMessage" runat="server" />

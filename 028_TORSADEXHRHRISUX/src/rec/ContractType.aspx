@@ -1,6 +1,6 @@
 <%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.ContractType" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
-<telerik:RadGrid ID="RadGrid1" runat="server" OnDataBound="RadGrid1_DataBound" OnNeedDataSource="RadGrid1_NeedDataSource"><Columns><telerik:GridBoundColumn UniqueName="Select" /><telerik:GridBoundColumn UniqueName="Row" /><telerik:GridBoundColumn DataField="CNT_TYPE_ID" UniqueName="CNT_TYPE_ID" Display="false" /><telerik:GridBoundColumn DataField="CNT_TYPE_CODE" UniqueName="CNT_TYPE_CODE" HeaderText="Code" /><telerik:GridBoundColumn DataField="CNT_TYPE_TITLE" UniqueName="CNT_TYPE_TITLE" HeaderText="Title" /></Columns></telerik:RadGrid>
+<telerik:RadGrid ID="RadGrid1" runat="server" AutoGenerateColumns="false" OnDataBound="RadGrid1_DataBound" OnNeedDataSource="RadGrid1_NeedDataSource"><Columns><telerik:GridBoundColumn UniqueName="Select" /><telerik:GridBoundColumn UniqueName="Row" /><telerik:GridBoundColumn DataField="CNT_TYPE_ID" UniqueName="CNT_TYPE_ID" Display="false" /><telerik:GridBoundColumn DataField="CNT_TYPE_CODE" UniqueName="CNT_TYPE_CODE" HeaderText="Code" /><telerik:GridBoundColumn DataField="CNT_TYPE_TITLE" UniqueName="CNT_TYPE_TITLE" HeaderText="Title" /></Columns></telerik:RadGrid>
 <asp:Image ID="imgerror" runat="server" />
 <asp:Image ID="imgsuccess" runat="server" />
 <asp:Label ID="lblMessage" runat="server" />
