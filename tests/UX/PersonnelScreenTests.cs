@@ -146,6 +146,22 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Contains("crvReports", site.Html);
         }
 
+        // The Employee Detail Report offers the layout's fields (both lists were empty); those the user moves into the report (the move
+        // buttons' script keeps the list View reads) are listed in the report's fields after View.
+        [Fact]
+        public void EmployeeDetailReport_OffersTheFields_ChosenOnesInTheReport()
+        {
+            Site.Exec("DELETE FROM SETUP_RPSETTING WHERE RP_EMP_ID = 'UXT1'");
+            Site.Exec("DELETE FROM SETUP_RPEMPFIELD WHERE RP_EMP_ID = 'UXT1'");
+            Site site = Open("Pers/Empdetail.aspx?M=6&S=4");
+            string fields = Regex.Match(site.Html, "name=\"" + Regex.Escape(P + "lsbEmployee") + "\".*?</select>", RegexOptions.Singleline).Value;
+            Assert.Equal(14, Regex.Matches(fields, "<option ").Count);
+            Assert.Contains("<option value=\"Department\">", fields);
+            site.PostBack(P + "btnView1", P + "assignedIDHiddenInput", "Employee Name,Department");
+            string report = Regex.Match(site.Html, "name=\"" + Regex.Escape(P + "ListBox1") + "\".*?</select>", RegexOptions.Singleline).Value;
+            Assert.Matches("value=\"Employee Name\">[^<]*</option>\\s*<option value=\"Department\">", report);
+        }
+
         // Employee Data: the preview of an employee without a picture opens its report with the blank picture.
         [Fact]
         public void EmployeeData_PreviewOfAnEmployeeWithoutPicture_OpensTheReport()

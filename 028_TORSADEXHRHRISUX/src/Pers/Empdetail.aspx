@@ -34,10 +34,24 @@ To <telerik:RadDatePicker ID="rdpToDateSearch" runat="server"></telerik:RadDateP
 <img id="Img4" runat="server" />
 <asp:Label ID="lblEmp" runat="server" />
 <asp:UpdatePanel ID="UpdatePanel4" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-Fields <asp:ListBox ID="lsbEmployee" runat="server" />
+<script type="text/javascript">
+// The move buttons: the fields chosen in one list go to the other, and the hidden lists View reads are kept
+// (assigned: the report's fields in their order; unassigned: the fields left out).
+function moveFields(from, to) {
+    var p = 'ctl00_ContentPlaceHolder1_', f = document.getElementById(p + from), t = document.getElementById(p + to), m = [], i;
+    for (i = 0; i < f.options.length; i++) if (f.options[i].selected) m.push(f.options[i]);
+    for (i = 0; i < m.length; i++) { m[i].selected = false; t.appendChild(m[i]); }
+    var v = function (l) { var a = []; for (i = 0; i < l.options.length; i++) a.push(l.options[i].value); return a.join(','); };
+    document.getElementById(p + 'assignedIDHiddenInput').value = v(document.getElementById(p + 'ListBox1'));
+    document.getElementById(p + 'UnassignedIDHiddenInput').value = v(document.getElementById(p + 'lsbEmployee'));
+}
+</script>
+Fields <asp:ListBox ID="lsbEmployee" runat="server" SelectionMode="Multiple" />
+<input type="button" value="Add to report" onclick="moveFields('lsbEmployee', 'ListBox1')" />
+<input type="button" value="Remove from report" onclick="moveFields('ListBox1', 'lsbEmployee')" />
 <asp:LinkButton ID="btnView1" runat="server" OnClick="btnView_click" Text="View" />
 <asp:UpdatePanel ID="UpdatePanel5" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-Fields in the report <asp:ListBox ID="ListBox1" runat="server" />
+Fields in the report <asp:ListBox ID="ListBox1" runat="server" SelectionMode="Multiple" />
 <asp:Label ID="lblErrorMsg" runat="server" />
 <input type="hidden" id="assignedIDHiddenInput" runat="server" />
 <input type="hidden" id="UnassignedIDHiddenInput" runat="server" />

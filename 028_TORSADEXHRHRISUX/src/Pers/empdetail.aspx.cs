@@ -575,7 +575,8 @@ namespace TORSADEX.HR.HRIS.UX.Pers
                 PopulateSpecField();
                 populatelist();
                 // An employee without a layout of this report gets its setting and fields (TagId "0"), which
-                // the report viewer reads; nothing else made them.
+                // the report viewer reads; nothing else made them. The fields are stored unselected, and the
+                // lists offer selected ones only: UpdateSetupColumn (which no screen called) selects them all.
                 if (TagId.Value == "0" && !string.IsNullOrEmpty(EmployeeId.Value))
                 {
                     ReportSetting setting = new ReportSetting();
@@ -589,7 +590,15 @@ namespace TORSADEX.HR.HRIS.UX.Pers
                     Envelope env = new Envelope();
                     env.SetMaster(setting);
                     env.SetDetail(columns);
-                    SetupBLFactory.GetEmployeeDetail().InsertColumnsAndAddSetting(env);
+                    IBLEmployeeDynamicReport bl = SetupBLFactory.GetEmployeeDetail();
+                    bl.InsertColumnsAndAddSetting(env);
+                    List<EmployeeDetailColumn> fields = new List<EmployeeDetailColumn>();
+                    foreach (DataRow dr in ((DataSet)bl.GetallReportFields(_rptname, EmployeeId.Value).GetMaster()).Tables[0].Rows)
+                        fields.Add(new EmployeeDetailColumn { column_id = Convert.ToInt32(dr["col_id"]), column_title = dr["col_columndb"].ToString(), col_selected = 1 });
+                    env = new Envelope();
+                    env.SetMaster(fields);
+                    env.SetDetail(setting);
+                    bl.UpdateSetupColumn(env);
                     populatelist();
                 }
             }
