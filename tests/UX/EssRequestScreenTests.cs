@@ -75,8 +75,9 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         }
 
         // The hired employee's manual time sheet (from his dashboard): two days he submits reach his functional manager (the test
-        // user), who opens the request from his dashboard's list of time sheet requests and approves both days at once (it answered "Collection was
-        // modified": approving a day binds the grid again while the days are still being gone through).
+        // user), who opens the request from his dashboard's list of time sheet requests (it names the employee by his full name, which
+        // SETUP_EMPLOYEE.EMP_FULLNAME gives) and approves both days at once (it answered "Collection was modified": approving a day binds the
+        // grid again while the days are still being gone through).
         [Fact]
         public void ManualTimeSheet_DaysSubmitted_ApprovedByTheManagerFromHisRequests()
         {
@@ -97,6 +98,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Site manager = Site.SignedIn();
                 manager.Get("Ess/EssDashBoard.aspx?M=7&S=0");
                 manager.Get("Ess/" + Link(manager, "<a id=\"lnkManualInbox\" href=\"([^\"]+)\">Requests to approve <span[^>]*>\\d+<"));
+                Assert.Contains("New Hire (" + k + ")", manager.Html);
                 manager.Get(Link(manager, "<a id=\"[^\"]*lnkDays_0\" href=\"\\.\\./([^\"]+)\">Open</a>"));
                 days = Regex.Matches(manager.Html, "name=\"([^\"]*\\$chkH)\"");
                 Assert.Equal(2, days.Count);

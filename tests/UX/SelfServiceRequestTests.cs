@@ -307,7 +307,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         {
             int req = 230000 + DateTime.Now.Second * 100 + DateTime.Now.Millisecond / 10;
             string emp = "UXM" + req;
-            Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, EMP_FULLNAME) VALUES ('" + emp + "', '" + emp + "', 'Time', 'Sheet', 'Time Sheet')");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME) VALUES ('" + emp + "', '" + emp + "', 'Time', 'Sheet')");
             Site.Exec("INSERT INTO mt_atten_master (MT_SNO, MT_REQ_ID, MT_SubmitTo, MT_SubmitBy, MT_CLP_ID, MT_STATUS, MT_CREATED_BY, MT_CREATED_WHEN, MT_MODIFIED_BY) VALUES (" + req + ", " + req + ", 'UXT1', '" + emp + "', '12', 1, '" + emp + "', NOW(), '" + emp + "')");
             Site.Exec("INSERT INTO mt_atten_detail (MT_SNO, MT_REQ_ID, MT_EMP_ID, MT_ACT_EMP_ID, MT_CLP_ID, MT_STATUS) VALUES (" + req + ", " + req + ", '" + emp + "', 'UXT1', '12', 1)");
             string html = Opened(Site.SignedIn(), "Ess/View_Manualtimesheet_Req.aspx?M=7&S=0");
