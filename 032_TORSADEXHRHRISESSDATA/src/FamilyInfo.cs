@@ -34,7 +34,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
             sqlCommand = sqlCommand + " '" + MasterSchema.GenderID + "',";
             sqlCommand = sqlCommand + " " + MasterSchema.NextOfKin + ",";
             sqlCommand = sqlCommand + " " + MasterSchema.IsEmployeeCHK + ",";
-            sqlCommand = sqlCommand + " " + MasterSchema.Relativeemployeecode + ",";
+            sqlCommand = sqlCommand + " '" + MasterSchema.Relativeemployeecode + "',";
             if (MasterSchema.DOB==MINDATE)
             {
                 sqlCommand = sqlCommand + " NULL ,";
@@ -65,7 +65,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
             object obj = DB.ExecuteScalar(CommandType.Text, "SELECT MAX(EFI_SEQUENCENO) + 1 AS MAXSEQUENCE FROM SETUP_EMP_FAMILYINFO WHERE EMP_ID='" + employeeId.ToString() + "'");
             if (obj != DBNull.Value)
                 return Convert.ToInt32(obj);
-            else return 0;
+            else return 1;
         }
         public int Update(IEnvelope _envelope)
         {
@@ -80,7 +80,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
             sqlCommand = sqlCommand + " GEN_ID = '" + MasterSchema.GenderID + "',";
             sqlCommand = sqlCommand + " EFI_NEXTOFKIN = " + MasterSchema.NextOfKin + ",";
             sqlCommand = sqlCommand + " EFI_ISemployee = " + MasterSchema.IsEmployeeCHK + ",";
-            sqlCommand = sqlCommand + " EFI_SRELATIVE_EMP_ID = " + MasterSchema.Relativeemployeecode + ",";
+            sqlCommand = sqlCommand + " EFI_SRELATIVE_EMP_ID = '" + MasterSchema.Relativeemployeecode + "',";
             if (MasterSchema.DOB == MINDATE)
             {
                 sqlCommand = sqlCommand + " EFI_DOB = NULL ,";
@@ -307,7 +307,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
             sqlCommand = sqlCommand + " GEN_ID = '" + MasterSchema.GenderID + "',";
             sqlCommand = sqlCommand + " EFI_NEXTOFKIN = " + MasterSchema.NextOfKin + ",";
             sqlCommand = sqlCommand + " EFI_ISemployee = " + MasterSchema.IsEmployeeCHK + ",";
-            sqlCommand = sqlCommand + " EFI_SRELATIVE_EMP_ID = " + MasterSchema.Relativeemployeecode + ",";
+            sqlCommand = sqlCommand + " EFI_SRELATIVE_EMP_ID = '" + MasterSchema.Relativeemployeecode + "',";
             if (MasterSchema.DOB == MINDATE)
             {
                 sqlCommand = sqlCommand + " EFI_DOB = NULL ,";
@@ -346,7 +346,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
             sqlCommand = sqlCommand + " '" + MasterSchema.GenderID + "',";
             sqlCommand = sqlCommand + " " + MasterSchema.NextOfKin + ",";
             sqlCommand = sqlCommand + " " + MasterSchema.IsEmployeeCHK + ",";
-            sqlCommand = sqlCommand + " " + MasterSchema.Relativeemployeecode + ",";
+            sqlCommand = sqlCommand + " '" + MasterSchema.Relativeemployeecode + "',";
             if (MasterSchema.DOB == MINDATE)
             {
                 sqlCommand = sqlCommand + " NULL ,";
@@ -391,7 +391,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
             sqlCommand = sqlCommand + " '" + MasterSchema.GenderID + "',";
             sqlCommand = sqlCommand + " " + MasterSchema.NextOfKin + ",";
             sqlCommand = sqlCommand + " " + MasterSchema.IsEmployeeCHK + ",";
-            sqlCommand = sqlCommand + " " + MasterSchema.Relativeemployeecode + ",";
+            sqlCommand = sqlCommand + " '" + MasterSchema.Relativeemployeecode + "',";
             if (MasterSchema.DOB == MINDATE)
             {
                 sqlCommand = sqlCommand + " NULL ,";
@@ -435,7 +435,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
             sqlCommand = sqlCommand + " '" + MasterSchema.GenderID + "',";
             sqlCommand = sqlCommand + " " + MasterSchema.NextOfKin + ",";
             sqlCommand = sqlCommand + " " + MasterSchema.IsEmployeeCHK + ",";
-            sqlCommand = sqlCommand + " " + MasterSchema.Relativeemployeecode + ",";
+            sqlCommand = sqlCommand + " '" + MasterSchema.Relativeemployeecode + "',";
             if (MasterSchema.DOB == MINDATE)
             {
                 sqlCommand = sqlCommand + " NULL ,";
@@ -499,7 +499,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
             sqlCommand = sqlCommand + " GEN_ID = '" + MasterSchema.GenderID + "',";
             sqlCommand = sqlCommand + " EFI_NEXTOFKIN = " + MasterSchema.NextOfKin + ",";
             sqlCommand = sqlCommand + " EFI_ISemployee = " + MasterSchema.IsEmployeeCHK + ",";
-            sqlCommand = sqlCommand + " EFI_SRELATIVE_EMP_ID = " + MasterSchema.Relativeemployeecode + ",";
+            sqlCommand = sqlCommand + " EFI_SRELATIVE_EMP_ID = '" + MasterSchema.Relativeemployeecode + "',";
             if (MasterSchema.DOB == MINDATE)
             {
                 sqlCommand = sqlCommand + " EFI_DOB = NULL ,";

@@ -301,6 +301,44 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Equal(message, site.Text("ctl00_ContentPlaceHolder1_lblMessage") ?? "");
         }
 
+        /// <summary>
+        /// The hired employee's family: a first member added and approved by HR on Data Verification, then a second one (it failed:
+        /// "Unknown column" from the employee's own code, which the grid gave the relative-employee box) approved once; each is
+        /// listed once (the first stayed pending too, stored with another sequence number than its request's), the second with
+        /// no relative employee chosen.
+        /// </summary>
+        [Fact]
+        public void FamilyMembers_AddedAndApproved_ListedOnce()
+        {
+            string k = SelfServiceScreenTests.Key("U39F");
+            try
+            {
+                Site site = SelfServiceScreenTests.Hired(k);
+                foreach (string member in new[] { "First " + k, "Second " + k })
+                {
+                    Open("Ess/FamilyInfo.aspx?M=7&S=0", site);
+                    site.ClickTab("Add New");
+                    site.PostBack(P + "SaveChanges", P + "EFI_NAME", member, P + "RLA_ID", "5", P + "GEN_ID", k, P + "EFI_DOB$dateInput", "2015-01-01");
+                    Assert.Equal("Add request is pending.", Message(site));
+                    Site hr = Open("Pers/DataSyncVerification.aspx?M=5&S=2");
+                    hr.PostBack(P + "lnkbtnSearch", P + "txtEmpCode", k);
+                    string row = Regex.Match(hr.Html, "name=\"([^\"]+\\$)ChkAccept\"").Groups[1].Value;
+                    hr.PostBack(P + "SaveChanges", row + "ChkAccept", "on", row + "txtRemarks", "Checked");
+                    Assert.Equal("Record verify successfully.", Message(hr));
+                }
+                Open("Ess/FamilyInfo.aspx?M=7&S=0", site);
+                Assert.Single(Regex.Matches(site.Html, "<td>First " + k + "</td>"));
+                Assert.Single(Regex.Matches(site.Html, "<td>Second " + k + "</td>"));
+                Assert.Equal("0", Scalar("SELECT EFI_SRELATIVE_EMP_ID FROM SETUP_EMP_FAMILYINFO WHERE EFI_NAME = 'Second " + k + "'"));
+            }
+            finally
+            {
+                foreach (string t in new[] { "SETUP_EMP_FAMILYINFO", "SETUP_EMP_FAMILYINFO_PENDING", "SETUP_EMP_FAMILYINFO_APPROVED", "HRMS_SYNCLOG" })
+                    Site.Exec("DELETE FROM " + t + " WHERE EMP_ID IN (SELECT EMP_ID FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "')");
+                SelfServiceScreenTests.Remove(k);
+            }
+        }
+
         /// <summary>Manual time sheet requests submitted to the user for employees he acts for are listed with their status.</summary>
         [Fact]
         public void ManualTimesheetRequestsListed()
