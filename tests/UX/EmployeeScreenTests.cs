@@ -145,6 +145,24 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             finally { RemoveEmployee(id); }
         }
 
+        // Employee Profile and Expatriate Profile opened from the menu (ClickTag=0): a search by last name lists the employee hired
+        // on New Employee.
+        [Theory]
+        [InlineData("Pers/EmployeeTracking.aspx?ClickTag=0&M=5&S=1")]
+        [InlineData("Pers/ExpatriatEmployeeTracking.aspx?ClickTag=0&M=5&S=1")]
+        public void ProfileSearchFromTheMenu_ListsTheHire(string path)
+        {
+            string k = SelfServiceScreenTests.Key("U39T");
+            try
+            {
+                SelfServiceScreenTests.Hired(k);
+                Site site = Open(path);
+                site.PostBack(P + "SearchEmployee", P + "EMP_LASTNAME", "hire");
+                Assert.Matches("<td>" + k + "</td><td>[^<]*New</td><td>Hire</td>", site.Html);
+            }
+            finally { SelfServiceScreenTests.Remove(k); }
+        }
+
         // Expatriate employee (opened from its tracking list): with an air ticket the arrival date is required; saved,
         // the ticket joins the employee's expatriate history.
         [Fact]
