@@ -301,13 +301,51 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Equal(message, site.Text("ctl00_ContentPlaceHolder1_lblMessage") ?? "");
         }
 
+        /// <summary>
+        /// The hired employee's family: a first member added and approved by HR on Data Verification, then a second one (it failed:
+        /// "Unknown column" from the employee's own code, which the grid gave the relative-employee box) approved once; each is
+        /// listed once (the first stayed pending too, stored with another sequence number than its request's), the second with
+        /// no relative employee chosen.
+        /// </summary>
+        [Fact]
+        public void FamilyMembers_AddedAndApproved_ListedOnce()
+        {
+            string k = SelfServiceScreenTests.Key("U39F");
+            try
+            {
+                Site site = SelfServiceScreenTests.Hired(k);
+                foreach (string member in new[] { "First " + k, "Second " + k })
+                {
+                    Open("Ess/FamilyInfo.aspx?M=7&S=0", site);
+                    site.ClickTab("Add New");
+                    site.PostBack(P + "SaveChanges", P + "EFI_NAME", member, P + "RLA_ID", "5", P + "GEN_ID", k, P + "EFI_DOB$dateInput", "2015-01-01");
+                    Assert.Equal("Add request is pending.", Message(site));
+                    Site hr = Open("Pers/DataSyncVerification.aspx?M=5&S=2");
+                    hr.PostBack(P + "lnkbtnSearch", P + "txtEmpCode", k);
+                    string row = Regex.Match(hr.Html, "name=\"([^\"]+\\$)ChkAccept\"").Groups[1].Value;
+                    hr.PostBack(P + "SaveChanges", row + "ChkAccept", "on", row + "txtRemarks", "Checked");
+                    Assert.Equal("Record verify successfully.", Message(hr));
+                }
+                Open("Ess/FamilyInfo.aspx?M=7&S=0", site);
+                Assert.Single(Regex.Matches(site.Html, "<td>First " + k + "</td>"));
+                Assert.Single(Regex.Matches(site.Html, "<td>Second " + k + "</td>"));
+                Assert.Equal("0", Scalar("SELECT EFI_SRELATIVE_EMP_ID FROM SETUP_EMP_FAMILYINFO WHERE EFI_NAME = 'Second " + k + "'"));
+            }
+            finally
+            {
+                foreach (string t in new[] { "SETUP_EMP_FAMILYINFO", "SETUP_EMP_FAMILYINFO_PENDING", "SETUP_EMP_FAMILYINFO_APPROVED", "HRMS_SYNCLOG" })
+                    Site.Exec("DELETE FROM " + t + " WHERE EMP_ID IN (SELECT EMP_ID FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "')");
+                SelfServiceScreenTests.Remove(k);
+            }
+        }
+
         /// <summary>Manual time sheet requests submitted to the user for employees he acts for are listed with their status.</summary>
         [Fact]
         public void ManualTimesheetRequestsListed()
         {
             int req = 230000 + DateTime.Now.Second * 100 + DateTime.Now.Millisecond / 10;
             string emp = "UXM" + req;
-            Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, EMP_FULLNAME) VALUES ('" + emp + "', '" + emp + "', 'Time', 'Sheet', 'Time Sheet')");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME) VALUES ('" + emp + "', '" + emp + "', 'Time', 'Sheet')");
             Site.Exec("INSERT INTO mt_atten_master (MT_SNO, MT_REQ_ID, MT_SubmitTo, MT_SubmitBy, MT_CLP_ID, MT_STATUS, MT_CREATED_BY, MT_CREATED_WHEN, MT_MODIFIED_BY) VALUES (" + req + ", " + req + ", 'UXT1', '" + emp + "', '12', 1, '" + emp + "', NOW(), '" + emp + "')");
             Site.Exec("INSERT INTO mt_atten_detail (MT_SNO, MT_REQ_ID, MT_EMP_ID, MT_ACT_EMP_ID, MT_CLP_ID, MT_STATUS) VALUES (" + req + ", " + req + ", '" + emp + "', 'UXT1', '12', 1)");
             string html = Opened(Site.SignedIn(), "Ess/View_Manualtimesheet_Req.aspx?M=7&S=0");
