@@ -25,6 +25,33 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Equal((long)rows, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM JPFL_JD WHERE JD_CODE = '" + code + "' AND DPT_ID = 'UX24D' AND DSG_ID = 'UX24N'")));
         }
 
+        /// <summary>A saved job position's required qualification and experience, added in the footers of its Qualification and Experience grids, are stored.</summary>
+        [Fact]
+        public void JobPositionQualificationAndExperienceAdded()
+        {
+            JobSetups();
+            Site.Exec("INSERT IGNORE INTO SETUP_QUALIFICATION (QLF_ID, QLF_CODE, QLF_TITLE, CPY_ID) VALUES ('UX24Q', 'UX24Q', 'UX24 Bachelor', 1)");
+            Site.Exec("INSERT IGNORE INTO SETUP_FUNCTIONALAREA (FNA_ID, FNA_CODE, FNA_TITLE) VALUES ('UX24F', 'UX24F', 'UX24 Area')");
+            string token, code = "J" + Guid.NewGuid().ToString("N").Substring(0, 7);
+            Site site = SignedIn(out token);
+            Opened(site, "jp/NewJD.aspx?M=0&S=1&id=0", token);
+            site.PostBack(P + "SaveChanges", P + "txtJobCode", code, P + "txtJobDesc", "UX24 Auditor", P + "ddlDepartments", "UX24D",
+                P + "ddlLocation", "UX24L", P + "ddlSection", "UX24S", P + "ddlJobTitle", "UX24T", P + "ddlEmployeeGrade", "UX24G", P + "ddlDesignation", "UX24N");
+            string jd = Convert.ToString(Scalar("SELECT JD_ID FROM JPFL_JD WHERE JD_CODE = '" + code + "'"));
+            Opened(site, "jp/NewJD.aspx?id=" + jd + "&M=0&S=1", token);
+            string qualification = Footer(site, "gvQualification", "ddlQLFTitleAdd");
+            site.PostBack(Footer(site, "gvQualification", "lnkAdd"), qualification, Option(site, qualification, "UX24 Bachelor"),
+                Footer(site, "gvQualification", "txtQualificationMajorAdd"), "Accounts", Footer(site, "gvQualification", "txtQualificationPassOutYearAdd"), "2010");
+            Assert.Equal("Record Saved Successfully", Message(site));
+            Assert.Equal("Accounts 2010", Scalar("SELECT CONCAT_WS(' ', JDQUALIFICTAION_MAJOR, JDQUALIFICTAION_PASSOUTYEAR) FROM JPFL_JDQUALIFICATION WHERE JD_ID = '" + jd + "' AND QLF_ID = 'UX24Q'"));
+            string area = Footer(site, "gvExperience", "ddlFNAAdd"), title = Footer(site, "gvExperience", "ddlJBTAdd");
+            site.PostBack(Footer(site, "gvExperience", "lnkAdd"), area, Option(site, area, "UX24 Area"), title, Option(site, title, "UX24 Job Title"),
+                Footer(site, "gvExperience", "txtMinExpAdd"), "2", Footer(site, "gvExperience", "txtMaxExpAdd"), "5", Footer(site, "gvExperience", "ddlExperienceTypeAdd"), "Relevant");
+            Assert.Equal("Record Saved Successfully", Message(site));
+            Assert.Equal("2.00 5.00 Relevant", Scalar("SELECT CONCAT_WS(' ', JDEXPERIENCE_MINEXP, JDEXPERIENCE_MAXEXP, JD_EXPERIENCETYPE) FROM JPFL_JDEXPERIENCE WHERE JD_ID = '" + jd + "' AND FNA_ID = 'UX24F' AND JBT_ID = 'UX24T'"));
+            Assert.Contains("UX24 Bachelor", site.Html);
+        }
+
         /// <summary>The positions budgeted for a job position (or a designation) checked in the list are stored; with none checked the save is refused.</summary>
         [Theory]
         [InlineData("jp/BudgetedPositions.aspx", "UX24 Budget Clerk", "SELECT JD_POSITIONS FROM SETUP_BudgetedPositions WHERE JD_ID = 'UX24JB' ORDER BY S_NO DESC LIMIT 1", true, "Records Updated Successfully")]

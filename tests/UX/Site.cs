@@ -122,6 +122,12 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             return Regex.Match(list, "<option[^>]*value=\"([^\"]*)\"[^>]*>\\s*" + Regex.Escape(text) + "\\s*</option>").Groups[1].Value;
         }
 
+        /// <summary>The post-back name of the control of the grid's footer (add row) whose id ends so.</summary>
+        public static string Footer(Site site, string grid, string id)
+        {
+            return Regex.Match(site.Html, "(ctl00\\$ContentPlaceHolder1\\$" + grid + "\\$ctl\\d+\\$" + id + ")[\"&]").Groups[1].Value;
+        }
+
         /// <summary>The page a pop-up script of the current page opens.</summary>
         public static string PopUp(Site site, string page)
         {
