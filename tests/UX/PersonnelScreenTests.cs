@@ -104,6 +104,43 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             finally { SelfServiceScreenTests.Remove(k); }
         }
 
+        // A new employee's qualification entered in the hire's qualification grid (its add row) is stored with his hire.
+        [Fact]
+        public void NewEmployee_QualificationAddedInTheGrid_StoredWithTheHire()
+        {
+            string k = NewKey();
+            try
+            {
+                foreach (string l in Lookups)
+                {
+                    string[] t = l.Split(':');
+                    Site.Exec("INSERT INTO " + t[0] + " (" + t[1] + "_ID, " + t[1] + "_CODE, " + t[1] + "_TITLE" + (t[1] == "JD" ? ", JD_STATUS" : "") + ") VALUES ('" + k + "', '" + k + "', 'T" + k + "'" + (t[1] == "JD" ? ", 1" : "") + ")");
+                }
+                Site.Exec("INSERT INTO SETUP_QUALIFICATION (QLF_ID, QLF_CODE, QLF_TITLE, CPY_ID) VALUES ('" + k + "', '" + k + "', 'Degree " + k + "', 1)");
+                Site.Exec("INSERT INTO SETUP_INSTITUTE (IST_ID, IST_CODE, IST_NAME, IST_STATUS) VALUES ('" + k + "', '" + k + "', 'College " + k + "', 1)");
+                Site site = Open("Pers/NewEmployee.aspx?M=5&S=1");
+                string title = Footer(site, "gvQualification", "ddlQLFTitleAdd"), institute = Footer(site, "gvQualification", "ddlQLFInstituteAdd");
+                site.PostBack(Footer(site, "gvQualification", "lnkAdd"), title, Option(site, title, "(" + k + ") Degree " + k), institute, Option(site, institute, "(" + k + ") College " + k),
+                    Footer(site, "gvQualification", "txtQLFMajorAdd"), "Physics", Footer(site, "gvQualification", "txtQLFMinorAdd"), "Maths",
+                    Footer(site, "gvQualification", "txtQualificationPassOutAdd"), "2015", Footer(site, "gvQualification", "txtQLFResultAdd"), "A");
+                Assert.Contains("Record Added Successfully", site.Html);
+                site.PostBack(P + "SaveChanges", P + "SaveChanges", "Save", P + "txt_EmployeeCode", k, P + "txt_FirstName", "New", P + "txt_LastName", "Last" + k,
+                    P + "txt_FName", "Father", P + "txt_POB", "Town", P + "ddlGender", k, P + "ddlMaritalStatus", k, P + "ddlReligion", k, P + "txt_PermAddress", "Street",
+                    P + "ddlPreCity", k, P + "ddlPreCountry", k, P + "txt_Email", "new@example.com", P + "txt_Mobile", "555", P + "txt_NIC", "42", P + "rdc_LeaveGroup", k,
+                    P + "rdc_AccessGroup", "1", P + "rdc_ContractType", k, P + "ddlJobPosition", k, P + "ddlLocation", k, P + "ddlDepartment", k, P + "ddlShift", k,
+                    P + "ddlSection", "1", P + "ddlEmployeeType", k, P + "ddlSalaryGroup", k, P + "rdc_Calender_Period", "12", P + "txt_GrossSalary", "1000", P + "txt_CPName", "Contact");
+                Assert.Equal("Record Saved Successfully", Message(site));
+                Assert.Equal("Physics Maths 2015 A " + k, Scalar("SELECT CONCAT_WS(' ', q.EQL_MAJOR, q.EQL_MINOR, q.EQL_PASSOUT, q.EQL_RESULT, q.IST_ID) FROM SETUP_EMP_QUALIFICATION q JOIN SETUP_EMPLOYEE e ON e.EMP_ID = q.EMP_ID WHERE e.EMP_CODE = '" + k + "' AND q.QLF_ID = '" + k + "'"));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM SETUP_EMP_QUALIFICATION WHERE QLF_ID = '" + k + "'");
+                Site.Exec("DELETE FROM SETUP_QUALIFICATION WHERE QLF_ID = '" + k + "'");
+                Site.Exec("DELETE FROM SETUP_INSTITUTE WHERE IST_ID = '" + k + "'");
+                SelfServiceScreenTests.Remove(k);
+            }
+        }
+
         // A location may have the code a department already has: both are stored (the sync log passes both codes on).
         [Fact]
         public void Location_WithADepartmentsCode_IsStored()
