@@ -257,6 +257,46 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // A new candidate's qualification entered in its qualification grid (the add row) is stored with the candidate.
+        [Fact]
+        public void NewCandidate_QualificationAddedInTheGrid_IsStored()
+        {
+            string k = "U19Q" + DateTime.Now.Ticks % 100000000;
+            string token;
+            string[] lookups = { "ddlGender:SYS_SETUP_GENDER:GEN", "ddlMaritalStatus:SYS_SETUP_MARITALSTATUS:MAT", "ddlPerCity:SETUP_CITY:CTY", "ddlCountry:SETUP_COUNTRY:CON" };
+            List<string> form = new List<string> { P + "txt_FirstName", "Cand", P + "txt_LastName", k, P + "txt_Email", "cand@example.com", P + "txt_Mobile", "555",
+                P + "txt_cnic", "4210", P + "rdp_ExpiryDate$dateInput", "2030-01-01", P + "rdp_CnicIssue$dateInput", "2020-01-01", P + "txt_PlaceBirth", "Town", P + "txt_PresentAddress", "Street" };
+            try
+            {
+                foreach (string l in lookups)
+                {
+                    string[] t = l.Split(':');
+                    Site.Exec("INSERT INTO " + t[1] + " (" + t[2] + "_ID, " + t[2] + "_CODE, " + t[2] + "_TITLE) VALUES ('" + k + "', '" + k + "', 'T" + k + "')");
+                    form.AddRange(new[] { P + t[0], k });
+                }
+                Site.Exec("INSERT INTO SETUP_QUALIFICATION (QLF_ID, QLF_CODE, QLF_TITLE, CPY_ID) VALUES ('" + k + "', '" + k + "', 'Degree " + k + "', 1)");
+                Site.Exec("INSERT INTO SETUP_INSTITUTE (IST_ID, IST_CODE, IST_NAME, IST_STATUS) VALUES ('" + k + "', '" + k + "', 'College " + k + "', 1)");
+                Site site = SignedIn(out token);
+                site.Get("rec/NewCandidate.aspx?M=1&S=2", token);
+                string title = Footer(site, "gvQualification", "ddlQLFTitleAdd"), institute = Footer(site, "gvQualification", "ddlQLFInstituteAdd");
+                site.PostBack(Footer(site, "gvQualification", "lnkAdd"), title, Option(site, title, "Degree " + k), institute, Option(site, institute, "College " + k),
+                    Footer(site, "gvQualification", "txtQLFMajorAdd"), "Physics", Footer(site, "gvQualification", "txtQLFMinorAdd"), "Maths",
+                    Footer(site, "gvQualification", "txtQualificationPassOutAdd"), "2015", Footer(site, "gvQualification", "txtQLFResultAdd"), "A");
+                Assert.Contains("Record Added Successfully", site.Html);
+                Assert.Contains("Candidate Saved Successfully", PostPdf(site, P + "SaveChanges", P + "fuploadResume", form.ToArray()));
+                Assert.Equal("Physics Maths 2015 A " + k, Scalar("SELECT CONCAT_WS(' ', q.CND_QUAL_MAJORDISC, q.CND_QUAL_MINORDISC, q.CND_QUAL_PASSOUTYEAR, q.CND_QUAL_RESULT, q.IST_ID) FROM RECT_CANDIDATEQUALIFICATION q JOIN RECT_CANDIDATE c ON c.CND_ID = q.CND_ID WHERE c.CND_LASTNAME = '" + k + "' AND q.QLF_ID = '" + k + "'"));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM RECT_CANDIDATEQUALIFICATION WHERE QLF_ID = '" + k + "'");
+                Site.Exec("DELETE FROM RECT_CANDIDATERESUMES WHERE CND_ID IN (SELECT CND_ID FROM RECT_CANDIDATE WHERE GEN_ID = '" + k + "')");
+                Site.Exec("DELETE FROM RECT_CANDIDATE WHERE GEN_ID = '" + k + "'");
+                Site.Exec("DELETE FROM SETUP_QUALIFICATION WHERE QLF_ID = '" + k + "'");
+                Site.Exec("DELETE FROM SETUP_INSTITUTE WHERE IST_ID = '" + k + "'");
+                foreach (string l in lookups) Site.Exec("DELETE FROM " + l.Split(':')[1] + " WHERE " + l.Split(':')[2] + "_ID = '" + k + "'");
+            }
+        }
+
         // The third-party candidates: a search by name lists the candidate with the job of the request; marked as
         // responded with remarks, stored; none marked refused.
         [Fact]
