@@ -110,11 +110,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         public void JobsListedWithTheirApplicationForm()
         {
             JobSetups();
-            Site.Exec("INSERT IGNORE INTO SETUP_FUNCTIONALAREA (FNA_ID, FNA_CODE, FNA_TITLE) VALUES ('UX24F', 'UX24F', 'UX24 Area')");
-            Site.Exec("INSERT IGNORE INTO SETUP_EMPLOYEETYPE (EMT_ID, EMT_CODE, EMT_TITLE, EMT_ALLOWPROBATION) VALUES ('UX24E', 'UX24E', 'UX24 Permanent', 0)");
-            Site.Exec("INSERT IGNORE INTO JPFL_JD (JD_ID, JD_CODE, JD_TITLE, DPT_ID, LOC_ID, SEC_ID, JBT_ID, EMPG_ID, FNA_ID, JD_STATUS) VALUES ('UX24JL', 'UX24JL', 'UX24 Listed Analyst', 'UX24D', 'UX24L', 'UX24S', 'UX24T', 'UX24G', 'UX24F', 1)");
-            Site.Exec("INSERT IGNORE INTO RECT_REQUEST1 (REQ_ID, JD_ID, DPT_ID, EMT_ID, REQ_STATUS) VALUES (24001, 'UX24JL', 'UX24D', 'UX24E', 7)");
-            Site.Exec("INSERT INTO RECT_REQUEST2 (REQ_ID, REQ_SEQUENCE, REQ_ACTION) SELECT 24001, 1, 7 FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM RECT_REQUEST2 WHERE REQ_ID = 24001)");
+            ListedJob();
             string token;
             Site site = SignedIn(out token);
             string html = Opened(site, "jp/JobsListing.aspx?M=0&S=1", token);
@@ -124,6 +120,37 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Equal("Apply For " + first, site.Text("ctl00_ContentPlaceHolder1_lblHeading"));
             Opened(site, "jp/JobsListing.aspx?p=dvJobPreview&JDID=UX24JL&M=0&S=1", token);
             Assert.Equal("Job Preview : UX24 Listed Analyst", site.Text("ctl00_ContentPlaceHolder1_lblHeading"));
+        }
+
+        /// <summary>A qualification added on a job's application form is shown in its grid; its Edit puts it back in the boxes, and saved again it is changed.</summary>
+        [Fact]
+        public void ApplicationQualificationEditedFromItsGrid()
+        {
+            JobSetups();
+            Site.Exec("INSERT IGNORE INTO SETUP_QUALIFICATION (QLF_ID, QLF_CODE, QLF_TITLE, CPY_ID) VALUES ('UX24Q', 'UX24Q', 'UX24 Bachelor', 1)");
+            Site.Exec("INSERT IGNORE INTO SETUP_INSTITUTE (IST_ID, IST_CODE, IST_NAME, IST_STATUS) VALUES ('UX24I', 'UX24I', 'UX24 College', 1)");
+            ListedJob();
+            string token;
+            Site site = SignedIn(out token);
+            Opened(site, "jp/JobsListing.aspx?p=dvJobApply&JDID=UX24JL&REQID=24001&M=0&S=1", token);
+            site.PostBack(P + "btnSaveQualification", P + "ddlQualification", "UX24Q", P + "ddlInstitute", "UX24I", P + "txtAppMajDisc", "Physics",
+                P + "txtAppMinDisc", "Maths", P + "txtAppPassYear", "2015", P + "txtAppResult", "A");
+            Assert.Contains("<td>UX24 Bachelor</td><td>UX24 College</td><td>Physics</td>", site.Html);
+            site.PostBack(System.Text.RegularExpressions.Regex.Match(site.Html, "__doPostBack\\(&#39;([^&]*gvQualification[^&]*)&#39;,&#39;&#39;\\)\">Edit<").Groups[1].Value);
+            Assert.Equal("Physics", Box(site, "txtAppMajDisc"));
+            site.PostBack(P + "btnSaveQualification", P + "txtAppMajDisc", "Chemistry");
+            Assert.Contains("Record Updated Successfully", site.Html);
+            Assert.Contains("<td>UX24 Bachelor</td><td>UX24 College</td><td>Chemistry</td>", site.Html);
+        }
+
+        /// <summary>The job UX24JL of an approved hiring request (24001), as the jobs listing lists it.</summary>
+        static void ListedJob()
+        {
+            Site.Exec("INSERT IGNORE INTO SETUP_FUNCTIONALAREA (FNA_ID, FNA_CODE, FNA_TITLE) VALUES ('UX24F', 'UX24F', 'UX24 Area')");
+            Site.Exec("INSERT IGNORE INTO SETUP_EMPLOYEETYPE (EMT_ID, EMT_CODE, EMT_TITLE, EMT_ALLOWPROBATION) VALUES ('UX24E', 'UX24E', 'UX24 Permanent', 0)");
+            Site.Exec("INSERT IGNORE INTO JPFL_JD (JD_ID, JD_CODE, JD_TITLE, DPT_ID, LOC_ID, SEC_ID, JBT_ID, EMPG_ID, FNA_ID, JD_STATUS) VALUES ('UX24JL', 'UX24JL', 'UX24 Listed Analyst', 'UX24D', 'UX24L', 'UX24S', 'UX24T', 'UX24G', 'UX24F', 1)");
+            Site.Exec("INSERT IGNORE INTO RECT_REQUEST1 (REQ_ID, JD_ID, DPT_ID, EMT_ID, REQ_STATUS) VALUES (24001, 'UX24JL', 'UX24D', 'UX24E', 7)");
+            Site.Exec("INSERT INTO RECT_REQUEST2 (REQ_ID, REQ_SEQUENCE, REQ_ACTION) SELECT 24001, 1, 7 FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM RECT_REQUEST2 WHERE REQ_ID = 24001)");
         }
 
         /// <summary>The organisation chart offers the departments, grades and job titles its chart is drawn for.</summary>
