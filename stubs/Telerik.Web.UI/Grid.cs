@@ -249,18 +249,13 @@ namespace Telerik.Web.UI
     {
         public GridHeaderItem(GridTableView ownerTableView) : base(ownerTableView, -1, GridItemType.Header) { }
 
-        /// <summary>The header cell of the column of that unique name (header cells stand for visible columns).</summary>
+        /// <summary>The header cell of the column of that unique name.</summary>
         public TableCell this[string columnUniqueName]
         {
             get
             {
-                int i = 0;
-                foreach (GridColumn column in OwnerTableView.Columns)
-                {
-                    if (!column.Visible) continue;
-                    if (column.Key == columnUniqueName) return Cells[i];
-                    i++;
-                }
+                int i = OwnerTableView.Columns.FindIndex(c => c.Key == columnUniqueName);
+                if (i >= 0) return Cells[i];
                 throw new InvalidOperationException("Cannot find a column with UniqueName '" + columnUniqueName + "'");
             }
         }
@@ -434,6 +429,14 @@ namespace Telerik.Web.UI
             OwnerGrid.Page.Visible = false;
         }
 
+        /// <summary>A column shown or hidden after the rows are built (Visible, Display) shows or hides its cells, as the grid renders them.</summary>
+        protected override void OnPreRender(EventArgs e)
+        {
+            base.OnPreRender(e);
+            foreach (TableRow row in Rows)
+                for (int i = 0; row is GridItem && i < Columns.Count && i < row.Cells.Count; i++) row.Cells[i].Visible = Columns[i].Visible && Columns[i].Display;
+        }
+
         /// <summary>Builds the rows from the data: header, insert row, a row a record, footer.</summary>
         internal void Build(IEnumerable data, ICollection<int> editIndexes)
         {
@@ -448,7 +451,7 @@ namespace Telerik.Web.UI
                         Columns.Add(new GridBoundColumn { DataField = c.ColumnName, UniqueName = c.ColumnName, HeaderText = c.ColumnName, Display = c.ColumnMapping != System.Data.MappingType.Hidden, Generated = true });
             GridHeaderItem header = new GridHeaderItem(this);
             foreach (GridColumn column in Columns)
-                if (column.Visible) header.Cells.Add(new TableHeaderCell { Text = column.HeaderText, Visible = column.Display });
+                header.Cells.Add(new TableHeaderCell { Text = column.HeaderText, Visible = column.Visible && column.Display });
             AddItem(header);
             if (IsItemInserted)
             {

@@ -55,7 +55,7 @@
 <telerik:GridBoundColumn DataField="PLNSCT_PRCNTRATING" UniqueName="PLNSCT_PRCNTRATING" Display="false" /><telerik:GridBoundColumn DataField="PLNSCT_ALLOWRATINGINDEC" UniqueName="PLNSCT_ALLOWRATINGINDEC" Display="false" />
 <telerik:GridBoundColumn DataField="PLNSCT_TNARATE_DECIMAL" UniqueName="PLNSCT_TNARATE_DECIMAL" Display="false" />
 </Columns></MasterTableView></telerik:RadGrid>
-<telerik:RadGrid ID="grdComments" runat="server"></telerik:RadGrid>
+<telerik:RadGrid ID="grdComments" runat="server" AutoGenerateColumns="false"><MasterTableView AutoGenerateColumns="false"><Columns><telerik:GridBoundColumn DataField="PLNSTG_TITLE" UniqueName="PLNSTG_TITLE" HeaderText="Stage" /><telerik:GridBoundColumn DataField="EMP_FIRSTNAME" UniqueName="EMP_FIRSTNAME" HeaderText="Assessor" /><telerik:GridBoundColumn DataField="ASMCMT_TITLE" UniqueName="ASMCMT_TITLE" HeaderText="Title" /><telerik:GridBoundColumn DataField="ASMCMT_DESCRIPTION" UniqueName="ASMCMT_DESCRIPTION" HeaderText="Description" /></Columns></MasterTableView></telerik:RadGrid>
 <input type="hidden" id="hPlanStageId" runat="server" />
 <asp:Panel ID="pnlSummary" runat="server" />
 <asp:HiddenField ID="hfHidden" runat="server" />
