@@ -368,6 +368,31 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             finally { Site.Exec("DELETE FROM PRFM_ASMNTPLAN WHERE PLN_ID = " + id); }
         }
 
+        // An assessment form's grades: a grade ticked in its row (Edit, then Save) is stored as one the form applies to.
+        [Fact]
+        public void AssessmentForm_GradeTickedInItsRow_IsStored()
+        {
+            string key = NewKey();
+            int id = new Random().Next(20000, 32000);
+            Site.Exec("INSERT INTO PRFM_ASMNTPLAN (PLN_ID, PLN_TITLE, PLN_ISPROBATIONARY, PLN_STATUS, PLN_CODE) VALUES (" + id + ", 'Form " + key + "', 12, 1, '" + key + "')");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEGRADE (EMPG_ID, EMPG_CODE, EMPG_TITLE, CPY_ID) VALUES ('" + key + "', '" + key + "', 'Grade " + key + "', 1)");
+            try
+            {
+                Site site = Open("pem/AssessmentForm.aspx?id=" + id + "&M=2&S=0");
+                string row = Regex.Match(site.Html, @"grd_EmployeeGrade\$ctl\d+\$(?=lnkEdit&#39;[^\n]*)(?<=Grade " + key + @"</td>.*)").Value;
+                site.PostBack(P + row + "lnkEdit");
+                site.PostBack(P + row + "lnkSave", P + row + "CB_IS_SELECT", "on");
+                Assert.Equal("Record Saved Successfully", Message(site));
+                Assert.Equal("1", Convert.ToString(Scalar("SELECT PLNGRD_SELECT FROM PRFM_ASMNTPLANEMPGRD WHERE PLN_ID = " + id + " AND EMPG_ID = '" + key + "'")));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM PRFM_ASMNTPLANEMPGRD WHERE PLN_ID = " + id);
+                Site.Exec("DELETE FROM SETUP_EMPLOYEEGRADE WHERE EMPG_ID = '" + key + "'");
+                Site.Exec("DELETE FROM PRFM_ASMNTPLAN WHERE PLN_ID = " + id);
+            }
+        }
+
         // The HR action of an employee (from the appraisal tracking) opens with the action types; its search needs an assessment form.
         [Fact]
         public void HRAction_OpensForEmployee_SearchNeedsForm()
