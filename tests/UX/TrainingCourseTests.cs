@@ -115,11 +115,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         {
             string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
             string seq = new Random().Next(700000, 799999).ToString();
-            Site.Exec("INSERT INTO SETUP_COURSE (CRS_ID, CRS_TITLE, CRS_CODE, CRS_TYPE, CRS_ACTIVE, CPY_ID) VALUES ('" + id + "', 'Course " + id + "', '" + id + "', 'a', 1, 1)");
-            Site.Exec("INSERT INTO SETUP_INSTITUTE (IST_ID, IST_CODE, IST_NAME, IST_STATUS, CPY_ID) VALUES ('" + id + "', '" + id + "', 'Institute " + id + "', 1, 1)");
-            Site.Exec("INSERT INTO SETUP_DEPARTMENT (DPT_ID, DPT_CODE, DPT_TITLE, CPY_ID) VALUES ('" + id + "', '" + id + "', 'Dept " + id + "', 1)");
-            Site.Exec("INSERT INTO TND_COURSECALENDER (TCC_ID, CRS_ID, TCC_SEQ_NO, IST_ID, TCC_FROMDATE, TCC_TODATE, TCC_MAX_SEATS, TCC_COURSEFEE, TCC_OTHERCOST, CPY_ID) VALUES ('" + id + "', '" + id + "', " + seq + ", '" + id + "', '2026-03-01', '2026-03-05', 12, 100, 20, 1)");
-            Site.Exec("INSERT INTO TND_EMPLOYEE_ENROLLMENT (EENR_ID, CRS_ID, TCC_SEQ_NO, EMP_ID, DPT_ID, EENR_NO, EENR_ISPRESENT, CPY_ID) VALUES ('" + id + "', '" + id + "', " + seq + ", 'UXT1', '" + id + "', 'E1', 1, 1)");
+            Enrolled(id, seq);
             try
             {
                 Site site = Open("CostOfTraining.aspx?M=3&S=0");
@@ -137,12 +133,54 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
             finally
             {
-                Site.Exec("DELETE FROM TND_EMPLOYEE_ENROLLMENT WHERE EENR_ID = '" + id + "'");
-                Site.Exec("DELETE FROM TND_COURSECALENDER WHERE TCC_ID = '" + id + "'");
-                Site.Exec("DELETE FROM SETUP_DEPARTMENT WHERE DPT_ID = '" + id + "'");
-                Site.Exec("DELETE FROM SETUP_INSTITUTE WHERE IST_ID = '" + id + "'");
-                Site.Exec("DELETE FROM SETUP_COURSE WHERE CRS_ID = '" + id + "'");
+                Unenrolled(id);
             }
+        }
+
+        // Cost of training: a cost head and its amount added for the enrollment chosen (its Add cost) are stored with it.
+        [Fact]
+        public void CostOfTraining_CostAddedForAnEnrollment_IsStored()
+        {
+            string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string seq = new Random().Next(700000, 799999).ToString();
+            Enrolled(id, seq);
+            Site.Exec("INSERT INTO SETUP_TRAININGCOSTHEAD (TCH_ID, TCH_CODE, TCH_TITLE, CPY_ID) VALUES ('" + id + "', '" + id + "', 'Travel " + id + "', 1)");
+            try
+            {
+                Site site = Open("CostOfTraining.aspx?M=3&S=0");
+                site.PostBack(P + "ddlCourses", P + "ddlCourses", id);
+                site.PostBack(P + "ddlInstitute", P + "ddlCourses", id, P + "ddlInstitute", seq);
+                site.PostBack(Regex.Match(site.Html, "name=\"([^\"]+\\$lnkAddCost)\"").Groups[1].Value);
+                string head = Footer(site, "gvCostDetail", "ddlCostHeadAdd");
+                site.PostBack(Footer(site, "gvCostDetail", "lnkAdd"), head, Option(site, head, "Travel " + id), Footer(site, "gvCostDetail", "txtCostAdd"), "150");
+                Assert.Contains("Record Saved Successfully", site.Html);
+                Assert.Equal("150.00 UXT1", Scalar("SELECT CONCAT_WS(' ', TCH_COST, EMP_ID) FROM TND_COSTOFTRAINING WHERE EENR_ID = '" + id + "' AND TCH_ID = '" + id + "'"));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM TND_COSTOFTRAINING WHERE EENR_ID = '" + id + "'");
+                Site.Exec("DELETE FROM SETUP_TRAININGCOSTHEAD WHERE TCH_ID = '" + id + "'");
+                Unenrolled(id);
+            }
+        }
+
+        /// <summary>A course with an institute's calendar (seq) and the test user enrolled in it (enrollment E1), keyed id.</summary>
+        static void Enrolled(string id, string seq)
+        {
+            Site.Exec("INSERT INTO SETUP_COURSE (CRS_ID, CRS_TITLE, CRS_CODE, CRS_TYPE, CRS_ACTIVE, CPY_ID) VALUES ('" + id + "', 'Course " + id + "', '" + id + "', 'a', 1, 1)");
+            Site.Exec("INSERT INTO SETUP_INSTITUTE (IST_ID, IST_CODE, IST_NAME, IST_STATUS, CPY_ID) VALUES ('" + id + "', '" + id + "', 'Institute " + id + "', 1, 1)");
+            Site.Exec("INSERT INTO SETUP_DEPARTMENT (DPT_ID, DPT_CODE, DPT_TITLE, CPY_ID) VALUES ('" + id + "', '" + id + "', 'Dept " + id + "', 1)");
+            Site.Exec("INSERT INTO TND_COURSECALENDER (TCC_ID, CRS_ID, TCC_SEQ_NO, IST_ID, TCC_FROMDATE, TCC_TODATE, TCC_MAX_SEATS, TCC_COURSEFEE, TCC_OTHERCOST, CPY_ID) VALUES ('" + id + "', '" + id + "', " + seq + ", '" + id + "', '2026-03-01', '2026-03-05', 12, 100, 20, 1)");
+            Site.Exec("INSERT INTO TND_EMPLOYEE_ENROLLMENT (EENR_ID, CRS_ID, TCC_SEQ_NO, EMP_ID, DPT_ID, EENR_NO, EENR_ISPRESENT, CPY_ID) VALUES ('" + id + "', '" + id + "', " + seq + ", 'UXT1', '" + id + "', 'E1', 1, 1)");
+        }
+
+        static void Unenrolled(string id)
+        {
+            Site.Exec("DELETE FROM TND_EMPLOYEE_ENROLLMENT WHERE EENR_ID = '" + id + "'");
+            Site.Exec("DELETE FROM TND_COURSECALENDER WHERE TCC_ID = '" + id + "'");
+            Site.Exec("DELETE FROM SETUP_DEPARTMENT WHERE DPT_ID = '" + id + "'");
+            Site.Exec("DELETE FROM SETUP_INSTITUTE WHERE IST_ID = '" + id + "'");
+            Site.Exec("DELETE FROM SETUP_COURSE WHERE CRS_ID = '" + id + "'");
         }
 
         // Courses: a course needs its type; saved with type, level and category it is found by title in the course listing.
@@ -174,6 +212,36 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Site.Exec("DELETE FROM SETUP_COURSETYPE WHERE CST_ID = '" + id + "'");
                 Site.Exec("DELETE FROM SETUP_COURSELEVEL WHERE CSL_ID = '" + id + "'");
                 Site.Exec("DELETE FROM SETUP_COURSECATEGORY WHERE CSC_ID = '" + id + "'");
+            }
+        }
+
+        // Courses: a saved course's competency, chosen in the add row of its competency grid, is stored with the course.
+        [Fact]
+        public void Courses_CompetencyAddedInTheGrid_IsStored()
+        {
+            string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Site.Exec("INSERT INTO SETUP_COURSETYPE (CST_ID, CST_CODE, CST_TITLE, CPY_ID) VALUES ('" + id + "', '" + id + "', 'Type " + id + "', 1)");
+            Site.Exec("INSERT INTO SETUP_COURSELEVEL (CSL_ID, CSL_CODE, CSL_TITLE, CPY_ID) VALUES ('" + id + "', '" + id + "', 'Level " + id + "', 1)");
+            Site.Exec("INSERT INTO SETUP_COURSECATEGORY (CSC_ID, CSC_CODE, CSC_TITLE) VALUES ('" + id + "', '" + id + "', 'Category " + id + "')");
+            Site.Exec("INSERT INTO SETUP_COMPETENCY (CPT_ID, CPT_CODE, CPT_TITLE, CPY_ID) VALUES ('" + id + "', '" + id + "', 'Skill " + id + "', 1)");
+            try
+            {
+                Site site = Open("tnd/Courses.aspx?M=3&S=0");
+                site.PostBack(P + "SaveChanges", P + "txt_Title", "Course " + id, P + "CourseType", "rdo_TypeA", P + "chk_Active", "on", P + "RDC_CourseType", id, P + "RDC_CourseLevel", id, P + "RDC_CourseCategory", id);
+                Assert.Equal("Record Saved Successfully", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                string competency = Footer(site, "gvCourseDetail", "ddlCDFDesAdd");
+                site.PostBack(Footer(site, "gvCourseDetail", "lnkAdd"), competency, Option(site, competency, "Skill " + id));
+                Assert.Contains("Record Saved Successfully", site.Html);
+                Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM SETUP_COURSE_DETAIL d JOIN SETUP_COURSE c ON c.CRS_ID = d.CRS_ID WHERE c.CRS_TITLE = 'Course " + id + "' AND d.CPT_ID = '" + id + "'")));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM SETUP_COURSE_DETAIL WHERE CPT_ID = '" + id + "'");
+                Site.Exec("DELETE FROM SETUP_COURSE WHERE CRS_TITLE = 'Course " + id + "'");
+                Site.Exec("DELETE FROM SETUP_COURSETYPE WHERE CST_ID = '" + id + "'");
+                Site.Exec("DELETE FROM SETUP_COURSELEVEL WHERE CSL_ID = '" + id + "'");
+                Site.Exec("DELETE FROM SETUP_COURSECATEGORY WHERE CSC_ID = '" + id + "'");
+                Site.Exec("DELETE FROM SETUP_COMPETENCY WHERE CPT_ID = '" + id + "'");
             }
         }
 
