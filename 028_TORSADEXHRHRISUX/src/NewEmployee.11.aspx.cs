@@ -57,7 +57,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
 
         /// <summary>
-        /// Copies a candidate's work history into dtExperience. Candidate rows have no EXP_PAST_EXP
+        /// Copies a candidate's work history into dtExperience. Candidate rows have no EEX_PAST_EXP
         /// value, so that column stays empty.
         /// </summary>
         private void CandidateExperience(string _id)
@@ -142,7 +142,7 @@ namespace TORSADEX.HR.HRIS.UX
                     row["JBT_ID"] = r["JBT_ID"];
                     row["JBT_TITLE"] = r["JBT_TITLE"];
                     row["EMPLOYER"] = r["EMPLOYER"];
-                    row["EXP_PAST_EXP"] = r["EXP_PAST_EXP"];
+                    row["EEX_PAST_EXP"] = r["EEX_PAST_EXP"];
                     row["STDATE"] = r["STDATE"];
                     row["ENDATE"] = r["ENDATE"];
                     dtExperience.Rows.Add(row);

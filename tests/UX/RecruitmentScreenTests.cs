@@ -202,6 +202,34 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             finally { Clean(id, req); }
         }
 
+        // A candidate of the request who is already an employee, chosen on the contract's employee form, shows his stored
+        // experience in its grid.
+        [Fact]
+        public void ContractEmployeeForm_EmployedApplicantShowsHisExperience()
+        {
+            string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            JobDescription(id);
+            int req = PublishedRequest(id);
+            try
+            {
+                Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('" + id + "', '" + id + "', 'Sara', 'Malik', '1')");
+                Site.Exec("INSERT INTO SETUP_EMP_EXPERIENCE (EMP_ID, EEX_SEQUENCENO, EEX_EMPLOYER, EEX_PAST_EXP, JBT_ID, FNA_ID, EEX_FROMDATE, EEX_TODATE) VALUES ('" + id + "', 1, 'Acme " + id + "', 'Two years', '" + id + "', '" + id + "', '2015-01-01', '2017-01-01')");
+                Site.Exec("INSERT INTO RECT_CANDIDATE (CND_ID, CND_NAME, CND_LASTNAME, CND_EMAIL, CND_APPLIEDON, CND_APPLICATIONSTATE, REQ_ID, CPY_ID, EMP_ID) VALUES ('" + id + "', 'Sara', 'Malik', 'sara@example.com', NOW(), 2, " + req + ", 1, '" + id + "')");
+                Site.Exec("INSERT INTO RECT_JOBOFFER (JFR_ID, cnd_id, REQ_ID, CPY_ID, JFR_DATE, JFR_JOININGDATE, JFR_EXPIRYDATE, JFR_APPR_ACTION, JFR_CAND_ACTION, JD_ID, DPT_ID, JFR_GROSSSALARY) VALUES (" + req + ", '" + id + "', " + req + ", 1, NOW(), '2030-01-15', '2030-01-31', 'Y', 'A', '" + id + "', '" + id + "', 60000)");
+                Site site = Open("rec/Contract.aspx?M=1&S=4");
+                site.Get("rec/" + WebUtility.HtmlDecode(Regex.Match(site.Html, "<iframe[^>]*src=\"([^\"]+)\"").Groups[1].Value));
+                site.PostBack(P + "ddlJobPosition1", P + "ddlJobPosition1", req.ToString());
+                site.PostBack(P + "rdc_Applicant", P + "rdc_Applicant", id);
+                Assert.Contains("Acme " + id, site.Html);
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM SETUP_EMP_EXPERIENCE WHERE EMP_ID = '" + id + "'");
+                Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + id + "'");
+                Clean(id, req);
+            }
+        }
+
         // The candidate download takes the applications the job portal received for the request chosen, at most the number of
         // records chosen, and stores them as the request's candidates (the number list was empty, and the download stored nothing).
         [Fact]
