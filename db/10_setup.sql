@@ -716,7 +716,7 @@ CREATE TABLE IF NOT EXISTS EMPBASIC_PLACEMENT (
   pl_sgratuity_group TEXT NULL,
   pl_sbus_route TEXT NULL
 );
-CREATE TABLE IF NOT EXISTS SYS_SETUP_REPORTING_TYPE (RT_ID INT NOT NULL PRIMARY KEY, RT_TITLE TEXT NULL);
+CREATE TABLE IF NOT EXISTS SYS_SETUP_REPORTING_TYPE (RT_ID INT NOT NULL PRIMARY KEY, RT_TITLE TEXT NULL, RT_JDTAG INT NULL);
 -- An employee's detail report layout, in the column order EmpDynamicReport.InsertSetting / InsertAllColumn insert.
 CREATE TABLE IF NOT EXISTS SETUP_RPSETTING (RP_ID VARCHAR(50) NULL, RP_NAME TEXT NULL, RP_ZOOM TEXT NULL, RP_EMP_ID VARCHAR(50) NULL);
 CREATE TABLE IF NOT EXISTS SETUP_RPEMPFIELD (COL_ID VARCHAR(50) NULL, col_columndb TEXT NULL, col_reportname TEXT NULL, COL_TITLE TEXT NULL,
@@ -1738,8 +1738,9 @@ INSERT INTO SYS_SETUP_TND_CONFIGRATION (TND_CONFIG_ID, TND_CONFIG_TITLE, CPY_ID)
   SELECT 'TFB', '0', 1 FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM SYS_SETUP_TND_CONFIGRATION WHERE TND_CONFIG_ID = 'TFB');
 -- The immediate actor of a work flow stage (RT_ID 0, as the JD details name the direct supervisor);
 -- WorkFlowStages lists the reporting types and puts "Specific Employees" (1) and "Specific
--- Role/Designation" (2) after the first of them.
-INSERT IGNORE INTO SYS_SETUP_REPORTING_TYPE (RT_ID, RT_TITLE) VALUES (0, 'Immediate Supervisor');
+-- Role/Designation" (2) after the first of them. Its RT_JDTAG 1: the reporting rows' lists offer the
+-- job's superiors (the employees holding its administrative/functional superior jobs); 2 picks by hierarchy level.
+INSERT IGNORE INTO SYS_SETUP_REPORTING_TYPE (RT_ID, RT_TITLE, RT_JDTAG) VALUES (0, 'Immediate Supervisor', 1);
 -- The current company (Utilities.GetCurrentCompanyID() is 1): report titles and the vehicle form show its name.
 INSERT IGNORE INTO SYS_CONFIG_COMPANY (CPY_ID, CPY_CODE, CPY_TITLE, CPY_NAME) VALUES ('1', 'CPY1', 'Company', 'Company');
 -- A staff loan type of the payroll setup (StaffLoanSetup offers house building products for the first type listed).

@@ -101,7 +101,9 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         }
 
         // Assign JD gives the hired employee a job position and his superior; his record then opens (it answered 500,
-        // KeyNotFoundException 'RT_TITLE') and its Assign JD section lists the reporting row, which is deleted there.
+        // KeyNotFoundException 'RT_TITLE') and its Assign JD section lists the reporting row, which is deleted there; HR adds
+        // it again in the section's add row: the type and the job chosen, the superior lists offer the job's superior (the
+        // type's RT_JDTAG was missing: "Column 'RT_JDTAG' does not belong to table"), who is chosen and stored.
         [Fact]
         public void Employee_OpensAfterAssignJd_ListsAndDeletesTheReporting()
         {
@@ -123,6 +125,13 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Click(site, Footer(site, "RadGridAssignJd", "lnkDeleteAssignId"));
                 Assert.Equal("Record Deleted Successfully", Message(site));
                 Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM SETUP_EMP_JD_DETAIL WHERE EMP_ID IN (SELECT EMP_ID FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "')")));
+                site.PostBack(Footer(site, "RadGridAssignJd", "ddlAddReportingType"), Footer(site, "RadGridAssignJd", "ddlAddReportingType"), "0");
+                site.PostBack(Footer(site, "RadGridAssignJd", "ddlAddJD"), Footer(site, "RadGridAssignJd", "ddlAddJD"), "UXJD23");
+                Assert.Matches("ddlAddAdminReporting\"[^>]*>[^/]*/option><option value=\"UXA23\">", site.Html);
+                site.PostBack(Footer(site, "RadGridAssignJd", "lnkAddAssignId"), Named(site, "RadGridAssignJd", new[] { "ddlAddAdminReporting", "UXA23", "ddlAddFuncReporting", "UXA23", "ddlAddLevel", "0" }));
+                Assert.Equal("Record Saved Successfully", Message(site));
+                Assert.Matches(">Immediate Supervisor</span>.*>Cashier</span>.*>Approving Manager \\( UXA23 \\) </span>", site.Html);
+                Assert.Equal("UXA23", Scalar("SELECT EMP_ADMINID FROM SETUP_EMP_JD_DETAIL WHERE RT_ID = 0 AND EMP_ID IN (SELECT EMP_ID FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "')"));
             }
             finally
             {
