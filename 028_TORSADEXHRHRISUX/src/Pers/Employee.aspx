@@ -35,7 +35,7 @@
 <asp:Label ID="Label5" runat="server" />
 <telerik:RadDatePicker ID="rdp_Joindate" runat="server"></telerik:RadDatePicker>
 <asp:Image ID="Empimg" runat="server" />
-<asp:LinkButton ID="lnkRemove" runat="server" Text="Remove" />
+<asp:LinkButton ID="lnkRemove" runat="server" Text="Remove" OnClick="ClicklnkRemove" />
 <telerik:RadTabStrip ID="rdTab_Emp" runat="server" MultiPageID="RadMultiPage1"><Tabs><telerik:RadTab Text="Basic Info" /><telerik:RadTab Text="Placement" /><telerik:RadTab Text="Qualification" /><telerik:RadTab Text="Experience" /><telerik:RadTab Text="Skills" /><telerik:RadTab Text="Family Info" /><telerik:RadTab Text="Team" /><telerik:RadTab Text="Health History" /><telerik:RadTab Text="Card Info" /><telerik:RadTab Text="Documents" /><telerik:RadTab Text="Others" /><telerik:RadTab Text="Assign JD" /><telerik:RadTab Text="Insurance Plan" /><telerik:RadTab Text="Training" /></Tabs></telerik:RadTabStrip>
 <telerik:RadMultiPage ID="RadMultiPage1" runat="server"></telerik:RadMultiPage>
 <telerik:RadPageView ID="rdpv_BasicInfo" runat="server"></telerik:RadPageView>
@@ -52,7 +52,7 @@
 <asp:Label ID="Label39" runat="server" />
 <asp:CheckBox ID="chk_OutsourceEmployee" runat="server" Text="Outsource Employee" />
 <asp:Label ID="Label46" runat="server" />
-<asp:CheckBox ID="chk_ContractualEmployee" runat="server" Text="Contractual Employee" />
+<asp:CheckBox ID="chk_ContractualEmployee" runat="server" Text="Contractual Employee" AutoPostBack="true" OnCheckedChanged="chk_ContractualEmployee_CheckedChanged" />
 <table><tr><td id="trContract" runat="server"></td></tr></table>
 <asp:Label ID="Label38" runat="server" />
 <table><tr><td id="trContract1" runat="server"></td></tr></table>
@@ -67,7 +67,7 @@
 <telerik:RadComboBox ID="rcb_Gender" runat="server"></telerik:RadComboBox>
 <asp:Label ID="lblmaritalStatus" runat="server" />
 <asp:Label ID="Label7" runat="server" />
-<telerik:RadComboBox ID="rcb_MaritalStatus" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="rcb_MaritalStatus" runat="server" AutoPostBack="true" OnSelectedIndexChanged="rcb_MaritalStatus_SelectedIndexChanged"></telerik:RadComboBox>
 <asp:Label ID="spn" runat="server" />
 <asp:Label ID="spnameS" runat="server" />
 <asp:TextBox ID="spnameT" runat="server" />
@@ -221,9 +221,9 @@
 <telerik:RadAjaxPanel ID="RadAjaxPanel9" runat="server"></telerik:RadAjaxPanel>
 <telerik:RadGrid ID="RadGridCardInfo" runat="server" AutoGenerateColumns="false" ShowFooter="true" OnItemDataBound="RadGridCardInfo_ItemDataBound" OnItemCommand="RadGridCardInfo_ItemCommand" OnNeedDataSource="RadGridCardInfo_NeedDataSource"><MasterTableView AutoGenerateColumns="false" DataKeyNames="EMP_ID,OTH_SEQ_NO,CRDT_ID,CON_ID,CTY_ID" ShowFooter="true"><Columns><telerik:GridTemplateColumn UniqueName="OTH_SEQ_NO" HeaderText="No."><ItemTemplate><asp:Label ID="lblCardSeqNo" runat="server" Text='<%# Eval("OTH_SEQ_NO") %>' /></ItemTemplate></telerik:GridTemplateColumn><telerik:GridTemplateColumn UniqueName="CRDT_TITLE" HeaderText="Card Type"><ItemTemplate><asp:Label ID="lblCardType" runat="server" Text='<%# Eval("CRDT_TITLE") %>' /><telerik:RadComboBox ID="ddlEditCardType" runat="server" Visible="false"></telerik:RadComboBox></ItemTemplate><FooterTemplate><telerik:RadComboBox ID="ddlAddCardType" runat="server"></telerik:RadComboBox></FooterTemplate></telerik:GridTemplateColumn><telerik:GridTemplateColumn UniqueName="OTH_CARD_NO" HeaderText="Card No."><ItemTemplate><asp:Label ID="lblCardNumber" runat="server" Text='<%# Eval("OTH_CARD_NO") %>' /><telerik:RadTextBox ID="txtEditCardNumber" runat="server" Text='<%# Eval("OTH_CARD_NO") %>' Visible="false" /></ItemTemplate><FooterTemplate><telerik:RadTextBox ID="txtAddCardNumber" runat="server" /></FooterTemplate></telerik:GridTemplateColumn><telerik:GridTemplateColumn UniqueName="OTH_ISSUE_DATE" HeaderText="Issue Date"><ItemTemplate><asp:Label ID="lblIssueDate" runat="server" Text='<%# Eval("OTH_ISSUE_DATE", "{0:dd/MM/yyyy}") %>' /><asp:Label ID="hCardIssueDate" runat="server" Text='<%# Eval("OTH_ISSUE_DATE") %>' Visible="false" /><telerik:RadDatePicker ID="txtIssueDateEdit" runat="server" Visible="false" /></ItemTemplate><FooterTemplate><telerik:RadDatePicker ID="txtIssueDateAdd" runat="server" /></FooterTemplate></telerik:GridTemplateColumn><telerik:GridTemplateColumn UniqueName="OTH_EXPIRY_DATE" HeaderText="Expiry Date"><ItemTemplate><asp:Label ID="lblExpiryDate" runat="server" Text='<%# Eval("OTH_EXPIRY_DATE", "{0:dd/MM/yyyy}") %>' /><asp:Label ID="hCardExpiryDate" runat="server" Text='<%# Eval("OTH_EXPIRY_DATE") %>' Visible="false" /><telerik:RadDatePicker ID="txtExpiryDateEdit" runat="server" Visible="false" /></ItemTemplate><FooterTemplate><telerik:RadDatePicker ID="txtExpiryDateAdd" runat="server" /></FooterTemplate></telerik:GridTemplateColumn><telerik:GridTemplateColumn UniqueName="CTY_TITLE" HeaderText="City"><ItemTemplate><asp:Label ID="lblCity" runat="server" Text='<%# Eval("CTY_TITLE") %>' /><telerik:RadComboBox ID="ddlEditCity" runat="server" Visible="false"></telerik:RadComboBox></ItemTemplate><FooterTemplate><telerik:RadComboBox ID="ddlAddCity" runat="server"></telerik:RadComboBox></FooterTemplate></telerik:GridTemplateColumn><telerik:GridTemplateColumn UniqueName="CON_TITLE" HeaderText="Country"><ItemTemplate><asp:Label ID="lblCountry" runat="server" Text='<%# Eval("CON_TITLE") %>' /><telerik:RadComboBox ID="ddlEditCountry" runat="server" Visible="false"></telerik:RadComboBox></ItemTemplate><FooterTemplate><telerik:RadComboBox ID="ddlAddCountry" runat="server"></telerik:RadComboBox></FooterTemplate></telerik:GridTemplateColumn><telerik:GridTemplateColumn UniqueName="Action"><ItemTemplate><asp:ImageButton ID="lnkEditCard" runat="server" CommandName="EditCard" AlternateText="Edit" /><asp:ImageButton ID="lnkUpdateCard" runat="server" CommandName="UpdateCard" AlternateText="Update" Visible="false" /><asp:ImageButton ID="lnkCancelCard" runat="server" CommandName="CancelCard" AlternateText="Cancel" Visible="false" /><asp:ImageButton ID="lnkDeleteCard" runat="server" CommandName="DeleteCard" AlternateText="Delete" /></ItemTemplate><FooterTemplate><asp:LinkButton ID="lnkAddCard" runat="server" CommandName="AddNew" Text="Add" /></FooterTemplate></telerik:GridTemplateColumn></Columns></MasterTableView></telerik:RadGrid>
 <telerik:RadPageView ID="rdpv_Empdocs" runat="server"></telerik:RadPageView>
-<asp:RadioButton ID="rbDocgridA" runat="server" Text="rbDocgridA" />
-<asp:RadioButton ID="rbDocgridB" runat="server" Text="rbDocgridB" />
-<div id="Docgrid1" runat="server"><asp:Label ID="Label23" runat="server" /></div>
+<asp:RadioButton ID="rbDocgridA" runat="server" Text="Attachments" GroupName="Docgrid" Checked="true" AutoPostBack="true" OnCheckedChanged="rbDocgridA_OnCheckedChanged" />
+<asp:RadioButton ID="rbDocgridB" runat="server" Text="Document checklist" GroupName="Docgrid" AutoPostBack="true" OnCheckedChanged="rbDocgridB_OnCheckedChanged" />
+<div id="Docgrid1" runat="server"><asp:Label ID="Label23" runat="server" />
 <input type="hidden" id="hEmpId" runat="server" />
 <input type="hidden" id="HScreenTag" runat="server" />
 <input type="hidden" id="HQueryString" runat="server" />
@@ -242,9 +242,9 @@
 <asp:Label ID="lbl_Document" runat="server" Text="Documentation" />
 <asp:Label ID="Label59" runat="server" Text="Workflow" />
 <asp:DropDownList ID="TMP_WF_ID" runat="server" />
-<asp:Repeater ID="rptDocument" runat="server" OnItemCommand="rptDocument_ItemCommand" OnItemDataBound="rptDocument_ItemDataBound"><ItemTemplate><div><asp:LinkButton ID="lnkOpen" runat="server" CommandName="Open" CommandArgument='<%# Eval("DOC_GUID") + "," + Eval("DOC_FILENAME") + "," + Eval("DOC_TYPE") + "," + Eval("DOC_EXT") %>' Text='<%# Eval("DOC_FILENAME") %>' /> <%# Eval("DOC_DESC") %> <%# Eval("ViewRights") %> <asp:ImageButton ID="lnkRemove" runat="server" CommandName="Remove" AlternateText="Remove" CommandArgument='<%# Eval("DOC_GUID") + "," + Eval("DOC_FILENAME") + "," + Eval("DOC_TYPE") + "," + Eval("DOC_EXT") %>' /></div></ItemTemplate></asp:Repeater>
-<div id="Docgrid2" runat="server"></div>
-<asp:GridView ID="GridView1" runat="server" OnRowCommand="GridView1_RowCommand" OnRowDataBound="GridView1_RowDataBound" />
+<asp:Repeater ID="rptDocument" runat="server" OnItemCommand="rptDocument_ItemCommand" OnItemDataBound="rptDocument_ItemDataBound"><ItemTemplate><div><asp:LinkButton ID="lnkOpen" runat="server" CommandName="Open" CommandArgument='<%# Eval("DOC_GUID") + "," + Eval("DOC_FILENAME") + "," + Eval("DOC_TYPE") + "," + Eval("DOC_EXT") %>' Text='<%# Eval("DOC_FILENAME") %>' /> <%# Eval("DOC_DESC") %> <%# Eval("ViewRights") %> <asp:ImageButton ID="lnkRemove" runat="server" CommandName="Remove" AlternateText="Remove" CommandArgument='<%# Eval("DOC_GUID") + "," + Eval("DOC_FILENAME") + "," + Eval("DOC_TYPE") + "," + Eval("DOC_EXT") %>' /></div></ItemTemplate></asp:Repeater></div>
+<div id="Docgrid2" runat="server">
+<asp:GridView ID="GridView1" runat="server" OnRowCommand="GridView1_RowCommand" OnRowDataBound="GridView1_RowDataBound" /></div>
 <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel14" runat="server"></telerik:RadAjaxLoadingPanel>
 <telerik:RadAjaxPanel ID="RadAjaxPanel14" runat="server"></telerik:RadAjaxPanel>
 <telerik:RadGrid ID="DocumentGrid" runat="server" AutoGenerateColumns="false" OnNeedDataSource="DocumentGrid_NeedDataSource" OnItemDataBound="DocumentGrid_ItemDataBound"><MasterTableView AutoGenerateColumns="false"><Columns><telerik:GridBoundColumn DataField="DOCUMENT_TITLE" UniqueName="DOCUMENT_TITLE" HeaderText="Document" /><telerik:GridBoundColumn DataField="DOC_FILENAME" UniqueName="DOC_FILENAME" HeaderText="File" /></Columns></MasterTableView></telerik:RadGrid>
