@@ -11,7 +11,7 @@
 <table id="tbCri" runat="server"><tr><td></td></tr></table>
 Code <asp:TextBox ID="EMP_CODE" runat="server" />
 RFID <asp:TextBox ID="EMP_RFID" runat="server" />
-<asp:Label ID="lbl_Prefix" runat="server" />
+<asp:Label ID="lbl_Prefix" runat="server" Text="Prefix" />
 <telerik:RadComboBox ID="ddl_Prefix" runat="server"></telerik:RadComboBox>
 First Name <asp:TextBox ID="EMP_FIRSTNAME" runat="server" />
 Last Name <asp:TextBox ID="EMP_LASTNAME" runat="server" />
@@ -29,9 +29,9 @@ Specific Field <telerik:RadComboBox ID="ddl_SpeciField" runat="server" AutoPostB
 <asp:Label ID="lblActualDataDdl" runat="server" />
 <table><tr><td id="ddlspecified" runat="server"></td></tr></table>
 <telerik:RadComboBox ID="ddl_ActualData" runat="server"></telerik:RadComboBox>
-<asp:Label ID="dtfrom" runat="server" />
+<asp:Label ID="dtfrom" runat="server" Text="From" />
 <telerik:RadDatePicker ID="rdpFromDateSearch" runat="server"></telerik:RadDatePicker>
-<asp:Label ID="lblActualDataDd2" runat="server" />
+<asp:Label ID="lblActualDataDd2" runat="server" Text="To" />
 <telerik:RadDatePicker ID="rdpToDateSearch" runat="server"></telerik:RadDatePicker>
 <a id="hide" runat="server">hide</a>
 <img id="Img3" runat="server" />
