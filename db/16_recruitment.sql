@@ -380,7 +380,11 @@ CREATE TABLE IF NOT EXISTS JP_JOBAPPRECEIVE (App_ID VARCHAR(50) PRIMARY KEY, Job
   JobApp_sID VARCHAR(50), JobApp_JS_sName VARCHAR(200), JobApp_JS_sEmailAddress VARCHAR(100), JobApp_JS_sGender VARCHAR(20),
   JobApp_JS_sAge VARCHAR(10), JobApp_JS_sExpectedSalary VARCHAR(20), JobApp_JS_sRelevantExperienceYears VARCHAR(20),
   JobApp_JE_sTotalExperienceYears VARCHAR(20), JobApp_JE_sCompanyIndustry VARCHAR(100), JobApp_JE_sJobTitle VARCHAR(200),
-  JobApp_JS_Institute_sName VARCHAR(200), JobApp_JS_Qualification_sTitle VARCHAR(100), JobApp_JS_Qualification_sGPAResult VARCHAR(20));
+  JobApp_JS_Institute_sName VARCHAR(200), JobApp_JS_Qualification_sTitle VARCHAR(100), JobApp_JS_Qualification_sGPAResult VARCHAR(20),
+  JobApp_JS_sMaritalStatus VARCHAR(20), JobApp_iAvailability VARCHAR(20), JobApp_JS_sAddress VARCHAR(255), JobApp_JS_sCity VARCHAR(100),
+  JobApp_JS_sCountry VARCHAR(100), JobApp_JS_sHomePhone VARCHAR(50), JobApp_JS_sMobile VARCHAR(50), JobApp_JS_sLastEmployer VARCHAR(200),
+  JobApp_JS_Qualification_sMajorDiscipline VARCHAR(100), JobApp_JS_Qualification_sMinorDiscipline VARCHAR(100),
+  JobApp_JS_Qualification_sPassoutYear VARCHAR(10), Resume_sPlainText LONGTEXT, Resume_bFile LONGBLOB);
 CREATE TABLE IF NOT EXISTS JP_PREEMPFORM (
   CAND_ID VARCHAR(50) NOT NULL PRIMARY KEY,
   AF_BNK_AC_NO TEXT NULL,

@@ -1570,6 +1570,8 @@ namespace TORSADEX.HR.HRIS.UX
             IEnvelope Envelope = new Envelope();
             int _iResulut = 0; // when we return for Manipulation Successfull
 
+            schemaCandidate.CandidateID = _drWJApplication["JobApp_sID"].ToString(); // the application's id, as the candidate download keeps it
+            schemaCandidate.JobTitle = _drWJApplication["JobApp_JE_sJobTitle"].ToString(); // the insert writes it (the candidate download gives its job title)
             schemaCandidate.CandidateName = _drWJApplication["JobApp_JS_sName"].ToString(); // name and last name are same: the online application holds a single
             schemaCandidate.CandidateLastName = _drWJApplication["JobApp_JS_sName"].ToString(); // field for first and last name
             schemaCandidate.CandidateEmail = _drWJApplication["JobApp_JS_sEmailAddress"].ToString();

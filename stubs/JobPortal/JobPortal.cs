@@ -69,7 +69,9 @@ namespace JobPortal
     [WebServiceBinding(ConformsTo = WsiProfiles.BasicProfile1_1)]
     public class SearchCandidateForHRMS : WebService
     {
-        private const string Applications = "SELECT JobAppReceive.*, JobPost.JobPost_sHCM_Ref AS HCM_REF_No FROM JP_JOBAPPRECEIVE JobAppReceive JOIN JP_JOBPOST JobPost ON JobPost.JobPost_ID = JobAppReceive.JobPost_ID";
+        // The request's reference under both names the callers read: JobPost_sHCM_Ref (CandidateSearch) and HCM_REF_No
+        // (ManualDownloadCandidate).
+        private const string Applications = "SELECT JobAppReceive.*, JobPost.JobPost_sHCM_Ref, JobPost.JobPost_sHCM_Ref AS HCM_REF_No FROM JP_JOBAPPRECEIVE JobAppReceive JOIN JP_JOBPOST JobPost ON JobPost.JobPost_ID = JobAppReceive.JobPost_ID";
 
         // The criteria come with or without a leading WHERE.
         private static string Where(string criteria)

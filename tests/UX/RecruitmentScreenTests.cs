@@ -282,6 +282,37 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // An online application (one the job portal received for the published request) listed on the candidate search and
+        // downloaded is stored as a candidate of the request with its details (the save read portal fields the stand-in lacked:
+        // marital status, address, city, mobile and the rest, and the request's reference under JobPost_sHCM_Ref).
+        [Fact]
+        public void CandidateSearch_OnlineApplicationDownloadedAsCandidateOfTheRequest()
+        {
+            string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            JobDescription(id);
+            int req = PublishedRequest(id);
+            try
+            {
+                Site.Exec("INSERT INTO JP_JOBPOST (JobPost_sHCM_Ref, REQ_ID, JobPost_Title, EnteredOn) VALUES ('" + id + "', '" + req + "', 'Welder', NOW())");
+                Site.Exec("INSERT INTO JP_JOBAPPRECEIVE (App_ID, JobApp_sID, JobPost_ID, EnteredOn, JobApp_JS_sName, JobApp_JS_sEmailAddress, JobApp_JS_sExpectedSalary, JobApp_JS_sAddress, JobApp_JS_sMobile) " +
+                    "SELECT '" + id + "', '" + id + "', JobPost_ID, NOW(), 'Sana', 'sana@example.com', '60000', '12 Mall Road', '0300444' FROM JP_JOBPOST WHERE JobPost_sHCM_Ref = '" + id + "'");
+                Site site = Open("CandidateSearch.aspx?M=1&S=2");
+                site.PostBack(P + "rdbOnline", P + "Source", "rdbOnline");
+                site.PostBack(P + "btnSearch", P + "Basic_jobRequest", id);
+                Assert.Contains("sana@example.com", site.Html);
+                site.PostBack(Regex.Match(site.Html, @"(?<=sana@example.com</td>.*?)ctl00\$ContentPlaceHolder1\$gvCandidateOnline\$[\w$]+(?=&#39;,&#39;&#39;\)"">Download<)", RegexOptions.Singleline).Value);
+                Assert.Equal("Online candidates download successfully!.", Message(site));
+                Assert.Equal("Sana|sana@example.com|0300444", Scalar("SELECT CONCAT(CND_NAME, '|', CND_EMAIL, '|', CND_CELL) FROM RECT_CANDIDATE WHERE REQ_ID = " + req));
+                Assert.Equal(1, Convert.ToInt32(Scalar("SELECT MovedToHRMS FROM JP_JOBAPPRECEIVE WHERE App_ID = '" + id + "'")));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM JP_JOBAPPRECEIVE WHERE App_ID = '" + id + "'");
+                Site.Exec("DELETE FROM JP_JOBPOST WHERE JobPost_sHCM_Ref = '" + id + "'");
+                Clean(id, req);
+            }
+        }
+
         // The candidate history lists the request's candidates moved to history who applied in the period chosen from its list
         // (the list rendered no periods, and the search compared with no date).
         [Fact]
