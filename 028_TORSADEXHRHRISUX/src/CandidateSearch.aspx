@@ -9,18 +9,18 @@
 <a id="aa" runat="server">aa</a>
 <table id="BasicSearch" runat="server"><tr><td></td></tr></table>
 <asp:Label ID="lbl_jobrequest" runat="server" />
-<asp:Label ID="lbl_asjob" runat="server" Text="Asjob" />
+<asp:Label ID="lbl_asjob" runat="server" Text="Job request" />
 <telerik:RadComboBox ID="Basic_jobRequest" runat="server"></telerik:RadComboBox>
-<asp:CheckBox ID="Basic_Chkclosed" runat="server" Text="Chkclosed" />
-<asp:Label ID="lbl_qul" runat="server" Text="Qul" />
+<asp:CheckBox ID="Basic_Chkclosed" runat="server" Text="Closed" />
+<asp:Label ID="lbl_qul" runat="server" Text="Qualification" />
 <telerik:RadComboBox ID="Basic_Qualification" runat="server"></telerik:RadComboBox>
-<asp:Label ID="lbl_BasicAppStatus" runat="server" Text="Basic app status" />
+<asp:Label ID="lbl_BasicAppStatus" runat="server" Text="Application status" />
 <telerik:RadComboBox ID="Basic_AppStatus" runat="server"><telerik:RadComboBoxItem runat="server" Text="Please Select" Value="0" /><telerik:RadComboBoxItem runat="server" Text="Short listed" Value="3" /><telerik:RadComboBoxItem runat="server" Text="Rejected" Value="4" /><telerik:RadComboBoxItem runat="server" Text="Reviewed" Value="5" /><telerik:RadComboBoxItem runat="server" Text="Not Suitable" Value="6" /><telerik:RadComboBoxItem runat="server" Text="Future Interest" Value="7" /><telerik:RadComboBoxItem runat="server" Text="Being Processed" Value="8" /></telerik:RadComboBox>
-<asp:Label ID="lbl_basicExp" runat="server" Text="Basic exp" />
+<asp:Label ID="lbl_basicExp" runat="server" Text="Experience" />
 <telerik:RadComboBox ID="Basic_Exp" runat="server"></telerik:RadComboBox>
 <telerik:RadNumericTextBox ID="Basic_Exptxt" runat="server"></telerik:RadNumericTextBox>
 <asp:Label ID="lbl_basicSpacific" runat="server" />
-<asp:CheckBox ID="Basic_Chk" runat="server" Text="Chk" />
+<asp:CheckBox ID="Basic_Chk" runat="server" Text="Relevant experience" />
 <table id="AdvanceSearch" runat="server"><tr><td></td></tr></table>
 <asp:Label ID="lbl_JobDescription" runat="server" />
 <asp:Label ID="Label1" runat="server" Text="Job request" />
@@ -28,7 +28,7 @@
 <asp:CheckBox ID="chkClosed" runat="server" OnCheckedChanged="chkClosed_Advance_CheckedChanged" AutoPostBack="true" Text="Closed" />
 <asp:Label ID="lbl_Qualification" runat="server" Text="Qualification" />
 <telerik:RadComboBox ID="rdc_Qualification" runat="server"></telerik:RadComboBox>
-<asp:Label ID="lblGpa" runat="server" Text="Gpa" />
+<asp:Label ID="lblGpa" runat="server" Text="GPA" />
 <telerik:RadTextBox ID="txtGpa" runat="server"></telerik:RadTextBox>
 <asp:Label ID="lbl_Institute" runat="server" Text="Institute" />
 <telerik:RadComboBox ID="rdc_Institute" runat="server"></telerik:RadComboBox>
@@ -36,23 +36,23 @@
 <telerik:RadComboBox ID="rdc_Exp" runat="server"></telerik:RadComboBox>
 <telerik:RadNumericTextBox ID="txt_Experince" runat="server"></telerik:RadNumericTextBox>
 <asp:Label ID="lbl_chkexp" runat="server" />
-<asp:CheckBox ID="Chk_Exp" runat="server" Text="Chk exp" />
+<asp:CheckBox ID="Chk_Exp" runat="server" Text="Relevant experience" />
 <asp:Label ID="lbl_JobTitle" runat="server" Text="Job title" />
 <telerik:RadComboBox ID="rdc_JobTitle" runat="server"></telerik:RadComboBox>
 <asp:Label ID="lblIndustry" runat="server" Text="Industry" />
 <telerik:RadTextBox ID="txtIndustry" runat="server"></telerik:RadTextBox>
-<asp:Label ID="lbl_AppStatus" runat="server" Text="App status" />
+<asp:Label ID="lbl_AppStatus" runat="server" Text="Application status" />
 <telerik:RadComboBox ID="rdc_ApplicationState" runat="server"><telerik:RadComboBoxItem runat="server" Text="Please Select" Value="0" /><telerik:RadComboBoxItem runat="server" Text="Short listed" Value="3" /><telerik:RadComboBoxItem runat="server" Text="Rejected" Value="4" /><telerik:RadComboBoxItem runat="server" Text="Reviewed" Value="5" /><telerik:RadComboBoxItem runat="server" Text="Not Suitable" Value="6" /><telerik:RadComboBoxItem runat="server" Text="Future Interest" Value="7" /><telerik:RadComboBoxItem runat="server" Text="Being Processed" Value="8" /></telerik:RadComboBox>
 <asp:Label ID="lbl_Gender" runat="server" Text="Gender" />
 <telerik:RadComboBox ID="rdc_Gender" runat="server"></telerik:RadComboBox>
 <asp:Label ID="lblAge" runat="server" Text="Age" />
 <telerik:RadNumericTextBox ID="txtAge" runat="server"></telerik:RadNumericTextBox>
-<asp:Label ID="lblSalayForm" runat="server" Text="Salay form" />
+<asp:Label ID="lblSalayForm" runat="server" Text="Salary from" />
 <telerik:RadNumericTextBox ID="txtSalaryFrom" runat="server"></telerik:RadNumericTextBox>
-<telerik:RadNumericTextBox ID="txtSalaryTo" runat="server"></telerik:RadNumericTextBox>
-<asp:Label ID="lblCanName" runat="server" Text="Can name" />
+Text="to <telerik:RadNumericTextBox ID="txtSalaryTo"" runat="server"></telerik:RadNumericTextBox>
+<asp:Label ID="lblCanName" runat="server" Text="Candidate name" />
 <telerik:RadTextBox ID="txtCanName" runat="server"></telerik:RadTextBox>
-<asp:Label ID="lblCanEmail" runat="server" Text="Can email" />
+<asp:Label ID="lblCanEmail" runat="server" Text="Candidate email" />
 <telerik:RadTextBox ID="txtCanEmail" runat="server"></telerik:RadTextBox>
 <table id="RadioButtonTable" runat="server"><tr><td></td></tr></table>
 <asp:RadioButton ID="rdbLocal" runat="server" GroupName="Source" Checked="true" Text="Local" OnCheckedChanged="rdbLocal_CheckedChanged" AutoPostBack="true" />
@@ -60,7 +60,7 @@
 <asp:Button ID="btnSearch" runat="server" OnClick="Search_Click" Text="Search" />
 <asp:Button ID="btnDownloadAll" runat="server" Text="Download all" OnClick="btnDownloadAll_Click" />
 <table id="tblCandStatus" runat="server"><tr><td></td></tr></table>
-<asp:Label ID="lblChangeApplication" runat="server" Text="Change application" />
+<asp:Label ID="lblChangeApplication" runat="server" Text="Change application status" />
 <telerik:RadComboBox ID="rdc_ApplicationStatus" runat="server"><telerik:RadComboBoxItem runat="server" Text="Please Select" Value="0" /><telerik:RadComboBoxItem runat="server" Text="Short listed" Value="3" /><telerik:RadComboBoxItem runat="server" Text="Rejected" Value="4" /><telerik:RadComboBoxItem runat="server" Text="Reviewed" Value="5" /><telerik:RadComboBoxItem runat="server" Text="Not Suitable" Value="6" /><telerik:RadComboBoxItem runat="server" Text="Future Interest" Value="7" /><telerik:RadComboBoxItem runat="server" Text="Being Processed" Value="8" /></telerik:RadComboBox>
 <asp:Button ID="btnApply" runat="server" Text="Apply" OnClick="btnApply_Click" />
 <asp:Label ID="lblRating" runat="server" Text="Rating" />

@@ -10,21 +10,21 @@
 <asp:Button ID="Delete" runat="server" OnClick="Delete_Click" Text="Delete" />
 <asp:Button ID="btn_GenerateLetters" runat="server" OnClick="GenerateLetters_Click" Text="Generate Letters" />
 <asp:UpdatePanel ID="UpdtPnel_Template" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<telerik:RadComboBox ID="ddlb_Template" runat="server"></telerik:RadComboBox>
+Letter template <telerik:RadComboBox ID="ddlb_Template" runat="server"></telerik:RadComboBox>
 <table id="ReqAppEmpTable" runat="server" visible="false"><tr><td></td></tr></table>
 <asp:CheckBox ID="chkReqApp" runat="server" Text="Request Approval" />
 <asp:Label ID="Label71" runat="server" />
-<asp:Label ID="Label72" runat="server" />
+<asp:Label ID="Label72" runat="server" Text="Approving authority" />
 <telerik:RadComboBox ID="ddlAppAuthority" runat="server"></telerik:RadComboBox>
 <table id="ReqApplicantTable" runat="server"><tr><td></td></tr></table>
-<telerik:RadComboBox ID="ddlJobPosition1" runat="server" OnItemDataBound="ddlJobPosition1_ItemDataBound" OnSelectedIndexChanged="ddlJobPosition1_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
-<telerik:RadComboBox ID="rdc_Applicant" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ddlApplicant_SelectedIndexChanged"></telerik:RadComboBox>
+Job position <telerik:RadComboBox ID="ddlJobPosition1" runat="server" OnItemDataBound="ddlJobPosition1_ItemDataBound" OnSelectedIndexChanged="ddlJobPosition1_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
+Applicant <telerik:RadComboBox ID="rdc_Applicant" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ddlApplicant_SelectedIndexChanged"></telerik:RadComboBox>
 <asp:UpdatePanel ID="UpdatePanel" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:TextBox ID="txt_ContractId" runat="server" />
-<asp:Label ID="lbl_CDate" runat="server" />
+Contract no. <asp:TextBox ID="txt_ContractId" runat="server" />
+<asp:Label ID="lbl_CDate" runat="server" Text="Contract date" />
 <telerik:RadDatePicker ID="rdp_CDate" runat="server"></telerik:RadDatePicker>
 <asp:Label ID="lbl_ContractType" runat="server" />
-<asp:Label ID="Label1" runat="server" />
+<asp:Label ID="Label1" runat="server" Text="Contract type" />
 <telerik:RadComboBox ID="rdc_ContractType" runat="server"></telerik:RadComboBox>
 <telerik:RadTabStrip ID="rdTab_Contract" runat="server"></telerik:RadTabStrip>
 <telerik:RadMultiPage ID="RadMultiPage1" runat="server"></telerik:RadMultiPage>
@@ -32,43 +32,43 @@
 <asp:Label ID="lbl_SubHead" runat="server" />
 <asp:Label ID="Label44" runat="server" />
 <asp:CheckBox ID="chk_ManagementApproved" runat="server" Text="Management Approved" />
-<asp:Label ID="Label70" runat="server" />
+<asp:Label ID="Label70" runat="server" Text="RFID" />
 <asp:TextBox ID="txt_RFID" runat="server" />
 <asp:Label ID="lbl_AppointmentDate" runat="server" />
-<asp:Label ID="Label30" runat="server" />
+<asp:Label ID="Label30" runat="server" Text="Appointment date" />
 <telerik:RadDatePicker ID="rdp_AppointmentDate" runat="server"></telerik:RadDatePicker>
 <asp:Label ID="lbl_EmployeeCode" runat="server" />
-<asp:Label ID="Label40" runat="server" />
+<asp:Label ID="Label40" runat="server" Text="Employee code" />
 <asp:ImageButton ID="btnEmpCode" runat="server" />
 <asp:TextBox ID="txt_EmployeeCode_Prefix" runat="server" />
 <asp:TextBox ID="txt_EmployeeCode" runat="server" />
 <asp:Label ID="lbl_JoiningDate" runat="server" />
-<asp:Label ID="Label31" runat="server" />
+<asp:Label ID="Label31" runat="server" Text="Joining date" />
 <telerik:RadDatePicker ID="rdp_JoiningDate" runat="server" AutoPostBack="true" OnSelectedDateChanged="rdp_JoiningDate_SelectedDateChanged"></telerik:RadDatePicker>
 <asp:Label ID="lbl_Probation" runat="server" />
-<asp:Label ID="Label2" runat="server" />
+<asp:Label ID="Label2" runat="server" Text="Probation" />
 <telerik:RadNumericTextBox ID="txt_Probation" runat="server" AutoPostBack="true" OnTextChanged="txt_Probation_OnTextChanged"></telerik:RadNumericTextBox>
 <asp:Label ID="lbl_ConfirmationDate" runat="server" />
-<asp:Label ID="Label32" runat="server" />
+<asp:Label ID="Label32" runat="server" Text="Confirmation date" />
 <telerik:RadDatePicker ID="rdp_ConfirmationDate" runat="server"></telerik:RadDatePicker>
 <asp:Label ID="Label43" runat="server" />
 <asp:CheckBox ID="chk_OutsourceEmployee" runat="server" Text="Outsource Employee" />
 <asp:CheckBox ID="chk_ContractualEmployee" runat="server" Text="Contractual Employee" />
-<asp:Label ID="Label41" runat="server" />
+<asp:Label ID="Label41" runat="server" Text="WWID" />
 <asp:TextBox ID="txt_WWID" runat="server" />
 <table><tr id="trContract" runat="server"><td></td></tr></table>
 <asp:Label ID="Label42" runat="server" />
-<asp:Label ID="Label45" runat="server" />
+<asp:Label ID="Label45" runat="server" Text="Contract start date" />
 <telerik:RadDatePicker ID="rdp_ContractStartDate" runat="server"></telerik:RadDatePicker>
 <asp:Label ID="Label46" runat="server" />
-<asp:Label ID="Label47" runat="server" />
+<asp:Label ID="Label47" runat="server" Text="Contract end date" />
 <telerik:RadDatePicker ID="rdp_ContractEndDate" runat="server"></telerik:RadDatePicker>
 <asp:Label ID="lblPlacement" runat="server" />
 <asp:Label ID="Period" runat="server" />
-<asp:Label ID="Label25" runat="server" />
+<asp:Label ID="Label25" runat="server" Text="Calendar period" />
 <telerik:RadComboBox ID="rdc_Calender_Period" runat="server"></telerik:RadComboBox>
 <asp:Label ID="LblJobPosition" runat="server" />
-<asp:Label ID="Label26" runat="server" />
+<asp:Label ID="Label26" runat="server" Text="Job position" />
 <telerik:RadComboBox ID="ddlJobPosition" runat="server" OnSelectedIndexChanged="ddlJobPosition_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
 <asp:Label ID="lbl_Shift" runat="server" />
 <asp:Label ID="Label19" runat="server" />
@@ -88,130 +88,130 @@
 <asp:Label ID="lbl_Department" runat="server" />
 <asp:Label ID="Label18" runat="server" />
 <telerik:RadComboBox ID="ddlDepartment" runat="server"></telerik:RadComboBox>
-<asp:Label ID="lbl_ApplicantName" runat="server" />
+<asp:Label ID="lbl_ApplicantName" runat="server" Text="Prefix" />
 <telerik:RadComboBox ID="ddl_Prefix" runat="server"></telerik:RadComboBox>
 <asp:Label ID="lbl_FirstName" runat="server" />
-<asp:Label ID="Label27" runat="server" />
+<asp:Label ID="Label27" runat="server" Text="First name" />
 <asp:TextBox ID="txt_FirstName" runat="server" />
 <asp:Label ID="Label38" runat="server" />
-<asp:Label ID="Label39" runat="server" />
+<asp:Label ID="Label39" runat="server" Text="Last name" />
 <asp:TextBox ID="txt_LastName" runat="server" />
 <asp:Label ID="lbl_FName" runat="server" />
-<asp:Label ID="Label10" runat="server" />
+<asp:Label ID="Label10" runat="server" Text="Father's name" />
 <asp:TextBox ID="txt_FName" runat="server" />
 <asp:Label ID="lbl_DOB" runat="server" />
-<asp:Label ID="Label33" runat="server" />
+<asp:Label ID="Label33" runat="server" Text="Date of birth" />
 <telerik:RadDatePicker ID="rdp_DOB" runat="server"></telerik:RadDatePicker>
 <asp:Label ID="lbl_POB" runat="server" />
-<asp:Label ID="Label11" runat="server" />
+<asp:Label ID="Label11" runat="server" Text="Place of birth" />
 <asp:TextBox ID="txt_POB" runat="server" />
 <asp:Label ID="lbl_Gender" runat="server" />
-<asp:Label ID="Label28" runat="server" />
+<asp:Label ID="Label28" runat="server" Text="Gender" />
 <telerik:RadComboBox ID="ddlGender" runat="server"></telerik:RadComboBox>
 <asp:Label ID="lbl_MaritalStatus" runat="server" />
-<asp:Label ID="Label29" runat="server" />
+<asp:Label ID="Label29" runat="server" Text="Marital status" />
 <telerik:RadComboBox ID="ddlMaritalStatus" runat="server" OnSelectedIndexChanged="ddlMaritalStatus_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
 <asp:Label ID="lbl_Religion" runat="server" />
-<asp:Label ID="Label12" runat="server" />
+<asp:Label ID="Label12" runat="server" Text="Religion" />
 <telerik:RadComboBox ID="ddlReligion" runat="server"></telerik:RadComboBox>
 <asp:Label ID="spn" runat="server" />
-<asp:Label ID="spnameS" runat="server" />
+<asp:Label ID="spnameS" runat="server" Text="Spouse name" />
 <asp:TextBox ID="spnameT" runat="server" />
 <asp:Label ID="lbl_PermanentAddress" runat="server" />
-<asp:Label ID="Label5" runat="server" />
+<asp:Label ID="Label5" runat="server" Text="Permanent address" />
 <asp:TextBox ID="txt_PermAddress" runat="server" />
 <asp:RadioButton ID="rdbPrmAsMailingAddress" runat="server" Text="Permanent Address As Mailing Address" />
 <asp:Label ID="lblPerCity" runat="server" />
-<asp:Label ID="Label3" runat="server" />
+<asp:Label ID="Label3" runat="server" Text="City" />
 <telerik:RadComboBox ID="ddlPerCity" runat="server"></telerik:RadComboBox>
 <asp:Label ID="lblPerCountry" runat="server" />
-<asp:Label ID="Label4" runat="server" />
+<asp:Label ID="Label4" runat="server" Text="Country" />
 <telerik:RadComboBox ID="ddlPerCountry" runat="server"></telerik:RadComboBox>
-<asp:Label ID="lbl_PrAddress" runat="server" />
+<asp:Label ID="lbl_PrAddress" runat="server" Text="Present address" />
 <asp:TextBox ID="txt_PrAddress" runat="server" />
 <asp:RadioButton ID="rdbPreMailingAddress" runat="server" Text="Present Address As Mailing Address" />
 <asp:Label ID="lblPreCity" runat="server" />
-<asp:Label ID="Label6" runat="server" />
+<asp:Label ID="Label6" runat="server" Text="City" />
 <telerik:RadComboBox ID="ddlPreCity" runat="server"></telerik:RadComboBox>
 <asp:Label ID="lblPreCountry" runat="server" />
-<asp:Label ID="Label7" runat="server" />
+<asp:Label ID="Label7" runat="server" Text="Country" />
 <telerik:RadComboBox ID="ddlPreCountry" runat="server"></telerik:RadComboBox>
 <asp:Label ID="Ethnicity_L" runat="server" />
-<asp:Label ID="Ethnicity_LV" runat="server" />
+<asp:Label ID="Ethnicity_LV" runat="server" Text="Ethnicity" />
 <telerik:RadComboBox ID="ddlEthnicity" runat="server"></telerik:RadComboBox>
 <asp:Label ID="Label62" runat="server" />
 <asp:Label ID="Label63" runat="server" />
-<asp:Label ID="Label64" runat="server" />
+<asp:Label ID="Label64" runat="server" Text="First language" />
 <telerik:RadComboBox ID="ddlfirstlang" runat="server"></telerik:RadComboBox>
 <asp:Label ID="Label65" runat="server" />
-<asp:Label ID="Label66" runat="server" />
+<asp:Label ID="Label66" runat="server" Text="Second language" />
 <telerik:RadComboBox ID="ddlsecondlang" runat="server"></telerik:RadComboBox>
 <asp:Label ID="Label67" runat="server" />
-<asp:Label ID="Label68" runat="server" />
+<asp:Label ID="Label68" runat="server" Text="Third language" />
 <telerik:RadComboBox ID="ddlthirdlang" runat="server"></telerik:RadComboBox>
 <asp:Label ID="lbl_Contact" runat="server" />
 <asp:Label ID="lbl_Email" runat="server" />
-<asp:Label ID="Label9" runat="server" />
+<asp:Label ID="Label9" runat="server" Text="Email" />
 <asp:TextBox ID="txt_Email" runat="server" />
 <asp:RegularExpressionValidator ID="RegularExpressionValidator1" runat="server" ControlToValidate="txt_Email" ValidationExpression=".*" />
 <asp:Label ID="lbl_Residence" runat="server" />
-<asp:Label ID="Label13" runat="server" />
+<asp:Label ID="Label13" runat="server" Text="Phone (residence)" />
 <asp:TextBox ID="txt_PhResidence" runat="server" />
 <asp:Label ID="lbl_Mobile" runat="server" />
-<asp:Label ID="Label14" runat="server" />
+<asp:Label ID="Label14" runat="server" Text="Mobile" />
 <asp:TextBox ID="txt_Mobile" runat="server" />
 <asp:Label ID="lbl_subHeading4" runat="server" />
 <asp:Label ID="lbl_NIC" runat="server" />
-<asp:Label ID="Label8" runat="server" />
+<asp:Label ID="Label8" runat="server" Text="NIC" />
 <asp:TextBox ID="txt_NIC" runat="server" />
 <asp:Label ID="lbl_DateOfIssuance" runat="server" />
-<asp:Label ID="Label15" runat="server" />
+<asp:Label ID="Label15" runat="server" Text="Date of issuance" />
 <telerik:RadDatePicker ID="rdp_DateOfIssuance" runat="server"></telerik:RadDatePicker>
 <asp:Label ID="lbl_DateOfExpiry" runat="server" />
-<asp:Label ID="Label16" runat="server" />
+<asp:Label ID="Label16" runat="server" Text="Date of expiry" />
 <telerik:RadDatePicker ID="rdp_DateOfExpiry" runat="server"></telerik:RadDatePicker>
-<asp:Label ID="lbl_NTN" runat="server" />
+<asp:Label ID="lbl_NTN" runat="server" Text="NTN" />
 <asp:TextBox ID="txt_NTN" runat="server" />
-<asp:Label ID="lbl_Medical" runat="server" />
+<asp:Label ID="lbl_Medical" runat="server" Text="Medical" />
 <asp:TextBox ID="txt_Medical" runat="server" />
 <asp:Label ID="Label48" runat="server" />
 <asp:CheckBox ID="chk_InsuranceMem" runat="server" Text="Insurance Member" />
 <asp:Label ID="lbl_EOBI" runat="server" />
 <asp:CheckBox ID="chk_EOBI" runat="server" Text="EOBI" />
 <asp:TextBox ID="txt_EOBI" runat="server" />
-<asp:Label ID="Label49" runat="server" />
+<asp:Label ID="Label49" runat="server" Text="EOBI date" />
 <telerik:RadDatePicker ID="rdp_EobiDate" runat="server"></telerik:RadDatePicker>
 <asp:Label ID="lbl_SSN" runat="server" />
 <asp:CheckBox ID="chk_SSN" runat="server" Text="SSN" />
 <asp:TextBox ID="txt_SSN" runat="server" />
-<asp:Label ID="Label50" runat="server" />
+<asp:Label ID="Label50" runat="server" Text="SSN date" />
 <telerik:RadDatePicker ID="rdp_SSNDate" runat="server"></telerik:RadDatePicker>
 <asp:Label ID="lblDomicile" runat="server" />
-<asp:Label ID="Label69" runat="server" />
+<asp:Label ID="Label69" runat="server" Text="Domicile" />
 <asp:TextBox ID="txt_Domicile" runat="server" />
 <asp:Label ID="lbl_subHeading5" runat="server" />
-<asp:Label ID="lbl_PassportNo" runat="server" />
+<asp:Label ID="lbl_PassportNo" runat="server" Text="Passport no" />
 <asp:TextBox ID="txt_Passport" runat="server" />
-<asp:Label ID="lbl_Country" runat="server" />
+<asp:Label ID="lbl_Country" runat="server" Text="Country" />
 <telerik:RadComboBox ID="rdc_Country" runat="server"></telerik:RadComboBox>
-<asp:Label ID="lbl_PlaceOfIssuance" runat="server" />
+<asp:Label ID="lbl_PlaceOfIssuance" runat="server" Text="Place of issuance" />
 <telerik:RadComboBox ID="rdc_PlaceOfIssuance" runat="server"></telerik:RadComboBox>
-<asp:Label ID="lbl_DateOfIssue" runat="server" />
+<asp:Label ID="lbl_DateOfIssue" runat="server" Text="Date of issue" />
 <telerik:RadDatePicker ID="rdp_PIssueDate" runat="server"></telerik:RadDatePicker>
-<asp:Label ID="lbl_PIssueDate" runat="server" />
+<asp:Label ID="lbl_PIssueDate" runat="server" Text="Date of expiry" />
 <telerik:RadDatePicker ID="rdp_PExpiryDate" runat="server"></telerik:RadDatePicker>
 <asp:Label ID="lbl_subHeading6" runat="server" />
-<asp:Label ID="lbl_DLicence" runat="server" />
+<asp:Label ID="lbl_DLicence" runat="server" Text="Driving licence" />
 <asp:TextBox ID="txt_DLicence" runat="server" />
-<asp:Label ID="lbl_DLicenceType" runat="server" />
+<asp:Label ID="lbl_DLicenceType" runat="server" Text="Licence type" />
 <telerik:RadComboBox ID="rdc_LicenseType" runat="server"></telerik:RadComboBox>
-<asp:Label ID="lbl_DlIssueDate" runat="server" />
+<asp:Label ID="lbl_DlIssueDate" runat="server" Text="Issue date" />
 <telerik:RadDatePicker ID="rdp_DLIssueDate" runat="server"></telerik:RadDatePicker>
-<asp:Label ID="lbl_DlExpiryDate" runat="server" />
+<asp:Label ID="lbl_DlExpiryDate" runat="server" Text="Expiry date" />
 <telerik:RadDatePicker ID="rdp_DLExpiryDate" runat="server"></telerik:RadDatePicker>
-<asp:Label ID="lbl_DLCountry" runat="server" />
+<asp:Label ID="lbl_DLCountry" runat="server" Text="Country" />
 <telerik:RadComboBox ID="rdc_DLCountry" runat="server"></telerik:RadComboBox>
-<asp:Label ID="lbl_DLIssuePlace" runat="server" />
+<asp:Label ID="lbl_DLIssuePlace" runat="server" Text="Place of issue" />
 <asp:TextBox ID="txt_DLIssuePlace" runat="server" />
 <asp:Label ID="lbl_subHeading7" runat="server" />
 <asp:Label ID="lbl_Health" runat="server" />
@@ -219,46 +219,46 @@
 <asp:TextBox ID="txt_HealthDetails" runat="server" />
 <asp:Label ID="lbl_subHeading8" runat="server" />
 <asp:Label ID="lbl_CPName" runat="server" />
-<asp:Label ID="Label22" runat="server" />
+<asp:Label ID="Label22" runat="server" Text="Contact person" />
 <asp:TextBox ID="txt_CPName" runat="server" />
 <asp:Label ID="lbl_CPPhone" runat="server" />
-<asp:Label ID="Label23" runat="server" />
+<asp:Label ID="Label23" runat="server" Text="Contact phone" />
 <asp:TextBox ID="txt_CPPhone" runat="server" />
 <asp:Label ID="Label58" runat="server" />
-<asp:Label ID="Label59" runat="server" />
+<asp:Label ID="Label59" runat="server" Text="Relationship" />
 <asp:TextBox ID="txtRelationship" runat="server" />
 <asp:Label ID="Label60" runat="server" />
-<asp:Label ID="Label61" runat="server" />
+<asp:Label ID="Label61" runat="server" Text="Secondary number" />
 <asp:TextBox ID="txtSecondrynumber" runat="server" />
 <asp:Label ID="lbl_CPAddress" runat="server" />
-<asp:Label ID="Label24" runat="server" />
+<asp:Label ID="Label24" runat="server" Text="Contact address" />
 <asp:TextBox ID="txt_CPAddress" runat="server" />
 <asp:Label ID="lbl_subHeading9" runat="server" />
 <asp:Label ID="lbl_SalaryGroup" runat="server" />
-<asp:Label ID="Label34" runat="server" />
+<asp:Label ID="Label34" runat="server" Text="Salary group" />
 <telerik:RadComboBox ID="ddlSalaryGroup" runat="server"></telerik:RadComboBox>
 <asp:Label ID="lbl_GrossSalary" runat="server" />
-<asp:Label ID="Label35" runat="server" />
+<asp:Label ID="Label35" runat="server" Text="Gross salary" />
 <telerik:RadNumericTextBox ID="txt_GrossSalary" runat="server"></telerik:RadNumericTextBox>
 <asp:Label ID="lbl_LeaveGroup" runat="server" />
-<asp:Label ID="Label36" runat="server" />
+<asp:Label ID="Label36" runat="server" Text="Leave group" />
 <telerik:RadComboBox ID="rdc_LeaveGroup" runat="server"></telerik:RadComboBox>
 <asp:Label ID="lbl_AccessGroup" runat="server" />
-<asp:Label ID="Label37" runat="server" />
+<asp:Label ID="Label37" runat="server" Text="Access group" />
 <telerik:RadComboBox ID="rdc_AccessGroup" runat="server"></telerik:RadComboBox>
 <asp:Label ID="Label51" runat="server" />
 <asp:CheckBox ID="chk_MultipleBank" runat="server" Text="Multiple Bank" />
-<asp:TextBox ID="txt_BankAccountNo" runat="server" />
-<asp:Label ID="Label52" runat="server" />
+Bank account no. <asp:TextBox ID="txt_BankAccountNo" runat="server" />
+<asp:Label ID="Label52" runat="server" Text="Bank branch" />
 <telerik:RadComboBox ID="rdc_BankBranchId" runat="server"></telerik:RadComboBox>
 <asp:Label ID="Label53" runat="server" />
 <asp:CheckBox ID="chk_schedule" runat="server" Text="Schedule" />
 <asp:HiddenField ID="hfEmployeeID" runat="server" />
 <asp:Label ID="Label54" runat="server" />
-<asp:Label ID="Label56" runat="server" />
+<asp:Label ID="Label56" runat="server" Text="Assessment form" />
 <telerik:RadComboBox ID="ddlAssessmentForm" runat="server"></telerik:RadComboBox>
 <asp:Label ID="Label55" runat="server" />
-<asp:Label ID="Label57" runat="server" />
+<asp:Label ID="Label57" runat="server" Text="Schedule date" />
 <telerik:RadDatePicker ID="rdpScheduleDate" runat="server"></telerik:RadDatePicker>
 <telerik:RadPageView ID="rdpv_Qualification" runat="server"></telerik:RadPageView>
 <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel1" runat="server"></telerik:RadAjaxLoadingPanel>

@@ -33,31 +33,31 @@
 <asp:CheckBox ID="chkActorModify" runat="server" Text="Actor can modify" />
 <asp:HiddenField ID="chk_hidden" runat="server" />
 <table><tr id="specificPerson1" runat="server"><td></td></tr></table>
-<telerik:RadComboBox ID="ddl_SpeciField" runat="server" OnSelectedIndexChanged="ddl_SpeciField_SelectedIndexChanged" AutoPostBack="true"><Items><telerik:RadComboBoxItem runat="server" Text="Please Select" Value="0" /><telerik:RadComboBoxItem runat="server" Text="Location" Value="1" /><telerik:RadComboBoxItem runat="server" Text="Department" Value="2" /><telerik:RadComboBoxItem runat="server" Text="Section" Value="3" /><telerik:RadComboBoxItem runat="server" Text="Designation" Value="4" /><telerik:RadComboBoxItem runat="server" Text="Grade" Value="5" /><telerik:RadComboBoxItem runat="server" Text="Employee Type" Value="6" /><telerik:RadComboBoxItem runat="server" Text="Shift" Value="7" /></Items></telerik:RadComboBox>
+Filter by <telerik:RadComboBox ID="ddl_SpeciField" runat="server" OnSelectedIndexChanged="ddl_SpeciField_SelectedIndexChanged" AutoPostBack="true"><Items><telerik:RadComboBoxItem runat="server" Text="Please Select" Value="0" /><telerik:RadComboBoxItem runat="server" Text="Location" Value="1" /><telerik:RadComboBoxItem runat="server" Text="Department" Value="2" /><telerik:RadComboBoxItem runat="server" Text="Section" Value="3" /><telerik:RadComboBoxItem runat="server" Text="Designation" Value="4" /><telerik:RadComboBoxItem runat="server" Text="Grade" Value="5" /><telerik:RadComboBoxItem runat="server" Text="Employee Type" Value="6" /><telerik:RadComboBoxItem runat="server" Text="Shift" Value="7" /></Items></telerik:RadComboBox>
 <table><tr><td id="lblspecified" runat="server"></td></tr></table>
 <asp:Label ID="lblActualDataDdl" runat="server" />
 <table><tr><td id="ddlspecified" runat="server"></td></tr></table>
 <telerik:RadComboBox ID="ddl_ActualData" runat="server" OnSelectedIndexChanged="ddl_ActualData_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
 <table><tr id="specificPerson" runat="server"><td></td></tr></table>
 <asp:UpdatePanel ID="UpdatePanel2" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:ListBox ID="lsbEmployees" runat="server" />
+Employees <asp:ListBox ID="lsbEmployees" runat="server" />
 <asp:UpdatePanel ID="UpdatePanel6" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:Button ID="btnAddAllEmp" runat="server" Text="Add all" OnClick="btnAddAllEmp_Click" />
 <asp:Button ID="btnRemoveEmp" runat="server" Text="Remove" OnClick="btnRemoveEmp_Click" />
 <asp:Button ID="btnAddEmp" runat="server" Text="Add" OnClick="btnAddEmp_Click" />
 <asp:Button ID="btnRemoveAllEmp" runat="server" Text="Remove all" OnClick="btnRemoveAllEmp_Click" />
 <asp:UpdatePanel ID="UpdatePanel7" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:ListBox ID="lsbSelectedEmp" runat="server" />
+Selected employees <asp:ListBox ID="lsbSelectedEmp" runat="server" />
 <table><tr id="role" runat="server"><td></td></tr></table>
 <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:ListBox ID="lsbDesignation" runat="server" />
+Designations <asp:ListBox ID="lsbDesignation" runat="server" />
 <asp:UpdatePanel ID="UpdatePanel4" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:Button ID="btnAddAllDsg" runat="server" Text="Add all" OnClick="btnAddAllDsg_Click" />
 <asp:Button ID="btnRemoveDsg" runat="server" Text="Remove" OnClick="btnRemoveDsg_Click" />
 <asp:Button ID="btnAddDsg" runat="server" Text="Add" OnClick="btnAddDsg_Click" />
 <asp:Button ID="btnRemoveAllDsg" runat="server" Text="Remove all" OnClick="btnRemoveAllDsg_Click" />
 <asp:UpdatePanel ID="UpdatePanel3" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<asp:ListBox ID="lsbSelectedDesig" runat="server" />
+Selected designations <asp:ListBox ID="lsbSelectedDesig" runat="server" />
 <ajaxToolkit:ListSearchExtender ID="lseSelDesig" runat="server" TargetControlID="lsbSelectedDesig" />
 <asp:UpdatePanel ID="UpdatePanel8" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:CheckBox ID="chkAddCri" runat="server" Text="Add criteria" />

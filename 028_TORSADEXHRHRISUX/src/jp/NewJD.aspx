@@ -15,53 +15,53 @@
 <asp:Label ID="SectionGrid4Col2" runat="server" />
 <asp:Label ID="SectionGrid5Col2" runat="server" />
 <img id="imgedit" runat="server" />
-<asp:LinkButton ID="SaveChanges" runat="server" Text="SaveChanges" OnClick="SaveChanges_Click" />
+<asp:LinkButton ID="SaveChanges" runat="server" Text="Save" OnClick="SaveChanges_Click" />
 <img id="img1" runat="server" />
 <asp:LinkButton ID="btnBack" runat="server" Text="Back" OnClick="btnBack_Click" />
 <telerik:RadTabStrip ID="rdTab_JD" runat="server"><Tabs><telerik:RadTab Text="Basic Info" /><telerik:RadTab Text="Other Details" /><telerik:RadTab Text="Key Criteria" /><telerik:RadTab Text="Qualification" /><telerik:RadTab Text="Experience" /><telerik:RadTab Text="Language" /></Tabs></telerik:RadTabStrip>
 <telerik:RadMultiPage ID="RadMultiPage1" runat="server"></telerik:RadMultiPage>
 <telerik:RadPageView ID="rdpv_BasicInfo" runat="server"></telerik:RadPageView>
 <asp:Label ID="lblJDID" runat="server" />
-<asp:Label ID="lblJobCode" runat="server" />
+<asp:Label ID="lblJobCode" runat="server" Text="Job code" />
 <asp:Label ID="Label1" runat="server" />
 <telerik:RadTextBox ID="txtJobCodePrefix" runat="server"></telerik:RadTextBox>
 <telerik:RadTextBox ID="txtJobCode" runat="server"></telerik:RadTextBox>
 <asp:CheckBox ID="chkActive" runat="server" Text="Active" />
-<asp:Label ID="lblDepartment" runat="server" />
+<asp:Label ID="lblDepartment" runat="server" Text="Department" />
 <asp:Label ID="Label2" runat="server" />
 <telerik:RadComboBox ID="ddlDepartments" runat="server" OnSelectedIndexChanged="ddlDepartments_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
-<asp:Label ID="lblEmployeeGrade" runat="server" />
+<asp:Label ID="lblEmployeeGrade" runat="server" Text="Grade" />
 <asp:Label ID="Label3" runat="server" />
 <telerik:RadComboBox ID="ddlEmployeeGrade" runat="server"></telerik:RadComboBox>
 <div id="divJDImage" runat="server"><asp:Image ID="JDimg" runat="server" /><a id="anchorID" runat="server">anchorID</a></div>
 <asp:LinkButton ID="lnkRemove" runat="server" Text="Remove" OnClick="lnkRemove_Click" />
 <asp:Label ID="Label9" runat="server" />
 <asp:Label ID="Label10" runat="server" />
-<telerik:RadComboBox ID="ddlLocation" runat="server"></telerik:RadComboBox>
+Location <telerik:RadComboBox ID="ddlLocation" runat="server"></telerik:RadComboBox>
 <asp:Label ID="Label11" runat="server" />
 <asp:Label ID="Label12" runat="server" />
-<telerik:RadComboBox ID="ddlSection" runat="server"></telerik:RadComboBox>
-<asp:Label ID="lblFunctionalArea" runat="server" />
+Section <telerik:RadComboBox ID="ddlSection" runat="server"></telerik:RadComboBox>
+<asp:Label ID="lblFunctionalArea" runat="server" Text="Functional area" />
 <telerik:RadComboBox ID="ddlFunctionalArea" runat="server" OnSelectedIndexChanged="ddlFunctionalArea_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
-<asp:Label ID="lblJobTitle" runat="server" />
+<asp:Label ID="lblJobTitle" runat="server" Text="Job title" />
 <asp:Label ID="Label4" runat="server" />
 <telerik:RadComboBox ID="ddlJobTitle" runat="server" OnSelectedIndexChanged="ddlJobTitle_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
 <table><tr id="trDesignation" runat="server"><td></td></tr></table>
-<asp:Label ID="lblDesignation" runat="server" />
+<asp:Label ID="lblDesignation" runat="server" Text="Designation" />
 <asp:Label ID="Label5" runat="server" />
 <telerik:RadComboBox ID="ddlDesignation" runat="server"></telerik:RadComboBox>
 <asp:Label ID="Label8" runat="server" />
 <asp:Label ID="Label7" runat="server" />
-<telerik:RadTextBox ID="txt_Hierarchy" runat="server"></telerik:RadTextBox>
-<asp:Label ID="lblJobDesc" runat="server" />
+Hierarchy <telerik:RadTextBox ID="txt_Hierarchy" runat="server"></telerik:RadTextBox>
+<asp:Label ID="lblJobDesc" runat="server" Text="Job description" />
 <asp:Label ID="Label6" runat="server" />
 <telerik:RadTextBox ID="txtJobDesc" runat="server"></telerik:RadTextBox>
-<asp:Label ID="lblRemarks" runat="server" />
+<asp:Label ID="lblRemarks" runat="server" Text="Remarks" />
 <telerik:RadTextBox ID="txtRemarks" runat="server"></telerik:RadTextBox>
-<asp:Label ID="lblReportto" runat="server" />
-<asp:Label ID="lblAdministrative" runat="server" />
+<asp:Label ID="lblReportto" runat="server" Text="Reports to" />
+<asp:Label ID="lblAdministrative" runat="server" Text="Administrative" />
 <telerik:RadComboBox ID="ddlAdministrative" runat="server"></telerik:RadComboBox>
-<asp:Label ID="lblFunctional" runat="server" />
+<asp:Label ID="lblFunctional" runat="server" Text="Functional" />
 <telerik:RadComboBox ID="ddlFunctional" runat="server"></telerik:RadComboBox>
 <div id="tabsLine" runat="server"></div>
 <telerik:RadPageView ID="rdpv_OtherDetails" runat="server"></telerik:RadPageView>
@@ -92,13 +92,13 @@
 <telerik:RadAjaxPanel ID="RadAjaxPanel5" runat="server"></telerik:RadAjaxPanel>
 <telerik:RadGrid ID="gvJDSection5" runat="server" AutoGenerateColumns="false" OnNeedDataSource="gvJDSection5_NeedDataSource" OnDeleteCommand="gvJDSection5_DeleteCommand" OnItemCommand="gvJDSection5_ItemCommand" OnUpdateCommand="gvJDSection5_UpdateCommand" OnEditCommand="gvJDSection5_EditCommand" OnCancelCommand="gvJDSection5_CancelCommand"><Columns><telerik:GridBoundColumn DataField="JDSECTIONDETAIL_ID" UniqueName="JDSECTIONDETAIL_ID" Display="false" /><telerik:GridBoundColumn UniqueName="Row" /><telerik:GridBoundColumn DataField="JDSECTIONDETAIL_DESCRIPTION1" UniqueName="JDSECTIONDETAIL_DESCRIPTION1" /><telerik:GridBoundColumn DataField="JDSECTIONDETAIL_DESCRIPTION2" UniqueName="JDSECTIONDETAIL_DESCRIPTION2" /></Columns></telerik:RadGrid>
 <telerik:RadPageView ID="rdpv_KeyCriteria" runat="server"></telerik:RadPageView>
-<div id="dvKeyCriteria" runat="server"><asp:Label ID="lblMinAge" runat="server" /></div>
+<div id="dvKeyCriteria" runat="server"><asp:Label ID="lblMinAge" runat="server" Text="Minimum age" /></div>
 <telerik:RadComboBox ID="ddlMinAge" runat="server"></telerik:RadComboBox>
-<asp:Label ID="lblMaxAge" runat="server" />
+<asp:Label ID="lblMaxAge" runat="server" Text="Maximum age" />
 <telerik:RadComboBox ID="ddlMaxAge" runat="server"></telerik:RadComboBox>
-<asp:Label ID="lblGender" runat="server" />
+<asp:Label ID="lblGender" runat="server" Text="Gender" />
 <telerik:RadComboBox ID="ddlGender" runat="server"></telerik:RadComboBox>
-<asp:Label ID="lblMaritalStatus" runat="server" />
+<asp:Label ID="lblMaritalStatus" runat="server" Text="Marital status" />
 <telerik:RadComboBox ID="ddlMaritalStatus" runat="server"></telerik:RadComboBox>
 <asp:Label ID="skill" runat="server" />
 <asp:UpdatePanel ID="UpdatePanel5" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>

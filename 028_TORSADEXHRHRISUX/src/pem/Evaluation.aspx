@@ -61,7 +61,7 @@
 <asp:HiddenField ID="hfHidden" runat="server" />
 <ajaxToolkit:ModalPopupExtender ID="ModalPopupExtender1Test" runat="server" TargetControlID="divAllCri" />
 <asp:Panel ID="Panel1" runat="server" />
-<asp:Button ID="Button1" runat="server" Text="Button1" />
+<asp:Button ID="Button1" runat="server" Text="Close" />
 <div id="Iframe1" runat="server"></div>
 <asp:Panel ID="ParametersPanel" runat="server" />
 <telerik:RadGrid ID="grdParam" runat="server" AutoGenerateColumns="false" OnItemDataBound="grdParam_ItemDataBound" OnDataBound="grdParam_DataBound"><MasterTableView><Columns>
@@ -84,7 +84,7 @@
 <asp:Label ID="Label11" runat="server" Text="Interaction Level" />
 <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:DropDownList ID="ddlInterationLevel" runat="server" />
-<asp:Button ID="btnModelPopup" runat="server" Text="btnModelPopup" />
+<asp:Button ID="btnModelPopup" runat="server" Text="OK" />
 <ajaxToolkit:ModalPopupExtender ID="ModalPopupEnrollment" runat="server" TargetControlID="ddlInterationLevel" />
 <asp:LinkButton ID="btnOk" runat="server" Text="OK" OnClick="btnOk_Click" />
 <asp:LinkButton ID="btnSaveParam" runat="server" Text="Save Ratings" OnClick="btnSaveParam_Click" />

@@ -4,7 +4,7 @@
 <asp:Image ID="imgerror" runat="server" />
 <asp:Image ID="imgsuccess" runat="server" />
 <asp:Label ID="lblMessage" runat="server" />
-<telerik:RadTextBox ID="txt_EmployeeId" runat="server"></telerik:RadTextBox>
+Employee <telerik:RadTextBox ID="txt_EmployeeId" runat="server"></telerik:RadTextBox>
 <img id="imgedit" runat="server" />
 <asp:LinkButton ID="btnSave" runat="server" Text="Save" OnClick="btnSave_Click" />
 <img id="imgsearch" runat="server" />

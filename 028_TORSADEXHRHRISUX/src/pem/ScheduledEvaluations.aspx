@@ -7,28 +7,28 @@
 <input type="hidden" id="Hhide" runat="server" />
 <input type="hidden" id="HScreenName" runat="server" />
 <img id="imgsearch" runat="server" />
-<asp:LinkButton ID="btnRefresh" runat="server" Text="btnRefresh" OnClick="btnRefresh_Click" />
+<asp:LinkButton ID="btnRefresh" runat="server" Text="Search" OnClick="btnRefresh_Click" />
 <li id="liSelectedAssessor" runat="server"></li>
-<asp:LinkButton ID="lbtnSelectedAssessor" runat="server" Text="lbtnSelectedAssessor" OnClick="btnSelectedAssessorBulk_Click" />
+<asp:LinkButton ID="lbtnSelectedAssessor" runat="server" Text="Update selected assessors" OnClick="btnSelectedAssessorBulk_Click" />
 <li id="liAllAssessor" runat="server"></li>
-<asp:LinkButton ID="lBtnAllAssessor" runat="server" Text="lBtnAllAssessor" OnClick="btnAllAssessorBulk_Click" />
+<asp:LinkButton ID="lBtnAllAssessor" runat="server" Text="Update all assessors" OnClick="btnAllAssessorBulk_Click" />
 <table id="tbCri" runat="server"><tr><td></td></tr></table>
 <asp:Label ID="lblFormTitle" runat="server" />
-<telerik:RadComboBox ID="ddlDepartment" runat="server"></telerik:RadComboBox>
+Department <telerik:RadComboBox ID="ddlDepartment" runat="server"></telerik:RadComboBox>
 <asp:Label ID="Label2" runat="server" />
-<telerik:RadComboBox ID="ddlSection" runat="server"></telerik:RadComboBox>
+Section <telerik:RadComboBox ID="ddlSection" runat="server"></telerik:RadComboBox>
 <asp:Label ID="Label3" runat="server" />
-<telerik:RadComboBox ID="ddlLocation" runat="server"></telerik:RadComboBox>
+Location <telerik:RadComboBox ID="ddlLocation" runat="server"></telerik:RadComboBox>
 <asp:Label ID="Label4" runat="server" />
-<telerik:RadComboBox ID="ddlAssessmentForm" runat="server"></telerik:RadComboBox>
+Assessment form <telerik:RadComboBox ID="ddlAssessmentForm" runat="server"></telerik:RadComboBox>
 <asp:Label ID="Label5" runat="server" />
 <asp:Label ID="Label1" runat="server" />
-<telerik:RadComboBox ID="ddl_Year" runat="server" OnSelectedIndexChanged="ddl_Year_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
+Year <telerik:RadComboBox ID="ddl_Year" runat="server" OnSelectedIndexChanged="ddl_Year_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
 <asp:RadioButton ID="rbMyAssessment" runat="server" GroupName="Assessments" Checked="true" Text="My Assessments" />
 <asp:RadioButton ID="rbAllAssessment" runat="server" GroupName="Assessments" Text="All Assessments" />
-<asp:CheckBox ID="chkFinal" runat="server" Text="chkFinal" />
-<telerik:RadDatePicker ID="dtDateFrom" runat="server"></telerik:RadDatePicker>
-<telerik:RadDatePicker ID="dtDateTo" runat="server"></telerik:RadDatePicker>
+<asp:CheckBox ID="chkFinal" runat="server" Text="Show final" />
+From <telerik:RadDatePicker ID="dtDateFrom" runat="server"></telerik:RadDatePicker>
+To <telerik:RadDatePicker ID="dtDateTo" runat="server"></telerik:RadDatePicker>
 <a id="hide" runat="server">hide</a>
 <img id="Img1" runat="server" />
 <a id="show" runat="server">show</a>
@@ -45,10 +45,10 @@
 <telerik:GridBoundColumn DataField="PERIOD_ID" UniqueName="PERIOD_ID" Display="false" /><telerik:GridBoundColumn DataField="PLN_EFFCTVEMONTHFR" UniqueName="PLN_EFFCTVEMONTHFR" Display="false" />
 <telerik:GridBoundColumn DataField="SCHASR_ID" UniqueName="SCHASR_ID" Display="false" />
 </Columns></MasterTableView></telerik:RadGrid>
-<asp:TextBox ID="txtSubject" runat="server" />
-<asp:TextBox ID="detail" runat="server" />
-<asp:Button ID="btnSend" runat="server" Text="btnSend" />
-<asp:TextBox ID="txtTo" runat="server" />
+Subject <asp:TextBox ID="txtSubject" runat="server" />
+Message <asp:TextBox ID="detail" runat="server" />
+<asp:Button ID="btnSend" runat="server" Text="Send" />
+To <asp:TextBox ID="txtTo" runat="server" />
 <asp:Label ID="lblLoginName" runat="server" />
 <telerik:RadGrid ID="RadGrid2" runat="server" OnSelectedIndexChanged="RadGrid2_SelectedIndexChanged"><ClientSettings><Selecting AllowRowSelect="true" /></ClientSettings></telerik:RadGrid>
 </asp:Content>

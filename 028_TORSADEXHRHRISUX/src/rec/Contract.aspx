@@ -9,14 +9,14 @@
 <asp:Button ID="btn_GenerateLetters" runat="server" OnClick="GenerateLetters_Click" Text="Generate letters" />
 <asp:Button ID="reject" runat="server" Text="Reject" />
 <asp:UpdatePanel ID="UpdtPnel_Template" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-<telerik:RadComboBox ID="ddlb_Template" runat="server"></telerik:RadComboBox>
+Letter template <telerik:RadComboBox ID="ddlb_Template" runat="server"></telerik:RadComboBox>
 <asp:Label ID="to" runat="server" Text="To" />
 <telerik:RadComboBox ID="ddl_Employee" runat="server"></telerik:RadComboBox>
-<telerik:RadComboBox ID="ddlJobPosition" runat="server" OnItemDataBound="ddlJobPosition_ItemDataBound" OnSelectedIndexChanged="ddlJobPosition_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
-<telerik:RadComboBox ID="rdc_Applicant" runat="server" OnSelectedIndexChanged="ddlApplicant_SelectedIndexChanged" OnItemDataBound="ddlApplicant_ItemDataBound" AutoPostBack="true"></telerik:RadComboBox>
+Job position <telerik:RadComboBox ID="ddlJobPosition" runat="server" OnItemDataBound="ddlJobPosition_ItemDataBound" OnSelectedIndexChanged="ddlJobPosition_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
+Applicant <telerik:RadComboBox ID="rdc_Applicant" runat="server" OnSelectedIndexChanged="ddlApplicant_SelectedIndexChanged" OnItemDataBound="ddlApplicant_ItemDataBound" AutoPostBack="true"></telerik:RadComboBox>
 <iframe id="ContentIframe" runat="server"></iframe>
-<asp:TextBox ID="txt_ContractId" runat="server" />
-<asp:Label ID="lbl_CDate" runat="server" Text="CDate" />
+Contract no. <asp:TextBox ID="txt_ContractId" runat="server" />
+<asp:Label ID="lbl_CDate" runat="server" Text="Contract date" />
 <telerik:RadDatePicker ID="rdp_CDate" runat="server"></telerik:RadDatePicker>
 <asp:Label ID="lbl_ContractType" runat="server" />
 <asp:Label ID="Label1" runat="server" Text="Contract type" />
@@ -39,7 +39,7 @@
 <telerik:RadDatePicker ID="rdp_JoiningDate" runat="server" OnSelectedDateChanged="rdp_JoiningDate_SelectedDateChanged" AutoPostBack="true"></telerik:RadDatePicker>
 <asp:Label ID="lbl_ConfirmationDate" runat="server" Text="Confirmation date" />
 <telerik:RadDatePicker ID="rdp_ConfirmationDate" runat="server"></telerik:RadDatePicker>
-<asp:Label ID="Label41" runat="server" Text="Wwid" />
+<asp:Label ID="Label41" runat="server" Text="WWID" />
 <asp:TextBox ID="txt_WWID" runat="server" />
 <asp:Label ID="lblPlacement" runat="server" />
 <asp:Label ID="lblLocation" runat="server" />
@@ -60,7 +60,7 @@
 <telerik:RadComboBox ID="ddlGrade" runat="server"></telerik:RadComboBox>
 <asp:Label ID="lblPeriod" runat="server" />
 <asp:Label ID="Period" runat="server" />
-<asp:Label ID="Label21" runat="server" Text="Calender period" />
+<asp:Label ID="Label21" runat="server" Text="Calendar period" />
 <telerik:RadComboBox ID="rdc_Calender_Period" runat="server"></telerik:RadComboBox>
 <asp:Label ID="lbl_ApplicantName" runat="server" />
 <asp:Label ID="lbl_FirstName" runat="server" />
@@ -70,12 +70,12 @@
 <asp:Label ID="Label39" runat="server" Text="Last name" />
 <asp:TextBox ID="txt_LastName" runat="server" />
 <asp:Label ID="lbl_FName" runat="server" />
-<asp:Label ID="Label10" runat="server" Text="FName" />
+<asp:Label ID="Label10" runat="server" Text="Father's name" />
 <asp:TextBox ID="txt_FName" runat="server" />
-<asp:Label ID="lbl_DOB" runat="server" Text="DOB" />
+<asp:Label ID="lbl_DOB" runat="server" Text="Date of birth" />
 <telerik:RadDatePicker ID="rdp_DOB" runat="server"></telerik:RadDatePicker>
 <asp:Label ID="lbl_POB" runat="server" />
-<asp:Label ID="Label11" runat="server" Text="POB" />
+<asp:Label ID="Label11" runat="server" Text="Place of birth" />
 <asp:TextBox ID="txt_POB" runat="server" />
 <asp:Label ID="lbl_Gender" runat="server" />
 <asp:Label ID="Label25" runat="server" Text="Gender" />
@@ -88,37 +88,37 @@
 <telerik:RadComboBox ID="ddlReligion" runat="server"></telerik:RadComboBox>
 <asp:Label ID="lbl_PermanentAddress" runat="server" Text="Permanent address" />
 <asp:TextBox ID="txt_PermAddress" runat="server" />
-<asp:RadioButton ID="rdbPrmAsMailingAddress" runat="server" Text="Prm as mailing address" />
+<asp:RadioButton ID="rdbPrmAsMailingAddress" runat="server" Text="Permanent Address As Mailing Address" />
 <asp:Label ID="Label28" runat="server" />
 <asp:Label ID="lblPerCity" runat="server" />
-<asp:Label ID="Label3" runat="server" Text="Per city" />
+<asp:Label ID="Label3" runat="server" Text="City" />
 <telerik:RadComboBox ID="ddlPerCity" runat="server"></telerik:RadComboBox>
 <asp:Label ID="lblPerCountry" runat="server" />
-<asp:Label ID="Label4" runat="server" Text="Per country" />
+<asp:Label ID="Label4" runat="server" Text="Country" />
 <telerik:RadComboBox ID="ddlPerCountry" runat="server"></telerik:RadComboBox>
 <asp:Label ID="lbl_PrAddress" runat="server" />
-<asp:Label ID="Label5" runat="server" Text="Pr address" />
+<asp:Label ID="Label5" runat="server" Text="Present address" />
 <asp:TextBox ID="txt_PrAddress" runat="server" />
-<asp:RadioButton ID="rdbPreMailingAddress" runat="server" Text="Pre mailing address" />
+<asp:RadioButton ID="rdbPreMailingAddress" runat="server" Text="Present Address As Mailing Address" />
 <asp:Label ID="Label29" runat="server" />
 <asp:Label ID="lblPreCity" runat="server" />
-<asp:Label ID="Label6" runat="server" Text="Pre city" />
+<asp:Label ID="Label6" runat="server" Text="City" />
 <telerik:RadComboBox ID="ddlPreCity" runat="server"></telerik:RadComboBox>
 <asp:Label ID="lblPreCountry" runat="server" />
-<asp:Label ID="Label7" runat="server" Text="Pre country" />
+<asp:Label ID="Label7" runat="server" Text="Country" />
 <telerik:RadComboBox ID="ddlPreCountry" runat="server"></telerik:RadComboBox>
 <asp:Label ID="lbl_Contact" runat="server" />
 <asp:Label ID="lbl_Email" runat="server" />
 <asp:Label ID="Label14" runat="server" Text="Email" />
 <asp:TextBox ID="txt_Email" runat="server" />
 <asp:Label ID="lbl_Residence" runat="server" />
-<asp:Label ID="Label15" runat="server" Text="Ph residence" />
+<asp:Label ID="Label15" runat="server" Text="Phone (residence)" />
 <asp:TextBox ID="txt_PhResidence" runat="server" />
 <asp:Label ID="lbl_Mobile" runat="server" />
 <asp:Label ID="Label16" runat="server" Text="Mobile" />
 <asp:TextBox ID="txt_Mobile" runat="server" />
 <asp:Label ID="lbl_Secandary" runat="server" />
-<asp:Label ID="Label32" runat="server" Text="Secondry contact" />
+<asp:Label ID="Label32" runat="server" Text="Secondary contact" />
 <asp:TextBox ID="txt_SecondryContact" runat="server" />
 <asp:Label ID="lbl_subHeading4" runat="server" />
 <asp:Label ID="lbl_NIC" runat="server" />
@@ -133,19 +133,19 @@
 <asp:Label ID="lbl_NTN" runat="server" Text="NTN" />
 <asp:TextBox ID="txt_NTN" runat="server" />
 <asp:Label ID="lbl_EOBI" runat="server" />
-<asp:CheckBox ID="chk_EOBI" runat="server" Text="Eobi" />
+<asp:CheckBox ID="chk_EOBI" runat="server" Text="EOBI" />
 <asp:TextBox ID="txt_EOBI" runat="server" />
-<asp:Label ID="Label49" runat="server" Text="Eobi date" />
+<asp:Label ID="Label49" runat="server" Text="EOBI date" />
 <telerik:RadDatePicker ID="rdp_EobiDate" runat="server"></telerik:RadDatePicker>
 <asp:Label ID="lbl_SSN" runat="server" />
 <asp:CheckBox ID="chk_SSN" runat="server" Text="SSN" />
 <asp:TextBox ID="txt_SSN" runat="server" />
-<asp:Label ID="Label50" runat="server" Text="SSNDate" />
+<asp:Label ID="Label50" runat="server" Text="SSN date" />
 <telerik:RadDatePicker ID="rdp_SSNDate" runat="server"></telerik:RadDatePicker>
 <asp:Label ID="Label31" runat="server" Text="Medical" />
 <asp:TextBox ID="txt_Medical" runat="server" />
 <asp:Label ID="Label48" runat="server" />
-<asp:CheckBox ID="chk_InsuranceMem" runat="server" Text="Insurance mem" />
+<asp:CheckBox ID="chk_InsuranceMem" runat="server" Text="Insurance Member" />
 <asp:Label ID="lbl_subHeading5" runat="server" />
 <asp:Label ID="lbl_PassportNo" runat="server" Text="Passport no" />
 <asp:TextBox ID="txt_Passport" runat="server" />
@@ -155,20 +155,20 @@
 <telerik:RadComboBox ID="rdc_PlaceOfIssuance" runat="server"></telerik:RadComboBox>
 <asp:Label ID="lbl_DateOfIssue" runat="server" Text="Date of issue" />
 <telerik:RadDatePicker ID="rdp_PIssueDate" runat="server"></telerik:RadDatePicker>
-<asp:Label ID="lbl_PIssueDate" runat="server" Text="PIssue date" />
+<asp:Label ID="lbl_PIssueDate" runat="server" Text="Date of expiry" />
 <telerik:RadDatePicker ID="rdp_PExpiryDate" runat="server"></telerik:RadDatePicker>
 <asp:Label ID="lbl_subHeading6" runat="server" />
-<asp:Label ID="lbl_DLicence" runat="server" Text="DLicence" />
+<asp:Label ID="lbl_DLicence" runat="server" Text="Driving licence" />
 <asp:TextBox ID="txt_DLicence" runat="server" />
-<asp:Label ID="lbl_DLicenceType" runat="server" Text="DLicence type" />
+<asp:Label ID="lbl_DLicenceType" runat="server" Text="Licence type" />
 <telerik:RadComboBox ID="rdc_LicenseType" runat="server"></telerik:RadComboBox>
-<asp:Label ID="lbl_DlIssueDate" runat="server" Text="Dl issue date" />
+<asp:Label ID="lbl_DlIssueDate" runat="server" Text="Issue date" />
 <telerik:RadDatePicker ID="rdp_DLIssueDate" runat="server"></telerik:RadDatePicker>
-<asp:Label ID="lbl_DlExpiryDate" runat="server" Text="Dl expiry date" />
+<asp:Label ID="lbl_DlExpiryDate" runat="server" Text="Expiry date" />
 <telerik:RadDatePicker ID="rdp_DLExpiryDate" runat="server"></telerik:RadDatePicker>
-<asp:Label ID="lbl_DLCountry" runat="server" Text="DLCountry" />
+<asp:Label ID="lbl_DLCountry" runat="server" Text="Country" />
 <telerik:RadComboBox ID="rdc_DLCountry" runat="server"></telerik:RadComboBox>
-<asp:Label ID="lbl_DLIssuePlace" runat="server" Text="DLIssue place" />
+<asp:Label ID="lbl_DLIssuePlace" runat="server" Text="Place of issue" />
 <asp:TextBox ID="txt_DLIssuePlace" runat="server" />
 <asp:Label ID="lbl_subHeading7" runat="server" />
 <asp:Label ID="lbl_Health" runat="server" />
@@ -176,16 +176,16 @@
 <asp:TextBox ID="txt_HealthDetails" runat="server" />
 <asp:Label ID="lbl_subHeading8" runat="server" />
 <asp:Label ID="lbl_CPName" runat="server" />
-<asp:Label ID="Label22" runat="server" Text="CPName" />
+<asp:Label ID="Label22" runat="server" Text="Contact person" />
 <asp:TextBox ID="txt_CPName" runat="server" />
 <asp:Label ID="lbl_CPPhone" runat="server" />
-<asp:Label ID="Label23" runat="server" Text="CPPhone" />
+<asp:Label ID="Label23" runat="server" Text="Contact phone" />
 <asp:TextBox ID="txt_CPPhone" runat="server" />
 <asp:Label ID="lbl_CPAddress" runat="server" />
-<asp:Label ID="Label24" runat="server" Text="CPAddress" />
+<asp:Label ID="Label24" runat="server" Text="Contact address" />
 <asp:TextBox ID="txt_CPAddress" runat="server" />
 <asp:Label ID="Lbl_relationShip" runat="server" />
-<asp:Label ID="Label33" runat="server" Text="Contact relation ship" />
+<asp:Label ID="Label33" runat="server" Text="Relationship" />
 <asp:TextBox ID="txt_contactRelationShip" runat="server" />
 <asp:Label ID="lbl_subHeading9" runat="server" />
 <asp:Label ID="lbl_SalaryGroup" runat="server" Text="Salary group" />

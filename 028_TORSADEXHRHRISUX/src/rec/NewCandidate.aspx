@@ -21,16 +21,16 @@
 <asp:Label ID="lblRequi" runat="server" />
 <asp:Label ID="Label7" runat="server" Text="Job position" />
 <telerik:RadComboBox ID="ddlJobPosition" runat="server"></telerik:RadComboBox>
-<telerik:RadComboBox ID="ddlJobRequest" runat="server"></telerik:RadComboBox>
+Text="Job request <telerik:RadComboBox ID="ddlJobRequest"" runat="server"></telerik:RadComboBox>
 <asp:Label ID="Label32" runat="server" />
 <asp:Label ID="Label24" runat="server" />
 <asp:Label ID="Label25" runat="server" />
-<asp:FileUpload ID="fuploadResume" runat="server" />
+Text="Resume <asp:FileUpload ID="fuploadResume"" runat="server" />
 <asp:Label ID="lblCvLimit" runat="server" />
 <asp:Label ID="lblSelectedCV" runat="server" />
 <asp:Label ID="lblfileUploadMsg" runat="server" />
 <asp:Label ID="Label30" runat="server" />
-<asp:Label ID="Label31" runat="server" Text="Plain text" />
+<asp:Label ID="Label31" runat="server" Text="Resume as plain text" />
 <asp:TextBox ID="txtPlainText" runat="server" />
 <asp:Label ID="lbl_ApplicantName" runat="server" />
 <asp:Label ID="lbl_FirstName" runat="server" />
@@ -39,9 +39,9 @@
 <asp:Label ID="Label38" runat="server" />
 <asp:Label ID="Label39" runat="server" Text="Last name" />
 <asp:TextBox ID="txt_LastName" runat="server" />
-<asp:Label ID="lbl_FName" runat="server" Text="FName" />
+<asp:Label ID="lbl_FName" runat="server" Text="Father's name" />
 <asp:TextBox ID="txt_FName" runat="server" />
-<asp:Label ID="lbl_DOB" runat="server" Text="DOB" />
+<asp:Label ID="lbl_DOB" runat="server" Text="Date of birth" />
 <telerik:RadDatePicker ID="rdp_DOB" runat="server"></telerik:RadDatePicker>
 <asp:Label ID="lbl_MaritalStatus" runat="server" />
 <asp:Label ID="Label29" runat="server" Text="Marital status" />
@@ -50,13 +50,13 @@
 <asp:Label ID="Label28" runat="server" Text="Gender" />
 <telerik:RadComboBox ID="ddlGender" runat="server"></telerik:RadComboBox>
 <asp:Label ID="Label10" runat="server" />
-<asp:Label ID="Label13" runat="server" Text="Place birth" />
+<asp:Label ID="Label13" runat="server" Text="Place of birth" />
 <asp:TextBox ID="txt_PlaceBirth" runat="server" />
 <asp:Label ID="lbl_Cnic" runat="server" />
-<asp:Label ID="Label18" runat="server" Text="Cnic" />
+<asp:Label ID="Label18" runat="server" Text="CNIC" />
 <asp:TextBox ID="txt_cnic" runat="server" />
 <asp:Label ID="lblNicIssueDate" runat="server" />
-<asp:Label ID="Label17" runat="server" Text="Cnic issue" />
+<asp:Label ID="Label17" runat="server" Text="CNIC issue date" />
 <telerik:RadDatePicker ID="rdp_CnicIssue" runat="server"></telerik:RadDatePicker>
 <asp:Label ID="lblExpiryDate" runat="server" />
 <asp:Label ID="Label19" runat="server" Text="Expiry date" />
@@ -64,7 +64,7 @@
 <asp:Label ID="lbl_PermanentAddress" runat="server" Text="Permanent address" />
 <asp:TextBox ID="txt_PermAddress" runat="server" />
 <asp:Label ID="lblPerCity" runat="server" />
-<asp:Label ID="Label3" runat="server" Text="Per city" />
+<asp:Label ID="Label3" runat="server" Text="City" />
 <telerik:RadComboBox ID="ddlPerCity" runat="server"></telerik:RadComboBox>
 <asp:Label ID="lblPerCountry" runat="server" />
 <asp:Label ID="Label4" runat="server" Text="Country" />
@@ -73,10 +73,10 @@
 <asp:Label ID="Label21" runat="server" Text="Present address" />
 <asp:TextBox ID="txt_PresentAddress" runat="server" />
 <asp:Label ID="lbl_PresCity" runat="server" />
-<asp:Label ID="Label11" runat="server" Text="Pres city" />
+<asp:Label ID="Label11" runat="server" Text="City" />
 <telerik:RadComboBox ID="ddlPresCity" runat="server"></telerik:RadComboBox>
 <asp:Label ID="lbl_PresCountry" runat="server" />
-<asp:Label ID="Label15" runat="server" Text="Pres country" />
+<asp:Label ID="Label15" runat="server" Text="Country" />
 <telerik:RadComboBox ID="ddlPresCountry" runat="server"></telerik:RadComboBox>
 <asp:Label ID="lbl_Contact" runat="server" />
 <asp:Label ID="lbl_Email" runat="server" />
@@ -104,7 +104,7 @@
 <telerik:RadNumericTextBox ID="txt_DaysToJoin" runat="server"></telerik:RadNumericTextBox>
 <asp:Label ID="Label12" runat="server" />
 <asp:CheckBox ID="chk_RelativeWorking" runat="server" Text="Relative working" />
-<asp:Label ID="Label16" runat="server" Text="Indutry" />
+<asp:Label ID="Label16" runat="server" Text="Industry" />
 <asp:TextBox ID="txt_Indutry" runat="server" />
 <asp:Label ID="Label22" runat="server" Text="Applied on" />
 <telerik:RadDatePicker ID="rdp_AppliedOn" runat="server"></telerik:RadDatePicker>
