@@ -49,7 +49,7 @@
 <telerik:RadNumericTextBox ID="txtAge" runat="server"></telerik:RadNumericTextBox>
 <asp:Label ID="lblSalayForm" runat="server" Text="Salary from" />
 <telerik:RadNumericTextBox ID="txtSalaryFrom" runat="server"></telerik:RadNumericTextBox>
-Text="to <telerik:RadNumericTextBox ID="txtSalaryTo"" runat="server"></telerik:RadNumericTextBox>
+to <telerik:RadNumericTextBox ID="txtSalaryTo" runat="server"></telerik:RadNumericTextBox>
 <asp:Label ID="lblCanName" runat="server" Text="Candidate name" />
 <telerik:RadTextBox ID="txtCanName" runat="server"></telerik:RadTextBox>
 <asp:Label ID="lblCanEmail" runat="server" Text="Candidate email" />

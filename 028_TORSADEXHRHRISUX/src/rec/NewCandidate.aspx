@@ -21,11 +21,11 @@
 <asp:Label ID="lblRequi" runat="server" />
 <asp:Label ID="Label7" runat="server" Text="Job position" />
 <telerik:RadComboBox ID="ddlJobPosition" runat="server"></telerik:RadComboBox>
-Text="Job request <telerik:RadComboBox ID="ddlJobRequest"" runat="server"></telerik:RadComboBox>
+Job request <telerik:RadComboBox ID="ddlJobRequest" runat="server"></telerik:RadComboBox>
 <asp:Label ID="Label32" runat="server" />
 <asp:Label ID="Label24" runat="server" />
 <asp:Label ID="Label25" runat="server" />
-Text="Resume <asp:FileUpload ID="fuploadResume"" runat="server" />
+Resume <asp:FileUpload ID="fuploadResume" runat="server" />
 <asp:Label ID="lblCvLimit" runat="server" />
 <asp:Label ID="lblSelectedCV" runat="server" />
 <asp:Label ID="lblfileUploadMsg" runat="server" />
