@@ -11,7 +11,7 @@
 <asp:Label ID="lbl_jobrequest" runat="server" />
 <asp:Label ID="lbl_asjob" runat="server" Text="Job request" />
 <telerik:RadComboBox ID="Basic_jobRequest" runat="server"></telerik:RadComboBox>
-<asp:CheckBox ID="Basic_Chkclosed" runat="server" Text="Closed" />
+<asp:CheckBox ID="Basic_Chkclosed" runat="server" Text="Closed" AutoPostBack="true" OnCheckedChanged="chkclosed_Basic_CheckedChanged" />
 <asp:Label ID="lbl_qul" runat="server" Text="Qualification" />
 <telerik:RadComboBox ID="Basic_Qualification" runat="server"></telerik:RadComboBox>
 <asp:Label ID="lbl_BasicAppStatus" runat="server" Text="Application status" />
