@@ -107,6 +107,9 @@ namespace TORSADEX.HR.HRIS.UX
 
                             CommonMethods.UserContext.CnicListing = string.Empty;
 
+                            CommonMethods.UserContext.CityListing = string.Empty;
+                            ddl_City.SelectedIndex = 0;
+
                             CommonMethods.UserContext.CountryListing = string.Empty;
                             ddl_Country.SelectedIndex = 0;
 

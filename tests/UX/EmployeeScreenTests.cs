@@ -163,6 +163,24 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             finally { SelfServiceScreenTests.Remove(k); }
         }
 
+        // Employee Profile opened again from the menu clears the city of an earlier search as it clears the other lists: a search
+        // by last name lists the hire (the earlier city stayed chosen and found nobody).
+        [Fact]
+        public void ProfileFromTheMenuAgain_ClearsTheEarlierCity()
+        {
+            string k = SelfServiceScreenTests.Key("U39C");
+            try
+            {
+                SelfServiceScreenTests.Hired(k);
+                Site site = Open("Pers/EmployeeTracking.aspx?ClickTag=0&M=5&S=1");
+                site.PostBack(P + "SearchEmployee", P + "ddl_City", k);
+                Open("Pers/EmployeeTracking.aspx?ClickTag=0&M=5&S=1", site);
+                site.PostBack(P + "SearchEmployee", P + "EMP_LASTNAME", "hire");
+                Assert.Matches("<td>" + k + "</td><td>[^<]*New</td><td>Hire</td>", site.Html);
+            }
+            finally { SelfServiceScreenTests.Remove(k); }
+        }
+
         // Expatriate employee (opened from its tracking list): with an air ticket the arrival date is required; saved,
         // the ticket joins the employee's expatriate history.
         [Fact]
