@@ -181,6 +181,24 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             finally { SelfServiceScreenTests.Remove(k); }
         }
 
+        // Expatriate Profile lists by the employees' state as its code reads the list (1 current, 2 left, else all): Left lists
+        // one who left, Current does not (the items said Current 0, Left 1, All 2: Left listed the current ones).
+        [Fact]
+        public void ExpatriateTracking_LeftAndCurrent()
+        {
+            string id = NewEmployee();
+            Site.Exec("UPDATE SETUP_EMPLOYEE SET EMP_DATELEAVE = '2020-01-31' WHERE EMP_ID = '" + id + "'");
+            try
+            {
+                Site site = Open("Pers/ExpatriatEmployeeTracking.aspx?ClickTag=0&M=5&S=1");
+                site.PostBack(P + "SearchEmployee", P + "EMP_CODE", id, P + "ddl_SearchEmployee", Option(site, P + "ddl_SearchEmployee", "Left"));
+                Assert.Contains("<td>" + id + "</td>", site.Html);
+                site.PostBack(P + "SearchEmployee", P + "EMP_CODE", id, P + "ddl_SearchEmployee", Option(site, P + "ddl_SearchEmployee", "Current"));
+                Assert.DoesNotContain("<td>" + id + "</td>", site.Html);
+            }
+            finally { RemoveEmployee(id); }
+        }
+
         // Expatriate employee (opened from its tracking list): with an air ticket the arrival date is required; saved,
         // the ticket joins the employee's expatriate history.
         [Fact]

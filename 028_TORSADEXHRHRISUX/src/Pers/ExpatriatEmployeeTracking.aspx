@@ -19,7 +19,7 @@ City <telerik:RadComboBox ID="ddl_City" runat="server"></telerik:RadComboBox>
 Country <telerik:RadComboBox ID="ddl_Country" runat="server"></telerik:RadComboBox>
 Leave Group <telerik:RadComboBox ID="ddl_LeaveGroup" runat="server"></telerik:RadComboBox>
 Access Group <telerik:RadComboBox ID="ddl_AccessGroup" runat="server"></telerik:RadComboBox>
-Employees <telerik:RadComboBox ID="ddl_SearchEmployee" runat="server"><telerik:RadComboBoxItem runat="server" Text="Current" Value="0" /><telerik:RadComboBoxItem runat="server" Text="Left" Value="1" /><telerik:RadComboBoxItem runat="server" Text="All" Value="2" /></telerik:RadComboBox>
+Employees <telerik:RadComboBox ID="ddl_SearchEmployee" runat="server"><telerik:RadComboBoxItem runat="server" Text="All" Value="0" /><telerik:RadComboBoxItem runat="server" Text="Current" Value="1" /><telerik:RadComboBoxItem runat="server" Text="Left" Value="2" /></telerik:RadComboBox>
 <asp:Label ID="Label1" runat="server" />
 <asp:CheckBox ID="chkExpatriatEmp" runat="server" Text="Expatriate Employees" />
 Specific Field <telerik:RadComboBox ID="ddl_SpeciField" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ddl_SpeciField_SelectedIndexChanged"><telerik:RadComboBoxItem runat="server" Text="Please Select" Value="0" /><telerik:RadComboBoxItem runat="server" Text="Location" Value="1" /><telerik:RadComboBoxItem runat="server" Text="Department" Value="2" /><telerik:RadComboBoxItem runat="server" Text="Section" Value="3" /><telerik:RadComboBoxItem runat="server" Text="Designation" Value="4" /><telerik:RadComboBoxItem runat="server" Text="Grade" Value="5" /><telerik:RadComboBoxItem runat="server" Text="Employee Type" Value="6" /><telerik:RadComboBoxItem runat="server" Text="Shift" Value="7" /></telerik:RadComboBox>
