@@ -226,40 +226,9 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Equal(referredBy == "" ? (object)DBNull.Value : referredBy, Scalar("SELECT CND_REFERREDBY FROM RECT_CANDIDATE WHERE CND_ID = 918"));
         }
 
-        // A candidate entered with a PDF CV is stored with the CV.
+        // A new candidate entered with a PDF CV and a qualification in its qualification grid (the add row) is stored with both.
         [Fact]
-        public void NewCandidate_IsStoredWithItsCv()
-        {
-            string k = "U19C" + DateTime.Now.Ticks % 100000000;
-            string token;
-            string[] lookups = { "ddlGender:SYS_SETUP_GENDER:GEN", "ddlMaritalStatus:SYS_SETUP_MARITALSTATUS:MAT", "ddlPerCity:SETUP_CITY:CTY", "ddlCountry:SETUP_COUNTRY:CON" };
-            List<string> form = new List<string> { P + "txt_FirstName", "Cand", P + "txt_LastName", k, P + "txt_Email", "cand@example.com", P + "txt_Mobile", "555",
-                P + "txt_cnic", "4210", P + "rdp_ExpiryDate$dateInput", "2030-01-01", P + "rdp_CnicIssue$dateInput", "2020-01-01", P + "txt_PlaceBirth", "Town", P + "txt_PresentAddress", "Street" };
-            try
-            {
-                foreach (string l in lookups)
-                {
-                    string[] t = l.Split(':');
-                    Site.Exec("INSERT INTO " + t[1] + " (" + t[2] + "_ID, " + t[2] + "_CODE, " + t[2] + "_TITLE) VALUES ('" + k + "', '" + k + "', 'T" + k + "')");
-                    form.AddRange(new[] { P + t[0], k });
-                }
-                Site site = SignedIn(out token);
-                site.Get("rec/NewCandidate.aspx?M=1&S=2", token);
-                string html = PostPdf(site, P + "SaveChanges", P + "fuploadResume", form.ToArray());
-                Assert.Contains("Candidate Saved Successfully", html);
-                Assert.Equal(1, Site.Exec("UPDATE RECT_CANDIDATERESUMES SET CPY_ID = CPY_ID WHERE CND_RESUMEFILE IS NOT NULL AND CND_ID IN (SELECT CND_ID FROM RECT_CANDIDATE WHERE CND_LASTNAME = '" + k + "' AND GEN_ID = '" + k + "' AND CTY_ID = '" + k + "')"));
-            }
-            finally
-            {
-                Site.Exec("DELETE FROM RECT_CANDIDATERESUMES WHERE CND_ID IN (SELECT CND_ID FROM RECT_CANDIDATE WHERE GEN_ID = '" + k + "')");
-                Site.Exec("DELETE FROM RECT_CANDIDATE WHERE GEN_ID = '" + k + "'");
-                foreach (string l in lookups) Site.Exec("DELETE FROM " + l.Split(':')[1] + " WHERE " + l.Split(':')[2] + "_ID = '" + k + "'");
-            }
-        }
-
-        // A new candidate's qualification entered in its qualification grid (the add row) is stored with the candidate.
-        [Fact]
-        public void NewCandidate_QualificationAddedInTheGrid_IsStored()
+        public void NewCandidate_IsStoredWithItsCvAndTheQualificationAddedInTheGrid()
         {
             string k = "U19Q" + DateTime.Now.Ticks % 100000000;
             string token;
@@ -285,6 +254,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Assert.Contains("Record Added Successfully", site.Html);
                 Assert.Contains("Candidate Saved Successfully", PostPdf(site, P + "SaveChanges", P + "fuploadResume", form.ToArray()));
                 Assert.Equal("Physics Maths 2015 A " + k, Scalar("SELECT CONCAT_WS(' ', q.CND_QUAL_MAJORDISC, q.CND_QUAL_MINORDISC, q.CND_QUAL_PASSOUTYEAR, q.CND_QUAL_RESULT, q.IST_ID) FROM RECT_CANDIDATEQUALIFICATION q JOIN RECT_CANDIDATE c ON c.CND_ID = q.CND_ID WHERE c.CND_LASTNAME = '" + k + "' AND q.QLF_ID = '" + k + "'"));
+                Assert.Equal(1, Site.Exec("UPDATE RECT_CANDIDATERESUMES SET CPY_ID = CPY_ID WHERE CND_RESUMEFILE IS NOT NULL AND CND_ID IN (SELECT CND_ID FROM RECT_CANDIDATE WHERE CND_LASTNAME = '" + k + "' AND GEN_ID = '" + k + "' AND CTY_ID = '" + k + "')"));
             }
             finally
             {
