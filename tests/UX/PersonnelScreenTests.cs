@@ -77,6 +77,16 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             "SETUP_COUNTRY:CON", "SETUP_LEAVEGROUP:LVG", "SETUP_CONTRACTTYPE:CNT_TYPE", "JPFL_JD:JD", "SETUP_LOCATION:LOC", "SETUP_DEPARTMENT:DPT",
             "SETUP_SHIFT:SHT", "SETUP_EMPLOYEETYPE:EMT", "SETUP_SALARYGROUP:SLG" };
 
+        /// <summary>A row of each list a hire chooses from, all with the code k.</summary>
+        static void MakeLookups(string k)
+        {
+            foreach (string l in Lookups)
+            {
+                string[] t = l.Split(':');
+                Site.Exec("INSERT INTO " + t[0] + " (" + t[1] + "_ID, " + t[1] + "_CODE, " + t[1] + "_TITLE" + (t[1] == "JD" ? ", JD_STATUS" : "") + ") VALUES ('" + k + "', '" + k + "', 'T" + k + "'" + (t[1] == "JD" ? ", 1" : "") + ")");
+            }
+        }
+
         // An employee hired on New Employee (in the section a fresh install has) is listed by Expatriate Employee
         // Tracking when searched by last name.
         [Fact]
@@ -85,11 +95,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             string k = NewKey();
             try
             {
-                foreach (string l in Lookups)
-                {
-                    string[] t = l.Split(':');
-                    Site.Exec("INSERT INTO " + t[0] + " (" + t[1] + "_ID, " + t[1] + "_CODE, " + t[1] + "_TITLE" + (t[1] == "JD" ? ", JD_STATUS" : "") + ") VALUES ('" + k + "', '" + k + "', 'T" + k + "'" + (t[1] == "JD" ? ", 1" : "") + ")");
-                }
+                MakeLookups(k);
                 Site site = Open("Pers/NewEmployee.aspx?M=5&S=1");
                 Assert.Matches("<option value=\"1\">\\s*\\(GEN\\) General\\s*</option>", Regex.Match(site.Html, "name=\"" + Regex.Escape(P + "ddlSection") + "\".*?</select>", RegexOptions.Singleline).Value);
                 site.PostBack(P + "SaveChanges", P + "SaveChanges", "Save", P + "txt_EmployeeCode", k, P + "txt_FirstName", "New", P + "txt_LastName", "Last" + k,
@@ -112,11 +118,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             string k = NewKey();
             try
             {
-                foreach (string l in Lookups)
-                {
-                    string[] t = l.Split(':');
-                    Site.Exec("INSERT INTO " + t[0] + " (" + t[1] + "_ID, " + t[1] + "_CODE, " + t[1] + "_TITLE" + (t[1] == "JD" ? ", JD_STATUS" : "") + ") VALUES ('" + k + "', '" + k + "', 'T" + k + "'" + (t[1] == "JD" ? ", 1" : "") + ")");
-                }
+                MakeLookups(k);
                 Site.Exec("INSERT INTO SETUP_QUALIFICATION (QLF_ID, QLF_CODE, QLF_TITLE, CPY_ID) VALUES ('" + k + "', '" + k + "', 'Degree " + k + "', 1)");
                 Site.Exec("INSERT INTO SETUP_INSTITUTE (IST_ID, IST_CODE, IST_NAME, IST_STATUS) VALUES ('" + k + "', '" + k + "', 'College " + k + "', 1)");
                 Site site = Open("Pers/NewEmployee.aspx?M=5&S=1");
