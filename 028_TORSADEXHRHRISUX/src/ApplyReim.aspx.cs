@@ -416,8 +416,9 @@ public partial class ApplyReim : BaseClass
 
                 if (dsGroup.Tables[0].Rows.Count > 0)
                 {
-                    foreach (DataRow dr in dsGroup.Tables[0].Select("RGP_ID = '" + ddlGrpType.SelectedValue.Replace("'", "''") + "'"))
+                    foreach (DataRow dr in dsGroup.Tables[0].Rows)
                     {
+                        if (dr["RGP_ID"].ToString() != ddlGrpType.SelectedValue) continue; // the group chosen, not every group of its type
                         switch (dr["RGP_ENTITLE_YEALY_MONTH_TAG"].ToString())
                         {
                             case "0":
@@ -682,8 +683,9 @@ public partial class ApplyReim : BaseClass
 
                 if (dsGroup.Tables[0].Rows.Count > 0)
                 {
-                    foreach (DataRow dr in dsGroup.Tables[0].Select("RGP_ID = '" + ddlGroup.SelectedValue.Replace("'", "''") + "'"))
+                    foreach (DataRow dr in dsGroup.Tables[0].Rows)
                     {
+                        if (dr["RGP_ID"].ToString() != ddlGroup.SelectedValue) continue; // the group chosen, not every group of its type
                         switch (dr["RGP_ENTITLE_YEALY_MONTH_TAG"].ToString())
                         {
                             case "0":
