@@ -10,7 +10,7 @@
 <asp:LinkButton ID="btnBack" runat="server" Text="Back" OnClick="btnBack_Click" />
 <asp:Label ID="Label1" runat="server" />
 <asp:Label ID="Label8" runat="server" />
-<asp:Label ID="lblCodePrefix" runat="server" />
+Code <asp:Label ID="lblCodePrefix" runat="server" />
 <asp:TextBox ID="txtCode" runat="server" />
 <asp:Label ID="Label3" runat="server" />
 <asp:Label ID="Label7" runat="server" Text="Title" />

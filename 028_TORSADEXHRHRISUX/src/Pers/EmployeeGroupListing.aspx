@@ -16,7 +16,7 @@
 <img id="img3" runat="server" />
 <img id="imgsearch" runat="server" />
 
-<asp:ImageButton ID="lnkSend" runat="server" />
+<asp:ImageButton ID="lnkSend" runat="server" AlternateText="Send" />
 <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel1" runat="server"></telerik:RadAjaxLoadingPanel>
 <telerik:RadAjaxPanel ID="RadAjaxPanel1" runat="server"></telerik:RadAjaxPanel>
 Code <telerik:RadComboBox ID="ddlCode" runat="server"></telerik:RadComboBox>

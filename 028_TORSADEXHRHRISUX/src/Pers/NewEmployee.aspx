@@ -39,7 +39,7 @@ Contract no. <asp:TextBox ID="txt_ContractId" runat="server" />
 <telerik:RadDatePicker ID="rdp_AppointmentDate" runat="server"></telerik:RadDatePicker>
 <asp:Label ID="lbl_EmployeeCode" runat="server" />
 <asp:Label ID="Label40" runat="server" Text="Employee code" />
-<asp:ImageButton ID="btnEmpCode" runat="server" />
+<asp:ImageButton ID="btnEmpCode" runat="server" AlternateText="Look up" />
 <asp:TextBox ID="txt_EmployeeCode_Prefix" runat="server" />
 <asp:TextBox ID="txt_EmployeeCode" runat="server" />
 <asp:Label ID="lbl_JoiningDate" runat="server" />

@@ -51,7 +51,7 @@
 <telerik:RadListBox ID="lstSelectedCourses" runat="server" DataTextField="CRS_TITLE"></telerik:RadListBox>
 <asp:Panel ID="PrePopup" runat="server" />
 <asp:Label ID="lblDupRcom" runat="server" />
-<asp:ImageButton ID="btnOk" runat="server" />
+<asp:ImageButton ID="btnOk" runat="server" AlternateText="OK" />
 <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <telerik:RadGrid ID="gvPreRcom" runat="server" OnItemCommand="gvPreRcom_ItemCommand" OnNeedDataSource="gvPreRcom_NeedDataSource" AutoGenerateColumns="false"><MasterTableView DataKeyNames="RCOM_ID,EMP_ID,TCC_ID" AutoGenerateColumns="false"><Columns><telerik:GridBoundColumn DataField="EMP_CODE" UniqueName="EMP_CODE" HeaderText="Code" /><telerik:GridBoundColumn DataField="EMP_FIRSTNAME" UniqueName="EMP_FIRSTNAME" HeaderText="First name" /><telerik:GridBoundColumn DataField="EMP_LASTNAME" UniqueName="EMP_LASTNAME" HeaderText="Last name" /><telerik:GridBoundColumn DataField="CRS_TITLE" UniqueName="CRS_TITLE" HeaderText="Course" /><telerik:GridBoundColumn DataField="TCC_DESCRIPTION" UniqueName="TCC_DESCRIPTION" HeaderText="Calendar" /><telerik:GridBoundColumn DataField="RCOM_REQUEST_DATE" UniqueName="RCOM_REQUEST_DATE" HeaderText="Requested on" /><telerik:GridBoundColumn DataField="RCOM_DESCRIPTION" UniqueName="RCOM_DESCRIPTION" HeaderText="Description" /><telerik:GridButtonColumn UniqueName="RemoveRcom" CommandName="RemoveRcom" Text="Remove" /></Columns></MasterTableView></telerik:RadGrid>
 <asp:Button ID="btnModelPopup" runat="server" Text="OK" />

@@ -34,7 +34,7 @@ Course Calendar <telerik:RadComboBox ID="ddlCourseCalender" runat="server" OnSel
 <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:Label ID="LblCostDetail" runat="server" />
 <asp:Label ID="lblEmpName" runat="server" />
-<asp:ImageButton ID="btnOk" runat="server" />
+<asp:ImageButton ID="btnOk" runat="server" AlternateText="OK" />
 <asp:UpdatePanel ID="up1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:Image ID="imgerrorCost" runat="server" />
 <asp:Image ID="imgsuccessCost" runat="server" />
