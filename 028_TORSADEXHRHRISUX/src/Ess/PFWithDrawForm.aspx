@@ -1,12 +1,16 @@
 <%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.PFWithDrawForm" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<script type="text/javascript">
+// Attach Evidence and View Evidence (aAttachEvi1, aEvi1) call this with the request's evidence page (TemplateAttachReferenceEvidence): it opens it.
+function OpenSingleChangeWindow(url) { window.open(url, 'Evidence', 'width=700,height=500,menubar=no,status=no,location=no,toolbar=no,scrollbars=yes'); }
+</script>
 <asp:LinkButton ID="aAttachEvi1" runat="server" Text="Attach Evidence" />
 <asp:LinkButton ID="aEvi1" runat="server" Text="View Evidence" />
 <asp:LinkButton ID="btn_Save" runat="server" OnClick="SaveChanges_Click" Text="Save" />
 <asp:LinkButton ID="btn_saveAction" runat="server" OnClick="SaveAction_Click" Text="Save Action" />
 <asp:Button ID="btnCancel" runat="server" OnClick="CancelRequest_Click" Text="Cancel" />
 <asp:Button ID="btnModelPopup" runat="server" Text="Select Actor" />
-<asp:ImageButton ID="btnOk" runat="server" OnClick="btnOk_Click" />
+<asp:ImageButton ID="btnOk" runat="server" OnClick="btnOk_Click" AlternateText="OK" />
 <asp:LinkButton ID="btnSubmitActor" runat="server" Text="Submit" OnClick="btnSubmitActor_Click" />
 <asp:Button ID="btnSubmitRequest" runat="server" OnClick="SubmitRequest_Click" Text="Submit Request" />
 <asp:CheckBox ID="chkComment" runat="server" Text="Comment" />

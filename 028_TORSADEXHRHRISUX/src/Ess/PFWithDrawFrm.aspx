@@ -1,5 +1,9 @@
 <%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.Ess.PFWithDrawFrm" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<script type="text/javascript">
+// Attach evidence (aEvi, LinkButton4_Click) calls this with the request's evidence page (TemplateAttachReferenceEvidence): it opens it.
+function OpenSingleChangeWindow(url) { window.open(url, 'Evidence', 'width=700,height=500,menubar=no,status=no,location=no,toolbar=no,scrollbars=yes'); }
+</script>
 <asp:Label ID="lblTmpName" runat="server" />
 <asp:Label ID="lblTmpTableName" runat="server" />
 <asp:Label ID="lblHisTableName" runat="server" />
@@ -36,7 +40,7 @@
 <asp:Label ID="lblMessage" runat="server" />
 <asp:Panel ID="PrePopup" runat="server" />
 <asp:Label ID="label8" runat="server" />
-<asp:ImageButton ID="btnOk" runat="server" OnClick="btnOk_Click" />
+<asp:ImageButton ID="btnOk" runat="server" OnClick="btnOk_Click" AlternateText="OK" />
 <asp:UpdatePanel ID="UpdatePanel2" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:Image ID="imgerror2" runat="server" />
 <asp:Image ID="imgsuccess2" runat="server" />

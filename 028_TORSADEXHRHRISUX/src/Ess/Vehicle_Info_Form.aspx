@@ -1,5 +1,9 @@
 <%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.Vehicle_Info_Form" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<script type="text/javascript">
+// Attach Evidence and View Evidence (aAttachEvi1, aEvi1) call this with the request's evidence page (TemplateAttachReferenceEvidence): it opens it.
+function OpenSingleChangeWindow(url) { window.open(url, 'Evidence', 'width=700,height=500,menubar=no,status=no,location=no,toolbar=no,scrollbars=yes'); }
+</script>
 <div id="contentcolumnModal" runat="server"></div>
 <table><tr><td id="tbEvi1" runat="server"></td></tr></table>
 <img id="img1" runat="server" />
@@ -72,7 +76,7 @@
 <asp:Label ID="lblGrand_Total" runat="server" />
 <asp:Panel ID="PrePopup" runat="server" />
 <asp:Label ID="label8" runat="server" />
-<asp:ImageButton ID="btnOk" runat="server" OnClick="btnOk_Click" />
+<asp:ImageButton ID="btnOk" runat="server" OnClick="btnOk_Click" AlternateText="OK" />
 <asp:UpdatePanel ID="UpdatePanel2" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:Image ID="imgerror2" runat="server" />
 <asp:Image ID="imgsuccess2" runat="server" />

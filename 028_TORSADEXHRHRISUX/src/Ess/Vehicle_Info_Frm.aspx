@@ -1,5 +1,9 @@
 <%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.Ess.Vehicle_Info_Frm" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<script type="text/javascript">
+// Attach evidence (aEvi, LinkButton4_Click) calls this with the request's evidence page (TemplateAttachReferenceEvidence): it opens it.
+function OpenSingleChangeWindow(url) { window.open(url, 'Evidence', 'width=700,height=500,menubar=no,status=no,location=no,toolbar=no,scrollbars=yes'); }
+</script>
 <telerik:RadAjaxManager ID="RadAjaxManager1" runat="server"></telerik:RadAjaxManager>
 <asp:Label ID="lblTmpName" runat="server" />
 <asp:Label ID="lblTmpTableName" runat="server" />
