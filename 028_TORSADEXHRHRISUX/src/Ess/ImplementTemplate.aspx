@@ -3,15 +3,22 @@
 <asp:Label ID="lblHeading" runat="server" />
 <script type="text/javascript">
 // The field scripts the request form's builders name: processText hands a field's value to the page's callback
-// (callserver, "index`value"), which keeps it for the save; isNumberKey lets only digits be typed.
+// (callserver, "index`value"; a date picker's, the text of its box), which keeps it for the save; isNumberKey lets only digits be typed.
 function processText(id, n) {
-    var c = document.getElementById(id), v = c.value, a = [], i;
+    var c = document.getElementById(id), t = c.value === undefined && c.querySelector('input[type=text]'), v = t ? t.value : c.value, a = [], i;
     if (v === undefined) { var k = c.querySelectorAll('input:checked'); for (i = 0; i < k.length; i++) a.push(k[i].value); v = a.join(','); }
     else if (c.multiple) { for (i = 0; i < c.options.length; i++) if (c.options[i].selected) a.push(c.options[i].value); v = a.join(','); }
     callserver(n + '`' + v, id);
 }
 function ReceiveServerData(result, context) { }
 function isNumberKey(e) { var k = e.which || e.keyCode; return k < 32 || (k >= 48 && k <= 57); }
+// A time field's picker (sqlProcessTime, oraProcessTime on Oracle) hands the time typed in its box as processText does.
+function sqlProcessTime(id, n) { processText(id, n); }
+function oraProcessTime(id, n) { processText(id, n); }
+// A required box's onblur (ValidateControl) shows its asterisk while the box is empty.
+function ValidateControl(id, mark) { document.getElementById(mark).style.display = document.getElementById(id).value.trim() ? 'none' : ''; }
+// Attach evidence (aEvi) calls this with the request's evidence page (TemplateAttachReferenceEvidence): it opens it.
+function OpenSingleChangeWindow(url) { window.open(url, 'Evidence', 'width=700,height=500,menubar=no,status=no,location=no,toolbar=no,scrollbars=yes'); }
 </script>
 <asp:UpdatePanel ID="UpdatePanel4" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:Image ID="imgerror" runat="server" />
