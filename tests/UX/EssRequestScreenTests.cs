@@ -19,6 +19,49 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             return m.Groups[1].Value;
         }
 
+        /// <summary>HR makes the template name on its work flow (approver the test user); the employee k hired finds it in his
+        /// workspace's menu and sends it.</summary>
+        static void Sent(string k, string name)
+        {
+            string wf = SelfServiceScreenTests.Workflow("Template flow " + k, "5", "UXT1");
+            Site hr = Site.SignedIn();
+            hr.Get("Pers/DashBoardPersonal.aspx?M=5&S=0");
+            hr.Get("WF/Template.aspx?M=6&S=1&sys=" + Regex.Match(hr.Html, "sys=([0-9a-f]{32})").Groups[1].Value);
+            hr.ClickTab("Add New");
+            hr.PostBack(P + "SaveChanges", P + "TMP_NAME", name, P + "TMP_ACTIVE", "on", P + "TMP_WF_ID", wf);
+            Assert.Equal("Record saved Successfully.", hr.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+
+            // Its fields (WF/TemplateFields, where fields are made, is not in these sources): a required reason, and the
+            // requester's code from his employee record (the request lists read it).
+            Site.Exec("INSERT INTO WF_TEMPLATE_FIELDS (FLD_ID, FLD_CAPTION, TMP_ID, FTYP_ID, FELMNT_ID, FLD_ROWCOUNT, FLD_COLUMNCOUNT, FLD_REQUIRED, FLD_MULTISELECT, FLD_SELECTSIZE, FLD_SORTORDER, FLD_ENTITY, FLD_ATTRIBUTE, FLD_ATT_DATATYPE, CPY_ID) " +
+                "SELECT '" + k + "', 'Reason', TMP_ID, '1', '1', 1, 40, 1, 0, 200, 1, NULL, NULL, NULL, 1 FROM WF_TEMPLATE WHERE TMP_NAME = '" + name + "' UNION ALL " +
+                "SELECT '" + k + "C', 'Employee code', TMP_ID, '1', '7', 0, 0, 0, 0, 50, 2, 1, 'EMP_CODE', 'String', 1 FROM WF_TEMPLATE WHERE TMP_NAME = '" + name + "'");
+            Site site = SelfServiceScreenTests.Hired(k);
+            site.Get("Ess/MyWorkSpace.aspx?M=7&S=0");
+            site.Get(Link(site, "<a id=\"ctl00_ChildLink\\d+\" href=\"/([^\"]+)\" title=\" " + name + "\""));
+            // The reason typed in its box (drawn once its field type is listed): the box's script hands it to the page
+            // (it named a script the page did not have).
+            Assert.Contains("id=\"ctl00_ContentPlaceHolder1_TXT_REASON0\"", site.Html);
+            Assert.Contains("function processText(", site.Html);
+            site.Callback("0`Leave for " + k);
+            site.PostBack(P + "SaveChanges");
+            Assert.Equal("Record Saved Successfully", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+            // The stage lets the requester choose its approver among its actors.
+            site.PostBack(P + "btnSubmitActor", P + "lstActorModifiy", "UXT1");
+            Assert.Equal("Request Sent Successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage2"));
+        }
+
+        static void RemoveSent(string k, string name)
+        {
+            string table = Convert.ToString(Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase().ExecuteScalar(System.Data.CommandType.Text,
+                "SELECT TMP_TABLENAME FROM WF_TEMPLATE WHERE TMP_NAME = '" + name + "'"));
+            if (table != "") { Site.Exec("DROP TABLE IF EXISTS " + table); Site.Exec("DROP TABLE IF EXISTS H" + table.Substring(1)); }
+            Site.Exec("DELETE FROM WF_TEMPLATE_FIELDS WHERE FLD_ID IN ('" + k + "', '" + k + "C')");
+            Site.Exec("DELETE FROM WF_TEMPLATE WHERE TMP_NAME = '" + name + "'");
+            SelfServiceScreenTests.RemoveWorkflow("Template flow " + k);
+            SelfServiceScreenTests.Remove(k);
+        }
+
         // HR makes a template on its work flow (approver the test user); the hired employee finds it in his workspace's menu and
         // sends it; the approver finds it in his inbox, opens it and approves it (the inbox showed no row: its grid had no columns).
         [Fact]
@@ -27,33 +70,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             string k = SelfServiceScreenTests.Key("U32T"), name = "Form " + k;
             try
             {
-                string wf = SelfServiceScreenTests.Workflow("Template flow " + k, "5", "UXT1");
-                Site hr = Site.SignedIn();
-                hr.Get("Pers/DashBoardPersonal.aspx?M=5&S=0");
-                hr.Get("WF/Template.aspx?M=6&S=1&sys=" + Regex.Match(hr.Html, "sys=([0-9a-f]{32})").Groups[1].Value);
-                hr.ClickTab("Add New");
-                hr.PostBack(P + "SaveChanges", P + "TMP_NAME", name, P + "TMP_ACTIVE", "on", P + "TMP_WF_ID", wf);
-                Assert.Equal("Record saved Successfully.", hr.Text("ctl00_ContentPlaceHolder1_lblMessage"));
-
-                // Its fields (WF/TemplateFields, where fields are made, is not in these sources): a required reason, and the
-                // requester's code from his employee record (the request lists read it).
-                Site.Exec("INSERT INTO WF_TEMPLATE_FIELDS (FLD_ID, FLD_CAPTION, TMP_ID, FTYP_ID, FELMNT_ID, FLD_ROWCOUNT, FLD_COLUMNCOUNT, FLD_REQUIRED, FLD_MULTISELECT, FLD_SELECTSIZE, FLD_SORTORDER, FLD_ENTITY, FLD_ATTRIBUTE, FLD_ATT_DATATYPE, CPY_ID) " +
-                    "SELECT '" + k + "', 'Reason', TMP_ID, '1', '1', 1, 40, 1, 0, 200, 1, NULL, NULL, NULL, 1 FROM WF_TEMPLATE WHERE TMP_NAME = '" + name + "' UNION ALL " +
-                    "SELECT '" + k + "C', 'Employee code', TMP_ID, '1', '7', 0, 0, 0, 0, 50, 2, 1, 'EMP_CODE', 'String', 1 FROM WF_TEMPLATE WHERE TMP_NAME = '" + name + "'");
-                Site site = SelfServiceScreenTests.Hired(k);
-                site.Get("Ess/MyWorkSpace.aspx?M=7&S=0");
-                site.Get(Link(site, "<a id=\"ctl00_ChildLink\\d+\" href=\"/([^\"]+)\" title=\" " + name + "\""));
-                // The reason typed in its box (drawn once its field type is listed): the box's script hands it to the page
-                // (it named a script the page did not have).
-                Assert.Contains("id=\"ctl00_ContentPlaceHolder1_TXT_REASON0\"", site.Html);
-                Assert.Contains("function processText(", site.Html);
-                site.Callback("0`Leave for " + k);
-                site.PostBack(P + "SaveChanges");
-                Assert.Equal("Record Saved Successfully", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
-                // The stage lets the requester choose its approver among its actors.
-                site.PostBack(P + "btnSubmitActor", P + "lstActorModifiy", "UXT1");
-                Assert.Equal("Request Sent Successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage2"));
-
+                Sent(k, name);
                 Site approver = Site.SignedIn();
                 approver.Get("Ess/MyWorkSpace.aspx?M=7&S=0");
                 approver.Get("Ess/" + Link(approver, "window.open\\('(ActionOnRequest\\.aspx\\?[^']*TmpName=" + name + "[^']*)'"));
@@ -62,15 +79,35 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 approver.Get("Ess/MyWorkSpace.aspx?M=7&S=0");
                 Assert.DoesNotContain("TmpName=" + name, WebUtility.HtmlDecode(approver.Html));
             }
+            finally { RemoveSent(k, name); }
+        }
+
+        // The approver attaches evidence to the request from its page (Attach evidence called a script the page did not define):
+        // the window it opens stores the file for the request and its requester, and View evidence lists it.
+        [Fact]
+        public void TemplateRequest_EvidenceAttachedByTheApprover_StoredAndListed()
+        {
+            string k = SelfServiceScreenTests.Key("U45E"), name = "Form " + k;
+            string request = " WHERE TMP_ID IN (SELECT TMP_ID FROM WF_TEMPLATE WHERE TMP_NAME = '" + name + "') AND FLD_SEQUENCENO = 1";
+            try
+            {
+                Sent(k, name);
+                Site approver = Site.SignedIn();
+                approver.Get("Ess/MyWorkSpace.aspx?M=7&S=0");
+                approver.Get("Ess/" + Link(approver, "window.open\\('(ActionOnRequest\\.aspx\\?[^']*TmpName=" + name + "[^']*)'"));
+                Assert.Contains("function OpenSingleChangeWindow(url) { window.open(url,", approver.Html);
+                string attach = Link(approver, "id=\"aAttachEvi1\" onclick=\"OpenSingleChangeWindow\\('([^']+)'"), view = Link(approver, "id=\"aEvi1\" onclick=\"OpenSingleChangeWindow\\('([^']+)'");
+                approver.Get(new Uri(approver.Url, attach).AbsoluteUri);
+                approver.PostFile("btnUpload", "fuDoc", "bill.pdf", "%PDF-1.4", "txtDescription", "Bill " + k);
+                Assert.Equal("Evidence Attached Successfully", approver.Text("lblMessage"));
+                Assert.Equal("bill.pdf", Site.Scalar("SELECT TEVD_FILENAME FROM WF_TEMPLATE_EVIDENCE" + request + " AND EMP_ID IN (SELECT EMP_ID FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "')"));
+                approver.Get(new Uri(approver.Url, view).AbsoluteUri);
+                Assert.Contains(">bill.pdf</a>", approver.Html);
+            }
             finally
             {
-                string table = Convert.ToString(Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase().ExecuteScalar(System.Data.CommandType.Text,
-                    "SELECT TMP_TABLENAME FROM WF_TEMPLATE WHERE TMP_NAME = '" + name + "'"));
-                if (table != "") { Site.Exec("DROP TABLE IF EXISTS " + table); Site.Exec("DROP TABLE IF EXISTS H" + table.Substring(1)); }
-                Site.Exec("DELETE FROM WF_TEMPLATE_FIELDS WHERE FLD_ID IN ('" + k + "', '" + k + "C')");
-                Site.Exec("DELETE FROM WF_TEMPLATE WHERE TMP_NAME = '" + name + "'");
-                SelfServiceScreenTests.RemoveWorkflow("Template flow " + k);
-                SelfServiceScreenTests.Remove(k);
+                Site.Exec("DELETE FROM WF_TEMPLATE_EVIDENCE" + request);
+                RemoveSent(k, name);
             }
         }
 
