@@ -71,6 +71,36 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Site.Exec("DELETE FROM RECT_CANDIDATE WHERE CND_ID = '" + id + "'");
         }
 
+        // One history candidate's action opened from the candidate history: his row's Edit (the command EditCND, which the
+        // grid lacked) writes the call of OpenSingleChangeWindow, which the page defines (it did not); the actions window
+        // it opens is his, and his interview details are saved.
+        [Fact]
+        public void CandidateHistory_EditOpensTheCandidatesActions()
+        {
+            string id = "H" + DateTime.Now.ToString("HHmmssff");
+            Site.Exec("INSERT INTO RECT_CANDIDATE (CND_ID, CND_NAME, CND_LASTNAME, CND_APPLIEDON, CND_APPLICATIONSTATE, CND_IS_HISTORY, REQ_ID, CPY_ID) VALUES ('" + id + "', 'Rida', '" + id + "', CURDATE(), 3, 1, 0, 1)");
+            Site.Exec("INSERT INTO RECT_CANDIDATESTATUSHISTORY (CND_ID, CND_SEQUENCENO, CND_HISCURRENT, CPY_ID) VALUES ('" + id + "', 1, '3', 1)");
+            try
+            {
+                Site site = Open("rec/CandidateHistory.aspx?refresh=0&M=1&S=2");
+                site.PostBack(P + "btnSearch", P + "ddlApplyDate", "Today");
+                site.PostBack(Regex.Match(site.Html, @"Rida  " + id + @"</td><td><a href=""javascript:__doPostBack\(&#39;([^&]+)&#39;,&#39;&#39;\)"">Edit</a>").Groups[1].Value);
+                int defined = site.Html.IndexOf("function OpenSingleChangeWindow(url) { window.open(url, "), called = site.Html.IndexOf("OpenSingleChangeWindow('HistoryCandidateActions.aspx");
+                Assert.True(defined >= 0 && defined < called, "OpenSingleChangeWindow is not defined before its call");
+                site.Get("rec/" + Regex.Match(site.Html.Substring(called), "'([^']*)'").Groups[1].Value.Replace("\\u0026", "&"));
+                Assert.Contains("value=\"" + id + "\"", Regex.Match(site.Html, "<input[^>]*id=\"hCndID\"[^>]*>").Value);
+                site.PostBack("btnSave", "chkHistory", "on", "txtReferredBy", "Agency " + id, "rdp_TestDate$dateInput", "2026-12-01", "txtScore", "70",
+                    "rdp_InterviewDate$dateInput", "2026-12-05", "txtTechAreaExp", "Payroll", "txtSummary", "Steady");
+                Assert.Equal("Change is updated successfully", site.Text("lblMessage"));
+                Assert.Equal("Agency " + id, Scalar("SELECT CND_REFERREDBY FROM RECT_CANDIDATE WHERE CND_ID = '" + id + "'"));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM RECT_CANDIDATESTATUSHISTORY WHERE CND_ID = '" + id + "'");
+                Site.Exec("DELETE FROM RECT_CANDIDATE WHERE CND_ID = '" + id + "'");
+            }
+        }
+
         /// <summary>The candidate search lists the candidates found by name and application state, with the state named.</summary>
         [Theory]
         [InlineData("3", true)]
@@ -298,8 +328,8 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         }
 
         // The interview scheduling: a shortlisted candidate found by name is scheduled in bulk with the assessor, form, time
-        // and title chosen (stored, listed under the candidate); no final state refused; a final state chosen is stored
-        // with its history.
+        // and title chosen (stored, listed under the candidate); a final state chosen and taken back (Please Select) refused;
+        // a final state chosen is stored with its history.
         [Fact]
         public void Scheduling_BulkScheduleListed_FinalStateStored()
         {
@@ -319,6 +349,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Assert.Equal("Bulk Scheduling saved Successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
                 Assert.Equal("First interview:" + id + ":uxtester:u" + id + ":2026-12-20 10:00", Scalar("SELECT CONCAT(SCH_TITLE, ':', ASR_ID, ':', SCH_CREATED_BY, ':', SCH_SUBMIT_TO, ':', DATE_FORMAT(SCH_ON, '%Y-%m-%d %H:%i')) FROM RECT_SCHEDULING WHERE CND_ID = '" + id + "' AND ASF_ID = '" + id + "'"));
                 Assert.Contains("<td>First interview</td>", site.Html);
+                site.PostBack(state, P + "txtCandidate", name, state, "4");
                 site.PostBack(state, P + "txtCandidate", name, state, "-1");
                 site.PostBack(P + "btnStatusYes", P + "txtCandidate", name, state, "-1");
                 Assert.Equal("Please Select any Final Status.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
@@ -333,6 +364,52 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 foreach (string t in new[] { "RECT_SCHEDULING WHERE CND_ID", "RECT_CANDIDATESTATUSHISTORY WHERE CND_ID", "RECT_CANDIDATE WHERE CND_ID", "RECT_ASF_QUESTIONS WHERE ASF_ID",
                     "RECT_ASSESMENTFORM WHERE ASF_ID", "SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID", "SETUP_EMPLOYEE WHERE EMP_ID" })
                     Site.Exec("DELETE FROM " + t + " = '" + id + "'");
+            }
+        }
+
+        /// <summary>The page OpenAddScheduleWindow, as the page defines it, opens for the call's arguments: each query value its parameter's.</summary>
+        static string AddScheduleUrl(Site site, string call)
+        {
+            Match f = Regex.Match(site.Html, @"function OpenAddScheduleWindow\(([^)]*)\) \{ window\.open\('(AddSchedule\.aspx\?)(.*?), 'AddSchedule'");
+            Assert.True(f.Success, "the page does not define OpenAddScheduleWindow");
+            List<string> parameters = f.Groups[1].Value.Split(',').Select(a => a.Trim()).ToList();
+            List<string> args = Regex.Matches(call, "'([^']*)'|(\\d+)").Cast<Match>().Select(m => m.Groups[1].Success ? m.Groups[1].Value : m.Groups[2].Value).ToList();
+            string url = "rec/" + f.Groups[2].Value;
+            foreach (Match q in Regex.Matches(f.Groups[3].Value, @"(\w+)=' \+ encodeURIComponent\((\w+)\)"))
+                url += (url.EndsWith("?") ? "" : "&") + q.Groups[1].Value + "=" + Uri.EscapeDataString(args[parameters.IndexOf(q.Groups[2].Value)]);
+            return url;
+        }
+
+        // One shortlisted candidate's interview scheduled from the scheduling's Add Schedule link: the link calls
+        // OpenAddScheduleWindow, which the page defines (it did not, and a shortlisted candidate, shown as a final state,
+        // got no call); the schedule window it opens stores the schedule for him, listed with its Edit link.
+        [Fact]
+        public void Scheduling_AddScheduleLinkSchedulesTheCandidate()
+        {
+            string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8), name = "Ali " + id;
+            AssessorAndForm();
+            Site.Exec("INSERT INTO RECT_CANDIDATE (CND_ID, REQ_ID, CND_NAME, CND_CELL, CND_EMAIL, CND_APPLICATIONSTATE) VALUES ('" + id + "', 0, '" + name + "', '0300-2', 'ali@example.com', 3)");
+            try
+            {
+                Site site = Open("rec/Scheduling.aspx?M=1&S=3");
+                site.PostBack(P + "SearchEvaluation", P + "txtCandidate", name);
+                string call = WebUtility.HtmlDecode(Regex.Match(site.Html, "onClick=\"OpenAddScheduleWindow\\(([^\"]*)\\)\"").Groups[1].Value);
+                Assert.StartsWith("'" + id + "',0,'" + name + "'", call);
+                string url = AddScheduleUrl(site, call);
+                Assert.Equal("rec/AddSchedule.aspx?CNDID=" + id + "&SCHID=0&CNDNAME=Ali%20" + id + "&CNDCELLNO=0300-2&CNDEMAIL=ali%40example.com", url);
+                site.Get(url);
+                Assert.Equal(name + " (0300-2) ali@example.com", site.Text("LblCandidateName"));
+                site.PostBack("SaveSchedule", "txtSchTitle", "Panel interview", "ScheduleOn$dateInput", "2026-12-21 11:00", "Assessor", "ASR915", "ddl_AssesmentForm", "UX15F");
+                object schedule = Scalar("SELECT SCH_ID FROM RECT_SCHEDULING WHERE CND_ID = '" + id + "' AND SCH_TITLE = 'Panel interview' AND ASR_ID = 'ASR915' AND ASF_ID = 'UX15F' AND SCH_ON = '2026-12-21 11:00:00'");
+                Assert.NotNull(schedule);
+                Open("rec/Scheduling.aspx?M=1&S=3", site);
+                site.PostBack(P + "SearchEvaluation", P + "txtCandidate", name);
+                Assert.Contains("onclick=\"OpenAddScheduleWindow(&#39;" + id + "&#39;,&#39;" + schedule + "&#39;,", site.Html);
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM RECT_SCHEDULING WHERE CND_ID = '" + id + "'");
+                Site.Exec("DELETE FROM RECT_CANDIDATE WHERE CND_ID = '" + id + "'");
             }
         }
 
