@@ -1,4 +1,10 @@
 <%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.CandidateMangement" %>
+<asp:Content ID="Content2" ContentPlaceHolderID="head" runat="server">
+<script type="text/javascript">
+// The search opens the action history (ActionHistory.aspx) in a window; the code writes the call at the top of the form, so this stands in the head.
+function openMyModal(url) { window.open(url, 'ActionHistory', 'width=800,height=500,menubar=no,status=no,location=no,toolbar=no,scrollbars=yes'); }
+</script>
+</asp:Content>
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
 <asp:Image ID="imgerror" runat="server" />
 <asp:Image ID="imgsuccess" runat="server" />
@@ -22,7 +28,7 @@
 <table><tr><td id="tdDateRange" runat="server"></td></tr></table>
 From <telerik:RadDatePicker ID="rdp_FromDate" runat="server"></telerik:RadDatePicker>
 To <telerik:RadDatePicker ID="rdp_ToDate" runat="server"></telerik:RadDatePicker>
-<asp:ImageButton ID="imgQual" runat="server" />
+<asp:ImageButton ID="imgQual" runat="server" AlternateText="Show qualification" />
 <table id="tbQual" runat="server"><tr><td></td></tr></table>
 <asp:Label ID="lbl_Qualification" runat="server" Text="Qualification" />
 <asp:DropDownList ID="ddlQualification" runat="server" />
@@ -30,7 +36,7 @@ To <telerik:RadDatePicker ID="rdp_ToDate" runat="server"></telerik:RadDatePicker
 <asp:TextBox ID="txtGpa" runat="server" />
 <asp:Label ID="lbl_Institute" runat="server" Text="Institute" />
 <asp:DropDownList ID="ddlInstitute" runat="server" />
-<asp:ImageButton ID="imgExp" runat="server" />
+<asp:ImageButton ID="imgExp" runat="server" AlternateText="Show experience" />
 <table id="tbExp" runat="server"><tr><td></td></tr></table>
 <asp:Label ID="lbl_Experience" runat="server" Text="Experience (years)" />
 <asp:DropDownList ID="rdc_Exp" runat="server" />
@@ -41,7 +47,7 @@ Experience (years) <telerik:RadNumericTextBox ID="txt_Experince" runat="server">
 <asp:DropDownList ID="ddlJobTitle" runat="server" />
 <asp:Label ID="lblIndustry" runat="server" Text="Industry" />
 <asp:TextBox ID="txtIndustry" runat="server" />
-<asp:ImageButton ID="imgOther" runat="server" />
+<asp:ImageButton ID="imgOther" runat="server" AlternateText="Show other criteria" />
 <table id="tbOther" runat="server"><tr><td></td></tr></table>
 <asp:Label ID="lbl_AppStatus" runat="server" Text="Application status" />
 <asp:DropDownList ID="ddlApplicationState" runat="server"><asp:ListItem Text="Please Select" Value="0" /><asp:ListItem Text="Short listed" Value="3" /><asp:ListItem Text="Rejected" Value="4" /><asp:ListItem Text="Reviewed" Value="5" /><asp:ListItem Text="Not Suitable" Value="6" /><asp:ListItem Text="Future Interest" Value="7" /><asp:ListItem Text="Being Processed" Value="8" /></asp:DropDownList>

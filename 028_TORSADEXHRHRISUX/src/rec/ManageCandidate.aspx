@@ -36,8 +36,8 @@ Applied on <telerik:RadComboBox ID="ddlApplyDate" runat="server" OnSelectedIndex
 <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 From <telerik:RadDatePicker ID="rdp_FromDate" runat="server"></telerik:RadDatePicker>
 To <telerik:RadDatePicker ID="rdp_ToDate" runat="server"></telerik:RadDatePicker>
-<asp:ImageButton ID="imgQual" runat="server" />
-<asp:ImageButton ID="imgQualMinus" runat="server" />
+<asp:ImageButton ID="imgQual" runat="server" AlternateText="Show qualification" />
+<asp:ImageButton ID="imgQualMinus" runat="server" AlternateText="Hide qualification" />
 <table id="tbQual" runat="server"><tr><td></td></tr></table>
 <asp:Label ID="lbl_Institute" runat="server" Text="Institute" />
 <telerik:RadComboBox ID="ddlInstitute" runat="server"></telerik:RadComboBox>
@@ -45,8 +45,8 @@ To <telerik:RadDatePicker ID="rdp_ToDate" runat="server"></telerik:RadDatePicker
 <asp:TextBox ID="txtGpa" runat="server" />
 <asp:Label ID="Label3" runat="server" Text="Qual" />
 <asp:ListBox ID="lsbQual" runat="server" />
-<asp:ImageButton ID="imgExp" runat="server" />
-<asp:ImageButton ID="imgExpMinus" runat="server" />
+<asp:ImageButton ID="imgExp" runat="server" AlternateText="Show experience" />
+<asp:ImageButton ID="imgExpMinus" runat="server" AlternateText="Hide experience" />
 <table id="tbExp" runat="server"><tr><td></td></tr></table>
 <asp:Label ID="lbl_Experience" runat="server" Text="Experience" />
 <telerik:RadComboBox ID="rdc_Exp" runat="server"></telerik:RadComboBox>
@@ -57,8 +57,8 @@ Experience (years) <telerik:RadNumericTextBox ID="txt_Experince" runat="server">
 <telerik:RadComboBox ID="ddlJobTitle" runat="server"></telerik:RadComboBox>
 <asp:Label ID="lblIndustry" runat="server" Text="Industry" />
 <asp:TextBox ID="txtIndustry" runat="server" />
-<asp:ImageButton ID="imgOther" runat="server" />
-<asp:ImageButton ID="imgOtherMinus" runat="server" />
+<asp:ImageButton ID="imgOther" runat="server" AlternateText="Show other criteria" />
+<asp:ImageButton ID="imgOtherMinus" runat="server" AlternateText="Hide other criteria" />
 <table id="tbOther" runat="server"><tr><td></td></tr></table>
 <asp:Label ID="lblSalayForm" runat="server" Text="Salay form" />
 <telerik:RadNumericTextBox ID="txtSalaryFrom" runat="server"></telerik:RadNumericTextBox>
