@@ -223,6 +223,34 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // The self-service profile (Ess/EmergencyContact, from the menu): its gender list opens on "Please Select" and the hired
+        // employee's change to a gender HR adds on Pers/Gender is stored (the placeholder showed "000" and sorted after the
+        // genders, so the first one, here code F..., was taken for none: "Please select Gender").
+        [Fact]
+        public void Profile_GenderChangeSaved()
+        {
+            string k = Key("U46G");
+            try
+            {
+                Site site = Hired(k);
+                Site hr = Open("Pers/Gender.aspx?M=5&S=0");
+                hr.ClickTab("Add New");
+                hr.PostBack(P + "SaveChanges", P + "GEN_CODE", "F" + k, P + "GEN_TITLE", "Female " + k);
+                site.Get("Ess/SecondaryContacts.aspx?M=7&S=0");
+                site.Get(System.Net.WebUtility.HtmlDecode(Regex.Match(site.Html, "Ess/EmergencyContact.aspx[^\"]*").Value));
+                Assert.Matches("rcb_Gender\"[^>]*>\\s*<option[^>]*>\\s*Please Select\\s*<", site.Html);
+                site.PostBack(P + "Save", P + "rcb_Gender", Option(site, P + "rcb_Gender", "Female " + k), P + "rdp_Dob$dateInput", "1990-02-03", P + "rcb_Country", k);
+                Assert.Equal("Record Updated Successfully", Message(site));
+                Assert.Equal("Female " + k, Scalar("SELECT G.GEN_TITLE FROM SETUP_EMPLOYEE E JOIN SYS_SETUP_GENDER G ON G.GEN_ID = E.GEN_ID WHERE E.EMP_CODE = '" + k + "'"));
+            }
+            finally
+            {
+                Remove(k);
+                Site.Exec("DELETE FROM SYS_SETUP_GENDER WHERE GEN_CODE = 'F" + k + "'");
+                Site.Exec("DELETE FROM HRMS_SYNCLOG WHERE HSL_spkname1 = 'F" + k + "'");
+            }
+        }
+
         // The self-service profile (Ess/EmergencyContact, from the menu) lists the hired employee's contact person (the family member
         // stored with his hire), the passport he adds on Ess/PassportInfo, the qualification he adds on the profile's own grid and his
         // experience, and opens again with them (HTTP 500 once he had a qualification: KeyNotFoundException 'QLF_TITLE', its grids
