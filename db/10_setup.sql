@@ -312,6 +312,11 @@ INSERT IGNORE INTO SETUP_DESIGNATION (DSG_ID, DSG_CODE, DSG_TITLE, CPY_ID) VALUE
 INSERT IGNORE INTO SYS_SETUP_QUALIFICATIONLEVEL (QLL_ID, QLL_CODE, QLL_TITLE, CPY_ID) VALUES ('1', 'GEN', 'General', 1);
 INSERT IGNORE INTO SYS_SETUP_EMP_RELATION (RLA_ID, RLA_CODE, RLA_TITLE) VALUES
   ('1', 'F', 'Father'), ('2', 'M', 'Mother'), ('3', 'S', 'Spouse'), ('4', 'SO', 'Son'), ('5', 'D', 'Daughter'), ('6', 'B', 'Brother'), ('7', 'SI', 'Sister');
+-- A family member on the employee record needs his blood group; no screen of these sources enters them. The record's
+-- lists leave out BLG_ID '3' (BloodGroup.SelectAll), so no group takes that id.
+INSERT IGNORE INTO SETUP_EMP_BLOODGROUP (BLG_ID, BLG_CODE, BLG_TITLE) VALUES
+  ('1', 'A+', 'A Positive'), ('2', 'A-', 'A Negative'), ('4', 'B+', 'B Positive'), ('5', 'B-', 'B Negative'),
+  ('6', 'AB+', 'AB Positive'), ('7', 'AB-', 'AB Negative'), ('8', 'O+', 'O Positive'), ('9', 'O-', 'O Negative');
 
 -- Tables and columns the SETUP data classes read and write (INSERT column lists, UPDATE ... SET, WHERE keys, table.column and alias.column references).
 -- The sync log passes every master's code on at level 1 (HRMSSynclog), so codes repeat across masters: no key.

@@ -63,8 +63,8 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         }
 
         // HR fills a hired employee's record on Pers/Employee (its grids had no columns, add row or commands): a
-        // qualification, an experience, a family member and a passport are added in their sections' add rows and
-        // listed, edited in their rows and deleted.
+        // qualification, an experience, a family member (of a blood group db/ gives: none was listed, "Blood cannot be empty") and a
+        // passport are added in their sections' add rows and listed, edited in their rows and deleted.
         [Fact]
         public void Employee_SectionsAddedListedEditedDeleted()
         {
@@ -72,7 +72,6 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Site.Exec("INSERT INTO SETUP_QUALIFICATION (QLF_ID, QLF_CODE, QLF_TITLE, CPY_ID) VALUES ('" + k + "', '" + k + "', 'BSc " + k + "', 1)");
             Site.Exec("INSERT INTO SETUP_INSTITUTE (IST_ID, IST_CODE, IST_NAME, IST_STATUS) VALUES ('" + k + "', '" + k + "', 'College " + k + "', 1)");
             Site.Exec("INSERT INTO SYS_SETUP_EMP_RELATION (RLA_ID, RLA_CODE, RLA_TITLE) VALUES ('" + k + "', '" + k + "', 'Son " + k + "')");
-            Site.Exec("INSERT INTO SETUP_EMP_BLOODGROUP (BLG_ID, BLG_CODE, BLG_TITLE) VALUES ('" + k + "', '" + k + "', 'O+ " + k + "')");
             string emp = "(SELECT EMP_ID FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "')";
             try
             {
@@ -85,7 +84,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                     new[] { "txtEditExpEmployer", "Beta " + k }, true, "txtAddExpEmployer", "Acme " + k, "txtAddJobTitle", "Clerk",
                     "txtFromDateAdd\\$dateInput", "2015-01-01", "txtToDateAdd\\$dateInput", "2019-12-31"));
                 Assert.Equal("Record Saved Successfully|Record Updated Successfully|Record Deleted Successfully", Walk(site, "GridFamily", "EFI", "Son " + k,
-                    new[] { "txtEditEFIName", "Child " + k }, true, "txtAddEFIName", "Kid " + k, "ddlAddEFIRla", k, "txtAddEFIEmail", "kid@example.com", "txtAddEFIFaxno", "555", "ddlAddBloodGroup", k, "txtExpiryDateAdd\\$dateInput", "2012-05-06"));
+                    new[] { "txtEditEFIName", "Child " + k }, true, "txtAddEFIName", "Kid " + k, "ddlAddEFIRla", k, "txtAddEFIEmail", "kid@example.com", "txtAddEFIFaxno", "555", "ddlAddBloodGroup", Regex.Match(site.Html, "<option value=\"([^\"]+)\">[^<]*O Positive").Groups[1].Value, "txtExpiryDateAdd\\$dateInput", "2012-05-06"));
                 Assert.Equal("Record Saved Successfully|Record Updated Successfully|Record Deleted Successfully", Walk(site, "RadGridPass", "Pass", "P" + k,
                     new[] { "txtEditPassNumber", "Q" + k }, true, "txtAddPassNumber", "P" + k, "txtPassIssueDateAdd\\$dateInput", "2020-01-01",
                     "txtPassExpiryDateAdd\\$dateInput", "2030-01-01", "ddlAddPassCountry", k, "ddlAddPassIssuePlace", k));
@@ -95,7 +94,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 foreach (string t in new[] { "SETUP_EMP_QUALIFICATION", "SETUP_EMP_EXPERIENCE", "SETUP_EMP_FAMILYINFO", "SETUP_EMP_PASSPORT" })
                     Site.Exec("DELETE FROM " + t + " WHERE EMP_ID IN " + emp);
                 SelfServiceScreenTests.Remove(k);
-                foreach (string t in new[] { "SETUP_QUALIFICATION:QLF", "SETUP_INSTITUTE:IST", "SYS_SETUP_EMP_RELATION:RLA", "SETUP_EMP_BLOODGROUP:BLG" })
+                foreach (string t in new[] { "SETUP_QUALIFICATION:QLF", "SETUP_INSTITUTE:IST", "SYS_SETUP_EMP_RELATION:RLA" })
                     Site.Exec("DELETE FROM " + t.Split(':')[0] + " WHERE " + t.Split(':')[1] + "_ID = '" + k + "'");
             }
         }
