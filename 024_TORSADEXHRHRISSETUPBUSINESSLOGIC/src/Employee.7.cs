@@ -244,9 +244,8 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
         public int GetNextEmployeeCustomOtherCardInfoBySeqNo(string employeeId)
         {
 
-            // The next card sequence is taken from the driving license data access, not from the
-            // custom card one. Numbers therefore follow the driving license maximum plus one.
-            TORSADEX.HR.HRIS.SETUP.CORE.IDBEmpDrivingLicense DAL = SetupDataFactory.GetEmployeeDrivingLicense() as TORSADEX.HR.HRIS.SETUP.CORE.IDBEmpDrivingLicense;
+            // The next card sequence is the employee's highest card number plus one.
+            IDBEmployeeCustomCardInfo DAL = SetupDataFactory.GetEmployeeCustomCardInfo() as IDBEmployeeCustomCardInfo;
 
             return DAL.SelectMaxSequenceNumber(employeeId) + 1;
         }

@@ -180,6 +180,38 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // Two cards of one type added on the record get their own numbers (the next number was read from the driving licences,
+        // so both were 1) and editing the first leaves the second as it was (the update keyed on employee, number and type
+        // rewrote both).
+        [Fact]
+        public void Employee_TwoCardsOfOneType_KeptApart()
+        {
+            string k = SelfServiceScreenTests.Key("U46C");
+            Site.Exec("INSERT INTO SETUP_CUSTOM_CARDTYPE (CRDT_ID, CRDT_CODE, CRDT_TITLE) VALUES ('" + k + "', '" + k + "', 'Club " + k + "')");
+            try
+            {
+                SelfServiceScreenTests.Hired(k);
+                Site site = Open("Pers/Employee.aspx?id=" + Scalar("SELECT EMP_ID FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "'") + "&M=5&S=1");
+                foreach (string card in new[] { "C" + k, "D" + k })
+                {
+                    site.PostBack(Footer(site, "RadGridCardInfo", "lnkAddCard"), Named(site, "RadGridCardInfo", new[] { "txtAddCardNumber", card, "ddlAddCardType", k,
+                        "ddlAddCountry", k, "ddlAddCity", k, "txtIssueDateAdd\\$dateInput", "2020-01-01", "txtExpiryDateAdd\\$dateInput", "2030-01-01" }));
+                    Assert.Equal("Record Saved Successfully", Message(site));
+                }
+                Click(site, Footer(site, "RadGridCardInfo", "lnkEditCard"));
+                Click(site, Footer(site, "RadGridCardInfo", "lnkUpdateCard"), Named(site, "RadGridCardInfo", new[] { "txtEditCardNumber", "E" + k }));
+                Assert.Equal("Record Updated Successfully", Message(site));
+                site.Get(site.Url.PathAndQuery);
+                Assert.Matches(new Regex(">1</span>.*>E" + k + "</span>.*>2</span>.*>D" + k + "</span>", RegexOptions.Singleline), site.Html);
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM SETUP_EMP_OTHERCARDS WHERE EMP_ID IN (SELECT EMP_ID FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "')");
+                SelfServiceScreenTests.Remove(k);
+                Site.Exec("DELETE FROM SETUP_CUSTOM_CARDTYPE WHERE CRDT_ID = '" + k + "'");
+            }
+        }
+
         // The employee's benefits: the general benefits he has (union, bonus) in pairs, provident fund membership; not a
         // pension member (flag 0).
         [Fact]
