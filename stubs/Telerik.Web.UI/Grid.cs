@@ -4,7 +4,8 @@
 // UpdateCommand, InsertCommand, DeleteCommand and page changes. Detail tables of a hierarchical grid are
 // built under each row of their table, with that row as their parent, after asking the page for their data
 // (DetailTableDataBind); the footer row has a cell a column (template columns put their FooterTemplate in
-// it); an export sends the grid's data to the browser as a download.
+// it); an export sends the grid's data to the browser as a download; a grid that allows filtering by column has a
+// filter row, and shows the records that its filters match.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -286,11 +287,24 @@ namespace Telerik.Web.UI
         }
     }
 
+    /// <summary>
+    /// The filter row of a grid that allows filtering by column: under each column that shows a field, a box holding the
+    /// column's filter (its first control, to which the screens attach their key scripts).
+    /// </summary>
     public class GridFilteringItem : GridItem
     {
         readonly Dictionary<string, TableCell> cells = new Dictionary<string, TableCell>();
 
-        public GridFilteringItem(GridTableView ownerTableView) : base(ownerTableView, -1, GridItemType.FilteringItem) { }
+        public GridFilteringItem(GridTableView ownerTableView) : base(ownerTableView, -1, GridItemType.FilteringItem)
+        {
+            foreach (GridColumn column in ownerTableView.Columns)
+            {
+                TableCell cell = new TableCell { Visible = column.Visible && column.Display };
+                if (!string.IsNullOrEmpty(column.DataField)) cell.Controls.Add(new TextBox { ID = "FilterTextBox_" + column.Key, Text = ownerTableView.OwnerGrid.FilterValue(column.Key) });
+                if (column.Key != null) cells[column.Key] = cell;
+                Cells.Add(cell);
+            }
+        }
 
         public TableCell this[string columnUniqueName] { get { return cells[columnUniqueName]; } }
     }
@@ -455,6 +469,7 @@ namespace Telerik.Web.UI
             foreach (GridColumn column in Columns)
                 header.Cells.Add(new TableHeaderCell { Text = column.HeaderText, Visible = column.Visible && column.Display });
             AddItem(header);
+            if (OwnerGrid.AllowFilteringByColumn && this == OwnerGrid.MasterTableView) AddItem(new GridFilteringItem(this));
             if (IsItemInserted)
             {
                 InsertItem = new GridDataInsertItem(this);
@@ -466,6 +481,7 @@ namespace Telerik.Web.UI
                 int first = OwnerGrid.AllowPaging ? CurrentPageIndex * OwnerGrid.PageSize : 0;
                 foreach (object record in data)
                 {
+                    if (this == OwnerGrid.MasterTableView && !OwnerGrid.Shows(record)) continue;
                     if (index < first || (OwnerGrid.AllowPaging && index >= first + OwnerGrid.PageSize)) { index++; continue; }
                     Hashtable keys = new Hashtable();
                     foreach (string name in DataKeyNames) if (name.Length > 0) keys[name] = DataBinder.GetPropertyValue(record, name);
@@ -638,10 +654,12 @@ namespace Telerik.Web.UI
 
         /// <summary>
         /// A post-back aimed at the grid itself asks the page for its data again; a row clicked (RowClick:index, rendered
-        /// on each row when row selection is on in ClientSettings) selects that row instead and raises SelectedIndexChanged.
+        /// on each row when row selection is on in ClientSettings) selects that row instead and raises SelectedIndexChanged;
+        /// a Filter command filters the rows (Filter).
         /// </summary>
         public void RaisePostBackEvent(string eventArgument)
         {
+            if (eventArgument != null && eventArgument.StartsWith(FilterArgument)) { Filter(eventArgument.Substring(FilterArgument.Length).Split(':')[0]); return; }
             int row;
             if (eventArgument == null || !eventArgument.StartsWith(RowClickArgument) || !int.TryParse(eventArgument.Substring(RowClickArgument.Length), out row)) { Rebind(); return; }
             if (row < 0 || row >= Items.Count) return;
@@ -651,6 +669,38 @@ namespace Telerik.Web.UI
         }
 
         const string RowClickArgument = "RowClick:";
+        const string FilterArgument = "Filter:";
+
+        /// <summary>The filter row's values by column, kept across post-backs.</summary>
+        Hashtable Filters { get { return ViewState["Filters"] as Hashtable ?? new Hashtable(); } }
+        internal string FilterValue(string column) { return column == null ? null : Filters[column] as string; }
+
+        /// <summary>A record is shown when the field of each filtered column contains the column's filter, in any case.</summary>
+        internal bool Shows(object record)
+        {
+            foreach (DictionaryEntry filter in Filters)
+            {
+                GridColumn column = Columns.FindByUniqueName((string)filter.Key);
+                if (column != null && DataSourceHelper.Field(record, column.DataField).IndexOf((string)filter.Value, StringComparison.OrdinalIgnoreCase) < 0) return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// The Filter command of a filter box (Filter:column:function, which the screens' fireFilterCommand posts; their function
+        /// is always Contains): the column is filtered by what its box holds, or no longer when it is empty, from the first page.
+        /// </summary>
+        void Filter(string column)
+        {
+            GridItem row = masterTableView.GetItems(GridItemType.FilteringItem).FirstOrDefault();
+            TextBox box = row == null ? null : row.FindControl("FilterTextBox_" + column) as TextBox;
+            if (box == null) return;
+            Hashtable filters = new Hashtable(Filters);
+            if (box.Text.Length == 0) filters.Remove(column); else filters[column] = box.Text;
+            ViewState["Filters"] = filters;
+            masterTableView.CurrentPageIndex = 0;
+            Rebind();
+        }
 
         /// <summary>
         /// What the pages' row-selected scripts do in the browser (this stand-in runs none): the page's text boxes and

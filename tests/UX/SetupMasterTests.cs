@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
 using static TORSADEX.HR.HRIS.UX.Tests.Site;
 using static TORSADEX.HR.HRIS.UX.Tests.Fixtures;
@@ -273,6 +274,37 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             site.PostBack(P + "SaveChanges", P + "LANGUAGE_CODE", value, P + "LANGUAGE_TITLE", title);
             Assert.Equal(message, site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
             Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM SETUP_LANGUAGE WHERE LANGUAGE_CODE = '" + value + "' AND LANGUAGE_TITLE = '" + title + "'")));
+        }
+
+        // The grids' filter boxes call their page's fireFilterCommand as a key goes in; it posts the grid's Filter command for
+        // the box's column, and the grid lists the rows whose column holds what was typed (in any case) until the box is emptied.
+        [Fact]
+        public void FilterBoxFiltersTheGrid()
+        {
+            string token, key = NewKey();
+            Site site = SignedIn(out token);
+            foreach (string page in new[] { "jp/jobtitle.aspx?M=0&S=0", "jp/Qualification.aspx?M=0&S=0", "jp/QualificationGrade.aspx?M=0&S=0", "jp/Skills.aspx?M=0&S=0", "jp/JDListing.aspx?M=0&S=1", "tnd/TrainingResource.aspx?M=3&S=0", "jp/FunctionalArea.aspx?M=0&S=0" })
+            {
+                Assert.Matches("FilterTextBox_\\w+\" onkey(press|up)=\"fireFilterCommand\\(", Opened(site, page, token));
+                Assert.Contains("function fireFilterCommand(column, filterFunction, box, e) {", site.Html);
+            }
+            try
+            {
+                foreach (string title in new[] { "Sales " + key, "Stores " + key })
+                {
+                    site.ClickTab("Add New");
+                    site.PostBack(P + "SaveChanges", P + "FNA_CODE", title.Substring(0, 2) + key, P + "FNA_TITLE", title);
+                }
+                Match box = Regex.Match(site.Html, "name=\"([^\"]*FilterTextBox_FNA_TITLE)\"[^>]*onkeypress=\"fireFilterCommand\\(&#39;(\\w+)&#39;,&#39;(\\w+)&#39;");
+                string grid = Regex.Match(site.Html, "__doPostBack\\('([^']*)', 'Filter:' \\+ column \\+ ':' \\+ filterFunction\\)").Groups[1].Value;
+                string filter = "Filter:" + box.Groups[2].Value + ":" + box.Groups[3].Value;
+                site.PostBack(grid, "__EVENTARGUMENT", filter, box.Groups[1].Value, "sales " + key.ToLower());
+                Assert.Contains("<td>Sales " + key + "</td>", site.Html);
+                Assert.DoesNotContain("<td>Stores " + key + "</td>", site.Html);
+                site.PostBack(grid, "__EVENTARGUMENT", filter, box.Groups[1].Value, "");
+                Assert.Contains("<td>Stores " + key + "</td>", site.Html);
+            }
+            finally { Site.Exec("DELETE FROM SETUP_FUNCTIONALAREA WHERE FNA_TITLE LIKE '% " + key + "'"); }
         }
     }
 }

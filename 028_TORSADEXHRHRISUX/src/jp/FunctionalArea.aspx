@@ -1,6 +1,11 @@
 <%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.Setup.FunctionalArea" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
-<telerik:RadGrid ID="RadGrid1" runat="server" AutoGenerateColumns="false" OnDataBound="RadGrid1_DataBound" OnNeedDataSource="RadGrid1_NeedDataSource" OnItemCreated="RadGrid1_ItemCreated"><ClientSettings><Selecting AllowRowSelect="true" /></ClientSettings><Columns><telerik:GridBoundColumn UniqueName="Select" /><telerik:GridBoundColumn UniqueName="Row" /><telerik:GridBoundColumn DataField="FNA_ID" UniqueName="FNA_ID" Display="false" /><telerik:GridBoundColumn DataField="FNA_CODE" UniqueName="FNA_CODE" HeaderText="Code" /><telerik:GridBoundColumn DataField="FNA_TITLE" UniqueName="FNA_TITLE" HeaderText="Title" /></Columns></telerik:RadGrid>
+<script type="text/javascript">
+// The grid's filter boxes call this as a key goes into them (RadGrid1_ItemCreated): once the key is in the box, the grid's
+// Filter command for the column is posted back, and the grid shows the rows whose column holds what the box holds.
+function fireFilterCommand(column, filterFunction, box, e) { setTimeout(function () { if (box.value != box.defaultValue) __doPostBack('ctl00$ContentPlaceHolder1$RadGrid1', 'Filter:' + column + ':' + filterFunction); }, 0); }
+</script>
+<telerik:RadGrid ID="RadGrid1" runat="server" AllowFilteringByColumn="true" AutoGenerateColumns="false" OnDataBound="RadGrid1_DataBound" OnNeedDataSource="RadGrid1_NeedDataSource" OnItemCreated="RadGrid1_ItemCreated"><ClientSettings><Selecting AllowRowSelect="true" /></ClientSettings><Columns><telerik:GridBoundColumn UniqueName="Select" /><telerik:GridBoundColumn UniqueName="Row" /><telerik:GridBoundColumn DataField="FNA_ID" UniqueName="FNA_ID" Display="false" /><telerik:GridBoundColumn DataField="FNA_CODE" UniqueName="FNA_CODE" HeaderText="Code" /><telerik:GridBoundColumn DataField="FNA_TITLE" UniqueName="FNA_TITLE" HeaderText="Title" /></Columns></telerik:RadGrid>
 <asp:Image ID="imgerror" runat="server" />
 <asp:Image ID="imgsuccess" runat="server" />
 <asp:Label ID="lblMessage" runat="server" />

@@ -1,9 +1,14 @@
 <%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.Setup.Qualification" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<script type="text/javascript">
+// The grid's filter boxes call this as a key goes into them (RadGrid1_ItemCreated): once the key is in the box, the grid's
+// Filter command for the column is posted back, and the grid shows the rows whose column holds what the box holds.
+function fireFilterCommand(column, filterFunction, box, e) { setTimeout(function () { if (box.value != box.defaultValue) __doPostBack('ctl00$ContentPlaceHolder1$RadGrid1', 'Filter:' + column + ':' + filterFunction); }, 0); }
+</script>
 <telerik:RadCodeBlock ID="RadCodeBlock1" runat="server"></telerik:RadCodeBlock>
 <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel5" runat="server"></telerik:RadAjaxLoadingPanel>
 <telerik:RadAjaxPanel ID="RadAjaxPanel5" runat="server"></telerik:RadAjaxPanel>
-<telerik:RadGrid ID="RadGrid1" runat="server" AutoGenerateColumns="false" OnDataBound="RadGrid1_DataBound" OnNeedDataSource="RadGrid1_NeedDataSource" OnItemCreated="RadGrid1_ItemCreated"><ClientSettings><Selecting AllowRowSelect="true" /></ClientSettings><Columns><telerik:GridBoundColumn UniqueName="Select" /><telerik:GridBoundColumn UniqueName="Row" /><telerik:GridBoundColumn DataField="QLF_ID" UniqueName="QLF_ID" Display="false" /><telerik:GridBoundColumn DataField="QLF_CODE" UniqueName="QLF_CODE" HeaderText="Code" /><telerik:GridBoundColumn DataField="QLF_TITLE" UniqueName="QLF_TITLE" HeaderText="Title" /><telerik:GridBoundColumn DataField="QLF_TYPE" UniqueName="QLF_TYPE" Display="false" /><telerik:GridBoundColumn DataField="QLL_ID" UniqueName="QLL_ID" Display="false" /></Columns></telerik:RadGrid>
+<telerik:RadGrid ID="RadGrid1" runat="server" AllowFilteringByColumn="true" AutoGenerateColumns="false" OnDataBound="RadGrid1_DataBound" OnNeedDataSource="RadGrid1_NeedDataSource" OnItemCreated="RadGrid1_ItemCreated"><ClientSettings><Selecting AllowRowSelect="true" /></ClientSettings><Columns><telerik:GridBoundColumn UniqueName="Select" /><telerik:GridBoundColumn UniqueName="Row" /><telerik:GridBoundColumn DataField="QLF_ID" UniqueName="QLF_ID" Display="false" /><telerik:GridBoundColumn DataField="QLF_CODE" UniqueName="QLF_CODE" HeaderText="Code" /><telerik:GridBoundColumn DataField="QLF_TITLE" UniqueName="QLF_TITLE" HeaderText="Title" /><telerik:GridBoundColumn DataField="QLF_TYPE" UniqueName="QLF_TYPE" Display="false" /><telerik:GridBoundColumn DataField="QLL_ID" UniqueName="QLL_ID" Display="false" /></Columns></telerik:RadGrid>
 <asp:Image ID="imgerror" runat="server" />
 <asp:Image ID="imgsuccess" runat="server" />
 <asp:Label ID="lblMessage" runat="server" />
