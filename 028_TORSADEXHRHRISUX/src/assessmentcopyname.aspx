@@ -1,6 +1,10 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="TORSADEX.HR.HRIS.UX.AssessmentCopyName" %>
 <!DOCTYPE html>
 <html><head id="Head1" runat="server"><title></title>
+<script type="text/javascript">
+// A copy made calls this with the new form's plan (CopyForm): the window that opened this one shows the new assessment form, and this one closes.
+function redirectAssessment(planId) { (window.opener || window).location = 'pem/AssessmentForm.aspx?id=' + planId + '&M=2&S=0&' + (location.search.match(/sys=\w+/) || [''])[0]; if (window.opener) window.close(); }
+</script>
 </head><body><form id="form1" runat="server">
 <asp:ScriptManager ID="ScriptManager1" runat="server" />
 <div id="contentcolumnModal" runat="server"></div>

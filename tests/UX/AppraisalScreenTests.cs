@@ -53,23 +53,31 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             return site;
         }
 
-        /// <summary>An assessment plan copied under a new title (the copy pop-up), then the plan opened by the script it writes.</summary>
+        /// <summary>An assessment plan copied under a new title: the listing's copy button opens the copy window (OpenCopyWindow), the copy made
+        /// opens the new form (redirectAssessment).</summary>
         [Fact]
         public void AssessmentPlanCopiedUnderANewTitle()
         {
             string title = "Copy " + DateTime.Now.ToString("HHmmssff");
-            Site.Exec("DELETE FROM PRFM_ASMNTPLAN WHERE PLN_ID = 91501");
-            Site.Exec("INSERT INTO PRFM_ASMNTPLAN (PLN_ID, PLN_TITLE, PLN_CODE, PLN_STATUS, CPY_ID, MODULE_ID) VALUES (91501, 'Annual plan', '9150', 'Active', 1, 1)");
+            int plan = new Random().Next(20000, 32000);
+            Site.Exec("INSERT INTO PRFM_ASMNTPLAN (PLN_ID, PLN_TITLE, PLN_CODE, PLN_STATUS, CPY_ID, MODULE_ID, PLN_ISPROBATIONARY) VALUES (" + plan + ", 'Annual plan " + plan + "', '" + plan + "', 'Active', 1, 1, 12)");
             string token;
             Site site = SignedIn(out token);
-            Opened(site, "assessmentcopyname.aspx?id=91501", token);
+            Opened(site, "pem/AssessFormListing.aspx?M=2&S=0", token);
+            site.PostBack(P + "btnSearch", P + "txtFormTitle", "annual plan " + plan);
+            Assert.Contains("onclick=\"javascript:OpenCopyWindow(" + plan + ");  return false;\"", site.Html);
+            Assert.Contains("function OpenCopyWindow(planId) { window.open('../assessmentcopyname.aspx?id=' + planId + '&' + (location.search.match(/sys=\\w+/)", site.Html);
+            site.Get(PopUp(site, "assessmentcopyname.aspx") + plan + "&sys=" + token);
             site.PostBack("btnCopy", "txtAssessmentForm", "");
             Assert.Equal("Please Enter Title", site.Text("lblMessage"));
             site.PostBack("btnCopy", "txtAssessmentForm", title);
             object id = Scalar("SELECT PLN_ID FROM PRFM_ASMNTPLAN WHERE PLN_TITLE = '" + title + "'");
             Assert.NotNull(id);
-            Assert.Contains("redirectAssessment(" + id + ")", site.Html);
-            Site.Exec("DELETE FROM PRFM_ASMNTPLAN WHERE PLN_ID = 91501 OR PLN_TITLE = '" + title + "'");
+            Assert.Contains("redirectAssessment(" + id + ");", site.Html);
+            Assert.Contains("(window.opener || window).location = 'pem/AssessmentForm.aspx?id=' + planId + '&M=2&S=0&' + (location.search.match(/sys=\\w+/)", site.Html);
+            Opened(site, "pem/AssessmentForm.aspx?id=" + id + "&M=2&S=0", token);
+            Assert.EndsWith(title, Box(site, "ddl_Plan"));
+            Site.Exec("DELETE FROM PRFM_ASMNTPLAN WHERE PLN_ID = " + plan + " OR PLN_TITLE = '" + title + "'");
         }
 
         // Appraisal tracking: a search needs the assessment form; with form and year it lists the employee assessed.

@@ -1,5 +1,9 @@
 <%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.pem.AssessFormListing" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<script type="text/javascript">
+// A form's copy button calls this with the form's plan (FormListingItemDataBound): it opens the copy window, which copies the form under a new title.
+function OpenCopyWindow(planId) { window.open('../assessmentcopyname.aspx?id=' + planId + '&' + (location.search.match(/sys=\w+/) || [''])[0], 'CopyForm', 'width=500,height=300,menubar=no,status=no,location=no,toolbar=no,scrollbars=yes'); }
+</script>
 <asp:Image ID="imgerror" runat="server" />
 <asp:Image ID="imgsuccess" runat="server" />
 <asp:Label ID="lblMessage" runat="server" />
