@@ -140,7 +140,8 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Equal(message, site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
         }
 
-        /// <summary>A letter template is saved in the report group chosen with its HTML file (kept in the template) and listed in the group; a file of another kind is refused.</summary>
+        /// <summary>A letter template is saved in the report group chosen with its HTML file (kept in the template) and listed in the group; a file of another kind is refused.
+        /// The file is chosen first: the file box's UploadFile posts the page back with it, and the page keeps it for the save and names it.</summary>
         [Theory]
         [InlineData("ux24letter.html", "Record Saved Successfully", 1)]
         [InlineData("ux24letter.txt", "Invalid file format, please select only html file", 0)]
@@ -153,8 +154,11 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Opened(site, "csp/ReportTemplate.aspx?M=4&S=0", token);
             site.PostBack(P + "ddlReportGroup", P + "ddlReportGroup", "24001");
             site.PostBack(P + "tabTemplate", "__EVENTARGUMENT", "1", P + "ddlReportGroup", "24001");
-            site.PostFile(P + "btnSaveTemplate", P + "txtFileUpload", file, "<html><body>Dear [EMP_NAME]</body></html>",
-                P + "ddlReportGroup", "24001", P + "txtCode", code, P + "txtTitle", "UX24 letter " + code, P + "ddlModule", "1");
+            Assert.Contains("name=\"" + P + "txtFileUpload\" id=\"ctl00_ContentPlaceHolder1_txtFileUpload\" onchange=\"UploadFile(this)\"", site.Html);
+            Assert.Contains("function UploadFile(box) { __doPostBack(box.name, ''); }", site.Html);
+            site.PostFile(P + "txtFileUpload", P + "txtFileUpload", file, "<html><body>Dear [EMP_NAME]</body></html>", P + "ddlReportGroup", "24001");
+            Assert.Equal(file, site.Text("ctl00_ContentPlaceHolder1_lblfilename"));
+            site.PostBack(P + "btnSaveTemplate", P + "ddlReportGroup", "24001", P + "txtCode", code, P + "txtTitle", "UX24 letter " + code, P + "ddlModule", "1");
             Assert.Equal(message, site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
             Assert.Equal((long)rows, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM RPT_TEMPLATE WHERE Tmplt_Code = '" + code + "' AND RptGrp_Id = 24001 AND Tmplt_Document = '<html><body>Dear [EMP_NAME]</body></html>'")));
             Assert.Equal(rows == 1, site.Html.Contains("<td>UX24 letter " + code + "</td>"));

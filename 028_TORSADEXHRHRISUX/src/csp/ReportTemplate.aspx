@@ -1,5 +1,9 @@
 <%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.csp.ReportTemplate" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<script type="text/javascript">
+// The file box calls this when a file is chosen (Page_Load): the page posts back with the file, which it keeps for the save and names.
+function UploadFile(box) { __doPostBack(box.name, ''); }
+</script>
 <asp:Label ID="Label4" runat="server" Text="Report Group" />
 <telerik:RadComboBox ID="ddlReportGroup" runat="server" OnSelectedIndexChanged="ddlReportGroup_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
 <telerik:RadGrid ID="grdTemplate" runat="server" AutoGenerateColumns="false" OnItemCommand="grdTemplate_ItemCommand" OnItemDataBound="grdTemplate_ItemDataBound" OnNeedDataSource="grdTemplate_NeedDataSource"><Columns><telerik:GridBoundColumn DataField="Tmplt_Id" UniqueName="Tmplt_Id" Display="false" /><telerik:GridBoundColumn DataField="Tmplt_Code" UniqueName="Tmplt_Code" HeaderText="Code" /><telerik:GridBoundColumn DataField="Tmplt_Title" UniqueName="Tmplt_Title" HeaderText="Title" /><telerik:GridBoundColumn DataField="MODULE_TITLE" UniqueName="MODULE_TITLE" HeaderText="Module" /><telerik:GridBoundColumn DataField="isActive" UniqueName="isActive" HeaderText="Active" /><telerik:GridTemplateColumn UniqueName="bookmark" HeaderText="Bookmarks"><ItemTemplate><asp:LinkButton ID="link" runat="server" Text="Bookmarks" /></ItemTemplate></telerik:GridTemplateColumn></Columns></telerik:RadGrid>
