@@ -1,5 +1,9 @@
 <%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.CostOfTraining" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<script type="text/javascript">
+// An enrolment's Add Cost button (RadGrid1_ItemDataBound) calls this: the page's tool tip (rdtpRemove) is shown.
+function ShowRemoveToolTip(id) { document.getElementById('ctl00_ContentPlaceHolder1_rdtpRemove').style.display = 'block'; }
+</script>
 <telerik:RadCodeBlock ID="RadCodeBlock1" runat="server"></telerik:RadCodeBlock>
 <div id="rightContainer" runat="server"></div>
 <input type="hidden" id="rowcount" runat="server" />

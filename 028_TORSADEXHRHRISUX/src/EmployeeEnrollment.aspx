@@ -1,5 +1,9 @@
 <%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.EmployeeEnrollment" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<script type="text/javascript">
+// Select Employees (Page_Load) calls this: the page's tool tip (rdtpRemove) is shown.
+function ShowRemoveToolTip(id) { document.getElementById('ctl00_ContentPlaceHolder1_rdtpRemove').style.display = 'block'; }
+</script>
 <telerik:RadCodeBlock ID="RadCodeBlock1" runat="server"></telerik:RadCodeBlock>
 <asp:UpdatePanel ID="UpdatePanel3" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:Label ID="pagetitle" runat="server" />

@@ -1,6 +1,10 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="TORSADEX.HR.HRIS.UX.ReplyFeedBack" %>
 <!DOCTYPE html>
 <html><head runat="server"><title></title>
+<script type="text/javascript">
+// A reply sent calls this (SendMail): the reply window closes.
+function Windowclose() { window.close(); }
+</script>
 </head><body><form id="form1" runat="server">
 <div id="contentcolumnModal" runat="server"></div>
 <div id="contenttitle" runat="server"><asp:Label ID="lblTitle" runat="server" /></div>

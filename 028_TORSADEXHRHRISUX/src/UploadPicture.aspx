@@ -1,6 +1,11 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="TORSADEX.HR.HRIS.UX.UploadPicture" %>
 <!DOCTYPE html>
 <html><head runat="server"><title></title>
+<script type="text/javascript">
+// A picture uploaded calls these (btnUpload_Click): the window that opened this one is shown again with the new picture, and this one closes.
+function RefershParentWindow() { if (window.opener) window.opener.location.href = window.opener.location.href; }
+function Windowclose() { window.close(); }
+</script>
 </head><body><form id="form1" runat="server">
 <asp:ScriptManager ID="ScriptManager1" runat="server" />
 <div id="contentcolumnModal" runat="server"></div>

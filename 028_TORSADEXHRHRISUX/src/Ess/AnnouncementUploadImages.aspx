@@ -1,6 +1,10 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="TORSADEX.HR.HRIS.UX.AnnouncementUploadImages" %>
 <!DOCTYPE html>
 <html><head runat="server"><title></title>
+<script type="text/javascript">
+// An announcement's picture uploaded calls this (UploadImages): the upload window closes.
+function Windowclose() { window.close(); }
+</script>
 </head><body><form id="form1" runat="server">
 <asp:ScriptManager ID="ScriptManager1" runat="server" />
 <div id="contentcolumnModal" runat="server"></div>

@@ -1,6 +1,10 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="TORSADEX.HR.HRIS.UX.Ess.FeedBack" %>
 <!DOCTYPE html>
 <html><head id="Head1" runat="server"><title></title>
+<script type="text/javascript">
+// A feedback sent calls this (SaveRecord): the feedback window closes.
+function Windowclose() { window.close(); }
+</script>
 </head><body><form id="form1" runat="server">
 <div id="contentcolumnModal" runat="server"></div>
 <div id="contenttitle" runat="server"></div>

@@ -1,5 +1,14 @@
 <%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.jp.NewJD" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<script type="text/javascript">
+// The functional area, department and job title lists call this when one changes (Page_Load) with their ids: the job
+// position's title box takes the job title, department and functional area chosen, as the lists' change handlers write it.
+function GetJobPositionTitle(area, department, jobTitle) {
+    var text = function (id) { var l = document.getElementById(id); return l && l.selectedIndex > 0 ? l.options[l.selectedIndex].text : ''; };
+    var t = text(jobTitle), d = text(department), a = text(area);
+    document.getElementById('ctl00_ContentPlaceHolder1_txtJobDesc').value = (t ? t + ' ,' : '') + (d ? d + ' ,' : '') + a;
+}
+</script>
 <telerik:RadAjaxManager ID="RadAjaxManager1" runat="server"></telerik:RadAjaxManager>
 <asp:Label ID="lblHeading" runat="server" />
 <asp:Image ID="imgerror" runat="server" />

@@ -1,5 +1,9 @@
 <%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/MainPage.Master" Inherits="TORSADEX.HR.HRIS.UX.Contract" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<script type="text/javascript">
+// The applicant list names this as its change script when another candidate is chosen (ddlApplicant_SelectedIndexChanged): the form's text boxes are emptied.
+function Clear() { var f = document.forms[0].elements; for (var i = 0; i < f.length; i++) if (f[i].type == 'text' || f[i].type == 'textarea') f[i].value = ''; }
+</script>
 <asp:Image ID="imgerror" runat="server" />
 <asp:Image ID="imgsuccess" runat="server" />
 <asp:Label ID="lblMessage" runat="server" />
