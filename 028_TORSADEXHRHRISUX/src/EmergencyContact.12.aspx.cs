@@ -220,7 +220,7 @@ namespace TORSADEX.HR.HRIS.UX
                             ClientScriptManager cs = Page.ClientScript;
                             // ViewTag=0 opens the attachment page in attach mode, where ViewTag=1
                             // in the View branch opens it read-only.
-                            cs.RegisterClientScriptBlock(GetType(), "OpenWindow", "window.open('EmpAttachReferenceEvidence.aspx?ViewTag=0&RefNo=" + HRefNo.Value + "&EmpId=" + lblEmp_Id.Text + "','EmpAttachEvidence','top=150,left=470, width=500, height=450');", true);
+                            cs.RegisterClientScriptBlock(GetType(), "OpenWindow", "window.open('../Pers/EmpAttachReferenceEvidence.aspx?ViewTag=0&RefNo=" + HRefNo.Value + "&EmpId=" + lblEmp_Id.Text + "','EmpAttachEvidence','top=150,left=470, width=500, height=450');", true);
                         }
 
 
@@ -374,7 +374,7 @@ namespace TORSADEX.HR.HRIS.UX
                             // can refer to the reference just created.
                             HRefNo.Value = objEmployeeReferencesSchema.SequenceNumber.ToString();
                             ClientScriptManager cs = Page.ClientScript;
-                            cs.RegisterClientScriptBlock(GetType(), "OpenWindow", "window.open('EmpAttachReferenceEvidence.aspx?ViewTag=0&RefNo=" + HRefNo.Value + "&EmpId=" + lblEmp_Id.Text + "','EmpAttachEvidence','top=150,left=470, width=500, height=450');", true);
+                            cs.RegisterClientScriptBlock(GetType(), "OpenWindow", "window.open('../Pers/EmpAttachReferenceEvidence.aspx?ViewTag=0&RefNo=" + HRefNo.Value + "&EmpId=" + lblEmp_Id.Text + "','EmpAttachEvidence','top=150,left=470, width=500, height=450');", true);
                         }
                     }
 
@@ -404,8 +404,7 @@ namespace TORSADEX.HR.HRIS.UX
                     string seqid = ((Hashtable)edItem.OwnerTableView.DataKeyValues[edItem.ItemIndex])["REF_SEQ_NO"].ToString();
 
                     ClientScriptManager cs = Page.ClientScript;
-                    // This path is relative to the parent folder, while the Save and Insert
-                    // branches use a bare page name; both resolve against this page's folder.
+                    // The evidence page stands in Pers/, as in the Save and Insert branches.
                     cs.RegisterClientScriptBlock(GetType(), "OpenWindow", "window.open('../Pers/EmpAttachReferenceEvidence.aspx?ViewTag=1&RefNo=" + seqid + "&EmpId=" + empid + "','EmpAttachEvidence','top=150,left=470, width=500, height=450');", true);
 
 

@@ -181,6 +181,46 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // A reference with its evidence (no script set HEvi, so the evidence window never opened, and the delete, which
+        // removes the evidence first, removed no reference): Add runs AttachEvidence, which sets HEvi to 1 when the user
+        // answers its confirm with OK; the saved reference opens the evidence page, where a file is attached and opens
+        // again; the reference is then deleted with its evidence.
+        [Fact]
+        public void Employee_ReferenceAddedWithEvidence_ThenDeleted()
+        {
+            string k = SelfServiceScreenTests.Key("U45R");
+            string emp = "(SELECT EMP_ID FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "')";
+            try
+            {
+                SelfServiceScreenTests.Hired(k);
+                Site site = Open("Pers/Employee.aspx?id=" + Scalar("SELECT EMP_ID FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "'") + "&M=5&S=1");
+                string add = Footer(site, "RadGridEmpRef", "lnkAddRef");
+                Assert.Contains("<a id=\"" + add.Replace('$', '_') + "\" onclick=\"AttachEvidence();\"", site.Html);
+                Assert.Contains("function AttachEvidence() { document.getElementById('ctl00_ContentPlaceHolder1_HEvi').value = confirm(", site.Html);
+                Assert.Contains("id=\"ctl00_ContentPlaceHolder1_HEvi\"", site.Html);
+                site.PostBack(add, Named(site, "RadGridEmpRef", new[] { "txtAddRefName", "Ref " + k, "txtAddRefComp", "Acme", "txtAddRefDesig", "Boss", "txtAddRefAddr", "St",
+                    "txtAddRefCell", "5", "txtAddRefCnic", "35202-1234567-1" }).Concat(new[] { P + "HEvi", "1" }).ToArray());
+                Assert.Equal("Record Saved Successfully", Message(site));
+                string record = site.Url.PathAndQuery;
+                site.Get("Pers/" + PopUp(site, "EmpAttachReferenceEvidence.aspx"));
+                site.PostFile("btnUpload", "fuDoc", "letter.pdf", "%PDF letter " + k, "txtDescription", "Letter");
+                Assert.Equal("Evidence Attached Successfully", site.Text("lblMessage"));
+                Assert.Equal("%PDF letter " + k, site.PostBack(Regex.Match(site.Html, "__doPostBack\\(&#39;([^&]*lnkOpen)&#39;").Groups[1].Value));
+                site.Get(record);
+                Assert.True(site.Html.Contains("$lnkViewRef\""), "the saved evidence marks the reference");
+                Click(site, Footer(site, "RadGridEmpRef", "lnkDeleteRef"));
+                Assert.Equal("Record Deleted Successfully", Message(site));
+                Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM SETUP_EMP_REFERENCES WHERE EMP_ID IN " + emp)));
+                Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM SETUP_EMP_REFERENCE_DOCS WHERE EMP_ID IN " + emp)));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM SETUP_EMP_REFERENCE_DOCS WHERE EMP_ID IN " + emp);
+                Site.Exec("DELETE FROM SETUP_EMP_REFERENCES WHERE EMP_ID IN " + emp);
+                SelfServiceScreenTests.Remove(k);
+            }
+        }
+
         // The employee's benefits: the general benefits he has (union, bonus) in pairs, provident fund membership; not a
         // pension member (flag 0).
         [Fact]
