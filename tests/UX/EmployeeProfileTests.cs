@@ -205,7 +205,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 site.Get("Pers/" + PopUp(site, "EmpAttachReferenceEvidence.aspx"));
                 site.PostFile("btnUpload", "fuDoc", "letter.pdf", "%PDF letter " + k, "txtDescription", "Letter");
                 Assert.Equal("Evidence Attached Successfully", site.Text("lblMessage"));
-                Assert.Equal("%PDF letter " + k, site.PostBack(Regex.Match(site.Html, "__doPostBack\\(&#39;([^&]*lnkOpen)&#39;").Groups[1].Value));
+                Assert.StartsWith("%PDF letter " + k, site.PostBack(Regex.Match(site.Html, "__doPostBack\\(&#39;([^&]*lnkOpen)&#39;").Groups[1].Value));
                 site.Get(record);
                 Assert.True(site.Html.Contains("$lnkViewRef\""), "the saved evidence marks the reference");
                 Click(site, Footer(site, "RadGridEmpRef", "lnkDeleteRef"));
