@@ -169,7 +169,7 @@ namespace Telerik.Web.UI
                 items.Add(item);
                 if (ItemDataBound != null) ItemDataBound(this, new RadComboBoxItemEventArgs(item));
             }
-            RadComboBoxItem posted = items.FindItemByValue(cachedValue ?? postedValue);
+            RadComboBoxItem posted = ItemPosted(cachedValue ?? postedValue);
             cachedValue = null;
             if (posted != null && !items.Cast<RadComboBoxItem>().Any(i => i.Selected)) posted.Selected = true;
         }
@@ -255,7 +255,7 @@ namespace Telerik.Web.UI
             }
             for (int i = 0; i < items.Count; i++)
             {
-                writer.AddAttribute(HtmlTextWriterAttribute.Value, items[i].Value ?? string.Empty);
+                writer.AddAttribute(HtmlTextWriterAttribute.Value, PostedValue(i));
                 if (i == selected) writer.AddAttribute(HtmlTextWriterAttribute.Selected, "selected");
                 if (!items[i].Enabled) writer.AddAttribute(HtmlTextWriterAttribute.Disabled, "disabled");
                 writer.RenderBeginTag(HtmlTextWriterTag.Option);
@@ -264,12 +264,25 @@ namespace Telerik.Web.UI
             }
         }
 
+        // An item whose value an earlier item has is posted with its index: the real control posts the chosen
+        // item's text with its value and raises SelectedIndexChanged when either changed, so choosing it is noticed.
+        string PostedValue(int i)
+        {
+            string value = items[i].Value;
+            return items.FindItemByValue(value).Index == i ? value : value + "#" + i;
+        }
+
+        RadComboBoxItem ItemPosted(string posted)
+        {
+            return items.FindItemByValue(posted) ?? (posted != null && posted.Contains("#") ? items.FirstOrDefault(i => PostedValue(i.Index) == posted) : null);
+        }
+
         bool IPostBackDataHandler.LoadPostData(string postDataKey, NameValueCollection postCollection)
         {
             string posted = postCollection[postDataKey];
             if (posted == null) return false;
             postedOldText = Text; postedOldValue = SelectedValue;
-            RadComboBoxItem item = items.FindItemByValue(posted) ?? (AllowCustomText ? items.FindItemByText(posted) : null);
+            RadComboBoxItem item = ItemPosted(posted) ?? (AllowCustomText ? items.FindItemByText(posted) : null);
             if (item == null && AllowCustomText)
             {
                 if (posted == Text) return false;
