@@ -307,13 +307,16 @@ namespace TORSADEX.HR.HRIS.UX
                 EmployeeSchema schemaDif = new EmployeeSchema();
                 AssignJdSchema schemaAssignJd = new AssignJdSchema();
 
-                // The selected reporting type id is the single argument for the type lookup and
-                // for every supervisor lookup that follows.
+                // The selected reporting type id is the argument for the type lookup; the supervisor
+                // lookups that follow take the employee's own job (his placement's job description).
                 argsDif.SetMaster(ddlAddReportingType.SelectedValue);
                 DataSet dsDifReporting = (DataSet)difEmployee.GetReportingTypebyId(argsDif).GetMaster();
                 // Only the first row of the first table is read. If the type lookup returns no
                 // rows, this throws, and the catch shows the exception text in lblMessage.
                 int RptJdTag = Convert.ToInt32(dsDifReporting.Tables[0].Rows[0]["RT_JDTAG"].ToString());
+                argsDif.SetMaster(lblEmp_Id.Text);
+                DataSet dsJd = (DataSet)difEmployee.GetJDbyEmployee(argsDif).GetMaster();
+                argsDif.SetMaster(dsJd.Tables[0].Rows.Count > 0 ? dsJd.Tables[0].Rows[0]["JD_ID"].ToString() : string.Empty);
 
                 IBLEmployee employeeAssignJd = SetupBLFactory.GetEmployee();
                 DataSet dsDAdmin;
@@ -399,11 +402,8 @@ namespace TORSADEX.HR.HRIS.UX
                 }
 
                 IBLEmployee reportingEmployeeGetById = SetupBLFactory.GetEmployee();
-                String sReportingId = ddlAddReportingType.SelectedValue;
-                // The envelope is set again to the same reporting type id before the tag 0 lookup.
-                // This step keeps that lookup independent of anything the earlier calls did to the
-                // envelope.
-                argsDif.SetMaster(sReportingId);
+                // The tag 0 lookup takes an employee: the administrative superior his placement names.
+                argsDif.SetMaster(dsJd.Tables[0].Rows.Count > 0 ? dsJd.Tables[0].Rows[0]["JBT_ID_ADMIN"].ToString() : string.Empty);
                 // With tag 0 the same table feeds both lists. The administrative and functional
                 // choices then come from one candidate set.
                 if (RptJdTag.ToString() == "0")

@@ -251,6 +251,38 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // The self-service profile's reporting grid (Ess/EmergencyContact, from the menu): the hired employee, whose job reports to the
+        // branch manager's job that UXA23 holds, adds his "Immediate Supervisor" line on the add row and it is stored and listed (the
+        // type, valued 0 as its "Please Select", posted no change; the manager lists were looked up by the type's id, not his job).
+        [Fact]
+        public void Profile_ReportingLineAdded()
+        {
+            string k = Key("U46R");
+            string emp = "(SELECT EMP_ID FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "')";
+            try
+            {
+                Site site = Hired(k);
+                Employee();
+                Site.Exec("INSERT IGNORE INTO JPFL_JD (JD_ID, JD_CODE, JD_TITLE, DPT_ID, JD_STATUS, CPY_ID) VALUES ('UXJM23', 'UXJM23', 'Branch manager', 'UXP23', 1, 1)");
+                Site.Exec("UPDATE JPFL_JD SET JBT_ID_ADMIN = 'UXJM23', JBT_ID_FUNC = 'UXJM23' WHERE JD_ID = '" + k + "'");
+                site.Get("Ess/SecondaryContacts.aspx?M=7&S=0");
+                site.Get(System.Net.WebUtility.HtmlDecode(Regex.Match(site.Html, "Ess/EmergencyContact.aspx[^\"]*").Value));
+                string type = Footer(site, "RadGridAssignJd", "ddlAddReportingType");
+                site.PostBack(type, type, Option(site, type, "Immediate Supervisor"));
+                string admin = Footer(site, "RadGridAssignJd", "ddlAddAdminReporting"), func = Footer(site, "RadGridAssignJd", "ddlAddFuncReporting");
+                string level = Footer(site, "RadGridAssignJd", "ddlAddLevel");
+                site.PostBack(Footer(site, "RadGridAssignJd", "lnkAddAssignId"), admin, Option(site, admin, "Approving Manager ( UXA23 )"),
+                    func, Option(site, func, "Approving Manager ( UXA23 )"), level, Option(site, level, "1"));
+                Assert.Matches(">Immediate Supervisor</span>.*>Approving Manager \\( UXA23 \\) </span>", site.Html);
+                Assert.Equal("UXA23 UXA23 1", Scalar("SELECT CONCAT(EMP_ADMINID, ' ', EMP_FUNCID, ' ', RT_TYPETAG) FROM SETUP_EMP_JD_DETAIL WHERE RT_ID = 0 AND EMP_ID IN " + emp));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM SETUP_EMP_JD_DETAIL WHERE EMP_ID IN " + emp);
+                Remove(k);
+            }
+        }
+
         // The self-service profile (Ess/EmergencyContact, from the menu) lists the hired employee's contact person (the family member
         // stored with his hire), the passport he adds on Ess/PassportInfo, the qualification he adds on the profile's own grid and his
         // experience, and opens again with them (HTTP 500 once he had a qualification: KeyNotFoundException 'QLF_TITLE', its grids
