@@ -3,6 +3,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 using static TORSADEX.HR.HRIS.UX.Tests.Site;
+using static TORSADEX.HR.HRIS.UX.Tests.Fixtures;
 
 namespace TORSADEX.HR.HRIS.UX.Tests
 {
@@ -43,6 +44,35 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 P + "rdp_Date$dateInput", "2026-12-01", P + "toDate$dateInput", "2026-12-13");
             Assert.Equal(message, site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
             if (report != null) Assert.Contains(report, site.Html);
+        }
+
+        // The audit log of one employee: two employees' profiles saved (each save logs its changes), the row of one clicked
+        // in the list, View shows that employee's log and not the other's.
+        [Fact]
+        public void AuditLogReportShowsTheLogOfTheEmployeeClicked()
+        {
+            string[] ids = { NewKey(), NewKey() };
+            Site site = SignedIn();
+            try
+            {
+                foreach (string id in ids)
+                {
+                    ProfileEmployee(id, null);
+                    Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_EMPLOYEE, PL_PERIOD) VALUES ('" + id + "', '" + id + "', 1)");
+                    Open("Pers/Employee.aspx?id=" + id + "&M=5&S=1", site).PostBack(P + "Save", Profile(id, "Imran", "1990-02-03"));
+                }
+                Open("Pers/HRMS_AUDIT.aspx?M=5&S=4", site);
+                Assert.Contains("value=\"View\" id=\"ctl00_ContentPlaceHolder1_btnView1\"", site.Html);
+                site.ClickRow(ids[0]);
+                site.PostBack("", P + "btnView1", "View");
+                string report = Opened(site, PopUp(site, "ViewReport.aspx"));
+                Assert.Contains("<td>" + ids[0] + "</td><td>First Name</td><td>Old</td><td>Nadia</td>", report);
+                Assert.DoesNotContain(ids[1], report);
+            }
+            finally
+            {
+                foreach (string id in ids) { RemoveEmployee(id); Site.Exec("DELETE FROM audit_HRMSlogdata WHERE add_empcode = '" + id + "'"); }
+            }
         }
 
         // The ESS report forms: Search opens the report of the employees chosen.

@@ -12,7 +12,7 @@
 From <telerik:RadDatePicker ID="rdp_Date" runat="server"></telerik:RadDatePicker>
 <asp:Label ID="Label1" runat="server" />
 To <telerik:RadDatePicker ID="toDate" runat="server"></telerik:RadDatePicker>
-<telerik:RadButton ID="btnView1" runat="server" OnClick="btnView_click"></telerik:RadButton>
+<telerik:RadButton ID="btnView1" runat="server" Text="View" OnClick="btnView_click"></telerik:RadButton>
 <asp:Label ID="lblErrorMsg" runat="server" />
-<telerik:RadGrid ID="RadGrid1" runat="server" AutoGenerateColumns="false" OnNeedDataSource="RadGrid1_NeedDataSource" OnItemDataBound="EmployeeItemDataBound"><Columns><telerik:GridBoundColumn DataField="EMP_ID" UniqueName="EMP_ID" Display="false" /><telerik:GridBoundColumn DataField="EMP_CODE" UniqueName="EMP_CODE" HeaderText="Code" /><telerik:GridBoundColumn DataField="EMP_FIRSTNAME" UniqueName="EMP_FIRSTNAME" HeaderText="Name" /></Columns></telerik:RadGrid>
+<telerik:RadGrid ID="RadGrid1" runat="server" AutoGenerateColumns="false" OnNeedDataSource="RadGrid1_NeedDataSource" OnItemDataBound="EmployeeItemDataBound"><ClientSettings><Selecting AllowRowSelect="true" /></ClientSettings><Columns><telerik:GridBoundColumn DataField="EMP_ID" UniqueName="EMP_ID" Display="false" /><telerik:GridBoundColumn DataField="EMP_CODE" UniqueName="EMP_CODE" HeaderText="Code" /><telerik:GridBoundColumn DataField="EMP_FIRSTNAME" UniqueName="EMP_FIRSTNAME" HeaderText="Name" /></Columns></telerik:RadGrid>
 </asp:Content>
