@@ -379,21 +379,19 @@ namespace TORSADEX.HR.HRIS.UX
                     rdp_FromDate.Clear();
                     rdp_ToDate.Clear();
 
-                    // Dates are built as day-month-year strings, so parsing depends on the server
-                    // culture reading "01-12-2024" as the first of December; a month-first culture
-                    // would swap day and month or throw on day 31.
-                    fromDate = "01-01-" + rdc_Year.SelectedValue;
-                    toDate = "31-12-" + rdc_Year.SelectedValue;
+                    // Dates are built as year-month-day strings, which parse alike in every culture.
+                    fromDate = rdc_Year.SelectedValue + "-01-01";
+                    toDate = rdc_Year.SelectedValue + "-12-31";
 
                     rdp_FromDate.MinDate = Convert.ToDateTime(fromDate);
                     rdp_FromDate.MaxDate = Convert.ToDateTime(toDate);
                     // Picking a year fills the full year, 1 January to 31 December, and that pair
                     // later goes to the report as a both-dates range.
-                    rdp_FromDate.SelectedDate = Convert.ToDateTime("01-01-" + rdc_Year.SelectedValue);
+                    rdp_FromDate.SelectedDate = Convert.ToDateTime(fromDate);
 
                     rdp_ToDate.MinDate = Convert.ToDateTime(fromDate);
                     rdp_ToDate.MaxDate = Convert.ToDateTime(toDate);
-                    rdp_ToDate.SelectedDate = Convert.ToDateTime("31-12-" + rdc_Year.SelectedValue);
+                    rdp_ToDate.SelectedDate = Convert.ToDateTime(toDate);
 
                     rdp_FromDate.Visible = true;
                     rdp_ToDate.Visible = true;

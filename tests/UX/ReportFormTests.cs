@@ -260,6 +260,39 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // The department-wise training report for a year: the employee enrolled on a course's programs of 2025 and 2026, the
+        // year 2026 chosen (its dates fill the range), View lists that year's program and not the other's.
+        [Fact]
+        public void DepartmentWiseTrainingReportListsTheProgramsOfTheYearChosen()
+        {
+            string k = "U46D" + DateTime.Now.Ticks % 100000000, token;
+            string[] fixtures = {
+                "INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('{0}', '{0}', 'Trainee', '{0}', '1')",
+                "INSERT INTO SETUP_INSTITUTE (IST_ID, IST_CODE, IST_NAME, IST_STATUS) VALUES ('{0}', '{0}', 'Institute {0}', 1)",
+                "INSERT INTO SETUP_COURSE (CRS_ID, CRS_TITLE, CRS_CODE, CRS_ACTIVE) VALUES ('{0}', 'Course {0}', '{0}', 1)",
+                "INSERT INTO TND_COURSECALENDER (TCC_ID, TCC_SEQ_NO, CRS_ID, IST_ID, TCC_DESCRIPTION, TCC_FROMDATE, TCC_TODATE) VALUES ('{0}5', 1, '{0}', '{0}', 'Program 2025 {0}', '2025-03-10', '2025-03-12'), ('{0}6', 2, '{0}', '{0}', 'Program 2026 {0}', '2026-03-10', '2026-03-12')",
+                "INSERT INTO TND_ENROLLMENT (ENR_ID, TCC_ID, EMP_ID, ENR_NO) VALUES ('{0}5', '{0}5', '{0}', 'ENR{0}5'), ('{0}6', '{0}6', '{0}', 'ENR{0}6')" };
+            try
+            {
+                foreach (string f in fixtures) Site.Exec(string.Format(f, k));
+                Placed(k, k, "Officer", k, "Dept " + k, k, "Office", 1000);
+                Site site = SignedIn(out token);
+                Opened(site, "tnd/ParameterForm_DptWiseTrainingProgram.aspx?M=3&S=5", token);
+                site.PostBack(P + "rdc_Year", P + "rdc_Year", Option(site, P + "rdc_Year", "2026"));
+                site.PostBack(P + "btnView");
+                string url = Regex.Match(site.Html, @"window.open\('\.\./(home/ViewReport\.aspx\?ReportName=rptDptTrainingWise[^']*)'").Groups[1].Value;
+                string report = Opened(site, url.Replace(" ", "%20"));
+                Assert.Contains("Program 2026 " + k, report);
+                Assert.DoesNotContain("Program 2025 " + k, report);
+            }
+            finally
+            {
+                foreach (string t in new[] { "TND_ENROLLMENT WHERE EMP_ID", "TND_COURSECALENDER WHERE CRS_ID", "SETUP_COURSE WHERE CRS_ID", "SETUP_INSTITUTE WHERE IST_ID", "SAL_MASTER WHERE sm_semployee",
+                    "SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID", "SETUP_EMPLOYEE WHERE EMP_ID", "SETUP_DESIGNATION WHERE DSG_ID", "SETUP_DEPARTMENT WHERE DPT_ID", "SETUP_LOCATION WHERE LOC_ID" })
+                    Site.Exec("DELETE FROM " + t + " = '" + k + "'");
+            }
+        }
+
         // The clearance report: View with an employee chosen opens the viewer on his clearance.
         [Fact]
         public void ClearanceReportOpensForTheEmployeeChosen()
