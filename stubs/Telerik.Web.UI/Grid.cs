@@ -42,12 +42,19 @@ namespace Telerik.Web.UI
             if (item.IsInEditMode && !ReadOnly)
                 cell.Controls.Add(new TextBox { ID = "TB_" + Key, Text = Convert.ToString(value) });
             else
-                cell.Text = value == null || value is DBNull ? "&nbsp;"
-                    : System.Web.HttpUtility.HtmlEncode(string.IsNullOrEmpty(DataFormatString) ? Convert.ToString(value) : string.Format(DataFormatString, value));
+            {
+                // As on the real grid, a bound cell shows its text as markup (the code puts tags in some) unless HtmlEncode is set.
+                string text = string.IsNullOrEmpty(DataFormatString) ? Convert.ToString(value) : string.Format(DataFormatString, value);
+                GridBoundColumn bound = this as GridBoundColumn;
+                cell.Text = value == null || value is DBNull ? "&nbsp;" : bound != null && bound.HtmlEncode ? System.Web.HttpUtility.HtmlEncode(text) : text;
+            }
         }
     }
 
-    public class GridBoundColumn : GridColumn { }
+    public class GridBoundColumn : GridColumn
+    {
+        public bool HtmlEncode { get; set; }
+    }
 
     public class GridNumericColumn : GridBoundColumn
     {

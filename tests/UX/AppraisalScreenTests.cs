@@ -433,6 +433,24 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             finally { Unschedule(key, id); }
         }
 
+        // The status of an evaluation past its scheduled date and not final is shown as words in red (the code writes a font tag
+        // into the cell), not as the tag's text.
+        [Fact]
+        public void ScheduledEvaluation_OverdueStatusShownInRed()
+        {
+            string key = NewKey();
+            int id = new Random().Next(20000, 32000) * 2;
+            Schedule(key, id, "UXT1", DateTime.Now.Year);
+            Site.Exec("UPDATE PRFM_ASMNTSCHDETAIL SET ASMSCHDT_DATESCHEDULED = '" + DateTime.Now.Year + "-01-01' WHERE ASMSCHDT_ID = " + id);
+            try
+            {
+                Site site = Scheduled(id);
+                Assert.Contains("<td><font color='red'> Not Started </font></td>", site.Html);
+                Assert.DoesNotContain("&lt;font", site.Html);
+            }
+            finally { Unschedule(key, id); }
+        }
+
         // A target section of the evaluation (opened from the schedule) shows the candidate's targets for the year in the
         // target control (the drop-down one when the system parameter AllowDropDownInT&A is on); the assessor's remarks
         // written on a target are stored on it.
