@@ -3,6 +3,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 using static TORSADEX.HR.HRIS.UX.Tests.Site;
+using static TORSADEX.HR.HRIS.UX.Tests.Fixtures;
 
 namespace TORSADEX.HR.HRIS.UX.Tests
 {
@@ -43,6 +44,35 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 P + "rdp_Date$dateInput", "2026-12-01", P + "toDate$dateInput", "2026-12-13");
             Assert.Equal(message, site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
             if (report != null) Assert.Contains(report, site.Html);
+        }
+
+        // The audit log of one employee: two employees' profiles saved (each save logs its changes), the row of one clicked
+        // in the list, View shows that employee's log and not the other's.
+        [Fact]
+        public void AuditLogReportShowsTheLogOfTheEmployeeClicked()
+        {
+            string[] ids = { NewKey(), NewKey() };
+            Site site = SignedIn();
+            try
+            {
+                foreach (string id in ids)
+                {
+                    ProfileEmployee(id, null);
+                    Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_EMPLOYEE, PL_PERIOD) VALUES ('" + id + "', '" + id + "', 1)");
+                    Open("Pers/Employee.aspx?id=" + id + "&M=5&S=1", site).PostBack(P + "Save", Profile(id, "Imran", "1990-02-03"));
+                }
+                Open("Pers/HRMS_AUDIT.aspx?M=5&S=4", site);
+                Assert.Contains("value=\"View\" id=\"ctl00_ContentPlaceHolder1_btnView1\"", site.Html);
+                site.ClickRow(ids[0]);
+                site.PostBack("", P + "btnView1", "View");
+                string report = Opened(site, PopUp(site, "ViewReport.aspx"));
+                Assert.Contains("<td>" + ids[0] + "</td><td>First Name</td><td>Old</td><td>Nadia</td>", report);
+                Assert.DoesNotContain(ids[1], report);
+            }
+            finally
+            {
+                foreach (string id in ids) { RemoveEmployee(id); Site.Exec("DELETE FROM audit_HRMSlogdata WHERE add_empcode = '" + id + "'"); }
+            }
         }
 
         // The ESS report forms: Search opens the report of the employees chosen.
@@ -227,6 +257,39 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             {
                 foreach (string t in new[] { "TND_ENROLLMENT:ENR", "TND_COURSECALENDER:TCC", "SYS_SETUP_FREQUENCY:FRE", "SETUP_COURSE:CRS", "SETUP_INSTITUTE:IST", "SETUP_EMPLOYEE:EMP" })
                     Site.Exec("DELETE FROM " + t.Split(':')[0] + " WHERE " + t.Split(':')[1] + "_ID = '" + k + "'");
+            }
+        }
+
+        // The department-wise training report for a year: the employee enrolled on a course's programs of 2025 and 2026, the
+        // year 2026 chosen (its dates fill the range), View lists that year's program and not the other's.
+        [Fact]
+        public void DepartmentWiseTrainingReportListsTheProgramsOfTheYearChosen()
+        {
+            string k = "U46D" + DateTime.Now.Ticks % 100000000, token;
+            string[] fixtures = {
+                "INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('{0}', '{0}', 'Trainee', '{0}', '1')",
+                "INSERT INTO SETUP_INSTITUTE (IST_ID, IST_CODE, IST_NAME, IST_STATUS) VALUES ('{0}', '{0}', 'Institute {0}', 1)",
+                "INSERT INTO SETUP_COURSE (CRS_ID, CRS_TITLE, CRS_CODE, CRS_ACTIVE) VALUES ('{0}', 'Course {0}', '{0}', 1)",
+                "INSERT INTO TND_COURSECALENDER (TCC_ID, TCC_SEQ_NO, CRS_ID, IST_ID, TCC_DESCRIPTION, TCC_FROMDATE, TCC_TODATE) VALUES ('{0}5', 1, '{0}', '{0}', 'Program 2025 {0}', '2025-03-10', '2025-03-12'), ('{0}6', 2, '{0}', '{0}', 'Program 2026 {0}', '2026-03-10', '2026-03-12')",
+                "INSERT INTO TND_ENROLLMENT (ENR_ID, TCC_ID, EMP_ID, ENR_NO) VALUES ('{0}5', '{0}5', '{0}', 'ENR{0}5'), ('{0}6', '{0}6', '{0}', 'ENR{0}6')" };
+            try
+            {
+                foreach (string f in fixtures) Site.Exec(string.Format(f, k));
+                Placed(k, k, "Officer", k, "Dept " + k, k, "Office", 1000);
+                Site site = SignedIn(out token);
+                Opened(site, "tnd/ParameterForm_DptWiseTrainingProgram.aspx?M=3&S=5", token);
+                site.PostBack(P + "rdc_Year", P + "rdc_Year", Option(site, P + "rdc_Year", "2026"));
+                site.PostBack(P + "btnView");
+                string url = Regex.Match(site.Html, @"window.open\('\.\./(home/ViewReport\.aspx\?ReportName=rptDptTrainingWise[^']*)'").Groups[1].Value;
+                string report = Opened(site, url.Replace(" ", "%20"));
+                Assert.Contains("Program 2026 " + k, report);
+                Assert.DoesNotContain("Program 2025 " + k, report);
+            }
+            finally
+            {
+                foreach (string t in new[] { "TND_ENROLLMENT WHERE EMP_ID", "TND_COURSECALENDER WHERE CRS_ID", "SETUP_COURSE WHERE CRS_ID", "SETUP_INSTITUTE WHERE IST_ID", "SAL_MASTER WHERE sm_semployee",
+                    "SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID", "SETUP_EMPLOYEE WHERE EMP_ID", "SETUP_DESIGNATION WHERE DSG_ID", "SETUP_DEPARTMENT WHERE DPT_ID", "SETUP_LOCATION WHERE LOC_ID" })
+                    Site.Exec("DELETE FROM " + t + " = '" + k + "'");
             }
         }
 
