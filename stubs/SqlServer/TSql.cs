@@ -290,7 +290,9 @@ namespace SqlServer
             string type = MariaType(a[0].Raw), x = a[1].Sql, style = a.Count > 2 ? a[2].Lower : null, pattern;
             if (type.StartsWith("CHAR") && style != null && !a[1].IsLiteral)
             {
-                if (style == "100") // mon dd yyyy hh:miAM, day and hour padded with spaces
+                if (style == "100" && Regex.IsMatch(a[1].Raw, @"\bAS\s+TIME\s*\)\s*$", RegexOptions.IgnoreCase)) // a time alone: h:miAM
+                    x = "DATE_FORMAT(" + x + ",'%l:%i%p')";
+                else if (style == "100") // mon dd yyyy hh:miAM, day and hour padded with spaces
                     x = "CONCAT(DATE_FORMAT(" + x + ",'%b '),LPAD(DAY(" + x + "),2,' '),DATE_FORMAT(" + x + ",' %Y '),LPAD(DATE_FORMAT(" + x + ",'%l:%i%p'),7,' '))";
                 else if (Styles.TryGetValue(style, out pattern))
                     x = "DATE_FORMAT(" + x + ",'" + pattern + "')";

@@ -66,7 +66,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 site.ClickRow(ids[0]);
                 site.PostBack("", P + "btnView1", "View");
                 string report = Opened(site, PopUp(site, "ViewReport.aspx"));
-                Assert.Contains("<td>" + ids[0] + "</td><td>First Name</td><td>Old</td><td>Nadia</td>", report);
+                Assert.Matches("<td>" + ids[0] + "</td><td>First Name</td><td>Old</td><td>Nadia</td><td>\\d\\d-[A-Z][a-z]{2}-\\d{4} \\d{1,2}:\\d\\d[AP]M</td>", report);
                 Assert.DoesNotContain(ids[1], report);
             }
             finally
