@@ -466,8 +466,12 @@ namespace TORSADEX.HR.HRIS.UX
                 argsDif.SetMaster(ddlEditReportingType.SelectedValue);
                 DataSet dsDifReporting = (DataSet)difEmployee.GetReportingTypebyId(argsDif).GetMaster();
                 // The same rule as the footer handler applies: a reporting type with no row in the
-                // lookup throws here and ends up in the catch below.
+                // lookup throws here and ends up in the catch below; the supervisor lookups take the
+                // employee's own job.
                 int RptJdTag = Convert.ToInt32(dsDifReporting.Tables[0].Rows[0]["RT_JDTAG"].ToString());
+                argsDif.SetMaster(lblEmp_Id.Text);
+                DataSet dsJd = (DataSet)difEmployee.GetJDbyEmployee(argsDif).GetMaster();
+                argsDif.SetMaster(dsJd.Tables[0].Rows.Count > 0 ? dsJd.Tables[0].Rows[0]["JD_ID"].ToString() : string.Empty);
 
                 IBLEmployee employeeAssignJd = SetupBLFactory.GetEmployee();
                 DataSet dsDAdmin;
@@ -549,10 +553,9 @@ namespace TORSADEX.HR.HRIS.UX
                 }
 
                 IBLEmployee reportingEmployeeGetById = SetupBLFactory.GetEmployee();
-                String sReportingId = ddlEditReportingType.SelectedValue;
-                argsDif.SetMaster(sReportingId);
-                // Tag 0 loads one lookup into both the functional and the administrative lists of
-                // the edited row.
+                argsDif.SetMaster(dsJd.Tables[0].Rows.Count > 0 ? dsJd.Tables[0].Rows[0]["JBT_ID_ADMIN"].ToString() : string.Empty);
+                // Tag 0 loads one lookup (the administrative superior his placement names) into
+                // both the functional and the administrative lists of the edited row.
                 if (RptJdTag.ToString() == "0")
                 {
                     dsDAdmin = (DataSet)reportingEmployeeGetById.GetAdminReportingbyId(argsDif).GetMaster();

@@ -53,11 +53,8 @@ namespace TORSADEX.HR.HRIS.UX
                     // The handler is attached again on every data bind of the row, because
                     // dynamically wired events are not kept across postbacks.
                     ddleditReporting.SelectedIndexChanged += new RadComboBoxSelectedIndexChangedEventHandler(ddlEditReportingType_SelectedIndexChanged);
-                    // Both keys are taken before any item is added to the combo, so they hold
-                    // whatever value the control carries at this point in binding, not the row's
-                    // stored reporting type.
-                    selectedDropdown = ddleditReporting.SelectedValue;
-                    reportTypeKey = ddleditReporting.SelectedValue;
+                    // The row's stored reporting type gives the supervisor lists their tag below.
+                    reportTypeKey = ((System.Collections.Hashtable)e.Item.OwnerTableView.DataKeyValues[e.Item.ItemIndex])["RT_ID"].ToString();
                     if (ddleditReporting != null)
                     {
 
@@ -106,19 +103,19 @@ namespace TORSADEX.HR.HRIS.UX
                 try
                 {
                     IBLEmployee ibEmp = (IBLEmployee)SetupBLFactory.GetEmployee();
-                    // reportTypeKey is passed as the envelope master for the lookup by id.
+                    // The branch is chosen by RT_JDTAG of the row's own reporting type. A tag value
+                    // other than 0, 1 or 2 leaves the supervisor dropdowns unfilled. The lookups
+                    // take the employee's own job (his placement's job description).
                     objEnv.SetMaster(reportTypeKey);
                     DataSet dsJd = (DataSet)ibEmp.GetReportingTypebyId(objEnv).GetMaster();
-                    // The branch is chosen by RT_JDTAG from the first row of the full
-                    // reporting-type list fetched at the top of the method; dsJd is fetched but
-                    // not read here. A tag value other than 0, 1 or 2 leaves the supervisor
-                    // dropdowns unfilled.
-                    int jdTag = Convert.ToInt32(dsReport.Tables[0].Rows[0]["RT_JDTAG"].ToString());
+                    int jdTag = Convert.ToInt32(dsJd.Tables[0].Rows[0]["RT_JDTAG"].ToString());
+                    objEnv.SetMaster(lblEmp_Id.Text);
+                    dsJd = (DataSet)ibEmp.GetJDbyEmployee(objEnv).GetMaster();
+                    selectedDropdown = dsJd.Tables[0].Rows.Count > 0 ? dsJd.Tables[0].Rows[0]["JD_ID"].ToString() : string.Empty;
                     if (jdTag == 1)
                     {
-                        // With tag 1 the administrative list is filtered by the reporting-type
-                        // value read earlier, and the functional list is then filtered by the
-                        // administrative value.
+                        // With tag 1 the administrative and the functional lists are both
+                        // filtered by the employee's job.
                         objEnv.SetMaster(selectedDropdown);
                         dsReport = (DataSet)ibl.GetAdministrativeToEmployee(objEnv).GetMaster();
                         if (dsReport.Tables[0].Rows.Count > 0)
@@ -130,9 +127,6 @@ namespace TORSADEX.HR.HRIS.UX
                             GridDataItem dataItem = (GridDataItem)e.Item;
 
                             RadComboBox ddleditAdminReporting = (RadComboBox)((GridEditableItem)dataItem)["ADMINEmpFullName"].FindControl("ddlEditAdminReporting");
-                            // adminRtid is read before this combo is filled, and it becomes the
-                            // filter for the functional supervisor list further down.
-                            adminRtid = ddleditAdminReporting.SelectedValue;
                             if (ddleditAdminReporting != null)
                             {
                                 ddleditAdminReporting.Items.Add(selectItem);
@@ -167,10 +161,7 @@ namespace TORSADEX.HR.HRIS.UX
                             }
                         }
 
-                        // The functional lookup uses the administrative value captured above; if
-                        // the administrative list was empty, adminRtid is still the empty string
-                        // it started as.
-                        objEnv.SetMaster(adminRtid);
+                        objEnv.SetMaster(selectedDropdown);
                         dsReport = (DataSet)ibl.GetFunctionalToEmployee(objEnv).GetMaster();
                         if (dsReport.Tables[0].Rows.Count > 0)
                         {
@@ -232,7 +223,6 @@ namespace TORSADEX.HR.HRIS.UX
                             GridDataItem dataItem = (GridDataItem)e.Item;
 
                             RadComboBox ddleditAdminReporting = (RadComboBox)((GridEditableItem)dataItem)["ADMINEmpFullName"].FindControl("ddlEditAdminReporting");
-                            adminRtid = ddleditAdminReporting.SelectedValue;
                             if (ddleditAdminReporting != null)
                             {
                                 ddleditAdminReporting.Items.Add(selectItem);
@@ -263,9 +253,7 @@ namespace TORSADEX.HR.HRIS.UX
                                 }
                             }
                         }
-                        // The order matters here: the functional lookup depends on adminRtid,
-                        // which is set only inside the administrative block above.
-                        objEnv.SetMaster(adminRtid);
+                        objEnv.SetMaster(selectedDropdown);
 
                         dsReport = (DataSet)ibl.GetFunctionalToEmp(objEnv).GetMaster();
                         if (dsReport.Tables[0].Rows.Count > 0)
@@ -314,9 +302,9 @@ namespace TORSADEX.HR.HRIS.UX
                     else if (jdTag == 0)
                     {
                         GridDataItem dataItem = (GridDataItem)e.Item;
-                        // With tag 0 both supervisor lists are filtered by the row's own stored
-                        // RT_ID rather than by the dropdown value.
-                        rtTag = ((System.Collections.Hashtable)dataItem.OwnerTableView.DataKeyValues[dataItem.ItemIndex])["RT_ID"].ToString();
+                        // With tag 0 both supervisor lists hold the administrative superior his
+                        // placement names.
+                        rtTag = dsJd.Tables[0].Rows.Count > 0 ? dsJd.Tables[0].Rows[0]["JBT_ID_ADMIN"].ToString() : string.Empty;
                         objEnv.SetMaster(rtTag);
                         // A single result set feeds both the administrative and the functional
                         // dropdowns in this branch, so the two lists always hold the same

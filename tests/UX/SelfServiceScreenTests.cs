@@ -253,9 +253,11 @@ namespace TORSADEX.HR.HRIS.UX.Tests
 
         // The self-service profile's reporting grid (Ess/EmergencyContact, from the menu): the hired employee, whose job reports to the
         // branch manager's job that UXA23 holds, adds his "Immediate Supervisor" line on the add row and it is stored and listed (the
-        // type, valued 0 as its "Please Select", posted no change; the manager lists were looked up by the type's id, not his job).
+        // type, valued 0 as its "Please Select", posted no change; the manager lists were looked up by the type's id, not his job);
+        // then Edit on the row shows his managers in the edit row's lists too and the level he changes is stored on Update (the edit
+        // row's lists were looked up by the type's id, and its tag read from the first type listed).
         [Fact]
-        public void Profile_ReportingLineAdded()
+        public void Profile_ReportingLineAddedThenEdited()
         {
             string k = Key("U46R");
             string emp = "(SELECT EMP_ID FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "')";
@@ -275,6 +277,17 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                     func, Option(site, func, "Approving Manager ( UXA23 )"), level, Option(site, level, "1"));
                 Assert.Matches(">Immediate Supervisor</span>.*>Approving Manager \\( UXA23 \\) </span>", site.Html);
                 Assert.Equal("UXA23 UXA23 1", Scalar("SELECT CONCAT(EMP_ADMINID, ' ', EMP_FUNCID, ' ', RT_TYPETAG) FROM SETUP_EMP_JD_DETAIL WHERE RT_ID = 0 AND EMP_ID IN " + emp));
+                string edit = Footer(site, "RadGridAssignJd", "lnkEditAssignId");
+                site.PostBack("", edit + ".x", "1", edit + ".y", "1");
+                admin = Footer(site, "RadGridAssignJd", "ddlEditAdminReporting");
+                func = Footer(site, "RadGridAssignJd", "ddlEditFuncReporting");
+                level = Footer(site, "RadGridAssignJd", "ddlEditLevel");
+                foreach (string list in new[] { admin, func })
+                    Assert.Matches("<option value=\"UXA23\" selected=\"selected\">\\s*Approving Manager \\( UXA23 \\)", Regex.Match(site.Html, "<select name=\"" + Regex.Escape(list) + "\".*?</select>", RegexOptions.Singleline).Value);
+                string update = Footer(site, "RadGridAssignJd", "lnkUpdateAssignId");
+                site.PostBack("", update + ".x", "1", update + ".y", "1", level, Option(site, level, "0"));
+                Assert.Equal("Record Updated Successfully", Message(site));
+                Assert.Equal("UXA23 UXA23 0", Scalar("SELECT CONCAT(EMP_ADMINID, ' ', EMP_FUNCID, ' ', RT_TYPETAG) FROM SETUP_EMP_JD_DETAIL WHERE RT_ID = 0 AND EMP_ID IN " + emp));
             }
             finally
             {
