@@ -1,3 +1,6 @@
+using System;
+using System.Threading;
+
 namespace TORSADEX.HR.HRIS.UX
 {
     /// <summary>The web application; its Module numbers are the M query value of the menu links.</summary>
@@ -6,6 +9,16 @@ namespace TORSADEX.HR.HRIS.UX
         public static class Module
         {
             public const int JP = 0, REC = 1, PM = 2, TND = 3, CSP = 4, PERS = 5, WF = 6, ESS = 7, Atten = 8, REIM = 9, Disciplinary = 10;
+        }
+
+        /// <summary>
+        /// Under Mono, a Response.Redirect inside a try whose catch takes every exception (NewWorkFlow's save,
+        /// TemplateAccessRights') now and then ends its request with the thread's abort still pending, and the abort
+        /// then strikes a later request that the host serves on the same thread (an error page). Cleared here.
+        /// </summary>
+        protected void Application_EndRequest(object sender, EventArgs e)
+        {
+            if ((Thread.CurrentThread.ThreadState & ThreadState.AbortRequested) != 0) Thread.ResetAbort();
         }
     }
 }
