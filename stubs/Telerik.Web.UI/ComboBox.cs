@@ -269,7 +269,7 @@ namespace Telerik.Web.UI
         string PostedValue(int i)
         {
             string value = items[i].Value;
-            return items.FindItemByValue(value).Index == i ? value : value + "#" + i;
+            return FindItemIndexByValue(value) == i ? value : value + "#" + i;
         }
 
         RadComboBoxItem ItemPosted(string posted)
