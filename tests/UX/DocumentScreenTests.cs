@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
 using static TORSADEX.HR.HRIS.UX.Tests.Site;
 
@@ -60,7 +61,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Site site = Open(path);
                 Assert.DoesNotContain(id + " handbook", site.Html);
                 site.PostBack(P + "btnSearch", P + "txtDocName", id);
-                Assert.Contains("<td>" + id + " handbook</td><td>Category " + id + "</td>", site.Html);
+                Assert.Matches("(?s)>" + id + " handbook<.*(<td>|selected=\"selected\">\\s*)Category " + id + "\\s*<", site.Html);
             }
             finally { Site.Exec("DELETE FROM ESS_DOCUMENTS WHERE EDC_ID = '" + id + "'"); Site.Exec("DELETE FROM SETUP_DOC_CATEGORY WHERE DCT_ID = '" + id + "'"); }
         }
@@ -79,13 +80,38 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 site.PostFile(P + "btnUpload", P + "fuDoc", "rules.pdf", "%PDF-1.4", P + "txtDocumentName", id + " rules", P + "ddlDocCategory", id, P + "txtDescription", "Office rules");
                 Assert.Equal("Record Saved Successfully", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
                 Assert.Equal(id + " rules.pdf .pdf Office rules", Scalar("SELECT CONCAT_WS(' ', DCT_ID, EDC_FILENAME, EDC_FILEEXT, EDC_DESC) FROM ESS_DOCUMENTS WHERE EDC_NAME = '" + id + " rules'"));
-                Assert.Contains("<td>" + id + " rules</td><td>Category " + id + "</td>", site.Html);
+                Assert.Matches("(?s)>" + id + " rules</span>.*selected=\"selected\">\\s*Category " + id + "\\s*<", site.Html);
             }
             finally
             {
                 Site.Exec("DELETE FROM ESS_DOCUMENTS WHERE DCT_ID = '" + id + "'");
                 Site.Exec("DELETE FROM SETUP_DOC_CATEGORY WHERE DCT_ID = '" + id + "'");
             }
+        }
+
+        // HR's document list: a document's row Edit brings its name and description into the form, and its description
+        // typed in the row is stored by the row's Update, keeping its name, category and file.
+        [Theory]
+        [InlineData("Ess/DocumentUpload.aspx?M=7&S=2")]
+        [InlineData("csp/DocumentUpload.aspx?M=7&S=2")]
+        public void DocumentUpload_RowDescriptionEdited(string path)
+        {
+            string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Site.Exec("INSERT INTO SETUP_DOC_CATEGORY (DCT_ID, DCT_CODE, DCT_TITLE) VALUES ('" + id + "', '" + id + "', 'Category " + id + "')");
+            Site.Exec("INSERT INTO ESS_DOCUMENTS (EDC_ID, EMP_ID, EDC_NAME, EDC_DESC, EDC_STATUS, DCT_ID, EDC_FILENAME, EDC_FILEEXT, EDC_MIMETYPE) VALUES ('" + id + "', 'UXT1', '" + id + " handbook', 'Rules', 1, '" + id + "', 'h.pdf', '.pdf', 'application/pdf')");
+            try
+            {
+                Site site = Open(path);
+                site.PostBack(P + "btnSearch", P + "txtDocName", id);
+                site.PostBack(Regex.Match(site.Html, @"[\w$]+DLGrid\$[\w$]+(?=&#39;,&#39;&#39;\)"">Edit<)").Value);
+                Assert.Equal(id + " handbook", Box(site, "txtDocumentName"));
+                Assert.Equal("Rules", Box(site, "txtDescription"));
+                string desc = Regex.Match(site.Html, @"name=""([\w$]+DLGrid\$\w+\$tbDocDesc)""").Groups[1].Value;
+                site.PostBack(Regex.Match(site.Html, @"[\w$]+DLGrid\$[\w$]+(?=&#39;,&#39;&#39;\)"">Update<)").Value, desc, "Office rules");
+                Assert.Equal(id + " handbook|" + id + "|Office rules|1|h.pdf|.pdf", Scalar("SELECT CONCAT_WS('|', EDC_NAME, DCT_ID, EDC_DESC, EDC_STATUS, EDC_FILENAME, EDC_FILEEXT) FROM ESS_DOCUMENTS WHERE EDC_ID = '" + id + "'"));
+                Assert.Contains(">Office rules</span>", site.Html);
+            }
+            finally { Site.Exec("DELETE FROM ESS_DOCUMENTS WHERE EDC_ID = '" + id + "'"); Site.Exec("DELETE FROM SETUP_DOC_CATEGORY WHERE DCT_ID = '" + id + "'"); }
         }
 
         // The evidence pop-ups of a record (family/personal, references): an evidence file attached with its description is

@@ -18,7 +18,18 @@ Document name <telerik:RadTextBox ID="txtDocName" runat="server"></telerik:RadTe
 <img id="Img3" runat="server" />
 <a id="show" runat="server">show</a>
 <img id="Img4" runat="server" />
-<telerik:RadGrid ID="DLGrid" runat="server" AutoGenerateColumns="false" OnNeedDataSource="DLGrid_NeedDataSource" OnItemDataBound="DLGrid_ItemDataBound" OnItemCommand="DLGrid_ItemCommand"><Columns><telerik:GridBoundColumn DataField="EDC_ID" UniqueName="EDC_ID" Display="false" /><telerik:GridBoundColumn DataField="EDC_NAME" UniqueName="EDC_NAME" HeaderText="Document" /><telerik:GridBoundColumn DataField="DCT_TITLE" UniqueName="DCT_TITLE" HeaderText="Category" /><telerik:GridBoundColumn DataField="EDC_DESC" UniqueName="EDC_DESC" HeaderText="Description" /></Columns></telerik:RadGrid>
+<telerik:RadGrid ID="DLGrid" runat="server" AutoGenerateColumns="false" OnNeedDataSource="DLGrid_NeedDataSource" OnItemDataBound="DLGrid_ItemDataBound" OnItemCommand="DLGrid_ItemCommand"><Columns>
+<telerik:GridTemplateColumn UniqueName="EDC_ID" Display="false"><ItemTemplate><asp:Label ID="lblDocumentID" runat="server" Text='<%# Eval("EDC_ID") %>' /></ItemTemplate></telerik:GridTemplateColumn>
+<telerik:GridTemplateColumn UniqueName="EDC_NAME" HeaderText="Document"><ItemTemplate><asp:Label ID="lbldoc" runat="server" Text='<%# Eval("EDC_NAME") %>' /> <asp:TextBox ID="tbDoc" runat="server" Text='<%# Eval("EDC_NAME") %>' /></ItemTemplate></telerik:GridTemplateColumn>
+<telerik:GridTemplateColumn UniqueName="DCT_ID" HeaderText="Category"><ItemTemplate><asp:Label ID="lblDocID" runat="server" Text='<%# Eval("DCT_ID") %>' Visible="false" /><telerik:RadComboBox ID="ddlCatDoc" runat="server" DataSource='<%# ddlDocCategory.Items %>' DataTextField="Text" DataValueField="Value" SelectedValue='<%# Eval("DCT_ID") %>'></telerik:RadComboBox></ItemTemplate></telerik:GridTemplateColumn>
+<telerik:GridTemplateColumn UniqueName="EDC_DESC" HeaderText="Description"><ItemTemplate><asp:Label ID="lblDocDesc" runat="server" Text='<%# Eval("EDC_DESC") %>' /> <asp:TextBox ID="tbDocDesc" runat="server" Text='<%# Eval("EDC_DESC") %>' /></ItemTemplate></telerik:GridTemplateColumn>
+<telerik:GridTemplateColumn UniqueName="EDC_STATUS" HeaderText="Status"><ItemTemplate><asp:CheckBox ID="chkStatus" runat="server" Text="Active" Checked='<%# Convert.ToString(Eval("EDC_STATUS")) == "1" %>' /></ItemTemplate></telerik:GridTemplateColumn>
+<telerik:GridTemplateColumn UniqueName="EDC_FILENAME" HeaderText="File"><ItemTemplate><asp:Label ID="lblDocementFilename" runat="server" Text='<%# Eval("EDC_FILENAME") %>' /></ItemTemplate></telerik:GridTemplateColumn>
+<telerik:GridTemplateColumn UniqueName="EDC_FILEEXT" Display="false"><ItemTemplate><asp:Label ID="lblDocementFileext" runat="server" Text='<%# Eval("EDC_FILEEXT") %>' /></ItemTemplate></telerik:GridTemplateColumn>
+<telerik:GridTemplateColumn UniqueName="EDC_MIMETYPE" Display="false"><ItemTemplate><asp:Label ID="lblDocementFileMIMEType" runat="server" Text='<%# Eval("EDC_MIMETYPE") %>' /></ItemTemplate></telerik:GridTemplateColumn>
+<telerik:GridButtonColumn CommandName="EditDoc" Text="Edit" />
+<telerik:GridButtonColumn CommandName="UpdateDoc" Text="Update" />
+</Columns></telerik:RadGrid>
 <asp:Image ID="imgerror" runat="server" />
 <asp:Image ID="imgsuccess" runat="server" />
 <asp:Label ID="lblMessage" runat="server" />
