@@ -13,5 +13,5 @@
 <asp:Label ID="lbl_Department" runat="server" />
 <asp:Label ID="Lbl" runat="server" Text="Department" />
 <telerik:RadComboBox ID="ddlDepartment" runat="server"></telerik:RadComboBox>
-<telerik:RadButton ID="rdbtnSubmitt" runat="server" OnClick="rdbtnSubmitt_Click"></telerik:RadButton>
+<telerik:RadButton ID="rdbtnSubmitt" runat="server" Text="Submit" OnClick="rdbtnSubmitt_Click"></telerik:RadButton>
 </asp:Content>

@@ -9,5 +9,5 @@
 <asp:Label ID="lblErrorMsg" runat="server" />
 <table id="tbCri" runat="server"><tr><td></td></tr></table>
 Employees <telerik:RadComboBox ID="ddl_SearchEmployee" runat="server"></telerik:RadComboBox>
-<telerik:RadButton ID="btnView1" runat="server" OnClick="btnView_click"></telerik:RadButton>
+<telerik:RadButton ID="btnView1" runat="server" Text="View" OnClick="btnView_click"></telerik:RadButton>
 </asp:Content>
