@@ -653,6 +653,33 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             finally { Site.Exec("DELETE FROM SETUP_EMP_REFERENCES WHERE EMP_ID = 'UXT1' AND REF_NAME = '" + name + "'"); }
         }
 
+        // HR uploads a required document on the hired employee's record: the Document checklist lists the documents
+        // (its grid had no columns, Submitted box, file box or Upload button); the document's row ticked Submitted, a file
+        // chosen in it and Upload clicked: the file is stored for the employee against that checklist document.
+        [Fact]
+        public void Employee_RequiredDocumentUploaded()
+        {
+            string k = SelfServiceScreenTests.Key("U50D");
+            Site.Exec("INSERT INTO SETUP_DOCUMENTS (DOCUMENT_ID, DOCUMENT_CODE, DOCUMENT_TITLE, CPY_ID) VALUES ('" + k + "', '" + k + "', 'Degree " + k + "', 1)");
+            try
+            {
+                SelfServiceScreenTests.Hired(k);
+                Site site = Open("Pers/Employee.aspx?id=" + Scalar("SELECT EMP_ID FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "'") + "&M=5&S=1");
+                site.PostBack(P + "rbDocgridB", P + "Docgrid", "rbDocgridB");
+                string row = Regex.Match(site.Html, "<tr>(?:(?!</tr>).)*>Degree " + k + "<.*?</tr>", RegexOptions.Singleline).Value;
+                string[] names = new[] { "document_checkbox", "FileUpload4", "btnUploadDoc" }.Select(id => Regex.Match(row, "name=\"([^\"]*\\$" + id + ")\"").Groups[1].Value).ToArray();
+                site.PostFile("", names[1], "degree.pdf", "%PDF degree " + k, names[0], "on", names[2], "Upload");
+                Assert.Equal("Document Attached Successfully", Message(site));
+                Assert.Equal("degree.pdf Degree " + k + " Submitted 1", Scalar("SELECT CONCAT_WS(' ', DOC_FILENAME, DOC_DESC, DOC_SUBMITTED, DOC_GRID_CATEGORY) FROM DOCUMENT_TEMP WHERE DOC_UDOC_ID = '" + k + "' AND EMP_ID IN (SELECT EMP_ID FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "')"));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM DOCUMENT_TEMP WHERE DOC_UDOC_ID = '" + k + "'");
+                Site.Exec("DELETE FROM SETUP_DOCUMENTS WHERE DOCUMENT_ID = '" + k + "'");
+                SelfServiceScreenTests.Remove(k);
+            }
+        }
+
         /// <summary>The ESS profile screens attach a document to the signed-in employee (Personnel category).</summary>
         [Theory]
         [InlineData("Ess/SkillInfo.aspx?M=7&S=0")]
