@@ -216,6 +216,51 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Matches("value=\"Employee Name\">[^<]*</option>\\s*<option value=\"Department\">", report);
         }
 
+        // Assign JD and the criteria screen: an employee found by code is ticked in the list's Update column (it had none: Update
+        // failed, "Object reference not set...") and Update hands him on to Scheduled Evaluations.
+        [Theory]
+        [InlineData("Pers/AssignJD.aspx?M=5&S=1")]
+        [InlineData("Pers/CriteriaScreen.aspx?M=5&S=4")]
+        public void JobPosition_EmployeeTickedForUpdate_OpensScheduledEvaluations(string path)
+        {
+            string k = SelfServiceScreenTests.Key("U50U");
+            try
+            {
+                SelfServiceScreenTests.Hired(k);
+                Site site = Open(path);
+                string update = Regex.Match(site.PostBack(P + "btnSearch", P + "Employe_Code", k), "name=\"([^\"]*chkStatusUpdate)\"").Groups[1].Value;
+                site.PostBack(P + "btnUpdate", update, "on", P + "Employe_Code", k);
+                Assert.True(site.Url.AbsolutePath.EndsWith("/pem/ScheduledEvaluations.aspx") && site.Url.Query.Contains("ClickTag=1"), site.Url + " " + Message(site));
+            }
+            finally { SelfServiceScreenTests.Remove(k); }
+        }
+
+        // Change reporting: an employee listed as reporting to a manager of a grade is ticked in the Update column (it had none)
+        // and Update hands him on to Scheduled Evaluations.
+        [Fact]
+        public void ChangeReporting_EmployeeTickedForUpdate_OpensScheduledEvaluations()
+        {
+            string k = NewKey();
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEGRADE (EMPG_ID, EMPG_CODE, EMPG_TITLE, CPY_ID) VALUES ('" + k + "', '" + k + "', 'Grade " + k + "', 1)");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('" + k + "M', '" + k + "M', 'Line', 'Manager', '1'), ('" + k + "R', '" + k + "R', 'Reporting', 'Clerk', '1')");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_EMPLOYEE, PL_PERIOD, PL_GRADE, JBT_ID_FUNC) VALUES ('" + k + "M', '" + k + "M', 12, '" + k + "', NULL), ('" + k + "R', '" + k + "R', 12, NULL, '" + k + "M')");
+            try
+            {
+                Site site = Open("Pers/ChangeReporting.aspx?M=5&S=1");
+                site.PostBack(P + "ddl_gradeA", P + "ddl_gradeA", k);
+                string html = site.PostBack(P + "ddl_ReportTo", P + "ddl_ReportTo", k + "M");
+                string update = Regex.Match(html, ">" + k + "R<.*?name=\"([^\"]*chkStatusUpdate)\"", RegexOptions.Singleline).Groups[1].Value;
+                site.PostBack(P + "btnUpdate", update, "on");
+                Assert.True(site.Url.AbsolutePath.EndsWith("/pem/ScheduledEvaluations.aspx") && site.Url.Query.Contains("ClickTag=1"), site.Url + " " + Message(site));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID IN ('" + k + "M', '" + k + "R')");
+                Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID IN ('" + k + "M', '" + k + "R')");
+                Site.Exec("DELETE FROM SETUP_EMPLOYEEGRADE WHERE EMPG_ID = '" + k + "'");
+            }
+        }
+
         // Employee Data: the preview of an employee without a picture opens its report with the blank picture.
         [Fact]
         public void EmployeeData_PreviewOfAnEmployeeWithoutPicture_OpensTheReport()
