@@ -653,6 +653,37 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             finally { Site.Exec("DELETE FROM SETUP_EMP_REFERENCES WHERE EMP_ID = 'UXT1' AND REF_NAME = '" + name + "'"); }
         }
 
+        // HR adds this period's placement on the record of an employee placed last month: the placement grid's add row (it had
+        // none) offers the active period and the masters; the period, a new department and the other places chosen and Add
+        // clicked: the placement is stored for the period and listed.
+        [Fact]
+        public void Employee_PlacementAddedForThePeriod()
+        {
+            string k = SelfServiceScreenTests.Key("U50P");
+            string emp = "(SELECT EMP_ID FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "')";
+            Site.Exec("INSERT INTO SETUP_DEPARTMENT (DPT_ID, DPT_CODE, DPT_TITLE, CPY_ID) VALUES ('" + k + "N', '" + k + "N', 'Moved " + k + "', 1)");
+            Site.Exec("INSERT INTO SETUP_DESIGNATION (DSG_ID, DSG_CODE, DSG_TITLE, CPY_ID) VALUES ('" + k + "', '" + k + "', 'Officer " + k + "', 1)");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEGRADE (EMPG_ID, EMPG_CODE, EMPG_TITLE, CPY_ID) VALUES ('" + k + "', '" + k + "', 'G" + k + "', 1)");
+            try
+            {
+                SelfServiceScreenTests.Hired(k);
+                Site.Exec("UPDATE SETUP_EMPLOYEEPLACEMENT SET PL_PERIOD = 11 WHERE EMP_ID IN " + emp);
+                Site site = Open("Pers/Employee.aspx?id=" + Scalar("SELECT EMP_ID FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "'") + "&M=5&S=1");
+                site.PostBack(Footer(site, "Place", "lnkAddPlace"), Named(site, "Place", new[] { "ddlAddPeriod", "12", "ddlAddLocation", k, "ddlAddDepartment", k + "N",
+                    "ddlAddSection", k, "ddlAddShift", k, "ddlAddDesignation", k, "ddlAddEmpGrade", k, "ddlAddEmpType", k, "ddlAddSalaryGroup", k }));
+                Assert.Equal("Record Saved Successfully", Message(site));
+                Assert.Equal(k + "N " + k, Scalar("SELECT CONCAT_WS(' ', PL_DEPARTMENT, PL_DESIGNATION) FROM SETUP_EMPLOYEEPLACEMENT WHERE PL_PERIOD = 12 AND EMP_ID IN " + emp));
+                Assert.Contains(">Moved " + k + "</span>", site.Html);
+            }
+            finally
+            {
+                SelfServiceScreenTests.Remove(k);
+                Site.Exec("DELETE FROM SETUP_DEPARTMENT WHERE DPT_ID = '" + k + "N'");
+                Site.Exec("DELETE FROM SETUP_DESIGNATION WHERE DSG_ID = '" + k + "'");
+                Site.Exec("DELETE FROM SETUP_EMPLOYEEGRADE WHERE EMPG_ID = '" + k + "'");
+            }
+        }
+
         // HR uploads a required document on the hired employee's record: the Document checklist lists the documents
         // (its grid had no columns, Submitted box, file box or Upload button); the document's row ticked Submitted, a file
         // chosen in it and Upload clicked: the file is stored for the employee against that checklist document.
