@@ -53,6 +53,103 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             using (StreamReader reader = new StreamReader(response.GetResponseStream())) return reader.ReadToEnd();
         }
 
+        static readonly string[] CandidateLookups = { "ddlGender:SYS_SETUP_GENDER:GEN", "ddlMaritalStatus:SYS_SETUP_MARITALSTATUS:MAT", "ddlPerCity:SETUP_CITY:CTY", "ddlCountry:SETUP_COUNTRY:CON" };
+
+        /// <summary>A candidate "C" + k entered on New Candidate with a PDF CV (his gender, marital status, city and country keyed k).</summary>
+        static void CandidateWithCv(Site site, string token, string k)
+        {
+            List<string> form = new List<string> { P + "txt_FirstName", "C" + k, P + "txt_LastName", k, P + "txt_Email", "cand@example.com", P + "txt_Mobile", "555",
+                P + "txt_cnic", "4210", P + "rdp_ExpiryDate$dateInput", "2030-01-01", P + "rdp_CnicIssue$dateInput", "2020-01-01", P + "txt_PlaceBirth", "Town", P + "txt_PresentAddress", "Street" };
+            foreach (string[] t in CandidateLookups.Select(l => l.Split(':')))
+            {
+                Site.Exec("INSERT INTO " + t[1] + " (" + t[2] + "_ID, " + t[2] + "_CODE, " + t[2] + "_TITLE) VALUES ('" + k + "', '" + k + "', 'T" + k + "')");
+                form.AddRange(new[] { P + t[0], k });
+            }
+            site.Get("rec/NewCandidate.aspx?M=1&S=2", token);
+            Assert.Contains("Candidate Saved Successfully", PostPdf(site, P + "SaveChanges", P + "fuploadResume", form.ToArray()));
+        }
+
+        static void RemoveCandidateWithCv(string k)
+        {
+            Site.Exec("DELETE FROM RECT_CANDIDATERESUMES WHERE CND_ID IN (SELECT CND_ID FROM RECT_CANDIDATE WHERE GEN_ID = '" + k + "')");
+            Site.Exec("DELETE FROM RECT_CANDIDATE WHERE GEN_ID = '" + k + "'");
+            foreach (string[] t in CandidateLookups.Select(l => l.Split(':'))) Site.Exec("DELETE FROM " + t[1] + " WHERE " + t[2] + "_ID = '" + k + "'");
+        }
+
+        /// <summary>The post-back name of the grid gvCandidateLocal's link showing text (of its only row).</summary>
+        static string CandidateLink(Site site, string text)
+        {
+            return Regex.Match(site.Html, @"ctl00\$ContentPlaceHolder1\$gvCandidateLocal\$[\w$]+(?=&#39;,&#39;&#39;\)"">" + text + "<)").Value;
+        }
+
+        // A candidate entered with his CV, found on Manage Candidate: his row's Download CV (the command Download, which the
+        // grid lacked) gives his CV, and its Edit (lnkEditCND) opens him on New Candidate.
+        [Fact]
+        public void ManageCandidate_CvDownloadedAndEditOpened()
+        {
+            string k = "U50M" + DateTime.Now.Ticks % 100000000, token;
+            Site site = SignedIn(out token);
+            try
+            {
+                CandidateWithCv(site, token, k);
+                Opened(site, "rec/ManageCandidate.aspx?refresh=0&M=1&S=2", token);
+                site.PostBack(P + "ddlApplyDate", P + "ddlApplyDate", "Today");
+                site.PostBack(P + "btnSearch", P + "txtCanName", "C" + k);
+                string edit = Regex.Match(site.Html, @"name=""(ctl00\$ContentPlaceHolder1\$gvCandidateLocal\$\w+\$lnkEditCND)""").Groups[1].Value;
+                site.PostBack(CandidateLink(site, "Download CV"), P + "txtCanName", "C" + k);
+                Assert.StartsWith("%PDF-1.4 CV", site.Html);
+                Opened(site, "rec/ManageCandidate.aspx?refresh=0&M=1&S=2", token);
+                site.PostBack(P + "ddlApplyDate", P + "ddlApplyDate", "Today");
+                site.PostBack(P + "btnSearch", P + "txtCanName", "C" + k);
+                site.PostBack("", P + "txtCanName", "C" + k, edit + ".x", "1", edit + ".y", "1");
+                Assert.EndsWith("/rec/NewCandidate.aspx", site.Url.AbsolutePath);
+                Assert.Equal(k, Box(site, "txt_LastName"));
+            }
+            finally { RemoveCandidateWithCv(k); }
+        }
+
+        // Bulk on Manage Candidate takes the candidates checked in the grid (the check box chkCandidate that it reads was
+        // missing, and Bulk failed with "Object reference not set..."): none checked is refused, one checked opens the
+        // bulk actions window.
+        [Fact]
+        public void ManageCandidate_BulkTakesTheCheckedCandidate()
+        {
+            string k = "U50B" + DateTime.Now.Ticks % 100000000, token;
+            Site site = SignedIn(out token);
+            try
+            {
+                CandidateWithCv(site, token, k);
+                Opened(site, "rec/ManageCandidate.aspx?refresh=0&M=1&S=2", token);
+                site.PostBack(P + "ddlApplyDate", P + "ddlApplyDate", "Today");
+                site.PostBack(P + "btnSearch", P + "txtCanName", "C" + k);
+                string check = Regex.Match(site.Html, @"name=""(ctl00\$ContentPlaceHolder1\$gvCandidateLocal\$\w+\$chkCandidate)""").Groups[1].Value;
+                site.PostBack(P + "btnBulk", P + "txtCanName", "C" + k);
+                Assert.Equal("Please select candidate.", Message(site));
+                site.PostBack(P + "btnBulk", P + "txtCanName", "C" + k, check, "on");
+                Assert.Equal("", Message(site) ?? "");
+                Assert.Contains("OpenBulkWindow('CandidateActions.aspx?Action=Bulk", site.Html);
+            }
+            finally { RemoveCandidateWithCv(k); }
+        }
+
+        // Candidate Management's search lists a candidate entered with his CV; his row's Download CV (the command Download,
+        // which the grid lacked) gives his CV.
+        [Fact]
+        public void CandidateMangement_CvDownloaded()
+        {
+            string k = "U50D" + DateTime.Now.Ticks % 100000000, token;
+            Site site = SignedIn(out token);
+            try
+            {
+                CandidateWithCv(site, token, k);
+                Opened(site, "CandidateMangement.aspx?M=1&S=2", token);
+                site.PostBack(P + "btnSearch", P + "ddlApplyDate", "Today", P + "txtCanName", "C" + k);
+                site.PostBack(CandidateLink(site, "Download CV"), P + "ddlApplyDate", "Today", P + "txtCanName", "C" + k);
+                Assert.StartsWith("%PDF-1.4 CV", site.Html);
+            }
+            finally { RemoveCandidateWithCv(k); }
+        }
+
         /// <summary>The candidate history search lists the history candidates who applied in the period chosen.</summary>
         [Fact]
         public void CandidateHistoryListsTodaysApplicants()
