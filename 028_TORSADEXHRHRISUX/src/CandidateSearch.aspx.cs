@@ -214,7 +214,7 @@ namespace TORSADEX.HR.HRIS.UX
                 {
                     string MID = ((Hashtable)(item.OwnerTableView.DataKeyValues[item.ItemIndex]))["JobApp_sID"].ToString();
                     string criteria = " WHERE JobAppReceive.JobApp_sID='" + EscapeSqlValue(MID) + "'";
-                    DataSet downloadCv = GetApplicationFromHRMS(criteria, rdc_JobRequest.SelectedValue);
+                    DataSet downloadCv = GetApplicationFromHRMS(criteria, lblhidden.Value == "1" ? rdc_JobRequest.SelectedValue : Basic_jobRequest.SelectedValue); // the request of the search shown (advance or basic)
 
                     if (downloadCv.Tables[0].Rows.Count > 0)
                     {

@@ -55,8 +55,8 @@ namespace TORSADEX.HR.HRIS.UX.Tests
 
         static readonly string[] CandidateLookups = { "ddlGender:SYS_SETUP_GENDER:GEN", "ddlMaritalStatus:SYS_SETUP_MARITALSTATUS:MAT", "ddlPerCity:SETUP_CITY:CTY", "ddlCountry:SETUP_COUNTRY:CON" };
 
-        /// <summary>A candidate "C" + k entered on New Candidate with a PDF CV (his gender, marital status, city and country keyed k).</summary>
-        static void CandidateWithCv(Site site, string token, string k)
+        /// <summary>A candidate "C" + k entered on New Candidate with a PDF CV (his gender, marital status, city and country keyed k), and the fields given.</summary>
+        internal static void CandidateWithCv(Site site, string token, string k, params string[] fields)
         {
             List<string> form = new List<string> { P + "txt_FirstName", "C" + k, P + "txt_LastName", k, P + "txt_Email", "cand@example.com", P + "txt_Mobile", "555",
                 P + "txt_cnic", "4210", P + "rdp_ExpiryDate$dateInput", "2030-01-01", P + "rdp_CnicIssue$dateInput", "2020-01-01", P + "txt_PlaceBirth", "Town", P + "txt_PresentAddress", "Street" };
@@ -65,11 +65,12 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Site.Exec("INSERT INTO " + t[1] + " (" + t[2] + "_ID, " + t[2] + "_CODE, " + t[2] + "_TITLE) VALUES ('" + k + "', '" + k + "', 'T" + k + "')");
                 form.AddRange(new[] { P + t[0], k });
             }
+            form.AddRange(fields);
             site.Get("rec/NewCandidate.aspx?M=1&S=2", token);
             Assert.Contains("Candidate Saved Successfully", PostPdf(site, P + "SaveChanges", P + "fuploadResume", form.ToArray()));
         }
 
-        static void RemoveCandidateWithCv(string k)
+        internal static void RemoveCandidateWithCv(string k)
         {
             Site.Exec("DELETE FROM RECT_CANDIDATERESUMES WHERE CND_ID IN (SELECT CND_ID FROM RECT_CANDIDATE WHERE GEN_ID = '" + k + "')");
             Site.Exec("DELETE FROM RECT_CANDIDATE WHERE GEN_ID = '" + k + "'");

@@ -32,5 +32,49 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
             finally { Site.Exec("DELETE FROM RECT_CANDIDATE WHERE CND_ID = '" + id + "'"); }
         }
+
+        // A candidate of the request entered with his CV, listed by the candidate search: his row's Download CV (the command
+        // Download, which the local grid lacked) gives his CV.
+        [Fact]
+        public void CandidateSearch_CandidatesCvDownloaded()
+        {
+            string k = "U50S" + DateTime.Now.Ticks % 100000000, token;
+            Fixtures.JobRequestWithCandidates();
+            Site site = Site.SignedIn(out token);
+            try
+            {
+                CandidateScreenTests.CandidateWithCv(site, token, k, P + "ddlJobRequest", "91501");
+                site.Get("CandidateSearch.aspx?M=1&S=2", token);
+                site.PostBack(P + "btnSearch", P + "Basic_jobRequest", "UX15REF", P + "Source", "rdbLocal");
+                site.PostBack(Regex.Match(site.Html, @"(?<=C" + k + "  " + k + @"</td>.*?)ctl00\$ContentPlaceHolder1\$gvCandidateLocal\$[\w$]+(?=&#39;,&#39;&#39;\)"">Download CV<)", RegexOptions.Singleline).Value);
+                Assert.StartsWith("%PDF-1.4 CV", site.Html);
+            }
+            finally { CandidateScreenTests.RemoveCandidateWithCv(k); }
+        }
+
+        // An online application the job portal received for the request, with its CV, listed on the candidate search: its
+        // Download CV (the command DownloadCV, which the online grid lacked) gives the CV.
+        [Fact]
+        public void CandidateSearch_OnlineApplicationsCvDownloaded()
+        {
+            string id = Site.NewKey();
+            Fixtures.JobRequestWithCandidates();
+            Site.Exec("INSERT INTO JP_JOBPOST (JobPost_sHCM_Ref, REQ_ID, JobPost_Title, EnteredOn) VALUES ('UX15REF', '91501', 'Data Analyst', NOW())");
+            Site.Exec("INSERT INTO JP_JOBAPPRECEIVE (App_ID, JobApp_sID, JobPost_ID, EnteredOn, JobApp_JS_sName, JobApp_JS_sEmailAddress, Resume_bFile) " +
+                "SELECT '" + id + "', '" + id + "', MAX(JobPost_ID), NOW(), 'Saba', '" + id + "@example.com', 'CV of Saba' FROM JP_JOBPOST WHERE JobPost_sHCM_Ref = 'UX15REF'");
+            try
+            {
+                Site site = Site.Open("CandidateSearch.aspx?M=1&S=2");
+                site.PostBack(P + "rdbOnline", P + "Source", "rdbOnline");
+                site.PostBack(P + "btnSearch", P + "Basic_jobRequest", "UX15REF");
+                site.PostBack(Regex.Match(site.Html, @"(?<=" + id + @"@example.com</td>.*?)ctl00\$ContentPlaceHolder1\$gvCandidateOnline\$[\w$]+(?=&#39;,&#39;&#39;\)"">Download CV<)", RegexOptions.Singleline).Value);
+                Assert.StartsWith("CV of Saba", site.Html);
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM JP_JOBAPPRECEIVE WHERE App_ID = '" + id + "'");
+                Site.Exec("DELETE FROM JP_JOBPOST WHERE JobPost_sHCM_Ref = 'UX15REF'");
+            }
+        }
     }
 }
