@@ -89,6 +89,52 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // Two course calendars added from the listing's Add New for the course chosen: the second is deleted with its row's
+        // Delete button, the first stays listed.
+        [Fact]
+        public void CourseCalendarListing_CalendarDeletedFromItsRow()
+        {
+            string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Site.Exec("INSERT INTO SETUP_COURSE (CRS_ID, CRS_TITLE, CRS_CODE, CRS_TYPE, CRS_ACTIVE, CPY_ID) VALUES ('" + id + "', 'Course " + id + "', '" + id + "', 'a', 1, 1)");
+            Site.Exec("INSERT INTO SYS_SETUP_FREQUENCY (FRE_ID, FRE_CODE, FRE_TITLE, CPY_ID) VALUES ('" + id + "', '" + id + "', 'Yearly', 1)");
+            Site.Exec("INSERT INTO SETUP_INSTITUTE (IST_ID, IST_CODE, IST_NAME, IST_STATUS, CPY_ID) VALUES ('" + id + "', '" + id + "', 'Institute " + id + "', 1, 1)");
+            Site.Exec("INSERT INTO SYS_SETUP_LANGUAGE (LAN_ID, LAN_CODE, LAN_TITLE) VALUES ('" + id + "', '" + id + "', 'Lang')");
+            Site.Exec("INSERT INTO SETUP_TRAININGRESOURCE (TR_ID, TR_CODE, TR_TITLE, CPY_ID) VALUES ('" + id + "', '" + id + "', 'Trainer', 1)");
+            try
+            {
+                Site site = Open("tnd/CourseCalendarListing.aspx?M=3&S=1");
+                string listing = site.Url.PathAndQuery;
+                foreach (string venue in new[] { "Hall A", "Hall B" })
+                {
+                    site.Get(listing);
+                    site.PostBack(P + "ddlCourse", P + "ddlCourse", id);
+                    site.PostBack(P + "AddNew");
+                    site.PostBack(P + "SaveChanges", P + "TCC_VENUE", venue, P + "IST_ID", id, P + "FRE_ID", id, P + "LAN_ID", id, P + "TR_ID", id,
+                        P + "TCC_FROMDATE$dateInput", "2026-05-05", P + "TCC_TODATE$dateInput", "2026-05-09", P + "TCC_MAX_SEATS", "8", P + "txtDescription", "Basics",
+                        P + "TCC_ACTIVE_BEFORE_DATE$dateInput", "2026-05-20", P + "TCC_MIN_SEATS", "2");
+                    Assert.Equal("Record saved Successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                }
+
+                site.Get(listing);
+                site.PostBack(P + "ddlCourse", P + "ddlCourse", id);
+                string delete = Regex.Match(site.Html, "<td>Hall B</td>.*?name=\"([^\"]+lnkDelete)\"").Groups[1].Value;
+                site.PostBack("", delete + ".x", "4", delete + ".y", "4");
+                Assert.Equal("Record Deleted Successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Equal("Hall A", Scalar("SELECT GROUP_CONCAT(TCC_VENUE) FROM TND_COURSECALENDER WHERE CRS_ID = '" + id + "'"));
+                Assert.Contains("<td>Hall A</td>", site.Html);
+                Assert.DoesNotContain("<td>Hall B</td>", site.Html);
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM TND_COURSECALENDER WHERE CRS_ID = '" + id + "'");
+                Site.Exec("DELETE FROM SETUP_COURSE WHERE CRS_ID = '" + id + "'");
+                Site.Exec("DELETE FROM SYS_SETUP_FREQUENCY WHERE FRE_ID = '" + id + "'");
+                Site.Exec("DELETE FROM SETUP_INSTITUTE WHERE IST_ID = '" + id + "'");
+                Site.Exec("DELETE FROM SYS_SETUP_LANGUAGE WHERE LAN_ID = '" + id + "'");
+                Site.Exec("DELETE FROM SETUP_TRAININGRESOURCE WHERE TR_ID = '" + id + "'");
+            }
+        }
+
         // HR's feedback on a trainee: the course chosen lists its calendars, the calendar its enrolled employees; the
         // employee chosen brings the questions of the calendar's HR form, and the rating given is saved with the comment.
         [Fact]

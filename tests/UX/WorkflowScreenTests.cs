@@ -91,6 +91,40 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // An alert saved from the listing's Add New, found by its title, is deleted with its row's Delete button, its
+        // recipient groups with it.
+        [Fact]
+        public void AlertConfigListing_AlertDeletedFromItsRow()
+        {
+            string key = NewKey();
+            Site.Exec("INSERT INTO SETUP_EMP_GROUP (EMPGRP_ID, EMPGRP_CODE, EMPGRP_TITLE) VALUES ('" + key + "', '" + key + "', 'Group " + key + "')");
+            try
+            {
+                Site site = Open("WF/AlertConfigListing.aspx?ClickTag=0&M=6&S=2");
+                string listing = site.Url.PathAndQuery;
+                site.PostBack(P + "btnNew");
+                site.PostBack(P + "ddlAlertOn", P + "ddlAlertOn", "1", P + "Recipient", "rdbGroupRecipient", P + "Implement", "rdbGroupImplement");
+                string recipient = Regex.Match(site.Html, "name=\"([^\"]+GridRecipient\\$ctl\\d+\\$chkStatus)\" /></td><td>" + key + "</td>").Groups[1].Value;
+                site.PostBack(P + "btnSave", P + "txtTitle", "Alert " + key, P + "chkActive", "on", P + "txtMsg", "Birthday", P + "rdtStartDate$dateInput", "2026-12-01",
+                    P + "rdtExpiryDate$dateInput", "2026-12-31", P + "ddlAlertOn", "1", P + "ddlField", "EMP_DOB", P + "Period", "rdbDays", P + "txtDays", "3",
+                    P + "ddlDeliveryType", "E", P + "Recipient", "rdbGroupRecipient", P + "Implement", "rdbGroupImplement", P + "txtAdminEmail", "hr@example.com", recipient, "on");
+                Assert.Equal("Record Saved Successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+
+                site.Get(listing);
+                site.PostBack(P + "btnSearch", P + "txtTitle", "Alert " + key);
+                Click(site, Regex.Match(site.Html, "<td>Alert " + key + "</td>.*?name=\"([^\"]+lnkDelete)\"").Groups[1].Value);
+                Assert.Equal("Record Delete Successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM SETUP_ALERT_CONFIG WHERE ALC_TITLE = 'Alert " + key + "'")));
+                Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM SETUP_ALERT_CONFIG_GROUP WHERE EMPGRM_ID = '" + key + "'")));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM SETUP_ALERT_CONFIG_GROUP WHERE EMPGRM_ID = '" + key + "'");
+                Site.Exec("DELETE FROM SETUP_ALERT_CONFIG WHERE ALC_TITLE = 'Alert " + key + "'");
+                Site.Exec("DELETE FROM SETUP_EMP_GROUP WHERE EMPGRP_ID = '" + key + "'");
+            }
+        }
+
         // A work flow made on the New Work Flow screen is assigned to an entity: the row's edit and update buttons clicked.
         [Fact]
         public void WorkFlowAssignments_NewWorkFlowAssignedFromTheRow()

@@ -48,6 +48,31 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // A template saved on the template screen shows its Fields button in its row, which posts to the template's field
+        // editor (WF/TemplateFields, which these sources lack) with the template's id and request table.
+        [Fact]
+        public void Template_RowFieldsButtonPostsToItsFieldEditor()
+        {
+            string key = NewKey();
+            Site.Exec("INSERT INTO SETUP_WF (WF_ID, WF_TITLE, WF_NOOFSTAGES, WF_STATUS, WFE_ID) VALUES ('" + key + "', 'WF " + key + "', 1, 'A', 5)");
+            Site.Exec("INSERT INTO SETUP_WF_STAGES (WSG_ID, WF_ID, WSG_SEQUENCENO, WSG_TITLE, WSG_ACTORS) VALUES ('" + key + "', '" + key + "', 1, 'Manager', 1)");
+            try
+            {
+                Site site = Open("WF/Template.aspx?M=6&S=1");
+                site.ClickTab("Add New");
+                site.PostBack(P + "SaveChanges", P + "TMP_NAME", "Form " + key, P + "TMP_WF_ID", key, P + "TMP_ACTIVE", "on");
+                Assert.Equal("Record saved Successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                string template = Convert.ToString(Scalar("SELECT TMP_ID FROM WF_TEMPLATE WHERE TMP_NAME = 'Form " + key + "'"));
+                Assert.Contains("lnkField&quot;,&quot;&quot;,&quot;TemplateFields.aspx?tmp_id=" + template + "&amp;tmp_name=T_FORM_" + key + "&amp;", site.Html);
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM WF_TEMPLATE WHERE TMP_NAME = 'Form " + key + "'");
+                Site.Exec("DELETE FROM SETUP_WF_STAGES WHERE WF_ID = '" + key + "'");
+                Site.Exec("DELETE FROM SETUP_WF WHERE WF_ID = '" + key + "'");
+            }
+        }
+
         // A letter made from the correspondence menu: its category, its template with an HTML file, the bookmark the
         // entity tree gives for the node clicked put in the document, its criteria column; generated from Generate
         // Letters for an employee ticked, the bookmark is filled in with his first name.
