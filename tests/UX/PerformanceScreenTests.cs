@@ -95,6 +95,34 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // A stage of a form is copied by its row's Copy: the copy is stored on the same form with "(Copy)" after its title, the
+        // stage's due days and sequence, and listed on the form.
+        [Fact]
+        public void AssessmentForm_StageCopiedFromItsRow()
+        {
+            string title = "Form " + NewKey();
+            try
+            {
+                Site site = Open("pem/AssessmentForm.aspx?M=2&S=0");
+                site.PostBack(P + "ddl_Plan", P + "ddl_Plan", title);
+                site.PostBack(P + "SaveChanges", P + "ddl_Plan", title, P + "ddl_PlanType", "12");
+                site.PostBack(Link(site, "GridView1", "Add new record"), P + "ddl_Plan", Shown(site, P + "ddl_Plan"));
+                string row = Regex.Match(site.Html, @"[\w$]+GridView1\$\w+\$(?=TB_PLNSTG_TITLE)").Value;
+                site.PostBack(Link(site, "GridView1", "Save"), P + "ddl_Plan", Shown(site, P + "ddl_Plan"),
+                    row + "TB_PLNSTG_TITLE", "Self assessment", row + "TB_PLNSTG_DUEAFTER", "5", row + "TB_PLNSTG_SORTORDER", "1", row + "TB_PLNSTG_MINSCORE", "0");
+
+                site.PostBack(Link(site, "GridView1", "Copy"), P + "ddl_Plan", Shown(site, P + "ddl_Plan"));
+                Assert.Equal("Record Copied Successfully.", Message(site));
+                Assert.Equal("Self assessment|Self assessment(Copy)|5|1", Scalar("SELECT CONCAT(MIN(PLNSTG_TITLE), '|', MAX(PLNSTG_TITLE), '|', MAX(PLNSTG_DUEAFTER), '|', MAX(PLNSTG_SORTORDER)) FROM PRFM_ASMNTPLANSTAGE WHERE PLN_ID IN (SELECT PLN_ID FROM PRFM_ASMNTPLAN WHERE PLN_TITLE = '" + title + "') GROUP BY PLN_ID HAVING COUNT(*) = 2"));
+                Assert.Contains("<td>Self assessment(Copy)</td>", site.Html);
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM PRFM_ASMNTPLANSTAGE WHERE PLN_ID IN (SELECT PLN_ID FROM PRFM_ASMNTPLAN WHERE PLN_TITLE = '" + title + "')");
+                Site.Exec("DELETE FROM PRFM_ASMNTPLAN WHERE PLN_TITLE = '" + title + "'");
+            }
+        }
+
         // A section is added under a stage made on the form screen, through the Add new record of the stage's nested
         // section table: it is stored under that stage and listed under it.
         [Fact]

@@ -30,6 +30,7 @@
 <MasterTableView Name="Objectives" DataKeyNames="PLNSTG_ID" CommandItemDisplay="Top">
 <Columns>
 <telerik:GridEditCommandColumn UniqueName="EditCommandColumn" />
+<telerik:GridButtonColumn UniqueName="CopyColumn" CommandName="Copy" Text="Copy" />
 <telerik:GridBoundColumn DataField="PLNSTG_TITLE" UniqueName="PLNSTG_TITLE" HeaderText="Stage" />
 <telerik:GridNumericColumn DataField="PLNSTG_DUEAFTER" UniqueName="PLNSTG_DUEAFTER" HeaderText="Due after (days)" />
 <telerik:GridNumericColumn DataField="PLNSTG_SORTORDER" UniqueName="PLNSTG_SORTORDER" HeaderText="Sequence" />
