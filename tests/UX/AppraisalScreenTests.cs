@@ -498,6 +498,44 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // With the drop-down target control (AllowDropDownInT&A on), the assessor adds an objective under a target of the
+        // evaluation's target section, through the Add new record of the target's objectives: it is stored under that target
+        // with the supervisor's remarks written on it.
+        [Fact]
+        public void Evaluation_DropDownTargets_ObjectiveAddedUnderTarget()
+        {
+            string key = NewKey();
+            int id = new Random().Next(20000, 32000) * 2;
+            Schedule(key, id, "UXT1", 2020);
+            Site.Exec("UPDATE PRFM_ASMNTPLNSECTION SET ENTREF_ID = 1 WHERE PLNSCT_ID = " + id);
+            Site.Exec("INSERT INTO SETUP_CALENDER_PERIOD (CLP_ID, CLP_DATESTART, CLP_DATEEND) VALUES (" + id + ", '2020-12-01', '2020-12-31')");
+            Site.Exec("UPDATE SETUP_EMPLOYEEPLACEMENT SET PL_PERIOD = " + id + " WHERE EMP_ID = '" + key + "'");
+            Site.Exec("INSERT INTO PRFM_OBJECTIVES (OBJT_ID, CPY_ID, EMP_ID, OBJT_YEAR) VALUES (" + id + ", 1, '" + key + "', 2020)");
+            Site.Exec("INSERT INTO PRFM_OBJTDETAIL (OBJTDT_ID, OBJT_ID, CPY_ID, OBJTDT_MILESTONE) VALUES (" + id + ", " + id + ", 1, 'Deliver " + key + "')");
+            Site.Exec("INSERT INTO SYS_SYSTEMPARMS (SysPrm_Code, SysPrm_RefData) VALUES ('AllowDropDownInT&A', 'Yes')");
+            try
+            {
+                Site site = Scheduled(id, year: 2020);
+                site.PostBack(P + Regex.Match(site.Html, @"RadGrid1\$ctl\d+\$ctl\d+(?=&#39;,&#39;&#39;\)"">Evaluate<)").Value);
+                site.PostBack(Regex.Match(site.Html, @"[\w$]+RadGrid1\$[\w$]+(?=&#39;,&#39;&#39;\)"">Select<)").Value);
+                MatchCollection adds = Regex.Matches(site.Html, @"[\w$]+GridView1\$[\w$]+(?=&#39;,&#39;&#39;\)"">Add new record<)");
+                site.PostBack(adds[adds.Count - 1].Value);
+                string row = Regex.Match(site.Html, @"[\w$]+GridView1\$[\w$]+\$(?=txt_Objective)").Value;
+                site.PostBack(Regex.Match(site.Html, @"[\w$]+GridView1\$[\w$]+(?=&#39;,&#39;&#39;\)"">Save<)").Value, row + "txt_Objective", "Cut costs " + key, row + "txt_SecHODRemarks", "On track");
+                Assert.Equal("Cut costs " + key + "|On track", Scalar("SELECT CONCAT(OBJTDT_OBJECTIVE, '|', OBJTDTSEC_HODREMARKS) FROM PRFM_OBJTDTSECTION WHERE OBJTDT_ID = " + id));
+                Assert.Contains("Cut costs " + key, site.Html);
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM SYS_SYSTEMPARMS WHERE SysPrm_Code = 'AllowDropDownInT&A'");
+                Site.Exec("DELETE FROM SETUP_CALENDER_PERIOD WHERE CLP_ID = " + id);
+                Site.Exec("DELETE FROM PRFM_OBJTDTSECTION WHERE OBJTDT_ID = " + id);
+                Site.Exec("DELETE FROM PRFM_OBJTDETAIL WHERE OBJT_ID = " + id);
+                Site.Exec("DELETE FROM PRFM_OBJECTIVES WHERE EMP_ID = '" + key + "'");
+                Unschedule(key, id);
+            }
+        }
+
         // A performance administrator who is not the stage's assessor is offered the assessor box from the list; the
         // remarks are required; the assessor changed to another employee of the user's access group is stored.
         [Fact]
