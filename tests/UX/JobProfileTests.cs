@@ -52,6 +52,31 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Contains("UX24 Bachelor", site.Html);
         }
 
+        /// <summary>A responsibility added in the footer of a saved job position's Key Responsibilities section is stored with its
+        /// measure; its Edit puts it in boxes, and saved again it is changed.</summary>
+        [Fact]
+        public void JobPositionResponsibilityAddedAndEdited()
+        {
+            JobSetups();
+            string token, code = "J" + Guid.NewGuid().ToString("N").Substring(0, 7);
+            Site site = SignedIn(out token);
+            Opened(site, "jp/NewJD.aspx?M=0&S=1&id=0", token);
+            site.PostBack(P + "SaveChanges", P + "txtJobCode", code, P + "txtJobDesc", "UX24 Planner", P + "ddlDepartments", "UX24D",
+                P + "ddlLocation", "UX24L", P + "ddlSection", "UX24S", P + "ddlJobTitle", "UX24T", P + "ddlEmployeeGrade", "UX24G", P + "ddlDesignation", "UX24N");
+            string jd = Convert.ToString(Scalar("SELECT JD_ID FROM JPFL_JD WHERE JD_CODE = '" + code + "'"));
+            Opened(site, "jp/NewJD.aspx?id=" + jd + "&M=0&S=1", token);
+            Assert.Equal("Responsibility", site.Text("ctl00_ContentPlaceHolder1_lblColumn1Title2"));
+            site.PostBack(Footer(site, "gvJDSection2", "lnkAdd"), Footer(site, "gvJDSection2", "txtJDSECTIONDETAIL_DESCRIPTION1Add"), "Plan stock",
+                Footer(site, "gvJDSection2", "txtJDSECTIONDETAIL_DESCRIPTION2Add"), "No shortages");
+            Assert.Equal("Record Saved Successfully", Message(site));
+            Assert.Equal("Plan stock|No shortages|2", Scalar("SELECT CONCAT_WS('|', JDSECTIONDETAIL_DESCRIPTION1, JDSECTIONDETAIL_DESCRIPTION2, JDSECTION_ID) FROM JPFL_JDSECTIONDETAIL WHERE JD_ID = '" + jd + "'"));
+            site.PostBack(System.Text.RegularExpressions.Regex.Match(site.Html, "__doPostBack\\(&#39;([^&]*gvJDSection2[^&]*lnkEdit)&#39;").Groups[1].Value);
+            string box = System.Text.RegularExpressions.Regex.Match(site.Html, "value=\"Plan stock\" name=\"([^\"]*gvJDSection2[^\"]*txtJDSECTIONDETAIL_DESCRIPTION1Edit)\"").Groups[1].Value;
+            site.PostBack(box.Replace("txtJDSECTIONDETAIL_DESCRIPTION1Edit", "lnkUpdate"), box, "Plan stock weekly");
+            Assert.Equal("Record Updated Successfully", Message(site));
+            Assert.Equal("Plan stock weekly|No shortages", Scalar("SELECT CONCAT_WS('|', JDSECTIONDETAIL_DESCRIPTION1, JDSECTIONDETAIL_DESCRIPTION2) FROM JPFL_JDSECTIONDETAIL WHERE JD_ID = '" + jd + "'"));
+        }
+
         /// <summary>The positions budgeted for a job position (or a designation) checked in the list are stored; with none checked the save is refused.</summary>
         [Theory]
         [InlineData("jp/BudgetedPositions.aspx", "UX24 Budget Clerk", "SELECT JD_POSITIONS FROM SETUP_BudgetedPositions WHERE JD_ID = 'UX24JB' ORDER BY S_NO DESC LIMIT 1", true, "Records Updated Successfully")]
