@@ -498,6 +498,44 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // With the drop-down target control (AllowDropDownInT&A on), the assessor adds an objective under a target of the
+        // evaluation's target section, through the Add new record of the target's objectives: it is stored under that target
+        // with the supervisor's remarks written on it.
+        [Fact]
+        public void Evaluation_DropDownTargets_ObjectiveAddedUnderTarget()
+        {
+            string key = NewKey();
+            int id = new Random().Next(20000, 32000) * 2;
+            Schedule(key, id, "UXT1", 2020);
+            Site.Exec("UPDATE PRFM_ASMNTPLNSECTION SET ENTREF_ID = 1 WHERE PLNSCT_ID = " + id);
+            Site.Exec("INSERT INTO SETUP_CALENDER_PERIOD (CLP_ID, CLP_DATESTART, CLP_DATEEND) VALUES (" + id + ", '2020-12-01', '2020-12-31')");
+            Site.Exec("UPDATE SETUP_EMPLOYEEPLACEMENT SET PL_PERIOD = " + id + " WHERE EMP_ID = '" + key + "'");
+            Site.Exec("INSERT INTO PRFM_OBJECTIVES (OBJT_ID, CPY_ID, EMP_ID, OBJT_YEAR) VALUES (" + id + ", 1, '" + key + "', 2020)");
+            Site.Exec("INSERT INTO PRFM_OBJTDETAIL (OBJTDT_ID, OBJT_ID, CPY_ID, OBJTDT_MILESTONE) VALUES (" + id + ", " + id + ", 1, 'Deliver " + key + "')");
+            Site.Exec("INSERT INTO SYS_SYSTEMPARMS (SysPrm_Code, SysPrm_RefData) VALUES ('AllowDropDownInT&A', 'Yes')");
+            try
+            {
+                Site site = Scheduled(id, year: 2020);
+                site.PostBack(P + Regex.Match(site.Html, @"RadGrid1\$ctl\d+\$ctl\d+(?=&#39;,&#39;&#39;\)"">Evaluate<)").Value);
+                site.PostBack(Regex.Match(site.Html, @"[\w$]+RadGrid1\$[\w$]+(?=&#39;,&#39;&#39;\)"">Select<)").Value);
+                MatchCollection adds = Regex.Matches(site.Html, @"[\w$]+GridView1\$[\w$]+(?=&#39;,&#39;&#39;\)"">Add new record<)");
+                site.PostBack(adds[adds.Count - 1].Value);
+                string row = Regex.Match(site.Html, @"[\w$]+GridView1\$[\w$]+\$(?=txt_Objective)").Value;
+                site.PostBack(Regex.Match(site.Html, @"[\w$]+GridView1\$[\w$]+(?=&#39;,&#39;&#39;\)"">Save<)").Value, row + "txt_Objective", "Cut costs " + key, row + "txt_SecHODRemarks", "On track");
+                Assert.Equal("Cut costs " + key + "|On track", Scalar("SELECT CONCAT(OBJTDT_OBJECTIVE, '|', OBJTDTSEC_HODREMARKS) FROM PRFM_OBJTDTSECTION WHERE OBJTDT_ID = " + id));
+                Assert.Contains("Cut costs " + key, site.Html);
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM SYS_SYSTEMPARMS WHERE SysPrm_Code = 'AllowDropDownInT&A'");
+                Site.Exec("DELETE FROM SETUP_CALENDER_PERIOD WHERE CLP_ID = " + id);
+                Site.Exec("DELETE FROM PRFM_OBJTDTSECTION WHERE OBJTDT_ID = " + id);
+                Site.Exec("DELETE FROM PRFM_OBJTDETAIL WHERE OBJT_ID = " + id);
+                Site.Exec("DELETE FROM PRFM_OBJECTIVES WHERE EMP_ID = '" + key + "'");
+                Unschedule(key, id);
+            }
+        }
+
         // A performance administrator who is not the stage's assessor is offered the assessor box from the list; the
         // remarks are required; the assessor changed to another employee of the user's access group is stored.
         [Fact]
@@ -657,6 +695,39 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             {
                 Site.Exec("DELETE FROM PRFM_ACTION_HIST WHERE ACT_ID IN (SELECT ACT_ID FROM PRFM_ACTION WHERE EMP_ID = '" + key + "')");
                 Site.Exec("DELETE FROM PRFM_ACTION WHERE EMP_ID = '" + key + "'");
+                Site.Exec("DELETE FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = 'UXT1' AND JD_ID = '" + key + "'");
+                Site.Exec("DELETE FROM JPFL_JD WHERE JD_ID = '" + key + "'");
+                Unschedule(key, id);
+            }
+        }
+
+        // Compensations: a pending proposal ticked in its row is submitted to the user chosen in Submit To: it is stored as
+        // submitted, and its history names that user.
+        [Fact]
+        public void ProposeCompensation_TickedProposalSubmitted()
+        {
+            string key = NewKey();
+            int id = new Random().Next(20000, 32000) * 2;
+            Schedule(key, id, "UXT1", 2023);
+            Site.Exec("INSERT INTO JPFL_JD (JD_ID, JD_CODE, JD_TITLE) VALUES ('" + key + "', '" + key + "', 'HR Officer " + key + "')");
+            Site.Exec("UPDATE SETUP_EMPLOYEEPLACEMENT SET JD_ID = '" + key + "' WHERE EMP_ID = '" + key + "'");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD, JD_ID) SELECT 'UXT1', COALESCE(MAX(PL_PERIOD), 0) + 1, '" + key + "' FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = 'UXT1'");
+            Site.Exec("INSERT INTO PRFM_ASMNT (ASM_ID, EMP_ID, PLN_ID, ASM_YEAR, ASM_STATUS) VALUES (" + id + ", '" + key + "', " + id + ", 2023, 'Final')");
+            Site.Exec("INSERT INTO PRFM_ACTION (ACT_ID, EMP_ID, ACT_YEAR, ACT_STATUS, ACT_RATING) VALUES (" + id + ", '" + key + "', 2023, 'Pending', 4)");
+            try
+            {
+                Site site = Open("pem/ProposeCompensation.aspx?M=2&S=2");
+                site.PostBack(P + "btnSearch", P + "ddlb_Year", "2023", P + "ddlb_AssessmentForm", id.ToString());
+                string tick = Regex.Match(site.Html, @"name=""([\w$]+chkStatus)""").Groups[1].Value;
+                string to = Option(site, P + "RDC_SUBMITEDTO", "Test User ( UXT1 )");
+                site.PostBack("", P + "BTN_SUBMIT", "Submit", tick, "on", P + "RDC_SUBMITEDTO", to);
+                Assert.Equal("Record Saved Successfully", Message(site));
+                Assert.Equal("Submitted|" + to, Scalar("SELECT CONCAT(ACT_STATUS, '|', ATHS_SUBMIT_TO) FROM PRFM_ACTION JOIN PRFM_ACTION_HIST ON PRFM_ACTION_HIST.ACT_ID = PRFM_ACTION.ACT_ID WHERE PRFM_ACTION.ACT_ID = " + id));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM PRFM_ACTION_HIST WHERE ACT_ID = " + id);
+                Site.Exec("DELETE FROM PRFM_ACTION WHERE ACT_ID = " + id);
                 Site.Exec("DELETE FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = 'UXT1' AND JD_ID = '" + key + "'");
                 Site.Exec("DELETE FROM JPFL_JD WHERE JD_ID = '" + key + "'");
                 Unschedule(key, id);
