@@ -722,7 +722,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 string to = Option(site, P + "RDC_SUBMITEDTO", "Test User ( UXT1 )");
                 site.PostBack("", P + "BTN_SUBMIT", "Submit", tick, "on", P + "RDC_SUBMITEDTO", to);
                 Assert.Equal("Record Saved Successfully", Message(site));
-                Assert.Equal("Submitted|" + to, Scalar("SELECT CONCAT(ACT_STATUS, '|', ATHS_SUBMIT_TO) FROM PRFM_ACTION JOIN PRFM_ACTION_HIST ON PRFM_ACTION_HIST.ACT_ID = PRFM_ACTION.ACT_ID WHERE PRFM_ACTION.ACT_ID = " + id));
+                Assert.Equal("Submitted|" + to + "|" + to, Scalar("SELECT CONCAT(ACT_STATUS, '|', ATHS_SUBMIT_TO, '|', REQ_SUBMIT) FROM PRFM_ACTION JOIN PRFM_ACTION_HIST ON PRFM_ACTION_HIST.ACT_ID = PRFM_ACTION.ACT_ID WHERE PRFM_ACTION.ACT_ID = " + id));
             }
             finally
             {
