@@ -504,9 +504,10 @@ namespace Telerik.Web.UI
             }
             if (ShowFooter)
             {
-                // The footer is bound with the rows: the page fills its add controls in ItemDataBound.
+                // The footer is bound with the rows (its template's binding expressions too): the page fills its add controls in ItemDataBound.
                 GridFooterItem footer = new GridFooterItem(this);
                 AddItem(footer);
+                footer.DataBind();
                 OwnerGrid.OnItemDataBound(new GridItemEventArgs(footer));
             }
         }
