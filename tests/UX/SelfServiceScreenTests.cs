@@ -336,5 +336,130 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Remove(k);
             }
         }
+
+        // A document HR attaches on the employee record is listed on each self-service profile page (from its dashboard link), opened
+        // there (its file comes back) and removed (its record is gone from the list and the table): the list had no items to click.
+        [Theory]
+        [InlineData("Ess/ExperienceInfo1.aspx?M=7&S=0")]
+        [InlineData("Ess/HealthHistory.aspx?M=7&S=0")]
+        [InlineData("Ess/References.aspx?M=7&S=0")]
+        [InlineData("Ess/SkillInfo.aspx?M=7&S=0")]
+        public void ProfileDocument_OpenedThenRemoved(string path)
+        {
+            string k = Key("U50D");
+            try
+            {
+                Site site = Open("Pers/Employee.aspx?id=UXT1&M=5&S=1");
+                site.PostFile(P + "btnUpload", P + "fuDoc", k + ".pdf", "%PDF " + k, P + "txtDescription", "Paper " + k, P + "rbEmployee", "rbEmployee");
+                Assert.Equal("Document Attached Successfully", Message(site));
+                string token = Token(site);
+                site.Get(path, token);
+                string row = Regex.Match(site.Html, "__doPostBack\\(&#39;([^&]*\\$)lnkOpen&#39;,&#39;&#39;\\)\">" + k + ".pdf</a> Paper " + k).Groups[1].Value;
+                Assert.StartsWith("%PDF " + k, site.PostBack(row + "lnkOpen"));
+                site.Get(path, token);
+                site.PostBack(row + "lnkRemove");
+                Assert.Equal("Document Detached Successfully", Message(site));
+                Assert.DoesNotContain(k + ".pdf", site.Html);
+                Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM SETUP_EMPLOYEE_DOCS WHERE DOC_FILENAME = '" + k + ".pdf'")));
+            }
+            finally { Site.Exec("DELETE FROM SETUP_EMPLOYEE_DOCS WHERE DOC_FILENAME = '" + k + ".pdf'"); }
+        }
+
+        // Send e-mail on a reference the hired employee adds on the reference grid (References, Skill Info) queues the mail to HR
+        // (AdminEMail) and his copy, from him: the row had no such button.
+        [Theory]
+        [InlineData("Ess/References.aspx?M=7&S=0")]
+        [InlineData("Ess/SkillInfo.aspx?M=7&S=0")]
+        public void ProfileReference_SendEmailQueuesTheMails(string path)
+        {
+            string k = Key("U50M");
+            string emp = "(SELECT EMP_ID FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "')", mails = "SELECT COUNT(*) FROM ADMIN_MAILQUEUE WHERE MQ_FROM = '" + k + "@example.com'";
+            try
+            {
+                Site site = Hired(k);
+                site.Get(path, Token(site));
+                site.PostBack(Footer(site, "RadGridEmpRef", "lnkAddRef"), Footer(site, "RadGridEmpRef", "txtAddRefName"), "Ref " + k, Footer(site, "RadGridEmpRef", "txtAddRefDesig"), "Manager",
+                    Footer(site, "RadGridEmpRef", "txtAddRefComp"), "Firm", Footer(site, "RadGridEmpRef", "txtAddRefCnic"), "42101", Footer(site, "RadGridEmpRef", "txtAddRefAddr"), "Street");
+                Assert.Equal("Record Saved Successfully", Message(site));
+                long before = Convert.ToInt64(Scalar(mails));
+                site.PostBack(Footer(site, "RadGridEmpRef", "lnkSendEmailRef"));
+                Assert.Equal(before + 2, Convert.ToInt64(Scalar(mails)));
+                Assert.Equal(1L, Convert.ToInt64(Scalar(mails + " AND MQ_RECIPIENT = 'hradmin@example.com' AND MQ_SUBJECT = 'Status of change request '")));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM SETUP_EMP_REFERENCES WHERE EMP_ID IN " + emp);
+                Site.Exec("DELETE FROM ADMIN_MAILQUEUE WHERE MQ_FROM = '" + k + "@example.com'");
+                Remove(k);
+            }
+        }
+
+        // Ess/QualificationInfo (from the self-service menu): the hired employee requests a qualification on the grid's add row, its
+        // lists offering the qualifications and institutes HR set up; the request is stored pending with what he typed (the grid had
+        // no add row: Add was nowhere to click).
+        [Fact]
+        public void QualificationInfo_AddRowRequestsAQualification()
+        {
+            string k = Key("U50Q");
+            string emp = "(SELECT EMP_ID FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "')";
+            Site.Exec("INSERT INTO SETUP_QUALIFICATION (QLF_ID, QLF_CODE, QLF_TITLE) VALUES ('" + k + "', '" + k + "', 'Degree " + k + "')");
+            Site.Exec("INSERT INTO SETUP_INSTITUTE (IST_ID, IST_CODE, IST_NAME, IST_STATUS) VALUES ('" + k + "', '" + k + "', 'Institute " + k + "', 1)");
+            try
+            {
+                Site site = Hired(k);
+                site.Get("Ess/SecondaryContacts.aspx?M=7&S=0");
+                site.Get(System.Net.WebUtility.HtmlDecode(Regex.Match(site.Html, "Ess/QualificationInfo.aspx[^\"]*").Value));
+                string qualification = Footer(site, "RadGridQaul", "ddlAddQualification"), institute = Footer(site, "RadGridQaul", "ddlAddInstitute");
+                site.PostBack(Footer(site, "RadGridQaul", "lnkAddQual"), qualification, Option(site, qualification, "Degree " + k), institute, Option(site, institute, "Institute " + k),
+                    Footer(site, "RadGridQaul", "txtAddQualificationMajor"), "Math", Footer(site, "RadGridQaul", "txtAddQualificationMinor"), "Stats",
+                    Footer(site, "RadGridQaul", "txtAddQualificationPassOut"), "2012", Footer(site, "RadGridQaul", "txtAddQualificationResult"), "A");
+                Assert.Contains("Record Saved Successfully", site.Html);
+                Assert.Equal(k + " " + k + " Math Stats 2012 A Submit", Scalar("SELECT CONCAT_WS(' ', QLF_ID, IST_ID, EQL_MAJOR, EQL_MINOR, EQL_PASSOUT, EQL_RESULT, ACTION_TAG) FROM SETUP_EMP_QUAL_PENDING WHERE EMP_ID IN " + emp));
+            }
+            finally
+            {
+                foreach (string t in new[] { "SETUP_EMP_QUAL_PENDING", "HRMS_SYNCLOG" }) Site.Exec("DELETE FROM " + t + " WHERE EMP_ID IN " + emp);
+                Site.Exec("DELETE FROM ADMIN_MAILQUEUE WHERE MQ_FROM = '" + k + "@example.com'");
+                Site.Exec("DELETE FROM SETUP_QUALIFICATION WHERE QLF_ID = '" + k + "'");
+                Site.Exec("DELETE FROM SETUP_INSTITUTE WHERE IST_ID = '" + k + "'");
+                Remove(k);
+            }
+        }
+
+        // Ess/QualificationInfo: View evidence on the qualification the hired employee requested (Add New tab) opens the evidence
+        // window of that request, where the file he attaches is stored under the request's reference (the row had no such button).
+        [Fact]
+        public void QualificationInfo_ViewEvidenceOpensTheRequestsEvidence()
+        {
+            string k = Key("U50V");
+            string emp = "(SELECT EMP_ID FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "')";
+            Site.Exec("INSERT INTO SETUP_QUALIFICATION (QLF_ID, QLF_CODE, QLF_TITLE) VALUES ('" + k + "', '" + k + "', 'Degree " + k + "')");
+            Site.Exec("INSERT INTO SETUP_INSTITUTE (IST_ID, IST_CODE, IST_NAME, IST_STATUS) VALUES ('" + k + "', '" + k + "', 'Institute " + k + "', 1)");
+            try
+            {
+                Site site = Hired(k);
+                site.Get("Ess/SecondaryContacts.aspx?M=7&S=0");
+                site.Get(System.Net.WebUtility.HtmlDecode(Regex.Match(site.Html, "Ess/QualificationInfo.aspx[^\"]*").Value));
+                site.PostBack(P + "RadTabStrip1", "__EVENTARGUMENT", "1");
+                site.PostBack(P + "SaveChanges", P + "ddlEditQualification", k, P + "ddlEditInstitute", k, P + "EQL_MAJOR", "Math",
+                    P + "txtAddQualificationPassOut", "2000", P + "txtAddQualificationResult", "B");
+                Assert.Contains("Record Saved Successfully", site.Html);
+                string view = Footer(site, "RadGridQaul", "lnkViewRef");
+                site.PostBack("", view + ".x", "1", view + ".y", "1");
+                site.Get("Ess/" + PopUp(site, "EmpAttachEvidence.aspx"));
+                site.PostFile("btnUpload", "fuDoc", "proof.pdf", "%PDF proof", "txtDescription", "Proof " + k);
+                Assert.Equal("Evidence Attached Successfully", site.Text("lblMessage"));
+                Assert.Equal(Scalar("SELECT REF_NO FROM SETUP_EMP_QUAL_PENDING WHERE EMP_ID IN " + emp), Scalar("SELECT REF_NO FROM SETUP_EMP_EVIDENCE WHERE EVD_DESC = 'Proof " + k + "'"));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM SETUP_EMP_EVIDENCE WHERE EVD_DESC = 'Proof " + k + "'");
+                foreach (string t in new[] { "SETUP_EMP_QUAL_PENDING", "HRMS_SYNCLOG" }) Site.Exec("DELETE FROM " + t + " WHERE EMP_ID IN " + emp);
+                Site.Exec("DELETE FROM ADMIN_MAILQUEUE WHERE MQ_FROM = '" + k + "@example.com'");
+                Site.Exec("DELETE FROM SETUP_QUALIFICATION WHERE QLF_ID = '" + k + "'");
+                Site.Exec("DELETE FROM SETUP_INSTITUTE WHERE IST_ID = '" + k + "'");
+                Remove(k);
+            }
+        }
     }
 }
