@@ -1,5 +1,6 @@
 // Stand-in for System.Data.SqlClient.SqlCommand: a MySqlConnector command whose T-SQL text is rewritten
 // into MariaDB's (TSql.Rewrite) when it runs. Parameters (@Name) pass through unchanged.
+using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
 using MySqlConnector;
@@ -40,8 +41,21 @@ namespace SqlServer
 
         MySqlCommand Prepared()
         {
-            inner.CommandText = CommandType == CommandType.Text ? TSql.Rewrite(CommandText) : CommandText;
+            inner.CommandText = CommandType == CommandType.Text ? TSql.Rewrite(CommandText, Columns) : CommandText;
             return inner;
+        }
+
+        /// <summary>A table's columns and their types, in order, as MariaDB has them (TSql: a date given as text to a date column).</summary>
+        List<KeyValuePair<string, string>> Columns(string table)
+        {
+            var columns = new List<KeyValuePair<string, string>>();
+            using (var command = new MySqlCommand("SELECT COLUMN_NAME, DATA_TYPE FROM information_schema.COLUMNS WHERE TABLE_SCHEMA = DATABASE() AND TABLE_NAME = @table ORDER BY ORDINAL_POSITION", inner.Connection, inner.Transaction))
+            {
+                command.Parameters.AddWithValue("@table", table);
+                using (var reader = command.ExecuteReader())
+                    while (reader.Read()) columns.Add(new KeyValuePair<string, string>(reader.GetString(0), reader.GetString(1)));
+            }
+            return columns;
         }
 
         protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior) { return Run(() => Prepared().ExecuteReader(behavior)); }

@@ -16,6 +16,7 @@
 //   'dd/Mon/yyyy[ hh:mm:ss AM]' (a date literal) -> 'yyyy-mm-dd[ HH:mm:ss]'
 //   column = '12/13/2026', column BETWEEN CONVERT(VARCHAR(10), '12/1/2026 ...', 101) AND ... -> 'yyyy-mm-dd'
 //   VALUES (..., CONVERT(VARCHAR(10), '12/13/2026', 101), ...) -> 'yyyy-mm-dd'
+//   INSERT ... VALUES (..., '05/20/2027 00:00:00.000', ...), UPDATE ... SET c = '...' (a date column) -> 'yyyy-mm-dd HH:mm:ss.fff'
 //   JOIN t INT ON ... INT.c (a table alias MariaDB reserves) -> "INT"
 //   = 12ORDER BY (a number running into a keyword) -> = 12 ORDER BY
 //   DELETE t WHERE ... (no FROM)     -> DELETE FROM t WHERE ...
@@ -40,19 +41,21 @@ namespace SqlServer
             public Piece(Kind kind, string text, bool stringy = false) { Kind = kind; Text = text; Stringy = stringy; }
         }
 
-        public static string Rewrite(string sql)
+        /// <summary>columns: a table's columns and their types, in order, as the database has them.</summary>
+        public static string Rewrite(string sql, Func<string, List<KeyValuePair<string, string>>> columns = null)
         {
             bool stringy, top;
-            return sql == null ? null : Level(sql, out stringy, out top);
+            return sql == null ? null : Level(sql, out stringy, out top, columns);
         }
 
         /// <summary>Rewrites one parenthesis level; inner groups and function arguments recurse.</summary>
-        static string Level(string s, out bool stringy, out bool hadTop)
+        static string Level(string s, out bool stringy, out bool hadTop, Func<string, List<KeyValuePair<string, string>>> columns = null)
         {
             List<Piece> pieces = Scan(s);
             hadTop = Top(pieces);
             DateArithmetic(pieces);
             TextDates(pieces);
+            if (columns != null) StoredDates(pieces, columns);
             ReservedAliases(pieces);
             DeleteFrom(pieces);
             stringy = Concatenation(pieces);
@@ -423,6 +426,74 @@ namespace SqlServer
                 if (month >= 1 && month <= 12 && day >= 1 && day <= DateTime.DaysInMonth(int.Parse(m.Groups[g + 2].Value), month))
                     p.Text = "'" + m.Groups[g + 2].Value + "-" + month.ToString("00") + "-" + day.ToString("00") + "'";
             }
+        }
+
+        /// <summary>
+        /// INSERT INTO t [(c, ...)] VALUES (v, ...) and UPDATE t SET c = v, v a text '05/20/2027[ 00:00:00.000]' and c a date
+        /// column: SQL Server stores the text read as a date (month first); MariaDB reads 'yyyy-mm-dd HH:mm:ss.fff'. A text
+        /// column keeps its text; the table's columns are asked for only when such a text is there.
+        /// </summary>
+        static void StoredDates(List<Piece> pieces, Func<string, List<KeyValuePair<string, string>>> columnsOf)
+        {
+            List<int> sig = Enumerable.Range(0, pieces.Count).Where(i => pieces[i].Kind != Kind.Space).ToList();
+            for (int s = 0; s + 3 < sig.Count; s++)
+            {
+                string word = pieces[sig[s]].Text.ToUpperInvariant();
+                int t = s + 1 + (word == "INSERT" && pieces[sig[s + 1]].Text.Equals("INTO", StringComparison.OrdinalIgnoreCase) ? 1 : 0), v = t + 1;
+                if (word != "INSERT" && word != "UPDATE" || pieces[sig[t]].Kind != Kind.Word) continue;
+                string table = Name(pieces[sig[t]].Text);
+                List<KeyValuePair<string, string>> columns = null;
+                Func<string, bool> isDate = column =>
+                {
+                    columns = columns ?? columnsOf(table);
+                    return columns.Any(c => c.Key.Equals(column, StringComparison.OrdinalIgnoreCase) && new[] { "date", "datetime", "timestamp" }.Contains(c.Value.ToLowerInvariant()));
+                };
+                if (word == "INSERT")
+                {
+                    List<string> named = null;
+                    if (pieces[sig[v]].Kind == Kind.Group) { named = SplitArguments(Inner(pieces[sig[v]])).Select(Name).ToList(); v++; }
+                    if (v >= sig.Count || !pieces[sig[v]].Text.Equals("VALUES", StringComparison.OrdinalIgnoreCase)) continue;
+                    for (v++; v < sig.Count && pieces[sig[v]].Kind == Kind.Group; v += 2)
+                    {
+                        List<string> values = SplitArguments(Inner(pieces[sig[v]]));
+                        for (int i = 0; i < values.Count; i++)
+                        {
+                            string date = MonthDayYear(values[i]);
+                            if (date == null) continue;
+                            string column = named != null ? (i < named.Count ? named[i] : null) : (columns = columns ?? columnsOf(table)).Count > i ? columns[i].Key : null;
+                            if (column != null && isDate(column)) values[i] = values[i].Replace(values[i].Trim(), date);
+                        }
+                        pieces[sig[v]].Text = "(" + string.Join(",", values) + ")";
+                        if (v + 1 >= sig.Count || pieces[sig[v + 1]].Text != ",") break;
+                    }
+                }
+                else if (pieces[sig[v]].Text.Equals("SET", StringComparison.OrdinalIgnoreCase))
+                {
+                    // Each c = v up to the next comma; a value alone (a literal before a comma, a word or the end) is the one stored.
+                    for (int c = v + 1; c + 2 < sig.Count && pieces[sig[c + 1]].Text == "="; c++)
+                    {
+                        Piece value = pieces[sig[c + 2]];
+                        string date = MonthDayYear(value.Text);
+                        if (date != null && (c + 3 == sig.Count || pieces[sig[c + 3]].Text == "," || pieces[sig[c + 3]].Kind == Kind.Word) && isDate(Name(pieces[sig[c]].Text)))
+                            value.Text = date;
+                        for (c += 2; c < sig.Count && pieces[sig[c]].Text != ","; c++)
+                            if (pieces[sig[c]].Text == ";" || pieces[sig[c]].Text.Equals("WHERE", StringComparison.OrdinalIgnoreCase)
+                                || pieces[sig[c]].Text.Equals("FROM", StringComparison.OrdinalIgnoreCase)) c = sig.Count;
+                    }
+                }
+            }
+        }
+
+        static string Name(string name) { return name.Trim().Trim('[', ']', '"'); }
+        static string Inner(Piece group) { return group.Text.Substring(1, group.Text.Length - 2); }
+
+        /// <summary>'5/20/2027[ 00:00:00.000]' read as SQL Server reads it (month first) in MariaDB's form, else null.</summary>
+        static string MonthDayYear(string literal)
+        {
+            Match m = Regex.Match(literal.Trim(), @"^N?'(\d{1,2}/\d{1,2}/\d{4})( [^']*)?'$", RegexOptions.IgnoreCase);
+            DateTime date;
+            return m.Success && DateTime.TryParse(m.Groups[1].Value + m.Groups[2].Value, System.Globalization.CultureInfo.InvariantCulture,
+                System.Globalization.DateTimeStyles.None, out date) ? "'" + date.ToString(m.Groups[2].Success ? "yyyy-MM-dd HH:mm:ss.fff" : "yyyy-MM-dd") + "'" : null;
         }
 
         /// <summary>A table alias that T-SQL allows and MariaDB reserves (t INT ON ..., INT.c) as a quoted name.</summary>

@@ -20,8 +20,8 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         }
 
         /// <summary>HR makes the template name on its work flow (approver the test user); the employee k hired finds it in his
-        /// workspace's menu and sends it.</summary>
-        static void Sent(string k, string name)
+        /// workspace's menu and sends it (with a travel date typed, if given).</summary>
+        static void Sent(string k, string name, string date = null)
         {
             string wf = SelfServiceScreenTests.Workflow("Template flow " + k, "5", "UXT1");
             Site hr = Site.SignedIn();
@@ -35,7 +35,8 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             // requester's code from his employee record (the request lists read it).
             Site.Exec("INSERT INTO WF_TEMPLATE_FIELDS (FLD_ID, FLD_CAPTION, TMP_ID, FTYP_ID, FELMNT_ID, FLD_ROWCOUNT, FLD_COLUMNCOUNT, FLD_REQUIRED, FLD_MULTISELECT, FLD_SELECTSIZE, FLD_SORTORDER, FLD_ENTITY, FLD_ATTRIBUTE, FLD_ATT_DATATYPE, CPY_ID) " +
                 "SELECT '" + k + "', 'Reason', TMP_ID, '1', '1', 1, 40, 1, 0, 200, 1, NULL, NULL, NULL, 1 FROM WF_TEMPLATE WHERE TMP_NAME = '" + name + "' UNION ALL " +
-                "SELECT '" + k + "C', 'Employee code', TMP_ID, '1', '7', 0, 0, 0, 0, 50, 2, 1, 'EMP_CODE', 'String', 1 FROM WF_TEMPLATE WHERE TMP_NAME = '" + name + "'");
+                "SELECT '" + k + "C', 'Employee code', TMP_ID, '1', '7', 0, 0, 0, 0, 50, 2, 1, 'EMP_CODE', 'String', 1 FROM WF_TEMPLATE WHERE TMP_NAME = '" + name + "'" +
+                (date == null ? "" : " UNION ALL SELECT '" + k + "D', 'Travel date', TMP_ID, '1', '5', 0, 0, 0, 0, 0, 3, NULL, NULL, NULL, 1 FROM WF_TEMPLATE WHERE TMP_NAME = '" + name + "'"));
             Site site = SelfServiceScreenTests.Hired(k);
             site.Get("Ess/MyWorkSpace.aspx?M=7&S=0");
             site.Get(Link(site, "<a id=\"ctl00_ChildLink\\d+\" href=\"/([^\"]+)\" title=\" " + name + "\""));
@@ -44,6 +45,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Contains("id=\"ctl00_ContentPlaceHolder1_TXT_REASON0\"", site.Html);
             Assert.Contains("function processText(", site.Html);
             site.Callback("0`Leave for " + k);
+            if (date != null) site.Callback("2`" + date);
             site.PostBack(P + "SaveChanges");
             Assert.Equal("Record Saved Successfully", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
             // The stage lets the requester choose its approver among its actors.
@@ -56,7 +58,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             string table = Convert.ToString(Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase().ExecuteScalar(System.Data.CommandType.Text,
                 "SELECT TMP_TABLENAME FROM WF_TEMPLATE WHERE TMP_NAME = '" + name + "'"));
             if (table != "") { Site.Exec("DROP TABLE IF EXISTS " + table); Site.Exec("DROP TABLE IF EXISTS H" + table.Substring(1)); }
-            Site.Exec("DELETE FROM WF_TEMPLATE_FIELDS WHERE FLD_ID IN ('" + k + "', '" + k + "C')");
+            Site.Exec("DELETE FROM WF_TEMPLATE_FIELDS WHERE FLD_ID IN ('" + k + "', '" + k + "C', '" + k + "D')");
             Site.Exec("DELETE FROM WF_TEMPLATE WHERE TMP_NAME = '" + name + "'");
             SelfServiceScreenTests.RemoveWorkflow("Template flow " + k);
             SelfServiceScreenTests.Remove(k);
@@ -78,6 +80,21 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Assert.Equal("Record Saved Successfully", approver.Text("lblMessage"));
                 approver.Get("Ess/MyWorkSpace.aspx?M=7&S=0");
                 Assert.DoesNotContain("TmpName=" + name, WebUtility.HtmlDecode(approver.Html));
+            }
+            finally { RemoveSent(k, name); }
+        }
+
+        // A date typed in the request's date box (its picker's text) is stored as that date in the request's table (SQL Server's
+        // text date '05/20/2027 00:00:00.000' the page writes was stored as zero).
+        [Fact]
+        public void TemplateRequest_DateTyped_StoredAsThatDate()
+        {
+            string k = SelfServiceScreenTests.Key("U51D"), name = "Form " + k;
+            try
+            {
+                Sent(k, name, "2027-05-20");
+                string table = Convert.ToString(Site.Scalar("SELECT TMP_TABLENAME FROM WF_TEMPLATE WHERE TMP_NAME = '" + name + "'"));
+                Assert.Equal("2027-05-20 Leave for " + k, Site.Scalar("SELECT CONCAT(DATE(FLD_TRAVEL_DATE), ' ', FLD_REASON) FROM " + table));
             }
             finally { RemoveSent(k, name); }
         }
