@@ -79,6 +79,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             QueryString.Append(" EIP_Validupto = " + GlobalVariableClass.SetDateFormat(insuranceSchema.validupto, database) + ",");
             QueryString.Append(" EIP_PLAN = '" + insuranceSchema.plan.Replace("'", "''") + "'");
             QueryString.Append(" WHERE EMP_ID ='" + EscapeQuotes(insuranceSchema.EmployeeID) + "'");
+            QueryString.Append(" AND EIP_SEQUENCENO = " + insuranceSchema.Insequencenumber);
             int QueryResult = database.ExecuteNonQuery(CommandType.Text, QueryString.ToString());
             return QueryResult;
         }

@@ -381,5 +381,37 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Equal("Record saved Successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
             Assert.Equal("UXB23", Scalar("SELECT JBT_ID_FUNC FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = 'UXR23'"));
         }
+
+        // Two insurance plans added on a hired employee's record: the second edited in its row leaves the first as it was (the
+        // update keyed on the employee alone rewrote both, so no message came and the row stayed in edit).
+        [Fact]
+        public void Employee_SecondInsurancePlanEdited_FirstKept()
+        {
+            string k = SelfServiceScreenTests.Key("U51I"), g = "RadGridINSPLANE";
+            Site.Exec("INSERT INTO SETUP_INSURANCE_PLAN (PLAN_ID, PLAN_CODE, IP_PANELORGANIZATION) VALUES ('" + k + "', '" + k + "', 'Panel " + k + "')");
+            try
+            {
+                SelfServiceScreenTests.Hired(k);
+                Site site = Open("Pers/Employee.aspx?id=" + Scalar("SELECT EMP_ID FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "'") + "&M=5&S=1");
+                foreach (string plan in new[] { "Gold ", "Silver " })
+                {
+                    site.PostBack(Footer(site, g, "lnkAddEFI"), Footer(site, g, "txtAddEIPPLAN"), plan + k, Footer(site, g, "ddlAddEIPPanelORG"), k, Footer(site, g, "txtExpiryDateAdd1\\$dateInput"), "2030-01-01");
+                    Assert.Equal("Record Saved Successfully", Message(site));
+                }
+                string edit = Regex.Matches(site.Html, "name=\"(ctl00\\$ContentPlaceHolder1\\$" + g + "\\$ctl\\d+\\$lnkEditEFI)\"")[1].Groups[1].Value, update;
+                site.PostBack("", edit + ".x", "1", edit + ".y", "1");
+                update = Footer(site, g, "lnkUpdateFEI");
+                site.PostBack("", Footer(site, g, "txtEditEIPPLAN"), "Bronze " + k, update + ".x", "1", update + ".y", "1");
+                Assert.Equal("Record Updated Successfully", Message(site));
+                site.Get(site.Url.PathAndQuery);
+                Assert.Matches(new Regex(">1</span>.*>Gold " + k + "</span>.*>2</span>.*>Bronze " + k + "</span>", RegexOptions.Singleline), site.Html);
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM SETUP_EMPLOYEE_INS_PLAN WHERE EMP_ID IN (SELECT EMP_ID FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "')");
+                SelfServiceScreenTests.Remove(k);
+                Site.Exec("DELETE FROM SETUP_INSURANCE_PLAN WHERE PLAN_ID = '" + k + "'");
+            }
+        }
     }
 }
