@@ -4,10 +4,23 @@
 <asp:Image ID="imgerror" runat="server" />
 <asp:Image ID="imgsuccess" runat="server" />
 <asp:Label ID="lblMessage" runat="server" />
+<script type="text/javascript">
+// Basic search (ab) and Advanced search (aa) switch the criteria shown: lblhidden takes 0 or 1, which the search reads,
+// and the tables and the links' colours are set as the code keeps them on each post back (MaintainStateOfSearch).
+function ShowSearch(v) {
+    var p = 'ctl00_ContentPlaceHolder1_', a = v == '1';
+    document.getElementById(p + 'lblhidden').value = v;
+    document.getElementById(p + 'AdvanceSearch').style.display = a ? '' : 'none';
+    document.getElementById(p + 'BasicSearch').style.display = a ? 'none' : '';
+    document.getElementById(p + 'aa').style.color = a ? '#FE9A15' : '#000000';
+    document.getElementById(p + 'ab').style.color = a ? '#000000' : '#FE9A15';
+    return false;
+}
+</script>
 <input type="hidden" id="lblhidden" runat="server" value="0" />
-<a id="ab" runat="server">ab</a>
-<a id="aa" runat="server">aa</a>
-<table id="BasicSearch" runat="server"><tr><td></td></tr></table>
+<a id="ab" runat="server" href="#" onclick="return ShowSearch('0');">Basic search</a>
+<a id="aa" runat="server" href="#" onclick="return ShowSearch('1');">Advanced search</a>
+<table id="BasicSearch" runat="server"><tr><td>
 <asp:Label ID="lbl_jobrequest" runat="server" />
 <asp:Label ID="lbl_asjob" runat="server" Text="Job request" />
 <telerik:RadComboBox ID="Basic_jobRequest" runat="server"></telerik:RadComboBox>
@@ -21,7 +34,8 @@
 <telerik:RadNumericTextBox ID="Basic_Exptxt" runat="server"></telerik:RadNumericTextBox>
 <asp:Label ID="lbl_basicSpacific" runat="server" />
 <asp:CheckBox ID="Basic_Chk" runat="server" Text="Relevant experience" />
-<table id="AdvanceSearch" runat="server"><tr><td></td></tr></table>
+</td></tr></table>
+<table id="AdvanceSearch" runat="server"><tr><td>
 <asp:Label ID="lbl_JobDescription" runat="server" />
 <asp:Label ID="Label1" runat="server" Text="Job request" />
 <telerik:RadComboBox ID="rdc_JobRequest" runat="server"></telerik:RadComboBox>
@@ -54,6 +68,7 @@ to <telerik:RadNumericTextBox ID="txtSalaryTo" runat="server"></telerik:RadNumer
 <telerik:RadTextBox ID="txtCanName" runat="server"></telerik:RadTextBox>
 <asp:Label ID="lblCanEmail" runat="server" Text="Candidate email" />
 <telerik:RadTextBox ID="txtCanEmail" runat="server"></telerik:RadTextBox>
+</td></tr></table>
 <table id="RadioButtonTable" runat="server"><tr><td></td></tr></table>
 <asp:RadioButton ID="rdbLocal" runat="server" GroupName="Source" Checked="true" Text="Local" OnCheckedChanged="rdbLocal_CheckedChanged" AutoPostBack="true" />
 <asp:RadioButton ID="rdbOnline" runat="server" GroupName="Source" Text="Online" OnCheckedChanged="rdbOnline_CheckedChanged" AutoPostBack="true" />

@@ -1,4 +1,5 @@
 using System;
+using System.Net;
 using System.Text.RegularExpressions;
 using Xunit;
 using static TORSADEX.HR.HRIS.UX.Tests.Site;
@@ -50,6 +51,23 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Assert.StartsWith("%PDF-1.4 CV", site.Html);
             }
             finally { CandidateScreenTests.RemoveCandidateWithCv(k); }
+        }
+
+        // The advanced search, switched to by its link (whose script, ShowSearch, sets lblhidden to the value the link passes and shows
+        // its criteria; no link had words or script, so only the basic search ran): a request's candidates searched by name list that
+        // candidate alone, where the basic search of the request lists both.
+        [Fact]
+        public void CandidateSearch_AdvancedSearchByName()
+        {
+            Fixtures.JobRequestWithCandidates();
+            Site site = Site.Open("CandidateSearch.aspx?M=1&S=2");
+            site.PostBack(P + "btnSearch", P + "Basic_jobRequest", "UX15REF");
+            Assert.Contains("Omar", site.Html);
+            string advanced = Regex.Match(WebUtility.HtmlDecode(site.Html), @"<a id=""ctl00_ContentPlaceHolder1_aa""[^>]* onclick=""return ShowSearch\('(\d)'\);""[^>]*>Advanced search</a>").Groups[1].Value;
+            Assert.Contains("document.getElementById(p + 'lblhidden').value = v;", site.Html);
+            site.PostBack(P + "btnSearch", P + "lblhidden", advanced, P + "rdc_JobRequest", "UX15REF", P + "txtCanName", "Hina");
+            Assert.Contains("Hina", site.Html);
+            Assert.DoesNotContain("Omar", site.Html);
         }
 
         // An online application the job portal received for the request, with its CV, listed on the candidate search: its
