@@ -30,7 +30,7 @@ function ShowSearch(v) {
 <asp:Label ID="lbl_BasicAppStatus" runat="server" Text="Application status" />
 <telerik:RadComboBox ID="Basic_AppStatus" runat="server"><telerik:RadComboBoxItem runat="server" Text="Please Select" Value="0" /><telerik:RadComboBoxItem runat="server" Text="Short listed" Value="3" /><telerik:RadComboBoxItem runat="server" Text="Rejected" Value="4" /><telerik:RadComboBoxItem runat="server" Text="Reviewed" Value="5" /><telerik:RadComboBoxItem runat="server" Text="Not Suitable" Value="6" /><telerik:RadComboBoxItem runat="server" Text="Future Interest" Value="7" /><telerik:RadComboBoxItem runat="server" Text="Being Processed" Value="8" /></telerik:RadComboBox>
 <asp:Label ID="lbl_basicExp" runat="server" Text="Experience" />
-<telerik:RadComboBox ID="Basic_Exp" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="Basic_Exp" runat="server"><telerik:RadComboBoxItem runat="server" Text="Exactly" Value="0" /><telerik:RadComboBoxItem runat="server" Text="Starting" Value="1" /><telerik:RadComboBoxItem runat="server" Text="Up to" Value="2" /></telerik:RadComboBox>
 <telerik:RadNumericTextBox ID="Basic_Exptxt" runat="server"></telerik:RadNumericTextBox>
 <asp:Label ID="lbl_basicSpacific" runat="server" />
 <asp:CheckBox ID="Basic_Chk" runat="server" Text="Relevant experience" />
@@ -47,7 +47,7 @@ function ShowSearch(v) {
 <asp:Label ID="lbl_Institute" runat="server" Text="Institute" />
 <telerik:RadComboBox ID="rdc_Institute" runat="server"></telerik:RadComboBox>
 <asp:Label ID="lbl_Experience" runat="server" Text="Experience" />
-<telerik:RadComboBox ID="rdc_Exp" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="rdc_Exp" runat="server"><telerik:RadComboBoxItem runat="server" Text="Exactly" Value="0" /><telerik:RadComboBoxItem runat="server" Text="Starting" Value="1" /><telerik:RadComboBoxItem runat="server" Text="Up to" Value="2" /></telerik:RadComboBox>
 <telerik:RadNumericTextBox ID="txt_Experince" runat="server"></telerik:RadNumericTextBox>
 <asp:Label ID="lbl_chkexp" runat="server" />
 <asp:CheckBox ID="Chk_Exp" runat="server" Text="Relevant experience" />
