@@ -1631,9 +1631,10 @@ namespace TORSADEX.HR.HRIS.UX
                 if (!string.IsNullOrEmpty(_dsempInfo.Tables[0].Rows[0]["REF_NO"].ToString()))
                     _emp_schema.EvidenceRefNO = _dsempInfo.Tables[0].Rows[0]["REF_NO"].ToString();
                 // RequestDate is always set to now and PendingRemarks cleared, whatever the stored
-                // row holds.
+                // row holds; the lookup reads no remarks, so the request's remarks are empty.
                 _emp_schema.RequestDate = DateTime.Now;
                 _emp_schema.PendingRemarks = string.Empty;
+                _emp_schema.QualificationRemarks = string.Empty;
                 return _emp_schema;
 
             }
