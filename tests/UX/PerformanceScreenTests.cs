@@ -123,6 +123,34 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // A stage of a form is deleted by its row's Delete: it is removed from the form and no longer listed.
+        [Fact]
+        public void AssessmentForm_StageDeletedFromItsRow()
+        {
+            string title = "Form " + NewKey();
+            try
+            {
+                Site site = Open("pem/AssessmentForm.aspx?M=2&S=0");
+                site.PostBack(P + "ddl_Plan", P + "ddl_Plan", title);
+                site.PostBack(P + "SaveChanges", P + "ddl_Plan", title, P + "ddl_PlanType", "12");
+                site.PostBack(Link(site, "GridView1", "Add new record"), P + "ddl_Plan", Shown(site, P + "ddl_Plan"));
+                string row = Regex.Match(site.Html, @"[\w$]+GridView1\$\w+\$(?=TB_PLNSTG_TITLE)").Value;
+                site.PostBack(Link(site, "GridView1", "Save"), P + "ddl_Plan", Shown(site, P + "ddl_Plan"),
+                    row + "TB_PLNSTG_TITLE", "Self assessment", row + "TB_PLNSTG_DUEAFTER", "5", row + "TB_PLNSTG_SORTORDER", "1", row + "TB_PLNSTG_MINSCORE", "0");
+                Assert.Contains("<td>Self assessment</td>", site.Html);
+
+                site.PostBack(Link(site, "GridView1", "Delete"), P + "ddl_Plan", Shown(site, P + "ddl_Plan"));
+                Assert.Equal("Record Deleted Successfully.", Message(site));
+                Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM PRFM_ASMNTPLANSTAGE WHERE PLN_ID IN (SELECT PLN_ID FROM PRFM_ASMNTPLAN WHERE PLN_TITLE = '" + title + "')")));
+                Assert.DoesNotContain("<td>Self assessment</td>", site.Html);
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM PRFM_ASMNTPLANSTAGE WHERE PLN_ID IN (SELECT PLN_ID FROM PRFM_ASMNTPLAN WHERE PLN_TITLE = '" + title + "')");
+                Site.Exec("DELETE FROM PRFM_ASMNTPLAN WHERE PLN_TITLE = '" + title + "'");
+            }
+        }
+
         // A section is added under a stage made on the form screen, through the Add new record of the stage's nested
         // section table: it is stored under that stage and listed under it.
         [Fact]

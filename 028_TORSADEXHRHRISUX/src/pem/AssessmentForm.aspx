@@ -31,6 +31,7 @@
 <Columns>
 <telerik:GridEditCommandColumn UniqueName="EditCommandColumn" />
 <telerik:GridButtonColumn UniqueName="CopyColumn" CommandName="Copy" Text="Copy" />
+<telerik:GridButtonColumn UniqueName="DeleteColumn" CommandName="Delete" Text="Delete" />
 <telerik:GridBoundColumn DataField="PLNSTG_TITLE" UniqueName="PLNSTG_TITLE" HeaderText="Stage" />
 <telerik:GridNumericColumn DataField="PLNSTG_DUEAFTER" UniqueName="PLNSTG_DUEAFTER" HeaderText="Due after (days)" />
 <telerik:GridNumericColumn DataField="PLNSTG_SORTORDER" UniqueName="PLNSTG_SORTORDER" HeaderText="Sequence" />
@@ -61,7 +62,7 @@
 </MasterTableView>
 </telerik:RadGrid>
 <telerik:RadPageView ID="rdpv_Section" runat="server"></telerik:RadPageView>
-<telerik:RadGrid ID="RadGrid3" runat="server" AutoGenerateColumns="false" OnNeedDataSource="RadGrid3_NeedDataSource" OnInsertCommand="RadGrid3_InsertCommand" OnUpdateCommand="RadGrid3_UpdateCommand" OnItemCommand="RadGrid3_ItemCommand" OnItemDataBound="RadGrid3_Item_DataBound">
+<telerik:RadGrid ID="RadGrid3" runat="server" AutoGenerateColumns="false" OnNeedDataSource="RadGrid3_NeedDataSource" OnInsertCommand="RadGrid3_InsertCommand" OnUpdateCommand="RadGrid3_UpdateCommand" OnItemCommand="RadGrid3_ItemCommand" OnItemDataBound="RadGrid3_Item_DataBound" OnDataBound="RadGrid3_Databound">
 <MasterTableView DataKeyNames="BRClc_Id" CommandItemDisplay="Top">
 <Columns>
 <telerik:GridEditCommandColumn UniqueName="EditCommandColumn" />
