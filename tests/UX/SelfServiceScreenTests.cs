@@ -344,6 +344,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         [InlineData("Ess/HealthHistory.aspx?M=7&S=0")]
         [InlineData("Ess/References.aspx?M=7&S=0")]
         [InlineData("Ess/SkillInfo.aspx?M=7&S=0")]
+        [InlineData("Ess/EmergencyContact.aspx?M=7&S=0")]
         public void ProfileDocument_OpenedThenRemoved(string path)
         {
             string k = Key("U50D");

@@ -30,7 +30,7 @@ User ID <asp:TextBox ID="txtUserID" runat="server" />
 <asp:Label ID="Label5" runat="server" />
 Joining date <telerik:RadDatePicker ID="rdp_Joindate" runat="server"></telerik:RadDatePicker>
 <asp:Image ID="Empimg" runat="server" />
-<asp:LinkButton ID="lnkRemove" runat="server" Text="Remove" />
+<asp:LinkButton ID="lnkRemove" runat="server" Text="Remove" OnClick="ClicklnkRemove" />
 <telerik:RadTabStrip ID="rdTab_Emp" runat="server"></telerik:RadTabStrip>
 <telerik:RadMultiPage ID="RadMultiPage1" runat="server"></telerik:RadMultiPage>
 <telerik:RadPageView ID="rdpv_EmpOthers" runat="server"></telerik:RadPageView>
@@ -65,7 +65,7 @@ Confirmation date <telerik:RadDatePicker ID="rdp_Confirmationdate" runat="server
 <asp:Label ID="Label39" runat="server" />
 <asp:CheckBox ID="chk_OutsourceEmployee" runat="server" Text="Outsource Employee" />
 <asp:Label ID="Label46" runat="server" />
-<asp:CheckBox ID="chk_ContractualEmployee" runat="server" Text="Contractual Employee" />
+<asp:CheckBox ID="chk_ContractualEmployee" runat="server" OnCheckedChanged="chk_ContractualEmployee_CheckedChanged" AutoPostBack="true" Text="Contractual Employee" />
 <table><tr><td id="trContract" runat="server"></td></tr></table>
 <asp:Label ID="Label38" runat="server" />
 <table><tr><td id="trContract1" runat="server"></td></tr></table>
@@ -190,7 +190,7 @@ Health insurance <asp:TextBox ID="txththins" runat="server" />
 <asp:Label ID="lblUploader" runat="server" />
 <asp:Label ID="Label25" runat="server" />
 Document <asp:FileUpload ID="fuDoc" runat="server" />
-<asp:Button ID="btnUpload" runat="server" Text="Upload" />
+<asp:Button ID="btnUpload" runat="server" OnClick="btnAttach_Click" Text="Upload" />
 <asp:Label ID="Label26" runat="server" />
 <asp:Label ID="Label27" runat="server" />
 Description <asp:TextBox ID="txtDescription" runat="server" />
@@ -199,7 +199,7 @@ Description <asp:TextBox ID="txtDescription" runat="server" />
 <asp:RadioButton ID="rbEmployee" runat="server" Text="Employee" />
 <asp:RadioButton ID="rbAdmin" runat="server" Text="Admin" />
 <asp:RadioButton ID="rbBoth" runat="server" Text="Both" />
-<asp:Repeater ID="rptDocument" runat="server" />
+<asp:Repeater ID="rptDocument" runat="server" OnItemCommand="rptDocument_ItemCommand"><ItemTemplate><div><asp:LinkButton ID="lnkOpen" runat="server" CommandName="Open" CommandArgument='<%# Eval("DOC_GUID") + "," + Eval("DOC_FILENAME") + "," + Eval("DOC_TYPE") + "," + Eval("DOC_EXT") %>' Text='<%# Eval("DOC_FILENAME") %>' /> <%# Eval("DOC_DESC") %> <%# Eval("ViewRights") %> <asp:LinkButton ID="lnkRemove" runat="server" CommandName="Remove" CommandArgument='<%# Eval("DOC_GUID") + "," + Eval("DOC_FILENAME") + "," + Eval("DOC_TYPE") + "," + Eval("DOC_EXT") %>' Text="Remove" /></div></ItemTemplate></asp:Repeater>
 <telerik:RadPageView ID="rdpv_AssignJd" runat="server"></telerik:RadPageView>
 <telerik:RadGrid ID="RadGridAssignJd" runat="server" OnItemCommand="RadGridAssignJd_ItemCommand" OnItemDataBound="RadGridAssignJd_ItemDataBound" OnNeedDataSource="RadGridAssignJd_NeedDataSource" AutoGenerateColumns="false" ShowFooter="true"><MasterTableView DataKeyNames="EMP_ID,RT_ID,ADMINEMPID,FUNCEMPID" AutoGenerateColumns="false" ShowFooter="true"><Columns><telerik:GridTemplateColumn UniqueName="Action" HeaderText="Action"><ItemTemplate><asp:ImageButton ID="lnkEditAssignId" runat="server" CommandName="EditAssignId" AlternateText="Edit" /><asp:ImageButton ID="lnkUpdateAssignId" runat="server" CommandName="UpdateAssignId" AlternateText="Save" Visible="false" /><asp:ImageButton ID="lnkCancelAssignId" runat="server" CommandName="CancelAssignId" AlternateText="Cancel" Visible="false" /><asp:ImageButton ID="lnkDeleteAssignId" runat="server" CommandName="DeleteAssignId" AlternateText="Delete" /></ItemTemplate><FooterTemplate><asp:LinkButton ID="lnkAddAssignId" runat="server" CommandName="AddNew" Text="Add" /></FooterTemplate></telerik:GridTemplateColumn><telerik:GridTemplateColumn UniqueName="RT_TITLE" HeaderText="Reporting type"><ItemTemplate><asp:Label ID="lblReportingType" runat="server" Text='<%# Eval("RT_TITLE") %>' /><telerik:RadComboBox ID="ddlEditReportingType" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ddlEditReportingType_SelectedIndexChanged" Visible="false"></telerik:RadComboBox></ItemTemplate><FooterTemplate><telerik:RadComboBox ID="ddlAddReportingType" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ddlAddReportingType_SelectedIndexChanged"></telerik:RadComboBox></FooterTemplate></telerik:GridTemplateColumn><telerik:GridTemplateColumn UniqueName="ADMINEmpFullName" HeaderText="Administrative reporting"><ItemTemplate><asp:Label ID="lblAdminReporting" runat="server" Text='<%# Eval("ADMINEmpFullName") %>' /><telerik:RadComboBox ID="ddlEditAdminReporting" runat="server" Visible="false"></telerik:RadComboBox></ItemTemplate><FooterTemplate><telerik:RadComboBox ID="ddlAddAdminReporting" runat="server"></telerik:RadComboBox></FooterTemplate></telerik:GridTemplateColumn><telerik:GridTemplateColumn UniqueName="FUNCEmpFullName" HeaderText="Functional reporting"><ItemTemplate><asp:Label ID="lblFuncReporting" runat="server" Text='<%# Eval("FUNCEmpFullName") %>' /><telerik:RadComboBox ID="ddlEditFuncReporting" runat="server" Visible="false"></telerik:RadComboBox></ItemTemplate><FooterTemplate><telerik:RadComboBox ID="ddlAddFuncReporting" runat="server"></telerik:RadComboBox></FooterTemplate></telerik:GridTemplateColumn><telerik:GridTemplateColumn UniqueName="RT_TYPETAG" HeaderText="Level"><ItemTemplate><asp:Label ID="lblLevel" runat="server" Text='<%# Eval("RT_TYPETAG") %>' /><telerik:RadComboBox ID="ddlEditLevel" runat="server" Visible="false"><telerik:RadComboBoxItem runat="server" Value="-1" Text="Please Select" /><telerik:RadComboBoxItem runat="server" Value="0" Text="0" /><telerik:RadComboBoxItem runat="server" Value="1" Text="1" /></telerik:RadComboBox></ItemTemplate><FooterTemplate><telerik:RadComboBox ID="ddlAddLevel" runat="server"><telerik:RadComboBoxItem runat="server" Value="-1" Text="Please Select" /><telerik:RadComboBoxItem runat="server" Value="0" Text="0" /><telerik:RadComboBoxItem runat="server" Value="1" Text="1" /></telerik:RadComboBox></FooterTemplate></telerik:GridTemplateColumn></Columns></MasterTableView></telerik:RadGrid>
 </asp:Content>
