@@ -19,6 +19,20 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             return WebUtility.HtmlDecode(list.Groups[1].Value + list.Groups[2].Value);
         }
 
+        // A form of the given title saved on the form screen with one stage, "Self assessment" (due after 5 days, first),
+        // added through the stage grid's Add new record; the page as it then stands.
+        static Site FormWithStage(string title)
+        {
+            Site site = Open("pem/AssessmentForm.aspx?M=2&S=0");
+            site.PostBack(P + "ddl_Plan", P + "ddl_Plan", title);
+            site.PostBack(P + "SaveChanges", P + "ddl_Plan", title, P + "ddl_PlanType", "12");
+            site.PostBack(Link(site, "GridView1", "Add new record"), P + "ddl_Plan", Shown(site, P + "ddl_Plan"));
+            string row = Regex.Match(site.Html, @"[\w$]+GridView1\$\w+\$(?=TB_PLNSTG_TITLE)").Value;
+            site.PostBack(Link(site, "GridView1", "Save"), P + "ddl_Plan", Shown(site, P + "ddl_Plan"),
+                row + "TB_PLNSTG_TITLE", "Self assessment", row + "TB_PLNSTG_DUEAFTER", "5", row + "TB_PLNSTG_SORTORDER", "1", row + "TB_PLNSTG_MINSCORE", "0");
+            return site;
+        }
+
         /// <summary>The post-back target of the grid's link with the given text (its Add new record, Save, Evaluate...).</summary>
         static string Link(Site site, string grid, string text)
         {
@@ -103,13 +117,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             string title = "Form " + NewKey();
             try
             {
-                Site site = Open("pem/AssessmentForm.aspx?M=2&S=0");
-                site.PostBack(P + "ddl_Plan", P + "ddl_Plan", title);
-                site.PostBack(P + "SaveChanges", P + "ddl_Plan", title, P + "ddl_PlanType", "12");
-                site.PostBack(Link(site, "GridView1", "Add new record"), P + "ddl_Plan", Shown(site, P + "ddl_Plan"));
-                string row = Regex.Match(site.Html, @"[\w$]+GridView1\$\w+\$(?=TB_PLNSTG_TITLE)").Value;
-                site.PostBack(Link(site, "GridView1", "Save"), P + "ddl_Plan", Shown(site, P + "ddl_Plan"),
-                    row + "TB_PLNSTG_TITLE", "Self assessment", row + "TB_PLNSTG_DUEAFTER", "5", row + "TB_PLNSTG_SORTORDER", "1", row + "TB_PLNSTG_MINSCORE", "0");
+                Site site = FormWithStage(title);
 
                 site.PostBack(Link(site, "GridView1", "Copy"), P + "ddl_Plan", Shown(site, P + "ddl_Plan"));
                 Assert.Equal("Record Copied Successfully.", Message(site));
@@ -130,13 +138,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             string title = "Form " + NewKey();
             try
             {
-                Site site = Open("pem/AssessmentForm.aspx?M=2&S=0");
-                site.PostBack(P + "ddl_Plan", P + "ddl_Plan", title);
-                site.PostBack(P + "SaveChanges", P + "ddl_Plan", title, P + "ddl_PlanType", "12");
-                site.PostBack(Link(site, "GridView1", "Add new record"), P + "ddl_Plan", Shown(site, P + "ddl_Plan"));
-                string row = Regex.Match(site.Html, @"[\w$]+GridView1\$\w+\$(?=TB_PLNSTG_TITLE)").Value;
-                site.PostBack(Link(site, "GridView1", "Save"), P + "ddl_Plan", Shown(site, P + "ddl_Plan"),
-                    row + "TB_PLNSTG_TITLE", "Self assessment", row + "TB_PLNSTG_DUEAFTER", "5", row + "TB_PLNSTG_SORTORDER", "1", row + "TB_PLNSTG_MINSCORE", "0");
+                Site site = FormWithStage(title);
                 Assert.Contains("<td>Self assessment</td>", site.Html);
 
                 site.PostBack(Link(site, "GridView1", "Delete"), P + "ddl_Plan", Shown(site, P + "ddl_Plan"));
@@ -159,20 +161,14 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             string title = "Form " + NewKey();
             try
             {
-                Site site = Open("pem/AssessmentForm.aspx?M=2&S=0");
-                site.PostBack(P + "ddl_Plan", P + "ddl_Plan", title);
-                site.PostBack(P + "SaveChanges", P + "ddl_Plan", title, P + "ddl_PlanType", "12");
-                site.PostBack(Link(site, "GridView1", "Add new record"), P + "ddl_Plan", Shown(site, P + "ddl_Plan"));
-                string row = Regex.Match(site.Html, @"[\w$]+GridView1\$\w+\$(?=TB_PLNSTG_TITLE)").Value;
-                site.PostBack(Link(site, "GridView1", "Save"), P + "ddl_Plan", Shown(site, P + "ddl_Plan"),
-                    row + "TB_PLNSTG_TITLE", "Self assessment", row + "TB_PLNSTG_DUEAFTER", "5", row + "TB_PLNSTG_SORTORDER", "1", row + "TB_PLNSTG_MINSCORE", "0");
+                Site site = FormWithStage(title);
                 string stage = Convert.ToString(Scalar("SELECT PLNSTG_ID FROM PRFM_ASMNTPLANSTAGE WHERE PLN_ID IN (SELECT PLN_ID FROM PRFM_ASMNTPLAN WHERE PLN_TITLE = '" + title + "')"));
 
                 // The stage's row is followed by its section table, with its own Add new record (the second of the grid).
                 MatchCollection adds = Regex.Matches(site.Html, @"[\w$]+GridView1\$[\w$]+(?=&#39;,&#39;&#39;\)"">Add new record<)");
                 Assert.Equal(2, adds.Count);
                 site.PostBack(adds[1].Value, P + "ddl_Plan", Shown(site, P + "ddl_Plan"));
-                row = Regex.Match(site.Html, @"[\w$]+GridView1\$[\w$]+\$(?=TB_PLNSCT_TITLE)").Value;
+                string row = Regex.Match(site.Html, @"[\w$]+GridView1\$[\w$]+\$(?=TB_PLNSCT_TITLE)").Value;
                 Assert.NotEmpty(row);
                 Assert.DoesNotMatch(@"TB_PLNSTG_TITLE", site.Html);
                 site.PostBack(Link(site, "GridView1", "Save"), P + "ddl_Plan", Shown(site, P + "ddl_Plan"),
