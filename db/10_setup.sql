@@ -277,8 +277,9 @@ CREATE TABLE IF NOT EXISTS SETUP_LOAN_APPLICANT (S_NO INT NULL, LA_ID INT NULL, 
 CREATE TABLE IF NOT EXISTS SETUP_LOAN_LIMIT (S_NO INT NULL, LGW_ID INT NULL, SL_LOANTYPEID VARCHAR(50) NULL, GradeID VARCHAR(50) NULL, LGW_Equals VARCHAR(50) NULL, LGW_Amount DECIMAL(18,2) NULL, PERIOD VARCHAR(50) NULL, CREATED_BY VARCHAR(50) NULL, CREATED_WHEN DATETIME NULL);
 
 -- Rows no screen enters: the ids of the tables whose changes the sync log passes on (the numbers
--- HRMSSynclog.Create tests, HRMSSyncbalTable holds them; SETUP_GRADE after them), and the relations a
--- family member has.
+-- HRMSSynclog.Create tests, HRMSSyncbalTable holds them; SETUP_GRADE and SETUP_EMP_QUALIFICATION after them: a
+-- self-service request is logged as 500 + its table's id, and the verification screen lists ids above 500), and the
+-- relations a family member has.
 INSERT IGNORE INTO SYS_HRMS_TABLES (HT_Itable_id, HT_stablename) VALUES
   (1, 'SETUP_LOCATION'),
   (2, 'SETUP_DEPARTMENT'),
@@ -304,6 +305,7 @@ INSERT IGNORE INTO SYS_HRMS_TABLES (HT_Itable_id, HT_stablename) VALUES
   (25, 'SYS_SETUP_MARITALSTATUS'),
   (26, 'SETUP_EMP_CONTACTPERSON'),
   (27, 'SETUP_GRADE'),
+  (28, 'SETUP_EMP_QUALIFICATION'),
   (1445, 'SETUP_SALARYGROUP');
 -- A hire chooses a section and a designation; no screen of these sources enters them (Section, Designation).
 INSERT IGNORE INTO SETUP_SECTION (SEC_ID, DPT_ID, SEC_CODE, SEC_TITLE, CPY_ID) VALUES ('1', NULL, 'GEN', 'General', 1);

@@ -109,6 +109,40 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // Data verification: a qualification the hired employee requests on Ess/QualificationInfo is found by his code and approved by
+        // HR, and stands on his record (it was logged as table 500, SETUP_EMP_QUALIFICATION having no id: the search lists above 500).
+        [Fact]
+        public void DataVerification_ApprovedQualificationRequestStandsOnTheRecord()
+        {
+            string k = SelfServiceScreenTests.Key("U51V");
+            string emp = "(SELECT EMP_ID FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "')";
+            Site.Exec("INSERT INTO SETUP_QUALIFICATION (QLF_ID, QLF_CODE, QLF_TITLE) VALUES ('" + k + "', '" + k + "', 'Degree " + k + "')");
+            Site.Exec("INSERT INTO SETUP_INSTITUTE (IST_ID, IST_CODE, IST_NAME, IST_STATUS) VALUES ('" + k + "', '" + k + "', 'Institute " + k + "', 1)");
+            try
+            {
+                Site site = SelfServiceScreenTests.Hired(k);
+                site.Get("Ess/SecondaryContacts.aspx?M=7&S=0");
+                site.Get(System.Net.WebUtility.HtmlDecode(Regex.Match(site.Html, "Ess/QualificationInfo.aspx[^\"]*").Value));
+                string qualification = Footer(site, "RadGridQaul", "ddlAddQualification"), institute = Footer(site, "RadGridQaul", "ddlAddInstitute");
+                site.PostBack(Footer(site, "RadGridQaul", "lnkAddQual"), qualification, Option(site, qualification, "Degree " + k), institute, Option(site, institute, "Institute " + k),
+                    Footer(site, "RadGridQaul", "txtAddQualificationMajor"), "Math", Footer(site, "RadGridQaul", "txtAddQualificationPassOut"), "2012", Footer(site, "RadGridQaul", "txtAddQualificationResult"), "A");
+                Site hr = Open("Pers/DataSyncVerification.aspx?M=5&S=2");
+                hr.PostBack(P + "lnkbtnSearch", P + "txtEmpCode", k);
+                string row = Regex.Match(hr.Html, "name=\"([^\"]+\\$)ChkAccept\"").Groups[1].Value;
+                hr.PostBack(P + "SaveChanges", row + "ChkAccept", "on", row + "txtRemarks", "Checked");
+                Assert.Equal("Record verify successfully.", Message(hr));
+                Assert.Equal(k + " " + k + " Math 2012 A", Scalar("SELECT CONCAT_WS(' ', QLF_ID, IST_ID, EQL_MAJOR, EQL_PASSOUT, EQL_RESULT) FROM SETUP_EMP_QUALIFICATION WHERE EMP_ID IN " + emp));
+            }
+            finally
+            {
+                foreach (string t in new[] { "SETUP_EMP_QUALIFICATION", "SETUP_EMP_QUAL_PENDING", "SETUP_EMP_QUAL_APPROVED", "HRMS_SYNCLOG" }) Site.Exec("DELETE FROM " + t + " WHERE EMP_ID IN " + emp);
+                Site.Exec("DELETE FROM ADMIN_MAILQUEUE WHERE MQ_FROM = '" + k + "@example.com'");
+                Site.Exec("DELETE FROM SETUP_QUALIFICATION WHERE QLF_ID = '" + k + "'");
+                Site.Exec("DELETE FROM SETUP_INSTITUTE WHERE IST_ID = '" + k + "'");
+                SelfServiceScreenTests.Remove(k);
+            }
+        }
+
         // Feedback management: a search by title lists the feedback with its reply status; the status narrows it.
         [Fact]
         public void FeedBackManagement_SearchByTitle_StatusNarrows()
