@@ -110,7 +110,8 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         }
 
         // Data verification: a qualification the hired employee requests on Ess/QualificationInfo is found by his code and approved by
-        // HR, and stands on his record (it was logged as table 500, SETUP_EMP_QUALIFICATION having no id: the search lists above 500).
+        // HR, chosen by its screen and action (the screen list of Family finds none), and stands on his record (it was logged as table 500,
+        // SETUP_EMP_QUALIFICATION having no id: the search lists above 500; the screen and action lists had no items).
         [Fact]
         public void DataVerification_ApprovedQualificationRequestStandsOnTheRecord()
         {
@@ -127,7 +128,9 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 site.PostBack(Footer(site, "RadGridQaul", "lnkAddQual"), qualification, Option(site, qualification, "Degree " + k), institute, Option(site, institute, "Institute " + k),
                     Footer(site, "RadGridQaul", "txtAddQualificationMajor"), "Math", Footer(site, "RadGridQaul", "txtAddQualificationPassOut"), "2012", Footer(site, "RadGridQaul", "txtAddQualificationResult"), "A");
                 Site hr = Open("Pers/DataSyncVerification.aspx?M=5&S=2");
-                hr.PostBack(P + "lnkbtnSearch", P + "txtEmpCode", k);
+                hr.PostBack(P + "lnkbtnSearch", P + "txtEmpCode", k, P + "ddl_ScreenName", Option(hr, P + "ddl_ScreenName", "Family"));
+                Assert.DoesNotContain("ChkAccept", hr.Html);
+                hr.PostBack(P + "lnkbtnSearch", P + "txtEmpCode", k, P + "ddl_ScreenName", Option(hr, P + "ddl_ScreenName", "Qualification"), P + "ddl_Action", Option(hr, P + "ddl_Action", "Add"));
                 string row = Regex.Match(hr.Html, "name=\"([^\"]+\\$)ChkAccept\"").Groups[1].Value;
                 hr.PostBack(P + "SaveChanges", row + "ChkAccept", "on", row + "txtRemarks", "Checked");
                 Assert.Equal("Record verify successfully.", Message(hr));

@@ -20,9 +20,9 @@
 <asp:Label ID="lblEmpName" runat="server" Text="Employee" />
 <telerik:RadComboBox ID="ddl_Employee" runat="server"></telerik:RadComboBox>
 <asp:Label ID="lblAction" runat="server" Text="Action" />
-<telerik:RadComboBox ID="ddl_Action" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="ddl_Action" runat="server"><telerik:RadComboBoxItem runat="server" Text="Please Select" Value="0" /><telerik:RadComboBoxItem runat="server" Text="Add" Value="A" /><telerik:RadComboBoxItem runat="server" Text="Edit" Value="E" /><telerik:RadComboBoxItem runat="server" Text="Delete" Value="D" /></telerik:RadComboBox>
 <asp:Label ID="lblScreenName" runat="server" Text="Screen" />
-<telerik:RadComboBox ID="ddl_ScreenName" runat="server"></telerik:RadComboBox>
+<telerik:RadComboBox ID="ddl_ScreenName" runat="server"><telerik:RadComboBoxItem runat="server" Text="Please Select" Value="0" /><telerik:RadComboBoxItem runat="server" Text="Personal information" Value="SETUP_EMPLOYEE_PENDING" /><telerik:RadComboBoxItem runat="server" Text="Family" Value="SETUP_EMP_FAMILYINFO_PENDING" /><telerik:RadComboBoxItem runat="server" Text="Contact person" Value="SETUP_EMP_CONTPERSON_PENDING" /><telerik:RadComboBoxItem runat="server" Text="Qualification" Value="SETUP_EMP_QUAL_PENDING" /></telerik:RadComboBox>
 <asp:Label ID="lblDepartment" runat="server" />
 <telerik:RadComboBox ID="ddl_Departments" runat="server"></telerik:RadComboBox>
 <asp:Label ID="lblDesignation" runat="server" />
