@@ -33,7 +33,6 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             string QueryString = "INSERT INTO SETUP_EMP_QUAL_PENDING (EMP_ID,EQL_SEQUENCENO,QLF_ID,EQL_MAJOR,EQL_MINOR,EQL_PASSOUT,EQL_RESULT,IST_ID,REF_NO,ACTION_TAG,REQUEST_DATE,EQL_REMARKS,PEN_REMARKS) VALUES (";
 
             QueryString += " '" + Escape(_EmpQualSchema.EmployeeID) + "',";
-            _EmpQualSchema.SequenceNumber = SelectMaxSequenceNumber("SETUP_EMP_QUAL_PENDING", "EQL_SEQUENCENO", _EmpQualSchema.EmployeeID);
             QueryString += " '" + _EmpQualSchema.SequenceNumber + "'," ;
             QueryString += " '" + Escape(_EmpQualSchema.QualificationId) + "',";
             QueryString += " '" + _EmpQualSchema.MajorDiscipline.Replace("'", "''") + "',";
