@@ -463,10 +463,11 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
-        // Ess/QualificationInfo: of the two qualifications HR adds to the hired employee's record (Pers/Employee), he edits one on
-        // its row, whose lists offer the qualifications and institutes with the row's own chosen, and deletes the other; each is
-        // stored as his pending request on that record (the row's lists were empty, no code fills them: Update found nothing
-        // chosen; Delete failed on the request's remarks, which the record's lookup does not read: "Object reference not set").
+        // Ess/QualificationInfo: of the two qualifications HR adds to the hired employee's record (Pers/Employee), he edits the second
+        // on its row, whose lists offer the qualifications and institutes with the row's own chosen, and deletes the first; each is
+        // stored as his pending request under that record's number (the row's lists were empty, no code fills them: Update found
+        // nothing chosen; Delete failed on the request's remarks, which the record's lookup does not read: "Object reference not
+        // set"; CreateQual numbered a request as the next pending one, so the edit of the second hid the first).
         [Fact]
         public void QualificationInfo_RowEditAndDeleteRequested()
         {
@@ -485,50 +486,14 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 site.Get(System.Net.WebUtility.HtmlDecode(Regex.Match(site.Html, "Ess/QualificationInfo.aspx[^\"]*").Value));
                 // The row showing that major (its buttons' post-back prefix).
                 Func<string, string> row = major => Regex.Match(site.Html, "name=\"([^\"]+\\$)lnkViewRef\"(?:(?!</tr>).)*>" + major + "</span>", RegexOptions.Singleline).Groups[1].Value;
-                string math = row("Math");
-                site.PostBack("", math + "lnkEditQual.x", "1", math + "lnkEditQual.y", "1");
-                site.PostBack("", math + "lnkUpdateQual.x", "1", math + "lnkUpdateQual.y", "1", math + "txtEditQualificationMajor", "Physics");
-                Assert.Contains("Record Updated Successfully", site.Html);
                 string art = row("Art");
-                site.PostBack("", art + "lnkDeleteQual.x", "1", art + "lnkDeleteQual.y", "1");
-                Assert.Contains("Record Deleted Successfully", site.Html);
-                Assert.Equal(k + " " + k + " Art Delete|" + k + " " + k + " Physics Submit", Scalar("SELECT GROUP_CONCAT(CONCAT_WS(' ', QLF_ID, IST_ID, EQL_MAJOR, ACTION_TAG) ORDER BY EQL_MAJOR SEPARATOR '|') FROM SETUP_EMP_QUAL_PENDING WHERE EMP_ID IN " + emp));
-            }
-            finally
-            {
-                foreach (string t in new[] { "SETUP_EMP_QUALIFICATION", "SETUP_EMP_QUAL_PENDING", "HRMS_SYNCLOG" }) Site.Exec("DELETE FROM " + t + " WHERE EMP_ID IN " + emp);
-                Site.Exec("DELETE FROM ADMIN_MAILQUEUE WHERE MQ_FROM = '" + k + "@example.com'");
-                Site.Exec("DELETE FROM SETUP_QUALIFICATION WHERE QLF_ID = '" + k + "'");
-                Site.Exec("DELETE FROM SETUP_INSTITUTE WHERE IST_ID = '" + k + "'");
-                Remove(k);
-            }
-        }
-
-        // Ess/QualificationInfo: the employee edits the second of the two qualifications HR adds to his record; the request and the
-        // record it hides are that second one, the first stays listed (CreateQual numbered the request as the next pending one, 1,
-        // and the edit hid record 1).
-        [Fact]
-        public void QualificationInfo_SecondRowEditHidesThatRecord()
-        {
-            string k = Key("U50W");
-            string emp = "(SELECT EMP_ID FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "')";
-            Site.Exec("INSERT INTO SETUP_QUALIFICATION (QLF_ID, QLF_CODE, QLF_TITLE, CPY_ID) VALUES ('" + k + "', '" + k + "', 'Degree " + k + "', 1)");
-            Site.Exec("INSERT INTO SETUP_INSTITUTE (IST_ID, IST_CODE, IST_NAME, IST_STATUS) VALUES ('" + k + "', '" + k + "', 'Institute " + k + "', 1)");
-            try
-            {
-                Site site = Hired(k);
-                Site hr = Open("Pers/Employee.aspx?id=" + Scalar("SELECT EMP_ID FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "'") + "&M=5&S=1");
-                foreach (string major in new[] { "Math", "Art" })
-                    hr.PostBack(Footer(hr, "RadGridQaul", "lnkAddQual"), Footer(hr, "RadGridQaul", "ddlAddQualification"), k, Footer(hr, "RadGridQaul", "ddlAddInstitute"), k,
-                        Footer(hr, "RadGridQaul", "txtAddQualificationMajor"), major, Footer(hr, "RadGridQaul", "txtAddQualificationPassOut"), "2012", Footer(hr, "RadGridQaul", "txtAddQualificationResult"), "A");
-                site.Get("Ess/SecondaryContacts.aspx?M=7&S=0");
-                site.Get(System.Net.WebUtility.HtmlDecode(Regex.Match(site.Html, "Ess/QualificationInfo.aspx[^\"]*").Value));
-                string art = Regex.Match(site.Html, "name=\"([^\"]+\\$)lnkViewRef\"(?:(?!</tr>).)*>Art</span>", RegexOptions.Singleline).Groups[1].Value;
                 site.PostBack("", art + "lnkEditQual.x", "1", art + "lnkEditQual.y", "1");
                 site.PostBack("", art + "lnkUpdateQual.x", "1", art + "lnkUpdateQual.y", "1", art + "txtEditQualificationMajor", "Physics");
-                Assert.Contains(">Math</span>", site.Html);
-                Assert.Equal("1 Math Approve|2 Art Submit|2 Physics Submit", Scalar("SELECT GROUP_CONCAT(CONCAT_WS(' ', EQL_SEQUENCENO, EQL_MAJOR, ACTION_TAG) ORDER BY EQL_SEQUENCENO, EQL_MAJOR SEPARATOR '|') FROM " +
-                    "(SELECT EMP_ID, EQL_SEQUENCENO, EQL_MAJOR, ACTION_TAG FROM SETUP_EMP_QUALIFICATION UNION ALL SELECT EMP_ID, EQL_SEQUENCENO, EQL_MAJOR, ACTION_TAG FROM SETUP_EMP_QUAL_PENDING) q WHERE EMP_ID IN " + emp));
+                Assert.Contains("Record Updated Successfully", site.Html);
+                string math = row("Math");
+                site.PostBack("", math + "lnkDeleteQual.x", "1", math + "lnkDeleteQual.y", "1");
+                Assert.Contains("Record Deleted Successfully", site.Html);
+                Assert.Equal("1 " + k + " " + k + " Math Delete|2 " + k + " " + k + " Physics Submit", Scalar("SELECT GROUP_CONCAT(CONCAT_WS(' ', EQL_SEQUENCENO, QLF_ID, IST_ID, EQL_MAJOR, ACTION_TAG) ORDER BY EQL_MAJOR SEPARATOR '|') FROM SETUP_EMP_QUAL_PENDING WHERE EMP_ID IN " + emp));
             }
             finally
             {
