@@ -58,9 +58,17 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
             throw new NotSupportedException();
         }
 
+        /// <summary>
+        /// The master is the document's EDC_ID.
+        /// </summary>
         public IEnvelope SelectByID(IEnvelope _envelope)
         {
-            throw new NotSupportedException();
+            Database DB = DatabaseFactory.CreateDatabase();
+            DbCommand command = DB.GetSqlStringCommand(SelectDocuments + " WHERE DOCS.EDC_ID = " + DB.BuildParameterName("EDC_ID"));
+            DB.AddInParameter(command, "EDC_ID", DbType.String, (string)_envelope.GetMaster());
+            IEnvelope envelope = new Envelope();
+            envelope.SetMaster(DB.ExecuteDataSet(command));
+            return envelope;
         }
 
         public IEnvelope SelectAll(RecordStatus _status)

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Net;
 using System.Text.RegularExpressions;
 using Xunit;
 using static TORSADEX.HR.HRIS.UX.Tests.Site;
@@ -112,6 +113,33 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Assert.Contains(">Office rules</span>", site.Html);
             }
             finally { Site.Exec("DELETE FROM ESS_DOCUMENTS WHERE EDC_ID = '" + id + "'"); Site.Exec("DELETE FROM SETUP_DOC_CATEGORY WHERE DCT_ID = '" + id + "'"); }
+        }
+
+        // HR's document list: a document uploaded there opens from its row's edit image (lnkEdit) in Add Document with its
+        // values (SelectByID loads it), and its description changed there is stored by Update.
+        [Theory]
+        [InlineData("Ess/DocumentUpload.aspx?M=7&S=2")]
+        [InlineData("csp/DocumentUpload.aspx?M=7&S=2")]
+        public void DocumentUpload_RowOpenedInAddDocument_DescriptionUpdated(string path)
+        {
+            string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Site.Exec("INSERT INTO SETUP_DOC_CATEGORY (DCT_ID, DCT_CODE, DCT_TITLE) VALUES ('" + id + "', '" + id + "', 'Category " + id + "')");
+            try
+            {
+                Site site = Open(path);
+                site.PostFile(P + "btnUpload", P + "fuDoc", "rules.pdf", "%PDF-1.4", P + "txtDocumentName", id + " rules", P + "ddlDocCategory", id, P + "txtDescription", "Office rules");
+                site.PostBack(P + "btnSearch", P + "txtDocName", id);
+                Match edit = Regex.Match(WebUtility.HtmlDecode(Regex.Match(site.Html, "<input[^>]*lnkEdit[^>]*>").Value), "WebForm_DoPostback\\(\"([^\"]*)\",\"\",\"([^\"]*)\"");
+                site.PostBackTo(edit.Groups[2].Value, edit.Groups[1].Value);
+                Assert.EndsWith("/" + path.Split('/')[0] + "/AddDocument.aspx", site.Url.AbsolutePath);
+                Assert.Equal(id + " rules", Box(site, "txtDocumentName"));
+                Assert.Equal("Office rules", Box(site, "txtDescription"));
+                Assert.Equal(id, Regex.Match(site.Html, "<option selected=\"selected\" value=\"([^\"]*)\"").Groups[1].Value);
+                site.PostFile(P + "btnUpdate", P + "fuDoc", "", "", P + "txtDescription", "Staff rules");
+                Assert.Equal("Record Saved Successfully", Message(site));
+                Assert.Equal(id + " rules|" + id + "|Staff rules", Scalar("SELECT CONCAT_WS('|', EDC_NAME, DCT_ID, EDC_DESC) FROM ESS_DOCUMENTS WHERE DCT_ID = '" + id + "'"));
+            }
+            finally { Site.Exec("DELETE FROM ESS_DOCUMENTS WHERE DCT_ID = '" + id + "'"); Site.Exec("DELETE FROM SETUP_DOC_CATEGORY WHERE DCT_ID = '" + id + "'"); }
         }
 
         // The evidence pop-ups of a record (family/personal, references): an evidence file attached with its description is

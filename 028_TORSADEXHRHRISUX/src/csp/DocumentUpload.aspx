@@ -19,7 +19,8 @@ Document name <telerik:RadTextBox ID="txtDocName" runat="server"></telerik:RadTe
 <a id="show" runat="server">show</a>
 <img id="Img4" runat="server" />
 <telerik:RadGrid ID="DLGrid" runat="server" AutoGenerateColumns="false" OnNeedDataSource="DLGrid_NeedDataSource" OnItemDataBound="DLGrid_ItemDataBound" OnItemCommand="DLGrid_ItemCommand"><Columns>
-<telerik:GridTemplateColumn UniqueName="EDC_ID" Display="false"><ItemTemplate><asp:Label ID="lblDocumentID" runat="server" Text='<%# Eval("EDC_ID") %>' /></ItemTemplate></telerik:GridTemplateColumn>
+<telerik:GridTemplateColumn UniqueName="Edit"><ItemTemplate><asp:ImageButton ID="lnkEdit" runat="server" AlternateText="Open" /><asp:Label ID="lblDocumentID" runat="server" Text='<%# Eval("EDC_ID") %>' Visible="false" /></ItemTemplate></telerik:GridTemplateColumn>
+<telerik:GridBoundColumn DataField="EDC_ID" UniqueName="EDC_ID" Display="false" />
 <telerik:GridTemplateColumn UniqueName="EDC_NAME" HeaderText="Document"><ItemTemplate><asp:Label ID="lbldoc" runat="server" Text='<%# Eval("EDC_NAME") %>' /> <asp:TextBox ID="tbDoc" runat="server" Text='<%# Eval("EDC_NAME") %>' /></ItemTemplate></telerik:GridTemplateColumn>
 <telerik:GridTemplateColumn UniqueName="DCT_ID" HeaderText="Category"><ItemTemplate><asp:Label ID="lblDocID" runat="server" Text='<%# Eval("DCT_ID") %>' Visible="false" /><telerik:RadComboBox ID="ddlCatDoc" runat="server" DataSource='<%# ddlDocCategory.Items %>' DataTextField="Text" DataValueField="Value" SelectedValue='<%# Eval("DCT_ID") %>'></telerik:RadComboBox></ItemTemplate></telerik:GridTemplateColumn>
 <telerik:GridTemplateColumn UniqueName="EDC_DESC" HeaderText="Description"><ItemTemplate><asp:Label ID="lblDocDesc" runat="server" Text='<%# Eval("EDC_DESC") %>' /> <asp:TextBox ID="tbDocDesc" runat="server" Text='<%# Eval("EDC_DESC") %>' /></ItemTemplate></telerik:GridTemplateColumn>
