@@ -734,6 +734,46 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // Compensations: a proposal HR submits to an approver (a user with an employee of his own) is listed under the
+        // approver's My Approvals, and ticked there and approved it is stored as approved.
+        [Fact]
+        public void ProposeCompensation_ApproverListsAndApprovesSubmitted()
+        {
+            string key = NewKey(), approver = NewKey(), token;
+            int id = new Random().Next(20000, 32000) * 2;
+            Schedule(key, id, "UXT1", 2023);
+            Site.Exec("INSERT INTO JPFL_JD (JD_ID, JD_CODE, JD_TITLE) VALUES ('" + key + "', '" + key + "', 'HR Officer " + key + "')");
+            Site.Exec("UPDATE SETUP_EMPLOYEEPLACEMENT SET JD_ID = '" + key + "' WHERE EMP_ID = '" + key + "'");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD, JD_ID) SELECT 'UXT1', COALESCE(MAX(PL_PERIOD), 0) + 1, '" + key + "' FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = 'UXT1'");
+            Site.Exec("INSERT INTO PRFM_ASMNT (ASM_ID, EMP_ID, PLN_ID, ASM_YEAR, ASM_STATUS) VALUES (" + id + ", '" + key + "', " + id + ", 2023, 'Final')");
+            Site.Exec("INSERT INTO PRFM_ACTION (ACT_ID, EMP_ID, ACT_YEAR, ACT_STATUS, ACT_RATING, ACT_FINALGROSSSAL) VALUES (" + id + ", '" + key + "', 2023, 'Pending', 4, 1000)");
+            try
+            {
+                SignedIn(out token, approver);
+                Site site = Open("pem/ProposeCompensation.aspx?M=2&S=2");
+                site.PostBack(P + "btnSearch", P + "ddlb_Year", "2023", P + "ddlb_AssessmentForm", id.ToString());
+                string to = Option(site, P + "RDC_SUBMITEDTO", "Per Sonal ( " + approver + " )");
+                site.PostBack("", P + "BTN_SUBMIT", "Submit", Regex.Match(site.Html, @"name=""([\w$]+chkStatus)""").Groups[1].Value, "on", P + "RDC_SUBMITEDTO", to);
+                Assert.Equal("Record Saved Successfully", Message(site));
+                site = Open("pem/ProposeCompensation.aspx?M=2&S=2", SignedIn(approver));
+                site.PostBack("", P + "BTN_MyAction", "My Approvals");
+                Assert.Contains("<td>" + key + "</td><td>Cand</td>", site.Html);
+                site.PostBack("", P + "BTN_APPROVE", "Approve", Regex.Match(site.Html, @"name=""([\w$]+chkStatus)""").Groups[1].Value, "on");
+                Assert.Equal("Record Saved Successfully", Message(site));
+                Assert.Equal("Approved", Scalar("SELECT ACT_STATUS FROM PRFM_ACTION WHERE ACT_ID = " + id));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM PRFM_ACTION_HIST WHERE ACT_ID = " + id);
+                Site.Exec("DELETE FROM PRFM_ACTION WHERE ACT_ID = " + id);
+                Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + approver + "'");
+                Site.Exec("DELETE FROM ADMIN_USERS WHERE USER_ID = '" + approver + "'");
+                Site.Exec("DELETE FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = 'UXT1' AND JD_ID = '" + key + "'");
+                Site.Exec("DELETE FROM JPFL_JD WHERE JD_ID = '" + key + "'");
+                Unschedule(key, id);
+            }
+        }
+
         // The comment and summary pop-ups of a saved assessment stage (assessment, plan stage and assessor given) store
         // what the assessor writes for that stage.
         [Theory]

@@ -36,7 +36,7 @@
 <telerik:GridNumericColumn DataField="ACT_RATING" UniqueName="ACT_RATING" HeaderText="Proposed Rating" /><telerik:GridBoundColumn DataField="ACT_CURRGROSSSAL" UniqueName="ACT_CURRGROSSSAL" HeaderText="Current Gross Salary" />
 <telerik:GridNumericColumn DataField="ACT_INCRRATE" UniqueName="ACT_INCRRATE" HeaderText="Increment %" /><telerik:GridNumericColumn DataField="ACT_INCRABSL" UniqueName="ACT_INCRABSL" HeaderText="Increment" />
 <telerik:GridBoundColumn DataField="ACT_FINALGROSSSAL" UniqueName="ACT_FINALGROSSSAL" HeaderText="Final Gross Salary" /><telerik:GridBoundColumn DataField="ACT_EFFECTIVEFROM" UniqueName="ACT_EFFECTIVEFROM" HeaderText="Effective From" />
-<telerik:GridBoundColumn DataField="ACT_COMMENTS" UniqueName="ACT_COMMENTS" HeaderText="Comments" /><telerik:GridBoundColumn DataField="Status" UniqueName="Status" HeaderText="Status" ReadOnly="true" /><telerik:GridEditCommandColumn UniqueName="EditCommandColumn" />
+<telerik:GridBoundColumn DataField="ACT_COMMENTS" UniqueName="ACT_COMMENTS" HeaderText="Comments" /><telerik:GridEditCommandColumn UniqueName="EditCommandColumn" />
 </Columns></MasterTableView></telerik:RadGrid>
 <asp:Label ID="lbl_SubmitTo" runat="server" Text="Submit To" />
 <telerik:RadComboBox ID="RDC_SUBMITEDTO" runat="server"></telerik:RadComboBox>

@@ -218,7 +218,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
             string _EmpCode = CommonMethods.UserContext.EmployeeCode;
             string _EmpName = CommonMethods.UserContext.EmployeeName;
-            string _UserDetails = "(" + " " + _EmpCode + " " + ")" + " " + " " + _EmpName;
+            string _UserDetails = CommonMethods.UserContext.DBClient == "SqlClient" ? _EmpName + " ( " + _EmpCode + " ) " : "(" + " " + _EmpCode + " " + ")" + " " + " " + _EmpName;
 
             myApproval = blprpcomp.MyApprovals(userId, _UserDetails).GetMaster() as DataSet;
             if (myApproval.Tables[0].Rows.Count != 0)
