@@ -117,13 +117,11 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         {
             string k = SelfServiceScreenTests.Key("U51V");
             string emp = "(SELECT EMP_ID FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "')";
-            Site.Exec("INSERT INTO SETUP_QUALIFICATION (QLF_ID, QLF_CODE, QLF_TITLE) VALUES ('" + k + "', '" + k + "', 'Degree " + k + "')");
-            Site.Exec("INSERT INTO SETUP_INSTITUTE (IST_ID, IST_CODE, IST_NAME, IST_STATUS) VALUES ('" + k + "', '" + k + "', 'Institute " + k + "', 1)");
+            SelfServiceScreenTests.QualificationMasters(k);
             try
             {
                 Site site = SelfServiceScreenTests.Hired(k);
-                site.Get("Ess/SecondaryContacts.aspx?M=7&S=0");
-                site.Get(System.Net.WebUtility.HtmlDecode(Regex.Match(site.Html, "Ess/QualificationInfo.aspx[^\"]*").Value));
+                SelfServiceScreenTests.OpenQualificationInfo(site);
                 string qualification = Footer(site, "RadGridQaul", "ddlAddQualification"), institute = Footer(site, "RadGridQaul", "ddlAddInstitute");
                 site.PostBack(Footer(site, "RadGridQaul", "lnkAddQual"), qualification, Option(site, qualification, "Degree " + k), institute, Option(site, institute, "Institute " + k),
                     Footer(site, "RadGridQaul", "txtAddQualificationMajor"), "Math", Footer(site, "RadGridQaul", "txtAddQualificationPassOut"), "2012", Footer(site, "RadGridQaul", "txtAddQualificationResult"), "A");
@@ -138,11 +136,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
             finally
             {
-                foreach (string t in new[] { "SETUP_EMP_QUALIFICATION", "SETUP_EMP_QUAL_PENDING", "SETUP_EMP_QUAL_APPROVED", "HRMS_SYNCLOG" }) Site.Exec("DELETE FROM " + t + " WHERE EMP_ID IN " + emp);
-                Site.Exec("DELETE FROM ADMIN_MAILQUEUE WHERE MQ_FROM = '" + k + "@example.com'");
-                Site.Exec("DELETE FROM SETUP_QUALIFICATION WHERE QLF_ID = '" + k + "'");
-                Site.Exec("DELETE FROM SETUP_INSTITUTE WHERE IST_ID = '" + k + "'");
-                SelfServiceScreenTests.Remove(k);
+                SelfServiceScreenTests.RemoveWithQualifications(k);
             }
         }
 

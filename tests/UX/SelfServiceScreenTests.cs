@@ -53,6 +53,31 @@ namespace TORSADEX.HR.HRIS.UX.Tests
 
         internal static string Key(string prefix) { return prefix + DateTime.Now.Ticks % 100000000; }
 
+        // The qualification ("Degree k") and institute ("Institute k") that the employee k's qualification tests choose.
+        internal static void QualificationMasters(string k)
+        {
+            Site.Exec("INSERT INTO SETUP_QUALIFICATION (QLF_ID, QLF_CODE, QLF_TITLE, CPY_ID) VALUES ('" + k + "', '" + k + "', 'Degree " + k + "', 1)");
+            Site.Exec("INSERT INTO SETUP_INSTITUTE (IST_ID, IST_CODE, IST_NAME, IST_STATUS) VALUES ('" + k + "', '" + k + "', 'Institute " + k + "', 1)");
+        }
+
+        // Ess/QualificationInfo, opened from the self-service menu (its link carries the token the screen asks for).
+        internal static void OpenQualificationInfo(Site site)
+        {
+            site.Get("Ess/SecondaryContacts.aspx?M=7&S=0");
+            site.Get(System.Net.WebUtility.HtmlDecode(Regex.Match(site.Html, "Ess/QualificationInfo.aspx[^\"]*").Value));
+        }
+
+        // Removes the employee k with his qualifications, their requests, log and mails, and QualificationMasters' rows.
+        internal static void RemoveWithQualifications(string k)
+        {
+            foreach (string t in new[] { "SETUP_EMP_QUALIFICATION", "SETUP_EMP_QUAL_PENDING", "SETUP_EMP_QUAL_APPROVED", "HRMS_SYNCLOG" })
+                Site.Exec("DELETE FROM " + t + " WHERE EMP_ID IN (SELECT EMP_ID FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "')");
+            Site.Exec("DELETE FROM ADMIN_MAILQUEUE WHERE MQ_FROM = '" + k + "@example.com'");
+            Site.Exec("DELETE FROM SETUP_QUALIFICATION WHERE QLF_ID = '" + k + "'");
+            Site.Exec("DELETE FROM SETUP_INSTITUTE WHERE IST_ID = '" + k + "'");
+            Remove(k);
+        }
+
         // The hired employee's secondary contacts list the contact person stored with his hire (the grid showed none).
         [Fact]
         public void SecondaryContacts_ListsTheHiresContact()
@@ -196,14 +221,11 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         {
             string k = Key("U32Q");
             string emp = "(SELECT EMP_ID FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "')";
-            Site.Exec("INSERT INTO SETUP_QUALIFICATION (QLF_ID, QLF_CODE, QLF_TITLE) VALUES ('" + k + "', '" + k + "', 'Degree " + k + "')");
-            Site.Exec("INSERT INTO SETUP_INSTITUTE (IST_ID, IST_CODE, IST_NAME, IST_STATUS) VALUES ('" + k + "', '" + k + "', 'Institute " + k + "', 1)");
+            QualificationMasters(k);
             try
             {
                 Site site = Hired(k);
-                // From the self-service menu (the link carries the token the screen asks for).
-                site.Get("Ess/SecondaryContacts.aspx?M=7&S=0");
-                site.Get(System.Net.WebUtility.HtmlDecode(Regex.Match(site.Html, "Ess/QualificationInfo.aspx[^\"]*").Value));
+                OpenQualificationInfo(site);
                 foreach (string[] typed in new[] { new[] { "B", "2000" }, new[] { "A", "2001" } })
                 {
                     site.PostBack(P + "RadTabStrip1", "__EVENTARGUMENT", "1");
@@ -215,11 +237,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
             finally
             {
-                foreach (string t in new[] { "SETUP_EMP_QUAL_PENDING", "HRMS_SYNCLOG" }) Site.Exec("DELETE FROM " + t + " WHERE EMP_ID IN " + emp);
-                Site.Exec("DELETE FROM ADMIN_MAILQUEUE WHERE MQ_FROM = '" + k + "@example.com'");
-                Site.Exec("DELETE FROM SETUP_QUALIFICATION WHERE QLF_ID = '" + k + "'");
-                Site.Exec("DELETE FROM SETUP_INSTITUTE WHERE IST_ID = '" + k + "'");
-                Remove(k);
+                RemoveWithQualifications(k);
             }
         }
 
@@ -305,8 +323,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         {
             string k = Key("U39P");
             string emp = "(SELECT EMP_ID FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "')";
-            Site.Exec("INSERT INTO SETUP_QUALIFICATION (QLF_ID, QLF_CODE, QLF_TITLE) VALUES ('" + k + "', '" + k + "', 'Degree " + k + "')");
-            Site.Exec("INSERT INTO SETUP_INSTITUTE (IST_ID, IST_CODE, IST_NAME, IST_STATUS) VALUES ('" + k + "', '" + k + "', 'Institute " + k + "', 1)");
+            QualificationMasters(k);
             try
             {
                 Site site = Hired(k);
@@ -403,13 +420,11 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         {
             string k = Key("U50Q");
             string emp = "(SELECT EMP_ID FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "')";
-            Site.Exec("INSERT INTO SETUP_QUALIFICATION (QLF_ID, QLF_CODE, QLF_TITLE) VALUES ('" + k + "', '" + k + "', 'Degree " + k + "')");
-            Site.Exec("INSERT INTO SETUP_INSTITUTE (IST_ID, IST_CODE, IST_NAME, IST_STATUS) VALUES ('" + k + "', '" + k + "', 'Institute " + k + "', 1)");
+            QualificationMasters(k);
             try
             {
                 Site site = Hired(k);
-                site.Get("Ess/SecondaryContacts.aspx?M=7&S=0");
-                site.Get(System.Net.WebUtility.HtmlDecode(Regex.Match(site.Html, "Ess/QualificationInfo.aspx[^\"]*").Value));
+                OpenQualificationInfo(site);
                 string qualification = Footer(site, "RadGridQaul", "ddlAddQualification"), institute = Footer(site, "RadGridQaul", "ddlAddInstitute");
                 site.PostBack(Footer(site, "RadGridQaul", "lnkAddQual"), qualification, Option(site, qualification, "Degree " + k), institute, Option(site, institute, "Institute " + k),
                     Footer(site, "RadGridQaul", "txtAddQualificationMajor"), "Math", Footer(site, "RadGridQaul", "txtAddQualificationMinor"), "Stats",
@@ -419,11 +434,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
             finally
             {
-                foreach (string t in new[] { "SETUP_EMP_QUAL_PENDING", "HRMS_SYNCLOG" }) Site.Exec("DELETE FROM " + t + " WHERE EMP_ID IN " + emp);
-                Site.Exec("DELETE FROM ADMIN_MAILQUEUE WHERE MQ_FROM = '" + k + "@example.com'");
-                Site.Exec("DELETE FROM SETUP_QUALIFICATION WHERE QLF_ID = '" + k + "'");
-                Site.Exec("DELETE FROM SETUP_INSTITUTE WHERE IST_ID = '" + k + "'");
-                Remove(k);
+                RemoveWithQualifications(k);
             }
         }
 
@@ -434,13 +445,11 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         {
             string k = Key("U50V");
             string emp = "(SELECT EMP_ID FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "')";
-            Site.Exec("INSERT INTO SETUP_QUALIFICATION (QLF_ID, QLF_CODE, QLF_TITLE) VALUES ('" + k + "', '" + k + "', 'Degree " + k + "')");
-            Site.Exec("INSERT INTO SETUP_INSTITUTE (IST_ID, IST_CODE, IST_NAME, IST_STATUS) VALUES ('" + k + "', '" + k + "', 'Institute " + k + "', 1)");
+            QualificationMasters(k);
             try
             {
                 Site site = Hired(k);
-                site.Get("Ess/SecondaryContacts.aspx?M=7&S=0");
-                site.Get(System.Net.WebUtility.HtmlDecode(Regex.Match(site.Html, "Ess/QualificationInfo.aspx[^\"]*").Value));
+                OpenQualificationInfo(site);
                 site.PostBack(P + "RadTabStrip1", "__EVENTARGUMENT", "1");
                 site.PostBack(P + "SaveChanges", P + "ddlEditQualification", k, P + "ddlEditInstitute", k, P + "EQL_MAJOR", "Math",
                     P + "txtAddQualificationPassOut", "2000", P + "txtAddQualificationResult", "B");
@@ -455,11 +464,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             finally
             {
                 Site.Exec("DELETE FROM SETUP_EMP_EVIDENCE WHERE EVD_DESC = 'Proof " + k + "'");
-                foreach (string t in new[] { "SETUP_EMP_QUAL_PENDING", "HRMS_SYNCLOG" }) Site.Exec("DELETE FROM " + t + " WHERE EMP_ID IN " + emp);
-                Site.Exec("DELETE FROM ADMIN_MAILQUEUE WHERE MQ_FROM = '" + k + "@example.com'");
-                Site.Exec("DELETE FROM SETUP_QUALIFICATION WHERE QLF_ID = '" + k + "'");
-                Site.Exec("DELETE FROM SETUP_INSTITUTE WHERE IST_ID = '" + k + "'");
-                Remove(k);
+                RemoveWithQualifications(k);
             }
         }
 
@@ -473,8 +478,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         {
             string k = Key("U50E");
             string emp = "(SELECT EMP_ID FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "')";
-            Site.Exec("INSERT INTO SETUP_QUALIFICATION (QLF_ID, QLF_CODE, QLF_TITLE, CPY_ID) VALUES ('" + k + "', '" + k + "', 'Degree " + k + "', 1)");
-            Site.Exec("INSERT INTO SETUP_INSTITUTE (IST_ID, IST_CODE, IST_NAME, IST_STATUS) VALUES ('" + k + "', '" + k + "', 'Institute " + k + "', 1)");
+            QualificationMasters(k);
             try
             {
                 Site site = Hired(k);
@@ -482,8 +486,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 foreach (string major in new[] { "Math", "Art" })
                     hr.PostBack(Footer(hr, "RadGridQaul", "lnkAddQual"), Footer(hr, "RadGridQaul", "ddlAddQualification"), k, Footer(hr, "RadGridQaul", "ddlAddInstitute"), k,
                         Footer(hr, "RadGridQaul", "txtAddQualificationMajor"), major, Footer(hr, "RadGridQaul", "txtAddQualificationPassOut"), "2012", Footer(hr, "RadGridQaul", "txtAddQualificationResult"), "A");
-                site.Get("Ess/SecondaryContacts.aspx?M=7&S=0");
-                site.Get(System.Net.WebUtility.HtmlDecode(Regex.Match(site.Html, "Ess/QualificationInfo.aspx[^\"]*").Value));
+                OpenQualificationInfo(site);
                 // The row showing that major (its buttons' post-back prefix).
                 Func<string, string> row = major => Regex.Match(site.Html, "name=\"([^\"]+\\$)lnkViewRef\"(?:(?!</tr>).)*>" + major + "</span>", RegexOptions.Singleline).Groups[1].Value;
                 string art = row("Art");
@@ -497,11 +500,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
             finally
             {
-                foreach (string t in new[] { "SETUP_EMP_QUALIFICATION", "SETUP_EMP_QUAL_PENDING", "HRMS_SYNCLOG" }) Site.Exec("DELETE FROM " + t + " WHERE EMP_ID IN " + emp);
-                Site.Exec("DELETE FROM ADMIN_MAILQUEUE WHERE MQ_FROM = '" + k + "@example.com'");
-                Site.Exec("DELETE FROM SETUP_QUALIFICATION WHERE QLF_ID = '" + k + "'");
-                Site.Exec("DELETE FROM SETUP_INSTITUTE WHERE IST_ID = '" + k + "'");
-                Remove(k);
+                RemoveWithQualifications(k);
             }
         }
     }
