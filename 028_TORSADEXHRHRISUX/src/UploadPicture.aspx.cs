@@ -113,7 +113,7 @@ namespace TORSADEX.HR.HRIS.UX
                     if (!string.IsNullOrEmpty(EmpId.Value))
                     {
                         DeletePic();
-                        fuDoc.SaveAs(EmpImagePath(EmpId.Value + fileExtension));
+                        fuDoc.SaveAs(EmpImagePath(EmpId.Value + fileExtension.ToUpperInvariant()));
 
                         using (Stream fs = fuDoc.PostedFile.InputStream)
                         {

@@ -630,6 +630,31 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // A picture uploaded for the signed-in employee (UploadPicture with his id) shows on each profile page, and its Remove deletes it:
+        // the upload saved "UXT1.png" where the pages look for "UXT1.PNG", and Remove had no handler on three pages.
+        [Theory]
+        [InlineData("Ess/EmergencyContact.aspx?M=7&S=0")]
+        [InlineData("Ess/References.aspx?M=7&S=0")]
+        [InlineData("Ess/HealthHistory.aspx?M=7&S=0")]
+        [InlineData("Ess/SkillInfo.aspx?M=7&S=0")]
+        [InlineData("Ess/ExperienceInfo1.aspx?M=7&S=0")]
+        public void ProfilePicture_UploadedShownThenRemoved(string path)
+        {
+            try
+            {
+                Site site = Open("UploadPicture.aspx?ScreenName=Employee&EmpId=UXT1");
+                site.PostFile("btnUpload", "fuDoc", "me.png", "PNG UXT1");
+                string token = Token(site), image = Root + "Ess/EmpImages/UXT1.PNG";
+                site.Get(path, token);
+                Assert.Equal(image, new Uri(site.Url, Regex.Match(site.Html, "id=\"ctl00_ContentPlaceHolder1_Empimg\" src=\"([^\"]*)\"").Groups[1].Value).AbsoluteUri);
+                Assert.Equal("PNG UXT1", new Site().Get(image));
+                site.PostBack(P + "lnkRemove");
+                site.Get(path, token);
+                Assert.DoesNotContain("EmpImages/UXT1", site.Html);
+            }
+            finally { Site.Exec("DELETE FROM EMPBASIC_IMAGES WHERE EI_SEMPLOYEE = 'UXT1'"); }
+        }
+
         // The employee's own profile (skill information): a reference added from the references grid's footer is refused
         // without its CNIC; with it, stored for the signed-in employee with company, designation and internal mark, and listed.
         [Fact]
@@ -716,6 +741,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         [InlineData("Ess/SkillInfo.aspx?M=7&S=0")]
         [InlineData("Ess/HealthHistory.aspx?M=7&S=0")]
         [InlineData("Ess/ExperienceInfo1.aspx?M=7&S=0")]
+        [InlineData("Ess/References.aspx?M=7&S=0")]
         public void ProfileScreen_AttachesADocument(string path)
         {
             string description = "UXDOC" + Guid.NewGuid().ToString("N").Substring(0, 8);

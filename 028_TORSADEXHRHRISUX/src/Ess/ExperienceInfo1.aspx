@@ -30,7 +30,7 @@ User ID <asp:TextBox ID="txtUserID" runat="server" />
 <asp:Label ID="Label5" runat="server" />
 Joining date <telerik:RadDatePicker ID="rdp_Joindate" runat="server"></telerik:RadDatePicker>
 <asp:Image ID="Empimg" runat="server" />
-<asp:LinkButton ID="lnkRemove" runat="server" Text="Remove" />
+<asp:LinkButton ID="lnkRemove" runat="server" Text="Remove" OnClick="ClicklnkRemove" />
 <telerik:RadTabStrip ID="rdTab_Emp" runat="server"></telerik:RadTabStrip>
 <telerik:RadMultiPage ID="RadMultiPage1" runat="server"></telerik:RadMultiPage>
 <telerik:RadPageView ID="rdpv_EmpExperience" runat="server"></telerik:RadPageView>

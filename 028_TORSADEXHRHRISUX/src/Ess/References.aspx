@@ -187,7 +187,7 @@ Health insurance <asp:TextBox ID="txththins" runat="server" />
 <asp:Label ID="lblUploader" runat="server" />
 <asp:Label ID="Label25" runat="server" />
 Document <asp:FileUpload ID="fuDoc" runat="server" />
-<asp:Button ID="btnUpload" runat="server" Text="Upload" />
+<asp:Button ID="btnUpload" runat="server" Text="Upload" OnClick="btnAttach_Click" />
 <asp:Label ID="Label26" runat="server" />
 <asp:Label ID="Label27" runat="server" />
 Description <asp:TextBox ID="txtDescription" runat="server" />
