@@ -609,14 +609,15 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             finally { Site.Exec("DELETE FROM SETUP_EMP_CONTPERSON_PENDING WHERE ECP_NAME = '" + name + "'"); }
         }
 
-        // The employee's picture: a file of another kind refused; an image stored under the employee's code (the window then closes).
+        // The employee's picture, from the record's Upload picture: a file of another kind refused; an image stored under the employee's code (the window then closes).
         [Fact]
         public void UploadPicture_StoresImage_OtherFilesRefused()
         {
             Site.Exec("INSERT IGNORE INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, ACG_ID) VALUES ('UXPIC21', 'UXPIC21C', 'Pic', '1')");
             try
             {
-                Site site = Open("UploadPicture.aspx?ScreenName=Employee&EmpId=UXPIC21");
+                Site site = Open("Pers/Employee.aspx?id=UXPIC21&M=5&S=1");
+                site.Get(PopUp(site, "UploadPicture.aspx") + Box(site, "EmpId"));
                 site.PostFile("btnUpload", "fuDoc", "cv.txt", "TEXT");
                 Assert.Equal("This Extension file is not allowed", site.Text("lblMessage"));
                 site.PostFile("btnUpload", "fuDoc", "me.png", "PNG21");
