@@ -34,9 +34,10 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
         {
             DocumentUploadSchema doc = (DocumentUploadSchema)_envelope.GetMaster();
             Database DB = DatabaseFactory.CreateDatabase();
+            // An update with no new file (no file name given) keeps the stored file.
             DbCommand command = DB.GetSqlStringCommand("UPDATE ESS_DOCUMENTS SET EDC_NAME = " + DB.BuildParameterName("EDC_NAME") + ", DCT_ID = " + DB.BuildParameterName("DCT_ID")
-                + ", EDC_DESC = " + DB.BuildParameterName("EDC_DESC") + ", EDC_STATUS = " + DB.BuildParameterName("EDC_STATUS") + ", EDC_FILENAME = " + DB.BuildParameterName("EDC_FILENAME")
-                + ", EDC_FILEEXT = " + DB.BuildParameterName("EDC_FILEEXT") + ", EDC_MIMETYPE = " + DB.BuildParameterName("EDC_MIMETYPE") + " WHERE EDC_ID = " + DB.BuildParameterName("EDC_ID"));
+                + ", EDC_DESC = " + DB.BuildParameterName("EDC_DESC") + ", EDC_STATUS = " + DB.BuildParameterName("EDC_STATUS") + (string.IsNullOrEmpty(doc.DocFileName) ? "" : ", EDC_FILENAME = " + DB.BuildParameterName("EDC_FILENAME")
+                + ", EDC_FILEEXT = " + DB.BuildParameterName("EDC_FILEEXT") + ", EDC_MIMETYPE = " + DB.BuildParameterName("EDC_MIMETYPE")) + " WHERE EDC_ID = " + DB.BuildParameterName("EDC_ID"));
             AddParameters(DB, command, doc);
             return DB.ExecuteNonQuery(command);
         }

@@ -20,7 +20,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             Database database = DatabaseFactory.CreateDatabase();
             InsurancePLanSchema insuranceSchema = (InsurancePLanSchema)_envelope.GetMaster();
             StringBuilder QueryString = new StringBuilder();
-            QueryString.Append("INSERT INTO  SETUP_EMPLOYEE_INS_PLAN(EMP_ID,EIP_SEQUENCENO,EIP_Validupto,EIP_PLAN,EIP_PLANORG) VALUES (");
+            QueryString.Append("INSERT INTO  SETUP_EMPLOYEE_INS_PLAN(EMP_ID,EIP_SEQUENCENO,EIP_Validupto,EIP_PLAN,PLAN_ID) VALUES (");
             QueryString.Append(" '" + EscapeQuotes(insuranceSchema.EmployeeID) + "',");
             QueryString.Append(insuranceSchema.Insequencenumber + ",");
             QueryString.Append(" " + GlobalVariableClass.SetDateFormat(insuranceSchema.validupto, database) + ",");

@@ -116,7 +116,8 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         }
 
         // HR's document list: a document uploaded there opens from its row's edit image (lnkEdit) in Add Document with its
-        // values (SelectByID loads it), and its description changed there is stored by Update.
+        // values (SelectByID loads it), and its description changed there is stored by Update, which keeps its file (it was
+        // cleared when no new file was given).
         [Theory]
         [InlineData("Ess/DocumentUpload.aspx?M=7&S=2")]
         [InlineData("csp/DocumentUpload.aspx?M=7&S=2")]
@@ -137,7 +138,9 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Assert.Equal(id, Regex.Match(site.Html, "<option selected=\"selected\" value=\"([^\"]*)\"").Groups[1].Value);
                 site.PostFile(P + "btnUpdate", P + "fuDoc", "", "", P + "txtDescription", "Staff rules");
                 Assert.Equal("Record Saved Successfully", Message(site));
-                Assert.Equal(id + " rules|" + id + "|Staff rules", Scalar("SELECT CONCAT_WS('|', EDC_NAME, DCT_ID, EDC_DESC) FROM ESS_DOCUMENTS WHERE DCT_ID = '" + id + "'"));
+                Assert.Equal(id + " rules|" + id + "|Staff rules|rules.pdf|.pdf", Scalar("SELECT CONCAT_WS('|', EDC_NAME, DCT_ID, EDC_DESC, EDC_FILENAME, EDC_FILEEXT) FROM ESS_DOCUMENTS WHERE DCT_ID = '" + id + "'"));
+                site.Get(site.Url.PathAndQuery);
+                Assert.Equal("rules.pdf", site.Text("ctl00_ContentPlaceHolder1_lblfuDocName"));
             }
             finally { Site.Exec("DELETE FROM ESS_DOCUMENTS WHERE DCT_ID = '" + id + "'"); Site.Exec("DELETE FROM SETUP_DOC_CATEGORY WHERE DCT_ID = '" + id + "'"); }
         }

@@ -414,7 +414,8 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         }
 
         // Two insurance plans added on a hired employee's record: the second edited in its row leaves the first as it was (the
-        // update keyed on the employee alone rewrote both, so no message came and the row stayed in edit).
+        // update keyed on the employee alone rewrote both, so no message came and the row stayed in edit); each shows its panel
+        // and the Edit row opens on it, so the update keeps it (Add stored the panel where nothing read it).
         [Fact]
         public void Employee_SecondInsurancePlanEdited_FirstKept()
         {
@@ -435,7 +436,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 site.PostBack("", Footer(site, g, "txtEditEIPPLAN"), "Bronze " + k, update + ".x", "1", update + ".y", "1");
                 Assert.Equal("Record Updated Successfully", Message(site));
                 site.Get(site.Url.PathAndQuery);
-                Assert.Matches(new Regex(">1</span>.*>Gold " + k + "</span>.*>2</span>.*>Bronze " + k + "</span>", RegexOptions.Singleline), site.Html);
+                Assert.Matches(new Regex(">1</span>.*>Gold " + k + "</span>.*>Panel " + k + "</span>.*>2</span>.*>Bronze " + k + "</span>.*>Panel " + k + "</span>", RegexOptions.Singleline), site.Html);
             }
             finally
             {
