@@ -19,8 +19,9 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.Tests
         public void PaperParam_OfASection_RatedInAnAssessmentSection()
         {
             IBLAssessmentPlanSection sections = PerformanceBLFactory.GetAssesmentPlanSection();
-            string sct = Convert.ToString(Scalar("SELECT IFNULL(MAX(PLNSCT_ID), 0) + 1 FROM PRFM_ASMNTPLNSECTION"));
-            Assert.Equal(1, sections.Insert(Env(new AssessmentPlanSectionSchema { ID = sct, AssessmentPlanStageID = "1", Title = "Skills", ExternalEntity = "0", CompanyID = "1" })));
+            string sct = Convert.ToString(Scalar("SELECT IFNULL(MAX(PLNSCT_ID), 0) + 1 FROM PRFM_ASMNTPLNSECTION")), stg = "8" + sct;
+            DatabaseFactory.CreateDatabase().ExecuteNonQuery(CommandType.Text, "INSERT INTO PRFM_ASMNTPLANSTAGE (PLNSTG_ID, PLNSTG_TITLE) VALUES (" + stg + ", 'Self')");
+            Assert.Equal(1, sections.Insert(Env(new AssessmentPlanSectionSchema { ID = sct, AssessmentPlanStageID = stg, Title = "Skills", ExternalEntity = "0", CompanyID = "1" })));
 
             IBLAssessmentPaperParam parms = PerformanceBLFactory.GetAssessmentPaperParam();
             string prm = (parms.GetMaxId() + 1).ToString();
@@ -44,6 +45,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.Tests
             DatabaseFactory.CreateDatabase().ExecuteNonQuery(CommandType.Text, "DELETE FROM PRFM_ASMNTPARAM WHERE ASMPRM_ID = " + id);
             Assert.Equal(1, parms.Remove(Env(prm)));
             Assert.Equal(1, sections.Remove(Env(sct)));
+            DatabaseFactory.CreateDatabase().ExecuteNonQuery(CommandType.Text, "DELETE FROM PRFM_ASMNTPLANSTAGE WHERE PLNSTG_ID = " + stg);
         }
 
         [Fact]

@@ -102,6 +102,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.Tests
         {
             IBLAssessmentPlanSection bl = PerformanceBLFactory.GetAssesmentPlanSection();
             string id = NextId("PRFM_ASMNTPLNSECTION", "PLNSCT_ID").ToString(), stage = "7" + id;
+            Exec("INSERT INTO PRFM_ASMNTPLANSTAGE (PLNSTG_ID, PLNSTG_TITLE) VALUES (" + stage + ", 'Self')");
             var s = new AssessmentPlanSectionSchema { ID = id, AssessmentPlanStageID = stage, Title = "Skills", ExternalEntity = "0", CompanyID = "1",
                 PlanSectionWeitage = "40", MaxRating = 5 };
             Assert.Equal(1, bl.Insert(Env(s)));
@@ -112,6 +113,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.Tests
             Assert.Equal("Core skills", row["PLNSCT_TITLE"]);
             Assert.Equal(DBNull.Value, row["PLNSCT_WEIGHTAGE"]);
             Assert.Equal(1, bl.Remove(Env(id)));
+            Exec("DELETE FROM PRFM_ASMNTPLANSTAGE WHERE PLNSTG_ID = " + stage);
         }
 
         // Compensation criteria: the rule whose score band holds a stage score.

@@ -131,23 +131,35 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
-        // A stage of a form is deleted by its row's Delete: it is removed from the form and no longer listed.
+        // A stage of a form is deleted by its row's Delete: while it has a section (added under it) it is refused and kept;
+        // its section deleted by the section's Delete, the stage is removed from the form and no longer listed.
         [Fact]
         public void AssessmentForm_StageDeletedFromItsRow()
         {
-            string title = "Form " + NewKey();
+            string title = "Form " + NewKey(), stages = "SELECT COUNT(*) FROM PRFM_ASMNTPLANSTAGE WHERE PLN_ID IN (SELECT PLN_ID FROM PRFM_ASMNTPLAN WHERE PLN_TITLE = '" + title + "')";
             try
             {
                 Site site = FormWithStage(title);
                 Assert.Contains("<td>Self assessment</td>", site.Html);
+                site.PostBack(Regex.Matches(site.Html, @"[\w$]+GridView1\$[\w$]+(?=&#39;,&#39;&#39;\)"">Add new record<)")[1].Value, P + "ddl_Plan", Shown(site, P + "ddl_Plan"));
+                string row = Regex.Match(site.Html, @"[\w$]+GridView1\$[\w$]+\$(?=TB_PLNSCT_TITLE)").Value;
+                site.PostBack(Link(site, "GridView1", "Save"), P + "ddl_Plan", Shown(site, P + "ddl_Plan"), row + "TB_PLNSCT_TITLE", "Core skills", row + "TB_PLNSCT_WEIGHTAGE", "60");
 
                 site.PostBack(Link(site, "GridView1", "Delete"), P + "ddl_Plan", Shown(site, P + "ddl_Plan"));
+                Assert.Equal("Record can't be deleted, delete sections.", Message(site));
+                Assert.Equal(1L, Convert.ToInt64(Scalar(stages)));
+
+                // the section's Delete (the stage's comes first)
+                site.PostBack(Regex.Matches(site.Html, @"[\w$]+GridView1\$[\w$]+(?=&#39;,&#39;&#39;\)"">Delete<)")[1].Value, P + "ddl_Plan", Shown(site, P + "ddl_Plan"));
                 Assert.Equal("Record Deleted Successfully.", Message(site));
-                Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM PRFM_ASMNTPLANSTAGE WHERE PLN_ID IN (SELECT PLN_ID FROM PRFM_ASMNTPLAN WHERE PLN_TITLE = '" + title + "')")));
+                site.PostBack(Link(site, "GridView1", "Delete"), P + "ddl_Plan", Shown(site, P + "ddl_Plan"));
+                Assert.Equal("Record Deleted Successfully.", Message(site));
+                Assert.Equal(0L, Convert.ToInt64(Scalar(stages)));
                 Assert.DoesNotContain("<td>Self assessment</td>", site.Html);
             }
             finally
             {
+                Site.Exec("DELETE FROM PRFM_ASMNTPLNSECTION WHERE PLNSTG_ID IN (SELECT PLNSTG_ID FROM PRFM_ASMNTPLANSTAGE WHERE PLN_ID IN (SELECT PLN_ID FROM PRFM_ASMNTPLAN WHERE PLN_TITLE = '" + title + "'))");
                 Site.Exec("DELETE FROM PRFM_ASMNTPLANSTAGE WHERE PLN_ID IN (SELECT PLN_ID FROM PRFM_ASMNTPLAN WHERE PLN_TITLE = '" + title + "')");
                 Site.Exec("DELETE FROM PRFM_ASMNTPLAN WHERE PLN_TITLE = '" + title + "'");
             }
@@ -262,10 +274,10 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Site.Exec("DELETE FROM PRFM_ASMNTSECTION WHERE PLNSCT_ID = " + id);
                 Site.Exec("DELETE FROM PRFM_ASMNTSTAGE WHERE PLNSTG_ID = " + id);
                 Site.Exec("DELETE FROM PRFM_ASMNT WHERE EMP_ID = '" + key + "'");
-                foreach (string t in new[] { "PRFM_ASMNTSCHASESOR:SCHASR", "PRFM_ASMNTSCHDETAIL:ASMSCHDT", "PRFM_ASMNTSCHEDULE:ASMSCH", "PRFM_ASMNTPLANSTAGE:PLNSTG", "PRFM_ASMNTPLAN:PLN" })
-                    Site.Exec("DELETE FROM " + t.Split(':')[0] + " WHERE " + t.Split(':')[1] + "_ID = " + id);
                 Site.Exec("DELETE FROM PRFM_ASMNTPAPERPARAM WHERE PLNSCT_ID = " + id);
                 Site.Exec("DELETE FROM PRFM_ASMNTPLNSECTION WHERE PLNSCT_ID = " + id);
+                foreach (string t in new[] { "PRFM_ASMNTSCHASESOR:SCHASR", "PRFM_ASMNTSCHDETAIL:ASMSCHDT", "PRFM_ASMNTSCHEDULE:ASMSCH", "PRFM_ASMNTPLANSTAGE:PLNSTG", "PRFM_ASMNTPLAN:PLN" })
+                    Site.Exec("DELETE FROM " + t.Split(':')[0] + " WHERE " + t.Split(':')[1] + "_ID = " + id);
                 Site.Exec("DELETE FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = '" + key + "'");
                 Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + key + "'");
                 Site.Exec("DELETE FROM SETUP_BELLCURVEDEF WHERE DPT_ID = '" + key + "'");

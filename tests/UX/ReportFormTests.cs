@@ -204,6 +204,29 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // Employee Sync Info: an employee hired on NewEmployee is listed by View with his marital status, as the payroll holds
+        // it (the status's code that the sync stores, titled in the payroll's GN_CODE) and as the program does.
+        [Fact]
+        public void SyncReportListsTheHiredEmployeeWithHisMaritalStatus()
+        {
+            string k = SelfServiceScreenTests.Key("U54S");
+            try
+            {
+                Site.Exec("INSERT INTO GN_CODE (CD_SCODE, CD_SDESC) VALUES ('" + k + "', 'T" + k + "')");
+                SelfServiceScreenTests.Hired(k);
+                Site site = Site.SignedIn();
+                Opened(site, "Pers/SynchingStatus.aspx?M=6&S=4");
+                site.PostBack(P + "btnView1");
+                string html = Opened(site, Regex.Match(site.Html, @"window.open\('\.\./(Home/ViewReport\.aspx\?ReportName=SynchReport[^']*)'").Groups[1].Value);
+                Assert.Contains("<td>Hire ( New ) </td><td>T" + k + "</td><td>T" + k + "</td>", html);
+            }
+            finally
+            {
+                SelfServiceScreenTests.Remove(k);
+                Site.Exec("DELETE FROM GN_CODE WHERE CD_SCODE = '" + k + "'");
+            }
+        }
+
         // The loan info report: the year chosen lists its payroll months, the month chosen (500 before), View opens the
         // employee's loans of that month in the viewer.
         [Fact]
