@@ -84,7 +84,8 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         }
 
         // A candidate entered with his CV, found on Manage Candidate: his row's Download CV (the command Download, which the
-        // grid lacked) gives his CV, and its Edit (lnkEditCND) opens him on New Candidate.
+        // grid lacked) gives his CV alone, five times from the menu (the page followed the CV on a thread that had caught an
+        // exception, as the dashboard's does: Global), and its Edit (lnkEditCND) opens him on New Candidate.
         [Fact]
         public void ManageCandidate_CvDownloadedAndEditOpened()
         {
@@ -93,15 +94,16 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             try
             {
                 CandidateWithCv(site, token, k);
-                Opened(site, "rec/ManageCandidate.aspx?refresh=0&M=1&S=2", token);
-                site.PostBack(P + "ddlApplyDate", P + "ddlApplyDate", "Today");
-                site.PostBack(P + "btnSearch", P + "txtCanName", "C" + k);
+                for (int i = 0; i <= 5; i++)
+                {
+                    Opened(site, "rec/ManageCandidate.aspx?refresh=0&M=1&S=2");
+                    site.PostBack(P + "ddlApplyDate", P + "ddlApplyDate", "Today");
+                    site.PostBack(P + "btnSearch", P + "txtCanName", "C" + k);
+                    if (i == 5) break;
+                    site.PostBack(CandidateLink(site, "Download CV"), P + "txtCanName", "C" + k);
+                    Assert.Equal("%PDF-1.4 CV", site.Html);
+                }
                 string edit = Regex.Match(site.Html, @"name=""(ctl00\$ContentPlaceHolder1\$gvCandidateLocal\$\w+\$lnkEditCND)""").Groups[1].Value;
-                site.PostBack(CandidateLink(site, "Download CV"), P + "txtCanName", "C" + k);
-                Assert.StartsWith("%PDF-1.4 CV", site.Html);
-                Opened(site, "rec/ManageCandidate.aspx?refresh=0&M=1&S=2", token);
-                site.PostBack(P + "ddlApplyDate", P + "ddlApplyDate", "Today");
-                site.PostBack(P + "btnSearch", P + "txtCanName", "C" + k);
                 site.PostBack("", P + "txtCanName", "C" + k, edit + ".x", "1", edit + ".y", "1");
                 Assert.EndsWith("/rec/NewCandidate.aspx", site.Url.AbsolutePath);
                 Assert.Equal(k, Box(site, "txt_LastName"));
