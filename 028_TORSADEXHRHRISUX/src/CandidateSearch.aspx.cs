@@ -54,6 +54,7 @@ namespace TORSADEX.HR.HRIS.UX
                 UXUtilities.Refresh(btnSearch, btnApply, btnRating);
                 PopulateFormForAdvanceSearch();
                 PopulateFormForBasicSearch();
+                GetRating();
             }
         }
 
@@ -492,7 +493,7 @@ namespace TORSADEX.HR.HRIS.UX
                         {
                             Candschema = new CandidateSchema();
                             Candschema.CandidateID = ((GridDataItem)(item))["CND_ID"].Text;
-                            Candschema.CandidateRating = ((RadComboBoxItem)(rdcRating.SelectedItem)).Text;
+                            Candschema.CandidateRating = ((RadComboBoxItem)(rdcRating.SelectedItem)).Value;
                             _CandidateSchema[j] = Candschema;
                             j++;
                         }
@@ -1201,6 +1202,19 @@ namespace TORSADEX.HR.HRIS.UX
             Basic_Qualification.DataValueField = "QLF_ID";
             Basic_Qualification.DataBind();
             Basic_Qualification.Items.Insert(0, new RadComboBoxItem("Please Select", "0"));
+        }
+
+        /// <summary>
+        /// To populate the ratings for Rating (as the other candidate screens list them)
+        /// </summary>
+        private void GetRating()
+        {
+            DataSet dsRating = (DataSet)SetupBLFactory.GetRating().GetAll(RecordStatus.Active).GetMaster();
+            rdcRating.DataSource = dsRating.Tables[0];
+            rdcRating.DataTextField = "RAT_TITLE";
+            rdcRating.DataValueField = "RAT_ID";
+            rdcRating.DataBind();
+            rdcRating.Items.Insert(0, new RadComboBoxItem("Please Select", "0"));
         }
 
         /// <summary>

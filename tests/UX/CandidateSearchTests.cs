@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Net;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -51,6 +52,22 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Assert.StartsWith("%PDF-1.4 CV", site.Html);
             }
             finally { CandidateScreenTests.RemoveCandidateWithCv(k); }
+        }
+
+        // Rating on the candidate search lists the ratings (its list had none, so Rating only said "Please select rating."): the two
+        // candidates of the request ticked are both given the rating chosen, stored as its id (its title was stored, as 0).
+        [Fact]
+        public void CandidateSearch_TickedCandidatesRated()
+        {
+            Fixtures.JobRequestWithCandidates();
+            Site.Exec("INSERT IGNORE INTO SYS_SETUP_RATING (RAT_ID, RAT_TITLE) VALUES ('4', 'Very good')");
+            Site site = Site.Open("CandidateSearch.aspx?M=1&S=2");
+            site.PostBack(P + "btnSearch", P + "Basic_jobRequest", "UX15REF");
+            List<string> form = new List<string> { P + "rdcRating", Option(site, P + "rdcRating", "Very good") };
+            foreach (Match m in Regex.Matches(site.Html, @"name=""([^""]+\$chkStatus)""")) form.AddRange(new[] { m.Groups[1].Value, "on" });
+            site.PostBack(P + "btnRating", form.ToArray());
+            Assert.Equal("Rating is applied successfully", Message(site));
+            Assert.Equal("2", Scalar("SELECT COUNT(*) FROM RECT_CANDIDATE WHERE CND_ID IN ('UX15C1', 'UX15C2') AND CND_RATING = 4").ToString());
         }
 
         // The advanced search, switched to by its link (whose script, ShowSearch, sets lblhidden to the value the link passes and shows
