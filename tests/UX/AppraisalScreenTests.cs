@@ -480,11 +480,11 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             {
                 Site site = Scheduled(id, year: 2020);
                 site.PostBack(P + Regex.Match(site.Html, @"RadGrid1\$ctl\d+\$ctl\d+(?=&#39;,&#39;&#39;\)"">Evaluate<)").Value);
-                site.PostBack(Regex.Match(site.Html, @"[\w$]+RadGrid1\$[\w$]+(?=&#39;,&#39;&#39;\)"">Select<)").Value);
+                site.PostBack(Regex.Match(site.Html, @"(?<![\w$])[\w$]+RadGrid1\$[\w$]+(?=&#39;,&#39;&#39;\)"">Select<)").Value);
                 Assert.Contains("Deliver " + key, site.Html);
-                site.PostBack(Regex.Match(site.Html, @"[\w$]+GridView1\$[\w$]+(?=&#39;,&#39;&#39;\)"">Edit<)").Value);
-                string row = Regex.Match(site.Html, @"[\w$]+GridView1\$[\w$]+\$(?=" + field + ")").Value;
-                site.PostBack(Regex.Match(site.Html, @"[\w$]+GridView1\$[\w$]+(?=&#39;,&#39;&#39;\)"">Save<)").Value, row + field, "Met " + key);
+                site.PostBack(Regex.Match(site.Html, @"(?<![\w$])[\w$]+GridView1\$[\w$]+(?=&#39;,&#39;&#39;\)"">Edit<)").Value);
+                string row = Regex.Match(site.Html, @"(?<![\w$])[\w$]+GridView1\$[\w$]+\$(?=" + field + ")").Value;
+                site.PostBack(Regex.Match(site.Html, @"(?<![\w$])[\w$]+GridView1\$[\w$]+(?=&#39;,&#39;&#39;\)"">Save<)").Value, row + field, "Met " + key);
                 Assert.Equal("Met " + key, Scalar("SELECT OBJTDT_HODREMARKS FROM PRFM_OBJTDETAIL WHERE OBJTDT_ID = " + id));
                 Assert.Contains("Met " + key, site.Html);
             }
@@ -517,11 +517,11 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             {
                 Site site = Scheduled(id, year: 2020);
                 site.PostBack(P + Regex.Match(site.Html, @"RadGrid1\$ctl\d+\$ctl\d+(?=&#39;,&#39;&#39;\)"">Evaluate<)").Value);
-                site.PostBack(Regex.Match(site.Html, @"[\w$]+RadGrid1\$[\w$]+(?=&#39;,&#39;&#39;\)"">Select<)").Value);
-                MatchCollection adds = Regex.Matches(site.Html, @"[\w$]+GridView1\$[\w$]+(?=&#39;,&#39;&#39;\)"">Add new record<)");
+                site.PostBack(Regex.Match(site.Html, @"(?<![\w$])[\w$]+RadGrid1\$[\w$]+(?=&#39;,&#39;&#39;\)"">Select<)").Value);
+                MatchCollection adds = Regex.Matches(site.Html, @"(?<![\w$])[\w$]+GridView1\$[\w$]+(?=&#39;,&#39;&#39;\)"">Add new record<)");
                 site.PostBack(adds[adds.Count - 1].Value);
-                string row = Regex.Match(site.Html, @"[\w$]+GridView1\$[\w$]+\$(?=txt_Objective)").Value;
-                site.PostBack(Regex.Match(site.Html, @"[\w$]+GridView1\$[\w$]+(?=&#39;,&#39;&#39;\)"">Save<)").Value, row + "txt_Objective", "Cut costs " + key, row + "txt_SecHODRemarks", "On track");
+                string row = Regex.Match(site.Html, @"(?<![\w$])[\w$]+GridView1\$[\w$]+\$(?=txt_Objective)").Value;
+                site.PostBack(Regex.Match(site.Html, @"(?<![\w$])[\w$]+GridView1\$[\w$]+(?=&#39;,&#39;&#39;\)"">Save<)").Value, row + "txt_Objective", "Cut costs " + key, row + "txt_SecHODRemarks", "On track");
                 Assert.Equal("Cut costs " + key + "|On track", Scalar("SELECT CONCAT(OBJTDT_OBJECTIVE, '|', OBJTDTSEC_HODREMARKS) FROM PRFM_OBJTDTSECTION WHERE OBJTDT_ID = " + id));
                 Assert.Contains("Cut costs " + key, site.Html);
             }
@@ -646,10 +646,10 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 site.PostBack(P + "btnSave", P + "ddlb_Employee1", key, P + "ddlb_Year", "2024", P + "ddlb_status", "0", P + "txt_Comments", "Targets " + key);
                 Assert.Equal("Record saved Successfully.", Message(site));
                 string objective = Convert.ToString(Scalar("SELECT OBJT_ID FROM PRFM_OBJECTIVES WHERE EMP_ID = '" + key + "' AND PLN_ID IS NULL AND OBJT_YEAR = 2024 AND OBJT_REMARKS = 'Targets " + key + "'"));
-                site.PostBack(Regex.Match(site.Html, @"[\w$]+GridView1\$[\w$]+(?=&#39;,&#39;&#39;\)"">Add new record<)").Value);
+                site.PostBack(Regex.Match(site.Html, @"(?<![\w$])[\w$]+GridView1\$[\w$]+(?=&#39;,&#39;&#39;\)"">Add new record<)").Value);
                 site.PostBack("");
-                string insert = Regex.Match(site.Html, @"[\w$]+GridView1\$[\w$]+\$(?=TB_ObjtDt_Milestone)").Value;
-                site.PostBack(Regex.Match(site.Html, @"[\w$]+GridView1\$[\w$]+(?=&#39;,&#39;&#39;\)"">Save<)").Value, insert + "TB_ObjtDt_Milestone", "Deliver " + key);
+                string insert = Regex.Match(site.Html, @"(?<![\w$])[\w$]+GridView1\$[\w$]+\$(?=TB_ObjtDt_Milestone)").Value;
+                site.PostBack(Regex.Match(site.Html, @"(?<![\w$])[\w$]+GridView1\$[\w$]+(?=&#39;,&#39;&#39;\)"">Save<)").Value, insert + "TB_ObjtDt_Milestone", "Deliver " + key);
                 Assert.Equal("Record Saved Successfully", Message(site));
                 Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM PRFM_OBJTDETAIL WHERE OBJT_ID = " + objective + " AND OBJTDT_MILESTONE = 'Deliver " + key + "'")));
             }
@@ -686,8 +686,8 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 string action = Regex.Match(site.Html, @"name=""([\w$]+btnAction)""").Groups[1].Value;
                 site.PostBack("", action + ".x", "1", action + ".y", "1");
                 site.PostBack("");
-                string row = Regex.Match(site.Html, @"[\w$]+\$(?=TB_ACT_COMMENTS)").Value;
-                site.PostBack(Regex.Match(site.Html, @"[\w$]+grd_Employees\$[\w$]+(?=&#39;,&#39;&#39;\)"">Save<)").Value, row + "TB_ACT_COMMENTS", "Raise " + key, row + "TB_ACT_RATING", "4");
+                string row = Regex.Match(site.Html, @"(?<![\w$])[\w$]+\$(?=TB_ACT_COMMENTS)").Value;
+                site.PostBack(Regex.Match(site.Html, @"(?<![\w$])[\w$]+grd_Employees\$[\w$]+(?=&#39;,&#39;&#39;\)"">Save<)").Value, row + "TB_ACT_COMMENTS", "Raise " + key, row + "TB_ACT_RATING", "4");
                 Assert.Equal("Record Saved Successfully", Message(site));
                 Assert.Equal("Pending|2023", Scalar("SELECT CONCAT(ACT_STATUS, '|', ACT_YEAR) FROM PRFM_ACTION WHERE EMP_ID = '" + key + "' AND ACT_COMMENTS = 'Raise " + key + "'"));
             }

@@ -104,11 +104,11 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             {
                 Site site = Open(path);
                 site.PostBack(P + "btnSearch", P + "txtDocName", id);
-                site.PostBack(Regex.Match(site.Html, @"[\w$]+DLGrid\$[\w$]+(?=&#39;,&#39;&#39;\)"">Edit<)").Value);
+                site.PostBack(Regex.Match(site.Html, @"(?<![\w$])[\w$]+DLGrid\$[\w$]+(?=&#39;,&#39;&#39;\)"">Edit<)").Value);
                 Assert.Equal(id + " handbook", Box(site, "txtDocumentName"));
                 Assert.Equal("Rules", Box(site, "txtDescription"));
                 string desc = Regex.Match(site.Html, @"name=""([\w$]+DLGrid\$\w+\$tbDocDesc)""").Groups[1].Value;
-                site.PostBack(Regex.Match(site.Html, @"[\w$]+DLGrid\$[\w$]+(?=&#39;,&#39;&#39;\)"">Update<)").Value, desc, "Office rules");
+                site.PostBack(Regex.Match(site.Html, @"(?<![\w$])[\w$]+DLGrid\$[\w$]+(?=&#39;,&#39;&#39;\)"">Update<)").Value, desc, "Office rules");
                 Assert.Equal(id + " handbook|" + id + "|Office rules|1|h.pdf|.pdf", Scalar("SELECT CONCAT_WS('|', EDC_NAME, DCT_ID, EDC_DESC, EDC_STATUS, EDC_FILENAME, EDC_FILEEXT) FROM ESS_DOCUMENTS WHERE EDC_ID = '" + id + "'"));
                 Assert.Contains(">Office rules</span>", site.Html);
             }

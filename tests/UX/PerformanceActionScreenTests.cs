@@ -32,7 +32,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         /// <summary>The post-back target of the grid's link with the given text (its Add new record, Save...).</summary>
         static string Link(Site site, string grid, string text)
         {
-            return Regex.Match(site.Html, @"[\w$]+" + grid + @"\$[\w$]+(?=&#39;,&#39;&#39;\)"">" + text + "<)").Value;
+            return Regex.Match(site.Html, @"(?<![\w$])[\w$]+" + grid + @"\$[\w$]+(?=&#39;,&#39;&#39;\)"">" + text + "<)").Value;
         }
 
         // A new section of a stage takes the result "Stage" (its list posts back and opens the rating type), then the
@@ -47,11 +47,11 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 site.PostBack(P + "ddl_Plan", P + "ddl_Plan", title);
                 site.PostBack(P + "SaveChanges", P + "ddl_Plan", title, P + "ddl_PlanType", "12");
                 site.PostBack(Link(site, "GridView1", "Add new record"), P + "ddl_Plan", Shown(site, P + "ddl_Plan"));
-                string row = Regex.Match(site.Html, @"[\w$]+GridView1\$\w+\$(?=TB_PLNSTG_TITLE)").Value;
+                string row = Regex.Match(site.Html, @"(?<![\w$])[\w$]+GridView1\$\w+\$(?=TB_PLNSTG_TITLE)").Value;
                 site.PostBack(Link(site, "GridView1", "Save"), P + "ddl_Plan", Shown(site, P + "ddl_Plan"),
                     row + "TB_PLNSTG_TITLE", "Self assessment", row + "TB_PLNSTG_DUEAFTER", "5", row + "TB_PLNSTG_SORTORDER", "1", row + "TB_PLNSTG_MINSCORE", "0");
-                site.PostBack(Regex.Matches(site.Html, @"[\w$]+GridView1\$[\w$]+(?=&#39;,&#39;&#39;\)"">Add new record<)")[1].Value, P + "ddl_Plan", Shown(site, P + "ddl_Plan"));
-                row = Regex.Match(site.Html, @"[\w$]+GridView1\$[\w$]+\$(?=TB_PLNSCT_TITLE)").Value;
+                site.PostBack(Regex.Matches(site.Html, @"(?<![\w$])[\w$]+GridView1\$[\w$]+(?=&#39;,&#39;&#39;\)"">Add new record<)")[1].Value, P + "ddl_Plan", Shown(site, P + "ddl_Plan"));
+                row = Regex.Match(site.Html, @"(?<![\w$])[\w$]+GridView1\$[\w$]+\$(?=TB_PLNSCT_TITLE)").Value;
                 site.PostBack(row + "ddl_Result", row + "TB_PLNSCT_TITLE", "Core skills", row + "ddl_Result", "2");
                 site.PostBack(row + "ddlRating", row + "ddlRating", "2");
                 Assert.Equal("2", Shown(site, row + "ddl_Result"));
@@ -60,8 +60,8 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Assert.Equal("Record Saved Successfully", Message(site));
                 Assert.Equal("Core skills|2|1|5", Scalar("SELECT CONCAT_WS('|', PLNSCT_TITLE, ENTREF_ID, PLNSCT_TNARATE_DECIMAL, PLNSCT_MAXRATING) FROM PRFM_ASMNTPLNSECTION WHERE PLNSTG_ID IN (SELECT PLNSTG_ID FROM PRFM_ASMNTPLANSTAGE WHERE PLN_ID IN (SELECT PLN_ID FROM PRFM_ASMNTPLAN WHERE PLN_TITLE = '" + title + "'))"));
                 // Edited, it takes the rating type "Quantitative (Percentage)" chosen after the result again.
-                site.PostBack(Regex.Matches(site.Html, @"[\w$]+GridView1\$[\w$]+(?=&#39;,&#39;&#39;\)"">Edit<)")[1].Value);
-                row = Regex.Match(site.Html, @"[\w$]+GridView1\$[\w$]+\$(?=TB_PLNSCT_TITLE)").Value;
+                site.PostBack(Regex.Matches(site.Html, @"(?<![\w$])[\w$]+GridView1\$[\w$]+(?=&#39;,&#39;&#39;\)"">Edit<)")[1].Value);
+                row = Regex.Match(site.Html, @"(?<![\w$])[\w$]+GridView1\$[\w$]+\$(?=TB_PLNSCT_TITLE)").Value;
                 site.PostBack(row + "ddl_Result", row + "ddl_Result", "2");
                 site.PostBack(row + "ddlRating", row + "ddlRating", "3");
                 site.PostBack(Link(site, "GridView1", "Save"));

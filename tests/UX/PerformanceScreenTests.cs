@@ -27,7 +27,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             site.PostBack(P + "ddl_Plan", P + "ddl_Plan", title);
             site.PostBack(P + "SaveChanges", P + "ddl_Plan", title, P + "ddl_PlanType", "12");
             site.PostBack(Link(site, "GridView1", "Add new record"), P + "ddl_Plan", Shown(site, P + "ddl_Plan"));
-            string row = Regex.Match(site.Html, @"[\w$]+GridView1\$\w+\$(?=TB_PLNSTG_TITLE)").Value;
+            string row = Regex.Match(site.Html, @"(?<![\w$])[\w$]+GridView1\$\w+\$(?=TB_PLNSTG_TITLE)").Value;
             site.PostBack(Link(site, "GridView1", "Save"), P + "ddl_Plan", Shown(site, P + "ddl_Plan"),
                 row + "TB_PLNSTG_TITLE", "Self assessment", row + "TB_PLNSTG_DUEAFTER", "5", row + "TB_PLNSTG_SORTORDER", "1", row + "TB_PLNSTG_MINSCORE", "0");
             return site;
@@ -36,7 +36,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         /// <summary>The post-back target of the grid's link with the given text (its Add new record, Save, Evaluate...).</summary>
         static string Link(Site site, string grid, string text)
         {
-            return Regex.Match(site.Html, @"[\w$]+" + grid + @"\$[\w$]+(?=&#39;,&#39;&#39;\)"">" + text + "<)").Value;
+            return Regex.Match(site.Html, @"(?<![\w$])[\w$]+" + grid + @"\$[\w$]+(?=&#39;,&#39;&#39;\)"">" + text + "<)").Value;
         }
 
         // A form is made by typing its title into the form box (forms already present, the box showing one of them);
@@ -88,14 +88,14 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 string id = Convert.ToString(Scalar("SELECT PLN_ID FROM PRFM_ASMNTPLAN WHERE PLN_TITLE = '" + title + "'"));
 
                 site.PostBack(Link(site, "GridView1", "Add new record"), P + "ddl_Plan", Shown(site, P + "ddl_Plan"));
-                string row = Regex.Match(site.Html, @"[\w$]+GridView1\$\w+\$(?=TB_PLNSTG_TITLE)").Value;
+                string row = Regex.Match(site.Html, @"(?<![\w$])[\w$]+GridView1\$\w+\$(?=TB_PLNSTG_TITLE)").Value;
                 site.PostBack(Link(site, "GridView1", "Save"), P + "ddl_Plan", Shown(site, P + "ddl_Plan"),
                     row + "TB_PLNSTG_TITLE", "Self assessment", row + "TB_PLNSTG_DUEAFTER", "5", row + "TB_PLNSTG_SORTORDER", "1", row + "TB_PLNSTG_MINSCORE", "0");
                 Assert.Equal("Record Saved Successfully", Message(site));
                 Assert.Equal("Self assessment|5|1", Scalar("SELECT CONCAT(PLNSTG_TITLE, '|', PLNSTG_DUEAFTER, '|', PLNSTG_SORTORDER) FROM PRFM_ASMNTPLANSTAGE WHERE PLN_ID = " + id));
 
                 site.PostBack(Link(site, "RadGrid3", "Add new record"), P + "ddl_Plan", Shown(site, P + "ddl_Plan"));
-                row = Regex.Match(site.Html, @"[\w$]+RadGrid3\$\w+\$(?=TB_BRClc_ScoreMin)").Value;
+                row = Regex.Match(site.Html, @"(?<![\w$])[\w$]+RadGrid3\$\w+\$(?=TB_BRClc_ScoreMin)").Value;
                 site.PostBack(Link(site, "RadGrid3", "Save"), P + "ddl_Plan", Shown(site, P + "ddl_Plan"),
                     row + "TB_BRClc_ScoreMin", "1", row + "TB_BRClc_ScoreMax", "100", row + "CB_IsIncrement", "on", row + "TB_BRClc_IncrPercentage", "10");
                 Assert.Equal("Record Saved Successfully", Message(site));
@@ -141,8 +141,8 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             {
                 Site site = FormWithStage(title);
                 Assert.Contains("<td>Self assessment</td>", site.Html);
-                site.PostBack(Regex.Matches(site.Html, @"[\w$]+GridView1\$[\w$]+(?=&#39;,&#39;&#39;\)"">Add new record<)")[1].Value, P + "ddl_Plan", Shown(site, P + "ddl_Plan"));
-                string row = Regex.Match(site.Html, @"[\w$]+GridView1\$[\w$]+\$(?=TB_PLNSCT_TITLE)").Value;
+                site.PostBack(Regex.Matches(site.Html, @"(?<![\w$])[\w$]+GridView1\$[\w$]+(?=&#39;,&#39;&#39;\)"">Add new record<)")[1].Value, P + "ddl_Plan", Shown(site, P + "ddl_Plan"));
+                string row = Regex.Match(site.Html, @"(?<![\w$])[\w$]+GridView1\$[\w$]+\$(?=TB_PLNSCT_TITLE)").Value;
                 site.PostBack(Link(site, "GridView1", "Save"), P + "ddl_Plan", Shown(site, P + "ddl_Plan"), row + "TB_PLNSCT_TITLE", "Core skills", row + "TB_PLNSCT_WEIGHTAGE", "60");
 
                 site.PostBack(Link(site, "GridView1", "Delete"), P + "ddl_Plan", Shown(site, P + "ddl_Plan"));
@@ -150,7 +150,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Assert.Equal(1L, Convert.ToInt64(Scalar(stages)));
 
                 // the section's Delete (the stage's comes first)
-                site.PostBack(Regex.Matches(site.Html, @"[\w$]+GridView1\$[\w$]+(?=&#39;,&#39;&#39;\)"">Delete<)")[1].Value, P + "ddl_Plan", Shown(site, P + "ddl_Plan"));
+                site.PostBack(Regex.Matches(site.Html, @"(?<![\w$])[\w$]+GridView1\$[\w$]+(?=&#39;,&#39;&#39;\)"">Delete<)")[1].Value, P + "ddl_Plan", Shown(site, P + "ddl_Plan"));
                 Assert.Equal("Record Deleted Successfully.", Message(site));
                 site.PostBack(Link(site, "GridView1", "Delete"), P + "ddl_Plan", Shown(site, P + "ddl_Plan"));
                 Assert.Equal("Record Deleted Successfully.", Message(site));
@@ -177,10 +177,10 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 string stage = Convert.ToString(Scalar("SELECT PLNSTG_ID FROM PRFM_ASMNTPLANSTAGE WHERE PLN_ID IN (SELECT PLN_ID FROM PRFM_ASMNTPLAN WHERE PLN_TITLE = '" + title + "')"));
 
                 // The stage's row is followed by its section table, with its own Add new record (the second of the grid).
-                MatchCollection adds = Regex.Matches(site.Html, @"[\w$]+GridView1\$[\w$]+(?=&#39;,&#39;&#39;\)"">Add new record<)");
+                MatchCollection adds = Regex.Matches(site.Html, @"(?<![\w$])[\w$]+GridView1\$[\w$]+(?=&#39;,&#39;&#39;\)"">Add new record<)");
                 Assert.Equal(2, adds.Count);
                 site.PostBack(adds[1].Value, P + "ddl_Plan", Shown(site, P + "ddl_Plan"));
-                string row = Regex.Match(site.Html, @"[\w$]+GridView1\$[\w$]+\$(?=TB_PLNSCT_TITLE)").Value;
+                string row = Regex.Match(site.Html, @"(?<![\w$])[\w$]+GridView1\$[\w$]+\$(?=TB_PLNSCT_TITLE)").Value;
                 Assert.NotEmpty(row);
                 Assert.DoesNotMatch(@"TB_PLNSTG_TITLE", site.Html);
                 site.PostBack(Link(site, "GridView1", "Save"), P + "ddl_Plan", Shown(site, P + "ddl_Plan"),
@@ -228,7 +228,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             {
                 Site site = Open("pem/AssessmentForm.aspx?id=" + id + "&M=2&S=0");
                 site.PostBack(Link(site, "RadGrid3", "Add new record"), P + "ddl_Plan", Shown(site, P + "ddl_Plan"));
-                string row = Regex.Match(site.Html, @"[\w$]+RadGrid3\$\w+\$(?=TB_BRClc_ScoreMin)").Value;
+                string row = Regex.Match(site.Html, @"(?<![\w$])[\w$]+RadGrid3\$\w+\$(?=TB_BRClc_ScoreMin)").Value;
                 site.PostBack(Link(site, "RadGrid3", "Save"), P + "ddl_Plan", Shown(site, P + "ddl_Plan"),
                     row + "TB_BRClc_ScoreMin", "1", row + "TB_BRClc_ScoreMax", "100", row + "CB_IsIncrement", "on", row + "TB_BRClc_IncrPercentage", "10");
                 Assert.Equal("Record Saved Successfully", Message(site));
