@@ -319,6 +319,8 @@ INSERT IGNORE INTO SYS_SETUP_EMP_RELATION (RLA_ID, RLA_CODE, RLA_TITLE) VALUES
 INSERT IGNORE INTO SETUP_EMP_BLOODGROUP (BLG_ID, BLG_CODE, BLG_TITLE) VALUES
   ('1', 'A+', 'A Positive'), ('2', 'A-', 'A Negative'), ('4', 'B+', 'B Positive'), ('5', 'B-', 'B Negative'),
   ('6', 'AB+', 'AB Positive'), ('7', 'AB-', 'AB Negative'), ('8', 'O+', 'O Positive'), ('9', 'O-', 'O Negative');
+INSERT IGNORE INTO SYS_SETUP_RATING (RAT_ID, RAT_TITLE) VALUES
+  ('1', 'Poor'), ('2', 'Fair'), ('3', 'Good'), ('4', 'Very good'), ('5', 'Excellent');
 
 -- Tables and columns the SETUP data classes read and write (INSERT column lists, UPDATE ... SET, WHERE keys, table.column and alias.column references).
 -- The sync log passes every master's code on at level 1 (HRMSSynclog), so codes repeat across masters: no key.

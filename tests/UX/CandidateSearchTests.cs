@@ -60,7 +60,6 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         public void CandidateSearch_TickedCandidatesRated()
         {
             Fixtures.JobRequestWithCandidates();
-            Site.Exec("INSERT IGNORE INTO SYS_SETUP_RATING (RAT_ID, RAT_TITLE) VALUES ('4', 'Very good')");
             Site site = Site.Open("CandidateSearch.aspx?M=1&S=2");
             site.PostBack(P + "btnSearch", P + "Basic_jobRequest", "UX15REF");
             List<string> form = new List<string> { P + "rdcRating", Option(site, P + "rdcRating", "Very good") };
