@@ -144,8 +144,8 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.BUSINESSLOGIC
         }
 
         /// <summary>
-        /// Deletes a group's members and then the group itself; both must report affected rows or
-        /// the whole scope rolls back.
+        /// Deletes a group's members, if any, and then the group itself; the group delete must
+        /// report an affected row or the whole scope rolls back.
         /// </summary>
         public int RemoveEmpGroupAndDetail(IEnvelope _envelope)
         {
@@ -155,9 +155,8 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.BUSINESSLOGIC
             using (TransactionScope _ts = new TransactionScope())
             {
                 int re = RemoveDetail(_envelope);
-                // The && short-circuits, so the group row is never deleted when no member rows
-                // were removed, and an empty group cannot be removed here.
-                if (re > 0 && dbTempGrp.DeleteEmpGPByID(_envelope) > 0)
+                // A group with no member rows is still removed; the group delete must affect a row.
+                if (re >= 0 && dbTempGrp.DeleteEmpGPByID(_envelope) > 0)
                 {
                     _ts.Complete();
                     _ts.Dispose();
