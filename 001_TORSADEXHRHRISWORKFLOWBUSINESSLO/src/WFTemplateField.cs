@@ -103,9 +103,9 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.BUSINESSLOGIC
                 WFTemplateFieldSchema wfTp = (WFTemplateFieldSchema)(_envelope.GetMaster());
                 List<Object> details = (List<Object>)(_envelope.GetDetail());
 
-                // With details present, the field row is deleted only after its value rows; a zero
+                // With value schemas present, the field row is deleted only after its value rows; a zero
                 // count from that delete returns 0 and rolls back.
-                if (details != null)
+                if (details != null && details.Exists(delegate(Object o) { return o is WFTemplateFieldValueSchema; }))
                 {
                     if (RemoveAllFieldvalue(_envelope, wfTp.FieldID) > 0)
                     {
