@@ -45,8 +45,8 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC
             #region Copy
             /// <summary>
             /// Creates a plan stage, then copies every section of the source stage and each
-            /// section's paper parameters under it, all in one transaction; returns 1 if the stage
-            /// row was created, else 0.
+            /// section's paper parameters under it, all in one transaction; returns 1 if the whole
+            /// copy was committed, else 0.
             /// </summary>
             public int InsertCopy(IEnvelope _envelope)
             {
@@ -154,13 +154,15 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC
                                 // The caller's envelope is overwritten with the section, so its
                                 // original master is lost after the first row.
                                 _envelope.SetMaster(schema2);
-                                // Only the last row's results survive in rValueP and rValuePaper,
-                                // so the commit check looks at the last section alone.
+                                // The loop stops at the first failed section or parameter copy, so
+                                // rValueP and rValuePaper keep that failure for the commit check.
                                 rValueP = aplanSection1.Insert(_envelope);
+                                if (rValueP <= 0) break;
                                 string param = schema2.ID.ToString();
                                 // Copies the parameters of the source section (old PLNSCT_ID) onto
                                 // the new section ID just assigned.
                                 rValuePaper = CreateParameter(dr["PLNSCT_ID"].ToString(), schema2.ID);
+                                if (rValuePaper <= 0) break;
                             }
                         }
                             #endregion
@@ -174,14 +176,15 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC
                         }
                         #endregion
                     }
-                    // Commits only when the stage insert and the last section's section and
-                    // parameter copies all report success.
+                    // Commits only when the stage insert and every section and parameter copy
+                    // report success.
                     if (rValuePlanStage > 0 && rValueP > 0 && rValuePaper > 0)
                     {
                         transaction.Complete();
                     }
                     else
                     {
+                        rValuePlanStage = 0;
                         transaction.Dispose();
                     }
                     // Returning from inside the using block still disposes the scope; without
@@ -192,8 +195,8 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC
             }
 
         /// <summary>
-        /// Copies every paper parameter of section _paramId to new section id; returns 1 when the
-        /// last insert succeeded or there were none, else 0.
+        /// Copies every paper parameter of section _paramId to new section id; returns 1 when
+        /// every insert succeeded or there were none, else 0.
         /// </summary>
         public int CreateParameter(string _paramId, string id)
         {
@@ -251,6 +254,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC
                     // before each Insert.
                     _envelope.SetMaster(_data);
                     result = _blObject.Insert(_envelope);
+                    if (result <= 0) break;
                 }
             }
             else if (ds.Tables[0].Rows.Count == 0) { result = 1; }
@@ -292,9 +296,8 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC
             else 
             { 
                 string Id =ds.Tables[0].Rows[ds.Tables[0].Rows.Count - 1]["PLNSCT_ID"].ToString();
-                // Convert.ToInt16 overflows past 32767, so larger section IDs throw
-                // OverflowException.
-                Id = (Convert.ToInt16(Id) + 1).ToString();
+                // Convert.ToInt64 holds section IDs well beyond the 16-bit range.
+                Id = (Convert.ToInt64(Id) + 1).ToString();
                 return Id;
             }
         }        

@@ -130,9 +130,9 @@ namespace TORSADEX.HR.HRIS.UX
                 return x; ;
             }
             x = DS.Tables[0].Rows[DS.Tables[0].Rows.Count - 1]["PLNSCT_ID"].ToString();
-            // Convert.ToInt16 limits the id to 32767, and a larger stored value throws
-            // OverflowException. Example: a last id of 41 gives "42".
-            x = (Convert.ToInt16(x) + 1).ToString();
+            // Convert.ToInt64 holds section ids well beyond the 16-bit range. Example: a last id
+            // of 41 gives "42".
+            x = (Convert.ToInt64(x) + 1).ToString();
             return x;
         }
         #endregion getmaxidSection()

@@ -77,6 +77,32 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.Tests
             Assert.Equal(1, PerformanceBLFactory.GetAssessmentPlan().Remove(Env(plan)));
         }
 
+        // A stage copied from the form keeps its sections, also once section ids have passed 32767.
+        [Fact]
+        public void PlanStage_CopiedWithItsSections()
+        {
+            IBLAssessmentPlanStage bl = PerformanceBLFactory.GetAssessmentPlaneStage();
+            string plan = NewPlan(), from = NextId("PRFM_ASMNTPLANSTAGE", "PLNSTG_ID").ToString(), id = (int.Parse(from) + 1).ToString();
+            int section = Math.Max(40000, NextId("PRFM_ASMNTPLNSECTION", "PLNSCT_ID"));
+            Exec("INSERT INTO PRFM_ASMNTPLANSTAGE (PLNSTG_ID, PLN_ID, PLNSTG_TITLE) VALUES (" + from + ", " + plan + ", 'Self')");
+            Exec("INSERT INTO PRFM_ASMNTPLNSECTION (PLNSCT_ID, PLNSTG_ID, PLNSCT_TITLE, PLNSCT_EXTERNALENTITY, CPY_ID, PLNSCT_WEIGHTAGE) VALUES ("
+                + section + ", " + from + ", 'Skills', '0', 1, 40)");
+            IEnvelope env = Env(new AssessmentPlanStageSchema { ID = id, AssessmentPlaneID = plan, Code = "S1", Title = "Self(Copy)", Description = "Self review",
+                DueAfter = "7", MinScore = "1", SortOrder = "1", CompanyID = "1", IsInterView = "0", IsComments = "1" });
+            env.SetDetail(from);
+            try
+            {
+                Assert.Equal(1, bl.InsertCopy(env));
+                Assert.Equal("Skills", Scalar("SELECT PLNSCT_TITLE FROM PRFM_ASMNTPLNSECTION WHERE PLNSTG_ID = " + id + " AND PLNSCT_ID = " + (section + 1)));
+            }
+            finally
+            {
+                Exec("DELETE FROM PRFM_ASMNTPLNSECTION WHERE PLNSTG_ID IN (" + from + ", " + id + ")");
+                Exec("DELETE FROM PRFM_ASMNTPLANSTAGE WHERE PLNSTG_ID IN (" + from + ", " + id + ")");
+                PerformanceBLFactory.GetAssessmentPlan().Remove(Env(plan));
+            }
+        }
+
         [Fact]
         public void PlanGradeAndPosition_AddedListedRemoved()
         {
