@@ -575,7 +575,7 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.BUSINESSLOGIC
         private string GetPrimarySearchKey(string KeyColList, string KeyList)
         {
             string[] arrColumns = KeyColList.Split(',');
-            string[] arrKeys = KeyList.Split(',');
+            string[] arrKeys = KeyList.Split(new string[] { ", " }, StringSplitOptions.None);
 
             string PrimarySearchKey = "";
 
