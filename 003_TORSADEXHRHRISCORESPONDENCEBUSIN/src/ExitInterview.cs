@@ -35,7 +35,7 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.BUSINESSLOGIC
        /// </summary>
        public IEnvelope GetAll(RecordStatus _status)
        {
-           return (CorespondenceDataFactory.GetDocument() as IDBDocument).SelectAll(0);
+           return (CorespondenceDataFactory.GetExitInterview() as IDBExitInterview).SelectAll(0);
        }
 
        /// <summary>
