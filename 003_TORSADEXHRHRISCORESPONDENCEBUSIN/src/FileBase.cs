@@ -54,10 +54,12 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.BUSINESSLOGIC
         public string AssembleHTML(string OrigionalText, string NewText)
         {
             
-            // Keeps the original up to, but not including, the character just before the first
-            // "<div class=", matched ignoring case. If there is no such div, IndexOf gives -1, the
-            // length becomes -2 and Substring throws.
-            string head = OrigionalText.Substring(0, OrigionalText.ToLower().IndexOf("<div class=") - 1);
+            // Keeps the original up to, but not including, the first "<div class=", matched
+            // ignoring case. If there is no such div, "?" is returned.
+            int divIndex = OrigionalText.ToLower().IndexOf("<div class=");
+            if (divIndex < 0)
+                return "?";
+            string head = OrigionalText.Substring(0, divIndex);
             if (head == "" || head.Trim().Length == 0)
                 return "?";
             // Takes the new text from its first "<div class=" onward; if there is none,
