@@ -234,9 +234,9 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.BUSINESSLOGIC
                             // below as a duplicate. The rename loop therefore runs once per
                             // criteria row.
                             alNoColumns.Add(aRow1["TptSnCr_AATId"].ToString());
-                            // The check compares the bare column name, but the list stores
+                            // The check compares the table-qualified name, as the list stores
                             // "Table.Column", so the lookup compares against qualified entries.
-                            if (FindString(ColumnList, Column, ','))
+                            if (FindString(ColumnList, Table + "." + Column, ','))
                             {
 
                             }
@@ -282,9 +282,13 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.BUSINESSLOGIC
                 for (int i = 0; i <= alNoColumns.Count - 1; i++)
                 {
                     dsColumns = dalAttributes.GetColumnsByAttributeID(alNoColumns[i]).GetMaster() as DataSet;
-                    // The result table's column is renamed from AAT_DCOLUMN to AAT_NAME. Renaming
-                    // a column that is absent or already renamed throws, and that is caught below.
-                    oDataTable.Columns[dsColumns.Tables[0].Rows[0]["AAT_DCOLUMN"].ToString().Trim()].ColumnName = dsColumns.Tables[0].Rows[0]["AAT_NAME"].ToString().Trim();
+                    // The result table's column is renamed from AAT_DCOLUMN to AAT_NAME. A column
+                    // that is absent or already renamed is skipped.
+                    string strDColumn = dsColumns.Tables[0].Rows[0]["AAT_DCOLUMN"].ToString().Trim();
+                    if (oDataTable != null && oDataTable.Columns.Contains(strDColumn))
+                    {
+                        oDataTable.Columns[strDColumn].ColumnName = dsColumns.Tables[0].Rows[0]["AAT_NAME"].ToString().Trim();
+                    }
                 }
                 blnretval = true;
             }
