@@ -190,7 +190,6 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.BUSINESSLOGIC
                 {
                     if (string.IsNullOrEmpty(_schema.CandidateID))
                     {
-                        _scope.Complete();
                         _scope.Dispose();
                         throw new Exception("ID can not be empty");
                     }
@@ -202,6 +201,8 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.BUSINESSLOGIC
                     if (result <= 0)
                         break;
                 }
+                if (_schemasCan.Length > 0 && result <= 0)
+                    return result;
                 // If the history array is empty, result still holds the last candidate update
                 // result, and that alone decides the commit. If both arrays are empty, result is 0
                 // and nothing is committed.
@@ -209,7 +210,6 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.BUSINESSLOGIC
                 {
                     if (string.IsNullOrEmpty(_schemaHis.CandidateID))
                     {
-                        _scope.Complete();
                         _scope.Dispose();
                         throw new Exception("ID can not be empty");
                     }

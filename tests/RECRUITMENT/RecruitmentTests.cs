@@ -108,6 +108,27 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.Tests
             Assert.Equal(1, bl.Remove(Env(c)));
         }
 
+        // CandidateSearch's bulk status change: when one chosen candidate is no longer stored, no state
+        // changes and no history is kept.
+        [Fact]
+        public void Candidate_BulkStatusChange_SavesNothingWhenACandidateIsGone()
+        {
+            IBLCandidate bl = RecruitmentBLFactory.GetCandidate();
+            var c = new CandidateSchema { CandidateName = "Hina", CandidateLastName = "Raza", CandidateApplicationState = 1 };
+            Assert.Equal(1, bl.InsertNewCandidate(Env(c, new List<object>())));
+            object stored = Table(bl.GetCandidateByID(" RECT_CANDIDATE.CND_ID='" + c.CandidateID + "'")).Rows[0]["CND_APPLICATIONSTATE"];
+            var gone = new CandidateSchema { CandidateID = Id(), CandidateApplicationState = 3 };
+            c.CandidateApplicationState = 3;
+            var history = new List<CandidateStatusHistorySchema>();
+            foreach (CandidateSchema x in new[] { c, gone })
+                history.Add(new CandidateStatusHistorySchema { CandidateID = x.CandidateID, SequenceNo = bl.GetMaxCandidateStatusHistoryID(x.CandidateID), ChangedBy = "U1",
+                    ChangedDate = DateTime.Today, CandidateHistoryPrevoius = "1", CandidateHistoryCurrent = "3" });
+            Assert.Equal(0, bl.EditApplicationState(Env(new[] { c, gone }, history.ToArray())));
+            Assert.Equal(stored, Table(bl.GetCandidateByID(" RECT_CANDIDATE.CND_ID='" + c.CandidateID + "'")).Rows[0]["CND_APPLICATIONSTATE"]);
+            Assert.Empty(Table(bl.GetCandidateStatusHistoryByCandidateID(c.CandidateID)).Rows);
+            Assert.Equal(1, bl.Remove(Env(c)));
+        }
+
         [Fact]
         public void Contract_NumberedSavedReadWithEmployeeEditedRemoved()
         {
