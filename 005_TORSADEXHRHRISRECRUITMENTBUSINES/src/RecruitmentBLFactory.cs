@@ -597,12 +597,13 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.BUSINESSLOGIC
         /// <summary>
         /// Deletes each answer in the master array by its own key. No transaction is opened here,
         /// so it joins the caller's scope when called from Insert and commits row by row when
-        /// called directly. It returns 0 at the first delete that affects no row.
+        /// called directly. It runs every delete and returns 0 if any of them affects no row.
         /// </summary>
         public int Remove(IEnvelope _envelope)
         {
             ICRUDOperations API = RecruitmentDataFactory.GetCandidateAssessment();
             CandidateAssessmentSchema[] _schema = (CandidateAssessmentSchema[])_envelope.GetMaster();
+            int result = 1;
             foreach (CandidateAssessmentSchema _assessSchema in _schema)
             {
                 // These checks repeat validate so that an incomplete key throws before any row is
@@ -626,10 +627,10 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.BUSINESSLOGIC
                 // Insert ignores this return value, so only a direct caller sees the 0.
                 if (flag <= 0)
                 {
-                    return 0;
+                    result = 0;
                 }
             }
-            return 1;
+            return result;
         }
 
         private void validate(CandidateAssessmentSchema _schema)
