@@ -636,7 +636,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.BUSINESSLOGIC
                 _master.SectionTitle = _dr["SEC_TITLE"].ToString();
                 _master.ProjectTitle = _dr["PRJ_TITLE"].ToString();
                 _master.LocationName = _dr["LOC_NAME"].ToString();
-                _master.JobTitle = _dr["JD_ID"].ToString();
+                _master.JobTitle = _dr["JD_TITLE"].ToString();
                 _retVal.Add(_master);
             }
             return _retVal;
