@@ -140,10 +140,9 @@ namespace TORSADEX.HR.HRIS.ATTENDANCE.BUSINESSLOGIC
         public int UpdateBulkSchedule(IEnvelope _envelope)
         {
             int rows = 0;
-            // Every update runs in one ambient transaction, but only the last item's row count
-            // decides the outcome. If the final item updates nothing, all earlier updates are
-            // rolled back; if it updates a row, the whole batch commits even when earlier items
-            // matched nothing.
+            // Every update runs in one ambient transaction, and the row counts of all items are
+            // summed. If no item updates anything, the scope is rolled back; if any item updates a
+            // row, the whole batch commits even when other items matched nothing.
             using (TransactionScope oScope = new System.Transactions.TransactionScope())
             {
                 IDBAttendanceSchedule AttendanceScheduleData = (IDBAttendanceSchedule)AttendanceDataFactory.GetAttendanceSchedule();
@@ -161,7 +160,7 @@ namespace TORSADEX.HR.HRIS.ATTENDANCE.BUSINESSLOGIC
                                 // A fresh envelope is created for every item, so no master carries
                                 // over from a previous item.
                                 _inenvelope.SetMaster((AttendanceScheduleSchema)_item);
-                                rows = AttendanceScheduleData.UpdateScheduleByDateAndEmpId(_inenvelope);
+                                rows += AttendanceScheduleData.UpdateScheduleByDateAndEmpId(_inenvelope);
                             }
 
                         }
@@ -191,8 +190,8 @@ namespace TORSADEX.HR.HRIS.ATTENDANCE.BUSINESSLOGIC
         public int DeleteBulkSchedule(IEnvelope _envelope)
         {
             int rows = 0;
-            // Same commit rule as UpdateBulkSchedule: rows holds only the count from the last
-            // Delete, so that single count decides whether all deletes in the scope commit or roll
+            // Same commit rule as UpdateBulkSchedule: rows holds the summed count of every
+            // Delete, so that total decides whether all deletes in the scope commit or roll
             // back. An empty or null list leaves rows at 0 and nothing is committed.
             using (TransactionScope oScope = new System.Transactions.TransactionScope())
             {
@@ -209,7 +208,7 @@ namespace TORSADEX.HR.HRIS.ATTENDANCE.BUSINESSLOGIC
                             if (_item is AttendanceScheduleSchema)
                             {
                                 _inenvelope.SetMaster((AttendanceScheduleSchema)_item);
-                                rows = AttendanceScheduleData.Delete(_inenvelope);
+                                rows += AttendanceScheduleData.Delete(_inenvelope);
                             }
 
                         }

@@ -117,14 +117,14 @@ namespace TORSADEX.HR.HRIS.ATTENDANCE.Tests
             Assert.Equal(shift, Table(schedule.GetByID(Env(day.ID.ToString()))).Rows[0]["ATS_ID"]);
 
             var both = planned.Rows.Cast<DataRow>().Select(r => (object)new AttendanceScheduleSchema { ID = Convert.ToInt32(r["ASS_ID"]) }).ToList();
-            Assert.Equal(1, schedule.DeleteBulkSchedule(Env(both)));
+            Assert.Equal(2, schedule.DeleteBulkSchedule(Env(both)));
             Assert.Empty(Planned(schedule, emp).Rows);
         }
 
         [Theory]
         [InlineData(true, "late")]
-        [InlineData(false, "")]
-        public void Roster_BulkUpdate_CommitsOnlyWhenTheLastItemMatches(bool lastMatches, string expected)
+        [InlineData(false, "late")]
+        public void Roster_BulkUpdate_CommitsEveryItemThatMatches(bool lastMatches, string expected)
         {
             IBLAttendanceSchedule schedule = AttendanceBLFactory.GetAttendanceSchedule();
             string emp = NewEmployee();
@@ -134,7 +134,7 @@ namespace TORSADEX.HR.HRIS.ATTENDANCE.Tests
             foreach (DataRow r in planned.Rows)
                 items.Add(new AttendanceScheduleSchema { ID = Convert.ToInt32(r["ASS_ID"]), oldShift = "1", Remarks = "late" });
             if (!lastMatches) items.Add(new AttendanceScheduleSchema { ID = -1, oldShift = "1", Remarks = "late" });
-            Assert.Equal(lastMatches ? 1 : 0, schedule.UpdateBulkSchedule(Env(items)));
+            Assert.Equal(planned.Rows.Count, schedule.UpdateBulkSchedule(Env(items)));
             Assert.All(Planned(schedule, emp).Rows.Cast<DataRow>(), r => Assert.Equal(expected, r["ATD_REMARKS"].ToString()));
         }
 
