@@ -56,9 +56,9 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.DATA
                     // escaped again later, so the escaping happens once per chunk.
                     oItem.Letter = oItem.Letter.Replace( "''", "" );
                     // The chunk size is about one twenty-second of the letter plus five percent.
-                    // For a 2200-character letter, Round(2200 / 22) = 100, and 100 + 100 / 20 =
+                    // For a 2200-character letter, Ceiling(2200 / 22) = 100, and 100 + 100 / 20 =
                     // 105 characters per chunk, which gives 21 chunks.
-                    decimal ldc_RepeatNoOfTimeGetDataLetter = System.Math.Round( oItem.Letter.Count() / (decimal)22 );
+                    decimal ldc_RepeatNoOfTimeGetDataLetter = System.Math.Ceiling( oItem.Letter.Count() / (decimal)22 );
 
                     // Only slots 0 to 29 are written into the SQL. Slots that are never filled
                     // stay null and concatenate as empty text.
@@ -146,7 +146,7 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.DATA
                     // Same splitting as in Create. Keep the two in step so stored letters look the
                     // same whichever method wrote them.
                     oItem.Letter = oItem.Letter.Replace( "''", "" );
-                    decimal RepeatNoOfTimeGetDataLetter = System.Math.Round( oItem.Letter.Count() / (decimal)22 );
+                    decimal RepeatNoOfTimeGetDataLetter = System.Math.Ceiling( oItem.Letter.Count() / (decimal)22 );
 
                     string[] ls_LetterData = new string[50];
                     int[] ldc_lengthStr = new int[30];

@@ -46,7 +46,7 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.DATA
 
                     oSchema.Document = oSchema.Document.Replace("''", "");
                  
-                    decimal decNoOfSubstrings = Math.Round((decimal)oSchema.Document.Length / 22);
+                    decimal decNoOfSubstrings = Math.Ceiling((decimal)oSchema.Document.Length / 22);
                     string[] substrings = new string[50];
                     int[] Length = new int[30]; int j = 0;
                     int k = Convert.ToInt32(decNoOfSubstrings) + (Convert.ToInt32(decNoOfSubstrings)/20); int i = 0;
@@ -226,7 +226,7 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.DATA
 
                         oSchema.Document = oSchema.Document.Replace("''", "");
 
-                        decimal decNoOfSubstrings = Math.Round((decimal)oSchema.Document.Length / 22);
+                        decimal decNoOfSubstrings = Math.Ceiling((decimal)oSchema.Document.Length / 22);
                         string[] substrings = new string[50];
                         int[] Length = new int[30]; int j = 0;
                         int k = Convert.ToInt32(decNoOfSubstrings) + (Convert.ToInt32(decNoOfSubstrings)/20); int i = 0;
@@ -403,7 +403,7 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.DATA
                 {
                     oSchema.Document = oSchema.Document.Replace("''", "");
 
-                    decimal decNoOfSubstrings = Math.Round((decimal)oSchema.Document.Length / 22);
+                    decimal decNoOfSubstrings = Math.Ceiling((decimal)oSchema.Document.Length / 22);
                     string[] substrings = new string[50];
                     int[] Length = new int[30]; int j = 0;
                     int k = Convert.ToInt32(decNoOfSubstrings) + (Convert.ToInt32(decNoOfSubstrings) / 20); int i = 0;
