@@ -153,9 +153,7 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.DATA
                 // The title comes from the designation of the employee's placement with the
                 // highest PL_PERIOD; rownum = 1 keeps a single title when the join returns several
                 // rows.
-                lsSQLQuery += "   WHERE (SETUP_EMPLOYEEPLACEMENT.PL_DESIGNATION =";
-                // If the employee has more than one placement in that latest period this inner
-                // select returns several rows and the statement fails at run time.
+                lsSQLQuery += "   WHERE (SETUP_EMPLOYEEPLACEMENT.PL_DESIGNATION IN";
                 lsSQLQuery += "   (SELECT PL_DESIGNATION";
                 lsSQLQuery += "      FROM SETUP_EMPLOYEEPLACEMENT";
                 lsSQLQuery += "    WHERE (PL_EMPLOYEE = SETUP_EMPLOYEE.EMP_CODE)";
@@ -180,7 +178,7 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.DATA
                 // turns a missing title into an empty string so the whole name is not nulled.
                 lsSQLQuery += " ISNULL((SELECT TOP (1) ISNULL(SETUP_DESIGNATION.DSG_TITLE,'') FROM SETUP_DESIGNATION";
                 lsSQLQuery += " INNER JOIN SETUP_EMPLOYEEPLACEMENT ON SETUP_DESIGNATION.DSG_ID = SETUP_EMPLOYEEPLACEMENT.PL_DESIGNATION";
-                lsSQLQuery += " WHERE (SETUP_EMPLOYEEPLACEMENT.PL_DESIGNATION = (SELECT  PL_DESIGNATION";
+                lsSQLQuery += " WHERE (SETUP_EMPLOYEEPLACEMENT.PL_DESIGNATION IN (SELECT  PL_DESIGNATION";
                 lsSQLQuery += " FROM  SETUP_EMPLOYEEPLACEMENT AS SETUP_EMPLOYEEPLACEMENT_3";
                 lsSQLQuery += " WHERE (PL_EMPLOYEE = SETUP_EMPLOYEE.EMP_CODE) AND (PL_PERIOD = (SELECT MAX(PL_PERIOD) AS Expr1";
                 lsSQLQuery += " FROM SETUP_EMPLOYEEPLACEMENT AS SETUP_EMPLOYEEPLACEMENT_2";
@@ -477,7 +475,7 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.DATA
                     lsSQLQuery += " || ' ' || SETUP_EMPLOYEE.EMP_LASTNAME  EMPFULLNAME, gn_code.cd_sdesc ,";
                     lsSQLQuery += " (SELECT SETUP_DESIGNATION.DSG_TITLE FROM SETUP_DESIGNATION, SETUP_EMPLOYEEPLACEMENT";
                     lsSQLQuery += " WHERE SETUP_EMPLOYEEPLACEMENT.PL_DESIGNATION = SETUP_DESIGNATION.DSG_ID";
-                    lsSQLQuery += " AND SETUP_EMPLOYEEPLACEMENT.PL_DESIGNATION   = (SELECT pl_designation FROM SETUP_EMPLOYEEPLACEMENT";
+                    lsSQLQuery += " AND SETUP_EMPLOYEEPLACEMENT.PL_DESIGNATION   IN (SELECT pl_designation FROM SETUP_EMPLOYEEPLACEMENT";
                     lsSQLQuery += " WHERE pl_employee = Emp_Clearance.emp_code AND pl_period = (SELECT MAX(pl_period) FROM SETUP_EMPLOYEEPLACEMENT";
                     lsSQLQuery += "   WHERE pl_employee = Emp_Clearance.emp_code )) AND rownum <= 1 ) Designation";
                     lsSQLQuery += " FROM gn_code";
@@ -501,7 +499,7 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.DATA
                     lsSQLQuery += " gn_code.cd_sdesc ,( Select top 1 SETUP_DESIGNATION.DSG_TITLE";
                     lsSQLQuery += " from SETUP_DESIGNATION,SETUP_EMPLOYEEPLACEMENT";
                     lsSQLQuery += " Where SETUP_EMPLOYEEPLACEMENT.PL_DESIGNATION = SETUP_DESIGNATION.DSG_ID ";
-                    lsSQLQuery += " and SETUP_EMPLOYEEPLACEMENT.PL_DESIGNATION = (select pl_designation";
+                    lsSQLQuery += " and SETUP_EMPLOYEEPLACEMENT.PL_DESIGNATION IN (select pl_designation";
                     lsSQLQuery += " from  SETUP_EMPLOYEEPLACEMENT";
                     lsSQLQuery += " where pl_employee = Emp_Clearance.emp_code";
                     lsSQLQuery += " and pl_period = (select max(pl_period)";

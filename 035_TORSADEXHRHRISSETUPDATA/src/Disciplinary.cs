@@ -435,11 +435,11 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
                 sqlCommand += " || ' [' ";
                 sqlCommand += " || NVL(SETUP_EMPLOYEE.EMP_CODE,' ') ";
                 sqlCommand += " || '] ' ";
-                sqlCommand += " || NVL((select dsg_title from setup_designation where dsg_id = (select pl_designation from setup_employeeplacement ";
+                sqlCommand += " || NVL((select dsg_title from setup_designation where dsg_id IN (select pl_designation from setup_employeeplacement ";
                 sqlCommand += " where pl_employee = SETUP_EMPLOYEE.EMP_CODE ";
                 sqlCommand += " and pl_period = (SELECT MAX(PL_PERIOD) ";
                 sqlCommand += " FROM SETUP_EMPLOYEEPLACEMENT ";
-                sqlCommand += " WHERE PL_EMPLOYEE = SETUP_EMPLOYEE.EMP_CODE))),' ') EMP_FULLNAME, SETUP_EMPLOYEE.EMP_CODE ";
+                sqlCommand += " WHERE PL_EMPLOYEE = SETUP_EMPLOYEE.EMP_CODE)) and rownum = 1),' ') EMP_FULLNAME, SETUP_EMPLOYEE.EMP_CODE ";
                 sqlCommand += " from setup_employee where emp_dateleave is null and setup_employee.emp_dateresign is null and emp_code = SETUP_EMPLOYEE.EMP_CODE ";
                 sqlCommand += " order by EMP_FULLNAME ";
             }
@@ -449,9 +449,9 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
                 sqlCommand += " ISNULL(ISNULL(SETUP_EMPLOYEE.EMP_LASTNAME, ''), '') + ' ----' + ' [' + ";
                 sqlCommand += " ISNULL(ISNULL(SETUP_EMPLOYEE.EMP_CODE, ' '), '') + '] ' + ";
                 sqlCommand += " ISNULL(ISNULL(( ";
-                sqlCommand += "\tSELECT dsg_title ";
+                sqlCommand += "\tSELECT TOP (1) dsg_title ";
                 sqlCommand += "\tFROM setup_designation ";
-                sqlCommand += "\tWHERE dsg_id = ( ";
+                sqlCommand += "\tWHERE dsg_id IN ( ";
                 sqlCommand += " SELECT pl_designation ";
                 sqlCommand += "\tFROM setup_employeeplacement ";
                 sqlCommand += " WHERE pl_employee = SETUP_EMPLOYEE.EMP_CODE ";

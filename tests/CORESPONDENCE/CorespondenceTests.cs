@@ -339,6 +339,10 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.Tests
             Exec("INSERT INTO SETUP_DESIGNATION (DSG_ID, DSG_TITLE) VALUES ('" + leaver + "', 'Clerk')");
             Exec("UPDATE SETUP_EMPLOYEEPLACEMENT SET PL_DESIGNATION = '" + leaver + "' WHERE EMP_ID = '" + leaver + "'");
             Assert.True(Lists(clearance.GetAllEmpWithDept(new Envelope()), "Omar Khan ---- [C" + leaver + "]  Clerk"));
+            // A second placement in the latest period still lists him with his title.
+            Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_EMPLOYEE, PL_PERIOD, PL_DESIGNATION, PL_DEPARTMENT) VALUES ('" + leaver + "', 'C" + leaver + "', '202612', '" + leaver + "', 'second')");
+            try { Assert.True(Lists(clearance.GetAllEmpWithDept(new Envelope()), "Omar Khan ---- [C" + leaver + "]  Clerk")); }
+            finally { Exec("DELETE FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = '" + leaver + "' AND PL_DEPARTMENT = 'second'"); }
             Exec("DELETE FROM EMP_CLEARANCE WHERE Clr_ID = '" + c.Clr_ID + "'");
         }
 
