@@ -79,8 +79,9 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.DATA
         {
             Database database = DatabaseFactory.CreateDatabase();
             IdList = IdList.Trim().Length == 0 ? "0" : IdList;
-            string Command_Text = "SELECT * FROM SYS_RPT_ENTITY WHERE ENTITY_ID IN (" + IdList + ")";
-            DataSet dsResults = database.ExecuteDataSet(CommandType.Text, Command_Text);
+            DbCommand command = database.GetSqlStringCommand("SELECT * FROM SYS_RPT_ENTITY");
+            command.CommandText = "SELECT * FROM SYS_RPT_ENTITY WHERE ENTITY_ID IN (" + AddInListParameters(database, command, "ID", IdList) + ")";
+            DataSet dsResults = database.ExecuteDataSet(command);
             IEnvelope recevingEnvelope = new Envelope();
             recevingEnvelope.SetMaster(dsResults);
             return recevingEnvelope;
@@ -124,8 +125,9 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.DATA
             Database database = DatabaseFactory.CreateDatabase();
             DataSet DS = new DataSet();
             IEnvelope recevingEnvelope = new Envelope();
-            string Command_Text = "Select * from SYS_RPT_ENTITY where Lower(RTRIM(Ltrim(ENTITY_TITLE))) in (" + Title.ToLower().Trim() + ")";
-            DS = database.ExecuteDataSet(CommandType.Text, Command_Text);
+            DbCommand command = database.GetSqlStringCommand("Select * from SYS_RPT_ENTITY");
+            command.CommandText = "Select * from SYS_RPT_ENTITY where Lower(RTRIM(Ltrim(ENTITY_TITLE))) in (" + AddInListParameters(database, command, "TITLE", Title.ToLower().Trim()) + ")";
+            DS = database.ExecuteDataSet(command);
             recevingEnvelope.SetMaster(DS);
             return recevingEnvelope;
         }
@@ -134,8 +136,10 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.DATA
         public IEnvelope GetFK(string IdList)
         {
             Database database = DatabaseFactory.CreateDatabase();
-            string Command_Text = "  SELECT *     From SYS_RPT_FOREIGNKEY    WHERE SYS_RPT_FOREIGNKEY.Entity_IdFK IN ("+IdList+") And          SYS_RPT_FOREIGNKEY.Entity_IdPK IN ("+IdList+")";
-            DataSet dsResults = database.ExecuteDataSet(CommandType.Text, Command_Text);
+            DbCommand command = database.GetSqlStringCommand("SELECT * From SYS_RPT_FOREIGNKEY");
+            string idParams = AddInListParameters(database, command, "ID", IdList);
+            command.CommandText = "  SELECT *     From SYS_RPT_FOREIGNKEY    WHERE SYS_RPT_FOREIGNKEY.Entity_IdFK IN ("+idParams+") And          SYS_RPT_FOREIGNKEY.Entity_IdPK IN ("+idParams+")";
+            DataSet dsResults = database.ExecuteDataSet(command);
             IEnvelope recevingEnvelope = new Envelope();
             if(dsResults != null)
                 recevingEnvelope.SetMaster(dsResults.Tables[0]);
@@ -151,6 +155,18 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.DATA
             IEnvelope recevingEnvelope = new Envelope();
             recevingEnvelope.SetMaster(dsResults);
             return recevingEnvelope;
+        }
+
+        private static string AddInListParameters(Database database, DbCommand command, string prefix, string list)
+        {
+            string[] items = list.Split(',');
+            string[] names = new string[items.Length];
+            for (int i = 0; i < items.Length; i++)
+            {
+                names[i] = "@" + prefix + i;
+                database.AddInParameter(command, names[i], DbType.String, items[i].Trim().Trim('\'').Replace("''", "'").Trim());
+            }
+            return string.Join(",", names);
         }
     }
 }
