@@ -180,7 +180,7 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.DATA
                 // columns reach the caller as text, not dates.
                 query += " CONVERT(VARCHAR(10), ExtCreatedwhen, 105) AS ExtCreatedwhen, CONVERT(VARCHAR(10), Emp_JoinDate, 105) AS Emp_JoinDate, ";
                 query += " CONVERT(VARCHAR(10), Emp_ResignationDate, 105) AS Emp_ResignationDate, CONVERT(VARCHAR(10), Emp_LstDay, 105) AS Emp_LstDay ";
-                query += "  FROM Emp_ExitInterview ORDER BY ExtCreatedwhen ";
+                query += "  FROM Emp_ExitInterview ORDER BY Emp_ExitInterview.ExtCreatedwhen ";
 
                 DataSet dsExitInterviewForm = _database.ExecuteDataSet(CommandType.Text, query);
                 _output.SetMaster(dsExitInterviewForm);
