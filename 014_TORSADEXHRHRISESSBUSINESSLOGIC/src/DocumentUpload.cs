@@ -17,6 +17,7 @@ namespace TORSADEX.HR.HRIS.ESS.BUSINESSLOGIC
         {
             ICRUDOperations _crudOper = EssDataFactory.GetDocumentUpload();
             DocumentUploadSchema _schema = (DocumentUploadSchema)_envelope.GetMaster();
+            validate(_schema);
             return _crudOper.Create(_envelope);
         }
 
