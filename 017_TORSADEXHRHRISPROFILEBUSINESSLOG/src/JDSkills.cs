@@ -54,7 +54,7 @@ namespace TORSADEX.HR.HRIS.PROFILE.BUSINESSLOGIC
         {
             ICRUDOperations _crud = null;
             _crud = ProfileDataFactory.GetJDSkills();
-            return _crud.SelectAll(RecordStatus.All);
+            return _crud.SelectAll(_status);
         }
 
         public IEnvelope GetALLJDSkills(string JDID)
