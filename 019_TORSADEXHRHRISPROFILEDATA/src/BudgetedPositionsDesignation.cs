@@ -65,11 +65,8 @@ namespace TORSADEX.HR.HRIS.PROFILE.DATA
         {
             string _id = (string)_envelope.GetMaster();
             Database db = DatabaseFactory.CreateDatabase();
-            DbCommand dbCommand = db.GetSqlStringCommand("DELETE FROM HRMS_JPFL_JD Where HJD_JD_ID =" + db.BuildParameterName("JD_ID"));
-            AddParameter(db, dbCommand, "JD_ID", _id.ToString());
-            db.ExecuteNonQuery(dbCommand);
-            dbCommand = db.GetSqlStringCommand("DELETE FROM JPFL_JD WHERE JD_ID = " + db.BuildParameterName("JD_ID"));
-            AddParameter(db, dbCommand, "JD_ID", _id.ToString());
+            DbCommand dbCommand = db.GetSqlStringCommand("DELETE FROM Setup_BudgetedPositionsDesignation WHERE BPD_ID = " + db.BuildParameterName("BPD_ID"));
+            AddParameter(db, dbCommand, "BPD_ID", _id.ToString());
             int rslt = (int)db.ExecuteNonQuery(dbCommand);
             return rslt;
         }
