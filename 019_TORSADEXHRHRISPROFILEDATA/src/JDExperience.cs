@@ -17,7 +17,7 @@ namespace TORSADEX.HR.HRIS.PROFILE.DATA
             var commandText = "INSERT INTO JPFL_JDEXPERIENCE VALUES (";
             commandText = commandText + " '" + (schema.JobDescriptionID ?? "").Replace("'", "''") + "',";
             commandText = commandText + " " + schema.JDExperienceID + ",";
-            commandText = commandText + " '" + schema.JDExperienceRemarks.Replace("'", "''") + "',";
+            commandText = commandText + " '" + (schema.JDExperienceRemarks ?? "").Replace("'", "''") + "',";
             commandText = commandText + " " + schema.JDExperienceMinExp + ",";
             commandText = commandText + " " + schema.JDExperienceMaxExp + ",";
             commandText = commandText + " '" + (schema.FunctionalAreaID ?? "").Replace("'", "''") + "',";
@@ -89,7 +89,7 @@ namespace TORSADEX.HR.HRIS.PROFILE.DATA
         {
             var schema = (JDExperienceSchema)_envelope.GetMaster();
             var commandText = "UPDATE JPFL_JDEXPERIENCE SET ";
-            commandText = commandText + " JDEXPERIENCE_REMARKS = '" + schema.JDExperienceRemarks.Replace("'", "''") + "',";
+            commandText = commandText + " JDEXPERIENCE_REMARKS = '" + (schema.JDExperienceRemarks ?? "").Replace("'", "''") + "',";
             commandText = commandText + " JDEXPERIENCE_MINEXP = " + schema.JDExperienceMinExp + ",";
             commandText = commandText + " JDEXPERIENCE_MAXEXP = " + schema.JDExperienceMaxExp + ",";
             commandText = commandText + " FNA_ID = '" + (schema.FunctionalAreaID ?? "").Replace("'", "''") + "',";
