@@ -20,8 +20,8 @@ namespace TORSADEX.HR.HRIS.PROFILE.DATA
             commandText = commandText + " '" + schema.JDQualificationRemarks.Replace("'", "''") + "',";
             commandText = commandText + " '" + (schema.QualificationID ?? "").Replace("'", "''") + "',";
             commandText = commandText + schema.JDQualificationPassOutYear + ",";
-            commandText = commandText + " '" + schema.JDQualificationMajor.Replace("'", "''") + "',";
-            commandText = commandText + " '" + schema.JDQualificationMinor.Replace("'", "''") + "',";
+            commandText = commandText + " '" + (schema.JDQualificationMajor ?? "").Replace("'", "''") + "',";
+            commandText = commandText + " '" + (schema.JDQualificationMinor ?? "").Replace("'", "''") + "',";
             commandText = commandText + " '" + schema.JDQualificationResult + "',";
             commandText = commandText + Utilities.GetCurrentCompanyID() + ")";
             Database database = DatabaseFactory.CreateDatabase();
