@@ -71,10 +71,12 @@ namespace TORSADEX.HR.HRIS.PROFILE.DATA
           _sql = _sql + " " + (GlobalVariableClass.SetDateFormat(DateTime.Now, _database)) + ",";
           _sql = _sql + " '" + EscapeSql(_schema.DesignationID) + "',";
           _sql = _sql + " '" + EscapeSql(_schema.Hierarchy) + "',";
-          _sql = _sql + " '" + _schema.JDImage + "',";
+          _sql = _sql + " NULL,";
           _sql = _sql + " '0')";
 
           int _rowAffected = _database.ExecuteNonQuery(CommandType.Text, _sql); 
+          if (_schema.JDImage != null)
+              UpdateJDImage(_envelope);
           return _rowAffected;
       }
       public int Update(IEnvelope _envelope)
