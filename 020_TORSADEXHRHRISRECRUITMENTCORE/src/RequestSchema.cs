@@ -196,7 +196,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.CORE
                         _requestStatus = "Rejected";
                         break;
                     case 5:
-                        _requestStatus = "_requestStatus =";
+                        _requestStatus = "Return";
                         break;
                     case 6:
                         _requestStatus = "In Process";
