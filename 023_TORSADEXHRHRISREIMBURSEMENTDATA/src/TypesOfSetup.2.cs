@@ -3,6 +3,7 @@
 using TORSADEX.HR.HRIS.CORE;
 using TORSADEX.HR.HRIS.REIMBURSEMENT.CORE;
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using System.Data;
@@ -165,16 +166,16 @@ namespace TORSADEX.HR.HRIS.REIMBURSEMENT.DATA
             // A start date equal to DateTime.MinValue, which formats as 01/01/0001, is treated as
             // "not set" and stored as NULL. Any other date is written into the SQL text as a
             // literal built by SetDateFormat rather than passed as a parameter.
-            statement += (_schema.StartDate.ToString("MM/dd/yyyy") == "01/01/0001") ? ("NULL,") : (GlobalVariableClass.SetDateFormat(_schema.StartDate, _HRISDatabase) + ",");
+            statement += (_schema.StartDate.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) == "01/01/0001") ? ("NULL,") : (GlobalVariableClass.SetDateFormat(_schema.StartDate, _HRISDatabase) + ",");
             // The end date follows the same MinValue-to-NULL rule. Each branch must also close the
             // VALUES list with ")".
-            if (_schema.EndDate.ToString("MM/dd/yyyy") == "01/01/0001")
+            if (_schema.EndDate.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) == "01/01/0001")
             {
                 statement += ("NULL)");
             }
             else
             {
-                statement += (_schema.EndDate.ToString("MM/dd/yyyy") == "01/01/0001") ? ("NULL,") : (GlobalVariableClass.SetDateFormat(_schema.EndDate, _HRISDatabase) + ")");
+                statement += (_schema.EndDate.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) == "01/01/0001") ? ("NULL,") : (GlobalVariableClass.SetDateFormat(_schema.EndDate, _HRISDatabase) + ")");
             }
             DbCommand command = _HRISDatabase.GetSqlStringCommand(statement);
             _HRISDatabase.AddInParameter(command, "EmployeeId", DbType.String, _schema.EmployeeId);
@@ -218,10 +219,10 @@ namespace TORSADEX.HR.HRIS.REIMBURSEMENT.DATA
             sb.Append("UPDATE SETUP_EMP_REIMBURSEMENT SET ");
             sb.Append(" RTYP_ID = " + _HRISDatabase.BuildParameterName("ID") + ",");
             sb.Append(" RGP_ID = " + _HRISDatabase.BuildParameterName("GroupId") + ",");
-            // Unlike InsertReim, both dates are always written through SetDateFormat here, and no
-            // MinValue-to-NULL mapping is applied.
+            // The start date is always written through SetDateFormat; an end date on
+            // DateTime.MinValue's day is written as NULL, as in InsertReim.
             sb.Append(" ERE_STARTDATE = "+ GlobalVariableClass.SetDateFormat(_schema.StartDate,_HRISDatabase) +"," );
-            sb.Append(" ERE_ENDDATE = " + GlobalVariableClass.SetDateFormat(_schema.EndDate, _HRISDatabase));
+            sb.Append(" ERE_ENDDATE = " + ((_schema.EndDate.Date == DateTime.MinValue) ? "NULL" : GlobalVariableClass.SetDateFormat(_schema.EndDate, _HRISDatabase)));
             sb.Append(" WHERE EMP_ID =" + _HRISDatabase.BuildParameterName("EmployeeId") + " AND ERE_SEQ_NO=" + _schema.SequenceNo);
             DbCommand command = _HRISDatabase.GetSqlStringCommand(sb.ToString());
             // This follows the placeholder order: ID, GroupId, then EmployeeId in the WHERE
@@ -347,14 +348,14 @@ namespace TORSADEX.HR.HRIS.REIMBURSEMENT.DATA
             _statement += " " + _schema.SequenceNo + ",";
             _statement += " " + _HRISDatabase.BuildParameterName("ID") + ",";
             _statement += " " + _HRISDatabase.BuildParameterName("GroupId") + ",";
-            _statement += (_schema.StartDate.ToString("MM/dd/yyyy") == "01/01/0001") ? ("NULL,") : (GlobalVariableClass.SetDateFormat(_schema.StartDate, _HRISDatabase) + ",");
-            if (_schema.EndDate.ToString("MM/dd/yyyy") == "01/01/0001")
+            _statement += (_schema.StartDate.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) == "01/01/0001") ? ("NULL,") : (GlobalVariableClass.SetDateFormat(_schema.StartDate, _HRISDatabase) + ",");
+            if (_schema.EndDate.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) == "01/01/0001")
             {
                 _statement += ("NULL)");
             }
             else
             {
-                _statement += (_schema.EndDate.ToString("MM/dd/yyyy") == "01/01/0001") ? ("NULL,") : (GlobalVariableClass.SetDateFormat(_schema.EndDate, _HRISDatabase) + ")");
+                _statement += (_schema.EndDate.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) == "01/01/0001") ? ("NULL,") : (GlobalVariableClass.SetDateFormat(_schema.EndDate, _HRISDatabase) + ")");
             }
             DbCommand command = _HRISDatabase.GetSqlStringCommand(_statement);
             _HRISDatabase.AddInParameter(command, "Code", DbType.String, _schema.Code);
@@ -378,7 +379,7 @@ namespace TORSADEX.HR.HRIS.REIMBURSEMENT.DATA
             _statement.Append(" ERE_sType_ID = " + _HRISDatabase.BuildParameterName("ID") + ",");
             _statement.Append(" ERE_SGRP_ID = " + _HRISDatabase.BuildParameterName("GroupId") + ",");
             _statement.Append(" ERE_STARTDATE = " + GlobalVariableClass.SetDateFormat(_schema.StartDate, _HRISDatabase) + ",");
-            _statement.Append(" ERE_ENDDATE = " + GlobalVariableClass.SetDateFormat(_schema.EndDate, _HRISDatabase));
+            _statement.Append(" ERE_ENDDATE = " + ((_schema.EndDate.Date == DateTime.MinValue) ? "NULL" : GlobalVariableClass.SetDateFormat(_schema.EndDate, _HRISDatabase)));
             // SequenceNo is written into the statement text, so only the employee key is bound as
             // a parameter.
             _statement.Append(" WHERE ERE_sEmployee =" + _HRISDatabase.BuildParameterName("Code") + " AND ERE_SEQ_NO=" + _schema.SequenceNo);

@@ -105,6 +105,33 @@ namespace TORSADEX.HR.HRIS.REIMBURSEMENT.Tests
             Assert.Empty(Table(types.GetByEmployeeId(s.EmployeeId)).Rows);
         }
 
+        // An applied reimbursement edited with its end date still unset keeps it unset (NULL) in both copies, as applying
+        // stores it.
+        [Fact]
+        public void EmployeeReimbursement_EditedWithoutEndDate_KeepsItUnset()
+        {
+            IBLTypesofSetup types = (IBLTypesofSetup)REIMBURSEMENTBLFactory.GetTypesOfSetup();
+            ReimBursementTypeSchema s = NewTypeAndGroup((IBLGROUPTYPES)REIMBURSEMENTBLFactory.GetGroupTypes());
+            s.EmployeeId = Id(); s.Code = "EC" + Rnd.Next(100000);
+            s.SequenceNo = types.GetNextEmployeeQualificationId(Env(s));
+            s.StartDate = new DateTime(2026, 1, 1);
+            Assert.Equal(1, types.InsertReim(Env(s)));
+            Assert.Equal(1, types.InsertEmpReimPayroll(Env(s)));
+            try
+            {
+                s.StartDate = new DateTime(2026, 2, 1);
+                Assert.Equal(1, types.EditReim(Env(s)));
+                Assert.Equal(1, types.UpdateEmpReimPayroll(Env(s)));
+                Assert.Equal(DBNull.Value, Table(types.GetByEmployeeId(s.EmployeeId)).Rows[0]["ERE_ENDDATE"]);
+                Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM EMPBASIC_REIMB_ELIGIBILITY WHERE ERE_sEmployee = '" + s.Code + "' AND ERE_ENDDATE IS NOT NULL")));
+            }
+            finally
+            {
+                types.DeleteFromApplyReim(Env(s));
+                types.DeleteEmpReimPayroll(Env(s));
+            }
+        }
+
         [Fact]
         public void OpeningBalance_CreatedListedEditedDeleted()
         {
