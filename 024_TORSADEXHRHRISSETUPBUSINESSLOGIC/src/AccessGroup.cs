@@ -50,8 +50,8 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
         public IEnvelope GetAll(RecordStatus _status)
         {
             ICRUDOperations l_crud = SetupDataFactory.GetAccessGroup();
-            // The status argument is ignored; only active records are ever returned.
-            return l_crud.SelectAll(RecordStatus.Active);
+            // Only records with the requested status are returned.
+            return l_crud.SelectAll(_status);
         }
 
         private void validate(AccessGroupSchema _schema)
