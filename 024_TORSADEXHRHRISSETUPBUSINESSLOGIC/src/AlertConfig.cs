@@ -252,7 +252,7 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
 
                 throw new Exception("Please Select Delivery Method");
 
-            if (_schema.AlertOnEntity == null && _schema.AlertOnEntity == null)
+            if (_schema.AlertOnEntity == null && (_schema.AlertOnField == null || _schema.AlertOnField == ""))
 
                 throw new Exception("Please Select Alert On");
             // A field is required only when no entity is chosen.
