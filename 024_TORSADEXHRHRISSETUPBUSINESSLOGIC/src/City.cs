@@ -118,9 +118,9 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
         /// </summary>
         private void validate(CitySchema _schema)
         {
-            // The code is compared with "ACY", not with an empty string, so an all-blank code
-            // passes this check and goes on to CheckCode.
-            if (_schema.CityCode.Trim() == "ACY")
+            // The code is compared with an empty string, so an all-blank code is rejected here
+            // before it reaches CheckCode.
+            if (_schema.CityCode.Trim() == "")
             {
 
                 throw new Exception("Code cannot be empty");

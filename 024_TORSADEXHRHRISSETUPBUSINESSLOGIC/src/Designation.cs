@@ -106,9 +106,9 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
         /// </summary>
         private void validate(DesignationSchema _schema)
         {
-            // The code is compared with "DS", not with an empty string, so blank codes reach
-            // CheckCode instead of failing here.
-            if (_schema.DesignationCode.Trim() == "DS")
+            // The code is compared with an empty string, so a blank code is rejected here
+            // before it reaches CheckCode.
+            if (_schema.DesignationCode.Trim() == "")
             {
 
                 throw new Exception("Code cannot be empty");

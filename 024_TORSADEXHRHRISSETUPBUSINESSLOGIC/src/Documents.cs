@@ -74,9 +74,9 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
         #region custom methods
         private void validate(DocumentSchema _schema)
         {
-            // A code that is only the "DCT" prefix, after trimming, counts as empty. A null code
+            // A code that is blank after trimming counts as empty. A null code
             // or title throws from Trim.
-            if (_schema.DOCUMENT_CODE.Trim() == "DCT")
+            if (_schema.DOCUMENT_CODE.Trim() == "")
             {
                 throw new Exception("Code cannot be empty");
             }

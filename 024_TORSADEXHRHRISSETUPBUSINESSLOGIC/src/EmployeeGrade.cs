@@ -53,9 +53,9 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
         private void validate(EmployeeGradeSchema _schema)
         {
 
-            // Only the bare "GR" code is rejected here; an empty or whitespace code passes this
-            // check and reaches Utilities.CheckCode.
-            if (_schema.EmployeeGradeCode.Trim() == "GR")
+            // An empty or whitespace code is rejected here before it reaches
+            // Utilities.CheckCode.
+            if (_schema.EmployeeGradeCode.Trim() == "")
             {
                 throw (new Exception("Code cannot be empty"));
             }

@@ -70,9 +70,9 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
         /// </summary>
         private void validate(EmployeeTypeSchema _schema)
         {
-             // A trimmed code of "ET" is rejected with the empty-code message, and
+             // A blank trimmed code is rejected with the empty-code message, and
              // Utilities.CheckCode then applies its own rules.
-             if (_schema.EmployeeTypeCode.Trim() == "ET")
+             if (_schema.EmployeeTypeCode.Trim() == "")
             {
                 throw new Exception("Code cannot be empty");
             }

@@ -86,9 +86,8 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
         /// </summary>
         private void validate(EthnicitySchema _schema)
         {
-            // A code equal to the bare "ETY" prefix, after trimming, is treated as having nothing
-            // entered.
-            if (_schema.ETHNICITY_CODE.Trim() == "ETY")
+            // A code that is blank after trimming is treated as having nothing entered.
+            if (_schema.ETHNICITY_CODE.Trim() == "")
             {
                 throw new Exception("Code cannot be empty");
             }

@@ -57,9 +57,9 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
 
         private void validate(ProjectSchema _schema)
         {
-            // A code of only whitespace is not caught here. It is passed on to
+            // A code of only whitespace is caught here, before
             // Utilities.CheckCode.
-            if (_schema.ProjectCode.Trim() == "PRJ")
+            if (_schema.ProjectCode.Trim() == "")
             {
                 throw new Exception("Code cannot be empty");
             }

@@ -73,9 +73,9 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
 
         private void validate(SLanguageSchema _schema)
         {
-            // Only a code of exactly "LNG" after trimming is rejected here; a blank code passes on
+            // A blank code after trimming is rejected here; any other code passes on
             // to CheckCode.
-            if (_schema.LANGUAGE_CODE.Trim() == "LNG")
+            if (_schema.LANGUAGE_CODE.Trim() == "")
                 throw new Exception("Code cannot be empty");
 
             Utilities.CheckCode(_schema.LANGUAGE_CODE);

@@ -75,9 +75,9 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
         /// </summary>
         private void Validate(SalaryGroupSchema _schema)
         {
-            // A code equal to "SPG" once trimmed is rejected with the empty-code message.
+            // A code that is empty once trimmed is rejected with the empty-code message.
             // Utilities.CheckCode then applies its own rules.
-            if (_schema.SalaryGroupCode.Trim() == "SPG")
+            if (_schema.SalaryGroupCode.Trim() == "")
             {
                 throw new Exception("Code cannot be empty");
             }

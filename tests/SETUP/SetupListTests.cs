@@ -81,5 +81,23 @@ namespace TORSADEX.HR.HRIS.SETUP.Tests
             Assert.Equal(1, bl.Remove(remove));
             Assert.False(Listed(bl, title.GetValue(schema)));
         }
+
+        // The masters that check their code refuse a blank one as empty before anything is stored.
+        [Theory]
+        [InlineData("GetCity"), InlineData("GetDepartment"), InlineData("GetLocation"), InlineData("GetReligion"), InlineData("GetShift")]
+        [InlineData("GetWorkingFrom"), InlineData("GetDesignation"), InlineData("GetEmployeeGrade"), InlineData("GetEmployeeType")]
+        [InlineData("GetEthnicity"), InlineData("GetDocuments"), InlineData("GetProject"), InlineData("GetSalaryGroup"), InlineData("GetSLanguage")]
+        public void List_BlankCodeRefused(string factoryMethod)
+        {
+            IBLOperations bl = (IBLOperations)typeof(SetupBLFactory).GetMethod(factoryMethod).Invoke(null, null);
+            string schemaName = (string)Lists().First(l => (string)l[0] == factoryMethod)[1];
+            Type type = typeof(SetupBLFactory).Assembly.GetReferencedAssemblies().Select(Assembly.Load)
+                .Select(a => a.GetTypes().FirstOrDefault(t => t.Name == schemaName)).First(t => t != null);
+            object schema = Activator.CreateInstance(type);
+            foreach (PropertyInfo p in type.GetProperties().Where(p => p.PropertyType == typeof(string) && p.CanWrite))
+                p.SetValue(schema, "X" + Rnd.Next(100000));
+            Prop(type, "Code", "_CODE").SetValue(schema, " ");
+            Assert.Equal("Code cannot be empty", Assert.Throws<Exception>(() => bl.Insert(Env(schema))).Message);
+        }
     }
 }
