@@ -47,8 +47,8 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
         public IEnvelope GetAll(RecordStatus _status)
         {
             ICRUDOperations l_crud = SetupDataFactory.GetContractType();
-            // The status argument is ignored; only active records are returned.
-            return l_crud.SelectAll(RecordStatus.Active);
+            // Records matching the requested status are returned.
+            return l_crud.SelectAll(_status);
         }
 
         private void validate(ContractTypeSchema _schema)
