@@ -55,8 +55,8 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
         {
             ICRUDOperations _itfDAL = SetupDataFactory.GetCourseCategory();
 
-            // Returns active records only, whatever status is passed in.
-            return _itfDAL.SelectAll(RecordStatus.Active);
+            // Returns records matching the status passed in.
+            return _itfDAL.SelectAll(_status);
 
         }
 
