@@ -134,9 +134,9 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC {
         }
 
         private void validate(DepartmentSchema _schema) {
-            // The code "DP" is treated as empty, so an input holding only that text is rejected as
-            // blank. A null code throws NullReferenceException rather than this message.
-            if (_schema.DepartmentCode.Trim() == "DP") {
+            // A blank or whitespace-only code is rejected as empty.
+            // A null code throws NullReferenceException rather than this message.
+            if (_schema.DepartmentCode.Trim() == "") {
                 throw new Exception("Code cannot be empty");
             }
             // Only one to three zeros are rejected: "0000" or " 0" padded inside the string still
