@@ -156,9 +156,10 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
                             // rows.
                             if (count > 0)
                             {
-                                // If the master delete returns 0, count still holds the child
-                                // result although nothing is committed.
+                                // If the master delete returns 0, count is reset to 0 and nothing
+                                // is committed.
                                 if (_DB.Delete(_envelope) > 0) _scope.Complete();
+                                else count = 0;
                                 // Disposing here and again at the end of the using block is
                                 // allowed, because TransactionScope tolerates repeated Dispose.
                                 _scope.Dispose();
@@ -172,11 +173,12 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
                         }
                         else
                         {
-                            // An empty detail list commits at once and returns 1 without calling
-                            // the master delete.
-                            _scope.Complete();
+                            // An empty detail list deletes only the master and commits when that
+                            // delete reports rows.
+                            count = _DB.Delete(_envelope);
+                            if (count > 0) _scope.Complete();
+                            else count = 0;
                             _scope.Dispose();
-                            count = 1;
                         }
                     }
                 }
