@@ -58,7 +58,7 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
         public IEnvelope GetAllContactPerson(RecordStatus _status)
         {
             IDBEmpContactPerson _dbEmpContactPerson = (IDBEmpContactPerson)SetupDataFactory.GetEmployeeContactPerson();
-            return _dbEmpContactPerson.SelectAll(RecordStatus.Active);
+            return _dbEmpContactPerson.SelectAll(_status);
         }
 
         public IEnvelope GetContactPersonByEmpID(IEnvelope _envelope)
