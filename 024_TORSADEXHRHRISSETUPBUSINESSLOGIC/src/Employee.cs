@@ -598,6 +598,7 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
                         {
                             _oScope.Complete();
                             _oScope.Dispose();
+                            _nResult = 1;
                         }
                     }
                     else
