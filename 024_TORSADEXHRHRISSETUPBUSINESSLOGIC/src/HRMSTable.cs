@@ -14,9 +14,8 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
     {
         public Int32 Insert(IEnvelope _envelope)
         {
-            // All CRUD calls here go through the data object returned by GetCity, not the one from
-            // GetHRMSTable.
-            ICRUDOperations _itfDAL = SetupDataFactory.GetCity();
+            // All CRUD calls here go through the data object returned by GetHRMSTable.
+            ICRUDOperations _itfDAL = (ICRUDOperations)SetupDataFactory.GetHRMSTable();
 
             HRMSTableSchema _schema = (HRMSTableSchema)_envelope.GetMaster();
 
@@ -26,7 +25,7 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
 
         public Int32 Edit(IEnvelope _envelope)
         {
-            ICRUDOperations _itfDAL = SetupDataFactory.GetCity();
+            ICRUDOperations _itfDAL = (ICRUDOperations)SetupDataFactory.GetHRMSTable();
 
             HRMSTableSchema _schema = (HRMSTableSchema)_envelope.GetMaster();
 
@@ -37,21 +36,21 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
 
         public Int32 Remove(IEnvelope _envelope)
         {
-            ICRUDOperations _itfDAL = SetupDataFactory.GetCity();
+            ICRUDOperations _itfDAL = (ICRUDOperations)SetupDataFactory.GetHRMSTable();
 
             return _itfDAL.Delete(_envelope);
         }
 
         public IEnvelope GetByID(IEnvelope _envelope)
         {
-            ICRUDOperations _itfDAL = SetupDataFactory.GetCity();
+            ICRUDOperations _itfDAL = (ICRUDOperations)SetupDataFactory.GetHRMSTable();
 
             return _itfDAL.SelectByID(_envelope);
         }
 
         public IEnvelope GetAll(RecordStatus _status)
         {
-            ICRUDOperations _itfDAL = SetupDataFactory.GetCity();
+            ICRUDOperations _itfDAL = (ICRUDOperations)SetupDataFactory.GetHRMSTable();
 
             return _itfDAL.SelectAll(RecordStatus.Active);
 
