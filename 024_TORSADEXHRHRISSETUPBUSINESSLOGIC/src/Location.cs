@@ -165,9 +165,9 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
 
         private void validate(LocationSchema _schema)
         {
-            // The code is rejected only when it equals "LC" after trimming; a blank code passes
-            // this test and goes on to CheckCode.
-            if (_schema.LocationCode.Trim() == "LC")
+            // The code is rejected when it is blank after trimming; otherwise it goes on to
+            // CheckCode.
+            if (_schema.LocationCode.Trim() == "")
             {
                 throw new Exception("Code cannot be empty");
             }
