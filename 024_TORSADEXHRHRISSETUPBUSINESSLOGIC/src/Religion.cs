@@ -54,9 +54,9 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
         private void validate(ReligionSchema _schema)
         {
 
-            // Only the bare "REL" code is rejected here; an empty or whitespace code passes this
-            // check and reaches Utilities.CheckCode.
-            if (_schema.ReligionCode.Trim() == "REL")
+            // An empty or whitespace code is rejected here before it reaches
+            // Utilities.CheckCode.
+            if (_schema.ReligionCode.Trim() == "")
             {
                 throw (new Exception("Code cannot be empty"));
             }
