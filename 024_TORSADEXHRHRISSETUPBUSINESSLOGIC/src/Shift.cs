@@ -61,9 +61,9 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
 
         private void Validate(ShiftSchema _schema)
         {
-            // Only a code of exactly "SH" after trimming is rejected here; a blank code passes on
+            // A blank code after trimming is rejected here; any other code passes on
             // to CheckCode.
-            if (_schema.ShiftCode.Trim() == "SH")
+            if (_schema.ShiftCode.Trim() == "")
                 throw new Exception("Code cannot be empty");
 
             Utilities.CheckCode(_schema.ShiftCode);
