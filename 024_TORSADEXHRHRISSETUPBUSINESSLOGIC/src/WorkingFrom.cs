@@ -69,9 +69,9 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
         /// </summary>
         private void validate(WorkingFromSchema _schema)
         {
-            // A code equal to "MWF" once trimmed is rejected with the empty-code message, before
+            // A code that is empty once trimmed is rejected with the empty-code message, before
             // CheckCode runs.
-            if (_schema.MTWF_CODE.Trim() == "MWF")
+            if (_schema.MTWF_CODE.Trim() == "")
             {
                 throw new Exception("Code cannot be empty");
             }
@@ -93,7 +93,7 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
         /// </summary>
         public string GetWorkingFromIDbyName(string Name)
         {
-            IDBWorkingFrom _operations = (IDBWorkingFrom)(SetupDataFactory.GetCity());
+            IDBWorkingFrom _operations = (IDBWorkingFrom)(SetupDataFactory.GetWorkingFrom());
             return _operations.SelectWorkingFromIDbyName(Name);
         }
         #endregion
@@ -227,7 +227,7 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
         /// </summary>
         public int GetMaxCode()
         {
-            IDBWorkingFrom _operations = (IDBWorkingFrom)(SetupDataFactory.GetCity()); 
+            IDBWorkingFrom _operations = (IDBWorkingFrom)(SetupDataFactory.GetWorkingFrom()); 
             return _operations.SelectMaxCode();
         }
 
