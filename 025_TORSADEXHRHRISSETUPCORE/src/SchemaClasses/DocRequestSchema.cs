@@ -79,7 +79,7 @@ namespace TORSADEX.HR.HRIS.SETUP.CORE.SchemaClasses
                         _requestStatus = "Rejected";
                         break;
                     case 5:
-                        _requestStatus = "_requestStatus =";
+                        _requestStatus = "Return";
                         break;
                     case 6:
                         _requestStatus = "In Process";
