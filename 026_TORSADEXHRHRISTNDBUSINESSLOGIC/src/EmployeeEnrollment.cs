@@ -196,9 +196,11 @@ namespace TORSADEX.HR.HRIS.TND.BUSINESSLOGIC
                     int resultInt2 = EditCostOfTraining(_envelope);
 
                     // A zero row count from the cost update leaves the scope incomplete, so the
-                    // status updates roll back while this method still returns the status result.
+                    // status updates roll back and this method returns 0.
                     if (resultInt2 > 0)
                         _controller.Complete();
+                    else
+                        result = 0;
                 }
                     else
 
@@ -220,7 +222,7 @@ namespace TORSADEX.HR.HRIS.TND.BUSINESSLOGIC
         private void validate(EmployeeEnrollmentSchema _schema)
         {
             if (_schema.CourseID == null ||
-                _schema.CourseID == null)
+                _schema.CourseID == "")
             {
                 throw new Exception("Course cannot be empty");
             }
@@ -378,7 +380,7 @@ namespace TORSADEX.HR.HRIS.TND.BUSINESSLOGIC
         private void validateTrainingCompletion(CostOfTrainingSchema _schema)
         {
             if (_schema.CourseID == null ||
-                _schema.CourseID == null)
+                _schema.CourseID == "")
             {
                 throw new Exception("Course cannot be empty");
             }
