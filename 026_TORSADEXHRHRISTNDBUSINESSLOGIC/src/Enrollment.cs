@@ -58,7 +58,7 @@ namespace TORSADEX.HR.HRIS.TND.BUSINESSLOGIC
         public IEnvelope GetAll(RecordStatus _status)
         {
             ICRUDOperations _dbEnrollment = TndDataFactory.GetEnrollment();
-            return _dbEnrollment.SelectAll(RecordStatus.Active);
+            return _dbEnrollment.SelectAll(_status);
         }
 
         /// <summary>
