@@ -49,6 +49,8 @@ namespace TORSADEX.HR.HRIS.TND.BUSINESSLOGIC
                                     ((RecommendationDetailSchema)item).SeqNO = GetMaxRecommendationDetailID(objSchema.RecommendationID);
                                     env.SetMaster((RecommendationDetailSchema)item);
                                     result = InsertRecommendationDetail(env);
+                                    if (result <= 0)
+                                        break;
                                 }
                                 // Items that are neither detail nor history are skipped and keep
                                 // the result of the previous item.
@@ -58,12 +60,14 @@ namespace TORSADEX.HR.HRIS.TND.BUSINESSLOGIC
                                     ((RecommendationHistorySchema)item).SeqNO = GetMaxRecommendationHistoryID(objSchema.RecommendationID);
                                     env.SetMaster((RecommendationHistorySchema)item);
                                     result = InsertRecommendationHistory(env);
+                                    if (result <= 0)
+                                        break;
                                 }
                             }
                         }
                     }
-                    // Only the last item's result is tested; an earlier failed child insert is
-                    // still committed if the last one succeeds.
+                    // Stops at the first failed child insert; the scope is then disposed
+                    // without Complete and everything rolls back.
                     if (result > 0)
                     {
                         scope.Complete();
@@ -88,7 +92,8 @@ namespace TORSADEX.HR.HRIS.TND.BUSINESSLOGIC
                 ICRUDOperations dataObject = TndDataFactory.GetRecommendation();
                 RecommendationSchema objSchema = (RecommendationSchema)_envelope.GetMaster();
                 validate(objSchema);
-                if (dataObject.Update(_envelope) > 0)
+                int updated = dataObject.Update(_envelope);
+                if (updated > 0)
                 {
                     List<Object> objList = (List<object>)_envelope.GetDetail();
                     if (objList != null)
@@ -149,7 +154,7 @@ namespace TORSADEX.HR.HRIS.TND.BUSINESSLOGIC
                     {
                         scope.Complete();
                         scope.Dispose();
-                        result = 0;
+                        result = updated;
                     }
                 }
                 else
@@ -201,6 +206,8 @@ namespace TORSADEX.HR.HRIS.TND.BUSINESSLOGIC
                                     ((RecommendationHistorySchema)item).SeqNO = GetMaxRecommendationHistoryID(objSchema.RecommendationID);
                                     env.SetMaster((RecommendationHistorySchema)item);
                                     result = InsertRecommendationHistory(env);
+                                    if (result <= 0)
+                                        break;
                                 }
                             }
                         }
