@@ -56,6 +56,10 @@ namespace TORSADEX.HR.HRIS.TND.BUSINESSLOGIC
                     // Commit happens only after every detail insert has reported at least one row.
                     _newScope.Complete();
                 }
+                else
+                {
+                    return 0;
+                }
                  
             }
             return 1;
@@ -101,6 +105,10 @@ namespace TORSADEX.HR.HRIS.TND.BUSINESSLOGIC
                     // Commit happens only after every detail re-insert has reported at least one
                     // row.
                     _newScope.Complete();
+                }
+                else
+                {
+                    return 0;
                 }
 
             }
