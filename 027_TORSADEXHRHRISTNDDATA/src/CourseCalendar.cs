@@ -99,6 +99,7 @@ namespace TORSADEX.HR.HRIS.TND.DATA
 
             strSql = "UPDATE TND_COURSECALENDER SET ";
             strSql = strSql + " IST_ID = '" + EscapeSqlValue(oCourseCalendarSchema.InstitutionID) + "',";
+            strSql = strSql + " TCC_INSTRUCTOR = '" + EscapeSqlValue(oCourseCalendarSchema.CourseCalendarInstructor) + "',";
             strSql = strSql + " TR_ID = '" + EscapeSqlValue(oCourseCalendarSchema.TrainingResourceID) + "',";
             strSql = strSql + " TCC_VENUE = '" + oCourseCalendarSchema.CourseCalendarVenue.Replace("'","''") + "',";
             strSql = strSql + " TCC_DESCRIPTION = '" + oCourseCalendarSchema.Description.Replace("'", "''") + "',";
