@@ -139,9 +139,9 @@ namespace TORSADEX.HR.HRIS.TND.DATA
         {
             string strSQL = @"SELECT * 
                             FROM TND_ENROLLMENT ENR
-                            WHERE ENR.TCC_ID='" + _tccId +
+                            WHERE ENR.TCC_ID='" + (_tccId ?? string.Empty).Replace("'", "''") +
                                @"' 
-                            AND ENR.EMP_ID='" + _empId + @"'";
+                            AND ENR.EMP_ID='" + (_empId ?? string.Empty).Replace("'", "''") + @"'";
             Database db = DatabaseFactory.CreateDatabase();
             DataSet ds = db.ExecuteDataSet(CommandType.Text, strSQL);
             IEnvelope retEnv = new Envelope();
@@ -287,10 +287,10 @@ namespace TORSADEX.HR.HRIS.TND.DATA
                 sql.Append(" TND_ENROLLMENT ENR ON ENR.TCC_ID = cal.TCC_ID INNER JOIN");
                 sql.Append(" SETUP_EMPLOYEE EMP ON ENR.EMP_ID = EMP.EMP_ID INNER JOIN SETUP_TRAININGRESOURCE trn ON cal.tr_id = trn.tr_id ");
                 sql.Append(" where ");
-                if (!string.IsNullOrEmpty(_crs)) sql.Append("crs.CRS_ID= '" + _crs + "' AND ");
+                if (!string.IsNullOrEmpty(_crs)) sql.Append("crs.CRS_ID= '" + _crs.Replace("'", "''") + "' AND ");
                 if (!string.IsNullOrEmpty(_bothDate)) sql.Append("cal.TCC_FROMDATE Between '" + Convert.ToDateTime(_bfromdate).ToString("dd/MMM/yyyy") + "' AND  '" + Convert.ToDateTime(_btodate).ToString("dd/MMM/yyyy") + "' AND  ");
                 if (!string.IsNullOrEmpty(_fromDate)) sql.Append("cal.TCC_FROMDATE='" + Convert.ToDateTime(_fromDate).ToString("dd/MMM/yyyy") + "' AND ");
-                if (!string.IsNullOrEmpty(_toDate)) sql.Append("cal.TCC_FROMDATE ='" + Convert.ToDateTime(_toDate).ToString("dd/MMM/yyyy") + "' AND ");
+                if (!string.IsNullOrEmpty(_toDate)) sql.Append("cal.TCC_TODATE ='" + Convert.ToDateTime(_toDate).ToString("dd/MMM/yyyy") + "' AND ");
                 if (sql.Length != 0) sql = sql.Remove(sql.Length - 5, 4);
 
             }
@@ -334,17 +334,17 @@ namespace TORSADEX.HR.HRIS.TND.DATA
                 SETUP_LOCATION  LOC ON PLAC.PL_LOCATION = LOC.LOC_ID
                 WHERE plac.PL_PERIOD = (SELECT MAX(PL_PERIOD) FROM SETUP_EMPLOYEEPLACEMENT empPLAC WHERE empPLAC.EMP_ID=plac.EMP_ID) AND (emp.EMP_DATELEAVE IS NULL OR emp.EMP_DATELEAVE='' OR emp.EMP_DATELEAVE = " + GlobalVariableClass.DefaultNullDate + ")");
                 sql.Append(" And ");
-                if (!string.IsNullOrEmpty(_dptfrom)) sql.Append("PLAC.PL_DEPARTMENT= '" + _dptfrom + "' AND ");
-                if (!string.IsNullOrEmpty(_dptto)) sql.Append("PLAC.PL_DEPARTMENT= '" + _dptto + "' AND ");
-                if (!string.IsNullOrEmpty(_bdpt)) sql.Append("PLAC.PL_DEPARTMENT Between '" + _bdptfrom + "' AND  '" + _bdptto + "' AND  ");
-                if (!string.IsNullOrEmpty(_locfrom)) sql.Append("PLAC.PL_LOCATION= '" + _locfrom + "' AND ");
-                if (!string.IsNullOrEmpty(_locto)) sql.Append("PLAC.PL_LOCATION= '" + _locto + "' AND ");
-                if (!string.IsNullOrEmpty(_bloc)) sql.Append("PLAC.PL_LOCATION Between '" + _blocfrom + "' AND  '" + _blocto + "' AND  ");
-                if (!string.IsNullOrEmpty(_crs)) sql.Append("crs.CRS_ID= '" + _crs + "' AND ");
-                if (!string.IsNullOrEmpty(_cal)) sql.Append("ENR.TCC_ID= '" + _cal + "' AND ");
+                if (!string.IsNullOrEmpty(_dptfrom)) sql.Append("PLAC.PL_DEPARTMENT= '" + _dptfrom.Replace("'", "''") + "' AND ");
+                if (!string.IsNullOrEmpty(_dptto)) sql.Append("PLAC.PL_DEPARTMENT= '" + _dptto.Replace("'", "''") + "' AND ");
+                if (!string.IsNullOrEmpty(_bdpt)) sql.Append("PLAC.PL_DEPARTMENT Between '" + (_bdptfrom ?? string.Empty).Replace("'", "''") + "' AND  '" + (_bdptto ?? string.Empty).Replace("'", "''") + "' AND  ");
+                if (!string.IsNullOrEmpty(_locfrom)) sql.Append("PLAC.PL_LOCATION= '" + _locfrom.Replace("'", "''") + "' AND ");
+                if (!string.IsNullOrEmpty(_locto)) sql.Append("PLAC.PL_LOCATION= '" + _locto.Replace("'", "''") + "' AND ");
+                if (!string.IsNullOrEmpty(_bloc)) sql.Append("PLAC.PL_LOCATION Between '" + (_blocfrom ?? string.Empty).Replace("'", "''") + "' AND  '" + (_blocto ?? string.Empty).Replace("'", "''") + "' AND  ");
+                if (!string.IsNullOrEmpty(_crs)) sql.Append("crs.CRS_ID= '" + _crs.Replace("'", "''") + "' AND ");
+                if (!string.IsNullOrEmpty(_cal)) sql.Append("ENR.TCC_ID= '" + _cal.Replace("'", "''") + "' AND ");
                 if (!string.IsNullOrEmpty(_bothDate)) sql.Append("cal.TCC_FROMDATE Between '" + Convert.ToDateTime(_bfromdate).ToString("dd/MMM/yyyy") + "' AND  '" + Convert.ToDateTime(_btodate).ToString("dd/MMM/yyyy") + "' AND  ");
                 if (!string.IsNullOrEmpty(_fromDate)) sql.Append("cal.TCC_FROMDATE='" + Convert.ToDateTime(_fromDate).ToString("dd/MMM/yyyy") + "' AND ");
-                if (!string.IsNullOrEmpty(_toDate)) sql.Append("cal.TCC_FROMDATE ='" + Convert.ToDateTime(_toDate).ToString("dd/MMM/yyyy") + "' AND ");
+                if (!string.IsNullOrEmpty(_toDate)) sql.Append("cal.TCC_TODATE ='" + Convert.ToDateTime(_toDate).ToString("dd/MMM/yyyy") + "' AND ");
                 if (sql.Length != 0) sql = sql.Remove(sql.Length - 5, 4);
             }
             else

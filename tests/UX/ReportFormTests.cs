@@ -316,6 +316,34 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // The training plan report with only a to-date chosen lists the programs that end on that day.
+        [Fact]
+        public void TrainingPlanReportListsTheProgramsEndingOnTheToDate()
+        {
+            string k = "U58T" + DateTime.Now.Ticks % 100000000, token;
+            string[] fixtures = {
+                "INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('{0}', '{0}', 'Trainee', '{0}', '1')",
+                "INSERT INTO SETUP_INSTITUTE (IST_ID, IST_CODE, IST_NAME, IST_STATUS) VALUES ('{0}', '{0}', 'Institute {0}', 1)",
+                "INSERT INTO SETUP_TRAININGRESOURCE (TR_ID, TR_CODE, TR_TITLE) VALUES ('{0}', '{0}', 'Trainer {0}')",
+                "INSERT INTO SETUP_COURSE (CRS_ID, CRS_TITLE, CRS_CODE, CRS_ACTIVE) VALUES ('{0}', 'Course {0}', '{0}', 1)",
+                "INSERT INTO TND_COURSECALENDER (TCC_ID, TCC_SEQ_NO, CRS_ID, IST_ID, TR_ID, TCC_DESCRIPTION, TCC_FROMDATE, TCC_TODATE) VALUES ('{0}', 1, '{0}', '{0}', '{0}', 'Program {0}', '2026-03-10', '2026-03-12')",
+                "INSERT INTO TND_ENROLLMENT (ENR_ID, TCC_ID, EMP_ID, ENR_NO) VALUES ('{0}', '{0}', '{0}', 'ENR{0}')" };
+            try
+            {
+                foreach (string f in fixtures) Site.Exec(string.Format(f, k));
+                Site site = SignedIn(out token);
+                Opened(site, "tnd/ParameterForm_TrainingPlan.aspx?M=3&S=5", token);
+                site.PostBack("", P + "btnView", "View", P + "rdp_ToDate$dateInput", "2026-03-12");
+                string report = Opened(site, Regex.Replace(PopUp(site, "ViewReport.aspx"), "^home/", "Home/").Replace(" ", "%20"));
+                Assert.Contains("Program " + k, report);
+            }
+            finally
+            {
+                foreach (string t in new[] { "TND_ENROLLMENT:ENR", "TND_COURSECALENDER:TCC", "SETUP_COURSE:CRS", "SETUP_TRAININGRESOURCE:TR", "SETUP_INSTITUTE:IST", "SETUP_EMPLOYEE:EMP" })
+                    Site.Exec("DELETE FROM " + t.Split(':')[0] + " WHERE " + t.Split(':')[1] + "_ID = '" + k + "'");
+            }
+        }
+
         // The clearance report: View with an employee chosen opens the viewer on his clearance.
         [Fact]
         public void ClearanceReportOpensForTheEmployeeChosen()
