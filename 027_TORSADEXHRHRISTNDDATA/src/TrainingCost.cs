@@ -198,7 +198,7 @@ namespace TORSADEX.HR.HRIS.TND.DATA
             Database dbFactory = DatabaseFactory.CreateDatabase();
             IEnvelope objEnvelope = new Envelope();
             String sqlCommandText = string.Empty;
-            sqlCommandText = @"SELECT SUM(TNDC.COT_COST) totalcost,TNDC.TEB_UTILIZED FROM TND_TRAINING_COST TNDC
+            sqlCommandText = @"SELECT SUM(TNDC.COT_COST) totalcost FROM TND_TRAINING_COST TNDC
                     WHERE TNDC.EMP_ID=" + dbFactory.BuildParameterName("EMP_ID") + @" AND 
                     (TNDC.CLP_ID>=" + dbFactory.BuildParameterName("START_CLP_ID") + " AND TNDC.CLP_ID<=" + dbFactory.BuildParameterName("END_CLP_ID") + ")";
             DbCommand cmdTrainingCost = dbFactory.GetSqlStringCommand(sqlCommandText);
