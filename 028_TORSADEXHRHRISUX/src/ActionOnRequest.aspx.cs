@@ -128,8 +128,16 @@ namespace TORSADEX.HR.HRIS.UX
         protected global::System.Web.UI.WebControls.Label Label7;
         protected global::Telerik.Web.UI.RadGrid WSGrid;
 
-        private static decimal Reim_Amount = 0;
-        private static int _pressSubmitBtn = 0;
+        private decimal Reim_Amount
+        {
+            get { return ViewState["Reim_Amount"] == null ? 0 : (decimal)ViewState["Reim_Amount"]; }
+            set { ViewState["Reim_Amount"] = value; }
+        }
+        private int _pressSubmitBtn
+        {
+            get { return ViewState["_pressSubmitBtn"] == null ? 0 : (int)ViewState["_pressSubmitBtn"]; }
+            set { ViewState["_pressSubmitBtn"] = value; }
+        }
 
         public DataSet _dstemplateData
         {
@@ -764,6 +772,12 @@ namespace TORSADEX.HR.HRIS.UX
                                                 DateTime myDate = fromDate;
                                                 for (int i = 0; i < totalDays; i++)
                                                 {
+                                                    if (ConfigurationManager.AppSettings["LeavesTotalDays"].ToString() == "1")
+                                                        while (myDate.DayOfWeek == DayOfWeek.Saturday || myDate.DayOfWeek == DayOfWeek.Sunday)
+                                                            myDate = myDate.AddDays(1);
+                                                    else if (ConfigurationManager.AppSettings["Sandwich"].ToString() == "0")
+                                                        while (IsOffDay(myDate))
+                                                            myDate = myDate.AddDays(1);
                                                     int periodID = ibl_clp.GetPeriodByDate(myDate);
                                                     if (periodID == 0)
                                                         throw new Exception("There is no period for giving date ( " + myDate.ToString("dd/MMM/yyyy") + " )");
@@ -1658,7 +1672,7 @@ namespace TORSADEX.HR.HRIS.UX
                 {
                     if (lblEvidenceTag.Text == "1")
                     {
-                        aEvi1.Attributes.Add("onclick", "OpenSingleChangeWindow('TemplateAttachReferenceEvidence.aspx?TmpId=" + lblTmp_Id.Text + "&SeqNo=" + lblSeqNo.Text + "&WFId=" + lblWF_Id.Text + "&EmpId=" + lblCreatorEmpId.Text + "&Mode=View'); return false;");
+                        aEvi1.Attributes.Add("onclick", "OpenSingleChangeWindow('TemplateAttachReferenceEvidence.aspx?TmpId=" + JsQueryValue(lblTmp_Id.Text) + "&SeqNo=" + JsQueryValue(lblSeqNo.Text) + "&WFId=" + JsQueryValue(lblWF_Id.Text) + "&EmpId=" + JsQueryValue(lblCreatorEmpId.Text) + "&Mode=View'); return false;");
                         tbEvi1.Style["display"] = "";
                     }
                 }
@@ -1680,7 +1694,7 @@ namespace TORSADEX.HR.HRIS.UX
                     if (lblEvidenceTag.Text == "1")
                     {
                         ClientScriptManager cs = Page.ClientScript;
-                        cs.RegisterClientScriptBlock(GetType(), "OpenWindow", "OpenSingleChangeWindow('TemplateAttachReferenceEvidence.aspx?TmpId=" + lblTmp_Id.Text + "&SeqNo=" + lblSeqNo.Text + "&WFId=" + lblWF_Id.Text + "&EmpId=" + lblCreatorEmpId.Text + "&Mode=Attach');", true);
+                        cs.RegisterClientScriptBlock(GetType(), "OpenWindow", "OpenSingleChangeWindow('TemplateAttachReferenceEvidence.aspx?TmpId=" + JsQueryValue(lblTmp_Id.Text) + "&SeqNo=" + JsQueryValue(lblSeqNo.Text) + "&WFId=" + JsQueryValue(lblWF_Id.Text) + "&EmpId=" + JsQueryValue(lblCreatorEmpId.Text) + "&Mode=Attach');", true);
                     }
                 }
             }
@@ -1695,11 +1709,30 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 lblCreatorEmpId.Text = dsRecord.Tables[0].Rows[0]["EMP_ID"].ToString();
 
-                this.aAttachEvi1.Attributes.Add("onclick", "OpenSingleChangeWindow('TemplateAttachReferenceEvidence.aspx?TmpId=" + lblTmp_Id.Text + "&SeqNo=" + lblSeqNo.Text + "&WFId=" + lblWF_Id.Text + "&EmpId=" + lblCreatorEmpId.Text + "&Mode=Attach');return false;");
-                this.aEvi1.Attributes.Add("onclick", "OpenSingleChangeWindow('TemplateAttachReferenceEvidence.aspx?TmpId=" + lblTmp_Id.Text + "&SeqNo=" + lblSeqNo.Text + "&WFId=" + lblWF_Id.Text + "&EmpId=" + lblCreatorEmpId.Text + "&Mode=View'); return false;");
+                this.aAttachEvi1.Attributes.Add("onclick", "OpenSingleChangeWindow('TemplateAttachReferenceEvidence.aspx?TmpId=" + JsQueryValue(lblTmp_Id.Text) + "&SeqNo=" + JsQueryValue(lblSeqNo.Text) + "&WFId=" + JsQueryValue(lblWF_Id.Text) + "&EmpId=" + JsQueryValue(lblCreatorEmpId.Text) + "&Mode=Attach');return false;");
+                this.aEvi1.Attributes.Add("onclick", "OpenSingleChangeWindow('TemplateAttachReferenceEvidence.aspx?TmpId=" + JsQueryValue(lblTmp_Id.Text) + "&SeqNo=" + JsQueryValue(lblSeqNo.Text) + "&WFId=" + JsQueryValue(lblWF_Id.Text) + "&EmpId=" + JsQueryValue(lblCreatorEmpId.Text) + "&Mode=View'); return false;");
 
             }
 
+        }
+
+        private bool IsOffDay(DateTime _date)
+        {
+            OffDaysSchema objoffDaysSchema = new OffDaysSchema();
+            objoffDaysSchema.start_date = _date;
+            objoffDaysSchema.end_date = _date;
+            objoffDaysSchema.od_period = CommonMethods.UserContext.ActivePeriodID;
+            objoffDaysSchema.emp_id = lblCreatorEmpId.Text;
+            IEnvelope _env = new Envelope();
+            _env.SetMaster(objoffDaysSchema);
+            IBLOffDays oblOffDays = (IBLOffDays)SetupBLFactory.GetOffDaysSetup();
+            return Convert.ToInt32(((DataSet)oblOffDays.getOffDaysCount(_env).GetMaster()).Tables[0].Rows[0]["counts"]) > 0
+                || Convert.ToInt32(((DataSet)oblOffDays.getOGazetteDaysCount(_env).GetMaster()).Tables[0].Rows[0]["counts"]) > 0;
+        }
+
+        private static string JsQueryValue(string _value)
+        {
+            return HttpUtility.JavaScriptStringEncode(HttpUtility.UrlEncode(_value));
         }
 
         ///-------------------With Tr And Td -Create Label text box and set multiline value----------------
@@ -1724,7 +1757,7 @@ namespace TORSADEX.HR.HRIS.UX
             }
 
             Label objlbl = new Label();
-            objlbl.Text = _value;
+            objlbl.Text = HttpUtility.HtmlEncode(_value);
             objlbl.CssClass = "lbl";
             tc.Controls.Add(objlbl);
             tc.Style.Add("width", "35%");
@@ -1738,7 +1771,7 @@ namespace TORSADEX.HR.HRIS.UX
             if (DateTime.TryParse(_value, out enteredDate))
             {
                 if (!string.IsNullOrWhiteSpace(_value))
-                    _value = Convert.ToDateTime(_value).ToString("dd MMM yyyy");
+                    _value = Convert.ToDateTime(_value).ToString("dd MMM yyyy HH:mm:ss");
                 if (_colName == "FLD_TIME_IN")
                     lblTimeIn.Text = _value;
                 else if (_colName == "FLD_TIME_OUT")
@@ -3157,6 +3190,9 @@ namespace TORSADEX.HR.HRIS.UX
             int scheduleDays = 0;
             for (int i = 0; i < total; i++)
             {
+                if (ConfigurationManager.AppSettings["LeavesTotalDays"].ToString() == "1")
+                    while (startTime.DayOfWeek == DayOfWeek.Saturday || startTime.DayOfWeek == DayOfWeek.Sunday)
+                        startTime = startTime.AddDays(1);
                 objLeave.LFD_SEMPLOYEE = lblCreatorEmpCode.Text;
                 objLeave.LFD_SUSER_FORM = "0";
                 objLeave.LFD_DATEAPPLIED_FROM = startTime;

@@ -405,7 +405,11 @@ namespace TORSADEX.HR.HRIS.UX
         private static int _startclpid;
         private static int endPeriod;
         private static string SeqNO = string.Empty;
-        private static int _pressSubmitBtn = 0;
+        private int _pressSubmitBtn
+        {
+            get { return ViewState["_pressSubmitBtn"] == null ? 0 : (int)ViewState["_pressSubmitBtn"]; }
+            set { ViewState["_pressSubmitBtn"] = value; }
+        }
         private static string emp_id = "";
         private static RadDatePicker Rdfrom = new RadDatePicker();
         private static RadDatePicker rdTo = new RadDatePicker();

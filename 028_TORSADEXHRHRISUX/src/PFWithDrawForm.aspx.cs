@@ -1525,7 +1525,11 @@ namespace TORSADEX.HR.HRIS.UX
 
         }
 
-        private static int _pressSubmitBtn = 0;
+        private int _pressSubmitBtn
+        {
+            get { return ViewState["_pressSubmitBtn"] == null ? 0 : (int)ViewState["_pressSubmitBtn"]; }
+            set { ViewState["_pressSubmitBtn"] = value; }
+        }
 
         private void ControlActionAndCancelButton()
         {
@@ -1704,6 +1708,11 @@ namespace TORSADEX.HR.HRIS.UX
             lstActorModifiy.DataBind();
         }
 
+        private static string JsQueryValue(string _value)
+        {
+            return System.Web.HttpUtility.JavaScriptStringEncode(System.Web.HttpUtility.UrlEncode(_value));
+        }
+
         private void AllowEveidenceAttachedForAllTemplate()
         {
             IBLCreateTemplateRequest objTemplate = (IBLCreateTemplateRequest)WFBLFactory.GetCreateTemplateRequest();
@@ -1712,9 +1721,9 @@ namespace TORSADEX.HR.HRIS.UX
             if (ds.Tables[0].Rows.Count > 0)
             {
                 lblCreatorEmpId.Text = ds.Tables[0].Rows[0]["FLD_EMP_ID"].ToString();
-                aAttachEvi1.Attributes.Add("onclick", "OpenSingleChangeWindow('TemplateAttachReferenceEvidence.aspx?TmpId=" + lblTmp_Id.Text + "&SeqNo=" + lblSeqNo.Text + "&WFId=" + lblWF_Id.Text + "&EmpId=" + lblCreatorEmpId.Text + "&Mode=Attach');return false;");
+                aAttachEvi1.Attributes.Add("onclick", "OpenSingleChangeWindow('TemplateAttachReferenceEvidence.aspx?TmpId=" + JsQueryValue(lblTmp_Id.Text) + "&SeqNo=" + JsQueryValue(lblSeqNo.Text) + "&WFId=" + JsQueryValue(lblWF_Id.Text) + "&EmpId=" + JsQueryValue(lblCreatorEmpId.Text) + "&Mode=Attach');return false;");
 
-                aEvi1.Attributes.Add("onclick", "OpenSingleChangeWindow('TemplateAttachReferenceEvidence.aspx?TmpId=" + lblTmp_Id.Text + "&SeqNo=" + lblSeqNo.Text + "&WFId=" + lblWF_Id.Text + "&EmpId=" + lblCreatorEmpId.Text + "&Mode=View'); return false;");
+                aEvi1.Attributes.Add("onclick", "OpenSingleChangeWindow('TemplateAttachReferenceEvidence.aspx?TmpId=" + JsQueryValue(lblTmp_Id.Text) + "&SeqNo=" + JsQueryValue(lblSeqNo.Text) + "&WFId=" + JsQueryValue(lblWF_Id.Text) + "&EmpId=" + JsQueryValue(lblCreatorEmpId.Text) + "&Mode=View'); return false;");
 
             }
         }

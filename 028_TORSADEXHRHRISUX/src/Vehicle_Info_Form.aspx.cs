@@ -640,7 +640,11 @@ namespace TORSADEX.HR.HRIS.UX
             lstActorModifiy.DataBind();
         }
 
-        private static int _pressSubmitBtn = 0;
+        private int _pressSubmitBtn
+        {
+            get { return ViewState["_pressSubmitBtn"] == null ? 0 : (int)ViewState["_pressSubmitBtn"]; }
+            set { ViewState["_pressSubmitBtn"] = value; }
+        }
 
         protected void btnOk_Click(object sender, EventArgs e)
         {
@@ -787,6 +791,11 @@ namespace TORSADEX.HR.HRIS.UX
             ControlActionAndCancelButton();
         }
 
+        private static string JsQueryValue(string _value)
+        {
+            return System.Web.HttpUtility.JavaScriptStringEncode(System.Web.HttpUtility.UrlEncode(_value));
+        }
+
         private void AllowEveidenceAttachedForAllTemplate()
         {
             IBLCreateTemplateRequest _iCTO = (IBLCreateTemplateRequest)WFBLFactory.GetCreateTemplateRequest();
@@ -797,11 +806,11 @@ namespace TORSADEX.HR.HRIS.UX
                 lblCreatorEmpId.Text = _ds.Tables[0].Rows[0]["FLD_EMP_ID"].ToString();
                 System.Web.UI.ClientScriptManager _clientScript = this.Page.ClientScript;
                 aAttachEvi1.Attributes.Add("onclick", "OpenSingleChangeWindow('TemplateAttachReferenceEvidence.aspx?TmpId=" +
-                    lblTmp_Id.Text + "&SeqNo=" + lblSeqNo.Text +
-                    "&WFId=" + lblWF_Id.Text + "&EmpId=" + lblCreatorEmpId.Text + "&Mode=Attach');return false;");
+                    JsQueryValue(lblTmp_Id.Text) + "&SeqNo=" + JsQueryValue(lblSeqNo.Text) +
+                    "&WFId=" + JsQueryValue(lblWF_Id.Text) + "&EmpId=" + JsQueryValue(lblCreatorEmpId.Text) + "&Mode=Attach');return false;");
                 aEvi1.Attributes.Add("onclick", "OpenSingleChangeWindow('TemplateAttachReferenceEvidence.aspx?TmpId=" +
-                    lblTmp_Id.Text + "&SeqNo=" + lblSeqNo.Text +
-                    "&WFId=" + lblWF_Id.Text + "&EmpId=" + lblCreatorEmpId.Text + "&Mode=View'); return false;");
+                    JsQueryValue(lblTmp_Id.Text) + "&SeqNo=" + JsQueryValue(lblSeqNo.Text) +
+                    "&WFId=" + JsQueryValue(lblWF_Id.Text) + "&EmpId=" + JsQueryValue(lblCreatorEmpId.Text) + "&Mode=View'); return false;");
             }
         }
 

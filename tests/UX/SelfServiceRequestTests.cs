@@ -69,6 +69,28 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Contains("<td>Approved</td><td>Test User</td>", site.Html);
         }
 
+        /// <summary>Approved to a stage whose approver is named in a window, the window closed with OK cancels the approval
+        /// (back to stage 1), though another approver pressed Submit in his window meanwhile (one flag served every page).</summary>
+        [Fact]
+        public void TemplateRequestApprovalCancelledByOkInTheActorWindow()
+        {
+            TemplateRequest();
+            Site.Exec("INSERT INTO SETUP_WF_STAGES (WSG_ID, WF_ID, WSG_SEQUENCENO, WSG_TITLE, WSG_ACTORS, WSG_ACTOR_MODIFY, CPY_ID) VALUES ('UX15S3', 'UX15W2', 2, 'Sign off', 1, 1, 1)");
+            try
+            {
+                string token;
+                Site site = SignedIn(out token), other = SignedIn();
+                Opened(site, RequestPath, token);
+                site.PostBack("btnSubmitRequest", "btnSubmitRequest", "Submit", "ddlAction", "4,Approved", "txtComment", "Go ahead", "chkComment", "on");
+                Opened(other, RequestPath);
+                other.PostBack("btnSubmitActor");
+                site.PostBack("btnOk");
+                Assert.Equal("Request has been Cancelled", site.Text("lblMessage"));
+                Assert.Equal(1, Convert.ToInt32(Scalar("SELECT FLD_CURRENT_STAGE FROM T_UX15REQ WHERE TMP_ID = 'UX15T' AND FLD_SEQUENCENO = 1")));
+            }
+            finally { Site.Exec("DELETE FROM SETUP_WF_STAGES WHERE WSG_ID = 'UX15S3'"); }
+        }
+
         [Fact]
         public void TemplateRequestActionRefusedWithoutAction()
         {

@@ -707,7 +707,11 @@ namespace TORSADEX.HR.HRIS.UX.Ess
         }
 
         #region Member Variable
-        private static int _pressSubmitBtn = 0;
+        private int _pressSubmitBtn
+        {
+            get { return ViewState["_pressSubmitBtn"] == null ? 0 : (int)ViewState["_pressSubmitBtn"]; }
+            set { ViewState["_pressSubmitBtn"] = value; }
+        }
         #endregion
     }
 }

@@ -2199,7 +2199,11 @@ namespace TORSADEX.HR.HRIS.UX.Ess
             return _result;
         }
 
-        private static int _pressSubmitBtn = 0;
+        private int _pressSubmitBtn
+        {
+            get { return ViewState["_pressSubmitBtn"] == null ? 0 : (int)ViewState["_pressSubmitBtn"]; }
+            set { ViewState["_pressSubmitBtn"] = value; }
+        }
 
         #endregion
 
