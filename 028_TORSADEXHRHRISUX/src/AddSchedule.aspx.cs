@@ -187,6 +187,7 @@ namespace TORSADEX.HR.HRIS.UX
 
             if (success == 1)
             {
+                this.ViewState["TempData"] = null;
                 ClearFields();
                 TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMassageAddSchedle, "Record saved Successfully.", MessageType.Success);
                 imgsuccessAddSchedule.Visible = true;
