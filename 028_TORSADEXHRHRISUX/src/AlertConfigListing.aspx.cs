@@ -341,31 +341,31 @@ namespace TORSADEX.HR.HRIS.UX
         private void BindCacheValuesToControls()
         {
             string data;
-            if (_objTitle.Contains("Title"))
+            if (_objTitle.Contains(CacheKey("Title")))
             {
-                 data = (string)_objTitle.GetData("Title");
+                 data = (string)_objTitle.GetData(CacheKey("Title"));
                 txtTitle.Text = data;
             }
 
-            if (_objDelivery.Contains("Delivery"))
+            if (_objDelivery.Contains(CacheKey("Delivery")))
             {
-                 data = (string)_objDelivery.GetData("Delivery");
+                 data = (string)_objDelivery.GetData(CacheKey("Delivery"));
                 ddlDeliveryType.SelectedValue = data;
             }
-            if (_objStartDate.Contains("StartDate"))
+            if (_objStartDate.Contains(CacheKey("StartDate")))
             {
-                DateTime to = (DateTime)_objStartDate.GetData("StartDate");
+                DateTime to = (DateTime)_objStartDate.GetData(CacheKey("StartDate"));
                 rdtStartDate.SelectedDate = to;
             }
-            if (_objExpiryDate.Contains("ExpiryDate"))
+            if (_objExpiryDate.Contains(CacheKey("ExpiryDate")))
             {
-                DateTime to = (DateTime)_objExpiryDate.GetData("ExpiryDate");
+                DateTime to = (DateTime)_objExpiryDate.GetData(CacheKey("ExpiryDate"));
                 rdtExpiryDate.SelectedDate = to;
             }
           
-            if (_objAlertOn.Contains("AlertOn"))
+            if (_objAlertOn.Contains(CacheKey("AlertOn")))
             {
-               data = (string)_objAlertOn.GetData("AlertOn");
+               data = (string)_objAlertOn.GetData(CacheKey("AlertOn"));
                 ddlAlertOn.SelectedValue = data;
             }
 
@@ -385,39 +385,44 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void DeleteCahcedValues()
         {
-            if (_objTitle.Contains("Title"))
-                _objTitle.Remove("Title");
+            if (_objTitle.Contains(CacheKey("Title")))
+                _objTitle.Remove(CacheKey("Title"));
 
-            if (_objDelivery.Contains("Delivery"))
-                _objDelivery.Remove("Delivery");
+            if (_objDelivery.Contains(CacheKey("Delivery")))
+                _objDelivery.Remove(CacheKey("Delivery"));
 
-            if (_objStartDate.Contains("StartDate"))
-                _objStartDate.Remove("StartDate");
-            if (_objExpiryDate.Contains("ExpiryDate"))
-                _objExpiryDate.Remove("ExpiryDate");
+            if (_objStartDate.Contains(CacheKey("StartDate")))
+                _objStartDate.Remove(CacheKey("StartDate"));
+            if (_objExpiryDate.Contains(CacheKey("ExpiryDate")))
+                _objExpiryDate.Remove(CacheKey("ExpiryDate"));
 
-            if (_objAlertOn.Contains("AlertOn"))
-                _objAlertOn.Remove("AlertOn");
+            if (_objAlertOn.Contains(CacheKey("AlertOn")))
+                _objAlertOn.Remove(CacheKey("AlertOn"));
 
         }
 
         private void AddValuesInCahce()
         {
             if (!string.IsNullOrEmpty(txtTitle.Text))
-                _objTitle.Add("Title", txtTitle.Text);
+                _objTitle.Add(CacheKey("Title"), txtTitle.Text);
             if (ddlDeliveryType.SelectedIndex > 0)
-                _objDelivery.Add("Delivery", ddlDeliveryType.SelectedValue);
+                _objDelivery.Add(CacheKey("Delivery"), ddlDeliveryType.SelectedValue);
 
 
             if (rdtStartDate.SelectedDate.HasValue)
-                _objStartDate.Add("StartDate", rdtStartDate.SelectedDate);
+                _objStartDate.Add(CacheKey("StartDate"), rdtStartDate.SelectedDate);
 
             if (rdtExpiryDate.SelectedDate.HasValue)
-                _objExpiryDate.Add("ExpiryDate", rdtExpiryDate.SelectedDate);
+                _objExpiryDate.Add(CacheKey("ExpiryDate"), rdtExpiryDate.SelectedDate);
 
 
             if (ddlAlertOn.SelectedIndex > 0)
-                _objAlertOn.Add("AlertOn", ddlAlertOn.SelectedValue);
+                _objAlertOn.Add(CacheKey("AlertOn"), ddlAlertOn.SelectedValue);
+        }
+
+        private string CacheKey(string name)
+        {
+            return name + "_" + CommonMethods.UserContext.UserID;
         }
 
         private void RefreshUrl()

@@ -166,28 +166,28 @@ namespace TORSADEX.HR.HRIS.UX
                     if (Request.QueryString["refresh"].ToString() == "1")
                     {
                         //....... Bind Selected Items
-                        if (_objRequest.Contains("Request"))
+                        if (_objRequest.Contains(CacheKey("Request")))
                         {
                             BindSelectedRequestItems();
                         }
                         //....... Bind JobPosition
-                        if (_objQual.Contains("JobPosition"))
+                        if (_objQual.Contains(CacheKey("JobPosition")))
                         {
                             BindSelectedJobPositionsItems();
                         }
-                        if (_objApplyDate.Contains("ApplyDate"))
+                        if (_objApplyDate.Contains(CacheKey("ApplyDate")))
                         {
-                            string _value = (String)_objApplyDate.GetData("ApplyDate");
+                            string _value = (String)_objApplyDate.GetData(CacheKey("ApplyDate"));
                             ddlApplyDate.SelectedValue = _value;
                         }
-                        if (_objDateFrom.Contains("DateFrom"))
+                        if (_objDateFrom.Contains(CacheKey("DateFrom")))
                         {
-                            string _value = (String)_objDateFrom.GetData("DateFrom");
+                            string _value = (String)_objDateFrom.GetData(CacheKey("DateFrom"));
                             rdp_FromDate.SelectedDate = Convert.ToDateTime(_value);
                         }
-                        if (_objDateTo.Contains("DateTo"))
+                        if (_objDateTo.Contains(CacheKey("DateTo")))
                         {
-                            string _value = (String)_objDateTo.GetData("DateTo");
+                            string _value = (String)_objDateTo.GetData(CacheKey("DateTo"));
                             rdp_ToDate.SelectedDate = Convert.ToDateTime(_value);
                         }
                         DataSet _ds = new DataSet();
@@ -933,9 +933,9 @@ namespace TORSADEX.HR.HRIS.UX
                     _dt.Rows.Add(_dr);
                 }
             }
-            if (_objDTS.Contains("DT"))
-                _objDTS.Remove("DT");
-            _objDTS.Add("DT", _dt);
+            if (_objDTS.Contains(CacheKey("DT")))
+                _objDTS.Remove(CacheKey("DT"));
+            _objDTS.Add(CacheKey("DT"), _dt);
             DataSet _dsInitial = new DataSet();
             SearchLocal(_dsInitial);
             gvCandidateLocal.DataBind();
@@ -987,20 +987,20 @@ namespace TORSADEX.HR.HRIS.UX
         private void CacheDSAndCri(DataSet _ds)
         {
             Int32 _request = 0, _jobposition = 0, _qual = 0, _exp = 0;
-            if (_objDs.Contains("DS"))
-                _objDs.Remove("DS");
-            if (_objRequest.Contains("Request"))
-                _objRequest.Remove("Request");
-            if (_objApplyDate.Contains("ApplyDate"))
-                _objApplyDate.Remove("ApplyDate");
-            if (_objDateFrom.Contains("DateFrom"))
-                _objDateFrom.Remove("DateFrom");
-            if (_objDateTo.Contains("DateTo"))
-                _objDateTo.Remove("DateTo");
-            if (_objRating.Contains("JobPosition"))
-                _objRating.Remove("JobPosition");
+            if (_objDs.Contains(CacheKey("DS")))
+                _objDs.Remove(CacheKey("DS"));
+            if (_objRequest.Contains(CacheKey("Request")))
+                _objRequest.Remove(CacheKey("Request"));
+            if (_objApplyDate.Contains(CacheKey("ApplyDate")))
+                _objApplyDate.Remove(CacheKey("ApplyDate"));
+            if (_objDateFrom.Contains(CacheKey("DateFrom")))
+                _objDateFrom.Remove(CacheKey("DateFrom"));
+            if (_objDateTo.Contains(CacheKey("DateTo")))
+                _objDateTo.Remove(CacheKey("DateTo"));
+            if (_objRating.Contains(CacheKey("JobPosition")))
+                _objRating.Remove(CacheKey("JobPosition"));
             //..... Set Data Set
-            _objDs.Add("DS", _ds);
+            _objDs.Add(CacheKey("DS"), _ds);
             //....... Set Request
             ListItem Li = new ListItem();
             Li.Text = "0";
@@ -1016,12 +1016,12 @@ namespace TORSADEX.HR.HRIS.UX
                 _request++;
             }
             if (arrRequest.Length > 0)
-                _objRequest.Add("Request", arrRequest);
-            _objApplyDate.Add("ApplyDate", ddlApplyDate.SelectedValue);
+                _objRequest.Add(CacheKey("Request"), arrRequest);
+            _objApplyDate.Add(CacheKey("ApplyDate"), ddlApplyDate.SelectedValue);
             if (!string.IsNullOrEmpty(rdp_FromDate.SelectedDate.ToString()))
-                _objDateFrom.Add("DateFrom", rdp_FromDate.SelectedDate.ToString());
+                _objDateFrom.Add(CacheKey("DateFrom"), rdp_FromDate.SelectedDate.ToString());
             if (!string.IsNullOrEmpty(rdp_ToDate.SelectedDate.ToString()))
-                _objDateTo.Add("DateTo", rdp_ToDate.SelectedDate.ToString());
+                _objDateTo.Add(CacheKey("DateTo"), rdp_ToDate.SelectedDate.ToString());
             //....... Set JobPosition
             ListItemCollection JobPosition = lsbJobPosition.Items;
             ListItem[] arrJobPosition = new ListItem[JobPosition.Count];
@@ -1034,7 +1034,7 @@ namespace TORSADEX.HR.HRIS.UX
                 _jobposition++;
             }
             if (arrJobPosition.Length > 0)
-                _objQual.Add("JobPosition", arrJobPosition);
+                _objQual.Add(CacheKey("JobPosition"), arrJobPosition);
         }
 
         /// <summary>
@@ -1043,7 +1043,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void BindSelectedRequestItems()
         {
             //....... Get the Setting from cache            
-            ListItem[] Request = (ListItem[])_objRequest.GetData("Request");
+            ListItem[] Request = (ListItem[])_objRequest.GetData(CacheKey("Request"));
             lsbRequest.SelectionMode = ListSelectionMode.Multiple;
             foreach (ListItem item in lsbRequest.Items)
             {
@@ -1066,7 +1066,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void BindSelectedJobPositionsItems()
         {
             //....... Get the Setting from cache            
-            ListItem[] Request = (ListItem[])_objRequest.GetData("JobPosition");
+            ListItem[] Request = (ListItem[])_objRequest.GetData(CacheKey("JobPosition"));
             lsbJobPosition.SelectionMode = ListSelectionMode.Multiple;
             foreach (ListItem item in lsbJobPosition.Items)
             {
@@ -1113,5 +1113,10 @@ namespace TORSADEX.HR.HRIS.UX
         }
 
         #endregion
+
+        private string CacheKey(string name)
+        {
+            return name + "_" + CommonMethods.UserContext.UserID;
+        }
     }
 }

@@ -91,33 +91,33 @@ namespace TORSADEX.HR.HRIS.UX
         {
             if (!string.IsNullOrEmpty(this.txtTitle.Text))
             {
-                this._objTitle.Add("Title", this.txtTitle.Text);
+                this._objTitle.Add(CacheKey("Title"), this.txtTitle.Text);
             }
             if (this.ddlEmployee.SelectedIndex > 0)
             {
-                this._objEmpId.Add("EmpID", this.ddlEmployee.SelectedValue);
+                this._objEmpId.Add(CacheKey("EmpID"), this.ddlEmployee.SelectedValue);
             }
             if (this.ddlCode.SelectedIndex > 0)
             {
-                this._objCode.Add("Code", this.ddlCode.SelectedValue);
+                this._objCode.Add(CacheKey("Code"), this.ddlCode.SelectedValue);
             }
         }
 
         private void BindCacheValuesToControls()
         {
-            if (this._objTitle.Contains("Title"))
+            if (this._objTitle.Contains(CacheKey("Title")))
             {
-                string text = (string)this._objTitle.GetData("Title");
+                string text = (string)this._objTitle.GetData(CacheKey("Title"));
                 this.txtTitle.Text = text;
             }
-            if (this._objCode.Contains("Code"))
+            if (this._objCode.Contains(CacheKey("Code")))
             {
-                string selectedValue = (string)this._objCode.GetData("Code");
+                string selectedValue = (string)this._objCode.GetData(CacheKey("Code"));
                 this.ddlCode.SelectedValue = selectedValue;
             }
-            if (this._objEmpId.Contains("EmpID"))
+            if (this._objEmpId.Contains(CacheKey("EmpID")))
             {
-                string str2 = (string)this._objEmpId.GetData("EmpID");
+                string str2 = (string)this._objEmpId.GetData(CacheKey("EmpID"));
                 this.ddlEmployee.SelectedValue = str2;
             }
             this.SearchCriteria();
@@ -145,17 +145,17 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void DeleteCahcedValues()
         {
-            if (this._objCode.Contains("Code"))
+            if (this._objCode.Contains(CacheKey("Code")))
             {
-                this._objCode.Remove("Code");
+                this._objCode.Remove(CacheKey("Code"));
             }
-            if (this._objTitle.Contains("Title"))
+            if (this._objTitle.Contains(CacheKey("Title")))
             {
-                this._objTitle.Remove("Title");
+                this._objTitle.Remove(CacheKey("Title"));
             }
-            if (this._objEmpId.Contains("EmpID"))
+            if (this._objEmpId.Contains(CacheKey("EmpID")))
             {
-                this._objEmpId.Remove("EmpID");
+                this._objEmpId.Remove(CacheKey("EmpID"));
             }
         }
 
@@ -373,6 +373,11 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 RadGrid1.FilterMenu.Visible = true;
             }
+        }
+
+        private string CacheKey(string name)
+        {
+            return name + "_" + CommonMethods.UserContext.UserID;
         }
     }
 }

@@ -188,9 +188,9 @@ namespace TORSADEX.HR.HRIS.UX
                
                 ICacheManager cacheManager = CacheFactory.GetCacheManager();
                 DataTable thread = CreateCandidateDataTable();
-                if (cacheManager.Contains("DT"))
+                if (cacheManager.Contains(CacheKey("DT")))
                 {
-                    thread = (DataTable)cacheManager.GetData("DT");
+                    thread = (DataTable)cacheManager.GetData(CacheKey("DT"));
                 }
 
                 foreach (DataRow row in thread.Rows)
@@ -386,9 +386,9 @@ namespace TORSADEX.HR.HRIS.UX
                    
                 ICacheManager cacheManager = CacheFactory.GetCacheManager();
                 DataTable dt = CreateCandidateDataTable();
-                if (cacheManager.Contains("DT"))
+                if (cacheManager.Contains(CacheKey("DT")))
                 {
-                   dt = (DataTable)cacheManager.GetData("DT");
+                   dt = (DataTable)cacheManager.GetData(CacheKey("DT"));
                 }
                 #region Intervewing Details
                 if (chkHistory.Checked)
@@ -528,6 +528,11 @@ namespace TORSADEX.HR.HRIS.UX
                 else
                     Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
             }
+        }
+
+        private string CacheKey(string name)
+        {
+            return name + "_" + CommonMethods.UserContext.UserID;
         }
     }
 }

@@ -150,103 +150,103 @@ public partial class ManageCandidate : BaseClass
                 if (Request.QueryString["refresh"].ToString() == "1")
                 {
                     #region ValidationCache
-                    if (_objRequest.Contains("Request"))
+                    if (_objRequest.Contains(CacheKey("Request")))
                     {
                         BindSelectedRequestItems();
                     }
-                    if (_objQual.Contains("Qual"))
+                    if (_objQual.Contains(CacheKey("Qual")))
                     {
                         BindSelectedQualificationItems();
                     }
-                    if (_objStatus.Contains("Status"))
+                    if (_objStatus.Contains(CacheKey("Status")))
                     {
                         BindSelectedStatusItems();
                     }
-                    if (_objRating.Contains("Rating"))
+                    if (_objRating.Contains(CacheKey("Rating")))
                     {
                         BindSelectedRatingItems();
                     }
-                    if (_objApplyDate.Contains("ApplyDate"))
+                    if (_objApplyDate.Contains(CacheKey("ApplyDate")))
                     {
-                        string _strApplyDate = (string)_objApplyDate.GetData("ApplyDate");
+                        string _strApplyDate = (string)_objApplyDate.GetData(CacheKey("ApplyDate"));
                         ddlApplyDate.SelectedValue = _strApplyDate;
                     }
-                    if (_objDateFrom.Contains("DateFrom"))
+                    if (_objDateFrom.Contains(CacheKey("DateFrom")))
                     {
-                        string _strDateFrom = (string)_objDateFrom.GetData("DateFrom");
+                        string _strDateFrom = (string)_objDateFrom.GetData(CacheKey("DateFrom"));
                         rdp_FromDate.SelectedDate = Convert.ToDateTime(_strDateFrom);
                     }
-                    if (_objDateTo.Contains("DateTo"))
+                    if (_objDateTo.Contains(CacheKey("DateTo")))
                     {
-                        string _strDateTo = (string)_objDateTo.GetData("DateTo");
+                        string _strDateTo = (string)_objDateTo.GetData(CacheKey("DateTo"));
                         rdp_ToDate.SelectedDate = Convert.ToDateTime(_strDateTo);
                     }
-                    if (_objGender.Contains("Gender"))
+                    if (_objGender.Contains(CacheKey("Gender")))
                     {
-                        string _strGender = (string)_objGender.GetData("Gender");
+                        string _strGender = (string)_objGender.GetData(CacheKey("Gender"));
                         ddlGender.SelectedValue = _strGender;
                     }
-                    if (_objName.Contains("Name"))
+                    if (_objName.Contains(CacheKey("Name")))
                     {
-                        string _strName = (string)_objName.GetData("Name");
+                        string _strName = (string)_objName.GetData(CacheKey("Name"));
                         this.txtCanName.Text = _strName;
                     }
-                    if (_objName.Contains("Email"))
+                    if (_objName.Contains(CacheKey("Email")))
                     {
-                        string _strEmail = (string)_objEmail.GetData("Email");
+                        string _strEmail = (string)_objEmail.GetData(CacheKey("Email"));
                         this.txtCanEmail.Text = _strEmail;
                     }
-                    if (_objCPGA.Contains("CPGA"))
+                    if (_objCPGA.Contains(CacheKey("CPGA")))
                     {
-                        string _strCpga = (string)_objCPGA.GetData("CPGA");
+                        string _strCpga = (string)_objCPGA.GetData(CacheKey("CPGA"));
                         txtGpa.Text = _strCpga;
                     }
-                    if (_objInstitute.Contains("Institute"))
+                    if (_objInstitute.Contains(CacheKey("Institute")))
                     {
-                        string _strInstitute = (string)_objInstitute.GetData("Institute");
+                        string _strInstitute = (string)_objInstitute.GetData(CacheKey("Institute"));
                         ddlInstitute.SelectedValue = _strInstitute;
                     }
-                    if (_objExpValue.Contains("ExpValue"))
+                    if (_objExpValue.Contains(CacheKey("ExpValue")))
                     {
-                        string _strExpValue = (string)_objExpValue.GetData("ExpValue");
+                        string _strExpValue = (string)_objExpValue.GetData(CacheKey("ExpValue"));
                         this.txt_Experince.Text = _strExpValue;
                     }
-                    if (_objExp.Contains("Exp"))
+                    if (_objExp.Contains(CacheKey("Exp")))
                     {
-                        string _strExp = (string)_objExp.GetData("Exp");
+                        string _strExp = (string)_objExp.GetData(CacheKey("Exp"));
                         rdc_Exp.SelectedValue = _strExp;
                     }
-                    if (_objChkIndustry.Contains("ChkIndustry"))
+                    if (_objChkIndustry.Contains(CacheKey("ChkIndustry")))
                     {
-                        string _strChkIndustry = (string)_objChkIndustry.GetData("ChkIndustry");
+                        string _strChkIndustry = (string)_objChkIndustry.GetData(CacheKey("ChkIndustry"));
                         if (_strChkIndustry == "1")
                             Chk_Exp.Checked = true;
                         else
                             Chk_Exp.Checked = false;
                     }
-                    if (_objJobTitle.Contains("JobTitle"))
+                    if (_objJobTitle.Contains(CacheKey("JobTitle")))
                     {
-                        string _strJobTitle = (string)_objJobTitle.GetData("JobTitle");
+                        string _strJobTitle = (string)_objJobTitle.GetData(CacheKey("JobTitle"));
                         ddlJobTitle.SelectedValue = _strJobTitle;
                     }
-                    if (_objIndustry.Contains("Industry"))
+                    if (_objIndustry.Contains(CacheKey("Industry")))
                     {
-                        string _strIndustry = (string)_objIndustry.GetData("Industry");
+                        string _strIndustry = (string)_objIndustry.GetData(CacheKey("Industry"));
                         txtIndustry.Text = _strIndustry;
                     }
-                    if (_objSalaryFrom.Contains("SalaryFrom"))
+                    if (_objSalaryFrom.Contains(CacheKey("SalaryFrom")))
                     {
-                        string _strSalaryFrom = (string)_objSalaryFrom.GetData("SalaryFrom");
+                        string _strSalaryFrom = (string)_objSalaryFrom.GetData(CacheKey("SalaryFrom"));
                         txtSalaryFrom.Text = _strSalaryFrom;
                     }
-                    if (_objSalaryTo.Contains("SalaryTo"))
+                    if (_objSalaryTo.Contains(CacheKey("SalaryTo")))
                     {
-                        string _strSalaryTo = (string)_objSalaryTo.GetData("SalaryTo");
+                        string _strSalaryTo = (string)_objSalaryTo.GetData(CacheKey("SalaryTo"));
                         txtSalaryTo.Text = _strSalaryTo;
                     }
-                    if (_objAge.Contains("Age"))
+                    if (_objAge.Contains(CacheKey("Age")))
                     {
-                        string _strAge = (string)_objAge.GetData("Age");
+                        string _strAge = (string)_objAge.GetData(CacheKey("Age"));
                         this.txtAge.Text = _strAge;
                     }
 
@@ -1402,8 +1402,8 @@ public partial class ManageCandidate : BaseClass
           }
             #endregion
 
-          if (_objDS.Contains("DT")) { _objDS.Remove("DT"); }
-          _objDS.Add("DT", dtCandidate);
+          if (_objDS.Contains(CacheKey("DT"))) { _objDS.Remove(CacheKey("DT")); }
+          _objDS.Add(CacheKey("DT"), dtCandidate);
 
          DataSet dsSearchL = new DataSet();
          SearchLocal(dsSearchL);
@@ -1440,28 +1440,28 @@ public partial class ManageCandidate : BaseClass
         private void CacheDSAndCri(DataSet _ds)
         {
             #region Cache the dataset
-            if (_objDs.Contains("DS")) { _objDs.Remove("DS"); }
-            if (_objRequest.Contains("Request")) { _objRequest.Remove("Request"); }
-            if (_objApplyDate.Contains("ApplyDate")) { _objApplyDate.Remove("ApplyDate"); }
-            if (_objDateFrom.Contains("DateFrom")) { _objDateFrom.Remove("DateFrom"); }
-            if (_objDateTo.Contains("DateTo")) { _objDateTo.Remove("DateTo"); }
-            if (_objInstitute.Contains("Institute")) { _objInstitute.Remove("Institute"); }
-            if (_objCPGA.Contains("CGPA")) { _objCPGA.Remove("CGPA"); }
-            if (_objQual.Contains("Qual")) { _objQual.Remove("Qual"); }
-            if (_objExp.Contains("Exp")) { _objExp.Remove("Exp"); }
-            if (_objExpValue.Contains("ExpValue")) { _objExpValue.Remove("ExpValue"); }
-            if (_objIndustry.Contains("Industry")) { _objIndustry.Remove("Industry"); }
-            if (_objSalaryFrom.Contains("SalaryFrom")) { _objSalaryFrom.Remove("SalaryFrom"); }
-            if (_objSalaryTo.Contains("SalaryTo")) { _objSalaryTo.Remove("SalaryTo"); }
-            if (_objName.Contains("Name")) { _objName.Remove("Name"); }
-            if (_objEmail.Contains("Email")) { _objEmail.Remove("Email"); }
-            if (_objGender.Contains("Gender")) { _objGender.Remove("Gender"); }
-            if (_objAge.Contains("Age")) { _objAge.Remove("Age"); }
-            if (_objStatus.Contains("Status")) { _objStatus.Remove("Status"); }
-            if (_objRating.Contains("Rating")) { _objRating.Remove("Rating"); }
+            if (_objDs.Contains(CacheKey("DS"))) { _objDs.Remove(CacheKey("DS")); }
+            if (_objRequest.Contains(CacheKey("Request"))) { _objRequest.Remove(CacheKey("Request")); }
+            if (_objApplyDate.Contains(CacheKey("ApplyDate"))) { _objApplyDate.Remove(CacheKey("ApplyDate")); }
+            if (_objDateFrom.Contains(CacheKey("DateFrom"))) { _objDateFrom.Remove(CacheKey("DateFrom")); }
+            if (_objDateTo.Contains(CacheKey("DateTo"))) { _objDateTo.Remove(CacheKey("DateTo")); }
+            if (_objInstitute.Contains(CacheKey("Institute"))) { _objInstitute.Remove(CacheKey("Institute")); }
+            if (_objCPGA.Contains(CacheKey("CGPA"))) { _objCPGA.Remove(CacheKey("CGPA")); }
+            if (_objQual.Contains(CacheKey("Qual"))) { _objQual.Remove(CacheKey("Qual")); }
+            if (_objExp.Contains(CacheKey("Exp"))) { _objExp.Remove(CacheKey("Exp")); }
+            if (_objExpValue.Contains(CacheKey("ExpValue"))) { _objExpValue.Remove(CacheKey("ExpValue")); }
+            if (_objIndustry.Contains(CacheKey("Industry"))) { _objIndustry.Remove(CacheKey("Industry")); }
+            if (_objSalaryFrom.Contains(CacheKey("SalaryFrom"))) { _objSalaryFrom.Remove(CacheKey("SalaryFrom")); }
+            if (_objSalaryTo.Contains(CacheKey("SalaryTo"))) { _objSalaryTo.Remove(CacheKey("SalaryTo")); }
+            if (_objName.Contains(CacheKey("Name"))) { _objName.Remove(CacheKey("Name")); }
+            if (_objEmail.Contains(CacheKey("Email"))) { _objEmail.Remove(CacheKey("Email")); }
+            if (_objGender.Contains(CacheKey("Gender"))) { _objGender.Remove(CacheKey("Gender")); }
+            if (_objAge.Contains(CacheKey("Age"))) { _objAge.Remove(CacheKey("Age")); }
+            if (_objStatus.Contains(CacheKey("Status"))) { _objStatus.Remove(CacheKey("Status")); }
+            if (_objRating.Contains(CacheKey("Rating"))) { _objRating.Remove(CacheKey("Rating")); }
 
             
-            _objDs.Add("DS", _ds);
+            _objDs.Add(CacheKey("DS"), _ds);
             #endregion
 
             #region Cache the selected values fro the search citeria
@@ -1486,23 +1486,23 @@ public partial class ManageCandidate : BaseClass
             }
             //Add cache data to the cache manager
             if (_aRequest.Length > 0)
-                _objRequest.Add("Request", _aRequest);
+                _objRequest.Add(CacheKey("Request"), _aRequest);
 
-            _objApplyDate.Add("ApplyDate", ddlApplyDate.SelectedValue);
+            _objApplyDate.Add(CacheKey("ApplyDate"), ddlApplyDate.SelectedValue);
 
             if (!String.IsNullOrEmpty(rdp_FromDate.SelectedDate.ToString()))
-                _objDateFrom.Add("DateFrom", rdp_FromDate.SelectedDate.ToString());
+                _objDateFrom.Add(CacheKey("DateFrom"), rdp_FromDate.SelectedDate.ToString());
 
             if (!String.IsNullOrEmpty(rdp_ToDate.SelectedDate.ToString()))
-                _objDateTo.Add("DateTo", rdp_ToDate.SelectedDate.ToString());
+                _objDateTo.Add(CacheKey("DateTo"), rdp_ToDate.SelectedDate.ToString());
 
-            _objGender.Add("Gender", ddlGender.SelectedValue);
+            _objGender.Add(CacheKey("Gender"), ddlGender.SelectedValue);
 
             if (this.ddlInstitute.SelectedIndex > 0)
-                _objInstitute.Add("Institute", ddlInstitute.SelectedValue);
+                _objInstitute.Add(CacheKey("Institute"), ddlInstitute.SelectedValue);
 
             if (!String.IsNullOrEmpty(txtGpa.Text))
-                _objCPGA.Add("CPGA", txtGpa.Text);
+                _objCPGA.Add(CacheKey("CPGA"), txtGpa.Text);
 
             //Qualification
             ListItemCollection _lsbItemQual = this.lsbQual.Items;
@@ -1519,39 +1519,39 @@ public partial class ManageCandidate : BaseClass
             }
             //Add cache data to the cache manager
             if (_aQual.Length > 0)
-                _objQual.Add("Qual", _aQual);
+                _objQual.Add(CacheKey("Qual"), _aQual);
 
             if (this.rdc_Exp.SelectedIndex > 0)
-                _objExp.Add("Exp", rdc_Exp.SelectedValue);
+                _objExp.Add(CacheKey("Exp"), rdc_Exp.SelectedValue);
 
             if (!String.IsNullOrEmpty(txt_Experince.Text))
-                _objExpValue.Add("ExpValue", txt_Experince.Text);
+                _objExpValue.Add(CacheKey("ExpValue"), txt_Experince.Text);
 
             if (this.Chk_Exp.Checked)
-                _objChkIndustry.Add("ChkIndustry", "1");
+                _objChkIndustry.Add(CacheKey("ChkIndustry"), "1");
             else
-                _objChkIndustry.Add("ChkIndustry", "0");
+                _objChkIndustry.Add(CacheKey("ChkIndustry"), "0");
 
             if (this.ddlJobTitle.SelectedIndex > 0)
-                _objJobTitle.Add("JobTitle", ddlJobTitle.SelectedValue);
+                _objJobTitle.Add(CacheKey("JobTitle"), ddlJobTitle.SelectedValue);
 
             if (!String.IsNullOrEmpty(txtIndustry.Text))
-                _objIndustry.Add("Industry", txtIndustry.Text);
+                _objIndustry.Add(CacheKey("Industry"), txtIndustry.Text);
 
             if (!String.IsNullOrEmpty(txtSalaryFrom.Text))
-                _objSalaryFrom.Add("SalaryFrom", txtSalaryFrom.Text);
+                _objSalaryFrom.Add(CacheKey("SalaryFrom"), txtSalaryFrom.Text);
 
             if (!String.IsNullOrEmpty(txtSalaryTo.Text))
-                _objSalaryTo.Add("SalaryTo", txtSalaryTo.Text);
+                _objSalaryTo.Add(CacheKey("SalaryTo"), txtSalaryTo.Text);
 
             if (!String.IsNullOrEmpty(txtCanName.Text))
-                _objName.Add("Name", txtCanName.Text);
+                _objName.Add(CacheKey("Name"), txtCanName.Text);
 
             if (!String.IsNullOrEmpty(txtCanEmail.Text))
-                _objEmail.Add("Email", txtCanEmail.Text);
+                _objEmail.Add(CacheKey("Email"), txtCanEmail.Text);
 
             if (!string.IsNullOrEmpty(txtAge.Text))
-                _objAge.Add("Age", txtAge.Text);
+                _objAge.Add(CacheKey("Age"), txtAge.Text);
 
             //Application Status
             ListItemCollection _lsbItemStatus = this.lsbStatus.Items;
@@ -1569,7 +1569,7 @@ public partial class ManageCandidate : BaseClass
             }
             //Add cache data to the cache manager
             if (_aStatus.Length > 0)
-                _objStatus.Add("Status", _aStatus);
+                _objStatus.Add(CacheKey("Status"), _aStatus);
 
             //Rating
             ListItemCollection _lsbItemRating = this.lsbRating.Items;
@@ -1586,14 +1586,14 @@ public partial class ManageCandidate : BaseClass
             }
             //Add cache data to the cache manager
             if (_aRating.Length > 0)
-                _objRating.Add("Rating", _aRating);
+                _objRating.Add(CacheKey("Rating"), _aRating);
 
             #endregion
         }
 
         private void BindSelectedRequestItems()
         {
-            ListItem[] _aQual = (ListItem[])_objRequest.GetData("Request");
+            ListItem[] _aQual = (ListItem[])_objRequest.GetData(CacheKey("Request"));
             lsbRequest.SelectionMode = ListSelectionMode.Multiple;
 
             //Donot cache list items becasue the Listitems data comes from the database directly
@@ -1614,7 +1614,7 @@ public partial class ManageCandidate : BaseClass
 
         private void BindSelectedQualificationItems()
         {
-            ListItem[] _aQual = (ListItem[])_objQual.GetData("Qual");
+            ListItem[] _aQual = (ListItem[])_objQual.GetData(CacheKey("Qual"));
             lsbQual.SelectionMode = ListSelectionMode.Multiple;
             
             //Donot cache list items becasue the Listitems data comes from the database directly
@@ -1635,7 +1635,7 @@ public partial class ManageCandidate : BaseClass
 
         private void BindSelectedRatingItems()
         {
-            ListItem[] _aQual = (ListItem[])_objRating.GetData("Rating");
+            ListItem[] _aQual = (ListItem[])_objRating.GetData(CacheKey("Rating"));
             lsbRating.SelectionMode = ListSelectionMode.Multiple;
 
             //Donot cache list items becasue the Listitems data comes from the database directly
@@ -1656,7 +1656,7 @@ public partial class ManageCandidate : BaseClass
 
         private void BindSelectedStatusItems()
         {
-            ListItem[] _aQual = (ListItem[])_objStatus.GetData("Status");
+            ListItem[] _aQual = (ListItem[])_objStatus.GetData(CacheKey("Status"));
             lsbStatus.SelectionMode = ListSelectionMode.Multiple;
 
             //Donot cache list items becasue the Listitems data comes from the database directly
@@ -1701,5 +1701,10 @@ public partial class ManageCandidate : BaseClass
         }
 
         #endregion
+
+    private string CacheKey(string name)
+    {
+        return name + "_" + CommonMethods.UserContext.UserID;
+    }
 }
 }

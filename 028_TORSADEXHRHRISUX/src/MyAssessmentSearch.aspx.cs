@@ -217,14 +217,14 @@ namespace TORSADEX.HR.HRIS.UX
                 }
 
                 ICacheManager cacheManager = CacheFactory.GetCacheManager();
-                if (cacheManager.Contains("CurrentUserId")) cacheManager.Remove("CurrentUserId");
-                if (cacheManager.Contains("AssessmentForm")) cacheManager.Remove("AssessmentForm");
-                if (cacheManager.Contains("DepartmentCode")) cacheManager.Remove("DepartmentCode");
-                if (cacheManager.Contains("SectionCode")) cacheManager.Remove("SectionCode");
-                if (cacheManager.Contains("LocationCode")) cacheManager.Remove("LocationCode");
-                if (cacheManager.Contains("SchYear")) cacheManager.Remove("SchYear");
-                if (!string.IsNullOrEmpty(oSearchPlan.CurrentUserId)) cacheManager.Add("CurrentUserId", oSearchPlan.CurrentUserId);
-                if (ddlAssessmentForm.SelectedIndex > 0) cacheManager.Add("AssessmentForm", ddlAssessmentForm.SelectedValue);
+                if (cacheManager.Contains(CacheKey("CurrentUserId"))) cacheManager.Remove(CacheKey("CurrentUserId"));
+                if (cacheManager.Contains(CacheKey("AssessmentForm"))) cacheManager.Remove(CacheKey("AssessmentForm"));
+                if (cacheManager.Contains(CacheKey("DepartmentCode"))) cacheManager.Remove(CacheKey("DepartmentCode"));
+                if (cacheManager.Contains(CacheKey("SectionCode"))) cacheManager.Remove(CacheKey("SectionCode"));
+                if (cacheManager.Contains(CacheKey("LocationCode"))) cacheManager.Remove(CacheKey("LocationCode"));
+                if (cacheManager.Contains(CacheKey("SchYear"))) cacheManager.Remove(CacheKey("SchYear"));
+                if (!string.IsNullOrEmpty(oSearchPlan.CurrentUserId)) cacheManager.Add(CacheKey("CurrentUserId"), oSearchPlan.CurrentUserId);
+                if (ddlAssessmentForm.SelectedIndex > 0) cacheManager.Add(CacheKey("AssessmentForm"), ddlAssessmentForm.SelectedValue);
             }
             catch (Exception ex)
             {
@@ -316,6 +316,11 @@ namespace TORSADEX.HR.HRIS.UX
             }
             ControlFieldListingGrid();
             UXUtilities.InsertScreenSettings(CommonMethods.UserContext.UserID, HScreenName.Value, RadGrid1.PageSize);
+        }
+
+        private string CacheKey(string name)
+        {
+            return name + "_" + CommonMethods.UserContext.UserID;
         }
     }
 }

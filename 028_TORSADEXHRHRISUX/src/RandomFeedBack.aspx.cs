@@ -1395,7 +1395,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void BindSelectedEmployees()
         {
-            ListItem[] objEmp = (ListItem[])_objRequest.GetData("Employee");
+            ListItem[] objEmp = (ListItem[])_objRequest.GetData(CacheKey("Employee"));
             lsbEmployee.SelectionMode = ListSelectionMode.Multiple;
             foreach (ListItem item in lsbEmployee.Items)
             {
@@ -1798,5 +1798,10 @@ namespace TORSADEX.HR.HRIS.UX
 
         #endregion
         #endregion
+
+        private string CacheKey(string name)
+        {
+            return name + "_" + CommonMethods.UserContext.UserID;
+        }
     }
 }

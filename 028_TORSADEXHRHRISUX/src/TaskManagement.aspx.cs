@@ -1125,8 +1125,8 @@ namespace TORSADEX.HR.HRIS.UX
             }
             // Replaces any earlier "DT" entry, so the window sees only the current selection and
             // not an older one.
-            if (_SessionCache.Contains("DT")) _SessionCache.Remove("DT");
-            _SessionCache.Add("DT", dtCandidateCache);
+            if (_SessionCache.Contains(CacheKey("DT"))) _SessionCache.Remove(CacheKey("DT"));
+            _SessionCache.Add(CacheKey("DT"), dtCandidateCache);
             DataSet _ds = new DataSet();
             SearchLocal(_ds);
             this.gvCandidateLocal.DataBind();
@@ -1174,27 +1174,27 @@ namespace TORSADEX.HR.HRIS.UX
         private void CacheDSAndCri(DataSet _ds)
         {
             int _countForRequest = 0;
-            if (_objDs.Contains("DS")) _objDs.Remove("DS");
-            if (_objRequest.Contains("Request")) _objRequest.Remove("Request");
-            if (_objApplyDate.Contains("ApplyDate")) _objApplyDate.Remove("ApplyDate");
-            if (_objDateFrom.Contains("DateFrom")) _objDateFrom.Remove("DateFrom");
-            if (_objDateTo.Contains("DateTo")) _objDateTo.Remove("DateTo");
-            if (_objInstitute.Contains("Institute")) _objInstitute.Remove("Institute");
-            if (_objCPGA.Contains("CGPA")) _objCPGA.Remove("CGPA");
-            if (_objQual.Contains("Qual")) _objQual.Remove("Qual");
-            if (_objExp.Contains("Exp")) _objExp.Remove("Exp");
-            if (_objExpValue.Contains("ExpValue")) _objExpValue.Remove("ExpValue");
-            if (_objIndustry.Contains("Industry")) _objIndustry.Remove("Industry");
-            if (_objSalaryFrom.Contains("SalaryFrom")) _objSalaryFrom.Remove("SalaryFrom");
-            if (_objSalaryTo.Contains("SalaryTo")) _objSalaryTo.Remove("SalaryTo");
-            if (_objName.Contains("Name")) _objName.Remove("Name");
-            if (_objEmail.Contains("Email")) _objEmail.Remove("Email");
-            if (_objGender.Contains("Gender")) _objGender.Remove("Gender");
-            if (_objAge.Contains("Age")) _objAge.Remove("Age");
-            if (_objStatus.Contains("Status")) _objStatus.Remove("Status");
-            if (_objRating.Contains("Rating")) _objRating.Remove("Rating");
+            if (_objDs.Contains(CacheKey("DS"))) _objDs.Remove(CacheKey("DS"));
+            if (_objRequest.Contains(CacheKey("Request"))) _objRequest.Remove(CacheKey("Request"));
+            if (_objApplyDate.Contains(CacheKey("ApplyDate"))) _objApplyDate.Remove(CacheKey("ApplyDate"));
+            if (_objDateFrom.Contains(CacheKey("DateFrom"))) _objDateFrom.Remove(CacheKey("DateFrom"));
+            if (_objDateTo.Contains(CacheKey("DateTo"))) _objDateTo.Remove(CacheKey("DateTo"));
+            if (_objInstitute.Contains(CacheKey("Institute"))) _objInstitute.Remove(CacheKey("Institute"));
+            if (_objCPGA.Contains(CacheKey("CGPA"))) _objCPGA.Remove(CacheKey("CGPA"));
+            if (_objQual.Contains(CacheKey("Qual"))) _objQual.Remove(CacheKey("Qual"));
+            if (_objExp.Contains(CacheKey("Exp"))) _objExp.Remove(CacheKey("Exp"));
+            if (_objExpValue.Contains(CacheKey("ExpValue"))) _objExpValue.Remove(CacheKey("ExpValue"));
+            if (_objIndustry.Contains(CacheKey("Industry"))) _objIndustry.Remove(CacheKey("Industry"));
+            if (_objSalaryFrom.Contains(CacheKey("SalaryFrom"))) _objSalaryFrom.Remove(CacheKey("SalaryFrom"));
+            if (_objSalaryTo.Contains(CacheKey("SalaryTo"))) _objSalaryTo.Remove(CacheKey("SalaryTo"));
+            if (_objName.Contains(CacheKey("Name"))) _objName.Remove(CacheKey("Name"));
+            if (_objEmail.Contains(CacheKey("Email"))) _objEmail.Remove(CacheKey("Email"));
+            if (_objGender.Contains(CacheKey("Gender"))) _objGender.Remove(CacheKey("Gender"));
+            if (_objAge.Contains(CacheKey("Age"))) _objAge.Remove(CacheKey("Age"));
+            if (_objStatus.Contains(CacheKey("Status"))) _objStatus.Remove(CacheKey("Status"));
+            if (_objRating.Contains(CacheKey("Rating"))) _objRating.Remove(CacheKey("Rating"));
 
-            _objDs.Add("DS", _ds);
+            _objDs.Add(CacheKey("DS"), _ds);
 
             ListItem _li = new ListItem();
             _li.Text = "0";
@@ -1212,12 +1212,12 @@ namespace TORSADEX.HR.HRIS.UX
                 _countForRequest = _countForRequest + 1;
             }
             if(_ColToArray.Length>0)
-            _objRequest.Add("Request", _ColToArray);
+            _objRequest.Add(CacheKey("Request"), _ColToArray);
 
-            _objApplyDate.Add("ApplyDate", this.ddlApplyDate.SelectedValue);
+            _objApplyDate.Add(CacheKey("ApplyDate"), this.ddlApplyDate.SelectedValue);
 
             if (!string.IsNullOrEmpty(this.rdp_FromDate.SelectedDate.ToString()))
-                _objDateFrom.Add("DateFrom", this.rdp_FromDate.SelectedDate.ToString());
+                _objDateFrom.Add(CacheKey("DateFrom"), this.rdp_FromDate.SelectedDate.ToString());
         }
 
         /// <summary>
@@ -1227,7 +1227,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private void BindSelectedRequestItems()
         {
-            ListItem[] _lsbRs = (ListItem[])_objRequest.GetData("Request");
+            ListItem[] _lsbRs = (ListItem[])_objRequest.GetData(CacheKey("Request"));
             lsbRequest.SelectionMode = ListSelectionMode.Multiple; ;
             foreach (ListItem li in lsbRequest.Items)
             {
@@ -1329,5 +1329,10 @@ namespace TORSADEX.HR.HRIS.UX
 
      
         #endregion
+
+        private string CacheKey(string name)
+        {
+            return name + "_" + CommonMethods.UserContext.UserID;
+        }
     }
 }

@@ -50,39 +50,39 @@ namespace TORSADEX.HR.HRIS.UX
                     {
                         if (Request.QueryString["ClickTag"].ToString() == "1")
                         {
-                            if (cacheManagerName.Contains("Name")) //check for existence of key
+                            if (cacheManagerName.Contains(CacheKey("Name"))) //check for existence of key
                             {
 
-                                string hrOne = (string)cacheManagerName.GetData("Name");
+                                string hrOne = (string)cacheManagerName.GetData(CacheKey("Name"));
                                 txtCandidateName.Text = hrOne;
                             }
-                            if (cacheManagerMail.Contains("Mail")) //check for existence of key
+                            if (cacheManagerMail.Contains(CacheKey("Mail"))) //check for existence of key
                             {
 
-                                string hrTwo = (string)cacheManagerMail.GetData("Mail");
+                                string hrTwo = (string)cacheManagerMail.GetData(CacheKey("Mail"));
                                 txtEmail.Text = hrTwo;
                             }
-                            if (cacheManagerRef.Contains("Ref")) //check for existence of key
+                            if (cacheManagerRef.Contains(CacheKey("Ref"))) //check for existence of key
                             {
 
-                                string hrSixth = (string)cacheManagerRef.GetData("Ref");
+                                string hrSixth = (string)cacheManagerRef.GetData(CacheKey("Ref"));
                                 txtReference.Text = hrSixth;
                             }
-                            if (cacheManagerStatus.Contains("Status")) //check for existence of key
+                            if (cacheManagerStatus.Contains(CacheKey("Status"))) //check for existence of key
                             {
 
-                                string hrThree = (string)cacheManagerStatus.GetData("Status");
+                                string hrThree = (string)cacheManagerStatus.GetData(CacheKey("Status"));
                                 ddlStatus.SelectedValue = hrThree;
                             }
-                            if (cacheManagerJob.Contains("JobPosition")) //check for existence of key
+                            if (cacheManagerJob.Contains(CacheKey("JobPosition"))) //check for existence of key
                             {
 
-                                string hrFour = (string)cacheManagerJob.GetData("JobPosition");
+                                string hrFour = (string)cacheManagerJob.GetData(CacheKey("JobPosition"));
                                 ddlJobPosition.SelectedValue = hrFour;
                             }
-                            if (cacheManager.Contains("CandDS")) //check for existence of key
+                            if (cacheManager.Contains(CacheKey("CandDS"))) //check for existence of key
                             {
-                                DataSet ds = (DataSet)cacheManager.GetData("CandDS");
+                                DataSet ds = (DataSet)cacheManager.GetData(CacheKey("CandDS"));
                                 RadGrid1.DataSource = ds;
                                 SetScreenSettings(HScreenName.Value, CommonMethods.UserContext.UserID);
                                 RadGrid1.DataBind();
@@ -92,40 +92,40 @@ namespace TORSADEX.HR.HRIS.UX
                     else
                     {
                         //remove cached search values
-                        if (cacheManager.Contains("CandDS")) //check for existence of key
+                        if (cacheManager.Contains(CacheKey("CandDS"))) //check for existence of key
                         {
                     
-                            cacheManager.Remove("CandDS");
+                            cacheManager.Remove(CacheKey("CandDS"));
                             
                         }
-                        if (cacheManagerName.Contains("Name")) //check for existence of key
+                        if (cacheManagerName.Contains(CacheKey("Name"))) //check for existence of key
                         {
 
-                            cacheManagerName.Remove("Name");
+                            cacheManagerName.Remove(CacheKey("Name"));
 
                         }
-                        if (cacheManagerMail.Contains("Mail")) //check for existence of key
+                        if (cacheManagerMail.Contains(CacheKey("Mail"))) //check for existence of key
                         {
 
-                            cacheManagerMail.Remove("Mail");
+                            cacheManagerMail.Remove(CacheKey("Mail"));
 
                         }
-                        if (cacheManagerStatus.Contains("Status")) //check for existence of key
+                        if (cacheManagerStatus.Contains(CacheKey("Status"))) //check for existence of key
                         {
 
-                            cacheManagerStatus.Remove("Status");
+                            cacheManagerStatus.Remove(CacheKey("Status"));
 
                         }
-                        if (cacheManagerJob.Contains("JobPosition")) //check for existence of key
+                        if (cacheManagerJob.Contains(CacheKey("JobPosition"))) //check for existence of key
                         {
 
-                            cacheManagerJob.Remove("JobPosition");
+                            cacheManagerJob.Remove(CacheKey("JobPosition"));
 
                         }
-                        if (cacheManagerRef.Contains("Ref")) //check for existence of key
+                        if (cacheManagerRef.Contains(CacheKey("Ref"))) //check for existence of key
                         {
 
-                            cacheManagerRef.Remove("Ref");
+                            cacheManagerRef.Remove(CacheKey("Ref"));
 
                         }
                     }
@@ -414,41 +414,41 @@ namespace TORSADEX.HR.HRIS.UX
             ICacheManager cacheManagerStatus = CacheFactory.GetCacheManager();
             ICacheManager cacheManagerJob = CacheFactory.GetCacheManager();
             ICacheManager cacheManagerRef = CacheFactory.GetCacheManager();
-            if (cacheManager.Contains("CandDS")) //check for existence of key
-                cacheManager.Remove("CandDS");
+            if (cacheManager.Contains(CacheKey("CandDS"))) //check for existence of key
+                cacheManager.Remove(CacheKey("CandDS"));
 
-            if (cacheManagerName.Contains("Name")) //check for existence of key
-                cacheManagerName.Remove("Name");
+            if (cacheManagerName.Contains(CacheKey("Name"))) //check for existence of key
+                cacheManagerName.Remove(CacheKey("Name"));
 
-            if (cacheManagerMail.Contains("Mail")) //check for existence of key
-                cacheManagerMail.Remove("Mail");
+            if (cacheManagerMail.Contains(CacheKey("Mail"))) //check for existence of key
+                cacheManagerMail.Remove(CacheKey("Mail"));
 
-            if (cacheManagerStatus.Contains("Status")) //check for existence of key
-                cacheManagerStatus.Remove("Status");
+            if (cacheManagerStatus.Contains(CacheKey("Status"))) //check for existence of key
+                cacheManagerStatus.Remove(CacheKey("Status"));
 
-            if (cacheManagerJob.Contains("JobPosition")) //check for existence of key
-                cacheManagerJob.Remove("JobPosition");
+            if (cacheManagerJob.Contains(CacheKey("JobPosition"))) //check for existence of key
+                cacheManagerJob.Remove(CacheKey("JobPosition"));
 
-            if (cacheManagerRef.Contains("Ref")) //check for existence of key
-                cacheManagerRef.Remove("Ref");
+            if (cacheManagerRef.Contains(CacheKey("Ref"))) //check for existence of key
+                cacheManagerRef.Remove(CacheKey("Ref"));
 
             //Cache SEARCH dataset
-            cacheManager.Add("CandDS", dsReq);
+            cacheManager.Add(CacheKey("CandDS"), dsReq);
 
             if (!string.IsNullOrEmpty(txtCandidateName.Text))
-                cacheManagerName.Add("Name", txtCandidateName.Text);
+                cacheManagerName.Add(CacheKey("Name"), txtCandidateName.Text);
 
             if (!string.IsNullOrEmpty(txtEmail.Text))
-                cacheManagerMail.Add("Mail", txtEmail.Text);
+                cacheManagerMail.Add(CacheKey("Mail"), txtEmail.Text);
 
             if (ddlStatus.SelectedIndex > 0)
-                cacheManagerStatus.Add("Status", ddlStatus.SelectedValue);
+                cacheManagerStatus.Add(CacheKey("Status"), ddlStatus.SelectedValue);
 
             if (ddlJobPosition.SelectedIndex > 0)
-                cacheManagerJob.Add("JobPosition", ddlJobPosition.SelectedValue);
+                cacheManagerJob.Add(CacheKey("JobPosition"), ddlJobPosition.SelectedValue);
 
             if (!string.IsNullOrEmpty(txtReference.Text))
-                cacheManagerRef.Add("Ref", txtReference.Text);
+                cacheManagerRef.Add(CacheKey("Ref"), txtReference.Text);
         }
         private void GetPublishedJobRequest()
         {
@@ -603,5 +603,10 @@ namespace TORSADEX.HR.HRIS.UX
                 RadGrid1.PageSize = total;
         }
         #endregion
+
+        private string CacheKey(string name)
+        {
+            return name + "_" + CommonMethods.UserContext.UserID;
+        }
     }
 }

@@ -60,28 +60,28 @@ namespace TORSADEX.HR.HRIS.UX
                         {
                             if (Request.QueryString["ClickTag"].ToString() == "1")
                             {
-                                if (cacheManagerControlYear.Contains("Year"))
+                                if (cacheManagerControlYear.Contains(CacheKey("Year")))
                                 {
-                                    string values = (string)cacheManagerControlYear.GetData("Year");
+                                    string values = (string)cacheManagerControlYear.GetData(CacheKey("Year"));
                                     GetPeriods(Convert.ToInt32(values));
                                     ddlYear.SelectedValue = values;
                                 }
-                                if (cacheManagerControlMonth.Contains("Month"))
+                                if (cacheManagerControlMonth.Contains(CacheKey("Month")))
                                 {
-                                    string values = (string)cacheManagerControlMonth.GetData("Month");
+                                    string values = (string)cacheManagerControlMonth.GetData(CacheKey("Month"));
                                     ddlMonth.SelectedItem.Text = values.Split(',')[4];
                                     ddlMonth.SelectedValue = values.Split(',')[0];
 
                                 }
-                                if (cacheManagerControlDpt.Contains("Department"))
+                                if (cacheManagerControlDpt.Contains(CacheKey("Department")))
                                 {
-                                    string values = (string)cacheManagerControlDpt.GetData("Department");
+                                    string values = (string)cacheManagerControlDpt.GetData(CacheKey("Department"));
                                     ddldepartment.SelectedValue = values;
 
                                 }
-                                if (cacheManagerControlSection.Contains("Section"))
+                                if (cacheManagerControlSection.Contains(CacheKey("Section")))
                                 {
-                                    string values = (string)cacheManagerControlSection.GetData("Section");
+                                    string values = (string)cacheManagerControlSection.GetData(CacheKey("Section"));
                                     ddlSection.SelectedValue = values;
                                   
                                 }
@@ -91,14 +91,14 @@ namespace TORSADEX.HR.HRIS.UX
                         }
                         else
                         {
-                            if (cacheManagerControlYear.Contains("Year"))
-                                cacheManagerControlYear.Remove("Year");
-                            if (cacheManagerControlMonth.Contains("Month"))
-                                cacheManagerControlMonth.Remove("Month");
-                            if (cacheManagerControlDpt.Contains("Department"))
-                                cacheManagerControlDpt.Remove("Department");
-                            if (cacheManagerControlSection.Contains("Section"))
-                                cacheManagerControlSection.Remove("Section");
+                            if (cacheManagerControlYear.Contains(CacheKey("Year")))
+                                cacheManagerControlYear.Remove(CacheKey("Year"));
+                            if (cacheManagerControlMonth.Contains(CacheKey("Month")))
+                                cacheManagerControlMonth.Remove(CacheKey("Month"));
+                            if (cacheManagerControlDpt.Contains(CacheKey("Department")))
+                                cacheManagerControlDpt.Remove(CacheKey("Department"));
+                            if (cacheManagerControlSection.Contains(CacheKey("Section")))
+                                cacheManagerControlSection.Remove(CacheKey("Section"));
                         }
                     }
                 }
@@ -1266,23 +1266,23 @@ namespace TORSADEX.HR.HRIS.UX
             ICacheManager cacheManagerControlDpt = CacheFactory.GetCacheManager();
             ICacheManager cacheManagerControlSection = CacheFactory.GetCacheManager();
 
-            if (cacheManagerControlYear.Contains("Year"))
-                cacheManagerControlYear.Remove("Year");
-            if (cacheManagerControlMonth.Contains("Month"))
-                cacheManagerControlMonth.Remove("Month");
-            if (cacheManagerControlDpt.Contains("Department"))
-                cacheManagerControlDpt.Remove("Department");
-            if (cacheManagerControlSection.Contains("Section"))
-                cacheManagerControlSection.Remove("Section");
+            if (cacheManagerControlYear.Contains(CacheKey("Year")))
+                cacheManagerControlYear.Remove(CacheKey("Year"));
+            if (cacheManagerControlMonth.Contains(CacheKey("Month")))
+                cacheManagerControlMonth.Remove(CacheKey("Month"));
+            if (cacheManagerControlDpt.Contains(CacheKey("Department")))
+                cacheManagerControlDpt.Remove(CacheKey("Department"));
+            if (cacheManagerControlSection.Contains(CacheKey("Section")))
+                cacheManagerControlSection.Remove(CacheKey("Section"));
 
             if (ddlYear.SelectedIndex > 0)
-                cacheManagerControlYear.Add("Year", ddlYear.SelectedValue);
+                cacheManagerControlYear.Add(CacheKey("Year"), ddlYear.SelectedValue);
             if (ddlMonth.SelectedIndex > 0)
-                cacheManagerControlMonth.Add("Month", ddlMonth.SelectedValue);
+                cacheManagerControlMonth.Add(CacheKey("Month"), ddlMonth.SelectedValue);
             if (ddldepartment.SelectedIndex > 0)
-                cacheManagerControlDpt.Add("Department", ddldepartment.SelectedValue);
+                cacheManagerControlDpt.Add(CacheKey("Department"), ddldepartment.SelectedValue);
             if (ddlSection.SelectedIndex > 0)
-                cacheManagerControlSection.Add("Section", ddlSection.SelectedValue);
+                cacheManagerControlSection.Add(CacheKey("Section"), ddlSection.SelectedValue);
         }
         /// <summary>
         /// Get Employeesby team average
@@ -1852,5 +1852,10 @@ namespace TORSADEX.HR.HRIS.UX
         }
 
         #endregion
+
+        private string CacheKey(string name)
+        {
+            return name + "_" + CommonMethods.UserContext.UserID;
+        }
     }
 }

@@ -363,21 +363,21 @@ namespace TORSADEX.HR.HRIS.UX.WF
         {
             // Each filter is restored only if a value was cached. The keys "Title", "Code" and
             // "EmpID" must match the ones used in AddValuesInCahce and DeleteCahcedValues.
-            if (_objTitle.Contains("Title"))
+            if (_objTitle.Contains(CacheKey("Title")))
             {
-                string _templateGroupTitle = (string)_objTitle.GetData("Title");
+                string _templateGroupTitle = (string)_objTitle.GetData(CacheKey("Title"));
                 txtTitle.Text = _templateGroupTitle;
             }
-            if (_objCode.Contains("Code"))
+            if (_objCode.Contains(CacheKey("Code")))
             {
-                string _templateGroupCode = (string)_objCode.GetData("Code");
+                string _templateGroupCode = (string)_objCode.GetData(CacheKey("Code"));
                 // This must run after GetAllCodes has filled the list, otherwise there is no item
                 // to select.
                 ddlCode.SelectedValue = _templateGroupCode;
             }
-            if (_objEmpId.Contains("EmpID"))
+            if (_objEmpId.Contains(CacheKey("EmpID")))
             {
-                string _templateGroupEmpId = (string)_objEmpId.GetData("EmpID");
+                string _templateGroupEmpId = (string)_objEmpId.GetData(CacheKey("EmpID"));
                 ddlEmployee.SelectedValue = _templateGroupEmpId;
             }
 
@@ -400,9 +400,9 @@ namespace TORSADEX.HR.HRIS.UX.WF
         /// </summary>
         private void DeleteCahcedValues()
         {
-            if (_objCode.Contains("Code")) _objCode.Remove("Code");
-            if (_objTitle.Contains("Title")) _objTitle.Remove("Title");
-            if (_objEmpId.Contains("EmpID")) _objEmpId.Remove("EmpID");
+            if (_objCode.Contains(CacheKey("Code"))) _objCode.Remove(CacheKey("Code"));
+            if (_objTitle.Contains(CacheKey("Title"))) _objTitle.Remove(CacheKey("Title"));
+            if (_objEmpId.Contains(CacheKey("EmpID"))) _objEmpId.Remove(CacheKey("EmpID"));
         }
         #endregion
 
@@ -414,9 +414,9 @@ namespace TORSADEX.HR.HRIS.UX.WF
         {
             // Only non-empty or selected filters are cached, so a restored page shows exactly what
             // the user last searched with.
-            if (!string.IsNullOrEmpty(txtTitle.Text)) _objTitle.Add("Title", txtTitle.Text);
-            if (ddlEmployee.SelectedIndex > 0) _objEmpId.Add("EmpID", ddlEmployee.SelectedValue);
-            if (ddlCode.SelectedIndex > 0) _objCode.Add("Code", ddlCode.SelectedValue);
+            if (!string.IsNullOrEmpty(txtTitle.Text)) _objTitle.Add(CacheKey("Title"), txtTitle.Text);
+            if (ddlEmployee.SelectedIndex > 0) _objEmpId.Add(CacheKey("EmpID"), ddlEmployee.SelectedValue);
+            if (ddlCode.SelectedIndex > 0) _objCode.Add(CacheKey("Code"), ddlCode.SelectedValue);
 
         }
         #endregion
@@ -477,5 +477,10 @@ namespace TORSADEX.HR.HRIS.UX.WF
                 RadGrid1.FilterMenu.Visible = true;
         }
         #endregion
+
+        private string CacheKey(string name)
+        {
+            return name + "_" + CommonMethods.UserContext.UserID;
+        }
     }
 }

@@ -47,50 +47,50 @@ namespace TORSADEX.HR.HRIS.UX.jp
             {
                 if (Request.QueryString["ClickTag"].ToString() == "1")
                 {
-                    if (code.Contains("Code"))
+                    if (code.Contains(CacheKey("Code")))
                     {
-                        string strcode = code.GetData("Code").ToString();
+                        string strcode = code.GetData(CacheKey("Code")).ToString();
                         txtJDCode.Text = strcode;
                     }
 
-                    if (Dpt.Contains("Dpt"))
+                    if (Dpt.Contains(CacheKey("Dpt")))
                     {
-                        string Departments = Dpt.GetData("Dpt").ToString();
+                        string Departments = Dpt.GetData(CacheKey("Dpt")).ToString();
                         ddlDepartments.SelectedValue = Departments;
                     }
 
-                    if (Sec.Contains("Sec"))
+                    if (Sec.Contains(CacheKey("Sec")))
                     {
-                        string section = Sec.GetData("Sec").ToString();
+                        string section = Sec.GetData(CacheKey("Sec")).ToString();
                         ddlSection.SelectedValue = section;
                     }
-                    if (FuncA.Contains("FuncA"))
+                    if (FuncA.Contains(CacheKey("FuncA")))
                     {
-                        string FunctionalAra = FuncA.GetData("FuncA").ToString();
+                        string FunctionalAra = FuncA.GetData(CacheKey("FuncA")).ToString();
                         ddlFunctionalArea.SelectedValue = FunctionalAra;
                     }
-                    if (JobTitle.Contains("JobTitle"))
+                    if (JobTitle.Contains(CacheKey("JobTitle")))
                     {
-                        string Jobtitle = JobTitle.GetData("JobTitle").ToString();
+                        string Jobtitle = JobTitle.GetData(CacheKey("JobTitle")).ToString();
                         ddlJobTitle.SelectedValue = Jobtitle;
                     }
-                    if (JobStatus.Contains("JobStatus"))
+                    if (JobStatus.Contains(CacheKey("JobStatus")))
                     {
-                        string jobstatus = JobStatus.GetData("JobStatus").ToString();
+                        string jobstatus = JobStatus.GetData(CacheKey("JobStatus")).ToString();
                         ddlJDStatus.SelectedValue = jobstatus;
                     }
-                    if (Loc.Contains("Loc"))
+                    if (Loc.Contains(CacheKey("Loc")))
                     {
-                        string Location = Loc.GetData("Loc").ToString();
+                        string Location = Loc.GetData(CacheKey("Loc")).ToString();
                         ddlLocation.SelectedValue = Location;
                     }
-                    if (datacache.Contains("DS"))
+                    if (datacache.Contains(CacheKey("DS")))
                     {
-                        DataSet dsdatacache = (DataSet)datacache.GetData("DS");
+                        DataSet dsdatacache = (DataSet)datacache.GetData(CacheKey("DS"));
                         RadGrid1.DataSource = dsdatacache;
 
-                        if (pageindex.GetData("PI") != null)
-                            RadGrid1.MasterTableView.CurrentPageIndex = (int)(pageindex.GetData("PI"));
+                        if (pageindex.GetData(CacheKey("PI")) != null)
+                            RadGrid1.MasterTableView.CurrentPageIndex = (int)(pageindex.GetData(CacheKey("PI")));
 
                         RadGrid1.DataBind();
                     }
@@ -98,24 +98,24 @@ namespace TORSADEX.HR.HRIS.UX.jp
             }
             else
             {
-                if (datacache.Contains("DS"))
-                    datacache.Remove("DS");
-                if (code.Contains("Code"))
-                    code.Remove("Code");
-                if (Dpt.Contains("Dpt"))
-                    Dpt.Remove("Dpt");
-                if (Sec.Contains("Sec"))
-                    Sec.Remove("Sec");
-                if (FuncA.Contains("FuncA"))
-                    FuncA.Remove("FuncA");
-                if (JobTitle.Contains("JobTitle"))
-                    JobTitle.Remove("JobTitle");
-                if (JobStatus.Contains("JobStatus"))
-                    JobStatus.Remove("JobStatus");
-                if (Loc.Contains("Loc"))
-                    Loc.Remove("Loc");
-                if (pageindex.Contains("PI"))
-                    pageindex.Remove("PI");
+                if (datacache.Contains(CacheKey("DS")))
+                    datacache.Remove(CacheKey("DS"));
+                if (code.Contains(CacheKey("Code")))
+                    code.Remove(CacheKey("Code"));
+                if (Dpt.Contains(CacheKey("Dpt")))
+                    Dpt.Remove(CacheKey("Dpt"));
+                if (Sec.Contains(CacheKey("Sec")))
+                    Sec.Remove(CacheKey("Sec"));
+                if (FuncA.Contains(CacheKey("FuncA")))
+                    FuncA.Remove(CacheKey("FuncA"));
+                if (JobTitle.Contains(CacheKey("JobTitle")))
+                    JobTitle.Remove(CacheKey("JobTitle"));
+                if (JobStatus.Contains(CacheKey("JobStatus")))
+                    JobStatus.Remove(CacheKey("JobStatus"));
+                if (Loc.Contains(CacheKey("Loc")))
+                    Loc.Remove(CacheKey("Loc"));
+                if (pageindex.Contains(CacheKey("PI")))
+                    pageindex.Remove(CacheKey("PI"));
             }
 
         }
@@ -698,6 +698,10 @@ namespace TORSADEX.HR.HRIS.UX.jp
 
 
 
+        private string CacheKey(string name)
+        {
+            return name + "_" + CommonMethods.UserContext.UserID;
+        }
     }
 
 }

@@ -220,12 +220,12 @@ namespace TORSADEX.HR.HRIS.UX.pem
                     if (Convert.ToBoolean(Session["MoveToNextScreen"]))
                     {
 
-                        if (cacheManager.Contains("CurrentUserId")) cacheManager.Remove("CurrentUserId");
-                        if (Assessmentformcache.Contains("AssessmentForm")) Assessmentformcache.Remove("AssessmentForm");
-                        if (Departmentcache.Contains("DepartmentCode")) Departmentcache.Remove("DepartmentCode");
-                        if (Sectioncache.Contains("SectionCode")) Sectioncache.Remove("SectionCode");
-                        if (Locationcache.Contains("LocationCode")) Locationcache.Remove("LocationCode");
-                        if (Yearcache.Contains("SchYear")) Yearcache.Remove("SchYear");
+                        if (cacheManager.Contains(CacheKey("CurrentUserId"))) cacheManager.Remove(CacheKey("CurrentUserId"));
+                        if (Assessmentformcache.Contains(CacheKey("AssessmentForm"))) Assessmentformcache.Remove(CacheKey("AssessmentForm"));
+                        if (Departmentcache.Contains(CacheKey("DepartmentCode"))) Departmentcache.Remove(CacheKey("DepartmentCode"));
+                        if (Sectioncache.Contains(CacheKey("SectionCode"))) Sectioncache.Remove(CacheKey("SectionCode"));
+                        if (Locationcache.Contains(CacheKey("LocationCode"))) Locationcache.Remove(CacheKey("LocationCode"));
+                        if (Yearcache.Contains(CacheKey("SchYear"))) Yearcache.Remove(CacheKey("SchYear"));
                         string ParametersValues = string.Empty;
                         ParametersValues = Session["CandidateParameter"] != null ? Session["CandidateParameter"].ToString() : string.Empty;
                         Session["MoveToNextScreen"] = null;
@@ -235,37 +235,37 @@ namespace TORSADEX.HR.HRIS.UX.pem
                     }
                     else
                     {
-                        if (cacheManager.Contains("CurrentUserId"))
+                        if (cacheManager.Contains(CacheKey("CurrentUserId")))
                         {
-                            string strUserId = (string)cacheManager.GetData("CurrentUserId");
+                            string strUserId = (string)cacheManager.GetData(CacheKey("CurrentUserId"));
                         }
-                        if (Assessmentformcache.Contains("AssessmentForm"))
+                        if (Assessmentformcache.Contains(CacheKey("AssessmentForm")))
                         {
-                            string strPlanId = (string)Assessmentformcache.GetData("AssessmentForm");
+                            string strPlanId = (string)Assessmentformcache.GetData(CacheKey("AssessmentForm"));
 
                             ddlAssessmentForm.SelectedValue = strPlanId;
                         }
-                        if (Departmentcache.Contains("DepartmentCode"))
+                        if (Departmentcache.Contains(CacheKey("DepartmentCode")))
                         {
-                            string strDeptId = (string)Departmentcache.GetData("DepartmentCode");
+                            string strDeptId = (string)Departmentcache.GetData(CacheKey("DepartmentCode"));
 
                             ddlDepartment.SelectedValue = strDeptId;
                         }
-                        if (Sectioncache.Contains("SectionCode"))
+                        if (Sectioncache.Contains(CacheKey("SectionCode")))
                         {
-                            string strSecId = (string)Sectioncache.GetData("SectionCode");
+                            string strSecId = (string)Sectioncache.GetData(CacheKey("SectionCode"));
 
                             ddlSection.SelectedValue = strSecId;
                         }
-                        if (Locationcache.Contains("LocationCode"))
+                        if (Locationcache.Contains(CacheKey("LocationCode")))
                         {
-                            string strLocId = (string)Locationcache.GetData("LocationCode");
+                            string strLocId = (string)Locationcache.GetData(CacheKey("LocationCode"));
 
                             ddlLocation.SelectedValue = strLocId;
                         }
-                        if (Yearcache.Contains("SchYear"))
+                        if (Yearcache.Contains(CacheKey("SchYear")))
                         {
-                            string strYearId = (string)Yearcache.GetData("SchYear");
+                            string strYearId = (string)Yearcache.GetData(CacheKey("SchYear"));
 
                             ddl_Year.SelectedValue = strYearId;
                         }
@@ -277,12 +277,12 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 }
                 else
                 {
-                    if (cacheManager.Contains("CurrentUserId")) cacheManager.Remove("CurrentUserId");
-                    if (Assessmentformcache.Contains("AssessmentForm")) Assessmentformcache.Remove("AssessmentForm");
-                    if (Departmentcache.Contains("DepartmentCode")) Departmentcache.Remove("DepartmentCode");
-                    if (Sectioncache.Contains("SectionCode")) Sectioncache.Remove("SectionCode");
-                    if (Locationcache.Contains("LocationCode")) Locationcache.Remove("LocationCode");
-                    if (Yearcache.Contains("SchYear")) Yearcache.Remove("SchYear");
+                    if (cacheManager.Contains(CacheKey("CurrentUserId"))) cacheManager.Remove(CacheKey("CurrentUserId"));
+                    if (Assessmentformcache.Contains(CacheKey("AssessmentForm"))) Assessmentformcache.Remove(CacheKey("AssessmentForm"));
+                    if (Departmentcache.Contains(CacheKey("DepartmentCode"))) Departmentcache.Remove(CacheKey("DepartmentCode"));
+                    if (Sectioncache.Contains(CacheKey("SectionCode"))) Sectioncache.Remove(CacheKey("SectionCode"));
+                    if (Locationcache.Contains(CacheKey("LocationCode"))) Locationcache.Remove(CacheKey("LocationCode"));
+                    if (Yearcache.Contains(CacheKey("SchYear"))) Yearcache.Remove(CacheKey("SchYear"));
 
                 }
 
@@ -793,19 +793,19 @@ namespace TORSADEX.HR.HRIS.UX.pem
                     ICacheManager LocationcachesearchOrd = CacheFactory.GetCacheManager();
                     ICacheManager YearcachesearchOrd = CacheFactory.GetCacheManager();
 
-                   if (cacheManagerEmployee.Contains("CurrentUserId")) cacheManagerEmployee.Remove("CurrentUserId");
-                    if (AssessmentformcachesearchOrd.Contains("AssessmentForm")) AssessmentformcachesearchOrd.Remove("AssessmentForm");
-                    if (DepartmentcachesearchOrd.Contains("DepartmentCode")) DepartmentcachesearchOrd.Remove("DepartmentCode");
-                    if (SectioncachesearchOrd.Contains("SectionCode")) SectioncachesearchOrd.Remove("SectionCode");
-                    if (LocationcachesearchOrd.Contains("LocationCode")) LocationcachesearchOrd.Remove("LocationCode");
-                    if (YearcachesearchOrd.Contains("SchYear")) YearcachesearchOrd.Remove("SchYear");
+                   if (cacheManagerEmployee.Contains(CacheKey("CurrentUserId"))) cacheManagerEmployee.Remove(CacheKey("CurrentUserId"));
+                    if (AssessmentformcachesearchOrd.Contains(CacheKey("AssessmentForm"))) AssessmentformcachesearchOrd.Remove(CacheKey("AssessmentForm"));
+                    if (DepartmentcachesearchOrd.Contains(CacheKey("DepartmentCode"))) DepartmentcachesearchOrd.Remove(CacheKey("DepartmentCode"));
+                    if (SectioncachesearchOrd.Contains(CacheKey("SectionCode"))) SectioncachesearchOrd.Remove(CacheKey("SectionCode"));
+                    if (LocationcachesearchOrd.Contains(CacheKey("LocationCode"))) LocationcachesearchOrd.Remove(CacheKey("LocationCode"));
+                    if (YearcachesearchOrd.Contains(CacheKey("SchYear"))) YearcachesearchOrd.Remove(CacheKey("SchYear"));
 
-                    if (!string.IsNullOrEmpty(reqMasterSchema.CurrentUserId)) cacheManagerEmployee.Add("CurrentUserId", reqMasterSchema.CurrentUserId);
-                    if (ddlAssessmentForm.SelectedIndex > 0) AssessmentformcachesearchOrd.Add("AssessmentForm", ddlAssessmentForm.SelectedValue);
-                    if (ddlDepartment.SelectedIndex > 0) DepartmentcachesearchOrd.Add("DepartmentCode", ddlDepartment.SelectedValue);
-                    if (ddlSection.SelectedIndex > 0) SectioncachesearchOrd.Add("SectionCode", ddlSection.SelectedValue);
-                    if (ddlLocation.SelectedIndex > 0) LocationcachesearchOrd.Add("LocationCode", ddlLocation.SelectedValue);
-                    if (ddl_Year.SelectedIndex > 0) YearcachesearchOrd.Add("SchYear", ddl_Year.SelectedValue);
+                    if (!string.IsNullOrEmpty(reqMasterSchema.CurrentUserId)) cacheManagerEmployee.Add(CacheKey("CurrentUserId"), reqMasterSchema.CurrentUserId);
+                    if (ddlAssessmentForm.SelectedIndex > 0) AssessmentformcachesearchOrd.Add(CacheKey("AssessmentForm"), ddlAssessmentForm.SelectedValue);
+                    if (ddlDepartment.SelectedIndex > 0) DepartmentcachesearchOrd.Add(CacheKey("DepartmentCode"), ddlDepartment.SelectedValue);
+                    if (ddlSection.SelectedIndex > 0) SectioncachesearchOrd.Add(CacheKey("SectionCode"), ddlSection.SelectedValue);
+                    if (ddlLocation.SelectedIndex > 0) LocationcachesearchOrd.Add(CacheKey("LocationCode"), ddlLocation.SelectedValue);
+                    if (ddl_Year.SelectedIndex > 0) YearcachesearchOrd.Add(CacheKey("SchYear"), ddl_Year.SelectedValue);
             }
             catch (Exception exp)
             {
@@ -1127,6 +1127,11 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 return true;
             else
                 return false; 
+        }
+
+        private string CacheKey(string name)
+        {
+            return name + "_" + CommonMethods.UserContext.UserID;
         }
     }
 }
