@@ -58,9 +58,9 @@ namespace TORSADEX.HR.HRIS.UX
         #region "ICallbackEventHandler implementation"
         public void RaiseCallbackEvent(String eventArgument)
         {
-            // The callback argument is ignored. Every row of the context table is set back to
-            // Pending; if the table is null, an empty list is sent.
-            UpdateStatusToPending(CommonMethods.UserContext.AlertDetailTable);
+            // The callback argument is ignored. Every row of the table kept in view state is set
+            // back to Pending; if the table is null, an empty list is sent.
+            UpdateStatusToPending(ViewState["AlertDetailTable"] as DataTable);
 
         }
         public String GetCallbackResult()
@@ -74,7 +74,7 @@ namespace TORSADEX.HR.HRIS.UX
             // Page_Load already binds on first load through BindData. Binding here too would
             // repeat that work.
             if (e.RebindReason == GridRebindReason.InitialLoad) return;
-            GridAlertDetail.DataSource = CommonMethods.UserContext.AlertDetailTable;
+            GridAlertDetail.DataSource = ViewState["AlertDetailTable"] as DataTable;
             GridAlertDetail.DataBind();
         }
         protected void btnSnooze_Click(object sender, EventArgs e)
@@ -137,6 +137,7 @@ namespace TORSADEX.HR.HRIS.UX
             // Rows are marked Opened while the table is still held; it is cleared from the user
             // context just after.
             UpdateStatusToOpened(CommonMethods.UserContext.AlertDetailTable);
+            ViewState["AlertDetailTable"] = CommonMethods.UserContext.AlertDetailTable;
             CommonMethods.UserContext.AlertDetailTable = null;
         }
         private void UpdateStatusToOpened(System.Data.DataTable _dt)
@@ -360,6 +361,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                     GridAlertDetail.DataSource = CommonMethods.UserContext.AlertDetailTable;
                     GridAlertDetail.DataBind();
+                    ViewState["AlertDetailTable"] = CommonMethods.UserContext.AlertDetailTable;
                     imgerror.Visible = false;
                     imgsuccess.Visible = true;
                     Utilities.SetMessage(lblMessage, "Dismiss Successfully.", MessageType.Success);
