@@ -26,7 +26,7 @@ namespace TORSADEX.HR.HRIS.UX
             this.OnLoad();
 
             if (!string.IsNullOrEmpty(Request.QueryString["AncId"].ToString()))
-                lblAncId.Text = Request.QueryString["AncId"].ToString();
+                lblAncId.Text = HttpUtility.HtmlEncode(Request.QueryString["AncId"].ToString());
         }
         #endregion
 
@@ -113,7 +113,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                
                 int fileSize = fuDoc.PostedFile.ContentLength;
-                type = System.IO.Path.GetExtension(fuDoc.PostedFile.FileName);
+                type = System.IO.Path.GetExtension(fuDoc.PostedFile.FileName).ToLowerInvariant();
                 if (type == ".jpg" || type == ".jpeg" || type == ".gif" || type == ".tiff" || type == ".png")
                 {
                     //Delete Last File
