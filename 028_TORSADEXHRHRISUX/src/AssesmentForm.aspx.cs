@@ -26,7 +26,11 @@ namespace TORSADEX.HR.HRIS.UX
     public partial class AssesmentForm : BaseClass
     {
         string _ddlSortOrder = ConfigurationManager.AppSettings["DropDownSortingOrder"];
-        private static string Copy = string.Empty;
+        private string Copy
+        {
+            get { return (ViewState["Copy"] as string) ?? string.Empty; }
+            set { ViewState["Copy"] = value; }
+        }
         public DataSet dsQuestionData
         {
             get
@@ -46,7 +50,11 @@ namespace TORSADEX.HR.HRIS.UX
         }
 
         private System.Data.DataSet _dsQuestionData = new DataSet();
-        private static string oldAssessfrmTitle = string.Empty;
+        private string oldAssessfrmTitle
+        {
+            get { return (ViewState["oldAssessfrmTitle"] as string) ?? string.Empty; }
+            set { ViewState["oldAssessfrmTitle"] = value; }
+        }
         string root = VirtualPathUtility.ToAbsolute("~");
 
         protected void Page_Load(object sender, EventArgs e)
@@ -276,7 +284,7 @@ namespace TORSADEX.HR.HRIS.UX
                 questionSchema.QuestionSequenceNo = seqID;
                 questionSchema.QuestionSection = row["ASF_SECTION"].ToString();
                 questionSchema.QuestionText = row["ASF_QUESTION"].ToString();
-                if (ASF_REQRATING.SelectedIndex > 0)
+                if (row["ASF_REQRATING"] != DBNull.Value)
                     questionSchema.QuestionRequiredRating = Convert.ToInt32(row["ASF_REQRATING"].ToString());
                 questions.Add(questionSchema);
                 seqID = seqID + 1;
