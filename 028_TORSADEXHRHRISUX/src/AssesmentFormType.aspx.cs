@@ -188,8 +188,8 @@ namespace TORSADEX.HR.HRIS.UX
                         ASF_TYPE_CODE.Text = item["ACTUALCODE"].Text;
                     else
                         ASF_TYPE_CODE.Text = item["ASF_TYPE_CODE"].Text;
-                    ASF_TYPE_TITLE.Text = item["ASF_TYPE_TITLE"].Text;
-                    ASF_TYPE_NATURE.Text = item["ASF_TYPE_NATURE"].Text;
+                    ASF_TYPE_TITLE.Text = item["ASF_TYPE_TITLE"].Text == "&nbsp;" ? string.Empty : item["ASF_TYPE_TITLE"].Text;
+                    ASF_TYPE_NATURE.Text = item["ASF_TYPE_NATURE"].Text == "&nbsp;" ? string.Empty : item["ASF_TYPE_NATURE"].Text;
                     CommonMethods.SetDetailButtons(SaveChanges, imgdelete1, imgedit);
                 }
                 else
