@@ -460,11 +460,11 @@ namespace TORSADEX.HR.HRIS.UX
                     btnFilter.Visible = false;
                     lblActualDataDdl.Visible = false;
                     ddl_ActualData.Visible = false;
-                    rdpFromDateSearch.Visible = false;
+                    rdpFromDate.Visible = false;
                     txtFrom.Visible = false;
                     txtTo.Visible = false;
                     txtName.Visible = false;
-                    rdpFromDateSearch.Clear();
+                    rdpFromDate.Clear();
                     rdpToDate.Clear();
                     rdpToDate.Visible = false;
                     lblActualDataDd2.Visible = false;
@@ -606,7 +606,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 #region Edit Command
 
-                if (e.CommandName.Equals("UpdateAtten"))
+                if (e.CommandName.Equals("UpdateAtten") && CheckAdminGroup(CommonMethods.UserContext.EmployeeID))
                 {
                     GridDataItem dataItem = (GridDataItem)e.Item;
 
@@ -1239,7 +1239,7 @@ namespace TORSADEX.HR.HRIS.UX
             datepatt = "DD/MM/YY";
             int CurrentDayOftheWeek = Convert.ToInt32(System.DateTime.Now.DayOfWeek);
 
-            for (int i = 1; i < CurrentDayOftheWeek; i++)
+            for (int i = 1; i < CurrentDayOftheWeek && (dtJoinDateFrom == Convert.ToDateTime("01-01-0001") || dtJoinDateTo == Convert.ToDateTime("01-01-0001")); i++)
             {
                 FromDate = FromDate.AddDays(-1);
             }
@@ -1285,11 +1285,11 @@ namespace TORSADEX.HR.HRIS.UX
 
             string WorkTime = string.Empty;
             double WorkHours = 0;
-            if (en.ToString() == "01/01/0001")
+            if (_in == DateTime.MinValue || _arrivalDate == DateTime.MinValue)
             {
                 return WorkHours;
             }
-            else if (ext.ToString() == "01/01/0001")
+            else if (_out == DateTime.MinValue || _departureDate == DateTime.MinValue)
             {
                 return WorkHours;
             }
@@ -1660,6 +1660,8 @@ namespace TORSADEX.HR.HRIS.UX
                 {
 
                     ds = (DataSet)objBLEmployeeAttendance.GetByEmpID(CommonMethods.UserContext.EmployeeID, FromDate, ToDate).GetMaster();
+                    rptMyAttendance.DataSource = ds.Tables[0];
+                    rptMyAttendance.DataBind();
                 }
             }
             else
@@ -1709,6 +1711,8 @@ namespace TORSADEX.HR.HRIS.UX
                 else
                 {
                     ds = (DataSet)objBLEmployeeAttendance.GetByEmpID(ddlEmployees.SelectedValue, FromDate, ToDate).GetMaster();
+                    rptMyAttendance.DataSource = ds.Tables[0];
+                    rptMyAttendance.DataBind();
                 }
             }
             else

@@ -120,11 +120,11 @@ namespace TORSADEX.HR.HRIS.UX
             string totalHrs = string.Empty;
             double DblHrs = 0;
 
-            if (timeIn.ToString() == "01/01/0001")
+            if (_in == DateTime.MinValue || _arrivalDate == DateTime.MinValue)
             {
                 return DblHrs;
             }
-            else if (timeOut.ToString() == "01/01/0001")
+            else if (_out == DateTime.MinValue || _departureDate == DateTime.MinValue)
             {
                 return DblHrs;
             }

@@ -1013,11 +1013,11 @@ namespace TORSADEX.HR.HRIS.UX
             string Workhour = string.Empty;
             double wh = 0;
 
-            if (arrivalInDateTime.ToString() == "01/01/0001")
+            if (_in == DateTime.MinValue || _arrivalDate == DateTime.MinValue)
             {
                 return wh;
             }
-            else if (arrivalOutDateTime.ToString() == "01/01/0001")
+            else if (_out == DateTime.MinValue || _departureDate == DateTime.MinValue)
             {
                 return wh;
             }

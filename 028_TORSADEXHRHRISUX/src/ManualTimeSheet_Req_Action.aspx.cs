@@ -1033,13 +1033,13 @@ namespace TORSADEX.HR.HRIS.UX
 
             double workhours = 0;
 
-            if (intime.ToString() == "01/01/0001")
+            if (_in == DateTime.MinValue || _arrivalDate == DateTime.MinValue)
             {
                 return workhours;
             }
             else
             {
-                if (outtime.ToString() == "01/01/0001")
+                if (_out == DateTime.MinValue || _departureDate == DateTime.MinValue)
                 {
                     return workhours;
                 }
