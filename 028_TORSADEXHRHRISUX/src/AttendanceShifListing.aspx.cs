@@ -84,14 +84,14 @@ namespace TORSADEX.HR.HRIS.UX
                     {
                         if (Request.QueryString["ClickTag"] == "1")
                         {
-                            if (_objdesc.Contains("desc"))
+                            if (_objdesc.Contains(CacheKey("desc")))
                             {
-                                string desc_ = (string)_objdesc.GetData("desc");
+                                string desc_ = (string)_objdesc.GetData(CacheKey("desc"));
                                 txt_Description.Text = desc_;
                             }
-                            if (_objworkingday.Contains("workingday"))
+                            if (_objworkingday.Contains(CacheKey("workingday")))
                             {
-                                string workingday = (string)_objworkingday.GetData("workingday");
+                                string workingday = (string)_objworkingday.GetData(CacheKey("workingday"));
                                 if (workingday == "0")
                                     rdb_Working.Checked = true;
                                 else if (workingday == "1")
@@ -99,25 +99,25 @@ namespace TORSADEX.HR.HRIS.UX
                                 else if (workingday == "2")
                                     rdb_Both.Checked = true;
                             }
-                            if (_objstarttime.Contains("starttime"))
+                            if (_objstarttime.Contains(CacheKey("starttime")))
                             {
-                                DateTime starttime = (DateTime)_objstarttime.GetData("starttime");
+                                DateTime starttime = (DateTime)_objstarttime.GetData(CacheKey("starttime"));
                                 rtp_TimeStart.SelectedDate = starttime;
                             }
-                            if (_objendtime.Contains("endtime"))
+                            if (_objendtime.Contains(CacheKey("endtime")))
                             {
-                                DateTime endtime = (DateTime)_objendtime.GetData("endtime");
+                                DateTime endtime = (DateTime)_objendtime.GetData(CacheKey("endtime"));
                                 rtp_TimeEnd.SelectedDate = endtime;
                             }
-                            if (_objworkinghours.Contains("workinghours"))
+                            if (_objworkinghours.Contains(CacheKey("workinghours")))
                             {
-                                string workinghours = (string)_objworkinghours.GetData("workinghours");
+                                string workinghours = (string)_objworkinghours.GetData(CacheKey("workinghours"));
                                 txt_WorkingHours.Text = workinghours;
                             }
                             //Dataset
-                            if (_objDataset.Contains("DS"))
+                            if (_objDataset.Contains(CacheKey("DS")))
                             {
-                                DataSet _ds = (DataSet)_objDataset.GetData("DS");
+                                DataSet _ds = (DataSet)_objDataset.GetData(CacheKey("DS"));
                                 RadGrid1.DataSource = _ds;
                                 SetScreenSettings(HScreenName.Value, CommonMethods.UserContext.UserID);
                                 RadGrid1.DataBind();
@@ -127,18 +127,18 @@ namespace TORSADEX.HR.HRIS.UX
                     }
                     else
                     {
-                        if (_objDataset.Contains("DS"))
-                            _objDataset.Remove("DS");
-                        if (_objdesc.Contains("desc"))
-                            _objdesc.Remove("desc");
-                        if (_objworkingday.Contains("workingday"))
-                            _objworkingday.Remove("workingday");
-                        if (_objstarttime.Contains("starttime"))
-                            _objstarttime.Remove("starttime");
-                        if (_objendtime.Contains("endtime"))
-                            _objendtime.Remove("endtime");
-                        if (_objworkinghours.Contains("workinghours"))
-                            _objworkinghours.Remove("workinghours");
+                        if (_objDataset.Contains(CacheKey("DS")))
+                            _objDataset.Remove(CacheKey("DS"));
+                        if (_objdesc.Contains(CacheKey("desc")))
+                            _objdesc.Remove(CacheKey("desc"));
+                        if (_objworkingday.Contains(CacheKey("workingday")))
+                            _objworkingday.Remove(CacheKey("workingday"));
+                        if (_objstarttime.Contains(CacheKey("starttime")))
+                            _objstarttime.Remove(CacheKey("starttime"));
+                        if (_objendtime.Contains(CacheKey("endtime")))
+                            _objendtime.Remove(CacheKey("endtime"));
+                        if (_objworkinghours.Contains(CacheKey("workinghours")))
+                            _objworkinghours.Remove(CacheKey("workinghours"));
 
                     }
 
@@ -394,43 +394,43 @@ namespace TORSADEX.HR.HRIS.UX
                     }
             RadGrid1.DataSource = _dataSet;
             //Remove From Cache Manager
-            if (_objDataset.Contains("DS"))
-                _objDataset.Remove("DS");
-            if (_objdesc.Contains("desc"))
-                _objdesc.Remove("desc");
-            if (_objworkingday.Contains("workingday"))
-                _objworkingday.Remove("workingday");
-            if (_objstarttime.Contains("starttime"))
-                _objstarttime.Remove("starttime");
-            if (_objendtime.Contains("endtime"))
-                _objendtime.Remove("endtime");
-            if (_objworkinghours.Contains("workinghours"))
-                _objworkinghours.Remove("workinghours");
+            if (_objDataset.Contains(CacheKey("DS")))
+                _objDataset.Remove(CacheKey("DS"));
+            if (_objdesc.Contains(CacheKey("desc")))
+                _objdesc.Remove(CacheKey("desc"));
+            if (_objworkingday.Contains(CacheKey("workingday")))
+                _objworkingday.Remove(CacheKey("workingday"));
+            if (_objstarttime.Contains(CacheKey("starttime")))
+                _objstarttime.Remove(CacheKey("starttime"));
+            if (_objendtime.Contains(CacheKey("endtime")))
+                _objendtime.Remove(CacheKey("endtime"));
+            if (_objworkinghours.Contains(CacheKey("workinghours")))
+                _objworkinghours.Remove(CacheKey("workinghours"));
 
-            _objDataset.Add("DS", _dataSet);
+            _objDataset.Add(CacheKey("DS"), _dataSet);
             //******Cache for Search Criteria************
             if (!string.IsNullOrEmpty(txt_Description.Text))
-                _objdesc.Add("desc", txt_Description.Text);
+                _objdesc.Add(CacheKey("desc"), txt_Description.Text);
 
             if (rdb_Working.Checked)
-                _objworkingday.Add("workingday", "0");
+                _objworkingday.Add(CacheKey("workingday"), "0");
             else if (rdb_Nonworking.Checked)
-                _objworkingday.Add("workingday", "1");
+                _objworkingday.Add(CacheKey("workingday"), "1");
             else if (rdb_Both.Checked)
-                _objworkingday.Add("workingday", "2");
+                _objworkingday.Add(CacheKey("workingday"), "2");
 
 
             if (rtp_TimeStart.SelectedDate.HasValue)
-                _objstarttime.Add("starttime", rtp_TimeStart.SelectedDate);
+                _objstarttime.Add(CacheKey("starttime"), rtp_TimeStart.SelectedDate);
 
 
 
             if (rtp_TimeEnd.SelectedDate.HasValue)
-                _objendtime.Add("endtime", rtp_TimeEnd.SelectedDate);
+                _objendtime.Add(CacheKey("endtime"), rtp_TimeEnd.SelectedDate);
 
 
             if (!string.IsNullOrEmpty(txt_WorkingHours.Text))
-                _objworkinghours.Add("workinghours", txt_WorkingHours.Text);
+                _objworkinghours.Add(CacheKey("workinghours"), txt_WorkingHours.Text);
         }
         /// <summary>
         /// To show the menus and change the urls according to the user context details.
@@ -455,6 +455,11 @@ namespace TORSADEX.HR.HRIS.UX
                 hide.Style["display"] = "none";
                 show.Style["display"] = "";
             }
+        }
+
+        private string CacheKey(string name)
+        {
+            return Session.SessionID + "_" + name;
         }
 
         private void SetScreenSettings(string _screenName, string _userId)

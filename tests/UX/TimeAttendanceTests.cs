@@ -24,6 +24,20 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Site.Exec("DELETE FROM ATT_SHIFT WHERE ATS_SHORT_DESC = '" + description + "'");
         }
 
+        /// <summary>Back on the shift listing (ClickTag=1) a session finds its own last search, not another session's (one was kept for the whole site).</summary>
+        [Fact]
+        public void ShiftListingReturnsTheSessionsOwnSearch()
+        {
+            string token, other;
+            Site site = SignedIn(out token), second = SignedIn(out other);
+            Opened(site, "Atten/AttendanceShifListing.aspx?ClickTag=0&M=8&S=0", token);
+            site.PostBack(P + "btnSearch", P + "txt_Description", "First search", P + "rdb_Both", "rdb_Both");
+            Opened(second, "Atten/AttendanceShifListing.aspx?ClickTag=0&M=8&S=0", other);
+            second.PostBack(P + "btnSearch", P + "txt_Description", "Second search", P + "rdb_Both", "rdb_Both");
+            Opened(site, "Atten/AttendanceShifListing.aspx?ClickTag=1&M=8&S=0", token);
+            Assert.Equal("First search", Box(site, "txt_Description"));
+        }
+
         [Theory]
         [InlineData("", "2", "Please Enter Description")]
         [InlineData("x", "1", "OFF Days must match the selected days")]
