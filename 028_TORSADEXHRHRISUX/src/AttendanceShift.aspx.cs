@@ -295,13 +295,13 @@ namespace TORSADEX.HR.HRIS.UX
 
 
             // When this box is ticked, the shift is stored with NonWorking = 1. Only one such
-            // shift may exist: if the business layer already returns one, the save stops here
-            // before any other field is read.
+            // shift may exist: if the business layer already returns another one, the save stops
+            // here before any other field is read.
             if (chk_WorkingDay.Checked)
             {
                 ShifSchema.NonWorking = 1;
                 nonWorking = BLCompliance.GetNonWorkingShift();
-                if (!string.IsNullOrEmpty(nonWorking))
+                if (!string.IsNullOrEmpty(nonWorking) && nonWorking != hShiftID.Value)
                     throw new Exception("A Nonworking Shift is already exist");
             }
             else
