@@ -138,11 +138,14 @@ UXUtilities.CanView(Request.QueryString["sys"], "f81d7f62-6167-4fbc-bd48-6a41069
             imgerror.Style["display"] = "none";
             imgsuccess.Style["display"] = "none";
             Utilities.SetMessage(lblMessage, "", MessageType.Information);
-            RadTabStrip1.SelectedIndex = 0;
-            SaveChanges.Text = "Save"; 
-            // An empty value removes the inline display style, leaving visibility to the page's
-            // own styles.
-            Delete.Style["Display"] = ""; 
+            if (RadTabStrip1.Tabs[0].Enabled)
+            {
+                RadTabStrip1.SelectedIndex = 0;
+                SaveChanges.Text = "Save"; 
+                // An empty value removes the inline display style, leaving visibility to the page's
+                // own styles.
+                Delete.Style["Display"] = ""; 
+            }
         }
 
         protected void Delete_Click(object sender, EventArgs e)

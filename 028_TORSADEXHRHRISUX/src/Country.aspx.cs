@@ -217,8 +217,11 @@ namespace TORSADEX.HR.HRIS.UX
             if (AutoTag == "true")
                 this.CON_CODE.Text = "Auto";
             Utilities.SetMessage(this.lblMessage, "", MessageType.Information);
-            RadTabStrip1.SelectedIndex = 0;
-            CommonMethods.SetDetailButtons(this.SaveChanges, this.imgdelete1, this.imgedit);
+            if (RadTabStrip1.Tabs[0].Enabled)
+            {
+                RadTabStrip1.SelectedIndex = 0;
+                CommonMethods.SetDetailButtons(this.SaveChanges, this.imgdelete1, this.imgedit);
+            }
         }
 
         protected void Delete_Click(object sender, EventArgs e)

@@ -183,8 +183,11 @@ namespace TORSADEX.HR.HRIS.UX
             imgerror.Visible = false;
             imgsuccess.Visible = false;
             Utilities.SetMessage(lblMessage, "", MessageType.Information);
-            RadTabStrip1.SelectedIndex = 0;
-            CommonMethods.SetDetailButtons(SaveChanges, imgdelete1, imgedit);
+            if (RadTabStrip1.Tabs[0].Enabled)
+            {
+                RadTabStrip1.SelectedIndex = 0;
+                CommonMethods.SetDetailButtons(SaveChanges, imgdelete1, imgedit);
+            }
         }
 
         #endregion

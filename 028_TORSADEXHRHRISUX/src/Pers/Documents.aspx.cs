@@ -291,8 +291,11 @@ namespace TORSADEX.HR.HRIS.UX.Pers
                 this.DOCUMENT_CODE.Text = "Auto";
             CORE.Utilities.SetMessage(lblMessage, "", CORE.MessageType.Success);
 
-            RadTabStrip1.SelectedIndex = 0;
-            CommonMethods.SetDetailButtons(SaveChanges, imgdelete1, imgedit);
+            if (RadTabStrip1.Tabs[0].Enabled)
+            {
+                RadTabStrip1.SelectedIndex = 0;
+                CommonMethods.SetDetailButtons(SaveChanges, imgdelete1, imgedit);
+            }
         }
 
         private void OnLoad()

@@ -588,8 +588,11 @@ namespace TORSADEX.HR.HRIS.UX.Pers
                 PFX_CODE.Text = "Auto";
 
             Utilities.SetMessage(lblMessage, "", MessageType.Success);
-            RadTabStrip1.SelectedIndex = 0;            
-            CommonMethods.SetDetailButtons(SaveChanges, imgdelete1, imgedit);
+            if (RadTabStrip1.Tabs[0].Enabled)
+            {
+                RadTabStrip1.SelectedIndex = 0;            
+                CommonMethods.SetDetailButtons(SaveChanges, imgdelete1, imgedit);
+            }
         }
 
         protected void gdv_NeedDataSource(object sender, GridNeedDataSourceEventArgs e)

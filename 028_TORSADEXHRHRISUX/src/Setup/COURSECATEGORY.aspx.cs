@@ -180,8 +180,11 @@ namespace TORSADEX.HR.HRIS.UX.Setup
             // Clears any message left over from an earlier action when the grid asks for data
             // again.
             Utilities.SetMessage(lblMessage, "", MessageType.Success);
-            RadTabStrip1.SelectedIndex = 0;
-            CommonMethods.SetDetailButtons(SaveChanges, imgdelete1, imgedit);
+            if (RadTabStrip1.Tabs[0].Enabled)
+            {
+                RadTabStrip1.SelectedIndex = 0;
+                CommonMethods.SetDetailButtons(SaveChanges, imgdelete1, imgedit);
+            }
         }
 
         protected void Delete_Click(object sender, System.EventArgs e)

@@ -188,8 +188,11 @@ namespace TORSADEX.HR.HRIS.UX.Setup
             if (CodePrefixLength != 0)
                 SetCodePrefixWidth(System.Convert.ToInt32(CodePrefixLength));
             TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, "", MessageType.Information);
-            RadTabStrip1.SelectedIndex = 0;
-            CommonMethods.SetDetailButtons(SaveChanges, imgdelete1, imgedit);
+            if (RadTabStrip1.Tabs[0].Enabled)
+            {
+                RadTabStrip1.SelectedIndex = 0;
+                CommonMethods.SetDetailButtons(SaveChanges, imgdelete1, imgedit);
+            }
         }
         protected void RadGrid1_ItemCreated(object sender, GridItemEventArgs e)
         {

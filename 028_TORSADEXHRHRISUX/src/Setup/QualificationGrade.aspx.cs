@@ -238,8 +238,8 @@ namespace TORSADEX.HR.HRIS.UX.Setup
         protected void RadGrid1_NeedDataSource(object source, Telerik.Web.UI.GridNeedDataSourceEventArgs e)
         {
        
-            // BindData switches the tabs, but the line after it forces the first tab again. The
-            // code box is reset to "Auto" on every rebind when auto codes are on.
+            // BindData switches the tabs; the first tab is selected again only while it is enabled.
+            // The code box is reset to "Auto" on every rebind when auto codes are on.
             BindData();
             imgsuccess.Visible = false;
             imgerror.Visible = false;
@@ -250,8 +250,11 @@ namespace TORSADEX.HR.HRIS.UX.Setup
                 SetCodePrefixWidth(Convert.ToInt32(CodePrefixLength));
 
             Utilities.SetMessage(lblMessage, "", MessageType.Information);
-            RadTabStrip1.SelectedIndex = 0;
-            CommonMethods.SetDetailButtons(SaveChanges, imgdelete1, imgedit);
+            if (RadTabStrip1.Tabs[0].Enabled)
+            {
+                RadTabStrip1.SelectedIndex = 0;
+                CommonMethods.SetDetailButtons(SaveChanges, imgdelete1, imgedit);
+            }
         }
 
         protected void RadGrid1_ItemCreated(object sender, GridItemEventArgs e)

@@ -118,8 +118,8 @@ namespace TORSADEX.HR.HRIS.UX.Setup
         }
 
         /// <summary>
-        /// Rebinding here then forces the edit tab and Save/Delete visible, overriding the add-mode
-        /// state BindData set when the grid is empty.
+        /// Rebinding here returns to the edit tab with Save/Delete visible, unless BindData set the
+        /// add-only mode of an empty grid.
         /// </summary>
         protected void RadGrid1_NeedDataSource(object source, GridNeedDataSourceEventArgs e)
         {
@@ -129,9 +129,12 @@ namespace TORSADEX.HR.HRIS.UX.Setup
             
             Utilities.SetMessage(lblMessage, "", MessageType.Success);
 
-            RadTabStrip1.SelectedIndex = 0;
-            SaveChanges.Text = "Save";
-            Delete.Style["Display"] = "block"; 
+            if (RadTabStrip1.Tabs[0].Enabled)
+            {
+                RadTabStrip1.SelectedIndex = 0;
+                SaveChanges.Text = "Save";
+                Delete.Style["Display"] = "block"; 
+            }
 
         }
 

@@ -103,9 +103,12 @@ namespace TORSADEX.HR.HRIS.UX.Setup
             imgerror.Visible = false;
             imgsuccess.Visible = false;
             Utilities.SetMessage(lblMessage, "", MessageType.Success);
-            RadTabStrip1.SelectedIndex = 0;
-            SaveChanges.Text = "Save";
-            Delete.Style["Display"] = "block";
+            if (RadTabStrip1.Tabs[0].Enabled)
+            {
+                RadTabStrip1.SelectedIndex = 0;
+                SaveChanges.Text = "Save";
+                Delete.Style["Display"] = "block";
+            }
         }
         protected void Delete_Click(object sender, EventArgs e)
         {
