@@ -392,7 +392,7 @@ namespace TORSADEX.HR.HRIS.UX
             int returnVal = 0;
             _schemaAssessStatus.SchedulingID = int.Parse(lblSchedule.Text);
             _schemaAssessStatus.AssessmentStatus = 1;
-            string totalobtainedStr = lbl_TotalObtained.Text.Substring(lbl_TotalObtained.Text.Length - 2, 2);
+            string totalobtainedStr = lbl_TotalObtained.Text.Substring(lbl_TotalObtained.Text.LastIndexOf(':') + 1).Trim();
             if (totalobtainedStr.StartsWith(":"))
             {
                 totalobtainedStr = totalobtainedStr.Remove(0, 1);

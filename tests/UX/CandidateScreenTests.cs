@@ -268,6 +268,40 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Site.Exec("DELETE FROM RECT_SCHEDULING WHERE SCH_ID = 91515");
         }
 
+        /// <summary>A total of 100 (twenty questions rated Excellent) is stored whole with its average (its last two digits were read: 0).</summary>
+        [Fact]
+        public void AssessmentScoreOfAHundredStored()
+        {
+            AssessorAndForm();
+            Site.Exec("INSERT IGNORE INTO SYS_SETUP_RATING (RAT_ID, RAT_TITLE) VALUES ('5', 'Excellent')");
+            Site.Exec("DELETE FROM RECT_ASF_QUESTIONS WHERE ASF_ID = 'UX58F'");
+            Site.Exec("DELETE FROM RECT_ASSESMENTFORM WHERE ASF_ID = 'UX58F'");
+            Site.Exec("INSERT INTO RECT_ASSESMENTFORM (ASF_ID, ASF_TITLE, ASF_STATUS, CPY_ID) VALUES ('UX58F', 'Long interview', 1, 1)");
+            Site.Exec("INSERT INTO RECT_ASF_QUESTIONS (ASF_ID, ASF_SEQ_NO, ASF_SECTION, ASF_QUESTION, ASF_RATINGUPTO, ASF_REQRATING, CPY_ID) VALUES " +
+                string.Join(", ", Enumerable.Range(1, 20).Select(i => "('UX58F', " + i + ", 'General', 'Question " + i + "', 5, 4, 1)")));
+            Site.Exec("DELETE FROM RECT_SCHEDULING WHERE SCH_ID = 91558");
+            Site.Exec("INSERT IGNORE INTO RECT_CANDIDATE (CND_ID, CND_NAME, CND_APPLIEDON, CND_APPLICATIONSTATE, CPY_ID) VALUES ('UX15C', 'Rami', CURDATE(), 3, 1)");
+            Site.Exec("INSERT INTO RECT_SCHEDULING (SCH_ID, CND_ID, SCH_ON, ASR_ID, ASF_ID, SCH_TITLE) VALUES (91558, 'UX15C', '2026-12-20 10:30', 'ASR915', 'UX58F', 'Interview')");
+            try
+            {
+                string token;
+                Site site = SignedIn(out token);
+                Opened(site, "rec/CandidateAssessment.aspx?M=1&S=3&CNDID=UX15C&ASRID=ASR915&ASFID=UX58F&SCHID=91558", token);
+                site.PostBack("rpt_CandidateAssessment$ctl00$dll_AssessRating", Enumerable.Range(0, 20).SelectMany(i => new[] { "rpt_CandidateAssessment$ctl" + i.ToString("00") + "$dll_AssessRating", "5" }).ToArray());
+                site.PostBack("btn_Save", "btn_Save", "Save", "rdblistRecommendation", "1");
+                Assert.Equal("Record Saved Successfully", site.Text("lblMessage"));
+                Assert.Equal("5 100", Scalar("SELECT CONCAT(ASM_RATING, ' ', ASM_SORE) FROM RECT_ASMNT_STATUS WHERE SCH_ID = 91558"));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM RECT_ASMNT_STATUS WHERE SCH_ID = 91558");
+                Site.Exec("DELETE FROM RECT_ASSESSMENTCANDIDATE WHERE SCH_ID = 91558");
+                Site.Exec("DELETE FROM RECT_SCHEDULING WHERE SCH_ID = 91558");
+                Site.Exec("DELETE FROM RECT_ASF_QUESTIONS WHERE ASF_ID = 'UX58F'");
+                Site.Exec("DELETE FROM RECT_ASSESMENTFORM WHERE ASF_ID = 'UX58F'");
+            }
+        }
+
         /// <summary>The candidate search lists the candidates of the job request chosen; the status applied to the one checked is stored with its history and shown.</summary>
         [Fact]
         public void CandidateSearchAppliesAStatusToTheChecked()
