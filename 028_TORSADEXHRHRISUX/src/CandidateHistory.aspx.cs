@@ -548,7 +548,13 @@ namespace TORSADEX.HR.HRIS.UX
             if (sbJobPosition.ToString().EndsWith(","))
             {
                 sbJobPosition = sbJobPosition.Remove(sbJobPosition.Length - 1, 1);
-                sbFilter.Append("CAN.JD_ID In(" + sbJobPosition.ToString() + ") AND ");
+                if (sbRequest.Length > 0)
+                {
+                    sbFilter.Insert(sbFilter.ToString().LastIndexOf("(CAN.REQ_ID In("), "(");
+                    sbFilter.Append("CAN.JD_ID In(" + sbJobPosition.ToString() + ")) AND ");
+                }
+                else
+                    sbFilter.Append("CAN.JD_ID In(" + sbJobPosition.ToString() + ") AND ");
             }
             if (sbFilter.Length > 0)
             {
