@@ -523,7 +523,8 @@ namespace TORSADEX.HR.HRIS.UX
             IEnvelope objEnvelope = new Envelope();
             StringBuilder sbFilter = new StringBuilder();
             string _Applydate = CalculateApplyDate();
-            sbFilter.Append("CAN.CND_APPLIEDON " + _Applydate + " AND ");
+            if (!String.IsNullOrEmpty(_Applydate))
+                sbFilter.Append("CAN.CND_APPLIEDON " + _Applydate + " AND ");
             ListItemCollection _reqCollection = lsbRequest.Items;
             foreach (ListItem li in _reqCollection)
             {

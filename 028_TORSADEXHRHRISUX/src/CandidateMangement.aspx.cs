@@ -279,7 +279,8 @@ namespace TORSADEX.HR.HRIS.UX
             else if (ddlJobRequest.SelectedIndex == 0)
                 strSearch.Append("CAN.REQ_ID = 0   AND ");
             string ADate = CalculateApplyDate();
-            strSearch.Append("CAN.CND_APPLIEDON " + ADate + " AND ");
+            if (!String.IsNullOrEmpty(ADate))
+                strSearch.Append("CAN.CND_APPLIEDON " + ADate + " AND ");
 
             if (ddlGender.SelectedIndex > 0)
                 strSearch.Append("CAN.GEN_ID='" + ddlGender.SelectedValue + "' AND ");
