@@ -499,7 +499,7 @@ namespace TORSADEX.HR.HRIS.UX
                 TimeSpan timeSpan = _out.Subtract(_in);
                 hours = timeSpan.Hours;
                 minutes = timeSpan.Minutes;
-                timeSpanString = hours.ToString() + "." + minutes.ToString();
+                timeSpanString = hours.ToString() + "." + minutes.ToString("00");
                 timeSpanFloat = Convert.ToDouble(timeSpanString);
                 return timeSpanFloat;
             }
@@ -529,7 +529,7 @@ namespace TORSADEX.HR.HRIS.UX
                 hours = timeSpan.Hours;
                 minutes = timeSpan.Minutes;
                 timeSpanString = hours.ToString() + "." + minutes.ToString();
-                timeSpanFloat = Convert.ToDouble(timeSpanString);
+                timeSpanFloat = hours * 60 + minutes;
                 return timeSpanFloat;
             }
             else

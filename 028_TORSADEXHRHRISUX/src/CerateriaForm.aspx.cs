@@ -46,9 +46,9 @@ namespace TORSADEX.HR.HRIS.UX
                         if (Request.QueryString["id"] != null)
                         {
                             divbackbutton.Visible = true;
-                            this.SearchAttendance_Click(sender, null);
-                            
                             SelectEmployee();
+                            
+                            this.SearchAttendance_Click(sender, null);
                         }
                         if (Request.QueryString["schdate"] != null)
                         {
@@ -543,12 +543,12 @@ namespace TORSADEX.HR.HRIS.UX
                     if (_dsShift.Tables[0].Rows[0]["ATS_TIME_LATEIN"] != DBNull.Value)
                     {
 
-                        _ATTENDACEScheduleSchema.EarlyOutTag = CalcualteLateIn(Convert.ToDateTime(_dsShift.Tables[0].Rows[0]["ATS_TIME_LATEIN"]), Convert.ToDateTime(_ActualTimeIn.SelectedDate));
+                        _ATTENDACEScheduleSchema.LateInTag = CalcualteLateIn(Convert.ToDateTime(_dsShift.Tables[0].Rows[0]["ATS_TIME_LATEIN"]), Convert.ToDateTime(_ActualTimeIn.SelectedDate));
                     }
                     if (_dsShift.Tables[0].Rows[0]["ATS_TIME_LATEOUT"] != DBNull.Value)
                     {
 
-                        _ATTENDACEScheduleSchema.EarlyOutTag = CalcualteLateOut(Convert.ToDateTime(_dsShift.Tables[0].Rows[0]["ATS_TIME_LATEOUT"]), Convert.ToDateTime(_ActualTimeOut.SelectedDate));
+                        _ATTENDACEScheduleSchema.LateOutTag = CalcualteLateOut(Convert.ToDateTime(_dsShift.Tables[0].Rows[0]["ATS_TIME_LATEOUT"]), Convert.ToDateTime(_ActualTimeOut.SelectedDate));
                     }
 
 
@@ -889,7 +889,7 @@ namespace TORSADEX.HR.HRIS.UX
                 TimeSpan _spanTime = _out.Subtract(_in);
                 _HHPart = _spanTime.Hours;
                 _MMPart = _spanTime.Minutes;
-                _strReturn = _HHPart + "." + _MMPart;
+                _strReturn = _HHPart + "." + _MMPart.ToString("00");
                 _returnedHours = Convert.ToDouble(_strReturn);
 
 
@@ -923,7 +923,7 @@ namespace TORSADEX.HR.HRIS.UX
                 _HHPart = _spanTime.Hours;
                 _MMPart = _spanTime.Minutes;
                 _strReturn = _HHPart + "." + _MMPart;
-                _returnedMinutes = Convert.ToDouble(_strReturn);
+                _returnedMinutes = _HHPart * 60 + _MMPart;
 
                 return _returnedMinutes;
             }

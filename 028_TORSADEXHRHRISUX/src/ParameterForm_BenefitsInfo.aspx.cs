@@ -859,7 +859,7 @@ namespace TORSADEX.HR.HRIS.UX
                     TimeSpan varTime = _out.Subtract(_in);
                     hrs = varTime.Hours;
                     mins = varTime.Minutes;
-                    Wrkhrs = hrs + "." + mins;
+                    Wrkhrs = hrs + "." + mins.ToString("00");
                     newHrs = Convert.ToDouble(Wrkhrs);
                     return newHrs;
                 }
@@ -893,7 +893,7 @@ namespace TORSADEX.HR.HRIS.UX
                     hrs = varTime.Hours;
                     mins = varTime.Minutes;
                     Wrkhrs = hrs + "." + mins;
-                    newHrs = Convert.ToDouble(Wrkhrs);
+                    newHrs = hrs * 60 + mins;
                     return newHrs;
                 }
                 else

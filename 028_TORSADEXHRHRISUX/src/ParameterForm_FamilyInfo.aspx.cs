@@ -793,7 +793,7 @@ namespace TORSADEX.HR.HRIS.UX
                     flag = t1.Hours;
                     flag1 = t1.Minutes;
 
-                    result = flag + "." + flag1;
+                    result = flag + "." + flag1.ToString("00");
 
                     finalresult = Convert.ToDouble(result);
 
@@ -835,7 +835,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                     result = flag + "." + flag1;
 
-                    finalresult = Convert.ToDouble(result);
+                    finalresult = flag * 60 + flag1;
 
                     return finalresult;
                 }

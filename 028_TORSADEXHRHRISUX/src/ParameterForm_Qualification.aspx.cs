@@ -803,7 +803,7 @@ namespace TORSADEX.HR.HRIS.UX
                     TimeSpan ts = _out.Subtract(_in);
                     hh = ts.Hours;
                     mm = ts.Minutes;
-                    hours = hh + "." + mm;
+                    hours = hh + "." + mm.ToString("00");
                     _hours = Convert.ToDouble(hours);
 
                     return _hours;
@@ -835,7 +835,7 @@ namespace TORSADEX.HR.HRIS.UX
                     hh = ts.Hours;
                     mm = ts.Minutes;
                     hours = hh + "." + mm;
-                    _hours = Convert.ToDouble(hours);
+                    _hours = hh * 60 + mm;
 
                     return _hours;
                 }

@@ -802,7 +802,7 @@ namespace TORSADEX.HR.HRIS.UX
                 Hours = span.Hours;
                 minutes = span.Minutes;
 
-                _calcHour = Hours + "." + minutes;
+                _calcHour = Hours + "." + minutes.ToString("00");
 
                 _return = Convert.ToDouble(_calcHour);
                 return _return;
@@ -833,7 +833,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 _calcHour = Hours + "." + minutes;
 
-                _return = Convert.ToDouble(_calcHour);
+                _return = Hours * 60 + minutes;
                 return _return;
             }
 

@@ -32,6 +32,16 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Contains("window.open('../home/ViewReport.aspx?ReportName=rptpersonalinfo&sys='", site.Html);
         }
 
+        /// <summary>Opened for an employee (his id in the address), the form opens the report for him (it opened it before choosing him: for all).</summary>
+        [Fact]
+        public void CriteriaFormOpenedForAnEmployeeReportsHim()
+        {
+            string token;
+            Site site = SignedIn(out token);
+            string html = Opened(site, "Ess/CerateriaForm.aspx?M=7&S=5&id=UXT1", token);
+            Assert.Contains("ReportName=rptpersonalinfo&sys=EMP.EMP_ID+In(%27UXT1%27)", html);
+        }
+
         [Theory]
         [InlineData("on", "", "ViewReport.aspx?ReportName=newHRMSAuditLog&frmdate=12/01/2026&todate=12/13/2026")]
         [InlineData(null, "Employee Selection is Required !!", null)]
