@@ -300,7 +300,7 @@ namespace TORSADEX.HR.HRIS.UX
                 if (dsUserId.Tables[0].Rows.Count > 0)
                 {
                     DataRow dr = dsUserId.Tables[0].Rows[0];
-                    if (dr["Uph_spassword2"] == DBNull.Value && Convert.ToInt32(dr["Uph_PasswordHistoryCount"].ToString()) == idCount && Convert.ToInt32(dr["Uph_PasswordHistoryCount"].ToString()) != 0)
+                    if (dr["Uph_spassword2"] == DBNull.Value && dr["Uph_PasswordHistoryCount"] != DBNull.Value && Convert.ToInt32(dr["Uph_PasswordHistoryCount"].ToString()) == idCount && Convert.ToInt32(dr["Uph_PasswordHistoryCount"].ToString()) != 0)
                     {
 
                         if (dr["Uph_PasswordHistoryCount"].ToString() != null)
@@ -341,7 +341,7 @@ namespace TORSADEX.HR.HRIS.UX
                             Utilities.SetMessage(this.lblMessage, "Password Not changed Successfully", MessageType.Success);
                         }
                     }
-                    else if (dr["Uph_spassword3"] == DBNull.Value && Convert.ToInt32(dr["Uph_PasswordHistoryCount"].ToString()) == idCount && Convert.ToInt32(dr["Uph_PasswordHistoryCount"].ToString()) != 0)
+                    else if (dr["Uph_spassword3"] == DBNull.Value && dr["Uph_PasswordHistoryCount"] != DBNull.Value && Convert.ToInt32(dr["Uph_PasswordHistoryCount"].ToString()) == idCount && Convert.ToInt32(dr["Uph_PasswordHistoryCount"].ToString()) != 0)
                     {
 
 
@@ -383,7 +383,7 @@ namespace TORSADEX.HR.HRIS.UX
                             Utilities.SetMessage(this.lblMessage, "Password Not changed Successfully", MessageType.Success);
                         }
                     }
-                    else if (dr["Uph_spassword4"] == DBNull.Value && Convert.ToInt32(dr["Uph_PasswordHistoryCount"].ToString()) == idCount && Convert.ToInt32(dr["Uph_PasswordHistoryCount"].ToString()) != 0)
+                    else if (dr["Uph_spassword4"] == DBNull.Value && dr["Uph_PasswordHistoryCount"] != DBNull.Value && Convert.ToInt32(dr["Uph_PasswordHistoryCount"].ToString()) == idCount && Convert.ToInt32(dr["Uph_PasswordHistoryCount"].ToString()) != 0)
                     {
                         if (dr["Uph_PasswordHistoryCount"].ToString() != null)
                         {
@@ -423,7 +423,7 @@ namespace TORSADEX.HR.HRIS.UX
                             Utilities.SetMessage(this.lblMessage, "Password Not changed Successfully", MessageType.Success);
                         }
                     }
-                    else if (dr["Uph_spassword5"] == DBNull.Value && Convert.ToInt32(dr["Uph_PasswordHistoryCount"].ToString()) == idCount && Convert.ToInt32(dr["Uph_PasswordHistoryCount"].ToString()) != 0)
+                    else if (dr["Uph_spassword5"] == DBNull.Value && dr["Uph_PasswordHistoryCount"] != DBNull.Value && Convert.ToInt32(dr["Uph_PasswordHistoryCount"].ToString()) == idCount && Convert.ToInt32(dr["Uph_PasswordHistoryCount"].ToString()) != 0)
                     {
 
 
@@ -465,7 +465,7 @@ namespace TORSADEX.HR.HRIS.UX
                             Utilities.SetMessage(this.lblMessage, "Password Not changed Successfully", MessageType.Success);
                         }
                     }
-                    else if (dr["Uph_spassword6"] == DBNull.Value && Convert.ToInt32(dr["Uph_PasswordHistoryCount"].ToString()) == idCount && Convert.ToInt32(dr["Uph_PasswordHistoryCount"].ToString()) != 0)
+                    else if (dr["Uph_spassword6"] == DBNull.Value && dr["Uph_PasswordHistoryCount"] != DBNull.Value && Convert.ToInt32(dr["Uph_PasswordHistoryCount"].ToString()) == idCount && Convert.ToInt32(dr["Uph_PasswordHistoryCount"].ToString()) != 0)
                     {
 
 
@@ -539,6 +539,22 @@ namespace TORSADEX.HR.HRIS.UX
                         imgsuccess.Visible = false;
                         imgerror.Visible = true;
                         Utilities.SetMessage(this.lblMessage, "Password Not changed Successfully", MessageType.Success);
+                    }
+                }
+            }
+            else
+            {
+                TORSADEX.HR.HRIS.UX.UserService.UserService clientMail = new TORSADEX.HR.HRIS.UX.UserService.UserService();
+                bool hasMail = clientMail.ChangePassword(_userId, newPsw);
+                if (hasMail)
+                {
+                    string recipient = clientMail.GetMailByUserId(CommonMethods.UserContext.UserID);
+                    int isEmailSent = SendEmail(recipient, "Change Password", "Password is changed successfully");
+                    if (isEmailSent == 1)
+                    {
+                        imgerror.Visible = false;
+                        imgsuccess.Visible = true;
+                        Utilities.SetMessage(this.lblMessage, "Password is changed successfully", MessageType.Success);
                     }
                 }
             }

@@ -215,5 +215,19 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Equal("after24x", Scalar("SELECT USER_PASSWORD FROM ADMIN_USERS WHERE USER_ID = 'ux24pwd'"));
             Assert.Equal("after24x", Scalar("SELECT Uph_spassword1 FROM User_Password_History WHERE Uph_suserid = 'ux24pwd'"));
         }
+
+        /// <summary>With the policy's password management turned off, the password is changed all the same (nothing was saved or shown).</summary>
+        [Fact]
+        public void PasswordChanged_PolicyManagementOff()
+        {
+            SignedInAs("ux24pmo", "before24", null, site =>
+            {
+                Site.Exec("UPDATE Password_Policy SET Pwd_Management = '0' WHERE Pwd_ID = '" + Scalar("SELECT Pwd_ID FROM Password_Policy LIMIT 1") + "'");
+                site.Get("login/ChangePassword.aspx");
+                site.PostBack("btnSubmit", "txtCrurrentPsw", "before24", "txtNewPsw", "after24y", "txtRetypePsw", "after24y", "btnSubmit", "Submit");
+                Assert.Equal("Password is changed successfully", site.Text("lblMessage"));
+            });
+            Assert.Equal("after24y", Scalar("SELECT USER_PASSWORD FROM ADMIN_USERS WHERE USER_ID = 'ux24pmo'"));
+        }
     }
 }
