@@ -48,8 +48,8 @@ namespace TORSADEX.HR.HRIS.UX
                 }
                 else
                     MaxReviewer = 1;
-                // The count starts at 1 and adds one for each stage of the plan already flagged as
-                // reviewer. With a limit of 2 and two flagged stages, the count is 3, so the save
+                // The count starts at 1 and adds one for each other stage of the plan already flagged as
+                // reviewer. With a limit of 2 and two other flagged stages, the count is 3, so the save
                 // is refused.
                 if (CheckValidateStageForReviewerUpdate(Convert.ToInt32(PLN_ID.Text), Convert.ToInt32(PLNSTG_ID.Text)) > MaxReviewer)
                 {
@@ -262,8 +262,8 @@ namespace TORSADEX.HR.HRIS.UX
 
 
         /// <summary>
-        /// Counts the same way as CheckValidateStageForReviewerAdd. The stage id argument does not
-        /// take part in the count, so a stage already flagged as reviewer is counted too.
+        /// Counts the same way as CheckValidateStageForReviewerAdd, except that the stage with the
+        /// given stage id is left out of the count.
         /// </summary>
         public static int CheckValidateStageForReviewerUpdate(int _PlnId, int _PlnStgID)
         {
@@ -280,7 +280,7 @@ namespace TORSADEX.HR.HRIS.UX
                 {
                     for (int i = 0; i <= ds.Tables[0].Rows.Count - 1; i++)
                     {
-                        if (ds.Tables[0].Rows[i]["PLNSTG_ISREVIEWER"] == null || ds.Tables[0].Rows[i]["PLNSTG_ISREVIEWER"].ToString() == "" || ds.Tables[0].Rows[i]["PLNSTG_ISREVIEWER"].ToString() == "0")
+                        if (ds.Tables[0].Rows[i]["PLNSTG_ISREVIEWER"] == null || ds.Tables[0].Rows[i]["PLNSTG_ISREVIEWER"].ToString() == "" || ds.Tables[0].Rows[i]["PLNSTG_ISREVIEWER"].ToString() == "0" || ds.Tables[0].Rows[i]["PLNSTG_ID"].ToString() == _PlnStgID.ToString())
                         {
                             result = result;
                         }
@@ -482,7 +482,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 if ((System.Configuration.ConfigurationManager.AppSettings["AssessFormMaxRatingRestriction"].ToString() == "1"))
                 {
-                    if ((Convert.ToDouble(((Telerik.Web.UI.RadInputControl)PLNSCT_MAXRATING).Text.ToString()) > 5))
+                    if (!string.IsNullOrEmpty(((Telerik.Web.UI.RadInputControl)PLNSCT_MAXRATING).Text) && (Convert.ToDouble(((Telerik.Web.UI.RadInputControl)PLNSCT_MAXRATING).Text.ToString()) > 5))
                     { 
                     throw new System.Exception("Rating Cannot Exceed from 5"); 
                     }
