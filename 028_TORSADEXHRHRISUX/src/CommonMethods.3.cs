@@ -48,7 +48,9 @@ namespace TORSADEX.HR.HRIS.UX
                         e.Item is GridDataInsertItem)
                 {
                     int Id; string Title;
-                    GridDataItem gridItem = (GridDataItem)e.Item;
+                    GridDataItem gridItem = e.Item as GridDataItem;
+                    if (gridItem == null)
+                        return;
                     // The cell has to hold a LinkButton named btn_Parameters. If it doesn't, the
                     // "as" cast yields null and setting its Text throws.
                     LinkButton btn_Parameters = (LinkButton)((GridEditableItem)gridItem)["Parameters"].FindControl("btn_Parameters") as LinkButton;
