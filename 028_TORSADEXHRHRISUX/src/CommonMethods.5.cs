@@ -527,6 +527,10 @@ namespace TORSADEX.HR.HRIS.UX
             // workflow step.
             _schMail.MailQueueFrom = UserContext.EmployeeEmail;
             _envelope.SetMaster(_schMail);
+            // A recipient without an e-mail address (an admin address left empty on the workflow)
+            // gets no mail, as the queue refuses an empty recipient.
+            if (!string.IsNullOrEmpty(_recipentEmail))
+                _return = _iblMailQueue.Insert(_envelope);
 
             return _return;
         }

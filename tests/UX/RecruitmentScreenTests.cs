@@ -106,6 +106,33 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // A hiring request saved on a workflow with email intimation and no admin address (NewWorkFlow leaves it optional) is
+        // saved and queues its status mail for the one who raised it (the mail was built but never queued).
+        [Fact]
+        public void HiringRequest_SavedOnAWorkflowWithEmailIntimation_QueuesStatusMail()
+        {
+            string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            JobDescription(id);
+            Site.Exec("INSERT INTO SETUP_WF (WF_ID, WF_NOOFSTAGES, WF_TITLE, WF_STATUS, CPY_ID, WFE_ID, WF_EMAILINTIMATION, WF_ADMINEMAILADDRESS) VALUES ('" + id + "', 1, 'Hiring " + id + "', 'A', 1, 1, 1, '')");
+            Site.Exec("INSERT INTO SETUP_WF_STAGES (WSG_ID, WF_ID, WSG_SEQUENCENO, WSG_TITLE, WSG_ACTORS, CPY_ID) VALUES ('" + id + "', '" + id + "', 1, 'Submit', 1, 1)");
+            try
+            {
+                Site site = Open("rec/HiringRequest.aspx?M=1&S=1");
+                site.PostBack(P + "ddlJobPostions", P + "ddlJobPostions", id);
+                site.PostBack(P + "SaveChanges", P + "ddlWorkFlow", id, P + "RDC_DEPARTMENTS", id, P + "RDC_SECTION", id, P + "RDC_LOCATION", id,
+                    P + "RDC_EMPLOYEETYPE", id, P + "TXT_REQJOBS", "2", P + "TXT_EXPSALARYFROM", "50000", P + "TXT_EXPSALARYTO", "70000", P + "TXT_REMARKS", "Two welders");
+                Assert.Equal("Record Saved Successfully", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Equal("uxtester@example.com", Scalar("SELECT GROUP_CONCAT(MQ_RECIPIENT) FROM ADMIN_MAILQUEUE WHERE MQ_STATUS = 'Pending' AND MQ_SUBJECT LIKE '%Welder " + id + "'"));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM ADMIN_MAILQUEUE WHERE MQ_SUBJECT LIKE '%Welder " + id + "'");
+                Site.Exec("DELETE FROM SETUP_WF_STAGES WHERE WSG_ID = '" + id + "'");
+                Site.Exec("DELETE FROM SETUP_WF WHERE WF_ID = '" + id + "'");
+                Clean(id, 0);
+            }
+        }
+
         // The hiring request report, viewed for a request, shows it with who raised and approved it (it failed with a cast of the
         // request number, then with columns its query did not give).
         [Fact]
