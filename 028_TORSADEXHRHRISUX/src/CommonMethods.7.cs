@@ -330,7 +330,7 @@ namespace TORSADEX.HR.HRIS.UX
                             }
                             else //Inquired or rejected
                             {
-                                if (_dshis.Tables[0].Rows.Count > 0)
+                                if (_dshis.Tables[0].Rows.Count > 1)
                                 {
                                     name = _dshis.Tables[0].Rows[1]["EMP_FIRSTNAME"].ToString() + " " + _dshis.Tables[0].Rows[1]["EMP_LASTNAME"].ToString();
                                     Emailadd = _dshis.Tables[0].Rows[1]["EMP_EMAIL"].ToString();
