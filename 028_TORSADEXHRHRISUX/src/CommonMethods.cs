@@ -52,16 +52,17 @@ namespace TORSADEX.HR.HRIS.UX
         {
             // Crystal Reports keeps its own logon for each table, so credentials are applied table
             // by table, first in the main report and then in every subreport.
-            crDatabase = objRpt.Database;
-            crTables = crDatabase.Tables;
+            Database crDatabase = objRpt.Database;
+            Tables crTables = crDatabase.Tables;
+            CrystalDecisions.Shared.ConnectionInfo crConnInfo = new CrystalDecisions.Shared.ConnectionInfo();
+            TableLogOnInfo crLogOnInfo;
 
             // The loop variable hides the static crTable field, so that field is never assigned
             // here.
             foreach (CrystalDecisions.CrystalReports.Engine.Table crTable in crTables)
             {
                 // crConnInfo is shared across every table and subreport and is overwritten on each
-                // pass; because these fields are static, calls made at the same moment by separate
-                // requests share them too.
+                // pass; it is local to this call, so separate requests do not share it.
                 crConnInfo.ServerName = _serverName;
                 crConnInfo.DatabaseName = _dbName;
                 crConnInfo.UserID = _userID;
