@@ -103,7 +103,7 @@ namespace TORSADEX.HR.HRIS.UX
                     RadComboBox ddlQualificationInstituteEdit = (RadComboBox)edittedGridDataItem["IST_NAME"].FindControl("ddlQLFInstitueEdit");
                     if (ddlQualificationInstituteEdit != null)
                     {
-                        ddlQualificationInstituteEdit.Items.Add(DefaultAdd);
+                        ddlQualificationInstituteEdit.Items.Add(new RadComboBoxItem(DefaultAdd.Text, DefaultAdd.Value));
                         foreach (DataRow dr in ds2.Tables[0].Rows)
                         {
                             RadComboBoxItem rb = new RadComboBoxItem();
@@ -173,7 +173,7 @@ namespace TORSADEX.HR.HRIS.UX
                         {
                             if (ddlQualificationInstituteAdd != null)
                             {
-                                ddlQualificationInstituteAdd.Items.Add(DefaultAdd);
+                                ddlQualificationInstituteAdd.Items.Add(new RadComboBoxItem(DefaultAdd.Text, DefaultAdd.Value));
                                 foreach (DataRow dr in ds2.Tables[0].Rows)
                                 {
                                     RadComboBoxItem rb = new RadComboBoxItem();
