@@ -201,7 +201,7 @@ namespace TORSADEX.HR.HRIS.UX
                     if (ddlfna != null)
                     {
                         ddlfna.Items.Add(item);
-                        foreach (DataRow dr in dv.Table.Rows)
+                        foreach (DataRowView dr in dv)
                         {
                             RadComboBoxItem item2 = new RadComboBoxItem();
                             // The title is stored in the value next to the ID, in the form
@@ -257,7 +257,7 @@ namespace TORSADEX.HR.HRIS.UX
                     if (ddlJbt != null)
                     {
                         ddlJbt.Items.Add(item);
-                        foreach (DataRow dr in dv.Table.Rows)
+                        foreach (DataRowView dr in dv)
                         {
                             RadComboBoxItem item2 = new RadComboBoxItem();
                             item2.Value = dr["JBT_ID"].ToString() + "," + dr["JBT_TITLE"].ToString();
@@ -314,7 +314,7 @@ namespace TORSADEX.HR.HRIS.UX
                     if (ddlfna != null)
                     {
                         ddlfna.Items.Add(item);
-                        foreach (DataRow dr in dv.Table.Rows)
+                        foreach (DataRowView dr in dv)
                         {
                             RadComboBoxItem item2 = new RadComboBoxItem();
                             item2.Value = dr["FNA_ID"].ToString() + "," + dr["FNA_TITLE"].ToString();
@@ -354,7 +354,7 @@ namespace TORSADEX.HR.HRIS.UX
                     if (ddlJbt != null)
                     {
                         ddlJbt.Items.Add(item);
-                        foreach (DataRow dr in dv.Table.Rows)
+                        foreach (DataRowView dr in dv)
                         {
                             RadComboBoxItem item2 = new RadComboBoxItem();
                             item2.Value = dr["JBT_ID"].ToString() + "," + dr["JBT_TITLE"].ToString();
@@ -419,8 +419,17 @@ namespace TORSADEX.HR.HRIS.UX
                         // the insert so the DataBind below shows the new row. Validation fails
                         // here before any database call.
                         this.BindAddExpreienceGrid(gf, e);
+                        DataRow drAdded = dtExperience.Rows[dtExperience.Rows.Count - 1];
                         objEnvelope.SetMaster(objEmployeeExperienceSchema);
-                        intAffectedRows = objIBLEmployee.InsertExperience(objEnvelope);
+                        try
+                        {
+                            intAffectedRows = objIBLEmployee.InsertExperience(objEnvelope);
+                        }
+                        finally
+                        {
+                            if (intAffectedRows != 1)
+                                dtExperience.Rows.Remove(drAdded);
+                        }
                         if (intAffectedRows == 1)
                         {
                             gvExperience.DataBind();
