@@ -223,12 +223,16 @@ namespace TORSADEX.HR.HRIS.UX
                     int i = 0;
                     objCrit.EmployeeID = lblEmpID.Text;
                     objCrit.SequenceNumber = int.Parse(skillId);
-                    // On this path an unselected combo leaves SkillId unset instead of raising a
-                    // message, unlike the in-memory path below.
+                    // On this path an unselected combo raises a message before the update, as on
+                    // the in-memory path below.
                     if (ddlSKLEdit.SelectedIndex > 0)
                         objCrit.SkillId = ddlSKLEdit.SelectedValue.Split(',')[0].ToString();
+                    else
+                        throw new Exception("Please Select Skills");
                     if (ddlSTPEdit.SelectedIndex > 0)
                         objCrit.SkillLevel = ((ControlItem)ddlSTPEdit.SelectedItem).Text;
+                    else
+                        throw new Exception("Please Select Skill Level");
                     env.SetMaster(objCrit);
 
                     i = objBL.EditSkill(env);
