@@ -380,9 +380,8 @@ namespace TORSADEX.HR.HRIS.UX
 
                         objAssignJdSchema.ReportingType = ddlReportingType.SelectedValue;
                         objAssignJdSchema.EmployeeId = lblEmpID.Text;
-                        // The job position saved here comes from the page-level ddlJobPosition,
-                        // not the footer's ddlAddJD.
-                        objAssignJdSchema.JDTITLE = ddlJobPosition.SelectedValue;
+                        // The job position saved here comes from the footer's ddlAddJD.
+                        objAssignJdSchema.JDTITLE = ddlJD.SelectedValue;
                         objAssignJdSchema.AdministrativeReporting = ddlAdminEmployee.SelectedValue;
                         objAssignJdSchema.FunctionalReporting = ddlFuncEmployee.SelectedValue;
                         // Convert.ToInt32 throws if the level combo has no numeric value selected,
@@ -402,7 +401,7 @@ namespace TORSADEX.HR.HRIS.UX
                                 // description and reporting lines are also written to the employee
                                 // record.
                                 if (ddlReportingType.SelectedValue == "0")
-                                    this.InsertUpdateJDAndReporting(lblEmpID.Text, ddlJobPosition.SelectedValue, objAssignJdSchema.FunctionalReporting, objAssignJdSchema.AdministrativeReporting);
+                                    this.InsertUpdateJDAndReporting(lblEmpID.Text, ddlJD.SelectedValue, objAssignJdSchema.FunctionalReporting, objAssignJdSchema.AdministrativeReporting);
                             }
                             imgsuccess.Visible = true;
                             imgerror.Visible = false;
@@ -574,7 +573,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                     // The row is taken by grid item index, so the table order must match the order
                     // of the rows shown in the grid.
-                    DataRow dr = dtSkill.Rows[item.ItemIndex];
+                    DataRow dr = dtAssignJd.Rows[item.ItemIndex];
                     IBLEmployee objBlEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
                     IEnvelope objEnvelope = new Envelope();
                     dr["SID"] = lblEmpID.Text;
