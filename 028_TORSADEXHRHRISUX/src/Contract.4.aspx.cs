@@ -167,7 +167,7 @@ public partial class Contract : BaseClass
                                  AddPrefix = Access.Substring(0, prefixLengthToAdd);
 
                                 txt_WWID.Text = AddPrefix + txt_WWID.Text;
-                                pendingCandidatescheema.Code = AddPrefix + txt_WWID.Text;
+                                pendingCandidatescheema.Code = txt_WWID.Text;
                             }
                         }
                     }
@@ -466,18 +466,22 @@ public partial class Contract : BaseClass
 
             IBLEmployee IBLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
 
-            IEnvelope envelope = IBLEmployee.SelectJD_IDByReq_ID(ddlJobPosition.SelectedValue);
-            DataSet ds = (DataSet)envelope.GetMaster();
-            string jdID = ds.Tables[0].Rows[0]["JD_ID"].ToString();
+            string jdID = string.Empty;
+            if (ddlJobPosition.SelectedIndex > 0)
+            {
+                IEnvelope envelope = IBLEmployee.SelectJD_IDByReq_ID(ddlJobPosition.SelectedValue);
+                DataSet ds = (DataSet)envelope.GetMaster();
+                jdID = ds.Tables[0].Rows[0]["JD_ID"].ToString();
+            }
 
             TORSADEX.HR.HRIS.SETUP.CORE.EmployeePlacementSchema EmployeePlacementSchema = new TORSADEX.HR.HRIS.SETUP.CORE.EmployeePlacementSchema();
             EmployeePlacementSchema.JobDescrptionAdministrative = AdmRepID;
             EmployeePlacementSchema.JobDescrptionFunctional = FunRepID;
 
             
-            if (txt_EmployeeCode.Text != string.Empty)
+            if (!string.IsNullOrEmpty(schemaEmployee.Code))
             {
-                EmployeePlacementSchema.Code = txt_EmployeeCode.Text;
+                EmployeePlacementSchema.Code = schemaEmployee.Code;
             }
 
             if (ddlLocation.SelectedIndex>0)
