@@ -202,6 +202,7 @@ namespace TORSADEX.HR.HRIS.UX
 						// In manual mode the typed code is limited to the configured LENGTH.
 						CodeLength = Convert.ToInt32(dtEmployee.Rows[0]["LENGTH"]);
 						txt_EmployeeCode.MaxLength = CodeLength;
+						txt_EmployeeCode.Enabled = true;
 					}
 				}
 			}
