@@ -499,9 +499,10 @@ namespace TORSADEX.HR.HRIS.UX
 
 
                 EmployeePlacementSchema oPlacementSchema = new EmployeePlacementSchema();
-                // lblPeriod must hold an integer here. Convert.ToInt32 throws on text that does
-                // not parse as a number.
-                oPlacementSchema.Period = Convert.ToInt32(lblPeriod.Text);
+                // When lblPeriod is not empty it must hold an integer. Convert.ToInt32 throws on
+                // text that does not parse as a number.
+                if (lblPeriod.Text != string.Empty)
+                    oPlacementSchema.Period = Convert.ToInt32(lblPeriod.Text);
 
                 PayRollSalMasterSchema oPayrollSchema = new PayRollSalMasterSchema();
                 oPayrollSchema.Code = txt_EmployeeCode.Text;
