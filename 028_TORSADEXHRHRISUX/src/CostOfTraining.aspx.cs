@@ -167,10 +167,10 @@ namespace TORSADEX.HR.HRIS.UX
                 LblCostDetail.Visible = true;
                 Utilities.SetMessage(this.lblMessage, "", MessageType.Success);
                 //Getting Employee ID from Selected row.
-                GridDataItem row = (GridDataItem)RadGrid1.SelectedItems[0];
-                EnrollNo.Text = RadGrid1.SelectedItems[0].Cells[2].Text;
-                EmpId.Text = RadGrid1.SelectedItems[0].Cells[3].Text;
-                TCCSeq.Text = RadGrid1.SelectedItems[0].Cells[11].Text;
+                GridDataItem row = (GridDataItem)item;
+                EnrollNo.Text = row.Cells[2].Text;
+                EmpId.Text = row.Cells[3].Text;
+                TCCSeq.Text = row.Cells[11].Text;
                 FillDVCostHeadDetail(EnrollNo.Text);
                 gvCostDetail.DataBind();
                 //Show Course Detail Grid.
@@ -187,6 +187,9 @@ namespace TORSADEX.HR.HRIS.UX
         {
             try
             {
+                //Check User privilege for Delete operation
+                if (!UXUtilities.IsAuthorizedForAction(((Dictionary<string, string>)Session["User"])["Token"], "6e399731-3221-4c31-a2aa-a529843cbc93"))
+                    throw new Exception("You are not authorized to delete record");
                 if (RadGrid1.Items.Count > 0)
                 {
                     //Call Function for Deleting selected Enrollment.
