@@ -130,7 +130,7 @@ namespace TORSADEX.HR.HRIS.UX
                     UXUtilities.CanView(Request.QueryString["sys"], "f8043870-fabb-47d3-a8f2-5784c3711797", Request.QueryString.ToString());
                     OnLoad();
                     // CurrentStatus must be set before the grid binds, because RadGrid1_DataBound
-                    // reads it with ToString and would fail on null.
+                    // does nothing while it is null.
                     this.ViewState["CurrentStatus"] = CurrentStatus.PageLoad.ToString();
                     // AutoCodeTag must run before BindData, because BindData uses CodePrefixLength
                     // to decide whether to build ACTUALCODE.
@@ -168,6 +168,8 @@ namespace TORSADEX.HR.HRIS.UX
 
         protected void RadGrid1_DataBound(object sender, EventArgs e)
         {
+            if (this.ViewState["CurrentStatus"] == null)
+                return;
             if (this.RadGrid1.Items.Count > 0)
             {
                 GridDataItem item = this.RadGrid1.Items[0];
