@@ -80,15 +80,13 @@ public partial class CourseCalendar : BaseClass
         try
         {
 
-            // The date and seat checks run only after SaveRecord has already written the record. A
-            // failure here is shown as an error even though the data is stored.
-            // CheckValidDateAlert and CheckValidDateAlert1 also call SelectedDate.Value, which
-            // throws when the expiry date or To date is empty.
-            SaveRecord();
-            RefreshUrl();
+            // The date and seat checks run before SaveRecord, so a failure stops the record from
+            // being written. Each check is skipped when one of its values is empty.
             CheckValidDateAlert();
             CheckValidDateAlert1();
             CheckValidDateAlert2();
+            SaveRecord();
+            RefreshUrl();
         }
         catch (Exception ex)
         {
@@ -412,6 +410,7 @@ public partial class CourseCalendar : BaseClass
         dt = new DateTime();
         // The From date must not be later than the registration expiry date. Equal dates pass this
         // check.
+        if (!TCC_FROMDATE.SelectedDate.HasValue || !TCC_ACTIVE_BEFORE_DATE.SelectedDate.HasValue) return;
         dt = TCC_FROMDATE.SelectedDate.Value;
         DateTime date2;
         date2 = new DateTime();
@@ -423,6 +422,7 @@ public partial class CourseCalendar : BaseClass
     {
         DateTime dt;
         dt = new DateTime();
+        if (!TCC_TODATE.SelectedDate.HasValue || !TCC_ACTIVE_BEFORE_DATE.SelectedDate.HasValue) return;
         dt = TCC_TODATE.SelectedDate.Value;
         DateTime date2;
         date2 = new DateTime();
@@ -433,16 +433,16 @@ public partial class CourseCalendar : BaseClass
     private void CheckValidDateAlert2()
     {
         decimal FromSeats, ToSeats;
-        // Both seat boxes must hold whole numbers here, because an empty box makes Convert.ToInt32
-        // throw. This check runs even when SaveRecord skipped empty seat values.
+        // The check is skipped when either seat box is empty, as SaveRecord skips empty seat
+        // values. Otherwise both boxes must hold whole numbers.
+        if (string.IsNullOrEmpty(TCC_MIN_SEATS.Text.Trim()) || string.IsNullOrEmpty(TCC_MAX_SEATS.Text.Trim())) return;
         FromSeats = Convert.ToInt32(TCC_MIN_SEATS.Text.Trim());
         ToSeats = Convert.ToInt32(TCC_MAX_SEATS.Text.Trim());
         if (FromSeats > ToSeats)
         {
 
-            // The exception is raised and caught on the spot, so a minimum greater than the
-            // maximum only shows an error message. It does not stop processing, and the record is
-            // already saved.
+            // The exception is raised, the error message is shown, and the exception is passed on
+            // so that a minimum greater than the maximum stops the save.
             try
             {
                 throw new Exception("Minimum Seats should be less than or equal to  Maximum Seats");
@@ -451,6 +451,7 @@ public partial class CourseCalendar : BaseClass
             {
                 imgsuccess.Visible = false; imgerror.Visible = true;
                 Utilities.SetMessage(lblMessage, "Minimum Seats should be less than or equal to  Maximum Seats", MessageType.Success);
+                throw;
             }
         }
     }

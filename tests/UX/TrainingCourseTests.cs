@@ -108,6 +108,35 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // A new course calendar whose minimum seats exceed its maximum is refused and not stored (it was stored, then refused).
+        [Fact]
+        public void CourseCalendar_MinimumSeatsAboveMaximum_NotStored()
+        {
+            string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Site.Exec("INSERT INTO SETUP_COURSE (CRS_ID, CRS_TITLE, CRS_CODE, CRS_TYPE, CRS_ACTIVE, CPY_ID) VALUES ('" + id + "', 'Course " + id + "', '" + id + "', 'a', 1, 1)");
+            Site.Exec("INSERT INTO SYS_SETUP_FREQUENCY (FRE_ID, FRE_CODE, FRE_TITLE, CPY_ID) VALUES ('" + id + "', '" + id + "', 'Yearly', 1)");
+            Site.Exec("INSERT INTO SETUP_INSTITUTE (IST_ID, IST_CODE, IST_NAME, IST_STATUS, CPY_ID) VALUES ('" + id + "', '" + id + "', 'Institute " + id + "', 1, 1)");
+            Site.Exec("INSERT INTO SYS_SETUP_LANGUAGE (LAN_ID, LAN_CODE, LAN_TITLE) VALUES ('" + id + "', '" + id + "', 'Lang')");
+            Site.Exec("INSERT INTO SETUP_TRAININGRESOURCE (TR_ID, TR_CODE, TR_TITLE, CPY_ID) VALUES ('" + id + "', '" + id + "', 'Trainer', 1)");
+            try
+            {
+                Site site = Open("tnd/CourseCalendar.aspx?crsid=" + id + "&seqno=0&tccid=0&Add=1&M=3&S=1");
+                site.PostBack(P + "SaveChanges", P + "TCC_VENUE", "Hall C", P + "IST_ID", id, P + "FRE_ID", id, P + "LAN_ID", id, P + "TR_ID", id, P + "txtDescription", "Advanced",
+                    P + "TCC_FROMDATE$dateInput", "2026-05-05", P + "TCC_TODATE$dateInput", "2026-05-09", P + "TCC_ACTIVE_BEFORE_DATE$dateInput", "2026-05-20", P + "TCC_MIN_SEATS", "9", P + "TCC_MAX_SEATS", "8");
+                Assert.Equal("Minimum Seats should be less than or equal to  Maximum Seats", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM TND_COURSECALENDER WHERE CRS_ID = '" + id + "'")));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM TND_COURSECALENDER WHERE CRS_ID = '" + id + "'");
+                Site.Exec("DELETE FROM SETUP_COURSE WHERE CRS_ID = '" + id + "'");
+                Site.Exec("DELETE FROM SYS_SETUP_FREQUENCY WHERE FRE_ID = '" + id + "'");
+                Site.Exec("DELETE FROM SETUP_INSTITUTE WHERE IST_ID = '" + id + "'");
+                Site.Exec("DELETE FROM SYS_SETUP_LANGUAGE WHERE LAN_ID = '" + id + "'");
+                Site.Exec("DELETE FROM SETUP_TRAININGRESOURCE WHERE TR_ID = '" + id + "'");
+            }
+        }
+
         // Cost of training: an enrolled course offers the institutes of its calendars; the institute chosen shows its seats and
         // lists its enrollments; an employee marked absent needs a reason, and is saved absent with it.
         [Fact]
