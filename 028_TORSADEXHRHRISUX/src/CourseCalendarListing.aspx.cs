@@ -43,21 +43,18 @@ namespace TORSADEX.HR.HRIS.UX
                     UXUtilities.CanView(Request.QueryString["sys"], "3fea8221-d0d0-4326-8a07-013d559c264c", Request.QueryString.ToString());
                     OnLoad();
                     GetCourse();
-                    // The cache is shared by the whole application, not kept per user, so the
-                    // CrsId one user stores is what every user's ClickTag=1 visit restores.
-                    ICacheManager cacheManager = CacheFactory.GetCacheManager();
-                    // Calling ToString() throws when ClickTag is missing; the catch then shows the
-                    // error, and the Add New link and the grid stay unfilled.
-                    if (!string.IsNullOrEmpty(Request.QueryString["ClickTag"].ToString()))
+                    // The chosen CrsId is kept in the user's session, so each user's ClickTag=1
+                    // visit restores only that user's course.
+                    if (!string.IsNullOrEmpty(Request.QueryString["ClickTag"]))
                     {
                         // ClickTag=1 marks a return to this page, so the last chosen course is
                         // restored and its sessions shown. A blank ClickTag clears the stored
                         // course.
                         if (Request.QueryString["ClickTag"].ToString() == "1")
                         {
-                            if (cacheManager.Contains("CrsId"))
+                            if (Session["CrsId"] != null)
                             {
-                                string ID = (string)cacheManager.GetData("CrsId");
+                                string ID = (string)Session["CrsId"];
                                 // Setting a value that is no longer in the list leaves the combo
                                 // unchanged, and the grid then loads for whatever course it still
                                 // shows.
@@ -71,8 +68,8 @@ namespace TORSADEX.HR.HRIS.UX
                     }
                     else
                     {
-                        if (cacheManager.Contains("CrsId"))
-                            cacheManager.Remove("CrsId");
+                        if (Session["CrsId"] != null)
+                            Session.Remove("CrsId");
                     }
 
                 }
@@ -189,14 +186,13 @@ namespace TORSADEX.HR.HRIS.UX
                     }
                 }
 
-                // The old value is removed first so Add never finds a key already there. With no
+                // The old value is removed first. With no
                 // course picked, nothing is stored, and a later return starts with no course.
-                ICacheManager cacheManager = CacheFactory.GetCacheManager();
-                if (cacheManager.Contains("CrsId"))
-                    cacheManager.Remove("CrsId");
+                if (Session["CrsId"] != null)
+                    Session.Remove("CrsId");
 
                 if (ddlCourse.SelectedIndex > 0)
-                    cacheManager.Add("CrsId", ddlCourse.SelectedValue);
+                    Session["CrsId"] = ddlCourse.SelectedValue;
             }
             catch (Exception ex)
             {

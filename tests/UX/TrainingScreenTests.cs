@@ -89,6 +89,23 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // The course chosen on the course calendar listing is chosen again when its session comes back to the listing
+        // (ClickTag=1, the calendar's Back), not in another user's session (it was kept for the whole application).
+        [Fact]
+        public void CourseCalendarListing_ReturnRestoresTheSessionsOwnCourse()
+        {
+            string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8), chosen = "<option value=\"" + id + "\" selected=\"selected\">";
+            Site.Exec("INSERT INTO SETUP_COURSE (CRS_ID, CRS_TITLE, CRS_CODE, CRS_TYPE, CRS_ACTIVE, CPY_ID) VALUES ('" + id + "', 'Course " + id + "', '" + id + "', 'a', 1, 1)");
+            try
+            {
+                Site site = Open("tnd/CourseCalendarListing.aspx?M=3&S=1");
+                site.PostBack(P + "ddlCourse", P + "ddlCourse", id);
+                Assert.DoesNotContain(chosen, Open("tnd/CourseCalendarListing.aspx?ClickTag=1&M=3&S=1").Html);
+                Assert.Contains(chosen, Open("tnd/CourseCalendarListing.aspx?ClickTag=1&M=3&S=1", site).Html);
+            }
+            finally { Site.Exec("DELETE FROM SETUP_COURSE WHERE CRS_ID = '" + id + "'"); }
+        }
+
         // Two course calendars added from the listing's Add New for the course chosen: the second is deleted with its row's
         // Delete button, the first stays listed.
         [Fact]
