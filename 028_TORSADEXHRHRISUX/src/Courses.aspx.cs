@@ -126,7 +126,8 @@ namespace TORSADEX.HR.HRIS.UX
                         }
                         if (retVal == 1)
                         {
-                            CourseCode = IBLCourse.GetMaxCode() - 1;
+                            if (!int.TryParse(txt_Code.Text, out CourseCode))
+                                CourseCode = IBLCourse.GetMaxCode() - 1;
                             txt_Code.Text = CourseCode.ToString();
                             imgsuccess.Visible = true;
                             imgerror.Visible = false;
@@ -334,6 +335,9 @@ namespace TORSADEX.HR.HRIS.UX
                 objCourseDetailSchema.CourseDetailSeqNo = CRSDetltSeqNo;
 
                 objEnv.SetMaster(objCourseDetailSchema);
+                if (!UXUtilities.IsAuthorizedForAction(Request.QueryString["sys"],
+                                  "4e9de43d-84cd-4fa2-9cfd-3f2831369ae1"))
+                    throw new Exception("Your are not authorize to delete record");
                 int retVal = objBLCouse.RemoveCourseDetail(objEnv);
                
                 if (retVal == 1)
@@ -383,6 +387,9 @@ namespace TORSADEX.HR.HRIS.UX
                     throw new Exception("Duplicate Competencies Not Allowed");
 
                 objEnv.SetMaster(objCourseDetailSchema);
+                if (!UXUtilities.IsAuthorizedForAction(Request.QueryString["sys"],
+                                  "bb783135-cf46-4fea-a2c8-566e083eca6a"))
+                    throw new Exception("Your are not authorize to update record");
                 retVal = objBLCouse.EditCourseDetail(objEnv);
 
                 if (retVal == 1)
@@ -513,6 +520,9 @@ namespace TORSADEX.HR.HRIS.UX
                         throw new Exception("Duplicate Competencies Not Allowed");
 
                     objEnv.SetMaster(objCourseDetailSchema);
+                    if (!UXUtilities.IsAuthorizedForAction(Request.QueryString["sys"],
+                                      "9955cefa-f873-4d96-916b-b48bb503b58e"))
+                        throw new Exception("Your are not authorize to add record");
                     retVal = objBLCouse.InsertCourseDetail(objEnv);
 
                     if (retVal == 1)
