@@ -41,7 +41,7 @@ namespace TORSADEX.HR.HRIS.UX
                         {
                             // Contains matches "H_" anywhere in the name, not only as a prefix.
                             if (dr["table_name"].ToString().Contains("H_"))
-                            AlterColumn("SELECT _colName FROM " + dr["table_name"].ToString(),
+                            AlterColumn("SELECT " + _colName + " FROM " + dr["table_name"].ToString(),
                                 "ALTER TABLE " + dr["table_name"].ToString() + " ADD " + _colName + " " + i_sdtINTEGER + " null ",
                                 "ALTER TABLE " + dr["table_name"].ToString() + " " + i_sAlterClause + " " + _colName + " " + i_sdtINTEGER + " null ");
                         }
@@ -57,7 +57,7 @@ namespace TORSADEX.HR.HRIS.UX
                         foreach (DataRow dr in ds.Tables[0].Rows)
                         {
                             if (dr["table_name"].ToString().Contains("H_"))
-                            AlterColumn("SELECT _colName FROM " + dr["table_name"].ToString(),
+                            AlterColumn("SELECT " + _colName + " FROM " + dr["table_name"].ToString(),
                                 "ALTER TABLE " + dr["table_name"].ToString() + " ADD " + _colName + " " + i_sdtINTEGER + " null ",
                                 "ALTER TABLE " + dr["table_name"].ToString() + " " + i_sAlterClause + " " + _colName + " " + i_sdtINTEGER + " null ");
                         }
