@@ -516,7 +516,7 @@ namespace TORSADEX.HR.HRIS.UX
                 }
                 catch (Exception ex)
                 {
-                    if (i == 1)
+                    if (i == 1 || !executestring.StartsWith("Select * FROM ", StringComparison.Ordinal))
                     {
                         oTextBox.Enabled = true;
                         oTextBox.Text = executestring.Replace("\t", " ");
