@@ -570,7 +570,10 @@ namespace TORSADEX.HR.HRIS.UX
                     if (myRow["REQ_ID"].ToString() == (_dsRequestGrid.Tables[0].Rows[i + 1]["REQ_ID"].ToString()))
                     {
                         arrEdu.Add(i + 1);
-                        _dsRequestGrid.Tables[0].Rows.RemoveAt(i + 1);
+                        if (myRow["ACTIONREQURIED"] == DBNull.Value)
+                            _dsRequestGrid.Tables[0].Rows.RemoveAt(i);
+                        else
+                            _dsRequestGrid.Tables[0].Rows.RemoveAt(i + 1);
                         // we need to decrement the index to catch duplicate rows 
                         // that are more than two
                         i--;
@@ -783,6 +786,7 @@ namespace TORSADEX.HR.HRIS.UX
             drow["REQ_EXP_SALARY_TO"] = drRequest["REQ_EXP_SALARY_TO"];
             drow["REQ_CLOSURE"] = drRequest["REQ_CLOSURE"];
             drow["ACTIONREQURIED"] = drRequest["ACTIONREQURIED"];
+            drow.EndEdit();
             return _dsRequestFive;
 
         }

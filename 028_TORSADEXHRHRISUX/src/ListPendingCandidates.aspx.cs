@@ -420,8 +420,8 @@ public partial class ListPendingCandidates : BaseClass
             ArrayList myarraylist = new ArrayList();
             // Only neighbouring rows with the same REQ_ID are merged. This is enough because every
             // row for one request is added during that request's pass of the outer loop, so its
-            // rows always sit together. For example, REQ_IDs 5, 5, 5, 7 become 5, 7, and the first
-            // row for each request is the one kept.
+            // rows always sit together. For example, REQ_IDs 5, 5, 5, 7 become 5, 7, and a row
+            // with the action marker is kept over an unmarked one.
             for (int ii = 0; ii < (_dsRequestGrid.Tables[0].Rows.Count - 1); ii++)
             {
                 DataRow drr = _dsRequestGrid.Tables[0].Rows[ii];
@@ -431,7 +431,10 @@ public partial class ListPendingCandidates : BaseClass
                     // Removing a row shifts the next one down into index ii + 1. Stepping ii back
                     // compares the same row again with its new neighbour. The loop bound reads
                     // Rows.Count on every pass, so it shrinks as rows are removed.
-                    _dsRequestGrid.Tables[0].Rows.RemoveAt(ii + 1);
+                    if (drr["ACTIONREQURIED"] == DBNull.Value)
+                        _dsRequestGrid.Tables[0].Rows.RemoveAt(ii);
+                    else
+                        _dsRequestGrid.Tables[0].Rows.RemoveAt(ii + 1);
                     ii = ii - 1;
                 }
             }
@@ -612,6 +615,7 @@ public partial class ListPendingCandidates : BaseClass
         iNewRow["REQ_EXP_SALARY_TO"] = drRequest["REQ_EXP_SALARY_TO"];
         iNewRow["REQ_CLOSURE"] = drRequest["REQ_CLOSURE"];
         iNewRow["ACTIONREQURIED"] = drRequest["ACTIONREQURIED"];
+        iNewRow.EndEdit();
         return _dsRequestFive;
     }    
 }

@@ -838,8 +838,8 @@ namespace TORSADEX.HR.HRIS.UX
             }
 
             // Rows for one recommendation are appended one after another, so duplicates are
-            // adjacent. Each later copy with the same RCOM_ID is removed and i-- re-checks the
-            // same position. For ids 5,5,5,8 this leaves 5,8 and keeps the first copy appended.
+            // adjacent. Of two copies with the same RCOM_ID the one marked "**" is kept (else the
+            // later one) and i-- re-checks the same position. For ids 5,5,5,8 this leaves 5,8.
             // The bound Count - 1 stops before the last row because each step compares row i with
             // row i+1.
             if (_dsSearch.Tables[0].Rows.Count > 0)
@@ -851,7 +851,10 @@ namespace TORSADEX.HR.HRIS.UX
                     if (dx["RCOM_ID"].ToString() == _dsSearch.Tables[0].Rows[i + 1]["RCOM_ID"].ToString())
                     {
                         alst.Add(i + 1);
-                        _dsSearch.Tables[0].Rows.RemoveAt(i + 1);
+                        if (dx["ACTIONREQURIED"].ToString() != "**")
+                            _dsSearch.Tables[0].Rows.RemoveAt(i);
+                        else
+                            _dsSearch.Tables[0].Rows.RemoveAt(i + 1);
                         i--;
                     }
                 }

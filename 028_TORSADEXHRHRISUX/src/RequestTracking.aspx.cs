@@ -684,7 +684,10 @@ namespace TORSADEX.HR.HRIS.UX
                     DataRow drColl = _dsSearch.Tables[0].Rows[i];
                     if (drColl["REQ_ID"].ToString() == _dsSearch.Tables[0].Rows[i + 1]["REQ_ID"].ToString())
                     {
-                        _dsSearch.Tables[0].Rows.RemoveAt(i + 1);
+                        if (drColl["ACTIONREQURIED"].ToString() != "**")
+                            _dsSearch.Tables[0].Rows.RemoveAt(i);
+                        else
+                            _dsSearch.Tables[0].Rows.RemoveAt(i + 1);
                         i--;
                     }
                 }

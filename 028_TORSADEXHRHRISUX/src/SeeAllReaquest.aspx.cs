@@ -460,7 +460,10 @@ namespace TORSADEX.HR.HRIS.UX
                     if (row["REQ_ID"].ToString() == _dsRequestGrid.Tables[0].Rows[i + 1]["REQ_ID"].ToString())
                     {
                         arr.Add(i + 1);
-                        _dsRequestGrid.Tables[0].Rows.RemoveAt(i + 1);
+                        if (row["ACTIONREQURIED"].ToString() != "**")
+                            _dsRequestGrid.Tables[0].Rows.RemoveAt(i);
+                        else
+                            _dsRequestGrid.Tables[0].Rows.RemoveAt(i + 1);
                         i = i - 1;
                     }
                 }

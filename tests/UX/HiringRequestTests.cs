@@ -115,6 +115,38 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // The recruitment dashboard: a request at its second stage, whose both stages the user acts on, is listed once and as
+        // awaiting him (the earlier stage's unmarked row was kept and the marked one dropped).
+        [Fact]
+        public void RecruitmentDashBoard_RequestAtLaterStageOfTwoMarked()
+        {
+            string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            int req = 770000 + new Random().Next(99998);
+            Site.Exec("INSERT INTO SETUP_DEPARTMENT (DPT_ID, DPT_CODE, DPT_TITLE, CPY_ID) VALUES ('" + id + "', '" + id + "', 'Dept " + id + "', 1)");
+            Site.Exec("INSERT INTO JPFL_JD (JD_ID, JD_CODE, JD_TITLE) VALUES ('" + id + "', '" + id + "', 'Welder')");
+            Site.Exec("INSERT INTO SETUP_WF (WF_ID, WF_NOOFSTAGES, WF_TITLE, WF_STATUS, CPY_ID) VALUES ('" + id + "', 2, 'Hiring', 'A', 1)");
+            Site.Exec("INSERT INTO SETUP_WF_STAGES (WSG_ID, WF_ID, WSG_SEQUENCENO, WSG_TITLE, WSG_ACTORS, CPY_ID) VALUES ('" + id + "', '" + id + "', 1, 'HR', 1, 1), ('" + id + "2', '" + id + "', 2, 'Head', 1, 1)");
+            Site.Exec("INSERT INTO SETUP_WF_STAGEACTIONSEMP (WSG_ID, EMP_ID, CPY_ID) VALUES ('" + id + "', 'UXT1', 1), ('" + id + "2', 'UXT1', 1)");
+            Site.Exec("INSERT INTO RECT_REQUEST1 (REQ_ID, WF_ID, REQ_CURRENTSTAGE, JD_ID, DPT_ID, REQ_STATUS, REQ_ACTIVE, REQ_DATE, REQ_JOBS, REQ_CLOSURE, REQ_EXP_SALARY_FROM, REQ_EXP_SALARY_TO) VALUES " +
+                "(" + req + ", '" + id + "', 2, '" + id + "', '" + id + "', 1, 1, '2026-12-01', 2, '2027-01-31', 50000, 70000)");
+            Site.Exec("INSERT INTO RECT_REQUEST2 (REQ_ID, REQ_SEQUENCE, REQ_ACTION_BY, REQ_ACTION, REQ_ACTION_DATETIME) VALUES (" + req + ", 1, 'uxtester', 1, NOW())");
+            try
+            {
+                Site site = Open("rec/DashBoard.aspx?M=1&S=0");
+                site.PostBack(P + "btnSearch", P + "cmbSearchDepartment", id);
+                Assert.Contains("<p>** " + req + ": Welder, Dept " + id + " (2)</p>", site.Html);
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM RECT_REQUEST2 WHERE REQ_ID = " + req);
+                Site.Exec("DELETE FROM RECT_REQUEST1 WHERE REQ_ID = " + req);
+                Site.Exec("DELETE FROM SETUP_WF_STAGEACTIONSEMP WHERE WSG_ID IN ('" + id + "', '" + id + "2')");
+                Site.Exec("DELETE FROM SETUP_WF_STAGES WHERE WSG_ID IN ('" + id + "', '" + id + "2')");
+                foreach (string t in new[] { "SETUP_WF WHERE WF_ID", "JPFL_JD WHERE JD_ID", "SETUP_DEPARTMENT WHERE DPT_ID" })
+                    Site.Exec("DELETE FROM " + t + " = '" + id + "'");
+            }
+        }
+
         [Fact]
         public void InteractionLevelOfAStageIsRequired()
         {
