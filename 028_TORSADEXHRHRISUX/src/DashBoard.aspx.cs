@@ -1269,13 +1269,10 @@ namespace TORSADEX.HR.HRIS.UX
             foreach (DataRow row in dsTemp.Tables[0].Rows)
             {
 
-                // WfId stays 0 for the first template and then advances by one per template. That
-                // keeps it equal to the index of the current row in dsTemp, which the submitter
+                // WfId is set to the index of the current row in dsTemp, which the submitter
                 // lookup further down relies on.
-                if (WfId == 0 && ActivityListcounter == 0)
-                    WfId = 0;
-                else
-                    WfId++;
+                WfId = dsTemp.Tables[0].Rows.IndexOf(row);
+                ActivityListcounter = (Int16)WfId;
                 // If the template table has an ACTOR_EMP_ID column, that column is removed before
                 // the data is read. Its history table, named with an H prefix, loses ACTOR_USER_ID
                 // in the same way.
@@ -1615,9 +1612,8 @@ namespace TORSADEX.HR.HRIS.UX
 
                                 // Submitter data is fetched once per template, on that template's
                                 // first eligible request. ActivityListcounter then moves ahead so
-                                // later requests of the same template reuse _dsSubmitEmp. If a
-                                // template has no eligible rows, the two counters drift apart and
-                                // later templates can reuse a stale submitter set.
+                                // later requests of the same template reuse _dsSubmitEmp. Both
+                                // counters are realigned at the start of each template.
                                 if (ActivityListcounter == WfId)
                                 {
                                     _dsSubmitEmp = (DataSet)TemplateBL.GetSubmitterEmployee(dsTemp.Tables[0].Rows[WfId]["TMP_TABLENAME"].ToString()).GetMaster();
