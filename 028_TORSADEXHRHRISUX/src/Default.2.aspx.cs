@@ -34,9 +34,10 @@ namespace TORSADEX.HR.HRIS.UX
             HtmlGenericControl contentcolumn = (HtmlGenericControl)Master.FindControl("contentcolumn");
             // The content column is hidden, so only the menu panel is shown.
             contentcolumn.Visible = false;
-            // Module 1 menus are built from the S query value, which must be present and numeric
-            // or int.Parse throws.
-            UXUtilities.ShowMenus(Master, 1, int.Parse(Request.QueryString["S"].ToString()));
+            // Module 1 menus are built from the S query value, when it is present and numeric.
+            int s;
+            if (int.TryParse(Request.QueryString["S"], out s))
+                UXUtilities.ShowMenus(Master, 1, s);
             UXUtilities.ShowGroups(Master, 1);
         }
     }
