@@ -68,7 +68,7 @@ public partial class Default : System.Web.UI.Page
 
             GridDataItem item = e.Item as GridDataItem;
 
-            item["StringDateValue"].Text = item["StringDateValue"].Text.Substring(3, 5);
+            item["StringDateValue"].Text = item["StringDateValue"].Text.Substring(item["StringDateValue"].Text.IndexOf('/') + 1);
            }
     }
 
