@@ -222,9 +222,13 @@ namespace TORSADEX.HR.HRIS.UX
             env.SetMaster(sbsearch.ToString());
             DataSet ds = new DataSet();
             ds = (DataSet)bl.GetDocumentsByCriteria(env).GetMaster();
+            bool hasOther = false;
+            foreach (DataRow row in ds.Tables[0].Rows)
+                if (row["EMP_ID"].ToString() != CommonMethods.UserContext.EmployeeID)
+                    hasOther = true;
             if (ds.Tables[0].Rows.Count > 0)
             {
-                if (ds.Tables[0].Rows[0]["EMP_ID"].ToString() != CommonMethods.UserContext.EmployeeID)
+                if (hasOther)
                 {
                     ds.Tables[0].Rows.Clear();
                     sbsearch.Append(" AND EDA.EMP_ID = '" + CommonMethods.UserContext.EmployeeID + "'");

@@ -67,6 +67,24 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             finally { Site.Exec("DELETE FROM ESS_DOCUMENTS WHERE EDC_ID = '" + id + "'"); Site.Exec("DELETE FROM SETUP_DOC_CATEGORY WHERE DCT_ID = '" + id + "'"); }
         }
 
+        // The employee's document download: a search whose first document is his own does not list another employee's
+        // document that is not assigned to him (only the first row's owner was checked).
+        [Fact]
+        public void DocumentDownload_OthersDocumentNotListed_WhenFirstIsOwn()
+        {
+            string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Site.Exec("INSERT INTO SETUP_DOC_CATEGORY (DCT_ID, DCT_CODE, DCT_TITLE) VALUES ('" + id + "', '" + id + "', 'Category " + id + "')");
+            Site.Exec("INSERT INTO ESS_DOCUMENTS (EDC_ID, EMP_ID, EDC_NAME, EDC_DESC, EDC_STATUS, DCT_ID, EDC_FILENAME, EDC_FILEEXT, EDC_MIMETYPE) VALUES ('" + id + "A', 'UXT1', '" + id + " a handbook', 'Rules', 1, '" + id + "', 'h', '.pdf', 'application/pdf')");
+            Site.Exec("INSERT INTO ESS_DOCUMENTS (EDC_ID, EMP_ID, EDC_NAME, EDC_DESC, EDC_STATUS, DCT_ID, EDC_FILENAME, EDC_FILEEXT, EDC_MIMETYPE) VALUES ('" + id + "B', 'UXOTHER', '" + id + " b payroll', 'Pay', 1, '" + id + "', 'p', '.pdf', 'application/pdf')");
+            try
+            {
+                Site site = Open("Ess/DocumentDownload.aspx?M=7&S=0");
+                site.PostBack(P + "btnSearch", P + "txtDocName", id);
+                Assert.DoesNotContain(id + " b payroll", site.Html);
+            }
+            finally { Site.Exec("DELETE FROM ESS_DOCUMENTS WHERE DCT_ID = '" + id + "'"); Site.Exec("DELETE FROM SETUP_DOC_CATEGORY WHERE DCT_ID = '" + id + "'"); }
+        }
+
         // HR's document upload: a document needs its category; uploaded with it, its file is stored and listed.
         [Fact]
         public void DocumentUpload_UploadsDocument_NeedsCategory()
