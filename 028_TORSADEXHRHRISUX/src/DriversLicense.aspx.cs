@@ -352,7 +352,7 @@ namespace TORSADEX.HR.HRIS.UX
                     else if (_ddlSortOrder == "3" || _ddlSortOrder == "4")
                         ds.Tables[0].Columns.Add("Desc", typeof(string), "CON_TITLE + ' ' + '('+CON_CODE+')'");
                     // The view's Sort applies to the view only. The loops below read
-                    // dataView.Table.Rows, so items are added in the table's own order.
+                    // the view, so items are added in the configured sort order.
                     DataView dataView = new DataView();
                     dataView.Table = ds.Tables[0];
                     if (_ddlSortOrder == "1" || _ddlSortOrder == "4")
@@ -371,7 +371,7 @@ namespace TORSADEX.HR.HRIS.UX
                     if (country != null)
                     {
                         country.Items.Add(please);
-                        foreach (DataRow row in dataView.Table.Rows)
+                        foreach (DataRowView row in dataView)
                         {
                             RadComboBoxItem list = new RadComboBoxItem();
                             list.Value = row["CON_ID"].ToString();
@@ -462,7 +462,7 @@ namespace TORSADEX.HR.HRIS.UX
                     if (FooterComboEditor != null)
                     {
                         FooterComboEditor.Items.Add(please);
-                        foreach (DataRow row in dataView.Table.Rows)
+                        foreach (DataRowView row in dataView)
                         {
                             RadComboBoxItem list = new RadComboBoxItem();
                             list.Value = row["CON_ID"].ToString();

@@ -80,9 +80,8 @@ namespace TORSADEX.HR.HRIS.UX
                     if (ddlPassCity != null)
                     {
                         ddlPassCity.Items.Add(ItmCity);
-                        // Rows are read from dvCity.Table.Rows, which is the table itself. The
-                        // view's Sort does not change the order in which this loop sees the rows.
-                        foreach (DataRow rCity in dvCity.Table.Rows)
+                        // Rows are read through the view, so they come in its sort order.
+                        foreach (DataRowView rCity in dvCity)
                         {
                             //Fill the City in ddl
                             RadComboBoxItem itCity = new RadComboBoxItem();
@@ -145,7 +144,7 @@ namespace TORSADEX.HR.HRIS.UX
                     if (ddlPassCountry != null)
                     {
                         ddlPassCountry.Items.Add(ItmCountry);
-                        foreach (DataRow rCountry in dvCountry.Table.Rows)
+                        foreach (DataRowView rCountry in dvCountry)
                         {
                             //Fill the Country in ddl
                             RadComboBoxItem itCountry = new RadComboBoxItem();
@@ -233,7 +232,7 @@ namespace TORSADEX.HR.HRIS.UX
                     if (ddlPassCity != null)
                     {
                         ddlPassCity.Items.Add(ItmCity);
-                        foreach (DataRow rCity in dvCity.Table.Rows)
+                        foreach (DataRowView rCity in dvCity)
                         {
                             //Fill the City in ddl
                             RadComboBoxItem itCity = new RadComboBoxItem();
@@ -274,7 +273,7 @@ namespace TORSADEX.HR.HRIS.UX
                     if (ddlPassCountry != null)
                     {
                         ddlPassCountry.Items.Add(ItmCountry);
-                        foreach (DataRow rCountry in dvCountry.Table.Rows)
+                        foreach (DataRowView rCountry in dvCountry)
                         {
                             //Fill the Country in ddl
                             RadComboBoxItem itCountry = new RadComboBoxItem();

@@ -122,8 +122,8 @@ namespace TORSADEX.HR.HRIS.UX
                         dv.Table = dsCountryCity.Tables[0];
 
                         // Sorting pairs with the label format: "1" and "4" sort by code, and "2"
-                        // and "3" sort by title. The loop below reads dv.Table.Rows, which are in
-                        // table order, so this sort does not change the order of the items.
+                        // and "3" sort by title. The loop below reads the view, so items are added
+                        // in this order.
                         if (_ddlSortOrder == "1" || _ddlSortOrder == "4")
                             dv.Sort = "CTY_CODE";
                         else if (_ddlSortOrder == "2" || _ddlSortOrder == "3")
@@ -141,7 +141,7 @@ namespace TORSADEX.HR.HRIS.UX
                         {
                             ddlEditPassIssuePlace.Items.Add(cmbItemCity);
 
-                            foreach (DataRow dr in dv.Table.Rows)
+                            foreach (DataRowView dr in dv)
                             {
                                 RadComboBoxItem item = new RadComboBoxItem();
                                 item.Value = dr["CTY_ID"].ToString();
@@ -199,7 +199,7 @@ namespace TORSADEX.HR.HRIS.UX
                         {
                             ddlEditPassCountry.Items.Add(cmbItemCountry);
 
-                            foreach (DataRow dr in dv.Table.Rows)
+                            foreach (DataRowView dr in dv)
                             {
                                 RadComboBoxItem item = new RadComboBoxItem();
                                 item.Value = dr["CON_ID"].ToString();
@@ -280,7 +280,7 @@ namespace TORSADEX.HR.HRIS.UX
                         {
                             ddlAddPassIssuePlace.Items.Add(cmbItemCity);
 
-                            foreach (DataRow dr in dv.Table.Rows)
+                            foreach (DataRowView dr in dv)
                             {
                                 RadComboBoxItem item = new RadComboBoxItem();
                                 item.Value = dr["CTY_ID"].ToString();
@@ -320,7 +320,7 @@ namespace TORSADEX.HR.HRIS.UX
                         {
                             ddlAddPassCountry.Items.Add(cmbItemCountry);
 
-                            foreach (DataRow dr in dv.Table.Rows)
+                            foreach (DataRowView dr in dv)
                             {
                                 RadComboBoxItem item = new RadComboBoxItem();
                                 item.Value = dr["CON_ID"].ToString();
