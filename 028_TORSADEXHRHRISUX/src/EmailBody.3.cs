@@ -276,6 +276,8 @@ namespace TORSADEX.HR.HRIS.UX
             // throws.
             if (!string.IsNullOrEmpty(_dsOld.Tables[0].Rows[0]["DATE_OF_BIRTH"].ToString()))
                 msgBody += " <td style='color: black;font: 10pt verdana;'>" + Convert.ToDateTime(_dsOld.Tables[0].Rows[0]["DATE_OF_BIRTH"]).ToString("dd/MM/yyy") + "</td>";
+            else
+                msgBody += " <td style='color: black;font: 10pt verdana;'>&nbsp;</td>";
 
             // Both dates are compared through their string forms, so the time part and the current
             // culture count. Two values on the same day but at different times are treated as a
@@ -284,11 +286,15 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 if (!string.IsNullOrEmpty(_dsOld.Tables[0].Rows[0]["DATE_OF_BIRTH"].ToString()))
                     msgBody += " <td style='color: black;font: 10pt verdana;'>" + Convert.ToDateTime(_dsNew.Tables[0].Rows[0]["DATE_OF_BIRTH"]).ToString("dd/MM/yyyy") + "</td></tr>";
+                else
+                    msgBody += " <td style='color: black;font: 10pt verdana;'>&nbsp;</td></tr>";
             }
             else
             {
                 if (!string.IsNullOrEmpty(_dsNew.Tables[0].Rows[0]["DATE_OF_BIRTH"].ToString()))
                     msgBody += " <td style='color: blue;font: 10pt verdana;'><B>" + Convert.ToDateTime(_dsNew.Tables[0].Rows[0]["DATE_OF_BIRTH"]).ToString("dd/MM/yyyy") + "</B></td></tr>";
+                else
+                    msgBody += " <td style='color: blue;font: 10pt verdana;'>&nbsp;</td></tr>";
             }
 
             //---------Place Of Birth---------
@@ -323,6 +329,16 @@ namespace TORSADEX.HR.HRIS.UX
                 msgBody += " <td style='color: black;font: 10pt verdana;'>" + WebUtility.HtmlEncode(_dsNew.Tables[0].Rows[0]["BLOOD_GROUP"].ToString()) + "</td></tr>";
             else
                 msgBody += " <td style='color: blue;font: 10pt verdana;'><B>" + WebUtility.HtmlEncode(_dsNew.Tables[0].Rows[0]["BLOOD_GROUP"].ToString()) + "</B></td></tr>";
+
+            //---------Phone #---------
+            msgBody += " <tr><td style='color: black;font: 10pt verdana;'>Phone #</td>";
+
+            msgBody += " <td style='color: black;font: 10pt verdana;'>" + WebUtility.HtmlEncode(_dsOld.Tables[0].Rows[0]["PHONE_NO"].ToString()) + "</td>";
+
+            if (string.Equals(_dsOld.Tables[0].Rows[0]["PHONE_NO"].ToString().Trim(), _dsNew.Tables[0].Rows[0]["PHONE_NO"].ToString().Trim()))
+                msgBody += " <td style='color: black;font: 10pt verdana;'>" + WebUtility.HtmlEncode(_dsNew.Tables[0].Rows[0]["PHONE_NO"].ToString()) + "</td></tr>";
+            else
+                msgBody += " <td style='color: blue;font: 10pt verdana;'><B>" + WebUtility.HtmlEncode(_dsNew.Tables[0].Rows[0]["PHONE_NO"].ToString()) + "</B></td></tr>";
 
             //--------Fax # ---------
             msgBody += " <tr><td style='color: black;font: 10pt verdana;'>Fax #</td>";
