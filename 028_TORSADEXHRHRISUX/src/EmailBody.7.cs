@@ -90,15 +90,15 @@ namespace TORSADEX.HR.HRIS.UX
                             else if (dr["FLD_FIELD_CONTROL"].ToString() == "Date")
                             {
                                 controlValue = dr["FLD_ATTRIBUTE"].ToString();
-                                // Convert.ToDateTime throws on DBNull or text it cannot parse, so
-                                // a blank date column stops the whole body from being built.
-                                template = template + " <tr><td style='color: black;font: 10.5pt Calibri;'>&nbsp;&nbsp;&nbsp;&nbsp;" + sr + "&nbsp;&nbsp;<b>" + HttpUtility.HtmlEncode(dr["FLD_CAPTION"].ToString()) + "</b> ------- " + HttpUtility.HtmlEncode(Convert.ToDateTime(dr[controlValue]).ToShortDateString()) + "</td></tr>";
+                                // A blank date column is shown as empty; Convert.ToDateTime still
+                                // throws on text it cannot parse.
+                                template = template + " <tr><td style='color: black;font: 10.5pt Calibri;'>&nbsp;&nbsp;&nbsp;&nbsp;" + sr + "&nbsp;&nbsp;<b>" + HttpUtility.HtmlEncode(dr["FLD_CAPTION"].ToString()) + "</b> ------- " + HttpUtility.HtmlEncode(string.IsNullOrWhiteSpace(dr[controlValue].ToString()) ? string.Empty : Convert.ToDateTime(dr[controlValue]).ToShortDateString()) + "</td></tr>";
                                 sr++;
                             }
                             else if (dr["FLD_FIELD_CONTROL"].ToString() == "DateTime")
                             {
                                 controlValue = dr["FLD_ATTRIBUTE"].ToString();
-                                template = template + " <tr><td style='color: black;font: 10.5pt Calibri;'>&nbsp;&nbsp;&nbsp;&nbsp;" + sr + "&nbsp;&nbsp;<b>" + HttpUtility.HtmlEncode(dr["FLD_CAPTION"].ToString()) + "</b> ------- " + HttpUtility.HtmlEncode(Convert.ToDateTime(dr[controlValue]).ToShortDateString()) + "</td></tr>";
+                                template = template + " <tr><td style='color: black;font: 10.5pt Calibri;'>&nbsp;&nbsp;&nbsp;&nbsp;" + sr + "&nbsp;&nbsp;<b>" + HttpUtility.HtmlEncode(dr["FLD_CAPTION"].ToString()) + "</b> ------- " + HttpUtility.HtmlEncode(string.IsNullOrWhiteSpace(dr[controlValue].ToString()) ? string.Empty : Convert.ToDateTime(dr[controlValue]).ToShortDateString()) + "</td></tr>";
                                 sr++;
                             }
                             else if (dr["FLD_FIELD_CONTROL"].ToString() == "Time")
@@ -128,7 +128,7 @@ namespace TORSADEX.HR.HRIS.UX
                                     if (dr["FLD_ATT_DATATYPE"].ToString()=="Date")
                                     {
                                         controlValue = dr["FLD_ATTRIBUTE"].ToString();
-                                        template = template + " <tr><td style='color: black;font: 10.5pt Calibri;'>&nbsp;&nbsp;&nbsp;&nbsp;" + sr + "&nbsp;&nbsp;<b>" + HttpUtility.HtmlEncode(dr["FLD_CAPTION"].ToString()) + "</b> ------- " + HttpUtility.HtmlEncode(Convert.ToDateTime(dr[controlValue]).ToShortDateString()) + "</td></tr>";
+                                        template = template + " <tr><td style='color: black;font: 10.5pt Calibri;'>&nbsp;&nbsp;&nbsp;&nbsp;" + sr + "&nbsp;&nbsp;<b>" + HttpUtility.HtmlEncode(dr["FLD_CAPTION"].ToString()) + "</b> ------- " + HttpUtility.HtmlEncode(string.IsNullOrWhiteSpace(dr[controlValue].ToString()) ? string.Empty : Convert.ToDateTime(dr[controlValue]).ToShortDateString()) + "</td></tr>";
                                         sr++;
                                     }
                                     else
