@@ -345,14 +345,9 @@ namespace TORSADEX.HR.HRIS.UX
             }
             
             result += " <tr><td style='color: black;font: 10pt verdana;'>Bank Account #</td>";
-            if (!_dsOld.Tables[0].Rows[0]["EMP_BANK_ACCOUNT"].Equals(DBNull.Value))
-            {
-                result += " <td style='color: black;font: 10pt verdana;'>" + HttpUtility.HtmlEncode(_dsOld.Tables[0].Rows[0]["EMP_BANK_ACCOUNT"].ToString()) + "</td>";
-            }
-            if (!_dsOld.Tables[0].Rows[0]["EMP_BANK_ACCOUNT"].Equals(DBNull.Value))
-            {
-                result += " <td style='color: black;font: 10pt verdana;'>" + HttpUtility.HtmlEncode(_dsOld.Tables[0].Rows[0]["EMP_BANK_ACCOUNT"].ToString()) + "</td></tr></table>";
-            }
+            // Both cells are written even when no account is stored, so the row and the table close.
+            result += " <td style='color: black;font: 10pt verdana;'>" + HttpUtility.HtmlEncode(_dsOld.Tables[0].Rows[0]["EMP_BANK_ACCOUNT"].ToString()) + "</td>";
+            result += " <td style='color: black;font: 10pt verdana;'>" + HttpUtility.HtmlEncode(_dsOld.Tables[0].Rows[0]["EMP_BANK_ACCOUNT"].ToString()) + "</td></tr></table>";
             
             // The footer note is appended after the comparison table, and it closes the form, body
             // and html tags opened at the start.
