@@ -171,6 +171,9 @@ namespace TORSADEX.HR.HRIS.UX
              
             _SqlExecutionResult = _blEmployee.EditEmployeeBasicInfo(_envelope);
 
+            if (_SqlExecutionResult != (int)Results.UPDATED)
+                return;
+
             #region Insert in HRMS SyncLog
 
             HRMSSynlogSchema _HRMSSyschema = new HRMSSynlogSchema();
@@ -207,9 +210,9 @@ namespace TORSADEX.HR.HRIS.UX
             // sync log schema as the master object.
             _envelope.SetMaster(_HRMSSyschema);
 
-            // This overwrites the result of EditEmployeeBasicInfo, so the success check below
-            // tests the sync log insert.
-            _SqlExecutionResult = _biHRMSSynlog.Insert(_envelope);
+            // The result of EditEmployeeBasicInfo is kept, so the success check below
+            // tests the employee edit.
+            _biHRMSSynlog.Insert(_envelope);
 
             #endregion
 

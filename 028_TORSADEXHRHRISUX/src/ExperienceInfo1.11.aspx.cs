@@ -233,13 +233,14 @@ namespace TORSADEX.HR.HRIS.UX
             eve.SetMaster(Emp);
 
             i = iblEmployee.EditEmployeeBasicInfo(eve);
+            if (i != 1)
+                return;
 
             #region SynLogHRMS
 
             HRMSSynlogSchema HRMSsynlog = new HRMSSynlogSchema();
-            // The success message below depends on this insert's return value, because `i` is
-            // overwritten here and the result of EditEmployeeBasicInfo is not checked on its own.
-            // The sync row is written even when the employee edit returns something other than 1.
+            // The sync row is written and the success message shown only when the employee edit
+            // returns 1; `i` keeps that result.
             IBLHRMSSynlog hrmsSynLog = SetupBLFactory.GetHRMSSynclog();
             HRMSsynlog.HSL_Isyncid = CommonMethods.getMaxSyncID(); // ID of Sync Process
             HRMSsynlog.HSL_Itable_id = CommonMethods.getHRMSTableIDByTableName(TableNames.SETUP_EMPLOYEE.ToString());
@@ -264,7 +265,7 @@ namespace TORSADEX.HR.HRIS.UX
 
             eve.SetMaster(HRMSsynlog);
 
-            i = hrmsSynLog.Insert(eve);
+            hrmsSynLog.Insert(eve);
             #endregion
 
             if (i == 1)

@@ -263,10 +263,11 @@ namespace TORSADEX.HR.HRIS.UX
  shemaEmployee.BankAccountNo = txt_BankAccountNo.Text;
 
             env.SetMaster(shemaEmployee);
-            // The result of the employee save is overwritten by the sync-log insert below, so only
-            // the log insert decides whether success is shown. The sync entry is written even if
-            // the employee save returned a failure value.
+            // The result of the employee save decides whether the sync entry is written and
+            // success is shown.
             flag = EmployeeBL.EditEmployeeBasicInfo(env);
+            if (flag != 1)
+                return;
 
 
             HRMSSynlogSchema hrmssyncschems = new HRMSSynlogSchema();
@@ -304,7 +305,7 @@ namespace TORSADEX.HR.HRIS.UX
             // master.
             env.SetMaster(hrmssyncschems);
 
-            flag = hrmssynclogbl.Insert(env);
+            hrmssynclogbl.Insert(env);
             // Any result other than 1 leaves the page unchanged, with no error message.
             if (flag == 1)
             {

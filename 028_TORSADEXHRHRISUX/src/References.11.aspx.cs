@@ -84,9 +84,9 @@ namespace TORSADEX.HR.HRIS.UX
             if (rdc_BankBranchId.SelectedIndex > 0) schMaster.BankId = rdc_BankBranchId.SelectedValue;
             schMaster.BankAccountNo = txt_BankAccountNo.Text;
             objEnvelope.SetMaster(schMaster);
-            // The return value is kept in res but is replaced by the synch log insert below before
-            // anything reads it.
             res = objBLemployee.EditEmployeeBasicInfo(objEnvelope);
+            if (res != 1)
+                return;
 
             //  Synch log
             HRMSSynlogSchema schSynReg = new HRMSSynlogSchema();
@@ -116,11 +116,10 @@ namespace TORSADEX.HR.HRIS.UX
             // The same envelope is reused, so its master is now the log schema rather than the
             // employee schema.
             objEnvelope.SetMaster(schSynReg);
-            res = ((IBLOperations)objHRMSSynLog).Insert(objEnvelope);
+            ((IBLOperations)objHRMSSynLog).Insert(objEnvelope);
 
-            // res holds only the synch log Insert result, because it overwrites the
-            // EditEmployeeBasicInfo result, so the success message depends on the log row alone.
-            // Any other value shows nothing and leaves the image flags as they were.
+            // res holds the EditEmployeeBasicInfo result, so the success message depends on the
+            // employee edit.
             if (res == 1)
             {
                 imgsuccess.Visible = true;

@@ -150,9 +150,10 @@ namespace TORSADEX.HR.HRIS.UX
                     // The envelope is reused later for the sync log entry, so the employee master
                     // has to be submitted before SetMaster is called again.
                     empEnvelope.SetMaster(emp);
-                    // This result is overwritten by the sync log insert, so an employee update
-                    // that fails is not reported here, and the sync entry is still written.
+                    // The sync entry is written and success shown only when the update returns 1.
                     result = iblEmp.EditEmployeeBasicInfo(empEnvelope);
+                    if (result != 1)
+                        return;
 
                     //Make Entry in HRMS Sync log Table
                     HRMSSynlogSchema _objHrmsSync = new HRMSSynlogSchema();
@@ -177,9 +178,7 @@ namespace TORSADEX.HR.HRIS.UX
                     _objHrmsSync.HSL_Approve = 1;
                     _objHrmsSync.HSL_Reject = 0;
                     empEnvelope.SetMaster(_objHrmsSync);
-                   result = iblHRMSSynClog.Insert(empEnvelope);
-                    // Success is shown only when the sync log insert reports exactly one row. No
-                    // other outcome changes the message or the success and error images.
+                   iblHRMSSynClog.Insert(empEnvelope);
                     if (result == 1)
                     {
                         imgsuccess.Visible = true;
