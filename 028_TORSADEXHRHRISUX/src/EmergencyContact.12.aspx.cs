@@ -298,6 +298,8 @@ namespace TORSADEX.HR.HRIS.UX
                             Utilities.SetMessage(lblMessage, "Record Deleted Successfully", MessageType.Success);
                             ScriptManager.RegisterClientScriptBlock(this.Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                         }
+                        else
+                            ScriptManager.RegisterClientScriptBlock(this.Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
           
 
                     }
@@ -314,6 +316,7 @@ namespace TORSADEX.HR.HRIS.UX
                     string ExceptionMessage = Utilities.GetExceptionMessage(ex.Message);
                     if (ExceptionMessage != null) Utilities.SetMessage(lblMessage, ExceptionMessage, MessageType.Error);
                     else Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
+                    ScriptManager.RegisterClientScriptBlock(this.Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                 }
 
             }

@@ -317,11 +317,11 @@ namespace TORSADEX.HR.HRIS.UX
                             Utilities.SetMessage(lblMessage, "Record Deleted Successfully", MessageType.Success);
                             ScriptManager.RegisterClientScriptBlock(this.Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                         }
+                        else
+                            ScriptManager.RegisterClientScriptBlock(this.Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                     }
                     catch (Exception ex)
                     {
-                        // Unlike the other branches, a failed delete does not register the
-                        // tooltip-close script.
                         imgsuccess.Visible = false;
                         imgerror.Visible = true;
                         string strException;
@@ -331,6 +331,7 @@ namespace TORSADEX.HR.HRIS.UX
                             Utilities.SetMessage(lblMessage, strException, MessageType.Error);
                         else
                             Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
+                        ScriptManager.RegisterClientScriptBlock(this.Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                     }
                 }
                 //-------------------

@@ -279,6 +279,8 @@ namespace TORSADEX.HR.HRIS.UX
                             ScriptManager.RegisterClientScriptBlock(this.Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
 
                         }
+                        else
+                            ScriptManager.RegisterClientScriptBlock(this.Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                     }
 
                 }
@@ -289,7 +291,7 @@ namespace TORSADEX.HR.HRIS.UX
                     string msg = TORSADEX.HR.HRIS.CORE.Utilities.GetExceptionMessage(ex.Message);
                     if (msg != null) TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, msg, MessageType.Error);
                     else TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
-
+                    ScriptManager.RegisterClientScriptBlock(this.Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                 }
             }
 

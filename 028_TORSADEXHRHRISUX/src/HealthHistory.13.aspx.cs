@@ -329,6 +329,8 @@ namespace TORSADEX.HR.HRIS.UX
                             Utilities.SetMessage(lblMessage, "Record Deleted Successfully", MessageType.Success);
                             ScriptManager.RegisterClientScriptBlock(Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                         }
+                        else
+                            ScriptManager.RegisterClientScriptBlock(Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                     }
                 }
                 catch (Exception ex)
@@ -344,6 +346,7 @@ namespace TORSADEX.HR.HRIS.UX
                     {
                         Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                     }
+                    ScriptManager.RegisterClientScriptBlock(Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                 }
 
             }

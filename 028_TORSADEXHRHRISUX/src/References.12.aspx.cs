@@ -279,6 +279,8 @@ namespace TORSADEX.HR.HRIS.UX
                             Utilities.SetMessage(lblMessage, "Record Deleted Successfully", MessageType.Success);
                             ScriptManager.RegisterClientScriptBlock(this.Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                         }
+                        else
+                            ScriptManager.RegisterClientScriptBlock(this.Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                     }
                 }
                 catch (Exception ex)
@@ -290,6 +292,7 @@ namespace TORSADEX.HR.HRIS.UX
                         Utilities.SetMessage(lblMessage, Message, MessageType.Error);
                     else
                         Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
+                    ScriptManager.RegisterClientScriptBlock(this.Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                 }
             }
 

@@ -307,6 +307,8 @@ namespace TORSADEX.HR.HRIS.UX
                             Utilities.SetMessage(this.lblMessage, "Record Deleted Successfully", MessageType.Success);
                             ScriptManager.RegisterClientScriptBlock(this.Page, typeof(System.Web.UI.Page), "closeRemoveToolTip", "$.hideprogress();", true);
                         }
+                        else
+                            ScriptManager.RegisterClientScriptBlock(this.Page, typeof(System.Web.UI.Page), "closeRemoveToolTip", "$.hideprogress();", true);
                     }
                 }
 
@@ -319,6 +321,7 @@ namespace TORSADEX.HR.HRIS.UX
                         Utilities.SetMessage(this.lblMessage, exString, MessageType.Error);
                     else
                         Utilities.SetMessage(this.lblMessage, ex.Message, MessageType.Error);
+                    ScriptManager.RegisterClientScriptBlock(this.Page, typeof(System.Web.UI.Page), "closeRemoveToolTip", "$.hideprogress();", true);
                 }
             }
             #endregion
