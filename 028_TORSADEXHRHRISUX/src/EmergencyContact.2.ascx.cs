@@ -404,15 +404,15 @@ namespace TORSADEX.HR.HRIS.UX
 
                     intRetVal = objIBLEmp.RemoveQualification(objEnvelope);
                     // The summary is rebuilt from the rows that remain after the removal. When the
-                    // last row is deleted, the grid is empty and no summary or sync entry is
-                    // written.
+                    // last row is deleted, the grid is empty and an empty summary is written with
+                    // its sync entry.
                     if (intRetVal == 1)
                     {
                         this.EmployeeQualification(this.lblEmp_Id.Text);
                         RadGridQaul.DataBind();
                         //Insert into the HR MS Table
 
-                        if (RadGridQaul.Items.Count > 0)
+                        // Written even when no rows remain, so the summary is cleared.
                         {
 
                             List<Object> objectList = new List<object>();
@@ -421,6 +421,7 @@ namespace TORSADEX.HR.HRIS.UX
                             StringBuilder sb = new StringBuilder();
                             objEmp.Code = txtCode.Text;
                             objEmp.ID = EmpId.Value;
+                            objEmp.Qualification = string.Empty;
 
                             for (int i = 0; i < RadGridQaul.Items.Count; i++)
                             {
@@ -465,8 +466,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                         }
 
-                        // With no remaining rows, intretVal1 stays 0 and no success message
-                        // appears.
+                        // A success message appears only when the summary update returns 1.
                         if (intretVal1 == 1)
                         {
                             this.imgsuccess.Visible = true;

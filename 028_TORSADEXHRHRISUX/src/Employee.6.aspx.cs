@@ -375,9 +375,7 @@ namespace TORSADEX.HR.HRIS.UX
                         EmployeeQualification(lblEmp_Id.Text);
                         RadGridQaul.DataBind();
 
-                        // When the last qualification is deleted the grid is empty, so no summary
-                        // or sync row is written and no success message appears.
-                        if (RadGridQaul.Items.Count > 0)
+                        // Written even when no rows remain, so the summary is cleared.
                         {
 
                             List<object> objList = new List<object>();
@@ -385,6 +383,7 @@ namespace TORSADEX.HR.HRIS.UX
                             StringBuilder sbTemp = new StringBuilder();
                             objEmpol.Code = txtCode.Text;
                             objEmpol.ID = EmpId.Value;
+                            objEmpol.Qualification = string.Empty;
 
                             for (int j = 0; j < RadGridQaul.Items.Count; j++)
                             {

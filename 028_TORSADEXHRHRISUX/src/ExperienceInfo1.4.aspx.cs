@@ -338,10 +338,7 @@ namespace TORSADEX.HR.HRIS.UX
                         // own EMP_ID key; both are expected to name the same employee.
                         EmployeeQualification(lblEmp_Id.Text);
                         RadGridQaul.DataBind();
-                        // Deleting the last row leaves the grid empty, so the summary is not
-                        // rewritten, Return stays 0, and no success message appears even though
-                        // the row was removed.
-                        if (RadGridQaul.Items.Count > 0)
+                        // Written even when no rows remain, so the summary is cleared.
                         {
                             List<object> details = new List<object>();
                             EmployeeSchema employee = new EmployeeSchema();
@@ -349,6 +346,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                             employee.Code = txtCode.Text;
                             employee.ID = EmpId.Value;
+                            employee.Qualification = string.Empty;
 
                             for (int cnt = 0; cnt < RadGridQaul.Items.Count; cnt++)
                             {

@@ -77,7 +77,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             {
                 SelfServiceScreenTests.Hired(k);
                 Site site = Open("Pers/Employee.aspx?id=" + Scalar("SELECT EMP_ID FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "'") + "&M=5&S=1");
-                Assert.Equal("Record Saved Successfully|Record Updated Successfully|", Walk(site, "RadGridQaul", "Qual", "BSc " + k,
+                Assert.Equal("Record Saved Successfully|Record Updated Successfully|Record Deleted Successfully", Walk(site, "RadGridQaul", "Qual", "BSc " + k,
                     new[] { "txtEditQualificationMajor", "Chemistry" }, true, "ddlAddQualification", k, "ddlAddInstitute", k, "txtAddQualificationMajor", "Physics",
                     "txtAddQualificationPassOut", "2010", "txtAddQualificationResult", "First"));
                 Assert.Equal("Record Saved Successfully|Record Updated Successfully|Record Deleted Successfully", Walk(site, "RadGridExp", "Exp", "Acme " + k,

@@ -354,6 +354,37 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // The self-service profile (Ess/EmergencyContact, from the menu): the hire's only qualification, added on the profile's grid
+        // and deleted there, leaves his qualification summary empty with the delete's message (the summary kept the deleted one).
+        [Fact]
+        public void Profile_OnlyQualificationDeleted_SummaryCleared()
+        {
+            string k = Key("U58Q");
+            string summary = "SELECT EMP_QUALIFICATION FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "'";
+            QualificationMasters(k);
+            try
+            {
+                Site site = Hired(k);
+                site.Get("Ess/SecondaryContacts.aspx?M=7&S=0");
+                site.Get(System.Net.WebUtility.HtmlDecode(Regex.Match(site.Html, "Ess/EmergencyContact.aspx[^\"]*").Value));
+                string add = P + Regex.Match(site.Html, @"RadGridQaul\$ctl\d+\$(?=ddlAddQualification)").Value;
+                site.PostBack(add + "lnkAddQual", add + "ddlAddQualification", k, add + "ddlAddInstitute", k, add + "txtAddQualificationMajor", "Math",
+                    add + "txtAddQualificationPassOut", "2010", add + "txtAddQualificationResult", "First");
+                Assert.NotEqual("", Convert.ToString(Scalar(summary)));
+                string row = Regex.Match(site.Html, "name=\"([^\"]+\\$)lnkDeleteQual\"").Groups[1].Value;
+                site.PostBack("", row + "lnkDeleteQual.x", "1", row + "lnkDeleteQual.y", "1");
+                Assert.Equal("Record Deleted Successfully", Message(site));
+                Assert.Equal("", Convert.ToString(Scalar(summary)));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM SETUP_EMP_QUALIFICATION WHERE EMP_ID IN (SELECT EMP_ID FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "')");
+                Site.Exec("DELETE FROM SETUP_QUALIFICATION WHERE QLF_ID = '" + k + "'");
+                Site.Exec("DELETE FROM SETUP_INSTITUTE WHERE IST_ID = '" + k + "'");
+                Remove(k);
+            }
+        }
+
         // A document HR attaches on the employee record is listed on each self-service profile page (from its dashboard link), opened
         // there (its file comes back) and removed (its record is gone from the list and the table): the list had no items to click.
         [Theory]
