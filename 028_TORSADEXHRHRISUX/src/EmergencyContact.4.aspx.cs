@@ -263,8 +263,8 @@ namespace TORSADEX.HR.HRIS.UX
                         empSch.Section = ddlSection.SelectedValue;
 
                     iEnvelope.SetMaster(empSch);
-                    // Only a result of 1 counts as success. Any other value skips the sync log,
-                    // the rebind and the message, so the page shows no message for that request.
+                    // Only a result of 1 counts as success. Any other value skips the sync log
+                    // and the rebind, and shows an error message for that request.
                     res = iBLEmployee.EditEmpPlacement(iEnvelope);
                     if (res == 1)
                     {
@@ -304,8 +304,8 @@ namespace TORSADEX.HR.HRIS.UX
                         iResult = _objIBLHRMSSynlog.Insert(_objIEnvelope);
                         #endregion
 
-                        // The grid is rebound and success is reported only when both the edit and
-                        // the log insert return 1.
+                        // Success is reported only when both the edit and the log insert return 1.
+                        // The grid is rebound whenever the edit was stored.
                         if (iResult == 1)
                         {
                             BindPlacement(lblEmp_Id.Text);
@@ -317,6 +317,22 @@ namespace TORSADEX.HR.HRIS.UX
                             this.Place.Controls.Add(lblMsg);
                             System.Web.UI.ScriptManager.RegisterClientScriptBlock(this.Page, typeof(System.Web.UI.Page), "closeRemoveToolTip", "$.hideprogress();", true);
                         }
+                        else
+                        {
+                            BindPlacement(lblEmp_Id.Text);
+                            Place.DataBind();
+                            imgsuccess.Visible = false;
+                            imgerror.Visible = true;
+                            Utilities.SetMessage(lblMessage, "Record Updated but Sync Log Not Saved", MessageType.Error);
+                            System.Web.UI.ScriptManager.RegisterClientScriptBlock(this.Page, typeof(System.Web.UI.Page), "closeRemoveToolTip", "$.hideprogress();", true);
+                        }
+                    }
+                    else
+                    {
+                        imgsuccess.Visible = false;
+                        imgerror.Visible = true;
+                        Utilities.SetMessage(lblMessage, "Record Not Updated", MessageType.Error);
+                        System.Web.UI.ScriptManager.RegisterClientScriptBlock(this.Page, typeof(System.Web.UI.Page), "closeRemoveToolTip", "$.hideprogress();", true);
                     }
                 }
                 catch (Exception ex)
@@ -400,6 +416,22 @@ namespace TORSADEX.HR.HRIS.UX
                             Utilities.SetMessage(lblMessage, "Record Deleted Successfully", MessageType.Success);
                             System.Web.UI.ScriptManager.RegisterClientScriptBlock(this.Page, typeof(System.Web.UI.Page), "closeRemoveToolTip", "$.hideprogress();", true);
                         }
+                        else
+                        {
+                            BindPlacement(lblEmp_Id.Text);
+                            Place.DataBind();
+                            imgsuccess.Visible = false;
+                            imgerror.Visible = true;
+                            Utilities.SetMessage(lblMessage, "Record Deleted but Sync Log Not Saved", MessageType.Error);
+                            System.Web.UI.ScriptManager.RegisterClientScriptBlock(this.Page, typeof(System.Web.UI.Page), "closeRemoveToolTip", "$.hideprogress();", true);
+                        }
+                    }
+                    else
+                    {
+                        imgsuccess.Visible = false;
+                        imgerror.Visible = true;
+                        Utilities.SetMessage(lblMessage, "Record Not Deleted", MessageType.Error);
+                        System.Web.UI.ScriptManager.RegisterClientScriptBlock(this.Page, typeof(System.Web.UI.Page), "closeRemoveToolTip", "$.hideprogress();", true);
                     }
                 }
                 catch (Exception ex)
@@ -535,8 +567,8 @@ namespace TORSADEX.HR.HRIS.UX
                         iResult = _objIBLHRMSSynlog.Insert(_objIEnvelope);
                         #endregion
 
-                        // The grid is rebound only when both the insert and the log insert return
-                        // 1. A failure keeps the footer selections as they were.
+                        // Success is reported only when both the insert and the log insert return
+                        // 1. The grid is rebound whenever the insert was stored.
                         if (iResult == 1)
                         {
                             BindPlacement(lblEmp_Id.Text);
@@ -546,6 +578,22 @@ namespace TORSADEX.HR.HRIS.UX
                             Utilities.SetMessage(lblMessage, "Record Saved Successfully", MessageType.Success);
                             System.Web.UI.ScriptManager.RegisterClientScriptBlock(this.Page, typeof(System.Web.UI.Page), "closeRemoveToolTip", "$.hideprogress();", true);
                         }
+                        else
+                        {
+                            BindPlacement(lblEmp_Id.Text);
+                            Place.DataBind();
+                            imgsuccess.Visible = false;
+                            imgerror.Visible = true;
+                            Utilities.SetMessage(lblMessage, "Record Saved but Sync Log Not Saved", MessageType.Error);
+                            System.Web.UI.ScriptManager.RegisterClientScriptBlock(this.Page, typeof(System.Web.UI.Page), "closeRemoveToolTip", "$.hideprogress();", true);
+                        }
+                    }
+                    else
+                    {
+                        imgsuccess.Visible = false;
+                        imgerror.Visible = true;
+                        Utilities.SetMessage(lblMessage, "Record Not Saved", MessageType.Error);
+                        System.Web.UI.ScriptManager.RegisterClientScriptBlock(this.Page, typeof(System.Web.UI.Page), "closeRemoveToolTip", "$.hideprogress();", true);
                     }
                 }
                 catch (Exception ex)
