@@ -250,6 +250,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                         envelopeEntity.SetMaster(jSchema);
                         Result = iBLEmployee.CreateAssignJdU(envelopeEntity);
+                        iSaveResult = Result;
 
                         if (Result == 1)
                         {

@@ -293,6 +293,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 string level = Footer(site, "RadGridAssignJd", "ddlAddLevel");
                 site.PostBack(Footer(site, "RadGridAssignJd", "lnkAddAssignId"), admin, Option(site, admin, "Approving Manager ( UXA23 )"),
                     func, Option(site, func, "Approving Manager ( UXA23 )"), level, Option(site, level, "1"));
+                Assert.Equal("Record Saved Successfully", Message(site));
                 Assert.Matches(">Immediate Supervisor</span>.*>Approving Manager \\( UXA23 \\) </span>", site.Html);
                 Assert.Equal("UXA23 UXA23 1", Scalar("SELECT CONCAT(EMP_ADMINID, ' ', EMP_FUNCID, ' ', RT_TYPETAG) FROM SETUP_EMP_JD_DETAIL WHERE RT_ID = 0 AND EMP_ID IN " + emp));
                 string edit = Footer(site, "RadGridAssignJd", "lnkEditAssignId");
