@@ -436,7 +436,6 @@ namespace TORSADEX.HR.HRIS.UX
                 }
                 catch (Exception ex)
                 {
-                    // This catch sets the message but does not register the hideprogress script.
                     imgsuccess.Visible = false;
                     imgerror.Visible = true;
                     string strMsg = Utilities.GetExceptionMessage(ex.Message);
@@ -444,7 +443,7 @@ namespace TORSADEX.HR.HRIS.UX
                         Utilities.SetMessage(lblMessage, strMsg, MessageType.Error);
                     else
                         Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
-
+                    System.Web.UI.ScriptManager.RegisterClientScriptBlock(this.Page, typeof(System.Web.UI.Page), "closeRemoveToolTip", "$.hideprogress();", true);
                 }
 
             }

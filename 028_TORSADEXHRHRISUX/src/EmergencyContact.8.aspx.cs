@@ -229,6 +229,8 @@ namespace TORSADEX.HR.HRIS.UX
                         Utilities.SetMessage(lblMessage, strExcepMsg, MessageType.Error);
                     else
                         Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
+                    System.Web.UI.ScriptManager.RegisterClientScriptBlock(this.Page, typeof(Page), "closeRemoveToolTip",
+                                                             "$.hideprogress();", true);
                 }
             }
             if (e.CommandName.Equals("AddNew"))
