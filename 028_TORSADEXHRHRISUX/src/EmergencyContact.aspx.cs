@@ -228,15 +228,14 @@ namespace TORSADEX.HR.HRIS.UX
 
                     DataSet ds = (DataSet)blEmployee.GetEmployeeReferenceByEmpID(BLEnvelope).GetMaster();
 
-                    foreach (DataRow dataRow in ds.Tables[0].Rows)
+                    object evidenceTag = DataBinder.Eval(item.DataItem, "REF_EVIDENCE_TAG");
                     {
-                        // Scans every reference row of the employee, not just the row bound to
-                        // this item. The view button therefore ends up set by the last row whose
-                        // tag is not empty: a tag of "1" shows it and any other non-empty tag
-                        // hides it. If every tag is empty, the button keeps its markup default.
-                        if (dataRow["REF_EVIDENCE_TAG"].ToString() != string.Empty && dataRow["REF_EVIDENCE_TAG"] != null)
+                        // Uses the tag of the reference bound to this item: a tag of "1" shows
+                        // the view button and any other non-empty tag hides it. If the tag is
+                        // empty, the button keeps its markup default.
+                        if (evidenceTag != null && evidenceTag.ToString() != string.Empty)
                         {
-                            if (dataRow["REF_EVIDENCE_TAG"].ToString() == "1")
+                            if (evidenceTag.ToString() == "1")
                                 imgbtnView.Visible = true;
                             else
                                 imgbtnView.Visible = false;

@@ -422,11 +422,11 @@ namespace TORSADEX.HR.HRIS.UX
                     IEnvelope iEnvelope = new Envelope();
                     iEnvelope.SetMaster(lblEmp_Id.Text);
                     DataSet resultset = (DataSet)Emp.GetEmployeeReferenceByEmpID(iEnvelope).GetMaster();
-                    foreach (DataRow row in resultset.Tables[0].Rows)
+                    object evidenceTag = DataBinder.Eval(item.DataItem, "REF_EVIDENCE_TAG");
                     {
-                        if (row["REF_EVIDENCE_TAG"].ToString() != string.Empty && row["REF_EVIDENCE_TAG"] != null)
+                        if (evidenceTag != null && evidenceTag.ToString() != string.Empty)
                         {
-                            if (row["REF_EVIDENCE_TAG"].ToString() == "1")
+                            if (evidenceTag.ToString() == "1")
                                 lnkbView.Visible = true;
                             else
                                 lnkbView.Visible = false;

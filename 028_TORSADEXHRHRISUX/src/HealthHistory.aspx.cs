@@ -427,16 +427,14 @@ namespace TORSADEX.HR.HRIS.UX
                     // grid of n rows makes n calls.
                     DataSet dsEmp = (DataSet)objemp.GetEmployeeReferenceByEmpID(Enve).GetMaster();
 
-                    // Every row in the result set is checked, so the button's visibility ends up
-                    // set by the last row with a non-empty tag, whichever grid row is being bound.
-                    // A tag of "1" shows the button and any other non-empty value hides it.
-                    foreach (DataRow dr in dsEmp.Tables[0].Rows)
+                    // The tag of the reference bound to this row decides: "1" shows the button and
+                    // any other non-empty value hides it.
+                    object evidenceTag = DataBinder.Eval(item.DataItem, "REF_EVIDENCE_TAG");
                     {
-                        // ToString() runs before the null check, so a C# null value would throw
-                        // first. A DBNull value turns into an empty string and is skipped.
-                        if (dr["REF_EVIDENCE_TAG"].ToString() != string.Empty && dr["REF_EVIDENCE_TAG"] != null)
+                        // A DBNull value turns into an empty string and is skipped.
+                        if (evidenceTag != null && evidenceTag.ToString() != string.Empty)
                         {
-                            if (dr["REF_EVIDENCE_TAG"].ToString() == "1")
+                            if (evidenceTag.ToString() == "1")
                                 lnk.Visible = true;
                             else
                                 lnk.Visible = false;

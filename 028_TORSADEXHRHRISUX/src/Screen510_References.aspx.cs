@@ -500,19 +500,17 @@ namespace TORSADEX.HR.HRIS.UX
                     IEnvelope envelope = new Envelope();
                     envelope.SetMaster(lblEmp_Id.Text);
                     // The full reference list for the employee is fetched again for every data
-                    // row. It is not matched to the row being bound.
+                    // row.
                     DataSet dsrefevi = (DataSet)employeesetup.GetEmployeeReferenceByEmpID(envelope).GetMaster();
-                    // Because the loop runs over all references, the last row with a non-empty
-                    // REF_EVIDENCE_TAG decides visibility for every grid row. Tag "1" shows the
-                    // button, and any other non-empty value hides it.
-                    foreach (DataRow dr in dsrefevi.Tables[0].Rows)
+                    // The REF_EVIDENCE_TAG of the reference bound to this row decides. Tag "1"
+                    // shows the button, and any other non-empty value hides it.
+                    object evidenceTag = DataBinder.Eval(dataItem.DataItem, "REF_EVIDENCE_TAG");
                     {
-                        // A DBNull tag turns into an empty string through ToString, so rows with
-                        // no tag are skipped. If no row has a tag, the button keeps its markup
-                        // default.
-                        if (dr["REF_EVIDENCE_TAG"].ToString() != string.Empty && dr["REF_EVIDENCE_TAG"] != null)
+                        // A DBNull tag turns into an empty string through ToString, so it is
+                        // skipped and the button keeps its markup default.
+                        if (evidenceTag != null && evidenceTag.ToString() != string.Empty)
                         {
-                            if (dr["REF_EVIDENCE_TAG"].ToString() == "1")
+                            if (evidenceTag.ToString() == "1")
                                 lnkviewref.Visible = true;
                             else
                                 lnkviewref.Visible = false;

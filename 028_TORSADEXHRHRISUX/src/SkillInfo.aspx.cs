@@ -394,13 +394,13 @@ public partial class SkillInfo : BaseClass
                 IEnvelope env = new Envelope();
                 env.SetMaster(lblEmp_Id.Text);
                 DataSet dsemp = (DataSet)iblemp.GetEmployeeReferenceByEmpID(env).GetMaster();
-                foreach (System.Data.DataRow dr in dsemp.Tables[0].Rows)
+                object evidenceTag = DataBinder.Eval(item.DataItem, "REF_EVIDENCE_TAG");
                 {
-                    // The ToString check comes first. A DBNull value gives an empty string and is
-                    // skipped, so the row leaves the button as it was.
-                    if (dr["REF_EVIDENCE_TAG"].ToString() != string.Empty && dr["REF_EVIDENCE_TAG"] != null)
+                    // A DBNull value gives an empty string and is skipped, so the button keeps
+                    // its markup default.
+                    if (evidenceTag != null && evidenceTag.ToString() != string.Empty)
                     {
-                        if (dr["REF_EVIDENCE_TAG"].ToString() == "1")
+                        if (evidenceTag.ToString() == "1")
                             lnkViewRef.Visible = true;
                         else
                             lnkViewRef.Visible = false;
