@@ -155,7 +155,7 @@ namespace TORSADEX.HR.HRIS.UX
             if (fuDoc.PostedFile.FileName != "")
             {
                 int len = fuDoc.PostedFile.ContentLength;
-                ext = Path.GetExtension(fuDoc.PostedFile.FileName);
+                ext = Path.GetExtension(fuDoc.PostedFile.FileName).ToLowerInvariant();
                 type = fuDoc.PostedFile.ContentType;
                 img = new byte[len];
 

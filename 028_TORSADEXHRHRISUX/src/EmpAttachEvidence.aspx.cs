@@ -162,7 +162,7 @@ namespace TORSADEX.HR.HRIS.UX
             if (fuDoc.PostedFile.FileName != "")
             {
                 int strLength = fuDoc.PostedFile.ContentLength;
-                strExt = System.IO.Path.GetExtension(fuDoc.PostedFile.FileName);
+                strExt = System.IO.Path.GetExtension(fuDoc.PostedFile.FileName).ToLowerInvariant();
                 strType = fuDoc.PostedFile.ContentType;
                 myData = new Byte[strLength];
 

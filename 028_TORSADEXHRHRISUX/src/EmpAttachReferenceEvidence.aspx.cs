@@ -172,7 +172,7 @@ namespace TORSADEX.HR.HRIS.UX
             if (fuDoc.PostedFile.FileName != "")
             {
                 int imglength = fuDoc.PostedFile.ContentLength;
-                ext = System.IO.Path.GetExtension(fuDoc.PostedFile.FileName);
+                ext = System.IO.Path.GetExtension(fuDoc.PostedFile.FileName).ToLowerInvariant();
                 fileconType = fuDoc.PostedFile.ContentType;
                 imgbt = new byte[imglength];
 
