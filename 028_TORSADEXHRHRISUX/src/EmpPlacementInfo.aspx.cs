@@ -154,12 +154,20 @@ namespace TORSADEX.HR.HRIS.UX
         private void BindEmpPlacementInformationOnPostBack()
         {
             string employeeId = lblEmp_Id.Text;
-            // SelectedItem is null when the list has no items, so this throws for an employee with
-            // no periods.
-            string period = Convert.ToString(rcb_period.SelectedItem.Value);
+            // SelectedValue is empty when the list has no items, as on the first load.
+            string period = Convert.ToString(rcb_period.SelectedValue);
             IBLEmployee BLReport;
             BLReport = (IBLEmployee)SetupBLFactory.GetEmployee();
             DataSet ds = (DataSet)BLReport.GetEmployeePlacementInformationOfCurrentUser(employeeId,period).GetMaster();
+            lblCompany.Text = string.Empty;
+            lblLocation.Text = string.Empty;
+            lblDepartment.Text = string.Empty;
+            lblSection.Text = string.Empty;
+            lblDesignation.Text = string.Empty;
+            lblGrade.Text = string.Empty;
+            lblEmpType.Text = string.Empty;
+            lblShift.Text = string.Empty;
+            lblLeaveGroup.Text = string.Empty;
             if (ds.Tables[0].Rows.Count > 0)
             {
                 if (ds.Tables[0].Rows[0]["CPY_NAME"].ToString() != string.Empty && ds.Tables[0].Rows[0]["CPY_NAME"] != null)
