@@ -388,7 +388,11 @@ namespace TORSADEX.HR.HRIS.UX
             {
 
                 DropDownList dll_AssessRating = rptTFBDetail.Items[i].FindControl("dll_AssessRating") as DropDownList;
-                dll_AssessRating.SelectedValue = _dsTfbDetail.Tables[0].Rows[i]["TFB_RATING"].ToString();
+                string rating = _dsTfbDetail.Tables[0].Rows[i]["TFB_RATING"].ToString();
+                if (dll_AssessRating.Items.FindByValue(rating) != null)
+                    dll_AssessRating.SelectedValue = rating;
+                else
+                    dll_AssessRating.SelectedIndex = 0;
             }
         }
         private void GetRatingByAverageScore(int AverScore)

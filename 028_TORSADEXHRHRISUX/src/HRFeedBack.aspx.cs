@@ -426,7 +426,11 @@ namespace TORSADEX.HR.HRIS.UX
 			for (int index = 0; index < _dsTfbDetail.Tables[0].Rows.Count; index++)
 			{
 				DropDownList dll_AssessRating = rptTFBDetail.Items[index].FindControl("dll_AssessRating") as DropDownList;
-				dll_AssessRating.SelectedValue = _dsTfbDetail.Tables[0].Rows[index]["TFB_RATING"].ToString();
+				string rating = _dsTfbDetail.Tables[0].Rows[index]["TFB_RATING"].ToString();
+				if (dll_AssessRating.Items.FindByValue(rating) != null)
+					dll_AssessRating.SelectedValue = rating;
+				else
+					dll_AssessRating.SelectedIndex = 0;
 			}
 		}
 		private void GetRatingByAverageScore(int AverScore)

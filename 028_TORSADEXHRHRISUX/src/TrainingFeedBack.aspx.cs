@@ -434,9 +434,13 @@ namespace TORSADEX.HR.HRIS.UX
             for (int i = 0; i < _dsTfbDetail.Tables[0].Rows.Count; i++)
             {
                 DropDownList dll_AssessRating = rptTFBDetail.Items[i].FindControl("dll_AssessRating") as DropDownList;
-                // Setting SelectedValue throws if the stored TFB_RATING is not an id present in
-                // the active rating list.
-                dll_AssessRating.SelectedValue = _dsTfbDetail.Tables[0].Rows[i]["TFB_RATING"].ToString();
+                // A stored TFB_RATING that is not an id in the active rating list (0 for an
+                // unrated question) selects the first item.
+                string rating = _dsTfbDetail.Tables[0].Rows[i]["TFB_RATING"].ToString();
+                if (dll_AssessRating.Items.FindByValue(rating) != null)
+                    dll_AssessRating.SelectedValue = rating;
+                else
+                    dll_AssessRating.SelectedIndex = 0;
             }
         }
 
