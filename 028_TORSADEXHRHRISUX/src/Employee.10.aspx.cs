@@ -334,6 +334,7 @@ namespace TORSADEX.HR.HRIS.UX
             Utilities.SetMessage(lblMessage, strErrorMsg, MessageType.Error);
           else
             Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
+          RadScriptManager.RegisterClientScriptBlock(Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
         }
       }
       #endregion
