@@ -283,9 +283,9 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 if (rdcfirstlanguage.SelectedValue != (string)(priortA.Tables[0].Rows[0]["FIRST_LANGUAGE"]))
                 {
-                    // The prior text for the language fields and for ethnicity is taken from the
-                    // ETHNICITY_TITLE column.
-                    _logschema.add_priorvalue.Add((Convert.ToString(priortA.Tables[0].Rows[0]["ETHNICITY_TITLE"])));
+                    // The prior text for the language fields is the stored language value; for
+                    // ethnicity it is taken from the ETHNICITY_TITLE column.
+                    _logschema.add_priorvalue.Add((Convert.ToString(priortA.Tables[0].Rows[0]["FIRST_LANGUAGE"])));
                     _logschema.add_newvalue.Add((rdcfirstlanguage.SelectedItem).Text);
                     _logschema.add_changedfield.Add("FIRSTLANGUAGE");
                     _logschema.add_keyfield.Add(" rdcfirstlanguage ");
@@ -312,7 +312,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 if (rdcSecondlanguage.SelectedValue != (string)(priortA.Tables[0].Rows[0]["SECOND_LANGUAGE"]))
                 {
-                    _logschema.add_priorvalue.Add((Convert.ToString(priortA.Tables[0].Rows[0]["ETHNICITY_TITLE"])));
+                    _logschema.add_priorvalue.Add((Convert.ToString(priortA.Tables[0].Rows[0]["SECOND_LANGUAGE"])));
                     _logschema.add_newvalue.Add((rdcSecondlanguage.SelectedItem).Text);
                     _logschema.add_changedfield.Add("SECONDLANGUAGE");
                     _logschema.add_keyfield.Add(" rdcSecondlanguage ");
@@ -337,7 +337,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 if (rdcThirdlanguage.SelectedValue != (string)(priortA.Tables[0].Rows[0]["THIRD_LANGUAGE"]))
                 {
-                    _logschema.add_priorvalue.Add((Convert.ToString(priortA.Tables[0].Rows[0]["ETHNICITY_TITLE"])));
+                    _logschema.add_priorvalue.Add((Convert.ToString(priortA.Tables[0].Rows[0]["THIRD_LANGUAGE"])));
                     _logschema.add_newvalue.Add((rdcThirdlanguage.SelectedItem).Text);
                     // The changed-field label logged here is the control name, unlike the readable
                     // labels used for the other fields.
@@ -1165,10 +1165,10 @@ namespace TORSADEX.HR.HRIS.UX
                 }
                 else if (System.IO.File.Exists(path))
                 {
-                    // Only the first piece of the split JSON is written before the loop exits.
+                    // The whole JSON text is written once before the loop exits.
                     foreach (string Json in words)
                     {
-                        sw.WriteLine(Json);
+                        sw.WriteLine(json);
                         break;
 
                     }
@@ -1283,6 +1283,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 }
             }
+            iReader.Close();
 
 
         }
