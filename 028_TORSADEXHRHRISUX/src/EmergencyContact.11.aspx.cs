@@ -256,7 +256,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                         strchildemp_id = dr["EMP_ID"].ToString();
                         strempname = dr["EMP_FIRSTNAME"].ToString() + " " + dr["EMP_LASTNAME"].ToString();
-                        rtn = new RadTreeNode(strempname);
+                        rtn = new RadTreeNode(strempname, strchildemp_id);
                         this.Tv_Func.Nodes.Add(rtn);
                         AddFuncChilds(rtn, strchildemp_id);
                     }
@@ -295,12 +295,12 @@ namespace TORSADEX.HR.HRIS.UX
                     {
                         strchildemp_id = dr["EMP_ID"].ToString();
                         strempname = dr["EMP_FIRSTNAME"].ToString() + " " + dr["EMP_LASTNAME"].ToString();
-                        rtn = new RadTreeNode(strempname);
+                        rtn = new RadTreeNode(strempname, strchildemp_id);
                         Pnode.Nodes.Add(rtn);
 
-                        // Without this check, a row listing the employee as their own team member
-                        // would recurse forever.
-                        if (EMP_ID != strchildemp_id)
+                        // Without this check, a row listing the employee as their own team member,
+                        // or one already above in this branch, would recurse forever.
+                        if (EMP_ID != strchildemp_id && !Employee.IsAncestorId(Tv_Func.Nodes, Pnode, strchildemp_id, false))
                             AddFuncChilds(rtn, strchildemp_id);
                     }
                     else
@@ -340,7 +340,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                         strchildemp_id = dr["EMP_ID"].ToString();
                         strempname = dr["EMP_FIRSTNAME"].ToString() +" "+ dr["EMP_LASTNAME"].ToString();
-                        rtn = new RadTreeNode(strempname);
+                        rtn = new RadTreeNode(strempname, strchildemp_id);
                         this.Tv_Admmin.Nodes.Add(rtn);
                         AddAdminChilds(rtn, strchildemp_id);
                     }
@@ -376,12 +376,12 @@ namespace TORSADEX.HR.HRIS.UX
                     {
                         strchildemp_id = dr["EMP_ID"].ToString();
                         strempname = dr["EMP_FIRSTNAME"].ToString() + " " + dr["EMP_LASTNAME"].ToString();
-                        rtn = new RadTreeNode(strempname);
+                        rtn = new RadTreeNode(strempname, strchildemp_id);
                         Pnode.Nodes.Add(rtn);
 
-                        // Skipping recursion when the child id equals the parent id stops a
-                        // self-referencing row from recursing without end.
-                        if (EMP_ID != strchildemp_id)
+                        // Skipping recursion when the child id equals the parent id, or an id
+                        // already above in this branch, stops a cycle from recursing without end.
+                        if (EMP_ID != strchildemp_id && !Employee.IsAncestorId(Tv_Admmin.Nodes, Pnode, strchildemp_id, false))
                             AddAdminChilds(rtn, strchildemp_id);
                     }
                     else

@@ -92,7 +92,7 @@ namespace TORSADEX.HR.HRIS.UX
                        // For example "Ann" and "Lee" give "Ann Lee". A missing last name leaves a
                        // trailing space.
                        string Name = dr["EMP_FIRSTNAME"].ToString()+" "+dr["EMP_LASTNAME"].ToString();
-                       RadTreeNode PNode = new RadTreeNode(Name);
+                       RadTreeNode PNode = new RadTreeNode(Name, ID);
                        Tv_Func.Nodes.Add(PNode);
                        // A row naming the employee as their own report gets a node but is not
                        // expanded, which keeps that case from recursing without end.
@@ -125,11 +125,12 @@ namespace TORSADEX.HR.HRIS.UX
                    {
                        string ID = dr["EMP_ID"].ToString();
                        string Name = dr["EMP_FIRSTNAME"].ToString() + " " + dr["EMP_LASTNAME"].ToString();
-                       RadTreeNode CNode = new RadTreeNode(Name);
+                       RadTreeNode CNode = new RadTreeNode(Name, ID);
                        Pnode.Nodes.Add(CNode);
-                       // Only a direct self-reference is skipped; each expansion runs one more
-                       // query, so the number of round trips grows with the size of the team.
-                       if (EMP_ID != ID)
+                       // A self-reference or an employee already above in this branch is not
+                       // expanded; each expansion runs one more query, so the number of round
+                       // trips grows with the size of the team.
+                       if (EMP_ID != ID && !IsAncestorId(Tv_Func.Nodes, Pnode, ID, false))
                        AddFuncChilds(CNode, ID);
                    }
                    else
@@ -138,6 +139,14 @@ namespace TORSADEX.HR.HRIS.UX
            }
            // Callers ignore this value.
            return 0;
+       }
+       // Walks down from the tree's top nodes to node; true when node or a node above it holds id.
+       internal static bool IsAncestorId(System.Collections.Generic.List<RadTreeNode> nodes, RadTreeNode node, string id, bool above)
+       {
+           foreach (RadTreeNode n in nodes)
+               if (n == node ? above || n.Value == id : IsAncestorId(n.Nodes, node, id, above || n.Value == id))
+                   return true;
+           return false;
        }
        #endregion
        /// <summary>
@@ -162,7 +171,7 @@ namespace TORSADEX.HR.HRIS.UX
                    {
                        string ID = dr["EMP_ID"].ToString();
                        string Name = dr["EMP_FIRSTNAME"].ToString() + " " + dr["EMP_LASTNAME"].ToString();
-                       RadTreeNode PNode = new RadTreeNode(Name);
+                       RadTreeNode PNode = new RadTreeNode(Name, ID);
                        Tv_Admmin.Nodes.Add(PNode);
                        // A self-reporting row is listed but not expanded.
                        if (EMP_ID != ID)
@@ -192,9 +201,9 @@ namespace TORSADEX.HR.HRIS.UX
                    {
                        string ID = dr["EMP_ID"].ToString();
                        string Name = dr["EMP_FIRSTNAME"].ToString() + " " + dr["EMP_LASTNAME"].ToString();
-                       RadTreeNode CNode = new RadTreeNode(Name);
+                       RadTreeNode CNode = new RadTreeNode(Name, ID);
                        Pnode.Nodes.Add(CNode);
-                       if (EMP_ID != ID)
+                       if (EMP_ID != ID && !IsAncestorId(Tv_Admmin.Nodes, Pnode, ID, false))
                            AddAdminChilds(CNode, ID);
                    }
                    else

@@ -303,7 +303,7 @@ namespace TORSADEX.HR.HRIS.UX
                         RadTreeNode Func_Parent_Node;
                         emp_ID = dr["EMP_ID"].ToString();
                         emp_name = dr["EMP_FIRSTNAME"].ToString() + " " + dr["EMP_LASTNAME"].ToString();
-                        Func_Parent_Node = new RadTreeNode(emp_name);
+                        Func_Parent_Node = new RadTreeNode(emp_name, emp_ID);
                         Tv_Func.Nodes.Add(Func_Parent_Node);
                         AddFuncChilds(Func_Parent_Node, emp_ID);
 
@@ -342,12 +342,12 @@ namespace TORSADEX.HR.HRIS.UX
                         RadTreeNode Func_Child_Node;
                         emp_ID = dr["EMP_ID"].ToString();
                         emp_name = dr["EMP_FIRSTNAME"].ToString() + " " + dr["EMP_LASTNAME"].ToString();
-                        Func_Child_Node = new RadTreeNode(emp_name);
+                        Func_Child_Node = new RadTreeNode(emp_name, emp_ID);
                         Pnode.Nodes.Add(Func_Child_Node);
-                        // Recursion stops only when a returned row is the employee being expanded.
-                        // Any other row is expanded again with a new query, so the depth of the
-                        // tree follows the depth of the reporting chain.
-                        if (EMP_ID != emp_ID)
+                        // Recursion stops when a returned row is the employee being expanded or one
+                        // already above in this branch. Any other row is expanded again with a new
+                        // query, so the depth of the tree follows the depth of the reporting chain.
+                        if (EMP_ID != emp_ID && !Employee.IsAncestorId(Tv_Func.Nodes, Pnode, emp_ID, false))
                             AddFuncChilds(Func_Child_Node, emp_ID);
                     }
                     else
@@ -380,7 +380,7 @@ namespace TORSADEX.HR.HRIS.UX
                         RadTreeNode Admin_Parent_Node;
                         emp_ID = dr["EMP_ID"].ToString();
                         emp_name = dr["EMP_FIRSTNAME"].ToString() + " " + dr["EMP_LASTNAME"].ToString();
-                        Admin_Parent_Node = new RadTreeNode(emp_name);
+                        Admin_Parent_Node = new RadTreeNode(emp_name, emp_ID);
                         Tv_Admmin.Nodes.Add(Admin_Parent_Node);
                         AddAdminChilds(Admin_Parent_Node, emp_ID);
 
@@ -417,11 +417,11 @@ namespace TORSADEX.HR.HRIS.UX
                         RadTreeNode Fun_Child_Node;
                         emp_ID = dr["EMP_ID"].ToString();
                         emp_name = dr["EMP_FIRSTNAME"].ToString() + " " + dr["EMP_LASTNAME"].ToString();
-                        Fun_Child_Node = new RadTreeNode(emp_name);
+                        Fun_Child_Node = new RadTreeNode(emp_name, emp_ID);
                         Pnode.Nodes.Add(Fun_Child_Node);
-                        // Same self-reference stop as in AddFuncChilds. Any other returned
-                        // employee is expanded with a further query.
-                        if (EMP_ID != emp_ID)
+                        // Same stop as in AddFuncChilds. Any other returned employee is expanded
+                        // with a further query.
+                        if (EMP_ID != emp_ID && !Employee.IsAncestorId(Tv_Admmin.Nodes, Pnode, emp_ID, false))
                             AddAdminChilds(Fun_Child_Node, emp_ID);
                     }
                     else

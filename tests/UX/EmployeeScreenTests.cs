@@ -74,6 +74,22 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             finally { RemoveEmployee(id); Site.Exec("DELETE FROM SETUP_DEPARTMENT WHERE DPT_ID = '" + id + "N'"); }
         }
 
+        // The HR profile's team trees: two employees each in the other's functional and administrative team (a cycle) are
+        // listed under each other and the page opens.
+        [Fact]
+        public void Employee_TeamTrees_ReportingCycleShown()
+        {
+            string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('" + id + "A', '" + id + "A', 'Ann', 'Cycle', '1'), ('" + id + "B', '" + id + "B', 'Ben', 'Cycle', '1')");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD, JBT_ID_FUNC, JBT_ID_ADMIN) VALUES ('" + id + "A', 1, '" + id + "B', '" + id + "B'), ('" + id + "B', 1, '" + id + "A', '" + id + "A')");
+            try
+            {
+                Site site = Open("Pers/Employee.aspx?id=" + id + "A&M=5&S=1");
+                Assert.Equal(2, Regex.Matches(site.Html, ">Ben Cycle</a><ul>\\s*<li>\\s*<a [^>]*>Ann Cycle<").Count);
+            }
+            finally { RemoveEmployee(id + "A"); RemoveEmployee(id + "B"); }
+        }
+
         // Data verification: an employee's pending change of the ESS personal screen is refused unticked; approved it is applied,
         // rejected the employee keeps his value; either way the request is verified and leaves the pending list.
         [Theory]
