@@ -308,7 +308,8 @@ namespace TORSADEX.HR.HRIS.UX
                     if (errorMsg != null)
                         Utilities.SetMessage(lblMessage, errorMsg, MessageType.Error);
                     else
-                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);                   
+                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
+                    System.Web.UI.ScriptManager.RegisterClientScriptBlock(Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                 }
 
 
