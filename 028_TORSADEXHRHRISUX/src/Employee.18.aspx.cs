@@ -46,7 +46,7 @@ namespace TORSADEX.HR.HRIS.UX
                 {
                     if (_dsQuery.Tables[0].Rows.Count > 0)
                     {
-                        if (_dv.Table.Rows[0]["CLP_DATESTART"] != null)
+                        if (_dv.Table.Rows[0]["CLP_DATESTART"] != DBNull.Value)
                         {
                             DateTime _periodFrom;
                             _periodFrom = Convert.ToDateTime(_dv.Table.Rows[0]["CLP_DATESTART"].ToString());
@@ -138,7 +138,7 @@ namespace TORSADEX.HR.HRIS.UX
                 {
                     if (_dsQuery.Tables[0].Rows.Count > 0)
                     {
-                        if (_dv.Table.Rows[0]["CLP_DATESTART"] != null)
+                        if (_dv.Table.Rows[0]["CLP_DATESTART"] != DBNull.Value)
                         {
                             DateTime _periodFrom = Convert.ToDateTime(_dv.Table.Rows[0]["CLP_DATESTART"].ToString());
                             datetoyear = DateTime.Now.Year.ToString();
@@ -156,7 +156,8 @@ namespace TORSADEX.HR.HRIS.UX
                     ras.Value = i.ToString();
                     radTrnYear.Items.Add(ras);
                 }
-                radTrnYear.SelectedValue = datetoyear;
+                Label lbl_trnYear = (Label)((GridEditableItem)item)["Trn_Year"].FindControl("lbl_trnYear");
+                radTrnYear.SelectedValue = lbl_trnYear.Text.Trim() != string.Empty ? lbl_trnYear.Text.Trim() : datetoyear;
 
                 RadComboBox radTrnType = ((RadComboBox)((GridEditableItem)item)["Trn_Type"].FindControl("ddlEditTransType"));
                 RadComboBox radTrnStatus = ((RadComboBox)((GridEditableItem)item)["Trn_status"].FindControl("ddl_EditTrnStatus"));
