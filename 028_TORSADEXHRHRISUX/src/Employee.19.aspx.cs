@@ -117,6 +117,7 @@ namespace TORSADEX.HR.HRIS.UX
                                     // With no matching employees the list gets a single blank item
                                     // with value "0", so a selected value of "0" still means no
                                     // manager.
+                                    EditAdminEmpFullName.Items.Clear();
                                     EditAdminEmpFullName.Items.Insert(0, new RadComboBoxItem("", "0"));
                                     EditAdminEmpFullName.SelectedIndex = 0;
                                 }
@@ -138,6 +139,7 @@ namespace TORSADEX.HR.HRIS.UX
                                 }
                                 else
                                 {
+                                    EditAdminEmpFullName.Items.Clear();
                                     EditAdminEmpFullName.Items.Insert(0, new RadComboBoxItem("", "0"));
                                     EditAdminEmpFullName.SelectedIndex = 0;
                                 }
@@ -165,6 +167,7 @@ namespace TORSADEX.HR.HRIS.UX
                                 }
                                 else
                                 {
+                                    EditFuncEmpFullName.Items.Clear();
                                     EditFuncEmpFullName.Items.Insert(0, new RadComboBoxItem("", "0"));
                                     EditFuncEmpFullName.SelectedIndex = 0;
                                 }
@@ -186,6 +189,7 @@ namespace TORSADEX.HR.HRIS.UX
                                 }
                                 else
                                 {
+                                    EditFuncEmpFullName.Items.Clear();
                                     EditFuncEmpFullName.Items.Insert(0, new RadComboBoxItem("", "0"));
                                     EditFuncEmpFullName.SelectedIndex = 0;
                                 }
