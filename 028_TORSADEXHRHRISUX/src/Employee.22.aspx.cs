@@ -386,8 +386,6 @@ namespace TORSADEX.HR.HRIS.UX
                         // The file on disk is named by the document id plus the stored extension,
                         // the same way Open builds its path.
                         string docPath = GetEmpDocPath(DocumentID + FileType);
-                        if (System.IO.File.Exists(docPath))
-                            System.IO.File.Delete(docPath);
 
                         employeedocumentsschema.DocumentsID = DocumentID;
                         employeedocumentsschema.EmployeeID = lblEmp_Id.Text;
@@ -402,6 +400,8 @@ namespace TORSADEX.HR.HRIS.UX
                         else
                         {
                             result = empBl.RemoveEmpDocumentsByDocAndEmpId(employeedocumentsenvelope);
+                            if (result == 1 && System.IO.File.Exists(docPath))
+                                System.IO.File.Delete(docPath);
                         }
                         if (result == 1)
                         {
