@@ -234,7 +234,8 @@ namespace TORSADEX.HR.HRIS.UX
                         if (ddlEditEmpGrade.SelectedIndex > 0) objSchema.Grade = ddlEditEmpGrade.SelectedValue;
                         if (ddlEditEmpType.SelectedIndex > 0) objSchema.EmployeeType = ddlEditEmpType.SelectedValue;
                         if (ddlEditSalaryGroup.SelectedIndex > 0) objSchema.SalaryGroup = ddlEditSalaryGroup.SelectedValue;
-                        if (ddlEditSection.SelectedIndex > 0) objSchema.Section = ddlEditSection.SelectedValue;
+                        if (ddlEditFunctional.SelectedIndex > 0) objSchema.JobDescrptionFunctional = ddlEditFunctional.SelectedValue;
+                        if (ddlEditAdmin.SelectedIndex > 0) objSchema.JobDescrptionAdministrative = ddlEditAdmin.SelectedValue;
                         // The same envelope serves the before and after selects and the edit, so
                         // all three see one ID and period.
                         objEnv.SetMaster(objSchema);
@@ -435,9 +436,9 @@ namespace TORSADEX.HR.HRIS.UX
                                 // show are copied from that row into the new one.
                                 empPeriodId = SelectEmployeeMaxPeriod(lblEmp_Id.Text);
                                 DataSet dsprevPeriods = SelectEmployeePeriviousPeriodData(lblEmp_Id.Text, empPeriodId);
-                                // When the employee has no earlier placement, only the job
-                                // description fields are set before the insert. ID, code, period
-                                // and the other fields keep the schema defaults.
+                                // When the employee has no earlier placement, nothing is carried
+                                // forward, but ID, code, period and the footer selections are
+                                // still set before the insert.
                                 if (dsprevPeriods.Tables[0].Rows.Count > 0)
                                 {
                                     // ID is read from the previous row here and then overwritten
@@ -445,13 +446,14 @@ namespace TORSADEX.HR.HRIS.UX
                                     // when that box is non-empty.
                                     objSchema.ID = dsprevPeriods.Tables[0].Rows[0]["EMP_ID"].ToString();
                                     objSchema.Code = dsprevPeriods.Tables[0].Rows[0]["PL_EMPLOYEE"].ToString();
-                                    // If the previous placement had a location, the footer
-                                    // location's SelectedValue is taken even at index 0. Otherwise
+                                    // If the previous placement had a location, it is carried
+                                    // forward. Otherwise
                                     // Location is empty unless a location is picked below.
                                     if (!string.IsNullOrEmpty(dsprevPeriods.Tables[0].Rows[0]["PL_LOCATION"].ToString()))
-                                        objSchema.Location = ddlLocation.SelectedValue;
+                                        objSchema.Location = dsprevPeriods.Tables[0].Rows[0]["PL_LOCATION"].ToString();
                                     else
                                         objSchema.Location = string.Empty;
+                                }
                                     objSchema.ID = lblEmp_Id.Text;
                                     if (txtCode.Text != string.Empty) objSchema.Code = txtCode.Text;
                                     // Period is set only when a period is chosen. Otherwise the
@@ -470,6 +472,8 @@ namespace TORSADEX.HR.HRIS.UX
                                     if (ddlSection.SelectedIndex > 0) objSchema.Section = ddlSection.SelectedValue;
                                     if (ddlFunctional.SelectedIndex > 0) objSchema.JobDescrptionFunctional = ddlFunctional.SelectedValue;
                                     if (ddlAdmin.SelectedIndex > 0) objSchema.JobDescrptionAdministrative = ddlAdmin.SelectedValue;
+                                if (dsprevPeriods.Tables[0].Rows.Count > 0)
+                                {
                                     // Each carried-forward text field falls back to an empty
                                     // string when the previous value is null or empty.
                                     // DBNull.ToString() yields an empty string, so NULL columns
