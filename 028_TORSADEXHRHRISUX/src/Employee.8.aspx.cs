@@ -476,9 +476,9 @@ namespace TORSADEX.HR.HRIS.UX
                 {
                     imgsuccess.Visible = false;
                     imgerror.Visible = true;
-                    // Every exception in this block, including the job position check and a bad
-                    // level value, is shown to the user with this fixed text.
-                    string Exception = "Record Already Exist";
+                    // A mapped message from GetExceptionMessage is preferred. When there is no
+                    // mapping (null), the raw exception text is shown.
+                    string Exception = Utilities.GetExceptionMessage(ex.Message);
                     if (Exception != null)
                         Utilities.SetMessage(lblMessage, Exception, MessageType.Error);
                     else
