@@ -82,7 +82,7 @@ namespace TORSADEX.HR.HRIS.UX
                     ddlAddFuncReporting.Items.Clear();
                     // Every nonzero reporting type lists candidates chosen by reporting type and
                     // the current employee id. The job description based lookups in the else
-                    // branch run only when the selected value is 0 and that type's RT_JDTAG is 1.
+                    // branch run only when the selected value is 0 and that type's RT_JDTAG is 1 or 2.
                     if (Convert.ToInt32(ddlAddReportingType.SelectedValue) != 0)
                     {
                         IBLEmployee DBOBJ = SetupBLFactory.GetEmployee();
@@ -112,11 +112,21 @@ namespace TORSADEX.HR.HRIS.UX
                         ddlAddFuncReporting.SelectedIndex = 0;
 
                     }
-                    else if (jdtag.ToString() == "1")
+                    else if (jdtag.ToString() == "1" || jdtag.ToString() == "2")
                     {
 
-                        DataSet dtt = (DataSet)json.GetAdministrativeToEmployee(env).GetMaster();
-                        DataSet dtF = (DataSet)json.GetFunctionalToEmployee(env).GetMaster();
+                        DataSet dtt;
+                        DataSet dtF;
+                        if (jdtag.ToString() == "2")
+                        {
+                            dtt = (DataSet)json.GetAdministrativeToEmp(env).GetMaster();
+                            dtF = (DataSet)json.GetFunctionalToEmp(env).GetMaster();
+                        }
+                        else
+                        {
+                            dtt = (DataSet)json.GetAdministrativeToEmployee(env).GetMaster();
+                            dtF = (DataSet)json.GetFunctionalToEmployee(env).GetMaster();
+                        }
 
                         if (dtt != null)
                             if (dtt.Tables[0].Rows.Count > 0)
