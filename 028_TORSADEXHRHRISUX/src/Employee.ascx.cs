@@ -55,7 +55,7 @@ namespace TORSADEX.HR.HRIS.UX
                 DataSet dsFTE = null;
                 // Both branches look up the reporting type's RT_JDTAG the same way. When a lookup
                 // returns no rows, this branch clears each list and reinserts "Please Select". The
-                // other branch inserts a blank item without clearing.
+                // other branch clears each list and inserts a blank item.
                 if (ddlEditReportingType.SelectedValue == "0")
                 {
                     _criteria.SetMaster((object)ddlEditReportingType.SelectedValue);
@@ -206,8 +206,8 @@ namespace TORSADEX.HR.HRIS.UX
                                 }
                                 else
                                 {
-                                    // The list is not cleared here, so the blank item goes in
-                                    // front of whatever items were already there.
+                                    // The list is cleared first, so only the blank item remains.
+                                    ddlEditAdminReporting.Items.Clear();
                                     ddlEditAdminReporting.Items.Insert(0, new RadComboBoxItem("", "0"));
                                     ddlEditAdminReporting.SelectedIndex = 0;
                                 }
@@ -229,6 +229,7 @@ namespace TORSADEX.HR.HRIS.UX
                                 }
                                 else
                                 {
+                                    ddlEditAdminReporting.Items.Clear();
                                     ddlEditAdminReporting.Items.Insert(0, new RadComboBoxItem("", "0"));
                                     ddlEditAdminReporting.SelectedIndex = 0;
                                 }
@@ -256,6 +257,7 @@ namespace TORSADEX.HR.HRIS.UX
                                 }
                                 else
                                 {
+                                    ddlEditFuncReporting.Items.Clear();
                                     ddlEditFuncReporting.Items.Insert(0, new RadComboBoxItem("", "0"));
                                     ddlEditFuncReporting.SelectedIndex = 0;
                                 }
@@ -277,6 +279,7 @@ namespace TORSADEX.HR.HRIS.UX
                                 }
                                 else
                                 {
+                                    ddlEditFuncReporting.Items.Clear();
                                     ddlEditFuncReporting.Items.Insert(0, new RadComboBoxItem("", "0"));
                                     ddlEditFuncReporting.SelectedIndex = 0;
                                 }
