@@ -592,21 +592,18 @@ namespace TORSADEX.HR.HRIS.UX
 
                     DataSet ds = (DataSet)oEmployee.GetEmployeeReferenceByEmpID(loEmployeeImageEnv).GetMaster();
 
-                    // The loop walks all references for the employee, not only the one this row
-                    // shows. Each non-empty tag overwrites Visible, so the last such row decides
-                    // for every item. For example, tags "1", "0" hide the link on all rows, while
-                    // "0", "1" shows it on all.
-                    foreach (DataRow dr in ds.Tables[0].Rows)
+                    // The evidence tag is read from the reference this row shows, so each row
+                    // decides its own link visibility.
+                    object refEvidenceTag = DataBinder.Eval(item.DataItem, "REF_EVIDENCE_TAG");
                     {
 
                         // DBNull converts to an empty string, so rows with no tag are skipped and
-                        // leave the previous visibility in place. The null comparison never
-                        // changes the outcome because ToString on null would already have thrown.
-                        if (dr["REF_EVIDENCE_TAG"].ToString() != string.Empty && dr["REF_EVIDENCE_TAG"] != null)
+                        // keep the link's default visibility.
+                        if (refEvidenceTag != null && refEvidenceTag.ToString() != string.Empty)
                         {
                             // Only the exact tag "1" shows the evidence link; any other non-empty
                             // value hides it.
-                            if (dr["REF_EVIDENCE_TAG"].ToString() == "1")
+                            if (refEvidenceTag.ToString() == "1")
                                 lnkViewRefEvidence.Visible = true;
                             else
                                 lnkViewRefEvidence.Visible = false;

@@ -252,6 +252,22 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // The HR profile's references: each row shows the evidence button by its own reference's evidence tag (the first
+        // has evidence, the second none).
+        [Fact]
+        public void Employee_ReferenceEvidenceButton_ByOwnTag()
+        {
+            string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, ACG_ID) VALUES ('" + id + "', '" + id + "', 'Ref', '1')");
+            Site.Exec("INSERT INTO SETUP_EMP_REFERENCES (EMP_ID, REF_SEQ_NO, REF_NAME, REF_EVIDENCE_TAG) VALUES ('" + id + "', 1, 'With', 1), ('" + id + "', 2, 'Without', 0)");
+            try
+            {
+                Site site = Open("Pers/Employee.aspx?id=" + id + "&M=5&S=1");
+                Assert.Equal(1, Regex.Matches(site.Html, "\\$lnkViewRef\"").Count);
+            }
+            finally { Site.Exec("DELETE FROM SETUP_EMP_REFERENCES WHERE EMP_ID = '" + id + "'"); RemoveEmployee(id); }
+        }
+
         // The employee's benefits: the general benefits he has (union, bonus) in pairs, provident fund membership; not a
         // pension member (flag 0).
         [Fact]
