@@ -325,6 +325,9 @@ namespace TORSADEX.HR.HRIS.UX
                 {
                     int AvailSeats = int.Parse(txtAvailSeats.Text);
                     int EmpCountInGrid =RadGrid1.Items.Count;
+                    foreach (Telerik.Web.UI.GridDataItem item in EnrollGrid.Items)
+                        if (((CheckBox)item.FindControl("chkStatus")).Checked)
+                            EmpCountInGrid++;
                     if (  AvailSeats >= EmpCountInGrid)
                     {
                         SaveRecord();
