@@ -166,8 +166,11 @@ namespace TORSADEX.HR.HRIS.UX
             imgerror.Style["display"] = "none";
             imgsuccess.Style["display"] = "none";
             Utilities.SetMessage(lblMessage, "", MessageType.Success);
-            RadTabStrip1.SelectedIndex = 0;
-            CommonMethods.SetDetailButtons(SaveChanges, imgdelete1, imgedit);
+            if (RadTabStrip1.Tabs[0].Enabled)
+            {
+                RadTabStrip1.SelectedIndex = 0;
+                CommonMethods.SetDetailButtons(SaveChanges, imgdelete1, imgedit);
+            }
         }                
 
         #endregion

@@ -171,8 +171,11 @@ namespace TORSADEX.HR.HRIS.UX
 				SetCodePrefixWidth(System.Convert.ToInt32(CodePrefixLength));
 			
 			Utilities.SetMessage(lblMessage, "", MessageType.Information);			
-			RadTabStrip1.SelectedIndex = 0;
-			CommonMethods.SetDetailButtons(SaveChanges, imgdelete1, imgedit);
+			if (RadTabStrip1.Tabs[0].Enabled)
+			{
+				RadTabStrip1.SelectedIndex = 0;
+				CommonMethods.SetDetailButtons(SaveChanges, imgdelete1, imgedit);
+			}
 		}
 
 		#endregion

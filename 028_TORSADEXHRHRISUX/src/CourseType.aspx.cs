@@ -259,9 +259,12 @@ namespace TORSADEX.HR.HRIS.UX
                 SetCodePrefixWidth(Convert.ToInt32(CodePrefixLength));
 
             Utilities.SetMessage(lblMessage, "", MessageType.Information);
-            RadTabStrip1.SelectedIndex = 0;
+            if (RadTabStrip1.Tabs[0].Enabled)
+            {
+                RadTabStrip1.SelectedIndex = 0;
 
-            CommonMethods.SetDetailButtons(SaveChanges, imgdelete1, imgedit);
+                CommonMethods.SetDetailButtons(SaveChanges, imgdelete1, imgedit);
+            }
         }
 
 

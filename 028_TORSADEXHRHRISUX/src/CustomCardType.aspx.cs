@@ -273,10 +273,13 @@ namespace TORSADEX.HR.HRIS.UX
                     Utilities.SetMessage(lblMessage, "", MessageType.Information);
 
                     //select the first tab
-                    RadTabStrip1.SelectedIndex = 0;
+                    if (RadTabStrip1.Tabs[0].Enabled)
+                    {
+                        RadTabStrip1.SelectedIndex = 0;
 
-                    //do some customization to the button toolbar
-                    CommonMethods.SetDetailButtons(SaveChanges, imgdelete1, imgedit);
+                        //do some customization to the button toolbar
+                        CommonMethods.SetDetailButtons(SaveChanges, imgdelete1, imgedit);
+                    }
 
                 }
 

@@ -237,8 +237,11 @@ namespace TORSADEX.HR.HRIS.UX
                 DPT_CODE.Text = "Auto";
             
             Utilities.SetMessage(lblMessage, "", MessageType.Success);
-            RadTabStrip1.SelectedIndex = 0;
-            CommonMethods.SetDetailButtons(SaveChanges, imgdelete1, imgedit);
+            if (RadTabStrip1.Tabs[0].Enabled)
+            {
+                RadTabStrip1.SelectedIndex = 0;
+                CommonMethods.SetDetailButtons(SaveChanges, imgdelete1, imgedit);
+            }
 
         }
         protected void Delete_Click(object sender, EventArgs e)

@@ -144,8 +144,11 @@ namespace TORSADEX.HR.HRIS.UX
             imgsuccess.Visible = false;
             imgerror.Visible = false;
             Utilities.SetMessage(lblMessage, "", CORE.MessageType.Success);           
-            RadTabStrip1.SelectedIndex = 0;
-            CommonMethods.SetDetailButtons(SaveChanges, imgdelete1, imgedit);
+            if (RadTabStrip1.Tabs[0].Enabled)
+            {
+                RadTabStrip1.SelectedIndex = 0;
+                CommonMethods.SetDetailButtons(SaveChanges, imgdelete1, imgedit);
+            }
         }
         #endregion
         #region Delete Click

@@ -177,8 +177,11 @@ namespace TORSADEX.HR.HRIS.UX
             imgsuccess.Visible = false;
             imgerror.Visible = false;
             HRIS.CORE.Utilities.SetMessage(lblMessage, "", HRIS.CORE.MessageType.Information);
-            RadTabStrip1.SelectedIndex = 0;
-            CommonMethods.SetDetailButtons(SaveChanges, imgdelete1, imgedit);
+            if (RadTabStrip1.Tabs[0].Enabled)
+            {
+                RadTabStrip1.SelectedIndex = 0;
+                CommonMethods.SetDetailButtons(SaveChanges, imgdelete1, imgedit);
+            }
         }
         protected void Delete_Click(object sender, EventArgs e)
         {

@@ -263,9 +263,12 @@ namespace TORSADEX.HR.HRIS.UX
 				SetCodePrefixWidth(Convert.ToInt32(CodePrefixLength));
 
 			Utilities.SetMessage(lblMessage, "", MessageType.Success); //Clearing the Message.
-			RadTabStrip1.SelectedIndex = 0;
+			if (RadTabStrip1.Tabs[0].Enabled)
+			{
+				RadTabStrip1.SelectedIndex = 0;
 
-			CommonMethods.SetDetailButtons(SaveChanges, imgdelete1, imgedit);
+				CommonMethods.SetDetailButtons(SaveChanges, imgdelete1, imgedit);
+			}
 		}
 		protected void Delete_Click(object sender, System.EventArgs e)
 		{

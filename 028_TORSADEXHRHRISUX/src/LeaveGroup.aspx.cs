@@ -281,8 +281,11 @@ namespace TORSADEX.HR.HRIS.UX
 
             // An empty message replaces any earlier success text after a rebind.
             Utilities.SetMessage(lblMessage, "", MessageType.Success); // it will clear the message "Record saved successfully;
-            RadTabStrip1.SelectedIndex = 0;
-            CommonMethods.SetDetailButtons(SaveChanges, imgdelete1, imgedit);
+            if (RadTabStrip1.Tabs[0].Enabled)
+            {
+                RadTabStrip1.SelectedIndex = 0;
+                CommonMethods.SetDetailButtons(SaveChanges, imgdelete1, imgedit);
+            }
 
         }
         protected void Delete_Click(object sender, EventArgs e)

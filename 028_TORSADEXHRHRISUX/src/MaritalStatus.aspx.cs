@@ -253,8 +253,11 @@ namespace TORSADEX.HR.HRIS.UX
             if (AutoTag == "true")
                 MAT_CODE.Text = "Auto";
             Utilities.SetMessage(lblMessage, "", MessageType.Success);
-            RadTabStrip1.SelectedIndex = 0;
-            CommonMethods.SetDetailButtons(SaveChanges, imgdelete1, imgedit);
+            if (RadTabStrip1.Tabs[0].Enabled)
+            {
+                RadTabStrip1.SelectedIndex = 0;
+                CommonMethods.SetDetailButtons(SaveChanges, imgdelete1, imgedit);
+            }
         }
         protected void SaveChanges_Click(object sender, EventArgs e)
         {

@@ -277,8 +277,11 @@ namespace TORSADEX.HR.HRIS.UX
             if (AutoTag == "true")
                 this.PLAN_CODE.Text = "Auto";            
             Utilities.SetMessage(this.lblMessage, "", MessageType.Success);
-            this.RadTabStrip1.SelectedIndex = 0;
-            CommonMethods.SetDetailButtons(SaveChanges, imgdelete1, imgedit);
+            if (this.RadTabStrip1.Tabs[0].Enabled)
+            {
+                this.RadTabStrip1.SelectedIndex = 0;
+                CommonMethods.SetDetailButtons(SaveChanges, imgdelete1, imgedit);
+            }
         }
 
         protected void SaveChanges_Click(object sender, EventArgs e)

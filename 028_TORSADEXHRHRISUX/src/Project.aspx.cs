@@ -230,8 +230,11 @@ namespace TORSADEX.HR.HRIS.UX
             if (AutoTag == "true")
                 PRJ_CODE.Text = "Auto";
             Utilities.SetMessage(this.lblMessage, "", MessageType.Success);
-            RadTabStrip1.SelectedIndex = 0;
-            CommonMethods.SetDetailButtons(this.SaveChanges, this.imgdelete1, this.imgedit);
+            if (RadTabStrip1.Tabs[0].Enabled)
+            {
+                RadTabStrip1.SelectedIndex = 0;
+                CommonMethods.SetDetailButtons(this.SaveChanges, this.imgdelete1, this.imgedit);
+            }
         }
         /// <summary>
         /// Delete_Click

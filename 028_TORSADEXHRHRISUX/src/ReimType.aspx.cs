@@ -239,8 +239,11 @@ namespace TORSADEX.HR.HRIS.UX
             if (AutoTag == "true")
             RTYP_CODE.Text = "Auto";
             Utilities.SetMessage(lblMessage, "", MessageType.Information);
-            RadTabStrip1.SelectedIndex = 0;
-            CommonMethods.SetDetailButtons(SaveChanges, imgdelete1, imgedit);
+            if (RadTabStrip1.Tabs[0].Enabled)
+            {
+                RadTabStrip1.SelectedIndex = 0;
+                CommonMethods.SetDetailButtons(SaveChanges, imgdelete1, imgedit);
+            }
         }
 
         // Code for Delete request

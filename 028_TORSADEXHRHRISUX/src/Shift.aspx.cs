@@ -291,8 +291,11 @@ namespace TORSADEX.HR.HRIS.UX
 
             Utilities.SetMessage(lblMessage, "", MessageType.Information);
 
-            RadTabStrip1.SelectedIndex = 0;
-            CommonMethods.SetDetailButtons(SaveChanges, imgdelete1, imgedit);
+            if (RadTabStrip1.Tabs[0].Enabled)
+            {
+                RadTabStrip1.SelectedIndex = 0;
+                CommonMethods.SetDetailButtons(SaveChanges, imgdelete1, imgedit);
+            }
         }
 
         protected void Delete_Click(object sender, EventArgs e)

@@ -243,8 +243,11 @@ namespace TORSADEX.HR.HRIS.UX
             if (CodePrefixLength != 0)
                 SetCodePrefixWidth(Convert.ToInt32(CodePrefixLength));
             Utilities.SetMessage(lblMessage, "", MessageType.Success);
-            this.RadTabStrip1.SelectedIndex = 0;
-            CommonMethods.SetDetailButtons(SaveChanges, imgdelete1, imgedit);
+            if (this.RadTabStrip1.Tabs[0].Enabled)
+            {
+                this.RadTabStrip1.SelectedIndex = 0;
+                CommonMethods.SetDetailButtons(SaveChanges, imgdelete1, imgedit);
+            }
         }
         //END OF RADGRID NEEDSOURCE
 

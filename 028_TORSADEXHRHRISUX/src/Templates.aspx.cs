@@ -157,8 +157,11 @@ namespace TORSADEX.HR.HRIS.UX
             imgsuccess.Visible = false;
             imgerror.Visible = false;
             Utilities.SetMessage(lblMessage, "", MessageType.Success);
-            RadTabStrip1.SelectedIndex = 0;
-            CommonMethods.SetDetailButtons(SaveChanges, imgdelete1, imgedit);
+            if (RadTabStrip1.Tabs[0].Enabled)
+            {
+                RadTabStrip1.SelectedIndex = 0;
+                CommonMethods.SetDetailButtons(SaveChanges, imgdelete1, imgedit);
+            }
         }
 
         /// <summary>

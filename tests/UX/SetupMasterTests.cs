@@ -96,6 +96,28 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // Employee grades while none exist: the page opens on Add New, so the first grade typed in and saved is stored.
+        [Fact]
+        public void EmployeeGrade_NoneYet_FirstGradeSaved()
+        {
+            string code = NewKey();
+            Site.Exec("CREATE TABLE UX_GRADE_KEEP AS SELECT * FROM SETUP_EMPLOYEEGRADE");
+            Site.Exec("DELETE FROM SETUP_EMPLOYEEGRADE");
+            try
+            {
+                Site site = Open("Pers/EmployeeGrade.aspx?M=5&S=0");
+                site.PostBack(P + "SaveChanges", P + "EMPG_CODE", code, P + "EMPG_TITLE", "Title " + code);
+                Assert.Equal("Title " + code, Scalar("SELECT EMPG_TITLE FROM SETUP_EMPLOYEEGRADE WHERE EMPG_CODE = '" + code + "'"));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM SETUP_EMPLOYEEGRADE");
+                Site.Exec("INSERT INTO SETUP_EMPLOYEEGRADE SELECT * FROM UX_GRADE_KEEP");
+                Site.Exec("DROP TABLE UX_GRADE_KEEP");
+                Site.Exec("DELETE FROM gn_code WHERE cd_scode = '" + code + "'");
+            }
+        }
+
         // Employee groups: a group needs its code; saved with its type and a member, the group listing lists it.
         [Fact]
         public void EmployeeGroup_AddsGroup_CodeRequired_ListingListsIt()
