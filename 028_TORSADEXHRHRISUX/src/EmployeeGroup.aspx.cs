@@ -574,7 +574,7 @@ public partial class EmployeeGroup : BaseClass
                     {
                         lblCodePrefix.Visible = false;
                     }
-                    txtCode.Text = _code;
+                    txtCode.Text = (CodePrefixLength != 0 && _code.StartsWith(CodePrefix)) ? _code.Substring(CodePrefix.Length) : _code;
                     CodeLength = Convert.ToInt32(dt.Rows[0]["LENGTH"]);
                     txtCode.MaxLength = CodeLength;
                 }

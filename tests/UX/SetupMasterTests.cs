@@ -118,6 +118,30 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // Employee groups with typed codes under a prefix ("EG"): a group saved again from its edit page keeps its code.
+        [Fact]
+        public void EmployeeGroup_PrefixedCode_KeptOnEdit()
+        {
+            string id = NewEmployee();
+            Site.Exec("INSERT INTO SETUP_INSTALLATIONPARAMETER (ID, TABLENAME, PREFIX, LENGTH, AUTOTAG) VALUES ('" + id + "', 'SETUP_EMP_GROUP', 'EG', 12, 0)");
+            try
+            {
+                Site site = Open("Pers/EmployeeGroup.aspx?EMPGID=0&M=5&S=1");
+                site.PostBack(P + "ddl_GroupType", P + "ddl_GroupType", "General");
+                site.PostBack(P + "btnSave", P + "txtCode", id, P + "txtTitle", "Group " + id, P + "lsbEmployee", id);
+                site = Open("Pers/EmployeeGroup.aspx?EMPGID=" + Scalar("SELECT EMPGRP_ID FROM SETUP_EMP_GROUP WHERE EMPGRP_CODE = 'EG" + id + "'") + "&M=5&S=1");
+                site.PostBack(P + "btnSave", P + "txtTitle", "Renamed " + id);
+                Assert.Equal("EG" + id, Scalar("SELECT EMPGRP_CODE FROM SETUP_EMP_GROUP WHERE EMPGRP_TITLE = 'Renamed " + id + "'"));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM SETUP_INSTALLATIONPARAMETER WHERE ID = '" + id + "'");
+                Site.Exec("DELETE FROM SETUP_EMP_GROUP_DETAIL WHERE EMP_ID = '" + id + "'");
+                Site.Exec("DELETE FROM SETUP_EMP_GROUP WHERE EMPGRP_CODE LIKE '%" + id + "'");
+                RemoveEmployee(id);
+            }
+        }
+
         // Employee groups: a group needs its code; saved with its type and a member, the group listing lists it.
         [Fact]
         public void EmployeeGroup_AddsGroup_CodeRequired_ListingListsIt()
