@@ -69,6 +69,45 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // An eligibility row added on that page is changed through its Edit and Save (a new end date) and then removed by its
+        // Delete: the change is stored and the row and its balance go (both answered "Object reference not set").
+        [Fact]
+        public void Eligibility_EditedThenDeleted_StoredAndRemoved()
+        {
+            string k = "U58E" + DateTime.Now.Ticks % 1000000;
+            Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('" + k + "', '" + k + "', 'Edith', 'Claimant', '1')");
+            Site.Exec("INSERT INTO REIM_SETUP_TYPE_HR (RTYP_ID, RTYP_CODE, RTYP_TITLE) VALUES ('" + k + "', '" + k + "', 'Optical " + k + "')");
+            Site.Exec("INSERT INTO REIM_SETUP_GROUP_HR (RGP_ID, RTYP_ID, RGP_CODE, RGP_DESC, PAY_ID, RGP_ENTITLE_YEALY_MONTH_TAG, RGP_ENTITLE_FIXED_AMOUNT) VALUES ('" + k + "', '" + k + "', '" + k + "', 'Glasses " + k + "', '1', '2', 1200)");
+            try
+            {
+                Site site = Open("Reim/ApplyReim.aspx?ViewTag=1&EmpId=" + k + "&EmpCode=" + k);
+                string add = Regex.Match(site.Html, "name=\"([^\"]+\\$)ddlAddType\"").Groups[1].Value;
+                site.PostBack(add + "lnkAddNew", add + "ddlAddType", Option(site, add + "ddlAddType", "(" + k + ") Optical " + k), add + "ddlAddGroup", Option(site, add + "ddlAddGroup", "(" + k + ") Glasses " + k),
+                    add + "rdp_AddStartDate$dateInput", "2026-12-01", add + "rdp_AddEndDate$dateInput", "2026-12-31");
+                Assert.Equal("Record Saved Successfully", site.Text("lblMessage"));
+
+                string row = Regex.Match(site.Html, "name=\"([^\"]+\\$)lnkEditQual\"").Groups[1].Value;
+                site.PostBack(row + "lnkEditQual");
+                site.PostBack(row + "lnkUpdateQual", row + "rdp_EditStartDate$dateInput", "2026-12-01", row + "rdp_EditEndDate$dateInput", "2026-12-15");
+                Assert.Equal("Record Updated Successfully", site.Text("lblMessage"));
+                Assert.Equal("2026-12-15", Convert.ToDateTime(Scalar("SELECT ERE_ENDDATE FROM SETUP_EMP_REIMBURSEMENT WHERE EMP_ID = '" + k + "'")).ToString("yyyy-MM-dd"));
+
+                site.PostBack(row + "lnkDeleteQual");
+                Assert.Equal("Record Deleted Successfully", site.Text("lblMessage"));
+                Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT (SELECT COUNT(*) FROM SETUP_EMP_REIMBURSEMENT WHERE EMP_ID = '" + k + "') + (SELECT COUNT(*) FROM REIM_OPENING_HR WHERE EMP_ID = '" + k + "')")));
+                Assert.DoesNotContain(">Glasses " + k + "</span>", site.Html);
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM REIM_OPENING_HR WHERE EMP_ID = '" + k + "'");
+                Site.Exec("DELETE FROM SETUP_EMP_REIMBURSEMENT WHERE EMP_ID = '" + k + "'");
+                Site.Exec("DELETE FROM EMPBASIC_REIMB_ELIGIBILITY WHERE ERE_sEmployee = '" + k + "'");
+                Site.Exec("DELETE FROM REIM_OPENING WHERE RO_Semployee = '" + k + "'");
+                foreach (string t in new[] { "REIM_SETUP_GROUP_HR:RGP", "REIM_SETUP_TYPE_HR:RTYP", "SETUP_EMPLOYEE:EMP" })
+                    Site.Exec("DELETE FROM " + t.Split(':')[0] + " WHERE " + t.Split(':')[1] + "_ID = '" + k + "'");
+            }
+        }
+
         // A reimbursement applied for, as the profile's Reimbursement button opens the page, for an employee whose basic pay the
         // payroll provides (its salary detail, under the basic pay code), in a type with a basic-salary group and a fixed one:
         // each group chosen opens the balance of its own entitlement (the basic-salary group answered "Input string was not
