@@ -165,6 +165,31 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // A stage of a form is edited by its row's Edit: its title and due days changed and saved are stored on the stage
+        // and listed (the Edit answered "The given key 'PLNSTG_ID' was not present" and nothing could be saved).
+        [Fact]
+        public void AssessmentForm_StageEditedFromItsRow()
+        {
+            string title = "Form " + NewKey();
+            try
+            {
+                Site site = FormWithStage(title);
+                site.PostBack(Link(site, "GridView1", "Edit"), P + "ddl_Plan", Shown(site, P + "ddl_Plan"));
+                string row = Regex.Match(site.Html, @"(?<![\w$])[\w$]+GridView1\$\w+\$(?=TB_PLNSTG_TITLE)").Value;
+                Assert.NotEmpty(row);
+                site.PostBack(Link(site, "GridView1", "Save"), P + "ddl_Plan", Shown(site, P + "ddl_Plan"),
+                    row + "TB_PLNSTG_TITLE", "Manager review", row + "TB_PLNSTG_DUEAFTER", "10");
+                Assert.Equal("Record Saved Successfully", Message(site));
+                Assert.Equal("Manager review|10|1", Scalar("SELECT CONCAT(PLNSTG_TITLE, '|', PLNSTG_DUEAFTER, '|', PLNSTG_SORTORDER) FROM PRFM_ASMNTPLANSTAGE WHERE PLN_ID IN (SELECT PLN_ID FROM PRFM_ASMNTPLAN WHERE PLN_TITLE = '" + title + "')"));
+                Assert.Contains("<td>Manager review</td>", site.Html);
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM PRFM_ASMNTPLANSTAGE WHERE PLN_ID IN (SELECT PLN_ID FROM PRFM_ASMNTPLAN WHERE PLN_TITLE = '" + title + "')");
+                Site.Exec("DELETE FROM PRFM_ASMNTPLAN WHERE PLN_TITLE = '" + title + "'");
+            }
+        }
+
         // A section is added under a stage made on the form screen, through the Add new record of the stage's nested
         // section table: it is stored under that stage and listed under it.
         [Fact]

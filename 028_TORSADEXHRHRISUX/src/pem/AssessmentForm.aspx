@@ -32,6 +32,8 @@
 <telerik:GridEditCommandColumn UniqueName="EditCommandColumn" />
 <telerik:GridButtonColumn UniqueName="CopyColumn" CommandName="Copy" Text="Copy" />
 <telerik:GridButtonColumn UniqueName="DeleteColumn" CommandName="Delete" Text="Delete" />
+<telerik:GridBoundColumn DataField="PLNSTG_ID" UniqueName="PLNSTG_ID" Display="false" />
+<telerik:GridBoundColumn DataField="PLN_ID" UniqueName="PLN_ID" Display="false" />
 <telerik:GridBoundColumn DataField="PLNSTG_TITLE" UniqueName="PLNSTG_TITLE" HeaderText="Stage" />
 <telerik:GridNumericColumn DataField="PLNSTG_DUEAFTER" UniqueName="PLNSTG_DUEAFTER" HeaderText="Due after (days)" />
 <telerik:GridNumericColumn DataField="PLNSTG_SORTORDER" UniqueName="PLNSTG_SORTORDER" HeaderText="Sequence" />
