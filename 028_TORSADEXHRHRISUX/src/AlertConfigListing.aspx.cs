@@ -341,31 +341,31 @@ namespace TORSADEX.HR.HRIS.UX
         private void BindCacheValuesToControls()
         {
             string data;
-            if (_objTitle.Contains(CacheKey("Title")))
+            if (_objTitle.Contains(CommonMethods.CacheKey("Title")))
             {
-                 data = (string)_objTitle.GetData(CacheKey("Title"));
+                 data = (string)_objTitle.GetData(CommonMethods.CacheKey("Title"));
                 txtTitle.Text = data;
             }
 
-            if (_objDelivery.Contains(CacheKey("Delivery")))
+            if (_objDelivery.Contains(CommonMethods.CacheKey("Delivery")))
             {
-                 data = (string)_objDelivery.GetData(CacheKey("Delivery"));
+                 data = (string)_objDelivery.GetData(CommonMethods.CacheKey("Delivery"));
                 ddlDeliveryType.SelectedValue = data;
             }
-            if (_objStartDate.Contains(CacheKey("StartDate")))
+            if (_objStartDate.Contains(CommonMethods.CacheKey("StartDate")))
             {
-                DateTime to = (DateTime)_objStartDate.GetData(CacheKey("StartDate"));
+                DateTime to = (DateTime)_objStartDate.GetData(CommonMethods.CacheKey("StartDate"));
                 rdtStartDate.SelectedDate = to;
             }
-            if (_objExpiryDate.Contains(CacheKey("ExpiryDate")))
+            if (_objExpiryDate.Contains(CommonMethods.CacheKey("ExpiryDate")))
             {
-                DateTime to = (DateTime)_objExpiryDate.GetData(CacheKey("ExpiryDate"));
+                DateTime to = (DateTime)_objExpiryDate.GetData(CommonMethods.CacheKey("ExpiryDate"));
                 rdtExpiryDate.SelectedDate = to;
             }
           
-            if (_objAlertOn.Contains(CacheKey("AlertOn")))
+            if (_objAlertOn.Contains(CommonMethods.CacheKey("AlertOn")))
             {
-               data = (string)_objAlertOn.GetData(CacheKey("AlertOn"));
+               data = (string)_objAlertOn.GetData(CommonMethods.CacheKey("AlertOn"));
                 ddlAlertOn.SelectedValue = data;
             }
 
@@ -385,44 +385,39 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void DeleteCahcedValues()
         {
-            if (_objTitle.Contains(CacheKey("Title")))
-                _objTitle.Remove(CacheKey("Title"));
+            if (_objTitle.Contains(CommonMethods.CacheKey("Title")))
+                _objTitle.Remove(CommonMethods.CacheKey("Title"));
 
-            if (_objDelivery.Contains(CacheKey("Delivery")))
-                _objDelivery.Remove(CacheKey("Delivery"));
+            if (_objDelivery.Contains(CommonMethods.CacheKey("Delivery")))
+                _objDelivery.Remove(CommonMethods.CacheKey("Delivery"));
 
-            if (_objStartDate.Contains(CacheKey("StartDate")))
-                _objStartDate.Remove(CacheKey("StartDate"));
-            if (_objExpiryDate.Contains(CacheKey("ExpiryDate")))
-                _objExpiryDate.Remove(CacheKey("ExpiryDate"));
+            if (_objStartDate.Contains(CommonMethods.CacheKey("StartDate")))
+                _objStartDate.Remove(CommonMethods.CacheKey("StartDate"));
+            if (_objExpiryDate.Contains(CommonMethods.CacheKey("ExpiryDate")))
+                _objExpiryDate.Remove(CommonMethods.CacheKey("ExpiryDate"));
 
-            if (_objAlertOn.Contains(CacheKey("AlertOn")))
-                _objAlertOn.Remove(CacheKey("AlertOn"));
+            if (_objAlertOn.Contains(CommonMethods.CacheKey("AlertOn")))
+                _objAlertOn.Remove(CommonMethods.CacheKey("AlertOn"));
 
         }
 
         private void AddValuesInCahce()
         {
             if (!string.IsNullOrEmpty(txtTitle.Text))
-                _objTitle.Add(CacheKey("Title"), txtTitle.Text);
+                _objTitle.Add(CommonMethods.CacheKey("Title"), txtTitle.Text);
             if (ddlDeliveryType.SelectedIndex > 0)
-                _objDelivery.Add(CacheKey("Delivery"), ddlDeliveryType.SelectedValue);
+                _objDelivery.Add(CommonMethods.CacheKey("Delivery"), ddlDeliveryType.SelectedValue);
 
 
             if (rdtStartDate.SelectedDate.HasValue)
-                _objStartDate.Add(CacheKey("StartDate"), rdtStartDate.SelectedDate);
+                _objStartDate.Add(CommonMethods.CacheKey("StartDate"), rdtStartDate.SelectedDate);
 
             if (rdtExpiryDate.SelectedDate.HasValue)
-                _objExpiryDate.Add(CacheKey("ExpiryDate"), rdtExpiryDate.SelectedDate);
+                _objExpiryDate.Add(CommonMethods.CacheKey("ExpiryDate"), rdtExpiryDate.SelectedDate);
 
 
             if (ddlAlertOn.SelectedIndex > 0)
-                _objAlertOn.Add(CacheKey("AlertOn"), ddlAlertOn.SelectedValue);
-        }
-
-        private string CacheKey(string name)
-        {
-            return name + "_" + CommonMethods.UserContext.UserID;
+                _objAlertOn.Add(CommonMethods.CacheKey("AlertOn"), ddlAlertOn.SelectedValue);
         }
 
         private void RefreshUrl()

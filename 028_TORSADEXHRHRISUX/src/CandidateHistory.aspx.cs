@@ -166,28 +166,28 @@ namespace TORSADEX.HR.HRIS.UX
                     if (Request.QueryString["refresh"].ToString() == "1")
                     {
                         //....... Bind Selected Items
-                        if (_objRequest.Contains(CacheKey("Request")))
+                        if (_objRequest.Contains(CommonMethods.CacheKey("Request")))
                         {
                             BindSelectedRequestItems();
                         }
                         //....... Bind JobPosition
-                        if (_objQual.Contains(CacheKey("JobPosition")))
+                        if (_objQual.Contains(CommonMethods.CacheKey("JobPosition")))
                         {
                             BindSelectedJobPositionsItems();
                         }
-                        if (_objApplyDate.Contains(CacheKey("ApplyDate")))
+                        if (_objApplyDate.Contains(CommonMethods.CacheKey("ApplyDate")))
                         {
-                            string _value = (String)_objApplyDate.GetData(CacheKey("ApplyDate"));
+                            string _value = (String)_objApplyDate.GetData(CommonMethods.CacheKey("ApplyDate"));
                             ddlApplyDate.SelectedValue = _value;
                         }
-                        if (_objDateFrom.Contains(CacheKey("DateFrom")))
+                        if (_objDateFrom.Contains(CommonMethods.CacheKey("DateFrom")))
                         {
-                            string _value = (String)_objDateFrom.GetData(CacheKey("DateFrom"));
+                            string _value = (String)_objDateFrom.GetData(CommonMethods.CacheKey("DateFrom"));
                             rdp_FromDate.SelectedDate = Convert.ToDateTime(_value);
                         }
-                        if (_objDateTo.Contains(CacheKey("DateTo")))
+                        if (_objDateTo.Contains(CommonMethods.CacheKey("DateTo")))
                         {
-                            string _value = (String)_objDateTo.GetData(CacheKey("DateTo"));
+                            string _value = (String)_objDateTo.GetData(CommonMethods.CacheKey("DateTo"));
                             rdp_ToDate.SelectedDate = Convert.ToDateTime(_value);
                         }
                         DataSet _ds = new DataSet();
@@ -940,9 +940,9 @@ namespace TORSADEX.HR.HRIS.UX
                     _dt.Rows.Add(_dr);
                 }
             }
-            if (_objDTS.Contains(CacheKey("DT")))
-                _objDTS.Remove(CacheKey("DT"));
-            _objDTS.Add(CacheKey("DT"), _dt);
+            if (_objDTS.Contains(CommonMethods.CacheKey("DT")))
+                _objDTS.Remove(CommonMethods.CacheKey("DT"));
+            _objDTS.Add(CommonMethods.CacheKey("DT"), _dt);
             DataSet _dsInitial = new DataSet();
             SearchLocal(_dsInitial);
             gvCandidateLocal.DataBind();
@@ -994,20 +994,20 @@ namespace TORSADEX.HR.HRIS.UX
         private void CacheDSAndCri(DataSet _ds)
         {
             Int32 _request = 0, _jobposition = 0, _qual = 0, _exp = 0;
-            if (_objDs.Contains(CacheKey("DS")))
-                _objDs.Remove(CacheKey("DS"));
-            if (_objRequest.Contains(CacheKey("Request")))
-                _objRequest.Remove(CacheKey("Request"));
-            if (_objApplyDate.Contains(CacheKey("ApplyDate")))
-                _objApplyDate.Remove(CacheKey("ApplyDate"));
-            if (_objDateFrom.Contains(CacheKey("DateFrom")))
-                _objDateFrom.Remove(CacheKey("DateFrom"));
-            if (_objDateTo.Contains(CacheKey("DateTo")))
-                _objDateTo.Remove(CacheKey("DateTo"));
-            if (_objRating.Contains(CacheKey("JobPosition")))
-                _objRating.Remove(CacheKey("JobPosition"));
+            if (_objDs.Contains(CommonMethods.CacheKey("DS")))
+                _objDs.Remove(CommonMethods.CacheKey("DS"));
+            if (_objRequest.Contains(CommonMethods.CacheKey("Request")))
+                _objRequest.Remove(CommonMethods.CacheKey("Request"));
+            if (_objApplyDate.Contains(CommonMethods.CacheKey("ApplyDate")))
+                _objApplyDate.Remove(CommonMethods.CacheKey("ApplyDate"));
+            if (_objDateFrom.Contains(CommonMethods.CacheKey("DateFrom")))
+                _objDateFrom.Remove(CommonMethods.CacheKey("DateFrom"));
+            if (_objDateTo.Contains(CommonMethods.CacheKey("DateTo")))
+                _objDateTo.Remove(CommonMethods.CacheKey("DateTo"));
+            if (_objRating.Contains(CommonMethods.CacheKey("JobPosition")))
+                _objRating.Remove(CommonMethods.CacheKey("JobPosition"));
             //..... Set Data Set
-            _objDs.Add(CacheKey("DS"), _ds);
+            _objDs.Add(CommonMethods.CacheKey("DS"), _ds);
             //....... Set Request
             ListItem Li = new ListItem();
             Li.Text = "0";
@@ -1023,12 +1023,12 @@ namespace TORSADEX.HR.HRIS.UX
                 _request++;
             }
             if (arrRequest.Length > 0)
-                _objRequest.Add(CacheKey("Request"), arrRequest);
-            _objApplyDate.Add(CacheKey("ApplyDate"), ddlApplyDate.SelectedValue);
+                _objRequest.Add(CommonMethods.CacheKey("Request"), arrRequest);
+            _objApplyDate.Add(CommonMethods.CacheKey("ApplyDate"), ddlApplyDate.SelectedValue);
             if (!string.IsNullOrEmpty(rdp_FromDate.SelectedDate.ToString()))
-                _objDateFrom.Add(CacheKey("DateFrom"), rdp_FromDate.SelectedDate.ToString());
+                _objDateFrom.Add(CommonMethods.CacheKey("DateFrom"), rdp_FromDate.SelectedDate.ToString());
             if (!string.IsNullOrEmpty(rdp_ToDate.SelectedDate.ToString()))
-                _objDateTo.Add(CacheKey("DateTo"), rdp_ToDate.SelectedDate.ToString());
+                _objDateTo.Add(CommonMethods.CacheKey("DateTo"), rdp_ToDate.SelectedDate.ToString());
             //....... Set JobPosition
             ListItemCollection JobPosition = lsbJobPosition.Items;
             ListItem[] arrJobPosition = new ListItem[JobPosition.Count];
@@ -1041,7 +1041,7 @@ namespace TORSADEX.HR.HRIS.UX
                 _jobposition++;
             }
             if (arrJobPosition.Length > 0)
-                _objQual.Add(CacheKey("JobPosition"), arrJobPosition);
+                _objQual.Add(CommonMethods.CacheKey("JobPosition"), arrJobPosition);
         }
 
         /// <summary>
@@ -1050,7 +1050,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void BindSelectedRequestItems()
         {
             //....... Get the Setting from cache            
-            ListItem[] Request = (ListItem[])_objRequest.GetData(CacheKey("Request"));
+            ListItem[] Request = (ListItem[])_objRequest.GetData(CommonMethods.CacheKey("Request"));
             lsbRequest.SelectionMode = ListSelectionMode.Multiple;
             foreach (ListItem item in lsbRequest.Items)
             {
@@ -1073,7 +1073,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void BindSelectedJobPositionsItems()
         {
             //....... Get the Setting from cache            
-            ListItem[] Request = (ListItem[])_objRequest.GetData(CacheKey("JobPosition"));
+            ListItem[] Request = (ListItem[])_objRequest.GetData(CommonMethods.CacheKey("JobPosition"));
             lsbJobPosition.SelectionMode = ListSelectionMode.Multiple;
             foreach (ListItem item in lsbJobPosition.Items)
             {
@@ -1121,9 +1121,5 @@ namespace TORSADEX.HR.HRIS.UX
 
         #endregion
 
-        private string CacheKey(string name)
-        {
-            return name + "_" + CommonMethods.UserContext.UserID;
-        }
     }
 }

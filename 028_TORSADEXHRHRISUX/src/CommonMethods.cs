@@ -48,6 +48,11 @@ namespace TORSADEX.HR.HRIS.UX
             get { return HttpContext.Current.Session["UserContext"] == null ? null : (CurrentUserContext)HttpContext.Current.Session["UserContext"]; }
             set { HttpContext.Current.Session["UserContext"] = value; }
         }
+        // A search screen's values in the application-wide default cache, under a key of the signed-in user's own.
+        public static string CacheKey(string name)
+        {
+            return name + "_" + UserContext.UserID;
+        }
         public static ReportDocument AuthenticateReport(string _dbName, string _serverName, string _userID, string _password, ReportDocument objRpt)
         {
             // Crystal Reports keeps its own logon for each table, so credentials are applied table

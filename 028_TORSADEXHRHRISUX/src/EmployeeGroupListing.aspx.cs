@@ -91,33 +91,33 @@ namespace TORSADEX.HR.HRIS.UX
         {
             if (!string.IsNullOrEmpty(this.txtTitle.Text))
             {
-                this._objTitle.Add(CacheKey("Title"), this.txtTitle.Text);
+                this._objTitle.Add(CommonMethods.CacheKey("Title"), this.txtTitle.Text);
             }
             if (this.ddlEmployee.SelectedIndex > 0)
             {
-                this._objEmpId.Add(CacheKey("EmpID"), this.ddlEmployee.SelectedValue);
+                this._objEmpId.Add(CommonMethods.CacheKey("EmpID"), this.ddlEmployee.SelectedValue);
             }
             if (this.ddlCode.SelectedIndex > 0)
             {
-                this._objCode.Add(CacheKey("Code"), this.ddlCode.SelectedValue);
+                this._objCode.Add(CommonMethods.CacheKey("Code"), this.ddlCode.SelectedValue);
             }
         }
 
         private void BindCacheValuesToControls()
         {
-            if (this._objTitle.Contains(CacheKey("Title")))
+            if (this._objTitle.Contains(CommonMethods.CacheKey("Title")))
             {
-                string text = (string)this._objTitle.GetData(CacheKey("Title"));
+                string text = (string)this._objTitle.GetData(CommonMethods.CacheKey("Title"));
                 this.txtTitle.Text = text;
             }
-            if (this._objCode.Contains(CacheKey("Code")))
+            if (this._objCode.Contains(CommonMethods.CacheKey("Code")))
             {
-                string selectedValue = (string)this._objCode.GetData(CacheKey("Code"));
+                string selectedValue = (string)this._objCode.GetData(CommonMethods.CacheKey("Code"));
                 this.ddlCode.SelectedValue = selectedValue;
             }
-            if (this._objEmpId.Contains(CacheKey("EmpID")))
+            if (this._objEmpId.Contains(CommonMethods.CacheKey("EmpID")))
             {
-                string str2 = (string)this._objEmpId.GetData(CacheKey("EmpID"));
+                string str2 = (string)this._objEmpId.GetData(CommonMethods.CacheKey("EmpID"));
                 this.ddlEmployee.SelectedValue = str2;
             }
             this.SearchCriteria();
@@ -145,17 +145,17 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void DeleteCahcedValues()
         {
-            if (this._objCode.Contains(CacheKey("Code")))
+            if (this._objCode.Contains(CommonMethods.CacheKey("Code")))
             {
-                this._objCode.Remove(CacheKey("Code"));
+                this._objCode.Remove(CommonMethods.CacheKey("Code"));
             }
-            if (this._objTitle.Contains(CacheKey("Title")))
+            if (this._objTitle.Contains(CommonMethods.CacheKey("Title")))
             {
-                this._objTitle.Remove(CacheKey("Title"));
+                this._objTitle.Remove(CommonMethods.CacheKey("Title"));
             }
-            if (this._objEmpId.Contains(CacheKey("EmpID")))
+            if (this._objEmpId.Contains(CommonMethods.CacheKey("EmpID")))
             {
-                this._objEmpId.Remove(CacheKey("EmpID"));
+                this._objEmpId.Remove(CommonMethods.CacheKey("EmpID"));
             }
         }
 
@@ -375,9 +375,5 @@ namespace TORSADEX.HR.HRIS.UX
             }
         }
 
-        private string CacheKey(string name)
-        {
-            return name + "_" + CommonMethods.UserContext.UserID;
-        }
     }
 }

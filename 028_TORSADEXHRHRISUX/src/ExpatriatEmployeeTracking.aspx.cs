@@ -82,83 +82,83 @@ namespace TORSADEX.HR.HRIS.UX
                         {
                             #region "FormValue"
 
-                            if (_cache1.Contains(CacheKey("Code")))
+                            if (_cache1.Contains(CommonMethods.CacheKey("Code")))
                             {
-                                string _strCode = (string)_cache1.GetData(CacheKey("Code"));
+                                string _strCode = (string)_cache1.GetData(CommonMethods.CacheKey("Code"));
                                 EMP_CODE.Text = _strCode;
                             }
 
-                            if (_cache2.Contains(CacheKey("FName")))
+                            if (_cache2.Contains(CommonMethods.CacheKey("FName")))
                             {
-                                string _strFName = (string)_cache2.GetData(CacheKey("FName"));
+                                string _strFName = (string)_cache2.GetData(CommonMethods.CacheKey("FName"));
                                 EMP_FIRSTNAME.Text = _strFName;
                             }
 
-                            if (_cache3.Contains(CacheKey("LName")))
+                            if (_cache3.Contains(CommonMethods.CacheKey("LName")))
                             {
-                                string _strLname = (string)_cache3.GetData(CacheKey("LName"));
+                                string _strLname = (string)_cache3.GetData(CommonMethods.CacheKey("LName"));
                                 EMP_LASTNAME.Text = _strLname;
                             }
 
-                            if (_cache4.Contains(CacheKey("Gender")))
+                            if (_cache4.Contains(CommonMethods.CacheKey("Gender")))
                             {
-                                string _strGender = (string)_cache4.GetData(CacheKey("Gender"));
+                                string _strGender = (string)_cache4.GetData(CommonMethods.CacheKey("Gender"));
                                 ddl_Gender.SelectedValue = _strGender;
                             }
 
-                            if (_cache5.Contains(CacheKey("MatStatus")))
+                            if (_cache5.Contains(CommonMethods.CacheKey("MatStatus")))
                             {
-                                string _strMatStatus = (string)_cache5.GetData(CacheKey("MatStatus"));
+                                string _strMatStatus = (string)_cache5.GetData(CommonMethods.CacheKey("MatStatus"));
                                 ddl_MaritalStatus.SelectedValue = _strMatStatus;
                             }
 
-                            if (_cache6.Contains(CacheKey("Religion")))
+                            if (_cache6.Contains(CommonMethods.CacheKey("Religion")))
                             {
-                                string _strReligion = (string)_cache6.GetData(CacheKey("Religion"));
+                                string _strReligion = (string)_cache6.GetData(CommonMethods.CacheKey("Religion"));
                                 ddl_Religion.SelectedValue = _strReligion;
                             }
 
-                            if (_cache8.Contains(CacheKey("City")))
+                            if (_cache8.Contains(CommonMethods.CacheKey("City")))
                             {
-                                string _strCity = (string)_cache8.GetData(CacheKey("City"));
+                                string _strCity = (string)_cache8.GetData(CommonMethods.CacheKey("City"));
                                 ddl_City.SelectedValue = _strCity;
                             }
 
-                            if (_cache9.Contains(CacheKey("Country")))
+                            if (_cache9.Contains(CommonMethods.CacheKey("Country")))
                             {
-                                string _strCountry = (string)_cache9.GetData(CacheKey("Country"));
+                                string _strCountry = (string)_cache9.GetData(CommonMethods.CacheKey("Country"));
                                 ddl_Country.SelectedValue = _strCountry;
                             }
 
-                            if (_cache10.Contains(CacheKey("LeaveG")))
+                            if (_cache10.Contains(CommonMethods.CacheKey("LeaveG")))
                             {
-                                string _strLvg = (string)_cache10.GetData(CacheKey("LeaveG"));
+                                string _strLvg = (string)_cache10.GetData(CommonMethods.CacheKey("LeaveG"));
                                 ddl_LeaveGroup.SelectedValue = _strLvg;
                             }
 
-                            if (_cache11.Contains(CacheKey("AccessG")))
+                            if (_cache11.Contains(CommonMethods.CacheKey("AccessG")))
                             {
-                                string _strACg = (string)_cache11.GetData(CacheKey("AccessG"));
+                                string _strACg = (string)_cache11.GetData(CommonMethods.CacheKey("AccessG"));
                                 ddl_AccessGroup.SelectedValue = _strACg;
                             }
 
-                            if (_cache12.Contains(CacheKey("EmpStatus")))
+                            if (_cache12.Contains(CommonMethods.CacheKey("EmpStatus")))
                             {
-                                string _strSearchEmp = (string)_cache12.GetData(CacheKey("EmpStatus"));
+                                string _strSearchEmp = (string)_cache12.GetData(CommonMethods.CacheKey("EmpStatus"));
                                 ddl_SearchEmployee.SelectedValue = _strSearchEmp;
                             }
 
-                            if (_cache13.Contains(CacheKey("SpeciField")))
+                            if (_cache13.Contains(CommonMethods.CacheKey("SpeciField")))
                             {
-                                string _strSpeciField = (string)_cache13.GetData(CacheKey("SpeciField"));
+                                string _strSpeciField = (string)_cache13.GetData(CommonMethods.CacheKey("SpeciField"));
                                 ddl_SpeciField.SelectedValue = _strSpeciField;
                                 
 
                                 if (ddl_SpeciField.SelectedValue != "Please Select")
                                 {
-                                    if (_cache14.Contains(CacheKey("ActualData")))
+                                    if (_cache14.Contains(CommonMethods.CacheKey("ActualData")))
                                     {
-                                        string _strActualData = (string)_cache14.GetData(CacheKey("ActualData"));
+                                        string _strActualData = (string)_cache14.GetData(CommonMethods.CacheKey("ActualData"));
 
                                         #region "LOCATION"
 
@@ -253,9 +253,9 @@ namespace TORSADEX.HR.HRIS.UX
                                 }
                             }
 
-                            if (_cache.Contains(CacheKey("EmpDS")))
+                            if (_cache.Contains(CommonMethods.CacheKey("EmpDS")))
                             {
-                                DataSet _ds = (DataSet)_cache.GetData(CacheKey("EmpDS"));
+                                DataSet _ds = (DataSet)_cache.GetData(CommonMethods.CacheKey("EmpDS"));
                                 RadGrid1.DataSource = _ds;
                                 SetScreenSettings(HScreenName.Value, CommonMethods.UserContext.UserID);
                                  RadGrid1.DataBind();
@@ -264,47 +264,47 @@ namespace TORSADEX.HR.HRIS.UX
                             #endregion "FormValue"
                             #region "Expatriat"
 
-                            if (_cache15.Contains(CacheKey("Expatriate")))
+                            if (_cache15.Contains(CommonMethods.CacheKey("Expatriate")))
                             {
-                                string _strActualData = (string)_cache15.GetData(CacheKey("Expatriate"));
+                                string _strActualData = (string)_cache15.GetData(CommonMethods.CacheKey("Expatriate"));
                                 if (_strActualData == "1")
                                     chkExpatriatEmp.Checked = true;
                                 else
                                     chkExpatriatEmp.Checked = false;
                             }
 
-                            if (_cache16.Contains(CacheKey("Camp")))
+                            if (_cache16.Contains(CommonMethods.CacheKey("Camp")))
                             {
-                                string _strActualData = (string)_cache16.GetData(CacheKey("Camp"));
+                                string _strActualData = (string)_cache16.GetData(CommonMethods.CacheKey("Camp"));
                                 txtCamp.Text = _strActualData;
                             }
 
-                            if (_cache17.Contains(CacheKey("VisaType")))
+                            if (_cache17.Contains(CommonMethods.CacheKey("VisaType")))
                             {
-                                string _strActualData = (string)_cache17.GetData(CacheKey("VisaType"));
+                                string _strActualData = (string)_cache17.GetData(CommonMethods.CacheKey("VisaType"));
                                 txtType.Text = _strActualData;
                             }
 
-                            if (_cache18.Contains(CacheKey("AirTicket")))
+                            if (_cache18.Contains(CommonMethods.CacheKey("AirTicket")))
                             {
-                                string _strActualData = (string)_cache18.GetData(CacheKey("AirTicket"));
+                                string _strActualData = (string)_cache18.GetData(CommonMethods.CacheKey("AirTicket"));
                                 if (_strActualData == "1")
                                     chkAirTicket.Checked = true;
                                 else
                                     chkAirTicket.Checked = false;
                             }
-                             if (_cache19.Contains(CacheKey("LaborCard")))
+                             if (_cache19.Contains(CommonMethods.CacheKey("LaborCard")))
                             {
-                                string _strActualData = (string)_cache19.GetData(CacheKey("LaborCard"));
+                                string _strActualData = (string)_cache19.GetData(CommonMethods.CacheKey("LaborCard"));
                                 if (_strActualData == "1")
                                     chkLaborCard.Checked = true;
                                 else
                                     chkLaborCard.Checked = false;
                             }
 
-                            if (_cache20.Contains(CacheKey("Visa")))
+                            if (_cache20.Contains(CommonMethods.CacheKey("Visa")))
                             {
-                                string _strActualData = (string)_cache20.GetData(CacheKey("Visa"));
+                                string _strActualData = (string)_cache20.GetData(CommonMethods.CacheKey("Visa"));
                                 if (_strActualData == "1")
                                     chkVisa.Checked = true;
                                 else
@@ -316,23 +316,23 @@ namespace TORSADEX.HR.HRIS.UX
                     }
                     else
                     {
-                        if (_cache.Contains(CacheKey("EmpDS"))) _cache.Remove(CacheKey("EmpDS"));
+                        if (_cache.Contains(CommonMethods.CacheKey("EmpDS"))) _cache.Remove(CommonMethods.CacheKey("EmpDS"));
 
-                        if (_cache1.Contains(CacheKey("Code"))) _cache1.Remove(CacheKey("Code"));
-                        if (_cache2.Contains(CacheKey("FName"))) _cache2.Remove(CacheKey("FName"));
-                        if (_cache3.Contains(CacheKey("LName"))) _cache3.Remove(CacheKey("LName"));
-                        if (_cache4.Contains(CacheKey("Gender"))) _cache4.Remove(CacheKey("Gender"));
-                        if (_cache5.Contains(CacheKey("MatStatus"))) _cache5.Remove(CacheKey("MatStatus"));
-                        if (_cache6.Contains(CacheKey("Religion"))) _cache6.Remove(CacheKey("Religion"));
-                        if (_cache7.Contains(CacheKey("Cnic"))) _cache7.Remove(CacheKey("Cnic"));
-                        if (_cache8.Contains(CacheKey("City"))) _cache8.Remove(CacheKey("City"));
-                        if (_cache9.Contains(CacheKey("Country"))) _cache9.Remove(CacheKey("Country"));
-                        if (_cache10.Contains(CacheKey("LeaveG"))) _cache10.Remove(CacheKey("LeaveG"));
-                        if (_cache11.Contains(CacheKey("AccessG"))) _cache11.Remove(CacheKey("AccessG"));
+                        if (_cache1.Contains(CommonMethods.CacheKey("Code"))) _cache1.Remove(CommonMethods.CacheKey("Code"));
+                        if (_cache2.Contains(CommonMethods.CacheKey("FName"))) _cache2.Remove(CommonMethods.CacheKey("FName"));
+                        if (_cache3.Contains(CommonMethods.CacheKey("LName"))) _cache3.Remove(CommonMethods.CacheKey("LName"));
+                        if (_cache4.Contains(CommonMethods.CacheKey("Gender"))) _cache4.Remove(CommonMethods.CacheKey("Gender"));
+                        if (_cache5.Contains(CommonMethods.CacheKey("MatStatus"))) _cache5.Remove(CommonMethods.CacheKey("MatStatus"));
+                        if (_cache6.Contains(CommonMethods.CacheKey("Religion"))) _cache6.Remove(CommonMethods.CacheKey("Religion"));
+                        if (_cache7.Contains(CommonMethods.CacheKey("Cnic"))) _cache7.Remove(CommonMethods.CacheKey("Cnic"));
+                        if (_cache8.Contains(CommonMethods.CacheKey("City"))) _cache8.Remove(CommonMethods.CacheKey("City"));
+                        if (_cache9.Contains(CommonMethods.CacheKey("Country"))) _cache9.Remove(CommonMethods.CacheKey("Country"));
+                        if (_cache10.Contains(CommonMethods.CacheKey("LeaveG"))) _cache10.Remove(CommonMethods.CacheKey("LeaveG"));
+                        if (_cache11.Contains(CommonMethods.CacheKey("AccessG"))) _cache11.Remove(CommonMethods.CacheKey("AccessG"));
 
-                        if (_cache12.Contains(CacheKey("EmpStatus"))) _cache12.Remove(CacheKey("EmpStatus"));
-                        if (_cache13.Contains(CacheKey("SpeciField"))) _cache13.Remove(CacheKey("SpeciField"));
-                        if (_cache14.Contains(CacheKey("ActualData"))) _cache14.Remove(CacheKey("ActualData"));
+                        if (_cache12.Contains(CommonMethods.CacheKey("EmpStatus"))) _cache12.Remove(CommonMethods.CacheKey("EmpStatus"));
+                        if (_cache13.Contains(CommonMethods.CacheKey("SpeciField"))) _cache13.Remove(CommonMethods.CacheKey("SpeciField"));
+                        if (_cache14.Contains(CommonMethods.CacheKey("ActualData"))) _cache14.Remove(CommonMethods.CacheKey("ActualData"));
 
                     }
 
@@ -1153,81 +1153,81 @@ namespace TORSADEX.HR.HRIS.UX
 
 
 
-            _cache.Add(CacheKey("EmpDS"), ds);
+            _cache.Add(CommonMethods.CacheKey("EmpDS"), ds);
 
             if (!string.IsNullOrEmpty(EMP_CODE.Text))
-                _cache0.Add(CacheKey("Code"), EMP_CODE.Text);
+                _cache0.Add(CommonMethods.CacheKey("Code"), EMP_CODE.Text);
             if (!string.IsNullOrEmpty(EMP_FIRSTNAME.Text))
-                _cache1.Add(CacheKey("FName"), EMP_FIRSTNAME.Text);
+                _cache1.Add(CommonMethods.CacheKey("FName"), EMP_FIRSTNAME.Text);
             if (!string.IsNullOrEmpty(EMP_LASTNAME.Text))
-                _cache2.Add(CacheKey("LName"), EMP_LASTNAME.Text);
+                _cache2.Add(CommonMethods.CacheKey("LName"), EMP_LASTNAME.Text);
             if (ddl_Gender.SelectedIndex > 0)
-                _cache3.Add(CacheKey("Gender"), ddl_Gender.SelectedValue);
+                _cache3.Add(CommonMethods.CacheKey("Gender"), ddl_Gender.SelectedValue);
             if (ddl_MaritalStatus.SelectedIndex > 0)
-                _cache4.Add(CacheKey("MatStatus"), ddl_MaritalStatus.SelectedValue);
+                _cache4.Add(CommonMethods.CacheKey("MatStatus"), ddl_MaritalStatus.SelectedValue);
             if (ddl_Religion.SelectedIndex > 0)
-                _cache5.Add(CacheKey("Religion"), ddl_Religion.SelectedValue);
+                _cache5.Add(CommonMethods.CacheKey("Religion"), ddl_Religion.SelectedValue);
             if (ddl_City.SelectedIndex > 0)
-                _cache7.Add(CacheKey("City"), ddl_City.SelectedValue);
+                _cache7.Add(CommonMethods.CacheKey("City"), ddl_City.SelectedValue);
             if (ddl_Country.SelectedIndex > 0)
-                _cache8.Add(CacheKey("Country"), ddl_Country.SelectedValue);
+                _cache8.Add(CommonMethods.CacheKey("Country"), ddl_Country.SelectedValue);
             if (ddl_LeaveGroup.SelectedIndex > 0)
-                _cache9.Add(CacheKey("LeaveG"), ddl_LeaveGroup.SelectedValue);
+                _cache9.Add(CommonMethods.CacheKey("LeaveG"), ddl_LeaveGroup.SelectedValue);
             if (ddl_AccessGroup.SelectedIndex > 0)
-                _cache10.Add(CacheKey("AccessG"), ddl_AccessGroup.SelectedValue);
+                _cache10.Add(CommonMethods.CacheKey("AccessG"), ddl_AccessGroup.SelectedValue);
             if (ddl_SearchEmployee.SelectedIndex > 0)
-                _cache11.Add(CacheKey("EmpStatus"), ddl_SearchEmployee.SelectedValue);
+                _cache11.Add(CommonMethods.CacheKey("EmpStatus"), ddl_SearchEmployee.SelectedValue);
             if (ddl_SpeciField.SelectedIndex > 0)
-                _cache12.Add(CacheKey("SpeciField"), ddl_SpeciField.SelectedValue);
+                _cache12.Add(CommonMethods.CacheKey("SpeciField"), ddl_SpeciField.SelectedValue);
             if (ddl_ActualData.SelectedIndex > 0)
-                _cache13.Add(CacheKey("ActualData"), ddl_ActualData.SelectedValue);
+                _cache13.Add(CommonMethods.CacheKey("ActualData"), ddl_ActualData.SelectedValue);
 
             if (chkExpatriatEmp.Checked == true)
-                _cache14.Add(CacheKey("Expatriate"), "1");
+                _cache14.Add(CommonMethods.CacheKey("Expatriate"), "1");
             else
-                _cache14.Add(CacheKey("Expatriate"), "0");
+                _cache14.Add(CommonMethods.CacheKey("Expatriate"), "0");
 
             if (!string.IsNullOrEmpty(txtCamp.Text))
-                _cache15.Add(CacheKey("Camp"), txtCamp.Text);
+                _cache15.Add(CommonMethods.CacheKey("Camp"), txtCamp.Text);
             if (!string.IsNullOrEmpty(txtType.Text))
-                _cache16.Add(CacheKey("VisaType"), txtType.Text);
+                _cache16.Add(CommonMethods.CacheKey("VisaType"), txtType.Text);
             
             if (chkAirTicket.Checked == true)
-                _cache17.Add(CacheKey("AirTicket"), "1");
+                _cache17.Add(CommonMethods.CacheKey("AirTicket"), "1");
             else
-                _cache17.Add(CacheKey("AirTicket"), "0");
+                _cache17.Add(CommonMethods.CacheKey("AirTicket"), "0");
             if (chkLaborCard.Checked == true)
-                _cache18.Add(CacheKey("LaborCard"), "1");
+                _cache18.Add(CommonMethods.CacheKey("LaborCard"), "1");
             else
-                _cache18.Add(CacheKey("LaborCard"), "0");
+                _cache18.Add(CommonMethods.CacheKey("LaborCard"), "0");
             if (chkVisa.Checked == true)
-                _cache19.Add(CacheKey("Visa"), "1");
+                _cache19.Add(CommonMethods.CacheKey("Visa"), "1");
             else
-                _cache19.Add(CacheKey("Visa"), "0");
+                _cache19.Add(CommonMethods.CacheKey("Visa"), "0");
 
 
-            if (_cache.Contains(CacheKey("EmpDS"))) _cache.Remove(CacheKey("EmpDS"));
-            if (_cache0.Contains(CacheKey("Code"))) _cache0.Remove(CacheKey("Code"));
-            if (_cache1.Contains(CacheKey("FName"))) _cache1.Remove(CacheKey("FName"));
-            if (_cache2.Contains(CacheKey("LName"))) _cache2.Remove(CacheKey("LName"));
-            if (_cache3.Contains(CacheKey("Gender"))) _cache3.Remove(CacheKey("Gender"));
-            if (_cache4.Contains(CacheKey("MatStatus"))) _cache4.Remove(CacheKey("MatStatus"));
-            if (_cache5.Contains(CacheKey("Religion"))) _cache5.Remove(CacheKey("Religion"));
-            if (_cache6.Contains(CacheKey("Cnic"))) _cache6.Remove(CacheKey("Cnic"));
-            if (_cache7.Contains(CacheKey("City"))) _cache7.Remove(CacheKey("City"));
-            if (_cache8.Contains(CacheKey("Country"))) _cache8.Remove(CacheKey("Country"));
-            if (_cache9.Contains(CacheKey("LeaveG"))) _cache9.Remove(CacheKey("LeaveG"));
-            if (_cache10.Contains(CacheKey("AccessG"))) _cache10.Remove(CacheKey("AccessG"));
-            if (_cache11.Contains(CacheKey("EmpStatus"))) _cache11.Remove(CacheKey("EmpStatus"));
-            if (_cache12.Contains(CacheKey("SpeciField"))) _cache12.Remove(CacheKey("SpeciField"));
-            if (_cache13.Contains(CacheKey("ActualData"))) _cache13.Remove(CacheKey("ActualData"));
+            if (_cache.Contains(CommonMethods.CacheKey("EmpDS"))) _cache.Remove(CommonMethods.CacheKey("EmpDS"));
+            if (_cache0.Contains(CommonMethods.CacheKey("Code"))) _cache0.Remove(CommonMethods.CacheKey("Code"));
+            if (_cache1.Contains(CommonMethods.CacheKey("FName"))) _cache1.Remove(CommonMethods.CacheKey("FName"));
+            if (_cache2.Contains(CommonMethods.CacheKey("LName"))) _cache2.Remove(CommonMethods.CacheKey("LName"));
+            if (_cache3.Contains(CommonMethods.CacheKey("Gender"))) _cache3.Remove(CommonMethods.CacheKey("Gender"));
+            if (_cache4.Contains(CommonMethods.CacheKey("MatStatus"))) _cache4.Remove(CommonMethods.CacheKey("MatStatus"));
+            if (_cache5.Contains(CommonMethods.CacheKey("Religion"))) _cache5.Remove(CommonMethods.CacheKey("Religion"));
+            if (_cache6.Contains(CommonMethods.CacheKey("Cnic"))) _cache6.Remove(CommonMethods.CacheKey("Cnic"));
+            if (_cache7.Contains(CommonMethods.CacheKey("City"))) _cache7.Remove(CommonMethods.CacheKey("City"));
+            if (_cache8.Contains(CommonMethods.CacheKey("Country"))) _cache8.Remove(CommonMethods.CacheKey("Country"));
+            if (_cache9.Contains(CommonMethods.CacheKey("LeaveG"))) _cache9.Remove(CommonMethods.CacheKey("LeaveG"));
+            if (_cache10.Contains(CommonMethods.CacheKey("AccessG"))) _cache10.Remove(CommonMethods.CacheKey("AccessG"));
+            if (_cache11.Contains(CommonMethods.CacheKey("EmpStatus"))) _cache11.Remove(CommonMethods.CacheKey("EmpStatus"));
+            if (_cache12.Contains(CommonMethods.CacheKey("SpeciField"))) _cache12.Remove(CommonMethods.CacheKey("SpeciField"));
+            if (_cache13.Contains(CommonMethods.CacheKey("ActualData"))) _cache13.Remove(CommonMethods.CacheKey("ActualData"));
 
-            if (_cache14.Contains(CacheKey("Expatriate"))) _cache14.Remove(CacheKey("Expatriate"));
-            if (_cache15.Contains(CacheKey("Camp"))) _cache15.Remove(CacheKey("Camp"));
-            if (_cache16.Contains(CacheKey("VisaType"))) _cache16.Remove(CacheKey("VisaType"));
-            if (_cache17.Contains(CacheKey("AirTicket"))) _cache17.Remove(CacheKey("AirTicket"));
-            if (_cache18.Contains(CacheKey("LaborCard"))) _cache18.Remove(CacheKey("LaborCard"));
-            if (_cache19.Contains(CacheKey("Visa"))) _cache19.Remove(CacheKey("Visa"));
+            if (_cache14.Contains(CommonMethods.CacheKey("Expatriate"))) _cache14.Remove(CommonMethods.CacheKey("Expatriate"));
+            if (_cache15.Contains(CommonMethods.CacheKey("Camp"))) _cache15.Remove(CommonMethods.CacheKey("Camp"));
+            if (_cache16.Contains(CommonMethods.CacheKey("VisaType"))) _cache16.Remove(CommonMethods.CacheKey("VisaType"));
+            if (_cache17.Contains(CommonMethods.CacheKey("AirTicket"))) _cache17.Remove(CommonMethods.CacheKey("AirTicket"));
+            if (_cache18.Contains(CommonMethods.CacheKey("LaborCard"))) _cache18.Remove(CommonMethods.CacheKey("LaborCard"));
+            if (_cache19.Contains(CommonMethods.CacheKey("Visa"))) _cache19.Remove(CommonMethods.CacheKey("Visa"));
         }
 
         private void RefreshUrl()
@@ -1299,9 +1299,5 @@ namespace TORSADEX.HR.HRIS.UX
         }
         #endregion
 
-        private string CacheKey(string name)
-        {
-            return name + "_" + CommonMethods.UserContext.UserID;
-        }
     }
 }

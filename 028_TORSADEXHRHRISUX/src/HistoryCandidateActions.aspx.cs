@@ -188,9 +188,9 @@ namespace TORSADEX.HR.HRIS.UX
                
                 ICacheManager cacheManager = CacheFactory.GetCacheManager();
                 DataTable thread = CreateCandidateDataTable();
-                if (cacheManager.Contains(CacheKey("DT")))
+                if (cacheManager.Contains(CommonMethods.CacheKey("DT")))
                 {
-                    thread = (DataTable)cacheManager.GetData(CacheKey("DT"));
+                    thread = (DataTable)cacheManager.GetData(CommonMethods.CacheKey("DT"));
                 }
 
                 foreach (DataRow row in thread.Rows)
@@ -386,9 +386,9 @@ namespace TORSADEX.HR.HRIS.UX
                    
                 ICacheManager cacheManager = CacheFactory.GetCacheManager();
                 DataTable dt = CreateCandidateDataTable();
-                if (cacheManager.Contains(CacheKey("DT")))
+                if (cacheManager.Contains(CommonMethods.CacheKey("DT")))
                 {
-                   dt = (DataTable)cacheManager.GetData(CacheKey("DT"));
+                   dt = (DataTable)cacheManager.GetData(CommonMethods.CacheKey("DT"));
                 }
                 #region Intervewing Details
                 if (chkHistory.Checked)
@@ -530,9 +530,5 @@ namespace TORSADEX.HR.HRIS.UX
             }
         }
 
-        private string CacheKey(string name)
-        {
-            return name + "_" + CommonMethods.UserContext.UserID;
-        }
     }
 }

@@ -150,103 +150,103 @@ public partial class ManageCandidate : BaseClass
                 if (Request.QueryString["refresh"].ToString() == "1")
                 {
                     #region ValidationCache
-                    if (_objRequest.Contains(CacheKey("Request")))
+                    if (_objRequest.Contains(CommonMethods.CacheKey("Request")))
                     {
                         BindSelectedRequestItems();
                     }
-                    if (_objQual.Contains(CacheKey("Qual")))
+                    if (_objQual.Contains(CommonMethods.CacheKey("Qual")))
                     {
                         BindSelectedQualificationItems();
                     }
-                    if (_objStatus.Contains(CacheKey("Status")))
+                    if (_objStatus.Contains(CommonMethods.CacheKey("Status")))
                     {
                         BindSelectedStatusItems();
                     }
-                    if (_objRating.Contains(CacheKey("Rating")))
+                    if (_objRating.Contains(CommonMethods.CacheKey("Rating")))
                     {
                         BindSelectedRatingItems();
                     }
-                    if (_objApplyDate.Contains(CacheKey("ApplyDate")))
+                    if (_objApplyDate.Contains(CommonMethods.CacheKey("ApplyDate")))
                     {
-                        string _strApplyDate = (string)_objApplyDate.GetData(CacheKey("ApplyDate"));
+                        string _strApplyDate = (string)_objApplyDate.GetData(CommonMethods.CacheKey("ApplyDate"));
                         ddlApplyDate.SelectedValue = _strApplyDate;
                     }
-                    if (_objDateFrom.Contains(CacheKey("DateFrom")))
+                    if (_objDateFrom.Contains(CommonMethods.CacheKey("DateFrom")))
                     {
-                        string _strDateFrom = (string)_objDateFrom.GetData(CacheKey("DateFrom"));
+                        string _strDateFrom = (string)_objDateFrom.GetData(CommonMethods.CacheKey("DateFrom"));
                         rdp_FromDate.SelectedDate = Convert.ToDateTime(_strDateFrom);
                     }
-                    if (_objDateTo.Contains(CacheKey("DateTo")))
+                    if (_objDateTo.Contains(CommonMethods.CacheKey("DateTo")))
                     {
-                        string _strDateTo = (string)_objDateTo.GetData(CacheKey("DateTo"));
+                        string _strDateTo = (string)_objDateTo.GetData(CommonMethods.CacheKey("DateTo"));
                         rdp_ToDate.SelectedDate = Convert.ToDateTime(_strDateTo);
                     }
-                    if (_objGender.Contains(CacheKey("Gender")))
+                    if (_objGender.Contains(CommonMethods.CacheKey("Gender")))
                     {
-                        string _strGender = (string)_objGender.GetData(CacheKey("Gender"));
+                        string _strGender = (string)_objGender.GetData(CommonMethods.CacheKey("Gender"));
                         ddlGender.SelectedValue = _strGender;
                     }
-                    if (_objName.Contains(CacheKey("Name")))
+                    if (_objName.Contains(CommonMethods.CacheKey("Name")))
                     {
-                        string _strName = (string)_objName.GetData(CacheKey("Name"));
+                        string _strName = (string)_objName.GetData(CommonMethods.CacheKey("Name"));
                         this.txtCanName.Text = _strName;
                     }
-                    if (_objName.Contains(CacheKey("Email")))
+                    if (_objName.Contains(CommonMethods.CacheKey("Email")))
                     {
-                        string _strEmail = (string)_objEmail.GetData(CacheKey("Email"));
+                        string _strEmail = (string)_objEmail.GetData(CommonMethods.CacheKey("Email"));
                         this.txtCanEmail.Text = _strEmail;
                     }
-                    if (_objCPGA.Contains(CacheKey("CPGA")))
+                    if (_objCPGA.Contains(CommonMethods.CacheKey("CPGA")))
                     {
-                        string _strCpga = (string)_objCPGA.GetData(CacheKey("CPGA"));
+                        string _strCpga = (string)_objCPGA.GetData(CommonMethods.CacheKey("CPGA"));
                         txtGpa.Text = _strCpga;
                     }
-                    if (_objInstitute.Contains(CacheKey("Institute")))
+                    if (_objInstitute.Contains(CommonMethods.CacheKey("Institute")))
                     {
-                        string _strInstitute = (string)_objInstitute.GetData(CacheKey("Institute"));
+                        string _strInstitute = (string)_objInstitute.GetData(CommonMethods.CacheKey("Institute"));
                         ddlInstitute.SelectedValue = _strInstitute;
                     }
-                    if (_objExpValue.Contains(CacheKey("ExpValue")))
+                    if (_objExpValue.Contains(CommonMethods.CacheKey("ExpValue")))
                     {
-                        string _strExpValue = (string)_objExpValue.GetData(CacheKey("ExpValue"));
+                        string _strExpValue = (string)_objExpValue.GetData(CommonMethods.CacheKey("ExpValue"));
                         this.txt_Experince.Text = _strExpValue;
                     }
-                    if (_objExp.Contains(CacheKey("Exp")))
+                    if (_objExp.Contains(CommonMethods.CacheKey("Exp")))
                     {
-                        string _strExp = (string)_objExp.GetData(CacheKey("Exp"));
+                        string _strExp = (string)_objExp.GetData(CommonMethods.CacheKey("Exp"));
                         rdc_Exp.SelectedValue = _strExp;
                     }
-                    if (_objChkIndustry.Contains(CacheKey("ChkIndustry")))
+                    if (_objChkIndustry.Contains(CommonMethods.CacheKey("ChkIndustry")))
                     {
-                        string _strChkIndustry = (string)_objChkIndustry.GetData(CacheKey("ChkIndustry"));
+                        string _strChkIndustry = (string)_objChkIndustry.GetData(CommonMethods.CacheKey("ChkIndustry"));
                         if (_strChkIndustry == "1")
                             Chk_Exp.Checked = true;
                         else
                             Chk_Exp.Checked = false;
                     }
-                    if (_objJobTitle.Contains(CacheKey("JobTitle")))
+                    if (_objJobTitle.Contains(CommonMethods.CacheKey("JobTitle")))
                     {
-                        string _strJobTitle = (string)_objJobTitle.GetData(CacheKey("JobTitle"));
+                        string _strJobTitle = (string)_objJobTitle.GetData(CommonMethods.CacheKey("JobTitle"));
                         ddlJobTitle.SelectedValue = _strJobTitle;
                     }
-                    if (_objIndustry.Contains(CacheKey("Industry")))
+                    if (_objIndustry.Contains(CommonMethods.CacheKey("Industry")))
                     {
-                        string _strIndustry = (string)_objIndustry.GetData(CacheKey("Industry"));
+                        string _strIndustry = (string)_objIndustry.GetData(CommonMethods.CacheKey("Industry"));
                         txtIndustry.Text = _strIndustry;
                     }
-                    if (_objSalaryFrom.Contains(CacheKey("SalaryFrom")))
+                    if (_objSalaryFrom.Contains(CommonMethods.CacheKey("SalaryFrom")))
                     {
-                        string _strSalaryFrom = (string)_objSalaryFrom.GetData(CacheKey("SalaryFrom"));
+                        string _strSalaryFrom = (string)_objSalaryFrom.GetData(CommonMethods.CacheKey("SalaryFrom"));
                         txtSalaryFrom.Text = _strSalaryFrom;
                     }
-                    if (_objSalaryTo.Contains(CacheKey("SalaryTo")))
+                    if (_objSalaryTo.Contains(CommonMethods.CacheKey("SalaryTo")))
                     {
-                        string _strSalaryTo = (string)_objSalaryTo.GetData(CacheKey("SalaryTo"));
+                        string _strSalaryTo = (string)_objSalaryTo.GetData(CommonMethods.CacheKey("SalaryTo"));
                         txtSalaryTo.Text = _strSalaryTo;
                     }
-                    if (_objAge.Contains(CacheKey("Age")))
+                    if (_objAge.Contains(CommonMethods.CacheKey("Age")))
                     {
-                        string _strAge = (string)_objAge.GetData(CacheKey("Age"));
+                        string _strAge = (string)_objAge.GetData(CommonMethods.CacheKey("Age"));
                         this.txtAge.Text = _strAge;
                     }
 
@@ -1402,8 +1402,8 @@ public partial class ManageCandidate : BaseClass
           }
             #endregion
 
-          if (_objDS.Contains(CacheKey("DT"))) { _objDS.Remove(CacheKey("DT")); }
-          _objDS.Add(CacheKey("DT"), dtCandidate);
+          if (_objDS.Contains(CommonMethods.CacheKey("DT"))) { _objDS.Remove(CommonMethods.CacheKey("DT")); }
+          _objDS.Add(CommonMethods.CacheKey("DT"), dtCandidate);
 
          DataSet dsSearchL = new DataSet();
          SearchLocal(dsSearchL);
@@ -1440,28 +1440,28 @@ public partial class ManageCandidate : BaseClass
         private void CacheDSAndCri(DataSet _ds)
         {
             #region Cache the dataset
-            if (_objDs.Contains(CacheKey("DS"))) { _objDs.Remove(CacheKey("DS")); }
-            if (_objRequest.Contains(CacheKey("Request"))) { _objRequest.Remove(CacheKey("Request")); }
-            if (_objApplyDate.Contains(CacheKey("ApplyDate"))) { _objApplyDate.Remove(CacheKey("ApplyDate")); }
-            if (_objDateFrom.Contains(CacheKey("DateFrom"))) { _objDateFrom.Remove(CacheKey("DateFrom")); }
-            if (_objDateTo.Contains(CacheKey("DateTo"))) { _objDateTo.Remove(CacheKey("DateTo")); }
-            if (_objInstitute.Contains(CacheKey("Institute"))) { _objInstitute.Remove(CacheKey("Institute")); }
-            if (_objCPGA.Contains(CacheKey("CGPA"))) { _objCPGA.Remove(CacheKey("CGPA")); }
-            if (_objQual.Contains(CacheKey("Qual"))) { _objQual.Remove(CacheKey("Qual")); }
-            if (_objExp.Contains(CacheKey("Exp"))) { _objExp.Remove(CacheKey("Exp")); }
-            if (_objExpValue.Contains(CacheKey("ExpValue"))) { _objExpValue.Remove(CacheKey("ExpValue")); }
-            if (_objIndustry.Contains(CacheKey("Industry"))) { _objIndustry.Remove(CacheKey("Industry")); }
-            if (_objSalaryFrom.Contains(CacheKey("SalaryFrom"))) { _objSalaryFrom.Remove(CacheKey("SalaryFrom")); }
-            if (_objSalaryTo.Contains(CacheKey("SalaryTo"))) { _objSalaryTo.Remove(CacheKey("SalaryTo")); }
-            if (_objName.Contains(CacheKey("Name"))) { _objName.Remove(CacheKey("Name")); }
-            if (_objEmail.Contains(CacheKey("Email"))) { _objEmail.Remove(CacheKey("Email")); }
-            if (_objGender.Contains(CacheKey("Gender"))) { _objGender.Remove(CacheKey("Gender")); }
-            if (_objAge.Contains(CacheKey("Age"))) { _objAge.Remove(CacheKey("Age")); }
-            if (_objStatus.Contains(CacheKey("Status"))) { _objStatus.Remove(CacheKey("Status")); }
-            if (_objRating.Contains(CacheKey("Rating"))) { _objRating.Remove(CacheKey("Rating")); }
+            if (_objDs.Contains(CommonMethods.CacheKey("DS"))) { _objDs.Remove(CommonMethods.CacheKey("DS")); }
+            if (_objRequest.Contains(CommonMethods.CacheKey("Request"))) { _objRequest.Remove(CommonMethods.CacheKey("Request")); }
+            if (_objApplyDate.Contains(CommonMethods.CacheKey("ApplyDate"))) { _objApplyDate.Remove(CommonMethods.CacheKey("ApplyDate")); }
+            if (_objDateFrom.Contains(CommonMethods.CacheKey("DateFrom"))) { _objDateFrom.Remove(CommonMethods.CacheKey("DateFrom")); }
+            if (_objDateTo.Contains(CommonMethods.CacheKey("DateTo"))) { _objDateTo.Remove(CommonMethods.CacheKey("DateTo")); }
+            if (_objInstitute.Contains(CommonMethods.CacheKey("Institute"))) { _objInstitute.Remove(CommonMethods.CacheKey("Institute")); }
+            if (_objCPGA.Contains(CommonMethods.CacheKey("CGPA"))) { _objCPGA.Remove(CommonMethods.CacheKey("CGPA")); }
+            if (_objQual.Contains(CommonMethods.CacheKey("Qual"))) { _objQual.Remove(CommonMethods.CacheKey("Qual")); }
+            if (_objExp.Contains(CommonMethods.CacheKey("Exp"))) { _objExp.Remove(CommonMethods.CacheKey("Exp")); }
+            if (_objExpValue.Contains(CommonMethods.CacheKey("ExpValue"))) { _objExpValue.Remove(CommonMethods.CacheKey("ExpValue")); }
+            if (_objIndustry.Contains(CommonMethods.CacheKey("Industry"))) { _objIndustry.Remove(CommonMethods.CacheKey("Industry")); }
+            if (_objSalaryFrom.Contains(CommonMethods.CacheKey("SalaryFrom"))) { _objSalaryFrom.Remove(CommonMethods.CacheKey("SalaryFrom")); }
+            if (_objSalaryTo.Contains(CommonMethods.CacheKey("SalaryTo"))) { _objSalaryTo.Remove(CommonMethods.CacheKey("SalaryTo")); }
+            if (_objName.Contains(CommonMethods.CacheKey("Name"))) { _objName.Remove(CommonMethods.CacheKey("Name")); }
+            if (_objEmail.Contains(CommonMethods.CacheKey("Email"))) { _objEmail.Remove(CommonMethods.CacheKey("Email")); }
+            if (_objGender.Contains(CommonMethods.CacheKey("Gender"))) { _objGender.Remove(CommonMethods.CacheKey("Gender")); }
+            if (_objAge.Contains(CommonMethods.CacheKey("Age"))) { _objAge.Remove(CommonMethods.CacheKey("Age")); }
+            if (_objStatus.Contains(CommonMethods.CacheKey("Status"))) { _objStatus.Remove(CommonMethods.CacheKey("Status")); }
+            if (_objRating.Contains(CommonMethods.CacheKey("Rating"))) { _objRating.Remove(CommonMethods.CacheKey("Rating")); }
 
             
-            _objDs.Add(CacheKey("DS"), _ds);
+            _objDs.Add(CommonMethods.CacheKey("DS"), _ds);
             #endregion
 
             #region Cache the selected values fro the search citeria
@@ -1486,23 +1486,23 @@ public partial class ManageCandidate : BaseClass
             }
             //Add cache data to the cache manager
             if (_aRequest.Length > 0)
-                _objRequest.Add(CacheKey("Request"), _aRequest);
+                _objRequest.Add(CommonMethods.CacheKey("Request"), _aRequest);
 
-            _objApplyDate.Add(CacheKey("ApplyDate"), ddlApplyDate.SelectedValue);
+            _objApplyDate.Add(CommonMethods.CacheKey("ApplyDate"), ddlApplyDate.SelectedValue);
 
             if (!String.IsNullOrEmpty(rdp_FromDate.SelectedDate.ToString()))
-                _objDateFrom.Add(CacheKey("DateFrom"), rdp_FromDate.SelectedDate.ToString());
+                _objDateFrom.Add(CommonMethods.CacheKey("DateFrom"), rdp_FromDate.SelectedDate.ToString());
 
             if (!String.IsNullOrEmpty(rdp_ToDate.SelectedDate.ToString()))
-                _objDateTo.Add(CacheKey("DateTo"), rdp_ToDate.SelectedDate.ToString());
+                _objDateTo.Add(CommonMethods.CacheKey("DateTo"), rdp_ToDate.SelectedDate.ToString());
 
-            _objGender.Add(CacheKey("Gender"), ddlGender.SelectedValue);
+            _objGender.Add(CommonMethods.CacheKey("Gender"), ddlGender.SelectedValue);
 
             if (this.ddlInstitute.SelectedIndex > 0)
-                _objInstitute.Add(CacheKey("Institute"), ddlInstitute.SelectedValue);
+                _objInstitute.Add(CommonMethods.CacheKey("Institute"), ddlInstitute.SelectedValue);
 
             if (!String.IsNullOrEmpty(txtGpa.Text))
-                _objCPGA.Add(CacheKey("CPGA"), txtGpa.Text);
+                _objCPGA.Add(CommonMethods.CacheKey("CPGA"), txtGpa.Text);
 
             //Qualification
             ListItemCollection _lsbItemQual = this.lsbQual.Items;
@@ -1519,39 +1519,39 @@ public partial class ManageCandidate : BaseClass
             }
             //Add cache data to the cache manager
             if (_aQual.Length > 0)
-                _objQual.Add(CacheKey("Qual"), _aQual);
+                _objQual.Add(CommonMethods.CacheKey("Qual"), _aQual);
 
             if (this.rdc_Exp.SelectedIndex > 0)
-                _objExp.Add(CacheKey("Exp"), rdc_Exp.SelectedValue);
+                _objExp.Add(CommonMethods.CacheKey("Exp"), rdc_Exp.SelectedValue);
 
             if (!String.IsNullOrEmpty(txt_Experince.Text))
-                _objExpValue.Add(CacheKey("ExpValue"), txt_Experince.Text);
+                _objExpValue.Add(CommonMethods.CacheKey("ExpValue"), txt_Experince.Text);
 
             if (this.Chk_Exp.Checked)
-                _objChkIndustry.Add(CacheKey("ChkIndustry"), "1");
+                _objChkIndustry.Add(CommonMethods.CacheKey("ChkIndustry"), "1");
             else
-                _objChkIndustry.Add(CacheKey("ChkIndustry"), "0");
+                _objChkIndustry.Add(CommonMethods.CacheKey("ChkIndustry"), "0");
 
             if (this.ddlJobTitle.SelectedIndex > 0)
-                _objJobTitle.Add(CacheKey("JobTitle"), ddlJobTitle.SelectedValue);
+                _objJobTitle.Add(CommonMethods.CacheKey("JobTitle"), ddlJobTitle.SelectedValue);
 
             if (!String.IsNullOrEmpty(txtIndustry.Text))
-                _objIndustry.Add(CacheKey("Industry"), txtIndustry.Text);
+                _objIndustry.Add(CommonMethods.CacheKey("Industry"), txtIndustry.Text);
 
             if (!String.IsNullOrEmpty(txtSalaryFrom.Text))
-                _objSalaryFrom.Add(CacheKey("SalaryFrom"), txtSalaryFrom.Text);
+                _objSalaryFrom.Add(CommonMethods.CacheKey("SalaryFrom"), txtSalaryFrom.Text);
 
             if (!String.IsNullOrEmpty(txtSalaryTo.Text))
-                _objSalaryTo.Add(CacheKey("SalaryTo"), txtSalaryTo.Text);
+                _objSalaryTo.Add(CommonMethods.CacheKey("SalaryTo"), txtSalaryTo.Text);
 
             if (!String.IsNullOrEmpty(txtCanName.Text))
-                _objName.Add(CacheKey("Name"), txtCanName.Text);
+                _objName.Add(CommonMethods.CacheKey("Name"), txtCanName.Text);
 
             if (!String.IsNullOrEmpty(txtCanEmail.Text))
-                _objEmail.Add(CacheKey("Email"), txtCanEmail.Text);
+                _objEmail.Add(CommonMethods.CacheKey("Email"), txtCanEmail.Text);
 
             if (!string.IsNullOrEmpty(txtAge.Text))
-                _objAge.Add(CacheKey("Age"), txtAge.Text);
+                _objAge.Add(CommonMethods.CacheKey("Age"), txtAge.Text);
 
             //Application Status
             ListItemCollection _lsbItemStatus = this.lsbStatus.Items;
@@ -1569,7 +1569,7 @@ public partial class ManageCandidate : BaseClass
             }
             //Add cache data to the cache manager
             if (_aStatus.Length > 0)
-                _objStatus.Add(CacheKey("Status"), _aStatus);
+                _objStatus.Add(CommonMethods.CacheKey("Status"), _aStatus);
 
             //Rating
             ListItemCollection _lsbItemRating = this.lsbRating.Items;
@@ -1586,14 +1586,14 @@ public partial class ManageCandidate : BaseClass
             }
             //Add cache data to the cache manager
             if (_aRating.Length > 0)
-                _objRating.Add(CacheKey("Rating"), _aRating);
+                _objRating.Add(CommonMethods.CacheKey("Rating"), _aRating);
 
             #endregion
         }
 
         private void BindSelectedRequestItems()
         {
-            ListItem[] _aQual = (ListItem[])_objRequest.GetData(CacheKey("Request"));
+            ListItem[] _aQual = (ListItem[])_objRequest.GetData(CommonMethods.CacheKey("Request"));
             lsbRequest.SelectionMode = ListSelectionMode.Multiple;
 
             //Donot cache list items becasue the Listitems data comes from the database directly
@@ -1614,7 +1614,7 @@ public partial class ManageCandidate : BaseClass
 
         private void BindSelectedQualificationItems()
         {
-            ListItem[] _aQual = (ListItem[])_objQual.GetData(CacheKey("Qual"));
+            ListItem[] _aQual = (ListItem[])_objQual.GetData(CommonMethods.CacheKey("Qual"));
             lsbQual.SelectionMode = ListSelectionMode.Multiple;
             
             //Donot cache list items becasue the Listitems data comes from the database directly
@@ -1635,7 +1635,7 @@ public partial class ManageCandidate : BaseClass
 
         private void BindSelectedRatingItems()
         {
-            ListItem[] _aQual = (ListItem[])_objRating.GetData(CacheKey("Rating"));
+            ListItem[] _aQual = (ListItem[])_objRating.GetData(CommonMethods.CacheKey("Rating"));
             lsbRating.SelectionMode = ListSelectionMode.Multiple;
 
             //Donot cache list items becasue the Listitems data comes from the database directly
@@ -1656,7 +1656,7 @@ public partial class ManageCandidate : BaseClass
 
         private void BindSelectedStatusItems()
         {
-            ListItem[] _aQual = (ListItem[])_objStatus.GetData(CacheKey("Status"));
+            ListItem[] _aQual = (ListItem[])_objStatus.GetData(CommonMethods.CacheKey("Status"));
             lsbStatus.SelectionMode = ListSelectionMode.Multiple;
 
             //Donot cache list items becasue the Listitems data comes from the database directly
@@ -1702,9 +1702,5 @@ public partial class ManageCandidate : BaseClass
 
         #endregion
 
-    private string CacheKey(string name)
-    {
-        return name + "_" + CommonMethods.UserContext.UserID;
-    }
 }
 }

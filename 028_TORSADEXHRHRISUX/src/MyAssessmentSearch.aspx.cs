@@ -217,14 +217,14 @@ namespace TORSADEX.HR.HRIS.UX
                 }
 
                 ICacheManager cacheManager = CacheFactory.GetCacheManager();
-                if (cacheManager.Contains(CacheKey("CurrentUserId"))) cacheManager.Remove(CacheKey("CurrentUserId"));
-                if (cacheManager.Contains(CacheKey("AssessmentForm"))) cacheManager.Remove(CacheKey("AssessmentForm"));
-                if (cacheManager.Contains(CacheKey("DepartmentCode"))) cacheManager.Remove(CacheKey("DepartmentCode"));
-                if (cacheManager.Contains(CacheKey("SectionCode"))) cacheManager.Remove(CacheKey("SectionCode"));
-                if (cacheManager.Contains(CacheKey("LocationCode"))) cacheManager.Remove(CacheKey("LocationCode"));
-                if (cacheManager.Contains(CacheKey("SchYear"))) cacheManager.Remove(CacheKey("SchYear"));
-                if (!string.IsNullOrEmpty(oSearchPlan.CurrentUserId)) cacheManager.Add(CacheKey("CurrentUserId"), oSearchPlan.CurrentUserId);
-                if (ddlAssessmentForm.SelectedIndex > 0) cacheManager.Add(CacheKey("AssessmentForm"), ddlAssessmentForm.SelectedValue);
+                if (cacheManager.Contains(CommonMethods.CacheKey("CurrentUserId"))) cacheManager.Remove(CommonMethods.CacheKey("CurrentUserId"));
+                if (cacheManager.Contains(CommonMethods.CacheKey("AssessmentForm"))) cacheManager.Remove(CommonMethods.CacheKey("AssessmentForm"));
+                if (cacheManager.Contains(CommonMethods.CacheKey("DepartmentCode"))) cacheManager.Remove(CommonMethods.CacheKey("DepartmentCode"));
+                if (cacheManager.Contains(CommonMethods.CacheKey("SectionCode"))) cacheManager.Remove(CommonMethods.CacheKey("SectionCode"));
+                if (cacheManager.Contains(CommonMethods.CacheKey("LocationCode"))) cacheManager.Remove(CommonMethods.CacheKey("LocationCode"));
+                if (cacheManager.Contains(CommonMethods.CacheKey("SchYear"))) cacheManager.Remove(CommonMethods.CacheKey("SchYear"));
+                if (!string.IsNullOrEmpty(oSearchPlan.CurrentUserId)) cacheManager.Add(CommonMethods.CacheKey("CurrentUserId"), oSearchPlan.CurrentUserId);
+                if (ddlAssessmentForm.SelectedIndex > 0) cacheManager.Add(CommonMethods.CacheKey("AssessmentForm"), ddlAssessmentForm.SelectedValue);
             }
             catch (Exception ex)
             {
@@ -318,9 +318,5 @@ namespace TORSADEX.HR.HRIS.UX
             UXUtilities.InsertScreenSettings(CommonMethods.UserContext.UserID, HScreenName.Value, RadGrid1.PageSize);
         }
 
-        private string CacheKey(string name)
-        {
-            return name + "_" + CommonMethods.UserContext.UserID;
-        }
     }
 }

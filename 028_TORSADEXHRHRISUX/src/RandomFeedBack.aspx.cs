@@ -1395,7 +1395,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void BindSelectedEmployees()
         {
-            ListItem[] objEmp = (ListItem[])_objRequest.GetData(CacheKey("Employee"));
+            ListItem[] objEmp = (ListItem[])_objRequest.GetData(CommonMethods.CacheKey("Employee"));
             lsbEmployee.SelectionMode = ListSelectionMode.Multiple;
             foreach (ListItem item in lsbEmployee.Items)
             {
@@ -1799,9 +1799,5 @@ namespace TORSADEX.HR.HRIS.UX
         #endregion
         #endregion
 
-        private string CacheKey(string name)
-        {
-            return name + "_" + CommonMethods.UserContext.UserID;
-        }
     }
 }

@@ -121,66 +121,66 @@ namespace TORSADEX.HR.HRIS.UX
                         {
                             //Retrieve cachemanager data
 
-                            if (cm1.Contains(CacheKey("RcomID")))
+                            if (cm1.Contains(CommonMethods.CacheKey("RcomID")))
                             {
                                 // Pull the data from cache manager
-                                string first = (string)cm1.GetData(CacheKey("RcomID"));
+                                string first = (string)cm1.GetData(CommonMethods.CacheKey("RcomID"));
                                 ddlRcomID.SelectedValue = first;
                             }
-                            if (cm2.Contains(CacheKey("CrsCalender")))
+                            if (cm2.Contains(CommonMethods.CacheKey("CrsCalender")))
                             {
                                 // Pull the data from cache manager
-                                string first = (string)cm2.GetData(CacheKey("CrsCalender"));
+                                string first = (string)cm2.GetData(CommonMethods.CacheKey("CrsCalender"));
                                 ddlCourseCalender.SelectedValue = first;
                             }
-                            if (cm5.Contains(CacheKey("Status")))
+                            if (cm5.Contains(CommonMethods.CacheKey("Status")))
                             {
                                 // Pull the data from cache manager
-                                string first = (string)cm5.GetData(CacheKey("Status"));
+                                string first = (string)cm5.GetData(CommonMethods.CacheKey("Status"));
                                 ddlRcomStatus.SelectedValue = first;
                             }
-                            if (cm3.Contains(CacheKey("RcomEmp")))
+                            if (cm3.Contains(CommonMethods.CacheKey("RcomEmp")))
                             {
                                 // Pull the data from cache manager
-                                string first = (string)cm3.GetData(CacheKey("RcomEmp"));
+                                string first = (string)cm3.GetData(CommonMethods.CacheKey("RcomEmp"));
                                 ddlRcomEmp.SelectedValue = first;
                             }
-                            if (cm4.Contains(CacheKey("IniEmp")))
+                            if (cm4.Contains(CommonMethods.CacheKey("IniEmp")))
                             {
                                 // Pull the data from cache manager
-                                string first = (string)cm4.GetData(CacheKey("IniEmp"));
+                                string first = (string)cm4.GetData(CommonMethods.CacheKey("IniEmp"));
                                 ddlInitiatorEmp.SelectedValue = first;
                             }
-                            if (cm6.Contains(CacheKey("Actionchk")))
+                            if (cm6.Contains(CommonMethods.CacheKey("Actionchk")))
                             {
                                 // Pull the data from cache manager
-                                bool first = (bool)cm6.GetData(CacheKey("Actionchk"));
+                                bool first = (bool)cm6.GetData(CommonMethods.CacheKey("Actionchk"));
                                 chkMyActions.Checked = first;
                             }
 
-                            if (cm7.Contains(CacheKey("MyCurrent")))
+                            if (cm7.Contains(CommonMethods.CacheKey("MyCurrent")))
                             {
                                 // Pull the data from cache manager
-                                bool first = (bool)cm7.GetData(CacheKey("MyCurrent"));
+                                bool first = (bool)cm7.GetData(CommonMethods.CacheKey("MyCurrent"));
                                 rdbMyCurrent.Checked = first;
                             }
-                            if (cm8.Contains(CacheKey("MyHistory")))
+                            if (cm8.Contains(CommonMethods.CacheKey("MyHistory")))
                             {
                                 // Pull the data from cache manager
-                                bool first = (bool)cm8.GetData(CacheKey("MyHistory"));
+                                bool first = (bool)cm8.GetData(CommonMethods.CacheKey("MyHistory"));
                                 rdbMyHistory.Checked = first;
                             }
 
-                            if (cm9.Contains(CacheKey("DateFrom")))
+                            if (cm9.Contains(CommonMethods.CacheKey("DateFrom")))
                             {
                                 // Pull the data from cache manager
-                                DateTime first = (DateTime)cm9.GetData(CacheKey("DateFrom"));
+                                DateTime first = (DateTime)cm9.GetData(CommonMethods.CacheKey("DateFrom"));
                                 rdpActionDateForm.SelectedDate = first;
                             }
-                            if (cm10.Contains(CacheKey("DateTo")))
+                            if (cm10.Contains(CommonMethods.CacheKey("DateTo")))
                             {
                                 // Pull the data from cache manager
-                                DateTime first = (DateTime)cm10.GetData(CacheKey("DateTo"));
+                                DateTime first = (DateTime)cm10.GetData(CommonMethods.CacheKey("DateTo"));
                                 rdpActionDateTo.SelectedDate = first;
                             }
 
@@ -193,18 +193,18 @@ namespace TORSADEX.HR.HRIS.UX
                     else
                     {
                         // Remove the item if the cache key already exists
-                        if (cm.Contains(CacheKey("DS"))) cm.Remove(CacheKey("DS"));
-                        if (cm2.Contains(CacheKey("CrsCalender"))) cm2.Remove(CacheKey("CrsCalender"));
-                        if (cm5.Contains(CacheKey("Status"))) cm5.Remove(CacheKey("Status"));
-                        if (cm3.Contains(CacheKey("RcomEmp"))) cm3.Remove(CacheKey("RcomEmp"));
-                        if (cm4.Contains(CacheKey("IniEmp"))) cm4.Remove(CacheKey("IniEmp"));
+                        if (cm.Contains(CommonMethods.CacheKey("DS"))) cm.Remove(CommonMethods.CacheKey("DS"));
+                        if (cm2.Contains(CommonMethods.CacheKey("CrsCalender"))) cm2.Remove(CommonMethods.CacheKey("CrsCalender"));
+                        if (cm5.Contains(CommonMethods.CacheKey("Status"))) cm5.Remove(CommonMethods.CacheKey("Status"));
+                        if (cm3.Contains(CommonMethods.CacheKey("RcomEmp"))) cm3.Remove(CommonMethods.CacheKey("RcomEmp"));
+                        if (cm4.Contains(CommonMethods.CacheKey("IniEmp"))) cm4.Remove(CommonMethods.CacheKey("IniEmp"));
 
 
-                        if (cm6.Contains(CacheKey("Actionchk"))) cm6.Remove(CacheKey("Actionchk"));
-                        if (cm7.Contains(CacheKey("MyCurrent"))) cm7.Remove(CacheKey("MyCurrent"));
-                        if (cm8.Contains(CacheKey("MyHistory"))) cm8.Remove(CacheKey("MyHistory"));
-                        if (cm9.Contains(CacheKey("DateFrom"))) cm9.Remove(CacheKey("DateFrom"));
-                        if (cm10.Contains(CacheKey("DateTo"))) cm10.Remove(CacheKey("DateTo"));
+                        if (cm6.Contains(CommonMethods.CacheKey("Actionchk"))) cm6.Remove(CommonMethods.CacheKey("Actionchk"));
+                        if (cm7.Contains(CommonMethods.CacheKey("MyCurrent"))) cm7.Remove(CommonMethods.CacheKey("MyCurrent"));
+                        if (cm8.Contains(CommonMethods.CacheKey("MyHistory"))) cm8.Remove(CommonMethods.CacheKey("MyHistory"));
+                        if (cm9.Contains(CommonMethods.CacheKey("DateFrom"))) cm9.Remove(CommonMethods.CacheKey("DateFrom"));
+                        if (cm10.Contains(CommonMethods.CacheKey("DateTo"))) cm10.Remove(CommonMethods.CacheKey("DateTo"));
                     }
                     // Runs after the grid may have been filled above. It only changes PageSize
                     // when a size was saved for this user and screen.
@@ -509,50 +509,50 @@ namespace TORSADEX.HR.HRIS.UX
             ICacheManager cm10 = CacheFactory.GetCacheManager();
 
             // Remove the item if the cache key already exists
-            if (cm.Contains(CacheKey("DS"))) cm.Remove(CacheKey("DS"));
-            if (cm1.Contains(CacheKey("RcomID"))) cm1.Remove(CacheKey("RcomID"));
-            if (cm2.Contains(CacheKey("CrsCalender"))) cm2.Remove(CacheKey("CrsCalender"));
-            if (cm5.Contains(CacheKey("Status"))) cm5.Remove(CacheKey("Status"));
-            if (cm3.Contains(CacheKey("RcomEmp"))) cm3.Remove(CacheKey("RcomEmp"));
-            if (cm4.Contains(CacheKey("IniEmp"))) cm4.Remove(CacheKey("IniEmp"));
+            if (cm.Contains(CommonMethods.CacheKey("DS"))) cm.Remove(CommonMethods.CacheKey("DS"));
+            if (cm1.Contains(CommonMethods.CacheKey("RcomID"))) cm1.Remove(CommonMethods.CacheKey("RcomID"));
+            if (cm2.Contains(CommonMethods.CacheKey("CrsCalender"))) cm2.Remove(CommonMethods.CacheKey("CrsCalender"));
+            if (cm5.Contains(CommonMethods.CacheKey("Status"))) cm5.Remove(CommonMethods.CacheKey("Status"));
+            if (cm3.Contains(CommonMethods.CacheKey("RcomEmp"))) cm3.Remove(CommonMethods.CacheKey("RcomEmp"));
+            if (cm4.Contains(CommonMethods.CacheKey("IniEmp"))) cm4.Remove(CommonMethods.CacheKey("IniEmp"));
 
-            if (cm6.Contains(CacheKey("Actionchk"))) cm6.Remove(CacheKey("Actionchk"));
-            if (cm7.Contains(CacheKey("MyCurrent"))) cm7.Remove(CacheKey("MyCurrent"));
-            if (cm8.Contains(CacheKey("MyHistory"))) cm8.Remove(CacheKey("MyHistory"));
-            if (cm9.Contains(CacheKey("DateFrom"))) cm9.Remove(CacheKey("DateFrom"));
-            if (cm10.Contains(CacheKey("DateTo"))) cm10.Remove(CacheKey("DateTo"));
-            cm.Add(CacheKey("DS"), _dsSearch);
+            if (cm6.Contains(CommonMethods.CacheKey("Actionchk"))) cm6.Remove(CommonMethods.CacheKey("Actionchk"));
+            if (cm7.Contains(CommonMethods.CacheKey("MyCurrent"))) cm7.Remove(CommonMethods.CacheKey("MyCurrent"));
+            if (cm8.Contains(CommonMethods.CacheKey("MyHistory"))) cm8.Remove(CommonMethods.CacheKey("MyHistory"));
+            if (cm9.Contains(CommonMethods.CacheKey("DateFrom"))) cm9.Remove(CommonMethods.CacheKey("DateFrom"));
+            if (cm10.Contains(CommonMethods.CacheKey("DateTo"))) cm10.Remove(CommonMethods.CacheKey("DateTo"));
+            cm.Add(CommonMethods.CacheKey("DS"), _dsSearch);
             // Dropdown filters are cached only when something other than "Please Select" (index 0)
             // is chosen. A missing key on restore leaves the dropdown at its default.
             if (ddlRcomID.SelectedIndex > 0)
-                cm1.Add(CacheKey("RcomID"), ddlRcomID.SelectedValue);
+                cm1.Add(CommonMethods.CacheKey("RcomID"), ddlRcomID.SelectedValue);
             if (ddlCourseCalender.SelectedIndex > 0)
-                cm2.Add(CacheKey("CrsCalender"), ddlCourseCalender.SelectedValue);
+                cm2.Add(CommonMethods.CacheKey("CrsCalender"), ddlCourseCalender.SelectedValue);
             if (ddlRcomStatus.SelectedIndex > 0)
-                cm5.Add(CacheKey("Status"), ddlRcomStatus.SelectedValue);
+                cm5.Add(CommonMethods.CacheKey("Status"), ddlRcomStatus.SelectedValue);
 
             if (ddlRcomEmp.SelectedIndex > 0)
-                cm3.Add(CacheKey("RcomEmp"), ddlRcomEmp.SelectedValue);
+                cm3.Add(CommonMethods.CacheKey("RcomEmp"), ddlRcomEmp.SelectedValue);
             if (ddlInitiatorEmp.SelectedIndex > 0)
-                cm4.Add(CacheKey("IniEmp"), ddlInitiatorEmp.SelectedValue);
+                cm4.Add(CommonMethods.CacheKey("IniEmp"), ddlInitiatorEmp.SelectedValue);
 
 
             // The check boxes are always written, as true or false, so a restore also clears them.
             if (chkMyActions.Checked == true)
-                cm6.Add(CacheKey("Actionchk"), true); else cm6.Add(CacheKey("Actionchk"), false);
+                cm6.Add(CommonMethods.CacheKey("Actionchk"), true); else cm6.Add(CommonMethods.CacheKey("Actionchk"), false);
             if (rdbMyCurrent.Checked == true)
-                cm7.Add(CacheKey("MyCurrent"), true); else cm7.Add(CacheKey("MyCurrent"), false);
+                cm7.Add(CommonMethods.CacheKey("MyCurrent"), true); else cm7.Add(CommonMethods.CacheKey("MyCurrent"), false);
             if (rdbMyHistory.Checked == true)
-                cm8.Add(CacheKey("MyHistory"), true); else cm8.Add(CacheKey("MyHistory"), false);
+                cm8.Add(CommonMethods.CacheKey("MyHistory"), true); else cm8.Add(CommonMethods.CacheKey("MyHistory"), false);
 
 
 
             // A null nullable date gives "" from ToString, so the date keys are written only when
             // a date is picked.
             if (!string.IsNullOrEmpty(rdpActionDateForm.SelectedDate.ToString()))
-                cm9.Add(CacheKey("DateFrom"), rdpActionDateForm.SelectedDate);
+                cm9.Add(CommonMethods.CacheKey("DateFrom"), rdpActionDateForm.SelectedDate);
             if (!string.IsNullOrEmpty(rdpActionDateTo.SelectedDate.ToString()))
-                cm10.Add(CacheKey("DateTo"), rdpActionDateTo.SelectedDate);
+                cm10.Add(CommonMethods.CacheKey("DateTo"), rdpActionDateTo.SelectedDate);
 
 
 
@@ -905,9 +905,5 @@ namespace TORSADEX.HR.HRIS.UX
         #endregion
 
 
-        private string CacheKey(string name)
-        {
-            return name + "_" + CommonMethods.UserContext.UserID;
-        }
     }
 }

@@ -1125,8 +1125,8 @@ namespace TORSADEX.HR.HRIS.UX
             }
             // Replaces any earlier "DT" entry, so the window sees only the current selection and
             // not an older one.
-            if (_SessionCache.Contains(CacheKey("DT"))) _SessionCache.Remove(CacheKey("DT"));
-            _SessionCache.Add(CacheKey("DT"), dtCandidateCache);
+            if (_SessionCache.Contains(CommonMethods.CacheKey("DT"))) _SessionCache.Remove(CommonMethods.CacheKey("DT"));
+            _SessionCache.Add(CommonMethods.CacheKey("DT"), dtCandidateCache);
             DataSet _ds = new DataSet();
             SearchLocal(_ds);
             this.gvCandidateLocal.DataBind();
@@ -1174,27 +1174,27 @@ namespace TORSADEX.HR.HRIS.UX
         private void CacheDSAndCri(DataSet _ds)
         {
             int _countForRequest = 0;
-            if (_objDs.Contains(CacheKey("DS"))) _objDs.Remove(CacheKey("DS"));
-            if (_objRequest.Contains(CacheKey("Request"))) _objRequest.Remove(CacheKey("Request"));
-            if (_objApplyDate.Contains(CacheKey("ApplyDate"))) _objApplyDate.Remove(CacheKey("ApplyDate"));
-            if (_objDateFrom.Contains(CacheKey("DateFrom"))) _objDateFrom.Remove(CacheKey("DateFrom"));
-            if (_objDateTo.Contains(CacheKey("DateTo"))) _objDateTo.Remove(CacheKey("DateTo"));
-            if (_objInstitute.Contains(CacheKey("Institute"))) _objInstitute.Remove(CacheKey("Institute"));
-            if (_objCPGA.Contains(CacheKey("CGPA"))) _objCPGA.Remove(CacheKey("CGPA"));
-            if (_objQual.Contains(CacheKey("Qual"))) _objQual.Remove(CacheKey("Qual"));
-            if (_objExp.Contains(CacheKey("Exp"))) _objExp.Remove(CacheKey("Exp"));
-            if (_objExpValue.Contains(CacheKey("ExpValue"))) _objExpValue.Remove(CacheKey("ExpValue"));
-            if (_objIndustry.Contains(CacheKey("Industry"))) _objIndustry.Remove(CacheKey("Industry"));
-            if (_objSalaryFrom.Contains(CacheKey("SalaryFrom"))) _objSalaryFrom.Remove(CacheKey("SalaryFrom"));
-            if (_objSalaryTo.Contains(CacheKey("SalaryTo"))) _objSalaryTo.Remove(CacheKey("SalaryTo"));
-            if (_objName.Contains(CacheKey("Name"))) _objName.Remove(CacheKey("Name"));
-            if (_objEmail.Contains(CacheKey("Email"))) _objEmail.Remove(CacheKey("Email"));
-            if (_objGender.Contains(CacheKey("Gender"))) _objGender.Remove(CacheKey("Gender"));
-            if (_objAge.Contains(CacheKey("Age"))) _objAge.Remove(CacheKey("Age"));
-            if (_objStatus.Contains(CacheKey("Status"))) _objStatus.Remove(CacheKey("Status"));
-            if (_objRating.Contains(CacheKey("Rating"))) _objRating.Remove(CacheKey("Rating"));
+            if (_objDs.Contains(CommonMethods.CacheKey("DS"))) _objDs.Remove(CommonMethods.CacheKey("DS"));
+            if (_objRequest.Contains(CommonMethods.CacheKey("Request"))) _objRequest.Remove(CommonMethods.CacheKey("Request"));
+            if (_objApplyDate.Contains(CommonMethods.CacheKey("ApplyDate"))) _objApplyDate.Remove(CommonMethods.CacheKey("ApplyDate"));
+            if (_objDateFrom.Contains(CommonMethods.CacheKey("DateFrom"))) _objDateFrom.Remove(CommonMethods.CacheKey("DateFrom"));
+            if (_objDateTo.Contains(CommonMethods.CacheKey("DateTo"))) _objDateTo.Remove(CommonMethods.CacheKey("DateTo"));
+            if (_objInstitute.Contains(CommonMethods.CacheKey("Institute"))) _objInstitute.Remove(CommonMethods.CacheKey("Institute"));
+            if (_objCPGA.Contains(CommonMethods.CacheKey("CGPA"))) _objCPGA.Remove(CommonMethods.CacheKey("CGPA"));
+            if (_objQual.Contains(CommonMethods.CacheKey("Qual"))) _objQual.Remove(CommonMethods.CacheKey("Qual"));
+            if (_objExp.Contains(CommonMethods.CacheKey("Exp"))) _objExp.Remove(CommonMethods.CacheKey("Exp"));
+            if (_objExpValue.Contains(CommonMethods.CacheKey("ExpValue"))) _objExpValue.Remove(CommonMethods.CacheKey("ExpValue"));
+            if (_objIndustry.Contains(CommonMethods.CacheKey("Industry"))) _objIndustry.Remove(CommonMethods.CacheKey("Industry"));
+            if (_objSalaryFrom.Contains(CommonMethods.CacheKey("SalaryFrom"))) _objSalaryFrom.Remove(CommonMethods.CacheKey("SalaryFrom"));
+            if (_objSalaryTo.Contains(CommonMethods.CacheKey("SalaryTo"))) _objSalaryTo.Remove(CommonMethods.CacheKey("SalaryTo"));
+            if (_objName.Contains(CommonMethods.CacheKey("Name"))) _objName.Remove(CommonMethods.CacheKey("Name"));
+            if (_objEmail.Contains(CommonMethods.CacheKey("Email"))) _objEmail.Remove(CommonMethods.CacheKey("Email"));
+            if (_objGender.Contains(CommonMethods.CacheKey("Gender"))) _objGender.Remove(CommonMethods.CacheKey("Gender"));
+            if (_objAge.Contains(CommonMethods.CacheKey("Age"))) _objAge.Remove(CommonMethods.CacheKey("Age"));
+            if (_objStatus.Contains(CommonMethods.CacheKey("Status"))) _objStatus.Remove(CommonMethods.CacheKey("Status"));
+            if (_objRating.Contains(CommonMethods.CacheKey("Rating"))) _objRating.Remove(CommonMethods.CacheKey("Rating"));
 
-            _objDs.Add(CacheKey("DS"), _ds);
+            _objDs.Add(CommonMethods.CacheKey("DS"), _ds);
 
             ListItem _li = new ListItem();
             _li.Text = "0";
@@ -1212,12 +1212,12 @@ namespace TORSADEX.HR.HRIS.UX
                 _countForRequest = _countForRequest + 1;
             }
             if(_ColToArray.Length>0)
-            _objRequest.Add(CacheKey("Request"), _ColToArray);
+            _objRequest.Add(CommonMethods.CacheKey("Request"), _ColToArray);
 
-            _objApplyDate.Add(CacheKey("ApplyDate"), this.ddlApplyDate.SelectedValue);
+            _objApplyDate.Add(CommonMethods.CacheKey("ApplyDate"), this.ddlApplyDate.SelectedValue);
 
             if (!string.IsNullOrEmpty(this.rdp_FromDate.SelectedDate.ToString()))
-                _objDateFrom.Add(CacheKey("DateFrom"), this.rdp_FromDate.SelectedDate.ToString());
+                _objDateFrom.Add(CommonMethods.CacheKey("DateFrom"), this.rdp_FromDate.SelectedDate.ToString());
         }
 
         /// <summary>
@@ -1227,7 +1227,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private void BindSelectedRequestItems()
         {
-            ListItem[] _lsbRs = (ListItem[])_objRequest.GetData(CacheKey("Request"));
+            ListItem[] _lsbRs = (ListItem[])_objRequest.GetData(CommonMethods.CacheKey("Request"));
             lsbRequest.SelectionMode = ListSelectionMode.Multiple; ;
             foreach (ListItem li in lsbRequest.Items)
             {
@@ -1330,9 +1330,5 @@ namespace TORSADEX.HR.HRIS.UX
      
         #endregion
 
-        private string CacheKey(string name)
-        {
-            return name + "_" + CommonMethods.UserContext.UserID;
-        }
     }
 }

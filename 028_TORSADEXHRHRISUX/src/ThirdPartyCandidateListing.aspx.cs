@@ -50,39 +50,39 @@ namespace TORSADEX.HR.HRIS.UX
                     {
                         if (Request.QueryString["ClickTag"].ToString() == "1")
                         {
-                            if (cacheManagerName.Contains(CacheKey("Name"))) //check for existence of key
+                            if (cacheManagerName.Contains(CommonMethods.CacheKey("Name"))) //check for existence of key
                             {
 
-                                string hrOne = (string)cacheManagerName.GetData(CacheKey("Name"));
+                                string hrOne = (string)cacheManagerName.GetData(CommonMethods.CacheKey("Name"));
                                 txtCandidateName.Text = hrOne;
                             }
-                            if (cacheManagerMail.Contains(CacheKey("Mail"))) //check for existence of key
+                            if (cacheManagerMail.Contains(CommonMethods.CacheKey("Mail"))) //check for existence of key
                             {
 
-                                string hrTwo = (string)cacheManagerMail.GetData(CacheKey("Mail"));
+                                string hrTwo = (string)cacheManagerMail.GetData(CommonMethods.CacheKey("Mail"));
                                 txtEmail.Text = hrTwo;
                             }
-                            if (cacheManagerRef.Contains(CacheKey("Ref"))) //check for existence of key
+                            if (cacheManagerRef.Contains(CommonMethods.CacheKey("Ref"))) //check for existence of key
                             {
 
-                                string hrSixth = (string)cacheManagerRef.GetData(CacheKey("Ref"));
+                                string hrSixth = (string)cacheManagerRef.GetData(CommonMethods.CacheKey("Ref"));
                                 txtReference.Text = hrSixth;
                             }
-                            if (cacheManagerStatus.Contains(CacheKey("Status"))) //check for existence of key
+                            if (cacheManagerStatus.Contains(CommonMethods.CacheKey("Status"))) //check for existence of key
                             {
 
-                                string hrThree = (string)cacheManagerStatus.GetData(CacheKey("Status"));
+                                string hrThree = (string)cacheManagerStatus.GetData(CommonMethods.CacheKey("Status"));
                                 ddlStatus.SelectedValue = hrThree;
                             }
-                            if (cacheManagerJob.Contains(CacheKey("JobPosition"))) //check for existence of key
+                            if (cacheManagerJob.Contains(CommonMethods.CacheKey("JobPosition"))) //check for existence of key
                             {
 
-                                string hrFour = (string)cacheManagerJob.GetData(CacheKey("JobPosition"));
+                                string hrFour = (string)cacheManagerJob.GetData(CommonMethods.CacheKey("JobPosition"));
                                 ddlJobPosition.SelectedValue = hrFour;
                             }
-                            if (cacheManager.Contains(CacheKey("CandDS"))) //check for existence of key
+                            if (cacheManager.Contains(CommonMethods.CacheKey("CandDS"))) //check for existence of key
                             {
-                                DataSet ds = (DataSet)cacheManager.GetData(CacheKey("CandDS"));
+                                DataSet ds = (DataSet)cacheManager.GetData(CommonMethods.CacheKey("CandDS"));
                                 RadGrid1.DataSource = ds;
                                 SetScreenSettings(HScreenName.Value, CommonMethods.UserContext.UserID);
                                 RadGrid1.DataBind();
@@ -92,40 +92,40 @@ namespace TORSADEX.HR.HRIS.UX
                     else
                     {
                         //remove cached search values
-                        if (cacheManager.Contains(CacheKey("CandDS"))) //check for existence of key
+                        if (cacheManager.Contains(CommonMethods.CacheKey("CandDS"))) //check for existence of key
                         {
                     
-                            cacheManager.Remove(CacheKey("CandDS"));
+                            cacheManager.Remove(CommonMethods.CacheKey("CandDS"));
                             
                         }
-                        if (cacheManagerName.Contains(CacheKey("Name"))) //check for existence of key
+                        if (cacheManagerName.Contains(CommonMethods.CacheKey("Name"))) //check for existence of key
                         {
 
-                            cacheManagerName.Remove(CacheKey("Name"));
+                            cacheManagerName.Remove(CommonMethods.CacheKey("Name"));
 
                         }
-                        if (cacheManagerMail.Contains(CacheKey("Mail"))) //check for existence of key
+                        if (cacheManagerMail.Contains(CommonMethods.CacheKey("Mail"))) //check for existence of key
                         {
 
-                            cacheManagerMail.Remove(CacheKey("Mail"));
+                            cacheManagerMail.Remove(CommonMethods.CacheKey("Mail"));
 
                         }
-                        if (cacheManagerStatus.Contains(CacheKey("Status"))) //check for existence of key
+                        if (cacheManagerStatus.Contains(CommonMethods.CacheKey("Status"))) //check for existence of key
                         {
 
-                            cacheManagerStatus.Remove(CacheKey("Status"));
+                            cacheManagerStatus.Remove(CommonMethods.CacheKey("Status"));
 
                         }
-                        if (cacheManagerJob.Contains(CacheKey("JobPosition"))) //check for existence of key
+                        if (cacheManagerJob.Contains(CommonMethods.CacheKey("JobPosition"))) //check for existence of key
                         {
 
-                            cacheManagerJob.Remove(CacheKey("JobPosition"));
+                            cacheManagerJob.Remove(CommonMethods.CacheKey("JobPosition"));
 
                         }
-                        if (cacheManagerRef.Contains(CacheKey("Ref"))) //check for existence of key
+                        if (cacheManagerRef.Contains(CommonMethods.CacheKey("Ref"))) //check for existence of key
                         {
 
-                            cacheManagerRef.Remove(CacheKey("Ref"));
+                            cacheManagerRef.Remove(CommonMethods.CacheKey("Ref"));
 
                         }
                     }
@@ -414,41 +414,41 @@ namespace TORSADEX.HR.HRIS.UX
             ICacheManager cacheManagerStatus = CacheFactory.GetCacheManager();
             ICacheManager cacheManagerJob = CacheFactory.GetCacheManager();
             ICacheManager cacheManagerRef = CacheFactory.GetCacheManager();
-            if (cacheManager.Contains(CacheKey("CandDS"))) //check for existence of key
-                cacheManager.Remove(CacheKey("CandDS"));
+            if (cacheManager.Contains(CommonMethods.CacheKey("CandDS"))) //check for existence of key
+                cacheManager.Remove(CommonMethods.CacheKey("CandDS"));
 
-            if (cacheManagerName.Contains(CacheKey("Name"))) //check for existence of key
-                cacheManagerName.Remove(CacheKey("Name"));
+            if (cacheManagerName.Contains(CommonMethods.CacheKey("Name"))) //check for existence of key
+                cacheManagerName.Remove(CommonMethods.CacheKey("Name"));
 
-            if (cacheManagerMail.Contains(CacheKey("Mail"))) //check for existence of key
-                cacheManagerMail.Remove(CacheKey("Mail"));
+            if (cacheManagerMail.Contains(CommonMethods.CacheKey("Mail"))) //check for existence of key
+                cacheManagerMail.Remove(CommonMethods.CacheKey("Mail"));
 
-            if (cacheManagerStatus.Contains(CacheKey("Status"))) //check for existence of key
-                cacheManagerStatus.Remove(CacheKey("Status"));
+            if (cacheManagerStatus.Contains(CommonMethods.CacheKey("Status"))) //check for existence of key
+                cacheManagerStatus.Remove(CommonMethods.CacheKey("Status"));
 
-            if (cacheManagerJob.Contains(CacheKey("JobPosition"))) //check for existence of key
-                cacheManagerJob.Remove(CacheKey("JobPosition"));
+            if (cacheManagerJob.Contains(CommonMethods.CacheKey("JobPosition"))) //check for existence of key
+                cacheManagerJob.Remove(CommonMethods.CacheKey("JobPosition"));
 
-            if (cacheManagerRef.Contains(CacheKey("Ref"))) //check for existence of key
-                cacheManagerRef.Remove(CacheKey("Ref"));
+            if (cacheManagerRef.Contains(CommonMethods.CacheKey("Ref"))) //check for existence of key
+                cacheManagerRef.Remove(CommonMethods.CacheKey("Ref"));
 
             //Cache SEARCH dataset
-            cacheManager.Add(CacheKey("CandDS"), dsReq);
+            cacheManager.Add(CommonMethods.CacheKey("CandDS"), dsReq);
 
             if (!string.IsNullOrEmpty(txtCandidateName.Text))
-                cacheManagerName.Add(CacheKey("Name"), txtCandidateName.Text);
+                cacheManagerName.Add(CommonMethods.CacheKey("Name"), txtCandidateName.Text);
 
             if (!string.IsNullOrEmpty(txtEmail.Text))
-                cacheManagerMail.Add(CacheKey("Mail"), txtEmail.Text);
+                cacheManagerMail.Add(CommonMethods.CacheKey("Mail"), txtEmail.Text);
 
             if (ddlStatus.SelectedIndex > 0)
-                cacheManagerStatus.Add(CacheKey("Status"), ddlStatus.SelectedValue);
+                cacheManagerStatus.Add(CommonMethods.CacheKey("Status"), ddlStatus.SelectedValue);
 
             if (ddlJobPosition.SelectedIndex > 0)
-                cacheManagerJob.Add(CacheKey("JobPosition"), ddlJobPosition.SelectedValue);
+                cacheManagerJob.Add(CommonMethods.CacheKey("JobPosition"), ddlJobPosition.SelectedValue);
 
             if (!string.IsNullOrEmpty(txtReference.Text))
-                cacheManagerRef.Add(CacheKey("Ref"), txtReference.Text);
+                cacheManagerRef.Add(CommonMethods.CacheKey("Ref"), txtReference.Text);
         }
         private void GetPublishedJobRequest()
         {
@@ -604,9 +604,5 @@ namespace TORSADEX.HR.HRIS.UX
         }
         #endregion
 
-        private string CacheKey(string name)
-        {
-            return name + "_" + CommonMethods.UserContext.UserID;
-        }
     }
 }

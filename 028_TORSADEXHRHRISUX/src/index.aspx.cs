@@ -60,28 +60,28 @@ namespace TORSADEX.HR.HRIS.UX
                         {
                             if (Request.QueryString["ClickTag"].ToString() == "1")
                             {
-                                if (cacheManagerControlYear.Contains(CacheKey("Year")))
+                                if (cacheManagerControlYear.Contains(CommonMethods.CacheKey("Year")))
                                 {
-                                    string values = (string)cacheManagerControlYear.GetData(CacheKey("Year"));
+                                    string values = (string)cacheManagerControlYear.GetData(CommonMethods.CacheKey("Year"));
                                     GetPeriods(Convert.ToInt32(values));
                                     ddlYear.SelectedValue = values;
                                 }
-                                if (cacheManagerControlMonth.Contains(CacheKey("Month")))
+                                if (cacheManagerControlMonth.Contains(CommonMethods.CacheKey("Month")))
                                 {
-                                    string values = (string)cacheManagerControlMonth.GetData(CacheKey("Month"));
+                                    string values = (string)cacheManagerControlMonth.GetData(CommonMethods.CacheKey("Month"));
                                     ddlMonth.SelectedItem.Text = values.Split(',')[4];
                                     ddlMonth.SelectedValue = values.Split(',')[0];
 
                                 }
-                                if (cacheManagerControlDpt.Contains(CacheKey("Department")))
+                                if (cacheManagerControlDpt.Contains(CommonMethods.CacheKey("Department")))
                                 {
-                                    string values = (string)cacheManagerControlDpt.GetData(CacheKey("Department"));
+                                    string values = (string)cacheManagerControlDpt.GetData(CommonMethods.CacheKey("Department"));
                                     ddldepartment.SelectedValue = values;
 
                                 }
-                                if (cacheManagerControlSection.Contains(CacheKey("Section")))
+                                if (cacheManagerControlSection.Contains(CommonMethods.CacheKey("Section")))
                                 {
-                                    string values = (string)cacheManagerControlSection.GetData(CacheKey("Section"));
+                                    string values = (string)cacheManagerControlSection.GetData(CommonMethods.CacheKey("Section"));
                                     ddlSection.SelectedValue = values;
                                   
                                 }
@@ -91,14 +91,14 @@ namespace TORSADEX.HR.HRIS.UX
                         }
                         else
                         {
-                            if (cacheManagerControlYear.Contains(CacheKey("Year")))
-                                cacheManagerControlYear.Remove(CacheKey("Year"));
-                            if (cacheManagerControlMonth.Contains(CacheKey("Month")))
-                                cacheManagerControlMonth.Remove(CacheKey("Month"));
-                            if (cacheManagerControlDpt.Contains(CacheKey("Department")))
-                                cacheManagerControlDpt.Remove(CacheKey("Department"));
-                            if (cacheManagerControlSection.Contains(CacheKey("Section")))
-                                cacheManagerControlSection.Remove(CacheKey("Section"));
+                            if (cacheManagerControlYear.Contains(CommonMethods.CacheKey("Year")))
+                                cacheManagerControlYear.Remove(CommonMethods.CacheKey("Year"));
+                            if (cacheManagerControlMonth.Contains(CommonMethods.CacheKey("Month")))
+                                cacheManagerControlMonth.Remove(CommonMethods.CacheKey("Month"));
+                            if (cacheManagerControlDpt.Contains(CommonMethods.CacheKey("Department")))
+                                cacheManagerControlDpt.Remove(CommonMethods.CacheKey("Department"));
+                            if (cacheManagerControlSection.Contains(CommonMethods.CacheKey("Section")))
+                                cacheManagerControlSection.Remove(CommonMethods.CacheKey("Section"));
                         }
                     }
                 }
@@ -1266,23 +1266,23 @@ namespace TORSADEX.HR.HRIS.UX
             ICacheManager cacheManagerControlDpt = CacheFactory.GetCacheManager();
             ICacheManager cacheManagerControlSection = CacheFactory.GetCacheManager();
 
-            if (cacheManagerControlYear.Contains(CacheKey("Year")))
-                cacheManagerControlYear.Remove(CacheKey("Year"));
-            if (cacheManagerControlMonth.Contains(CacheKey("Month")))
-                cacheManagerControlMonth.Remove(CacheKey("Month"));
-            if (cacheManagerControlDpt.Contains(CacheKey("Department")))
-                cacheManagerControlDpt.Remove(CacheKey("Department"));
-            if (cacheManagerControlSection.Contains(CacheKey("Section")))
-                cacheManagerControlSection.Remove(CacheKey("Section"));
+            if (cacheManagerControlYear.Contains(CommonMethods.CacheKey("Year")))
+                cacheManagerControlYear.Remove(CommonMethods.CacheKey("Year"));
+            if (cacheManagerControlMonth.Contains(CommonMethods.CacheKey("Month")))
+                cacheManagerControlMonth.Remove(CommonMethods.CacheKey("Month"));
+            if (cacheManagerControlDpt.Contains(CommonMethods.CacheKey("Department")))
+                cacheManagerControlDpt.Remove(CommonMethods.CacheKey("Department"));
+            if (cacheManagerControlSection.Contains(CommonMethods.CacheKey("Section")))
+                cacheManagerControlSection.Remove(CommonMethods.CacheKey("Section"));
 
             if (ddlYear.SelectedIndex > 0)
-                cacheManagerControlYear.Add(CacheKey("Year"), ddlYear.SelectedValue);
+                cacheManagerControlYear.Add(CommonMethods.CacheKey("Year"), ddlYear.SelectedValue);
             if (ddlMonth.SelectedIndex > 0)
-                cacheManagerControlMonth.Add(CacheKey("Month"), ddlMonth.SelectedValue);
+                cacheManagerControlMonth.Add(CommonMethods.CacheKey("Month"), ddlMonth.SelectedValue);
             if (ddldepartment.SelectedIndex > 0)
-                cacheManagerControlDpt.Add(CacheKey("Department"), ddldepartment.SelectedValue);
+                cacheManagerControlDpt.Add(CommonMethods.CacheKey("Department"), ddldepartment.SelectedValue);
             if (ddlSection.SelectedIndex > 0)
-                cacheManagerControlSection.Add(CacheKey("Section"), ddlSection.SelectedValue);
+                cacheManagerControlSection.Add(CommonMethods.CacheKey("Section"), ddlSection.SelectedValue);
         }
         /// <summary>
         /// Get Employeesby team average
@@ -1853,9 +1853,5 @@ namespace TORSADEX.HR.HRIS.UX
 
         #endregion
 
-        private string CacheKey(string name)
-        {
-            return name + "_" + CommonMethods.UserContext.UserID;
-        }
     }
 }

@@ -363,21 +363,21 @@ namespace TORSADEX.HR.HRIS.UX.WF
         {
             // Each filter is restored only if a value was cached. The keys "Title", "Code" and
             // "EmpID" must match the ones used in AddValuesInCahce and DeleteCahcedValues.
-            if (_objTitle.Contains(CacheKey("Title")))
+            if (_objTitle.Contains(CommonMethods.CacheKey("Title")))
             {
-                string _templateGroupTitle = (string)_objTitle.GetData(CacheKey("Title"));
+                string _templateGroupTitle = (string)_objTitle.GetData(CommonMethods.CacheKey("Title"));
                 txtTitle.Text = _templateGroupTitle;
             }
-            if (_objCode.Contains(CacheKey("Code")))
+            if (_objCode.Contains(CommonMethods.CacheKey("Code")))
             {
-                string _templateGroupCode = (string)_objCode.GetData(CacheKey("Code"));
+                string _templateGroupCode = (string)_objCode.GetData(CommonMethods.CacheKey("Code"));
                 // This must run after GetAllCodes has filled the list, otherwise there is no item
                 // to select.
                 ddlCode.SelectedValue = _templateGroupCode;
             }
-            if (_objEmpId.Contains(CacheKey("EmpID")))
+            if (_objEmpId.Contains(CommonMethods.CacheKey("EmpID")))
             {
-                string _templateGroupEmpId = (string)_objEmpId.GetData(CacheKey("EmpID"));
+                string _templateGroupEmpId = (string)_objEmpId.GetData(CommonMethods.CacheKey("EmpID"));
                 ddlEmployee.SelectedValue = _templateGroupEmpId;
             }
 
@@ -400,9 +400,9 @@ namespace TORSADEX.HR.HRIS.UX.WF
         /// </summary>
         private void DeleteCahcedValues()
         {
-            if (_objCode.Contains(CacheKey("Code"))) _objCode.Remove(CacheKey("Code"));
-            if (_objTitle.Contains(CacheKey("Title"))) _objTitle.Remove(CacheKey("Title"));
-            if (_objEmpId.Contains(CacheKey("EmpID"))) _objEmpId.Remove(CacheKey("EmpID"));
+            if (_objCode.Contains(CommonMethods.CacheKey("Code"))) _objCode.Remove(CommonMethods.CacheKey("Code"));
+            if (_objTitle.Contains(CommonMethods.CacheKey("Title"))) _objTitle.Remove(CommonMethods.CacheKey("Title"));
+            if (_objEmpId.Contains(CommonMethods.CacheKey("EmpID"))) _objEmpId.Remove(CommonMethods.CacheKey("EmpID"));
         }
         #endregion
 
@@ -414,9 +414,9 @@ namespace TORSADEX.HR.HRIS.UX.WF
         {
             // Only non-empty or selected filters are cached, so a restored page shows exactly what
             // the user last searched with.
-            if (!string.IsNullOrEmpty(txtTitle.Text)) _objTitle.Add(CacheKey("Title"), txtTitle.Text);
-            if (ddlEmployee.SelectedIndex > 0) _objEmpId.Add(CacheKey("EmpID"), ddlEmployee.SelectedValue);
-            if (ddlCode.SelectedIndex > 0) _objCode.Add(CacheKey("Code"), ddlCode.SelectedValue);
+            if (!string.IsNullOrEmpty(txtTitle.Text)) _objTitle.Add(CommonMethods.CacheKey("Title"), txtTitle.Text);
+            if (ddlEmployee.SelectedIndex > 0) _objEmpId.Add(CommonMethods.CacheKey("EmpID"), ddlEmployee.SelectedValue);
+            if (ddlCode.SelectedIndex > 0) _objCode.Add(CommonMethods.CacheKey("Code"), ddlCode.SelectedValue);
 
         }
         #endregion
@@ -478,9 +478,5 @@ namespace TORSADEX.HR.HRIS.UX.WF
         }
         #endregion
 
-        private string CacheKey(string name)
-        {
-            return name + "_" + CommonMethods.UserContext.UserID;
-        }
     }
 }

@@ -47,50 +47,50 @@ namespace TORSADEX.HR.HRIS.UX.jp
             {
                 if (Request.QueryString["ClickTag"].ToString() == "1")
                 {
-                    if (code.Contains(CacheKey("Code")))
+                    if (code.Contains(CommonMethods.CacheKey("Code")))
                     {
-                        string strcode = code.GetData(CacheKey("Code")).ToString();
+                        string strcode = code.GetData(CommonMethods.CacheKey("Code")).ToString();
                         txtJDCode.Text = strcode;
                     }
 
-                    if (Dpt.Contains(CacheKey("Dpt")))
+                    if (Dpt.Contains(CommonMethods.CacheKey("Dpt")))
                     {
-                        string Departments = Dpt.GetData(CacheKey("Dpt")).ToString();
+                        string Departments = Dpt.GetData(CommonMethods.CacheKey("Dpt")).ToString();
                         ddlDepartments.SelectedValue = Departments;
                     }
 
-                    if (Sec.Contains(CacheKey("Sec")))
+                    if (Sec.Contains(CommonMethods.CacheKey("Sec")))
                     {
-                        string section = Sec.GetData(CacheKey("Sec")).ToString();
+                        string section = Sec.GetData(CommonMethods.CacheKey("Sec")).ToString();
                         ddlSection.SelectedValue = section;
                     }
-                    if (FuncA.Contains(CacheKey("FuncA")))
+                    if (FuncA.Contains(CommonMethods.CacheKey("FuncA")))
                     {
-                        string FunctionalAra = FuncA.GetData(CacheKey("FuncA")).ToString();
+                        string FunctionalAra = FuncA.GetData(CommonMethods.CacheKey("FuncA")).ToString();
                         ddlFunctionalArea.SelectedValue = FunctionalAra;
                     }
-                    if (JobTitle.Contains(CacheKey("JobTitle")))
+                    if (JobTitle.Contains(CommonMethods.CacheKey("JobTitle")))
                     {
-                        string Jobtitle = JobTitle.GetData(CacheKey("JobTitle")).ToString();
+                        string Jobtitle = JobTitle.GetData(CommonMethods.CacheKey("JobTitle")).ToString();
                         ddlJobTitle.SelectedValue = Jobtitle;
                     }
-                    if (JobStatus.Contains(CacheKey("JobStatus")))
+                    if (JobStatus.Contains(CommonMethods.CacheKey("JobStatus")))
                     {
-                        string jobstatus = JobStatus.GetData(CacheKey("JobStatus")).ToString();
+                        string jobstatus = JobStatus.GetData(CommonMethods.CacheKey("JobStatus")).ToString();
                         ddlJDStatus.SelectedValue = jobstatus;
                     }
-                    if (Loc.Contains(CacheKey("Loc")))
+                    if (Loc.Contains(CommonMethods.CacheKey("Loc")))
                     {
-                        string Location = Loc.GetData(CacheKey("Loc")).ToString();
+                        string Location = Loc.GetData(CommonMethods.CacheKey("Loc")).ToString();
                         ddlLocation.SelectedValue = Location;
                     }
-                    if (datacache.Contains(CacheKey("DS")))
+                    if (datacache.Contains(CommonMethods.CacheKey("DS")))
                     {
-                        DataSet dsdatacache = (DataSet)datacache.GetData(CacheKey("DS"));
+                        DataSet dsdatacache = (DataSet)datacache.GetData(CommonMethods.CacheKey("DS"));
                         RadGrid1.DataSource = dsdatacache;
 
-                        if (pageindex.GetData(CacheKey("PI")) != null)
-                            RadGrid1.MasterTableView.CurrentPageIndex = (int)(pageindex.GetData(CacheKey("PI")));
+                        if (pageindex.GetData(CommonMethods.CacheKey("PI")) != null)
+                            RadGrid1.MasterTableView.CurrentPageIndex = (int)(pageindex.GetData(CommonMethods.CacheKey("PI")));
 
                         RadGrid1.DataBind();
                     }
@@ -98,24 +98,24 @@ namespace TORSADEX.HR.HRIS.UX.jp
             }
             else
             {
-                if (datacache.Contains(CacheKey("DS")))
-                    datacache.Remove(CacheKey("DS"));
-                if (code.Contains(CacheKey("Code")))
-                    code.Remove(CacheKey("Code"));
-                if (Dpt.Contains(CacheKey("Dpt")))
-                    Dpt.Remove(CacheKey("Dpt"));
-                if (Sec.Contains(CacheKey("Sec")))
-                    Sec.Remove(CacheKey("Sec"));
-                if (FuncA.Contains(CacheKey("FuncA")))
-                    FuncA.Remove(CacheKey("FuncA"));
-                if (JobTitle.Contains(CacheKey("JobTitle")))
-                    JobTitle.Remove(CacheKey("JobTitle"));
-                if (JobStatus.Contains(CacheKey("JobStatus")))
-                    JobStatus.Remove(CacheKey("JobStatus"));
-                if (Loc.Contains(CacheKey("Loc")))
-                    Loc.Remove(CacheKey("Loc"));
-                if (pageindex.Contains(CacheKey("PI")))
-                    pageindex.Remove(CacheKey("PI"));
+                if (datacache.Contains(CommonMethods.CacheKey("DS")))
+                    datacache.Remove(CommonMethods.CacheKey("DS"));
+                if (code.Contains(CommonMethods.CacheKey("Code")))
+                    code.Remove(CommonMethods.CacheKey("Code"));
+                if (Dpt.Contains(CommonMethods.CacheKey("Dpt")))
+                    Dpt.Remove(CommonMethods.CacheKey("Dpt"));
+                if (Sec.Contains(CommonMethods.CacheKey("Sec")))
+                    Sec.Remove(CommonMethods.CacheKey("Sec"));
+                if (FuncA.Contains(CommonMethods.CacheKey("FuncA")))
+                    FuncA.Remove(CommonMethods.CacheKey("FuncA"));
+                if (JobTitle.Contains(CommonMethods.CacheKey("JobTitle")))
+                    JobTitle.Remove(CommonMethods.CacheKey("JobTitle"));
+                if (JobStatus.Contains(CommonMethods.CacheKey("JobStatus")))
+                    JobStatus.Remove(CommonMethods.CacheKey("JobStatus"));
+                if (Loc.Contains(CommonMethods.CacheKey("Loc")))
+                    Loc.Remove(CommonMethods.CacheKey("Loc"));
+                if (pageindex.Contains(CommonMethods.CacheKey("PI")))
+                    pageindex.Remove(CommonMethods.CacheKey("PI"));
             }
 
         }
@@ -698,10 +698,6 @@ namespace TORSADEX.HR.HRIS.UX.jp
 
 
 
-        private string CacheKey(string name)
-        {
-            return name + "_" + CommonMethods.UserContext.UserID;
-        }
     }
 
 }

@@ -220,12 +220,12 @@ namespace TORSADEX.HR.HRIS.UX.pem
                     if (Convert.ToBoolean(Session["MoveToNextScreen"]))
                     {
 
-                        if (cacheManager.Contains(CacheKey("CurrentUserId"))) cacheManager.Remove(CacheKey("CurrentUserId"));
-                        if (Assessmentformcache.Contains(CacheKey("AssessmentForm"))) Assessmentformcache.Remove(CacheKey("AssessmentForm"));
-                        if (Departmentcache.Contains(CacheKey("DepartmentCode"))) Departmentcache.Remove(CacheKey("DepartmentCode"));
-                        if (Sectioncache.Contains(CacheKey("SectionCode"))) Sectioncache.Remove(CacheKey("SectionCode"));
-                        if (Locationcache.Contains(CacheKey("LocationCode"))) Locationcache.Remove(CacheKey("LocationCode"));
-                        if (Yearcache.Contains(CacheKey("SchYear"))) Yearcache.Remove(CacheKey("SchYear"));
+                        if (cacheManager.Contains(CommonMethods.CacheKey("CurrentUserId"))) cacheManager.Remove(CommonMethods.CacheKey("CurrentUserId"));
+                        if (Assessmentformcache.Contains(CommonMethods.CacheKey("AssessmentForm"))) Assessmentformcache.Remove(CommonMethods.CacheKey("AssessmentForm"));
+                        if (Departmentcache.Contains(CommonMethods.CacheKey("DepartmentCode"))) Departmentcache.Remove(CommonMethods.CacheKey("DepartmentCode"));
+                        if (Sectioncache.Contains(CommonMethods.CacheKey("SectionCode"))) Sectioncache.Remove(CommonMethods.CacheKey("SectionCode"));
+                        if (Locationcache.Contains(CommonMethods.CacheKey("LocationCode"))) Locationcache.Remove(CommonMethods.CacheKey("LocationCode"));
+                        if (Yearcache.Contains(CommonMethods.CacheKey("SchYear"))) Yearcache.Remove(CommonMethods.CacheKey("SchYear"));
                         string ParametersValues = string.Empty;
                         ParametersValues = Session["CandidateParameter"] != null ? Session["CandidateParameter"].ToString() : string.Empty;
                         Session["MoveToNextScreen"] = null;
@@ -235,37 +235,37 @@ namespace TORSADEX.HR.HRIS.UX.pem
                     }
                     else
                     {
-                        if (cacheManager.Contains(CacheKey("CurrentUserId")))
+                        if (cacheManager.Contains(CommonMethods.CacheKey("CurrentUserId")))
                         {
-                            string strUserId = (string)cacheManager.GetData(CacheKey("CurrentUserId"));
+                            string strUserId = (string)cacheManager.GetData(CommonMethods.CacheKey("CurrentUserId"));
                         }
-                        if (Assessmentformcache.Contains(CacheKey("AssessmentForm")))
+                        if (Assessmentformcache.Contains(CommonMethods.CacheKey("AssessmentForm")))
                         {
-                            string strPlanId = (string)Assessmentformcache.GetData(CacheKey("AssessmentForm"));
+                            string strPlanId = (string)Assessmentformcache.GetData(CommonMethods.CacheKey("AssessmentForm"));
 
                             ddlAssessmentForm.SelectedValue = strPlanId;
                         }
-                        if (Departmentcache.Contains(CacheKey("DepartmentCode")))
+                        if (Departmentcache.Contains(CommonMethods.CacheKey("DepartmentCode")))
                         {
-                            string strDeptId = (string)Departmentcache.GetData(CacheKey("DepartmentCode"));
+                            string strDeptId = (string)Departmentcache.GetData(CommonMethods.CacheKey("DepartmentCode"));
 
                             ddlDepartment.SelectedValue = strDeptId;
                         }
-                        if (Sectioncache.Contains(CacheKey("SectionCode")))
+                        if (Sectioncache.Contains(CommonMethods.CacheKey("SectionCode")))
                         {
-                            string strSecId = (string)Sectioncache.GetData(CacheKey("SectionCode"));
+                            string strSecId = (string)Sectioncache.GetData(CommonMethods.CacheKey("SectionCode"));
 
                             ddlSection.SelectedValue = strSecId;
                         }
-                        if (Locationcache.Contains(CacheKey("LocationCode")))
+                        if (Locationcache.Contains(CommonMethods.CacheKey("LocationCode")))
                         {
-                            string strLocId = (string)Locationcache.GetData(CacheKey("LocationCode"));
+                            string strLocId = (string)Locationcache.GetData(CommonMethods.CacheKey("LocationCode"));
 
                             ddlLocation.SelectedValue = strLocId;
                         }
-                        if (Yearcache.Contains(CacheKey("SchYear")))
+                        if (Yearcache.Contains(CommonMethods.CacheKey("SchYear")))
                         {
-                            string strYearId = (string)Yearcache.GetData(CacheKey("SchYear"));
+                            string strYearId = (string)Yearcache.GetData(CommonMethods.CacheKey("SchYear"));
 
                             ddl_Year.SelectedValue = strYearId;
                         }
@@ -277,12 +277,12 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 }
                 else
                 {
-                    if (cacheManager.Contains(CacheKey("CurrentUserId"))) cacheManager.Remove(CacheKey("CurrentUserId"));
-                    if (Assessmentformcache.Contains(CacheKey("AssessmentForm"))) Assessmentformcache.Remove(CacheKey("AssessmentForm"));
-                    if (Departmentcache.Contains(CacheKey("DepartmentCode"))) Departmentcache.Remove(CacheKey("DepartmentCode"));
-                    if (Sectioncache.Contains(CacheKey("SectionCode"))) Sectioncache.Remove(CacheKey("SectionCode"));
-                    if (Locationcache.Contains(CacheKey("LocationCode"))) Locationcache.Remove(CacheKey("LocationCode"));
-                    if (Yearcache.Contains(CacheKey("SchYear"))) Yearcache.Remove(CacheKey("SchYear"));
+                    if (cacheManager.Contains(CommonMethods.CacheKey("CurrentUserId"))) cacheManager.Remove(CommonMethods.CacheKey("CurrentUserId"));
+                    if (Assessmentformcache.Contains(CommonMethods.CacheKey("AssessmentForm"))) Assessmentformcache.Remove(CommonMethods.CacheKey("AssessmentForm"));
+                    if (Departmentcache.Contains(CommonMethods.CacheKey("DepartmentCode"))) Departmentcache.Remove(CommonMethods.CacheKey("DepartmentCode"));
+                    if (Sectioncache.Contains(CommonMethods.CacheKey("SectionCode"))) Sectioncache.Remove(CommonMethods.CacheKey("SectionCode"));
+                    if (Locationcache.Contains(CommonMethods.CacheKey("LocationCode"))) Locationcache.Remove(CommonMethods.CacheKey("LocationCode"));
+                    if (Yearcache.Contains(CommonMethods.CacheKey("SchYear"))) Yearcache.Remove(CommonMethods.CacheKey("SchYear"));
 
                 }
 
@@ -793,19 +793,19 @@ namespace TORSADEX.HR.HRIS.UX.pem
                     ICacheManager LocationcachesearchOrd = CacheFactory.GetCacheManager();
                     ICacheManager YearcachesearchOrd = CacheFactory.GetCacheManager();
 
-                   if (cacheManagerEmployee.Contains(CacheKey("CurrentUserId"))) cacheManagerEmployee.Remove(CacheKey("CurrentUserId"));
-                    if (AssessmentformcachesearchOrd.Contains(CacheKey("AssessmentForm"))) AssessmentformcachesearchOrd.Remove(CacheKey("AssessmentForm"));
-                    if (DepartmentcachesearchOrd.Contains(CacheKey("DepartmentCode"))) DepartmentcachesearchOrd.Remove(CacheKey("DepartmentCode"));
-                    if (SectioncachesearchOrd.Contains(CacheKey("SectionCode"))) SectioncachesearchOrd.Remove(CacheKey("SectionCode"));
-                    if (LocationcachesearchOrd.Contains(CacheKey("LocationCode"))) LocationcachesearchOrd.Remove(CacheKey("LocationCode"));
-                    if (YearcachesearchOrd.Contains(CacheKey("SchYear"))) YearcachesearchOrd.Remove(CacheKey("SchYear"));
+                   if (cacheManagerEmployee.Contains(CommonMethods.CacheKey("CurrentUserId"))) cacheManagerEmployee.Remove(CommonMethods.CacheKey("CurrentUserId"));
+                    if (AssessmentformcachesearchOrd.Contains(CommonMethods.CacheKey("AssessmentForm"))) AssessmentformcachesearchOrd.Remove(CommonMethods.CacheKey("AssessmentForm"));
+                    if (DepartmentcachesearchOrd.Contains(CommonMethods.CacheKey("DepartmentCode"))) DepartmentcachesearchOrd.Remove(CommonMethods.CacheKey("DepartmentCode"));
+                    if (SectioncachesearchOrd.Contains(CommonMethods.CacheKey("SectionCode"))) SectioncachesearchOrd.Remove(CommonMethods.CacheKey("SectionCode"));
+                    if (LocationcachesearchOrd.Contains(CommonMethods.CacheKey("LocationCode"))) LocationcachesearchOrd.Remove(CommonMethods.CacheKey("LocationCode"));
+                    if (YearcachesearchOrd.Contains(CommonMethods.CacheKey("SchYear"))) YearcachesearchOrd.Remove(CommonMethods.CacheKey("SchYear"));
 
-                    if (!string.IsNullOrEmpty(reqMasterSchema.CurrentUserId)) cacheManagerEmployee.Add(CacheKey("CurrentUserId"), reqMasterSchema.CurrentUserId);
-                    if (ddlAssessmentForm.SelectedIndex > 0) AssessmentformcachesearchOrd.Add(CacheKey("AssessmentForm"), ddlAssessmentForm.SelectedValue);
-                    if (ddlDepartment.SelectedIndex > 0) DepartmentcachesearchOrd.Add(CacheKey("DepartmentCode"), ddlDepartment.SelectedValue);
-                    if (ddlSection.SelectedIndex > 0) SectioncachesearchOrd.Add(CacheKey("SectionCode"), ddlSection.SelectedValue);
-                    if (ddlLocation.SelectedIndex > 0) LocationcachesearchOrd.Add(CacheKey("LocationCode"), ddlLocation.SelectedValue);
-                    if (ddl_Year.SelectedIndex > 0) YearcachesearchOrd.Add(CacheKey("SchYear"), ddl_Year.SelectedValue);
+                    if (!string.IsNullOrEmpty(reqMasterSchema.CurrentUserId)) cacheManagerEmployee.Add(CommonMethods.CacheKey("CurrentUserId"), reqMasterSchema.CurrentUserId);
+                    if (ddlAssessmentForm.SelectedIndex > 0) AssessmentformcachesearchOrd.Add(CommonMethods.CacheKey("AssessmentForm"), ddlAssessmentForm.SelectedValue);
+                    if (ddlDepartment.SelectedIndex > 0) DepartmentcachesearchOrd.Add(CommonMethods.CacheKey("DepartmentCode"), ddlDepartment.SelectedValue);
+                    if (ddlSection.SelectedIndex > 0) SectioncachesearchOrd.Add(CommonMethods.CacheKey("SectionCode"), ddlSection.SelectedValue);
+                    if (ddlLocation.SelectedIndex > 0) LocationcachesearchOrd.Add(CommonMethods.CacheKey("LocationCode"), ddlLocation.SelectedValue);
+                    if (ddl_Year.SelectedIndex > 0) YearcachesearchOrd.Add(CommonMethods.CacheKey("SchYear"), ddl_Year.SelectedValue);
             }
             catch (Exception exp)
             {
@@ -1129,9 +1129,5 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 return false; 
         }
 
-        private string CacheKey(string name)
-        {
-            return name + "_" + CommonMethods.UserContext.UserID;
-        }
     }
 }
