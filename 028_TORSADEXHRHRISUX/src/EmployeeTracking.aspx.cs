@@ -74,13 +74,13 @@ namespace TORSADEX.HR.HRIS.UX
                             if (!string.IsNullOrEmpty(CommonMethods.UserContext.AccessGListing.ToString()))
                                 ddl_AccessGroup.SelectedValue = CommonMethods.UserContext.AccessGListing.ToString();
                             if (!string.IsNullOrEmpty(CommonMethods.UserContext.SpeciFieldListing.ToString()))
-                                ddl_SearchEmployee.SelectedValue = CommonMethods.UserContext.SpeciFieldListing.ToString();
+                                ddl_SpeciField.SelectedValue = CommonMethods.UserContext.SpeciFieldListing.ToString();
                             if (!string.IsNullOrEmpty(CommonMethods.UserContext.EmpStatusListing.ToString()))
                                 ddl_SearchEmployee.SelectedValue = CommonMethods.UserContext.EmpStatusListing.ToString();
                             if (!string.IsNullOrEmpty(CommonMethods.UserContext.SpeciFieldListing.ToString()))
-                                ddl_SearchEmployee.SelectedValue = CommonMethods.UserContext.SpeciFieldListing.ToString();
+                                ddl_SpeciField_SelectedIndexChanged(ddl_SpeciField, EventArgs.Empty);
                             if (!string.IsNullOrEmpty(CommonMethods.UserContext.ActualDataListing.ToString()))
-                                ddl_SearchEmployee.SelectedValue = CommonMethods.UserContext.ActualDataListing.ToString();
+                                ddl_ActualData.SelectedValue = CommonMethods.UserContext.ActualDataListing.ToString();
 
                             DataSet _ds = CommonMethods.UserContext.EmpListingDS;
                             RadGrid1.DataSource = _ds;

@@ -228,6 +228,26 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             finally { SelfServiceScreenTests.Remove(k); }
         }
 
+        // Back on Employee Profile from an employee (ClickTag=1), the search's specified field, its value and the employees'
+        // state show as searched (the state list took the field's value, Location 1 reading Left, and the field stayed unset).
+        [Fact]
+        public void ProfileBackFromTheEmployee_ShowsTheSpecifiedFieldAndState()
+        {
+            string k = NewKey();
+            Site.Exec("INSERT INTO SETUP_LOCATION (LOC_ID, LOC_CODE, LOC_TITLE) VALUES ('" + k + "', '" + k + "', 'Office " + k + "')");
+            try
+            {
+                Site site = Open("Pers/EmployeeTracking.aspx?ClickTag=0&M=5&S=1");
+                site.PostBack(P + "ddl_SpeciField", P + "ddl_SpeciField", "1");
+                site.PostBack(P + "SearchEmployee", P + "ddl_SpeciField", "1", P + "ddl_ActualData", k, P + "ddl_SearchEmployee", Option(site, P + "ddl_SearchEmployee", "Current"));
+                Open("Pers/EmployeeTracking.aspx?ClickTag=1&M=5&S=1", site);
+                Func<string, string> chosen = name => Regex.Match(Regex.Match(site.Html, "<select name=\"" + Regex.Escape(P + name) + "\".*?</select>", RegexOptions.Singleline).Value,
+                    "<option value=\"([^\"]*)\" selected=\"selected\"").Groups[1].Value;
+                Assert.Equal("1 " + k + " 0", chosen("ddl_SpeciField") + " " + chosen("ddl_ActualData") + " " + chosen("ddl_SearchEmployee"));
+            }
+            finally { Site.Exec("DELETE FROM SETUP_LOCATION WHERE LOC_ID = '" + k + "'"); }
+        }
+
         // Expatriate Profile lists by the employees' state as its code reads the list (1 current, 2 left, else all): Left lists
         // one who left, Current does not (the items said Current 0, Left 1, All 2: Left listed the current ones).
         [Fact]
