@@ -85,7 +85,7 @@ namespace TORSADEX.HR.HRIS.UX
                 // the null test after it never changes the result.
                 if (_dspEmpInfo.Tables[0].Rows[0]["EMP_APPOINTMENTDATE"].ToString() != string.Empty && _dspEmpInfo.Tables[0].Rows[0]["EMP_APPOINTMENTDATE"] != null)
                     lblAppDate.Text = Convert.ToDateTime(_dspEmpInfo.Tables[0].Rows[0]["EMP_APPOINTMENTDATE"]).ToString("dd-MMM-yyyy");
-                else
+                else if (_dspEmpInfo.Tables[0].Rows[0]["EMP_JOINDATE"].ToString() != string.Empty)
                     lblAppDate.Text = Convert.ToDateTime(_dspEmpInfo.Tables[0].Rows[0]["EMP_JOINDATE"]).ToString("dd-MMM-yyyy");
 
 
@@ -95,7 +95,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 if (_dspEmpInfo.Tables[0].Rows[0]["EMP_JOINDATENEW"].ToString() != string.Empty && _dspEmpInfo.Tables[0].Rows[0]["EMP_JOINDATENEW"] != null)
                     lblConfirDate.Text = Convert.ToDateTime(_dspEmpInfo.Tables[0].Rows[0]["EMP_JOINDATENEW"]).ToString("dd-MMM-yyyy");
-                else if (string.IsNullOrEmpty(_dspEmpInfo.Tables[0].Rows[0]["EMP_JOINDATENEW"].ToString()) &&
+                else if (string.IsNullOrEmpty(_dspEmpInfo.Tables[0].Rows[0]["EMP_JOINDATENEW"].ToString()) && !string.IsNullOrEmpty(_dspEmpInfo.Tables[0].Rows[0]["EMP_JOINDATE"].ToString()) &&
                     _dspEmpInfo.Tables[0].Rows[0]["EMP_PROBATION_PERIOD"].ToString() == "0")                
                     lblConfirDate.Text = Convert.ToDateTime(_dspEmpInfo.Tables[0].Rows[0]["EMP_JOINDATE"]).ToString("dd-MMM-yyyy");
                 

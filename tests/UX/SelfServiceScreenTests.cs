@@ -126,6 +126,23 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             finally { Remove(k); }
         }
 
+        // Employment information opens for an employee with neither an appointment nor a joining date, his probation period 0
+        // (an invalid cast, the page failed): the dates stay blank.
+        [Fact]
+        public void EmploymentInfo_OpensWithoutJoiningDate()
+        {
+            string k = Key("U60E");
+            try
+            {
+                Site site = Hired(k);
+                Site.Exec("UPDATE SETUP_EMPLOYEE SET EMP_JOINDATE = NULL, EMP_APPOINTMENTDATE = NULL, EMP_JOINDATENEW = NULL, EMP_PROBATION_PERIOD = '0' WHERE EMP_CODE = '" + k + "'");
+                site.Get("Ess/EmploymentInfo.aspx?M=7&S=0");
+                Assert.EndsWith("/Ess/EmploymentInfo.aspx", site.Url.AbsolutePath, StringComparison.OrdinalIgnoreCase);
+                Assert.Contains("Joining date <span id=\"ctl00_ContentPlaceHolder1_lblJoinDate\"></span>", site.Html);
+            }
+            finally { Remove(k); }
+        }
+
         // A temporary PF withdrawal needs its installment months, chosen from the months the form offers (it offered none).
         [Fact]
         public void PFWithdrawal_Temporary_TakesTheInstallmentMonthsOffered()
