@@ -31,7 +31,7 @@ namespace TORSADEX.HR.HRIS.UX
         private string root = VirtualPathUtility.ToAbsolute("~");
         string _ddlSortOrder = ConfigurationManager.AppSettings["DropDownSortingOrder"];
         private Label lblMsg = new Label();
-        private static int _enrollNo = 1;
+        private int _enrollNo = 1;
 
          #region ViewState
          /*For View State*/
@@ -497,7 +497,8 @@ namespace TORSADEX.HR.HRIS.UX
 
             if (RadGrid1.Items.Count > 0)
             {
-                int cnt = 0;
+                int cnt;
+                int.TryParse(txtRegistered.Text, out cnt);
 
                 foreach (DataRow drEnroll in dtEnrollment.Rows)
                 {

@@ -89,6 +89,42 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // Enrolment counts the seats the calendar has registered already: with one of its one seat taken, a recommended
+        // employee is refused (he was enrolled, two on a one-seat calendar).
+        [Fact]
+        public void Enrollment_RegisteredSeatsCounted_OverTheMaxRefused()
+        {
+            string k = NewKey(), id = Fixtures.NewEmployee();
+            int rcom = 60000000 + new Random().Next(999999);
+            Site.Exec("UPDATE SETUP_EMPLOYEE SET EMP_EMAIL = '" + k + "@example.com' WHERE EMP_ID = '" + id + "'");
+            Site.Exec("INSERT INTO SETUP_COURSE (CRS_ID, CRS_TITLE, CRS_CODE, CRS_ACTIVE, CPY_ID) VALUES ('" + k + "', 'Course " + k + "', '" + k + "', 1, 1)");
+            Site.Exec("INSERT INTO SETUP_INSTITUTE (IST_ID, IST_CODE, IST_NAME) VALUES ('" + k + "', '" + k + "', 'Institute " + k + "')");
+            Site.Exec("INSERT INTO TND_COURSECALENDER (TCC_ID, TCC_SEQ_NO, CRS_ID, IST_ID, TCC_DESCRIPTION, TCC_FROMDATE, TCC_TODATE, TCC_ACTIVE_BEFORE_DATE, TCC_MIN_SEATS, TCC_MAX_SEATS) VALUES ('" + k + "', 1, '" + k + "', '" + k + "', 'Run " + k + "', '2030-01-10', '2030-01-12', '2030-01-01', 1, 1)");
+            Site.Exec("INSERT INTO TND_ENROLLMENT (ENR_ID, TCC_ID, EMP_ID, ENR_NO) VALUES ('" + k + "', '" + k + "', 'UXT1', '1')");
+            Site.Exec("INSERT INTO TND_RECOMMENDATION (RCOM_ID, RCOM_DESCRIPTION, RCOM_PRIORITY, RCOM_REQUEST_DATE, RCOM_CURRENT_STAGE, RCOM_LAST_ACTION, RCOM_CLOSE, RCOM_CANCEL, WF_ID, CPY_ID, EMP_ID) VALUES (" + rcom + ", 'Reco " + k + "', 'High', '2026-12-01', 1, 'Recommend', 0, 0, '" + k + "', 1, 'UXT1')");
+            Site.Exec("INSERT INTO TND_RECOMMENDATION_DETAIL (RCOM_ID, SEQ_NO, EMP_ID, TCC_ID, CPY_ID) VALUES (" + rcom + ", 1, '" + id + "', '" + k + "', 1)");
+            try
+            {
+                Site site = Open("tnd/Enrollment.aspx?M=3&S=3");
+                site.PostBack(P + "ddlCourse", P + "ddlCourse", k);
+                site.PostBack(P + "ddlCourseCalender", P + "ddlCourse", k, P + "ddlCourseCalender", k);
+                site.PostBack(P + "btnGenerate", P + "ddlCourse", k, P + "ddlCourseCalender", k);
+                Assert.Contains("<td>" + id + "</td><td>Track</td><td>Me</td>", site.Html);
+                site.PostBack(P + "btnSave", P + "ddlCourse", k, P + "ddlCourseCalender", k);
+                Assert.Equal("Enrollments cannot be exceeded from max seats.Please mark as pending as per your priority.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM TND_ENROLLMENT WHERE TCC_ID = '" + k + "' AND EMP_ID = '" + id + "'")));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM TND_ENROLLMENT WHERE TCC_ID = '" + k + "'");
+                Site.Exec("DELETE FROM ADMIN_MAILQUEUE WHERE MQ_RECIPIENT = '" + k + "@example.com'");
+                foreach (string t in new[] { "TND_RECOMMENDATION_DETAIL", "TND_RECOMMENDATION" }) Site.Exec("DELETE FROM " + t + " WHERE RCOM_ID = " + rcom);
+                foreach (string t in new[] { "TND_COURSECALENDER:TCC", "SETUP_INSTITUTE:IST", "SETUP_COURSE:CRS" })
+                    Site.Exec("DELETE FROM " + t.Split(':')[0] + " WHERE " + t.Split(':')[1] + "_ID = '" + k + "'");
+                Fixtures.RemoveEmployee(id);
+            }
+        }
+
         // The course chosen on the course calendar listing is chosen again when its session comes back to the listing
         // (ClickTag=1, the calendar's Back), not in another user's session (it was kept for the whole application).
         [Fact]
