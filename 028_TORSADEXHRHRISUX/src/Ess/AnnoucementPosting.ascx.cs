@@ -93,8 +93,11 @@ namespace TORSADEX.HR.HRIS.UX.Ess
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            FetchAnnouncements();
-            BindData();
+            if (!IsPostBack)
+            {
+                FetchAnnouncements();
+                BindData();
+            }
         }
 
         private void FetchAnnouncements()
@@ -134,6 +137,8 @@ namespace TORSADEX.HR.HRIS.UX.Ess
             {
                 LnkNext.Visible = false;
                 LnkPrevious.Visible = false;
+                if (_dsAnnouncements == null)
+                    return;
             }
 
             PagedDataSource _PageableDataSource = new PagedDataSource();
@@ -231,7 +236,7 @@ namespace TORSADEX.HR.HRIS.UX.Ess
                 PageNumber += 1;
             if (CurrentPageNo < EndingPageNumber)
                 CurrentPageNo += 1;
-            if (PageCount > 5)
+            if (PageCount > 5 && StartingPageNumber + 5 < PageCount)
                 StartingPageNumber += 1;
             BindData();
         }
