@@ -513,6 +513,35 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         }
 
         /// <summary>
+        /// Document request action: the approver rejects a document request; its history records the action as rejected
+        /// (Request_Status.Rejected, 4; it recorded Accept, 11) and the request goes back to stage 0 with status 4.
+        /// </summary>
+        [Fact]
+        public void DocumentRequestRejected_LoggedAsRejected()
+        {
+            int id = 24000000 + DateTime.Now.Second * 10000 + DateTime.Now.Millisecond * 10;
+            string guid = Guid.NewGuid().ToString();
+            Site.Exec("INSERT INTO DOCS_REQUEST1 (DOC_REQUEST_ID, DOC_CURRENTSTAGE, DOC_STATUS, DOC_POST, DOC_GUID) VALUES ('" + id + "', '1', '1', '0', '" + guid + "')");
+            string wf = SelfServiceScreenTests.Workflow("Document Request " + id, "11", "UXT1", "2");
+            try
+            {
+                Site site = Site.SignedIn();
+                Opened(site, "Ess/DocumentRequestAction.aspx?M=7&S=7&TmpName=Documentation&TableName=DOCS_REQUEST1&TMPID=" + id + "&SeqNo=" + id + "&WFId=" + wf + "&Grid=Inbox&CurrStageNo=1&emp_id=UXT1&emp_code=UXT1&action=Submitted&HisFlag=0&Comment=");
+                string reject = System.Text.RegularExpressions.Regex.Match(site.Html, "<option value=\"(2,[^\"]*)\">Reject<").Groups[1].Value;
+                site.PostBack("btnSubmitRequest", "ddlAction", reject, "txtComment", "Not legible");
+                Assert.Equal("Status updated Successfully", site.Text("lblMessage"));
+                Assert.Equal("0 4", Scalar("SELECT CONCAT(DOC_CURRENTSTAGE, ' ', DOC_STATUS) FROM DOCS_REQUEST1 WHERE DOC_REQUEST_ID = '" + id + "'"));
+                Assert.Equal("4", Convert.ToString(Scalar("SELECT Req_Action FROM DOCS_REQUEST2 WHERE DOC_REQUEST_ID = '" + id + "' AND Req_Actionby = 'UXT1'")));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM DOCS_REQUEST2 WHERE DOC_REQUEST_ID = '" + id + "'");
+                Site.Exec("DELETE FROM DOCS_REQUEST1 WHERE DOC_REQUEST_ID = '" + id + "'");
+                SelfServiceScreenTests.RemoveWorkflow("Document Request " + id);
+            }
+        }
+
+        /// <summary>
         /// Probationary progress report: the chosen employee's four assessed job responsibilities and their scores are shown,
         /// and the appraiser's report is stored on its workflow with the submitter's history row.
         /// </summary>

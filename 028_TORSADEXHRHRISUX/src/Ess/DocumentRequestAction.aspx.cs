@@ -222,7 +222,7 @@ namespace TORSADEX.HR.HRIS.UX.Ess
                 case "Reject":
                     try
                     {
-                        a = UpdateStatus(Request_Status.Accept, action);
+                        a = UpdateStatus(Request_Status.Rejected, action);
                     }
                     catch (Exception ex)
                     {
