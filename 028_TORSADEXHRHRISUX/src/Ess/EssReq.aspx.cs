@@ -270,7 +270,8 @@ namespace TORSADEX.HR.HRIS.UX.Ess
                                                     "&M=7&S=5" + "&sys=" + _encToken;
                                 }
 
-                                HttpContext.Current.Session["TMP_ID"] = _drTemplate["TMP_ID"].ToString();
+                                if (Request.QueryString.Get("tmp_id") == null)
+                                    HttpContext.Current.Session["TMP_ID"] = _drTemplate["TMP_ID"].ToString();
 
 
 
