@@ -70,6 +70,9 @@ namespace TORSADEX.HR.HRIS.UX.Ess
                 // later rebind, such as paging or sorting.
                 if (e.RebindReason != GridRebindReason.InitialLoad)
                 {
+                    IDictionary<string, string> sessionUserDetails = (IDictionary<string, string>)Session["User"];
+                    if (!UXUtilities.IsAuthorizedForAction(sessionUserDetails["Token"], "c4cab2be-edd1-4eb4-a8df-4db99e2a4781"))
+                        return;
                     IBLEmployee objBLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
 
                     string strSearchCriteria = SearchCriteria();
