@@ -216,6 +216,40 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // The promotion recommendation and probation progress forms as the inbox link opens them (one-stage workflow whose
+        // approver is the user): saved with no action chosen the request is refused and stays open, unlogged (it was
+        // completed with no action logged); approve then completes it.
+        [Theory]
+        [InlineData("Ess/Prorecfrm.aspx", "EMPPROREC")]
+        public void ActionForm_NoActionChosen_Refused(string form, string table)
+        {
+            int seq = 7000000 + new Random().Next(999999);
+            string id = "U60A" + seq, wf = id + "W", where = " WHERE FLD_SEQUENCENO = " + seq;
+            Site.Exec("INSERT INTO SETUP_WF (WF_ID, WF_NOOFSTAGES, WF_TITLE, WF_STATUS, CPY_ID) VALUES ('" + wf + "', 1, 'Form " + id + "', 'A', 1)");
+            Site.Exec("INSERT INTO SETUP_WF_STAGES (WSG_ID, WF_ID, WSG_SEQUENCENO, WSG_TITLE, WSG_ACTORS, CPY_ID) VALUES ('" + wf + "', '" + wf + "', 1, 'Approver', 1, 1)");
+            Site.Exec("INSERT INTO SETUP_WF_STAGEACTIONS (WSG_ID, WAC_ID, CPY_ID) VALUES ('" + wf + "', '2', 1), ('" + wf + "', '4', 1)");
+            Site.Exec("INSERT INTO SETUP_WF_STAGEACTIONSEMP (WSG_ID, EMP_ID, CPY_ID) VALUES ('" + wf + "', 'UXT1', 1)");
+            Site.Exec("INSERT INTO " + table + " (WF_ID, FLD_SEQUENCENO, FLD_REQ_CANCEL, FLD_CURRENT_STAGE, FLD_COMPLETED, FLD_EMP_ID, FLD_EMP_NAME) VALUES ('" + wf + "', " + seq + ", 0, 1, 0, 'UXT1', 'Test User')");
+            try
+            {
+                Site site = Site.SignedIn();
+                site.Get(form + "?M=7&S=7&TmpName=Form&TableName=" + table + "&TMPID=0&WFId=" + wf + "&WF_Stages=1&SNO=" + seq + "&Grid=Inbox&CurrStageNo=1&WSG_ACTORS=1&Htag=1&redirect=1");
+                site.PostBack(P + "btn_saveAction", P + "ddl_wfActions", "0");
+                Assert.Equal("Please Select Action", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Equal("0,1", Scalar("SELECT CONCAT(FLD_COMPLETED, ',', FLD_CURRENT_STAGE) FROM " + table + where));
+                Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM " + table + "_HISTORY" + where)));
+                site.PostBack(P + "btn_saveAction", P + "ddl_wfActions", "4");
+                Assert.Equal("Request has been Approved successfully..", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Equal("1,1", Scalar("SELECT CONCAT(FLD_COMPLETED, ',', FLD_CURRENT_STAGE) FROM " + table + where));
+            }
+            finally
+            {
+                foreach (string t in new[] { table, table + "_HISTORY" }) Site.Exec("DELETE FROM " + t + where);
+                foreach (string t in new[] { "SETUP_WF_STAGEACTIONSEMP", "SETUP_WF_STAGEACTIONS", "SETUP_WF_STAGES" }) Site.Exec("DELETE FROM " + t + " WHERE WSG_ID = '" + wf + "'");
+                Site.Exec("DELETE FROM SETUP_WF WHERE WF_ID = '" + wf + "'");
+            }
+        }
+
         [Theory]
         [InlineData("Ess/ALoanRequests.aspx")]
         [InlineData("Ess/AddEmail.aspx")]

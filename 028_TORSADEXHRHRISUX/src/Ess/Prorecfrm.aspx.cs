@@ -501,6 +501,8 @@ namespace TORSADEX.HR.HRIS.UX.Ess
                         ObjWFAction.Approve = "Approved";
 
                     }
+                    else if (Convert.ToInt32(ddl_wfActions.SelectedValue) == 0)
+                        throw new Exception("Please Select Action");
                     using (TransactionScope TS = new TransactionScope())
                     {
 
