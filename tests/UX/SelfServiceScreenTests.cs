@@ -231,6 +231,36 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // A trip row added on the vehicle form keeps its departure and arrival times (they were stored, and shown, as 00:00).
+        [Fact]
+        public void VehicleTripRow_KeepsItsTimes()
+        {
+            string k = Key("U60V");
+            try
+            {
+                string wf = Workflow("Vehicle " + k, "11", "UXT1");
+                Site site = Hired(k);
+                site.Get("Ess/Vehicle_Info_Frm.aspx?M=7&S=0");
+                string[] row = { "Rdp_VD_Date_Add$dateInput", "2026-11-02", "txtMorning_Add", "20", "txtEvening_Add", "30", "txtDeparture_Add$dateInput", "08:15",
+                    "txtArrival_Add$dateInput", "17:40", "txtPlace_Visited_Add", "Farm", "txtBus_Add", "0", "txtRail_Add", "0", "txtNStay_Hotel_Add", "0",
+                    "txtNStay_Own_Add", "0", "txtPetrol_Add", "40" };
+                string[] fields = { P + "txt_Area", "Area " + k, P + "txt_vehicleno", "LEB-" + k, P + "rcb_WF", wf };
+                Array.Resize(ref fields, 6 + row.Length);
+                for (int i = 0; i < row.Length; i++)
+                    fields[6 + i] = i % 2 == 1 ? row[i] : Footer(site, "GridVehicleData", row[i].Replace("$", "\\$"));
+                site.PostBack(Footer(site, "GridVehicleData", "lnkAddVD"), fields);
+                Assert.Equal("08:15 17:40", Convert.ToString(Scalar("SELECT CONCAT(DATE_FORMAT(TIMING_DEPARTURE, '%H:%i'), ' ', DATE_FORMAT(TIMING_ARRIVAL, '%H:%i')) FROM VEHICLE_DATA WHERE FLD_VEHICLE_NO = 'LEB-" + k + "'")));
+                Assert.Contains(">08:15<", site.Html);
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM VEHICLE_DATA WHERE FLD_VEHICLE_NO = 'LEB-" + k + "'");
+                Site.Exec("DELETE FROM VEHICLE_CHICKS WHERE FLD_VEHICLE_NO = 'LEB-" + k + "'");
+                RemoveWorkflow("Vehicle " + k);
+                Remove(k);
+            }
+        }
+
         // A qualification requested on the add tab keeps its typed result and year, a second one too (once the grid listed a
         // row, the post-back copied row 0 over them: "Please Enter Result").
         [Fact]

@@ -1675,8 +1675,8 @@ namespace TORSADEX.HR.HRIS.UX.Ess
                                             Convert.ToDecimal(Txt_Morning_Add.Text)
                                             +
                                              Convert.ToDecimal(Txt_Evening_Add.Text));
-                    _schema.TIMING_DEPARTURE = Rdp_TimeDep_Add.SelectedDate.Value.Date;
-                    _schema.TIMING_ARRIVAL = Rdp_TimeArrival_Add.SelectedDate.Value.Date; 
+                    _schema.TIMING_DEPARTURE = Rdp_TimeDep_Add.SelectedDate.Value;
+                    _schema.TIMING_ARRIVAL = Rdp_TimeArrival_Add.SelectedDate.Value; 
                     _schema.PLACE_VISITED = Txt_Place_Visited_Add.Text;
                     _schema.TA_BUS = Txt_Bus_Add.Text;
                     _schema.TA_RAIL = Txt_Rail_Add.Text;
