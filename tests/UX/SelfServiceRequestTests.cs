@@ -413,10 +413,10 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         }
 
         /// <summary>The advance loan form stores the test user's request on the advance loan workflow, with its first history row;
-        /// the installment is the amount over the period, and one over half the basic salary is refused.</summary>
+        /// the installment is the amount over the period, and a loan over two basic salaries (80000), though under 500,000, is refused.</summary>
         [Theory]
         [InlineData("120000", "12", "Request has been forwarded successfully..", 1)]
-        [InlineData("300000", "6", "Monthly installment amount can not exceed 50% of the basic salary", 0)]
+        [InlineData("300000", "6", "Loan amount can not exceed 2 Basic Salaries and 500,000", 0)]
         public void AdvanceLoanRequested(string amount, string period, string message, long stored)
         {
             string reason = "Loan " + DateTime.Now.ToString("HHmmssff");

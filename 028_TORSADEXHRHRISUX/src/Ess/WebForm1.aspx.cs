@@ -426,6 +426,11 @@ namespace TORSADEX.HR.HRIS.UX.Ess
                     Action = "Approved";
                     actionSchema.Approve = "Approved";
                 }
+                else if (Convert.ToInt32(ddl_wfActions.SelectedValue) == 0)
+                {
+                    Utilities.SetMessage(lblMessage, "Kindly select an action", TORSADEX.HR.HRIS.CORE.MessageType.Error);
+                    return;
+                }
 
                 using (TransactionScope scope = new TransactionScope())
                 {
@@ -442,8 +447,13 @@ namespace TORSADEX.HR.HRIS.UX.Ess
         #endregion
         protected void rcb_LoanPeriod_OnSelectedIndexChanged(object sender, EventArgs e)
         {
-            double txt = Convert.ToDouble(txt_AmountLoan.Text);
-            double loanInst = txt / Convert.ToDouble(rcb_LoanPeriod.SelectedValue);
+            double txt, period;
+            if (!double.TryParse(txt_AmountLoan.Text, out txt) || !double.TryParse(rcb_LoanPeriod.SelectedValue, out period) || period == 0)
+            {
+                txt_LoanInstPerMonth.Text = "";
+                return;
+            }
+            double loanInst = txt / period;
             txt_LoanInstPerMonth.Text = loanInst.ToString("#.##");
         }
         #region "Helpers"
@@ -461,7 +471,7 @@ namespace TORSADEX.HR.HRIS.UX.Ess
                 throw new Exception("Kindly select Work Flow");
             if (String.IsNullOrWhiteSpace(txt_LoanInstPerMonth.Text))
                 throw new Exception("Kindly mention monthly installment amount");
-            if ((Convert.ToInt32(txt_AmountLoan.Text) > BasicSalary * 2) && (Convert.ToInt32(txt_AmountLoan.Text) > 500000))
+            if ((Convert.ToInt32(txt_AmountLoan.Text) > BasicSalary * 2) || (Convert.ToInt32(txt_AmountLoan.Text) > 500000))
                 throw new Exception("Loan amount can not exceed 2 Basic Salaries and 500,000");
             if (Convert.ToDouble(txt_LoanInstPerMonth.Text) > BasicSalary / 2)
                 throw new Exception("Monthly installment amount can not exceed 50% of the basic salary");
