@@ -221,6 +221,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         // completed with no action logged); approve then completes it.
         [Theory]
         [InlineData("Ess/Prorecfrm.aspx", "EMPPROREC")]
+        [InlineData("Ess/pro_emp_progressrpt.aspx", "EMPPROBPROGRESS")]
         public void ActionForm_NoActionChosen_Refused(string form, string table)
         {
             int seq = 7000000 + new Random().Next(999999);

@@ -434,6 +434,8 @@ namespace TORSADEX.HR.HRIS.UX.Ess
                         lObj.Approve = "Approved";
 
                     }
+                    else
+                        throw new Exception("Please Select Action");
 
                     using (TransactionScope scope = new TransactionScope())
                     {
