@@ -41,6 +41,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         protected void RadGrid1_NeedDataSource(object source, Telerik.Web.UI.GridNeedDataSourceEventArgs e)
         {
+            BindExpatriateHistory(HEmpId.Value);
             if (e.RebindReason != GridRebindReason.InitialLoad)
             {
                 ControlFieldListingGrid();
@@ -64,9 +65,9 @@ namespace TORSADEX.HR.HRIS.UX
         {
             try
             {
-                SaveRecord();
                 CheckValidDateAlert();
                 CheckValidDateAlert1();
+                SaveRecord();
 
             }
             catch (Exception ex)
@@ -135,6 +136,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                  if (ds.Tables[0].Rows.Count > 0)
                  {
+                     ResetControls();
                      if (!string.IsNullOrEmpty(ds.Tables[0].Rows[0]["EXP_AIRTICKET_TAG"].ToString()))
                      {
                          if (ds.Tables[0].Rows[0]["EXP_AIRTICKET_TAG"].ToString() == "1")
@@ -469,6 +471,8 @@ namespace TORSADEX.HR.HRIS.UX
         }
         private void CheckValidDateAlert()
         {
+            if (!dateDeparture.SelectedDate.HasValue || !dateArrival.SelectedDate.HasValue)
+                return;
             DateTime _dateDepartureValid = new DateTime(); _dateDepartureValid = dateDeparture.SelectedDate.Value;
             DateTime _dateArrivalValid = new DateTime(); _dateArrivalValid = dateArrival.SelectedDate.Value;
 
@@ -481,6 +485,8 @@ namespace TORSADEX.HR.HRIS.UX
         }
         private void CheckValidDateAlert1()
         {
+            if (!dateResiIssueDate.SelectedDate.HasValue || !dateResiExpiryDate.SelectedDate.HasValue)
+                return;
             DateTime _dateIssueValid = new DateTime(); _dateIssueValid = dateResiIssueDate.SelectedDate.Value;
             DateTime _dateExpiryValid = new DateTime(); _dateExpiryValid = dateResiExpiryDate.SelectedDate.Value;
 

@@ -295,6 +295,30 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // Expatriate employee saved without an air ticket: an arrival before the departure is refused and nothing is stored (the
+        // record was stored, then the error shown); with no dates at all it is saved (saved, then a failure shown).
+        [Theory]
+        [InlineData("2026-11-05", "2026-11-02", "Arrival Date is less than Exirpy Date", 0)]
+        [InlineData("", "", "Record saved succussfully.", 1)]
+        public void ExpatriateEmployee_DatesCheckedBeforeTheSave(string departure, string arrival, string message, long stored)
+        {
+            string id = NewEmployee();
+            try
+            {
+                Site site = Open("Pers/ExpatriateEmployee.aspx?ClickTag=0&id=" + id + "&empcode=" + id + "&M=5&S=1");
+                site.PostBack(P + "btnAdd");
+                site.PostBack(P + "btnSave", P + "rbAirTicketNo", "rbAirTicketNo", P + "rbLaborCardNo", "rbLaborCardNo", P + "rbVisaDetailNo", "rbVisaDetailNo",
+                    P + "txtRoute", "KHI-DXB", P + "dateDeparture$dateInput", departure, P + "dateArrival$dateInput", arrival);
+                Assert.Equal(message, Message(site));
+                Assert.Equal(stored, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM SETUP_EXPATRIAT_EMPLOYEE WHERE EMP_ID = '" + id + "'")));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM SETUP_EXPATRIAT_EMPLOYEE WHERE EMP_ID = '" + id + "'");
+                RemoveEmployee(id);
+            }
+        }
+
         [Fact]
         public void PendingCandidatesListed()
         {
