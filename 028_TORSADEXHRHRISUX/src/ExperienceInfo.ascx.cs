@@ -250,6 +250,7 @@ namespace TORSADEX.HR.HRIS.UX
                     assignjd.ReportingTypeTag = Convert.ToInt32(ddlAddLevel.SelectedValue);
                     empenvelop.SetMaster(assignjd);
                     success = empB.CreateAssignJdU(empenvelop);
+                    strflag = success;
                     if (success == 1)
                     {
                         // The grid is reloaded and rebound after any successful insert.
