@@ -278,8 +278,10 @@ namespace TORSADEX.HR.HRIS.UX
                         oMasterSchema.EmployeeType = ddlEmpType.SelectedValue;
                     if (ddlSalaryGroup.SelectedIndex > 0)
                         oMasterSchema.SalaryGroup = ddlSalaryGroup.SelectedValue;
-                    if (ddlSection.SelectedIndex > 0)
-                        oMasterSchema.Section = ddlSection.SelectedValue;
+                    if (ddlFunct.SelectedIndex > 0)
+                        oMasterSchema.JobDescrptionFunctional = ddlFunct.SelectedValue;
+                    if (ddlAdminstra.SelectedIndex > 0)
+                        oMasterSchema.JobDescrptionAdministrative = ddlAdminstra.SelectedValue;
                     oEnvelopeSourceData.SetMaster(oMasterSchema);
                     // Only a return of 1 counts as success. Any other value leaves the grid as it
                     // is and sets no message.
