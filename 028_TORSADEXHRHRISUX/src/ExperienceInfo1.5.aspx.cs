@@ -60,9 +60,8 @@ namespace TORSADEX.HR.HRIS.UX
                     // The handler is attached on every bind, because handlers added in code are
                     // not kept across postbacks.
                     rcb.SelectedIndexChanged += new Telerik.Web.UI.RadComboBoxSelectedIndexChangedEventHandler(ddlEditReportingType_SelectedIndexChanged);
-                    // ReportType and repID are read before this call adds any items. They
-                    // therefore hold whatever selection the combo already carried when the row was
-                    // bound.
+                    // ReportType and repID are read here and read again once the saved choice has
+                    // been selected below.
                     ReportType = rcb.SelectedValue;
                     repID = rcb.SelectedValue;
 
@@ -100,6 +99,8 @@ namespace TORSADEX.HR.HRIS.UX
                                 }
                             }
                         }
+                        ReportType = rcb.SelectedValue;
+                        repID = rcb.SelectedValue;
 
                     } 
                 }
@@ -110,16 +111,16 @@ namespace TORSADEX.HR.HRIS.UX
                 {
                     IBLEmployee objEmp = (IBLEmployee)SetupBLFactory.GetEmployee();
 
-                    // repID is the reporting type combo's value read before that combo was filled.
+                    // repID is the reporting type combo's value after the saved choice was selected.
                     objEnv.SetMaster(repID);
 
                     DataSet objDss = (DataSet)objEmp.GetReportingTypebyId(objEnv).GetMaster();
 
-                    // The tag is read from the first row of the reporting type list loaded above,
-                    // before objDs is reassigned. An empty list makes Rows[0] throw. Text that is
+                    // The tag is read from the first row of the by-id lookup result. An empty
+                    // result makes Rows[0] throw. Text that is
                     // not numeric makes ToInt32 throw. Either way the catch below shows the error
                     // image. A tag other than 0, 1 or 2 leaves both manager combos unfilled.
-                    int jdTag = System.Convert.ToInt32(objDs.Tables[0].Rows[0]["RT_JDTAG"].ToString());
+                    int jdTag = System.Convert.ToInt32(objDss.Tables[0].Rows[0]["RT_JDTAG"].ToString());
 
                     // Tag 1 lists administrative and functional managers with the ...ToEmployee
                     // lookups.
@@ -139,8 +140,8 @@ namespace TORSADEX.HR.HRIS.UX
                             GridDataItem dataItem = (GridDataItem)e.Item;
 
                             RadComboBox rcb = (RadComboBox)dataItem["ADMINEmpFullName"].FindControl("ddlEditAdminReporting");
-                            // AdminRepId is read before this combo gets its items. It then keys
-                            // the functional manager lookup below.
+                            // AdminRepId is read here and again once the saved choice is selected.
+                            // It then keys the functional manager lookup below.
                             AdminRepId = rcb.SelectedValue;
 
                             if (rcb != null)
@@ -171,6 +172,7 @@ namespace TORSADEX.HR.HRIS.UX
                                         }
                                     }
                                 }
+                                AdminRepId = rcb.SelectedValue;
                             }
                         }
 
@@ -234,8 +236,8 @@ namespace TORSADEX.HR.HRIS.UX
                             GridDataItem dataItem = (GridDataItem)e.Item;
 
                             RadComboBox rcb = (RadComboBox)dataItem["ADMINEmpFullName"].FindControl("ddlEditAdminReporting");
-                            // This value is captured before the items are added, as in the tag 1
-                            // branch, and keys the functional lookup below.
+                            // This value is captured again after the saved choice is selected, as
+                            // in the tag 1 branch, and keys the functional lookup below.
                             AdminRepId = rcb.SelectedValue;
 
                             if (rcb != null)
@@ -264,6 +266,7 @@ namespace TORSADEX.HR.HRIS.UX
                                         }
                                     }
                                 }
+                                AdminRepId = rcb.SelectedValue;
                             }
                         }
 
