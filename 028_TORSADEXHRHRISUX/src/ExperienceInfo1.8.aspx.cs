@@ -241,6 +241,7 @@ namespace TORSADEX.HR.HRIS.UX
                             Utilities.SetMessage(lblMessage, exceptionMessage, MessageType.Error);
                         else
                             Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
+                        System.Web.UI.ScriptManager.RegisterClientScriptBlock(this.Page, typeof(System.Web.UI.Page), "closeRemoveToolTip", "$.hideprogress();", true);
                     }
                 }
 
