@@ -370,7 +370,8 @@ namespace TORSADEX.HR.HRIS.UX
         {
             try
             {
-                lblEmp_Id.Text = Request.QueryString["id"];
+                if (Request.QueryString["id"] != null)
+                    lblEmp_Id.Text = Request.QueryString["id"];
                 EmployeeExperience(lblEmp_Id.Text);
             }
             catch (Exception ex)
