@@ -108,12 +108,12 @@ namespace TORSADEX.HR.HRIS.UX
                         EMP_CODE.SelectedValue = ((GridDataItem)dataItem)["EMP_CODE"].Text;
                     if (((GridDataItem)dataItem)["BLG_ID"].Text != string.Empty)
                         BLG_ID.SelectedValue = ((GridDataItem)dataItem)["BLG_ID"].Text;
-                    EFI_ADDRESS.Text = ((GridDataItem)dataItem)["EFI_ADDRESS"].Text;
-                    EFI_PHONE.Text = ((GridDataItem)dataItem)["EFI_PHONE"].Text;
-                    EFI_FAXNO.Text = ((GridDataItem)dataItem)["EFI_FAXNO"].Text;
-                    EFI_EMAIL.Text = ((GridDataItem)dataItem)["EFI_EMAIL"].Text;
-                    EFI_REMARKS.Text = ((GridDataItem)dataItem)["EFI_REMARKS"].Text;
-                    if (((GridDataItem)dataItem)["EFI_DOB"].Text != string.Empty)
+                    EFI_ADDRESS.Text = GetCellText((GridDataItem)dataItem, "EFI_ADDRESS");
+                    EFI_PHONE.Text = GetCellText((GridDataItem)dataItem, "EFI_PHONE");
+                    EFI_FAXNO.Text = GetCellText((GridDataItem)dataItem, "EFI_FAXNO");
+                    EFI_EMAIL.Text = GetCellText((GridDataItem)dataItem, "EFI_EMAIL");
+                    EFI_REMARKS.Text = GetCellText((GridDataItem)dataItem, "EFI_REMARKS");
+                    if (GetCellText((GridDataItem)dataItem, "EFI_DOB") != string.Empty)
                         EFI_DOB.DbSelectedDate = Convert.ToDateTime(((GridDataItem)dataItem)["EFI_DOB"].Text);
 
                     HStatus.Value = ((GridDataItem)dataItem)["status_"].Text;
@@ -272,6 +272,11 @@ namespace TORSADEX.HR.HRIS.UX
         {
             divTab.Style["display"] = "none";
             RadTabStrip1.Visible = false;
+        }
+        private static string GetCellText(GridDataItem item, string column)
+        {
+            string text = item[column].Text;
+            return text == "&nbsp;" ? string.Empty : text;
         }
         private string GetContextEmployeeId()
         {

@@ -357,6 +357,29 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // Family information (self-service): a member saved without a date of birth is shown again when the page opens
+        // (the grid's empty-cell placeholder was read as his date and the page failed).
+        [Fact]
+        public void FamilyInfo_MemberWithoutBirthDateOpensAgain()
+        {
+            string code = NewKey();
+            Site.Exec("INSERT INTO SYS_SETUP_GENDER (GEN_ID, GEN_CODE, GEN_TITLE) VALUES ('" + code + "', '" + code + "', 'Female " + code + "')");
+            try
+            {
+                Site site = Open("Ess/FamilyInfo.aspx?M=7&S=0");
+                site.ClickTab("Add New");
+                site.PostBack(P + "SaveChanges", P + "EFI_NAME", "Kid " + code, P + "RLA_ID", "5", P + "GEN_ID", code);
+                Assert.Equal("Add request is pending.", Message(site));
+                Opened(site, "Ess/FamilyInfo.aspx?M=7&S=0");
+                Assert.Contains("value=\"Kid " + code + "\"", site.Html);
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM SETUP_EMP_FAMILYINFO_PENDING WHERE GEN_ID = '" + code + "'");
+                Site.Exec("DELETE FROM SYS_SETUP_GENDER WHERE GEN_ID = '" + code + "'");
+            }
+        }
+
         // Self-service views of the user's own record: employment dates (with no appointment date the join date stands
         // for it) and the placement of the current period.
         [Fact]
