@@ -77,8 +77,11 @@ namespace TORSADEX.HR.HRIS.UX
         #region Events
         protected void CheckAllCandidates_Click(Object sender, EventArgs e)
         {
-            CheckBox chkControl = rdg_Candidate.Items[0].Controls[0] as CheckBox;
-            if (chkControl != null) { chkControl.Checked = true; }
+            foreach (GridDataItem dataItem in rdg_Candidate.MasterTableView.Items)
+            {
+                CheckBox chkControl = dataItem.FindControl("chkStatus") as CheckBox;
+                if (chkControl != null) { chkControl.Checked = true; dataItem.Selected = true; }
+            }
 
 
         }
