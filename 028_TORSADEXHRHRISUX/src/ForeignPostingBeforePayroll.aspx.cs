@@ -914,7 +914,7 @@ namespace TORSADEX.HR.HRIS.UX
                                 {
                                     for (int i = 0; i <= dsPreviousTwoGrossSal.Tables[0].Rows.Count - 1; i++)
                                     {
-                                        personalEmergencyLoanBasedonGrosSalary += Convert.ToDouble(dsPreviousTwoGrossSal.Tables[0].Rows[0]["sm_decgross"].ToString());
+                                        personalEmergencyLoanBasedonGrosSalary += Convert.ToDouble(dsPreviousTwoGrossSal.Tables[0].Rows[i]["sm_decgross"].ToString());
                                     }
 
                                 }
