@@ -63,13 +63,12 @@ using System.Web.Services;
         private DateTime tableDate;
         private DayOfWeek _day;
         /// <summary>
-        /// Static fields are shared by every request and user of this page, so a key written by one
-        /// session can be removed or read by another. Each key is a "lbl_row_N_cell_3" name and its
-        /// value is the date shown in row N.
+        /// Belongs to this page instance and is carried between postbacks in view state. Each key
+        /// is a "lbl_row_N_cell_3" name and its value is the date shown in row N.
         /// </summary>
-        public static Dictionary<string, DateTime> dateDictionary = new Dictionary<string, DateTime>();
+        public Dictionary<string, DateTime> dateDictionary = new Dictionary<string, DateTime>();
         public static List<CheckBox> chk = new List<CheckBox>();
-        private static List<TableRow> tr = new List<TableRow>();
+        private List<TableRow> tr = new List<TableRow>();
         public static List<bool> boollist = new List<bool>();
 // page load event
         protected void Page_Load(object sender, System.EventArgs e)
@@ -146,8 +145,7 @@ using System.Web.Services;
 //pupulate table rows for dates of the month
         private void populateTableRows()
         {
-            // Runs only on the first load, but the list is static, so each new session appends
-            // another 31 rows to it.
+            // Runs only on the first load and fills this page instance's list with the 31 rows.
             tr.Add(TableRow1);
             tr.Add(TableRow2);
             tr.Add(TableRow3);
@@ -199,6 +197,9 @@ using System.Web.Services;
             Refresh();
             
 
+            if (rdc_Calender_Period.SelectedIndex <= 0)
+                return;
+
             DateTime gazettedDate = DateTime.Now;
             string gazettedString;
             IBLOffDays blgo = (IBLOffDays)SetupBLFactory.GetOffDaysSetup();
@@ -224,6 +225,8 @@ using System.Web.Services;
                // Adding one counts both ends of the period: 1 Jan to 31 Jan gives 30 + 1 = 31
                // rows. Any period longer than 31 days runs past the declared controls.
                date_diff = endDate.Subtract(startDate).Days+1;
+               ViewState["endDate"] = endDate;
+               ViewState["dateDictionary"] = dateDictionary;
                DateTime tDate = startDate;
 
                List<OffDaysSchema> _list = new List<OffDaysSchema>();
@@ -341,6 +344,10 @@ using System.Web.Services;
 
                 try
                 {
+                    if (ViewState["dateDictionary"] != null)
+                        dateDictionary = (Dictionary<string, DateTime>)ViewState["dateDictionary"];
+                    if (ViewState["endDate"] != null)
+                        endDate = (DateTime)ViewState["endDate"];
                     // Only checked days are saved. The date comes from dateDictionary, so a
                     // checked row whose key was never filled throws KeyNotFoundException.
                     for (int i = 1; i <= 31; i++) //loop for 31 days
@@ -361,8 +368,8 @@ using System.Web.Services;
                             
                             schRequestDetailSchema.description = ((TextBox)myTableDyn.FindControl(txtname + i)).Text; //day's description
                             schRequestDetailSchema.tableDate = dateDictionary[tabrows]; // day
-                            // endDate is set only inside populatePage; on the save postback it
-                            // still holds its default unless populatePage has run in this request.
+                            // endDate is set inside populatePage and read back from view state
+                            // on the save postback.
                             schRequestDetailSchema.end_date = endDate;
                             
                             _list.Add(schRequestDetailSchema);
@@ -431,8 +438,8 @@ using System.Web.Services;
                 // look up the period.
                 rdc_Calender_Period.DataValueField = "CLP_DATESTART";
                 rdc_Calender_Period.DataBind();
-                // The placeholder's value "0" is not a date, so choosing it makes
-                // Convert.ToDateTime throw in populatePage.
+                // The placeholder's value "0" is not a date, so populatePage returns early
+                // when it is chosen.
                 rdc_Calender_Period.Items.Insert(0, (new RadComboBoxItem("Please Select", "0")));
 
             }

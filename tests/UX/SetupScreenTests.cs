@@ -63,6 +63,36 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             finally { Site.Exec("DELETE FROM HR_ROSTER_HOLIDAYSETUP WHERE RHS_SDESC = '" + name + "'"); }
         }
 
+        // Two users on the gazetted holidays at once, each with another period: a day checked by the first is saved with
+        // the date of his own period, not of the period the other chose after him (the days' dates were kept for the whole
+        // site); then choosing "Please Select" again shows the page without an error.
+        [Fact]
+        public void GazettedHolidays_EachUserSavesADayOfHisOwnPeriod()
+        {
+            string name = "Holiday " + NewKey();
+            Site.Exec("INSERT IGNORE INTO SETUP_CALENDER_PERIOD (CLP_ID, CLP_DESCRIPTION, CLP_DATESTART, CLP_DATEEND, CLP_ACTIVEPERIOD) VALUES (913, 'Jan 2027', '2027-01-01', '2027-01-31', '0')");
+            try
+            {
+                Site first = Open("Pers/GazettedHolidays.aspx?M=5&S=0");
+                MatchCollection periods = Regex.Matches(first.Html, "<option value=\"(\\d\\d/\\d\\d/\\d{4}[^\"]*)\"");
+                string mine = periods[0].Groups[1].Value, other = periods[periods.Count - 1].Groups[1].Value;
+                Assert.NotEqual(mine, other);
+                first.PostBack(P + "rdc_Calender_Period", P + "rdc_Calender_Period", mine);
+                Site second = Open("Pers/GazettedHolidays.aspx?M=5&S=0");
+                second.PostBack(P + "rdc_Calender_Period", P + "rdc_Calender_Period", other);
+                first.PostBack(P + "btnSave", P + "CheckBox11", "on", P + "TextBox1", name);
+                Assert.Equal("Record Saved Successfully", Message(first));
+                Assert.Equal(DateTime.Parse(mine, System.Globalization.CultureInfo.InvariantCulture), Convert.ToDateTime(Scalar("SELECT RHS_DATEHOLIDAY FROM HR_ROSTER_HOLIDAYSETUP WHERE RHS_SDESC = '" + name + "'")));
+                second.PostBack(P + "rdc_Calender_Period", P + "rdc_Calender_Period", "0");
+                Assert.Contains("Please Select", second.Html);
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM HR_ROSTER_HOLIDAYSETUP WHERE RHS_SDESC = '" + name + "'");
+                Site.Exec("DELETE FROM SETUP_CALENDER_PERIOD WHERE CLP_ID = 913");
+            }
+        }
+
         [Fact]
         public void MemberAddedToAnEmptyTeam()
         {
