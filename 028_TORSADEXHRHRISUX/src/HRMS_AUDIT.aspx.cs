@@ -190,9 +190,9 @@ namespace TORSADEX.HR.HRIS.UX
                     }
                 }
 
-                // The URL is placed inside a single-quoted JavaScript string, so it must not
-                // contain a quote character.
-                script = "window.open('" + url + "', 'popup_window', 'width=950,height=800,left=200,top=250,resizable=yes,scrollbars=1');";
+                // The URL is placed inside a single-quoted JavaScript string, so it is
+                // JavaScript-string encoded first.
+                script = "window.open('" + HttpUtility.JavaScriptStringEncode(url) + "', 'popup_window', 'width=950,height=800,left=200,top=250,resizable=yes,scrollbars=1');";
 
                 ClientScript.RegisterStartupScript(GetType(), "script", script, true);
             }
