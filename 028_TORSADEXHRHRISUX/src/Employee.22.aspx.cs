@@ -327,15 +327,16 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 if (e.CommandName == "Open")
                 {
-                    // The command argument holds four comma-separated fields: the document key,
-                    // the download file name, the content type and the file extension. A comma
-                    // inside the file name shifts the later fields. Fewer than four fields throws
-                    // IndexOutOfRangeException, which the catch below reports as an error message.
+                    // The command argument holds comma-separated fields: the document key, the
+                    // download file name, the content type and the file extension. The file name
+                    // takes every field between the first and the last two, so it may hold commas.
+                    // Fewer than three fields throws, which the catch below reports as an error
+                    // message.
                     string[] value = e.CommandArgument.ToString().Split(',');
                     string DocumentGUID = value[0].ToString();
-                    string DocText = value[1].ToString();
-                    string FileFormat = value[2].ToString();
-                    string FileType = value[3].ToString();
+                    string DocText = string.Join(",", value, 1, value.Length - 3);
+                    string FileFormat = value[value.Length - 2].ToString();
+                    string FileType = value[value.Length - 1].ToString();
 
                     string docPath = GetEmpDocPath(DocumentGUID + FileType);
                     if (File.Exists(docPath))
@@ -371,9 +372,9 @@ namespace TORSADEX.HR.HRIS.UX
 
                     string[] value = e.CommandArgument.ToString().Split(',');
                     string DocumentID = value[0].ToString();
-                    string DocText = value[1].ToString();
-                    string FileFormat = value[2].ToString();
-                    string FileType = value[3].ToString();
+                    string DocText = string.Join(",", value, 1, value.Length - 3);
+                    string FileFormat = value[value.Length - 2].ToString();
+                    string FileType = value[value.Length - 1].ToString();
 
                     EmployeeDocumentsSchema employeedocumentsschema = new EmployeeDocumentsSchema();
 

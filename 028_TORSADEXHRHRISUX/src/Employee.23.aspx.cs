@@ -55,7 +55,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
             
                 int _docSize = fuDoc.PostedFile.ContentLength;
-                _DocExt = System.IO.Path.GetExtension(fuDoc.PostedFile.FileName);
+                _DocExt = System.IO.Path.GetExtension(fuDoc.PostedFile.FileName).ToLowerInvariant();
                 _DocType = fuDoc.PostedFile.ContentType;
                 _DocBypes = new byte[_docSize];
 
@@ -64,8 +64,9 @@ namespace TORSADEX.HR.HRIS.UX
                 if (_DocBypes.Length > 100000000 || _DocBypes.Length <= 0)
                     throw new Exception("Can not upload file because file size is greater than 100 MB");
 
-                // The comparison is case-sensitive, so ".PDF" or ".Jpg" is rejected. Keep this
-                // list in step with the identical list in the grid upload branch.
+                // The extension is lower-cased above, so ".PDF" or ".Jpg" is accepted like its
+                // lower-case form. Keep this list in step with the identical list in the grid
+                // upload branch.
                 if (_DocExt == ".doc" || _DocExt == ".docx" || _DocExt == ".xls" || _DocExt == ".xlsx" || _DocExt == ".pdf" || _DocExt == ".txt" || _DocExt == ".jpg" || _DocExt == ".jpeg" || _DocExt == ".gif" || _DocExt == ".tiff" || _DocExt == ".png")
                 {
                     _DocGuid = Guid.NewGuid().ToString();
@@ -453,7 +454,7 @@ namespace TORSADEX.HR.HRIS.UX
                     if (fileupload.PostedFile.FileName != "")
                     {
                         int Bsize = fileupload.PostedFile.ContentLength;
-                        _DocExt = System.IO.Path.GetExtension(fileupload.PostedFile.FileName);
+                        _DocExt = System.IO.Path.GetExtension(fileupload.PostedFile.FileName).ToLowerInvariant();
                         _DocType = fileupload.PostedFile.ContentType;
                         byte[] Bytes = new byte[Bsize];
 

@@ -334,15 +334,15 @@ namespace TORSADEX.HR.HRIS.UX
 
                 if (e.CommandName == "Open")
                 {
-                    // The command argument holds four comma-separated parts in this order: stored
-                    // name, display name, content type, extension. If there are fewer than four
-                    // parts, an index error is raised and shown by the catch below. A comma inside
-                    // the display name shifts every later part.
+                    // The command argument holds comma-separated parts in this order: stored
+                    // name, display name, content type, extension. If there are fewer than three
+                    // parts, an error is raised and shown by the catch below. The display name
+                    // takes every part between the first and the last two, so it may hold commas.
                     _filePath = e.CommandArgument.ToString().Split(',');
                     _fileName = _filePath[0].ToString();
-                    _displayName = _filePath[1].ToString();
-                    _contentType = _filePath[2].ToString();
-                    _extension = _filePath[3].ToString();
+                    _displayName = string.Join(",", _filePath, 1, _filePath.Length - 3);
+                    _contentType = _filePath[_filePath.Length - 2].ToString();
+                    _extension = _filePath[_filePath.Length - 1].ToString();
 
                     string _docPath = GetEmpDocPath(_fileName, _extension);
                     if (System.IO.File.Exists(_docPath))
@@ -374,9 +374,9 @@ namespace TORSADEX.HR.HRIS.UX
 
                     _filePath = e.CommandArgument.ToString().Split(',');
                     _fileName = _filePath[0].ToString();
-                    _displayName = _filePath[1].ToString();
-                    _contentType = _filePath[2].ToString();
-                    _extension = _filePath[3].ToString();
+                    _displayName = string.Join(",", _filePath, 1, _filePath.Length - 3);
+                    _contentType = _filePath[_filePath.Length - 2].ToString();
+                    _extension = _filePath[_filePath.Length - 1].ToString();
                     int _result = 0;
 
                     // An empty stored name skips both the disk delete and the database removal,
@@ -461,15 +461,15 @@ namespace TORSADEX.HR.HRIS.UX
             if (fuDoc.PostedFile.FileName != "")
             {
                 int length = fuDoc.PostedFile.ContentLength;
-                extension = Path.GetExtension(fuDoc.PostedFile.FileName);
+                extension = Path.GetExtension(fuDoc.PostedFile.FileName).ToLowerInvariant();
                 ContentType = fuDoc.PostedFile.ContentType;
                 bytes = new byte[length];
                 // 10485760 is 10 × 1024 × 1024 bytes, i.e. 10 MB. An empty file is also rejected,
                 // with the same size message.
                 if (bytes.Length > 10485760 || bytes.Length <= 0)
                     throw new Exception("Can not upload file because file size is greater than 10 MB");
-                // The extension comparison is case-sensitive, so ".PDF" or ".Jpg" falls through to
-                // "not allowed".
+                // The extension is lower-cased above, so ".PDF" or ".Jpg" is accepted like its
+                // lower-case form.
                 if (extension == ".doc" || extension == ".docx" || extension == ".xls" || extension == ".xlsx" || extension == ".pdf"
                     || extension == ".txt" || extension == ".jpg" || extension == ".jpeg" || extension == ".gif" || extension == ".tiff"
                     || extension == ".png")

@@ -794,5 +794,54 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
             finally { Site.Exec("DELETE FROM DOCUMENT_TEMP WHERE DOC_DESC = '" + description + "'"); }
         }
+
+        // The self-service profile's document whose file name holds a comma and whose extension is in upper case: it is
+        // attached (".PDF" was refused); once approved into the employee's documents it opens (the comma shifted the type
+        // and extension: "This file is not exist.") and is detached.
+        [Fact]
+        public void HealthHistory_DocumentWithCommaAndUpperCaseExtension_AttachedOpenedDetached()
+        {
+            string description = "UXDOC" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            try
+            {
+                Site site = Open("Ess/HealthHistory.aspx?M=7&S=0");
+                site.PostFile(P + "btnUpload", P + "fuDoc", "Visit, May.PDF", "%PDF visit " + description, P + "txtDescription", description, P + "rbEmployee", "rbEmployee");
+                Assert.Equal("Document Attached Successfully", Message(site));
+                Site.Exec("INSERT INTO SETUP_EMPLOYEE_DOCS (DOC_GUID, EMP_ID, DOC_FILENAME, DOC_TYPE, DOC_EXT, DOC_DESC, DOC_VIEW_RIGHTS, DOC_GRID_CATEGORY, DOC_UDOC_ID, DOC_SUBMITTED, DOC_CATERGORY) " +
+                    "SELECT DOC_GUID, EMP_ID, DOC_FILENAME, DOC_TYPE, DOC_EXT, DOC_DESC, DOC_VIEW_RIGHTS, DOC_GRID_CATEGORY, DOC_UDOC_ID, DOC_SUBMITTED, DOC_CATERGORY FROM DOCUMENT_TEMP WHERE DOC_DESC = '" + description + "'");
+                site.Get(site.Url.PathAndQuery);
+                Assert.StartsWith("%PDF visit " + description, site.PostBack(Regex.Match(site.Html, "__doPostBack\\(&#39;([^&]*rptDocument[^&]*lnkOpen)&#39;").Groups[1].Value));
+                site.Get(site.Url.PathAndQuery);
+                site.PostBack(Regex.Match(site.Html, "__doPostBack\\(&#39;([^&]*rptDocument[^&]*lnkRemove)&#39;").Groups[1].Value);
+                Assert.Equal("Document Detached Successfully", Message(site));
+                Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM SETUP_EMPLOYEE_DOCS WHERE DOC_DESC = '" + description + "'")));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM SETUP_EMPLOYEE_DOCS WHERE DOC_DESC = '" + description + "'");
+                Site.Exec("DELETE FROM DOCUMENT_TEMP WHERE DOC_DESC = '" + description + "'");
+            }
+        }
+
+        // The HR profile's documents: a document whose file name holds a comma and whose extension is in upper case is
+        // attached to the employee (".PDF" was refused) and opens (the comma shifted the type and extension).
+        [Fact]
+        public void Employee_DocumentWithCommaAndUpperCaseExtension_AttachedAndOpened()
+        {
+            string description = "UXDOC" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Site.Exec("INSERT IGNORE INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, ACG_ID) VALUES ('UXDOC60', 'UXDOC60', 'Doc', '1')");
+            try
+            {
+                Site site = Open("Pers/Employee.aspx?id=UXDOC60&M=5&S=1");
+                site.PostFile(P + "btnUpload", P + "fuDoc", "Visit, May.PDF", "%PDF visit " + description, P + "txtDescription", description);
+                Assert.Equal("Document Attached Successfully", Message(site));
+                Assert.StartsWith("%PDF visit " + description, site.PostBack(Regex.Match(site.Html, "__doPostBack\\(&#39;([^&]*rptDocument[^&]*lnkOpen)&#39;").Groups[1].Value));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM SETUP_EMPLOYEE_DOCS WHERE DOC_DESC = '" + description + "'");
+                Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID = 'UXDOC60'");
+            }
+        }
     }
 }
