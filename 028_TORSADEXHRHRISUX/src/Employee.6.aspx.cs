@@ -434,8 +434,7 @@ namespace TORSADEX.HR.HRIS.UX
                 }
                 catch (Exception ex)
                 {
-                    // Error reporting works as in the update branch. This catch does not register
-                    // the progress-closing script.
+                    // Error reporting works as in the update branch.
                     imgsuccess.Visible = false;
                     imgerror.Visible = true;
                     string msg = null;
@@ -444,6 +443,7 @@ namespace TORSADEX.HR.HRIS.UX
                         Utilities.SetMessage(lblMessage, msg, MessageType.Error);
                     else
                         Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
+                    ScriptManager.RegisterClientScriptBlock(this.Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                 }
             }
 

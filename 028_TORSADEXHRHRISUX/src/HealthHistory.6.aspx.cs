@@ -395,12 +395,10 @@ namespace TORSADEX.HR.HRIS.UX
 
                     if (flag == 1)
                     {
-                        // The reload after delete uses the same rule as update. If the last row
-                        // was removed, the grid is empty, so the summary is not rewritten and no
-                        // success message appears.
+                        // The reload after delete rewrites the summary even when the last row
+                        // was removed, in which case the summary is cleared.
                         EmployeeQualification(lblEmp_Id.Text);
                         RadGridQaul.DataBind();
-                        if (RadGridQaul.Items.Count > 0)
                         {
                             List<Object> saveobject = new List<Object>();
 
@@ -409,6 +407,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                             objEmployeeSchema.Code = txtCode.Text;
                             objEmployeeSchema.ID = EmpId.Value;
+                            objEmployeeSchema.Qualification = string.Empty;
                             for (int i = 0; i < RadGridQaul.Items.Count; i++)
                             {
                                 Label lblQ = (Label)RadGridQaul.Items[i].FindControl("lblQualification");
@@ -468,6 +467,7 @@ namespace TORSADEX.HR.HRIS.UX
                     else
                         Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
 
+                    ScriptManager.RegisterClientScriptBlock(this.Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                 }
             }
 

@@ -424,6 +424,35 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             finally { Site.Exec("DELETE FROM SETUP_EMP_HEALTHHISTORY WHERE EHH_DESCRIPTION = '" + name + "'"); }
         }
 
+        // The self-service profile's qualifications: the employee's only qualification deleted is reported deleted and
+        // taken off the employee's qualification summary (with no row left the summary was kept and no message shown).
+        [Fact]
+        public void HealthHistory_OnlyQualificationDeleted_SummaryCleared()
+        {
+            string k = "U60Q" + DateTime.Now.Ticks % 100000000;
+            string token;
+            Site.Exec("INSERT INTO SETUP_QUALIFICATION (QLF_ID, QLF_CODE, QLF_TITLE, CPY_ID) VALUES ('" + k + "', '" + k + "', 'BSc " + k + "', 1)");
+            Site.Exec("INSERT INTO SETUP_INSTITUTE (IST_ID, IST_CODE, IST_NAME, IST_STATUS) VALUES ('" + k + "', '" + k + "', 'College " + k + "', 1)");
+            try
+            {
+                Site site = SignedIn(out token, k);
+                Site.Exec("INSERT INTO SETUP_EMP_QUALIFICATION (QLF_ID, EMP_ID, EQL_SEQUENCENO, EQL_PASSOUT, IST_ID) VALUES ('" + k + "', '" + k + "', 1, '2010', '" + k + "')");
+                Site.Exec("UPDATE SETUP_EMPLOYEE SET EMP_QUALIFICATION = 'BSc " + k + "(2010)' WHERE EMP_ID = '" + k + "'");
+                site.Get("Ess/HealthHistory.aspx?M=7&S=0", token);
+                Assert.Contains(">BSc " + k + "</span>", site.Html);
+                Click(site, Footer(site, "RadGridQaul", "lnkDeleteQual"));
+                Assert.Equal("Record Deleted Successfully", Message(site));
+                Assert.Equal("", Scalar("SELECT EMP_QUALIFICATION FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + k + "'"));
+            }
+            finally
+            {
+                foreach (string t in new[] { "SETUP_EMP_QUALIFICATION", "SETUP_EMPLOYEE" }) Site.Exec("DELETE FROM " + t + " WHERE EMP_ID = '" + k + "'");
+                Site.Exec("DELETE FROM ADMIN_USERS WHERE USER_ID = '" + k + "'");
+                Site.Exec("DELETE FROM SETUP_QUALIFICATION WHERE QLF_ID = '" + k + "'");
+                Site.Exec("DELETE FROM SETUP_INSTITUTE WHERE IST_ID = '" + k + "'");
+            }
+        }
+
         // Passport information (self-service): the add row refuses a passport without its number; with number, dates,
         // issue place and country the passport is saved for the user and listed.
         [Fact]
