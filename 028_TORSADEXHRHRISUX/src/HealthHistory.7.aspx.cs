@@ -76,13 +76,9 @@ namespace TORSADEX.HR.HRIS.UX
                     // The change handler is attached on every bind of the row, before the null
                     // check below.
                     ddlQType.SelectedIndexChanged += new Telerik.Web.UI.RadComboBoxSelectedIndexChangedEventHandler(ddlEditReportingType_SelectedIndexChanged);
-                    // Both values are read before this method adds any items, so they reflect the
-                    // dropdown's state before this fill, not the saved RT_ID preselected further
-                    // down.
-                    RIDVal = ddlQType.SelectedValue;
+                    // Both values are read once the saved RT_ID is preselected further down.
                     // myType and RIDVal hold the same value. myType keys GetReportingTypebyId, and
                     // RIDVal keys the manager lookups in branches 1 and 2.
-                    myType = ddlQType.SelectedValue;//for page load set the value and get the AdminReporting & functional Reporting
                     if (ddlQType != null)
                     {
                         ddlQType.Items.Add(rda);
@@ -113,6 +109,8 @@ namespace TORSADEX.HR.HRIS.UX
                                     item.Selected = true;
                                     // Only the first matching item is selected. Later duplicates
                                     // of the same id stay unselected.
+                                    RIDVal = ddlQType.SelectedValue;
+                                    myType = ddlQType.SelectedValue;//for page load set the value and get the AdminReporting & functional Reporting
                                     break;
                                 }
                             }                           
@@ -133,7 +131,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                     DataSet dsReportingType = (DataSet)(objEmpBL.GetReportingTypebyId(envEmp).GetMaster());
                     //Step 2:If reporting type is 1
-                    int getReportingValue = Convert.ToInt32(dsGetReportingTypeEmp.Tables[0].Rows[0]["RT_JDTAG"].ToString());
+                    int getReportingValue = Convert.ToInt32(dsReportingType.Tables[0].Rows[0]["RT_JDTAG"].ToString());
                     // Tag 1 uses the GetAdministrativeToEmployee and GetFunctionalToEmployee
                     // lookups. Tag 2 uses the ...ToEmp variants, and tag 0 uses
                     // GetAdminReportingbyId for both lists. Any other tag leaves both manager
@@ -156,9 +154,6 @@ namespace TORSADEX.HR.HRIS.UX
                             rda.Text = "Please Select";
                             Telerik.Web.UI.GridDataItem dataItem = (Telerik.Web.UI.GridDataItem)e.Item;
                             Telerik.Web.UI.RadComboBox rdbAdmin = (Telerik.Web.UI.RadComboBox)dataItem["ADMINEmpFullName"].FindControl("ddlEditAdminReporting");
-                            // Read before the list is filled and before the saved ADMINEMPID is
-                            // preselected, so it holds the dropdown's earlier value.
-                            AdminEmpIdVal = rdbAdmin.SelectedValue;
                             if (rdbAdmin != null)
                             {
                                 rdbAdmin.Items.Add(rda);
@@ -188,6 +183,9 @@ namespace TORSADEX.HR.HRIS.UX
                                         }
                                     }
                                 }
+                                // Read after the list is filled and the saved ADMINEMPID is
+                                // preselected.
+                                AdminEmpIdVal = rdbAdmin.SelectedValue;
                             }
 
                         }//count
@@ -195,9 +193,8 @@ namespace TORSADEX.HR.HRIS.UX
 
                         envEmp.SetMaster(AdminEmpIdVal);
 
-                        // The functional list is keyed on AdminEmpIdVal as captured before the
-                        // administrative preselect. The administrative choice shown in the row
-                        // does not change which functional managers are listed on this bind.
+                        // The functional list is keyed on AdminEmpIdVal as read after the
+                        // administrative preselect.
                         dsGetReportingTypeEmp = (DataSet)(objEmpBL1.GetFunctionalToEmployee(envEmp).GetMaster());
 
                         if (dsGetReportingTypeEmp.Tables[0].Rows.Count > 0)
@@ -258,9 +255,6 @@ namespace TORSADEX.HR.HRIS.UX
                             rda.Text = "Please Select";
                             Telerik.Web.UI.GridDataItem dataItem = (Telerik.Web.UI.GridDataItem)e.Item;
                             Telerik.Web.UI.RadComboBox rdbAdmin = (Telerik.Web.UI.RadComboBox)dataItem["ADMINEmpFullName"].FindControl("ddlEditAdminReporting");
-                            // Captured before the fill, as in tag 1, so it keys the functional
-                            // lookup with the earlier value.
-                            AdminEmpIdVal = rdbAdmin.SelectedValue;
                             if (rdbAdmin != null)
                             {
                                 rdbAdmin.Items.Add(rda);
@@ -288,6 +282,9 @@ namespace TORSADEX.HR.HRIS.UX
                                         }
                                     }
                                 }
+                                // Read after the fill and preselect, as in tag 1, so it keys the
+                                // functional lookup with the row's administrative choice.
+                                AdminEmpIdVal = rdbAdmin.SelectedValue;
                             }
 
                         }//count
