@@ -561,6 +561,10 @@ namespace TORSADEX.HR.HRIS.UX
         {
             try
             {
+                if (!UXUtilities.IsAuthorizedForAction(Request.QueryString["sys"], "f8ac5afc-21db-4a9c-a029-4f6bc81a2528"))
+                {
+                    throw new Exception("Your are not authorize to reject record");
+                }
                 IBLEmployee objBLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
                 int result = objBLEmployee.RejectPendingEmployees(Request.QueryString["emp_code"]);
                 if (result == 1)
