@@ -257,8 +257,8 @@ public class HiringRequest : BaseClass
                     if (RDP_CLOSURE.SelectedDate.HasValue)
                     {
                         Data.RequestClosure = (DateTime)RDP_CLOSURE.SelectedDate;
-                        Data.RequestClosure = Data.RequestClosure.AddHours(1);
-                        Data.RequestClosure = Data.RequestClosure.AddMinutes(4);
+                        Data.RequestClosure = Data.RequestClosure.AddHours(23);
+                        Data.RequestClosure = Data.RequestClosure.AddMinutes(59);
                         Data.RequestClosure = Data.RequestClosure.AddMilliseconds(55);
                     }
 

@@ -133,6 +133,34 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // A hiring request with a closure date, saved and saved again, closes at the end of that day (saved again it closed
+        // at 01:04, so the posting expired nearly a day early).
+        [Fact]
+        public void HiringRequest_SavedAgainWithClosureDate_ClosesAtEndOfDay()
+        {
+            string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            JobDescription(id);
+            Site.Exec("INSERT INTO SETUP_WF (WF_ID, WF_NOOFSTAGES, WF_TITLE, WF_STATUS, CPY_ID, WFE_ID, WF_EMAILINTIMATION) VALUES ('" + id + "', 1, 'Hiring " + id + "', 'A', 1, 1, 0)");
+            Site.Exec("INSERT INTO SETUP_WF_STAGES (WSG_ID, WF_ID, WSG_SEQUENCENO, WSG_TITLE, WSG_ACTORS, CPY_ID) VALUES ('" + id + "', '" + id + "', 1, 'Submit', 1, 1)");
+            try
+            {
+                Site site = Open("rec/HiringRequest.aspx?M=1&S=1");
+                site.PostBack(P + "ddlJobPostions", P + "ddlJobPostions", id);
+                string[] fields = { P + "ddlWorkFlow", id, P + "RDC_DEPARTMENTS", id, P + "RDC_SECTION", id, P + "RDC_LOCATION", id, P + "RDC_EMPLOYEETYPE", id,
+                    P + "TXT_REQJOBS", "2", P + "TXT_EXPSALARYFROM", "50000", P + "TXT_EXPSALARYTO", "70000", P + "TXT_REMARKS", "Two welders", P + "RDP_CLOSURE$dateInput", "2030-06-15" };
+                site.PostBack(P + "SaveChanges", fields);
+                Assert.Equal("Record Saved Successfully", Message(site));
+                site.PostBack(P + "SaveChanges", fields);
+                Assert.Equal("2030-06-15 23:59", Scalar("SELECT DATE_FORMAT(REQ_CLOSURE, '%Y-%m-%d %H:%i') FROM RECT_REQUEST1 WHERE JD_ID = '" + id + "'"));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM SETUP_WF_STAGES WHERE WSG_ID = '" + id + "'");
+                Site.Exec("DELETE FROM SETUP_WF WHERE WF_ID = '" + id + "'");
+                Clean(id, 0);
+            }
+        }
+
         // The hiring request report, viewed for a request, shows it with who raised and approved it (it failed with a cast of the
         // request number, then with columns its query did not give).
         [Fact]
