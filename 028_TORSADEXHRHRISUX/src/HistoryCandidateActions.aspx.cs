@@ -216,6 +216,7 @@ namespace TORSADEX.HR.HRIS.UX
                         scheCandidate_ChangeJob = new CandidateSchema();
                         scheCandidateStatus_ChangeJob = new CandidateStatusHistorySchema() ;
                         scheCandidate_ChangeJob.CandidateID = row["CND_ID"].ToString();
+                        hSelectedReqId.Value = string.Empty;
                         ListItemCollection items = lsbRequestBulk.Items;
                         foreach (ListItem newitem in items)
                         {
@@ -410,6 +411,7 @@ namespace TORSADEX.HR.HRIS.UX
                     scheCandidate_ChangeJob = new CandidateSchema();
                     scheCandidateStatus_ChangeJob = new CandidateStatusHistorySchema();
                     scheCandidate_ChangeJob.CandidateID = hCndID.Value;
+                    hSelectedReqId.Value = string.Empty;
                     ListItemCollection items = lsbRequestBulk.Items;
                     foreach (ListItem newitem in items)
                     {

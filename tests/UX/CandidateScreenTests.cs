@@ -390,6 +390,34 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Equal(referredBy == "" ? (object)DBNull.Value : referredBy, Scalar("SELECT CND_REFERREDBY FROM RECT_CANDIDATE WHERE CND_ID = 918"));
         }
 
+        // A candidate's job changed to a published request from his actions window; saved again with Change job checked and
+        // the request unselected, the change is refused and his job stays (the request chosen before was kept and his job
+        // set to request 0).
+        [Fact]
+        public void CandidateJobChanged_SavedAgainWithoutRequest_Refused()
+        {
+            string id = "J" + DateTime.Now.ToString("HHmmssff");
+            JobRequestWithCandidates();
+            Site.Exec("INSERT INTO RECT_CANDIDATE (CND_ID, CND_NAME, CND_LASTNAME, CND_APPLIEDON, CND_APPLICATIONSTATE, REQ_ID, CPY_ID) VALUES ('" + id + "', 'Sana', '" + id + "', CURDATE(), 3, 0, 1)");
+            try
+            {
+                string token;
+                Site site = SignedIn(out token);
+                Opened(site, "rec/HistoryCandidateActions.aspx?Action=SingleOperation&CndId=" + id + "&AppStatus=3&ReqId=0&Rating=0&Jd=0&Name=Sana", token);
+                site.PostBack("btnSave", "chkChangeJob", "on", "lsbRequestBulk", "91501,UX15REF", "txtChangeJobRemarksBulk", "Better fit");
+                Assert.Equal("Change is updated successfully", site.Text("lblMessage"));
+                Assert.Equal("91501", Scalar("SELECT REQ_ID FROM RECT_CANDIDATE WHERE CND_ID = '" + id + "'").ToString());
+                site.PostBack("btnSave", "chkChangeJob", "on", "lsbRequestBulk", "", "txtChangeJobRemarksBulk", "Again");
+                Assert.Equal("Please select job description.", site.Text("lblMessage"));
+                Assert.Equal("91501", Scalar("SELECT REQ_ID FROM RECT_CANDIDATE WHERE CND_ID = '" + id + "'").ToString());
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM RECT_CANDIDATESTATUSHISTORY WHERE CND_ID = '" + id + "'");
+                Site.Exec("DELETE FROM RECT_CANDIDATE WHERE CND_ID = '" + id + "'");
+            }
+        }
+
         // A new candidate entered with a PDF CV and a qualification in its qualification grid (the add row) is stored with both.
         [Fact]
         public void NewCandidate_IsStoredWithItsCvAndTheQualificationAddedInTheGrid()
