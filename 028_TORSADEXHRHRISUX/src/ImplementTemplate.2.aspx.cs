@@ -73,8 +73,8 @@ namespace TORSADEX.HR.HRIS.UX
                         TAObj.TWF_DATE = dt;
                         TAObj.PERIOD = period;
                         TAObj.TWF_DAY = day;
-                        TAObj.TWF_TIME_IN = Convert.ToDateTime(dt.Date.ToShortDateString() + " " + timeIn.SelectedDate.Value.TimeOfDay.ToString());
-                        TAObj.TWF_TIME_OUT = Convert.ToDateTime(dt.Date.ToShortDateString() + " " + timeOut.SelectedDate.Value.TimeOfDay.ToString());
+                        TAObj.TWF_TIME_IN = Convert.ToDateTime(dt.Date.ToShortDateString() + " " + timeIn.SelectedDate.GetValueOrDefault().TimeOfDay.ToString());
+                        TAObj.TWF_TIME_OUT = Convert.ToDateTime(dt.Date.ToShortDateString() + " " + timeOut.SelectedDate.GetValueOrDefault().TimeOfDay.ToString());
                         TAObj.TWF_WORK_HOURS = workHours;
                         TAObj.TWF_REMARKS = remarks.Text;
 
@@ -745,17 +745,20 @@ namespace TORSADEX.HR.HRIS.UX
                 DataSet _dsEmpGRP = (DataSet)(object)_objTemplate.GetEmpGRPIDByTmpID(_dsTemplate.Tables[0].Rows[0]["TMP_ID"].ToString()).GetMaster();
                 if (_dsEmpGRP.Tables[0].Rows.Count > 0)
                 {
-                    DataSet _dsEmployee = (DataSet)(object)_objTemplate.GetEmpIDByEmpGRPID(_dsEmpGRP.Tables[0].Rows[0]["EMPGRP_ID"].ToString()).GetMaster();
-                    if (_dsEmployee.Tables[0].Rows.Count > 0)
+                    foreach (DataRow drGrp in _dsEmpGRP.Tables[0].Rows)
                     {
-                        foreach (DataRow dr1 in _dsEmployee.Tables[0].Rows)
+                        DataSet _dsEmployee = (DataSet)(object)_objTemplate.GetEmpIDByEmpGRPID(drGrp["EMPGRP_ID"].ToString()).GetMaster();
+                        if (_dsEmployee.Tables[0].Rows.Count > 0)
                         {
-                            if (CommonMethods.UserContext.EmployeeID == dr1["EMP_ID"].ToString())
+                            foreach (DataRow dr1 in _dsEmployee.Tables[0].Rows)
                             {
+                                if (CommonMethods.UserContext.EmployeeID == dr1["EMP_ID"].ToString())
+                                {
 
-                                result = true;
+                                    result = true;
 
 
+                                }
                             }
                         }
                     }
