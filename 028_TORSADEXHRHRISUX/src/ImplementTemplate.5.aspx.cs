@@ -550,6 +550,9 @@ namespace TORSADEX.HR.HRIS.UX
                 int days = 1;
                 for (int i = 0; i < _totalDays; i++)
                 {
+                    if (ConfigurationManager.AppSettings["LeavesTotalDays"].ToString() == "1")
+                        while (CountWeekends(_date, _date) > 0)
+                            _date = _date.AddDays(1);
                     DataRow dr;
                     dr = dt.NewRow();
                     dr["TMP_ID"] = lblTmpId.Text;
