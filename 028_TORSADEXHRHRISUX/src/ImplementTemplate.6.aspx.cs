@@ -216,6 +216,8 @@ namespace TORSADEX.HR.HRIS.UX
                                 _toDate = _textData[Convert.ToInt32(_toIndex)];
                                 if (ConfigurationManager.AppSettings["HCMDatabaseName"].ToString() == "ORACLE")
                                 {
+                                    _fromDate = StripDateExpression(_fromDate);
+                                    _toDate = StripDateExpression(_toDate);
                                     if (_fromDate.Contains("to_date"))
                                     {
                                         _fromDate = _fromDate.Remove(0, 9);
@@ -376,6 +378,15 @@ namespace TORSADEX.HR.HRIS.UX
         {
             const string toDate = @"TO_DATE\(\s*'[^']*'\s*,\s*'[^']*'\s*\)";
             return Regex.IsMatch(value, @"^\s*(" + toDate + @"|TO_CHAR\(\s*" + toDate + @"\s*,\s*'[^']*'\s*\))\s*$", RegexOptions.IgnoreCase);
+        }
+
+        private static string StripDateExpression(string value)
+        {
+            Match m = Regex.Match(value, @"TO_DATE\(\s*'([^']*)'", RegexOptions.IgnoreCase);
+            DateTime parsed;
+            if (m.Success && DateTime.TryParseExact(m.Groups[1].Value, "dd/MMMM/yyyy", CultureInfo.CurrentCulture, DateTimeStyles.None, out parsed))
+                return parsed.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
+            return value;
         }
 
         private void AddActor_TemplateTable(int current_stage, int seq_no, string wf_id, string tmp_table, IBLCreateTemplateRequest _bl)
