@@ -285,8 +285,8 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 lblWSGId.Text = ds.Tables[0].Rows[0]["WSG_ID"].ToString();
 
-                if (!string.IsNullOrEmpty(ds.Tables[0].Rows[0]["WSG_ACTOR_MODIFY"].ToString()))
-                    if (ds.Tables[0].Rows[0]["WSG_ACTOR_MODIFY"].ToString() == "1")
+                if (!string.IsNullOrEmpty(ds.Tables[0].Rows[0]["WSG_ACTOR_MODIFY"].ToString())
+                    && ds.Tables[0].Rows[0]["WSG_ACTOR_MODIFY"].ToString() == "1")
             {
                 CheckWorkFlowForActorModifiable(_currStage,_tableName);
                 ModalPopupActor.Show();
