@@ -479,11 +479,12 @@ namespace TORSADEX.HR.HRIS.UX
                 }
                
 
-                // Each pass checks one calendar day, starting at _from. So gap sets how many
-                // consecutive days from the start are checked, and weekends are not skipped while
-                // walking.
+                // Each pass checks one calendar day, starting at _from. When LeavesTotalDays is
+                // "1", weekend days are skipped while walking, so gap counts the weekdays checked.
                 for (int i = 0; i < gap; i++)
                 {
+                    while (ConfigurationManager.AppSettings["LeavesTotalDays"].ToString() == "1" && (_from.DayOfWeek == DayOfWeek.Saturday || _from.DayOfWeek == DayOfWeek.Sunday))
+                        _from = _from.AddDays(1);
                     // The same schema object is reused each pass, so every field the check reads
                     // is set again before each call.
                     _leavedetail.LFD_SEMPLOYEE = _empcode;
@@ -580,6 +581,8 @@ namespace TORSADEX.HR.HRIS.UX
 
                 for (int i = 0; i < gap ; i++)
                 {
+                    while (ConfigurationManager.AppSettings["LeavesTotalDays"].ToString() == "1" && (_from.DayOfWeek == DayOfWeek.Saturday || _from.DayOfWeek == DayOfWeek.Sunday))
+                        _from = _from.AddDays(1);
                     _leavedetail.LFD_SEMPLOYEE = _empcode;
                     _leavedetail.LFD_SUSER_FORM = "0";
                     _leavedetail.LFD_DATEAPPLIED_FROM = _from;
@@ -617,9 +620,8 @@ namespace TORSADEX.HR.HRIS.UX
             //n will be 25-yrs = 25*12 = 300 months.
 
             Double result = 0;
-            // The rate is truncated to an int before the test, so any yearly rate below 1 takes
-            // the flat split below.
-            if ((int)yearlyInterestRate != 0)
+            // Only a yearly rate of exactly zero takes the flat split below.
+            if (yearlyInterestRate != 0)
             {
 
                 double i = ((double)yearlyInterestRate / 100) / 12;
