@@ -78,7 +78,16 @@ namespace TORSADEX.HR.HRIS.UX
         {
             if (FileUpload1.HasFile)
             {
-                SaveFile(FileUpload1.PostedFile);
+                try
+                {
+                    SaveFile(FileUpload1.PostedFile);
+                }
+                catch (Exception ex)
+                {
+                    imgsuccess.Visible = false;
+                    imgerror.Visible = true;
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
+                }
             }
             else
             {
@@ -130,7 +139,8 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 UploadStatusLabel.ForeColor = System.Drawing.Color.Green;
                 UploadStatusLabel.Text = "Your file (" + HttpUtility.HtmlEncode(fileName) + ") was uploaded successfully.";
-
+            }
+            {
                 int fileSize = FileUpload1.PostedFile.ContentLength;
 
                 xlsExt = System.IO.Path.GetExtension(FileUpload1.PostedFile.FileName);
@@ -178,7 +188,8 @@ namespace TORSADEX.HR.HRIS.UX
                             foreach (DataRow row in table.Rows)
                             {
                                 cndID = row["NO"].ToString();
-                                intcndID = Convert.ToInt32(cndID);
+                                if (!int.TryParse(cndID, out intcndID))
+                                    throw new Exception("Please enter the correct info of Candidate After No which have NULL or ' ' ,System save Candidate before null make a renamed copy of document and erase all data before first No '' occurs");
                
                                 if (intcndID > intcndID2)
                                 {
@@ -276,11 +287,16 @@ namespace TORSADEX.HR.HRIS.UX
 
                                         }
                                     }
-                                    catch 
+                                    catch (Exception ex)
                                     {
+                                        IBLCandidate BLayerTable7 = (IBLCandidate)RecruitmentBLFactory.GetCandidate();
+                                        BLayerTable7.DelImportCandidateQual(strcndID);
+                                        BLayerTable7.DelImportCandidateExp(strcndID);
+                                        BLayerTable7.DelImportCandidate(strcndID);
                                         imgsuccess.Visible = false;
                                         imgerror.Visible = true;
-                                        Utilities.SetMessage(lblMessage, "Please enter the correct info of Candidate After No which have NULL or ' ' ,System save Candidate before null make a renamed copy of document and erase all data before first No '' occurs" + cndID, MessageType.Information);                              
+                                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
+                                        return;
                                     }
                                     intcndID2 = intcndID;
                                 }

@@ -451,5 +451,36 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Site.Exec("DELETE FROM RECT_CANDIDATE WHERE CND_NAME = '" + name + "'");
             }
         }
+
+        // A workbook uploaded under a file name that the documents folder already holds is saved under a new name and is
+        // still imported (the import was skipped for it).
+        [Fact]
+        public void ImportCandidates_WorkbookOfATakenFileNameStillImported()
+        {
+            string key = Guid.NewGuid().ToString("N").Substring(0, 8);
+            string[] names = { "Bilal " + key, "Sana " + key };
+            object[] heads = { "NO", "Name", "Email", "Phone No", "Experience (Years)", "Expected Salary", "City", "Father Name", "Age", "Experience History", "Education", "CGPA", "Percent Marks" };
+            try
+            {
+                Site site = Open("rec/ImportPageCandidate1.aspx?refresh=0&M=1&S=2");
+                foreach (string name in names)
+                {
+                    site.PostFile(P + "UploadButton", P + "FileUpload1", "Import_" + key + ".xlsx", Workbook(heads,
+                        new object[] { 1, name, "bilal@example.com", "0300222", "3 years 6 months", 80000, "Karachi", "Ahmed", "30 years", "Fitter, Steel Mills [3 yrs 6 mon]", "BSc", 3.1, 70 }));
+                    Assert.Equal("Record Save Sucessfully", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                    Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM RECT_CANDIDATE WHERE CND_NAME = '" + name + "'")));
+                }
+                Assert.Contains("Your file was saved as", site.Html);
+            }
+            finally
+            {
+                foreach (string name in names)
+                {
+                    foreach (string t in new[] { "RECT_CANDIDATEQUALIFICATION", "RECT_CANDIDATEEXPERIENCE" })
+                        Site.Exec("DELETE FROM " + t + " WHERE CND_ID IN (SELECT CND_ID FROM RECT_CANDIDATE WHERE CND_NAME = '" + name + "')");
+                    Site.Exec("DELETE FROM RECT_CANDIDATE WHERE CND_NAME = '" + name + "'");
+                }
+            }
+        }
     }
 }
