@@ -420,6 +420,7 @@ namespace TORSADEX.HR.HRIS.UX
             if (dsDisciplinary != null)
             {
                 Session["DisciplinaryData"] = dsDisciplinary;
+                Session["DisciplinaryData" + _id] = dsDisciplinary;
                 SetValues(dsDisciplinary);
             }
             else
@@ -1049,7 +1050,7 @@ namespace TORSADEX.HR.HRIS.UX
             IEnvelope oEnvelope = new Envelope();
             int Result = 0;
             string fileName = string.Empty;
-            DataSet dsPrevDiscplinary = (DataSet)Session["DisciplinaryData"];
+            DataSet dsPrevDiscplinary = (DataSet)Session["DisciplinaryData" + Request.QueryString["_id"].ToString().Trim()];
             if (dsPrevDiscplinary != null)
             {
                 foreach (DataRow oRow in dsPrevDiscplinary.Tables[0].Rows)
