@@ -136,9 +136,9 @@ namespace TORSADEX.HR.HRIS.UX
 
             // Duplicate prefixes are checked before the save, so a thrown exception stops the edit
             // or insert and btnSaveParameter_Click shows its message as a failure. The check takes
-            // only the prefix, so when an existing record is saved again with its own unchanged
-            // prefix, any matching row also stops the save.
-            CheckDuplicatePrefix(txtPrefix.Text);
+            // only the prefix, so it is skipped when an existing record keeps its own stored prefix.
+            if (hInstallParamID.Value == String.Empty || txtPrefix.Text != GetStoredPrefix())
+                CheckDuplicatePrefix(txtPrefix.Text);
 
             // An empty hidden ID means a new record. ClearFields empties it after a successful
             // save, so the next save inserts instead of editing the previous record.
@@ -161,6 +161,16 @@ namespace TORSADEX.HR.HRIS.UX
                 imgerror.Visible = false;
                 Utilities.SetMessage(lblMessage, "Record Saved Successfully.", MessageType.Success);
             }
+        }
+
+        private string GetStoredPrefix()
+        {
+            TORSADEX.HR.HRIS.CORE.IEnvelope envelope = new Envelope();
+            envelope.SetMaster(ddlTableName.SelectedValue);
+            DataSet ds = (DataSet)SetupBLFactory.GetInstallationParameter().GetByID(envelope).GetMaster();
+            if (ds != null && ds.Tables[0].Rows.Count > 0)
+                return ds.Tables[0].Rows[0]["PREFIX"].ToString();
+            return null;
         }
 
         private void CheckDuplicatePrefix(string Prefix)
@@ -199,8 +209,11 @@ namespace TORSADEX.HR.HRIS.UX
                 if (AppSetting.Settings["AutoCodeConfigured"] == null)
                     AppSetting.Settings.Add("AutoCodeConfigured", "0");
 
-                AppSetting.Settings["AutoCodeConfigured"].Value = "1";
-                webConfigApp.Save();
+                if (AppSetting.Settings["AutoCodeConfigured"].Value != "1")
+                {
+                    AppSetting.Settings["AutoCodeConfigured"].Value = "1";
+                    webConfigApp.Save();
+                }
                 lblMessage.Text = "Auto Code is configured.";
             }
             catch (Exception ex)

@@ -125,6 +125,36 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Site.Exec("DELETE FROM SYS_SETUP_TABLES WHERE TABLENAME = 'UX18_TABLE'");
         }
 
+        // A saved parameter chosen again and saved with its own prefix and another length is updated (the prefix check met
+        // the record's own row and refused it as a duplicate).
+        [Fact]
+        public void InstallationParameterEditedWithItsOwnPrefix()
+        {
+            string prefix = "E" + DateTime.Now.ToString("HHmmssf");
+            Site.Exec("INSERT IGNORE INTO SYS_SETUP_TABLES (TABLENAME, TABLEDESCRIPTION) VALUES ('UX18_TABLE', 'UX test table')");
+            Site.Exec("DELETE FROM SETUP_INSTALLATIONPARAMETER WHERE TABLENAME = 'UX18_TABLE'");
+            try
+            {
+                string token;
+                Site site = SignedIn(out token);
+                Opened(site, "InstallationParameter.aspx", token);
+                site.PostBack("ddlTableName", "ddlTableName", "UX18_TABLE");
+                site.PostBack("btnSaveParameter", "ddlTableName", "UX18_TABLE", "ddlCodeLength", "6", "txtPrefix", prefix, "chkAutoCode", "on");
+                Assert.Equal("Record Saved Successfully.", site.Text("lblMessage"));
+                site.PostBack("ddlTableName", "ddlTableName", "Please Select");
+                site.PostBack("ddlTableName", "ddlTableName", "UX18_TABLE");
+                Assert.Contains("value=\"" + prefix + "\"", site.Html);
+                site.PostBack("btnSaveParameter", "ddlTableName", "UX18_TABLE", "ddlCodeLength", "8", "txtPrefix", prefix, "chkAutoCode", "on");
+                Assert.Equal("Record Saved Successfully.", site.Text("lblMessage"));
+                Assert.Equal("8", Scalar("SELECT LENGTH FROM SETUP_INSTALLATIONPARAMETER WHERE TABLENAME = 'UX18_TABLE' AND PREFIX = '" + prefix + "'").ToString());
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM SETUP_INSTALLATIONPARAMETER WHERE TABLENAME = 'UX18_TABLE'");
+                Site.Exec("DELETE FROM SYS_SETUP_TABLES WHERE TABLENAME = 'UX18_TABLE'");
+            }
+        }
+
         // The code/title lists: the Add New tab, an empty title refused, then code and title (and what else the
         // screen asks) saved as a row of the table and listed.
         [Theory]
