@@ -83,7 +83,7 @@ namespace TORSADEX.HR.HRIS.UX
                     { 
                         EnableControls(true);
                         EnableButtons(true, false);
-                        UpdateLabelStatus("Y", "");
+                        UpdateLabelStatus("N", "");
                     }
                     
                 }
@@ -603,7 +603,7 @@ namespace TORSADEX.HR.HRIS.UX
 
             if (_dsPosition != null)
             {
-                ddlJobPosition.SelectedValue = _dsPosition.Tables[0].Rows[0]["JD_ID"].ToString();
+                ddlJobPosition.SelectedValue = req.ToString();
             }
         }
 

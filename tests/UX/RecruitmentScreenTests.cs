@@ -280,6 +280,28 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             finally { Clean(id, req); }
         }
 
+        // An offer awaiting approval opens on the offer screen with its request's job position chosen, and the approver's
+        // refusal shows as Non-Approved (it showed Approved).
+        [Fact]
+        public void JobOffer_ApproverRefusalShownAsNonApproved()
+        {
+            string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            JobDescription(id);
+            int req = PublishedRequest(id);
+            try
+            {
+                Site.Exec("INSERT INTO RECT_CANDIDATE (CND_ID, CND_NAME, CND_LASTNAME, CND_EMAIL, CND_APPLIEDON, CND_APPLICATIONSTATE, REQ_ID, CPY_ID) VALUES ('" + id + "', 'Sara " + id + "', 'Malik', 'sara@example.com', NOW(), 2, " + req + ", 1)");
+                Site.Exec("INSERT INTO RECT_JOBOFFER (JFR_ID, cnd_id, REQ_ID, CPY_ID, JFR_DATE, JFR_JOININGDATE, JFR_EXPIRYDATE, JD_ID, DPT_ID, JFR_GROSSSALARY) VALUES (" + req + ", '" + id + "', " + req + ", 1, NOW(), '2030-01-15', '2030-01-31', '" + id + "', '" + id + "', 60000)");
+                Site site = Open("rec/JobOffer.aspx?CNDID=" + id + "&M=1&S=4");
+                Assert.Matches("<option[^>]*selected[^>]*value=\"" + req + "\"|<option[^>]*value=\"" + req + "\"[^>]*selected", site.Html);
+                site.PostBack("", P + "btnApproverNo", "Approver no");
+                Assert.Equal("Approver Action Successfully", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Equal("Non-Approved", site.Text("ctl00_ContentPlaceHolder1_lblApproverStatus"));
+                Assert.Equal("N", Scalar("SELECT JFR_APPR_ACTION FROM RECT_JOBOFFER WHERE cnd_id = '" + id + "'"));
+            }
+            finally { Clean(id, req); }
+        }
+
         // A candidate of the request who is already an employee, chosen on the contract's employee form, shows his stored
         // experience in its grid.
         [Fact]
