@@ -68,8 +68,8 @@ namespace TORSADEX.HR.HRIS.UX
         {
             try
             {
-                string canEmail;
-                string canName;
+                string canEmail = null;
+                string canName = null;
 
                 // send job offer email to candidate
                 IBLJobOffer _IBLJobOfferACC = RecruitmentBLFactory.GetJobOffer();
@@ -88,8 +88,6 @@ namespace TORSADEX.HR.HRIS.UX
                 {
                     canName = _ApplicantDS.Tables[0].Rows[0]["cnd_name"].ToString();
                     canEmail = _ApplicantDS.Tables[0].Rows[0]["cnd_email"].ToString();
-
-                    CommonMethods.CandidateApprovedEmail(canName, canEmail);
                 }                
                 // end email
 
@@ -121,6 +119,8 @@ namespace TORSADEX.HR.HRIS.UX
 
                     if (btn.ID == "btnApproverYes")
                     {
+                        if (canEmail != null)
+                            CommonMethods.CandidateApprovedEmail(canName, canEmail);
                         EnableControls(false);
                         EnableButtons(false, true);
                         
@@ -536,7 +536,7 @@ namespace TORSADEX.HR.HRIS.UX
             if (dsRequest != null)
             {
                
-                ddlJobPosition.SelectedValue = dsRequest.Tables[0].Rows[0]["JD_ID"].ToString();
+                ddlJobPosition.SelectedValue = req.ToString();
             }
         }
         private int GetJobReqrest(string cand)
@@ -920,6 +920,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                         if(iResult==1)
                         {
+                            txt_JobOfferID.Text = _Schema.JobOfferID.ToString();
                             iResult = UpdateOfferStat(_Schema.ApplicantID, 1);
                         }
                         RefreshUrl();

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
+using System.Linq;
 using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -278,6 +279,38 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Assert.Equal("Accepted", site.Text("lblCandidateStatus"));
             }
             finally { Clean(id, req); }
+        }
+
+        // An offer made in the offer window of a candidate and saved a second time is updated, not made again (the offer
+        // number stayed "Auto", so the second save stored a second offer).
+        [Fact]
+        public void OfferWindow_SavedTwiceKeepsOneOffer()
+        {
+            string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            JobDescription(id);
+            int req = PublishedRequest(id);
+            try
+            {
+                Site.Exec("INSERT INTO RECT_CANDIDATE (CND_ID, CND_NAME, CND_LASTNAME, CND_EMAIL, CND_APPLIEDON, CND_APPLICATIONSTATE, REQ_ID, CPY_ID) VALUES ('" + id + "', 'Sara " + id + "', 'Malik', 'sara@example.com', NOW(), 2, " + req + ", 1)");
+                Site.Exec("INSERT INTO SETUP_SALARYGROUP (SLG_ID, SLG_CODE, SLG_TITLE) VALUES ('" + id + "', '" + id + "', 'Staff')");
+                Site.Exec("INSERT INTO SETUP_LEAVEGROUP (LVG_ID, LVG_CODE, LVG_TITLE, CPY_ID) VALUES ('" + id + "', '" + id + "', 'Staff', 1)");
+                Site.Exec("INSERT INTO SETUP_SHIFT (SHT_ID, SHT_CODE, SHT_TITLE, CPY_ID) VALUES ('" + id + "', '" + id + "', 'Morning', 1)");
+                string[] form = { "RDC_DEPARTMENTS", id, "RDC_LOCATION", id, "RDC_SECTION", id, "RDC_SALARYGROUP", id, "RDC_LEAVEGROUP", id,
+                    "RDC_ACCESSGROUP", "1", "RDC_SHIFT", id, "TXT_VACATIONS", "20", "RDP_JOININGDATE$dateInput", "2030-01-15" };
+                Site site = Open("rec/JobOfferWithOutMenu.aspx?CNDID=" + id);
+                site.PostBack("SaveChanges", form.Concat(new[] { "TXT_GROSSSALARY", "60000" }).ToArray());
+                Assert.Equal("Record saved Successfully.", site.Text("lblMessage"));
+                site.PostBack("SaveChanges", form.Concat(new[] { "TXT_GROSSSALARY", "65000" }).ToArray());
+                Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM RECT_JOBOFFER WHERE cnd_id = '" + id + "'")));
+                Assert.Equal(65000m, Convert.ToDecimal(Scalar("SELECT JFR_GROSSSALARY FROM RECT_JOBOFFER WHERE cnd_id = '" + id + "'")));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM RECT_JOBOFFER WHERE cnd_id = '" + id + "'");
+                foreach (string t in new[] { "SETUP_SALARYGROUP:SLG", "SETUP_LEAVEGROUP:LVG", "SETUP_SHIFT:SHT" })
+                    Site.Exec("DELETE FROM " + t.Split(':')[0] + " WHERE " + t.Split(':')[1] + "_ID = '" + id + "'");
+                Clean(id, req);
+            }
         }
 
         // An offer awaiting approval opens on the offer screen with its request's job position chosen, and the approver's
