@@ -199,7 +199,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                             foreach (var Physicalvalue in rowsToDelete)
                             {
-                                var rows = from r in table.AsEnumerable() where r.Field<String>("MNU_PHYSICALNAME").Equals(Physicalvalue.ToString().Trim()) select r;
+                                var rows = from r in table.AsEnumerable() where String.Equals(r.Field<String>("MNU_PHYSICALNAME"), Physicalvalue.ToString().Trim()) select r;
                                
                                 foreach (var row in rows)
                                 {
