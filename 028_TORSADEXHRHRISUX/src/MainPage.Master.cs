@@ -175,6 +175,14 @@ public partial class MainPage : System.Web.UI.MasterPage
                                         mnuFeedback.Visible = true;
                                         break;
 
+                                    case "mnuAttendanceModule":
+                                        mnuAtten.Visible = true;
+                                        break;
+
+                                    case "mnuReimModule":
+                                        mnuReim.Visible = true;
+                                        break;
+
                                     case "mnuDisciplinary":
                                         mnuDisciplinary.Visible = true;
                                         break;

@@ -165,8 +165,8 @@ namespace TORSADEX.HR.HRIS.UX
                                         // in Session, so later readers of AuthorizedItems get the
                                         // trimmed value too.
                                         dr["MNU_PHYSICALNAME"] = dr["MNU_PHYSICALNAME"].ToString().Trim();
-                                        // mnuFeedback, mnuAtten and mnuReim have no case here, so
-                                        // they stay hidden whatever the table holds.
+                                        // Each menu with a case here is shown when its physical
+                                        // name appears in the table.
                                         switch (dr["MNU_PHYSICALNAME"].ToString())
                                         {
                                             case "mnuPersonnel":
@@ -197,6 +197,15 @@ namespace TORSADEX.HR.HRIS.UX
 
                                             case "mnuDisciplinary":
                                                 mnuDisciplinary.Visible = true;
+                                                break;
+                                            case "mnuFeedBack":
+                                                mnuFeedback.Visible = true;
+                                                break;
+                                            case "mnuAttendanceModule":
+                                                mnuAtten.Visible = true;
+                                                break;
+                                            case "mnuReimModule":
+                                                mnuReim.Visible = true;
                                                 break;
                                                 
                                            

@@ -16,7 +16,8 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             "/jp/jobSelection.aspx", "/jp/ParameterForm_JobPosition.aspx", "/jp/JdHierarchy.aspx", "/jp/JdDetail.aspx",
             "/rec/ParameterForm_JoiningReport.aspx", "/Ess/DocumentCategory.aspx", "/Ess/DocumentAssignRights.aspx",
             "/Ess/Announcement.aspx", "/Ess/AnnouncementListing.aspx", "/Ess/ParameterForm_EarningDeduction.aspx",
-            "/pem/DefineTargets.aspx", "/pem/AssessmentSchedule.aspx", "/pem/ParameterForm_EvalutionSummery.aspx" };
+            "/pem/DefineTargets.aspx", "/pem/AssessmentSchedule.aspx", "/pem/ParameterForm_EvalutionSummery.aspx",
+            "/Atten/AttendanceSchedule.aspx" };
 
         static string Path(string href) { return WebUtility.HtmlDecode(href).Split('?')[0]; }
 
@@ -35,8 +36,8 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Site site = SelfServiceScreenTests.Hired(k);
             var modules = Regex.Matches(site.Html, "<div id=\"mnu\\w+\"><a id=\"\\w+\"[^>]*href=\"([^\"]+)\">([^<]+)</a>")
                 .Cast<Match>().ToDictionary(m => m.Groups[2].Value, m => WebUtility.HtmlDecode(m.Groups[1].Value));
-            Assert.Equal(new[] { "Correspondence", "Disciplinary", "Job Profile", "Performance", "Personnel", "Recruitment",
-                "Self Service", "Training", "Workflow" }, modules.Keys.OrderBy(k => k));
+            Assert.Equal(new[] { "Attendance", "Correspondence", "Disciplinary", "Feedback", "Job Profile", "Performance", "Personnel",
+                "Recruitment", "Reimbursement", "Self Service", "Training", "Workflow" }, modules.Keys.OrderBy(k => k));
 
             var failures = new List<string>();
             var opened = new HashSet<string>();
@@ -44,6 +45,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             {
                 site.Get(module.Value.TrimStart('/'));
                 Assert.Null(Error(site));
+                if (module.Key == "Feedback") continue; // the feedback form opens on its own, with no module menu
                 var groups = Regex.Matches(site.Html, "<a id=\"\\w*GroupLink\\d\"[^>]*href=\"([^\"]+)\"").Cast<Match>()
                     .Select(m => new System.Uri(site.Url, WebUtility.HtmlDecode(m.Groups[1].Value)).PathAndQuery).ToList();
                 var screens = new Dictionary<string, string>();
