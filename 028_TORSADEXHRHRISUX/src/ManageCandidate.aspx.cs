@@ -514,7 +514,7 @@ public partial class ManageCandidate : BaseClass
                     string _Rating = item.OwnerTableView.DataKeyValues[item.ItemIndex]["CND_RATING"].ToString();
                     string _Jd = item.OwnerTableView.DataKeyValues[item.ItemIndex]["JD_ID"].ToString();
                     string Name = item.OwnerTableView.DataKeyValues[item.ItemIndex]["CND_NAME"].ToString();
-                    cs.RegisterClientScriptBlock(GetType(), "OpenWindow", "OpenSingleChangeWindow('CandidateActions.aspx?Action=ChangeJob&CndId=" + _CndID + "&AppStatus=" + _CndAppStatus + "&ReqId=" + _ReqID + "&Rating=" + _Rating + "&Jd=" + _Jd + "&Name=" + Name + "');", true);
+                    cs.RegisterClientScriptBlock(GetType(), "OpenWindow", "OpenSingleChangeWindow('CandidateActions.aspx?Action=ChangeJob&CndId=" + _CndID + "&AppStatus=" + _CndAppStatus + "&ReqId=" + _ReqID + "&Rating=" + _Rating + "&Jd=" + _Jd + "&Name=" + HttpUtility.JavaScriptStringEncode(HttpUtility.UrlEncode(Name)) + "');", true);
                 }
                 #endregion
                 #region Status
@@ -528,7 +528,7 @@ public partial class ManageCandidate : BaseClass
                     string _Jd = item.OwnerTableView.DataKeyValues[item.ItemIndex]["JD_ID"].ToString();
                     string Name = item.OwnerTableView.DataKeyValues[item.ItemIndex]["CND_NAME"].ToString();
 
-                    cs.RegisterClientScriptBlock(GetType(), "OpenWindow", "OpenSingleChangeWindow('CandidateActions.aspx?Action=Status&CndId=" + _CndID + "&AppStatus=" + _CndAppStatus + "&ReqId=" + _ReqID + "&Rating=" + _Rating + "&Jd=" + _Jd + "&Name=" + Name + "');", true);
+                    cs.RegisterClientScriptBlock(GetType(), "OpenWindow", "OpenSingleChangeWindow('CandidateActions.aspx?Action=Status&CndId=" + _CndID + "&AppStatus=" + _CndAppStatus + "&ReqId=" + _ReqID + "&Rating=" + _Rating + "&Jd=" + _Jd + "&Name=" + HttpUtility.JavaScriptStringEncode(HttpUtility.UrlEncode(Name)) + "');", true);
                 }
                 #endregion
                 #region Rating
@@ -542,7 +542,7 @@ public partial class ManageCandidate : BaseClass
                     string _Jd = item.OwnerTableView.DataKeyValues[item.ItemIndex]["JD_ID"].ToString();
                     string Name = item.OwnerTableView.DataKeyValues[item.ItemIndex]["CND_NAME"].ToString();
 
-                    cs.RegisterClientScriptBlock(GetType(), "OpenWindow", "OpenSingleChangeWindow('CandidateActions.aspx?Action=Rating&CndId=" + _CndID + "&AppStatus=" + _CndAppStatus + "&ReqId=" + _ReqID + "&Rating=" + _Rating + "&Jd=" + _Jd + "&Name=" + Name + "');", true);
+                    cs.RegisterClientScriptBlock(GetType(), "OpenWindow", "OpenSingleChangeWindow('CandidateActions.aspx?Action=Rating&CndId=" + _CndID + "&AppStatus=" + _CndAppStatus + "&ReqId=" + _ReqID + "&Rating=" + _Rating + "&Jd=" + _Jd + "&Name=" + HttpUtility.JavaScriptStringEncode(HttpUtility.UrlEncode(Name)) + "');", true);
                 }
                 #endregion
                 #region Edit Candidate Information
@@ -1148,7 +1148,7 @@ public partial class ManageCandidate : BaseClass
                 rdp_FromDate.SelectedDate =DateTime.ParseExact(_date, "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture);
                 rdp_ToDate.SelectedDate = DateTime.ParseExact(_date, "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture);
 
-                _date = "Between '" + _date.ToString() + "' AND '" + _date.ToString() + "'";
+                _date = "Between '" + _date.ToString() + "' AND '" + _applydate.AddDays(1).ToString("dd/MM/yyyy") + "'";
             }
             else if (ddlApplyDate.SelectedValue == "Last Week")
             {
