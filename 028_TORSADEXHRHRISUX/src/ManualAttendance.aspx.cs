@@ -34,13 +34,6 @@ namespace TORSADEX.HR.HRIS.UX
                     UXUtilities.Refresh(new[] { btnSearch, btnBack});
                     OnLoad();
 
-                    if (Request.QueryString["id"] != null)
-                    {
-                        divbackbutton.Visible = true;
-                        this.SearchAttendance_Click(sender, null);
-                        this.SelectEmployee();
-                    }
-
                     if (Request.QueryString["schdate"] != null)
                     {
                         
@@ -57,6 +50,13 @@ namespace TORSADEX.HR.HRIS.UX
                     {
                         rdpFromDateSearch.SelectedDate = Convert.ToDateTime(Request.QueryString["Startdate"].ToString());
                         rdpToDateSearch.SelectedDate = Convert.ToDateTime(Request.QueryString["Enddate"].ToString());
+                    }
+
+                    if (Request.QueryString["id"] != null)
+                    {
+                        divbackbutton.Visible = true;
+                        this.SelectEmployee();
+                        this.SearchAttendance_Click(sender, null);
                     }
                 }
 
@@ -405,7 +405,8 @@ namespace TORSADEX.HR.HRIS.UX
                         dataSet = _AttendanceShift.GetByID(_shiftInput).GetMaster() as DataSet;
                         if (dataSet.Tables[0].Rows[0]["ATS_START_TIME"] != DBNull.Value)
                         {
-                            _scheduleCol.EarlyInTag = CalcualteEarlyIn(System.Convert.ToDateTime(dataSet.Tables[0].Rows[0]["ATS_START_TIME"]), System.Convert.ToDateTime(dataSet.Tables[0].Rows[0]["ATS_TIME_EARLYIN"]), System.Convert.ToDateTime(timein.SelectedDate));
+                            if (dataSet.Tables[0].Rows[0]["ATS_TIME_EARLYIN"] != DBNull.Value)
+                                _scheduleCol.EarlyInTag = CalcualteEarlyIn(System.Convert.ToDateTime(dataSet.Tables[0].Rows[0]["ATS_START_TIME"]), System.Convert.ToDateTime(dataSet.Tables[0].Rows[0]["ATS_TIME_EARLYIN"]), System.Convert.ToDateTime(timein.SelectedDate));
                         }
                         else
                             throw new Exception("Arrival time is missing in assigned shift");
@@ -417,11 +418,11 @@ namespace TORSADEX.HR.HRIS.UX
                             throw new Exception("Departure time is missing in assigned shift");
                         if (dataSet.Tables[0].Rows[0]["ATS_TIME_LATEIN"] != DBNull.Value)
                         {
-                            _scheduleCol.EarlyOutTag = CalcualteLateIn(System.Convert.ToDateTime(dataSet.Tables[0].Rows[0]["ATS_TIME_LATEIN"]), System.Convert.ToDateTime(timein.SelectedDate));
+                            _scheduleCol.LateInTag = CalcualteLateIn(System.Convert.ToDateTime(dataSet.Tables[0].Rows[0]["ATS_TIME_LATEIN"]), System.Convert.ToDateTime(timein.SelectedDate));
                         }
                         if (dataSet.Tables[0].Rows[0]["ATS_TIME_LATEOUT"] != DBNull.Value)
                         {
-                            _scheduleCol.EarlyOutTag = CalcualteLateOut(System.Convert.ToDateTime(dataSet.Tables[0].Rows[0]["ATS_TIME_LATEOUT"]), System.Convert.ToDateTime(timeout.SelectedDate));
+                            _scheduleCol.LateOutTag = CalcualteLateOut(System.Convert.ToDateTime(dataSet.Tables[0].Rows[0]["ATS_TIME_LATEOUT"]), System.Convert.ToDateTime(timeout.SelectedDate));
                         }
                         if (timein.SelectedDate.HasValue)
                         {
@@ -743,7 +744,7 @@ namespace TORSADEX.HR.HRIS.UX
                 TimeSpan Difference = _out.Subtract(_in);
                 _outhours = Difference.Hours;
                 _outmunite = Difference.Minutes;
-                _time = _outhours + "." + _outmunite;
+                _time = _outhours + "." + _outmunite.ToString("00");
                 _hours = Convert.ToDouble(_time);
                 return _hours;
 
@@ -767,14 +768,13 @@ namespace TORSADEX.HR.HRIS.UX
                 return _hours;
             }
 
-            if (_in > _shiftTime)
+            if (_in.TimeOfDay > _shiftTime.TimeOfDay)
             {
 
-                TimeSpan Difference = _in.Subtract(_shiftTime);
+                TimeSpan Difference = _in.TimeOfDay.Subtract(_shiftTime.TimeOfDay);
                 _outhours = Difference.Hours;
                 _outmunite = Difference.Minutes;
-                _time = _outhours + "." + _outmunite;
-                _hours = Convert.ToDouble(_time);
+                _hours = (_outhours * 60) + _outmunite;
                 return _hours;
 
             }
