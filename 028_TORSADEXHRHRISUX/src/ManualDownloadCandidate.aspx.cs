@@ -585,7 +585,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 //Date Range
                 string _strDateRange = CalculateApplyDate();
-                sbr5.Append("convert(varchar(10),JobAppReceive.EnteredOn,101) " + _strDateRange + " AND ");
+                sbr5.Append("convert(datetime,convert(varchar(10),JobAppReceive.EnteredOn,101),101) " + _strDateRange.Replace("Between '", "Between convert(datetime,'").Replace("' AND '", "',101) AND convert(datetime,'") + ",101) AND ");
 
                 // This is always true, because the date clause is appended unconditionally, so the
                 // "Please Select Criteria." branch below never runs.
