@@ -286,6 +286,7 @@ namespace TORSADEX.HR.HRIS.UX
                 if (msg != null) Utilities.SetMessage(lblMessage, msg, CORE.MessageType.Error);
                 else Utilities.SetMessage(lblMessage, ex.Message, CORE.MessageType.Error);
                 ScriptManager.RegisterClientScriptBlock(Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
+                throw;
             }
         }
 
@@ -386,13 +387,13 @@ namespace TORSADEX.HR.HRIS.UX
 
             try
             {
+                ClearForm();
                 if (rbAllEmployee.Checked)
                     BindAllEmployeesToGrid(CommonMethods.UserContext.EmployeeID);
                 else if (rbAdminTeam.Checked)
                     BindAdminstrativeTeamToGrid(CommonMethods.UserContext.EmployeeID);
                 else
                     BindFunctionalTeamToGrid(CommonMethods.UserContext.EmployeeID);
-                ClearForm();
             }
             catch (Exception ex)
             {
@@ -784,7 +785,7 @@ namespace TORSADEX.HR.HRIS.UX
                     }
                     else
                     {
-                        _empId = ddlEmployees.SelectedValue;
+                        _empId = ((GridEditableItem)dataBoundItem).GetDataKeyValue("MT_EMP_ID").ToString();
                     }
 
                     DataSet dtset = (DataSet)blEmployeeManualAttendance.GetEmployeeDatabyEmpID(_empId).GetMaster();
@@ -973,9 +974,12 @@ namespace TORSADEX.HR.HRIS.UX
             string OrcalDateFormat = string.Empty;
             OrcalDateFormat = "yyyy-mm-dd";
             int day = Convert.ToInt32(DateTime.Now.DayOfWeek);
-            for (int i = 1; i < day; i++)
+            if (fromDate == Convert.ToDateTime("01-01-0001") || toDate == Convert.ToDateTime("01-01-0001"))
             {
-                dt = dt.AddDays(-1);
+                for (int i = 1; i < day; i++)
+                {
+                    dt = dt.AddDays(-1);
+                }
             }
             if (_dbObj.DbProviderFactory.ToString().Contains("OracleClient"))
             {
@@ -1030,7 +1034,7 @@ namespace TORSADEX.HR.HRIS.UX
                 {
                     string[] strng = Convert.ToString(wh).Split('.');
                     int RValue = strng[1].Length;
-                    if (RValue == 1)
+                    if (RValue == 1 && ts.Minutes < 10)
                     {
                         wh = Convert.ToDouble(ts.Hours + ".0" + ts.Minutes);
                     }
