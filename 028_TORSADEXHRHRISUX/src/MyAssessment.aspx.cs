@@ -495,9 +495,8 @@ namespace TORSADEX.HR.HRIS.UX
                     }
                     else if (DefineTargetUCddw.Visible)
                     {
-                        DefineTargetUserControl1.SetValues(_EmpCode, _Year, _SelfAssess, "Current", intEnable, 
-                            Convert.ToInt32(Request.QueryString["p"].ToString()), _MultiReviewTab);
-                        DefineTargetUserControl1.Retrieve();
+                        DefineTargetUCddw.SetValues(_EmpCode, _Year, _SelfAssess, "Current", intEnable);
+                        DefineTargetUCddw.Retrieve();
                     }
                     Utilities.Title = _Year;
                 }
@@ -516,9 +515,8 @@ namespace TORSADEX.HR.HRIS.UX
                     }
                     else if (DefineTargetUCddw.Visible)
                     {
-                        DefineTargetUserControl1.SetValues(_EmpCode, _Year, _SelfAssess, "Current", intEnable,
-                            Convert.ToInt32(Request.QueryString["p"].ToString()), _MultiReviewTab);
-                        DefineTargetUserControl1.Retrieve();
+                        DefineTargetUCddw.SetValues(_EmpCode, _Year, _SelfAssess, "Current", intEnable);
+                        DefineTargetUCddw.Retrieve();
                     }
                     Utilities.Title = (Convert.ToInt32(_Year) + 1).ToString();
                 }
@@ -846,6 +844,7 @@ namespace TORSADEX.HR.HRIS.UX
                                         {
                                             ((GridEditableItem)RadGrid1.Items[_ItmIndx])["Result"].Text = _Rate.ToString();
                                         }
+                                        _Weightage = 0;
                                         if (_dsParameterInfo.Tables[0].Rows[_Cnt]["PLNSCT_WEIGHTAGE"] != null && _dsParameterInfo.Tables[0].Rows[_Cnt]["PLNSCT_WEIGHTAGE"].ToString() != "" && Convert.ToDouble(_dsParameterInfo.Tables[0].Rows[_Cnt]["PLNSCT_WEIGHTAGE"].ToString()) > 0)
                                         {
                                             _Weightage = Convert.ToDouble(_dsParameterInfo.Tables[0].Rows[_Cnt]["PLNSCT_WEIGHTAGE"].ToString());
@@ -1481,6 +1480,7 @@ namespace TORSADEX.HR.HRIS.UX
             }
             catch (Exception)
             {
+                throw;
             }
         }
         #endregion
@@ -2522,7 +2522,7 @@ namespace TORSADEX.HR.HRIS.UX
                         if (((GridEditableItem)RadGrid1.Items[i])["Percentage"].Text != "" && ((GridEditableItem)RadGrid1.Items[i])["Percentage"].Text != "&nbsp;")
                         {
                             _Count += 1;
-                            AvgSum = AvgSum + (Convert.ToInt32(((GridEditableItem)RadGrid1.Items[i])["Percentage"].Text) * 5) / 100;
+                            AvgSum = AvgSum + (int)(Convert.ToDouble(((GridEditableItem)RadGrid1.Items[i])["Percentage"].Text) * 5) / 100;
                         }
                     }
                     if (AvgSum != 0 && _Count != 0)
