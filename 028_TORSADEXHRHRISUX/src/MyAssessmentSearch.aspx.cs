@@ -144,12 +144,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 for (int rowIndex = 0; rowIndex < dsSchedule.Tables[0].Rows.Count; rowIndex++)
                 {
-                    while (dsSchedule.Tables[0].Rows.Count > 1)
-                    {
-                        dsSchedule.Tables[0].Rows.RemoveAt(1);
-                    }
-
-                    DataRow row = dsSchedule.Tables[0].Rows[0];
+                    DataRow row = dsSchedule.Tables[0].Rows[rowIndex];
                     string stageStatus = "";
                     string previousStatus = "";
                     string candidateId = "";

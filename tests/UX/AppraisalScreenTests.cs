@@ -185,6 +185,40 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // My assessments: the employee's final assessment scheduled twice in the year (two periods of the form) is listed
+        // once for each schedule (only the first row was kept).
+        [Fact]
+        public void MyAssessmentSearch_ListsEachScheduleOfTheFinalAssessment()
+        {
+            int id = 6000000 + new Random().Next(999999), year = DateTime.Now.Year;
+            string k = "U60A" + id, token;
+            string[] fixtures = {
+                "INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD) VALUES ('{0}', 1)",
+                "INSERT INTO PRFM_ASMNTPLAN (PLN_ID, PLN_TITLE, PLN_ISPROBATIONARY, PLN_STATUS, PLN_CODE, PLN_EFFCTVEMONTHFR, MODULE_ID, CPY_ID) VALUES ({1}, 'Form {0}', 12, '1', '{0}', 1, 3, 1)",
+                "INSERT INTO PRFM_ASMNTPLANSTAGE (PLNSTG_ID, PLN_ID, PLNSTG_TITLE, PLNSTG_DUEAFTER, PLNSTG_MINSCORE, PLNSTG_SORTORDER, CPY_ID, PLNSTG_ISINTERVIEW, PLNSTG_ISCOMMENTS, SUPLVL_ID, PLNSTG_REDO_TAG, PLNSTG_ISREVIEWER, PLNSTG_AVG_EXCLUDE_ZERO) VALUES ({1}, {1}, 'Stage {0}', 0, 0, 1, 1, 0, '0', 0, 0, 0, 0)",
+                "INSERT INTO PRFM_ASMNTSCHEDULE (ASMSCH_ID, ASMSCH_CANDIDATEID, MODULE_ID, PLN_ID, PERIOD_ID, CPY_ID, ASMSCH_YEAR) VALUES ({1}, '{0}', 3, {1}, '1', 1, {2}), ({1} + 1, '{0}', 3, {1}, '2', 1, {2})",
+                "INSERT INTO PRFM_ASMNTSCHDETAIL (ASMSCHDT_ID, ASMSCH_ID, PLNSTG_ID, ASMSCHDT_DATESCHEDULED, ASMSCHDT_DATESCHEDULEDEND, ASMSCHDT_STATUS, CPY_ID, ASMSCHDT_SENDEMAIL) VALUES ({1}, {1}, {1}, '{2}-06-01', '{2}-06-30', 'Completed', 1, 0), ({1} + 1, {1} + 1, {1}, '{2}-12-01', '{2}-12-31', 'Completed', 1, 0)",
+                "INSERT INTO PRFM_ASMNTSCHASESOR (SCHASR_ID, ASMSCHDT_ID, SCHASR_ASSESSORID, CPY_ID, SCHASR_ENTRYBYID) VALUES ({1}, {1}, 'UXT1', 1, 'UXT1'), ({1} + 1, {1} + 1, 'UXT1', 1, 'UXT1')",
+                "INSERT INTO PRFM_ASMNT (ASM_ID, EMP_ID, PLN_ID, ASM_YEAR, CPY_ID) VALUES ({1}, '{0}', {1}, {2}, 1)",
+                "INSERT INTO PRFM_ASMNTSTAGE (ASMSTG_ID, ASM_ID, PLNSTG_ID, ASMSTG_STATUS) VALUES ({1}, {1}, {1}, 'Final')" };
+            try
+            {
+                Site site = SignedIn(out token, k);
+                foreach (string f in fixtures) Site.Exec(string.Format(f, k, id, year));
+                site.Get("Ess/MyAssessmentSearch.aspx?M=7&S=0", token);
+                site.PostBack(P + "ddlAssessmentForm", P + "ddlAssessmentForm", id.ToString(), P + "ddlYear", year.ToString());
+                site.PostBack(P + "btnSearch", P + "ddlAssessmentForm", id.ToString(), P + "ddlYear", year.ToString(), P + "ddlSatge", id.ToString());
+                Assert.Equal(2, Regex.Matches(site.Html, "<td>Stage " + k + "</td>").Count);
+            }
+            finally
+            {
+                foreach (string t in new[] { "PRFM_ASMNTSTAGE:ASMSTG", "PRFM_ASMNT:ASM", "PRFM_ASMNTSCHASESOR:SCHASR", "PRFM_ASMNTSCHDETAIL:ASMSCHDT", "PRFM_ASMNTSCHEDULE:ASMSCH", "PRFM_ASMNTPLANSTAGE:PLNSTG", "PRFM_ASMNTPLAN:PLN" })
+                    Site.Exec("DELETE FROM " + t.Split(':')[0] + " WHERE " + t.Split(':')[1] + "_ID IN (" + id + ", " + (id + 1) + ")");
+                foreach (string t in new[] { "SETUP_EMPLOYEEPLACEMENT", "SETUP_EMPLOYEE" }) Site.Exec("DELETE FROM " + t + " WHERE EMP_ID = '" + k + "'");
+                Site.Exec("DELETE FROM ADMIN_USERS WHERE USER_ID = '" + k + "'");
+            }
+        }
+
         // The reward calculation template: a rule before any template refused; a new title typed into the template box is
         // saved as an active template with its code; a rule added to it is stored and listed; the rule selected fills the
         // boxes, saved again it is updated, and deleted.
