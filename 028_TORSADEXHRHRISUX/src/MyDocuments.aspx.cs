@@ -70,9 +70,9 @@ namespace TORSADEX.HR.HRIS.UX
                 {
                     string[] split = e.CommandArgument.ToString().Split(new Char[] { ',' });
                     string ID = split[0].ToString();
-                    string DOC_NAME = split[1].ToString();
-                    string DOC_TYPE = split[2].ToString();
-                    string DOC_EXT = split[3].ToString();
+                    string DOC_NAME = string.Join(",", split, 1, split.Length - 3);
+                    string DOC_TYPE = split[split.Length - 2].ToString();
+                    string DOC_EXT = split[split.Length - 1].ToString();
                     if (File.Exists(Server.MapPath("~/Docs/EmpDocs/" + ID + DOC_EXT)))
                     {
                         byte[] bytes = this.StreamFile(Server.MapPath("~/Docs/EmpDocs/" + ID + DOC_EXT));
@@ -97,21 +97,21 @@ namespace TORSADEX.HR.HRIS.UX
                     IEnvelope env = new Envelope();
                     string[] split = e.CommandArgument.ToString().Split(new Char[] { ',' });
                     string ID = split[0].ToString();
-                    string DOC_NAME = split[1].ToString();
-                    string DOC_TYPE = split[2].ToString();
-                    string DOC_EXT = split[3].ToString();
+                    string DOC_NAME = string.Join(",", split, 1, split.Length - 3);
+                    string DOC_TYPE = split[split.Length - 2].ToString();
+                    string DOC_EXT = split[split.Length - 1].ToString();
                     int iResult = 0;
 
                     if (!string.IsNullOrEmpty(ID))
                     {
-                        if (System.IO.File.Exists(Server.MapPath("~/Docs/EmpDocs/" + ID + DOC_EXT)))
-                            System.IO.File.Delete(Server.MapPath("~/Docs/EmpDocs/" + ID + DOC_EXT));
                         eds.DocumentsID = ID;
                         eds.EmployeeID = GetContextEmployeeId();
                         env.SetMaster(eds);
                         iResult = employee.RemoveEmpDocumentsByDocAndEmpId(env);
                         if (iResult == 1)
                         {
+                            if (System.IO.File.Exists(Server.MapPath("~/Docs/EmpDocs/" + ID + DOC_EXT)))
+                                System.IO.File.Delete(Server.MapPath("~/Docs/EmpDocs/" + ID + DOC_EXT));
                             imgsuccess.Visible = true;
                             imgerror.Visible = false;
                             Utilities.SetMessage(lblMessage, "Document Detached Successfully", MessageType.Success);
@@ -381,7 +381,7 @@ namespace TORSADEX.HR.HRIS.UX
             if (fuDoc.PostedFile.FileName != "")
             {
                 int docLength = fuDoc.PostedFile.ContentLength;
-                sDocExtension = Path.GetExtension(fuDoc.PostedFile.FileName);
+                sDocExtension = Path.GetExtension(fuDoc.PostedFile.FileName).ToLowerInvariant();
                 sDocType = fuDoc.PostedFile.ContentType;
                 byte[] pic = new byte[docLength];
                 #region CheckOutResult

@@ -186,9 +186,11 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             finally { Site.Exec("DELETE FROM " + table + " WHERE " + refColumn + " = " + refNo); }
         }
 
-        // ESS documents: a document uploaded is stored as a request awaiting verification; a file of another kind is refused.
+        // ESS documents: a document uploaded (its extension in either case) is stored as a request awaiting verification; a file
+        // of another kind is refused.
         [Theory]
         [InlineData("notes.txt", "Document Attached Successfully", 1)]
+        [InlineData("Scan.PDF", "Document Attached Successfully", 1)]
         [InlineData("tool.exe", "This Extension file is not allowed", 0)]
         public void MyDocuments_UploadIsStored_OfItsKindsOnly(string file, string message, int stored)
         {
