@@ -1400,13 +1400,13 @@ namespace TORSADEX.HR.HRIS.UX
                                                         {
                                                             DataSet dsbossEmpId = new DataSet();
                                                             // For a request in "Inquiry" status, the boss is
-                                                            // looked up for the template's first submitter row
-                                                            // rather than for the request's own EMP_ID.
+                                                            // looked up for the submitter row with the request's
+                                                            // sequence number rather than for its own EMP_ID.
                                                             if (dr["HIS_STATUS"].ToString() == "Inquiry")
                                                             {
                                                                 DataSet submitterEmp = (DataSet)TemplateBL.GetSubmitterEmployee(row["TMP_TABLENAME"].ToString()).GetMaster();
-                                                                if (submitterEmp != null && submitterEmp.Tables[0].Rows.Count > 0)
-                                                                    dsbossEmpId = CommonMethods.GetImmediateBossByEmpID(submitterEmp.Tables[0].Rows[0]["EMP_ID"].ToString());
+                                                                if (submitterEmp != null && submitterEmp.Tables[0].Select("FLD_SEQUENCENO = " + Convert.ToInt32(dr["FLD_SEQUENCENO"])).Length > 0)
+                                                                    dsbossEmpId = CommonMethods.GetImmediateBossByEmpID(submitterEmp.Tables[0].Select("FLD_SEQUENCENO = " + Convert.ToInt32(dr["FLD_SEQUENCENO"]))[0]["EMP_ID"].ToString());
                                                             }
                                                             else
                                                                 dsbossEmpId = CommonMethods.GetImmediateBossByEmpID(dr["EMP_ID"].ToString());
@@ -1497,8 +1497,8 @@ namespace TORSADEX.HR.HRIS.UX
                                                 if (dr["HIS_STATUS"].ToString() == "Inquiry")
                                                 {
                                                     DataSet submitterEmp = (DataSet)TemplateBL.GetSubmitterEmployee(row["TMP_TABLENAME"].ToString()).GetMaster();
-                                                    if (submitterEmp.Tables[0].Rows.Count > 0)
-                                                        dsbossEmpId = CommonMethods.GetImmediateBossByEmpID(submitterEmp.Tables[0].Rows[0]["EMP_ID"].ToString());
+                                                    if (submitterEmp.Tables[0].Select("FLD_SEQUENCENO = " + Convert.ToInt32(dr["FLD_SEQUENCENO"])).Length > 0)
+                                                        dsbossEmpId = CommonMethods.GetImmediateBossByEmpID(submitterEmp.Tables[0].Select("FLD_SEQUENCENO = " + Convert.ToInt32(dr["FLD_SEQUENCENO"]))[0]["EMP_ID"].ToString());
                                                 }
                                                 else
                                                     dsbossEmpId = CommonMethods.GetImmediateBossByEmpID(dr["EMP_ID"].ToString());
@@ -1579,8 +1579,8 @@ namespace TORSADEX.HR.HRIS.UX
                                             if (dr["HIS_STATUS"].ToString() == "Inquiry")
                                             {
                                                 DataSet submitterEmp = (DataSet)TemplateBL.GetSubmitterEmployee(row["TMP_TABLENAME"].ToString()).GetMaster();
-                                                if (submitterEmp != null && submitterEmp.Tables[0].Rows.Count > 0)
-                                                    dsbossEmpId = CommonMethods.GetImmediateBossByEmpID(submitterEmp.Tables[0].Rows[0]["EMP_ID"].ToString());
+                                                if (submitterEmp != null && submitterEmp.Tables[0].Select("FLD_SEQUENCENO = " + Convert.ToInt32(dr["FLD_SEQUENCENO"])).Length > 0)
+                                                    dsbossEmpId = CommonMethods.GetImmediateBossByEmpID(submitterEmp.Tables[0].Select("FLD_SEQUENCENO = " + Convert.ToInt32(dr["FLD_SEQUENCENO"]))[0]["EMP_ID"].ToString());
                                             }
                                             else
                                                 dsbossEmpId = CommonMethods.GetImmediateBossByEmpID(dr["EMP_ID"].ToString());

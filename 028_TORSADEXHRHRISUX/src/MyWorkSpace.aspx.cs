@@ -771,13 +771,13 @@ namespace TORSADEX.HR.HRIS.UX
                                                             {
                                                                 DataSet dsBoss = new DataSet();
                                                                 // For an "Inquiry" status the boss is found from the
-                                                                // first submitter row of the whole table, not from
-                                                                // this request's employee.
+                                                                // submitter row with this request's sequence number,
+                                                                // not from this request's employee.
                                                                 if (dr["HIS_STATUS"].ToString() == "Inquiry")
                                                                 {
                                                                     DataSet dssubmitter = iblTemplate.GetSubmitterEmployee(r["TMP_TABLENAME"].ToString()).GetMaster() as DataSet;
-                                                                    if (dssubmitter != null && dssubmitter.Tables[0].Rows.Count > 0)
-                                                                        dsBoss = CommonMethods.GetImmediateBossByEmpID(dssubmitter.Tables[0].Rows[0]["EMP_ID"].ToString());
+                                                                    if (dssubmitter != null && dssubmitter.Tables[0].Select("FLD_SEQUENCENO = " + Convert.ToInt32(dr["FLD_SEQUENCENO"])).Length > 0)
+                                                                        dsBoss = CommonMethods.GetImmediateBossByEmpID(dssubmitter.Tables[0].Select("FLD_SEQUENCENO = " + Convert.ToInt32(dr["FLD_SEQUENCENO"]))[0]["EMP_ID"].ToString());
                                                                 }
                                                                 else
                                                                     dsBoss = CommonMethods.GetImmediateBossByEmpID(dr["EMP_ID"].ToString());
@@ -875,8 +875,8 @@ namespace TORSADEX.HR.HRIS.UX
                                                     if (dr["HIS_STATUS"].ToString() == "Inquiry")
                                                     {
                                                         DataSet dssubmitter = iblTemplate.GetSubmitterEmployee(r["TMP_TABLENAME"].ToString()).GetMaster() as DataSet;
-                                                        if (dssubmitter != null && dssubmitter.Tables[0].Rows.Count > 0)
-                                                            dsBoss = CommonMethods.GetImmediateBossByEmpID(dssubmitter.Tables[0].Rows[0]["EMP_ID"].ToString());
+                                                        if (dssubmitter != null && dssubmitter.Tables[0].Select("FLD_SEQUENCENO = " + Convert.ToInt32(dr["FLD_SEQUENCENO"])).Length > 0)
+                                                            dsBoss = CommonMethods.GetImmediateBossByEmpID(dssubmitter.Tables[0].Select("FLD_SEQUENCENO = " + Convert.ToInt32(dr["FLD_SEQUENCENO"]))[0]["EMP_ID"].ToString());
                                                     }
                                                     else
                                                         dsBoss = CommonMethods.GetImmediateBossByEmpID(dr["EMP_ID"].ToString());
