@@ -38,7 +38,18 @@ namespace TORSADEX.HR.HRIS.UX
     {
         #region DataMembers
 
-        public static int _entryToDirectDB = 0;
+        public static int _entryToDirectDB
+        {
+            get
+            {
+                object v = HttpContext.Current.Session["_entryToDirectDB"];
+                return v != null ? (int)v : 0;
+            }
+            set
+            {
+                HttpContext.Current.Session["_entryToDirectDB"] = value;
+            }
+        }
         private static DataSet _dsCalenderPeriod = new DataSet();
         private string _CandidateId;
         private string _Status;
@@ -2848,7 +2859,7 @@ namespace TORSADEX.HR.HRIS.UX
 
 
 
-                        IEnvelope _ibl1 = _ibl.GetMaxCandidateExperienceID(hfCandidateID.Value);
+                        IEnvelope _ibl1 = _ibl.GetMaxCandidateExperienceID(_entryToDirectDB == 1 ? lblEmp_Id.Text : hfCandidateID.Value);
                         DataSet dt1 = new DataSet();
 
                         dt1 = (DataSet)_ibl1.GetMaster();
@@ -2864,7 +2875,7 @@ namespace TORSADEX.HR.HRIS.UX
                         if (_entryToDirectDB == 1)
                         {
 
-                            _eSchema.CandidateExperienceID = Convert.ToInt32(_ibl.GetMaxCandidateExperienceID(lblEmp_Id.Text)); 
+                            _eSchema.CandidateExperienceID = ID;
                             _eSchema.CandidateID = lblEmp_Id.Text;
                         }
                         else

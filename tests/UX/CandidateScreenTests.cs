@@ -459,6 +459,33 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // A stored candidate opened on New Candidate (as Manage Candidate's Edit opens him) gets an experience added in the
+        // experience grid's add row: it is stored with him (the add failed on an invalid cast).
+        [Fact]
+        public void NewCandidate_StoredCandidateOpened_ExperienceAddedInTheGrid()
+        {
+            string k = "U60E" + DateTime.Now.Ticks % 100000000, token;
+            Site site = SignedIn(out token);
+            try
+            {
+                CandidateWithCv(site, token, k);
+                Site.Exec("INSERT INTO SETUP_JOBTITLE (JBT_ID, JBT_CODE, JBT_TITLE) VALUES ('" + k + "', '" + k + "', 'Clerk " + k + "')");
+                site.Get("rec/NewCandidate.aspx?id=" + Scalar("SELECT CND_ID FROM RECT_CANDIDATE WHERE GEN_ID = '" + k + "'") + "&M=1&S=2", token);
+                string job = Footer(site, "gvExperience", "ddlJBTAdd");
+                site.PostBack(Footer(site, "gvExperience", "lnkAdd"), job, Option(site, job, "Clerk " + k), Footer(site, "gvExperience", "txtEmployerAdd"), "Acme",
+                    Footer(site, "gvExperience", "rdpFromDateAdd\\$dateInput"), "2018-01-01", Footer(site, "gvExperience", "rdpToDateAdd\\$dateInput"), "2020-12-31",
+                    Footer(site, "gvExperience", "txtLastEmployerAdd"), "Acme", Footer(site, "gvExperience", "txtLastJobTitleAdd"), "Clerk");
+                Assert.Contains("Experience Saved Successfully", site.Html);
+                Assert.Equal("Acme", Scalar("SELECT e.CND_EXP_EMPLOYER FROM RECT_CANDIDATEEXPERIENCE e JOIN RECT_CANDIDATE c ON c.CND_ID = e.CND_ID WHERE c.GEN_ID = '" + k + "' AND e.JBT_ID = '" + k + "'"));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM RECT_CANDIDATEEXPERIENCE WHERE JBT_ID = '" + k + "'");
+                Site.Exec("DELETE FROM SETUP_JOBTITLE WHERE JBT_ID = '" + k + "'");
+                RemoveCandidateWithCv(k);
+            }
+        }
+
         // The third-party candidates: a search by name lists the candidate with the job of the request; marked as
         // responded with remarks, stored; none marked refused.
         [Fact]
