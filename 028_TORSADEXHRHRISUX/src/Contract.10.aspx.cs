@@ -219,7 +219,7 @@ namespace TORSADEX.HR.HRIS.UX
                         // the table row's QID.
                         qualificationSchema.SequenceNumber = blEmployee.GetNextEmployeeQualificationId(lblEmpID.Text);
                         if (!string.IsNullOrEmpty(txtQualificationMajor.Text)) qualificationSchema.MajorDiscipline = txtQualificationMajor.Text;
-                        if (!string.IsNullOrEmpty(txtQualificationMajor.Text)) qualificationSchema.MinorDiscipline = txtQualificationMinor.Text;
+                        if (!string.IsNullOrEmpty(txtQualificationMinor.Text)) qualificationSchema.MinorDiscipline = txtQualificationMinor.Text;
                         // A non-numeric year throws FormatException, and its message is shown by
                         // the catch.
                         if (!string.IsNullOrEmpty(txtQualificationPassOut.Text)) qualificationSchema.PassoutYear = int.Parse(txtQualificationPassOut.Text);

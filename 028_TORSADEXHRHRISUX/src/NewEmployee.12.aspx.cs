@@ -130,8 +130,8 @@ namespace TORSADEX.HR.HRIS.UX
                     RadComboBox radCmboBoxInst = (RadComboBox)gridDataItemEdit["IST_NAME"].FindControl("ddlQLFInstitueEdit");
                     if (radCmboBoxInst != null)
                     {
-                        // The same placeholder object is added to a second combo here.
-                        radCmboBoxInst.Items.Add(item);
+                        // The institute combo gets its own placeholder item at index 0.
+                        radCmboBoxInst.Items.Add(new RadComboBoxItem("Please Select", "0"));
 
                         // As with qualifications, this reads the underlying table, so the
                         // institute items are not in the view's sort order.
@@ -263,7 +263,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                         if (!(String.IsNullOrEmpty(txtMajor.Text)))
                             schema.MajorDiscipline = txtMajor.Text;
-                        if (!(String.IsNullOrEmpty(txtMajor.Text)))
+                        if (!(String.IsNullOrEmpty(txtMinor.Text)))
                             schema.MinorDiscipline = txtMinor.Text;
                         // Int32.Parse throws FormatException on non-numeric text. The catch below
                         // shows that message and cancels the command.
