@@ -172,12 +172,16 @@ namespace TORSADEX.HR.HRIS.UX
 
                     objEmpSkillsInfo.EmployeeID = lblEmpID.Text;
                     objEmpSkillsInfo.SequenceNumber = Int32.Parse(SKID);
-                    // In this branch an unselected skill or level is not rejected here. The schema
-                    // field keeps its default value and is still sent to EditSkill.
+                    // In this branch an unselected skill or level is rejected here, before anything
+                    // is sent to EditSkill.
                     if (ddlSKLEdit.SelectedIndex > 0)
                         objEmpSkillsInfo.SkillId = ddlSKLEdit.SelectedValue.Split(',')[0].ToString();
+                    else
+                        throw new Exception("Please Select Skills");
                     if (ddlSTPEdit.SelectedIndex > 0)
                         objEmpSkillsInfo.SkillLevel = ddlSTPEdit.SelectedItem.Text;
+                    else
+                        throw new Exception("Please Select Skill Level");
                     objEnvelope.SetMaster(objEmpSkillsInfo);
                     // EditSkill is sent the same SequenceNumber it was read with, which identifies
                     // the row to change.
