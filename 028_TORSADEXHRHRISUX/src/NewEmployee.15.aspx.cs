@@ -536,6 +536,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 if (dsSch.Tables[0].Rows.Count > 0)
                 {
+                    return 1;
                 }
 
                 if (SetScheduleData() < 1) { return -1; }
