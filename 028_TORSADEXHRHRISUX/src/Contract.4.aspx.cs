@@ -90,9 +90,9 @@ public partial class Contract : BaseClass
             {
                 schemaContract.ProbationDays = int.Parse(txt_Probation.Text);
                 pendingCandidatescheema.ProbationDays = int.Parse(txt_Probation.Text);
-                pendingCandidatescheema.JobPosition = JobDescriptionNumber;
-                pendingCandidatescheema.CND_ID = EmployeeNumber;
             }
+            pendingCandidatescheema.JobPosition = JobDescriptionNumber;
+            pendingCandidatescheema.CND_ID = EmployeeNumber;
 
             if (!string.IsNullOrEmpty(JobOfferNumber))
             {
@@ -148,6 +148,7 @@ public partial class Contract : BaseClass
                 if (this.CodePrefixLength != 0)
                 {
                     schemaEmployee.Code = txt_EmployeeCode_Prefix.Text + txt_EmployeeCode.Text;
+                    pendingCandidatescheema.Code = schemaEmployee.Code;
 
                     if (inLength > schemaEmployee.Code.Length)
                     {
@@ -471,7 +472,8 @@ public partial class Contract : BaseClass
             {
                 IEnvelope envelope = IBLEmployee.SelectJD_IDByReq_ID(ddlJobPosition.SelectedValue);
                 DataSet ds = (DataSet)envelope.GetMaster();
-                jdID = ds.Tables[0].Rows[0]["JD_ID"].ToString();
+                if (ds != null && ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
+                    jdID = ds.Tables[0].Rows[0]["JD_ID"].ToString();
             }
 
             TORSADEX.HR.HRIS.SETUP.CORE.EmployeePlacementSchema EmployeePlacementSchema = new TORSADEX.HR.HRIS.SETUP.CORE.EmployeePlacementSchema();

@@ -79,15 +79,14 @@ namespace TORSADEX.HR.HRIS.UX
             }
             contSchema.EmployeTypeID = ddlEmployeeType.SelectedValue;
             pdSchema.EmployeeType = ddlEmployeeType.SelectedValue;
-            // The job position and candidate id are copied only when probation days are entered,
-            // so leaving probation blank leaves both unset. A non-numeric probation value throws
-            // FormatException.
+            // The job position and candidate id are always copied. A non-numeric probation value
+            // throws FormatException.
+            pdSchema.JobPosition = JobDescriptionNumber;
+            pdSchema.CND_ID = EmployeeNumber;
             if (!string.IsNullOrEmpty(txt_Probation.Text))
             {
                 contSchema.ProbationDays = int.Parse(txt_Probation.Text);
                 pdSchema.ProbationDays  = int.Parse(txt_Probation.Text);
-                pdSchema.JobPosition = JobDescriptionNumber;
-                pdSchema.CND_ID = EmployeeNumber;
             }
             // The job offer number must parse as an integer when present.
             if (!string.IsNullOrEmpty(JobOfferNumber))
@@ -138,7 +137,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 // Reads the configured staff-code length and the auto-generate flag. When the code
                 // is already as long as the configured length or longer, no padding is applied,
-                // and neither pdSchema.Code nor pdSchema.WWID is set in this block.
+                // and the code is stored as typed.
                 fixLength = Convert.ToInt32(installationParameters.GetWWIDLength().GetMaster());
                 isAutoGenerate = Convert.ToInt32(installationParameters.GetWWIDParameter().GetMaster());
                 // With a prefix, zeros go between the prefix and the typed code. For example, with
@@ -146,6 +145,7 @@ namespace TORSADEX.HR.HRIS.UX
                 if (CodePrefixLength != 0)
                 {
                     _employee.Code = txt_EmployeeCode_Prefix.Text + txt_EmployeeCode.Text;
+                    pdSchema.Code = _employee.Code;
                     if (fixLength > _employee.Code.Length)
                     {
                         int len = fixLength - _employee.Code.Length;
@@ -164,12 +164,11 @@ namespace TORSADEX.HR.HRIS.UX
                             {
                                 len = fixLength - txt_WWID.Text.Length;
                                 str = WWIDMaxLength.Substring(0, len);
-                                // The text box is padded first, and then str is added again when
-                                // the code is set. So pdSchema.Code gets twice the zeros: for
-                                // example, a WWID of "12" with a length of 5 becomes "00012" in
-                                // the box and "00000012" in the schema.
+                                // The text box is padded first, and the code is taken from it:
+                                // for example, a WWID of "12" with a length of 5 becomes "00012"
+                                // in the box and in the schema.
                                 txt_WWID.Text = str + txt_WWID.Text;
-                                pdSchema.Code = str + txt_WWID.Text;
+                                pdSchema.Code = txt_WWID.Text;
                             }
                         }
 
@@ -198,8 +197,7 @@ namespace TORSADEX.HR.HRIS.UX
                                 len = fixLength - txt_WWID.Text.Length;
                                 str = WWIDMaxLength.Substring(0, len);
                                 txt_WWID.Text = str + txt_WWID.Text;
-                                // Shows the same double padding as the prefixed branch: the box is
-                                // padded first and str is added again. The value is overwritten
+                                // The box is padded first and str is added again. The value is overwritten
                                 // further down from txt_WWID whenever that box is not empty.
                                 pdSchema.WWID = str + txt_WWID.Text;
                             }
@@ -411,12 +409,16 @@ namespace TORSADEX.HR.HRIS.UX
 
             IBLEmployee iblEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
 
-            IEnvelope envjd = iblEmployee.SelectJD_IDByReq_ID(ddlJobPosition1.SelectedValue);
-            DataSet dsJD = (DataSet)envjd.GetMaster();
-            // Reads the first row of the first table without a check, so a request id with no job
-            // description row throws before anything is submitted. The lookup uses ddlJobPosition1
-            // and runs even when no job position is picked.
-            string jdid = dsJD.Tables[0].Rows[0]["JD_ID"].ToString();
+            // The lookup uses ddlJobPosition1 and runs only when a job position is picked. With no
+            // job description row the id stays empty.
+            string jdid = string.Empty;
+            if (ddlJobPosition.SelectedIndex > 0)
+            {
+                IEnvelope envjd = iblEmployee.SelectJD_IDByReq_ID(ddlJobPosition1.SelectedValue);
+                DataSet dsJD = (DataSet)envjd.GetMaster();
+                if (dsJD != null && dsJD.Tables.Count > 0 && dsJD.Tables[0].Rows.Count > 0)
+                    jdid = dsJD.Tables[0].Rows[0]["JD_ID"].ToString();
+            }
 
             EmployeePlacementSchema _empPlacement = new EmployeePlacementSchema();
             if (txt_EmployeeCode.Text!= string.Empty)
