@@ -617,9 +617,7 @@ namespace TORSADEX.HR.HRIS.UX
                 pdSchema.contactRelationShip = txtRelationship.Text;
             }
             // The arrays are sized from the grid item count but filled from the DataTable rows.
-            // Each loop stores into empQual[i] before testing i, so if the table has more rows
-            // than the grid shows, the write past the end throws IndexOutOfRangeException before
-            // break is reached.
+            // Each loop stops once its array is full, so rows past the grid's count are left out.
             EmployeeQualificationSchema[] empQual = new EmployeeQualificationSchema[gvQualification.Items.Count];
             if (gvQualification.Items.Count > 0)
             {
@@ -642,7 +640,7 @@ namespace TORSADEX.HR.HRIS.UX
                     if (!string.IsNullOrEmpty(dr["PASSOUT"].ToString())) qulSchema.PassoutYear = int.Parse(dr["PASSOUT"].ToString());
                     if (dr["IST_ID"] != null) qulSchema.InstituteID = dr["IST_ID"].ToString();
                     empQual[i] = qulSchema;
-                    if (i < ind) i++;
+                    if (i < ind - 1) i++;
                     else
                         break;
                 }
@@ -667,7 +665,7 @@ namespace TORSADEX.HR.HRIS.UX
                     // same. An empty start date sets both to the current time.
                     if (!string.IsNullOrEmpty(dr["STDATE"].ToString())) expSchema.ToDate = Convert.ToDateTime(dr["STDATE"]); else expSchema.ToDate = DateTime.Now;
                     empExp[i] = expSchema;
-                    if (i < ind) i++;
+                    if (i < ind - 1) i++;
                     else
                         break;
                 }
@@ -688,7 +686,7 @@ namespace TORSADEX.HR.HRIS.UX
                     if (dr["ESK_LEVEL"] != null) skillSchema.SkillLevel = dr["ESK_LEVEL"].ToString(); else skillSchema.SkillLevel = string.Empty;
                     if (dr["SKL_ID"] != null) skillSchema.SkillId = dr["SKL_ID"].ToString(); else skillSchema.SkillId = string.Empty;
                     empSkill[i] = skillSchema;
-                    if (i < ind) i++;
+                    if (i < ind - 1) i++;
                     else
                         break;
 

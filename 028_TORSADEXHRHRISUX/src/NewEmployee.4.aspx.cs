@@ -695,7 +695,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                     qualificationSchema[index] = qSchemaRow;
 
-                    if (index < totalRows)
+                    if (index < totalRows - 1)
                         index++;
                     else
                     {
@@ -763,7 +763,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                     experienceSchema[index] = eSchemaRow;
 
-                    if (index < totalRows)
+                    if (index < totalRows - 1)
                         index++;
                     else
                     {
@@ -799,7 +799,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                     skillsSchema[index] = esSchemaRow;
 
-                    if (index < totalRows)
+                    if (index < totalRows - 1)
                         index++;
                     else
                     {

@@ -84,16 +84,16 @@ namespace TORSADEX.HR.HRIS.UX
             schema.EmployeTypeID = ddlEmployeeType.SelectedValue;
             parkSchema.EmployeeType = ddlEmployeeType.SelectedValue;
             // Probation days are parsed with Int32.Parse, so any non-numeric text throws a
-            // FormatException before anything is saved. Only when probation is entered are
-            // JobPosition and CND_ID set here; JobPosition is then always overwritten by the job
+            // FormatException before anything is saved. Only when probation is entered is
+            // JobPosition set here; JobPosition is then always overwritten by the job
             // position dropdown below.
             if (!string.IsNullOrEmpty(txt_Probation.Text))
             {
                 schema.ProbationDays = Int32.Parse(txt_Probation.Text);
                 parkSchema.ProbationDays = Int32.Parse(txt_Probation.Text);
                 parkSchema.JobPosition = JobDescriptionNumber;
-                parkSchema.CND_ID = EmployeeNumber;
             }
+            parkSchema.CND_ID = EmployeeNumber;
             // JobOfferNumber must be numeric when it is present, or Int32.Parse throws.
             if (!string.IsNullOrEmpty(JobOfferNumber))
             {
@@ -152,6 +152,7 @@ namespace TORSADEX.HR.HRIS.UX
                 if (CodePrefixLength != 0)
                 {
                     empSchema.Code = txt_EmployeeCode_Prefix.Text + txt_EmployeeCode.Text;
+                    parkSchema.Code = empSchema.Code;
                     if (parameterLength > empSchema.Code.Length)
                     {
                         var length = parameterLength - empSchema.Code.Length;
@@ -167,17 +168,16 @@ namespace TORSADEX.HR.HRIS.UX
                         }
                         else
                         {
-                            // The WWID is padded to the full configured length on its own. Because
-                            // txt_WWID.Text is reassigned first, parkSchema.Code receives the
-                            // zeros twice: "0012" padded to 6 gives txt_WWID "000012" but Code
-                            // "00000012".
+                            // The WWID is padded to the full configured length on its own, and
+                            // parkSchema.Code takes the padded WWID: "0012" padded to 6 gives
+                            // txt_WWID "000012" and Code "000012".
                             if (parameterLength > txt_WWID.Text.Length)
                             {
                                 length = parameterLength - txt_WWID.Text.Length;
                                 @zero = zeroStrings.Substring(0, length);
                                 txt_WWID.Text = @zero + txt_WWID.Text;
 
-                                parkSchema.Code = @zero + txt_WWID.Text;
+                                parkSchema.Code = txt_WWID.Text;
                             }
                         }
 
@@ -203,7 +203,7 @@ namespace TORSADEX.HR.HRIS.UX
                         }
                         else
                         {
-                            // As in the prefix branch, txt_WWID is updated before being
+                            // Here txt_WWID is updated before being
                             // concatenated, so parkSchema.WWID gets the zeros twice here. It is
                             // then replaced by the single-padded txt_WWID value in the WWID step
                             // below.
@@ -651,9 +651,8 @@ namespace TORSADEX.HR.HRIS.UX
             }
 
             // The array is sized from the grid's item count, while the loop walks the backing
-            // DataTable. If the table has more rows than the grid, the check after each store
-            // cannot stop it in time. When i reaches count, the next store throws
-            // IndexOutOfRangeException. If the table has fewer rows, the remaining slots stay
+            // DataTable. If the table has more rows than the grid, the loop stops once the
+            // array is full. If the table has fewer rows, the remaining slots stay
             // null.
             EmployeeQualificationSchema[] qualifications = new EmployeeQualificationSchema[gvQualification.Items.Count];
             if (gvQualification.Items.Count > 0)
@@ -684,7 +683,7 @@ namespace TORSADEX.HR.HRIS.UX
                     if (dr["IST_ID"] != null)
                         qualificationSchema.InstituteID = dr["IST_ID"].ToString();
                     qualifications[i] = (qualificationSchema);
-                    if (i < count)
+                    if (i < count - 1)
                         i++;
                     else
                     {
@@ -731,7 +730,7 @@ namespace TORSADEX.HR.HRIS.UX
                     else
                         experienceSchema.ToDate = DateTime.Now;
                     experiences[i] = (experienceSchema);
-                    if (i < count)
+                    if (i < count - 1)
                         i++;
                     else
                     {
@@ -763,7 +762,7 @@ namespace TORSADEX.HR.HRIS.UX
                     else
                         skillSchema.SkillId = string.Empty;
                     skills[i] = (skillSchema);
-                    if (i < count)
+                    if (i < count - 1)
                         i++;
                     else
                     {
