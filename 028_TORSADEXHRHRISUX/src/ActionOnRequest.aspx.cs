@@ -313,7 +313,8 @@ namespace TORSADEX.HR.HRIS.UX
 
             if (dstshift.Tables[0].Rows[0]["ATS_START_TIME"] != DBNull.Value)
             {
-                objasc.EarlyInTag = this.CalcualteEarlyIn(Convert.ToDateTime(dstshift.Tables[0].Rows[0]["ATS_START_TIME"]),
+                if (dstshift.Tables[0].Rows[0]["ATS_TIME_EARLYIN"] != DBNull.Value)
+                    objasc.EarlyInTag = this.CalcualteEarlyIn(Convert.ToDateTime(dstshift.Tables[0].Rows[0]["ATS_START_TIME"]),
                     Convert.ToDateTime(dstshift.Tables[0].Rows[0]["ATS_TIME_EARLYIN"]),
                     Convert.ToDateTime(lblTimeIn.Text));
             }
@@ -322,7 +323,8 @@ namespace TORSADEX.HR.HRIS.UX
 
             if (dstshift.Tables[0].Rows[0]["ATS_TIME_END"] != DBNull.Value)
             {
-                objasc.EarlyOutTag = this.CalcualteEarlyOut(Convert.ToDateTime(dstshift.Tables[0].Rows[0]["ATS_TIME_END"]),
+                if (dstshift.Tables[0].Rows[0]["ATS_TIME_EARLYOUT"] != DBNull.Value)
+                    objasc.EarlyOutTag = this.CalcualteEarlyOut(Convert.ToDateTime(dstshift.Tables[0].Rows[0]["ATS_TIME_END"]),
                     Convert.ToDateTime(dstshift.Tables[0].Rows[0]["ATS_TIME_EARLYOUT"]),
                     Convert.ToDateTime(lblTimeOut.Text));
             }
@@ -332,13 +334,13 @@ namespace TORSADEX.HR.HRIS.UX
 
             if (dstshift.Tables[0].Rows[0]["ATS_TIME_LATEIN"] != DBNull.Value)
             {
-                objasc.EarlyOutTag = this.CalcualteLateIn(Convert.ToDateTime(dstshift.Tables[0].Rows[0]["ATS_TIME_LATEIN"]),
+                objasc.LateInTag = this.CalcualteLateIn(Convert.ToDateTime(dstshift.Tables[0].Rows[0]["ATS_TIME_LATEIN"]),
                     Convert.ToDateTime(lblTimeIn.Text));
             }
 
             if (dstshift.Tables[0].Rows[0]["ATS_TIME_LATEOUT"] != DBNull.Value)
             {
-                objasc.EarlyOutTag = this.CalcualteLateOut(Convert.ToDateTime(dstshift.Tables[0].Rows[0]["ATS_TIME_LATEOUT"]),
+                objasc.LateOutTag = this.CalcualteLateOut(Convert.ToDateTime(dstshift.Tables[0].Rows[0]["ATS_TIME_LATEOUT"]),
                     Convert.ToDateTime(lblTimeOut.Text));
             }
 

@@ -524,7 +524,8 @@ namespace TORSADEX.HR.HRIS.UX
                     if (_dsShift.Tables[0].Rows[0]["ATS_START_TIME"] != DBNull.Value)
                     {
 
-                        _ATTENDACEScheduleSchema.EarlyInTag = CalcualteEarlyIn(Convert.ToDateTime(_dsShift.Tables[0].Rows[0]["ATS_START_TIME"]), Convert.ToDateTime((_dsShift.Tables[0].Rows[0]["ATS_TIME_EARLYIN"])), Convert.ToDateTime(_ActualTimeIn.SelectedDate));
+                        if (_dsShift.Tables[0].Rows[0]["ATS_TIME_EARLYIN"] != DBNull.Value)
+                            _ATTENDACEScheduleSchema.EarlyInTag = CalcualteEarlyIn(Convert.ToDateTime(_dsShift.Tables[0].Rows[0]["ATS_START_TIME"]), Convert.ToDateTime((_dsShift.Tables[0].Rows[0]["ATS_TIME_EARLYIN"])), Convert.ToDateTime(_ActualTimeIn.SelectedDate));
                     }
                     else
                         throw new Exception("Arrival time is missing in assigned shift");
@@ -533,7 +534,8 @@ namespace TORSADEX.HR.HRIS.UX
                     if (_dsShift.Tables[0].Rows[0]["ATS_TIME_END"] != DBNull.Value)
                     {
 
-                        _ATTENDACEScheduleSchema.EarlyOutTag = CalcualteEarlyOut(Convert.ToDateTime(_dsShift.Tables[0].Rows[0]["ATS_TIME_END"]), Convert.ToDateTime((_dsShift.Tables[0].Rows[0]["ATS_TIME_EARLYOUT"])), Convert.ToDateTime(_ActualTimeOut.SelectedDate));
+                        if (_dsShift.Tables[0].Rows[0]["ATS_TIME_EARLYOUT"] != DBNull.Value)
+                            _ATTENDACEScheduleSchema.EarlyOutTag = CalcualteEarlyOut(Convert.ToDateTime(_dsShift.Tables[0].Rows[0]["ATS_TIME_END"]), Convert.ToDateTime((_dsShift.Tables[0].Rows[0]["ATS_TIME_EARLYOUT"])), Convert.ToDateTime(_ActualTimeOut.SelectedDate));
                     }
                     else
                         throw new Exception("Departure time is missing in assigned shift");

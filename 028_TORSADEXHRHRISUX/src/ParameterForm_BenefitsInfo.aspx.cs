@@ -495,13 +495,15 @@ namespace TORSADEX.HR.HRIS.UX
                         throw new Exception("There is no Shift assign");
                     if (dtset.Tables[0].Rows[0]["ATS_START_TIME"] != DBNull.Value)
                     {
-                        schema.EarlyInTag = CalcualteEarlyIn(Convert.ToDateTime(dtset.Tables[0].Rows[0]["ATS_START_TIME"]), Convert.ToDateTime(dtset.Tables[0].Rows[0]["ATS_TIME_EARLYIN"]), Convert.ToDateTime(tpArrival.SelectedDate));
+                        if (dtset.Tables[0].Rows[0]["ATS_TIME_EARLYIN"] != DBNull.Value)
+                            schema.EarlyInTag = CalcualteEarlyIn(Convert.ToDateTime(dtset.Tables[0].Rows[0]["ATS_START_TIME"]), Convert.ToDateTime(dtset.Tables[0].Rows[0]["ATS_TIME_EARLYIN"]), Convert.ToDateTime(tpArrival.SelectedDate));
                     }
                     else
                         throw new Exception("Arrival time is missing in assigned shift");
                     if (dtset.Tables[0].Rows[0]["ATS_TIME_END"] != DBNull.Value)
                     {
-                        schema.EarlyOutTag = CalcualteEarlyOut(Convert.ToDateTime(dtset.Tables[0].Rows[0]["ATS_TIME_END"]), Convert.ToDateTime(dtset.Tables[0].Rows[0]["ATS_TIME_EARLYOUT"]), Convert.ToDateTime(tpDeparture.SelectedDate));
+                        if (dtset.Tables[0].Rows[0]["ATS_TIME_EARLYOUT"] != DBNull.Value)
+                            schema.EarlyOutTag = CalcualteEarlyOut(Convert.ToDateTime(dtset.Tables[0].Rows[0]["ATS_TIME_END"]), Convert.ToDateTime(dtset.Tables[0].Rows[0]["ATS_TIME_EARLYOUT"]), Convert.ToDateTime(tpDeparture.SelectedDate));
                     }
                     else
                         throw new Exception("Departure time is missing in assigned shift");

@@ -48,12 +48,6 @@ namespace TORSADEX.HR.HRIS.UX
                         OnLoad();
 
 
-                        if (Request.QueryString["id"] != null)
-                        {
-                            divbackbutton.Visible = true;
-                            SearchAttendance_Click(sender, null);
-                            SelectEmployee();
-                        }
                         if (Request.QueryString["schdate"] != null)
                         {
                             rdpFromDateSearch.SelectedDate = Convert.ToDateTime((Request.QueryString["schdate"].ToString()));
@@ -68,6 +62,12 @@ namespace TORSADEX.HR.HRIS.UX
                         {
                             rdpFromDateSearch.SelectedDate = Convert.ToDateTime((Request.QueryString["Startdate"].ToString()));
                             rdpToDateSearch.SelectedDate = Convert.ToDateTime((Request.QueryString["Enddate"].ToString()));
+                        }
+                        if (Request.QueryString["id"] != null)
+                        {
+                            divbackbutton.Visible = true;
+                            SelectEmployee();
+                            SearchAttendance_Click(sender, null);
                         }
                     }
                     CheckLoginUserHasTeamToShowAttendance();
@@ -428,6 +428,7 @@ namespace TORSADEX.HR.HRIS.UX
                     //---CALCULATION OF EARLY IN-------------------------
                     if (resultAS.Tables[0].Rows[0]["ATS_START_TIME"] != System.DBNull.Value)
                     {
+                        if (resultAS.Tables[0].Rows[0]["ATS_TIME_EARLYIN"] != System.DBNull.Value)
                         attb.EarlyInTag = CalcualteEarlyIn(Convert.ToDateTime(resultAS.Tables[0].Rows[0]["ATS_START_TIME"]),
                         Convert.ToDateTime(resultAS.Tables[0].Rows[0]["ATS_TIME_EARLYIN"]),
                         Convert.ToDateTime(tpEmpEditTimeIn.SelectedDate));
@@ -438,6 +439,7 @@ namespace TORSADEX.HR.HRIS.UX
                     //---CALCULATION OF EARLY Out-------------------------
                     if (resultAS.Tables[0].Rows[0]["ATS_TIME_END"] != System.DBNull.Value)
                     {
+                        if (resultAS.Tables[0].Rows[0]["ATS_TIME_EARLYOUT"] != System.DBNull.Value)
                         attb.EarlyOutTag = CalcualteEarlyOut(
                             Convert.ToDateTime(resultAS.Tables[0].Rows[0]["ATS_TIME_END"]),
                             Convert.ToDateTime(resultAS.Tables[0].Rows[0]["ATS_TIME_EARLYOUT"]),
@@ -449,7 +451,7 @@ namespace TORSADEX.HR.HRIS.UX
                     //---CALCULATION OF CALCULATEDLATEIN-------------------------ATS_TIME_LATEIN
                     if (resultAS.Tables[0].Rows[0]["ATS_TIME_LATEIN"] != System.DBNull.Value)
                     {
-                        attb.EarlyOutTag = CalcualteLateIn(
+                        attb.LateInTag = CalcualteLateIn(
                             Convert.ToDateTime(resultAS.Tables[0].Rows[0]["ATS_TIME_LATEIN"]),
                             Convert.ToDateTime(tpEmpEditTimeIn.SelectedDate));
                     }
@@ -457,7 +459,7 @@ namespace TORSADEX.HR.HRIS.UX
                     //---CALCULATION OF CALCULATEDLATE out-------------------------ATS_TIME_LATEOUT
                     if (resultAS.Tables[0].Rows[0]["ATS_TIME_LATEOUT"] != System.DBNull.Value)
                     {
-                        attb.EarlyOutTag = CalcualteLateOut(
+                        attb.LateOutTag = CalcualteLateOut(
                             Convert.ToDateTime(resultAS.Tables[0].Rows[0]["ATS_TIME_LATEOUT"]),
                             Convert.ToDateTime(tpEmpEditTimeOut.SelectedDate));
                     }

@@ -456,12 +456,18 @@ namespace TORSADEX.HR.HRIS.UX
 
                     //for early in flag
                     if(_dsEmpShift.Tables[0].Rows[0]["ATS_START_TIME"] != DBNull.Value)
-                        _aScedule.EarlyInTag = CalcualteEarlyIn(Convert.ToDateTime(_dsEmpShift.Tables[0].Rows[0]["ATS_START_TIME"]), Convert.ToDateTime(_dsEmpShift.Tables[0].Rows[0]["ATS_TIME_EARLYIN"]), Convert.ToDateTime(txtEarlyIn.SelectedDate));
+                    {
+                        if (_dsEmpShift.Tables[0].Rows[0]["ATS_TIME_EARLYIN"] != DBNull.Value)
+                            _aScedule.EarlyInTag = CalcualteEarlyIn(Convert.ToDateTime(_dsEmpShift.Tables[0].Rows[0]["ATS_START_TIME"]), Convert.ToDateTime(_dsEmpShift.Tables[0].Rows[0]["ATS_TIME_EARLYIN"]), Convert.ToDateTime(txtEarlyIn.SelectedDate));
+                    }
                     else
                         throw new Exception("Arrival time is missing in assigned shift");
                     //for early out flag
                     if (_dsEmpShift.Tables[0].Rows[0]["ATS_TIME_END"] != DBNull.Value)
-                        _aScedule.EarlyOutTag = CalcualteEarlyOut(Convert.ToDateTime(_dsEmpShift.Tables[0].Rows[0]["ATS_TIME_END"]), Convert.ToDateTime(_dsEmpShift.Tables[0].Rows[0]["ATS_TIME_EARLYOUT"]), Convert.ToDateTime(txtEarlyOut.SelectedDate));
+                    {
+                        if (_dsEmpShift.Tables[0].Rows[0]["ATS_TIME_EARLYOUT"] != DBNull.Value)
+                            _aScedule.EarlyOutTag = CalcualteEarlyOut(Convert.ToDateTime(_dsEmpShift.Tables[0].Rows[0]["ATS_TIME_END"]), Convert.ToDateTime(_dsEmpShift.Tables[0].Rows[0]["ATS_TIME_EARLYOUT"]), Convert.ToDateTime(txtEarlyOut.SelectedDate));
+                    }
                     else
                         throw new Exception("Departure time is missing in assigned shift");
                     //for late in flag

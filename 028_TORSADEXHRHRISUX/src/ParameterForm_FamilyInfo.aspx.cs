@@ -449,7 +449,8 @@ namespace TORSADEX.HR.HRIS.UX
 
                     if (ds.Tables[0].Rows[0]["ATS_START_TIME"] != DBNull.Value)
                     {
-                        AttendanceScheduleSchema.EarlyInTag = CalcualteEarlyIn(Convert.ToDateTime(ds.Tables[0].Rows[0]["ATS_START_TIME"]), Convert.ToDateTime(ds.Tables[0].Rows[0]["ATS_TIME_EARLYIN"]), Convert.ToDateTime(tpEmpEditTimeIn.SelectedDate));
+                        if (ds.Tables[0].Rows[0]["ATS_TIME_EARLYIN"] != DBNull.Value)
+                            AttendanceScheduleSchema.EarlyInTag = CalcualteEarlyIn(Convert.ToDateTime(ds.Tables[0].Rows[0]["ATS_START_TIME"]), Convert.ToDateTime(ds.Tables[0].Rows[0]["ATS_TIME_EARLYIN"]), Convert.ToDateTime(tpEmpEditTimeIn.SelectedDate));
                     }
                     else
                         throw new Exception("Arrival time is missing in assigned shift");
@@ -457,7 +458,8 @@ namespace TORSADEX.HR.HRIS.UX
 
                     if (ds.Tables[0].Rows[0]["ATS_TIME_END"] != DBNull.Value)
                     {
-                        AttendanceScheduleSchema.EarlyOutTag = CalcualteEarlyOut(Convert.ToDateTime(ds.Tables[0].Rows[0]["ATS_TIME_END"]), Convert.ToDateTime(ds.Tables[0].Rows[0]["ATS_TIME_EARLYOUT"]), Convert.ToDateTime(tpEmpEditTimeOut.SelectedDate));
+                        if (ds.Tables[0].Rows[0]["ATS_TIME_EARLYOUT"] != DBNull.Value)
+                            AttendanceScheduleSchema.EarlyOutTag = CalcualteEarlyOut(Convert.ToDateTime(ds.Tables[0].Rows[0]["ATS_TIME_END"]), Convert.ToDateTime(ds.Tables[0].Rows[0]["ATS_TIME_EARLYOUT"]), Convert.ToDateTime(tpEmpEditTimeOut.SelectedDate));
                     }
                     else
                         throw new Exception("Departure time is missing in assigned shift");

@@ -435,7 +435,8 @@ namespace TORSADEX.HR.HRIS.UX
                             if (!dsModeSet.Tables[0].Rows[0]["ATS_START_TIME"].Equals(DBNull.Value))
                             {
 
-                                att.EarlyInTag = CalcualteEarlyIn(Convert.ToDateTime(dsModeSet.Tables[0].Rows[0]["ATS_START_TIME"]), Convert.ToDateTime(dsModeSet.Tables[0].Rows[0]["ATS_TIME_EARLYIN"]), Convert.ToDateTime(tpEmpEditTimeIn.SelectedDate));
+                                if (dsModeSet.Tables[0].Rows[0]["ATS_TIME_EARLYIN"] != DBNull.Value)
+                                    att.EarlyInTag = CalcualteEarlyIn(Convert.ToDateTime(dsModeSet.Tables[0].Rows[0]["ATS_START_TIME"]), Convert.ToDateTime(dsModeSet.Tables[0].Rows[0]["ATS_TIME_EARLYIN"]), Convert.ToDateTime(tpEmpEditTimeIn.SelectedDate));
                             }
                             else
                                 throw new Exception("Arrival time is missing in assigned shift");
@@ -443,7 +444,8 @@ namespace TORSADEX.HR.HRIS.UX
                             //>>To Set Early Out
                             if (!dsModeSet.Tables[0].Rows[0]["ATS_TIME_END"].Equals(DBNull.Value))
                             {
-                                att.EarlyOutTag = CalcualteEarlyOut(Convert.ToDateTime(dsModeSet.Tables[0].Rows[0]["ATS_TIME_END"]), Convert.ToDateTime(dsModeSet.Tables[0].Rows[0]["ATS_TIME_EARLYOUT"]), Convert.ToDateTime(tpEmpEditTimeOut.SelectedDate));
+                                if (dsModeSet.Tables[0].Rows[0]["ATS_TIME_EARLYOUT"] != DBNull.Value)
+                                    att.EarlyOutTag = CalcualteEarlyOut(Convert.ToDateTime(dsModeSet.Tables[0].Rows[0]["ATS_TIME_END"]), Convert.ToDateTime(dsModeSet.Tables[0].Rows[0]["ATS_TIME_EARLYOUT"]), Convert.ToDateTime(tpEmpEditTimeOut.SelectedDate));
                             }
                             else
                                 throw new Exception("Departure time is missing in assigned shift");

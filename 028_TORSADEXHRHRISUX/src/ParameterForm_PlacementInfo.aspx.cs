@@ -456,7 +456,8 @@ namespace TORSADEX.HR.HRIS.UX
 
                     if (shiftDSet.Tables[0].Rows[0]["ATS_START_TIME"] != System.DBNull.Value)
                     {
-                        attenschedule.EarlyInTag = CalcualteEarlyIn(Convert.ToDateTime(shiftDSet.Tables[0].Rows[0]["ATS_START_TIME"]),
+                        if (shiftDSet.Tables[0].Rows[0]["ATS_TIME_EARLYIN"] != System.DBNull.Value)
+                            attenschedule.EarlyInTag = CalcualteEarlyIn(Convert.ToDateTime(shiftDSet.Tables[0].Rows[0]["ATS_START_TIME"]),
                        Convert.ToDateTime(shiftDSet.Tables[0].Rows[0]["ATS_TIME_EARLYIN"]), Convert.ToDateTime(rdpEarlyInDeAttendance.SelectedDate));
 
                     }
@@ -465,7 +466,8 @@ namespace TORSADEX.HR.HRIS.UX
                         throw new Exception("Arrival time is missing in assigned shift");
                     if (shiftDSet.Tables[0].Rows[0]["ATS_TIME_END"] != System.DBNull.Value)
                     {
-                        attenschedule.EarlyOutTag = CalcualteEarlyOut(Convert.ToDateTime(shiftDSet.Tables[0].Rows[0]["ATS_TIME_END"]),
+                        if (shiftDSet.Tables[0].Rows[0]["ATS_TIME_EARLYOUT"] != System.DBNull.Value)
+                            attenschedule.EarlyOutTag = CalcualteEarlyOut(Convert.ToDateTime(shiftDSet.Tables[0].Rows[0]["ATS_TIME_END"]),
                       Convert.ToDateTime(shiftDSet.Tables[0].Rows[0]["ATS_TIME_EARLYOUT"]), Convert.ToDateTime(rdpOutDeAttendance.SelectedDate));
 
                     }

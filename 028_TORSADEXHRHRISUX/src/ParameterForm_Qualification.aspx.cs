@@ -484,14 +484,16 @@ namespace TORSADEX.HR.HRIS.UX
                     #region Calcaulte Early In Early out-Late In-Late Out
                     if (dsTime.Tables[0].Rows[0]["ATS_START_TIME"] != System.DBNull.Value)
                     {
-                        _oSch.EarlyInTag = CalcualteEarlyIn(Convert.ToDateTime(dsTime.Tables[0].Rows[0]["ATS_START_TIME"]), Convert.ToDateTime(dsTime.Tables[0].Rows[0]["ATS_TIME_EARLYIN"]), Convert.ToDateTime(TimePickerin.SelectedDate));
+                        if (dsTime.Tables[0].Rows[0]["ATS_TIME_EARLYIN"] != System.DBNull.Value)
+                            _oSch.EarlyInTag = CalcualteEarlyIn(Convert.ToDateTime(dsTime.Tables[0].Rows[0]["ATS_START_TIME"]), Convert.ToDateTime(dsTime.Tables[0].Rows[0]["ATS_TIME_EARLYIN"]), Convert.ToDateTime(TimePickerin.SelectedDate));
                     }
                     else
                         throw new Exception("Arrival time is missing in assigned shift");
 
                     if (dsTime.Tables[0].Rows[0]["ATS_TIME_END"] != System.DBNull.Value)
                     {
-                        _oSch.EarlyOutTag = CalcualteEarlyOut(Convert.ToDateTime(dsTime.Tables[0].Rows[0]["ATS_TIME_END"]), Convert.ToDateTime(dsTime.Tables[0].Rows[0]["ATS_TIME_EARLYOUT"]), Convert.ToDateTime(TimePickerout.SelectedDate));
+                        if (dsTime.Tables[0].Rows[0]["ATS_TIME_EARLYOUT"] != System.DBNull.Value)
+                            _oSch.EarlyOutTag = CalcualteEarlyOut(Convert.ToDateTime(dsTime.Tables[0].Rows[0]["ATS_TIME_END"]), Convert.ToDateTime(dsTime.Tables[0].Rows[0]["ATS_TIME_EARLYOUT"]), Convert.ToDateTime(TimePickerout.SelectedDate));
                     }
                     else
                         throw new Exception("Departure time is missing in assigned shift");

@@ -476,14 +476,16 @@ namespace TORSADEX.HR.HRIS.UX
 
                     if (xdsShift.Tables[0].Rows[0]["ATS_START_TIME"] != DBNull.Value)
                     {
-                        schema.EarlyInTag = CalcualteEarlyIn(Convert.ToDateTime(xdsShift.Tables[0].Rows[0]["ATS_START_TIME"]), Convert.ToDateTime(xdsShift.Tables[0].Rows[0]["ATS_TIME_EARLYIN"]), Convert.ToDateTime(tpInMTS.SelectedDate));
+                        if (xdsShift.Tables[0].Rows[0]["ATS_TIME_EARLYIN"] != DBNull.Value)
+                            schema.EarlyInTag = CalcualteEarlyIn(Convert.ToDateTime(xdsShift.Tables[0].Rows[0]["ATS_START_TIME"]), Convert.ToDateTime(xdsShift.Tables[0].Rows[0]["ATS_TIME_EARLYIN"]), Convert.ToDateTime(tpInMTS.SelectedDate));
                     }
                     else
                         throw new Exception("Arrival time is missing in assigned shift");
 
                     if (xdsShift.Tables[0].Rows[0]["ATS_TIME_END"] != DBNull.Value)
                     {
-                        schema.EarlyOutTag = CalcualteEarlyOut(Convert.ToDateTime(xdsShift.Tables[0].Rows[0]["ATS_TIME_END"]), Convert.ToDateTime(xdsShift.Tables[0].Rows[0]["ATS_TIME_EARLYOUT"]), Convert.ToDateTime(tpOutMTS.SelectedDate));
+                        if (xdsShift.Tables[0].Rows[0]["ATS_TIME_EARLYOUT"] != DBNull.Value)
+                            schema.EarlyOutTag = CalcualteEarlyOut(Convert.ToDateTime(xdsShift.Tables[0].Rows[0]["ATS_TIME_END"]), Convert.ToDateTime(xdsShift.Tables[0].Rows[0]["ATS_TIME_EARLYOUT"]), Convert.ToDateTime(tpOutMTS.SelectedDate));
                     }
                     else
                         throw new Exception("Departure time is missing in assigned shift");

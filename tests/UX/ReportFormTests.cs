@@ -106,6 +106,18 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Contains("ViewReport.aspx?ReportName=" + report, site.Html);
         }
 
+        // Opened for an employee (his id in the address), an ESS report form opens the report for him (it opened it before
+        // choosing him: for all).
+        [Theory]
+        [InlineData("DrivingInfo", "rptdrivingliscinfo")]
+        public void EssReportForm_OpenedForAnEmployeeReportsHim(string form, string report)
+        {
+            string token;
+            Site site = SignedIn(out token);
+            string html = Opened(site, "Ess/ParameterForm_" + form + ".aspx?M=7&S=5&id=UXT1", token);
+            Assert.Matches("ReportName=" + report + "&sys=[^',]*UXT1", html);
+        }
+
         // The other report forms: View opens the report with the criteria chosen.
         [Theory]
         [InlineData("tnd/ParameterForm_TrainingPlan.aspx?M=3&S=5", "btnView", "rptTrainingPlan")]
