@@ -223,6 +223,7 @@ namespace TORSADEX.HR.HRIS.UX
             GetShiftFromAndTo();
             GetEmployeeTypeFromAndTo();
             GetSectionFromAndTo();
+            GetEmpAttribute();
         }
         #region Event handler
         public void btnViewReport_Click(object sender, EventArgs e)

@@ -135,6 +135,27 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Contains("ViewReport.aspx?ReportName=" + report, site.Html);
         }
 
+        // The employee dynamic report: the employee attributes are listed as its columns; the one chosen, View shows it for the
+        // employees (the list was never filled, so the report's query selected no column).
+        [Fact]
+        public void EmpDynamicReportShowsTheColumnChosen()
+        {
+            string token;
+            Site.Exec("INSERT INTO SYS_RPT_DEFAULTAAT (AAT_ID, ENTITY_ID, AAT_TEMPLATE_FIELD, AAT_NAME, AAT_TITLE, AAT_DTABLE, AAT_DCOLUMN, AAT_VISIBLE) VALUES (96001, 6, 1, 'Code', 'Code', 'SETUP_EMPLOYEE', 'EMP_CODE', '1')");
+            try
+            {
+                Site site = SignedIn(out token);
+                Opened(site, "ParameterForm_EmpDynamic.aspx?M=5&S=4", token);
+                Assert.Contains("<option value=\"EMP_CODE\">Code</option>", site.Html);
+                site.PostBack(P + "btnViewReport", P + "lstEmpColumn", "EMP_CODE");
+                Assert.Contains("<td>UXT1</td>", Opened(site, PopUp(site, "ViewReport.aspx")));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM SYS_RPT_DEFAULTAAT WHERE AAT_ID = 96001");
+            }
+        }
+
         // What a form needs first: a pay-period report its year (then month), a nomination report its course,
         // a candidate a CV, a recommendation its employees.
         [Theory]
