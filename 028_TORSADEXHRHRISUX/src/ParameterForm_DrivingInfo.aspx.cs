@@ -827,7 +827,7 @@ namespace TORSADEX.HR.HRIS.UX
                         h = ts.Hours;
                         m = ts.Minutes;
                         strWorkedHoures = h + "." + m.ToString("00");
-                        _workedhours = Convert.ToDouble(strWorkedHoures);
+                        _workedhours = h * 60 + m;
                         return _workedhours;
                     }
                     else

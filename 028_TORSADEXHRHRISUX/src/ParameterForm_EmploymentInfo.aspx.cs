@@ -74,8 +74,8 @@ namespace TORSADEX.HR.HRIS.UX
                         if (Request.QueryString["id"] != null)
                         {
                             divbackbutton.Visible = true;
-                            SearchAttendance_Click(sender, null);
                             SelectEmployee();
+                            SearchAttendance_Click(sender, null);
                         }
 
                         if (Request.QueryString["schdate"] != null)
@@ -472,10 +472,10 @@ namespace TORSADEX.HR.HRIS.UX
                         throw new Exception("Departure time is missing in assigned shift");
                     //for late in flag
                     if (_dsEmpShift.Tables[0].Rows[0]["ATS_TIME_LATEIN"] != DBNull.Value)
-                        _aScedule.EarlyOutTag = CalcualteLateIn(Convert.ToDateTime(_dsEmpShift.Tables[0].Rows[0]["ATS_TIME_LATEIN"]), Convert.ToDateTime(txtEarlyIn.SelectedDate));
+                        _aScedule.LateInTag = CalcualteLateIn(Convert.ToDateTime(_dsEmpShift.Tables[0].Rows[0]["ATS_TIME_LATEIN"]), Convert.ToDateTime(txtEarlyIn.SelectedDate));
                     //for late out flag
                     if (_dsEmpShift.Tables[0].Rows[0]["ATS_TIME_LATEOUT"] != DBNull.Value)
-                        _aScedule.EarlyOutTag = CalcualteLateOut(Convert.ToDateTime(_dsEmpShift.Tables[0].Rows[0]["ATS_TIME_LATEOUT"]), Convert.ToDateTime(txtEarlyOut.SelectedDate));
+                        _aScedule.LateOutTag = CalcualteLateOut(Convert.ToDateTime(_dsEmpShift.Tables[0].Rows[0]["ATS_TIME_LATEOUT"]), Convert.ToDateTime(txtEarlyOut.SelectedDate));
                     if (txtEarlyIn.SelectedDate.HasValue)
                         _aScedule.EarlyInTag = CalcualteeEarlyIn(Convert.ToDateTime(txtEarlyIn.SelectedDate), Convert.ToDateTime(_dsEmpShift.Tables[0].Rows[0]["ATS_START_TIME"]));
 
@@ -767,7 +767,7 @@ namespace TORSADEX.HR.HRIS.UX
                     TimeSpan _ts = _out.Subtract(_in);
                     _hours = _ts.Hours;
                     _mins = _ts.Minutes;
-                    _hr = _hours + "." + _mins;
+                    _hr = _hours + "." + _mins.ToString("00");
                     _wrkHr = Convert.ToDouble(_hr);
                     return _wrkHr;
                 }
@@ -798,7 +798,7 @@ namespace TORSADEX.HR.HRIS.UX
                     _hours = _ts.Hours;
                     _mins = _ts.Minutes;
                     _hr = _hours + "." + _mins;
-                    _wrkHr = Convert.ToDouble(_hr);
+                    _wrkHr = _hours * 60 + _mins;
                     return _wrkHr;
                 }
                 else

@@ -809,7 +809,7 @@ namespace TORSADEX.HR.HRIS.UX
                     _hours = t.Hours;
                     _minutes = t.Minutes;
                     _time = _hours + "." + _minutes.ToString("00");
-                    _late = Convert.ToDouble(_time);
+                    _late = _hours * 60 + _minutes;
 
                     return _late;
                 }

@@ -110,6 +110,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         // choosing him: for all).
         [Theory]
         [InlineData("DrivingInfo", "rptdrivingliscinfo")]
+        [InlineData("EmploymentInfo", "rptemployementinfo")]
         public void EssReportForm_OpenedForAnEmployeeReportsHim(string form, string report)
         {
             string token;
