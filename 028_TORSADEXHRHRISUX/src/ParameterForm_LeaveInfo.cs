@@ -235,8 +235,8 @@ namespace TORSADEX.HR.HRIS.UX
         {
             string clp_id = string.Empty;
             // The text is built as day/month/year, so Convert.ToDateTime reads it correctly only
-            // under a day-first culture; values come from the combos' period fields.
-            string date = "01/" + rdc_Month.SelectedValue + "/" + rdc_Year.SelectedValue;
+            // under a day-first culture; the month comes from its period field and the year from its text.
+            string date = "01/" + rdc_Month.SelectedValue + "/" + rdc_Year.SelectedItem.Text;
 
             DateTime _currPeriodDate = Convert.ToDateTime(date);
 
@@ -294,8 +294,10 @@ namespace TORSADEX.HR.HRIS.UX
             rdc_Year.DataValueField = "cy_iperiod";
             rdc_Year.DataBind();
             // FindItemByText returns null when the current year is not in the LEAVES calendar,
-            // which makes this line throw.
-            rdc_Year.SelectedIndex = rdc_Year.Items.FindItemByText(DateTime.Now.Year.ToString()).Index;
+            // in which case the default selection is kept.
+            RadComboBoxItem currentYearItem = rdc_Year.Items.FindItemByText(DateTime.Now.Year.ToString());
+            if (currentYearItem != null)
+                rdc_Year.SelectedIndex = currentYearItem.Index;
 
             IBLEmployee BLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
             IEnvelope envelope = new Envelope();

@@ -271,6 +271,27 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // The leave info report in a year its leave calendar does not hold yet: the form opens (it failed when the current
+        // year was missing) and offers the calendar's years.
+        [Fact]
+        public void LeaveInfoOpensInAYearItsCalendarLacks()
+        {
+            string year = DateTime.Now.Year.ToString(), last = (DateTime.Now.Year - 1).ToString(), token;
+            Site.Exec("UPDATE gn_calender_year SET cy_syear_type = 'LEAVES_UX' WHERE cy_syear = '" + year + "' AND cy_syear_type = 'LEAVES'");
+            Site.Exec("INSERT INTO gn_calender_year (cy_iperiod, cy_syear, cy_syear_type) VALUES (96026, '" + last + "', 'LEAVES')");
+            try
+            {
+                Site site = SignedIn(out token);
+                Opened(site, "Ess/ParameterForm_LeaveInfo.aspx?M=7&S=5", token);
+                Assert.Equal("96026", Option(site, P + "rdc_Year", last));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM gn_calender_year WHERE cy_iperiod = 96026");
+                Site.Exec("UPDATE gn_calender_year SET cy_syear_type = 'LEAVES' WHERE cy_syear_type = 'LEAVES_UX'");
+            }
+        }
+
         // The loan info report: the year chosen lists its payroll months, the month chosen (500 before), View opens the
         // employee's loans of that month in the viewer.
         [Fact]
