@@ -82,7 +82,7 @@ namespace TORSADEX.HR.HRIS.UX
                 if (rdc_Month.SelectedIndex > 0)
                 {
                     string iStartPer = "";
-                    btnView.Attributes.Add("onClick", "javascript:window.open('../home/ViewReport.aspx?ReportName=rptloaninfo&empid=" + CommonMethods.UserContext.EmployeeID + "&startperiod=" + iStartPer + "&criclpid=" + ((Telerik.Web.UI.ControlItem)(this.rdc_Month.SelectedItem)).Value + "&iendper=" + iEndPer.ToString() + "&month=" + ((Telerik.Web.UI.ControlItem)(this.rdc_Month.SelectedItem)).Text + "&year=" + ((Telerik.Web.UI.ControlItem)(this.rdc_Year.SelectedItem)).Text + "','','left=30,width=950px,height=630px'); return false;");
+                    ScriptManager.RegisterStartupScript(btnView, this.GetType(), "ViewReport", "window.open('../home/ViewReport.aspx?ReportName=rptloaninfo&empid=" + CommonMethods.UserContext.EmployeeID + "&startperiod=" + iStartPer + "&criclpid=" + ((Telerik.Web.UI.ControlItem)(this.rdc_Month.SelectedItem)).Value + "&iendper=" + iEndPer.ToString() + "&month=" + ((Telerik.Web.UI.ControlItem)(this.rdc_Month.SelectedItem)).Text + "&year=" + ((Telerik.Web.UI.ControlItem)(this.rdc_Year.SelectedItem)).Text + "','','left=30,width=950px,height=630px');", true);
                 }
                 else
                     lblErrorMsg.Text = "Please select Month";

@@ -317,6 +317,32 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // The loan info report: View opens the month's report as the page comes back (it only set the button's click script,
+        // so the first click opened nothing), and another month chosen leaves no pop-up of the first month on View (that
+        // script kept opening it without posting back).
+        [Fact]
+        public void LoanInfoViewOpensTheMonthChosenEachTime()
+        {
+            string year = DateTime.Now.Year.ToString(), loan = NewKey(), token;
+            Site.Exec("INSERT INTO GN_CALENDER_PERIOD (CL_IPERIOD, CL_SDESCRIPTION, CL_DATEPERIOD) VALUES (5, '" + loan + " May " + year + "', '" + year + "-05-01'), (6, '" + loan + " June " + year + "', '" + year + "-06-01')");
+            try
+            {
+                Site site = SignedIn(out token);
+                Opened(site, "Ess/ParameterForm_LoanInfo.aspx?M=7&S=5", token);
+                site.PostBack(P + "rdc_Year", P + "rdc_Year", year);
+                site.PostBack(P + "rdc_Month", P + "rdc_Month", "5");
+                site.PostBack(P + "btnView");
+                Assert.Contains("criclpid=5", PopUp(site, "ViewReport.aspx"));
+                Assert.DoesNotMatch("(?i)onclick=\"[^\"]*rptloaninfo", site.Html);
+                site.PostBack(P + "rdc_Month", P + "rdc_Month", "6");
+                Assert.DoesNotContain("criclpid=5", site.Html);
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM GN_CALENDER_PERIOD WHERE CL_SDESCRIPTION LIKE '" + loan + "%'");
+            }
+        }
+
         // The training nomination report: the course and institute chosen, View opens the course with its nominee.
         [Fact]
         public void TrainingNominationReportListsTheNominee()
