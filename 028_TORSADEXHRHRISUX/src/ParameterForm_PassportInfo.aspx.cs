@@ -40,8 +40,8 @@ namespace TORSADEX.HR.HRIS.UX
                     if (Request.QueryString["id"] != null)
                     {
                         divbackbutton.Visible = true;
-                        SearchAttendance_Click(sender, null);
                         SelectEmployee();
+                        SearchAttendance_Click(sender, null);
                     }
 
                     if (Request.QueryString["schdate"] != null)
@@ -453,13 +453,13 @@ namespace TORSADEX.HR.HRIS.UX
                             //>>To Set Late In
                             if (!dsModeSet.Tables[0].Rows[0]["ATS_TIME_LATEIN"].Equals(DBNull.Value))
                             {
-                                att.EarlyOutTag = CalcualteLateIn(Convert.ToDateTime(dsModeSet.Tables[0].Rows[0]["ATS_TIME_LATEIN"]), Convert.ToDateTime(tpEmpEditTimeIn.SelectedDate));
+                                att.LateInTag = CalcualteLateIn(Convert.ToDateTime(dsModeSet.Tables[0].Rows[0]["ATS_TIME_LATEIN"]), Convert.ToDateTime(tpEmpEditTimeIn.SelectedDate));
                             }
 
                             //>>To Set Late Out
                             if (!dsModeSet.Tables[0].Rows[0]["ATS_TIME_LATEOUT"].Equals(DBNull.Value))
                             {
-                                att.EarlyOutTag = CalcualteLateOut(Convert.ToDateTime(dsModeSet.Tables[0].Rows[0]["ATS_TIME_LATEOUT"]), Convert.ToDateTime(tpEmpEditTimeOut.SelectedDate));
+                                att.LateOutTag = CalcualteLateOut(Convert.ToDateTime(dsModeSet.Tables[0].Rows[0]["ATS_TIME_LATEOUT"]), Convert.ToDateTime(tpEmpEditTimeOut.SelectedDate));
                             }
 
                             if (tpEmpEditTimeIn.SelectedDate.HasValue)

@@ -111,6 +111,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         [Theory]
         [InlineData("DrivingInfo", "rptdrivingliscinfo")]
         [InlineData("EmploymentInfo", "rptemployementinfo")]
+        [InlineData("PassportInfo", "rptpassportinfo")]
         public void EssReportForm_OpenedForAnEmployeeReportsHim(string form, string report)
         {
             string token;
