@@ -485,7 +485,7 @@ namespace TORSADEX.HR.HRIS.UX
         private string MakeDate()
         {
             string clp_id = string.Empty;
-            string dt_new = rdc_Month.SelectedValue + "/01/";
+            string dt_new = rdc_Month.SelectedValue + "/01/" + rdc_Year.SelectedItem.Text;
             DateTime dt = Convert.ToDateTime(dt_new);
 
             

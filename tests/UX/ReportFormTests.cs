@@ -177,6 +177,32 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.DoesNotContain("ViewReport.aspx?ReportName=", site.Html);
         }
 
+        // The pay slip report of a past year: its month chosen (the month's date was built without the year, which failed
+        // the page), View opens the pay slip of that month and year.
+        [Fact]
+        public void PaySlipOfAPastYearsMonthOpens()
+        {
+            string year = (DateTime.Now.Year - 1).ToString(), k = NewKey(), token;
+            Site.Exec("INSERT INTO gn_calender_year (cy_iperiod, cy_syear, cy_syear_type) VALUES (96025, '" + year + "', 'TAX')");
+            Site.Exec("INSERT INTO GN_CALENDER_PERIOD (CL_IPERIOD, CL_SDESCRIPTION, CL_DATEPERIOD) VALUES (5, '" + k + " May " + year + "', '" + year + "-05-01')");
+            try
+            {
+                Site site = SignedIn(out token);
+                Opened(site, "Ess/ParameterForm_PaySlip.aspx?M=7&S=5", token);
+                site.PostBack(P + "rdc_Year", P + "rdc_Year", Option(site, P + "rdc_Year", year));
+                site.PostBack(P + "rdc_Month", P + "rdc_Month", "5");
+                Assert.DoesNotContain("Server Error", site.Html);
+                site.PostBack(P + "btnView");
+                Assert.Contains("ReportName=payslipreport&", PopUp(site, "ViewReport.aspx"));
+                Assert.Contains("&clpid=5&month=" + k + " May " + year + "&year=" + year, PopUp(site, "ViewReport.aspx"));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM gn_calender_year WHERE cy_iperiod = 96025");
+                Site.Exec("DELETE FROM GN_CALENDER_PERIOD WHERE CL_SDESCRIPTION LIKE '" + k + "%'");
+            }
+        }
+
         // The recruitment report forms (report area master): View without a candidate / request is refused.
         [Theory]
         [InlineData("rec/ParameterForm_CandidateComparison.aspx?M=1&S=5", "Please select any candidate")]
