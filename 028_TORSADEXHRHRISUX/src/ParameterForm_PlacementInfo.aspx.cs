@@ -42,8 +42,8 @@ namespace TORSADEX.HR.HRIS.UX
                         if (Request.QueryString["id"] != null)
                         {
                             divbackbutton.Visible = true;
-                            SearchAttendance_Click(sender, null);
                             SelectEmployee();
+                            SearchAttendance_Click(sender, null);
 
                         }
 
@@ -478,13 +478,13 @@ namespace TORSADEX.HR.HRIS.UX
                     if (shiftDSet.Tables[0].Rows[0]["ATS_TIME_LATEIN"] != System.DBNull.Value)
                     {
 
-                        attenschedule.EarlyOutTag = CalcualteLateIn(Convert.ToDateTime(shiftDSet.Tables[0].Rows[0]["ATS_TIME_LATEIN"]),
+                        attenschedule.LateInTag = CalcualteLateIn(Convert.ToDateTime(shiftDSet.Tables[0].Rows[0]["ATS_TIME_LATEIN"]),
                         Convert.ToDateTime(rdpEarlyInDeAttendance.SelectedDate));
                     }
                     if (shiftDSet.Tables[0].Rows[0]["ATS_TIME_LATEOUT"] != System.DBNull.Value)
                     {
 
-                        attenschedule.EarlyOutTag = CalcualteLateOut(Convert.ToDateTime(shiftDSet.Tables[0].Rows[0]["ATS_TIME_LATEOUT"]),
+                        attenschedule.LateOutTag = CalcualteLateOut(Convert.ToDateTime(shiftDSet.Tables[0].Rows[0]["ATS_TIME_LATEOUT"]),
                         Convert.ToDateTime(rdpOutDeAttendance.SelectedDate));
                     }
 
@@ -804,7 +804,7 @@ namespace TORSADEX.HR.HRIS.UX
                     TimeSpan workingSpan = _out.Subtract(_in);
                     hours = workingSpan.Hours;
                     minutes = workingSpan.Minutes;
-                    value = hours + "." + minutes;
+                    value = hours + "." + minutes.ToString("00");
                     reValue = Convert.ToDouble(value);
                     return reValue;
                 }
@@ -837,8 +837,7 @@ namespace TORSADEX.HR.HRIS.UX
                     TimeSpan workingSpan = _in.Subtract(_shiftTime);
                     hours = workingSpan.Hours;
                     minutes = workingSpan.Minutes;
-                    value = hours + "." + minutes;
-                    reValue = Convert.ToDouble(value);
+                    reValue = hours * 60 + minutes;
                     return reValue;
                 }
                 else

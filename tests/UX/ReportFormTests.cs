@@ -112,6 +112,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         [InlineData("DrivingInfo", "rptdrivingliscinfo")]
         [InlineData("EmploymentInfo", "rptemployementinfo")]
         [InlineData("PassportInfo", "rptpassportinfo")]
+        [InlineData("PlacementInfo", "rptplacementinfo")]
         public void EssReportForm_OpenedForAnEmployeeReportsHim(string form, string report)
         {
             string token;
