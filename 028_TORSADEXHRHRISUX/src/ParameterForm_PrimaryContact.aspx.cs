@@ -95,8 +95,8 @@ namespace TORSADEX.HR.HRIS.UX
                     if (Request.QueryString["id"] != null)
                     {
                         divbackbutton.Visible = true;
-                        SearchAttendance_Click(sender, null);
                          SelectEmployee();
+                        SearchAttendance_Click(sender, null);
                         
 
                     }
@@ -484,24 +484,26 @@ namespace TORSADEX.HR.HRIS.UX
 
                     if (shiftData.Tables[0].Rows[0]["ATS_START_TIME"] != DBNull.Value)
                     {
-                        schs.EarlyInTag = CalcualteEarlyIn(Convert.ToDateTime(shiftData.Tables[0].Rows[0]["ATS_START_TIME"]), Convert.ToDateTime(shiftData.Tables[0].Rows[0]["ATS_TIME_EARLYIN"]), Convert.ToDateTime(tpEmpEditTimeIn.SelectedDate));
+                        if (shiftData.Tables[0].Rows[0]["ATS_TIME_EARLYIN"] != DBNull.Value)
+                            schs.EarlyInTag = CalcualteEarlyIn(Convert.ToDateTime(shiftData.Tables[0].Rows[0]["ATS_START_TIME"]), Convert.ToDateTime(shiftData.Tables[0].Rows[0]["ATS_TIME_EARLYIN"]), Convert.ToDateTime(tpEmpEditTimeIn.SelectedDate));
                     }
                     else
                         throw new Exception("Arrival time is missing in assigned shift");
                     if (shiftData.Tables[0].Rows[0]["ATS_TIME_END"] != DBNull.Value)
                     {
-                        schs.EarlyOutTag = CalcualteEarlyOut(Convert.ToDateTime(shiftData.Tables[0].Rows[0]["ATS_TIME_END"]), Convert.ToDateTime(shiftData.Tables[0].Rows[0]["ATS_TIME_EARLYOUT"]), Convert.ToDateTime(tpEmpEditTimeOut.SelectedDate));
+                        if (shiftData.Tables[0].Rows[0]["ATS_TIME_EARLYOUT"] != DBNull.Value)
+                            schs.EarlyOutTag = CalcualteEarlyOut(Convert.ToDateTime(shiftData.Tables[0].Rows[0]["ATS_TIME_END"]), Convert.ToDateTime(shiftData.Tables[0].Rows[0]["ATS_TIME_EARLYOUT"]), Convert.ToDateTime(tpEmpEditTimeOut.SelectedDate));
                     }
                     else
                         throw new Exception("Departure time is missing in assigned shift");
 
                     if (shiftData.Tables[0].Rows[0]["ATS_TIME_LATEIN"] != DBNull.Value)
                     {
-                        schs.EarlyOutTag = CalcualteLateIn(Convert.ToDateTime(shiftData.Tables[0].Rows[0]["ATS_TIME_LATEIN"]), Convert.ToDateTime(tpEmpEditTimeIn.SelectedDate));
+                        schs.LateInTag = CalcualteLateIn(Convert.ToDateTime(shiftData.Tables[0].Rows[0]["ATS_TIME_LATEIN"]), Convert.ToDateTime(tpEmpEditTimeIn.SelectedDate));
                     }
                     if (shiftData.Tables[0].Rows[0]["ATS_TIME_LATEOUT"] != DBNull.Value)
                     {
-                        schs.EarlyOutTag = CalcualteLateOut(Convert.ToDateTime(shiftData.Tables[0].Rows[0]["ATS_TIME_LATEOUT"]), Convert.ToDateTime(tpEmpEditTimeOut.SelectedDate));
+                        schs.LateOutTag = CalcualteLateOut(Convert.ToDateTime(shiftData.Tables[0].Rows[0]["ATS_TIME_LATEOUT"]), Convert.ToDateTime(tpEmpEditTimeOut.SelectedDate));
                     }
                     if (tpEmpEditTimeIn.SelectedDate.HasValue)
                     {
@@ -780,7 +782,7 @@ namespace TORSADEX.HR.HRIS.UX
                 TimeSpan _shiftWorkHours = _out.Subtract(_in);
                 hours = _shiftWorkHours.Hours;
                 minutes = _shiftWorkHours.Minutes;
-                _decmTime = hours.ToString() + "." + minutes.ToString();
+                _decmTime = hours.ToString() + "." + minutes.ToString("00");
                 dec = Convert.ToDouble(_decmTime);
                 return dec;
             }
@@ -808,7 +810,7 @@ namespace TORSADEX.HR.HRIS.UX
                 hours = _shiftWorkHours.Hours;
                 minutes = _shiftWorkHours.Minutes;
                 _decmTime = hours.ToString() + "." + minutes.ToString();
-                dec = Convert.ToDouble(_decmTime);
+                dec = hours * 60 + minutes;
                 return dec;
             }
 

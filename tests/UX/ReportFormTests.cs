@@ -113,6 +113,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         [InlineData("EmploymentInfo", "rptemployementinfo")]
         [InlineData("PassportInfo", "rptpassportinfo")]
         [InlineData("PlacementInfo", "rptplacementinfo")]
+        [InlineData("PrimaryContact", "rptprimarycontact")]
         public void EssReportForm_OpenedForAnEmployeeReportsHim(string form, string report)
         {
             string token;
