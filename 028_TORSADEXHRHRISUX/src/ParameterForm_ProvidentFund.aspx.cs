@@ -118,9 +118,8 @@ public class ParameterForm_ProvidentFund : BaseClass
             if ((rdc_Month.SelectedIndex > 0))
             {
                 string startperiod = "";
-                // This click only attaches a client-side onClick; the popup opens on the next
-                // click, which returns false and so skips the postback.
-                btnView.Attributes.Add("onClick", "javascript:window.open('../home/ViewReport.aspx?ReportName=rptprovidentfund&empid=" + CommonMethods.UserContext.EmployeeID + "&startperiod=" + startperiod + "&criclpid=" + rdc_Month.SelectedItem.Value + "&iendper=" + iendper.ToString() + "&month=" + rdc_Month.SelectedItem.Text +  "&year=" + rdc_Year.SelectedItem.Text + "','','left=30,width=950px,height=630px'); return false;");
+                // The popup opens when the page returns from this validated postback.
+                ScriptManager.RegisterStartupScript(this, GetType(), "ViewReport", "window.open('../home/ViewReport.aspx?ReportName=rptprovidentfund&empid=" + CommonMethods.UserContext.EmployeeID + "&startperiod=" + startperiod + "&criclpid=" + rdc_Month.SelectedItem.Value + "&iendper=" + iendper.ToString() + "&month=" + rdc_Month.SelectedItem.Text +  "&year=" + rdc_Year.SelectedItem.Text + "','','left=30,width=950px,height=630px');", true);
             }
             else lblErrorMsg.Text = "Please select Month";
         }
