@@ -344,14 +344,13 @@ namespace TORSADEX.HR.HRIS.UX
                 if (e.CommandName == "Open")
                 {
                     // CommandArgument is a comma-separated list in the order id, original file
-                    // name, content type, extension. A file name that itself contains a comma
-                    // shifts the later fields, so the argument format and this split must change
-                    // together.
+                    // name, content type, extension. The file name takes every part between the
+                    // first and the last two, so it may itself contain commas.
                     string[] str = e.CommandArgument.ToString().Split(',');
                     string documentID = str[0].ToString();
-                    string OriginalFilename = str[1].ToString();
-                    string contentType = str[2].ToString();
-                    string docExt = str[3].ToString();
+                    string OriginalFilename = string.Join(",", str, 1, str.Length - 3);
+                    string contentType = str[str.Length - 2].ToString();
+                    string docExt = str[str.Length - 1].ToString();
                     string docPath = GetEmpDocPath(documentID, docExt);
 
                     if (System.IO.File.Exists(docPath))
@@ -384,9 +383,9 @@ namespace TORSADEX.HR.HRIS.UX
                     // are needed here to locate the file.
                     string[] str = e.CommandArgument.ToString().Split(',');
                     string documentID = str[0].ToString();
-                    string OriginalFilename = str[1].ToString();
-                    string contentType = str[2].ToString();
-                    string docExt = str[3].ToString();
+                    string OriginalFilename = string.Join(",", str, 1, str.Length - 3);
+                    string contentType = str[str.Length - 2].ToString();
+                    string docExt = str[str.Length - 1].ToString();
                     int rslt = 0;
 
                     if (!string.IsNullOrEmpty(documentID))
@@ -464,7 +463,7 @@ namespace TORSADEX.HR.HRIS.UX
             if (fuDoc.PostedFile.FileName != "")
             {
                 int fileDataLength = fuDoc.PostedFile.ContentLength;
-                docExt = System.IO.Path.GetExtension(fuDoc.PostedFile.FileName);
+                docExt = System.IO.Path.GetExtension(fuDoc.PostedFile.FileName).ToLowerInvariant();
                 fileType = fuDoc.PostedFile.ContentType;
                 fileData = new byte[fileDataLength];
 
@@ -473,8 +472,8 @@ namespace TORSADEX.HR.HRIS.UX
                 if (fileData.Length > 10485760 || fileData.Length <= 0)
                     throw new Exception("Can not upload file because file size is greater than 10 MB");
 
-                // Only these lowercase extensions pass, because the comparison is ordinal and
-                // case-sensitive, so ".PDF" or ".Jpg" is refused with the "not allowed" message.
+                // Only these extensions pass; the extension is lower-cased above, so ".PDF" or
+                // ".Jpg" passes like its lower-case form.
                 // The extension is kept with the record and reused to rebuild the file name on
                 // open and remove.
                 if (docExt == ".doc" || docExt == ".docx" || docExt == ".xls" || docExt == ".xlsx" || docExt == ".pdf" || docExt == ".txt"  || docExt == ".jpg" || docExt == ".jpeg" || docExt == ".gif" || docExt == ".tiff" || docExt == ".png")

@@ -313,14 +313,15 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 if (e.CommandName == "Open")
                 {
-                    // The command argument must carry four comma-separated fields in this order:
-                    // document id, file name, content type and extension. Fewer than four fields
-                    // raise an out-of-range error, which the catch below reports.
+                    // The command argument carries comma-separated fields in this order: document
+                    // id, file name, content type and extension; the file name takes every field
+                    // between the first and the last two. Fewer than three fields raise an error,
+                    // which the catch below reports.
                     string[] args = e.CommandArgument.ToString().Split(',');
                     string docId = args[0].ToString();
-                    string docName = args[1].ToString();
-                    string docType = args[2].ToString();
-                    string docExt = args[3].ToString();
+                    string docName = string.Join(",", args, 1, args.Length - 3);
+                    string docType = args[args.Length - 2].ToString();
+                    string docExt = args[args.Length - 1].ToString();
                     // The stored file name is the document id plus its extension, the same name
                     // AttachDoc uses when it saves an upload. The name shown to the user is sent
                     // only as the download name.
@@ -351,9 +352,9 @@ namespace TORSADEX.HR.HRIS.UX
                     IEnvelope _envelope = new Envelope();
                     string[] args = e.CommandArgument.ToString().Split(',');
                     string docId = args[0].ToString();
-                    string docName = args[1].ToString();
-                    string docType = args[2].ToString();
-                    string docExt = args[3].ToString();
+                    string docName = string.Join(",", args, 1, args.Length - 3);
+                    string docType = args[args.Length - 2].ToString();
+                    string docExt = args[args.Length - 1].ToString();
                     int returnValue = 0;
                     // Nothing is removed when the id is empty.
                     if (!string.IsNullOrEmpty(docId))
@@ -423,7 +424,7 @@ namespace TORSADEX.HR.HRIS.UX
             if (fuDoc.PostedFile.FileName != "")
             {
                 int docSize = fuDoc.PostedFile.ContentLength;
-                strExt = System.IO.Path.GetExtension(fuDoc.PostedFile.FileName);
+                strExt = System.IO.Path.GetExtension(fuDoc.PostedFile.FileName).ToLowerInvariant();
                 strType = fuDoc.PostedFile.ContentType;
                 BinaryData = new Byte[docSize];
                 // The size comes from the posted ContentLength. The limit is 10485760 bytes, which
@@ -431,8 +432,8 @@ namespace TORSADEX.HR.HRIS.UX
                 // message.
                 if (BinaryData.Length > 10485760 || BinaryData.Length <= 0) // 10 MB
                     throw new Exception("Can not upload file because file size is greater than 10 MB");
-                // The extension test is an exact, case-sensitive match against this list, so
-                // ".PDF" or ".Jpg" is refused.
+                // The extension, lower-cased above, must match this list exactly, so ".PDF" or
+                // ".Jpg" passes like its lower-case form.
                 if (strExt == ".doc" || strExt == ".docx" || strExt == ".xls" || strExt == ".xlsx" || strExt == ".pdf" || strExt == ".txt" || strExt == ".jpg" || strExt == ".jpeg" || strExt == ".gif" || strExt == ".tiff" || strExt == ".png")
                 {
 

@@ -53,9 +53,9 @@ namespace TORSADEX.HR.HRIS.UX
                 {
                     string[] Ids = e.CommandArgument.ToString().Split(',');
                     string filename = Ids[0].ToString();
-                    string filenameOriginal = Ids[1].ToString();
-                    string ContentType = Ids[2].ToString();
-                    String FILEEXT = Ids[3].ToString();
+                    string filenameOriginal = string.Join(",", Ids, 1, Ids.Length - 3);
+                    string ContentType = Ids[Ids.Length - 2].ToString();
+                    String FILEEXT = Ids[Ids.Length - 1].ToString();
 
                     if (System.IO.File.Exists(Server.MapPath("~/Docs/EmpDocs/" + filename + FILEEXT)))
                     {
@@ -65,7 +65,7 @@ namespace TORSADEX.HR.HRIS.UX
                         Response.Cache.SetCacheability(HttpCacheability.NoCache);
                         Response.ContentType = ContentType;
                         Response.AddHeader("content-disposition",
-                         "attachment;filename=" + filenameOriginal);
+                         "attachment;filename=\"" + filenameOriginal + "\"");
                         Response.BinaryWrite(bytFile);
                         Response.Flush();
                         Response.End();
@@ -83,9 +83,9 @@ namespace TORSADEX.HR.HRIS.UX
 
                     string[] Ids = e.CommandArgument.ToString().Split(',');
                     string filename = Ids[0].ToString();
-                    string filenameOriginal = Ids[1].ToString();
-                    string ContentType = Ids[2].ToString();
-                    String FILEEXT = Ids[3].ToString();
+                    string filenameOriginal = string.Join(",", Ids, 1, Ids.Length - 3);
+                    string ContentType = Ids[Ids.Length - 2].ToString();
+                    String FILEEXT = Ids[Ids.Length - 1].ToString();
                     int Result = 0;
 
                     if (!string.IsNullOrEmpty(filename))

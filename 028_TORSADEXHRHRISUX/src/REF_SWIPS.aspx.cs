@@ -355,12 +355,12 @@ namespace TORSADEX.HR.HRIS.UX
                 {
                     // The command argument holds four comma-separated fields in a fixed order:
                     // stored name, original file name, content type and extension. A comma inside
-                    // any field shifts the fields that follow it.
+                    // the original file name is kept in it.
                     string[] ext = (e.CommandArgument.ToString()).Split(',');
                     string docsName = ext[0].ToString();
-                    string docsActualFileName = ext[1].ToString();
-                    string docsType = ext[2].ToString();
-                    string docsExt = ext[3].ToString();
+                    string docsActualFileName = string.Join(",", ext, 1, ext.Length - 3);
+                    string docsType = ext[ext.Length - 2].ToString();
+                    string docsExt = ext[ext.Length - 1].ToString();
                     string docsPath = GetEmpDocPath(docsName, docsExt);
                     if (File.Exists(docsPath))
                     {
@@ -372,7 +372,7 @@ namespace TORSADEX.HR.HRIS.UX
                         Response.ContentType = docsType;
                         // The download is offered under the original uploaded name, not under the
                         // stored name on disk.
-                        Response.AddHeader("content-disposition", "attachment;filename=" + docsActualFileName);
+                        Response.AddHeader("content-disposition", "attachment;filename=\"" + docsActualFileName + "\"");
                         Response.BinaryWrite(recFile);
                         Response.Flush();
                         Response.End();
@@ -392,9 +392,9 @@ namespace TORSADEX.HR.HRIS.UX
                     // name and the extension are used here.
                     string[] ext = (e.CommandArgument.ToString()).Split(',');
                     string docsName = ext[0].ToString();
-                    string docsActualFileName = ext[1].ToString();
-                    string docsType = ext[2].ToString();
-                    string docsExt = ext[3].ToString();
+                    string docsActualFileName = string.Join(",", ext, 1, ext.Length - 3);
+                    string docsType = ext[ext.Length - 2].ToString();
+                    string docsExt = ext[ext.Length - 1].ToString();
                     int exc = 0;
                     // An empty stored name means there is nothing to remove, and neither the file
                     // nor the record is touched.

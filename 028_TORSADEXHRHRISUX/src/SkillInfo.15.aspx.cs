@@ -383,9 +383,9 @@ namespace TORSADEX.HR.HRIS.UX
                 {
                     saCommands = e.CommandArgument.ToString().Split(',');
                     fileName = saCommands[0].ToString();
-                    originalname = saCommands[1].ToString();
-                    contenttype = saCommands[2].ToString();
-                    fileExt = saCommands[3].ToString();
+                    originalname = string.Join(",", saCommands, 1, saCommands.Length - 3);
+                    contenttype = saCommands[saCommands.Length - 2].ToString();
+                    fileExt = saCommands[saCommands.Length - 1].ToString();
 
                     string documentPath = GetDocumentPath(fileName, fileExt);
                     if (File.Exists(documentPath))
@@ -414,9 +414,9 @@ namespace TORSADEX.HR.HRIS.UX
                     saCommands = e.CommandArgument.ToString().Split(',');
                     fileName = saCommands[0].ToString();
 
-                    originalname = saCommands[1].ToString();
-                    contenttype = saCommands[2].ToString();
-                    fileExt = saCommands[3].ToString();
+                    originalname = string.Join(",", saCommands, 1, saCommands.Length - 3);
+                    contenttype = saCommands[saCommands.Length - 2].ToString();
+                    fileExt = saCommands[saCommands.Length - 1].ToString();
 
 
                     int Result = 0;
@@ -483,7 +483,7 @@ namespace TORSADEX.HR.HRIS.UX
             if (fuDoc.PostedFile.FileName != "")
             {
                 int FileSize = fuDoc.PostedFile.ContentLength;
-                oriFileExt = System.IO.Path.GetExtension(fuDoc.PostedFile.FileName); oriFileType = fuDoc.PostedFile.ContentType; FileContent = new byte[FileSize];
+                oriFileExt = System.IO.Path.GetExtension(fuDoc.PostedFile.FileName).ToLowerInvariant(); oriFileType = fuDoc.PostedFile.ContentType; FileContent = new byte[FileSize];
                 if (FileContent.Length > 10485760 || FileContent.Length <= 0) throw new Exception("Can not upload file because file size is greater than 10 MB");
                 if (oriFileExt == ".doc" || oriFileExt == ".docx" || oriFileExt == ".xls" || oriFileExt == ".xlsx" || oriFileExt == ".pdf" || oriFileExt == ".txt" || oriFileExt == ".jpg" || oriFileExt == ".jpeg" || oriFileExt == ".gif" || oriFileExt == ".tiff" || oriFileExt == ".png")
                 {

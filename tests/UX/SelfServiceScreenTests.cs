@@ -462,6 +462,33 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             finally { Site.Exec("DELETE FROM SETUP_EMPLOYEE_DOCS WHERE DOC_FILENAME = '" + k + ".pdf'"); }
         }
 
+        // A document whose file name holds a comma opens on the self-service profile pages and is removed there (the
+        // comma shifted the link's fields: "This file is not exist.", and the file was left on disk).
+        [Theory]
+        [InlineData("Ess/References.aspx?M=7&S=0")]
+        [InlineData("Ess/SkillInfo.aspx?M=7&S=0")]
+        [InlineData("Ess/EmergencyContact.aspx?M=7&S=0")]
+        [InlineData("Ess/ExperienceInfo1.aspx?M=7&S=0")]
+        public void ProfileDocument_NameWithComma_OpenedThenRemoved(string path)
+        {
+            string k = Key("U50C"), name = k + ", signed.pdf";
+            try
+            {
+                Site site = Open("Pers/Employee.aspx?id=UXT1&M=5&S=1");
+                site.PostFile(P + "btnUpload", P + "fuDoc", name, "%PDF " + k, P + "txtDescription", "Paper " + k, P + "rbEmployee", "rbEmployee");
+                Assert.Equal("Document Attached Successfully", Message(site));
+                string token = Token(site);
+                site.Get(path, token);
+                string row = Regex.Match(site.Html, "__doPostBack\\(&#39;([^&]*\\$)lnkOpen&#39;,&#39;&#39;\\)\">" + Regex.Escape(name) + "</a> Paper " + k).Groups[1].Value;
+                Assert.StartsWith("%PDF " + k, site.PostBack(row + "lnkOpen"));
+                site.Get(path, token);
+                site.PostBack(row + "lnkRemove");
+                Assert.Equal("Document Detached Successfully", Message(site));
+                Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM SETUP_EMPLOYEE_DOCS WHERE DOC_FILENAME = '" + name + "'")));
+            }
+            finally { Site.Exec("DELETE FROM SETUP_EMPLOYEE_DOCS WHERE DOC_FILENAME = '" + name + "'"); }
+        }
+
         // Send e-mail on a reference the hired employee adds on the reference grid (References, Skill Info) queues the mail to HR
         // (AdminEMail) and his copy, from him: the row had no such button.
         [Theory]
