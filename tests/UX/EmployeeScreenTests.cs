@@ -449,6 +449,34 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Equal("UXJD23 UXA23", placed);
         }
 
+        /// <summary>Assign JD: applied to a ticked employee without a reporting type chosen, it is refused and no reporting row
+        /// is stored (it was saved under the placeholder, RT_ID -1, titled "Please Select").</summary>
+        [Fact]
+        public void AssignJd_WithoutReportingType_Refused()
+        {
+            Employee();
+            Site.Exec("INSERT IGNORE INTO JPFL_JD (JD_ID, JD_CODE, JD_TITLE, DPT_ID, JD_STATUS, JBT_ID_FUNC, JBT_ID_ADMIN, CPY_ID) VALUES ('UXJM23', 'UXJM23', 'Branch manager', 'UXP23', 1, NULL, NULL, 1), ('UXJD23', 'UXJD23', 'Cashier', 'UXP23', 1, 'UXJM23', 'UXJM23', 1)");
+            Site.Exec("INSERT IGNORE INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('UXJ24', 'UXJ24', 'Untyped', 'Cashier', '1')");
+            Site.Exec("DELETE FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = 'UXJ24'");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD, PL_DEPARTMENT, PL_SHIFT, PL_LOCATION) VALUES ('UXJ24', 12, 'UXP23', 'UXS23', 'UXL23')");
+            try
+            {
+                Site site = Site.SignedIn();
+                Opened(site, "Pers/AssignJD.aspx?M=5&S=1");
+                string html = site.PostBack(P + "btnSearch", P + "Employe_Code", "UXJ24", P + "chk_EmplyeeJD", "on");
+                string check = System.Text.RegularExpressions.Regex.Match(html, "name=\"([^\"]*chkStatus)\"").Groups[1].Value;
+                site.PostBack(P + "ddll_Jobpostion", P + "ddll_Jobpostion", "UXJD23", P + "Employe_Code", "UXJ24");
+                site.PostBack(P + "Btn_ApplyJD", check, "on", P + "ddl_ReportTo", "UXA23", P + "Employe_Code", "UXJ24");
+                Assert.Equal("Please Select Reporting Type", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM SETUP_EMP_JD_DETAIL WHERE EMP_ID = 'UXJ24'")));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM SETUP_EMP_JD_DETAIL WHERE EMP_ID = 'UXJ24'");
+                foreach (string t in new[] { "SETUP_EMPLOYEEPLACEMENT", "SETUP_EMPLOYEE" }) Site.Exec("DELETE FROM " + t + " WHERE EMP_ID = 'UXJ24'");
+            }
+        }
+
         /// <summary>
         /// Change reporting: the employees reporting to a manager of a grade are listed, and those ticked are given a new
         /// functional manager chosen from a grade; their latest placement is updated.

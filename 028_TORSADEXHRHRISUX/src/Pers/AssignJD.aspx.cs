@@ -79,6 +79,8 @@ namespace TORSADEX.HR.HRIS.UX.Pers
             {
                 if (ddll_Jobpostion.SelectedIndex == 0)
                     throw new Exception("Please Select Job Position");
+                if (ddlreportingtype.SelectedIndex == 0)
+                    throw new Exception("Please Select Reporting Type");
                 foreach (GridDataItem gdi in gvJobPosition.Items)
                 {
                     CheckBox chkStatus = gdi.FindControl("chkStatus") as CheckBox;
