@@ -414,14 +414,14 @@ namespace TORSADEX.HR.HRIS.UX.Pers
             if (ddl_ReportTo.SelectedIndex > 0)
             {
                 objEnvelope.SetMaster(ddl_ReportTo.SelectedValue);
-                // With HierarchyLevel "1" only the data source is set and the grid is not rebound
-                // here; with "0" it is bound at once.
+                // With HierarchyLevel "1" or "0" the grid is bound at once.
                 if (configReportType.ToString() == "1")
                 { 
                 DataSet dsEmployee = (DataSet)objEmployee.GetAdministrativeToEmployeeSelection(objEnvelope).GetMaster();
 
                 if (dsEmployee != null)
                     gvJobPosition.DataSource = dsEmployee.Tables[0];
+                gvJobPosition.DataBind();
                 }
 
                 else if (configReportType.ToString() == "0")
