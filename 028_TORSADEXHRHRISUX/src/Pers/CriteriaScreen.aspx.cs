@@ -250,7 +250,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
                     {
                         string text = ddl_Candidatefrom.Text;
                         int ind = text.IndexOf('(');
-                        string subtext = text.Substring(ind);
+                        string subtext = ind >= 0 ? text.Substring(ind) : text;
                         var name = subtext.Replace("(", "");
                         name = name.Replace(")", "");
                         str = str + "From : " + name + " ";
@@ -260,7 +260,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
                     {
                         string text = ddl_Candidateto.Text;
                         int ind = text.IndexOf('(');
-                        string subtext = text.Substring(ind);
+                        string subtext = ind >= 0 ? text.Substring(ind) : text;
                         var name = subtext.Replace("(", "");
                         name = name.Replace(")", "");
                         str = str + "To : " + name;
@@ -1453,8 +1453,8 @@ namespace TORSADEX.HR.HRIS.UX.Pers
                 DateTime frdate = DateTime.Now;
                 criteria = frdate.ToString("dd/MM/yyyy");
 
-                rdp_FromDate.SelectedDate = Convert.ToDateTime(criteria);
-                rdp_ToDate.SelectedDate = Convert.ToDateTime(criteria);
+                rdp_FromDate.SelectedDate = frdate.Date;
+                rdp_ToDate.SelectedDate = frdate.Date;
                 criteria = "Between '" + criteria.ToString() + "' AND '" + criteria.ToString() + "'";
 
             }
@@ -1463,8 +1463,8 @@ namespace TORSADEX.HR.HRIS.UX.Pers
                 DateTime frdate = DateTime.Now;
                 frdate = frdate.AddDays(-1);
                 criteria = frdate.ToString("dd/MM/yyyy");
-                rdp_FromDate.SelectedDate = Convert.ToDateTime(criteria);
-                rdp_ToDate.SelectedDate = Convert.ToDateTime(criteria);
+                rdp_FromDate.SelectedDate = frdate.Date;
+                rdp_ToDate.SelectedDate = frdate.Date;
                 criteria = "Between '" + criteria.ToString() + "' AND '" + criteria.ToString() + "'";
             }
             else if (ddlApplyDate.SelectedValue == "Last Week")
