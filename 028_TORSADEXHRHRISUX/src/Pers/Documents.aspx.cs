@@ -324,8 +324,8 @@ namespace TORSADEX.HR.HRIS.UX.Pers
                 if (param.Rows.Count > 0)
                 {
                     AutoTag = param.Rows[0]["AUTOTAG"].ToString();
-                    // Convert.ToInt32 turns a DBNull prefix length into 0, which means no prefix.
-                    CodePrefixLength = Convert.ToInt32(param.Rows[0]["PREFIXLENGTH"]);
+                    // A DBNull prefix length counts as 0, which means no prefix.
+                    CodePrefixLength = param.Rows[0]["PREFIXLENGTH"] == DBNull.Value ? 0 : Convert.ToInt32(param.Rows[0]["PREFIXLENGTH"]);
 
                     if (this.AutoTag == "true")
                     {
