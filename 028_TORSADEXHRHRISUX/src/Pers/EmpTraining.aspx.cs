@@ -440,7 +440,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
             _li.Text = "ALL";
             _li.Value = "0";
             ddl_year.Items.Add(_li);                       
-            for (int i = 2005; i <= 2024; ++i)
+            for (int i = 2005; i <= DateTime.Now.Year; ++i)
             {
                 _li = new RadComboBoxItem();
                 _li.Text = i.ToString();
