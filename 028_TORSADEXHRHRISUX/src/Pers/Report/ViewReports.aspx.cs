@@ -23,6 +23,18 @@ namespace TORSADEX.HR.HRIS.UX.Pers.Report
         protected System.Web.UI.WebControls.Label Label1;
 
         string ReportName = "";
+        rptEmployeeDataCollection objrpt;
+
+        protected override void OnUnload(EventArgs e)
+        {
+            base.OnUnload(e);
+            if (objrpt != null)
+            {
+                objrpt.Close();
+                objrpt.Dispose();
+                objrpt = null;
+            }
+        }
         protected void Page_Load(object sender, EventArgs e)
         {
             if (Request.QueryString["ReportName"] != null)
@@ -42,7 +54,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers.Report
                 en.SetMaster(EmpID);
                 DataSet ds = (DataSet)BLayer.GetEmployeeDataCollectionByEmpID(en).GetMaster();
 
-                rptEmployeeDataCollection objrpt = new rptEmployeeDataCollection();
+                objrpt = new rptEmployeeDataCollection();
                 objrpt.SetDataSource(ds.Tables[0]);
                 objrpt.SummaryInfo.ReportTitle = GetCurrentCompanyByCompanyID(Utilities.GetCurrentCompanyID());
                 IBLTRecommendation BLayerTrain = (IBLTRecommendation)TndBLFactory.GetTRecommendation();
@@ -51,6 +63,8 @@ namespace TORSADEX.HR.HRIS.UX.Pers.Report
                 DataSet dsTrain = (DataSet)BLayerTrain.GetRecommendationByEmpID(enTrain).GetMaster();
                 subrpt_TrainingRecommendation objsubrpt = new subrpt_TrainingRecommendation();
                 objsubrpt.SetDataSource(dsTrain.Tables[0]);
+                objsubrpt.Close();
+                objsubrpt.Dispose();
                 objrpt.Subreports[0].SetDataSource(dsTrain.Tables[0]);
                 objrpt.SummaryInfo.ReportComments = CommonMethods.UserContext.UserID;
                 CrystalReportViewer1.HasToggleGroupTreeButton = false;
