@@ -252,6 +252,39 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Equal(stored, row as string);
         }
 
+        /// <summary>
+        /// Staff loan product: a loan type saved with its limit, opened again and saved without touching the limit grid,
+        /// keeps its limit (the limits were deleted before the grid was read back from the database, so none were written).
+        /// </summary>
+        [Fact]
+        public void StaffLoanProductSavedAgain_KeepsItsLimit()
+        {
+            Employee();
+            try
+            {
+                Site site = Site.SignedIn();
+                Opened(site, "Pers/StaffLoanSetup.aspx?M=5&S=0");
+                string html = site.PostBack(P + "ddlLoanType", P + "ddlLoanType", "SLHB");
+                string product = System.Text.RegularExpressions.Regex.Match(html, "<option value=\"([1-6])\">\\s*(Purchase|Advance Salary|Vehicles|Advance House Rent)").Groups[1].Value;
+                string footer = P + "GridLimit$ctl02$";
+                site.PostBack("", P + "ddl_Product", product, P + "lsbApplicable", "UXG23", footer + "ddlGrade", "UXG23", footer + "ddlEquals", "4",
+                    footer + "txtAddLoanLimitAmt", "250000", footer + "lnkAddLimit.x", "1", footer + "lnkAddLimit.y", "1");
+                site.PostBack(P + "SaveChanges", P + "ddl_Product", product, P + "lsbApplicable", "UXG23");
+                Assert.Equal("Record Saved Successfully", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                site = Site.SignedIn();
+                Opened(site, "Pers/StaffLoanSetup.aspx?M=5&S=0");
+                site.PostBack(P + "ddlLoanType", P + "ddlLoanType", "SLHB");
+                site.PostBack(P + "SaveChanges");
+                Assert.Equal("Record Saved Successfully", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Equal("UXG23 4 250000.00", Scalar("SELECT CONCAT_WS(' ', GradeID, LGW_Equals, LGW_Amount) FROM SETUP_LOAN_LIMIT WHERE SL_LOANTYPEID = 'SLHB'"));
+            }
+            finally
+            {
+                foreach (string table in new[] { "SETUP_STAFFLOAN", "SETUP_LOAN_APPLICANT", "SETUP_LOAN_LIMIT" }) Site.Exec("DELETE FROM " + table + " WHERE SL_LOANTYPEID = 'SLHB'");
+                Site.Exec("DELETE FROM SETUP_STAFFLOAN_HISTORY WHERE SLH_LOANTYPEID = 'SLHB'");
+            }
+        }
+
         /// <summary>Signed in with a password that expires within the policy's warning days, the main index warns; with one far off, not.</summary>
         [Theory]
         [InlineData("DATE_ADD(NOW(), INTERVAL 3 DAY)", true)]

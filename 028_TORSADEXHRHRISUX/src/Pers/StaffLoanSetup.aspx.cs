@@ -188,7 +188,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
         }
         /// <summary>
         /// Marks each saved grade as selected in lsbApplicable. FindByValue returns null for a
-        /// saved grade that is no longer in the list, and setting Selected on that result throws.
+        /// saved grade that is no longer in the list; that grade is skipped.
         /// </summary>
         private void FillDataGridLoanApplicant()
         {
@@ -201,7 +201,9 @@ namespace TORSADEX.HR.HRIS.UX.Pers
             for (int i = 0; i <= ds.Tables[0].Rows.Count - 1; i++)
             {
                 string gradeID = ds.Tables[0].Rows[i]["GradeID"].ToString();
-                lsbApplicable.Items.FindByValue(gradeID).Selected =true ;
+                System.Web.UI.WebControls.ListItem gradeItem = lsbApplicable.Items.FindByValue(gradeID);
+                if (gradeItem != null)
+                    gradeItem.Selected = true;
             }
         }
         /// <summary>
@@ -412,16 +414,15 @@ namespace TORSADEX.HR.HRIS.UX.Pers
             int res1 = 0;
             objLoanLimitSchema.SL_LOANTYPEID = ddlLoanType.SelectedValue;
             objEnvelope.SetMaster(objLoanLimitSchema);
-            // This delete runs before the loop, so an exception while reading a grid row leaves
-            // the loan type with only the rows inserted before the failure.
-            res = objBLStaffLoan.DeleteLoanLimitByLoanTypeID(objEnvelope);
-
             // Paging is switched off and the grid rebound so that MasterTableView.Items holds
             // every limit row, not just the current page. Paging is restored after the loop.
             GridLimit.AllowPaging = false;
             // The rebind goes through GridLimit_NeedDataSource, so the rows written are the ones
             // held in Session["CurrentData"] when it is set. Otherwise they are the stored rows.
             GridLimit.Rebind();
+            // This delete runs before the loop, so an exception while reading a grid row leaves
+            // the loan type with only the rows inserted before the failure.
+            res = objBLStaffLoan.DeleteLoanLimitByLoanTypeID(objEnvelope);
             
             objEnvelope = new CORE.Envelope();
             
@@ -1216,6 +1217,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
                 // Grades are rebound before FillDataGridLoanApplicant so that the previous type's
                 // selection is cleared before the saved grades are marked.
                 BindAllGrades();
+                Session["CurrentData"] = null;
                 // FillDataLoan runs after the product list is rebuilt, so that the saved
                 // SL_PRODUCT can be selected from it.
                 FillDataLoan();
