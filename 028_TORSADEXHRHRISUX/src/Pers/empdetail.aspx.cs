@@ -678,7 +678,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
                     }
                     if (ddl_SpeciField.SelectedIndex == 8)
                     {
-                        if ((fDate1 != Convert.ToDateTime("01-01-0001")) && (tDate1 > fDate1) || fDate1 == tDate1)
+                        if ((fDate1 != Convert.ToDateTime("01-01-0001")) && ((tDate1 > fDate1) || fDate1 == tDate1))
                         {
                             if (!string.IsNullOrEmpty(System.Web.Configuration.WebConfigurationManager.AppSettings["SQLDateFormat"].ToString()))
                             {
@@ -716,7 +716,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
                     }
                     if (ddl_SpeciField.SelectedIndex == 9)
                     {
-                        if ((fDate1 != Convert.ToDateTime("01-01-0001")) && (tDate1 > fDate1) || fDate1 == tDate1)
+                        if ((fDate1 != Convert.ToDateTime("01-01-0001")) && ((tDate1 > fDate1) || fDate1 == tDate1))
                         {
                             if (!string.IsNullOrEmpty(System.Web.Configuration.WebConfigurationManager.AppSettings["SQLDateFormat"].ToString()))
                             {
