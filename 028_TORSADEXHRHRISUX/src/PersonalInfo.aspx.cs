@@ -167,6 +167,7 @@ namespace TORSADEX.HR.HRIS.UX
                 IEnvelope irepEnelope = new Envelope();
                 string body;
                 string subject = string.Empty;
+                HEmpId.Value = CommonMethods.UserContext.EmployeeID;
                 irepEnelope.SetMaster(HEmpId.Value);
                 DataSet dsEmployeeInfoOld = (DataSet)isBLEmployee.GetEmpAllInfoWithAliasByID(irepEnelope).GetMaster();
                 objemployeeOld = this.SetEmployeeCompleteInfo(dsEmployeeInfoOld);
@@ -554,12 +555,13 @@ namespace TORSADEX.HR.HRIS.UX
                 {
                     if (dsEmployeeInfo.Tables[0].Rows[0]["EMP_CONTRACTUAL_TAG"].ToString() == "1")
                     {
-                        lblContractStart.Visible = false;
-                        lblContractEnd.Visible = false;
-                        Label7.Visible = false;
-                        Label9.Visible = false;
-                        rowContractStart.Visible = false;
-                        rowContractEnd.Visible = false;
+                        lblContract.Text = "Yes";
+                        lblContractStart.Visible = true;
+                        lblContractEnd.Visible = true;
+                        Label7.Visible = true;
+                        Label9.Visible = true;
+                        rowContractStart.Visible = true;
+                        rowContractEnd.Visible = true;
                         rowContractStart.Style["margin-top"] = "-20px";
                         rowContractEnd.Style["margin-top"] = "-20px";
                     }
@@ -690,11 +692,13 @@ namespace TORSADEX.HR.HRIS.UX
                         rowContractEnd.Visible = true;
                     }
                     else if (dsEmployeeInfo.Tables[0].Rows[0]["EMP_CONTRACTUAL_TAG"].ToString() == "0")
+                    {
                         lblContract.Text = "No";
-                    rowContractStart.Style["margin-top"] = "-20px";
-                    rowContractEnd.Style["margin-top"] = "-20px";
-                    rowContractStart.Visible = false;
-                    rowContractEnd.Visible = false;
+                        rowContractStart.Style["margin-top"] = "-20px";
+                        rowContractEnd.Style["margin-top"] = "-20px";
+                        rowContractStart.Visible = false;
+                        rowContractEnd.Visible = false;
+                    }
                 }
 
                 if (dsEmployeeInfo.Tables[0].Rows[0]["EMP_OUTSOURCE_TAG"].ToString() != string.Empty && dsEmployeeInfo.Tables[0].Rows[0]["EMP_OUTSOURCE_TAG"] != null)
@@ -859,6 +863,7 @@ namespace TORSADEX.HR.HRIS.UX
         //--------------------------------------------------------------------------
         private void DeletePic()
         {
+            HEmpId.Value = string.IsNullOrEmpty(CommonMethods.UserContext.SelectedEmployee) ? CommonMethods.UserContext.EmployeeID : CommonMethods.UserContext.SelectedEmployee;
             string path = HEmpId.Value + ".JPEG";
             string path1 = HEmpId.Value + ".JPG";
             string path2 = HEmpId.Value + ".GIF";
