@@ -203,7 +203,7 @@ namespace TORSADEX.HR.HRIS.UX
                         PLAN_CODE.Text = item["PLAN_CODE"].Text;
                     this.IP_PANELORGANIZATION.Text = item["IP_PANELORGANIZATION"].Text;
 
-                    if (IP_ROOM_LIMIT.Text == null || IP_ROOM_LIMIT.Text == "")
+                    if (item["IP_ROOM_LIMIT"].Text == null || item["IP_ROOM_LIMIT"].Text == "&nbsp;")
                     {
                         IP_ROOM_LIMIT.Text = "";
                     }
@@ -215,7 +215,7 @@ namespace TORSADEX.HR.HRIS.UX
                     // value, so it is never copied into the text box.
                     if (item["IP_COVERAGEDETAIL"].Text == null || (item["IP_COVERAGEDETAIL"].Text == "&nbsp;" ))
                     {
-                        item["IP_COVERAGEDETAIL"].Text = "";
+                        IP_COVERAGEDETAIL.Text = "";
                     }
                     else
                     {
@@ -223,7 +223,7 @@ namespace TORSADEX.HR.HRIS.UX
                     }
                    
                     this.IP_COVERAGETYPE.Text = item["IP_COVERAGETYPE"].Text;
-                    if (IP_COVERAGELIMIT.Text == null || IP_COVERAGELIMIT.Text == "")
+                    if (item["IP_COVERAGELIMIT"].Text == null || item["IP_COVERAGELIMIT"].Text == "&nbsp;")
                     {
                         IP_COVERAGELIMIT.Text = "";
                     }
@@ -231,7 +231,7 @@ namespace TORSADEX.HR.HRIS.UX
                     {
                         IP_COVERAGELIMIT.Text = item["IP_COVERAGELIMIT"].Text;
                     }
-                    if (item["IP_PAYORGANIZATION "].Text == "Y")
+                    if (item["IP_PAYORGANIZATION"].Text == "1")
                         IP_PAYORGANIZATION.Checked = true;
                     else
                         IP_PAYORGANIZATION.Checked = false;
@@ -764,12 +764,12 @@ namespace TORSADEX.HR.HRIS.UX
         {
             PLAN_ID.Text = RadGrid1.SelectedItems[0].Cells[2].Text;
             if (this.CodePrefixLength != 0)
-                PLAN_CODE.Text = RadGrid1.SelectedItems[0].Cells[3].Text;
+                PLAN_CODE.Text = ((GridDataItem)RadGrid1.SelectedItems[0])["ACTUALCODE"].Text;
             else
                 PLAN_CODE.Text = RadGrid1.SelectedItems[0].Cells[3].Text; 
             IP_PANELORGANIZATION.Text = RadGrid1.SelectedItems[0].Cells[4].Text;
 
-            if (IP_ROOM_LIMIT.Text == null || IP_ROOM_LIMIT.Text == "")
+            if (RadGrid1.SelectedItems[0].Cells[5].Text == null || RadGrid1.SelectedItems[0].Cells[5].Text == "&nbsp;")
             {
                 IP_ROOM_LIMIT.Text = "0";
             }
@@ -777,7 +777,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 IP_ROOM_LIMIT.Text = RadGrid1.SelectedItems[0].Cells[5].Text;
             }
-            if (IP_COVERAGEDETAIL.Text == null || IP_COVERAGEDETAIL.Text == "")
+            if (RadGrid1.SelectedItems[0].Cells[6].Text == null || RadGrid1.SelectedItems[0].Cells[6].Text == "&nbsp;")
             {
                 IP_COVERAGEDETAIL.Text = "0";
             }
@@ -787,7 +787,7 @@ namespace TORSADEX.HR.HRIS.UX
             }
             
             IP_COVERAGETYPE.Text = RadGrid1.SelectedItems[0].Cells[7].Text;
-            if (IP_COVERAGELIMIT.Text == null || IP_COVERAGELIMIT.Text == "")
+            if (RadGrid1.SelectedItems[0].Cells[8].Text == null || RadGrid1.SelectedItems[0].Cells[8].Text == "&nbsp;")
             {
                 IP_COVERAGELIMIT.Text = "0";
             }

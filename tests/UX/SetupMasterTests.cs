@@ -246,6 +246,27 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             finally { Site.Exec("DELETE FROM SETUP_INSURANCE_PLAN WHERE PLAN_CODE = '" + code + "'"); }
         }
 
+        // The insurance plan listed first opens in the detail tab with its room limit, coverage limit and pay-organization
+        // flag ("1"), and saved as it is keeps them (the boxes stayed empty and the box unticked, so the save wiped them).
+        [Fact]
+        public void InsurancePlan_FirstRowShownWithItsLimits_SavedUnchanged()
+        {
+            string code = "U19" + DateTime.Now.Ticks % 100000000;
+            Site.Exec("INSERT INTO SETUP_INSURANCE_PLAN (PLAN_ID, PLAN_CODE, IP_PANELORGANIZATION, IP_ROOM_LIMIT, IP_COVERAGEDETAIL, IP_COVERAGETYPE, IP_COVERAGELIMIT, IP_PAYORGANIZATION) VALUES ('"
+                + code + "', '" + code + "', '!Panel " + code + "', '100', 'All', 'Family', '1000', '1')");
+            try
+            {
+                Site site = Open("Pers/PlanSetup.aspx?M=5&S=1");
+                Assert.Equal("!Panel " + code, Box(site, "IP_PANELORGANIZATION"));
+                Assert.Equal("100", Box(site, "IP_ROOM_LIMIT"));
+                Assert.Equal("1000", Box(site, "IP_COVERAGELIMIT"));
+                Assert.Matches("<input[^>]*name=\"" + Regex.Escape(P + "IP_PAYORGANIZATION") + "\"[^>]*checked", site.Html);
+                site.PostBack(P + "SaveChanges");
+                Assert.Equal("100 1000 1", Scalar("SELECT CONCAT_WS(' ', IP_ROOM_LIMIT, IP_COVERAGELIMIT, IP_PAYORGANIZATION) FROM SETUP_INSURANCE_PLAN WHERE PLAN_ID = '" + code + "'"));
+            }
+            finally { Site.Exec("DELETE FROM SETUP_INSURANCE_PLAN WHERE PLAN_ID = '" + code + "'"); }
+        }
+
         // The set-up lists at the menus' URLs: the Add New tab, code and title filled, saved as a row that the grid lists.
         [Theory]
         [InlineData("tnd/Competency.aspx?M=3&S=0", "CPT", "SETUP_COMPETENCY")]
