@@ -222,6 +222,22 @@ namespace TORSADEX.HR.HRIS.UX
         /// <param name="e"></param>
         protected void RadGrid1_NeedDataSource(object source, GridNeedDataSourceEventArgs e)
         {
+            try
+            {
+                UXUtilities.CanView(((System.Collections.Generic.Dictionary<string, string>)Session["User"])["Token"], "7dc76145-ac36-4d30-8485-51ff77c4b497", Request.QueryString.ToString());
+            }
+            catch (Exception exc)
+            {
+                string str = Utilities.GetExceptionMessage(exc.Message);
+                if (str != null)
+                    Utilities.SetMessage(this.lblMessage, str, MessageType.Error);
+                else
+                    Utilities.SetMessage(this.lblMessage, exc.Message, MessageType.Error);
+                imgerror.Visible = true;
+                imgsuccess.Visible = false;
+                RadGrid1.DataSource = new DataTable();
+                return;
+            }
             BindData();
             imgsuccess.Visible = false;
             imgerror.Visible = false;
