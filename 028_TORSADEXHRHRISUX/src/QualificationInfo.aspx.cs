@@ -118,10 +118,10 @@ namespace TORSADEX.HR.HRIS.UX
                         EQL_MINOR.Text = ((GridEditableItem)gdi)["EQL_MINOR"].Text;
                     if ((((GridEditableItem)gdi)["EQL_REMARKS"].Text != "&nbsp;") && (((GridEditableItem)gdi)["EQL_REMARKS"].Text != String.Empty))
                         txtAddQualificationRemarks.Text = ((GridEditableItem)gdi)["EQL_REMARKS"].Text;
-                    // Pass-out year and result are copied without the "&nbsp;" filter. An empty
-                    // cell therefore puts the entity text into these boxes.
-                    txtAddQualificationPassOut.Text = ((GridEditableItem)gdi)["EQL_PASSOUT"].Text;
-                    txtAddQualificationResult.Text = ((GridEditableItem)gdi)["EQL_RESULT"].Text;
+                    // Pass-out year and result are copied with the "&nbsp;" entity replaced by an
+                    // empty string, so an empty cell leaves these boxes empty.
+                    txtAddQualificationPassOut.Text = ((GridEditableItem)gdi)["EQL_PASSOUT"].Text == "&nbsp;" ? string.Empty : ((GridEditableItem)gdi)["EQL_PASSOUT"].Text;
+                    txtAddQualificationResult.Text = ((GridEditableItem)gdi)["EQL_RESULT"].Text == "&nbsp;" ? string.Empty : ((GridEditableItem)gdi)["EQL_RESULT"].Text;
                     HStatus.Value = ((GridEditableItem)gdi)["status_"].Text;
                     HRefNo.Value = ((GridEditableItem)gdi)["REF_NO"].Text;
 
@@ -337,9 +337,8 @@ namespace TORSADEX.HR.HRIS.UX
                         EmployeeQualificationSchema _emp_qual_schema = new EmployeeQualificationSchema();
                         EmployeeQualificationSchema _emp_qual_schema_r = new EmployeeQualificationSchema();
                         int result = 0;
-                        // The existing REF_NO is kept so that the evidence window after a
-                        // successful update opens against the row's current reference. The new
-                        // GUID goes only into the request and its sync log entry.
+                        // The existing REF_NO is kept here. The new GUID goes into the request,
+                        // its sync log entry and the evidence window after a successful update.
                         string tmpReference = Refno;
                         _envelope.SetMaster(HEmpId.Value);
                         IBLEmployee _iblEmployee = SetupBLFactory.GetEmployee();
@@ -479,12 +478,12 @@ namespace TORSADEX.HR.HRIS.UX
                         if (result == 1)
                         {
                             // HEvi is "1" when evidence is to be attached; the popup then opens
-                            // with the row's reference and sequence number.
+                            // with the request's reference and the row's sequence number.
                             if (HEvi.Value == "1")
                             {
                                 EmployeeQualification(lblEmp_Id.Text);
 
-                                HRefNo.Value = tmpReference.ToString();
+                                HRefNo.Value = _emp_qual_schema.EvidenceRefNO;
                                 ClientScriptManager cs = Page.ClientScript;
                                 // ClientScript.RegisterClientScriptBlock is used here, while the
                                 // add command uses ScriptManager.RegisterStartupScript on the grid
@@ -803,9 +802,9 @@ namespace TORSADEX.HR.HRIS.UX
                                 EmployeeQualification(lblEmp_Id.Text);
                                 HRefNo.Value = _emp_qual_schema.EvidenceRefNO;
                                 ClientScriptManager cs = Page.ClientScript;
-                                // The add popup passes ScreenName=FAM and no SeqNo, unlike the
-                                // QUALI calls in the other branches.
-                                ScriptManager.RegisterStartupScript(RadGridQaul, this.GetType(), "OpenWindow", "window.open('EmpAttachEvidence.aspx?ViewTag=0&ScreenName=FAM&RefNo=" + ScriptQueryValue(HRefNo.Value) + "&EmpId=" + ScriptQueryValue(HEmpId.Value) + "','EmpAttachEvidence','top=150,left=470, width=500, height=450');", true);
+                                // The add popup passes ScreenName=QUALI and the new sequence
+                                // number, like the calls in the other branches.
+                                ScriptManager.RegisterStartupScript(RadGridQaul, this.GetType(), "OpenWindow", "window.open('EmpAttachEvidence.aspx?ViewTag=0&ScreenName=QUALI&RefNo=" + ScriptQueryValue(HRefNo.Value) + "&SeqNo=" + ScriptQueryValue(_emp_qual_schema.SequenceNumber) + "&EmpId=" + ScriptQueryValue(HEmpId.Value) + "','EmpAttachEvidence','top=150,left=470, width=500, height=450');", true);
                                 RadGridQaul.DataBind();
                                 Utilities.SetMessage(lblMsg, "Record Saved Successfully", MessageType.Success);
                                 RadGridQaul.Controls.Add(lblMsg);
@@ -1203,8 +1202,7 @@ namespace TORSADEX.HR.HRIS.UX
                 EmployeeQualificationSchema _emp_qual_schema = new EmployeeQualificationSchema();
                 EmployeeQualificationSchema _emp_qual_schema_r = new EmployeeQualificationSchema();
                 int result = 0;
-                // The original reference is held for the evidence popup after the request is
-                // stored.
+                // The original reference is held in tmpReference.
                 string tmpReference = Refno;
                 _envelope.SetMaster(HEmpId.Value);
                 IBLEmployee _iblEmployee = SetupBLFactory.GetEmployee();
@@ -1244,9 +1242,9 @@ namespace TORSADEX.HR.HRIS.UX
                 _emp_qual_schema.MajorDiscipline = EQL_MAJOR.Text;
                 _emp_qual_schema.MinorDiscipline = EQL_MINOR.Text;
                 _emp_qual_schema.InstituteID = ddlEditInstitute.SelectedValue;
-                // An empty pass-out year throws here, before the later empty check is reached. The
-                // catch shows the message.
-                _emp_qual_schema.PassoutYear = Convert.ToInt32(txtAddQualificationPassOut.Text);
+                // An empty pass-out year is skipped here, as in the later check.
+                if (txtAddQualificationPassOut.Text != string.Empty)
+                    _emp_qual_schema.PassoutYear = Convert.ToInt32(txtAddQualificationPassOut.Text);
                 _emp_qual_schema.Result = txtAddQualificationResult.Text;
                 // Remarks are set both here and as QualificationRemarks below. These are two
                 // separate schema fields.
@@ -1323,9 +1321,8 @@ namespace TORSADEX.HR.HRIS.UX
                     {
                         EmployeeQualification(lblEmp_Id.Text);
 
-                        // The evidence window opens with the row's existing reference, not with
-                        // the new request GUID.
-                        HRefNo.Value = Refno.ToString();
+                        // The evidence window opens with the new request GUID.
+                        HRefNo.Value = _emp_qual_schema.EvidenceRefNO;
                         ClientScriptManager cs = Page.ClientScript;
                         cs.RegisterClientScriptBlock(this.GetType(), "OpenWindow", "window.open('EmpAttachEvidence.aspx?ViewTag=0&ScreenName=QUALI&RefNo=" + ScriptQueryValue(HRefNo.Value) + "&SeqNo=" + ScriptQueryValue(Code) + "&EmpId=" + ScriptQueryValue(HEmpId.Value) + "','EmpAttachEvidence','top=150,left=470, width=500, height=450');", true);
                         RadGridQaul.DataBind();
