@@ -1111,7 +1111,7 @@ namespace TORSADEX.HR.HRIS.UX
 
             DataSet _dsBoss = (DataSet)_blEmp.GetTeamBoss(CommonMethods.UserContext.EmployeeID).GetMaster(); // get team boss record
 
-            if (_dsEmployeeList.Tables[0].Rows.Count > 0)
+            if (_dsBoss.Tables[0].Rows.Count > 0)
             {
                 DataRow dr = _dsEmployeeList.Tables[0].NewRow();
                 dr["PL_PERIOD"] = _dsBoss.Tables[0].Rows[0]["PL_PERIOD"].ToString();
@@ -1569,7 +1569,9 @@ namespace TORSADEX.HR.HRIS.UX
         void BindGridAfterDelete(int _rcomId, string _empid, string _tccid)
         {
             DataRow[] drArray;
-            DataRow[] ds = (DataRow[])(_dsPreRecomEmp.Tables[0].Select("NOT(RCOM_ID =" + _rcomId + " AND EMP_ID ='" + _empid + "' AND TCC_ID ='" + _tccid + "')").Length > 0 ? _dsPreRecomEmp.Tables[0].Select("NOT(RCOM_ID = " + _rcomId + " AND EMP_ID = '" + _empid + "' AND TCC_ID = '" + _tccid + "')") : null);
+            DataTable _srcTable = _dsPreRecomEmpAfterDelete.Tables[0].Rows.Count > 0 ? _dsPreRecomEmpAfterDelete.Tables[0].Copy() : _dsPreRecomEmp.Tables[0];
+            _dsPreRecomEmpAfterDelete.Tables[0].Rows.Clear();
+            DataRow[] ds = (DataRow[])(_srcTable.Select("NOT(RCOM_ID =" + _rcomId + " AND EMP_ID ='" + _empid + "' AND TCC_ID ='" + _tccid + "')").Length > 0 ? _srcTable.Select("NOT(RCOM_ID = " + _rcomId + " AND EMP_ID = '" + _empid + "' AND TCC_ID = '" + _tccid + "')") : null);
 
             if (ds != null)
             {
