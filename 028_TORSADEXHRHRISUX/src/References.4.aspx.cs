@@ -46,12 +46,10 @@ namespace TORSADEX.HR.HRIS.UX
                     // dereferenced here before the null check below, so a missing control throws
                     // at this line.
                     ddlRT_TITLE.SelectedIndexChanged += new RadComboBoxSelectedIndexChangedEventHandler(ddlEditReportingType_SelectedIndexChanged);
-                    // The SelectedValue is read before any items are added to this combo. On a
-                    // fresh bind it holds whatever the combo had at that moment, not the saved
-                    // RT_ID that is preselected further down. The same value is later passed to
-                    // the supervisor lookups.
-                    radRT_TITLE = ddlRT_TITLE.SelectedValue;
-                    value1field = ddlRT_TITLE.SelectedValue;
+                    // The row's saved RT_ID, which is preselected further down, is taken as the
+                    // key. The same value is later passed to the supervisor lookups.
+                    radRT_TITLE = e.Item.OwnerTableView.DataKeyValues[e.Item.ItemIndex]["RT_ID"].ToString();
+                    value1field = radRT_TITLE;
                     if (ddlRT_TITLE != null)
                     {
                         ddlRT_TITLE.Items.Add(radcmb);
@@ -96,11 +94,9 @@ namespace TORSADEX.HR.HRIS.UX
 
                     envelope.SetMaster(value1field);
                     DataSet ddl = (DataSet)assignJDLogic.GetReportingTypebyId(envelope).GetMaster();
-                    // The tag is read from row 0 of the full reporting-type list in ds, not from
-                    // ddl. That means every row branches on the first reporting type's RT_JDTAG,
-                    // whatever its own RT_ID is. The lookup into ddl by value1field has no effect
-                    // on which branch runs.
-                    int JDTAG =Convert.ToInt32(ds.Tables[0].Rows[0]["RT_JDTAG"].ToString());
+                    // The tag is read from the row's own reporting type, looked up in ddl by
+                    // value1field.
+                    int JDTAG =Convert.ToInt32(ddl.Tables[0].Rows[0]["RT_JDTAG"].ToString());
 
                     // Tag 1 uses the GetAdministrativeToEmployee / GetFunctionalToEmployee pair.
                     // Tag 2 below uses the GetAdministrativeToEmp / GetFunctionalToEmp pair. Tag 0
@@ -124,11 +120,10 @@ namespace TORSADEX.HR.HRIS.UX
 
                             GridDataItem gridItem = (GridDataItem)e.Item;
                             RadComboBox rdAdminReporting = (RadComboBox)gridItem["ADMINEmpFullName"].FindControl("ddlEditAdminReporting");
-                            // As with the reporting type, the selected value is read before items
-                            // are added. It then becomes the key for the functional list at the
-                            // next SetMaster, so the functional options depend on that pre-bind
-                            // value.
-                            radADMINEmpID = rdAdminReporting.SelectedValue;
+                            // As with the reporting type, the row's saved administrative id is
+                            // taken. It then becomes the key for the functional list at the
+                            // next SetMaster.
+                            radADMINEmpID = e.Item.OwnerTableView.DataKeyValues[e.Item.ItemIndex]["ADMINEMPID"].ToString();
                             if (rdAdminReporting != null)
                             {
                                 rdAdminReporting.Items.Add(rdcmb);
@@ -210,7 +205,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                             GridDataItem gridItem = (GridDataItem)e.Item;
                             RadComboBox rdAdminReporting = (RadComboBox)gridItem["ADMINEmpFullName"].FindControl("ddlEditAdminReporting");
-                            radADMINEmpID = rdAdminReporting.SelectedValue;
+                            radADMINEmpID = e.Item.OwnerTableView.DataKeyValues[e.Item.ItemIndex]["ADMINEMPID"].ToString();
                             if (rdAdminReporting != null)
                             {
                                 rdAdminReporting.Items.Add(rdfunccmb);
@@ -238,8 +233,7 @@ namespace TORSADEX.HR.HRIS.UX
                             }
                         }
 
-                        // The functional list is keyed by the administrative id captured before
-                        // that combo was filled.
+                        // The functional list is keyed by the row's saved administrative id.
                         envelope.SetMaster(radADMINEmpID);
                         ds = (DataSet)employee.GetFunctionalToEmp(envelope).GetMaster();
                         if (ds.Tables[0].Rows.Count > 0)
@@ -280,8 +274,8 @@ namespace TORSADEX.HR.HRIS.UX
                     else if (JDTAG == 0)
                     {
                         GridDataItem gridItem = (GridDataItem)e.Item;
-                        // In this branch the row's own saved RT_ID is used as the key, unlike the
-                        // other branches, which use the pre-bind combo value.
+                        // In this branch the row's own saved RT_ID is used as the key, as in the
+                        // other branches.
                         valuefield = e.Item.OwnerTableView.DataKeyValues[e.Item.ItemIndex]["RT_ID"].ToString();
 
                         envelope.SetMaster(valuefield);

@@ -48,12 +48,10 @@ namespace TORSADEX.HR.HRIS.UX
                         // The handler is attached on each bind of the row, so it is only wired for
                         // rows bound in the current request.
                         rcb.SelectedIndexChanged += new RadComboBoxSelectedIndexChangedEventHandler(ddlEditReportingType_SelectedIndexChanged);
-                        // Read while the combo is still empty, before its items are added below,
-                        // so this captures whatever selection the control held on entry rather
-                        // than the row's stored RT_ID. The same value is then passed to the by-id
-                        // lookup and the supervisor lookups.
-                        reportingTypeId = rcb.SelectedValue;
-                        reportingMasterID2 = rcb.SelectedValue;
+                        // The row's saved RT_ID, which is preselected below, is taken as the key; the
+                        // same value is then passed to the by-id lookup and the supervisor lookups.
+                        reportingTypeId = e.Item.OwnerTableView.DataKeyValues[e.Item.ItemIndex]["RT_ID"].ToString();
+                        reportingMasterID2 = reportingTypeId;
 
 
                         if (rcb != null) {
@@ -104,11 +102,9 @@ namespace TORSADEX.HR.HRIS.UX
                         src.SetMaster(reportingMasterID2);
                         DataSet _dsReportingTYP = (DataSet)rt_Bal.GetReportingTypebyId(src).GetMaster();
 
-                        // The JD tag is read from the full reporting-type list fetched earlier, so
-                        // its first row decides the branch for every grid row, not the row's own
-                        // reporting type; the by-id result above is not consulted. A tag other
-                        // than 0, 1 or 2 leaves both supervisor lists unfilled.
-                        int reportingType = Convert.ToInt32(_dsReportingTyp.Tables[0].Rows[0]["RT_JDTAG"].ToString());
+                        // The JD tag is read from the row's own reporting type, the by-id result
+                        // above. A tag other than 0, 1 or 2 leaves both supervisor lists unfilled.
+                        int reportingType = Convert.ToInt32(_dsReportingTYP.Tables[0].Rows[0]["RT_JDTAG"].ToString());
 
                         if (reportingType == 1)
                         {
@@ -123,11 +119,9 @@ namespace TORSADEX.HR.HRIS.UX
 
                                 GridDataItem gridEditRT = (GridDataItem)e.Item;
                                 RadComboBox rcb = (RadComboBox)gridEditRT["ADMINEmpFullName"].FindControl("ddlEditAdminReporting");
-                                // Read before the admin list is filled, so reportingId carries the
-                                // selection the control held on entry; it, not the preselected
-                                // ADMINEMPID, is what the functional-supervisor lookup below
-                                // receives.
-                                reportingId = rcb.SelectedValue;
+                                // The row's saved ADMINEMPID, preselected below, is what the
+                                // functional-supervisor lookup below receives.
+                                reportingId = e.Item.OwnerTableView.DataKeyValues[e.Item.ItemIndex]["ADMINEMPID"].ToString();
 
                                 if (rcb != null)
                                 {
@@ -221,7 +215,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                                 GridDataItem gridEditRT = (GridDataItem)e.Item;
                                 RadComboBox rcb = (RadComboBox)gridEditRT["ADMINEmpFullName"].FindControl("ddlEditAdminReporting");
-                                reportingId = rcb.SelectedValue;
+                                reportingId = e.Item.OwnerTableView.DataKeyValues[e.Item.ItemIndex]["ADMINEMPID"].ToString();
 
                                 if (rcb != null)
                                 {
