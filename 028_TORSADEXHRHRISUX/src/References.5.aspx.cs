@@ -233,6 +233,7 @@ namespace TORSADEX.HR.HRIS.UX
                     {
                         EmployeeAssignJd(lblEmp_Id.Text);
                         RadGridAssignJd.DataBind();
+                        Z = 1;
                         if (Z == 1)
                         {
                             imgsuccess.Visible = true;
