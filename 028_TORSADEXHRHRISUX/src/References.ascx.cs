@@ -314,7 +314,7 @@ namespace TORSADEX.HR.HRIS.UX
                             objEmployee.SetMaster(objEmployeeQualificationSchema);
                             // After a delete that returns 1, the summary is rebuilt from the rows
                             // that remain. When the last row is removed, the grid is empty and the
-                            // summary step is skipped.
+                            // summary is cleared.
                             int i = objEmployeeBike.RemoveQualification(objEmployee);
                             if (i == 1)
                             {
@@ -323,13 +323,13 @@ namespace TORSADEX.HR.HRIS.UX
                                 this.EmployeeQualification(lblEmp_Id.Text);
                                 RadGridQaul.DataBind();
 
-                                if (RadGridQaul.Items.Count > 0)
                                 {
                                     List<object> objList = new List<object>();
                                     EmployeeSchema objEmployeeSchema = new EmployeeSchema();
                                     StringBuilder stb = new StringBuilder();
                                     objEmployeeSchema.Code = txtCode.Text;
                                     objEmployeeSchema.ID = EmpId.Value;
+                                    objEmployeeSchema.Qualification = string.Empty;
                                     for (int n = 0; n < RadGridQaul.Items.Count; n++)
                                     {
                                         Label lblQualiScreen = (Label)RadGridQaul.Items[n].FindControl("lblQualification");

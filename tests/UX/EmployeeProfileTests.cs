@@ -659,6 +659,37 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // The ESS references page: the employee's only qualification, added in the qualification grid's footer, is deleted;
+        // the deletion is reported and the employee's qualification summary no longer lists it (with no row left the
+        // summary was neither cleared nor reported).
+        [Fact]
+        public void References_OnlyQualificationDeleted_SummaryCleared()
+        {
+            string k = "U19Q" + DateTime.Now.Ticks % 100000000;
+            string token;
+            Site.Exec("INSERT INTO SETUP_QUALIFICATION (QLF_ID, QLF_CODE, QLF_TITLE, CPY_ID) VALUES ('" + k + "', '" + k + "', 'BSc " + k + "', 1)");
+            Site.Exec("INSERT INTO SETUP_INSTITUTE (IST_ID, IST_CODE, IST_NAME, IST_STATUS) VALUES ('" + k + "', '" + k + "', 'College " + k + "', 1)");
+            try
+            {
+                Site site = SignedIn(out token, k);
+                site.Get("Ess/References.aspx?M=7&S=0", token);
+                site.PostBack(Footer(site, "RadGridQaul", "lnkAddQual"), Named(site, "RadGridQaul", new[] { "ddlAddQualification", k, "ddlAddInstitute", k,
+                    "txtAddQualificationMajor", "Physics", "txtAddQualificationPassOut", "2010", "txtAddQualificationResult", "First" }));
+                Assert.Equal("Record Saved Successfully", Message(site));
+                Assert.Contains("BSc " + k, Scalar("SELECT EMP_QUALIFICATION FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + k + "'") as string);
+                Click(site, Footer(site, "RadGridQaul", "lnkDeleteQual"));
+                Assert.Equal("Record Deleted Successfully", Message(site));
+                Assert.Equal("", Scalar("SELECT COALESCE(EMP_QUALIFICATION, '') FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + k + "'"));
+            }
+            finally
+            {
+                foreach (string t in new[] { "SETUP_EMP_QUALIFICATION", "SETUP_EMPLOYEE" }) Site.Exec("DELETE FROM " + t + " WHERE EMP_ID = '" + k + "'");
+                Site.Exec("DELETE FROM ADMIN_USERS WHERE USER_ID = '" + k + "'");
+                foreach (string t in new[] { "SETUP_QUALIFICATION:QLF", "SETUP_INSTITUTE:IST" })
+                    Site.Exec("DELETE FROM " + t.Split(':')[0] + " WHERE " + t.Split(':')[1] + "_ID = '" + k + "'");
+            }
+        }
+
         // The employee's secondary contacts: an add without address refused; with name, address and phone it is a pending request.
         [Fact]
         public void SecondaryContacts_AddIsPending_AddressRequired()
