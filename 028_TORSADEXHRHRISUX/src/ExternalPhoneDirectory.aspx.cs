@@ -99,8 +99,8 @@ namespace TORSADEX.HR.HRIS.UX
                     ETD_CONTACTNAME.Text = item["ETD_CONTACTNAME"].Text;
                     ETD_COMPANYNAME.Text = item["ETD_COMPANYNAME"].Text;
                     ETD_PHONE1.Text = item["ETD_PHONE1"].Text;
-                    ETD_PHONE2.Text = item["ETD_PHONE2"].Text;
-                    ETD_CELLNO.Text = item["ETD_CELLNO"].Text;
+                    ETD_PHONE2.Text = item["ETD_PHONE2"].Text.Replace("&nbsp;", "");
+                    ETD_CELLNO.Text = item["ETD_CELLNO"].Text.Replace("&nbsp;", "");
                     ETD_EXT.Text = item["ETD_EXT"].Text;
                     ETD_DSG.Text = item["DSG_ID"].Text;
                     ETD_CITY.Text = item["CTY_ID"].Text;
@@ -528,8 +528,8 @@ namespace TORSADEX.HR.HRIS.UX
             ETD_CONTACTNAME.Text = PDGrid.SelectedItems[0].Cells[3].Text;
             ETD_COMPANYNAME.Text = PDGrid.SelectedItems[0].Cells[9].Text;
             ETD_PHONE1.Text = PDGrid.SelectedItems[0].Cells[4].Text;
-            ETD_PHONE2.Text = PDGrid.SelectedItems[0].Cells[5].Text;
-            ETD_CELLNO.Text = PDGrid.SelectedItems[0].Cells[6].Text;
+            ETD_PHONE2.Text = PDGrid.SelectedItems[0].Cells[5].Text.Replace("&nbsp;", "");
+            ETD_CELLNO.Text = PDGrid.SelectedItems[0].Cells[6].Text.Replace("&nbsp;", "");
             ETD_EXT.Text = PDGrid.SelectedItems[0].Cells[7].Text;
             ETD_DSG.Text = PDGrid.SelectedItems[0].Cells[13].Text;
             ETD_CITY.Text = PDGrid.SelectedItems[0].Cells[14].Text;
