@@ -289,11 +289,13 @@ public partial class ListPendingCandidates : BaseClass
     }
 
     /// <summary>
-    /// This method needs _dsRequestGrid to already hold the request schema, because Clear and
-    /// Tables[0] below use it. The get accessor returns null when nothing has been stored.
+    /// This method builds the request schema into _dsRequestGrid when none is stored, because Clear
+    /// and Tables[0] below use it. The get accessor returns null when nothing has been stored.
     /// </summary>
     private void GetAllRequestExceptClosed()
     {
+        if (_dsRequestGrid == null)
+            _dsRequestGrid = CreateRequestDataSet().Clone();
         // Clear removes the rows but keeps the columns, so the grid can be refilled on a postback
         // without rebuilding its schema.
         _dsRequestGrid.Clear();
