@@ -232,10 +232,8 @@ namespace TORSADEX.HR.HRIS.UX
                             objManualAttendanceDetailSchema.DepartureDate = rdpEditDepartureDate.SelectedDate.Value;
                         }
 
-                        if (tpEditTimeIn.SelectedDate.HasValue)
-                            objManualAttendanceDetailSchema.TimeIn = tpEditTimeIn.SelectedDate.Value;
-                        if (tpEditTimeOut.SelectedDate.HasValue)
-                            objManualAttendanceDetailSchema.TimeOut = tpEditTimeOut.SelectedDate.Value;
+                        objManualAttendanceDetailSchema.TimeIn = tpEditTimeIn.SelectedDate.HasValue ? tpEditTimeIn.SelectedDate.Value : default(DateTime);
+                        objManualAttendanceDetailSchema.TimeOut = tpEditTimeOut.SelectedDate.HasValue ? tpEditTimeOut.SelectedDate.Value : default(DateTime);
 
                         objManualAttendanceDetailSchema.DepartureDate = objManualAttendanceDetailSchema.Date;
                         objManualAttendanceDetailSchema.WorkHours = Convert.ToDecimal(CalculateWorkHours(objManualAttendanceDetailSchema.TimeIn, objManualAttendanceDetailSchema.TimeOut, objManualAttendanceDetailSchema.Date, objManualAttendanceDetailSchema.DepartureDate));

@@ -292,8 +292,8 @@ namespace TORSADEX.HR.HRIS.UX
                             _attendanceSchema.DepartureDate = _rdpDepartureDate.SelectedDate.Value;
                         }
 
-                        if (_tpTimeIn.SelectedDate.HasValue) _attendanceSchema.TimeIn = _tpTimeIn.SelectedDate.Value;
-                        if (_tpTimeOut.SelectedDate.HasValue) _attendanceSchema.TimeOut = _tpTimeOut.SelectedDate.Value;
+                        _attendanceSchema.TimeIn = _tpTimeIn.SelectedDate.HasValue ? _tpTimeIn.SelectedDate.Value : default(DateTime);
+                        _attendanceSchema.TimeOut = _tpTimeOut.SelectedDate.HasValue ? _tpTimeOut.SelectedDate.Value : default(DateTime);
 
                         _attendanceSchema.DepartureDate = _attendanceSchema.Date;
 
@@ -325,8 +325,8 @@ namespace TORSADEX.HR.HRIS.UX
                             _attendanceSchema.DepartureDate = _rdpDepartureDate.SelectedDate.Value;
                         }
 
-                        if (_tpTimeIn.SelectedDate.HasValue) _attendanceSchema.TimeIn = _tpTimeIn.SelectedDate.Value;
-                        if (_tpTimeOut.SelectedDate.HasValue) _attendanceSchema.TimeOut = _tpTimeOut.SelectedDate.Value;
+                        _attendanceSchema.TimeIn = _tpTimeIn.SelectedDate.HasValue ? _tpTimeIn.SelectedDate.Value : default(DateTime);
+                        _attendanceSchema.TimeOut = _tpTimeOut.SelectedDate.HasValue ? _tpTimeOut.SelectedDate.Value : default(DateTime);
 
                         _attendanceSchema.DepartureDate = _attendanceSchema.Date;
 
@@ -358,8 +358,8 @@ namespace TORSADEX.HR.HRIS.UX
                             _attendanceSchema.DepartureDate = _rdpDepartureDate.SelectedDate.Value;
                         }
 
-                        if (_tpTimeIn.SelectedDate.HasValue) _attendanceSchema.TimeIn = _tpTimeIn.SelectedDate.Value;
-                        if (_tpTimeOut.SelectedDate.HasValue) _attendanceSchema.TimeOut = _tpTimeOut.SelectedDate.Value;
+                        _attendanceSchema.TimeIn = _tpTimeIn.SelectedDate.HasValue ? _tpTimeIn.SelectedDate.Value : default(DateTime);
+                        _attendanceSchema.TimeOut = _tpTimeOut.SelectedDate.HasValue ? _tpTimeOut.SelectedDate.Value : default(DateTime);
 
 
                         _attendanceSchema.DepartureDate = _attendanceSchema.Date;
@@ -389,7 +389,7 @@ namespace TORSADEX.HR.HRIS.UX
             Envelope _envelope = new Envelope();
             ManualAttendanceDetailSchema _attendanceSchema = new ManualAttendanceDetailSchema();
 
-            foreach (GridDataItem gridrow in GridTeamAttendance.Items)
+            foreach (GridDataItem gridrow in GridTeamAttendance.Items.Cast<GridDataItem>().ToList())
             {
                 CheckBox _chk = (CheckBox)((GridDataItem)gridrow).FindControl("chkH");
                 if (_chk.Checked == true)
@@ -423,8 +423,8 @@ namespace TORSADEX.HR.HRIS.UX
                         _attendanceSchema.DepartureDate = _rdpDepartureDate.SelectedDate.Value;
                     }
 
-                    if (_tpTimeIn.SelectedDate.HasValue) _attendanceSchema.TimeIn = _tpTimeIn.SelectedDate.Value;
-                    if (_tpTimeOut.SelectedDate.HasValue) _attendanceSchema.TimeOut = _tpTimeOut.SelectedDate.Value;
+                    _attendanceSchema.TimeIn = _tpTimeIn.SelectedDate.HasValue ? _tpTimeIn.SelectedDate.Value : default(DateTime);
+                    _attendanceSchema.TimeOut = _tpTimeOut.SelectedDate.HasValue ? _tpTimeOut.SelectedDate.Value : default(DateTime);
 
                     _attendanceSchema.DepartureDate = _attendanceSchema.Date;
                     _attendanceSchema.WorkHours = Convert.ToDecimal(CalculateWorkHours(_attendanceSchema.TimeIn, _attendanceSchema.TimeOut, _attendanceSchema.Date, _attendanceSchema.DepartureDate));
@@ -529,8 +529,8 @@ namespace TORSADEX.HR.HRIS.UX
                         _attendanceSchema.DepartureDate = _rdpDepartureDate.SelectedDate.Value;
                     }
 
-                    if (_tpTimeIn.SelectedDate.HasValue) _attendanceSchema.TimeIn = _tpTimeIn.SelectedDate.Value;
-                    if (_tpTimeOut.SelectedDate.HasValue) _attendanceSchema.TimeOut = _tpTimeOut.SelectedDate.Value;
+                    _attendanceSchema.TimeIn = _tpTimeIn.SelectedDate.HasValue ? _tpTimeIn.SelectedDate.Value : default(DateTime);
+                    _attendanceSchema.TimeOut = _tpTimeOut.SelectedDate.HasValue ? _tpTimeOut.SelectedDate.Value : default(DateTime);
 
                     _attendanceSchema.DepartureDate = _attendanceSchema.Date;
 
