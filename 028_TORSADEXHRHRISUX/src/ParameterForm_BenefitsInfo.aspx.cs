@@ -48,8 +48,8 @@ namespace TORSADEX.HR.HRIS.UX
                         if (Request.QueryString["id"] != null)
                         {
                             divbackbutton.Visible = true;
-                            SearchAttendance_Click(sender, null);
                             SelectEmployee();
+                            SearchAttendance_Click(sender, null);
                         }
                         if (Request.QueryString["schdate"] != null)
                         {
@@ -510,12 +510,12 @@ namespace TORSADEX.HR.HRIS.UX
 
                     if (dtset.Tables[0].Rows[0]["ATS_TIME_LATEIN"] != DBNull.Value)
                     {
-                        schema.EarlyOutTag = CalcualteLateIn(Convert.ToDateTime(dtset.Tables[0].Rows[0]["ATS_TIME_LATEIN"]), Convert.ToDateTime(tpArrival.SelectedDate));
+                        schema.LateInTag = CalcualteLateIn(Convert.ToDateTime(dtset.Tables[0].Rows[0]["ATS_TIME_LATEIN"]), Convert.ToDateTime(tpArrival.SelectedDate));
 
                     }
                     if (dtset.Tables[0].Rows[0]["ATS_TIME_LATEOUT"] != DBNull.Value)
                     {
-                        schema.EarlyOutTag = CalcualteLateOut(Convert.ToDateTime(dtset.Tables[0].Rows[0]["ATS_TIME_LATEOUT"]), Convert.ToDateTime(tpDeparture.SelectedDate));
+                        schema.LateOutTag = CalcualteLateOut(Convert.ToDateTime(dtset.Tables[0].Rows[0]["ATS_TIME_LATEOUT"]), Convert.ToDateTime(tpDeparture.SelectedDate));
                     }
 
                     if (tpArrival.SelectedDate != null)

@@ -114,6 +114,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         [InlineData("PassportInfo", "rptpassportinfo")]
         [InlineData("PlacementInfo", "rptplacementinfo")]
         [InlineData("PrimaryContact", "rptprimarycontact")]
+        [InlineData("BenefitsInfo", "rptbenefitsinfo")]
         public void EssReportForm_OpenedForAnEmployeeReportsHim(string form, string report)
         {
             string token;
