@@ -44,8 +44,8 @@ namespace TORSADEX.HR.HRIS.UX
                         if (Request.QueryString["id"] != null)
                         {
                             divbackbutton.Visible = true;
-                            SearchAttendance_Click(sender, null);
                             SelectEmployee();
+                            SearchAttendance_Click(sender, null);
                         }
                         if (Request.QueryString["schdate"] != null)
                         {
@@ -467,12 +467,12 @@ namespace TORSADEX.HR.HRIS.UX
                     //for Late in
                     if (ds.Tables[0].Rows[0]["ATS_TIME_LATEIN"] != DBNull.Value)
                     {
-                        AttendanceScheduleSchema.EarlyOutTag = CalcualteLateIn(Convert.ToDateTime(ds.Tables[0].Rows[0]["ATS_TIME_LATEIN"]), Convert.ToDateTime(tpEmpEditTimeIn.SelectedDate));
+                        AttendanceScheduleSchema.LateInTag = CalcualteLateIn(Convert.ToDateTime(ds.Tables[0].Rows[0]["ATS_TIME_LATEIN"]), Convert.ToDateTime(tpEmpEditTimeIn.SelectedDate));
                     }
                     //for Late Out
                     if (ds.Tables[0].Rows[0]["ATS_TIME_LATEOUT"] != DBNull.Value)
                     {
-                        AttendanceScheduleSchema.EarlyOutTag = CalcualteLateOut(Convert.ToDateTime(ds.Tables[0].Rows[0]["ATS_TIME_LATEOUT"]), Convert.ToDateTime(tpEmpEditTimeOut.SelectedDate));
+                        AttendanceScheduleSchema.LateOutTag = CalcualteLateOut(Convert.ToDateTime(ds.Tables[0].Rows[0]["ATS_TIME_LATEOUT"]), Convert.ToDateTime(tpEmpEditTimeOut.SelectedDate));
                     }
                     if (tpEmpEditTimeIn.SelectedDate.HasValue)
                     {

@@ -115,6 +115,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         [InlineData("PlacementInfo", "rptplacementinfo")]
         [InlineData("PrimaryContact", "rptprimarycontact")]
         [InlineData("BenefitsInfo", "rptbenefitsinfo")]
+        [InlineData("FamilyInfo", "rptfamilyinfo")]
         public void EssReportForm_OpenedForAnEmployeeReportsHim(string form, string report)
         {
             string token;
