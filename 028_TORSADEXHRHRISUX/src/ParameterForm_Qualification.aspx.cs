@@ -74,8 +74,8 @@ namespace TORSADEX.HR.HRIS.UX
                         if (Request.QueryString["id"] != null)
                         {
                             divbackbutton.Visible = true;
-                            SearchAttendance_Click (sender, null);
                             SelectEmployee();
+                            SearchAttendance_Click (sender, null);
                         }
                         if (Request.QueryString["schdate"] != null)
                         {
@@ -499,11 +499,11 @@ namespace TORSADEX.HR.HRIS.UX
                         throw new Exception("Departure time is missing in assigned shift");
                     if (dsTime.Tables[0].Rows[0]["ATS_TIME_LATEIN"] != System.DBNull.Value)
                     {
-                        _oSch.EarlyOutTag = CalcualteLateIn(Convert.ToDateTime(dsTime.Tables[0].Rows[0]["ATS_TIME_LATEIN"]), Convert.ToDateTime(TimePickerin.SelectedDate));
+                        _oSch.LateInTag = CalcualteLateIn(Convert.ToDateTime(dsTime.Tables[0].Rows[0]["ATS_TIME_LATEIN"]), Convert.ToDateTime(TimePickerin.SelectedDate));
                     }
                     if (dsTime.Tables[0].Rows[0]["ATS_TIME_LATEOUT"] != System.DBNull.Value)
                     {
-                        _oSch.EarlyOutTag = CalcualteLateOut(Convert.ToDateTime(dsTime.Tables[0].Rows[0]["ATS_TIME_LATEOUT"]), Convert.ToDateTime(TimePickerout.SelectedDate));
+                        _oSch.LateOutTag = CalcualteLateOut(Convert.ToDateTime(dsTime.Tables[0].Rows[0]["ATS_TIME_LATEOUT"]), Convert.ToDateTime(TimePickerout.SelectedDate));
                     }
 
                     

@@ -116,6 +116,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         [InlineData("PrimaryContact", "rptprimarycontact")]
         [InlineData("BenefitsInfo", "rptbenefitsinfo")]
         [InlineData("FamilyInfo", "rptfamilyinfo")]
+        [InlineData("Qualification", "rptqualificationinfo")]
         public void EssReportForm_OpenedForAnEmployeeReportsHim(string form, string report)
         {
             string token;
