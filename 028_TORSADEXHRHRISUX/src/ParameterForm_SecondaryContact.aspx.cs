@@ -76,8 +76,8 @@ namespace TORSADEX.HR.HRIS.UX
                         divbackbutton.Visible = true;
 
 
-                        SearchAttendance_Click(sender, null);
                         SelectEmployee();
+                        SearchAttendance_Click(sender, null);
                     }
 
                     if (Request.QueryString["schdate"] != null)
@@ -492,12 +492,12 @@ namespace TORSADEX.HR.HRIS.UX
 
                     if (xdsShift.Tables[0].Rows[0]["ATS_TIME_LATEIN"] != DBNull.Value)
                     {
-                        schema.EarlyOutTag = CalcualteLateIn(Convert.ToDateTime(xdsShift.Tables[0].Rows[0]["ATS_TIME_LATEIN"]), Convert.ToDateTime(tpInMTS.SelectedDate));
+                        schema.LateInTag = CalcualteLateIn(Convert.ToDateTime(xdsShift.Tables[0].Rows[0]["ATS_TIME_LATEIN"]), Convert.ToDateTime(tpInMTS.SelectedDate));
                     }
 
                     if (xdsShift.Tables[0].Rows[0]["ATS_TIME_LATEOUT"] != DBNull.Value)
                     {
-                        schema.EarlyOutTag = CalcualteLateOut(Convert.ToDateTime(xdsShift.Tables[0].Rows[0]["ATS_TIME_LATEOUT"]), Convert.ToDateTime(tpOutMTS.SelectedDate));
+                        schema.LateOutTag = CalcualteLateOut(Convert.ToDateTime(xdsShift.Tables[0].Rows[0]["ATS_TIME_LATEOUT"]), Convert.ToDateTime(tpOutMTS.SelectedDate));
                     }
 
                     if (tpInMTS.SelectedDate.HasValue)

@@ -117,6 +117,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         [InlineData("BenefitsInfo", "rptbenefitsinfo")]
         [InlineData("FamilyInfo", "rptfamilyinfo")]
         [InlineData("Qualification", "rptqualificationinfo")]
+        [InlineData("SecondaryContact", "rptsecondarycontact")]
         public void EssReportForm_OpenedForAnEmployeeReportsHim(string form, string report)
         {
             string token;
