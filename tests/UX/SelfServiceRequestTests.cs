@@ -169,6 +169,40 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // The PF withdrawal request on the self-service form Ess/PFWithDrawFrm (one-stage PF workflow whose approver is the
+        // user): saved with no action chosen it is refused and stays open, unlogged (it was completed, logged with no action,
+        // "Request has been  successfully.."); approve then completes it.
+        [Fact]
+        public void PFWithDrawFrm_NoActionChosen_Refused()
+        {
+            int seq = 8000000 + new Random().Next(999999);
+            string id = "U60F" + seq, wf = id + "W", where = " WHERE FLD_SEQUENCENO = " + seq;
+            Site.Exec("INSERT INTO SETUP_WF (WF_ID, WF_NOOFSTAGES, WF_TITLE, WF_STATUS, CPY_ID, WFE_ID) VALUES ('" + wf + "', 1, 'PF " + id + "', 'A', 1, 10)");
+            Site.Exec("INSERT INTO SETUP_WF_STAGES (WSG_ID, WF_ID, WSG_SEQUENCENO, WSG_TITLE, WSG_ACTORS, CPY_ID) VALUES ('" + wf + "', '" + wf + "', 1, 'Approver', 1, 1)");
+            Site.Exec("INSERT INTO SETUP_WF_STAGEACTIONS (WSG_ID, WAC_ID, CPY_ID) VALUES ('" + wf + "', '2', 1), ('" + wf + "', '4', 1)");
+            Site.Exec("INSERT INTO SETUP_WF_STAGEACTIONSEMP (WSG_ID, EMP_ID, CPY_ID) VALUES ('" + wf + "', 'UXT1', 1)");
+            Site.Exec("INSERT INTO PF_WITHDRAWL_FORM (WF_ID, FLD_SEQUENCENO, FLD_REQ_CANCEL, FLD_CURRENT_STAGE, FLD_COMPLETED, FLD_DATE_SUBMIT, FLD_EMP_ID, FLD_EMP_NAME, FLD_EMP_CODE, FLD_DESIGNATION, FLD_CURR_PF_BAL, FLD_PF_WD_AMOUNT, FLD_INST_MONTH, FLD_WD_NATURE, FLD_WD_REASON) VALUES ('" + wf + "', " + seq + ", 0, 1, 0, NOW(), '" + id + "', 'Pat Fund', '" + id + "', 'Clerk', 90000, '5000', '12', 1, 'House " + id + "')");
+            try
+            {
+                Site site = Site.SignedIn();
+                site.Get("Ess/PFWithDrawFrm.aspx?M=7&S=7&TmpName=PF%20WithDrawl&TableName=PF_WITHDRAWL_FORM&TMPID=0&WFId=" + wf + "&WF_Stages=1&SNO=" + seq + "&Grid=Inbox&CurrStageNo=1&WSG_ACTORS=1&Htag=1&redirect=1");
+                Assert.Equal("Pat Fund", site.Text("ctl00_ContentPlaceHolder1_lblName"));
+                site.PostBack(P + "btn_saveAction", P + "ddl_wfActions", "0");
+                Assert.Equal("Kindly Select Action", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Equal("0,1", Scalar("SELECT CONCAT(FLD_COMPLETED, ',', FLD_CURRENT_STAGE) FROM PF_WITHDRAWL_FORM" + where));
+                Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM PF_WITHDRAWL_HISTORY" + where)));
+                site.PostBack(P + "btn_saveAction", P + "ddl_wfActions", "4");
+                Assert.Equal("Request has been Approved successfully..", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Equal("1,1", Scalar("SELECT CONCAT(FLD_COMPLETED, ',', FLD_CURRENT_STAGE) FROM PF_WITHDRAWL_FORM" + where));
+            }
+            finally
+            {
+                foreach (string table in new[] { "PF_WITHDRAWL_FORM", "PF_WITHDRAWL_HISTORY" }) Site.Exec("DELETE FROM " + table + where);
+                foreach (string table in new[] { "SETUP_WF_STAGEACTIONSEMP", "SETUP_WF_STAGEACTIONS", "SETUP_WF_STAGES" }) Site.Exec("DELETE FROM " + table + " WHERE WSG_ID = '" + wf + "'");
+                Site.Exec("DELETE FROM SETUP_WF WHERE WF_ID = '" + wf + "'");
+            }
+        }
+
         // The vehicle request as the inbox link opens it (ESS vehicle form submitted on a vehicle workflow whose approver at
         // each stage is the user): its running data and maintenance totals shown; no action refused; at the last stage
         // approve completes it and reject cancels it; approved before the last stage it goes to the next stage's approver

@@ -450,6 +450,10 @@ namespace TORSADEX.HR.HRIS.UX.Ess
                         message = "Approved";
                         objActionSchema.Approve = "Approved";
                     }
+                    else
+                    {
+                        throw new Exception("Kindly Select Action");
+                    }
                     using (TransactionScope ts = new TransactionScope())
                     {
                         CORE.IEnvelope objEnvelope = new CORE.Envelope();
