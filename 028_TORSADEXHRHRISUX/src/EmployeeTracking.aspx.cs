@@ -1108,9 +1108,9 @@ namespace TORSADEX.HR.HRIS.UX
             if (ddl_SearchEmployee.SelectedValue == "1")
             {
                 if (_dbEMP.DbProviderFactory.ToString().Contains("OracleClient"))
-                    _SearchQuery.Append(" NOT ( Emp.EMP_DATELEAVE IS NULL ) AND ");
+                    _SearchQuery.Append(" NOT ( Emp.EMP_DATELEAVE IS NULL OR Emp.EMP_DATELEAVE = " + GlobalVariableClass.DefaultNullDate + " ) AND ");
                 else
-                    _SearchQuery.Append(" NOT ( Emp.EMP_DATELEAVE IS NULL OR Emp.EMP_DATELEAVE='' ) AND ");
+                    _SearchQuery.Append(" NOT ( Emp.EMP_DATELEAVE IS NULL OR Emp.EMP_DATELEAVE='' OR Emp.EMP_DATELEAVE = " + GlobalVariableClass.DefaultNullDate + " ) AND ");
             }
 
 

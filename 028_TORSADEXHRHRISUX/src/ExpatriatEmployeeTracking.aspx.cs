@@ -1010,7 +1010,7 @@ namespace TORSADEX.HR.HRIS.UX
                 if (ddl_SearchEmployee.SelectedValue == "1")
                     s.Append("(Emp.EMP_DATELEAVE IS NULL OR Emp.EMP_DATELEAVE='' OR Emp.EMP_DATELEAVE = " + GlobalVariableClass.DefaultNullDate + " ) AND ");
                 if (ddl_SearchEmployee.SelectedValue == "2")
-                    s.Append(" NOT ( Emp.EMP_DATELEAVE IS NULL OR Emp.EMP_DATELEAVE='' ) AND ");
+                    s.Append(" NOT ( Emp.EMP_DATELEAVE IS NULL OR Emp.EMP_DATELEAVE='' OR Emp.EMP_DATELEAVE = " + GlobalVariableClass.DefaultNullDate + " ) AND ");
             }
             if (ddl_SpeciField.SelectedIndex >= 0)
             {
@@ -1134,24 +1134,39 @@ namespace TORSADEX.HR.HRIS.UX
             CommonMethods.UserContext.FNameListing = string.Empty;
             CommonMethods.UserContext.LNAMEListing = string.Empty;
             CommonMethods.UserContext.GenderListing = string.Empty;
-            ddl_Gender.SelectedIndex = 0;
             CommonMethods.UserContext.MatStatusListing = string.Empty;
-            ddl_MaritalStatus.SelectedIndex = 0;
             CommonMethods.UserContext.ReligionListing = string.Empty;
-            ddl_Religion.SelectedIndex = 0;
             CommonMethods.UserContext.CnicListing = string.Empty;
             CommonMethods.UserContext.CountryListing = string.Empty;
-            ddl_Country.SelectedIndex = 0;
             CommonMethods.UserContext.LeaveGListing = string.Empty;
-            ddl_LeaveGroup.SelectedIndex = 0;
             CommonMethods.UserContext.AccessGListing = string.Empty;
-            ddl_AccessGroup.SelectedIndex = 0;
             CommonMethods.UserContext.SpeciFieldListing = string.Empty;
-            ddl_SearchEmployee.SelectedIndex = 0;
             CommonMethods.UserContext.EmpStatusListing = string.Empty;
-            ddl_SearchEmployee.SelectedIndex = 0;
 
 
+
+            if (_cache.Contains(CommonMethods.CacheKey("EmpDS"))) _cache.Remove(CommonMethods.CacheKey("EmpDS"));
+            if (_cache0.Contains(CommonMethods.CacheKey("Code"))) _cache0.Remove(CommonMethods.CacheKey("Code"));
+            if (_cache1.Contains(CommonMethods.CacheKey("FName"))) _cache1.Remove(CommonMethods.CacheKey("FName"));
+            if (_cache2.Contains(CommonMethods.CacheKey("LName"))) _cache2.Remove(CommonMethods.CacheKey("LName"));
+            if (_cache3.Contains(CommonMethods.CacheKey("Gender"))) _cache3.Remove(CommonMethods.CacheKey("Gender"));
+            if (_cache4.Contains(CommonMethods.CacheKey("MatStatus"))) _cache4.Remove(CommonMethods.CacheKey("MatStatus"));
+            if (_cache5.Contains(CommonMethods.CacheKey("Religion"))) _cache5.Remove(CommonMethods.CacheKey("Religion"));
+            if (_cache6.Contains(CommonMethods.CacheKey("Cnic"))) _cache6.Remove(CommonMethods.CacheKey("Cnic"));
+            if (_cache7.Contains(CommonMethods.CacheKey("City"))) _cache7.Remove(CommonMethods.CacheKey("City"));
+            if (_cache8.Contains(CommonMethods.CacheKey("Country"))) _cache8.Remove(CommonMethods.CacheKey("Country"));
+            if (_cache9.Contains(CommonMethods.CacheKey("LeaveG"))) _cache9.Remove(CommonMethods.CacheKey("LeaveG"));
+            if (_cache10.Contains(CommonMethods.CacheKey("AccessG"))) _cache10.Remove(CommonMethods.CacheKey("AccessG"));
+            if (_cache11.Contains(CommonMethods.CacheKey("EmpStatus"))) _cache11.Remove(CommonMethods.CacheKey("EmpStatus"));
+            if (_cache12.Contains(CommonMethods.CacheKey("SpeciField"))) _cache12.Remove(CommonMethods.CacheKey("SpeciField"));
+            if (_cache13.Contains(CommonMethods.CacheKey("ActualData"))) _cache13.Remove(CommonMethods.CacheKey("ActualData"));
+
+            if (_cache14.Contains(CommonMethods.CacheKey("Expatriate"))) _cache14.Remove(CommonMethods.CacheKey("Expatriate"));
+            if (_cache15.Contains(CommonMethods.CacheKey("Camp"))) _cache15.Remove(CommonMethods.CacheKey("Camp"));
+            if (_cache16.Contains(CommonMethods.CacheKey("VisaType"))) _cache16.Remove(CommonMethods.CacheKey("VisaType"));
+            if (_cache17.Contains(CommonMethods.CacheKey("AirTicket"))) _cache17.Remove(CommonMethods.CacheKey("AirTicket"));
+            if (_cache18.Contains(CommonMethods.CacheKey("LaborCard"))) _cache18.Remove(CommonMethods.CacheKey("LaborCard"));
+            if (_cache19.Contains(CommonMethods.CacheKey("Visa"))) _cache19.Remove(CommonMethods.CacheKey("Visa"));
 
             _cache.Add(CommonMethods.CacheKey("EmpDS"), ds);
 
@@ -1206,28 +1221,6 @@ namespace TORSADEX.HR.HRIS.UX
                 _cache19.Add(CommonMethods.CacheKey("Visa"), "0");
 
 
-            if (_cache.Contains(CommonMethods.CacheKey("EmpDS"))) _cache.Remove(CommonMethods.CacheKey("EmpDS"));
-            if (_cache0.Contains(CommonMethods.CacheKey("Code"))) _cache0.Remove(CommonMethods.CacheKey("Code"));
-            if (_cache1.Contains(CommonMethods.CacheKey("FName"))) _cache1.Remove(CommonMethods.CacheKey("FName"));
-            if (_cache2.Contains(CommonMethods.CacheKey("LName"))) _cache2.Remove(CommonMethods.CacheKey("LName"));
-            if (_cache3.Contains(CommonMethods.CacheKey("Gender"))) _cache3.Remove(CommonMethods.CacheKey("Gender"));
-            if (_cache4.Contains(CommonMethods.CacheKey("MatStatus"))) _cache4.Remove(CommonMethods.CacheKey("MatStatus"));
-            if (_cache5.Contains(CommonMethods.CacheKey("Religion"))) _cache5.Remove(CommonMethods.CacheKey("Religion"));
-            if (_cache6.Contains(CommonMethods.CacheKey("Cnic"))) _cache6.Remove(CommonMethods.CacheKey("Cnic"));
-            if (_cache7.Contains(CommonMethods.CacheKey("City"))) _cache7.Remove(CommonMethods.CacheKey("City"));
-            if (_cache8.Contains(CommonMethods.CacheKey("Country"))) _cache8.Remove(CommonMethods.CacheKey("Country"));
-            if (_cache9.Contains(CommonMethods.CacheKey("LeaveG"))) _cache9.Remove(CommonMethods.CacheKey("LeaveG"));
-            if (_cache10.Contains(CommonMethods.CacheKey("AccessG"))) _cache10.Remove(CommonMethods.CacheKey("AccessG"));
-            if (_cache11.Contains(CommonMethods.CacheKey("EmpStatus"))) _cache11.Remove(CommonMethods.CacheKey("EmpStatus"));
-            if (_cache12.Contains(CommonMethods.CacheKey("SpeciField"))) _cache12.Remove(CommonMethods.CacheKey("SpeciField"));
-            if (_cache13.Contains(CommonMethods.CacheKey("ActualData"))) _cache13.Remove(CommonMethods.CacheKey("ActualData"));
-
-            if (_cache14.Contains(CommonMethods.CacheKey("Expatriate"))) _cache14.Remove(CommonMethods.CacheKey("Expatriate"));
-            if (_cache15.Contains(CommonMethods.CacheKey("Camp"))) _cache15.Remove(CommonMethods.CacheKey("Camp"));
-            if (_cache16.Contains(CommonMethods.CacheKey("VisaType"))) _cache16.Remove(CommonMethods.CacheKey("VisaType"));
-            if (_cache17.Contains(CommonMethods.CacheKey("AirTicket"))) _cache17.Remove(CommonMethods.CacheKey("AirTicket"));
-            if (_cache18.Contains(CommonMethods.CacheKey("LaborCard"))) _cache18.Remove(CommonMethods.CacheKey("LaborCard"));
-            if (_cache19.Contains(CommonMethods.CacheKey("Visa"))) _cache19.Remove(CommonMethods.CacheKey("Visa"));
         }
 
         private void RefreshUrl()

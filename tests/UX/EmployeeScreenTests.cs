@@ -266,6 +266,44 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             finally { RemoveEmployee(id); }
         }
 
+        // Expatriate Profile's Left leaves out a current employee whose leave date holds the default null date (1900-01-01),
+        // whom Current lists (Left listed him too).
+        [Fact]
+        public void ExpatriateTracking_LeftLeavesOutTheDefaultNullLeaveDate()
+        {
+            string id = NewEmployee();
+            Site.Exec("UPDATE SETUP_EMPLOYEE SET EMP_DATELEAVE = '1900-01-01' WHERE EMP_ID = '" + id + "'");
+            try
+            {
+                Site site = Open("Pers/ExpatriatEmployeeTracking.aspx?ClickTag=0&M=5&S=1");
+                site.PostBack(P + "SearchEmployee", P + "EMP_CODE", id, P + "ddl_SearchEmployee", Option(site, P + "ddl_SearchEmployee", "Left"));
+                Assert.DoesNotContain("<td>" + id + "</td>", site.Html);
+                site.PostBack(P + "SearchEmployee", P + "EMP_CODE", id, P + "ddl_SearchEmployee", Option(site, P + "ddl_SearchEmployee", "Current"));
+                Assert.Contains("<td>" + id + "</td>", site.Html);
+            }
+            finally { RemoveEmployee(id); }
+        }
+
+        // Back from an expatriate employee opened from Expatriate Profile's list, the list shows the last search again: its
+        // code and the employee found (the search was dropped from the cache as soon as it was stored: an empty list).
+        [Fact]
+        public void ExpatriateTracking_BackFromTheEmployee_ShowsTheSearchAgain()
+        {
+            string id = NewEmployee();
+            try
+            {
+                Site site = Open("Pers/ExpatriatEmployeeTracking.aspx?ClickTag=0&M=5&S=1");
+                site.PostBack(P + "SearchEmployee", P + "EMP_CODE", id);
+                Assert.Contains("<td>" + id + "</td>", site.Html);
+                Open("Pers/ExpatriateEmployee.aspx?ClickTag=0&id=" + id + "&empcode=" + id + "&M=5&S=1", site);
+                site.PostBack(P + "btnBack");
+                Assert.EndsWith("/Pers/ExpatriatEmployeeTracking.aspx", site.Url.AbsolutePath);
+                Assert.Contains("<td>" + id + "</td>", site.Html);
+                Assert.Equal(id, Box(site, "EMP_CODE"));
+            }
+            finally { RemoveEmployee(id); }
+        }
+
         // Expatriate employee (opened from its tracking list): with an air ticket the arrival date is required; saved,
         // the ticket joins the employee's expatriate history.
         [Fact]
