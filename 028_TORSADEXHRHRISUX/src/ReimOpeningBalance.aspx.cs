@@ -68,6 +68,12 @@ namespace TORSADEX.HR.HRIS.UX
                 catch (Exception exc)
                 {
                     string error = Utilities.GetExceptionMessage(exc.Message);
+                    if (error != null)
+                        Utilities.SetMessage(lblMessage, error, MessageType.Error);
+                    else
+                        Utilities.SetMessage(lblMessage, exc.Message, MessageType.Error);
+                    imgerror.Visible = true;
+                    imgsuccess.Visible = false;
                 }
             }
         }
@@ -145,7 +151,7 @@ namespace TORSADEX.HR.HRIS.UX
             try
             {
                 if (rbAdminTeam.Checked)
-                    PopulateFunctionalTeamMember();
+                    PopulateAdministrativeTeamMember();
             }
             catch (Exception exc)
             {
@@ -522,6 +528,23 @@ namespace TORSADEX.HR.HRIS.UX
             lsbEmployee.DataBind();
 
         }
+        /// <summary>
+        /// Populate Administrative Team Member
+        /// </summary>
+        private void PopulateAdministrativeTeamMember()
+        {
+            IBLEmployee bl = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IEnvelope env = new Envelope();
+            env.SetMaster(CommonMethods.UserContext.EmployeeID);
+
+            DataSet master = (DataSet)bl.GetSelectAdminstrativeToTeam(env).GetMaster();
+
+            lsbEmployee.DataSource = master.Tables[0];
+            lsbEmployee.DataTextField = "EMPFULLNAME";
+            lsbEmployee.DataValueField = "EMP_ID";
+            lsbEmployee.DataBind();
+        }
+
         /// <summary>
         /// Get Reimbursement Entitlement Type
         /// </summary>

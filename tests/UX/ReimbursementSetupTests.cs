@@ -99,5 +99,26 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Site.Exec("DELETE FROM REIM_SETUP_TYPE_HR WHERE RTYP_ID = '" + id + "'");
             }
         }
+
+        // The opening balances' Admin Team choice lists the employees whose administrative report is the user (it listed the
+        // functional team).
+        [Fact]
+        public void ReimOpeningBalance_AdminTeamListsAdministrativeTeam()
+        {
+            string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('" + id + "', '" + id + "', 'Admin', 'Member', '1')");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD, JBT_ID_ADMIN, JBT_ID_FUNC) VALUES ('" + id + "', 1, 'UXT1', 'NOBODY')");
+            try
+            {
+                Site site = Open("Reim/ReimOpeningBalance.aspx?M=9&S=0");
+                site.PostBack(P + "rbAdminTeam", P + "Team", "rbAdminTeam");
+                Assert.Contains("<option value=\"" + id + "\">", site.Html);
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = '" + id + "'");
+                Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + id + "'");
+            }
+        }
     }
 }
