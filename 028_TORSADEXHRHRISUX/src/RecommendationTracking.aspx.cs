@@ -442,7 +442,7 @@ namespace TORSADEX.HR.HRIS.UX
                     dtpTo = Convert.ToDateTime(rdpActionDateTo.SelectedDate);
 
                     // With both dates, an inclusive BETWEEN is used. With only one date, the
-                    // clause is an equality on that day.
+                    // clause takes the whole of that day.
                     if (dtpFrom != Convert.ToDateTime("01-01-0001") && dtpTo != Convert.ToDateTime("01-01-0001"))
                     {
                         _where.Append(" RH.RCOM_ACTION_DATE Between '" + Convert.ToDateTime(rdpActionDateForm.SelectedDate).ToString("dd/MMM/yyyy") + "' AND  '" + Convert.ToDateTime(rdpActionDateTo.SelectedDate).ToString("dd/MMM/yyyy") + "' AND  ");
@@ -451,11 +451,11 @@ namespace TORSADEX.HR.HRIS.UX
                     {
                         if (dtpFrom != Convert.ToDateTime("01-01-0001"))
                         {
-                            _where.Append("  RH.RCOM_ACTION_DATE='" + Convert.ToDateTime(rdpActionDateForm.SelectedDate).ToString("dd/MMM/yyyy") + "' AND ");
+                            _where.Append("  RH.RCOM_ACTION_DATE >= '" + Convert.ToDateTime(rdpActionDateForm.SelectedDate).ToString("dd/MMM/yyyy") + "' AND RH.RCOM_ACTION_DATE < '" + Convert.ToDateTime(rdpActionDateForm.SelectedDate).AddDays(1).ToString("dd/MMM/yyyy") + "' AND ");
                         }
                         if (dtpTo != Convert.ToDateTime("01-01-0001"))
                         {
-                            _where.Append("  RH.RCOM_ACTION_DATE ='" + Convert.ToDateTime(rdpActionDateTo.SelectedDate).ToString("dd/MMM/yyyy") + "' AND ");
+                            _where.Append("  RH.RCOM_ACTION_DATE >= '" + Convert.ToDateTime(rdpActionDateTo.SelectedDate).ToString("dd/MMM/yyyy") + "' AND RH.RCOM_ACTION_DATE < '" + Convert.ToDateTime(rdpActionDateTo.SelectedDate).AddDays(1).ToString("dd/MMM/yyyy") + "' AND ");
                         }
                     }
                 }

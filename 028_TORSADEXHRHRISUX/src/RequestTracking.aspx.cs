@@ -482,11 +482,11 @@ namespace TORSADEX.HR.HRIS.UX
                     {
                         if (fromdatetime != Convert.ToDateTime("01-01-0001"))
                         {
-                            sb.Append("REQ2.REQ_ACTION_DATETIME='" + Convert.ToDateTime(rdpActionDateForm.SelectedDate).ToString("dd/MMM/yyyy") + "' AND ");
+                            sb.Append("REQ2.REQ_ACTION_DATETIME >= '" + Convert.ToDateTime(rdpActionDateForm.SelectedDate).ToString("dd/MMM/yyyy") + "' AND REQ2.REQ_ACTION_DATETIME < '" + Convert.ToDateTime(rdpActionDateForm.SelectedDate).AddDays(1).ToString("dd/MMM/yyyy") + "' AND ");
                         }
                         if (todateTime != Convert.ToDateTime("01-01-0001"))
                         {
-                            sb.Append("REQ2.REQ_ACTION_DATETIME ='" + Convert.ToDateTime(rdpActionDateTo.SelectedDate).ToString("dd/MMM/yyyy") + "' AND ");
+                            sb.Append("REQ2.REQ_ACTION_DATETIME >= '" + Convert.ToDateTime(rdpActionDateTo.SelectedDate).ToString("dd/MMM/yyyy") + "' AND REQ2.REQ_ACTION_DATETIME < '" + Convert.ToDateTime(rdpActionDateTo.SelectedDate).AddDays(1).ToString("dd/MMM/yyyy") + "' AND ");
                         }
                     }
                 }

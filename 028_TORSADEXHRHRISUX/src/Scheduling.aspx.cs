@@ -515,10 +515,10 @@ namespace TORSADEX.HR.HRIS.UX
             else
             {
                 if (_strfromdt != Convert.ToDateTime("01-01-0001"))
-                    _strCriteria.Append("RS.SCH_ON='" + Convert.ToDateTime(From_Date_Time.SelectedDate).ToString("dd/MMM/yyyy") + "' AND ");
+                    _strCriteria.Append("RS.SCH_ON >= '" + Convert.ToDateTime(From_Date_Time.SelectedDate).ToString("dd/MMM/yyyy") + "' AND RS.SCH_ON < '" + Convert.ToDateTime(From_Date_Time.SelectedDate).AddDays(1).ToString("dd/MMM/yyyy") + "' AND ");
 
                 if (_strTodt != Convert.ToDateTime("01-01-0001"))
-                    _strCriteria.Append("RS.SCH_ON ='" + Convert.ToDateTime(To_Date_Time.SelectedDate).ToString("dd/MMM/yyyy") + "' AND ");
+                    _strCriteria.Append("RS.SCH_ON >= '" + Convert.ToDateTime(To_Date_Time.SelectedDate).ToString("dd/MMM/yyyy") + "' AND RS.SCH_ON < '" + Convert.ToDateTime(To_Date_Time.SelectedDate).AddDays(1).ToString("dd/MMM/yyyy") + "' AND ");
             }
 
             if (ddlAssessor.SelectedIndex > 0)

@@ -192,6 +192,39 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // The hiring request tracking, my actions: one action date (from or to) lists the request acted on that day at any hour
+        // (the action's date and time was compared with midnight of that day, so nothing was listed).
+        [Theory]
+        [InlineData("rdpActionDateForm")]
+        [InlineData("rdpActionDateTo")]
+        public void RequestTracking_MyActionsOnOneDate_ListsRequestActedThatDay(string date)
+        {
+            string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8), req = (880000 + new Random().Next(99999)).ToString();
+            Site.Exec("INSERT INTO SETUP_DEPARTMENT (DPT_ID, DPT_CODE, DPT_TITLE) VALUES ('" + id + "', '" + id + "', 'Dept " + id + "')");
+            Site.Exec("INSERT INTO SETUP_SECTION (SEC_ID, DPT_ID, SEC_CODE, SEC_TITLE) VALUES ('" + id + "', '" + id + "', '" + id + "', 'Sec " + id + "')");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEETYPE (EMT_ID, EMT_CODE, EMT_TITLE, EMT_ALLOWPROBATION) VALUES ('" + id + "', '" + id + "', 'Permanent', 0)");
+            Site.Exec("INSERT INTO JPFL_JD (JD_ID, JD_CODE, JD_TITLE) VALUES ('" + id + "', '" + id + "', 'Welder " + id + "')");
+            Site.Exec("INSERT INTO SETUP_WF (WF_ID, WF_NOOFSTAGES, WF_TITLE, WF_STATUS, CPY_ID) VALUES ('" + id + "', 1, 'Hiring', 'A', 1)");
+            Site.Exec("INSERT INTO SETUP_WF_STAGES (WSG_ID, WF_ID, WSG_SEQUENCENO, WSG_TITLE, WSG_ACTORS, CPY_ID) VALUES ('" + id + "', '" + id + "', 1, 'HR', 0, 1)");
+            Site.Exec("INSERT INTO RECT_REQUEST1 (REQ_ID, WF_ID, REQ_CURRENTSTAGE, JD_ID, DPT_ID, SEC_ID, EMT_ID, REQ_STATUS, REQ_ACTIVE, REQ_DATE, REQ_JOBS, REQ_EXP_JOINING, REQ_EXP_SALARY_FROM, REQ_EXP_SALARY_TO) " +
+                "VALUES (" + req + ", '" + id + "', 1, '" + id + "', '" + id + "', '" + id + "', '" + id + "', 3, 1, '2026-12-01', 3, '2099-01-01', 50000, 70000)");
+            Site.Exec("INSERT INTO RECT_REQUEST2 (REQ_ID, REQ_SEQUENCE, REQ_ACTION_BY, REQ_ACTION, REQ_ACTION_DATETIME) VALUES (" + req + ", 1, 'uxtester', 3, CONCAT(CURDATE(), ' 10:30:00'))");
+            try
+            {
+                Site site = Open("rec/RequestTracking.aspx?M=1&S=1");
+                site.PostBack(P + "btnSearch", P + "chkMyActions", "on", P + "ddlRequestStatus", "3", P + "rdbMyHistory", "rdbMyHistory",
+                    P + date + "$dateInput", ((DateTime)Scalar("SELECT CURDATE()")).ToString("yyyy-MM-dd"));
+                Assert.Contains("<td>" + req + "</td><td>Welder " + id + "</td>", site.Html);
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM RECT_REQUEST2 WHERE REQ_ID = " + req);
+                Site.Exec("DELETE FROM RECT_REQUEST1 WHERE REQ_ID = " + req);
+                foreach (string t in new[] { "SETUP_WF_STAGES WHERE WSG_ID", "SETUP_WF WHERE WF_ID", "JPFL_JD WHERE JD_ID", "SETUP_EMPLOYEETYPE WHERE EMT_ID", "SETUP_SECTION WHERE SEC_ID", "SETUP_DEPARTMENT WHERE DPT_ID" })
+                    Site.Exec("DELETE FROM " + t + " = '" + id + "'");
+            }
+        }
+
         // All open hiring requests: a department's search lists its open request awaiting the user (actor of its stage),
         // marked for action, with job, positions, status, last actor and salary range; a closed request is left out.
         [Fact]
