@@ -626,7 +626,7 @@ namespace TORSADEX.HR.HRIS.UX
                                   else
                                       _dsCri.Tables[0].Rows[i]["JoinState"] = "<a style=color:Blue href=javascript:NewWindow('" + _dsCri.Tables[0].Rows[i]["CND_ID"].ToString() + "');>Status&nbsp;:&nbsp;Joined</a>";
                               }
-                              break;
+                              continue;
                           }
                       }
                   }
@@ -1000,8 +1000,7 @@ namespace TORSADEX.HR.HRIS.UX
             GridView grid = (GridView)sender;
             grid.PageIndex = 1;
             grid.PageIndex = e.NewPageIndex;
-            grid.DataSource = _dsInner;
-            grid.DataBind();
+            grdParent_OnRowDataBound(grdParent, new GridViewRowEventArgs((GridViewRow)grid.NamingContainer));
 
             imgerror.Visible = false;
             imgsuccess.Visible = false;

@@ -281,6 +281,24 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             finally { Clean(id, req); }
         }
 
+        // The interview scheduling's search lists two selected candidates of one name with a join status: each gets its View Offer link (the
+        // loop stopped at the first candidate with a join status, so the next had none).
+        [Fact]
+        public void Scheduling_EachCandidateWithJoinStatusGetsItsOfferLink()
+        {
+            string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Site.Exec("INSERT INTO RECT_CANDIDATE (CND_ID, REQ_ID, CND_NAME, CND_CELL, CND_EMAIL, CND_APPLICATIONSTATE, CND_OFFERSTAT, CND_JOINSTAT) VALUES " +
+                "('" + id + "A', 0, 'Sara " + id + "', '0300-1', 'a@example.com', 2, 1, 0), ('" + id + "B', 0, 'Sara " + id + "', '0300-2', 'b@example.com', 2, 1, 0)");
+            try
+            {
+                Site site = Open("rec/Scheduling.aspx?M=1&S=2");
+                site.PostBack(P + "SearchEvaluation", P + "txtCandidate", "Sara " + id);
+                foreach (string cnd in new[] { id + "A", id + "B" })
+                    Assert.Matches("href=javascript:openNewWindow\\('" + cnd + "','[0-9a-f]+'\\);>&nbsp;View Offer</a>", site.Html);
+            }
+            finally { Site.Exec("DELETE FROM RECT_CANDIDATE WHERE CND_ID IN ('" + id + "A', '" + id + "B')"); }
+        }
+
         // An offer made in the offer window of a candidate and saved a second time is updated, not made again (the offer
         // number stayed "Auto", so the second save stored a second offer).
         [Fact]
