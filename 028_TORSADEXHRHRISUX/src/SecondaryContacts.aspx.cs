@@ -566,7 +566,7 @@ namespace TORSADEX.HR.HRIS.UX
             // A non-empty phone number is accepted only when it is exactly 13 characters long;
             // otherwise the add stops here with an exception, before any authorization check or
             // log entry is built.
-            if (!string.IsNullOrEmpty(ECP_PHONE.Text) && Convert.ToString(ECP_PHONE.Text).Length == 13)
+            else if (!string.IsNullOrEmpty(ECP_PHONE.Text) && Convert.ToString(ECP_PHONE.Text).Length == 13)
                 empContactDS.PhoneNo = ECP_PHONE.Text.Replace(",", " ");
             else
                 throw new Exception("Please Enter Secondary Contact Person Cell Number");

@@ -691,17 +691,20 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         }
 
         // The employee's secondary contacts: an add without address refused; with name, address and phone it is a pending request.
-        [Fact]
-        public void SecondaryContacts_AddIsPending_AddressRequired()
+        // The phone may be left empty (the empty phone fell through to the length check: "Please Enter Secondary Contact Person Cell Number").
+        [Theory]
+        [InlineData("0300-12345678")]
+        [InlineData("")]
+        public void SecondaryContacts_AddIsPending_AddressRequired(string phone)
         {
             string name = "Ux Contact " + Guid.NewGuid().ToString("N").Substring(0, 6);
             try
             {
                 Site site = Open("Ess/SecondaryContacts.aspx?M=7&S=0");
                 site.ClickTab("Add New");
-                site.PostBack(P + "SaveChanges", P + "ECP_NAME", name, P + "ECP_ADDRESS", "", P + "ECP_PHONE", "0300-12345678");
+                site.PostBack(P + "SaveChanges", P + "ECP_NAME", name, P + "ECP_ADDRESS", "", P + "ECP_PHONE", phone);
                 Assert.Equal("Please Enter Contact Person Address", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
-                site.PostBack(P + "SaveChanges", P + "ECP_NAME", name, P + "ECP_ADDRESS", "12 Mall Road", P + "ECP_PHONE", "0300-12345678");
+                site.PostBack(P + "SaveChanges", P + "ECP_NAME", name, P + "ECP_ADDRESS", "12 Mall Road", P + "ECP_PHONE", phone);
                 Assert.Equal("Add request is pending.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
                 Assert.Equal("12 Mall Road", Scalar("SELECT ECP_ADDRESS FROM SETUP_EMP_CONTPERSON_PENDING WHERE EMP_ID = 'UXT1' AND ECP_NAME = '" + name + "'"));
             }
