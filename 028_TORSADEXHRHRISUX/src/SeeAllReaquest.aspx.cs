@@ -135,6 +135,9 @@ namespace TORSADEX.HR.HRIS.UX
         }
         protected void GetJobs(object sender, EventArgs e)
         {
+            PageNumber = 1;
+            CurrentPageNo = 1;
+            StartingPageNumber = 0;
             GetAllRequestExceptClosed();
         }
         private void OnLoad()
@@ -309,7 +312,7 @@ namespace TORSADEX.HR.HRIS.UX
             if (CurrentPageNo < EndingPageNumber)
                 CurrentPageNo += 1;
 
-            if (PageCount > 5)
+            if (PageCount > 5 && StartingPageNumber + 5 < PageCount)
                 StartingPageNumber += 1;
 
             BindData();

@@ -255,5 +255,47 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                     Site.Exec("DELETE FROM " + t + " = '" + id + "'");
             }
         }
+
+        // All open hiring requests paged: a department with six pages of requests, Next clicked three times, offers no page
+        // past the sixth (the page window kept moving); a search of another department then lists its request (the page
+        // stayed the fourth, past the new list's one page, so the list was empty).
+        [Fact]
+        public void SeeAllRequests_PagedThenOtherDepartment_ListsItsRequest()
+        {
+            string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8), other = id + "B";
+            int req = 800000 + new Random().Next(99900);
+            Site.Exec("INSERT INTO SETUP_DEPARTMENT (DPT_ID, DPT_CODE, DPT_TITLE) VALUES ('" + id + "', '" + id + "', 'Dept " + id + "'), ('" + other + "', '" + other + "', 'Dept " + other + "')");
+            Site.Exec("INSERT INTO JPFL_JD (JD_ID, JD_CODE, JD_TITLE) VALUES ('" + id + "', '" + id + "', 'Welder')");
+            Site.Exec("INSERT INTO SETUP_WF (WF_ID, WF_NOOFSTAGES, WF_TITLE, WF_STATUS, CPY_ID) VALUES ('" + id + "', 1, 'Hiring', 'A', 1)");
+            Site.Exec("INSERT INTO SETUP_WF_STAGES (WSG_ID, WF_ID, WSG_SEQUENCENO, WSG_TITLE, WSG_ACTORS, CPY_ID) VALUES ('" + id + "', '" + id + "', 1, 'HR', 1, 1)");
+            Site.Exec("INSERT INTO SETUP_WF_STAGEACTIONSEMP (WSG_ID, EMP_ID, CPY_ID) VALUES ('" + id + "', 'UXT1', 1)");
+            string requests = "", actions = "";
+            for (int i = 0; i <= 76; i++)
+            {
+                requests += (i > 0 ? ", " : "") + "(" + (req + i) + ", '" + id + "', 1, '" + id + "', '" + (i < 76 ? id : other) + "', 1, 1, '2026-12-01', 2, '2027-01-31', 50000, 70000)";
+                actions += (i > 0 ? ", " : "") + "(" + (req + i) + ", 1, 'uxtester', 1, NOW())";
+            }
+            Site.Exec("INSERT INTO RECT_REQUEST1 (REQ_ID, WF_ID, REQ_CURRENTSTAGE, JD_ID, DPT_ID, REQ_STATUS, REQ_ACTIVE, REQ_DATE, REQ_JOBS, REQ_CLOSURE, REQ_EXP_SALARY_FROM, REQ_EXP_SALARY_TO) VALUES " + requests);
+            Site.Exec("INSERT INTO RECT_REQUEST2 (REQ_ID, REQ_SEQUENCE, REQ_ACTION_BY, REQ_ACTION, REQ_ACTION_DATETIME) VALUES " + actions);
+            try
+            {
+                Site site = Open("SeeAllReaquest.aspx?M=1&S=1");
+                site.PostBack(P + "btnSearch", P + "cmbSearchDepartment", id);
+                for (int i = 0; i < 3; i++)
+                    site.PostBack(P + "LnkNext");
+                Assert.Contains(">6</a>", site.Html);
+                Assert.DoesNotContain(">7</a>", site.Html);
+                site.PostBack(P + "btnSearch", P + "cmbSearchDepartment", other);
+                Assert.Contains("<td>" + (req + 76) + "</td><td>Welder</td><td>Dept " + other + "</td>", site.Html);
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM RECT_REQUEST2 WHERE REQ_ID BETWEEN " + req + " AND " + (req + 76));
+                Site.Exec("DELETE FROM RECT_REQUEST1 WHERE REQ_ID BETWEEN " + req + " AND " + (req + 76));
+                foreach (string t in new[] { "SETUP_WF_STAGEACTIONSEMP WHERE WSG_ID", "SETUP_WF_STAGES WHERE WSG_ID", "SETUP_WF WHERE WF_ID", "JPFL_JD WHERE JD_ID", "SETUP_DEPARTMENT WHERE DPT_ID" })
+                    Site.Exec("DELETE FROM " + t + " = '" + id + "'");
+                Site.Exec("DELETE FROM SETUP_DEPARTMENT WHERE DPT_ID = '" + other + "'");
+            }
+        }
     }
 }
