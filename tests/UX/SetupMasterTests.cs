@@ -289,6 +289,24 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             finally { Site.Exec("DELETE FROM " + table + " WHERE " + prefix + "_CODE = '" + code + "'"); }
         }
 
+        // A competency with no nature, remarks or level, shown first on the Detail tab, is saved with its new title and those
+        // fields still empty (the grid's "&nbsp;" of an empty cell came into the boxes and was refused or stored).
+        [Fact]
+        public void Competency_EmptyFieldsEdited_SavedEmpty()
+        {
+            string code = NewKey();
+            Site.Exec("INSERT INTO SETUP_COMPETENCY (CPT_ID, CPT_CODE, CPT_TITLE) VALUES ('" + code + "', '" + code + "', '!Comp " + code + "')");
+            try
+            {
+                Site site = Open("tnd/Competency.aspx?M=3&S=0");
+                Assert.Equal("!Comp " + code, Box(site, "CPT_TITLE"));
+                site.PostBack(P + "SaveChanges", P + "CPT_TITLE", "!Comp " + code + " B");
+                Assert.Contains("saved", Message(site));
+                Assert.Equal("!Comp " + code + " B|||", Scalar("SELECT CONCAT_WS('|', CPT_TITLE, IFNULL(CPT_NATURE, ''), IFNULL(CPT_REMARKS, ''), IFNULL(CPT_LEVEL, '')) FROM SETUP_COMPETENCY WHERE CPT_ID = '" + code + "'"));
+            }
+            finally { Site.Exec("DELETE FROM SETUP_COMPETENCY WHERE CPT_ID = '" + code + "'"); }
+        }
+
         // A qualification grade needs its percentages; a qualification needs its level.
         [Theory]
         [InlineData("jp/QualificationGrade.aspx?M=0&S=0", "QLG", "SETUP_QUALIFICATIONGRADE", "QLG_MIN_PERCENT", "Min.%age can not be empty")]

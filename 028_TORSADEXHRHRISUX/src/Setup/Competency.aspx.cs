@@ -137,7 +137,7 @@ namespace TORSADEX.HR.HRIS.UX.Setup
                 RadGrid1.Items[0].Selected = true;
                 
                 GridDataItem dataItem = RadGrid1.Items[0];
-                HName.Value = dataItem["CPT_TITLE"].Text;
+                HName.Value = HttpUtility.HtmlDecode(dataItem["CPT_TITLE"].Text).Trim();
                 // When a prefix is configured the code box shows ACTUALCODE, the code without its
                 // prefix. This column exists only when BindData added it for a non-zero prefix
                 // length.
@@ -145,9 +145,9 @@ namespace TORSADEX.HR.HRIS.UX.Setup
                     HCode.Value = dataItem["ACTUALCODE"].Text;
                 else
                     HCode.Value = dataItem["CPT_CODE"].Text;
-                HNature.Value = dataItem["CPT_NATURE"].Text;
-                Hremarks.Value = dataItem["CPT_REMARKS"].Text;
-                HLevel.Value = dataItem["CPT_LEVEL"].Text;
+                HNature.Value = HttpUtility.HtmlDecode(dataItem["CPT_NATURE"].Text).Trim();
+                Hremarks.Value = HttpUtility.HtmlDecode(dataItem["CPT_REMARKS"].Text).Trim();
+                HLevel.Value = HttpUtility.HtmlDecode(dataItem["CPT_LEVEL"].Text).Trim();
 
                 // After a load, delete or update the form stays on the detail tab and shows the
                 // first grid row. Any other status, in practice an insert, moves to the add tab
@@ -159,10 +159,10 @@ namespace TORSADEX.HR.HRIS.UX.Setup
                         CPT_CODE.Text = dataItem["ACTUALCODE"].Text;
                     else
                         CPT_CODE.Text = dataItem["CPT_CODE"].Text;
-                    CPT_TITLE.Text = dataItem["CPT_TITLE"].Text;
-                    CPT_NATURE.Text = dataItem["CPT_NATURE"].Text;
-                    CPT_REMARKS.Text = dataItem["CPT_REMARKS"].Text;
-                    CPT_LEVEL.Text = dataItem["CPT_LEVEL"].Text;
+                    CPT_TITLE.Text = HttpUtility.HtmlDecode(dataItem["CPT_TITLE"].Text).Trim();
+                    CPT_NATURE.Text = HttpUtility.HtmlDecode(dataItem["CPT_NATURE"].Text).Trim();
+                    CPT_REMARKS.Text = HttpUtility.HtmlDecode(dataItem["CPT_REMARKS"].Text).Trim();
+                    CPT_LEVEL.Text = HttpUtility.HtmlDecode(dataItem["CPT_LEVEL"].Text).Trim();
 
                     CommonMethods.SetDetailButtons(SaveChanges, imgdelete1, imgedit);
                 }
@@ -622,11 +622,11 @@ namespace TORSADEX.HR.HRIS.UX.Setup
                 CPT_CODE.Text = RadGrid1.SelectedItems[0].Cells[9].Text;
             else
                 CPT_CODE.Text = RadGrid1.SelectedItems[0].Cells[3].Text;
-            CPT_TITLE.Text = RadGrid1.SelectedItems[0].Cells[4].Text;
-            CPT_NATURE.Text = RadGrid1.SelectedItems[0].Cells[5].Text;
-            CPT_REMARKS.Text = RadGrid1.SelectedItems[0].Cells[6].Text;
+            CPT_TITLE.Text = HttpUtility.HtmlDecode(RadGrid1.SelectedItems[0].Cells[4].Text).Trim();
+            CPT_NATURE.Text = HttpUtility.HtmlDecode(RadGrid1.SelectedItems[0].Cells[5].Text).Trim();
+            CPT_REMARKS.Text = HttpUtility.HtmlDecode(RadGrid1.SelectedItems[0].Cells[6].Text).Trim();
             FNA_ID.Text = RadGrid1.SelectedItems[0].Cells[7].Text;
-            CPT_LEVEL.Text = RadGrid1.SelectedItems[0].Cells[8].Text;
+            CPT_LEVEL.Text = HttpUtility.HtmlDecode(RadGrid1.SelectedItems[0].Cells[8].Text).Trim();
         }
 
     }
