@@ -236,8 +236,6 @@ namespace TORSADEX.HR.HRIS.UX
                 }
                 catch (Exception ex)
                 {
-                    // Unlike the other branches, this catch does not register the hideprogress
-                    // script.
                     imgsuccess.Visible = false;
                     imgerror.Visible = true;
                     string messageArray = Utilities.GetExceptionMessage(ex.Message);
@@ -245,6 +243,7 @@ namespace TORSADEX.HR.HRIS.UX
                     { Utilities.SetMessage(lblMessage, messageArray, MessageType.Error); }
                     else
                     { Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error); }
+                    ScriptManager.RegisterClientScriptBlock(Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                 }
 
 

@@ -224,6 +224,7 @@ namespace TORSADEX.HR.HRIS.UX
                     if (strExMessage != null)
                         Utilities.SetMessage(lblMessage, strExMessage, MessageType.Error);
                     else Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
+                    ScriptManager.RegisterClientScriptBlock(this.Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                 }
 
             }

@@ -253,6 +253,7 @@ namespace TORSADEX.HR.HRIS.UX
                     else
                         Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
 
+                    ScriptManager.RegisterClientScriptBlock(Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                 }
             }
             #endregion
