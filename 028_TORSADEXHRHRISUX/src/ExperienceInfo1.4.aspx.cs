@@ -403,13 +403,12 @@ namespace TORSADEX.HR.HRIS.UX
                 {
                     imgsuccess.Visible = false;
                     imgerror.Visible = true;
-                    // Unlike the other branches, this catch does not register the hide-progress
-                    // script, so the client indicator is not closed by this response.
                     String ExMessage = Utilities.GetExceptionMessage(ex.Message);
                     if (ExMessage != null)
                         Utilities.SetMessage(lblMessage, ExMessage, MessageType.Error);
                     else
                         Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
+                    ScriptManager.RegisterClientScriptBlock(this.Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                 }
             }
 

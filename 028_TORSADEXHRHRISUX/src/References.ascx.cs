@@ -379,8 +379,6 @@ namespace TORSADEX.HR.HRIS.UX
                         }
                         catch (Exception ex)
                         {
-                            // This catch, unlike the update and add branches, does not register
-                            // the hideprogress script.
                             imgsuccess.Visible = false;
                         imgerror.Visible = true;
                             string message = Utilities.GetExceptionMessage(ex.Message);
@@ -388,6 +386,7 @@ namespace TORSADEX.HR.HRIS.UX
                                 Utilities.SetMessage(this.lblMessage, message, MessageType.Error);
                             else
                                 Utilities.SetMessage(this.lblMessage, ex.Message, MessageType.Error);
+                            ScriptManager.RegisterClientScriptBlock(this.Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                         }
                        
                     }

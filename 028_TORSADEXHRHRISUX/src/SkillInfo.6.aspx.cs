@@ -399,6 +399,7 @@ namespace TORSADEX.HR.HRIS.UX
                             Utilities.SetMessage(lblMessage, EmployeeErr, MessageType.Error);
                         else
                             Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
+                        ScriptManager.RegisterClientScriptBlock(this.Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                     }
                 }
                 else
