@@ -217,6 +217,7 @@ namespace TORSADEX.HR.HRIS.UX
                             Utilities.SetMessage(lblMessage, sExceptionMessage, MessageType.Error);
                         else
                             Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
+                        ScriptManager.RegisterClientScriptBlock(this.Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                     }
                 }
                 #endregion Delete Id

@@ -415,6 +415,7 @@ namespace TORSADEX.HR.HRIS.UX
                         Utilities.SetMessage(lblMessage, Exception, MessageType.Error);
                     else
                         Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
+                    ScriptManager.RegisterClientScriptBlock(this.Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                 }
             }
             // AddNew reads its inputs from the footer row, whose controls have Add names instead

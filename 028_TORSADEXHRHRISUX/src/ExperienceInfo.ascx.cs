@@ -216,6 +216,7 @@ namespace TORSADEX.HR.HRIS.UX
                         Utilities.SetMessage(lblMessage, er, MessageType.Error);
                     else
                         Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
+                    ScriptManager.RegisterClientScriptBlock(this.Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                 }
             }
             if (e.CommandName.Equals("AddNew"))

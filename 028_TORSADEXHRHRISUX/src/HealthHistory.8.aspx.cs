@@ -181,6 +181,7 @@ namespace TORSADEX.HR.HRIS.UX
                         TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, errorMessage, TORSADEX.HR.HRIS.CORE.MessageType.Error);
                     else
                         TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, ex.Message, TORSADEX.HR.HRIS.CORE.MessageType.Error);
+                    System.Web.UI.ScriptManager.RegisterClientScriptBlock(this.Page, typeof(System.Web.UI.Page), "closeRemoveToolTip", "$.hideprogress();", true);
                 }
             }
             else if (e.CommandName.Equals("AddNew"))

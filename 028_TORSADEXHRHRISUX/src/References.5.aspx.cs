@@ -197,6 +197,7 @@ namespace TORSADEX.HR.HRIS.UX
                         Utilities.SetMessage(lblMessage, message, MessageType.Error);
                     else
                         Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
+                    ScriptManager.RegisterClientScriptBlock(this.Page, typeof(Page), "closeRemoveToolTip", "$.hideprogress();", true);
                 }
             }
             if (e.CommandName == "AddNew")  //"Add new" button clicked

@@ -278,9 +278,7 @@ namespace TORSADEX.HR.HRIS.UX
                                  JDSchema.ReportingTypeId = strreptypeId.ToString();
                                  envelope.SetMaster(JDSchema);
                                          RetVal = iBLEmployee.RemoveEmployeeAssignJd(envelope);
-                                        // A return other than 1 is ignored here as well, and
-                                        // unlike update the catch block below does not hide the
-                                        // progress indicator.
+                                        // A return other than 1 is ignored here as well.
                                         if (RetVal == 1)
                                         {
                                             EmployeeAssignJd(lblEmp_Id.Text);
@@ -306,7 +304,7 @@ namespace TORSADEX.HR.HRIS.UX
                                 {
                                     Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                                 }
-                               
+                                ScriptManager.RegisterClientScriptBlock(this.Page, typeof(System.Web.UI.Page), "closeRemoveToolTip", "$.hideprogress();", true);
 
                             }
 
