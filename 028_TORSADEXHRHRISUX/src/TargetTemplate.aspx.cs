@@ -123,31 +123,31 @@ namespace TORSADEX.HR.HRIS.UX
                     else
                         TargetTemplateRulesSection = txt_Section.Text.Trim();
 
-                    int TargetTemplateRulesMinScore;
+                    decimal TargetTemplateRulesMinScore;
                     // A blank score or increment field is saved as 0, so leaving a box empty is
                     // the same as entering zero.
                     if (txt_MinScore.Text == null || txt_MinScore.Text.Trim() == "")
                         TargetTemplateRulesMinScore = 0;
                     else
-                        TargetTemplateRulesMinScore = System.Convert.ToInt16(txt_MinScore.Text.Trim());
+                        TargetTemplateRulesMinScore = System.Convert.ToDecimal(txt_MinScore.Text.Trim());
 
-                    int TargetTemplateRulesMaxScore;
+                    decimal TargetTemplateRulesMaxScore;
                     if (Txt_MaxScore.Text == null || Txt_MaxScore.Text.Trim() == "")
                         TargetTemplateRulesMaxScore = 0;
                     else
-                        TargetTemplateRulesMaxScore = System.Convert.ToInt16(Txt_MaxScore.Text.Trim());
+                        TargetTemplateRulesMaxScore = System.Convert.ToDecimal(Txt_MaxScore.Text.Trim());
 
-                    int TargetTemplateRulesIncrPercnt;
+                    decimal TargetTemplateRulesIncrPercnt;
                     if (Txt_IncrPercnt.Text == null || Txt_IncrPercnt.Text.Trim() == "")
                         TargetTemplateRulesIncrPercnt = 0;
                     else
-                        TargetTemplateRulesIncrPercnt = System.Convert.ToInt16(Txt_IncrPercnt.Text.Trim());
+                        TargetTemplateRulesIncrPercnt = System.Convert.ToDecimal(Txt_IncrPercnt.Text.Trim());
 
-                    int TargetTemplateRulesIncrAbsult;
+                    decimal TargetTemplateRulesIncrAbsult;
                     if (Txt_IncrAbsult.Text == null || Txt_IncrAbsult.Text.Trim() == "")
                         TargetTemplateRulesIncrAbsult = 0;
                     else
-                        TargetTemplateRulesIncrAbsult = System.Convert.ToInt16(Txt_IncrAbsult.Text.Trim());
+                        TargetTemplateRulesIncrAbsult = System.Convert.ToDecimal(Txt_IncrAbsult.Text.Trim());
 
                     TargetRule.TargetTemplateRulesSection = TargetTemplateRulesSection;
                     TargetRule.TargetTemplateRulesMinScore = TargetTemplateRulesMinScore;
@@ -176,29 +176,29 @@ namespace TORSADEX.HR.HRIS.UX
                         else
                             TargetTemplateRulesSection = txt_Section.Text.Trim();
 
-                        int TargetTemplateRulesMinScore;
+                        decimal TargetTemplateRulesMinScore;
                         if (txt_MinScore.Text == null || txt_MinScore.Text.Trim() == "")
                             TargetTemplateRulesMinScore = 0;
                         else
-                            TargetTemplateRulesMinScore = System.Convert.ToInt16(txt_MinScore.Text.Trim());
+                            TargetTemplateRulesMinScore = System.Convert.ToDecimal(txt_MinScore.Text.Trim());
 
-                        int TargetTemplateRulesMaxScore;
+                        decimal TargetTemplateRulesMaxScore;
                         if (Txt_MaxScore.Text == null || Txt_MaxScore.Text.Trim() == "")
                             TargetTemplateRulesMaxScore = 0;
                         else
-                            TargetTemplateRulesMaxScore = System.Convert.ToInt16(Txt_MaxScore.Text.Trim());
+                            TargetTemplateRulesMaxScore = System.Convert.ToDecimal(Txt_MaxScore.Text.Trim());
 
-                        int TargetTemplateRulesIncrPercnt;
+                        decimal TargetTemplateRulesIncrPercnt;
                         if (Txt_IncrPercnt.Text == null || Txt_IncrPercnt.Text.Trim() == "")
                             TargetTemplateRulesIncrPercnt = 0;
                         else
-                            TargetTemplateRulesIncrPercnt = System.Convert.ToInt16(Txt_IncrPercnt.Text.Trim());
+                            TargetTemplateRulesIncrPercnt = System.Convert.ToDecimal(Txt_IncrPercnt.Text.Trim());
 
-                        int TargetTemplateRulesIncrAbsult;
+                        decimal TargetTemplateRulesIncrAbsult;
                         if (Txt_IncrAbsult.Text == null || Txt_IncrAbsult.Text.Trim() == "")
                             TargetTemplateRulesIncrAbsult = 0;
                         else
-                            TargetTemplateRulesIncrAbsult = System.Convert.ToInt16(Txt_IncrAbsult.Text.Trim());
+                            TargetTemplateRulesIncrAbsult = System.Convert.ToDecimal(Txt_IncrAbsult.Text.Trim());
 
                         TargetRule.TargetTemplateRulesSection = TargetTemplateRulesSection;
                         TargetRule.TargetTemplateRulesMinScore = TargetTemplateRulesMinScore;

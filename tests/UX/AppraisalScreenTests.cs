@@ -255,6 +255,26 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // A rule with a fractional increment percentage and an increment amount above 32767 is saved as typed.
+        [Fact]
+        public void TargetTemplate_RuleFractionalPercentLargeAmount_Saved()
+        {
+            string code = NewKey();
+            try
+            {
+                Site site = Open("TargetTemplate.aspx?M=2&S=0");
+                site.PostBack(P + "btn_SaveTemplate", P + "cmb_Template", "Bonus " + code, P + "TrgtTplt_Code", code, P + "TrgtTplt_Status", "on");
+                site.PostBack(P + "btn_SaveRules", P + "cmb_Template", "Bonus " + code, P + "txt_Section", "Sales", P + "txt_MinScore", "60", P + "Txt_MaxScore", "80", P + "Txt_IncrPercnt", "2.5", P + "Txt_IncrAbsult", "40000");
+                Assert.Equal("Record saved Successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Equal("2.5000:40000.0000", Scalar("SELECT CONCAT(R.TpltRule_IncrPercentage, ':', R.TpltRule_IncrAbsolute) FROM PRFM_TmplateRules R JOIN PRFM_TargtTmplate T ON T.TrgtTplt_Id = R.TrgtTplt_Id WHERE T.TrgtTplt_Code = '" + code + "'"));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM PRFM_TmplateRules WHERE TrgtTplt_Id IN (SELECT TrgtTplt_Id FROM PRFM_TargtTmplate WHERE TrgtTplt_Code = '" + code + "')");
+                Site.Exec("DELETE FROM PRFM_TargtTmplate WHERE TrgtTplt_Code = '" + code + "'");
+            }
+        }
+
         // The task management: the user's functional team is offered; the tasks of the team member chosen are listed
         // with their date, activity, task, duration and comment; with nobody chosen none are.
         [Fact]
