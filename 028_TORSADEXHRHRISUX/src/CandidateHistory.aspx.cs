@@ -561,7 +561,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 sbFilter = sbFilter.Remove(sbFilter.Length - 5, 4);
                 objEnvelope.SetMaster(sbFilter);
-                _ds = (DataSet)cnd.GetHistoryCandidateByCriteria(objEnvelope).GetMaster();
+                _ds.Merge((DataSet)cnd.GetHistoryCandidateByCriteria(objEnvelope).GetMaster());
             }
             //Here we will filter duplicate records based on cand_id
             if (_ds != null)

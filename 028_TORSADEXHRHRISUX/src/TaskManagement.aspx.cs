@@ -657,7 +657,7 @@ namespace TORSADEX.HR.HRIS.UX
                 // The removal starts at Length - 5 and takes 4 characters, so the trailing " AND "
                 // shrinks to a single space and the list stays valid SQL.
                 Criteria = Criteria.Remove(Criteria.Length - 5, 4);
-                _ds = (DataSet)_objTaskBL.SelectTaskbyCriteria(Criteria.ToString()).GetMaster();
+                _ds.Merge((DataSet)_objTaskBL.SelectTaskbyCriteria(Criteria.ToString()).GetMaster());
             }
 
             // The null check and both count checks guard the duplicate pass from a missing table
