@@ -128,10 +128,10 @@ namespace TORSADEX.HR.HRIS.UX
 
                     // Cells are looked up by column unique name, so the trailing space must match
                     // the grid column exactly.
-                    if (dataitem["TMP_AttachEvidence "].Text == "Y") TMP_AttachEvidence.Checked = true;
+                    if (dataitem["TMP_AttachEvidence "].Text == "1") TMP_AttachEvidence.Checked = true;
                     else TMP_AttachEvidence.Checked = false;
 
-                    if (dataitem["chk_Printform "].Text == "Y") chk_Printform.Checked = true;
+                    if (dataitem["chk_Printform "].Text == "1") chk_Printform.Checked = true;
                     else chk_Printform.Checked = false;
 
                     CommonMethods.SetDetailButtons(SaveChanges, imgdelete1, imgedit);
@@ -190,8 +190,9 @@ namespace TORSADEX.HR.HRIS.UX
                         if (ds.Tables[0].Rows.Count > 0)
                             throw new Exception("This Template can not delete because it has a request");
 
-                        // When the check succeeds with no rows, nothing is deleted here; removal
-                        // happens only in the catch block below.
+                        // When the check succeeds with no rows, the template is deleted here;
+                        // when the check throws, the catch block below decides.
+                        DeleteRecord();
                         RefreshUrl();
                     }
                     else
