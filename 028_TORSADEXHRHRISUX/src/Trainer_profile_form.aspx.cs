@@ -127,9 +127,10 @@ namespace TORSADEX.HR.HRIS.UX
             Label4.Text = id.ToString();
             BindData(id);
             // The picture is keyed by the internal emp_id that BindData stored in _dsGUID, so
-            // BindData must run first. This relies on that lookup having returned at least one
-            // row.
-            LoadEmpPicture(_dsGUID.Tables[0].Rows[0]["emp_id"].ToString());
+            // BindData must run first. The picture is loaded only when that lookup returned at
+            // least one row.
+            if (_dsGUID != null && _dsGUID.Tables.Count > 0 && _dsGUID.Tables[0].Rows.Count > 0)
+                LoadEmpPicture(_dsGUID.Tables[0].Rows[0]["emp_id"].ToString());
 
         }
         private void BindData(string emp_id)
@@ -155,10 +156,12 @@ namespace TORSADEX.HR.HRIS.UX
                     lblAddres.Text = ds.Tables[0].Rows[0]["EMP_PRTADDRESS"].ToString();
                     lblContc.Text = ds.Tables[0].Rows[0]["EMP_CELL"].ToString();
                     lblDesig.Text = ds.Tables[0].Rows[0]["DSG_TITLE"].ToString();
-                    // The email label is only overwritten when a non-empty value comes back. An
-                    // employee without an email keeps whatever text the label already had.
+                    // The email label is filled when a non-empty value comes back. An
+                    // employee without an email gets an empty label.
                     if (ds.Tables[0].Rows[0]["EMP_EMAIL"].ToString() != string.Empty && ds.Tables[0].Rows[0]["EMP_EMAIL"] != null)
                         lblEmail.Text = ds.Tables[0].Rows[0]["EMP_EMAIL"].ToString();
+                    else
+                        lblEmail.Text = "";
 
                     if (ds3.Tables[0].Rows.Count > 0)
                     {
@@ -178,6 +181,8 @@ namespace TORSADEX.HR.HRIS.UX
                         ds5.Reset();
                         lbl_grade_level_1.Text = ds3.Tables[0].Rows[0]["EQL_RESULT"].ToString();
 
+                        if (ds3.Tables[0].Rows.Count > 1)
+                        {
                         degid = ds3.Tables[0].Rows[1]["QLF_ID"].ToString();
                         ds4 = EmployeeData.TrainerDegree(degid);
                         lbl_deg_level_2.Text = ds4.Tables[0].Rows[0]["QLF_TITLE"].ToString();
@@ -191,8 +196,19 @@ namespace TORSADEX.HR.HRIS.UX
                         insti_id = "";
                         ds5.Reset();
                         lbl_grade_level_2.Text = ds3.Tables[0].Rows[1]["EQL_RESULT"].ToString();
+                        }
+                        else
+                        {
+                            lbl_deg_level_2.Text = "";
+                            lbl_edu_level_2.Text = "";
+                            lbl_year_level_2.Text = "";
+                            lbl_ins_level_2.Text = "";
+                            lbl_grade_level_2.Text = "";
+                        }
 
 
+                        if (ds3.Tables[0].Rows.Count > 2)
+                        {
                         degid = ds3.Tables[0].Rows[2]["QLF_ID"].ToString();
                         ds4 = EmployeeData.TrainerDegree(degid);
                         lbl_deg_level_3.Text = ds4.Tables[0].Rows[0]["QLF_TITLE"].ToString();
@@ -206,6 +222,15 @@ namespace TORSADEX.HR.HRIS.UX
                         insti_id = "";
                         ds5.Reset();
                         lbl_grade_level_3.Text = ds3.Tables[0].Rows[2]["EQL_RESULT"].ToString();
+                        }
+                        else
+                        {
+                            lbl_deg_level_3.Text = "";
+                            lbl_edu_level_3.Text = "";
+                            lbl_year_level_3.Text = "";
+                            lbl_ins_level_3.Text = "";
+                            lbl_grade_level_3.Text = "";
+                        }
                     }
                     else
                     {

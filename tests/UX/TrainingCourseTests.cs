@@ -500,6 +500,34 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // The trainer profile: a trainer with a single education record has it shown without an error; "Please Select" chosen
+        // after him, the page comes back.
+        [Fact]
+        public void TrainerProfile_OneEducationRecord_ShownThenPlaceholderChosen()
+        {
+            string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('" + id + "', '" + id + "', 'Sara', 'Trainer', '1')");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD) VALUES ('" + id + "', 202601)");
+            Site.Exec("INSERT INTO SETUP_QUALIFICATION (QLF_ID, QLF_CODE, QLF_TITLE, CPY_ID) VALUES ('" + id + "', '" + id + "', 'BSc " + id + "', 1)");
+            Site.Exec("INSERT INTO SETUP_INSTITUTE (IST_ID, IST_CODE, IST_NAME, IST_STATUS) VALUES ('" + id + "', '" + id + "', 'College " + id + "', 1)");
+            Site.Exec("INSERT INTO SETUP_EMP_QUALIFICATION (QLF_ID, EMP_ID, EQL_SEQUENCENO, EQL_MAJOR, EQL_PASSOUT, EQL_RESULT, IST_ID) VALUES ('" + id + "', '" + id + "', 1, 'Physics', '2010', 'A', '" + id + "')");
+            try
+            {
+                Site site = Open("Trainer_profile_form.aspx?M=3&S=0");
+                site.PostBack(P + "ddl_emp_sel", P + "ddl_emp_sel", id);
+                Assert.Equal("BSc " + id, site.Text("ctl00_ContentPlaceHolder1_lbl_deg_level_1"));
+                Assert.Equal("", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                site.PostBack(P + "ddl_emp_sel", P + "ddl_emp_sel", "0");
+                Assert.Contains("id=\"ctl00_ContentPlaceHolder1_lblName\"", site.Html);
+            }
+            finally
+            {
+                foreach (string t in new[] { "SETUP_EMP_QUALIFICATION", "SETUP_EMPLOYEEPLACEMENT", "SETUP_EMPLOYEE" }) Site.Exec("DELETE FROM " + t + " WHERE EMP_ID = '" + id + "'");
+                Site.Exec("DELETE FROM SETUP_QUALIFICATION WHERE QLF_ID = '" + id + "'");
+                Site.Exec("DELETE FROM SETUP_INSTITUTE WHERE IST_ID = '" + id + "'");
+            }
+        }
+
         // The training budget: a search by employee code lists the employee; a budget and its use entered on the row are
         // stored for the active period and shown; entered again, the same budget row is updated.
         [Fact]
