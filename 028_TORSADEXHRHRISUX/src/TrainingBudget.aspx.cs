@@ -209,7 +209,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                     _ts.EmployeeID = _empId;
                     _ts.PreiodId = HCLPID.Value;
-                    _ts.clyid = "1";
+                    _ts.clyid = HCLYID.Value;
                     if (!string.IsNullOrEmpty(_txtBudget.Text))
                         _ts.Budget = Convert.ToDecimal(_txtBudget.Text);
                     if (!string.IsNullOrEmpty(_txtUtilized.Text))

@@ -558,6 +558,44 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // A budget entered for an employee is kept in the training year, so a training cost entered for him on the training
+        // completion is counted as its use.
+        [Fact]
+        public void TrainingBudget_Stored_UsedByTrainingCost()
+        {
+            string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8), row = P + "RadGrid1$ctl02$";
+            Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('" + id + "', '" + id + "', 'Budget', 'Holder', '1')");
+            Site.Exec("INSERT INTO SETUP_DEPARTMENT (DPT_ID, DPT_CODE, DPT_TITLE) VALUES ('" + id + "', '" + id + "', 'Dept " + id + "')");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD, PL_DEPARTMENT) VALUES ('" + id + "', 202601, '" + id + "')");
+            Site.Exec("INSERT INTO SETUP_INSTITUTE (IST_ID, IST_CODE, IST_NAME) VALUES ('" + id + "', '" + id + "', 'Inst " + id + "')");
+            Site.Exec("INSERT INTO SETUP_COURSE (CRS_ID, CRS_CODE, CRS_TITLE, CRS_ACTIVE) VALUES ('" + id + "', '" + id + "', 'Course " + id + "', 1)");
+            Site.Exec("INSERT INTO TND_COURSECALENDER (TCC_ID, CRS_ID, TCC_SEQ_NO, IST_ID, TCC_DESCRIPTION, TCC_FROMDATE, TCC_TODATE, TCC_ACTIVE_BEFORE_DATE) VALUES ('" + id + "', '" + id + "', 1, '" + id + "', 'March batch', '2026-03-01', '2026-03-05', '2099-01-01')");
+            Site.Exec("INSERT INTO TND_ENROLLMENT (ENR_ID, EMP_ID, TCC_ID, ENR_NO) VALUES ('" + id + "', '" + id + "', '" + id + "', 'EN-1')");
+            Site.Exec("INSERT INTO SETUP_TRAININGCOSTHEAD (TCH_ID, TCH_CODE, TCH_TITLE) VALUES ('" + id + "', '" + id + "', 'Travel " + id + "')");
+            try
+            {
+                Site site = Open("tnd/TrainingBudget.aspx?M=3&S=0");
+                site.PostBack(P + "SearchEmployee", P + "EMP_CODE", id);
+                site.PostBack(row + "lnkEdit", P + "EMP_CODE", id);
+                site.PostBack(row + "lnkUpdate", P + "EMP_CODE", id, row + "txtEditBudget", "6000", row + "txtEditUtilized", "0");
+                Assert.Equal("Record Updated Successfully", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                site = Open("tnd/TrainingCompletion.aspx?M=3&S=0");
+                site.PostBack(P + "ddlCourse", P + "ddlCourse", id);
+                site.PostBack(P + "ddlCourseCalender", P + "ddlCourse", id, P + "ddlCourseCalender", id);
+                site.PostBack(row + "ctl00", P + "ddlCourse", id, P + "ddlCourseCalender", id);
+                string cost = Regex.Match(site.Html, ">Travel " + id + "</td><td><input [^>]*name=\"([^\"]+)\"").Groups[1].Value;
+                site.PostBack(P + "btnAddCost", P + "ddlCourse", id, P + "ddlCourseCalender", id, cost, "1500");
+                Assert.Equal("Record saved Successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessageCost"));
+                Assert.Equal("6000.00:1500.00", Scalar("SELECT CONCAT(TEB_BUDGET, ':', TEB_UTILIZED) FROM TND_EMPLOYEE_BUDGET WHERE EMP_ID = '" + id + "'"));
+            }
+            finally
+            {
+                foreach (string t in new[] { "TND_EMPLOYEE_BUDGET WHERE EMP_ID", "TND_TRAINING_COST WHERE ENR_ID", "SETUP_TRAININGCOSTHEAD WHERE TCH_ID", "TND_ENROLLMENT WHERE ENR_ID", "TND_COURSECALENDER WHERE TCC_ID",
+                    "SETUP_COURSE WHERE CRS_ID", "SETUP_INSTITUTE WHERE IST_ID", "SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID", "SETUP_EMPLOYEE WHERE EMP_ID", "SETUP_DEPARTMENT WHERE DPT_ID" })
+                    Site.Exec("DELETE FROM " + t + " = '" + id + "'");
+            }
+        }
+
         // The training configuration: a configuration row edited in the grid takes the evaluation form chosen, stored and shown.
         [Fact]
         public void TNDConfiguration_EditRow_SetsEvaluationForm()
