@@ -35,11 +35,11 @@ namespace TORSADEX.HR.HRIS.UX
                 return;
 
             //Re-format The Incoming HTML if it's necesarry
-            if (_webAddress.Contains("?"))
+            if (_webAddress.Contains("?") && _webAddress.Contains("sys"))
                 _webAddress = _webAddress.Remove(_webAddress.IndexOf("sys"), _webAddress.Length - _webAddress.IndexOf("sys"));
 
             //Re-Append The System Token
-            _webAddress = _webAddress + "sys=" + ((Dictionary<string, string>)System.Web.HttpContext.Current.Session["User"])["Token"];
+            _webAddress = _webAddress + (_webAddress.EndsWith("?") || _webAddress.EndsWith("&") ? "" : (_webAddress.Contains("?") ? "&" : "?")) + "sys=" + ((Dictionary<string, string>)System.Web.HttpContext.Current.Session["User"])["Token"];
 
             //If The List Is Available & Is Not Empty, Append All Elements
             if (btnArray != null)
@@ -61,11 +61,11 @@ namespace TORSADEX.HR.HRIS.UX
                 return;
 
             //Re-format The Incoming HTML if it's necesarry
-            if (_webAddress.Contains("?"))
+            if (_webAddress.Contains("?") && _webAddress.Contains("sys"))
                 _webAddress = _webAddress.Remove(_webAddress.IndexOf("sys"), _webAddress.Length - _webAddress.IndexOf("sys"));
 
             //Re-Append The System Token
-            _webAddress = _webAddress + "sys=" + ((Dictionary<string, string>)System.Web.HttpContext.Current.Session["User"])["Token"];
+            _webAddress = _webAddress + (_webAddress.EndsWith("?") || _webAddress.EndsWith("&") ? "" : (_webAddress.Contains("?") ? "&" : "?")) + "sys=" + ((Dictionary<string, string>)System.Web.HttpContext.Current.Session["User"])["Token"];
 
             //If The List Is Available & Is Not Empty, Append All Elements
             if (btnArray != null)
@@ -87,11 +87,11 @@ namespace TORSADEX.HR.HRIS.UX
                 return;
 
             //Re-format The Incoming HTML if it's necesarry
-            if (_webAddress.Contains("?"))
+            if (_webAddress.Contains("?") && _webAddress.Contains("sys"))
                 _webAddress = _webAddress.Remove(_webAddress.IndexOf("sys"), _webAddress.Length - _webAddress.IndexOf("sys"));
 
             //Re-Append The System Token
-            _webAddress = _webAddress + "sys=" + ((Dictionary<string, string>)System.Web.HttpContext.Current.Session["User"])["Token"];
+            _webAddress = _webAddress + (_webAddress.EndsWith("?") || _webAddress.EndsWith("&") ? "" : (_webAddress.Contains("?") ? "&" : "?")) + "sys=" + ((Dictionary<string, string>)System.Web.HttpContext.Current.Session["User"])["Token"];
 
             //If The Grid Is Available, Raise A Postback On It
             if (grid != null)
@@ -113,11 +113,11 @@ namespace TORSADEX.HR.HRIS.UX
                 return;
 
             //Re-format The Incoming HTML if it's necesarry
-            if (_webAddress.Contains("?"))
+            if (_webAddress.Contains("?") && _webAddress.Contains("sys"))
                 _webAddress = _webAddress.Remove(_webAddress.IndexOf("sys"), _webAddress.Length - _webAddress.IndexOf("sys"));
 
             //Re-Append The System Token
-            _webAddress = _webAddress + "sys=" + ((Dictionary<string, string>)System.Web.HttpContext.Current.Session["User"])["Token"];
+            _webAddress = _webAddress + (_webAddress.EndsWith("?") || _webAddress.EndsWith("&") ? "" : (_webAddress.Contains("?") ? "&" : "?")) + "sys=" + ((Dictionary<string, string>)System.Web.HttpContext.Current.Session["User"])["Token"];
 
             //If The List Is Available & Is Not Empty, Append All Elements
             if (btnArray != null)
@@ -146,11 +146,11 @@ namespace TORSADEX.HR.HRIS.UX
                 return;
 
             //Re-format The Incoming HTML if it's necesarry
-            if (_webAddress.Contains("?"))
+            if (_webAddress.Contains("?") && _webAddress.Contains("sys"))
                 _webAddress = _webAddress.Remove(_webAddress.IndexOf("sys"), _webAddress.Length - _webAddress.IndexOf("sys"));
 
             //Re-Append The System Token
-            _webAddress = _webAddress + "sys=" + ((Dictionary<string, string>)System.Web.HttpContext.Current.Session["User"])["Token"];
+            _webAddress = _webAddress + (_webAddress.EndsWith("?") || _webAddress.EndsWith("&") ? "" : (_webAddress.Contains("?") ? "&" : "?")) + "sys=" + ((Dictionary<string, string>)System.Web.HttpContext.Current.Session["User"])["Token"];
 
             //If The List Is Available & Is Not Empty, Append All Elements
             if (btnArray != null)
