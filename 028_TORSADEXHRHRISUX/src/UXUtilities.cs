@@ -88,6 +88,7 @@ namespace TORSADEX.HR.HRIS.UX
             log.add_period = CommonMethods.UserContext.ActivePeriodID;
             log.Emp_Code = CommonMethods.UserContext.EmployeeCode;
             IEnvelope _env1 = new Envelope();
+            bool changed = false;
             int index = 0;
             for (; index < _dsOld.Tables[0].Rows.Count; index++)
             {
@@ -108,17 +109,18 @@ namespace TORSADEX.HR.HRIS.UX
                         log.add_changedfield.Add(log.add_module + " " + log.add_screen + " " + _dsOld.Tables[0].Columns[_index].ColumnName);
                         log.add_keyfield.Add(_dsOld.Tables[0].Columns[_index].ColumnName);
                         log.add_keyvalue.Add(_dsNew.Tables[0].Rows[index][_index].ToString());
-                        // The same log object is sent once per changed field, and its lists keep
-                        // growing, so each call carries every change found so far, not just this
-                        // one.
-                        _env1.SetMaster(log);
-                        // Only the result of the last logging call is returned; it stays 0 when
-                        // nothing differed or _dsOld has no rows.
-                        action = ActivityLog(_env1);
+                        changed = true;
 
                     }
                 }
 
+            }
+            // The log object is sent once, carrying every change found; the result stays 0 when
+            // nothing differed or _dsOld has no rows.
+            if (changed)
+            {
+                _env1.SetMaster(log);
+                action = ActivityLog(_env1);
             }
             return action;
         }
@@ -143,13 +145,12 @@ namespace TORSADEX.HR.HRIS.UX
                     if (_resultSet.Tables.Contains("Authorize"))
                     {
                         DataTable _table = _resultSet.Tables["Authorize"];
-                        if (_table.Columns.Contains("IsValidToken"))
+                        if (_table.Columns.Contains("IsValidToken") && _table.Rows.Count > 0)
                         {
-                            // Rows[0] is read before the row count check below, so an empty
-                            // Authorize table throws here if the column exists.
+                            // Rows[0] is read only when the Authorize table has a row.
                             _result["IsValidToken"] = (bool)_table.Rows[0]["IsValidToken"];
                         }
-                        if (_table.Columns.Contains("Token"))
+                        if (_table.Columns.Contains("Token") && _table.Rows.Count > 0)
                             ((Dictionary<string, string>)HttpContext.Current.Session["User"])["Token"] = _table.Rows[0]["Token"].ToString();
                         if (_table.Rows.Count > 0)
                         {
@@ -197,11 +198,11 @@ namespace TORSADEX.HR.HRIS.UX
                     if (_resultSet.Tables.Contains("Authorize"))
                     {
                         DataTable _table = _resultSet.Tables["Authorize"];
-                        if (_table.Columns.Contains("IsValidToken"))
+                        if (_table.Columns.Contains("IsValidToken") && _table.Rows.Count > 0)
                         {
                             _result["IsValidToken"] = (bool)_table.Rows[0]["IsValidToken"];
                         }
-                        if (_table.Columns.Contains("Token"))
+                        if (_table.Columns.Contains("Token") && _table.Rows.Count > 0)
                             ((Dictionary<string, string>)HttpContext.Current.Session["User"])["Token"] = _table.Rows[0]["Token"].ToString();
                         if (_table.Rows.Count > 0)
                         {
