@@ -15,22 +15,28 @@ public static class UpgradeDBConfig
         System.Configuration.Configuration rootWebConfig = System.Web.Configuration.WebConfigurationManager.OpenWebConfiguration(System.Web.HttpContext.Current.Request.ApplicationPath);
 
         // Settings.Add on a key that already exists appends a comma-separated value rather than
-        // replacing it, so running this twice changes the stored values.
-        rootWebConfig.AppSettings.Settings.Add("divRecruitment", "0");
-        rootWebConfig.AppSettings.Settings.Add("divAttendence", "1");
-        rootWebConfig.AppSettings.Settings.Add("divTraining", "1");
-        rootWebConfig.AppSettings.Settings.Add("divEnrollment", "1");
-        rootWebConfig.AppSettings.Settings.Add("divUpcommingCourse", "0");
-        rootWebConfig.AppSettings.Settings.Add("divWorkspace", "1");
-        rootWebConfig.AppSettings.Settings.Add("divCorresponding", "0");
-        rootWebConfig.AppSettings.Settings.Add("divAppraisal", "0");
-        rootWebConfig.AppSettings.Settings.Add("divGeneral", "1");
-        rootWebConfig.AppSettings.Settings.Add("divBirthDay", "1");
-        rootWebConfig.AppSettings.Settings.Add("divAnnouncement", "1");
-        rootWebConfig.AppSettings.Settings.Add("selfManagerService", "0");
+        // replacing it, so a key already there keeps its value and only missing keys are added.
+        SetAppSetting(rootWebConfig, "divRecruitment", "0");
+        SetAppSetting(rootWebConfig, "divAttendence", "1");
+        SetAppSetting(rootWebConfig, "divTraining", "1");
+        SetAppSetting(rootWebConfig, "divEnrollment", "1");
+        SetAppSetting(rootWebConfig, "divUpcommingCourse", "0");
+        SetAppSetting(rootWebConfig, "divWorkspace", "1");
+        SetAppSetting(rootWebConfig, "divCorresponding", "0");
+        SetAppSetting(rootWebConfig, "divAppraisal", "0");
+        SetAppSetting(rootWebConfig, "divGeneral", "1");
+        SetAppSetting(rootWebConfig, "divBirthDay", "1");
+        SetAppSetting(rootWebConfig, "divAnnouncement", "1");
+        SetAppSetting(rootWebConfig, "selfManagerService", "0");
 
         // Saving web.config normally restarts the application domain.
         rootWebConfig.Save();
         rootWebConfig.Save();
+    }
+
+    private static void SetAppSetting(System.Configuration.Configuration config, string key, string value)
+    {
+        if (config.AppSettings.Settings[key] == null)
+            config.AppSettings.Settings.Add(key, value);
     }
 }
