@@ -173,7 +173,7 @@ namespace TORSADEX.HR.HRIS.UX
             DataSet ds = new DataSet();
             IBLDisciplinary oBL;
             oBL = (IBLDisciplinary)oBLFactory;
-            ds = (DataSet)(oBL.GetDisciplinaryReport(Request.QueryString["DisciplinaryType"].ToString().Trim(), SCriteria).GetMaster());
+            ds = (DataSet)(oBL.GetDisciplinaryReport((Request.QueryString["DisciplinaryType"] ?? string.Empty).Trim(), SCriteria).GetMaster());
 
             rd.SetDataSource((DataTable) ds.Tables[0]);
             rd.SummaryInfo.ReportComments = CommonMethods.UserContext.UserID;
@@ -264,7 +264,7 @@ namespace TORSADEX.HR.HRIS.UX
             DataSet ds = new DataSet();
             IBLDisciplinary oBL;
             oBL = (IBLDisciplinary)oBLFactory;
-            ds = (DataSet)(oBL.GetDisciplinaryReport(Request.QueryString["DisciplinaryType"].ToString().Trim(), SCriteria).GetMaster());
+            ds = (DataSet)(oBL.GetDisciplinaryReport((Request.QueryString["DisciplinaryType"] ?? string.Empty).Trim(), SCriteria).GetMaster());
 
             rd.SetDataSource((DataTable) ds.Tables[0]);
             rd.SummaryInfo.ReportComments = CommonMethods.UserContext.UserID;
