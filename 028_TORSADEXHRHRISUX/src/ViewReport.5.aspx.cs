@@ -55,13 +55,13 @@ namespace TORSADEX.HR.HRIS.UX
         string strRptPath = string.Empty;
         ReportDocument rd = new ReportDocument();
 
-        private static rptAppGanttChart rptAppGanttChartSource = null;
-        private static rpthraction _rptHrAction = null;
-        private static TORSADEX.HR.HRIS.UX.pem.Reports.rptEmployeeComparison _rptEmployeeComparison = null;
-        private static rptDeptComparison _rptDepartmentComparison = null;
-        private static rptTransactionStatus _rptTransactionStatus = null;
-        private static rptAsmntMain _rptPerformanceForm = null;
-        private static rptTrainingNomination _nomination_source = null;
+        private rptAppGanttChart rptAppGanttChartSource = null;
+        private rpthraction _rptHrAction = null;
+        private TORSADEX.HR.HRIS.UX.pem.Reports.rptEmployeeComparison _rptEmployeeComparison = null;
+        private rptDeptComparison _rptDepartmentComparison = null;
+        private rptTransactionStatus _rptTransactionStatus = null;
+        private rptAsmntMain _rptPerformanceForm = null;
+        private rptTrainingNomination _nomination_source = null;
 
         #region Email sending
 
