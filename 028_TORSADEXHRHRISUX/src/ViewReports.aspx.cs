@@ -280,10 +280,10 @@ namespace TORSADEX.HR.HRIS.UX
             if (EmpID != null)
             {
                 DataSet dssetting = (DataSet)iBLEmployeeDynamic.GettingEmployeeSetting(EmpID).GetMaster();
-                string strheading = dssetting.Tables[0].Rows[0]["RP_NAME"].ToString();
-                int intzoom = Convert.ToInt32(dssetting.Tables[0].Rows[0]["RP_ZOOM"]);
-                if (dssetting != null)
+                if (dssetting != null && dssetting.Tables.Count > 0 && dssetting.Tables[0].Rows.Count > 0)
                 {
+                    string strheading = dssetting.Tables[0].Rows[0]["RP_NAME"].ToString();
+                    int intzoom = Convert.ToInt32(dssetting.Tables[0].Rows[0]["RP_ZOOM"]);
                     rd.SetParameterValue("reportheading", strheading);
                     crvReports.Zoom(intzoom);
                 }
@@ -455,8 +455,10 @@ namespace TORSADEX.HR.HRIS.UX
             string fromDate = string.Empty;
             string toDate = string.Empty;
 
-            fromDate = Convert.ToDateTime(Request.QueryString["frmdate"]).ToString("yyyy-MM-dd");
-            toDate = Convert.ToDateTime(Request.QueryString["todate"]).ToString("yyyy-MM-dd");
+            if (!string.IsNullOrEmpty(Request.QueryString["frmdate"]))
+                fromDate = Convert.ToDateTime(Request.QueryString["frmdate"]).ToString("yyyy-MM-dd");
+            if (!string.IsNullOrEmpty(Request.QueryString["todate"]))
+                toDate = Convert.ToDateTime(Request.QueryString["todate"]).ToString("yyyy-MM-dd");
 
             DataSet ds = new DataSet();
             if (!string.IsNullOrEmpty(empCode) && !string.IsNullOrEmpty(fromDate) && !string.IsNullOrEmpty(toDate))
