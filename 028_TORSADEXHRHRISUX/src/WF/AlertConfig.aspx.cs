@@ -26,7 +26,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
 
         /// <summary>
         /// Start date of the last save attempt, kept in view state so CheckValidDateAlert can read
-        /// it after SaveAlertConfig. The property is stored under the key "thisDate2" and Date2
+        /// it. The property is stored under the key "thisDate2" and Date2
         /// under "thisDate1", so any other code that reads these keys directly must use them as
         /// they are.
         /// </summary>
@@ -96,10 +96,15 @@ namespace TORSADEX.HR.HRIS.UX.WF
         {
             try
             {
-                // The record is written first. If the date check below fails, the error message
-                // appears but the data has already been saved.
+                // The dates are checked first, when both are picked, so an invalid range is not
+                // saved.
+                if (rdtStartDate.SelectedDate != null && rdtExpiryDate.SelectedDate != null)
+                {
+                    Date1 = rdtStartDate.SelectedDate.Value;
+                    Date2 = rdtExpiryDate.SelectedDate.Value;
+                    CheckValidDateAlert();
+                }
                 SaveAlertConfig();
-                CheckValidDateAlert();
             }
             catch (Exception ex)
             {
