@@ -95,6 +95,33 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // An alert whose start date is after its expiry date is refused before anything is stored.
+        [Theory]
+        [InlineData("WF/AlertConfig.aspx?ALCID=0&M=6&S=2")]
+        public void AlertConfiguration_StartAfterExpiry_NotSaved(string path)
+        {
+            string key = NewKey();
+            Site.Exec("INSERT INTO SETUP_EMP_GROUP (EMPGRP_ID, EMPGRP_CODE, EMPGRP_TITLE) VALUES ('" + key + "', '" + key + "', 'Group " + key + "')");
+            try
+            {
+                Site site = Open(path);
+                string check = Regex.Match(site.Html, "name=\"([^\"]+GridRecipient\\$ctl\\d+\\$chkStatus)\" /></td><td>" + key + "</td>").Groups[1].Value;
+                site.PostBack(P + "btnSave", P + "txtTitle", "Alert " + key, P + "chkActive", "on", P + "txtMsg", "Message", P + "rdtStartDate$dateInput", "2026-12-31",
+                    P + "rdtExpiryDate$dateInput", "2026-12-01", P + "ddlAlertOn", "4", P + "Period", "rdbDays", P + "txtDays", "3", P + "ddlDeliveryType", "Email",
+                    P + "Recipient", "rdbGroupRecipient", P + "Implement", "rdbGroupImplement", P + "txtAdminEmail", "hr@example.com",
+                    check != "" ? check : P + "lsbRecipient", check != "" ? "on" : key);
+                Assert.Equal("Start Date is less than Exirpy Date", Message(site));
+                Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM SETUP_ALERT_CONFIG WHERE ALC_TITLE = 'Alert " + key + "'")));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM SETUP_ALERT_CONFIG_EMPLOYEE WHERE ALC_ID IN (SELECT ALC_ID FROM SETUP_ALERT_CONFIG WHERE ALC_TITLE = 'Alert " + key + "')");
+                Site.Exec("DELETE FROM SETUP_ALERT_CONFIG_GROUP WHERE EMPGRM_ID = '" + key + "'");
+                Site.Exec("DELETE FROM SETUP_ALERT_CONFIG WHERE ALC_TITLE = 'Alert " + key + "'");
+                Site.Exec("DELETE FROM SETUP_EMP_GROUP WHERE EMPGRP_ID = '" + key + "'");
+            }
+        }
+
         // Template access rights need a template; saved for a template group, the group is listed by the template group listing.
         [Fact]
         public void TemplateAccessRights_TemplateRequired_SavedGroupListed()

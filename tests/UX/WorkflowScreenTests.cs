@@ -19,6 +19,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
 
         // An alert is set on a field of the entity chosen (the field list follows the entity) and saved for the groups
         // ticked as recipients and implementers, with the delivery type's code; opened again, the groups stay ticked.
+        // Without an implement group, or with its start date after its expiry date, nothing is stored.
         [Fact]
         public void AlertConfiguration_FieldOfEntityChosen_SavedForTickedGroups()
         {
@@ -34,10 +35,21 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Assert.Contains("<option value=\"EMP_DOB\"", site.Html);
                 string recipient = Regex.Match(site.Html, "name=\"([^\"]+GridRecipient\\$ctl\\d+\\$chkStatus)\" /></td><td>" + key + "</td>").Groups[1].Value;
                 string implement = Regex.Match(site.Html, "name=\"([^\"]+GridImplement\\$ctl\\d+\\$chkStatus)\" /></td><td>" + key + "</td>").Groups[1].Value;
-                site.PostBack(P + "btnSave", P + "txtTitle", "Alert " + key, P + "chkActive", "on", P + "txtMsg", "Birthday", P + "rdtStartDate$dateInput", "2026-12-01",
+                string[] form = { P + "txtTitle", "Alert " + key, P + "chkActive", "on", P + "txtMsg", "Birthday", P + "rdtStartDate$dateInput", "2026-12-01",
                     P + "rdtExpiryDate$dateInput", "2026-12-31", P + "ddlAlertOn", "1", P + "ddlField", "EMP_DOB", P + "Period", "rdbDays", P + "txtDays", "3",
                     P + "ddlDeliveryType", "E", P + "Recipient", "rdbGroupRecipient", P + "Implement", "rdbGroupImplement", P + "txtAdminEmail", "hr@example.com",
-                    recipient, "on", implement, "on");
+                    recipient, "on", "", "" };
+                site.PostBack(P + "btnSave", form);
+                Assert.Equal("Please Select Implement Group.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM SETUP_ALERT_CONFIG WHERE ALC_TITLE = 'Alert " + key + "'")));
+                form[form.Length - 2] = implement;
+                form[form.Length - 1] = "on";
+                form[7] = "2027-01-01";
+                site.PostBack(P + "btnSave", form);
+                Assert.Equal("Start Date is less than Exirpy Date", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM SETUP_ALERT_CONFIG WHERE ALC_TITLE = 'Alert " + key + "'")));
+                form[7] = "2026-12-01";
+                site.PostBack(P + "btnSave", form);
                 Assert.Equal("Record Saved Successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
                 Assert.Equal("EMP_DOB E", Scalar("SELECT CONCAT(ALC_ON_FIELD, ' ', ALC_DELIVERY_TYPE) FROM SETUP_ALERT_CONFIG WHERE ALC_TITLE = 'Alert " + key + "'"));
                 Assert.Equal(2L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM SETUP_ALERT_CONFIG_GROUP WHERE EMPGRM_ID = '" + key + "'")));
@@ -61,12 +73,14 @@ namespace TORSADEX.HR.HRIS.UX.Tests
 
         // An alert sent to an employee chosen in the Recipient Employees list, which lists the employees who have a user of the
         // sign-in system (its user table Gn_User_Detail, whose rows that system writes: made here as it would); one without is not listed.
+        // It needs an implementing employee (of those placed) too.
         [Fact]
         public void AlertConfiguration_RecipientEmployeeChosen_Saved()
         {
             string key = NewKey();
             Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID, EMP_EMAIL) VALUES ('" + key + "', '" + key + "', 'Alerted', 'Person', '1', '" + key + "@example.com'), ('" + key + "N', '" + key + "N', 'Userless', 'Person', '1', NULL)");
             Site.Exec("INSERT INTO Gn_User_Detail (ud_suser, ud_ssecurity_group, ud_semployee) VALUES ('" + key + "@EXAMPLE.COM', 'USERS', '" + key + "')");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD) VALUES ('" + key + "', 1)");
             try
             {
                 Site site = Open("WF/AlertConfigListing.aspx?ClickTag=0&M=6&S=2");
@@ -75,10 +89,16 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 string recipient = Regex.Match(site.Html, "name=\"([^\"]+GridRecipient\\$ctl\\d+\\$chkStatus)\" /></td><td>" + key + "</td>").Groups[1].Value;
                 Assert.NotEqual("", recipient);
                 Assert.DoesNotMatch("GridRecipient\\$ctl\\d+\\$chkStatus\" /></td><td>" + key + "N</td>", site.Html);
-                site.PostBack(P + "btnSave", P + "txtTitle", "Alert " + key, P + "chkActive", "on", P + "txtMsg", "Birthday", P + "rdtStartDate$dateInput", "2026-12-01",
+                string implement = Regex.Match(site.Html, "name=\"([^\"]+GridImplement\\$ctl\\d+\\$chkStatus)\" /></td><td>" + key + "</td>").Groups[1].Value;
+                string[] form = { P + "txtTitle", "Alert " + key, P + "chkActive", "on", P + "txtMsg", "Birthday", P + "rdtStartDate$dateInput", "2026-12-01",
                     P + "rdtExpiryDate$dateInput", "2026-12-31", P + "ddlAlertOn", "1", P + "ddlField", "EMP_DOB", P + "Period", "rdbDays", P + "txtDays", "3",
                     P + "ddlDeliveryType", "E", P + "Recipient", "rdbEmpRecipient", P + "Implement", "rdbEmpImplement", P + "txtAdminEmail", "hr@example.com",
-                    recipient, "on");
+                    recipient, "on", "", "" };
+                site.PostBack(P + "btnSave", form);
+                Assert.Equal("Please Select Implement Employee.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                form[form.Length - 2] = implement;
+                form[form.Length - 1] = "on";
+                site.PostBack(P + "btnSave", form);
                 Assert.Equal("Record Saved Successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
                 Assert.Equal("Recipient", Scalar("SELECT e.ALC_EMPLOYEE_FOR FROM SETUP_ALERT_CONFIG_EMPLOYEE e JOIN SETUP_ALERT_CONFIG a ON a.ALC_ID = e.ALC_ID WHERE a.ALC_TITLE = 'Alert " + key + "' AND e.EMP_ID = '" + key + "'"));
             }
@@ -87,6 +107,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Site.Exec("DELETE FROM SETUP_ALERT_CONFIG_EMPLOYEE WHERE ALC_ID IN (SELECT ALC_ID FROM SETUP_ALERT_CONFIG WHERE ALC_TITLE = 'Alert " + key + "')");
                 Site.Exec("DELETE FROM SETUP_ALERT_CONFIG WHERE ALC_TITLE = 'Alert " + key + "'");
                 Site.Exec("DELETE FROM Gn_User_Detail WHERE ud_semployee = '" + key + "'");
+                Site.Exec("DELETE FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = '" + key + "'");
                 Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID IN ('" + key + "', '" + key + "N')");
             }
         }
@@ -105,9 +126,10 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 site.PostBack(P + "btnNew");
                 site.PostBack(P + "ddlAlertOn", P + "ddlAlertOn", "1", P + "Recipient", "rdbGroupRecipient", P + "Implement", "rdbGroupImplement");
                 string recipient = Regex.Match(site.Html, "name=\"([^\"]+GridRecipient\\$ctl\\d+\\$chkStatus)\" /></td><td>" + key + "</td>").Groups[1].Value;
+                string implement = Regex.Match(site.Html, "name=\"([^\"]+GridImplement\\$ctl\\d+\\$chkStatus)\" /></td><td>" + key + "</td>").Groups[1].Value;
                 site.PostBack(P + "btnSave", P + "txtTitle", "Alert " + key, P + "chkActive", "on", P + "txtMsg", "Birthday", P + "rdtStartDate$dateInput", "2026-12-01",
                     P + "rdtExpiryDate$dateInput", "2026-12-31", P + "ddlAlertOn", "1", P + "ddlField", "EMP_DOB", P + "Period", "rdbDays", P + "txtDays", "3",
-                    P + "ddlDeliveryType", "E", P + "Recipient", "rdbGroupRecipient", P + "Implement", "rdbGroupImplement", P + "txtAdminEmail", "hr@example.com", recipient, "on");
+                    P + "ddlDeliveryType", "E", P + "Recipient", "rdbGroupRecipient", P + "Implement", "rdbGroupImplement", P + "txtAdminEmail", "hr@example.com", recipient, "on", implement, "on");
                 Assert.Equal("Record Saved Successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
 
                 site.Get(listing);

@@ -32,8 +32,8 @@ namespace TORSADEX.HR.HRIS.UX.WF
 
 
         /// <summary>
-        /// Start date of the last save, kept in ViewState so CheckValidDateAlert can compare it
-        /// after SaveAlertConfig. It is only assigned when a start date was picked.
+        /// Start date of the last save, kept in ViewState. It is only assigned when a start date
+        /// was picked.
         /// </summary>
         public DateTime Date1
         {
@@ -92,10 +92,10 @@ namespace TORSADEX.HR.HRIS.UX.WF
         {
             try
             {
-                SaveAlertConfig();
-                // Runs after the save, so a start date later than the expiry date is reported only
-                // once the record has been written.
+                // Runs before the save, so a start date later than the expiry date is reported
+                // before anything is written.
                 CheckValidDateAlert();
+                SaveAlertConfig();
             }
             catch (Exception ex)
             {
@@ -584,6 +584,8 @@ namespace TORSADEX.HR.HRIS.UX.WF
             }
 
 
+            int recipientCount = detission.Count;
+
             //if implement selected group
             if (ddlAlertOn.SelectedValue != "4")
             {
@@ -602,10 +604,9 @@ namespace TORSADEX.HR.HRIS.UX.WF
                         }
                     }
 
-                    // The detission list already holds the recipient entries, so this count is
-                    // never zero once recipients were chosen. In practice an empty implement
-                    // selection only fails here when the recipient branch added nothing.
-                    if (detission.Count == 0)
+                    // The detission list already holds the recipient entries, so the count is
+                    // compared with the number of entries present before the implement rows.
+                    if (detission.Count == recipientCount)
                         throw new Exception("Please Select Implement Group.");
 
 
@@ -656,9 +657,9 @@ namespace TORSADEX.HR.HRIS.UX.WF
                         }
                     }
 
-                    // The detission list already contains recipient rows, so this check only fires
-                    // when the list is empty overall, not when no implement employee was ticked.
-                    if (detission.Count == 0)
+                    // The detission list already contains recipient rows, so this check fires
+                    // when no implement employee was added after them.
+                    if (detission.Count == recipientCount)
                         throw new Exception("Please Select Implement Employee.");
                 }
 
@@ -709,12 +710,14 @@ namespace TORSADEX.HR.HRIS.UX.WF
         private void CheckValidDateAlert()
         {
             int val;
-            // Throws when the start date is later than the expiry date; equal dates pass. Because
-            // this runs after SaveAlertConfig, the record is already saved when the exception is
-            // raised, so the error message appears after a save that still took effect.
-            val = DateTime.Compare(Date1, Date2);
-            if (val > 0)
-                throw new NotImplementedException("Start Date is less than Exirpy Date");
+            // Throws when the start date is later than the expiry date; equal dates pass. This
+            // runs before SaveAlertConfig, so nothing is saved when the exception is raised.
+            if (rdtStartDate.SelectedDate.HasValue && rdtExpiryDate.SelectedDate.HasValue)
+            {
+                val = DateTime.Compare(rdtStartDate.SelectedDate.Value, rdtExpiryDate.SelectedDate.Value);
+                if (val > 0)
+                    throw new NotImplementedException("Start Date is less than Exirpy Date");
+            }
         }
         /// <summary>
         /// Fills the form from the alert row; fields that are empty in the database leave the
