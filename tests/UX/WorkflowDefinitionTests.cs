@@ -61,6 +61,23 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             finally { Site.Exec("DELETE FROM SETUP_WF WHERE WF_TITLE = 'WF " + key + "'"); }
         }
 
+        // A Documentation entity, hidden by the site's settings as PF WithDrawal is, leaves the New Work Flow screen opening with the other entities.
+        [Fact]
+        public void NewWorkFlow_DocumentationEntityHidden_ScreenOpens()
+        {
+            string key = NewKey();
+            Site.Exec("INSERT INTO SYS_SETUP_WF_ENTITES (WFE_ID, WFE_TITLE, CPY_ID) VALUES ('" + key + "', 'Documentation', 1)");
+            try
+            {
+                string token;
+                Site site = SignedIn(out token);
+                Opened(site, "WF/NewWorkFlow.aspx?M=6&S=0", token);
+                Assert.Equal("1", Option(site, P + "ddlWFEntity", "Hiring Request"));
+                Assert.Equal("", Option(site, P + "ddlWFEntity", "Documentation"));
+            }
+            finally { Site.Exec("DELETE FROM SYS_SETUP_WF_ENTITES WHERE WFE_ID = '" + key + "'"); }
+        }
+
         // An alert needs a recipient group and the administrator's e-mail; saved, it keeps the chosen employee group as
         // its recipient (the grid's check box on one screen, the list on the other).
         [Theory]

@@ -180,7 +180,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
                 {
                     for (int i = 0; i <= ds.Tables[0].Rows.Count - 1; i++)
                     {
-                        if (ds.Tables[0].Rows[i]["WFE_TITLE"].ToString() == "PF WithDrawal")
+                        if (ds.Tables[0].Rows[i].RowState != DataRowState.Deleted && ds.Tables[0].Rows[i]["WFE_TITLE"].ToString() == "PF WithDrawal")
                             ds.Tables[0].Rows[i].Delete();
                     }
                 }
