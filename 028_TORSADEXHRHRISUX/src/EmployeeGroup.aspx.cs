@@ -460,11 +460,12 @@ public partial class EmployeeGroup : BaseClass
                 AutoCodeTag();
                 txtTitle.Text = string.Empty;
                 chkAdminGroup.Checked = false;
+                string _savedGroupType = ddl_GroupType.SelectedValue;
                 ddl_GroupType.SelectedIndex = 0;
              
-                // This runs after the type was reset, so it tests the value at index 0 and not the
-                // type just saved. When it passes, the saved members are removed from the list.
-                if (ddl_GroupType.SelectedValue != "Alert")
+                // The type just saved is tested, not the reset one. When it is not Alert, the
+                // saved members are removed from the list.
+                if (_savedGroupType != "Alert")
                 {
                     RemoveSelectedEmployee();
                 }

@@ -166,6 +166,27 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // An Alert group's members stay in the employee list after it is added, for the next group (other types take them out).
+        [Fact]
+        public void EmployeeGroup_AlertGroupAdded_MembersStayListed()
+        {
+            string id = NewEmployee();
+            try
+            {
+                Site site = Open("Pers/EmployeeGroup.aspx?EMPGID=0&M=5&S=1");
+                site.PostBack(P + "ddl_GroupType", P + "ddl_GroupType", "Alert");
+                site.PostBack(P + "btnSave", P + "txtCode", id, P + "txtTitle", "Group " + id, P + "lsbEmployee", id, P + "ddl_GroupType", "Alert");
+                Assert.Equal("Record Saved Successfully.", Message(site));
+                Assert.Matches("<option[^>]*value=\"" + id + "\"", Regex.Match(site.Html, "<select[^>]*name=\"" + Regex.Escape(P + "lsbEmployee") + "\".*?</select>", RegexOptions.Singleline).Value);
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM SETUP_EMP_GROUP_DETAIL WHERE EMP_ID = '" + id + "'");
+                Site.Exec("DELETE FROM SETUP_EMP_GROUP WHERE EMPGRP_CODE = '" + id + "'");
+                RemoveEmployee(id);
+            }
+        }
+
         [Theory]
         [InlineData("Pers/MaritalStatus.aspx?M=5&S=0", "MAT_CODE", "MAT_TITLE", "SYS_SETUP_MARITALSTATUS", "MAT_TITLE", null)]
         [InlineData("Pers/Location.aspx?M=5&S=0", "LOC_CODE", "LOC_TITLE", "SETUP_LOCATION", "LOC_ADDRESS", "1 Main Street")]

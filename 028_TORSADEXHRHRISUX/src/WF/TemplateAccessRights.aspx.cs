@@ -524,9 +524,10 @@ namespace TORSADEX.HR.HRIS.UX.WF
                     AutoCodeTag();
                     this.txtTitle.Text = string.Empty;
                     this.chkAdminGroup.Checked = false;
+                    string _savedGroupType = this.ddl_GroupType.SelectedValue;
                     // The form is reset after an add; index 0 is the combo box's first entry.
                     this.ddl_GroupType.SelectedIndex = 0;
-                    if (ddl_GroupType.SelectedValue != "Alert")
+                    if (_savedGroupType != "Alert")
                     {
                         // Selected templates are taken out of the list after the add, so they
                         // cannot be added again in this view.
