@@ -624,9 +624,9 @@ namespace TORSADEX.HR.HRIS.UX
                         if (childLink != null)
                         {
                             if (dr1["TMP_NAME"].ToString().Length < 12)
-                                childLink.InnerHtml = " " + dr1["TMP_NAME"].ToString();
+                                childLink.InnerHtml = " " + HttpUtility.HtmlEncode(dr1["TMP_NAME"].ToString());
                             else
-                                childLink.InnerHtml = " " + dr1["TMP_NAME"].ToString().Substring(0, 12) + "...";
+                                childLink.InnerHtml = " " + HttpUtility.HtmlEncode(dr1["TMP_NAME"].ToString().Substring(0, 12)) + "...";
 
                             if (Session["check"].ToString() != "1")
                                 childLink.HRef = link + "Ess/ImplementTemplate.aspx?tmp_id=" + dr1["TMP_ID"].ToString() + "&ilink=" + _splitter + "&M=7&S=5&sys=" + token + "";
@@ -678,9 +678,9 @@ namespace TORSADEX.HR.HRIS.UX
                         if (childLink != null)
                         {
                             if (dr1["TMP_NAME"].ToString().Length < 12)
-                                childLink.InnerHtml = " " + dr1["TMP_NAME"].ToString();
+                                childLink.InnerHtml = " " + HttpUtility.HtmlEncode(dr1["TMP_NAME"].ToString());
                             else
-                                childLink.InnerHtml = " " + dr1["TMP_NAME"].ToString().Substring(0, 12) + "...";
+                                childLink.InnerHtml = " " + HttpUtility.HtmlEncode(dr1["TMP_NAME"].ToString().Substring(0, 12)) + "...";
 
                             if (Session["check"].ToString() != "1")
                                 childLink.HRef = link + "Ess/ImplementTemplate.aspx?tmp_id=" + dr1["TMP_ID"].ToString() + "&ilink=" + _splitter + "&M=7&S=5&sys=" + token + "";

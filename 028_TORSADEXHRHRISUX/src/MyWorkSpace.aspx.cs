@@ -481,9 +481,9 @@ namespace TORSADEX.HR.HRIS.UX
                         // Names of 20 or more characters are cut to their first 20 and marked
                         // "..": a 25-character name shows 20 characters plus "..".
                         if (row["TMP_NAME"].ToString().Length >= 20)
-                            link1.InnerHtml = " " + row["TMP_NAME"].ToString().Substring(0, 20) + "..";
+                            link1.InnerHtml = " " + HttpUtility.HtmlEncode(row["TMP_NAME"].ToString().Substring(0, 20)) + "..";
 
-                        else link1.InnerHtml = " " + row["TMP_NAME"].ToString();
+                        else link1.InnerHtml = " " + HttpUtility.HtmlEncode(row["TMP_NAME"].ToString());
                         if (Session["check"] != null)
                         {                            
                                 // Users outside both teams (check not "1") get an absolute

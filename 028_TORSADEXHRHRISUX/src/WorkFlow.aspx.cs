@@ -79,9 +79,9 @@ namespace TORSADEX.HR.HRIS.UX
                         // example, "Leave Request Form" is shown as "New Leave Reques...", while
                         // the tooltip keeps the full name.
                         if (dr["TMP_NAME"].ToString().Length >= 12)
-                            anchr.InnerHtml = "New " + dr["TMP_NAME"].ToString().Substring(0, 12) + "...";
+                            anchr.InnerHtml = "New " + HttpUtility.HtmlEncode(dr["TMP_NAME"].ToString().Substring(0, 12)) + "...";
                         else
-                            anchr.InnerHtml = "New " + dr["TMP_NAME"].ToString();
+                            anchr.InnerHtml = "New " + HttpUtility.HtmlEncode(dr["TMP_NAME"].ToString());
 
                         anchr.HRef = root + "WF/ImplementTemplate.aspx?tmp_id=" + dr["TMP_ID"].ToString() + "&ilink=" + i + "&M=6&S=2&sys=" + fileNumber;
                         anchr.Title = "New " + dr["TMP_NAME"].ToString();

@@ -251,9 +251,9 @@ namespace TORSADEX.HR.HRIS.UX.Ess
                             if (_cLinkCntrl != null)
                             {
                                 if (_drTemplate["TMP_NAME"].ToString().Length < 12)
-                                    _cLinkCntrl.InnerHtml = " " + _drTemplate["TMP_NAME"].ToString();
+                                    _cLinkCntrl.InnerHtml = " " + HttpUtility.HtmlEncode(_drTemplate["TMP_NAME"].ToString());
                                 else
-                                    _cLinkCntrl.InnerHtml = " " + _drTemplate["TMP_NAME"].ToString().Substring(0, 12) + "...";
+                                    _cLinkCntrl.InnerHtml = " " + HttpUtility.HtmlEncode(_drTemplate["TMP_NAME"].ToString().Substring(0, 12)) + "...";
 
                                 if (Session["check"].ToString() != "1")
                                 {
@@ -319,9 +319,9 @@ namespace TORSADEX.HR.HRIS.UX.Ess
                         if (_cLinkCntrl != null)
                         {
                             if (_drTemplate["TMP_NAME"].ToString().Length < 12)
-                                _cLinkCntrl.InnerHtml = " " + _drTemplate["TMP_NAME"].ToString();
+                                _cLinkCntrl.InnerHtml = " " + HttpUtility.HtmlEncode(_drTemplate["TMP_NAME"].ToString());
                             else
-                                _cLinkCntrl.InnerHtml = " " + _drTemplate["TMP_NAME"].ToString().Substring(0, 12) + "...";
+                                _cLinkCntrl.InnerHtml = " " + HttpUtility.HtmlEncode(_drTemplate["TMP_NAME"].ToString().Substring(0, 12)) + "...";
 
                             if (Session["check"].ToString() != "1")
                             {
@@ -452,7 +452,7 @@ namespace TORSADEX.HR.HRIS.UX.Ess
                     _cLinkCntrl = (HtmlAnchor)Master.FindControl(_cLink);
                     if (_cLinkCntrl != null)
                     {
-                        _cLinkCntrl.InnerHtml = _drTemplate["TMP_NAME"].ToString();
+                        _cLinkCntrl.InnerHtml = HttpUtility.HtmlEncode(_drTemplate["TMP_NAME"].ToString());
                         _cLinkCntrl.HRef = _appRoot + "WF/ImplementTemplate.aspx?tmp_id=" +
                                            _drTemplate["TMP_ID"].ToString() +
                                            "&ilink=" + _j +
