@@ -99,9 +99,8 @@ namespace TORSADEX.HR.HRIS.UX
                 RadTimePicker tpEditTimeOut = ((RadTimePicker)((GridEditableItem)rowitem)["TIME_OUT"].FindControl("tpEditTimeOut"));
                 TextBox txtRemarks = ((TextBox)((GridEditableItem)rowitem)["REMARKS"].FindControl("txtRemarksEdit"));
 
-                // PERIOD is read from the data keys by ItemIndex. This index is also used below as
-                // the row index into dtAttendence, so grid rows and table rows must stay in the
-                // same order with no paging offset.
+                // PERIOD is read from the data keys by ItemIndex. The matching row in dtAttendence
+                // is found below by its data key values, not by this index.
                 String strPeriod = ((Hashtable)rowitem.OwnerTableView.DataKeyValues[rowitem.ItemIndex])["PERIOD"].ToString();
 
                 try
@@ -138,17 +137,22 @@ namespace TORSADEX.HR.HRIS.UX
                         throw new Exception("Time In Cannot be Greater Than Time Out");
                     }
 
+                    DataRow drAtten = dtAttendence.Rows.Cast<DataRow>().First(r =>
+                        Equals(r["DATE"], rowitem.GetDataKeyValue("DATE")) &&
+                        Equals(r["EMP_ID"], rowitem.GetDataKeyValue("EMP_ID")) &&
+                        Equals(r["PERIOD"], rowitem.GetDataKeyValue("PERIOD")));
+
                     // Timein and Timeout
-                    dtAttendence.Rows[rowitem.ItemIndex]["TIME_IN"] = Convert.ToDateTime(tpEditTimeIn.SelectedDate).ToString("HH:mm:ss");
-                    dtAttendence.Rows[rowitem.ItemIndex]["TIME_OUT"] = Convert.ToDateTime(tpEditTimeOut.SelectedDate).ToString("HH:mm:ss");
+                    drAtten["TIME_IN"] = Convert.ToDateTime(tpEditTimeIn.SelectedDate).ToString("HH:mm:ss");
+                    drAtten["TIME_OUT"] = Convert.ToDateTime(tpEditTimeOut.SelectedDate).ToString("HH:mm:ss");
                     // Both times are paired with the row's own date for in and out, so the hours
                     // come from same-day times only. For example, 09:00 to 17:30 on one date gives
                     // the span of 8.5 hours before any rules inside CalculateWorkHours.
-                    dtAttendence.Rows[rowitem.ItemIndex]["WORK_HOURS"] = Convert.ToDecimal(CalculateWorkHours((DateTime)tpEditTimeIn.SelectedDate, (DateTime)tpEditTimeOut.SelectedDate, dtData.Date, dtData.Date));
+                    drAtten["WORK_HOURS"] = Convert.ToDecimal(CalculateWorkHours((DateTime)tpEditTimeIn.SelectedDate, (DateTime)tpEditTimeOut.SelectedDate, dtData.Date, dtData.Date));
                     // Changes go only to the in-memory dtAttendence. Nothing is saved from this
                     // handler, and rebinding shows the edited values with the row back in read
                     // mode.
-                    dtAttendence.Rows[rowitem.ItemIndex]["REMARKS"] = txtRemarks.Text; 
+                    drAtten["REMARKS"] = txtRemarks.Text; 
                     GridAttendance.DataSource = dtAttendence;
                     GridAttendance.DataBind();
 
