@@ -266,6 +266,23 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Site.Exec("DELETE FROM SETUP_DOC_CATEGORY WHERE DCT_ID = '" + id + "'");
         }
 
+        /// <summary>A document of a kind a browser runs as a page (HTML) is refused by Add Document, and no file is kept for it.</summary>
+        [Fact]
+        public void DocumentAttached_HtmlRefused()
+        {
+            string id = "UX24" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Site.Exec("INSERT INTO SETUP_DOC_CATEGORY (DCT_ID, DCT_CODE, DCT_TITLE) VALUES ('" + id + "', '" + id + "', 'Category " + id + "')");
+            string token;
+            Site site = SignedIn(out token);
+            Opened(site, "Ess/DocumentUpload.aspx?M=7&S=2", token);
+            site.PostBack(P + "LinkButton1");
+            site.PostFile(P + "btnAttach", P + "fuDoc", "policy.html", "<p>Policy</p>", P + "txtDocumentName", id + " policy", P + "ddlDocCategory", id);
+            Assert.Equal("This Extension file is not allowed", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+            Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM ESS_DOCUMENTS WHERE EDC_NAME = '" + id + " policy'")));
+            Site.Exec("DELETE FROM ESS_DOCUMENTS WHERE DCT_ID = '" + id + "'");
+            Site.Exec("DELETE FROM SETUP_DOC_CATEGORY WHERE DCT_ID = '" + id + "'");
+        }
+
         /// <summary>An attribute clicked in the entity tree (Code, whose id is its entity's) becomes a criteria column of the template (listed as entity.attribute), and is deleted from the list.</summary>
         [Fact]
         public void TemplateCriteriaColumnAddedAndDeleted()

@@ -400,7 +400,7 @@ namespace TORSADEX.HR.HRIS.UX.csp
 
                 if (fileBytes.Length > 10485760 || fileBytes.Length <= 0)
                     throw (new Exception("Can not upload file because file size is greater than 10MB"));
-                else if (docFileExt == ".csv" || docFileExt == ".htm" || docFileExt == ".html" || docFileExt == ".png" || docFileExt == ".doc" || docFileExt == ".docx" || docFileExt == ".rtf" || docFileExt == ".rtfx" || docFileExt == ".xls" || docFileExt == ".xlsx" || docFileExt == ".pdf" || docFileExt == ".flv" || docFileExt == ".avi" || docFileExt == ".wmv" || docFileExt == ".mov" || docFileExt == ".jpg" || docFileExt == ".jpeg" || docFileExt == ".gif" || docFileExt == ".ppt" || docFileExt == ".pptx")
+                else if (docFileExt == ".csv" || docFileExt == ".png" || docFileExt == ".doc" || docFileExt == ".docx" || docFileExt == ".rtf" || docFileExt == ".rtfx" || docFileExt == ".xls" || docFileExt == ".xlsx" || docFileExt == ".pdf" || docFileExt == ".flv" || docFileExt == ".avi" || docFileExt == ".wmv" || docFileExt == ".mov" || docFileExt == ".jpg" || docFileExt == ".jpeg" || docFileExt == ".gif" || docFileExt == ".ppt" || docFileExt == ".pptx")
                 {
 
                     _Schema.DocUplaodID = Guid.NewGuid().ToString();
@@ -470,7 +470,7 @@ namespace TORSADEX.HR.HRIS.UX.csp
                 }
             if (fuDoc.PostedFile.FileName != "")
                 {
-                    if (docFileExt == ".csv" || docFileExt == ".htm" || docFileExt == ".html" || docFileExt == ".png" || docFileExt == ".doc" || docFileExt == ".docx" || docFileExt == ".rtf" || docFileExt == ".rtfx" || docFileExt == ".xls" || docFileExt == ".xlsx" || docFileExt == ".pdf" || docFileExt == ".flv" || docFileExt == ".avi" || docFileExt == ".wmv" || docFileExt == ".mov" || docFileExt == ".jpg" || docFileExt == ".jpeg" || docFileExt == ".gif" || docFileExt == ".ppt" || docFileExt == ".pptx")
+                    if (docFileExt == ".csv" || docFileExt == ".png" || docFileExt == ".doc" || docFileExt == ".docx" || docFileExt == ".rtf" || docFileExt == ".rtfx" || docFileExt == ".xls" || docFileExt == ".xlsx" || docFileExt == ".pdf" || docFileExt == ".flv" || docFileExt == ".avi" || docFileExt == ".wmv" || docFileExt == ".mov" || docFileExt == ".jpg" || docFileExt == ".jpeg" || docFileExt == ".gif" || docFileExt == ".ppt" || docFileExt == ".pptx")
                     {
 
                         fuDoc.SaveAs(Server.MapPath(@"~/Ess/Documents/TemplateDoc/" + _Schema.DocUplaodID + docFileExt));
