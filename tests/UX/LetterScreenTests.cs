@@ -302,5 +302,22 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Equal("Record Deleted Successfully", site.Text("lblMessage"));
             Assert.Equal(0L, Convert.ToInt64(Scalar(stored)));
         }
+
+        /// <summary>The entity itself (the root of the tree) clicked before an attribute does not stop the attribute becoming a criteria column under it.</summary>
+        [Fact]
+        public void TemplateCriteriaColumnAdded_AfterEntityClicked()
+        {
+            Site.Exec("INSERT IGNORE INTO RPT_TEMPLATE (Tmplt_Id, Tmplt_Code, Tmplt_Title, RptGrp_Id, Entity_Id, Module_Id, Tmplt_Active, Tmplt_Document) VALUES (24013, 'UX24AT', 'UX24 criteria letter', 24001, 1, 1, 1, '<p>x</p>')");
+            Site.Exec("DELETE FROM RPT_TMPLTSELECTIONCRITERIA WHERE TMPLT_ID = 24013");
+            string token;
+            Site site = SignedIn(out token);
+            Opened(site, "csp/Attributes.aspx?id=24013", token);
+            site.PostBack("trEntities", "__EVENTARGUMENT", System.Text.RegularExpressions.Regex.Match(site.Html, "__doPostBack\\(&#39;trEntities&#39;,&#39;([^&]*)&#39;\\)\">Employee<").Groups[1].Value);
+            site.PostBack("trEntities", "__EVENTARGUMENT", System.Text.RegularExpressions.Regex.Match(site.Html, "__doPostBack\\(&#39;trEntities&#39;,&#39;([^&]*)&#39;\\)\">Code<").Groups[1].Value);
+            site.PostBack("", "btnInsertAttribute", "x");
+            Assert.Equal("Record Saved Successfully", site.Text("lblMessage"));
+            Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM RPT_TMPLTSELECTIONCRITERIA WHERE TMPLT_ID = 24013 AND ENTITY_ID = 1 AND TPTSNCR_AATID = 1")));
+            Site.Exec("DELETE FROM RPT_TMPLTSELECTIONCRITERIA WHERE TMPLT_ID = 24013");
+        }
     }
 }

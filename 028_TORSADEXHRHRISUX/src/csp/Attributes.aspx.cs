@@ -333,7 +333,8 @@ namespace TORSADEX.HR.HRIS.UX.csp
 
         protected void trEntities_NodeClick(object sender, RadTreeNodeEventArgs e)
         {
-            ViewState["EntityID"] = trEntities.SelectedNode.ParentNode.Value;
+            if (trEntities.SelectedNode != null && trEntities.SelectedNode.ParentNode != null)
+                ViewState["EntityID"] = trEntities.SelectedNode.ParentNode.Value;
         }
     }
 }
