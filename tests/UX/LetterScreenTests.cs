@@ -246,6 +246,22 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Equal(stored, Scalar("SELECT Tmplt_Document FROM RPT_TEMPLATE WHERE Tmplt_Id = 24012"));
         }
 
+        /// <summary>The entity chosen for a template without one is the one its criteria columns open for, also after the template is saved.</summary>
+        [Fact]
+        public void TemplateEntityChosen_CriteriaColumnsOpenForIt()
+        {
+            Site.Exec("INSERT IGNORE INTO RPT_GROUP (RptGrp_Id, RptGrp_Code, RptGrp_Title) VALUES (24001, 'UX24G', 'UX24 letters')");
+            Site.Exec("DELETE FROM RPT_TEMPLATE WHERE Tmplt_Id = 24015");
+            Site.Exec("INSERT INTO RPT_TEMPLATE (Tmplt_Id, Tmplt_Code, Tmplt_Title, RptGrp_Id, Module_Id, Tmplt_Active, Tmplt_Document) VALUES (24015, 'UX24BE', 'UX24 entity letter', 24001, 1, 1, '<p>Dear</p>')");
+            string token;
+            Site site = SignedIn(out token);
+            Opened(site, "csp/Bookmark.aspx?id=24015&M=4&S=0", token);
+            site.PostBack(P + "ddlEntities", P + "ddlEntities", "1");
+            site.PostBack(P + "btnSave", P + "txt_document", "<p>Dear «Employee.First Name»</p>");
+            Assert.Equal("Record Saved Successfully", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+            Assert.Contains("onClick=\"NewWindow(&#39;24015&#39;,&#39;1&#39;); return false;\"", site.Html);
+        }
+
         /// <summary>A document attached with its name, category and file (Add New of the upload list from the menu) is stored; without a category it is refused.</summary>
         [Theory]
         [InlineData(true, "Record Saved Successfully", 1)]

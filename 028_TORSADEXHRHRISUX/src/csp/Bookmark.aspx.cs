@@ -262,8 +262,7 @@ namespace TORSADEX.HR.HRIS.UX.csp
             schema.EntityID = Convert.ToInt32(hdParentNodeValue.Value);
             schema.AttributeID = Convert.ToInt32(hdSelectedNodeValue.Value);
             env.SetMaster(schema);
-            env.SetMaster(env);
-            DataSet result = ibl.GetDetailByTemplateID(env).GetMaster() as DataSet;
+            DataSet result = ibl.GetDetailByTemplateIDAndEntityId(env).GetMaster() as DataSet;
 
             // Returns 1 when a criteria row exists for this template, entity and attribute, and 0
             // otherwise.
@@ -303,6 +302,7 @@ namespace TORSADEX.HR.HRIS.UX.csp
                 // The criteria-column button is rewired to the newly selected entity before the
                 // tree is rebuilt.
                 btnCriteriaColumn.Attributes.Add("onClick", "NewWindow('" + HttpUtility.JavaScriptStringEncode(Request.QueryString["id"]) + "','" + HttpUtility.JavaScriptStringEncode(ddlEntities.SelectedValue) + "'); return false;");
+                this.ViewState["EntityID"] = ddlEntities.SelectedValue;
                 LoadTree();
             }
         }
