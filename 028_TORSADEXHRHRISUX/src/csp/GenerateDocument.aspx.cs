@@ -154,14 +154,14 @@ namespace TORSADEX.HR.HRIS.UX.csp
                     }
 
                     if (_ds2.Tables[0].Rows[0]["MODULE_NATURE"] != null && _ds2.Tables[0].Rows[0]["MODULE_NATURE"].ToString() != ""
-                        && (_ds2.Tables[0].Rows[0]["MODULE_NATURE"].ToString().ToLower() != "PRFM".ToLower()
-                        || _ds2.Tables[0].Rows[0]["MODULE_NATURE"].ToString().ToLower() != "TND".ToLower()))
+                        && (_ds2.Tables[0].Rows[0]["MODULE_NATURE"].ToString().ToLower() == "PRFM".ToLower()
+                        || _ds2.Tables[0].Rows[0]["MODULE_NATURE"].ToString().ToLower() == "TND".ToLower()))
                     {
                         lbl_Request.Visible = false;
                         ddl_HiringRequest.Visible = false;
                     }
                     else if (_ds2.Tables[0].Rows[0]["MODULE_NATURE"] != null && _ds2.Tables[0].Rows[0]["MODULE_NATURE"].ToString() != ""
-                        && _ds2.Tables[0].Rows[0]["MODULE_NATURE"].ToString().ToLower() != "REC".ToLower())
+                        && _ds2.Tables[0].Rows[0]["MODULE_NATURE"].ToString().ToLower() == "REC".ToLower())
                     {
                         lbl_Department.Visible = false;
                         ddl_Department.Visible = false;
