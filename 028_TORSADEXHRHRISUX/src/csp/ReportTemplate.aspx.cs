@@ -340,7 +340,7 @@ namespace TORSADEX.HR.HRIS.UX.csp
                 _schema.EnteredBy = "";
                 _schema.ModComID = 0;
                 _schema.ModuleID = Convert.ToInt16(ddlModule.SelectedValue);
-                _schema.DocumentGeneration = "";
+                _schema.DocumentGeneration = rbtnIndividual.Checked ? "Individual" : "Group";
 
                 if (rbtnApplicationLetter.Checked)
                 {
