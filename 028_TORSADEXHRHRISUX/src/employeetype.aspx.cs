@@ -167,9 +167,8 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 GridDataItem rows = (GridDataItem)RadGrid1.Items[0];
                 RadGrid1.Items[0].Selected = true;
-                // The key has a leading space and differs from the "EMT_TITLE" key used for the
-                // form field below, so it must match a grid column unique name exactly as written.
-                HName.Value = rows[" EMT_TITLE"].Text;
+                // The key is the same "EMT_TITLE" grid column unique name used for the form field below.
+                HName.Value = rows["EMT_TITLE"].Text;
                 if (CodePrefixLength != 0)
                     HCode.Value = rows["ACTUALCODE"].Text;
                 else
