@@ -59,7 +59,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             try
             {
-                if (e.RebindReason != GridRebindReason.ExplicitRebind)
+                if (e.RebindReason != GridRebindReason.ExplicitRebind || RadGrid1.DataSource == null)
                 {
                     this.SearchCriteria();
                     UXUtilities.InsertScreenSettings(CommonMethods.UserContext.UserID,

@@ -417,10 +417,10 @@ namespace TORSADEX.HR.HRIS.UX.jp
         {
             try
             {
-                // An explicit rebind is skipped here because every caller that rebinds has already
-                // set DataSource through getJDSearchCriteria. Loading again here would query the
+                // An explicit rebind is skipped here when a caller has already set DataSource
+                // through getJDSearchCriteria. Loading again here would query the
                 // data twice.
-                if (e.RebindReason != GridRebindReason.ExplicitRebind)
+                if (e.RebindReason != GridRebindReason.ExplicitRebind || GridBudgetedPositions.DataSource == null)
                 {
                     GridBudgetedPositions.Visible = true;
                     getJDSearchCriteria();
