@@ -612,6 +612,10 @@ namespace TORSADEX.HR.HRIS.UX.jp
                 ControlFieldListingGrid();
                 UXUtilities.InsertScreenSettings(CommonMethods.UserContext.UserID, "Sample", RadGrid1.PageSize);
             }
+            else
+            {
+                getJDSearchCriteria();
+            }
         }
 
         protected void RadGrid1_ItemCreated(object sender, Telerik.Web.UI.GridItemEventArgs e)
