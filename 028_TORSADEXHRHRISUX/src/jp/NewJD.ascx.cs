@@ -370,6 +370,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
                     if (hDesignationTag.Value == "0")
                     {
                         MySchema.DesignationID = SaveDesignation();
+                        SynLog.HSL_Isyncid = CommonMethods.getMaxSyncID();
                         // The new designation ID is kept in a hidden field so a later
                         // EditDesignation call can rename the same record.
                         hDsg_id.Value = MySchema.DesignationID;
