@@ -352,7 +352,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
         {
             get
             {
-                if (_strCopy != null)
+                if (this.ViewState["_strCopy"] != null)
                 {
                     _strCopy = (string)this.ViewState["_strCopy"];
                     return _strCopy;
