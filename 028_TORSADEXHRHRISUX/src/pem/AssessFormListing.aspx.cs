@@ -123,8 +123,17 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
                 RadGrid1.DataSource = ds;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                imgsuccess.Visible = false;
+                imgerror.Visible = true;
+
+                string msg = Utilities.GetExceptionMessage(ex.Message);
+
+                if (msg != null)
+                    Utilities.SetMessage(lblMessage, msg, MessageType.Error);
+                else
+                    Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
             }
         }
 
