@@ -334,14 +334,17 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
-        // The bell curve report asks for a department with final assessments; previewed, its chart shows each score's share.
-        [Fact]
-        public void BellCurveReport_DepartmentRequired_ChartShowsScoreShares()
+        // The bell curve report asks for a department with final assessments; previewed, its chart shows each score's share
+        // (none when every score is zero).
+        [Theory]
+        [InlineData(30, 70, 30, 70)]
+        [InlineData(0, 0, 0, 0)]
+        public void BellCurveReport_DepartmentRequired_ChartShowsScoreShares(int first, int second, int firstShare, int secondShare)
         {
             string key = NewKey();
             int id = new Random().Next(90000000, 99999990);
             Site.Exec("INSERT INTO SETUP_DEPARTMENT (DPT_ID, DPT_CODE, DPT_TITLE) VALUES ('" + key + "', '" + key + "', 'Dept " + key + "')");
-            Site.Exec("INSERT INTO PRFM_ASMNT (ASM_ID, EMP_ID, DPT_ID, ASM_STATUS, SchLastAvg_Rating) VALUES (" + id + ", 'UXT1', '" + key + "', 'Final', 30), (" + (id + 1) + ", 'UXT1', '" + key + "', 'Final', 70)");
+            Site.Exec("INSERT INTO PRFM_ASMNT (ASM_ID, EMP_ID, DPT_ID, ASM_STATUS, SchLastAvg_Rating) VALUES (" + id + ", 'UXT1', '" + key + "', 'Final', " + first + "), (" + (id + 1) + ", 'UXT1', '" + key + "', 'Final', " + second + ")");
             try
             {
                 Site site = Open("pem/ParameterForm_BellCurve.aspx?M=2&S=3");
@@ -350,8 +353,8 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 site.PostBack(P + "btn_preview", P + "ddl_Department", key);
                 Assert.Contains("window.open('../pem/BellCurveChart.aspx?ID=" + key + "'", site.Html);
                 site.Get("pem/BellCurveChart.aspx?ID=" + key);
-                Assert.Contains("<td>0</td><td>30</td>", Regex.Replace(site.Html, @"\s+", ""));
-                Assert.Contains("<td>0</td><td>70</td>", Regex.Replace(site.Html, @"\s+", ""));
+                Assert.Contains("<td>0</td><td>" + firstShare + "</td>", Regex.Replace(site.Html, @"\s+", ""));
+                Assert.Contains("<td>0</td><td>" + secondShare + "</td>", Regex.Replace(site.Html, @"\s+", ""));
             }
             finally
             {

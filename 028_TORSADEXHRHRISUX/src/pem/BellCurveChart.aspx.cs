@@ -85,7 +85,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
                 for (i = 0; i <= ds.Tables[0].Rows.Count - 1; i++)
                 {
-                    perscore = (Math.Round(Convert.ToDouble(ds.Tables[0].Rows[i]["Score"].ToString()), MidpointRounding.AwayFromZero) / total) * 100;
+                    perscore = total == 0 ? 0 : (Math.Round(Convert.ToDouble(ds.Tables[0].Rows[i]["Score"].ToString()), MidpointRounding.AwayFromZero) / total) * 100;
 
                     DRTemp = DTTemp.NewRow();
                     if (DTTemp.Columns.Contains("ObtainedDeptPercentage")) DRTemp["ObtainedDeptPercentage"] = perscore;
