@@ -209,7 +209,13 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 }
                 // The menus are rebuilt again after an error, so the master navigation still
                 // renders on this postback.
-                RefreshUrl();
+                try
+                {
+                    RefreshUrl();
+                }
+                catch
+                {
+                }
             }
         }
 
@@ -258,7 +264,13 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 {
                     Utilities.SetMessage(lblMessage, ex.Message.Substring(0, 60), MessageType.Error);
                 }
-                RefreshUrl();
+                try
+                {
+                    RefreshUrl();
+                }
+                catch
+                {
+                }
             }
         }
 
