@@ -854,6 +854,37 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // A performance administrator edits an earlier stage's comment listed in the comments pop-up of a later stage: its
+        // Update stores the text on that comment, not as a new comment of the stage the pop-up was opened for.
+        [Fact]
+        public void EvaluationPopup_CommentEditedFromTheList_IsUpdated()
+        {
+            string key = NewKey();
+            int id = new Random().Next(90000000, 99999990);
+            Site.Exec("INSERT INTO PRFM_ASMNTPLANSTAGE (PLNSTG_ID, PLNSTG_TITLE, PLNSTG_SORTORDER) VALUES (" + id + ", 'Stage " + key + "', 1)");
+            Site.Exec("INSERT INTO PRFM_ASMNTSTAGE (ASMSTG_ID, ASM_ID, PLNSTG_ID) VALUES (" + id + ", " + id + ", " + id + ")");
+            Site.Exec("INSERT INTO PRFM_ASMNTCOMMENTS (ASMCMT_ID, ASM_ID, PLNSTG_ID, ASMCMT_ASSESSORID, ASMCMT_TITLE, ASMCMT_DESCRIPTION, CPY_ID) VALUES (" + id + ", " + id + ", " + id + ", 'UXT1', 'Old " + key + "', '', 1)");
+            Site.Exec("INSERT INTO SETUP_EMP_GROUP (EMPGRP_ID, EMPGRP_CODE, EMPGRP_TITLE, EMPGRP_ADMIN_TAG, EMPGRP_GROUP_TYPE) VALUES ('" + key + "', '" + key + "', 'Performance admins', 1, 'Performance')");
+            Site.Exec("INSERT INTO SETUP_EMP_GROUP_DETAIL (EMPGRP_ID, EMPGRP_SEQ_NO, EMP_ID) VALUES ('" + key + "', 1, 'UXT1')");
+            try
+            {
+                Site site = Open("pem/Comments.aspx?a=" + id + "&s=" + (id + 1) + "&as=UXT1");
+                site.PostBack(Regex.Match(site.Html, @"grdComments\$[\w$]+(?=&#39;,&#39;&#39;\)"">Edit<)").Value);
+                Assert.Equal("Update", site.Text("btnSaveComments"));
+                site.PostBack("btnSaveComments", "txtComments", "New " + key);
+                Assert.Equal("Record Saved Successfully", site.Text("lblMessage"));
+                Assert.Equal("New " + key, Scalar("SELECT GROUP_CONCAT(ASMCMT_TITLE) FROM PRFM_ASMNTCOMMENTS WHERE ASM_ID = " + id));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM SETUP_EMP_GROUP_DETAIL WHERE EMPGRP_ID = '" + key + "'");
+                Site.Exec("DELETE FROM SETUP_EMP_GROUP WHERE EMPGRP_ID = '" + key + "'");
+                Site.Exec("DELETE FROM PRFM_ASMNTCOMMENTS WHERE ASM_ID = " + id);
+                Site.Exec("DELETE FROM PRFM_ASMNTSTAGE WHERE ASMSTG_ID = " + id);
+                Site.Exec("DELETE FROM PRFM_ASMNTPLANSTAGE WHERE PLNSTG_ID = " + id);
+            }
+        }
+
         // The HR action of a finally assessed employee (drafted from the employee's placement as the evaluation's final
         // submission does, opened as the appraisal tracking links it): an increment of a percentage on the current
         // salary saved is stored on the action with its type.

@@ -13,7 +13,7 @@
 <asp:Label ID="lbl_plnstgid" runat="server" />
 <asp:TextBox ID="txtComments" runat="server" />
 <asp:TextBox ID="txtProblemHindering" runat="server" />
-<asp:LinkButton ID="btnSaveComments" runat="server" Text="Save" />
+<asp:LinkButton ID="btnSaveComments" runat="server" Text="Save" OnClick="btnSaveSummary_Click" />
 <asp:Label ID="Label1" runat="server" />
 <telerik:RadGrid ID="grdProblemsHindering" runat="server" OnItemCommand="grdProblemsHindering_ItemCommand" OnItemDataBound="grdProblemsHindering_DataBound" AutoGenerateColumns="false"><MasterTableView DataKeyNames="ASMCMT_ID,ASM_ID,PLNSTG_ID" AutoGenerateColumns="false"><Columns><telerik:GridTemplateColumn UniqueName="ASMCMT_DESCRIPTION" HeaderText="Problems hindering"><ItemTemplate><asp:TextBox ID="txt_Description" runat="server" Text='<%# Eval("ASMCMT_DESCRIPTION") %>' ReadOnly="true" TextMode="MultiLine" /></ItemTemplate></telerik:GridTemplateColumn><telerik:GridTemplateColumn UniqueName="Action" HeaderText="Action" Visible="false"><ItemTemplate><asp:LinkButton ID="lnkEditComments" runat="server" CommandName="EditComments" Text="Edit" /></ItemTemplate></telerik:GridTemplateColumn></Columns></MasterTableView></telerik:RadGrid>
 <asp:Label ID="Label2" runat="server" />

@@ -351,7 +351,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
             try
             {
 
-                if (Save() == 1)
+                if ((btnSaveComments.Text == "Update" ? Update() : Save()) == 1)
                 {
                     imgsuccess.Visible = true;
                     imgerror.Visible = false;
