@@ -555,6 +555,41 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // In the target control (drop-downs off), the supervisor rates an objective under a target before its self rating is
+        // given: the rating updated on the objective is stored.
+        [Fact]
+        public void Evaluation_TargetSection_ObjectiveRatedBeforeSelfRating()
+        {
+            string key = NewKey();
+            int id = new Random().Next(20000, 32000) * 2;
+            Schedule(key, id, "UXT1", 2020);
+            Site.Exec("UPDATE PRFM_ASMNTPLNSECTION SET ENTREF_ID = 1 WHERE PLNSCT_ID = " + id);
+            Site.Exec("INSERT INTO SETUP_CALENDER_PERIOD (CLP_ID, CLP_DATESTART, CLP_DATEEND) VALUES (" + id + ", '2020-12-01', '2020-12-31')");
+            Site.Exec("UPDATE SETUP_EMPLOYEEPLACEMENT SET PL_PERIOD = " + id + " WHERE EMP_ID = '" + key + "'");
+            Site.Exec("INSERT INTO PRFM_OBJECTIVES (OBJT_ID, CPY_ID, EMP_ID, OBJT_YEAR, PLN_ID) VALUES (" + id + ", 1, '" + key + "', 2020, " + id + ")");
+            Site.Exec("INSERT INTO PRFM_OBJTDETAIL (OBJTDT_ID, OBJT_ID, CPY_ID, OBJTDT_MILESTONE) VALUES (" + id + ", " + id + ", 1, 'Deliver " + key + "')");
+            Site.Exec("INSERT INTO PRFM_OBJTDTSECTION (OBJTDTSEC_ID, OBJTDT_ID, CPY_ID, OBJTDT_OBJECTIVE, OBJTDTSEC_WEIGHT) VALUES (" + id + ", " + id + ", 1, 'Cut costs " + key + "', 50)");
+            try
+            {
+                Site site = Scheduled(id, year: 2020);
+                site.PostBack(P + Regex.Match(site.Html, @"RadGrid1\$ctl\d+\$ctl\d+(?=&#39;,&#39;&#39;\)"">Evaluate<)").Value);
+                site.PostBack(Regex.Match(site.Html, @"(?<![\w$])[\w$]+RadGrid1\$[\w$]+(?=&#39;,&#39;&#39;\)"">Select<)").Value);
+                MatchCollection edits = Regex.Matches(site.Html, @"(?<![\w$])[\w$]+GridView1\$[\w$]+(?=&#39;,&#39;&#39;\)"">Edit<)");
+                site.PostBack(edits[edits.Count - 1].Value);
+                string row = Regex.Match(site.Html, @"(?<![\w$])[\w$]+GridView1\$[\w$]+\$(?=TB_ObjtDtSec_HODRating)").Value;
+                site.PostBack(Regex.Match(site.Html, @"(?<![\w$])[\w$]+GridView1\$[\w$]+(?=&#39;,&#39;&#39;\)"">Save<)").Value, row + "TB_ObjtDtSec_HODRating", "4");
+                Assert.Equal("4.0000", Convert.ToString(Scalar("SELECT OBJTDTSEC_HODRATING FROM PRFM_OBJTDTSECTION WHERE OBJTDTSEC_ID = " + id)));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM SETUP_CALENDER_PERIOD WHERE CLP_ID = " + id);
+                Site.Exec("DELETE FROM PRFM_OBJTDTSECTION WHERE OBJTDT_ID = " + id);
+                Site.Exec("DELETE FROM PRFM_OBJTDETAIL WHERE OBJT_ID = " + id);
+                Site.Exec("DELETE FROM PRFM_OBJECTIVES WHERE OBJT_ID = " + id);
+                Unschedule(key, id);
+            }
+        }
+
         // With the drop-down target control (AllowDropDownInT&A on), the assessor adds an objective under a target of the
         // evaluation's target section, through the Add new record of the target's objectives: it is stored under that target
         // with the supervisor's remarks written on it.

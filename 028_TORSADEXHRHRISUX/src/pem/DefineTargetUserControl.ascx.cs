@@ -673,6 +673,11 @@ namespace TORSADEX.HR.HRIS.UX.pem
             }
         }
 
+        private double ToDoubleOrZero(string text)
+        {
+            return string.IsNullOrWhiteSpace(text) ? 0 : Convert.ToDouble(text.Trim());
+        }
+
         private void RatingCheck(int ObjDetId)
         {
         }
@@ -1653,7 +1658,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                         lObjtDtSectionSchema.PercentCompleted = Convert.ToDouble(_lblCompleted.Text);
                     }
 
-                    if (_lblWeightage.Text != null)
+                    if (_lblWeightage.Text != null && _lblWeightage.Text.Trim() != "")
                     {
                         lObjtDtSectionSchema.Weight = Convert.ToDouble(_lblWeightage.Text);
                     }
@@ -1697,6 +1702,8 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 }
                 catch (Exception exp)
                 {
+                    e.Canceled = true;
+                    GridView1.Controls.Add(new LiteralControl("Unable to insert section. Reason: " + exp.Message));
 
                 }
             }
@@ -1963,12 +1970,12 @@ namespace TORSADEX.HR.HRIS.UX.pem
                             }
                             if (_TextBoxHOD_PointValue.Text != null && _SelfAssessment != 1)
                             {
-                                double TotalRating = Convert.ToDouble(_TextBoxPointValue.Text.Trim()) + Convert.ToDouble(_TextBoxHOD_PointValue.Text.Trim());
+                                double TotalRating = ToDoubleOrZero(_TextBoxPointValue.Text) + ToDoubleOrZero(_TextBoxHOD_PointValue.Text);
 
                                 double _Per = (TotalRating / 10) * 100;
                                 bool _Total = false;
 
-                                lObjtDtSectionSchema.PercentCompleted = (Convert.ToDouble(_lblWeightage.Text.Trim()) / 100) * _Per;
+                                lObjtDtSectionSchema.PercentCompleted = (ToDoubleOrZero(_lblWeightage.Text) / 100) * _Per;
                             }
                         }
                     }
@@ -1986,6 +1993,8 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 }
                 catch (Exception exp)
                 {
+                    e.Canceled = true;
+                    GridView1.Controls.Add(new LiteralControl("Unable to update section. Reason: " + exp.Message));
                     
                 }
             
@@ -2141,6 +2150,9 @@ namespace TORSADEX.HR.HRIS.UX.pem
                                             }
 
                                             _Completed = (_HODSumSection / 5) * _weight;
+                                            _lblSumSection = 0;
+                                            _HODSumSection = 0;
+                                            _weight = 0;
 
                                             ds.Tables[0].Rows[i]["ObjtDtSec_PrcntCompltd"] = _Completed;
                                         }
@@ -2184,6 +2196,9 @@ namespace TORSADEX.HR.HRIS.UX.pem
                                             }
 
                                             _Completed = (_lblSumSection / 5) * _weight;
+                                            _lblSumSection = 0;
+                                            _HODSumSection = 0;
+                                            _weight = 0;
 
                                             ds.Tables[0].Rows[i]["ObjtDtSec_PrcntCompltd"] = _Completed;
                                         }
@@ -2237,6 +2252,11 @@ namespace TORSADEX.HR.HRIS.UX.pem
                                     }
 
                                     _Completed = (_RevSumSection / 5) * _weight;
+                                    _RevSumSection = 0;
+                                    _Rev1SumSection = 0;
+                                    _Rev2SumSection = 0;
+                                    _HODSumSection = 0;
+                                    _weight = 0;
 
                                     ds.Tables[0].Rows[i]["ObjtDtSec_PrcntCompltd"] = _Completed;
                                 }
@@ -2286,6 +2306,8 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 {
                     if (lObjective.RemoveObjectiveDtSection(lEnvelope) > 0)
                     {
+                        UpdateObjecDetailRating(Convert.ToInt32(_ObjDt));
+                        UpdateObjectiveRating(Convert.ToInt32(ViewState["ObjectiveID"].ToString()));
                     }
 
                     lEnvelope.SetMaster(_ObjDt);
