@@ -723,7 +723,8 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         }
 
         // Define & Mark Target (the menu's screen) refuses a rejection without its reason; it saves an employee's objective
-        // for the year, outside any form, and a target added to it is stored under that objective.
+        // for the year, outside any form, and a target added to it is stored under that objective, whose award is then the mean
+        // of the ratings its targets hold (4, 3 and 5 by three levels give 4).
         [Fact]
         public void DefineTargetsBlank_SavesObjectiveAndAddsTarget()
         {
@@ -738,12 +739,14 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 site.PostBack(P + "btnSave", P + "ddlb_Employee1", key, P + "ddlb_Year", "2024", P + "ddlb_status", "0", P + "txt_Comments", "Targets " + key);
                 Assert.Equal("Record saved Successfully.", Message(site));
                 string objective = Convert.ToString(Scalar("SELECT OBJT_ID FROM PRFM_OBJECTIVES WHERE EMP_ID = '" + key + "' AND PLN_ID IS NULL AND OBJT_YEAR = 2024 AND OBJT_REMARKS = 'Targets " + key + "'"));
+                Site.Exec("INSERT INTO PRFM_OBJTDETAIL (OBJTDT_ID, OBJT_ID, CPY_ID, OBJTDT_MILESTONE, OBJTDT_HODRATING, OBJTDT_REVRATING, OBJTDT_REV1RATING) VALUES (" + new Random().Next(90000000, 99999999) + ", " + objective + ", 1, 'Rated " + key + "', 4, 3, 5)");
                 site.PostBack(Regex.Match(site.Html, @"(?<![\w$])[\w$]+GridView1\$[\w$]+(?=&#39;,&#39;&#39;\)"">Add new record<)").Value);
                 site.PostBack("");
                 string insert = Regex.Match(site.Html, @"(?<![\w$])[\w$]+GridView1\$[\w$]+\$(?=TB_ObjtDt_Milestone)").Value;
                 site.PostBack(Regex.Match(site.Html, @"(?<![\w$])[\w$]+GridView1\$[\w$]+(?=&#39;,&#39;&#39;\)"">Save<)").Value, insert + "TB_ObjtDt_Milestone", "Deliver " + key);
                 Assert.Equal("Record Saved Successfully", Message(site));
                 Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM PRFM_OBJTDETAIL WHERE OBJT_ID = " + objective + " AND OBJTDT_MILESTONE = 'Deliver " + key + "'")));
+                Assert.Equal("4.00", Convert.ToString(Scalar("SELECT ROUND(OBJT_TOTALAWARD * (SELECT COUNT(*) FROM SYS_PRFM_ASMNTPAPERSCALE), 2) FROM PRFM_OBJECTIVES WHERE OBJT_ID = " + objective)));
             }
             finally
             {

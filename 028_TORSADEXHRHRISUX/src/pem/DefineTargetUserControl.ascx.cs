@@ -503,24 +503,26 @@ namespace TORSADEX.HR.HRIS.UX.pem
                         if (_dsDetail.Tables[0].Rows[_i]["ObjtDt_HODRating"] != null && _dsDetail.Tables[0].Rows[_i]["ObjtDt_HODRating"].ToString() != "" && Convert.ToDouble(_dsDetail.Tables[0].Rows[_i]["ObjtDt_HODRating"].ToString()) > 0)
                         {
                             _Sum = _Sum + Convert.ToDouble(_dsDetail.Tables[0].Rows[_i]["ObjtDt_HODRating"].ToString());
+                            _count++;
                         }
 
                         if (_dsDetail.Tables[0].Rows[_i]["ObjtDt_RevRating"] != null && _dsDetail.Tables[0].Rows[_i]["ObjtDt_RevRating"].ToString() != "" && Convert.ToDouble(_dsDetail.Tables[0].Rows[_i]["ObjtDt_RevRating"].ToString()) > 0)
                         {
                             _Sum = _Sum + Convert.ToDouble(_dsDetail.Tables[0].Rows[_i]["ObjtDt_RevRating"].ToString());
+                            _count++;
                         }
 
                         if (_dsDetail.Tables[0].Rows[_i]["ObjtDt_Rev1Rating"] != null && _dsDetail.Tables[0].Rows[_i]["ObjtDt_Rev1Rating"].ToString() != "" && Convert.ToDouble(_dsDetail.Tables[0].Rows[_i]["ObjtDt_Rev1Rating"].ToString()) > 0)
                         {
                             _Sum = _Sum + Convert.ToDouble(_dsDetail.Tables[0].Rows[_i]["ObjtDt_Rev1Rating"].ToString());
+                            _count++;
                         }
 
                         if (_dsDetail.Tables[0].Rows[_i]["ObjtDt_Rev2Rating"] != null && _dsDetail.Tables[0].Rows[_i]["ObjtDt_Rev2Rating"].ToString() != "" && Convert.ToDouble(_dsDetail.Tables[0].Rows[_i]["ObjtDt_Rev2Rating"].ToString()) > 0)
                         {
                             _Sum = _Sum + Convert.ToDouble(_dsDetail.Tables[0].Rows[_i]["ObjtDt_Rev2Rating"].ToString());
+                            _count++;
                         }
-
-                        _count++;
                     }
 
                     if (_Sum > 0)

@@ -205,9 +205,9 @@ namespace TORSADEX.HR.HRIS.UX.pem
         /// <summary>
         /// This averages the ratings across all detail rows of an objective and stores the result
         /// as a fraction of the scale size. Every positive rating from every reviewer level is
-        /// summed, but the sum is divided by the number of detail rows, not by the number of
-        /// ratings. For example, row one has HOD 4 and Rev 3, and row two has HOD 5. That gives 12
-        /// / 2 = 6, and on a 5-point scale 6 / 5 = 1.2, shown as 120.
+        /// summed, and the sum is divided by the number of those ratings. For example, row one
+        /// has HOD 4 and Rev 3, and row two has HOD 5. That gives 12 / 3 = 4, and on a 5-point
+        /// scale 4 / 5 = 0.8, shown as 80.
         /// </summary>
         void UpdateObjectiveRating(int ObjId)
         {
@@ -247,6 +247,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                          (Convert.ToDouble(_dsObjtDetail.Tables[0].Rows[Int]["ObjtDt_HODRating"].ToString()) > 0))
                     {
                         _dPoints += Convert.ToDouble(_dsObjtDetail.Tables[0].Rows[Int]["ObjtDt_HODRating"].ToString());
+                        _Int++;
                     }
 
                     if ((_dsObjtDetail.Tables[0].Rows[Int]["ObjtDt_RevRating"] != null) &&
@@ -254,6 +255,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                          (Convert.ToDouble(_dsObjtDetail.Tables[0].Rows[Int]["ObjtDt_RevRating"].ToString()) > 0))
                     {
                         _dPoints += Convert.ToDouble(_dsObjtDetail.Tables[0].Rows[Int]["ObjtDt_RevRating"].ToString());
+                        _Int++;
                     }
 
                     if ((_dsObjtDetail.Tables[0].Rows[Int]["ObjtDt_Rev1Rating"] != null) &&
@@ -261,6 +263,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                          (Convert.ToDouble(_dsObjtDetail.Tables[0].Rows[Int]["ObjtDt_Rev1Rating"].ToString()) > 0))
                     {
                         _dPoints += Convert.ToDouble(_dsObjtDetail.Tables[0].Rows[Int]["ObjtDt_Rev1Rating"].ToString());
+                        _Int++;
                     }
 
                     if ((_dsObjtDetail.Tables[0].Rows[Int]["ObjtDt_Rev2Rating"] != null) &&
@@ -268,9 +271,8 @@ namespace TORSADEX.HR.HRIS.UX.pem
                         (Convert.ToDouble(_dsObjtDetail.Tables[0].Rows[Int]["ObjtDt_Rev2Rating"].ToString()) > 0))
                     {
                         _dPoints += Convert.ToDouble(_dsObjtDetail.Tables[0].Rows[Int]["ObjtDt_Rev2Rating"].ToString());
+                        _Int++;
                     }
-                    // This counts every detail row, including rows where no level has a rating.
-                    _Int++;
                 }
                 if (_dPoints > 0)
                 {
