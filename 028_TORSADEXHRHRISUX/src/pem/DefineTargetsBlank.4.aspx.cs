@@ -73,11 +73,11 @@ namespace TORSADEX.HR.HRIS.UX.pem
                     // the functional team lookup.
                     envy.SetMaster(objes.EmployeeID.ToString());
                     DataSet fncto = (DataSet)BLEmp.GetSelectFunctionalToTeam(envy).GetDetail();
-                    if (fncto.Tables.Count > 0)
+                    if (fncto.Tables.Count > 0 && fncto.Tables[0].Rows.Count > 0)
                     {
-                        // Only the first row of the functional team result is read. This assumes
-                        // the table has at least one row once it exists.
-                        if ((fncto.Tables[0].Rows[0]["jbt_id_func"] != (object)"") || (fncto.Tables[0].Rows[0]["jbt_id_func"] != null))
+                        // Only the first row of the functional team result is read, and only
+                        // when the table has at least one row.
+                        if ((fncto.Tables[0].Rows[0]["jbt_id_func"] != null) && (fncto.Tables[0].Rows[0]["jbt_id_func"] != DBNull.Value) && (fncto.Tables[0].Rows[0]["jbt_id_func"].ToString() != ""))
                         {
                             // Objective entered by someone other than the employee it belongs to,
                             // which the comments below treat as entered by the supervisor.
