@@ -724,7 +724,8 @@ namespace TORSADEX.HR.HRIS.UX.Tests
 
         // Define & Mark Target (the menu's screen) refuses a rejection without its reason; it saves an employee's objective
         // for the year, outside any form, and a target added to it is stored under that objective, whose award is then the mean
-        // of the ratings its targets hold (4, 3 and 5 by three levels give 4).
+        // of the ratings its targets hold (4, 3 and 5 by three levels give 4); refreshed for a year without one, it asks for the
+        // objective to be saved first.
         [Fact]
         public void DefineTargetsBlank_SavesObjectiveAndAddsTarget()
         {
@@ -747,6 +748,8 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Assert.Equal("Record Saved Successfully", Message(site));
                 Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM PRFM_OBJTDETAIL WHERE OBJT_ID = " + objective + " AND OBJTDT_MILESTONE = 'Deliver " + key + "'")));
                 Assert.Equal("4.00", Convert.ToString(Scalar("SELECT ROUND(OBJT_TOTALAWARD * (SELECT COUNT(*) FROM SYS_PRFM_ASMNTPAPERSCALE), 2) FROM PRFM_OBJECTIVES WHERE OBJT_ID = " + objective)));
+                site.PostBack(P + "btnRefresh", P + "ddlb_Employee1", key, P + "ddlb_Year", "2023");
+                Assert.Equal("Please save objective first", Message(site));
             }
             finally
             {

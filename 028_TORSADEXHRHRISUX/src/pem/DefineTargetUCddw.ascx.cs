@@ -1080,7 +1080,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 GridDataItem eItem = (GridDataItem)e.Item;
 
                 int lblSectionId = Convert.ToInt32(eItem.OwnerTableView.DataKeyValues[eItem.ItemIndex]["ObjtDtSec_Id"]);
-                string ObjtDtId = Utilities.ObjtDtId;
+                string ObjtDtId = ((GridEditableItem)eItem.OwnerTableView.ParentItem).GetDataKeyValue("ObjtDt_Id").ToString();
                 IBLObjectives BLObjctv = PerformanceBLFactory.GetObjectives() as IBLObjectives;
                 IEnvelope envelope = new Envelope();
                 envelope.SetMaster(lblSectionId.ToString());

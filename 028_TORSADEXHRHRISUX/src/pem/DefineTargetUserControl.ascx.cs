@@ -2297,7 +2297,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
             {
                 GridDataItem item = (GridDataItem)e.Item as GridDataItem;
                 int lblSecDetailId = Convert.ToInt32(((System.Collections.Hashtable)((GridItem)item).OwnerTableView.DataKeyValues[((GridItem)item).ItemIndex])["ObjtDtSec_Id"]);
-                string _ObjDt = Utilities.ObjtDtId;
+                string _ObjDt = ((GridEditableItem)item.OwnerTableView.ParentItem).GetDataKeyValue("ObjtDt_Id").ToString();
                 IBLObjectives lObjective = PerformanceBLFactory.GetObjectives() as IBLObjectives;
 
                 IEnvelope lEnvelope = new Envelope();

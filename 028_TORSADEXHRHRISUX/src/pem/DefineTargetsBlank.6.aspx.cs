@@ -304,11 +304,13 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
 
 
-                // This exception is thrown outside any try block in this method, so it leaves the
-                // handler.
+                // An empty milestone is reported on the page and nothing is saved.
                 if (_txtDtlMilestone.Text == null || _txtDtlMilestone.Text.Trim().ToString() == "")
                 {
-                    throw new Exception("Milestone Can Not Be Empty");
+                    imgsuccess.Visible = false;
+                    imgerror.Visible = true;
+                    Utilities.SetMessage(lblMessage, "Milestone Can Not Be Empty", MessageType.Error);
+                    return;
                 }
 
                 string _milist = _txtDtlMilestone.Text.Trim().ToString();
@@ -472,8 +474,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                     IEnvelope _evp = new Envelope();
                     string strTmp = ((GridEditableItem)dataItem).GetDataKeyValue("ObjtDt_Id").ToString();
 
-                    // Stores the expanded detail's ID in Utilities.ObjtDtId. DeleteSection later
-                    // uses it to reload the task list.
+                    // Stores the expanded detail's ID in Utilities.ObjtDtId.
                     Utilities.ObjtDtId = strTmp;
 
                     _evp.SetMaster(strTmp);
@@ -571,8 +572,8 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 // Tasks are keyed by ObjtDtSec_Id in the nested table's data keys.
                 int _ObjDtSecId = Convert.ToInt32(item.OwnerTableView.DataKeyValues[item.ItemIndex]["ObjtDtSec_Id"]);
 
-                // Depends on the ObjtDtId last stored in DetailTableDataBind.
-                string detalId = Utilities.ObjtDtId;
+                // The parent detail's ObjtDt_Id is read from the row that owns this nested table.
+                string detalId = ((GridEditableItem)item.OwnerTableView.ParentItem).GetDataKeyValue("ObjtDt_Id").ToString();
                 IBLObjectives objectiveSegmentManager = PerformanceBLFactory.GetObjectives() as IBLObjectives;
                
                 IEnvelope _env1 = new Envelope();
@@ -676,23 +677,24 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
                 // A negative result means no objective is saved yet for this employee and year.
                 // The stored ID, total and comments are cleared.
-                if (Retrieve() < 0)
-                {
-                    this.ViewState["ObjectiveID"] = "";
-                    txt_TotalAwards.Text = "";
-                    txt_Comments.Text = "";
-
-                    imgsuccess.Visible = false;
-                    imgerror.Visible = true;
-                    Utilities.SetMessage(lblMessage, "Please save objective first", MessageType.Error);
-                }
-
                 try
                 {
-                    Retrieve();
-                    imgsuccess.Visible = true;
-                    imgerror.Visible = false;
-                    Utilities.SetMessage(lblMessage, "Record found Successfully.", MessageType.Success);
+                    if (Retrieve() < 0)
+                    {
+                        this.ViewState["ObjectiveID"] = "";
+                        txt_TotalAwards.Text = "";
+                        txt_Comments.Text = "";
+
+                        imgsuccess.Visible = false;
+                        imgerror.Visible = true;
+                        Utilities.SetMessage(lblMessage, "Please save objective first", MessageType.Error);
+                    }
+                    else
+                    {
+                        imgsuccess.Visible = true;
+                        imgerror.Visible = false;
+                        Utilities.SetMessage(lblMessage, "Record found Successfully.", MessageType.Success);
+                    }
 
                 }
 

@@ -1414,7 +1414,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
             {
                 GridDataItem dataItem = (GridDataItem)e.Item;
                 int lblid = Convert.ToInt32(dataItem.OwnerTableView.DataKeyValues[dataItem.ItemIndex]["ObjtDtSec_Id"]);
-                string Objtid = Utilities.ObjtDtId;
+                string Objtid = ((GridEditableItem)dataItem.OwnerTableView.ParentItem).GetDataKeyValue("ObjtDt_Id").ToString();
                 IBLObjectives ObjBl = PerformanceBLFactory.GetObjectives() as IBLObjectives;
                 IEnvelope Envobj = new Envelope();
                 Envobj.SetMaster(lblid.ToString());
