@@ -760,6 +760,28 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // On Define & Mark Target, Admin Team lists the employees whose administrative head the user is, though the user has no
+        // placement of his own.
+        [Fact]
+        public void DefineTargetsBlank_AdminTeamListsTheUsersTeam()
+        {
+            string key = NewKey();
+            Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('" + key + "', '" + key + "', 'Team', '" + key + "', '1')");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD, JBT_ID_ADMIN) VALUES ('" + key + "', 1, 'UXT1')");
+            try
+            {
+                Site site = Open("pem/DefineTargetsBlank.aspx?M=2&S=1");
+                site.PostBack(P + "rbAdminTeam1", P + "Team", "rbAdminTeam1");
+                Assert.Equal("", Message(site));
+                Assert.Matches("<select name=\"" + Regex.Escape(P) + "ddlb_Employee1\"[^>]*>\\s*(<option[^>]*>[^<]*</option>\\s*)*<option[^>]*value=\"" + key + "\"", site.Html);
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = '" + key + "'");
+                Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + key + "'");
+            }
+        }
+
         // Compensations: the search needs a year; HR (by the user's job title) finds the employees finally assessed on the
         // form that year with their score, and a proposal saved on a row is stored pending for that year.
         [Fact]

@@ -128,9 +128,9 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
                 DataSet dds1;
                 dds1 = (DataSet)ddlEmp.GetTeamBoss(CommonMethods.UserContext.EmployeeID).GetMaster();
-                // Unlike the functional branch, this checks the team rows rather than the boss
-                // rows, so an empty GetTeamBoss result makes Rows[0] throw here.
-                if (dds.Tables[0].Rows.Count > 0)
+                // As in the functional branch, the boss row is read only when GetTeamBoss
+                // returns a row.
+                if (dds1.Tables[0].Rows.Count > 0)
                 {
                    if (dds1.Tables[0].Rows[0]["EMP_ID"].ToString() != CommonMethods.UserContext.EmployeeID)
                     {

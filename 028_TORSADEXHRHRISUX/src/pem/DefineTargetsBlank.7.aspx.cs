@@ -155,7 +155,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
             DataSet dsEmployee = (DataSet)blobj.GetSelectAdminstrativeToTeam(objEnvelope).GetMaster();
 
             DataSet dsAdmin = (DataSet)blobj.GetTeamBoss(CommonMethods.UserContext.EmployeeID).GetMaster();
-            if (dsEmployee.Tables[0].Rows.Count > 0)
+            if (dsAdmin.Tables[0].Rows.Count > 0)
             {
                 if (dsAdmin.Tables[0].Rows[0]["EMP_ID"].ToString() != CommonMethods.UserContext.EmployeeID)
                 {

@@ -20,9 +20,9 @@ Location <telerik:RadComboBox ID="ddlb_Location" runat="server" OnSelectedIndexC
 <asp:Label ID="Label5" runat="server" />
 <asp:Label ID="lblReqMessage" runat="server" />
 <asp:Label ID="Label19" runat="server" />
-<asp:RadioButton ID="rbFuncTeam1" runat="server" Text="Functional Team" />
-<asp:RadioButton ID="rbAdminTeam1" runat="server" Text="Admin Team" />
-<asp:RadioButton ID="rbAllEmp1" runat="server" Text="All Employees" />
+<asp:RadioButton ID="rbFuncTeam1" runat="server" GroupName="Team" Text="Functional Team" OnCheckedChanged="rdbFunc_CheckedChanged" AutoPostBack="true" />
+<asp:RadioButton ID="rbAdminTeam1" runat="server" GroupName="Team" Text="Admin Team" OnCheckedChanged="rdbAdmin_OnCheckedChanged" AutoPostBack="true" />
+<asp:RadioButton ID="rbAllEmp1" runat="server" GroupName="Team" Text="All Employees" OnCheckedChanged="rdbAll_OnCheckedChanged" AutoPostBack="true" />
 <asp:Label ID="Label3" runat="server" />
 <asp:Label ID="Label2" runat="server" />
 Employee <telerik:RadComboBox ID="ddlb_Employee" runat="server" OnSelectedIndexChanged="ddlb_Employee_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
