@@ -240,6 +240,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
                                     else if (dsObjt.Tables[0].Rows[0]["Objt_status"].ToString() == "0" && dsObjt.Tables[0].Rows[0]["objt_Enteredby"].ToString() != dsObjt.Tables[0].Rows[0]["emp_id"].ToString() && dsObjt.Tables[0].Rows[0]["objt_Enteredby"].ToString() == CommonMethods.UserContext.EmployeeID)
                                     {
+                                        GridView1.MasterTableView.CommandItemSettings.ShowAddNewRecordButton = true;
                                         foreach (GridDataItem item in GridView1.MasterTableView.Items)
                                         {
                                             ImageButton imgbtnDelete = (ImageButton)((GridEditableItem)item)["Delete"].FindControl("btn_Delete");
@@ -462,6 +463,10 @@ namespace TORSADEX.HR.HRIS.UX.pem
                             else if (dsObjt.Tables[0].Rows[0]["objt_Enteredby"].ToString() == dsObjt.Tables[0].Rows[0]["emp_id"].ToString() && dstReportingHierachy.Tables[0].Rows[0]["jbt_id_func"].ToString() == CommonMethods.UserContext.EmployeeID)
                             {
                                 #region
+                                if (dsObjt.Tables[0].Rows[0]["Objt_TotalAward"] != null && dsObjt.Tables[0].Rows[0]["Objt_TotalAward"].ToString() != "" && Convert.ToDouble(dsObjt.Tables[0].Rows[0]["Objt_TotalAward"].ToString()) > 0)
+                                    txt_TotalAwards.Text = (Convert.ToDouble(dsObjt.Tables[0].Rows[0]["Objt_TotalAward"].ToString()) * 100) + "";
+                                else
+                                    txt_TotalAwards.Text = "";
                                 IBLObjectives BLObjt = PerformanceBLFactory.GetObjectives() as IBLObjectives;
                                 IEnvelope objDetailEnvelope = new Envelope();
                                 ObjtDetailSchema objObjtDetailSchema = new ObjtDetailSchema();
@@ -475,8 +480,8 @@ namespace TORSADEX.HR.HRIS.UX.pem
                                 LoadDetailGrid();
                                 GridView1.DataBind();                            
                                 // Utilities.Score takes whatever txt_TotalAwards holds at this
-                                // point. The award text for this record is filled in only further
-                                // down in this branch.
+                                // point, which is the award text filled in at the start of this
+                                // branch.
                                 Utilities.Score = txt_TotalAwards.Text;
                                 if (this.ViewState["ObjectiveID"] == null || this.ViewState["ObjectiveID"].ToString() == "" || this.ViewState["ObjectiveID"].ToString() == "0")
                                 {
@@ -542,6 +547,10 @@ namespace TORSADEX.HR.HRIS.UX.pem
                             else if (dsObjt.Tables[0].Rows[0]["objt_Enteredby"].ToString() == dsObjt.Tables[0].Rows[0]["emp_id"].ToString() && dstReportingHierachy.Tables[0].Rows[0]["jbt_id_func"].ToString() != CommonMethods.UserContext.EmployeeID)
                             {
                                 #region
+                                if (dsObjt.Tables[0].Rows[0]["Objt_TotalAward"] != null && dsObjt.Tables[0].Rows[0]["Objt_TotalAward"].ToString() != "" && Convert.ToDouble(dsObjt.Tables[0].Rows[0]["Objt_TotalAward"].ToString()) > 0)
+                                    txt_TotalAwards.Text = (Convert.ToDouble(dsObjt.Tables[0].Rows[0]["Objt_TotalAward"].ToString()) * 100) + "";
+                                else
+                                    txt_TotalAwards.Text = "";
                                 IBLObjectives BLObjt = PerformanceBLFactory.GetObjectives() as IBLObjectives;
                                 IEnvelope objDetailEnvelope = new Envelope();
                                 ObjtDetailSchema objObjtDetailSchema = new ObjtDetailSchema();
