@@ -471,13 +471,17 @@ namespace TORSADEX.HR.HRIS.UX.Tests
 
         // The assessor evaluates the candidate from the scheduled list: the chosen scale ratings are stored
         // as the parameters' scores with their percentage, the section shows their average, and the
-        // performance form report opened from the evaluation shows the scores.
-        [Fact]
-        public void Evaluation_FromSchedule_SavesScoresAndSectionResult()
+        // performance form report opened from the evaluation shows the scores; the Result header shows the weighted total
+        // whatever the form's type (type 2 shows the section's result with its scale title).
+        [Theory]
+        [InlineData(1, "3")]
+        [InlineData(2, "Good = (3)")]
+        public void Evaluation_FromSchedule_SavesScoresAndSectionResult(int formType, string result)
         {
             string key = NewKey();
             int id = new Random().Next(20000, 32000) * 2;
             Schedule(key, id, "UXT1", DateTime.Now.Year);
+            Site.Exec("UPDATE PRFM_ASMNTPLAN SET PLN_EFFCTVEMONTHFR = " + formType + " WHERE PLN_ID = " + id);
             try
             {
                 Site site = Scheduled(id);
@@ -489,7 +493,8 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 site.PostBack(P + "btnSaveParam", rating[0].Groups[1].Value, "4", rating[1].Groups[1].Value, "2");
                 Assert.Equal("Record Saved Successfully", Message(site));
                 Assert.Equal(id + ":4.0000:80.0000," + (id + 1) + ":2.0000:40.0000", Scalar("SELECT GROUP_CONCAT(CONCAT(ASTPPRPARM_ID, ':', ASMPRM_SCORE, ':', ASMPRM_PRCNTSCORE) ORDER BY ASTPPRPARM_ID) FROM PRFM_ASMNTPARAM WHERE ASTPPRPARM_ID IN (" + id + ", " + (id + 1) + ")"));
-                Assert.Contains("<td>Section " + key + "</td><td>100.0000</td><td>3</td><td>60</td>", site.Html);
+                Assert.Contains("<td>Section " + key + "</td><td>100.0000</td><td>" + result + "</td><td>60</td>", site.Html);
+                Assert.Contains(">Result [ 3 ]<", site.Html);
                 site.PostBack(P + "btnViewHistory");
                 Assert.Contains("window.open('../Home/ViewReport.aspx?ReportName=performanceform')", site.Html);
                 site.Get("Home/ViewReport.aspx?ReportName=performanceform");

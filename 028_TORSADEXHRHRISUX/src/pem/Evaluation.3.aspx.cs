@@ -60,8 +60,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 double tempWeightperc = 0;
                 int reviewertypestage = CheckStageMultiReviews(); // if reviewertype = 9 (final), 10(Rev1IncMgrRev)& 11(Rev2IncMgrRev) .. 
                 // Weighted stage total, e.g. score 3.6 at weightage 20 adds 3.6 * 20 / 100 = 0.72.
-                // It is added to only in the branch where FormType is not "2", so in the other
-                // branches the Result header shows 0.
+                // It is added to in every branch.
                 double PercentageResult = 0;
                 SystemParameters systemValue = new SystemParameters();
                 string paramvalue = string.Empty;
@@ -245,6 +244,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                                                 // one.
                                                 result += sumscore;
                                                 stagecounter = stagecounter + 1;
+                                                PercentageResult += (sumscore * (weightpercent / 100));
                                             }
                                         }
                                     }
@@ -853,7 +853,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
                                                 result += sumscore;
                                                 stagecounter = stagecounter + 1;
-                                                // Accumulated only in this branch. Example: sections
+                                                // Accumulated in every branch. Example: sections
                                                 // scoring 3.6 at weight 20 and 4 at weight 30 give
                                                 // 0.72 + 1.2 = 1.92.
                                                 PercentageResult += (sumscore * (weightpercent / 100));
@@ -866,8 +866,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                         else
                         {
 
-                            // Used when FormType is absent. It has no objective rebuild and does
-                            // not add to PercentageResult.
+                            // Used when FormType is absent. It has no objective rebuild.
                             for (int i = 0; i < RadGrid1.Items.Count; i++)
                             {
                                 for (i1 = 0; i1 < dsSection.Tables[0].Rows.Count; i1++)
@@ -985,6 +984,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
                                             result += sumscore;
                                             stagecounter = stagecounter + 1;
+                                            PercentageResult += (sumscore * (weightpercent / 100));
                                         }
                                     }
                                 }
