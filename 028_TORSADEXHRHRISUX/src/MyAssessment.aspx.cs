@@ -1202,14 +1202,14 @@ namespace TORSADEX.HR.HRIS.UX
                         GridDataItem _item = (GridDataItem)grdParam.Items[_CntSave];
                         DropDownList _drpRating = null;
                         RadNumericTextBox _TxtRating = null;
-                        if (ViewState["DecimalRating"].ToString() == "1"  || ViewState["PercentRating"].ToString() == "1")
+                        if (ViewState["DecimalRating"].ToString() == "1"  || Convert.ToString(ViewState["PercentRating"]) == "1")
                         {
                             _drpRating = (DropDownList)((GridEditableItem)_item)["Rating"].FindControl("drpRating");
                         }
                         else
                         {
                             _TxtRating = (RadNumericTextBox)((GridEditableItem)_item)["Rating"].FindControl("txt_DecimalRating");
-                            if (Convert.ToDecimal(_TxtRating.Text) > Convert.ToDecimal(Session["MaxRating"]))
+                            if (Convert.ToDecimal(_TxtRating.Text) > Convert.ToDecimal(Session["MaxRating"] ?? 1))
                             {
                                 return -5;
                             }

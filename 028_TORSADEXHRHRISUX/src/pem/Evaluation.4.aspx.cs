@@ -381,7 +381,7 @@ public partial class Evaluation : BaseClass
                     GridDataItem item = grdParam.Items[iRow];
                     DropDownList drpCol0 = null;
                     RadNumericTextBox txt = null;
-                    if (this.ViewState["DecimalRating"].ToString() == "1" || this.ViewState["PercentRating"].ToString()=="1")
+                    if (this.ViewState["DecimalRating"].ToString() == "1" || Convert.ToString(this.ViewState["PercentRating"])=="1")
                     {
                             drpCol0 = (DropDownList)item["Rating"].FindControl("drpRating");
                     }
@@ -394,7 +394,7 @@ public partial class Evaluation : BaseClass
                             // Returns -5 before any row is written when a typed rating exceeds the
                             // session maximum; rows earlier in the loop may already have been
                             // inserted or edited by then.
-                            if (System.Convert.ToDecimal(txt.Text) > System.Convert.ToDecimal(Session["MaxRating"]))
+                            if (System.Convert.ToDecimal(txt.Text) > System.Convert.ToDecimal(Session["MaxRating"] ?? 1))
                                 return -5;
                             // The converted value is discarded; the call only makes non-numeric
                             // text throw, so the catch below shows the message and returns 0.
