@@ -174,7 +174,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                                     }
                                     else
                                     {
-                                        _CriteriaMaster.AvgRating = TotalObjectiveScore / double.Parse(((TableRow)(RadGrid1.Items[Utilities.Index])).Cells[3].Text) * 100;
+                                        objAssessmenSectnMasterOBJ.AvgRating = TotalObjectiveScore / double.Parse(((TableRow)(RadGrid1.Items[Utilities.Index])).Cells[3].Text) * 100;
                                     }
                                     objAssessmenSectnMasterOBJ.CompanyID = Utilities.GetCurrentCompanyID();
                                     objCriteriaEnvelope.SetMaster(objAssessmenSectnMasterOBJ);
@@ -300,7 +300,8 @@ namespace TORSADEX.HR.HRIS.UX.pem
                                                 else { STGCMID_STEP_FINALSCORE = lbl_FinalStageScore.Value.ToString().Substring(_startIndex, _endIndex - _startIndex); }
                                             }
 
-                                            objAssessmenStagMasterOBJ.Score = Convert.ToDouble(STGCMID_STEP_FINALSCORE);
+                                            if (!string.IsNullOrWhiteSpace(STGCMID_STEP_FINALSCORE))
+                                                objAssessmenStagMasterOBJ.Score = Convert.ToDouble(STGCMID_STEP_FINALSCORE);
                                         }
                                     }
 
