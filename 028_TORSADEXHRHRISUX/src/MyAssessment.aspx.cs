@@ -2284,8 +2284,14 @@ namespace TORSADEX.HR.HRIS.UX
                     Utilities.SetMessage(lblMessage, "Parameter Not Saved Successfully", MessageType.Error);
                 }
             }
-            catch (Exception)
+            catch (Exception _Exception)
             {
+                imgsuccess.Visible = false;
+                imgerror.Visible = true;
+                if (_Exception.Message.Trim().ToString().Length < 60)
+                    Utilities.SetMessage(lblMessage, _Exception.Message.ToString(), MessageType.Error);
+                else
+                    Utilities.SetMessage(lblMessage, _Exception.Message.Substring(0, 60), MessageType.Error);
             }
             RetrieveAssessmentSections(tabPlanStage.SelectedTab.Value);
             RadGrid1.DataBind();
@@ -2304,7 +2310,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 try
                 {
-                    Response.Write("<script>window.open('~Summary.aspx?a=" + ViewState["AssessmentID"].ToString() + "','welcome','width=800,height=600,menubar=no,status=no,location=no,toolbar=no,scrollbars=yes');</script>");
+                    Response.Write("<script>window.open('" + ResolveUrl("~/pem/Summary.aspx") + "?a=" + ViewState["AssessmentID"].ToString() + "','welcome','width=800,height=600,menubar=no,status=no,location=no,toolbar=no,scrollbars=yes');</script>");
                 }
                 catch (Exception _Exception)
                 {

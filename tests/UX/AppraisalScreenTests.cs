@@ -503,6 +503,23 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             finally { Unschedule(key, id); }
         }
 
+        // The summary of a saved evaluation opens as the pop-up of the evaluation's folder (pem/Summary.aspx) for its assessment.
+        [Fact]
+        public void Evaluation_SummaryOpensThePopupOfTheAssessment()
+        {
+            string key = NewKey();
+            int id = new Random().Next(20000, 32000) * 2;
+            Schedule(key, id, "UXT1", DateTime.Now.Year);
+            try
+            {
+                Site site = Scheduled(id);
+                site.PostBack(P + Regex.Match(site.Html, @"RadGrid1\$ctl\d+\$ctl\d+(?=&#39;,&#39;&#39;\)"">Evaluate<)").Value);
+                site.PostBack(P + "btnSummaryNegative");
+                Assert.Equal("Summary.aspx?a=" + Scalar("SELECT ASM_ID FROM PRFM_ASMNT WHERE EMP_ID = '" + key + "'"), PopUp(site, "Summary.aspx"));
+            }
+            finally { Unschedule(key, id); }
+        }
+
         // The status of an evaluation past its scheduled date and not final is shown as words in red (the code writes a font tag
         // into the cell), not as the tag's text.
         [Fact]

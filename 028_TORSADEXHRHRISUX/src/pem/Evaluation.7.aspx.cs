@@ -745,8 +745,18 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 RadGrid1.DataBind();
                 UpdateSectionResult();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                imgsuccess.Visible = false;
+                imgerror.Visible = true;
+                if ((ex.Message.Trim().ToString().Length < 60))
+                {
+                    Utilities.SetMessage(lblMessage, ex.Message.ToString(), MessageType.Error);
+                }
+                else
+                {
+                    Utilities.SetMessage(lblMessage, ex.Message.Substring(0, 60), MessageType.Error);
+                }
             }
         }
 
@@ -762,7 +772,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
             {
                 try
                 {
-                    Response.Write("<script>window.open('~Summary.aspx?a=" + this.ViewState["AssessmentID"].ToString() + "','welcome','width=800,height=600,menubar=no,status=no,location=no,toolbar=no,scrollbars=yes');</script>");
+                    Response.Write("<script>window.open('Summary.aspx?a=" + this.ViewState["AssessmentID"].ToString() + "','welcome','width=800,height=600,menubar=no,status=no,location=no,toolbar=no,scrollbars=yes');</script>");
                     
                 }
                 catch (Exception ex)
