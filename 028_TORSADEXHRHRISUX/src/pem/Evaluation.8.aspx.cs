@@ -311,9 +311,8 @@ namespace TORSADEX.HR.HRIS.UX.pem
                                 }
                             }
                         }
-                        // A missing AssessmentID gives 0. The ID also goes through Int16, so
-                        // values above 32767 throw.
-                        SchemaA.ID = ViewState["AssessmentID"] != null ? Convert.ToInt16(ViewState["AssessmentID"].ToString()) : 0;
+                        // A missing AssessmentID gives 0.
+                        SchemaA.ID = ViewState["AssessmentID"] != null ? Convert.ToInt32(ViewState["AssessmentID"].ToString()) : 0;
                         // The stage envelope is reused, and SetMaster replaces its master with the
                         // assessment schema.
                         enveStage.SetMaster(SchemaA);
@@ -603,9 +602,8 @@ namespace TORSADEX.HR.HRIS.UX.pem
                                         }
                                     }
                                 }
-                                // A missing AssessmentID gives 0. The Int16 conversion limits IDs
-                                // to 32767.
-                                SchemaA.ID = ViewState["AssessmentID"] != null ? Convert.ToInt16(ViewState["AssessmentID"].ToString()) : 0;
+                                // A missing AssessmentID gives 0.
+                                SchemaA.ID = ViewState["AssessmentID"] != null ? Convert.ToInt32(ViewState["AssessmentID"].ToString()) : 0;
                                 enveStage.SetMaster(SchemaA);
                                 ABLAssessment.UpdateStatus(enveStage);
                                 #endregion
