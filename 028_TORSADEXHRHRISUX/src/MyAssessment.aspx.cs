@@ -2019,7 +2019,7 @@ namespace TORSADEX.HR.HRIS.UX
                         if (ViewState["PercentRating"] == null || ViewState["PercentRating"].ToString() == "" || ViewState["PercentRating"].ToString() == "&nbsp;")
                         {
                             _txtPercntRate.Enabled = false;
-                            if (ViewState["DecimalRating"].ToString() == "1" || ViewState["PercentRating"].ToString() == "1")
+                            if (ViewState["DecimalRating"].ToString() == "1" || Convert.ToString(ViewState["PercentRating"]) == "1")
                             {
                                 _drpRating.Visible = true;
                                 _txtRating.Visible = false;
@@ -2186,7 +2186,7 @@ namespace TORSADEX.HR.HRIS.UX
                         if (ViewState["PercentRating"] == null || ViewState["PercentRating"].ToString() == "" || ViewState["PercentRating"].ToString() == "&nbsp;")
                         {
                             txtPrcRating.Enabled = false;
-                            if (ViewState["DecimalRating"].ToString() == "1" || ViewState["PercentRating"].ToString() == "1")
+                            if (ViewState["DecimalRating"].ToString() == "1" || Convert.ToString(ViewState["PercentRating"]) == "1")
                             {
                                 drpRating.Visible = true;
                                 txtRating.Visible = false;
@@ -2481,7 +2481,7 @@ namespace TORSADEX.HR.HRIS.UX
                     if (ViewState["PercentRating"] == null || ViewState["PercentRating"].ToString() == "" || ViewState["PercentRating"].ToString() == "&nbsp;")
                     {
                         txtPrcRating.Enabled = false;
-                        if (ViewState["DecimalRating"].ToString() == "1" || ViewState["PercentRating"].ToString() == "1")
+                        if (ViewState["DecimalRating"].ToString() == "1" || Convert.ToString(ViewState["PercentRating"]) == "1")
                         {
                             _drpRating.Visible = true;
                             _txtRating.Visible = false;

@@ -603,7 +603,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                         if (ViewState["PercentRating"] == null || ViewState["PercentRating"].ToString() == "" || ViewState["PercentRating"].ToString()=="&nbsp;")
                         {
                             _txt_PrcntRating.Enabled = false;
-                            if (ViewState["DecimalRating"].ToString() == "1" || ViewState["PercentRating"].ToString() == "1")
+                            if (ViewState["DecimalRating"].ToString() == "1" || Convert.ToString(ViewState["PercentRating"]) == "1")
                             {
                                 _dr_Rating.Visible = true;
                                 _txt_DecimalRating.Visible = false;

@@ -68,7 +68,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                         
                         txtPercentRating.Enabled = false;
 
-                        if (ViewState["DecimalRating"].ToString() == "1" || ViewState["PercentRating"].ToString() == "1")
+                        if (ViewState["DecimalRating"].ToString() == "1" || Convert.ToString(ViewState["PercentRating"]) == "1")
                         {
                             ddlParam.Visible = true;
                             txtDecimalRating.Visible = false;
