@@ -520,6 +520,25 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             finally { Unschedule(key, id); }
         }
 
+        // The evaluation of a stage that has no sections opens (with nothing to rate) rather than failing.
+        [Fact]
+        public void Evaluation_StageWithoutSections_Opens()
+        {
+            string key = NewKey();
+            int id = new Random().Next(20000, 32000) * 2;
+            Schedule(key, id, "UXT1", DateTime.Now.Year);
+            Site.Exec("DELETE FROM PRFM_ASMNTPAPERPARAM WHERE PLNSCT_ID = " + id);
+            Site.Exec("DELETE FROM PRFM_ASMNTPLNSECTION WHERE PLNSCT_ID = " + id);
+            try
+            {
+                Site site = Scheduled(id);
+                site.PostBack(P + Regex.Match(site.Html, @"RadGrid1\$ctl\d+\$ctl\d+(?=&#39;,&#39;&#39;\)"">Evaluate<)").Value);
+                Assert.EndsWith("/pem/Evaluation.aspx", site.Url.AbsolutePath);
+                Assert.Equal("Cand " + key, site.Text("ctl00_ContentPlaceHolder1_lblEmployee"));
+            }
+            finally { Unschedule(key, id); }
+        }
+
         // The status of an evaluation past its scheduled date and not final is shown as words in red (the code writes a font tag
         // into the cell), not as the tag's text.
         [Fact]

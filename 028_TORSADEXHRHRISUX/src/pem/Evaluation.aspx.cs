@@ -174,7 +174,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                     _bolShowMessage = true;
                 }
 
-                if (!string.IsNullOrEmpty(tabPlanStage.SelectedTab.Value))
+                if (tabPlanStage.SelectedTab != null && !string.IsNullOrEmpty(tabPlanStage.SelectedTab.Value))
                 {
                     int _StgId = Convert.ToInt32(tabPlanStage.SelectedTab.Value);
 
@@ -508,7 +508,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
             
             DataTable DT1 = new DataTable();
-            if (dt_AllSections != null)
+            if (dt_AllSections != null && dt_AllSections.Tables[0].Rows.Count > 0)
             {
                 string _MaxRating = dt_AllSections.Tables[0].Rows[0]["PLNSCT_MAXRATING"].ToString();
                 DT1 = dt_AllSections.Tables[0];
