@@ -45,6 +45,32 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + key + "'");
         }
 
+        /// <summary>A drafted HR action of the year 2023 on the final assessment of the candidate key (scheduled on form id):
+        /// job position, department, location, section and grade of their own, the revised location and section those of
+        /// revised (company 1).</summary>
+        static void Act(string key, int id, string revised)
+        {
+            Schedule(key, id, "UXT1", 2023);
+            Site.Exec("INSERT INTO JPFL_JD (JD_ID, JD_CODE, JD_TITLE) VALUES ('" + key + "', '" + key + "', 'Officer " + key + "')");
+            Site.Exec("INSERT INTO SETUP_DEPARTMENT (DPT_ID, DPT_CODE, DPT_TITLE) VALUES ('" + key + "', '" + key + "', 'Dept " + key + "')");
+            Site.Exec("INSERT INTO SETUP_LOCATION (LOC_ID, LOC_CODE, LOC_TITLE, CPY_ID) VALUES ('" + key + "', '" + key + "', 'Loc " + key + "', 1), ('" + revised + "', '" + revised + "', 'Loc " + revised + "', 1)");
+            Site.Exec("INSERT INTO SETUP_SECTION (SEC_ID, SEC_CODE, SEC_TITLE, CPY_ID) VALUES ('" + key + "', '" + key + "', 'Sec " + key + "', 1), ('" + revised + "', '" + revised + "', 'Sec " + revised + "', 1)");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEGRADE (EMPG_ID, EMPG_CODE, EMPG_TITLE) VALUES ('" + key + "', '" + key + "', 'Grade " + key + "')");
+            Site.Exec("UPDATE SETUP_EMPLOYEEPLACEMENT SET JD_ID = '" + key + "', PL_DEPARTMENT = '" + key + "', PL_LOCATION = '" + key + "', PL_DIVISION = '" + key + "', PL_GRADE = '" + key + "' WHERE EMP_ID = '" + key + "'");
+            Site.Exec("INSERT INTO PRFM_ASMNT (ASM_ID, EMP_ID, PLN_ID, ASM_YEAR, ASM_STATUS, ASM_DATE) VALUES (" + id + ", '" + key + "', " + id + ", 2023, 'Final', '2023-12-01')");
+            Site.Exec("INSERT INTO PRFM_ASMNTSTAGE (ASMSTG_ID, ASM_ID, PLNSTG_ID, ASMSTG_STATUS, ASMSTG_SCORE) VALUES (" + id + ", " + id + ", " + id + ", 'Final', 4)");
+            Site.Exec("INSERT INTO PRFM_ACTION (ACT_ID, ACT_CODE, ACT_DATE, ACT_YEAR, ACT_STATUS, MODULE_ID, EMP_ID, JD_ID, CPY_ID, DPT_ID, ASM_ID, ACT_REVJD_ID, ACT_REVCPY_ID, ACT_REVDPT_ID, ACTTYP_ID, GRD_ID, LOC_ID, ACT_REVLOC_ID, SEC_ID, ACT_REVSEC_ID, CLP_ID) VALUES (" + id + ", '" + key + "', '2023-12-15', 2023, 'Drafted', 3, '" + key + "', '" + key + "', 1, '" + key + "', " + id + ", '" + key + "', 1, '" + key + "', 1, '" + key + "', '" + key + "', '" + revised + "', '" + key + "', '" + revised + "', '1')");
+        }
+
+        static void Unact(string key, int id, string revised)
+        {
+            Site.Exec("DELETE FROM PRFM_ACTION_HIST WHERE ACT_ID = " + id);
+            Site.Exec("DELETE FROM PRFM_ACTION WHERE ACT_ID = " + id);
+            foreach (string table in new[] { "JPFL_JD WHERE JD_ID", "SETUP_DEPARTMENT WHERE DPT_ID", "SETUP_LOCATION WHERE LOC_ID", "SETUP_SECTION WHERE SEC_ID", "SETUP_EMPLOYEEGRADE WHERE EMPG_ID" })
+                Site.Exec("DELETE FROM " + table + " IN ('" + key + "', '" + revised + "')");
+            Unschedule(key, id);
+        }
+
         /// <summary>The scheduled evaluations of the form for this year (the user's own, or all where offered), searched.</summary>
         static Site Scheduled(int id, string which = "rbMyAssessment", int year = 0)
         {
@@ -467,6 +493,25 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Contains(">(INC) Increment<", Regex.Replace(site.Html, @"\s*\n\s*", ""));
             site.PostBack(P + "btnSearch", P + "ddl_Form", "0");
             Assert.Equal("Please Select Assessment Form", Message(site));
+        }
+
+        // The HR action search lists the actions of the employee typed and the form chosen (not those of the employee the
+        // screen was opened for), of the year chosen or, on ALL, of every year.
+        [Theory]
+        [InlineData(false, "2023")]
+        [InlineData(true, "0000")]
+        public void HRAction_Search_ListsActionsOfTheEmployeeAndForm(bool openedForHim, string year)
+        {
+            string key = NewKey(), revised = NewKey();
+            int id = new Random().Next(20000, 32000) * 2;
+            Act(key, id, revised);
+            try
+            {
+                Site site = Open("pem/HRAction.aspx?" + (openedForHim ? "id=" + key + "&plnId=" + id : "id=UXT1&plnId=0") + "&M=2&S=2");
+                site.PostBack(P + "btnSearch", P + "ddl_Form", id.ToString(), P + "txt_EmployeeId", key, P + "ddl_Year", year);
+                Assert.Contains("<td>" + key + "</td><td>December 2023</td>", site.Html);
+            }
+            finally { Unact(key, id, revised); }
         }
 
         // The assessor evaluates the candidate from the scheduled list: the chosen scale ratings are stored

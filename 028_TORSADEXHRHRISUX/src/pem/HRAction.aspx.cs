@@ -406,7 +406,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                             _BLEmployee.UpdateActionEmpProbation(_EnvelopeEmployee);
 
                         }
-                        else if (ddlb_ActionType.SelectedItem.Text.ToString().ToLower() == "Decline Job".ToLower())
+                        else if (ddlb_ActionType.SelectedItem.Text.ToString().ToLower() == "Decline Job".ToLower() && dt_DateLeave.SelectedDate.HasValue)
                         {
                             _SchemaEmployee.DateLeaving = Convert.ToDateTime(dt_DateLeave.SelectedDate);
                             _SchemaEmployee.LeavePerPayment = Convert.ToInt32(ddl_PaymentPeriod.SelectedValue.ToString());
@@ -1157,8 +1157,8 @@ namespace TORSADEX.HR.HRIS.UX.pem
             IBLHRAction _HRAction = PerformanceBLFactory.GetHRAction() as IBLHRAction;
             HRActionSchema _HRActionSchema = new HRActionSchema();
             
-            _HRActionSchema.EMPID =Request.QueryString["id"].ToString();
-            _HRActionSchema.PlnId = Request.QueryString["plnId"].ToString();
+            _HRActionSchema.EMPID = txt_EmployeeId.Text.Trim() != "" ? txt_EmployeeId.Text.Trim() : Request.QueryString["id"].ToString();
+            _HRActionSchema.PlnId = (ddl_Form.SelectedValue != "" && ddl_Form.SelectedValue != "0") ? ddl_Form.SelectedValue : Request.QueryString["plnId"].ToString();
 
             IEnvelope request = new Envelope();
             request.SetMaster(_HRActionSchema);
@@ -1229,7 +1229,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 }
             }
 
-            if (ddl_Year.SelectedValue != "")
+            if (ddl_Year.SelectedValue != "" && ddl_Year.SelectedValue != "0000")
             {
                 _Filter = "ACT_YEAR='" + ddl_Year.SelectedValue.ToString() + "'";
             }
@@ -1444,6 +1444,10 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
         private void EnableDisableControls()
         {
+            lbl_ConfirmJob.Visible = lbl_ConfirmDate.Visible = dt_ConfirmationDate.Visible = lbl_NoticePeriod.Visible = txt_NoticePeriod.Visible = true;
+            lbl_ExtendProb.Visible = lbl_ExtConfirmJob.Visible = dt_ConfirmationDate2.Visible = lbl_ProbationPeriod.Visible = txt_ProbationPeriod.Visible = true;
+            lbl_DeclineJob.Visible = lbl_DateLeave.Visible = dt_DateLeave.Visible = lbl_LeaveType.Visible = ddl_LeaveType.Visible = lbl_PaymentPeriod.Visible = ddl_PaymentPeriod.Visible = true;
+
             if (ddlb_ActionType.SelectedItem.Text.ToString().ToLower() == "Confirm Job".ToLower())
             {
                 lbl_ExtendProb.Visible = false;
@@ -1700,7 +1704,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                             {
                                 UpdateStatus(RequestStatus.Approved);
 
-                                int i = Generate_AppCallLetters();
+                                int i = imgsuccess.Visible ? Generate_AppCallLetters() : 0;
                                 if (i == 1)
                                 {
                                     SendEmails();
