@@ -907,6 +907,35 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // Compensations: a user whose job title only has those letters inside a word (Chrome) is not HR and lists only the
+        // employees he assesses; a title beginning with them (Administrator) is.
+        [Theory]
+        [InlineData("Chrome Officer", false)]
+        [InlineData("Administrator", true)]
+        public void ProposeCompensation_ByJobTitle_ListsAllOrOnlyOwnAssessed(string title, bool listed)
+        {
+            string key = NewKey();
+            int id = new Random().Next(20000, 32000) * 2;
+            Schedule(key, id, "UXNONE", 2023);
+            Site.Exec("INSERT INTO JPFL_JD (JD_ID, JD_CODE, JD_TITLE) VALUES ('" + key + "', '" + key + "', '" + title + " " + key + "')");
+            Site.Exec("UPDATE SETUP_EMPLOYEEPLACEMENT SET JD_ID = '" + key + "' WHERE EMP_ID = '" + key + "'");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD, JD_ID) SELECT 'UXT1', COALESCE(MAX(PL_PERIOD), 0) + 1, '" + key + "' FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = 'UXT1'");
+            Site.Exec("INSERT INTO PRFM_ASMNT (ASM_ID, EMP_ID, PLN_ID, ASM_YEAR, ASM_STATUS) VALUES (" + id + ", '" + key + "', " + id + ", 2023, 'Final')");
+            Site.Exec("INSERT INTO PRFM_ASMNTSTAGE (ASMSTG_ID, ASM_ID, PLNSTG_ID, ASMSTG_STATUS, ASMSTG_SCORE) VALUES (" + id + ", " + id + ", " + id + ", 'Final', 4)");
+            try
+            {
+                Site site = Open("pem/ProposeCompensation.aspx?M=2&S=2");
+                site.PostBack(P + "btnSearch", P + "ddlb_Year", "2023", P + "ddlb_AssessmentForm", id.ToString());
+                Assert.Equal(listed, site.Html.Contains("<td>" + key + "</td><td>Cand</td>"));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = 'UXT1' AND JD_ID = '" + key + "'");
+                Site.Exec("DELETE FROM JPFL_JD WHERE JD_ID = '" + key + "'");
+                Unschedule(key, id);
+            }
+        }
+
         // Compensations: a pending proposal ticked in its row is submitted to the user chosen in Submit To: it is stored as
         // submitted, and its history names that user.
         [Fact]

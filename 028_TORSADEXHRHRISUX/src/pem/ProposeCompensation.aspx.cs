@@ -14,6 +14,7 @@ using TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC;
 using TORSADEX.HR.HRIS.CORE;
 using System.Data;
 using System.Configuration;
+using System.Text.RegularExpressions;
 
 using Telerik.Web.UI;
 
@@ -329,7 +330,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
             {
                 if (dsj.Tables[0].Rows.Count > 0)
                 {
-                    if (dsj.Tables[0].Rows[0]["JD_TITLE"].ToString().Contains("HR") || dsj.Tables[0].Rows[0]["JD_TITLE"].ToString().Contains("Admin") || dsj.Tables[0].Rows[0]["JD_TITLE"].ToString().Contains("hr") || dsj.Tables[0].Rows[0]["JD_TITLE"].ToString().Contains("admin"))
+                    if (Regex.IsMatch(dsj.Tables[0].Rows[0]["JD_TITLE"].ToString(), @"\b(HR|Admin|hr|admin)"))
                     {
                         //Code For Admin And HR                        
                     }
@@ -343,7 +344,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                             {
                                 //For Employee have Dual Supervisor AssessorID_Dual
                                 dtEmpwithLM_AssessorID = dr.CopyToDataTable();
-                                dr = dtEmpwithLM_AssessorID.Select("AssesorID_Dual = '" + CommonMethods.UserContext.EmployeeID + "'");
+                                dr = _dsEmployees.Tables[0].Select("AssesorID_Dual = '" + CommonMethods.UserContext.EmployeeID + "' OR (ISNULL(AssesorID_Dual, '') = '' AND Assessorid = '" + CommonMethods.UserContext.EmployeeID + "')");
                                 if (dr.ToList().Count > 0)
                                 {
                                     dtEmpwithLM_AssessorID = dr.CopyToDataTable();
@@ -379,6 +380,10 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 {
                     _dsEmployees.Tables[0].Rows.Clear();
                 }
+            }
+            else
+            {
+                _dsEmployees.Tables[0].Rows.Clear();
             }
             grd_Employees.DataSource = _dsEmployees.Tables[0].DefaultView;
             Utilities.ds = _dsEmployees;
@@ -1144,7 +1149,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 TextBox t1 = ((TextBox)((GridEditableItem)((GridDataInsertItem)e.Item))["ACT_EFFECTIVEFROM"].Controls[0]);
                 t1.Width = Unit.Percentage(12);
             }
-            else if (e.Item is GridDataItem)
+            else if (e.Item is GridDataItem && !e.Item.IsInEditMode)
             {
                 GridDataItem dataItem = (GridDataItem)e.Item;
                 if (!String.IsNullOrWhiteSpace(dataItem.GetDataKeyValue("SubmittedTo").ToString()))
