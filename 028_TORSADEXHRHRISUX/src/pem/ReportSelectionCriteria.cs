@@ -349,6 +349,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
             else if (ReportName.ToLower() == "AsmntTraining".ToLower())
             {
                 TORSADEX.HR.HRIS.CORE.Utilities.CompanyId = "0";
+                TORSADEX.HR.HRIS.CORE.Utilities.PlanId = ddl_AsmntPlan.SelectedValue.ToString();
                 TORSADEX.HR.HRIS.CORE.Utilities.DepartmentId = ddl_Department.SelectedValue;
                 TORSADEX.HR.HRIS.CORE.Utilities.CandidateId = ddl_Candidate.SelectedValue;
             }
