@@ -1063,6 +1063,31 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // A training need chosen on the summary of the stage and saved shows chosen when the summary opens again read only
+        // (CurStatus=Yes, the stage submitted).
+        [Fact]
+        public void Summary_SavedTrainingNeedShownWhenOpenedReadOnly()
+        {
+            int id = new Random().Next(90000000, 99999999);
+            string key = NewKey(), path = "pem/Summary.aspx?a=" + id + "&s=" + id + "&as=UXT1";
+            Site.Exec("INSERT INTO SETUP_COURSE (CRS_ID, CRS_TITLE, CRS_CODE, CRS_ACTIVE) VALUES ('" + key + "', 'Course " + key + "', '" + key + "', 1)");
+            Site.Exec("INSERT INTO TND_COURSECALENDER (TCC_ID, CRS_ID, TCC_SEQ_NO, TCC_ACTIVE_BEFORE_DATE) VALUES ('" + key + "', '" + key + "', 1, '2099-12-31')");
+            try
+            {
+                Site site = Open(path);
+                site.PostBack("btnSaveSummary", "txtSummaryPosative", "Note " + key, "ddlTrainingNeeds", Option(site, "ddlTrainingNeeds", "(" + key + ") Course " + key));
+                Assert.Equal("Record Saved Successfully", site.Text("lblMessage"));
+                site = Open(path + "&CurStatus=Yes", site);
+                Assert.Equal(key, Regex.Match(site.Html, "<select name=\"ddlTrainingNeeds\".*?<option value=\"([^\"]*)\" selected", RegexOptions.Singleline).Groups[1].Value);
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM PRFM_ASMNTSUMMARY WHERE ASM_ID = " + id);
+                Site.Exec("DELETE FROM TND_COURSECALENDER WHERE TCC_ID = '" + key + "'");
+                Site.Exec("DELETE FROM SETUP_COURSE WHERE CRS_ID = '" + key + "'");
+            }
+        }
+
         // The HR action of a finally assessed employee (drafted from the employee's placement as the evaluation's final
         // submission does, opened as the appraisal tracking links it): an increment of a percentage on the current
         // salary saved is stored on the action with its type.

@@ -63,6 +63,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 }
                 else
                 {
+                    GetTrainingCourse();
                     if (Request.QueryString["a"] != null) LoadSummaryGrid();
                     if (Request.QueryString["CurStatus"] == null || Request.QueryString["CurStatus"].ToString().Trim() == "" || Request.QueryString["CurStatus"].ToString().Trim().ToLower() == "No".ToLower())
                     {
@@ -77,7 +78,6 @@ namespace TORSADEX.HR.HRIS.UX.pem
                         return;
 
                     }
-                    GetTrainingCourse();
                     if (ConfigurationManager.AppSettings["AssessTrainingNeeds"] != null)
                     {
                         if (ConfigurationManager.AppSettings["AssessTrainingNeeds"].ToString() == "1")
@@ -182,7 +182,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                         }
                         if (ds2.Tables[0].Rows[i]["TR_Needs_CRSID"] != null && ds2.Tables[0].Rows[i]["TR_Needs_CRSID"].ToString() != "")
                         {
-                            ddlTrainingLastYear.SelectedValue = ds2.Tables[0].Rows[i]["TR_Needs_CRSID"].ToString();
+                            ddlTrainingNeeds.SelectedValue = ds2.Tables[0].Rows[i]["TR_Needs_CRSID"].ToString();
                         }
                         break;
                     }
