@@ -184,6 +184,40 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Equal(tick, html.Contains("ViewReport.aspx?ReportName=CorrespondanceDocPrint&DocumentNo=" + Scalar("SELECT DOC_ID FROM RPT_DOCUMENT WHERE TMPLT_ID = 24010") + "'"));
         }
 
+        /// <summary>Letters generated for two employees ticked in the recruitment letters list are each opened for printing in a window of their own.</summary>
+        [Fact]
+        public void LettersGeneratedForTwoEmployees_EachOpenedForPrinting()
+        {
+            LetterTemplate();
+            Site.Exec("INSERT IGNORE INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('UX24E2', 'UX24E2', 'Omar', 'Letter', '1')");
+            Site.Exec("DELETE FROM RPT_DOCUMENT WHERE TMPLT_ID = 24010");
+            string token;
+            Site site = SignedIn(out token);
+            string html = Opened(site, "rec/GenerateDocuments.aspx?id=24010&rg=24001&M=1&S=0", token);
+            string first = System.Text.RegularExpressions.Regex.Match(html, "name=\"([^\"]*chkGenerate)\" /></td><td></td><td>UX24E1</td>").Groups[1].Value;
+            string second = System.Text.RegularExpressions.Regex.Match(html, "name=\"([^\"]*chkGenerate)\" /></td><td></td><td>UX24E2</td>").Groups[1].Value;
+            html = site.PostBack(P + "btnPreview", first, "on", second, "on");
+            foreach (string employee in new[] { "UX24E1", "UX24E2" })
+                Assert.Contains("ViewReport.aspx?ReportName=CorrespondanceDocPrint&DocumentNo=" + Scalar("SELECT DOC_ID FROM RPT_DOCUMENT WHERE TMPLT_ID = 24010 AND DOC_RECIPIENTID = '" + employee + "'") + "'", html);
+        }
+
+        /// <summary>A recruitment template's letters are chosen by hiring request (its list shown, the department's not); another module's by department.</summary>
+        [Theory]
+        [InlineData("rec/GenerateDocuments.aspx?id={0}&rg=24001&M=1&S=0", 2, true)]
+        [InlineData("rec/GenerateDocuments.aspx?id={0}&rg=24001&M=1&S=0", 1, false)]
+        [InlineData("csp/GenerateDocument.aspx?id={0}&rg=24001&M=4&S=0", 2, true)]
+        public void LetterFiltersOfTheTemplatesModule(string path, int module, bool request)
+        {
+            LetterTemplate();
+            Site.Exec("INSERT IGNORE INTO RPT_TEMPLATE (Tmplt_Id, Tmplt_Code, Tmplt_Title, RptGrp_Id, Entity_Id, Module_Id, Tmplt_Active, Tmplt_Document) VALUES (24014, 'UX24RC', 'UX24 recruitment letter', 24001, 1, 2, 1, '<p>Dear «Employee.First Name»</p>')");
+            Site.Exec("INSERT IGNORE INTO RPT_TMPLTSELECTIONCRITERIA (TPTSNCR_ID, TMPLT_ID, ENTITY_ID, TPTSNCR_AATID, TPTSNCR_ACTIVE) VALUES (24014, 24014, 1, 1, 1)");
+            string token;
+            Site site = SignedIn(out token);
+            string html = Opened(site, string.Format(path, module == 2 ? 24014 : 24010), token);
+            Assert.Equal(request, html.Contains("name=\"" + P + "ddl_HiringRequest\""));
+            Assert.Equal(!request, html.Contains("name=\"" + P + "ddl_Department\""));
+        }
+
         /// <summary>A letter generated for an employee is listed among the template's documents, printed (its print count goes up) and opened in the report viewer; printing with none ticked is refused.</summary>
         [Theory]
         [InlineData("csp", true, "", 1)]

@@ -137,12 +137,12 @@ namespace TORSADEX.HR.HRIS.UX.rec
                         ViewState["Module"] = dtregister.Tables[0].Rows[0]["MODULE_NATURE"].ToString();
                         
                     }
-                    if (dtregister.Tables[0].Rows[0]["MODULE_NATURE"] != null && dtregister.Tables[0].Rows[0]["MODULE_NATURE"].ToString() != "" && (dtregister.Tables[0].Rows[0]["MODULE_NATURE"].ToString().ToLower() != "PRFM".ToLower() || dtregister.Tables[0].Rows[0]["MODULE_NATURE"].ToString().ToLower() != "TND".ToLower()))
+                    if (dtregister.Tables[0].Rows[0]["MODULE_NATURE"] != null && dtregister.Tables[0].Rows[0]["MODULE_NATURE"].ToString() != "" && (dtregister.Tables[0].Rows[0]["MODULE_NATURE"].ToString().ToLower() == "PRFM".ToLower() || dtregister.Tables[0].Rows[0]["MODULE_NATURE"].ToString().ToLower() == "TND".ToLower()))
                     {
                         lbl_Request.Visible = false;
                         ddl_HiringRequest.Visible = false;                        
                     }
-                    else if (dtregister.Tables[0].Rows[0]["MODULE_NATURE"] != null && dtregister.Tables[0].Rows[0]["MODULE_NATURE"].ToString() != "" && dtregister.Tables[0].Rows[0]["MODULE_NATURE"].ToString().ToLower() != "REC".ToLower())
+                    else if (dtregister.Tables[0].Rows[0]["MODULE_NATURE"] != null && dtregister.Tables[0].Rows[0]["MODULE_NATURE"].ToString() != "" && dtregister.Tables[0].Rows[0]["MODULE_NATURE"].ToString().ToLower() == "REC".ToLower())
                     {
                         lbl_Department.Visible = false;
                         ddl_Department.Visible = false;
@@ -450,11 +450,11 @@ namespace TORSADEX.HR.HRIS.UX.rec
                             // query string.
                             String url1 = "../Home/ViewReport.aspx?ReportName=CorrespondanceDocPrint&DocumentNo=" + value.Trim();
 
-                            String url = "window.open('" + url1 + "', 'popppup_window', 'width=1024,height=600,left=100,top=100,resizable=yes');";
+                            String url = "window.open('" + url1 + "', 'popppup_window" + value.Trim() + "', 'width=1024,height=600,left=100,top=100,resizable=yes');";
                             String script = "window.close();";
-                            // The registration key is fixed at "script". RegisterStartupScript
+                            // The registration key includes the document id. RegisterStartupScript
                             // ignores a second call with the same type and key.
-                            ClientScript.RegisterStartupScript(this.GetType(), "script", url, true);
+                            ClientScript.RegisterStartupScript(this.GetType(), "script" + value.Trim(), url, true);
                             ClientScript.RegisterStartupScript(this.GetType(), "popup_window", script);
 
                         }
@@ -594,7 +594,7 @@ namespace TORSADEX.HR.HRIS.UX.rec
                 if (ViewState["Module"] != null && ViewState["Module"].ToString() != "")
                 {
                
-                    if (ViewState["Module"].ToString().ToLower() != "PRFM".ToLower() || ViewState["Module"].ToString().ToLower() != "TND".ToLower())
+                    if (ViewState["Module"].ToString().ToLower() != "REC".ToLower())
                     {
                         // A value of "0" is the "ALL" item inserted by PopulateForm, so it adds no
                         // condition.
@@ -674,7 +674,7 @@ namespace TORSADEX.HR.HRIS.UX.rec
                     
                          
                     }
-                    else if (ViewState["Module"].ToString().ToLower() != "REC".ToLower())
+                    else if (ViewState["Module"].ToString().ToLower() == "REC".ToLower())
                     {
 
                         if (ddl_Jobpostion.SelectedValue != null && ddl_Jobpostion.SelectedValue.ToString() != "" && ddl_Jobpostion.SelectedValue.ToString() != "0")
