@@ -629,5 +629,22 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             string html = Opened(site, "rec/ScheduledInterviews.aspx", Token(site));
             Assert.Contains("<div>UX24 technical interview | Hina Candidate | ", html);
         }
+
+        /// <summary>With six pages of scheduled interviews, Next clicked twice lists the last five pages' links and none past the last page.</summary>
+        [Fact]
+        public void ScheduledInterviews_NextListsNoPagePastTheLast()
+        {
+            Site.Exec("DELETE FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = 'ux24pg'");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD, PL_DEPARTMENT) VALUES ('ux24pg', '1', 'UX24PG')");
+            Site.Exec("INSERT IGNORE INTO RECT_CANDIDATE (CND_ID, CND_NAME) VALUES ('UX24CA', 'Hina Candidate')");
+            Site.Exec("DELETE FROM RECT_SCHEDULING WHERE ASR_ID = 'ux24pg'");
+            for (int i = 1; i <= 55; i++)
+                Site.Exec("INSERT INTO RECT_SCHEDULING (SCH_ID, SCH_TITLE, SCH_ON, CND_ID, ASR_ID) VALUES (" + (924000 + i) + ", 'UX24 interview " + i + "', '2026-12-20 10:00', 'UX24CA', 'ux24pg')");
+            Site site = UserSignedIn("ux24pg", "pages24");
+            Opened(site, "rec/ScheduledInterviews.aspx", Token(site));
+            site.PostBack("LnkNext");
+            string html = site.PostBack("LnkNext");
+            Assert.Equal("2 3 4 5 6", string.Join(" ", Regex.Matches(html, "btnPage_\\d+\"[^>]*>(\\d+)</a>").Cast<Match>().Select(m => m.Groups[1].Value)));
+        }
     }
 }

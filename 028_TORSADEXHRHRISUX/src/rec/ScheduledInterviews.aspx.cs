@@ -274,13 +274,13 @@ namespace TORSADEX.HR.HRIS.UX.rec
         protected void LnkNext_Click(object sender, EventArgs e)
         {
             // The page never goes past PageCount. When there are more than five pages, each Next
-            // click also moves the link window forward by one.
+            // click also moves the link window forward by one, until it reaches the last page.
             if (PageNumber < PageCount)
                 PageNumber += 1;
             if (CurrentPageNo < EndingPageNumber)
                 CurrentPageNo += 1;
 
-            if (PageCount > 5)
+            if (PageCount > 5 && StartingPageNumber + 5 < PageCount)
                 StartingPageNumber += 1;
 
             BindData();
