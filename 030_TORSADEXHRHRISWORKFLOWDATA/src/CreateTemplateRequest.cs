@@ -218,6 +218,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
             string _varchar = "varchar2";
             string _int = "number";
             string _dateTime = "date";
+            string _decimal = "number(18,2)";
             string _stmt = "";
             string _tableName = "";
             if (_ds.Tables[0].Rows.Count > 0)
@@ -269,6 +270,10 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
                         else if (dr["FLD_ATT_DATATYPE"].ToString().ToLower() == "Int".ToLower())
                         {
                             _stmt = _stmt + dr["FLD_ATTRIBUTE"].ToString().Replace(" ", "_").ToUpper() + " " + _int + " Null, ";
+                        }
+                        else if (dr["FLD_ATT_DATATYPE"].ToString().ToLower() == "Decimal".ToLower())
+                        {
+                            _stmt = _stmt + dr["FLD_ATTRIBUTE"].ToString().Replace(" ", "_").ToUpper() + " " + _decimal + " Null, ";
                         }
                         else if (dr["FLD_ATT_DATATYPE"].ToString().ToLower() == "Time".ToLower())
                         {
@@ -458,6 +463,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
             string _varchar = "varchar";
             string _dateTime = "datetime";
             string _int = "int";
+            string _decimal = "decimal(18,2)";
             if (_filedSize == 0)
                 _filedSize = 50;
             if (_fieldElement == "1" || _fieldElement == "2")
@@ -492,6 +498,14 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
                     {
                         _scriptToBeExecuted = "ALTER TABLE  " + _tableName + " ADD  " + _fieldName + " " + _int + " Null ";
                     }
+                    else if (_SystemFieldDataType.ToLower() == "Decimal".ToLower())
+                    {
+                        _scriptToBeExecuted = "ALTER TABLE  " + _tableName + " ADD  " + _fieldName + " " + _decimal + " Null ";
+                    }
+                    else if (_SystemFieldDataType.ToLower() == "Time".ToLower())
+                    {
+                        _scriptToBeExecuted = "ALTER TABLE  " + _tableName + " ADD  " + _fieldName + " " + _dateTime + " Null ";
+                    }
                 }
             }
             if (_fieldElement == "8")
@@ -507,6 +521,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
             string _varchar = "varchar2";
             string _dateTime = "date";
             string _int = "number";
+            string _decimal = "number(18,2)";
             if (_filedSize == 0)
                 _filedSize = 50;
 
@@ -541,6 +556,14 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
                     else if (_SystemFieldDataType.ToLower() == "Int".ToLower())
                     {
                         _scriptToBeExecuted = "ALTER TABLE  " + _tableName + " ADD  " + _fieldName + " " + _int + " Null ";
+                    }
+                    else if (_SystemFieldDataType.ToLower() == "Decimal".ToLower())
+                    {
+                        _scriptToBeExecuted = "ALTER TABLE  " + _tableName + " ADD  " + _fieldName + " " + _decimal + " Null ";
+                    }
+                    else if (_SystemFieldDataType.ToLower() == "Time".ToLower())
+                    {
+                        _scriptToBeExecuted = "ALTER TABLE  " + _tableName + " ADD  " + _fieldName + " " + _dateTime + " Null ";
                     }
                 }
             }
