@@ -52,7 +52,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
         public IEnvelope SelectAll(RecordStatus _status)
         {
             Database _dataBase = DatabaseFactory.CreateDatabase();
-            DataSet _dataSet = _dataBase.ExecuteDataSet(CommandType.Text, "SELECT * FROM SETUP_EMP_REFERENCE_DOCS ORDER BY EVD_FILENAME ASC");
+            DataSet _dataSet = _dataBase.ExecuteDataSet(CommandType.Text, "SELECT * FROM WF_TEMPLATE_EVIDENCE ORDER BY TEVD_FILENAME ASC");
             IEnvelope _mEnvelope = new Envelope();
             _mEnvelope.SetMaster(_dataSet);
             return _mEnvelope;
