@@ -5,6 +5,7 @@ using Microsoft.Practices.EnterpriseLibrary.Data;
 using System.Data.Common;
 using System.Data.SqlClient;
 using System.Text;
+using System.Globalization;
 using TORSADEX.HR.HRIS.WORKFLOW.CORE;
 
 namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
@@ -191,7 +192,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
             string q = "SELECT * FROM  SETUP_WF \r\n                            " +
                             "where WF_NOOFSTAGES = \r\n                            " +
                             "(select COUNT (SETUP_WF_STAGES.WSG_SEQUENCENO) From SETUP_WF_STAGES  \r\n                            " +
-                            "where SETUP_WF_STAGES.WF_ID = SETUP_WF.WF_ID) and WF_STATUS='A' AND WFE_ID in (" + _entityID + ")";
+                            "where SETUP_WF_STAGES.WF_ID = SETUP_WF.WF_ID) and WF_STATUS='A' AND WFE_ID in (" + ToIdList(_entityID) + ")";
 
             Database _dataBase = DatabaseFactory.CreateDatabase();
             DataSet _dataSet = _dataBase.ExecuteDataSet(CommandType.Text, q);
@@ -299,6 +300,14 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
         private static string EscapeQuotes(object value)
         {
             return Convert.ToString(value).Replace("'", "''");
+        }
+
+        private static string ToIdList(string ids)
+        {
+            string[] parts = ids.Split(',');
+            for (int i = 0; i < parts.Length; i++)
+                parts[i] = int.Parse(parts[i].Trim(), CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture);
+            return string.Join(",", parts);
         }
     }
 }
