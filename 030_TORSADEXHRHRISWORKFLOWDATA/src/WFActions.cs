@@ -26,7 +26,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
             WFActionsSchema wfActionsSchema = (WFActionsSchema)_envelope.GetMaster();
             System.Text.StringBuilder strBuilder = new StringBuilder();
             strBuilder.Append("INSERT INTO SYS_SETUP_WF_ACTIONS(WAC_ID, WAC_TITLE, CPY_ID) VALUES (");
-            strBuilder.Append(" '" + wfActionsSchema.WorkFlowActionID + "',");
+            strBuilder.Append(" '" + wfActionsSchema.WorkFlowActionID.Replace("'", "''") + "',");
             strBuilder.Append(" '" + wfActionsSchema.Title.Replace("'", "''") + "',");
             strBuilder.Append(Utilities.GetCurrentCompanyID() + ")");
 
@@ -41,7 +41,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
             System.Text.StringBuilder strBuilder = new StringBuilder();
             strBuilder.Append("UPDATE SYS_SETUP_WF_ACTIONS SET ");
             strBuilder.Append(" WAC_TITLE = '" + wfActionsSchema.Title.Replace("'", "''") + "'");
-            strBuilder.Append(" WHERE WAC_ID = '" + wfActionsSchema.WorkFlowActionID + "'");
+            strBuilder.Append(" WHERE WAC_ID = '" + wfActionsSchema.WorkFlowActionID.Replace("'", "''") + "'");
 
             Database db = DatabaseFactory.CreateDatabase();
             int Result = db.ExecuteNonQuery(CommandType.Text, strBuilder.ToString());
@@ -52,7 +52,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
         {
             WFActionsSchema wfActionsSchema = (WFActionsSchema)_envelope.GetMaster();
             Database db = DatabaseFactory.CreateDatabase();
-            int Result = db.ExecuteNonQuery(CommandType.Text, "DELETE FROM SYS_SETUP_WF_ACTIONS WHERE WAC_ID = '" + wfActionsSchema.WorkFlowActionID + "'");
+            int Result = db.ExecuteNonQuery(CommandType.Text, "DELETE FROM SYS_SETUP_WF_ACTIONS WHERE WAC_ID = '" + wfActionsSchema.WorkFlowActionID.Replace("'", "''") + "'");
             return Result;
         }
 
@@ -60,7 +60,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
         {
             WFActionsSchema wfActionsSchema = (WFActionsSchema)_envelope.GetMaster();
             Database db = DatabaseFactory.CreateDatabase();
-            DataSet ds = db.ExecuteDataSet(CommandType.Text, "SELECT * FROM SYS_SETUP_WF_ACTIONS WHERE WAC_ID = '" + wfActionsSchema.WorkFlowActionID + "' ");
+            DataSet ds = db.ExecuteDataSet(CommandType.Text, "SELECT * FROM SYS_SETUP_WF_ACTIONS WHERE WAC_ID = '" + wfActionsSchema.WorkFlowActionID.Replace("'", "''") + "' ");
             IEnvelope _returnEnvelope = new Envelope();
             _returnEnvelope.SetMaster(ds);
             return _returnEnvelope;
