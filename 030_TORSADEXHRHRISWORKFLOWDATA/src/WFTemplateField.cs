@@ -181,6 +181,8 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
             strCommand = strCommand + " FLD_ENTITY = @Entity,";
             strCommand = strCommand + " FLD_ATTRIBUTE = @Attribute,";
             strCommand = strCommand + " FLD_ATT_DATATYPE = @AttributeDataType,";
+            strCommand = strCommand + " FLD_FIELD_CONTROL = @AttributeControl,";
+            strCommand = strCommand + " FLD_ATTRIBUTE_VALUE = @AttributeValue,";
 
             // FLD_GRID is the last assignment and has no trailing comma, so a column added after
             // it must add a comma here before the WHERE clause.
@@ -200,6 +202,8 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
             db.AddInParameter(command, "@Attribute", DbType.String, Convert.ToString(_oWFTemplateFieldSchema.Attribute));
             db.AddInParameter(command, "@AttributeDataType", DbType.String, Convert.ToString(_oWFTemplateFieldSchema.AttributeDataType));
             db.AddInParameter(command, "@Grid", DbType.String, Convert.ToString(_oWFTemplateFieldSchema.Grid));
+            db.AddInParameter(command, "@AttributeControl", DbType.String, Convert.ToString(_oWFTemplateFieldSchema.AttributeControl));
+            db.AddInParameter(command, "@AttributeValue", DbType.String, Convert.ToString(_oWFTemplateFieldSchema.AttributeValue));
             db.AddInParameter(command, "@FieldID", DbType.String, Convert.ToString(_oWFTemplateFieldSchema.FieldID));
 
             int result = db.ExecuteNonQuery(command);
