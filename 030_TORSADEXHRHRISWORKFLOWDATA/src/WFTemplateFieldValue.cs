@@ -86,15 +86,16 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
         }
 
         /// <summary>
-        /// The match is on field and value ID only, not on template. Any template holding the same
-        /// field ID and value ID loses that row as well.
+        /// The match is on template, field and value ID together, so other templates holding the
+        /// same field ID and value ID keep their rows.
         /// </summary>
         public int Delete(TORSADEX.HR.HRIS.CORE.IEnvelope _envelope)
         {
             WFTemplateFieldValueSchema _iSchema = (WFTemplateFieldValueSchema)_envelope.GetMaster();
             
             Database _database = DatabaseFactory.CreateDatabase();
-            DbCommand _command = _database.GetSqlStringCommand("DELETE FROM WF_FIELD_VALUES WHERE FLD_ID = @FLD_ID AND FLDVAL_ID=" + _iSchema.FieldValueID);
+            DbCommand _command = _database.GetSqlStringCommand("DELETE FROM WF_FIELD_VALUES WHERE TMP_ID = @TMP_ID AND FLD_ID = @FLD_ID AND FLDVAL_ID=" + _iSchema.FieldValueID);
+            AddText(_database, _command, "@TMP_ID", _iSchema.TemplateID);
             AddText(_database, _command, "@FLD_ID", _iSchema.FieldID);
             int _result = _database.ExecuteNonQuery(_command);
             return _result;
