@@ -183,19 +183,23 @@ namespace TORSADEX.HR.HRIS.ATTENDANCE.DATA
                     {
                         if( ! string.IsNullOrEmpty(entity.ActualArrivalTime.ToString()) &&  ! string.IsNullOrEmpty(entity.ActualDepartureTime.ToString()))
                             {
-                                SQLcom.Append(" LT_ID = '' , ");
+                                SQLcom.Append(" LT_ID = '' ");
                             }
                     }
                 else
                 {
-                    string SQLSelect = "select * from ATT_ATTENDANCE_SCHEDULE WHERE ATD_SCHEDULE_DATE = CONVERT(VARCHAR(10), '" + entity.ScheduleDate + "', 101) AND EMP_ID='" + entity.EmployeeID.Replace("'", "''") + "' ";
+                    string SQLSelect = "select * from ATT_ATTENDANCE_SCHEDULE WHERE ATD_SCHEDULE_DATE = CONVERT(VARCHAR(10), '" + entity.ScheduleDate.ToString("MM/dd/yyyy") + "', 101) AND EMP_ID='" + entity.EmployeeID.Replace("'", "''") + "' ";
                     DataSet AttendanceSchedule = db.ExecuteDataSet(CommandType.Text, SQLSelect.ToString());
-                    entity.ActualArrivalTime = Convert.ToDateTime(AttendanceSchedule.Tables[0].Rows[0]["ATD_ACTUAL_ARRIVAL_TIME"]);
-                    entity.ActualDepartureTime = Convert.ToDateTime(AttendanceSchedule.Tables[0].Rows[0]["ATD_ACTUAL_DEPARTURE_TIME"]);
-                    entity.LeaveTypeID = AttendanceSchedule.Tables[0].Rows[0]["LT_ID"].ToString();
+                    if (AttendanceSchedule.Tables[0].Rows.Count > 0)
+                    {
+                        entity.ActualArrivalTime = ToDateTimeOrDefault(AttendanceSchedule.Tables[0].Rows[0]["ATD_ACTUAL_ARRIVAL_TIME"], entity.ActualArrivalTime);
+                        entity.ActualDepartureTime = ToDateTimeOrDefault(AttendanceSchedule.Tables[0].Rows[0]["ATD_ACTUAL_DEPARTURE_TIME"], entity.ActualDepartureTime);
+                        entity.LeaveTypeID = AttendanceSchedule.Tables[0].Rows[0]["LT_ID"].ToString();
+                    }
+                    SQLcom.Append(" LT_ID = '" + EscapeSql(entity.LeaveTypeID) + "'");
                 }
                 
-                SQLcom.Append(" WHERE ATD_SCHEDULE_DATE = CONVERT(VARCHAR(10), '" + entity.ScheduleDate + "', 101) AND EMP_ID='" + entity.EmployeeID.Replace("'", "''") + "'" + " AND ATD_NONWORKING_SHIFT=0");                
+                SQLcom.Append(" WHERE ATD_SCHEDULE_DATE = CONVERT(VARCHAR(10), '" + entity.ScheduleDate.ToString("MM/dd/yyyy") + "', 101) AND EMP_ID='" + entity.EmployeeID.Replace("'", "''") + "'" + " AND ATD_NONWORKING_SHIFT=0");                
             }
 
             int result = db.ExecuteNonQuery(CommandType.Text, SQLcom.ToString());
@@ -215,7 +219,7 @@ namespace TORSADEX.HR.HRIS.ATTENDANCE.DATA
 
                 if (entity.ActualArrivalTime.ToString("MM/dd/yyyy") == "01/01/0001")
                 {
-                    entity.ActualArrivalTime = Convert.ToDateTime(AttendanceSchedule.Tables[0].Rows[0]["ATD_ACTUAL_ARRIVAL_TIME"]);
+                    entity.ActualArrivalTime = ToDateTimeOrDefault(AttendanceSchedule.Tables[0].Rows[0]["ATD_ACTUAL_ARRIVAL_TIME"], entity.ActualArrivalTime);
                 }
                 else if (entity.ActualArrivalTime.ToString("hh/mm/ss") == "00:00:00")
                 {
@@ -302,8 +306,8 @@ namespace TORSADEX.HR.HRIS.ATTENDANCE.DATA
 
                     if (AttendanceSchedule.Tables[0].Rows.Count>0)
                     {
-                        entity.ActualArrivalTime = Convert.ToDateTime(AttendanceSchedule.Tables[0].Rows[0]["ATD_ACTUAL_ARRIVAL_TIME"]);
-                        entity.ActualDepartureTime = Convert.ToDateTime(AttendanceSchedule.Tables[0].Rows[0]["ATD_ACTUAL_DEPARTURE_TIME"]);
+                        entity.ActualArrivalTime = ToDateTimeOrDefault(AttendanceSchedule.Tables[0].Rows[0]["ATD_ACTUAL_ARRIVAL_TIME"], entity.ActualArrivalTime);
+                        entity.ActualDepartureTime = ToDateTimeOrDefault(AttendanceSchedule.Tables[0].Rows[0]["ATD_ACTUAL_DEPARTURE_TIME"], entity.ActualDepartureTime);
                         entity.LeaveTypeID = AttendanceSchedule.Tables[0].Rows[0]["LT_ID"].ToString();
                     }
                 }
@@ -314,7 +318,7 @@ namespace TORSADEX.HR.HRIS.ATTENDANCE.DATA
                     SQLcom.Append(" ATD_ACTUAL_DEPARTURE_TIME = " + GlobalVariableClass.SetDateFormat(entity.ActualDepartureTime, db) + ",");
                 SQLcom.Append(" ATD_REMARKS ='" + entity.Remarks.Replace("'", "''") + "',");                
                 SQLcom.Append(" login_user_id ='" + EscapeSql(entity.LoginUserId) + "'");
-                SQLcom.Append(" WHERE ATD_SCHEDULE_DATE = CONVERT(VARCHAR(10), '" + entity.ScheduleDate + "', 101) AND EMP_ID='" + entity.EmployeeID.Replace("'", "''") + "'");
+                SQLcom.Append(" WHERE ATD_SCHEDULE_DATE = CONVERT(VARCHAR(10), '" + entity.ScheduleDate.ToString("MM/dd/yyyy") + "', 101) AND EMP_ID='" + entity.EmployeeID.Replace("'", "''") + "'");
             }
 
             int result = db.ExecuteNonQuery(CommandType.Text, SQLcom.ToString());
@@ -351,6 +355,9 @@ namespace TORSADEX.HR.HRIS.ATTENDANCE.DATA
             AttendanceScheduleSchema entity = (AttendanceScheduleSchema)_envelope.GetMaster();
             Database db = DatabaseFactory.CreateDatabase();
             string sqlCom = string.Empty;            
+            if (db.DbProviderFactory.ToString().Contains("SqlClient"))
+                sqlCom = "select * from ATT_ATTENDANCE_SCHEDULE WHERE ATD_SCHEDULE_DATE = CONVERT(VARCHAR(10), '" + entity.ScheduleDate.ToString("MM/dd/yyyy") + "', 101) AND EMP_ID='" + EscapeSql(entity.EmployeeID) + "' ";
+            else
                 sqlCom = "select * from ATT_ATTENDANCE_SCHEDULE WHERE ATD_SCHEDULE_DATE = TO_DATE('" + entity.ScheduleDate.ToString("yyyy-MM-dd") + "', 'YYYY-MM-DD') AND EMP_ID='" + EscapeSql(entity.EmployeeID) + "' ";
             
             DataSet entitiesDS = db.ExecuteDataSet(CommandType.Text, sqlCom);
@@ -401,7 +408,7 @@ namespace TORSADEX.HR.HRIS.ATTENDANCE.DATA
                 {
                     sqlCom = @"DELETE FROM ATT_ATTENDANCE_SCHEDULE 
                             WHERE ATD_STATUS = 0 AND EMP_ID ='" + EscapeSql(_emp) + @"' AND
-                           CONVERT(VARCHAR(10), ATD_SCHEDULE_DATE, 101) = CONVERT(VARCHAR(10), '" + _schdate + @"', 101)";
+                           CONVERT(VARCHAR(10), ATD_SCHEDULE_DATE, 101) = CONVERT(VARCHAR(10), '" + _schdate.ToString("MM/dd/yyyy") + @"', 101)";
                 }
             }
             if (!string.IsNullOrEmpty(sqlCom))
@@ -436,7 +443,7 @@ namespace TORSADEX.HR.HRIS.ATTENDANCE.DATA
                     INNER JOIN SETUP_EMPLOYEE EMP ON SCH.EMP_ID=EMP.EMP_ID
                     INNER JOIN ATT_SHIFT SHT ON SCH.ATS_ID=SHT.ATS_ID
                     WHERE SCH.ATD_STATUS=0 AND 
-                    CONVERT(VARCHAR(10), SCH.ATD_SCHEDULE_DATE, 101)  between CONVERT(VARCHAR(10), '" + _startdate + @"', 101) and CONVERT(VARCHAR(10), '" + _enddate + @"', 101)
+                    CONVERT(VARCHAR(8), SCH.ATD_SCHEDULE_DATE, 112)  between '" + _startdate.ToString("yyyyMMdd") + @"' and '" + _enddate.ToString("yyyyMMdd") + @"'
                     and EMP.EMP_ID IN(" + _emp + ")";                
             }
             DataSet entitiesDS = db.ExecuteDataSet(CommandType.Text, sqlCom);
@@ -479,7 +486,7 @@ namespace TORSADEX.HR.HRIS.ATTENDANCE.DATA
                     INNER JOIN SETUP_EMPLOYEE EMP ON SCH.EMP_ID=EMP.EMP_ID
                     INNER JOIN ATT_SHIFT SHT ON SCH.ATS_ID=SHT.ATS_ID
                     WHERE " + SQLadd + @"
-                    CONVERT(VARCHAR(10), SCH.ATD_SCHEDULE_DATE, 101)  between CONVERT(VARCHAR(10), '" + _startdate + @"', 101) and CONVERT(VARCHAR(10), '" + _enddate + @"', 101)
+                    CONVERT(VARCHAR(8), SCH.ATD_SCHEDULE_DATE, 112)  between '" + _startdate.ToString("yyyyMMdd") + @"' and '" + _enddate.ToString("yyyyMMdd") + @"'
                     AND " + _cri;                
                 }
             }
@@ -507,7 +514,7 @@ namespace TORSADEX.HR.HRIS.ATTENDANCE.DATA
                     INNER JOIN SETUP_EMPLOYEE EMP ON SCH.EMP_ID=EMP.EMP_ID
                     INNER JOIN ATT_SHIFT SHT ON SCH.ATS_ID=SHT.ATS_ID
                     WHERE " + SQLadd + @"
-                    CONVERT(VARCHAR(10), SCH.ATD_SCHEDULE_DATE, 101)  between CONVERT(VARCHAR(10), '" + _startdate + @"', 101) and CONVERT(VARCHAR(10), '" + _enddate + @"', 101)";                                        
+                    CONVERT(VARCHAR(8), SCH.ATD_SCHEDULE_DATE, 112)  between '" + _startdate.ToString("yyyyMMdd") + @"' and '" + _enddate.ToString("yyyyMMdd") + @"'";                                        
                 }
             }
 
@@ -632,7 +639,7 @@ namespace TORSADEX.HR.HRIS.ATTENDANCE.DATA
                         WHERE PLAC.PL_PERIOD =  (  SELECT MAX(PL_PERIOD) FROM SETUP_EMPLOYEEPLACEMENT empPLAC 
                           WHERE   empPLAC.EMP_ID=PLAC.EMP_ID) AND 
                         (EMP.EMP_DATELEAVE IS NULL OR EMP.EMP_DATELEAVE='' OR EMP.EMP_DATELEAVE = " + GlobalVariableClass.DefaultNullDate + @") 
-                        AND ATD_SCHEDULE_DATE  between CONVERT(VARCHAR(10), '" + _startdate + @"', 101) and CONVERT(VARCHAR(10), '" + _enddate + @"', 101)    
+                        AND ATD_SCHEDULE_DATE  between CONVERT(VARCHAR(10), '" + _startdate.ToString("MM/dd/yyyy") + @"', 101) and CONVERT(VARCHAR(10), '" + _enddate.ToString("MM/dd/yyyy") + @"', 101)    
                         AND " + _cri + " order by EMPFULLNAME,ATD_SCHEDULE_DATE";
                 }
             }
@@ -675,7 +682,7 @@ namespace TORSADEX.HR.HRIS.ATTENDANCE.DATA
                             WHERE empPLAC.EMP_ID=PLAC.EMP_ID) AND 
                         (EMP.EMP_DATELEAVE IS NULL OR EMP.EMP_DATELEAVE='' OR EMP.EMP_DATELEAVE = " + GlobalVariableClass.DefaultNullDate + @")
                         AND EMP.EMP_ID='' AND
-                        ATD_SCHEDULE_DATE  between CONVERT(VARCHAR(10), '" + _startdate + @"', 101) and CONVERT(VARCHAR(10), '" + _enddate + @"', 101) 
+                        ATD_SCHEDULE_DATE  between CONVERT(VARCHAR(10), '" + _startdate.ToString("MM/dd/yyyy") + @"', 101) and CONVERT(VARCHAR(10), '" + _enddate.ToString("MM/dd/yyyy") + @"', 101) 
                         order by EMPFULLNAME,ATD_SCHEDULE_DATE";
                 }
             }
@@ -1056,6 +1063,11 @@ namespace TORSADEX.HR.HRIS.ATTENDANCE.DATA
          private static string EscapeSql(string value)
          {
              return value == null ? null : value.Replace("'", "''");
+         }
+
+         private static DateTime ToDateTimeOrDefault(object value, DateTime current)
+         {
+             return (value == null || value == DBNull.Value) ? current : Convert.ToDateTime(value);
          }
     }    
 }

@@ -161,7 +161,7 @@ namespace TORSADEX.HR.HRIS.ATTENDANCE.DATA
                 if (!string.IsNullOrEmpty(_emp))
                     strQuery = @"DELETE FROM ATT_ATTENDANCE_SCHEDULE 
                             WHERE ATD_STATUS = 0 AND EMP_ID ='" + _emp.Replace("'", "''") + @"' AND
-                           CONVERT(VARCHAR(10), ATD_SCHEDULE_DATE, 101) = CONVERT(VARCHAR(10), '" + _schdate + @"', 101)";
+                           CONVERT(VARCHAR(10), ATD_SCHEDULE_DATE, 101) = CONVERT(VARCHAR(10), '" + _schdate.ToString("MM/dd/yyyy") + @"', 101)";
             }
 
             if (!string.IsNullOrEmpty(strQuery))
@@ -446,7 +446,7 @@ namespace TORSADEX.HR.HRIS.ATTENDANCE.DATA
                 strUpdateMyAttendance.Append(" ATD_STATUS = " + schemaMaster.Status + ",");
                 strUpdateMyAttendance.Append(" LT_ID = '" + EscapeQuotes(schemaMaster.LeaveTypeID) + "'");
                 strUpdateMyAttendance.Append(" WHERE ASS_ID ='" + schemaMaster.ID + "' AND EMP_ID ='" + EscapeQuotes(schemaMaster.EmployeeID) + "'");
-                strUpdateMyAttendance.Append(" AND  CONVERT(VARCHAR(10), ATD_SCHEDULE_DATE, 101) = CONVERT(VARCHAR(10), '" + schemaMaster.ScheduleDate + "', 101)");
+                strUpdateMyAttendance.Append(" AND  CONVERT(VARCHAR(10), ATD_SCHEDULE_DATE, 101) = CONVERT(VARCHAR(10), '" + schemaMaster.ScheduleDate.ToString("MM/dd/yyyy") + "', 101)");
             }
 
             int result = database.ExecuteNonQuery(CommandType.Text, strUpdateMyAttendance.ToString());

@@ -121,6 +121,20 @@ namespace TORSADEX.HR.HRIS.ATTENDANCE.Tests
             Assert.Empty(Planned(schedule, emp).Rows);
         }
 
+        // A roster planned over the turn of a year is listed for those days (they were compared as month-first texts).
+        [Fact]
+        public void Roster_PlannedOverTheYearEnd_IsListed()
+        {
+            IBLAttendanceSchedule schedule = AttendanceBLFactory.GetAttendanceSchedule();
+            IBLAttendanceShift shifts = AttendanceBLFactory.GetAttendanceShift();
+            AttendanceShiftSchema s = NewShift();
+            shifts.Insert(Env(s));
+            string emp = NewEmployee();
+            DateTime last = new DateTime(2031, 12, 31), first = last.AddDays(1);
+            Assert.Equal(1, schedule.InsertAttendanceSchedule(Env(new List<object> { Day(emp, s.ID, last), Day(emp, s.ID, first) })));
+            Assert.Equal(2, Table(schedule.GetSchedulesbyDateAndEmp("'" + emp + "'", last, first)).Rows.Count);
+        }
+
         [Theory]
         [InlineData(true, "late")]
         [InlineData(false, "late")]
