@@ -297,6 +297,7 @@ namespace TORSADEX.HR.HRIS.ATTENDANCE.DATA
                     sSql.Append(" ATS_LATE_LEAVES = " + oSchema.LateLeaves + ",");
                     sSql.Append(" ATS_LATE_CONSEC_MONTLY = " + oSchema.ConsecutiveMonthlyLate + ",");
                     sSql.Append(" ATS_NO_OF_EARLY = " + oSchema.NoOfEarly + ",");
+                    sSql.Append(" ATS_EARLY_LEAVES = " + oSchema.EarlyLeaves + ",");
                     sSql.Append(" ATS_EARLY_CONSEC_MONTLY = " + oSchema.ConsecutiveMonthlyEarly + ",");
                     sSql.Append(" ATS_NO_OF_HALF = " + oSchema.NoOfHalf + ",");
                     sSql.Append(" ATS_HALF_LEAVES = " + oSchema.HalfLeaves + ",");

@@ -24,6 +24,22 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Site.Exec("DELETE FROM ATT_SHIFT WHERE ATS_SHORT_DESC = '" + description + "'");
         }
 
+        /// <summary>A shift saved again with another count of leaves for early outs keeps the new count.</summary>
+        [Fact]
+        public void ShiftSavedAgainKeepsItsLeavesForEarlyOuts()
+        {
+            string description = "E" + DateTime.Now.ToString("HHmmssff");
+            string token;
+            Site site = SignedIn(out token);
+            Opened(site, "Atten/AttendanceShift.aspx?M=8&S=0", token);
+            site.PostBack(P + "btnSave", P + "txt_description", description, P + "txt_offdays", "2", P + "chk_saterday", "on",
+                P + "chk_sunday", "on", P + "rtp_TimeStart$dateInput", "09:00", P + "rtp_TimeEnd$dateInput", "17:00", P + "txt_WorkingHours", "8", P + "txt_EarlyLeaves", "1");
+            site.PostBack(P + "btnSave", P + "txt_EarlyLeaves", "3");
+            Assert.Equal("Record Saved Successfully", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+            Assert.Equal("3", Convert.ToString(Scalar("SELECT ATS_EARLY_LEAVES FROM ATT_SHIFT WHERE ATS_SHORT_DESC = '" + description + "'")));
+            Site.Exec("DELETE FROM ATT_SHIFT WHERE ATS_SHORT_DESC = '" + description + "'");
+        }
+
         /// <summary>Back on the shift listing (ClickTag=1) a session finds its own last search, not another session's (one was kept for the whole site).</summary>
         [Fact]
         public void ShiftListingReturnsTheSessionsOwnSearch()
