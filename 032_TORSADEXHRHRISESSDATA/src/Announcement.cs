@@ -146,6 +146,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
                                 GlobalVariableClass.CancatenateString("EMP.EMP_CODE", "EMP.EMP_FIRSTNAME", "EMP.EMP_LASTNAME") + " as EMP_FIRSTNAME" +
                                 " FROM SETUP_ANNOUNCEMENT ANC " +
                                 "INNER JOIN SETUP_EMPLOYEE EMP ON ANC.EMP_ID = EMP.EMP_ID  " +
+                                " WHERE ANC.EMP_ID = '" + EscapeQuote(_empCode) + "'" +
                                 " ORDER BY ANC_DATE DESC";
             Database _dBase = DatabaseFactory.CreateDatabase();
             DataSet outdataset = _dBase.ExecuteDataSet(CommandType.Text, _queryString);
@@ -176,11 +177,11 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
             Database _dBase = DatabaseFactory.CreateDatabase();
             if (_dBase.DbProviderFactory.ToString().Contains("OracleClient"))
             {
-                _queryString = "SELECT ANC.ANC_ID,ANC.EMP_ID,ANC.ANC_DATE,ANC.ANC_MASSAGE,ANC.ANC_ACTIVE,ANC.ANC_SUBJECT" +
+                _queryString = "SELECT * FROM (SELECT ANC.ANC_ID,ANC.EMP_ID,ANC.ANC_DATE,ANC.ANC_MASSAGE,ANC.ANC_ACTIVE,ANC.ANC_SUBJECT" +
                 "\r\n                FROM SETUP_ANNOUNCEMENT ANC INNER JOIN SETUP_EMPLOYEE EMP ON ANC.EMP_ID = EMP.EMP_ID" +
                 "\r\n                WHERE ANC_ID IN (SELECT ANC_ID FROM SETUP_READANNOUNCEMENT REDANC WHERE  REDANC.EMP_ID='" + EscapeQuote(_empId) + "' AND ANC_READ=0)" +
-                "\r\n                AND ANC.ANC_ACTIVE=1 AND ANC_EXPIRYDATE >= TO_DATE(CURRENT_DATE) AND rownum<=5" +
-                "\r\n                ORDER BY ANC_DATE DESC";
+                "\r\n                AND ANC.ANC_ACTIVE=1 AND ANC_EXPIRYDATE >= TO_DATE(CURRENT_DATE)" +
+                "\r\n                ORDER BY ANC_DATE DESC) WHERE rownum<=5";
             }
             else if (_dBase.DbProviderFactory.ToString().Contains("SqlClient"))
             {
