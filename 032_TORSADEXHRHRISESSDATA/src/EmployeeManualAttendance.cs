@@ -46,9 +46,9 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
             dbCom += "'" + EscapeSql(schema.WorkingFrom) + "',";
             dbCom += "'" + EscapeSql(schema.AvailLeave) + "',";
             dbCom += "'" + EscapeSql(schema.CreatedBy) + "',";
-            dbCom += schema.CreatedWhen.ToString("MM/dd/yyyy") == "01/01/0001" ? "NULL," : GlobalVariableClass.SetDateFormat(schema.Date, db) + ",";
+            dbCom += schema.CreatedWhen.ToString("MM/dd/yyyy") == "01/01/0001" ? "NULL," : GlobalVariableClass.SetDateFormat(schema.CreatedWhen, db) + ",";
             dbCom += "'" + EscapeSql(schema.ModifiedBy) + "',";
-            dbCom += schema.ModifiedWhen.ToString("MM/dd/yyyy") == "01/01/0001" ? "NULL," : GlobalVariableClass.SetDateFormat(schema.Date, db) + ",";
+            dbCom += schema.ModifiedWhen.ToString("MM/dd/yyyy") == "01/01/0001" ? "NULL," : GlobalVariableClass.SetDateFormat(schema.ModifiedWhen, db) + ",";
             dbCom += "'" + schema.Remarks.Replace("'","''") + "')";
 
             int res = db.ExecuteNonQuery(CommandType.Text, dbCom);
@@ -77,7 +77,9 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
             else
                 dbCom.Append(" MT_OUT = null,");
 
-            if (db.DbProviderFactory.ToString().Contains("OracleClient"))
+            if (schema.DepartureDate.ToString("MM/dd/yyyy") == "01/01/0001")
+                dbCom.Append(" MT_DEPARTURE_DATE = null,");
+            else if (db.DbProviderFactory.ToString().Contains("OracleClient"))
                 dbCom.Append(" MT_DEPARTURE_DATE = '" + schema.DepartureDate.ToString("dd/MMM/yyyy") + "',");
             else if (db.DbProviderFactory.ToString().Contains("SqlClient"))
                 dbCom.Append(" MT_DEPARTURE_DATE = '" + schema.DepartureDate.ToString("MM/dd/yyyy") + "',");
@@ -90,9 +92,9 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
             dbCom.Append(" MT_MODIFIED_BY = '" + EscapeSql(schema.ModifiedBy) + "',");
             dbCom.Append(" MT_ACT_EMP_ID = '" + EscapeSql(schema.ACTEmployeeID) + "',");
             if (db.DbProviderFactory.ToString().Contains("OracleClient"))
-                dbCom.Append(" MT_MODIFIED_WHEN = '" + schema.Date.ToString("dd/MMM/yyyy") + "'");
+                dbCom.Append(" MT_MODIFIED_WHEN = '" + schema.ModifiedWhen.ToString("dd/MMM/yyyy") + "'");
             else if (db.DbProviderFactory.ToString().Contains("SqlClient"))
-                dbCom.Append(" MT_MODIFIED_WHEN = '" + schema.Date.ToString("MM/dd/yyyy") + "'");
+                dbCom.Append(" MT_MODIFIED_WHEN = '" + schema.ModifiedWhen.ToString("MM/dd/yyyy") + "'");
             dbCom.Append(" WHERE MT_EMP_ID = '" + EscapeSql(schema.EmployeeID) + "' AND MT_CLP_ID='" + EscapeSql(schema.PeriodNo) + "'");
             if (db.DbProviderFactory.ToString().Contains("OracleClient"))
                 dbCom.Append(" AND MT_DATE = '" + schema.Date.ToString("dd/MMM/yyyy") + "'");
@@ -123,7 +125,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
             dbCom += "'" + EscapeSql(schema.PeriodNo) + "',";
             dbCom += "'" + schema.Status + "',";
             dbCom += "'" + EscapeSql(schema.CreatedBy) + "',";
-            dbCom += schema.CreatedWhen.ToString("MM/dd/yyyy") == "01/01/0001" ? "NULL," : GlobalVariableClass.SetDateFormat(schema.ModifiedWhen,db) + ",";
+            dbCom += schema.CreatedWhen.ToString("MM/dd/yyyy") == "01/01/0001" ? "NULL," : GlobalVariableClass.SetDateFormat(schema.CreatedWhen,db) + ",";
             dbCom += "'" + EscapeSql(schema.ModifiedBy) + "',";
             dbCom += schema.ModifiedWhen.ToString("MM/dd/yyyy") == "01/01/0001" ? "NULL," : GlobalVariableClass.SetDateFormat(schema.ModifiedWhen,db) + ")";
           
@@ -536,7 +538,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
                                 INNER JOIN SETUP_CALENDER_PERIOD ON MT_ATTEN_DETAIL.MT_CLP_ID     = SETUP_CALENDER_PERIOD.CLP_ID
                                
                                 WHERE SETUP_EMPLOYEE.EMP_CODE = '" + EscapeSql(_empcode) + @"' 
-                                AND MT_ATTEN_DETAIL.MT_DATE BETWEEN " + _cri + @" 
+                                " + (string.IsNullOrEmpty(_cri) ? "" : "AND MT_ATTEN_DETAIL.MT_DATE BETWEEN " + _cri) + @" 
                                 AND SETUP_EMPLOYEEPLACEMENT.PL_PERIOD =
                                   (SELECT MAX(PL_PERIOD)
                                   FROM SETUP_EMPLOYEEPLACEMENT
