@@ -113,7 +113,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
         {
             string _id = (string)_envelope.GetMaster();
             Database DB = DatabaseFactory.CreateDatabase();
-            DataSet dsInner = DB.ExecuteDataSet(CommandType.Text, "SELECT * FROM SETUP_EMP_FAMILYINFO WHERE EMP_ID = '" + _id.ToString() + "'");
+            DataSet dsInner = DB.ExecuteDataSet(CommandType.Text, "SELECT * FROM SETUP_EMP_FAMILYINFO WHERE EMP_ID = '" + _id.ToString().Replace("'", "''") + "'");
             IEnvelope _envelopeinner = new Envelope();
             _envelopeinner.SetMaster(dsInner);
             return _envelopeinner;
@@ -127,7 +127,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
                             LEFT OUTER JOIN SETUP_CITY CTY ON FI.CTY_ID=CTY.CTY_ID
                             INNER JOIN SYS_SETUP_EMP_RELATION REL ON FI.RLA_ID=REL.RLA_ID
                             LEFT OUTER JOIN SETUP_EMP_BLOODGROUP BLG ON FI.BLG_ID=BLG.BLG_ID
-                            WHERE FI.EMP_ID= '" + _id.ToString() + "'";
+                            WHERE FI.EMP_ID= '" + _id.ToString().Replace("'", "''") + "'";
             Database DB = DatabaseFactory.CreateDatabase();
             DataSet dsInner = DB.ExecuteDataSet(CommandType.Text, sqlCommand);
             IEnvelope _envelopeinner = new Envelope();
@@ -163,7 +163,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
                             LEFT OUTER JOIN SETUP_CITY CTY ON FI.CTY_ID=CTY.CTY_ID
                             INNER JOIN SYS_SETUP_EMP_RELATION REL ON FI.RLA_ID=REL.RLA_ID
                             LEFT OUTER JOIN SETUP_EMP_BLOODGROUP BLG ON FI.BLG_ID=BLG.BLG_ID
-                            WHERE EMP_ID = '" + _empid + "' AND  EFI_SEQUENCENO =" + _seqno + "";
+                            WHERE EMP_ID = '" + _empid.Replace("'", "''") + "' AND  EFI_SEQUENCENO =" + _seqno + "";
             Database DB = DatabaseFactory.CreateDatabase();
             DataSet dsInner = DB.ExecuteDataSet(CommandType.Text, sqlCommand);
             IEnvelope _envelopeinner = new Envelope();
@@ -182,7 +182,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
                             LEFT OUTER JOIN SETUP_CITY CTY ON FI.CTY_ID=CTY.CTY_ID
                             INNER JOIN SYS_SETUP_EMP_RELATION REL ON FI.RLA_ID=REL.RLA_ID
                             LEFT OUTER JOIN SETUP_EMP_BLOODGROUP BLG ON FI.BLG_ID=BLG.BLG_ID
-                            WHERE EMP_ID = '" + _empid + "' AND  EFI_SEQUENCENO =" + _seqno + "";
+                            WHERE EMP_ID = '" + _empid.Replace("'", "''") + "' AND  EFI_SEQUENCENO =" + _seqno + "";
             Database DB = DatabaseFactory.CreateDatabase();
             DataSet dsInner = DB.ExecuteDataSet(CommandType.Text, sqlCommand);
             IEnvelope _envelopeinner = new Envelope();
@@ -271,7 +271,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
                             LEFT OUTER JOIN SETUP_CITY CTY ON FI.CTY_ID=CTY.CTY_ID
                             INNER JOIN SYS_SETUP_EMP_RELATION REL ON FI.RLA_ID=REL.RLA_ID
                             LEFT OUTER JOIN SETUP_EMP_BLOODGROUP BLG ON FI.BLG_ID=BLG.BLG_ID
-                            WHERE FI.EMP_ID ='" + _id.ToString() + @"' AND (FI.ACTION_TAG = '' OR fi.ACTION_TAG is  Null OR fi.ACTION_TAG='Approve' OR fi.ACTION_TAG='Reject')
+                            WHERE FI.EMP_ID ='" + _id.ToString().Replace("'", "''") + @"' AND (FI.ACTION_TAG = '' OR fi.ACTION_TAG is  Null OR fi.ACTION_TAG='Approve' OR fi.ACTION_TAG='Reject')
                             union
                             SELECT FIP.EMP_ID,FIP.EFI_SEQUENCENO,FIP.EFI_NAME,FIP.EFI_EMAIL,FIP.EFI_ADDRESS,FIP.EFI_DOB,FIP.EFI_ISemployee,FIP.EFI_SRELATIVE_EMP_ID,
                             FIP.EFI_FAXNO,FIP.EFI_NEXTOFKIN,FIP.EFI_PHONE,FIP.EFI_PHONE,FIP.EFI_REMARKS,FIP.BLG_ID,BLG.BLG_TITLE,EMP.EMP_CODE,
@@ -282,7 +282,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
                             LEFT OUTER JOIN SETUP_CITY CTY ON FIP.CTY_ID=CTY.CTY_ID
                             INNER JOIN SYS_SETUP_EMP_RELATION REL ON FIP.RLA_ID=REL.RLA_ID
                             LEFT OUTER JOIN SETUP_EMP_BLOODGROUP BLG ON FIP.BLG_ID=BLG.BLG_ID
-                            WHERE FIP.EMP_ID='" + _id.ToString() + "' AND (FIP.ACTION_TAG='Submit' OR FIP.ACTION_TAG='Edit' OR FIP.ACTION_TAG='Delete')";
+                            WHERE FIP.EMP_ID='" + _id.ToString().Replace("'", "''") + "' AND (FIP.ACTION_TAG='Submit' OR FIP.ACTION_TAG='Edit' OR FIP.ACTION_TAG='Delete')";
 
             Database DB = DatabaseFactory.CreateDatabase();
             DataSet dsInner = DB.ExecuteDataSet(CommandType.Text, sqlCommand);
