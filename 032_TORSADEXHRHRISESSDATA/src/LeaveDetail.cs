@@ -8,6 +8,7 @@ using TORSADEX.HR.HRIS.ESS.CORE;
 using TORSADEX.HR.HRIS.CORE;
 using System.Data;
 using System.Data.Common;
+using System.Globalization;
 using System.Data.OracleClient;
 using System.Data.SqlClient;
 
@@ -51,7 +52,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
         /// <returns></returns>
         private static string AddParameter(Database _db, DbCommand _command, string _name, object _value)
         {
-            _db.AddInParameter(_command, _name, DbType.String, Convert.ToString(_value));
+            _db.AddInParameter(_command, _name, DbType.String, Convert.ToString(_value, CultureInfo.InvariantCulture));
             return _db.BuildParameterName(_name);
         }
         #endregion
@@ -353,8 +354,8 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
             {
                 _query = @"SELECT * FROM SETUP_EMPLOYEE_ATTENDENCE EA 
                      WHERE EA.EMP_ID=" + AddParameter(_db, _command, "p_empid", _empID) + " AND EA_DATE " +
-                     "BETWEEN '" + _startdt.ToString("MM/dd/yyyy") + "' " +
-                     "AND '" + _todt.ToString("MM/dd/yyyy") + "'";
+                     "BETWEEN '" + _startdt.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + "' " +
+                     "AND '" + _todt.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + "'";
             }
            
             _command.CommandText = _query;
