@@ -55,7 +55,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
             _queryString = "Delete from empbasic_images where ";
             _queryString += " ei_semployee  = '" + EscapeQuote(_EmpCode) + "'";
 
-            _dBase.ExecuteNonQuery(CommandType.Text, _queryString);
+            string deleteCmd = _queryString;
             _queryString = "";
 
             
@@ -71,12 +71,18 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
                 string insertCmd = "INSERT INTO empbasic_images (ei_semployee,ei_bimage) VALUES ( :id, :image )";
                 using (OracleConnection con = new OracleConnection(_dBase.ConnectionString))
                 {
-                    using (OracleCommand cmd = new OracleCommand(insertCmd, con))
+                    con.Open();
+                    OracleTransaction tran = con.BeginTransaction();
+                    using (OracleCommand delCmd = new OracleCommand(deleteCmd, con, tran))
+                    {
+                        delCmd.ExecuteNonQuery();
+                    }
+                    using (OracleCommand cmd = new OracleCommand(insertCmd, con, tran))
                     {
                         cmd.Parameters.Add(":id", OracleType.VarChar).Value = objImgDB.ei_semployee;
                         cmd.Parameters.Add(":image", OracleType.Blob).Value = objImgDB.ei_bimage;
-                        con.Open();
                         outvalue = cmd.ExecuteNonQuery();
+                        tran.Commit();
                         con.Close();
                     }
                 }
@@ -86,12 +92,18 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
                 string insertCmd = "INSERT INTO empbasic_images (ei_semployee,ei_bimage) VALUES ( @id, @image )";
                 using (SqlConnection con = new SqlConnection(_dBase.ConnectionString))
                 {
-                    using (SqlCommand cmd = new SqlCommand(insertCmd, con))
+                    con.Open();
+                    SqlTransaction tran = con.BeginTransaction();
+                    using (SqlCommand delCmd = new SqlCommand(deleteCmd, con, tran))
+                    {
+                        delCmd.ExecuteNonQuery();
+                    }
+                    using (SqlCommand cmd = new SqlCommand(insertCmd, con, tran))
                     {
                         cmd.Parameters.Add("@id", SqlDbType.VarChar).Value = objImgDB.ei_semployee;
                         cmd.Parameters.Add("@image", SqlDbType.Image).Value = objImgDB.ei_bimage;
-                        con.Open();
                         outvalue = cmd.ExecuteNonQuery();
+                        tran.Commit();
                         con.Close();
                     }
                 }

@@ -15,6 +15,7 @@ namespace SqlServer
 
         public SqlCommand() { }
         public SqlCommand(string commandText, SqlConnection connection) { CommandText = commandText; Connection = connection; }
+        public SqlCommand(string commandText, SqlConnection connection, SqlTransaction transaction) : this(commandText, connection) { Transaction = transaction; }
 
         public override string CommandText { get; set; }
         public override int CommandTimeout { get { return inner.CommandTimeout; } set { inner.CommandTimeout = value; } }

@@ -37,6 +37,7 @@ namespace SqlServer
         public override string ServerVersion { get { return Inner.ServerVersion; } }
         public override ConnectionState State { get { return Inner.State; } }
         public override void ChangeDatabase(string databaseName) { Inner.ChangeDatabase(databaseName); }
+        public new SqlTransaction BeginTransaction() { return (SqlTransaction)BeginDbTransaction(IsolationLevel.Unspecified); }
         protected override DbCommand CreateDbCommand() { return new SqlCommand { Connection = this }; }
         protected override DbTransaction BeginDbTransaction(IsolationLevel isolationLevel)
         {
