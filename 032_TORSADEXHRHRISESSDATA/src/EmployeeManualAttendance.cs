@@ -649,7 +649,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
         {
             Database db = DatabaseFactory.CreateDatabase();
             int res = 0;
-            string dbCom = @"( SELECT count(MT_REQ_ID) + 1 as Max_REQID FROM MT_ATTEN_MASTER )";
+            string dbCom = @"( SELECT COALESCE(MAX(CAST(MT_REQ_ID AS INT)), 0) + 1 as Max_REQID FROM MT_ATTEN_MASTER )";
 
             DataSet dst = db.ExecuteDataSet(CommandType.Text, dbCom);
             if (dst.Tables[0].Rows.Count > 0)

@@ -14,6 +14,11 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
 {
    internal  class TempWFAttendence : TORSADEX.HR.HRIS.ESS.CORE.IDBTempWFAttendence
     {
+        private static string QuoteSafe(string _value)
+        {
+            return _value == null ? null : _value.Replace("'", "''");
+        }
+
         #region ICRUDOperations Members
 
         public int Delete(TORSADEX.HR.HRIS.CORE.IEnvelope _envelope)
@@ -176,7 +181,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
             strQuery += "'" + objManualAttendanceMasterSchema.Status + "',";
             strQuery += "'" + objManualAttendanceMasterSchema.CreatedBy + "',";
             strQuery += objManualAttendanceMasterSchema.CreatedWhen.ToString("MM/dd/yyyy") == "01/01/0001" ? "NULL," :
-                        GlobalVariableClass.SetDateFormat(objManualAttendanceMasterSchema.ModifiedWhen, db) + ",";
+                        GlobalVariableClass.SetDateFormat(objManualAttendanceMasterSchema.CreatedWhen, db) + ",";
             strQuery += "'" + objManualAttendanceMasterSchema.ModifiedBy + "',";
             strQuery += objManualAttendanceMasterSchema.ModifiedWhen.ToString("MM/dd/yyyy") == "01/01/0001" ? "NULL)" :
                         GlobalVariableClass.SetDateFormat(objManualAttendanceMasterSchema.ModifiedWhen, db) + ")";
@@ -276,7 +281,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
             }
             else if (db.DbProviderFactory.ToString().Contains("SqlClient"))
             {
-                strQuery.Append(" and RSD_DATEENTRYTIME between " + GlobalVariableClass.SetDateFormat(Convert.ToDateTime(objRosterAttendenceSchema.RSD_DATEENTRYTIME.ToString("MM/dd/yyyy")), db) + " and " + GlobalVariableClass.SetDateFormat(Convert.ToDateTime(objRosterAttendenceSchema.RSD_DATEENTRYTIME.ToString("MM/dd/yyyy")), db));
+                strQuery.Append(" and RSD_DATEENTRYTIME >= " + GlobalVariableClass.SetDateFormat(Convert.ToDateTime(objRosterAttendenceSchema.RSD_DATEENTRYTIME.ToString("MM/dd/yyyy")), db) + " and RSD_DATEENTRYTIME < " + GlobalVariableClass.SetDateFormat(Convert.ToDateTime(objRosterAttendenceSchema.RSD_DATEENTRYTIME.ToString("MM/dd/yyyy")).AddDays(1), db));
             }
           
             int iRowAffected = db.ExecuteNonQuery(CommandType.Text, strQuery.ToString());
@@ -332,7 +337,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
             else
             {
                 strQuery = @"select * from HR_ROSTER_DETAIL
-                       where rsd_semployee='" + _empCode + @"' and rsd_iperiod = '" + _period + @"' and RSD_DATEENTRYTIME between " + GlobalVariableClass.SetDateFormat(_date, db) + @" and " + GlobalVariableClass.SetDateFormat(_date, db) + @" order by RSD_DATEENTRYTIME ";
+                       where rsd_semployee='" + _empCode + @"' and rsd_iperiod = '" + _period + @"' and RSD_DATEENTRYTIME >= " + GlobalVariableClass.SetDateFormat(_date.Date, db) + @" and RSD_DATEENTRYTIME < " + GlobalVariableClass.SetDateFormat(_date.Date.AddDays(1), db) + @" order by RSD_DATEENTRYTIME ";
             }
            
                      
@@ -410,14 +415,14 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
             if (db.DbProviderFactory.ToString().Contains("OracleClient"))
             {
                 strSelectbyEmpID = @"SELECT * FROM MT_ATTEN_DETAIL MT 
-                     WHERE MT.MT_EMP_ID='" + _empID + @"' AND MT_DATE 
+                     WHERE MT.MT_EMP_ID='" + QuoteSafe(_empID) + @"' AND MT_DATE 
                      BETWEEN TO_DATE('" + _startdt.ToString("yyyy-MM-dd") + @"', 'yyyy-MM-dd') 
                      AND TO_DATE('" + _todt.ToString("yyyy-MM-dd") + @"', 'yyyy-MM-dd')";
             }
             else if(db.DbProviderFactory.ToString().Contains("SqlClient"))
             {
                 strSelectbyEmpID = @"SELECT * FROM MT_ATTEN_DETAIL MT 
-                     WHERE MT.MT_EMP_ID='" + _empID + @"' AND MT_DATE 
+                     WHERE MT.MT_EMP_ID='" + QuoteSafe(_empID) + @"' AND MT_DATE 
                      BETWEEN '" + _startdt.ToString("MM/dd/yyyy") + @"' 
                      AND '" + _todt.ToString("MM/dd/yyyy") + @"'";
             }
@@ -437,6 +442,8 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
             Database db = DatabaseFactory.CreateDatabase();
 
             string query =  string.Empty ;
+
+            _empID = QuoteSafe(_empID);
 
             if (db.DbProviderFactory.ToString().Contains("OracleClient"))
             {
@@ -481,7 +488,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
             Database db = DatabaseFactory.CreateDatabase();
 
             strQuery = @"SELECT * FROM hr_leave_offday_setup  
-                     WHERE lod_period = '" + period + @"' AND lod_offdays = '" + date + @"' AND lod_lg_code = '" + LvgID + @"'";
+                     WHERE lod_period = '" + QuoteSafe(period) + @"' AND lod_offdays = '" + QuoteSafe(date) + @"' AND lod_lg_code = '" + QuoteSafe(LvgID) + @"'";
 
             DataSet ds = db.ExecuteDataSet(CommandType.Text, strQuery);
 
@@ -535,7 +542,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
             Database db = DatabaseFactory.CreateDatabase();
 
             strQuery = @"SELECT * FROM SETUP_EMPLOYEE  
-                     WHERE EMP_ID = '" + _emp_id +"'";
+                     WHERE EMP_ID = '" + QuoteSafe(_emp_id) +"'";
 
             DataSet ds = db.ExecuteDataSet(CommandType.Text, strQuery);
 
@@ -553,10 +560,10 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
 									where    
 									vu_leaveInfo.lm_semployee=SETUP_EMPLOYEE.EMP_CODE    
                                     And vu_leaveInfo.LeaveType=SETUP_LEAVETYPE.LT_CODE       
-									And vu_leaveInfo.Period= "+_clpId+@"
-									AND SETUP_EMPLOYEE.EMP_ID='"+_empId+@"'";
+									And vu_leaveInfo.Period= '"+QuoteSafe(_clpId)+@"'
+									AND SETUP_EMPLOYEE.EMP_ID='"+QuoteSafe(_empId)+@"'";
 
-                strQuery = strQuery + "  AND SETUP_LEAVETYPE.LVG_ID = ( SELECT LVG_ID FROM SETUP_EMPLOYEE WHERE EMP_ID='"+_empId+"' ) ";
+                strQuery = strQuery + "  AND SETUP_LEAVETYPE.LVG_ID = ( SELECT LVG_ID FROM SETUP_EMPLOYEE WHERE EMP_ID='"+QuoteSafe(_empId)+"' ) ";
 
                 Database db = DatabaseFactory.CreateDatabase();
 
@@ -725,6 +732,8 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
             Database db = DatabaseFactory.CreateDatabase();
             string strQuery = string.Empty;
 
+            _empcode = QuoteSafe(_empcode);
+
             if (!string.IsNullOrEmpty(_cri) && !string.IsNullOrEmpty(_empcode))
             {
                 strQuery = @" SELECT MT_ATTEN_DETAIL.MT_EMP_ID, SETUP_EMPLOYEE.EMP_CODE, SETUP_EMPLOYEE.EMP_FULLNAME, MT_ATTEN_DETAIL.MT_DAY,
@@ -783,7 +792,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
                                 INNER JOIN SETUP_CALENDER_PERIOD ON MT_ATTEN_DETAIL.MT_CLP_ID     = SETUP_CALENDER_PERIOD.CLP_ID
                                
                                 WHERE SETUP_EMPLOYEE.EMP_CODE = '" + _empcode + @"' 
-                                AND MT_ATTEN_DETAIL.MT_DATE BETWEEN " + _cri + @" 
+                                " + (string.IsNullOrEmpty(_cri) ? "" : "AND MT_ATTEN_DETAIL.MT_DATE BETWEEN " + _cri) + @" 
                                 AND SETUP_EMPLOYEEPLACEMENT.PL_PERIOD =
                                   (SELECT MAX(PL_PERIOD)
                                   FROM SETUP_EMPLOYEEPLACEMENT
@@ -908,7 +917,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
 
             int iReqID = 0;
 
-            string strSelect = @"( SELECT count(MT_REQ_ID) + 1 as Max_REQID FROM MT_ATTEN_MASTER )";
+            string strSelect = @"( SELECT COALESCE(MAX(CAST(MT_REQ_ID AS INT)), 0) + 1 as Max_REQID FROM MT_ATTEN_MASTER )";
 
             DataSet ds = db.ExecuteDataSet(CommandType.Text, strSelect);
 
