@@ -115,7 +115,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.DATA
         {
             AssessmentPaperSchema schema = (AssessmentPaperSchema) _envelope.GetMaster();
             string str = "UPDATE PRFM_ASMNTPAPER SET ";
-            str = str + " DPT_ID = '" + schema.DepartmentCode.Replace("'", "''") + "',";
+            str = str + " DEPT_CODE = '" + schema.DepartmentCode.Replace("'", "''") + "',";
             str = str + " ASMNTPPR_MAMAGEMENT = '" + schema.PaperManagement + "',";
             str = str + " JOBPFL_ID = '" + schema.JobProfileId + "',";
             str = str + " ASMNTPPR_CODE = '" + schema.PaperCode.Replace("'", "''") + "',";
