@@ -321,7 +321,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.DATA
             }
             catch(Exception ex) 
             {
-                 return _TotalCount;
+                 throw;
             }
 
             return _TotalCount;
