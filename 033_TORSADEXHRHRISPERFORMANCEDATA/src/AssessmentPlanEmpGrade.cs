@@ -70,8 +70,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.DATA
         }
 
         /// <summary>
-        /// Sets the selection flag for one row matched by ID; returns 0 when no row matches or when
-        /// an exception is discarded.
+        /// Sets the selection flag for one row matched by ID; returns 0 when no row matches.
         /// </summary>
         public int Update(IEnvelope _envelope)
         {
@@ -89,8 +88,9 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.DATA
                     Database MydDatabase = DatabaseFactory.CreateDatabase();
                     _retVal = MydDatabase.ExecuteNonQuery(System.Data.CommandType.Text, _stmt);
                 }
-                catch (Exception)
+                catch (Exception e)
                 {
+                    throw new Exception(e.Message.ToString());
                 }
 
                 return _retVal;
