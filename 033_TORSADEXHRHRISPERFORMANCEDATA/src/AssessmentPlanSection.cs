@@ -96,8 +96,8 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.DATA
             return returnValue;
         }
         /// <summary>
-        /// Only whole-number weightage is accepted here, because of Convert.ToInt32. Text such as
-        /// 12.5 throws FormatException, although Create stores it.
+        /// Weightage is parsed with Convert.ToDouble, as in Create, so text such as 12.5 is
+        /// accepted.
         /// </summary>
         public int Update(IEnvelope _envelope)
         { 
@@ -119,8 +119,8 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.DATA
             {
                 _strQuery += "   ENTREF_ID = '" + EscapeQuotes(_objAssessmentPlanSectionSchema.EntityRefrenceId) + "',";
             }
-            if (_objAssessmentPlanSectionSchema.PlanSectionWeitage != null && _objAssessmentPlanSectionSchema.PlanSectionWeitage.Trim() != "" && Convert.ToInt32(_objAssessmentPlanSectionSchema.PlanSectionWeitage.Trim()) > 0 )
-                _strQuery += "   PLNSCT_WEIGHTAGE = " + Convert.ToInt32(_objAssessmentPlanSectionSchema.PlanSectionWeitage.Trim()).ToString(System.Globalization.CultureInfo.InvariantCulture) + " ,";
+            if (_objAssessmentPlanSectionSchema.PlanSectionWeitage != null && _objAssessmentPlanSectionSchema.PlanSectionWeitage.Trim() != "" && Convert.ToDouble(_objAssessmentPlanSectionSchema.PlanSectionWeitage.Trim()) > 0 )
+                _strQuery += "   PLNSCT_WEIGHTAGE = " + Convert.ToDouble(_objAssessmentPlanSectionSchema.PlanSectionWeitage.Trim()).ToString(System.Globalization.CultureInfo.InvariantCulture) + " ,";
             else
                 _strQuery += "   PLNSCT_WEIGHTAGE = null, ";
             if (_objAssessmentPlanSectionSchema.AllowPrntRating < 1)
