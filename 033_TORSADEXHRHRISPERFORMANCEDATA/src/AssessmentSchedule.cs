@@ -87,6 +87,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.DATA
             int _intRowAffected   = 0;
             try
             {
+                _strScheduleId        = BuildInList(_strScheduleId);
                 _dbase.ExecuteNonQuery(CommandType.Text, "Delete from PRFM_ASMNTSCHASESOR WHERE ASMSCHDT_ID in(select ASMSCHDT_ID from prfm_asmntschdetail where asmsch_id in ("+ _strScheduleId+"))");
                 _dbase.ExecuteNonQuery   (CommandType.Text, "DELETE FROM PRFM_ASMNTSCHDETAIL WHERE ASMSCH_ID IN(" + _strScheduleId + ")");
                 _intRowAffected       = _dbase.ExecuteNonQuery(CommandType.Text, "DELETE FROM PRFM_ASMNTSCHEDULE WHERE ASMSCH_ID IN(" + _strScheduleId + ")");
@@ -588,6 +589,14 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.DATA
         private static string EscapeSql(object _value)
         {
             return _value == null ? null : _value.ToString().Replace("'", "''");
+        }
+
+        private static string BuildInList(string _values)
+        {
+            string[] _parts = _values.Split(',');
+            for (int i = 0; i < _parts.Length; i++)
+                _parts[i] = "'" + EscapeSql(_parts[i].Trim().Trim('\'')) + "'";
+            return string.Join(",", _parts);
         }
 
         #endregion
