@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Data.Common;
+using System.Globalization;
 using TORSADEX.HR.HRIS.CORE;
 using TORSADEX.HR.HRIS.PERFORMANCE.CORE;
 using Microsoft.Practices.EnterpriseLibrary.Data;
@@ -68,13 +69,12 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.DATA
                 queryStatement = queryStatement + db.BuildParameterName("pRevCmpId") + ",";
                 queryStatement = queryStatement + db.BuildParameterName("pRevDeptId") + ",";
                 queryStatement = queryStatement + db.BuildParameterName("pActTypId") + ", ";
-                // The numeric amounts and the rating are inlined with ToString(), so their text
-                // follows the current culture's number format.
-                queryStatement = queryStatement + objactionschema.INCRRATE.ToString() + ", ";
-                queryStatement = queryStatement + objactionschema.INCRABSL.ToString() + ", ";
-                queryStatement = queryStatement + objactionschema.CURRGROSSSAL.ToString() + ", ";
-                queryStatement = queryStatement + objactionschema.FINALGROSSSAL.ToString() + ", ";
-                queryStatement = queryStatement + objactionschema.MARKETADJUST.ToString() + ", ";
+                // The numeric amounts and the rating are inlined with invariant-culture text.
+                queryStatement = queryStatement + objactionschema.INCRRATE.ToString(CultureInfo.InvariantCulture) + ", ";
+                queryStatement = queryStatement + objactionschema.INCRABSL.ToString(CultureInfo.InvariantCulture) + ", ";
+                queryStatement = queryStatement + objactionschema.CURRGROSSSAL.ToString(CultureInfo.InvariantCulture) + ", ";
+                queryStatement = queryStatement + objactionschema.FINALGROSSSAL.ToString(CultureInfo.InvariantCulture) + ", ";
+                queryStatement = queryStatement + objactionschema.MARKETADJUST.ToString(CultureInfo.InvariantCulture) + ", ";
                 queryStatement = queryStatement + db.BuildParameterName("pEmpgId") + ",";
                 // A blank or null PreparedBy writes a literal SQL null. The check at the parameter
                 // list below must stay identical to this one, so the placeholder and its parameter
@@ -91,7 +91,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.DATA
                 queryStatement = queryStatement + db.BuildParameterName("pRevLocId") + ",";
                 queryStatement = queryStatement + db.BuildParameterName("pSecId") + ",";
                 queryStatement = queryStatement + db.BuildParameterName("pRevSecId") + ",";
-                queryStatement = queryStatement + objactionschema.Rating.ToString() + " , ";
+                queryStatement = queryStatement + objactionschema.Rating.ToString(CultureInfo.InvariantCulture) + " , ";
                 queryStatement = queryStatement + db.BuildParameterName("pPeriodId");
                 queryStatement = queryStatement + ")";
 
@@ -155,11 +155,11 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.DATA
                 queryStatement = queryStatement + "ACT_REVSEC_ID = " + db.BuildParameterName("pRevSecId") + ",";
                 queryStatement = queryStatement + "GRD_ID = " + db.BuildParameterName("pEmpgId") + ",";
                 queryStatement = queryStatement + "ACTTYP_ID = " + db.BuildParameterName("pActTypId") + ",";
-                queryStatement = queryStatement + "ACT_INCRRATE = " + objactionschema.INCRRATE + ",";
-                queryStatement = queryStatement + "ACT_INCRABSL = " + objactionschema.INCRABSL + ",";
-                queryStatement = queryStatement + "ACT_CURRGROSSSAL = " + objactionschema.CURRGROSSSAL + ",";
-                queryStatement = queryStatement + "ACT_FINALGROSSSAL = " + objactionschema.FINALGROSSSAL + ",";
-                queryStatement = queryStatement + "ACT_MARKETADJUSTMENT = " + objactionschema.MARKETADJUST + ",";
+                queryStatement = queryStatement + "ACT_INCRRATE = " + objactionschema.INCRRATE.ToString(CultureInfo.InvariantCulture) + ",";
+                queryStatement = queryStatement + "ACT_INCRABSL = " + objactionschema.INCRABSL.ToString(CultureInfo.InvariantCulture) + ",";
+                queryStatement = queryStatement + "ACT_CURRGROSSSAL = " + objactionschema.CURRGROSSSAL.ToString(CultureInfo.InvariantCulture) + ",";
+                queryStatement = queryStatement + "ACT_FINALGROSSSAL = " + objactionschema.FINALGROSSSAL.ToString(CultureInfo.InvariantCulture) + ",";
+                queryStatement = queryStatement + "ACT_MARKETADJUSTMENT = " + objactionschema.MARKETADJUST.ToString(CultureInfo.InvariantCulture) + ",";
                 queryStatement = queryStatement + "ACT_ApprovedBy = " + db.BuildParameterName("pApprovedBy") + ",";
                 // The approval date comes from the schema on every update, and it is inlined the
                 // same way as in Create.
@@ -307,8 +307,8 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.DATA
                 "        ( PRFM_ACTION.ACT_REVJD_ID = REV_JPFL_JD.JD_ID ) And " +
                 "        ( PRFM_ACTION.ACT_REVCPY_ID = REV_SYS_CONFIG_COMPANY.CPY_ID ) And " +
                 "        ( PRFM_ACTION.ACT_REVDPT_ID = REV_SETUP_DEPARTMENT.DPT_ID ) And " +
-                "        ( PRFM_ACTION.LOC_ID = REV_SETUP_LOCATION.LOC_ID ) And " +
-                "        ( PRFM_ACTION.SEC_ID = REV_SETUP_SECTION.SEC_ID ) And " +
+                "        ( PRFM_ACTION.ACT_REVLOC_ID = REV_SETUP_LOCATION.LOC_ID ) And " +
+                "        ( PRFM_ACTION.ACT_REVSEC_ID = REV_SETUP_SECTION.SEC_ID ) And " +
                 "        ( PRFM_ACTION.ACTTYP_ID = SYS_PRFM_ACTIONTYPE.ACTTYP_ID ) And " +
                 "        ( Lower( PRFM_ASMNT.ASM_STATUS ) = 'final' ) And " +
                 "        ( PRFM_ACTION.ASM_ID = PRFM_ASMNT.ASM_ID ) ";

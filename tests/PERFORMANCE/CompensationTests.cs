@@ -31,6 +31,33 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.Tests
             Exec("DELETE FROM PRFM_ACTION WHERE ACT_ID IN (" + id + ", " + Utilities.ActionId + ")");
         }
 
+        // An action's amounts and rating with fractions are written as numbers, on insert and on update, where the culture's
+        // decimal separator is a comma.
+        [Fact]
+        public void HRAction_FractionsSavedUnderACommaCulture()
+        {
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            string id = null;
+            try
+            {
+                IBLHRAction bl = PerformanceBLFactory.GetHRAction();
+                var a = new HRActionSchema { DATE = DateTime.Today, Year = "2026", STATUS = "Pending", MODULEID = 3, EMPID = "E1", JDID = "JD1", CMPID = "1", DEPTID = "D1",
+                    ASMID = "1", ACTTYPID = 1, INCRRATE = 10.5, CURRGROSSSAL = 1000.5, FINALGROSSSAL = 1105.55, Rating = 3.5, PreparedBy = "HR", PreparedWhen = DateTime.Today, PeriodId = "1" };
+                Assert.Equal(1, bl.Insert(Env(a)));
+                id = Utilities.ActionId;
+                Assert.Equal("10.5000|1105.5500|3.5000", Scalar("SELECT CONCAT(ACT_INCRRATE, '|', ACT_FINALGROSSSAL, '|', ACT_RATING) FROM PRFM_ACTION WHERE ACT_ID = " + id));
+                a.ID = id; a.INCRRATE = 12.25; a.ApprovedWhen = DateTime.Today;
+                Assert.Equal(1, bl.Edit(Env(a)));
+                Assert.Equal("12.2500|3.5000", Scalar("SELECT CONCAT(ACT_INCRRATE, '|', ACT_RATING) FROM PRFM_ACTION WHERE ACT_ID = " + id));
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+                if (id != null) Exec("DELETE FROM PRFM_ACTION WHERE ACT_ID = " + id);
+            }
+        }
+
         // ProposeCompensation: proposed, submitted for approval with a history entry, approved.
         [Fact]
         public void Compensation_ProposedApprovedWithHistory()

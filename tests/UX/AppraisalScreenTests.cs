@@ -1123,6 +1123,24 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // The HR action opens with the revised location and section stored on the action (not the current ones), and saved
+        // again it keeps them.
+        [Fact]
+        public void HRAction_RevisedLocationAndSectionShownAndKept()
+        {
+            string key = NewKey(), revised = NewKey();
+            int id = new Random().Next(20000, 32000) * 2;
+            Act(key, id, revised);
+            try
+            {
+                Site site = Open("pem/HRAction.aspx?id=" + key + "&plnId=" + id + "&M=2&S=2");
+                site.PostBack(P + "btnSave", P + "ddlb_ActionType", "1", P + "txt_CurrGorssSal", "1000", P + "txt_IncrPrcnt", "10");
+                Assert.Equal("Record Saved Successfully", Message(site));
+                Assert.Equal(revised + "|" + revised, Scalar("SELECT CONCAT(ACT_REVLOC_ID, '|', ACT_REVSEC_ID) FROM PRFM_ACTION WHERE ACT_ID = " + id));
+            }
+            finally { Unact(key, id, revised); }
+        }
+
         // The comment and summary pop-ups of an evaluation ask for the assessment to be saved first.
         [Theory]
         [InlineData("pem/Comments.aspx?M=2", "Please save 'Assessment'.")]
