@@ -33,7 +33,7 @@ namespace TORSADEX.HR.HRIS.UX
                     OnLoad();
                     //To Cache the values there is nesting of two condition bcz when page want to bind itself again it will enter in else case but to make it availble for next pages we want that the cacahe get bind to its controls.
 
-                    if (!string.IsNullOrEmpty(Request.QueryString["ClickTag"].ToString()))
+                    if (!string.IsNullOrEmpty(Request.QueryString["ClickTag"]))
                     {
                         if (Request.QueryString["ClickTag"].ToString() == "1")
                             BindCacheValuesToControls();

@@ -206,7 +206,7 @@ namespace TORSADEX.HR.HRIS.UX
                     this.OnLoad();
                     this.GetAllEmployees();
                     this.GetAllCodes();
-                    if (!string.IsNullOrEmpty(base.Request.QueryString["ClickTag"].ToString()))
+                    if (!string.IsNullOrEmpty(base.Request.QueryString["ClickTag"]))
                     {
                         if (base.Request.QueryString["ClickTag"].ToString() == "1")
                         {

@@ -115,7 +115,7 @@ namespace TORSADEX.HR.HRIS.UX
                     // which is how the grid comes back filled on a return visit. Any other
                     // non-empty value restores nothing. An empty ClickTag clears the saved
                     // filters.
-                    if (!string.IsNullOrEmpty(Request.QueryString["ClickTag"].ToString()))
+                    if (!string.IsNullOrEmpty(Request.QueryString["ClickTag"]))
                     {
                         if (Request.QueryString["ClickTag"].ToString() == "1")
                         {

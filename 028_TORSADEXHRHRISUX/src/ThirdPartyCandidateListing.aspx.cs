@@ -46,7 +46,7 @@ namespace TORSADEX.HR.HRIS.UX
                     ICacheManager cacheManagerStatus = CacheFactory.GetCacheManager();
                     ICacheManager cacheManagerJob = CacheFactory.GetCacheManager();
                     ICacheManager cacheManagerRef = CacheFactory.GetCacheManager();
-                    if (!string.IsNullOrEmpty(Request.QueryString["ClickTag"].ToString()))
+                    if (!string.IsNullOrEmpty(Request.QueryString["ClickTag"]))
                     {
                         if (Request.QueryString["ClickTag"].ToString() == "1")
                         {
