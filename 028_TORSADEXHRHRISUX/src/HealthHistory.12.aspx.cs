@@ -345,7 +345,7 @@ namespace TORSADEX.HR.HRIS.UX
                     {
                         CHILD_EMP_ID = dr["EMP_ID"].ToString();
                         empname = dr["EMP_FIRSTNAME"].ToString() + " " + dr["EMP_LASTNAME"].ToString();
-                        node = new RadTreeNode(empname);
+                        node = new RadTreeNode(empname, CHILD_EMP_ID);
                         Tv_Func.Nodes.Add(node);
                         AddFuncChilds(node, CHILD_EMP_ID);
                         
@@ -359,10 +359,9 @@ namespace TORSADEX.HR.HRIS.UX
         }
 
         /// <summary>
-        /// Recursively appends the employees returned for EMP_ID under Pnode. Recursion stops only
-        /// where a row's EMP_ID equals the parent's own id or the lookup returns no rows; a longer
-        /// reporting cycle (A under B under A) is not detected and recurses until the stack
-        /// overflows. Always returns 0.
+        /// Recursively appends the employees returned for EMP_ID under Pnode. Recursion stops
+        /// where a row's EMP_ID equals the parent's own id or one already above in this branch,
+        /// or the lookup returns no rows. Always returns 0.
         /// </summary>
         private int AddFuncChilds(RadTreeNode Pnode, string EMP_ID)
         {
@@ -382,11 +381,11 @@ namespace TORSADEX.HR.HRIS.UX
                     {
                         CHILD_EMP_ID = dr["EMP_ID"].ToString();
                         empname = dr["EMP_FIRSTNAME"].ToString() + " " + dr["EMP_LASTNAME"].ToString();
-                        node = new RadTreeNode(empname);
+                        node = new RadTreeNode(empname, CHILD_EMP_ID);
                         Pnode.Nodes.Add(node);
                         // A row naming the parent itself is still shown as a node but not
                         // expanded, so a self-reporting employee does not recurse forever.
-                        if (EMP_ID != CHILD_EMP_ID)
+                        if (EMP_ID != CHILD_EMP_ID && !Employee.IsAncestorId(Tv_Func.Nodes, Pnode, CHILD_EMP_ID, false))
                             AddFuncChilds(node, CHILD_EMP_ID);
                         
                     }
@@ -422,7 +421,7 @@ namespace TORSADEX.HR.HRIS.UX
                     {
                         CHILD_EMP_ID = dr["EMP_ID"].ToString();
                         empname = dr["EMP_FIRSTNAME"].ToString() + " " + dr["EMP_LASTNAME"].ToString();
-                        node = new RadTreeNode(empname);
+                        node = new RadTreeNode(empname, CHILD_EMP_ID);
                         Tv_Admmin.Nodes.Add(node);
                         AddAdminChilds(node, CHILD_EMP_ID);
 
@@ -437,7 +436,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         /// <summary>
         /// Same recursion as AddFuncChilds over the administrative hierarchy, with the same stop
-        /// rules and the same exposure to longer cycles. Always returns 0.
+        /// rules. Always returns 0.
         /// </summary>
         private int AddAdminChilds(RadTreeNode Pnode, string EMP_ID)
         {
@@ -457,9 +456,9 @@ namespace TORSADEX.HR.HRIS.UX
                     {
                         CHILD_EMP_ID = dr["EMP_ID"].ToString();
                         empname = dr["EMP_FIRSTNAME"].ToString() + " " + dr["EMP_LASTNAME"].ToString();
-                        node = new RadTreeNode(empname);
+                        node = new RadTreeNode(empname, CHILD_EMP_ID);
                         Pnode.Nodes.Add(node);
-                        if (EMP_ID != CHILD_EMP_ID)
+                        if (EMP_ID != CHILD_EMP_ID && !Employee.IsAncestorId(Tv_Admmin.Nodes, Pnode, CHILD_EMP_ID, false))
                             AddAdminChilds(node, CHILD_EMP_ID);
 
                     }

@@ -216,7 +216,7 @@ namespace TORSADEX.HR.HRIS.UX
                     {
                         emp_ID = row["EMP_ID"].ToString();
                         Emp_Name = row["EMP_FIRSTNAME"].ToString() + " " + row["EMP_LASTNAME"].ToString();
-                        Node = new RadTreeNode(Emp_Name);
+                        Node = new RadTreeNode(Emp_Name, emp_ID);
                         Tv_Func.Nodes.Add(Node);
                         AddFuncChilds(Node, emp_ID);
                     }
@@ -232,7 +232,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// <summary>
         /// Adds every member returned for EMP_ID under Pnode and then recurses into each member. A
         /// row whose id equals EMP_ID is added as a leaf and not expanded, which stops the simplest
-        /// self-reference. A longer cycle, such as A under B and B under A, is not checked here.
+        /// self-reference; a member already above in the same branch is added but not expanded either.
         /// The return value is always 0.
         /// </summary>
         private int AddFuncChilds(RadTreeNode Pnode, string EMP_ID)
@@ -252,11 +252,11 @@ namespace TORSADEX.HR.HRIS.UX
                     {
                         emp_ID = row["EMP_ID"].ToString();
                         Emp_Name = row["EMP_FIRSTNAME"].ToString() + " " + row["EMP_LASTNAME"].ToString();
-                        Node = new RadTreeNode(Emp_Name);
+                        Node = new RadTreeNode(Emp_Name, emp_ID);
                         Pnode.Nodes.Add(Node);
                         // Stops recursing when a member is reported as its own team member.
                         // Without this check, the call would repeat with the same id indefinitely.
-                        if (EMP_ID != emp_ID)
+                        if (EMP_ID != emp_ID && !Employee.IsAncestorId(Tv_Func.Nodes, Pnode, emp_ID, false))
                             AddFuncChilds(Node, emp_ID);
 
                     }
@@ -291,7 +291,7 @@ namespace TORSADEX.HR.HRIS.UX
                     {
                         emp_ID = row["EMP_ID"].ToString();
                         Emp_Name = row["EMP_FIRSTNAME"].ToString() + " " + row["EMP_LASTNAME"].ToString();
-                        Node = new RadTreeNode(Emp_Name);
+                        Node = new RadTreeNode(Emp_Name, emp_ID);
                         Tv_Admmin.Nodes.Add(Node);
                         AddAdminChilds(Node, emp_ID);
                     }
@@ -326,9 +326,9 @@ namespace TORSADEX.HR.HRIS.UX
                     {
                         emp_ID = row["EMP_ID"].ToString();
                         Emp_Name = row["EMP_FIRSTNAME"].ToString() + " " + row["EMP_LASTNAME"].ToString();
-                        Node = new RadTreeNode(Emp_Name);
+                        Node = new RadTreeNode(Emp_Name, emp_ID);
                         Pnode.Nodes.Add(Node);
-                        if (EMP_ID != emp_ID)
+                        if (EMP_ID != emp_ID && !Employee.IsAncestorId(Tv_Admmin.Nodes, Pnode, emp_ID, false))
                             AddAdminChilds(Node, emp_ID);
 
                     }

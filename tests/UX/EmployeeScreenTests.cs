@@ -90,6 +90,25 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             finally { RemoveEmployee(id + "A"); RemoveEmployee(id + "B"); }
         }
 
+        // The self-service profile's team trees: the signed-in employee and one of his team each in the other's functional and
+        // administrative team (a cycle) are listed under each other and the page opens.
+        [Theory]
+        [InlineData("Ess/SkillInfo.aspx?M=7&S=0")]
+        [InlineData("Ess/HealthHistory.aspx?M=7&S=0")]
+        public void SelfProfile_TeamTrees_ReportingCycleShown(string path)
+        {
+            string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('" + id + "', '" + id + "', 'Ann', 'Cycle', '1')");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD, JBT_ID_FUNC, JBT_ID_ADMIN) VALUES ('" + id + "', 1, 'UXT1', 'UXT1')");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD, JBT_ID_FUNC, JBT_ID_ADMIN) SELECT 'UXT1', COALESCE(MAX(PL_PERIOD), 0) + 1, '" + id + "', '" + id + "' FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = 'UXT1'");
+            try
+            {
+                Site site = Open(path);
+                Assert.Equal(2, Regex.Matches(site.Html, ">Ann Cycle</a><ul>\\s*<li>\\s*<a [^>]*>Test User<").Count);
+            }
+            finally { Site.Exec("DELETE FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = 'UXT1' AND JBT_ID_FUNC = '" + id + "'"); RemoveEmployee(id); }
+        }
+
         // Data verification: an employee's pending change of the ESS personal screen is refused unticked; approved it is applied,
         // rejected the employee keeps his value; either way the request is verified and leaves the pending list.
         [Theory]
