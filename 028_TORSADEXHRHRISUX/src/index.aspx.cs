@@ -85,6 +85,9 @@ namespace TORSADEX.HR.HRIS.UX
                                     ddlSection.SelectedValue = values;
                                   
                                 }
+                                if (!string.IsNullOrEmpty(ddlYear.SelectedValue))
+                                    hYearId.Value = ddlYear.SelectedValue;
+                                ddlMonth_SelectedIndexChanged(null, null);
 
 
                             }
