@@ -52,7 +52,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.DATA
                     SQL = SQL + "'" + EscapeSql(Convert.ToString(objective.SalaryBefore)) + "',";
                     SQL = SQL + "'" + objective.Status.Replace("'", "''") + "',";
                     SQL = SQL + "'" + objective.EnteredBy.Replace("'", "''") + "',";
-                    SQL = SQL + HRIS.CORE.GlobalVariableClass.SetDateFormat(objective.Date, database) + ",";
+                    SQL = SQL + HRIS.CORE.GlobalVariableClass.SetDateFormat(objective.EnteredWhen, database) + ",";
                     SQL = SQL + "'" + EscapeSql(Convert.ToString(objective.Year)) + "',";
                     SQL = SQL + HRIS.CORE.GlobalVariableClass.SetDateFormat(objective.Date, database) + ",";
                     if (objective.Remarks == null || objective.Remarks.Trim() == "")
@@ -101,7 +101,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.DATA
                     SQL1 = SQL1 + HRIS.CORE.GlobalVariableClass.SetDateFormat(objective.EnteredWhen, database) + ",";
                     SQL1 = SQL1 + "'" + EscapeSql(Convert.ToString(objective.Year)) + "',";
                     SQL1 = SQL1 + HRIS.CORE.GlobalVariableClass.SetDateFormat(objective.Date, database) + ",";
-                    SQL1 = SQL1 + "'" + objective.Remarks.Replace("'", "''") + "',";
+                    SQL1 = SQL1 + "'" + EscapeSql(objective.Remarks) + "',";
                     SQL1 = SQL1 + "'" + objective.TotalAwards + "',";
                     if (objective.PLN_ID != 0)
                     { SQL1 = SQL1 + "'" + objective.PLN_ID + "'"; }
@@ -155,7 +155,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.DATA
                     SQL = SQL + "Objt_EnteredWhen = " + HRIS.CORE.GlobalVariableClass.SetDateFormat(objective2.EnteredWhen, database2) + ",";
                     SQL = SQL + "Objt_Year = '" + EscapeSql(Convert.ToString(objective2.Year)) + "',";
                     SQL = SQL + "Objt_Date = " + HRIS.CORE.GlobalVariableClass.SetDateFormat(objective2.Date, database2) + ",";
-                    SQL = SQL + "Objt_Remarks = '" + objective2.Remarks.Replace("'", "''") + "',";
+                    SQL = SQL + "Objt_Remarks = '" + EscapeSql(objective2.Remarks) + "',";
                     SQL = SQL + "Objt_TotalAward = '" + objective2.TotalAwards + "'";
                     SQL = SQL + " WHERE Objt_Id = '" + objective2.ID + "'";
                     int returnValue = database2.ExecuteNonQuery(CommandType.Text, SQL);
@@ -338,9 +338,9 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.DATA
             else
             {
                 if (database.DbProviderFactory.ToString().Contains("OracleClient"))
-                { dataSet = database.ExecuteDataSet(CommandType.Text, "SELECT NVL( Sum( NVL( ObjtDTsec_weight, 0 ) ), 0 ) As ObjtDTsec_weight FROM PRFM_ObjtDtSection  WHERE ObjtDt_Id = '" + EscapeSql(Id.ToString()) + "' and  objtdtsec_id!='" + EscapeSql(DetailId.ToString()) + "'"); }
+                { dataSet = database.ExecuteDataSet(CommandType.Text, "SELECT NVL( Sum( NVL( ObjtDTsec_weight, 0 ) ), 0 ) As ObjtDTsec_weight FROM PRFM_ObjtDtSection  WHERE ObjtDt_Id = '" + EscapeSql(Id.ToString()) + "'"); }
                 else if (database.DbProviderFactory.ToString().Contains("SqlClient"))
-                { dataSet = database.ExecuteDataSet(CommandType.Text, "SELECT IsNull( Sum( IsNULL( ObjtDTsec_weight, 0 ) ), 0 ) As ObjtDTsec_weight FROM PRFM_ObjtDtSection  WHERE ObjtDt_Id = '" + EscapeSql(Id.ToString()) + "' and  objtdtsec_id!='" + EscapeSql(DetailId.ToString()) + "'"); }
+                { dataSet = database.ExecuteDataSet(CommandType.Text, "SELECT IsNull( Sum( IsNULL( ObjtDTsec_weight, 0 ) ), 0 ) As ObjtDTsec_weight FROM PRFM_ObjtDtSection  WHERE ObjtDt_Id = '" + EscapeSql(Id.ToString()) + "'"); }
 
             }
             envelope = new HRIS.CORE.Envelope();
@@ -367,9 +367,9 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.DATA
             else
             {
                 if (database.DbProviderFactory.ToString().Contains("OracleClient"))
-                { dataSet = database.ExecuteDataSet(CommandType.Text, "SELECT NVL( Sum( NVL( ObjtDTsec_weight, 0 ) ), 0 ) As ObjtDTsec_weight FROM PRFM_ObjtDtSection  WHERE ObjtDt_Id in (select objtdt_id from PRFM_OBJTDETAIL where Objt_Id = '" + EscapeSql(Id.ToString()) + "') and  objtdtsec_id!='" + EscapeSql(DetailId.ToString()) + "'"); }
+                { dataSet = database.ExecuteDataSet(CommandType.Text, "SELECT NVL( Sum( NVL( ObjtDTsec_weight, 0 ) ), 0 ) As ObjtDTsec_weight FROM PRFM_ObjtDtSection  WHERE ObjtDt_Id in (select objtdt_id from PRFM_OBJTDETAIL where Objt_Id = '" + EscapeSql(Id.ToString()) + "')"); }
                 else if (database.DbProviderFactory.ToString().Contains("SqlClient"))
-                { dataSet = database.ExecuteDataSet(CommandType.Text, "SELECT IsNull( Sum( IsNULL( ObjtDTsec_weight, 0 ) ), 0 ) As ObjtDTsec_weight FROM PRFM_ObjtDtSection  WHERE ObjtDt_Id in (select objtdt_id from PRFM_OBJTDETAIL where Objt_Id = '" + EscapeSql(Id.ToString()) + "') and  objtdtsec_id!='" + EscapeSql(DetailId.ToString()) + "'"); }
+                { dataSet = database.ExecuteDataSet(CommandType.Text, "SELECT IsNull( Sum( IsNULL( ObjtDTsec_weight, 0 ) ), 0 ) As ObjtDTsec_weight FROM PRFM_ObjtDtSection  WHERE ObjtDt_Id in (select objtdt_id from PRFM_OBJTDETAIL where Objt_Id = '" + EscapeSql(Id.ToString()) + "')"); }
 
             }
             envelope = new HRIS.CORE.Envelope();
