@@ -176,10 +176,9 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.DATA
                 else
                     _strQuery += "OBJTDT_STARTDATE = " + GlobalVariableClass.SetDateFormat(_objObjtDtSectionSchema.StartDate, _objDB) + ",";   
 
-                // Unlike Create, a rating below 1 is written as 0, not null. AVG counts a 0, so a
-                // row changed here lowers the average where an inserted null would not.
+                // As in Create, a rating below 1 is written as null, so AVG skips it.
                 if (_objObjtDtSectionSchema.Rating < 1)
-                   _strQuery += "ObjtDtSec_Rating = 0, ";
+                   _strQuery += "ObjtDtSec_Rating = null, ";
                else
                     _strQuery += "ObjtDtSec_Rating = " + _objObjtDtSectionSchema.Rating +",";
 

@@ -642,7 +642,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         }
 
         // In the target control (drop-downs off), the supervisor rates an objective under a target before its self rating is
-        // given: the rating updated on the objective is stored.
+        // given: the rating updated on the objective is stored, and the self rating not yet given stays empty (it was stored as 0).
         [Fact]
         public void Evaluation_TargetSection_ObjectiveRatedBeforeSelfRating()
         {
@@ -665,6 +665,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 string row = Regex.Match(site.Html, @"(?<![\w$])[\w$]+GridView1\$[\w$]+\$(?=TB_ObjtDtSec_HODRating)").Value;
                 site.PostBack(Regex.Match(site.Html, @"(?<![\w$])[\w$]+GridView1\$[\w$]+(?=&#39;,&#39;&#39;\)"">Save<)").Value, row + "TB_ObjtDtSec_HODRating", "4");
                 Assert.Equal("4.0000", Convert.ToString(Scalar("SELECT OBJTDTSEC_HODRATING FROM PRFM_OBJTDTSECTION WHERE OBJTDTSEC_ID = " + id)));
+                Assert.Equal(DBNull.Value, Scalar("SELECT OBJTDTSEC_RATING FROM PRFM_OBJTDTSECTION WHERE OBJTDTSEC_ID = " + id));
             }
             finally
             {
