@@ -564,7 +564,14 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.DATA
          int intMaxID = 0;
          string sSQL;
          DataSet dataSet;
-         sSQL = "Select Max( CONVERT( Int, ACT_ID ) ) as ID from PRFM_ACTION ";
+         if (db.DbProviderFactory.ToString().Contains("OracleClient"))
+         {
+            sSQL = "Select Max( to_number( ACT_ID ) ) as ID from PRFM_ACTION ";
+         }
+         else
+         {
+            sSQL = "Select Max( CONVERT( Int, ACT_ID ) ) as ID from PRFM_ACTION ";
+         }
 
          dataSet = (DataSet)db.ExecuteDataSet(System.Data.CommandType.Text, sSQL);
 
@@ -678,7 +685,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.DATA
             
          if (db.DbProviderFactory.ToString().Contains("OracleClient"))
          {
-             sbSQL.Append(" to_date('" + theSchema.ActionDateTime.ToString("yyyy/MM/dd hh:mm:ss") + "', 'yyyy/mm/dd hh24:mi:ss'),");
+             sbSQL.Append(" to_date('" + theSchema.ActionDateTime.ToString("yyyy/MM/dd HH:mm:ss") + "', 'yyyy/mm/dd hh24:mi:ss'),");
          }
          else
          {
