@@ -1173,7 +1173,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
                 }
                 else
                 {
-                ExepValue.Replace(ExepValue,"."+ExepValue);
+                ExepValue = "." + ExepValue;
                 }
                 string mon = "months";
                 string mons = "month";
@@ -1324,7 +1324,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
                     }
                     else
                     {
-                        ExepValue.Replace(ExepValue, "." + ExepValue);
+                        ExepValue = "." + ExepValue;
                     }
                     string mon = "mon";
                     string mons = "mons";

@@ -498,14 +498,17 @@ namespace TORSADEX.HR.HRIS.UX.Tests
 
         // The candidate import reads the uploaded workbook (the ACE provider it named is not on this host, nor the folder it saves
         // to) and stores each numbered candidate with experience and qualification; its preview lists the workbook's rows (the grid
-        // makes a column of each of the sheet's columns, as it does by default).
-        [Fact]
-        public void ImportCandidates_WorkbookRowsStoredAsCandidates()
+        // makes a column of each of the sheet's columns, as it does by default). Experience is stored as years.months, so one given
+        // in months alone is under a year (it was stored as that many years).
+        [Theory]
+        [InlineData("3 years 6 months", "3 yrs 6 mon", 3.6)]
+        [InlineData("6 months", "6 mon", 0.6)]
+        public void ImportCandidates_WorkbookRowsStoredAsCandidates(string experience, string lastJob, double stored)
         {
             string name = "Bilal " + Guid.NewGuid().ToString("N").Substring(0, 8);
             byte[] book = Workbook(
                 new object[] { "NO", "Name", "Email", "Phone No", "Experience (Years)", "Expected Salary", "City", "Father Name", "Age", "Experience History", "Education", "CGPA", "Percent Marks" },
-                new object[] { 1, name, "bilal@example.com", "0300222", "3 years 6 months", 80000, "Karachi", "Ahmed", "30 years", "Fitter, Steel Mills [3 yrs 6 mon]", "BSc", 3.1, 70 });
+                new object[] { 1, name, "bilal@example.com", "0300222", experience, 80000, "Karachi", "Ahmed", "30 years", "Fitter, Steel Mills [" + lastJob + "]", "BSc", 3.1, 70 });
             try
             {
                 Site site = Open("rec/ImportPageCandidate1.aspx?refresh=0&M=1&S=2");
@@ -514,6 +517,8 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Assert.Equal("Record Save Sucessfully", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
                 Assert.Contains("<td>" + name + "</td><td>bilal@example.com</td>", site.Html);
                 Assert.Equal(80000m, Convert.ToDecimal(Scalar("SELECT CND_EXPECTEDSALARY FROM RECT_CANDIDATE WHERE CND_NAME = '" + name + "'")));
+                Assert.Equal(stored, Convert.ToDouble(Scalar("SELECT CND_TOTALEXPERIENCE FROM RECT_CANDIDATE WHERE CND_NAME = '" + name + "'")));
+                Assert.Equal(stored, Convert.ToDouble(Scalar("SELECT e.CND_EXP_TOTEXP FROM RECT_CANDIDATEEXPERIENCE e JOIN RECT_CANDIDATE c ON c.CND_ID = e.CND_ID WHERE c.CND_NAME = '" + name + "'")));
                 Assert.Equal("Fitter", Scalar("SELECT e.CND_LAST_JBT FROM RECT_CANDIDATEEXPERIENCE e JOIN RECT_CANDIDATE c ON c.CND_ID = e.CND_ID WHERE c.CND_NAME = '" + name + "'"));
                 Assert.Equal("BSc", Scalar("SELECT q.CND_QUAL_MAJORDISC FROM RECT_CANDIDATEQUALIFICATION q JOIN RECT_CANDIDATE c ON c.CND_ID = q.CND_ID WHERE c.CND_NAME = '" + name + "'"));
             }
