@@ -68,7 +68,6 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
                     query += " @ResumePlainText, ";
                 else
                 {
-                    column.ResumePlainText = "NULL";
                     query += "@ResumePlainText ,";
                 }
                 query += " @bFile,";
@@ -82,8 +81,8 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
                     0, 0, null, DataRowVersion.Default, column.CandidateID);
 
                 db.AddParameter(command, "@ResumePlainText",
-               DbType.String, column.ResumePlainText.Length, ParameterDirection.Input, true,
-               0, 0, null, DataRowVersion.Default, column.ResumePlainText);
+               DbType.String, string.IsNullOrEmpty(column.ResumePlainText) ? 0 : column.ResumePlainText.Length, ParameterDirection.Input, true,
+               0, 0, null, DataRowVersion.Default, string.IsNullOrEmpty(column.ResumePlainText) ? (object)DBNull.Value : column.ResumePlainText);
 
                 // A resume given as text alone (the business layer takes text or a file) stores no file.
                 db.AddParameter(command, "@bFile",
@@ -103,17 +102,21 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
         {
             RECRUITMENT.CORE.CandidateResumesSchema column = (RECRUITMENT.CORE.CandidateResumesSchema)_envelope.GetMaster();
 
+            Database db = DatabaseFactory.CreateDatabase();
             string query;
             query = "UPDATE RECT_CANDIDATERESUMES SET ";
             if (!string.IsNullOrEmpty(column.ResumePlainText))
                 query = query + " CND_RESUMETEXT = '" + column.ResumePlainText.Replace("'", "''") + "',";
             else
                 query += " CND_RESUMETEXT = Null,";
-            query = query + " CND_RESUMEFILE = '" + column.ResumeFile + "'";
+            query = query + " CND_RESUMEFILE = " + db.BuildParameterName("ResumeFile");
             query = query + " WHERE CND_ID = '" + EscapeQuotes(column.CandidateID) + "'";
 
-            Database db = DatabaseFactory.CreateDatabase();
-            int count = db.ExecuteNonQuery(CommandType.Text, query);
+            DbCommand command = db.GetSqlStringCommand(query);
+            db.AddInParameter(command, "ResumeFile", DbType.Binary, column.ResumeFile);
+            if (command.Parameters[0] is System.Data.OracleClient.OracleParameter)
+                ((System.Data.OracleClient.OracleParameter)command.Parameters[0]).OracleType = System.Data.OracleClient.OracleType.Blob;
+            int count = db.ExecuteNonQuery(command);
 
             return count;
         }

@@ -89,6 +89,14 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.Tests
             Assert.Equal(DBNull.Value, edited["ENDATE"]);               // no end date is stored as NULL
             Assert.Equal(1, bl.RemoveCandidateExperience(Env(e)));
             Assert.Single(Table(bl.GetExperienceByCandidateID(c.CandidateID)).Rows);
+
+            var cv = new CandidateResumesSchema { CandidateID = c.CandidateID, ResumeFile = new byte[] { 1, 2 } };
+            Assert.Equal(1, bl.InsertResumes(Env(cv)));                  // a file without plain text: the text is NULL
+            Assert.Equal(DBNull.Value, Table(bl.GetCandidateResumesByID(Env(c.CandidateID))).Rows[0]["CND_RESUMETEXT"]);
+            cv.ResumePlainText = ""; cv.ResumeFile = new byte[] { 3 };
+            Assert.Equal(1, bl.EditCandidateResumes(Env(cv)));           // the new file is stored
+            Assert.Equal(new byte[] { 3 }, Table(bl.GetCandidateResumesByID(Env(c.CandidateID))).Rows[0]["CND_RESUMEFILE"]);
+            Assert.Equal(1, bl.RemoveCandidateResumes(Env(cv)));
             Assert.Equal(1, bl.Remove(Env(c)));
         }
 
