@@ -306,9 +306,9 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
             System.Text.StringBuilder _Query = new System.Text.StringBuilder();
 
             if (_jobSchema.JobOfferID > 0)
-                _Query.Append("RECT_JOBOFFER.REQ_ID=" + _jobSchema.JobOfferID + " AND ");
+                _Query.Append("RECT_JOBOFFER.JFR_ID=" + _jobSchema.JobOfferID + " AND ");
 
-            _Query = _Query.Remove(_Query.Length - 5, 4);
+            _Query = _Query.Length > 0 ? _Query.Remove(_Query.Length - 5, 4) : _Query.Append("1=1");
 
             Database _Database = DatabaseFactory.CreateDatabase();
             #endregion
