@@ -796,13 +796,13 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
 
             if (!string.IsNullOrEmpty(_deptTitle))
             {
-            strSql =    @"select top 5 j.JD_ID,JD_CODE,JD_TITLE,dept.DPT_ID,DPT_CODE,DPT_TITLE,JD_STATUS 
+            strSql =    @"select top 5 j.JD_ID,JD_CODE,JD_TITLE,dept.DPT_ID,DPT_CODE,DPT_TITLE,JD_STATUS,
             req_jobs, REQ_STATUS,REQ_ACTIVE,REQ_DATE,REQ_CLOSURE FROM jpfl_JD j inner join SETUP_DEPARTMENT dept on j.DPT_ID = dept.DPT_ID 
             inner join RECT_REQUEST1 Req1 ON  j.JD_ID = Req1.JD_ID WHERE dept.DPT_TITLE like  '%" + EscapeQuotes(_deptTitle) + "%' and REQ_STATUS = 7 ORDER BY REQ_DATE DESC" ;
             }
             else
             {
-            strSql = @"select top 5 j.JD_ID,JD_CODE,JD_TITLE,dept.DPT_ID,DPT_CODE,DPT_TITLE,JD_STATUS 
+            strSql = @"select top 5 j.JD_ID,JD_CODE,JD_TITLE,dept.DPT_ID,DPT_CODE,DPT_TITLE,JD_STATUS,
             req_jobs, REQ_STATUS,REQ_ACTIVE,REQ_DATE,REQ_CLOSURE FROM jpfl_JD j inner join SETUP_DEPARTMENT dept on j.DPT_ID = dept.DPT_ID 
             inner join RECT_REQUEST1 Req1 ON  j.JD_ID = Req1.JD_ID WHERE REQ_STATUS = 7 ORDER BY REQ_DATE desc, req_jobs DESC";
             }
@@ -832,13 +832,13 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
             {
                 if (_deptTitle.Trim().Equals("All"))
                 {
-                    strSql = @"select j.JD_ID,JD_CODE,JD_TITLE,dept.DPT_ID,DPT_CODE,DPT_TITLE,JD_STATUS 
+                    strSql = @"select j.JD_ID,JD_CODE,JD_TITLE,dept.DPT_ID,DPT_CODE,DPT_TITLE,JD_STATUS,
             req_jobs, REQ_STATUS,REQ_ACTIVE,REQ_DATE,REQ_CLOSURE FROM jpfl_JD j inner join SETUP_DEPARTMENT dept on j.DPT_ID = dept.DPT_ID 
             inner join RECT_REQUEST1 Req1 ON  j.JD_ID = Req1.JD_ID WHERE REQ_STATUS = 7 ORDER BY REQ_DATE DESC";
                }
                 else
                 {
-                    strSql = @"select j.JD_ID,JD_CODE,JD_TITLE,dept.DPT_ID,DPT_CODE,DPT_TITLE,JD_STATUS 
+                    strSql = @"select j.JD_ID,JD_CODE,JD_TITLE,dept.DPT_ID,DPT_CODE,DPT_TITLE,JD_STATUS,
             req_jobs, REQ_STATUS,REQ_ACTIVE,REQ_DATE,REQ_CLOSURE FROM jpfl_JD j inner join SETUP_DEPARTMENT dept on j.DPT_ID = dept.DPT_ID 
             inner join RECT_REQUEST1 Req1 ON  j.JD_ID = Req1.JD_ID WHERE dept.DPT_TITLE like  '%" + EscapeQuotes(_deptTitle) + "%' and REQ_STATUS = 7 ORDER BY REQ_DATE DESC";
                 }
@@ -872,7 +872,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
             {
                 if (_pageNo == 0)
                 {
-                    strSql = "select top " + _recordsToFetch + @" j.JD_ID,JD_CODE,JD_TITLE,dept.DPT_ID,DPT_CODE,DPT_TITLE,JD_STATUS 
+                    strSql = "select top " + _recordsToFetch + @" j.JD_ID,JD_CODE,JD_TITLE,dept.DPT_ID,DPT_CODE,DPT_TITLE,JD_STATUS,
             req_jobs, REQ_STATUS,REQ_ACTIVE,REQ_DATE,REQ_CLOSURE FROM jpfl_JD j inner join SETUP_DEPARTMENT dept on j.DPT_ID = dept.DPT_ID 
             inner join RECT_REQUEST1 Req1 ON  j.JD_ID = Req1.JD_ID WHERE dept.DPT_TITLE like  '%" + EscapeQuotes(_deptTitle) + "%' and REQ_STATUS = 7 ORDER BY REQ_DATE DESC";
                 }
@@ -880,11 +880,11 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
                 {
                     _pageNo = _recordsToFetch * _pageNo;
 
-                    strSql = @"select top " + _recordsToFetch +@" j.JD_ID,JD_CODE,JD_TITLE,dept.DPT_ID,DPT_CODE,DPT_TITLE,JD_STATUS 
+                    strSql = @"select top " + _recordsToFetch +@" j.JD_ID,JD_CODE,JD_TITLE,dept.DPT_ID,DPT_CODE,DPT_TITLE,JD_STATUS,
             req_jobs, REQ_STATUS,REQ_ACTIVE,REQ_DATE,REQ_CLOSURE FROM jpfl_JD j inner join SETUP_DEPARTMENT dept on j.DPT_ID = dept.DPT_ID 
-            inner join RECT_REQUEST1 Req1 ON  j.JD_ID = Req1.JD_ID WHERE REQ_STATUS = 7 ORDER BY REQ_DATE desc, req_jobs DESC and j.JD_ID NOT IN (
-            SELECT" +_pageNo+ @" J.JD_ID FROM FROM jpfl_JD j inner join SETUP_DEPARTMENT dept on j.DPT_ID = dept.DPT_ID inner join RECT_REQUEST1 Req1 ON  
-            j.JD_ID = Req1.JD_ID WHERE REQ_STATUS = 7 ORDER BY REQ_DATE desc, req_jobs DESC)  ";
+            inner join RECT_REQUEST1 Req1 ON  j.JD_ID = Req1.JD_ID WHERE dept.DPT_TITLE like  '%" + EscapeQuotes(_deptTitle) + @"%' and REQ_STATUS = 7 and j.JD_ID NOT IN (
+            SELECT TOP " +_pageNo+ @" J.JD_ID FROM jpfl_JD j inner join SETUP_DEPARTMENT dept on j.DPT_ID = dept.DPT_ID inner join RECT_REQUEST1 Req1 ON  
+            j.JD_ID = Req1.JD_ID WHERE dept.DPT_TITLE like  '%" + EscapeQuotes(_deptTitle) + @"%' and REQ_STATUS = 7 ORDER BY REQ_DATE desc, req_jobs DESC) ORDER BY REQ_DATE desc, req_jobs DESC ";
                 }
                 
                 DataSet dsResult = objDb.ExecuteDataSet(CommandType.Text, strSql);
@@ -1112,11 +1112,11 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
 
             if (objDB.DbProviderFactory.ToString().Contains("OracleClient"))
             {
-                strSQL = @"SELECT REQ.REQ_ID,req.REQ_HCM_REF_NO,JD.JD_TITLE
+                strSQL = @"SELECT * FROM (SELECT REQ.REQ_ID,req.REQ_HCM_REF_NO,JD.JD_TITLE
                             FROM RECT_REQUEST1 REQ
                             INNER JOIN JPFL_JD JD ON REQ.JD_ID = JD.JD_ID 
-                            WHERE (REQ.REQ_STATUS = 7 OR REQ.REQ_STATUS = 8) AND ROWNUM <=" + Convert.ToInt32(_no) + @"
-                            ORDER BY REQ.REQ_ID ASC";
+                            WHERE (REQ.REQ_STATUS = 7 OR REQ.REQ_STATUS = 8)
+                            ORDER BY REQ.REQ_ID ASC) WHERE ROWNUM <=" + Convert.ToInt32(_no);
             }
             else if (objDB.DbProviderFactory.ToString().Contains("SqlClient"))
             {
@@ -1149,11 +1149,11 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
 
             if (objDB.DbProviderFactory.ToString().Contains("OracleClient"))
             {
-                strSQL = @"SELECT REQ.REQ_ID,req.REQ_HCM_REF_NO,JD.JD_TITLE
+                strSQL = @"SELECT * FROM (SELECT REQ.REQ_ID,req.REQ_HCM_REF_NO,JD.JD_TITLE
                             FROM RECT_REQUEST1 REQ
                             INNER JOIN JPFL_JD JD ON REQ.JD_ID = JD.JD_ID 
-                            WHERE (REQ.REQ_STATUS = 7 OR REQ.REQ_STATUS = 8) AND ROWNUM <=" + Convert.ToInt32(_no) + @"
-                            ORDER BY REQ.REQ_ID DESC";
+                            WHERE (REQ.REQ_STATUS = 7 OR REQ.REQ_STATUS = 8)
+                            ORDER BY REQ.REQ_ID DESC) WHERE ROWNUM <=" + Convert.ToInt32(_no);
                
             }
             else if (objDB.DbProviderFactory.ToString().Contains("SqlClient"))

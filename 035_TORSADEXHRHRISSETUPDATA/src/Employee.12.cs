@@ -235,9 +235,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
         /// <returns></returns>
         public IEnvelope SelectAllJobRequestByLoginUserDptId(string _empDptId)
         {
-            // There is no comma after JD_STATUS, so that column comes back under the name
-            // req_jobs.
-            string _query = @"select top 3 j.JD_ID,JD_CODE,JD_TITLE,dept.DPT_ID,DPT_CODE,DPT_TITLE,JD_STATUS 
+            string _query = @"select top 3 j.JD_ID,JD_CODE,JD_TITLE,dept.DPT_ID,DPT_CODE,DPT_TITLE,JD_STATUS,
 			req_jobs, REQ_STATUS,REQ_ACTIVE,REQ_DATE,REQ_CLOSURE 
 			FROM jpfl_JD j 
 			inner join RECT_REQUEST1 Req1 ON  j.JD_ID = Req1.JD_ID 

@@ -66,6 +66,31 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.Tests
         }
 
         [Fact]
+        public void PublishedRequest_ListedUnderItsDepartment_WithItsPositions()
+        {
+            IBLRequest bl = RecruitmentBLFactory.GetRequest();
+            string k = Id().Substring(0, 8);
+            Exec("INSERT INTO SETUP_DEPARTMENT (DPT_ID, DPT_CODE, DPT_TITLE) VALUES ('" + k + "', '" + k + "', 'Dept " + k + "')");
+            Exec("INSERT INTO JPFL_JD (JD_ID, JD_CODE, JD_TITLE, DPT_ID, JD_STATUS) VALUES ('" + k + "', '" + k + "', 'Driver', '" + k + "', 1)");
+            IEnvelope env = NewRequest(bl, jobs: 3);
+            var r = (RequestSchema)env.GetMaster();
+            r.JobID = k; r.DepartmentID = k; r.RequestStatusID = 7;
+            Assert.Equal(1, bl.Insert(env));
+            try
+            {
+                Assert.Equal(3, Convert.ToInt32(Table(bl.GetToFiveJobsByDepatment("Dept " + k)).Rows[0]["REQ_JOBS"]));
+                Assert.Equal(3, Convert.ToInt32(Table(bl.GetJobsByDepatmentWithPaging("Dept " + k, 0, 1)).Rows[0]["REQ_JOBS"]));
+                Assert.Empty(Table(bl.GetJobsByDepatmentWithPaging("Dept " + k, 1, 1)).Rows);   // the second page of one request
+            }
+            finally
+            {
+                bl.Remove(env);
+                Exec("DELETE FROM JPFL_JD WHERE JD_ID = '" + k + "'");
+                Exec("DELETE FROM SETUP_DEPARTMENT WHERE DPT_ID = '" + k + "'");
+            }
+        }
+
+        [Fact]
         public void Candidate_SavedWithQualificationAndExperience_ExperienceEditedRemoved()
         {
             IBLCandidate bl = RecruitmentBLFactory.GetCandidate();
