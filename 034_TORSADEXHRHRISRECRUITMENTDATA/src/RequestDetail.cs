@@ -57,7 +57,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
             detailQuery.Append(" REQ_COMMENTS = '" + detail.RequestComments.Replace("'", "''") + "',");
             detailQuery.Append(" REQ_SUBMIT_TO = '" + detail.RequestSubmitTo .Replace("'", "''")+ "',");
             detailQuery.Append(" REQ_ACTION = " + detail.RequestAction);
-            detailQuery.Append (" WHERE REQ_ID = " + detail.RequestID);
+            detailQuery.Append (" WHERE REQ_ID = " + detail.RequestID + " AND REQ_SEQUENCE = " + detail.RequestSequence);
 
             int rows = db.ExecuteNonQuery(CommandType.Text, detailQuery.ToString());
             return rows;

@@ -49,6 +49,10 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.Tests
             DataTable history = Table(bl.GetByID(Env(r.RequestID.ToString())));
             Assert.Equal(2, history.Rows.Count);                          // one history row per save
             Assert.Equal("Three drivers", history.Rows[0]["REQ_REMARKS"]);
+            var d = (RequestDetailSchema)env.GetDetail();                 // the last history row edited, the first kept
+            d.RequestSequence = Convert.ToInt32(Scalar("SELECT MAX(REQ_SEQUENCE) FROM RECT_REQUEST2 WHERE REQ_ID = " + r.RequestID)); d.RequestComments = "approved";
+            Assert.Equal(1, bl.EditDetail(env));
+            Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM RECT_REQUEST2 WHERE REQ_COMMENTS = 'new' AND REQ_ID = " + r.RequestID)));
 
             Assert.Equal(1, bl.Remove(env));
             Assert.Empty(Table(bl.GetByID(Env(r.RequestID.ToString()))).Rows);
