@@ -194,39 +194,39 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
                 _strQuery = " SELECT RC.CND_ID, RC.CND_NAME, RC.CND_CELL, RC.CND_PHONE, RC.CND_EMAIL,"
                          + "RC.CND_APPLICATIONSTATE, " +
 
-                           " (SELECT SCH_ID FROM RECT_SCHEDULING WHERE ROWNUM<=1 AND CND_ID = RC.CND_ID " + _SchCri + ") AS SCH_ID, " +
-                           " (SELECT SCH_ON FROM RECT_SCHEDULING WHERE ROWNUM<=1 AND CND_ID = RC.CND_ID " + _SchCri + ") AS SCH_ON, "
-                         + " (SELECT ASR_ID FROM RECT_SCHEDULING WHERE ROWNUM<=1 AND CND_ID = RC.CND_ID "
+                           " (SELECT MAX(SCH_ID) KEEP (DENSE_RANK FIRST ORDER BY SCH_ON DESC NULLS LAST) FROM RECT_SCHEDULING WHERE CND_ID = RC.CND_ID " + _SchCri + ") AS SCH_ID, " +
+                           " (SELECT MAX(SCH_ON) KEEP (DENSE_RANK FIRST ORDER BY SCH_ON DESC NULLS LAST) FROM RECT_SCHEDULING WHERE CND_ID = RC.CND_ID " + _SchCri + ") AS SCH_ON, "
+                         + " (SELECT MAX(ASR_ID) KEEP (DENSE_RANK FIRST ORDER BY SCH_ON DESC NULLS LAST) FROM RECT_SCHEDULING WHERE CND_ID = RC.CND_ID "
                          + _SchCri + ") AS ASR_ID, " +
-                           " (SELECT  ASF_ID FROM RECT_SCHEDULING WHERE ROWNUM<=1 AND CND_ID = RC.CND_ID " + _SchCri + ") AS ASF_ID, ";
+                           " (SELECT MAX(ASF_ID) KEEP (DENSE_RANK FIRST ORDER BY SCH_ON DESC NULLS LAST) FROM RECT_SCHEDULING WHERE CND_ID = RC.CND_ID " + _SchCri + ") AS ASF_ID, ";
 
-                _strQuery += " (SELECT RAS.ASM_STATUS FROM RECT_ASMNT_STATUS RAS, RECT_SCHEDULING RS "
+                _strQuery += " (SELECT MAX(RAS.ASM_STATUS) KEEP (DENSE_RANK FIRST ORDER BY RS.SCH_ON DESC NULLS LAST) FROM RECT_ASMNT_STATUS RAS, RECT_SCHEDULING RS "
 
-                            + " WHERE ROWNUM<=1 AND RAS.SCH_ID = RS.SCH_ID AND RS.CND_ID = RC.CND_ID "
+                            + " WHERE RAS.SCH_ID = RS.SCH_ID AND RS.CND_ID = RC.CND_ID "
                             + _SchCri + ") AS ASM_STATUS, ";
 
-                _strQuery += " (SELECT RAS.ASM_RATING FROM RECT_ASMNT_STATUS RAS, RECT_SCHEDULING RS "
-                            + " WHERE ROWNUM<=1 AND RAS.SCH_ID = RS.SCH_ID AND RS.CND_ID = RC.CND_ID "
+                _strQuery += " (SELECT MAX(RAS.ASM_RATING) KEEP (DENSE_RANK FIRST ORDER BY RS.SCH_ON DESC NULLS LAST) FROM RECT_ASMNT_STATUS RAS, RECT_SCHEDULING RS "
+                            + " WHERE RAS.SCH_ID = RS.SCH_ID AND RS.CND_ID = RC.CND_ID "
                             + _SchCri + ") AS ASM_RATING, ";
 
-                _strQuery += " (SELECT RAS.ASM_SORE FROM RECT_ASMNT_STATUS RAS, RECT_SCHEDULING RS "
-                            + " WHERE ROWNUM<=1 AND RAS.SCH_ID = RS.SCH_ID AND RS.CND_ID = RC.CND_ID "
+                _strQuery += " (SELECT MAX(RAS.ASM_SORE) KEEP (DENSE_RANK FIRST ORDER BY RS.SCH_ON DESC NULLS LAST) FROM RECT_ASMNT_STATUS RAS, RECT_SCHEDULING RS "
+                            + " WHERE RAS.SCH_ID = RS.SCH_ID AND RS.CND_ID = RC.CND_ID "
                             + _SchCri + ") AS ASM_SORE, ";
 
-                _strQuery += " (SELECT RAS.ASM_OFFERSTATE FROM RECT_ASMNT_STATUS RAS, RECT_SCHEDULING RS "
-                            + " WHERE ROWNUM<=1 AND RAS.SCH_ID = RS.SCH_ID AND RS.CND_ID = RC.CND_ID "
+                _strQuery += " (SELECT MAX(RAS.ASM_OFFERSTATE) KEEP (DENSE_RANK FIRST ORDER BY RS.SCH_ON DESC NULLS LAST) FROM RECT_ASMNT_STATUS RAS, RECT_SCHEDULING RS "
+                            + " WHERE RAS.SCH_ID = RS.SCH_ID AND RS.CND_ID = RC.CND_ID "
                             + _SchCri + ") AS ASM_OFFERSTATE, ";
 
-                _strQuery += " (SELECT RAS.ASM_JOININGSTATE FROM RECT_ASMNT_STATUS RAS, RECT_SCHEDULING RS "
-                            + " WHERE ROWNUM<=1 AND RAS.SCH_ID = RS.SCH_ID AND RS.CND_ID = RC.CND_ID "
+                _strQuery += " (SELECT MAX(RAS.ASM_JOININGSTATE) KEEP (DENSE_RANK FIRST ORDER BY RS.SCH_ON DESC NULLS LAST) FROM RECT_ASMNT_STATUS RAS, RECT_SCHEDULING RS "
+                            + " WHERE RAS.SCH_ID = RS.SCH_ID AND RS.CND_ID = RC.CND_ID "
                             + _SchCri + ") AS ASM_JOININGSTATE, ";
 
-                _strQuery += " (SELECT SA.ASR_TITLE FROM SETUP_ASSESSOR SA, RECT_SCHEDULING RS "
-                        + " WHERE ROWNUM<=1 AND SA.ASR_ID = RS.ASR_ID AND RS.CND_ID = RC.CND_ID "
+                _strQuery += " (SELECT MAX(SA.ASR_TITLE) KEEP (DENSE_RANK FIRST ORDER BY RS.SCH_ON DESC NULLS LAST) FROM SETUP_ASSESSOR SA, RECT_SCHEDULING RS "
+                        + " WHERE SA.ASR_ID = RS.ASR_ID AND RS.CND_ID = RC.CND_ID "
                         + _SchCri + " " + _AssessorCri + ") AS ASR_TITLE, ";
 
-                _strQuery += " (SELECT RAF.ASF_TITLE FROM RECT_ASSESMENTFORM RAF, RECT_SCHEDULING RS "
-                            + " WHERE ROWNUM<=1 AND RAF.ASF_ID = RS.ASF_ID AND RS.CND_ID = RC.CND_ID "
+                _strQuery += " (SELECT MAX(RAF.ASF_TITLE) KEEP (DENSE_RANK FIRST ORDER BY RS.SCH_ON DESC NULLS LAST) FROM RECT_ASSESMENTFORM RAF, RECT_SCHEDULING RS "
+                            + " WHERE RAF.ASF_ID = RS.ASF_ID AND RS.CND_ID = RC.CND_ID "
                             + _SchCri + ") AS ASF_TITLE   ";
 
                 _strQuery += " FROM RECT_CANDIDATE RC ";
