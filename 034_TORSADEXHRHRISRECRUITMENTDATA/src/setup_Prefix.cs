@@ -47,8 +47,10 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
         public IEnvelope SelectAll(RecordStatus _status)
         {
             Database db = DatabaseFactory.CreateDatabase();
-            // Returns every prefix row with no filter on company.
-            DataSet ds = db.ExecuteDataSet(CommandType.Text, "Select * from SETUP_Prefix");
+            // Returns the prefix rows of the current company.
+            DbCommand cmd = db.GetSqlStringCommand("Select * from SETUP_Prefix where cpy_id = " + db.BuildParameterName("cpy_id"));
+            db.AddInParameter(cmd, "cpy_id", DbType.String, Convert.ToString(Utilities.GetCurrentCompanyID()));
+            DataSet ds = db.ExecuteDataSet(cmd);
             IEnvelope _env = new Envelope();
             _env.SetMaster(ds);
             return _env;

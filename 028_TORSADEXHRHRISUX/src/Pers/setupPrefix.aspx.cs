@@ -336,8 +336,8 @@ namespace TORSADEX.HR.HRIS.UX.Pers
             IEnvelope _Envelope = new Envelope();
 
 
-            // GetAll with RecordStatus.All returns every prefix row. The first table of the
-            // returned DataSet is taken as the grid's rows throughout this page.
+            // GetAll with RecordStatus.All returns the current company's prefix rows. The first
+            // table of the returned DataSet is taken as the grid's rows throughout this page.
             DataSet _dsResult = (DataSet)_opInterface.GetAll(RecordStatus.All).GetMaster();
 
             RadGrid1.DataSource = _dsResult;
