@@ -120,7 +120,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             {
                 _query = @"SELECT * FROM SETUP_ALERT_CONFIG_EMPLOYEE 
                              WHERE ALC_ID = " + _database.BuildParameterName("ALC_ID") + " AND ALC_EMPLOYEE_FOR=" + _database.BuildParameterName("ALC_EMPLOYEE_FOR") + @" 
-                             AND (EMPGRM_ID IS NOT NULL OR EMPGRM_ID='')";
+                             AND (EMPGRM_ID IS NULL OR EMPGRM_ID='')";
             }
 
             DbCommand _command = _database.GetSqlStringCommand(_query);

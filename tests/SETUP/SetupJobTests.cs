@@ -357,6 +357,7 @@ namespace TORSADEX.HR.HRIS.SETUP.Tests
             Assert.Equal("Passport expiry", Table(bl.GetAlertByID(Env(alert.AlertID))).Rows[0]["ALC_TITLE"]);
             Assert.Equal(1, group.SequenceNO);
             Assert.Equal(group.EmpGroupID, Table(bl.GetGroupDetailByID(Env(group))).Rows[0]["EMPGRM_ID"]);
+            Assert.Equal(1, Table(bl.GetIndividualEmpDetailByID(Env(details[1]))).Rows.Count);
 
             Assert.Equal(1, bl.RemoveAlertConfigAndDetail(Env(alert, details)));
             Assert.Equal(0, Table(bl.GetGroupDetailByID(Env(group))).Rows.Count);
