@@ -581,7 +581,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
                                       FROM gn_calender_year InnerSet " +
                                       " WHERE ( InnerSet.cy_syear_type = 'LEAVES' ) and " +
                                       @" ( InnerSet.cy_iperiod <= (select cd_sdesc from gn_code where cd_scode = 'SYD00002') )) " +
-                                      @"  or cl_iperiod = ( SELECT max(cy_iperiod) -1 " +
+                                      @"  or cl_iperiod = ( SELECT min(cy_iperiod) -1 " +
                                       @" FROM  gn_calender_year WHERE (cy_syear_type = 'LEAVES') and " +
                                       @" (cy_iperiod > (select cd_sdesc from gn_code where cd_scode = 'SYD00002') ) )";
 
