@@ -107,7 +107,8 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
         public int SelectMaxCode()
         {
             Database _db = DatabaseFactory.CreateDatabase();
-            int result = Convert.ToInt32(_db.ExecuteScalar(CommandType.Text, "SELECT Max(CON_CODE) + 1 as maxCode FROM SETUP_COUNTRY"));
+            object maxCode = _db.ExecuteScalar(CommandType.Text, "SELECT Max(CON_CODE) + 1 as maxCode FROM SETUP_COUNTRY");
+            int result = (maxCode == null || maxCode == DBNull.Value) ? 1 : Convert.ToInt32(maxCode);
             return result;
         }
 
