@@ -108,6 +108,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 
             _column.Append(" DSC_SOURCE = '" + Escape(_schema.DSC_SOURCE) + "',");
             _column.Append(" DSC_TOWN = '" + Escape(_schema.DSC_TOWN) + "',");
+            _column.Append(" DSC_UC = '" + Escape(_schema.DSC_UC) + "',");
             _column.Append(" DSC_COMPDESIGNATION = '" + Escape(_schema.DSC_COMPDESIGNATION) + "',");
             _column.Append(" DSC_COMP_EMPCODE = '" + Escape(_schema.DSC_COMP_EMPCODE) + "',");
             _column.Append(" DSC_COMPNAME = '" + Escape(_schema.DSC_COMPNAME) + "',");

@@ -14,7 +14,9 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         public void DisciplinaryCase_Added_Searched_Closed()
         {
             string key = NewKey();
-            Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('" + key + "', '" + key + "', 'Accused', '" + key + "', '1')");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('" + key + "', '" + key + "', 'Accused', '" + key + "', '1'), ('" + key + "C', '" + key + "C', 'Complainant', '" + key + "', '1')");
+            Site.Exec("INSERT INTO SETUP_SECTION (SEC_ID, SEC_TITLE) VALUES ('" + key + "', 'Section " + key + "')");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, pl_employee, PL_PERIOD, PL_SECTION) VALUES ('" + key + "C', '" + key + "C', '1', '" + key + "')");
             try
             {
                 Site site = Site.SignedIn();
@@ -40,14 +42,16 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Assert.Contains("Complaint " + key, site.Html);
 
                 site.PostBack(P + "ddl_Status", P + "ddl_Status", "2", P + "DisciplinaryType", "rbHarrassment", P + "ddl_Severity", "3", P + "ddl_Source", "2",
-                    P + "chk_CompEmpByDatabase", "on", P + "rc_CompEmployees", "UXT1", P + "chk_AccEmpByDatabase", "on", P + "rc_AccEmployees", key,
+                    P + "chk_CompEmpByDatabase", "on", P + "rc_CompEmployees", key + "C", P + "chk_AccEmpByDatabase", "on", P + "rc_AccEmployees", key,
                     P + "txt_Complain", "Complaint " + key, P + "txt_CompInvBy", "HR", P + "ddl_ActionStep", "2", P + "ddl_Conclusion", "1");
                 Assert.Contains("value=\"" + DateTime.Today.AddDays(10).ToString("yyyy-MM-dd") + "\"", site.Html);
                 site.PostBack("", P + "Save", "Save", P + "DisciplinaryType", "rbHarrassment", P + "ddl_Severity", "3", P + "ddl_Source", "2", P + "ddl_Status", "2",
-                    P + "chk_CompEmpByDatabase", "on", P + "rc_CompEmployees", "UXT1", P + "chk_AccEmpByDatabase", "on", P + "rc_AccEmployees", key,
+                    P + "chk_CompEmpByDatabase", "on", P + "rc_CompEmployees", key + "C", P + "chk_AccEmpByDatabase", "on", P + "rc_AccEmployees", key,
                     P + "txt_Complain", "Complaint " + key, P + "txt_CompInvBy", "HR", P + "ddl_ActionStep", "2", P + "ddl_Conclusion", "1");
                 Assert.Equal("Record Updated Successfully", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
                 Assert.Equal(DateTime.Today.AddDays(10), Convert.ToDateTime(Scalar("SELECT DSC_CLOSED_MONTH FROM EMP_DISCIPLINARY WHERE DSC_ID = '" + id + "' AND DSC_STATUS = '2'")));
+                // The complainant changed on the edit: his section is stored with the case.
+                Assert.Equal(key, Scalar("SELECT DSC_UC FROM EMP_DISCIPLINARY WHERE DSC_ID = '" + id + "'"));
 
                 site.PostBack("", P + "btnBack", "Back");
                 site.PostBack(P + "SearchDisciplinary", P + "rb_DisciplinaryType", "1", P + "rc_Status", "2");
@@ -64,7 +68,9 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             {
                 Site.Exec("DELETE FROM EMP_DISCIPLINARY_HISTORY WHERE DSC_ID IN (SELECT DSC_ID FROM EMP_DISCIPLINARY WHERE DSC_COMPLAIN = 'Complaint " + key + "')");
                 Site.Exec("DELETE FROM EMP_DISCIPLINARY WHERE DSC_COMPLAIN = 'Complaint " + key + "'");
-                Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + key + "'");
+                Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID IN ('" + key + "', '" + key + "C')");
+                Site.Exec("DELETE FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = '" + key + "C'");
+                Site.Exec("DELETE FROM SETUP_SECTION WHERE SEC_ID = '" + key + "'");
             }
         }
     }
