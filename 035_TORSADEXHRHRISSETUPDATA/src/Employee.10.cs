@@ -33,7 +33,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 							EMP.EMP_JOINDATE,EMP.EMP_CONTRACT_START_DATE, EMP.EMP_CONTRACT_END_DATE, EMP.EMP_CONTRACTUAL_TAG, EMP.EMP_OUTSOURCE_TAG
 							FROM SETUP_EMPLOYEE EMP
 							 WHERE " + strCriteria + "";
-            if (GlobalVariableClass.SessionAccesGroupsId != null || GlobalVariableClass.SessionAccesGroupsId != "")
+            if (GlobalVariableClass.SessionAccesGroupsId != null && GlobalVariableClass.SessionAccesGroupsId != "")
             {
                 strSQL += " AND EMP.ACG_ID IN(" + GlobalVariableClass.SessionAccesGroupsId + ")";
             }
@@ -66,7 +66,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 							@"
 							AND  PLAC.PL_PERIOD = 
 							(SELECT MAX(PL_PERIOD) FROM SETUP_EMPLOYEEPLACEMENT empPLAC WHERE empPLAC.EMP_ID=PLAC.EMP_ID)";
-            if (GlobalVariableClass.SessionAccesGroupsId != null || GlobalVariableClass.SessionAccesGroupsId != "")
+            if (GlobalVariableClass.SessionAccesGroupsId != null && GlobalVariableClass.SessionAccesGroupsId != "")
             {
                 strSQL += " AND EMP.ACG_ID IN(" + GlobalVariableClass.SessionAccesGroupsId + ")";
             }
@@ -97,7 +97,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 							WHERE " + strCriteria + @"
 							AND  PLAC.PL_PERIOD = 
 							(SELECT MAX(PL_PERIOD) FROM SETUP_EMPLOYEEPLACEMENT empPLAC WHERE empPLAC.EMP_ID=PLAC.EMP_ID)";
-            if (GlobalVariableClass.SessionAccesGroupsId != null || GlobalVariableClass.SessionAccesGroupsId != "")
+            if (GlobalVariableClass.SessionAccesGroupsId != null && GlobalVariableClass.SessionAccesGroupsId != "")
             {
                 strSQL += " AND EMP.ACG_ID IN(" + GlobalVariableClass.SessionAccesGroupsId + ")";
             }
@@ -174,7 +174,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 							AND VU_PaySlip.Period = " + strPeriodParam + @" 
 							AND (VU_PaySlip.Standerd !=0.00 OR VU_PaySlip.Currentpay !=0.00 OR VU_PaySlip.YTDValue !=0.00) 
 							AND (PAY.PAY_TYPE != 3)";
-                if (GlobalVariableClass.SessionAccesGroupsId != null || GlobalVariableClass.SessionAccesGroupsId != "")
+                if (GlobalVariableClass.SessionAccesGroupsId != null && GlobalVariableClass.SessionAccesGroupsId != "")
                 {
                     strSQL += " AND EMP.ACG_ID IN(" + GlobalVariableClass.SessionAccesGroupsId + ")";
                 }
@@ -196,7 +196,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 						   AND VU_PaySlip.Period = " + strPeriodParam + @" 
 						   AND (VU_PaySlip.Standerd !=0.00 OR VU_PaySlip.Currentpay !=0.00 OR VU_PaySlip.YTDValue !=0.00) 
 						   AND (PAY.PAY_TYPE != 3) AND ( PAY.PAY_NONPAYROLL = 1  OR  PAY.PAY_NONPAYROLL IS NULL  )";
-                if (GlobalVariableClass.SessionAccesGroupsId != null || GlobalVariableClass.SessionAccesGroupsId != "")
+                if (GlobalVariableClass.SessionAccesGroupsId != null && GlobalVariableClass.SessionAccesGroupsId != "")
                 {
                     strSQL += " AND EMP.ACG_ID IN(" + GlobalVariableClass.SessionAccesGroupsId + ")";
                 }
@@ -217,7 +217,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 							AND VU_PaySlip.Period = " + strPeriodParam + @" 
 							AND (VU_PaySlip.Standerd !=0.00 OR VU_PaySlip.Currentpay !=0.00 OR VU_PaySlip.YTDValue !=0.00) 
 							AND (PAY.PAY_TYPE != 3) AND ( PAY.PAY_NONPAYROLL = 0  OR  PAY.PAY_NONPAYROLL IS NULL) ";
-                if (GlobalVariableClass.SessionAccesGroupsId != null || GlobalVariableClass.SessionAccesGroupsId != "")
+                if (GlobalVariableClass.SessionAccesGroupsId != null && GlobalVariableClass.SessionAccesGroupsId != "")
                 {
                     strSQL += " AND EMP.ACG_ID IN(" + GlobalVariableClass.SessionAccesGroupsId + ")";
                 }
@@ -249,16 +249,16 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             string strSQL = @" SELECT PFN.pfh_iperiod as CLP_ID, PFN.pfh_iyear as PROVF_YEAR, EMP.EMP_PF_JOINDATE,
 								PFN.pfh_semployee as EMP_CODE, EMP.EMP_FIRSTNAME, EMP.EMP_LASTNAME, 
 								EMP.EMP_FATHERNAME, PFN.pfh_decemp_open_balance as EMP_OPENINGBALC, PFN.pfh_decempr_open_balance as EMPL_OPENINGBALC, 
-								PFN.pfh_decempr_contribution as EMP_CONTRIBUTION, PFN.pfh_decempr_contribution as EMPL_CONTRIBUTION, 
-								PFN.pfh_decemp_profit as EMP_PROFITEARNED, PFN.pfh_decemp_profit as EMPL_PROFITEARNED, 
-								PFN.pfh_decemp_perm_with as EMP_PERWITHDRAW, PFN.pfh_decemp_perm_with as EMPL_PERWITHDRAW, 
+								PFN.pfh_decemp_contribution as EMP_CONTRIBUTION, PFN.pfh_decempr_contribution as EMPL_CONTRIBUTION, 
+								PFN.pfh_decemp_profit as EMP_PROFITEARNED, PFN.pfh_decempr_profit as EMPL_PROFITEARNED, 
+								PFN.pfh_decemp_perm_with as EMP_PERWITHDRAW, PFN.pfh_decempr_perm_with as EMPL_PERWITHDRAW, 
 								PFN.pfh_decemp_temp_with as EMP_TMPWITHDRAW, PFN.pfh_decempr_temp_with as EMPL_TMPWITHDRAW, 
 								PFN.pfh_decemp_temp_with_refund as EMP_RFTMPWITHDRAW, PFN.pfh_decempr_temp_with_refund as EMPL_RFTMPWITHDRAW, 
 								EMP.EMP_JOINDATE, EMP.EMP_DOB
 								FROM pf_history_balance PFN INNER JOIN
 								SETUP_EMPLOYEE EMP ON PFN.pfh_semployee = EMP.emp_code
 								WHERE PFN.pfh_semployee=" + strEmpParam + @" AND PFN.pfh_iperiod=" + strPeriodParam;
-            if (GlobalVariableClass.SessionAccesGroupsId != null || GlobalVariableClass.SessionAccesGroupsId != "")
+            if (GlobalVariableClass.SessionAccesGroupsId != null && GlobalVariableClass.SessionAccesGroupsId != "")
             {
                 strSQL += " AND EMP.ACG_ID IN(" + GlobalVariableClass.SessionAccesGroupsId + ")";
             }

@@ -255,6 +255,19 @@ namespace TORSADEX.HR.HRIS.SETUP.Tests
             Assert.Equal(new object[] { employee.Code, "Hina", new DateTime(2020, 3, 1) }, new[] { row["EMP_CODE"], row["EMP_FIRSTNAME"], row["EMP_JOINDATE"] });
         }
 
+        /// <summary>The provident fund report gives the employee's and the employer's own contribution, profit and permanent withdrawal.</summary>
+        [Fact]
+        public void ProvidentFundReport_EmployeeAndEmployerFigures()
+        {
+            string code;
+            NewEmployee(out code);
+            Exec("INSERT INTO PF_HISTORY_BALANCE (pfh_semployee, pfh_iyear, pfh_iperiod, pfh_decemp_contribution, pfh_decempr_contribution, pfh_decemp_profit, pfh_decempr_profit, "
+                + "pfh_decemp_perm_with, pfh_decempr_perm_with) VALUES ('" + code + "', 2090, 90001, 1, 2, 3, 4, 5, 6)");
+            DataRow row = Table(SetupBLFactory.GetEmployee().GetReportProvidentFund(code, "90001", "2090")).Rows[0];
+            Assert.Equal(new object[] { 1m, 2m, 3m, 4m, 5m, 6m }, new[] { row["EMP_CONTRIBUTION"], row["EMPL_CONTRIBUTION"], row["EMP_PROFITEARNED"], row["EMPL_PROFITEARNED"],
+                row["EMP_PERWITHDRAW"], row["EMPL_PERWITHDRAW"] });
+        }
+
         [Theory]
         [InlineData("", "Please Enter Email")]
         [InlineData("hina.example.org", "Please Enter Valid Email")]
