@@ -452,11 +452,20 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
                             " PRFM_ASMNTSCHDETAIL,\r\n" +
                             " PRFM_ASMNTSCHASESOR \r\n" +
                             " WHERE ( PRFM_ASMNTSCHEDULE.ASMSCH_ID = PRFM_ASMNTSCHDETAIL.ASMSCH_ID ) and  \r\n" +
-                            " ( PRFM_ASMNTSCHDETAIL.ASMSCHDT_ID = PRFM_ASMNTSCHASESOR.ASMSCHDT_ID ) and  \r\n" +
-                            " ( Lower( IsNULL( PRFM_ASMNTSTAGE.ASMSTG_STATUS, '' ) ) <> Lower( 'Final' ) ) and\r\n" +
+                            " ( PRFM_ASMNTSCHDETAIL.ASMSCHDT_ID = PRFM_ASMNTSCHASESOR.ASMSCHDT_ID ) and  \r\n";
+            if (database.DbProviderFactory.ToString().Contains("OracleClient"))
+            {
+                query += " ( Lower( nvl( PRFM_ASMNTSTAGE.ASMSTG_STATUS, ' ' ) ) <> Lower( 'Final' ) ) and\r\n" +
+                            " ( trunc( PRFM_ASMNTSCHDETAIL.ASMSCHDT_DATESCHEDULED ) = \r\n" +
+                            "   to_date('" + System.DateTime.Now.ToString("yyyy/MM/dd") + "', 'yyyy/mm/dd') ) AND  \r\n";
+            }
+            else
+            {
+                query += " ( Lower( IsNULL( PRFM_ASMNTSTAGE.ASMSTG_STATUS, '' ) ) <> Lower( 'Final' ) ) and\r\n" +
                             " ( Convert( DateTime, Convert( Char, PRFM_ASMNTSCHDETAIL.ASMSCHDT_DATESCHEDULED, 103), 103 ) = \r\n" +
-                            "   Convert( DateTime, Convert( Char, '" + System.DateTime.Now.ToString("dd/MM/yyyy") + "', 103), 103 ) ) AND  \r\n" +
-                            " ( PRFM_ASMNTSCHASESOR.SCHASR_ASSESSORID = " + token + "assessorId )";
+                            "   Convert( DateTime, Convert( Char, '" + System.DateTime.Now.ToString("dd/MM/yyyy") + "', 103), 103 ) ) AND  \r\n";
+            }
+            query += " ( PRFM_ASMNTSCHASESOR.SCHASR_ASSESSORID = " + token + "assessorId )";
             DbCommand command = database.GetSqlStringCommand(query);
             AddTextParameter(database, command, token + "assessorId", _empId);
             DataSet ds = database.ExecuteDataSet(command);
