@@ -625,9 +625,16 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD, PL_DEPARTMENT) VALUES ('ux24sch', '1', 'UX24D')");
             Site.Exec("INSERT IGNORE INTO RECT_CANDIDATE (CND_ID, CND_NAME) VALUES ('UX24CA', 'Hina Candidate')");
             Site.Exec("INSERT IGNORE INTO RECT_SCHEDULING (SCH_ID, SCH_TITLE, SCH_ON, CND_ID, ASR_ID) VALUES ('UX24SC', 'UX24 technical interview', '2026-12-20 10:00', 'UX24CA', 'ux24sch')");
+            // Not one with an assessor of another department, its candidate's employee id empty.
+            Site.Exec("INSERT IGNORE INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE) VALUES ('ux24oth', 'ux24oth')");
+            Site.Exec("DELETE FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = 'ux24oth'");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD, PL_DEPARTMENT) VALUES ('ux24oth', '1', 'UX24OD')");
+            Site.Exec("INSERT IGNORE INTO RECT_CANDIDATE (CND_ID, CND_NAME, EMP_ID) VALUES ('UX24CB', 'Other Candidate', '')");
+            Site.Exec("INSERT IGNORE INTO RECT_SCHEDULING (SCH_ID, SCH_TITLE, SCH_ON, CND_ID, ASR_ID) VALUES (924200, 'UX24 other interview', '2026-12-20 10:00', 'UX24CB', 'ux24oth')");
             Site site = UserSignedIn("ux24sch", "sched24");
             string html = Opened(site, "rec/ScheduledInterviews.aspx", Token(site));
             Assert.Contains("<div>UX24 technical interview | Hina Candidate | ", html);
+            Assert.DoesNotContain("UX24 other interview", html);
         }
 
         /// <summary>With six pages of scheduled interviews, Next clicked twice lists the last five pages' links and none past the last page.</summary>

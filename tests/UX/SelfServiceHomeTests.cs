@@ -22,19 +22,21 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Equal(content, site.Get("Docs/AnncImages/91501_1.png"));
         }
 
-        // The ESS dashboard lists the employees whose birthday is today.
+        // The ESS dashboard lists the employees whose birthday is today, not one born yesterday (leave date the null date).
         [Fact]
         public void EssDashBoard_ListsTodaysBirthdays()
         {
             string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID, EMP_DOB) VALUES ('" + id + "', '" + id + "', 'Born', '" + id + "', '1', DATE_SUB(CURDATE(), INTERVAL 30 YEAR))");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID, EMP_DOB, EMP_DATELEAVE) VALUES ('" + id + "', '" + id + "', 'Born', '" + id + "', '1', DATE_SUB(CURDATE(), INTERVAL 30 YEAR), NULL), " +
+                "('" + id + "Y', '" + id + "Y', 'Born', '" + id + "Y', '1', DATE_SUB(CURDATE(), INTERVAL 1 DAY), '1900-01-01')");
             try
             {
                 Site site = Open("Ess/EssDashBoard.aspx?M=7&S=0");
                 Assert.Contains(">Born " + id + "</span>", site.Html);
+                Assert.DoesNotContain(">Born " + id + "Y</span>", site.Html);
                 Assert.Equal("", site.Text("ctl00_ContentPlaceHolder1_lblNoBirthDay"));
             }
-            finally { Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + id + "'"); }
+            finally { Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID IN ('" + id + "', '" + id + "Y')"); }
         }
 
         // The dashboard's profile links (Experience Info, Skill Info, Health History, References) open for a hired employee
