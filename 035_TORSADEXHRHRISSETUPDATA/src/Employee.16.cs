@@ -177,9 +177,9 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             Update += " EI_SEMP_NAME_TITLE = '',";
             Update += " EI_SEMP_PIC = NULL,";
             Update += " EI_DEMP_CONTARACT_START_DATE = '',";
-            Update += " EI_SEMP_FIRST_NAME = '" + objMaster.FirstName.Replace("'", "''") + "',";
-            Update += " EI_SEMP_LAST_NAME = '" + objMaster.LastName.Replace("'", "''") + "',";
-            Update += " EI_SEMP_FATHER_NAME = '" + objMaster.FatherName.Replace("'", "''") + "',";
+            Update += " EI_SEMP_FIRST_NAME = '" + SqlText(objMaster.FirstName) + "',";
+            Update += " EI_SEMP_LAST_NAME = '" + SqlText(objMaster.LastName) + "',";
+            Update += " EI_SEMP_FATHER_NAME = '" + SqlText(objMaster.FatherName) + "',";
             Update += " EI_DEMP_BIRTH_DATE  = " + GlobalVariableClass.SetDateFormat(objMaster.DateOfBirth, _DB2) + ",";
             Update += " EI_DEMP_JOINING_DATE = " + GlobalVariableClass.SetDateFormat(objMaster.JoiningDate, _DB2) + ",";
             Update += " EI_SEMP_GENDER = '" + SqlText(Gender_PK) + "',";
