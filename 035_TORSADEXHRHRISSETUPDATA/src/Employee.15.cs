@@ -29,7 +29,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 							(SELECT MAX(PL_PERIOD) FROM SETUP_EMPLOYEEPLACEMENT empPLAC WHERE empPLAC.EMP_ID=PLAC.EMP_ID)
 							AND (emp.EMP_DATELEAVE IS NULL OR emp.EMP_DATELEAVE='' OR emp.EMP_DATELEAVE = " + GlobalVariableClass.DefaultNullDate + ") ";
 
-            if (GlobalVariableClass.SessionAccesGroupsId != null || GlobalVariableClass.SessionAccesGroupsId != "")
+            if (GlobalVariableClass.SessionAccesGroupsId != null && GlobalVariableClass.SessionAccesGroupsId != "")
             {
                 query += " AND EMP.ACG_ID IN(" + GlobalVariableClass.SessionAccesGroupsId + ") ORDER BY  EMP.EMP_FIRSTNAME";
             }
@@ -66,7 +66,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 							(SELECT MAX(PL_PERIOD) FROM SETUP_EMPLOYEEPLACEMENT empPLAC WHERE empPLAC.EMP_ID=PLAC.EMP_ID)
 							AND (emp.EMP_DATELEAVE IS NULL OR emp.EMP_DATELEAVE='' OR emp.EMP_DATELEAVE = " + GlobalVariableClass.DefaultNullDate + ")";
 
-            if (GlobalVariableClass.SessionAccesGroupsId != null || GlobalVariableClass.SessionAccesGroupsId != "")
+            if (GlobalVariableClass.SessionAccesGroupsId != null && GlobalVariableClass.SessionAccesGroupsId != "")
             {
                 query += " AND EMP.ACG_ID IN(" + GlobalVariableClass.SessionAccesGroupsId + ")";
             }
@@ -84,7 +84,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
         {
             string query = @"SELECT  EMP_ID,EMP_CODE FROM SETUP_EMPLOYEE emp
 							where (emp.EMP_DATELEAVE IS NULL OR emp.EMP_DATELEAVE='' OR emp.EMP_DATELEAVE = " + GlobalVariableClass.DefaultNullDate + ")";
-            if (GlobalVariableClass.SessionAccesGroupsId != null || GlobalVariableClass.SessionAccesGroupsId != "")
+            if (GlobalVariableClass.SessionAccesGroupsId != null && GlobalVariableClass.SessionAccesGroupsId != "")
             {
                 query += " AND emp.ACG_ID IN(" + GlobalVariableClass.SessionAccesGroupsId + ")";
             }
@@ -105,7 +105,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 							INNER JOIN SETUP_EMPLOYEEPLACEMENT PLAC ON EMP.EMP_ID=PLAC.EMP_ID
 							" + _cri;
 
-            if (GlobalVariableClass.SessionAccesGroupsId != null || GlobalVariableClass.SessionAccesGroupsId != "")
+            if (GlobalVariableClass.SessionAccesGroupsId != null && GlobalVariableClass.SessionAccesGroupsId != "")
             {
                 query += " AND EMP.ACG_ID IN(" + GlobalVariableClass.SessionAccesGroupsId + ")";
             }
@@ -187,7 +187,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
         {
             Database db = DatabaseFactory.CreateDatabase();
             string query = "SELECT " + GlobalVariableClass.CancatenateString("EMP.EMP_CODE", "EMP.EMP_FIRSTNAME", "EMP.EMP_LASTNAME") + " FullName ,USER_ID,emp.emp_code FROM SETUP_EMPLOYEE EMP where  (EMP.EMP_DATELEAVE IS NULL OR EMP.EMP_DATELEAVE='' OR EMP.EMP_DATELEAVE =  " + GlobalVariableClass.DefaultNullDate + ") ";
-            if (GlobalVariableClass.SessionAccesGroupsId != null || GlobalVariableClass.SessionAccesGroupsId != "")
+            if (GlobalVariableClass.SessionAccesGroupsId != null && GlobalVariableClass.SessionAccesGroupsId != "")
             {
                 query += " AND EMP.ACG_ID IN(" + GlobalVariableClass.SessionAccesGroupsId + ") ";
             }

@@ -37,7 +37,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 						LEFT OUTER JOIN SETUP_RELIGION REL ON EMP.REL_ID=REL.REL_ID";
             #endregion
             QUERY = QUERY + " WHERE EMP.EMP_ID  = " + database.BuildParameterName("EMP_ID");
-            if (GlobalVariableClass.SessionAccesGroupsId != null || GlobalVariableClass.SessionAccesGroupsId != "")
+            if (GlobalVariableClass.SessionAccesGroupsId != null && GlobalVariableClass.SessionAccesGroupsId != "")
             {
                 QUERY = QUERY + " AND EMP.ACG_ID IN(" + GlobalVariableClass.SessionAccesGroupsId + ")";
             }
@@ -60,7 +60,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             string QUERY = "SELECT EMP_CODE FROM SETUP_EMPLOYEE WHERE EMP_ID  = " + database.BuildParameterName("EMP_ID");
             #endregion
             
-            if (GlobalVariableClass.SessionAccesGroupsId != null || GlobalVariableClass.SessionAccesGroupsId != "")
+            if (GlobalVariableClass.SessionAccesGroupsId != null && GlobalVariableClass.SessionAccesGroupsId != "")
             {
                 QUERY = QUERY + " AND ACG_ID IN(" + GlobalVariableClass.SessionAccesGroupsId + ")";
             }
@@ -81,7 +81,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             #region QUERY
             string QUERY = "SELECT * FROM SETUP_EMPLOYEE WHERE EMP_ID  = " + database.BuildParameterName("EMP_ID");
             #endregion
-            if (GlobalVariableClass.SessionAccesGroupsId != null || GlobalVariableClass.SessionAccesGroupsId != "")
+            if (GlobalVariableClass.SessionAccesGroupsId != null && GlobalVariableClass.SessionAccesGroupsId != "")
             {
                 QUERY = QUERY + " AND ACG_ID IN(" + GlobalVariableClass.SessionAccesGroupsId + ")";
             }
@@ -107,7 +107,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 			FROM SETUP_EMPLOYEE EMP where  (EMP.EMP_DATELEAVE IS NULL OR EMP.EMP_DATELEAVE='' OR EMP.EMP_DATELEAVE =  "
             + GlobalVariableClass.DefaultNullDate + ")";
 
-            if (GlobalVariableClass.SessionAccesGroupsId != null || GlobalVariableClass.SessionAccesGroupsId != "")
+            if (GlobalVariableClass.SessionAccesGroupsId != null && GlobalVariableClass.SessionAccesGroupsId != "")
             {
                 QUERY = QUERY + " AND EMP.ACG_ID IN(" + GlobalVariableClass.SessionAccesGroupsId + ")";
             }
@@ -131,7 +131,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
                 + @" EMP_FIRSTNAME,EMP_ID,EMP_CODE FROM SETUP_EMPLOYEE EMP where  (EMP.EMP_DATELEAVE IS NULL OR EMP.EMP_DATELEAVE='' OR EMP.EMP_DATELEAVE =  "
             + GlobalVariableClass.DefaultNullDate + ")";
 
-            if (GlobalVariableClass.SessionAccesGroupsId != null || GlobalVariableClass.SessionAccesGroupsId != "")
+            if (GlobalVariableClass.SessionAccesGroupsId != null && GlobalVariableClass.SessionAccesGroupsId != "")
             {
                 QUERY = QUERY + " AND EMP.ACG_ID IN(" + GlobalVariableClass.SessionAccesGroupsId + ")";
             }
@@ -168,7 +168,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             }
 
 
-            if (GlobalVariableClass.SessionAccesGroupsId != null || GlobalVariableClass.SessionAccesGroupsId != "")
+            if (GlobalVariableClass.SessionAccesGroupsId != null && GlobalVariableClass.SessionAccesGroupsId != "")
             {
                 QUERY = QUERY + " AND EMP.ACG_ID IN(" + GlobalVariableClass.SessionAccesGroupsId + ")";
             }
@@ -192,7 +192,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 
             #region QUERY
             string QUERY = @"SELECT " + GlobalVariableClass.EmployeeFullname("EMP.EMP_FIRSTNAME", "EMP.EMP_LASTNAME", "EMP.EMP_CODE") + @" EMP_FULLNAME,EMP_ID FROM SETUP_EMPLOYEE EMP ";
-            if (GlobalVariableClass.SessionAccesGroupsId != null || GlobalVariableClass.SessionAccesGroupsId != "")
+            if (GlobalVariableClass.SessionAccesGroupsId != null && GlobalVariableClass.SessionAccesGroupsId != "")
             {
                 QUERY = QUERY + " where EMP.ACG_ID IN(" + GlobalVariableClass.SessionAccesGroupsId + ")";
             }
@@ -222,7 +222,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             + GlobalVariableClass.DefaultNullDate + ")";
             #endregion
 
-            if (GlobalVariableClass.SessionAccesGroupsId != null || GlobalVariableClass.SessionAccesGroupsId != "")
+            if (GlobalVariableClass.SessionAccesGroupsId != null && GlobalVariableClass.SessionAccesGroupsId != "")
             {
                 QUERY = QUERY + " AND SETUP_EMPLOYEE.ACG_ID IN(" + GlobalVariableClass.SessionAccesGroupsId + ")";
             }
@@ -261,7 +261,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
                 QUERY = @"SELECT isnull(SETUP_EMPLOYEE.EMP_FIRSTNAME,' ') as EMP_FIRSTNAME,isnull(SETUP_EMPLOYEE.EMP_LASTNAME,'  ') as EMP_LASTNAME,SETUP_EMPLOYEEPLACEMENT.EMP_ID AS Expr1, SETUP_EMPLOYEEPLACEMENT.PL_DESIGNATION,SETUP_EMPLOYEEPLACEMENT.PL_DEPARTMENT , SETUP_EMPLOYEEPLACEMENT.PL_PERIOD,SETUP_DEPARTMENT.DPT_ID,SETUP_DEPARTMENT.DPT_TITLE,SETUP_DESIGNATION.DSG_ID,SETUP_DESIGNATION.DSG_TITLE,SETUP_EMPLOYEE.EMP_ID,SETUP_EMPLOYEE.EMP_PEMADDRESS,SETUP_EMPLOYEE.EMP_PRTADDRESS,SETUP_EMPLOYEE.EMP_NIC,SETUP_EMPLOYEE.BLG_ID,(SELECT EI_BIMAGE FROM EMPBASIC_IMAGES WHERE SETUP_EMPLOYEE.EMP_CODE = EMPBASIC_IMAGES.EI_SEMPLOYEE) ImagePath,SETUP_EMP_BLOODGROUP.BLG_TITLE,SETUP_EMPLOYEE.EMP_CODE FROM SETUP_EMPLOYEE LEFT OUTER JOIN  SETUP_EMPLOYEEPLACEMENT ON SETUP_EMPLOYEE.EMP_ID = SETUP_EMPLOYEEPLACEMENT.EMP_ID LEFT OUTER JOIN SETUP_DEPARTMENT on SETUP_EMPLOYEEPLACEMENT.PL_DEPARTMENT =SETUP_DEPARTMENT.DPT_ID LEFT OUTER JOIN SETUP_DESIGNATION ON SETUP_EMPLOYEEPLACEMENT.PL_DESIGNATION=SETUP_DESIGNATION.DSG_ID LEFT OUTER JOIN JPFL_JD on SETUP_EMPLOYEEPLACEMENT.JD_ID = JPFL_JD.JD_ID LEFT OUTER JOIN SETUP_EMP_BLOODGROUP on SETUP_EMPLOYEE.BLG_ID = SETUP_EMP_BLOODGROUP.BLG_ID WHERE (SETUP_EMPLOYEEPLACEMENT.PL_PERIOD =(SELECT  MAX(PL_PERIOD) AS Expr1  FROM SETUP_EMPLOYEEPLACEMENT MaxPEriod WHERE  (EMP_ID = SETUP_EMPLOYEEPLACEMENT.EMP_ID)  GROUP BY EMP_ID)) and SETUP_EMPLOYEE.EMP_ID=" + database.BuildParameterName("EMP_ID");
             }
 
-            if (GlobalVariableClass.SessionAccesGroupsId != null || GlobalVariableClass.SessionAccesGroupsId != "")
+            if (GlobalVariableClass.SessionAccesGroupsId != null && GlobalVariableClass.SessionAccesGroupsId != "")
             {
                 QUERY = QUERY + " AND SETUP_EMPLOYEE.ACG_ID IN(" + GlobalVariableClass.SessionAccesGroupsId + ")";
             }

@@ -44,7 +44,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 				+ "  GROUP BY EMP_ID))  "
 				+ "  and SETUP_EMPLOYEE.EMP_ID ='" + _empId + "'";
 
-			if (GlobalVariableClass.SessionAccesGroupsId != null || GlobalVariableClass.SessionAccesGroupsId != "")
+			if (GlobalVariableClass.SessionAccesGroupsId != null && GlobalVariableClass.SessionAccesGroupsId != "")
 			{
 				sSQL += " AND SETUP_EMPLOYEE.ACG_ID IN(" + GlobalVariableClass.SessionAccesGroupsId + ")";
 			}
@@ -67,7 +67,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 			DataSet dspass = objSql1.ExecuteDataSet(CommandType.Text, sql);
 			if (dspass.Tables.Count != 0)
 			{
-				if (dspass.Tables[0].Rows.Count != 0)
+				if (dspass.Tables[0].Rows.Count != 0 && dsEmp.Tables[0].Rows.Count != 0)
 				{
 					dsEmp.Tables[0].Rows[0]["EPT_NUMBER"] = dspass.Tables[0].Rows[0]["EPT_NUMBER"];
 				}
@@ -110,7 +110,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 				+ "  GROUP BY EMP_ID))  "
 				+ " " + _criteria;
 
-			if (GlobalVariableClass.SessionAccesGroupsId != null || GlobalVariableClass.SessionAccesGroupsId != "")
+			if (GlobalVariableClass.SessionAccesGroupsId != null && GlobalVariableClass.SessionAccesGroupsId != "")
 			{
 				sSQL += " AND SETUP_EMPLOYEE.ACG_ID IN(" + GlobalVariableClass.SessionAccesGroupsId + ")";
 			}
@@ -135,7 +135,13 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 			{
 				if (dspass.Tables[0].Rows.Count != 0)
 				{
-					dsCat.Tables[0].Rows[0]["EPT_NUMBER"] = dspass.Tables[0].Rows[0]["EPT_NUMBER"];
+					foreach (DataRow row in dsCat.Tables[0].Rows)
+					{
+						if (row["EMP_ID"].ToString() == (string)_envelope.GetDetail())
+						{
+							row["EPT_NUMBER"] = dspass.Tables[0].Rows[0]["EPT_NUMBER"];
+						}
+					}
 				}
 			}
 			IEnvelope _retEnv = new Envelope();
@@ -159,7 +165,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 			sSQL += "                                                 From SETUP_EMPLOYEEPLACEMENT P ";
 			sSQL += "                                                Where P.EMP_ID=SETUP_EMPLOYEEPLACEMENT.EMP_ID)";
 
-			if (GlobalVariableClass.SessionAccesGroupsId != null || GlobalVariableClass.SessionAccesGroupsId != "")
+			if (GlobalVariableClass.SessionAccesGroupsId != null && GlobalVariableClass.SessionAccesGroupsId != "")
 			{
 				sSQL += " AND SETUP_EMPLOYEE.ACG_ID IN(" + GlobalVariableClass.SessionAccesGroupsId + ")";
 			}
@@ -198,7 +204,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 			sSQL += " LEFT OUTER JOIN  JPFL_JD JD ON  EmpPlace.JD_ID = JD.JD_ID ";
 			sSQL += _criteria.ToString(); ;
 
-			if (GlobalVariableClass.SessionAccesGroupsId != null || GlobalVariableClass.SessionAccesGroupsId != "")
+			if (GlobalVariableClass.SessionAccesGroupsId != null && GlobalVariableClass.SessionAccesGroupsId != "")
 			{
 				sSQL += " AND Emp.ACG_ID IN(" + GlobalVariableClass.SessionAccesGroupsId + ")";
 			}
@@ -219,7 +225,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 			string sSQL = "SELECT * FROM SETUP_EMPLOYEE WHERE Lower( USER_ID ) = '" + _criteria.ToLower().Trim().Replace("'", "''") + "'";
 
 
-			if (GlobalVariableClass.SessionAccesGroupsId != null || GlobalVariableClass.SessionAccesGroupsId != "")
+			if (GlobalVariableClass.SessionAccesGroupsId != null && GlobalVariableClass.SessionAccesGroupsId != "")
 			{
 				sSQL += " AND ACG_ID IN(" + GlobalVariableClass.SessionAccesGroupsId + ")";
 			}
@@ -239,7 +245,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 						FROM SETUP_EMPLOYEEPLACEMENT PLAC 
 						WHERE PLAC.EMP_ID ='" + (_empId ?? "").Replace("'", "''") + @"' 
 						AND PLAC.PL_PERIOD=
-						(SELECT MAX(PL_PERIOD) FROM SETUP_EMPLOYEEPLACEMENT EMPPLAC WHERE EMPPLAC.PL_PERIOD=PLAC.PL_PERIOD)";
+						(SELECT MAX(PL_PERIOD) FROM SETUP_EMPLOYEEPLACEMENT EMPPLAC WHERE EMPPLAC.EMP_ID=PLAC.EMP_ID)";
 
 			DataSet dsCat = objSql.ExecuteDataSet(CommandType.Text, sSQL);
 
@@ -257,7 +263,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 						FROM SETUP_EMPLOYEEPLACEMENT PLAC 
 						WHERE PLAC.EMP_ID ='" + (_empId ?? "").Replace("'", "''") + @"' 
 						AND PLAC.PL_PERIOD=
-						(SELECT MAX(PL_PERIOD) FROM SETUP_EMPLOYEEPLACEMENT EMPPLAC WHERE EMPPLAC.PL_PERIOD=PLAC.PL_PERIOD)";
+						(SELECT MAX(PL_PERIOD) FROM SETUP_EMPLOYEEPLACEMENT EMPPLAC WHERE EMPPLAC.EMP_ID=PLAC.EMP_ID)";
 
 			DataSet dsCat = objSql.ExecuteDataSet(CommandType.Text, sSQL);
 
@@ -284,7 +290,7 @@ on emp.emp_code = gn.ud_semployee ";
                    sSQL+= @"where (EMP.EMP_DATELEAVE IS NULL OR EMP.EMP_DATELEAVE='' OR Emp.EMP_DATELEAVE = '01/01/1900') ";
             }
 
-			if (GlobalVariableClass.SessionAccesGroupsId != null || GlobalVariableClass.SessionAccesGroupsId != "")
+			if (GlobalVariableClass.SessionAccesGroupsId != null && GlobalVariableClass.SessionAccesGroupsId != "")
 			{
 				sSQL += " AND EMP.ACG_ID IN(" + GlobalVariableClass.SessionAccesGroupsId + ")";
 			}
@@ -305,7 +311,7 @@ on emp.emp_code = gn.ud_semployee ";
 
 			string sSQL = "select * from SETUP_EMPLOYEE where Emp_Code='" + (_code ?? "").Replace("'", "''") + @"' ";
 			
-			if (GlobalVariableClass.SessionAccesGroupsId != null || GlobalVariableClass.SessionAccesGroupsId != "")
+			if (GlobalVariableClass.SessionAccesGroupsId != null && GlobalVariableClass.SessionAccesGroupsId != "")
 			{
 				sSQL += " AND ACG_ID IN(" + GlobalVariableClass.SessionAccesGroupsId + ")";
 			}
@@ -337,7 +343,7 @@ on emp.emp_code = gn.ud_semployee ";
 			
 
 			// Acces group ids itrate kr ky is emp ko show kro.
-			if (GlobalVariableClass.SessionAccesGroupsId != null || GlobalVariableClass.SessionAccesGroupsId != "")
+			if (GlobalVariableClass.SessionAccesGroupsId != null && GlobalVariableClass.SessionAccesGroupsId != "")
 			{
 				sSQL += " where SETUP_EMPLOYEE.ACG_ID IN(" + GlobalVariableClass.SessionAccesGroupsId + ")";
 			}

@@ -79,7 +79,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 					WHERE PLAC.PL_PERIOD=(SELECT MAX(PL_PERIOD) FROM SETUP_EMPLOYEEPLACEMENT empPLAC WHERE empPLAC.EMP_ID=plac.EMP_ID) AND
 								" + _whereClause + "";
 
-            if (GlobalVariableClass.SessionAccesGroupsId != null || GlobalVariableClass.SessionAccesGroupsId != "")
+            if (GlobalVariableClass.SessionAccesGroupsId != null && GlobalVariableClass.SessionAccesGroupsId != "")
             {
                 _selectClause = _selectClause + " AND Emp.ACG_ID IN(" + GlobalVariableClass.SessionAccesGroupsId + ")";
             }
@@ -100,7 +100,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 
              _selectClause = "SELECT SETUP_EMPLOYEE.EMP_ID,SETUP_EMPLOYEE.EMP_CODE,SETUP_EMPLOYEE.EMP_FIRSTNAME,SETUP_EMPLOYEE.EMP_LASTNAME, SETUP_EMPLOYEE.EMP_FATHERNAME, SETUP_EMPLOYEE.EMP_DOB, SETUP_EMPLOYEE.EMP_JOINDATE, SETUP_EMPLOYEE.EMP_BIRTHPLACE, SETUP_EMPLOYEE.EMP_PEMADDRESS, SETUP_EMPLOYEE.EMP_PRTADDRESS, SETUP_EMPLOYEE.EMP_PHONE, SETUP_EMPLOYEE.EMP_CELL, SETUP_EMPLOYEE.EMP_EMAIL, SETUP_EMPLOYEE.EMP_NICISSUEDATE, SETUP_EMPLOYEE.EMP_NICEXPIRYDATE, SETUP_EMPLOYEE.EMP_SSN, SETUP_EMPLOYEE.EMP_MEDICALNUMBER, SETUP_EMPLOYEE.EMP_MAILINGADDRESS, SETUP_EMPLOYEE.GEN_ID,SETUP_EMPLOYEE.GEN_TITLE, SETUP_EMPLOYEE.MAT_ID,SETUP_EMPLOYEE.MAT_TITLE, SETUP_EMPLOYEE.REL_ID,SETUP_EMPLOYEE.REL_TITLE, SETUP_EMPLOYEE.EMP_NIC,SETUP_EMPLOYEE.EMP_EOBI,SETUP_EMPLOYEE.EMP_NTN,SETUP_EMPLOYEE.CTY_ID, SETUP_EMPLOYEE.CON_ID,SETUP_EMPLOYEE.ACG_ID,SETUP_EMPLOYEE.LVG_ID, SETUP_CITY.CTY_ID,SETUP_CITY.CTY_TITLE,SETUP_COUNTRY.CON_ID,SETUP_COUNTRY.CON_TITLE,SETUP_LEAVEGROUP.LVG_ID,SETUP_LEAVEGROUP.LVG_TITLE,SETUP_ACCESSGROUP.ACG_ID,SETUP_ACCESSGROUP.ACG_TITLE FROM SETUP_EMPLOYEE JOIN SYS_SETUP_GENDER ON SETUP_EMPLOYEE.GEN_ID = SYS_SETUP_GENDER.GEN_ID  JOIN SYS_SETUP_MARITALSTATUS ON SETUP_EMPLOYEE.MAT_ID = SYS_SETUP_MARITALSTATUS.MAT_ID  JOIN SETUP_CITY ON SETUP_EMPLOYEE.CTY_ID = SETUP_CITY.CTY_ID  JOIN SETUP_COUNTRY ON SETUP_EMPLOYEE.CON_ID = SETUP_COUNTRY.CON_ID JOIN SETUP_LEAVEGROUP ON SETUP_EMPLOYEE.LVG_ID = SETUP_LEAVEGROUP.LVG_ID JOIN SETUP_ACCESSGROUP ON SETUP_EMPLOYEE.ACG_ID = SETUP_ACCESSGROUP.ACG_ID"; 
  
-             if (GlobalVariableClass.SessionAccesGroupsId != null || GlobalVariableClass.SessionAccesGroupsId != "")
+             if (GlobalVariableClass.SessionAccesGroupsId != null && GlobalVariableClass.SessionAccesGroupsId != "")
                  {  
                      _selectClause = _selectClause + " WHERE SETUP_EMPLOYEE.ACG_ID IN(" + GlobalVariableClass.SessionAccesGroupsId + ")";  
                  } 
@@ -119,7 +119,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             _database = DatabaseFactory.CreateDatabase();
             string _employee_ID = (string)_envelope.GetMaster();
             _selectClause = "SELECT EmpPlace.EMP_ID,EmpPlace.JD_ID, EmpPlace.PL_PERIOD, EmpPlace.PL_LOCATION, EmpPlace.PL_DEPARTMENT, EmpPlace.PL_SHIFT,  EmpPlace.PL_DESIGNATION, EmpPlace.PL_GRADE, EmpPlace.PL_EMPLOYEE_TYPE, EmpPlace.PL_COMPANY, EmpPlace.PL_PAYGROUP,Sec.SEC_ID,SEC.SEC_TITLE,  Clp.CLP_ID, Clp.CLP_DESCRIPTION, Loc.LOC_ID, Loc.LOC_TITLE, Dpt.DPT_ID, Dpt.DPT_TITLE, Sht.SHT_ID,  Sht.SHT_TITLE, Sd.DSG_ID, Sd.DSG_TITLE, Empg.EMPG_ID, Empg.EMPG_TITLE, Et.EMT_ID, Et.EMT_TITLE,  Cc.CPY_ID,Cc.CPY_NAME,Slg.SLG_ID,Slg.SLG_TITLE, Emp.EMP_ID,  EmpFunc.EMP_FIRSTNAME FUNT,EmpAdmin.EMP_FIRSTNAME  ADMINSTO, EmpFunc.EMP_Domicile  FROM SETUP_EMPLOYEEPLACEMENT EmpPlace  INNER JOIN SETUP_EMPLOYEE Emp ON EmpPlace.EMP_ID = Emp.EMP_ID  LEFT OUTER JOIN SETUP_EMPLOYEE EmpFunc ON EmpFunc.EMP_ID = EmpPlace.JBT_ID_FUNC  LEFT OUTER JOIN SETUP_EMPLOYEE EmpAdmin ON EmpAdmin.EMP_ID = EmpPlace.JBT_ID_ADMIN INNER JOIN SETUP_CALENDER_PERIOD Clp ON EmpPlace.PL_PERIOD = Clp.CLP_ID  INNER JOIN SETUP_LOCATION Loc ON EmpPlace.PL_LOCATION = Loc.LOC_ID  INNER JOIN SETUP_SHIFT Sht ON EmpPlace.PL_SHIFT = Sht.SHT_ID  LEFT OUTER JOIN SETUP_EMPLOYEEGRADE Empg ON EmpPlace.PL_GRADE = Empg.EMPG_ID  INNER JOIN SETUP_DEPARTMENT Dpt ON EmpPlace.PL_DEPARTMENT=Dpt.DPT_ID  LEFT OUTER JOIN SETUP_SALARYGROUP Slg ON EmpPlace.PL_PAYGROUP=Slg.SLG_ID  LEFT OUTER JOIN SETUP_DESIGNATION Sd ON EmpPlace.PL_DESIGNATION=Sd.DSG_ID  LEFT OUTER JOIN SETUP_EMPLOYEETYPE Et ON EmpPlace.PL_EMPLOYEE_TYPE=Et.EMT_ID  INNER JOIN SYS_CONFIG_COMPANY Cc ON EmpPlace.PL_COMPANY=Cc.CPY_ID  INNER JOIN SETUP_SECTION SEC ON EmpPlace.PL_DIVISION=SEC.SEC_ID  WHERE EmpPlace.EMP_ID = " + _database.BuildParameterName("EMP_ID");
-            if (GlobalVariableClass.SessionAccesGroupsId != null || GlobalVariableClass.SessionAccesGroupsId != "")
+            if (GlobalVariableClass.SessionAccesGroupsId != null && GlobalVariableClass.SessionAccesGroupsId != "")
             {
                 _selectClause = _selectClause + " AND Emp.ACG_ID IN(" + GlobalVariableClass.SessionAccesGroupsId + ")";
             }
@@ -218,7 +218,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 							INNER JOIN SETUP_INSTITUTE  Ins ON EmpQual.IST_ID = Ins.IST_ID 
 							INNER JOIN SETUP_EMPLOYEE  Emp ON EmpQual.EMP_ID = Emp.EMP_ID
 							where EmpQual.EMP_ID = " + _database.BuildParameterName("EMP_ID");
-            if (GlobalVariableClass.SessionAccesGroupsId != null || GlobalVariableClass.SessionAccesGroupsId != "")
+            if (GlobalVariableClass.SessionAccesGroupsId != null && GlobalVariableClass.SessionAccesGroupsId != "")
             {
                 _selectClause = _selectClause + " AND Emp.ACG_ID IN(" + GlobalVariableClass.SessionAccesGroupsId + ")";
             }
@@ -245,7 +245,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 							INNER JOIN SETUP_INSTITUTE  Ins ON EmpQual.IST_ID = Ins.IST_ID 
 							INNER JOIN SETUP_EMPLOYEE  Emp ON EmpQual.EMP_ID = Emp.EMP_ID
 							where " + _whereClause.ToString();
-            if (GlobalVariableClass.SessionAccesGroupsId != null || GlobalVariableClass.SessionAccesGroupsId != "")
+            if (GlobalVariableClass.SessionAccesGroupsId != null && GlobalVariableClass.SessionAccesGroupsId != "")
             {
                 _selectClause = _selectClause + " AND Emp.ACG_ID IN(" + GlobalVariableClass.SessionAccesGroupsId + ")";
             }

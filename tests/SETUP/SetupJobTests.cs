@@ -268,6 +268,17 @@ namespace TORSADEX.HR.HRIS.SETUP.Tests
                 row["EMP_PERWITHDRAW"], row["EMPL_PERWITHDRAW"] });
         }
 
+        /// <summary>An employee's department is that of his latest placement; with no access groups every employee is listed.</summary>
+        [Fact]
+        public void Employee_DepartmentOfTheLatestPlacement_ListedWithoutAccessGroups()
+        {
+            IBLEmployee bl = SetupBLFactory.GetEmployee();
+            string code, id = NewEmployee(out code);
+            Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD, PL_DEPARTMENT) VALUES ('" + id + "', 1, 'Old'), ('" + id + "', 2, 'New')");
+            Assert.Equal("New", bl.GetEmployeeDeparmentByEmpId(id));
+            Assert.Single(Table(bl.GetAllEmployees(RecordStatus.All)).Select("EMP_ID = '" + id + "'"));
+        }
+
         [Theory]
         [InlineData("", "Please Enter Email")]
         [InlineData("hina.example.org", "Please Enter Valid Email")]
