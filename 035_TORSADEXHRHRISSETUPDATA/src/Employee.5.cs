@@ -27,12 +27,12 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
                 query = query + "        CONTRACT_DETAIL.CNT_DATEPROPOSEDUPTO From SETUP_EMPLOYEE ";
                 query = query + " LEFT OUTER JOIN empbasic_employee ON SETUP_EMPLOYEE.EMP_CODE = empbasic_employee.em_semployee ";
                 query = query + "    LEFT OUTER JOIN ";
-                query = query + "           (   SELECT Max( RECT_CONTRACT_DETAIL.CLP_ID ) AS CLP_ID,  ";
+                query = query + "           (   SELECT RECT_CONTRACT_DETAIL.CLP_ID AS CLP_ID,  ";
                 query = query + "                      RECT_CONTRACT_DETAIL.CNT_DATEPROPOSEDUPTO, ";
                 query = query + "                      RECT_CONTRACT_DETAIL.EMP_ID  ";
                 query = query + "                 FROM RECT_CONTRACT_DETAIL ";
-                query = query + "             GROUP BY RECT_CONTRACT_DETAIL.CNT_DATEPROPOSEDUPTO, ";
-                query = query + "                      RECT_CONTRACT_DETAIL.EMP_ID ) CONTRACT_DETAIL ON ";
+                query = query + "                WHERE RECT_CONTRACT_DETAIL.CLP_ID = ( Select Max( Q.CLP_ID ) From RECT_CONTRACT_DETAIL Q ";
+                query = query + "                      Where Q.EMP_ID = RECT_CONTRACT_DETAIL.EMP_ID ) ) CONTRACT_DETAIL ON ";
                 query = query + "            ( SETUP_EMPLOYEE.EMP_ID = CONTRACT_DETAIL.EMP_ID ), ";
                 query = query + "        SETUP_EMPLOYEEPLACEMENT ";
                 query = query + "  Where ( SETUP_EMPLOYEE.EMP_ID = SETUP_EMPLOYEEPLACEMENT.EMP_ID )   ";
@@ -40,7 +40,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
                 if (database.DbProviderFactory.ToString().Contains("OracleClient"))
                 {
                     query = query + " AND (  empbasic_employee.EM_DateLeave IS NULL OR empbasic_employee.EM_DateLeave = '' "
-                       + " OR To_Char(empbasic_employee.EM_DateLeave, 'dd/MM/yyyy') = '1/1/1900'  ) ";
+                       + " OR To_Char(empbasic_employee.EM_DateLeave, 'dd/MM/yyyy') = '01/01/1900'  ) ";
                 }
                 else if (database.DbProviderFactory.ToString().Contains("SqlClient"))
                 {
@@ -65,9 +65,9 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
                                 "        ( CONTRACT_DETAIL.CNT_DATEPROPOSEDUPTO IS NULL OR ";
                 if (database.DbProviderFactory.ToString().Contains("OracleClient"))
                 {
-                    query = query + "      To_Char( CONTRACT_DETAIL.CNT_DATEPROPOSEDUPTO, 'dd/MM/yyyy' ) Between " +
-                                "'" + _SetupCriteriaSchema.CntExp_StartDate.ToString("dd/MM/yyyy") + "' And " +
-                                "'" + _SetupCriteriaSchema.CntExp_EndDate.ToString("dd/MM/yyyy") + "' ) )  And ";
+                    query = query + "      Trunc( CONTRACT_DETAIL.CNT_DATEPROPOSEDUPTO ) Between " +
+                                "To_Date( '" + _SetupCriteriaSchema.CntExp_StartDate.ToString("dd/MM/yyyy") + "', 'dd/MM/yyyy' ) And " +
+                                "To_Date( '" + _SetupCriteriaSchema.CntExp_EndDate.ToString("dd/MM/yyyy") + "', 'dd/MM/yyyy' ) ) )  And ";
                 }
                 else if (database.DbProviderFactory.ToString().Contains("SqlClient"))
                 {
@@ -80,9 +80,9 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
                                 "    ( SETUP_EMPLOYEE.EMP_JOINDATE IS NULL OR ";
                 if (database.DbProviderFactory.ToString().Contains("OracleClient"))
                 {
-                    query = query + "      To_Char( SETUP_EMPLOYEE.EMP_JOINDATE, 'dd/MM/yyyy' ) Between " +
-                                "'" + _SetupCriteriaSchema.EmpJoining_StartDate.ToString("dd/MM/yyyy") + "' And " +
-                                "'" + _SetupCriteriaSchema.EmpJoining_EndDate.ToString("dd/MM/yyyy") + "' ) ) ";
+                    query = query + "      Trunc( SETUP_EMPLOYEE.EMP_JOINDATE ) Between " +
+                                "To_Date( '" + _SetupCriteriaSchema.EmpJoining_StartDate.ToString("dd/MM/yyyy") + "', 'dd/MM/yyyy' ) And " +
+                                "To_Date( '" + _SetupCriteriaSchema.EmpJoining_EndDate.ToString("dd/MM/yyyy") + "', 'dd/MM/yyyy' ) ) ) ";
                 }
                 else if (database.DbProviderFactory.ToString().Contains("SqlClient"))
                 {
@@ -113,7 +113,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
                     if (database.DbProviderFactory.ToString().Contains("OracleClient"))
                     {
                         query = query + " AND   SETUP_EMPLOYEE.EMP_CODE = empbasic_employee.em_semployee AND (  empbasic_employee.EM_DateLeave IS NULL OR empbasic_employee.EM_DateLeave = '' "
-                       + " OR To_Char(empbasic_employee.EM_DateLeave, 'dd/MM/yyyy') = '1/1/1900'  ) ";
+                       + " OR To_Char(empbasic_employee.EM_DateLeave, 'dd/MM/yyyy') = '01/01/1900'  ) ";
                     }
                     else if (database.DbProviderFactory.ToString().Contains("SqlClient"))
                     {
@@ -127,7 +127,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 
                 if (database.DbProviderFactory.ToString().Contains("OracleClient"))
                 {
-                    query = query + "    ( EMP_DATELEAVE IS NULL OR EMP_DATELEAVE = '' OR To_Char( EMP_DATELEAVE, 'dd/MM/yyyy' ) = '01/01/1900' ) AND ";
+                    query = query + "    ( EMP_DATELEAVE IS NULL OR EMP_DATELEAVE = '' OR To_Char( EMP_DATELEAVE, 'dd/MM/yyyy' ) = '01/01/1900' ) ";
                 }
                 else if (database.DbProviderFactory.ToString().Contains("SqlClient"))
                 {
@@ -140,26 +140,44 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
                                     "        ( 1 = " + _SetupCriteriaSchema.AllCntExpDate.ToString() + " Or ";
                     if (database.DbProviderFactory.ToString().Contains("OracleClient"))
                     {
-                        query = query + "      To_Char( CONTRACT_DETAIL.CNT_DATEPROPOSEDUPTO, 'dd/MM/yyyy' ) Between " +
-                                    "'" + _SetupCriteriaSchema.CntExp_StartDate.ToString("dd/MM/yyyy") + "' And " +
-                                    "'" + _SetupCriteriaSchema.CntExp_EndDate.ToString("dd/MM/yyyy") + "' ) ) ";
+                        query = query + "      Trunc( RECT_CONTRACT_DETAIL.CNT_DATEPROPOSEDUPTO ) Between " +
+                                    "To_Date( '" + _SetupCriteriaSchema.CntExp_StartDate.ToString("dd/MM/yyyy") + "', 'dd/MM/yyyy' ) And " +
+                                    "To_Date( '" + _SetupCriteriaSchema.CntExp_EndDate.ToString("dd/MM/yyyy") + "', 'dd/MM/yyyy' ) ) ";
                     }
                     else if (database.DbProviderFactory.ToString().Contains("SqlClient"))
                     {
                         query = query + "      Convert( DateTime, Convert( Char, RECT_CONTRACT_DETAIL.CNT_DATEPROPOSEDUPTO, 103 ), 103 ) Between" +
                                     " 	Convert( DateTime, Convert( Char, '" + _SetupCriteriaSchema.CntExp_StartDate.ToString("dd/MM/yyyy") + "', 103 ), 103 ) And " +
-                                    "	Convert( DateTime, Convert( Char, '" + _SetupCriteriaSchema.CntExp_EndDate.ToString("dd/MM/yyyy") + "', 103 ), 103 ) ) AND ";
+                                    "	Convert( DateTime, Convert( Char, '" + _SetupCriteriaSchema.CntExp_EndDate.ToString("dd/MM/yyyy") + "', 103 ), 103 ) ) ";
+                    }
+                }
+                else
+                {
+                    query = query + "  AND  EXISTS ( Select Q.CLP_ID From RECT_CONTRACT_DETAIL Q " +
+                                    "                 Where Q.EMP_ID = SETUP_EMPLOYEE.EMP_ID And " +
+                                    "                       Q.CLP_ID = ( Select Max( R.CLP_ID ) From RECT_CONTRACT_DETAIL R Where R.EMP_ID = Q.EMP_ID ) And ";
+                    if (database.DbProviderFactory.ToString().Contains("OracleClient"))
+                    {
+                        query = query + "      Trunc( Q.CNT_DATEPROPOSEDUPTO ) Between " +
+                                    "To_Date( '" + _SetupCriteriaSchema.CntExp_StartDate.ToString("dd/MM/yyyy") + "', 'dd/MM/yyyy' ) And " +
+                                    "To_Date( '" + _SetupCriteriaSchema.CntExp_EndDate.ToString("dd/MM/yyyy") + "', 'dd/MM/yyyy' ) ) ";
+                    }
+                    else if (database.DbProviderFactory.ToString().Contains("SqlClient"))
+                    {
+                        query = query + "      Convert( DateTime, Convert( Char, Q.CNT_DATEPROPOSEDUPTO, 103 ), 103 ) Between" +
+                                    " Convert( DateTime, Convert( Char, '" + _SetupCriteriaSchema.CntExp_StartDate.ToString("dd/MM/yyyy") + "', 103 ), 103 ) And " +
+                                    " Convert( DateTime, Convert( Char, '" + _SetupCriteriaSchema.CntExp_EndDate.ToString("dd/MM/yyyy") + "', 103 ), 103 ) ) ";
                     }
                 }
 
-                query = query + "    ( 1 = " + _SetupCriteriaSchema.AllEmpJoiningDate.ToString() + " Or  " +
+                query = query + "  AND  ( 1 = " + _SetupCriteriaSchema.AllEmpJoiningDate.ToString() + " Or  " +
                                 "    ( SETUP_EMPLOYEE.EMP_JOINDATE IS NULL OR ";
 
                 if (database.DbProviderFactory.ToString().Contains("OracleClient"))
                 {
-                    query = query + "      To_Char( SETUP_EMPLOYEE.EMP_JOINDATE, 'dd/MM/yyyy' ) Between " +
-                                "'" + _SetupCriteriaSchema.EmpJoining_StartDate.ToString("dd/MM/yyyy") + "' And " +
-                                "'" + _SetupCriteriaSchema.EmpJoining_EndDate.ToString("dd/MM/yyyy") + "' ) ) ";
+                    query = query + "      Trunc( SETUP_EMPLOYEE.EMP_JOINDATE ) Between " +
+                                "To_Date( '" + _SetupCriteriaSchema.EmpJoining_StartDate.ToString("dd/MM/yyyy") + "', 'dd/MM/yyyy' ) And " +
+                                "To_Date( '" + _SetupCriteriaSchema.EmpJoining_EndDate.ToString("dd/MM/yyyy") + "', 'dd/MM/yyyy' ) ) ) ";
                 }
                 else if (database.DbProviderFactory.ToString().Contains("SqlClient"))
                 {
@@ -176,7 +194,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
                 }
             }
 
-            if (GlobalVariableClass.SessionAccesGroupsId != null || GlobalVariableClass.SessionAccesGroupsId != "")
+            if (GlobalVariableClass.SessionAccesGroupsId != null && GlobalVariableClass.SessionAccesGroupsId != "")
             {
                 query = query + " AND SETUP_EMPLOYEE.ACG_ID IN("+GlobalVariableClass.SessionAccesGroupsId+")";
             }
@@ -213,7 +231,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
                                                               " Where ( SETUP_EMPLOYEEPLACEMENT.EMP_ID = A.EMP_ID ) ) ) And " +
                    "        ( SETUP_EMPLOYEE.EMP_ID = " + database.BuildParameterName( "EmpId" ) + " ) ";
 
-            if (GlobalVariableClass.SessionAccesGroupsId != null || GlobalVariableClass.SessionAccesGroupsId != "")
+            if (GlobalVariableClass.SessionAccesGroupsId != null && GlobalVariableClass.SessionAccesGroupsId != "")
             {
                 query = query + " AND SETUP_EMPLOYEE.ACG_ID IN("+GlobalVariableClass.SessionAccesGroupsId+")";
             }
@@ -249,7 +267,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
                     "   FROM SETUP_EMPLOYEE  " +
                     "  WHERE ( SETUP_EMPLOYEE.EMP_ID = " + database.BuildParameterName( "EmpId" ) + " ) ";
 
-            if (GlobalVariableClass.SessionAccesGroupsId != null || GlobalVariableClass.SessionAccesGroupsId != "")
+            if (GlobalVariableClass.SessionAccesGroupsId != null && GlobalVariableClass.SessionAccesGroupsId != "")
             {
                 query = query + " AND SETUP_EMPLOYEE.ACG_ID IN("+GlobalVariableClass.SessionAccesGroupsId+")";
             }
@@ -605,7 +623,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
                     "                                              Where ( PAYROLL_SALMASTER_a.SM_EMPLOYEE = PAYROLL_SALMASTER_b.SM_EMPLOYEE  ) ) ) And " +
                     "         ( SETUP_EMPLOYEE.EMP_ID = " + database.BuildParameterName( "EmpId" ) + " ) ";
 
-            if (GlobalVariableClass.SessionAccesGroupsId != null || GlobalVariableClass.SessionAccesGroupsId != "")
+            if (GlobalVariableClass.SessionAccesGroupsId != null && GlobalVariableClass.SessionAccesGroupsId != "")
             {
                 query = query + " AND SETUP_EMPLOYEE.ACG_ID IN("+GlobalVariableClass.SessionAccesGroupsId+")";
             }
