@@ -255,6 +255,7 @@ namespace TORSADEX.HR.HRIS.SETUP.Tests
             Assert.Equal(new object[] { employee.Code, "Hina", new DateTime(2020, 3, 1) }, new[] { row["EMP_CODE"], row["EMP_FIRSTNAME"], row["EMP_JOINDATE"] });
             GlobalVariableClass.SessionAccesGroupsId = "";  // no access groups set up yet
             Assert.Equal(employee.ID, Table(bl.GetEmployeeProbationInfo(new Envelope { ID = employee.ID })).Rows[0]["EMP_ID"]);
+            Assert.Equal(employee.ID, Table(bl.GetAllDataByCriteria(Env("Emp.EMP_ID = '" + employee.ID + "'"))).Rows[0]["EMP_ID"]);
         }
 
         /// <summary>The provident fund report gives the employee's and the employer's own contribution, profit and permanent withdrawal.</summary>
