@@ -29,7 +29,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 							INNER JOIN SETUP_QUALIFICATION  Qual ON EmpQual.QLF_ID = Qual.QLF_ID 
 							INNER JOIN SETUP_INSTITUTE  Ins ON EmpQual.IST_ID = Ins.IST_ID 
 							INNER JOIN SETUP_EMPLOYEE  Emp ON EmpQual.EMP_ID = Emp.EMP_ID
-							where EmpQual.EMP_ID = " + db.BuildParameterName("empId") + @" AND ( EmpQual.ACTION_TAG='Approve')
+							where EmpQual.EMP_ID = " + db.BuildParameterName("empId") + @" AND ( EmpQual.ACTION_TAG='Approve')" + (GlobalVariableClass.SessionAccesGroupsId != null && GlobalVariableClass.SessionAccesGroupsId != "" ? " AND Emp.ACG_ID IN(" + GlobalVariableClass.SessionAccesGroupsId + ")" : "") + @"
 							union
 
 							SELECT  EmpQual.EMP_ID,EmpQual.QLF_ID,Ins.IST_ID,EmpQual.EQL_SEQUENCENO,EmpQual.ACTION_TAG,
@@ -42,7 +42,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 							INNER JOIN SETUP_EMPLOYEE  Emp ON EmpQual.EMP_ID = Emp.EMP_ID
 							where EmpQual.EMP_ID = " + db.BuildParameterName("empId");
 
-            if (GlobalVariableClass.SessionAccesGroupsId != null || GlobalVariableClass.SessionAccesGroupsId != "")
+            if (GlobalVariableClass.SessionAccesGroupsId != null && GlobalVariableClass.SessionAccesGroupsId != "")
             {
                 SQL = SQL + " AND Emp.ACG_ID IN(" + GlobalVariableClass.SessionAccesGroupsId + ")";
             }
@@ -74,7 +74,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 							where EmpQual.EMP_ID = " + db.BuildParameterName("empId") + @" And EmpQual.EQL_SEQUENCENO=" + db.BuildParameterName("seqNo")
                           + @" And EmpQual.REF_NO=" + db.BuildParameterName("refNo") + @" ";
 
-            if (GlobalVariableClass.SessionAccesGroupsId != null || GlobalVariableClass.SessionAccesGroupsId != "")
+            if (GlobalVariableClass.SessionAccesGroupsId != null && GlobalVariableClass.SessionAccesGroupsId != "")
             {
                 SQL = SQL + " AND Emp.ACG_ID IN(" + GlobalVariableClass.SessionAccesGroupsId + ")";
             }
@@ -107,7 +107,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 							where EmpQual.EMP_ID = " + db.BuildParameterName("empId") + @" And EmpQual.EQL_SEQUENCENO=" + db.BuildParameterName("seqNo")
                           + @" And EmpQual.REF_NO=" + db.BuildParameterName("refNo") + @" ";
 
-            if (GlobalVariableClass.SessionAccesGroupsId != null || GlobalVariableClass.SessionAccesGroupsId != "")
+            if (GlobalVariableClass.SessionAccesGroupsId != null && GlobalVariableClass.SessionAccesGroupsId != "")
             {
                 SQL = SQL + " AND Emp.ACG_ID IN(" + GlobalVariableClass.SessionAccesGroupsId + ")";
             }
@@ -168,7 +168,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 							  
 							   INNER JOIN SETUP_EMPLOYEE Emp ON EmpExp.EMP_ID = Emp.EMP_ID 
 							   where EmpExp.EMP_ID = " + db.BuildParameterName("empId");
-            if (GlobalVariableClass.SessionAccesGroupsId != null || GlobalVariableClass.SessionAccesGroupsId != "")
+            if (GlobalVariableClass.SessionAccesGroupsId != null && GlobalVariableClass.SessionAccesGroupsId != "")
             {
                 SQL = SQL + " AND Emp.ACG_ID IN(" + GlobalVariableClass.SessionAccesGroupsId + ")";
             }
@@ -188,7 +188,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
              string _empId = (string)_envelope.GetMaster();
 
              string SQL = "SELECT EmpExp.EMP_ID,EmpExp.EEX_EMPLOYER,EmpExp.EEX_STARTING_SAL,EmpExp.EEX_LAST_SAL,EmpExp.EEX_JOB_SUMMARY,EmpExp.EEX_BENEFITS_DETAILS,EmpExp.EEX_SEQUENCENO,EmpExp.EEX_PAST_EXP,  EmpExp.JBT_ID,EmpExp.EFNA_ID,EmpExp.EEX_FROMDATE, EmpExp.EEX_TODATE,  Jt.JBT_ID,Jt.JBT_TITLE, FuncArea.EFNA_ID,FuncArea.EFNA_TITLE, Emp.EMP_ID  FROM SETUP_EMP_EXPERIENCE EmpExp  INNER JOIN SETUP_JOBTITLE Jt ON EmpExp.JBT_ID = Jt.JBT_ID  LEFT OUTER JOIN SETUP_EMP_EXP_FUNCAREA FuncArea ON EmpExp.EFNA_ID = FuncArea.EFNA_ID  INNER JOIN SETUP_EMPLOYEE Emp ON EmpExp.EMP_ID = Emp.EMP_ID  where EmpExp.EMP_ID = " + db.BuildParameterName("empId");
-             if (GlobalVariableClass.SessionAccesGroupsId != null || GlobalVariableClass.SessionAccesGroupsId != "")
+             if (GlobalVariableClass.SessionAccesGroupsId != null && GlobalVariableClass.SessionAccesGroupsId != "")
              {
                  SQL = SQL + " AND Emp.ACG_ID IN(" + GlobalVariableClass.SessionAccesGroupsId + ")";
              }
@@ -214,7 +214,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 							LEFT OUTER JOIN SETUP_COUNTRY Con ON DrivLic.CON_ID = Con.CON_ID 
 							INNER JOIN SETUP_EMPLOYEE Emp ON DrivLic.EMP_ID = Emp.EMP_ID 
 							where DrivLic.EMP_ID = " + db.BuildParameterName("empId");
-             if (GlobalVariableClass.SessionAccesGroupsId != null || GlobalVariableClass.SessionAccesGroupsId != "")
+             if (GlobalVariableClass.SessionAccesGroupsId != null && GlobalVariableClass.SessionAccesGroupsId != "")
              {
                  SQL = SQL + " AND Emp.ACG_ID IN(" + GlobalVariableClass.SessionAccesGroupsId + ")";
              }
@@ -241,7 +241,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 							INNER JOIN SETUP_EMPLOYEE Emp ON DrivLic.EMP_ID = Emp.EMP_ID 
 							where " + _empId.ToString() + @"";
 
-             if (GlobalVariableClass.SessionAccesGroupsId != null || GlobalVariableClass.SessionAccesGroupsId != "")
+             if (GlobalVariableClass.SessionAccesGroupsId != null && GlobalVariableClass.SessionAccesGroupsId != "")
              {
                  SQL = SQL + " AND Emp.ACG_ID IN(" + GlobalVariableClass.SessionAccesGroupsId + ")";
              }
@@ -263,7 +263,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
                 + " FROM SETUP_EMP_HEALTHHISTORY HealthHis "
                 + " INNER JOIN SETUP_EMPLOYEE Emp ON HealthHis.EMP_ID = Emp.EMP_ID "
                 + " where HealthHis.EMP_ID = " + db.BuildParameterName("empId");
-            if (GlobalVariableClass.SessionAccesGroupsId != null || GlobalVariableClass.SessionAccesGroupsId != "")
+            if (GlobalVariableClass.SessionAccesGroupsId != null && GlobalVariableClass.SessionAccesGroupsId != "")
             {
                 SQL = SQL + " AND Emp.ACG_ID IN(" + GlobalVariableClass.SessionAccesGroupsId + ")";
             }
@@ -289,7 +289,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
                 + " INNER JOIN SETUP_SKILLS Skill ON EmpSkill.SKL_ID = Skill.SKL_ID "
                 + " INNER JOIN SETUP_EMPLOYEE Emp ON EmpSkill.EMP_ID = Emp.EMP_ID "
                 + " where EmpSkill.EMP_ID = " + db.BuildParameterName("empId");
-            if (GlobalVariableClass.SessionAccesGroupsId != null || GlobalVariableClass.SessionAccesGroupsId != "")
+            if (GlobalVariableClass.SessionAccesGroupsId != null && GlobalVariableClass.SessionAccesGroupsId != "")
             {
                 SQL = SQL + " AND Emp.ACG_ID IN(" + GlobalVariableClass.SessionAccesGroupsId + ")";
             }
@@ -315,7 +315,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 							SETUP_CITY  CIT ON Passport.EPT_ISSUEPLACE = CIT.CTY_ID INNER JOIN
 							SETUP_EMPLOYEE  Emp ON Passport.EMP_ID = Emp.EMP_ID
 							WHERE Passport.EMP_ID= " + db.BuildParameterName("empId");
-            if (GlobalVariableClass.SessionAccesGroupsId != null || GlobalVariableClass.SessionAccesGroupsId != "")
+            if (GlobalVariableClass.SessionAccesGroupsId != null && GlobalVariableClass.SessionAccesGroupsId != "")
             {
                 SQL = SQL + " AND Emp.ACG_ID IN(" + GlobalVariableClass.SessionAccesGroupsId + ")";
             }
@@ -342,7 +342,7 @@ string SQL = @"SELECT Passport.EMP_ID,Passport.EPT_SEQUENCENO,Con.CON_ID, Passpo
 							SETUP_EMPLOYEE  Emp ON Passport.EMP_ID = Emp.EMP_ID
 							WHERE " + _empId.ToString() + @"";
 
-            if (GlobalVariableClass.SessionAccesGroupsId != null || GlobalVariableClass.SessionAccesGroupsId != "")
+            if (GlobalVariableClass.SessionAccesGroupsId != null && GlobalVariableClass.SessionAccesGroupsId != "")
             {
                 SQL = SQL + " AND Emp.ACG_ID IN(" + GlobalVariableClass.SessionAccesGroupsId + ")";
             }
@@ -362,7 +362,7 @@ string SQL = @"SELECT Passport.EMP_ID,Passport.EPT_SEQUENCENO,Con.CON_ID, Passpo
                 + "AND (EMP_DATELEAVE IS NULL OR EMP_DATELEAVE='' OR EMP_DATELEAVE =  "
                 + GlobalVariableClass.DefaultNullDate + ") ";
 
-            if (GlobalVariableClass.SessionAccesGroupsId != null || GlobalVariableClass.SessionAccesGroupsId != "")
+            if (GlobalVariableClass.SessionAccesGroupsId != null && GlobalVariableClass.SessionAccesGroupsId != "")
             {
                 SQL = SQL + " AND ACG_ID IN(" + GlobalVariableClass.SessionAccesGroupsId + ")";
             }
@@ -392,7 +392,7 @@ string SQL = @"SELECT Passport.EMP_ID,Passport.EPT_SEQUENCENO,Con.CON_ID, Passpo
 						 SELECT MAX(PL_PERIOD) FROM SETUP_EMPLOYEEPLACEMENT empPLAC WHERE empPLAC.EMP_ID=plac.EMP_ID)))"
                         + "AND (emp.EMP_DATELEAVE IS NULL OR emp.EMP_DATELEAVE='' OR emp.EMP_DATELEAVE =  "
                         + GlobalVariableClass.DefaultNullDate+ ")";
-            if (GlobalVariableClass.SessionAccesGroupsId != null || GlobalVariableClass.SessionAccesGroupsId != "")
+            if (GlobalVariableClass.SessionAccesGroupsId != null && GlobalVariableClass.SessionAccesGroupsId != "")
             {
                 SQL = SQL + " AND emp.ACG_ID IN(" + GlobalVariableClass.SessionAccesGroupsId + ")";
             }

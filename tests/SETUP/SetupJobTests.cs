@@ -64,10 +64,20 @@ namespace TORSADEX.HR.HRIS.SETUP.Tests
                 Assert.Equal(new[] { "Dept " + code }, Table(bl.GetTurnOverByDepartments()).Rows.Cast<DataRow>().Select(r => r["DPT_TITLE"].ToString()));
                 Assert.Empty(Table(bl.GetTopPerformers()).Rows);
                 Assert.Empty(Table(bl.GetTargetAchievment()).Rows);
+                // His approved qualification is listed to his group's users only.
+                Exec("INSERT INTO SETUP_QUALIFICATION (QLF_ID) VALUES ('" + dept + "')");
+                Exec("INSERT INTO SETUP_INSTITUTE (IST_ID) VALUES ('" + dept + "')");
+                Exec("INSERT INTO SETUP_EMP_QUALIFICATION (QLF_ID, EMP_ID, IST_ID, ACTION_TAG) VALUES ('" + dept + "', '" + id + "', '" + dept + "', 'Approve')");
+                Assert.Single(Table(bl.GetQualification(Env(id))).Rows);
+                GlobalVariableClass.SessionAccesGroupsId = "'X" + group + "'";
+                Assert.Empty(Table(bl.GetQualification(Env(id))).Rows);
             }
             finally
             {
                 GlobalVariableClass.SessionAccesGroupsId = "";
+                Exec("DELETE FROM SETUP_EMP_QUALIFICATION WHERE EMP_ID = '" + id + "'");
+                Exec("DELETE FROM SETUP_QUALIFICATION WHERE QLF_ID = '" + dept + "'");
+                Exec("DELETE FROM SETUP_INSTITUTE WHERE IST_ID = '" + dept + "'");
                 Exec("DELETE FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = '" + id + "'");
                 Exec("DELETE FROM SETUP_DEPARTMENT WHERE DPT_ID = '" + dept + "'");
                 Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + id + "'");
@@ -255,6 +265,8 @@ namespace TORSADEX.HR.HRIS.SETUP.Tests
             Assert.Equal(new object[] { employee.Code, "Hina", new DateTime(2020, 3, 1) }, new[] { row["EMP_CODE"], row["EMP_FIRSTNAME"], row["EMP_JOINDATE"] });
             GlobalVariableClass.SessionAccesGroupsId = "";  // no access groups set up yet
             Assert.Equal(employee.ID, Table(bl.GetEmployeeProbationInfo(new Envelope { ID = employee.ID })).Rows[0]["EMP_ID"]);
+            // With no access group in the session his lists still load.
+            Assert.Empty(Table(bl.GetEmployeeExperience(Env(employee.ID))).Rows);
             Assert.Equal(employee.ID, Table(bl.GetAllDataByCriteria(Env("Emp.EMP_ID = '" + employee.ID + "'"))).Rows[0]["EMP_ID"]);
         }
 
