@@ -111,7 +111,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             }
             else
             {
-                _sb.Append(" EMP_GRATUITYDATE = '' ,");
+                _sb.Append(" EMP_GRATUITYDATE = NULL ,");
             }
             if (_data.PFMember == 1)
             {

@@ -365,14 +365,13 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             query.Append(" EMP_CELL = '" + schema.CellNumber.Replace("'", "''") + "',");
             query.Append(" EMP_EMAIL = '" + schema.Email.Replace("'", "''") + "',");
             query.Append(" EMP_NIC = '" + schema.NIC.Replace("'", "''") + "',");
-            // Unlike Create, dates are written unconditionally here. A default DateTime is passed
-            // to SetDateFormat as is.
-            query.Append(" EMP_DOB = " + GlobalVariableClass.SetDateFormat(schema.DateOfBirth, db) + ",");
-            query.Append(" EMP_APPOINTMENTDATE = " + GlobalVariableClass.SetDateFormat(schema.AppointmentDate, db) + ",");
-            query.Append(" EMP_JOINDATENEW = " + GlobalVariableClass.SetDateFormat(schema.ConfirmationDate, db) + ",");
-            query.Append(" EMP_NICISSUEDATE = " + GlobalVariableClass.SetDateFormat(schema.NICIssueDate, db) + ",");
-            query.Append(" EMP_NICEXPIRYDATE = " + GlobalVariableClass.SetDateFormat(schema.NICExpiryDate, db) + ",");
-            query.Append(" EMP_JOINDATE = " + GlobalVariableClass.SetDateFormat(schema.JoiningDate, db) + ",");
+            // As in Create, a default DateTime is taken as "not entered" and stored as NULL.
+            query.Append(" EMP_DOB = " + (schema.DateOfBirth.ToString("MM/dd/yyyy") == "01/01/0001" ? "NULL" : GlobalVariableClass.SetDateFormat(schema.DateOfBirth, db)) + ",");
+            query.Append(" EMP_APPOINTMENTDATE = " + (schema.AppointmentDate.ToString("MM/dd/yyyy") == "01/01/0001" ? "NULL" : GlobalVariableClass.SetDateFormat(schema.AppointmentDate, db)) + ",");
+            query.Append(" EMP_JOINDATENEW = " + (schema.ConfirmationDate.ToString("MM/dd/yyyy") == "01/01/0001" ? "NULL" : GlobalVariableClass.SetDateFormat(schema.ConfirmationDate, db)) + ",");
+            query.Append(" EMP_NICISSUEDATE = " + (schema.NICIssueDate.ToString("MM/dd/yyyy") == "01/01/0001" ? "NULL" : GlobalVariableClass.SetDateFormat(schema.NICIssueDate, db)) + ",");
+            query.Append(" EMP_NICEXPIRYDATE = " + (schema.NICExpiryDate.ToString("MM/dd/yyyy") == "01/01/0001" ? "NULL" : GlobalVariableClass.SetDateFormat(schema.NICExpiryDate, db)) + ",");
+            query.Append(" EMP_JOINDATE = " + (schema.JoiningDate.ToString("MM/dd/yyyy") == "01/01/0001" ? "NULL" : GlobalVariableClass.SetDateFormat(schema.JoiningDate, db)) + ",");
             query.Append(" EMP_EOBI = '" + schema.EOBINumber.Replace("'", "''") + "',");
             query.Append(" EMP_NTN = '" + schema.NTN.Replace("'", "''") + "',");
             query.Append(" EMP_SSN = '" + schema.SSN.Replace("'", "''") + "',");

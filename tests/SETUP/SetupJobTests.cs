@@ -263,6 +263,12 @@ namespace TORSADEX.HR.HRIS.SETUP.Tests
             Assert.Equal(3, bl.Insert(Env(employee, "")));
             DataRow row = Table(bl.GetByID(Env(employee.ID))).Rows[0];
             Assert.Equal(new object[] { employee.Code, "Hina", new DateTime(2020, 3, 1) }, new[] { row["EMP_CODE"], row["EMP_FIRSTNAME"], row["EMP_JOINDATE"] });
+
+            employee.FirstName = "Hira";
+            employee.PresentAddress = employee.PhoneNumber = employee.EOBINumber = employee.NTN = employee.SSN = employee.HealthCardNumber = "";
+            Assert.Equal(1, bl.Edit(Env(employee)));
+            row = Table(bl.GetByID(Env(employee.ID))).Rows[0];
+            Assert.Equal(new object[] { "Hira", DBNull.Value, new DateTime(2030, 1, 1) }, new[] { row["EMP_FIRSTNAME"], row["EMP_APPOINTMENTDATE"], row["EMP_NICEXPIRYDATE"] });
             GlobalVariableClass.SessionAccesGroupsId = "";  // no access groups set up yet
             Assert.Equal(employee.ID, Table(bl.GetEmployeeProbationInfo(new Envelope { ID = employee.ID })).Rows[0]["EMP_ID"]);
             // With no access group in the session his lists still load.

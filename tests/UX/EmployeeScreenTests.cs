@@ -63,6 +63,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 site.PostBack(P + "Save", Profile(id, "Imran", "1990-02-03"));
                 Assert.Equal("Record saved Successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
                 Assert.Equal("Nadia Khan Imran 1990-02-03 Street 1 nadia@example.com " + id + " " + id, Scalar(SavedProfile + id + "'"));
+                Assert.Equal(DBNull.Value, Scalar("SELECT EMP_GRATUITYDATE FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + id + "'"));
 
                 string row = Regex.Match(site.Html, "name=\"([^\"]+\\$)lnkEditPlace\"").Groups[1].Value;
                 site.PostBack("", row + "lnkEditPlace.x", "1", row + "lnkEditPlace.y", "1");
