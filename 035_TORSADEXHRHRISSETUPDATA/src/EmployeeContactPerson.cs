@@ -290,6 +290,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             strBuilder.Append(" '" + EscapeSqlText(_EmployeeContactPersonSchema.EmployeeID) + "',");
             strBuilder.Append(" '" + EscapeSqlText(_EmployeeContactPersonSchema.ReferenceNo) + "',");
 
+            int actualSequenceNumber = _EmployeeContactPersonSchema.SequenceNumber;
             _EmployeeContactPersonSchema.SequenceNumber = SelectMaxSequenceNumber("SETUP_EMP_CONTPERSON_APPROVED", "ECP_SEQUENCENO", _EmployeeContactPersonSchema.EmployeeID);
             strBuilder.Append(_EmployeeContactPersonSchema.SequenceNumber + ",");
             strBuilder.Append(_EmployeeContactPersonSchema.Name == string.Empty ? "NULL," : "'" + _EmployeeContactPersonSchema.Name.Replace("'", "''") + "',");
@@ -305,7 +306,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             strBuilder.Append(_EmployeeContactPersonSchema.PendingRemarks == string.Empty ? "NULL)" : "'" + _EmployeeContactPersonSchema.PendingRemarks.Replace("'", "''") + "')");
 
             int lnRecAf = _database.ExecuteNonQuery(CommandType.Text, strBuilder.ToString());
-            InsertHCMEmpContactPersonTbl(_EmployeeContactPersonSchema.EmployeeID, _EmployeeContactPersonSchema.SequenceNumber);//for masterdata mapping
+            InsertHCMEmpContactPersonTbl(_EmployeeContactPersonSchema.EmployeeID, actualSequenceNumber);//for masterdata mapping
             return lnRecAf;
         }
 

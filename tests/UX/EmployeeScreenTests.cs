@@ -176,6 +176,34 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // Data verification: a contact person the hired employee (with the contact HR gave him on hire) requests on Ess/SecondaryContacts,
+        // approved by HR, is mirrored for the payroll as that contact, not as the one he had.
+        [Fact]
+        public void DataVerification_ApprovedContactPersonMirrored()
+        {
+            string k = SelfServiceScreenTests.Key("U64C");
+            try
+            {
+                Site site = SelfServiceScreenTests.Hired(k);
+                site.Get("Ess/SecondaryContacts.aspx?M=7&S=0", Token(site));
+                site.ClickTab("Add New");
+                site.PostBack(P + "SaveChanges", P + "ECP_NAME", "Second " + k, P + "ECP_ADDRESS", "Street 2", P + "ECP_CELLNO", "", P + "ECP_PHONE", "");
+                Site hr = Open("Pers/DataSyncVerification.aspx?M=5&S=2");
+                hr.PostBack(P + "lnkbtnSearch", P + "txtEmpCode", k, P + "ddl_ScreenName", Option(hr, P + "ddl_ScreenName", "Contact person"), P + "ddl_Action", Option(hr, P + "ddl_Action", "Add"));
+                string row = Regex.Match(hr.Html, "name=\"([^\"]+\\$)ChkAccept\"").Groups[1].Value;
+                hr.PostBack(P + "SaveChanges", row + "ChkAccept", "on", row + "txtRemarks", "Checked");
+                Assert.Equal("Record verify successfully.", Message(hr));
+                Assert.Equal("1 Street 2", Scalar("SELECT GROUP_CONCAT(CONCAT_WS(' ', add_iserialno, add_saddress)) FROM HR_EMPBASIC_ADDRESS WHERE add_semployee = '" + k + "'"));
+            }
+            finally
+            {
+                string emp = "(SELECT EMP_ID FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "')";
+                foreach (string t in new[] { "SETUP_EMP_CONTPERSON_PENDING", "SETUP_EMP_CONTPERSON_APPROVED" }) Site.Exec("DELETE FROM " + t + " WHERE EMP_ID IN " + emp);
+                Site.Exec("DELETE FROM HR_EMPBASIC_ADDRESS WHERE add_semployee = '" + k + "'");
+                SelfServiceScreenTests.Remove(k);
+            }
+        }
+
         // Feedback management: a search by title lists the feedback with its reply status; the status narrows it.
         [Fact]
         public void FeedBackManagement_SearchByTitle_StatusNarrows()
