@@ -263,7 +263,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
         public IEnvelope updatebyempid(string EmpId)
         {
             Database _database = DatabaseFactory.CreateDatabase();
-            DataSet _dsResult = _database.ExecuteDataSet(CommandType.Text, "UPDATE empbasic_images SET ei_semployee ='abc',ei_bimage='def'");
+            DataSet _dsResult = _database.ExecuteDataSet(CommandType.Text, "UPDATE empbasic_images SET ei_semployee ='abc',ei_bimage='def' WHERE ei_semployee='" + EscapeSql(EmpId) + "'");
             IEnvelope _ev = new Envelope();
             _ev.SetMaster(_dsResult);
             return _ev;
