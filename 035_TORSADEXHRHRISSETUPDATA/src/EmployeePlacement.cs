@@ -1001,7 +1001,7 @@ WHERE (SETUP_EMPLOYEEPLACEMENT.PL_EMPLOYEE = SETUP_EMPLOYEE.EMP_CODE)
 			FROM SETUP_EMPLOYEEPLACEMENT A
 			WHERE (A.EMP_ID = SETUP_EMPLOYEEPLACEMENT.EMP_ID)
 			)
-		) ";
+		) AND SETUP_EMPLOYEE.EMP_CODE = " + dbHRIS.BuildParameterName("EMP_CODE") + " ";
             }
 
             else if (dbHRIS.DbProviderFactory.ToString().Contains("OracleClient"))
@@ -1113,10 +1113,12 @@ AND ( SETUP_EMPLOYEEPLACEMENT.PL_PERIOD     =
   (SELECT MAX( A.PL_PERIOD )
   FROM SETUP_EMPLOYEEPLACEMENT A
   WHERE ( A.EMP_ID = SETUP_EMPLOYEEPLACEMENT.EMP_ID)
-  )) ";
+  )) AND SETUP_EMPLOYEE.EMP_CODE = " + dbHRIS.BuildParameterName("EMP_CODE") + " ";
             }
 
-            DataSet dsSetupMembership = dbHRIS.ExecuteDataSet(CommandType.Text, strCondition);
+            DbCommand command = dbHRIS.GetSqlStringCommand(strCondition);
+            dbHRIS.AddInParameter(command, "EMP_CODE", DbType.String, empCode);
+            DataSet dsSetupMembership = dbHRIS.ExecuteDataSet(command);
             IEnvelope envelope = new Envelope();
             envelope.SetMaster((object)dsSetupMembership);
             return envelope;
