@@ -52,7 +52,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
                 QueryString += GlobalVariableClass.SetDateFormat(_EmpQualSchema.RequestDate, db) + ",";
             }
 
-            QueryString += " '" + _EmpQualSchema.QualificationRemarks.Replace("'", "''") + "',";
+            QueryString += " '" + Escape(_EmpQualSchema.QualificationRemarks) + "',";
             if (string.IsNullOrEmpty(_EmpQualSchema.PendingRemarks))
             {
                 QueryString += "NULL)";
@@ -143,7 +143,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             _Query.Append(" EQL_MINOR = '" + _EmpQualSchema.MinorDiscipline.Replace("'", "''") + "',");
             _Query.Append(" EQL_PASSOUT = " + _EmpQualSchema.PassoutYear + ",");
             _Query.Append(" EQL_RESULT = '" + _EmpQualSchema.Result.Replace("'", "''") + "',");
-            _Query.Append(" EQL_REMARKS = '" + _EmpQualSchema.QualificationRemarks.Replace("'", "''") + "',");
+            _Query.Append(" EQL_REMARKS = '" + Escape(_EmpQualSchema.QualificationRemarks) + "',");
             _Query.Append(" ACTION_TAG = '" + Escape(_EmpQualSchema.ActionTag) + "',");
             _Query.Append(" IST_ID     ='" + Escape(_EmpQualSchema.InstituteID) + "'");
             _Query.Append(" WHERE EMP_ID ='" + Escape(_EmpQualSchema.EmployeeID) + "' AND EQL_SEQUENCENO=" + _EmpQualSchema.SequenceNumber);
