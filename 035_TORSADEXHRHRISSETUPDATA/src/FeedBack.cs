@@ -101,8 +101,8 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             string strGID = (string)_envelope.GetMaster();
 
             Database objDataBase = DatabaseFactory.CreateDatabase();
-            DbCommand command = objDataBase.GetSqlStringCommand("SELECT * FROM SYS_SETUP_GENDER WHERE GEN_ID = " + objDataBase.BuildParameterName("GEN_ID"));
-            objDataBase.AddInParameter(command, "GEN_ID", DbType.String, strGID.ToString());
+            DbCommand command = objDataBase.GetSqlStringCommand("SELECT * FROM RANDOM_FEEDBACK WHERE RFB_ID = " + objDataBase.BuildParameterName("RFB_ID"));
+            objDataBase.AddInParameter(command, "RFB_ID", DbType.String, strGID.ToString());
             DataSet dstRecord = objDataBase.ExecuteDataSet(command);
 
             IEnvelope envCurrency = new Envelope();
