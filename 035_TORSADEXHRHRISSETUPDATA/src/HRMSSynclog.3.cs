@@ -738,6 +738,9 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
                                 strEMPG_CODE = GetHRMSSingletonValue("Select EMPG_CODE FROM SETUP_EMPLOYEEGRADE WHERE EMPG_ID = '" + oDataRow["EMPG_ID"].ToString() + "'");
                                 strReport_admin = GetHRMSSingletonValue("Select JD_CODE FROM JPFL_JD WHERE JD_ID = '" + oDataRow["JBT_ID_ADMIN"].ToString() + "'");
                                 strReport_Func = GetHRMSSingletonValue("Select JD_CODE FROM JPFL_JD WHERE JD_ID = '" + oDataRow["JBT_ID_FUNC"].ToString() + "'");
+                                string strLOC_CODE = GetHRMSSingletonValue("Select LOC_CODE FROM SETUP_LOCATION WHERE LOC_ID = '" + oDataRow["LOC_ID"].ToString() + "'");
+                                string strSEC_CODE = GetHRMSSingletonValue("Select SEC_CODE FROM SETUP_SECTION WHERE SEC_ID = '" + oDataRow["SEC_ID"].ToString() + "'");
+                                string strPRJ_CODE = GetHRMSSingletonValue("Select PRJ_CODE FROM SETUP_PROJECT WHERE PRJ_ID = '" + oDataRow["PRJ_ID"].ToString() + "'");
 
                                 if (obj.HSL_saction == "A")
                                 {
@@ -748,9 +751,9 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
                                     sqlCommand = sqlCommand + ((oDataRow["JD_CODE"].ToString() == string.Empty) ? "NULL," : "'" + oDataRow["JD_CODE"].ToString().Replace("'", "''") + "',");
                                     sqlCommand = sqlCommand + ((oDataRow["JD_TITLE"].ToString() == string.Empty) ? "NULL," : "'" + oDataRow["JD_TITLE"].ToString().Replace("'", "''") + "',");
                                     sqlCommand = sqlCommand + ((strDPT_CODE == string.Empty) ? "NULL," : "'" + strDPT_CODE.Replace("'", "''") + "',");
-                                    sqlCommand = sqlCommand + ((oDataRow["LOC_ID"].ToString() == string.Empty) ? "NULL," : "'" + oDataRow["LOC_ID"].ToString().Replace("'", "''") + "',");
-                                    sqlCommand = sqlCommand + ((oDataRow["SEC_ID"].ToString() == string.Empty) ? "NULL," : "'" + oDataRow["SEC_ID"].ToString().Replace("'", "''") + "',");
-                                    sqlCommand = sqlCommand + ((oDataRow["PRJ_ID"].ToString() == string.Empty) ? "NULL," : "'" + oDataRow["PRJ_ID"].ToString().Replace("'", "''") + "',");
+                                    sqlCommand = sqlCommand + ((strLOC_CODE == string.Empty) ? "NULL," : "'" + strLOC_CODE.Replace("'", "''") + "',");
+                                    sqlCommand = sqlCommand + ((strSEC_CODE == string.Empty) ? "NULL," : "'" + strSEC_CODE.Replace("'", "''") + "',");
+                                    sqlCommand = sqlCommand + ((strPRJ_CODE == string.Empty) ? "NULL," : "'" + strPRJ_CODE.Replace("'", "''") + "',");
                                     sqlCommand = sqlCommand + ((strEMPG_CODE == string.Empty) ? "NULL," : "'" + strEMPG_CODE.Replace("'", "''") + "',");
                                     sqlCommand = sqlCommand + ((oDataRow["JD_REMARKS"].ToString() == string.Empty) ? "NULL," : "'" + oDataRow["JD_REMARKS"].ToString().Replace("'", "''") + "',");
                                     sqlCommand = sqlCommand + ((strReport_admin == string.Empty) ? "NULL," : "'" + strReport_admin.Replace("'", "''") + "',");
@@ -769,11 +772,11 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
                                     sqlCommand1 = sqlCommand1 + "HJD_DPT_Code = ";
                                     sqlCommand1 = sqlCommand1 + ((strDPT_CODE == string.Empty) ? "NULL," : "'" + strDPT_CODE.Replace("'", "''") + "',");
                                     sqlCommand1 = sqlCommand1 + "HJD_LOC_Code = ";
-                                    sqlCommand1 = sqlCommand1 + ((oDataRow["LOC_ID"].ToString() == string.Empty) ? "NULL," : "'" + oDataRow["LOC_ID"].ToString().Replace("'", "''") + "',");
+                                    sqlCommand1 = sqlCommand1 + ((strLOC_CODE == string.Empty) ? "NULL," : "'" + strLOC_CODE.Replace("'", "''") + "',");
                                     sqlCommand1 = sqlCommand1 + "HJD_SEC_Code = ";
-                                    sqlCommand1 = sqlCommand1 + ((oDataRow["SEC_ID"].ToString() == string.Empty) ? "NULL," : "'" + oDataRow["SEC_ID"].ToString().Replace("'", "''") + "',");
+                                    sqlCommand1 = sqlCommand1 + ((strSEC_CODE == string.Empty) ? "NULL," : "'" + strSEC_CODE.Replace("'", "''") + "',");
                                     sqlCommand1 = sqlCommand1 + "HJD_PRJ_Code = ";
-                                    sqlCommand1 = sqlCommand1 + ((oDataRow["PRJ_ID"].ToString() == string.Empty) ? "NULL," : "'" + oDataRow["PRJ_ID"].ToString().Replace("'", "''") + "',");
+                                    sqlCommand1 = sqlCommand1 + ((strPRJ_CODE == string.Empty) ? "NULL," : "'" + strPRJ_CODE.Replace("'", "''") + "',");
                                     sqlCommand1 = sqlCommand1 + "HJD_EMPG_Code = ";
                                     sqlCommand1 = sqlCommand1 + ((strEMPG_CODE == string.Empty) ? "NULL," : "'" + strEMPG_CODE.Replace("'", "''") + "',");
                                     sqlCommand1 = sqlCommand1 + "HJD_JD_REMARKS = ";
@@ -1684,11 +1687,13 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
                                 strSHT_CODE = GetHRMSSingletonValue("Select SHT_CODE FROM SETUP_SHIFT WHERE SHT_ID = '" + oDataRow["SHT_ID"].ToString() + "'");
                                 strSEC_CODE = GetHRMSSingletonValue("Select SEC_CODE FROM SETUP_SECTION WHERE SEC_ID = '" + oDataRow["SEC_ID"].ToString() + "'");
                                 strSLG_CODE = GetHRMSSingletonValue("Select SLG_CODE FROM SETUP_SALARYGROUP WHERE SLG_ID = '" + oDataRow["SLG_ID"].ToString() + "'");
+                                string strDSG_CODE = GetHRMSSingletonValue("Select DSG_CODE FROM SETUP_DESIGNATION WHERE DSG_ID = '" + oDataRow["DSG_ID"].ToString() + "'");
+                                string strGRD_CODE = GetHRMSSingletonValue("Select EMPG_CODE FROM SETUP_EMPLOYEEGRADE WHERE EMPG_ID = '" + oDataRow["GRD_ID"].ToString() + "'");
 
 
                                 if (obj.HSL_saction == "A")
                                 {
-                                    sqlCommand += "INSERT INTO hr_transfer_changes(CHG_SEMPLOYEE,CHG_IPERIOD,CHG_ISERIAL,CHG_DATEFROM,CHG_DATEPROPOSEDUPTO,chg_datedesignation, ";
+                                    sqlCommand = "INSERT INTO hr_transfer_changes(CHG_SEMPLOYEE,CHG_IPERIOD,CHG_ISERIAL,CHG_DATEFROM,CHG_DATEPROPOSEDUPTO,chg_datedesignation, ";
                                     sqlCommand += "chg_datepfjoin,chg_datebfjoin,chg_dmedical,CHG_STYPE,CHG_SDESIGNATION,CHG_SDEPARTMENT,CHG_SLOCATION,CHG_SGRADE,CHG_SCOMPANY,CHG_SEMPLOYEETYPE, ";
                                     sqlCommand += "CHG_SPFGROUP,CHG_SPENSIONGROUP,CHG_SDECSALARYCHANGE,chg_sshift,chg_sdivision,chg_sbfgroup,chg_spaygroup,chg_gross, ";
                                     sqlCommand += "chg_medicalmember,chg_pfmember,chg_bfmember,chg_smedgroup,chg_sstep) Values(";
@@ -1718,10 +1723,10 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
                                     }
 
                                     sqlCommand = sqlCommand + ((oDataRow["CNT_TYPE"].ToString() == string.Empty) ? "NULL," : "'" + oDataRow["CNT_TYPE"].ToString().Replace("'", "''") + "',");
-                                    sqlCommand = sqlCommand + ((oDataRow["DSG_ID"].ToString() == string.Empty) ? "NULL," : "'" + oDataRow["DSG_ID"].ToString().Replace("'", "''") + "',");
+                                    sqlCommand = sqlCommand + ((strDSG_CODE == string.Empty) ? "NULL," : "'" + strDSG_CODE.Replace("'", "''") + "',");
                                     sqlCommand = sqlCommand + ((strDPT_CODE == string.Empty) ? "NULL," : "'" + strDPT_CODE.Replace("'", "''") + "',");
                                     sqlCommand = sqlCommand + ((strLOC_CODE == string.Empty) ? "NULL," : "'" + strLOC_CODE.Replace("'", "''") + "',");
-                                    sqlCommand = sqlCommand + ((oDataRow["GRD_ID"].ToString() == string.Empty) ? "NULL," : "'" + oDataRow["GRD_ID"].ToString().Replace("'", "''") + "',");
+                                    sqlCommand = sqlCommand + ((strGRD_CODE == string.Empty) ? "NULL," : "'" + strGRD_CODE.Replace("'", "''") + "',");
                                     sqlCommand = sqlCommand + ((oDataRow["CPY_ID"].ToString() == string.Empty) ? "NULL," : "'" + oDataRow["CPY_ID"].ToString().Replace("'", "''") + "',");
                                     sqlCommand = sqlCommand + ((strEMT_CODE == string.Empty) ? "NULL," : "'" + strEMT_CODE.Replace("'", "''") + "',");
                                     sqlCommand = sqlCommand + ((oDataRow["PF_ID"].ToString() == string.Empty) ? "NULL," : "'" + oDataRow["PF_ID"].ToString().Replace("'", "''") + "',");

@@ -659,9 +659,9 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
                 {
 
 
-                    // Job descriptions are read by code. Department, grade and the two related job
-                    // descriptions are stored as IDs in the source, so each is resolved to its
-                    // code before being written.
+                    // Job descriptions are read by code. Department, location, section, project,
+                    // grade and the two related job descriptions are stored as IDs in the source,
+                    // so each is resolved to its code before being written.
                     query = "Select * from JPFL_JD where JD_CODE = '" + _assignmentschema.HSL_spkname1.Replace("'", "''") + "'";
                     DataSet dsJDMaster = new DataSet();
                     dsJDMaster = SelectData(query);
@@ -680,6 +680,9 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
                                 // descriptions, so both are resolved through JPFL_JD by ID.
                                 JD_Admin_Code = GetHRMSSingletonValue("Select JD_CODE FROM JPFL_JD WHERE JD_ID = '" + dr["JBT_ID_ADMIN"].ToString().Replace("'", "''") + "'");
                                 JD_Func_Code = GetHRMSSingletonValue("Select JD_CODE FROM JPFL_JD WHERE JD_ID = '" + dr["JBT_ID_FUNC"].ToString().Replace("'", "''") + "'");
+                                string LOC_Code = GetHRMSSingletonValue("Select LOC_CODE FROM SETUP_LOCATION WHERE LOC_ID = '" + dr["LOC_ID"].ToString().Replace("'", "''") + "'");
+                                string SEC_Code = GetHRMSSingletonValue("Select SEC_CODE FROM SETUP_SECTION WHERE SEC_ID = '" + dr["SEC_ID"].ToString().Replace("'", "''") + "'");
+                                string PRJ_Code = GetHRMSSingletonValue("Select PRJ_CODE FROM SETUP_PROJECT WHERE PRJ_ID = '" + dr["PRJ_ID"].ToString().Replace("'", "''") + "'");
 
                                 if (_assignmentschema.HSL_saction == "A")
                                 {
@@ -692,12 +695,9 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
                                     query += dr["JD_CODE"].ToString() == string.Empty ? "NULL," : "'" + dr["JD_CODE"].ToString().Replace("'", "''") + "',";
                                     query += dr["JD_TITLE"].ToString() == string.Empty ? "NULL," : "'" + dr["JD_TITLE"].ToString().Replace("'", "''") + "',";
                                     query += DPT_Code == string.Empty ? "NULL," : "'" + DPT_Code.Replace("'", "''") + "',";
-                                    // Location, section and project are written as the raw source
-                                    // IDs, not resolved to codes, even though the target columns
-                                    // are named as codes.
-                                    query += dr["LOC_ID"].ToString() == string.Empty ? "NULL," : "'" + dr["LOC_ID"].ToString().Replace("'", "''") + "',";
-                                    query += dr["SEC_ID"].ToString() == string.Empty ? "NULL," : "'" + dr["SEC_ID"].ToString().Replace("'", "''") + "',";
-                                    query += dr["PRJ_ID"].ToString() == string.Empty ? "NULL," : "'" + dr["PRJ_ID"].ToString().Replace("'", "''") + "',";
+                                    query += LOC_Code == string.Empty ? "NULL," : "'" + LOC_Code.Replace("'", "''") + "',";
+                                    query += SEC_Code == string.Empty ? "NULL," : "'" + SEC_Code.Replace("'", "''") + "',";
+                                    query += PRJ_Code == string.Empty ? "NULL," : "'" + PRJ_Code.Replace("'", "''") + "',";
                                     query += EMPG_Code == string.Empty ? "NULL," : "'" + EMPG_Code.Replace("'", "''") + "',";
                                     query += dr["JD_REMARKS"].ToString() == string.Empty ? "NULL," : "'" + dr["JD_REMARKS"].ToString().Replace("'", "''") + "',";
                                     query += JD_Admin_Code == string.Empty ? "NULL," : "'" + JD_Admin_Code.Replace("'", "''") + "',";
@@ -721,13 +721,13 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
                                     Updatequery += DPT_Code == string.Empty ? "NULL," : "'" + DPT_Code.Replace("'", "''") + "',";
 
                                     Updatequery += "HJD_LOC_Code = ";
-                                    Updatequery += dr["LOC_ID"].ToString() == string.Empty ? "NULL," : "'" + dr["LOC_ID"].ToString().Replace("'", "''") + "',";
+                                    Updatequery += LOC_Code == string.Empty ? "NULL," : "'" + LOC_Code.Replace("'", "''") + "',";
 
                                     Updatequery += "HJD_SEC_Code = ";
-                                    Updatequery += dr["SEC_ID"].ToString() == string.Empty ? "NULL," : "'" + dr["SEC_ID"].ToString().Replace("'", "''") + "',";
+                                    Updatequery += SEC_Code == string.Empty ? "NULL," : "'" + SEC_Code.Replace("'", "''") + "',";
 
                                     Updatequery += "HJD_PRJ_Code = ";
-                                    Updatequery += dr["PRJ_ID"].ToString() == string.Empty ? "NULL," : "'" + dr["PRJ_ID"].ToString().Replace("'", "''") + "',";
+                                    Updatequery += PRJ_Code == string.Empty ? "NULL," : "'" + PRJ_Code.Replace("'", "''") + "',";
 
                                     Updatequery += "HJD_EMPG_Code = ";
                                     Updatequery += EMPG_Code == string.Empty ? "NULL," : "'" + EMPG_Code.Replace("'", "''") + "',";
@@ -2020,6 +2020,8 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
                                 Shift = GetHRMSSingletonValue("Select SHT_CODE FROM SETUP_SHIFT WHERE SHT_ID = '" + dr["SHT_ID"].ToString().Replace("'", "''") + "'");
                                 Division = GetHRMSSingletonValue("Select SEC_CODE FROM SETUP_SECTION WHERE SEC_ID = '" + dr["SEC_ID"].ToString().Replace("'", "''") + "'");
                                 PayGroup = GetHRMSSingletonValue("Select SLG_CODE FROM SETUP_SALARYGROUP WHERE SLG_ID = '" + dr["SLG_ID"].ToString().Replace("'", "''") + "'");
+                                string Designation = GetHRMSSingletonValue("Select DSG_CODE FROM SETUP_DESIGNATION WHERE DSG_ID = '" + dr["DSG_ID"].ToString().Replace("'", "''") + "'");
+                                string Grade = GetHRMSSingletonValue("Select EMPG_CODE FROM SETUP_EMPLOYEEGRADE WHERE EMPG_ID = '" + dr["GRD_ID"].ToString().Replace("'", "''") + "'");
 
                                 if (_assignmentschema.HSL_saction == "A")
                                 {
@@ -2050,14 +2052,14 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
                                         query += dr["CNT_MEDICALDATE"].ToString() == string.Empty ? "NULL," : "'" + SetDateFormat(dr["CNT_MEDICALDATE"].ToString()) + "',";
                                     }
                                     query += dr["CNT_TYPE"].ToString() == string.Empty ? "NULL," : "'" + dr["CNT_TYPE"].ToString().Replace("'", "''") + "',";
-                                    // Designation, grade, company, PF group, pension group and
-                                    // medical group are copied as raw source IDs. Department,
-                                    // location, employee type, shift, division and pay group are
+                                    // Company, PF group, pension group and medical group are
+                                    // copied as raw source IDs. Designation, department, location,
+                                    // grade, employee type, shift, division and pay group are
                                     // resolved to codes.
-                                    query += dr["DSG_ID"].ToString() == string.Empty ? "NULL," : "'" + dr["DSG_ID"].ToString().Replace("'", "''") + "',";
+                                    query += Designation == string.Empty ? "NULL," : "'" + Designation.Replace("'", "''") + "',";
                                     query += Department == string.Empty ? "NULL," : "'" + Department.Replace("'", "''") + "',";
                                     query += Location == string.Empty ? "NULL," : "'" + Location.Replace("'", "''") + "',";
-                                    query += dr["GRD_ID"].ToString() == string.Empty ? "NULL," : "'" + dr["GRD_ID"].ToString().Replace("'", "''") + "',";
+                                    query += Grade == string.Empty ? "NULL," : "'" + Grade.Replace("'", "''") + "',";
                                     query += dr["CPY_ID"].ToString() == string.Empty ? "NULL," : "'" + dr["CPY_ID"].ToString().Replace("'", "''") + "',";
                                     query += EmployeeType == string.Empty ? "NULL," : "'" + EmployeeType.Replace("'", "''") + "',";
                                     query += dr["PF_ID"].ToString() == string.Empty ? "NULL," : "'" + dr["PF_ID"].ToString().Replace("'", "''") + "',";
