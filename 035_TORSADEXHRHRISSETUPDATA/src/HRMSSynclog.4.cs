@@ -153,7 +153,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
                             LEFT OUTER JOIN SETUP_DEPARTMENT DPT ON PLAC.PL_DEPARTMENT=DPT.DPT_ID
                             LEFT OUTER JOIN SETUP_DESIGNATION DESIG ON PLAC.PL_DESIGNATION=DESIG.DSG_ID
                             WHERE syncLog.HSL_syncTag = 0 AND HSL_Verify='N'  
-                            AND syncLog.HSL_Itable_id >500 AND HSL_CHANGEDATA IS NOT NULL AND " + emp_ids +
+                            AND syncLog.HSL_Itable_id >=500 AND HSL_CHANGEDATA IS NOT NULL AND " + emp_ids +
                             @"
                             AND  PLAC.PL_PERIOD = ( 
                             SELECT MAX(PL_PERIOD) FROM SETUP_EMPLOYEEPLACEMENT EMPPLAC WHERE EMPPLAC.EMP_ID=PLAC.EMP_ID)";
