@@ -703,6 +703,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
                                     query += JD_Admin_Code == string.Empty ? "NULL," : "'" + JD_Admin_Code.Replace("'", "''") + "',";
                                     query += JD_Func_Code == string.Empty ? "NULL," : "'" + JD_Func_Code.Replace("'", "''") + "',";
                                     query += dr["JD_STATUS"].ToString() == string.Empty ? "NULL)" : "'" + dr["JD_STATUS"].ToString().Replace("'", "''") + "')";
+                                    result = ExecuteQueryHRMSToHCM(query);
                                 }
                                 else if (_assignmentschema.HSL_saction == "E")
                                 {
@@ -746,10 +747,12 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
                                     // The row is matched on the job description code taken from
                                     // the source row.
                                     Updatequery = Updatequery + " Where HJD_JD_CODE ='" + dr["JD_CODE"].ToString().Replace("'", "''") + "'";
+                                    result = ExecuteQueryHRMSToHCM(Updatequery);
                                 }
                                 else if (_assignmentschema.HSL_saction == "D")
                                 {
                                     Deletequery = "DELETE FROM HRMS_JPFL_JD Where HJD_JD_CODE ='" + dr["JD_CODE"].ToString().Replace("'", "''") + "'";
+                                    result = ExecuteQueryHRMSToHCM(Deletequery);
                                 }
                             }
                         }
@@ -1005,7 +1008,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
                                     query += dr["EMP_CODE_OLD"].ToString() == string.Empty ? "NULL," : "'" + dr["EMP_CODE_OLD"].ToString().Replace("'", "''") + "',";
                                     query += dr["EMP_RFID_NO"].ToString() == string.Empty ? "NULL," : "" + FormatSqlNumber(dr["EMP_RFID_NO"]) + ",";
                                     if (DatabaseName.ToUpper() == "ORACLE")
-                                        query += dr["EMP_PASSPORT_EXPIRY"].ToString() == string.Empty ? "NULL)" : "'" + SetDateFormat2(dr["EMP_PASSPORT_EXPIRY"].ToString()) + "')";
+                                        query += dr["EMP_PASSPORT_EXPIRY"].ToString() == string.Empty ? "NULL)" : "" + SetDateFormat2(dr["EMP_PASSPORT_EXPIRY"].ToString()) + ")";
                                     else if (DatabaseName.ToUpper() == "SQLSERVER")
                                         query += dr["EMP_PASSPORT_EXPIRY"].ToString() == string.Empty ? "NULL)" : "'" + SetDateFormat(dr["EMP_PASSPORT_EXPIRY"].ToString()) + "')";
                                     result = ExecuteQueryHRMSToHCM(query);

@@ -366,6 +366,24 @@ namespace TORSADEX.HR.HRIS.SETUP.Tests
         }
 
         [Fact]
+        public void JobDescription_SyncLogAdd_WrittenWithItsLocationCode()
+        {
+            string code = "J" + Rnd.Next(10000000), location = Id(), jd = Id();
+            Exec("INSERT INTO SETUP_LOCATION (LOC_ID, LOC_CODE, LOC_TITLE) VALUES ('" + location + "', 'L" + code + "', 'Head Office')");
+            Exec("INSERT INTO JPFL_JD (JD_ID, JD_CODE, JD_TITLE, LOC_ID, JD_STATUS) VALUES ('" + jd + "', '" + code + "', 'Clerk', '" + location + "', 1)");
+            var log = new HRMSSynlogSchema { HSL_Isyncid = SetupBLFactory.GetHRMSSynclog().GetMaxSyncID(), HSL_sEmployee = "admin",
+                HSL_Itable_id = ((IBLHRMSTable)SetupBLFactory.GetHRMSTable()).GetHRMSTableIDbyName("JPFL_JD"), HSL_spkname1 = code,
+                HSL_spkname2 = "", HSL_spkname3 = "", HSL_spkname4 = "", HSL_spkname5 = "", HSL_spkname6 = "", HSL_saction = SyncAction.A.ToString(),
+                HSL_HRMSsyncMessage = "", HSL_Verify = "Y", HSL_Approve = 1 };
+            try
+            {
+                Assert.Equal(1, SetupBLFactory.GetHRMSSynclog().Insert(Env(log)));
+                Assert.Equal("L" + code, DatabaseFactory.CreateDatabase().ExecuteScalar(CommandType.Text, "SELECT HJD_LOC_Code FROM HRMS_JPFL_JD WHERE HJD_JD_CODE = '" + code + "'"));
+            }
+            finally { Exec("DELETE FROM JPFL_JD WHERE JD_ID = '" + jd + "'"); }
+        }
+
+        [Fact]
         public void ScreenSettings_SavedFoundByScreenEdited()
         {
             IBLScreenSettings bl = (IBLScreenSettings)SetupBLFactory.GetScreenSettings();
