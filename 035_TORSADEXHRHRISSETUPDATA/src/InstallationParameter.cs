@@ -80,9 +80,9 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
         {
             string o_BankID =(string)( _envelope.GetMaster());
             Database o_Database = DatabaseFactory.CreateDatabase();
-            // Removes rows from SETUP_INSTALLATION_PARAMETER by PARAMID, which are not the table
-            // and key used by Create and Update.
-            int l_RetVal = o_Database.ExecuteNonQuery(CommandType.Text, "DELETE FROM SETUP_INSTALLATION_PARAMETER WHERE PARAMID = '" + Escape(o_BankID) + "'");
+            // Removes rows from SETUP_INSTALLATIONPARAMETER by ID, the table and key used by
+            // Create and Update.
+            int l_RetVal = o_Database.ExecuteNonQuery(CommandType.Text, "DELETE FROM SETUP_INSTALLATIONPARAMETER WHERE ID = '" + Escape(o_BankID) + "'");
             return l_RetVal;
         }
 
