@@ -3,6 +3,7 @@ using System.Linq;
 using System.Text;
 using System.Data;
 using System.Data.Common;
+using System.Globalization;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using TORSADEX.HR.HRIS.CORE;
 using TORSADEX.HR.HRIS.SETUP.CORE;
@@ -40,7 +41,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             strInsert.Append(_schema.Period + ",");
             strInsert.Append(" " + _db.BuildParameterName("SM_PAYMENT_STATUS") + ",");
             strInsert.Append(" " + _db.BuildParameterName("SM_PAYMENT_MODE") + ",");
-            strInsert.Append(" " + _schema.GrossSalary + ")");
+            strInsert.Append(" " + Convert.ToString(_schema.GrossSalary, CultureInfo.InvariantCulture) + ")");
 
             DbCommand cmd = _db.GetSqlStringCommand(strInsert.ToString());
             _db.AddInParameter(cmd, "EMP_ID", DbType.String, _schema.ID);
@@ -60,9 +61,9 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             strUpdate.Append("UPDATE PAYROLL_SALMASTER SET ");
             strUpdate.Append(" SM_PAYMENT_STATUS = " + _db.BuildParameterName("SM_PAYMENT_STATUS") + ",");
             strUpdate.Append(" SM_PAYMENT_MODE = " + _db.BuildParameterName("SM_PAYMENT_MODE") + ",");
-            // The gross salary is formatted with the current culture. A culture that uses a comma
-            // as the decimal separator would break this statement.
-            strUpdate.Append(" SM_DECGROSS = " + _schema.GrossSalary);
+            // The gross salary is formatted with the invariant culture, so the decimal separator
+            // is always a point.
+            strUpdate.Append(" SM_DECGROSS = " + Convert.ToString(_schema.GrossSalary, CultureInfo.InvariantCulture));
             // Only the row for the given period is changed. EMP_ID and SM_EMPLOYEE stay as they
             // are.
             strUpdate.Append(" WHERE EMP_ID =" + _db.BuildParameterName("EMP_ID") + " AND SM_PERIOD = " + _schema.Period);
