@@ -107,12 +107,13 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
         /// <summary>
         /// Next code is the highest code plus one, e.g. a highest code of 41 gives 42. This works
         /// only if QLF_CODE values are numeric. On an empty table the query yields NULL, which
-        /// Convert.ToInt32 turns into 0. Two callers running at the same time get the same value.
+        /// is returned as 0. Two callers running at the same time get the same value.
         /// </summary>
         public int SelectMaxCode()
         {
             Database db = DatabaseFactory.CreateDatabase();
-            int MaxCode = Convert.ToInt32(db.ExecuteScalar(CommandType.Text, "SELECT Max(QLF_CODE) + 1 as maxCode FROM SETUP_QUALIFICATION"));
+            object result = db.ExecuteScalar(CommandType.Text, "SELECT Max(QLF_CODE) + 1 as maxCode FROM SETUP_QUALIFICATION");
+            int MaxCode = result == DBNull.Value ? 0 : Convert.ToInt32(result);
             return MaxCode;
         }
         #endregion
