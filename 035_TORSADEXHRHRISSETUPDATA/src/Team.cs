@@ -132,7 +132,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
         {
             Database db = DatabaseFactory.CreateDatabase();
             string SelectStatement = @"SELECT * FROM SETUP_TEAMS LEFT OUTER JOIN SETUP_MEMBERS ON SETUP_TEAMS.TEAM_ID = SETUP_MEMBERS.TEAM_ID 
-                    INNER JOIN SETUP_EMPLOYEE ON SETUP_MEMBERS.EMP_ID = SETUP_EMPLOYEE.EMP_ID";
+                    LEFT OUTER JOIN SETUP_EMPLOYEE ON SETUP_MEMBERS.EMP_ID = SETUP_EMPLOYEE.EMP_ID";
 
             DataSet ds = db.ExecuteDataSet(CommandType.Text, SelectStatement);
             IEnvelope returnEnvelope = new Envelope();
@@ -149,7 +149,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
         {
             Database db = DatabaseFactory.CreateDatabase();
             string _criteria = (string)_envelope.GetMaster();
-            string SelectStatement = @"SELECT * FROM SETUP_TEAMS LEFT OUTER JOIN SETUP_MEMBERS ON SETUP_TEAMS.TEAM_ID = SETUP_MEMBERS.TEAM_ID INNER JOIN 
+            string SelectStatement = @"SELECT * FROM SETUP_TEAMS LEFT OUTER JOIN SETUP_MEMBERS ON SETUP_TEAMS.TEAM_ID = SETUP_MEMBERS.TEAM_ID LEFT OUTER JOIN 
                      SETUP_EMPLOYEE ON SETUP_MEMBERS.EMP_ID = SETUP_EMPLOYEE.EMP_ID WHERE '" + _criteria.ToString().Replace("'", "''") + "'";
 
             DataSet ds = db.ExecuteDataSet(CommandType.Text, SelectStatement);
