@@ -86,7 +86,8 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
         public int SelectMaxCode()
         {
             Database _db = DatabaseFactory.CreateDatabase();
-            int result = Convert.ToInt32(_db.ExecuteScalar(CommandType.Text, "SELECT Max(JBT_CODE) + 1 as maxCode FROM SETUP_JOBTITLE"));
+            object maxCode = _db.ExecuteScalar(CommandType.Text, "SELECT Max(JBT_CODE) + 1 as maxCode FROM SETUP_JOBTITLE");
+            int result = (maxCode == null || maxCode == DBNull.Value) ? 1 : Convert.ToInt32(maxCode);
             return result;
         }
 

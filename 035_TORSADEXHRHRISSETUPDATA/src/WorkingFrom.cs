@@ -137,7 +137,8 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
         public int SelectMaxCode()
         {
             Database _database = DatabaseFactory.CreateDatabase();
-            int MaXCode = Convert.ToInt32(_database.ExecuteScalar(CommandType.Text, "SELECT Max(MTWF_CODE) + 1 as maxCode FROM SETUP_MT_WORKFROM"));
+            object _maxCode = _database.ExecuteScalar(CommandType.Text, "SELECT Max(MTWF_CODE) + 1 as maxCode FROM SETUP_MT_WORKFROM");
+            int MaXCode = (_maxCode == null || _maxCode == DBNull.Value) ? 1 : Convert.ToInt32(_maxCode);
             return MaXCode;
         }
         #endregion
