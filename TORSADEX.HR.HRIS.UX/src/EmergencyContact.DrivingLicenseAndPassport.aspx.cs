@@ -148,7 +148,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 try
                 {
-                    TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee bl = (TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
+                    TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee bl = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
                     CORE.IEnvelope eDt = new CORE.Envelope();
                     TORSADEX.HR.HRIS.SETUP.CORE.EmployeeDrivingLicenseSchema dsch = new TORSADEX.HR.HRIS.SETUP.CORE.EmployeeDrivingLicenseSchema();
                     int isSuccess = 0;
@@ -213,7 +213,7 @@ namespace TORSADEX.HR.HRIS.UX
                     // therefore include EMP_ID and EDL_SEQUENCENO.
                     string EmployeeID = dataItem.OwnerTableView.DataKeyValues[dataItem.ItemIndex]["EMP_ID"].ToString();
                     string lblDrivSeqNo = dataItem.OwnerTableView.DataKeyValues[dataItem.ItemIndex]["EDL_SEQUENCENO"].ToString();
-                    TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee bl = (TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
+                    TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee bl = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
                     CORE.IEnvelope eDt = new CORE.Envelope();
                     TORSADEX.HR.HRIS.SETUP.CORE.EmployeeDrivingLicenseSchema dsch = new TORSADEX.HR.HRIS.SETUP.CORE.EmployeeDrivingLicenseSchema();
 
@@ -261,7 +261,7 @@ namespace TORSADEX.HR.HRIS.UX
                     {
                         try
                         {
-                            TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee bl = (TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
+                            TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee bl = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
                             CORE.IEnvelope eDt = new CORE.Envelope();
                             TORSADEX.HR.HRIS.SETUP.CORE.EmployeeDrivingLicenseSchema dsch = new TORSADEX.HR.HRIS.SETUP.CORE.EmployeeDrivingLicenseSchema();
                             int isSuccess = 0;

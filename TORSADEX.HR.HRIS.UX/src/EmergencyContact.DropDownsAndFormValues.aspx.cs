@@ -320,7 +320,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private void SetValues()
         {
-            TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee iBLEmployee = (TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
+            TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee iBLEmployee = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
             TORSADEX.HR.HRIS.CORE.IEnvelope env = new TORSADEX.HR.HRIS.CORE.Envelope();
             TORSADEX.HR.HRIS.SETUP.CORE.EmployeeSchema iEmp = new TORSADEX.HR.HRIS.SETUP.CORE.EmployeeSchema();
             // The employee id goes in as the envelope's master value. GetByID reads the key from

@@ -175,7 +175,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 try
                 {
-                    IBLEmployee obj = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee obj = SetupBLFactory.GetEmployee();
                     IEnvelope objCoreIEnvelope = new Envelope();
                     EmployeeReferencesSchema objEmployeeReferencesSchema = new EmployeeReferencesSchema();
                     int saveStatus = 0;
@@ -255,7 +255,7 @@ namespace TORSADEX.HR.HRIS.UX
 
 
 
-                IBLEmployee obj = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee obj = SetupBLFactory.GetEmployee();
                 IEnvelope objCoreIEnvelope = new Envelope();
                 EmployeeReferencesSchema objEmployeeReferencesSchema = new EmployeeReferencesSchema();
                 try
@@ -328,7 +328,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 try
                 {
-                    IBLEmployee obj = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee obj = SetupBLFactory.GetEmployee();
                     IEnvelope objCoreIEnvelope = new Envelope();
                     EmployeeReferencesSchema objEmployeeReferencesSchema = new EmployeeReferencesSchema();
                     int saveStatus = 0;
@@ -434,7 +434,7 @@ namespace TORSADEX.HR.HRIS.UX
                     string MessageBody = string.Empty;
                     AdminMailQueueSchema _objSchemaAlert = new AdminMailQueueSchema();
                     AdminMailQueueSchema _objSchemaEmp = new AdminMailQueueSchema();
-                    IBLEmployee obj = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee obj = SetupBLFactory.GetEmployee();
                     IBLAdminMailQueue objMail = (IBLAdminMailQueue)AdminBLFactory.GetAdminMailQueue();
                     IEnvelope envelope = new Envelope();
                     int saveStatus = 0;
@@ -446,7 +446,7 @@ namespace TORSADEX.HR.HRIS.UX
                     string _strmodule = "Personnel";
                     string _strfunction = "Employee";
 
-                    IBLEmployee objSetup = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee objSetup = SetupBLFactory.GetEmployee();
                     // A DataSet with no tables makes Tables[0] throw, which the catch reports as
                     // an error.
                     DataSet dsemailformat = (DataSet)objSetup.GetEmailBodyFOrmatByID(_intModelID, _strmodule, _strfunction, _strformTable).GetMaster();

@@ -28,7 +28,7 @@ namespace TORSADEX.HR.HRIS.UX
         private int RemoveEvidencesDocuments(string _seqno, string _empid)
         {
             int removeStatus = 0;
-            IBLEmpReferenceEvidence blObj = (IBLEmpReferenceEvidence)SetupBLFactory.GetEmpReferenceEvidence();
+            IBLEmpReferenceEvidence blObj = SetupBLFactory.GetEmpReferenceEvidence();
             EmpReferenceEvidenceSchema evdO = new EmpReferenceEvidenceSchema();
             IEnvelope wrapper = new Envelope();
             // An empty or null sequence number leaves SequenceNo at its default, so the removal is

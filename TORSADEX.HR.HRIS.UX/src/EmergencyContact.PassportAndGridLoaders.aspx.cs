@@ -114,7 +114,7 @@ namespace TORSADEX.HR.HRIS.UX
                 RadComboBox lnkPassCountry = (RadComboBox)item["CON_TITLE"].FindControl("ddlEditPassCountry");
                 try
                 {
-                    IBLEmployee itm = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee itm = SetupBLFactory.GetEmployee();
                     IEnvelope env = new Envelope();
                      EmployeePassportSchema passport = new EmployeePassportSchema();
                     int ret = 0;
@@ -178,7 +178,7 @@ namespace TORSADEX.HR.HRIS.UX
                 // the indexer lookup fails here, outside the try block.
                 string Emp_id = item.OwnerTableView.DataKeyValues[item.ItemIndex]["EMP_ID"].ToString();
                 string SeqNo = item.OwnerTableView.DataKeyValues[item.ItemIndex]["EPT_SEQUENCENO"].ToString();
-                IBLEmployee itm = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee itm = SetupBLFactory.GetEmployee();
                 IEnvelope env = new Envelope();
                 EmployeePassportSchema passport = new EmployeePassportSchema();
                 try
@@ -217,7 +217,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 try
                 {
-                    IBLEmployee itm = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee itm = SetupBLFactory.GetEmployee();
                     IEnvelope env = new Envelope();
                     EmployeePassportSchema passport = new EmployeePassportSchema();
                     int ret = 0;
@@ -280,7 +280,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private int CheckEmployeePlacement(string Emp_id)
         {
-            IBLEmployee itm = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee itm = SetupBLFactory.GetEmployee();
             IEnvelope env = new Envelope();
             EmployeeSchema emp = new EmployeeSchema();
 
@@ -302,7 +302,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private void BindPlacement(string Emp_id)
         {
-            IBLEmployee itm = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee itm = SetupBLFactory.GetEmployee();
             IEnvelope env = new Envelope();
             EmployeeSchema emp = new EmployeeSchema();
 
@@ -313,7 +313,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void EmployeeQualification(string Emp_id)
         {
-            IBLEmployee itm = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee itm = SetupBLFactory.GetEmployee();
             IEnvelope env = new Envelope();
             EmployeeSchema emp = new EmployeeSchema();
 
@@ -327,7 +327,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private void EmployeeAssignJd(string Emp_id)
         {
-            IBLEmployee itm = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee itm = SetupBLFactory.GetEmployee();
             IEnvelope env = new Envelope();
             EmployeeSchema emp = new EmployeeSchema();
 
@@ -338,7 +338,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void EmployeeExperience(string Emp_id)
         {
-            IBLEmployee itm = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee itm = SetupBLFactory.GetEmployee();
             IEnvelope env = new Envelope();
             EmployeeSchema emp = new EmployeeSchema();
 
@@ -349,7 +349,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void EmployeeContactPerson(string Emp_id)
         {
-            IBLEmployee itm = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee itm = SetupBLFactory.GetEmployee();
             IEnvelope env = new Envelope();
             EmployeeSchema emp = new EmployeeSchema();
 
@@ -365,7 +365,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private void EmployeeReferences(string Emp_id)
         {
-            IBLEmployee itm = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee itm = SetupBLFactory.GetEmployee();
             IEnvelope env = new Envelope();
             env.SetMaster(Emp_id);
             DataSet ds = (DataSet)itm.GetEmployeeReferenceByEmpID(env).GetMaster();
@@ -402,7 +402,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void EmployeeDrivingLicense(string Emp_id)
         {
-            IBLEmployee itm = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee itm = SetupBLFactory.GetEmployee();
             IEnvelope env = new Envelope();
             EmployeeSchema emp = new EmployeeSchema();
 
@@ -413,7 +413,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void EmployeeCustomCardInfo(string Emp_id)
         {
-            IBLEmployee itm = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee itm = SetupBLFactory.GetEmployee();
             IEnvelope env = new Envelope();
             EmployeeSchema emp = new EmployeeSchema();
 
@@ -428,7 +428,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private void EmployeeHealthHistory(string Emp_id)
         {
-            IBLEmployee itm = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee itm = SetupBLFactory.GetEmployee();
             IEnvelope env = new Envelope();
             EmployeeSchema emp = new EmployeeSchema();
             env.SetMaster(Emp_id);
@@ -461,7 +461,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void EmployeeSkills(string Emp_id)
         {
-            IBLEmployee itm = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee itm = SetupBLFactory.GetEmployee();
             IEnvelope env = new Envelope();
             EmployeeSchema emp = new EmployeeSchema();
 
@@ -476,7 +476,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private void EmployeePassPort(string Emp_id)
         {
-            IBLEmployee itm = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee itm = SetupBLFactory.GetEmployee();
             IEnvelope env = new Envelope();
             EmployeeSchema emp = new EmployeeSchema();
 
@@ -492,7 +492,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         public int ValidateID(string UserID)
         {
-            IBLEmployee itm = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee itm = SetupBLFactory.GetEmployee();
             EmployeeSchema emp = new EmployeeSchema();
             IEnvelope env = new Envelope();
             emp.User_ID = UserID;

@@ -232,7 +232,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                     int res = 0;
 
-                    IBLEmployee iBLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee iBLEmployee = SetupBLFactory.GetEmployee();
                     IEnvelope iEnvelope = new Envelope();
                     EmployeePlacementSchema empSch = new EmployeePlacementSchema();
                     // The employee ID comes from the page-level lblEmp_Id, not from the row. So
@@ -298,7 +298,7 @@ namespace TORSADEX.HR.HRIS.UX
                         _objHRMSSynlog.HSL_Reject = 0;
 
                         int iResult = 0;
-                        IBLHRMSSynlog _objIBLHRMSSynlog = (IBLHRMSSynlog)SetupBLFactory.GetHRMSSynclog();
+                        IBLHRMSSynlog _objIBLHRMSSynlog = SetupBLFactory.GetHRMSSynclog();
                         IEnvelope _objIEnvelope = new Envelope();
                         _objIEnvelope.SetMaster(_objHRMSSynlog);
                         iResult = _objIBLHRMSSynlog.Insert(_objIEnvelope);
@@ -362,7 +362,7 @@ namespace TORSADEX.HR.HRIS.UX
                 string stage_Emp_ID = item.OwnerTableView.DataKeyValues[item.ItemIndex]["EMP_ID"].ToString();
                 string period = item.OwnerTableView.DataKeyValues[item.ItemIndex]["CLP_ID"].ToString();
 
-                IBLEmployee iBLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee iBLEmployee = SetupBLFactory.GetEmployee();
                 IEnvelope iEnvelope = new Envelope();
                 EmployeePlacementSchema empSch = new EmployeePlacementSchema();
 
@@ -400,7 +400,7 @@ namespace TORSADEX.HR.HRIS.UX
                         _objHRMSSynlog.HSL_Reject = 0;
 
                         int iResult = 0;
-                        IBLHRMSSynlog _objIBLHRMSSynlog = (IBLHRMSSynlog)SetupBLFactory.GetHRMSSynclog();
+                        IBLHRMSSynlog _objIBLHRMSSynlog = SetupBLFactory.GetHRMSSynclog();
                         IEnvelope _objIEnvelope = new Envelope();
                         _objIEnvelope.SetMaster(_objHRMSSynlog);
                         iResult = _objIBLHRMSSynlog.Insert(_objIEnvelope);
@@ -453,7 +453,7 @@ namespace TORSADEX.HR.HRIS.UX
                 try
                 {
 
-                    IBLEmployee iBLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee iBLEmployee = SetupBLFactory.GetEmployee();
                     IEnvelope iEnvelope = new Envelope();
                     EmployeePlacementSchema empSch = new EmployeePlacementSchema();
 
@@ -560,7 +560,7 @@ namespace TORSADEX.HR.HRIS.UX
                         _objHRMSSynlog.HSL_Reject = 0;
 
                         int iResult = 0;
-                        IBLHRMSSynlog _objIBLHRMSSynlog = (IBLHRMSSynlog)SetupBLFactory.GetHRMSSynclog();
+                        IBLHRMSSynlog _objIBLHRMSSynlog = SetupBLFactory.GetHRMSSynclog();
                         IEnvelope _objIEnvelope = new Envelope();
                         _objIEnvelope.SetMaster(_objHRMSSynlog);
                         iResult = _objIBLHRMSSynlog.Insert(_objIEnvelope);

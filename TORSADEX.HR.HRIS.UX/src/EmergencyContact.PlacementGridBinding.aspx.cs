@@ -421,7 +421,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 // The reporting-staff lists depend on the employee in lblEmp_Id, not on the grid
                 // row. Every row therefore receives the same candidate list.
-                var objEmp8 = (IBLEmployee)SetupBLFactory.GetEmployee();
+                var objEmp8 = SetupBLFactory.GetEmployee();
                 var envelope8 = new Envelope();
                 var schema = new EmployeeSchema();
 
@@ -496,7 +496,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 }
 
-                var objEmp9 = (IBLEmployee)SetupBLFactory.GetEmployee();
+                var objEmp9 = SetupBLFactory.GetEmployee();
                 var envelope9 = new Envelope();
 
                 // The administrative block repeats the employee ID check and the JD lookup on its
@@ -801,7 +801,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 // As in the data rows, the reporting lists here require lblEmp_Id and a JD row for
                 // that employee.
-                var objEmp8 = (IBLEmployee)SetupBLFactory.GetEmployee();
+                var objEmp8 = SetupBLFactory.GetEmployee();
                 var envelope8 = new Envelope();
                 var schema = new EmployeeSchema();
 
@@ -848,7 +848,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 }
 
-                var objEmp9 = (IBLEmployee)SetupBLFactory.GetEmployee();
+                var objEmp9 = SetupBLFactory.GetEmployee();
                 var envelope9 = new Envelope();
 
                 if (lblEmp_Id.Text != string.Empty)
@@ -895,7 +895,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 // The period list exists only in the footer and holds the current calendar
                 // period(s) from GetCurrentPeriod.
-                var objPeriod = (IBLCalenderPeriod)SetupBLFactory.GetCalenderPeriod();
+                var objPeriod = SetupBLFactory.GetCalenderPeriod();
                 var ds = (DataSet)objPeriod.GetCurrentPeriod().GetMaster();
                 if (ds.Tables[0].Rows.Count > 0)
                 {

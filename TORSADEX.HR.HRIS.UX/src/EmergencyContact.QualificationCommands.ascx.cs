@@ -222,7 +222,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                     List<object> objectList = new List<object>();
 
-                    IBLEmployee objIBLEmp = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee objIBLEmp = SetupBLFactory.GetEmployee();
                     IEnvelope objEnvelope = new Envelope();
                     EmployeeQualificationSchema objEmpQualSchema = new EmployeeQualificationSchema();
 
@@ -390,7 +390,7 @@ namespace TORSADEX.HR.HRIS.UX
                 int intretVal1 = 0;
 
 
-                IBLEmployee objIBLEmp = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee objIBLEmp = SetupBLFactory.GetEmployee();
                 IEnvelope objEnvelope = new Envelope();
                 EmployeeQualificationSchema objEmpQualSchema = new EmployeeQualificationSchema();
                 try
@@ -496,7 +496,7 @@ namespace TORSADEX.HR.HRIS.UX
                 {
                     List<object> objectList = new List<object>();
 
-                    IBLEmployee objIBLEmp = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee objIBLEmp = SetupBLFactory.GetEmployee();
                     IEnvelope objEnvelope = new Envelope();
 EmployeeQualificationSchema objEmpQualSchema = new EmployeeQualificationSchema();
                 int intRetVal = 0;

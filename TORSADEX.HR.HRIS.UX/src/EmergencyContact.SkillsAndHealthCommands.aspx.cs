@@ -104,7 +104,7 @@ namespace TORSADEX.HR.HRIS.UX
                     Label lblskilllevel = (Label)item["ESK_LEVEL"].FindControl("lblSkillLevel");
                     try
                     {
-                        IBLEmployee empbal = (IBLEmployee)SetupBLFactory.GetEmployee();
+                        IBLEmployee empbal = SetupBLFactory.GetEmployee();
                         IEnvelope empenv = new Envelope();
                         EmployeeSkillsSchema empSkillSchema = new EmployeeSkillsSchema();
                         int result = 0;
@@ -157,7 +157,7 @@ namespace TORSADEX.HR.HRIS.UX
                     GridDataItem data = (GridDataItem)e.Item;
                     string id = data.OwnerTableView.DataKeyValues[data.ItemIndex]["EMP_ID"].ToString();
                     string seqnum = data.OwnerTableView.DataKeyValues[data.ItemIndex]["ESK_SEQUENCENO"].ToString();
-                    IBLEmployee empbal = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee empbal = SetupBLFactory.GetEmployee();
                     IEnvelope empenv = new Envelope();
                     EmployeeSkillsSchema empSkillSchema = new EmployeeSkillsSchema();
 
@@ -198,7 +198,7 @@ namespace TORSADEX.HR.HRIS.UX
                 {
                     try
                     {
-                        IBLEmployee empbal = (IBLEmployee)SetupBLFactory.GetEmployee();
+                        IBLEmployee empbal = SetupBLFactory.GetEmployee();
                         IEnvelope empenv = new Envelope();
                         EmployeeSkillsSchema empSkillSchema = new EmployeeSkillsSchema();
                         int result = 0;
@@ -322,7 +322,7 @@ namespace TORSADEX.HR.HRIS.UX
                 CheckBox chkhealthDisability = (CheckBox)item["EHH_HASDISABILITY"].FindControl("chkEditHealthDisability");
                 try
                 {
-                    IBLEmployee empbal = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee empbal = SetupBLFactory.GetEmployee();
                     IEnvelope empenv = new Envelope();
                     EmployeeHealthHistorySchema empHealthSchema = new EmployeeHealthHistorySchema();
 
@@ -372,7 +372,7 @@ namespace TORSADEX.HR.HRIS.UX
                 GridDataItem data = (GridDataItem)e.Item;
                 string id = data.OwnerTableView.DataKeyValues[data.ItemIndex]["EMP_ID"].ToString();
                 string seqnum = data.OwnerTableView.DataKeyValues[data.ItemIndex]["EHH_SEQUENCENO"].ToString();
-                IBLEmployee empbal = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee empbal = SetupBLFactory.GetEmployee();
                 IEnvelope empenv = new Envelope();
                 EmployeeHealthHistorySchema empHealthSchema = new EmployeeHealthHistorySchema();
                 try
@@ -413,7 +413,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 try
                 {
-                    IBLEmployee empbal = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee empbal = SetupBLFactory.GetEmployee();
                     IEnvelope empenv = new Envelope();
                     EmployeeHealthHistorySchema empHealthSchema = new EmployeeHealthHistorySchema();
                     int result = 0;

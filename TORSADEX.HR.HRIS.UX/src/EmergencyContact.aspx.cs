@@ -220,7 +220,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                     // Each data item fetches all of the employee's references again, so a grid of
                     // n rows makes n lookups.
-                    IBLEmployee blEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee blEmployee = SetupBLFactory.GetEmployee();
 
                     IEnvelope BLEnvelope = new Envelope();
 
@@ -354,7 +354,7 @@ namespace TORSADEX.HR.HRIS.UX
                 // here.
                 if (txtUserID.Text != string.Empty)
                 {
-                    IBLMembers blMember = (IBLMembers)SetupBLFactory.GetMember();
+                    IBLMembers blMember = SetupBLFactory.GetMember();
 
                     IEnvelope BLEnvelope = new Envelope();
 
@@ -391,7 +391,7 @@ namespace TORSADEX.HR.HRIS.UX
                     }
                     else
                     {
-                        IBLEmployee blEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                        IBLEmployee blEmployee = SetupBLFactory.GetEmployee();
 
                         EmployeeSchema myEmployee = new EmployeeSchema();
 

@@ -10,7 +10,7 @@ namespace TORSADEX.HR.HRIS.UX
     {
         private void EditEmployeeBasicInfo()
         {
-            IBLEmployee objBLemployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee objBLemployee = SetupBLFactory.GetEmployee();
             IEnvelope objEnvelope = new Envelope();
             EmployeeSchema schMaster = new EmployeeSchema();
             int res = 0;
@@ -90,7 +90,7 @@ namespace TORSADEX.HR.HRIS.UX
 
             //  Synch log
             HRMSSynlogSchema schSynReg = new HRMSSynlogSchema();
-            IBLHRMSSynlog objHRMSSynLog = (IBLHRMSSynlog)SetupBLFactory.GetHRMSSynclog();
+            IBLHRMSSynlog objHRMSSynLog = SetupBLFactory.GetHRMSSynclog();
             // The sync id comes from getMaxSyncID and the table id is looked up by the
             // HRMS_HR_EMPLOYEE enum name, so renaming that enum member changes the lookup key.
             schSynReg.HSL_Isyncid = CommonMethods.getMaxSyncID();
@@ -131,7 +131,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void FunctionalTeam(string EMP_ID)
         {
-            IBLEmployee objBLemployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee objBLemployee = SetupBLFactory.GetEmployee();
             IEnvelope objEnvelope = new Envelope();
 
             objEnvelope.SetMaster(EMP_ID);
@@ -177,7 +177,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private int AddFuncChilds(Telerik.Web.UI.RadTreeNode Pnode, string EMP_ID)
         {
-            IBLEmployee objBLemployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee objBLemployee = SetupBLFactory.GetEmployee();
             IEnvelope objEnvelope = new Envelope();
 
             objEnvelope.SetMaster(EMP_ID);
@@ -218,7 +218,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private void AdmintratorTeam(string EMP_ID)
         {
-            IBLEmployee objBLemployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee objBLemployee = SetupBLFactory.GetEmployee();
             IEnvelope objEnvelope = new Envelope();
 
             objEnvelope.SetMaster(EMP_ID);
@@ -254,7 +254,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private int AddAdminChilds(Telerik.Web.UI.RadTreeNode Pnode, string EMP_ID)
         {
-            IBLEmployee objBLemployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee objBLemployee = SetupBLFactory.GetEmployee();
             IEnvelope objEnvelope = new Envelope();
 
             objEnvelope.SetMaster(EMP_ID);

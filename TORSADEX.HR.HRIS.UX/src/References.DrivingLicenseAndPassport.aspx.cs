@@ -176,7 +176,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 try
                 {
-                    IBLEmployee blEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee blEmployee = SetupBLFactory.GetEmployee();
                     Envelope envelope = new Envelope();
                     EmployeeDrivingLicenseSchema EDLschema = new EmployeeDrivingLicenseSchema();
                     int returnValue = 0;
@@ -269,7 +269,7 @@ namespace TORSADEX.HR.HRIS.UX
                 string strDLic_ID = ((Hashtable)item.OwnerTableView.DataKeyValues[item.ItemIndex])["EDL_SEQUENCENO"].ToString();
 
 
-                IBLEmployee blEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee blEmployee = SetupBLFactory.GetEmployee();
                 Envelope    evelope    = new Envelope();
 
                 EmployeeDrivingLicenseSchema EDLschema = new EmployeeDrivingLicenseSchema();
@@ -322,7 +322,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 try
                 {
-                    IBLEmployee blEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee blEmployee = SetupBLFactory.GetEmployee();
                     Envelope envelope = new Envelope();
                     EmployeeDrivingLicenseSchema EDLschema = new EmployeeDrivingLicenseSchema();
                     int returnValue = 0;

@@ -30,7 +30,7 @@ namespace TORSADEX.HR.HRIS.UX
         private int RemoveEvidencesDocuments(string _seqno, string _empid)
         {
             int _result = 0;
-            IBLEmpReferenceEvidence _iblSetup = (IBLEmpReferenceEvidence)SetupBLFactory.GetEmpReferenceEvidence();
+            IBLEmpReferenceEvidence _iblSetup = SetupBLFactory.GetEmpReferenceEvidence();
             EmpReferenceEvidenceSchema _EmpReferenceEvidence = new EmpReferenceEvidenceSchema();
 
             IEnvelope _enveloper = new Envelope();

@@ -28,7 +28,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             if (e.Item is GridDataItem && !e.Item.IsInEditMode)
             {
-                IBLEmployee blinstLKOEmp = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee blinstLKOEmp = SetupBLFactory.GetEmployee();
                 IEnvelope objEnvelope = new Envelope();
                 DataSet dsFnArea = (DataSet)blinstLKOEmp.GetAllExperienceFunctionalArea().GetMaster();
 
@@ -127,7 +127,7 @@ namespace TORSADEX.HR.HRIS.UX
             // no choice is preselected.
             if (e.Item is GridFooterItem && !e.Item.IsInEditMode)
             {
-                IBLEmployee blinstLKOEmp = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee blinstLKOEmp = SetupBLFactory.GetEmployee();
                 IEnvelope objEnvelope = new Envelope();
                 DataSet dsFnArea = (DataSet)blinstLKOEmp.GetAllExperienceFunctionalArea().GetMaster();
 

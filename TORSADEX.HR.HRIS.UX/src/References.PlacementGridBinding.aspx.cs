@@ -411,7 +411,7 @@ namespace TORSADEX.HR.HRIS.UX
                 #region Functional To Employee
                 // The reporting-employee lists depend on the employee id held in lblEmp_Id, not on
                 // the grid row. Every data row therefore gets the same list of candidates.
-                IBLEmployee _iblEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee _iblEmployee = SetupBLFactory.GetEmployee();
                 IEnvelope enEmployee = new Envelope();
                 EmployeeSchema employeeSchema = new EmployeeSchema();
                 // With an empty label, both the functional and the administrative combo boxes stay
@@ -478,7 +478,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 // A fresh envelope is built here before the employee id is set on it again for the
                 // administrative lookup.
-                _iblEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                _iblEmployee = SetupBLFactory.GetEmployee();
                 enEmployee = new Envelope();
                 if (lblEmp_Id.Text != string.Empty)
                 {
@@ -779,7 +779,7 @@ namespace TORSADEX.HR.HRIS.UX
                 #endregion
                 #region Functional To Employee
 
-                IBLEmployee _iblEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee _iblEmployee = SetupBLFactory.GetEmployee();
                 IEnvelope enEmployee = new Envelope();
                 EmployeeSchema employeeSchema = new EmployeeSchema();
                 // Same gate as in the edit branch: an empty lblEmp_Id, or no rows from
@@ -827,7 +827,7 @@ namespace TORSADEX.HR.HRIS.UX
                 #region Administrative To Employee
 
                 // A new envelope carries the same employee id for the administrative lookup.
-                _iblEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                _iblEmployee = SetupBLFactory.GetEmployee();
                 enEmployee = new Envelope();
                 if (lblEmp_Id.Text != string.Empty)
                 {
@@ -869,7 +869,7 @@ namespace TORSADEX.HR.HRIS.UX
                 #region Calendar
                 // Only the current calendar period is offered for new records. No period list is
                 // built for the Edit controls.
-                IBLCalenderPeriod _iblCalenderPeriod = (IBLCalenderPeriod)SetupBLFactory.GetCalenderPeriod();
+                IBLCalenderPeriod _iblCalenderPeriod = SetupBLFactory.GetCalenderPeriod();
                 DataSet dsCalPriod = (DataSet)_iblCalenderPeriod.GetCurrentPeriod().GetMaster();
                 // When there is no current period, the combo box is not bound and gets no
                 // placeholder.

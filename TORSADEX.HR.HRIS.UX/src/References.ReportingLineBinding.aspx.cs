@@ -31,7 +31,7 @@ namespace TORSADEX.HR.HRIS.UX
                 HrisCore.IBLOperations reportingTypeLogic = HrisBuss.SetupBLFactory.GetQualification();
                 HrisCore.IEnvelope envelope = new HrisCore.Envelope();
 
-                TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee employee = (TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee)HrisBuss.SetupBLFactory.GetEmployee();
+                TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee employee = HrisBuss.SetupBLFactory.GetEmployee();
                 DataSet ds = (DataSet)employee.GetReportingType(envelope).GetMaster();
 
                 if (ds.Tables[0].Rows.Count > 0)
@@ -90,7 +90,7 @@ namespace TORSADEX.HR.HRIS.UX
                 // images. The row then keeps whatever combos were filled before the failure.
                 try
                 {
-                    TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee assignJDLogic = (TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee)HrisBuss.SetupBLFactory.GetEmployee();
+                    TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee assignJDLogic = HrisBuss.SetupBLFactory.GetEmployee();
 
                     envelope.SetMaster(value1field);
                     DataSet ddl = (DataSet)assignJDLogic.GetReportingTypebyId(envelope).GetMaster();
@@ -375,7 +375,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 HrisCore.IBLOperations reportingTypeFLogic = HrisBuss.SetupBLFactory.GetQualification();
 
-                TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee employeeFLogic = (TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee)HrisBuss.SetupBLFactory.GetEmployee();
+                TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee employeeFLogic = HrisBuss.SetupBLFactory.GetEmployee();
                 HrisCore.IEnvelope envelope = new HrisCore.Envelope();
                 DataSet df = (DataSet)employeeFLogic.GetReportingType(envelope).GetMaster();
 

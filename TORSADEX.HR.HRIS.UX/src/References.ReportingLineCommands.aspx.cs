@@ -107,7 +107,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 try
                 {
-                    IBLEmployee myDBAssinJd = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee myDBAssinJd = SetupBLFactory.GetEmployee();
                     IEnvelope myDataAssin = new Envelope();
                     AssignJdSchema myDataAssignJD = new AssignJdSchema();
                     Int32 Result = 0;
@@ -163,7 +163,7 @@ namespace TORSADEX.HR.HRIS.UX
                 string RT_ID = dataItem.OwnerTableView.DataKeyValues[dataItem.ItemIndex]["RT_ID"].ToString();
                 Int32 Result = 0;
 
-                IBLEmployee myDBAssinJd = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee myDBAssinJd = SetupBLFactory.GetEmployee();
                 IEnvelope myDataAssin = new Envelope();
                 AssignJdSchema myDataAssignJD = new AssignJdSchema();
 
@@ -204,7 +204,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 try
                 {
-                    IBLEmployee myDBAssin = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee myDBAssin = SetupBLFactory.GetEmployee();
                     IEnvelope myData = new Envelope();
                     AssignJdSchema myDataAssignJD = new AssignJdSchema();
                     Int32 Result = 0;
@@ -271,7 +271,7 @@ namespace TORSADEX.HR.HRIS.UX
                 RadComboBox ddlNewReportingType = (RadComboBox)footer["RT_TITLE"].FindControl("ddlAddReportingType");
                 RadComboBox ddlNewAdminEmp = (RadComboBox)footer["ADMINEmpFullName"].FindControl("ddlAddAdminReporting");
                 RadComboBox ddlNewFuncEmp = (RadComboBox)footer["FUNCEmpFullName"].FindControl("ddlAddFuncReporting");
-                IBLEmployee myDBReportingtype = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee myDBReportingtype = SetupBLFactory.GetEmployee();
                 IEnvelope myData = new Envelope();
                 EmployeeSchema mydataEmployee = new EmployeeSchema();
                 AssignJdSchema myDataAssignJD = new AssignJdSchema();
@@ -283,7 +283,7 @@ namespace TORSADEX.HR.HRIS.UX
                 // the catch.
                 Int32 checkAdmin = Convert.ToInt32(myRetReportintype.Tables[0].Rows[0]["RT_JDTAG"].ToString());
 
-                IBLEmployee myDBEmpyee = (IBLEmployee)SetupBLFactory.GetEmployee();               
+                IBLEmployee myDBEmpyee = SetupBLFactory.GetEmployee();               
 
                 // RT_JDTAG values 1 and 2 choose between two lookups for each list, and 0 is
                 // handled further down. Any other value leaves both lists as they already were.
@@ -351,7 +351,7 @@ namespace TORSADEX.HR.HRIS.UX
                 }
 
 
-                IBLEmployee myDBEmp = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee myDBEmp = SetupBLFactory.GetEmployee();
                 String ReportingType = ddlNewReportingType.SelectedValue;
                 // myData is given the selected reporting type id again before the tag-0 lookup.
                 // That lookup takes the same envelope shape as the ones above.
@@ -410,7 +410,7 @@ namespace TORSADEX.HR.HRIS.UX
                 RadComboBox ddlNewFuncEmp = (RadComboBox)footer["FUNCEmpFullName"].FindControl("ddlEditFuncReporting");
                 
 
-                IBLEmployee myDBReportingtype = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee myDBReportingtype = SetupBLFactory.GetEmployee();
                 IEnvelope myData = new Envelope();
                 EmployeeSchema mydataEmployee = new EmployeeSchema();
                 AssignJdSchema myDataAssignJD = new AssignJdSchema();
@@ -422,7 +422,7 @@ namespace TORSADEX.HR.HRIS.UX
                 // the catch shows the error.
                 Int32 checkAdmin = Convert.ToInt32(myRetReportintype.Tables[0].Rows[0]["RT_JDTAG"].ToString());
 
-                IBLEmployee myDBEmpyee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee myDBEmpyee = SetupBLFactory.GetEmployee();
 
                 // Tags 1 and 2 pick the lookups, tag 0 is handled below, and other values leave
                 // the row's lists untouched.
@@ -489,7 +489,7 @@ namespace TORSADEX.HR.HRIS.UX
                 }
 
 
-                IBLEmployee myDBEmp = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee myDBEmp = SetupBLFactory.GetEmployee();
                 String ReportingType = ddlNewReportingType.SelectedValue;
                 myData.SetMaster(ReportingType);
 

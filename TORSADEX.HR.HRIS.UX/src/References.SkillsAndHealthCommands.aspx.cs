@@ -112,7 +112,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                     try
                     {
-                        IBLEmployee bl = (IBLEmployee)SetupBLFactory.GetEmployee();
+                        IBLEmployee bl = SetupBLFactory.GetEmployee();
 
                         IEnvelope oEnv = new Envelope();
 
@@ -185,7 +185,7 @@ namespace TORSADEX.HR.HRIS.UX
                     string id = ((Hashtable)item.OwnerTableView.DataKeyValues[item.ItemIndex])["EMP_ID"].ToString();
                     string seqNo = ((Hashtable)item.OwnerTableView.DataKeyValues[item.ItemIndex])["ESK_SEQUENCENO"].ToString();
 
-                    IBLEmployee bl = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee bl = SetupBLFactory.GetEmployee();
 
                     IEnvelope oEnv = new Envelope();
 
@@ -236,7 +236,7 @@ namespace TORSADEX.HR.HRIS.UX
                 {
                     try
                     {
-                        IBLEmployee bl = (IBLEmployee)SetupBLFactory.GetEmployee();
+                        IBLEmployee bl = SetupBLFactory.GetEmployee();
 
                         IEnvelope oEnv = new Envelope();
 
@@ -383,7 +383,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 try
                 {
-                    IBLEmployee bl = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee bl = SetupBLFactory.GetEmployee();
 
                     IEnvelope oEnv = new Envelope();
 
@@ -443,7 +443,7 @@ namespace TORSADEX.HR.HRIS.UX
                 string id = ((Hashtable)item.OwnerTableView.DataKeyValues[item.ItemIndex])["EMP_ID"].ToString();
                 string seqNo = ((Hashtable)item.OwnerTableView.DataKeyValues[item.ItemIndex])["EHH_SEQUENCENO"].ToString();
 
-                IBLEmployee bl = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee bl = SetupBLFactory.GetEmployee();
 
                 IEnvelope oEnv = new Envelope();
 
@@ -497,7 +497,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 try
                 {
-                    IBLEmployee bl = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee bl = SetupBLFactory.GetEmployee();
 
                     IEnvelope oEnv = new Envelope();
 

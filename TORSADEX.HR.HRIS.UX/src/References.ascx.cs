@@ -153,7 +153,7 @@ namespace TORSADEX.HR.HRIS.UX
                     try
                     {
                         List<object> objList = new List<object>();
-                        IBLEmployee objEmployeeBike = (IBLEmployee)SetupBLFactory.GetEmployee();
+                        IBLEmployee objEmployeeBike = SetupBLFactory.GetEmployee();
                         IEnvelope objEmployee = new Envelope();
 
                         EmployeeQualificationSchema objEmployeeQualificationSchema = new EmployeeQualificationSchema();
@@ -300,7 +300,7 @@ namespace TORSADEX.HR.HRIS.UX
                         string seqno = gdi.OwnerTableView.DataKeyValues[gdi.ItemIndex]["EQL_SEQUENCENO"].ToString();
 
                         int j = 0;
-                        IBLEmployee objEmployeeBike = (IBLEmployee)SetupBLFactory.GetEmployee();
+                        IBLEmployee objEmployeeBike = SetupBLFactory.GetEmployee();
                         IEnvelope objEmployee = new Envelope();
 
                         EmployeeQualificationSchema objEmployeeQualificationSchema = new EmployeeQualificationSchema();
@@ -396,7 +396,7 @@ namespace TORSADEX.HR.HRIS.UX
                         {
                             try
                             {
-                                IBLEmployee objEmployeeBike = (IBLEmployee)SetupBLFactory.GetEmployee();
+                                IBLEmployee objEmployeeBike = SetupBLFactory.GetEmployee();
                                 IEnvelope objEmployee = new Envelope();
 
                                 EmployeeQualificationSchema objEmployeeQualificationSchema = new EmployeeQualificationSchema();

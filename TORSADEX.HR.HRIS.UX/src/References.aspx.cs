@@ -357,7 +357,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private void SetValues()
         {
-            IBLEmployee iBLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee iBLEmployee = SetupBLFactory.GetEmployee();
 
             Envelope envelope = new Envelope();
             EmployeeSchema employeeSchema = new EmployeeSchema();
