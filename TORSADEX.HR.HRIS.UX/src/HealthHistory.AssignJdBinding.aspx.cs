@@ -58,7 +58,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 IBLOperations objQualify = SetupBLFactory.GetQualification();
                 IEnvelope envEmp = new Envelope();
-                IBLEmployee objEmpBL1 = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee objEmpBL1 = SetupBLFactory.GetEmployee();
                 DataSet dsGetReportingTypeEmp = (DataSet)(objEmpBL1.GetReportingType(envEmp).GetMaster());
                 // If no reporting types come back, the row's type dropdown stays empty and gets no
                 // change handler. myType and RIDVal then stay empty strings for the manager
@@ -123,7 +123,7 @@ namespace TORSADEX.HR.HRIS.UX
                 // list above are not caught here.
                 try
                 {
-                    IBLEmployee objEmpBL = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee objEmpBL = SetupBLFactory.GetEmployee();
                     //Call a function to bind administrative and functional reporting
 
                     //Step 1:Based On Row and Item. get the value reporting Type
@@ -456,7 +456,7 @@ namespace TORSADEX.HR.HRIS.UX
                 // The footer is filled independently of the data rows, with its own reporting-type
                 // query on a fresh envelope.
                 IBLOperations objQualify = SetupBLFactory.GetQualification();
-                IBLEmployee objEmpBL = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee objEmpBL = SetupBLFactory.GetEmployee();
                 IEnvelope envEmp = new Envelope();
                 DataSet dsGetReportingType = (DataSet)(objEmpBL.GetReportingType(envEmp).GetMaster());
                 // With no reporting types, the add dropdown stays empty and gets no change

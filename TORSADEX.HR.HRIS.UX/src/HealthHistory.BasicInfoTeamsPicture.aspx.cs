@@ -48,7 +48,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private void EditEmployeeBasicInfo()
         {
-            IBLEmployee EmployeeBL = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee EmployeeBL = SetupBLFactory.GetEmployee();
             IEnvelope env = new Envelope();
             EmployeeSchema shemaEmployee = new EmployeeSchema();
             int flag = 0;
@@ -271,7 +271,7 @@ namespace TORSADEX.HR.HRIS.UX
 
 
             HRMSSynlogSchema hrmssyncschems = new HRMSSynlogSchema();
-            IBLHRMSSynlog hrmssynclogbl = (IBLHRMSSynlog)SetupBLFactory.GetHRMSSynclog();
+            IBLHRMSSynlog hrmssynclogbl = SetupBLFactory.GetHRMSSynclog();
 
             // The sync id comes from a separate max-id query before the insert, so two concurrent
             // saves can read the same value.
@@ -325,7 +325,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private void FunctionalTeam(string EMP_ID)
         {
-            IBLEmployee EmployeeBL = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee EmployeeBL = SetupBLFactory.GetEmployee();
             IEnvelope env = new Envelope();
             env.SetMaster(EMP_ID);
 
@@ -365,7 +365,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private int AddFuncChilds(RadTreeNode Pnode, string EMP_ID)
         {
-            IBLEmployee EmployeeBL = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee EmployeeBL = SetupBLFactory.GetEmployee();
             IEnvelope env = new Envelope();
             env.SetMaster(EMP_ID);
 
@@ -404,7 +404,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private void AdmintratorTeam(string EMP_ID)
         {
-            IBLEmployee EmployeeBL = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee EmployeeBL = SetupBLFactory.GetEmployee();
             IEnvelope env = new Envelope();
             env.SetMaster(EMP_ID);
 
@@ -440,7 +440,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private int AddAdminChilds(RadTreeNode Pnode, string EMP_ID)
         {
-            IBLEmployee EmployeeBL = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee EmployeeBL = SetupBLFactory.GetEmployee();
             IEnvelope env = new Envelope();
             env.SetMaster(EMP_ID);
 

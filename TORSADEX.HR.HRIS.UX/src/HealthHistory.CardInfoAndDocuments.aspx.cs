@@ -150,7 +150,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 try
                 {
-                    IBLEmployee _BLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee _BLEmployee = SetupBLFactory.GetEmployee();
                     IEnvelope _Envelope = new Envelope();
                     EmployeeCustomCardInfoSchema _EmployeeCustomCardInfoSchema = new EmployeeCustomCardInfoSchema();
                     int _result = 0;
@@ -214,7 +214,7 @@ namespace TORSADEX.HR.HRIS.UX
                 string _empID = item.OwnerTableView.DataKeyValues[item.ItemIndex]["EMP_ID"].ToString();
                 string seqNo = item.OwnerTableView.DataKeyValues[item.ItemIndex]["OTH_SEQ_NO"].ToString();
                 string CRDT_ID = item.OwnerTableView.DataKeyValues[item.ItemIndex]["CRDT_ID"].ToString();
-                IBLEmployee _BLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee _BLEmployee = SetupBLFactory.GetEmployee();
                 IEnvelope _Envelope = new Envelope();
                 EmployeeCustomCardInfoSchema _EmployeeCustomCardInfoSchema = new EmployeeCustomCardInfoSchema();
                 try
@@ -257,7 +257,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 try
                 {
-                    IBLEmployee _BLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee _BLEmployee = SetupBLFactory.GetEmployee();
                     IEnvelope _Envelope = new Envelope();
                     EmployeeCustomCardInfoSchema _EmployeeCustomCardInfoSchema = new EmployeeCustomCardInfoSchema();
                     int _result = 0;
@@ -368,7 +368,7 @@ namespace TORSADEX.HR.HRIS.UX
                 }
                 else if (e.CommandName == "Remove")
                 {
-                    IBLEmployee _BLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee _BLEmployee = SetupBLFactory.GetEmployee();
                     EmployeeDocumentsSchema _EmployeeDocumentsSchema = new EmployeeDocumentsSchema();
                     IEnvelope _Envelope = new Envelope();
 
@@ -478,7 +478,7 @@ namespace TORSADEX.HR.HRIS.UX
                     // uploads with the same original name therefore never overwrite each other;
                     // the original name is kept only in DocumentsName.
                     _docGuid = System.Guid.NewGuid().ToString();
-                    IBLEmployee _BLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee _BLEmployee = SetupBLFactory.GetEmployee();
                     IEnvelope _Envelope = new Envelope();
                     EmployeeDocumentsSchema _EmployeeDocumentsSchema = new EmployeeDocumentsSchema();
 
@@ -544,7 +544,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             if (!String.IsNullOrEmpty(_EmpId))
             {
-                IBLEmployee _BLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee _BLEmployee = SetupBLFactory.GetEmployee();
                 DataSet _allData = (DataSet)_BLEmployee.GetEmpDocumentsByEmpID(_EmpId).GetMaster();
 
                 rptDocument.DataSource = _allData.Tables[0];
@@ -591,7 +591,7 @@ namespace TORSADEX.HR.HRIS.UX
         private string BindRefrenceNo()
         {
             string _refrenceNO = string.Empty;
-            IBLEmployee _BLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee _BLEmployee = SetupBLFactory.GetEmployee();
             // Reads only the first row of the first table, so the query must return at least one
             // row.
             DataSet _dataset = (DataSet)_BLEmployee.GetEmpRefNoFromPending(hEmpId.Value, HScreenTag.Value).GetMaster();

@@ -138,7 +138,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 try
                 {
-                    IBLEmployee blEmp = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee blEmp = SetupBLFactory.GetEmployee();
                     IEnvelope dalEnvelope = new Envelope();
                     EmployeeContactPersonSchema schObj = new EmployeeContactPersonSchema();
 
@@ -193,7 +193,7 @@ namespace TORSADEX.HR.HRIS.UX
                 // view's DataKeyNames, or the indexer throws.
                 string empid = item.OwnerTableView.DataKeyValues[item.ItemIndex]["EMP_ID"].ToString();
                 string SeqNumber = item.OwnerTableView.DataKeyValues[item.ItemIndex]["ECP_SEQUENCENO"].ToString();
-                    IBLEmployee blEmp = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee blEmp = SetupBLFactory.GetEmployee();
                     IEnvelope dalEnvelope = new Envelope();
                   EmployeeContactPersonSchema schObj= new EmployeeContactPersonSchema();
 
@@ -232,7 +232,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 try
                 {
-                    IBLEmployee blEmp = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee blEmp = SetupBLFactory.GetEmployee();
                     IEnvelope dalEnvelope = new Envelope();
                     int status = 0;
                     EmployeeContactPersonSchema schObj = new EmployeeContactPersonSchema();

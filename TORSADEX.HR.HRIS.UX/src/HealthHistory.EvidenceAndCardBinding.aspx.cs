@@ -28,7 +28,7 @@ namespace TORSADEX.HR.HRIS.UX
         private int RemoveEvidencesDocuments(string _seqno, string _empid)
         {
             int _result = 0;
-            IBLEmpReferenceEvidence _blemployeeevidence = (IBLEmpReferenceEvidence)SetupBLFactory.GetEmpReferenceEvidence();
+            IBLEmpReferenceEvidence _blemployeeevidence = SetupBLFactory.GetEmpReferenceEvidence();
             EmpReferenceEvidenceSchema _schema = new EmpReferenceEvidenceSchema();
             IEnvelope _envelop = new Envelope();
 

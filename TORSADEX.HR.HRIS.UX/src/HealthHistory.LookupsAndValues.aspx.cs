@@ -311,7 +311,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private void SetValues()
         {
-            IBLEmployee objoperation = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee objoperation = SetupBLFactory.GetEmployee();
             IEnvelope ObjEnvelope = new Envelope();
             EmployeeSchema objSchema = new EmployeeSchema();
             ObjEnvelope.SetMaster(lblEmp_Id.Text);

@@ -127,7 +127,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 try
                 {
-                    IBLEmployee oBLEmp = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee oBLEmp = SetupBLFactory.GetEmployee();
                     IEnvelope oEnvelope = new Envelope();
                     EmployeePassportSchema oEmployeePassportSchema = new EmployeePassportSchema();
                     int ret = 0;
@@ -187,7 +187,7 @@ namespace TORSADEX.HR.HRIS.UX
                 String EmpID = dataItem.OwnerTableView.DataKeyValues[dataItem.ItemIndex]["EMP_ID"].ToString();
                 String PassSecNum = dataItem.OwnerTableView.DataKeyValues[dataItem.ItemIndex]["EPT_SEQUENCENO"].ToString();
 
-                IBLEmployee oBLEmp = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee oBLEmp = SetupBLFactory.GetEmployee();
                 IEnvelope oEnvelope = new Envelope();
                 EmployeePassportSchema oEmployeePassportSchema = new EmployeePassportSchema();
                 int ret = 0;
@@ -230,7 +230,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 try
                 {
-                    IBLEmployee oBLEmp = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee oBLEmp = SetupBLFactory.GetEmployee();
                     IEnvelope oEnvelope = new Envelope();
                     EmployeePassportSchema oEmployeePassportSchema = new EmployeePassportSchema();
 
@@ -294,7 +294,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private int CheckEmployeePlacement(string Emp_id)
         {
-            IBLEmployee oBLEmp = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee oBLEmp = SetupBLFactory.GetEmployee();
             IEnvelope oEnvelope = new Envelope();
             EmployeeSchema oEmployeeSchema = new EmployeeSchema();
             oEnvelope.SetMaster(Emp_id);
@@ -316,7 +316,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private void BindPlacement(string Emp_id)
         {
-            IBLEmployee oBLEmp = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee oBLEmp = SetupBLFactory.GetEmployee();
             IEnvelope oEnvelope = new Envelope();
             EmployeeSchema oEmployeeSchema = new EmployeeSchema();
             oEnvelope.SetMaster(Emp_id);
@@ -326,7 +326,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void EmployeeQualification(string Emp_id)
         {
-            IBLEmployee oBLEmp = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee oBLEmp = SetupBLFactory.GetEmployee();
             IEnvelope oEnvelope = new Envelope();
             EmployeeSchema oEmployeeSchema = new EmployeeSchema();
             oEnvelope.SetMaster(Emp_id);
@@ -336,7 +336,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void EmployeeDrivingLicense(string Emp_id)
         {
-            IBLEmployee oBLEmp = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee oBLEmp = SetupBLFactory.GetEmployee();
             IEnvelope oEnvelope = new Envelope();
             EmployeeSchema oEmployeeSchema = new EmployeeSchema();
             oEnvelope.SetMaster(Emp_id);
@@ -346,7 +346,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void EmployeeAssignJd(string Emp_id)
         {
-            IBLEmployee oBLEmp = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee oBLEmp = SetupBLFactory.GetEmployee();
             IEnvelope oEnvelope = new Envelope();
             EmployeeSchema oEmployeeSchema = new EmployeeSchema();
             oEnvelope.SetMaster(Emp_id);
@@ -356,7 +356,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void EmployeeExperience(string Emp_id)
         {
-            IBLEmployee oBLEmp = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee oBLEmp = SetupBLFactory.GetEmployee();
             IEnvelope oEnvelope = new Envelope();
             EmployeeSchema oEmployeeSchema = new EmployeeSchema();
             oEnvelope.SetMaster(Emp_id);
@@ -367,7 +367,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void EmployeeContactPerson(string Emp_id)
         {
-            IBLEmployee oBLEmp = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee oBLEmp = SetupBLFactory.GetEmployee();
             IEnvelope oEnvelope = new Envelope();
             EmployeeSchema oEmployeeSchema = new EmployeeSchema();
             oEnvelope.SetMaster(Emp_id);
@@ -378,7 +378,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void EmployeePassPort(string Emp_id)
         {
 
-            IBLEmployee oBLEmp = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee oBLEmp = SetupBLFactory.GetEmployee();
             IEnvelope oEnvelope = new Envelope();
             EmployeeSchema oEmployeeSchema = new EmployeeSchema();
             oEnvelope.SetMaster(Emp_id);
@@ -389,7 +389,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void EmployeeReferences(string Emp_id)
         {
-            IBLEmployee oBLEmp = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee oBLEmp = SetupBLFactory.GetEmployee();
             IEnvelope oEnvelope = new Envelope();
             oEnvelope.SetMaster(Emp_id);
             DataSet ds = (DataSet)oBLEmp.GetEmployeeReferenceByEmpID(oEnvelope).GetMaster();
@@ -428,7 +428,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void EmployeeCustomCardInfo(string Emp_id)
         {
-            IBLEmployee oBLEmp = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee oBLEmp = SetupBLFactory.GetEmployee();
             IEnvelope oEnvelope = new Envelope();
             EmployeeSchema oEmployeeSchema = new EmployeeSchema();
             oEnvelope.SetMaster(Emp_id);
@@ -438,7 +438,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void EmployeeHealthHistory(string Emp_id)
         {
-            IBLEmployee oBLEmp = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee oBLEmp = SetupBLFactory.GetEmployee();
             IEnvelope oEnvelope = new Envelope();
             EmployeeSchema oEmployeeSchema = new EmployeeSchema();
             oEnvelope.SetMaster(Emp_id);
@@ -475,7 +475,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void EmployeeSkills(string Emp_id)
         {
-            IBLEmployee oBLEmp = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee oBLEmp = SetupBLFactory.GetEmployee();
             IEnvelope oEnvelope = new Envelope();
             EmployeeSchema oEmployeeSchema = new EmployeeSchema();
             oEnvelope.SetMaster(Emp_id);
@@ -490,7 +490,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         public int ValidateID(string UserID)
         {
-            IBLEmployee oBLEmp = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee oBLEmp = SetupBLFactory.GetEmployee();
             EmployeeSchema oEmp = new EmployeeSchema();
             IEnvelope oEnvelope = new Envelope();
 

@@ -346,7 +346,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 // The supervisor lists depend on the employee shown in lblEmp_Id rather than on
                 // master data. When that label is empty, neither supervisor combo gets any items.
-                IBLEmployee objemployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee objemployee = SetupBLFactory.GetEmployee();
 
                 Envelope objenv = new Envelope();
                 EmployeeSchema objemp = new EmployeeSchema();
@@ -401,7 +401,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 // The administrative supervisor list is gated the same way: a non-empty lblEmp_Id
                 // and at least one row from GetJDbyEmployee.
-                IBLEmployee objemployee1 = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee objemployee1 = SetupBLFactory.GetEmployee();
 
                 Envelope objenv1 = new Envelope();
                 if (lblEmp_Id.Text != string.Empty)
@@ -655,7 +655,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 // The footer supervisor lists use the same lblEmp_Id and job description gating as
                 // the data rows. With no employee shown, the add row has empty supervisor combos.
-                IBLEmployee objemployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee objemployee = SetupBLFactory.GetEmployee();
 
                 Envelope objenv = new Envelope();
                 EmployeeSchema objemp = new EmployeeSchema();
@@ -693,7 +693,7 @@ namespace TORSADEX.HR.HRIS.UX
                     }
                 }
 
-                IBLEmployee objemployee1 = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee objemployee1 = SetupBLFactory.GetEmployee();
 
                 Envelope objenv1 = new Envelope();
                 if (lblEmp_Id.Text != string.Empty)
@@ -730,7 +730,7 @@ namespace TORSADEX.HR.HRIS.UX
                     }
                 }
 
-                IBLCalenderPeriod blbank = (IBLCalenderPeriod)SetupBLFactory.GetCalenderPeriod();
+                IBLCalenderPeriod blbank = SetupBLFactory.GetCalenderPeriod();
                 // Only the rows returned by GetCurrentPeriod are offered, so the add row can only
                 // be attached to the current calendar period.
                 DataSet dsbank = (DataSet)blbank.GetCurrentPeriod().GetMaster();

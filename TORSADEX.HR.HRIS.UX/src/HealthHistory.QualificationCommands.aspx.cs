@@ -206,7 +206,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 try
                 {
-                    IBLEmployee iBLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee iBLEmployee = SetupBLFactory.GetEmployee();
                     IEnvelope env = new Envelope();
 
 
@@ -371,7 +371,7 @@ namespace TORSADEX.HR.HRIS.UX
                 string seqNo = myItem.OwnerTableView.DataKeyValues[myItem.ItemIndex]["EQL_SEQUENCENO"].ToString();
 
                 int flag = 0, count = 0;
-                IBLEmployee iBLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee iBLEmployee = SetupBLFactory.GetEmployee();
                 IEnvelope env = new Envelope();
                 EmployeeQualificationSchema employeeQualificationSchema = new EmployeeQualificationSchema();
 
@@ -479,7 +479,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 try
                 {
-                    IBLEmployee iBLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee iBLEmployee = SetupBLFactory.GetEmployee();
                     IEnvelope env = new Envelope();
 
                     EmployeeQualificationSchema employeeQualificationSchema = new EmployeeQualificationSchema();

@@ -141,7 +141,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 try
                 {
-                    IBLEmployee blemployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee blemployee = SetupBLFactory.GetEmployee();
                     IEnvelope envelope = new Envelope();
                     EmployeeDrivingLicenseSchema schema = new EmployeeDrivingLicenseSchema();
 
@@ -217,7 +217,7 @@ namespace TORSADEX.HR.HRIS.UX
                 string empid = dataItem.OwnerTableView.DataKeyValues[dataItem.ItemIndex]["EMP_ID"].ToString();
                 string slno = dataItem.OwnerTableView.DataKeyValues[dataItem.ItemIndex]["EDL_SEQUENCENO"].ToString();
 
-                IBLEmployee blemployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee blemployee = SetupBLFactory.GetEmployee();
                 IEnvelope envelope = new Envelope();
                 EmployeeDrivingLicenseSchema schema = new EmployeeDrivingLicenseSchema();
 
@@ -266,7 +266,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 try
                 {
-                    IBLEmployee blemployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee blemployee = SetupBLFactory.GetEmployee();
                     IEnvelope envelope = new Envelope();
                     EmployeeDrivingLicenseSchema schema = new EmployeeDrivingLicenseSchema();
 
