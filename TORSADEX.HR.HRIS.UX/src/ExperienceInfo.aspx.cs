@@ -255,7 +255,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private void SetValues()
         {
-            TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee objBL = (TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee)SetupBLFactory.GetEmployee();
+            TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee objBL = SetupBLFactory.GetEmployee();
             IEnvelope objEnvelopeMaster = new Envelope();
             TORSADEX.HR.HRIS.SETUP.CORE.EmployeeSchema objSchemaMaster = new HRIS.SETUP.CORE.EmployeeSchema();
             // The label text is passed as the lookup key as is, so the label must hold the

@@ -43,7 +43,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 IEnvelope objEnv = new TORSADEX.HR.HRIS.CORE.Envelope();
 
-                IBLEmployee objEmpBL = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee objEmpBL = SetupBLFactory.GetEmployee();
                 // This reporting type list is loaded once per data row. objDs keeps it until a
                 // manager lookup below reassigns it.
                 DataSet objDs = (DataSet)objEmpBL.GetReportingType(objEnv).GetMaster();
@@ -109,7 +109,7 @@ namespace TORSADEX.HR.HRIS.UX
                 // reporting type combo above is not caught here.
                 try
                 {
-                    IBLEmployee objEmp = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee objEmp = SetupBLFactory.GetEmployee();
 
                     // repID is the reporting type combo's value after the saved choice was selected.
                     objEnv.SetMaster(repID);
@@ -422,7 +422,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 IBLOperations objQual = SetupBLFactory.GetQualification();
 
-                IBLEmployee objEmpBL = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee objEmpBL = SetupBLFactory.GetEmployee();
                 IEnvelope objEnv = new TORSADEX.HR.HRIS.CORE.Envelope();
                 // The footer loads its own copy of the reporting type list, separate from the
                 // copies loaded for data rows.

@@ -148,7 +148,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 try
                 {
-                    IBLEmployee _ibl = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee _ibl = SetupBLFactory.GetEmployee();
                     IEnvelope _envelope = new Envelope();
                     EmployeeCustomCardInfoSchema _card = new EmployeeCustomCardInfoSchema();
                     int returnValue = 0;
@@ -207,7 +207,7 @@ namespace TORSADEX.HR.HRIS.UX
                 string EMP_ID = dataItem.OwnerTableView.DataKeyValues[dataItem.ItemIndex]["EMP_ID"].ToString();
                 string SEQ_NO = dataItem.OwnerTableView.DataKeyValues[dataItem.ItemIndex]["OTH_SEQ_NO"].ToString();
                 string OTHER_CARD_TYPE = dataItem.OwnerTableView.DataKeyValues[dataItem.ItemIndex]["CRDT_ID"].ToString();
-                IBLEmployee _ibl = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee _ibl = SetupBLFactory.GetEmployee();
                 IEnvelope _envelope = new Envelope();
                 EmployeeCustomCardInfoSchema _card = new EmployeeCustomCardInfoSchema();
                 try
@@ -248,7 +248,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 try
                 {
-                    IBLEmployee _ibl = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee _ibl = SetupBLFactory.GetEmployee();
                     IEnvelope _envelope = new Envelope();
                     EmployeeCustomCardInfoSchema _card = new EmployeeCustomCardInfoSchema();
                     int returnValue = 0;
@@ -347,7 +347,7 @@ namespace TORSADEX.HR.HRIS.UX
                 }
                 else if (e.CommandName == "Remove")
                 {
-                    IBLEmployee _ibl = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee _ibl = SetupBLFactory.GetEmployee();
                     EmployeeDocumentsSchema _docs = new EmployeeDocumentsSchema();
                     IEnvelope _envelope = new Envelope();
                     string[] args = e.CommandArgument.ToString().Split(',');
@@ -440,7 +440,7 @@ namespace TORSADEX.HR.HRIS.UX
                     // A new GUID becomes both the document id and the stored file name. Two
                     // uploads with the same original name therefore never overwrite each other.
                     DocId = System.Guid.NewGuid().ToString();
-                    IBLEmployee _ibl = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee _ibl = SetupBLFactory.GetEmployee();
                     IEnvelope _envelope = new Envelope();
                     EmployeeDocumentsSchema _schema = new EmployeeDocumentsSchema();
                     if (!string.IsNullOrEmpty(lblEmp_Id.Text))
@@ -492,7 +492,7 @@ namespace TORSADEX.HR.HRIS.UX
             // An empty employee id leaves the repeater untouched.
             if (!string.IsNullOrEmpty(_EmpId))
             {
-                IBLEmployee _ibl = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee _ibl = SetupBLFactory.GetEmployee();
                 DataSet _EmpDoc = (DataSet)_ibl.GetEmpDocumentsByEmpID(_EmpId).GetMaster();
                 rptDocument.DataSource = _EmpDoc.Tables[0];
                 if (_EmpDoc != null)
@@ -531,7 +531,7 @@ namespace TORSADEX.HR.HRIS.UX
         private string BindRefrenceNo()
         {
             string strGuid = string.Empty;
-            IBLEmployee _ibl = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee _ibl = SetupBLFactory.GetEmployee();
             DataSet _employees = (DataSet)_ibl.GetEmpRefNoFromPending(hEmpId.Value, HScreenTag.Value).GetMaster();
             // This reads the first row of the first table, so the result must hold at least one
             // row. An empty DOC_GUID returns an empty string.

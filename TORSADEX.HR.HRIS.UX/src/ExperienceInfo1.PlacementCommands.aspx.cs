@@ -251,7 +251,7 @@ namespace TORSADEX.HR.HRIS.UX
                     int iret = 0;
                     IEnvelope oEnvelopeSourceData = new Envelope();
                     IBLEmployee BLEmployee =
-                        (IBLEmployee)SetupBLFactory.GetEmployee();
+                        SetupBLFactory.GetEmployee();
                     EmployeePlacementSchema oMasterSchema = new EmployeePlacementSchema();
                     // The employee ID is taken from the page-level label, not from the grid row.
                     // The row supplies only the period.
@@ -325,7 +325,7 @@ namespace TORSADEX.HR.HRIS.UX
                         oHRMSSynlogSchema.HSL_Approve = 1;
                         oHRMSSynlogSchema.HSL_Reject = 0;
                         int iRet2 = 0;
-                        IBLHRMSSynlog oHRMSSynLogBL = (IBLHRMSSynlog)SetupBLFactory.GetHRMSSynclog();
+                        IBLHRMSSynlog oHRMSSynLogBL = SetupBLFactory.GetHRMSSynclog();
                         IEnvelope oHRMSEnvelope = new Envelope();
                         oHRMSEnvelope.SetMaster(oHRMSSynlogSchema);
                         iRet2 = ((IBLOperations)oHRMSSynLogBL).Insert(oHRMSEnvelope);
@@ -376,7 +376,7 @@ namespace TORSADEX.HR.HRIS.UX
                     string selectID = item.OwnerTableView.DataKeyValues[item.ItemIndex]["EMP_ID"].ToString();
                     string period_Id = item.OwnerTableView.DataKeyValues[item.ItemIndex]["CLP_ID"].ToString();
                     IBLEmployee BLEmployee =
-                        (IBLEmployee)SetupBLFactory.GetEmployee();
+                        SetupBLFactory.GetEmployee();
                     IEnvelope oEnvelope = new Envelope();
 
                     EmployeePlacementSchema oSchema = new EmployeePlacementSchema();
@@ -415,7 +415,7 @@ namespace TORSADEX.HR.HRIS.UX
                             oHRMSSynlogSchema.HSL_Approve = 1;
                             oHRMSSynlogSchema.HSL_Reject = 0;
                             int iRet2 = 0;
-                            IBLHRMSSynlog oHRMSSynLogBL = (IBLHRMSSynlog)SetupBLFactory.GetHRMSSynclog();
+                            IBLHRMSSynlog oHRMSSynLogBL = SetupBLFactory.GetHRMSSynclog();
                             IEnvelope oHRMSEnvelope = new Envelope();
                             oHRMSEnvelope.SetMaster(oHRMSSynlogSchema);
                             iRet2 = ((IBLOperations)oHRMSSynLogBL).Insert(oHRMSEnvelope);
@@ -458,7 +458,7 @@ namespace TORSADEX.HR.HRIS.UX
                         try
                         {
                             IBLEmployee BLEmployee =
-                                (IBLEmployee)SetupBLFactory.GetEmployee();
+                                SetupBLFactory.GetEmployee();
                             IEnvelope oEnvelope = new Envelope();
                             EmployeePlacementSchema oSchema = new EmployeePlacementSchema();
                             int ret = 0;
@@ -560,7 +560,7 @@ namespace TORSADEX.HR.HRIS.UX
                                 oHRMSSynlogSchema.HSL_Approve = 1;
                                 oHRMSSynlogSchema.HSL_Reject = 0;
                                 int iRet2 = 0;
-                                IBLHRMSSynlog oHRMSSynLogBL = (IBLHRMSSynlog)SetupBLFactory.GetHRMSSynclog();
+                                IBLHRMSSynlog oHRMSSynLogBL = SetupBLFactory.GetHRMSSynclog();
                                 IEnvelope oHRMSEnvelope = new Envelope();
                                 oHRMSEnvelope.SetMaster(oHRMSSynlogSchema);
                                 iRet2 = ((IBLOperations)oHRMSSynLogBL).Insert(oHRMSEnvelope);

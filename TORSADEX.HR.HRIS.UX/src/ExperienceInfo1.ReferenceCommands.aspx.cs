@@ -170,7 +170,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 try
                 {
-                    IBLEmployee lObjBLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee lObjBLEmployee = SetupBLFactory.GetEmployee();
                     IEnvelope lObjEnvelope = new Envelope();
                     EmployeeReferencesSchema lObjEmployeeReferencesSchema = new EmployeeReferencesSchema();
                     var i = 0;
@@ -241,7 +241,7 @@ namespace TORSADEX.HR.HRIS.UX
                 string lEmpID = (item.OwnerTableView.DataKeyValues[item.ItemIndex]["EMP_ID"]).ToString();
                 string lRefId = (item.OwnerTableView.DataKeyValues[item.ItemIndex]["REF_SEQ_NO"]).ToString();
 
-                IBLEmployee lObjBLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee lObjBLEmployee = SetupBLFactory.GetEmployee();
                 IEnvelope lObjEnvelope = new Envelope();
                 EmployeeReferencesSchema lObjEmployeeReferencesSchema = new EmployeeReferencesSchema();
                 try
@@ -299,7 +299,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 try
                 {
-                    IBLEmployee lObjBLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee lObjBLEmployee = SetupBLFactory.GetEmployee();
                     IEnvelope lObjEnvelope = new Envelope();
                     EmployeeReferencesSchema lObjEmployeeReferencesSchema = new EmployeeReferencesSchema();
                     var i = 0;
@@ -399,7 +399,7 @@ namespace TORSADEX.HR.HRIS.UX
                     String body = "", subject = "";
                     AdminMailQueueSchema objAuditBody = new AdminMailQueueSchema();
                     AdminMailQueueSchema objAuditBodyToNotify = new AdminMailQueueSchema();
-                    IBLEmployee objBLEmp = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee objBLEmp = SetupBLFactory.GetEmployee();
                     IBLAdminMailQueue objBLEMail = (IBLAdminMailQueue)TORSADEX.HR.ADMIN.BUSINESSLOGIC.AdminBLFactory.GetAdminMailQueue();
                     IEnvelope lObjEnvelope = new Envelope();
 
@@ -408,7 +408,7 @@ namespace TORSADEX.HR.HRIS.UX
                     String ModuleName 				= "Personnel";
                     String FormName 				= "Employee";
 
-                    IBLEmployee objBSLJEmail = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee objBSLJEmail = SetupBLFactory.GetEmployee();
                     // The mail template is taken from the first row of the first table, column
                     // EB_BODY. When the table has no rows, a fixed fallback body is used for both
                     // mails.

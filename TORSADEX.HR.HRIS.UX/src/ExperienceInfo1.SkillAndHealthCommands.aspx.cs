@@ -92,7 +92,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                     try
                     {
-                        IBLEmployee obj = (IBLEmployee)SetupBLFactory.GetEmployee();
+                        IBLEmployee obj = SetupBLFactory.GetEmployee();
                         IEnvelope EV = new Envelope();
                         EmployeeSkillsSchema schema = new EmployeeSkillsSchema();
 
@@ -154,7 +154,7 @@ namespace TORSADEX.HR.HRIS.UX
                     string s3 = gv.OwnerTableView.DataKeyValues[gv.ItemIndex]["EMP_ID"].ToString();
                     string s2 = gv.OwnerTableView.DataKeyValues[gv.ItemIndex]["ESK_SEQUENCENO"].ToString();
 
-                    IBLEmployee obj = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee obj = SetupBLFactory.GetEmployee();
                     IEnvelope EV = new Envelope();
                     EmployeeSkillsSchema ESchema = new EmployeeSkillsSchema();
 
@@ -206,7 +206,7 @@ namespace TORSADEX.HR.HRIS.UX
                 {
                     try
                     {
-                        IBLEmployee obj = (IBLEmployee)SetupBLFactory.GetEmployee();
+                        IBLEmployee obj = SetupBLFactory.GetEmployee();
                         IEnvelope EV = new Envelope();
                         EmployeeSkillsSchema schema = new EmployeeSkillsSchema();
 
@@ -339,7 +339,7 @@ namespace TORSADEX.HR.HRIS.UX
                 CheckBox chk1 = (CheckBox)gv["EHH_HASDISABILITY"].FindControl("chkEditHealthDisability");
                 try
                 {
-                    IBLEmployee obj = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee obj = SetupBLFactory.GetEmployee();
                     IEnvelope EV = new Envelope();
                     EmployeeHealthHistorySchema schema = new EmployeeHealthHistorySchema();
 
@@ -398,7 +398,7 @@ namespace TORSADEX.HR.HRIS.UX
                 string s3 = gv.OwnerTableView.DataKeyValues[gv.ItemIndex]["EMP_ID"].ToString();
                 string s2 = gv.OwnerTableView.DataKeyValues[gv.ItemIndex]["EHH_SEQUENCENO"].ToString();
 
-                IBLEmployee obj = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee obj = SetupBLFactory.GetEmployee();
                 IEnvelope EV = new Envelope();
                 EmployeeHealthHistorySchema ESchema = new EmployeeHealthHistorySchema();
 
@@ -450,7 +450,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 try
                 {
-                    IBLEmployee obj = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee obj = SetupBLFactory.GetEmployee();
                     IEnvelope EV = new Envelope();
                     EmployeeHealthHistorySchema schema = new EmployeeHealthHistorySchema();
 

@@ -419,7 +419,7 @@ namespace TORSADEX.HR.HRIS.UX
                     GridDataItem item = (GridDataItem)e.Item;
                     ImageButton lnkbView = (ImageButton)((GridEditableItem)item)["Action"].FindControl("lnkViewRef");
 
-                    IBLEmployee Emp = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee Emp = SetupBLFactory.GetEmployee();
                     IEnvelope iEnvelope = new Envelope();
                     iEnvelope.SetMaster(lblEmp_Id.Text);
                     DataSet resultset = (DataSet)Emp.GetEmployeeReferenceByEmpID(iEnvelope).GetMaster();
@@ -524,7 +524,7 @@ namespace TORSADEX.HR.HRIS.UX
                 EditEmployeeBasicInfo();
                 if (txtUserID.Text != string.Empty)
                 {
-                    IBLMembers membersbl = (IBLMembers)SetupBLFactory.GetMember();
+                    IBLMembers membersbl = SetupBLFactory.GetMember();
                     IEnvelope iEnvelope = new Envelope();
                     string empid = lblEmp_Id.Text;
                     iEnvelope.SetMaster(empid);
@@ -553,7 +553,7 @@ namespace TORSADEX.HR.HRIS.UX
                     else
                     {
 
-                        IBLEmployee iblemployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                        IBLEmployee iblemployee = SetupBLFactory.GetEmployee();
                         EmployeeSchema employeeSchema = new EmployeeSchema();
                         IEnvelope iEnvelope2 = new Envelope();
                         
