@@ -319,7 +319,7 @@ namespace TORSADEX.HR.HRIS.UX
                         // Tag 0 keys its lookup by the row's own saved RT_ID, not by the combo
                         // selection.
                         GridDataItem dataItem = (GridDataItem)e.Item;
-                        string ID = ((GridDataItem)dataItem).OwnerTableView.DataKeyValues[dataItem.ItemIndex]["RT_ID"].ToString();
+                        string ID = dataItem.OwnerTableView.DataKeyValues[dataItem.ItemIndex]["RT_ID"].ToString();
 
                         objEnv.SetMaster(ID);
                         // This single list fills both the administrative combo and the functional

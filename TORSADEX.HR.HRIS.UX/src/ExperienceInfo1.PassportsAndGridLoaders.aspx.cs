@@ -359,7 +359,7 @@ namespace TORSADEX.HR.HRIS.UX
             _emp_data.SetMaster(Emp_id);
             DataSet ds = _OBLEmployee.GetEmployeePlacement(_emp_data).GetMaster() as DataSet;
 
-            Place.DataSource = (DataSet)ds;
+            Place.DataSource = ds;
 
         }
         #endregion
@@ -373,7 +373,7 @@ namespace TORSADEX.HR.HRIS.UX
             _emp_data.SetMaster(Emp_id);
             DataSet ds = _OBLEmployee.GetEmployeeQualification(_emp_data).GetMaster() as DataSet;
 
-            RadGridQaul.DataSource = (DataSet)ds;
+            RadGridQaul.DataSource = ds;
 
         }
 
@@ -390,7 +390,7 @@ namespace TORSADEX.HR.HRIS.UX
             envelope.SetMaster(Emp_id);
             DataSet ds = obLEmployee.GetReportingTypeU(envelope).GetMaster() as DataSet;
 
-            RadGridAssignJd.DataSource = (DataSet)ds;
+            RadGridAssignJd.DataSource = ds;
 
 
 
@@ -405,7 +405,7 @@ namespace TORSADEX.HR.HRIS.UX
             _emp_data.SetMaster(Emp_id);
             DataSet ds = _OBLEmployee.GetEmployeeExperience(_emp_data).GetMaster() as DataSet;
             RadGridExp.Visible = true;
-            RadGridExp.DataSource = (DataSet)ds;
+            RadGridExp.DataSource = ds;
         }
         #endregion
 
@@ -417,7 +417,7 @@ namespace TORSADEX.HR.HRIS.UX
             EmployeeSchema _emp = new EmployeeSchema();
             _emp_data.SetMaster(Emp_id);
             DataSet ds = _OBLEmployee.GetEmployeeContactPerson(_emp_data).GetMaster() as DataSet;
-            RadGridCont.DataSource = (DataSet)ds;
+            RadGridCont.DataSource = ds;
         }
         #endregion
 
@@ -480,7 +480,7 @@ namespace TORSADEX.HR.HRIS.UX
             EmployeeSchema _emp = new EmployeeSchema();
             _emp_data.SetMaster(Emp_id);
             DataSet ds = _OBLEmployee.GetEmployeeDrivingLicense(_emp_data).GetMaster() as DataSet;
-            RadGridDriv.DataSource = (DataSet)ds;
+            RadGridDriv.DataSource = ds;
 
 
         }
@@ -497,7 +497,7 @@ namespace TORSADEX.HR.HRIS.UX
             EmployeeSchema _emp = new EmployeeSchema();
             _emp_data.SetMaster(Emp_id);
             DataSet ds = _OBLEmployee.GetCustomOtherCardInfoByEmpID(_emp_data).GetMaster() as DataSet;
-            RadGridCardInfo.DataSource = (DataSet)ds;
+            RadGridCardInfo.DataSource = ds;
             
 
         }
@@ -543,7 +543,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 }
             }
-            RadGridHealth.DataSource =  (DataSet)ds;
+            RadGridHealth.DataSource =  ds;
 
         }
         #endregion
@@ -556,7 +556,7 @@ namespace TORSADEX.HR.HRIS.UX
             EmployeeSchema _emp = new EmployeeSchema();
             _emp_data.SetMaster(Emp_id);
             DataSet ds = _OBLEmployee.GetEmployeeSkills(_emp_data).GetMaster() as DataSet;
-            RadGridSkills.DataSource = (DataSet)ds;
+            RadGridSkills.DataSource = ds;
 
         }
         #endregion
@@ -574,7 +574,7 @@ namespace TORSADEX.HR.HRIS.UX
             _emp_data.SetMaster(Emp_id);
             DataSet ds = _OBLEmployee.GetEmployeePassPort(_emp_data).GetMaster() as DataSet;
 
-            RadGridPass.DataSource = (DataSet)ds;
+            RadGridPass.DataSource = ds;
         }
         #endregion
 
