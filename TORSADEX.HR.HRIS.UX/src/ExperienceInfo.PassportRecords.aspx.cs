@@ -87,12 +87,12 @@ namespace TORSADEX.HR.HRIS.UX
                     // "Please Select" entry.
                     if (dsCity.Tables[0].Rows.Count > 0)
                     {
-                        RadComboBoxItem OLoppr2 = new RadComboBoxItem();
+                        RadComboBoxItem pleaseSelectItem = new RadComboBoxItem();
                         // The placeholder has value "0" and is always added first, at index 0. The
                         // save code relies on that position: SelectedIndex > 0 means a real city
                         // or country was chosen.
-                        OLoppr2.Value = "0";
-                        OLoppr2.Text = "Please Select";
+                        pleaseSelectItem.Value = "0";
+                        pleaseSelectItem.Text = "Please Select";
 
                         GridDataItem item = (GridDataItem)e.Item;
                         // FindControl can return null when the template has no such control, and
@@ -100,7 +100,7 @@ namespace TORSADEX.HR.HRIS.UX
                         RadComboBox rdobank = (RadComboBox)item["EPT_ISSUEPLACE"].FindControl("ddlEditPassIssuePlace");
                         if (rdobank != null)
                         {
-                            rdobank.Items.Add(OLoppr2);
+                            rdobank.Items.Add(pleaseSelectItem);
 
                             foreach (DataRow dRow in dsCity.Tables[0].Rows)
                             {
@@ -147,15 +147,15 @@ namespace TORSADEX.HR.HRIS.UX
 
                     if (dsCity.Tables[0].Rows.Count > 0)
                     {
-                        RadComboBoxItem OLoppr2 = new RadComboBoxItem();
-                        OLoppr2.Value = "0";
-                        OLoppr2.Text = "Please Select";
+                        RadComboBoxItem pleaseSelectItem = new RadComboBoxItem();
+                        pleaseSelectItem.Value = "0";
+                        pleaseSelectItem.Text = "Please Select";
 
                         GridDataItem item = (GridDataItem)e.Item;
                         RadComboBox rdobank = (RadComboBox)item["CON_TITLE"].FindControl("ddlEditPassCountry");
                         if (rdobank != null)
                         {
-                            rdobank.Items.Add(OLoppr2);
+                            rdobank.Items.Add(pleaseSelectItem);
 
                             foreach (DataRow dRow in dsCity.Tables[0].Rows)
                             {
@@ -217,15 +217,15 @@ namespace TORSADEX.HR.HRIS.UX
 
                 if (dsCity.Tables[0].Rows.Count > 0)
                 {
-                    RadComboBoxItem OLoppr2 = new RadComboBoxItem();
-                    OLoppr2.Value = "0";
-                    OLoppr2.Text = "Please Select";
+                    RadComboBoxItem pleaseSelectItem = new RadComboBoxItem();
+                    pleaseSelectItem.Value = "0";
+                    pleaseSelectItem.Text = "Please Select";
 
                     GridFooterItem item = (GridFooterItem)e.Item;
                     RadComboBox rdobank = (RadComboBox)item["EPT_ISSUEPLACE"].FindControl("ddlAddPassIssuePlace");
                     if (rdobank != null)
                     {
-                        rdobank.Items.Add(OLoppr2);
+                        rdobank.Items.Add(pleaseSelectItem);
 
                         foreach (DataRow dRow in dsCity.Tables[0].Rows)
                         {
@@ -243,15 +243,15 @@ namespace TORSADEX.HR.HRIS.UX
 
                 if (dsCity.Tables[0].Rows.Count > 0)
                 {
-                    RadComboBoxItem OLoppr2 = new RadComboBoxItem();
-                    OLoppr2.Value = "0";
-                    OLoppr2.Text = "Please Select";
+                    RadComboBoxItem pleaseSelectItem = new RadComboBoxItem();
+                    pleaseSelectItem.Value = "0";
+                    pleaseSelectItem.Text = "Please Select";
 
                     GridFooterItem item = (GridFooterItem)e.Item;
                     RadComboBox rdobank = (RadComboBox)item["CON_TITLE"].FindControl("ddlAddPassCountry");
                     if (rdobank != null)
                     {
-                        rdobank.Items.Add(OLoppr2);
+                        rdobank.Items.Add(pleaseSelectItem);
 
                         foreach (DataRow dRow in dsCity.Tables[0].Rows)
                         {
