@@ -37,7 +37,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 IBLOperations operations = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetQualification();
                 IEnvelope envelope = new Envelope();
-                IBLEmployee employeeBL = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee employeeBL = SetupBLFactory.GetEmployee();
                 DataSet dsReportingType = (DataSet)employeeBL.GetReportingType(envelope).GetMaster();
                 // With no reporting types the dropdown gets no items at all, not even the "Please
                 // Select" entry.
@@ -94,7 +94,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 #region Combobox binding for job Description
 
-                IBLJobDescription job = (IBLJobDescription)ProfileBLFactory.GetJobDescription();
+                IBLJobDescription job = ProfileBLFactory.GetJobDescription();
                 // The job list is queried again for every data row and is limited to active job
                 // descriptions.
                 DataSet dsJob = (DataSet)job.GetAllJDWithDepartments(RecordStatus.Active).GetMaster();
@@ -148,7 +148,7 @@ namespace TORSADEX.HR.HRIS.UX
                 // can offer different employees.
                 string reportingTypeId = ((Hashtable)item1.OwnerTableView.DataKeyValues[item1.ItemIndex])["RT_ID"].ToString();
                 envelope.SetMaster(reportingTypeId);
-                IBLEmployee employee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee employee = SetupBLFactory.GetEmployee();
                 // The current employee's id from lblEmp_Id is passed along with the reporting type
                 // to choose the candidate supervisors.
                 DataSet dsEmployee = (DataSet)employee.GetEmployeeByReportingType(reportingTypeId.ToString(), lblEmp_Id.Text).GetMaster();
@@ -256,7 +256,7 @@ namespace TORSADEX.HR.HRIS.UX
             if (e.Item is GridFooterItem && !e.Item.IsInEditMode)
             {
                 #region Combobox Binding for ReportingType table data(Reporting Type Dropdown)
-                IBLEmployee employee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee employee = SetupBLFactory.GetEmployee();
                 IEnvelope envelope = new Envelope();
                 // The footer lists are queried on their own, separate from the data rows, with a
                 // fresh envelope.
@@ -286,7 +286,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 #region Combobox Binding for Job Description
                 //Radcombobox binding for JD
-                IBLJobDescription job = (IBLJobDescription)ProfileBLFactory.GetJobDescription();
+                IBLJobDescription job = ProfileBLFactory.GetJobDescription();
                 DataSet dsJob = (DataSet)job.GetAllJDWithDepartments(RecordStatus.Active).GetMaster();
                 if (dsJob.Tables[0].Rows.Count > 0)
                 {

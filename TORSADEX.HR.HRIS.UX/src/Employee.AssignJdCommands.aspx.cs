@@ -45,7 +45,7 @@ namespace TORSADEX.HR.HRIS.UX
                 Label lblJD = (Label)dataItem["JD_TITLE"].FindControl("lblJD");
                 RadComboBox ddlEditJD = (RadComboBox)dataItem["JD_TITLE"].FindControl("ddlEditJD");
 
-                IBLEmployee blRecord = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee blRecord = SetupBLFactory.GetEmployee();
                 IEnvelope envelope = new Envelope();
                 IEnvelope add = new Envelope();
                 EmployeeSchema empSchema = new EmployeeSchema();
@@ -199,7 +199,7 @@ namespace TORSADEX.HR.HRIS.UX
                     }
                     else
                     {
-                        IBLEmployee dsEmp = (IBLEmployee)SetupBLFactory.GetEmployee();
+                        IBLEmployee dsEmp = SetupBLFactory.GetEmployee();
                         DataSet ds1 = (DataSet)dsEmp.GetEmployeeByReportingType(ddlReportingType.SelectedValue, lblEmp_Id.Text).GetMaster();
                         // If no administrative supervisor matches, the list is left with no items,
                         // not even a placeholder. The functional list below is bound and given a
@@ -306,7 +306,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 try
                 {
-                    IBLEmployee blRecord = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee blRecord = SetupBLFactory.GetEmployee();
                     IEnvelope envelope = new Envelope();
                     AssignJdSchema assignJd = new AssignJdSchema();
                     int result = 0;
@@ -384,7 +384,7 @@ namespace TORSADEX.HR.HRIS.UX
                 string RT_ID = e.Item.OwnerTableView.DataKeyValues[e.Item.ItemIndex]["RT_ID"].ToString();
                 int result = 0;
 
-                IBLEmployee blRecord = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee blRecord = SetupBLFactory.GetEmployee();
                 IEnvelope envelope = new Envelope();
                 AssignJdSchema assignJd = new AssignJdSchema();
 
@@ -424,7 +424,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 try
                 {
-                    IBLEmployee blEmploeeAssignJd = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee blEmploeeAssignJd = SetupBLFactory.GetEmployee();
                     IEnvelope envelope = new Envelope();
                     AssignJdSchema assignJd = new AssignJdSchema();
                     int result = 0;

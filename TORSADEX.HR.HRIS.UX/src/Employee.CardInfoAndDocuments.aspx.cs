@@ -147,7 +147,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 try
                 {
-                    IBLEmployee Employee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee Employee = SetupBLFactory.GetEmployee();
                     IEnvelope envEditSubSection = new Envelope();
 
                     EmployeeCustomCardInfoSchema custschem = new EmployeeCustomCardInfoSchema();
@@ -212,7 +212,7 @@ namespace TORSADEX.HR.HRIS.UX
                 string empId = item.OwnerTableView.DataKeyValues[item.ItemIndex]["EMP_ID"].ToString();
                 string cardschemaseqno = item.OwnerTableView.DataKeyValues[item.ItemIndex]["OTH_SEQ_NO"].ToString();
                 string cardschematypeid = item.OwnerTableView.DataKeyValues[item.ItemIndex]["CRDT_ID"].ToString();
-                IBLEmployee Employee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee Employee = SetupBLFactory.GetEmployee();
                 IEnvelope envEditSubSection = new Envelope();
 
                 EmployeeCustomCardInfoSchema custschem = new EmployeeCustomCardInfoSchema();
@@ -255,7 +255,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 try
                 {
-                    IBLEmployee Employee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee Employee = SetupBLFactory.GetEmployee();
                     IEnvelope envEditSubSection = new Envelope();
 
                     EmployeeCustomCardInfoSchema custschem = new EmployeeCustomCardInfoSchema();
@@ -368,7 +368,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 else if (e.CommandName == "Remove")
                 {
-                    IBLEmployee empBl = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee empBl = SetupBLFactory.GetEmployee();
 
                     string[] value = e.CommandArgument.ToString().Split(',');
                     string DocumentID = value[0].ToString();
@@ -452,7 +452,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             if (System.Configuration.ConfigurationManager.AppSettings["Documentation_Workflow"] != "0")
             {
-                IBLEmployee objAB = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee objAB = SetupBLFactory.GetEmployee();
                 string DocId = "";
                 EmployeeDocumentsSchema objDocSchema = new EmployeeDocumentsSchema();
                 // Only data rows carry a DataRowView. Header, footer and separator items would

@@ -71,7 +71,7 @@ namespace TORSADEX.HR.HRIS.UX
                 {
                     _DocGuid = Guid.NewGuid().ToString();
 
-                    IBLEmployee _iBLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee _iBLEmployee = SetupBLFactory.GetEmployee();
                     IEnvelope _iEnvelope = new Envelope();
                     EmployeeDocumentsSchema _employeeDocumentsSchema = new EmployeeDocumentsSchema();
                     
@@ -195,7 +195,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             if (!string.IsNullOrEmpty(_EmpId))
             {
-                IBLEmployee _iBLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee _iBLEmployee = SetupBLFactory.GetEmployee();
                 DataSet _dsEmpDocs;
 
                 // This read uses the same setting test as the insert in AttachDoc, so the grid
@@ -252,7 +252,7 @@ namespace TORSADEX.HR.HRIS.UX
         private string BindRefrenceNo()
         {
             string _Guid = string.Empty;
-            IBLEmployee _iBLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee _iBLEmployee = SetupBLFactory.GetEmployee();
             DataSet _dsEmpReqDocs = (DataSet)_iBLEmployee.GetEmpRefNoFromPending(this.hEmpId.Value, this.HScreenTag.Value).GetMaster();
 
 
@@ -322,7 +322,7 @@ namespace TORSADEX.HR.HRIS.UX
                         lstDocName.Text = Server.HtmlDecode(row.Cells[3].Text);
 
                         // Get the DataKeyValue identifying the row you clicked
-                        IBLEmployee _iBLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                        IBLEmployee _iBLEmployee = SetupBLFactory.GetEmployee();
 
                         EmployeeDocumentsSchema _employeeDocumentsSchema = new EmployeeDocumentsSchema();
                         IEnvelope _iEnvelope = new Envelope();
@@ -470,7 +470,7 @@ namespace TORSADEX.HR.HRIS.UX
                         {
                             _DocGuid = Guid.NewGuid().ToString();
 
-                            IBLEmployee _iBLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                            IBLEmployee _iBLEmployee = SetupBLFactory.GetEmployee();
                             IEnvelope _iEnvelope = new Envelope();
 
                             EmployeeDocumentsSchema _employeeDocumentsSchema = new EmployeeDocumentsSchema();

@@ -901,7 +901,7 @@ namespace TORSADEX.HR.HRIS.UX
             var jsonDetails = new List<EmployeeSchema>();
 
             var conn = ConfigurationManager.ConnectionStrings["HRMSDB"].ConnectionString;
-            IBLEmployee iBLEmp = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee iBLEmp = SetupBLFactory.GetEmployee();
             // This reads the employee by the typed code. If no row comes back, the block below is
             // skipped, and with it the database edit, the sync entry, the hospital update, the
             // audit log and the success message.

@@ -227,7 +227,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         try
         {
-          IBLEmployee eBusLogic = (IBLEmployee)SetupBLFactory.GetEmployee();
+          IBLEmployee eBusLogic = SetupBLFactory.GetEmployee();
           IEnvelope eEnvelope = new Envelope();
           EmployeeExperienceSchema eSchema = new EmployeeExperienceSchema();
           int intResult = 0;
@@ -298,7 +298,7 @@ namespace TORSADEX.HR.HRIS.UX
         string empid = item.OwnerTableView.DataKeyValues[item.ItemIndex]["EMP_ID"].ToString();
         string seqNo = item.OwnerTableView.DataKeyValues[item.ItemIndex]["EEX_SEQUENCENO"].ToString();
 
-        IBLEmployee eBusLogic = (IBLEmployee)SetupBLFactory.GetEmployee();
+        IBLEmployee eBusLogic = SetupBLFactory.GetEmployee();
         IEnvelope eEnvelope = new Envelope();
         EmployeeExperienceSchema eSchema = new EmployeeExperienceSchema();
         int intResult = 0;
@@ -348,7 +348,7 @@ namespace TORSADEX.HR.HRIS.UX
         // the AddNew button to live in the grid footer.
         try
         {
-          IBLEmployee eBusLogic = (IBLEmployee)SetupBLFactory.GetEmployee();
+          IBLEmployee eBusLogic = SetupBLFactory.GetEmployee();
           IEnvelope eEnvelope = new Envelope();
           EmployeeExperienceSchema eSchema = new EmployeeExperienceSchema();
           int intResult = 0;

@@ -122,7 +122,7 @@ namespace TORSADEX.HR.HRIS.UX
                 {
                     // Each command gets a fresh business object and envelope from the factory, and
                     // the schema is attached as the envelope's master record.
-                    IBLEmployee employee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee employee = SetupBLFactory.GetEmployee();
                     IEnvelope envelope = new Envelope();
 
                     EmployeeHealthHistorySchema sch = new EmployeeHealthHistorySchema();
@@ -185,7 +185,7 @@ namespace TORSADEX.HR.HRIS.UX
                 String healthSeqNo = item.OwnerTableView.DataKeyValues[item.ItemIndex]["EHH_SEQUENCENO"].ToString();
 
 
-                IBLEmployee employee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee employee = SetupBLFactory.GetEmployee();
                 IEnvelope envelope = new Envelope();
 
                 EmployeeHealthHistorySchema healthSchema = new EmployeeHealthHistorySchema();
@@ -230,7 +230,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 try
                 {
-                    IBLEmployee employee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee employee = SetupBLFactory.GetEmployee();
                     IEnvelope envelope = new Envelope();
 
                     EmployeeHealthHistorySchema schema = new EmployeeHealthHistorySchema();

@@ -128,7 +128,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 try
                 {
-                    IBLInsurancePlan objBLEmpseli = (IBLInsurancePlan)SetupBLFactory.GetInsurancePlan();
+                    IBLInsurancePlan objBLEmpseli = SetupBLFactory.GetInsurancePlan();
                     IEnvelope objEnvelope = new Envelope();
                     InsurancePLanSchema objEmpseliSchema = new InsurancePLanSchema();
                     int retVal = 0;
@@ -199,7 +199,7 @@ namespace TORSADEX.HR.HRIS.UX
                 string lngid = ((Hashtable)item.OwnerTableView.DataKeyValues[item.ItemIndex])["EIP_SEQUENCENO"].ToString();
 
 
-                IBLInsurancePlan objBLEmpseli = (IBLInsurancePlan)SetupBLFactory.GetInsurancePlan();
+                IBLInsurancePlan objBLEmpseli = SetupBLFactory.GetInsurancePlan();
                 IEnvelope objEnvelope = new Envelope();
                 InsurancePLanSchema objEmpseliSchema = new InsurancePLanSchema();
                 try
@@ -246,7 +246,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 try
                 {
-                    IBLInsurancePlan objBLDescio = (IBLInsurancePlan)SetupBLFactory.GetInsurancePlan();
+                    IBLInsurancePlan objBLDescio = SetupBLFactory.GetInsurancePlan();
                     IEnvelope objEnvelope = new Envelope();
 
                     InsurancePLanSchema objdatatableio = new InsurancePLanSchema();
@@ -335,7 +335,7 @@ namespace TORSADEX.HR.HRIS.UX
                     // call.
                     if (!e.Item.IsInEditMode)
                     {
-                        IBLInsurancePlan objBLCountry = (IBLInsurancePlan)SetupBLFactory.GetInsurancePlan();
+                        IBLInsurancePlan objBLCountry = SetupBLFactory.GetInsurancePlan();
                         IEnvelope result = new Envelope();
 
                         // GetAll is passed RecordStatus.Inactive. Whatever that status selects is
@@ -423,7 +423,7 @@ namespace TORSADEX.HR.HRIS.UX
                 {
                     if (!e.Item.IsInEditMode)
                     {
-                        IBLInsurancePlan objBLCountry = (IBLInsurancePlan)SetupBLFactory.GetInsurancePlan();
+                        IBLInsurancePlan objBLCountry = SetupBLFactory.GetInsurancePlan();
 
                         
                         IEnvelope result = new Envelope();
@@ -492,7 +492,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void getTraining(string id)
         {
-            IBLEmployee objBLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();            
+            IBLEmployee objBLEmployee = SetupBLFactory.GetEmployee();            
             IEnvelope result = new Envelope();
 
             // The employee id is passed in the envelope's master slot. GetMaster on the result is

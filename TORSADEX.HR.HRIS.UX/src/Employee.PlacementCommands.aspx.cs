@@ -216,7 +216,7 @@ namespace TORSADEX.HR.HRIS.UX
                         int result = 0;
                         // The factory returns the employee business object. The cast assumes it
                         // implements IBLEmployee.
-                        IBLEmployee objBL = (IBLEmployee)SetupBLFactory.GetEmployee();
+                        IBLEmployee objBL = SetupBLFactory.GetEmployee();
                         IEnvelope objEnv = new Envelope();
                         EmployeePlacementSchema objSchema = new EmployeePlacementSchema();
                         objSchema.ID = lblEmp_Id.Text;
@@ -275,7 +275,7 @@ namespace TORSADEX.HR.HRIS.UX
                             objHrmsSchema.HSL_Approve = 1;
                             objHrmsSchema.HSL_Reject = 0;
                             int createHrmsSyncLog = 0;
-                            IBLHRMSSynlog objHrmsSyncBl = (IBLHRMSSynlog)SetupBLFactory.GetHRMSSynclog();
+                            IBLHRMSSynlog objHrmsSyncBl = SetupBLFactory.GetHRMSSynclog();
                             IEnvelope objHrmsEnv = new Envelope();
                             objHrmsEnv.SetMaster(objHrmsSchema);
                             createHrmsSyncLog = objHrmsSyncBl.Insert(objHrmsEnv);
@@ -327,7 +327,7 @@ namespace TORSADEX.HR.HRIS.UX
                     // DataKeyNames.
                     string empid = ((Hashtable)item.OwnerTableView.DataKeyValues[item.ItemIndex])["EMP_ID"].ToString();
                     string periodId = ((Hashtable)item.OwnerTableView.DataKeyValues[item.ItemIndex])["CLP_ID"].ToString();
-                    IBLEmployee objBL = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee objBL = SetupBLFactory.GetEmployee();
                     IEnvelope objEnv = new Envelope();
                     EmployeePlacementSchema objSchema = new EmployeePlacementSchema();
                     try
@@ -360,7 +360,7 @@ namespace TORSADEX.HR.HRIS.UX
                             objHrmsSchema.HSL_Approve = 1;
                             objHrmsSchema.HSL_Reject = 0;
                             int createHrmsSyncLog = 0;
-                            IBLHRMSSynlog objHrmsSyncBl = (IBLHRMSSynlog)SetupBLFactory.GetHRMSSynclog();
+                            IBLHRMSSynlog objHrmsSyncBl = SetupBLFactory.GetHRMSSynclog();
                             IEnvelope objHrmsEnv = new Envelope();
                             objHrmsEnv.SetMaster(objHrmsSchema);
                             createHrmsSyncLog = objHrmsSyncBl.Insert(objHrmsEnv);
@@ -392,7 +392,7 @@ namespace TORSADEX.HR.HRIS.UX
                 {
                     try
                     {
-                        IBLEmployee objBL = (IBLEmployee)SetupBLFactory.GetEmployee();
+                        IBLEmployee objBL = SetupBLFactory.GetEmployee();
                         IEnvelope objEnv = new Envelope();
                         EmployeePlacementSchema objSchema = new EmployeePlacementSchema();
                         int revalue = 0;
@@ -430,7 +430,7 @@ namespace TORSADEX.HR.HRIS.UX
                                 string jbctidadmin = ds.Tables[0].Rows[0]["JBT_ID_ADMIN"].ToString();
                                 objSchema.JobDescrptionAdministrative = jbctidadmin;
                                 int empPeriodId = 0;
-                                IBLEmployee objemployeebl = (IBLEmployee)SetupBLFactory.GetEmployee();
+                                IBLEmployee objemployeebl = SetupBLFactory.GetEmployee();
                                 // The latest period on record is used to fetch the previous
                                 // placement row. Benefit and fund fields that the grid does not
                                 // show are copied from that row into the new one.
@@ -579,7 +579,7 @@ namespace TORSADEX.HR.HRIS.UX
                             objHrmsSchema.HSL_Approve = 1;
                             objHrmsSchema.HSL_Reject = 0;
                             int createHrmsSyncLog = 0;
-                            IBLHRMSSynlog objHrmsSyncBl = (IBLHRMSSynlog)SetupBLFactory.GetHRMSSynclog();
+                            IBLHRMSSynlog objHrmsSyncBl = SetupBLFactory.GetHRMSSynclog();
                             IEnvelope objHrmsEnv = new Envelope();
                             objHrmsEnv.SetMaster(objHrmsSchema);
                             createHrmsSyncLog = objHrmsSyncBl.Insert(objHrmsEnv);

@@ -187,7 +187,7 @@ namespace TORSADEX.HR.HRIS.UX
                 {
 
                     List<object> objList = new List<object>();
-                    IBLEmployee blEmp = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee blEmp = SetupBLFactory.GetEmployee();
 
                     IEnvelope objEnvelope = new Envelope();
                     EmployeeQualificationSchema objEmpQualif = new EmployeeQualificationSchema();
@@ -349,7 +349,7 @@ namespace TORSADEX.HR.HRIS.UX
                 int hrms_rowEffect = 0;
 
 
-                IBLEmployee blEmp = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee blEmp = SetupBLFactory.GetEmployee();
 
                 IEnvelope objEnv = new Envelope();
                 EmployeeQualificationSchema objEmpQual = new EmployeeQualificationSchema();
@@ -453,7 +453,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 try
                 {
-                    IBLEmployee blEmp = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee blEmp = SetupBLFactory.GetEmployee();
 
                     IEnvelope objEnvelope = new Envelope();
                     EmployeeQualificationSchema objEmpQualif = new EmployeeQualificationSchema();

@@ -197,7 +197,7 @@ namespace TORSADEX.HR.HRIS.UX
                     CheckBox chkEditEmpRefInternal = (CheckBox)dataItem["Internal"].FindControl("chkEditEmpRefInternal");
                     try
                     {
-                        IBLEmployee oIBLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                        IBLEmployee oIBLEmployee = SetupBLFactory.GetEmployee();
                         IEnvelope oEnvelope = new Envelope();
                         EmployeeReferencesSchema oEmployeeReferencesSchema = new EmployeeReferencesSchema();
                         int rows = 0;
@@ -280,7 +280,7 @@ namespace TORSADEX.HR.HRIS.UX
                     // on the table view or this cast and lookup throw.
                     string EMP_ID = ((Hashtable)dataItem.OwnerTableView.DataKeyValues[dataItem.ItemIndex])["EMP_ID"].ToString();
                     string REF_SEQ_NO = ((Hashtable)dataItem.OwnerTableView.DataKeyValues[dataItem.ItemIndex])["REF_SEQ_NO"].ToString();
-                    IBLEmployee oIBLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee oIBLEmployee = SetupBLFactory.GetEmployee();
                     IEnvelope oEnvelope = new Envelope();
 
                     EmployeeReferencesSchema oEmployeeReferencesSchema = new EmployeeReferencesSchema();
@@ -342,7 +342,7 @@ namespace TORSADEX.HR.HRIS.UX
                 {
                     try
                     {
-                        IBLEmployee oIBLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                        IBLEmployee oIBLEmployee = SetupBLFactory.GetEmployee();
                         IEnvelope oEnvelope = new Envelope();
                         EmployeeReferencesSchema oEmployeeReferencesSchema = new EmployeeReferencesSchema();
                         int rows = 0;
@@ -462,7 +462,7 @@ namespace TORSADEX.HR.HRIS.UX
                         string subject = string.Empty;
                         ADMIN.CORE.AdminMailQueueSchema sch = new ADMIN.CORE.AdminMailQueueSchema();
                         ADMIN.CORE.AdminMailQueueSchema sch2 = new ADMIN.CORE.AdminMailQueueSchema();
-                        IBLEmployee empBL = (IBLEmployee)SetupBLFactory.GetEmployee();
+                        IBLEmployee empBL = SetupBLFactory.GetEmployee();
                         ADMIN.CORE.IBLAdminMailQueue mailBL = (ADMIN.CORE.IBLAdminMailQueue)ADMIN.BUSINESSLOGIC.AdminBLFactory.GetAdminMailQueue();
                         IEnvelope oEnvelope = new Envelope();
                         int rows = 0;
@@ -471,7 +471,7 @@ namespace TORSADEX.HR.HRIS.UX
                         string modulename = "Personnel";
                         string FormName = "Employee";
 
-                        IBLEmployee oIBLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                        IBLEmployee oIBLEmployee = SetupBLFactory.GetEmployee();
                         // The body template is looked up by body type, module, form and activity.
                         // When no row matches, a fixed text is used instead.
                         DataSet ds = (DataSet)oIBLEmployee.GetEmailBodyFOrmatByID(emailBodyType, modulename, FormName, activity).GetMaster();

@@ -103,7 +103,7 @@ namespace TORSADEX.HR.HRIS.UX
                     }
 
                     int count = 0;
-                    IBLEmployee oblemployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee oblemployee = SetupBLFactory.GetEmployee();
                     count = oblemployee.SelectNICByEmpCode(EMP_NIC.Text, txtCode.Text);
                     // Only a count of exactly 1 is treated as a duplicate. 0 and any other count
                     // let the save continue.
@@ -129,7 +129,7 @@ namespace TORSADEX.HR.HRIS.UX
                 //Validate Employee RFID
                 if (!string.IsNullOrEmpty(txtRfid.Text))
                 {
-                    IBLEmployee oblemployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee oblemployee = SetupBLFactory.GetEmployee();
                     bool IsExist = false;
                     IsExist = oblemployee.IsRFIDExist(txtCode.Text, txtRfid.Text);
                     if (IsExist)
@@ -148,7 +148,7 @@ namespace TORSADEX.HR.HRIS.UX
                 // whitespace-only ID can hit "Not a Valid ID" first.
                 if (txtUserID.Text != string.Empty)
                 {
-                    IBLMembers oblmember = (IBLMembers)SetupBLFactory.GetMember();
+                    IBLMembers oblmember = SetupBLFactory.GetMember();
                     IEnvelope env = new CORE.Envelope();
                     string EmpId = lblEmp_Id.Text;
                     env.SetMaster(EmpId);
@@ -179,7 +179,7 @@ namespace TORSADEX.HR.HRIS.UX
                     }
                     else
                     {
-                        IBLEmployee oblEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                        IBLEmployee oblEmployee = SetupBLFactory.GetEmployee();
                         EmployeeSchema osc = new EmployeeSchema();
                         IEnvelope oEnv = new CORE.Envelope();
                         int result = 0;
@@ -412,7 +412,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void GetBankBranch()
         {
-            IBLEmployee iblcostcntr = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee iblcostcntr = SetupBLFactory.GetEmployee();
             IEnvelope oenv = new TORSADEX.HR.HRIS.CORE.Envelope();
             DataSet ds = (DataSet)iblcostcntr.GetAllBank().GetMaster();
 

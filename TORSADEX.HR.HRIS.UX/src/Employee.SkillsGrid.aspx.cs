@@ -223,7 +223,7 @@ namespace TORSADEX.HR.HRIS.UX {
                     Label lblSkillLevel = (Label)item["ESK_LEVEL"].FindControl("lblSkillLevel");
                     try
                     {
-                        IBLEmployee blObj = (IBLEmployee)SetupBLFactory.GetEmployee();
+                        IBLEmployee blObj = SetupBLFactory.GetEmployee();
                         IEnvelope env = new Envelope();
                         EmployeeSkillsSchema dc = new EmployeeSkillsSchema();
                         int result = 0;
@@ -276,7 +276,7 @@ namespace TORSADEX.HR.HRIS.UX {
                     string strEmpID = item.OwnerTableView.DataKeyValues[item.ItemIndex]["EMP_ID"].ToString();
                     string strSeqNo = item.OwnerTableView.DataKeyValues[item.ItemIndex]["ESK_SEQUENCENO"].ToString();
 
-                    IBLEmployee blObj = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee blObj = SetupBLFactory.GetEmployee();
                     IEnvelope env = new Envelope();
                     EmployeeSkillsSchema dc = new EmployeeSkillsSchema();
                     try
@@ -308,7 +308,7 @@ namespace TORSADEX.HR.HRIS.UX {
                 {
                     try
                     {
-                        IBLEmployee blObj = (IBLEmployee)SetupBLFactory.GetEmployee();
+                        IBLEmployee blObj = SetupBLFactory.GetEmployee();
                         IEnvelope env = new Envelope();
                         EmployeeSkillsSchema dc = new EmployeeSkillsSchema();
                         int result = 0;

@@ -39,7 +39,7 @@ namespace TORSADEX.HR.HRIS.UX
             RadComboBox ddlEditAdminReporting = (RadComboBox)((GridEditableItem)item)["ADMINEmpFullName"].FindControl("ddlEditAdminReporting");
             RadComboBox ddlEditFuncReporting = (RadComboBox)((GridEditableItem)item)["FUNCEmpFullName"].FindControl("ddlEditFuncReporting");
             
-            IBLEmployee _BL = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee _BL = SetupBLFactory.GetEmployee();
             IEnvelope _criteria = new Envelope();
             IEnvelope _criteria1 = new Envelope();
             EmployeeSchema _temp = new EmployeeSchema();
@@ -301,7 +301,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private DataSet SelectEmployeePeriviousPeriodData(string _empID, int _periodId)
         {
-            IBLEmployee _BL = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee _BL = SetupBLFactory.GetEmployee();
             DataSet dsEmpData = (DataSet)_BL.GetByEmpPLacementByIdAndPeriod(_empID,_periodId.ToString()).GetMaster();
             return dsEmpData;
         }
@@ -313,7 +313,7 @@ namespace TORSADEX.HR.HRIS.UX
         private int SelectEmployeeMaxPeriod(string _empID)
         {
             int per = 0;
-            IBLEmployee _BL = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee _BL = SetupBLFactory.GetEmployee();
             per=_BL.GetNextEmployeeMaxPlacementPeriod(_empID);
             return per;
         }
@@ -333,7 +333,7 @@ namespace TORSADEX.HR.HRIS.UX
             int maxper = 0;
             int currPer = 0;
             int Status = 0;
-            IBLEmployee _BL = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee _BL = SetupBLFactory.GetEmployee();
             maxper = SelectEmployeeMaxPeriod(_empId);
             // ActivePeriodID must parse as an integer, otherwise Convert throws before anything is
             // saved.
@@ -389,7 +389,7 @@ namespace TORSADEX.HR.HRIS.UX
                 _hrmsSync.HSL_Reject = 0;
                 int rvalue = 0;
 
-                IBLHRMSSynlog _HRMSSyncHistory = (IBLHRMSSynlog)SetupBLFactory.GetHRMSSynclog();
+                IBLHRMSSynlog _HRMSSyncHistory = SetupBLFactory.GetHRMSSynclog();
                 IEnvelope _critariahistory = new Envelope();
                 _critariahistory.SetMaster(_hrmsSync);
                 rvalue=_HRMSSyncHistory.Insert(_critariahistory);
@@ -411,7 +411,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private int Insertplacement(DataSet _ds,int _periodId,string _jdId,string _funcEmpId,string _adminEmpId)
         {
-            IBLEmployee _BL = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee _BL = SetupBLFactory.GetEmployee();
             EmployeePlacementSchema _temp = new EmployeePlacementSchema();
             IEnvelope _critaria = new Envelope();
             int status = 0;
@@ -527,7 +527,7 @@ namespace TORSADEX.HR.HRIS.UX
         private int UpdateReportingAndJD(string _empId,int _periodId,string _jdId,string _funcEmpId,string _adminEmpId)
         {
             int status = 0;
-            IBLEmployee _BL = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee _BL = SetupBLFactory.GetEmployee();
             EmployeePlacementSchema _temp = new EmployeePlacementSchema();
             IEnvelope _critaria = new Envelope();
             _temp.ID = _empId;
@@ -547,7 +547,7 @@ namespace TORSADEX.HR.HRIS.UX
         private int UpdateReportingAndJD(string _empId, int _periodId, string _jdId, string _funcEmpId, string _adminEmpId,string _RosterGrp,string _empCategory)
         {
             int status = 0;
-            IBLEmployee _BL = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee _BL = SetupBLFactory.GetEmployee();
             EmployeePlacementSchema _temp = new EmployeePlacementSchema();
             IEnvelope _critaria = new Envelope();
             _temp.ID = _empId;
