@@ -53,7 +53,7 @@ namespace TORSADEX.HR.HRIS.UX
 
 				// The approved and accepted list is fetched again for the current job position, so
 				// the candidate must belong to that position to be matched here.
-				IBLCandidate blApplicant = (IBLCandidate)RecruitmentBLFactory.GetCandidate();
+				IBLCandidate blApplicant = RecruitmentBLFactory.GetCandidate();
                 IEnvelope envApplicantCriteria = new Envelope();
                 envApplicantCriteria.SetMaster(ddlJobPosition.SelectedValue);
 				dsApplicant = blApplicant.GetApprovedAndAccepted(envApplicantCriteria).GetMaster() as DataSet;
@@ -541,7 +541,7 @@ namespace TORSADEX.HR.HRIS.UX
 		private void PopulateJobPosition()
 		{
 			ddlJobPosition.Items.Clear();
-			IBLRequest blJdc = (IBLRequest)RecruitmentBLFactory.GetRequest();
+			IBLRequest blJdc = RecruitmentBLFactory.GetRequest();
 			// Only requests that are currently published and have candidates are listed.
 			DataSet dsJdc = (DataSet)blJdc.GetCurrentPublishedAndHasCandidate().GetMaster();
 			ddlJobPosition.DataSource = dsJdc.Tables[0];

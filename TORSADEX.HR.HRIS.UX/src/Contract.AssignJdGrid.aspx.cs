@@ -44,7 +44,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 IBLOperations objQlificationBl = SetupBLFactory.GetQualification();
                 IEnvelope objEnvelope = new Envelope();              
-                IBLEmployee objEmpBl = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee objEmpBl = SetupBLFactory.GetEmployee();
 
                 DataSet dsReportingType = (DataSet)objEmpBl.GetReportingType(objEnvelope).GetMaster();
 
@@ -100,7 +100,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 }
 
-                IBLJobDescription objJDBl = (IBLJobDescription)ProfileBLFactory.GetJobDescription();
+                IBLJobDescription objJDBl = ProfileBLFactory.GetJobDescription();
                 DataSet dsJD = (DataSet)objJDBl.GetAllJDWithDepartments(RecordStatus.Active).GetMaster();
 
                 if (dsJD.Tables[0].Rows.Count > 0)
@@ -161,7 +161,7 @@ namespace TORSADEX.HR.HRIS.UX
                 GridDataItem item = (GridDataItem)e.Item;                
                 string ReportingType = ((Hashtable)item.OwnerTableView.DataKeyValues[item.ItemIndex])["RT_ID"].ToString();
                 objEnvelope.SetMaster(ReportingType);
-                IBLEmployee objEmployeeBl = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee objEmployeeBl = SetupBLFactory.GetEmployee();
                 // One employee list serves both reporting combos; it is filtered by this row's
                 // reporting type and the current employee in lblEmpID.
                 DataSet ds = (DataSet)objEmployeeBl.GetEmployeeByReportingType(ReportingType.ToString(), lblEmpID.Text).GetMaster();
@@ -273,7 +273,7 @@ namespace TORSADEX.HR.HRIS.UX
             // nothing is preselected.
             if (e.Item is GridFooterItem && !e.Item.IsInEditMode)
             {
-                IBLEmployee objEmpBl = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee objEmpBl = SetupBLFactory.GetEmployee();
                 IEnvelope objEnvelope = new Envelope();
                 DataSet dsReportingType = (DataSet)objEmpBl.GetReportingType(objEnvelope).GetMaster();
 
@@ -304,7 +304,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 }
 
-                IBLJobDescription objJDBl = (IBLJobDescription)ProfileBLFactory.GetJobDescription();
+                IBLJobDescription objJDBl = ProfileBLFactory.GetJobDescription();
                 DataSet dsJD = (DataSet)objJDBl.GetAllJDWithDepartments(RecordStatus.Active).GetMaster();
 
                 if (dsJD.Tables[0].Rows.Count > 0)
@@ -355,7 +355,7 @@ namespace TORSADEX.HR.HRIS.UX
                 {
                     try
                     {
-                        IBLEmployee objBlEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                        IBLEmployee objBlEmployee = SetupBLFactory.GetEmployee();
                         IEnvelope objEnvelope = new Envelope();
                         AssignJdSchema objAssignJdSchema = new AssignJdSchema();
 
@@ -434,7 +434,7 @@ namespace TORSADEX.HR.HRIS.UX
                 {
                     try
                     {
-                        IBLEmployee objBlEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                        IBLEmployee objBlEmployee = SetupBLFactory.GetEmployee();
                         IEnvelope objEnvelope = new Envelope();
                         AssignJdSchema objAssignJdSchema = new AssignJdSchema();
 
@@ -501,7 +501,7 @@ namespace TORSADEX.HR.HRIS.UX
                 
                 try
                 {
-                    IBLEmployee objBlEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee objBlEmployee = SetupBLFactory.GetEmployee();
                     IEnvelope objEnvelope = new Envelope();
                     AssignJdSchema objAssignJdSchema = new AssignJdSchema();
 
@@ -574,7 +574,7 @@ namespace TORSADEX.HR.HRIS.UX
                     // The row is taken by grid item index, so the table order must match the order
                     // of the rows shown in the grid.
                     DataRow dr = dtAssignJd.Rows[item.ItemIndex];
-                    IBLEmployee objBlEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee objBlEmployee = SetupBLFactory.GetEmployee();
                     IEnvelope objEnvelope = new Envelope();
                     dr["SID"] = lblEmpID.Text;
                     // RTID 0 marks the row as not yet stored, since it stays in memory until the

@@ -124,7 +124,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             try
             {
-                IBLEmployee objBLCommon = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee objBLCommon = SetupBLFactory.GetEmployee();
                 int ret = objBLCommon.RejectPendingEmployees(Request.QueryString["emp_code"]);
 
                 if (ret == 1)

@@ -42,7 +42,7 @@ namespace TORSADEX.HR.HRIS.UX
                 try
                 {
                     IBLEmployee objIBLEmployee;
-                    objIBLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    objIBLEmployee = SetupBLFactory.GetEmployee();
                     EmployeeExperienceSchema objEmployeeExperienceSchema = new EmployeeExperienceSchema();
                     IEnvelope objEnvelope = new Envelope();
                     Int32 intAffectedRows = 0;
@@ -384,7 +384,7 @@ namespace TORSADEX.HR.HRIS.UX
                         RadDatePicker rdpEnDate = (RadDatePicker)gf["ENDATE"].FindControl("rdpToDateAdd");
                         TextBox txtEmployer = (TextBox)gf["EMPLOYER"].FindControl("txtEmployerAdd");
                         IBLEmployee objIBLEmployee;
-                        objIBLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                        objIBLEmployee = SetupBLFactory.GetEmployee();
                         EmployeeExperienceSchema objEmployeeExperienceSchema = new EmployeeExperienceSchema();
                         IEnvelope objEnvelope = new Envelope();
                         Int32 intAffectedRows = 0;
@@ -524,7 +524,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private void DirectExpreienceGrid()
         {
-            IBLEmployee objIBLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee objIBLEmployee = SetupBLFactory.GetEmployee();
             IEnvelope objEnvelope = new Envelope();
             DataSet objResultset = (DataSet)objIBLEmployee.GetExperienceByEmployeeId(lblEmpID.Text).GetMaster();
             gvExperience.DataSource = objResultset.Tables[0];
@@ -543,7 +543,7 @@ namespace TORSADEX.HR.HRIS.UX
             RadDatePicker rdpStDate = (RadDatePicker)gridFooterItem["STDATE"].FindControl("rdpFromDateAdd");
             RadDatePicker rdpEnDate = (RadDatePicker)gridFooterItem["ENDATE"].FindControl("rdpToDateAdd");
             TextBox txtEmployer = (TextBox)gridFooterItem["EMPLOYER"].FindControl("txtEmployerAdd");
-            IBLEmployee objIBLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee objIBLEmployee = SetupBLFactory.GetEmployee();
             DataRow dr = dtExperience.NewRow();
             dr["SID"] = String.Empty;
             dr["EID"] = objIBLEmployee.GetNextEmployeeExperienceId(lblEmpID.Text);

@@ -36,7 +36,7 @@ namespace TORSADEX.HR.HRIS.UX
             // With no joining date chosen, the period selection is left unchanged.
             if (rdp_JoiningDate.SelectedDate.HasValue)
             {
-                _joinDate = (DateTime)rdp_JoiningDate.SelectedDate.Value;
+                _joinDate = rdp_JoiningDate.SelectedDate.Value;
                 foreach (DataRow dr in _dsCalenderPeriod.Tables[0].Rows)
                 {
                     _startDate = Convert.ToDateTime(dr["CLP_DATESTART"]);

@@ -56,7 +56,7 @@ namespace TORSADEX.HR.HRIS.UX
             RadComboBox ddlAdminReporting = (RadComboBox)((dataItem as GridEditableItem)["ADMINEmpFullName"].FindControl("ddlEditAdminReporting"));
             RadComboBox ddlFuncReporting = (RadComboBox)((dataItem as GridEditableItem)["FUNCEmpFullName"].FindControl("ddlEditFuncReporting"));
 
-            IBLEmployee _ibl = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee _ibl = SetupBLFactory.GetEmployee();
             IEnvelope _env = new TORSADEX.HR.HRIS.CORE.Envelope();
             IEnvelope _envEmp = new TORSADEX.HR.HRIS.CORE.Envelope();
             EmployeeSchema _sch = new EmployeeSchema();
@@ -177,7 +177,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private DataSet SelectEmployeePeriviousPeriodData(String _empID, int _periodId)
         {
-            IBLEmployee _ibl = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee _ibl = SetupBLFactory.GetEmployee();
             // The period is passed to the lookup as a string, for example 12 becomes "12".
             DataSet ds = (DataSet)_ibl.GetByEmpPLacementByIdAndPeriod(_empID, Convert.ToString(_periodId)).GetMaster();
             return ds;
@@ -186,7 +186,7 @@ namespace TORSADEX.HR.HRIS.UX
         private int SelectEmployeeMaxPeriod(String _empID)
         {
             int _iMaxPeriod = 0;
-            IBLEmployee _ibl = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee _ibl = SetupBLFactory.GetEmployee();
             // This value is compared with the active period to decide whether the placement is
             // updated or carried forward.
             _iMaxPeriod = _ibl.GetNextEmployeeMaxPlacementPeriod(_empID);
@@ -197,7 +197,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             // iRow stays 0 when the active period precedes the employee's latest period.
             int iRow = 0,_maxPeriodId = 0, _activePeriodId = 0;
-            IBLEmployee _iblEmp = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee _iblEmp = SetupBLFactory.GetEmployee();
             _maxPeriodId = SelectEmployeeMaxPeriod(_empId);
             _activePeriodId = Convert.ToInt32(CommonMethods.UserContext.ActivePeriodID);
             // The branches turn on where the employee's latest placement period sits relative to
@@ -221,7 +221,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private int Insertplacement(DataSet _ds,int _periodId, string _jdId, string _funcEmpId, string _adminEmpId)
         {
-            IBLEmployee _ibl = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee _ibl = SetupBLFactory.GetEmployee();
             EmployeePlacementSchema _sch = new EmployeePlacementSchema();
             IEnvelope _env = new Envelope();
             int iRow = 0;
@@ -351,7 +351,7 @@ namespace TORSADEX.HR.HRIS.UX
         private int UpdateReportingAndJD(string _empId, int _periodId,string _jdId, string _funcEmpId, string _adminEmpId)
         {
             int iRow = 0;
-            IBLEmployee _iblEmp = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee _iblEmp = SetupBLFactory.GetEmployee();
             EmployeePlacementSchema _schEmp = new EmployeePlacementSchema();
             IEnvelope _envEmp = new Envelope();
             _schEmp.ID = _empId;

@@ -184,7 +184,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private void PopulateCalenderPeriod()
         {
-            IBLCalenderPeriod bll = (IBLCalenderPeriod)SetupBLFactory.GetCalenderPeriod();
+            IBLCalenderPeriod bll = SetupBLFactory.GetCalenderPeriod();
 
             // _dsCalenderPeriod keeps the fetched set so later code can read from it. It is
             // replaced on every call.
@@ -293,7 +293,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             if (requestNumber > 0)
             {
-                IBLCandidate bll = (IBLCandidate)RecruitmentBLFactory.GetCandidate();
+                IBLCandidate bll = RecruitmentBLFactory.GetCandidate();
                 IEnvelope env = new Envelope();
                 // The request number is passed to the business layer as a string master value.
                 env.SetMaster(requestNumber.ToString());
@@ -329,7 +329,7 @@ namespace TORSADEX.HR.HRIS.UX
             }
             else
             {
-                IBLContract bll = (IBLContract)RecruitmentBLFactory.GetContract();
+                IBLContract bll = RecruitmentBLFactory.GetContract();
                 IEnvelope env = new Envelope();
 
                 HRMSSynlogSchema hRMSSynlogSchemaPayrollMaster = new HRMSSynlogSchema();

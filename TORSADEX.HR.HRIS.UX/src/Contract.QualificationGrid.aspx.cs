@@ -211,7 +211,7 @@ namespace TORSADEX.HR.HRIS.UX
                         IEnvelope messsageEnvelope = new Envelope();
                         int result = 0;
                         EmployeeQualificationSchema qualificationSchema = new EmployeeQualificationSchema();
-                        IBLEmployee blEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                        IBLEmployee blEmployee = SetupBLFactory.GetEmployee();
 
                         qualificationSchema.EmployeeID = lblEmpID.Text;
                         // The next sequence number comes from the business layer for this
@@ -352,7 +352,7 @@ namespace TORSADEX.HR.HRIS.UX
             TextBox txtQualificationMinor = (TextBox)gridFooterItem["MINOR"].FindControl("txtQLFMinorAdd");
             TextBox txtQualificationPassOut = (TextBox)gridFooterItem["PASSOUT"].FindControl("txtQualificationPassOutAdd");
             TextBox txtQualificationResult = (TextBox)gridFooterItem["RESULT"].FindControl("txtQLFResultAdd");
-            IBLEmployee blEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee blEmployee = SetupBLFactory.GetEmployee();
             DataRow drRow;
             // The grid source is assigned here, but DataBind is left to the caller.
             drRow = dtQualification.NewRow();
@@ -493,7 +493,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private void DirectFillQualificationGrid()
         {
-            IBLEmployee selectedEmployeeQualification = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee selectedEmployeeQualification = SetupBLFactory.GetEmployee();
             DataSet empSkillSet = (DataSet)selectedEmployeeQualification.GetQualificationByEmployeeId(lblEmpID.Text).GetMaster();
             gvQualification.DataSource = empSkillSet.Tables[0];
         }
@@ -550,7 +550,7 @@ namespace TORSADEX.HR.HRIS.UX
                 GridDataItem item = (GridDataItem)e.Item;
                 string userControlSequence = ((Hashtable)item.OwnerTableView.DataKeyValues[item.ItemIndex])["EID"].ToString();
 
-                IBLEmployee blEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee blEmployee = SetupBLFactory.GetEmployee();
                 IEnvelope messageEnvelope = new Envelope();
                 EmployeeExperienceSchema expSchema = new EmployeeExperienceSchema();
 

@@ -39,7 +39,7 @@ public partial class Contract : BaseClass
         try
         {
             int Result = 0;
-            IBLContract contract = (IBLContract)RecruitmentBLFactory.GetContract();
+            IBLContract contract = RecruitmentBLFactory.GetContract();
 
             IEnvelope objEnvelope = new Envelope();
             
@@ -465,7 +465,7 @@ public partial class Contract : BaseClass
                 }
             }
 
-            IBLEmployee IBLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee IBLEmployee = SetupBLFactory.GetEmployee();
 
             string jdID = string.Empty;
             if (ddlJobPosition.SelectedIndex > 0)
@@ -570,7 +570,7 @@ public partial class Contract : BaseClass
 
             if (ddlJobPosition.SelectedIndex > 0)
             {
-                IBLCandidate candidate = (IBLCandidate)RecruitmentBLFactory.GetCandidate();
+                IBLCandidate candidate = RecruitmentBLFactory.GetCandidate();
 
                 IBLOperations jobDescBL = ProfileBLFactory.GetJobDescription();
 
@@ -1137,9 +1137,9 @@ public partial class Contract : BaseClass
                 IEnvelope objEnvjOfferId = new Envelope();
                 objEnvjOfferId.SetMaster(updateJobofferSchema);
 
-                IBLJobOffer blJobOffer = (IBLJobOffer)RecruitmentBLFactory.GetJobOffer();
+                IBLJobOffer blJobOffer = RecruitmentBLFactory.GetJobOffer();
 
-                IBLEmployee blEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee blEmployee = SetupBLFactory.GetEmployee();
                 var employeeStatus = blEmployee.UpdatePendingEmployeeStatus(Request.QueryString["emp_code"]);
 
                 blJobOffer.UpdateCandidateHired(objEnvjOfferId);

@@ -137,7 +137,7 @@ namespace TORSADEX.HR.HRIS.UX
                 // SKID must be declared as a data key of the skills table view, or ToString throws
                 // on the null lookup.
                 string skillId = ((System.Collections.Hashtable)((GridDataItem)item).OwnerTableView.DataKeyValues[((GridDataItem)item).ItemIndex])["SKID"].ToString();
-                IBLEmployee objBL = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee objBL = SetupBLFactory.GetEmployee();
                 IEnvelope env = new Envelope();
                 EmployeeSkillsSchema objCrit = new EmployeeSkillsSchema();
                 try
@@ -217,7 +217,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 try
                 {
-                    IBLEmployee objBL = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee objBL = SetupBLFactory.GetEmployee();
                     EmployeeSkillsSchema objCrit = new EmployeeSkillsSchema();
                     IEnvelope env = new Envelope();
                     int i = 0;
@@ -268,7 +268,7 @@ namespace TORSADEX.HR.HRIS.UX
                 try
                 {
                     DataRow dr = dtSkill.Rows[((GridDataItem)editedItem).ItemIndex];
-                    IBLEmployee objBL = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee objBL = SetupBLFactory.GetEmployee();
                     IEnvelope env = new Envelope();
 
                     // SID and SKID are written before validation, so a validation failure still
@@ -480,7 +480,7 @@ namespace TORSADEX.HR.HRIS.UX
                         footer = (GridFooterItem)e.Item;
                         ddlSKLAdd = (RadComboBox)footer["SKL_TITLE"].FindControl("ddlSKLAdd");
                         ddlSTPAdd = (RadComboBox)footer["ESK_LEVEL"].FindControl("ddlSTPAdd");
-                        objBL = (IBLEmployee)SetupBLFactory.GetEmployee();
+                        objBL = SetupBLFactory.GetEmployee();
                         objCrit = new EmployeeSkillsSchema();
                         env = new Envelope();
                         i = 0;
@@ -526,7 +526,7 @@ namespace TORSADEX.HR.HRIS.UX
                         footer = (GridFooterItem)e.Item;
                         ddlSKLAdd = (RadComboBox)footer["SKL_TITLE"].FindControl("ddlSKLAdd");
                         ddlSTPAdd = (RadComboBox)footer["ESK_LEVEL"].FindControl("ddlSTPAdd");
-                        objBL = (IBLEmployee)SetupBLFactory.GetEmployee();
+                        objBL = SetupBLFactory.GetEmployee();
                         newRow = dtSkill.NewRow();
                         newRow["SID"] = lblEmpID.Text;
                         // New in-memory rows all get SKID 0, the same value the in-memory edit
@@ -589,7 +589,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private void DirectSkillGrid()
         {
-            IBLEmployee blEmployee = (IBLEmployee)SETUPBL.SetupBLFactory.GetEmployee();
+            IBLEmployee blEmployee = SETUPBL.SetupBLFactory.GetEmployee();
             IEnvelope objEnv = new Envelope();
             // Uses the first table of the returned DataSet.
             DataSet objMasterData = (DataSet)blEmployee.GetEmpSkillsByEmployeeId(lblEmpID.Text).GetMaster();
@@ -606,7 +606,7 @@ namespace TORSADEX.HR.HRIS.UX
             gridFooterItem = (GridFooterItem)e.Item;
             RadComboBox ddlSKLAdd = (RadComboBox)gridFooterItem["SKL_TITLE"].FindControl("ddlSKLAdd");
             RadComboBox ddlSTPAdd = (RadComboBox)gridFooterItem["ESK_LEVEL"].FindControl("ddlSTPAdd");
-            IBLEmployee objBL = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee objBL = SetupBLFactory.GetEmployee();
 
             DataRow newRow = dtSkill.NewRow();
             newRow["SID"] = lblEmpID.Text;
@@ -637,7 +637,7 @@ namespace TORSADEX.HR.HRIS.UX
             RadComboBox ddlSKLAdd = (RadComboBox)editedItem["SKL_TITLE"].FindControl("ddlSKLEdit");
             RadComboBox ddlSTPAdd = (RadComboBox)editedItem["ESK_LEVEL"].FindControl("ddlSTPEdit");
             DataRow dr = dtSkill.Rows[((GridDataItem)editedItem).ItemIndex];
-            IBLEmployee objBL = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee objBL = SetupBLFactory.GetEmployee();
             IEnvelope env = new Envelope();
 
             dr["SID"] = lblEmpID.Text;

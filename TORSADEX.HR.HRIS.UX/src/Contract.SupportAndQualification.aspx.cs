@@ -27,7 +27,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private void CandidateQualification(string _id)
         {
-            IBLCandidate objCand = (IBLCandidate)RecruitmentBLFactory.GetCandidate();
+            IBLCandidate objCand = RecruitmentBLFactory.GetCandidate();
             IEnvelope objEnv = new Envelope();
             objEnv.SetMaster(_id);
             DataSet dsDetails = objCand.GetCandidateQualificationByCandidateID(objEnv).GetMaster() as DataSet;
@@ -65,7 +65,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private void CandidateExperience(string _id)
         {
-            IBLCandidate objCand = (IBLCandidate)RecruitmentBLFactory.GetCandidate();
+            IBLCandidate objCand = RecruitmentBLFactory.GetCandidate();
             IEnvelope objEnv = new Envelope();
             DataSet dsDetails = objCand.GetExperienceByCandidateID(_id).GetMaster() as DataSet;
             if (dsDetails != null)
@@ -94,7 +94,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private void QualificationEmployee(string _id)
         {
-            IBLEmployee objEm = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee objEm = SetupBLFactory.GetEmployee();
             DataSet dsDetails = (DataSet)objEm.GetQualificationByEmployeeId(_id).GetMaster();
             if (dsDetails != null)
             {
@@ -119,7 +119,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         private void ExperienceEmployee(string _id)
         {
-            IBLEmployee objEm = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee objEm = SetupBLFactory.GetEmployee();
             IEnvelope objEnv = new Envelope();
             DataSet dsDetails = (DataSet)objEm.GetExperienceByEmployeeId(_id).GetMaster();
             if (dsDetails != null)
@@ -144,7 +144,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         private void SkillEmployee(string _id)
         {
-            IBLEmployee objEm = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee objEm = SetupBLFactory.GetEmployee();
             IEnvelope objEnv = new Envelope();
             DataSet dsDetails = (DataSet)objEm.GetEmpSkillsByEmployeeId(_id).GetMaster();
             if (dsDetails != null)
@@ -338,7 +338,7 @@ namespace TORSADEX.HR.HRIS.UX
             if (IsNew == false)
             {
                 GridDataItem item = (GridDataItem)e.Item;
-                IBLEmployee objUp = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee objUp = SetupBLFactory.GetEmployee();
                 IEnvelope env = new Envelope();
                 EmployeeQualificationSchema objS = new EmployeeQualificationSchema();
                 try
@@ -408,7 +408,7 @@ namespace TORSADEX.HR.HRIS.UX
                 try
                 {
                     EmployeeQualificationSchema objSkill = new EmployeeQualificationSchema();
-                    IBLEmployee obj = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee obj = SetupBLFactory.GetEmployee();
                     objSkill.EmployeeID = lblEmpID.Text;
                     // The sequence number comes from the edit template's label, not from the id
                     // data key read above, so the two must hold the same QID.

@@ -50,7 +50,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                     int resultInt = 0;
 
-                    IBLEmployee employee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee employee = SetupBLFactory.GetEmployee();
                     IEnvelope envelope = new Envelope();
                     AssignJdSchema employeeDataItem = new AssignJdSchema();
                     try
@@ -142,7 +142,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private void DirectAssignJDGrid()
         {
-            IBLEmployee employee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee employee = SetupBLFactory.GetEmployee();
             IEnvelope env = new Envelope();
             env.SetMaster(lblEmpID.Text.ToString());
             DataSet ds = (DataSet)employee.GetReportingTypeU(env).GetMaster();
@@ -168,7 +168,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 DataRow dr = dtAssignJd.Rows[editedItem.ItemIndex];
 
-                IBLEmployee employeeMetaData = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee employeeMetaData = SetupBLFactory.GetEmployee();
                 IEnvelope envMetaData = new Envelope();
 
 
@@ -236,7 +236,7 @@ namespace TORSADEX.HR.HRIS.UX
 
 
          
-                    IBLEmployee employeeMetaData = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee employeeMetaData = SetupBLFactory.GetEmployee();
 
 
                     DataRow dr = dtAssignJd.NewRow();
@@ -299,7 +299,7 @@ namespace TORSADEX.HR.HRIS.UX
                 RadComboBox _ddlFuncReporting = (RadComboBox)oItem["FUNCEmpFullName"].FindControl("ddlAddFuncReporting");
               
                 ///Get Level
-                IBLEmployee employee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee employee = SetupBLFactory.GetEmployee();
                 IEnvelope env = new Envelope();
                 EmployeeSchema employeeDataItem = new EmployeeSchema();
                 AssignJdSchema empJDDataItem = new AssignJdSchema();
@@ -314,7 +314,7 @@ namespace TORSADEX.HR.HRIS.UX
 
 
                 #region Update AssignJD Data
-                IBLEmployee crEmployeeAdmin = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee crEmployeeAdmin = SetupBLFactory.GetEmployee();
                 if (_ddlReportingType.SelectedIndex > 0)
                 {
                     // The value is converted to an integer, so a comma-separated value like those
@@ -322,7 +322,7 @@ namespace TORSADEX.HR.HRIS.UX
                     if (System.Convert.ToInt32(_ddlReportingType.SelectedValue) != 0)
                     {
 
-                        IBLEmployee crEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                        IBLEmployee crEmployee = SetupBLFactory.GetEmployee();
                         DataSet ds = (DataSet)crEmployee.GetEmployeeByReportingType(_ddlReportingType.SelectedValue, lblEmpID.Text).GetMaster();
 
                         // The administrative list is rebound only when candidates exist. With
@@ -397,7 +397,7 @@ namespace TORSADEX.HR.HRIS.UX
                 RadComboBox _ddlFuncReporting = (RadComboBox)(oItem as GridEditableItem)["FUNCEmpFullName"].FindControl("ddlEditFuncReporting");
               
                ///Get Level
-                IBLEmployee employee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee employee = SetupBLFactory.GetEmployee();
                 IEnvelope env = new Envelope();
                 EmployeeSchema employeeDataItem = new EmployeeSchema();
                 AssignJdSchema empJDDataItem = new AssignJdSchema();
@@ -406,12 +406,12 @@ namespace TORSADEX.HR.HRIS.UX
 
                 int rtJDTag = System.Convert.ToInt32(dataSet.Tables[0].Rows[0]["RT_JDTAG"].ToString());
 
-                IBLEmployee crEmployeeAdmin = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee crEmployeeAdmin = SetupBLFactory.GetEmployee();
                 if (_ddlReportingType.SelectedIndex > 0)
                 {
                     if (System.Convert.ToInt32(_ddlReportingType.SelectedValue) != 0)
                     {
-                        IBLEmployee crEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                        IBLEmployee crEmployee = SetupBLFactory.GetEmployee();
                         DataSet ds = (DataSet)crEmployee.GetEmployeeByReportingType(_ddlReportingType.SelectedValue, lblEmpID.Text).GetMaster();
                         if (ds.Tables[0].Rows.Count > 0)
                         {
@@ -471,7 +471,7 @@ namespace TORSADEX.HR.HRIS.UX
             RadComboBox _ddlAdminReporting = (RadComboBox)oItem["ADMINEmpFullName"].FindControl("ddlAddAdminReporting");
             RadComboBox _ddlFuncReporting = (RadComboBox)oItem["FUNCEmpFullName"].FindControl("ddlAddFuncReporting");
 
-            IBLEmployee employee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee employee = SetupBLFactory.GetEmployee();
             IEnvelope empEnv = new Envelope();
             IEnvelope env = new Envelope();
             EmployeeSchema employeeDataItem = new EmployeeSchema();
