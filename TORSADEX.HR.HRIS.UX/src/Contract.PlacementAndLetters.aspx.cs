@@ -179,18 +179,15 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLEmployee _ibl = SetupBLFactory.GetEmployee();
             // The period is passed to the lookup as a string, for example 12 becomes "12".
-            DataSet ds = (DataSet)_ibl.GetByEmpPLacementByIdAndPeriod(_empID, Convert.ToString(_periodId)).GetMaster();
-            return ds;
+            return (DataSet)_ibl.GetByEmpPLacementByIdAndPeriod(_empID, Convert.ToString(_periodId)).GetMaster();
         }
 
         private int SelectEmployeeMaxPeriod(String _empID)
         {
-            int _iMaxPeriod = 0;
             IBLEmployee _ibl = SetupBLFactory.GetEmployee();
             // This value is compared with the active period to decide whether the placement is
             // updated or carried forward.
-            _iMaxPeriod = _ibl.GetNextEmployeeMaxPlacementPeriod(_empID);
-            return _iMaxPeriod;
+            return _ibl.GetNextEmployeeMaxPlacementPeriod(_empID);
         }
 
         private int InsertUpdateJDAndReporting(string _empId, string _jdId, string _funcEmpId, string _adminEmpId)
@@ -350,7 +347,6 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private int UpdateReportingAndJD(string _empId, int _periodId,string _jdId, string _funcEmpId, string _adminEmpId)
         {
-            int iRow = 0;
             IBLEmployee _iblEmp = SetupBLFactory.GetEmployee();
             EmployeePlacementSchema _schEmp = new EmployeePlacementSchema();
             IEnvelope _envEmp = new Envelope();
@@ -360,8 +356,7 @@ namespace TORSADEX.HR.HRIS.UX
             _schEmp.JobDescrptionAdministrative = _adminEmpId;
             _schEmp.JobDescrptionFunctional = _funcEmpId;
             _envEmp.SetMaster(_schEmp);
-            iRow = _iblEmp.UpdateRePortingAndJD(_envEmp);
-            return iRow;
+            return _iblEmp.UpdateRePortingAndJD(_envEmp);
         }
         #endregion
 

@@ -302,8 +302,7 @@ namespace TORSADEX.HR.HRIS.UX
         private DataSet SelectEmployeePeriviousPeriodData(string _empID, int _periodId)
         {
             IBLEmployee _BL = SetupBLFactory.GetEmployee();
-            DataSet dsEmpData = (DataSet)_BL.GetByEmpPLacementByIdAndPeriod(_empID,_periodId.ToString()).GetMaster();
-            return dsEmpData;
+            return (DataSet)_BL.GetByEmpPLacementByIdAndPeriod(_empID,_periodId.ToString()).GetMaster();
         }
 
         /// <summary>
@@ -312,10 +311,8 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private int SelectEmployeeMaxPeriod(string _empID)
         {
-            int per = 0;
             IBLEmployee _BL = SetupBLFactory.GetEmployee();
-            per=_BL.GetNextEmployeeMaxPlacementPeriod(_empID);
-            return per;
+            return _BL.GetNextEmployeeMaxPlacementPeriod(_empID);
         }
 
         /// <summary>
@@ -526,7 +523,6 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private int UpdateReportingAndJD(string _empId,int _periodId,string _jdId,string _funcEmpId,string _adminEmpId)
         {
-            int status = 0;
             IBLEmployee _BL = SetupBLFactory.GetEmployee();
             EmployeePlacementSchema _temp = new EmployeePlacementSchema();
             IEnvelope _critaria = new Envelope();
@@ -536,8 +532,7 @@ namespace TORSADEX.HR.HRIS.UX
             _temp.JobDescrptionAdministrative = _adminEmpId;
             _temp.JobDescrptionFunctional = _funcEmpId;
             _critaria.SetMaster(_temp);
-            status = _BL.UpdateRePortingAndJD(_critaria);
-            return status;
+            return _BL.UpdateRePortingAndJD(_critaria);
         }
 
         /// <summary>
@@ -546,7 +541,6 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private int UpdateReportingAndJD(string _empId, int _periodId, string _jdId, string _funcEmpId, string _adminEmpId,string _RosterGrp,string _empCategory)
         {
-            int status = 0;
             IBLEmployee _BL = SetupBLFactory.GetEmployee();
             EmployeePlacementSchema _temp = new EmployeePlacementSchema();
             IEnvelope _critaria = new Envelope();
@@ -558,8 +552,7 @@ namespace TORSADEX.HR.HRIS.UX
             _temp.RosterGroup = _RosterGrp;
             _temp.EmployeeCategory = _empCategory;
             _critaria.SetMaster(_temp);
-            status = _BL.UpdateRePortingAndJD(_critaria);
-            return status;
+            return _BL.UpdateRePortingAndJD(_critaria);
         }
 
         protected void RadGridExp_ItemDataBound(object sender, GridItemEventArgs e)
