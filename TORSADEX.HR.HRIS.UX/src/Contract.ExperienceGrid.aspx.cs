@@ -310,7 +310,7 @@ namespace TORSADEX.HR.HRIS.UX
                     item.Text = "Please Select";
 
                     GridFooterItem footeritem = (GridFooterItem)e.Item;
-                    RadComboBox ddlfna = (RadComboBox)((GridFooterItem)footeritem)["FNA_TITLE"].FindControl("ddlFNAAdd");
+                    RadComboBox ddlfna = (RadComboBox)footeritem["FNA_TITLE"].FindControl("ddlFNAAdd");
                     if (ddlfna != null)
                     {
                         ddlfna.Items.Add(item);
@@ -350,7 +350,7 @@ namespace TORSADEX.HR.HRIS.UX
                     item.Text = "Please Select";
 
                     GridFooterItem footeritem = (GridFooterItem)e.Item;
-                    RadComboBox ddlJbt = (RadComboBox)((GridFooterItem)footeritem)["JBT_TITLE"].FindControl("ddlJBTAdd");
+                    RadComboBox ddlJbt = (RadComboBox)footeritem["JBT_TITLE"].FindControl("ddlJBTAdd");
                     if (ddlJbt != null)
                     {
                         ddlJbt.Items.Add(item);

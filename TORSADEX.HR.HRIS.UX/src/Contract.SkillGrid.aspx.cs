@@ -136,7 +136,7 @@ namespace TORSADEX.HR.HRIS.UX
                 item = (GridDataItem)e.Item;
                 // SKID must be declared as a data key of the skills table view, or ToString throws
                 // on the null lookup.
-                string skillId = ((System.Collections.Hashtable)((GridDataItem)item).OwnerTableView.DataKeyValues[((GridDataItem)item).ItemIndex])["SKID"].ToString();
+                string skillId = ((System.Collections.Hashtable)item.OwnerTableView.DataKeyValues[item.ItemIndex])["SKID"].ToString();
                 IBLEmployee objBL = SetupBLFactory.GetEmployee();
                 IEnvelope env = new Envelope();
                 EmployeeSkillsSchema objCrit = new EmployeeSkillsSchema();

@@ -256,9 +256,9 @@ namespace TORSADEX.HR.HRIS.UX
 
                     Telerik.Web.UI.GridFooterItem item = (Telerik.Web.UI.GridFooterItem)e.Item;
 
-                    Telerik.Web.UI.RadTextBox txtplan = (Telerik.Web.UI.RadTextBox)((Telerik.Web.UI.GridFooterItem)item)["EIP_PLAN"].FindControl("txtAddEIPPLAN");
-                    Telerik.Web.UI.RadDatePicker txtDate = (Telerik.Web.UI.RadDatePicker)((Telerik.Web.UI.GridFooterItem)item)["EIP_VALIDUPTO"].FindControl("txtExpiryDateAdd1");
-                    Telerik.Web.UI.RadComboBox ddlpanel = (Telerik.Web.UI.RadComboBox)((Telerik.Web.UI.GridFooterItem)item)["IP_PANELORGANIZATION"].FindControl("ddlAddEIPPanelORG");
+                    Telerik.Web.UI.RadTextBox txtplan = (Telerik.Web.UI.RadTextBox)item["EIP_PLAN"].FindControl("txtAddEIPPLAN");
+                    Telerik.Web.UI.RadDatePicker txtDate = (Telerik.Web.UI.RadDatePicker)item["EIP_VALIDUPTO"].FindControl("txtExpiryDateAdd1");
+                    Telerik.Web.UI.RadComboBox ddlpanel = (Telerik.Web.UI.RadComboBox)item["IP_PANELORGANIZATION"].FindControl("ddlAddEIPPanelORG");
 
                     objdatatableio.EmployeeID = lblEmp_Id.Text;
 
@@ -448,7 +448,7 @@ namespace TORSADEX.HR.HRIS.UX
 
 
                             Telerik.Web.UI.GridFooterItem footerItem = (Telerik.Web.UI.GridFooterItem)e.Item;
-                            Telerik.Web.UI.RadComboBox ddlAddEIPPanelORG = (Telerik.Web.UI.RadComboBox)((Telerik.Web.UI.GridFooterItem)footerItem)["IP_PANELORGANIZATION"].FindControl("ddlAddEIPPanelORG");
+                            Telerik.Web.UI.RadComboBox ddlAddEIPPanelORG = (Telerik.Web.UI.RadComboBox)footerItem["IP_PANELORGANIZATION"].FindControl("ddlAddEIPPanelORG");
 
                             if (ddlAddEIPPanelORG != null)
                             {
