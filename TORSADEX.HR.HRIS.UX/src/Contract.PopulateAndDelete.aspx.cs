@@ -39,13 +39,13 @@ namespace TORSADEX.HR.HRIS.UX
             //Leave Group
             IBLOperations bllLeaveGroup = SetupBLFactory.GetLeaveGroup();
             IEnvelope env = new Envelope();
-            DataSet dsll = bllLeaveGroup.GetAll(RecordStatus.Active).GetMaster() as DataSet;
+            DataSet dsFetchedLeaveGroup = bllLeaveGroup.GetAll(RecordStatus.Active).GetMaster() as DataSet;
 
             // The field is only assigned while it is still null, so it keeps the first fetched
-            // set. It is the same object as dsll, so it also gets the Desc column added below.
-            if (dsLeaveGroup == null && dsll != null && dsll.Tables.Count > 0)
+            // set. It is the same object as dsFetchedLeaveGroup, so it also gets the Desc column added below.
+            if (dsLeaveGroup == null && dsFetchedLeaveGroup != null && dsFetchedLeaveGroup.Tables.Count > 0)
             {
-                dsLeaveGroup = dsll;
+                dsLeaveGroup = dsFetchedLeaveGroup;
             }
 
             // Sort order "1" or "2" puts the code first and "3" or "4" puts the title first. For
@@ -53,11 +53,11 @@ namespace TORSADEX.HR.HRIS.UX
             // fetches a new DataSet, so adding Desc does not clash with a column from an earlier
             // call.
             if (_ddlSortOrder == "1" || _ddlSortOrder == "2")
-                dsll.Tables[0].Columns.Add("Desc", typeof(string), "'('+LVG_CODE+')' + ' ' + LVG_TITLE");
+                dsFetchedLeaveGroup.Tables[0].Columns.Add("Desc", typeof(string), "'('+LVG_CODE+')' + ' ' + LVG_TITLE");
             else if (_ddlSortOrder == "3" || _ddlSortOrder == "4")
-                dsll.Tables[0].Columns.Add("Desc", typeof(string), "LVG_TITLE + ' ' + '('+LVG_CODE+')'");
+                dsFetchedLeaveGroup.Tables[0].Columns.Add("Desc", typeof(string), "LVG_TITLE + ' ' + '('+LVG_CODE+')'");
             DataView dvLeaveGroup = new DataView();
-            dvLeaveGroup.Table = dsll.Tables[0];
+            dvLeaveGroup.Table = dsFetchedLeaveGroup.Tables[0];
             // Sort is by code for "1" and "4" and by title for "2" and "3", so order and label
             // format vary independently. For example, "4" shows "Annual (LG01)" but sorts by LG01.
             if (_ddlSortOrder == "1" || _ddlSortOrder == "4") dvLeaveGroup.Sort = "LVG_CODE";
@@ -72,21 +72,21 @@ namespace TORSADEX.HR.HRIS.UX
 
             IBLOperations bllSG = SetupBLFactory.GetSalaryGroup();
             IEnvelope envSG = new Envelope();
-            DataSet dsstlllSG = bllSG.GetAll(RecordStatus.Active).GetMaster() as DataSet;
+            DataSet dsFetchedSalaryGroup = bllSG.GetAll(RecordStatus.Active).GetMaster() as DataSet;
 
             // Same first-fetch-wins caching as the leave group, here for dsSalaryGroup.
-            if (dsSalaryGroup == null && dsstlllSG != null && dsstlllSG.Tables.Count > 0)
+            if (dsSalaryGroup == null && dsFetchedSalaryGroup != null && dsFetchedSalaryGroup.Tables.Count > 0)
             {
-                dsSalaryGroup = dsstlllSG;
+                dsSalaryGroup = dsFetchedSalaryGroup;
             }
 
             // Same label and sort rules as the leave group, using SLG_CODE and SLG_TITLE.
             if (_ddlSortOrder == "1" || _ddlSortOrder == "2")
-                dsstlllSG.Tables[0].Columns.Add("Desc", typeof(string), "'('+SLG_CODE+')' + ' ' + SLG_TITLE");
+                dsFetchedSalaryGroup.Tables[0].Columns.Add("Desc", typeof(string), "'('+SLG_CODE+')' + ' ' + SLG_TITLE");
             else if (_ddlSortOrder == "3" || _ddlSortOrder == "4")
-                dsstlllSG.Tables[0].Columns.Add("Desc", typeof(string), "SLG_TITLE + ' ' + '('+SLG_CODE+')'");
+                dsFetchedSalaryGroup.Tables[0].Columns.Add("Desc", typeof(string), "SLG_TITLE + ' ' + '('+SLG_CODE+')'");
             DataView dvSalaryGroup = new DataView();
-            dvSalaryGroup.Table = dsstlllSG.Tables[0];
+            dvSalaryGroup.Table = dsFetchedSalaryGroup.Tables[0];
             if (_ddlSortOrder == "1" || _ddlSortOrder == "4") dvSalaryGroup.Sort = "SLG_CODE";
             else if (_ddlSortOrder == "2" || _ddlSortOrder == "3") dvSalaryGroup.Sort = "SLG_TITLE";
 
@@ -102,26 +102,26 @@ namespace TORSADEX.HR.HRIS.UX
             envSG = new Envelope();
             // This reuses bllSG for the access group. The result goes into a separate DataSet so
             // the salary group set is not touched.
-            DataSet dsstlllSG_ = bllSG.GetAll(RecordStatus.Active).GetMaster() as DataSet;
+            DataSet dsFetchedAccessGroup = bllSG.GetAll(RecordStatus.Active).GetMaster() as DataSet;
 
             // Caches the first fetched access group set. It is the same object that gets the Desc
             // column below.
-            if (dsAccessGroup == null && dsstlllSG_ != null && dsstlllSG_.Tables.Count > 0)
+            if (dsAccessGroup == null && dsFetchedAccessGroup != null && dsFetchedAccessGroup.Tables.Count > 0)
             {
-                dsAccessGroup = dsstlllSG_;
+                dsAccessGroup = dsFetchedAccessGroup;
             }
 
             // Same label and sort rules, using ACG_CODE and ACG_TITLE.
             if (_ddlSortOrder == "1" || _ddlSortOrder == "2")
-                dsstlllSG_.Tables[0].Columns.Add("Desc", typeof(string), "'('+ACG_CODE+')' + ' ' + ACG_TITLE");
+                dsFetchedAccessGroup.Tables[0].Columns.Add("Desc", typeof(string), "'('+ACG_CODE+')' + ' ' + ACG_TITLE");
             else if (_ddlSortOrder == "3" || _ddlSortOrder == "4")
-                dsstlllSG_.Tables[0].Columns.Add("Desc", typeof(string), "ACG_TITLE + ' ' + '('+ACG_CODE+')'");
-            DataView dvSalaryGroup_ = new DataView();
-            dvSalaryGroup_.Table = dsstlllSG_.Tables[0];
-            if (_ddlSortOrder == "1" || _ddlSortOrder == "4") dvSalaryGroup_.Sort = "ACG_CODE";
-            else if (_ddlSortOrder == "2" || _ddlSortOrder == "3") dvSalaryGroup_.Sort = "ACG_TITLE";
+                dsFetchedAccessGroup.Tables[0].Columns.Add("Desc", typeof(string), "ACG_TITLE + ' ' + '('+ACG_CODE+')'");
+            DataView dvAccessGroup = new DataView();
+            dvAccessGroup.Table = dsFetchedAccessGroup.Tables[0];
+            if (_ddlSortOrder == "1" || _ddlSortOrder == "4") dvAccessGroup.Sort = "ACG_CODE";
+            else if (_ddlSortOrder == "2" || _ddlSortOrder == "3") dvAccessGroup.Sort = "ACG_TITLE";
 
-            rdc_AccessGroup.DataSource = dvSalaryGroup_;
+            rdc_AccessGroup.DataSource = dvAccessGroup;
             rdc_AccessGroup.DataTextField = "Desc";
             rdc_AccessGroup.DataValueField = "ACG_ID";
             // The access group is only copied to the employee when SelectedIndex > 0, so this
