@@ -246,10 +246,10 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 try
                 {
-                    IBLInsurancePlan objBLDescio = SetupBLFactory.GetInsurancePlan();
+                    IBLInsurancePlan insurancePlanBL = SetupBLFactory.GetInsurancePlan();
                     IEnvelope objEnvelope = new Envelope();
 
-                    InsurancePLanSchema objdatatableio = new InsurancePLanSchema();
+                    InsurancePLanSchema insurancePlanSchema = new InsurancePLanSchema();
                     
                     int val = 0;
 
@@ -260,30 +260,30 @@ namespace TORSADEX.HR.HRIS.UX
                     Telerik.Web.UI.RadDatePicker txtDate = (Telerik.Web.UI.RadDatePicker)item["EIP_VALIDUPTO"].FindControl("txtExpiryDateAdd1");
                     Telerik.Web.UI.RadComboBox ddlpanel = (Telerik.Web.UI.RadComboBox)item["IP_PANELORGANIZATION"].FindControl("ddlAddEIPPanelORG");
 
-                    objdatatableio.EmployeeID = lblEmp_Id.Text;
+                    insurancePlanSchema.EmployeeID = lblEmp_Id.Text;
 
                     // The next sequence number is fetched from the business layer before the
                     // insert. It is not reserved, so two inserts at the same moment for one
                     // employee could read the same number.
-                    objdatatableio.Insequencenumber = objBLDescio.GetNextEmployeeCustomOtherCardInfoBySeqNo(lblEmp_Id.Text);
+                    insurancePlanSchema.Insequencenumber = insurancePlanBL.GetNextEmployeeCustomOtherCardInfoBySeqNo(lblEmp_Id.Text);
 
-                    objdatatableio.plan = txtplan.Text;
+                    insurancePlanSchema.plan = txtplan.Text;
 
                     // Only the plan text is required. If the panel organisation is left at "Please
                     // Select", its value "0" is stored as it stands, and the date is optional.
-                    if (string.IsNullOrEmpty(objdatatableio.plan))
+                    if (string.IsNullOrEmpty(insurancePlanSchema.plan))
                     {
                         // This exception is caught below, so "Plan cannot be empty" reaches the
                         // user through the same message path as a data error.
                         throw new Exception("Plan cannot be empty");
                     }
 
-                    objdatatableio.panelorg = ddlpanel.SelectedValue;
+                    insurancePlanSchema.panelorg = ddlpanel.SelectedValue;
                     if (txtDate.SelectedDate.HasValue)
-                        objdatatableio.validupto = Convert.ToDateTime(txtDate.SelectedDate);
+                        insurancePlanSchema.validupto = Convert.ToDateTime(txtDate.SelectedDate);
 
-                    objEnvelope.SetMaster(objdatatableio);
-                    val = objBLDescio.Insert(objEnvelope);
+                    objEnvelope.SetMaster(insurancePlanSchema);
+                    val = insurancePlanBL.Insert(objEnvelope);
                     // A return value other than 1 leaves the footer as it was, with no message
                     // shown.
                     if (val == 1)
