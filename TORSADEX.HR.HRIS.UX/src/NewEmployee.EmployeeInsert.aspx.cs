@@ -25,8 +25,8 @@ namespace TORSADEX.HR.HRIS.UX
         {
             int result = 0;
             List <object> details = new List<object>();
-            IBLContract recruitmentBL = (IBLContract)RecruitmentBLFactory.GetContract();
-            IBLEmployee empBL = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLContract recruitmentBL = RecruitmentBLFactory.GetContract();
+            IBLEmployee empBL = SetupBLFactory.GetEmployee();
             IEnvelope parameters = new Envelope();
             IEnvelope contractParametersActivity = new Envelope();
             LogSchema log = new LogSchema();
@@ -1071,7 +1071,7 @@ namespace TORSADEX.HR.HRIS.UX
                 {
                     if (Convert.ToInt32(System.Configuration.ConfigurationManager.AppSettings["EmpInducApproval"].ToString()) == 1)
                     {
-                        IBLContract recruitmentBLEmpInduction = (IBLContract)RecruitmentBLFactory.GetContract();
+                        IBLContract recruitmentBLEmpInduction = RecruitmentBLFactory.GetContract();
                         IEnvelope parametersEmpIn = new Envelope();
                         PendingCandidateSchema cand_Schema = new PendingCandidateSchema();
                         // With induction approval on, the page must have been opened with a

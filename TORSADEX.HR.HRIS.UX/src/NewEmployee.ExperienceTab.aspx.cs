@@ -36,7 +36,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 try
                 {
-                    IBLEmployee blEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee blEmployee = SetupBLFactory.GetEmployee();
                     EmployeeExperienceSchema orgReporting = new EmployeeExperienceSchema();
                     IEnvelope result = new Envelope();
                     int retVal = 0;
@@ -424,7 +424,7 @@ namespace TORSADEX.HR.HRIS.UX
                         TextBox txtEmployer = (TextBox)footerItem["EMPLOYER"].FindControl("txtEmployerAdd");
                         TextBox txtPastExperience = (TextBox)footerItem["EEX_PAST_EXP"].FindControl("txtExperienceAdd");
 
-                        IBLEmployee blEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                        IBLEmployee blEmployee = SetupBLFactory.GetEmployee();
                         EmployeeExperienceSchema orgReporting = new EmployeeExperienceSchema();
                         IEnvelope result = new Envelope();
                         int retVal = 0;
@@ -574,7 +574,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private void DirectExpreienceGrid()
         {
-            IBLEmployee blEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee blEmployee = SetupBLFactory.GetEmployee();
             IEnvelope result = new Envelope();
             DataSet dsDegree = (DataSet)blEmployee.GetExperienceByEmployeeId(lblEmpID.Text).GetMaster();
             gvExperience.DataSource = dsDegree.Tables[0];
@@ -590,7 +590,7 @@ namespace TORSADEX.HR.HRIS.UX
             RadDatePicker dateFrom = (RadDatePicker)gridFooterItem["STDATE"].FindControl("rdpFromDateAdd");
             RadDatePicker dateTo = (RadDatePicker)gridFooterItem["ENDATE"].FindControl("rdpToDateAdd");
             TextBox txtEmployer = (TextBox)gridFooterItem["EMPLOYER"].FindControl("txtEmployerAdd");
-            IBLEmployee blEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee blEmployee = SetupBLFactory.GetEmployee();
 
             DataRow dr = dtExperience.NewRow();
             dr["SID"] = string.Empty;

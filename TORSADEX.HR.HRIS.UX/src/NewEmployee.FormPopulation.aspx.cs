@@ -106,7 +106,7 @@ namespace TORSADEX.HR.HRIS.UX
                 #region First Language
                 // One language list and one view feed all three language combos, so the three
                 // combos always offer the same entries in the same order.
-                IBLSLanguage Lang = (IBLSLanguage)SetupBLFactory.GetSLanguage();
+                IBLSLanguage Lang = SetupBLFactory.GetSLanguage();
                 DataSet Langdt = (DataSet)Lang.SelectLanguage().GetMaster();
 
                 if (_ddlSortOrder == "1" || _ddlSortOrder == "2")
@@ -273,7 +273,7 @@ namespace TORSADEX.HR.HRIS.UX
                 #region Job
                 // Job positions come from the profile factory and include only active job
                 // descriptions.
-                IBLJobDescription Jdb = (IBLJobDescription)ProfileBLFactory.GetJobDescription();
+                IBLJobDescription Jdb = ProfileBLFactory.GetJobDescription();
                 dosCont = new Envelope();
                 DataSet JobDs = (DataSet)Jdb.GetAllActiveJD().GetMaster();
 
@@ -424,7 +424,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private void Bank()
         {
-            IBLEmployee iboJobDescription = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee iboJobDescription = SetupBLFactory.GetEmployee();
             IEnvelope envSetupJobDesc = new Envelope();
             DataSet dsJob = (DataSet)iboJobDescription.GetAllBank().GetMaster();
 

@@ -103,7 +103,7 @@ namespace TORSADEX.HR.HRIS.UX
                     {
                         // The RFID check runs before any insert, so a duplicate card stops the
                         // save before anything is written.
-                        IBLEmployee objIBLemp = (IBLEmployee)SetupBLFactory.GetEmployee();
+                        IBLEmployee objIBLemp = SetupBLFactory.GetEmployee();
                         bool status = false;
 
                         // The employee code is passed with the RFID, so an RFID already held by
@@ -172,7 +172,7 @@ namespace TORSADEX.HR.HRIS.UX
                     {
                         string EmpCode = txt_EmployeeCode.Text;
                         EmployeeSchema objEmpRFID = new EmployeeSchema();
-                        IBLEmployee objEmp = (IBLEmployee)SetupBLFactory.GetEmployee();
+                        IBLEmployee objEmp = SetupBLFactory.GetEmployee();
                         int rErult = objEmp.UpdateEmployeeCode(EmpCode);
                     }
                     #endregion
@@ -204,7 +204,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             try
             {
-                IBLContract objIBLEmploy = (IBLContract)RecruitmentBLFactory.GetContract();
+                IBLContract objIBLEmploy = RecruitmentBLFactory.GetContract();
 
                 IEnvelope objEnvelope = new Envelope();
                 PendingCandidateSchema objSchema = new PendingCandidateSchema();
@@ -288,7 +288,7 @@ namespace TORSADEX.HR.HRIS.UX
             }
             else
             {
-                IBLCandidate objIBLCandidate = (IBLCandidate)RecruitmentBLFactory.GetCandidate();
+                IBLCandidate objIBLCandidate = RecruitmentBLFactory.GetCandidate();
                 IEnvelope objEnvelope = new Envelope();
 
                 objEnvelope.SetMaster(ddlJobPosition1.SelectedValue);

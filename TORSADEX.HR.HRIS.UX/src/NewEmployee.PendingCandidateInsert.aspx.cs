@@ -42,7 +42,7 @@ namespace TORSADEX.HR.HRIS.UX
             // reaches the business layer here, so a field that must be stored has to be copied
             // onto pdSchema as well.
             int result = 0;
-            IBLContract ibl = (IBLContract)RecruitmentBLFactory.GetContract();
+            IBLContract ibl = RecruitmentBLFactory.GetContract();
             IEnvelope envelope = new Envelope();
 
             HRMSSynlogSchema empSchema = new HRMSSynlogSchema();
@@ -407,7 +407,7 @@ namespace TORSADEX.HR.HRIS.UX
                 pdSchema.ProbationDays = 0;
             }
 
-            IBLEmployee iblEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee iblEmployee = SetupBLFactory.GetEmployee();
 
             // The lookup uses ddlJobPosition1 and runs only when a job position is picked. With no
             // job description row the id stays empty.

@@ -45,7 +45,7 @@ namespace TORSADEX.HR.HRIS.UX
                // shows no message.
                int save=0;
             #region pendingCode_By_Parking
-            var recruitBL = (IBLContract)RecruitmentBLFactory.GetContract();
+            var recruitBL = RecruitmentBLFactory.GetContract();
             IEnvelope contractEnvelope = new Envelope();
             PendingCandidateSchema parkSchema = new PendingCandidateSchema();
 
@@ -437,7 +437,7 @@ namespace TORSADEX.HR.HRIS.UX
                 empSchema.ProbationDays = 0;
                 parkSchema.ProbationDays = 0;
             }
-            var jobDescription = (IBLEmployee)SetupBLFactory.GetEmployee();
+            var jobDescription = SetupBLFactory.GetEmployee();
             // The result of this lookup is not used anywhere below. Still, the business call is
             // made on every save.
             IEnvelope contractor = jobDescription.SelectJD_IDByReq_ID(ddlJobPosition1.SelectedValue);

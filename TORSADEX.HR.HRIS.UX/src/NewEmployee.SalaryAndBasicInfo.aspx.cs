@@ -200,7 +200,7 @@ namespace TORSADEX.HR.HRIS.UX
 
             // Prefixes skip the sort choice and the "Desc" column. They show PFX_NAME in source
             // order, and the placeholder text here is "Select Prefix".
-            IBLSETUPPREFIX bl = (IBLSETUPPREFIX)RecruitmentBLFactory.getPrefix();
+            IBLSETUPPREFIX bl = RecruitmentBLFactory.getPrefix();
             DataSet ds = (DataSet)bl.GetAll(RecordStatus.All).GetMaster();
             DataView dv1 = new DataView();
             dv1.Table = ds.Tables[0];
@@ -265,7 +265,7 @@ namespace TORSADEX.HR.HRIS.UX
             // The selection is cleared before the list is rebound to the current period.
             rdc_Calender_Period.SelectedValue = null;
 
-            IBLCalenderPeriod bl = (IBLCalenderPeriod)SetupBLFactory.GetCalenderPeriod();
+            IBLCalenderPeriod bl = SetupBLFactory.GetCalenderPeriod();
             // The period is kept in _dsCalenderPeriod, so the rows bound here remain available
             // after this method returns.
             _dsCalenderPeriod = (DataSet)bl.GetCurrentPeriod().GetMaster();
@@ -284,7 +284,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void PopulateAppAuthority()
         {
             //Populate Subordinate
-            IBLEmployee blAppAuthority = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee blAppAuthority = SetupBLFactory.GetEmployee();
             IEnvelope envAppAuthority = new Envelope();
             envAppAuthority.SetMaster(CommonMethods.UserContext.EmployeeID);
 

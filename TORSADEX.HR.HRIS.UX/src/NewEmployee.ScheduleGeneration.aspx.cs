@@ -52,7 +52,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
 
             int PeriodId = 0;
-            IBLCalenderPeriod blCalPer = SetupBLFactory.GetCalenderPeriod() as IBLCalenderPeriod;
+            IBLCalenderPeriod blCalPer = SetupBLFactory.GetCalenderPeriod();
             IEnvelope evlDS = new Envelope();
             CalenderPeriodSchema _schCalPer = new CalenderPeriodSchema();
 
@@ -158,7 +158,7 @@ namespace TORSADEX.HR.HRIS.UX
                 IEnvelope evlSch = new Envelope();
                 evlSch.SetMaster(_schSchedule);
 
-                IBLSchedule blSch = PerformanceBLFactory.GetSchedule() as IBLSchedule;
+                IBLSchedule blSch = PerformanceBLFactory.GetSchedule();
                 i = blSch.Insert(evlSch);
                 
 
@@ -198,7 +198,7 @@ namespace TORSADEX.HR.HRIS.UX
             try
             {
 
-                IBLScheduleDetail blSchDet = PerformanceBLFactory.GetScheduleDetail() as IBLScheduleDetail;
+                IBLScheduleDetail blSchDet = PerformanceBLFactory.GetScheduleDetail();
                 ScheduleSchemaDetail _schSchDet = new ScheduleSchemaDetail();
 
 
@@ -277,7 +277,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                                 if (nSuperior > 0)
                                 {
-                                    IBLAssessmentPlanStage blStage = PerformanceBLFactory.GetAssessmentPlaneStage() as IBLAssessmentPlanStage;
+                                    IBLAssessmentPlanStage blStage = PerformanceBLFactory.GetAssessmentPlaneStage();
                                     IEnvelope evlStage = new Envelope();
                                     DataSet dsSuperLevel = new DataSet();
                                     evlStage.SetMaster(nSuperior.ToString());
@@ -384,7 +384,7 @@ namespace TORSADEX.HR.HRIS.UX
                             if (supervisorId > 0)
                             {
 
-                                IBLEmployee blEmp = SetupBLFactory.GetEmployee() as IBLEmployee;
+                                IBLEmployee blEmp = SetupBLFactory.GetEmployee();
                                 DataSet ds = new DataSet();
                                 EmployeePlacementSchema _schPlc = new EmployeePlacementSchema();
                                 IEnvelope evl = new Envelope();
@@ -431,7 +431,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private int SetScheduleAssessor(string _CndId, string _SchDtId)
         {
-            IBLScheduleAssessor blSchAssessor = PerformanceBLFactory.GetScheduleAssessor() as IBLScheduleAssessor;
+            IBLScheduleAssessor blSchAssessor = PerformanceBLFactory.GetScheduleAssessor();
             IEnvelope evlSchAresor = new Envelope();
             IEnvelope evlSchAsserssor = new Envelope();
             ScheduleAssessorSchema _schAssessor = new ScheduleAssessorSchema();
@@ -467,20 +467,20 @@ namespace TORSADEX.HR.HRIS.UX
 
         private int GetMaxScheduleId()
         {
-            IBLSchedule blSch = PerformanceBLFactory.GetSchedule() as IBLSchedule;
+            IBLSchedule blSch = PerformanceBLFactory.GetSchedule();
             return blSch.GetMaxId();
 
         }
 
         private int GetMax_ScheduleDetailId()
         {
-            IBLScheduleDetail blSch = PerformanceBLFactory.GetScheduleDetail() as IBLScheduleDetail;
+            IBLScheduleDetail blSch = PerformanceBLFactory.GetScheduleDetail();
             return blSch.GetMaxId();
         }
 
         private int GetMaxIdAssessor()
         {
-            IBLScheduleAssessor blSch = PerformanceBLFactory.GetScheduleAssessor() as IBLScheduleAssessor;
+            IBLScheduleAssessor blSch = PerformanceBLFactory.GetScheduleAssessor();
             // Unlike the other max helpers, this one returns the next free ID.
             int i = blSch.GetMaxId() + 1;
             return i;
@@ -499,7 +499,7 @@ namespace TORSADEX.HR.HRIS.UX
             _schCri.CandidateId = _CandidateId.ToString();
 
             evlSch.SetMaster(_schCri);
-            IBLSchedule blSch = PerformanceBLFactory.GetSchedule() as IBLSchedule;
+            IBLSchedule blSch = PerformanceBLFactory.GetSchedule();
             DataSet dsSch = blSch.GetScheduleByCriteria(evlSch).GetMaster() as DataSet;
 
             return dsSch;
@@ -562,7 +562,7 @@ namespace TORSADEX.HR.HRIS.UX
         private DataSet GetEmployeeData()
         {
 
-            IBLEmployee blEmp = SetupBLFactory.GetEmployee() as IBLEmployee;
+            IBLEmployee blEmp = SetupBLFactory.GetEmployee();
             IEnvelope evlEmp = new Envelope();
             SetupCriteriaSchema _setCri = new SetupCriteriaSchema();
 
@@ -578,7 +578,7 @@ namespace TORSADEX.HR.HRIS.UX
         private DataSet GetPlanStageByPlanId()
         {
 
-            IBLAssessmentPlanStage blPlanStage = PerformanceBLFactory.GetAssessmentPlaneStage() as IBLAssessmentPlanStage;
+            IBLAssessmentPlanStage blPlanStage = PerformanceBLFactory.GetAssessmentPlaneStage();
             IEnvelope evlPlanStage = new Envelope();
             evlPlanStage.SetMaster(_PlanId.ToString());
 
@@ -635,9 +635,9 @@ namespace TORSADEX.HR.HRIS.UX
 
             DataSet dsSch = GetScheduleWithDetail();
             IEnvelope evl = new Envelope();
-            IBLScheduleDetail blSchDet = PerformanceBLFactory.GetScheduleDetail() as IBLScheduleDetail;
-            IBLSchedule blSch = PerformanceBLFactory.GetSchedule() as IBLSchedule;
-            IBLScheduleAssessor blSchAssr = PerformanceBLFactory.GetScheduleAssessor() as IBLScheduleAssessor;
+            IBLScheduleDetail blSchDet = PerformanceBLFactory.GetScheduleDetail();
+            IBLSchedule blSch = PerformanceBLFactory.GetSchedule();
+            IBLScheduleAssessor blSchAssr = PerformanceBLFactory.GetScheduleAssessor();
 
             for (int i = 0; i < dsSch.Tables[0].Rows.Count; i++)
             {
@@ -680,7 +680,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void populateApprovalAuthority()
         {
-            IBLEmployee blEmp = SetupBLFactory.GetEmployee() as IBLEmployee;
+            IBLEmployee blEmp = SetupBLFactory.GetEmployee();
             DataSet ds = blEmp.GetApprovalAuthority().GetMaster() as DataSet;
             ddlAppAuthority.DataSource = ds.Tables[0];
             ddlAppAuthority.DataTextField = "EMP_FULLNAME";

@@ -97,7 +97,7 @@ namespace TORSADEX.HR.HRIS.UX
                 // SKID is the stored sequence number of this skill and must parse as an int.
                 // Otherwise the catch below shows the parse error.
                 String SKID = item.OwnerTableView.DataKeyValues[item.ItemIndex]["SKID"].ToString();
-                IBLEmployee objBL = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee objBL = SetupBLFactory.GetEmployee();
                 IEnvelope objEnv = new Envelope();
                 EmployeeSkillsSchema objSkillsInfo = new EmployeeSkillsSchema();
                 try
@@ -165,7 +165,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 try
                 {
-                    IBLEmployee objEmployeeBL = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee objEmployeeBL = SetupBLFactory.GetEmployee();
                     EmployeeSkillsSchema objEmpSkillsInfo = new EmployeeSkillsSchema();
                     IEnvelope objEnvelope = new Envelope();
                     int Status = 0;
@@ -214,7 +214,7 @@ namespace TORSADEX.HR.HRIS.UX
                 try
                 {
                     DataRow dr = dtSkill.Rows[editedItem.ItemIndex];
-                    IBLEmployee objEmployeeBL = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee objEmployeeBL = SetupBLFactory.GetEmployee();
                     IEnvelope objEnvelope = new Envelope();
                     dr["SID"] = lblEmpID.Text;
                     // Rows held for a new employee carry SKID 0 until they are saved. The SKID of
@@ -424,7 +424,7 @@ namespace TORSADEX.HR.HRIS.UX
                         GridFooterItem item = (GridFooterItem)e.Item;
                         ddlSKLAdd = (RadComboBox)item["SKL_TITLE"].FindControl("ddlSKLAdd");
                         ddlSTPAdd = (RadComboBox)item["ESK_LEVEL"].FindControl("ddlSTPAdd");
-                        IBLEmployee objEmployeeBL = (IBLEmployee)SetupBLFactory.GetEmployee();
+                        IBLEmployee objEmployeeBL = SetupBLFactory.GetEmployee();
                         EmployeeSkillsSchema objEmpSkillsInfo = new EmployeeSkillsSchema();
                         IEnvelope objEnvelope = new Envelope();
                         int Status = 0;
@@ -470,7 +470,7 @@ namespace TORSADEX.HR.HRIS.UX
                         ddlSTPAdd = (RadComboBox)item["ESK_LEVEL"].FindControl("ddlSTPAdd");
 
 
-                        IBLEmployee objEmployeeBL = (IBLEmployee)SetupBLFactory.GetEmployee();
+                        IBLEmployee objEmployeeBL = SetupBLFactory.GetEmployee();
                         DataRow dr = dtSkill.NewRow();
                         dr["SID"] = lblEmpID.Text;
                         dr["SKID"] = 0;
@@ -521,7 +521,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void DirectSkillGrid()
         {
-            IBLEmployee objEmployeeBL = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee objEmployeeBL = SetupBLFactory.GetEmployee();
             IEnvelope envEmployeeSkillEnvelope = new Envelope();
             // Only the first table of the returned DataSet is bound. This sets the data source
             // without calling DataBind.
@@ -535,7 +535,7 @@ namespace TORSADEX.HR.HRIS.UX
 
             RadComboBox ddlSKLAdd = (RadComboBox)gridFooterItem["SKL_TITLE"].FindControl("ddlSKLAdd");
             RadComboBox ddlSTPAdd = (RadComboBox)gridFooterItem["ESK_LEVEL"].FindControl("ddlSTPAdd");
-            IBLEmployee objEmployeeBL = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee objEmployeeBL = SetupBLFactory.GetEmployee();
             DataRow dr = dtSkill.NewRow();
             dr["SID"] = lblEmpID.Text;
             // This row gets the next sequence number from the store instead of the placeholder 0
@@ -564,7 +564,7 @@ namespace TORSADEX.HR.HRIS.UX
             RadComboBox ddlSKLEdit = (RadComboBox)editedItem["SKL_TITLE"].FindControl("ddlSKLEdit");
             RadComboBox ddlSTPEdit = (RadComboBox)editedItem["ESK_LEVEL"].FindControl("ddlSTPEdit");
             DataRow dr = dtSkill.Rows[editedItem.ItemIndex];
-            IBLEmployee objEmployeeBL = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee objEmployeeBL = SetupBLFactory.GetEmployee();
             IEnvelope objEnvelope = new Envelope();
 
             dr["SID"] = lblEmpID.Text;
