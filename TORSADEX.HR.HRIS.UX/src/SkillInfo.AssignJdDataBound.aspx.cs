@@ -32,7 +32,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                     IEnvelope src = new Envelope();
 
-                    IBLEmployee employee_Bal = (IBLEmployee) SetupBLFactory.GetEmployee();
+                    IBLEmployee employee_Bal = SetupBLFactory.GetEmployee();
 
                     DataSet _dsReportingTyp = (DataSet) employee_Bal.GetReportingType(src).GetMaster();
 
@@ -98,7 +98,7 @@ namespace TORSADEX.HR.HRIS.UX
                     try
                     {
                
-                        IBLEmployee rt_Bal = (IBLEmployee)SetupBLFactory.GetEmployee();
+                        IBLEmployee rt_Bal = SetupBLFactory.GetEmployee();
                         src.SetMaster(reportingMasterID2);
                         DataSet _dsReportingTYP = (DataSet)rt_Bal.GetReportingTypebyId(src).GetMaster();
 
@@ -403,7 +403,7 @@ namespace TORSADEX.HR.HRIS.UX
                 if (e.Item is GridFooterItem && !(e.Item.IsInEditMode))
                 {              
                     IBLOperations skillInfo_Bal = SetupBLFactory.GetQualification();
-                    IBLEmployee employee_Bal = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee employee_Bal = SetupBLFactory.GetEmployee();
                     IEnvelope src = new Envelope();
                     DataSet _dsReportingTyp = (DataSet)employee_Bal.GetReportingType(src).GetMaster();
 

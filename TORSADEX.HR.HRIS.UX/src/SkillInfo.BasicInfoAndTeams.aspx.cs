@@ -33,7 +33,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private void EditEmployeeBasicInfo()
         {
-                IBLEmployee iblEmp = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee iblEmp = SetupBLFactory.GetEmployee();
                 IEnvelope empEnvelope = new Envelope();
                 EmployeeSchema emp = new EmployeeSchema();
                 int result = 0;
@@ -197,7 +197,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private void FunctionalTeam(string EMP_ID)
         {
-            IBLEmployee ibl = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee ibl = SetupBLFactory.GetEmployee();
             IEnvelope env = new Envelope();
             env.SetMaster(EMP_ID);
             DataSet ds = (DataSet)ibl.GetSelectFunctionalToTeam(env).GetMaster();
@@ -237,7 +237,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private int AddFuncChilds(RadTreeNode Pnode, string EMP_ID)
         {
-            IBLEmployee ibl = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee ibl = SetupBLFactory.GetEmployee();
             IEnvelope env = new Envelope();
             env.SetMaster(EMP_ID);
             DataSet ds = (DataSet)ibl.GetSelectFunctionalToTeam(env).GetMaster();
@@ -275,7 +275,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private void AdmintratorTeam(string EMP_ID)
         {
-            IBLEmployee ibl = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee ibl = SetupBLFactory.GetEmployee();
             IEnvelope env = new Envelope();
             env.SetMaster(EMP_ID);
             DataSet ds = (DataSet)ibl.GetSelectAdminstrativeToTeam(env).GetMaster();
@@ -311,7 +311,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private int AddAdminChilds(RadTreeNode Pnode, string EMP_ID)
         {
-            IBLEmployee ibl = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee ibl = SetupBLFactory.GetEmployee();
             IEnvelope env = new Envelope();
             env.SetMaster(EMP_ID);
             DataSet ds = (DataSet)ibl.GetSelectAdminstrativeToTeam(env).GetMaster();

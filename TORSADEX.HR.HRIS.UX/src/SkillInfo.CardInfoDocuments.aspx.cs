@@ -162,7 +162,7 @@ namespace TORSADEX.HR.HRIS.UX
                 IBLEmployee _IBLEmployee;
                 try
                 {
-                    _IBLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    _IBLEmployee = SetupBLFactory.GetEmployee();
                     IEnvelope env = new Envelope();
                     EmployeeCustomCardInfoSchema _schEmployeeCustomCardInfo = new EmployeeCustomCardInfoSchema();
 
@@ -235,7 +235,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 
                 IBLEmployee _IBLEmployee;
-                _IBLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                _IBLEmployee = SetupBLFactory.GetEmployee();
                 IEnvelope env = new Envelope();
                 EmployeeCustomCardInfoSchema _schEmployeeCustomCardInfo = new EmployeeCustomCardInfoSchema();
                 try
@@ -291,7 +291,7 @@ namespace TORSADEX.HR.HRIS.UX
                 {
 
 
-                    _IBLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    _IBLEmployee = SetupBLFactory.GetEmployee();
                     IEnvelope env = new Envelope();
                     EmployeeCustomCardInfoSchema _schEmployeeCustomCardInfo = new EmployeeCustomCardInfoSchema();
 
@@ -406,7 +406,7 @@ namespace TORSADEX.HR.HRIS.UX
                 }
                 else if (e.CommandName == "Remove")
                 {
-                    IBLEmployee _ibl = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee _ibl = SetupBLFactory.GetEmployee();
                     EmployeeDocumentsSchema _sch = new EmployeeDocumentsSchema();
                     Envelope _env = new Envelope();
 
@@ -489,7 +489,7 @@ namespace TORSADEX.HR.HRIS.UX
                 {
                     oriFileName = Guid.NewGuid().ToString();
 
-                    IBLEmployee _ibl = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee _ibl = SetupBLFactory.GetEmployee();
                     IEnvelope _env = new Envelope();
                     EmployeeDocumentsSchema _EmployeeDocumentsSchema = new EmployeeDocumentsSchema();
                     if (!string.IsNullOrEmpty(lblEmp_Id.Text))
@@ -541,7 +541,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             if (!string.IsNullOrEmpty(_EmpId))
             {
-                IBLEmployee _Employee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee _Employee = SetupBLFactory.GetEmployee();
                 DataSet ds = (DataSet)_Employee.GetEmpDocumentsByEmpID(_EmpId).GetMaster();
 
                 rptDocument.DataSource = ds.Tables[0];
@@ -576,7 +576,7 @@ namespace TORSADEX.HR.HRIS.UX
         private string BindRefrenceNo()
         {
             string RefNo = string.Empty;
-            IBLEmployee _Employee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee _Employee = SetupBLFactory.GetEmployee();
             DataSet ds1 = (DataSet)_Employee.GetEmpRefNoFromPending(hEmpId.Value, HScreenTag.Value).GetMaster();
 
             if (!string.IsNullOrEmpty(ds1.Tables[0].Rows[0]["DOC_GUID"].ToString())) RefNo = ds1.Tables[0].Rows[0]["DOC_GUID"].ToString();

@@ -148,7 +148,7 @@ namespace TORSADEX.HR.HRIS.UX
                 {
                     // Any exception from the business layer, including a failed number parse, is
                     // caught below and shown in lblMessage instead of propagating.
-                    IBLEmployee cont = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee cont = SetupBLFactory.GetEmployee();
                     IEnvelope objCont = new Envelope();
 
                     EmployeeContactPersonSchema sc = new EmployeeContactPersonSchema();
@@ -213,7 +213,7 @@ namespace TORSADEX.HR.HRIS.UX
                 string _empId = item.OwnerTableView.DataKeyValues[item.ItemIndex]["EMP_ID"].ToString();
                 string _seqno = item.OwnerTableView.DataKeyValues[item.ItemIndex]["ECP_SEQUENCENO"].ToString();
 
-                IBLEmployee cont = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee cont = SetupBLFactory.GetEmployee();
                 IEnvelope objCont = new Envelope();
 
                 EmployeeContactPersonSchema sc = new EmployeeContactPersonSchema();
@@ -262,7 +262,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 try
                 {
-                    IBLEmployee cont = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee cont = SetupBLFactory.GetEmployee();
                     IEnvelope objCont = new Envelope();
 
                     EmployeeContactPersonSchema sc = new EmployeeContactPersonSchema();

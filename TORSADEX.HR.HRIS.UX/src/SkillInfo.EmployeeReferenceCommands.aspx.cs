@@ -181,7 +181,7 @@ namespace TORSADEX.HR.HRIS.UX
                 CheckBox chkEditEmpRefIn = (CheckBox)(item)["Internal"].FindControl("chkEditEmpRefInternal");
                 try
                 {
-                    IBLEmployee blEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee blEmployee = SetupBLFactory.GetEmployee();
                     Envelope mEnvelope = new Envelope();
                     EmployeeReferencesSchema mEmployeeReferencesSchema = new EmployeeReferencesSchema();
                     int returnValue = 0;
@@ -263,7 +263,7 @@ namespace TORSADEX.HR.HRIS.UX
                 string sEmpId = item.OwnerTableView.DataKeyValues[item.ItemIndex]["EMP_ID"].ToString();
                 string sRefSqlNo = item.OwnerTableView.DataKeyValues[item.ItemIndex]["REF_SEQ_NO"].ToString();
 
-                IBLEmployee blEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee blEmployee = SetupBLFactory.GetEmployee();
                 Envelope mEnvelope = new Envelope();
                 EmployeeReferencesSchema mEmployeeReferencesSchema = new EmployeeReferencesSchema();
                 try
@@ -331,7 +331,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 try
                 {
-                    IBLEmployee blEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee blEmployee = SetupBLFactory.GetEmployee();
                     Envelope mEnvelope = new Envelope();
                     EmployeeReferencesSchema mEmployeeReferencesSchema = new EmployeeReferencesSchema();
                     int returnValue = 0;
@@ -444,7 +444,7 @@ namespace TORSADEX.HR.HRIS.UX
                     string SemMailSubject1 = string.Empty;
                     AdminMailQueueSchema MailSch = new AdminMailQueueSchema();
                     AdminMailQueueSchema MailSch1 = new AdminMailQueueSchema();
-                    IBLEmployee mIBlEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee mIBlEmployee = SetupBLFactory.GetEmployee();
                     IBLAdminMailQueue mIBlAdmin = (IBLAdminMailQueue)AdminBLFactory.GetAdminMailQueue();
                     Envelope mEnvelope = new Envelope();
                     int returnValue = 0;
@@ -456,7 +456,7 @@ namespace TORSADEX.HR.HRIS.UX
                     string moduleName = "Personnel";
                     string from = "Employee";
 
-                    IBLEmployee blEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee blEmployee = SetupBLFactory.GetEmployee();
                     // GetMaster is cast to a DataSet. Only the first table and its first row are
                     // used.
                     DataSet emailContent = (DataSet)blEmployee.GetEmailBodyFOrmatByID(formAppID, moduleName, @from, subTab).GetMaster();

@@ -66,7 +66,7 @@ namespace TORSADEX.HR.HRIS.UX
                             // preselecting, so a title containing a comma does not affect
                             // matching.
                             lstOps.Value = dr["EFNA_ID"].ToString() + "," + dr["EFNA_TITLE"].ToString();
-                            lstOps.Text = (string)dr["EFNA_TITLE"].ToString();
+                            lstOps.Text = dr["EFNA_TITLE"].ToString();
                             DdlFuncArea.Items.Add(lstOps);
                         }
                         // Relies on EFNA_ID being listed in the grid's DataKeyNames. Otherwise the
@@ -109,7 +109,7 @@ namespace TORSADEX.HR.HRIS.UX
                         {
                             var lstOps = new ListItem();
                             lstOps.Value = dr["JBT_ID"].ToString() + "," + dr["JBT_TITLE"].ToString();
-                            lstOps.Text = (string)dr["JBT_TITLE"].ToString();
+                            lstOps.Text = dr["JBT_TITLE"].ToString();
                             ddlJBT.Items.Add(lstOps);
                         }
                         // Relies on JBT_ID being listed in DataKeyNames, the same as EFNA_ID
@@ -155,7 +155,7 @@ namespace TORSADEX.HR.HRIS.UX
                             // that reads the added entry can split on the first comma the same
                             // way.
                             lstOps.Value = dr["EFNA_ID"].ToString() + "," + dr["EFNA_TITLE"].ToString();
-                            lstOps.Text = (string)dr["EFNA_TITLE"].ToString();
+                            lstOps.Text = dr["EFNA_TITLE"].ToString();
                             ddlFuncArea.Items.Add(lstOps);
                         }
                     }
@@ -179,7 +179,7 @@ namespace TORSADEX.HR.HRIS.UX
                         {
                             var lstOps = new ListItem();
                             lstOps.Value = dr["JBT_ID"].ToString() + "," + dr["JBT_TITLE"].ToString();
-                            lstOps.Text = (string)dr["JBT_TITLE"].ToString();
+                            lstOps.Text = dr["JBT_TITLE"].ToString();
                             ddlJBT.Items.Add(lstOps);
                         }
                     }

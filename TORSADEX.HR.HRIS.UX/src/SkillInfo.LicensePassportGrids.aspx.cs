@@ -98,7 +98,7 @@ namespace TORSADEX.HR.HRIS.UX
                 Label lblCountry = (Label)item["CON_TITLE"].FindControl("lblCountry"); RadComboBox ddlCountry = (RadComboBox)item["CON_TITLE"].FindControl("ddlEditCountry");
                 try
                 {
-                    IBLEmployee lEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee lEmployee = SetupBLFactory.GetEmployee();
                     IEnvelope Env = new Envelope();
                     EmployeeDrivingLicenseSchema EDL = new EmployeeDrivingLicenseSchema();
                     int result = 0;
@@ -156,7 +156,7 @@ namespace TORSADEX.HR.HRIS.UX
                 // DataKeyNames, or the indexer lookup fails.
                 string lEmpId = item.OwnerTableView.DataKeyValues[item.ItemIndex]["EMP_ID"].ToString();
                 string lECODId = item.OwnerTableView.DataKeyValues[item.ItemIndex]["EDL_SEQUENCENO"].ToString();
-                IBLEmployee lEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee lEmployee = SetupBLFactory.GetEmployee();
                 IEnvelope Env = new Envelope();
                 EmployeeDrivingLicenseSchema EDL = new EmployeeDrivingLicenseSchema();
                 try
@@ -198,7 +198,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 try
                 {
-                    IBLEmployee lEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee lEmployee = SetupBLFactory.GetEmployee();
                     IEnvelope Env = new Envelope();
                     EmployeeDrivingLicenseSchema EDL = new EmployeeDrivingLicenseSchema();
                     int result = 0;

@@ -341,7 +341,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private void SetValues()
         {
-            IBLEmployee _IBlEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee _IBlEmployee = SetupBLFactory.GetEmployee();
             IEnvelope _IEnvelope = new Envelope();
 
             EmployeeSchema _Schema = new EmployeeSchema();

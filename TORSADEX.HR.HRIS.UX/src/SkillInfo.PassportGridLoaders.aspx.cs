@@ -137,7 +137,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 try
                 {
-                    IBLEmployee voIBlEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee voIBlEmployee = SetupBLFactory.GetEmployee();
                     IEnvelope voEnvelope = new Envelope();
                     EmployeePassportSchema voObj = new EmployeePassportSchema();
                     int Result = 0;
@@ -205,7 +205,7 @@ namespace TORSADEX.HR.HRIS.UX
                 // keys must be declared in the grid's DataKeyNames or this lookup fails.
                 string Empid = dataItem.OwnerTableView.DataKeyValues[dataItem.ItemIndex]["EMP_ID"].ToString();
                 string str = dataItem.OwnerTableView.DataKeyValues[dataItem.ItemIndex]["EPT_SEQUENCENO"].ToString();
-                IBLEmployee voIBlEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee voIBlEmployee = SetupBLFactory.GetEmployee();
                 IEnvelope voEnvelope = new Envelope();
                 EmployeePassportSchema voObj = new EmployeePassportSchema();
 
@@ -248,7 +248,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 try
                 {
-                    IBLEmployee voIBlEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee voIBlEmployee = SetupBLFactory.GetEmployee();
                     IEnvelope voEnvelope = new Envelope();
                     EmployeePassportSchema voObj = new EmployeePassportSchema();
                     int Result = 0;
@@ -316,7 +316,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         int CheckEmployeePlacement(string Emp_id)
         {
-            IBLEmployee voIBlEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee voIBlEmployee = SetupBLFactory.GetEmployee();
             IEnvelope voIEnvelope = new Envelope();
             EmployeeSchema voObj = new EmployeeSchema();
             voIEnvelope.SetMaster(Emp_id);
@@ -336,7 +336,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         void BindPlacement(string Emp_id)
         {
-            IBLEmployee voIBlEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee voIBlEmployee = SetupBLFactory.GetEmployee();
             IEnvelope voIEnvelope = new Envelope();
             EmployeeSchema voObj = new EmployeeSchema();
             voIEnvelope.SetMaster(Emp_id);
@@ -346,7 +346,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         void EmployeeQualification(string Emp_id)
         {
-            IBLEmployee voIBlEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee voIBlEmployee = SetupBLFactory.GetEmployee();
             IEnvelope voIEnvelope = new Envelope();
             EmployeeSchema voObj = new EmployeeSchema();
             voIEnvelope.SetMaster(Emp_id);
@@ -355,7 +355,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         void EmployeeAssignJd(string Emp_id)
         {
-            IBLEmployee voIBlEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee voIBlEmployee = SetupBLFactory.GetEmployee();
             IEnvelope voIEnvelope = new Envelope();
             EmployeeSchema voObj = new EmployeeSchema();
             voIEnvelope.SetMaster(Emp_id);
@@ -365,7 +365,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         void EmployeeExperience(string Emp_id)
         {
-            IBLEmployee voIBlEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee voIBlEmployee = SetupBLFactory.GetEmployee();
             IEnvelope voIEnvelope = new Envelope();
             EmployeeSchema voObj = new EmployeeSchema();
             voIEnvelope.SetMaster(Emp_id);
@@ -374,7 +374,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         void EmployeeContactPerson(string Emp_id)
         {
-            IBLEmployee voIBlEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee voIBlEmployee = SetupBLFactory.GetEmployee();
             IEnvelope voIEnvelope = new Envelope();
             EmployeeSchema voObj = new EmployeeSchema();
             voIEnvelope.SetMaster(Emp_id);
@@ -383,7 +383,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         void EmployeeReferences(string Emp_id)
         {
-            IBLEmployee voIBlEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee voIBlEmployee = SetupBLFactory.GetEmployee();
             IEnvelope voIEnvelope = new Envelope();
             voIEnvelope.SetMaster(Emp_id);
             DataSet voDataSet = (DataSet)voIBlEmployee.GetEmployeeReferenceByEmpID(voIEnvelope).GetMaster();
@@ -422,7 +422,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         void EmployeeDrivingLicense(string Emp_id)
         {
-            IBLEmployee voIBlEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee voIBlEmployee = SetupBLFactory.GetEmployee();
             IEnvelope voIEnvelope = new Envelope();
             EmployeeSchema voObj = new EmployeeSchema();
             voIEnvelope.SetMaster(Emp_id);
@@ -431,7 +431,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         void EmployeeCustomCardInfo(string Emp_id)
         {
-            IBLEmployee voIBlEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee voIBlEmployee = SetupBLFactory.GetEmployee();
             IEnvelope voIEnvelope = new Envelope();
             EmployeeSchema voObj = new EmployeeSchema();
             voIEnvelope.SetMaster(Emp_id);
@@ -440,7 +440,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         void EmployeeHealthHistory(string Emp_id)
         {
-            IBLEmployee voIBlEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee voIBlEmployee = SetupBLFactory.GetEmployee();
             IEnvelope voIEnvelope = new Envelope();
             EmployeeSchema voObj = new EmployeeSchema();
             voIEnvelope.SetMaster(Emp_id);
@@ -475,7 +475,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         void EmployeeSkills(string Emp_id)//Loadskills
         {
-            IBLEmployee voIBlEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee voIBlEmployee = SetupBLFactory.GetEmployee();
             IEnvelope voIEnvelope = new Envelope();
             EmployeeSchema voObj = new EmployeeSchema();
             voIEnvelope.SetMaster(Emp_id);
@@ -490,7 +490,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         void EmployeePassPort(string Emp_id)
         {
-            IBLEmployee voIBlEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee voIBlEmployee = SetupBLFactory.GetEmployee();
             IEnvelope voIEnvelope = new Envelope();
             EmployeeSchema voObj = new EmployeeSchema();
             voIEnvelope.SetMaster(Emp_id);
@@ -505,7 +505,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         public int ValidateID(string UserID)
         {
-            IBLEmployee voIBLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee voIBLEmployee = SetupBLFactory.GetEmployee();
             EmployeeSchema voSchema = new EmployeeSchema();
             IEnvelope voEnvelope = new Envelope();
             voSchema.User_ID = UserID;

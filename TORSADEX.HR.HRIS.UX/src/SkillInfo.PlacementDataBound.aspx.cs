@@ -375,7 +375,7 @@ namespace TORSADEX.HR.HRIS.UX
                 // The reporting-staff lists depend on the employee id in lblEmp_Id. With an empty
                 // label, both the functional and administrative combos stay empty. The combos are
                 // also only filled when GetJDbyEmployee returns at least one row.
-                IBLEmployee employeeAgent = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee employeeAgent = SetupBLFactory.GetEmployee();
                 TORSADEX.HR.HRIS.CORE.IEnvelope employeeEnvelop = new TORSADEX.HR.HRIS.CORE.Envelope();
                 TORSADEX.HR.HRIS.SETUP.CORE.EmployeeSchema employee = new TORSADEX.HR.HRIS.SETUP.CORE.EmployeeSchema();
 
@@ -434,7 +434,7 @@ namespace TORSADEX.HR.HRIS.UX
                 // A second agent and envelope are built for the job-description check. The
                 // administrative list itself is fetched through the first agent and envelope,
                 // which were set to the same employee id above.
-                IBLEmployee employeeAgent1 = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee employeeAgent1 = SetupBLFactory.GetEmployee();
                 TORSADEX.HR.HRIS.CORE.IEnvelope employeeEnvelop1 = new TORSADEX.HR.HRIS.CORE.Envelope();
 
                 if (lblEmp_Id.Text != string.Empty)
@@ -711,7 +711,7 @@ namespace TORSADEX.HR.HRIS.UX
                 // The employee-based lists in the footer follow the same rules as in data rows: a
                 // non-empty lblEmp_Id and at least one job-description row are needed before
                 // anything is loaded.
-                IBLEmployee employeeAgent = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee employeeAgent = SetupBLFactory.GetEmployee();
                 TORSADEX.HR.HRIS.CORE.IEnvelope employeeEnvelop = new TORSADEX.HR.HRIS.CORE.Envelope();
                 TORSADEX.HR.HRIS.SETUP.CORE.EmployeeSchema employee = new TORSADEX.HR.HRIS.SETUP.CORE.EmployeeSchema();
                 if (lblEmp_Id.Text != string.Empty)
@@ -747,7 +747,7 @@ namespace TORSADEX.HR.HRIS.UX
                     }
                 }
 
-                IBLEmployee employeeAgent1 = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee employeeAgent1 = SetupBLFactory.GetEmployee();
                 TORSADEX.HR.HRIS.CORE.IEnvelope employeeEnvelop1 = new TORSADEX.HR.HRIS.CORE.Envelope();
 
                 if (lblEmp_Id.Text != string.Empty)
@@ -787,7 +787,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 // The period list exists only in the footer. Data rows get no period combo from
                 // this handler.
-                IBLCalenderPeriod blCalendarPeriod = (IBLCalenderPeriod)SetupBLFactory.GetCalenderPeriod();
+                IBLCalenderPeriod blCalendarPeriod = SetupBLFactory.GetCalenderPeriod();
                 // Only the current period is loaded, so the add row can offer at most the rows
                 // GetCurrentPeriod returns.
                 DataSet dsCalendar = (DataSet)blCalendarPeriod.GetCurrentPeriod().GetMaster();

@@ -171,7 +171,7 @@ namespace TORSADEX.HR.HRIS.UX
                         // This list becomes the envelope detail for the second save. It holds the
                         // employee summary first and the sync-log entry second.
                         List<object> list = new List<object>();
-                        IBLEmployee oIBLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                        IBLEmployee oIBLEmployee = SetupBLFactory.GetEmployee();
                         IEnvelope oEnvelope = new Envelope();
                         EmployeeQualificationSchema objEmployeeSkillSchema = new EmployeeQualificationSchema();
                         int isUpdate = 0;
@@ -309,7 +309,7 @@ namespace TORSADEX.HR.HRIS.UX
                     string EQLSequenceNo = item.OwnerTableView.DataKeyValues[item.ItemIndex]["EQL_SEQUENCENO"].ToString();
                     int isDelHRMS = 0;
 
-                    IBLEmployee oIBLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee oIBLEmployee = SetupBLFactory.GetEmployee();
                     IEnvelope oEnvelope = new Envelope();
                     EmployeeQualificationSchema objEmployeeSkillSchema = new EmployeeQualificationSchema();
 
@@ -407,7 +407,7 @@ namespace TORSADEX.HR.HRIS.UX
                 {
                     try
                     {
-                        IBLEmployee oIBLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                        IBLEmployee oIBLEmployee = SetupBLFactory.GetEmployee();
                         IEnvelope oEnvelope = new Envelope();
                         EmployeeQualificationSchema objEmployeeSkillSchema = new EmployeeQualificationSchema();
                         int isInserted = 0;

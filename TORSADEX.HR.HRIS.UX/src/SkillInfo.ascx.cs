@@ -23,7 +23,7 @@ namespace TORSADEX.HR.HRIS.UX
         private int RemoveEvidencesDocuments(string _seqno, string _empid)
         {
             int result = 0;
-            IBLEmpReferenceEvidence objEvden = (IBLEmpReferenceEvidence)SetupBLFactory.GetEmpReferenceEvidence();
+            IBLEmpReferenceEvidence objEvden = SetupBLFactory.GetEmpReferenceEvidence();
             EmpReferenceEvidenceSchema objEvdenSchema = new EmpReferenceEvidenceSchema();
             IEnvelope objE = new Envelope();
             // An empty sequence number leaves SequenceNo at its default. A non-numeric one makes

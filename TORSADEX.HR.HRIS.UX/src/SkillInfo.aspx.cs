@@ -390,7 +390,7 @@ public partial class SkillInfo : BaseClass
                 // page message.
                 ImageButton lnkViewRef = (ImageButton)((GridEditableItem)item)["Action"].FindControl("lnkViewRef");
 
-                IBLEmployee iblemp = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee iblemp = SetupBLFactory.GetEmployee();
                 IEnvelope env = new Envelope();
                 env.SetMaster(lblEmp_Id.Text);
                 DataSet dsemp = (DataSet)iblemp.GetEmployeeReferenceByEmpID(env).GetMaster();
@@ -498,7 +498,7 @@ public partial class SkillInfo : BaseClass
             // here and is caught by the Trim check further down.
             if (txtUserID.Text != string.Empty)
             {
-                IBLMembers iblMembers = (IBLMembers)SetupBLFactory.GetMember();
+                IBLMembers iblMembers = SetupBLFactory.GetMember();
                 IEnvelope devParamEnvolop = new Envelope();
                 string EmpId = lblEmp_Id.Text;
                 devParamEnvolop.SetMaster(EmpId);
@@ -527,7 +527,7 @@ public partial class SkillInfo : BaseClass
                 }
                 else
                 {
-                    IBLEmployee iblEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee iblEmployee = SetupBLFactory.GetEmployee();
                     EmployeeSchema empSchema = new EmployeeSchema();
                     IEnvelope empEnvolop = new Envelope();
                     int RowsAffected = 0;
