@@ -482,8 +482,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLScheduleAssessor blSch = PerformanceBLFactory.GetScheduleAssessor();
             // Unlike the other max helpers, this one returns the next free ID.
-            int i = blSch.GetMaxId() + 1;
-            return i;
+            return blSch.GetMaxId() + 1;
         }
 
         private DataSet GetScheduleWithDetail()

@@ -446,8 +446,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 if (this.ViewState["AutoTag"] != null)
                 {
-                    string _Autotag = (string)this.ViewState["AutoTag"];
-                    return _Autotag;
+                    return (string)this.ViewState["AutoTag"];
                 }
                 else
                     return null;
