@@ -173,7 +173,7 @@ namespace TORSADEX.HR.HRIS.UX
                         string EmpCode = txt_EmployeeCode.Text;
                         EmployeeSchema objEmpRFID = new EmployeeSchema();
                         IBLEmployee objEmp = SetupBLFactory.GetEmployee();
-                        int rErult = objEmp.UpdateEmployeeCode(EmpCode);
+                        int result = objEmp.UpdateEmployeeCode(EmpCode);
                     }
                     #endregion
 

@@ -590,10 +590,10 @@ public partial class SkillInfo : BaseClass
         try
         {
             Dictionary<string, string> User = (Dictionary<string, string>)HttpContext.Current.Session["User"];
-            string ses1 = User["Token"];
+            string token = User["Token"];
             // M and S are URL-encoded so their values pass through unchanged. The token is passed
             // back as "sys" so that the tracking page treats the request as signed in.
-            Response.Redirect("EmployeeTracking.aspx?" + "ClickTag=1&M=" + HttpUtility.UrlEncode(Request.QueryString["M"]) + "&S=" + HttpUtility.UrlEncode(Request.QueryString["S"]) + "&sys=" + ses1);
+            Response.Redirect("EmployeeTracking.aspx?" + "ClickTag=1&M=" + HttpUtility.UrlEncode(Request.QueryString["M"]) + "&S=" + HttpUtility.UrlEncode(Request.QueryString["S"]) + "&sys=" + token);
         }
         catch (Exception ex)
         {
