@@ -38,7 +38,7 @@ namespace TORSADEX.HR.HRIS.UX
             IEnvelope _args = new Envelope();
             DataSet _dset;
 
-            IBLWFTemplate _bl = (IBLWFTemplate)WFBLFactory.GetWFTemplate();
+            IBLWFTemplate _bl = WFBLFactory.GetWFTemplate();
             _args.SetMaster(_tmpId);
             // The template's settings (tags, table name, workflow id) are repeated on every field
             // row, so they are read from row 0.
@@ -51,7 +51,7 @@ namespace TORSADEX.HR.HRIS.UX
                 string _tableNm = _dset.Tables[0].Rows[0]["TMP_TABLENAME"].ToString();
                 lblWFId.Text = _dset.Tables[0].Rows[0]["WF_ID"].ToString();
 
-                IBLWF _bl1 = (IBLWF)WFBLFactory.GetWF();
+                IBLWF _bl1 = WFBLFactory.GetWF();
                 // The first stage of the workflow becomes the current stage of a new request.
                 DataSet _dset1 = (DataSet)_bl1.GetMinStageOfWFlowByWFId(lblWFId.Text).GetMaster();
                 if (_dset1.Tables[0].Rows.Count > 0)
@@ -147,7 +147,7 @@ namespace TORSADEX.HR.HRIS.UX
             IEnvelope _args = new Envelope();
             DataSet _dset;
 
-            IBLWFTemplate _bl = (IBLWFTemplate)WFBLFactory.GetWFTemplate();
+            IBLWFTemplate _bl = WFBLFactory.GetWFTemplate();
             _args.SetMaster(_tmpId);
             _dset = (DataSet)_bl.GetFieldsDataByTmpID(_args).GetMaster();
             if (_dset.Tables[0].Rows.Count > 0)
@@ -159,7 +159,7 @@ namespace TORSADEX.HR.HRIS.UX
                 string _tableNm = _dset.Tables[0].Rows[0]["TMP_TABLENAME"].ToString();
                 lblWFId.Text = _dset.Tables[0].Rows[0]["WF_ID"].ToString();
 
-                IBLWF _bl1 = (IBLWF)WFBLFactory.GetWF();
+                IBLWF _bl1 = WFBLFactory.GetWF();
                 DataSet _dset1 = (DataSet)_bl1.GetMinStageOfWFlowByWFId(lblWFId.Text).GetMaster();
                 if (_dset1.Tables[0].Rows.Count > 0)
                 {
@@ -436,7 +436,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             RadNumericTextBox t = new RadNumericTextBox();
             string _whereCondition = string.Empty; double _cmbalance = 0.0, _uptoexcessallow = 0.0, _cmuptoamount = 0.0;
-            IBLWFTemplate _bl = (IBLWFTemplate)WFBLFactory.GetWFTemplate();
+            IBLWFTemplate _bl = WFBLFactory.GetWFTemplate();
             Label capt = new Label();
 
             // Quotes inside the values are doubled so they stay within the SQL string literals.

@@ -176,7 +176,7 @@ namespace TORSADEX.HR.HRIS.UX
             int result = 0;
 
             List<object> objExpenseTemplateDetailList = new List<object>();
-            IBLCreateTemplateRequest objBLCreateTemplateRequest = (IBLCreateTemplateRequest)WFBLFactory.GetCreateTemplateRequest();
+            IBLCreateTemplateRequest objBLCreateTemplateRequest = WFBLFactory.GetCreateTemplateRequest();
             IEnvelope envelope = new Envelope();
             // The grid's item count is the gate, but the rows sent come from dtExpense, so the
             // grid and the table have to hold the same lines when this runs.
@@ -245,7 +245,7 @@ namespace TORSADEX.HR.HRIS.UX
             int result = 0;
             int totalClaim = 0;
             List<object> objExpenseTemplateDetailList = new List<object>();
-            IBLCreateTemplateRequest objBLCreateTemplateRequest = (IBLCreateTemplateRequest)WFBLFactory.GetCreateTemplateRequest();
+            IBLCreateTemplateRequest objBLCreateTemplateRequest = WFBLFactory.GetCreateTemplateRequest();
             IEnvelope envelope = new Envelope();
 
             foreach (DataRow drExpense in dtExpense.Rows)
@@ -347,7 +347,7 @@ namespace TORSADEX.HR.HRIS.UX
             // built, because the script embeds it.
             int IsExist = 0;
 
-            IBLCreateTemplateRequest objBLCreateTemplateRequest = (IBLCreateTemplateRequest)WFBLFactory.GetCreateTemplateRequest();
+            IBLCreateTemplateRequest objBLCreateTemplateRequest = WFBLFactory.GetCreateTemplateRequest();
             IEnvelope envelope = new Envelope();
 
             envelope.SetMaster(lblTmpId.Text);

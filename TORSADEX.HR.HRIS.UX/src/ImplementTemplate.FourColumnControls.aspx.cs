@@ -46,7 +46,7 @@ namespace TORSADEX.HR.HRIS.UX
             int _check = 0;
             string _Period = CommonMethods.UserContext.ActivePeriodID;
             string _empId = CommonMethods.UserContext.EmployeeID;
-            IBLOpeningBalance _obj = (IBLOpeningBalance)REIMBURSEMENTBLFactory.GetOpeningBalance();
+            IBLOpeningBalance _obj = REIMBURSEMENTBLFactory.GetOpeningBalance();
             IEnvelope _oenv = new Envelope();
             DataSet dtasetEmpBenifitHead = (DataSet)_obj.GetEmpBenefitinfobyCri(_empId, _Period).GetMaster();
             if (dtasetEmpBenifitHead.Tables[0].Rows.Count > 0)
@@ -88,10 +88,10 @@ namespace TORSADEX.HR.HRIS.UX
         private void OnLoad()
         {
             HtmlGenericControl mydiv;
-            mydiv = (HtmlGenericControl)Master.FindControl("toolspanal") as HtmlGenericControl;
+            mydiv = (HtmlGenericControl)Master.FindControl("toolspanal");
             mydiv.Visible = false;
             HtmlGenericControl mydivcolumn;
-            mydivcolumn = (HtmlGenericControl)Master.FindControl("contentcolumn") as HtmlGenericControl;
+            mydivcolumn = (HtmlGenericControl)Master.FindControl("contentcolumn");
             mydivcolumn.Visible = true;
             // Int32.Parse throws when "ilink" is absent or not numeric, so this page must always
             // be reached with that parameter.
@@ -110,7 +110,7 @@ namespace TORSADEX.HR.HRIS.UX
             // copy of the form.
             ctrlTable.Controls.Clear();
             int count, k = 0, i, j = 1, max = 0;
-            IBLWFTemplate _tmpData = (IBLWFTemplate)WFBLFactory.GetWFTemplate();
+            IBLWFTemplate _tmpData = WFBLFactory.GetWFTemplate();
             DataSet dsTmpData;
 
             IEnvelope _oEnv = new Envelope();
@@ -170,7 +170,7 @@ namespace TORSADEX.HR.HRIS.UX
                 }
 
                 lblWFId.Text = dsTmpData.Tables[0].Rows[0]["WF_ID"].ToString();
-                IBLWF _wfbl = (IBLWF)WFBLFactory.GetWF();
+                IBLWF _wfbl = WFBLFactory.GetWF();
                 // The first stage of the workflow is the lowest sequence number; _currentsatge is
                 // set only when that number is present, otherwise it keeps its earlier value.
                 DataSet prtyData = (DataSet)_wfbl.GetMinStageOfWFlowByWFId(lblWFId.Text).GetMaster();

@@ -142,16 +142,16 @@ namespace TORSADEX.HR.HRIS.UX
                 string _leaveCaption = string.Empty;
                 string _leaveIndex = string.Empty;
                 bool _hasLeaveType = false;
-                IBLLeaveFormDetail _leaveBL = (IBLLeaveFormDetail)EssBLFactory.GetLeaveFormDetail();
+                IBLLeaveFormDetail _leaveBL = EssBLFactory.GetLeaveFormDetail();
                 IEnvelope _leaveEnv = new Envelope();
                 LeaveFormDetailSchema _leaveSchema = new LeaveFormDetailSchema();
-                TORSADEX.HR.HRIS.WORKFLOW.CORE.IBLWFTemplate _wfTemplate = (TORSADEX.HR.HRIS.WORKFLOW.CORE.IBLWFTemplate)WFBLFactory.GetWFTemplate();
+                TORSADEX.HR.HRIS.WORKFLOW.CORE.IBLWFTemplate _wfTemplate = WFBLFactory.GetWFTemplate();
                 IEnvelope _tmpEnv = new Envelope();
                 _tmpEnv.SetMaster(_tmpId);
                 DataSet _dsFields = (DataSet)_wfTemplate.GetFieldsDataByTmpID(_tmpEnv).GetMaster();
                 if (_dsFields.Tables[0].Rows.Count > 0)
                 {
-                    TORSADEX.HR.HRIS.WORKFLOW.CORE.IBLWF _wfBL = (TORSADEX.HR.HRIS.WORKFLOW.CORE.IBLWF)WFBLFactory.GetWF();
+                    TORSADEX.HR.HRIS.WORKFLOW.CORE.IBLWF _wfBL = WFBLFactory.GetWF();
                     TORSADEX.HR.HRIS.WORKFLOW.CORE.WFSchema _wfSchema = new TORSADEX.HR.HRIS.WORKFLOW.CORE.WFSchema();
                     IEnvelope _wfEnv = new Envelope();
                     _wfSchema.WorkFlowID = lblWFId.Text;
@@ -487,7 +487,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void GetTableColumn(string _tableName)
         {
-            IBLCreateTemplateRequest _bl = (IBLCreateTemplateRequest)WFBLFactory.GetCreateTemplateRequest();
+            IBLCreateTemplateRequest _bl = WFBLFactory.GetCreateTemplateRequest();
             DataSet _dsColumns = (DataSet)_bl.GetTableColumns(_tableName).GetMaster();
             _noOfField = _dsColumns.Tables[0].Rows.Count;
             _columnName = new string[_noOfField];
@@ -514,7 +514,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void CheckSubmitLeaves(string emp_id)
         {
-            IBLCreateTemplateRequest _bl = (IBLCreateTemplateRequest)WFBLFactory.GetCreateTemplateRequest();
+            IBLCreateTemplateRequest _bl = WFBLFactory.GetCreateTemplateRequest();
             DataSet _dsLeaves = (DataSet)_bl.CheckSubmitLeaves(emp_id).GetMaster();
             int _submitted = 0;
             foreach (DataRow row in _dsLeaves.Tables[0].Rows)
@@ -532,7 +532,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void CheckAnnualLeaves(string emp_id)
         {
-            IBLCreateTemplateRequest _bl = (IBLCreateTemplateRequest)WFBLFactory.GetCreateTemplateRequest();
+            IBLCreateTemplateRequest _bl = WFBLFactory.GetCreateTemplateRequest();
             DataSet _dsLeaves = (DataSet)_bl.CheckAnnualLeaves(emp_id).GetMaster();
             int _submitted = 0;
             foreach (DataRow row in _dsLeaves.Tables[0].Rows)

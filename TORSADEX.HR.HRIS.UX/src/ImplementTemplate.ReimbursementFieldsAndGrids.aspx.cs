@@ -193,7 +193,7 @@ namespace TORSADEX.HR.HRIS.UX
             }
 
             string str = string.Empty;
-            IBLWFTemplate BLWFTemplate = (IBLWFTemplate)WFBLFactory.GetWFTemplate();
+            IBLWFTemplate BLWFTemplate = WFBLFactory.GetWFTemplate();
             Label lbl = new Label();
             if (Session["tmp_emp_id"] == null || Session["tmp_emp_id"] == string.Empty)
                 str = "WHERE EMP_ID='" + EscapeSqlLiteral(CommonMethods.UserContext.EmployeeID) + "'";
@@ -301,7 +301,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void CreateLabelForReimType(TableRow tr, TableCell tc, string _caption, string _colText, string _colValueId, string _viewName, int n)
         {
             string str = string.Empty;
-            IBLWFTemplate BLWFTemplate = (IBLWFTemplate)WFBLFactory.GetWFTemplate();
+            IBLWFTemplate BLWFTemplate = WFBLFactory.GetWFTemplate();
             Label lbl = new Label();
             str = "WHERE EMP_ID='" + EscapeSqlLiteral(CommonMethods.UserContext.EmployeeID) + "' AND CLP_ID=" + CommonMethods.UserContext.ActivePeriodID + " AND RTYP_ID ='" + EscapeSqlLiteral(_colValueId) + "'";
 
@@ -321,7 +321,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void GetReimtypeIDByCri(string _colText, string _viewName)
         {
             string str = string.Empty;
-            IBLWFTemplate BLWFTemplate = (IBLWFTemplate)WFBLFactory.GetWFTemplate();
+            IBLWFTemplate BLWFTemplate = WFBLFactory.GetWFTemplate();
             str = "WHERE EMP_ID='" + EscapeSqlLiteral(CommonMethods.UserContext.EmployeeID) + "' AND CLP_ID=" + CommonMethods.UserContext.ActivePeriodID;
 
             #region emp tbl
@@ -332,7 +332,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void CreateLabelForReimGroup(TableRow tr, TableCell tc, string _caption, string _colText, string _colValueId, string _viewName, int n)
         {
             string str = string.Empty;
-            IBLWFTemplate BLWFTemplate = (IBLWFTemplate)WFBLFactory.GetWFTemplate();
+            IBLWFTemplate BLWFTemplate = WFBLFactory.GetWFTemplate();
             Label lbl = new Label();
             str = "WHERE EMP_ID='" + EscapeSqlLiteral(CommonMethods.UserContext.EmployeeID) + "' AND CLP_ID=" + CommonMethods.UserContext.ActivePeriodID + " AND RTYP_ID ='" + EscapeSqlLiteral(_colValueId) + "'";
             #region emp tbl
@@ -353,7 +353,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void CreateLabelForReimPolicy(TableRow tr, TableCell tc, string _caption, string _colText, string _colValueId, string _viewName, int n)
         {
             string str = string.Empty;
-            IBLWFTemplate BLWFTemplate = (IBLWFTemplate)WFBLFactory.GetWFTemplate();
+            IBLWFTemplate BLWFTemplate = WFBLFactory.GetWFTemplate();
             Label lbl = new Label();
             str = "WHERE EMP_ID='" + EscapeSqlLiteral(CommonMethods.UserContext.EmployeeID) + "' AND CLP_ID=" + CommonMethods.UserContext.ActivePeriodID + " AND RTYP_ID ='" + EscapeSqlLiteral(_colValueId) + "'";
 
@@ -371,7 +371,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void LoanGrid(int n)
         {
             #region "Loan"
-            IBLEmployee BLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee BLEmployee = SetupBLFactory.GetEmployee();
             string str = string.Empty;
             DataSet ds1 = (DataSet)BLEmployee.GetReportLoanInformation(CommonMethods.UserContext.EmployeeID, CommonMethods.UserContext.ActivePeriodID, "").GetMaster();
             GridLoan.DataSource = ds1.Tables[0];
@@ -402,7 +402,7 @@ namespace TORSADEX.HR.HRIS.UX
                 DateTime fromDate = Convert.ToDateTime(_FromDate);
                 DateTime toDate = Convert.ToDateTime(_ToDate);
                
-            IBLLeaveFormDetail ibLeave = (IBLLeaveFormDetail)EssBLFactory.GetLeaveFormDetail();
+            IBLLeaveFormDetail ibLeave = EssBLFactory.GetLeaveFormDetail();
             IEnvelope env = new Envelope();
             LeaveFormDetailSchema _leavesSchema = new LeaveFormDetailSchema();
             int _totalDays = 0;
@@ -416,7 +416,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 _totalDays = toDate.Subtract(fromDate).Days + 1;
             }
-            IBLEmployee BLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee BLEmployee = SetupBLFactory.GetEmployee();
             DataSet ds = (DataSet)BLEmployee.GetReportLeaveInfoCurrent(_EmpID, _Period).GetMaster();
             if (ds != null)
             {
@@ -464,7 +464,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void LeaveGrid(int n)
         {
             #region "Employee Leaves"
-            IBLEmployee BLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee BLEmployee = SetupBLFactory.GetEmployee();
             DataSet ds1 = (DataSet)BLEmployee.GetReportLeaveInfoCurrent(CommonMethods.UserContext.EmployeeID, CommonMethods.UserContext.ActivePeriodID).GetMaster();
             ds1.Tables[0].Columns.Add("CLOSING");
             if (ds1.Tables[0].Rows.Count > 0)
@@ -514,7 +514,7 @@ namespace TORSADEX.HR.HRIS.UX
                 }
 
                 #region PERIOD CHECK BY DATE
-                IBLCalenderPeriod BLCalenderPeriod = (IBLCalenderPeriod)SetupBLFactory.GetCalenderPeriod();
+                IBLCalenderPeriod BLCalenderPeriod = SetupBLFactory.GetCalenderPeriod();
                 IEnvelope env = new Envelope();
                 CalenderPeriodSchema _calPeriodSchema = new CalenderPeriodSchema();
                 _calPeriodSchema.StartDate = Convert.ToDateTime(_frmdate);

@@ -218,7 +218,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 objEnvelope.SetMaster(lblTmpId.Text);
 
-                DataSet ds = (DataSet)(object)objMaster.GetTableByTmpName(objEnvelope).GetMaster();
+                DataSet ds = (DataSet)objMaster.GetTableByTmpName(objEnvelope).GetMaster();
 
                 string _id = string.Empty;
                 string _tableName = string.Empty;
@@ -517,7 +517,7 @@ namespace TORSADEX.HR.HRIS.UX
                 IEnvelope objEnvelope1 = objBL.GetByID(objEnvelope);
                 if (objEnvelope1.GetMaster() is DataSet)
                 {
-                    DataSet ds = (DataSet)(object)objBL.GetByID(objEnvelope).GetMaster();
+                    DataSet ds = (DataSet)objBL.GetByID(objEnvelope).GetMaster();
                     if (ds != null && ds.Tables[0].Rows.Count > 0)
                     {
                         byte[] barrImg = (byte[])ds.Tables[0].Rows[0]["ei_bimage"];
@@ -594,7 +594,7 @@ namespace TORSADEX.HR.HRIS.UX
             int _letterMarker = 1;
             int _splitter = 0;
             IBLWFTemplate _objTemplate = WFBLFactory.GetWFTemplate();
-            DataSet _dsTemplate = (DataSet)(object)_objTemplate.GetTemplateWithEligibility().GetMaster();
+            DataSet _dsTemplate = (DataSet)_objTemplate.GetTemplateWithEligibility().GetMaster();
             if (_dsTemplate.Tables[0].Rows.Count > 0)
             {
                 _tmpCount = _dsTemplate.Tables[0].Rows.Count;
@@ -739,15 +739,15 @@ namespace TORSADEX.HR.HRIS.UX
         {
             bool result = false;
             IBLWFTemplate _objTemplate = WFBLFactory.GetWFTemplate();
-            DataSet _dsTemplate = (DataSet)(object)_objTemplate.GetLeaveandLoanTemplatesByTmpID(_tmpID).GetMaster();
+            DataSet _dsTemplate = (DataSet)_objTemplate.GetLeaveandLoanTemplatesByTmpID(_tmpID).GetMaster();
             if (_dsTemplate.Tables[0].Rows.Count > 0)
             {
-                DataSet _dsEmpGRP = (DataSet)(object)_objTemplate.GetEmpGRPIDByTmpID(_dsTemplate.Tables[0].Rows[0]["TMP_ID"].ToString()).GetMaster();
+                DataSet _dsEmpGRP = (DataSet)_objTemplate.GetEmpGRPIDByTmpID(_dsTemplate.Tables[0].Rows[0]["TMP_ID"].ToString()).GetMaster();
                 if (_dsEmpGRP.Tables[0].Rows.Count > 0)
                 {
                     foreach (DataRow drGrp in _dsEmpGRP.Tables[0].Rows)
                     {
-                        DataSet _dsEmployee = (DataSet)(object)_objTemplate.GetEmpIDByEmpGRPID(drGrp["EMPGRP_ID"].ToString()).GetMaster();
+                        DataSet _dsEmployee = (DataSet)_objTemplate.GetEmpIDByEmpGRPID(drGrp["EMPGRP_ID"].ToString()).GetMaster();
                         if (_dsEmployee.Tables[0].Rows.Count > 0)
                         {
                             foreach (DataRow dr1 in _dsEmployee.Tables[0].Rows)
@@ -784,8 +784,8 @@ namespace TORSADEX.HR.HRIS.UX
             IBLEmployee _objEmp = SetupBLFactory.GetEmployee();
             IEnvelope _objEnvelope = new Envelope();
             _objEnvelope.SetMaster(CommonMethods.UserContext.EmployeeID);
-            DataSet _dset = (DataSet)(object)_objEmp.GetSelectFunctionalToTeam(_objEnvelope).GetMaster();
-            DataSet _dsFun = (DataSet)(object)_objEmp.GetEmpFullNameById(_objEnvelope).GetMaster();
+            DataSet _dset = (DataSet)_objEmp.GetSelectFunctionalToTeam(_objEnvelope).GetMaster();
+            DataSet _dsFun = (DataSet)_objEmp.GetEmpFullNameById(_objEnvelope).GetMaster();
             return _dsFun;
         }
 

@@ -70,7 +70,7 @@ namespace TORSADEX.HR.HRIS.UX
                         }
 
                     // Remove ACTOR_EMP_ID column from temp table
-                    IBLWFTemplate _dlblWFTemplate = (IBLWFTemplate)WFBLFactory.GetWFTemplate();
+                    IBLWFTemplate _dlblWFTemplate = WFBLFactory.GetWFTemplate();
                     System.Data.DataSet _actorId;
                     _actorId = (System.Data.DataSet)_dlblWFTemplate.CheckActorIDcolinTemplateTable(tableName, "ACTOR_EMP_ID").GetMaster();
                     if (_actorId != null && _actorId.Tables[0].Rows.Count > 0)
@@ -237,7 +237,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void BindRequestHistory()
         {
-            IBLCreateTemplateRequest _bl = (IBLCreateTemplateRequest)WFBLFactory.GetCreateTemplateRequest();
+            IBLCreateTemplateRequest _bl = WFBLFactory.GetCreateTemplateRequest();
             System.Data.DataSet _ds = (System.Data.DataSet)_bl.GetRequestHistoryByTmpIdAndSeqNo(lblHisTableName.Text, lblTmpId.Text, Convert.ToInt32(lblSeqNo.Text)).GetMaster();
             if (_ds.Tables[0].Rows.Count > 0)
             {
@@ -264,7 +264,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void BindRequestControlsAsReadOnly(string _tableName, string _tmpId, int _seqNo)
         {
-            IBLCreateTemplateRequest _bl = (IBLCreateTemplateRequest)WFBLFactory.GetCreateTemplateRequest();
+            IBLCreateTemplateRequest _bl = WFBLFactory.GetCreateTemplateRequest();
             System.Data.DataSet _ds = (System.Data.DataSet)_bl.GetRequestDataByTmpIdAndSeqNo(_tableName, _tmpId, _seqNo).GetMaster();
 
             // The request data is kept for the e-mail calls made later on this page.
@@ -379,7 +379,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void SelectMangersAndOthersExceptImmediate(int _rtid)
         {
-            IBLEmployee _bl = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee _bl = SetupBLFactory.GetEmployee();
             DataSet _ds = (System.Data.DataSet)_bl.GetEmployeeByRTID(_rtid).GetMaster();
 
             BindActorListBox(_ds);
@@ -411,7 +411,7 @@ namespace TORSADEX.HR.HRIS.UX
             foreach (System.Web.UI.WebControls.ListItem items in lstActorModifiy.Items)
             {
                 WFModifyActorSchema dsSchema = new WFModifyActorSchema();
-                IBLCreateTemplateRequest _templatedata = (IBLCreateTemplateRequest)WFBLFactory.GetCreateTemplateRequest();
+                IBLCreateTemplateRequest _templatedata = WFBLFactory.GetCreateTemplateRequest();
                 IEnvelope _env1 = new Envelope();
                 _env1.SetMaster(lblTmpId.Text);
                 DataSet _dsgetdata = (System.Data.DataSet)_templatedata.GetTableByTmpName(_env1).GetMaster();
