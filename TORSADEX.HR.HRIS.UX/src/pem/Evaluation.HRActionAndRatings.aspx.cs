@@ -33,12 +33,12 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
         private int HRAction(int AssessmentId, int StageId, int PlanId, string EmpId)
         {
-            TORSADEX.HR.HRIS.PERFORMANCE.CORE.IBLAssessmentStage objAssessmentStage = PerformanceBLFactory.GetAssessmentStage() as IBLAssessmentStage;
-            TORSADEX.HR.HRIS.PERFORMANCE.CORE.IBLAssessmentPlanRules objAssessmentPlanRules = PerformanceBLFactory.GetAssessmentPlanRule() as IBLAssessmentPlanRules;
-            TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee objEmployee = SetupBLFactory.GetEmployee() as TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee;
-            TORSADEX.HR.HRIS.PERFORMANCE.CORE.IBLHRAction objhraction = PerformanceBLFactory.GetHRAction() as TORSADEX.HR.HRIS.PERFORMANCE.CORE.IBLHRAction;
-            TORSADEX.HR.HRIS.SETUP.CORE.IBLCalenderPeriod objperiod = SetupBLFactory.GetCalenderPeriod() as TORSADEX.HR.HRIS.SETUP.CORE.IBLCalenderPeriod;
-            TORSADEX.HR.HRIS.PERFORMANCE.CORE.IBLAssessmentPaperScale objPaperScale = PerformanceBLFactory.GetAssessmentPaperScale() as TORSADEX.HR.HRIS.PERFORMANCE.CORE.IBLAssessmentPaperScale;
+            TORSADEX.HR.HRIS.PERFORMANCE.CORE.IBLAssessmentStage objAssessmentStage = PerformanceBLFactory.GetAssessmentStage();
+            TORSADEX.HR.HRIS.PERFORMANCE.CORE.IBLAssessmentPlanRules objAssessmentPlanRules = PerformanceBLFactory.GetAssessmentPlanRule();
+            TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee objEmployee = SetupBLFactory.GetEmployee();
+            TORSADEX.HR.HRIS.PERFORMANCE.CORE.IBLHRAction objhraction = PerformanceBLFactory.GetHRAction();
+            TORSADEX.HR.HRIS.SETUP.CORE.IBLCalenderPeriod objperiod = SetupBLFactory.GetCalenderPeriod();
+            TORSADEX.HR.HRIS.PERFORMANCE.CORE.IBLAssessmentPaperScale objPaperScale = PerformanceBLFactory.GetAssessmentPaperScale();
 
 
             AssessmentStageSchema objAssessmentStageSchema = new AssessmentStageSchema();
@@ -330,7 +330,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
 
 
-                    IBLHRAction objHRAction = (IBLHRAction)PerformanceBLFactory.GetHRAction();
+                    IBLHRAction objHRAction = PerformanceBLFactory.GetHRAction();
                     DataSet ds2 = (DataSet)objHRAction.CheckCompensationByCri(objHRActionEnvelopeinc).GetMaster();
                     if (ds2.Tables[0].Rows.Count > 0)
                     {
@@ -366,8 +366,8 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
         private void AvgRating()
         {
-            IBLAssessmentStage objAssessmentStage = (IBLAssessmentStage)PerformanceBLFactory.GetAssessmentStage();
-            TORSADEX.HR.HRIS.PERFORMANCE.CORE.IBLAssessmentPaperScale objPaperScale = PerformanceBLFactory.GetAssessmentPaperScale() as TORSADEX.HR.HRIS.PERFORMANCE.CORE.IBLAssessmentPaperScale;
+            IBLAssessmentStage objAssessmentStage = PerformanceBLFactory.GetAssessmentStage();
+            TORSADEX.HR.HRIS.PERFORMANCE.CORE.IBLAssessmentPaperScale objPaperScale = PerformanceBLFactory.GetAssessmentPaperScale();
             AssessmentStageSchema objAssessmentStageSchema = new AssessmentStageSchema();
             IEnvelope objTrainListEnvelope = new Envelope();
             IEnvelope objAssessmentStageEnvelope = new Envelope();
@@ -502,8 +502,8 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
         private void PreviousStageScore()
         {
-            TORSADEX.HR.HRIS.PERFORMANCE.CORE.IBLAssessmentStage objAssessmentStage = PerformanceBLFactory.GetAssessmentStage() as TORSADEX.HR.HRIS.PERFORMANCE.CORE.IBLAssessmentStage;
-            TORSADEX.HR.HRIS.PERFORMANCE.CORE.IBLAssessmentPaperScale objPaperScale = PerformanceBLFactory.GetAssessmentPaperScale() as TORSADEX.HR.HRIS.PERFORMANCE.CORE.IBLAssessmentPaperScale;
+            TORSADEX.HR.HRIS.PERFORMANCE.CORE.IBLAssessmentStage objAssessmentStage = PerformanceBLFactory.GetAssessmentStage();
+            TORSADEX.HR.HRIS.PERFORMANCE.CORE.IBLAssessmentPaperScale objPaperScale = PerformanceBLFactory.GetAssessmentPaperScale();
             AssessmentStageSchema objAssessmentStageSchema = new AssessmentStageSchema();
             IEnvelope objTrainListEnvelope = new Envelope();
             IEnvelope objAssessmentStageEnvelope = new Envelope();
@@ -649,7 +649,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         private int CheckStageForSelfAssessment()
         {
 
-            TORSADEX.HR.HRIS.PERFORMANCE.CORE.IBLAssessmentPlanStage objAssessmentPlanStage = PerformanceBLFactory.GetAssessmentPlaneStage() as TORSADEX.HR.HRIS.PERFORMANCE.CORE.IBLAssessmentPlanStage;
+            TORSADEX.HR.HRIS.PERFORMANCE.CORE.IBLAssessmentPlanStage objAssessmentPlanStage = PerformanceBLFactory.GetAssessmentPlaneStage();
             IEnvelope objAssessmentPlanStageEnvelope = new Envelope();
             DataSet dsAssessmentPlan;
             int planid = 0;
@@ -704,7 +704,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         private int CheckStageMultiReviews()
         {
 
-            TORSADEX.HR.HRIS.PERFORMANCE.CORE.IBLAssessmentPlanStage objAssessmentPlanStage = PerformanceBLFactory.GetAssessmentPlaneStage() as TORSADEX.HR.HRIS.PERFORMANCE.CORE.IBLAssessmentPlanStage;
+            TORSADEX.HR.HRIS.PERFORMANCE.CORE.IBLAssessmentPlanStage objAssessmentPlanStage = PerformanceBLFactory.GetAssessmentPlaneStage();
             IEnvelope objAssessmentPlanStageEnvelope = new Envelope();
             DataSet dsAssessmentPlan;
             int planid = 0;

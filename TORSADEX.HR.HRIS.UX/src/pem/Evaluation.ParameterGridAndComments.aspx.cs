@@ -25,7 +25,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
             // Needs a selected plan-stage tab with a numeric value, ViewState["SectionID"] already
             // set, and at least one row in the assessment master table. Without these, the
             // indexing or conversions below throw.
-            IBLAssessment loObj = (IBLAssessment)PerformanceBLFactory.GetAssessment();
+            IBLAssessment loObj = PerformanceBLFactory.GetAssessment();
             DataSet loDataSet = (DataSet)loObj.GetByPlanStageId(Convert.ToInt32(tabPlanStage.SelectedTab.Value)).GetMaster();
             bool _temp = false;
             AssessmentParamSchema loAssessmentParamSchema = new AssessmentParamSchema();
@@ -373,7 +373,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         /// </summary>
         public int RetrieveComments()
         {
-            IBLAssessmentComments loIBL = (IBLAssessmentComments)PerformanceBLFactory.GetAssessmentComments();
+            IBLAssessmentComments loIBL = PerformanceBLFactory.GetAssessmentComments();
             IEnvelope _envelope = new Envelope();
             AssessmentCommentsSchema loAssessmentCommentsSchema = new AssessmentCommentsSchema();
             loAssessmentCommentsSchema.AssessmentID = this.ViewState["AssessmentID"] == null ? "0" : this.ViewState["AssessmentID"].ToString();
@@ -392,8 +392,8 @@ namespace TORSADEX.HR.HRIS.UX.pem
         {
             if (this.ViewState["AssessmentID"] != null)
             {
-                IBLAssessment loIBL = (IBLAssessment)PerformanceBLFactory.GetAssessment();
-                IBLAssessmentStage loAssessmentStage = (IBLAssessmentStage)PerformanceBLFactory.GetAssessmentStage();
+                IBLAssessment loIBL = PerformanceBLFactory.GetAssessment();
+                IBLAssessmentStage loAssessmentStage = PerformanceBLFactory.GetAssessmentStage();
                 AssessmentSchema loAssessmentSchema = new AssessmentSchema();
                 AssessmentStageSchema loAssessmentStageSchema = new AssessmentStageSchema();
                 IEnvelope _envelope = new Envelope();

@@ -187,7 +187,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         private void RedoStage()
         {
             int currentStageIndex = 0, isUpdated = 0;
-            IBLAssessmentStage objIBLAssessment = (IBLAssessmentStage)PerformanceBLFactory.GetAssessmentStage();
+            IBLAssessmentStage objIBLAssessment = PerformanceBLFactory.GetAssessmentStage();
             IEnvelope requestEnvelope = new Envelope();
             AssessmentStageSchema objAssessmentSchema = new AssessmentStageSchema();
             if (CommonMethods.UserContext.UserID.ToLower() == this.GetAssessorOfSelectedStage(((RadTab)tabPlanStage.SelectedTab).Value))
@@ -232,7 +232,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         private int CheckStageHasRedoRights(int _stageId)
         {
             int redoTag = 0;
-            IBLAssessmentStage objAssessment = (IBLAssessmentStage)PerformanceBLFactory.GetAssessmentStage();
+            IBLAssessmentStage objAssessment = PerformanceBLFactory.GetAssessmentStage();
             System.Data.DataSet dsTemp = (System.Data.DataSet)objAssessment.GetRedoStatusOfStage(_stageId).GetMaster();
             if (dsTemp.Tables[0].Rows.Count > 0)
             {
@@ -255,7 +255,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         }
         private void CheckStageHasRedoRight(int _stageId)
         {
-            IBLAssessmentStage objAssessment = (IBLAssessmentStage)PerformanceBLFactory.GetAssessmentStage();
+            IBLAssessmentStage objAssessment = PerformanceBLFactory.GetAssessmentStage();
             System.Data.DataSet dsTemp = (System.Data.DataSet)objAssessment.GetRedoStatusOfStage(_stageId).GetMaster();
             if (dsTemp.Tables[0].Rows.Count > 0)
             {
@@ -277,7 +277,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         private string GetAssessorOfSelectedStage(string _stageId)
         {
             string _assessorId = string.Empty;
-            IBLAssessmentStage objAssessment = PerformanceBLFactory.GetAssessmentStage() as IBLAssessmentStage;
+            IBLAssessmentStage objAssessment = PerformanceBLFactory.GetAssessmentStage();
             string _userId, _ProjectId, _period, _loginUserId;
             System.Data.DataSet _dsAssessor = new System.Data.DataSet();
 
@@ -300,7 +300,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         private int CheckStageIsCommentOnly(int _stageId)
         {
             int redoTag = 0;
-            IBLAssessmentStage objAssessment = (IBLAssessmentStage)PerformanceBLFactory.GetAssessmentStage();
+            IBLAssessmentStage objAssessment = PerformanceBLFactory.GetAssessmentStage();
             System.Data.DataSet dsTemp = (System.Data.DataSet)objAssessment.GetRedoStatusOfStage(_stageId).GetMaster();
             if (dsTemp.Tables[0].Rows.Count > 0)
             {
@@ -352,7 +352,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         }
         private void GetInteractionLevel()
         {
-            IBLAssessmentStage objIBLAssessment = (IBLAssessmentStage)PerformanceBLFactory.GetAssessmentStage();
+            IBLAssessmentStage objIBLAssessment = PerformanceBLFactory.GetAssessmentStage();
             System.Data.DataSet dsTemp = (System.Data.DataSet)objIBLAssessment.GetAllInteractionLevel().GetMaster();
             ddlInterationLevel.DataSource = dsTemp.Tables[0];
             ddlInterationLevel.DataTextField = "INTERACTION_LEVEL_TITLE";
@@ -363,7 +363,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         private int SaveInteractionRecord()
         {
             int flag = 0;
-            IBLAssessmentStage objIBLAssessment = (IBLAssessmentStage)PerformanceBLFactory.GetAssessmentStage();
+            IBLAssessmentStage objIBLAssessment = PerformanceBLFactory.GetAssessmentStage();
             IEnvelope _request = new Envelope();
             AssessmentStageSchema _objSchema = new AssessmentStageSchema();
             if (ddlInterationLevel.SelectedIndex > 0)

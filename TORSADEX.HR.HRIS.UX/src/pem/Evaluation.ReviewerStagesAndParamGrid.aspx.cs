@@ -27,7 +27,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
         private int CheckStageForReviewer()
         {
-            IBLAssessmentPlanStage iblPlanStage = (IBLAssessmentPlanStage)PerformanceBLFactory.GetAssessmentPlaneStage();
+            IBLAssessmentPlanStage iblPlanStage = PerformanceBLFactory.GetAssessmentPlaneStage();
             IEnvelope apEnv = new Envelope();
             DataSet dsPlanStage;
             int intEvalStagId = 0;
@@ -86,7 +86,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
         private int CheckStageForReviewerByPlnStgID(string _plnstgID)
         {
-            IBLAssessmentPlanStage iblPlanStage = (IBLAssessmentPlanStage)PerformanceBLFactory.GetAssessmentPlaneStage();
+            IBLAssessmentPlanStage iblPlanStage = PerformanceBLFactory.GetAssessmentPlaneStage();
             IEnvelope apEnv = new Envelope();
             DataSet dsPlanStage;
             int intEvalStagId = 0;
@@ -140,7 +140,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
         private int GetSupervisorPlnStgId()
         {
-            IBLAssessmentPlanStage iblPlanStage = (IBLAssessmentPlanStage)PerformanceBLFactory.GetAssessmentPlaneStage();
+            IBLAssessmentPlanStage iblPlanStage = PerformanceBLFactory.GetAssessmentPlaneStage();
             IEnvelope apEnv = new Envelope();
             DataSet dsPlanStage;
             int intEvalStagId = 0;
@@ -199,7 +199,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 return;
             }
 
-            IBLAssessment iblAssessment = PerformanceBLFactory.GetAssessment() as IBLAssessment;
+            IBLAssessment iblAssessment = PerformanceBLFactory.GetAssessment();
             AssessmentSchema _assessmentSchema = new AssessmentSchema();
             IEnvelope _envAssessment = new Envelope();
             int intMaxStgSortOrder = 0;
@@ -367,7 +367,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         private bool CheckLoginUserIsInAdminGroup()
         {
             bool isAdminGroup = false;
-            IBLEmployeeGroup iblEmployeeGroup = (IBLEmployeeGroup)SetupBLFactory.GetEmployeeGroup();
+            IBLEmployeeGroup iblEmployeeGroup = SetupBLFactory.GetEmployeeGroup();
 
             isAdminGroup = iblEmployeeGroup.IsPerformanceAdminGroup(CommonMethods.UserContext.EmployeeID);
 
@@ -411,7 +411,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                     {
                         IEnvelope _env = new Envelope();
                         _env.SetMaster(Request.QueryString["PlanId"].ToString());
-                        IBLAssessmentPlan plan = (IBLAssessmentPlan)PerformanceBLFactory.GetAssessmentPlan();
+                        IBLAssessmentPlan plan = PerformanceBLFactory.GetAssessmentPlan();
                         DataSet Ds4 = (DataSet)plan.GetByID(_env).GetMaster();
                         if (Ds4.Tables[0].Rows.Count > 0)
                         {
@@ -532,7 +532,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
                     if (ViewState["DecimalRating"].ToString() == "1" || ViewState["PercentRating"].ToString() == "1")
                     {
-                        IBLAssessmentPaperScale _iblAssessmentPaperScale = PerformanceBLFactory.GetAssessmentPaperScale() as IBLAssessmentPaperScale;
+                        IBLAssessmentPaperScale _iblAssessmentPaperScale = PerformanceBLFactory.GetAssessmentPaperScale();
                         _parameter = (DataSet)_iblAssessmentPaperScale.GetAll(RecordStatus.All).GetMaster();
                         for (int j = 0; j < _parameter.Tables[0].Rows.Count; j++)
                         {
@@ -647,8 +647,8 @@ namespace TORSADEX.HR.HRIS.UX.pem
         {
 
 
-            IBLAssessmentStage _stage = (IBLAssessmentStage)PerformanceBLFactory.GetAssessmentStage();
-            IBLAssessmentSection AssSection = (IBLAssessmentSection)PerformanceBLFactory.GetAssessmentSection();
+            IBLAssessmentStage _stage = PerformanceBLFactory.GetAssessmentStage();
+            IBLAssessmentSection AssSection = PerformanceBLFactory.GetAssessmentSection();
 
             IEnvelope _env = new Envelope();
             AssessmentSectionSchema _assessmentSection = new AssessmentSectionSchema();

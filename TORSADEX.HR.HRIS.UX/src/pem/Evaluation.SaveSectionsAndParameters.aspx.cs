@@ -42,7 +42,7 @@ public partial class Evaluation : BaseClass
     {
         if (ViewState["StageID"] != null)
         {
-            IBLAssessmentSection _iBLAssessmentSection = PerformanceBLFactory.GetAssessmentSection() as IBLAssessmentSection;
+            IBLAssessmentSection _iBLAssessmentSection = PerformanceBLFactory.GetAssessmentSection();
             AssessmentSectionSchema _assessmentSectionSchema = new AssessmentSectionSchema();
             IEnvelope _iEnvelope = new Envelope();
             _assessmentSectionSchema.StageID = Convert.ToInt32(ViewState["StageID"].ToString());
@@ -64,7 +64,7 @@ public partial class Evaluation : BaseClass
 
     private int GetSectionByCandidateAndPlanStage()
     {
-        IBLAssessmentSection _iBLAssessmentSection =  PerformanceBLFactory.GetAssessmentSection() as IBLAssessmentSection;
+        IBLAssessmentSection _iBLAssessmentSection =  PerformanceBLFactory.GetAssessmentSection();
         CriteriaSchema  _criteriaSchema = new CriteriaSchema();
         IEnvelope _iEnvelope= new Envelope();
 
@@ -82,7 +82,7 @@ public partial class Evaluation : BaseClass
     /// </summary>
     private double GetObjectiveScoreByEmpID(int _SelfAssess)
     {
-        IBLAssessmentSection _iBLAssessmentSection = (IBLAssessmentSection)PerformanceBLFactory.GetAssessmentSection();		
+        IBLAssessmentSection _iBLAssessmentSection = PerformanceBLFactory.GetAssessmentSection();		
 
 		IEnvelope _iEnvelope = new Envelope();		
 		ObjectivesSchema _objSchema = new ObjectivesSchema();
@@ -110,9 +110,9 @@ public partial class Evaluation : BaseClass
             }
             else
             {
-                IBLAssessment _iBLAssessment = (IBLAssessment)PerformanceBLFactory.GetAssessment();
-                IBLAssessmentStage _iBLAssessmentStage = (IBLAssessmentStage)PerformanceBLFactory.GetAssessmentStage();
-                IBLModule _iBLModule = SetupBLFactory.GetModule() as IBLModule;
+                IBLAssessment _iBLAssessment = PerformanceBLFactory.GetAssessment();
+                IBLAssessmentStage _iBLAssessmentStage = PerformanceBLFactory.GetAssessmentStage();
+                IBLModule _iBLModule = SetupBLFactory.GetModule();
                 AssessmentSchema _assessmentSchema = new AssessmentSchema();
                 AssessmentStageSchema _assessmentStageSchema = new AssessmentStageSchema();
                 IEnvelope _iEnvelopeAssessMnt = new Envelope();
@@ -214,7 +214,7 @@ public partial class Evaluation : BaseClass
     /// </summary>
     private int SaveSections()
     {
-        IBLAssessmentSection _iBLAssessmentSection = (IBLAssessmentSection)PerformanceBLFactory.GetAssessmentSection();
+        IBLAssessmentSection _iBLAssessmentSection = PerformanceBLFactory.GetAssessmentSection();
         AssessmentSectionSchema _assessmentSectionSchema = new AssessmentSectionSchema();
         IEnvelope _iEnvelopeAstmtSection = new Envelope();
         int ret = 0;
@@ -329,7 +329,7 @@ public partial class Evaluation : BaseClass
 
     private void BindAssessmentSection(string _stageID)
     {
-        IBLAssessmentPlanSection _iBLSection = PerformanceBLFactory.GetAssesmentPlanSection() as IBLAssessmentPlanSection;
+        IBLAssessmentPlanSection _iBLSection = PerformanceBLFactory.GetAssesmentPlanSection();
         IEnvelope _iEnvelope = new Envelope();
         _iEnvelope.SetMaster(_stageID);
         DataSet _ds = (DataSet)_iBLSection.GetPlanSectionByStageID(_iEnvelope).GetMaster();
@@ -343,9 +343,9 @@ public partial class Evaluation : BaseClass
     /// </summary>
     private int SaveParameters()
     {
-        IBLAssessmentSection _iBLAssessmentSection = (IBLAssessmentSection)PerformanceBLFactory.GetAssessmentSection();
+        IBLAssessmentSection _iBLAssessmentSection = PerformanceBLFactory.GetAssessmentSection();
         IBLAssessmentParam _iBLAstmtParam = (IBLAssessmentParam)PerformanceBLFactory.GetAssessmentParam();
-        IBLAssessmentPaperScale _iBLAstmtPprScal = PerformanceBLFactory.GetAssessmentPaperScale() as IBLAssessmentPaperScale;
+        IBLAssessmentPaperScale _iBLAstmtPprScal = PerformanceBLFactory.GetAssessmentPaperScale();
         AssessmentParamSchema _assessmentParamSchema = new AssessmentParamSchema();
         AssessmentSectionSchema _assessmentSectionSchema = new AssessmentSectionSchema();
         IEnvelope _iEnvelopeAstmtParam = new Envelope();

@@ -30,19 +30,19 @@ namespace TORSADEX.HR.HRIS.UX.pem
             // still run.
             if (ViewState["StageID"] != null)
             {
-                IBLAssessmentSection assesSec = (IBLAssessmentSection)TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC.PerformanceBLFactory.GetAssessmentSection();
+                IBLAssessmentSection assesSec = TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC.PerformanceBLFactory.GetAssessmentSection();
 
                 //SectionResult
-                IBLAssessmentPaperScale pScale = (IBLAssessmentPaperScale)PerformanceBLFactory.GetAssessmentPaperScale();
+                IBLAssessmentPaperScale pScale = PerformanceBLFactory.GetAssessmentPaperScale();
 
                 // pcScale is used for the scale total and for rating-title lookups. assesspScale
                 // is used for the per-section parameter scores.
-                IBLAssessmentPaperScale pcScale = PerformanceBLFactory.GetAssessmentPaperScale() as IBLAssessmentPaperScale;
+                IBLAssessmentPaperScale pcScale = PerformanceBLFactory.GetAssessmentPaperScale();
 
                 AssessmentSectionSchema schema = new AssessmentSectionSchema();
                 AssessmentPaperScaleSchema schema1 = new AssessmentPaperScaleSchema();
 
-                IBLAssessmentPaperScale assesspScale = (IBLAssessmentPaperScale)PerformanceBLFactory.GetAssessmentPaperScale();
+                IBLAssessmentPaperScale assesspScale = PerformanceBLFactory.GetAssessmentPaperScale();
                 // This one envelope is reused for every call below. Each SetMaster replaces what
                 // the previous call sent, so every SetMaster must come right before the call that
                 // reads it.
@@ -318,7 +318,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                                                                 temprating = 0;
                                                                 tempWeightperc = 0;
 
-                                                                IBLObjectives Objectives = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+                                                                IBLObjectives Objectives = PerformanceBLFactory.GetObjectives();
                                                                 ObjectivesSchema objectivesschema = new ObjectivesSchema();
                                                                 IEnvelope envobjectives = new Envelope();
                                                                 objectivesschema.CompanyID = Convert.ToString(Utilities.GetCurrentCompanyID());
@@ -337,7 +337,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                                                                 if (dsObjResult.Tables.Count > 0 && dsObjResult.Tables[0].Rows.Count > 0 && dsObjResult.Tables[0].Rows[0]["ID"] != null && dsObjResult.Tables[0].Rows[0]["ID"].ToString() != "")
                                                                 {
                                                                     string id = dsObjResult.Tables[0].Rows[0]["ID"].ToString();
-                                                                    IBLObjectives Objectivesdetail = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+                                                                    IBLObjectives Objectivesdetail = PerformanceBLFactory.GetObjectives();
                                                                     IEnvelope envobjdetail = new Envelope();
                                                                     ObjtDetailSchema schemaobjdetail = new ObjtDetailSchema();
 
@@ -351,7 +351,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                                                                         for (int i2 = 0; i2 <= DsObjectiveDetail.Tables[0].Rows.Count - 1; i2++)
                                                                         {
                                                                             string objdetailid = DsObjectiveDetail.Tables[0].Rows[i2]["ObjtDt_Id"].ToString();
-                                                                            IBLObjectives Objectivesdetailsec = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+                                                                            IBLObjectives Objectivesdetailsec = PerformanceBLFactory.GetObjectives();
                                                                             IEnvelope envobjdetailsec = new Envelope();
                                                                             // The detail id is passed as a plain string, not as
                                                                             // a schema object.
@@ -408,7 +408,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                                                                 temprating = 0;
                                                                 tempWeightperc = 0;
 
-                                                                IBLObjectives Objectives = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+                                                                IBLObjectives Objectives = PerformanceBLFactory.GetObjectives();
                                                                 ObjectivesSchema objectivesschema = new ObjectivesSchema();
                                                                 IEnvelope envobjectives = new Envelope();
                                                                 objectivesschema.CompanyID = Convert.ToString(Utilities.GetCurrentCompanyID());
@@ -422,7 +422,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                                                                 if (dsObjResult.Tables.Count > 0 && dsObjResult.Tables[0].Rows.Count > 0 && dsObjResult.Tables[0].Rows[0]["ID"] != null && dsObjResult.Tables[0].Rows[0]["ID"].ToString() != "")
                                                                 {
                                                                     string id = dsObjResult.Tables[0].Rows[0]["ID"].ToString();
-                                                                    IBLObjectives Objectivesdetail = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+                                                                    IBLObjectives Objectivesdetail = PerformanceBLFactory.GetObjectives();
                                                                     IEnvelope envobjdetail = new Envelope();
                                                                     ObjtDetailSchema schemaobjdetail = new ObjtDetailSchema();
 
@@ -435,7 +435,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                                                                         for (int i2 = 0; i2 <= DsObjectiveDetail.Tables[0].Rows.Count - 1; i2++)
                                                                         {
                                                                             string objdetailid = DsObjectiveDetail.Tables[0].Rows[i2]["ObjtDt_Id"].ToString();
-                                                                            IBLObjectives Objectivesdetailsec = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+                                                                            IBLObjectives Objectivesdetailsec = PerformanceBLFactory.GetObjectives();
                                                                             IEnvelope envobjdetailsec = new Envelope();
                                                                             envelope.SetMaster(objdetailid);
                                                                             DataSet DsObjectiveDetailSec = (DataSet)Objectives.GetObjtDtSectionByDetailID(envelope).GetMaster();
@@ -482,7 +482,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                                                         temprating = 0;
                                                         tempWeightperc = 0;
 
-                                                        IBLObjectives Objectives = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+                                                        IBLObjectives Objectives = PerformanceBLFactory.GetObjectives();
                                                         ObjectivesSchema objectivesschema = new ObjectivesSchema();
                                                         IEnvelope envobjectives = new Envelope();
                                                         objectivesschema.CompanyID = Convert.ToString(Utilities.GetCurrentCompanyID());
@@ -496,7 +496,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                                                         if (dsObjResult.Tables.Count > 0 && dsObjResult.Tables[0].Rows.Count > 0 && dsObjResult.Tables[0].Rows[0]["ID"] != null && dsObjResult.Tables[0].Rows[0]["ID"].ToString() != "")
                                                         {
                                                             string id = dsObjResult.Tables[0].Rows[0]["ID"].ToString();
-                                                            IBLObjectives Objectivesdetail = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+                                                            IBLObjectives Objectivesdetail = PerformanceBLFactory.GetObjectives();
                                                             IEnvelope envobjdetail = new Envelope();
                                                             ObjtDetailSchema schemaobjdetail = new ObjtDetailSchema();
 
@@ -509,7 +509,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                                                                 for (int i2 = 0; i2 <= DsObjectiveDetail.Tables[0].Rows.Count - 1; i2++)
                                                                 {
                                                                     string objdetailid = DsObjectiveDetail.Tables[0].Rows[i2]["ObjtDt_Id"].ToString();
-                                                                    IBLObjectives Objectivesdetailsec = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+                                                                    IBLObjectives Objectivesdetailsec = PerformanceBLFactory.GetObjectives();
                                                                     IEnvelope envobjdetailsec = new Envelope();
                                                                     envelope.SetMaster(objdetailid);
                                                                     DataSet DsObjectiveDetailSec = (DataSet)Objectives.GetObjtDtSectionByDetailID(envelope).GetMaster();
@@ -554,7 +554,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                                                         temprating = 0;
                                                         tempWeightperc = 0;
 
-                                                        IBLObjectives Objectives = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+                                                        IBLObjectives Objectives = PerformanceBLFactory.GetObjectives();
                                                         ObjectivesSchema objectivesschema = new ObjectivesSchema();
                                                         IEnvelope envobjectives = new Envelope();
                                                         objectivesschema.CompanyID = Convert.ToString(Utilities.GetCurrentCompanyID());
@@ -568,7 +568,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                                                         if (dsObjResult.Tables.Count > 0 && dsObjResult.Tables[0].Rows.Count > 0 && dsObjResult.Tables[0].Rows[0]["ID"] != null && dsObjResult.Tables[0].Rows[0]["ID"].ToString() != "")
                                                         {
                                                             string id = dsObjResult.Tables[0].Rows[0]["ID"].ToString();
-                                                            IBLObjectives Objectivesdetail = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+                                                            IBLObjectives Objectivesdetail = PerformanceBLFactory.GetObjectives();
                                                             IEnvelope envobjdetail = new Envelope();
                                                             ObjtDetailSchema schemaobjdetail = new ObjtDetailSchema();
 
@@ -581,7 +581,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                                                                 for (int i2 = 0; i2 <= DsObjectiveDetail.Tables[0].Rows.Count - 1; i2++)
                                                                 {
                                                                     string objdetailid = DsObjectiveDetail.Tables[0].Rows[i2]["ObjtDt_Id"].ToString();
-                                                                    IBLObjectives Objectivesdetailsec = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+                                                                    IBLObjectives Objectivesdetailsec = PerformanceBLFactory.GetObjectives();
                                                                     IEnvelope envobjdetailsec = new Envelope();
                                                                     envelope.SetMaster(objdetailid);
                                                                     DataSet DsObjectiveDetailSec = (DataSet)Objectives.GetObjtDtSectionByDetailID(envelope).GetMaster();
@@ -622,7 +622,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                                                         temprating = 0;
                                                         tempWeightperc = 0;
 
-                                                        IBLObjectives Objectives = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+                                                        IBLObjectives Objectives = PerformanceBLFactory.GetObjectives();
                                                         ObjectivesSchema objectivesschema = new ObjectivesSchema();
                                                         IEnvelope envobjectives = new Envelope();
                                                         objectivesschema.CompanyID = Convert.ToString(Utilities.GetCurrentCompanyID());
@@ -636,7 +636,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                                                         if (dsObjResult.Tables.Count > 0 && dsObjResult.Tables[0].Rows.Count > 0 && dsObjResult.Tables[0].Rows[0]["ID"] != null && dsObjResult.Tables[0].Rows[0]["ID"].ToString() != "")
                                                         {
                                                             string id = dsObjResult.Tables[0].Rows[0]["ID"].ToString();
-                                                            IBLObjectives Objectivesdetail = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+                                                            IBLObjectives Objectivesdetail = PerformanceBLFactory.GetObjectives();
                                                             IEnvelope envobjdetail = new Envelope();
                                                             ObjtDetailSchema schemaobjdetail = new ObjtDetailSchema();
 
@@ -649,7 +649,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                                                                 for (int i2 = 0; i2 <= DsObjectiveDetail.Tables[0].Rows.Count - 1; i2++)
                                                                 {
                                                                     string objdetailid = DsObjectiveDetail.Tables[0].Rows[i2]["ObjtDt_Id"].ToString();
-                                                                    IBLObjectives Objectivesdetailsec = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+                                                                    IBLObjectives Objectivesdetailsec = PerformanceBLFactory.GetObjectives();
                                                                     IEnvelope envobjdetailsec = new Envelope();
                                                                     envelope.SetMaster(objdetailid);
                                                                     DataSet DsObjectiveDetailSec = (DataSet)Objectives.GetObjtDtSectionByDetailID(envelope).GetMaster();

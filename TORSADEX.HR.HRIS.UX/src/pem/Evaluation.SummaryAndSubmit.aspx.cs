@@ -33,7 +33,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
             }
             try
             {
-                var bl = ((IBLAssessmentSummary) PerformanceBLFactory.GetAssessmentSummary());
+                var bl = PerformanceBLFactory.GetAssessmentSummary();
                 var schema = new AssessmentSummarySchema();
                 IEnvelope enve = new Envelope();
                 // A new summary takes the next ID after the current maximum. A stored summary ID
@@ -119,7 +119,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                         {
                             stagestatus = "Pending";
                         }
-                        var StageBL = (PerformanceBLFactory.GetAssessmentStage() as IBLAssessmentStage);
+                        var StageBL = PerformanceBLFactory.GetAssessmentStage();
                         var StageSchema = new AssessmentStageSchema();
                         IEnvelope enveStage = new Envelope();
                         // With no grid rows the stage score is 0. Otherwise the hidden field value
@@ -171,7 +171,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                                     int PID = Convert.ToInt32(Request.QueryString["p"].ToString());
                                     string EmpType = Request.QueryString["c"].ToString();
                                     string GYear = Request.QueryString["Year"].ToString();
-                                    var ABLRating = (PerformanceBLFactory.GetAssessmentPlan() as IBLAssessmentPlan);
+                                    var ABLRating = PerformanceBLFactory.GetAssessmentPlan();
                                     DataSet ds = (DataSet)ABLRating.GetAvgRatingOfEmployeeForBellCurve(EmpType.ToString(), PID.ToString(), PStageID.ToString(), GYear).GetMaster();
                                     AvgRatingBellCurve = Convert.ToDouble(ds.Tables[0].Rows[0]["EmpFinalAvgRating"].ToString());
                                     // Maps a rating out of 5 to a percentage, for example 3.7
@@ -179,13 +179,13 @@ namespace TORSADEX.HR.HRIS.UX.pem
                                     // 3.125 gives 62.5, which rounds to 62.
                                     Percentage = (AvgRatingBellCurve * 100) / 5;
                                     Percentage = Math.Round(Percentage);
-                                    var ABL = (PerformanceBLFactory.GetBellCurve() as IBLBellCurve);
+                                    var ABL = PerformanceBLFactory.GetBellCurve();
                                     // Session "DepartID" must be set. Its active employees form
                                     // the headcount that the quotas are built from.
                                     DataSet d1 = (DataSet)ABL.SelectActiveEmployeesbyDepartmentID(Session["DepartID"].ToString()).GetMaster();
                                     int emptotal = d1.Tables[0].Rows.Count;
                                     DataSet dsBell = (DataSet)ABL.SelectSetupValuebyDepartmentID(Session["DepartID"].ToString()).GetMaster();
-                                    var IBLScheduleDetail = (PerformanceBLFactory.GetScheduleDetail() as IBLScheduleDetail);
+                                    var IBLScheduleDetail = PerformanceBLFactory.GetScheduleDetail();
                                     DataSet ds1 = (DataSet)IBLScheduleDetail.SelectMinPlnstgidbyPlnid(PID.ToString()).GetMaster();
                                     DataSet ds8 = new DataSet();
                                     if (ds1.Tables[0].Rows.Count > 0)
@@ -264,7 +264,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                                         // below from running.
                                         if (IsInBound == false)
                                         {
-                                            var StageBLD = (PerformanceBLFactory.GetAssessmentStage() as IBLAssessmentStage);
+                                            var StageBLD = PerformanceBLFactory.GetAssessmentStage();
                                             var StageSchemaD = new AssessmentStageSchema();
                                             IEnvelope enveStageD = new Envelope();
                                             StageSchemaD.ID = (int)Convert.ToInt16(ViewState["StageID"].ToString());
@@ -293,7 +293,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                         EnableDisableParametersControls();
                         #region Parameters
                         #region Assessment Update
-                        var ABLAssessment = (PerformanceBLFactory.GetAssessment() as IBLAssessment);
+                        var ABLAssessment = PerformanceBLFactory.GetAssessment();
                         var SchemaA = new AssessmentSchema();
                         SchemaA.AssessmentStatus = stagestatus;
                         // Bell-curve fields are filled only under the same conditions as the check
@@ -319,7 +319,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                         ABLAssessment.UpdateStatus(enveStage);
                         #endregion
                         #region Schedule Detail
-                        var ScheduleDetailUpdateBL = (PerformanceBLFactory.GetScheduleDetail() as IBLScheduleDetail);
+                        var ScheduleDetailUpdateBL = PerformanceBLFactory.GetScheduleDetail();
                         var ScheduleDetailsUpdateEnv = new ScheduleSchemaDetail();
                         ScheduleDetailsUpdateEnv.ID = "";
                         // The "p" and "c" query values fall back to "0" when absent.
@@ -345,7 +345,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                             PStageID = Convert.ToInt32(tabPlanStage.SelectedTab.Value);
                             int PID = Convert.ToInt32(Request.QueryString["p"].ToString());
                             string EmpType = Request.QueryString["c"].ToString();
-                            var planRuleBL = (PerformanceBLFactory.GetAssessmentPlanRule() as IBLAssessmentPlanRules);
+                            var planRuleBL = PerformanceBLFactory.GetAssessmentPlanRule();
                             IEnvelope env = new Envelope();
                             env.SetMaster(PID.ToString());
                             DataSet planRuleDS = ((DataSet)planRuleBL.GetPlanRuleByPlanID(env).GetMaster());
@@ -433,7 +433,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                                 {
                                     stagestatus = "Pending";
                                 }
-                                var StageBL = (PerformanceBLFactory.GetAssessmentStage() as IBLAssessmentStage);
+                                var StageBL = PerformanceBLFactory.GetAssessmentStage();
                                 var StageSchema = new AssessmentStageSchema();
                                 IEnvelope enveStage = new Envelope();
                                 // With an empty grid the score is 0. Otherwise the hidden field is
@@ -483,18 +483,18 @@ namespace TORSADEX.HR.HRIS.UX.pem
                                             // The query values "p", "c" and "Year" must be
                                             // present, otherwise the catch shows the error.
                                             string GYear = Request.QueryString["Year"].ToString();
-                                            var ABLRating = (PerformanceBLFactory.GetAssessmentPlan() as IBLAssessmentPlan);
+                                            var ABLRating = PerformanceBLFactory.GetAssessmentPlan();
                                             DataSet ds = (DataSet)ABLRating.GetAvgRatingOfEmployeeForBellCurve(EmpType.ToString(), PID.ToString(), PStageID.ToString(), GYear).GetMaster();
                                             AvgRatingBellCurve = Convert.ToDouble(ds.Tables[0].Rows[0]["EmpFinalAvgRating"].ToString());
                                             // Same mapping as above, rating out of 5 to a rounded
                                             // percentage. For example, 4.2 gives 84.
                                             Percentage = (AvgRatingBellCurve * 100) / 5;
                                             Percentage = Math.Round(Percentage);
-                                            var ABL = (PerformanceBLFactory.GetBellCurve() as IBLBellCurve);
+                                            var ABL = PerformanceBLFactory.GetBellCurve();
                                             DataSet d1 = (DataSet)ABL.SelectActiveEmployeesbyDepartmentID(Session["DepartID"].ToString()).GetMaster();
                                             int emptotal = d1.Tables[0].Rows.Count;
                                             DataSet dsBell = (DataSet)ABL.SelectSetupValuebyDepartmentID(Session["DepartID"].ToString()).GetMaster();
-                                            var IBLScheduleDetail = (PerformanceBLFactory.GetScheduleDetail() as IBLScheduleDetail);
+                                            var IBLScheduleDetail = PerformanceBLFactory.GetScheduleDetail();
                                             DataSet ds1 = (DataSet)IBLScheduleDetail.SelectMinPlnstgidbyPlnid(PID.ToString()).GetMaster();
                                             DataSet ds8 = new DataSet();
                                             // The schedule date comes from the plan's lowest
@@ -557,7 +557,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                                                 // throw, so it does not stay "Final".
                                                 if (IsInBound == false)
                                                 {
-                                                    var StageBLD = (PerformanceBLFactory.GetAssessmentStage() as IBLAssessmentStage);
+                                                    var StageBLD = PerformanceBLFactory.GetAssessmentStage();
                                                     var StageSchemaD = new AssessmentStageSchema();
                                                     IEnvelope enveStageD = new Envelope();
                                                     StageSchemaD.ID = (int)Convert.ToInt16(ViewState["StageID"].ToString());
@@ -586,7 +586,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                                 EnableDisableParametersControls();
                                 #region Parameters
                                 #region Assessment Update
-                                var ABLAssessment = (PerformanceBLFactory.GetAssessment() as IBLAssessment);
+                                var ABLAssessment = PerformanceBLFactory.GetAssessment();
                                 var SchemaA = new AssessmentSchema();
                                 SchemaA.AssessmentStatus = stagestatus;
                                 if (ConfigurationManager.AppSettings["AssessmentBellCurveRule"] != null)
@@ -608,7 +608,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                                 ABLAssessment.UpdateStatus(enveStage);
                                 #endregion
                                 #region Schedule Detail
-                                var ScheduleDetailUpdateBL = (PerformanceBLFactory.GetScheduleDetail() as IBLScheduleDetail);
+                                var ScheduleDetailUpdateBL = PerformanceBLFactory.GetScheduleDetail();
                                 var ScheduleDetailsUpdateEnv = new ScheduleSchemaDetail();
                                 ScheduleDetailsUpdateEnv.ID = "";
                                 ScheduleDetailsUpdateEnv.PlanStageId = Request.QueryString["p"] == null ? "0" : Request.QueryString["p"].ToString();
@@ -628,7 +628,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                                     PStageID = Convert.ToInt32(tabPlanStage.SelectedTab.Value);
                                     int PID = Convert.ToInt32(Request.QueryString["p"].ToString());
                                     string EmpType = Request.QueryString["c"].ToString();
-                                    var planRuleBL = (PerformanceBLFactory.GetAssessmentPlanRule() as IBLAssessmentPlanRules);
+                                    var planRuleBL = PerformanceBLFactory.GetAssessmentPlanRule();
                                     IEnvelope env = new Envelope();
                                     env.SetMaster(PID.ToString());
                                     DataSet planRuleDS = ((DataSet)planRuleBL.GetPlanRuleByPlanID(env).GetMaster());

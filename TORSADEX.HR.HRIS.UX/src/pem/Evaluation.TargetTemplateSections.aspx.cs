@@ -28,7 +28,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
     {
         private void LoadSectionFromTargetTemplate()
         {
-            IBLAssessmentPaperScale _BL = PerformanceBLFactory.GetAssessmentPaperScale() as IBLAssessmentPaperScale;
+            IBLAssessmentPaperScale _BL = PerformanceBLFactory.GetAssessmentPaperScale();
             AssessmentPaperScaleSchema MasterData = new AssessmentPaperScaleSchema();
             IEnvelope Window = new Envelope();
             int result = 0;
@@ -67,16 +67,16 @@ namespace TORSADEX.HR.HRIS.UX.pem
                         Utilities.SectionId = GetSectionByCandidateAndPlanStage();
                         Utilities.Index = i;
                         
-                        IBLAssessment objAssemntBL = (IBLAssessment)PerformanceBLFactory.GetAssessment();
+                        IBLAssessment objAssemntBL = PerformanceBLFactory.GetAssessment();
                         AssessmentSchema objAssessmentMasterOBJ = new AssessmentSchema();
 
-                        IBLAssessmentStage objAssessmntStagBL = (IBLAssessmentStage)PerformanceBLFactory.GetAssessmentStage();
+                        IBLAssessmentStage objAssessmntStagBL = PerformanceBLFactory.GetAssessmentStage();
                         AssessmentStageSchema objAssessmenStagMasterOBJ = new AssessmentStageSchema();
 
-                        IBLAssessmentSection objAssessmntSctnBL = (IBLAssessmentSection)PerformanceBLFactory.GetAssessmentSection();
+                        IBLAssessmentSection objAssessmntSctnBL = PerformanceBLFactory.GetAssessmentSection();
                         AssessmentSectionSchema objAssessmenSectnMasterOBJ = new AssessmentSectionSchema();
 
-                        IBLModule _BLmodule = SetupBLFactory.GetModule() as IBLModule;
+                        IBLModule _BLmodule = SetupBLFactory.GetModule();
                         IEnvelope objModuleEnvelope = new Envelope();
                         CriteriaSchema _CriteriaMaster = new CriteriaSchema();
                         IEnvelope objCriteriaEnvelope = new Envelope();
@@ -202,7 +202,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                                                 double _tmpWeight = 0;
 
                                                 //Now access objective details sections as well
-                                                IBLObjectives objBLObjec = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+                                                IBLObjectives objBLObjec = PerformanceBLFactory.GetObjectives();
                                                 ObjectivesSchema ObjecMasterSchema = new ObjectivesSchema();
                                                 IEnvelope ObjecEnvelop = new Envelope();
 
@@ -222,7 +222,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                                                         string _objectiveId = ObjecDS.Tables[0].Rows[0]["ID"].ToString();
 
                                                         
-                                                        IBLObjectives objBLObjecteDetail = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+                                                        IBLObjectives objBLObjecteDetail = PerformanceBLFactory.GetObjectives();
                                                         IEnvelope ObjecEnvelopDetail = new Envelope();
 
                                                         ObjtDetailSchema ObjecMasterSchemaDetail = new ObjtDetailSchema();
@@ -238,7 +238,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                                                             {
                                                                 string _ObjecDetailId = ObjecDSDetail.Tables[0].Rows[k]["ObjtDt_Id"].ToString();
 
-                                                                IBLObjectives objBLObjecteDetailSection = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+                                                                IBLObjectives objBLObjecteDetailSection = PerformanceBLFactory.GetObjectives();
                                                                 IEnvelope ObjecEnvelopDetailSection = new Envelope();
 
                                                                 objCriteriaEnvelope.SetMaster(_ObjecDetailId);
@@ -325,7 +325,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
         private int UpdateHistory(string _ActId)
         {
-            IBLProposeCompensation _BL = PerformanceBLFactory.GetProposeCompensation() as IBLProposeCompensation;
+            IBLProposeCompensation _BL = PerformanceBLFactory.GetProposeCompensation();
             HRActionHistorySchema MasterData = new HRActionHistorySchema();
             IEnvelope Window = new Envelope();
 
