@@ -44,7 +44,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
                 try
                 {
-                    IBLObjectives objBL = (IBLObjectives)PerformanceBLFactory.GetObjectives();
+                    IBLObjectives objBL = PerformanceBLFactory.GetObjectives();
                     ObjtDtSectionSchema schema = new ObjtDtSectionSchema();
                     // The new ID is the current maximum plus one, read before the insert. Two
                     // inserts running at the same time can read the same maximum.

@@ -23,7 +23,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
             try
             {
 
-                IBLAssessmentPaperScale assesspp = PerformanceBLFactory.GetAssessmentPaperScale() as IBLAssessmentPaperScale;
+                IBLAssessmentPaperScale assesspp = PerformanceBLFactory.GetAssessmentPaperScale();
                 DataSet dst = new DataSet();
                 Int32 ScalCount = 0;
                 dst = assesspp.GetAll(RecordStatus.Active).GetMaster() as DataSet;
@@ -51,7 +51,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 GridView1.MasterTableView.DetailTables[0].Columns[14].HeaderText = "Reviewer1 Rating (1-" + ScalCount.ToString() + ")";
                 GridView1.MasterTableView.DetailTables[0].Columns[16].HeaderText = "Reviewer2 Rating (1-" + ScalCount.ToString() + ")";
                 
-                IBLObjectives objec = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+                IBLObjectives objec = PerformanceBLFactory.GetObjectives();
                 ObjectivesSchema objes = new ObjectivesSchema();
                 Envelope envy = new Envelope();
                 Utilities.Index = -1;
@@ -68,7 +68,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 // Otherwise the detail table keeps whatever the markup sets.
                 if (dstobj.Tables.Count > 0 && dstobj.Tables[0].Rows.Count > 0 && dstobj.Tables[0].Rows[0]["ID"] != null && dstobj.Tables[0].Rows[0]["ID"].ToString() != "")
                 {
-                    IBLEmployee BLEmp = SetupBLFactory.GetEmployee() as IBLEmployee;
+                    IBLEmployee BLEmp = SetupBLFactory.GetEmployee();
                     // The same envelope is reused, with its master replaced by the employee ID for
                     // the functional team lookup.
                     envy.SetMaster(objes.EmployeeID.ToString());
@@ -245,7 +245,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                         }
                         else if (e.Item is GridDataItem && e.Item.IsInEditMode)
                         {
-                            IBLObjectives objective = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+                            IBLObjectives objective = PerformanceBLFactory.GetObjectives();
                             IEnvelope en = new Envelope();
                             en.SetMaster(((TextBox)((GridEditableItem)((Telerik.Web.UI.GridDataItem)e.Item))["ObjtDt_Id"].Controls[0]).Text.ToString());
                             Int32 val = objective.HasChild(en);

@@ -103,7 +103,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 try
                 {
 
-                    IBLObjectives objectiveManager = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+                    IBLObjectives objectiveManager = PerformanceBLFactory.GetObjectives();
                     ObjtDtSectionSchema _section = new ObjtDtSectionSchema();
                     // Convert.ToInt32 throws on blank or non-numeric text. The catch below turns
                     // that into the on-page error message.
@@ -470,7 +470,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
             switch (e.DetailTableView.Name)
             {
                 case "Sections":
-                    IBLObjectives objectiveSegmentManager = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+                    IBLObjectives objectiveSegmentManager = PerformanceBLFactory.GetObjectives();
                     IEnvelope _evp = new Envelope();
                     string strTmp = ((GridEditableItem)dataItem).GetDataKeyValue("ObjtDt_Id").ToString();
 
@@ -501,7 +501,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 GridDataItem item = (GridDataItem)e.Item;
                 // The key is read from the owning table's DataKeyValues using the row's index.
                 int _row_ID = Convert.ToInt32(item.OwnerTableView.DataKeyValues[item.ItemIndex]["ObjtDt_Id"]);
-                IBLObjectives objectiveSegmentManager = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+                IBLObjectives objectiveSegmentManager = PerformanceBLFactory.GetObjectives();
                 int _tot=  objectiveSegmentManager.GetObjCount();
                 _scaleCountTot = _tot;
                 double _percent= objectiveSegmentManager.GetObjPercentage(_row_ID);
@@ -574,7 +574,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
                 // The parent detail's ObjtDt_Id is read from the row that owns this nested table.
                 string detalId = ((GridEditableItem)item.OwnerTableView.ParentItem).GetDataKeyValue("ObjtDt_Id").ToString();
-                IBLObjectives objectiveSegmentManager = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+                IBLObjectives objectiveSegmentManager = PerformanceBLFactory.GetObjectives();
                
                 IEnvelope _env1 = new Envelope();
 

@@ -47,7 +47,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         {
             if (rbFuncTeam1.Checked)
             {
-                IBLEmployee ddlEmp = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee ddlEmp = SetupBLFactory.GetEmployee();
                 IEnvelope eData = new Envelope();
                 eData.SetMaster(CommonMethods.UserContext.EmployeeID);
 
@@ -120,7 +120,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
             else if (rbAdminTeam1.Checked)
             {
-                IBLEmployee ddlEmp = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee ddlEmp = SetupBLFactory.GetEmployee();
                 IEnvelope eData = new Envelope();
                 eData.SetMaster(CommonMethods.UserContext.EmployeeID);
                 DataSet dds;
@@ -184,7 +184,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 // This branch is reachable only when rbAllEmp1 is checked, and
                 // visibilityCheckAdmin shows that button only to members of the admin group.
                 ddlb_Employee1.Items.Clear();
-                IBLEmployee ddlEmp = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee ddlEmp = SetupBLFactory.GetEmployee();
                 DataSet dds;
                 dds = (DataSet)ddlEmp.GetEmployeeFullNameForWorkFlow().GetMaster();
                 // In the all-employees list, the placeholder row assumes the first two columns are
@@ -262,7 +262,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         }
         private Int32 PopulateEmployee()
         {
-            IBLEmployee opEmployee = SetupBLFactory.GetEmployee() as IBLEmployee;
+            IBLEmployee opEmployee = SetupBLFactory.GetEmployee();
             IEnvelope eData = new Envelope();
             EmployeePlacementSchema ePlacementSchema = new EmployeePlacementSchema();
 
@@ -325,7 +325,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         {
             try
             {
-                IBLObjectives objObjective = (IBLObjectives)PerformanceBLFactory.GetObjectives() as IBLObjectives;
+                IBLObjectives objObjective = PerformanceBLFactory.GetObjectives();
                 IEnvelope eData = new Envelope();
                 ObjtDetailSchema eObjtDetailSchema = new ObjtDetailSchema();
 
@@ -393,7 +393,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         public Int32 Save()
         {
             lblMessage.Text = "";
-            IBLObjectives insertBlkData = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+            IBLObjectives insertBlkData = PerformanceBLFactory.GetObjectives();
             ObjectivesSchema eObjectiveSchema = new ObjectivesSchema();
             IEnvelope eData = new Envelope();
             Int32 result = 0;
@@ -451,7 +451,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 eObjectiveSchema.Remarks = txt_Comments.Text;
 
 
-                IBLEmployee ddlEmp = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee ddlEmp = SetupBLFactory.GetEmployee();
                 // In the edit branch the employee ID is passed as a string, and the team lookup is
                 // read from GetDetail rather than GetMaster as in PopulateEmpSelection.
                 eData.SetMaster(CommonMethods.UserContext.EmployeeID.ToString());
@@ -530,8 +530,8 @@ namespace TORSADEX.HR.HRIS.UX.pem
         private Int32 SaveDetail(String _Milestome, String _Rating, String _AssesseRemarks, String _HODRating, String _HODRemarks, int _AddTask)
         {
 
-            IBLObjectives insertBlkData = PerformanceBLFactory.GetObjectives() as IBLObjectives;
-            IBLAssessmentPaperScale insertBlkDataAssessmentPaperScale = PerformanceBLFactory.GetAssessmentPaperScale() as IBLAssessmentPaperScale;
+            IBLObjectives insertBlkData = PerformanceBLFactory.GetObjectives();
+            IBLAssessmentPaperScale insertBlkDataAssessmentPaperScale = PerformanceBLFactory.GetAssessmentPaperScale();
 
             IEnvelope eData = new Envelope();
             ObjtDetailSchema eObjtDetailSchema = new ObjtDetailSchema();

@@ -91,7 +91,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
         private void PopulateFunctionalTeamMember()
         {
-            IBLEmployee blobj = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee blobj = SetupBLFactory.GetEmployee();
 
             IEnvelope objEnvelope = new Envelope();
             objEnvelope.SetMaster(CommonMethods.UserContext.EmployeeID);
@@ -149,7 +149,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         private void PopulateAdministrativeTeamMember()
         {
 
-            IBLEmployee blobj = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee blobj = SetupBLFactory.GetEmployee();
             IEnvelope objEnvelope = new Envelope();
             objEnvelope.SetMaster(CommonMethods.UserContext.EmployeeID);
             DataSet dsEmployee = (DataSet)blobj.GetSelectAdminstrativeToTeam(objEnvelope).GetMaster();
@@ -206,7 +206,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         private void PopulateAllMember()
         {
             ddlb_Employee1.Items.Clear();
-            IBLEmployee blobj = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee blobj = SetupBLFactory.GetEmployee();
             DataSet dsEmployee = (DataSet)blobj.GetEmployeeFullNameForWorkFlow().GetMaster();
             dsEmployee.Tables[0].Rows.Add(new object[] { "-- Please Select --", "11111111111" });
             dsEmployee.Tables[0].DefaultView.Sort = "EMP_FULLNAME";

@@ -31,8 +31,8 @@ namespace TORSADEX.HR.HRIS.UX.pem
                                       string _Rev1Rating, string _Rev1Remarks,
                                       string _Rev2Rating, string _Rev2Remarks, int _AddTask)
         {
-            IBLObjectives BLObjective = PerformanceBLFactory.GetObjectives() as IBLObjectives;
-            IBLAssessmentPaperScale BLAssePaper = PerformanceBLFactory.GetAssessmentPaperScale() as IBLAssessmentPaperScale;
+            IBLObjectives BLObjective = PerformanceBLFactory.GetObjectives();
+            IBLAssessmentPaperScale BLAssePaper = PerformanceBLFactory.GetAssessmentPaperScale();
 
             ObjtDetailSchema _objtDt = new ObjtDetailSchema();
             DataSet dsAssePaper = new DataSet();
@@ -153,7 +153,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         {
             try
             {
-                IBLObjectives BLObjective = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+                IBLObjectives BLObjective = PerformanceBLFactory.GetObjectives();
 
                 IEnvelope _envelope = new Envelope();
                 // The detail ID is passed as a string.
@@ -180,7 +180,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
         System.Data.DataSet GetAverageRating(string ObjectiveDtId)
         {
-            IBLObjectives BLObjective = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+            IBLObjectives BLObjective = PerformanceBLFactory.GetObjectives();
 
             IEnvelope _envel = new Envelope();
             _envel.SetMaster(ObjectiveDtId);
@@ -192,7 +192,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
         System.Data.DataSet GetTotalPointsObjtDetail(string ObjtiveId)
         {
-            IBLObjectives BLObjective = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+            IBLObjectives BLObjective = PerformanceBLFactory.GetObjectives();
 
             IEnvelope _envel = new Envelope();
             _envel.SetMaster(ObjtiveId);
@@ -211,8 +211,8 @@ namespace TORSADEX.HR.HRIS.UX.pem
         /// </summary>
         void UpdateObjectiveRating(int ObjId)
         {
-            IBLAssessmentPaperScale BLAssePaper = PerformanceBLFactory.GetAssessmentPaperScale() as IBLAssessmentPaperScale;
-            IBLObjectives BLObjectives = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+            IBLAssessmentPaperScale BLAssePaper = PerformanceBLFactory.GetAssessmentPaperScale();
+            IBLObjectives BLObjectives = PerformanceBLFactory.GetObjectives();
 
             IEnvelope _envelope = new Envelope();
             ObjectivesSchema objtSc = new ObjectivesSchema();
@@ -315,8 +315,8 @@ namespace TORSADEX.HR.HRIS.UX.pem
         /// </summary>
         void UpdateObjecDetailRating(int ObjDetId)
         {
-            IBLAssessmentPaperScale BLAssePaper = PerformanceBLFactory.GetAssessmentPaperScale() as IBLAssessmentPaperScale;
-            IBLObjectives BLObjectives = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+            IBLAssessmentPaperScale BLAssePaper = PerformanceBLFactory.GetAssessmentPaperScale();
+            IBLObjectives BLObjectives = PerformanceBLFactory.GetObjectives();
 
             IEnvelope _envelope = new Envelope();
             ObjtDetailSchema objtdetailSc = new ObjtDetailSchema();
@@ -468,7 +468,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         /// </summary>
         void UpdateTitle()
         {
-            IBLAssessmentPaperScale BLAssePaper = PerformanceBLFactory.GetAssessmentPaperScale() as IBLAssessmentPaperScale;
+            IBLAssessmentPaperScale BLAssePaper = PerformanceBLFactory.GetAssessmentPaperScale();
             DataSet _dsAssePaper = new DataSet();
             string _sTitle = "";
 
