@@ -168,7 +168,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
         /// </summary>
         protected void lnkRemove_Click(object sender, EventArgs e)
         {
-            IBLJobDescription _objBLMgr = (IBLJobDescription)ProfileBLFactory.GetJobDescription();
+            IBLJobDescription _objBLMgr = ProfileBLFactory.GetJobDescription();
             JobDescriptionSchema _myPrimarySchema = new JobDescriptionSchema();
             IEnvelope _objEnvelope = new Envelope();
             int _ret = 0;

@@ -579,7 +579,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
         /// </summary>
         private void FillGrid(int sortOrder, RadGrid gv, string JDID)
         {
-            IBLJDSection obj = (IBLJDSection)ProfileBLFactory.GetJDSection();
+            IBLJDSection obj = ProfileBLFactory.GetJDSection();
             IEnvelope env = new Envelope();
             // The section is picked by its sort order within the given job description. The grid
             // is given a data source only, so the caller must call DataBind.
@@ -589,7 +589,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
 
         private void FillKeyCriteriaGrid()
         {
-            IBLJDSkills obj = (IBLJDSkills)ProfileBLFactory.GetJDSkills();
+            IBLJDSkills obj = ProfileBLFactory.GetJDSkills();
             IEnvelope env = new Envelope();
             DataSet ds = (DataSet)obj.GetALLJDSkills(lblJDID.Text).GetMaster();
             gvKeyCriteria.DataSource = ds.Tables[0];
@@ -597,7 +597,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
 
         private void FillQualificationGrid()
         {
-            IBLJDQualification obj = (IBLJDQualification)ProfileBLFactory.GetJDQualification();
+            IBLJDQualification obj = ProfileBLFactory.GetJDQualification();
             IEnvelope env = new Envelope();
             DataSet ds = (DataSet)obj.GetALLJDQualification(lblJDID.Text).GetMaster();
             gvQualification.DataSource = ds.Tables[0];
@@ -605,7 +605,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
 
         private void FillExperienceGrid()
         {
-            IBLJDExperience obj = (IBLJDExperience)ProfileBLFactory.GetJDExperience();
+            IBLJDExperience obj = ProfileBLFactory.GetJDExperience();
             IEnvelope env = new Envelope();
             DataSet ds = (DataSet)obj.GetALLJDExperience(lblJDID.Text).GetMaster();
             gvExperience.DataSource = ds.Tables[0];

@@ -166,7 +166,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
                     RadNumericTextBox txtQualificationResult = (RadNumericTextBox)footerItem["JDQUALIFICTAION_RESULT"].FindControl("txtQualificationResultAdd");
                     TextBox txtQualificationRemarks = (TextBox)footerItem["JDQUALIFICTAION_REMARKS"].FindControl("txtQualificationRemarksAdd");
 
-                    IBLJDQualification objibljdqualification = (IBLJDQualification)ProfileBLFactory.GetJDQualification();
+                    IBLJDQualification objibljdqualification = ProfileBLFactory.GetJDQualification();
                     JDQualificationSchema schjdqualification = new JDQualificationSchema();
                     IEnvelope env = new Envelope();
                     int result = 0;
@@ -247,7 +247,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
         /// </summary>
         private int getMaxJDQualification()
         {
-            IBLJDQualification objJDQualification = (IBLJDQualification)ProfileBLFactory.GetJDQualification();
+            IBLJDQualification objJDQualification = ProfileBLFactory.GetJDQualification();
             DataSet ds = (DataSet)objJDQualification.GetMaxJDQualificationID(lblJDID.Text).GetMaster();
             // A DBNull cell turns into "" through ToString, so an empty result goes to the first
             // branch. This assumes the call always returns at least one row, otherwise Rows[0]
@@ -271,7 +271,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
             GridDataItem item = (GridDataItem)e.Item;
             // This needs "JDEXPERIENCE_ID" in the grid's DataKeyNames.
             string id = ((System.Collections.Hashtable)(item.OwnerTableView.DataKeyValues[item.ItemIndex]))["JDEXPERIENCE_ID"].ToString();
-            IBLJDExperience objibljdexperience = (IBLJDExperience)ProfileBLFactory.GetJDExperience();
+            IBLJDExperience objibljdexperience = ProfileBLFactory.GetJDExperience();
             IEnvelope env = new Envelope();
             JDExperienceSchema schjdexperience = new JDExperienceSchema();
             try
@@ -318,7 +318,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
 
             try
             {
-                IBLJDExperience objibljdexperience = (IBLJDExperience)ProfileBLFactory.GetJDExperience();
+                IBLJDExperience objibljdexperience = ProfileBLFactory.GetJDExperience();
                 JDExperienceSchema schjdexperience = new JDExperienceSchema();
                 IEnvelope env = new Envelope();
                 int result = 0;
@@ -542,7 +542,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
                         RadNumericTextBox txtMaxExp = (RadNumericTextBox)footerItem["JDEXPERIENCE_MAXEXP"].FindControl("txtMaxExpAdd");
                         DropDownList ddlexperiencetype = (DropDownList)footerItem["JD_EXPERIENCETYPE"].FindControl("ddlExperienceTypeAdd");
 
-                        IBLJDExperience objibljdexperience = (IBLJDExperience)ProfileBLFactory.GetJDExperience();
+                        IBLJDExperience objibljdexperience = ProfileBLFactory.GetJDExperience();
                         JDExperienceSchema schjdexperience = new JDExperienceSchema();
                         IEnvelope env = new Envelope();
 
@@ -618,7 +618,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
         /// </summary>
         private int getMaxJDExperience()
         {
-            IBLJDExperience objJDExperience = (IBLJDExperience)ProfileBLFactory.GetJDExperience();
+            IBLJDExperience objJDExperience = ProfileBLFactory.GetJDExperience();
             DataSet ds = (DataSet)objJDExperience.GetMaxJDExperienceID(lblJDID.Text).GetMaster();
             // The call must return at least one row. A DBNull cell becomes "" and gives 1.
             if (ds.Tables[0].Rows[0][0].ToString() == "" || ds.Tables[0].Rows[0][0].ToString() == null)

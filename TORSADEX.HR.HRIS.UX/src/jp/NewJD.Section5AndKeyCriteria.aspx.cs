@@ -38,7 +38,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
             GridDataItem gditem = (GridDataItem)e.Item;
             String ID = gditem.OwnerTableView.DataKeyValues[gditem.ItemIndex]["JDSECTIONDETAIL_ID"].ToString();
 
-            IBLJDSection objAuthorized = (IBLJDSection)ProfileBLFactory.GetJDSection();
+            IBLJDSection objAuthorized = ProfileBLFactory.GetJDSection();
             IEnvelope objEnvelope = new Envelope();
             JDSectionDetailSchema objJDSetionDetail= new JDSectionDetailSchema();
 
@@ -79,7 +79,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
                     TextBox txtDESCRIPTION1Add = (TextBox)item1["JDSECTIONDETAIL_DESCRIPTION1"].FindControl("txtJDSECTIONDETAIL_DESCRIPTION1Add");
                     TextBox txtDESCRIPTION2Add = (TextBox)item1["DESCRIPTION"].FindControl("txtJDSECTIONDETAIL_DESCRIPTION2Add");
 
-                    IBLJDSection objAuthorized = (IBLJDSection)ProfileBLFactory.GetJDSection();
+                    IBLJDSection objAuthorized = ProfileBLFactory.GetJDSection();
                     JDSectionDetailSchema objJDSetionDetail = new JDSectionDetailSchema();
                     IEnvelope objEnvelope = new Envelope();
                     int iRowAffected = 0;
@@ -141,7 +141,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
 
             try
             {
-                IBLJDSection objAuthorized = (IBLJDSection)ProfileBLFactory.GetJDSection();
+                IBLJDSection objAuthorized = ProfileBLFactory.GetJDSection();
                 JDSectionDetailSchema objJDSetionDetail = new JDSectionDetailSchema();
                 IEnvelope objEnvelope = new Envelope();
                 int iRowAffected = 0;
@@ -200,7 +200,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
             GridDataItem gditem = (GridDataItem)e.Item;
             String ID = gditem.OwnerTableView.DataKeyValues[gditem.ItemIndex]["JDSKILLS_ID"].ToString();
 
-            IBLJDSkills objAuthorized = (IBLJDSkills)ProfileBLFactory.GetJDSkills();
+            IBLJDSkills objAuthorized = ProfileBLFactory.GetJDSkills();
             IEnvelope objEnvelope = new Envelope();
             JDSkillsSchema objJDSkills = new JDSkillsSchema();
 
@@ -240,7 +240,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
 
             try
             {
-                IBLJDSkills objAuthorized = (IBLJDSkills)ProfileBLFactory.GetJDSkills();
+                IBLJDSkills objAuthorized = ProfileBLFactory.GetJDSkills();
                 JDSkillsSchema objJDSkills = new JDSkillsSchema();
                 IEnvelope objEnvelope = new Envelope();
                 int iRowAffected = 0;
@@ -284,7 +284,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
             // leaves them with no items, not even "Please Select".
             if (e.Item is GridDataItem && e.Item.IsInEditMode)
             {
-                IBLOperations objAuthorized = (IBLOperations)SetupBLFactory.GetSkills();
+                IBLOperations objAuthorized = SetupBLFactory.GetSkills();
                 IEnvelope objEnvelope = new Envelope();
                 DataSet selAll = (DataSet)(objAuthorized.GetAll(RecordStatus.Active)).GetMaster();
 
@@ -339,7 +339,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
             // has no preselected item.
             if (e.Item is GridFooterItem && !e.Item.IsInEditMode)
             {
-                IBLOperations objAuthorized = (IBLOperations)SetupBLFactory.GetSkills();
+                IBLOperations objAuthorized = SetupBLFactory.GetSkills();
                 IEnvelope objEnvelope = new Envelope();
                 DataSet selAll = (DataSet)(objAuthorized.GetAll(RecordStatus.Active)).GetMaster();
 
@@ -385,7 +385,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
                     Label lblDescription = (Label)item1["SKL_DESCRIPTION"].FindControl("lblDescriptionAdd");
                     DropDownList ddlSkillLevel = (DropDownList)item1.FindControl("ddlSkillLevelAdd");                                       
 
-                    IBLJDSkills objAuthorized = (IBLJDSkills)ProfileBLFactory.GetJDSkills();
+                    IBLJDSkills objAuthorized = ProfileBLFactory.GetJDSkills();
                     JDSkillsSchema objJDSkills = new JDSkillsSchema();
                     IEnvelope objEnvelope = new Envelope();
                     int iRowAffected = 0;
@@ -471,7 +471,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
 
         private int getMaxJDSkills()
         {
-            IBLJDSkills objAuthorized = (IBLJDSkills)ProfileBLFactory.GetJDSkills();
+            IBLJDSkills objAuthorized = ProfileBLFactory.GetJDSkills();
             DataSet selAll = (DataSet)(objAuthorized.GetMaxJDSkillID(lblJDID.Text)).GetMaster();
             // An empty first cell means the job description has no skills yet, so numbering starts
             // at 1. Any other value is parsed as the next ID. The query must return at least one
@@ -497,7 +497,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
             // DataKeyNames exactly.
             String ID = gditem.OwnerTableView.DataKeyValues[gditem.ItemIndex]["JDQUALIFICTAION_ID"].ToString();
 
-            IBLJDQualification objAuthorized = (IBLJDQualification)ProfileBLFactory.GetJDQualification();
+            IBLJDQualification objAuthorized = ProfileBLFactory.GetJDQualification();
             IEnvelope objEnvelope = new Envelope();
             JDQualificationSchema objJDQualification= new JDQualificationSchema();
 
@@ -540,7 +540,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
 
             try
             {
-                IBLJDQualification objAuthorized = (IBLJDQualification)ProfileBLFactory.GetJDQualification();
+                IBLJDQualification objAuthorized = ProfileBLFactory.GetJDQualification();
                 JDQualificationSchema objJDQualification = new JDQualificationSchema();
                 IEnvelope objEnvelope = new Envelope();
                 int iRowAffected = 0;
