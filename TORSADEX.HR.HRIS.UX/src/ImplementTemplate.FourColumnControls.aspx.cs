@@ -32,8 +32,7 @@ namespace TORSADEX.HR.HRIS.UX
             IEnvelope oTmpEnvelope = new Envelope();
             oTmpEnvelope.SetMaster(CommonMethods.UserContext.EmployeeID);
             DataSet ds = (DataSet)oBLEmployee.GetSelectAdminstrativeToTeam(oTmpEnvelope).GetMaster();
-            DataSet dsempName = (DataSet)oBLEmployee.GetEmpFullNameById(oTmpEnvelope).GetMaster();
-            return dsempName;
+            return (DataSet)oBLEmployee.GetEmpFullNameById(oTmpEnvelope).GetMaster();
         }
 
         /// <summary>

@@ -785,8 +785,7 @@ namespace TORSADEX.HR.HRIS.UX
             IEnvelope _objEnvelope = new Envelope();
             _objEnvelope.SetMaster(CommonMethods.UserContext.EmployeeID);
             DataSet _dset = (DataSet)_objEmp.GetSelectFunctionalToTeam(_objEnvelope).GetMaster();
-            DataSet _dsFun = (DataSet)_objEmp.GetEmpFullNameById(_objEnvelope).GetMaster();
-            return _dsFun;
+            return (DataSet)_objEmp.GetEmpFullNameById(_objEnvelope).GetMaster();
         }
 
     }
