@@ -211,10 +211,10 @@ namespace TORSADEX.HR.HRIS.UX
                 }
                 else
                     count = count / 2;
-                // myc is the running index of the field across the whole form. It is passed to
+                // fieldIndex is the running index of the field across the whole form. It is passed to
                 // every control builder and to the callback, so the order of fields here fixes the
                 // index each control gets.
-                int myc = 0;
+                int fieldIndex = 0;
                 for (i = 0; i < count; i++)
                 {
                     TableRow tr = new TableRow();
@@ -229,7 +229,7 @@ namespace TORSADEX.HR.HRIS.UX
                                 CreateLabel(tr, td1, dsTmpData.Tables[0].Rows[k]["FLD_CAPTION"].ToString(), Convert.ToInt32(dsTmpData.Tables[0].Rows[k]["FLD_REQUIRED"]));
 
                                 TableCell td2 = new TableCell();
-                                CreateTextBox(tr, td2, Convert.ToInt32(dsTmpData.Tables[0].Rows[k]["FLD_SELECTSIZE"]), Convert.ToInt32(dsTmpData.Tables[0].Rows[k]["FLD_REQUIRED"]), dsTmpData.Tables[0].Rows[k]["FLD_CAPTION"].ToString(), myc, dsTmpData.Tables[0].Rows[k]["FTYP_ID"].ToString());
+                                CreateTextBox(tr, td2, Convert.ToInt32(dsTmpData.Tables[0].Rows[k]["FLD_SELECTSIZE"]), Convert.ToInt32(dsTmpData.Tables[0].Rows[k]["FLD_REQUIRED"]), dsTmpData.Tables[0].Rows[k]["FLD_CAPTION"].ToString(), fieldIndex, dsTmpData.Tables[0].Rows[k]["FTYP_ID"].ToString());
                             }
                             if (dsTmpData.Tables[0].Rows[k]["FELMNT_ID"].ToString() == "2")
                             {
@@ -237,7 +237,7 @@ namespace TORSADEX.HR.HRIS.UX
                                 CreateLabel(tr, td1, dsTmpData.Tables[0].Rows[k]["FLD_CAPTION"].ToString(), Convert.ToInt32(dsTmpData.Tables[0].Rows[k]["FLD_REQUIRED"]));
 
                                 TableCell td2 = new TableCell();
-                                CreateTextArea(tr, td2, Convert.ToInt32(dsTmpData.Tables[0].Rows[k]["FLD_SELECTSIZE"]), Convert.ToInt32(dsTmpData.Tables[0].Rows[k]["FLD_COLUMNCOUNT"]), Convert.ToInt32(dsTmpData.Tables[0].Rows[k]["FLD_ROWCOUNT"]), dsTmpData.Tables[0].Rows[k]["FLD_CAPTION"].ToString(), myc,Convert.ToInt32(dsTmpData.Tables[0].Rows[k]["FLD_REQUIRED"]), dsTmpData.Tables[0].Rows[k]["FTYP_ID"].ToString());
+                                CreateTextArea(tr, td2, Convert.ToInt32(dsTmpData.Tables[0].Rows[k]["FLD_SELECTSIZE"]), Convert.ToInt32(dsTmpData.Tables[0].Rows[k]["FLD_COLUMNCOUNT"]), Convert.ToInt32(dsTmpData.Tables[0].Rows[k]["FLD_ROWCOUNT"]), dsTmpData.Tables[0].Rows[k]["FLD_CAPTION"].ToString(), fieldIndex,Convert.ToInt32(dsTmpData.Tables[0].Rows[k]["FLD_REQUIRED"]), dsTmpData.Tables[0].Rows[k]["FTYP_ID"].ToString());
                             }
                             if (dsTmpData.Tables[0].Rows[k]["FELMNT_ID"].ToString() == "3")
                             {
@@ -245,7 +245,7 @@ namespace TORSADEX.HR.HRIS.UX
                                 CreateLabel(tr, td1, dsTmpData.Tables[0].Rows[k]["FLD_CAPTION"].ToString(), Convert.ToInt32(dsTmpData.Tables[0].Rows[k]["FLD_REQUIRED"]));
 
                                 TableCell td2 = new TableCell();
-                                CreateRadioButton(tr, td2, _tmpId, dsTmpData.Tables[0].Rows[k]["FLD_ID"].ToString(), dsTmpData.Tables[0].Rows[k]["FLD_CAPTION"].ToString(), myc, Convert.ToInt32(dsTmpData.Tables[0].Rows[k]["FLD_REQUIRED"]));
+                                CreateRadioButton(tr, td2, _tmpId, dsTmpData.Tables[0].Rows[k]["FLD_ID"].ToString(), dsTmpData.Tables[0].Rows[k]["FLD_CAPTION"].ToString(), fieldIndex, Convert.ToInt32(dsTmpData.Tables[0].Rows[k]["FLD_REQUIRED"]));
                             }
                             if (dsTmpData.Tables[0].Rows[k]["FELMNT_ID"].ToString() == "4")
                             {
@@ -253,7 +253,7 @@ namespace TORSADEX.HR.HRIS.UX
                                 CreateLabel(tr, td1, dsTmpData.Tables[0].Rows[k]["FLD_CAPTION"].ToString(), Convert.ToInt32(dsTmpData.Tables[0].Rows[k]["FLD_REQUIRED"]));
 
                                 TableCell td2 = new TableCell();
-                                CreateSelectionList(tr, td2, _tmpId, dsTmpData.Tables[0].Rows[k]["FLD_ID"].ToString(), Convert.ToInt32(dsTmpData.Tables[0].Rows[k]["FLD_MULTISELECT"]), Convert.ToInt32(dsTmpData.Tables[0].Rows[k]["FLD_SELECTSIZE"]), dsTmpData.Tables[0].Rows[k]["FLD_CAPTION"].ToString(), myc, Convert.ToInt32(dsTmpData.Tables[0].Rows[k]["FLD_REQUIRED"]));
+                                CreateSelectionList(tr, td2, _tmpId, dsTmpData.Tables[0].Rows[k]["FLD_ID"].ToString(), Convert.ToInt32(dsTmpData.Tables[0].Rows[k]["FLD_MULTISELECT"]), Convert.ToInt32(dsTmpData.Tables[0].Rows[k]["FLD_SELECTSIZE"]), dsTmpData.Tables[0].Rows[k]["FLD_CAPTION"].ToString(), fieldIndex, Convert.ToInt32(dsTmpData.Tables[0].Rows[k]["FLD_REQUIRED"]));
                             }
 
                             if (dsTmpData.Tables[0].Rows[k]["FELMNT_ID"].ToString() == "5")
@@ -262,7 +262,7 @@ namespace TORSADEX.HR.HRIS.UX
                                 CreateLabel(tr, td1, dsTmpData.Tables[0].Rows[k]["FLD_CAPTION"].ToString(),Convert.ToInt32(dsTmpData.Tables[0].Rows[k]["FLD_REQUIRED"]));
 
                                 TableCell td2 = new TableCell();
-                                CreateDate(tr, td2, dsTmpData.Tables[0].Rows[k]["FLD_CAPTION"].ToString(), myc, Convert.ToInt32(dsTmpData.Tables[0].Rows[k]["FLD_REQUIRED"]));
+                                CreateDate(tr, td2, dsTmpData.Tables[0].Rows[k]["FLD_CAPTION"].ToString(), fieldIndex, Convert.ToInt32(dsTmpData.Tables[0].Rows[k]["FLD_REQUIRED"]));
                             }
                             if (dsTmpData.Tables[0].Rows[k]["FELMNT_ID"].ToString() == "6")
                             {
@@ -275,7 +275,7 @@ namespace TORSADEX.HR.HRIS.UX
                                 // without one the label is given an empty ID.
                                 if (!string.IsNullOrEmpty(dsTmpData.Tables[0].Rows[k]["FLD_FIXEDVALUE"].ToString()))
                                     genericEmpId = dsTmpData.Tables[0].Rows[k]["FLD_FIXEDVALUE"].ToString();
-                                CreateLabel(tr, td2,dsTmpData.Tables[0].Rows[k]["FLD_CAPTION"].ToString(), genericEmpId, myc);
+                                CreateLabel(tr, td2,dsTmpData.Tables[0].Rows[k]["FLD_CAPTION"].ToString(), genericEmpId, fieldIndex);
                             } //THIS ELEMENT ID FOR CONTROL DISPLAY 
                             if (dsTmpData.Tables[0].Rows[k]["FELMNT_ID"].ToString() == "7")
                             {
@@ -290,13 +290,13 @@ namespace TORSADEX.HR.HRIS.UX
                                 if (dsTmpData.Tables[0].Rows[k]["ENTITY_DTABLE"].ToString().ToLower() == "RPT_VU_LEAVETYPE".ToLower())
                                 {
                                     if (dsTmpData.Tables[0].Rows[k]["FLD_FIELD_CONTROL"].ToString().ToLower() == "dropdown")
-                                        CreateDropDown(tr, td2, dsTmpData.Tables[0].Rows[k]["FLD_CAPTION"].ToString(), Convert.ToInt32(dsTmpData.Tables[0].Rows[k]["FLD_REQUIRED"]), dsTmpData.Tables[0].Rows[k]["FLD_ATTRIBUTE"].ToString(), dsTmpData.Tables[0].Rows[k]["FLD_ATT_DATATYPE"].ToString(), dsTmpData.Tables[0].Rows[k]["ENTITY_DTABLE"].ToString(), myc);
+                                        CreateDropDown(tr, td2, dsTmpData.Tables[0].Rows[k]["FLD_CAPTION"].ToString(), Convert.ToInt32(dsTmpData.Tables[0].Rows[k]["FLD_REQUIRED"]), dsTmpData.Tables[0].Rows[k]["FLD_ATTRIBUTE"].ToString(), dsTmpData.Tables[0].Rows[k]["FLD_ATT_DATATYPE"].ToString(), dsTmpData.Tables[0].Rows[k]["ENTITY_DTABLE"].ToString(), fieldIndex);
                                     else if (dsTmpData.Tables[0].Rows[k]["FLD_FIELD_CONTROL"].ToString().ToLower() == "date")
-                                        CreateDate(tr, td2, dsTmpData.Tables[0].Rows[k]["FLD_CAPTION"].ToString(), myc, Convert.ToInt32(dsTmpData.Tables[0].Rows[k]["FLD_REQUIRED"]));
+                                        CreateDate(tr, td2, dsTmpData.Tables[0].Rows[k]["FLD_CAPTION"].ToString(), fieldIndex, Convert.ToInt32(dsTmpData.Tables[0].Rows[k]["FLD_REQUIRED"]));
                                     else if (dsTmpData.Tables[0].Rows[k]["FLD_FIELD_CONTROL"].ToString().ToLower() == "checkbox")
-                                        CreateCheckBox(tr, td2, _tmpId, dsTmpData.Tables[0].Rows[k]["FLD_ID"].ToString(), dsTmpData.Tables[0].Rows[k]["FLD_CAPTION"].ToString(), myc, Convert.ToInt32(dsTmpData.Tables[0].Rows[k]["FLD_REQUIRED"]));
+                                        CreateCheckBox(tr, td2, _tmpId, dsTmpData.Tables[0].Rows[k]["FLD_ID"].ToString(), dsTmpData.Tables[0].Rows[k]["FLD_CAPTION"].ToString(), fieldIndex, Convert.ToInt32(dsTmpData.Tables[0].Rows[k]["FLD_REQUIRED"]));
                                     else if (dsTmpData.Tables[0].Rows[k]["FLD_FIELD_CONTROL"].ToString().ToLower() == "textbox")
-                                        CreateTextBox(tr, td2, 6, Convert.ToInt32(dsTmpData.Tables[0].Rows[k]["FLD_REQUIRED"]), dsTmpData.Tables[0].Rows[k]["FLD_CAPTION"].ToString(), myc, dsTmpData.Tables[0].Rows[k]["FLD_ATTRIBUTE"].ToString());
+                                        CreateTextBox(tr, td2, 6, Convert.ToInt32(dsTmpData.Tables[0].Rows[k]["FLD_REQUIRED"]), dsTmpData.Tables[0].Rows[k]["FLD_CAPTION"].ToString(), fieldIndex, dsTmpData.Tables[0].Rows[k]["FLD_ATTRIBUTE"].ToString());
 
                                     //this portion will work when "Total Days" field found into the leave type master field  otherwise this condition will not execute.
                                     else if (dsTmpData.Tables[0].Rows[k]["FLD_ATTRIBUTE"].ToString() == "Total_Days")
@@ -328,7 +328,7 @@ namespace TORSADEX.HR.HRIS.UX
                                         // The date is sent through the callback handler as
                                         // "index`value", so the value is stored against this
                                         // field's index just as a user-entered value would be.
-                                        RaiseCallbackEvent(myc + "`" + fldLeaveAppliedDate.Text);
+                                        RaiseCallbackEvent(fieldIndex + "`" + fldLeaveAppliedDate.Text);
                                         tr.Cells.Add(td2);
                                     }
 
@@ -336,16 +336,16 @@ namespace TORSADEX.HR.HRIS.UX
                                 else if (dsTmpData.Tables[0].Rows[k]["ENTITY_DTABLE"].ToString().ToLower() == "VU_ATTENDANCETEMPLATE".ToLower())
                                 {
                                     if (dsTmpData.Tables[0].Rows[k]["FLD_FIELD_CONTROL"].ToString().ToLower() == "time")
-                                        CreateTime(tr, td2, dsTmpData.Tables[0].Rows[k]["FLD_CAPTION"].ToString(), myc, Convert.ToInt32(dsTmpData.Tables[0].Rows[k]["FLD_REQUIRED"]));
+                                        CreateTime(tr, td2, dsTmpData.Tables[0].Rows[k]["FLD_CAPTION"].ToString(), fieldIndex, Convert.ToInt32(dsTmpData.Tables[0].Rows[k]["FLD_REQUIRED"]));
                                     else if (dsTmpData.Tables[0].Rows[k]["FLD_FIELD_CONTROL"].ToString().ToLower() == "date")
-                                        CreateDate(tr, td2, dsTmpData.Tables[0].Rows[k]["FLD_CAPTION"].ToString(), myc, Convert.ToInt32(dsTmpData.Tables[0].Rows[k]["FLD_REQUIRED"]));
+                                        CreateDate(tr, td2, dsTmpData.Tables[0].Rows[k]["FLD_CAPTION"].ToString(), fieldIndex, Convert.ToInt32(dsTmpData.Tables[0].Rows[k]["FLD_REQUIRED"]));
                                 }
                                 //======================================================================================for rembursemnet template
                                 else if (dsTmpData.Tables[0].Rows[k]["ENTITY_DTABLE"].ToString().ToLower() == "VU_REIMBRUSTYPETEMPLATE".ToLower())
                                 {
                                     if (dsTmpData.Tables[0].Rows[k]["FLD_ATTRIBUTE"].ToString().ToLower() == "RTYP_ID".ToLower())
                                     {
-                                        CreateLabelForReimType(tr, td2, dsTmpData.Tables[0].Rows[k]["FLD_CAPTION"].ToString(),"RTYP_TITLE",dsTmpData.Tables[0].Rows[k]["FLD_ATTRIBUTE_VALUE"].ToString(),dsTmpData.Tables[0].Rows[k]["ENTITY_DTABLE"].ToString(), myc);
+                                        CreateLabelForReimType(tr, td2, dsTmpData.Tables[0].Rows[k]["FLD_CAPTION"].ToString(),"RTYP_TITLE",dsTmpData.Tables[0].Rows[k]["FLD_ATTRIBUTE_VALUE"].ToString(),dsTmpData.Tables[0].Rows[k]["ENTITY_DTABLE"].ToString(), fieldIndex);
                                     }
                                 }
                                 else if (dsTmpData.Tables[0].Rows[k]["ENTITY_DTABLE"].ToString().ToLower() == "VU_REIMBRUSPOLICYTEMPLATE".ToLower())
@@ -358,19 +358,19 @@ namespace TORSADEX.HR.HRIS.UX
                                     {
                                         if (dsTmpData.Tables[0].Rows[k]["FLD_ATTRIBUTE"].ToString().ToLower() == "FLD_REIM_GROUP".ToLower())
                                         {
-                                            CreateDropDownReimGroup(tr, td2, dsTmpData.Tables[0].Rows[k]["FLD_CAPTION"].ToString(), Convert.ToInt32(dsTmpData.Tables[0].Rows[k]["FLD_REQUIRED"]), dsTmpData.Tables[0].Rows[k]["FLD_ATTRIBUTE"].ToString(), dsTmpData.Tables[0].Rows[k]["FLD_ATT_DATATYPE"].ToString(), dsTmpData.Tables[0].Rows[k]["ENTITY_DTABLE"].ToString(), myc);
+                                            CreateDropDownReimGroup(tr, td2, dsTmpData.Tables[0].Rows[k]["FLD_CAPTION"].ToString(), Convert.ToInt32(dsTmpData.Tables[0].Rows[k]["FLD_REQUIRED"]), dsTmpData.Tables[0].Rows[k]["FLD_ATTRIBUTE"].ToString(), dsTmpData.Tables[0].Rows[k]["FLD_ATT_DATATYPE"].ToString(), dsTmpData.Tables[0].Rows[k]["ENTITY_DTABLE"].ToString(), fieldIndex);
                                         }
                                         else if (dsTmpData.Tables[0].Rows[k]["FLD_ATTRIBUTE"].ToString().ToLower() == "FLD_REIM_TYPE".ToLower())
                                         {
-                                            CreateDropDownReimType(tr, td2, dsTmpData.Tables[0].Rows[k]["FLD_CAPTION"].ToString(), Convert.ToInt32(dsTmpData.Tables[0].Rows[k]["FLD_REQUIRED"]), dsTmpData.Tables[0].Rows[k]["FLD_ATTRIBUTE"].ToString(), dsTmpData.Tables[0].Rows[k]["FLD_ATT_DATATYPE"].ToString(), dsTmpData.Tables[0].Rows[k]["ENTITY_DTABLE"].ToString(), myc);
+                                            CreateDropDownReimType(tr, td2, dsTmpData.Tables[0].Rows[k]["FLD_CAPTION"].ToString(), Convert.ToInt32(dsTmpData.Tables[0].Rows[k]["FLD_REQUIRED"]), dsTmpData.Tables[0].Rows[k]["FLD_ATTRIBUTE"].ToString(), dsTmpData.Tables[0].Rows[k]["FLD_ATT_DATATYPE"].ToString(), dsTmpData.Tables[0].Rows[k]["ENTITY_DTABLE"].ToString(), fieldIndex);
                                         }
                                     }
                                     else if (dsTmpData.Tables[0].Rows[k]["FLD_FIELD_CONTROL"].ToString().ToLower() == "TextBox".ToLower())
-                                        CreateTextBoxForAmount(tr, td2, Convert.ToInt32(dsTmpData.Tables[0].Rows[k]["FLD_REQUIRED"]), dsTmpData.Tables[0].Rows[k]["FLD_CAPTION"].ToString(), myc,"VU_REIMBRUSPOLICYTEMPLATE", lblReimTypeID.Text);
+                                        CreateTextBoxForAmount(tr, td2, Convert.ToInt32(dsTmpData.Tables[0].Rows[k]["FLD_REQUIRED"]), dsTmpData.Tables[0].Rows[k]["FLD_CAPTION"].ToString(), fieldIndex,"VU_REIMBRUSPOLICYTEMPLATE", lblReimTypeID.Text);
                                     else if (dsTmpData.Tables[0].Rows[k]["FLD_FIELD_CONTROL"].ToString().ToLower() == "Label".ToLower() && dsTmpData.Tables[0].Rows[k]["FLD_ATTRIBUTE"].ToString().ToLower() == "RGP_ID".ToLower())
-                                        CreateLabelForReimGroup(tr, td2, dsTmpData.Tables[0].Rows[k]["FLD_CAPTION"].ToString(), dsTmpData.Tables[0].Rows[k]["FLD_ATTRIBUTE_VALUE"].ToString(), lblReimTypeID.Text,dsTmpData.Tables[0].Rows[k]["ENTITY_DTABLE"].ToString(),myc);
+                                        CreateLabelForReimGroup(tr, td2, dsTmpData.Tables[0].Rows[k]["FLD_CAPTION"].ToString(), dsTmpData.Tables[0].Rows[k]["FLD_ATTRIBUTE_VALUE"].ToString(), lblReimTypeID.Text,dsTmpData.Tables[0].Rows[k]["ENTITY_DTABLE"].ToString(),fieldIndex);
                                         else if (dsTmpData.Tables[0].Rows[k]["FLD_FIELD_CONTROL"].ToString().ToLower() == "Label".ToLower() && dsTmpData.Tables[0].Rows[k]["FLD_ATTRIBUTE"].ToString().ToLower() != "RGP_ID".ToLower())
-                                        CreateLabelForReimPolicy(tr, td2, dsTmpData.Tables[0].Rows[k]["FLD_CAPTION"].ToString(), dsTmpData.Tables[0].Rows[k]["FLD_ATTRIBUTE"].ToString(), lblReimTypeID.Text, dsTmpData.Tables[0].Rows[k]["ENTITY_DTABLE"].ToString(), myc);
+                                        CreateLabelForReimPolicy(tr, td2, dsTmpData.Tables[0].Rows[k]["FLD_CAPTION"].ToString(), dsTmpData.Tables[0].Rows[k]["FLD_ATTRIBUTE"].ToString(), lblReimTypeID.Text, dsTmpData.Tables[0].Rows[k]["ENTITY_DTABLE"].ToString(), fieldIndex);
                                     //this portion will work when "Reim_Applied_Date" field found into the reimbursement policy fields  otherwise this condition will not execute.
                                     else if (dsTmpData.Tables[0].Rows[k]["FLD_ATTRIBUTE"].ToString().ToLower() == "Reim_Applied_Date".ToLower())
                                     {
@@ -382,7 +382,7 @@ namespace TORSADEX.HR.HRIS.UX
                                         td2.Controls.Add(fldReimAppliedDate);
                                         td2.Style.Add("width", "35%");
                                         td2.HorizontalAlign = HorizontalAlign.Left;
-                                        RaiseCallbackEvent(myc + "`" + fldReimAppliedDate.Text);
+                                        RaiseCallbackEvent(fieldIndex + "`" + fldReimAppliedDate.Text);
                                         tr.Cells.Add(td2);
                                     }
 
@@ -392,18 +392,18 @@ namespace TORSADEX.HR.HRIS.UX
                                 else if (dsTmpData.Tables[0].Rows[k]["ENTITY_DTABLE"].ToString().ToLower() == "RPT_vu_LoanInformation".ToLower())
                                 {
                                     if (dsTmpData.Tables[0].Rows[k]["FLD_FIELD_CONTROL"].ToString().ToLower() == "dropdown")
-                                        CreateDropDownLoan(tr, td2, dsTmpData.Tables[0].Rows[k]["FLD_CAPTION"].ToString(), Convert.ToInt32(dsTmpData.Tables[0].Rows[k]["FLD_REQUIRED"]), dsTmpData.Tables[0].Rows[k]["FLD_ATTRIBUTE"].ToString(), dsTmpData.Tables[0].Rows[k]["FLD_ATT_DATATYPE"].ToString(), dsTmpData.Tables[0].Rows[k]["ENTITY_DTABLE"].ToString(), myc);
+                                        CreateDropDownLoan(tr, td2, dsTmpData.Tables[0].Rows[k]["FLD_CAPTION"].ToString(), Convert.ToInt32(dsTmpData.Tables[0].Rows[k]["FLD_REQUIRED"]), dsTmpData.Tables[0].Rows[k]["FLD_ATTRIBUTE"].ToString(), dsTmpData.Tables[0].Rows[k]["FLD_ATT_DATATYPE"].ToString(), dsTmpData.Tables[0].Rows[k]["ENTITY_DTABLE"].ToString(), fieldIndex);
                                     if (dsTmpData.Tables[0].Rows[k]["FLD_FIELD_CONTROL"].ToString().ToLower() == "TextBox".ToLower())
-                                        CreateTextBoxForAmountLoan(tr, td2, Convert.ToInt32(dsTmpData.Tables[0].Rows[k]["FLD_REQUIRED"]), dsTmpData.Tables[0].Rows[k]["FLD_CAPTION"].ToString(), myc, "VU_REIMBRUSPOLICYTEMPLATE", lblReimTypeID.Text);
+                                        CreateTextBoxForAmountLoan(tr, td2, Convert.ToInt32(dsTmpData.Tables[0].Rows[k]["FLD_REQUIRED"]), dsTmpData.Tables[0].Rows[k]["FLD_CAPTION"].ToString(), fieldIndex, "VU_REIMBRUSPOLICYTEMPLATE", lblReimTypeID.Text);
                                     if (dsTmpData.Tables[0].Rows[k]["FLD_FIELD_CONTROL"].ToString().ToLower() == "date")
-                                        CreateDate(tr, td2, dsTmpData.Tables[0].Rows[k]["FLD_CAPTION"].ToString(), myc, Convert.ToInt32(dsTmpData.Tables[0].Rows[k]["FLD_REQUIRED"]));
+                                        CreateDate(tr, td2, dsTmpData.Tables[0].Rows[k]["FLD_CAPTION"].ToString(), fieldIndex, Convert.ToInt32(dsTmpData.Tables[0].Rows[k]["FLD_REQUIRED"]));
 
                                     // Unlike the leave and reimbursement branches, these checks
                                     // are independent ifs, so a loan field can match the
                                     // control-type tests and the attribute tests at the same time.
                                     if (dsTmpData.Tables[0].Rows[k]["FLD_ATTRIBUTE"].ToString().ToLower() == "Loan_DBR".ToLower())
                                     {
-                                        CreateLabelDBR(tr, td2, dsTmpData.Tables[0].Rows[k]["FLD_CAPTION"].ToString(),dsTmpData.Tables[0].Rows[k]["FLD_ATTRIBUTE"].ToString(), dsTmpData.Tables[0].Rows[k]["FLD_ATT_DATATYPE"].ToString(), dsTmpData.Tables[0].Rows[k]["ENTITY_DTABLE"].ToString(), myc);
+                                        CreateLabelDBR(tr, td2, dsTmpData.Tables[0].Rows[k]["FLD_CAPTION"].ToString(),dsTmpData.Tables[0].Rows[k]["FLD_ATTRIBUTE"].ToString(), dsTmpData.Tables[0].Rows[k]["FLD_ATT_DATATYPE"].ToString(), dsTmpData.Tables[0].Rows[k]["ENTITY_DTABLE"].ToString(), fieldIndex);
                                     }
 
                                     if (dsTmpData.Tables[0].Rows[k]["FLD_ATTRIBUTE"].ToString().ToLower() == "Sys_Date".ToLower())
@@ -416,18 +416,18 @@ namespace TORSADEX.HR.HRIS.UX
                                         td2.Controls.Add(fldLeaveAppliedDate);
                                         td2.Style.Add("width", "35%");
                                         td2.HorizontalAlign = HorizontalAlign.Left;
-                                        RaiseCallbackEvent(myc + "`" + fldLeaveAppliedDate.Text);
+                                        RaiseCallbackEvent(fieldIndex + "`" + fldLeaveAppliedDate.Text);
                                         tr.Cells.Add(td2);
                                     }
                                     if (dsTmpData.Tables[0].Rows[k]["FLD_ATTRIBUTE"].ToString().ToLower() == "Limit_Amount".ToLower())
                                     {
-                                        CreateLabelLimitAmount(tr, td2, dsTmpData.Tables[0].Rows[k]["FLD_CAPTION"].ToString(), dsTmpData.Tables[0].Rows[k]["FLD_ATTRIBUTE"].ToString(), dsTmpData.Tables[0].Rows[k]["FLD_ATT_DATATYPE"].ToString(), dsTmpData.Tables[0].Rows[k]["ENTITY_DTABLE"].ToString(), myc);
+                                        CreateLabelLimitAmount(tr, td2, dsTmpData.Tables[0].Rows[k]["FLD_CAPTION"].ToString(), dsTmpData.Tables[0].Rows[k]["FLD_ATTRIBUTE"].ToString(), dsTmpData.Tables[0].Rows[k]["FLD_ATT_DATATYPE"].ToString(), dsTmpData.Tables[0].Rows[k]["ENTITY_DTABLE"].ToString(), fieldIndex);
                                     }
 
                                 }
 
                                 else
-                                    CreateLabel(tr, td2, dsTmpData.Tables[0].Rows[k]["FLD_CAPTION"].ToString(), dsTmpData.Tables[0].Rows[k]["FLD_ATTRIBUTE"].ToString(), dsTmpData.Tables[0].Rows[k]["FLD_ATT_DATATYPE"].ToString(), dsTmpData.Tables[0].Rows[k]["ENTITY_DTABLE"].ToString(), myc);                                
+                                    CreateLabel(tr, td2, dsTmpData.Tables[0].Rows[k]["FLD_CAPTION"].ToString(), dsTmpData.Tables[0].Rows[k]["FLD_ATTRIBUTE"].ToString(), dsTmpData.Tables[0].Rows[k]["FLD_ATT_DATATYPE"].ToString(), dsTmpData.Tables[0].Rows[k]["ENTITY_DTABLE"].ToString(), fieldIndex);                                
 
                             }
                             if (dsTmpData.Tables[0].Rows[k]["FELMNT_ID"].ToString() == "8")
@@ -437,13 +437,13 @@ namespace TORSADEX.HR.HRIS.UX
                                 // hidden display style.
                                 if (dsTmpData.Tables[0].Rows[k]["FLD_GRID"].ToString() == "1")
                                 {
-                                    LoanGrid(myc);
+                                    LoanGrid(fieldIndex);
                                     GridLoan.DataBind();
                                     tbLoan.Style["display"] = "";
                                 }
                                 else if (dsTmpData.Tables[0].Rows[k]["FLD_GRID"].ToString() == "2")
                                 {
-                                    LeaveGrid(myc);
+                                    LeaveGrid(fieldIndex);
 
                                     GridLeave.DataBind();
                                     tbLeave.Style["display"] = "";
@@ -505,7 +505,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                             // The field index advances once per field slot, whether or not that
                             // field produced a control.
-                            myc++;
+                            fieldIndex++;
                         }
                     }
                    
