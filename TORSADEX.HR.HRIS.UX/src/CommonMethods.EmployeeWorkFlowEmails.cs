@@ -56,7 +56,7 @@ namespace TORSADEX.HR.HRIS.UX
                             // instead of a person's name.
                             ret = RecommendationEmailSend(_mailToAdmin, _rcomId, _curAction, "Admin", _actionBy, _actionbyname,_dsc,_priority,_date,_remarks);
                             #region Email To All Employee Recommendation
-                            IBLRecommendation bl_Rec = (IBLRecommendation)TndBLFactory.GetRecommendation();
+                            IBLRecommendation bl_Rec = TndBLFactory.GetRecommendation();
                             DataSet ds_recomHistory = (DataSet)bl_Rec.GetRecommendationHistoryById(_rcomId).GetMaster();
                             if (ds_recomHistory.Tables[0].Rows.Count > 0)
                             {
@@ -249,7 +249,7 @@ namespace TORSADEX.HR.HRIS.UX
             //Insertion to Mail Queue
             string _subject;
             string _body = string.Empty;
-            IBLOperations bl_operation = (IBLOperations)AdminBLFactory.GetAdminMailQueue();
+            IBLOperations bl_operation = AdminBLFactory.GetAdminMailQueue();
             AdminMailQueueSchema emailQueue_Schema = new AdminMailQueueSchema();
             IEnvelope ev_emailQueue = new Envelope();
             // The subject is the same for every action; the action itself only appears in the body
@@ -300,7 +300,7 @@ namespace TORSADEX.HR.HRIS.UX
             //Insertion to Mail Queue
             string _subject;
             string _body = string.Empty;
-            IBLOperations bl_operation = (IBLOperations)AdminBLFactory.GetAdminMailQueue();
+            IBLOperations bl_operation = AdminBLFactory.GetAdminMailQueue();
             AdminMailQueueSchema emailQueue_Schema = new AdminMailQueueSchema();
             IEnvelope ev_emailQueue = new Envelope();
             _subject = "Training Enrollment for employees";
@@ -358,7 +358,7 @@ namespace TORSADEX.HR.HRIS.UX
                             // mailed even when no stage matches.
                             ret = EssTemplateEmailSend(_dstempData, _dshis, "Admin", _mailToAdmin, _tempName);
 
-                            IBLCreateTemplateRequest bl_Attachment = (IBLCreateTemplateRequest)WFBLFactory.GetCreateTemplateRequest();
+                            IBLCreateTemplateRequest bl_Attachment = WFBLFactory.GetCreateTemplateRequest();
                             // The submitters are read using the history table name, template id
                             // and sequence number, so those three values must identify the request
                             // being mailed about.

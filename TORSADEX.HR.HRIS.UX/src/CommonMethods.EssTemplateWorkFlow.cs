@@ -74,7 +74,7 @@ namespace TORSADEX.HR.HRIS.UX
                             string Emailadd = dsWF.Tables[0].Rows[0]["WF_ADMINEMAILADDRESS"].ToString(); ;
 
                             status = EssTemplateEmailSend(_dstempData, _dshis, "Admin", Emailadd, _tempName);
-                            IBLCreateTemplateRequest bl = (IBLCreateTemplateRequest)WFBLFactory.GetCreateTemplateRequest();
+                            IBLCreateTemplateRequest bl = WFBLFactory.GetCreateTemplateRequest();
                             DataSet ds = (DataSet)bl.GetRequestSumbitter(_hTableName, _tempId, _seqNo).GetMaster();
                             if (ds.Tables[0].Rows.Count > 0)
                             {
@@ -146,7 +146,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                                                 #region Get last Stage's Admin
 
-                                                IBLWFTemplate iwfbl = (IBLWFTemplate)WFBLFactory.GetWFTemplate();
+                                                IBLWFTemplate iwfbl = WFBLFactory.GetWFTemplate();
 
                                                 #endregion
                                             }
@@ -174,7 +174,7 @@ namespace TORSADEX.HR.HRIS.UX
                                     else if (dsws.Tables[0].Rows[0]["WSG_ACTORS"].ToString() == "2") // Assign to Role
                                     {
                                         #region Get Actor Employee
-                                        IBLWFStageActionsRoles iblsar = (IBLWFStageActionsRoles)WFBLFactory.GetWFStageActionsRoles();
+                                        IBLWFStageActionsRoles iblsar = WFBLFactory.GetWFStageActionsRoles();
                                         foreach (var singleModifyActor in GlobalVariableClass.LstActorModify)
                                         {
                                             object schObj = singleModifyActor;
@@ -354,7 +354,7 @@ namespace TORSADEX.HR.HRIS.UX
             string esstype;
             string format = string.Empty;
 
-            IBLOperations blmailQueue = (IBLOperations)AdminBLFactory.GetAdminMailQueue();
+            IBLOperations blmailQueue = AdminBLFactory.GetAdminMailQueue();
             AdminMailQueueSchema objmailQueue = new AdminMailQueueSchema();
             IEnvelope envmailQueue = new Envelope();
 
@@ -401,7 +401,7 @@ namespace TORSADEX.HR.HRIS.UX
                             string esstype;
                             string format = string.Empty;
 
-                            IBLOperations blmailQueue = (IBLOperations)AdminBLFactory.GetAdminMailQueue();
+                            IBLOperations blmailQueue = AdminBLFactory.GetAdminMailQueue();
                             AdminMailQueueSchema objmailQueue = new AdminMailQueueSchema();
                             IEnvelope envmailQueue = new Envelope();
 
@@ -440,10 +440,10 @@ namespace TORSADEX.HR.HRIS.UX
 
             #region system wf insert
 
-            IBLWF bl = (IBLWF)WFBLFactory.GetWF();
+            IBLWF bl = WFBLFactory.GetWF();
             DataSet dsSysDef = (DataSet)bl.GetFullyDefinedWorkFlows(_wfId).GetMaster();
 
-            IBLWFTemplate iwfbl = (IBLWFTemplate)WFBLFactory.GetWFTemplate();
+            IBLWFTemplate iwfbl = WFBLFactory.GetWFTemplate();
 
             foreach (DataRow dr in dsSysDef.Tables[0].Rows)
             {
@@ -543,10 +543,10 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 #region system wf insert
 
-                IBLWF bl = (IBLWF)WFBLFactory.GetWF();
+                IBLWF bl = WFBLFactory.GetWF();
                 DataSet dsSysDef = (DataSet)bl.GetFullyDefinedWorkFlowsByWFIDStageIdGreater(_wfId, _curStage).GetMaster();
 
-                IBLWFTemplate iwfbl = (IBLWFTemplate)WFBLFactory.GetWFTemplate();
+                IBLWFTemplate iwfbl = WFBLFactory.GetWFTemplate();
 
                 foreach (DataRow dr in dsSysDef.Tables[0].Rows)
                 {
@@ -643,7 +643,7 @@ namespace TORSADEX.HR.HRIS.UX
         private static string GetInitiatorReporting(string _initiatorEmp, int _rtId)
         {
             string reporting = string.Empty;
-            IBLEmployee bl = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee bl = SetupBLFactory.GetEmployee();
             reporting = bl.GetEmployeeReportingByEmpId(_initiatorEmp, _rtId);
             return reporting;
         }
@@ -700,7 +700,7 @@ namespace TORSADEX.HR.HRIS.UX
         private static string GetInitiatorHasNotImmediate(string _initiatorEmp)
         {
             string boss = string.Empty;
-            IBLEmployee bl = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee bl = SetupBLFactory.GetEmployee();
             DataSet data = (DataSet)bl.GetEmpWhoHasNotImmediate(_initiatorEmp).GetMaster();
             if (data.Tables[0].Rows.Count > 0)
                 boss = data.Tables[0].Rows[0]["EMP_ID"].ToString();
@@ -712,7 +712,7 @@ namespace TORSADEX.HR.HRIS.UX
         private static string GetReqInitiator(string _tmpId,int _seqNO,string _tableName)
         {
             string empId = string.Empty;
-            IBLWFTemplate iwfbl = (IBLWFTemplate)WFBLFactory.GetWFTemplate();
+            IBLWFTemplate iwfbl = WFBLFactory.GetWFTemplate();
             DataSet dsEmp = (DataSet)iwfbl.GetRequestInitiator(_tmpId, _seqNO, _tableName).GetMaster();
             if (dsEmp.Tables[0].Rows.Count > 0)
             {

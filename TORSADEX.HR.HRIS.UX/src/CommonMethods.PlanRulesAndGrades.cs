@@ -74,7 +74,7 @@ namespace TORSADEX.HR.HRIS.UX
                                 string url = "AssessmentPaperParam.aspx?SectionId=" + Id + "&Title=" + HttpUtility.UrlEncode(Title);
                                 string script = "window.open('" + HttpUtility.JavaScriptStringEncode(url) + "', '', 'scroll=1,resizable=1,width=950,height=330,top=50,left=30,scrollbars=yes')";
 
-                                IBLAssessmentPaperParam BLAssessmentPaperParam = (IBLAssessmentPaperParam)PerformanceBLFactory.GetAssessmentPaperParam();
+                                IBLAssessmentPaperParam BLAssessmentPaperParam = PerformanceBLFactory.GetAssessmentPaperParam();
                                 IEnvelope envelope = new TORSADEX.HR.HRIS.CORE.Envelope();
 
                                 envelope.SetMaster(Id.ToString());
@@ -147,7 +147,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             // Returns the stored PLN_ID when a plan with this id exists, otherwise 0. Callers
             // treat anything above 0 as "plan saved".
-            IBLAssessmentPlan BLPlan = (IBLAssessmentPlan)PerformanceBLFactory.GetAssessmentPlan();
+            IBLAssessmentPlan BLPlan = PerformanceBLFactory.GetAssessmentPlan();
             IEnvelope envelope = new TORSADEX.HR.HRIS.CORE.Envelope();
             envelope.SetMaster(txt_PlanId);
             DataSet DS = (DataSet)((IBLOperations)BLPlan).GetByID(envelope).GetMaster();
@@ -253,7 +253,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         public static DataView GetSYS_ENTITYREFRENCES()
         {
-            IBLAssessmentPlan BLPlan = (IBLAssessmentPlan)PerformanceBLFactory.GetAssessmentPlan();
+            IBLAssessmentPlan BLPlan = PerformanceBLFactory.GetAssessmentPlan();
             BE.IBLModule ibModule = BL.SetupBLFactory.GetModule() as BE.IBLModule;
 
             IEnvelope envelope = new TORSADEX.HR.HRIS.CORE.Envelope();
@@ -595,7 +595,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             // The next parameter id is the business layer's GetMaxId plus one. Example: 17 gives
             // "18".
-            IBLAssessmentPaperParam _PaperParam = (IBLAssessmentPaperParam)PerformanceBLFactory.GetAssessmentPaperParam();
+            IBLAssessmentPaperParam _PaperParam = PerformanceBLFactory.GetAssessmentPaperParam();
             string id = _PaperParam.GetMaxId().ToString();
             return (Convert.ToInt32(id) + 1).ToString();
         }

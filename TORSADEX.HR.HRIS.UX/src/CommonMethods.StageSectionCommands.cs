@@ -234,7 +234,7 @@ namespace TORSADEX.HR.HRIS.UX
             int result = 1;
             try
             {
-                TORSADEX.HR.HRIS.PERFORMANCE.CORE.IBLAssessmentPlanStage objIblAssPlnStg = (TORSADEX.HR.HRIS.PERFORMANCE.CORE.IBLAssessmentPlanStage)PerformanceBLFactory.GetAssessmentPlaneStage();
+                TORSADEX.HR.HRIS.PERFORMANCE.CORE.IBLAssessmentPlanStage objIblAssPlnStg = PerformanceBLFactory.GetAssessmentPlaneStage();
                 env.SetMaster(_PlnId.ToString());
                 ds = objIblAssPlnStg.GetPlanStageByPlanID(env).GetMaster() as System.Data.DataSet;
 
@@ -272,7 +272,7 @@ namespace TORSADEX.HR.HRIS.UX
             int result = 1;
             try
             {
-                TORSADEX.HR.HRIS.PERFORMANCE.CORE.IBLAssessmentPlanStage objIblAssPlnStg = (TORSADEX.HR.HRIS.PERFORMANCE.CORE.IBLAssessmentPlanStage)PerformanceBLFactory.GetAssessmentPlaneStage();
+                TORSADEX.HR.HRIS.PERFORMANCE.CORE.IBLAssessmentPlanStage objIblAssPlnStg = PerformanceBLFactory.GetAssessmentPlaneStage();
                 env.SetMaster(_PlnId.ToString());
                 ds = objIblAssPlnStg.GetPlanStageByPlanID(env).GetMaster() as System.Data.DataSet;
 
@@ -302,7 +302,7 @@ namespace TORSADEX.HR.HRIS.UX
         #region Delete
         public static int DeleteStages(int ID)
         {
-            TORSADEX.HR.HRIS.PERFORMANCE.CORE.IBLAssessmentPlanStage objIBlBAPS = (TORSADEX.HR.HRIS.PERFORMANCE.CORE.IBLAssessmentPlanStage)PerformanceBLFactory.GetAssessmentPlaneStage();
+            TORSADEX.HR.HRIS.PERFORMANCE.CORE.IBLAssessmentPlanStage objIBlBAPS = PerformanceBLFactory.GetAssessmentPlaneStage();
             TORSADEX.HR.HRIS.CORE.IEnvelope env = new TORSADEX.HR.HRIS.CORE.Envelope();
             env.SetMaster(ID.ToString());
             return objIBlBAPS.Remove(env);
@@ -329,7 +329,7 @@ namespace TORSADEX.HR.HRIS.UX
             System.Web.UI.WebControls.CheckBox chkAllwRtInDec = (System.Web.UI.WebControls.CheckBox)((GridEditableItem)addNewItem)["Chk_ALLOWRATINGINDEC"].Controls[0];
             Telerik.Web.UI.RadNumericTextBox PLNSCT_MAXRATING = (Telerik.Web.UI.RadNumericTextBox)((GridEditableItem)addNewItem)["PLNSCT_MAXRATING"].Controls[0];
             System.Web.UI.WebControls.DropDownList ddlRtStyle = (System.Web.UI.WebControls.DropDownList)((GridEditableItem)addNewItem)["GetRatingStyle"].FindControl("ddlRating");
-            TORSADEX.HR.HRIS.PERFORMANCE.CORE.IBLAssessmentPlanSection objiblAsmnt = (TORSADEX.HR.HRIS.PERFORMANCE.CORE.IBLAssessmentPlanSection)PerformanceBLFactory.GetAssesmentPlanSection();
+            TORSADEX.HR.HRIS.PERFORMANCE.CORE.IBLAssessmentPlanSection objiblAsmnt = PerformanceBLFactory.GetAssesmentPlanSection();
             TORSADEX.HR.HRIS.PERFORMANCE.CORE.AssessmentPlanSectionSchema objSchAasmntPlanSection = new TORSADEX.HR.HRIS.PERFORMANCE.CORE.AssessmentPlanSectionSchema();
             TORSADEX.HR.HRIS.CORE.IEnvelope env = new TORSADEX.HR.HRIS.CORE.Envelope();
             TORSADEX.HR.HRIS.CORE.IEnvelope env1 = new TORSADEX.HR.HRIS.CORE.Envelope();
@@ -490,7 +490,7 @@ namespace TORSADEX.HR.HRIS.UX
             }
 
 
-            TORSADEX.HR.HRIS.PERFORMANCE.CORE.IBLAssessmentPlanSection objiblAsmnt = (TORSADEX.HR.HRIS.PERFORMANCE.CORE.IBLAssessmentPlanSection)PerformanceBLFactory.GetAssesmentPlanSection();
+            TORSADEX.HR.HRIS.PERFORMANCE.CORE.IBLAssessmentPlanSection objiblAsmnt = PerformanceBLFactory.GetAssesmentPlanSection();
             TORSADEX.HR.HRIS.PERFORMANCE.CORE.AssessmentPlanSectionSchema objSchAasmntPlanSection = new TORSADEX.HR.HRIS.PERFORMANCE.CORE.AssessmentPlanSectionSchema();
             TORSADEX.HR.HRIS.CORE.IEnvelope env = new TORSADEX.HR.HRIS.CORE.Envelope();
             TORSADEX.HR.HRIS.CORE.IEnvelope env1 = new TORSADEX.HR.HRIS.CORE.Envelope();
@@ -606,7 +606,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 GridDataItem item = (GridDataItem)e.Item;
                 Id = Convert.ToInt32(item.OwnerTableView.DataKeyValues[item.ItemIndex]["PLNSCT_ID"]);
-                TORSADEX.HR.HRIS.PERFORMANCE.CORE.IBLAssessmentPlanSection objPlanSection = (TORSADEX.HR.HRIS.PERFORMANCE.CORE.IBLAssessmentPlanSection)PerformanceBLFactory.GetAssesmentPlanSection();
+                TORSADEX.HR.HRIS.PERFORMANCE.CORE.IBLAssessmentPlanSection objPlanSection = PerformanceBLFactory.GetAssesmentPlanSection();
                 TORSADEX.HR.HRIS.CORE.IEnvelope env = new TORSADEX.HR.HRIS.CORE.Envelope();
                 env.SetMaster(Id.ToString());
                 if (objPlanSection.Remove(env) > 0)

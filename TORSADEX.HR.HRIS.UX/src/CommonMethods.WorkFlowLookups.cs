@@ -30,7 +30,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         public static void GetAllEmployees(ListBox lbEmployees)
         {
-            IBLEmployee bl = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee bl = SetupBLFactory.GetEmployee();
             IEnvelope _env = new Envelope();
             DataSet ds = (DataSet)bl.GetAllEmployeeFullNameForWorkFlow().GetMaster();
             lbEmployees.DataSource = ds.Tables[0];
@@ -61,7 +61,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         public static void GetWFStages(ListBox lbWFActions)
         {
-            IBLOperations bl = (IBLOperations)WFBLFactory.GetWFActions();
+            IBLOperations bl = WFBLFactory.GetWFActions();
             IEnvelope _env = new Envelope();
             DataSet ds = (DataSet)bl.GetAll(RecordStatus.All).GetMaster();
             lbWFActions.DataSource = ds.Tables[0];
@@ -81,7 +81,7 @@ namespace TORSADEX.HR.HRIS.UX
         public static void FilterWFActions(string _wfId, ListBox lbWFActions )
         {
             int wfEntityId = 0;
-            IBLOperations BL_WFActions = (IBLOperations)WFBLFactory.GetWFActions();
+            IBLOperations BL_WFActions = WFBLFactory.GetWFActions();
             // All actions are loaded once and then filtered by title. The order of the added items
             // therefore follows the row order of this table, not the order of the case labels
             // below.
@@ -692,7 +692,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         public static string GetWorkFlowEntites(string _entityName)
         {
-            IBLWFEntites bl = (IBLWFEntites)WFBLFactory.GetWFEntites();
+            IBLWFEntites bl = WFBLFactory.GetWFEntites();
             IEnvelope _env = new Envelope();
 
 
@@ -707,7 +707,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         public static string GetMaxColumnValue(string tableName, string column)
         {
-            IBLWF bl = (IBLWF)WFBLFactory.GetWF();
+            IBLWF bl = WFBLFactory.GetWF();
             string max = bl.GetMaxCode(tableName, column);
 
             return max;
@@ -719,7 +719,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         public static DataSet GetTndConfigrationEntity(string _entityName)
         {
-            IBLTrainingFeedBack bl = (IBLTrainingFeedBack)TndBLFactory.GetTrainingFeedBack();
+            IBLTrainingFeedBack bl = TndBLFactory.GetTrainingFeedBack();
             IEnvelope _env = new Envelope();
 
             DataSet ds = (DataSet)bl.GetTndConfigrationByEntity(_entityName).GetMaster();
@@ -772,7 +772,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         public static DataSet GetImmediateBossByUserID(string _user_ID)
         {
-          IBLEmployee bl = (IBLEmployee)SetupBLFactory.GetEmployee();
+          IBLEmployee bl = SetupBLFactory.GetEmployee();
  	      IEnvelope _env = new Envelope();
           DataSet ds = (DataSet)bl.GetImmediateByCurrentUserID(_user_ID).GetMaster();
           return ds;
@@ -783,7 +783,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         public static DataSet GetImmediateBossByEmpID(string _emp_ID)
         {
-          IBLEmployee bl = (IBLEmployee)SetupBLFactory.GetEmployee();
+          IBLEmployee bl = SetupBLFactory.GetEmployee();
  	      IEnvelope _env = new Envelope();
           DataSet ds = (DataSet)bl.GetImmediateByCurrentEmpID(_emp_ID).GetMaster();
           return ds;
@@ -796,7 +796,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         public static DataSet GetEmpNameByEmpID(string _emp_ID)
         {
-            IBLEmployee bl = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee bl = SetupBLFactory.GetEmployee();
             IEnvelope _env = new Envelope();
             _env.SetMaster(_emp_ID);
             DataSet ds = (DataSet)((IBLOperations)bl).GetByID(_env).GetMaster();
