@@ -506,7 +506,7 @@ namespace TORSADEX.HR.HRIS.UX
         public static DateTime GetActivePeriodStartDate()
         {
             DateTime _dtFrom = DateTime.Now;
-            IBLCalenderPeriod _IBLCalenderPeriod = (IBLCalenderPeriod)SetupBLFactory.GetCalenderPeriod();
+            IBLCalenderPeriod _IBLCalenderPeriod = SetupBLFactory.GetCalenderPeriod();
             IEnvelope _envelope = new Envelope();
             _envelope.SetMaster(CommonMethods.UserContext.ActivePeriodID);
             DataSet _dsClPeriods = (DataSet)_IBLCalenderPeriod.GetByID(_envelope).GetMaster();
@@ -524,7 +524,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             DateTime _dtTo = DateTime.Now;
 
-            IBLCalenderPeriod _IBLCalenderPeriod = (IBLCalenderPeriod)SetupBLFactory.GetCalenderPeriod();
+            IBLCalenderPeriod _IBLCalenderPeriod = SetupBLFactory.GetCalenderPeriod();
             IEnvelope _envelope = new Envelope();
             _envelope.SetMaster(CommonMethods.UserContext.ActivePeriodID);
             DataSet _dsClPeriods = (DataSet)_IBLCalenderPeriod.GetByID(_envelope).GetMaster();
@@ -584,7 +584,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         public static DataSet fiscalYear(string CalenderYearType)
         {
-            IBLCalenderPeriod _IBLCalenderPeriod = (IBLCalenderPeriod)SetupBLFactory.GetCalenderPeriod();
+            IBLCalenderPeriod _IBLCalenderPeriod = SetupBLFactory.GetCalenderPeriod();
 
             DataSet _dsfiscalYear = (DataSet)_IBLCalenderPeriod.GetFinancialYear(CalenderYearType).GetMaster();
             return _dsfiscalYear;
@@ -595,7 +595,7 @@ namespace TORSADEX.HR.HRIS.UX
         //For Salary according to DOJ in Reimbursement:
         public static double GetNetSalaryOfEmployee(string _empcode)
         {
-            IBLEmployee _mIblEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee _mIblEmployee = SetupBLFactory.GetEmployee();
           
         double netSalarTotal= _mIblEmployee.GetNetSalaryofEmployee(_empcode);
        
