@@ -59,7 +59,7 @@ namespace TORSADEX.HR.HRIS.UX
             _dsRelation = new DataSet();
             _dsRelation = (DataSet)blRelation.GetAllRelations().GetMaster();
 
-            IBLEmployee blBank = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee blBank = SetupBLFactory.GetEmployee();
             _dsBank = new DataSet();
             _dsBank = (DataSet)blBank.GetAllBank().GetMaster();
 
@@ -201,7 +201,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private static string GetCompanyName(int _cpyId)
         {
-            IBLCompany Cpy = (IBLCompany)SetupBLFactory.GetCompany();
+            IBLCompany Cpy = SetupBLFactory.GetCompany();
             DataSet ds = (DataSet)Cpy.GetCompanyNamebyCompanyId(_cpyId).GetMaster();
             return ds.Tables[0].Rows[0]["CPY_NAME"].ToString();
         }

@@ -232,10 +232,10 @@ namespace TORSADEX.HR.HRIS.UX
             string _where = string.Empty;
             string empID = string.Empty;
             string _rtvalue = string.Empty;
-            IBLWFTemplate _imp1 = (IBLWFTemplate)WFBLFactory.GetWFTemplate();
+            IBLWFTemplate _imp1 = WFBLFactory.GetWFTemplate();
             if (_viewName.ToLower() == "RPT_VU_Employee".ToLower())
             {
-                IBLCreateTemplateRequest _request = (IBLCreateTemplateRequest)WFBLFactory.GetCreateTemplateRequest();
+                IBLCreateTemplateRequest _request = WFBLFactory.GetCreateTemplateRequest();
                 // The employee comes from the first row of the submit-status result. If there are
                 // no rows, empID stays empty and the query filters on EMP_ID=''.
                 DataSet _dtForId = (DataSet)_request.CheckLoginEmployeeSubmitStatus(_htableName, _tmpid, 1).GetMaster();
@@ -302,14 +302,14 @@ namespace TORSADEX.HR.HRIS.UX
 
         private static void LoanGrid(string _userId, string _clpId)
         {
-            IBLEmployee _imp = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee _imp = SetupBLFactory.GetEmployee();
             string rpt_type = string.Empty;
             DataSet ds = (DataSet)_imp.GetReportLoanInformation(_userId, _clpId, "").GetMaster();
         }
 
         private static void LeaveGrid(string _userId, string _clpId)
         {
-            IBLEmployee _imp = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee _imp = SetupBLFactory.GetEmployee();
             DataSet ds = (DataSet)_imp.GetReportLeaveInfoCurrent(_userId, _clpId).GetMaster();
             // CLOSING is added as a string column, so the integer results are stored as text.
             ds.Tables[0].Columns.Add("CLOSING");
