@@ -384,13 +384,13 @@ namespace TORSADEX.HR.HRIS.UX
                 }
                 else if (this.ReportName.ToLower() == "empdatacollection")
                 {
-                    IBLEmployee objBLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee objBLEmployee = SetupBLFactory.GetEmployee();
                     IEnvelope objEnvelope = new Envelope();
                     string id = Request.QueryString["EmpId"].ToString(); //ID
                     objEnvelope.SetMaster(id);
                     DataSet ds = (DataSet)objBLEmployee.GetEmployeeDataCollectionByEmpID(objEnvelope).GetMaster();
                     rptEmployeeDataCollection report = new rptEmployeeDataCollection();
-                    IBLTRecommendation objBL = (IBLTRecommendation)TndBLFactory.GetTRecommendation();
+                    IBLTRecommendation objBL = TndBLFactory.GetTRecommendation();
                     IEnvelope objEnv = new Envelope();
                     objEnv.SetMaster(id);
                     DataSet ds1 = (DataSet)objBL.GetRecommendationByEmpID(objEnv).GetMaster();
@@ -974,7 +974,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 else if (ReportName.ToLower() == "employeeidentification")
                 {
-                    IBLEmployee objBLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee objBLEmployee = SetupBLFactory.GetEmployee();
                     IEnvelope objEnvelope = new Envelope();
                     string id = Request.QueryString["id"]; //ID
                     objEnvelope.SetMaster(id);
@@ -1131,7 +1131,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 else if (ReportName.ToLower() == "employeedatacollection")
                 {
-                    IBLEmployee objBLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee objBLEmployee = SetupBLFactory.GetEmployee();
                     IEnvelope objEnvelope = new Envelope();
                     string id = Request.QueryString["id"]; //ID
                     objEnvelope.SetMaster(id);
@@ -1143,7 +1143,7 @@ namespace TORSADEX.HR.HRIS.UX
                     rd.SummaryInfo.ReportTitle = GetCurrentCompanyByCompanyID(Utilities.GetCurrentCompanyID());
                     rd.SummaryInfo.ReportComments = Utilities.CurrentUserName;
 
-                    IBLTRecommendation objBL = (IBLTRecommendation)TndBLFactory.GetTRecommendation();
+                    IBLTRecommendation objBL = TndBLFactory.GetTRecommendation();
                     IEnvelope objEnv = new Envelope();
                     objEnv.SetMaster(id);
                     DataSet ds1 = (DataSet)objBL.GetRecommendationByEmpID(objEnv).GetMaster();
@@ -1179,11 +1179,11 @@ namespace TORSADEX.HR.HRIS.UX
                     rd.SetDataSource(ds);
 
 
-                    IBLEmployee employee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee employee = SetupBLFactory.GetEmployee();
                     DataSet ds1 = (DataSet)employee.GetEmployeeByCourseID(objSchema.CourseID, objSchema.InstitutionID).GetMaster();
                     rd.Subreports[1].SetDataSource(ds1.Tables[0]);
 
-                    IBLDepartment department = (IBLDepartment)SetupBLFactory.GetDepartment();
+                    IBLDepartment department = SetupBLFactory.GetDepartment();
                     DataSet ds2 = (DataSet)department.GetDepartmentByCourseID(objSchema.CourseID, objSchema.InstitutionID).GetMaster();
                     rd.Subreports[0].SetDataSource(ds2.Tables[0]);
                     crvReports.ReportSource = rd;

@@ -165,7 +165,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// <returns></returns>
         public string GetCurrentCompanyByCompanyID(int compID)
         {
-            IBLCompany _bl = (IBLCompany)SetupBLFactory.GetCompany();
+            IBLCompany _bl = SetupBLFactory.GetCompany();
             DataSet _ds = (DataSet)_bl.GetCompanyNamebyCompanyId(compID).GetMaster();
             string _curComp = (String)_ds.Tables[0].Rows[0]["CPY_NAME"];
             return _curComp;

@@ -34,7 +34,7 @@ namespace TORSADEX.HR.HRIS.UX
         #region Report for Emplooyee Primary Contact
         private void PrimaryContactEmployee(String _empId)
         {
-            IBLEmployee _iblemp = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee _iblemp = SetupBLFactory.GetEmployee();
             DataSet ds = (DataSet)_iblemp.GetPrimaryInfoByCurrentUserForReport(_empId).GetMaster();
             _empprimarycnt = new TORSADEX.HR.HRIS.UX.Ess.Report.PrimaryContact();
             strRptPath = Server.MapPath("~/Ess/Report/") + _empprimarycnt.ResourceName;
@@ -53,7 +53,7 @@ namespace TORSADEX.HR.HRIS.UX
         #region Report for Employee Benefits
         private void BindEmpBenefitsInformation(string _empId)
         {
-            IBLEmployee _iblemp = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee _iblemp = SetupBLFactory.GetEmployee();
             IEnvelope _ienv = new Envelope();
             _ienv.SetMaster(_empId);
             DataSet ds = (DataSet)_iblemp.GetEmpBenefitsInfoOfCurrentUserReport(_ienv).GetMaster();
@@ -75,7 +75,7 @@ namespace TORSADEX.HR.HRIS.UX
         #region Report for Emplooyee Secondary Contacts
         private void SecondaryContactEmployee(String _empId)
         {
-            IBLEmployee _iblemp = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee _iblemp = SetupBLFactory.GetEmployee();
             IEnvelope _ienv = new Envelope();
             _ienv.SetMaster(_empId);
             DataSet ds = (DataSet)_iblemp.GetByEmpIDReport(_empId).GetMaster();
@@ -119,7 +119,7 @@ namespace TORSADEX.HR.HRIS.UX
         #region Report for Employee Qualification Information
         private void QualificationInformation(string _empId)
         {
-            IBLEmployee _iblemp = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee _iblemp = SetupBLFactory.GetEmployee();
             IEnvelope _ienv = new Envelope();
             EmployeeSchema employeeSchema = new EmployeeSchema();
             _ienv.SetMaster(_empId);
@@ -142,7 +142,7 @@ namespace TORSADEX.HR.HRIS.UX
         #region Report for Employee Clearance Information
         private void ClearanceInformation(string _empId)
         {
-            IBLEmployee _iblemp = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee _iblemp = SetupBLFactory.GetEmployee();
             IEnvelope _ienv = new Envelope();
             EmployeeSchema employeeSchema = new EmployeeSchema();
             _ienv.SetMaster(_empId);
@@ -166,7 +166,7 @@ namespace TORSADEX.HR.HRIS.UX
         #region Report for Employee Passport Information
         private void PassportInformation(string _empId)
         {
-            IBLEmployee _iblemp = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee _iblemp = SetupBLFactory.GetEmployee();
             IEnvelope _ienv = new Envelope();
             EmployeeSchema employeeSchema = new EmployeeSchema();
             _ienv.SetMaster(_empId);
@@ -189,7 +189,7 @@ namespace TORSADEX.HR.HRIS.UX
         #region Report for Employee Driving License Information
         private void DrivingLisnceInformation(string _empId)
         {
-            IBLEmployee _iblemp = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee _iblemp = SetupBLFactory.GetEmployee();
             IEnvelope _ienv = new Envelope();
             EmployeeSchema employeeSchema = new EmployeeSchema();
             _ienv.SetMaster(_empId);
@@ -211,7 +211,7 @@ namespace TORSADEX.HR.HRIS.UX
         #region Report for EmpPersonalInformation
         private void EmpPersonalInformation(string _empId)
         {
-            IBLEmployee _iblemp = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee _iblemp = SetupBLFactory.GetEmployee();
             DataSet ds = (DataSet)_iblemp.GetEmpPersonalInfoReport(_empId).GetMaster();
 
             _empPersnaldata = new TORSADEX.HR.HRIS.UX.Ess.Report.PersonalInfo();
@@ -237,7 +237,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             //for getting the JDID
 
-            IBLJobDescription _JobDesc = (IBLJobDescription)ProfileBLFactory.GetJobDescription();
+            IBLJobDescription _JobDesc = ProfileBLFactory.GetJobDescription();
             string strJDID = jdID;
             IEnvelope _ienv = new Envelope();
             _ienv.SetMaster(strJDID.ToString());
@@ -288,7 +288,7 @@ namespace TORSADEX.HR.HRIS.UX
         #region Report For Rec
         public void CandidateComparison_Report(String candidateID)
         {
-            IBLCandidate _IBLCandidate = (IBLCandidate)RecruitmentBLFactory.GetCandidate();
+            IBLCandidate _IBLCandidate = RecruitmentBLFactory.GetCandidate();
             IEnvelope _ienv = new Envelope();
             string strcandidateID = candidateID;
             _ienv.SetMaster(strcandidateID);
@@ -311,7 +311,7 @@ namespace TORSADEX.HR.HRIS.UX
         public bool HirinRequest_report(String requestID)
         {
             UserService.UserService _svc = new UX.UserService.UserService();
-            IBLRequest _hiringRequest = (IBLRequest)RecruitmentBLFactory.GetRequest();
+            IBLRequest _hiringRequest = RecruitmentBLFactory.GetRequest();
             IEnvelope _ienv = new Envelope();
             Int32 intRequestID = Convert.ToInt32(requestID);
             _ienv.SetMaster(intRequestID);
@@ -366,7 +366,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         public void JoiningReport_Report(String candidateID)
         {
-            IBLScheduling _IBLScheduling = (IBLScheduling)RecruitmentBLFactory.GetScheduling();
+            IBLScheduling _IBLScheduling = RecruitmentBLFactory.GetScheduling();
             IEnvelope _ienv = new Envelope();
             string strcandidateID = candidateID;
             _ienv.SetMaster(strcandidateID);
@@ -390,7 +390,7 @@ namespace TORSADEX.HR.HRIS.UX
         #region Report for Emp Data
         public void EmployeeData_Report(string empID)
         {
-            IBLEmployee _IBLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee _IBLEmployee = SetupBLFactory.GetEmployee();
             IEnvelope _ienv = new Envelope();
             _ienv.SetMaster(empID);
             DataSet ds = (DataSet)_IBLEmployee.GetEmployeeDataCollectionByEmpID(_ienv).GetMaster();
@@ -444,7 +444,7 @@ namespace TORSADEX.HR.HRIS.UX
             #region Get Training Data
 
 
-            IBLTRecommendation _IBLTRecommendation = (IBLTRecommendation)TndBLFactory.GetTRecommendation();
+            IBLTRecommendation _IBLTRecommendation = TndBLFactory.GetTRecommendation();
             IEnvelope _ienv2 = new Envelope();
             _ienv2.SetMaster(empID);
             DataSet ds2 = (DataSet)_IBLTRecommendation.GetRecommendationByEmpID(_ienv2).GetMaster();
@@ -464,7 +464,7 @@ namespace TORSADEX.HR.HRIS.UX
         #region Report for Employee Identification
         public void EmployeeIdentification_Report(string empID)
         {
-            IBLEmployee _IBLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee _IBLEmployee = SetupBLFactory.GetEmployee();
             IEnvelope _ienv = new Envelope();
             string stempi = empID;
             _ienv.SetMaster(stempi);
