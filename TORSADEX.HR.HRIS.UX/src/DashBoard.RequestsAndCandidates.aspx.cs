@@ -275,7 +275,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void GetNewAnnouncementsCount()
         {
             Label lblLinkAnnouncement = (Label)this.Master.FindControl("LnkAnnouncement");
-            IBLAnnouncement _essAnnouncement = (IBLAnnouncement)EssBLFactory.GetAnnouncement();
+            IBLAnnouncement _essAnnouncement = EssBLFactory.GetAnnouncement();
 
             if (lblLinkAnnouncement != null)
             {
@@ -293,7 +293,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private void Fetch(string deptTitle)
         {
-            IBLRequest _iBLRequest = (IBLRequest)RecruitmentBLFactory.GetRequest();
+            IBLRequest _iBLRequest = RecruitmentBLFactory.GetRequest();
 
             _dsPostedJobs = _iBLRequest.GetToFiveJobsByDepatment(deptTitle).GetMaster() as DataSet;
 
@@ -305,7 +305,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private void FetchCandidates()
         {
-            IBLRequest _iBLRequest = (IBLRequest)RecruitmentBLFactory.GetRequest();
+            IBLRequest _iBLRequest = RecruitmentBLFactory.GetRequest();
 
 
             // Candidates are looked up by the user's employee code and kept in ViewState through
@@ -331,7 +331,7 @@ namespace TORSADEX.HR.HRIS.UX
             // An empty EmployeeID leaves the schedule repeater bound to nothing.
             if (String.IsNullOrEmpty(CommonMethods.UserContext.EmployeeID)) return;
 
-            IBLRequest _iBLRequest = (IBLRequest)RecruitmentBLFactory.GetRequest();
+            IBLRequest _iBLRequest = RecruitmentBLFactory.GetRequest();
             // This passes the employee ID to the same call that Fetch uses with a department
             // title.
             DataSet ds = _iBLRequest.GetToFiveJobsByDepatment(CommonMethods.UserContext.EmployeeID).GetMaster() as DataSet;
@@ -406,7 +406,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         private void GetScheduledInterviewsByLoginUserDptID()
         {
-            IBLEmployee _iBLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee _iBLEmployee = SetupBLFactory.GetEmployee();
 
             // This is filtered by the logged-in user's department ID.
             DataSet ds = (DataSet)_iBLEmployee.GettInterViewScheduledByLoginUserDptID(CommonMethods.UserContext.EmployeeDeparmentID).GetMaster();
@@ -435,7 +435,7 @@ namespace TORSADEX.HR.HRIS.UX
             String sWhereClassDeptId = String.Empty;
 
 
-            IBLRequest _iBLHiringRequest = (IBLRequest)RecruitmentBLFactory.GetRequest();
+            IBLRequest _iBLHiringRequest = RecruitmentBLFactory.GetRequest();
 
 
             // This reads the combo, so GetDepartments must already have bound it. Page_Load calls
