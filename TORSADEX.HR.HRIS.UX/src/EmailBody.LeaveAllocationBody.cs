@@ -232,7 +232,7 @@ namespace TORSADEX.HR.HRIS.UX
             string _where = string.Empty;
             string empID = string.Empty;
             string _rtvalue = string.Empty;
-            IBLWFTemplate _imp1 = WFBLFactory.GetWFTemplate();
+            IBLWFTemplate _blTemplate = WFBLFactory.GetWFTemplate();
             if (_viewName.ToLower() == "RPT_VU_Employee".ToLower())
             {
                 IBLCreateTemplateRequest _request = WFBLFactory.GetCreateTemplateRequest();
@@ -247,7 +247,7 @@ namespace TORSADEX.HR.HRIS.UX
                 // single quotes are doubled first.
                 _where = "WHERE EMP_ID='" + EscapeSqlLiteral(empID) + "'";
 
-                _rtvalue = _imp1.GetSystemFieldsOfEmployee(_selectcol, _viewName, _where);
+                _rtvalue = _blTemplate.GetSystemFieldsOfEmployee(_selectcol, _viewName, _where);
             }
             else if (_viewName.ToLower() == "RPT_VU_LeaveType".ToLower())
             {
@@ -256,7 +256,7 @@ namespace TORSADEX.HR.HRIS.UX
                 if (_selectcol.ToString() == "LT_ID")
                 {
                     _where = "WHERE LT_ID='" + EscapeSqlLiteral(_valueCol) + "'";
-                    _rtvalue = _imp1.GetSystemFieldsOfEmployee("LT_DESCRIPTION", _viewName, _where);
+                    _rtvalue = _blTemplate.GetSystemFieldsOfEmployee("LT_DESCRIPTION", _viewName, _where);
                 }
 
             }
@@ -264,9 +264,9 @@ namespace TORSADEX.HR.HRIS.UX
             // employee or leave-type branches because the view names differ.
             if (_viewName.ToLower() == "RPT_vu_LoanInformation".ToLower() && _selectcol == "FLD_LOAN_TYPE")
             {
-                IBLStaffLoan _voo = (IBLStaffLoan)SetupBLFactory.GetStaffLoan();
+                IBLStaffLoan _blStaffLoan = (IBLStaffLoan)SetupBLFactory.GetStaffLoan();
                 IEnvelope _envStaffLoan = new Envelope();
-                DataSet dsLoan = (DataSet)_voo.GetLoanTitleByLoanTypeIDPayroll(_valueCol).GetMaster();
+                DataSet dsLoan = (DataSet)_blStaffLoan.GetLoanTitleByLoanTypeIDPayroll(_valueCol).GetMaster();
                 if (dsLoan.Tables[0].Rows.Count > 0)
                 {
                     _rtvalue = dsLoan.Tables[0].Rows[0]["lt_sloan_description"].ToString();
@@ -302,15 +302,15 @@ namespace TORSADEX.HR.HRIS.UX
 
         private static void LoanGrid(string _userId, string _clpId)
         {
-            IBLEmployee _imp = SetupBLFactory.GetEmployee();
+            IBLEmployee _blEmployee = SetupBLFactory.GetEmployee();
             string rpt_type = string.Empty;
-            DataSet ds = (DataSet)_imp.GetReportLoanInformation(_userId, _clpId, "").GetMaster();
+            DataSet ds = (DataSet)_blEmployee.GetReportLoanInformation(_userId, _clpId, "").GetMaster();
         }
 
         private static void LeaveGrid(string _userId, string _clpId)
         {
-            IBLEmployee _imp = SetupBLFactory.GetEmployee();
-            DataSet ds = (DataSet)_imp.GetReportLeaveInfoCurrent(_userId, _clpId).GetMaster();
+            IBLEmployee _blEmployee = SetupBLFactory.GetEmployee();
+            DataSet ds = (DataSet)_blEmployee.GetReportLeaveInfoCurrent(_userId, _clpId).GetMaster();
             // CLOSING is added as a string column, so the integer results are stored as text.
             ds.Tables[0].Columns.Add("CLOSING");
             if (ds.Tables[0].Rows.Count > 0)
