@@ -466,8 +466,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLEmployee _IBLEmployee = SetupBLFactory.GetEmployee();
             IEnvelope _ienv = new Envelope();
-            string stempi = empID;
-            _ienv.SetMaster(stempi);
+            _ienv.SetMaster(empID);
             DataSet ds = (DataSet)_IBLEmployee.GetEmployeeByID(_ienv).GetMaster();
 
             _empinfo_source = new rptEmployee();
