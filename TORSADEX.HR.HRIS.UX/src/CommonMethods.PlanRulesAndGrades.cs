@@ -218,8 +218,7 @@ namespace TORSADEX.HR.HRIS.UX
             IBLOperations paper = PerformanceBLFactory.GetAssessmentPaper();
             IEnvelope envelope = new TORSADEX.HR.HRIS.CORE.Envelope();
             DataSet DS = (DataSet)paper.GetAll(RecordStatus.All).GetMaster(); ;
-            int id = Convert.ToInt32(DS.Tables[0].Rows[DS.Tables[0].Rows.Count - 1]["ASMNTPPR_Id"]);
-            return id;
+            return Convert.ToInt32(DS.Tables[0].Rows[DS.Tables[0].Rows.Count - 1]["ASMNTPPR_Id"]);
         }
         #endregion getmaxidPaper()
 

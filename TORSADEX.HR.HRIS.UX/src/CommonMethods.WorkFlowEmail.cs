@@ -131,8 +131,7 @@ namespace TORSADEX.HR.HRIS.UX
             if (sbCondition.ToString().EndsWith(" AND "))
                 sbCondition.Remove(sbCondition.ToString().Length - 5, 5);
 
-            DataSet _dsRecords = (DataSet)_iblWFStageActionsRoles.GetWFSpecificRoles(sbCondition.ToString()).GetMaster();
-            return _dsRecords;
+            return (DataSet)_iblWFStageActionsRoles.GetWFSpecificRoles(sbCondition.ToString()).GetMaster();
         }
         /// <summary>
         /// Variant for ESS records. _tbName chooses the table the initiator record is read from,
@@ -196,8 +195,7 @@ namespace TORSADEX.HR.HRIS.UX
             if (sbCondition.ToString().EndsWith(" AND "))
                 sbCondition.Remove(sbCondition.ToString().Length - 5, 5);
 
-            DataSet _dsRecords = (DataSet)_iblWFStageActionsRoles.GetWFSpecificRoles(sbCondition.ToString()).GetMaster();
-            return _dsRecords;
+            return (DataSet)_iblWFStageActionsRoles.GetWFSpecificRoles(sbCondition.ToString()).GetMaster();
         }
         /// <summary>
         /// Same filter as the ESS variant, but the criteria, the initiator record and the final
@@ -264,8 +262,7 @@ namespace TORSADEX.HR.HRIS.UX
             if (sbCondition.ToString().EndsWith(" AND "))
                 sbCondition.Remove(sbCondition.ToString().Length - 5, 5);
 
-            DataSet _dsRecords = _essOptimization.SelectWFSpecificRoles(sbCondition.ToString(), count);
-            return _dsRecords;
+            return _essOptimization.SelectWFSpecificRoles(sbCondition.ToString(), count);
         }
         /// <summary>
         /// Queues status mails for one hiring request. The order is fixed: first the workflow

@@ -697,8 +697,7 @@ namespace TORSADEX.HR.HRIS.UX
 
 
 
-            string strWFEID = bl.GetByEntityTitle(_entityName);
-            return strWFEID;
+            return bl.GetByEntityTitle(_entityName);
         }
 
         /// <summary>
@@ -722,8 +721,7 @@ namespace TORSADEX.HR.HRIS.UX
             IBLTrainingFeedBack bl = TndBLFactory.GetTrainingFeedBack();
             IEnvelope _env = new Envelope();
 
-            DataSet ds = (DataSet)bl.GetTndConfigrationByEntity(_entityName).GetMaster();
-            return ds;
+            return (DataSet)bl.GetTndConfigrationByEntity(_entityName).GetMaster();
         }
 
         /// <summary>
@@ -738,8 +736,7 @@ namespace TORSADEX.HR.HRIS.UX
             WFSchema _wfSchema = new WFSchema();
             _wfSchema.WorkFlowID = _wf_ID;
             _env.SetMaster(_wfSchema);
-            DataSet ds = (DataSet)bl.GetByID(_env).GetMaster();
-            return ds;
+            return (DataSet)bl.GetByID(_env).GetMaster();
         }
 
         /// <summary>
@@ -750,8 +747,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLWFStages bl = (IBLWFStages)WFBLFactory.GetWFStages();
             IEnvelope _env = new Envelope();
-            DataSet ds = (DataSet)bl.GetByWFAndSeqNo(_wf_ID, _currentstage).GetMaster();
-            return ds;
+            return (DataSet)bl.GetByWFAndSeqNo(_wf_ID, _currentstage).GetMaster();
         }
 
         /// <summary>
@@ -761,8 +757,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLWFStageActions bl = (IBLWFStageActions)WFBLFactory.GetWFStageActions();
             IEnvelope _env = new Envelope();
-            DataSet ds = (DataSet)bl.GetByWFStageID(_wsg_ID).GetMaster();
-            return ds;
+            return (DataSet)bl.GetByWFStageID(_wsg_ID).GetMaster();
         }
 
         /// <summary>
@@ -774,8 +769,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
           IBLEmployee bl = SetupBLFactory.GetEmployee();
  	      IEnvelope _env = new Envelope();
-          DataSet ds = (DataSet)bl.GetImmediateByCurrentUserID(_user_ID).GetMaster();
-          return ds;
+          return (DataSet)bl.GetImmediateByCurrentUserID(_user_ID).GetMaster();
         }
 
         /// <summary>
@@ -785,8 +779,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
           IBLEmployee bl = SetupBLFactory.GetEmployee();
  	      IEnvelope _env = new Envelope();
-          DataSet ds = (DataSet)bl.GetImmediateByCurrentEmpID(_emp_ID).GetMaster();
-          return ds;
+          return (DataSet)bl.GetImmediateByCurrentEmpID(_emp_ID).GetMaster();
         }
 
         /// <summary>
@@ -799,8 +792,7 @@ namespace TORSADEX.HR.HRIS.UX
             IBLEmployee bl = SetupBLFactory.GetEmployee();
             IEnvelope _env = new Envelope();
             _env.SetMaster(_emp_ID);
-            DataSet ds = (DataSet)((IBLOperations)bl).GetByID(_env).GetMaster();
-            return ds;
+            return (DataSet)((IBLOperations)bl).GetByID(_env).GetMaster();
         }
 
         /// <summary>
@@ -810,8 +802,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLWFStageActionsEmp bl = (IBLWFStageActionsEmp)WFBLFactory.GetWFStageActionsEmp();
             IEnvelope _env = new Envelope();
-            DataSet ds = (DataSet)bl.GetWFSpecificEmployees(_wsg_ID).GetMaster();
-            return ds;
+            return (DataSet)bl.GetWFSpecificEmployees(_wsg_ID).GetMaster();
         }
     }
 
