@@ -586,8 +586,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLCalenderPeriod _IBLCalenderPeriod = SetupBLFactory.GetCalenderPeriod();
 
-            DataSet _dsfiscalYear = (DataSet)_IBLCalenderPeriod.GetFinancialYear(CalenderYearType).GetMaster();
-            return _dsfiscalYear;
+            return (DataSet)_IBLCalenderPeriod.GetFinancialYear(CalenderYearType).GetMaster();
         }
         #endregion
 
