@@ -283,11 +283,10 @@ namespace TORSADEX.HR.HRIS.UX
             object oBLFactory;
             IBLCourseCalendar oBL;
             IEnvelope oEnvelope = new Envelope();
-            string strCourseID = courseID;
 
             CourseCalendarSchema course = new CourseCalendarSchema();
 
-            course.CourseID = strCourseID;
+            course.CourseID = courseID;
             course.InstitutionID = instituteID;
 
             oEnvelope.SetMaster(course);

@@ -167,8 +167,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLCompany _bl = SetupBLFactory.GetCompany();
             DataSet _ds = (DataSet)_bl.GetCompanyNamebyCompanyId(compID).GetMaster();
-            string _curComp = (String)_ds.Tables[0].Rows[0]["CPY_NAME"];
-            return _curComp;
+            return (String)_ds.Tables[0].Rows[0]["CPY_NAME"];
         }
        
         

@@ -238,9 +238,8 @@ namespace TORSADEX.HR.HRIS.UX
             //for getting the JDID
 
             IBLJobDescription _JobDesc = ProfileBLFactory.GetJobDescription();
-            string strJDID = jdID;
             IEnvelope _ienv = new Envelope();
-            _ienv.SetMaster(strJDID.ToString());
+            _ienv.SetMaster(jdID.ToString());
             DataSet ds = (DataSet)_JobDesc.GetJobPositionReport(_ienv).GetMaster();
             DataSet ds1 = (DataSet)_JobDesc.GetJPSectionReport(_ienv).GetMaster();
             DataSet ds2 = (DataSet)_JobDesc.GetJPSkillsReport(_ienv).GetMaster();
@@ -290,8 +289,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLCandidate _IBLCandidate = RecruitmentBLFactory.GetCandidate();
             IEnvelope _ienv = new Envelope();
-            string strcandidateID = candidateID;
-            _ienv.SetMaster(strcandidateID);
+            _ienv.SetMaster(candidateID);
             DataSet ds = (DataSet)_IBLCandidate.GetCandidateForComparison(_ienv).GetMaster();
 
             _candidateComparison_source = new rptCandidateComparison();
@@ -368,8 +366,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLScheduling _IBLScheduling = RecruitmentBLFactory.GetScheduling();
             IEnvelope _ienv = new Envelope();
-            string strcandidateID = candidateID;
-            _ienv.SetMaster(strcandidateID);
+            _ienv.SetMaster(candidateID);
             DataSet ds = (DataSet)_IBLScheduling.GetCandidateByCandidateID(_ienv).GetMaster();
 
             _joiningReport_source = new rptJoiningReport();
