@@ -306,7 +306,7 @@ namespace TORSADEX.HR.HRIS.UX
             tnd.DS.DS_TrainingNomination ds_TrainingNomination = new tnd.DS.DS_TrainingNomination();
 
             s = (DataSet)(oBL.GetCourseNominationByCourseID(oEnvelope).GetMaster());
-            rd.SetDataSource((DataSet) s);
+            rd.SetDataSource(s);
 
             IBLEmployee oEmp;
             object oBLEmp;
