@@ -27,7 +27,7 @@ namespace TORSADEX.HR.HRIS.UX
 
             switch (iModule)
             {
-                case 0:   // Job Position
+                case Global.Module.JP:   // Job Position
                     switch (iTab)
                     {
                         #region JA Links
@@ -235,7 +235,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                     break;
 
-                case 1:     // Recruitment
+                case Global.Module.REC:     // Recruitment
                     switch (iTab)
                     {
                         case 0:
@@ -533,7 +533,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                     break;
 
-                case 2:     // Performance
+                case Global.Module.PM:     // Performance
                     switch (iTab)
                     {
                         case 0:
@@ -848,7 +848,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                     break;
 
-                case 3:     // Training Development
+                case Global.Module.TND:     // Training Development
                     switch (iTab)
                     {
                         case 0:
@@ -1142,7 +1142,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                     break;
 
-                case 4:     // CSP
+                case Global.Module.CSP:     // CSP
                     switch (iTab)
                     {
                         case 0:
@@ -1225,7 +1225,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                     break;
 
-                case 5:     //HRIS Setup
+                case Global.Module.PERS:     //HRIS Setup
                     switch (iTab)
                     {
                         case 0:
@@ -1769,7 +1769,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                     break;
 
-                case 6:     //Work  Flow
+                case Global.Module.WF:     //Work  Flow
                     switch (iTab)
                     {
                         case 0:
@@ -1882,7 +1882,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                     break;
 
-                case 7:     // Employee Self Service
+                case Global.Module.ESS:     // Employee Self Service
                     switch (iTab)
                     {
                         case 0:
@@ -2489,7 +2489,7 @@ namespace TORSADEX.HR.HRIS.UX
                     }
 
                     break;
-                  case 8:    //Attendance 
+                  case Global.Module.Atten:    //Attendance 
                     switch (iTab)
                     {
                         case 0:
@@ -2548,7 +2548,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                     break;
 
-                case 9:      //Reimbursement
+                case Global.Module.REIM:      //Reimbursement
                     switch (iTab)
                     {
                         case 0:
@@ -2589,7 +2589,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                     break;
 
-                case 10:      //Disciplinary Action
+                case Global.Module.Disciplinary:      //Disciplinary Action
                     switch (iTab)
                     {
                         case 0:

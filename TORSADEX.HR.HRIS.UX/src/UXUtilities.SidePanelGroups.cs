@@ -47,7 +47,7 @@ namespace TORSADEX.HR.HRIS.UX
             // the master must declare all of them.
             HtmlGenericControl divsidepanelTitle;
             //Job Profile module
-            if (iModule == 0)
+            if (iModule == Global.Module.JP)
             {
                 // The title is set through InnerText, which is HTML-encoded on output. Titles with
                 // an ampersand, such as "Recruitment & Selection", are written out as literal
@@ -108,7 +108,7 @@ namespace TORSADEX.HR.HRIS.UX
                 GroupLinkImage6 = (Image)Master.FindControl("imgGroupLink6");
                 GroupLinkImage6.Visible = false;
             }
-            else if (iModule == 1)  //recruitment module
+            else if (iModule == Global.Module.REC)  //recruitment module
             {
                 // Recruitment uses all six slots. Each one is gated by its own permission key and
                 // points to the same dashboard page with a different S value.
@@ -176,7 +176,7 @@ namespace TORSADEX.HR.HRIS.UX
                 GroupLink6.Visible = IsAuthorizeMenu("mnuGrpRecReports");
                 GroupLinkText6.Visible = GroupLink6.Visible;
             }
-            else if (iModule == 2)  //performance management
+            else if (iModule == Global.Module.PM)  //performance management
             {
                 // Performance uses slots 1 to 4, each gated by its own permission key. Slots 5 and
                 // 6 are blanked.
@@ -239,7 +239,7 @@ namespace TORSADEX.HR.HRIS.UX
                 GroupLinkImage6 = (Image)Master.FindControl("imgGroupLink6");
                 GroupLinkImage6.Visible = false;
             }
-            else if (iModule == 3)  //Training and Development
+            else if (iModule == Global.Module.TND)  //Training and Development
             {
                 // Training uses all six slots, each gated by its own permission key.
                 divsidepanelTitle = (HtmlGenericControl)Master.FindControl("divsidepanelTitle");
@@ -306,7 +306,7 @@ namespace TORSADEX.HR.HRIS.UX
                 GroupLink6.Visible = IsAuthorizeMenu("mnuGrpTndReports");
                 GroupLinkText6.Visible = GroupLink6.Visible;
             }
-            else if (iModule == 4)  // Correspondence
+            else if (iModule == Global.Module.CSP)  // Correspondence
             {
               
                 // Correspondence has a single Setups link. Slots 2 to 6 are blanked.
@@ -357,7 +357,7 @@ namespace TORSADEX.HR.HRIS.UX
                 GroupLinkImage6 = (Image)Master.FindControl("imgGroupLink6");
                 GroupLinkImage6.Visible = false;
             }
-            else if (iModule == 5)  // Personnel
+            else if (iModule == Global.Module.PERS)  // Personnel
             {
                 // In the personnel module, only Setups, Employee and Reports depend on a
                 // permission key.
@@ -423,7 +423,7 @@ namespace TORSADEX.HR.HRIS.UX
                 GroupLinkImage6 = (Image)Master.FindControl("imgGroupLink6");
                 GroupLinkImage6.Visible = false;
             }
-            else if (iModule == 6)  // Work Flow
+            else if (iModule == Global.Module.WF)  // Work Flow
             {
                 // Work flow sets three links. Slot 1 is always visible, and slots 2 and 3 get only
                 // an icon visibility, so their link visibility comes from the master markup. Slots
@@ -472,7 +472,7 @@ namespace TORSADEX.HR.HRIS.UX
                 GroupLinkImage6 = (Image)Master.FindControl("imgGroupLink6");
                 GroupLinkImage6.Visible = false;
             }
-            else if (iModule == 7)  // Employee Self Service
+            else if (iModule == Global.Module.ESS)  // Employee Self Service
             {
                 // Self service fills all six slots. Every slot except Workspace is gated by a
                 // permission key.
@@ -526,7 +526,7 @@ namespace TORSADEX.HR.HRIS.UX
                 GroupLink6.Visible = IsAuthorizeMenu("mnuEssReports");
                 GroupLinkText6.Visible = GroupLink6.Visible;
             }
-            else if (iModule == 8)  // Attendance
+            else if (iModule == Global.Module.Atten)  // Attendance
             {
                 // Attendance sets three links, all shown with no permission check. For slots 4 to
                 // 6, only the icons are hidden.
@@ -567,7 +567,7 @@ namespace TORSADEX.HR.HRIS.UX
                 GroupLinkImage6 = (Image)Master.FindControl("imgGroupLink6");
                 GroupLinkImage6.Visible = false;
             }
-            else if (iModule == 9)  // Reimbursement
+            else if (iModule == Global.Module.REIM)  // Reimbursement
             {
                 // Reimbursement shows one Setups link to every user. Slots 2 to 6 are blanked.
                 divsidepanelTitle = (HtmlGenericControl)Master.FindControl("divsidepanelTitle");
@@ -617,7 +617,7 @@ namespace TORSADEX.HR.HRIS.UX
                 GroupLinkImage6 = (Image)Master.FindControl("imgGroupLink6");
                 GroupLinkImage6.Visible = false;
             }
-            else if (iModule == 10)  // Disciplinary Tracking
+            else if (iModule == Global.Module.Disciplinary)  // Disciplinary Tracking
             {
                 // Disciplinary shows two links to every user. Both links carry S=0 and an empty
                 // sys parameter.
