@@ -37,8 +37,8 @@ namespace TORSADEX.HR.HRIS.UX
             // Module 1 menus are built from the S query value, when it is present and numeric.
             int s;
             if (int.TryParse(Request.QueryString["S"], out s))
-                UXUtilities.ShowMenus(Master, 1, s);
-            UXUtilities.ShowGroups(Master, 1);
+                UXUtilities.ShowMenus(Master, Global.Module.REC, s);
+            UXUtilities.ShowGroups(Master, Global.Module.REC);
         }
     }
 }
