@@ -14,13 +14,13 @@ namespace TORSADEX.HR.HRIS.UX.UserService {
             add {
                 // Combine and Remove each return a new delegate rather than changing the existing
                 // one, so the result must be assigned back to the field or the change is lost.
-                this.gc = ((GetUserTypePolicyByIdCompletedEventHandler)(System.Delegate.Combine(this.gc, value)));
+                this.getUserTypePolicyByIdCompleted = ((GetUserTypePolicyByIdCompletedEventHandler)(System.Delegate.Combine(this.getUserTypePolicyByIdCompleted, value)));
             }
             remove {
                 // Delegate.Remove takes out only the last matching occurrence of the handler, so a
                 // handler added twice stays subscribed once after one removal. Removing a handler
                 // that was never added leaves the list unchanged and throws nothing.
-                this.gc = ((GetUserTypePolicyByIdCompletedEventHandler)(System.Delegate.Remove(this.gc, value)));
+                this.getUserTypePolicyByIdCompleted = ((GetUserTypePolicyByIdCompletedEventHandler)(System.Delegate.Remove(this.getUserTypePolicyByIdCompleted, value)));
             }
         }
         
@@ -29,12 +29,12 @@ namespace TORSADEX.HR.HRIS.UX.UserService {
             add {
                 // The read, combine and write here are not atomic and take no lock, so adds or
                 // removes racing on different threads can lose a subscription.
-                this.gd = ((GetUserTypePolicysWithPagingCompletedEventHandler)(System.Delegate.Combine(this.gd, value)));
+                this.getUserTypePolicysWithPagingCompleted = ((GetUserTypePolicysWithPagingCompletedEventHandler)(System.Delegate.Combine(this.getUserTypePolicysWithPagingCompleted, value)));
             }
             remove {
                 // Removing the last remaining handler makes Remove return null, and the field goes
                 // back to its unsubscribed state.
-                this.gd = ((GetUserTypePolicysWithPagingCompletedEventHandler)(System.Delegate.Remove(this.gd, value)));
+                this.getUserTypePolicysWithPagingCompleted = ((GetUserTypePolicysWithPagingCompletedEventHandler)(System.Delegate.Remove(this.getUserTypePolicysWithPagingCompleted, value)));
             }
         }
         
@@ -43,10 +43,10 @@ namespace TORSADEX.HR.HRIS.UX.UserService {
             add {
                 // Each event has its own backing field, so a handler added here is called only for
                 // this operation and never for the other operations on this proxy.
-                this.ge = ((AddCompanyUserCompletedEventHandler)(System.Delegate.Combine(this.ge, value)));
+                this.addCompanyUserCompleted = ((AddCompanyUserCompletedEventHandler)(System.Delegate.Combine(this.addCompanyUserCompleted, value)));
             }
             remove {
-                this.ge = ((AddCompanyUserCompletedEventHandler)(System.Delegate.Remove(this.ge, value)));
+                this.addCompanyUserCompleted = ((AddCompanyUserCompletedEventHandler)(System.Delegate.Remove(this.addCompanyUserCompleted, value)));
             }
         }
         
@@ -56,10 +56,10 @@ namespace TORSADEX.HR.HRIS.UX.UserService {
                 // The cast back to the specific handler type is required because Combine returns
                 // the base Delegate type; combining delegates of different types fails at runtime
                 // instead of being caught by the compiler.
-                this.gf = ((UpdateCompanyUserCompletedEventHandler)(System.Delegate.Combine(this.gf, value)));
+                this.updateCompanyUserCompleted = ((UpdateCompanyUserCompletedEventHandler)(System.Delegate.Combine(this.updateCompanyUserCompleted, value)));
             }
             remove {
-                this.gf = ((UpdateCompanyUserCompletedEventHandler)(System.Delegate.Remove(this.gf, value)));
+                this.updateCompanyUserCompleted = ((UpdateCompanyUserCompletedEventHandler)(System.Delegate.Remove(this.updateCompanyUserCompleted, value)));
             }
         }
         
@@ -68,10 +68,10 @@ namespace TORSADEX.HR.HRIS.UX.UserService {
             add {
                 // Combining a null handler returns the existing list unchanged, so subscribing
                 // null has no effect.
-                this.gg = ((DeleteCompanyUserCompletedEventHandler)(System.Delegate.Combine(this.gg, value)));
+                this.deleteCompanyUserCompleted = ((DeleteCompanyUserCompletedEventHandler)(System.Delegate.Combine(this.deleteCompanyUserCompleted, value)));
             }
             remove {
-                this.gg = ((DeleteCompanyUserCompletedEventHandler)(System.Delegate.Remove(this.gg, value)));
+                this.deleteCompanyUserCompleted = ((DeleteCompanyUserCompletedEventHandler)(System.Delegate.Remove(this.deleteCompanyUserCompleted, value)));
             }
         }
         
@@ -80,10 +80,10 @@ namespace TORSADEX.HR.HRIS.UX.UserService {
             add {
                 // Handlers run in the order they were added; if one throws while the event is
                 // raised, the handlers after it in the list are skipped.
-                this.gh = ((GetAllCompanyUsersCompletedEventHandler)(System.Delegate.Combine(this.gh, value)));
+                this.getAllCompanyUsersCompleted = ((GetAllCompanyUsersCompletedEventHandler)(System.Delegate.Combine(this.getAllCompanyUsersCompleted, value)));
             }
             remove {
-                this.gh = ((GetAllCompanyUsersCompletedEventHandler)(System.Delegate.Remove(this.gh, value)));
+                this.getAllCompanyUsersCompleted = ((GetAllCompanyUsersCompletedEventHandler)(System.Delegate.Remove(this.getAllCompanyUsersCompleted, value)));
             }
         }
         
@@ -93,30 +93,30 @@ namespace TORSADEX.HR.HRIS.UX.UserService {
                 // The proxy keeps a reference to every subscribed handler, and so to its target
                 // object, for as long as the handler stays subscribed. Long-lived proxies should
                 // have handlers removed once they are no longer wanted.
-                this.gi = ((GetCompanyUserByIdCompletedEventHandler)(System.Delegate.Combine(this.gi, value)));
+                this.getCompanyUserByIdCompleted = ((GetCompanyUserByIdCompletedEventHandler)(System.Delegate.Combine(this.getCompanyUserByIdCompleted, value)));
             }
             remove {
-                this.gi = ((GetCompanyUserByIdCompletedEventHandler)(System.Delegate.Remove(this.gi, value)));
+                this.getCompanyUserByIdCompleted = ((GetCompanyUserByIdCompletedEventHandler)(System.Delegate.Remove(this.getCompanyUserByIdCompleted, value)));
             }
         }
         
         /// <remarks/>
         public event GetCompanyByUserTypeIdCompletedEventHandler GetCompanyByUserTypeIdCompleted {
             add {
-                this.gj = ((GetCompanyByUserTypeIdCompletedEventHandler)(System.Delegate.Combine(this.gj, value)));
+                this.getCompanyByUserTypeIdCompleted = ((GetCompanyByUserTypeIdCompletedEventHandler)(System.Delegate.Combine(this.getCompanyByUserTypeIdCompleted, value)));
             }
             remove {
-                this.gj = ((GetCompanyByUserTypeIdCompletedEventHandler)(System.Delegate.Remove(this.gj, value)));
+                this.getCompanyByUserTypeIdCompleted = ((GetCompanyByUserTypeIdCompletedEventHandler)(System.Delegate.Remove(this.getCompanyByUserTypeIdCompleted, value)));
             }
         }
         
         /// <remarks/>
         public event GetCompanyUsersWithPagingCompletedEventHandler GetCompanyUsersWithPagingCompleted {
             add {
-                this.gk = ((GetCompanyUsersWithPagingCompletedEventHandler)(System.Delegate.Combine(this.gk, value)));
+                this.getCompanyUsersWithPagingCompleted = ((GetCompanyUsersWithPagingCompletedEventHandler)(System.Delegate.Combine(this.getCompanyUsersWithPagingCompleted, value)));
             }
             remove {
-                this.gk = ((GetCompanyUsersWithPagingCompletedEventHandler)(System.Delegate.Remove(this.gk, value)));
+                this.getCompanyUsersWithPagingCompleted = ((GetCompanyUsersWithPagingCompletedEventHandler)(System.Delegate.Remove(this.getCompanyUsersWithPagingCompleted, value)));
             }
         }
         
@@ -125,10 +125,10 @@ namespace TORSADEX.HR.HRIS.UX.UserService {
             add {
                 // The no-paging and with-paging search operations raise separate events, so a
                 // caller that uses both has to subscribe to each.
-                this.gl = ((GetSearchedCompanyUsersNoPagingCompletedEventHandler)(System.Delegate.Combine(this.gl, value)));
+                this.getSearchedCompanyUsersNoPagingCompleted = ((GetSearchedCompanyUsersNoPagingCompletedEventHandler)(System.Delegate.Combine(this.getSearchedCompanyUsersNoPagingCompleted, value)));
             }
             remove {
-                this.gl = ((GetSearchedCompanyUsersNoPagingCompletedEventHandler)(System.Delegate.Remove(this.gl, value)));
+                this.getSearchedCompanyUsersNoPagingCompleted = ((GetSearchedCompanyUsersNoPagingCompletedEventHandler)(System.Delegate.Remove(this.getSearchedCompanyUsersNoPagingCompleted, value)));
             }
         }
         
@@ -137,80 +137,80 @@ namespace TORSADEX.HR.HRIS.UX.UserService {
             add {
                 // Same combine-and-assign pattern as the other events; this accessor writes only
                 // the field for the paged search completion.
-                this.gm = ((GetSearchedCompanyUsersWithPagingCompletedEventHandler)(System.Delegate.Combine(this.gm, value)));
+                this.getSearchedCompanyUsersWithPagingCompleted = ((GetSearchedCompanyUsersWithPagingCompletedEventHandler)(System.Delegate.Combine(this.getSearchedCompanyUsersWithPagingCompleted, value)));
             }
             remove {
-                this.gm = ((GetSearchedCompanyUsersWithPagingCompletedEventHandler)(System.Delegate.Remove(this.gm, value)));
+                this.getSearchedCompanyUsersWithPagingCompleted = ((GetSearchedCompanyUsersWithPagingCompletedEventHandler)(System.Delegate.Remove(this.getSearchedCompanyUsersWithPagingCompleted, value)));
             }
         }
         
         /// <remarks/>
         public event AddGroupCompletedEventHandler AddGroupCompleted {
             add {
-                this.gn = ((AddGroupCompletedEventHandler)(System.Delegate.Combine(this.gn, value)));
+                this.addGroupCompleted = ((AddGroupCompletedEventHandler)(System.Delegate.Combine(this.addGroupCompleted, value)));
             }
             remove {
-                this.gn = ((AddGroupCompletedEventHandler)(System.Delegate.Remove(this.gn, value)));
+                this.addGroupCompleted = ((AddGroupCompletedEventHandler)(System.Delegate.Remove(this.addGroupCompleted, value)));
             }
         }
         
         /// <remarks/>
         public event UpdateGroupCompletedEventHandler UpdateGroupCompleted {
             add {
-                this.go = ((UpdateGroupCompletedEventHandler)(System.Delegate.Combine(this.go, value)));
+                this.updateGroupCompleted = ((UpdateGroupCompletedEventHandler)(System.Delegate.Combine(this.updateGroupCompleted, value)));
             }
             remove {
-                this.go = ((UpdateGroupCompletedEventHandler)(System.Delegate.Remove(this.go, value)));
+                this.updateGroupCompleted = ((UpdateGroupCompletedEventHandler)(System.Delegate.Remove(this.updateGroupCompleted, value)));
             }
         }
         
         /// <remarks/>
         public event DeleteGroupCompletedEventHandler DeleteGroupCompleted {
             add {
-                this.gp = ((DeleteGroupCompletedEventHandler)(System.Delegate.Combine(this.gp, value)));
+                this.deleteGroupCompleted = ((DeleteGroupCompletedEventHandler)(System.Delegate.Combine(this.deleteGroupCompleted, value)));
             }
             remove {
-                this.gp = ((DeleteGroupCompletedEventHandler)(System.Delegate.Remove(this.gp, value)));
+                this.deleteGroupCompleted = ((DeleteGroupCompletedEventHandler)(System.Delegate.Remove(this.deleteGroupCompleted, value)));
             }
         }
         
         /// <remarks/>
         public event GetAllGroupsCompletedEventHandler GetAllGroupsCompleted {
             add {
-                this.gq = ((GetAllGroupsCompletedEventHandler)(System.Delegate.Combine(this.gq, value)));
+                this.getAllGroupsCompleted = ((GetAllGroupsCompletedEventHandler)(System.Delegate.Combine(this.getAllGroupsCompleted, value)));
             }
             remove {
-                this.gq = ((GetAllGroupsCompletedEventHandler)(System.Delegate.Remove(this.gq, value)));
+                this.getAllGroupsCompleted = ((GetAllGroupsCompletedEventHandler)(System.Delegate.Remove(this.getAllGroupsCompleted, value)));
             }
         }
         
         /// <remarks/>
         public event GetGroupByIdCompletedEventHandler GetGroupByIdCompleted {
             add {
-                this.gr = ((GetGroupByIdCompletedEventHandler)(System.Delegate.Combine(this.gr, value)));
+                this.getGroupByIdCompleted = ((GetGroupByIdCompletedEventHandler)(System.Delegate.Combine(this.getGroupByIdCompleted, value)));
             }
             remove {
-                this.gr = ((GetGroupByIdCompletedEventHandler)(System.Delegate.Remove(this.gr, value)));
+                this.getGroupByIdCompleted = ((GetGroupByIdCompletedEventHandler)(System.Delegate.Remove(this.getGroupByIdCompleted, value)));
             }
         }
         
         /// <remarks/>
         public event GetAllCompanyGroupsCompletedEventHandler GetAllCompanyGroupsCompleted {
             add {
-                this.gs = ((GetAllCompanyGroupsCompletedEventHandler)(System.Delegate.Combine(this.gs, value)));
+                this.getAllCompanyGroupsCompleted = ((GetAllCompanyGroupsCompletedEventHandler)(System.Delegate.Combine(this.getAllCompanyGroupsCompleted, value)));
             }
             remove {
-                this.gs = ((GetAllCompanyGroupsCompletedEventHandler)(System.Delegate.Remove(this.gs, value)));
+                this.getAllCompanyGroupsCompleted = ((GetAllCompanyGroupsCompletedEventHandler)(System.Delegate.Remove(this.getAllCompanyGroupsCompleted, value)));
             }
         }
         
         /// <remarks/>
         public event GetGroupsWithPagingCompletedEventHandler GetGroupsWithPagingCompleted {
             add {
-                this.gt = ((GetGroupsWithPagingCompletedEventHandler)(System.Delegate.Combine(this.gt, value)));
+                this.getGroupsWithPagingCompleted = ((GetGroupsWithPagingCompletedEventHandler)(System.Delegate.Combine(this.getGroupsWithPagingCompleted, value)));
             }
             remove {
-                this.gt = ((GetGroupsWithPagingCompletedEventHandler)(System.Delegate.Remove(this.gt, value)));
+                this.getGroupsWithPagingCompleted = ((GetGroupsWithPagingCompletedEventHandler)(System.Delegate.Remove(this.getGroupsWithPagingCompleted, value)));
             }
         }
         
@@ -219,72 +219,70 @@ namespace TORSADEX.HR.HRIS.UX.UserService {
             add {
                 // The accessors for every event here follow the same pattern: combine on add,
                 // remove on remove, and always assign the result back to that event's own field.
-                this.gu = ((GetGroupWithParentCompletedEventHandler)(System.Delegate.Combine(this.gu, value)));
+                this.getGroupWithParentCompleted = ((GetGroupWithParentCompletedEventHandler)(System.Delegate.Combine(this.getGroupWithParentCompleted, value)));
             }
             remove {
-                this.gu = ((GetGroupWithParentCompletedEventHandler)(System.Delegate.Remove(this.gu, value)));
+                this.getGroupWithParentCompleted = ((GetGroupWithParentCompletedEventHandler)(System.Delegate.Remove(this.getGroupWithParentCompleted, value)));
             }
         }
 
         /// <remarks/>
         public event AddSystemRoleCompletedEventHandler AddSystemRoleCompleted {
             add {
-                // No field between gu and gw is used in these accessors; each event still maps
-                // one-to-one to a field, and the field names need not run in unbroken sequence.
-                this.gw = ((AddSystemRoleCompletedEventHandler)(System.Delegate.Combine(this.gw, value)));
+                this.addSystemRoleCompleted = ((AddSystemRoleCompletedEventHandler)(System.Delegate.Combine(this.addSystemRoleCompleted, value)));
             }
             remove {
-                this.gw = ((AddSystemRoleCompletedEventHandler)(System.Delegate.Remove(this.gw, value)));
+                this.addSystemRoleCompleted = ((AddSystemRoleCompletedEventHandler)(System.Delegate.Remove(this.addSystemRoleCompleted, value)));
             }
         }
         
         /// <remarks/>
         public event UpdateSystemRoleCompletedEventHandler UpdateSystemRoleCompleted {
             add {
-                this.gx = ((UpdateSystemRoleCompletedEventHandler)(System.Delegate.Combine(this.gx, value)));
+                this.updateSystemRoleCompleted = ((UpdateSystemRoleCompletedEventHandler)(System.Delegate.Combine(this.updateSystemRoleCompleted, value)));
             }
             remove {
-                this.gx = ((UpdateSystemRoleCompletedEventHandler)(System.Delegate.Remove(this.gx, value)));
+                this.updateSystemRoleCompleted = ((UpdateSystemRoleCompletedEventHandler)(System.Delegate.Remove(this.updateSystemRoleCompleted, value)));
             }
         }
         
         /// <remarks/>
         public event DeleteSystemRoleCompletedEventHandler DeleteSystemRoleCompleted {
             add {
-                this.gy = ((DeleteSystemRoleCompletedEventHandler)(System.Delegate.Combine(this.gy, value)));
+                this.deleteSystemRoleCompleted = ((DeleteSystemRoleCompletedEventHandler)(System.Delegate.Combine(this.deleteSystemRoleCompleted, value)));
             }
             remove {
-                this.gy = ((DeleteSystemRoleCompletedEventHandler)(System.Delegate.Remove(this.gy, value)));
+                this.deleteSystemRoleCompleted = ((DeleteSystemRoleCompletedEventHandler)(System.Delegate.Remove(this.deleteSystemRoleCompleted, value)));
             }
         }
         
         /// <remarks/>
         public event GetAllSystemRolesCompletedEventHandler GetAllSystemRolesCompleted {
             add {
-                this.gz = ((GetAllSystemRolesCompletedEventHandler)(System.Delegate.Combine(this.gz, value)));
+                this.getAllSystemRolesCompleted = ((GetAllSystemRolesCompletedEventHandler)(System.Delegate.Combine(this.getAllSystemRolesCompleted, value)));
             }
             remove {
-                this.gz = ((GetAllSystemRolesCompletedEventHandler)(System.Delegate.Remove(this.gz, value)));
+                this.getAllSystemRolesCompleted = ((GetAllSystemRolesCompletedEventHandler)(System.Delegate.Remove(this.getAllSystemRolesCompleted, value)));
             }
         }
         
         /// <remarks/>
         public event GetSystemRoleByIdCompletedEventHandler GetSystemRoleByIdCompleted {
             add {
-                this.ha = ((GetSystemRoleByIdCompletedEventHandler)(System.Delegate.Combine(this.ha, value)));
+                this.getSystemRoleByIdCompleted = ((GetSystemRoleByIdCompletedEventHandler)(System.Delegate.Combine(this.getSystemRoleByIdCompleted, value)));
             }
             remove {
-                this.ha = ((GetSystemRoleByIdCompletedEventHandler)(System.Delegate.Remove(this.ha, value)));
+                this.getSystemRoleByIdCompleted = ((GetSystemRoleByIdCompletedEventHandler)(System.Delegate.Remove(this.getSystemRoleByIdCompleted, value)));
             }
         }
         
         /// <remarks/>
         public event GetSystemRolesWithPagingCompletedEventHandler GetSystemRolesWithPagingCompleted {
             add {
-                this.hb = ((GetSystemRolesWithPagingCompletedEventHandler)(System.Delegate.Combine(this.hb, value)));
+                this.getSystemRolesWithPagingCompleted = ((GetSystemRolesWithPagingCompletedEventHandler)(System.Delegate.Combine(this.getSystemRolesWithPagingCompleted, value)));
             }
             remove {
-                this.hb = ((GetSystemRolesWithPagingCompletedEventHandler)(System.Delegate.Remove(this.hb, value)));
+                this.getSystemRolesWithPagingCompleted = ((GetSystemRolesWithPagingCompletedEventHandler)(System.Delegate.Remove(this.getSystemRolesWithPagingCompleted, value)));
             }
         }
         
@@ -292,21 +290,21 @@ namespace TORSADEX.HR.HRIS.UX.UserService {
         public event AddUsersCompletedEventHandler AddUsersCompleted {
             add {
                 // AddUsers and UpdateUsers complete independently. Each one raises only the
-                // handlers stored in its own field, here hc.
-                this.hc = ((AddUsersCompletedEventHandler)(System.Delegate.Combine(this.hc, value)));
+                // handlers stored in its own field.
+                this.addUsersCompleted = ((AddUsersCompletedEventHandler)(System.Delegate.Combine(this.addUsersCompleted, value)));
             }
             remove {
-                this.hc = ((AddUsersCompletedEventHandler)(System.Delegate.Remove(this.hc, value)));
+                this.addUsersCompleted = ((AddUsersCompletedEventHandler)(System.Delegate.Remove(this.addUsersCompleted, value)));
             }
         }
         
         /// <remarks/>
         public event UpdateUsersCompletedEventHandler UpdateUsersCompleted {
             add {
-                this.hd = ((UpdateUsersCompletedEventHandler)(System.Delegate.Combine(this.hd, value)));
+                this.updateUsersCompleted = ((UpdateUsersCompletedEventHandler)(System.Delegate.Combine(this.updateUsersCompleted, value)));
             }
             remove {
-                this.hd = ((UpdateUsersCompletedEventHandler)(System.Delegate.Remove(this.hd, value)));
+                this.updateUsersCompleted = ((UpdateUsersCompletedEventHandler)(System.Delegate.Remove(this.updateUsersCompleted, value)));
             }
         }
     }

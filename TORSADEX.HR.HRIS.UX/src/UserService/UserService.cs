@@ -314,59 +314,59 @@ namespace TORSADEX.HR.HRIS.UX.UserService {
         /// <remarks/>
         public event GetUserTypeLoginDaysByIdCompletedEventHandler GetUserTypeLoginDaysByIdCompleted;
         
-        private GetUserTypePolicyByIdCompletedEventHandler gc;
+        private GetUserTypePolicyByIdCompletedEventHandler getUserTypePolicyByIdCompleted;
         
-        private GetUserTypePolicysWithPagingCompletedEventHandler gd;
+        private GetUserTypePolicysWithPagingCompletedEventHandler getUserTypePolicysWithPagingCompleted;
         
-        private AddCompanyUserCompletedEventHandler ge;
+        private AddCompanyUserCompletedEventHandler addCompanyUserCompleted;
         
-        private UpdateCompanyUserCompletedEventHandler gf;
+        private UpdateCompanyUserCompletedEventHandler updateCompanyUserCompleted;
         
-        private DeleteCompanyUserCompletedEventHandler gg;
+        private DeleteCompanyUserCompletedEventHandler deleteCompanyUserCompleted;
         
-        private GetAllCompanyUsersCompletedEventHandler gh;
+        private GetAllCompanyUsersCompletedEventHandler getAllCompanyUsersCompleted;
         
-        private GetCompanyUserByIdCompletedEventHandler gi;
+        private GetCompanyUserByIdCompletedEventHandler getCompanyUserByIdCompleted;
         
-        private GetCompanyByUserTypeIdCompletedEventHandler gj;
+        private GetCompanyByUserTypeIdCompletedEventHandler getCompanyByUserTypeIdCompleted;
         
-        private GetCompanyUsersWithPagingCompletedEventHandler gk;
+        private GetCompanyUsersWithPagingCompletedEventHandler getCompanyUsersWithPagingCompleted;
         
-        private GetSearchedCompanyUsersNoPagingCompletedEventHandler gl;
+        private GetSearchedCompanyUsersNoPagingCompletedEventHandler getSearchedCompanyUsersNoPagingCompleted;
         
-        private GetSearchedCompanyUsersWithPagingCompletedEventHandler gm;
+        private GetSearchedCompanyUsersWithPagingCompletedEventHandler getSearchedCompanyUsersWithPagingCompleted;
         
-        private AddGroupCompletedEventHandler gn;
+        private AddGroupCompletedEventHandler addGroupCompleted;
         
-        private UpdateGroupCompletedEventHandler go;
+        private UpdateGroupCompletedEventHandler updateGroupCompleted;
         
-        private DeleteGroupCompletedEventHandler gp;
+        private DeleteGroupCompletedEventHandler deleteGroupCompleted;
         
-        private GetAllGroupsCompletedEventHandler gq;
+        private GetAllGroupsCompletedEventHandler getAllGroupsCompleted;
         
-        private GetGroupByIdCompletedEventHandler gr;
+        private GetGroupByIdCompletedEventHandler getGroupByIdCompleted;
         
-        private GetAllCompanyGroupsCompletedEventHandler gs;
+        private GetAllCompanyGroupsCompletedEventHandler getAllCompanyGroupsCompleted;
         
-        private GetGroupsWithPagingCompletedEventHandler gt;
+        private GetGroupsWithPagingCompletedEventHandler getGroupsWithPagingCompleted;
         
-        private GetGroupWithParentCompletedEventHandler gu;
+        private GetGroupWithParentCompletedEventHandler getGroupWithParentCompleted;
         
-        private AddSystemRoleCompletedEventHandler gw;
+        private AddSystemRoleCompletedEventHandler addSystemRoleCompleted;
         
-        private UpdateSystemRoleCompletedEventHandler gx;
+        private UpdateSystemRoleCompletedEventHandler updateSystemRoleCompleted;
         
-        private DeleteSystemRoleCompletedEventHandler gy;
+        private DeleteSystemRoleCompletedEventHandler deleteSystemRoleCompleted;
         
-        private GetAllSystemRolesCompletedEventHandler gz;
+        private GetAllSystemRolesCompletedEventHandler getAllSystemRolesCompleted;
         
-        private GetSystemRoleByIdCompletedEventHandler ha;
+        private GetSystemRoleByIdCompletedEventHandler getSystemRoleByIdCompleted;
         
-        private GetSystemRolesWithPagingCompletedEventHandler hb;
+        private GetSystemRolesWithPagingCompletedEventHandler getSystemRolesWithPagingCompleted;
         
-        private AddUsersCompletedEventHandler hc;
+        private AddUsersCompletedEventHandler addUsersCompleted;
         
-        private UpdateUsersCompletedEventHandler hd;
+        private UpdateUsersCompletedEventHandler updateUsersCompleted;
         
         /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/AuthenticateUser", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
