@@ -73,7 +73,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             AddTextParameter(database, command, token + "countryId", objEmpSchema.CountryId);
             AddTextParameter(database, command, token + "bankAccountNo", objEmpSchema.BankAccountNo);
             AddTextParameter(database, command, token + "empId", objEmpSchema.ID);
-            int intResult = (int)(database.ExecuteNonQuery(command));
+            int intResult = database.ExecuteNonQuery(command);
             return intResult;
         }
 
@@ -93,7 +93,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             AddTextParameter(database, command, token + "licenseNumber", objEmpDriveLicSchema.LicenseNumber);
             AddTextParameter(database, command, token + "empId", objEmpDriveLicSchema.EmployeeID);
             AddTextParameter(database, command, token + "sequenceNumber", objEmpDriveLicSchema.SequenceNumber);
-            int intResult = (int)(database.ExecuteNonQuery(command));
+            int intResult = database.ExecuteNonQuery(command);
             return intResult;
         }
 
@@ -142,7 +142,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             AddTextParameter(database, command, token + "passportNumber", objEmpPassportSchema.PassportNumber);
             AddTextParameter(database, command, token + "empId", objEmpPassportSchema.EmployeeID);
             AddTextParameter(database, command, token + "sequenceNumber", objEmpPassportSchema.SequenceNumber);
-            int intResult = (int)(database.ExecuteNonQuery(command));
+            int intResult = database.ExecuteNonQuery(command);
             return intResult;
         }
 
@@ -162,7 +162,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             AddTextParameter(database, command, token + "qualificationId", objEmpQualificationSchema.QualificationId);
             AddTextParameter(database, command, token + "empId", objEmpQualificationSchema.EmployeeID);
             AddTextParameter(database, command, token + "sequenceNumber", objEmpQualificationSchema.SequenceNumber);
-            int intResult = (int)(database.ExecuteNonQuery(command));
+            int intResult = database.ExecuteNonQuery(command);
             return intResult;
         }
 

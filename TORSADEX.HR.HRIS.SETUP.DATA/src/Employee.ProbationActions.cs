@@ -388,7 +388,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
                     AddValueParameter( database, command, "LeavePerPayment", _EmployeeSchema.LeavePerPayment );
                 }
 
-                DataSet result = (DataSet)database.ExecuteDataSet( command );
+                DataSet result = database.ExecuteDataSet( command );
 
                 TORSADEX.HR.HRIS.CORE.IEnvelope _IEnvelope = new TORSADEX.HR.HRIS.CORE.Envelope();
                 _IEnvelope.SetMaster( result );
@@ -463,7 +463,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
                 database.AddInParameter( command, "Code", DbType.String, _EmployeeSalarySchema.Code ?? string.Empty );
                 AddValueParameter( database, command, "Period", _EmployeeSalarySchema.Period );
 
-                DataSet ds = (DataSet)database.ExecuteDataSet( command );
+                DataSet ds = database.ExecuteDataSet( command );
 
                 TORSADEX.HR.HRIS.CORE.IEnvelope _IEnvelope = new TORSADEX.HR.HRIS.CORE.Envelope();
                 _IEnvelope.SetMaster( ds );
