@@ -102,9 +102,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 
             #endregion
 
-            int _result = _database.ExecuteNonQuery(CommandType.Text, _query);
-
-            return _result;
+            return _database.ExecuteNonQuery(CommandType.Text, _query);
         }
 
         public int CreateApproved(IEnvelope _envelope)
@@ -196,9 +194,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 
             #endregion
 
-            int _result = _database.ExecuteNonQuery(CommandType.Text, _query);
-
-            return _result;
+            return _database.ExecuteNonQuery(CommandType.Text, _query);
         }
         #endregion
     }

@@ -166,8 +166,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
                 _sb = _sb.Remove(_sb.Length - 1, 1);
             }
             _sb.Append(" WHERE EMP_ID ='" + EscapeSqlLiteral(_data.ID) + "'");
-            int result = _sqlCommd.ExecuteNonQuery(CommandType.Text, _sb.ToString());
-            return result;
+            return _sqlCommd.ExecuteNonQuery(CommandType.Text, _sb.ToString());
         }
         public int UpdateEmployeePrimaryContact(IEnvelope _envelope)
         {
@@ -184,8 +183,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             _sb.Append(" EMP_EMAIL = '" + EscapeSqlLiteral(_data.Email) + "',");
             _sb.Append(" EMP_FAX = '" + EscapeSqlLiteral(_data.FaxNumber) + "'");
             _sb.Append(" WHERE EMP_ID ='" + EscapeSqlLiteral(_data.ID) + "'");
-            int result = _sqlCommd.ExecuteNonQuery(CommandType.Text, _sb.ToString());
-            return result;
+            return _sqlCommd.ExecuteNonQuery(CommandType.Text, _sb.ToString());
         }
         public int Delete(IEnvelope _envelope)
         {

@@ -141,8 +141,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 
             #endregion
 
-            int _rValue = _DB2.ExecuteNonQuery(CommandType.Text, _strEmp);
-            return _rValue;
+            return _DB2.ExecuteNonQuery(CommandType.Text, _strEmp);
         }
 
         public int UpdateHospitalEmployee(IEnvelope _envelope)
@@ -199,8 +198,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             Update += " EI_USER_RFID =  '" + SqlText(objMaster.RFID) + "'";
             Update += "Where EI_SEMP_CODE= '" + SqlText(Emp_Code) + "' ";
 
-            int _rValue = _DB2.ExecuteNonQuery(CommandType.Text, Update.ToString());
-            return _rValue;
+            return _DB2.ExecuteNonQuery(CommandType.Text, Update.ToString());
         }
 
         public int UpdateHospitalEmpPlacement(IEnvelope _envelope)
@@ -232,8 +230,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             Update += " EI_SEMP_STATUS = '" + Employeetype_PK.Replace("'", "''") + "'";
             Update += "Where EI_SEMP_CODE= '" + SqlText(emp_code) + "' ";
 
-            int _rValue = _DB2.ExecuteNonQuery(CommandType.Text, Update.ToString());
-            return _rValue;
+            return _DB2.ExecuteNonQuery(CommandType.Text, Update.ToString());
         }
 
 

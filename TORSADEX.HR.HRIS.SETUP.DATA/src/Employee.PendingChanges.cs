@@ -109,9 +109,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 			query+=((masterSchema.ReferenceNo.ToString() == string.Empty)? "NULL," : "'" + EscapeSqlLiteral(masterSchema.ReferenceNo) + "'," );
 			query+=((masterSchema.Remarks.ToString() == string.Empty)? "NULL," : "'" + EscapeSqlLiteral(masterSchema.Remarks) + "'," );
 			query+=((masterSchema.ScreenTag.ToString() == string.Empty)? "NULL)" : "'" + EscapeSqlLiteral(masterSchema.ScreenTag) + "')" );
-			int result = db.ExecuteNonQuery(CommandType.Text,query);
-			
-			return result;
+			return db.ExecuteNonQuery(CommandType.Text,query);
 		}
 
 		public int UpdateEmpPersonalInfoInPendingTable(IEnvelope _envelope)
@@ -128,9 +126,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 			sqlQuery.Append(" EMP_BANK_ACCOUNT = '" + EscapeSqlLiteral(masterschema.BankAccountNo) + "'");
 			sqlQuery.Append(" WHERE EMP_ID ='" + EscapeSqlLiteral(masterschema.ID) + "'");
 			
-			int result = db.ExecuteNonQuery(CommandType.Text, sqlQuery.ToString());		
-			
-			return result;
+			return db.ExecuteNonQuery(CommandType.Text, sqlQuery.ToString());
 		}
 
 		public int UpdateEmpPersonalInfoInActualTable(IEnvelope _envelope)
@@ -147,9 +143,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 			sqlQuery.Append(" EMP_BANK_ACCOUNT = '" + EscapeSqlLiteral(masterschema.BankAccountNo) + "'");
 			sqlQuery.Append(" WHERE EMP_ID ='" + EscapeSqlLiteral(masterschema.ID) + "'");
 			
-			int result = db.ExecuteNonQuery(CommandType.Text, sqlQuery.ToString());		
-			
-			return result;
+			return db.ExecuteNonQuery(CommandType.Text, sqlQuery.ToString());
 		}
 
 		public int DeleteFromPendingByID(IEnvelope _envelope)
@@ -158,8 +152,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 
 			Database db = DatabaseFactory.CreateDatabase();
 
-			int result=db.ExecuteNonQuery(CommandType.Text, "DELETE FROM SETUP_EMPLOYEE_PENDING WHERE EMP_ID = '"+EscapeSqlLiteral(masterschema.ID)+"' AND PEN_SCREEN_TAG='"+EscapeSqlLiteral(masterschema.ScreenTag)+"' AND REF_NO='"+EscapeSqlLiteral(masterschema.ReferenceNo)+"' ");
-			return result;
+			return db.ExecuteNonQuery(CommandType.Text, "DELETE FROM SETUP_EMPLOYEE_PENDING WHERE EMP_ID = '"+EscapeSqlLiteral(masterschema.ID)+"' AND PEN_SCREEN_TAG='"+EscapeSqlLiteral(masterschema.ScreenTag)+"' AND REF_NO='"+EscapeSqlLiteral(masterschema.ReferenceNo)+"' ");
 		}
 
 		public IEnvelope SelectEmpPersonalInfoFromPending(string _empid)
@@ -229,9 +222,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 			sqlQuery.Append(" emp_pricon_relation = '" + EscapeSqlLiteral(masterschema.emp_PRICON_Relation) + "'");
 			sqlQuery.Append(" WHERE EMP_ID ='" + EscapeSqlLiteral(masterschema.ID) + "'");
 			
-			int result = db.ExecuteNonQuery(CommandType.Text, sqlQuery.ToString());		
-			
-			return result;
+			return db.ExecuteNonQuery(CommandType.Text, sqlQuery.ToString());
 		}
 
 		public int UpdateEmpPrimaryContactInActualTable(IEnvelope _envelope)
@@ -254,9 +245,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             sqlQuery.Append(" emp_pricon_relation = '" + EscapeSqlLiteral(masterschema.emp_PRICON_Relation) + "'");
 			sqlQuery.Append(" WHERE EMP_ID ='" + EscapeSqlLiteral(masterschema.ID) + "'");
 			
-			int result = db.ExecuteNonQuery(CommandType.Text, sqlQuery.ToString());		
-			
-			return result;
+			return db.ExecuteNonQuery(CommandType.Text, sqlQuery.ToString());
 		}
 
 		public IEnvelope SelectEmpPrimaryContactFromPending(string _empid)

@@ -73,8 +73,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             AddTextParameter(database, command, token + "countryId", objEmpSchema.CountryId);
             AddTextParameter(database, command, token + "bankAccountNo", objEmpSchema.BankAccountNo);
             AddTextParameter(database, command, token + "empId", objEmpSchema.ID);
-            int intResult = database.ExecuteNonQuery(command);
-            return intResult;
+            return database.ExecuteNonQuery(command);
         }
 
         //UPDATE EMP DRIVING LICENSE INFO 
@@ -93,8 +92,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             AddTextParameter(database, command, token + "licenseNumber", objEmpDriveLicSchema.LicenseNumber);
             AddTextParameter(database, command, token + "empId", objEmpDriveLicSchema.EmployeeID);
             AddTextParameter(database, command, token + "sequenceNumber", objEmpDriveLicSchema.SequenceNumber);
-            int intResult = database.ExecuteNonQuery(command);
-            return intResult;
+            return database.ExecuteNonQuery(command);
         }
 
         //UPDATE EMP PASSPORT INFO 
@@ -142,8 +140,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             AddTextParameter(database, command, token + "passportNumber", objEmpPassportSchema.PassportNumber);
             AddTextParameter(database, command, token + "empId", objEmpPassportSchema.EmployeeID);
             AddTextParameter(database, command, token + "sequenceNumber", objEmpPassportSchema.SequenceNumber);
-            int intResult = database.ExecuteNonQuery(command);
-            return intResult;
+            return database.ExecuteNonQuery(command);
         }
 
         //UPDATE EMP QUALIFICATION 
@@ -162,8 +159,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             AddTextParameter(database, command, token + "qualificationId", objEmpQualificationSchema.QualificationId);
             AddTextParameter(database, command, token + "empId", objEmpQualificationSchema.EmployeeID);
             AddTextParameter(database, command, token + "sequenceNumber", objEmpQualificationSchema.SequenceNumber);
-            int intResult = database.ExecuteNonQuery(command);
-            return intResult;
+            return database.ExecuteNonQuery(command);
         }
 
         public IEnvelope SelectEmpPersonalInfo(string _empid)

@@ -153,10 +153,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             _database.AddInParameter(_command, "JBT_ID_FUNC", DbType.String, _employeePlacement.JobDescrptionFunctional ?? string.Empty);
             _database.AddInParameter(_command, "EMP_ID", DbType.String, _employeePlacement.ID ?? string.Empty);
 
-            int GreadType = _database.ExecuteNonQuery(_command);
-
-
-            return GreadType;
+            return _database.ExecuteNonQuery(_command);
         }
 
         public int UpdateAssignJD(IEnvelope _envelope)
@@ -175,9 +172,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             _database.AddInParameter(_command, "EMP_ID", DbType.String, _employeePlacement.EmployeeId ?? string.Empty);
             _database.AddInParameter(_command, "RT_ID", DbType.String, _employeePlacement.ReportingTypeId ?? string.Empty);
 
-            int GreadType = _database.ExecuteNonQuery(_command);
-
-            return GreadType;
+            return _database.ExecuteNonQuery(_command);
         }
 
         public int InsertAssignJD(IEnvelope _envelope)
@@ -200,9 +195,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             _database.AddInParameter(_command, "EMP_FUNCID", DbType.String, _employeePlacement.FunctionalReporting ?? string.Empty);
             _database.AddInParameter(_command, "RT_TAG", DbType.String, Convert.ToString((object)_employeePlacement.ReportingTypeTag));
 
-            int GreadType = _database.ExecuteNonQuery(_command);
-
-            return GreadType;
+            return _database.ExecuteNonQuery(_command);
         }
 
         public IEnvelope SelectEmployeeQualification(IEnvelope _envelope)

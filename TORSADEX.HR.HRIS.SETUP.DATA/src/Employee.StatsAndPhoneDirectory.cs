@@ -303,8 +303,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             SQLStr.Append(" EMP_CELL = '" + _employeeSchema.CellNumber.Replace("'", "''") + "',");
             SQLStr.Append(" EMP_EXT ='" + _employeeSchema.ExtNumber.Replace("'", "''") + "'");
             SQLStr.Append(" WHERE EMP_ID ='" + ("" + _employeeSchema.ID).Replace("'", "''") + "'");
-            int _rowAffected = db.ExecuteNonQuery(CommandType.Text, SQLStr.ToString());
-            return _rowAffected;
+            return db.ExecuteNonQuery(CommandType.Text, SQLStr.ToString());
         }
         /// <summary>
         /// This function is used to fetch the primary information of current user

@@ -179,8 +179,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             query.Append(" EMP_QUALIFICATION = '" + _obj.Qualification.Replace("'", "''") + "'");
             query.Append(" WHERE EMP_ID ='" + _obj.ID + "'");
 
-            int intResult = db.ExecuteNonQuery(CommandType.Text, query.ToString());
-            return intResult;
+            return db.ExecuteNonQuery(CommandType.Text, query.ToString());
         }
 
         public IEnvelope SelectEmployeeFullNameWithUserId()
