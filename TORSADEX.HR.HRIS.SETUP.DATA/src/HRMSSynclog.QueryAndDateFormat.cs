@@ -53,16 +53,14 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
         {
             Database crdb = DatabaseFactory.CreateDatabase();
             // A null or DBNull scalar converts to an empty string.
-            string result = Convert.ToString(crdb.ExecuteScalar(CommandType.Text, sql));
-            return result;
+            return Convert.ToString(crdb.ExecuteScalar(CommandType.Text, sql));
 
         }
 
         public DataSet SelectData(string sqlquery)
         {
             Database crdb = DatabaseFactory.CreateDatabase();
-            DataSet Result = crdb.ExecuteDataSet(CommandType.Text, sqlquery);
-            return Result;
+            return crdb.ExecuteDataSet(CommandType.Text, sqlquery);
         }
         #endregion
 

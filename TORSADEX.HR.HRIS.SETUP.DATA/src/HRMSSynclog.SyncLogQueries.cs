@@ -36,9 +36,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             string _req_isyncid = (string)_envelope.GetMaster();                //Retreieving the Sync ID from Envelope
 
             Database _db = DatabaseFactory.CreateDatabase();
-            int _rows_affected = _db.ExecuteNonQuery(CommandType.Text, "DELETE FROM HRMS_SYNCLOG WHERE HSL_Isyncid = '" + _req_isyncid.Replace("'", "''") + "'");
-
-            return _rows_affected;
+            return _db.ExecuteNonQuery(CommandType.Text, "DELETE FROM HRMS_SYNCLOG WHERE HSL_Isyncid = '" + _req_isyncid.Replace("'", "''") + "'");
         }
 
 
@@ -191,8 +189,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             _sql_string += " HSL_Verify = '" + EscapeText(mysyst.HSL_Verify) + "'";
             _sql_string += " WHERE HSL_Isyncid ='" + EscapeText(mysyst.HSL_Isyncid) + "'";
             Database _db = DatabaseFactory.CreateDatabase();
-            int _rows_affected = _db.ExecuteNonQuery(CommandType.Text, _sql_string);
-            return _rows_affected;
+            return _db.ExecuteNonQuery(CommandType.Text, _sql_string);
         }
 
         public int UpdateSyncLog(IEnvelope _envelope)
@@ -210,9 +207,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             _sql_string += " WHERE HSL_Isyncid =" + _req_tax.HSL_Isyncid;
 
             Database _db = DatabaseFactory.CreateDatabase();
-            int _rows_affected = _db.ExecuteNonQuery(CommandType.Text, _sql_string);
-
-            return _rows_affected;
+            return _db.ExecuteNonQuery(CommandType.Text, _sql_string);
         }
 
         /// <summary>

@@ -1846,8 +1846,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
                     sqlCommand3 = sqlCommand3 + " WHERE HSL_Isyncid = '" + obj.HSL_Isyncid + "'";
                     Database db = DatabaseFactory.CreateDatabase();
                     {
-                        int intTemp = db.ExecuteNonQuery(CommandType.Text, sqlCommand3);
-                        return intTemp;
+                        return db.ExecuteNonQuery(CommandType.Text, sqlCommand3);
                     }
                 }
 
