@@ -247,9 +247,7 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
             CalenderPeriodSchema clpS = new CalenderPeriodSchema();
             clpS.StartDate = System.DateTime.Now;
             env.SetMaster(clpS);
-            int clpId = iblCP.GetPeriodByDate(env);
-
-            return clpId;
+            return iblCP.GetPeriodByDate(env);
 
         }
 
