@@ -49,8 +49,7 @@ namespace TORSADEX.HR.HRIS.REIMBURSEMENT.DATA
             strSQL = strSQL + " '" + objRTypeSchema.ProrateType + "')";
 
             Database objDatabase = DatabaseFactory.CreateDatabase();
-            int strStatus = objDatabase.ExecuteNonQuery(CommandType.Text, strSQL);
-            return (strStatus);
+            return objDatabase.ExecuteNonQuery(CommandType.Text, strSQL);
         }
 
         public int Update(IEnvelope _envelope)
@@ -77,8 +76,7 @@ namespace TORSADEX.HR.HRIS.REIMBURSEMENT.DATA
             strActualUpdate.Append(" WHERE RGP_ID ='" + EscapeSql(objRTypeSchema.GroupId) + "'");
 
             Database objDatabase = DatabaseFactory.CreateDatabase();
-            int strStatus = objDatabase.ExecuteNonQuery(CommandType.Text, strActualUpdate.ToString());
-            return (strStatus);
+            return objDatabase.ExecuteNonQuery(CommandType.Text, strActualUpdate.ToString());
         }
 
         public int Delete(IEnvelope _envelope)
@@ -88,8 +86,7 @@ namespace TORSADEX.HR.HRIS.REIMBURSEMENT.DATA
             String strSQL = "DELETE FROM REIM_SETUP_GROUP_HR\r\n             WHERE RGP_ID = '" + EscapeSql(objRTypeSchema.GroupId) + "'";
 
             Database objDatabase = DatabaseFactory.CreateDatabase();
-            int strStatus = objDatabase.ExecuteNonQuery(CommandType.Text, strSQL);
-            return (strStatus); 
+            return objDatabase.ExecuteNonQuery(CommandType.Text, strSQL);
         }
 
         public IEnvelope SelectByID(IEnvelope _envelope)
@@ -181,8 +178,7 @@ namespace TORSADEX.HR.HRIS.REIMBURSEMENT.DATA
             strSQL = strSQL + " '" + objRTypeSchema.ProrateType + "')";
 
             Database objDatabase = DatabaseFactory.CreateDatabase();
-            int strStatus = objDatabase.ExecuteNonQuery(CommandType.Text, strSQL);
-            return (strStatus);
+            return objDatabase.ExecuteNonQuery(CommandType.Text, strSQL);
         }
 
         public int UpdateReimGroupPayroll(IEnvelope _envelope)
@@ -209,8 +205,7 @@ namespace TORSADEX.HR.HRIS.REIMBURSEMENT.DATA
             strActualUpdate.Append(" WHERE RSG_GroupID ='" + EscapeSql(objRTypeSchema.GroupId) + "'");
 
             Database objDatabase = DatabaseFactory.CreateDatabase();
-            int strStatus = objDatabase.ExecuteNonQuery(CommandType.Text, strActualUpdate.ToString());
-            return (strStatus);
+            return objDatabase.ExecuteNonQuery(CommandType.Text, strActualUpdate.ToString());
         }
 
         public int DeleteReimGroupPayroll(IEnvelope _envelope)
@@ -220,8 +215,7 @@ namespace TORSADEX.HR.HRIS.REIMBURSEMENT.DATA
             String strSQL = "DELETE FROM REIM_SETUP_GROUP\r\n             WHERE RSG_GroupID = '" + EscapeSql(objRTypeSchema.GroupId) + "'";
 
             Database objDatabase = DatabaseFactory.CreateDatabase();
-            int strStatus = objDatabase.ExecuteNonQuery(CommandType.Text, strSQL);
-            return (strStatus); 
+            return objDatabase.ExecuteNonQuery(CommandType.Text, strSQL);
         
         }
     }
