@@ -57,8 +57,7 @@ namespace TORSADEX.HR.HRIS.REIMBURSEMENT.DATA
             #endregion
 
             // The return value is the count of rows affected.
-            int returnValue = _HRISDatabase.ExecuteNonQuery(command);
-            return returnValue;
+            return _HRISDatabase.ExecuteNonQuery(command);
         }
 
         public int Update(IEnvelope _envelope)
@@ -80,8 +79,7 @@ namespace TORSADEX.HR.HRIS.REIMBURSEMENT.DATA
             #endregion
 
             // This returns 0 when no row has the given ID, without throwing an exception.
-            int returnValue = _HRISDatabase.ExecuteNonQuery(command);
-            return returnValue;
+            return _HRISDatabase.ExecuteNonQuery(command);
         }
 
         public int Delete(IEnvelope _envelope)
@@ -97,8 +95,7 @@ namespace TORSADEX.HR.HRIS.REIMBURSEMENT.DATA
 
             // Deleting a type does not touch its SETUP_EMP_REIMBURSEMENT rows. Whether the
             // database permits the delete depends on its own constraints.
-            int returnValue = _HRISDatabase.ExecuteNonQuery(command);
-            return returnValue;
+            return _HRISDatabase.ExecuteNonQuery(command);
         }
 
         /// <summary>
@@ -230,8 +227,7 @@ namespace TORSADEX.HR.HRIS.REIMBURSEMENT.DATA
             _HRISDatabase.AddInParameter(command, "ID", DbType.String, _schema.ID);
             _HRISDatabase.AddInParameter(command, "GroupId", DbType.String, _schema.GroupId);
             _HRISDatabase.AddInParameter(command, "EmployeeId", DbType.String, _schema.EmployeeId);
-            int _result = _HRISDatabase.ExecuteNonQuery(command);
-            return _result;
+            return _HRISDatabase.ExecuteNonQuery(command);
         }
 
         /// <summary>
@@ -249,8 +245,7 @@ namespace TORSADEX.HR.HRIS.REIMBURSEMENT.DATA
             _HRISDatabase.AddInParameter(command, "EmployeeId", DbType.String, _schema.EmployeeId);
             #endregion
 
-            int returnValue = _HRISDatabase.ExecuteNonQuery(command);
-            return returnValue;
+            return _HRISDatabase.ExecuteNonQuery(command);
         }
 
         /// <summary>
@@ -289,8 +284,7 @@ namespace TORSADEX.HR.HRIS.REIMBURSEMENT.DATA
             _HRISDatabase.AddInParameter(command, "Title", DbType.String, _schema.Title);
             #endregion
 
-            int returnValue = _HRISDatabase.ExecuteNonQuery(command);
-            return returnValue;
+            return _HRISDatabase.ExecuteNonQuery(command);
         }
 
         public int UpdateReimTypePayroll(IEnvelope _envelope)
@@ -310,8 +304,7 @@ namespace TORSADEX.HR.HRIS.REIMBURSEMENT.DATA
             _HRISDatabase.AddInParameter(command, "ID", DbType.String, _schema.ID);
             #endregion
 
-            int returnValue = _HRISDatabase.ExecuteNonQuery(command);
-            return returnValue;
+            return _HRISDatabase.ExecuteNonQuery(command);
         }
 
         /// <summary>
@@ -329,8 +322,7 @@ namespace TORSADEX.HR.HRIS.REIMBURSEMENT.DATA
             _HRISDatabase.AddInParameter(command, "ID", DbType.String, _schema.ID);
             #endregion
 
-            int returnValue = _HRISDatabase.ExecuteNonQuery(command);
-            return returnValue;
+            return _HRISDatabase.ExecuteNonQuery(command);
         }
 
         public int InsertEmpReimPayroll(IEnvelope _envelope)
@@ -387,8 +379,7 @@ namespace TORSADEX.HR.HRIS.REIMBURSEMENT.DATA
             _HRISDatabase.AddInParameter(command, "ID", DbType.String, _schema.ID);
             _HRISDatabase.AddInParameter(command, "GroupId", DbType.String, _schema.GroupId);
             _HRISDatabase.AddInParameter(command, "Code", DbType.String, _schema.Code);
-            int _result = _HRISDatabase.ExecuteNonQuery(command);
-            return _result;
+            return _HRISDatabase.ExecuteNonQuery(command);
         }
 
         /// <summary>
@@ -405,8 +396,7 @@ namespace TORSADEX.HR.HRIS.REIMBURSEMENT.DATA
             _HRISDatabase.AddInParameter(command, "Code", DbType.String, _schema.Code);
             #endregion
 
-            int returnValue = _HRISDatabase.ExecuteNonQuery(command);
-            return returnValue;
+            return _HRISDatabase.ExecuteNonQuery(command);
         }
     }
 }
