@@ -5,7 +5,7 @@ using static TORSADEX.HR.HRIS.UX.Tests.Site;
 
 namespace TORSADEX.HR.HRIS.UX.Tests
 {
-    // Attendance (issue 32): the manual time sheet walked by an employee of the program's own (placed in the active period).
+    // Attendance: the manual time sheet walked by an employee of the program's own (placed in the active period).
     public class AttendanceScreenTests
     {
         // The manual time sheet: one's own search lists the days of the period (it answered "The given key 'MT_WorkingFrom' was

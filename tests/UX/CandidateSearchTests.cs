@@ -7,7 +7,7 @@ using static TORSADEX.HR.HRIS.UX.Tests.Site;
 
 namespace TORSADEX.HR.HRIS.UX.Tests
 {
-    // The recruitment candidate search (issue 30): its apply-date list offers the periods its markup lists.
+    // The recruitment candidate search: its apply-date list offers the periods its markup lists.
     public class CandidateSearchTests
     {
         // The apply-date list offers its periods; a search for today's applicants lists a candidate who applied today,

@@ -6,7 +6,7 @@ using static TORSADEX.HR.HRIS.UX.Tests.Site;
 
 namespace TORSADEX.HR.HRIS.UX.Tests
 {
-    // The correspondence screens (csp/, issue 35) walked as a user: from the menus' URLs, records made through the screens.
+    // The correspondence screens (csp/) walked as a user: from the menus' URLs, records made through the screens.
     public class CorrespondenceScreenTests
     {
         // A report group added on the Add New tab is listed by the grid; its row clicked, its title edited is stored.

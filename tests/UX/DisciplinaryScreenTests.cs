@@ -5,7 +5,7 @@ using static TORSADEX.HR.HRIS.UX.Tests.Site;
 
 namespace TORSADEX.HR.HRIS.UX.Tests
 {
-    // The disciplinary screens (Disciplinary/, issue 35) walked as a user, from the menu's URL.
+    // The disciplinary screens (Disciplinary/) walked as a user, from the menu's URL.
     public class DisciplinaryScreenTests
     {
         // A case added from the tracking's Add New (the case form), found by its type and status, closed on its form

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace TORSADEX.HR.HRIS.UX.Tests
 {
-    // Self-service requests (issue 32) walked as users: a request template HR makes on the WF screens, requested by an
+    // Self-service requests walked as users: a request template HR makes on the WF screens, requested by an
     // employee hired on the program's screens from his workspace, and acted on by its approver from his workspace's inbox.
     public class EssRequestScreenTests
     {

@@ -6,7 +6,7 @@ using static TORSADEX.HR.HRIS.UX.Tests.Site;
 
 namespace TORSADEX.HR.HRIS.UX.Tests
 {
-    // More performance jobs (issue 34) walked as a user through the served site: a section's result and rating type
+    // More performance jobs walked as a user through the served site: a section's result and rating type
     // chosen in its row, the HR action opened from the appraisal tracking.
     public class PerformanceActionScreenTests
     {

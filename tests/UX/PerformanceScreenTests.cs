@@ -6,7 +6,7 @@ using static TORSADEX.HR.HRIS.UX.Tests.Site;
 
 namespace TORSADEX.HR.HRIS.UX.Tests
 {
-    // The performance jobs (issue 34) walked as a user: the form made on the form screen, the evaluation of a
+    // The performance jobs walked as a user: the form made on the form screen, the evaluation of a
     // scheduled employee, what that employee then sees, the appraisal tracking, through the served site.
     public class PerformanceScreenTests
     {

@@ -6,7 +6,7 @@ using static TORSADEX.HR.HRIS.UX.Tests.Site;
 
 namespace TORSADEX.HR.HRIS.UX.Tests
 {
-    // Set-up, personnel and job profile screens (issue 31), opened from their menus and used as a user does.
+    // Set-up, personnel and job profile screens, opened from their menus and used as a user does.
     public class PersonnelScreenTests
     {
         // A code/title master: two records added from the Add New tab, the second chosen in the grid shows on the Detail tab, its title

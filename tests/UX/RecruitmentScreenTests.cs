@@ -11,7 +11,7 @@ using static TORSADEX.HR.HRIS.UX.Tests.Site;
 
 namespace TORSADEX.HR.HRIS.UX.Tests
 {
-    // Recruitment (issue 33): the jobs of the recruitment menu and the job portal, walked through the served site.
+    // Recruitment: the jobs of the recruitment menu and the job portal, walked through the served site.
     public class RecruitmentScreenTests
     {
         static bool Enabled(Site site, string button)

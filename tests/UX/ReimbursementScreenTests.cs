@@ -5,7 +5,7 @@ using static TORSADEX.HR.HRIS.UX.Tests.Site;
 
 namespace TORSADEX.HR.HRIS.UX.Tests
 {
-    // Reimbursement (issue 35): the set-up walked as a user does it, through the served site.
+    // Reimbursement: the set-up walked as a user does it, through the served site.
     public class ReimbursementScreenTests
     {
         // A type made on the type screen, then a group of it with a fixed yearly entitlement, paid through the payment

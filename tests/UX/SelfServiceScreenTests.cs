@@ -6,7 +6,7 @@ using static TORSADEX.HR.HRIS.UX.Tests.Fixtures;
 
 namespace TORSADEX.HR.HRIS.UX.Tests
 {
-    // Self-service and attendance (issue 32), walked as an employee hired through Pers/NewEmployee (with his placement)
+    // Self-service and attendance, walked as an employee hired through Pers/NewEmployee (with his placement)
     // who signs in: each screen opened at the URL its menu gives and the job done through what the page renders.
     public class SelfServiceScreenTests
     {

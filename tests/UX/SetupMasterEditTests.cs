@@ -5,7 +5,7 @@ using static TORSADEX.HR.HRIS.UX.Tests.Site;
 
 namespace TORSADEX.HR.HRIS.UX.Tests
 {
-    // A set-up master edited as a user does it (issue 30): a row chosen in the grid, shown on the Detail tab, saved.
+    // A set-up master edited as a user does it: a row chosen in the grid, shown on the Detail tab, saved.
     public class SetupMasterEditTests
     {
         // Two departments added; the second chosen in the grid shows on the Detail tab, its title changed and saved:

@@ -5,7 +5,7 @@ using static TORSADEX.HR.HRIS.UX.Tests.Site;
 
 namespace TORSADEX.HR.HRIS.UX.Tests
 {
-    // Training (issue 35): the recommendation walked as a user does it, from its screen to the enrolment and the plan report.
+    // Training: the recommendation walked as a user does it, from its screen to the enrolment and the plan report.
     public class TrainingScreenTests
     {
         // A recommendation for an employee of another department on a course calendar: the course list reads the
@@ -74,7 +74,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 // The training plan of the course lists the enrolled employee.
                 site.Get("tnd/ParameterForm_TrainingPlan.aspx?M=3&S=5&sys=" + token);
                 site.PostBack("", P + "btnView", "View", P + "rdc_Course", k);
-                // The form names the folder "home"; the viewer stands in Home (the folder's case is the navigation issue's).
+                // The form names the folder "home"; the viewer stands in Home.
                 site.Get(Regex.Replace(PopUp(site, "ViewReport.aspx"), "^home/", "Home/"));
                 Assert.Matches("<td>Course " + k + "</td><td>Run " + k + "</td><td>Institute " + k + "</td><td>Trainee Person \\( " + k + " \\) </td>", site.Html);
             }

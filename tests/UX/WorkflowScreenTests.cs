@@ -5,7 +5,7 @@ using static TORSADEX.HR.HRIS.UX.Tests.Site;
 
 namespace TORSADEX.HR.HRIS.UX.Tests
 {
-    // The workflow screens (WF/, issue 35) walked as a user: from the menus' URLs, records made through the screens.
+    // The workflow screens (WF/) walked as a user: from the menus' URLs, records made through the screens.
     public class WorkflowScreenTests
     {
         /// <summary>Clicks an image button as a browser does (its name with the click's x and y).</summary>

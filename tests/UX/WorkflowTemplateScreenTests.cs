@@ -6,7 +6,7 @@ using static TORSADEX.HR.HRIS.UX.Tests.Site;
 
 namespace TORSADEX.HR.HRIS.UX.Tests
 {
-    // Work flow templates and letter templates (WF/, csp/; issue 35) walked as a user, each record made on the screens.
+    // Work flow templates and letter templates (WF/, csp/) walked as a user, each record made on the screens.
     public class WorkflowTemplateScreenTests
     {
         // A template takes only a work flow whose stages are all defined: a new work flow is offered once its stage is
