@@ -1,4 +1,4 @@
--- SETUP module (parts 025, 035, 024): the tables and columns its SQL reads and writes, and the rows a
+-- SETUP module: the tables and columns its SQL reads and writes, and the rows a
 -- job needs before anyone can enter them. Loadable twice. Each table is made once, in the file of the
 -- module that uses it; tables whose INSERT names no columns have their columns in the order the INSERT
 -- gives its values.

@@ -1,4 +1,4 @@
--- ADMIN (parts 006, 007, 008): admin accounts, the outgoing mail queue, the audit log, and the
+-- ADMIN: admin accounts, the outgoing mail queue, the audit log, and the
 -- access-group lookup that Login runs through AdminUsers.GetAccessGroupsForAdmin.
 CREATE TABLE IF NOT EXISTS ADMIN_USERS (
   USER_ID VARCHAR(50) NOT NULL PRIMARY KEY,

@@ -1,4 +1,4 @@
--- ESS (employee self-service, parts 015/032/014): the tables its SQL reads and writes.
+-- ESS (employee self-service): the tables its SQL reads and writes.
 -- Some are written by INSERT ... VALUES in column order.
 
 -- Document categories, uploaded documents and who may see them (DocumentCategory, DocumentUpload, DocumentAssignRights).

@@ -1,4 +1,4 @@
--- PROFILE module (parts 018, 019, 017): job descriptions, their sections, skills,
+-- PROFILE module: job descriptions, their sections, skills,
 -- qualifications, experience and languages, budgeted positions.
 -- Column order of the tables written by INSERT ... VALUES without a column list follows the
 -- order of the values in the data layer (019).

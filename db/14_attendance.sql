@@ -1,4 +1,4 @@
--- ATTENDANCE (parts 009, 010, 031): shifts, the attendance schedule (one row per employee and day),
+-- ATTENDANCE: shifts, the attendance schedule (one row per employee and day),
 -- overtime types.
 CREATE TABLE IF NOT EXISTS ATT_SHIFT (
   ATS_ID VARCHAR(50) NOT NULL PRIMARY KEY,

@@ -1,4 +1,4 @@
--- PERFORMANCE module (parts 016, 033, 002): assessment plans, stages, sections, papers, schedules,
+-- PERFORMANCE module: assessment plans, stages, sections, papers, schedules,
 -- assessments and their stages, sections, parameters, comments, summaries and evidence, objectives,
 -- HR actions, target templates, task management, bell-curve bands and their history.
 -- Tables and columns as the data layer (033) writes them; SETUP_*/JPFL_* tables it joins belong to

@@ -1,4 +1,4 @@
--- RECRUITMENT module (parts 020, 034, 005): the tables its SQL reads and writes.
+-- RECRUITMENT module: the tables its SQL reads and writes.
 -- Tables the code fills with a positional INSERT (no column list) have their columns in that order.
 CREATE TABLE IF NOT EXISTS RECT_REQUEST1 (
   REQ_ID INT NOT NULL PRIMARY KEY,

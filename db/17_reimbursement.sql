@@ -1,4 +1,4 @@
--- REIMBURSEMENT module (parts 022, 023, 021): the tables its SQL reads and writes.
+-- REIMBURSEMENT module: the tables its SQL reads and writes.
 -- Positional INSERTs (no column list) fix the column order of REIM_SETUP_TYPE_HR, REIM_SETUP_TYPE,
 -- SETUP_EMP_REIMBURSEMENT and EMPBASIC_REIMB_ELIGIBILITY.
 CREATE TABLE IF NOT EXISTS REIM_SETUP_TYPE_HR (

@@ -1,4 +1,4 @@
--- TND, training and development (parts 004, 027, 026): course calendars, recommendations and their
+-- TND, training and development: course calendars, recommendations and their
 -- approval history, enrollments, feedback, training costs and budgets.
 CREATE TABLE IF NOT EXISTS TND_COURSECALENDER (
   TCC_ID VARCHAR(50) NOT NULL PRIMARY KEY,

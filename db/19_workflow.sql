@@ -1,4 +1,4 @@
--- WORKFLOW (parts 029, 030, 001): workflows, stages and their actors, templates, their fields and evidence.
+-- WORKFLOW: workflows, stages and their actors, templates, their fields and evidence.
 CREATE TABLE IF NOT EXISTS SETUP_WF (
   WF_ID VARCHAR(50) NOT NULL PRIMARY KEY,
   WF_NOOFSTAGES TEXT NULL,

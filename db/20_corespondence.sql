@@ -1,4 +1,4 @@
--- CORESPONDENCE module (parts 012, 013, 003): letter groups and templates, the entity/attribute catalogue
+-- CORESPONDENCE module: letter groups and templates, the entity/attribute catalogue
 -- the bookmarks of a template are read through, the generated documents, employee clearance, exit
 -- interviews.
 
