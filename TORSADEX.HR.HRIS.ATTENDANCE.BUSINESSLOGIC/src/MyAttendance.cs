@@ -65,7 +65,7 @@ namespace TORSADEX.HR.HRIS.ATTENDANCE.BUSINESSLOGIC
                         // The same envelope is reused for every item. SetMaster replaces the
                         // previous row before each Create.
                         envelopeC.SetMaster(obj);
-                        ((ICRUDOperations)_dbAtteandance).Create(envelopeC);
+                        _dbAtteandance.Create(envelopeC);
                     }
                 }
                 return 1;
