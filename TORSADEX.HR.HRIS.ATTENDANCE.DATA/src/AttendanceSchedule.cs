@@ -346,7 +346,7 @@ namespace TORSADEX.HR.HRIS.ATTENDANCE.DATA
             Database db = DatabaseFactory.CreateDatabase();
             DataSet entitiesDS = db.ExecuteDataSet(CommandType.Text, sqlCom);
             IEnvelope env = new Envelope();
-            env.SetMaster((object)entitiesDS);
+            env.SetMaster(entitiesDS);
             return env;
         }
 
@@ -362,7 +362,7 @@ namespace TORSADEX.HR.HRIS.ATTENDANCE.DATA
             
             DataSet entitiesDS = db.ExecuteDataSet(CommandType.Text, sqlCom);
             IEnvelope env = new Envelope();
-            env.SetMaster((object)entitiesDS);
+            env.SetMaster(entitiesDS);
             return env;
         }
 
@@ -373,7 +373,7 @@ namespace TORSADEX.HR.HRIS.ATTENDANCE.DATA
             SQLSelect = "SELECT * FROM ATT_ATTENDANCE_SCHEDULE";
             DataSet entitiesDS = db.ExecuteDataSet(System.Data.CommandType.Text, SQLSelect);
             IEnvelope env = new Envelope();
-            env.SetMaster((object)entitiesDS);
+            env.SetMaster(entitiesDS);
             return env;
         }
 
@@ -448,7 +448,7 @@ namespace TORSADEX.HR.HRIS.ATTENDANCE.DATA
             }
             DataSet entitiesDS = db.ExecuteDataSet(CommandType.Text, sqlCom);
             IEnvelope env = new Envelope();
-            env.SetMaster((object)entitiesDS);
+            env.SetMaster(entitiesDS);
             return env;
         }
 
@@ -520,7 +520,7 @@ namespace TORSADEX.HR.HRIS.ATTENDANCE.DATA
 
             DataSet entitiesDS = db.ExecuteDataSet(CommandType.Text, sqlCom);
             IEnvelope env = new Envelope();
-            env.SetMaster((object)entitiesDS);
+            env.SetMaster(entitiesDS);
             return env;
         }
 
@@ -535,7 +535,7 @@ namespace TORSADEX.HR.HRIS.ATTENDANCE.DATA
             Database db = DatabaseFactory.CreateDatabase();
             DataSet entitiesDS = db.ExecuteDataSet(CommandType.Text, sqlCom);
             IEnvelope env = new Envelope();
-            env.SetMaster((object)entitiesDS);
+            env.SetMaster(entitiesDS);
             return env;
         }
 
@@ -548,7 +548,7 @@ namespace TORSADEX.HR.HRIS.ATTENDANCE.DATA
                      WHERE SCH.EMP_ID='" + EscapeSql(_empID) + "' AND SCH.ATD_SCHEDULE_DATE " + _cri;
             DataSet entitiesDS = db.ExecuteDataSet(CommandType.Text, sqlCom);
             IEnvelope env = new Envelope();
-            env.SetMaster((object)entitiesDS);
+            env.SetMaster(entitiesDS);
             return env;
         }
 
@@ -571,7 +571,7 @@ namespace TORSADEX.HR.HRIS.ATTENDANCE.DATA
                         WHERE empPLAC.EMP_ID=PLAC.EMP_ID) AND ATD_SCHEDULE_DATE " + _dt;
             DataSet entitiesDS = db.ExecuteDataSet(CommandType.Text, sqlCom);
             IEnvelope env = new Envelope();
-            env.SetMaster((object)entitiesDS);
+            env.SetMaster(entitiesDS);
             return env;
         }
 
@@ -594,7 +594,7 @@ namespace TORSADEX.HR.HRIS.ATTENDANCE.DATA
                         WHERE empPLAC.EMP_ID=PLAC.EMP_ID) AND ATD_SCHEDULE_DATE " + _dt;
             DataSet entitiesDS = db.ExecuteDataSet(CommandType.Text, sqlCom);
             IEnvelope env = new Envelope();
-            env.SetMaster((object)entitiesDS);
+            env.SetMaster(entitiesDS);
             return env;
         }
 
@@ -688,7 +688,7 @@ namespace TORSADEX.HR.HRIS.ATTENDANCE.DATA
             }
             DataSet entitiesDS = db.ExecuteDataSet(CommandType.Text, sqlCom);
             IEnvelope env = new Envelope();
-            env.SetMaster((object)entitiesDS);
+            env.SetMaster(entitiesDS);
             return env;
         }
 
@@ -712,7 +712,7 @@ namespace TORSADEX.HR.HRIS.ATTENDANCE.DATA
                         WHERE empPLAC.EMP_ID=PLAC.EMP_ID) AND ATD_SCHEDULE_DATE " + _dt;
             DataSet entitiesDS = db.ExecuteDataSet(CommandType.Text, sqlCom);
             IEnvelope env = new Envelope();
-            env.SetMaster((object)entitiesDS);
+            env.SetMaster(entitiesDS);
             return env;
         }
 
@@ -752,7 +752,7 @@ namespace TORSADEX.HR.HRIS.ATTENDANCE.DATA
             }
             DataSet entitiesDS = db.ExecuteDataSet(CommandType.Text, sqlCom);
             IEnvelope env = new Envelope();
-            env.SetMaster((object)entitiesDS);
+            env.SetMaster(entitiesDS);
             return env;
         }
 
@@ -781,7 +781,7 @@ namespace TORSADEX.HR.HRIS.ATTENDANCE.DATA
             }
             DataSet entitiesDS = db.ExecuteDataSet(CommandType.Text, sqlCom);
             IEnvelope env = new Envelope();
-            env.SetMaster((object)entitiesDS);
+            env.SetMaster(entitiesDS);
             return env;
         }
 
@@ -799,7 +799,7 @@ namespace TORSADEX.HR.HRIS.ATTENDANCE.DATA
                         WHERE empPLAC.EMP_ID=PLAC.EMP_ID) AND EA_DATE " + _dt;
             DataSet entitiesDS = db.ExecuteDataSet(CommandType.Text, sqlCom);
             IEnvelope env = new Envelope();
-            env.SetMaster((object)entitiesDS);
+            env.SetMaster(entitiesDS);
             return env;
         }
 
@@ -814,7 +814,7 @@ namespace TORSADEX.HR.HRIS.ATTENDANCE.DATA
                             WHERE EMP.EMP_ID= '" + EscapeSql(EmpId.ToString()) + @"'";
             DataSet entitiesDS = db.ExecuteDataSet(CommandType.Text, sqlCom);
             IEnvelope env = new Envelope();
-            env.SetMaster((object)entitiesDS);
+            env.SetMaster(entitiesDS);
             return env;
         }
 
@@ -876,7 +876,7 @@ namespace TORSADEX.HR.HRIS.ATTENDANCE.DATA
 
             DataSet entitiesDS = db.ExecuteDataSet(CommandType.Text, sqlCom);
             IEnvelope env = new Envelope();
-            env.SetMaster((object)entitiesDS);
+            env.SetMaster(entitiesDS);
             return env;
         }
 
@@ -890,7 +890,7 @@ namespace TORSADEX.HR.HRIS.ATTENDANCE.DATA
                 Database db = DatabaseFactory.CreateDatabase();
                 DataSet entitiesDS = db.ExecuteDataSet(CommandType.Text, sqlCom);
                 IEnvelope env = new Envelope();
-                env.SetMaster((object)entitiesDS);
+                env.SetMaster(entitiesDS);
                 return env;
         }
 
