@@ -74,7 +74,7 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.BUSINESSLOGIC
         public string GenerateDocs(int ModuleId, int TemplateId, DataTable dtKeys, int EntityId, DataTable dtExtrnlEntity)
         {
 
-            IBLReportTemplate oBLReportTemplate = (IBLReportTemplate)CorespondenceBLFactory.GetReportTemplate();
+            IBLReportTemplate oBLReportTemplate = CorespondenceBLFactory.GetReportTemplate();
             IBLEntities oBLEntities = (IBLEntities)CorespondenceBLFactory.GetEntities();
             DataSet dsData = new DataSet();
             IEnvelope _envelopeTemplate = new Envelope();
@@ -100,7 +100,7 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.BUSINESSLOGIC
 
         public int IsManualEntry(int ModuleId, int TemplateId)
         {
-            IBLReportTemplate oBLReportTemplate = (IBLReportTemplate)CorespondenceBLFactory.GetReportTemplate();
+            IBLReportTemplate oBLReportTemplate = CorespondenceBLFactory.GetReportTemplate();
             DataSet dsData = new DataSet();
             IEnvelope _envelopeTemplate = new Envelope();
             int returnValue = 0;
@@ -139,7 +139,7 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.BUSINESSLOGIC
 
         public string GenerateDocs(int ModuleId, string TemplateText, DataTable dtKeys, int TemplateId, string PKEntityName, int PKEntityId, DataTable dtExtrnlEntity)
         {
-            IBLReportTemplate oBLReportTemplate = (IBLReportTemplate)CorespondenceBLFactory.GetReportTemplate();
+            IBLReportTemplate oBLReportTemplate = CorespondenceBLFactory.GetReportTemplate();
             IBLBookMarkCollection oBookMarkCollection = CorespondenceBLFactory.GetBookMarkCollection();
             IBLBookMark oBookMark = CorespondenceBLFactory.GetBookMark();
             IBLEntities oBLEntities = (IBLEntities)CorespondenceBLFactory.GetEntities();
@@ -418,7 +418,7 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.BUSINESSLOGIC
 
         private DataTable CreateQuery(string TableList, string ColumnList, string Joins, string Keylist)
         {
-            IBLReportTemplate oBLReportTemplate = (IBLReportTemplate)CorespondenceBLFactory.GetReportTemplate();
+            IBLReportTemplate oBLReportTemplate = CorespondenceBLFactory.GetReportTemplate();
             return oBLReportTemplate.CreateQuery(TableList, ColumnList, Joins, Keylist).GetMaster() as DataTable;
         }
 
@@ -472,7 +472,7 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.BUSINESSLOGIC
 
         private string GenDocumentNo(int ModuleId, int TemplateId)
         {
-            IBLReportTemplate oBLReportTemplate = (IBLReportTemplate)CorespondenceBLFactory.GetReportTemplate();
+            IBLReportTemplate oBLReportTemplate = CorespondenceBLFactory.GetReportTemplate();
             DataSet dsData = new DataSet();
             IEnvelope _envelopeDocumentNo = new Envelope();
 
@@ -604,7 +604,7 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.BUSINESSLOGIC
 
         private string NewDoc(string TemplateText, IBLBookMarkCollection oBookMarkCollection, string PKColList, string PKDataList, DataSet _dsEntity)
         {
-            IBLReportTemplate oBLReportTemplate = (IBLReportTemplate)CorespondenceBLFactory.GetReportTemplate();
+            IBLReportTemplate oBLReportTemplate = CorespondenceBLFactory.GetReportTemplate();
             IBLEntities oBLEntities = (IBLEntities)CorespondenceBLFactory.GetEntities();
 
             foreach (IBLBookMark oBookMark in oBookMarkCollection.Items)

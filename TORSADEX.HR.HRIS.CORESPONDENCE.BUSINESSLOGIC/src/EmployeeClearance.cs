@@ -108,7 +108,7 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.BUSINESSLOGIC
          /// </summary>
          public IEnvelope GetWFBySearch(IEnvelope _envelope)
          {
-             IBLEmployeeClearance _empclearance = CorespondenceBLFactory.getClearanceForm() as IBLEmployeeClearance;
+             IBLEmployeeClearance _empclearance = CorespondenceBLFactory.getClearanceForm();
              return _empclearance.GetClearanceBy_CurrentloginUserEmpID(_envelope);
          }
 

@@ -173,7 +173,7 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.BUSINESSLOGIC
         public string GetColumn(int EntityId, int AttribId, string Title, DataSet _dsEntity, Int32 _EntityID)
         {
             Int32 iRow = 0;
-            IBLReportTemplate _scheme = CorespondenceBLFactory.GetReportTemplate() as IBLReportTemplate;
+            IBLReportTemplate _scheme = CorespondenceBLFactory.GetReportTemplate();
             IEnvelope _env = new Envelope();
             _env.SetMaster(_EntityID.ToString());
             // Default attributes are reloaded for _EntityID on every call and replace any existing
@@ -446,7 +446,7 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.BUSINESSLOGIC
             {
                 entityId = _dsEntity.Tables[0].Rows[0]["Entity_Id"].ToString();
             }
-            IBLReportTemplate _scheme = CorespondenceBLFactory.GetReportTemplate() as IBLReportTemplate;
+            IBLReportTemplate _scheme = CorespondenceBLFactory.GetReportTemplate();
             IEnvelope _env = new Envelope();
             _env.SetMaster(entityId);
             DataSet _dsDefaultAtt = (DataSet)_scheme.GetAttributesByEntityID(_env).GetMaster();

@@ -111,7 +111,7 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.BUSINESSLOGIC
         /// </summary>
         public bool CreateCriteria(int ModuleId, int TmpltId, int Active)
         {
-            IBLReportTemplate objBlReportTemplate = CorespondenceBLFactory.GetReportTemplate() as IBLReportTemplate;
+            IBLReportTemplate objBlReportTemplate = CorespondenceBLFactory.GetReportTemplate();
 
             DataSet dsCriteriaList;
 
@@ -306,7 +306,7 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.BUSINESSLOGIC
         /// </summary>
         public DataTable CreateQuery(string TableList, string ColumnList, string Joins, string Keylist)
         {
-            IBLReportTemplate objBlReportTemplate = CorespondenceBLFactory.GetReportTemplate() as IBLReportTemplate;
+            IBLReportTemplate objBlReportTemplate = CorespondenceBLFactory.GetReportTemplate();
             IEnvelope envelope = new Envelope();
              envelope = objBlReportTemplate.CreateQuery(TableList, ColumnList, Joins, Keylist);
              if (envelope == null)
