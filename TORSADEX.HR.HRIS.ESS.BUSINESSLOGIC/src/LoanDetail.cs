@@ -17,14 +17,14 @@ namespace TORSADEX.HR.HRIS.ESS.BUSINESSLOGIC
         {
             // The cast to IDBLoanDetail is needed because the selection methods are not on the
             // base factory type.
-            IDBLoanDetail db = (IDBLoanDetail)EssDataFactory.GetLoan();
+            IDBLoanDetail db = EssDataFactory.GetLoan();
 
             return db.SelectByEmpCode(_empcode, _criteria);
         }
 
         public IEnvelope GetEmpDetail(string _empcode)
         {
-            IDBLoanDetail db = (IDBLoanDetail)EssDataFactory.GetLoan();
+            IDBLoanDetail db = EssDataFactory.GetLoan();
             return db.SelectEmpDetail(_empcode);
         }
 

@@ -54,7 +54,7 @@ namespace TORSADEX.HR.HRIS.ESS.BUSINESSLOGIC
             IDBSaveDB _varOtherOperations = (IDBSaveDB)EssDataFactory.GetsaveDb();
             // SelectByID is reached through ICRUDOperations, so the factory object must implement
             // it as well as IDBSaveDB or this cast throws.
-            return ((ICRUDOperations)_varOtherOperations).SelectByID(_envelope);
+            return _varOtherOperations.SelectByID(_envelope);
           
         }
 
