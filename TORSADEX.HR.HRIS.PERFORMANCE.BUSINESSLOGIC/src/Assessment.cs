@@ -26,7 +26,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC
                 throw new Exception("Assessment ID could not be null or zero");
             }
             IDBAssessment idb = (IDBAssessment)DataFactory.GetAssessment();
-            return ((ICRUDOperations)idb).Create(_envelope);
+            return idb.Create(_envelope);
 
 
         }
@@ -34,7 +34,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC
         public int Edit(IEnvelope _envelope)
         {
             IDBAssessment idb = (IDBAssessment)DataFactory.GetAssessment();
-            return ((ICRUDOperations)idb).Update(_envelope);
+            return idb.Update(_envelope);
         }
 
         /// <summary>
@@ -53,7 +53,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC
         {
             IDBAssessment idb = (IDBAssessment)DataFactory.GetAssessment();
             // The _status argument is not used; RecordStatus.All is always passed.
-            return ((ICRUDOperations)idb).SelectAll(RecordStatus.All);
+            return idb.SelectAll(RecordStatus.All);
         }
 
         #endregion

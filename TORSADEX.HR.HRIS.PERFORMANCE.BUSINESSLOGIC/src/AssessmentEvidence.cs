@@ -14,7 +14,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC
 
         public int Insert( IEnvelope _envelope )
         {
-            ICRUDOperations db = (ICRUDOperations)PerformanceDataFactory.GetAssessmentEvidence();
+            ICRUDOperations db = PerformanceDataFactory.GetAssessmentEvidence();
             AssessmentEvidenceSchema _schema = (AssessmentEvidenceSchema)_envelope.GetMaster();
 
             validate(_schema);
@@ -23,7 +23,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC
 
         public int Edit( IEnvelope _envelope )
         {
-            ICRUDOperations db = (ICRUDOperations)PerformanceDataFactory.GetAssessmentEvidence();
+            ICRUDOperations db = PerformanceDataFactory.GetAssessmentEvidence();
             AssessmentEvidenceSchema _schema = (AssessmentEvidenceSchema)_envelope.GetMaster();
 
             validate(_schema);
@@ -32,13 +32,13 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC
 
         public int Remove( IEnvelope _envelope )
         {
-            ICRUDOperations db = (ICRUDOperations)PerformanceDataFactory.GetAssessmentEvidence();
+            ICRUDOperations db = PerformanceDataFactory.GetAssessmentEvidence();
             return db.Delete( _envelope );
         }
 
         public IEnvelope GetByID( IEnvelope _envelope )
         {
-            ICRUDOperations db = (ICRUDOperations)PerformanceDataFactory.GetAssessmentEvidence();
+            ICRUDOperations db = PerformanceDataFactory.GetAssessmentEvidence();
             return db.SelectByID( _envelope );
         }
 
@@ -56,7 +56,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC
         /// </summary>
         public IEnvelope GetAll(RecordStatus _status)
         {
-            ICRUDOperations db = (ICRUDOperations)PerformanceDataFactory.GetAssessmentEvidence();
+            ICRUDOperations db = PerformanceDataFactory.GetAssessmentEvidence();
             return db.SelectAll( RecordStatus.Active );
         }
 

@@ -15,7 +15,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC
 
         public int Insert( IEnvelope _envelope )
         {
-            ICRUDOperations db = (ICRUDOperations)PerformanceDataFactory.GetAssesmentPaper();
+            ICRUDOperations db = PerformanceDataFactory.GetAssesmentPaper();
             AssessmentPaperSchema _schema = (AssessmentPaperSchema)_envelope.GetMaster();
 
             // Only an exact empty string is rejected; whitespace passes and a null code is not
@@ -29,7 +29,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC
 
         public int Edit( IEnvelope _envelope )
         {
-            ICRUDOperations db = (ICRUDOperations)PerformanceDataFactory.GetAssesmentPaper();
+            ICRUDOperations db = PerformanceDataFactory.GetAssesmentPaper();
             AssessmentPaperSchema _schema = (AssessmentPaperSchema)_envelope.GetMaster();
 
             if (_schema.PaperCode == "")
@@ -44,13 +44,13 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC
         /// </summary>
         public int Remove( IEnvelope _envelope )
         {
-            ICRUDOperations db = (ICRUDOperations)PerformanceDataFactory.GetAssesmentPaper();
+            ICRUDOperations db = PerformanceDataFactory.GetAssesmentPaper();
             return db.Delete( _envelope );
         }
 
         public IEnvelope GetByID( IEnvelope _envelope )
         {
-            ICRUDOperations db = (ICRUDOperations)PerformanceDataFactory.GetAssesmentPaper();
+            ICRUDOperations db = PerformanceDataFactory.GetAssesmentPaper();
             return db.SelectByID( _envelope );
         }
 
@@ -59,7 +59,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC
         /// </summary>
         public IEnvelope GetAll(RecordStatus _status)
         {
-            ICRUDOperations db = (ICRUDOperations)PerformanceDataFactory.GetAssesmentPaper();
+            ICRUDOperations db = PerformanceDataFactory.GetAssesmentPaper();
             return db.SelectAll( RecordStatus.Active );
         }
 

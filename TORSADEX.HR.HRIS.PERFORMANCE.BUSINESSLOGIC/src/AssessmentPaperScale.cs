@@ -36,7 +36,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC
             // If the "as" cast yields null, the ICRUDOperations cast on the next line passes the
             // null through and the call throws NullReferenceException.
             IDBAssessmentPaperScale idb = DataFactory.GetAssessmentPaperScale() as IDBAssessmentPaperScale;
-            return ((ICRUDOperations)idb).SelectAll(RecordStatus.All);
+            return idb.SelectAll(RecordStatus.All);
         }
 
         public IEnvelope SelectByRating(IEnvelope _envelope)

@@ -18,7 +18,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC
             public int Insert(IEnvelope _envelope)
             {
                 ICRUDOperations objdal;
-                objdal = PerformanceDataFactory.GetAssessmentPlaneStage() as ICRUDOperations;
+                objdal = PerformanceDataFactory.GetAssessmentPlaneStage();
                 #region Schema Validoation
                 // If the master is not an AssessmentPlanStageSchema, "as" gives null and the Code
                 // check throws NullReferenceException.
@@ -57,9 +57,9 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC
                 AssessmentPlanSectionSchema schema2 = new AssessmentPlanSectionSchema();
                 // Same object as data; its ID becomes the parent stage ID of every copied section.
                 AssessmentPlanStageSchema data3 = _envelope.GetMaster() as AssessmentPlanStageSchema;
-                IBLAssessmentPlanSection aplanSection = PerformanceBLFactory.GetAssesmentPlanSection() as IBLAssessmentPlanSection;
+                IBLAssessmentPlanSection aplanSection = PerformanceBLFactory.GetAssesmentPlanSection();
                 IDBAssessmentPlanStage objdal = PerformanceDataFactory.GetAssessmentPlaneStage() as IDBAssessmentPlanStage;
-                IBLAssessmentPlanSection aplanSection1 = PerformanceBLFactory.GetAssesmentPlanSection() as IBLAssessmentPlanSection;
+                IBLAssessmentPlanSection aplanSection1 = PerformanceBLFactory.GetAssesmentPlanSection();
                 int rValuePlanStage = 0;
                 int rValueP = 0;
                 int rValuePaper = 0;
@@ -204,7 +204,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC
             IEnvelope _envelope = new Envelope();
             PerformanceDataFactory.GetAssessmentPaperParam();
             IBLOperations _blObject = PerformanceBLFactory.GetAssessmentPaperParam();
-            IBLAssessmentPaperParam _PaperParamObject = (IBLAssessmentPaperParam)PerformanceBLFactory.GetAssessmentPaperParam();
+            IBLAssessmentPaperParam _PaperParamObject = PerformanceBLFactory.GetAssessmentPaperParam();
             _envelope.SetMaster(_paramId);
             DataSet ds = (DataSet)_PaperParamObject.GetByPlanSecId(_envelope).GetMaster();
             int result = 0;
@@ -272,7 +272,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC
         /// </summary>
         public static string getmaxidPaperParam()
         {
-            IBLAssessmentPaperParam _objBL = (IBLAssessmentPaperParam)PerformanceBLFactory.GetAssessmentPaperParam();
+            IBLAssessmentPaperParam _objBL = PerformanceBLFactory.GetAssessmentPaperParam();
             string maxid;
             int _value = _objBL.GetMaxId();
             maxid = _value.ToString();
@@ -305,7 +305,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC
             public int Edit(IEnvelope _envelope)
             {
                 ICRUDOperations objdal;
-                objdal = PerformanceDataFactory.GetAssessmentPlaneStage() as ICRUDOperations;
+                objdal = PerformanceDataFactory.GetAssessmentPlaneStage();
                 #region Schema Validoation
                 AssessmentPlanStageSchema data = _envelope.GetMaster() as AssessmentPlanStageSchema;
                 if (data.Code == "")
@@ -327,14 +327,14 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC
             public int Remove(IEnvelope _envelope)
             {
                 ICRUDOperations objdal;
-                objdal = PerformanceDataFactory.GetAssessmentPlaneStage() as ICRUDOperations;
+                objdal = PerformanceDataFactory.GetAssessmentPlaneStage();
                 return (objdal.Delete(_envelope));
             }
 
             public IEnvelope GetByID(IEnvelope _envelope)
             {
                 ICRUDOperations objdal;
-                objdal = PerformanceDataFactory.GetAssessmentPlaneStage() as ICRUDOperations;
+                objdal = PerformanceDataFactory.GetAssessmentPlaneStage();
                 return (objdal.SelectByID(_envelope));
             }
 
@@ -344,7 +344,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC
             public IEnvelope GetAll(RecordStatus _status)
             {
                 ICRUDOperations objdal;
-                objdal = PerformanceDataFactory.GetAssessmentPlaneStage() as ICRUDOperations;
+                objdal = PerformanceDataFactory.GetAssessmentPlaneStage();
                 return (objdal.SelectAll(RecordStatus.Active));
             }
 

@@ -26,7 +26,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC
             // is not read afterwards.
             BellCurveSchema condition = (BellCurveSchema)_envelope.GetMaster();
            
-            return ((ICRUDOperations)idb).Create(_envelope);
+            return idb.Create(_envelope);
 
         }
         public int InsertHistory(IEnvelope _envelope)
@@ -54,26 +54,26 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC
                 throw new Exception("ID cannot be empty");
             }
             
-            return ((ICRUDOperations)idb).Update(_envelope);
+            return idb.Update(_envelope);
         }
 
         public int Remove(IEnvelope _envelope)
         {
             IDBBellCurve idb = (IDBBellCurve)DataFactory.GetBellCurve();
 
-            return ((ICRUDOperations)idb).Delete(_envelope);
+            return idb.Delete(_envelope);
         }
 
         public IEnvelope GetByID(IEnvelope _envelope)
         {
             IDBBellCurve idb = (IDBBellCurve)DataFactory.GetBellCurve();
-            return ((ICRUDOperations)idb).SelectByID(_envelope);
+            return idb.SelectByID(_envelope);
         }
         public IEnvelope GetAll(RecordStatus _status)
         {
             IDBBellCurve idb = (IDBBellCurve)DataFactory.GetBellCurve();
             // The _status argument is not used; RecordStatus.All is always passed.
-            return ((ICRUDOperations)idb).SelectAll(RecordStatus.All);
+            return idb.SelectAll(RecordStatus.All);
         }
 
         /// <summary>

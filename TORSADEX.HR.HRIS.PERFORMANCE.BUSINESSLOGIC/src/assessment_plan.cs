@@ -22,7 +22,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC
             // The "as" cast yields null rather than throwing if the factory object lacks
             // ICRUDOperations, so a mismatch surfaces as a NullReferenceException at the call
             // below.
-            ICRUDOperations crudOparation = DataFactory.GetPlanEmpJD() as ICRUDOperations;
+            ICRUDOperations crudOparation = DataFactory.GetPlanEmpJD();
             AssessmentPlanEmpJDSchema condition = (AssessmentPlanEmpJDSchema)_envelope.GetMaster();
             // A new GUID string is written into the master record before Create, so any Id the
             // caller supplied is always replaced.
@@ -35,27 +35,27 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC
         public int Edit(IEnvelope _envelope)
         {
 
-            ICRUDOperations crudOparation = DataFactory.GetPlanEmpJD() as ICRUDOperations;
+            ICRUDOperations crudOparation = DataFactory.GetPlanEmpJD();
             
             return crudOparation.Update(_envelope);
         }
 
         public int Remove(IEnvelope _envelope)
         {
-            ICRUDOperations crudOparation = DataFactory.GetPlanEmpJD() as ICRUDOperations;
+            ICRUDOperations crudOparation = DataFactory.GetPlanEmpJD();
            
             return crudOparation.Delete(_envelope);
         }
 
         public IEnvelope GetByID(IEnvelope _envelope)
         {
-            ICRUDOperations crudOparation = DataFactory.GetPlanEmpJD() as ICRUDOperations;
+            ICRUDOperations crudOparation = DataFactory.GetPlanEmpJD();
            
             return crudOparation.SelectByID(_envelope);
         }
         public IEnvelope GetAll(RecordStatus _status)
         {
-            ICRUDOperations crudOparation = DataFactory.GetPlanEmpJD() as ICRUDOperations;
+            ICRUDOperations crudOparation = DataFactory.GetPlanEmpJD();
            
             // The _status argument is not used; RecordStatus.All is always passed to the data
             // layer.
@@ -75,7 +75,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC
         public int Insert(IEnvelope _envelope)
         {
 
-            ICRUDOperations crudOparation = DataFactory.GetAssesmentPlan() as ICRUDOperations;
+            ICRUDOperations crudOparation = DataFactory.GetAssesmentPlan();
             AssessmentPlanSchema condition = (AssessmentPlanSchema)_envelope.GetMaster();
             // Only an empty string is rejected here; a null PlanCode passes this check and reaches
             // Create.
@@ -94,7 +94,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC
         public int Edit(IEnvelope _envelope)
         {
 
-            ICRUDOperations crudOparation = DataFactory.GetAssesmentPlan() as ICRUDOperations;
+            ICRUDOperations crudOparation = DataFactory.GetAssesmentPlan();
             AssessmentPlanSchema condition = (AssessmentPlanSchema)_envelope.GetMaster();
             // Edit checks PlanDescription, while Insert checks PlanTitle, so the two methods
             // enforce different required fields.
@@ -112,14 +112,14 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC
 
         public int Remove(IEnvelope _envelope)
         {
-            ICRUDOperations crudOparation = DataFactory.GetAssesmentPlan() as ICRUDOperations;
+            ICRUDOperations crudOparation = DataFactory.GetAssesmentPlan();
             
             return crudOparation.Delete(_envelope);
         }
 
         public IEnvelope GetByID(IEnvelope _envelope)
         {
-            ICRUDOperations crudOparation = DataFactory.GetAssesmentPlan() as ICRUDOperations;
+            ICRUDOperations crudOparation = DataFactory.GetAssesmentPlan();
            
             return crudOparation.SelectByID(_envelope);
         }
@@ -133,7 +133,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC
         }
         public IEnvelope GetAll(RecordStatus _status)
         {
-            ICRUDOperations crudOparation = DataFactory.GetAssesmentPlan() as ICRUDOperations;
+            ICRUDOperations crudOparation = DataFactory.GetAssesmentPlan();
            
             // The _status argument is not used; RecordStatus.All is always passed.
             return crudOparation.SelectAll(RecordStatus.All);
