@@ -125,8 +125,8 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.DATA
             string str2 = "";
             string sec_id = "";
             string sql = "";
-            str2 = ((IEnvelope)_envelope).GetMaster().ToString();
-            sec_id = ((IEnvelope)_envelope).GetDetail().ToString();
+            str2 = _envelope.GetMaster().ToString();
+            sec_id = _envelope.GetDetail().ToString();
             sql = sql + "  SELECT PRFM_ASMNTPAPERPARAM.*, ";
             sql = sql + "         PRFM_ASMNTPLNSECTION.PLNSCT_TITLE, ";
             sql = sql + "         PRFM_ASMNTPARAM.ASMPRM_ID ,";

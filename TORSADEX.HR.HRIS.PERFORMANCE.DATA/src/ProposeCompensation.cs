@@ -339,7 +339,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.DATA
             DataSet theDataSet;
             IEnvelope _envelope;
 
-            theDataSet = (DataSet)db.ExecuteDataSet(System.Data.CommandType.Text, theSQL);
+            theDataSet = db.ExecuteDataSet(System.Data.CommandType.Text, theSQL);
             _envelope = new Envelope();
             _envelope.SetMaster(theDataSet);
             return _envelope;
@@ -415,7 +415,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.DATA
                theSQL += " PRFM_ACTION.act_status!='Approved' and PRFM_ACTION.act_status!='Reject' and PRFM_ACTION.act_status!='Hold' and PRFM_ACTION.act_status!='Return' AND PRFM_ACTION.req_submit ='" + EscapeQuotes(_empcode) + "' ";
             }
 
-            theDataSet = (DataSet)db.ExecuteDataSet(System.Data.CommandType.Text, theSQL);
+            theDataSet = db.ExecuteDataSet(System.Data.CommandType.Text, theSQL);
             _envelope = new Envelope();
             _envelope.SetMaster(theDataSet);
             return _envelope;
@@ -535,7 +535,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.DATA
                 theSQL += "          ( " + allSec + " = 1 OR SETUP_SECTION.SEC_ID IN ( " + secParams + " ) ) ";
 
             command.CommandText = theSQL;
-            theDataSet = (DataSet)db.ExecuteDataSet(command);
+            theDataSet = db.ExecuteDataSet(command);
             oEnvelop = new Envelope();
             oEnvelop.SetMaster(theDataSet);
             return oEnvelop;
@@ -553,7 +553,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.DATA
 
             DataSet theDataSet;
             IEnvelope oEnvelop;
-            theDataSet = (DataSet)db.ExecuteDataSet(System.Data.CommandType.Text, theSQL);
+            theDataSet = db.ExecuteDataSet(System.Data.CommandType.Text, theSQL);
             oEnvelop = new Envelope();
             oEnvelop.SetMaster(theDataSet);
             return oEnvelop;
@@ -573,7 +573,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.DATA
             sSQL = "Select Max( CONVERT( Int, ACT_ID ) ) as ID from PRFM_ACTION ";
          }
 
-         dataSet = (DataSet)db.ExecuteDataSet(System.Data.CommandType.Text, sSQL);
+         dataSet = db.ExecuteDataSet(System.Data.CommandType.Text, sSQL);
 
          if (dataSet.Tables[0].Rows.Count > 0)
          {
@@ -602,7 +602,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.DATA
          DataSet dataSet;
          sSQL = "Select Max(ACT_CODE) as ID from PRFM_ACTION ";
 
-         dataSet = (DataSet)db.ExecuteDataSet(System.Data.CommandType.Text, sSQL);
+         dataSet = db.ExecuteDataSet(System.Data.CommandType.Text, sSQL);
 
          if (dataSet.Tables[0].Rows.Count > 0)
          {
@@ -646,7 +646,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.DATA
 
          DataSet theDataSet;
 
-         theDataSet = (DataSet)db.ExecuteDataSet(System.Data.CommandType.Text, theSQL);
+         theDataSet = db.ExecuteDataSet(System.Data.CommandType.Text, theSQL);
 
          if (theDataSet.Tables[0].Rows.Count > 0)
          {
@@ -710,7 +710,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.DATA
          DataSet dataSet;
          sSQL = "Select Max(ATHS_ID) as ID from PRFM_ACTION_HIST ";
 
-         dataSet = (DataSet)db.ExecuteDataSet(System.Data.CommandType.Text, sSQL);
+         dataSet = db.ExecuteDataSet(System.Data.CommandType.Text, sSQL);
 
          if (dataSet.Tables[0].Rows.Count > 0)
          {
