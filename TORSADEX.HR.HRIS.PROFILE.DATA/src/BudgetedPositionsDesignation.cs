@@ -67,7 +67,7 @@ namespace TORSADEX.HR.HRIS.PROFILE.DATA
             Database db = DatabaseFactory.CreateDatabase();
             DbCommand dbCommand = db.GetSqlStringCommand("DELETE FROM Setup_BudgetedPositionsDesignation WHERE BPD_ID = " + db.BuildParameterName("BPD_ID"));
             AddParameter(db, dbCommand, "BPD_ID", _id.ToString());
-            int rslt = (int)db.ExecuteNonQuery(dbCommand);
+            int rslt = db.ExecuteNonQuery(dbCommand);
             return rslt;
         }
 
