@@ -61,7 +61,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.BUSINESSLOGIC
                     _envelope.SetDetail(_detaillst);
                 }
 
-                sh.IBLEmployee _iblO = (sh.IBLEmployee)SetupBLFactory.GetEmployee();
+                sh.IBLEmployee _iblO = SetupBLFactory.GetEmployee();
                 // The employee must be inserted first, because the contract needs the employee ID
                 // it produces.
                 if (_iblO.Insert(_envelope) > 0)
@@ -90,7 +90,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.BUSINESSLOGIC
                         // appointed, so the candidate and employee records stay linked.
                         _candidateSchema.EmployeeId = _empSchema.ID;
                         envelope.SetMaster(_candidateSchema);
-                        TORSADEX.HR.HRIS.RECRUITMENT.CORE.IBLCandidate _iblO1 = (IBLCandidate)RecruitmentBLFactory.GetCandidate();
+                        TORSADEX.HR.HRIS.RECRUITMENT.CORE.IBLCandidate _iblO1 = RecruitmentBLFactory.GetCandidate();
                         if (_iblO1.AppointCandidate(envelope) > 0)
                         {
                             _ts.Complete();
@@ -139,7 +139,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.BUSINESSLOGIC
                     _envelope.SetDetail(_detaillst);
                 }
 
-                sh.IBLEmployee _iblO = (sh.IBLEmployee)SetupBLFactory.GetEmployee();
+                sh.IBLEmployee _iblO = SetupBLFactory.GetEmployee();
                 if (_iblO.Edit(_envelope) > 0)
                 {
                     sh.EmployeeSchema _empSchema = (sh.EmployeeSchema)_envelope.GetMaster();
@@ -199,7 +199,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.BUSINESSLOGIC
                     _envelope.SetDetail(_detaillst);
                 }
 
-                sh.IBLEmployee _iblO = (sh.IBLEmployee)SetupBLFactory.GetEmployee();
+                sh.IBLEmployee _iblO = SetupBLFactory.GetEmployee();
                 if (_iblO.Remove(_envelope) > 0)
                 {
                     sh.EmployeeSchema _empSchema = (sh.EmployeeSchema)_envelope.GetMaster();
@@ -216,7 +216,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.BUSINESSLOGIC
                         envelope = new Envelope();
                         
                         envelope.SetMaster(_candidateSchema);
-                        TORSADEX.HR.HRIS.RECRUITMENT.CORE.IBLCandidate _iblO1 = (IBLCandidate)RecruitmentBLFactory.GetCandidate();
+                        TORSADEX.HR.HRIS.RECRUITMENT.CORE.IBLCandidate _iblO1 = RecruitmentBLFactory.GetCandidate();
                         if (_iblO1.AppointCandidate(envelope) > 0)
                         {
                             _ts.Complete();
@@ -235,7 +235,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.BUSINESSLOGIC
         /// </summary>
         public int Insert(IEnvelope envelope)
         {
-            ICRUDOperations iCrudO = (ICRUDOperations)RecruitmentDataFactory.GetContract();
+            ICRUDOperations iCrudO = RecruitmentDataFactory.GetContract();
 
             ContractSchema _contractSchema = (ContractSchema)envelope.GetMaster();
 
@@ -306,7 +306,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.BUSINESSLOGIC
         /// </summary>
         public int Edit(IEnvelope envelope)
         {
-            ICRUDOperations iCrudO = (ICRUDOperations)RecruitmentDataFactory.GetContract();
+            ICRUDOperations iCrudO = RecruitmentDataFactory.GetContract();
 
             ContractSchema _schema = (ContractSchema)envelope.GetMaster();
 
@@ -337,7 +337,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.BUSINESSLOGIC
         /// </summary>
         public int Remove(IEnvelope envelope)
         {
-            ICRUDOperations iCrudO = (ICRUDOperations)RecruitmentDataFactory.GetContract();
+            ICRUDOperations iCrudO = RecruitmentDataFactory.GetContract();
             ContractSchema _schema = (ContractSchema)envelope.GetMaster();
             if (_schema.ContractID <= 0)
             {
@@ -348,13 +348,13 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.BUSINESSLOGIC
 
         public IEnvelope GetByID(IEnvelope envelope)
         {
-            ICRUDOperations iCrudO = (ICRUDOperations)RecruitmentDataFactory.GetContract();
+            ICRUDOperations iCrudO = RecruitmentDataFactory.GetContract();
             return iCrudO.SelectByID(envelope);
         }
 
         public IEnvelope GetAll(RecordStatus _status)
         {
-            ICRUDOperations iCrudO = (ICRUDOperations)RecruitmentDataFactory.GetContract();
+            ICRUDOperations iCrudO = RecruitmentDataFactory.GetContract();
             return iCrudO.SelectAll(RecordStatus.All);
         }
         /// <summary>
@@ -370,7 +370,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.BUSINESSLOGIC
        
         public int InsertEmployee(IEnvelope envelope)
         {
-            ICRUDOperations iCrudO = (ICRUDOperations)SetupDataFactory.GetEmployee();
+            ICRUDOperations iCrudO = SetupDataFactory.GetEmployee();
             return iCrudO.Create(envelope);
         }
 
@@ -415,7 +415,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.BUSINESSLOGIC
         /// </summary>
         public int InsertContractForNewEmployee(IEnvelope envelope)
         {
-            ICRUDOperations iCrudO = (ICRUDOperations)RecruitmentDataFactory.GetContract();
+            ICRUDOperations iCrudO = RecruitmentDataFactory.GetContract();
 
             ContractSchema _contractSchema = (ContractSchema)envelope.GetMaster();
 
@@ -499,7 +499,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.BUSINESSLOGIC
                     _envelope.SetDetail(_detaillst);
                 }
 
-                sh.IBLEmployee _iblO = (sh.IBLEmployee)SetupBLFactory.GetEmployee();
+                sh.IBLEmployee _iblO = SetupBLFactory.GetEmployee();
                 if (_iblO.Insert(_envelope) > 0)
                 {
                     sh.EmployeeSchema _empSchema = (sh.EmployeeSchema)_envelope.GetMaster();
