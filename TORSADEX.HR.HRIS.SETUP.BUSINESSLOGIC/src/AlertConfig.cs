@@ -293,7 +293,7 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
 
         public int EditGroupDetail(IEnvelope _envelope)
         {
-            ICRUDOperations _DB = (ICRUDOperations)STUPDAT.SetupDataFactory.GetAlertConfigDetail();
+            ICRUDOperations _DB = STUPDAT.SetupDataFactory.GetAlertConfigDetail();
             AlertConfigGroupDetailSchema _objSchema = (AlertConfigGroupDetailSchema)_envelope.GetMaster();
 
             return _DB.Update(_envelope);

@@ -173,7 +173,7 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
 
                         // The update tag picks add, edit or delete on the live table; an unknown
                         // tag changes only the approval and pending records.
-                        if (_SecPersonschema.UpdateTag == "Add") { _Result = (_dbSecContactPerson as ICRUDOperations).Create(_envHRMSSyn); }
+                        if (_SecPersonschema.UpdateTag == "Add") { _Result = _dbSecContactPerson.Create(_envHRMSSyn); }
 
                         else if (_SecPersonschema.UpdateTag == "Edit") { _Result = _dbSecContactPerson.UpdateSecContactPersonActual(_envHRMSSyn); }
 
@@ -196,11 +196,11 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
                         {
                             // A family add writes the live row and its approval record; edit and
                             // delete write no approval record here.
-                            _Result = (_dbEmpBDependent as ICRUDOperations).Create(_envHRMSSyn);
+                            _Result = _dbEmpBDependent.Create(_envHRMSSyn);
                             _Result = _dbEmpBDependent.CreateFamilyInfoApprove(_envHRMSSyn);
                         }
                         else if (_FamilyInfoschema.UpdateTag == "Edit") { _Result = _dbEmpBDependent.UpdateFamilyInfoInActualTable(_envHRMSSyn); }
-                        else if (_FamilyInfoschema.UpdateTag == "Delete") { _Result = (_dbEmpBDependent as ICRUDOperations).Delete(_envHRMSSyn); }
+                        else if (_FamilyInfoschema.UpdateTag == "Delete") { _Result = _dbEmpBDependent.Delete(_envHRMSSyn); }
                                                
                         _Result = _dbEmpBDependent.DeleteFromPending(_envHRMSSyn);
 
@@ -359,7 +359,7 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
                     {
                         _envHRMSSyn.SetMaster(_objData);
 
-                        (_idbAdminMail as IBLOperations).Insert(_envHRMSSyn);
+                        _idbAdminMail.Insert(_envHRMSSyn);
                     }
                 }
                 // The insert results are ignored, so a failed mail insert is not reflected in the

@@ -15,7 +15,7 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
         public Int32 Insert(IEnvelope _envelope)
         {
             // All CRUD calls here go through the data object returned by GetHRMSTable.
-            ICRUDOperations _itfDAL = (ICRUDOperations)SetupDataFactory.GetHRMSTable();
+            ICRUDOperations _itfDAL = SetupDataFactory.GetHRMSTable();
 
             HRMSTableSchema _schema = (HRMSTableSchema)_envelope.GetMaster();
 
@@ -25,7 +25,7 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
 
         public Int32 Edit(IEnvelope _envelope)
         {
-            ICRUDOperations _itfDAL = (ICRUDOperations)SetupDataFactory.GetHRMSTable();
+            ICRUDOperations _itfDAL = SetupDataFactory.GetHRMSTable();
 
             HRMSTableSchema _schema = (HRMSTableSchema)_envelope.GetMaster();
 
@@ -36,21 +36,21 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
 
         public Int32 Remove(IEnvelope _envelope)
         {
-            ICRUDOperations _itfDAL = (ICRUDOperations)SetupDataFactory.GetHRMSTable();
+            ICRUDOperations _itfDAL = SetupDataFactory.GetHRMSTable();
 
             return _itfDAL.Delete(_envelope);
         }
 
         public IEnvelope GetByID(IEnvelope _envelope)
         {
-            ICRUDOperations _itfDAL = (ICRUDOperations)SetupDataFactory.GetHRMSTable();
+            ICRUDOperations _itfDAL = SetupDataFactory.GetHRMSTable();
 
             return _itfDAL.SelectByID(_envelope);
         }
 
         public IEnvelope GetAll(RecordStatus _status)
         {
-            ICRUDOperations _itfDAL = (ICRUDOperations)SetupDataFactory.GetHRMSTable();
+            ICRUDOperations _itfDAL = SetupDataFactory.GetHRMSTable();
 
             return _itfDAL.SelectAll(RecordStatus.Active);
 

@@ -31,7 +31,7 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
             OffDaysSchema lst = offDaysSchemaObj.FirstOrDefault<OffDaysSchema>();
              IEnvelope env1= new Envelope();
              env1.SetMaster(lst);
-             (dbOffDays as ICRUDOperations).Delete(env1);
+             dbOffDays.Delete(env1);
              // The old rows are cleared using only the first schema in the list; an empty list
              // makes this null.
              dbOffDays.DeleteOffDays(env1);
@@ -200,7 +200,7 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
                 _envelope.SetMaster(_schema);
                 if ((dbOffDays.SelectGazettedByIdAndYear(_envelope)) > 0)
                {
-                     returnValue = (dbOffDays as ICRUDOperations).Update(_envelope);
+                     returnValue = dbOffDays.Update(_envelope);
                }
                else
                {

@@ -93,7 +93,7 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
         /// </summary>
         public string GetWorkingFromIDbyName(string Name)
         {
-            IDBWorkingFrom _operations = (IDBWorkingFrom)(SetupDataFactory.GetWorkingFrom());
+            IDBWorkingFrom _operations = SetupDataFactory.GetWorkingFrom();
             return _operations.SelectWorkingFromIDbyName(Name);
         }
         #endregion
@@ -227,7 +227,7 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
         /// </summary>
         public int GetMaxCode()
         {
-            IDBWorkingFrom _operations = (IDBWorkingFrom)(SetupDataFactory.GetWorkingFrom()); 
+            IDBWorkingFrom _operations = SetupDataFactory.GetWorkingFrom(); 
             return _operations.SelectMaxCode();
         }
 
