@@ -180,7 +180,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
            DataSet dsResult = dbHRIS.ExecuteDataSet(CommandType.Text, "SELECT * FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = '" + SqlEscape(code.ToString()) + "'");
 
             TORSADEX.HR.HRIS.CORE.IEnvelope envelope = new Envelope();
-            envelope.SetMaster((object)dsResult);
+            envelope.SetMaster(dsResult);
             return envelope;
         }
 
@@ -191,7 +191,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             DataSet dsResult = dbHRIS.ExecuteDataSet(CommandType.Text, "SELECT JBT_ID_ADMIN,JBT_ID_FUNC FROM JPFL_JD WHERE JD_ID='" + SqlEscape(jdID.ToString()) + "'");
 
             TORSADEX.HR.HRIS.CORE.IEnvelope envelope = new Envelope();
-            envelope.SetMaster((object)dsResult);
+            envelope.SetMaster(dsResult);
             return envelope;
         }
 
@@ -220,7 +220,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             DataSet dsResult = dbHRIS.ExecuteDataSet(CommandType.Text, sql);
 
             TORSADEX.HR.HRIS.CORE.IEnvelope envelope = new Envelope();
-            envelope.SetMaster((object)dsResult);
+            envelope.SetMaster(dsResult);
             return envelope;
 
 
@@ -267,7 +267,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             }
             DataSet dsResult = dbHRIS.ExecuteDataSet(CommandType.Text, sql);
             TORSADEX.HR.HRIS.CORE.IEnvelope envelope = new Envelope();
-            envelope.SetMaster((object)dsResult);
+            envelope.SetMaster(dsResult);
             return envelope;
         }
 
@@ -312,7 +312,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             }
             DataSet dsResult = dbHRIS.ExecuteDataSet(CommandType.Text, sql);
             TORSADEX.HR.HRIS.CORE.IEnvelope envelope = new Envelope();
-            envelope.SetMaster((object)dsResult);
+            envelope.SetMaster(dsResult);
             return envelope;
         }
 
@@ -343,7 +343,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             DataSet dsResult = dbHRIS.ExecuteDataSet(CommandType.Text, sql);
 
             TORSADEX.HR.HRIS.CORE.IEnvelope envelope = new Envelope();
-            envelope.SetMaster((object)dsResult);
+            envelope.SetMaster(dsResult);
             return envelope;
         }
 
@@ -363,7 +363,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 
             DataSet dsResult = dbHRIS.ExecuteDataSet(CommandType.Text, sql);
             TORSADEX.HR.HRIS.CORE.IEnvelope envelope = new Envelope();
-            envelope.SetMaster((object)dsResult);
+            envelope.SetMaster(dsResult);
             return envelope;
         }
 
@@ -376,7 +376,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
                   " SELECT MAX(PL_PERIOD) FROM SETUP_EMPLOYEEPLACEMENT empPLAC WHERE empPLAC.EMP_ID=plac.EMP_ID)";
             DataSet dsResult = dbHRIS.ExecuteDataSet(CommandType.Text, sql);
             TORSADEX.HR.HRIS.CORE.IEnvelope envelope = new Envelope();
-            envelope.SetMaster((object)dsResult);
+            envelope.SetMaster(dsResult);
             return envelope;
         }
 
@@ -397,7 +397,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             DataSet dsResult = dbHRIS.ExecuteDataSet(CommandType.Text, sql);
 
             TORSADEX.HR.HRIS.CORE.IEnvelope envelope = new Envelope();
-            envelope.SetMaster((object)dsResult);
+            envelope.SetMaster(dsResult);
             return envelope;
 
         }
@@ -419,7 +419,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             DataSet dsResult = dbHRIS.ExecuteDataSet(CommandType.Text, sql);
 
             TORSADEX.HR.HRIS.CORE.IEnvelope envelope = new Envelope();
-            envelope.SetMaster((object)dsResult);
+            envelope.SetMaster(dsResult);
             return envelope;
         }
 
@@ -429,7 +429,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
            DataSet dsResult = dbHRIS.ExecuteDataSet(CommandType.Text, "SELECT * FROM SETUP_EMPLOYEEPLACEMENT");
 
             TORSADEX.HR.HRIS.CORE.IEnvelope envelope = new Envelope();
-            envelope.SetMaster((object)dsResult);
+            envelope.SetMaster(dsResult);
             return envelope;
         }
 
@@ -467,7 +467,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             DataSet dsResult = dbHRIS.ExecuteDataSet(CommandType.Text, sqlSubCommand);
 
             TORSADEX.HR.HRIS.CORE.IEnvelope envelope = new Envelope();
-            envelope.SetMaster((object)dsResult);
+            envelope.SetMaster(dsResult);
             return envelope;
         }
 
@@ -552,8 +552,8 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 
 
             TORSADEX.HR.HRIS.CORE.IEnvelope envelope = new Envelope();
-            envelope.SetMaster((object)dsEmployeesAll);
-            envelope.SetDetail((object)dsEmpPlacement);
+            envelope.SetMaster(dsEmployeesAll);
+            envelope.SetDetail(dsEmpPlacement);
             return envelope;
 
 
@@ -593,7 +593,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             DataSet dsEmployeesAll = dbHRIS.ExecuteDataSet(CommandType.Text, sql1);
             
             TORSADEX.HR.HRIS.CORE.IEnvelope envelope = new Envelope();
-            envelope.SetMaster((object)dsEmployeesAll);
+            envelope.SetMaster(dsEmployeesAll);
 
             return envelope;
 
@@ -632,7 +632,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             DataSet dsEmployeesAll = dbHRIS.ExecuteDataSet(CommandType.Text, sql1);
 
             TORSADEX.HR.HRIS.CORE.IEnvelope envelope = new Envelope();
-            envelope.SetMaster((object)dsEmployeesAll);
+            envelope.SetMaster(dsEmployeesAll);
             return envelope;
 
 
@@ -667,7 +667,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             DataSet dsEmployee = dbHRIS.ExecuteDataSet(CommandType.Text, sql);
 
             TORSADEX.HR.HRIS.CORE.IEnvelope envelope = new Envelope();
-            envelope.SetMaster((object)dsEmployee);
+            envelope.SetMaster(dsEmployee);
             return envelope;
         }
 
@@ -696,7 +696,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             System.Data.DataSet dsEmployee = dbHRIS.ExecuteDataSet(CommandType.Text, sql);
 
             TORSADEX.HR.HRIS.CORE.IEnvelope envelope = new Envelope();
-            envelope.SetMaster((object)dsEmployee);
+            envelope.SetMaster(dsEmployee);
             return envelope;
         }
 
@@ -713,7 +713,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             DataSet dsEmployee = dbHRIS.ExecuteDataSet(CommandType.Text, sql);
 
             TORSADEX.HR.HRIS.CORE.IEnvelope envelope = new Envelope();
-            envelope.SetMaster((object)dsEmployee);
+            envelope.SetMaster(dsEmployee);
             return envelope;
         }
 
@@ -786,7 +786,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             DataSet dsResult = dbHRIS.ExecuteDataSet(CommandType.Text, sql);
 
             TORSADEX.HR.HRIS.CORE.IEnvelope envelope = new Envelope();
-            envelope.SetMaster((object)dsResult);
+            envelope.SetMaster(dsResult);
             return envelope;
         }
 
@@ -798,7 +798,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             DataSet dsResult = dbHRIS.ExecuteDataSet(CommandType.Text, sql);
 
             TORSADEX.HR.HRIS.CORE.IEnvelope envelope = new Envelope();
-            envelope.SetMaster((object)dsResult);
+            envelope.SetMaster(dsResult);
             return envelope;
         }
 
@@ -833,7 +833,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 
             DataSet dsSetupMembership = dbHRIS.ExecuteDataSet(CommandType.Text, strCondition);
             IEnvelope envelope = new Envelope();
-            envelope.SetMaster((object)dsSetupMembership);
+            envelope.SetMaster(dsSetupMembership);
             return envelope;
         }
 
@@ -859,7 +859,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 
             DataSet dsSetupMembership = dbHRIS.ExecuteDataSet(CommandType.Text, strCondition);
             IEnvelope envelope = new Envelope();
-            envelope.SetMaster((object)dsSetupMembership);
+            envelope.SetMaster(dsSetupMembership);
             return envelope;
 
         }
@@ -886,7 +886,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 
             DataSet dsSetupMembership = dbHRIS.ExecuteDataSet(CommandType.Text, strCondition);
             IEnvelope envelope = new Envelope();
-            envelope.SetMaster((object)dsSetupMembership);
+            envelope.SetMaster(dsSetupMembership);
             return envelope;
 
         }
@@ -1120,7 +1120,7 @@ AND ( SETUP_EMPLOYEEPLACEMENT.PL_PERIOD     =
             dbHRIS.AddInParameter(command, "EMP_CODE", DbType.String, empCode);
             DataSet dsSetupMembership = dbHRIS.ExecuteDataSet(command);
             IEnvelope envelope = new Envelope();
-            envelope.SetMaster((object)dsSetupMembership);
+            envelope.SetMaster(dsSetupMembership);
             return envelope;
 
         }
