@@ -111,14 +111,14 @@ namespace TORSADEX.HR.HRIS.TND.BUSINESSLOGIC
 
                     objCoreEnvelopSelect.SetMaster(cCostSchema);
                     // The row count of the first table decides between Update and Create.
-                    DataSet DS = (DataSet)((ICRUDOperations)objIDBOperations).SelectByID(objCoreEnvelopSelect).GetMaster();
+                    DataSet DS = (DataSet)objIDBOperations.SelectByID(objCoreEnvelopSelect).GetMaster();
 
                     // The same envelopes are reused on each pass, with the master replaced each
                     // time.
                     if (DS.Tables[0].Rows.Count > 0)
                     {
                         objCoreEnvelopInsert.SetMaster(_masterobj);
-                        queryStatus = ((ICRUDOperations)objIDBOperations).Update(objCoreEnvelopInsert);
+                        queryStatus = objIDBOperations.Update(objCoreEnvelopInsert);
                     }
                     else
                     {
@@ -128,7 +128,7 @@ namespace TORSADEX.HR.HRIS.TND.BUSINESSLOGIC
                         objCoreEnvelopInsert.SetMaster(_masterobj);
                         // Each entry is written by its own call, with no transaction around the
                         // loop, so earlier writes stay when a later one throws.
-                        queryStatus = ((ICRUDOperations)objIDBOperations).Create(objCoreEnvelopInsert);
+                        queryStatus = objIDBOperations.Create(objCoreEnvelopInsert);
                     }
                 }
             }
