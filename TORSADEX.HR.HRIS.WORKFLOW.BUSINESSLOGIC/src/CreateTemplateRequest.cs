@@ -215,7 +215,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.BUSINESSLOGIC
         {
             IDBCreateTemplateRequest dbco = (IDBCreateTemplateRequest)WFDataFactory.GetCreateTemplateRequest();
             List<object> _detail = (List<object>)_envelope.GetDetail();
-            IEnvelope _obgEnvelope = (IEnvelope)new Envelope();
+            IEnvelope _obgEnvelope = new Envelope();
             int _result = 0;
             foreach (object item in _detail)
             {

@@ -55,7 +55,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.BUSINESSLOGIC
                     // replace never carry over.
                     schWfTp.SerialNo = Guid.NewGuid().ToString();
                     envDetail.SetMaster(objScema);
-                    ((TORSADEX.HR.HRIS.CORE.ICRUDOperations)dbWfTmp).Create(envDetail);
+                        dbWfTmp.Create(envDetail);
                 }
             }
             // Returns 1 for any non-null list, empty included, whatever the individual Create
@@ -77,7 +77,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.BUSINESSLOGIC
                     if (objScema is WFModifyActorSchema)
                     {
                         envDetail.SetMaster(objScema);
-                        ((TORSADEX.HR.HRIS.CORE.ICRUDOperations)dbWfTmp).Delete(envDetail);
+                        dbWfTmp.Delete(envDetail);
 
                     }
                 }
