@@ -187,7 +187,7 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.Tests
             Assert.Equal("Refence #", entities.GetNameByTitle(" reference # "));
             Assert.Equal(1, entities.GetIdByDesc("'employee'"));
             Assert.Single(Table(entities.GetAllPrimaryEntities()).Select("ENTITY_ID = 1"));
-            Assert.Single(Table(((IBLReportTemplate)CorespondenceBLFactory.GetReportTemplate()).GetExternalRefrences()).Select("ENTITY_ID = 2"));
+            Assert.Single(Table(CorespondenceBLFactory.GetReportTemplate().GetExternalRefrences()).Select("ENTITY_ID = 2"));
         }
 
         [Fact]

@@ -140,7 +140,7 @@ namespace TORSADEX.HR.HRIS.SETUP.Tests
         {
             string code;
             string emp = NewEmployee(out code);
-            IBLEmpFamilyInfo bl = (IBLEmpFamilyInfo)SetupBLFactory.GetEmpFamInfo();
+            IBLEmpFamilyInfo bl = SetupBLFactory.GetEmpFamInfo();
             var member = new EmpFamilyInfoSchema { EmployeeID = emp, SequenceNumber = bl.GetNextEmployeeCustomOtherCardInfoBySeqNo(emp), EFIName = "Ali Khan", Relation = "4",
                 NextofKin = true, Address = "Street 1", DateOfBirht = new DateTime(2010, 5, 1), Remarks = "", Faxno = "-", Blood = "1", EMAIL = "ali@example.org", EFIEMPcode = "-" };
             Assert.Equal(1, bl.Insert(Env(member)));
@@ -317,7 +317,7 @@ namespace TORSADEX.HR.HRIS.SETUP.Tests
             int active = bl.GetActivePeriodID();
             Assert.True(active > 0);
             Assert.Equal(active, Convert.ToInt32(Table(bl.GetActivePeriod()).Rows[0]["CLP_ID"]));
-            DataRow period = Table(((IBLOperations)bl).GetAll(RecordStatus.All)).Select("CLP_ID = " + active)[0];
+            DataRow period = Table(bl.GetAll(RecordStatus.All)).Select("CLP_ID = " + active)[0];
             Assert.Equal(active, bl.GetPeriodByDate(((DateTime)period["CLP_DATESTART"]).AddDays(1)));
         }
 

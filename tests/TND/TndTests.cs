@@ -126,7 +126,7 @@ public class TndTests
     [Fact]
     public void EmployeeRecommendationGetsTheNextCode()
     {
-        IBLTRecommendation bl = (IBLTRecommendation)TndBLFactory.GetTRecommendation();
+        IBLTRecommendation bl = TndBLFactory.GetTRecommendation();
         var tr = new TRecommendationSchema { TrCode = 900000 + new Random().Next(99999), EmpID = "E1", FNAID = "F1", CRSID = "C1", ModuleName = "m", priority = "High",
             ExpectedDate = DateTime.Today.AddDays(30), RequestDate = DateTime.Today };
         Assert.Equal(1, bl.Insert(Env(tr)));

@@ -301,7 +301,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                     f + "txtIssueDateAdd$dateInput", "2020-01-10", f + "txtExpiryDateAdd$dateInput", "2030-01-10", f + "txtAddIssuePlace", "Town" };
                 site.PostBack("", licence);
                 Assert.Contains("Please Select Driving Licence Country", site.Html);
-                site.PostBack("", (string[])licence.Concat(new[] { f + "ddlAddCountry", id }).ToArray());
+                site.PostBack("", licence.Concat(new[] { f + "ddlAddCountry", id }).ToArray());
                 Assert.Equal(id, Scalar("SELECT CON_ID FROM SETUP_EMP_DRIVINGLICENSE WHERE EDL_NUMBER = '" + id + "'"));
                 Assert.Contains(">" + id + "</span>", site.Html);
             }

@@ -117,7 +117,7 @@ public class TemplateTests
     public void TemplateRequestTablesAreMadeFilledAndDropped()
     {
         IBLWFTemplate bl = WFBLFactory.GetWFTemplate();
-        IBLCreateTemplateRequest req = (IBLCreateTemplateRequest)WFBLFactory.GetCreateTemplateRequest();
+        IBLCreateTemplateRequest req = WFBLFactory.GetCreateTemplateRequest();
         WFTemplateSchema tmp = NewTemplate("Req " + Unique());
         bl.Insert(Env(tmp));
         string table = "T_" + tmp.WFTemplateName.Replace(" ", "_").ToUpper(), history = "H_" + table.Substring(2);
