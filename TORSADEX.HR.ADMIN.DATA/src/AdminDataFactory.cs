@@ -161,8 +161,7 @@ namespace TORSADEX.HR.ADMIN.DATA
             }
 
             cmd.CommandText = Query;
-            int result = db.ExecuteNonQuery(cmd);
-            return result;
+            return db.ExecuteNonQuery(cmd);
         }
 
         public int Update(IEnvelope _envelope)
@@ -179,8 +178,7 @@ namespace TORSADEX.HR.ADMIN.DATA
             Query = Query + " MQ_TYPE = " + QueryParameters.Add(db, cmd, "p_type", Mails.MailQueueType);
             Query = Query + " WHERE MQ_ID = " + QueryParameters.Add(db, cmd, "p_id", Mails.MailQueueID);
             cmd.CommandText = Query;
-            int result = db.ExecuteNonQuery(cmd);
-            return result;
+            return db.ExecuteNonQuery(cmd);
         }
 
         public int Delete(IEnvelope _envelope)
@@ -189,8 +187,7 @@ namespace TORSADEX.HR.ADMIN.DATA
             Database db = DatabaseFactory.CreateDatabase();
             DbCommand cmd = db.DbProviderFactory.CreateCommand();
             cmd.CommandText = "DELETE FROM ADMIN_MAILQUEUE WHERE MQ_ID = " + QueryParameters.Add(db, cmd, "p_id", Str.ToString());
-            int result = db.ExecuteNonQuery(cmd);
-            return result;
+            return db.ExecuteNonQuery(cmd);
         }
 
         public IEnvelope SelectByID(IEnvelope _envelope)
@@ -250,8 +247,7 @@ namespace TORSADEX.HR.ADMIN.DATA
             Query = Query + "," + Utilities.GetCurrentCompanyID() + ")";
 
             cmd.CommandText = Query;
-            int result = db.ExecuteNonQuery(cmd);
-            return result;
+            return db.ExecuteNonQuery(cmd);
         }
 
         public void GetAccessGroupForAdmin(string Email) {
@@ -291,8 +287,7 @@ namespace TORSADEX.HR.ADMIN.DATA
             Query = Query + " USER_SEQANSWER = " + QueryParameters.Add(db, cmd, "p_answer", AdminUsers.SecretAnswer);
             Query = Query + " WHERE USER_ID = " + QueryParameters.Add(db, cmd, "p_user_id", AdminUsers.UserID);
             cmd.CommandText = Query;
-            int result = db.ExecuteNonQuery(cmd);
-            return result;
+            return db.ExecuteNonQuery(cmd);
         }
 
         public int Delete(IEnvelope _envelope)
@@ -301,8 +296,7 @@ namespace TORSADEX.HR.ADMIN.DATA
             Database db = DatabaseFactory.CreateDatabase();
             DbCommand cmd = db.DbProviderFactory.CreateCommand();
             cmd.CommandText = "DELETE FROM ADMIN_USERS WHERE USER_ID = " + QueryParameters.Add(db, cmd, "p_user_id", Str.ToString());
-            int result = db.ExecuteNonQuery(cmd);
-            return result;
+            return db.ExecuteNonQuery(cmd);
         }
 
         public IEnvelope SelectByID(IEnvelope _envelope)
