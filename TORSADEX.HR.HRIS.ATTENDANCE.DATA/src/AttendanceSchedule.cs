@@ -55,8 +55,7 @@ namespace TORSADEX.HR.HRIS.ATTENDANCE.DATA
             sqlCom += entity.LateInAllowed == -1 ? "NULL," : "" + entity.LateInAllowed + ",";
             sqlCom += entity.EarlOutAllowed == -1 ? "NULL," : "" + entity.EarlOutAllowed + ",";
             sqlCom += string.IsNullOrEmpty(entity.LeaveTypeID) ? "NULL)" : "'" + EscapeSql(entity.LeaveTypeID) + "')";
-            int res=db.ExecuteNonQuery(System.Data.CommandType.Text, sqlCom);  
-            return res;
+            return db.ExecuteNonQuery(System.Data.CommandType.Text, sqlCom);
         }
         
         public int UpdateScheduleByDateAndEmpId(IEnvelope _envelope)
@@ -95,8 +94,7 @@ namespace TORSADEX.HR.HRIS.ATTENDANCE.DATA
             SQLcom.Append(" ATD_REMARKS ='" + entity.Remarks.Replace("'", "''") + "'");
             SQLcom.Append(" WHERE ASS_ID ='" + entity.ID + "'");
 
-            int result = db.ExecuteNonQuery(CommandType.Text, SQLcom.ToString());
-            return result;
+            return db.ExecuteNonQuery(CommandType.Text, SQLcom.ToString());
         }
 
         public int Update(IEnvelope _envelope)
@@ -124,8 +122,7 @@ namespace TORSADEX.HR.HRIS.ATTENDANCE.DATA
             SQLcom.Append(" LT_ID = '" + EscapeSql(entity.LeaveTypeID)+"'");
             SQLcom.Append(" WHERE ASS_ID ='" + entity.ID + "'");
 
-            int result = db.ExecuteNonQuery(CommandType.Text, SQLcom.ToString());
-            return result;
+            return db.ExecuteNonQuery(CommandType.Text, SQLcom.ToString());
         }
 
         public int UpdateLeaveTypeOnPosting(IEnvelope _envelope)
@@ -153,8 +150,7 @@ namespace TORSADEX.HR.HRIS.ATTENDANCE.DATA
                 SQLcom.Append(" WHERE ATD_SCHEDULE_DATE = CONVERT(VARCHAR(10), '" + entity.ScheduleDate.ToString("MM/dd/yyyy") + "', 101) AND EMP_ID='" + entity.EmployeeID.Replace("'", "''") + "'" + " AND ATD_NONWORKING_SHIFT=0");
             }
 
-            int result = db.ExecuteNonQuery(CommandType.Text, SQLcom.ToString());
-            return result;
+            return db.ExecuteNonQuery(CommandType.Text, SQLcom.ToString());
              
         }
 
@@ -202,8 +198,7 @@ namespace TORSADEX.HR.HRIS.ATTENDANCE.DATA
                 SQLcom.Append(" WHERE ATD_SCHEDULE_DATE = CONVERT(VARCHAR(10), '" + entity.ScheduleDate.ToString("MM/dd/yyyy") + "', 101) AND EMP_ID='" + entity.EmployeeID.Replace("'", "''") + "'" + " AND ATD_NONWORKING_SHIFT=0");                
             }
 
-            int result = db.ExecuteNonQuery(CommandType.Text, SQLcom.ToString());
-            return result;
+            return db.ExecuteNonQuery(CommandType.Text, SQLcom.ToString());
         }
         
         private void GetData(IEnvelope _envelope) {
@@ -321,8 +316,7 @@ namespace TORSADEX.HR.HRIS.ATTENDANCE.DATA
                 SQLcom.Append(" WHERE ATD_SCHEDULE_DATE = CONVERT(VARCHAR(10), '" + entity.ScheduleDate.ToString("MM/dd/yyyy") + "', 101) AND EMP_ID='" + entity.EmployeeID.Replace("'", "''") + "'");
             }
 
-            int result = db.ExecuteNonQuery(CommandType.Text, SQLcom.ToString());
-            return result;
+            return db.ExecuteNonQuery(CommandType.Text, SQLcom.ToString());
         }
 
         public int Delete(IEnvelope _envelope)
@@ -862,8 +856,7 @@ namespace TORSADEX.HR.HRIS.ATTENDANCE.DATA
                 SQLcom.Append(" WHERE ASS_ID ='" + entity.ID + "' AND EMP_ID ='" + EscapeSql(entity.EmployeeID) + "'");
             }
 
-            int result = db.ExecuteNonQuery(CommandType.Text, SQLcom.ToString());
-            return result;
+            return db.ExecuteNonQuery(CommandType.Text, SQLcom.ToString());
         }
 
         public IEnvelope SelectLeaveTypeByEmpId(string _emp)
@@ -915,8 +908,7 @@ namespace TORSADEX.HR.HRIS.ATTENDANCE.DATA
              SQLcom.Append("UPDATE leave_detail SET ");
              SQLcom.Append(" ld_ileave =" + entity.NoOfLeaves );
              SQLcom.Append(" where ld_semployee='" + EscapeSql(entity.EmployeeCode) + "' and ld_iperiod= " + entity.PeriodID + " and ld_ileave_year='" + entity.LeaveYear + "' and ld_sleave_type='" + EscapeSql(entity.LeaveTypeCode) + "' and ld_icashed_leaves=0");
-             int result = db.ExecuteNonQuery(CommandType.Text, SQLcom.ToString());
-             return result;
+             return db.ExecuteNonQuery(CommandType.Text, SQLcom.ToString());
 
     }
    
@@ -960,8 +952,7 @@ namespace TORSADEX.HR.HRIS.ATTENDANCE.DATA
                       leave_detail ON LEAVE_FORM_DETAIL.LFD_SEMPLOYEE = leave_detail.ld_semployee WHERE     (LEAVE_FORM_DETAIL.LFD_SEMPLOYEE = '" + EscapeSql(entity.EmployeeCode) + @"' 
                     ) and leave_detail.ld_ileave_year='" + entity.LeaveYear + "' and LEAVE_FORM_DETAIL.lfd_sleave_type='" + EscapeSql(entity.LeaveTypeCode) + "') as Count";
             }
-            DataSet entitiesDS1 = db.ExecuteDataSet(CommandType.Text, sqlCom);
-            return entitiesDS1;
+            return db.ExecuteDataSet(CommandType.Text, sqlCom);
         }
         public DataSet Select_From_LeaveDetail(IEnvelope _envelope) {
             AttendanceScheduleSchema entity = (AttendanceScheduleSchema)_envelope.GetMaster();
@@ -969,8 +960,7 @@ namespace TORSADEX.HR.HRIS.ATTENDANCE.DATA
             string sqlCom = string.Empty;
             sqlCom = @"select * from leave_detail where ld_semployee='" + EscapeSql(entity.EmployeeCode) + @"' 
                      and ld_iperiod= " + entity.PeriodID + " and ld_ileave_year='" + entity.LeaveYear + "' and ld_sleave_type='" + EscapeSql(entity.LeaveTypeCode) + "' and ld_icashed_leaves=0";
-            DataSet entitiesDS1 = db.ExecuteDataSet(CommandType.Text, sqlCom);
-            return entitiesDS1;
+            return db.ExecuteDataSet(CommandType.Text, sqlCom);
         }
      
          public int CreateLeavesInLeaveDetailOnPosting(IEnvelope _envelope)
@@ -989,8 +979,7 @@ namespace TORSADEX.HR.HRIS.ATTENDANCE.DATA
                   SQLcom.Append(" '" + EscapeSql(entity.LeaveTypeCode) + "',");
                   SQLcom.Append(" 0)");
                
-                int result = db.ExecuteNonQuery(CommandType.Text, SQLcom.ToString());
-                return result;
+                return db.ExecuteNonQuery(CommandType.Text, SQLcom.ToString());
         }
 
          public int CreateLeavesInRosterOnPosting(IEnvelope _envelope)
@@ -1010,8 +999,7 @@ namespace TORSADEX.HR.HRIS.ATTENDANCE.DATA
              SQLcom.Append(" '" + EscapeSql(entity.LeaveTypeCode) + "' ,");
              SQLcom.Append(entity.HalfLeave + ")");
 
-             int result = db.ExecuteNonQuery(CommandType.Text, SQLcom.ToString());
-             return result;
+             return db.ExecuteNonQuery(CommandType.Text, SQLcom.ToString());
          }
 
          public int SelectFromHRRosterDetail(IEnvelope _envelope)
@@ -1041,8 +1029,7 @@ namespace TORSADEX.HR.HRIS.ATTENDANCE.DATA
              sqlCom = "UPDATE hr_roster_detail SET ";
              sqlCom += " rsd_sleavetype ='" + EscapeSql(entity.LeaveTypeCode) + "' ,  rsd_ihalf_day = " + entity.HalfLeave;
              sqlCom += " where rsd_semployee='" + EscapeSql(entity.EmployeeCode) + "' and rsd_iday=" + entity.RosterIday + " and rsd_iperiod=" + entity.PeriodID + "  and rsd_iserial=1 and   cast(rsd_dateentrytime as Date) =   cast(" + GlobalVariableClass.SetDateFormat(entity.ScheduleDate) + " as Date)";
-             int result = db.ExecuteNonQuery(CommandType.Text, sqlCom.ToString());
-             return result;
+             return db.ExecuteNonQuery(CommandType.Text, sqlCom.ToString());
 
          }
 

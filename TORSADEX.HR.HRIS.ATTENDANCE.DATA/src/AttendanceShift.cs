@@ -207,9 +207,7 @@ namespace TORSADEX.HR.HRIS.ATTENDANCE.DATA
                 #endregion
             }
 
-            int iRet = oDatabase.ExecuteNonQuery(System.Data.CommandType.Text, sStart + sSql);
-
-            return iRet;
+            return oDatabase.ExecuteNonQuery(System.Data.CommandType.Text, sStart + sSql);
 
         }//end of create
 

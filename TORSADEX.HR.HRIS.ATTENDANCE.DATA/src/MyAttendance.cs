@@ -52,9 +52,7 @@ namespace TORSADEX.HR.HRIS.ATTENDANCE.DATA
             strQuery += schemaMaster.Status == -1 ? "NULL," : schemaMaster.Status + ",";
             strQuery += string.IsNullOrEmpty(schemaMaster.LeaveTypeID) ? "NULL)" : "'" + schemaMaster.LeaveTypeID.Replace("'", "''") + "')";
 
-            int result = database.ExecuteNonQuery(CommandType.Text, strQuery);
-
-            return result;
+            return database.ExecuteNonQuery(CommandType.Text, strQuery);
 
         }
         /// <summary>
@@ -88,9 +86,7 @@ namespace TORSADEX.HR.HRIS.ATTENDANCE.DATA
             strUpdateMyAttendance.Append(" WHERE ASS_ID ='" + schemaMaster.ID + "'");
 
 
-            int result = database.ExecuteNonQuery(CommandType.Text, strUpdateMyAttendance.ToString());
-
-            return result;
+            return database.ExecuteNonQuery(CommandType.Text, strUpdateMyAttendance.ToString());
         }
 
 
@@ -449,9 +445,7 @@ namespace TORSADEX.HR.HRIS.ATTENDANCE.DATA
                 strUpdateMyAttendance.Append(" AND  CONVERT(VARCHAR(10), ATD_SCHEDULE_DATE, 101) = CONVERT(VARCHAR(10), '" + schemaMaster.ScheduleDate.ToString("MM/dd/yyyy") + "', 101)");
             }
 
-            int result = database.ExecuteNonQuery(CommandType.Text, strUpdateMyAttendance.ToString());
-
-            return result;
+            return database.ExecuteNonQuery(CommandType.Text, strUpdateMyAttendance.ToString());
         }
 
         public IEnvelope SelectLeaveTypeByEmpId(string _emp)
