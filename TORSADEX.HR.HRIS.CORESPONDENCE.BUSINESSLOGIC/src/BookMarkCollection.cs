@@ -144,8 +144,7 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.BUSINESSLOGIC
             { 
                 if(strValue[i].Trim() == FindValue.Trim())
                 {
-                    int IndexValue = Source.IndexOf(strValue[i].Trim());
-                    return IndexValue;
+                    return Source.IndexOf(strValue[i].Trim());
                 }
             }
             return 0;

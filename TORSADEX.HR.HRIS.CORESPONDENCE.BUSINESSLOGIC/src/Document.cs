@@ -557,8 +557,7 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.BUSINESSLOGIC
 
         private string Mid(string s, int a)
         {
-            string returnValue = s.Substring(a - 1);
-            return returnValue;
+            return s.Substring(a - 1);
         }
 
         private string GetKeyColumns(DataTable dtKeys)
@@ -630,9 +629,7 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.BUSINESSLOGIC
                 }
             }
 
-            string DocText = oBLReportTemplate.ReplaceAllBookMarks(TemplateText, oBookMarkCollection);
-
-            return DocText;
+            return oBLReportTemplate.ReplaceAllBookMarks(TemplateText, oBookMarkCollection);
         }
 
         private void Add(int ModuleId, int TemplateId, string DocumentText, string KeyColList, string KeyList)

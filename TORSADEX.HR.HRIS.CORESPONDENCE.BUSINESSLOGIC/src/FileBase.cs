@@ -46,9 +46,7 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.BUSINESSLOGIC
 
         public string Save(string FileAddress, string OrigionalText, string NewText)
         {
-            string ret="";
-
-            return ret;
+            return "";
         }
 
         public string AssembleHTML(string OrigionalText, string NewText)
