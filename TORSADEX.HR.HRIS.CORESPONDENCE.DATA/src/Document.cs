@@ -180,9 +180,7 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.DATA
                 // The ID is inserted unquoted, as a number.
                 szSqlText += "  Where ( RPT_DOCUMENT.DOC_ID =  " + oItem.ID.ToString() + " )";
 
-                int liRowAffected = _Database.ExecuteNonQuery( CommandType.Text, szSqlText );
-
-                return liRowAffected;
+                return _Database.ExecuteNonQuery( CommandType.Text, szSqlText );
             }
             catch( Exception exp )
             {
@@ -440,8 +438,7 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.DATA
                     szSqlText += "  Where RPT_DOCUMENT.DOC_ID in ( " + QuoteList( _DocCodes ) + " )";
                 }
 
-                int liRowAffected = _Database.ExecuteNonQuery( CommandType.Text, szSqlText );
-                return liRowAffected;
+                return _Database.ExecuteNonQuery( CommandType.Text, szSqlText );
             }
             catch( Exception exp )
             {

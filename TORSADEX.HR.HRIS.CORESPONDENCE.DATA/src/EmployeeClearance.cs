@@ -83,9 +83,7 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.DATA
                 loDB.AddInParameter(loCommand, "ClrModifiedby", DbType.String, loSchema.ClrModifiedby);
                 loDB.AddInParameter(loCommand, "EmpAct_Code", DbType.String, _envelope.ID);
 
-                int i = loDB.ExecuteNonQuery(loCommand);
-
-                return i;
+                return loDB.ExecuteNonQuery(loCommand);
             }
             catch (Exception ex)
             {
@@ -116,9 +114,7 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.DATA
                 loDB.AddInParameter(loCommand, "Emp_Code", DbType.String, EmpCode);
                 loDB.AddInParameter(loCommand, "EmpAct_Code", DbType.String, EmpAct_Code);
 
-                int i = loDB.ExecuteNonQuery(loCommand);
-
-                return i;
+                return loDB.ExecuteNonQuery(loCommand);
             }
             catch (Exception ex)
             {

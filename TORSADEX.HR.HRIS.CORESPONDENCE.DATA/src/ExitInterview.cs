@@ -86,9 +86,7 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.DATA
             DbCommand _command = _database.GetSqlStringCommand(query);
             AddText(_database, _command, "Emp_ID", _schema.Emp_Id);
 
-            int result = _database.ExecuteNonQuery(_command);
-
-            return result;
+            return _database.ExecuteNonQuery(_command);
 
         }
         public IEnvelope SelectAll(RecordStatus _status)
@@ -137,8 +135,7 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.DATA
                 AddText(_database, _command, "Ext_Email_Status", _schema.Ext_Email_Status);
                 AddText(_database, _command, "Emp_Code", _schema.Emp_Code);
 
-                int result = _database.ExecuteNonQuery(_command);
-                return result;
+                return _database.ExecuteNonQuery(_command);
             }
             catch (Exception _exc)
             {

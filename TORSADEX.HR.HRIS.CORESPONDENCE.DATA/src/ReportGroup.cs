@@ -45,8 +45,7 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.DATA
             database.AddInParameter(command, "@RptGrp_Code", DbType.String, objGroup.ReportGroupCode);
             database.AddInParameter(command, "@RptGrp_Title", DbType.String, objGroup.ReportGroupTitle);
             database.AddInParameter(command, "@RptGrp_Description", DbType.String, objGroup.ReportGroupDescription);
-            int result = database.ExecuteNonQuery(command);
-            return result;
+            return database.ExecuteNonQuery(command);
         }
 
         public int Update(IEnvelope _envelope)
@@ -69,8 +68,7 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.DATA
             database.AddInParameter(command, "@RptGrp_Title", DbType.String, objGroup.ReportGroupTitle);
             database.AddInParameter(command, "@RptGrp_Description", DbType.String, objGroup.ReportGroupDescription);
             database.AddInParameter(command, "@RptGrp_Id", DbType.String, objGroup.ReportGroupID);
-            int result = database.ExecuteNonQuery(command);
-            return result;
+            return database.ExecuteNonQuery(command);
         }
 
         public int Delete(IEnvelope _envelope)
@@ -80,8 +78,7 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.DATA
             Database database = DatabaseFactory.CreateDatabase();
             DbCommand command = database.GetSqlStringCommand("DELETE FROM RPT_GROUP WHERE RptGrp_Id = @RptGrp_Id");
             database.AddInParameter(command, "@RptGrp_Id", DbType.String, groupID.ToString());
-            int result = database.ExecuteNonQuery(command);
-            return result;
+            return database.ExecuteNonQuery(command);
         }
 
         public IEnvelope SelectByID(IEnvelope _envelope)

@@ -187,8 +187,7 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.DATA
                     sqlCommand = sqlCommand + ")";
 
 
-                    int RowsAffected = dbHRMS.ExecuteNonQuery(CommandType.Text, sqlCommand);
-                    return RowsAffected;
+                    return dbHRMS.ExecuteNonQuery(CommandType.Text, sqlCommand);
 
                 }
                 catch (Exception exp)
@@ -302,8 +301,7 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.DATA
                     sqlCommand = sqlCommand + "Tmplt_GeneralCorrespondence = '" + oSchema.GeneralCorrespondence + "'";
                     sqlCommand = sqlCommand + " WHERE Tmplt_Id = '" + oSchema.ID + "'";
 
-                    int RowsAffected = dbHRMS.ExecuteNonQuery(CommandType.Text, sqlCommand);
-                    return RowsAffected;
+                    return dbHRMS.ExecuteNonQuery(CommandType.Text, sqlCommand);
 
                 }
                 catch (Exception exp)
@@ -317,8 +315,7 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.DATA
         {
             string strMasterID = (string)_envelope.GetMaster();
             Database dbHRMS = DatabaseFactory.CreateDatabase();
-            int RowsAffected = dbHRMS.ExecuteNonQuery(CommandType.Text, "DELETE FROM RPT_TEMPLATE WHERE Tmplt_Id = '" + strMasterID.ToString() + "'");
-            return RowsAffected;
+            return dbHRMS.ExecuteNonQuery(CommandType.Text, "DELETE FROM RPT_TEMPLATE WHERE Tmplt_Id = '" + strMasterID.ToString() + "'");
         }
 
         public IEnvelope SelectByID(IEnvelope _envelope)

@@ -94,8 +94,7 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.DATA
             Database db = DatabaseFactory.CreateDatabase();
             DbCommand command = db.GetSqlStringCommand("DELETE FROM RPT_TMPLTSELECTIONCRITERIA WHERE TPTSNCR_ID = " + db.BuildParameterName("TPTSNCR_ID"));
             db.AddInParameter(command, "TPTSNCR_ID", DbType.String, id.ToString());
-            int rowsaffected = db.ExecuteNonQuery(command);
-            return rowsaffected;
+            return db.ExecuteNonQuery(command);
         }
 
         /// <summary>
