@@ -42,8 +42,7 @@ namespace TORSADEX.HR.HRIS.ESS.BUSINESSLOGIC
             IDBAdvanceLoan _dbAdvanceLoan = EssDataFactory.GetADLoan();
             // No null check here, unlike Insert; a null from the factory gives
             // NullReferenceException.
-            System.Data.DataSet ds = _dbAdvanceLoan.GetAll();
-            return ds;
+            return _dbAdvanceLoan.GetAll();
         }
 
         #endregion
