@@ -73,8 +73,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
             string _sql = "select * from advance_loan where fld_req_cancel = 0 and fld_completed =0";
 
             Database _db = DatabaseFactory.CreateDatabase();
-            DataSet _ds = _db.ExecuteDataSet(CommandType.Text, _sql);
-            return _ds;
+            return _db.ExecuteDataSet(CommandType.Text, _sql);
         }
 
         private static string EscapeSql(object value)

@@ -68,8 +68,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
 
             _queryInsert = _queryInsert + _strBuilder.ToString() + ")";
 
-            Int32 outvalue = _dBase.ExecuteNonQuery(CommandType.Text, _queryInsert);
-            return outvalue;
+            return _dBase.ExecuteNonQuery(CommandType.Text, _queryInsert);
         }
 
 
@@ -119,9 +118,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
             _queryUpdate = _queryUpdate + _strBuilder.ToString();
 
 
-            Int32 outvalue = _dBase.ExecuteNonQuery(CommandType.Text, _queryUpdate);
-
-            return outvalue;
+            return _dBase.ExecuteNonQuery(CommandType.Text, _queryUpdate);
         }
         public int Delete(IEnvelope _envelope)
         {

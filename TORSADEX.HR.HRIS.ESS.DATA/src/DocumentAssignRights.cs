@@ -38,9 +38,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
             DB.AddInParameter(command, "EMP_ID", DbType.String, Convert.ToString((object)doc.EmployeeID));
             DB.AddInParameter(command, "EDC_ID", DbType.String, Convert.ToString((object)doc.DocumentID));
 
-            int rowaffected = DB.ExecuteNonQuery(command);
-
-            return rowaffected;
+            return DB.ExecuteNonQuery(command);
 
         }
 
@@ -60,9 +58,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
             DB.AddInParameter(command, "EMP_ID", DbType.String, Convert.ToString((object)doc.EmployeeID));
             DB.AddInParameter(command, "EDC_ID", DbType.String, Convert.ToString((object)doc.DocumentID));
 
-            int rowaffected = DB.ExecuteNonQuery(command);
-
-            return rowaffected;
+            return DB.ExecuteNonQuery(command);
         }
 
         public int Delete(IEnvelope _envelope)
@@ -74,9 +70,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
             DbCommand command = DB.GetSqlStringCommand("DELETE FROM ESS_DOC_ASSIGNMENT WHERE EDC_ID = " + DB.BuildParameterName("EDC_ID") + " ");
             DB.AddInParameter(command, "EDC_ID", DbType.String, docID ?? string.Empty);
 
-            int rowaffected = DB.ExecuteNonQuery(command);
-
-            return rowaffected;
+            return DB.ExecuteNonQuery(command);
         }
 
         public IEnvelope SelectByID(IEnvelope _envelope)

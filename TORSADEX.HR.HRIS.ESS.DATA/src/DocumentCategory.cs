@@ -45,9 +45,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
             _queryInsert += Utilities.GetCurrentCompanyID() + ")";
 
             Database _dBase = DatabaseFactory.CreateDatabase();
-            Int32 outvalue = _dBase.ExecuteNonQuery(CommandType.Text, _queryInsert);
-
-            return outvalue;
+            return _dBase.ExecuteNonQuery(CommandType.Text, _queryInsert);
         }
 
         /// <summary>
@@ -66,9 +64,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
             _queryUpdate += " WHERE DCT_ID = '" + _schemaObj.DocCategoryID +"'";
 
             Database _dBase = DatabaseFactory.CreateDatabase();
-            Int32 outvalue = _dBase.ExecuteNonQuery(CommandType.Text, _queryUpdate);
-
-            return outvalue;
+            return _dBase.ExecuteNonQuery(CommandType.Text, _queryUpdate);
         }
 
         /// <summary>

@@ -51,9 +51,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
             dbCom += schema.ModifiedWhen.ToString("MM/dd/yyyy") == "01/01/0001" ? "NULL," : GlobalVariableClass.SetDateFormat(schema.ModifiedWhen, db) + ",";
             dbCom += "'" + schema.Remarks.Replace("'","''") + "')";
 
-            int res = db.ExecuteNonQuery(CommandType.Text, dbCom);
-
-            return res;
+            return db.ExecuteNonQuery(CommandType.Text, dbCom);
         }
 
         /// <summary>
@@ -102,9 +100,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
                 dbCom.Append(" AND MT_DATE = '" + schema.Date.ToString("MM/dd/yyyy") + "'");
             dbCom.Append(" AND MT_REQ_ID = '" + EscapeSql(Convert.ToString(schema.ReqID)) + "'");
 
-            int res = db.ExecuteNonQuery(CommandType.Text, dbCom.ToString());
-
-            return res;
+            return db.ExecuteNonQuery(CommandType.Text, dbCom.ToString());
         }
 
         /// <summary>
@@ -129,9 +125,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
             dbCom += "'" + EscapeSql(schema.ModifiedBy) + "',";
             dbCom += schema.ModifiedWhen.ToString("MM/dd/yyyy") == "01/01/0001" ? "NULL," : GlobalVariableClass.SetDateFormat(schema.ModifiedWhen,db) + ")";
           
-            int res = db.ExecuteNonQuery(CommandType.Text, dbCom);
-
-            return res;
+            return db.ExecuteNonQuery(CommandType.Text, dbCom);
         }
 
         /// <summary>
@@ -156,9 +150,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
                 dbCom.Append(" MT_MODIFIED_WHEN = '" + schema.ModifiedWhen.ToString("MM/dd/yyyy") + "'");
             dbCom.Append(" WHERE MT_REQ_ID = '" + EscapeSql(Convert.ToString(schema.ReqID)) + "'");
             
-            int res = db.ExecuteNonQuery(CommandType.Text, dbCom.ToString());
-
-            return res;
+            return db.ExecuteNonQuery(CommandType.Text, dbCom.ToString());
         }
 
         /// <summary>

@@ -35,8 +35,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
             // The parameter is matched against emp_code in this view, while the other lookups
             // match emp_id.
             string SQl = "SELECT * from vu_EmployeeDataCollection where emp_code=" + db.BuildParameterName("emp_id");
-            DataSet ds = ExecuteWithEmpId(db, SQl, emp_id);
-            return ds;
+            return ExecuteWithEmpId(db, SQl, emp_id);
         }
 
 
@@ -44,8 +43,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
         {
             Database db = DatabaseFactory.CreateDatabase();
             string SQl = "select * from RPT_VU_Employee where emp_id=" + db.BuildParameterName("emp_id");
-            DataSet ds = ExecuteWithEmpId(db, SQl, emp_id);
-            return ds;
+            return ExecuteWithEmpId(db, SQl, emp_id);
         }
         public DataSet GetEmployeeType(string emp_id)
         {
@@ -57,8 +55,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
                             INNER JOIN SETUP_EMPLOYEEPLACEMENT ep ON et.emt_id = ep.pl_employee_type
                             inner join setup_employee se on se.emp_id=ep.emp_id
                             WHERE se.emp_id = " + db.BuildParameterName("emp_id") + @" AND ep.pl_period = (SELECT max(pl_period) FROM SETUP_EMPLOYEEPLACEMENT WHERE emp_id = se.emp_id )";
-            DataSet ds = ExecuteWithEmpId(db, sql, emp_id);
-            return ds;
+            return ExecuteWithEmpId(db, sql, emp_id);
         }
 
        
@@ -87,8 +84,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
                 sql = sql + " AND SETUP_EMPLOYEE.ACG_ID IN(" + GlobalVariableClass.SessionAccesGroupsId + ")";
             }
 
-        DataSet ds = db.ExecuteDataSet(CommandType.Text, sql);
-        return ds;
+        return db.ExecuteDataSet(CommandType.Text, sql);
         }
 
 
@@ -162,8 +158,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
             {
                 db.AddInParameter(cmd, "emp_id", DbType.String, emp_id);
             }
-            DataSet ds = db.ExecuteDataSet(cmd);
-            return ds;
+            return db.ExecuteDataSet(cmd);
         }
 
         public DataSet TrainerEducation(string emp_id)
@@ -171,8 +166,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
         {
             Database db = DatabaseFactory.CreateDatabase();
             string sql = "select * from SETUP_EMP_QUALIFICATION where emp_id=" + db.BuildParameterName("emp_id");
-            DataSet ds = ExecuteWithEmpId(db, sql, emp_id);
-            return ds; 
+            return ExecuteWithEmpId(db, sql, emp_id);
         }
         public DataSet TrainerDegree(string emp_id)
 
@@ -181,8 +175,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
             // The value passed in is matched against the qualification ID, despite the parameter's
             // name.
             string sql = "select QLF_TITLE from SETUP_QUALIFICATION where qlf_id=" + db.BuildParameterName("emp_id");
-            DataSet ds = ExecuteWithEmpId(db, sql, emp_id);
-            return ds;
+            return ExecuteWithEmpId(db, sql, emp_id);
         }
         public DataSet TrainerInstitute(string emp_id)
 
@@ -190,8 +183,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
             Database db = DatabaseFactory.CreateDatabase();
             // The value passed in is matched against the institute ID.
             string sql = "select ist_name from SETUP_INSTITUTE where ist_id=" + db.BuildParameterName("emp_id");
-            DataSet ds = ExecuteWithEmpId(db, sql, emp_id);
-            return ds; 
+            return ExecuteWithEmpId(db, sql, emp_id);
         }
         
 

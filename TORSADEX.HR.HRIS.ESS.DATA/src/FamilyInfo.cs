@@ -56,8 +56,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
 
 
 
-            int result = DB.ExecuteNonQuery(CommandType.Text, sqlCommand);
-            return result;
+            return DB.ExecuteNonQuery(CommandType.Text, sqlCommand);
         }
         public int SelectMaxSequenceNumber(string employeeId)
         {
@@ -106,8 +105,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
             FamilyInfoSchema MasterSchema = (FamilyInfoSchema)_envelope.GetMaster();
             Database DB = DatabaseFactory.CreateDatabase();
             DeleteHCMFamilyInfoTbl(MasterSchema.EmployeeID, MasterSchema.SequenceNo);
-            int result = DB.ExecuteNonQuery(CommandType.Text, "DELETE FROM SETUP_EMP_FAMILYINFO WHERE EMP_ID = '" + MasterSchema.EmployeeID + "' AND EFI_SEQUENCENO=" + MasterSchema.SequenceNo);
-            return result;
+            return DB.ExecuteNonQuery(CommandType.Text, "DELETE FROM SETUP_EMP_FAMILYINFO WHERE EMP_ID = '" + MasterSchema.EmployeeID + "' AND EFI_SEQUENCENO=" + MasterSchema.SequenceNo);
         }
         public IEnvelope SelectByID(IEnvelope _envelope)
         {
@@ -326,8 +324,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
             sqlCommand = sqlCommand + " ACTION_TAG = '" + MasterSchema.ActionTag + "'";
             sqlCommand = sqlCommand + " WHERE EMP_ID = '" + MasterSchema.EmployeeID + "' AND EFI_SEQUENCENO=" + MasterSchema.SequenceNo;
 
-            int result = DB.ExecuteNonQuery(CommandType.Text, sqlCommand);
-            return result;
+            return DB.ExecuteNonQuery(CommandType.Text, sqlCommand);
         }
 
         public int CreatePending(IEnvelope _envelope)
@@ -372,8 +369,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
 
 
 
-            int result = DB.ExecuteNonQuery(CommandType.Text, sqlCommand);
-            return result;
+            return DB.ExecuteNonQuery(CommandType.Text, sqlCommand);
         }
 
         public int CreateFamilyInfoApprove(IEnvelope _envelope)
@@ -458,8 +454,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
 
 
 
-            int result = DB.ExecuteNonQuery(CommandType.Text, sqlCommand);
-            return result;
+            return DB.ExecuteNonQuery(CommandType.Text, sqlCommand);
         }
 
         public int UpdateActionTagInActualTable(IEnvelope _envelope)
@@ -476,15 +471,13 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
 
             sqlCommand = sqlCommand + " ACTION_TAG = '" + MasterSchema.ActionTag + "'";
             sqlCommand = sqlCommand + " WHERE EMP_ID = '" + MasterSchema.EmployeeID + "' AND EFI_SEQUENCENO=" + MasterSchema.SequenceNo;
-            int result = DB.ExecuteNonQuery(CommandType.Text, sqlCommand);
-            return result;
+            return DB.ExecuteNonQuery(CommandType.Text, sqlCommand);
         }
         public int DeleteFromPending(IEnvelope _envelope)
         {
             FamilyInfoSchema MasterSchema = (FamilyInfoSchema)_envelope.GetMaster();
             Database DB = DatabaseFactory.CreateDatabase();
-            int result = DB.ExecuteNonQuery(CommandType.Text, "DELETE FROM SETUP_EMP_FAMILYINFO_PENDING WHERE EMP_ID = '" + MasterSchema.EmployeeID + "' AND EFI_SEQUENCENO=" + MasterSchema.SequenceNo + " AND REF_NO='" +MasterSchema.RefrenceNo + "'");
-            return result;
+            return DB.ExecuteNonQuery(CommandType.Text, "DELETE FROM SETUP_EMP_FAMILYINFO_PENDING WHERE EMP_ID = '" + MasterSchema.EmployeeID + "' AND EFI_SEQUENCENO=" + MasterSchema.SequenceNo + " AND REF_NO='" +MasterSchema.RefrenceNo + "'");
         }
         public int UpdateFamilyInfoInActualTable(IEnvelope _envelope)
         {
@@ -517,8 +510,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
             sqlCommand = sqlCommand + " EFI_REMARKS = '" + MasterSchema.Remarks.Replace("'", "''") + "',";
             sqlCommand = sqlCommand + " ACTION_TAG = '" + MasterSchema.ActionTag.Replace("'", "''") + "'";
             sqlCommand = sqlCommand + " WHERE EMP_ID = '" + MasterSchema.EmployeeID + "' AND EFI_SEQUENCENO=" + MasterSchema.SequenceNo;
-            int result = DB.ExecuteNonQuery(CommandType.Text, sqlCommand);
-            return result;
+            return DB.ExecuteNonQuery(CommandType.Text, sqlCommand);
         }
 
         #region HCM to HRMS Family Info Tbl  "hr_EmpBasic_Family"
@@ -749,8 +741,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
         public DataSet SelectData(string sqlquery)
         {
             Database DB = DatabaseFactory.CreateDatabase();
-            DataSet obj = DB.ExecuteDataSet(CommandType.Text, sqlquery);
-            return obj;
+            return DB.ExecuteDataSet(CommandType.Text, sqlquery);
         }
 
         public int ExecuteQueryHRMSToHCM(string sqlquery)

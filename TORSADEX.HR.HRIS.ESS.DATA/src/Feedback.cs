@@ -71,9 +71,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
             _database.AddInParameter(_command, ParameterName(_database, "FED_TITLE"), DbType.String, _feedback.Title);
             _database.AddInParameter(_command, ParameterName(_database, "FED_DESC"), DbType.String, _feedback.Comments);
 
-            int _p = _database.ExecuteNonQuery(_command);
-
-            return _p;
+            return _database.ExecuteNonQuery(_command);
         }
 
         public int Update(IEnvelope _envelope)
@@ -115,9 +113,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
             _database.AddInParameter(_command, ParameterName(_database, "EMP_EMAIL"), DbType.String, _Feedback.EmployeeEmail);
             _database.AddInParameter(_command, ParameterName(_database, "FED_ID"), DbType.String, _Feedback.ID);
 
-            int _p = _database.ExecuteNonQuery(_command);
-
-            return _p;
+            return _database.ExecuteNonQuery(_command);
         }
 
         /// <summary>
@@ -137,9 +133,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
             _database.AddInParameter(_command, ParameterName(_database, "FED_ID"), DbType.String, _fedid);
             _database.AddInParameter(_command, ParameterName(_database, "EMP_ID"), DbType.String, _empid);
 
-            int _p = _database.ExecuteNonQuery(_command);
-
-            return _p;
+            return _database.ExecuteNonQuery(_command);
 
 
         }
@@ -154,9 +148,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
             _database.AddInParameter(_command, ParameterName(_database, "EMP_ID"), DbType.String, _feedback.EmployeeID);
             _database.AddInParameter(_command, ParameterName(_database, "FED_ID"), DbType.String, _feedback.ID);
 
-            int _r = _database.ExecuteNonQuery(_command);
-
-            return _r;
+            return _database.ExecuteNonQuery(_command);
         }
 
         public IEnvelope SelectByID(IEnvelope _envelope)

@@ -87,8 +87,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
             _query += AddParameter(_db, _command, "ld_decJoin_Fset_LWP", _schrecord.ld_decJoin_Fset_LWP) + ",";
             _query += AddParameter(_db, _command, "ld_ileave", _schrecord.ld_ileave) + ")";
             _command.CommandText = _query;
-            int _iResult = _db.ExecuteNonQuery(_command);
-            return _iResult;
+            return _db.ExecuteNonQuery(_command);
         }
         #endregion
 
@@ -126,8 +125,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
             sbQuery.Append(" AND ld_ileave_year = " + AddParameter(_db, _command, "w_ileave_year", _schrecord.ld_ileave_year));
             sbQuery.Append(" AND ld_sleave_type = " + AddParameter(_db, _command, "w_sleave_type", _schrecord.ld_sleave_type));
             _command.CommandText = sbQuery.ToString();
-            int _iResult = _db.ExecuteNonQuery(_command);
-            return _iResult;
+            return _db.ExecuteNonQuery(_command);
         }
         #endregion
 
@@ -287,8 +285,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
             Database _db = DatabaseFactory.CreateDatabase();
             DbCommand _command = _db.DbProviderFactory.CreateCommand();
             _command.CommandText = "DELETE FROM leave_detail WHERE ld_semployee = " + AddParameter(_db, _command, "p_empcode", _empcode) + " AND ld_iperiod = " + AddParameter(_db, _command, "p_period", _period) + " AND ld_ileave_year = " + AddParameter(_db, _command, "p_year", _year);
-            int iResult = _db.ExecuteNonQuery(_command);
-            return iResult;
+            return _db.ExecuteNonQuery(_command);
         }
 
         /// <summary>
@@ -303,8 +300,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
             Database _db = DatabaseFactory.CreateDatabase();
             DbCommand _command = _db.DbProviderFactory.CreateCommand();
             _command.CommandText = "DELETE FROM leave_detail WHERE ld_semployee = " + AddParameter(_db, _command, "p_empcode", _empcode) + " AND ld_iperiod = " + AddParameter(_db, _command, "p_period", _period) + " AND ld_ileave_year = " + AddParameter(_db, _command, "p_year", _year) + " AND ld_sleave_type = " + AddParameter(_db, _command, "p_leavetype", _leavetype);
-            int iResult = _db.ExecuteNonQuery(_command);
-            return iResult;
+            return _db.ExecuteNonQuery(_command);
         }
         #endregion
 

@@ -83,10 +83,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
                 _strSQL = _strSQL + _schema.LFD_ReqApp + ",";
                 _strSQL = _strSQL + "'" + EscapeSql(_schema.LFD_SCOMMENTS) + "')";
             }
-            int result = _database.ExecuteNonQuery(CommandType.Text, _strSQL);
-
-
-            return result;
+            return _database.ExecuteNonQuery(CommandType.Text, _strSQL);
         }
 
         public int Update(IEnvelope _envelope)
@@ -153,9 +150,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
             }
             
             
-            int result = _database.ExecuteNonQuery(CommandType.Text, _strSQL.ToString());
-
-            return result;
+            return _database.ExecuteNonQuery(CommandType.Text, _strSQL.ToString());
         }
 
         public bool check_leave_form_detail(string _empcode, DateTime LFD_DATEAPPLIED_FROM, DateTime LFD_DATEAPPLIED_TO, DateTime LFD_DATESANCTIONED_FROM, DateTime LFD_DATESANCTIONED_TO)
@@ -176,8 +171,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
         {
             Database _database = DatabaseFactory.CreateDatabase(); 
 
-            int result = _database.ExecuteNonQuery(CommandType.Text, "DELETE FROM leave_form_detail WHERE LFD_SEMPLOYEE = '" + EscapeSql(_empcode) + "' AND LFD_DATEAPPLIED_FROM = " + GlobalVariableClass.SetDateFormat(Date, _database) + " AND LFD_DATEAPPLIED_TO = " + GlobalVariableClass.SetDateFormat(Date, _database) + " AND LFD_DATESANCTIONED_FROM = " + GlobalVariableClass.SetDateFormat(Date, _database) + " AND LFD_DATESANCTIONED_TO = " + GlobalVariableClass.SetDateFormat(Date, _database));
-            return result;
+            return _database.ExecuteNonQuery(CommandType.Text, "DELETE FROM leave_form_detail WHERE LFD_SEMPLOYEE = '" + EscapeSql(_empcode) + "' AND LFD_DATEAPPLIED_FROM = " + GlobalVariableClass.SetDateFormat(Date, _database) + " AND LFD_DATEAPPLIED_TO = " + GlobalVariableClass.SetDateFormat(Date, _database) + " AND LFD_DATESANCTIONED_FROM = " + GlobalVariableClass.SetDateFormat(Date, _database) + " AND LFD_DATESANCTIONED_TO = " + GlobalVariableClass.SetDateFormat(Date, _database));
         }
 
         public IEnvelope SelectByEmpID(string _empID,DateTime _startdt,DateTime _todt)

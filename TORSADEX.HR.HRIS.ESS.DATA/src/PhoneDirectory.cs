@@ -69,8 +69,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
         {
             string _obj = (string)_envelope.GetMaster();
             Database _db = DatabaseFactory.CreateDatabase();
-            int result = _db.ExecuteNonQuery(CommandType.Text, "DELETE FROM ESS_TD_CONTACTINFO WHERE ETD_ID = '" + _obj.ToString().Replace("'", "''") + "'");
-            return result;
+            return _db.ExecuteNonQuery(CommandType.Text, "DELETE FROM ESS_TD_CONTACTINFO WHERE ETD_ID = '" + _obj.ToString().Replace("'", "''") + "'");
         }
 
         public IEnvelope SelectByID(IEnvelope _envelope)

@@ -131,8 +131,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
 
         public IEnvelope SelectAll(RecordStatus _status)
         {
-            IEnvelope _outenvelope = new Envelope();
-            return _outenvelope;
+            return new Envelope();
         }
 
         /// <summary>

@@ -15,16 +15,14 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
         {
             string _qry = @"  select * from SETUP_WF_STAGES  where wsg_sequenceno = " + Current_Stage + " and wf_id = '" + EscapeSql(wf_id) + "'";
             Database _db = DatabaseFactory.CreateDatabase();
-            DataSet _ds = _db.ExecuteDataSet(CommandType.Text, _qry);
-            return _ds;
+            return _db.ExecuteDataSet(CommandType.Text, _qry);
         }
 
         public DataSet GetWF_StageEmpl(string wsg_id)
         {
             string _qry = @"  select * from SETUP_WF_STAGEACTIONSEMP where wsg_id='" + EscapeSql(wsg_id) + "'";
             Database _db = DatabaseFactory.CreateDatabase();
-            DataSet _ds = _db.ExecuteDataSet(CommandType.Text, _qry);
-            return _ds;
+            return _db.ExecuteDataSet(CommandType.Text, _qry);
         }
 
         public int GetWF_Stages(string wf_id)
@@ -88,8 +86,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
 				WHERE Advance_Loan.fld_req_cancel = 0
 					AND Advance_Loan.fld_completed = 0 and SETUP_WF_STAGES.wsg_sequenceno = Advance_Loan.fld_current_stage and SETUP_WF_STAGEACTIONSEMP.emp_id='" + EscapeSql(emp_id)+"'";
             Database _db = DatabaseFactory.CreateDatabase();
-            DataSet _ds = _db.ExecuteDataSet(CommandType.Text, _sql);
-            return _ds;
+            return _db.ExecuteDataSet(CommandType.Text, _sql);
         }
 
 
@@ -568,8 +565,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
             string _qry = @"SELECT *
                                  FROM SETUP_EMP_JD_DETAIL WHERE EMP_ID='"+EscapeSql(emp_id)+"'";
             Database _db = DatabaseFactory.CreateDatabase();
-            DataSet _ds = _db.ExecuteDataSet(CommandType.Text, _qry);
-            return _ds;
+            return _db.ExecuteDataSet(CommandType.Text, _qry);
         }
 
         public int Insert_JD(EmployeePlacementSchema _schema)
@@ -607,9 +603,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
 							WHERE plac.pl_semployee = empbasic_placement.pl_semployee)";
 
             Database _db = DatabaseFactory.CreateDatabase();
-            int _result = _db.ExecuteNonQuery(CommandType.Text, _qry);               
-                       
-            return _result;
+            return _db.ExecuteNonQuery(CommandType.Text, _qry);
         }
 
         public int Insert_EmpStatuschange(IEnvelope _env)
@@ -633,8 +627,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
                 "','" + EscapeSql(_schema.FLD_LineMgr_NameDateSign) + "','" + EscapeSql(_schema.FLD_AreaMgr_NameDateSign) + "','" + EscapeSql(_schema.FLD_RegMgr_NameDateSign) + "','" + EscapeSql(_schema.FLD_ApprCurHOD) + "','" + EscapeSql(_schema.FLD_NewHOD) + "','" + EscapeSql(_schema.FLD_HeadOfHR) + "','" + EscapeSql(_schema.FLD_PresidentCEOCOO)+					
                 "')";
             Database _db = DatabaseFactory.CreateDatabase();
-            int _result = _db.ExecuteNonQuery(CommandType.Text, _qry);
-            return _result;           
+            return _db.ExecuteNonQuery(CommandType.Text, _qry);
              
         }
 
@@ -682,9 +675,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
 
 
             Database _db = DatabaseFactory.CreateDatabase();
-            int _result = _db.ExecuteNonQuery(CommandType.Text, _qry);
-           
-            return _result;
+            return _db.ExecuteNonQuery(CommandType.Text, _qry);
         }
 
         public int Insert_History(IEnvelope _env,string table)
@@ -743,8 +734,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
         {
             string _qry = @"select * from " + table + @" where fld_req_cancel = 0 and fld_completed =0";
             Database _db = DatabaseFactory.CreateDatabase();
-            DataSet _ds = _db.ExecuteDataSet(CommandType.Text, _qry);
-            return _ds;
+            return _db.ExecuteDataSet(CommandType.Text, _qry);
         }
 
 
@@ -778,8 +768,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
                                   ) ";
             
             Database _db = DatabaseFactory.CreateDatabase();
-            DataSet _ds = _db.ExecuteDataSet(CommandType.Text, _qry);
-            return _ds;
+            return _db.ExecuteDataSet(CommandType.Text, _qry);
         }
 
 
@@ -855,8 +844,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
 
               _qry = _qry + " AND H.sno IN (SELECT sno FROM PF_WITHDRAWL_HISTORY HH WHERE HH.FLD_SEQUENCENO=H.FLD_SEQUENCENO ) ";
         }
-        DataSet _ds = _db.ExecuteDataSet(CommandType.Text, _qry);
-        return _ds;
+        return _db.ExecuteDataSet(CommandType.Text, _qry);
 
 
         }
@@ -881,8 +869,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
 
             }
 
-            DataSet _ds = _db.ExecuteDataSet(CommandType.Text, _qry);
-            return _ds;
+            return _db.ExecuteDataSet(CommandType.Text, _qry);
         }
 
         public DataSet GetAllForEmpCodeLookUp(int a)
@@ -903,8 +890,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
 
             }
 
-            DataSet _ds = _db.ExecuteDataSet(CommandType.Text, _qry);
-            return _ds;
+            return _db.ExecuteDataSet(CommandType.Text, _qry);
         }
 
         public int Insert_Prorec(IEnvelope _env)
@@ -978,8 +964,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
                  "')";
 
             Database _db = DatabaseFactory.CreateDatabase();
-            int _result = _db.ExecuteNonQuery(CommandType.Text, _qry);
-            return _result;
+            return _db.ExecuteNonQuery(CommandType.Text, _qry);
         }
 
         private static string EscapeSql(object value)

@@ -80,9 +80,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
 
             strQuery += "'" + objMaster.TWF_REMARKS.Replace("'","''") + "')";      
           
-            int iRowAffected = db.ExecuteNonQuery(CommandType.Text, strQuery);
-
-            return iRowAffected;
+            return db.ExecuteNonQuery(CommandType.Text, strQuery);
                    
         }
 
@@ -155,9 +153,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
 
             strQuery.Append(" AND MT_REQ_ID = '" + objManualAttendanceDetailSchema.ReqID + "'");
 
-            int iRowAffected = db.ExecuteNonQuery(CommandType.Text, strQuery.ToString());
-
-            return iRowAffected;
+            return db.ExecuteNonQuery(CommandType.Text, strQuery.ToString());
         }
 
 
@@ -187,9 +183,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
                         GlobalVariableClass.SetDateFormat(objManualAttendanceMasterSchema.ModifiedWhen, db) + ")";
 
 
-            int iRowAffected = db.ExecuteNonQuery(CommandType.Text, strQuery);
-
-            return iRowAffected;
+            return db.ExecuteNonQuery(CommandType.Text, strQuery);
         }
 
         public int InsertRosterDetail(TORSADEX.HR.HRIS.CORE.IEnvelope _envelope)
@@ -222,9 +216,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
             strQuery += "" + objRosterAttendenceSchema.RSD_IDEFAULT + ",";
             strQuery += "" + objRosterAttendenceSchema.RSD_IONDUTY + " )";
                     
-            int iRowAffected = db.ExecuteNonQuery(CommandType.Text, strQuery);
-
-            return iRowAffected;
+            return db.ExecuteNonQuery(CommandType.Text, strQuery);
         
         }
 
@@ -284,9 +276,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
                 strQuery.Append(" and RSD_DATEENTRYTIME >= " + GlobalVariableClass.SetDateFormat(Convert.ToDateTime(objRosterAttendenceSchema.RSD_DATEENTRYTIME.ToString("MM/dd/yyyy")), db) + " and RSD_DATEENTRYTIME < " + GlobalVariableClass.SetDateFormat(Convert.ToDateTime(objRosterAttendenceSchema.RSD_DATEENTRYTIME.ToString("MM/dd/yyyy")).AddDays(1), db));
             }
           
-            int iRowAffected = db.ExecuteNonQuery(CommandType.Text, strQuery.ToString());
-
-            return iRowAffected;
+            return db.ExecuteNonQuery(CommandType.Text, strQuery.ToString());
 
         }
 
@@ -318,9 +308,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
 
             strQuery.Append(" WHERE MT_REQ_ID = '" + objManualAttendanceMasterSchema.ReqID + "'");
 
-            int iRowAffected = db.ExecuteNonQuery(CommandType.Text, strQuery.ToString());
-
-            return iRowAffected;
+            return db.ExecuteNonQuery(CommandType.Text, strQuery.ToString());
         }
 
         public TORSADEX.HR.HRIS.CORE.IEnvelope SelectRosterAttenByEmpcodeandCri(string _empCode, string _period, DateTime _date)
