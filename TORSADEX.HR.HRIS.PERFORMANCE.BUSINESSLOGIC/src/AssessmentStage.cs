@@ -27,8 +27,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC
             // A fresh data object is fetched from the factory on every call; no instance is kept
             // between calls.
             IDBAssessmentStage objdal = (IDBAssessmentStage)PerformanceDataFactory.GetAssessmentStage();
-            int rValue = objdal.Create(_envelope);
-            return rValue;
+            return objdal.Create(_envelope);
         }
 
         public int Edit(IEnvelope _envelope)
