@@ -57,9 +57,7 @@
                   sb.Append("'" + EscapeQuotes(_Assessment.AssessmentCode) + "' ) ");
 
 
-                  int result = db.ExecuteNonQuery(CommandType.Text, sb.ToString());
-
-                  return result;
+                  return db.ExecuteNonQuery(CommandType.Text, sb.ToString());
               }
               catch (Exception ex)
               {
@@ -189,9 +187,7 @@
                                                        "SchPlan_Date = " + GlobalVariableClass.SetDateFormat(_Assessment.SchPlan_Date, db) + " " +
                                  " WHERE ASM_ID = '" + _Assessment.ID + "'";
 
-                  int result = db.ExecuteNonQuery(CommandType.Text, sSql);
-
-                  return result;
+                  return db.ExecuteNonQuery(CommandType.Text, sSql);
               }
               catch (Exception Ex)
               {

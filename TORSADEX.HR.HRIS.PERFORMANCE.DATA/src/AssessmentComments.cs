@@ -68,18 +68,14 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.DATA
             _SQL += " PLNSTG_Id = '" + _Schema.PlanStageID + "',";
             _SQL += " AsmCmt_AssessorId = '" + (_Schema.AssessorID ?? "").Replace("'", "''") + "'";
             _SQL += " WHERE ASMCMT_Id = " + _Schema.ID;
-            int _RowIndex = _Database.ExecuteNonQuery(CommandType.Text, _SQL);
-
-            return _RowIndex;
+            return _Database.ExecuteNonQuery(CommandType.Text, _SQL);
         }
 
         public int Delete(TORSADEX.HR.HRIS.CORE.IEnvelope _envelope)
         {
             string _Id = (string)_envelope.GetMaster();
             Database _Database = DatabaseFactory.CreateDatabase();
-            int _RowIndex = _Database.ExecuteNonQuery(CommandType.Text, "DELETE FROM PRFM_ASMNTCOMMENTS WHERE ASMCMT_Id = '" + _Id.Replace("'", "''") + "'");
-
-            return _RowIndex;
+            return _Database.ExecuteNonQuery(CommandType.Text, "DELETE FROM PRFM_ASMNTCOMMENTS WHERE ASMCMT_Id = '" + _Id.Replace("'", "''") + "'");
         }
 
         public IEnvelope SelectByID(TORSADEX.HR.HRIS.CORE.IEnvelope _envelope)

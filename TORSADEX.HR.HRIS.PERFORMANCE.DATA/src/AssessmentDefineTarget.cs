@@ -52,8 +52,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.DATA
             db.AddInParameter(cmd, "@EvidenceName", DbType.String, ParamValue(obj.EvidenceName));
             db.AddInParameter(cmd, "@EvidenceType", DbType.String, ParamValue(obj.EvidenceType));
             db.AddInParameter(cmd, "@EvidenceExt", DbType.String, ParamValue(obj.EvidenceExt));
-            int result = db.ExecuteNonQuery(cmd);
-            return result;
+            return db.ExecuteNonQuery(cmd);
         }
 
       
@@ -75,8 +74,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.DATA
             db.AddInParameter(cmd, "@EvidenceType", DbType.String, ParamValue(obj.EvidenceType));
             db.AddInParameter(cmd, "@EvidenceExt", DbType.String, ParamValue(obj.EvidenceExt));
             db.AddInParameter(cmd, "@EvidenceID", DbType.String, ParamValue(obj.EvidenceID));
-            int result = db.ExecuteNonQuery(cmd);
-            return result;
+            return db.ExecuteNonQuery(cmd);
         }
         
         public int Delete(TORSADEX.HR.HRIS.CORE.IEnvelope _envelope)
@@ -88,8 +86,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.DATA
             // left alone.
             DbCommand cmd = db.GetSqlStringCommand("DELETE FROM PRFM_EMPTARGET_ATTACHMENT WHERE Doc_Guid = @EvidenceID AND Objt_Id=" + obj.Objt_Id + " AND ObjtDt_Id=" + obj.ObjtDt_Id + "");
             db.AddInParameter(cmd, "@EvidenceID", DbType.String, ParamValue(obj.EvidenceID));
-            int result = db.ExecuteNonQuery(cmd);
-            return result;
+            return db.ExecuteNonQuery(cmd);
         }
 
 

@@ -63,9 +63,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.DATA
                  _database.AddInParameter( _dbCommand, _columns[i], DbType.String, _values[i] );
              }
 
-             int _effectedRow = _database.ExecuteNonQuery( _dbCommand );
-
-             return _effectedRow;
+             return _database.ExecuteNonQuery( _dbCommand );
 
         }
 
@@ -107,9 +105,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.DATA
             DbCommand _dbCommand = _database.GetSqlStringCommand( _command );
             _database.AddInParameter( _dbCommand, "PLN_ID", DbType.String, Convert.ToString( _AssessmentPlanSchema.PlanID ) );
 
-            int _effectedRow = _database.ExecuteNonQuery( _dbCommand );
-
-            return _effectedRow;
+            return _database.ExecuteNonQuery( _dbCommand );
         }
 
         public int Delete( IEnvelope _envelope )

@@ -67,9 +67,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.DATA
         /// </summary>
         public int Update(IEnvelope _envelope)
         {
-            int _retVal = 0;
-
-            return _retVal;
+            return 0;
         }
 
         /// <summary>

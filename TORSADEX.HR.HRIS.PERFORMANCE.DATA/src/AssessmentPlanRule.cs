@@ -150,8 +150,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.DATA
              // Every parameter is bound as DbType.String, so the database converts scores,
              // percentages and flags from text; a value whose ToString form it cannot parse makes
              // the insert fail.
-             int _a = _db.ExecuteNonQuery(CreateCommand(_db, _sqlQuery, _params));
-             return _a;
+             return _db.ExecuteNonQuery(CreateCommand(_db, _sqlQuery, _params));
         }
 
         /// <summary>
@@ -271,8 +270,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.DATA
             _sqlQuery += " WHERE BRClc_Id = " + AddValue(_db, _params, "Id", _clsAssesmentSchema.ID);
 
             // Returns the affected row count, which is zero when no row has that Id.
-            int _a = _db.ExecuteNonQuery(CreateCommand(_db, _sqlQuery, _params));
-            return _a;
+            return _db.ExecuteNonQuery(CreateCommand(_db, _sqlQuery, _params));
         }
 
         /// <summary>
@@ -287,8 +285,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.DATA
             Database _db = DatabaseFactory.CreateDatabase();
             DbCommand _cmd = _db.GetSqlStringCommand("DELETE FROM PRFM_BRCalculation WHERE BRClc_Id = " + _db.BuildParameterName("Id"));
             _db.AddInParameter(_cmd, "Id", DbType.String, _Id.ToString());
-            int _a = _db.ExecuteNonQuery(_cmd);
-            return _a;
+            return _db.ExecuteNonQuery(_cmd);
         }
 
         /// <summary>

@@ -157,8 +157,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.DATA
             {
                 string _strAssessmentPlanSectionID = (string)_envelope.GetMaster();
                 Database _objDB = DatabaseFactory.CreateDatabase();
-                int returnValue = _objDB.ExecuteNonQuery(CommandType.Text, "DELETE FROM PRFM_ASMNTPLNSECTION WHERE PLNSCT_ID = '" + EscapeQuotes(_strAssessmentPlanSectionID.ToString()) + "'");
-                return returnValue;
+                return _objDB.ExecuteNonQuery(CommandType.Text, "DELETE FROM PRFM_ASMNTPLNSECTION WHERE PLNSCT_ID = '" + EscapeQuotes(_strAssessmentPlanSectionID.ToString()) + "'");
             }
             catch { return 0; }
             

@@ -200,8 +200,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.DATA
             Database HRISDatabase = DatabaseFactory.CreateDatabase();
             try
             {
-                int retVal = HRISDatabase.ExecuteNonQuery(System.Data.CommandType.Text, "DELETE FROM PRFM_ASMNTPLANSTAGE WHERE PLNSTG_ID = '" + SqlText(_id) + "'");
-                return retVal;
+                return HRISDatabase.ExecuteNonQuery(System.Data.CommandType.Text, "DELETE FROM PRFM_ASMNTPLANSTAGE WHERE PLNSTG_ID = '" + SqlText(_id) + "'");
             }
             catch (Exception)
             {

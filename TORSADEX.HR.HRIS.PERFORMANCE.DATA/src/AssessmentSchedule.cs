@@ -41,9 +41,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.DATA
                   _strSQLInsert += " '" + EscapeSql(_schema.ScheduleYear) + "')";
 
               Database _dbase = DatabaseFactory.CreateDatabase();
-            int _intStatus  = _dbase.ExecuteNonQuery(CommandType.Text, _strSQLInsert);
-
-            return _intStatus;
+            return _dbase.ExecuteNonQuery(CommandType.Text, _strSQLInsert);
         }
 
         public int Update(IEnvelope _envelope)
@@ -66,18 +64,14 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.DATA
                   _strSQLUpdate  += " WHERE ASMSCH_ID = '" + EscapeSql(_schema.ID) + "'";
 
               Database _dbase = DatabaseFactory.CreateDatabase();
-            int _intStatus  = _dbase.ExecuteNonQuery(CommandType.Text, _strSQLUpdate);
-
-            return _intStatus;
+            return _dbase.ExecuteNonQuery(CommandType.Text, _strSQLUpdate);
         }
 
         public int Delete(IEnvelope _envelope)
         {
             string _strID       = (string)_envelope.GetMaster();
             Database _dbase     = DatabaseFactory.CreateDatabase();
-            int _intRowAffected = _dbase.ExecuteNonQuery(CommandType.Text, "DELETE FROM PRFM_ASMNTSCHEDULE WHERE ASMSCH_ID = '" + EscapeSql(_strID.ToString()) + "'");
-
-            return _intRowAffected;
+            return _dbase.ExecuteNonQuery(CommandType.Text, "DELETE FROM PRFM_ASMNTSCHEDULE WHERE ASMSCH_ID = '" + EscapeSql(_strID.ToString()) + "'");
         }
 
         public int DeleteByScheduleId(IEnvelope _envelope)

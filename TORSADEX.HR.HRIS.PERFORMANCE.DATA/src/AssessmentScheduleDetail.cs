@@ -348,8 +348,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.DATA
                 AddText(db, cmd, "Status", msc.Status);
                 AddText(db, cmd, "PlanStageId", msc.PlanStageId);
                 AddText(db, cmd, "CandidateId", msc.SendEmail);
-                int rsResult = db.ExecuteNonQuery(cmd);
-                return rsResult; 
+                return db.ExecuteNonQuery(cmd);
 
             }
             catch (Exception ex)

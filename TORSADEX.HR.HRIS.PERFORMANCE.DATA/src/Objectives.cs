@@ -134,8 +134,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.DATA
                     SQL1 = SQL1 + "Objt_Remarks = '" + EscapeSql(objective1.Remarks) + "'";
                     SQL1 = SQL1 + " WHERE Objt_Id = '" + objective1.ID + "'";
 
-                    int returnValue = database1.ExecuteNonQuery(CommandType.Text, SQL1);
-                    return returnValue;
+                    return database1.ExecuteNonQuery(CommandType.Text, SQL1);
                 }
                 catch
                 {
@@ -158,8 +157,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.DATA
                     SQL = SQL + "Objt_Remarks = '" + EscapeSql(objective2.Remarks) + "',";
                     SQL = SQL + "Objt_TotalAward = '" + objective2.TotalAwards + "'";
                     SQL = SQL + " WHERE Objt_Id = '" + objective2.ID + "'";
-                    int returnValue = database2.ExecuteNonQuery(CommandType.Text, SQL);
-                    return returnValue;
+                    return database2.ExecuteNonQuery(CommandType.Text, SQL);
                 }
             }
             catch (Exception ex)
@@ -187,8 +185,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.DATA
                     SQL1 = SQL1 + "   SET Objt_TotalAward = null ";
                 }
                 SQL1 = SQL1 + " WHERE OBJT_ID = " + objective.ID;
-                int returnValue = database.ExecuteNonQuery(CommandType.Text, SQL1);
-                return returnValue;
+                return database.ExecuteNonQuery(CommandType.Text, SQL1);
             }
             catch (Exception ex)
             {
@@ -201,8 +198,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.DATA
             string objectivesID = (string)_envelope.GetMaster();
 
             Database database = DatabaseFactory.CreateDatabase();
-            int returnValue = database.ExecuteNonQuery(CommandType.Text, "DELETE FROM PRFM_Objectives WHERE Objt_Id = '" + EscapeSql(objectivesID.ToString()) + "'");
-            return returnValue;
+            return database.ExecuteNonQuery(CommandType.Text, "DELETE FROM PRFM_Objectives WHERE Objt_Id = '" + EscapeSql(objectivesID.ToString()) + "'");
         }
 
         public HRIS.CORE.IEnvelope SelectByID(HRIS.CORE.IEnvelope _envelope)

@@ -393,8 +393,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.DATA
             DbCommand _command = _db.DbProviderFactory.CreateCommand();
             _command.CommandType = CommandType.Text;
             _command.CommandText = "DELETE FROM PRFM_ObjtDetail WHERE ObjtDt_Id = " + AddParameter(_db, _command, "ObjtDt_Id", _id);
-            int _rtVal = _db.ExecuteNonQuery(_command);
-            return _rtVal;
+            return _db.ExecuteNonQuery(_command);
         }
 
         /// <summary>

@@ -261,8 +261,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.DATA
             string _strObjtDtSecId = (string) _envelope.GetMaster();
 
             Database _objDB = DatabaseFactory.CreateDatabase();  
-            int returnValue = _objDB.ExecuteNonQuery(CommandType.Text, "DELETE FROM PRFM_ObjtDtSection WHERE ObjtDtSec_Id = '" + EscapeQuotes(_strObjtDtSecId.ToString()) + "'");   
-            return returnValue;
+            return _objDB.ExecuteNonQuery(CommandType.Text, "DELETE FROM PRFM_ObjtDtSection WHERE ObjtDtSec_Id = '" + EscapeQuotes(_strObjtDtSecId.ToString()) + "'");
         }
         /// <summary>
         /// Returns an envelope whose master is a DataSet. When nothing matches, its first table has

@@ -698,8 +698,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.DATA
 
          sbSQL.Append(theSchema.Action.ToString() + " )");
 
-         int count = db.ExecuteNonQuery(System.Data.CommandType.Text, sbSQL.ToString());
-         return count;
+         return db.ExecuteNonQuery(System.Data.CommandType.Text, sbSQL.ToString());
       }
 
       public int GetMaxHistoryId()

@@ -65,8 +65,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.DATA
                 db.AddInParameter(cmd, "@AssessorId", DbType.String, ParamValue(obj.AssessorId));
                 db.AddInParameter(cmd, "@CompanyID", DbType.String, ParamValue(obj.CompanyID));
                 db.AddInParameter(cmd, "@EnterById", DbType.String, ParamValue(obj.EnterById));
-                int result = db.ExecuteNonQuery(cmd);
-                return result;
+                return db.ExecuteNonQuery(cmd);
             }            
         }
 
@@ -86,8 +85,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.DATA
             db.AddInParameter(cmd, "@AssessorId", DbType.String, ParamValue(obj.AssessorId));
             db.AddInParameter(cmd, "@CompanyID", DbType.String, ParamValue(obj.CompanyID));
             db.AddInParameter(cmd, "@Id", DbType.String, ParamValue(obj.Id));
-            int result = db.ExecuteNonQuery(cmd);
-            return result;
+            return db.ExecuteNonQuery(cmd);
         }
 
         /// <summary>
@@ -101,9 +99,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.DATA
             Database db = DatabaseFactory.CreateDatabase();
             DbCommand cmd = db.GetSqlStringCommand("DELETE FROM PRFM_ASMNTSCHASESOR WHERE SCHASR_ID = @Id");
             db.AddInParameter(cmd, "@Id", DbType.String, obj.ToString());
-            int result = db.ExecuteNonQuery(cmd);
-
-            return result;
+            return db.ExecuteNonQuery(cmd);
         }
 
         /// <summary>
@@ -116,9 +112,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.DATA
             Database db = DatabaseFactory.CreateDatabase();
             DbCommand cmd = db.GetSqlStringCommand("DELETE FROM PRFM_ASMNTSCHASESOR WHERE ( ASMSCHDT_ID = @ScheduleDetailId )");
             db.AddInParameter(cmd, "@ScheduleDetailId", DbType.String, obj.ToString());
-            int result = db.ExecuteNonQuery(cmd);
-
-            return result;
+            return db.ExecuteNonQuery(cmd);
         }
 
         /// <summary>
@@ -154,8 +148,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.DATA
             DbCommand cmd = db.GetSqlStringCommand(str);
             db.AddInParameter(cmd, "@AssessorId", DbType.String, ParamValue(obj.AssessorId));
             db.AddInParameter(cmd, "@ScheduleDetailId", DbType.String, ParamValue(obj.ScheduleDetailId));
-            int result = db.ExecuteNonQuery(cmd);
-            return result;
+            return db.ExecuteNonQuery(cmd);
         }
 
         public TORSADEX.HR.HRIS.CORE.IEnvelope SelectByID(TORSADEX.HR.HRIS.CORE.IEnvelope _envelope)
@@ -231,8 +224,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.DATA
                 db.AddInParameter(cmd, "@AssessorId", DbType.String, ParamValue(obj.AssessorId));
                 db.AddInParameter(cmd, "@Remarks", DbType.String, ParamValue(obj.Remarks));
                 db.AddInParameter(cmd, "@Id", DbType.String, ParamValue(obj.Id));
-                int result = db.ExecuteNonQuery(cmd);
-                return result;
+                return db.ExecuteNonQuery(cmd);
             }
             catch (Exception ex)
             {

@@ -55,8 +55,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.DATA
             Database db = DatabaseFactory.CreateDatabase();
             DbCommand cmd = db.GetSqlStringCommand(str);
             db.AddInParameter(cmd, "@CompanyID", DbType.String, ParamValue(obj.CompanyID));
-            int result = db.ExecuteNonQuery(cmd);
-            return result;
+            return db.ExecuteNonQuery(cmd);
         }
 
         /// <summary>
@@ -76,8 +75,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.DATA
             Database db = DatabaseFactory.CreateDatabase();
             DbCommand cmd = db.GetSqlStringCommand(str);
             db.AddInParameter(cmd, "@CompanyID", DbType.String, ParamValue(obj.CompanyID));
-            int result = db.ExecuteNonQuery(cmd);
-            return result;
+            return db.ExecuteNonQuery(cmd);
         }
 
 
@@ -85,8 +83,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.DATA
         {
             PERFORMANCE.CORE.TargetTemplateRulesSchema obj = ((PERFORMANCE.CORE.TargetTemplateRulesSchema)_envelope.GetMaster());
             Database db = DatabaseFactory.CreateDatabase();
-            int result = db.ExecuteNonQuery(CommandType.Text, "DELETE FROM PRFM_TmplateRules  \r\n                 WHERE (TpltRule_Id = " + obj.TargetTemplateRulesID.ToString() + ")");
-            return result;
+            return db.ExecuteNonQuery(CommandType.Text, "DELETE FROM PRFM_TmplateRules  \r\n                 WHERE (TpltRule_Id = " + obj.TargetTemplateRulesID.ToString() + ")");
         }
 
 
