@@ -51,8 +51,7 @@ namespace TORSADEX.HR.HRIS.PROFILE.DATA
             AddTextParameter(db, command, "pCreatedBy", objJD.CREATED_BY);
             AddTextParameter(db, command, "pModifiedBy", objJD.MODIFIED_BY);
 
-            int result = db.ExecuteNonQuery(command);
-            return result;
+            return db.ExecuteNonQuery(command);
         }
 
         public int Update(IEnvelope _envelope)
@@ -62,8 +61,7 @@ namespace TORSADEX.HR.HRIS.PROFILE.DATA
 
             string sqlCommand = string.Empty; 
 
-            int result = db.ExecuteNonQuery(CommandType.Text, sqlCommand);
-            return result;
+            return db.ExecuteNonQuery(CommandType.Text, sqlCommand);
         }
 
         public int Delete(IEnvelope _envelope)
@@ -76,9 +74,7 @@ namespace TORSADEX.HR.HRIS.PROFILE.DATA
             db.ExecuteNonQuery(historyCommand);
             DbCommand command = db.GetSqlStringCommand("DELETE FROM JPFL_JD WHERE JD_ID = " + db.BuildParameterName("pJdId"));
             AddTextParameter(db, command, "pJdId", jd_id.ToString());
-            int result = db.ExecuteNonQuery(command);
-
-            return result;
+            return db.ExecuteNonQuery(command);
         }
 
         public IEnvelope SelectByID(IEnvelope _envelope)

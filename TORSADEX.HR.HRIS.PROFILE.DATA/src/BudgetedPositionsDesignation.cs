@@ -42,9 +42,7 @@ namespace TORSADEX.HR.HRIS.PROFILE.DATA
             AddParameter(db, dbCommand, "BPD_POSITIONS", _budgetedpositions.BPD_POSITIONS);
             AddParameter(db, dbCommand, "BPD_ID", _budgetedpositions.BPD_ID);
 
-            int rslt = db.ExecuteNonQuery(dbCommand);
-
-            return rslt;
+            return db.ExecuteNonQuery(dbCommand);
         }
 
         public int Update(IEnvelope _envelope)
@@ -56,9 +54,7 @@ namespace TORSADEX.HR.HRIS.PROFILE.DATA
 
             string strSQLCommand = string.Empty;
 
-            int rslt = db.ExecuteNonQuery(CommandType.Text, strSQLCommand);
-
-            return rslt;
+            return db.ExecuteNonQuery(CommandType.Text, strSQLCommand);
         }
 
         public int Delete(IEnvelope _envelope)
@@ -67,8 +63,7 @@ namespace TORSADEX.HR.HRIS.PROFILE.DATA
             Database db = DatabaseFactory.CreateDatabase();
             DbCommand dbCommand = db.GetSqlStringCommand("DELETE FROM Setup_BudgetedPositionsDesignation WHERE BPD_ID = " + db.BuildParameterName("BPD_ID"));
             AddParameter(db, dbCommand, "BPD_ID", _id.ToString());
-            int rslt = db.ExecuteNonQuery(dbCommand);
-            return rslt;
+            return db.ExecuteNonQuery(dbCommand);
         }
 
         public IEnvelope SelectByID(IEnvelope _envelope)

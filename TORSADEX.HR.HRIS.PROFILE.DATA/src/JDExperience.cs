@@ -25,8 +25,7 @@ namespace TORSADEX.HR.HRIS.PROFILE.DATA
             commandText = commandText + Utilities.GetCurrentCompanyID() + ",";
             commandText = commandText + " '" + schema.JDExperienceType.Replace("'", "''") + "')";
             Database database = DatabaseFactory.CreateDatabase();
-            int num = database.ExecuteNonQuery(CommandType.Text, commandText);
-            return num;
+            return database.ExecuteNonQuery(CommandType.Text, commandText);
         }
 
         public int Deactivate(IEnvelope _envelope) =>
@@ -36,16 +35,14 @@ namespace TORSADEX.HR.HRIS.PROFILE.DATA
         {
             var schema = (JDExperienceSchema)_envelope.GetMaster();
             Database database = DatabaseFactory.CreateDatabase();
-            int num = database.ExecuteNonQuery(CommandType.Text, "DELETE FROM JPFL_JDEXPERIENCE WHERE JD_ID = '" + (schema.JobDescriptionID ?? "").Replace("'", "''") + "' AND JDEXPERIENCE_ID = " + schema.JDExperienceID);
-            return num;
+            return database.ExecuteNonQuery(CommandType.Text, "DELETE FROM JPFL_JDEXPERIENCE WHERE JD_ID = '" + (schema.JobDescriptionID ?? "").Replace("'", "''") + "' AND JDEXPERIENCE_ID = " + schema.JDExperienceID);
         }
 
         public int DeleteByID(IEnvelope _envelope)
         {
             var schema = (JDExperienceSchema)_envelope.GetMaster();
             Database database = DatabaseFactory.CreateDatabase();
-            int num = database.ExecuteNonQuery(CommandType.Text, "DELETE FROM JPFL_JDEXPERIENCE WHERE JD_ID = '" + (schema.JobDescriptionID ?? "").Replace("'", "''") + "'");
-            return num;
+            return database.ExecuteNonQuery(CommandType.Text, "DELETE FROM JPFL_JDEXPERIENCE WHERE JD_ID = '" + (schema.JobDescriptionID ?? "").Replace("'", "''") + "'");
         }
 
         public IEnvelope GetALLJDExperience(string JDID)
@@ -97,8 +94,7 @@ namespace TORSADEX.HR.HRIS.PROFILE.DATA
             commandText = commandText + " JD_EXPERIENCETYPE = '" + schema.JDExperienceType.Replace("'", "''") + "'";
             commandText = commandText + " WHERE JD_ID = '" + (schema.JobDescriptionID ?? "").Replace("'", "''") + "' AND JDEXPERIENCE_ID = " + schema.JDExperienceID;
             Database database = DatabaseFactory.CreateDatabase();
-            int num = database.ExecuteNonQuery(CommandType.Text, commandText);
-            return num;
+            return database.ExecuteNonQuery(CommandType.Text, commandText);
         }
     }
 }

@@ -50,8 +50,7 @@ namespace TORSADEX.HR.HRIS.PROFILE.DATA
             dtbs.AddInParameter(command, "@LAN_ID", DbType.String, jdLanguageSchema.LanguageID);
             // Returns the affected row count, normally 1. A duplicate key or a missing column
             // value raises the database error to the caller.
-            int iRow = dtbs.ExecuteNonQuery(command);
-            return iRow;
+            return dtbs.ExecuteNonQuery(command);
         }
         public int Update(IEnvelope _envelope)
 		{
@@ -74,8 +73,7 @@ namespace TORSADEX.HR.HRIS.PROFILE.DATA
             dtbs.AddInParameter(command, "@JDLANG_ID", DbType.Int32, jdLanguageSchema.JDLanguageID);
             // A result of 0 means no row matched the key pair. No exception is raised in that
             // case.
-            int iRow = dtbs.ExecuteNonQuery(command);
-            return iRow;
+            return dtbs.ExecuteNonQuery(command);
         }
         public int Delete(IEnvelope _envelope)
 		{
@@ -84,8 +82,7 @@ namespace TORSADEX.HR.HRIS.PROFILE.DATA
             DbCommand command = dtbs.GetSqlStringCommand("DELETE FROM JPFL_JDLANGUAGE WHERE JD_ID = @JD_ID AND JDLANG_ID = @JDLANG_ID");
             dtbs.AddInParameter(command, "@JD_ID", DbType.String, jdLanguageSchema.JobDescriptionID);
             dtbs.AddInParameter(command, "@JDLANG_ID", DbType.Int32, jdLanguageSchema.JDLanguageID);
-            int iRow = dtbs.ExecuteNonQuery(command);
-            return iRow;
+            return dtbs.ExecuteNonQuery(command);
         }
 
         /// <summary>
@@ -98,8 +95,7 @@ namespace TORSADEX.HR.HRIS.PROFILE.DATA
             Database dtbs = DatabaseFactory.CreateDatabase();
             DbCommand command = dtbs.GetSqlStringCommand("DELETE FROM JPFL_JDLANGUAGE WHERE JD_ID = @JD_ID");
             dtbs.AddInParameter(command, "@JD_ID", DbType.String, jdLanguageSchema.JobDescriptionID);
-            int iRow = dtbs.ExecuteNonQuery(command);
-            return iRow;
+            return dtbs.ExecuteNonQuery(command);
         }
 
         /// <summary>

@@ -25,8 +25,7 @@ namespace TORSADEX.HR.HRIS.PROFILE.DATA
             commandText = commandText + " '" + schema.JDQualificationResult + "',";
             commandText = commandText + Utilities.GetCurrentCompanyID() + ")";
             Database database = DatabaseFactory.CreateDatabase();
-            int num = database.ExecuteNonQuery(CommandType.Text, commandText);
-            return num;
+            return database.ExecuteNonQuery(CommandType.Text, commandText);
         }
 
         public int Deactivate(IEnvelope _envelope) =>
@@ -36,16 +35,14 @@ namespace TORSADEX.HR.HRIS.PROFILE.DATA
         {
             var schema = (JDQualificationSchema)_envelope.GetMaster();
             Database database = DatabaseFactory.CreateDatabase();
-            int num = database.ExecuteNonQuery(CommandType.Text, "DELETE FROM JPFL_JDQUALIFICATION WHERE JD_ID = '" + (schema.JobDescriptionID ?? "").Replace("'", "''") + "' AND JDQUALIFICTAION_ID = " + schema.JDQualificationID);
-            return num;
+            return database.ExecuteNonQuery(CommandType.Text, "DELETE FROM JPFL_JDQUALIFICATION WHERE JD_ID = '" + (schema.JobDescriptionID ?? "").Replace("'", "''") + "' AND JDQUALIFICTAION_ID = " + schema.JDQualificationID);
         }
 
         public int DeleteByID(IEnvelope _envelope)
         {
             var schema = (JDQualificationSchema)_envelope.GetMaster();
             Database database = DatabaseFactory.CreateDatabase();
-            int num = database.ExecuteNonQuery(CommandType.Text, "DELETE FROM JPFL_JDQUALIFICATION WHERE JD_ID = '" + (schema.JobDescriptionID ?? "").Replace("'", "''") + "'");
-            return num;
+            return database.ExecuteNonQuery(CommandType.Text, "DELETE FROM JPFL_JDQUALIFICATION WHERE JD_ID = '" + (schema.JobDescriptionID ?? "").Replace("'", "''") + "'");
         }
 
         public IEnvelope GetALLJDQualification(string JDID)
@@ -97,8 +94,7 @@ namespace TORSADEX.HR.HRIS.PROFILE.DATA
             commandText = commandText + " JDQUALIFICTAION_RESULT = '" + schema.JDQualificationResult + "'";
             commandText = commandText + " WHERE JD_ID = '" + (schema.JobDescriptionID ?? "").Replace("'", "''") + "' AND JDQUALIFICTAION_ID = '" + schema.JDQualificationID + "'";
             Database database = DatabaseFactory.CreateDatabase();
-            int num = database.ExecuteNonQuery(CommandType.Text, commandText);
-            return num;
+            return database.ExecuteNonQuery(CommandType.Text, commandText);
         }
     }
 }

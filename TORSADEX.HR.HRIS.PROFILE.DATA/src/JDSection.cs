@@ -23,8 +23,7 @@ namespace TORSADEX.HR.HRIS.PROFILE.DATA
             commandText = commandText + " '" + schema.JDSectionSortOrder + "',";
             commandText = commandText + Utilities.GetCurrentCompanyID() + ")";
             Database database = DatabaseFactory.CreateDatabase();
-            int num = database.ExecuteNonQuery(CommandType.Text, commandText);
-            return num;
+            return database.ExecuteNonQuery(CommandType.Text, commandText);
         }
 
         public int Deactivate(IEnvelope _envelope) =>
@@ -34,8 +33,7 @@ namespace TORSADEX.HR.HRIS.PROFILE.DATA
         {
             var str = (string)_envelope.GetMaster();
             Database database = DatabaseFactory.CreateDatabase();
-            int num = database.ExecuteNonQuery(CommandType.Text, "DELETE FROM SYS_JPFL_JDSECTION WHERE JDSECTION_ID = '" + str.Replace("'", "''") + "'");
-            return num;
+            return database.ExecuteNonQuery(CommandType.Text, "DELETE FROM SYS_JPFL_JDSECTION WHERE JDSECTION_ID = '" + str.Replace("'", "''") + "'");
         }
 
         public IEnvelope GetJDSectionBySorOrder(int sortOrder, bool Active, string JDID)
@@ -98,8 +96,7 @@ namespace TORSADEX.HR.HRIS.PROFILE.DATA
             commandText = commandText + " JDSECTION_SORTORDER = '" + schema.JDSectionSortOrder + "'";
             commandText = commandText + " WHERE JDSECTION_ID = '" + schema.JDSectionID + "'";
             Database database = DatabaseFactory.CreateDatabase();
-            int num = database.ExecuteNonQuery(CommandType.Text, commandText);
-            return num;
+            return database.ExecuteNonQuery(CommandType.Text, commandText);
         }
     }
 }

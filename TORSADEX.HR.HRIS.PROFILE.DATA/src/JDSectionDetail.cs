@@ -47,8 +47,7 @@ namespace TORSADEX.HR.HRIS.PROFILE.DATA
             dtbs.AddInParameter(command, "@JDSECTIONDETAIL_DESCRIPTION1", DbType.String, jdSectionDetailSchema.JDSectionDetailDescription1);
             dtbs.AddInParameter(command, "@JDSECTIONDETAIL_DESCRIPTION2", DbType.String, jdSectionDetailSchema.JDSectionDetailDescription2);
             dtbs.AddInParameter(command, "@JDSECTION_ID", DbType.Int32, jdSectionDetailSchema.JDSectionID);
-            int iRow = dtbs.ExecuteNonQuery(command);
-            return iRow;
+            return dtbs.ExecuteNonQuery(command);
         }
 
         public int Update(IEnvelope _envelope)
@@ -68,8 +67,7 @@ namespace TORSADEX.HR.HRIS.PROFILE.DATA
             dtbs.AddInParameter(command, "@JDSECTION_ID", DbType.Int32, jdSectionDetailSchema.JDSectionID);
             dtbs.AddInParameter(command, "@JD_ID", DbType.String, jdSectionDetailSchema.JobDescriptionID);
             dtbs.AddInParameter(command, "@JDSECTIONDETAIL_ID", DbType.Int32, jdSectionDetailSchema.JDSectionDetailID);
-            int iRow = dtbs.ExecuteNonQuery(command);
-            return iRow;
+            return dtbs.ExecuteNonQuery(command);
         }
         public int Delete(IEnvelope _envelope)
 		{
@@ -78,8 +76,7 @@ namespace TORSADEX.HR.HRIS.PROFILE.DATA
             DbCommand command = dtbs.GetSqlStringCommand("DELETE FROM JPFL_JDSECTIONDETAIL WHERE JD_ID = @JD_ID AND JDSECTIONDETAIL_ID = @JDSECTIONDETAIL_ID");
             dtbs.AddInParameter(command, "@JD_ID", DbType.String, jdSectionDetailSchema.JobDescriptionID);
             dtbs.AddInParameter(command, "@JDSECTIONDETAIL_ID", DbType.Int32, jdSectionDetailSchema.JDSectionDetailID);
-            int iRow = dtbs.ExecuteNonQuery(command);
-            return iRow;
+            return dtbs.ExecuteNonQuery(command);
         }
 
         /// <summary>
@@ -92,8 +89,7 @@ namespace TORSADEX.HR.HRIS.PROFILE.DATA
             Database dtbs = DatabaseFactory.CreateDatabase();
             DbCommand command = dtbs.GetSqlStringCommand("DELETE FROM JPFL_JDSECTIONDETAIL WHERE JD_ID = @JD_ID");
             dtbs.AddInParameter(command, "@JD_ID", DbType.String, jdSectionDetailSchema.JobDescriptionID);
-            int iRow = dtbs.ExecuteNonQuery(command);
-            return iRow;
+            return dtbs.ExecuteNonQuery(command);
         }
 
         /// <summary>

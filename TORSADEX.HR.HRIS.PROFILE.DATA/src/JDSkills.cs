@@ -41,8 +41,7 @@ namespace TORSADEX.HR.HRIS.PROFILE.DATA
             AddParameter(command, "@JDSKILLS_ID", jdskills.JDSkillsID);
             AddParameter(command, "@JDSKILLS_LEVEL", Convert.ToString(jdskills.JDSkillsLevel));
             AddParameter(command, "@SKL_ID", Convert.ToString(jdskills.SkillsID));
-            int rowData = db.ExecuteNonQuery(command);
-            return rowData;
+            return db.ExecuteNonQuery(command);
         }
 
         public int Update(TORSADEX.HR.HRIS.CORE.IEnvelope _envelope)
@@ -60,8 +59,7 @@ namespace TORSADEX.HR.HRIS.PROFILE.DATA
             AddParameter(command, "@SKL_ID", Convert.ToString(jdskills.SkillsID));
             AddParameter(command, "@JD_ID", Convert.ToString(jdskills.JobDescriptionID));
             AddParameter(command, "@JDSKILLS_ID", jdskills.JDSkillsID);
-            int rowData = db.ExecuteNonQuery(command);
-            return rowData;
+            return db.ExecuteNonQuery(command);
         }
 
         public int Delete(TORSADEX.HR.HRIS.CORE.IEnvelope _envelope)
@@ -73,8 +71,7 @@ namespace TORSADEX.HR.HRIS.PROFILE.DATA
             DbCommand command = db.GetSqlStringCommand("DELETE FROM JPFL_JDSKILLS WHERE JD_ID = @JD_ID AND JDSKILLS_ID = @JDSKILLS_ID");
             AddParameter(command, "@JD_ID", Convert.ToString(JDSkill.JobDescriptionID));
             AddParameter(command, "@JDSKILLS_ID", JDSkill.JDSkillsID);
-            int rowEffected = db.ExecuteNonQuery(command);
-            return rowEffected;
+            return db.ExecuteNonQuery(command);
         }
 
         public int DeleteByID(TORSADEX.HR.HRIS.CORE.IEnvelope _envelope)
@@ -83,8 +80,7 @@ namespace TORSADEX.HR.HRIS.PROFILE.DATA
             Database db = DatabaseFactory.CreateDatabase();
             DbCommand command = db.GetSqlStringCommand("DELETE FROM JPFL_JDSKILLS WHERE JD_ID = @JD_ID");
             AddParameter(command, "@JD_ID", Convert.ToString(JDSkill.JobDescriptionID));
-            int numRow = db.ExecuteNonQuery(command);
-            return numRow;
+            return db.ExecuteNonQuery(command);
         }
 
         public IEnvelope SelectByID(TORSADEX.HR.HRIS.CORE.IEnvelope _envelope)

@@ -115,8 +115,7 @@ namespace TORSADEX.HR.HRIS.PROFILE.DATA
           _sql = _sql + " JD_Status = 0 ";
           _sql = _sql + " , JD_IsRPPOST = 0";
           _sql = _sql + " WHERE JD_ID = '" + EscapeSql(_schema.JobDescriptionID) + "'";
-          int _rowAffected = _database.ExecuteNonQuery(CommandType.Text, _sql);
-          return _rowAffected;
+          return _database.ExecuteNonQuery(CommandType.Text, _sql);
       }
       public int UpdateJDImage(IEnvelope _envelope)
       {
@@ -164,8 +163,7 @@ namespace TORSADEX.HR.HRIS.PROFILE.DATA
           string _sql = "UPDATE JPFL_JD SET ";         
           _sql = _sql + " JD_Image = '" + DBNull.Value + "'";        
           _sql = _sql + " WHERE JD_ID = '" + EscapeSql(_schema.JobDescriptionID) + "'";
-          int _rowAffected = _database.ExecuteNonQuery(CommandType.Text, _sql);
-          return _rowAffected;
+          return _database.ExecuteNonQuery(CommandType.Text, _sql);
       }
         
       public int Delete(IEnvelope _envelope)
@@ -173,8 +171,7 @@ namespace TORSADEX.HR.HRIS.PROFILE.DATA
           string _masterID = (string)_envelope.GetMaster();          
           Database _database = DatabaseFactory.CreateDatabase();
           _database.ExecuteNonQuery(CommandType.Text, "DELETE FROM HRMS_JPFL_JD Where HJD_JD_ID ='"+EscapeSql(_masterID.ToString())+"'");
-          int _rowAffected = _database.ExecuteNonQuery(CommandType.Text, "DELETE FROM JPFL_JD WHERE JD_ID = '" + EscapeSql(_masterID.ToString()) + "'");
-          return _rowAffected;
+          return _database.ExecuteNonQuery(CommandType.Text, "DELETE FROM JPFL_JD WHERE JD_ID = '" + EscapeSql(_masterID.ToString()) + "'");
       }
       public IEnvelope SelectByID(IEnvelope _envelope)
 		{
@@ -552,8 +549,7 @@ namespace TORSADEX.HR.HRIS.PROFILE.DATA
             JobDescriptionSchema _schema = (JobDescriptionSchema)_env.GetMaster();
             string _sql = "Update jpfl_jd set JD_IsRPPOST = 0 where JD_ID = '" + EscapeSql(_schema.JobDescriptionID) + "'";
             Database _database = DatabaseFactory.CreateDatabase();
-            int _rowaffected = _database.ExecuteNonQuery(CommandType.Text, _sql);
-            return _rowaffected;
+            return _database.ExecuteNonQuery(CommandType.Text, _sql);
    
         }
 
@@ -562,8 +558,7 @@ namespace TORSADEX.HR.HRIS.PROFILE.DATA
             JobDescriptionSchema _schema = (JobDescriptionSchema)_envelope.GetMaster();
             string _sql = "Update jpfl_jd set JD_IsRPPOST = 1 where JD_ID = '" + EscapeSql(_schema.JobDescriptionID) + "'";
             Database _database = DatabaseFactory.CreateDatabase();
-            int _rowaffected = _database.ExecuteNonQuery(CommandType.Text, _sql);
-            return _rowaffected;
+            return _database.ExecuteNonQuery(CommandType.Text, _sql);
         }
 
         public IEnvelope selectAllPostedJOb(IEnvelope _envelope)
