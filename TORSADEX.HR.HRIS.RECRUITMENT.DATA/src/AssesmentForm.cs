@@ -39,9 +39,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
             query = query + HRIS.CORE.Utilities.GetCurrentCompanyID() + ")";
 
             Database db = DatabaseFactory.CreateDatabase();
-            int count = db.ExecuteNonQuery(CommandType.Text, query);
-
-            return count;
+            return db.ExecuteNonQuery(CommandType.Text, query);
         }
 
         public int Update(IEnvelope _envelope)
@@ -62,9 +60,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
             query = query + " WHERE ASF_ID = '" + EscapeQuotes(column.AssesmentFormID) + "'";
 
             Database db = DatabaseFactory.CreateDatabase();
-            int count = db.ExecuteNonQuery(CommandType.Text, query);
-
-            return count;
+            return db.ExecuteNonQuery(CommandType.Text, query);
         }
 
         public int Delete(IEnvelope _envelope)
@@ -72,9 +68,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
             RECRUITMENT.CORE.AssesmentFormSchema column = (RECRUITMENT.CORE.AssesmentFormSchema)_envelope.GetMaster();
 
             Database db = DatabaseFactory.CreateDatabase();
-            int count = db.ExecuteNonQuery(CommandType.Text, "DELETE FROM RECT_ASSESMENTFORM WHERE ASF_ID = '" + EscapeQuotes(column.AssesmentFormID) + "'");
-
-            return count;
+            return db.ExecuteNonQuery(CommandType.Text, "DELETE FROM RECT_ASSESMENTFORM WHERE ASF_ID = '" + EscapeQuotes(column.AssesmentFormID) + "'");
         }
 
         public int DeleteByID(IEnvelope _envelope)
@@ -82,9 +76,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
             string ID = (string)_envelope.GetMaster();
 
             Database db = DatabaseFactory.CreateDatabase();
-            int count = db.ExecuteNonQuery(CommandType.Text, "DELETE FROM RECT_ASSESMENTFORM WHERE ASF_ID = '" + EscapeQuotes(ID) + "'");
-
-            return count;
+            return db.ExecuteNonQuery(CommandType.Text, "DELETE FROM RECT_ASSESMENTFORM WHERE ASF_ID = '" + EscapeQuotes(ID) + "'");
         }
 
         public IEnvelope SelectByID(IEnvelope _envelope)

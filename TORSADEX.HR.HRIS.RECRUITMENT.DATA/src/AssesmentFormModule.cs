@@ -37,8 +37,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
 
 			DbCommand _command = _database.GetSqlStringCommand(_sql);
 			_database.AddInParameter(_command, "pAssesmentFormID", DbType.String, _schema.AssesmentFormID);
-			int i = _database.ExecuteNonQuery(_command);
-			return i;
+			return _database.ExecuteNonQuery(_command);
 		}
 
 		public int Update(IEnvelope _envelope)
@@ -57,8 +56,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
 			DbCommand _command = _database.GetSqlStringCommand(_sql);
 			_database.AddInParameter(_command, "pAssesmentFormID", DbType.String, _schema.AssesmentFormID);
 			_database.AddInParameter(_command, "pKeyAssesmentFormID", DbType.String, _schema.AssesmentFormID);
-			int i = _database.ExecuteNonQuery(_command);
-			return i;
+			return _database.ExecuteNonQuery(_command);
 		}
 
 		public int Delete(IEnvelope _envelope)
@@ -71,9 +69,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
 			DbCommand _command = _database.GetSqlStringCommand("DELETE FROM RECT_ASSESSMENTFORMMODULE " 
 				+ "WHERE ASF_ID = " + _database.BuildParameterName("pAssesmentFormID"));
 			_database.AddInParameter(_command, "pAssesmentFormID", DbType.String, _schema);
-			int i  = _database.ExecuteNonQuery(_command);
-
-			return i;
+			return _database.ExecuteNonQuery(_command);
 		}
 
 		public IEnvelope SelectByID(IEnvelope _envelope)

@@ -43,9 +43,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
 
             Database _oramDB = DatabaseFactory.CreateDatabase();
 
-            int ReturnedValue = _oramDB.ExecuteNonQuery(System.Data.CommandType.Text, _sqlString);
-
-            return ReturnedValue;
+            return _oramDB.ExecuteNonQuery(System.Data.CommandType.Text, _sqlString);
         }
 
         public int Update(IEnvelope _envelope)
@@ -63,9 +61,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
 
             Database _oramDB = DatabaseFactory.CreateDatabase();
 
-            int ReturnedValue = _oramDB.ExecuteNonQuery(System.Data.CommandType.Text, _sqlString);
-
-            return ReturnedValue;
+            return _oramDB.ExecuteNonQuery(System.Data.CommandType.Text, _sqlString);
         }
 
         public int Delete(IEnvelope _envelope)
@@ -109,9 +105,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
 
             Database _oramDB = DatabaseFactory.CreateDatabase();
 
-            int ReturnedValue = _oramDB.ExecuteNonQuery(System.Data.CommandType.Text, "DELETE FROM RECT_ASF_QUESTIONS WHERE ASF_ID = '" + EscapeSql(question.AssesmentFormID) + "'");
-
-            return ReturnedValue;
+            return _oramDB.ExecuteNonQuery(System.Data.CommandType.Text, "DELETE FROM RECT_ASF_QUESTIONS WHERE ASF_ID = '" + EscapeSql(question.AssesmentFormID) + "'");
         }
 
         public IEnvelope SelectByID(IEnvelope _envelope)

@@ -103,9 +103,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
             AddParameter(db, command, "CON_ID", candSchema.CountryID);
             AddParameter(db, command, "CND_CNIC", candSchema.Cnic);
             AddParameter(db, command, "CAN_INDUSTRY", candSchema.CandidateIndustry);
-            int intStatus = db.ExecuteNonQuery(command);
-
-            return intStatus;
+            return db.ExecuteNonQuery(command);
         }
 
         public int Update(IEnvelope _envelope)
@@ -171,9 +169,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
             AddParameter(db, command, "CND_CNIC", candSchema.Cnic);
             AddParameter(db, command, "CAN_INDUSTRY", candSchema.CandidateIndustry);
             AddParameter(db, command, "CND_ID", candSchema.CandidateID);
-            int intStatus = db.ExecuteNonQuery(command);
-
-            return intStatus;
+            return db.ExecuteNonQuery(command);
         }
 
         public int UpdateOfferStat(IEnvelope _envelope)
@@ -186,9 +182,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
             
             DbCommand command = db.GetSqlStringCommand(qryStr);
             AddParameter(db, command, "CND_ID", offerSchema.CandidateID);
-            int intStatus = db.ExecuteNonQuery(command);
-
-            return intStatus;
+            return db.ExecuteNonQuery(command);
         }
 
         public int UpdateApplicationState(IEnvelope _envelope)
@@ -205,9 +199,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
             
             DbCommand command = db.GetSqlStringCommand(qryStr.ToString());
             AddParameter(db, command, "CND_ID", appState.CandidateID);
-            int intStatus = db.ExecuteNonQuery(command);
-
-            return intStatus;
+            return db.ExecuteNonQuery(command);
         }
 
         public int UpdateApplicationRating(IEnvelope _envelope)
@@ -225,9 +217,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
             DbCommand command = db.GetSqlStringCommand(qryStr.ToString());
             AddParameter(db, command, "CND_RATING", appState.CandidateRating);
             AddParameter(db, command, "CND_ID", appState.CandidateID);
-            int intStatus = db.ExecuteNonQuery(command);
-
-            return intStatus;
+            return db.ExecuteNonQuery(command);
         }
 
         public int Delete(IEnvelope _envelope)
@@ -237,9 +227,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
             Database db = DatabaseFactory.CreateDatabase();
             DbCommand command = db.GetSqlStringCommand("DELETE FROM RECT_CANDIDATE WHERE CND_ID = " + ParameterName(db, "CND_ID"));
             AddParameter(db, command, "CND_ID", candSchema.CandidateID);
-            int intStatus = db.ExecuteNonQuery(command);
-
-            return intStatus;
+            return db.ExecuteNonQuery(command);
         }
 
         public IEnvelope SelectByID(IEnvelope _envelope)
@@ -734,9 +722,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
             DbCommand command = db.GetSqlStringCommand(qryStr.ToString());
             AddParameter(db, command, "EMP_ID", appState.EmployeeId);
             AddParameter(db, command, "CND_ID", appState.CandidateID);
-            Int32 intStatus = db.ExecuteNonQuery(command);
-
-            return intStatus;
+            return db.ExecuteNonQuery(command);
         }
 
         public int EditApplicationState(IEnvelope _envelope)
@@ -749,9 +735,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
 
             DbCommand command = db.GetSqlStringCommand(strSQLQuery);
             AddParameter(db, command, "CND_ID", candSchema.CandidateID);
-            int intStatus = db.ExecuteNonQuery(command);
-
-            return intStatus;
+            return db.ExecuteNonQuery(command);
         }
 
         public IEnvelope GetCandidateRatings(String _cndid)
@@ -797,9 +781,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
 
             DbCommand command = db.GetSqlStringCommand(strSQLQuery);
             AddParameter(db, command, "CND_ID", candSchema.CandidateID);
-            int intStatus = db.ExecuteNonQuery(command);
-
-            return intStatus;
+            return db.ExecuteNonQuery(command);
         }
 
         public IEnvelope SelectCandidateAppStatus(String _screenName)
@@ -828,9 +810,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
             DbCommand command = db.GetSqlStringCommand(strSQLQuery);
             AddParameter(db, command, "CND_EMAIL_MESSAGE", candSchema.EmailMsg);
             AddParameter(db, command, "CND_ID", candSchema.CandidateID);
-            int intStatus = db.ExecuteNonQuery(command);
-
-            return intStatus;
+            return db.ExecuteNonQuery(command);
         }
 
         public int ChangeRating(IEnvelope _envelope)
@@ -844,9 +824,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
             DbCommand command = db.GetSqlStringCommand(strSQLQuery);
             AddParameter(db, command, "CND_RATING", candSchema.CandidateRating);
             AddParameter(db, command, "CND_ID", candSchema.CandidateID);
-            int intStatus = db.ExecuteNonQuery(command);
-
-            return intStatus;
+            return db.ExecuteNonQuery(command);
         }
 
         public IEnvelope SelectAppStatusByID(String _statusID)
@@ -965,9 +943,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
             AddParameter(db, command, "CND_PLACE_BIRTH", candSchema.PlaceBirth);
             AddParameter(db, command, "CND_PRES_ADDRESS", candSchema.CandidatePresentAddress);
             AddParameter(db, command, "CND_CNIC", candSchema.Cnic);
-            int intStatus = db.ExecuteNonQuery(command);
-
-            return intStatus;
+            return db.ExecuteNonQuery(command);
         }
 
         public int UpdateCandidateNew(IEnvelope _envelope)
@@ -1045,9 +1021,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
             AddParameter(db, command, "CND_PRES_ADDRESS", candSchema.CandidatePresentAddress);
             AddParameter(db, command, "CND_CNIC", candSchema.Cnic);
             AddParameter(db, command, "CND_ID", candSchema.CandidateID);
-            int intStatus = db.ExecuteNonQuery(command);
-
-            return intStatus;
+            return db.ExecuteNonQuery(command);
         }
 
         public int UpdateCandidateHistory(IEnvelope _envelope)
@@ -1080,9 +1054,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
 
             DbCommand command = db.GetSqlStringCommand(strSQLQuery);
             AddParameter(db, command, "CND_ID", candSchema.CandidateID);
-            int intStatus = db.ExecuteNonQuery(command);
-
-            return intStatus;
+            return db.ExecuteNonQuery(command);
         }
 
         public IEnvelope SelectHistoryCandidateByCriteria(IEnvelope _envelope)
@@ -1403,10 +1375,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
 
             DbCommand command = db.GetSqlStringCommand(strSQLQuery);
             AddParameter(db, command, "CND_ID", ID);
-            int intStatus = db.ExecuteNonQuery(command);
-
-
-            return intStatus;
+            return db.ExecuteNonQuery(command);
         }
         public int DeletedImportCandidateExp(string ID)
         {
@@ -1455,9 +1424,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
             Database db = DatabaseFactory.CreateDatabase();
 
             
-            string val = Convert.ToString(db.ExecuteScalar(CommandType.Text,sql));
-           
-            return val;
+            return Convert.ToString(db.ExecuteScalar(CommandType.Text,sql));
         }
 
         public string SelectGUIDImportCandidateExp()

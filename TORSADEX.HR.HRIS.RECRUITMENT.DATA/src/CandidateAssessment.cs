@@ -43,9 +43,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
             _sqlCmdText.Append(_oCandidateAssessmentSchema.SchedulingID + ")");
             
             Database _dBase = DatabaseFactory.CreateDatabase();
-            int _iresult = _dBase.ExecuteNonQuery(CommandType.Text, _sqlCmdText.ToString());
-
-            return _iresult;
+            return _dBase.ExecuteNonQuery(CommandType.Text, _sqlCmdText.ToString());
         }
 
         public int Update(IEnvelope _envelope)
@@ -60,9 +58,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
             _sqlCmdText.Append(" AND ASF_SEQ_NO = " + _oCandidateAssessmentSchema.QuestionSequenceNo);
 
             Database _dBase = DatabaseFactory.CreateDatabase();
-            int _iresult = _dBase.ExecuteNonQuery(CommandType.Text, _sqlCmdText.ToString());
-
-            return _iresult; 
+            return _dBase.ExecuteNonQuery(CommandType.Text, _sqlCmdText.ToString());
 
 
         }

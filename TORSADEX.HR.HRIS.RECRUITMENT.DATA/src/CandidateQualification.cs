@@ -84,8 +84,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
             oDatabase.AddInParameter(oCommand, "CND_QUAL_RESULT", DbType.String, TextOrNull(oSchema.Result));
             // Returns rows inserted. A repeated key pair or a column-count mismatch fails in the
             // database and surfaces as an exception here.
-            int result = oDatabase.ExecuteNonQuery(oCommand);
-            return result;
+            return oDatabase.ExecuteNonQuery(oCommand);
         }
 
         public int Update(IEnvelope _envelope)
@@ -117,8 +116,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
             oDatabase.AddInParameter(oCommand, "CND_QUAL_ID", DbType.Int32, oSchema.CandidateQualificationID);
             // Returns the number of rows changed. This is 0 when no row has that candidate ID and
             // qualification number.
-            int result = oDatabase.ExecuteNonQuery(oCommand);
-            return result;
+            return oDatabase.ExecuteNonQuery(oCommand);
         }
 
         public int Delete(IEnvelope _envelope)
@@ -132,8 +130,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
                                                 + oDatabase.BuildParameterName("CND_ID") + " AND CND_QUAL_ID = " + oDatabase.BuildParameterName("CND_QUAL_ID"));
             oDatabase.AddInParameter(oCommand, "CND_ID", DbType.String, AsText(oSchema.CandidateID));
             oDatabase.AddInParameter(oCommand, "CND_QUAL_ID", DbType.Int32, oSchema.CandidateQualificationID);
-            int result = oDatabase.ExecuteNonQuery(oCommand);
-            return result;
+            return oDatabase.ExecuteNonQuery(oCommand);
         }
 
         public IEnvelope SelectByID(IEnvelope _envelope)
@@ -271,8 +268,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
             oDatabase.AddInParameter(oCommand, "CND_QUAL_MINORDISC", DbType.String, TextOrNull(oSchema.MinorDiscipline));
             oDatabase.AddInParameter(oCommand, "CND_QUAL_PASSOUTYEAR", DbType.String, TextOrNull(oSchema.PassOutYear));
             oDatabase.AddInParameter(oCommand, "CND_QUAL_RESULT", DbType.String, TextOrNull(oSchema.Result));
-            int result = oDatabase.ExecuteNonQuery(oCommand);
-            return result;
+            return oDatabase.ExecuteNonQuery(oCommand);
         }
 
         /// <summary>
@@ -302,8 +298,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
             oDatabase.AddInParameter(oCommand, "CND_QUAL_RESULT", DbType.String, TextOrNull(oSchema.Result));
             oDatabase.AddInParameter(oCommand, "CND_ID", DbType.String, AsText(oSchema.CandidateID));
             oDatabase.AddInParameter(oCommand, "CND_QUAL_ID", DbType.Int32, oSchema.CandidateQualificationID);
-            int result = oDatabase.ExecuteNonQuery(oCommand);
-            return result;
+            return oDatabase.ExecuteNonQuery(oCommand);
         }
         public IEnvelope GetALLCandidateQualificationWithWJInstitute(string CNDID)
         {

@@ -91,9 +91,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
                 db.AddParameter(command, "@CPY_ID",
               DbType.Int32, HRIS.CORE.Utilities.GetCurrentCompanyID().ToString().Length, ParameterDirection.Input, true,
               0, 0, null, DataRowVersion.Default, HRIS.CORE.Utilities.GetCurrentCompanyID());
-                int count = db.ExecuteNonQuery(command);
-
-                return count;
+                return db.ExecuteNonQuery(command);
             }
             return 1;
         }
@@ -116,9 +114,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
             db.AddInParameter(command, "ResumeFile", DbType.Binary, column.ResumeFile);
             if (command.Parameters[0] is System.Data.OracleClient.OracleParameter)
                 ((System.Data.OracleClient.OracleParameter)command.Parameters[0]).OracleType = System.Data.OracleClient.OracleType.Blob;
-            int count = db.ExecuteNonQuery(command);
-
-            return count;
+            return db.ExecuteNonQuery(command);
         }
 
         public int Delete(IEnvelope _envelope)
@@ -126,9 +122,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
             CandidateResumesSchema column = (CandidateResumesSchema)_envelope.GetMaster();
 
             Database db = DatabaseFactory.CreateDatabase();
-            int count = db.ExecuteNonQuery(CommandType.Text, "DELETE FROM RECT_CANDIDATERESUMES WHERE CND_ID = '" + EscapeQuotes(column.CandidateID) + "'");
-
-            return count;
+            return db.ExecuteNonQuery(CommandType.Text, "DELETE FROM RECT_CANDIDATERESUMES WHERE CND_ID = '" + EscapeQuotes(column.CandidateID) + "'");
         }
 
         public IEnvelope SelectByID(IEnvelope _envelope)

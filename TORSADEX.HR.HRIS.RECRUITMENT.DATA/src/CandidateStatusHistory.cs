@@ -112,8 +112,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
 			_database.AddInParameter(_command, "pHistoryCurrent", DbType.String, _schema.CandidateHistoryCurrent);
 			_database.AddInParameter(_command, "pCandidateID", DbType.String, _schema.CandidateID);
 
-			int i = _database.ExecuteNonQuery(_command);
-			return i;
+			return _database.ExecuteNonQuery(_command);
 		}
 
 		/// <summary>
@@ -134,9 +133,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
 				+ "WHERE CND_ID = " + _database.BuildParameterName("pCandidateID") + " AND CND_SEQUENCENO = " + _schema.SequenceNo);
 			_database.AddInParameter(_command, "pCandidateID", DbType.String, _schema.CandidateID);
 
-			int i  = _database.ExecuteNonQuery(_command);
-
-			return i;
+			return _database.ExecuteNonQuery(_command);
 		}
 
 		/// <summary>

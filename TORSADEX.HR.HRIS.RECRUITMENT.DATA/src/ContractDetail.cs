@@ -97,8 +97,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
 			database.AddInParameter(command, "pSalaryGroupID", DbType.String, schema.SalaryGroupID);
 			database.AddInParameter(command, "pMedicalGroupId", DbType.String, schema.MedicalGroupId);
 
-			int i = database.ExecuteNonQuery(command);
-			return i;
+			return database.ExecuteNonQuery(command);
 		}
 
 		/// <summary>
@@ -137,8 +136,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
 			database.AddInParameter(command, "pSalaryGroupID", DbType.String, schema.SalaryGroupID);
 			database.AddInParameter(command, "pEmployeeID", DbType.String, schema.EmployeeID);
 
-			int i = database.ExecuteNonQuery(command);
-			return i;
+			return database.ExecuteNonQuery(command);
 		}
 
 		/// <summary>
@@ -150,9 +148,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
 			Database database = DatabaseFactory.CreateDatabase();
 			DbCommand command = database.GetSqlStringCommand("DELETE FROM RECT_CONTRACT_DETAIL WHERE EMP_ID = " + database.BuildParameterName("pEmployeeID"));
 			database.AddInParameter(command, "pEmployeeID", DbType.String, schema.EmployeeID);
-			int i = database.ExecuteNonQuery(command);
-
-			return i;
+			return database.ExecuteNonQuery(command);
 		}
 
 		public IEnvelope SelectByID(IEnvelope envelope)

@@ -85,9 +85,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
             #endregion
 
             // Returns the number of rows inserted.
-            int _record = _Database.ExecuteNonQuery(System.Data.CommandType.Text, _Query.ToString());
-
-            return _record;
+            return _Database.ExecuteNonQuery(System.Data.CommandType.Text, _Query.ToString());
 
         }
 
@@ -118,8 +116,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
             #endregion
 
             // Returns 0 when no offer has this JobOfferID.
-            int _records = _Database.ExecuteNonQuery(CommandType.Text, _Query.ToString());
-            return _records;
+            return _Database.ExecuteNonQuery(CommandType.Text, _Query.ToString());
         }
 
         // SET HIRED FOR OTHER CANDIDATES..
@@ -143,8 +140,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
             #endregion
 
 
-            int _records = _Database.ExecuteNonQuery(CommandType.Text, _updateStrnig);
-            return _records;
+            return _Database.ExecuteNonQuery(CommandType.Text, _updateStrnig);
         }
 
         /// <summary>
@@ -173,8 +169,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
 
             #endregion
 
-            int _records = _Database.ExecuteNonQuery(CommandType.Text, _Query.ToString());
-            return _records;
+            return _Database.ExecuteNonQuery(CommandType.Text, _Query.ToString());
         }
 
         /// <summary>
@@ -214,8 +209,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
             _Query.Append(" WHERE JFR_ID =" + _JobOffer.JobOfferID);
             #endregion
 
-            int _records = _Database.ExecuteNonQuery(CommandType.Text, _Query.ToString());
-            return _records;
+            return _Database.ExecuteNonQuery(CommandType.Text, _Query.ToString());
         }
 
         /// <summary>
@@ -227,9 +221,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
 
             Database _Database = DatabaseFactory.CreateDatabase();
 
-            int _record = _Database.ExecuteNonQuery(System.Data.CommandType.Text, ("DELETE FROM RECT_JOBOFFER WHERE JFR_ID = " + _JobOffer.JobOfferID.ToString()));
-
-            return _record;
+            return _Database.ExecuteNonQuery(System.Data.CommandType.Text, ("DELETE FROM RECT_JOBOFFER WHERE JFR_ID = " + _JobOffer.JobOfferID.ToString()));
         }
 
         /// <summary>

@@ -70,10 +70,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
             strSQL.Append("'" + EscapeQuotes(iRequest.CountryID) + "',");
             strSQL.Append(iRequest.HiredEmpTag + ")");
 
-            int iResult = objDB.ExecuteNonQuery(CommandType.Text, strSQL.ToString());
-
-
-            return iResult;
+            return objDB.ExecuteNonQuery(CommandType.Text, strSQL.ToString());
         }
 
         public int Update(HRIS.CORE.IEnvelope _envelope)
@@ -108,10 +105,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
 
             strSQL.Append(" WHERE REQ_ID =" + iRequest.RequestID);
 
-            int iResult = objDB.ExecuteNonQuery(CommandType.Text, strSQL.ToString());
-
-
-            return iResult;
+            return objDB.ExecuteNonQuery(CommandType.Text, strSQL.ToString());
         }
 
         public int Delete(HRIS.CORE.IEnvelope _envelope)
@@ -155,10 +149,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
 
             strSQL.Append(" WHERE REQ_ID ='" + iRequest.RequestID + "'");
 
-            int iResult = objDB.ExecuteNonQuery(CommandType.Text, strSQL.ToString());
-
-
-            return iResult;
+            return objDB.ExecuteNonQuery(CommandType.Text, strSQL.ToString());
         }
         public HRIS.CORE.IEnvelope SelectRequestByID(String _reqId)
         {
@@ -728,9 +719,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
 
             objDB = DatabaseFactory.CreateDatabase();
 
-            int iResult = objDB.ExecuteNonQuery(CommandType.Text, strSQL);
-
-            return iResult;
+            return objDB.ExecuteNonQuery(CommandType.Text, strSQL);
         }
 
 
@@ -1045,9 +1034,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
 
             objDB = DatabaseFactory.CreateDatabase();
 
-            int iResult = objDB.ExecuteNonQuery(CommandType.Text, strSQL);
-
-            return iResult;
+            return objDB.ExecuteNonQuery(CommandType.Text, strSQL);
         }
 
         /// <summary>

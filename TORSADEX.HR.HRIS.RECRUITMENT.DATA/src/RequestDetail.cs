@@ -39,8 +39,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
             detailQuery.Append(Utilities.GetCurrentCompanyID() + ")");
 
 
-            int rows = db.ExecuteNonQuery(CommandType.Text, detailQuery.ToString());
-            return rows;
+            return db.ExecuteNonQuery(CommandType.Text, detailQuery.ToString());
         }
 
         public int Update(IEnvelope _envelope)
@@ -59,8 +58,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
             detailQuery.Append(" REQ_ACTION = " + detail.RequestAction);
             detailQuery.Append (" WHERE REQ_ID = " + detail.RequestID + " AND REQ_SEQUENCE = " + detail.RequestSequence);
 
-            int rows = db.ExecuteNonQuery(CommandType.Text, detailQuery.ToString());
-            return rows;
+            return db.ExecuteNonQuery(CommandType.Text, detailQuery.ToString());
         }
 
 
@@ -69,9 +67,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
             RequestDetailSchema detail = (RequestDetailSchema)_envelope.GetDetail();
             Database db = DatabaseFactory.CreateDatabase();
 
-            int rows = db.ExecuteNonQuery(CommandType.Text, "DELETE FROM RECT_REQUEST2 WHERE REQ_ID = " + detail.RequestID.ToString());
-
-            return rows;
+            return db.ExecuteNonQuery(CommandType.Text, "DELETE FROM RECT_REQUEST2 WHERE REQ_ID = " + detail.RequestID.ToString());
         }
 
         public IEnvelope SelectByID(IEnvelope _envelope)

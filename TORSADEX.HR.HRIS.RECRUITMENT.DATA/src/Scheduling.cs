@@ -46,8 +46,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
             sCmdText += " '" + EscapeSql(oSchedulingSchema.SchedulingSubmitedTo) + "',";
             sCmdText += " '" + EscapeSql(oSchedulingSchema.SchedulingTitle) + "')";
 
-            int iResult = dbase.ExecuteNonQuery(CommandType.Text, sCmdText);
-            return iResult;
+            return dbase.ExecuteNonQuery(CommandType.Text, sCmdText);
         }
 
         public int Update(IEnvelope _envelope)
@@ -65,8 +64,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
 
             sCmdText = sCmdText + " WHERE SCH_ID =" + oSchedulingSchema.SchedulingID;
 
-            int iResult = dbase.ExecuteNonQuery(CommandType.Text, sCmdText);
-            return iResult;
+            return dbase.ExecuteNonQuery(CommandType.Text, sCmdText);
         }
 
         public int Delete(IEnvelope _envelope)

@@ -55,8 +55,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
             command = command + candidates.MailShootTag + ",";
             command = command +  Utilities.GetCurrentCompanyID()   +")";
 
-            int rows = db.ExecuteNonQuery(CommandType.Text, command);
-            return rows;
+            return db.ExecuteNonQuery(CommandType.Text, command);
         }
 
         public int Update(IEnvelope _envelope)
@@ -88,8 +87,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
             command = command + " CTP_TAG_SHOOTMAIL = " + candidates.MailShootTag;
             command = command + " WHERE CTP_ID = '" + EscapeQuotes(candidates.ID) + "' AND CTP_EMAIL='" + EscapeQuotes(candidates.CandidateEmail) + "' AND REQ_ID='" + candidates.RequestID+"'";
 
-            int rows = db.ExecuteNonQuery(CommandType.Text, command);
-            return rows;
+            return db.ExecuteNonQuery(CommandType.Text, command);
         }
 
        
@@ -104,9 +102,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
             command = command + " CTP_MAIL_DATE = " + GlobalVariableClass.SetDateFormat(candidates.CandidateMailDate, db);
             command = command + " WHERE CTP_ID ='" + EscapeQuotes(candidates.ID) + "'" ;
 
-            int rows = db.ExecuteNonQuery(CommandType.Text, command);
-
-            return rows;
+            return db.ExecuteNonQuery(CommandType.Text, command);
         }
 
         public int Delete(IEnvelope _envelope)
@@ -117,8 +113,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
             string sqlQry;
            sqlQry = "DELETE FROM RECT_CAN_THIRD_PARTY WHERE CTP_ID = '" + EscapeQuotes(candidates .ID) + "'";
 
-            int rows = db.ExecuteNonQuery(CommandType.Text, sqlQry);
-            return rows;
+            return db.ExecuteNonQuery(CommandType.Text, sqlQry);
         }
 
         public IEnvelope SelectByID(IEnvelope _envelope)
@@ -186,9 +181,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
             command = command + " CTP_REMARKS = '" + EscapeQuotes(candidates.Remarks) + "'";
             command = command + " WHERE CTP_ID ='" + EscapeQuotes(candidates.ID) + "'";
 
-            int rows = db.ExecuteNonQuery(CommandType.Text, command);
-
-            return rows;
+            return db.ExecuteNonQuery(CommandType.Text, command);
         }
 
         #endregion

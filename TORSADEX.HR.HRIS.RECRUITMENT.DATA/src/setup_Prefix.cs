@@ -26,8 +26,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
             db.AddInParameter(cmd, "pfx_name", DbType.String, array[2].ToString());
             // Each prefix row is stamped with the current company, so rows belong to that company.
             db.AddInParameter(cmd, "cpy_id", DbType.String, Convert.ToString(Utilities.GetCurrentCompanyID()));
-            int count = db.ExecuteNonQuery(cmd);
-            return count;
+            return db.ExecuteNonQuery(cmd);
         }
 
         public int Delete(IEnvelope _envelope)
@@ -40,8 +39,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
             // A null id is sent as an empty string; the statement then runs and normally deletes
             // zero rows.
             db.AddInParameter(cmd, "pfx_id", DbType.String, array ?? string.Empty);
-            int count = db.ExecuteNonQuery(cmd);
-            return count;
+            return db.ExecuteNonQuery(cmd);
         }
 
         public IEnvelope SelectAll(RecordStatus _status)
@@ -76,8 +74,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
             db.AddInParameter(cmd, "pfx_code", DbType.String, array[1].ToString());
             db.AddInParameter(cmd, "pfx_name", DbType.String, array[2].ToString());
             db.AddInParameter(cmd, "pfx_id", DbType.String, array[0].ToString());
-            int count = db.ExecuteNonQuery(cmd);
-            return count;
+            return db.ExecuteNonQuery(cmd);
         }
 
         public IEnvelope getPFX()
