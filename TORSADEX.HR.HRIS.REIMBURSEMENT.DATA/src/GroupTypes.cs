@@ -42,8 +42,7 @@ namespace TORSADEX.HR.HRIS.REIMBURSEMENT.DATA
             CommandParameters.AddText(_database, _command, "p_month_limit", _schema.MonthlyLimit);
             CommandParameters.AddText(_database, _command, "p_max_amt", _schema.MaxAmount);
             CommandParameters.AddText(_database, _command, "p_money_equiv", _schema.MonetoryEquivalent);
-            int result = _database.ExecuteNonQuery(_command);
-            return result;
+            return _database.ExecuteNonQuery(_command);
             #endregion
         }
 
@@ -74,8 +73,7 @@ namespace TORSADEX.HR.HRIS.REIMBURSEMENT.DATA
             CommandParameters.AddText(_database, _command, "p_max_amt", _schema.MaxAmount);
             CommandParameters.AddText(_database, _command, "p_money_equiv", _schema.MonetoryEquivalent);
             CommandParameters.AddText(_database, _command, "p_group_id", _schema.GroupId);
-            int result = _database.ExecuteNonQuery(_command);
-            return result;
+            return _database.ExecuteNonQuery(_command);
             #endregion
         }
 
@@ -87,8 +85,7 @@ namespace TORSADEX.HR.HRIS.REIMBURSEMENT.DATA
             DbCommand _command = _database.GetSqlStringCommand(@"DELETE FROM REIM_SETUP_GROUP
              WHERE RG_ID =" + _database.BuildParameterName("p_group_id"));
             CommandParameters.AddText(_database, _command, "p_group_id", _schema.GroupId);
-            int result = _database.ExecuteNonQuery(_command);
-            return result;
+            return _database.ExecuteNonQuery(_command);
             #endregion
         }
 

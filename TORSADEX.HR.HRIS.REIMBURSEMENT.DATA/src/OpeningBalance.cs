@@ -30,8 +30,7 @@ public int Update(IEnvelope _envelope)
        CommandParameters.AddText(_database, _command, "p_balance", _schema.YearlyOP);
        CommandParameters.AddText(_database, _command, "p_monthly_limit", _schema.MonthlyOP);
        CommandParameters.AddText(_database, _command, "p_id", _schema.ID);
-       int result = _database.ExecuteNonQuery(_command);
-       return result;
+       return _database.ExecuteNonQuery(_command);
 }
 
 public int Create(IEnvelope _envelope)
@@ -98,8 +97,7 @@ OpeningBalanceSchema _schema = (OpeningBalanceSchema )_envelope.GetMaster();
         CommandParameters.AddText(_database, _command, "p_group_id", _schema.ReimGroupId);
         CommandParameters.AddText(_database, _command, "p_upto_utilized", _schema.OP_Upto_Utilized);
         CommandParameters.AddText(_database, _command, "p_cm_utilized", _schema.OP_CM_Utilized);
-        int result = _database.ExecuteNonQuery(_command);
-        return result;
+        return _database.ExecuteNonQuery(_command);
         #endregion
         
 
@@ -122,8 +120,7 @@ public int UpdateOpeningBal(TORSADEX.HR.HRIS.CORE.IEnvelope _envelope)
        CommandParameters.AddText(_database, _command, "p_emp_id", _schema.EmpID);
        CommandParameters.AddText(_database, _command, "p_type_id", _schema.ReimTypeId);
        CommandParameters.AddText(_database, _command, "p_group_id", _schema.ReimGroupId);
-       int result = _database.ExecuteNonQuery(_command);
-       return result;
+       return _database.ExecuteNonQuery(_command);
  }
 
 //Delete Opening Details
@@ -135,8 +132,7 @@ public int DeleteOpeningBal(TORSADEX.HR.HRIS.CORE.IEnvelope _envelope)
              WHERE OP_ID =" + _database.BuildParameterName("p_id") + " AND EMP_ID = " + _database.BuildParameterName("p_emp_id"));
      CommandParameters.AddText(_database, _command, "p_id", _schema.ID);
      CommandParameters.AddText(_database, _command, "p_emp_id", _schema.EmpID);
- int result = _database.ExecuteNonQuery(_command);
-     return result;
+     return _database.ExecuteNonQuery(_command);
 }
 
 //Select Attendance by Criteria
@@ -230,8 +226,7 @@ public DataSet SelectExpiryDate(string currentPeriod )
     Database _database = DatabaseFactory.CreateDatabase();
     string _sql = string.Empty;
     _sql = @"SELECT * FROM SETUP_CALENDER_PERIOD where CLP_ID=" + Iperiod + "";
-    DataSet _ds = _database.ExecuteDataSet(CommandType.Text, _sql);
-    return _ds;
+    return _database.ExecuteDataSet(CommandType.Text, _sql);
 }
 
 //Get Max ID of any Tablename
@@ -294,8 +289,7 @@ public int CreateOpeningBalPayroll(TORSADEX.HR.HRIS.CORE.IEnvelope _envelope)
     CommandParameters.AddText(_database, _command, "p_monthly_limit", _schema.MonthlyOP);
     CommandParameters.AddText(_database, _command, "p_type_id", _schema.ReimTypeId);
     CommandParameters.AddText(_database, _command, "p_group_id", _schema.ReimGroupId);
-    int result = _database.ExecuteNonQuery(_command);
-    return result;
+    return _database.ExecuteNonQuery(_command);
     #endregion
 
 
@@ -319,8 +313,7 @@ public int UpdateOpeningBalPayroll(IEnvelope _envelope)
     CommandParameters.AddText(_database, _command, "p_emp_code", _schema.EmpCode);
     CommandParameters.AddText(_database, _command, "p_type_id", _schema.ReimTypeId);
     CommandParameters.AddText(_database, _command, "p_group_id", _schema.ReimGroupId);
-    int result = _database.ExecuteNonQuery(_command);
-    return result;
+    return _database.ExecuteNonQuery(_command);
 }
 
 public int DeleteOpeningBalPayroll(IEnvelope _envelope)
@@ -331,8 +324,7 @@ public int DeleteOpeningBalPayroll(IEnvelope _envelope)
              WHERE RO_ID =" + _database.BuildParameterName("p_id") + " AND RO_Semployee = " + _database.BuildParameterName("p_emp_code"));
     CommandParameters.AddText(_database, _command, "p_id", _schema.ID);
     CommandParameters.AddText(_database, _command, "p_emp_code", _schema.EmpCode);
-    int result = _database.ExecuteNonQuery(_command);
-    return result;
+    return _database.ExecuteNonQuery(_command);
 }
 
 

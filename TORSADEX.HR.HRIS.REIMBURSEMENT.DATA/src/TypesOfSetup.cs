@@ -33,8 +33,7 @@ namespace TORSADEX.HR.HRIS.REIMBURSEMENT.DATA
            CommandParameters.AddText(_database, _command, "p_active", _schema.Active);
            CommandParameters.AddText(_database, _command, "p_desc", _schema.TypeDescription);
            CommandParameters.AddText(_database, _command, "p_linked", _schema.LinkToOpening);
-           int result = _database.ExecuteNonQuery(_command);
-           return result;
+           return _database.ExecuteNonQuery(_command);
            #endregion 
        }
 
@@ -53,8 +52,7 @@ namespace TORSADEX.HR.HRIS.REIMBURSEMENT.DATA
            CommandParameters.AddText(_database, _command, "p_desc", _schema.TypeDescription);
            CommandParameters.AddText(_database, _command, "p_linked", _schema.LinkToOpening);
            CommandParameters.AddText(_database, _command, "p_type_id", _schema.ReimType);
-           int result = _database.ExecuteNonQuery(_command);
-           return result;
+           return _database.ExecuteNonQuery(_command);
            #endregion
        }
 
