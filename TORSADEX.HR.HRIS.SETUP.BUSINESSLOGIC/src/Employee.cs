@@ -637,9 +637,7 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
             // Basic info runs through its own validation rather than the full employee validation,
             // and no TransactionScope is opened here.
             validateEmployeeBasicInfo(_oSchema);
-            int result = dbemp.UpdateEmployee(_envelope);
-
-            return result;
+            return dbemp.UpdateEmployee(_envelope);
 
         }
 
