@@ -39,9 +39,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 
             Database _database = DatabaseFactory.CreateDatabase();
 
-            int _iResult = _database.ExecuteNonQuery(CommandType.Text, _strQuery.ToString());
-
-            return _iResult;
+            return _database.ExecuteNonQuery(CommandType.Text, _strQuery.ToString());
         }
 
         public int Update(IEnvelope _envelope)
@@ -54,9 +52,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             _strQuery = _strQuery + " WHERE ACG_ID = '" + EscapeSql(_item.AccessGroupID) + "'";
 
             Database _database = DatabaseFactory.CreateDatabase();
-            int _iResult = _database.ExecuteNonQuery(CommandType.Text, _strQuery.ToString());
-
-            return _iResult;
+            return _database.ExecuteNonQuery(CommandType.Text, _strQuery.ToString());
         }
 
         public int Delete(IEnvelope _envelope)
@@ -67,9 +63,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             HRMSSynlogSchema _ktHrms = (HRMSSynlogSchema)_envelope.GetDetail();
 
             _database.ExecuteNonQuery(CommandType.Text, ("DELETE FROM gn_code Where cd_scode ='" + EscapeSql(_ktHrms.HSL_spkname1) + "'"));
-            int _iResult = _database.ExecuteNonQuery(CommandType.Text, ("DELETE FROM SETUP_ACCESSGROUP WHERE ACG_ID = '" + EscapeSql(_strCode) + "'"));
-
-            return _iResult;
+            return _database.ExecuteNonQuery(CommandType.Text, ("DELETE FROM SETUP_ACCESSGROUP WHERE ACG_ID = '" + EscapeSql(_strCode) + "'"));
         }
 
         public IEnvelope SelectByID(IEnvelope _envelope)

@@ -53,9 +53,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             _strQuery.Append(" '" + EscapeSql(_item.ImplementTag) + "',");
             _strQuery.Append(Utilities.GetCurrentCompanyID() + ")");
 
-            int _iResult = _dbase.ExecuteNonQuery(CommandType.Text, _strQuery.ToString());
-
-            return _iResult;
+            return _dbase.ExecuteNonQuery(CommandType.Text, _strQuery.ToString());
         }
 
         public int Update(IEnvelope _envelope)  
@@ -81,9 +79,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             _strQuery.Append(" ALC_IMPLEMENT_TAG = '" + EscapeSql(_item.ImplementTag) + "'");
             _strQuery.Append(" WHERE ALC_ID = '" + EscapeSql(_item.AlertID) + "'");
 
-            int _iResult = _dbase.ExecuteNonQuery(CommandType.Text, _strQuery.ToString());
-
-            return _iResult;
+            return _dbase.ExecuteNonQuery(CommandType.Text, _strQuery.ToString());
         }
 
         public int Delete(IEnvelope _envelope)
@@ -94,9 +90,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             StringBuilder _strQuery = new StringBuilder();
             _strQuery.Append(("DELETE FROM SETUP_ALERT_CONFIG WHERE ALC_ID = '" + EscapeSql(_strCode) + "'"));
 
-            int _iResult = _dbase.ExecuteNonQuery(CommandType.Text, _strQuery.ToString());
-
-            return _iResult;
+            return _dbase.ExecuteNonQuery(CommandType.Text, _strQuery.ToString());
         }
 
         public int DeleteEmpGPByID(IEnvelope _envelope)
@@ -107,9 +101,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             StringBuilder _strQuery = new StringBuilder();
             _strQuery.Append(("DELETE FROM SETUP_ALERT_CONFIG WHERE ALC_ID = '" + EscapeSql(_item.AlertID) + "'"));
 
-            int _iResult = _database.ExecuteNonQuery(CommandType.Text, _strQuery.ToString());
-
-            return _iResult;
+            return _database.ExecuteNonQuery(CommandType.Text, _strQuery.ToString());
 
 
         }
@@ -267,9 +259,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             _strQuery.Append(" UPDATE SETUP_ALERT_MAKING SET ");
             _strQuery.Append(" ALC_MAILSHOOT_TAG = " + _item.MailShootTag);
 
-            int _iResult = _dbase.ExecuteNonQuery(CommandType.Text, _strQuery.ToString() + " WHERE ALC_ID = '" + EscapeSql(_item.AlertID) + "' AND SEQ_NO=" + _item.SeqNo);
-
-            return _iResult;
+            return _dbase.ExecuteNonQuery(CommandType.Text, _strQuery.ToString() + " WHERE ALC_ID = '" + EscapeSql(_item.AlertID) + "' AND SEQ_NO=" + _item.SeqNo);
         }
 
         public int UpdateStatus(IEnvelope _envelope)
@@ -281,9 +271,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             _strQuery.Append(" UPDATE SETUP_ALERT_MAKING SET ");
             _strQuery.Append(" ALC_DELIVERY_STATUS = '" + EscapeSql(_item.AlertStatus) + "'");
 
-            int _iResult = _dbase.ExecuteNonQuery(CommandType.Text, _strQuery.ToString() + " WHERE ALC_ID = '" + EscapeSql(_item.AlertID) + "' AND SEQ_NO=" + _item.SeqNo);
-
-            return _iResult;
+            return _dbase.ExecuteNonQuery(CommandType.Text, _strQuery.ToString() + " WHERE ALC_ID = '" + EscapeSql(_item.AlertID) + "' AND SEQ_NO=" + _item.SeqNo);
         }
 
         public int UpdateSnooze(IEnvelope _envelope)
@@ -309,9 +297,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             _strQuery.Append(" ALC_SNOOZ_TIME = '" + _item.LastSnoozeDuration.Replace("'", "''") + "',");
             _strQuery.Append(" ALC_SNOOZ_COUNT = " + _item.SnoozeCount);
 
-            int _iResult = _dbase.ExecuteNonQuery(CommandType.Text, _strQuery.ToString() + " WHERE ALC_ID = '" + EscapeSql(_item.AlertID) + "' AND SEQ_NO=" + _item.SeqNo);
-
-            return _iResult;
+            return _dbase.ExecuteNonQuery(CommandType.Text, _strQuery.ToString() + " WHERE ALC_ID = '" + EscapeSql(_item.AlertID) + "' AND SEQ_NO=" + _item.SeqNo);
         }
 
         #endregion

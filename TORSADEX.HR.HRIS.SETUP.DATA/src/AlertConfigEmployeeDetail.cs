@@ -48,8 +48,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             _database.AddInParameter(_command, "EMP_ID", DbType.String, Convert.ToString(_schema.EmployeeID));
             _database.AddInParameter(_command, "EMPGRM_ID", DbType.String, Convert.ToString(_schema.EmpGroupID));
             _database.AddInParameter(_command, "ALC_EMPLOYEE_FOR", DbType.String, _schema.EmpLoyeeFor);
-            int RecordEffected = _database.ExecuteNonQuery(_command);
-            return RecordEffected;
+            return _database.ExecuteNonQuery(_command);
 }
         /// <summary>
         /// Update  Alert Configuration
@@ -72,8 +71,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             _database.AddInParameter(_command, "EMPGRM_ID", DbType.String, Convert.ToString(_schema.EmpGroupID));
             _database.AddInParameter(_command, "ALC_EMPLOYEE_FOR", DbType.String, _schema.EmpLoyeeFor);
             _database.AddInParameter(_command, "ALC_ID", DbType.String, _schema.AlertID);
-            int RecordEffected = _database.ExecuteNonQuery(_command);
-            return RecordEffected;
+            return _database.ExecuteNonQuery(_command);
         }
         /// <summary>
         /// Delete  Alert Configuration
@@ -86,8 +84,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             Database _database = DatabaseFactory.CreateDatabase();
             DbCommand _command = _database.GetSqlStringCommand("DELETE FROM SETUP_ALERT_CONFIG_EMPLOYEE WHERE ALC_ID = " + _database.BuildParameterName("ALC_ID"));
             _database.AddInParameter(_command, "ALC_ID", DbType.String, _schema.AlertID.ToString());
-            int RecordEffected = _database.ExecuteNonQuery(_command);
-            return RecordEffected;
+            return _database.ExecuteNonQuery(_command);
         }
         /// <summary>
         /// Delete  Alert Configuration by ID
@@ -100,8 +97,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             Database _database = DatabaseFactory.CreateDatabase();
             DbCommand _command = _database.GetSqlStringCommand("DELETE FROM SETUP_ALERT_CONFIG_EMPLOYEE WHERE ALC_ID = " + _database.BuildParameterName("ALC_ID"));
             _database.AddInParameter(_command, "ALC_ID", DbType.String, _schema.AlertID.ToString());
-            int RecordEffected = _database.ExecuteNonQuery(_command);
-            return RecordEffected;
+            return _database.ExecuteNonQuery(_command);
         }
 
         public IEnvelope SelectByID(IEnvelope _envelope)

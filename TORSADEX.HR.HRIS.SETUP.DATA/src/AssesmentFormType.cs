@@ -69,9 +69,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             _sql_string += Utilities.GetCurrentCompanyID() + ")";
 
             Database _db = DatabaseFactory.CreateDatabase();
-            int _rows_affected = _db.ExecuteNonQuery(CommandType.Text, _sql_string);
-
-            return _rows_affected;
+            return _db.ExecuteNonQuery(CommandType.Text, _sql_string);
         }
 
 
@@ -92,9 +90,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             _sql_string += " WHERE ASF_TYPE_ID = '" + EscapeText(_req_assesment_form_type.AssesmentFormTypeID) + "'";
 
             Database _db = DatabaseFactory.CreateDatabase();
-            int _rows_affected = _db.ExecuteNonQuery(CommandType.Text, _sql_string);
-
-            return _rows_affected;
+            return _db.ExecuteNonQuery(CommandType.Text, _sql_string);
         }
 
 
@@ -108,9 +104,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             string _req_assesment_form_type_id = (string)_envelope.GetMaster();         //Retreieving the AssessmentFormType from Envelope
 
             Database _db = DatabaseFactory.CreateDatabase();
-            int _rows_affected = _db.ExecuteNonQuery(CommandType.Text, "DELETE FROM SETUP_ASSESMENTFORMTYPE WHERE ASF_TYPE_ID = '" + _req_assesment_form_type_id.Replace("'", "''") + "'");
-
-            return _rows_affected;
+            return _db.ExecuteNonQuery(CommandType.Text, "DELETE FROM SETUP_ASSESMENTFORMTYPE WHERE ASF_TYPE_ID = '" + _req_assesment_form_type_id.Replace("'", "''") + "'");
         }
 
 

@@ -41,8 +41,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             strQuery = strQuery + " '" + mObject.AssessorTitle.Replace("'", "''") + "'," + Utilities.GetCurrentCompanyID() + ")";
 
             Database db = DatabaseFactory.CreateDatabase();
-            int iRetVal = db.ExecuteNonQuery(CommandType.Text, strQuery);
-            return iRetVal;
+            return db.ExecuteNonQuery(CommandType.Text, strQuery);
         }
 
         public int Update(IEnvelope _envelope)
@@ -56,8 +55,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             strQuery = strQuery + " WHERE ASR_ID = '" + Quote(_schema.AssessorID) + "'";
 
             Database db = DatabaseFactory.CreateDatabase();
-            int iRetVal = db.ExecuteNonQuery(CommandType.Text, strQuery);
-            return iRetVal;
+            return db.ExecuteNonQuery(CommandType.Text, strQuery);
         }
 
         public int Delete(IEnvelope _envelope)
@@ -66,8 +64,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             // InvalidCastException.
             string _objectid = (string) _envelope.GetMaster();
             Database db = DatabaseFactory.CreateDatabase();
-            int iRetVal = db.ExecuteNonQuery(CommandType.Text, "DELETE FROM SETUP_ASSESSOR WHERE ASR_ID = '" + _objectid.ToString().Replace("'", "''") + "'");
-            return iRetVal;
+            return db.ExecuteNonQuery(CommandType.Text, "DELETE FROM SETUP_ASSESSOR WHERE ASR_ID = '" + _objectid.ToString().Replace("'", "''") + "'");
         }
 
         public IEnvelope SelectByID(IEnvelope _envelope)

@@ -46,10 +46,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             db.AddInParameter(cmd, "BLG_CODE", DbType.String, _BloodGroupSchema.BloodGroupCode);
             db.AddInParameter(cmd, "BLG_TITLE", DbType.String, _BloodGroupSchema.BloodGroupTitle);
             // Returns the affected row count, 1 on success.
-            int retVal = db.ExecuteNonQuery(cmd);
-
-
-            return retVal;
+            return db.ExecuteNonQuery(cmd);
             
         }
 
@@ -67,9 +64,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             db.AddInParameter(cmd, "BLG_CODE", DbType.String, _BloodGroupSchema.BloodGroupCode);
             db.AddInParameter(cmd, "BLG_TITLE", DbType.String, _BloodGroupSchema.BloodGroupTitle);
             db.AddInParameter(cmd, "BLG_ID", DbType.String, AsText(_BloodGroupSchema.BloodGroupID));
-            int retVal = db.ExecuteNonQuery(cmd);
-            
-            return retVal;
+            return db.ExecuteNonQuery(cmd);
         }
 
         public int Delete(IEnvelope _envelope)
@@ -80,9 +75,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             Database db = DatabaseFactory.CreateDatabase();
             DbCommand cmd = db.GetSqlStringCommand("DELETE FROM SETUP_EMP_BLOODGROUP WHERE BLG_ID = @BLG_ID");
             db.AddInParameter(cmd, "BLG_ID", DbType.String, ID.ToString());
-            int retVal = db.ExecuteNonQuery(cmd);
-            
-            return retVal;
+            return db.ExecuteNonQuery(cmd);
         }
 
         public IEnvelope SelectByID(IEnvelope _envelope)

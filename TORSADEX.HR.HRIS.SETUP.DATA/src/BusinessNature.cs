@@ -31,8 +31,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             strSql += Utilities.GetCurrentCompanyID() + ")";
 
             Database database = DatabaseFactory.CreateDatabase();
-            int result = database.ExecuteNonQuery(CommandType.Text, strSql);
-            return result;
+            return database.ExecuteNonQuery(CommandType.Text, strSql);
         }
 
         public int Update(IEnvelope _envelope)
@@ -44,16 +43,14 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             strSql += " WHERE BSN_ID = '" + EscapeSql(schema.BusinessNatureID) + "'";
 
             Database database = DatabaseFactory.CreateDatabase();
-            int result = database.ExecuteNonQuery(CommandType.Text, strSql);
-            return result;
+            return database.ExecuteNonQuery(CommandType.Text, strSql);
         }
 
         public int Delete(IEnvelope _envelope)
         {
             string id = (string)(_envelope.GetMaster());
             Database database = DatabaseFactory.CreateDatabase();
-            int result = database.ExecuteNonQuery(CommandType.Text, "DELETE FROM SETUP_BUSINESSNATURE WHERE BSN_ID = '" + EscapeSql(id.ToString()) + "'");
-            return result;
+            return database.ExecuteNonQuery(CommandType.Text, "DELETE FROM SETUP_BUSINESSNATURE WHERE BSN_ID = '" + EscapeSql(id.ToString()) + "'");
         }
 
         public IEnvelope SelectByID(IEnvelope _envelope)

@@ -81,9 +81,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 
                 _query = _query + " where Uph_suserid = '" + EscapeSql(_aSchema.Uph_suserid) + "'";
 
-                int _status = _db.ExecuteNonQuery(CommandType.Text, _query);
-
-                return _status;
+                return _db.ExecuteNonQuery(CommandType.Text, _query);
             }
             catch (Exception ex)
             {
@@ -112,9 +110,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 
                 _query = _query + " where Uph_suserid = '" + EscapeSql(_aSchema.Uph_suserid) + "'";
 
-                int _status = _db.ExecuteNonQuery(CommandType.Text, _query);
-
-                return _status;
+                return _db.ExecuteNonQuery(CommandType.Text, _query);
             }
             catch (Exception ex)
             {
@@ -142,9 +138,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 
                 _query = _query + " where Uph_suserid = '" + EscapeSql(_aSchema.Uph_suserid) + "'";
 
-                int _status = _db.ExecuteNonQuery(CommandType.Text, _query);
-
-                return _status;
+                return _db.ExecuteNonQuery(CommandType.Text, _query);
             }
             catch (Exception ex)
             {
@@ -172,9 +166,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 
                 _query = _query + " where Uph_suserid = '" + EscapeSql(_aSchema.Uph_suserid) + "'";
 
-                int _status = _db.ExecuteNonQuery(CommandType.Text, _query);
-
-                return _status;
+                return _db.ExecuteNonQuery(CommandType.Text, _query);
             }
             catch (Exception ex)
             {
@@ -202,9 +194,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 
                 _query = _query + " where Uph_suserid = '" + EscapeSql(_aSchema.Uph_suserid) + "'";
 
-                int _status = _db.ExecuteNonQuery(CommandType.Text, _query);
-
-                return _status;
+                return _db.ExecuteNonQuery(CommandType.Text, _query);
             }
             catch (Exception ex)
             {

@@ -35,8 +35,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             sqlCommand += HRIS.CORE.Utilities.GetCurrentCompanyID() + ")";
 
             Database _db = DatabaseFactory.CreateDatabase();
-            int result = _db.ExecuteNonQuery(CommandType.Text, sqlCommand);
-            return result;           
+            return _db.ExecuteNonQuery(CommandType.Text, sqlCommand);
         }
 
         public int Update(HRIS.CORE.IEnvelope _envelope)
@@ -49,9 +48,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             sqlCommand += " WHERE CTY_ID = '" + SqlText(_Master.CityID) + "'";
 
             Database _db = DatabaseFactory.CreateDatabase();
-            int result = _db.ExecuteNonQuery(CommandType.Text, sqlCommand);
-
-            return result;
+            return _db.ExecuteNonQuery(CommandType.Text, sqlCommand);
         }
 
         public int Delete(HRIS.CORE.IEnvelope _envelope)
@@ -62,8 +59,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             HRMSSynlogSchema MySynSchema = (HRMSSynlogSchema)_envelope.GetDetail();
             _db.ExecuteNonQuery(CommandType.Text, @"DELETE FROM hr_generalinfo Where gi_scode ='" + SqlText(MySynSchema.HSL_spkname1) + "'");
 
-            int result = _db.ExecuteNonQuery(CommandType.Text, "DELETE FROM SETUP_CITY WHERE CTY_ID = '" + SqlText(_masterid.ToString()) + "'");
-            return result;
+            return _db.ExecuteNonQuery(CommandType.Text, "DELETE FROM SETUP_CITY WHERE CTY_ID = '" + SqlText(_masterid.ToString()) + "'");
         }
 
         public HRIS.CORE.IEnvelope SelectByID(HRIS.CORE.IEnvelope _envelope)
@@ -108,8 +104,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
         {
             Database _db = DatabaseFactory.CreateDatabase();
             object maxCode = _db.ExecuteScalar(CommandType.Text, "SELECT Max(CTY_CODE) + 1 as maxCode FROM SETUP_CITY");
-            int result = Convert.IsDBNull(maxCode) ? 1 : Convert.ToInt32(maxCode);
-            return result;
+            return Convert.IsDBNull(maxCode) ? 1 : Convert.ToInt32(maxCode);
         }
 
         #endregion

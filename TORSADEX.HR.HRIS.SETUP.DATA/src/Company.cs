@@ -45,9 +45,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             database.AddInParameter(command, "CPY_ID", DbType.String, Convert.ToString(company.CompanyID) ?? String.Empty);
             database.AddInParameter(command, "CPY_CODE", DbType.String, company.CompanyCode);
             database.AddInParameter(command, "CPY_TITLE", DbType.String, company.CompanyTitle);
-            int retValue = database.ExecuteNonQuery(command);
-
-            return retValue;
+            return database.ExecuteNonQuery(command);
         }
 
         public int Update(IEnvelope _envelope)
@@ -64,9 +62,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             database.AddInParameter(command, "CPY_CODE", DbType.String, company.CompanyCode);
             database.AddInParameter(command, "CPY_TITLE", DbType.String, company.CompanyTitle);
             database.AddInParameter(command, "CPY_ID", DbType.String, Convert.ToString(company.CompanyID) ?? String.Empty);
-            int retValue = database.ExecuteNonQuery(command);
-
-            return retValue;
+            return database.ExecuteNonQuery(command);
         }
 
         public int Delete(IEnvelope _envelope)
@@ -79,8 +75,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             DbCommand command = database.GetSqlStringCommand("DELETE FROM SYS_CONFIG_COMPANY " +
                                                          "WHERE CPY_ID = " + ParameterName(database, "CPY_ID"));
             database.AddInParameter(command, "CPY_ID", DbType.String, companyID.ToString());
-            int retValue = database.ExecuteNonQuery(command);
-            return retValue;
+            return database.ExecuteNonQuery(command);
         }
 
         public IEnvelope SelectByID(IEnvelope _envelope)

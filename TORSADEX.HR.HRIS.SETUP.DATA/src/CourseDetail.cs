@@ -34,8 +34,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 
             _database = DatabaseFactory.CreateDatabase();
 
-            int result = _database.ExecuteNonQuery(CommandType.Text, sqlcommand);
-            return result;
+            return _database.ExecuteNonQuery(CommandType.Text, sqlcommand);
         }
 
         public int Update(IEnvelope _envelope)
@@ -51,8 +50,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 
             _database = DatabaseFactory.CreateDatabase();
 
-            int result = _database.ExecuteNonQuery(CommandType.Text, sqlcommand);
-            return result;
+            return _database.ExecuteNonQuery(CommandType.Text, sqlcommand);
         }
 
         public int Delete(IEnvelope _envelope)

@@ -51,9 +51,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             Sdb.AddInParameter(_command, "pId", DbType.String, _masterSchema.CourseLevelID);
             Sdb.AddInParameter(_command, "pCode", DbType.String, _masterSchema.CourseLevelCode);
             Sdb.AddInParameter(_command, "pTitle", DbType.String, _masterSchema.CourseLevelTitle);
-            int InValue = Sdb.ExecuteNonQuery(_command);
-
-            return InValue;
+            return Sdb.ExecuteNonQuery(_command);
         }
 
         /// <summary>
@@ -72,8 +70,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             Udb.AddInParameter(_command, "pCode", DbType.String, _data.CourseLevelCode);
             Udb.AddInParameter(_command, "pTitle", DbType.String, _data.CourseLevelTitle);
             Udb.AddInParameter(_command, "pId", DbType.String, _data.CourseLevelID);
-            int InValue = Udb.ExecuteNonQuery(_command);
-            return InValue;
+            return Udb.ExecuteNonQuery(_command);
         }
 
         public int Delete(IEnvelope _envelope)
@@ -85,9 +82,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             DbCommand _command = execDb.GetSqlStringCommand(
                 "DELETE FROM SETUP_CourseLevel WHERE CSL_ID = " + execDb.BuildParameterName("pId"));
             execDb.AddInParameter(_command, "pId", DbType.String, _OwnershipID.ToString());
-            int RetVal = execDb.ExecuteNonQuery(_command);
-
-            return RetVal;
+            return execDb.ExecuteNonQuery(_command);
         }
 
         public IEnvelope SelectByID(IEnvelope _envelope)

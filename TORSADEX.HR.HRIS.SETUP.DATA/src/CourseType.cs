@@ -50,8 +50,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             _database.AddInParameter(_command, "CST_ID", DbType.String, Convert.ToString(_schema.CourseTypeID));
             _database.AddInParameter(_command, "CST_CODE", DbType.String, _schema.CourseTypeCode);
             _database.AddInParameter(_command, "CST_TITLE", DbType.String, _schema.CourseTypeTitle);
-            int RecordEffected = _database.ExecuteNonQuery(_command);
-            return RecordEffected;
+            return _database.ExecuteNonQuery(_command);
 
         }
         /// <summary>
@@ -72,8 +71,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             _database.AddInParameter(_command, "CST_CODE", DbType.String, _schema.CourseTypeCode);
             _database.AddInParameter(_command, "CST_TITLE", DbType.String, _schema.CourseTypeTitle);
             _database.AddInParameter(_command, "CST_ID", DbType.String, Convert.ToString(_schema.CourseTypeID));
-            int RecordEffected = _database.ExecuteNonQuery(_command);
-            return RecordEffected;
+            return _database.ExecuteNonQuery(_command);
         }
         /// <summary>
         /// Delete CourseType  in Database
@@ -86,8 +84,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             Database _database = DatabaseFactory.CreateDatabase();
             DbCommand _command = _database.GetSqlStringCommand("DELETE FROM SETUP_COURSETYPE WHERE CST_ID = " + _database.BuildParameterName("CST_ID"));
             _database.AddInParameter(_command, "CST_ID", DbType.String, _CourseType.ToString());
-            int RecordEffected = _database.ExecuteNonQuery(_command);
-            return RecordEffected;
+            return _database.ExecuteNonQuery(_command);
         }
 
         public IEnvelope SelectByID(IEnvelope _envelope)

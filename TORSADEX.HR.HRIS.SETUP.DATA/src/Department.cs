@@ -50,9 +50,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             database.AddInParameter(command, "DPT_ID", DbType.String, Convert.ToString(department.DepartmentID) ?? String.Empty);
             database.AddInParameter(command, "DPT_CODE", DbType.String, department.DepartmentCode);
             database.AddInParameter(command, "DPT_TITLE", DbType.String, department.DepartmentTitle);
-            int retValue = database.ExecuteNonQuery(command);
-
-            return retValue;
+            return database.ExecuteNonQuery(command);
         }
 
         public int Update(IEnvelope _envelope)
@@ -71,9 +69,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             database.AddInParameter(command, "DPT_CODE", DbType.String, department.DepartmentCode);
             database.AddInParameter(command, "DPT_TITLE", DbType.String, department.DepartmentTitle);
             database.AddInParameter(command, "DPT_ID", DbType.String, Convert.ToString(department.DepartmentID) ?? String.Empty);
-            int retValue = database.ExecuteNonQuery(command);
-
-            return retValue;
+            return database.ExecuteNonQuery(command);
         }
 
         public int Delete(IEnvelope _envelope)
@@ -98,8 +94,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             database.AddInParameter(command, "DPT_ID", DbType.String, departmentID.ToString());
             // Only this count is returned, so a caller cannot see how many gn_code rows were
             // removed.
-            int retValue = database.ExecuteNonQuery(command);
-            return retValue;
+            return database.ExecuteNonQuery(command);
         }
 
         public IEnvelope SelectByID(IEnvelope _envelope)

@@ -34,9 +34,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 
             _database = DatabaseFactory.CreateDatabase();
 
-            int result = _database.ExecuteNonQuery(CommandType.Text, sqlcommand);
-
-            return result;
+            return _database.ExecuteNonQuery(CommandType.Text, sqlcommand);
         }
 
         public int Update(IEnvelope _envelope)
@@ -52,8 +50,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 
             _database = DatabaseFactory.CreateDatabase();
 
-            int result = _database.ExecuteNonQuery(CommandType.Text, sqlcommand);
-            return result;
+            return _database.ExecuteNonQuery(CommandType.Text, sqlcommand);
         }
 
         public int Delete(IEnvelope _envelope)
@@ -67,8 +64,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 
             string sqlcommand = "DELETE FROM SETUP_DESIGNATION WHERE DSG_ID = '" + _id.ToString().Replace("'", "''") + "'";
 
-            int result = _database.ExecuteNonQuery(CommandType.Text, sqlcommand);
-            return result;
+            return _database.ExecuteNonQuery(CommandType.Text, sqlcommand);
         }
 
         public IEnvelope SelectByID(IEnvelope _envelope)

@@ -83,8 +83,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             _column += "'" + Escape(_schema.DSC_MODIFIED_BY) + "',";
             _column += _schema.DSC_MODIFIED_WHEN.ToString("MM/dd/yyyy") == "01/01/0001" ? "NULL)" : TORSADEX.HR.HRIS.CORE.GlobalVariableClass.SetDateFormat(_schema.DSC_MODIFIED_WHEN, _db) + ")";
 
-            int _val = _db.ExecuteNonQuery(CommandType.Text, _column);
-            return _val;
+            return _db.ExecuteNonQuery(CommandType.Text, _column);
 
         }
 
@@ -232,8 +231,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             _column += "'" + Escape(_schema.DSC_H_MODIFIED_BY) + "',";
             _column += _schema.DSC_H_MODIFIED_WHEN.ToString("MM/dd/yyyy") == "01/01/0001" ? "NULL)" : TORSADEX.HR.HRIS.CORE.GlobalVariableClass.SetDateFormat(_schema.DSC_H_MODIFIED_WHEN, _db) + ")";
 
-            int _val = _db.ExecuteNonQuery(CommandType.Text, _column);
-            return _val;
+            return _db.ExecuteNonQuery(CommandType.Text, _column);
         }
 
         public int Delete(IEnvelope _envelope)

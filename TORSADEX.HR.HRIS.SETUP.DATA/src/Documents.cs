@@ -56,9 +56,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             }
 
 
-            int _rows_affected = _db.ExecuteNonQuery(CommandType.Text, _sql_string);
-
-            return _rows_affected;
+            return _db.ExecuteNonQuery(CommandType.Text, _sql_string);
         }
 
         public int Update(IEnvelope _envelope)
@@ -87,9 +85,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
                 _sql_string += " WHERE DOCUMENT_ID = '" + EscapeText(_req_assesment_form_type.DOCUMENT_ID) + "'";
             }
 
-            int _rows_affected = _db.ExecuteNonQuery(CommandType.Text, _sql_string);
-
-            return _rows_affected;
+            return _db.ExecuteNonQuery(CommandType.Text, _sql_string);
         }
 
         public int Delete(IEnvelope _envelope)

@@ -61,8 +61,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 
             Database PKPMDatabase = DatabaseFactory.CreateDatabase();
 
-            int intResult = PKPMDatabase.ExecuteNonQuery(CommandType.Text, strAssignJD.ToString());
-            return intResult;
+            return PKPMDatabase.ExecuteNonQuery(CommandType.Text, strAssignJD.ToString());
         }
 
         public IEnvelope SelectReportingType(IEnvelope _envelope)
@@ -125,8 +124,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             strUpdateAssignJD.Append(" AND EMP_ID ='" + SqlText(objAssignJD.EmployeeId) + "'");
 
             Database PKPMdatabase = DatabaseFactory.CreateDatabase();
-            int intResult = PKPMdatabase.ExecuteNonQuery(CommandType.Text, strUpdateAssignJD.ToString());
-            return intResult;
+            return PKPMdatabase.ExecuteNonQuery(CommandType.Text, strUpdateAssignJD.ToString());
         }
 
         public int DeleteEmployeeAssignJd(IEnvelope _envelope)

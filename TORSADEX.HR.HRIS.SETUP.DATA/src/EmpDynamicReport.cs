@@ -114,8 +114,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             string qry = "update setup_rpempfield set col_iseqno ='" + Position + "' where col_columndb = " + ParameterName(db, "Item") + " and col_reportname = 'employeedetail'";
             DbCommand cmd = db.GetSqlStringCommand(qry);
             AddTextParameter(db, cmd, "Item", Item);
-            int result = db.ExecuteNonQuery(cmd);
-            return result;
+            return db.ExecuteNonQuery(cmd);
         }
 
         public int RemSequenceInTable(string Item)
@@ -124,8 +123,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             string qry = "update setup_rpempfield set col_iseqno ='' where col_columndb = " + ParameterName(db, "Item") + " and col_reportname = 'employeedetail'";
             DbCommand cmd = db.GetSqlStringCommand(qry);
             AddTextParameter(db, cmd, "Item", Item);
-            int result = db.ExecuteNonQuery(cmd);
-            return result;
+            return db.ExecuteNonQuery(cmd);
         }
 
         public IEnvelope GetTableInfo(string Criteria)

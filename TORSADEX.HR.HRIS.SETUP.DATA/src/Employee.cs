@@ -52,8 +52,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             sql.Append(" '" + EscapeSql(Convert.ToString(doc_shema.doc_guid)) + "',");
             sql.Append(" '" + EscapeSql(Convert.ToString(doc_shema.Wf_id)) + "',");
             sql.Append(" '" + EscapeSql(Convert.ToString(doc_shema.emp_id)) + "')");
-            int i = dbb.ExecuteNonQuery(CommandType.Text, sql.ToString());
-            return i;
+            return dbb.ExecuteNonQuery(CommandType.Text, sql.ToString());
         }
 
         public int InsertDocumentRequestDetail(IEnvelope _ev)
@@ -79,8 +78,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             sql.Append(doc_detail.RequestAction + ",");
             sql.Append(TORSADEX.HR.HRIS.CORE.Utilities.GetCurrentCompanyID() + ",");
             sql.Append(doc_detail.Detail_currentstage + ")");
-            int i = dbb.ExecuteNonQuery(CommandType.Text, sql.ToString());
-            return i;
+            return dbb.ExecuteNonQuery(CommandType.Text, sql.ToString());
         }
         /// <summary>
         /// Returns the highest Req_Seq recorded for the request, or 0 when it has no detail rows.
@@ -280,8 +278,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             query += string.IsNullOrEmpty(schema.RFID) ? "NULL," : "'" + schema.RFID.Replace("'", "''") + "',";
             // The last value closes the VALUES list, so it ends with ")" instead of ",".
             query += string.IsNullOrEmpty(schema.EMP_PFXNAME) ? "NULL)" : "'" + schema.EMP_PFXNAME.Replace("'", "''") + "')";
-            int i = db.ExecuteNonQuery(CommandType.Text, query);
-            return i;
+            return db.ExecuteNonQuery(CommandType.Text, query);
         }
 
         public int UpdatePendingEmployeeStatus(string _code)
@@ -290,8 +287,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             // code, and can be above 1 if the code repeats.
             string sql = "UPDATE pending_candidates SET STATUS='Accepted' WHERE EMP_CODE='" + EscapeSql(_code) + "'";
             Database Db = DatabaseFactory.CreateDatabase();
-            int RetVal = Db.ExecuteNonQuery(CommandType.Text, sql);
-            return RetVal;
+            return Db.ExecuteNonQuery(CommandType.Text, sql);
         }
 
         public int UpdateEmployeeCode(string _code)
@@ -300,16 +296,14 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             // description changes.
             string sql = "UPDATE PR_DEFAULT_VALUES SET PDV_VALUE = '" + EscapeSql(_code) + "' WHERE PDV_DESC = 'NEWEMPLOYEE'";
             Database Db = DatabaseFactory.CreateDatabase();
-            int RetVal = Db.ExecuteNonQuery(CommandType.Text, sql);
-            return RetVal;
+            return Db.ExecuteNonQuery(CommandType.Text, sql);
         }
         public int RejectPendingEmployees(string _code)
         {
             // Same as UpdatePendingEmployeeStatus, but the status is set to Rejected.
             string sql = "UPDATE pending_candidates SET STATUS='Rejected' WHERE EMP_CODE='" + EscapeSql(_code) + "'";
             Database Db = DatabaseFactory.CreateDatabase();
-            int RetVal = Db.ExecuteNonQuery(CommandType.Text, sql);
-            return RetVal;
+            return Db.ExecuteNonQuery(CommandType.Text, sql);
         }
 
         public int UpdateEmployeeUserID(IEnvelope _envelope)
@@ -320,8 +314,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 							USER_ID='" + schema.User_ID.Replace("'", "''") + @"'
 							WHERE EMP_ID ='" + EscapeSql(schema.ID) + "'";
             Database Db = DatabaseFactory.CreateDatabase();
-            int RetVal = Db.ExecuteNonQuery(CommandType.Text, query.ToString());
-            return RetVal;
+            return Db.ExecuteNonQuery(CommandType.Text, query.ToString());
         }
         public IEnvelope Is_UserID_Exist(IEnvelope _envelope)
         {
@@ -403,8 +396,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             // This is the last SET item, so it has no trailing comma before WHERE.
             query.Append(" CON_ID_PRESENT = '" + EscapeSql(schema.CountryIdPresent) + "'");
             query.Append(" WHERE EMP_ID ='" + EscapeSql(schema.ID) + "'");
-            int id1 = db.ExecuteNonQuery(CommandType.Text, query.ToString());
-            return id1;
+            return db.ExecuteNonQuery(CommandType.Text, query.ToString());
         }
         #endregion
 

@@ -48,9 +48,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             strBuilder.Append(string.IsNullOrEmpty(_EmployeeContactPersonSchema.Address) ? "NULL)" : "'" + _EmployeeContactPersonSchema.Address.Replace("'", "''") + "')");
 
             Database _database = DatabaseFactory.CreateDatabase();
-            int lnRecAf = _database.ExecuteNonQuery(CommandType.Text, strBuilder.ToString());
-
-            return lnRecAf;
+            return _database.ExecuteNonQuery(CommandType.Text, strBuilder.ToString());
         }
         public int CreateSecContactPerson(IEnvelope _envelope)
         {
@@ -73,9 +71,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             strBuilder.Append(_EmployeeContactPersonSchema.Email == string.Empty ? "NULL," : "'" + _EmployeeContactPersonSchema.Email.Replace("'", "''") + "',");
             strBuilder.Append(_EmployeeContactPersonSchema.Remarks == string.Empty ? "NULL)" : "'" + _EmployeeContactPersonSchema.Remarks.Replace("'", "''") + "')");
 
-            int lnRecAf = _database.ExecuteNonQuery(CommandType.Text, strBuilder.ToString());
-
-            return lnRecAf;
+            return _database.ExecuteNonQuery(CommandType.Text, strBuilder.ToString());
         }
 
         //implements update functionality
@@ -93,9 +89,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             strBuilder.Append(" WHERE EMP_ID ='" + EscapeSqlText(_EmployeeContactPersonSchema.EmployeeID) + "' AND ECP_SEQUENCENO=" + _EmployeeContactPersonSchema.SequenceNumber + "");
 
             Database _database = DatabaseFactory.CreateDatabase();
-            int lnRecAf = _database.ExecuteNonQuery(CommandType.Text, strBuilder.ToString());
-
-            return lnRecAf;
+            return _database.ExecuteNonQuery(CommandType.Text, strBuilder.ToString());
 
         }
         public int UpdateSecContactPerson(IEnvelope _envelope)
@@ -116,9 +110,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             strBuilder.Append(" WHERE EMP_ID ='" + EscapeSqlText(_EmployeeContactPersonSchema.EmployeeID) + "' AND ECP_SEQUENCENO=" + _EmployeeContactPersonSchema.SequenceNumber + "");
 
             Database _database = DatabaseFactory.CreateDatabase();
-            int lnRecAf = _database.ExecuteNonQuery(CommandType.Text, strBuilder.ToString());
-
-            return lnRecAf;
+            return _database.ExecuteNonQuery(CommandType.Text, strBuilder.ToString());
 
         }
 
@@ -273,9 +265,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             strBuilder.Append(_EmployeeContactPersonSchema.PendingRemarks == string.Empty ? "NULL," : "'" + _EmployeeContactPersonSchema.PendingRemarks.Replace("'", "''") + "',");
             strBuilder.Append(_EmployeeContactPersonSchema.ActionTag == string.Empty ? "NULL)" : "'" + EscapeSqlText(_EmployeeContactPersonSchema.ActionTag) + "')");
 
-            int lnRecAf = _database.ExecuteNonQuery(CommandType.Text, strBuilder.ToString());
-
-            return lnRecAf;
+            return _database.ExecuteNonQuery(CommandType.Text, strBuilder.ToString());
         }
 
 
@@ -412,9 +402,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             strBuilder.Append(GlobalVariableClass.SetDateFormat(_EmployeeContactPersonSchema.RequestDate, _database) + ",");
             strBuilder.Append(_EmployeeContactPersonSchema.PendingRemarks == string.Empty ? "NULL)" : "'" + _EmployeeContactPersonSchema.PendingRemarks.Replace("'", "''") + "')");
 
-            int lnRecAf = _database.ExecuteNonQuery(CommandType.Text, strBuilder.ToString());
-
-            return lnRecAf;
+            return _database.ExecuteNonQuery(CommandType.Text, strBuilder.ToString());
         }
 
         public IEnvelope SelectActualSecContactUnionPendinByEmpID(IEnvelope _envelope)
@@ -467,9 +455,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             strBuilder.Append(" WHERE EMP_ID ='" + EscapeSqlText(_EmployeeContactPersonSchema.EmployeeID) + "' AND ECP_SEQUENCENO=" + _EmployeeContactPersonSchema.SequenceNumber + "");
 
             Database _database = DatabaseFactory.CreateDatabase();
-            int lnRecAf = _database.ExecuteNonQuery(CommandType.Text, strBuilder.ToString());
-
-            return lnRecAf;
+            return _database.ExecuteNonQuery(CommandType.Text, strBuilder.ToString());
 
         }
 
@@ -480,9 +466,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             string sql = "UPDATE SETUP_EMP_CONTACTPERSON SET ";
             sql += " ACTION_TAG = '" + EscapeSqlText(_EmployeeContactPersonSchema.ActionTag) + "'";
             sql += " WHERE EMP_ID = '" + EscapeSqlText(_EmployeeContactPersonSchema.EmployeeID) + "' AND ECP_SEQUENCENO=" + _EmployeeContactPersonSchema.SequenceNumber + "";
-            int result = _database.ExecuteNonQuery(CommandType.Text, sql);
-
-            return result;
+            return _database.ExecuteNonQuery(CommandType.Text, sql);
         }
 
         public int UpdateSecContactPersonActual(IEnvelope _envelope)
@@ -504,9 +488,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             strBuilder.Append(" WHERE EMP_ID ='" + EscapeSqlText(_EmployeeContactPersonSchema.EmployeeID) + "' AND ECP_SEQUENCENO=" + _EmployeeContactPersonSchema.SequenceNumber + "");
 
             Database _database = DatabaseFactory.CreateDatabase();
-            int lnRecAf = _database.ExecuteNonQuery(CommandType.Text, strBuilder.ToString());
-
-            return lnRecAf;
+            return _database.ExecuteNonQuery(CommandType.Text, strBuilder.ToString());
 
         }
 
@@ -526,9 +508,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
         {
             Database _database = DatabaseFactory.CreateDatabase();
 
-            System.Data.DataSet _checkedListDataSet = _database.ExecuteDataSet(CommandType.Text, sqlquery);
-
-            return _checkedListDataSet;
+            return _database.ExecuteDataSet(CommandType.Text, sqlquery);
         }
 
         public int ExecuteQueryHRMSToHCM(string sqlquery)

@@ -58,9 +58,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             AddStringParameter(_database, _command, "cardNo", _schema.CardNumber);
             AddStringParameter(_database, _command, "ctyId", _schema.CityID);
             AddStringParameter(_database, _command, "conId", _schema.CountryID);
-            int _returnValue = _database.ExecuteNonQuery(_command);    
-
-            return _returnValue;            
+            return _database.ExecuteNonQuery(_command);
         }
 
         public int Update(IEnvelope _envelope)
@@ -98,9 +96,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             AddStringParameter(_database, _command, "conId", _schema.CountryID);
             AddStringParameter(_database, _command, "empId", _schema.EmployeeID);
             AddStringParameter(_database, _command, "whereCrdtId", _schema.CardTypeID);
-            int _returnValue = _database.ExecuteNonQuery(_command);
-
-            return _returnValue;
+            return _database.ExecuteNonQuery(_command);
            
         }
         /// <summary>
@@ -114,8 +110,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             Database _database = DatabaseFactory.CreateDatabase();
             DbCommand _command = _database.GetSqlStringCommand("DELETE FROM SETUP_EMP_OTHERCARDS WHERE EMP_ID = " + _database.BuildParameterName("empId"));
             AddStringParameter(_database, _command, "empId", _schema.EmployeeID);
-            int _returnValue = _database.ExecuteNonQuery(_command);
-            return _returnValue;            
+            return _database.ExecuteNonQuery(_command);
         }
 
         public int DeleteByEmpAndSeqNO(IEnvelope _envelope)
@@ -128,8 +123,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
                                         "DELETE FROM SETUP_EMP_OTHERCARDS WHERE EMP_ID = " + _database.BuildParameterName("empId") + " AND OTH_SEQ_NO=" + _schema.SequenceNumber + " AND CRDT_ID= " + _database.BuildParameterName("crdtId"));
             AddStringParameter(_database, _command, "empId", _schema.EmployeeID);
             AddStringParameter(_database, _command, "crdtId", _schema.CardTypeID);
-            int _returnValue = _database.ExecuteNonQuery(_command);
-            return _returnValue;
+            return _database.ExecuteNonQuery(_command);
         }
 
         /// <summary>

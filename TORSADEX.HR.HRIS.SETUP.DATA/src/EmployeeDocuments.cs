@@ -52,8 +52,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 
             DbCommand _command = _database.GetSqlStringCommand(_insertQry);
             AddParameter(_database, _command, "DocViewRights", _schema.DocViewRights);
-            int _result = _database.ExecuteNonQuery(_command);
-            return _result;
+            return _database.ExecuteNonQuery(_command);
         }
 
         public int InsertDocumentTemp(IEnvelope _envelope)
@@ -85,8 +84,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 
             DbCommand _command = _database.GetSqlStringCommand(_insertQry);
             AddParameter(_database, _command, "DocViewRights", _schema.DocViewRights);
-            int _result = _database.ExecuteNonQuery(_command);
-            return _result;
+            return _database.ExecuteNonQuery(_command);
         }
 
         public IEnvelope SelectAllDocumentTempByEmpId(string empid)
@@ -124,8 +122,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             AddParameter(_database, _command, "Status", _schema.Request_Status_id);
             AddParameter(_database, _command, "Post", _schema.Request_Post);
             AddParameter(_database, _command, "RequestId", _schema.Request_id);
-            int _result = _database.ExecuteNonQuery(_command);
-            return _result;
+            return _database.ExecuteNonQuery(_command);
         }
 
         public Int32 RemoveDocumentTempByEmpIdAndDocId(IEnvelope _ev)
@@ -134,8 +131,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             Database _database = DatabaseFactory.CreateDatabase();
             string _deleteQuery = "DELETE FROM Document_Temp where DOC_GUID='" + EscapeSql(_schema.DocumentsID) + @"'
             AND  EMP_ID='" + EscapeSql(_schema.EmployeeID) + "'";
-            int _result = _database.ExecuteNonQuery(CommandType.Text, _deleteQuery);
-            return _result;
+            return _database.ExecuteNonQuery(CommandType.Text, _deleteQuery);
         }
 
         public Int32 RemoveDocumentTempRequest(IEnvelope _ev)
@@ -143,16 +139,14 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             Database _database = DatabaseFactory.CreateDatabase();
             EmployeeDocumentsSchema _schema = (EmployeeDocumentsSchema)_ev.GetMaster();
             string _deleteQuery = "DELETE FROM DOCS_REQUEST1 WHERE DOC_GUID = '" + EscapeSql(_schema.DocumentsID) + "' AND EMP_ID = '" + EscapeSql(_schema.EmployeeID) + "'";
-            int _result = _database.ExecuteNonQuery(CommandType.Text, _deleteQuery);
-            return _result;
+            return _database.ExecuteNonQuery(CommandType.Text, _deleteQuery);
         }
 
         public Int32 RemoveDocumentTempRequestDetail(Int32 req_id)
         {
             Database _database = DatabaseFactory.CreateDatabase();
             string _deleteQuery = "DELETE FROM DOCS_REQUEST2 WHERE DOC_REQUEST_ID = " + req_id + "";
-            int _result = _database.ExecuteNonQuery(CommandType.Text, _deleteQuery);
-            return _result;
+            return _database.ExecuteNonQuery(CommandType.Text, _deleteQuery);
         }
 
         public IEnvelope SelectReqById(Int32 req_id)
@@ -179,8 +173,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             AddParameter(_database, _command, "Post", _schema.Request_Post);
             AddParameter(_database, _command, "Status", _schema.Request_Status_id);
             AddParameter(_database, _command, "RequestId", _schema.Request_id);
-            int _result = _database.ExecuteNonQuery(_command);
-            return _result;
+            return _database.ExecuteNonQuery(_command);
         }
 
         public IEnvelope SelectRequestHistoryByReqId(int req_id, string emp_id)
@@ -217,8 +210,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             _updateQuery += " DOC_GRID_CATEGORY = '" + _schema.DocumentsGridCategory.Replace("'", "''") + "'";
             _updateQuery += " WHERE DOC_UDOC_ID = '" + EscapeSql(_schema.DocumentsUploadId) + "' AND EMP_ID='" + EscapeSql(_schema.EmployeeID) + "' ";
             Database _database = DatabaseFactory.CreateDatabase();
-            int _result = _database.ExecuteNonQuery(CommandType.Text, _updateQuery);
-            return _result;
+            return _database.ExecuteNonQuery(CommandType.Text, _updateQuery);
         }
 
         public int DeletebyEmpId(IEnvelope _envelope)
@@ -226,8 +218,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             EmployeeDocumentsSchema _schema = (EmployeeDocumentsSchema)_envelope.GetMaster();
             Database _database = DatabaseFactory.CreateDatabase();
             string _deleteQuery = "DELETE FROM SETUP_EMPLOYEE_DOCS where  EMP_ID='" + EscapeSql(_schema.EmployeeID) + "'";
-            int _result = _database.ExecuteNonQuery(CommandType.Text, _deleteQuery);
-            return _result;
+            return _database.ExecuteNonQuery(CommandType.Text, _deleteQuery);
         }
 
         public int Delete(IEnvelope _envelope)
@@ -236,8 +227,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             Database _database = DatabaseFactory.CreateDatabase();
             string _deleteQuery = "DELETE FROM SETUP_EMPLOYEE_DOCS where DOC_GUID='" + EscapeSql(_schema.DocumentsID) + @"'
             AND  EMP_ID='" + EscapeSql(_schema.EmployeeID) + "'";
-            int _result = _database.ExecuteNonQuery(CommandType.Text, _deleteQuery);
-            return _result;
+            return _database.ExecuteNonQuery(CommandType.Text, _deleteQuery);
         }
 
         public IEnvelope SelectByID(IEnvelope _envelope)

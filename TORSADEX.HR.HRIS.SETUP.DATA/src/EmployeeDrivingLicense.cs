@@ -61,9 +61,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             objdatabase.AddInParameter(command, "EDL_ISSUEPLACE", DbType.String, Convert.ToString(objEmployeeDrivingLicense.IssuePlace));
             objdatabase.AddInParameter(command, "CON_ID", DbType.String, Convert.ToString(objEmployeeDrivingLicense.Country));
 
-            int result = objdatabase.ExecuteNonQuery(command);
-
-            return result;
+            return objdatabase.ExecuteNonQuery(command);
         }
 
         public int Update(IEnvelope _envelope)
@@ -104,9 +102,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             objdatabase.AddInParameter(command, "EMP_ID", DbType.String, Convert.ToString(objEmployeeDrivingLicense.EmployeeID));
             objdatabase.AddInParameter(command, "EDL_SEQUENCENO", DbType.Int32, Convert.ToInt32(objEmployeeDrivingLicense.SequenceNumber));
 
-            int result = objdatabase.ExecuteNonQuery(command);
-
-            return result;
+            return objdatabase.ExecuteNonQuery(command);
         }
 
         public int Delete(IEnvelope _envelope)
@@ -115,9 +111,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             Database objdatabase = DatabaseFactory.CreateDatabase();
             DbCommand command = objdatabase.GetSqlStringCommand("DELETE FROM SETUP_EMP_DRIVINGLICENSE WHERE EMP_ID = " + objdatabase.BuildParameterName("EMP_ID"));
             objdatabase.AddInParameter(command, "EMP_ID", DbType.String, Convert.ToString(objEmployeeDrivingLicense.EmployeeID));
-            int result = objdatabase.ExecuteNonQuery(command);
-
-            return result;
+            return objdatabase.ExecuteNonQuery(command);
 
         }
         public int DeleteDriving(IEnvelope _envelope)
@@ -127,8 +121,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             DbCommand command = objDatabase.GetSqlStringCommand("DELETE FROM SETUP_EMP_DRIVINGLICENSE WHERE EMP_ID = " + objDatabase.BuildParameterName("EMP_ID") + " AND EDL_SEQUENCENO=" + objDatabase.BuildParameterName("EDL_SEQUENCENO"));
             objDatabase.AddInParameter(command, "EMP_ID", DbType.String, Convert.ToString(objEmployeeDrivingLicense.EmployeeID));
             objDatabase.AddInParameter(command, "EDL_SEQUENCENO", DbType.Int32, Convert.ToInt32(objEmployeeDrivingLicense.SequenceNumber));
-            int result = objDatabase.ExecuteNonQuery(command);
-            return result;
+            return objDatabase.ExecuteNonQuery(command);
         }
         public IEnvelope SelectByID(IEnvelope _envelope)
         {

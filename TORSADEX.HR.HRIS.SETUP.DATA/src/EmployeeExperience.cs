@@ -70,9 +70,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             _db.AddInParameter(cmd, "EEX_BENEFITS_DETAILS", DbType.String, string.IsNullOrEmpty(EmpExpSchema.BenefitDetails) ? (object)DBNull.Value : EmpExpSchema.BenefitDetails);
             _db.AddInParameter(cmd, "EEX_PAST_EXP", DbType.String, string.IsNullOrEmpty(EmpExpSchema.PastExperience) ? (object)DBNull.Value : EmpExpSchema.PastExperience);
             _db.AddInParameter(cmd, "FNA_ID", DbType.String, string.IsNullOrEmpty(EmpExpSchema.FunctionalAreaId) ? (object)DBNull.Value : EmpExpSchema.FunctionalAreaId);
-            int result = _db.ExecuteNonQuery(cmd);
-
-            return result;
+            return _db.ExecuteNonQuery(cmd);
         }
 
         /// <summary>
@@ -132,8 +130,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             DbCommand cmd = _db.GetSqlStringCommand("DELETE FROM SETUP_EMP_EXPERIENCE WHERE EMP_ID = " + _db.BuildParameterName("EMP_ID") + " AND EEX_SEQUENCENO=" + EmpExpSchema.SequenceNumber);
             _db.AddInParameter(cmd, "EMP_ID", DbType.String, EmpExpSchema.EmployeeID);
 
-            int result = _db.ExecuteNonQuery(cmd);
-            return result;
+            return _db.ExecuteNonQuery(cmd);
         }
         /// <summary>
         /// Removes every experience row of the employee. If the employee has none, it returns 0.
@@ -146,8 +143,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             DbCommand cmd = _db.GetSqlStringCommand("DELETE FROM SETUP_EMP_EXPERIENCE WHERE EMP_ID = " + _db.BuildParameterName("EMP_ID"));
             _db.AddInParameter(cmd, "EMP_ID", DbType.String, EmpExpSchema.EmployeeID);
 
-            int result = _db.ExecuteNonQuery(cmd);
-            return result;
+            return _db.ExecuteNonQuery(cmd);
         }
         /// <summary>
         /// Here the envelope master is the employee ID string itself, not a schema object. Any

@@ -50,9 +50,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             sdb.AddInParameter(_command, "pId", DbType.String, _EmployeeGradeschema.EmployeeGradeID);
             sdb.AddInParameter(_command, "pCode", DbType.String, _EmployeeGradeschema.EmployeeGradeCode);
             sdb.AddInParameter(_command, "pTitle", DbType.String, _EmployeeGradeschema.EmployeeGradeTitle);
-            int InValue = sdb.ExecuteNonQuery(_command);
-
-            return InValue;
+            return sdb.ExecuteNonQuery(_command);
         }
 
         /// <summary>
@@ -72,8 +70,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             sdb.AddInParameter(_command, "pCode", DbType.String, _Data.EmployeeGradeCode);
             sdb.AddInParameter(_command, "pTitle", DbType.String, _Data.EmployeeGradeTitle);
             sdb.AddInParameter(_command, "pId", DbType.String, _Data.EmployeeGradeID);
-            int InValue = sdb.ExecuteNonQuery(_command);
-            return InValue;
+            return sdb.ExecuteNonQuery(_command);
         }
 
         public int Delete(IEnvelope _envelope)
@@ -92,9 +89,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
                 "DELETE FROM SETUP_EMPLOYEEGRADE WHERE EMPG_ID = " + Ddb.BuildParameterName("pId"));
             Ddb.AddInParameter(_command, "pId", DbType.String, _EmployeeGradeID.ToString());
             // Only this count is returned; how many gn_code rows were removed is not reported.
-            int InValue = Ddb.ExecuteNonQuery(_command);
-
-            return InValue;
+            return Ddb.ExecuteNonQuery(_command);
 
         }
 

@@ -46,8 +46,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             _database.AddInParameter(_command, "EMPGRP_CODE", DbType.String, _schema.EmpGroupCode);
             _database.AddInParameter(_command, "EMPGRP_TITLE", DbType.String, _schema.EmpGroupTitle);
             _database.AddInParameter(_command, "EMPGRP_GROUP_TYPE", DbType.String, Convert.ToString(_schema.GroupType));
-            int RecordEffected = _database.ExecuteNonQuery(_command);
-            return RecordEffected;
+            return _database.ExecuteNonQuery(_command);
         }
         /// <summary>
         /// Update Employee Group
@@ -70,8 +69,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             _database.AddInParameter(_command, "EMPGRP_TITLE", DbType.String, _schema.EmpGroupTitle);
             _database.AddInParameter(_command, "EMPGRP_GROUP_TYPE", DbType.String, Convert.ToString(_schema.GroupType));
             _database.AddInParameter(_command, "EMPGRP_ID", DbType.String, Convert.ToString(_schema.EmpGroupID));
-            int RecordEffected = _database.ExecuteNonQuery(_command);
-            return RecordEffected;
+            return _database.ExecuteNonQuery(_command);
         }
         /// <summary>
         /// Delete Employee Group
@@ -84,8 +82,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             Database _database = DatabaseFactory.CreateDatabase();
             DbCommand _command = _database.GetSqlStringCommand("DELETE FROM SETUP_EMP_GROUP WHERE EMPGRP_ID = " + _database.BuildParameterName("EMPGRP_ID"));
             _database.AddInParameter(_command, "EMPGRP_ID", DbType.String, EmployeeGroup.ToString());
-            int RecordEffected = _database.ExecuteNonQuery(_command);
-            return RecordEffected;
+            return _database.ExecuteNonQuery(_command);
         }
         /// <summary>
         /// Delete emp group by id
@@ -98,8 +95,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             Database _database = DatabaseFactory.CreateDatabase();
             DbCommand _command = _database.GetSqlStringCommand("DELETE FROM SETUP_EMP_GROUP WHERE EMPGRP_ID = " + _database.BuildParameterName("EMPGRP_ID"));
             _database.AddInParameter(_command, "EMPGRP_ID", DbType.String, Convert.ToString(_Schema.EmpGroupID));
-            int RecordEffected = _database.ExecuteNonQuery(_command);
-            return RecordEffected;
+            return _database.ExecuteNonQuery(_command);
         }
 
         public IEnvelope SelectByID(IEnvelope _envelope)

@@ -51,9 +51,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             DbCommand _command = Sdb.GetSqlStringCommand(_QueryClause.ToString());
             Sdb.AddInParameter(_command, "pEmployeeId", DbType.String, _masterSchema.EmployeeID);
             Sdb.AddInParameter(_command, "pDescription", DbType.String, _masterSchema.Description);
-            int InValue = Sdb.ExecuteNonQuery(_command);
-
-            return InValue;
+            return Sdb.ExecuteNonQuery(_command);
         }
 
         /// <summary>
@@ -85,8 +83,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             DbCommand _command = Udb.GetSqlStringCommand(_QueryClause.ToString());
             Udb.AddInParameter(_command, "pDescription", DbType.String, _masterSchema.Description);
             Udb.AddInParameter(_command, "pEmployeeId", DbType.String, _masterSchema.EmployeeID);
-            int InValue = Udb.ExecuteNonQuery(_command);
-            return InValue;
+            return Udb.ExecuteNonQuery(_command);
         }
 
         /// <summary>
@@ -101,8 +98,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             DbCommand _command = Ddb.GetSqlStringCommand(
                 "DELETE FROM SETUP_EMP_HEALTHHISTORY WHERE EMP_ID = " + Ddb.BuildParameterName("pEmployeeId"));
             Ddb.AddInParameter(_command, "pEmployeeId", DbType.String, _masterSchema.EmployeeID);
-            int InValue = Ddb.ExecuteNonQuery(_command);
-            return InValue;
+            return Ddb.ExecuteNonQuery(_command);
         }
 
         /// <summary>
@@ -116,8 +112,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             DbCommand _command = Ddb.GetSqlStringCommand(
                 "DELETE FROM SETUP_EMP_HEALTHHISTORY WHERE EMP_ID = " + Ddb.BuildParameterName("pEmployeeId") + " AND EHH_SEQUENCENO="+ _masterSchema.SequenceNumber);
             Ddb.AddInParameter(_command, "pEmployeeId", DbType.String, _masterSchema.EmployeeID);
-            int InValue = Ddb.ExecuteNonQuery(_command);
-            return InValue;
+            return Ddb.ExecuteNonQuery(_command);
         }
 
         /// <summary>

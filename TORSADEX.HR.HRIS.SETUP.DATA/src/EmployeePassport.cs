@@ -51,8 +51,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 
             _queryInsEmpPassport.Append(" '" + EscapeSql(_aSchema.IssuePlace) + "',");
             _queryInsEmpPassport.Append(" '" + EscapeSql(_aSchema.Country) + "')");
-            int _status = _db.ExecuteNonQuery(CommandType.Text, _queryInsEmpPassport.ToString());
-            return _status;
+            return _db.ExecuteNonQuery(CommandType.Text, _queryInsEmpPassport.ToString());
             
         }
 
@@ -83,16 +82,14 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             _queryUpdEmpPassport.Append(" CON_ID ='" + EscapeSql(_aSchema.Country) + "'");
 
             _queryUpdEmpPassport.Append(" WHERE EMP_ID ='" + EscapeSql(_aSchema.EmployeeID) + "' AND EPT_SEQUENCENO=" + _aSchema.SequenceNumber);
-            int _status = _db.ExecuteNonQuery(CommandType.Text, _queryUpdEmpPassport.ToString());
-            return _status;
+            return _db.ExecuteNonQuery(CommandType.Text, _queryUpdEmpPassport.ToString());
         }
 
         public int Delete(IEnvelope _envelope)
         {
             EmployeePassportSchema _empSchema = (EmployeePassportSchema)_envelope.GetMaster();
             Database _db = DatabaseFactory.CreateDatabase();
-            int _status = _db.ExecuteNonQuery(CommandType.Text, "DELETE FROM SETUP_EMP_PASSPORT WHERE EMP_ID = '" + EscapeSql(_empSchema.EmployeeID) + "'");
-            return _status;
+            return _db.ExecuteNonQuery(CommandType.Text, "DELETE FROM SETUP_EMP_PASSPORT WHERE EMP_ID = '" + EscapeSql(_empSchema.EmployeeID) + "'");
         }
 
 
@@ -100,8 +97,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
         {
             EmployeePassportSchema _empSchema = (EmployeePassportSchema)_envelope.GetMaster();
             Database _db = DatabaseFactory.CreateDatabase();
-            int _status = _db.ExecuteNonQuery(CommandType.Text, "DELETE FROM SETUP_EMP_PASSPORT WHERE EMP_ID = '" + EscapeSql(_empSchema.EmployeeID) + "' AND EPT_SEQUENCENO=" + _empSchema.SequenceNumber);
-            return _status;
+            return _db.ExecuteNonQuery(CommandType.Text, "DELETE FROM SETUP_EMP_PASSPORT WHERE EMP_ID = '" + EscapeSql(_empSchema.EmployeeID) + "' AND EPT_SEQUENCENO=" + _empSchema.SequenceNumber);
         }
 
         public IEnvelope SelectByID(IEnvelope _envelope)

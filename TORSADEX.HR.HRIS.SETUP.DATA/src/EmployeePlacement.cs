@@ -64,9 +64,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             sbInsertInto.Append(oEmployeePlacement.BusRoute == null ? "NULL," : "'" + oEmployeePlacement.BusRoute.Replace("'", "''") + "',");
             sbInsertInto.Append(oEmployeePlacement.JobDescrptionAdministrative == null ? "NULL)" : "'" + oEmployeePlacement.JobDescrptionAdministrative.Replace("'", "''") + "')");
 
-            int iResult = dbHRIS.ExecuteNonQuery(CommandType.Text,sbInsertInto.ToString());
-
-            return iResult;
+            return dbHRIS.ExecuteNonQuery(CommandType.Text,sbInsertInto.ToString());
         }
 
         public int CreatePlacement(TORSADEX.HR.HRIS.CORE.IEnvelope _envelope)
@@ -97,9 +95,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             sbInsertInto.Append(Utilities.GetCurrentCompanyID() + ",");
             sbInsertInto.Append(oEmployeePlacement.JobDescrptionFunctional == string.Empty ? "NULL," : "'" + SqlEscape(oEmployeePlacement.JobDescrptionFunctional) + "',");
             sbInsertInto.Append(oEmployeePlacement.JobDescrptionAdministrative == string.Empty ? "NULL)" : "'" + SqlEscape(oEmployeePlacement.JobDescrptionAdministrative) + "')");
-            int iResult = dbHRIS.ExecuteNonQuery(CommandType.Text, sbInsertInto.ToString());
-
-            return iResult;
+            return dbHRIS.ExecuteNonQuery(CommandType.Text, sbInsertInto.ToString());
         }
 
         public int Update(TORSADEX.HR.HRIS.CORE.IEnvelope _envelope)
@@ -130,9 +126,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             sbInsertInto.Append(" JD_ID = '" + SqlEscape(oEmployeePlacement.JobDescrptionID) + "'");
             sbInsertInto.Append(" WHERE EMP_ID ='" + SqlEscape(oEmployeePlacement.ID) + "' AND PL_PERIOD = " + oEmployeePlacement.Period);
 
-            int iResult = dbHRIS.ExecuteNonQuery(CommandType.Text,sbInsertInto.ToString());
-
-            return iResult;
+            return dbHRIS.ExecuteNonQuery(CommandType.Text,sbInsertInto.ToString());
         }
 
         public int UpdateEmpPlacement(TORSADEX.HR.HRIS.CORE.IEnvelope _envelope)
@@ -160,17 +154,14 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             sbInsertInto.Append(" PL_PAYGROUP = '" + SqlEscape(oEmployeePlacement.SalaryGroup) + "'");
             sbInsertInto.Append(" WHERE EMP_ID ='" + SqlEscape(oEmployeePlacement.ID) + "' AND PL_PERIOD = " + oEmployeePlacement.Period);
 
-           int iResult = dbHRIS.ExecuteNonQuery(CommandType.Text, sbInsertInto.ToString());
-
-            return iResult;
+            return dbHRIS.ExecuteNonQuery(CommandType.Text, sbInsertInto.ToString());
         }
 
         public int Delete(TORSADEX.HR.HRIS.CORE.IEnvelope _envelope)
         {
             EmployeePlacementSchema oEmployeePlacement = (EmployeePlacementSchema)_envelope.GetMaster();
             Database dbHRIS = DatabaseFactory.CreateDatabase();
-            int iResult = dbHRIS.ExecuteNonQuery(CommandType.Text, "DELETE FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID ='" + SqlEscape(oEmployeePlacement.ID) + "' AND PL_PERIOD = " + oEmployeePlacement.Period);
-            return iResult;
+            return dbHRIS.ExecuteNonQuery(CommandType.Text, "DELETE FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID ='" + SqlEscape(oEmployeePlacement.ID) + "' AND PL_PERIOD = " + oEmployeePlacement.Period);
         }
 
         public TORSADEX.HR.HRIS.CORE.IEnvelope SelectByID(TORSADEX.HR.HRIS.CORE.IEnvelope _envelope)
@@ -499,9 +490,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 
             Database dbHRIS = DatabaseFactory.CreateDatabase();
 
-            int iResult = dbHRIS.ExecuteNonQuery(CommandType.Text, sbInsertInto.ToString());
-
-            return iResult;
+            return dbHRIS.ExecuteNonQuery(CommandType.Text, sbInsertInto.ToString());
         }
 
 
@@ -773,8 +762,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
         {
 
             Database dbHRIS = DatabaseFactory.CreateDatabase();
-            string strResult = Convert.ToString(dbHRIS.ExecuteScalar(CommandType.Text, sql));
-            return strResult;
+            return Convert.ToString(dbHRIS.ExecuteScalar(CommandType.Text, sql));
 
 
         }

@@ -62,8 +62,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
                 QueryString += " '" + _EmpQualSchema.PendingRemarks.Replace("'", "''") + "')";
             }
 
-            int result = db.ExecuteNonQuery(CommandType.Text, QueryString);
-            return result;
+            return db.ExecuteNonQuery(CommandType.Text, QueryString);
         }
 
         public int Create(IEnvelope _envelope)
@@ -85,8 +84,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             _Query.Append(string.IsNullOrEmpty(_EmpQualSchema.EvidenceRefNO) ? "NULL," : "'" + Escape(_EmpQualSchema.EvidenceRefNO) + "',"); 
             _Query.Append("'" + Escape(_EmpQualSchema.InstituteID) + "')");
             Database _Database = DatabaseFactory.CreateDatabase();
-            int ret = _Database.ExecuteNonQuery(CommandType.Text, _Query.ToString());
-            return ret;
+            return _Database.ExecuteNonQuery(CommandType.Text, _Query.ToString());
         }
 
         public int CreateQualification(IEnvelope _envelope)
@@ -107,8 +105,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             _Query.Append("'" + Escape(_EmpQualSchema.EvidenceRefNO) + "',");
             _Query.Append("'" + Escape(_EmpQualSchema.ActionTag) + "')");
             Database _Database = DatabaseFactory.CreateDatabase();
-            int ret = _Database.ExecuteNonQuery(CommandType.Text, _Query.ToString());
-            return ret;
+            return _Database.ExecuteNonQuery(CommandType.Text, _Query.ToString());
         }
 
         public int CreateDataVeriQualification(IEnvelope _envelope)
@@ -130,8 +127,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             _Query.Append(string.IsNullOrEmpty(_EmpQualSchema.EvidenceRefNO )? "NULL," : "'" + Escape(_EmpQualSchema.EvidenceRefNO) + "',");
             _Query.Append(string.IsNullOrEmpty(_EmpQualSchema.ActionTag) ? "NULL)" : "'" + Escape(_EmpQualSchema.ActionTag) + "')");
             Database _Database = DatabaseFactory.CreateDatabase();
-            int ret = _Database.ExecuteNonQuery(CommandType.Text, _Query.ToString());
-            return ret;
+            return _Database.ExecuteNonQuery(CommandType.Text, _Query.ToString());
         }
         public int Update(IEnvelope _envelope)
         {
@@ -148,8 +144,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             _Query.Append(" IST_ID     ='" + Escape(_EmpQualSchema.InstituteID) + "'");
             _Query.Append(" WHERE EMP_ID ='" + Escape(_EmpQualSchema.EmployeeID) + "' AND EQL_SEQUENCENO=" + _EmpQualSchema.SequenceNumber);
             Database _Database = DatabaseFactory.CreateDatabase();
-            int ret = _Database.ExecuteNonQuery(CommandType.Text, _Query.ToString());
-            return ret;
+            return _Database.ExecuteNonQuery(CommandType.Text, _Query.ToString());
         }
 
         public int UpdateQualification(IEnvelope _envelope)
@@ -166,8 +161,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             _Query.Append(" IST_ID     ='" + Escape(_EmpQualSchema.InstituteID) + "'");
             _Query.Append(" WHERE EMP_ID ='" + Escape(_EmpQualSchema.EmployeeID) + "' AND EQL_SEQUENCENO=" + _EmpQualSchema.SequenceNumber);
             Database _Database = DatabaseFactory.CreateDatabase();
-            int ret = _Database.ExecuteNonQuery(CommandType.Text, _Query.ToString());
-            return ret;
+            return _Database.ExecuteNonQuery(CommandType.Text, _Query.ToString());
         }
         public int UpdateQualRefNo(IEnvelope _envelope)
         {
@@ -177,8 +171,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             _Query.Append("REF_NO = '" + Escape(_EmpQualSchema.EvidenceRefNO) + "'");
             _Query.Append(" WHERE EMP_ID ='" + Escape(_EmpQualSchema.EmployeeID) + "' AND EQL_SEQUENCENO=" + _EmpQualSchema.SequenceNumber);
             Database _Database = DatabaseFactory.CreateDatabase();
-            int ret = _Database.ExecuteNonQuery(CommandType.Text, _Query.ToString());
-            return ret;
+            return _Database.ExecuteNonQuery(CommandType.Text, _Query.ToString());
         }
         public int UpdateActionTagInActualTable(IEnvelope _envelope)
         {
@@ -188,32 +181,28 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             string _Query = "UPDATE SETUP_EMP_QUALIFICATION SET ";
             _Query += " ACTION_TAG = '" + Escape(_EmpQualSchema.ActionTag) + "'";
             _Query += " WHERE EMP_ID = '" + Escape(_EmpQualSchema.EmployeeID) + "' AND EQL_SEQUENCENO=" + _EmpQualSchema.SequenceNumber;
-            int result = _Database.ExecuteNonQuery(CommandType.Text, _Query);
-            return result;
+            return _Database.ExecuteNonQuery(CommandType.Text, _Query);
         }
 
         public int DeleteEss(IEnvelope _envelope)
         {
             EmployeeQualificationSchema _Schema = (EmployeeQualificationSchema)_envelope.GetMaster();
             Database _Database = DatabaseFactory.CreateDatabase();
-            int output = _Database.ExecuteNonQuery(CommandType.Text, "DELETE FROM SETUP_EMP_QUAL_PENDING WHERE EMP_ID = '" + Escape(_Schema.EmployeeID) + "' AND EQL_SEQUENCENO=" + _Schema.SequenceNumber);
-            return output;
+            return _Database.ExecuteNonQuery(CommandType.Text, "DELETE FROM SETUP_EMP_QUAL_PENDING WHERE EMP_ID = '" + Escape(_Schema.EmployeeID) + "' AND EQL_SEQUENCENO=" + _Schema.SequenceNumber);
         }
 
         public int Delete(IEnvelope _envelope)
         {
             EmployeeQualificationSchema _Schema = (EmployeeQualificationSchema)_envelope.GetMaster();
             Database _Database = DatabaseFactory.CreateDatabase();
-            int output = _Database.ExecuteNonQuery(CommandType.Text, "DELETE FROM SETUP_EMP_QUALIFICATION WHERE EMP_ID = '" + Escape(_Schema.EmployeeID) + "' AND EQL_SEQUENCENO=" + _Schema.SequenceNumber);
-            return output;
+            return _Database.ExecuteNonQuery(CommandType.Text, "DELETE FROM SETUP_EMP_QUALIFICATION WHERE EMP_ID = '" + Escape(_Schema.EmployeeID) + "' AND EQL_SEQUENCENO=" + _Schema.SequenceNumber);
         }
 
         public int DeleteAll(IEnvelope _envelope)
         {
             EmployeeQualificationSchema _Schema = (EmployeeQualificationSchema)_envelope.GetMaster();
             Database _Database = DatabaseFactory.CreateDatabase();
-            int output = _Database.ExecuteNonQuery(CommandType.Text, "DELETE FROM SETUP_EMP_QUALIFICATION WHERE EMP_ID = '" + Escape(_Schema.EmployeeID) + "'");
-            return output;
+            return _Database.ExecuteNonQuery(CommandType.Text, "DELETE FROM SETUP_EMP_QUALIFICATION WHERE EMP_ID = '" + Escape(_Schema.EmployeeID) + "'");
         }
 
         public IEnvelope SelectByID(IEnvelope _envelope)
@@ -314,15 +303,13 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             
 
          
-            int result = _Database.ExecuteNonQuery(CommandType.Text, _Query.ToString());
-            return result;
+            return _Database.ExecuteNonQuery(CommandType.Text, _Query.ToString());
         }
         public int DeleteEmpQualPending(IEnvelope _envelope)
         {
             EmployeeQualificationSchema _Schema = (EmployeeQualificationSchema)_envelope.GetMaster();
             Database _Database = DatabaseFactory.CreateDatabase();
-            int output = _Database.ExecuteNonQuery(CommandType.Text, "DELETE FROM SETUP_EMP_QUAL_PENDING WHERE EMP_ID = '" + Escape(_Schema.EmployeeID) + "' AND EQL_SEQUENCENO=" + _Schema.SequenceNumber + " AND REF_NO='" + Escape(_Schema.EvidenceRefNO) + "'");
-            return output;
+            return _Database.ExecuteNonQuery(CommandType.Text, "DELETE FROM SETUP_EMP_QUAL_PENDING WHERE EMP_ID = '" + Escape(_Schema.EmployeeID) + "' AND EQL_SEQUENCENO=" + _Schema.SequenceNumber + " AND REF_NO='" + Escape(_Schema.EvidenceRefNO) + "'");
         }
 
         public int SelectMaxSeqNumFromRej()
@@ -356,15 +343,13 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             _Query.Append(GlobalVariableClass.SetDateFormat(_EmpQualSchema.RequestDate, _Database) + ",");
             _Query.Append("'" + Escape(_EmpQualSchema.PendingRemarks) + "')");
 
-            int result = _Database.ExecuteNonQuery(CommandType.Text, _Query.ToString());
-            return result;
+            return _Database.ExecuteNonQuery(CommandType.Text, _Query.ToString());
         }
         public int DeleteQualification(IEnvelope _envelope)
         {
             EmployeeQualificationSchema _Schema = (EmployeeQualificationSchema)_envelope.GetMaster();
             Database _Database = DatabaseFactory.CreateDatabase();
-            int output = _Database.ExecuteNonQuery(CommandType.Text, "DELETE FROM SETUP_EMP_QUALIFICATION WHERE EMP_ID = '" + Escape(_Schema.EmployeeID) + "' AND EQL_SEQUENCENO=" + _Schema.SequenceNumber);
-            return output;
+            return _Database.ExecuteNonQuery(CommandType.Text, "DELETE FROM SETUP_EMP_QUALIFICATION WHERE EMP_ID = '" + Escape(_Schema.EmployeeID) + "' AND EQL_SEQUENCENO=" + _Schema.SequenceNumber);
         }
 
 

@@ -40,10 +40,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             sbSqlCommand.Append(" '" + SqlText(_Master.SkillId) + "',");
             sbSqlCommand.Append(" '" + SqlText(_Master.SkillTypeId) + "')");
             Database _db = DatabaseFactory.CreateDatabase();
-            int result = _db.ExecuteNonQuery(CommandType.Text, sbSqlCommand.ToString());
-
-
-            return result;
+            return _db.ExecuteNonQuery(CommandType.Text, sbSqlCommand.ToString());
         }
 
 
@@ -57,9 +54,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             sbSqlCommand.Append(" SKL_ID = '" + SqlText(_Master.SkillId) + "'");
             sbSqlCommand.Append(" WHERE EMP_ID ='" + SqlText(_Master.EmployeeID) + "' AND ESK_SEQUENCENO=" + _Master.SequenceNumber);
             Database _db = DatabaseFactory.CreateDatabase();
-            int result = _db.ExecuteNonQuery(CommandType.Text, sbSqlCommand.ToString());
-
-            return result;
+            return _db.ExecuteNonQuery(CommandType.Text, sbSqlCommand.ToString());
         }
 
         public int Delete(HRIS.CORE.IEnvelope _envelope)
@@ -67,8 +62,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             
             EmployeeSkillsSchema _Master = (EmployeeSkillsSchema)_envelope.GetMaster();
             Database _db = DatabaseFactory.CreateDatabase();
-            int result = _db.ExecuteNonQuery(CommandType.Text, "DELETE FROM SETUP_EMP_SKILLS WHERE EMP_ID = '" + SqlText(_Master.EmployeeID) + "' AND ESK_SEQUENCENO=" + _Master.SequenceNumber);
-            return result;
+            return _db.ExecuteNonQuery(CommandType.Text, "DELETE FROM SETUP_EMP_SKILLS WHERE EMP_ID = '" + SqlText(_Master.EmployeeID) + "' AND ESK_SEQUENCENO=" + _Master.SequenceNumber);
         }
 
 
@@ -76,8 +70,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
         {
             EmployeeSkillsSchema _Master = (EmployeeSkillsSchema)_envelope.GetMaster();
             Database _db = DatabaseFactory.CreateDatabase();
-            int result = _db.ExecuteNonQuery(CommandType.Text, "DELETE FROM SETUP_EMP_SKILLS WHERE EMP_ID = '" + SqlText(_Master.EmployeeID)+"'");
-            return result;
+            return _db.ExecuteNonQuery(CommandType.Text, "DELETE FROM SETUP_EMP_SKILLS WHERE EMP_ID = '" + SqlText(_Master.EmployeeID)+"'");
         }
 
         public HRIS.CORE.IEnvelope SelectByID(HRIS.CORE.IEnvelope _envelope)

@@ -32,8 +32,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             string strQry = "";
 
             Database db = DatabaseFactory.CreateDatabase();
-            int count = db.ExecuteNonQuery(CommandType.Text, strQry);
-            return count;
+            return db.ExecuteNonQuery(CommandType.Text, strQry);
         }
 
         public int Update(IEnvelope _envelope)
@@ -42,8 +41,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 
             string strQry = "";
             Database db = DatabaseFactory.CreateDatabase();
-            int count = db.ExecuteNonQuery(CommandType.Text, strQry);
-            return count;
+            return db.ExecuteNonQuery(CommandType.Text, strQry);
         }
 
         public int Delete(IEnvelope _envelope)
@@ -53,8 +51,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             Database db = DatabaseFactory.CreateDatabase();
             HRMSSynlogSchema oHRMSSynlogSchema = (HRMSSynlogSchema)_envelope.GetDetail();
             db.ExecuteNonQuery(CommandType.Text, oHRMSSynlogSchema.HSL_spkname1 + "'");
-            int count = db.ExecuteNonQuery(CommandType.Text, "DELETE FROM SETUP_CITY WHERE CTY_ID = '" + EscapeSql(_slogs) + "'");
-            return count;
+            return db.ExecuteNonQuery(CommandType.Text, "DELETE FROM SETUP_CITY WHERE CTY_ID = '" + EscapeSql(_slogs) + "'");
         }
 
         public IEnvelope SelectByID(IEnvelope _envelope)

@@ -48,9 +48,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
                                   '" + EscapeSql(_employeeTrainingSchema.TRN_YEAR) + @"',
                                   '" + EscapeSql(_employeeTrainingSchema.TRN_TYPE) + @"','" + EscapeSql(_employeeTrainingSchema.TRN_STATUS) + @"')";
 
-            int resultCommand = _db.ExecuteNonQuery(CommandType.Text, insertCommand);
-
-            return resultCommand;
+            return _db.ExecuteNonQuery(CommandType.Text, insertCommand);
 
         } 
 
@@ -81,9 +79,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
                     sqlCommand.Append ("Where EMP_ID = '" + EscapeSql(_employeeTrainingSchema.EMP_ID) + "' and TRN_SEQNO='" + 
                         EscapeSql(_employeeTrainingSchema.TRN_SEQNO) + "' ");
 
-            int resultCommand = _db.ExecuteNonQuery(CommandType.Text, sqlCommand.ToString());
-
-            return resultCommand;
+            return _db.ExecuteNonQuery(CommandType.Text, sqlCommand.ToString());
 
         }
 
@@ -95,9 +91,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 
             string deleteCommand = "Delete From SETUP_EMP_TRAINING where EMP_ID='" + EscapeSql(_employeeTrainingSchema.EMP_ID) + "' and TRN_SEQNO='" + EscapeSql(_employeeTrainingSchema.TRN_SEQNO) + "'";
 
-            int resultCommand = _db.ExecuteNonQuery(CommandType.Text, deleteCommand);
-
-            return resultCommand;
+            return _db.ExecuteNonQuery(CommandType.Text, deleteCommand);
 
         }
 

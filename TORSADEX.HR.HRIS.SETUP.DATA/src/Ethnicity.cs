@@ -42,8 +42,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
                 strQuery = strQuery + " '" + mObject.ETHNICITY_TITLE.Replace("'", "''") + "',";
                 strQuery += Utilities.GetCurrentCompanyID() + ")";
             }
-            int iRetVal = oDatabase.ExecuteNonQuery(CommandType.Text, strQuery);
-            return iRetVal;
+            return oDatabase.ExecuteNonQuery(CommandType.Text, strQuery);
         }
 
         public int Update(IEnvelope _envelope)
@@ -66,8 +65,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
                 strQuery = strQuery + " WHERE ETHNICITY_ID = '" + Quote(mObject.ETHNICITY_ID) + "'";
             }
 
-            int iRetVal = oDatabase.ExecuteNonQuery(CommandType.Text, strQuery);
-            return iRetVal;
+            return oDatabase.ExecuteNonQuery(CommandType.Text, strQuery);
         }
 
         public int Delete(IEnvelope _envelope)

@@ -38,8 +38,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 
             Database _db = DatabaseFactory.CreateDatabase();
 
-            int _result = _db.ExecuteNonQuery(CommandType.Text, _sqlCmd);
-            return _result;
+            return _db.ExecuteNonQuery(CommandType.Text, _sqlCmd);
         }
 
         public int Update(IEnvelope _envelope)
@@ -54,8 +53,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 
             Database _db = DatabaseFactory.CreateDatabase();
 
-            int _result = _db.ExecuteNonQuery(CommandType.Text, _sqlCmd);
-            return _result;
+            return _db.ExecuteNonQuery(CommandType.Text, _sqlCmd);
         }
 
         public int Delete(IEnvelope _envelope)

@@ -58,8 +58,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             sbSql.Append((schema.VisaIssueDate.ToString("MM/dd/yyyy") == "01/01/0001") ? "NULL," : GlobalVariableClass.SetDateFormat(schema.VisaIssueDate, database) + ",");
             sbSql.Append((schema.VisaExpiryDate.ToString("MM/dd/yyyy") == "01/01/0001") ? "NULL)" : GlobalVariableClass.SetDateFormat(schema.VisaExpiryDate, database) + ")");
            
-            int result = database.ExecuteNonQuery(CommandType.Text, sbSql.ToString());
-            return result;
+            return database.ExecuteNonQuery(CommandType.Text, sbSql.ToString());
             #endregion
 
         }
@@ -145,16 +144,14 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             sbSql.Append(" WHERE EMP_ID ='" + EscapeSql(schema.EmployeeID) + "' AND " + "SEQ_NO = " + schema.SequenceNO + " AND " + "CLP_ID='"+EscapeSql(schema.PeriodNo)+"'");
         
 
-            int result = database.ExecuteNonQuery(CommandType.Text, sbSql.ToString());
-            return result;
+            return database.ExecuteNonQuery(CommandType.Text, sbSql.ToString());
         }
 
         public int Delete(IEnvelope _envelope)
         {
             ExpatriatEmployeeSchema id = (ExpatriatEmployeeSchema)(_envelope.GetMaster());
             Database database = DatabaseFactory.CreateDatabase();
-            int result = database.ExecuteNonQuery(CommandType.Text, "DELETE FROM SETUP_EXPATRIAT_EMPLOYEE WHERE EMP_ID ='"+EscapeSql(id.EmployeeID)+"' AND CLP_ID = '"+EscapeSql(id.PeriodNo)+"'" +" AND SEQ_NO="+id.SequenceNO+"");
-            return result;
+            return database.ExecuteNonQuery(CommandType.Text, "DELETE FROM SETUP_EXPATRIAT_EMPLOYEE WHERE EMP_ID ='"+EscapeSql(id.EmployeeID)+"' AND CLP_ID = '"+EscapeSql(id.PeriodNo)+"'" +" AND SEQ_NO="+id.SequenceNO+"");
             
         }
 

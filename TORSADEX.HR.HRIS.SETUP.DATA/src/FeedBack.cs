@@ -49,9 +49,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             objDataBase.AddInParameter(command, "RFB_STATUS", DbType.String, Convert.ToString(objFB.FB_Status));
             objDataBase.AddInParameter(command, "RFB_TYPE", DbType.String, Convert.ToString(objFB.FB_Type));
 
-            int result = objDataBase.ExecuteNonQuery(command);
-
-            return result;
+            return objDataBase.ExecuteNonQuery(command);
 
         }
 
@@ -78,9 +76,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             objDataBase.AddInParameter(command, "RFB_STATUS", DbType.String, Convert.ToString(objFB.FB_Status));
             objDataBase.AddInParameter(command, "RFB_ID", DbType.String, Convert.ToString(objFB.FB_ID));
 
-            int result = objDataBase.ExecuteNonQuery(command);
-
-            return result;
+            return objDataBase.ExecuteNonQuery(command);
         }
 
         public int Delete(IEnvelope _envelope)
@@ -90,9 +86,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 
             DbCommand command = objDataBase.GetSqlStringCommand("DELETE FROM RANDOM_FEEDBACK WHERE RFB_ID = " + objDataBase.BuildParameterName("RFB_ID"));
             objDataBase.AddInParameter(command, "RFB_ID", DbType.String, strFBID.ToString());
-            int result = objDataBase.ExecuteNonQuery(command);
-
-            return result;
+            return objDataBase.ExecuteNonQuery(command);
 
         }
 

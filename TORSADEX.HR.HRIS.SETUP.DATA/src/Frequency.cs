@@ -32,8 +32,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             QueryString = QueryString + Utilities.GetCurrentCompanyID() + ")";
 
             Database database = DatabaseFactory.CreateDatabase();
-            int QueryResult = database.ExecuteNonQuery(CommandType.Text, QueryString);
-            return QueryResult;
+            return database.ExecuteNonQuery(CommandType.Text, QueryString);
         }
 
         public int Update(IEnvelope _envelope)
@@ -47,8 +46,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             QueryString = QueryString + " WHERE FRE_ID = '" + EscapeQuotes(frequencySchema.FrequencyID) + "'";
 
             Database database = DatabaseFactory.CreateDatabase();
-            int QueryResult = database.ExecuteNonQuery(CommandType.Text, QueryString);
-            return QueryResult;
+            return database.ExecuteNonQuery(CommandType.Text, QueryString);
         }
 
         public int Delete(IEnvelope _envelope)
@@ -57,8 +55,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 
             string frequencyID = (string)_envelope.GetMaster();
             Database database = DatabaseFactory.CreateDatabase();
-            int QueryResult = database.ExecuteNonQuery(CommandType.Text, "DELETE FROM SYS_SETUP_FREQUENCY WHERE FRE_ID = '" + EscapeQuotes(frequencyID.ToString()) + "'");
-            return QueryResult;
+            return database.ExecuteNonQuery(CommandType.Text, "DELETE FROM SYS_SETUP_FREQUENCY WHERE FRE_ID = '" + EscapeQuotes(frequencyID.ToString()) + "'");
         }
 
         public IEnvelope SelectByID(IEnvelope _envelope)

@@ -68,9 +68,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             _sql_string += Utilities.GetCurrentCompanyID() + ")";
 
             Database _db = DatabaseFactory.CreateDatabase();
-            int _rows_affected = _db.ExecuteNonQuery(CommandType.Text, _sql_string);
-
-            return _rows_affected;
+            return _db.ExecuteNonQuery(CommandType.Text, _sql_string);
         }
 
 
@@ -90,9 +88,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             _sql_string += " WHERE FNA_ID = '" + EscapeText(_req_assesment_form_type.FunctionalAreaID) + "'";
 
             Database _db = DatabaseFactory.CreateDatabase();
-            int _rows_affected = _db.ExecuteNonQuery(CommandType.Text, _sql_string);
-
-            return _rows_affected;
+            return _db.ExecuteNonQuery(CommandType.Text, _sql_string);
         }
 
 
@@ -106,9 +102,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             string _req_assesment_form_type_id = (string)_envelope.GetMaster();         //Retreieving the FunctionalArea from Envelope
 
             Database _db = DatabaseFactory.CreateDatabase();
-            int _rows_affected = _db.ExecuteNonQuery(CommandType.Text, "DELETE FROM SETUP_FUNCTIONALAREA WHERE FNA_ID = '" + _req_assesment_form_type_id.Replace("'", "''") + "'");
-
-            return _rows_affected;
+            return _db.ExecuteNonQuery(CommandType.Text, "DELETE FROM SETUP_FUNCTIONALAREA WHERE FNA_ID = '" + _req_assesment_form_type_id.Replace("'", "''") + "'");
         }
 
 

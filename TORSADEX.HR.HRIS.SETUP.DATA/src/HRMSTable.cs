@@ -41,8 +41,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 
             Database db = DatabaseFactory.CreateDatabase();
 
-            int rowsAffected = db.ExecuteNonQuery(CommandType.Text, Statement);
-            return rowsAffected;
+            return db.ExecuteNonQuery(CommandType.Text, Statement);
         }
 
         /// <summary>
@@ -65,8 +64,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             Statement = Statement + " WHERE HT_Itable_id = '" + HRMSTableSchema.HT_Itable_id + "'";
 
             Database db = DatabaseFactory.CreateDatabase();
-            int rowsAffected = db.ExecuteNonQuery(CommandType.Text, Statement);
-            return rowsAffected;
+            return db.ExecuteNonQuery(CommandType.Text, Statement);
         }
 
         /// <summary>
@@ -79,8 +77,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             String ID = (String)_envelope.GetMaster();
 
             Database db = DatabaseFactory.CreateDatabase();
-            int rowsAffected = db.ExecuteNonQuery(CommandType.Text, "DELETE FROM SYS_HRMS_TABLES WHERE HT_Itable_id = '" + ID.ToString().Replace("'", "''") + "'");
-            return rowsAffected;
+            return db.ExecuteNonQuery(CommandType.Text, "DELETE FROM SYS_HRMS_TABLES WHERE HT_Itable_id = '" + ID.ToString().Replace("'", "''") + "'");
         }
 
         /// <summary>
@@ -126,8 +123,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             Database db = DatabaseFactory.CreateDatabase();
             object Id = db.ExecuteScalar(CommandType.Text, "SELECT * FROM SYS_HRMS_TABLES" + " WHERE HT_stablename = '" + (Name ?? "").Replace("'", "''") + "'");
 
-            int ReturnId = Convert.ToInt32(Id);
-            return ReturnId;
+            return Convert.ToInt32(Id);
         }
 
     }

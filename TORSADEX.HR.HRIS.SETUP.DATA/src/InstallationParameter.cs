@@ -50,8 +50,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
                                         + " " + o_InstallatioParameterSchema.InstallationParameterAutoTag + ")";
 
             Database o_Database = DatabaseFactory.CreateDatabase();
-            int l_RetVal = o_Database.ExecuteNonQuery(CommandType.Text, l_Query);
-            return l_RetVal;
+            return o_Database.ExecuteNonQuery(CommandType.Text, l_Query);
         }
 
         public int Update(IEnvelope _envelope)
@@ -72,8 +71,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             l_Query = l_Query + " WHERE ID = '" + Escape(o_InstallatioParameterSchema.InstallationParameterID) + "'";
 
             Database o_Database = DatabaseFactory.CreateDatabase();
-            int l_RetVal = o_Database.ExecuteNonQuery(CommandType.Text, l_Query);
-            return l_RetVal;
+            return o_Database.ExecuteNonQuery(CommandType.Text, l_Query);
         }
 
         public int Delete(IEnvelope _envelope)
@@ -82,8 +80,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             Database o_Database = DatabaseFactory.CreateDatabase();
             // Removes rows from SETUP_INSTALLATIONPARAMETER by ID, the table and key used by
             // Create and Update.
-            int l_RetVal = o_Database.ExecuteNonQuery(CommandType.Text, "DELETE FROM SETUP_INSTALLATIONPARAMETER WHERE ID = '" + Escape(o_BankID) + "'");
-            return l_RetVal;
+            return o_Database.ExecuteNonQuery(CommandType.Text, "DELETE FROM SETUP_INSTALLATIONPARAMETER WHERE ID = '" + Escape(o_BankID) + "'");
         }
 
         public IEnvelope SelectByID(IEnvelope _envelope)

@@ -63,8 +63,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             DbCommand _command = _database.GetSqlStringCommand(strQuery);
             AddTextParameter(_database, _command, "IstId", _InstituteSchema.InstituteID);
             AddTextParameter(_database, _command, "CtyId", _InstituteSchema.CityId);
-            int _retVal = _database.ExecuteNonQuery(_command);
-            return _retVal;
+            return _database.ExecuteNonQuery(_command);
         }
 
         public int Update(IEnvelope _envelope)
@@ -93,8 +92,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             DbCommand _command = _database.GetSqlStringCommand(strQuery);
             AddTextParameter(_database, _command, "CtyId", _InstituteSchema.CityId);
             AddTextParameter(_database, _command, "IstId", _InstituteSchema.InstituteID);
-            int _retVal = _database.ExecuteNonQuery(_command);
-            return _retVal;
+            return _database.ExecuteNonQuery(_command);
         }
 
         public int Delete(IEnvelope _envelope)
@@ -103,8 +101,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             Database _database = DatabaseFactory.CreateDatabase();
             DbCommand _command = _database.GetSqlStringCommand("DELETE FROM SETUP_Institute WHERE IST_ID = " + ParameterName(_database, "IstId"));
             AddTextParameter(_database, _command, "IstId", _Institute.ToString());
-            int retVal = _database.ExecuteNonQuery(_command);
-            return retVal;
+            return _database.ExecuteNonQuery(_command);
         }
 
         public IEnvelope SelectByID(IEnvelope _envelope)

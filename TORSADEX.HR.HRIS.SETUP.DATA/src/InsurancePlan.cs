@@ -26,16 +26,14 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             QueryString.Append(" " + GlobalVariableClass.SetDateFormat(insuranceSchema.validupto, database) + ",");
             QueryString.Append(" '" + insuranceSchema.plan.Replace("'", "''") + "',");
             QueryString.Append(" '" + insuranceSchema.panelorg.Replace("'", "''") + "')");
-            int QueryResult = database.ExecuteNonQuery(CommandType.Text, QueryString.ToString());
-            return QueryResult;
+            return database.ExecuteNonQuery(CommandType.Text, QueryString.ToString());
         }
 
         public int Delete(IEnvelope _envelope)
         {
             InsurancePLanSchema  insuranceschema = (InsurancePLanSchema )_envelope.GetMaster();
             Database database = DatabaseFactory.CreateDatabase();
-            int QueryResult = database.ExecuteNonQuery(CommandType.Text, "DELETE FROM SETUP_EMPLOYEE_INS_PLAN WHERE EMP_ID = '" + EscapeQuotes(insuranceschema.EmployeeID) + "' AND EIP_SEQUENCENO =" + insuranceschema.Insequencenumber + "");
-            return QueryResult;
+            return database.ExecuteNonQuery(CommandType.Text, "DELETE FROM SETUP_EMPLOYEE_INS_PLAN WHERE EMP_ID = '" + EscapeQuotes(insuranceschema.EmployeeID) + "' AND EIP_SEQUENCENO =" + insuranceschema.Insequencenumber + "");
         }
 
         public IEnvelope SelectAll(RecordStatus _status)
@@ -80,8 +78,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             QueryString.Append(" EIP_PLAN = '" + insuranceSchema.plan.Replace("'", "''") + "'");
             QueryString.Append(" WHERE EMP_ID ='" + EscapeQuotes(insuranceSchema.EmployeeID) + "'");
             QueryString.Append(" AND EIP_SEQUENCENO = " + insuranceSchema.Insequencenumber);
-            int QueryResult = database.ExecuteNonQuery(CommandType.Text, QueryString.ToString());
-            return QueryResult;
+            return database.ExecuteNonQuery(CommandType.Text, QueryString.ToString());
         }
 
         #endregion

@@ -87,8 +87,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
         {
             Database _db = DatabaseFactory.CreateDatabase();
             object maxCode = _db.ExecuteScalar(CommandType.Text, "SELECT Max(JBT_CODE) + 1 as maxCode FROM SETUP_JOBTITLE");
-            int result = (maxCode == null || maxCode == DBNull.Value) ? 1 : Convert.ToInt32(maxCode);
-            return result;
+            return (maxCode == null || maxCode == DBNull.Value) ? 1 : Convert.ToInt32(maxCode);
         }
 
         private static void AddParameters(Database database, DbCommand command, JobTitleSchema schema)

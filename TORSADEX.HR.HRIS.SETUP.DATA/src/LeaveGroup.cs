@@ -32,8 +32,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             QueryString = QueryString + Utilities.GetCurrentCompanyID() + ")";
 
             Database database = DatabaseFactory.CreateDatabase();
-            int QueryResult = database.ExecuteNonQuery(CommandType.Text, QueryString);
-            return QueryResult;
+            return database.ExecuteNonQuery(CommandType.Text, QueryString);
         }
 
         public int Update(IEnvelope _envelope)
@@ -47,8 +46,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             QueryString = QueryString + " WHERE LVG_ID = '" + EscapeQuotes(leaveGroupSchema.LeaveGroupID) + "'";
 
             Database database = DatabaseFactory.CreateDatabase();
-            int QueryResult = database.ExecuteNonQuery(CommandType.Text, QueryString);
-            return QueryResult;
+            return database.ExecuteNonQuery(CommandType.Text, QueryString);
         }
 
         public int Delete(IEnvelope _envelope)
@@ -59,8 +57,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             Database database = DatabaseFactory.CreateDatabase();
             HRMSSynlogSchema hrms = (HRMSSynlogSchema)_envelope.GetDetail();
             database.ExecuteNonQuery(CommandType.Text, "DELETE FROM gn_code Where cd_scode ='" + EscapeQuotes(hrms.HSL_spkname1) + "'");
-            int QueryResult = database.ExecuteNonQuery(CommandType.Text, "DELETE FROM SETUP_LEAVEGROUP WHERE LVG_ID = '" + EscapeQuotes(leaveGroupID.ToString()) + "'");
-            return QueryResult;
+            return database.ExecuteNonQuery(CommandType.Text, "DELETE FROM SETUP_LEAVEGROUP WHERE LVG_ID = '" + EscapeQuotes(leaveGroupID.ToString()) + "'");
         }
 
         public IEnvelope SelectByID(IEnvelope _envelope)

@@ -37,8 +37,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             Statement = Statement + Utilities.GetCurrentCompanyID() + ")";
 
             Database db = DatabaseFactory.CreateDatabase();
-            int rowsAffected = db.ExecuteNonQuery(CommandType.Text, Statement);
-            return rowsAffected;
+            return db.ExecuteNonQuery(CommandType.Text, Statement);
         }
 
         /// <summary>
@@ -59,8 +58,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 
             Database db = DatabaseFactory.CreateDatabase();
 
-            int rowsAffected = db.ExecuteNonQuery(CommandType.Text, Statement);
-            return rowsAffected;
+            return db.ExecuteNonQuery(CommandType.Text, Statement);
         }
 
         /// <summary>
@@ -78,8 +76,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
            
             db.ExecuteNonQuery(CommandType.Text, "DELETE FROM gn_code Where cd_scode ='" + (hRMSSynlogSchema.HSL_spkname1 ?? "").Replace("'", "''") + "'");
 
-            int rowsAffected = db.ExecuteNonQuery(CommandType.Text, "DELETE FROM SETUP_LOCATION WHERE LOC_ID = '" + ID.ToString().Replace("'", "''") + "'");
-            return rowsAffected;
+            return db.ExecuteNonQuery(CommandType.Text, "DELETE FROM SETUP_LOCATION WHERE LOC_ID = '" + ID.ToString().Replace("'", "''") + "'");
         }
 
         /// <summary>

@@ -40,9 +40,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             AddStringParameter(_database, _command, "matId", _schema.MaritalStatusID);
             AddStringParameter(_database, _command, "matCode", _schema.MaritalStatusCode);
             AddStringParameter(_database, _command, "matTitle", _schema.MaritalStatusTitle);
-            int _returnValue = _database.ExecuteNonQuery(_command);            
-
-            return _returnValue;            
+            return _database.ExecuteNonQuery(_command);
         }
 
         /// <summary>
@@ -63,9 +61,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             AddStringParameter(_database, _command, "matCode", _schema.MaritalStatusCode);
             AddStringParameter(_database, _command, "matTitle", _schema.MaritalStatusTitle);
             AddStringParameter(_database, _command, "matId", _schema.MaritalStatusID);
-            int _returnValue = _database.ExecuteNonQuery(_command);
-           
-            return _returnValue;            
+            return _database.ExecuteNonQuery(_command);
            
         }
         public int Delete(IEnvelope _envelope)
@@ -87,8 +83,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 
             DbCommand _command = _database.GetSqlStringCommand("DELETE FROM SYS_SETUP_MARITALSTATUS WHERE MAT_ID = " + _database.BuildParameterName("matId"));
             AddStringParameter(_database, _command, "matId", _id);
-            int _returnValue = _database.ExecuteNonQuery(_command);            
-            return _returnValue;            
+            return _database.ExecuteNonQuery(_command);
         }
             
 

@@ -29,8 +29,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             string QueryString = "INSERT INTO SETUP_MEMBERS VALUES ('" + EscapeQuotes(member.EmployeeId) + "','" + EscapeQuotes(member.TeamID) + "')";
 
             Database database = DatabaseFactory.CreateDatabase();
-            int QueryResult = database.ExecuteNonQuery(CommandType.Text, QueryString);
-            return QueryResult;
+            return database.ExecuteNonQuery(CommandType.Text, QueryString);
         }
 
         public int Update(IEnvelope _envelope)
@@ -45,18 +44,14 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             updateQueryString.Append(" WHERE TEAM_ID = '" + EscapeQuotes(member.TeamID) + "'AND EMP_ID='" + EscapeQuotes(member.OldEmployeeId) + "'");
 
             Database database = DatabaseFactory.CreateDatabase();
-            int QueryResult = database.ExecuteNonQuery(CommandType.Text, updateQueryString.ToString());
-
-            return QueryResult;
+            return database.ExecuteNonQuery(CommandType.Text, updateQueryString.ToString());
         }
 
         public int Delete(IEnvelope _envelope)
         {
             MemberSchema member = (MemberSchema)_envelope.GetMaster();
             Database database = DatabaseFactory.CreateDatabase();
-            int QueryResult = database.ExecuteNonQuery(CommandType.Text, "DELETE FROM SETUP_MEMBERS WHERE TEAM_ID = '" + EscapeQuotes(member.TeamID) + "' AND EMP_ID ='" + EscapeQuotes(member.EmployeeId) + "'");
-
-            return QueryResult;
+            return database.ExecuteNonQuery(CommandType.Text, "DELETE FROM SETUP_MEMBERS WHERE TEAM_ID = '" + EscapeQuotes(member.TeamID) + "' AND EMP_ID ='" + EscapeQuotes(member.EmployeeId) + "'");
         }
 
         public IEnvelope SelectByID(IEnvelope _envelope)
@@ -117,8 +112,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             string employeeID = (string)_envelope.GetMaster();
             Database database = DatabaseFactory.CreateDatabase();
             string queryString = "DELETE  FROM SETUP_MEMBERS WHERE EMP_ID='" + EscapeQuotes(employeeID) + "'";
-            int queryResult = database.ExecuteNonQuery(CommandType.Text, queryString);
-            return queryResult;
+            return database.ExecuteNonQuery(CommandType.Text, queryString);
 
         }
 

@@ -31,8 +31,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             strQry += "'" + EscapeSql(oCityInfoSchema.od_day_desc) + "')";
 
             Database db = DatabaseFactory.CreateDatabase();
-            int count = db.ExecuteNonQuery(CommandType.Text, strQry);
-            return count;
+            return db.ExecuteNonQuery(CommandType.Text, strQry);
         }
         public int Insert(IEnvelope _envelope)
         {
@@ -44,8 +43,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             strQry += "'" + EscapeSql(oCityInfoSchema.od_day_desc) + "')";
 
             Database db = DatabaseFactory.CreateDatabase();
-            int count = db.ExecuteNonQuery(CommandType.Text, strQry);
-            return count;
+            return db.ExecuteNonQuery(CommandType.Text, strQry);
         }
 
         public int Delete(IEnvelope _envelope)
@@ -55,8 +53,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             strQry += " lod_lg_code= '" + EscapeSql(oCityInfoSchema.od_lg_code) + "' AND lod_period = ";
             strQry += " '" + oCityInfoSchema.od_period.Replace("'", "''") + "'";
             Database db = DatabaseFactory.CreateDatabase();
-            int count = db.ExecuteNonQuery(CommandType.Text, strQry);
-            return count;
+            return db.ExecuteNonQuery(CommandType.Text, strQry);
         }
         public int DeleteOffDays(IEnvelope _envelope)
         {
@@ -65,8 +62,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             strQry += " od_lg_code= '" + EscapeSql(oCityInfoSchema.od_lg_code) + "' AND od_period = ";
             strQry += " '" + oCityInfoSchema.od_period.Replace("'", "''") + "'";
             Database db = DatabaseFactory.CreateDatabase();
-            int count = db.ExecuteNonQuery(CommandType.Text, strQry);
-            return count;
+            return db.ExecuteNonQuery(CommandType.Text, strQry);
         }
         public int Update(IEnvelope _envelope)
         {
@@ -75,8 +71,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             string strQry = "UPDATE  HR_ROSTER_HOLIDAYSETUP SET RHS_SDESC =";
             strQry += " '" + EscapeSql(oCityInfoSchema.description) + "'";
 
-            int count = db.ExecuteNonQuery(CommandType.Text, strQry += "WHERE RHS_SYEAR = '" + oCityInfoSchema.tableDate.Year + "' AND RHS_DATEHOLIDAY =  " + GlobalVariableClass.SetDateFormat(oCityInfoSchema.tableDate));
-            return count;
+            return db.ExecuteNonQuery(CommandType.Text, strQry += "WHERE RHS_SYEAR = '" + oCityInfoSchema.tableDate.Year + "' AND RHS_DATEHOLIDAY =  " + GlobalVariableClass.SetDateFormat(oCityInfoSchema.tableDate));
         }
 
         public IEnvelope SelectByID(IEnvelope _envelope)
@@ -127,8 +122,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             DateTime txtDate = Convert.ToDateTime(_envelope.GetDetail());
             string strQry = "";
             strQry = "DELETE  FROM HR_ROSTER_HOLIDAYSETUP WHERE RHS_SYEAR = '" + txtDate.Year + "' AND RHS_DATEHOLIDAY = " + GlobalVariableClass.SetDateFormat(txtDate);
-            int count = db.ExecuteNonQuery(CommandType.Text, strQry);
-            return count;
+            return db.ExecuteNonQuery(CommandType.Text, strQry);
         }
 
 
@@ -144,8 +138,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             strQry += " '" + EscapeSql(oCityInfoSchema.description) + "',";
             strQry += GlobalVariableClass.SetDateFormat(oCityInfoSchema.tableDate, db) + ")";
 
-            int count = db.ExecuteNonQuery(CommandType.Text, strQry);
-            return count;
+            return db.ExecuteNonQuery(CommandType.Text, strQry);
         }
 
         public IEnvelope ChkRecord(IEnvelope _envelope)

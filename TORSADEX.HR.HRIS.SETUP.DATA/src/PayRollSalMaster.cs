@@ -48,8 +48,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             _db.AddInParameter(cmd, "SM_EMPLOYEE", DbType.String, _schema.Code);
             _db.AddInParameter(cmd, "SM_PAYMENT_STATUS", DbType.String, _schema.PaymentStatus);
             _db.AddInParameter(cmd, "SM_PAYMENT_MODE", DbType.String, _schema.PaymentMode);
-            int result = _db.ExecuteNonQuery(cmd);
-            return result;
+            return _db.ExecuteNonQuery(cmd);
         }
 
         public int Update(IEnvelope _envelope)
@@ -72,9 +71,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             _db.AddInParameter(cmd, "SM_PAYMENT_STATUS", DbType.String, _schema.PaymentStatus);
             _db.AddInParameter(cmd, "SM_PAYMENT_MODE", DbType.String, _schema.PaymentMode);
             _db.AddInParameter(cmd, "EMP_ID", DbType.String, _schema.ID);
-            int result = _db.ExecuteNonQuery(cmd);
-
-            return result;
+            return _db.ExecuteNonQuery(cmd);
         }
 
         /// <summary>
@@ -88,8 +85,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 
             DbCommand cmd = _db.GetSqlStringCommand("DELETE FROM PAYROLL_SALMASTER WHERE EMP_ID =" + _db.BuildParameterName("EMP_ID"));
             _db.AddInParameter(cmd, "EMP_ID", DbType.String, _schema.ID);
-            int result = _db.ExecuteNonQuery(cmd);
-            return result;
+            return _db.ExecuteNonQuery(cmd);
         }
 
         /// <summary>

@@ -55,8 +55,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             _db.AddInParameter(cmd, "IP_COVERAGELIMIT", DbType.String, string.IsNullOrEmpty(_plansetupschema.IP_COVERAGELIMIT) ? (object)DBNull.Value : _plansetupschema.IP_COVERAGELIMIT);
             _db.AddInParameter(cmd, "IP_PAYORGANIZATION", DbType.String, _plansetupschema.IP_PAYORGANIZATION);
 
-            int result = _db.ExecuteNonQuery(cmd);
-            return result;
+            return _db.ExecuteNonQuery(cmd);
         }
 
         public int Update(IEnvelope _envelope)
@@ -86,8 +85,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             // PLAN_ID is added last to match its place in the WHERE clause.
             _db.AddInParameter(cmd, "PLAN_ID", DbType.String, _plansetupschema.PLAN_ID);
 
-            int result = _db.ExecuteNonQuery(cmd);
-            return result;
+            return _db.ExecuteNonQuery(cmd);
         }
 
         /// <summary>
@@ -101,8 +99,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 
             DbCommand cmd = _db.GetSqlStringCommand("DELETE FROM SETUP_INSURANCE_PLAN WHERE PLAN_ID = " + _db.BuildParameterName("PLAN_ID"));
             _db.AddInParameter(cmd, "PLAN_ID", DbType.String, _planId);
-            int result = _db.ExecuteNonQuery(cmd);
-            return result;
+            return _db.ExecuteNonQuery(cmd);
         }
 
         public IEnvelope SelectByID(IEnvelope _envelope)

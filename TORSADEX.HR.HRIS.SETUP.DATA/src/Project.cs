@@ -41,8 +41,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             l_Query = l_Query + Utilities.GetCurrentCompanyID() + ")";
 
             Database o_Database = DatabaseFactory.CreateDatabase();
-            int l_RetVal = o_Database.ExecuteNonQuery(CommandType.Text, l_Query);
-            return l_RetVal;
+            return o_Database.ExecuteNonQuery(CommandType.Text, l_Query);
 
         }
 
@@ -56,8 +55,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             l_Query = l_Query + " WHERE PRJ_ID = '" + Escape(o_ProjectSchema.ProjectID) + "'";
 
             Database o_Database = DatabaseFactory.CreateDatabase();
-            int l_RetVal = o_Database.ExecuteNonQuery(CommandType.Text, l_Query);
-            return l_RetVal;
+            return o_Database.ExecuteNonQuery(CommandType.Text, l_Query);
         }
 
         public int Delete(IEnvelope _envelope)
@@ -72,8 +70,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             o_Database.ExecuteNonQuery(CommandType.Text, "DELETE FROM gn_code Where cd_scode ='" + Escape(o_HRMSSynlogSchema.HSL_spkname1) + "'");
             // Only the SETUP_PROJECT row count is returned; rows removed from gn_code are not
             // counted.
-            int l_RetVal = o_Database.ExecuteNonQuery(CommandType.Text, "DELETE FROM SETUP_PROJECT WHERE PRJ_ID = '" + Escape(o_ProjectID) + "'");
-            return l_RetVal;
+            return o_Database.ExecuteNonQuery(CommandType.Text, "DELETE FROM SETUP_PROJECT WHERE PRJ_ID = '" + Escape(o_ProjectID) + "'");
         }
 
         public IEnvelope SelectByID(IEnvelope _envelope)

@@ -39,8 +39,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             strQuery = strQuery + " '" + Quote(mObject.QualificationLevelID) + "'," + Utilities.GetCurrentCompanyID() + ")";
 
             Database db = DatabaseFactory.CreateDatabase();
-            int iRetVal = db.ExecuteNonQuery(CommandType.Text, strQuery);
-            return iRetVal;
+            return db.ExecuteNonQuery(CommandType.Text, strQuery);
         }
 
         public int Update(IEnvelope _envelope)
@@ -54,16 +53,14 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             strQuery = strQuery + " WHERE QLF_ID = '" + Quote(_schema.QualificationID) + "'";
 
             Database db = DatabaseFactory.CreateDatabase();
-            int iRetVal = db.ExecuteNonQuery(CommandType.Text, strQuery);
-            return iRetVal;
+            return db.ExecuteNonQuery(CommandType.Text, strQuery);
         }
 
         public int Delete(IEnvelope _envelope)
         {
             string _objectid = (string) _envelope.GetMaster();
             Database db = DatabaseFactory.CreateDatabase();
-            int iRetVal = db.ExecuteNonQuery(CommandType.Text, "DELETE FROM SETUP_QUALIFICATION WHERE QLF_ID = '" + _objectid.ToString().Replace("'", "''") + "'");
-            return iRetVal;
+            return db.ExecuteNonQuery(CommandType.Text, "DELETE FROM SETUP_QUALIFICATION WHERE QLF_ID = '" + _objectid.ToString().Replace("'", "''") + "'");
         }
 
         public IEnvelope SelectByID(IEnvelope _envelope)
@@ -113,8 +110,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
         {
             Database db = DatabaseFactory.CreateDatabase();
             object result = db.ExecuteScalar(CommandType.Text, "SELECT Max(QLF_CODE) + 1 as maxCode FROM SETUP_QUALIFICATION");
-            int MaxCode = result == DBNull.Value ? 0 : Convert.ToInt32(result);
-            return MaxCode;
+            return result == DBNull.Value ? 0 : Convert.ToInt32(result);
         }
         #endregion
 

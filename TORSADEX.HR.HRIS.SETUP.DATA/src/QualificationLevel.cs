@@ -52,9 +52,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             Sdb.AddInParameter(_command, "pId", DbType.String, _masterSchema.QualificationLevelID);
             Sdb.AddInParameter(_command, "pCode", DbType.String, _masterSchema.QualificationLevelCode);
             Sdb.AddInParameter(_command, "pTitle", DbType.String, _masterSchema.QualificationLevelTitle);
-            int InValue = Sdb.ExecuteNonQuery(_command);
-
-            return InValue;
+            return Sdb.ExecuteNonQuery(_command);
         }
 
         /// <summary>
@@ -73,8 +71,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             Udb.AddInParameter(_command, "pCode", DbType.String, _data.QualificationLevelCode);
             Udb.AddInParameter(_command, "pTitle", DbType.String, _data.QualificationLevelTitle);
             Udb.AddInParameter(_command, "pId", DbType.String, _data.QualificationLevelID);
-            int InValue = Udb.ExecuteNonQuery(_command);
-            return InValue;
+            return Udb.ExecuteNonQuery(_command);
         }
 
         public int Delete(IEnvelope _envelope)
@@ -87,9 +84,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             DbCommand _command = execDb.GetSqlStringCommand(
                 "DELETE FROM SYS_SETUP_QUALIFICATIONLEVEL WHERE QLL_ID = " + execDb.BuildParameterName("pId"));
             execDb.AddInParameter(_command, "pId", DbType.String, _OwnershipID.ToString());
-            int RetVal = execDb.ExecuteNonQuery(_command);
-
-            return RetVal;
+            return execDb.ExecuteNonQuery(_command);
         }
 
         public IEnvelope SelectByID(IEnvelope _envelope)

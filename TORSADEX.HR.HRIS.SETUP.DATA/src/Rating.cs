@@ -66,9 +66,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             _sql_string += " '" + _rating.RatingTitle.Replace("'", "''") + "')";
 
             Database _db = DatabaseFactory.CreateDatabase();
-            int _rows_affected = _db.ExecuteNonQuery(CommandType.Text, _sql_string);
-
-            return _rows_affected;
+            return _db.ExecuteNonQuery(CommandType.Text, _sql_string);
         }
 
 
@@ -87,9 +85,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             _sql_string += " WHERE RAT_ID = '" + EscapeText(_req_rating.RatingID) + "'";
 
             Database _db = DatabaseFactory.CreateDatabase();
-            int _rows_affected = _db.ExecuteNonQuery(CommandType.Text, _sql_string);
-
-            return _rows_affected;
+            return _db.ExecuteNonQuery(CommandType.Text, _sql_string);
         }
 
 
@@ -103,9 +99,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             string _req_rating = (string)_envelope.GetMaster();         //Retreieving the Rating from Envelope
 
             Database _db = DatabaseFactory.CreateDatabase();
-            int _rows_affected = _db.ExecuteNonQuery(CommandType.Text, "DELETE FROM SYS_SETUP_RATING WHERE RAT_ID = '" + _req_rating.Replace("'", "''") + "'");
-
-            return _rows_affected;
+            return _db.ExecuteNonQuery(CommandType.Text, "DELETE FROM SYS_SETUP_RATING WHERE RAT_ID = '" + _req_rating.Replace("'", "''") + "'");
         }
 
 

@@ -49,8 +49,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 
             DbCommand _command = _database.GetSqlStringCommand(strQuery);
             AddTextParameter(_database, _command, "RjrId", _reasonSchema.RejectionReasonID);
-            int _retVal = _database.ExecuteNonQuery(_command);
-            return _retVal;
+            return _database.ExecuteNonQuery(_command);
         }
 
         public int Update(IEnvelope _envelope)
@@ -66,8 +65,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 
             DbCommand _command = _database.GetSqlStringCommand(strQuery);
             AddTextParameter(_database, _command, "RjrId", _reasonSchema.RejectionReasonID);
-            int _retVal = _database.ExecuteNonQuery(_command);
-            return _retVal;
+            return _database.ExecuteNonQuery(_command);
         }
 
         public int Delete(IEnvelope _envelope)
@@ -76,8 +74,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             Database _database = DatabaseFactory.CreateDatabase();
             DbCommand _command = _database.GetSqlStringCommand("DELETE FROM SETUP_REJECTIONREASON WHERE RJR_ID = " + ParameterName(_database, "RjrId"));
             AddTextParameter(_database, _command, "RjrId", _company.ToString());
-            int retVal = _database.ExecuteNonQuery(_command);
-            return retVal;
+            return _database.ExecuteNonQuery(_command);
         }
 
         public IEnvelope SelectByID(IEnvelope _envelope)

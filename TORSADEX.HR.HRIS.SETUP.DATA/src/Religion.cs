@@ -44,8 +44,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             database.AddInParameter(command, "REL_ID", DbType.String, Convert.ToString(religion.ReligionID) ?? String.Empty);
             database.AddInParameter(command, "REL_CODE", DbType.String, religion.ReligionCode);
             database.AddInParameter(command, "REL_TITLE", DbType.String, religion.ReligionTitle);
-            int retValue = database.ExecuteNonQuery(command);
-            return retValue;
+            return database.ExecuteNonQuery(command);
         }
 
         public int Update(IEnvelope _envelope)
@@ -62,9 +61,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             database.AddInParameter(command, "REL_CODE", DbType.String, religion.ReligionCode);
             database.AddInParameter(command, "REL_TITLE", DbType.String, religion.ReligionTitle);
             database.AddInParameter(command, "REL_ID", DbType.String, Convert.ToString(religion.ReligionID) ?? String.Empty);
-            int retValue = database.ExecuteNonQuery(command);
-
-            return retValue;
+            return database.ExecuteNonQuery(command);
         }
 
         /// <summary>
@@ -85,8 +82,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             DbCommand command = database.GetSqlStringCommand("DELETE FROM SETUP_RELIGION " +
                                                          "WHERE REL_ID = " + ParameterName(database, "REL_ID"));
             database.AddInParameter(command, "REL_ID", DbType.String, religionID.ToString());
-            int retValue = database.ExecuteNonQuery(command);
-            return retValue;
+            return database.ExecuteNonQuery(command);
         }
 
         public IEnvelope SelectByID(IEnvelope _envelope)

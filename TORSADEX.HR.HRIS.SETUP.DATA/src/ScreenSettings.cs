@@ -42,9 +42,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             AddStringParameter(_database, _command, "scrId", _schema.ScreenID);
             AddStringParameter(_database, _command, "userId", _schema.UserId);
             AddStringParameter(_database, _command, "scrName", _schema.ScreenName);
-            int _returnValue = _database.ExecuteNonQuery(_command);            
-
-            return _returnValue;            
+            return _database.ExecuteNonQuery(_command);
         }
 
         /// <summary>
@@ -66,9 +64,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             AddStringParameter(_database, _command, "scrName", _schema.ScreenName);
             AddStringParameter(_database, _command, "scrId", _schema.ScreenID);
             AddStringParameter(_database, _command, "userId", _schema.UserId);
-            int _returnValue = _database.ExecuteNonQuery(_command);
-           
-            return _returnValue;            
+            return _database.ExecuteNonQuery(_command);
            
         }
         public int Delete(IEnvelope _envelope)
@@ -79,8 +75,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             Database _database = DatabaseFactory.CreateDatabase();
             DbCommand _command = _database.GetSqlStringCommand("DELETE FROM SETUP_SCREEN_SETTINGS WHERE SCR_ID = " + _database.BuildParameterName("scrId"));
             AddStringParameter(_database, _command, "scrId", _id);
-            int _returnValue = _database.ExecuteNonQuery(_command);            
-            return _returnValue;            
+            return _database.ExecuteNonQuery(_command);
         }
             
 

@@ -50,8 +50,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             _db.AddInParameter(_cmd, "SEC_CODE", DbType.String, _section.SectionCode);
             _db.AddInParameter(_cmd, "SEC_TITLE", DbType.String, _section.SectionTitle);
 
-            int retVal = _db.ExecuteNonQuery(_cmd);
-            return retVal;
+            return _db.ExecuteNonQuery(_cmd);
         }
 
         public int Update(IEnvelope _envelope)
@@ -75,8 +74,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             _db.AddInParameter(_cmd, "SEC_TITLE", DbType.String, _section.SectionTitle);
             _db.AddInParameter(_cmd, "SEC_ID", DbType.String, _section.SectionID);
 
-            int retVal = _db.ExecuteNonQuery(_cmd);
-            return retVal;
+            return _db.ExecuteNonQuery(_cmd);
         }
 
         public int Delete(IEnvelope _envelope)
@@ -96,8 +94,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             DbCommand _cmd = _db.GetSqlStringCommand("DELETE FROM SETUP_SECTION WHERE SEC_ID = " + _db.BuildParameterName("SEC_ID"));
             _db.AddInParameter(_cmd, "SEC_ID", DbType.String, _id);
             // Only the section delete's row count is returned; zero means no section had this id.
-            int retVal = _db.ExecuteNonQuery(_cmd);
-            return retVal;
+            return _db.ExecuteNonQuery(_cmd);
         }
 
         public IEnvelope SelectByID(IEnvelope _envelope)

@@ -45,9 +45,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             db.AddInParameter(cmd, "SHT_ID", DbType.String, AsText(_ShiftSchema.ShiftID));
             db.AddInParameter(cmd, "SHT_CODE", DbType.String, _ShiftSchema.ShiftCode);
             db.AddInParameter(cmd, "SHT_TITLE", DbType.String, _ShiftSchema.ShiftTitle);
-            int retVal = db.ExecuteNonQuery(cmd);
-
-            return retVal;
+            return db.ExecuteNonQuery(cmd);
             
         }
 
@@ -65,9 +63,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             db.AddInParameter(cmd, "SHT_CODE", DbType.String, _ShiftSchema.ShiftCode);
             db.AddInParameter(cmd, "SHT_TITLE", DbType.String, _ShiftSchema.ShiftTitle);
             db.AddInParameter(cmd, "SHT_ID", DbType.String, AsText(_ShiftSchema.ShiftID));
-            int retVal = db.ExecuteNonQuery(cmd);
-            
-            return retVal;
+            return db.ExecuteNonQuery(cmd);
         }
 
         public int Delete(IEnvelope _envelope)

@@ -35,8 +35,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 
             _database = DatabaseFactory.CreateDatabase();
 
-            int result = _database.ExecuteNonQuery(CommandType.Text, sqlcommand);
-            return result;
+            return _database.ExecuteNonQuery(CommandType.Text, sqlcommand);
         }
 
         public int Update(IEnvelope _envelope)
@@ -53,8 +52,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 
             _database = DatabaseFactory.CreateDatabase();
 
-            int result = _database.ExecuteNonQuery(CommandType.Text, sqlcommand);
-            return result;
+            return _database.ExecuteNonQuery(CommandType.Text, sqlcommand);
         }
 
         public int Delete(IEnvelope _envelope)
@@ -65,8 +63,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 
             _database = DatabaseFactory.CreateDatabase();
             sqlcommand = "DELETE FROM SETUP_SKILLS WHERE SKL_ID = '" + _id.ToString().Replace("'", "''") + "'";
-            int result = _database.ExecuteNonQuery(CommandType.Text, sqlcommand);
-            return result;
+            return _database.ExecuteNonQuery(CommandType.Text, sqlcommand);
         }
 
         public IEnvelope SelectByID(IEnvelope _envelope)

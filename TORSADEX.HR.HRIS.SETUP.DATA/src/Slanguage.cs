@@ -46,9 +46,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
                 sqlCommand += HRIS.CORE.Utilities.GetCurrentCompanyID() + ")";
             }
 
-            int result = _db.ExecuteNonQuery(CommandType.Text, sqlCommand);
-
-            return result;   
+            return _db.ExecuteNonQuery(CommandType.Text, sqlCommand);
         }
 
         public int Update(HRIS.CORE.IEnvelope _envelope)
@@ -74,9 +72,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
                 sqlCommand += " WHERE LANGUAGE_ID = '" + SqlText(_Master.LANGUAGE_ID) + "'";
             }
 
-            int result = _db.ExecuteNonQuery(CommandType.Text, sqlCommand);
-
-            return result;
+            return _db.ExecuteNonQuery(CommandType.Text, sqlCommand);
         }
 
         public int Delete(HRIS.CORE.IEnvelope _envelope)

@@ -49,8 +49,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             _db.AddInParameter(cmd, "TND_CONFIG_TITLE", DbType.String, objschema.Title);
             _db.AddInParameter(cmd, "ASF_ID", DbType.String, objschema.AssessmentFormID);
 
-            int result = _db.ExecuteNonQuery(cmd);
-            return result;
+            return _db.ExecuteNonQuery(cmd);
         }
 
         /// <summary>
@@ -72,8 +71,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             _db.AddInParameter(cmd, "TND_CONFIG_TITLE", DbType.String, objschema.Title);
             _db.AddInParameter(cmd, "ASF_ID", DbType.String, objschema.AssessmentFormID);
             _db.AddInParameter(cmd, "TND_CONFIG_ID", DbType.String, objschema.TNDConfigurationID);
-            int result = _db.ExecuteNonQuery(cmd);
-            return result;
+            return _db.ExecuteNonQuery(cmd);
         }
 
         public int Delete(IEnvelope _envelope)
@@ -83,8 +81,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 
             DbCommand cmd = _db.GetSqlStringCommand("DELETE FROM SYS_SETUP_TND_CONFIGRATION WHERE TND_CONFIG_ID = " + _db.BuildParameterName("TND_CONFIG_ID"));
             _db.AddInParameter(cmd, "TND_CONFIG_ID", DbType.String, objschema.TNDConfigurationID);
-            int result = _db.ExecuteNonQuery(cmd);
-            return result;
+            return _db.ExecuteNonQuery(cmd);
         }
 
         /// <summary>

@@ -38,8 +38,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             Statement = Statement + Utilities.GetCurrentCompanyID() + ")";
 
             Database db = DatabaseFactory.CreateDatabase();
-            int rowsAffected = db.ExecuteNonQuery(CommandType.Text, Statement);
-            return rowsAffected;
+            return db.ExecuteNonQuery(CommandType.Text, Statement);
         }
 
         /// <summary>
@@ -57,8 +56,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             Statement = Statement + " WHERE TEAM_ID = '" + (teamSchema.ID ?? "").Replace("'", "''") + "'";
 
             Database db = DatabaseFactory.CreateDatabase();
-            int rowsAffected = db.ExecuteNonQuery(CommandType.Text, Statement);
-            return rowsAffected;
+            return db.ExecuteNonQuery(CommandType.Text, Statement);
         }
 
         /// <summary>
@@ -71,8 +69,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             string ID = (string)_envelope.GetMaster();
 
             Database db = DatabaseFactory.CreateDatabase();
-            int rowsAffected = db.ExecuteNonQuery(CommandType.Text, "DELETE FROM SETUP_TEAMS WHERE TEAM_ID = '" + ID.ToString().Replace("'", "''") + "'");
-            return rowsAffected;
+            return db.ExecuteNonQuery(CommandType.Text, "DELETE FROM SETUP_TEAMS WHERE TEAM_ID = '" + ID.ToString().Replace("'", "''") + "'");
         }
 
         /// <summary>

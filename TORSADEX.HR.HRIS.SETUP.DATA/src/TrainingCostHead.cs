@@ -38,9 +38,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 
             Database _database = DatabaseFactory.CreateDatabase();
 
-            int _iResult = _database.ExecuteNonQuery(CommandType.Text, _strQuery.ToString());
-
-            return _iResult;
+            return _database.ExecuteNonQuery(CommandType.Text, _strQuery.ToString());
         }
 
         public int Update(IEnvelope _envelope)
@@ -53,9 +51,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             _strQuery = _strQuery + " WHERE TCH_ID = '" + EscapeSql(_item.TrainingCostID) + "'";
 
             Database _database = DatabaseFactory.CreateDatabase();
-            int _iResult = _database.ExecuteNonQuery(CommandType.Text, _strQuery.ToString());
-
-            return _iResult;
+            return _database.ExecuteNonQuery(CommandType.Text, _strQuery.ToString());
         }
 
         public int Delete(IEnvelope _envelope)
@@ -64,9 +60,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             Database _database = DatabaseFactory.CreateDatabase();
 
 
-            int _iResult = _database.ExecuteNonQuery(CommandType.Text, ("DELETE FROM SETUP_TRAININGCOSTHEAD WHERE TCH_ID = '" + EscapeSql(_strCode) + "'"));
-
-            return _iResult;
+            return _database.ExecuteNonQuery(CommandType.Text, ("DELETE FROM SETUP_TRAININGCOSTHEAD WHERE TCH_ID = '" + EscapeSql(_strCode) + "'"));
         }
 
         public IEnvelope SelectByID(IEnvelope _envelope)

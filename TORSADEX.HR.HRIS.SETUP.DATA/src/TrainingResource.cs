@@ -42,8 +42,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             _query = _query + " '" + _aSchema.Qualification.Replace("'", "''") + "',";
             _query = _query + " " + _aSchema.NofoExperience + ")";
             Database _db = DatabaseFactory.CreateDatabase();
-            int _status = _db.ExecuteNonQuery(CommandType.Text, _query);
-            return _status;
+            return _db.ExecuteNonQuery(CommandType.Text, _query);
 
         }
 
@@ -65,16 +64,14 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             _query = _query + " WHERE TR_ID = '" + EscapeSql(_aSchema.TrainingResourceID) + "'";
 
             Database _db = DatabaseFactory.CreateDatabase();
-            int _status = _db.ExecuteNonQuery(CommandType.Text,_query );
-            return _status;
+            return _db.ExecuteNonQuery(CommandType.Text,_query );
         }
 
         public int Delete(IEnvelope _envelope)
         {
             string _trId = (string)_envelope.GetMaster();
             Database _db = DatabaseFactory.CreateDatabase();
-            int _status = _db.ExecuteNonQuery(CommandType.Text, "DELETE FROM SETUP_TRAININGRESOURCE WHERE TR_ID = '" + EscapeSql(_trId.ToString()) + "'");
-            return _status;
+            return _db.ExecuteNonQuery(CommandType.Text, "DELETE FROM SETUP_TRAININGRESOURCE WHERE TR_ID = '" + EscapeSql(_trId.ToString()) + "'");
         }
 
         public IEnvelope SelectByID(IEnvelope _envelope)

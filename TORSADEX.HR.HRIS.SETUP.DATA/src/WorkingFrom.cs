@@ -46,8 +46,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             _database.AddInParameter(_command, "MTWF_ID", DbType.String, Convert.ToString(_schema.MTWF_ID));
             _database.AddInParameter(_command, "MTWF_CODE", DbType.String, _schema.MTWF_CODE);
             _database.AddInParameter(_command, "MTWF_TITLE", DbType.String, _schema.MTWF_TITLE);
-            int RecordEffected = _database.ExecuteNonQuery(_command);
-            return RecordEffected;
+            return _database.ExecuteNonQuery(_command);
 
         }
         /// <summary>
@@ -68,8 +67,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             _database.AddInParameter(_command, "MTWF_CODE", DbType.String, _schema.MTWF_CODE);
             _database.AddInParameter(_command, "MTWF_TITLE", DbType.String, _schema.MTWF_TITLE);
             _database.AddInParameter(_command, "MTWF_ID", DbType.String, Convert.ToString(_schema.MTWF_ID));
-            int RecordEffected = _database.ExecuteNonQuery(_command);
-            return RecordEffected;
+            return _database.ExecuteNonQuery(_command);
         }
         /// <summary>
         /// Delete WorkingFrom  in Database
@@ -82,8 +80,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             Database _database = DatabaseFactory.CreateDatabase();
             DbCommand _command = _database.GetSqlStringCommand("DELETE FROM SETUP_MT_WORKFROM WHERE MTWF_ID = " + _database.BuildParameterName("MTWF_ID"));
             _database.AddInParameter(_command, "MTWF_ID", DbType.String, _WorkingFrom.ToString());
-            int RecordEffected = _database.ExecuteNonQuery(_command);
-            return RecordEffected;
+            return _database.ExecuteNonQuery(_command);
         }
 
         public IEnvelope SelectByID(IEnvelope _envelope)
@@ -138,8 +135,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
         {
             Database _database = DatabaseFactory.CreateDatabase();
             object _maxCode = _database.ExecuteScalar(CommandType.Text, "SELECT Max(MTWF_CODE) + 1 as maxCode FROM SETUP_MT_WORKFROM");
-            int MaXCode = (_maxCode == null || _maxCode == DBNull.Value) ? 1 : Convert.ToInt32(_maxCode);
-            return MaXCode;
+            return (_maxCode == null || _maxCode == DBNull.Value) ? 1 : Convert.ToInt32(_maxCode);
         }
         #endregion
     }
