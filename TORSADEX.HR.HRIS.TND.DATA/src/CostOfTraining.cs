@@ -44,8 +44,7 @@ namespace TORSADEX.HR.HRIS.TND.DATA
             dbFactory.AddInParameter(cmdCostOfTraining, "TCH_ID", DbType.String, Convert.ToString((object)recCostOfTraining.TrainingCostHeadID));
             dbFactory.AddInParameter(cmdCostOfTraining, "EENR_ID", DbType.String, Convert.ToString((object)recCostOfTraining.EnrollmentID));
             dbFactory.AddInParameter(cmdCostOfTraining, "EMP_ID", DbType.String, Convert.ToString((object)recCostOfTraining.EmployeeID));
-            int iRowEffected = dbFactory.ExecuteNonQuery(cmdCostOfTraining);
-            return iRowEffected;
+            return dbFactory.ExecuteNonQuery(cmdCostOfTraining);
         }
 
         public int Update(IEnvelope _envelope)
@@ -62,8 +61,7 @@ namespace TORSADEX.HR.HRIS.TND.DATA
             dbFactory.AddInParameter(cmdCostOfTraining, "TCH_ID", DbType.String, Convert.ToString((object)recCostOfTraining.TrainingCostHeadID));
             dbFactory.AddInParameter(cmdCostOfTraining, "EMP_ID", DbType.String, Convert.ToString((object)recCostOfTraining.EmployeeID));
             dbFactory.AddInParameter(cmdCostOfTraining, "CRS_ID", DbType.String, Convert.ToString((object)recCostOfTraining.CourseID));
-            int iRowEffected = dbFactory.ExecuteNonQuery(cmdCostOfTraining);
-            return iRowEffected;
+            return dbFactory.ExecuteNonQuery(cmdCostOfTraining);
         }
 
         public int Delete(IEnvelope _envelope)
@@ -72,8 +70,7 @@ namespace TORSADEX.HR.HRIS.TND.DATA
             Database dbFactory = DatabaseFactory.CreateDatabase();
             DbCommand cmdCostOfTraining = dbFactory.GetSqlStringCommand("DELETE FROM TND_COSTOFTRAINING WHERE CRS_ID = " + dbFactory.BuildParameterName("CRS_ID") + " AND COT_ID = " + recCostOfTraining.CostOFTrainingID);
             dbFactory.AddInParameter(cmdCostOfTraining, "CRS_ID", DbType.String, Convert.ToString((object)recCostOfTraining.CourseID));
-            int iRowEffected = dbFactory.ExecuteNonQuery(cmdCostOfTraining);
-            return iRowEffected;
+            return dbFactory.ExecuteNonQuery(cmdCostOfTraining);
         }
 
 

@@ -39,9 +39,7 @@ namespace TORSADEX.HR.HRIS.TND.DATA
             queryString += Utilities.GetCurrentCompanyID() + ",";
             queryString += "NULL,";
             queryString += "'" + Escape(data.TrainingRecommendationID) + "')";
-            int itemsAffected = db.ExecuteNonQuery(CommandType.Text, queryString);
-
-            return itemsAffected;
+            return db.ExecuteNonQuery(CommandType.Text, queryString);
         }
 
         public int Update(IEnvelope _envelope)
@@ -56,8 +54,7 @@ namespace TORSADEX.HR.HRIS.TND.DATA
             else queryString += " EENR_ISPRESENT = 0";
             queryString += " WHERE EENR_ID = '" + Escape(data.EmployeeEnrollmentID) + "'";
             Database db = DatabaseFactory.CreateDatabase();
-            int itemsAffected = db.ExecuteNonQuery(CommandType.Text, queryString);
-            return itemsAffected;
+            return db.ExecuteNonQuery(CommandType.Text, queryString);
 
         }
 
@@ -69,8 +66,7 @@ namespace TORSADEX.HR.HRIS.TND.DATA
             queryString += " EENR_PERSONALSKILLSSCORE = " + data.PersonalSkillScore;
             queryString += " WHERE EENR_ID = '" + Escape(data.EmployeeEnrollmentID) + "'";
             Database db = DatabaseFactory.CreateDatabase();
-            int itemsAffected = db.ExecuteNonQuery(CommandType.Text, queryString);
-            return itemsAffected;
+            return db.ExecuteNonQuery(CommandType.Text, queryString);
 
         }
 
@@ -78,8 +74,7 @@ namespace TORSADEX.HR.HRIS.TND.DATA
         {
             EmployeeEnrollmentSchema data = (EmployeeEnrollmentSchema)_envelope.GetMaster();
             Database db = DatabaseFactory.CreateDatabase();
-            int itemsAffected = db.ExecuteNonQuery(CommandType.Text, "DELETE FROM TND_EMPLOYEE_ENROLLMENT WHERE EENR_ID = '" + Escape(data.EmployeeEnrollmentID) + "'");
-            return itemsAffected;
+            return db.ExecuteNonQuery(CommandType.Text, "DELETE FROM TND_EMPLOYEE_ENROLLMENT WHERE EENR_ID = '" + Escape(data.EmployeeEnrollmentID) + "'");
         }
 
         public IEnvelope SelectByID(IEnvelope _envelope)
@@ -210,8 +205,7 @@ namespace TORSADEX.HR.HRIS.TND.DATA
             queryString += " EENR_ABSENTREASON  = '" + Escape(data.AbsentReason) + "'";
             queryString += " WHERE EENR_ID = '" + Escape(data.EmployeeEnrollmentID) + "'";
             Database db = DatabaseFactory.CreateDatabase();
-            int itemsAffected = db.ExecuteNonQuery(CommandType.Text, queryString);
-            return itemsAffected;
+            return db.ExecuteNonQuery(CommandType.Text, queryString);
 
         }
 

@@ -40,8 +40,7 @@ namespace TORSADEX.HR.HRIS.TND.DATA
             strQuery = strQuery + enrolSchema.PersonalSkillScore + ",";
             strQuery = strQuery + Utilities.GetCurrentCompanyID() + ")";
 
-            int retVal = db.ExecuteNonQuery(CommandType.Text, strQuery);
-            return retVal;
+            return db.ExecuteNonQuery(CommandType.Text, strQuery);
         }
 
         public int Update(IEnvelope _envelope)
@@ -59,8 +58,7 @@ namespace TORSADEX.HR.HRIS.TND.DATA
             strQuery = strQuery + " WHERE ENR_ID = '" + enrolSchema.EnrollmentID + "'";
 
             Database db = DatabaseFactory.CreateDatabase();
-            int retVal = db.ExecuteNonQuery(CommandType.Text, strQuery);
-            return retVal;
+            return db.ExecuteNonQuery(CommandType.Text, strQuery);
         }
 
         public int UpdateHrFeedBackScores(IEnvelope _envelope)
@@ -73,8 +71,7 @@ namespace TORSADEX.HR.HRIS.TND.DATA
             strQuery = strQuery + " WHERE ENR_ID = '" + enrolSchema.EnrollmentID + "'";
 
             Database db = DatabaseFactory.CreateDatabase();
-            int retVal = db.ExecuteNonQuery(CommandType.Text, strQuery);
-            return retVal;
+            return db.ExecuteNonQuery(CommandType.Text, strQuery);
         }
 
         public int Delete(IEnvelope _envelope)
@@ -82,8 +79,7 @@ namespace TORSADEX.HR.HRIS.TND.DATA
             EnrollmentSchema enrolSchema = (EnrollmentSchema)_envelope.GetMaster();
             Database db = DatabaseFactory.CreateDatabase();
 
-            int retVal = db.ExecuteNonQuery(CommandType.Text, "DELETE FROM TND_ENROLLMENT WHERE ENR_ID = '" + enrolSchema.EnrollmentID + "'");
-            return retVal;
+            return db.ExecuteNonQuery(CommandType.Text, "DELETE FROM TND_ENROLLMENT WHERE ENR_ID = '" + enrolSchema.EnrollmentID + "'");
         }
 
         public IEnvelope SelectByID(IEnvelope _envelope)
@@ -132,8 +128,7 @@ namespace TORSADEX.HR.HRIS.TND.DATA
             strQuery = strQuery + " WHERE ENR_ID = '" + enrolSchema.EnrollmentID + "'";
 
             Database db = DatabaseFactory.CreateDatabase();
-            int retVal = db.ExecuteNonQuery(CommandType.Text, strQuery);
-            return retVal;
+            return db.ExecuteNonQuery(CommandType.Text, strQuery);
         }
         public IEnvelope SelectByEmpIDAndCalendarID(string _empId, string _tccId)
         {
@@ -214,8 +209,7 @@ namespace TORSADEX.HR.HRIS.TND.DATA
             strQuery = strQuery + " ENR_REMARKS = '" + enrolSchema.Remarks.Replace("'", "''") + "'";
             strQuery = strQuery + " WHERE ENR_ID = '" + enrolSchema.EnrollmentID + "'";
             Database db = DatabaseFactory.CreateDatabase();
-            int retVal = db.ExecuteNonQuery(CommandType.Text, strQuery);
-            return retVal;
+            return db.ExecuteNonQuery(CommandType.Text, strQuery);
         }
 
         public IEnvelope SelectCalendarByID(string _tccId)

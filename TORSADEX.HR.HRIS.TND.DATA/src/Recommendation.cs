@@ -124,9 +124,7 @@ namespace TORSADEX.HR.HRIS.TND.DATA
             Database _database = DatabaseFactory.CreateDatabase();
 
             //Delete the Recommendation
-            int _affectedRows = _database.ExecuteNonQuery(CommandType.Text, "DELETE FROM TND_RECOMMENDATION WHERE RCOM_ID = " + _RecommendationSchema.RecommendationID.ToString());
-
-            return _affectedRows;
+            return _database.ExecuteNonQuery(CommandType.Text, "DELETE FROM TND_RECOMMENDATION WHERE RCOM_ID = " + _RecommendationSchema.RecommendationID.ToString());
         }
 
        
@@ -732,9 +730,7 @@ namespace TORSADEX.HR.HRIS.TND.DATA
             DbCommand _command = _database.GetSqlStringCommand(_updateClause.ToString());
             AddTextParameter(_database, _command, "pLastAction", _recommendationSchema.RecommendationLastAction);
 
-            int _affectedRows=_database.ExecuteNonQuery(_command);
-
-            return _affectedRows;
+            return _database.ExecuteNonQuery(_command);
         }
 
         public int UpdateRecommendationCancelTags(IEnvelope _envelope)
@@ -760,9 +756,7 @@ namespace TORSADEX.HR.HRIS.TND.DATA
             DbCommand _command = _database.GetSqlStringCommand(_updateClause.ToString());
             AddTextParameter(_database, _command, "pLastAction", _recommendationSchema.RecommendationLastAction);
 
-            int _affectedRows = _database.ExecuteNonQuery(_command);
-
-            return _affectedRows;
+            return _database.ExecuteNonQuery(_command);
         }
 
         public IEnvelope SelectRcomIdByCalenderId(string _tccId)

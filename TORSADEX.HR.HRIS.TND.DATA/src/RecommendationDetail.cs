@@ -45,8 +45,7 @@ namespace TORSADEX.HR.HRIS.TND.DATA
             _database.AddInParameter(command, "EmployeeID", DbType.String, objRecmdetDetail.EmployeeID);
             _database.AddInParameter(command, "CalendarID", DbType.String, objRecmdetDetail.CalendarID);
 
-            int result = _database.ExecuteNonQuery(command);
-            return result;
+            return _database.ExecuteNonQuery(command);
                        
         }
          
@@ -70,8 +69,7 @@ namespace TORSADEX.HR.HRIS.TND.DATA
             _database.AddInParameter(command, "CalendarID", DbType.String, objRecmDetail.CalendarID);
             _database.AddInParameter(command, "EmployeeID", DbType.String, objRecmDetail.EmployeeID);
 
-            int result = _database.ExecuteNonQuery(command);
-            return result;
+            return _database.ExecuteNonQuery(command);
         }
 
         /// <summary>
@@ -82,9 +80,7 @@ namespace TORSADEX.HR.HRIS.TND.DATA
             RecommendationDetailSchema objSchema = (RecommendationDetailSchema)_envelope.GetMaster();
             Database db = DatabaseFactory.CreateDatabase();
 
-            int result = db.ExecuteNonQuery(CommandType.Text, "DELETE FROM TND_RECOMMENDATION_DETAIL WHERE RCOM_ID = '" + objSchema.RecommendationID+ "'");
-            
-            return result;
+            return db.ExecuteNonQuery(CommandType.Text, "DELETE FROM TND_RECOMMENDATION_DETAIL WHERE RCOM_ID = '" + objSchema.RecommendationID+ "'");
         }
 
         public IEnvelope SelectByID(IEnvelope _envelope)
@@ -142,9 +138,7 @@ namespace TORSADEX.HR.HRIS.TND.DATA
             DbCommand command = _database.GetSqlStringCommand(strQueryDelete);
             _database.AddInParameter(command, "EmpId", DbType.String, _empId);
             _database.AddInParameter(command, "TccId", DbType.String, _tccId);
-            int _result = _database.ExecuteNonQuery(command);
-
-            return _result;
+            return _database.ExecuteNonQuery(command);
         }
     }
 }

@@ -60,8 +60,7 @@ namespace TORSADEX.HR.HRIS.TND.DATA
             _database.AddInParameter(command, "Comments", DbType.String, objRecommendationHistory.Comments);
             _database.AddInParameter(command, "Action", DbType.String, objRecommendationHistory.Action);
 
-            int result = _database.ExecuteNonQuery(command);
-            return result;
+            return _database.ExecuteNonQuery(command);
         }
 
         /// <summary>
@@ -86,8 +85,7 @@ namespace TORSADEX.HR.HRIS.TND.DATA
             _database.AddInParameter(command, "Comments", DbType.String, objRecommendationHistory.Comments);
             _database.AddInParameter(command, "Action", DbType.String, objRecommendationHistory.Action);
 
-            int result = _database.ExecuteNonQuery(command);
-            return result;
+            return _database.ExecuteNonQuery(command);
         }
 
         /// <summary>
@@ -98,9 +96,7 @@ namespace TORSADEX.HR.HRIS.TND.DATA
             RecommendationHistorySchema objSchema = (RecommendationHistorySchema)_envelope.GetMaster();
             Database db = DatabaseFactory.CreateDatabase();
 
-            int result = db.ExecuteNonQuery(CommandType.Text, "DELETE FROM TND_RECOMMENDATION_HISTORY WHERE RCOM_ID = " + objSchema.RecommendationID);
-
-            return result;
+            return db.ExecuteNonQuery(CommandType.Text, "DELETE FROM TND_RECOMMENDATION_HISTORY WHERE RCOM_ID = " + objSchema.RecommendationID);
         }
 
         /// <summary>

@@ -51,8 +51,7 @@ namespace TORSADEX.HR.HRIS.TND.DATA
             db.AddInParameter(loCommand, "CRSID", DbType.String, ToSqlText(loSchema.CRSID));
             db.AddInParameter(loCommand, "Priority", DbType.String, ToSqlText(loSchema.priority));
 
-            int liResult = db.ExecuteNonQuery(loCommand);
-            return liResult;
+            return db.ExecuteNonQuery(loCommand);
         }
 
         public int Update(IEnvelope _envelope)
@@ -78,8 +77,7 @@ namespace TORSADEX.HR.HRIS.TND.DATA
             db.AddInParameter(loCommand, "Priority", DbType.String, ToSqlText(loSchema.priority));
             db.AddInParameter(loCommand, "TRID", DbType.String, ToSqlText(loSchema.TRID));
 
-            int liResult = db.ExecuteNonQuery(loCommand);
-            return liResult;
+            return db.ExecuteNonQuery(loCommand);
         }
 
         public int Delete(IEnvelope _envelope)
@@ -88,8 +86,7 @@ namespace TORSADEX.HR.HRIS.TND.DATA
             Database db = DatabaseFactory.CreateDatabase();
             DbCommand loCommand = db.GetSqlStringCommand("DELETE FROM TND_EMP_RECOMMENDATION WHERE TR_ID = " + db.BuildParameterName("TRID"));
             db.AddInParameter(loCommand, "TRID", DbType.String, loSchema.TRID.ToString());
-            int liResult = db.ExecuteNonQuery(loCommand);
-            return liResult;
+            return db.ExecuteNonQuery(loCommand);
         }
 
         public IEnvelope SelectByID(IEnvelope _envelope)

@@ -45,9 +45,7 @@ namespace TORSADEX.HR.HRIS.TND.DATA
             AddParameter(_database, _command, "CLY_ID", _schema.clyid);
             AddParameter(_database, _command, "TEB_BUDGET", _schema.Budget);
             AddParameter(_database, _command, "TEB_UTILIZED", _schema.Utilized);
-            Int32 _rowAffected = _database.ExecuteNonQuery(_command);
-
-            return _rowAffected;
+            return _database.ExecuteNonQuery(_command);
         }
 
         public int Update(IEnvelope _envelope)
@@ -71,9 +69,7 @@ namespace TORSADEX.HR.HRIS.TND.DATA
                AddParameter(_database, _command, "EMP_ID", _schema.EmployeeID);
                AddParameter(_database, _command, "CLP_ID", _schema.PreiodId);
                AddParameter(_database, _command, "CLY_ID", _schema.clyid);
-               Int32 _rowAffected = _database.ExecuteNonQuery(_command);
-
-                return _rowAffected;
+                return _database.ExecuteNonQuery(_command);
         }
 
         public int UpdateUtilized(IEnvelope _envelope)
@@ -89,9 +85,7 @@ namespace TORSADEX.HR.HRIS.TND.DATA
             AddParameter(_database, _command, "TEB_UTILIZED", _schema.Utilized);
             AddParameter(_database, _command, "EMP_ID", _schema.EmployeeID);
             AddParameter(_database, _command, "CLY_ID", _schema.YearId);
-            Int32 _rowAffected = _database.ExecuteNonQuery(_command);
-
-            return _rowAffected;
+            return _database.ExecuteNonQuery(_command);
         }
 
 
@@ -107,8 +101,7 @@ namespace TORSADEX.HR.HRIS.TND.DATA
             AddParameter(_database, _command, "EMP_ID", _schema.EmployeeID);
             AddParameter(_database, _command, "CLP_ID", _schema.PreiodId);
             AddParameter(_database, _command, "CLY_ID", _schema.YearId);
-            Int32 _rowAffected = _database.ExecuteNonQuery(_command);
-            return _rowAffected;    
+            return _database.ExecuteNonQuery(_command);
         }
 
         public IEnvelope SelectByID(IEnvelope _envelope)

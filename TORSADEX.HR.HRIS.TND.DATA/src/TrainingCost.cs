@@ -44,8 +44,7 @@ namespace TORSADEX.HR.HRIS.TND.DATA
             dbFactory.AddInParameter(cmdTrainingCost, "EMP_ID", DbType.String, Convert.ToString((object)recTrainingCost.EmployeeID));
             dbFactory.AddInParameter(cmdTrainingCost, "TCH_ID", DbType.String, Convert.ToString((object)recTrainingCost.TrainingCostHeadID));
             dbFactory.AddInParameter(cmdTrainingCost, "CLP_ID", DbType.String, Convert.ToString((object)recTrainingCost.PeriodID));
-            int iRowEffected = dbFactory.ExecuteNonQuery(cmdTrainingCost);
-            return iRowEffected;
+            return dbFactory.ExecuteNonQuery(cmdTrainingCost);
         }
 
         public int Update(IEnvelope _envelope)
@@ -60,8 +59,7 @@ namespace TORSADEX.HR.HRIS.TND.DATA
             dbFactory.AddInParameter(cmdTrainingCost, "TCH_ID", DbType.String, Convert.ToString((object)recTrainingCost.TrainingCostHeadID));
             dbFactory.AddInParameter(cmdTrainingCost, "ENR_ID", DbType.String, Convert.ToString((object)recTrainingCost.EnrollmentID));
             dbFactory.AddInParameter(cmdTrainingCost, "TCC_ID", DbType.String, Convert.ToString((object)recTrainingCost.CalendarID));
-            int iRowEffected = dbFactory.ExecuteNonQuery(cmdTrainingCost);
-            return iRowEffected;
+            return dbFactory.ExecuteNonQuery(cmdTrainingCost);
         }
 
         public int Delete(IEnvelope _envelope)
@@ -71,8 +69,7 @@ namespace TORSADEX.HR.HRIS.TND.DATA
             DbCommand cmdTrainingCost = dbFactory.GetSqlStringCommand("DELETE FROM TND_TRAINING_COST WHERE ENR_ID = " + dbFactory.BuildParameterName("ENR_ID") + " AND TCC_ID = " + dbFactory.BuildParameterName("TCC_ID") + " AND COT_ID = " + recTrainingCost.TrainingCostID);
             dbFactory.AddInParameter(cmdTrainingCost, "ENR_ID", DbType.String, Convert.ToString((object)recTrainingCost.EnrollmentID));
             dbFactory.AddInParameter(cmdTrainingCost, "TCC_ID", DbType.String, Convert.ToString((object)recTrainingCost.CalendarID));
-            int iRowEffected = dbFactory.ExecuteNonQuery(cmdTrainingCost);
-            return iRowEffected;
+            return dbFactory.ExecuteNonQuery(cmdTrainingCost);
         }
 
 

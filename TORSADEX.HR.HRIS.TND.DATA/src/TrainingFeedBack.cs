@@ -53,9 +53,7 @@ namespace TORSADEX.HR.HRIS.TND.DATA
             AddStringParameter(objDB, cmd, "ASF_ID", Schema.AssessmentFormID);
             AddStringParameter(objDB, cmd, "TFB_COMMENT", Schema.TrainingComment);
 
-            int result = objDB.ExecuteNonQuery(cmd);
-            
-            return result;
+            return objDB.ExecuteNonQuery(cmd);
           
         }
 
@@ -85,9 +83,7 @@ namespace TORSADEX.HR.HRIS.TND.DATA
             AddStringParameter(objDB, cmd, "TFB_ID", Schema.TrainingFeedBackID);
             AddStringParameter(objDB, cmd, "TCC_ID", Schema.CalendarID);
 
-            int result = objDB.ExecuteNonQuery(cmd);
-           
-            return result;
+            return objDB.ExecuteNonQuery(cmd);
            
         }
 
@@ -99,8 +95,7 @@ namespace TORSADEX.HR.HRIS.TND.DATA
             DbCommand cmd = objDB.GetSqlStringCommand("DELETE FROM TND_TRAINING_FEEDBACK WHERE TFB_ID = " + objDB.BuildParameterName("TFB_ID"));
             AddStringParameter(objDB, cmd, "TFB_ID", objTrainingFeedBack.TrainingFeedBackID);
 
-            int result = objDB.ExecuteNonQuery(cmd);
-            return result;
+            return objDB.ExecuteNonQuery(cmd);
         }
 
         public IEnvelope SelectByID(IEnvelope _envelope)
@@ -304,9 +299,7 @@ namespace TORSADEX.HR.HRIS.TND.DATA
             AddStringParameter(objDB, cmd, "ASF_ID", Schema.AssessmentFormID);
             AddStringParameter(objDB, cmd, "TFB_COMMENT", Schema.TrainingComment);
 
-            int result = objDB.ExecuteNonQuery(cmd);
-            
-            return result;
+            return objDB.ExecuteNonQuery(cmd);
           
         }
 
@@ -336,9 +329,7 @@ namespace TORSADEX.HR.HRIS.TND.DATA
             AddStringParameter(objDB, cmd, "TFB_ID", Schema.TrainingFeedBackID);
             AddStringParameter(objDB, cmd, "TCC_ID", Schema.CalendarID);
 
-            int result = objDB.ExecuteNonQuery(cmd);
-           
-            return result;
+            return objDB.ExecuteNonQuery(cmd);
            
         }
 
@@ -350,8 +341,7 @@ namespace TORSADEX.HR.HRIS.TND.DATA
             DbCommand cmd = objDB.GetSqlStringCommand("DELETE FROM TND_TRAINING_FEEDBACK_HR WHERE TFB_ID = " + objDB.BuildParameterName("TFB_ID"));
             AddStringParameter(objDB, cmd, "TFB_ID", objTrainingFeedBack.TrainingFeedBackID);
 
-            int result = objDB.ExecuteNonQuery(cmd);
-            return result;
+            return objDB.ExecuteNonQuery(cmd);
         }
 
         public IEnvelope SelectByID_HR(IEnvelope _envelope)

@@ -36,8 +36,7 @@ namespace TORSADEX.HR.HRIS.TND.DATA
             DbCommand cmdTrainingFeedBack = dbFactory.GetSqlStringCommand(strSql);
             dbFactory.AddInParameter(cmdTrainingFeedBack, "TFB_ID", DbType.String, Convert.ToString((object)recTrainingFeedBack.TrainingFeedBackID));
             dbFactory.AddInParameter(cmdTrainingFeedBack, "TCC_ID", DbType.String, Convert.ToString((object)recTrainingFeedBack.CalendarID));
-            int iRowEffected = dbFactory.ExecuteNonQuery(cmdTrainingFeedBack);
-            return iRowEffected;
+            return dbFactory.ExecuteNonQuery(cmdTrainingFeedBack);
         }
 
         public int Update(IEnvelope _envelope)
@@ -50,8 +49,7 @@ namespace TORSADEX.HR.HRIS.TND.DATA
             DbCommand cmdTrainingFeedBack = dbFactory.GetSqlStringCommand(strSql);
             dbFactory.AddInParameter(cmdTrainingFeedBack, "TFB_ID", DbType.String, Convert.ToString((object)recTrainingFeedBack.TrainingFeedBackID));
             dbFactory.AddInParameter(cmdTrainingFeedBack, "TCC_ID", DbType.String, Convert.ToString((object)recTrainingFeedBack.CalendarID));
-            int iRowEffected = dbFactory.ExecuteNonQuery(cmdTrainingFeedBack);
-            return iRowEffected;
+            return dbFactory.ExecuteNonQuery(cmdTrainingFeedBack);
         }
 
         public int Delete(IEnvelope _envelope)
@@ -60,8 +58,7 @@ namespace TORSADEX.HR.HRIS.TND.DATA
             Database dbFactory = DatabaseFactory.CreateDatabase();
             DbCommand cmdTrainingFeedBack = dbFactory.GetSqlStringCommand("DELETE FROM TND_TRAINING_FEEDBACK_DETAIL WHERE TFB_ID = " + dbFactory.BuildParameterName("TFB_ID"));
             dbFactory.AddInParameter(cmdTrainingFeedBack, "TFB_ID", DbType.String, Convert.ToString((object)recTrainingFeedBack.TrainingFeedBackID));
-            int iRowEffected = dbFactory.ExecuteNonQuery(cmdTrainingFeedBack);
-            return iRowEffected;
+            return dbFactory.ExecuteNonQuery(cmdTrainingFeedBack);
         }
 
 
