@@ -44,8 +44,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
             Microsoft.Practices.EnterpriseLibrary.Data.Database _database;
             _database = Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase();
 
-            int _outcome = _database.ExecuteNonQuery(CommandType.Text, sqlCommand);
-            return _outcome;
+            return _database.ExecuteNonQuery(CommandType.Text, sqlCommand);
         }
 
         public int Update(IEnvelope _envelope)
@@ -65,8 +64,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
             Microsoft.Practices.EnterpriseLibrary.Data.Database _database;
             _database = Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase();
 
-            int _outcome = _database.ExecuteNonQuery(CommandType.Text, sqlCommand);
-            return _outcome;
+            return _database.ExecuteNonQuery(CommandType.Text, sqlCommand);
         }
 
         public int Delete(IEnvelope _envelope)
@@ -76,8 +74,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
             Microsoft.Practices.EnterpriseLibrary.Data.Database _database;
             _database = Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase();
 
-            int _outcome = _database.ExecuteNonQuery(CommandType.Text, "DELETE FROM WF_TEMPLATE WHERE TMP_ID = '" + EscapeSqlValue(_tmpID.ToString()) + "'");
-            return _outcome;
+            return _database.ExecuteNonQuery(CommandType.Text, "DELETE FROM WF_TEMPLATE WHERE TMP_ID = '" + EscapeSqlValue(_tmpID.ToString()) + "'");
         }
 
         public IEnvelope SelectByID(IEnvelope _envelope)
@@ -115,9 +112,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
             Microsoft.Practices.EnterpriseLibrary.Data.Database _database;
             _database = Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase();
 
-            int _outcome = _database.ExecuteNonQuery(CommandType.Text, query);
-
-            return _outcome;
+            return _database.ExecuteNonQuery(CommandType.Text, query);
         }
 
         /// <summary>
@@ -452,9 +447,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
             Microsoft.Practices.EnterpriseLibrary.Data.Database _database;
             _database = Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase();
 
-            int _outcome = _database.ExecuteNonQuery(CommandType.Text, _query);
-
-            return _outcome;
+            return _database.ExecuteNonQuery(CommandType.Text, _query);
         }
 
         private string AddNewFieldScriptForSqlServer(string _tableName, string _fieldName, string _fieldElement, int _filedSize, string _SystemFieldDataType)
@@ -687,8 +680,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
             Microsoft.Practices.EnterpriseLibrary.Data.Database _database;
             _database = Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase();
 
-            int _outcome = _database.ExecuteNonQuery(CommandType.Text, query);
-            return _outcome;
+            return _database.ExecuteNonQuery(CommandType.Text, query);
         }
         public int SelectMaxSequenceNumber(string _tmpId, string _tmplateName)
         {
@@ -725,8 +717,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
             Microsoft.Practices.EnterpriseLibrary.Data.Database _database;
             _database = Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase();
 
-            int _outcome = _database.ExecuteNonQuery(CommandType.Text, sqlCommand);
-            return _outcome;
+            return _database.ExecuteNonQuery(CommandType.Text, sqlCommand);
         }
         public int UpdateTemplateCurrentStage(string _tableName, string _tmpId, int _SeqNo, int _currentstage)
         {
@@ -737,8 +728,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
             Microsoft.Practices.EnterpriseLibrary.Data.Database _database;
             _database = Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase();
 
-            int _outcome = _database.ExecuteNonQuery(CommandType.Text, query);
-            return _outcome;
+            return _database.ExecuteNonQuery(CommandType.Text, query);
 
         }
         public int UpdateTemplateCompletedTag(string _tableName, string _tmpId, int _SeqNo, int _completedTag)
@@ -750,8 +740,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
             Microsoft.Practices.EnterpriseLibrary.Data.Database _database;
             _database = Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase();
 
-            int _outcome = _database.ExecuteNonQuery(CommandType.Text, query);
-            return _outcome;
+            return _database.ExecuteNonQuery(CommandType.Text, query);
         }
         public int UpdateTemplateCanceledTag(string _tableName, string _tmpId, int _SeqNo, int _canceledTag)
         {
@@ -762,8 +751,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
             Microsoft.Practices.EnterpriseLibrary.Data.Database _database;
             _database = Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase();
 
-            int _outcome = _database.ExecuteNonQuery(CommandType.Text, query);
-            return _outcome;
+            return _database.ExecuteNonQuery(CommandType.Text, query);
         }
         /// <summary>
         /// Select Request Data
@@ -963,9 +951,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
                   (_expDetail.StartDateTime.ToString("MM/dd/yyyy") == "01/01/0001" ? "NULL," : TORSADEX.HR.HRIS.CORE.GlobalVariableClass.SetDateFormat(_expDetail.StartDateTime, _database) + ",") +
                   (_expDetail.EndDateTime.ToString("MM/dd/yyyy") == "01/01/0001" ? "NULL)" : TORSADEX.HR.HRIS.CORE.GlobalVariableClass.SetDateFormat(_expDetail.EndDateTime, _database) + ")");
 
-            int _outcome = _database.ExecuteNonQuery(CommandType.Text, sqlCommand.ToString());
-
-            return _outcome;
+            return _database.ExecuteNonQuery(CommandType.Text, sqlCommand.ToString());
         }
         public IEnvelope SelectExpenseDetailForTemplate(string _wfId, string _tmpId, int _seqNo)
         {
@@ -991,8 +977,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
             Microsoft.Practices.EnterpriseLibrary.Data.Database _database;
             _database = Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase();
 
-            int _outcome = _database.ExecuteNonQuery(CommandType.Text, query);
-            return _outcome;
+            return _database.ExecuteNonQuery(CommandType.Text, query);
         }
 
         #endregion

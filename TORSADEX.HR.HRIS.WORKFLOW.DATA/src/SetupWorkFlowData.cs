@@ -81,9 +81,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
 
             Database _database = DatabaseFactory.CreateDatabase();
 
-            int _result = _database.ExecuteNonQuery(CommandType.Text, _query.ToString());
-
-            return _result;
+            return _database.ExecuteNonQuery(CommandType.Text, _query.ToString());
         }
 
         /// <summary>
@@ -103,9 +101,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
 
             Database _database = DatabaseFactory.CreateDatabase();
 
-            int _result = _database.ExecuteNonQuery(CommandType.Text, _query.ToString());
-
-            return _result;
+            return _database.ExecuteNonQuery(CommandType.Text, _query.ToString());
         }
 
         /// <summary>
@@ -115,8 +111,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
         {
             WFStageActionRolesSchema _schema = (WFStageActionRolesSchema)_envelope.GetMaster();
             Database _database = DatabaseFactory.CreateDatabase();
-            int _result = _database.ExecuteNonQuery(CommandType.Text, "DELETE FROM SETUP_WF_STAGEACTIONSROLES WHERE WSG_ID = '" + SqlValue.Escape(_schema.WFStageID) + "'");
-            return _result;
+            return _database.ExecuteNonQuery(CommandType.Text, "DELETE FROM SETUP_WF_STAGEACTIONSROLES WHERE WSG_ID = '" + SqlValue.Escape(_schema.WFStageID) + "'");
         }
 
         public IEnvelope SelectByID(IEnvelope _envelope)
@@ -410,9 +405,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
 
             _query.Append(Utilities.GetCurrentCompanyID() + ")");
 
-            int _result = _database.ExecuteNonQuery(CommandType.Text, _query.ToString());
-
-            return _result;
+            return _database.ExecuteNonQuery(CommandType.Text, _query.ToString());
         }
 
         /// <summary>
@@ -440,17 +433,14 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
             // Filters by entity ID alone. The row's company is left unchanged.
             _query.Append(" WHERE WFE_ID = '" + SqlValue.Escape(_schema.WorkFlowEntityID) + "'");
 
-            int _result = _database.ExecuteNonQuery(CommandType.Text, _query.ToString());
-
-            return _result;
+            return _database.ExecuteNonQuery(CommandType.Text, _query.ToString());
         }
 
         public int Delete(IEnvelope _envelope)
         {
             WFEntitesSchema _schema = (WFEntitesSchema)_envelope.GetMaster();
             Database _database = DatabaseFactory.CreateDatabase();
-            int _result = _database.ExecuteNonQuery(CommandType.Text, "DELETE FROM SYS_SETUP_WF_ENTITES WHERE WFE_ID = '" + SqlValue.Escape(_schema.WorkFlowEntityID) + "'");
-            return _result;
+            return _database.ExecuteNonQuery(CommandType.Text, "DELETE FROM SYS_SETUP_WF_ENTITES WHERE WFE_ID = '" + SqlValue.Escape(_schema.WorkFlowEntityID) + "'");
         }
 
         public IEnvelope SelectByID(IEnvelope _envelope)

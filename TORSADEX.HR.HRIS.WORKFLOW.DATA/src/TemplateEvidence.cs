@@ -30,8 +30,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
             query = query + " '" + EscapeQuotes(_schema.EvidenceName) + "')";
 
             Database _database = DatabaseFactory.CreateDatabase();
-            int i = _database.ExecuteNonQuery(CommandType.Text, query.ToString());
-            return i;
+            return _database.ExecuteNonQuery(CommandType.Text, query.ToString());
 
         }
 
@@ -44,8 +43,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
             string query = "DELETE FROM WF_TEMPLATE_EVIDENCE where TEVD_GUID='" + EscapeQuotes(_schema.EvidenceID) + "'\r\n            " +
                        "AND FLD_SEQUENCENO=" + _schema.SequenceNo + " AND TMP_ID='" + EscapeQuotes(_schema.TemplateId) + "' AND EMP_ID='" + EscapeQuotes(_schema.EmployeeID) + "'";
 
-            int i = _database.ExecuteNonQuery(CommandType.Text, query);
-            return i;
+            return _database.ExecuteNonQuery(CommandType.Text, query);
 
         }
 

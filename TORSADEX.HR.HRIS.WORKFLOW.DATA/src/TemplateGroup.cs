@@ -37,9 +37,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
             DbCommand _cmd = _db.GetSqlStringCommand(sqlCmd);
             _db.AddInParameter(_cmd, "@EMPGRP_ID", DbType.String, ToParameterValue(_schema.EmpGroupID));
             _db.AddInParameter(_cmd, "@EMPGRP_GROUP_TYPE", DbType.String, ToParameterValue(_schema.GroupType));
-            int result = _db.ExecuteNonQuery(_cmd);
-
-            return result;
+            return _db.ExecuteNonQuery(_cmd);
         }
 
         public int Update(TORSADEX.HR.HRIS.CORE.IEnvelope _envelope)
@@ -57,9 +55,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
             DbCommand _cmd = _db.GetSqlStringCommand(sqlCmd);
             _db.AddInParameter(_cmd, "@EMPGRP_GROUP_TYPE", DbType.String, ToParameterValue(_schema.GroupType));
             _db.AddInParameter(_cmd, "@EMPGRP_ID", DbType.String, ToParameterValue(_schema.EmpGroupID));
-            int result = _db.ExecuteNonQuery(_cmd);
-
-            return result;
+            return _db.ExecuteNonQuery(_cmd);
         }
 
         public int Delete(TORSADEX.HR.HRIS.CORE.IEnvelope _envelope)
@@ -69,9 +65,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
             Database _db = DF.CreateDatabase();
             DbCommand _cmd = _db.GetSqlStringCommand("DELETE FROM SETUP_EMP_GROUP WHERE EMPGRP_ID = @EMPGRP_ID");
             _db.AddInParameter(_cmd, "@EMPGRP_ID", DbType.String, _schema.ToString());
-            int result = _db.ExecuteNonQuery(_cmd);
-
-            return result;
+            return _db.ExecuteNonQuery(_cmd);
         }
 
         public int DeleteEmpGPByID(TORSADEX.HR.HRIS.CORE.IEnvelope _envelope)
@@ -81,9 +75,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
             Database _db = DF.CreateDatabase();
             DbCommand _cmd = _db.GetSqlStringCommand("DELETE FROM SETUP_EMP_GROUP WHERE EMPGRP_ID = @EMPGRP_ID");
             _db.AddInParameter(_cmd, "@EMPGRP_ID", DbType.String, ToParameterValue(_schema.EmpGroupID));
-            int result = _db.ExecuteNonQuery(_cmd);
-
-            return result;
+            return _db.ExecuteNonQuery(_cmd);
         }
 
         public TORSADEX.HR.HRIS.CORE.IEnvelope SelectByID(TORSADEX.HR.HRIS.CORE.IEnvelope _envelope)

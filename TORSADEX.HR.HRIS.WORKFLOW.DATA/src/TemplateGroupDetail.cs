@@ -35,9 +35,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
             DbCommand _cmd = _db.GetSqlStringCommand(sqlCmd);
             _db.AddInParameter(_cmd, "@EMPGRP_ID", DbType.String, ToParameterValue(_schema.EmpGroupID));
             _db.AddInParameter(_cmd, "@EMP_ID", DbType.String, ToParameterValue(_schema.TemplateID));
-            int result = _db.ExecuteNonQuery(_cmd);
-
-            return result;
+            return _db.ExecuteNonQuery(_cmd);
         }
 
         public int Update(TORSADEX.HR.HRIS.CORE.IEnvelope _envelope)
@@ -52,9 +50,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
             DbCommand _cmd = _db.GetSqlStringCommand(sqlCmd);
             _db.AddInParameter(_cmd, "@EMP_ID", DbType.String, ToParameterValue(_schema.TemplateID));
             _db.AddInParameter(_cmd, "@EMPGRP_ID", DbType.String, ToParameterValue(_schema.EmpGroupID));
-            int result = _db.ExecuteNonQuery(_cmd);
-
-            return result;
+            return _db.ExecuteNonQuery(_cmd);
         }
 
         public int Delete(TORSADEX.HR.HRIS.CORE.IEnvelope _envelope)
@@ -64,9 +60,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
             Database _db = DF.CreateDatabase();
             DbCommand _cmd = _db.GetSqlStringCommand("DELETE FROM SETUP_TEMP_GROUP_DETAIL WHERE EMPGRP_ID = @EMPGRP_ID");
             _db.AddInParameter(_cmd, "@EMPGRP_ID", DbType.String, _schema.EmpGroupID.ToString());
-            int result = _db.ExecuteNonQuery(_cmd);
-
-            return result;
+            return _db.ExecuteNonQuery(_cmd);
         }
 
         public int DeleteById(IEnvelope _envelope)
@@ -76,9 +70,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
             Database _db = DF.CreateDatabase();
             DbCommand _cmd = _db.GetSqlStringCommand("DELETE FROM SETUP_TEMP_GROUP_DETAIL WHERE EMPGRP_ID = @EMPGRP_ID");
             _db.AddInParameter(_cmd, "@EMPGRP_ID", DbType.String, _schema.EmpGroupID.ToString());
-            int result = _db.ExecuteNonQuery(_cmd);
-
-            return result;
+            return _db.ExecuteNonQuery(_cmd);
         }
 
         public TORSADEX.HR.HRIS.CORE.IEnvelope SelectByID(TORSADEX.HR.HRIS.CORE.IEnvelope _envelope)

@@ -41,8 +41,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
             query.Append("" + Utilities.GetCurrentCompanyID() + ",");
             query.Append("" + _schema.WorkFLowEntityID + ")");
             Database _database = DatabaseFactory.CreateDatabase();
-            int i = _database.ExecuteNonQuery(CommandType.Text, query.ToString());
-            return i;
+            return _database.ExecuteNonQuery(CommandType.Text, query.ToString());
 
         }
 
@@ -61,8 +60,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
             query.Append(" WHERE WF_ID = '" + EscapeQuotes(_schema.WorkFlowID) + "'");
 
             Database _database = DatabaseFactory.CreateDatabase();
-            int i = _database.ExecuteNonQuery(CommandType.Text, query.ToString());
-            return i;
+            return _database.ExecuteNonQuery(CommandType.Text, query.ToString());
 
         }
 
@@ -70,8 +68,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
 
             WFSchema _shcema = (WFSchema)_envelope.GetMaster();
             Database _database = DatabaseFactory.CreateDatabase();
-            int i = _database.ExecuteNonQuery(CommandType.Text, "DELETE FROM SETUP_WF WHERE WF_ID = '" + EscapeQuotes(_shcema.WorkFlowID) + "'");
-            return i;
+            return _database.ExecuteNonQuery(CommandType.Text, "DELETE FROM SETUP_WF WHERE WF_ID = '" + EscapeQuotes(_shcema.WorkFlowID) + "'");
         }
 
         public IEnvelope SelectByID(IEnvelope _envelope) {
@@ -111,8 +108,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
 
             DataSet _dataSet = _database.ExecuteDataSet(CommandType.Text, q);
 
-            string maxCode = _dataSet.Tables[0].Rows[0]["MaxCode"].ToString();
-            return maxCode;
+            return _dataSet.Tables[0].Rows[0]["MaxCode"].ToString();
 
         }
 

@@ -31,8 +31,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
             strBuilder.Append(Utilities.GetCurrentCompanyID() + ")");
 
             Database db = DatabaseFactory.CreateDatabase();
-            int Result = db.ExecuteNonQuery(CommandType.Text, strBuilder.ToString());
-            return Result;
+            return db.ExecuteNonQuery(CommandType.Text, strBuilder.ToString());
         }
 
         public int Update(IEnvelope _envelope)
@@ -44,16 +43,14 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
             strBuilder.Append(" WHERE WAC_ID = '" + wfActionsSchema.WorkFlowActionID.Replace("'", "''") + "'");
 
             Database db = DatabaseFactory.CreateDatabase();
-            int Result = db.ExecuteNonQuery(CommandType.Text, strBuilder.ToString());
-            return Result;
+            return db.ExecuteNonQuery(CommandType.Text, strBuilder.ToString());
         }
 
         public int Delete(IEnvelope _envelope)
         {
             WFActionsSchema wfActionsSchema = (WFActionsSchema)_envelope.GetMaster();
             Database db = DatabaseFactory.CreateDatabase();
-            int Result = db.ExecuteNonQuery(CommandType.Text, "DELETE FROM SYS_SETUP_WF_ACTIONS WHERE WAC_ID = '" + wfActionsSchema.WorkFlowActionID.Replace("'", "''") + "'");
-            return Result;
+            return db.ExecuteNonQuery(CommandType.Text, "DELETE FROM SYS_SETUP_WF_ACTIONS WHERE WAC_ID = '" + wfActionsSchema.WorkFlowActionID.Replace("'", "''") + "'");
         }
 
         public IEnvelope SelectByID(IEnvelope _envelope)

@@ -68,9 +68,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
             db.AddInParameter(cmd, "TMP_ID", DbType.String, mas.TemplateID ?? string.Empty);
             db.AddInParameter(cmd, "EMP_ID", DbType.String, mas.EmployeeID ?? string.Empty);
 
-            int ret = db.ExecuteNonQuery(cmd);
-
-            return ret;
+            return db.ExecuteNonQuery(cmd);
         }
 
         /// <summary>
@@ -101,9 +99,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
             db.AddInParameter(cmd, "EMP_ID", DbType.String, mas.EmployeeID ?? string.Empty);
             db.AddInParameter(cmd, "SAM_SERIAL_NO", DbType.String, mas.SerialNo ?? string.Empty);
 
-            int ret = db.ExecuteNonQuery(cmd);
-
-            return ret;
+            return db.ExecuteNonQuery(cmd);
         }
 
         /// <summary>
@@ -124,9 +120,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
             db.AddInParameter(cmd, "WSG_ID", DbType.String, mas.StageID ?? string.Empty);
             db.AddInParameter(cmd, "TMP_ID", DbType.String, mas.TemplateID ?? string.Empty);
 
-            int ret = db.ExecuteNonQuery(cmd);
-
-            return ret;
+            return db.ExecuteNonQuery(cmd);
         }
 
         /// <summary>

@@ -51,9 +51,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
             db.AddInParameter(cmd, "WSG_ID", DbType.String, mas.WFStageID ?? string.Empty);
             db.AddInParameter(cmd, "WAC_ID", DbType.String, mas.WorkFlowActionID ?? string.Empty);
 
-            int ret = db.ExecuteNonQuery(cmd);
-
-            return ret;
+            return db.ExecuteNonQuery(cmd);
         }
 
         /// <summary>
@@ -76,9 +74,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
             db.AddInParameter(cmd, "WAC_ID", DbType.String, mas.WorkFlowActionID ?? string.Empty);
             db.AddInParameter(cmd, "WSG_ID", DbType.String, mas.WFStageID ?? string.Empty);
 
-            int ret = db.ExecuteNonQuery(cmd);
-
-            return ret;
+            return db.ExecuteNonQuery(cmd);
         }
 
         /// <summary>
@@ -93,9 +89,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
             DbCommand cmd = db.GetSqlStringCommand("DELETE FROM SETUP_WF_STAGEACTIONS WHERE WSG_ID = " + db.BuildParameterName("WSG_ID"));
             db.AddInParameter(cmd, "WSG_ID", DbType.String, mas.WFStageID ?? string.Empty);
 
-            int ret = db.ExecuteNonQuery(cmd);
-
-            return ret;
+            return db.ExecuteNonQuery(cmd);
         }
 
         /// <summary>

@@ -55,8 +55,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
             AddText(_database, _command, "@WSG_ID", _iSchema.WFStageID);
             AddText(_database, _command, "@DEP_FIELD", _iSchema.DependentField);
             AddText(_database, _command, "@DEP_FIELD_VALUE", _iSchema.DependentFieldValue);
-            int _result = _database.ExecuteNonQuery(_command);
-            return _result;
+            return _database.ExecuteNonQuery(_command);
         }
 
         /// <summary>
@@ -82,8 +81,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
             AddText(_database, _command, "@DEP_FIELD", _iSchema.DependentField);
             AddText(_database, _command, "@DEP_FIELD_VALUE", _iSchema.DependentFieldValue);
             AddText(_database, _command, "@WSG_ID", _iSchema.WFStageID);
-            int _result = _database.ExecuteNonQuery(_command);
-            return _result;
+            return _database.ExecuteNonQuery(_command);
         }
 
         /// <summary>
@@ -97,8 +95,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
             Database _database = DatabaseFactory.CreateDatabase();
             DbCommand _command = _database.GetSqlStringCommand("DELETE FROM SETUP_WF_STAGEACTIONROLEDETAIL WHERE WSG_ID = @WSG_ID");
             AddText(_database, _command, "@WSG_ID", _iSchema.WFStageID);
-            int _result = _database.ExecuteNonQuery(_command);
-            return _result;
+            return _database.ExecuteNonQuery(_command);
         }
 
         /// <summary>

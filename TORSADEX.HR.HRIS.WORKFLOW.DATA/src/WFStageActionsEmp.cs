@@ -37,9 +37,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
             DbCommand _cmd = _db.GetSqlStringCommand(_sb.ToString());
             _db.AddInParameter(_cmd, "@WSG_ID", DbType.String, ToParameterValue(_schema.WFStageID));
             _db.AddInParameter(_cmd, "@EMP_ID", DbType.String, ToParameterValue(_schema.EmployeeID));
-            int _result = _db.ExecuteNonQuery(_cmd);
-
-            return _result;
+            return _db.ExecuteNonQuery(_cmd);
         }
 
         public int Update(TORSADEX.HR.HRIS.CORE.IEnvelope _envelope)
@@ -55,9 +53,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
             DbCommand _cmd = _db.GetSqlStringCommand(_sb.ToString());
             _db.AddInParameter(_cmd, "@EMP_ID", DbType.String, ToParameterValue(_schema.EmployeeID));
             _db.AddInParameter(_cmd, "@WSG_ID", DbType.String, ToParameterValue(_schema.WFStageID));
-            int _result = _db.ExecuteNonQuery(_cmd);
-
-            return _result;
+            return _db.ExecuteNonQuery(_cmd);
         }
 
         public int Delete(TORSADEX.HR.HRIS.CORE.IEnvelope _envelope)
@@ -67,9 +63,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
             Database _db = DF.CreateDatabase();
             DbCommand _cmd = _db.GetSqlStringCommand("DELETE FROM SETUP_WF_STAGEACTIONSEMP WHERE WSG_ID = @WSG_ID");
             _db.AddInParameter(_cmd, "@WSG_ID", DbType.String, ToParameterValue(_schema.WFStageID));
-            int _result = _db.ExecuteNonQuery(_cmd);
-
-            return _result;
+            return _db.ExecuteNonQuery(_cmd);
         }
 
         public TORSADEX.HR.HRIS.CORE.IEnvelope SelectByID(TORSADEX.HR.HRIS.CORE.IEnvelope _envelope)

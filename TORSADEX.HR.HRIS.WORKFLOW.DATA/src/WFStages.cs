@@ -39,8 +39,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
             strBuilder.Append(Utilities.GetCurrentCompanyID() + ")");
 
             Database db = DatabaseFactory.CreateDatabase();
-            int Result = db.ExecuteNonQuery(CommandType.Text, strBuilder.ToString());
-            return Result;
+            return db.ExecuteNonQuery(CommandType.Text, strBuilder.ToString());
         }
 
         public int Update(IEnvelope _envelope)
@@ -58,16 +57,14 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
             strBuilder.Append(" WHERE WSG_ID = '" + wfStagesSchema.WFStageID + "'");
 
             Database db = DatabaseFactory.CreateDatabase();
-            int Result = db.ExecuteNonQuery(CommandType.Text, strBuilder.ToString());
-            return Result;
+            return db.ExecuteNonQuery(CommandType.Text, strBuilder.ToString());
         }
 
         public int Delete(IEnvelope _envelope)
         {
             WFStagesSchema wfStagesSchema = (WFStagesSchema)_envelope.GetMaster();
             Database db = DatabaseFactory.CreateDatabase();
-            int Result = db.ExecuteNonQuery(CommandType.Text, "DELETE FROM SETUP_WF_STAGES WHERE WSG_ID = '" + wfStagesSchema.WFStageID + "'");
-            return Result;
+            return db.ExecuteNonQuery(CommandType.Text, "DELETE FROM SETUP_WF_STAGES WHERE WSG_ID = '" + wfStagesSchema.WFStageID + "'");
         }
 
         public IEnvelope SelectByID(IEnvelope _envelope)

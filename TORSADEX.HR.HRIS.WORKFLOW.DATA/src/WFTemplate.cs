@@ -44,8 +44,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
             query = query + " '" + EscapeQuotes(Convert.ToString(template.WFTemplatePrint)) + "',";
             query = query + Utilities.GetCurrentCompanyID() + ")"; ;
             Database _database = DatabaseFactory.CreateDatabase();
-            int res = _database.ExecuteNonQuery(CommandType.Text, query);
-            return res;
+            return _database.ExecuteNonQuery(CommandType.Text, query);
         }
 
         public int Update(IEnvelope _envelope)
@@ -61,8 +60,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
             query = query + " TMP_VERSION = '" + EscapeQuotes(Convert.ToString(template.WFTemplateVersion)) + "'";
             query = query + " WHERE TMP_ID = '" + EscapeQuotes(Convert.ToString(template.WFTemplateID)) + "'";
             Database _database = DatabaseFactory.CreateDatabase();
-            int res = _database.ExecuteNonQuery(CommandType.Text, query);
-            return res;
+            return _database.ExecuteNonQuery(CommandType.Text, query);
         }
 
         public int UpdateTemplateWithTableName(IEnvelope _envelope)
@@ -79,8 +77,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
             query = query + " TMP_VERSION = '" + EscapeQuotes(Convert.ToString(template.WFTemplateVersion)) + "'";
             query = query + " WHERE TMP_ID = '" + EscapeQuotes(Convert.ToString(template.WFTemplateID)) + "'";
             Database _database = DatabaseFactory.CreateDatabase();
-            int res = _database.ExecuteNonQuery(CommandType.Text, query);
-            return res;
+            return _database.ExecuteNonQuery(CommandType.Text, query);
         }
 
 
@@ -88,8 +85,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
         {
             string _tmpID = (string)_envelope.GetMaster();
             Database _database = DatabaseFactory.CreateDatabase();
-            int res = _database.ExecuteNonQuery(CommandType.Text, "DELETE FROM WF_TEMPLATE WHERE TMP_ID = '"+ EscapeQuotes(_tmpID.ToString())+"'");
-            return res;
+            return _database.ExecuteNonQuery(CommandType.Text, "DELETE FROM WF_TEMPLATE WHERE TMP_ID = '"+ EscapeQuotes(_tmpID.ToString())+"'");
         }
 
         public IEnvelope SelectByID(IEnvelope _envelope)
@@ -363,8 +359,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
             Database _database = DatabaseFactory.CreateDatabase();
             string query = string.Empty;
             query = "ALTER TABLE " + _tableName + " DROP COLUMN " + _columnName;
-            int res = _database.ExecuteNonQuery(CommandType.Text, query);
-            return res;
+            return _database.ExecuteNonQuery(CommandType.Text, query);
         }
 
         public int DeleteColumnfromHistTable(string _tableName, string _columnName)
@@ -372,8 +367,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
             Database _database = DatabaseFactory.CreateDatabase();
             string query = string.Empty;
             query = "ALTER TABLE " + _tableName + " DROP COLUMN " + _columnName;
-            int res = _database.ExecuteNonQuery(CommandType.Text, query);
-            return res;
+            return _database.ExecuteNonQuery(CommandType.Text, query);
         }
 
         public IEnvelope SelectTableCreatedTemplateData(string _tableName)

@@ -129,8 +129,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
             db.AddInParameter(command, "@AttributeControl", DbType.String, Convert.ToString(_oWFTemplateFieldSchema.AttributeControl));
             db.AddInParameter(command, "@AttributeValue", DbType.String, Convert.ToString(_oWFTemplateFieldSchema.AttributeValue));
 
-            int result = db.ExecuteNonQuery(command);
-            return result;
+            return db.ExecuteNonQuery(command);
         }
 
         /// <summary>
@@ -206,8 +205,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
             db.AddInParameter(command, "@AttributeValue", DbType.String, Convert.ToString(_oWFTemplateFieldSchema.AttributeValue));
             db.AddInParameter(command, "@FieldID", DbType.String, Convert.ToString(_oWFTemplateFieldSchema.FieldID));
 
-            int result = db.ExecuteNonQuery(command);
-            return result;
+            return db.ExecuteNonQuery(command);
         }
 
         /// <summary>
@@ -222,8 +220,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
             DbCommand command = db.GetSqlStringCommand("DELETE FROM WF_TEMPLATE_FIELDS WHERE FLD_ID = @FieldID");
             db.AddInParameter(command, "@FieldID", DbType.String, _oWFTemplateFieldSchema.FieldID);
 
-            int result = db.ExecuteNonQuery(command);
-            return result;
+            return db.ExecuteNonQuery(command);
         }
 
         /// <summary>
@@ -238,8 +235,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
             DbCommand command = db.GetSqlStringCommand("DELETE FROM WF_TEMPLATE_FIELDS WHERE TMP_ID = @TemplateID");
             db.AddInParameter(command, "@TemplateID", DbType.String, _TempID.ToString());
 
-            int result = db.ExecuteNonQuery(command);
-            return result;
+            return db.ExecuteNonQuery(command);
         }
         /// <summary>
         /// Returns one field with its element, type, template and values. The master must be the

@@ -56,8 +56,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
             AddText(_database, _command, "@FLD_ID", _iSchema.FieldID);
             AddText(_database, _command, "@FLDVAL_VALUE", _iSchema.FieldValue);
             AddText(_database, _command, "@FLDVAL_CAPTION", _iSchema.FieldValueCaption);
-            int _result = _database.ExecuteNonQuery(_command);
-            return _result;
+            return _database.ExecuteNonQuery(_command);
         }
 
         /// <summary>
@@ -81,8 +80,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
             AddText(_database, _command, "@FLDVAL_CAPTION", _iSchema.FieldValueCaption);
             AddText(_database, _command, "@TMP_ID", _iSchema.TemplateID);
             AddText(_database, _command, "@FLD_ID", _iSchema.FieldID);
-            int _result = _database.ExecuteNonQuery(_command);
-            return _result;
+            return _database.ExecuteNonQuery(_command);
         }
 
         /// <summary>
@@ -97,8 +95,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
             DbCommand _command = _database.GetSqlStringCommand("DELETE FROM WF_FIELD_VALUES WHERE TMP_ID = @TMP_ID AND FLD_ID = @FLD_ID AND FLDVAL_ID=" + _iSchema.FieldValueID);
             AddText(_database, _command, "@TMP_ID", _iSchema.TemplateID);
             AddText(_database, _command, "@FLD_ID", _iSchema.FieldID);
-            int _result = _database.ExecuteNonQuery(_command);
-            return _result;
+            return _database.ExecuteNonQuery(_command);
         }
 
         /// <summary>
@@ -112,8 +109,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
             Database _database = DatabaseFactory.CreateDatabase();
             DbCommand _command = _database.GetSqlStringCommand("DELETE FROM WF_FIELD_VALUES WHERE TMP_ID = @TMP_ID");
             AddText(_database, _command, "@TMP_ID", _iSchema);
-            int _result = _database.ExecuteNonQuery(_command);
-            return _result;
+            return _database.ExecuteNonQuery(_command);
         }
 
         /// <summary>
@@ -127,8 +123,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
             Database _database = DatabaseFactory.CreateDatabase();
             DbCommand _command = _database.GetSqlStringCommand("DELETE FROM WF_FIELD_VALUES WHERE FLD_ID = @FLD_ID");
             AddText(_database, _command, "@FLD_ID", _iSchema.FieldID);
-            int _result = _database.ExecuteNonQuery(_command);
-            return _result;
+            return _database.ExecuteNonQuery(_command);
         }
 
         /// <summary>
