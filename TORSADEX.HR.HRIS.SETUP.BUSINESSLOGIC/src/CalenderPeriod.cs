@@ -59,8 +59,8 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
         /// </summary>
         public int GetPeriodByDate(IEnvelope _envelope)
         {
-            IDBCalenderPeriod _IdbArcher = (IDBCalenderPeriod)SetupDataFactory.GetCalenderPeriod();
-            return _IdbArcher.GetPeriodByDate(_envelope);
+            IDBCalenderPeriod _Idb = (IDBCalenderPeriod)SetupDataFactory.GetCalenderPeriod();
+            return _Idb.GetPeriodByDate(_envelope);
         }
 
    
@@ -69,22 +69,22 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
         /// </summary>
         public IEnvelope GetPeriodByYear(int _startID, int _endID)
         {
-            IDBCalenderPeriod _IdbArcher = (IDBCalenderPeriod)SetupDataFactory.GetCalenderPeriod();
-            return _IdbArcher.GetPeriodByYear(_startID, _endID);
+            IDBCalenderPeriod _Idb = (IDBCalenderPeriod)SetupDataFactory.GetCalenderPeriod();
+            return _Idb.GetPeriodByYear(_startID, _endID);
         }
 
    
         public IEnvelope GetPeriodByYear(int _year)
         {
-            IDBCalenderPeriod _IdbArcher = (IDBCalenderPeriod)SetupDataFactory.GetCalenderPeriod();
-            return _IdbArcher.GetPeriodByYear(_year);
+            IDBCalenderPeriod _Idb = (IDBCalenderPeriod)SetupDataFactory.GetCalenderPeriod();
+            return _Idb.GetPeriodByYear(_year);
         }
 
 
         public IEnvelope GetActivePeriod()
         {
-            IDBCalenderPeriod _IdbArcher = (IDBCalenderPeriod)SetupDataFactory.GetCalenderPeriod();
-            return _IdbArcher.SelectActivePeriod();
+            IDBCalenderPeriod _Idb = (IDBCalenderPeriod)SetupDataFactory.GetCalenderPeriod();
+            return _Idb.SelectActivePeriod();
         }
 
         /// <summary>
@@ -99,14 +99,14 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
 
         public int GetPeriodByCurrentDate()
         {
-            IDBCalenderPeriod _IdbArcher = (IDBCalenderPeriod)SetupDataFactory.GetCalenderPeriod();
-            return _IdbArcher.GetPeriodByCurrentDate();
+            IDBCalenderPeriod _Idb = (IDBCalenderPeriod)SetupDataFactory.GetCalenderPeriod();
+            return _Idb.GetPeriodByCurrentDate();
         }
 
         public IEnvelope GetTrainingYear(int _clpId)
         {
-            IDBCalenderPeriod _IdbArcher = (IDBCalenderPeriod)SetupDataFactory.GetCalenderPeriod();
-            return _IdbArcher.SelectTrainingYear(_clpId);
+            IDBCalenderPeriod _Idb = (IDBCalenderPeriod)SetupDataFactory.GetCalenderPeriod();
+            return _Idb.SelectTrainingYear(_clpId);
         }
 
         /// <summary>
@@ -115,62 +115,62 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
         /// </summary>
         public string GetReimbursementYear(int _clpId)
         {
-            IDBCalenderPeriod _IdbArcher = (IDBCalenderPeriod)SetupDataFactory.GetCalenderPeriod();
-            return _IdbArcher.SelectReimbursementYear(_clpId);
+            IDBCalenderPeriod _Idb = (IDBCalenderPeriod)SetupDataFactory.GetCalenderPeriod();
+            return _Idb.SelectReimbursementYear(_clpId);
         }
 
         public string SelectLeaveYear(int _clpId)
         {
-            IDBCalenderPeriod _IdbArcher = (IDBCalenderPeriod)SetupDataFactory.GetCalenderPeriod();
-            return _IdbArcher.SelectLeaveYear(_clpId);
+            IDBCalenderPeriod _Idb = (IDBCalenderPeriod)SetupDataFactory.GetCalenderPeriod();
+            return _Idb.SelectLeaveYear(_clpId);
         }
 
         public IEnvelope GetAllTrainingYear()
         {
-            IDBCalenderPeriod _IdbArcher = (IDBCalenderPeriod)SetupDataFactory.GetCalenderPeriod();
-            return _IdbArcher.SelectAllTrainingYear();
+            IDBCalenderPeriod _Idb = (IDBCalenderPeriod)SetupDataFactory.GetCalenderPeriod();
+            return _Idb.SelectAllTrainingYear();
         }
 
         public IEnvelope GetStartPeriodOfYear(int _clpId)
         {
-            IDBCalenderPeriod _IdbArcher = (IDBCalenderPeriod)SetupDataFactory.GetCalenderPeriod();
-            return _IdbArcher.SelectStartPeriodOfYear(_clpId);
+            IDBCalenderPeriod _Idb = (IDBCalenderPeriod)SetupDataFactory.GetCalenderPeriod();
+            return _Idb.SelectStartPeriodOfYear(_clpId);
         }
 
         public IEnvelope GetEndPeriodOfYear(int _clpId)
         {
-            IDBCalenderPeriod _IdbArcher = (IDBCalenderPeriod)SetupDataFactory.GetCalenderPeriod();
-            return _IdbArcher.SelectEndPeriodOfYear(_clpId);
+            IDBCalenderPeriod _Idb = (IDBCalenderPeriod)SetupDataFactory.GetCalenderPeriod();
+            return _Idb.SelectEndPeriodOfYear(_clpId);
         }
 
         public IEnvelope GetAllCalendarYear()
         {
-            IDBCalenderPeriod _IdbArcher = (IDBCalenderPeriod)SetupDataFactory.GetCalenderPeriod();
-            return _IdbArcher.SelectAllCalendarYear();
+            IDBCalenderPeriod _Idb = (IDBCalenderPeriod)SetupDataFactory.GetCalenderPeriod();
+            return _Idb.SelectAllCalendarYear();
         }
 
 
         public IEnvelope GetAllYear()
         {
-            IDBCalenderPeriod _IdbArcher = (IDBCalenderPeriod)SetupDataFactory.GetCalenderPeriod();
-            return _IdbArcher.SelectAllYear();
+            IDBCalenderPeriod _Idb = (IDBCalenderPeriod)SetupDataFactory.GetCalenderPeriod();
+            return _Idb.SelectAllYear();
         }
 
         public IEnvelope GetPeriodIdsByYear(int _year)
         {
-            IDBCalenderPeriod _IdbArcher = (IDBCalenderPeriod)SetupDataFactory.GetCalenderPeriod();
-            return _IdbArcher.SelectPeriodIdsByYear(_year);
+            IDBCalenderPeriod _Idb = (IDBCalenderPeriod)SetupDataFactory.GetCalenderPeriod();
+            return _Idb.SelectPeriodIdsByYear(_year);
         }
         public int GetPeriodByDate(DateTime _dt)
         {
-            IDBCalenderPeriod _IdbArcher = (IDBCalenderPeriod)SetupDataFactory.GetCalenderPeriod();
-            return _IdbArcher.GetPeriodByDate(_dt);
+            IDBCalenderPeriod _Idb = (IDBCalenderPeriod)SetupDataFactory.GetCalenderPeriod();
+            return _Idb.GetPeriodByDate(_dt);
         }
 
         public IEnvelope GetPeriodAndStartDateByDate(DateTime _dt)
         {
-            IDBCalenderPeriod _IdbArcher = (IDBCalenderPeriod)SetupDataFactory.GetCalenderPeriod();
-            return _IdbArcher.GetPeriodAndStartDateByDate(_dt);
+            IDBCalenderPeriod _Idb = (IDBCalenderPeriod)SetupDataFactory.GetCalenderPeriod();
+            return _Idb.GetPeriodAndStartDateByDate(_dt);
         }
 
         public IEnvelope GetExecutedQuerry(string query)
@@ -193,8 +193,8 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
         /// </summary>
         public string SelectReimYearIDbyPeriodID(int _clpId)
         {
-            IDBCalenderPeriod _IdbArcher = (IDBCalenderPeriod)SetupDataFactory.GetCalenderPeriod();
-            return _IdbArcher.SelectReimYearIDbyPeriodID(_clpId);
+            IDBCalenderPeriod _Idb = (IDBCalenderPeriod)SetupDataFactory.GetCalenderPeriod();
+            return _Idb.SelectReimYearIDbyPeriodID(_clpId);
         }
         public IEnvelope GetLeaveCalenderPayroll()
         {
