@@ -46,9 +46,9 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.DATA
             db.AddInParameter(selectCommand, "TMPLT_ID", DbType.String, AsText(rptTptSlctnCriteriaSchema.TemplateID));
             db.AddInParameter(selectCommand, "ENTITY_ID", DbType.String, AsText(rptTptSlctnCriteriaSchema.EntityID));
             db.AddInParameter(selectCommand, "TPTSNCR_AATID", DbType.String, AsText(rptTptSlctnCriteriaSchema.AttributeID));
-            DataSet dulcedata = db.ExecuteDataSet(selectCommand);
+            DataSet existingRows = db.ExecuteDataSet(selectCommand);
             // Any existing row for the triple, active or not, blocks the insert.
-            if (dulcedata == null || dulcedata.Tables[0].Rows.Count <= 0)
+            if (existingRows == null || existingRows.Tables[0].Rows.Count <= 0)
             {
                 string SQL = "Insert Into RPT_TMPLTSELECTIONCRITERIA (TPTSNCR_ID,TMPLT_ID,ENTITY_ID,TPTSNCR_AATID,TPTSNCR_ACTIVE) VALUES (" + db.BuildParameterName("TPTSNCR_ID") + "," + db.BuildParameterName("TMPLT_ID") + "," + db.BuildParameterName("ENTITY_ID") + "," + db.BuildParameterName("TPTSNCR_AATID") + "," + db.BuildParameterName("TPTSNCR_ACTIVE") + " )";
 
