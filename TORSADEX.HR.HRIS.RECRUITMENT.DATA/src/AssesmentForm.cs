@@ -116,8 +116,8 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
 
         public IEnvelope SelectAllEvaluationForm(RecordStatus _status)
         {
-            string HairCutquery;
-            HairCutquery = " SELECT distinct(Ques.ASF_ID)," +
+            string query;
+            query = " SELECT distinct(Ques.ASF_ID)," +
                           "AssForm.ASF_ID," +
                           "AssForm.ASF_TITLE," +
                           "AssForm.ASF_STATUS " +
@@ -126,7 +126,7 @@ namespace TORSADEX.HR.HRIS.RECRUITMENT.DATA
                           " where AssForm.ASF_STATUS=1 " +
                           "AND AssForm.ASF_ID=Ques.ASF_ID ORDER BY ASF_TITLE";
             Database db = DatabaseFactory.CreateDatabase();
-            DataSet dsResult = db.ExecuteDataSet(CommandType.Text, HairCutquery);
+            DataSet dsResult = db.ExecuteDataSet(CommandType.Text, query);
 
             IEnvelope _envelope1 = new Envelope();
             _envelope1.SetMaster(dsResult);
