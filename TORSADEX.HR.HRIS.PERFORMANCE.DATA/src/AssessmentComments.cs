@@ -187,9 +187,9 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.DATA
         {
             Database dbi = DatabaseFactory.CreateDatabase();
             DataSet ds = dbi.ExecuteDataSet(CommandType.Text, "SELECT * FROM PRFM_ASMNTCOMMENTS where ASMCMT_ID="+ asmcmtId+" AND ASM_ID="+asmid+" AND PLNSTG_ID="+plnstgId);
-            IEnvelope rde = new Envelope();
-            rde.SetMaster(ds);
-            return rde;
+            IEnvelope envelope = new Envelope();
+            envelope.SetMaster(ds);
+            return envelope;
         }
 
 
