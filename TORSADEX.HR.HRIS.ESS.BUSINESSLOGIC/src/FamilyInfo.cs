@@ -294,10 +294,10 @@ namespace TORSADEX.HR.HRIS.ESS.BUSINESSLOGIC
             {
 
                 IDBFamilyInfo _stub = (IDBFamilyInfo)EssDataFactory.GetFamilyInfo();
-                FamilyInfoSchema _GFPF = (FamilyInfoSchema)_envelope.GetMaster();
+                FamilyInfoSchema _schema = (FamilyInfoSchema)_envelope.GetMaster();
                 // Puts the same master object back on the envelope, so CreatePending sees exactly
                 // what was read.
-                _envelope.SetMaster(_GFPF);
+                _envelope.SetMaster(_schema);
                 if (_stub.CreatePending(_envelope) > 0)
                 {
 
