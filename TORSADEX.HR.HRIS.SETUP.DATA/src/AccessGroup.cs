@@ -60,9 +60,9 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             string _strCode = (string)_envelope.GetMaster();
             Database _database = DatabaseFactory.CreateDatabase();
 
-            HRMSSynlogSchema _ktHrms = (HRMSSynlogSchema)_envelope.GetDetail();
+            HRMSSynlogSchema _hrmsSynlogSchema = (HRMSSynlogSchema)_envelope.GetDetail();
 
-            _database.ExecuteNonQuery(CommandType.Text, ("DELETE FROM gn_code Where cd_scode ='" + EscapeSql(_ktHrms.HSL_spkname1) + "'"));
+            _database.ExecuteNonQuery(CommandType.Text, ("DELETE FROM gn_code Where cd_scode ='" + EscapeSql(_hrmsSynlogSchema.HSL_spkname1) + "'"));
             return _database.ExecuteNonQuery(CommandType.Text, ("DELETE FROM SETUP_ACCESSGROUP WHERE ACG_ID = '" + EscapeSql(_strCode) + "'"));
         }
 
