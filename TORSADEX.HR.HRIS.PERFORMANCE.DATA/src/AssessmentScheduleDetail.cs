@@ -84,7 +84,6 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.DATA
             catch
             {
                 string sql3;
-                int hasil2;
 
                 sql3 = "INSERT INTO PRFM_ASMNTSCHDETAIL(ASMSCHDT_ID,ASMSCH_ID,PLNSTG_ID,ASMSCHDT_DATESCHEDULED,ASMSCHDT_DATESCHEDULEDEND,ASMSCHDT_DATEUSERSCH,ASMSCHDT_DATESYSTEMSCH,ASMSCHDT_STATUS,CPY_ID,ASMSCHDT_SENDEMAIL) VALUES (";
                 sql3 = sql3 + " " + db.BuildParameterName("ID") + ",";
@@ -98,8 +97,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.DATA
                 sql3 = sql3 + " " + db.BuildParameterName("CompanyID") + ",";
                 sql3 = sql3 + " " + db.BuildParameterName("SendEmail") + ")";
 
-                hasil2 = db.ExecuteNonQuery(CreateInsertCommand(db, sql3, msc));
-                return hasil2;
+                return db.ExecuteNonQuery(CreateInsertCommand(db, sql3, msc));
             }          
 
         }
