@@ -141,9 +141,7 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.DATA
 
                 #endregion
 
-                int RowsAffected;
-                RowsAffected = dbHRMS.ExecuteNonQuery(CommandType.Text, sqlCommand);
-                return RowsAffected;
+                return dbHRMS.ExecuteNonQuery(CommandType.Text, sqlCommand);
             }
             catch
             {
@@ -265,10 +263,7 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.DATA
 
                 #endregion
 
-                int RowsAffected;
-                RowsAffected = dbHRMS.ExecuteNonQuery(CommandType.Text, sqlCommand);
-               
-                return RowsAffected;
+                return dbHRMS.ExecuteNonQuery(CommandType.Text, sqlCommand);
             }
             catch
             {
@@ -432,9 +427,7 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.DATA
                 }
                 //END OF UPDATES
 
-                int RowsAffected;
-                RowsAffected = dbHRMS.ExecuteNonQuery(CommandType.Text, sqlCommand);
-                return RowsAffected;
+                return dbHRMS.ExecuteNonQuery(CommandType.Text, sqlCommand);
             }
             catch (Exception exp)
             {
