@@ -58,9 +58,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
 
             Database _db = DatabaseFactory.CreateDatabase();
 
-            int result = 0;
-            result = _db.ExecuteNonQuery(CommandType.Text, _sql);
-            return result;
+            return _db.ExecuteNonQuery(CommandType.Text, _sql);
         }
 
         public int Update(IEnvelope _env)

@@ -37,9 +37,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
             _sql = _sql + Utilities.GetCurrentCompanyID() + ")";
 
             Database _db = DatabaseFactory.CreateDatabase();
-            int result = 0;
-            result = _db.ExecuteNonQuery(CommandType.Text, _sql);
-            return result;
+            return _db.ExecuteNonQuery(CommandType.Text, _sql);
         }
 
         public int Update(IEnvelope _envelope)
@@ -60,9 +58,7 @@ namespace TORSADEX.HR.HRIS.ESS.DATA
             _sql = _sql + " WHERE ETD_ID = '" + EscapeSql(_obj.PhoneDirectoryID) + "'";
 
             Database _db = DatabaseFactory.CreateDatabase();
-            int result = 0;
-            result = _db.ExecuteNonQuery(CommandType.Text, _sql);
-            return result;
+            return _db.ExecuteNonQuery(CommandType.Text, _sql);
         }
 
         public int Delete(IEnvelope _envelope)
