@@ -91,9 +91,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.DATA
             else
                 _strQuery += _objAssessmentPlanSectionSchema.TNARate_Decimal + " ) ";
             Database _objDB = DatabaseFactory.CreateDatabase();
-            int returnValue;
-            returnValue = _objDB.ExecuteNonQuery(CommandType.Text, _strQuery);
-            return returnValue;
+            return _objDB.ExecuteNonQuery(CommandType.Text, _strQuery);
         }
         /// <summary>
         /// Weightage is parsed with Convert.ToDouble, as in Create, so text such as 12.5 is
@@ -143,9 +141,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.DATA
             _strQuery += " CPY_ID = '" + EscapeQuotes(_objAssessmentPlanSectionSchema.CompanyID) + "'";
             _strQuery += " WHERE PLNSCT_ID = '" + EscapeQuotes(_objAssessmentPlanSectionSchema.ID) + "'";
             Database _objDB = DatabaseFactory.CreateDatabase();
-            int returnValue;
-            returnValue = _objDB.ExecuteNonQuery(CommandType.Text, _strQuery);
-            return returnValue;
+            return _objDB.ExecuteNonQuery(CommandType.Text, _strQuery);
         }
         /// <summary>
         /// Any failure, including a cast or database error, returns 0. Callers cannot tell it apart
