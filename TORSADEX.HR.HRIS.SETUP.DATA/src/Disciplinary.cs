@@ -160,9 +160,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             }
 
             _column.Append(" WHERE DSC_ID = '" + Escape(_schema.DSC_ID) + "'");
-            int _val;
-            _val = _db.ExecuteNonQuery(CommandType.Text, _column.ToString());
-            return _val;
+            return _db.ExecuteNonQuery(CommandType.Text, _column.ToString());
         }
 
         public int InsertHistory(IEnvelope _envelope)
