@@ -53,7 +53,7 @@ namespace TORSADEX.HR.HRIS.UX
             // The request id travels to the business layer as the envelope's master value. The
             // returned master is expected to be a DataSet whose first table holds one row per
             // action.
-            IBLRequest iBl = (IBLRequest)RecruitmentBLFactory.GetRequest();
+            IBLRequest iBl = RecruitmentBLFactory.GetRequest();
             IEnvelope envl = new Envelope();
             envl.SetMaster(id);
             DataSet ds = (DataSet)iBl.GetDetailByID(envl).GetMaster();
@@ -145,7 +145,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void FetchRequest(string requestId)
         {
-            IBLRequest iBl = (IBLRequest)RecruitmentBLFactory.GetRequest();
+            IBLRequest iBl = RecruitmentBLFactory.GetRequest();
             IEnvelope envl = new Envelope();
             envl.SetMaster(requestId);
             DataSet ds = (DataSet)iBl.GetDetailByID(envl).GetMaster();

@@ -64,7 +64,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 int iNoRows = 0;
                 string wfactiontitle = string.Empty;
-                IBLRecommendation _objRecom = (IBLRecommendation)TndBLFactory.GetRecommendation();
+                IBLRecommendation _objRecom = TndBLFactory.GetRecommendation();
                 IEnvelope _envelope = new Envelope();
                 RecommendationSchema _objrcomschema = new RecommendationSchema();
               
@@ -185,7 +185,7 @@ namespace TORSADEX.HR.HRIS.UX
             try
             {
                 int iNoRows = 0;
-                IBLRecommendation _objRecom = (IBLRecommendation)TndBLFactory.GetRecommendation();
+                IBLRecommendation _objRecom = TndBLFactory.GetRecommendation();
                 IEnvelope _envelope = new Envelope();
         
                 RecommendationHistorySchema _objrcomhistoryschema = new RecommendationHistorySchema();
@@ -275,7 +275,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void GetCalenderCoursesByRcomId(String _rcomId)
         {
-            IBLRecommendation objRecommendation = (IBLRecommendation)TndBLFactory.GetRecommendation();
+            IBLRecommendation objRecommendation = TndBLFactory.GetRecommendation();
      
             DataSet dsResult = (DataSet)objRecommendation.GetCalenderDetailByRcomId(_rcomId).GetMaster();
             lstCourses.DataSource = dsResult.Tables[0];
@@ -286,7 +286,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void GetEmployeeByRcomId(String _rcomId)
         {
-            IBLRecommendation objRecommendation = (IBLRecommendation)TndBLFactory.GetRecommendation();
+            IBLRecommendation objRecommendation = TndBLFactory.GetRecommendation();
 
             DataSet dsResult = (DataSet)objRecommendation.GetEmployeeDetailByRcomId(_rcomId).GetMaster();
             lstEmployee.DataSource = dsResult.Tables[0];
@@ -323,7 +323,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void BindRecommendationMasterInfo(String _rcomId)
         {
-            IBLRecommendation objRecommendation = (IBLRecommendation)TndBLFactory.GetRecommendation();
+            IBLRecommendation objRecommendation = TndBLFactory.GetRecommendation();
             IEnvelope objEnvelope = new Envelope();
             objEnvelope.SetMaster(_rcomId);
             DataSet dsResult = (DataSet)objRecommendation.GetByID(objEnvelope).GetMaster();
@@ -338,7 +338,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void BindRecommendationHistory(String _rcomId)
         {
-            IBLRecommendation objRecommendation = (IBLRecommendation)TndBLFactory.GetRecommendation();
+            IBLRecommendation objRecommendation = TndBLFactory.GetRecommendation();
          
             DataSet dsResult = (DataSet)objRecommendation.GetHisoryByRcomId(_rcomId).GetMaster();
             HisGrid.DataSource = dsResult.Tables[0];
@@ -347,7 +347,7 @@ namespace TORSADEX.HR.HRIS.UX
         private int CheckNoofStageEqualToCurrentStage(int _currntstage)
         {
             int _nstage = 0;
-            IBLWF _objBLWF = (IBLWF)WFBLFactory.GetWF();
+            IBLWF _objBLWF = WFBLFactory.GetWF();
             IEnvelope _objenvelope = new Envelope();
             WFSchema _objschema = new WFSchema();
             _objschema.WorkFlowID = hWFId.Value;
@@ -365,7 +365,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void CheckIfLoginUserRequestSubmitterWithOutWorkFlow()
         {
-            IBLRecommendation objRecommendation = (IBLRecommendation)TndBLFactory.GetRecommendation();
+            IBLRecommendation objRecommendation = TndBLFactory.GetRecommendation();
             DataSet dsResult = (DataSet)objRecommendation.GetMinRecommendationRecord(hRcom_id.Value).GetMaster();
             if (dsResult.Tables[0].Rows.Count > 0)
             {
@@ -381,7 +381,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void CheckIfLoginUserRequestSubmitter()
         {
-            IBLRecommendation objRecommendation = (IBLRecommendation)TndBLFactory.GetRecommendation();
+            IBLRecommendation objRecommendation = TndBLFactory.GetRecommendation();
             DataSet dsResult = (DataSet)objRecommendation.GetMinRecommendationRecord(hRcom_id.Value).GetMaster();
             if (dsResult.Tables[0].Rows.Count > 0)
             {

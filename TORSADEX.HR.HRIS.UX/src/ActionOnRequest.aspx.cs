@@ -617,9 +617,9 @@ namespace TORSADEX.HR.HRIS.UX
             string action = string.Empty;
             try
             {
-                IBLCreateTemplateRequest _blCreateTmp = (IBLCreateTemplateRequest)WFBLFactory.GetCreateTemplateRequest();
+                IBLCreateTemplateRequest _blCreateTmp = WFBLFactory.GetCreateTemplateRequest();
 
-                IBLWFTemplate _blWFTemp = (IBLWFTemplate)WFBLFactory.GetWFTemplate();
+                IBLWFTemplate _blWFTemp = WFBLFactory.GetWFTemplate();
                 DataSet _dsActionData = (DataSet)_blWFTemp.GetRequestLastActor(lblTmp_Id.Text, Convert.ToInt32(lblSeqNo.Text), lblHisTableName.Text, lblCreatorEmpId.Text).GetMaster();
 
 
@@ -685,7 +685,7 @@ namespace TORSADEX.HR.HRIS.UX
                             }
                             if (lblRequestAction.Text.Trim() == "Posted")
                             {
-                                IBLCreateTemplateRequest _bloanguarentor = (IBLCreateTemplateRequest)WFBLFactory.GetCreateTemplateRequest();
+                                IBLCreateTemplateRequest _bloanguarentor = WFBLFactory.GetCreateTemplateRequest();
                                 DataSet dsRecord = (DataSet)_bloanguarentor.CheckLoginEmployeeSubmitStatus(lblHisTableName.Text, lblTmp_Id.Text, Convert.ToInt32(lblSeqNo.Text)).GetMaster();
                                 if (dsRecord != null && dsRecord.Tables[0].Rows.Count > 0)
                                 {
@@ -696,7 +696,7 @@ namespace TORSADEX.HR.HRIS.UX
                                     }
                                 }
 
-                                IBLEmployee _blEmp = (IBLEmployee)SetupBLFactory.GetEmployee();
+                                IBLEmployee _blEmp = SetupBLFactory.GetEmployee();
                                 IEnvelope _envEmp = new Envelope();
                                 _envEmp.SetMaster(lblCreatorEmpId.Text);
                                 DataSet _dsEmp = (DataSet)_blEmp.GetByID(_envEmp).GetMaster();
@@ -708,8 +708,8 @@ namespace TORSADEX.HR.HRIS.UX
 
                                 int hasAttenEntry = 0;
                                 List<object> lstAtt = new List<object>();
-                                IBLWF workflow = (IBLWF)WFBLFactory.GetWF();
-                                IBLCalenderPeriod ibl_clp = (IBLCalenderPeriod)SetupBLFactory.GetCalenderPeriod();
+                                IBLWF workflow = WFBLFactory.GetWF();
+                                IBLCalenderPeriod ibl_clp = SetupBLFactory.GetCalenderPeriod();
                                 IBLAttendanceSchedule ibl = (IBLAttendanceSchedule)AttendanceBLFactory.GetAttendanceSchedule();
                                 IEnvelope environment = new Envelope();
                                 IEnvelope environmentschduele = new Envelope();
@@ -743,7 +743,7 @@ namespace TORSADEX.HR.HRIS.UX
                                                     objoffDaysSchema.od_period = CommonMethods.UserContext.ActivePeriodID;
                                                     objoffDaysSchema.emp_id = lblCreatorEmpId.Text;
                                                     environment.SetMaster(objoffDaysSchema);
-                                                    IBLOffDays oblOffDays = (IBLOffDays)SetupBLFactory.GetOffDaysSetup();
+                                                    IBLOffDays oblOffDays = SetupBLFactory.GetOffDaysSetup();
                                                     DataSet dsOffDays = (DataSet)oblOffDays.getOffDaysCount(environment).GetMaster();
                                                     if (dsOffDays != null && dsOffDays.Tables[0].Rows.Count > 0)
                                                     {
@@ -756,7 +756,7 @@ namespace TORSADEX.HR.HRIS.UX
                                                     }
                                                 }
 
-                                                IBLWFTemplate _blwftemp = (IBLWFTemplate)WFBLFactory.GetWFTemplate();
+                                                IBLWFTemplate _blwftemp = WFBLFactory.GetWFTemplate();
                                                 DataSet ds = (DataSet)(_blwftemp.GetRequestInitiatorCheckBox(lblTmp_Id.Text, Convert.ToInt32(lblSeqNo.Text), lblTmpTableName.Text, lblCreatorEmpId.Text).GetMaster());
 
                                                 int totalDays = 0;
@@ -848,8 +848,8 @@ namespace TORSADEX.HR.HRIS.UX
 
                                     if (dsWF.Tables[0].Rows[0]["WFE_ID"].ToString() == "6")
                                     {
-                                        IBLOpeningBalance _blreimoptype = (IBLOpeningBalance)REIMBURSEMENTBLFactory.GetOpeningBalance();
-                                        IBLCalenderPeriod ibl_Cl = (IBLCalenderPeriod)SetupBLFactory.GetCalenderPeriod();
+                                        IBLOpeningBalance _blreimoptype = REIMBURSEMENTBLFactory.GetOpeningBalance();
+                                        IBLCalenderPeriod ibl_Cl = SetupBLFactory.GetCalenderPeriod();
                                         IEnvelope environmentreim = new Envelope();
                                         OpeningUtilizedDetailSchema objOU = new OpeningUtilizedDetailSchema();
 
@@ -981,7 +981,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void PostAttendenceToRoster()
         {
-            IBLTempWFAttendence _bl = (IBLTempWFAttendence)EssBLFactory.GetTempWFAttendence();
+            IBLTempWFAttendence _bl = EssBLFactory.GetTempWFAttendence();
             RosterAttendenceSchema objRAS = new RosterAttendenceSchema();
             IEnvelope _env = new Envelope();
             int result = 0;
@@ -1058,7 +1058,7 @@ namespace TORSADEX.HR.HRIS.UX
                 int cancel = 1;
                 int result = 0;
                 int hasComplete = 0;
-                IBLCreateTemplateRequest _bl = (IBLCreateTemplateRequest)WFBLFactory.GetCreateTemplateRequest();
+                IBLCreateTemplateRequest _bl = WFBLFactory.GetCreateTemplateRequest();
                 string histQuery = MakeInsertHistoryScriptForCancelRequest(_bl);
 
                 hasComplete = _bl.InsertTemplateData(histQuery);
@@ -1074,7 +1074,7 @@ namespace TORSADEX.HR.HRIS.UX
                         BindRequestHistory();
                         WSGrid.DataBind();
 
-                        IBLWFTemplate _bltemp = (IBLWFTemplate)WFBLFactory.GetWFTemplate();
+                        IBLWFTemplate _bltemp = WFBLFactory.GetWFTemplate();
                         DataSet _dsActionData = (DataSet)_bltemp.GetRequestLastActor(lblTmp_Id.Text, Convert.ToInt32(lblSeqNo.Text), lblHisTableName.Text, lblCreatorEmpId.Text).GetMaster();
                         if (_dsActionData != null && _dsActionData.Tables[0].Rows.Count > 0)
                             lblLastActionByUserId.Text = _dsActionData.Tables[0].Rows[0]["ACTOR_USER_ID"].ToString();
@@ -1117,7 +1117,7 @@ namespace TORSADEX.HR.HRIS.UX
             try
             {
                 string actiontitle = string.Empty;
-                IBLWF _blwf = (IBLWF)WFBLFactory.GetWF();
+                IBLWF _blwf = WFBLFactory.GetWF();
                 IEnvelope environment = new Envelope();
                 WFSchema wfSchema = new WFSchema();
                 wfSchema.WorkFlowID = lblWF_Id.Text;
@@ -1191,8 +1191,8 @@ namespace TORSADEX.HR.HRIS.UX
                 if (_pressSubmitBtn == 0)
                 {
                     int hasChange = 0;
-                    IBLWFTemplate _bl = (IBLWFTemplate)WFBLFactory.GetWFTemplate();
-                    IBLCreateTemplateRequest _bltemp = (IBLCreateTemplateRequest)WFBLFactory.GetCreateTemplateRequest();
+                    IBLWFTemplate _bl = WFBLFactory.GetWFTemplate();
+                    IBLCreateTemplateRequest _bltemp = WFBLFactory.GetCreateTemplateRequest();
                     int revertStage = 1;
                     if (Convert.ToInt32(lblNextStage.Text) > 1)
                         revertStage = Convert.ToInt32(lblNextStage.Text) - 1;
@@ -1258,7 +1258,7 @@ namespace TORSADEX.HR.HRIS.UX
             int rowCount = 0;
             string cellName = string.Empty;
             string title = string.Empty;
-            IBLCreateTemplateRequest _bl = (IBLCreateTemplateRequest)WFBLFactory.GetCreateTemplateRequest();
+            IBLCreateTemplateRequest _bl = WFBLFactory.GetCreateTemplateRequest();
             DataSet ds = (DataSet)_bl.GetRequestDataByTmpIdAndSeqNo(_tableName, _tmpId, _seqNo).GetMaster();
             _dstemplateData = ds;
             if (ds.Tables[0].Rows.Count > 0)
@@ -1332,7 +1332,7 @@ namespace TORSADEX.HR.HRIS.UX
                             this.CreateCaptionLabel(tr, tc, ds.Tables[0].Rows[goThrogh]["FLD_CAPTION"].ToString());
 
                             tc = new TableCell();
-                            IBLCreateTemplateRequest _bloanguarentor = (IBLCreateTemplateRequest)WFBLFactory.GetCreateTemplateRequest();
+                            IBLCreateTemplateRequest _bloanguarentor = WFBLFactory.GetCreateTemplateRequest();
                             DataSet dsguarentor = (DataSet)_bl.GetDropdownCaption(ds.Tables[0].Rows[goThrogh]["FLD_ID"].ToString(), ds.Tables[0].Rows[goThrogh][cellName].ToString(), ds.Tables[0].Rows[goThrogh]["TMP_ID"].ToString()).GetMaster();
                             if (dsguarentor.Tables[0].Rows.Count > 0)
                                 this.CreateValueLabel(tr, tc, dsguarentor.Tables[0].Rows[0]["FLDVAL_CAPTION"].ToString());
@@ -1346,7 +1346,7 @@ namespace TORSADEX.HR.HRIS.UX
                             this.CreateCaptionLabel(tr, tc, ds.Tables[0].Rows[goThrogh]["FLD_CAPTION"].ToString());
 
                             tc = new TableCell();
-                            IBLCreateTemplateRequest _bloanguarentor = (IBLCreateTemplateRequest)WFBLFactory.GetCreateTemplateRequest();
+                            IBLCreateTemplateRequest _bloanguarentor = WFBLFactory.GetCreateTemplateRequest();
                             DataSet dsguarentor = (DataSet)_bl.GetDropdownCaption(ds.Tables[0].Rows[goThrogh]["FLD_ID"].ToString(), ds.Tables[0].Rows[goThrogh][cellName].ToString(), ds.Tables[0].Rows[goThrogh]["TMP_ID"].ToString()).GetMaster();
                             if (dsguarentor.Tables[0].Rows.Count > 0)
                                 this.CreateValueLabel(tr, tc, dsguarentor.Tables[0].Rows[0]["FLDVAL_CAPTION"].ToString());
@@ -1662,7 +1662,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         private void CheckEveidenceAttached()
         {
-            IBLCreateTemplateRequest _bl = (IBLCreateTemplateRequest)WFBLFactory.GetCreateTemplateRequest();
+            IBLCreateTemplateRequest _bl = WFBLFactory.GetCreateTemplateRequest();
             DataSet dsRecord = (DataSet)_bl.CheckLoginEmployeeSubmitStatus(lblHisTableName.Text, lblTmp_Id.Text, Convert.ToInt32(lblSeqNo.Text)).GetMaster();
 
             if (dsRecord.Tables[0].Rows.Count > 0)
@@ -1683,7 +1683,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void AllowEveidenceAttachedForReimbusement()
         {
-            IBLCreateTemplateRequest _bl = (IBLCreateTemplateRequest)WFBLFactory.GetCreateTemplateRequest();
+            IBLCreateTemplateRequest _bl = WFBLFactory.GetCreateTemplateRequest();
             DataSet dsRecord = (DataSet)_bl.CheckLoginEmployeeSubmitStatus(lblHisTableName.Text, lblTmp_Id.Text, Convert.ToInt32(lblSeqNo.Text)).GetMaster();
 
             if (dsRecord != null && dsRecord.Tables.Count > 0 && dsRecord.Tables[0].Rows.Count > 0)
@@ -1704,7 +1704,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void AllowEveidenceAttachedForAllTemplate()
         {
-            IBLCreateTemplateRequest _bl = (IBLCreateTemplateRequest)WFBLFactory.GetCreateTemplateRequest();
+            IBLCreateTemplateRequest _bl = WFBLFactory.GetCreateTemplateRequest();
             DataSet dsRecord = (DataSet)_bl.CheckLoginEmployeeSubmitStatus(lblHisTableName.Text, lblTmp_Id.Text, Convert.ToInt32(lblSeqNo.Text)).GetMaster();
 
             if (dsRecord.Tables[0].Rows.Count > 0)
@@ -1727,7 +1727,7 @@ namespace TORSADEX.HR.HRIS.UX
             objoffDaysSchema.emp_id = lblCreatorEmpId.Text;
             IEnvelope _env = new Envelope();
             _env.SetMaster(objoffDaysSchema);
-            IBLOffDays oblOffDays = (IBLOffDays)SetupBLFactory.GetOffDaysSetup();
+            IBLOffDays oblOffDays = SetupBLFactory.GetOffDaysSetup();
             return Convert.ToInt32(((DataSet)oblOffDays.getOffDaysCount(_env).GetMaster()).Tables[0].Rows[0]["counts"]) > 0
                 || Convert.ToInt32(((DataSet)oblOffDays.getOGazetteDaysCount(_env).GetMaster()).Tables[0].Rows[0]["counts"]) > 0;
         }
@@ -1859,7 +1859,7 @@ namespace TORSADEX.HR.HRIS.UX
 
             if (ConfigurationManager.AppSettings["imageFromDB"].ToString() != "0")
             {
-                IBLSaveDB _blsaveDB = (IBLSaveDB)EssBLFactory.GetsaveDb();
+                IBLSaveDB _blsaveDB = EssBLFactory.GetsaveDb();
                 BindImageDBSchema _schemaBindImageDB = new BindImageDBSchema();
                 _schemaBindImageDB.ei_semployee = _empId;
                 IEnvelope _envelopeBindImageDB = new Envelope();
@@ -1910,9 +1910,9 @@ namespace TORSADEX.HR.HRIS.UX
             string criteria = string.Empty;
             string empID = string.Empty;
             string selectData = string.Empty;
-            IBLWFTemplate _bl = (IBLWFTemplate)WFBLFactory.GetWFTemplate();
+            IBLWFTemplate _bl = WFBLFactory.GetWFTemplate();
             Label objlbl = new Label();
-            IBLCreateTemplateRequest _blCreateTmp = (IBLCreateTemplateRequest)WFBLFactory.GetCreateTemplateRequest();
+            IBLCreateTemplateRequest _blCreateTmp = WFBLFactory.GetCreateTemplateRequest();
             DataSet dsRecord = (DataSet)_blCreateTmp.CheckLoginEmployeeSubmitStatus(lblHisTableName.Text, lblTmp_Id.Text, Convert.ToInt32(lblSeqNo.Text)).GetMaster();
 
             if (dsRecord.Tables[0].Rows.Count > 0)
@@ -1922,7 +1922,7 @@ namespace TORSADEX.HR.HRIS.UX
 
             criteria = "WHERE EMP_ID='" + empID + "'";
 
-            IBLWFTemplate temDistrict = (IBLWFTemplate)WFBLFactory.GetWFTemplate();
+            IBLWFTemplate temDistrict = WFBLFactory.GetWFTemplate();
             DataSet _ds = (DataSet)(temDistrict.GetRequestInitiatorCheckBox(lblTmp_Id.Text, Convert.ToInt32(lblSeqNo.Text), lblTmpTableName.Text, empID).GetMaster());
 
 
@@ -1950,12 +1950,12 @@ namespace TORSADEX.HR.HRIS.UX
             string criteria = string.Empty;
             string empID = string.Empty;
             string selectData = string.Empty;
-            IBLWFTemplate _bl = (IBLWFTemplate)WFBLFactory.GetWFTemplate();
+            IBLWFTemplate _bl = WFBLFactory.GetWFTemplate();
             Label objlbl = new Label();
 
             if (_viewName.ToLower() == "RPT_VU_Employee".ToLower())
             {
-                IBLCreateTemplateRequest _blCreateTmp = (IBLCreateTemplateRequest)WFBLFactory.GetCreateTemplateRequest();
+                IBLCreateTemplateRequest _blCreateTmp = WFBLFactory.GetCreateTemplateRequest();
                 DataSet dsRecord = (DataSet)_blCreateTmp.CheckLoginEmployeeSubmitStatus(lblHisTableName.Text, lblTmp_Id.Text, Convert.ToInt32(lblSeqNo.Text)).GetMaster();
 
                 if (dsRecord.Tables[0].Rows.Count > 0)
@@ -2117,8 +2117,8 @@ namespace TORSADEX.HR.HRIS.UX
             string criteria = string.Empty;
             string empID = string.Empty;
             string selectData = string.Empty;
-            IBLWFTemplate _bl = (IBLWFTemplate)WFBLFactory.GetWFTemplate();
-            IBLCreateTemplateRequest _blCreateTmp = (IBLCreateTemplateRequest)WFBLFactory.GetCreateTemplateRequest();
+            IBLWFTemplate _bl = WFBLFactory.GetWFTemplate();
+            IBLCreateTemplateRequest _blCreateTmp = WFBLFactory.GetCreateTemplateRequest();
             DataSet dsRecord = (DataSet)_blCreateTmp.CheckLoginEmployeeSubmitStatus(lblHisTableName.Text, lblTmp_Id.Text, Convert.ToInt32(lblSeqNo.Text)).GetMaster();
 
             if (dsRecord.Tables[0].Rows.Count > 0)
@@ -2133,9 +2133,9 @@ namespace TORSADEX.HR.HRIS.UX
         {
             string criteria = string.Empty;
             string empID = string.Empty;
-            IBLWFTemplate _bl = (IBLWFTemplate)WFBLFactory.GetWFTemplate();
+            IBLWFTemplate _bl = WFBLFactory.GetWFTemplate();
             Label objlbl = new Label();
-            IBLCreateTemplateRequest _blCreateTmp = (IBLCreateTemplateRequest)WFBLFactory.GetCreateTemplateRequest();
+            IBLCreateTemplateRequest _blCreateTmp = WFBLFactory.GetCreateTemplateRequest();
             DataSet dsRecord = (DataSet)_blCreateTmp.CheckLoginEmployeeSubmitStatus(lblHisTableName.Text, lblTmp_Id.Text, Convert.ToInt32(lblSeqNo.Text)).GetMaster();
 
             if (dsRecord.Tables[0].Rows.Count > 0)
@@ -2160,7 +2160,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void GetReimtypeIDByCri(string _colText, string _empID, string _viewName)
         {
             string criteria = string.Empty;
-            IBLWFTemplate _bl = (IBLWFTemplate)WFBLFactory.GetWFTemplate();
+            IBLWFTemplate _bl = WFBLFactory.GetWFTemplate();
             criteria = "WHERE EMP_ID='" + _empID + "' AND CLP_ID=" + CommonMethods.UserContext.ActivePeriodID;
             string colValue = _bl.GetSystemFieldsOfEmployee(_colText, _viewName, criteria);
             lblReimTypeID.Text = colValue;
@@ -2169,7 +2169,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void GetReimGroupIDByCri(string _colText, string _empID, string _viewName)
         {
             string criteria = string.Empty;
-            IBLWFTemplate _bl = (IBLWFTemplate)WFBLFactory.GetWFTemplate();
+            IBLWFTemplate _bl = WFBLFactory.GetWFTemplate();
             criteria = "WHERE EMP_ID='" + _empID + "' AND CLP_ID=" + CommonMethods.UserContext.ActivePeriodID;
             string colValue = _bl.GetSystemFieldsOfEmployee(_colText, _viewName, criteria);
             lblReimGroupID.Text = colValue;
@@ -2178,9 +2178,9 @@ namespace TORSADEX.HR.HRIS.UX
         {
             string criteria = string.Empty;
             string empID = string.Empty;
-            IBLWFTemplate _bl = (IBLWFTemplate)WFBLFactory.GetWFTemplate();
+            IBLWFTemplate _bl = WFBLFactory.GetWFTemplate();
             Label objlbl = new Label();
-            IBLCreateTemplateRequest _blCreateTmp = (IBLCreateTemplateRequest)WFBLFactory.GetCreateTemplateRequest();
+            IBLCreateTemplateRequest _blCreateTmp = WFBLFactory.GetCreateTemplateRequest();
             DataSet dsRecord = (DataSet)_blCreateTmp.CheckLoginEmployeeSubmitStatus(lblHisTableName.Text, lblTmp_Id.Text, Convert.ToInt32(lblSeqNo.Text)).GetMaster();
 
             if (dsRecord.Tables[0].Rows.Count > 0)
@@ -2209,9 +2209,9 @@ namespace TORSADEX.HR.HRIS.UX
         {
             string criteria = string.Empty;
             string empID = string.Empty;
-            IBLWFTemplate _bl = (IBLWFTemplate)WFBLFactory.GetWFTemplate();
+            IBLWFTemplate _bl = WFBLFactory.GetWFTemplate();
             Label objlbl = new Label();
-            IBLCreateTemplateRequest _blCreateTmp = (IBLCreateTemplateRequest)WFBLFactory.GetCreateTemplateRequest();
+            IBLCreateTemplateRequest _blCreateTmp = WFBLFactory.GetCreateTemplateRequest();
             DataSet dsRecord = (DataSet)_blCreateTmp.CheckLoginEmployeeSubmitStatus(lblHisTableName.Text, lblTmp_Id.Text, Convert.ToInt32(lblSeqNo.Text)).GetMaster();
 
             if (dsRecord.Tables[0].Rows.Count > 0)
@@ -2237,7 +2237,7 @@ namespace TORSADEX.HR.HRIS.UX
             double excessAmount = 0;
             double sumAmount = 0;
 
-            IBLCreateTemplateRequest _blCreateTmp = (IBLCreateTemplateRequest)WFBLFactory.GetCreateTemplateRequest();
+            IBLCreateTemplateRequest _blCreateTmp = WFBLFactory.GetCreateTemplateRequest();
             DataSet dsRecord = (DataSet)_blCreateTmp.CheckLoginEmployeeSubmitStatus(lblHisTableName.Text, lblTmp_Id.Text, Convert.ToInt32(lblSeqNo.Text)).GetMaster();
 
             if (dsRecord.Tables[0].Rows.Count > 0)
@@ -2245,7 +2245,7 @@ namespace TORSADEX.HR.HRIS.UX
                 empID = dsRecord.Tables[0].Rows[0]["EMP_ID"].ToString();
             }
 
-            IBLWFTemplate _bl = (IBLWFTemplate)WFBLFactory.GetWFTemplate();
+            IBLWFTemplate _bl = WFBLFactory.GetWFTemplate();
             Label objlbl = new Label();
             criteria = "WHERE EMP_ID='" + empID + "' AND CLP_ID=" + CommonMethods.UserContext.ActivePeriodID + " AND rtyp_id='" + _typeId + "'";
             DataSet _ds = (DataSet)_bl.GetSystemFieldsData(string.Empty, _viewName, criteria).GetMaster();
@@ -2332,7 +2332,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         private void LoanGrid(int n)
         {
-            IBLEmployee _bl = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee _bl = SetupBLFactory.GetEmployee();
             string empID = string.Empty;
             DataSet ds = (DataSet)_bl.GetReportLoanInformation(lblCreatorEmpId.Text, CommonMethods.UserContext.ActivePeriodID, string.Empty).GetMaster();
             this.GridLoan.DataSource = ds.Tables[0];
@@ -2340,14 +2340,14 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void LeaveGrid(int n)
         {
-            IBLCreateTemplateRequest _blCreateTmp = (IBLCreateTemplateRequest)WFBLFactory.GetCreateTemplateRequest();
+            IBLCreateTemplateRequest _blCreateTmp = WFBLFactory.GetCreateTemplateRequest();
             DataSet dsRecord = (DataSet)_blCreateTmp.CheckLoginEmployeeSubmitStatus(lblHisTableName.Text, lblTmp_Id.Text, Convert.ToInt32(lblSeqNo.Text)).GetMaster();
 
             if (dsRecord.Tables[0].Rows.Count > 0)
             {
                 string empID = dsRecord.Tables[0].Rows[0]["EMP_ID"].ToString();
 
-                IBLEmployee _bl = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee _bl = SetupBLFactory.GetEmployee();
                 DataSet ds = (DataSet)(_bl.GetReportLeaveInfoCurrent(dsRecord.Tables[0].Rows[0]["EMP_ID"].ToString(), CommonMethods.UserContext.ActivePeriodID).GetMaster());
 
                 ds.Tables[0].Columns.Add("CLOSING");
@@ -2395,7 +2395,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void AttendanceGrid(int n)
         {
 
-            IBLTempWFAttendence _bl = (IBLTempWFAttendence)EssBLFactory.GetTempWFAttendence();
+            IBLTempWFAttendence _bl = EssBLFactory.GetTempWFAttendence();
             DataSet ds = (DataSet)_bl.GetTempWFAttbyCriteria(lblWF_Id.Text, lblTmp_Id.Text, lblSeqNo.Text).GetMaster();
 
             dtAttendence = ds.Tables[0];
@@ -2437,7 +2437,7 @@ namespace TORSADEX.HR.HRIS.UX
                 string attendanceDate = dateVal.ToString("dd-MMM-yyyy");
                 if (!string.IsNullOrWhiteSpace(attendanceDate))
                 {
-                    IBLTempWFAttendence _blPlan = (IBLTempWFAttendence)EssBLFactory.GetTempWFAttendence();
+                    IBLTempWFAttendence _blPlan = EssBLFactory.GetTempWFAttendence();
                     IEnvelope _env = new Envelope();
                     string criteria = string.Empty;
                     criteria = ((GridEditableItem)item).GetDataKeyValue("EMP_ID").ToString();
@@ -2597,7 +2597,7 @@ namespace TORSADEX.HR.HRIS.UX
         private int CheckNoofStageEqualToCurrentStage(int _currntstage)
         {
             int noOfStages = 0;
-            IBLWF _blWF = (IBLWF)WFBLFactory.GetWF();
+            IBLWF _blWF = WFBLFactory.GetWF();
             IEnvelope _env = new Envelope();
             WFSchema wfSchema = new WFSchema();
             wfSchema.WorkFlowID = lblWF_Id.Text;
@@ -2628,7 +2628,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void BindRequestHistory()
         {
-            IBLCreateTemplateRequest _bl = (IBLCreateTemplateRequest)WFBLFactory.GetCreateTemplateRequest();
+            IBLCreateTemplateRequest _bl = WFBLFactory.GetCreateTemplateRequest();
             DataSet ds = (DataSet)_bl.GetRequestHistoryByTmpIdAndSeqNo(lblHisTableName.Text, lblTmp_Id.Text, Convert.ToInt32(lblSeqNo.Text)).GetMaster();
 
             if (ds.Tables[0].Rows[0] != null)
@@ -2679,7 +2679,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void CheckLoginUserSubmitStatus()
         {
-            IBLCreateTemplateRequest _bl = (IBLCreateTemplateRequest)WFBLFactory.GetCreateTemplateRequest();
+            IBLCreateTemplateRequest _bl = WFBLFactory.GetCreateTemplateRequest();
 
             DataSet dsRecord = (DataSet)_bl.CheckLoginEmployeeSubmitStatus(lblHisTableName.Text, lblTmp_Id.Text, Convert.ToInt32(lblSeqNo.Text)).GetMaster();
             if (dsRecord.Tables[0].Rows.Count > 0)
@@ -2850,7 +2850,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 if (_dsResult.Tables[0].Rows.Count > 0)
                 {
-                    IBLCreateTemplateRequest _bl = (IBLCreateTemplateRequest)WFBLFactory.GetCreateTemplateRequest();
+                    IBLCreateTemplateRequest _bl = WFBLFactory.GetCreateTemplateRequest();
                     ImplementTemplate _ezTime = new ImplementTemplate();
 
                     switch (_dsResult.Tables[0].Rows[0]["WSG_ACTORS"].ToString())
@@ -2891,8 +2891,8 @@ namespace TORSADEX.HR.HRIS.UX
 
         private bool CheckAttendanceEntity()
         {
-            IBLWF _blwf = (IBLWF)WFBLFactory.GetWF();
-            IBLCalenderPeriod _blCal = (IBLCalenderPeriod)SetupBLFactory.GetCalenderPeriod();
+            IBLWF _blwf = WFBLFactory.GetWF();
+            IBLCalenderPeriod _blCal = SetupBLFactory.GetCalenderPeriod();
             IEnvelope environment = new Envelope();
             environment.SetMaster(lblWF_Id.Text);
             DataSet dsWF = (DataSet)(_blwf.GetByID(environment)).GetMaster();
@@ -2908,7 +2908,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void SelectMangersAndOthersExceptImmediate(int _rtid)
         {
-            IBLEmployee _bl = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee _bl = SetupBLFactory.GetEmployee();
             DataSet ds = (DataSet)_bl.GetEmployeeByRTID(_rtid).GetMaster();
             BindActorListBox(ds);
         }
@@ -2923,7 +2923,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         public void CheckEntityIsReimbursment(string _action)
         {
-            IBLWF _bl = (IBLWF)WFBLFactory.GetWF();
+            IBLWF _bl = WFBLFactory.GetWF();
             IEnvelope environment = new Envelope();
             WFSchema wfSchema = new WFSchema();
             wfSchema.WorkFlowID = lblWF_Id.Text;
@@ -2944,7 +2944,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void BindExpenseDetail()
         {
-            IBLCreateTemplateRequest _blCreateTmp = (IBLCreateTemplateRequest)WFBLFactory.GetCreateTemplateRequest();
+            IBLCreateTemplateRequest _blCreateTmp = WFBLFactory.GetCreateTemplateRequest();
             DataSet ds = (DataSet)_blCreateTmp.GetExpenseDetailForTemplate(lblWF_Id.Text, lblTmp_Id.Text, Convert.ToInt32(lblSeqNo.Text)).GetMaster();
             RadGridExpense.DataSource = ds.Tables[0];
             RadGridExpense.DataBind();
@@ -2954,7 +2954,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private int GetYearFromPeriod()
         {
-            IBLLeaveDetail _blLeaveDetail = (IBLLeaveDetail)EssBLFactory.GetLeaveDetail();
+            IBLLeaveDetail _blLeaveDetail = EssBLFactory.GetLeaveDetail();
             IEnvelope _env = new Envelope();
             DataSet _dsData = new DataSet();
             _dsData = (DataSet)_blLeaveDetail.GetPeriodforleave((CommonMethods.UserContext.ActivePeriodID)).GetMaster();
@@ -2975,10 +2975,10 @@ namespace TORSADEX.HR.HRIS.UX
         {
             string leavetypeid = GetLeaveTypeByLeaveCode();
             int result = 0;
-            IBLLeaveDetail iblleaveDetail = (IBLLeaveDetail)EssBLFactory.GetLeaveDetail();
+            IBLLeaveDetail iblleaveDetail = EssBLFactory.GetLeaveDetail();
             IEnvelope envldeail = new Envelope();
             LeaveDetailSchema lvlSchema = new LeaveDetailSchema();
-            IBLWFTemplate _WFTemp = (IBLWFTemplate)WFBLFactory.GetWFTemplate();
+            IBLWFTemplate _WFTemp = WFBLFactory.GetWFTemplate();
             DataSet ds = (DataSet)(_WFTemp.GetRequestInitiatorCheckBox(lblTmp_Id.Text, Convert.ToInt32(lblSeqNo.Text), lblTmpTableName.Text, lblCreatorEmpId.Text).GetMaster());
             DateTime _firstDayOfMonth = new DateTime(_startDate.Year, _startDate.Month, 1).Date;
             DataSet _ds = null;
@@ -3085,7 +3085,7 @@ namespace TORSADEX.HR.HRIS.UX
             int periodIDForST = 0;
             int periodIDForEND = 0;
             string leavetypeid = GetLeaveTypeByLeaveCode();
-            IBLCalenderPeriod _blCalPeriod = (IBLCalenderPeriod)SetupBLFactory.GetCalenderPeriod();
+            IBLCalenderPeriod _blCalPeriod = SetupBLFactory.GetCalenderPeriod();
             DateTime _stTime = Convert.ToDateTime(lblLeaveFromDate.Text);
             DateTime _edTime = Convert.ToDateTime(lblLeaveToDate.Text);
             DateTime _firstDayOfMonth = _stTime;
@@ -3163,17 +3163,17 @@ namespace TORSADEX.HR.HRIS.UX
             }
 
 
-            IBLCalenderPeriod _blCal = (IBLCalenderPeriod)SetupBLFactory.GetCalenderPeriod();
+            IBLCalenderPeriod _blCal = SetupBLFactory.GetCalenderPeriod();
             string leaveYearSt = string.Empty;
             string leaveYearEd = string.Empty;
             leaveYearSt = _blCal.SelectLeaveYear(periodIDForST);
             leaveYearEd = _blCal.SelectLeaveYear(periodIDForEND);
 
-            IBLLeaveFormDetail _bl = (IBLLeaveFormDetail)EssBLFactory.GetLeaveFormDetail();
+            IBLLeaveFormDetail _bl = EssBLFactory.GetLeaveFormDetail();
             IEnvelope _env = new Envelope();
             LeaveFormDetailSchema objLeave = new LeaveFormDetailSchema();
 
-            IBLEmployeeManualAttendance _blMAtt = (IBLEmployeeManualAttendance)EssBLFactory.GetEmployeeManualAttendance();
+            IBLEmployeeManualAttendance _blMAtt = EssBLFactory.GetEmployeeManualAttendance();
             DataSet ds = (DataSet)_blMAtt.GetEmployeeDatabyEmpID(lblCreatorEmpId.Text).GetMaster();
 
             DateTime startTime = Convert.ToDateTime(lblLeaveFromDate.Text);

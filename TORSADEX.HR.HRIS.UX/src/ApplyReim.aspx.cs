@@ -375,9 +375,9 @@ public partial class ApplyReim : BaseClass
                 int status = 0;
 
                 IEnvelope openbal = new Envelope();
-                IBLEmployee objEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee objEmployee = SetupBLFactory.GetEmployee();
 
-                IBLOpeningBalance objbal = (IBLOpeningBalance)REIMBURSEMENTBLFactory.GetOpeningBalance();
+                IBLOpeningBalance objbal = REIMBURSEMENTBLFactory.GetOpeningBalance();
                 IBLGROUPTYPES objgrp = (IBLGROUPTYPES)REIMBURSEMENTBLFactory.GetGroupTypes();
                 
                 OpeningBalanceSchema objsch = new OpeningBalanceSchema();
@@ -511,9 +511,9 @@ public partial class ApplyReim : BaseClass
             int status = 0;
 
             IEnvelope openbal = new Envelope();
-            IBLEmployee objEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee objEmployee = SetupBLFactory.GetEmployee();
 
-            IBLOpeningBalance objbal = (IBLOpeningBalance)REIMBURSEMENTBLFactory.GetOpeningBalance();
+            IBLOpeningBalance objbal = REIMBURSEMENTBLFactory.GetOpeningBalance();
             IBLGROUPTYPES objgrp = (IBLGROUPTYPES)REIMBURSEMENTBLFactory.GetGroupTypes();
 
             OpeningBalanceSchema objsch = new OpeningBalanceSchema();
@@ -611,11 +611,11 @@ public partial class ApplyReim : BaseClass
                 IBLTypesofSetup balQualification = (IBLTypesofSetup)REIMBURSEMENTBLFactory.GetTypesOfSetup();
                 ReimBursementTypeSchema sch = new ReimBursementTypeSchema();
                 IEnvelope openbal = new Envelope();
-                IBLEmployee objEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee objEmployee = SetupBLFactory.GetEmployee();
 
-                IBLCalenderPeriod objCalc = (IBLCalenderPeriod)SetupBLFactory.GetCalenderPeriod();
+                IBLCalenderPeriod objCalc = SetupBLFactory.GetCalenderPeriod();
 
-                IBLOpeningBalance objbal = (IBLOpeningBalance)REIMBURSEMENTBLFactory.GetOpeningBalance();
+                IBLOpeningBalance objbal = REIMBURSEMENTBLFactory.GetOpeningBalance();
                 IBLGROUPTYPES objgrp = (IBLGROUPTYPES)REIMBURSEMENTBLFactory.GetGroupTypes();
 
                 OpeningBalanceSchema objsch = new OpeningBalanceSchema();

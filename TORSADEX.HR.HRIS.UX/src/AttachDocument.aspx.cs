@@ -122,7 +122,7 @@ namespace TORSADEX.HR.HRIS.UX
                         fuDoc.SaveAs(Server.MapPath("~/pem/PemDocuments/" + guidstring + fileextension));
 
 
-                        IBLObjectives _objective = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+                        IBLObjectives _objective = PerformanceBLFactory.GetObjectives();
                         IEnvelope _objEnvelope = new Envelope();
                         ObjtDetailSchema _objObjtDetailSchema = new ObjtDetailSchema();
 
@@ -155,7 +155,7 @@ namespace TORSADEX.HR.HRIS.UX
                     {
                         fuDoc.SaveAs(Server.MapPath("~/pem/PemDocuments/" + DocuID + fileextension));
 
-                        IBLObjectives _objective = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+                        IBLObjectives _objective = PerformanceBLFactory.GetObjectives();
                         IEnvelope _objEnvelope = new Envelope();
                         ObjtDetailSchema _objObjtDetailSchema = new ObjtDetailSchema();
 
@@ -209,7 +209,7 @@ namespace TORSADEX.HR.HRIS.UX
                 byte[] bytes;
                 int _objDetailId = Convert.ToInt32(Request.QueryString["ID"]);
 
-                IBLObjectives _objective = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+                IBLObjectives _objective = PerformanceBLFactory.GetObjectives();
                 IEnvelope _envelope = new Envelope();
                 _envelope.SetMaster(_objDetailId);
 
@@ -258,7 +258,7 @@ namespace TORSADEX.HR.HRIS.UX
             int _ID = Convert.ToInt32(Request.QueryString["ID"]);
 
 
-            IBLObjectives _objective = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+            IBLObjectives _objective = PerformanceBLFactory.GetObjectives();
             ObjtDetailSchema _objObjtDetailSchema = new ObjtDetailSchema();
             IEnvelope _objEnvelope = new Envelope();
             _objEnvelope.SetMaster(_ID);
@@ -315,7 +315,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             string guid = string.Empty;
 
-            IBLObjectives _objective = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+            IBLObjectives _objective = PerformanceBLFactory.GetObjectives();
             IEnvelope _objEnvelope = new Envelope();
             _objEnvelope.SetMaster(_ObjDetailID);
             DataSet ds = (DataSet)_objective.GetObjectiveDetailByID(_objEnvelope).GetMaster();

@@ -70,7 +70,7 @@ namespace TORSADEX.HR.HRIS.UX
                 }
                 else if (e.CommandName == "Remove")
                 {
-                    IBLAssessmentEvidence oEvidence = PER.PerformanceBLFactory.GetAssessmentEvidence() as IBLAssessmentEvidence;
+                    IBLAssessmentEvidence oEvidence = PER.PerformanceBLFactory.GetAssessmentEvidence();
                     AssessmentEvidenceSchema oAssessmentEvidenceSchema = new AssessmentEvidenceSchema();
                     IEnvelope oEnvelope = new Envelope();
 
@@ -166,7 +166,7 @@ namespace TORSADEX.HR.HRIS.UX
                     name = Guid.NewGuid().ToString();
                     fuDoc.SaveAs(Server.MapPath("~/pem/PemEvidences/" + name + ext));
 
-                    IBLAssessmentEvidence oEvidence = PER.PerformanceBLFactory.GetAssessmentEvidence() as IBLAssessmentEvidence;
+                    IBLAssessmentEvidence oEvidence = PER.PerformanceBLFactory.GetAssessmentEvidence();
                     IEnvelope oEnvelope = new Envelope();
                     AssessmentEvidenceSchema oAssessmentEvidenceSchema = new AssessmentEvidenceSchema();
 

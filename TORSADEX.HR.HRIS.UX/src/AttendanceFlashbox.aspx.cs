@@ -284,7 +284,7 @@ namespace TORSADEX.HR.HRIS.UX
             DataSet _detail = new DataSet();
 
             IBLAttendanceDashboard _attendanceBL = AttendanceBLFactory.GetAttendanceDashboard();
-            IBLCalenderPeriod _calBL = (IBLCalenderPeriod)SetupBLFactory.GetCalenderPeriod();
+            IBLCalenderPeriod _calBL = SetupBLFactory.GetCalenderPeriod();
 
             DataSet dsCalPeriod = (DataSet)_calBL.GetPeriodIdsByYear(_year).GetMaster();
             foreach (DataRow dr in dsCalPeriod.Tables[0].Rows)
@@ -400,7 +400,7 @@ namespace TORSADEX.HR.HRIS.UX
             // Local server time decides the current year.
             int cuurentyear = DateTime.Now.Year;
 
-            IBLCalenderPeriod _Section = (IBLCalenderPeriod)SetupBLFactory.GetCalenderPeriod();
+            IBLCalenderPeriod _Section = SetupBLFactory.GetCalenderPeriod();
             DataSet dsYear = (DataSet)_Section.GetAllCalendarYear().GetMaster();
 
             ddlYear.DataTextField = "cly_year";
@@ -427,7 +427,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// <param name="_year"></param>
         void GetPeriods(int _year)
         {
-            IBLCalenderPeriod _Section = (IBLCalenderPeriod)SetupBLFactory.GetCalenderPeriod();
+            IBLCalenderPeriod _Section = SetupBLFactory.GetCalenderPeriod();
             DataSet dsCalPeriod = (DataSet)_Section.GetPeriodIdsByYear(_year).GetMaster();
             // The value is made composite, so the active flag travels with the period id.
             dsCalPeriod.Tables[0].Columns.Add("ID");

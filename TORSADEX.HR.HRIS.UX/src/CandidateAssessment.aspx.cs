@@ -111,7 +111,7 @@ namespace TORSADEX.HR.HRIS.UX
             }
             string whereClause = " RSF.ASF_ID ='" + EscapeSqlValue(_AssesmentFormid) + "' AND RC.CND_ID = '" + EscapeSqlValue(_Candidateid) + "' AND SA.EMP_ID ='" + EscapeSqlValue(_Assessorid) + "' AND RS.SCH_ID ='" + EscapeSqlValue(_SchId) + "'";
 
-            IBLAssesmentForm _BL = (IBLAssesmentForm)RecruitmentBLFactory.GetAssesmentForm();
+            IBLAssesmentForm _BL = RecruitmentBLFactory.GetAssesmentForm();
             IEnvelope _env = new Envelope();
             _env.SetMaster(whereClause);
 
@@ -170,7 +170,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         private void BindAverageScoreRating(int SCh_ID)
         {
-            IBLScheduling _BLMg = (IBLScheduling)RecruitmentBLFactory.GetScheduling();
+            IBLScheduling _BLMg = RecruitmentBLFactory.GetScheduling();
             IEnvelope _env = new Envelope();
             _env.SetMaster(SCh_ID);
             DataSet _dsetAssessStatus = (DataSet)_BLMg.GetStatusByID(_env).GetMaster();
@@ -386,7 +386,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         private void SaveAssessmentStatus()
         {
-            IBLScheduling _BLO = (IBLScheduling)RecruitmentBLFactory.GetScheduling();
+            IBLScheduling _BLO = RecruitmentBLFactory.GetScheduling();
             AssessmentStatusSchema _schemaAssessStatus = new AssessmentStatusSchema();
             IEnvelope _env = new Envelope();
             int returnVal = 0;

@@ -145,7 +145,7 @@ namespace TORSADEX.HR.HRIS.UX
 
             if (e.CommandName.ToString() == "Download")
             {
-                IBLCandidate BLCandidate = (IBLCandidate)RecruitmentBLFactory.GetCandidate();
+                IBLCandidate BLCandidate = RecruitmentBLFactory.GetCandidate();
                 DataSet dsCan = new DataSet();
                 string candidateID = gvCandidateLocal.Items[item.ItemIndex].Cells[2].Text;
                 string strSearch = " RECT_CANDIDATE.CND_ID='" + EscapeSqlValue(candidateID) + "'";
@@ -242,7 +242,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private int getMaxCandidateSequenceNo(string CND_ID)
         {
-            IBLCandidate BLCandidate = (IBLCandidate)RecruitmentBLFactory.GetCandidate();
+            IBLCandidate BLCandidate = RecruitmentBLFactory.GetCandidate();
             return BLCandidate.GetMaxCandidateStatusHistoryID(CND_ID);
 
 
@@ -267,7 +267,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void SearchLocal()
         {
-            IBLCandidate BLCandidate = (IBLCandidate)RecruitmentBLFactory.GetCandidate();
+            IBLCandidate BLCandidate = RecruitmentBLFactory.GetCandidate();
             IEnvelope Envelope = new Envelope();
             DataSet dataSearch = new DataSet();
             StringBuilder strSearch = new StringBuilder("");
@@ -467,7 +467,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void GetPublishedJobRequest()
         {
             ddlJobRequest.Items.Clear();
-            IBLRequest BLRequest = (IBLRequest)RecruitmentBLFactory.GetRequest();
+            IBLRequest BLRequest = RecruitmentBLFactory.GetRequest();
             DataSet dsPublished = (DataSet)BLRequest.GetCurrentPublished().GetMaster();
             if (dsPublished != null)
                 if (dsPublished.Tables.Count > 0)
@@ -491,7 +491,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void GetPublishedandClosedJobRequest()
         {
             ddlJobRequest.Items.Clear();
-            IBLRequest BLRequest = (IBLRequest)RecruitmentBLFactory.GetRequest();
+            IBLRequest BLRequest = RecruitmentBLFactory.GetRequest();
             DataSet dsPublished = (DataSet)BLRequest.GetCurrentPublishedandClosed().GetMaster();
             if (dsPublished != null)
                 if (dsPublished.Tables.Count > 0)
@@ -516,7 +516,7 @@ namespace TORSADEX.HR.HRIS.UX
         private DataSet GetRequestID(string HcmRefNo)
         {
 
-            IBLRequest BLRequest = (IBLRequest)RecruitmentBLFactory.GetRequest();
+            IBLRequest BLRequest = RecruitmentBLFactory.GetRequest();
             IEnvelope Envelope = new Envelope();
             DataSet dsPublished = new DataSet();
             Envelope.SetMaster(HcmRefNo);

@@ -116,7 +116,7 @@ namespace TORSADEX.HR.HRIS.UX
             GridItem item = e.Item;
             if (e.CommandName.ToString() == "Download")
             {
-                IBLCandidate _blCandidate = (IBLCandidate)RecruitmentBLFactory.GetCandidate();
+                IBLCandidate _blCandidate = RecruitmentBLFactory.GetCandidate();
                 DataSet resultds = new DataSet();
                 string CND_ID = gvCandidateLocal.Items[item.ItemIndex].Cells[2].Text;
                 string criteria = " RECT_CANDIDATE.CND_ID='" + EscapeSqlValue(CND_ID) + "'";
@@ -146,7 +146,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
 
             GridItem item = e.Item;
-            IBLCandidate _blCandidate = (IBLCandidate)RecruitmentBLFactory.GetCandidate();
+            IBLCandidate _blCandidate = RecruitmentBLFactory.GetCandidate();
             DataSet resultds = new DataSet();
 
             if (e.CommandName.ToString() == "Download")
@@ -421,7 +421,7 @@ namespace TORSADEX.HR.HRIS.UX
                     }
 
                     IEnvelope Envelope = new Envelope();
-                    IBLCandidate _blCandidate = (IBLCandidate)RecruitmentBLFactory.GetCandidate();
+                    IBLCandidate _blCandidate = RecruitmentBLFactory.GetCandidate();
                     Envelope.SetMaster(_CandidateSchema);
                     Envelope.SetDetail(_CandStatus);
 
@@ -500,7 +500,7 @@ namespace TORSADEX.HR.HRIS.UX
                     }
 
                     IEnvelope Envelope = new Envelope();
-                    IBLCandidate _blCandidate = (IBLCandidate)RecruitmentBLFactory.GetCandidate();
+                    IBLCandidate _blCandidate = RecruitmentBLFactory.GetCandidate();
                     Envelope.SetMaster(_CandidateSchema);
 
                     result = _blCandidate.EditApplicationRating(Envelope);
@@ -734,7 +734,7 @@ namespace TORSADEX.HR.HRIS.UX
                 }
             }
 
-            IBLCandidate _BlCandidate = (IBLCandidate)RecruitmentBLFactory.GetCandidate();
+            IBLCandidate _BlCandidate = RecruitmentBLFactory.GetCandidate();
             IEnvelope Envelope = new Envelope();
             DataSet _result = new DataSet();
 
@@ -825,7 +825,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private int getMaxCandidateSequenceNo(string CND_ID)
         {
-            IBLCandidate _BlCandidateStatusHis = (IBLCandidate)RecruitmentBLFactory.GetCandidate();
+            IBLCandidate _BlCandidateStatusHis = RecruitmentBLFactory.GetCandidate();
             return _BlCandidateStatusHis.GetMaxCandidateStatusHistoryID(CND_ID);
         }
 
@@ -878,7 +878,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private void GetLocalCandidate()
         {
-            IBLCandidate _localCandidate = (IBLCandidate)RecruitmentBLFactory.GetCandidate();
+            IBLCandidate _localCandidate = RecruitmentBLFactory.GetCandidate();
             IEnvelope Envelope = new Envelope();
             DataSet _result = new DataSet();
             StringBuilder _strCriteria = new StringBuilder();
@@ -1012,7 +1012,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private void PopulateFormForAdvanceSearch()
         {
-            IBLOperations _blCandidate = (IBLOperations)SetupBLFactory.GetSkills();
+            IBLOperations _blCandidate = SetupBLFactory.GetSkills();
             IEnvelope Envelope = new Envelope();
             var dr = new DataView();
 
@@ -1031,7 +1031,7 @@ namespace TORSADEX.HR.HRIS.UX
             rdc_Qualification.Items.Insert(0, new RadComboBoxItem("Please Select", "0"));
 
             //HCM_Institues
-            _blCandidate = (IBLOperations)SetupBLFactory.GetWJInstitute();
+            _blCandidate = SetupBLFactory.GetWJInstitute();
             Envelope = new Envelope();
             DataSet result2 = (DataSet)_blCandidate.GetAll(RecordStatus.Active).GetMaster();
             rdc_Institute.DataSource = result2.Tables[0];
@@ -1041,7 +1041,7 @@ namespace TORSADEX.HR.HRIS.UX
             rdc_Institute.Items.Insert(0, new RadComboBoxItem("Please Select", "0"));
 
             //HCM_JobTitle
-            _blCandidate = (IBLOperations)SetupBLFactory.GetJobTitle();
+            _blCandidate = SetupBLFactory.GetJobTitle();
             Envelope = new Envelope();
             DataSet resultjt = (DataSet)_blCandidate.GetAll(RecordStatus.Active).GetMaster();
             rdc_JobTitle.DataSource = resultjt.Tables[0];
@@ -1068,7 +1068,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             rdc_JobRequest.Items.Clear();
 
-            IBLRequest _blRequest = (IBLRequest)RecruitmentBLFactory.GetRequest();
+            IBLRequest _blRequest = RecruitmentBLFactory.GetRequest();
             IEnvelope _env = new Envelope();
             RequestSchema _reqSchemaSearchCriteria = new RequestSchema();
             DataSet _result = (DataSet)_blRequest.GetCurrentPublished().GetMaster();
@@ -1099,7 +1099,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             rdc_JobRequest.Items.Clear();
 
-            IBLRequest _blRequest = (IBLRequest)RecruitmentBLFactory.GetRequest();
+            IBLRequest _blRequest = RecruitmentBLFactory.GetRequest();
             DataSet _result = (DataSet)_blRequest.GetCurrentPublishedandClosed().GetMaster();
 
             if (_result != null)
@@ -1132,7 +1132,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             Basic_jobRequest.Items.Clear();
 
-            IBLRequest _blRequest = (IBLRequest)RecruitmentBLFactory.GetRequest();
+            IBLRequest _blRequest = RecruitmentBLFactory.GetRequest();
             IEnvelope _env = new Envelope();
             RequestSchema _reqSchemaSearchCriteria = new RequestSchema();
             DataSet _result = (DataSet)_blRequest.GetCurrentPublished().GetMaster();
@@ -1165,7 +1165,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             Basic_jobRequest.Items.Clear();
 
-            IBLRequest _blRequest = (IBLRequest)RecruitmentBLFactory.GetRequest();
+            IBLRequest _blRequest = RecruitmentBLFactory.GetRequest();
             DataSet _result = (DataSet)_blRequest.GetCurrentPublishedandClosed().GetMaster();
 
             if (_result != null)
@@ -1251,7 +1251,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private void GetLocalCandidateForBasicSearch()
         {
-            IBLCandidate _localCandidate = (IBLCandidate)RecruitmentBLFactory.GetCandidate();
+            IBLCandidate _localCandidate = RecruitmentBLFactory.GetCandidate();
             IEnvelope Envelope = new Envelope();
             DataSet _result = new DataSet();
             StringBuilder _strCriteria = new StringBuilder();
@@ -1415,7 +1415,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// <param name="JobApp_sID"></param>
         private void SaveIndividualCadidate(string JobApp_sID)
         {
-            IBLCandidate _localCandidate = (IBLCandidate)RecruitmentBLFactory.GetCandidate();
+            IBLCandidate _localCandidate = RecruitmentBLFactory.GetCandidate();
             DataSet resultds = new DataSet();
 
             string criteria = " WHERE JobAppReceive.JobApp_sID='" + EscapeSqlValue(JobApp_sID) + "'";
@@ -1578,7 +1578,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private int SaveCandidate(DataRow _drWJApplication)
         {
-            IBLCandidate _blCandidate = (IBLCandidate)RecruitmentBLFactory.GetCandidate();
+            IBLCandidate _blCandidate = RecruitmentBLFactory.GetCandidate();
             CandidateSchema schemaCandidate = new CandidateSchema();
             DataSet dsReqID = new DataSet();
             IEnvelope Envelope = new Envelope();
@@ -1751,7 +1751,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private string GetGender(string Name)
         {
-            IBLGender _blGender = (IBLGender)SetupBLFactory.GetGender();
+            IBLGender _blGender = SetupBLFactory.GetGender();
             return _blGender.GetGenderIDbyName(Name);
         }
 
@@ -1769,13 +1769,13 @@ namespace TORSADEX.HR.HRIS.UX
 
         private string GetMaritalStatus(string Name)
         {
-            IBLMaritalStatus _blMaritalStatus = (IBLMaritalStatus)SetupBLFactory.GetMaritalStatus();
+            IBLMaritalStatus _blMaritalStatus = SetupBLFactory.GetMaritalStatus();
             return _blMaritalStatus.GetMaritalStatusIDbyName(Name);
         }
 
         private string GetQualification(string Name)
         {
-            IBLQualification _blQualification = (IBLQualification)SetupBLFactory.GetQualification();
+            IBLQualification _blQualification = SetupBLFactory.GetQualification();
             return _blQualification.GetQualificationIDbyName(Name);
         }
 
@@ -1815,7 +1815,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private string SaveInstitute(string InstituteTitle)
         {
-            IBLOperations _blInsituteOperation = (IBLOperations)SetupBLFactory.GetWJInstitute();
+            IBLOperations _blInsituteOperation = SetupBLFactory.GetWJInstitute();
             WJInstituteSchema schemaInsitute = new WJInstituteSchema();
             IEnvelope Envelope = new Envelope();
 
@@ -1839,7 +1839,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private string SaveJobTitle(string Jobtitle)
         {
-            IBLOperations _blJobTitleOperation = (IBLOperations)SetupBLFactory.GetJobTitle();
+            IBLOperations _blJobTitleOperation = SetupBLFactory.GetJobTitle();
             JobTitleSchema schemaJobTitle = new JobTitleSchema();
             IEnvelope Envelope = new Envelope();
 
@@ -1899,7 +1899,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private string SaveCity(string City)
         {
-            IBLOperations _blCityOperations = (IBLOperations)SetupBLFactory.GetCity();
+            IBLOperations _blCityOperations = SetupBLFactory.GetCity();
             CitySchema schemaCity = new CitySchema();
             IEnvelope Envelope = new Envelope();
 
@@ -1919,7 +1919,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private string SaveCountry(string Country)
         {
-            IBLOperations _blCountryOperations = (IBLOperations)SetupBLFactory.GetCountry();
+            IBLOperations _blCountryOperations = SetupBLFactory.GetCountry();
             CountrySchema schemaCountry = new CountrySchema();
             IEnvelope Envelope = new Envelope();
 
@@ -1940,7 +1940,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private string SaveBloodGroup(string BloodGroup)
         {
-            IBLOperations _blBloodGroup = (IBLOperations)SetupBLFactory.GetBloodGroup();
+            IBLOperations _blBloodGroup = SetupBLFactory.GetBloodGroup();
             BloodGroupSchema schemaBloodGroup = new BloodGroupSchema();
             IEnvelope Envelope = new Envelope();
 
@@ -1960,7 +1960,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private DataSet GetRequestID(string HcmRefNo)
         {
-            IBLRequest _blRequest = (IBLRequest)RecruitmentBLFactory.GetRequest();
+            IBLRequest _blRequest = RecruitmentBLFactory.GetRequest();
             IEnvelope _env = new Envelope();
             DataSet resultds = new DataSet();
             

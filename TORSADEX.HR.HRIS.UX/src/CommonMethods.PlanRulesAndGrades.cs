@@ -253,7 +253,7 @@ namespace TORSADEX.HR.HRIS.UX
         public static DataView GetSYS_ENTITYREFRENCES()
         {
             IBLAssessmentPlan BLPlan = PerformanceBLFactory.GetAssessmentPlan();
-            BE.IBLModule ibModule = BL.SetupBLFactory.GetModule() as BE.IBLModule;
+            BE.IBLModule ibModule = BL.SetupBLFactory.GetModule();
 
             IEnvelope envelope = new TORSADEX.HR.HRIS.CORE.Envelope();
             IEnvelope enMaster = new TORSADEX.HR.HRIS.CORE.Envelope();
@@ -730,7 +730,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         public static void GetEmployees(ListBox lbEmployees)
         {
-            BE.IBLEmployee ibEmployee = BL.SetupBLFactory.GetEmployee() as BE.IBLEmployee;
+            BE.IBLEmployee ibEmployee = BL.SetupBLFactory.GetEmployee();
             IEnvelope envelope = new TORSADEX.HR.HRIS.CORE.Envelope();
             DataSet DS = (DataSet)ibEmployee.GetEmployeeFullNameForWorkFlow().GetMaster();
             lbEmployees.DataSource = DS.Tables[0];

@@ -163,7 +163,7 @@ namespace TORSADEX.HR.HRIS.UX
         #region UpdateStages
         public static int UpdateStages(string _StageId, string _PlanId, string _stagetitle, string _days, string _sequence, string _score, string _JobId, string _pSupervisorId, string _pSpecificEmp, int _planStageredo, int _planStageReviewer, int _planStageAvg)
         {
-            TORSADEX.HR.HRIS.PERFORMANCE.CORE.IBLAssessmentPlanStage objIBlBAPS = PerformanceBLFactory.GetAssessmentPlaneStage() as TORSADEX.HR.HRIS.PERFORMANCE.CORE.IBLAssessmentPlanStage;
+            TORSADEX.HR.HRIS.PERFORMANCE.CORE.IBLAssessmentPlanStage objIBlBAPS = PerformanceBLFactory.GetAssessmentPlaneStage();
             TORSADEX.HR.HRIS.PERFORMANCE.CORE.AssessmentPlanStageSchema objSchAssPlnStg = new TORSADEX.HR.HRIS.PERFORMANCE.CORE.AssessmentPlanStageSchema();
 
             HR.HRIS.CORE.IEnvelope env = new TORSADEX.HR.HRIS.CORE.Envelope();

@@ -190,7 +190,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         private static string GetCompanyName(int _cpyId)
         {
-            IBLCompany _ibl = (IBLCompany)SetupBLFactory.GetCompany();
+            IBLCompany _ibl = SetupBLFactory.GetCompany();
             DataSet _ds = (DataSet)_ibl.GetCompanyNamebyCompanyId(_cpyId).GetMaster();
             // This throws if the lookup returns no rows for the given company id.
             return _ds.Tables[0].Rows[0]["CPY_NAME"].ToString();
@@ -328,7 +328,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         public static string GetEmpUserIdByEmpID(string _emp_ID)
         {
-            IBLEmployee _ibl = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee _ibl = SetupBLFactory.GetEmployee();
             string _retVal = _ibl.GetUserIdByEmpId(_emp_ID);
             return _retVal;
         }
@@ -358,7 +358,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// <returns></returns>
         public static int Get_PeriodId()
         {
-            IBLCalenderPeriod _ibl_calendar = (IBLCalenderPeriod)SetupBLFactory.GetCalenderPeriod();
+            IBLCalenderPeriod _ibl_calendar = SetupBLFactory.GetCalenderPeriod();
             IEnvelope _env = new Envelope();
             CalenderPeriodSchema _domain = new CalenderPeriodSchema();
             // The period is looked up using the server's local time at the moment of the call.
@@ -374,7 +374,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// <returns></returns>
         public static int getMaxSyncID()
         {
-            IBLHRMSSynlog _iblog = (IBLHRMSSynlog)SetupBLFactory.GetHRMSSynclog();
+            IBLHRMSSynlog _iblog = SetupBLFactory.GetHRMSSynclog();
             int _maxid = _iblog.GetMaxSyncID();
             return _maxid;
         }
@@ -635,7 +635,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// <returns></returns>
         public static int SaveStages(string _stagetitle, string _days, string _sequence, string _score, string JobId, string ddl_Plan, string _pSupervisorId, string _pSpecificEmp, int PlanStageRedo, int _planStageReviewer, int PlanStageAvg)
         {
-            IBLAssessmentPlanStage _ibl = PerformanceBLFactory.GetAssessmentPlaneStage() as IBLAssessmentPlanStage;
+            IBLAssessmentPlanStage _ibl = PerformanceBLFactory.GetAssessmentPlaneStage();
 
             AssessmentPlanStageSchema _domain = new AssessmentPlanStageSchema();
             IEnvelope _env = new Envelope();

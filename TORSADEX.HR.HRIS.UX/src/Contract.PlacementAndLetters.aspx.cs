@@ -365,7 +365,7 @@ namespace TORSADEX.HR.HRIS.UX
         private Int32 Generate_AppCallLetters(Int32 TemplateId, String _ApplicantId, String _ContractId)
         {
             IBLGenLetters _iblLet = EmailsBLFactory.GetGenLettersBL() as IBLGenLetters;
-            IBLReportTemplate _ibl = CorespondenceBLFactory.GetReportTemplate() as IBLReportTemplate;
+            IBLReportTemplate _ibl = CorespondenceBLFactory.GetReportTemplate();
             IEnvelope _env = new Envelope();
             GenLettersSchema _sch = new GenLettersSchema();
             IEnvelope _envLet = new Envelope();
@@ -467,7 +467,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void PopulateTemplates()
         {
-            IBLReportTemplate _ibl = CorespondenceBLFactory.GetReportTemplate() as IBLReportTemplate;
+            IBLReportTemplate _ibl = CorespondenceBLFactory.GetReportTemplate();
             DataSet _ds = _ibl.GetAll(RecordStatus.Active).GetMaster() as DataSet;
             // Rows.Add(1) appends a row whose first column is set to 1. The next two lines then
             // overwrite it as the "-- Select --" placeholder with ID "0" at the end of the list.

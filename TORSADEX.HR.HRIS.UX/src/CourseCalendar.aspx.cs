@@ -157,7 +157,7 @@ public partial class CourseCalendar : BaseClass
 
     private void GetInstitute()
     {
-        IBLOperations objInstitute = (IBLOperations)SetupBLFactory.GetInstitute();
+        IBLOperations objInstitute = SetupBLFactory.GetInstitute();
         IEnvelope objRequestEnvelope = new Envelope();
         DataSet ds = (DataSet)objInstitute.GetAll(RecordStatus.All).GetMaster();
         // Each list gets a "Please Select" entry at index 0. The save logic treats SelectedIndex 0
@@ -170,7 +170,7 @@ public partial class CourseCalendar : BaseClass
     }
     private void GetFrequency()
     {
-        IBLOperations objFrequency = (IBLOperations)SetupBLFactory.GetFrequency();
+        IBLOperations objFrequency = SetupBLFactory.GetFrequency();
         IEnvelope objRequestEnvelope = new Envelope();
         DataSet ds = (DataSet)objFrequency.GetAll(RecordStatus.All).GetMaster();
         FRE_ID.DataSource = ds.Tables[0];
@@ -181,7 +181,7 @@ public partial class CourseCalendar : BaseClass
     }
     private void GetLanguage()
     {
-        IBLOperations objLanguage = (IBLOperations)SetupBLFactory.GetLanguage();
+        IBLOperations objLanguage = SetupBLFactory.GetLanguage();
         IEnvelope objRequestEnvelope = new Envelope();
         DataSet ds = (DataSet)objLanguage.GetAll(RecordStatus.All).GetMaster();
         LAN_ID.DataSource = ds.Tables[0];
@@ -192,7 +192,7 @@ public partial class CourseCalendar : BaseClass
     }
     private void GetEmployee()
     {
-        IBLEmployee objEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+        IBLEmployee objEmployee = SetupBLFactory.GetEmployee();
         DataSet ds = (DataSet)objEmployee.GetEmployeeFullName().GetMaster();
         TR_ID.DataSource = ds.Tables[0];
         TR_ID.DataTextField = "EMP_FIRSTNAME";
@@ -202,7 +202,7 @@ public partial class CourseCalendar : BaseClass
     }
     private void GetAssesstmentForm()
     {
-        IBLAssesmentForm objAssesstmentForm = (IBLAssesmentForm)RecruitmentBLFactory.GetAssesmentForm();
+        IBLAssesmentForm objAssesstmentForm = RecruitmentBLFactory.GetAssesmentForm();
         IEnvelope objRequestEnvelope = new Envelope();
         DataSet ds = (DataSet)objAssesstmentForm.GetAllEvaluationForm(RecordStatus.All).GetMaster();
         ddlAsfForEmployee.DataSource = ds.Tables[0];
@@ -221,7 +221,7 @@ public partial class CourseCalendar : BaseClass
 
     private void GetTrainingResource()
     {
-        IBLOperations objTrainingResource = (IBLOperations)SetupBLFactory.GetTrainingResource();
+        IBLOperations objTrainingResource = SetupBLFactory.GetTrainingResource();
         IEnvelope objRequestEnvelope = new Envelope();
         DataSet ds = (DataSet)objTrainingResource.GetAll(RecordStatus.All).GetMaster();
         TR_ID.DataSource = ds.Tables[0];
@@ -518,7 +518,7 @@ public partial class CourseCalendar : BaseClass
     }
     private int GetMaxCourseCalendarSeqNo(string CRSID)
     {
-        IBLCourseCalendar bl = (IBLCourseCalendar)TndBLFactory.GetCourseCalendar();
+        IBLCourseCalendar bl = TndBLFactory.GetCourseCalendar();
         DataSet ds = (DataSet)bl.GetMaxCalenderSeqNo(CRSID).GetMaster();
         // The first cell of the first row holds the sequence number. An empty result set throws on
         // Rows[0] before this test runs.

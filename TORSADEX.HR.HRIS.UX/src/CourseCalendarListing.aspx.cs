@@ -280,7 +280,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void GetCourse()
         {
-            IBLCourse _IBLCourse = (IBLCourse)SetupBLFactory.GetCourse();
+            IBLCourse _IBLCourse = SetupBLFactory.GetCourse();
             IEnvelope _IEnvelope = new Envelope();
 
             DataSet _crs = (DataSet)_IBLCourse.GetAllActiveCourses().GetMaster();
@@ -308,7 +308,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         private void CourseCalendarData(string Crs_id)
         {
-            IBLCourseCalendar _IBLCourseCalendar = (IBLCourseCalendar)TndBLFactory.GetCourseCalendar();
+            IBLCourseCalendar _IBLCourseCalendar = TndBLFactory.GetCourseCalendar();
             IEnvelope _IEnvelope = new Envelope();
             _IEnvelope.SetMaster(Crs_id);
             DataSet _Crss = (DataSet)_IBLCourseCalendar.GetCourseCalendarByID(_IEnvelope).GetMaster();
@@ -330,7 +330,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private int GetMaxCourseCalendarSeqNo(string CRSID)
         {
-            IBLCourseCalendar _CoursecalendarSeq = (IBLCourseCalendar)TndBLFactory.GetCourseCalendar();
+            IBLCourseCalendar _CoursecalendarSeq = TndBLFactory.GetCourseCalendar();
             DataSet _ds = (DataSet)_CoursecalendarSeq.GetMaxCalenderSeqNo(CRSID).GetMaster();
 
             // An empty max value, meaning no sessions yet, gives 1; otherwise the stored maximum

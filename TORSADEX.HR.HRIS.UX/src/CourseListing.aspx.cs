@@ -188,7 +188,7 @@ namespace TORSADEX.HR.HRIS.UX
             else if (rdo_TypeM.Checked) sb.Append(" SETUP_COURSE.CRS_TYPE='m' AND ");
             else if (rdo_TypeN.Checked) sb.Append(" SETUP_COURSE.CRS_TYPE='n' AND ");
 
-            IBLCourse CourseBL = (IBLCourse)SetupBLFactory.GetCourse();
+            IBLCourse CourseBL = SetupBLFactory.GetCourse();
             IEnvelope iEnvelope = new Envelope();
             DataSet dsCoursetrainingbyCriteria = new DataSet();
 

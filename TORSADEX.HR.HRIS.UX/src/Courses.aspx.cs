@@ -56,7 +56,7 @@ namespace TORSADEX.HR.HRIS.UX
         protected void SaveChanges_Click(object sender, System.EventArgs e)
         {
             
-            IBLCourse IBLCourse = (IBLCourse)SetupBLFactory.GetCourse();
+            IBLCourse IBLCourse = SetupBLFactory.GetCourse();
             CourseSchema objCourseSchema = new CourseSchema();            
             IEnvelope objEnv = new Envelope();
             int retVal = 0;
@@ -297,7 +297,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void FillDVCourseDetail()
         {
-            IBLCourse IBLCourse = (IBLCourse)SetupBLFactory.GetCourse();
+            IBLCourse IBLCourse = SetupBLFactory.GetCourse();
             IEnvelope objEnv = new Envelope();
                   
             DataSet ds = (DataSet)IBLCourse.GetAllCourseDetail(CourseIDlbl.Text).GetMaster();
@@ -308,7 +308,7 @@ namespace TORSADEX.HR.HRIS.UX
             
         private int GetMaxCourseDetailSeqNo(string CRSID)
         {
-            IBLCourse IBLCourse = (IBLCourse)SetupBLFactory.GetCourse();
+            IBLCourse IBLCourse = SetupBLFactory.GetCourse();
              DataSet  ds = (DataSet)IBLCourse.GetMaxCourseDetailID(CRSID).GetMaster();
              if (ds.Tables[0].Rows[0][0].ToString() == "" || ds.Tables[0].Rows[0][0].ToString() == null)
                  return 1;
@@ -324,7 +324,7 @@ namespace TORSADEX.HR.HRIS.UX
             GridDataItem item = (GridDataItem)e.Item;
             int CRSDetltSeqNo = System.Convert.ToInt32(item.OwnerTableView.DataKeyValues[item.ItemIndex]["CRS_SEQ_NO"]);
 
-            IBLCourse objBLCouse = (IBLCourse)SetupBLFactory.GetCourse();
+            IBLCourse objBLCouse = SetupBLFactory.GetCourse();
             CourseDetailSchema objCourseDetailSchema = new CourseDetailSchema();
             IEnvelope objEnv = new Envelope();
             
@@ -372,7 +372,7 @@ namespace TORSADEX.HR.HRIS.UX
 
             try
             {
-                IBLCourse objBLCouse = (IBLCourse)SetupBLFactory.GetCourse();
+                IBLCourse objBLCouse = SetupBLFactory.GetCourse();
                 CourseDetailSchema objCourseDetailSchema = new CourseDetailSchema();
                 IEnvelope objEnv = new Envelope();
                 int retVal = 0;
@@ -505,7 +505,7 @@ namespace TORSADEX.HR.HRIS.UX
                     GridFooterItem footerItem = (GridFooterItem)e.Item;
                     DropDownList ddl = (DropDownList)footerItem["CPT_TITLE"].FindControl("ddlCDFDesAdd");
 
-                    IBLCourse objBLCouse = (IBLCourse)SetupBLFactory.GetCourse();
+                    IBLCourse objBLCouse = SetupBLFactory.GetCourse();
                     CourseDetailSchema objCourseDetailSchema = new CourseDetailSchema();
                     IEnvelope objEnv = new Envelope();
                     int retVal=0;
@@ -554,7 +554,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private bool CheckCompetencyExist(string _CourseID, string _CompetencyID)
         {
-            IBLCourse objBLCourse = (IBLCourse)SetupBLFactory.GetCourse();
+            IBLCourse objBLCourse = SetupBLFactory.GetCourse();
             DataSet ds = (DataSet)objBLCourse.SelectCoursesbyCompetencyID(_CourseID, _CompetencyID).GetMaster();
 
             if (ds.Tables[0].Rows.Count > 0)
@@ -704,7 +704,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
 
             string wfTinNo = Request.QueryString["id"];
-            IBLCourse objBLCourse = (IBLCourse)SetupBLFactory.GetCourse();
+            IBLCourse objBLCourse = SetupBLFactory.GetCourse();
             IEnvelope objEnv = new Envelope();
             objEnv.SetMaster(wfTinNo);
             DataSet dsCourse = (DataSet)((IBLOperations)objBLCourse).GetByID(objEnv).GetMaster();
@@ -766,7 +766,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void GetCourseDetailByID()
         {
-            IBLCourse objBLCourse = (IBLCourse)SetupBLFactory.GetCourse();
+            IBLCourse objBLCourse = SetupBLFactory.GetCourse();
             string wfTinNo = Request.QueryString["id"];
             CourseDetailSchema schema = new CourseDetailSchema();
             IEnvelope objEnv = new Envelope();

@@ -590,7 +590,7 @@ namespace TORSADEX.HR.HRIS.UX
             if (sbOuter.Length > 7)
                 sbOuter = sbOuter.Remove(sbOuter.Length - 5, 4);
 
-            IBLEmployeeClearance blEmployeeClearance = (IBLEmployeeClearance)CorespondenceBLFactory.getClearanceForm();
+            IBLEmployeeClearance blEmployeeClearance = CorespondenceBLFactory.getClearanceForm();
             IEnvelope Env = new Envelope();
             Env.ID = UserContext.EmployeeCode;
             Env.SetMaster(sbOuter.ToString());
@@ -623,7 +623,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void Check_Manual_Atten_Req()
         {
-            IBLEmployeeManualAttendance BL = (IBLEmployeeManualAttendance)EssBLFactory.GetEmployeeManualAttendance();
+            IBLEmployeeManualAttendance BL = EssBLFactory.GetEmployeeManualAttendance();
             lblmanualInbox.Text = BL.GetCount_Manual_Att_ReqByLoginUser(UserContext.EmployeeID).ToString();
         }
 
@@ -746,7 +746,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void AdvanceLoan()
         {
             TelleNexAdvanceLoan objBasic = new TelleNexAdvanceLoan();
-            IBLAdvanceLoan BL = (IBLAdvanceLoan)EssBLFactory.GetADLoan();
+            IBLAdvanceLoan BL = EssBLFactory.GetADLoan();
             DataSet ds = BL.GetAll();
             string empid = "";
             int j = 0;
@@ -804,7 +804,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void TelleNexForms(string table, string table_history)
         {
             TelleNexAdvanceLoan objBasic = new TelleNexAdvanceLoan();
-            IBLAdvanceLoan BL = (IBLAdvanceLoan)EssBLFactory.GetADLoan();
+            IBLAdvanceLoan BL = EssBLFactory.GetADLoan();
 
             DataSet ds = objBasic.GetAll(table);
             string empid = "";
@@ -1067,7 +1067,7 @@ namespace TORSADEX.HR.HRIS.UX
         #region "Correspondence"
         private void CorrespondnceLetters()
         {
-            IBLEmployee bl = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee bl = SetupBLFactory.GetEmployee();
 
 
             DataSet dsAppLetter = (DataSet)(bl.GetAllAppreciationLetterByEmpId(UserContext.EmployeeID)).GetMaster();
@@ -1096,7 +1096,7 @@ namespace TORSADEX.HR.HRIS.UX
         #region "Announcements"
         private void GetUnReadAnnouncement()
         {
-            IBLAnnouncement bl = (IBLAnnouncement)EssBLFactory.GetAnnouncement();
+            IBLAnnouncement bl = EssBLFactory.GetAnnouncement();
             DataSet ds = (DataSet)(bl.GetTopFiveAllUnRead(UserContext.EmployeeID)).GetMaster();
             if (ds.Tables[0].Rows.Count > 0)
             {
@@ -1117,7 +1117,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void GetNewAnnouncementsCount()
         {
             Label LnkAnnouncement = (Label)Master.FindControl("LnkAnnouncement");
-            IBLAnnouncement blAnnouncement = (IBLAnnouncement)EssBLFactory.GetAnnouncement();
+            IBLAnnouncement blAnnouncement = EssBLFactory.GetAnnouncement();
 
             if (LnkAnnouncement != null)
             {
@@ -1131,11 +1131,11 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void GetBithDayOfEmployee()
         {
-            IBLEmployee bl = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee bl = SetupBLFactory.GetEmployee();
             // This first query result is not used. The repeater binds the second, identical query.
             DataSet ds = (DataSet)(bl.GettAllEmpHasBirthDay()).GetMaster();
 
-            IBLEmployee currentWorkSpace = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee currentWorkSpace = SetupBLFactory.GetEmployee();
             DataSet dsPerformanceManager = (DataSet)(currentWorkSpace.GettAllEmpHasBirthDay()).GetMaster();
 
             if (dsPerformanceManager.Tables[0].Rows.Count > 0)
@@ -1157,7 +1157,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void GetEmployeeEnrollemnts()
         {
-            IBLEmployee bl = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee bl = SetupBLFactory.GetEmployee();
             DataSet ds = (DataSet)(bl.GetAllEmpEnrollments(UserContext.EmployeeID)).GetMaster();
             if (ds.Tables[0].Rows.Count > 0)
             {
@@ -1179,7 +1179,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void GetJobRequestByEmpId()
         {
-            IBLEmployee bl = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee bl = SetupBLFactory.GetEmployee();
             DataSet ds = (DataSet)(bl.GetAllJobRequestByLoginUserDptId(UserContext.EmployeeDeparmentID)).GetMaster();
 
             if (ds.Tables[0].Rows.Count > 0)
@@ -1197,7 +1197,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void GetScheduledCandidateInterviewByEmpId()
         {
-            IBLEmployee bl = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee bl = SetupBLFactory.GetEmployee();
             // Only interviews from today's date onward are asked for, and the date is passed as
             // yyyy/MM/dd text.
             DataSet ds = (DataSet)bl.GetAllScheduledOfLoginUser(UserContext.EmployeeID, DateTime.Now.ToString("yyyy/MM/dd")).GetMaster();
@@ -1221,7 +1221,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void GetUpComingCourses()
         {
-            IBLEmployee bl = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee bl = SetupBLFactory.GetEmployee();
             DataSet ds = (DataSet)(bl.GetAllUpComingCourses()).GetMaster();
            
             if (ds.Tables[0].Rows.Count > 0)
@@ -1263,7 +1263,7 @@ namespace TORSADEX.HR.HRIS.UX
             ReqCount = 0;
             #endregion
             string NewTemplateName = string.Empty;
-            IBLWFTemplate TemplateBL = (IBLWFTemplate)WFBLFactory.GetWFTemplate();
+            IBLWFTemplate TemplateBL = WFBLFactory.GetWFTemplate();
             DataSet dsTemp = (DataSet)TemplateBL.PickAllTableCreatedTemplate().GetMaster();
 
             foreach (DataRow row in dsTemp.Tables[0].Rows)
@@ -1793,7 +1793,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void MyAttendance()
         {
-            IBLEmployeeAttendance BL = (IBLEmployeeAttendance)EssBLFactory.GetEmployeeAttendance();
+            IBLEmployeeAttendance BL = EssBLFactory.GetEmployeeAttendance();
 
             string crtiteria = string.Empty;
 
@@ -1857,7 +1857,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private Boolean CheckAdminGroup(string EMP_ID)
         {
-            IBLEmployeeGroup BL = (IBLEmployeeGroup)SetupBLFactory.GetEmployeeGroup();
+            IBLEmployeeGroup BL = SetupBLFactory.GetEmployeeGroup();
             IEnvelope rEnv = new Envelope();
             rEnv.SetMaster(EMP_ID);
 
@@ -1870,7 +1870,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private Boolean CheckFunctionalTeam(string EMP_ID)
         {
-            IBLEmployee BL = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee BL = SetupBLFactory.GetEmployee();
             IEnvelope rEnv = new Envelope();
             rEnv.SetMaster(EMP_ID);
 
@@ -1883,7 +1883,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private Boolean CheckAdmintratorTeam(string EMP_ID)
         {
-            IBLEmployee BL = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee BL = SetupBLFactory.GetEmployee();
             IEnvelope rEnv = new Envelope();
             rEnv.SetMaster(EMP_ID);
 
@@ -1898,7 +1898,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void GetActivePeriod()
         {
-            IBLCalenderPeriod BL = (IBLCalenderPeriod)SetupBLFactory.GetCalenderPeriod();
+            IBLCalenderPeriod BL = SetupBLFactory.GetCalenderPeriod();
 
             DataSet ds = (DataSet)BL.GetActivePeriod().GetMaster();
             if (ds.Tables[0].Rows.Count > 0)
@@ -1919,7 +1919,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void GetCurrentYear()
         {
-            IBLCalenderPeriod BL = (IBLCalenderPeriod)SetupBLFactory.GetCalenderPeriod();
+            IBLCalenderPeriod BL = SetupBLFactory.GetCalenderPeriod();
 
             // A non-numeric hCurId would throw here. GetActivePeriod always sets it to either a
             // CLP_ID or "0".
@@ -1951,7 +1951,7 @@ namespace TORSADEX.HR.HRIS.UX
             if (!string.IsNullOrEmpty(hCurId.Value))
                 CLPID = Convert.ToInt32(hCurId.Value);
 
-            IBLCalenderPeriod BL = (IBLCalenderPeriod)SetupBLFactory.GetCalenderPeriod();
+            IBLCalenderPeriod BL = SetupBLFactory.GetCalenderPeriod();
 
             DataSet ds = (DataSet)BL.GetStartPeriodOfYear(CLPID).GetMaster();
             if (ds.Tables[0].Rows.Count > 0)
@@ -1978,7 +1978,7 @@ namespace TORSADEX.HR.HRIS.UX
             if (!string.IsNullOrEmpty(hCurId.Value))
                 CLPID = Convert.ToInt32(hCurId.Value);
 
-            IBLCalenderPeriod BL = (IBLCalenderPeriod)SetupBLFactory.GetCalenderPeriod();
+            IBLCalenderPeriod BL = SetupBLFactory.GetCalenderPeriod();
 
             DataSet ds = (DataSet)BL.GetEndPeriodOfYear(CLPID).GetMaster();
             // The stored end period is reduced by one. For example, an ENDPERIOD of 24 is kept as

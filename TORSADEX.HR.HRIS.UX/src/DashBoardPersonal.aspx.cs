@@ -55,7 +55,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void GetNewAnnouncementsCount()
         {
             Label lblLnkAnnouncement = (Label)Master.FindControl("LnkAnnouncement");
-            IBLAnnouncement objBLAnnouncement = (IBLAnnouncement)EssBLFactory.GetAnnouncement();
+            IBLAnnouncement objBLAnnouncement = EssBLFactory.GetAnnouncement();
             if (lblLnkAnnouncement != null)
             {
                 lblLnkAnnouncement.Visible = true;
@@ -65,7 +65,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void LoadWorkManagement()
         {
-            IBLCalenderPeriod blobjCalenderPeriod = (IBLCalenderPeriod)SetupBLFactory.GetCalenderPeriod();
+            IBLCalenderPeriod blobjCalenderPeriod = SetupBLFactory.GetCalenderPeriod();
             DataSet dsCalenderPeriod = (DataSet)blobjCalenderPeriod.GetActivePeriod().GetMaster();
             if (dsCalenderPeriod.Tables[0].Rows.Count > 0)
             {
@@ -78,7 +78,7 @@ namespace TORSADEX.HR.HRIS.UX
                 DateTime dtFromDate = new DateTime(intYear, 7, 1);
                 DateTime dtToDate = new DateTime(intYear, 06, 30);
 
-                IBLEmployee blobjEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee blobjEmployee = SetupBLFactory.GetEmployee();
                 DataSet dsEmployeeDetail = (DataSet)blobjEmployee.GetTotalNoOfEmployeeByCurrentDate(dtFromDate).GetMaster();
 
 
@@ -127,7 +127,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void LoadReviewAndCompensation()
         {
 
-            IBLEmployee blobjEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee blobjEmployee = SetupBLFactory.GetEmployee();
             DataSet dsTargetAchievment = (DataSet)blobjEmployee.GetTargetAchievment().GetMaster();
             DataSet dsTopPerformers = (DataSet)blobjEmployee.GetTopPerformers().GetMaster();
 
@@ -140,7 +140,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void LoadTurnOverChart()
         {
-            IBLEmployee blobjEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee blobjEmployee = SetupBLFactory.GetEmployee();
             DataSet dsTurnOver = (DataSet)blobjEmployee.GetTurnOverByDepartments().GetMaster();
 
             Chart1.DataSource = dsTurnOver;

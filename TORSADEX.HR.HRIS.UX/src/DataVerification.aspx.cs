@@ -598,7 +598,7 @@ namespace TORSADEX.HR.HRIS.UX
 
             //  Get Employee
 
-            IBLEmployee _objEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee _objEmployee = SetupBLFactory.GetEmployee();
             IEnvelope envelope1 = new Envelope();
             DataSet _Employee = _objEmployee.GetEmployeeFullName().GetMaster() as DataSet;
             // DropDownSortingOrder 1 or 2 shows the code before the name and 3 or 4 shows the name
@@ -706,7 +706,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private void BindData()
         {
-            IBLHRMSSynlog _objEmpsync = (IBLHRMSSynlog)SetupBLFactory.GetHRMSSynclog();
+            IBLHRMSSynlog _objEmpsync = SetupBLFactory.GetHRMSSynclog();
             IEnvelope envelope1 = new Envelope();
             DataSet _EmpPending = _objEmpsync.GetSyncLogDetail().GetMaster() as DataSet;
             RadGrid1.DataSource = _EmpPending;
@@ -747,7 +747,7 @@ namespace TORSADEX.HR.HRIS.UX
                     sbFilter.Append("syncLog.HSL_saction='" + ddl_Action.SelectedValue.Replace("'", "''") + "' AND ");
            
 
-            IBLHRMSSynlog _objEmpsync = (IBLHRMSSynlog)SetupBLFactory.GetHRMSSynclog();
+            IBLHRMSSynlog _objEmpsync = SetupBLFactory.GetHRMSSynclog();
             IEnvelope envelope1 = new Envelope();
 
             DataSet _EmpsyncPending = new DataSet();
@@ -934,8 +934,8 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private void SaveRecord()
         {
-            IBLHRMSSynlog _objEmpsync = (IBLHRMSSynlog)SetupBLFactory.GetHRMSSynclog();
-            IBLEmployee _objEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLHRMSSynlog _objEmpsync = SetupBLFactory.GetHRMSSynclog();
+            IBLEmployee _objEmployee = SetupBLFactory.GetEmployee();
             EmployeeSchema employeeSchema = new EmployeeSchema();
             EmployeeSchema employeeSchemaApprove = new EmployeeSchema();
             EmployeeSchema employeeSchemaReject = new EmployeeSchema();

@@ -530,7 +530,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
 	    private void DeleteRecord()
         {
-            IBLDepartment MyData = (IBLDepartment)SetupBLFactory.GetDepartment();
+            IBLDepartment MyData = SetupBLFactory.GetDepartment();
             HRMSSynlogSchema SynlogSchema = new HRMSSynlogSchema();
             IEnvelope MyEnvelope = new Envelope();
             
@@ -575,7 +575,7 @@ namespace TORSADEX.HR.HRIS.UX
             Utilities.CheckInvalidCharacters(DPT_CODE.Text);
             Utilities.CheckInvalidCharacters(DPT_TITLE.Text);
             int rowsAffected = 0;
-            IBLDepartment MyData = (IBLDepartment)SetupBLFactory.GetDepartment();
+            IBLDepartment MyData = SetupBLFactory.GetDepartment();
             DepartmentSchema MySchema = new DepartmentSchema();
             HRMSSynlogSchema SynlogSchema = new HRMSSynlogSchema();
             IEnvelope MyEnvelope = new Envelope();

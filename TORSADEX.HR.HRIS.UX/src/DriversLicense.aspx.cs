@@ -141,7 +141,7 @@ namespace TORSADEX.HR.HRIS.UX
                 try
                 {
 
-                    IBLEmployee oIBLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee oIBLEmployee = SetupBLFactory.GetEmployee();
 
                     IEnvelope envelope = new Envelope();
                     EmployeeContactPersonSchema employeecontact = new EmployeeContactPersonSchema();
@@ -210,7 +210,7 @@ namespace TORSADEX.HR.HRIS.UX
                 IEnvelope envelope;
                 EmployeeContactPersonSchema oEmployeeContactPerson;
                 int rowAffected = 0;
-                oIBLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                oIBLEmployee = SetupBLFactory.GetEmployee();
                 envelope = new Envelope();
                 oEmployeeContactPerson = new EmployeeContactPersonSchema();
 
@@ -258,7 +258,7 @@ namespace TORSADEX.HR.HRIS.UX
                 {
 
 
-                    IBLEmployee oIBLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee oIBLEmployee = SetupBLFactory.GetEmployee();
 
                     IEnvelope envelope = new Envelope();
                     EmployeeContactPersonSchema employeecontact = new EmployeeContactPersonSchema();

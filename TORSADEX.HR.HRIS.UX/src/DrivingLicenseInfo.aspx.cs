@@ -313,7 +313,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 try
                 {
-                    IBLEmployee businessLogic = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee businessLogic = SetupBLFactory.GetEmployee();
                     IEnvelope envelope = new Envelope();
                     EmployeeDrivingLicenseSchema schema = new EmployeeDrivingLicenseSchema();
                     int resultExec = 0;
@@ -372,7 +372,7 @@ namespace TORSADEX.HR.HRIS.UX
                 // include EMP_ID and EDL_SEQUENCENO.
                 string resultID = dataItem.OwnerTableView.DataKeyValues[dataItem.ItemIndex]["EMP_ID"].ToString();
                 string resultRowIndex = dataItem.OwnerTableView.DataKeyValues[dataItem.ItemIndex]["EDL_SEQUENCENO"].ToString();
-                IBLEmployee businessLogic = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee businessLogic = SetupBLFactory.GetEmployee();
                 IEnvelope envelope = new Envelope();
                 EmployeeDrivingLicenseSchema schema = new EmployeeDrivingLicenseSchema();
 
@@ -410,7 +410,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 try
                 {
-                    IBLEmployee businessLogic = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee businessLogic = SetupBLFactory.GetEmployee();
                     IEnvelope envelope = new Envelope();
                     EmployeeDrivingLicenseSchema schema = new EmployeeDrivingLicenseSchema();
                     int resultExec = 0;
@@ -500,7 +500,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private void EmployeeDrivingLicense(string Emp_id)
         {
-            IBLEmployee businessLogic = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee businessLogic = SetupBLFactory.GetEmployee();
             IEnvelope envelope = new Envelope();
             EmployeeSchema schema = new EmployeeSchema();
             envelope.SetMaster(Emp_id);

@@ -508,7 +508,7 @@ namespace TORSADEX.HR.HRIS.UX
 
             // The employee business object is obtained from the setup factory, and the id is
             // wrapped in an Envelope as the master key for GetByID.
-            IBLEmployee _iBLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee _iBLEmployee = SetupBLFactory.GetEmployee();
 
             Envelope _envelope = new Envelope();
             _envelope.SetMaster(_empid);

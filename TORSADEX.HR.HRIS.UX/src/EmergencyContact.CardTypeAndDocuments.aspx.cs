@@ -166,7 +166,7 @@ namespace TORSADEX.HR.HRIS.UX
                 try
                 {
 
-                    IBLEmployee empObj = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee empObj = SetupBLFactory.GetEmployee();
                     IEnvelope envelope = new Envelope();
                     EmployeeCustomCardInfoSchema schema = new EmployeeCustomCardInfoSchema();
                     int result = 0;
@@ -227,7 +227,7 @@ namespace TORSADEX.HR.HRIS.UX
                 string sequenceNumber = item.OwnerTableView.DataKeyValues[item.ItemIndex]["OTH_SEQ_NO"].ToString();
                 string CardTypeID = item.OwnerTableView.DataKeyValues[item.ItemIndex]["CRDT_ID"].ToString();
 
-                IBLEmployee empObj = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee empObj = SetupBLFactory.GetEmployee();
                 IEnvelope envelope = new Envelope();
                 EmployeeCustomCardInfoSchema schema = new EmployeeCustomCardInfoSchema();
                 int result = 0;
@@ -272,7 +272,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 try
                 {
-                    IBLEmployee empObj = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee empObj = SetupBLFactory.GetEmployee();
                     IEnvelope envelope = new Envelope();
                     EmployeeCustomCardInfoSchema schema = new EmployeeCustomCardInfoSchema();
                     int result = 0;
@@ -376,7 +376,7 @@ namespace TORSADEX.HR.HRIS.UX
                 }
                 else if (e.CommandName == "Remove")
                 {
-                    IBLEmployee empObj = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee empObj = SetupBLFactory.GetEmployee();
                     EmployeeDocumentsSchema empDocSchema = new EmployeeDocumentsSchema();
                     IEnvelope objenvelope = new Envelope();
                     // Uses the same four-part argument layout as "Open". Only the id and extension
@@ -479,7 +479,7 @@ namespace TORSADEX.HR.HRIS.UX
                 if (docExt == ".doc" || docExt == ".docx" || docExt == ".xls" || docExt == ".xlsx" || docExt == ".pdf" || docExt == ".txt"  || docExt == ".jpg" || docExt == ".jpeg" || docExt == ".gif" || docExt == ".tiff" || docExt == ".png")
                 {
                     docID = Guid.NewGuid().ToString();
-                    IBLEmployee empObj = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee empObj = SetupBLFactory.GetEmployee();
                     IEnvelope objenvelope = new Envelope();
                     EmployeeDocumentsSchema empDocSchema = new EmployeeDocumentsSchema();
 
@@ -548,7 +548,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             if (!string.IsNullOrEmpty(_EmpId))
             {
-                IBLEmployee empObj = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee empObj = SetupBLFactory.GetEmployee();
                 DataSet ds = (DataSet)empObj.GetEmpDocumentsByEmpID(_EmpId).GetMaster();
 
                 rptDocument.DataSource = ds.Tables[0];
@@ -584,7 +584,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             string refNo = string.Empty;
 
-            IBLEmployee empObj = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee empObj = SetupBLFactory.GetEmployee();
             DataSet ds = (DataSet)empObj.GetEmpRefNoFromPending(hEmpId.Value, HScreenTag.Value).GetMaster();
 
             if (!string.IsNullOrEmpty(ds.Tables[0].Rows[0]["DOC_GUID"].ToString()))

@@ -260,7 +260,7 @@ namespace TORSADEX.HR.HRIS.UX
         private string BindRefrenceNo()
         {
             string strRefNo=string.Empty ;
-            IBLEmployee ibl = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee ibl = SetupBLFactory.GetEmployee();
             DataSet ds = (DataSet)ibl.GetEmpRefNoFromPending(lblEmpId.Text,HScreenTag.Value).GetMaster();
             
             if (!string.IsNullOrEmpty(ds.Tables[0].Rows[0]["REF_NO"].ToString()))
@@ -272,7 +272,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             string strRefNo = string.Empty;
             int iOut = 0;
-            IBLEmployee iBL = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee iBL = SetupBLFactory.GetEmployee();
             EmployeeQualificationSchema iBAL = new EmployeeQualificationSchema();
             IEnvelope iEnvelp = new Envelope();
 

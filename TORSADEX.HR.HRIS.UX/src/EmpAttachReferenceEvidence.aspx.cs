@@ -73,7 +73,7 @@ namespace TORSADEX.HR.HRIS.UX
                 }
                 else if (e.CommandName == "Remove")
                 {
-                    var obEmpEvidence = (IBLEmpReferenceEvidence)SetupBLFactory.GetEmpReferenceEvidence();
+                    var obEmpEvidence = SetupBLFactory.GetEmpReferenceEvidence();
                     var empevd = new EmpReferenceEvidenceSchema();
 
                     IEnvelope envelope = new Envelope();
@@ -182,7 +182,7 @@ namespace TORSADEX.HR.HRIS.UX
                 if (ext == ".doc" || ext == ".docx" || ext == ".xls" || ext == ".xlsx" || ext == ".pdf" || ext == ".txt" || ext == ".jpg" || ext == ".jpeg" || ext == ".gif" || ext == ".tiff" || ext == ".png")
                 {
                     str = Guid.NewGuid().ToString();
-                    var obEmpEvidence = (IBLEmpReferenceEvidence)SetupBLFactory.GetEmpReferenceEvidence();
+                    var obEmpEvidence = SetupBLFactory.GetEmpReferenceEvidence();
                     IEnvelope envelope = new Envelope();
 
                     var empevd = new EmpReferenceEvidenceSchema();
@@ -233,7 +233,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             if (!string.IsNullOrEmpty(lblEmpRefNo.Text))
             {               
-                var obEmpEvidence = (IBLEmpReferenceEvidence)SetupBLFactory.GetEmpReferenceEvidence();
+                var obEmpEvidence = SetupBLFactory.GetEmpReferenceEvidence();
 
                 DataSet ds = (DataSet)obEmpEvidence.GetEvidenceById(lblEmpRefNo.Text,hEmpId.Value).GetMaster();
                 rptEvidence.DataSource = ds.Tables[0];
@@ -244,7 +244,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void UpdateEvidenceTag()
         {
-            var obEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            var obEmployee = SetupBLFactory.GetEmployee();
             IEnvelope envelope = new Envelope();
             var emp = new EmployeeReferencesSchema();
             int k = 0;
@@ -271,7 +271,7 @@ namespace TORSADEX.HR.HRIS.UX
             if (!string.IsNullOrEmpty(Request.QueryString["EmpId"].ToString()))
                 hEmpId.Value = Request.QueryString["EmpId"].ToString();
 
-            var obEmpEvidence = (IBLEmpReferenceEvidence)SetupBLFactory.GetEmpReferenceEvidence();
+            var obEmpEvidence = SetupBLFactory.GetEmpReferenceEvidence();
 
             DataSet ds = (DataSet)obEmpEvidence.GetEvidenceById(lblEmpRefNo.Text, hEmpId.Value).GetMaster();
 
@@ -298,7 +298,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             string RefNo = string.Empty;
 
-            var lPendIns = (IBLEmployee)SetupBLFactory.GetEmployee();
+            var lPendIns = SetupBLFactory.GetEmployee();
             DataSet ds = (DataSet)lPendIns.GetEmpRefNoFromPending(hEmpId.Value, HScreenTag.Value).GetMaster();
 
             if (!string.IsNullOrEmpty(ds.Tables[0].Rows[0]["REF_NO"].ToString()))

@@ -100,7 +100,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private void BindEmpPlacementInformation()
         {
-            IBLEmployee objPersonalInfo = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee objPersonalInfo = SetupBLFactory.GetEmployee();
             // Get Employee benefits info
             IEnvelope evp = new Envelope();
             evp.SetMaster(lblEmp_Id.Text);
@@ -458,7 +458,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 String periodId = CommonMethods.UserContext.ActivePeriodID;
                 String EmployeeCode = CommonMethods.UserContext.EmployeeID;
-                IBLOpeningBalance objOpening = (IBLOpeningBalance)REIMBURSEMENTBLFactory.GetOpeningBalance();
+                IBLOpeningBalance objOpening = REIMBURSEMENTBLFactory.GetOpeningBalance();
                 DataSet dsOpen = (DataSet)objOpening.GetEmpBenefitinfobyCri(EmployeeCode, periodId).GetMaster();
                 if (dsOpen.Tables[0].Rows.Count > 0)
                 {

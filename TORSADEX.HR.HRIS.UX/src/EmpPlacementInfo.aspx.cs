@@ -68,7 +68,7 @@ namespace TORSADEX.HR.HRIS.UX
             string strOrder = ConfigurationManager.AppSettings["DropDownSortingOrder"];
             IBLEmployee BLReport;
             IEnvelope Envelope;
-            BLReport = (IBLEmployee)SetupBLFactory.GetEmployee();
+            BLReport = SetupBLFactory.GetEmployee();
             Envelope = new Envelope();
             Envelope.SetMaster(lblEmp_Id.Text);
             DataSet ds = (DataSet)BLReport.GetEmployeePlacementInformationOfCurrentUserPeriod(Envelope).GetMaster();
@@ -119,7 +119,7 @@ namespace TORSADEX.HR.HRIS.UX
              string period = Convert.ToString(rcb_period.SelectedValue);
 
             IBLEmployee BLReport;
-            BLReport = (IBLEmployee)SetupBLFactory.GetEmployee();
+            BLReport = SetupBLFactory.GetEmployee();
             DataSet ds = (DataSet)BLReport.GetEmployeePlacementInformationOfCurrentUser(employeeId,period).GetMaster();
 
             // Nothing is written when there is no row, so fields keep their earlier text; only the
@@ -157,7 +157,7 @@ namespace TORSADEX.HR.HRIS.UX
             // SelectedValue is empty when the list has no items, as on the first load.
             string period = Convert.ToString(rcb_period.SelectedValue);
             IBLEmployee BLReport;
-            BLReport = (IBLEmployee)SetupBLFactory.GetEmployee();
+            BLReport = SetupBLFactory.GetEmployee();
             DataSet ds = (DataSet)BLReport.GetEmployeePlacementInformationOfCurrentUser(employeeId,period).GetMaster();
             lblCompany.Text = string.Empty;
             lblLocation.Text = string.Empty;

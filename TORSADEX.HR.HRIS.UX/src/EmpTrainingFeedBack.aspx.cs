@@ -250,7 +250,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void BindData(string empid)
         {
             string CurFilter = string.Empty;
-            IBLTrainingFeedBack objTnd_TrainingFeedBack = (IBLTrainingFeedBack)TndBLFactory.GetTrainingFeedBack();
+            IBLTrainingFeedBack objTnd_TrainingFeedBack = TndBLFactory.GetTrainingFeedBack();
             DataSet ds_TnD = (DataSet)objTnd_TrainingFeedBack.GetEmpASFFormByCalendarID(ddlCourseCalender.SelectedValue).GetMaster();
             if (ds_TnD.Tables[0].Rows.Count > 0)
             {
@@ -413,7 +413,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void GetCalenderCoursesByCourseId(string _crsId)
         {
             ddlCourseCalender.Items.Clear();
-            IBLRecommendation objTnd_Recommendation = (IBLRecommendation)TndBLFactory.GetRecommendation();
+            IBLRecommendation objTnd_Recommendation = TndBLFactory.GetRecommendation();
             IEnvelope envelope = new Envelope();
             DataSet ds_TrainingCourseCalender = objTnd_Recommendation.GetAllCalenderByActiveCourseId(_crsId).GetMaster() as DataSet;
 
@@ -424,7 +424,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         private void GetAllActiveCourse()
         {
-            IBLCourse objSetupCourse = (IBLCourse)SetupBLFactory.GetCourse();
+            IBLCourse objSetupCourse = SetupBLFactory.GetCourse();
             IEnvelope envCourse = new Envelope();
             DataSet dsCourses = (DataSet)objSetupCourse.GetAllActiveCourses().GetMaster();
 
@@ -450,7 +450,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void GetEmployee()
         {
             ddlEmployee.Items.Clear();
-            IBLTrainingFeedBack objTndTrainingFeedBack = (IBLTrainingFeedBack)TndBLFactory.GetTrainingFeedBack();
+            IBLTrainingFeedBack objTndTrainingFeedBack = TndBLFactory.GetTrainingFeedBack();
             DataSet dsTndTrainingFeedBack = (DataSet)objTndTrainingFeedBack.GetEmployeeByCalendarID(ddlCourseCalender.SelectedValue).GetMaster();
             if (dsTndTrainingFeedBack.Tables[0].Rows.Count > 0)
             {
@@ -466,7 +466,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void SaveRecord()
         {
             int saveCount = 0;
-            IBLTrainingFeedBack objTndTrainingFeedBack = (IBLTrainingFeedBack)TndBLFactory.GetTrainingFeedBack();
+            IBLTrainingFeedBack objTndTrainingFeedBack = TndBLFactory.GetTrainingFeedBack();
             TrainingFeedBackSchema trainingFeedBackSchema = new TrainingFeedBackSchema();
             IEnvelope envelope = new Envelope();
             if (txtOtherComments.Text != string.Empty && txtOtherComments.Text.Length > 500)

@@ -34,7 +34,7 @@ namespace TORSADEX.HR.HRIS.UX
                 DataSet _dsQuery;
                 DataView _dv = new DataView();
                 string datetoyear;
-                _objCalender = (TORSADEX.HR.HRIS.SETUP.CORE.IBLCalenderPeriod)SetupBLFactory.GetCalenderPeriod();
+                _objCalender = SetupBLFactory.GetCalenderPeriod();
                 _dsQuery = _objCalender.GetCurrentPeriod().GetMaster() as DataSet;
                 _dv = new DataView();
                 datetoyear = "0";
@@ -128,7 +128,7 @@ namespace TORSADEX.HR.HRIS.UX
                 DataSet _dsQuery;
                 DataView _dv = new DataView();
                 string datetoyear;
-                _objCalender = (TORSADEX.HR.HRIS.SETUP.CORE.IBLCalenderPeriod)SetupBLFactory.GetCalenderPeriod();
+                _objCalender = SetupBLFactory.GetCalenderPeriod();
                 _dsQuery = _objCalender.GetCurrentPeriod().GetMaster() as DataSet;
                 _dv = new DataView();
                 datetoyear = "0";
@@ -253,7 +253,7 @@ namespace TORSADEX.HR.HRIS.UX
                     IEnvelope _env;
                     EmployeeTraningSchema _emptSchema;
                     GridFooterItem _gdvFooterTrain = (GridFooterItem)e.Item;
-                    _objEmp = (TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee)SetupBLFactory.GetEmployee();
+                    _objEmp = SetupBLFactory.GetEmployee();
                     _env = new Envelope();
                     _emptSchema = new EmployeeTraningSchema();
                     RadDatePicker radDTPICKER = ((RadDatePicker)_gdvFooterTrain["TrnDate"].FindControl("radDTPICKER"));
@@ -409,7 +409,7 @@ namespace TORSADEX.HR.HRIS.UX
                     TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee _objEmp;
                     EmployeeTraningSchema _emptSchema;
                     IEnvelope _env;
-                    _objEmp = (TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee)SetupBLFactory.GetEmployee();
+                    _objEmp = SetupBLFactory.GetEmployee();
                     _emptSchema = new EmployeeTraningSchema();
                     _env = new Envelope();
                     GridDataItem item = (GridDataItem)e.Item;
@@ -478,7 +478,7 @@ namespace TORSADEX.HR.HRIS.UX
                     // EMP_ID and TRN_SEQNO must be grid data keys for this lookup to work.
                     string empNo = ((System.Collections.Hashtable)((GridItem)item).OwnerTableView.DataKeyValues[((GridItem)item).ItemIndex])["EMP_ID"].ToString();
                     string _empTrnSeqNo = ((System.Collections.Hashtable)((GridItem)item).OwnerTableView.DataKeyValues[((GridItem)item).ItemIndex])["TRN_SEQNO"].ToString();
-                    TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee _objEmp = (TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee)SetupBLFactory.GetEmployee();
+                    TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee _objEmp = SetupBLFactory.GetEmployee();
                     EmployeeTraningSchema _objSchema = new EmployeeTraningSchema();
                     IEnvelope _enve = new Envelope();
                     _objSchema.EMP_ID = empNo;

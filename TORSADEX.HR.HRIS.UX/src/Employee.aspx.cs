@@ -585,7 +585,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                     // Every data row fetches the employee's full reference list again. A grid of n
                     // rows therefore makes n service calls.
-                    TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee oEmployee = (CoreEmployee.IBLEmployee)SetupBLFactory.GetEmployee();
+                    TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee oEmployee = SetupBLFactory.GetEmployee();
 
                     TORSADEX.HR.HRIS.CORE.IEnvelope loEmployeeImageEnv = new CoreHRIS.Envelope();
                     loEmployeeImageEnv.SetMaster(lblEmp_Id.Text);

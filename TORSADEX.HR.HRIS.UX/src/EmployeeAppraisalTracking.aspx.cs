@@ -682,7 +682,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         private void GetLocation()
         {
-            IBLLocation bl = (IBLLocation)SetupBLFactory.GetLocation();
+            IBLLocation bl = SetupBLFactory.GetLocation();
             DataSet ds = (DataSet)bl.GetAll(TORSADEX.HR.HRIS.CORE.RecordStatus.All).GetMaster();
 
             ddl_ActualData.DataSource = ds.Tables[0];
@@ -694,7 +694,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         private void GetDepartment()
         {
-            IBLDepartment bl = (IBLDepartment)SetupBLFactory.GetDepartment();
+            IBLDepartment bl = SetupBLFactory.GetDepartment();
             DataSet ds = (DataSet)bl.GetAll(TORSADEX.HR.HRIS.CORE.RecordStatus.All).GetMaster();
 
             ddl_ActualData.DataSource = ds.Tables[0];
@@ -706,7 +706,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         private void GetDesignation()
         {
-            IBLDesignation bl = (IBLDesignation)SetupBLFactory.GetDesignation();
+            IBLDesignation bl = SetupBLFactory.GetDesignation();
             DataSet ds = (DataSet)bl.GetAll(TORSADEX.HR.HRIS.CORE.RecordStatus.All).GetMaster();
 
             ddl_ActualData.DataSource = ds.Tables[0];
@@ -968,7 +968,7 @@ namespace TORSADEX.HR.HRIS.UX
                 }
             }
 
-            IBLEmployee bl = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee bl = SetupBLFactory.GetEmployee();
             IEnvelope obj = new Envelope();
             DataSet ds = new DataSet();
 
@@ -1063,7 +1063,7 @@ namespace TORSADEX.HR.HRIS.UX
         //Start DBGeneric Coding
         private void PopulateForms()
         {
-            IBLAssessmentPlan bl = (IBLAssessmentPlan)PerformanceBLFactory.GetAssessmentPlan();
+            IBLAssessmentPlan bl = PerformanceBLFactory.GetAssessmentPlan();
             Envelope objenv = new Envelope();
             DataSet dsplans = (DataSet)bl.GetAllActivePlans(objenv).GetMaster();
 

@@ -622,7 +622,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void DeleteRecord()
         {
-            IBLEmployeeGrade _BL = (IBLEmployeeGrade)SetupBLFactory.GetEmployeeGrade();
+            IBLEmployeeGrade _BL = SetupBLFactory.GetEmployeeGrade();
             IEnvelope _EnvelopeObj = new Envelope();
 
             HRMSSynlogSchema _HRMSSynlog = new HRMSSynlogSchema();
@@ -673,7 +673,7 @@ namespace TORSADEX.HR.HRIS.UX
             Utilities.CheckInvalidCharacters(EMPG_CODE.Text);
             Utilities.CheckInvalidCharacters(EMPG_TITLE.Text);
 
-            IBLEmployeeGrade _BL = (IBLEmployeeGrade)SetupBLFactory.GetEmployeeGrade();
+            IBLEmployeeGrade _BL = SetupBLFactory.GetEmployeeGrade();
             EmployeeGradeSchema _Schema = new EmployeeGradeSchema();
 
             HRMSSynlogSchema _HRMSSynlog = new HRMSSynlogSchema();

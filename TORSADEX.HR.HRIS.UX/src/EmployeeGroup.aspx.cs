@@ -175,7 +175,7 @@ public partial class EmployeeGroup : BaseClass
     private void GetAllEmployees()
     {
         lsbEmployee.Items.Clear();
-        IBLEmployee _iBLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+        IBLEmployee _iBLEmployee = SetupBLFactory.GetEmployee();
         DataSet dtsemployee = (DataSet)_iBLEmployee.GetEmployeeFullNameForWorkFlow().GetMaster();
         lsbEmployee.DataSource = dtsemployee.Tables[0];
         lsbEmployee.DataTextField = "EMP_FULLNAME";
@@ -185,7 +185,7 @@ public partial class EmployeeGroup : BaseClass
 
     private void BindData(string _EmpgId)
     {
-        IBLEmployeeGroup _IBLEmployeeGroup = (IBLEmployeeGroup)SetupBLFactory.GetEmployeeGroup();
+        IBLEmployeeGroup _IBLEmployeeGroup = SetupBLFactory.GetEmployeeGroup();
         IEnvelope _IEnvelop = new Envelope();
         _IEnvelop.SetMaster(_EmpgId);
         DataSet dtsGroup = (DataSet)_IBLEmployeeGroup.GetEmpGroupByID(_IEnvelop).GetMaster();
@@ -290,7 +290,7 @@ public partial class EmployeeGroup : BaseClass
     /// </summary>
     private void FilterEmployee()
     {
-        IBLEmployeeGroup _IBLEmployeeGroup = (IBLEmployeeGroup)SetupBLFactory.GetEmployeeGroup();
+        IBLEmployeeGroup _IBLEmployeeGroup = SetupBLFactory.GetEmployeeGroup();
         DataSet dtsFilterEmployee = (DataSet)_IBLEmployeeGroup.FilterEmployee().GetMaster();
 
         int index = 0;
@@ -339,7 +339,7 @@ public partial class EmployeeGroup : BaseClass
     /// </summary>
     private void FilterEmployeeForEdit()
     {
-        IBLEmployeeGroup _IBLEmployeeGroup = (IBLEmployeeGroup)SetupBLFactory.GetEmployeeGroup();
+        IBLEmployeeGroup _IBLEmployeeGroup = SetupBLFactory.GetEmployeeGroup();
         DataSet dtsFilterEmployee = (DataSet)_IBLEmployeeGroup.FilterEmployeeById(hEMPGID.Value).GetMaster();
 
         int index = 0;
@@ -385,7 +385,7 @@ public partial class EmployeeGroup : BaseClass
     private void SaveEmployeeGroup()
     {
         List<Object> _List = new List<object>();
-        IBLEmployeeGroup _IBLEmployeeGroup = (IBLEmployeeGroup)SetupBLFactory.GetEmployeeGroup();
+        IBLEmployeeGroup _IBLEmployeeGroup = SetupBLFactory.GetEmployeeGroup();
         IEnvelope _IEnvelop = new Envelope();
         int status = 0;
 

@@ -891,7 +891,7 @@ namespace TORSADEX.HR.HRIS.UX
         //GET LOCATION 
         private void GetLocation()
         {
-            IBLLocation _IBLLocation = (IBLLocation)SetupBLFactory.GetLocation();
+            IBLLocation _IBLLocation = SetupBLFactory.GetLocation();
             //The MAster method Retrieves the Complete DataSet
 
             DataSet _LocationDS = (DataSet)_IBLLocation.GetAll(RecordStatus.Active).GetMaster();
@@ -906,7 +906,7 @@ namespace TORSADEX.HR.HRIS.UX
         // Get Department
         private void GetDepartment()
         {
-            IBLDepartment _IBLDepartment = (IBLDepartment)SetupBLFactory.GetDepartment();
+            IBLDepartment _IBLDepartment = SetupBLFactory.GetDepartment();
             //The MAster method Retrieves the Complete DataSet
 
             DataSet _DepartmentDS = (DataSet)_IBLDepartment.GetAll(RecordStatus.Active).GetMaster();
@@ -920,7 +920,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void GetDesignation()
         {
-            IBLDesignation _IBLDesignation = (IBLDesignation)SetupBLFactory.GetDesignation();
+            IBLDesignation _IBLDesignation = SetupBLFactory.GetDesignation();
             //The MAster method Retrieves the Complete DataSet
 
             DataSet _DesignationDS = (DataSet)_IBLDesignation.GetAll(RecordStatus.Active).GetMaster();
@@ -997,7 +997,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private void getPrefix()
         {
-            IBLSETUPPREFIX blprefix = (IBLSETUPPREFIX)RecruitmentBLFactory.getPrefix();
+            IBLSETUPPREFIX blprefix = RecruitmentBLFactory.getPrefix();
             DataSet ds = (DataSet)blprefix.GetAll(RecordStatus.Active).GetMaster(); ;
             ddl_Prefix.DataSource = ds.Tables[0];
             ddl_Prefix.DataTextField = "PFX_NAME";
@@ -1254,7 +1254,7 @@ namespace TORSADEX.HR.HRIS.UX
 
             }
 
-            IBLEmployee _IBLEmp = (IBLEmployee)SetupBLFactory.GetEmployee();//
+            IBLEmployee _IBLEmp = SetupBLFactory.GetEmployee();//
 
             IEnvelope _iEnvelopeEmp = new Envelope();
 

@@ -766,7 +766,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         private void GetLocation()
         {
-            IBLLocation _BLLocation = (IBLLocation)SetupBLFactory.GetLocation();
+            IBLLocation _BLLocation = SetupBLFactory.GetLocation();
             DataSet ds = (DataSet)((IBLOperations)_BLLocation).GetAll(RecordStatus.All).GetMaster();
              if (_ddlSortOrder == "1" || _ddlSortOrder == "2")
                 ds.Tables[0].Columns.Add("Desc", typeof(string), "'('+LOC_CODE +')'+ ' ' + LOC_TITLE");
@@ -792,7 +792,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void GetDepartment()
         {
-            IBLDepartment _BLDepartment = (IBLDepartment)SetupBLFactory.GetDepartment();
+            IBLDepartment _BLDepartment = SetupBLFactory.GetDepartment();
 
             DataSet ds = (DataSet)((IBLOperations)_BLDepartment).GetAll(RecordStatus.All).GetMaster();
             if (_ddlSortOrder == "1" || _ddlSortOrder == "2")
@@ -819,7 +819,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void GetDesignation()
         {
-            IBLDesignation _BLDesignation = (IBLDesignation)SetupBLFactory.GetDesignation();
+            IBLDesignation _BLDesignation = SetupBLFactory.GetDesignation();
             DataSet ds = (DataSet)((IBLOperations)_BLDesignation).GetAll(RecordStatus.All).GetMaster();
             if (_ddlSortOrder == "1" || _ddlSortOrder == "2")
                 ds.Tables[0].Columns.Add("Desc", typeof(string), "'('+DSG_CODE+')' + ' ' + DSG_TITLE");
@@ -1090,7 +1090,7 @@ namespace TORSADEX.HR.HRIS.UX
 
             }
 
-            IBLEmployee _BLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee _BLEmployee = SetupBLFactory.GetEmployee();
             IEnvelope _iEmpDS = new Envelope();
             DataSet ds = new DataSet();
             if (!(s.Length > 0))

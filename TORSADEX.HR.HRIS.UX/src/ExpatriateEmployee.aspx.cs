@@ -91,7 +91,7 @@ namespace TORSADEX.HR.HRIS.UX
             BindEmpBasicInfo(txtEmpCode.Text);
 
             var sb = new StringBuilder();
-            IBLEmployee _IBL = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee _IBL = SetupBLFactory.GetEmployee();
             IEnvelope _IEnvelope = new Envelope();
             DataSet ds = new DataSet();
 
@@ -129,7 +129,7 @@ namespace TORSADEX.HR.HRIS.UX
                 String sequenceId = item.OwnerTableView.DataKeyValues[item.ItemIndex]["SEQ_NO"].ToString();
                 String periodId = item.OwnerTableView.DataKeyValues[item.ItemIndex]["CLP_ID"].ToString();
 
-                IBLEmployee _ibl = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee _ibl = SetupBLFactory.GetEmployee();
 
                  DataSet ds = (DataSet)_ibl.GetExpatriateByEmpIDAndSeqNo(_empId, Convert.ToInt32(sequenceId), periodId).GetMaster();
 
@@ -229,7 +229,7 @@ namespace TORSADEX.HR.HRIS.UX
                 String sequenceId = item.OwnerTableView.DataKeyValues[item.ItemIndex]["SEQ_NO"].ToString();
                 String periodId = item.OwnerTableView.DataKeyValues[item.ItemIndex]["CLP_ID"].ToString();
 
-                IBLEmployee _ibl = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee _ibl = SetupBLFactory.GetEmployee();
                 ExpatriatEmployeeSchema exp = new ExpatriatEmployeeSchema();
                 IEnvelope _envelop = new Envelope();
 
@@ -271,7 +271,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void BindEmpBasicInfo(string _empCode)
         {
 
-            IBLEmployee _ibl = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee _ibl = SetupBLFactory.GetEmployee();
             DataSet ds = (DataSet)_ibl.GetBasicInfoExpatriateEmp(_empCode).GetMaster();
             if (ds.Tables[0].Rows.Count > 0)
             {
@@ -307,7 +307,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         private void BindExpatriateHistory(string _empId)
         {
-            IBLEmployee _ibl = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee _ibl = SetupBLFactory.GetEmployee();
             IEnvelope _ienvelope = new Envelope();
             _ienvelope.SetMaster(_empId);
 
@@ -356,7 +356,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void SaveRecord()
         {
             int _success = 0;
-            IBLEmployee _ibl = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee _ibl = SetupBLFactory.GetEmployee();
             ExpatriatEmployeeSchema exp = new ExpatriatEmployeeSchema();
             IEnvelope _env = new Envelope();
 
@@ -515,7 +515,7 @@ namespace TORSADEX.HR.HRIS.UX
         private string SelectCurrentPeriod()
         {
             string _year = string.Empty;
-            IBLEmployee _ibl = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee _ibl = SetupBLFactory.GetEmployee();
             DataSet ds = (DataSet)_ibl.GetCurrentPeriodForExpatriate().GetMaster();
 
             if (ds.Tables[0].Rows.Count > 0)

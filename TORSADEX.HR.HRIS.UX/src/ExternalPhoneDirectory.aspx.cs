@@ -247,7 +247,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private void BindData()
         {
-            IBLPhoneDirectory obj = (IBLPhoneDirectory)EssBLFactory.GetPhoneDirectory();
+            IBLPhoneDirectory obj = EssBLFactory.GetPhoneDirectory();
             IEnvelope objEnvelope = new Envelope();
             string UserID = (string)CommonMethods.UserContext.UserID;
             objEnvelope.SetMaster(UserID);

@@ -107,7 +107,7 @@ namespace TORSADEX.HR.HRIS.UX
                     }
                     // The relation list is filled and preselected the same way as blood groups,
                     // keyed by RLA_ID.
-                    IBLEmpFamilyInfo oBlEmpFamilyInfo = (IBLEmpFamilyInfo)SetupBLFactory.GetEmpFamInfo();
+                    IBLEmpFamilyInfo oBlEmpFamilyInfo = SetupBLFactory.GetEmpFamInfo();
                     DataSet objEmpFamInfo = (DataSet)((IBLOperations)oBlEmpFamilyInfo).GetAll(RecordStatus.Active).GetMaster();                
                     if (objEmpFamInfo.Tables[0].Rows.Count > 0)
                     {
@@ -174,7 +174,7 @@ namespace TORSADEX.HR.HRIS.UX
                     if (lbltext.Text != string.Empty && lbltext.Text != null)
                         dtpcompliteServiceDate.SelectedDate = Convert.ToDateTime(lbltext.Text);
 
-                    IBLEmpFamilyInfo oBLEmpFamEmpCodeInfo = (IBLEmpFamilyInfo)SetupBLFactory.GetEmpFamInfo();
+                    IBLEmpFamilyInfo oBLEmpFamEmpCodeInfo = SetupBLFactory.GetEmpFamInfo();
                     // Employee codes come from GetEmpCODe, and the item value is the code itself,
                     // not an ID.
                     DataSet objEmpCode = (DataSet)oBLEmpFamEmpCodeInfo.GetEmpCODe(RecordStatus.Active).GetMaster();
@@ -272,7 +272,7 @@ namespace TORSADEX.HR.HRIS.UX
                             }
                         }
                     }
-                    IBLEmpFamilyInfo oBlEmpFamilyInfo = (IBLEmpFamilyInfo)SetupBLFactory.GetEmpFamInfo();
+                    IBLEmpFamilyInfo oBlEmpFamilyInfo = SetupBLFactory.GetEmpFamInfo();
                     DataSet objEmpFamInfo = (DataSet)((IBLOperations)oBlEmpFamilyInfo).GetAll(RecordStatus.Active).GetMaster();
                     if (objEmpFamInfo.Tables[0].Rows.Count > 0)
                     {
@@ -315,7 +315,7 @@ namespace TORSADEX.HR.HRIS.UX
                         }
                     }
 
-                    IBLEmpFamilyInfo oBLEmpFamEmpCodeInfo = (IBLEmpFamilyInfo)SetupBLFactory.GetEmpFamInfo();
+                    IBLEmpFamilyInfo oBLEmpFamEmpCodeInfo = SetupBLFactory.GetEmpFamInfo();
                     DataSet objEmpCode = (DataSet)oBLEmpFamEmpCodeInfo.GetEmpCODe(RecordStatus.Active).GetMaster();
                     if (objEmpCode.Tables[0].Rows.Count > 0)
                     {

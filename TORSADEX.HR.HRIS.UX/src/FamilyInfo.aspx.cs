@@ -325,7 +325,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void GetCity()
         {
-            IBLOperations _bltng = (IBLOperations)SetupBLFactory.GetCity();
+            IBLOperations _bltng = SetupBLFactory.GetCity();
             IEnvelope _env = new Envelope();
             DataSet dsInfo = (DataSet)_bltng.GetAll(RecordStatus.Active).GetMaster();
             if (dsInfo.Tables[0].Rows.Count > 0)

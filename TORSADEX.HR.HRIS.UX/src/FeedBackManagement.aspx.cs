@@ -103,7 +103,7 @@ namespace TORSADEX.HR.HRIS.UX
         #region Search Criteria
         private void SearchCriteria()
         {
-            IBLFeedback _blFeedback = (IBLFeedback)EssBLFactory.GetFeedback();
+            IBLFeedback _blFeedback = EssBLFactory.GetFeedback();
             IEnvelope _feedbackEnv = new Envelope();
             DataSet ds = new DataSet();
             Microsoft.Practices.EnterpriseLibrary.Data.Database db;

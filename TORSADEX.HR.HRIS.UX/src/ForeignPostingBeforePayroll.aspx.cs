@@ -98,7 +98,7 @@ namespace TORSADEX.HR.HRIS.UX
             bool isLoanDBR = false;
             bool isLimitAmount = false;
 
-            IBLLeaveFormDetail lvDetail = (IBLLeaveFormDetail)EssBLFactory.GetLeaveFormDetail();
+            IBLLeaveFormDetail lvDetail = EssBLFactory.GetLeaveFormDetail();
             IEnvelope lvEnv = new Envelope();
             LeaveFormDetailSchema lvDtlSchema = new LeaveFormDetailSchema();
 
@@ -107,13 +107,13 @@ namespace TORSADEX.HR.HRIS.UX
 
             // The template's field rows give both the caption used in error messages and the index
             // of each loan field in myArray.
-            IBLWFTemplate wfTemplateController = (IBLWFTemplate)WFBLFactory.GetWFTemplate();
+            IBLWFTemplate wfTemplateController = WFBLFactory.GetWFTemplate();
             IEnvelope wfTemplateEnvolpe = new Envelope();
             wfTemplateEnvolpe.SetMaster(lblTmpId.Text);
             DataSet dsWfTemplate = (DataSet)wfTemplateController.GetFieldsDataByTmpID(wfTemplateEnvolpe).GetMaster();
             if (dsWfTemplate.Tables[0].Rows.Count > 0)
             {
-                IBLWF wfController = (IBLWF)WFBLFactory.GetWF();
+                IBLWF wfController = WFBLFactory.GetWF();
                 WFSchema wfSchema = new WFSchema();
                 IEnvelope wfEnvolpe = new Envelope();
                 wfSchema.WorkFlowID = lblWFId.Text;

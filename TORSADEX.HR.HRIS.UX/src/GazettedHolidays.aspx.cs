@@ -88,8 +88,8 @@ using System.Web.Services;
 // reset fields
         public void Refresh()
         {
-            IBLOffDays blo = (IBLOffDays)SetupBLFactory.GetOffDaysSetup();
-            IBLCalenderPeriod bl = (IBLCalenderPeriod)SetupBLFactory.GetCalenderPeriod();
+            IBLOffDays blo = SetupBLFactory.GetOffDaysSetup();
+            IBLCalenderPeriod bl = SetupBLFactory.GetCalenderPeriod();
            
             IEnvelope env = new Envelope();
             env.SetMaster(rdc_Calender_Period.SelectedValue);
@@ -202,10 +202,10 @@ using System.Web.Services;
 
             DateTime gazettedDate = DateTime.Now;
             string gazettedString;
-            IBLOffDays blgo = (IBLOffDays)SetupBLFactory.GetOffDaysSetup();
+            IBLOffDays blgo = SetupBLFactory.GetOffDaysSetup();
             DataSet dsgazetedResult = (DataSet)blgo.SelectGazettedById().GetMaster();
 
-            IBLCalenderPeriod bl = (IBLCalenderPeriod)SetupBLFactory.GetCalenderPeriod();
+            IBLCalenderPeriod bl = SetupBLFactory.GetCalenderPeriod();
             IEnvelope env = new Envelope();
 
             CalenderPeriodSchema cal = new CalenderPeriodSchema();
@@ -379,7 +379,7 @@ using System.Web.Services;
                         }
                     }
 
-                    IBLOffDays bl = (IBLOffDays)SetupBLFactory.GetOffDaysSetup();
+                    IBLOffDays bl = SetupBLFactory.GetOffDaysSetup();
 
 
 
@@ -430,7 +430,7 @@ using System.Web.Services;
 //populate calender period
             private void PopulateCalenderPeriod()
             {
-                IBLCalenderPeriod bl = (IBLCalenderPeriod)SetupBLFactory.GetCalenderPeriod();
+                IBLCalenderPeriod bl = SetupBLFactory.GetCalenderPeriod();
                 _dsCalenderPeriod = (DataSet)bl.GetCurrentPeriod().GetMaster();
                 rdc_Calender_Period.DataSource = _dsCalenderPeriod.Tables[0];
                 rdc_Calender_Period.DataTextField = "CLP_DESCRIPTION";

@@ -576,7 +576,7 @@ namespace TORSADEX.HR.HRIS.UX
         
         private void DeleteRecord()
         {
-            IBLGender _IBLGender = (IBLGender)SetupBLFactory.GetGender();
+            IBLGender _IBLGender = SetupBLFactory.GetGender();
             IEnvelope _envelope = new Envelope();
             HRMSSynlogSchema SyncSchema = new HRMSSynlogSchema();
             SyncSchema.HSL_Isyncid = CommonMethods.getMaxSyncID();
@@ -621,7 +621,7 @@ namespace TORSADEX.HR.HRIS.UX
             // Both fields are checked for invalid characters before anything is built or saved.
             Utilities.CheckInvalidCharacters(GEN_CODE.Text);
             Utilities.CheckInvalidCharacters(GEN_TITLE.Text);
-            IBLGender _IBLGender = (IBLGender)SetupBLFactory.GetGender();
+            IBLGender _IBLGender = SetupBLFactory.GetGender();
            
             GenderrSchema _Row = new GenderrSchema();
             HRMSSynlogSchema SyncSchema = new HRMSSynlogSchema();

@@ -264,7 +264,7 @@ namespace TORSADEX.HR.HRIS.UX
 		private void BindData(string empid)
 		{
 			string criteria = string.Empty;
-			IBLTrainingFeedBack Tfb = (IBLTrainingFeedBack)TndBLFactory.GetTrainingFeedBack();
+			IBLTrainingFeedBack Tfb = TndBLFactory.GetTrainingFeedBack();
 
 			DataSet ds3 = (DataSet)Tfb.GetHRASFFormByCalendarID(ddlCourseCalender.SelectedValue).GetMaster();
 			if (ds3.Tables[0].Rows.Count > 0)
@@ -454,7 +454,7 @@ namespace TORSADEX.HR.HRIS.UX
 		private void GetCalenderCoursesByCourseId(string _crsId)
 		{
 			ddlCourseCalender.Items.Clear();
-			IBLRecommendation training = (IBLRecommendation)TndBLFactory.GetRecommendation();
+			IBLRecommendation training = TndBLFactory.GetRecommendation();
 			IEnvelope env = new Envelope();
 
 			DataSet ds = (DataSet)training.GetAllCalenderByActiveCourseId(_crsId).GetMaster();
@@ -467,7 +467,7 @@ namespace TORSADEX.HR.HRIS.UX
 		}
 		private void GetAllActiveCourse()
 		{
-			IBLCourse crs = (IBLCourse)SetupBLFactory.GetCourse();
+			IBLCourse crs = SetupBLFactory.GetCourse();
 			IEnvelope env = new Envelope();
 
 			DataSet ds = (DataSet)crs.GetAllActiveCourses().GetMaster();
@@ -494,7 +494,7 @@ namespace TORSADEX.HR.HRIS.UX
 		private void GetEmployee()
 		{
 			ddlEmployee.Items.Clear();
-			IBLTrainingFeedBack Tfb = (IBLTrainingFeedBack)TndBLFactory.GetTrainingFeedBack();
+			IBLTrainingFeedBack Tfb = TndBLFactory.GetTrainingFeedBack();
 			DataSet dsEmp = (DataSet)Tfb.GetEmployeeByCalendarID(ddlCourseCalender.SelectedValue).GetMaster();
 
 			ddlEmployee.DataSource = dsEmp.Tables[0];
@@ -508,7 +508,7 @@ namespace TORSADEX.HR.HRIS.UX
 		{
 			int Result = 0;
 
-			IBLTrainingFeedBack tfb = (IBLTrainingFeedBack)TndBLFactory.GetTrainingFeedBack();
+			IBLTrainingFeedBack tfb = TndBLFactory.GetTrainingFeedBack();
 			TrainingFeedBackSchema tfbschema = new TrainingFeedBackSchema();
 			IEnvelope env = new Envelope();
 

@@ -92,7 +92,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void GetCandidates()
         {
-            IBLEmployee employeeBL = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee employeeBL = SetupBLFactory.GetEmployee();
             IEnvelope envelope = new Envelope();
             DataSet dsEmployee = new DataSet();
             dsEmployee = (DataSet)(employeeBL.GetAllDataByTables().GetMaster());

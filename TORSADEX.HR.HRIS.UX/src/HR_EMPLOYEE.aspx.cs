@@ -178,7 +178,7 @@ namespace TORSADEX.HR.HRIS.UX
                     ImageButton CancelLink = (ImageButton)dataItem["Action"].FindControl("lnkCancelEFI");
                     try
                     {
-                        IBLEmpFamilyInfo objSetupBL = (IBLEmpFamilyInfo)SetupBLFactory.GetEmpFamInfo();
+                        IBLEmpFamilyInfo objSetupBL = SetupBLFactory.GetEmpFamInfo();
                         IEnvelope objEnvelope = new Envelope();
                         EmpFamilyInfoSchema objFamInfo = new EmpFamilyInfoSchema();
                         int iresult = 0;
@@ -254,7 +254,7 @@ namespace TORSADEX.HR.HRIS.UX
                             objHRMSSynclog.HSL_Approve = 1;
                             objHRMSSynclog.HSL_Reject = 0;
                             int Syncresult = 0;
-                            IBLHRMSSynlog objHRMSSynclogBL = (IBLHRMSSynlog)SetupBLFactory.GetHRMSSynclog();
+                            IBLHRMSSynlog objHRMSSynclogBL = SetupBLFactory.GetHRMSSynclog();
                             IEnvelope oEnv = new Envelope();
 
                             oEnv.SetMaster(objHRMSSynclog);
@@ -323,7 +323,7 @@ namespace TORSADEX.HR.HRIS.UX
                         gItem = (GridDataItem)e.Item;
                         EmployeeID = gItem.OwnerTableView.DataKeyValues[gItem.ItemIndex]["EMP_ID"].ToString();
                         SequenceNumber = gItem.OwnerTableView.DataKeyValues[gItem.ItemIndex]["EFI_SEQUENCENO"].ToString();
-                        IBLEmpFamilyInfo objSetupBL = (IBLEmpFamilyInfo)SetupBLFactory.GetEmpFamInfo();
+                        IBLEmpFamilyInfo objSetupBL = SetupBLFactory.GetEmpFamInfo();
                         IEnvelope objEnvelope = new Envelope();
                         EmpFamilyInfoSchema objFamInfo = new EmpFamilyInfoSchema();
                         try
@@ -354,7 +354,7 @@ namespace TORSADEX.HR.HRIS.UX
                             objHRMSSynclog.HSL_Approve = 1;
                             objHRMSSynclog.HSL_Reject = 0;
                             int Syncresult = 0;
-                            IBLHRMSSynlog objHRMSSynclogBL = (IBLHRMSSynlog)SetupBLFactory.GetHRMSSynclog();
+                            IBLHRMSSynlog objHRMSSynclogBL = SetupBLFactory.GetHRMSSynclog();
                             IEnvelope oEnv = new Envelope();
 
                             oEnv.SetMaster(objHRMSSynclog);
@@ -399,7 +399,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                             try
                             {
-                                IBLEmpFamilyInfo objSetupBL = (IBLEmpFamilyInfo)SetupBLFactory.GetEmpFamInfo();
+                                IBLEmpFamilyInfo objSetupBL = SetupBLFactory.GetEmpFamInfo();
                                 IEnvelope objEnvelope = new Envelope();
                                 EmpFamilyInfoSchema objFamInfo = new EmpFamilyInfoSchema();
                                 int iresult = 0;
@@ -481,7 +481,7 @@ namespace TORSADEX.HR.HRIS.UX
                                 objHRMSSynclog.HSL_Approve = 1;
                                 objHRMSSynclog.HSL_Reject = 0;
                                 int Syncresult = 0;
-                                IBLHRMSSynlog objHRMSSynclogBL = (IBLHRMSSynlog)SetupBLFactory.GetHRMSSynclog();
+                                IBLHRMSSynlog objHRMSSynclogBL = SetupBLFactory.GetHRMSSynclog();
                                 IEnvelope oEnv = new Envelope();
 
                                 oEnv.SetMaster(objHRMSSynclog);

@@ -37,7 +37,7 @@ namespace TORSADEX.HR.HRIS.UX
 
 
             IBLGenLetters objBLLetters = EmailsBLFactory.GetGenLettersBL() as IBLGenLetters;
-            IBLReportTemplate objTemblt = CorespondenceBLFactory.GetReportTemplate() as IBLReportTemplate;
+            IBLReportTemplate objTemblt = CorespondenceBLFactory.GetReportTemplate();
 
             IEnvelope objEnvMain = new Envelope();
 
@@ -291,7 +291,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 ddlLocation.Items.Insert(0, new RadComboBoxItem("Please Select ", "0"));
 
-                IBLJobDescription objjbsc = (IBLJobDescription)ProfileBLFactory.GetJobDescription();
+                IBLJobDescription objjbsc = ProfileBLFactory.GetJobDescription();
                 objEnvCategory = new Envelope();
                 DataSet dsJDTitle = (DataSet)objjbsc.GetAllActiveJD().GetMaster();
                 ddlJobPosition.DataSource = dsJDTitle.Tables[0];
@@ -395,7 +395,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void PopulateJobPosition()
         {
             ddlJobPosition1.Items.Clear();
-            IBLRequest objBLRequest = (IBLRequest)RecruitmentBLFactory.GetRequest();
+            IBLRequest objBLRequest = RecruitmentBLFactory.GetRequest();
 
             DataSet ds = (DataSet)objBLRequest.GetCurrentPublishedAndHasCandidate().GetMaster();
             ddlJobPosition1.DataSource = ds.Tables[0];
@@ -408,7 +408,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         private void PopulateTemplates()
         {
-            IBLReportTemplate objBLTemplate = CorespondenceBLFactory.GetReportTemplate() as IBLReportTemplate;
+            IBLReportTemplate objBLTemplate = CorespondenceBLFactory.GetReportTemplate();
             DataSet ds = objBLTemplate.GetAll(RecordStatus.All).GetMaster() as DataSet;
 
             ds.Tables[0].Rows.Add(new object[] { 1 });
@@ -565,7 +565,7 @@ namespace TORSADEX.HR.HRIS.UX
                 {
                     throw new Exception("Your are not authorize to reject record");
                 }
-                IBLEmployee objBLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee objBLEmployee = SetupBLFactory.GetEmployee();
                 int result = objBLEmployee.RejectPendingEmployees(Request.QueryString["emp_code"]);
                 if (result == 1)
                 {
@@ -624,8 +624,8 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void GenerateAssessmentSchedule(int _assessmentForm)
         {
-            IBLModule ObjBLMod = SetupBLFactory.GetModule() as IBLModule;
-            IBLAssessmentPlan objBLAssessmentPlan = PerformanceBLFactory.GetAssessmentPlan() as IBLAssessmentPlan;
+            IBLModule ObjBLMod = SetupBLFactory.GetModule();
+            IBLAssessmentPlan objBLAssessmentPlan = PerformanceBLFactory.GetAssessmentPlan();
             IEnvelope objEnvMain = new Envelope();
             IEnvelope objEnvExists = new Envelope();
             string _NewHireTypeTitle = "Joining";
@@ -649,7 +649,7 @@ namespace TORSADEX.HR.HRIS.UX
                 #endregion
 
                 #region Module
-                IBLModule ObjModule = SetupBLFactory.GetModule() as IBLModule;
+                IBLModule ObjModule = SetupBLFactory.GetModule();
 
                 IEnvelope objEnv = new Envelope();
                 objEnv.SetMaster("PRFM");

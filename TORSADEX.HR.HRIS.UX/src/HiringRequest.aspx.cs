@@ -193,7 +193,7 @@ public class HiringRequest : BaseClass
     }
     protected void SaveChanges_Click(object sender, EventArgs e)
     {
-        IBLRequest objBLRequest = (IBLRequest)RecruitmentBLFactory.GetRequest();
+        IBLRequest objBLRequest = RecruitmentBLFactory.GetRequest();
         RequestSchema Data = new RequestSchema();
         IEnvelope env = new Envelope();
         int Result = 0;
@@ -493,7 +493,7 @@ public class HiringRequest : BaseClass
     }
     protected void ddlJobPostions_SelectedIndexChanged(object o, Telerik.Web.UI.RadComboBoxSelectedIndexChangedEventArgs e)
     {
-        IBLJobDescription objBLJD = (IBLJobDescription)ProfileBLFactory.GetJobDescription();
+        IBLJobDescription objBLJD = ProfileBLFactory.GetJobDescription();
 
         if (ddlJobPostions.SelectedIndex > 0)
         {
@@ -569,7 +569,7 @@ public class HiringRequest : BaseClass
     #region Methods
     private void GetWorkFlow()
     {
-        IBLWF objWFBL = (IBLWF)WFBLFactory.GetWF();
+        IBLWF objWFBL = WFBLFactory.GetWF();
         DataSet ds = objWFBL.GetWFByEntityID(1).GetMaster() as DataSet;
         ddlWorkFlow.DataSource = ds;
         ddlWorkFlow.DataTextField = "WF_TITLE";
@@ -667,7 +667,7 @@ public class HiringRequest : BaseClass
         DisableWFActions();  // Set Default Properties for Buttons Disable
 
         //Get WF ID  , By Request ID
-        IBLRequest objBL = (IBLRequest)RecruitmentBLFactory.GetRequest();
+        IBLRequest objBL = RecruitmentBLFactory.GetRequest();
 
         string WfId = objBL.GetWFByRequestID(_requestID);
         if (WfId != null && WfId != string.Empty)
@@ -1221,7 +1221,7 @@ public class HiringRequest : BaseClass
     private void BindData(string id)
         {
             lblReq_id.Text = id;
-            IBLRequest objRequestBL = (IBLRequest)RecruitmentBLFactory.GetRequest();
+            IBLRequest objRequestBL = RecruitmentBLFactory.GetRequest();
             IEnvelope envReq = new Envelope();
             if (!string.IsNullOrEmpty(id))
             {
@@ -1443,7 +1443,7 @@ public class HiringRequest : BaseClass
             RDC_SECTION.DataBind();
             RDC_SECTION.Items.Insert(0, new RadComboBoxItem("Please Select", "0"));
            
-            IBLJobDescription objBLJobDescription = (IBLJobDescription)ProfileBLFactory.GetJobDescription();
+            IBLJobDescription objBLJobDescription = ProfileBLFactory.GetJobDescription();
             env = new Envelope();
             if(dsJobs == null)
             {
@@ -2235,7 +2235,7 @@ public class HiringRequest : BaseClass
                         throw new Exception ("Can not be Published; Current Request is not Approved yet");
                 }
 
-                IBLRequest objBLRequest = (IBLRequest)RecruitmentBLFactory.GetRequest();
+                IBLRequest objBLRequest = RecruitmentBLFactory.GetRequest();
                 RequestSchema Data = new RequestSchema();
                 IEnvelope env = new Envelope();
                 if (!TXT_REQUESTID.Text.Equals("Auto"))
@@ -2418,12 +2418,12 @@ public class HiringRequest : BaseClass
             else
             {
                 IBLOperations objBLOperations = SetupBLFactory.GetWJCompany();
-                IBLRequest objBLRequest = (IBLRequest)RecruitmentBLFactory.GetRequest();
-                IBLJDSkills objBLJDSkills = (IBLJDSkills)ProfileBLFactory.GetJDSkills();
+                IBLRequest objBLRequest = RecruitmentBLFactory.GetRequest();
+                IBLJDSkills objBLJDSkills = ProfileBLFactory.GetJDSkills();
                 IBLSkills objBLSkills = (IBLSkills)SetupBLFactory.GetSkills();
-                IBLJDQualification objBLJDQualification = (IBLJDQualification)ProfileBLFactory.GetJDQualification();
+                IBLJDQualification objBLJDQualification = ProfileBLFactory.GetJDQualification();
                 IBLJDLanguage objBLJDLanguage = (IBLJDLanguage)ProfileBLFactory.GetJDLanguage();
-                IBLJDSection objBLJDSectionDetail = (IBLJDSection)ProfileBLFactory.GetJDSection();
+                IBLJDSection objBLJDSectionDetail = ProfileBLFactory.GetJDSection();
                 int returnResult = 0;
 
                 string remarks = string.Empty;
@@ -2506,7 +2506,7 @@ public class HiringRequest : BaseClass
            }
                 if (retVal != "0")
                 {
-                    IBLRequest objRequestBL = (IBLRequest)RecruitmentBLFactory.GetRequest();
+                    IBLRequest objRequestBL = RecruitmentBLFactory.GetRequest();
                     RequestSchema Data = new RequestSchema();
                     IEnvelope env = new Envelope();
                     int i = 0;
@@ -2547,7 +2547,7 @@ public class HiringRequest : BaseClass
         {
             int result = 0;
             Int32 currStage;
-            IBLRequest objBLRequest = (IBLRequest)RecruitmentBLFactory.GetRequest();
+            IBLRequest objBLRequest = RecruitmentBLFactory.GetRequest();
             RequestSchema Data = new RequestSchema();
             IEnvelope env = new Envelope();
             if (TXT_REQUESTID.Text.Equals("Auto"))
@@ -2661,7 +2661,7 @@ public class HiringRequest : BaseClass
         private void MarkJobRequestAsHired(string _reqId)
         {
             int result = 0;
-            IBLRequest objBLRequest = (IBLRequest)RecruitmentBLFactory.GetRequest();
+            IBLRequest objBLRequest = RecruitmentBLFactory.GetRequest();
             RequestSchema Data = new RequestSchema();
             IEnvelope env = new Envelope();
             Int32 hiredStatus = 0;

@@ -355,7 +355,7 @@ namespace TORSADEX.HR.HRIS.UX
 
             #region Calander Period
 
-            IBLCalenderPeriod _iblCalenderPeriod = (IBLCalenderPeriod)SetupBLFactory.GetCalenderPeriod();
+            IBLCalenderPeriod _iblCalenderPeriod = SetupBLFactory.GetCalenderPeriod();
             // The period that contains fromDate becomes the off-day period. If no row or no CLP_ID
             // is found, _startclpid keeps its previous value.
             DataSet _dsPeriodAndStartDateByDate = (DataSet)_iblCalenderPeriod.GetPeriodAndStartDateByDate(fromDate).GetMaster();
@@ -400,7 +400,7 @@ namespace TORSADEX.HR.HRIS.UX
                     _envelope.SetMaster(_offday);
                 }
 
-               IBLOffDays _iblOffDays = (IBLOffDays)SetupBLFactory.GetOffDaysSetup();
+               IBLOffDays _iblOffDays = SetupBLFactory.GetOffDaysSetup();
 
                 DataSet _dsOffDays = (DataSet)_iblOffDays.getOffDaysCount(_envelope).GetMaster();
 
@@ -461,7 +461,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 DateTime _from = Convert.ToDateTime(_FromDate);
                 DateTime _to = Convert.ToDateTime(_ToDate);
-                IBLLeaveFormDetail _iblleaveform = (IBLLeaveFormDetail)EssBLFactory.GetLeaveFormDetail();
+                IBLLeaveFormDetail _iblleaveform = EssBLFactory.GetLeaveFormDetail();
                 IEnvelope _envelope = new Envelope();
                 LeaveFormDetailSchema _leavedetail = new LeaveFormDetailSchema();
                 int gap =0;
@@ -562,7 +562,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 DateTime _from = Convert.ToDateTime(_FromDate);
                 DateTime _to = Convert.ToDateTime(_ToDate);
-                IBLLeaveFormDetail _iblleaveform = (IBLLeaveFormDetail)EssBLFactory.GetLeaveFormDetail();
+                IBLLeaveFormDetail _iblleaveform = EssBLFactory.GetLeaveFormDetail();
                 IEnvelope _envelope = new Envelope();
                 LeaveFormDetailSchema _leavedetail = new LeaveFormDetailSchema();
                 int gap = 0;
@@ -684,7 +684,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void FillFieldValues(ListControl _list, string _tmpId, string _fldId, int n)
         {
-            IBLWFTemplate _bl = (IBLWFTemplate)WFBLFactory.GetWFTemplate();
+            IBLWFTemplate _bl = WFBLFactory.GetWFTemplate();
             DataSet _ds = (DataSet)_bl.GetFieldValuesByTmpIDAndFldID(_tmpId, _fldId).GetMaster();
             string _saved = SavedFieldValue(n);
             foreach (DataRow dr in _ds.Tables[0].Rows)
@@ -761,7 +761,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// <summary>Leave types of the leave view: the description shown, the LT_ID kept.</summary>
         private void CreateDropDown(TableRow tr, TableCell tc, string _caption, int _requirefield, string _colname, string _colDataType, string _viewName, int n)
         {
-            IBLWFTemplate _bl = (IBLWFTemplate)WFBLFactory.GetWFTemplate();
+            IBLWFTemplate _bl = WFBLFactory.GetWFTemplate();
             DataSet ds = (DataSet)_bl.GetSystemFieldsData(_colname, _viewName, string.Empty).GetMaster();
             AddLookupDropDown(tr, tc, _caption, _requirefield, ds, "LT_DESCRIPTION", "LT_ID", n);
         }

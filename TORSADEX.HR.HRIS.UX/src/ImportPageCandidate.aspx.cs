@@ -193,7 +193,7 @@ namespace TORSADEX.HR.HRIS.UX
                
                                 if (intcndID > intcndID2)
                                 {
-                                    IBLCandidate BLayerCandidate = (IBLCandidate)RecruitmentBLFactory.GetCandidate();
+                                    IBLCandidate BLayerCandidate = RecruitmentBLFactory.GetCandidate();
                                     strcndID = Guid.NewGuid().ToString();
                                     
 
@@ -211,7 +211,7 @@ namespace TORSADEX.HR.HRIS.UX
                                             dtTable.DefaultView.RowFilter = "NO = " + cndID;
                                             dtTable = dtTable.DefaultView.ToTable();
 
-                                            IBLCandidate BLayerTable = (IBLCandidate)RecruitmentBLFactory.GetCandidate();
+                                            IBLCandidate BLayerTable = RecruitmentBLFactory.GetCandidate();
                                             IEnvelope enTable = new Envelope();
                                             enTable.SetMaster(dtTable);
 
@@ -224,7 +224,7 @@ namespace TORSADEX.HR.HRIS.UX
                                                     dtTable.DefaultView.RowFilter = "NO = " + cndID;
                                                     dtTable = dtTable.DefaultView.ToTable();
 
-                                                    IBLCandidate BLayerTable1 = (IBLCandidate)RecruitmentBLFactory.GetCandidate();
+                                                    IBLCandidate BLayerTable1 = RecruitmentBLFactory.GetCandidate();
                                                     IEnvelope enTable1 = new Envelope();
                                                     enTable1.SetMaster(dtTable);
 
@@ -238,7 +238,7 @@ namespace TORSADEX.HR.HRIS.UX
                                                         dtTable.DefaultView.RowFilter = "NO = " + cndID;
                                                         dtTable = dtTable.DefaultView.ToTable();
 
-                                                        IBLCandidate BLayerTable2 = (IBLCandidate)RecruitmentBLFactory.GetCandidate();
+                                                        IBLCandidate BLayerTable2 = RecruitmentBLFactory.GetCandidate();
                                                         IEnvelope enTable2 = new Envelope();
                                                         enTable2.SetMaster(dtTable);
 
@@ -253,7 +253,7 @@ namespace TORSADEX.HR.HRIS.UX
                                                     else
                                                     {
                                                        
-                                                        IBLCandidate BLayerTable6 = (IBLCandidate)RecruitmentBLFactory.GetCandidate();
+                                                        IBLCandidate BLayerTable6 = RecruitmentBLFactory.GetCandidate();
                                                         rows2 = BLayerTable6.DelImportCandidateQual(strcndID);
 
                                                         Utilities.SetMessage(lblMessage, "There is an error to save Candidate Qualification Record", MessageType.Information);
@@ -265,7 +265,7 @@ namespace TORSADEX.HR.HRIS.UX
                                                 else
                                                 {
                                                     
-                                                    IBLCandidate BLayerTable5 = (IBLCandidate)RecruitmentBLFactory.GetCandidate();
+                                                    IBLCandidate BLayerTable5 = RecruitmentBLFactory.GetCandidate();
                                                     rows1 = BLayerTable5.DelImportCandidateExp(strcndID);
 
                                                     Utilities.SetMessage(lblMessage, "There is an error to save Candidate Experience Record", MessageType.Information);
@@ -276,7 +276,7 @@ namespace TORSADEX.HR.HRIS.UX
                                             }
                                             else
                                             {
-                                                IBLCandidate BLayerTable4 = (IBLCandidate)RecruitmentBLFactory.GetCandidate();
+                                                IBLCandidate BLayerTable4 = RecruitmentBLFactory.GetCandidate();
                                                 rows = BLayerTable4.DelImportCandidate(strcndID);
 
                                                 Utilities.SetMessage(lblMessage, "There is an error to save Candidate Record", MessageType.Information);
@@ -289,7 +289,7 @@ namespace TORSADEX.HR.HRIS.UX
                                     }
                                     catch (Exception ex)
                                     {
-                                        IBLCandidate BLayerTable7 = (IBLCandidate)RecruitmentBLFactory.GetCandidate();
+                                        IBLCandidate BLayerTable7 = RecruitmentBLFactory.GetCandidate();
                                         BLayerTable7.DelImportCandidateQual(strcndID);
                                         BLayerTable7.DelImportCandidateExp(strcndID);
                                         BLayerTable7.DelImportCandidate(strcndID);

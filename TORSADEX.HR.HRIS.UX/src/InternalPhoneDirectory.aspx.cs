@@ -222,7 +222,7 @@ namespace TORSADEX.HR.HRIS.UX
                     if (!CheckAdminGroup(CommonMethods.UserContext.EmployeeID))
                         throw new Exception("Your are not authorize to edit record");
 
-                    IBLEmployee _Emp = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee _Emp = SetupBLFactory.GetEmployee();
                     IEnvelope _env = new TORSADEX.HR.HRIS.CORE.Envelope();
                     EmployeeSchema _table = new EmployeeSchema();
                     HRMSSynlogSchema _tblHRMSSynlog = new HRMSSynlogSchema();
@@ -280,7 +280,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private bool CheckAdminGroup(string EMP_ID)
         {
-            IBLEmployeeGroup _empgroup = (IBLEmployeeGroup)SetupBLFactory.GetEmployeeGroup();
+            IBLEmployeeGroup _empgroup = SetupBLFactory.GetEmployeeGroup();
             IEnvelope _envelope = new Envelope();
             _envelope.SetMaster(EMP_ID);
             DataSet ds = (DataSet)_empgroup.GetAdminGroupEmployeeByID(_envelope).GetMaster();
@@ -471,7 +471,7 @@ namespace TORSADEX.HR.HRIS.UX
                 sb.Append("EMP.EMP_EXT='" + EscapeSql(txtExt.Text) + "' AND ");
             }
 
-            IBLEmployee _Emp = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee _Emp = SetupBLFactory.GetEmployee();
             IEnvelope _env = new TORSADEX.HR.HRIS.CORE.Envelope();
             _env.SetMaster(sb.ToString());
             DataSet ds = (DataSet)_Emp.GetSelectInternalEmployeePhoneDirectory(_env).GetMaster();

@@ -50,7 +50,7 @@ namespace TORSADEX.HR.HRIS.UX
             try
             {
                 JobOfferSchema _jobOfferSchema = new JobOfferSchema();
-                IBLJobOffer _iblJobOffer = RecruitmentBLFactory.GetJobOffer() as IBLJobOffer;
+                IBLJobOffer _iblJobOffer = RecruitmentBLFactory.GetJobOffer();
                 IEnvelope _envelope = new Envelope();
                 Button _btn = (Button)sender;
                 if (_btn.ID == "btnApproverYes")                
@@ -107,7 +107,7 @@ namespace TORSADEX.HR.HRIS.UX
             try
             {
                 JobOfferSchema _jobOfferSchema = new JobOfferSchema();
-                IBLJobOffer _iblJobOffer = RecruitmentBLFactory.GetJobOffer() as IBLJobOffer;
+                IBLJobOffer _iblJobOffer = RecruitmentBLFactory.GetJobOffer();
                 IEnvelope _envelope = new Envelope();
                 Button _btn = (Button)sender;
                 if (_btn.ID == "btnCandidateYes")
@@ -201,7 +201,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             if (ddlApplicant.SelectedIndex > 0)
             {
-                IBLJobOffer _iblJobOff = RecruitmentBLFactory.GetJobOffer() as IBLJobOffer;
+                IBLJobOffer _iblJobOff = RecruitmentBLFactory.GetJobOffer();
                 IEnvelope _envlp = new Envelope();
                 _envlp.SetMaster(ddlApplicant.SelectedValue);
 
@@ -447,7 +447,7 @@ namespace TORSADEX.HR.HRIS.UX
             TXT_VACATIONS.Text = "0";
             TXT_GROSSSALARY.Text = "0";
                       
-            IBLJobOffer _iblJobOffer = RecruitmentBLFactory.GetJobOffer() as IBLJobOffer;
+            IBLJobOffer _iblJobOffer = RecruitmentBLFactory.GetJobOffer();
 
             txt_JobOfferID.Text = "Auto";
             txt_JobOfferID.ReadOnly = true;
@@ -474,7 +474,7 @@ namespace TORSADEX.HR.HRIS.UX
 
          private void PopulateApplicant()
          {
-             IBLCandidate _iblCand = RecruitmentBLFactory.GetCandidate() as IBLCandidate;
+             IBLCandidate _iblCand = RecruitmentBLFactory.GetCandidate();
              DataSet _dsCandidate = new DataSet();
              IEnvelope _envlp = new Envelope();
 
@@ -496,7 +496,7 @@ namespace TORSADEX.HR.HRIS.UX
 
          private void PopulateRequest()
          {
-             IBLRequest _iblReq = RecruitmentBLFactory.GetRequest() as IBLRequest;
+             IBLRequest _iblReq = RecruitmentBLFactory.GetRequest();
              DataSet _dsReq = new DataSet();
              IEnvelope _envlp = new Envelope();
 
@@ -514,7 +514,7 @@ namespace TORSADEX.HR.HRIS.UX
          private void PopulateJobPosition()
          {
              ddlJobPosition.Items.Clear();
-             IBLRequest _iblReq = RecruitmentBLFactory.GetRequest() as IBLRequest;
+             IBLRequest _iblReq = RecruitmentBLFactory.GetRequest();
              DataSet _dsReq = _iblReq.GetCurrentPublished().GetMaster() as DataSet;
              ddlJobPosition.DataSource = _dsReq.Tables[0];
              ddlJobPosition.DataTextField = "JD_TITLE";
@@ -529,7 +529,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             if (Request.QueryString["CNDID"] != null)
             {
-                IBLJobOffer _iblJobOffer = RecruitmentBLFactory.GetJobOffer() as IBLJobOffer;
+                IBLJobOffer _iblJobOffer = RecruitmentBLFactory.GetJobOffer();
                 IEnvelope _envelope = new Envelope();
                 _envelope.SetMaster(Request.QueryString["CNDID"]);
                 string selectvalue = Request.QueryString["CNDID"];
@@ -564,7 +564,7 @@ namespace TORSADEX.HR.HRIS.UX
                 {
                     if (ddlApplicant.SelectedIndex > 0)
                     {
-                        IBLJobOffer _iblJobOffer = RecruitmentBLFactory.GetJobOffer() as IBLJobOffer;
+                        IBLJobOffer _iblJobOffer = RecruitmentBLFactory.GetJobOffer();
                         IEnvelope _envelope = new Envelope();
 
                         _envelope.SetMaster(ddlApplicant.SelectedValue.ToString());
@@ -596,7 +596,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void GetJobPosition(int req)
         {
-            IBLRequest _iblReq = RecruitmentBLFactory.GetRequest() as IBLRequest;
+            IBLRequest _iblReq = RecruitmentBLFactory.GetRequest();
             IEnvelope _envelope = new Envelope();
             _envelope.SetMaster(req);
             DataSet _dsPosition = _iblReq.GetByReqID(_envelope).GetMaster() as DataSet;
@@ -686,7 +686,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void SaveRecord()
         {
             Utilities.CheckInvalidCharacters(txtCompensationDetail.Text);
-            IBLJobOffer _iblJobOffer = RecruitmentBLFactory.GetJobOffer() as IBLJobOffer;
+            IBLJobOffer _iblJobOffer = RecruitmentBLFactory.GetJobOffer();
             JobOfferSchema _jobOfferSchema = new JobOfferSchema();
             IEnvelope _envelope = new Envelope();
             int _outVal = 0;
@@ -828,7 +828,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             int _outVal = 0;
 
-            IBLCandidate _iblCandidate = RecruitmentBLFactory.GetCandidate() as IBLCandidate;
+            IBLCandidate _iblCandidate = RecruitmentBLFactory.GetCandidate();
             IEnvelope _envelope = new Envelope();
 
             CandidateSchema _schCandidate = new CandidateSchema();
@@ -861,7 +861,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void PopulateExpectedJoiningdate()
         {
-            IBLRequest _iblReq = RecruitmentBLFactory.GetRequest() as IBLRequest;
+            IBLRequest _iblReq = RecruitmentBLFactory.GetRequest();
             IEnvelope _envelope = new Envelope();
             if (ddlJobPosition.SelectedIndex > 0 && (ddlJobPosition.SelectedValue) != null)
             {
@@ -879,7 +879,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void DeleteRecord()
         {
-            IBLJobOffer _iblJobOffer = RecruitmentBLFactory.GetJobOffer() as IBLJobOffer;
+            IBLJobOffer _iblJobOffer = RecruitmentBLFactory.GetJobOffer();
             IEnvelope _envelope = new Envelope();
             JobOfferSchema _jobOfferSchema = new JobOfferSchema();
             int _outVal = 0;
@@ -967,7 +967,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void GetApplicant()
         {
-            IBLCandidate _iblCand = RecruitmentBLFactory.GetCandidate() as IBLCandidate;
+            IBLCandidate _iblCand = RecruitmentBLFactory.GetCandidate();
             IEnvelope _envelope = new Envelope();
 
             _envelope.SetMaster(ddlJobPosition.SelectedValue);
@@ -995,7 +995,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void GetDepartmentAndLocation(int ReqId)
         {
-            IBLRequest _iblReq = RecruitmentBLFactory.GetRequest() as IBLRequest;
+            IBLRequest _iblReq = RecruitmentBLFactory.GetRequest();
             IEnvelope _envelope = new Envelope();
             _envelope.SetMaster(ReqId);
             DataSet _dsPosition = _iblReq.GetByReqID(_envelope).GetMaster() as DataSet;
@@ -1013,7 +1013,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void GetReqID(string req_id)
         {            
-            IBLCandidate _iblCand = RecruitmentBLFactory.GetCandidate() as IBLCandidate;
+            IBLCandidate _iblCand = RecruitmentBLFactory.GetCandidate();
             IEnvelope _envelope = new Envelope();
 
             _envelope.SetMaster(req_id);
@@ -1036,7 +1036,7 @@ namespace TORSADEX.HR.HRIS.UX
         private int Generate_AppCallLetters(int TemplateId, string _ApplicantId, string _JobOfrId)
         {
             IBLGenLetters _iblGenLetters = EmailsBLFactory.GetGenLettersBL() as IBLGenLetters;
-            IBLReportTemplate _iblRepTemplt = CorespondenceBLFactory.GetReportTemplate() as IBLReportTemplate;
+            IBLReportTemplate _iblRepTemplt = CorespondenceBLFactory.GetReportTemplate();
             IEnvelope _objEnvelope = new Envelope();
             GenLettersSchema _LettersSchema = new GenLettersSchema();
             IEnvelope _envelope = new Envelope();
@@ -1128,7 +1128,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void PopulateTemplates()
         {            
-            IBLReportTemplate _iBLReportTemplate = CorespondenceBLFactory.GetReportTemplate() as IBLReportTemplate;
+            IBLReportTemplate _iBLReportTemplate = CorespondenceBLFactory.GetReportTemplate();
             DataSet _dsTemplates = _iBLReportTemplate.GetAll(RecordStatus.Active).GetMaster() as DataSet;
             
             _dsTemplates.Tables[0].Rows.Add(1);

@@ -208,7 +208,7 @@ public partial class ListPendingCandidates : BaseClass
     {
         Label lbl = (Label)Master.FindControl("LnkAnnouncement");
 
-        IBLAnnouncement _blAnn = (IBLAnnouncement)EssBLFactory.GetAnnouncement();
+        IBLAnnouncement _blAnn = EssBLFactory.GetAnnouncement();
 
         if (lbl != null)
         {
@@ -220,14 +220,14 @@ public partial class ListPendingCandidates : BaseClass
 
     private void Fetch(string deptTitle)
     {
-        IBLRequest _blRequest = (IBLRequest)RecruitmentBLFactory.GetRequest();
+        IBLRequest _blRequest = RecruitmentBLFactory.GetRequest();
         _dsPostedJobs = _blRequest.GetToFiveJobsByDepatment(deptTitle).GetMaster() as DataSet;
         rptPostedJobs.DataSource = _dsPostedJobs;
         rptPostedJobs.DataBind();
     }
     private void FetchCandidates()
     {
-        IBLContract _blContract = (IBLContract)RecruitmentBLFactory.GetContract();
+        IBLContract _blContract = RecruitmentBLFactory.GetContract();
         // Lists the pending candidates for the signed-in employee's EmployeeID. The result is kept
         // in ViewState so it survives postbacks.
         _dsCan = _blContract.GetPendingCandidates(CommonMethods.UserContext.EmployeeID).GetMaster() as DataSet;
@@ -301,7 +301,7 @@ public partial class ListPendingCandidates : BaseClass
         _dsRequestGrid.Clear();
         string filter = string.Empty;
         string searchText = string.Empty;
-        IBLRequest _blRequest = (IBLRequest)RecruitmentBLFactory.GetRequest();
+        IBLRequest _blRequest = RecruitmentBLFactory.GetRequest();
         DataSet _dsAllRequest = (DataSet)_blRequest.SeeAllRequests(searchText).GetMaster();
         foreach (DataRow dr in _dsAllRequest.Tables[0].Rows)
         {

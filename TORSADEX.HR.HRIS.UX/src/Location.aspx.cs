@@ -682,7 +682,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private void DeleteRecord()
         {
-            IBLLocation BL = (IBLLocation)SetupBLFactory.GetLocation();
+            IBLLocation BL = SetupBLFactory.GetLocation();
             HRMSSynlogSchema syn = new HRMSSynlogSchema();
 
             IEnvelope env = new Envelope();
@@ -746,7 +746,7 @@ namespace TORSADEX.HR.HRIS.UX
             Utilities.CheckInvalidCharacters(LOC_TITLE.Text);
             Utilities.CheckInvalidCharacters(LOC_ADDRESS.Text);
 
-            IBLLocation BL = (IBLLocation)SetupBLFactory.GetLocation();
+            IBLLocation BL = SetupBLFactory.GetLocation();
 
             LocationSchema loc = new LocationSchema();
             HRMSSynlogSchema syn = new HRMSSynlogSchema();

@@ -144,7 +144,7 @@ namespace TORSADEX.HR.HRIS.UX
                     }
 
 
-                    IBLEmployee objEmp = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee objEmp = SetupBLFactory.GetEmployee();
                     IEnvelope objUEnvelopepData = new Envelope();
                     objUEnvelopepData.SetMaster(CommonMethods.UserContext.UserID);
                     CommonMethods.UserContext.EmployeeID = objEmp.GetEmployeeByUserId(objUEnvelopepData);
@@ -160,7 +160,7 @@ namespace TORSADEX.HR.HRIS.UX
                     if (String.IsNullOrEmpty(name))
                         ((Dictionary<string, string>)System.Web.HttpContext.Current.Session["User"])["Name"] = CommonMethods.UserContext.EmployeeName;
 
-                    IBLCalenderPeriod objPeriod = (IBLCalenderPeriod)SetupBLFactory.GetCalenderPeriod();
+                    IBLCalenderPeriod objPeriod = SetupBLFactory.GetCalenderPeriod();
 
                     DataSet dsPeriod = (DataSet)objPeriod.GetActivePeriod().GetMaster();
 
@@ -181,7 +181,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                             #region extrafunctionality
 
-                            IBLEmployee emp1 = (IBLEmployee)SetupBLFactory.GetEmployee();
+                            IBLEmployee emp1 = SetupBLFactory.GetEmployee();
                             int inserted = emp1.GetnSetCurrentPeriod();
 
                             if (inserted <= 0)
@@ -223,7 +223,7 @@ namespace TORSADEX.HR.HRIS.UX
                             if (ConfigurationManager.AppSettings["ChangePasswordPolicys"] == "1")
                             {
 
-                                IBLChangePasswordPolicy objPwdData = (IBLChangePasswordPolicy)SetupBLFactory.GetChangePasswordPolicy();
+                                IBLChangePasswordPolicy objPwdData = SetupBLFactory.GetChangePasswordPolicy();
 
                                 DataSet dsPwdData = (DataSet)objPwdData.GetAll(RecordStatus.Active).GetMaster();
                                 if (dsPwdData.Tables[0].Rows.Count > 0)

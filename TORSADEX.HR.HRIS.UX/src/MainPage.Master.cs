@@ -198,7 +198,7 @@ public partial class MainPage : System.Web.UI.MasterPage
     private void GetNewAnnouncementsCount()
     {
         Label LnkAnnouncement = (Label)Master.FindControl("LnkAnnouncement");
-        IBLAnnouncement IBLAnnouncement = (IBLAnnouncement)EssBLFactory.GetAnnouncement();
+        IBLAnnouncement IBLAnnouncement = EssBLFactory.GetAnnouncement();
 
         if (LnkAnnouncement != null)
         {

@@ -840,7 +840,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         private int PopulateCalenderPeriod()
         {
-            IBLCalenderPeriod pBL = (IBLCalenderPeriod)SetupBLFactory.GetCalenderPeriod();
+            IBLCalenderPeriod pBL = SetupBLFactory.GetCalenderPeriod();
             int _num = pBL.GetPeriodByCurrentDate();
             return _num;
         }
@@ -953,7 +953,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void PopulateFunctionalTeamMember()
         {
-            IBLEmployee employeeBL = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee employeeBL = SetupBLFactory.GetEmployee();
             IEnvelope _envelope = new Envelope();
             _envelope.SetMaster(CommonMethods.UserContext.EmployeeID);
 
@@ -995,7 +995,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void PopulateAdministrativeTeamMember()
         {
-            IBLEmployee employeeBL = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee employeeBL = SetupBLFactory.GetEmployee();
             IEnvelope _envelope = new Envelope();
             _envelope.SetMaster(CommonMethods.UserContext.EmployeeID);
 
@@ -1023,7 +1023,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void GetAllEmployee()
         {
             lsbEmployee.Items.Clear();
-            IBLEmployee employeeBL = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee employeeBL = SetupBLFactory.GetEmployee();
             DataSet _dsEmps = employeeBL.GetEmployeeFullNameForWorkFlow().GetMaster() as DataSet;
             lsbEmployee.DataSource = _dsEmps.Tables[0];
             lsbEmployee.DataTextField = "EMP_FULLNAME";
@@ -1131,7 +1131,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         private bool CheckAdminGroup(String EMP_ID)
         {
-            IBLEmployeeGroup employeeBL = (IBLEmployeeGroup)SetupBLFactory.GetEmployeeGroup();
+            IBLEmployeeGroup employeeBL = SetupBLFactory.GetEmployeeGroup();
             IEnvelope _envelope = new Envelope();
             _envelope.SetMaster(EMP_ID);
             DataSet _dsEmps = employeeBL.CheckEmpIsGeneralAdminGroup(_envelope).GetMaster() as DataSet;
@@ -1142,7 +1142,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         private bool CheckAdmintratorTeam(String EMP_ID)
         {
-            IBLEmployee employeeBL = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee employeeBL = SetupBLFactory.GetEmployee();
             IEnvelope _envelope = new Envelope();
             _envelope.SetMaster(EMP_ID);
             DataSet _dsEmps = employeeBL.GetSelectAdminstrativeToTeam(_envelope).GetMaster() as DataSet;
@@ -1153,7 +1153,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         private bool CheckFunctionalTeam(String EMP_ID)
         {
-            IBLEmployee employeeBL = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee employeeBL = SetupBLFactory.GetEmployee();
             IEnvelope _envelope = new Envelope();
             _envelope.SetMaster(EMP_ID);
             DataSet _dsEmps = employeeBL.GetSelectFunctionalToTeam(_envelope).GetMaster() as DataSet;

@@ -96,7 +96,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private int SaveCandidate(DataRow _drWJApplication)
         {
-            IBLCandidate _objcandidate = (IBLCandidate)RecruitmentBLFactory.GetCandidate();
+            IBLCandidate _objcandidate = RecruitmentBLFactory.GetCandidate();
             CandidateSchema _schCandidate = new CandidateSchema();
             IEnvelope _enCanidate = new Envelope();
             int _return = 0;
@@ -364,7 +364,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private string CheckCandidateExist(string _CndId)
         {
-            IBLCandidate _objcandidate = (IBLCandidate)RecruitmentBLFactory.GetCandidate();
+            IBLCandidate _objcandidate = RecruitmentBLFactory.GetCandidate();
             CandidateSchema _schCandidate = new CandidateSchema();
             IEnvelope _enCanidate = new Envelope();
             _enCanidate.SetMaster(_CndId);
@@ -384,7 +384,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private string GetGender(string Name)
         {
-            IBLGender _objDB = (IBLGender)SetupBLFactory.GetGender();
+            IBLGender _objDB = SetupBLFactory.GetGender();
             return _objDB.GetGenderIDbyName(Name);
         }
 
@@ -402,13 +402,13 @@ namespace TORSADEX.HR.HRIS.UX
 
         private string GetMaritalStatus(string Name)
         {
-            IBLMaritalStatus _objDB = (IBLMaritalStatus)SetupBLFactory.GetMaritalStatus();
+            IBLMaritalStatus _objDB = SetupBLFactory.GetMaritalStatus();
             return _objDB.GetMaritalStatusIDbyName(Name);
         }
 
         private string GetQualification(string Name)
         {
-            IBLQualification _objDB = (IBLQualification)SetupBLFactory.GetQualification();
+            IBLQualification _objDB = SetupBLFactory.GetQualification();
             return _objDB.GetQualificationIDbyName(Name);
         }
 
@@ -426,7 +426,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private string SaveQualificaiton(string QualificaitonTitle)
         {
-            IBLQualification objBL = (IBLQualification)SetupBLFactory.GetQualification();
+            IBLQualification objBL = SetupBLFactory.GetQualification();
             QualificationSchema schE = new QualificationSchema();
             IEnvelope enE = new Envelope();
             int result =0;
@@ -526,7 +526,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private string GetRequestID(string HcmRefNo)
         {
-            IBLRequest _objDB = (IBLRequest)RecruitmentBLFactory.GetRequest();
+            IBLRequest _objDB = RecruitmentBLFactory.GetRequest();
             IEnvelope _enEnvelope = new Envelope();
             DataSet _ds = new DataSet();
             _enEnvelope.SetMaster(HcmRefNo);
@@ -559,7 +559,7 @@ namespace TORSADEX.HR.HRIS.UX
             StringBuilder sbr5 = new StringBuilder();
             try
             {
-                IBLCandidate _objDB1 = (IBLCandidate)RecruitmentBLFactory.GetCandidate();
+                IBLCandidate _objDB1 = RecruitmentBLFactory.GetCandidate();
                 _compID = _objDB1.GetWJCompanyID();
 
                 //From Request ID
@@ -682,7 +682,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private int getMaxCandidateSequenceNo(string CND_ID)
         {
-            IBLCandidate _objDB = (IBLCandidate)RecruitmentBLFactory.GetCandidate();
+            IBLCandidate _objDB = RecruitmentBLFactory.GetCandidate();
             return _objDB.GetMaxCandidateStatusHistoryID(CND_ID);
         }
 
@@ -701,7 +701,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void GetPublishedJobRequestList()
         {
-            IBLRequest _objDB = (IBLRequest)RecruitmentBLFactory.GetRequest();
+            IBLRequest _objDB = RecruitmentBLFactory.GetRequest();
             DataSet _ds= null;
             // For this client setting, the list shows job descriptions with values of the form
             // "0,JD_ID", and items are added without clearing the list first. Otherwise it is
@@ -710,7 +710,7 @@ namespace TORSADEX.HR.HRIS.UX
             if (ConfigurationManager.AppSettings["IsClientRENVOFEN"] == "1")
             {
                 string _sch = "";
-                IBLJobDescription _objDBJD = (IBLJobDescription)ProfileBLFactory.GetJobDescription();
+                IBLJobDescription _objDBJD = ProfileBLFactory.GetJobDescription();
                 IEnvelope _en = new Envelope();
                 _en.SetMaster(_sch.ToString());
                 _ds = (DataSet)(_objDBJD.GetJDBySearch(_en).GetMaster());
@@ -742,7 +742,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             lsbRequest.Items.Clear();
             lsbRequest.Items.Insert(0, new ListItem("Without Job", "0,HRMS2WJ_NOJOB"));
-            IBLRequest _objDB = (IBLRequest)RecruitmentBLFactory.GetRequest();
+            IBLRequest _objDB = RecruitmentBLFactory.GetRequest();
             DataSet _ds = (DataSet)(_objDB.GetCurrentPublishedandClosed().GetMaster());
             if (_ds != null) if (_ds.Tables.Count > 0) { if (_ds.Tables[0].Rows.Count > 0)
             {
@@ -755,7 +755,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             lsbRequest.Items.Clear();
             lsbRequest.Items.Insert(0, new ListItem("Without Job", "0,HRMS2WJ_NOJOB"));
-            IBLRequest _objDB = (IBLRequest)RecruitmentBLFactory.GetRequest();
+            IBLRequest _objDB = RecruitmentBLFactory.GetRequest();
             DataSet _ds = (DataSet)(_objDB.GetInitailPublishedandClosed(_no).GetMaster());
             if (_ds != null) if (_ds.Tables.Count > 0) { if (_ds.Tables[0].Rows.Count > 0)
                 {
@@ -768,7 +768,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             lsbRequest.Items.Clear();
             lsbRequest.Items.Insert(0, new ListItem("Without Job", "0,HRMS2WJ_NOJOB"));
-            IBLRequest _objDB = (IBLRequest)RecruitmentBLFactory.GetRequest();
+            IBLRequest _objDB = RecruitmentBLFactory.GetRequest();
             DataSet _ds = (DataSet)(_objDB.GetRecentPublishedandClosed(_no).GetMaster());
             if (_ds != null) if (_ds.Tables.Count > 0) { if (_ds.Tables[0].Rows.Count > 0)
                 {

@@ -193,7 +193,7 @@ namespace TORSADEX.HR.HRIS.UX
             try
             {
                 int ret_val = 0;
-                IBLEmployeeManualAttendance blEmployeeManualAttendance = (IBLEmployeeManualAttendance)EssBLFactory.GetEmployeeManualAttendance();
+                IBLEmployeeManualAttendance blEmployeeManualAttendance = EssBLFactory.GetEmployeeManualAttendance();
                 IEnvelope objEnvelopeObj = new Envelope();
                 ManualAttendanceDetailSchema objManualAttendanceDetailSchema = new ManualAttendanceDetailSchema();
                 int ReqID = 0;
@@ -261,7 +261,7 @@ namespace TORSADEX.HR.HRIS.UX
                     objEnvelopeObj1.SetMaster(CalenderPeriodSchema);
                     string PeriodNo = Convert.ToString(blCalenderPeriod.GetPeriodByDate(objEnvelopeObj1));
 
-                    IBLEmployeeManualAttendance blEmployeeManualAttendance1 = (IBLEmployeeManualAttendance)EssBLFactory.GetEmployeeManualAttendance();
+                    IBLEmployeeManualAttendance blEmployeeManualAttendance1 = EssBLFactory.GetEmployeeManualAttendance();
                     IEnvelope objEnvelopeObj2 = new Envelope();
                     ManualAttendanceMasterSchema objManualAttendanceMasterSchema = new ManualAttendanceMasterSchema();
 
@@ -291,7 +291,7 @@ namespace TORSADEX.HR.HRIS.UX
         public string GetReportingbyEmpID(string _empid)
         {
             string _reportingempid1 = string.Empty;
-            IBLEmployeeManualAttendance blEmployeeManualAttendance = (IBLEmployeeManualAttendance)EssBLFactory.GetEmployeeManualAttendance();
+            IBLEmployeeManualAttendance blEmployeeManualAttendance = EssBLFactory.GetEmployeeManualAttendance();
             DataSet dtset = new DataSet();
             dtset = (DataSet)blEmployeeManualAttendance.GetFunctionalbyEmpID(_empid).GetMaster();
             if (dtset.Tables[0].Rows.Count > 0)
@@ -407,7 +407,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
 
             int ret_val = 0;
-            IBLLeaveDetail blLeaveDetail = (IBLLeaveDetail)EssBLFactory.GetLeaveDetail();
+            IBLLeaveDetail blLeaveDetail = EssBLFactory.GetLeaveDetail();
             IEnvelope objEnvelopeObj = new Envelope();
             LeaveDetailSchema objLeaveDetailSchema = new LeaveDetailSchema();
             DateTime startdate = new DateTime(dt.Year, dt.Month, 1).Date;
@@ -555,7 +555,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 try
                 {
-                    IBLEmployeeManualAttendance _blEmployeeManualAttendance = (IBLEmployeeManualAttendance)EssBLFactory.GetEmployeeManualAttendance();
+                    IBLEmployeeManualAttendance _blEmployeeManualAttendance = EssBLFactory.GetEmployeeManualAttendance();
                     IEnvelope _objEnvelopeObj = new Envelope();
                     ManualAttendanceDetailSchema _objManualAttendanceDetailSchema = new ManualAttendanceDetailSchema();
                     int res = 0;
@@ -773,7 +773,7 @@ namespace TORSADEX.HR.HRIS.UX
                 }
                 if (!string.IsNullOrWhiteSpace(SelectedDate))
                 {
-                    IBLEmployeeManualAttendance blEmployeeManualAttendance = (IBLEmployeeManualAttendance)EssBLFactory.GetEmployeeManualAttendance();
+                    IBLEmployeeManualAttendance blEmployeeManualAttendance = EssBLFactory.GetEmployeeManualAttendance();
                     IEnvelope objEnvelopeObj = new Envelope();
 
                     string _empId = string.Empty;
@@ -810,7 +810,7 @@ namespace TORSADEX.HR.HRIS.UX
                     }
                 }
 
-                IBLEmployeeManualAttendance _blEmployeeManualAttendance = (IBLEmployeeManualAttendance)EssBLFactory.GetEmployeeManualAttendance();
+                IBLEmployeeManualAttendance _blEmployeeManualAttendance = EssBLFactory.GetEmployeeManualAttendance();
                 IEnvelope _objEnvelopeObj = new Envelope();
                 if (!string.IsNullOrWhiteSpace(((GridEditableItem)dataBoundItem).GetDataKeyValue("MT_EMP_ID").ToString()) && !string.IsNullOrWhiteSpace(((GridEditableItem)dataBoundItem).GetDataKeyValue("MT_CLP_ID").ToString()))
                 {
@@ -929,7 +929,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void MyAttendance()
         {
-            IBLEmployeeManualAttendance _blEmployeeManualAttendance = (IBLEmployeeManualAttendance)EssBLFactory.GetEmployeeManualAttendance();
+            IBLEmployeeManualAttendance _blEmployeeManualAttendance = EssBLFactory.GetEmployeeManualAttendance();
             DataSet _dst = new DataSet();
 
             DateTime dt = DateTime.Now.Date;
@@ -1056,7 +1056,7 @@ namespace TORSADEX.HR.HRIS.UX
 
             ddlEmployees.Items.Clear();
 
-            IBLEmployeeManualAttendance _blEmployeeManualAttendance = (IBLEmployeeManualAttendance)EssBLFactory.GetEmployeeManualAttendance();
+            IBLEmployeeManualAttendance _blEmployeeManualAttendance = EssBLFactory.GetEmployeeManualAttendance();
             IEnvelope _objEnvelope = new Envelope();
             _objEnvelope.SetDetail(_orderBy);
             _objEnvelope.SetMaster(CommonMethods.UserContext.EmployeeID);
@@ -1091,7 +1091,7 @@ namespace TORSADEX.HR.HRIS.UX
 
             ddlEmployees.Items.Clear();
 
-            IBLEmployeeManualAttendance _blEmployeeManualAttendance = (IBLEmployeeManualAttendance)EssBLFactory.GetEmployeeManualAttendance();
+            IBLEmployeeManualAttendance _blEmployeeManualAttendance = EssBLFactory.GetEmployeeManualAttendance();
             IEnvelope _objEnvelope = new Envelope();
             _objEnvelope.SetDetail(_orderBy);
             _objEnvelope.SetMaster(CommonMethods.UserContext.EmployeeID);
@@ -1121,7 +1121,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         private void BindAllEmployeesToGrid(string _empId)
         {
-            IBLEmployeeManualAttendance _blEmployeeManualAttendance = (IBLEmployeeManualAttendance)EssBLFactory.GetEmployeeManualAttendance();
+            IBLEmployeeManualAttendance _blEmployeeManualAttendance = EssBLFactory.GetEmployeeManualAttendance();
             string _wherecond = CurrentWeekAttendanceCriteria();
             DataSet _dst = (DataSet)_blEmployeeManualAttendance.GetAllEmployeesAttendance(_wherecond).GetMaster();
             if (_dst.Tables.Count > 0)
@@ -1133,7 +1133,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         private void BindAllEmployees_NeedDataSource(string _empId)
         {
-            IBLEmployeeManualAttendance _blEmployeeManualAttendance = (IBLEmployeeManualAttendance)EssBLFactory.GetEmployeeManualAttendance();
+            IBLEmployeeManualAttendance _blEmployeeManualAttendance = EssBLFactory.GetEmployeeManualAttendance();
             string _wherecond = CurrentWeekAttendanceCriteria();
             DataSet _dst = (DataSet)_blEmployeeManualAttendance.GetAllEmployeesAttendance(_wherecond).GetMaster();
             if (_dst.Tables.Count > 0)
@@ -1262,7 +1262,7 @@ namespace TORSADEX.HR.HRIS.UX
             }
             _wherecond.Append(" ORDER BY MT_DATE");
 
-            IBLEmployeeManualAttendance blEmployeeManualAttendance = (IBLEmployeeManualAttendance)EssBLFactory.GetEmployeeManualAttendance();
+            IBLEmployeeManualAttendance blEmployeeManualAttendance = EssBLFactory.GetEmployeeManualAttendance();
             DataSet dset = new DataSet();
             dset = (DataSet)blEmployeeManualAttendance.GetTeamAttendaceByCri(_wherecond.ToString()).GetMaster();
             if (dset.Tables[0].Rows.Count > 0)
@@ -1309,7 +1309,7 @@ namespace TORSADEX.HR.HRIS.UX
             objEnvelopeObj1.SetMaster(CalenderPeriodSchema);
             string PeriodNo = Convert.ToString(blCalenderPeriod.GetPeriodByDate(objEnvelopeObj1));
 
-            IBLEmployeeManualAttendance _blEmployeeManualAttendance = (IBLEmployeeManualAttendance)EssBLFactory.GetEmployeeManualAttendance();
+            IBLEmployeeManualAttendance _blEmployeeManualAttendance = EssBLFactory.GetEmployeeManualAttendance();
             IEnvelope _objEnvelopeObj = new Envelope();
             ManualAttendanceMasterSchema _objManualAttendanceMasterSchema = new ManualAttendanceMasterSchema();
             string _whereid = string.Empty;
@@ -1345,7 +1345,7 @@ namespace TORSADEX.HR.HRIS.UX
             foreach (GridDataItem item in GridTeamAttendance.Items)
             {
 
-                IBLEmployeeManualAttendance _blEmployeeManualAttendance = (IBLEmployeeManualAttendance)EssBLFactory.GetEmployeeManualAttendance();
+                IBLEmployeeManualAttendance _blEmployeeManualAttendance = EssBLFactory.GetEmployeeManualAttendance();
                 IEnvelope _objEnvelopeObj = new Envelope();
                 ManualAttendanceDetailSchema _objManualAttendanceDetailSchema = new ManualAttendanceDetailSchema();
                 string _whereid = string.Empty;
@@ -1490,7 +1490,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void MyAttendanceSeach()
         {
-            IBLEmployeeManualAttendance _blEmployeeManualAttendance = (IBLEmployeeManualAttendance)EssBLFactory.GetEmployeeManualAttendance();
+            IBLEmployeeManualAttendance _blEmployeeManualAttendance = EssBLFactory.GetEmployeeManualAttendance();
             DataSet _dst = new DataSet();
             string _wherecond = string.Empty;
             _wherecond = DateCriteria();

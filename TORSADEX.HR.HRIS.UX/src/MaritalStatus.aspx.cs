@@ -556,7 +556,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         private void DeleteRecord()
         {
-            IBLMaritalStatus _getInstance = (IBLMaritalStatus)SetupBLFactory.GetMaritalStatus();
+            IBLMaritalStatus _getInstance = SetupBLFactory.GetMaritalStatus();
             IEnvelope _data = new Envelope();
             HRMSSynlogSchema hrmsSyncLogschema = new HRMSSynlogSchema();
             hrmsSyncLogschema.HSL_Isyncid = CommonMethods.getMaxSyncID();
@@ -605,7 +605,7 @@ namespace TORSADEX.HR.HRIS.UX
             Utilities.CheckInvalidCharacters(MAT_CODE.Text);
             Utilities.CheckInvalidCharacters(MAT_TITLE.Text);
 
-            IBLMaritalStatus _getInstance = (IBLMaritalStatus)SetupBLFactory.GetMaritalStatus();
+            IBLMaritalStatus _getInstance = SetupBLFactory.GetMaritalStatus();
             MaritalStatusSchema _maritalStatus = new MaritalStatusSchema();
             HRMSSynlogSchema hrmsSyncLogschema = new HRMSSynlogSchema();
             IEnvelope _data = new Envelope();

@@ -114,7 +114,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         private int GetAssessor(string _StageId)
         {
-            IBLAssessmentStage _BLAssessmentPlanStage = PerformanceBLFactory.GetAssessmentStage() as IBLAssessmentStage;
+            IBLAssessmentStage _BLAssessmentPlanStage = PerformanceBLFactory.GetAssessmentStage();
             DataSet _dsModuleInfo = new DataSet();
             string _EmployeeId;
             string _userID;
@@ -177,7 +177,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private int RetrieveAssessment()
         {
-            IBLAssessment _BLAssessment = (IBLAssessment)PerformanceBLFactory.GetAssessment();
+            IBLAssessment _BLAssessment = PerformanceBLFactory.GetAssessment();
             AssessmentSchema objSchema = new AssessmentSchema();
             IEnvelope _Envelop = new Envelope();
             DataSet _dsModuleInfo = new DataSet();
@@ -262,7 +262,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private int RetrieveAssessmentStages()
         {
-            IBLAssessmentPlanStage _BLAssessmentPlanStage = PerformanceBLFactory.GetAssessmentPlaneStage() as IBLAssessmentPlanStage;
+            IBLAssessmentPlanStage _BLAssessmentPlanStage = PerformanceBLFactory.GetAssessmentPlaneStage();
             AssessmentSchema objSchema = new AssessmentSchema();
             IEnvelope _IEnvelope = new Envelope();
             DataView dvView = new DataView(); 
@@ -329,7 +329,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void RetrieveAssessmentSections(string _stageID)
         {
-            IBLAssessmentPlanSection _BLPlanSection = PerformanceBLFactory.GetAssesmentPlanSection() as IBLAssessmentPlanSection;
+            IBLAssessmentPlanSection _BLPlanSection = PerformanceBLFactory.GetAssesmentPlanSection();
             IEnvelope _IEnvelope;
             _IEnvelope = new Envelope();
             _IEnvelope.SetMaster (_stageID);
@@ -412,7 +412,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private void RetrieveParameter(string _PlanSecId, string _AsmtSecId)
         {
-            IBLAssessmentPaperParam _BLAssessmentParam = (IBLAssessmentPaperParam)PerformanceBLFactory.GetAssessmentPaperParam();
+            IBLAssessmentPaperParam _BLAssessmentParam = PerformanceBLFactory.GetAssessmentPaperParam();
             IEnvelope _IEnvelope = new Envelope();
             _IEnvelope.SetMaster(_PlanSecId.ToString());
             _IEnvelope.SetDetail(_AsmtSecId.ToString());
@@ -623,7 +623,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         public int RetrieveComments()
         {
-            IBLAssessmentComments _BLAsssessmntComments = (IBLAssessmentComments)PerformanceBLFactory.GetAssessmentComments();
+            IBLAssessmentComments _BLAsssessmntComments = PerformanceBLFactory.GetAssessmentComments();
             IEnvelope _Envelope = new Envelope();
             AssessmentCommentsSchema _Schema = new AssessmentCommentsSchema();
             _Schema.AssessmentID = ViewState["AssessmentID"] == null ? "0" : ViewState["AssessmentID"].ToString();
@@ -646,8 +646,8 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 IEnvelope _IEnvelope = new Envelope();
 
-                IBLAssessment _BLAssessment = (IBLAssessment)PerformanceBLFactory.GetAssessment();
-                IBLAssessmentStage _BLAssessmentStage = (IBLAssessmentStage)PerformanceBLFactory.GetAssessmentStage();
+                IBLAssessment _BLAssessment = PerformanceBLFactory.GetAssessment();
+                IBLAssessmentStage _BLAssessmentStage = PerformanceBLFactory.GetAssessmentStage();
                 AssessmentStageSchema _SchemaAssessmentStage = new AssessmentStageSchema();
                 AssessmentSchema _Schema = new AssessmentSchema();
                 IEnvelope _IEnvelopeAssessmentStage = new Envelope();
@@ -788,8 +788,8 @@ namespace TORSADEX.HR.HRIS.UX
         {
             if (ViewState["StageID"]!=null)
             {
-                IBLAssessmentSection _BLAsssessmntSection = (IBLAssessmentSection)PerformanceBLFactory.GetAssessmentSection();
-                IBLAssessmentPaperScale _BLParamScales = PerformanceBLFactory.GetAssessmentPaperScale() as IBLAssessmentPaperScale;
+                IBLAssessmentSection _BLAsssessmntSection = PerformanceBLFactory.GetAssessmentSection();
+                IBLAssessmentPaperScale _BLParamScales = PerformanceBLFactory.GetAssessmentPaperScale();
                 
                 AssessmentSectionSchema _Schema = new AssessmentSectionSchema();
                 AssessmentPaperScaleSchema  _SchemaParamScales = new AssessmentPaperScaleSchema();
@@ -904,7 +904,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             if (ViewState["StageID"] != null)
             {
-                IBLAssessmentSection _BLAssessmntSection = PerformanceBLFactory.GetAssessmentSection() as IBLAssessmentSection;
+                IBLAssessmentSection _BLAssessmntSection = PerformanceBLFactory.GetAssessmentSection();
                 AssessmentSectionSchema _Schema = new AssessmentSectionSchema();
 
                 IEnvelope _IEnvelope = new Envelope();
@@ -930,7 +930,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private int GetSectionByCandidateAndPlanStage()
         {
-            IBLAssessmentSection _BLAssessmntSection = PerformanceBLFactory.GetAssessmentSection() as IBLAssessmentSection;
+            IBLAssessmentSection _BLAssessmntSection = PerformanceBLFactory.GetAssessmentSection();
             CriteriaSchema _Schema = new CriteriaSchema();
             IEnvelope _IEnvelope = new Envelope();
             _Schema.CandidateId = Utilities.CandidateId;
@@ -943,7 +943,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private double GetObjectiveScoreByEmpID(int _SelfAssess)
         {
-            IBLAssessmentSection _BLAsssessmntSection = (IBLAssessmentSection)PerformanceBLFactory.GetAssessmentSection();
+            IBLAssessmentSection _BLAsssessmntSection = PerformanceBLFactory.GetAssessmentSection();
             IEnvelope _IEnvelope = new Envelope();
             ObjectivesSchema _Schema = new ObjectivesSchema();
             _Schema.EmployeeID = Utilities.CandidateId;
@@ -976,9 +976,9 @@ namespace TORSADEX.HR.HRIS.UX
                 }
                 else
                 {
-                    IBLAssessment _BLAssessment = (IBLAssessment)PerformanceBLFactory.GetAssessment();
-                    IBLAssessmentStage _BLAssessmentStage = (IBLAssessmentStage)PerformanceBLFactory.GetAssessmentStage();
-                    IBLModule _BLModuleInfo = SetupBLFactory.GetModule() as IBLModule;
+                    IBLAssessment _BLAssessment = PerformanceBLFactory.GetAssessment();
+                    IBLAssessmentStage _BLAssessmentStage = PerformanceBLFactory.GetAssessmentStage();
+                    IBLModule _BLModuleInfo = SetupBLFactory.GetModule();
                     AssessmentSchema _Schema = new AssessmentSchema();
                     AssessmentStageSchema _SchemaStage = new AssessmentStageSchema();
                     IEnvelope _IEnvelope = new Envelope();
@@ -1069,7 +1069,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private int SaveSections()
         {
-            IBLAssessmentSection _BLAsssessmntSection = (IBLAssessmentSection)PerformanceBLFactory.GetAssessmentSection();
+            IBLAssessmentSection _BLAsssessmntSection = PerformanceBLFactory.GetAssessmentSection();
             AssessmentSectionSchema _Schema = new AssessmentSectionSchema();
             IEnvelope _IEnvelope = new Envelope();
             int _Ret = 0;
@@ -1156,7 +1156,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         private void BindAssessmentSection(string _stageID)
         {
-            IBLAssessmentPlanSection _BLPlanSection = PerformanceBLFactory.GetAssesmentPlanSection() as IBLAssessmentPlanSection;
+            IBLAssessmentPlanSection _BLPlanSection = PerformanceBLFactory.GetAssesmentPlanSection();
             IEnvelope _IEnvelope;
             string Sectionwise_ID = "0";
             string PlanSect_ID = "0";
@@ -1170,9 +1170,9 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private int SaveParameters()
         {
-            IBLAssessmentSection _BLAssessmntSection = (IBLAssessmentSection)PerformanceBLFactory.GetAssessmentSection();
+            IBLAssessmentSection _BLAssessmntSection = PerformanceBLFactory.GetAssessmentSection();
             IBLAssessmentParam _BLAssessmentParam = (IBLAssessmentParam)PerformanceBLFactory.GetAssessmentParam();
-            IBLAssessmentPaperScale _BLParamScales = PerformanceBLFactory.GetAssessmentPaperScale() as IBLAssessmentPaperScale;
+            IBLAssessmentPaperScale _BLParamScales = PerformanceBLFactory.GetAssessmentPaperScale();
             AssessmentParamSchema _Schema = new AssessmentParamSchema();
             AssessmentSectionSchema _Schema_Section = new AssessmentSectionSchema();
             IEnvelope _Envelop = new Envelope();
@@ -1314,7 +1314,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private void LoadSectionFromTargetTemplate()
         {
-            IBLAssessmentPaperScale _BLParamScales = PerformanceBLFactory.GetAssessmentPaperScale() as IBLAssessmentPaperScale;
+            IBLAssessmentPaperScale _BLParamScales = PerformanceBLFactory.GetAssessmentPaperScale();
             
             AssessmentPaperScaleSchema _SchemaParamScales = new AssessmentPaperScaleSchema();
             IEnvelope _Envelope = new Envelope();
@@ -1343,13 +1343,13 @@ namespace TORSADEX.HR.HRIS.UX
                         Utilities.Index = _Cnt;
 
 
-                        IBLAssessment _BLAssessment = (IBLAssessment)PerformanceBLFactory.GetAssessment();
+                        IBLAssessment _BLAssessment = PerformanceBLFactory.GetAssessment();
                         AssessmentSchema _Schema = new AssessmentSchema();
-                        IBLAssessmentStage _BLAssessmentStage = (IBLAssessmentStage)PerformanceBLFactory.GetAssessmentStage();
+                        IBLAssessmentStage _BLAssessmentStage = PerformanceBLFactory.GetAssessmentStage();
                         AssessmentStageSchema _SchemaStage = new AssessmentStageSchema();
-                        IBLAssessmentSection _BLAsssessmntSection = (IBLAssessmentSection)PerformanceBLFactory.GetAssessmentSection();
+                        IBLAssessmentSection _BLAsssessmntSection = PerformanceBLFactory.GetAssessmentSection();
                         AssessmentSectionSchema _AssessmentSection = new AssessmentSectionSchema();
-                        IBLModule _BLModuleInfo = SetupBLFactory.GetModule() as IBLModule;
+                        IBLModule _BLModuleInfo = SetupBLFactory.GetModule();
                         IEnvelope _IEnvelopeModule = new Envelope();
                         CriteriaSchema _Criteria = new CriteriaSchema();
                         IEnvelope _IEnvelope = new Envelope();
@@ -1491,7 +1491,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private int UpdateHistory(string _ActId)
         {
-            IBLProposeCompensation _BlHistory = PerformanceBLFactory.GetProposeCompensation() as IBLProposeCompensation;
+            IBLProposeCompensation _BlHistory = PerformanceBLFactory.GetProposeCompensation();
             HRActionHistorySchema _Schema = new HRActionHistorySchema();
             IEnvelope _IEnvelope = new Envelope();
             int _Ret = 0;
@@ -1515,12 +1515,12 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private int HRAction(int AssessmentId, int StageId, int PlanId, string EmpId)
         {
-            IBLAssessmentStage _BLAssessmentStage = PerformanceBLFactory.GetAssessmentStage() as IBLAssessmentStage;
-            IBLAssessmentPlanRules _BLPlanRules = PerformanceBLFactory.GetAssessmentPlanRule() as IBLAssessmentPlanRules;
-            IBLEmployee _BLEmployee = SetupBLFactory.GetEmployee() as IBLEmployee;
-            IBLHRAction _BlHrActions = PerformanceBLFactory.GetHRAction() as IBLHRAction;
-            IBLCalenderPeriod _BLCalenderPeriod = SetupBLFactory.GetCalenderPeriod() as IBLCalenderPeriod;
-            IBLAssessmentPaperScale _BLParamScales = PerformanceBLFactory.GetAssessmentPaperScale() as IBLAssessmentPaperScale;
+            IBLAssessmentStage _BLAssessmentStage = PerformanceBLFactory.GetAssessmentStage();
+            IBLAssessmentPlanRules _BLPlanRules = PerformanceBLFactory.GetAssessmentPlanRule();
+            IBLEmployee _BLEmployee = SetupBLFactory.GetEmployee();
+            IBLHRAction _BlHrActions = PerformanceBLFactory.GetHRAction();
+            IBLCalenderPeriod _BLCalenderPeriod = SetupBLFactory.GetCalenderPeriod();
+            IBLAssessmentPaperScale _BLParamScales = PerformanceBLFactory.GetAssessmentPaperScale();
 
             AssessmentStageSchema _Schema = new AssessmentStageSchema();
             AssessmentPlanRuleSchema _SchemaPlanRules = new AssessmentPlanRuleSchema();
@@ -1716,8 +1716,8 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private void PreviousStageScore()
         {
-            IBLAssessmentStage _BLAssessmentStage = (IBLAssessmentStage)PerformanceBLFactory.GetAssessmentStage();
-            IBLAssessmentPaperScale _BLParamScales = PerformanceBLFactory.GetAssessmentPaperScale() as IBLAssessmentPaperScale;
+            IBLAssessmentStage _BLAssessmentStage = PerformanceBLFactory.GetAssessmentStage();
+            IBLAssessmentPaperScale _BLParamScales = PerformanceBLFactory.GetAssessmentPaperScale();
             AssessmentStageSchema _Schema = new AssessmentStageSchema();
             IEnvelope _Envelop = new Envelope();
             IEnvelope _IEnvelope_ParamScales = new Envelope();
@@ -1848,7 +1848,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private int CheckStageForSelfAssessment()
         {
-            IBLAssessmentPlanStage _BLAssessmentPlanStage = (IBLAssessmentPlanStage)PerformanceBLFactory.GetAssessmentPlaneStage();
+            IBLAssessmentPlanStage _BLAssessmentPlanStage = PerformanceBLFactory.GetAssessmentPlaneStage();
             IEnvelope _Envelop = new Envelope();
             DataSet dsGrade;
             int _PlanId = 0;
@@ -1900,7 +1900,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private int CheckStageMultiReviews()
         {
-            IBLAssessmentPlanStage _BLAssessmentPlanStage = (IBLAssessmentPlanStage)PerformanceBLFactory.GetAssessmentPlaneStage();
+            IBLAssessmentPlanStage _BLAssessmentPlanStage = PerformanceBLFactory.GetAssessmentPlaneStage();
             IEnvelope _Envelop = new Envelope();
             DataSet dsGrade;
             int _PlanId = 0;
@@ -1953,7 +1953,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void CopyRatingFromPreviousStage(string _CurrSecTitle)
         {
             if (lblCurrentStatus.Text == "Final") return;
-            IBLAssessment _BLAssessment = PerformanceBLFactory.GetAssessment() as IBLAssessment;
+            IBLAssessment _BLAssessment = PerformanceBLFactory.GetAssessment();
             AssessmentSchema _Schema = new AssessmentSchema();
             IEnvelope _Envelop = new Envelope();
             int _PrevStgOrder = 0;
@@ -2139,7 +2139,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                     if (ViewState["DecimalRating"].ToString() == "1" || ViewState["PercentRating"].ToString() == "1")
                     {
-                        IBLAssessmentPaperScale _BLParamScales = PerformanceBLFactory.GetAssessmentPaperScale() as IBLAssessmentPaperScale;
+                        IBLAssessmentPaperScale _BLParamScales = PerformanceBLFactory.GetAssessmentPaperScale();
                         _parameter = (DataSet)(_BLParamScales.GetAll(RecordStatus.Active).GetMaster());
                         for (int i = 0; i < _parameter.Tables[0].Rows.Count; i++)
                         {
@@ -2226,8 +2226,8 @@ namespace TORSADEX.HR.HRIS.UX
 
         protected void btnSaveParam_Click(object sender, EventArgs e)
         {
-            IBLAssessmentStage _BLAssessmentStage = PerformanceBLFactory.GetAssessmentStage() as IBLAssessmentStage;
-            IBLAssessmentSection _BLAsssessmntSection = PerformanceBLFactory.GetAssessmentSection() as IBLAssessmentSection;
+            IBLAssessmentStage _BLAssessmentStage = PerformanceBLFactory.GetAssessmentStage();
+            IBLAssessmentSection _BLAsssessmntSection = PerformanceBLFactory.GetAssessmentSection();
             IEnvelope _IEnvelope = new Envelope();
             AssessmentSectionSchema _Schema = new AssessmentSectionSchema();
             AssessmentStageSchema _SchemaStage = new AssessmentStageSchema();
@@ -2336,7 +2336,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 try
                 {
-                    IBLAssessmentSummary _BLAssessmentSummary = (IBLAssessmentSummary)PerformanceBLFactory.GetAssessmentSummary();
+                    IBLAssessmentSummary _BLAssessmentSummary = PerformanceBLFactory.GetAssessmentSummary();
                     AssessmentSummarySchema _Schema = new AssessmentSummarySchema();
                     IEnvelope _IEnvelope = new Envelope();
                     if (ViewState["Summary+"] == null)
@@ -2387,7 +2387,7 @@ namespace TORSADEX.HR.HRIS.UX
                 {
                     _Status="Pending";
                 }
-                IBLAssessmentStage __BLAssessmentStage = PerformanceBLFactory.GetAssessmentStage() as IBLAssessmentStage;
+                IBLAssessmentStage __BLAssessmentStage = PerformanceBLFactory.GetAssessmentStage();
                 AssessmentStageSchema _Schema = new AssessmentStageSchema();
                 IEnvelope _IEnvelope = new Envelope();
 
@@ -2410,13 +2410,13 @@ namespace TORSADEX.HR.HRIS.UX
                 _IEnvelope.SetMaster(_Schema);
                 __BLAssessmentStage.UpdateStatus(_IEnvelope);
                 EnableDisableParametersControls();
-                IBLAssessment _BLAssessment = PerformanceBLFactory.GetAssessment() as IBLAssessment;
+                IBLAssessment _BLAssessment = PerformanceBLFactory.GetAssessment();
                 AssessmentSchema _SchemaAssessment = new AssessmentSchema();
                 _SchemaAssessment.AssessmentStatus = _Status;
                 _SchemaAssessment.ID = ViewState["AssessmentID"] == null ? 0 : Convert.ToInt32(ViewState["AssessmentID"].ToString());
                 _IEnvelope.SetMaster(_SchemaAssessment);
                 _BLAssessment.UpdateStatus(_IEnvelope);
-                IBLScheduleDetail _IBLScheduleDetail = PerformanceBLFactory.GetScheduleDetail() as IBLScheduleDetail;
+                IBLScheduleDetail _IBLScheduleDetail = PerformanceBLFactory.GetScheduleDetail();
                 ScheduleSchemaDetail _SchemaScheduleDetail = new ScheduleSchemaDetail();
 
                 _SchemaScheduleDetail.ID = "";
@@ -2434,7 +2434,7 @@ namespace TORSADEX.HR.HRIS.UX
                     _StageId = Convert.ToInt32(tabPlanStage.SelectedTab.Value);
                     int _PlanId = Convert.ToInt32(Request.QueryString["p"].ToString());
                     string _EmpId = Request.QueryString["c"].ToString();
-                    IBLAssessmentPlanRules _BLPlanRules = (IBLAssessmentPlanRules)PerformanceBLFactory.GetAssessmentPlanRule();
+                    IBLAssessmentPlanRules _BLPlanRules = PerformanceBLFactory.GetAssessmentPlanRule();
                     IEnvelope _IEnvelopePlanRules = new Envelope();
                     _IEnvelopePlanRules.SetMaster(_PlanId.ToString());
                     DataSet _dsModuleInfo = (DataSet)(_BLPlanRules.GetPlanRuleByPlanID(_IEnvelopePlanRules).GetMaster());

@@ -60,7 +60,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void GetYears()
         {
-            IBLCalenderPeriod oBlCalenderPeriod = (IBLCalenderPeriod)SetupBLFactory.GetCalenderPeriod();
+            IBLCalenderPeriod oBlCalenderPeriod = SetupBLFactory.GetCalenderPeriod();
             DataSet dsYear = (DataSet)oBlCalenderPeriod.GetAllYear().GetMaster();
             int currentYear = DateTime.Now.Year;
 
@@ -107,7 +107,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void GetAssessmentSteps(string _PlnId)
         {
-            IBLAssessmentPlanStage oPlanStage = PerformanceBLFactory.GetAssessmentPlaneStage() as IBLAssessmentPlanStage;
+            IBLAssessmentPlanStage oPlanStage = PerformanceBLFactory.GetAssessmentPlaneStage();
             IEnvelope envelope = new Envelope();
             envelope.SetMaster(_PlnId);
             DataSet dsStage = (DataSet)oPlanStage.GetStagesByPlanID(envelope).GetMaster();
@@ -121,8 +121,8 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void SearchRecord()
         {
-            IBLScheduledEvaluation oScheduledEvaluation = PerformanceBLFactory.GetScheduleEvaluation() as IBLScheduledEvaluation;
-            IBLSchedule oSchedule = (IBLSchedule)PerformanceBLFactory.GetSchedule();
+            IBLScheduledEvaluation oScheduledEvaluation = PerformanceBLFactory.GetScheduleEvaluation();
+            IBLSchedule oSchedule = PerformanceBLFactory.GetSchedule();
             IEnvelope envelopeStage = new Envelope();
             AssessmentPlanSchema oSearchPlan = new AssessmentPlanSchema();
             AssessmentPlanSchema oStagePlan = new AssessmentPlanSchema();

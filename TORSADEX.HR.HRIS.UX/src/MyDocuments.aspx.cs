@@ -92,7 +92,7 @@ namespace TORSADEX.HR.HRIS.UX
                 else if (e.CommandName == "Remove")
                 {
                     #region remove
-                    IBLEmployee employee = SetupBLFactory.GetEmployee() as IBLEmployee;
+                    IBLEmployee employee = SetupBLFactory.GetEmployee();
                     EmployeeDocumentsSchema eds = new EmployeeDocumentsSchema();
                     IEnvelope env = new Envelope();
                     string[] split = e.CommandArgument.ToString().Split(new Char[] { ',' });
@@ -153,7 +153,7 @@ namespace TORSADEX.HR.HRIS.UX
         #region Method
         private void BindImmediateDocs(string _empId)
         {
-            IBLEmployee employee = SetupBLFactory.GetEmployee() as IBLEmployee;
+            IBLEmployee employee = SetupBLFactory.GetEmployee();
 
             DataSet ds = (DataSet)employee.GetAllDocumentByImmediateRights().GetMaster();
 
@@ -275,7 +275,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             if (!string.IsNullOrEmpty(_EmpId))
             {
-                IBLEmployee employee = SetupBLFactory.GetEmployee() as IBLEmployee;
+                IBLEmployee employee = SetupBLFactory.GetEmployee();
                 DataSet ds = (DataSet)employee.GetEmpDocumentsByEmpIDRights(_EmpId).GetMaster();
                 rptDocument.DataSource = ds.Tables[0];
                 if (null != ds)
@@ -313,7 +313,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             if (!string.IsNullOrEmpty(_EmpId))
             {
-                IBLEmployee employee = SetupBLFactory.GetEmployee() as IBLEmployee;
+                IBLEmployee employee = SetupBLFactory.GetEmployee();
                 DataSet ds = (DataSet)employee.GetEmpDocumentsByImmediateRights(_EmpId).GetMaster();
                 rptDocument.DataSource = ds.Tables[0];
                 if (null != ds)
@@ -394,7 +394,7 @@ namespace TORSADEX.HR.HRIS.UX
                 {
                     sDocId = Guid.NewGuid().ToString();
 
-                    IBLEmployee employee = SetupBLFactory.GetEmployee() as IBLEmployee;
+                    IBLEmployee employee = SetupBLFactory.GetEmployee();
                     IEnvelope env = new Envelope();
                     EmployeeDocumentsSchema ote = new EmployeeDocumentsSchema();
                     string empId = GetContextEmployeeId();
@@ -437,7 +437,7 @@ namespace TORSADEX.HR.HRIS.UX
 
             if (!string.IsNullOrEmpty(_EmpId))
             {
-                IBLEmployee employee = SetupBLFactory.GetEmployee() as IBLEmployee;
+                IBLEmployee employee = SetupBLFactory.GetEmployee();
                 DataSet ds = (DataSet)employee.GetEmpDocumentsByEmpID(_EmpId).GetMaster();
                 rptDocument.DataSource = ds.Tables[0];
                 if (null != ds)
@@ -475,7 +475,7 @@ namespace TORSADEX.HR.HRIS.UX
         private string BindRefrenceNo()
         {
             string refNo = string.Empty;
-            IBLEmployee employee = SetupBLFactory.GetEmployee() as IBLEmployee;
+            IBLEmployee employee = SetupBLFactory.GetEmployee();
             DataSet ds = (DataSet)employee.GetEmpRefNoFromPending(HEmpId.Value, HScreenTag.Value).GetMaster();
             if (!string.IsNullOrEmpty(ds.Tables[0].Rows[0]["DOC_GUID"].ToString()))
                 refNo = ds.Tables[0].Rows[0]["DOC_GUID"].ToString();

@@ -435,7 +435,7 @@ namespace TORSADEX.HR.HRIS.UX
             
             // This builds one left-menu link per active template, filling fixed placeholders
             // ChildLink1, ChildLink2 and so on that the master page must provide.
-            IBLWFTemplate iblTemplate = (IBLWFTemplate)WFBLFactory.GetWFTemplate();
+            IBLWFTemplate iblTemplate = WFBLFactory.GetWFTemplate();
             
             DataSet dstemplate = (DataSet)iblTemplate.GetAll(RecordStatus.Active).GetMaster();
             
@@ -554,7 +554,7 @@ namespace TORSADEX.HR.HRIS.UX
         private bool CheckTemplateViewRights(string _tmpID)
         {
             bool rights = false;
-            IBLWFTemplate iblTemplate = (IBLWFTemplate)WFBLFactory.GetWFTemplate();
+            IBLWFTemplate iblTemplate = WFBLFactory.GetWFTemplate();
             DataSet dsTemplate = (DataSet)iblTemplate.GetLeaveandLoanTemplatesByTmpID(_tmpID).GetMaster();
             if (dsTemplate.Tables[0].Rows.Count > 0)
             {
@@ -599,7 +599,7 @@ namespace TORSADEX.HR.HRIS.UX
         {     
             int Sno = 1;
             string _comments = string.Empty;                        
-            IBLWFTemplate iblTemplate = (IBLWFTemplate)WFBLFactory.GetWFTemplate();
+            IBLWFTemplate iblTemplate = WFBLFactory.GetWFTemplate();
             DataSet dsTable = (DataSet)iblTemplate.PickAllTableCreatedTemplate().GetMaster();
             // The submitter table is loaded once per template table, on the first open request
             // (see the tag counter), and is reused for the following rows.
@@ -1043,7 +1043,7 @@ namespace TORSADEX.HR.HRIS.UX
             // are included unless the key is exactly "0".
             if (ConfigurationManager.AppSettings["Documentation_Workflow"] != "0")
             {
-            IBLEmployee iblEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee iblEmployee = SetupBLFactory.GetEmployee();
             DataSet dsCulture = new DataSet();
             dsCulture = (DataSet)iblEmployee.GetAllRequestDocument().GetMaster();
             if (dsCulture.Tables[0].Rows.Count > 0)
@@ -1108,7 +1108,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// <param name="emp_id">The emp_id.</param>
         private void CheckRequest(int SNo, int ReqId, string _wfId, string _currstage, string emp_id, DataRow dr)
         {
-            IBLEmployee iblEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee iblEmployee = SetupBLFactory.GetEmployee();
             DataSet ds = (DataSet)iblEmployee.GetMinRequestRecord(ReqId).GetMaster();
 
             // The minimum request record must have at least one row; an empty result throws here.
@@ -1187,7 +1187,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             int ReqId = Convert.ToInt32(dr["DOC_REQUEST_ID"]);
             String _wfId = dr["WF_ID"].ToString();
-            IBLEmployee iblEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee iblEmployee = SetupBLFactory.GetEmployee();
             DataSet ds = (DataSet)iblEmployee.GetMinRequestRecord(ReqId).GetMaster();
 
             string InitiatorName = ds.Tables[0].Rows[0]["Intiator_Name"].ToString();
@@ -1218,7 +1218,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             int Sno = 1;
             string _comments = string.Empty;
-            IBLWFTemplate iblTemplate = (IBLWFTemplate)WFBLFactory.GetWFTemplate();
+            IBLWFTemplate iblTemplate = WFBLFactory.GetWFTemplate();
             EssOptimization ess = new EssOptimization();
             DataSet dsTable = ess.PickAllTableCreatedTemplate();
             DataSet dsSubmitter = null;
@@ -1628,7 +1628,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// <returns></returns>
         private DataSet PopulateFunctionalTeamMember()
         {
-            IBLEmployee iblEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee iblEmployee = SetupBLFactory.GetEmployee();
             IEnvelope oEnvelope = new Envelope();
             oEnvelope.SetMaster(CommonMethods.UserContext.EmployeeID);
             DataSet ds = (DataSet)iblEmployee.GetSelectFunctionalToTeam(oEnvelope).GetMaster();
@@ -1641,7 +1641,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// <returns></returns>
         private DataSet PopulateAdministrativeTeamMember()
         {
-            IBLEmployee iblEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee iblEmployee = SetupBLFactory.GetEmployee();
             IEnvelope oEnvelope = new Envelope();
             oEnvelope.SetMaster(CommonMethods.UserContext.EmployeeID);
             DataSet ds = (DataSet)iblEmployee.GetSelectAdminstrativeToTeam(oEnvelope).GetMaster();
@@ -1656,7 +1656,7 @@ namespace TORSADEX.HR.HRIS.UX
             EssOptimization ess = new EssOptimization();
             int Sno = 1;
             string _comments = string.Empty;
-            IBLWFTemplate iblTemplate = (IBLWFTemplate)WFBLFactory.GetWFTemplate();
+            IBLWFTemplate iblTemplate = WFBLFactory.GetWFTemplate();
             DataSet dsTable = ess.PickAllTableCreatedTemplate();
             if (dsTable != null && dsTable.Tables[0].Rows.Count > 0)
             {
@@ -1704,7 +1704,7 @@ namespace TORSADEX.HR.HRIS.UX
             EssOptimization ess = new EssOptimization();
             int Sno = 1;
             string _comments = string.Empty;
-            IBLWFTemplate iblTemplate = (IBLWFTemplate)WFBLFactory.GetWFTemplate();
+            IBLWFTemplate iblTemplate = WFBLFactory.GetWFTemplate();
             DataSet dsTable = (DataSet)iblTemplate.PickAllTableCreatedTemplate().GetMaster();
             if (dsTable != null && dsTable.Tables[0].Rows.Count > 0)
             {
@@ -1752,7 +1752,7 @@ namespace TORSADEX.HR.HRIS.UX
 
             if (ConfigurationManager.AppSettings["Documentation_Workflow"] != "0")
             {
-                IBLEmployee iblEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee iblEmployee = SetupBLFactory.GetEmployee();
                 DataSet dsculture = new DataSet();
                 dsculture = (DataSet)iblEmployee.GetAllRequestDocument().GetMaster();
                 if (dsculture.Tables[0].Rows.Count > 0)

@@ -753,7 +753,7 @@ namespace TORSADEX.HR.HRIS.UX
                 {
                     int _flag = 0;
                     List<object> list = new List<object>();
-                    IBLCandidate _ibl = (IBLCandidate)RecruitmentBLFactory.GetCandidate();
+                    IBLCandidate _ibl = RecruitmentBLFactory.GetCandidate();
                     IEnvelope _iEnvelope = new Envelope();
                     CandidateSchema _iSchema = new CandidateSchema();
 
@@ -978,7 +978,7 @@ namespace TORSADEX.HR.HRIS.UX
                     if (_flag > 0)
                     {
                        
-                        _ibl = (IBLCandidate)RecruitmentBLFactory.GetCandidate();
+                        _ibl = RecruitmentBLFactory.GetCandidate();
                         _iEnvelope = new Envelope();
 
                         CandidateResumesSchema _resumeSchema = new CandidateResumesSchema();
@@ -1100,7 +1100,7 @@ namespace TORSADEX.HR.HRIS.UX
                 {
                     int _flag = 0;
                     List<object> list = new List<object>();
-                    IBLCandidate _ibl = (IBLCandidate)RecruitmentBLFactory.GetCandidate();
+                    IBLCandidate _ibl = RecruitmentBLFactory.GetCandidate();
                     IEnvelope _iEnvelope = new Envelope();
                     CandidateSchema _iSchema = new CandidateSchema();
 
@@ -1335,7 +1335,7 @@ namespace TORSADEX.HR.HRIS.UX
                             Session["FileUpload1"] = fuploadResume;
                             lblSelectedCV.Text = fuploadResume.FileName;
                             file = Path.GetFullPath(fuploadResume.PostedFile.FileName);
-                            _ibl = (IBLCandidate)RecruitmentBLFactory.GetCandidate();
+                            _ibl = RecruitmentBLFactory.GetCandidate();
                             _iEnvelope = new Envelope();
 
                             CandidateResumesSchema _resumeSchema = new CandidateResumesSchema();
@@ -1584,7 +1584,7 @@ namespace TORSADEX.HR.HRIS.UX
 
             //Job Description
 
-            IBLJobDescription _ibl = (IBLJobDescription)ProfileBLFactory.GetJobDescription();
+            IBLJobDescription _ibl = ProfileBLFactory.GetJobDescription();
             IEnvelope _schema = new Envelope();
             _ds = (DataSet)_ibl.GetAllActiveJD().GetMaster();
             ddlJobPosition.DataSource = _ds.Tables[0];
@@ -1593,7 +1593,7 @@ namespace TORSADEX.HR.HRIS.UX
             ddlJobPosition.DataBind();
             ddlJobPosition.Items.Insert(0, (new Telerik.Web.UI.RadComboBoxItem("Please Select", "0")));
             
-            IBLRequest _ibl11 = (IBLRequest)RecruitmentBLFactory.GetRequest();
+            IBLRequest _ibl11 = RecruitmentBLFactory.GetRequest();
             DataTable dt = new DataTable();
             DataSet _ds11 = (DataSet)_ibl11.GetCurrentPublished().GetMaster();
             dt = _ds11.Tables[0];
@@ -1685,7 +1685,7 @@ namespace TORSADEX.HR.HRIS.UX
         #region Candidate
         private void CandidateQualification(String _id)
         {
-            IBLCandidate _ibl = (IBLCandidate)RecruitmentBLFactory.GetCandidate();
+            IBLCandidate _ibl = RecruitmentBLFactory.GetCandidate();
             IEnvelope _iEnvelope = new Envelope();
             _iEnvelope.SetMaster(_id);
             DataSet _ds = _ibl.GetCandidateQualificationByCandidateID(_iEnvelope).GetMaster() as DataSet;
@@ -1713,7 +1713,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void QualificationEmployee(String _id)
         {
 
-            IBLEmployee _ibl = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee _ibl = SetupBLFactory.GetEmployee();
 
             DataSet _ds = (DataSet)_ibl.GetQualificationByEmployeeId(_id).GetMaster();
 
@@ -1743,7 +1743,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         private void CandidateExperience(String _id)
         {
-            IBLCandidate _ibl = (IBLCandidate)RecruitmentBLFactory.GetCandidate();
+            IBLCandidate _ibl = RecruitmentBLFactory.GetCandidate();
             IEnvelope _iEnvelope = new Envelope();
             DataSet _ds = (DataSet)_ibl.GetExperienceByCandidateID(_id).GetMaster();
             if (_ds != null)
@@ -1955,7 +1955,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
             GridDataItem dataItem = (GridDataItem)e.Item;
             CandidateQualificationSchema _QualificationSchema = new CandidateQualificationSchema();
-            IBLCandidate _ibl = (IBLCandidate)RecruitmentBLFactory.GetCandidate();
+            IBLCandidate _ibl = RecruitmentBLFactory.GetCandidate();
             IEnvelope _iEnvelope = new Envelope();
 
             try
@@ -2038,7 +2038,7 @@ namespace TORSADEX.HR.HRIS.UX
                     {
                         CandidateQualificationSchema _ecSchema = new CandidateQualificationSchema();
 
-                        IBLCandidate _ibl = (IBLCandidate)RecruitmentBLFactory.GetCandidate();
+                        IBLCandidate _ibl = RecruitmentBLFactory.GetCandidate();
 
                         IEnvelope _ibl1 = null;
                         if (_entryToDirectDB == 1)
@@ -2207,7 +2207,7 @@ namespace TORSADEX.HR.HRIS.UX
                         int id = 0;
                         CandidateQualificationSchema _ecSchema = new CandidateQualificationSchema();
 
-                        IBLCandidate _ibl = (IBLCandidate)RecruitmentBLFactory.GetCandidate();
+                        IBLCandidate _ibl = RecruitmentBLFactory.GetCandidate();
 
                         IEnvelope _ibl1 = _ibl.GetMaxCandidateQualificationID(hfCandidateID.Value);
                         DataSet dt1 = new DataSet();
@@ -2494,7 +2494,7 @@ namespace TORSADEX.HR.HRIS.UX
 
             #region CreatingNewDataRow
 
-            IBLEmployee _ibl = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee _ibl = SetupBLFactory.GetEmployee();
             DataRow row = dtQualification.NewRow();
 
             row["SID"] = string.Empty;
@@ -2595,7 +2595,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void FillQualificationGrid()
         {
 
-            IBLCandidate _ibl = (IBLCandidate)RecruitmentBLFactory.GetCandidate();
+            IBLCandidate _ibl = RecruitmentBLFactory.GetCandidate();
 
 
 
@@ -2613,7 +2613,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         private void DirectFillQualificationGrid()
         {
-            IBLCandidate _ibl = (IBLCandidate)RecruitmentBLFactory.GetCandidate();
+            IBLCandidate _ibl = RecruitmentBLFactory.GetCandidate();
 
             DataSet _ds = (DataSet)_ibl.GetCandidateQualificationWithWJInstitute(hfCandidateID.Value).GetMaster();
             gvQualification.DataSource = _ds.Tables[0];
@@ -2630,7 +2630,7 @@ namespace TORSADEX.HR.HRIS.UX
                     GridDataItem dataItem = (GridDataItem)e.Item;
                     string _ExpreienceEduID = ((System.Collections.Hashtable)(dataItem.OwnerTableView.DataKeyValues[dataItem.ItemIndex]))["CND_EXP_ID"].ToString();
 
-                    IBLCandidate _ibl = (IBLCandidate)RecruitmentBLFactory.GetCandidate();
+                    IBLCandidate _ibl = RecruitmentBLFactory.GetCandidate();
                     IEnvelope _iEnvelope = new Envelope();
 
                     CandidateExperienceSchema _eSchema = new CandidateExperienceSchema();
@@ -2708,7 +2708,7 @@ namespace TORSADEX.HR.HRIS.UX
                     try
                     {
 
-                        IBLCandidate _ibl = (IBLCandidate)RecruitmentBLFactory.GetCandidate();
+                        IBLCandidate _ibl = RecruitmentBLFactory.GetCandidate();
                         CandidateExperienceSchema _eSchema = new CandidateExperienceSchema();
                         IEnvelope _iEnvelope = new Envelope();
                         int _intFlag = 0;
@@ -2852,7 +2852,7 @@ namespace TORSADEX.HR.HRIS.UX
                         TextBox _txtlastEmployer = (TextBox)footerItem["CND_LAST_EMPLOYER"].FindControl("txtLastEmployerAdd");
                         TextBox _txtlastJBT = (TextBox)footerItem["CND_LAST_JBT"].FindControl("txtLastJobTitleAdd");
 
-                        IBLCandidate _ibl = (IBLCandidate)RecruitmentBLFactory.GetCandidate();
+                        IBLCandidate _ibl = RecruitmentBLFactory.GetCandidate();
                         CandidateExperienceSchema _eSchema = new CandidateExperienceSchema();
                         IEnvelope _iEnvelope = new Envelope();
                         int _intFlag = 0;
@@ -3116,7 +3116,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         private void DirectExpreienceGrid()
         {
-            IBLCandidate _ibl = (IBLCandidate)RecruitmentBLFactory.GetCandidate();
+            IBLCandidate _ibl = RecruitmentBLFactory.GetCandidate();
             IEnvelope _iEnvelope = new Envelope();
             DataSet _ds = (DataSet)_ibl.GetExperienceByCandidateID(hfCandidateID.Value.Trim()).GetMaster();
             gvExperience.DataSource = _ds.Tables[0];
@@ -3136,7 +3136,7 @@ namespace TORSADEX.HR.HRIS.UX
 
             #region CreatingNewDataRow
 
-            IBLCandidate _ibl = (IBLCandidate)RecruitmentBLFactory.GetCandidate();
+            IBLCandidate _ibl = RecruitmentBLFactory.GetCandidate();
             DataRow row = dtExperience.NewRow();
 
             row["CND_ID"] = string.Empty;
@@ -3288,7 +3288,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void SetValueForCandidate()
         {
 
-            IBLCandidate _ibl = (IBLCandidate)RecruitmentBLFactory.GetCandidate();
+            IBLCandidate _ibl = RecruitmentBLFactory.GetCandidate();
             IEnvelope _schema = new Envelope();
             _schema.SetMaster(lblEmp_Id.Text);
             DataSet _ds = (DataSet)_ibl.GetCandidateOnLoad(_schema).GetMaster();
@@ -3423,7 +3423,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         private void PopulateExperienceGrid(string _id)
         {
-            IBLCandidate _ibl = (IBLCandidate)RecruitmentBLFactory.GetCandidate();
+            IBLCandidate _ibl = RecruitmentBLFactory.GetCandidate();
             IEnvelope _iEnvelope = new Envelope();
             DataSet _ds = (DataSet)_ibl.GetExperienceByCandidateID(_id).GetMaster();
             if (_ds != null)
@@ -3447,7 +3447,7 @@ namespace TORSADEX.HR.HRIS.UX
             }
         }
         private void PopulateQualificationGrid(string _id) {
-            IBLCandidate _ibl = (IBLCandidate)RecruitmentBLFactory.GetCandidate();
+            IBLCandidate _ibl = RecruitmentBLFactory.GetCandidate();
             IEnvelope _iEnvelope = new Envelope();
             _iEnvelope.SetMaster(_id);
             DataSet _ds = _ibl.GetCandidateQualificationByCandidateID(_iEnvelope).GetMaster() as DataSet;

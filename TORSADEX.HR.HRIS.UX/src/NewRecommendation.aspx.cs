@@ -106,7 +106,7 @@ namespace TORSADEX.HR.HRIS.UX
             string TR_ID = dataItem.OwnerTableView.DataKeyValues[dataItem.ItemIndex]["TR_ID"].ToString();
             string EMP_ID = dataItem.OwnerTableView.DataKeyValues[dataItem.ItemIndex]["EMP_ID"].ToString();
             DataSet ds = new DataSet();
-            TORSADEX.HR.HRIS.TND.CORE.IBLTRecommendation blTR = (TORSADEX.HR.HRIS.TND.CORE.IBLTRecommendation)TndBLFactory.GetTRecommendation();
+            TORSADEX.HR.HRIS.TND.CORE.IBLTRecommendation blTR = TndBLFactory.GetTRecommendation();
             IEnvelope env = new Envelope();
             TORSADEX.HR.HRIS.TND.CORE.TRecommendationSchema schema = new TORSADEX.HR.HRIS.TND.CORE.TRecommendationSchema();
             try
@@ -139,7 +139,7 @@ namespace TORSADEX.HR.HRIS.UX
         private DataSet GetEnrollment(string EMP_ID)
         {
             DataSet ds = new DataSet();            
-            TORSADEX.HR.HRIS.TND.CORE.IBLEmployeeEnrollment bl = (TORSADEX.HR.HRIS.TND.CORE.IBLEmployeeEnrollment)TndBLFactory.GetEmployeeEnrollment();
+            TORSADEX.HR.HRIS.TND.CORE.IBLEmployeeEnrollment bl = TndBLFactory.GetEmployeeEnrollment();
             IEnvelope env = new Envelope();            
             env.SetMaster(EMP_ID);
             return ds = (DataSet)bl.GetEnrollmentByEmpID(env).GetMaster();
@@ -159,7 +159,7 @@ namespace TORSADEX.HR.HRIS.UX
             RadDatePicker ddlRequestDateEdit = (RadDatePicker)item["RequestDate"].FindControl("txtRequestDateEdit");
             try
             {
-                TORSADEX.HR.HRIS.TND.CORE.IBLTRecommendation blTRecommendation = (TORSADEX.HR.HRIS.TND.CORE.IBLTRecommendation)TndBLFactory.GetTRecommendation();
+                TORSADEX.HR.HRIS.TND.CORE.IBLTRecommendation blTRecommendation = TndBLFactory.GetTRecommendation();
                 TORSADEX.HR.HRIS.TND.CORE.TRecommendationSchema schema = new TORSADEX.HR.HRIS.TND.CORE.TRecommendationSchema();
                 IEnvelope env = new Envelope();
                 Int32 result = 0;
@@ -295,7 +295,7 @@ namespace TORSADEX.HR.HRIS.UX
                 }
 
 
-                TORSADEX.HR.HRIS.TND.CORE.IBLTRecommendation blrecommended = (TORSADEX.HR.HRIS.TND.CORE.IBLTRecommendation)TndBLFactory.GetTRecommendation();
+                TORSADEX.HR.HRIS.TND.CORE.IBLTRecommendation blrecommended = TndBLFactory.GetTRecommendation();
                 env = new Envelope();
                 ds = (DataSet)blrecommended.GetCourseWithRecommandation().GetMaster();
                 if (ds.Tables[0].Rows.Count > 0)
@@ -384,7 +384,7 @@ namespace TORSADEX.HR.HRIS.UX
                     }
                 }
 
-                TORSADEX.HR.HRIS.TND.CORE.IBLTRecommendation blrecommended = (TORSADEX.HR.HRIS.TND.CORE.IBLTRecommendation)TndBLFactory.GetTRecommendation();
+                TORSADEX.HR.HRIS.TND.CORE.IBLTRecommendation blrecommended = TndBLFactory.GetTRecommendation();
                 ds = (DataSet)blrecommended.GetCourseWithRecommandation().GetMaster();
 
                 if (ds.Tables[0].Rows.Count > 0)
@@ -433,7 +433,7 @@ namespace TORSADEX.HR.HRIS.UX
                     RadDatePicker ddlRequestDateAdd = (RadDatePicker)item["RequestDate"].FindControl("txtRequestDateAdd");
 
 
-                    TORSADEX.HR.HRIS.TND.CORE.IBLTRecommendation blTRecommendation = (TORSADEX.HR.HRIS.TND.CORE.IBLTRecommendation)TndBLFactory.GetTRecommendation();
+                    TORSADEX.HR.HRIS.TND.CORE.IBLTRecommendation blTRecommendation = TndBLFactory.GetTRecommendation();
                     TORSADEX.HR.HRIS.TND.CORE.TRecommendationSchema schema = new TORSADEX.HR.HRIS.TND.CORE.TRecommendationSchema();
                     IEnvelope env = new Envelope();
                     Int32 result = 0;
@@ -498,7 +498,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private int GetMaxRecommendationCode()
         {
-            TORSADEX.HR.HRIS.TND.CORE.IBLTRecommendation bl = (TORSADEX.HR.HRIS.TND.CORE.IBLTRecommendation)TndBLFactory.GetTRecommendation();
+            TORSADEX.HR.HRIS.TND.CORE.IBLTRecommendation bl = TndBLFactory.GetTRecommendation();
             DataSet ds = (DataSet)bl.GetMaxRecommendationCode().GetMaster();
             if (ds.Tables[0].Rows[0][0].ToString() == "" || ds.Tables[0].Rows[0][0].ToString() == null)
                 return 1;
@@ -509,7 +509,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void FillTRecommendationGrid()
         {
 
-            TORSADEX.HR.HRIS.TND.CORE.IBLTRecommendation bl = (TORSADEX.HR.HRIS.TND.CORE.IBLTRecommendation)TndBLFactory.GetTRecommendation();
+            TORSADEX.HR.HRIS.TND.CORE.IBLTRecommendation bl = TndBLFactory.GetTRecommendation();
             IEnvelope env = new Envelope();
             string strCondition = string.Empty;
             if (RDC_DEPARTMENTS.SelectedIndex > 0)

@@ -1073,7 +1073,7 @@ namespace TORSADEX.HR.HRIS.UX
                 rb = Convert.ToInt16(DR["FLD_WD_NATURE"]);
                 lblName.Text = DR["FLD_EMP_NAME"].ToString();
                 lblempno.Text = DR["FLD_EMP_CODE"].ToString();
-                IBLEmployee objEmp = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee objEmp = SetupBLFactory.GetEmployee();
                 _dsEmp = (System.Data.DataSet)objEmp.GetAllEmpDataByCode(DR["FLD_EMP_CODE"].ToString()).GetMaster();
                 lblempfathername.Text = _dsEmp.Tables[0].Rows[0]["EMP_FATHERNAME"].ToString();
                 lblempcnic.Text = _dsEmp.Tables[0].Rows[0]["EMP_NIC"].ToString();
@@ -1367,7 +1367,7 @@ namespace TORSADEX.HR.HRIS.UX
                 lblName.Text = CommonMethods.UserContext.EmployeeName;
                 lblempno.Text = CommonMethods.UserContext.EmployeeCode;
 
-                IBLEmployee objEmp = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee objEmp = SetupBLFactory.GetEmployee();
                 _dsEmp = (System.Data.DataSet)objEmp.GetAllEmpDataByCode(CommonMethods.UserContext.EmployeeCode).GetMaster();
                 lbldes.Text = _dsEmp.Tables[0].Rows[0]["EMP_DESIGNATION"].ToString();
                 lbldep.Text = _dsEmp.Tables[0].Rows[0]["DPT_TITLE"].ToString();
@@ -1397,7 +1397,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
 
 
-            IBLWF objWFCom = (IBLWF)WFBLFactory.GetWF();
+            IBLWF objWFCom = WFBLFactory.GetWF();
             _dsWF = (System.Data.DataSet)objWFCom.GetWFByEntityID("10").GetMaster();
 
 
@@ -1562,7 +1562,7 @@ namespace TORSADEX.HR.HRIS.UX
             try
             {
                 string action = string.Empty;
-                IBLWF objWF = (IBLWF)WFBLFactory.GetWF();
+                IBLWF objWF = WFBLFactory.GetWF();
                 IEnvelope searchEnvelope = new Envelope();
                 WFSchema wfSchema = new WFSchema();
                 wfSchema.WorkFlowID = lblWF_Id.Text;
@@ -1661,7 +1661,7 @@ namespace TORSADEX.HR.HRIS.UX
                 {
                     if (ds.Tables[0].Rows.Count > 0)
                     {
-                        IBLCreateTemplateRequest objTemplate = (IBLCreateTemplateRequest)WFBLFactory.GetCreateTemplateRequest();
+                        IBLCreateTemplateRequest objTemplate = WFBLFactory.GetCreateTemplateRequest();
                         ImplementTemplate objimplTemplate = new ImplementTemplate();
 
                         switch (ds.Tables[0].Rows[0]["WSG_ACTORS"].ToString())
@@ -1715,7 +1715,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void AllowEveidenceAttachedForAllTemplate()
         {
-            IBLCreateTemplateRequest objTemplate = (IBLCreateTemplateRequest)WFBLFactory.GetCreateTemplateRequest();
+            IBLCreateTemplateRequest objTemplate = WFBLFactory.GetCreateTemplateRequest();
             DataSet ds = ((DataSet)((objTemplate.CheckLoginEmployeeSubmitStatus(lblHisTableName.Text, lblTmp_Id.Text, Convert.ToInt32(lblSeqNo.Text)).GetMaster())));
 
             if (ds.Tables[0].Rows.Count > 0)

@@ -981,7 +981,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private int PopulateCalenderPeriod()
         {
-            IBLCalenderPeriod objCP = (IBLCalenderPeriod)SetupBLFactory.GetCalenderPeriod();
+            IBLCalenderPeriod objCP = SetupBLFactory.GetCalenderPeriod();
             int calenderPeriod = objCP.GetPeriodByCurrentDate();
             return calenderPeriod;
         }
@@ -1107,7 +1107,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void PopulateFunctionalTeamMember()
         {
-            IBLEmployee teamBL = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee teamBL = SetupBLFactory.GetEmployee();
             IEnvelope requestEnvelope = new Envelope();
             requestEnvelope.SetMaster(CommonMethods.UserContext.EmployeeID);
 
@@ -1153,7 +1153,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void PopulateAdministrativeTeamMember()
         {
-            IBLEmployee teamBL = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee teamBL = SetupBLFactory.GetEmployee();
             IEnvelope requestEnvelope = new Envelope();
             requestEnvelope.SetMaster(CommonMethods.UserContext.EmployeeID);
 
@@ -1186,7 +1186,7 @@ namespace TORSADEX.HR.HRIS.UX
             lsbEmployee.Items.Clear();
 
             //Below code is need to Get all Employee from Company
-            IBLEmployee objEmp = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee objEmp = SetupBLFactory.GetEmployee();
             DataSet ds = (DataSet)objEmp.GetEmployeeFullNameForWorkFlow().GetMaster();
             lsbEmployee.DataSource = ds.Tables[0];
             lsbEmployee.DataTextField = "EMP_FULLNAME";
@@ -1318,7 +1318,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
 
 
-            IBLEmployeeGroup objEmpGroup = (IBLEmployeeGroup)SetupBLFactory.GetEmployeeGroup();
+            IBLEmployeeGroup objEmpGroup = SetupBLFactory.GetEmployeeGroup();
             IEnvelope requestEnvelope = new Envelope();
             requestEnvelope.SetMaster(EMP_ID);
             DataSet dsData = (DataSet)objEmpGroup.CheckEmpIsGeneralAdminGroup(requestEnvelope).GetMaster();
@@ -1333,7 +1333,7 @@ namespace TORSADEX.HR.HRIS.UX
         private bool CheckAdmintratorTeam(string EMP_ID)
         {
 
-            IBLEmployee adminBL = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee adminBL = SetupBLFactory.GetEmployee();
             IEnvelope requestEnvelope = new Envelope();
             requestEnvelope.SetMaster(EMP_ID);
             DataSet ds = (DataSet)adminBL.GetSelectAdminstrativeToTeam(requestEnvelope).GetMaster();
@@ -1350,7 +1350,7 @@ namespace TORSADEX.HR.HRIS.UX
         private bool CheckFunctionalTeam(string EMP_ID)
         {
 
-            IBLEmployee teamBL = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee teamBL = SetupBLFactory.GetEmployee();
             IEnvelope requestEnvelope = new Envelope();
             requestEnvelope.SetMaster(EMP_ID);
             DataSet ds = (DataSet)teamBL.GetSelectFunctionalToTeam(requestEnvelope).GetMaster();

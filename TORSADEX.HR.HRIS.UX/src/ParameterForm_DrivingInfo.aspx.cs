@@ -967,7 +967,7 @@ namespace TORSADEX.HR.HRIS.UX
         private int PopulateCalenderPeriod()
         {
             IBLCalenderPeriod iblCalenderPeriod;
-            iblCalenderPeriod = (IBLCalenderPeriod)SetupBLFactory.GetCalenderPeriod();
+            iblCalenderPeriod = SetupBLFactory.GetCalenderPeriod();
             int result = iblCalenderPeriod.GetPeriodByCurrentDate();
             return result;
         }
@@ -1096,7 +1096,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void PopulateFunctionalTeamMember()
         {
             IBLEmployee ibl;
-            ibl = (IBLEmployee)SetupBLFactory.GetEmployee();
+            ibl = SetupBLFactory.GetEmployee();
             IEnvelope envelopee;
             envelopee = new Envelope();
             envelopee.SetMaster(CommonMethods.UserContext.EmployeeID);
@@ -1142,7 +1142,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void PopulateAdministrativeTeamMember()
         {
             IBLEmployee ibl;
-            ibl = (IBLEmployee)SetupBLFactory.GetEmployee();
+            ibl = SetupBLFactory.GetEmployee();
             IEnvelope envelopee;
             envelopee = new Envelope();
             envelopee.SetMaster(CommonMethods.UserContext.EmployeeID);
@@ -1172,7 +1172,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             lsbEmployee.Items.Clear();
             IBLEmployee ibl;
-            ibl = (IBLEmployee)SetupBLFactory.GetEmployee();
+            ibl = SetupBLFactory.GetEmployee();
             DataSet dsl = (DataSet)ibl.GetEmployeeFullNameForWorkFlow().GetMaster();
             lsbEmployee.DataSource = dsl.Tables[0];
             lsbEmployee.DataTextField = "EMP_FULLNAME";
@@ -1286,7 +1286,7 @@ namespace TORSADEX.HR.HRIS.UX
         private bool CheckAdminGroup(string EMP_ID)
         {
             IBLEmployeeGroup iblEmployeeGroup;
-            iblEmployeeGroup = (IBLEmployeeGroup)SetupBLFactory.GetEmployeeGroup();
+            iblEmployeeGroup = SetupBLFactory.GetEmployeeGroup();
 
             IEnvelope Envelope = new Envelope();
             Envelope.SetMaster(EMP_ID);
@@ -1301,7 +1301,7 @@ namespace TORSADEX.HR.HRIS.UX
         private bool CheckAdmintratorTeam(string EMP_ID)
         {
             IBLEmployee iblEmployee;
-            iblEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            iblEmployee = SetupBLFactory.GetEmployee();
 
             IEnvelope Envelope = new Envelope();
             Envelope.SetMaster(EMP_ID);
@@ -1316,7 +1316,7 @@ namespace TORSADEX.HR.HRIS.UX
         private bool CheckFunctionalTeam(string EMP_ID)
         {
             IBLEmployee iblEmployee;
-            iblEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            iblEmployee = SetupBLFactory.GetEmployee();
 
             IEnvelope Envelope = new Envelope();
             Envelope.SetMaster(EMP_ID);

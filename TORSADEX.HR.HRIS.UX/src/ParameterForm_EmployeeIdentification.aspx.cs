@@ -56,7 +56,7 @@ namespace TORSADEX.HR.HRIS.UX
             if (!String.IsNullOrEmpty(txt_firstName.Text)) strCriteria.Append(" LOWER(Emp.EMP_FIRSTNAME) like LOWER('" + txt_firstName.Text.Replace("'", "''") + "%') AND ");
 
             if (!String.IsNullOrEmpty(txt_LastName.Text)) strCriteria.Append(" LOWER(Emp.EMP_LASTNAME) like LOWER('" + txt_LastName.Text.Replace("'", "''") + "%') AND ");
-            IBLEmployee BLEmOb = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee BLEmOb = SetupBLFactory.GetEmployee();
             IEnvelope crit = new Envelope();
             DataSet EmpDS = new DataSet();
 

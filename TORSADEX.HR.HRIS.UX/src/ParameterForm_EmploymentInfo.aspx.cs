@@ -879,7 +879,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private int PopulateCalenderPeriod()
         {
-            IBLCalenderPeriod BL = (IBLCalenderPeriod)SetupBLFactory.GetCalenderPeriod();
+            IBLCalenderPeriod BL = SetupBLFactory.GetCalenderPeriod();
             int _period = BL.GetPeriodByCurrentDate();
             return _period;
         }
@@ -989,7 +989,7 @@ namespace TORSADEX.HR.HRIS.UX
         //This method populate functional team members
         private void PopulateFunctionalTeamMember()
         {
-            IBLEmployee _BL = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee _BL = SetupBLFactory.GetEmployee();
             IEnvelope objEnvelope = new Envelope();
             objEnvelope.SetMaster(CommonMethods.UserContext.EmployeeID);
             DataSet _ds = (DataSet)_BL.GetSelectFunctionalToTeam(objEnvelope).GetMaster();
@@ -1034,7 +1034,7 @@ namespace TORSADEX.HR.HRIS.UX
         //This method populate administrative team members
         private void PopulateAdministrativeTeamMember()
         {
-            IBLEmployee _BL = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee _BL = SetupBLFactory.GetEmployee();
             IEnvelope objEnvelope = new Envelope();
             objEnvelope.SetMaster(CommonMethods.UserContext.EmployeeID);
             DataSet _ds = (DataSet)_BL.GetSelectAdminstrativeToTeam(objEnvelope).GetMaster();
@@ -1061,7 +1061,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void GetAllEmployee()
         {
             lsbEmployee.Items.Clear();
-            IBLEmployee _BL = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee _BL = SetupBLFactory.GetEmployee();
             DataSet _dsAllEmp = (DataSet)_BL.GetEmployeeFullNameForWorkFlow().GetMaster();
             lsbEmployee.DataSource = _dsAllEmp.Tables[0];
             lsbEmployee.DataTextField = "EMP_FULLNAME";
@@ -1175,7 +1175,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private bool CheckAdminGroup(string EMP_ID)
         { 
-                IBLEmployeeGroup _BL = (IBLEmployeeGroup)SetupBLFactory.GetEmployeeGroup();
+                IBLEmployeeGroup _BL = SetupBLFactory.GetEmployeeGroup();
                 IEnvelope objEnvelope = new Envelope();
                 objEnvelope.SetMaster(EMP_ID);
                 DataSet _ds = (DataSet)_BL.CheckEmpIsGeneralAdminGroup(objEnvelope).GetMaster();
@@ -1187,7 +1187,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private bool CheckAdmintratorTeam(string EMP_ID)
         { 
-                IBLEmployee _BL = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee _BL = SetupBLFactory.GetEmployee();
                 IEnvelope objEnvelope = new Envelope();
                 objEnvelope.SetMaster(EMP_ID);
                 DataSet _ds = (DataSet)_BL.GetSelectAdminstrativeToTeam(objEnvelope).GetMaster();
@@ -1200,7 +1200,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private bool CheckFunctionalTeam(string EMP_ID)
         {
-                IBLEmployee _BL = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee _BL = SetupBLFactory.GetEmployee();
                 IEnvelope objEnvelope = new Envelope();
                 objEnvelope.SetMaster(EMP_ID);
                 DataSet _ds = (DataSet)_BL.GetSelectFunctionalToTeam(objEnvelope).GetMaster();

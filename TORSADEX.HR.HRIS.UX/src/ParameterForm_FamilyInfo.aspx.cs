@@ -1024,7 +1024,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private void PopulateFunctionalTeamMember()
         {
-            IBLEmployee BLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee BLEmployee = SetupBLFactory.GetEmployee();
             IEnvelope Master = new Envelope();
             Master.SetMaster(CommonMethods.UserContext.EmployeeID);
             DataSet ds = (DataSet)BLEmployee.GetSelectFunctionalToTeam(Master).GetMaster();
@@ -1068,7 +1068,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void PopulateAdministrativeTeamMember()
         {
-            IBLEmployee BLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee BLEmployee = SetupBLFactory.GetEmployee();
             IEnvelope Master = new Envelope();
             Master.SetMaster(CommonMethods.UserContext.EmployeeID);
             DataSet ds = (DataSet)BLEmployee.GetSelectAdminstrativeToTeam(Master).GetMaster();
@@ -1097,7 +1097,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             lsbEmployee.Items.Clear();
             
-            IBLEmployee BLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee BLEmployee = SetupBLFactory.GetEmployee();
             DataSet ds = (DataSet)BLEmployee.GetEmployeeFullNameForWorkFlow().GetMaster();
 
             lsbEmployee.DataSource = ds.Tables[0];
@@ -1211,7 +1211,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private bool CheckAdminGroup(string EMP_ID)
         {
-            IBLEmployeeGroup BLEmployeeGroup = (IBLEmployeeGroup)SetupBLFactory.GetEmployeeGroup();
+            IBLEmployeeGroup BLEmployeeGroup = SetupBLFactory.GetEmployeeGroup();
             IEnvelope Master = new Envelope();
             Master.SetMaster(EMP_ID);
             DataSet ds = (DataSet)BLEmployeeGroup.CheckEmpIsGeneralAdminGroup(Master).GetMaster();
@@ -1221,7 +1221,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private bool CheckAdmintratorTeam(string EMP_ID)
         {
-            IBLEmployee BLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee BLEmployee = SetupBLFactory.GetEmployee();
             IEnvelope Master = new Envelope();
             Master.SetMaster(EMP_ID);
             DataSet ds = (DataSet)BLEmployee.GetSelectAdminstrativeToTeam(Master).GetMaster();
@@ -1231,7 +1231,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private bool CheckFunctionalTeam(string EMP_ID)
         {
-            IBLEmployee BLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee BLEmployee = SetupBLFactory.GetEmployee();
             IEnvelope Master = new Envelope();
             Master.SetMaster(EMP_ID);
             DataSet ds = (DataSet)BLEmployee.GetSelectFunctionalToTeam(Master).GetMaster();

@@ -39,7 +39,7 @@ namespace TORSADEX.HR.HRIS.UX
         #region POPULATING Criteria details
         private void populateform()
         {
-            IBLRequest _bl = (IBLRequest)RecruitmentBLFactory.GetRequest();
+            IBLRequest _bl = RecruitmentBLFactory.GetRequest();
             IEnvelope _envelope = new Envelope();
 
             DataSet dsRequest = (DataSet)_bl.GetCurrentPublished().GetMaster();
@@ -62,7 +62,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             // The list is cleared first so the items are never added twice.
             rdc_Request.Items.Clear();
-            IBLRequest _bl = (IBLRequest)RecruitmentBLFactory.GetRequest();
+            IBLRequest _bl = RecruitmentBLFactory.GetRequest();
             IEnvelope _envelope = new Envelope();
             RequestSchema dsReq = new RequestSchema();
             DataSet dsRequest = (DataSet)_bl.GetCurrentPublished().GetMaster();

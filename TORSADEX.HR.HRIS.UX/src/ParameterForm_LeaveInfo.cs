@@ -146,7 +146,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private bool CheckAdminGroup(string EMP_ID)
         {
-            IBLEmployeeGroup bl_empGrp = (IBLEmployeeGroup)SetupBLFactory.GetEmployeeGroup();
+            IBLEmployeeGroup bl_empGrp = SetupBLFactory.GetEmployeeGroup();
             IEnvelope envlEmpID = new Envelope();
 
             envlEmpID.SetMaster(EMP_ID);
@@ -202,7 +202,7 @@ namespace TORSADEX.HR.HRIS.UX
         protected void rdc_Year_SelectedIndexChanged(object sender, RadComboBoxSelectedIndexChangedEventArgs e)
         {
             string syear = rdc_Year.Text;
-            IBLEmployee BLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee BLEmployee = SetupBLFactory.GetEmployee();
             IEnvelope envelope = new Envelope();
             envelope.SetMaster(syear);
             string taxType = "LEAVES";
@@ -240,7 +240,7 @@ namespace TORSADEX.HR.HRIS.UX
 
             DateTime _currPeriodDate = Convert.ToDateTime(date);
 
-            IBLEmployee BLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee BLEmployee = SetupBLFactory.GetEmployee();
             IEnvelope envelope = new TORSADEX.HR.HRIS.CORE.Envelope();
             envelope.SetMaster(_currPeriodDate);
 
@@ -265,7 +265,7 @@ namespace TORSADEX.HR.HRIS.UX
             string taxType = "LEAVES";
             string strSettleFromClaimID = string.Empty;
 
-            IBLEmployee BLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee BLEmployee = SetupBLFactory.GetEmployee();
             DataSet ds = (DataSet)BLEmployee.GetCalenderPeriodRange(taxType, _clp_id).GetMaster();
 
             if (ds.Tables[0].Rows.Count > 0)
@@ -283,7 +283,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void populateform()
         {
-            IBLWF objBLWF = (IBLWF)WFBLFactory.GetWF();
+            IBLWF objBLWF = WFBLFactory.GetWF();
 
             IEnvelope _env = objBLWF.GetCalendrForTaxType("LEAVES");
 
@@ -299,7 +299,7 @@ namespace TORSADEX.HR.HRIS.UX
             if (currentYearItem != null)
                 rdc_Year.SelectedIndex = currentYearItem.Index;
 
-            IBLEmployee BLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee BLEmployee = SetupBLFactory.GetEmployee();
             IEnvelope envelope = new Envelope();
             // Months are looked up by the year's text, not by its period value.
             envelope.SetMaster(((ControlItem)rdc_Year.SelectedItem).Text.ToString());

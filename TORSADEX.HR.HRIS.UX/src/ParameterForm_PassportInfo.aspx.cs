@@ -1198,7 +1198,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private bool CheckAdminGroup(string EMP_ID)
         {
-            IBLEmployeeGroup BL = (IBLEmployeeGroup)SetupBLFactory.GetEmployeeGroup();
+            IBLEmployeeGroup BL = SetupBLFactory.GetEmployeeGroup();
             IEnvelope Env = new Envelope();
             Env.SetMaster(EMP_ID);
             DataSet ds = (DataSet)BL.CheckEmpIsGeneralAdminGroup(Env).GetMaster();

@@ -1237,7 +1237,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private bool CheckAdminGroup(string EMP_ID)
         {
-            IBLEmployeeGroup _empGrp = (IBLEmployeeGroup)SetupBLFactory.GetEmployeeGroup();
+            IBLEmployeeGroup _empGrp = SetupBLFactory.GetEmployeeGroup();
             IEnvelope _enve = new Envelope();
             _enve.SetMaster(EMP_ID);
             DataSet _dset = (DataSet)_empGrp.CheckEmpIsGeneralAdminGroup(_enve).GetMaster();
@@ -1250,7 +1250,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private bool CheckAdmintratorTeam(string EMP_ID)
         {
-            IBLEmployee bllemp = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee bllemp = SetupBLFactory.GetEmployee();
             IEnvelope env = new Envelope();
             env.SetMaster(EMP_ID);
             DataSet emp = (DataSet)bllemp.GetSelectAdminstrativeToTeam(env).GetMaster();
@@ -1263,7 +1263,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private bool CheckFunctionalTeam(string EMP_ID)
         {
-            IBLEmployee bllemp = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee bllemp = SetupBLFactory.GetEmployee();
             IEnvelope env = new Envelope();
             env.SetMaster(EMP_ID);
             DataSet emp = (DataSet)bllemp.GetSelectFunctionalToTeam(env).GetMaster();

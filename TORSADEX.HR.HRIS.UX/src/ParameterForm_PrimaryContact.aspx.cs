@@ -882,7 +882,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private int PopulateCalenderPeriod()
         {
-            IBLCalenderPeriod iblClePeriod = (IBLCalenderPeriod)SetupBLFactory.GetCalenderPeriod();
+            IBLCalenderPeriod iblClePeriod = SetupBLFactory.GetCalenderPeriod();
             int _periodid = iblClePeriod.GetPeriodByCurrentDate();
             return _periodid;
         }
@@ -990,7 +990,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void PopulateFunctionalTeamMember()
         {
 
-            IBLEmployee iblEmp = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee iblEmp = SetupBLFactory.GetEmployee();
             IEnvelope enve = new Envelope();
             enve.SetMaster(CommonMethods.UserContext.EmployeeID);
             DataSet ds = (DataSet)iblEmp.GetSelectFunctionalToTeam(enve).GetMaster();
@@ -1033,7 +1033,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void PopulateAdministrativeTeamMember()
         {
 
-            IBLEmployee iblEmp = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee iblEmp = SetupBLFactory.GetEmployee();
             IEnvelope enve = new Envelope();
             enve.SetMaster(CommonMethods.UserContext.EmployeeID);
             DataSet ds = (DataSet)iblEmp.GetSelectAdminstrativeToTeam(enve).GetMaster();
@@ -1060,7 +1060,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void GetAllEmployee()
         {
             lsbEmployee.Items.Clear();
-            IBLEmployee iblEMP = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee iblEMP = SetupBLFactory.GetEmployee();
             DataSet ds = (DataSet)iblEMP.GetEmployeeFullNameForWorkFlow().GetMaster();
             lsbEmployee.DataSource = ds.Tables[0];
             lsbEmployee.DataTextField = "EMP_FULLNAME";
@@ -1172,7 +1172,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private bool CheckAdminGroup(string EMP_ID)
         {
-            IBLEmployeeGroup ibl = (IBLEmployeeGroup)SetupBLFactory.GetEmployeeGroup();
+            IBLEmployeeGroup ibl = SetupBLFactory.GetEmployeeGroup();
             IEnvelope enve = new Envelope();
             enve.SetMaster(EMP_ID);
             DataSet ds = (DataSet)ibl.CheckEmpIsGeneralAdminGroup(enve).GetMaster();
@@ -1185,7 +1185,7 @@ namespace TORSADEX.HR.HRIS.UX
         private bool CheckAdmintratorTeam(string EMP_ID)
         {
 
-            IBLEmployee iblEmp = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee iblEmp = SetupBLFactory.GetEmployee();
             IEnvelope enve = new Envelope();
             enve.SetMaster(EMP_ID);
             DataSet ds = (DataSet)iblEmp.GetSelectAdminstrativeToTeam(enve).GetMaster();
@@ -1198,7 +1198,7 @@ namespace TORSADEX.HR.HRIS.UX
         private bool CheckFunctionalTeam(string EMP_ID)
         {
 
-            IBLEmployee iblEmp = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee iblEmp = SetupBLFactory.GetEmployee();
             IEnvelope enve = new Envelope();
             enve.SetMaster(EMP_ID);
             DataSet ds = (DataSet)iblEmp.GetSelectFunctionalToTeam(enve).GetMaster();

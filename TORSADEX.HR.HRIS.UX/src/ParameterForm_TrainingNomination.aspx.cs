@@ -46,7 +46,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void populateform()
         {
-            IBLCourse objBLCourse = (IBLCourse)SetupBLFactory.GetCourse();
+            IBLCourse objBLCourse = SetupBLFactory.GetCourse();
             Envelope objEnvelope = new TORSADEX.HR.HRIS.CORE.Envelope();
             DataSet ds = (DataSet)(objBLCourse.GetAll(RecordStatus.Active).GetMaster());
             // Sort orders 1 and 2 show the code first and 3 and 4 show the title first; any other
@@ -78,7 +78,7 @@ namespace TORSADEX.HR.HRIS.UX
             // Choosing the placeholder again leaves the institute list as it was.
             if (rdc_Course.SelectedIndex > 0)
             {
-                IBLCourseCalendar objBLCourseCalendar = (IBLCourseCalendar)TndBLFactory.GetCourseCalendar();
+                IBLCourseCalendar objBLCourseCalendar = TndBLFactory.GetCourseCalendar();
                 Envelope objEnvelope = new TORSADEX.HR.HRIS.CORE.Envelope();
                 objEnvelope.SetMaster(rdc_Course.SelectedItem.Value.ToString());
                 DataSet ds = (DataSet)(objBLCourseCalendar.GetCourseCalendarByID(objEnvelope).GetMaster());

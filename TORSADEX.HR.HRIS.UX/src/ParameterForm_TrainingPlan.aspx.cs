@@ -37,7 +37,7 @@ namespace TORSADEX.HR.HRIS.UX
         #region HelperFunctions
         private void PopulateForm()
         {
-            IBLCourse _IBLCourse = (IBLCourse)SetupBLFactory.GetCourse();
+            IBLCourse _IBLCourse = SetupBLFactory.GetCourse();
             System.Data.DataSet _crs = (System.Data.DataSet)_IBLCourse.GetCoursesHasCalendar().GetMaster();
 
             rdc_Course.DataSource = _crs.Tables[0];

@@ -443,7 +443,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 try
                 {
-                    IBLEmployee myBL = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee myBL = SetupBLFactory.GetEmployee();
                     IEnvelope myBE = new Envelope();
                     EmployeePassportSchema MyQualSchema = new EmployeePassportSchema();
                     int retVal = 0;
@@ -498,7 +498,7 @@ namespace TORSADEX.HR.HRIS.UX
                 // SequenceNumber.
                 string employeeID = gridDataItem.OwnerTableView.DataKeyValues[gridDataItem.ItemIndex]["EMP_ID"].ToString();
                 string passSequenceNumber = gridDataItem.OwnerTableView.DataKeyValues[gridDataItem.ItemIndex]["EPT_SEQUENCENO"].ToString();
-                IBLEmployee blo = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee blo = SetupBLFactory.GetEmployee();
                 IEnvelope myBE = new Envelope();
                 EmployeePassportSchema MyQualSchema = new EmployeePassportSchema();
                 int retVal = 0;
@@ -534,7 +534,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 try
                 {
-                    IBLEmployee myBL = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee myBL = SetupBLFactory.GetEmployee();
                     IEnvelope myBE = new Envelope();
                     EmployeePassportSchema MyQualSchema = new EmployeePassportSchema();
                     int retVal = 0;
@@ -615,7 +615,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private void EmployeePassPort(string Emp_id)
         {
-            IBLEmployee myBL = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee myBL = SetupBLFactory.GetEmployee();
             IEnvelope myBE = new Envelope();
             EmployeeSchema myQualSchema = new EmployeeSchema();
             myBE.SetMaster(Emp_id);

@@ -77,7 +77,7 @@ namespace TORSADEX.HR.HRIS.UX
                 }
                 else if (e.CommandName == "Remove")
                 {
-                    IBLEmployee _Bl = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee _Bl = SetupBLFactory.GetEmployee();
                     EmployeeDocumentsSchema _Schema = new EmployeeDocumentsSchema();
                     IEnvelope _Envg = new TORSADEX.HR.HRIS.CORE.Envelope();
 
@@ -213,7 +213,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void BindImmediateRightsDoc()
         {
-            IBLEmployee _Bl = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee _Bl = SetupBLFactory.GetEmployee();
             DataSet ds = (DataSet)_Bl.GetImmediateRightsForPerformance().GetMaster();
 
             rptDocument.DataSource = ds.Tables[0];
@@ -251,7 +251,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void BindDocForAdminGroup()
         {
-            IBLEmployee _Bl = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee _Bl = SetupBLFactory.GetEmployee();
             DataSet ds = (DataSet)_Bl.GetPerformanceDocForAdminGroup().GetMaster();
 
             rptDocument.DataSource = ds.Tables[0];
@@ -291,7 +291,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             if (!String.IsNullOrEmpty(_EmpId))
             {
-                IBLEmployee _Bl = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee _Bl = SetupBLFactory.GetEmployee();
                 DataSet ds = (DataSet)_Bl.GetEmpDocumentsByImmediateRights(_EmpId).GetMaster();
 
                 rptDocument.DataSource = ds.Tables[0];
@@ -337,7 +337,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void PopulateFunctionalTeamMember()
         {
             ddlEmployees.Items.Clear();
-            IBLEmployee _Bl = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee _Bl = SetupBLFactory.GetEmployee();
             IEnvelope _Env = new Envelope();
             _Env.SetMaster(CommonMethods.UserContext.EmployeeID);
             DataSet dsEmp = (DataSet)_Bl.GetSelectFunctionalToTeam(_Env).GetMaster();
@@ -352,7 +352,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void PopulateAdministrativeTeamMember()
         {
             ddlEmployees.Items.Clear();
-            IBLEmployee _Bl = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee _Bl = SetupBLFactory.GetEmployee();
             IEnvelope _Env = new Envelope();
             _Env.SetMaster(CommonMethods.UserContext.EmployeeID);
             DataSet dsEmp = (DataSet)_Bl.GetSelectAdminstrativeToTeam(_Env).GetMaster();
@@ -365,7 +365,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private bool AdminGroupLogin()
         {
-            IBLEmployeeGroup _Bl = (IBLEmployeeGroup)SetupBLFactory.GetEmployeeGroup();
+            IBLEmployeeGroup _Bl = SetupBLFactory.GetEmployeeGroup();
             DataSet ds = (DataSet)_Bl.PerformanceAdminGroup().GetMaster();
             foreach (DataRow dr in ds.Tables[0].Rows)
             {
@@ -378,7 +378,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void GetAllEmployee()
         {
             ddlEmployees.Items.Clear();
-            IBLEmployee _Bl = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee _Bl = SetupBLFactory.GetEmployee();
             IEnvelope _Env = new Envelope();
             DataSet ds = (DataSet)_Bl.GetEmployeeFullNameForWorkFlow().GetMaster();
 
@@ -433,7 +433,7 @@ namespace TORSADEX.HR.HRIS.UX
                         || strFileType.ToLower() == ".png")
                 {
                     strFileName = System.Guid.NewGuid().ToString();
-                    IBLEmployee _Bl = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee _Bl = SetupBLFactory.GetEmployee();
                     IEnvelope _Env = new Envelope();
                     EmployeeDocumentsSchema _Schema = new EmployeeDocumentsSchema();
                     if (ddlEmployees.SelectedIndex > 0)
@@ -481,7 +481,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             if (!String.IsNullOrEmpty(_EmpId))
             {
-                IBLEmployee _Bl = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee _Bl = SetupBLFactory.GetEmployee();
                 DataSet ds = (DataSet)_Bl.GetEmpDocumentsByEmpID(_EmpId).GetMaster();
 
                 rptDocument.DataSource = ds.Tables[0];
@@ -521,7 +521,7 @@ namespace TORSADEX.HR.HRIS.UX
         private string BindRefrenceNo()
         {
             string posRegenId = string.Empty;
-            IBLEmployee _Bl = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee _Bl = SetupBLFactory.GetEmployee();
             DataSet ds = (DataSet)_Bl.GetEmpRefNoFromPending(HEmpId.Value, HScreenTag.Value).GetMaster();
             if (!string.IsNullOrEmpty(ds.Tables[0].Rows[0]["DOC_GUID"].ToString()))
                 posRegenId = ds.Tables[0].Rows[0]["DOC_GUID"].ToString();
@@ -539,7 +539,7 @@ namespace TORSADEX.HR.HRIS.UX
         private bool CheckFunctionalTeam(string EMP_ID)
         {
             ddlEmployees.Items.Clear();
-            IBLEmployee _Bl = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee _Bl = SetupBLFactory.GetEmployee();
             IEnvelope _Env = new Envelope();
             _Env.SetMaster(EMP_ID);
             DataSet dsEmp = (DataSet)_Bl.GetSelectFunctionalToTeam(_Env).GetMaster();
@@ -552,7 +552,7 @@ namespace TORSADEX.HR.HRIS.UX
         private bool CheckAdmintratorTeam(string EMP_ID)
         {
             ddlEmployees.Items.Clear();
-            IBLEmployee _Bl = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee _Bl = SetupBLFactory.GetEmployee();
             IEnvelope _Env = new Envelope();
             _Env.SetMaster(EMP_ID);
             DataSet dsEmp = (DataSet)_Bl.GetSelectAdminstrativeToTeam(_Env).GetMaster();

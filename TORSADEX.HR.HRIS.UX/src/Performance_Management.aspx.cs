@@ -51,7 +51,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void GetNewAnnouncementsCount()
         {
             Label lresult = (Label)Master.FindControl("LnkAnnouncement");
-            IBLAnnouncement bo = (IBLAnnouncement)EssBLFactory.GetAnnouncement();
+            IBLAnnouncement bo = EssBLFactory.GetAnnouncement();
             if (lresult != null)
             {
                 lresult.Visible = true;

@@ -156,7 +156,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 int result;
                 List<object> objList = new List<object>();
-                IBLEmployee isBLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee isBLEmployee = SetupBLFactory.GetEmployee();
 
                 EmployeeSchema objemployeeOld = new EmployeeSchema();
                 EmployeeSchema objemployee = new EmployeeSchema();
@@ -474,7 +474,7 @@ namespace TORSADEX.HR.HRIS.UX
         //--------------------------------------------------------------------------
         private void BindEmployee(string _empId)
         {
-            IBLEmployee isBLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee isBLEmployee = SetupBLFactory.GetEmployee();
             DataSet dsDetail = (DataSet)isBLEmployee.GetEmpPersonalInfo(_empId).GetDetail();
             DataSet dsEmployeeInfo = (DataSet)isBLEmployee.GetEmpPersonalInfo(_empId).GetMaster();
 
@@ -627,7 +627,7 @@ namespace TORSADEX.HR.HRIS.UX
         //--------------------------------------------------------------------------
         private void BindEmployeePending(string _empId)
         {
-            IBLEmployee isBLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee isBLEmployee = SetupBLFactory.GetEmployee();
 
             DataSet dsEmployeeInfo =
             (DataSet)isBLEmployee.GetEmpPersonalInfoFromPending(_empId).GetMaster();
@@ -766,7 +766,7 @@ namespace TORSADEX.HR.HRIS.UX
             if (System.Configuration.ConfigurationManager.AppSettings["imageFromDB"].ToString() != "0")
             {
 
-                IBLSaveDB isBL = (IBLSaveDB)EssBLFactory.GetsaveDb();
+                IBLSaveDB isBL = EssBLFactory.GetsaveDb();
                 BindImageDBSchema objsave = new BindImageDBSchema();
                 objsave.ei_semployee = _empId;
 
@@ -1291,7 +1291,7 @@ namespace TORSADEX.HR.HRIS.UX
         //--------------------------------------------------------------------------
         private void CheckPendingRequest()
         {
-            IBLEmployee isBLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee isBLEmployee = SetupBLFactory.GetEmployee();
 
             DataSet ds =
             (DataSet)isBLEmployee.GetPersonalPendingData(HEmpId.Value).GetMaster();

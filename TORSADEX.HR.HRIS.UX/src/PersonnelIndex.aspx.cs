@@ -42,7 +42,7 @@ namespace TORSADEX.HR.HRIS.UX
             LinkButton linkButtonAnnouncement = (LinkButton)Master.FindControl("LnkAnnouncement");
             // The factory result is cast directly, so a returned object without IBLAnnouncement
             // raises InvalidCastException even when the link is absent.
-            IBLAnnouncement blAnnouncement = (IBLAnnouncement)EssBLFactory.GetAnnouncement();
+            IBLAnnouncement blAnnouncement = EssBLFactory.GetAnnouncement();
             if (linkButtonAnnouncement != null)
             {
                 linkButtonAnnouncement.Visible = true;

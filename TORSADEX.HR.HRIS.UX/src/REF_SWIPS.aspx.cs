@@ -163,7 +163,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                     try
                     {
-                        objBLObj = (IBLEmployee)SetupBLFactory.GetEmployee();
+                        objBLObj = SetupBLFactory.GetEmployee();
                         objBizEnv = new Envelope();
 
                         objSchema = new EmployeeCustomCardInfoSchema();
@@ -237,7 +237,7 @@ namespace TORSADEX.HR.HRIS.UX
                     string seqId = gridItem.OwnerTableView.DataKeyValues[gridItem.ItemIndex]["OTH_SEQ_NO"].ToString();
                     string cardid = gridItem.OwnerTableView.DataKeyValues[gridItem.ItemIndex]["CRDT_ID"].ToString();
 
-                    IBLEmployee objBLObj = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee objBLObj = SetupBLFactory.GetEmployee();
                     IEnvelope objBizEnv = new Envelope();
                     EmployeeCustomCardInfoSchema objSchema = new EmployeeCustomCardInfoSchema();
 
@@ -283,7 +283,7 @@ namespace TORSADEX.HR.HRIS.UX
                     EmployeeCustomCardInfoSchema objSchema;
                     try
                     {
-                        objBLObj = (IBLEmployee)SetupBLFactory.GetEmployee();
+                        objBLObj = SetupBLFactory.GetEmployee();
                         objBizEnv = new Envelope();
                         objSchema = new EmployeeCustomCardInfoSchema();
                         int exc = 0;
@@ -384,7 +384,7 @@ namespace TORSADEX.HR.HRIS.UX
                 }
                 else if (e.CommandName == "Remove")
                 {
-                    IBLEmployee objBLObj = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee objBLObj = SetupBLFactory.GetEmployee();
                     EmployeeDocumentsSchema objSchema = new EmployeeDocumentsSchema();
                     IEnvelope objBizEnv = new Envelope();
 
@@ -516,7 +516,7 @@ namespace TORSADEX.HR.HRIS.UX
                     // DocumentsName.
                     docsName = Guid.NewGuid().ToString();
 
-                    IBLEmployee objBLobj = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee objBLobj = SetupBLFactory.GetEmployee();
                     IEnvelope objBizEnv = new Envelope();
                     EmployeeDocumentsSchema objSchema = new EmployeeDocumentsSchema();
 
@@ -584,7 +584,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             if (!string.IsNullOrEmpty(_EmpId))
             {
-                IBLEmployee objBL = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee objBL = SetupBLFactory.GetEmployee();
                 DataSet ds = (DataSet)objBL.GetEmpDocumentsByEmpID(_EmpId).GetMaster();
                 // The repeater is bound to the first table of the result even when it has no rows,
                 // so an empty list replaces earlier items.
@@ -628,7 +628,7 @@ namespace TORSADEX.HR.HRIS.UX
         private string BindRefrenceNo()
         {
             string name = string.Empty;
-            IBLEmployee objBL = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee objBL = SetupBLFactory.GetEmployee();
             DataSet ds = (DataSet)objBL.GetEmpRefNoFromPending(hEmpId.Value, HScreenTag.Value).GetMaster();
             // Only the first row is read. When its DOC_GUID is empty, an empty string is returned.
             if (!string.IsNullOrEmpty(ds.Tables[0].Rows[0]["DOC_GUID"].ToString()))

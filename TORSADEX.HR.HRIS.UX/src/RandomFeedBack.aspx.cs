@@ -1021,7 +1021,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         private int getMaxCandidateSequenceNo(string CND_ID)
         {
-            IBLCandidate objCandidate = (IBLCandidate)RecruitmentBLFactory.GetCandidate();
+            IBLCandidate objCandidate = RecruitmentBLFactory.GetCandidate();
             return objCandidate.GetMaxCandidateStatusHistoryID(CND_ID);
         }
 
@@ -1042,7 +1042,7 @@ namespace TORSADEX.HR.HRIS.UX
             StringBuilder sbCndIds = new StringBuilder();
             StringBuilder sbCandNames = new StringBuilder();
 
-            IBLCandidate objCnd = (IBLCandidate)RecruitmentBLFactory.GetCandidate();
+            IBLCandidate objCnd = RecruitmentBLFactory.GetCandidate();
             IEnvelope envelope = new Envelope();
 
 
@@ -1137,7 +1137,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void GetAllEmployee()
         {
             lsbEmployee.Items.Clear();
-            IBLEmployee objEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee objEmployee = SetupBLFactory.GetEmployee();
             DataSet ds = (DataSet)objEmployee.GetEmployeeFullNameForWorkFlow().GetMaster();
             lsbEmployee.DataSource = ds.Tables[0];
             lsbEmployee.DataTextField = "EMP_FULLNAME";
@@ -1146,7 +1146,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         private void PopulateFunctionalTeamMember()
         {
-            IBLEmployee objEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee objEmployee = SetupBLFactory.GetEmployee();
             IEnvelope env = new Envelope();
             env.SetMaster(CommonMethods.UserContext.EmployeeID);
             DataSet ds = (DataSet)objEmployee.GetSelectFunctionalToTeam(env).GetMaster();
@@ -1168,7 +1168,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         private void PopulateAdministrativeTeamMember()
         {
-            IBLEmployee objEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee objEmployee = SetupBLFactory.GetEmployee();
             IEnvelope env = new Envelope();
             env.SetMaster(CommonMethods.UserContext.EmployeeID);
             DataSet ds = (DataSet)objEmployee.GetSelectAdminstrativeToTeam(env).GetMaster();
@@ -1444,7 +1444,7 @@ namespace TORSADEX.HR.HRIS.UX
             IBLAttendanceShift objShift = AttendanceBLFactory.GetAttendanceShift();
             IBLAttendanceSchedule objSchedule = AttendanceBLFactory.GetAttendanceSchedule();
 
-            IBLCalenderPeriod objCP = (IBLCalenderPeriod)SetupBLFactory.GetCalenderPeriod();
+            IBLCalenderPeriod objCP = SetupBLFactory.GetCalenderPeriod();
             IEnvelope env = new Envelope();
             IEnvelope env2 = new Envelope();
 

@@ -1060,7 +1060,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         void GetWorkFlow()
         {
-            IBLWF _blWF = (IBLWF)WFBLFactory.GetWF();
+            IBLWF _blWF = WFBLFactory.GetWF();
             DataSet _ds = _blWF.GetWFByEntityID(4).GetMaster() as DataSet;
 
             ddlWorkflow.DataSource = _ds;

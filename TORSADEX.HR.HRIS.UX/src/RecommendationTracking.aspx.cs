@@ -461,7 +461,7 @@ namespace TORSADEX.HR.HRIS.UX
                 }
             }
 
-            IBLRecommendation _bLRcom = (IBLRecommendation)TndBLFactory.GetRecommendation();
+            IBLRecommendation _bLRcom = TndBLFactory.GetRecommendation();
             DataSet ds = new DataSet();
 
             // Any single clause is longer than 5 characters, so this test only separates "some
@@ -568,7 +568,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         private void GetRecommendedEmployee()
         {
-            IBLRecommendation _bLRcom = (IBLRecommendation)TndBLFactory.GetRecommendation();
+            IBLRecommendation _bLRcom = TndBLFactory.GetRecommendation();
             IEnvelope _envelope = new Envelope();
             DataSet _empList = (DataSet)_bLRcom.GetAllRecommendEmployee().GetMaster();
             // DropDownSortingOrder picks the label and the sort key. 1: "(E01) Ann" sorted by
@@ -600,7 +600,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         private void GetInitiatorEmployee()
         {
-            IBLRecommendation _bLRcom = (IBLRecommendation)TndBLFactory.GetRecommendation();
+            IBLRecommendation _bLRcom = TndBLFactory.GetRecommendation();
             IEnvelope _envelope = new Envelope();
             DataSet _empList = (DataSet)_bLRcom.GetAllInitiatorEmployee().GetMaster();
             if (_ddlSortOrder == "1" || _ddlSortOrder == "2")
@@ -637,7 +637,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void GetAllRecommendation()
         {
-            IBLRecommendation _bLRcom = (IBLRecommendation)TndBLFactory.GetRecommendation();
+            IBLRecommendation _bLRcom = TndBLFactory.GetRecommendation();
             IEnvelope _envelope = new Envelope();
             DataSet _rcomList = (DataSet)_bLRcom.GetAll(RecordStatus.All).GetMaster();
             ddlRcomID.DataSource = _rcomList.Tables[0];
@@ -649,7 +649,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void GetCalenderCourses()
         {
-            IBLRecommendation _bLRcom = (IBLRecommendation)TndBLFactory.GetRecommendation();
+            IBLRecommendation _bLRcom = TndBLFactory.GetRecommendation();
             IEnvelope _envelope = new Envelope();
             DataSet ds = (DataSet)_bLRcom.GetAllCoursesHaveCalender().GetMaster();
             ddlCourseCalender.DataSource = ds.Tables[0];
@@ -700,7 +700,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private void CheckWorkFlow(string _rcomId, string _wfId, string _currstage, string _userId, DataRow dr)
         {
-            IBLRecommendation _bLRcom = (IBLRecommendation)TndBLFactory.GetRecommendation();
+            IBLRecommendation _bLRcom = TndBLFactory.GetRecommendation();
             DataSet dsMinSubStage = (DataSet)_bLRcom.GetMinRecommendationRecord(_rcomId).GetMaster();
 
             DataSet _ds = CommonMethods.GetWorkFlowByID(_wfId);

@@ -293,7 +293,7 @@ namespace TORSADEX.HR.HRIS.UX
                 try
                 {
                     IEnvelope env = new Envelope();
-                    IBLOpeningBalance ml = (IBLOpeningBalance)REIMBURSEMENTBLFactory.GetOpeningBalance();
+                    IBLOpeningBalance ml = REIMBURSEMENTBLFactory.GetOpeningBalance();
                     OpeningBalanceSchema bt = new OpeningBalanceSchema();
                     int i;
 
@@ -338,7 +338,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// <returns></returns>
         private bool CheckAdmintratorTeam(String EMP_ID)
         {
-            IBLEmployee bl = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee bl = SetupBLFactory.GetEmployee();
             IEnvelope env = new Envelope();
             env.SetMaster(EMP_ID);
 
@@ -357,7 +357,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// <returns></returns>
         private bool CheckAdminGroup(string EMP_ID)
         {
-            IBLEmployeeGroup bl = (IBLEmployeeGroup)SetupBLFactory.GetEmployeeGroup();
+            IBLEmployeeGroup bl = SetupBLFactory.GetEmployeeGroup();
             IEnvelope env = new Envelope();
             env.SetMaster(EMP_ID);
 
@@ -374,7 +374,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private void SearchAttendanceBycri()
         {
-            IBLOpeningBalance iBLOpeningBalance = (IBLOpeningBalance)REIMBURSEMENTBLFactory.GetOpeningBalance();
+            IBLOpeningBalance iBLOpeningBalance = REIMBURSEMENTBLFactory.GetOpeningBalance();
             IEnvelope iEnvelope = new Envelope();
 
             DataSet ds = new DataSet();
@@ -432,7 +432,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             lsbEmployee.Items.Clear();
 
-            IBLEmployee bl = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee bl = SetupBLFactory.GetEmployee();
             DataSet master = (DataSet)bl.GetEmployeeFullNameForWorkFlow().GetMaster();
 
             lsbEmployee.DataSource = master.Tables[0];
@@ -500,7 +500,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private void PopulateFunctionalTeamMember()
         {
-            IBLEmployee bl = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee bl = SetupBLFactory.GetEmployee();
 
             IEnvelope env = new Envelope();
             env.SetMaster(CommonMethods.UserContext.EmployeeID);
@@ -533,7 +533,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private void PopulateAdministrativeTeamMember()
         {
-            IBLEmployee bl = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee bl = SetupBLFactory.GetEmployee();
             IEnvelope env = new Envelope();
             env.SetMaster(CommonMethods.UserContext.EmployeeID);
 
@@ -550,7 +550,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private void GetReimType()
         {
-            IBLOperations IBL = (IBLOperations)REIMBURSEMENTBLFactory.GetTypesOfSetup();
+            IBLOperations IBL = REIMBURSEMENTBLFactory.GetTypesOfSetup();
             IEnvelope env = new Envelope();
             DataSet ds = (DataSet)IBL.GetAll(RecordStatus.Active).GetMaster();
 
@@ -582,7 +582,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void GetReimGroup()
         {
-            IBLOperations IBL = (IBLOperations)REIMBURSEMENTBLFactory.GetGroupTypes();
+            IBLOperations IBL = REIMBURSEMENTBLFactory.GetGroupTypes();
             IEnvelope env = new Envelope();
             DataSet ds = (DataSet)IBL.GetAll(RecordStatus.Active).GetMaster();
 

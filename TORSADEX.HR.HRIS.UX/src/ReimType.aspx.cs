@@ -515,7 +515,7 @@ namespace TORSADEX.HR.HRIS.UX
         // receive system object and calls it's fill method
         private void BindData()
         {
-            IBLOperations objBLController = REIMBURSEMENTBLFactory.GetTypesOfSetup() as IBLOperations;
+            IBLOperations objBLController = REIMBURSEMENTBLFactory.GetTypesOfSetup();
             IEnvelope pobjObjectEnvelope = new Envelope();
             DataSet dsMaster = objBLController.GetAll(RecordStatus.Active).GetMaster() as DataSet;
 

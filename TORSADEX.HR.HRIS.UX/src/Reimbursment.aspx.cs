@@ -36,7 +36,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void GetNewAnnouncementsCount()
         {
             Label _lblannouncement = (Label)Master.FindControl("LnkAnnouncement");
-            IBLAnnouncement _iblannouncement = (IBLAnnouncement)EssBLFactory.GetAnnouncement();
+            IBLAnnouncement _iblannouncement = EssBLFactory.GetAnnouncement();
             if (_lblannouncement != null)
             {
                 _lblannouncement.Visible = true;

@@ -31,7 +31,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 IBLQualification ibo = SetupBLFactory.GetQualification();
                 IEnvelope objEnv = new Envelope();
-                IBLEmployee ibl = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee ibl = SetupBLFactory.GetEmployee();
 
                 DataSet dsReport = (DataSet)ibl.GetReportingType(objEnv).GetMaster();
                 // When the reporting-type list is empty, no dropdown in this row is filled and no
@@ -102,7 +102,7 @@ namespace TORSADEX.HR.HRIS.UX
                 // its error image instead of the success image.
                 try
                 {
-                    IBLEmployee ibEmp = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee ibEmp = SetupBLFactory.GetEmployee();
                     // The branch is chosen by RT_JDTAG of the row's own reporting type. A tag value
                     // other than 0, 1 or 2 leaves the supervisor dropdowns unfilled. The lookups
                     // take the employee's own job (his placement's job description).
@@ -413,7 +413,7 @@ namespace TORSADEX.HR.HRIS.UX
             if ((e.Item is GridFooterItem) && (!e.Item.IsInEditMode))
             {
                 IBLQualification ibo = SetupBLFactory.GetQualification();
-                IBLEmployee ibl = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee ibl = SetupBLFactory.GetEmployee();
                 IEnvelope objEnv = new Envelope();
 
                 DataSet dsReport = (DataSet)(ibl.GetReportingType(objEnv).GetMaster());

@@ -117,7 +117,7 @@ namespace TORSADEX.HR.HRIS.UX
                 RequestStatus reqStatus = (RequestStatus)Convert.ToInt16(((GridEditableItem)item)["REQ_STATUS"].Text);
                 if (reqStatus == RequestStatus.Drafted)
                 {
-                    IBLRequest blReq = (IBLRequest)RecruitmentBLFactory.GetRequest();
+                    IBLRequest blReq = RecruitmentBLFactory.GetRequest();
 
                     IEnvelope envelope = new Envelope();
                     RequestSchema Request = new RequestSchema();
@@ -354,7 +354,7 @@ namespace TORSADEX.HR.HRIS.UX
             }
 
 
-            IBLRequest BL = (IBLRequest)RecruitmentBLFactory.GetRequest();
+            IBLRequest BL = RecruitmentBLFactory.GetRequest();
 
             IEnvelope envelopeObj = new Envelope();
             DataSet dsGetAll = new DataSet();
@@ -511,7 +511,7 @@ namespace TORSADEX.HR.HRIS.UX
 
 
 
-            IBLRequest BL = (IBLRequest)RecruitmentBLFactory.GetRequest();
+            IBLRequest BL = RecruitmentBLFactory.GetRequest();
 
             IEnvelope envelopeObj = new Envelope();
             DataSet dsGetAll = new DataSet();
@@ -594,7 +594,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         private void CheckWorkFlow(int ReqId, string _wfId, string _currstage, string _userId, DataRow dr)
         {
-            IBLRequest BL = (IBLRequest)RecruitmentBLFactory.GetRequest();
+            IBLRequest BL = RecruitmentBLFactory.GetRequest();
             DataSet dsData = (DataSet)BL.GetMinRequestRecord(ReqId).GetMaster();
             DataSet dsWFStages = CommonMethods.GetWorkFlowByID(_wfId);
             if (dsWFStages.Tables[0].Rows.Count > 0)

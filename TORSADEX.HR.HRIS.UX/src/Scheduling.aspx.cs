@@ -182,7 +182,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void GetAssessor()
         {
-            IBLEmployee objempBL = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee objempBL = SetupBLFactory.GetEmployee();
 
             IEnvelope objEnvelope = new Envelope();
 
@@ -197,7 +197,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void GetRejectReason()
         {
-            IBLOperations objempBL = (IBLOperations)SetupBLFactory.GetRejectionReason();
+            IBLOperations objempBL = SetupBLFactory.GetRejectionReason();
 
             IEnvelope objEnvelope = new Envelope();
 
@@ -211,7 +211,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         private void GetAssessorForSheduling()
         {
-            IBLEmployee objempBL = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee objempBL = SetupBLFactory.GetEmployee();
             IEnvelope objEnvelope = new Envelope();
             DataSet dataObj = (DataSet)objempBL.GetEmployeeFullNameForWorkFlow().GetMaster();
 
@@ -223,7 +223,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void GetJobRequestID()
         {
-            IBLRequest objReqBL = (IBLRequest)RecruitmentBLFactory.GetRequest();
+            IBLRequest objReqBL = RecruitmentBLFactory.GetRequest();
             IEnvelope objEnvelope = new Envelope();
 
             RequestSchema objReqSchema = new RequestSchema();
@@ -238,7 +238,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         private void GetPublishedandClosedJobRequest()
         {
-            IBLRequest objReqBL = (IBLRequest)RecruitmentBLFactory.GetRequest();
+            IBLRequest objReqBL = RecruitmentBLFactory.GetRequest();
             IEnvelope objEnvelope = new Envelope();
 
             RequestSchema objReqSchema = new RequestSchema();
@@ -254,7 +254,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void GetAssessmentFormType()
         {
-            IBLAssesmentForm objEvaluationBL = (IBLAssesmentForm)RecruitmentBLFactory.GetAssesmentForm();
+            IBLAssesmentForm objEvaluationBL = RecruitmentBLFactory.GetAssesmentForm();
             IEnvelope objEnvelope = new Envelope();
             DataSet dataObj = (DataSet)objEvaluationBL.GetAllAssessmentData(RecordStatus.All).GetMaster();
 
@@ -266,7 +266,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void EvaluationForm()
         {
-            IBLAssesmentForm objEvaluationBL = (IBLAssesmentForm)RecruitmentBLFactory.GetAssesmentForm();
+            IBLAssesmentForm objEvaluationBL = RecruitmentBLFactory.GetAssesmentForm();
             IEnvelope objEnvelope = new Envelope();
             DataSet dataObj = (DataSet)objEvaluationBL.GetAllAssessmentData(RecordStatus.All).GetMaster();
 
@@ -280,7 +280,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void GetFinalizedEvaluationForm()
         {
 
-            IBLAssesmentForm objEvaluationBL = (IBLAssesmentForm)RecruitmentBLFactory.GetAssesmentForm();
+            IBLAssesmentForm objEvaluationBL = RecruitmentBLFactory.GetAssesmentForm();
             IEnvelope objEnvelope = new Envelope();
             DataSet dataObj = (DataSet)objEvaluationBL.GetAllEvaluationForm(RecordStatus.All).GetMaster();
 
@@ -299,7 +299,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void BindData()
         {
-            IBLScheduling objSchBL = (IBLScheduling)RecruitmentBLFactory.GetScheduling();
+            IBLScheduling objSchBL = RecruitmentBLFactory.GetScheduling();
             IEnvelope objEnvelope = new Envelope();
 
             DataSet dataObj = new DataSet();
@@ -545,7 +545,7 @@ namespace TORSADEX.HR.HRIS.UX
                 _strCriteria.Append("RC.CND_JOINSTAT=" + long.Parse(ddlJoinStatus.SelectedValue) + " AND ");
             }
           
-           IBLScheduling objSchBL = (IBLScheduling)RecruitmentBLFactory.GetScheduling();
+           IBLScheduling objSchBL = RecruitmentBLFactory.GetScheduling();
            IEnvelope objEnvelope = new Envelope();
            _dsCri = new DataSet();
 
@@ -698,7 +698,7 @@ namespace TORSADEX.HR.HRIS.UX
                     String _strCandidateID = CandidateID.ToString();
                     if (!string.IsNullOrEmpty(_strCandidateID))
                     {
-                        IBLScheduling objSchedulingBL = (IBLScheduling)RecruitmentBLFactory.GetScheduling();
+                        IBLScheduling objSchedulingBL = RecruitmentBLFactory.GetScheduling();
                         IEnvelope objEnvelope = new Envelope();
                         _dsInner = new DataSet();
                         String StrEmpId = Utilities.CurrentUserID;
@@ -832,7 +832,7 @@ namespace TORSADEX.HR.HRIS.UX
                 lnkDeleteInner = (LinkButton)grdpopup.Rows[e.RowIndex].FindControl("lnkDeleteInner");
                 RefreshUrl();
 
-                IBLScheduling objSchedulingBL = (IBLScheduling)RecruitmentBLFactory.GetScheduling();
+                IBLScheduling objSchedulingBL = RecruitmentBLFactory.GetScheduling();
                 IEnvelope objEnvelope = new Envelope();
                 DataSet dataObj = new DataSet();
                 objEnvelope.SetMaster(SchIdDel);
@@ -937,7 +937,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void BulkSaveRecord()
         {
-            IBLScheduling objSchBL = (IBLScheduling)RecruitmentBLFactory.GetScheduling();
+            IBLScheduling objSchBL = RecruitmentBLFactory.GetScheduling();
             SchedulingSchema objSchSchema = new SchedulingSchema();
             IEnvelope objEnvelope = new Envelope();
             int result = 0;
@@ -981,7 +981,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private String GetUserIDByEmpID(String Empid)
         {
-            IBLScheduling objSchBL = (IBLScheduling)RecruitmentBLFactory.GetScheduling();
+            IBLScheduling objSchBL = RecruitmentBLFactory.GetScheduling();
             IEnvelope objEnvelope = new Envelope();
             String strEmpID = string.Empty; ;
             objEnvelope.SetMaster(Empid);
@@ -1125,7 +1125,7 @@ namespace TORSADEX.HR.HRIS.UX
         #region "GENERATING APPPOINTMENT CALL LETTERS FUNC."
         private int GetMaxScheduleID(String CNDID)
         {
-            IBLScheduling objSchBL = (IBLScheduling)RecruitmentBLFactory.GetScheduling();
+            IBLScheduling objSchBL = RecruitmentBLFactory.GetScheduling();
             DataSet dataObj = (DataSet)objSchBL.GettMaxScheduleID(CNDID).GetMaster();
 
             if (dataObj.Tables[0].Rows[0][0].ToString() == "" || dataObj.Tables[0].Rows[0][0].ToString() == null)

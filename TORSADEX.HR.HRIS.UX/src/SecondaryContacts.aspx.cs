@@ -320,7 +320,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private void BindData()
         {
-            IBLEmployee bl = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee bl = SetupBLFactory.GetEmployee();
             TORSADEX.HR.HRIS.CORE.IEnvelope env = new Envelope();
 
             env.SetMaster(HEmpId.Value);
@@ -517,7 +517,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void SaveRecord()
         {
             Utilities.CheckInvalidCharacters(ECP_NAME.Text);
-            IBLEmployee oIBLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee oIBLEmployee = SetupBLFactory.GetEmployee();
             EmployeeContactPersonSchema empContactDS = new EmployeeContactPersonSchema();
             HRMSSynlogSchema oHRMSynLog = new HRMSSynlogSchema();
             AdminMailQueueSchema mailObj = new AdminMailQueueSchema();
@@ -733,7 +733,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void EditRecord()
         {
             Utilities.CheckInvalidCharacters(ECP_NAME.Text);
-            IBLEmployee oIBLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee oIBLEmployee = SetupBLFactory.GetEmployee();
             EmployeeContactPersonSchema empContactDS = new EmployeeContactPersonSchema();
             HRMSSynlogSchema oHRMSynLog = new HRMSSynlogSchema();
             AdminMailQueueSchema mailObj = new AdminMailQueueSchema();
@@ -935,7 +935,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private void BindDataWithUnion()
         {
-            IBLEmployee bl = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee bl = SetupBLFactory.GetEmployee();
             TORSADEX.HR.HRIS.CORE.IEnvelope env = new Envelope();
 
             env.SetMaster(HEmpId.Value);
@@ -1022,7 +1022,7 @@ namespace TORSADEX.HR.HRIS.UX
             string strbody;
             string strSubject = string.Empty;
             List<object> _updList = new List<object>();
-            IBLEmployee oIBLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee oIBLEmployee = SetupBLFactory.GetEmployee();
             IEnvelope oIEnvelope = new Envelope();
             EmployeeContactPersonSchema emcDelete = new EmployeeContactPersonSchema();
             HRMSSynlogSchema oHRMSynLog = new HRMSSynlogSchema();

@@ -326,7 +326,7 @@ namespace TORSADEX.HR.HRIS.UX
             string empId = string.Empty;
             string deptCode = string.Empty;
            
-            IBLRequest request = (IBLRequest)RecruitmentBLFactory.GetRequest();
+            IBLRequest request = RecruitmentBLFactory.GetRequest();
 
             if (!string.IsNullOrEmpty(cmbSearchDepartment.SelectedValue))
                 deptCode = "AND REQ1.DPT_ID='" + cmbSearchDepartment.SelectedValue.Replace("'", "''") + "'";

@@ -637,7 +637,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void DeleteRecord()
         {
-            IBLShift boShift = (IBLShift)SetupBLFactory.GetShift();
+            IBLShift boShift = SetupBLFactory.GetShift();
             IEnvelope _Envelope = new Envelope();
 
             HRMSSynlogSchema _SynLog = new HRMSSynlogSchema();
@@ -691,7 +691,7 @@ namespace TORSADEX.HR.HRIS.UX
             Utilities.CheckInvalidCharacters(SHT_TITLE.Text);
 
 
-            IBLShift boShift = (IBLShift)SetupBLFactory.GetShift();
+            IBLShift boShift = SetupBLFactory.GetShift();
             ShiftSchema _Shift = new ShiftSchema();
             HRMSSynlogSchema _SynLog = new HRMSSynlogSchema();
             IEnvelope _Envelope = new Envelope();

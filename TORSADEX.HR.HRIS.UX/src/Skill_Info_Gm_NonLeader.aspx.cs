@@ -193,7 +193,7 @@ namespace TORSADEX.HR.HRIS.UX
                                     string strempId =
                                         ((Hashtable)item.OwnerTableView.DataKeyValues[(int)item.ItemIndex])["EMP_ID"].ToString();
                             try            {
-                                IBLEmployee iBLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                                IBLEmployee iBLEmployee = SetupBLFactory.GetEmployee();
                                 IEnvelope envelope = new Envelope();
                                 AssignJdSchema JDSchema = new AssignJdSchema();
                                 int RetVal= 0;
@@ -269,7 +269,7 @@ namespace TORSADEX.HR.HRIS.UX
                                        
 
                 int RetVal = 0;
-                                IBLEmployee iBLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                                IBLEmployee iBLEmployee = SetupBLFactory.GetEmployee();
                                 IEnvelope envelope = new Envelope();
                                 AssignJdSchema JDSchema = new AssignJdSchema();
                                 
@@ -325,7 +325,7 @@ namespace TORSADEX.HR.HRIS.UX
                     #region GetControls
                 try
                 {
-                    IBLEmployee iBLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee iBLEmployee = SetupBLFactory.GetEmployee();
                     IEnvelope envelope = new Envelope();
                     AssignJdSchema JDSchema = new AssignJdSchema();
                     int RetVal = 0;
@@ -428,7 +428,7 @@ namespace TORSADEX.HR.HRIS.UX
 
 
 
-                    IBLEmployee iBLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee iBLEmployee = SetupBLFactory.GetEmployee();
                     IEnvelope envelope = new Envelope();
                     EmployeeSchema employeeSchema = new EmployeeSchema();
                     AssignJdSchema JDSchema = new AssignJdSchema();
@@ -444,7 +444,7 @@ namespace TORSADEX.HR.HRIS.UX
                     // result throws and ends up in the catch with its message shown.
                     int Jdtag = Convert.ToInt32(reptypeds.Tables[0].Rows[0]["RT_JDTAG"].ToString());
 
-                   IBLEmployee iBLEmployee1 = (IBLEmployee)SetupBLFactory.GetEmployee();
+                   IBLEmployee iBLEmployee1 = SetupBLFactory.GetEmployee();
 
               
                       
@@ -523,7 +523,7 @@ namespace TORSADEX.HR.HRIS.UX
                             }
                         }
 
-                        IBLEmployee iBLEmployee2 = (IBLEmployee)SetupBLFactory.GetEmployee();
+                        IBLEmployee iBLEmployee2 = SetupBLFactory.GetEmployee();
 
                         string strType = ddlAddReportingType.SelectedValue;
                         envelope.SetMaster(strType);
@@ -594,7 +594,7 @@ namespace TORSADEX.HR.HRIS.UX
 
 
 
-                IBLEmployee iBLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee iBLEmployee = SetupBLFactory.GetEmployee();
                 IEnvelope envelope = new Envelope();
                 EmployeeSchema employeeSchema = new EmployeeSchema();
                 AssignJdSchema JDSchema = new AssignJdSchema();
@@ -608,7 +608,7 @@ namespace TORSADEX.HR.HRIS.UX
                 // without going through Utilities.GetExceptionMessage.
                 int Jdtag = Convert.ToInt32(reptypeds.Tables[0].Rows[0]["RT_JDTAG"].ToString());
 
-                IBLEmployee iBLEmployee1 = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee iBLEmployee1 = SetupBLFactory.GetEmployee();
 
 
 
@@ -684,7 +684,7 @@ namespace TORSADEX.HR.HRIS.UX
                     }
                 }
 
-                IBLEmployee iBLEmployee2 = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee iBLEmployee2 = SetupBLFactory.GetEmployee();
 
                 string strType = ddlEditReportingType.SelectedValue;
                 envelope.SetMaster(strType);

@@ -40,7 +40,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             if (e.Item is GridDataItem && !e.Item.IsInEditMode)
             {
-                IBLAssesmentForm iAssesmentform = (IBLAssesmentForm)RecruitmentBLFactory.GetAssesmentForm();
+                IBLAssesmentForm iAssesmentform = RecruitmentBLFactory.GetAssesmentForm();
                 IEnvelope iEnvelope = new Envelope();
 
                 DataSet dsAssesmentform = (DataSet)iAssesmentform.GetAllEvaluationForm(RecordStatus.All).GetMaster();

@@ -87,7 +87,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void PopulateTemplatesDropdown()
         {
             IBLTargetTemplate TargetTemplate;
-            TargetTemplate = PerformanceBLFactory.GetTargetTemplate() as IBLTargetTemplate;
+            TargetTemplate = PerformanceBLFactory.GetTargetTemplate();
             DataSet objDataset = TargetTemplate.GetAll(RecordStatus.Active).GetMaster() as DataSet;
             // The placeholder is added before data binding, so it stays first in the list.
             RadComboBoxItem item = new RadComboBoxItem("--Select--");
@@ -101,7 +101,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         private void SaveRecord()
         {
-            IBLTargetTemplate TargetTemplate = PerformanceBLFactory.GetTargetTemplate() as IBLTargetTemplate;
+            IBLTargetTemplate TargetTemplate = PerformanceBLFactory.GetTargetTemplate();
             TargetTemplateRulesSchema TargetRule = new TargetTemplateRulesSchema();
             IEnvelope ruleEnvelope = new Envelope();
             int iResult = 0;
@@ -237,7 +237,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         private void DeleteRecord()
         {
-            IBLTargetTemplate TargetTemplate = (IBLTargetTemplate)PerformanceBLFactory.GetTargetTemplate();
+            IBLTargetTemplate TargetTemplate = PerformanceBLFactory.GetTargetTemplate();
             IEnvelope ruleEnvelope = new Envelope();
             TargetTemplateRulesSchema TargetRule = new TargetTemplateRulesSchema();
 
@@ -259,7 +259,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         private int RetrieveTemplate()
         {
-            IBLTargetTemplate TargetTemplate = PerformanceBLFactory.GetTargetTemplate() as IBLTargetTemplate;
+            IBLTargetTemplate TargetTemplate = PerformanceBLFactory.GetTargetTemplate();
             IEnvelope EnMaster = new Envelope();
             // The combo value is written to ViewState first, so later rule saves and rule lists
             // follow the chosen template even when the lookup below finds no row.
@@ -284,7 +284,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         private void RetrieveTemplateRules()
         {
-            IBLTargetTemplate TargetTemplate = (IBLTargetTemplate)PerformanceBLFactory.GetTargetTemplate();
+            IBLTargetTemplate TargetTemplate = PerformanceBLFactory.GetTargetTemplate();
             IEnvelope EnMaster = new Envelope();
             // With no template in ViewState, rules are requested for ID "0", which shows an empty
             // grid on first load.
@@ -467,7 +467,7 @@ namespace TORSADEX.HR.HRIS.UX
             if (cmb_Template.SelectedIndex < 0)
             {
                 #region proceed with insert
-                IBLTargetTemplate TargetTemplate = (IBLTargetTemplate)PerformanceBLFactory.GetTargetTemplate();
+                IBLTargetTemplate TargetTemplate = PerformanceBLFactory.GetTargetTemplate();
                 TargetTemplateSchema Template = new TargetTemplateSchema();
                 IEnvelope TermsEnvelope = new Envelope();
 

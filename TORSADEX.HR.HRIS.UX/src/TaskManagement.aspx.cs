@@ -434,7 +434,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private void BindFunctionalTeamToGrid(string _empId)
         {
-            IBLEmployeeAttendance objEmpAtt = (IBLEmployeeAttendance)EssBLFactory.GetEmployeeAttendance();
+            IBLEmployeeAttendance objEmpAtt = EssBLFactory.GetEmployeeAttendance();
             string Cri = CurrentWeekAttendanceCriteria();
             DataSet _ds = (DataSet)objEmpAtt.GetFuncTeamAttendanceByLoginUser(_empId, Cri).GetMaster();
             if(_ds.Tables[0].Rows.Count>0)
@@ -455,7 +455,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void BindAdminstrativeTeamToGrid(string _empId)
         {
-            IBLEmployeeAttendance objEmpAtt = (IBLEmployeeAttendance)EssBLFactory.GetEmployeeAttendance();
+            IBLEmployeeAttendance objEmpAtt = EssBLFactory.GetEmployeeAttendance();
             string Cri = CurrentWeekAttendanceCriteria();
             DataSet _ds = (DataSet)objEmpAtt.GetAdminTeamAttendanceByLoginUser(_empId, Cri).GetMaster();
             if (_ds.Tables[0].Rows.Count > 0)
@@ -479,7 +479,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private void BindAllEmployeesToGrid(string _empId)
         {
-            IBLEmployee objEmp = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee objEmp = SetupBLFactory.GetEmployee();
             IEnvelope objEnv = new Envelope();
             objEnv.SetMaster(CommonMethods.UserContext.EmployeeID);                
             DataSet _ds = (DataSet)objEmp.GetSelectFunctionalToTeam(objEnv).GetMaster();
@@ -531,7 +531,7 @@ namespace TORSADEX.HR.HRIS.UX
             else if (rbAdminTeam.Checked)
                 Criteria.Append(" PLAC.JBT_ID_ADMIN='" + EscapeSql(CommonMethods.UserContext.EmployeeID) + "' AND ");
 
-            IBLEmployeeAttendance objEmpAtt = (IBLEmployeeAttendance)EssBLFactory.GetEmployeeAttendance();
+            IBLEmployeeAttendance objEmpAtt = EssBLFactory.GetEmployeeAttendance();
             DataSet _ds = new DataSet();
             if (Criteria.Length > 5)
             {
@@ -607,7 +607,7 @@ namespace TORSADEX.HR.HRIS.UX
         #region GetMaxCandidateSequenceNo
         private int getMaxCandidateSequenceNo(string CND_ID)
         {
-            IBLCandidate _objcandidate = (IBLCandidate)RecruitmentBLFactory.GetCandidate();
+            IBLCandidate _objcandidate = RecruitmentBLFactory.GetCandidate();
             return _objcandidate.GetMaxCandidateStatusHistoryID(CND_ID);
         }
         #endregion
@@ -702,7 +702,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void GetAllEmployees()
         {
             this.lsbRequest.Items.Clear();
-            IBLEmployee _bllEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee _bllEmployee = SetupBLFactory.GetEmployee();
             DataSet _ds = (DataSet)_bllEmployee.GetEmployeeFullNameForWorkFlow().GetMaster();
             this.lsbRequest.DataSource = _ds.Tables[0];
             this.lsbRequest.DataTextField = "EMP_FULLNAME";
@@ -712,7 +712,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void GetFunctionalEmp()
         {
-            IBLEmployee _bllEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee _bllEmployee = SetupBLFactory.GetEmployee();
             IEnvelope _objEnv = new Envelope();
             _objEnv.SetMaster(CommonMethods.UserContext.EmployeeID);
             DataSet _ds = (DataSet)_bllEmployee.GetSelectFunctionalToTeam(_objEnv).GetMaster();
@@ -723,7 +723,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         private void GetAdminEmp()
         {
-            IBLEmployee _bllEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee _bllEmployee = SetupBLFactory.GetEmployee();
              IEnvelope _objEnv = new Envelope();
             _objEnv.SetMaster(CommonMethods.UserContext.EmployeeID);
             DataSet _ds = (DataSet)_bllEmployee.GetSelectAdminstrativeToTeam(_objEnv).GetMaster();
@@ -734,7 +734,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         private void GetAllEmp()
         {
-            IBLEmployee _bllEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee _bllEmployee = SetupBLFactory.GetEmployee();
             IEnvelope _objEnv = new Envelope();
             _objEnv.SetMaster(CommonMethods.UserContext.EmployeeID);
             DataSet _ds = (DataSet)_bllEmployee.GetSelectAllAdminEmployees(_objEnv).GetMaster();
@@ -745,7 +745,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         private void BindApplicationStatus()
         {
-            IBLCandidate _objReqBL = (IBLCandidate)RecruitmentBLFactory.GetCandidate();
+            IBLCandidate _objReqBL = RecruitmentBLFactory.GetCandidate();
             IEnvelope _objEnv = new Envelope();
             DataSet _ds = (DataSet)_objReqBL.GetCandidateAppStatus("CM").GetMaster();
         }
@@ -758,7 +758,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             this.lsbRequest.Items.Clear();
                 this.lsbRequest.Items.Insert(0,new ListItem("Without Job", "0,HRMS2WJ_NOJOB"));
-                IBLRequest _objReqBL = (IBLRequest)RecruitmentBLFactory.GetRequest();
+                IBLRequest _objReqBL = RecruitmentBLFactory.GetRequest();
                 DataSet _ds = (DataSet)_objReqBL.GetCurrentPublished().GetMaster();
                 if (_ds!=null)
                     if (_ds.Tables.Count > 0)
@@ -775,7 +775,7 @@ namespace TORSADEX.HR.HRIS.UX
             this.lsbRequest.Items.Clear();
             this.lsbRequest.Items.Insert(0, new ListItem("Without Job", "0,HRMS2WJ_NOJOB"));
             
-            IBLRequest _objReqBL = (IBLRequest)RecruitmentBLFactory.GetRequest();
+            IBLRequest _objReqBL = RecruitmentBLFactory.GetRequest();
             DataSet _ds = (DataSet)_objReqBL.GetCurrentPublishedandClosed().GetMaster();
             if (_ds != null)
                 if (_ds.Tables.Count > 0)
@@ -792,7 +792,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             this.lsbRequest.Items.Clear();
             this.lsbRequest.Items.Insert(0, new ListItem("Without Job", "0,HRMS2WJ_NOJOB"));
-            IBLRequest _objReqBL = (IBLRequest)RecruitmentBLFactory.GetRequest();
+            IBLRequest _objReqBL = RecruitmentBLFactory.GetRequest();
             DataSet _ds = (DataSet)_objReqBL.GetInitailPublishedandClosed(_no).GetMaster();
             if (_ds != null)
                 if (_ds.Tables.Count > 0)
@@ -808,7 +808,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             this.lsbRequest.Items.Clear();
             this.lsbRequest.Items.Insert(0, new ListItem("Without Job", "0,HRMS2WJ_NOJOB"));
-            IBLRequest _objReqBL = (IBLRequest)RecruitmentBLFactory.GetRequest();
+            IBLRequest _objReqBL = RecruitmentBLFactory.GetRequest();
             DataSet _ds = (DataSet)_objReqBL.GetRecentPublishedandClosed(_no).GetMaster();
             if (_ds != null)
                 if (_ds.Tables.Count > 0)
@@ -822,7 +822,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         private DataSet GetRequestID(string HcmRefNo)
         {
-            IBLRequest _objReqBL = (IBLRequest)RecruitmentBLFactory.GetRequest();
+            IBLRequest _objReqBL = RecruitmentBLFactory.GetRequest();
             IEnvelope _objEnv = new Envelope();
             DataSet _ds = new DataSet();
             _objEnv.SetMaster(HcmRefNo);
@@ -1284,7 +1284,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private bool CheckAdminGroup(string EMP_ID)
         {
-            IBLEmployeeGroup _objEmpGroup = (IBLEmployeeGroup)SetupBLFactory.GetEmployeeGroup();
+            IBLEmployeeGroup _objEmpGroup = SetupBLFactory.GetEmployeeGroup();
             IEnvelope _objEnv = new Envelope();
             _objEnv.SetMaster(EMP_ID);
             DataSet _ds = (DataSet)_objEmpGroup.GetAdminGroupEmployeeByID(_objEnv).GetMaster();
@@ -1297,7 +1297,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private bool CheckAdmintratorTeam(string EMP_ID)
         {
-            IBLEmployee _objEmpGroup = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee _objEmpGroup = SetupBLFactory.GetEmployee();
             IEnvelope _objEnv = new Envelope();
             _objEnv.SetMaster(EMP_ID);
             DataSet _ds = (DataSet)_objEmpGroup.GetSelectAdminstrativeToTeam(_objEnv).GetMaster();

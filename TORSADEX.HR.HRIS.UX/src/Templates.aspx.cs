@@ -179,7 +179,7 @@ namespace TORSADEX.HR.HRIS.UX
                     canDelete = UXUtilities.IsAuthorizedForAction(Request.QueryString["sys"], "EEDB8133-FFA4-49D6-887C-813A3ECADD02");
                     if (canDelete)
                     {
-                        IBLCreateTemplateRequest iblentity = (IBLCreateTemplateRequest)WFBLFactory.GetCreateTemplateRequest();
+                        IBLCreateTemplateRequest iblentity = WFBLFactory.GetCreateTemplateRequest();
                         // Cell 10 holds the template's table name; this index follows the grid's
                         // column order.
                         string tableName = ((TableRow)RadGrid1.SelectedItems[0]).Cells[10].Text;
@@ -289,7 +289,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private void BindData()
         {
-            IBLWFTemplate security = (IBLWFTemplate)WFBLFactory.GetWFTemplate();
+            IBLWFTemplate security = WFBLFactory.GetWFTemplate();
             IEnvelope envelope = new Envelope();
 
             DataSet dstemplate = (DataSet)security.GetAllTemplate().GetMaster();
@@ -379,7 +379,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void GetVersios()
         {
             TMP_VERSION.Items.Clear();
-            IBLWFTemplate system = (IBLWFTemplate)WFBLFactory.GetWFTemplate();
+            IBLWFTemplate system = WFBLFactory.GetWFTemplate();
             IEnvelope envelope = new Envelope();
 
             DataSet dsType = (DataSet)system.GetAllVersions().GetMaster();
@@ -392,7 +392,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void GetWorkFlowType()
         {
             TMP_WF_ID.Items.Clear();
-            IBLWF system = (IBLWF)WFBLFactory.GetWF();
+            IBLWF system = WFBLFactory.GetWF();
             IEnvelope envelope = new Envelope();
 
             // Only workflows for the listed entity ids are offered.
@@ -409,7 +409,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private void DeleteRecord()
         {
-            IBLWFTemplate security = (IBLWFTemplate)WFBLFactory.GetWFTemplate();
+            IBLWFTemplate security = WFBLFactory.GetWFTemplate();
             IEnvelope envelope = new Envelope();
 
             envelope.SetMaster(((TableRow)RadGrid1.SelectedItems[0]).Cells[2].Text);// Get seleted row tmp id
@@ -436,7 +436,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             // The name is checked before any branch, so a rejected name stops both add and edit.
             Utilities.CheckSpecialCharacters(TMP_NAME.Text);
-            IBLWFTemplate security = (IBLWFTemplate)WFBLFactory.GetWFTemplate();
+            IBLWFTemplate security = WFBLFactory.GetWFTemplate();
             WFTemplateSchema SchemaWFTemplate = new WFTemplateSchema();
             IEnvelope envelope = new Envelope();
             int result = 0;
@@ -448,7 +448,7 @@ namespace TORSADEX.HR.HRIS.UX
                 {
                     if (UXUtilities.IsAuthorizedForAction(Request.QueryString["sys"], "A870BA16-E177-4B16-AFE0-3826D458D516"))
                     {
-                        IBLCreateTemplateRequest iblentity = (IBLCreateTemplateRequest)WFBLFactory.GetCreateTemplateRequest();
+                        IBLCreateTemplateRequest iblentity = WFBLFactory.GetCreateTemplateRequest();
                         string tableName = ((TableRow)RadGrid1.SelectedItems[0]).Cells[10].Text;
                         DataSet ds = (DataSet)iblentity.CheckTableExist(tableName).GetMaster();
 
@@ -562,7 +562,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void EditTemplate()
         {
             Utilities.CheckInvalidCharacters(TMP_NAME.Text);
-            IBLWFTemplate security = (IBLWFTemplate)WFBLFactory.GetWFTemplate();
+            IBLWFTemplate security = WFBLFactory.GetWFTemplate();
             WFTemplateSchema SchemaWFTemplate = new WFTemplateSchema();
             IEnvelope envelope = new Envelope();
             int result = 0;

@@ -392,7 +392,7 @@ namespace TORSADEX.HR.HRIS.UX
                     sqlTxt.Append(" CTP.CTP_REPONSE=0 AND "); //Not Responded
             }
 
-            IBLThirdPartyCandidate iblEmployee = (IBLThirdPartyCandidate)RecruitmentBLFactory.GetThirdPartyCandidate();
+            IBLThirdPartyCandidate iblEmployee = RecruitmentBLFactory.GetThirdPartyCandidate();
             IEnvelope iEnvelope = new Envelope();
 
             DataSet dsReq = new DataSet();
@@ -453,7 +453,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void GetPublishedJobRequest()
         {
             ddlJobPosition.Items.Clear();
-            IBLRequest useIBLRequest = (IBLRequest)RecruitmentBLFactory.GetRequest();
+            IBLRequest useIBLRequest = RecruitmentBLFactory.GetRequest();
             IEnvelope myIEnvelope = new Envelope();
             RequestSchema useRequestSchema = new RequestSchema();
 
@@ -570,7 +570,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private int UpdateEmailStatus(string _ctpId)
         {
-            IBLThirdPartyCandidate iblManage = (IBLThirdPartyCandidate)RecruitmentBLFactory.GetThirdPartyCandidate();
+            IBLThirdPartyCandidate iblManage = RecruitmentBLFactory.GetThirdPartyCandidate();
             ThirdPartyCandidateSchema useSchema = new ThirdPartyCandidateSchema();
             IEnvelope iEnvelope = new Envelope();
             useSchema.MailShootTag = 1;
@@ -583,7 +583,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         private int UpdateResponseStatus(string _ctpId,string remarks)
         {
-            IBLThirdPartyCandidate iblManage = (IBLThirdPartyCandidate)RecruitmentBLFactory.GetThirdPartyCandidate();
+            IBLThirdPartyCandidate iblManage = RecruitmentBLFactory.GetThirdPartyCandidate();
             ThirdPartyCandidateSchema useSchema = new ThirdPartyCandidateSchema();
             IEnvelope iEnvelope = new Envelope();
             useSchema.ResponseTag = 1;

@@ -141,7 +141,7 @@ namespace TORSADEX.HR.HRIS.UX
                 IBLOperations TrainerResource = SetupBLFactory.GetTrainingResource();
                 IEnvelope Envelop = new Envelope();
                 DataSet ds = EmployeeData.GetAll(emp_id);
-                IBLEmployee Employee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee Employee = SetupBLFactory.GetEmployee();
                 // This is kept in ViewState so the internal emp_id resolved from the code is still
                 // available to the caller after binding.
                 _dsGUID = (DataSet)Employee.GetAllEmpDataByCode(emp_id).GetMaster();
@@ -394,7 +394,7 @@ namespace TORSADEX.HR.HRIS.UX
             // With "0", the image URL is left as set in markup.
             if (ConfigurationManager.AppSettings["imageFromDB"].ToString() != "0")
             { 
-                IBLSaveDB BLImageDB = (IBLSaveDB)EssBLFactory.GetsaveDb();
+                IBLSaveDB BLImageDB = EssBLFactory.GetsaveDb();
                 BindImageDBSchema Empid = new BindImageDBSchema();
                 Empid.ei_semployee = _empId;
                 IEnvelope _enviosaveDb = new Envelope();

@@ -218,7 +218,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void GetAllActiveCourse()
         {
-            IBLCourse courseBl = (IBLCourse)SetupBLFactory.GetCourse();
+            IBLCourse courseBl = SetupBLFactory.GetCourse();
             IEnvelope basebl = new Envelope();
 
             DataSet ds = (DataSet)courseBl.GetAllActiveCourses().GetMaster();
@@ -247,7 +247,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             ddlCourseCalender.Items.Clear();
 
-            IBLRecommendation recBL = (IBLRecommendation)TndBLFactory.GetRecommendation();
+            IBLRecommendation recBL = TndBLFactory.GetRecommendation();
             IEnvelope basebl = new Envelope();
 
             DataSet ds = (DataSet)recBL.GetCalenderByActiveCourseId(_crsId).GetMaster();
@@ -262,7 +262,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void BindMasterInfo(string _tccId)
         {
-            IBLRecommendation recBL = (IBLRecommendation)TndBLFactory.GetRecommendation();
+            IBLRecommendation recBL = TndBLFactory.GetRecommendation();
             IEnvelope basebl = new Envelope();
 
             DataSet ds = (DataSet)recBL.GetMasterInfoByCalendarId(_tccId).GetMaster();
@@ -281,7 +281,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void GetEnrollmentsByCalendarId(string _tccId)
         {
-            IBLEnrollment enrollBL = (IBLEnrollment)TndBLFactory.GetEnrollment();
+            IBLEnrollment enrollBL = TndBLFactory.GetEnrollment();
 
             DataSet ds = (DataSet)enrollBL.GetEnrollmentByCalId(_tccId).GetMaster();
           
@@ -323,7 +323,7 @@ namespace TORSADEX.HR.HRIS.UX
 
             List<object> EnrollmentList = new List<object>();
 
-            IBLEnrollment bl = (IBLEnrollment)TndBLFactory.GetEnrollment();
+            IBLEnrollment bl = TndBLFactory.GetEnrollment();
             IEnvelope basebl = new Envelope();
 
             int retval = 0;
@@ -468,7 +468,7 @@ namespace TORSADEX.HR.HRIS.UX
             if (!string.IsNullOrEmpty(HtotalUtilized.Value))
             {
 
-                IBLTrainingBudget bl = (IBLTrainingBudget)TndBLFactory.GetTrainingBudget();
+                IBLTrainingBudget bl = TndBLFactory.GetTrainingBudget();
                 IEnvelope basebl = new Envelope();
 
                 TrainingBudgetSchema schema = new TrainingBudgetSchema();
@@ -492,7 +492,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void GetActivePeriod()
         {
-            IBLCalenderPeriod bl = (IBLCalenderPeriod)SetupBLFactory.GetCalenderPeriod();
+            IBLCalenderPeriod bl = SetupBLFactory.GetCalenderPeriod();
             DataSet ds = (DataSet)bl.GetActivePeriod().GetMaster();
             if (ds.Tables[0].Rows.Count > 0)
             {
@@ -502,7 +502,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void GetCurrentYear()
         {
-            IBLCalenderPeriod bl = (IBLCalenderPeriod)SetupBLFactory.GetCalenderPeriod();
+            IBLCalenderPeriod bl = SetupBLFactory.GetCalenderPeriod();
             if (!string.IsNullOrEmpty(HCLPID.Value))
             {
                 DataSet ds = (DataSet)bl.GetTrainingYear(Convert.ToInt32(HCLPID.Value)).GetMaster();

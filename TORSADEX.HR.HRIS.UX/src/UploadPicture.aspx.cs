@@ -130,7 +130,7 @@ namespace TORSADEX.HR.HRIS.UX
                                 
                                 if ((int)objBL.edit(env).GetMaster() == 1)
                                 {
-                                    IBLEmployee objBLL = (IBLEmployee)SetupBLFactory.GetEmployee();
+                                    IBLEmployee objBLL = SetupBLFactory.GetEmployee();
                                     if (objBLL.CheckIfHospitalIntregrate())
                                     {
                                         objBL.editImgInEmpInfo(env);    // update in EmpInfo table for hospital staging data 

@@ -236,7 +236,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private string GetCurrentCompanyByCompanyID(int compID)
         {
-            IBLCompany _Cpy = (IBLCompany)SetupBLFactory.GetCompany();
+            IBLCompany _Cpy = SetupBLFactory.GetCompany();
             DataSet _dsCompany = (DataSet)_Cpy.GetCompanyNamebyCompanyId(compID).GetMaster();
             return (string)_dsCompany.Tables[0].Rows[0]["CPY_NAME"];
         }
@@ -275,7 +275,7 @@ namespace TORSADEX.HR.HRIS.UX
                 DataRow _dr = (DataRow)_iot.GetAllDataBySeqNo(Convert.ToInt32(Request.QueryString["SNO"]), "VEHICLE_FORM").GetMaster();
                 DataTable _dt = (DataTable)Session["VEHICLE_FORM"];
                 lblName.Text = _dr["FLD_EMP_NAME"].ToString();
-                IBLEmployee _empRecord = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee _empRecord = SetupBLFactory.GetEmployee();
                 _dsEmp = (DataSet)_empRecord.GetAllEmpDataByCode(_dr["FLD_EMP_CODE"].ToString()).GetMaster();
                 lbldes.Text = _dr["FLD_DESIGNATION"].ToString();
                 lbl_month.Text = _dr["FLD_MONTH"].ToString();
@@ -484,7 +484,7 @@ namespace TORSADEX.HR.HRIS.UX
             try
             {
                 lblName.Text = CommonMethods.UserContext.EmployeeName;
-                IBLEmployee _empRecord = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee _empRecord = SetupBLFactory.GetEmployee();
                 _dsEmp = (DataSet)_empRecord.GetAllEmpDataByCode(CommonMethods.UserContext.EmployeeCode).GetMaster();
                 lbldes.Text = _dsEmp.Tables[0].Rows[0]["EMP_DESIGNATION"].ToString();
             }
@@ -603,7 +603,7 @@ namespace TORSADEX.HR.HRIS.UX
                 {
                     if (_nextWorkFlowStageDs.Tables[0].Rows.Count > 0)
                     {
-                        IBLCreateTemplateRequest _iTemplate = (IBLCreateTemplateRequest)WFBLFactory.GetCreateTemplateRequest();
+                        IBLCreateTemplateRequest _iTemplate = WFBLFactory.GetCreateTemplateRequest();
                         ImplementTemplate _imt = new ImplementTemplate();
                         switch (_nextWorkFlowStageDs.Tables[0].Rows[0]["WSG_ACTORS"].ToString())
                         {
@@ -798,7 +798,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void AllowEveidenceAttachedForAllTemplate()
         {
-            IBLCreateTemplateRequest _iCTO = (IBLCreateTemplateRequest)WFBLFactory.GetCreateTemplateRequest();
+            IBLCreateTemplateRequest _iCTO = WFBLFactory.GetCreateTemplateRequest();
             DataSet _ds = (DataSet)_iCTO.CheckLoginEmployeeSubmitStatus
                                           (lblHisTableName.Text, lblTmp_Id.Text, Convert.ToInt32(lblSeqNo.Text)).GetMaster();
             if (_ds.Tables[0].Rows.Count > 0)

@@ -44,7 +44,7 @@ namespace TORSADEX.HR.HRIS.UX
             int temp = 1;
             int i = 0;
 
-            IBLWFTemplate tempWF = (IBLWFTemplate)WFBLFactory.GetWFTemplate();
+            IBLWFTemplate tempWF = WFBLFactory.GetWFTemplate();
             DataSet ds = (DataSet)tempWF.GetAll(RecordStatus.All).GetMaster();
 
             if (ds.Tables[0].Rows.Count > 0)
@@ -110,7 +110,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void GetNewAnnouncementsCount()
         {
             Label c = (Label)Master.FindControl("LnkAnnouncement");
-            IBLAnnouncement bl = (IBLAnnouncement)EssBLFactory.GetAnnouncement();
+            IBLAnnouncement bl = EssBLFactory.GetAnnouncement();
             if (c != null)
             {
                 c.Visible = true;

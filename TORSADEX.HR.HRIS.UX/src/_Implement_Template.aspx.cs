@@ -220,7 +220,7 @@ namespace TORSADEX.HR.HRIS.UX
                
                 if (!string.IsNullOrWhiteSpace(strDateMonthYear))
                 {
-                    IBLTempWFAttendence objBLAttendence = (IBLTempWFAttendence)EssBLFactory.GetTempWFAttendence();
+                    IBLTempWFAttendence objBLAttendence = EssBLFactory.GetTempWFAttendence();
                     IEnvelope objCoreObj = new Envelope();
 
                     String strEmplid = string.Empty;

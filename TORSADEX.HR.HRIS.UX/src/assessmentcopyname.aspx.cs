@@ -84,11 +84,11 @@ namespace TORSADEX.HR.HRIS.UX
         #region CopyForm
         private int CopyForm(string _PlanId)
         {
-            IBLAssessmentPlan ibl = PerformanceBLFactory.GetAssessmentPlan() as IBLAssessmentPlan;
-            IBLAssessmentPlanStage iblStg = PerformanceBLFactory.GetAssessmentPlaneStage() as IBLAssessmentPlanStage;
-            IBLAssessmentPlanSection iblSec = PerformanceBLFactory.GetAssesmentPlanSection() as IBLAssessmentPlanSection;
-            IBLAssessmentPaperParam iblpp = PerformanceBLFactory.GetAssessmentPaperParam() as IBLAssessmentPaperParam;
-            IBLAssessmentPlanRules ibli = PerformanceBLFactory.GetAssessmentPlanRule() as IBLAssessmentPlanRules;
+            IBLAssessmentPlan ibl = PerformanceBLFactory.GetAssessmentPlan();
+            IBLAssessmentPlanStage iblStg = PerformanceBLFactory.GetAssessmentPlaneStage();
+            IBLAssessmentPlanSection iblSec = PerformanceBLFactory.GetAssesmentPlanSection();
+            IBLAssessmentPaperParam iblpp = PerformanceBLFactory.GetAssessmentPaperParam();
+            IBLAssessmentPlanRules ibli = PerformanceBLFactory.GetAssessmentPlanRule();
 
             IEnvelope env = new Envelope();
             AssessmentPlanSchema schemaAsst = new AssessmentPlanSchema();
@@ -408,7 +408,7 @@ namespace TORSADEX.HR.HRIS.UX
             catch (Exception ex)
             {
                 // Delete Plan if Exception
-                IBLAssessmentPlan iblPn = PerformanceBLFactory.GetAssessmentPlan() as IBLAssessmentPlan;
+                IBLAssessmentPlan iblPn = PerformanceBLFactory.GetAssessmentPlan();
                 IEnvelope envl = new Envelope();
                 envl.SetMaster(maxPlanId.ToString());
                 iblPn.Remove(envl);

@@ -511,7 +511,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             // Cells[2] is read as the record id and Cells[3] as the code. These indexes depend on
             // the grid column order in the markup.
-            IBLEmployeeType _BlEmployeeType = (IBLEmployeeType)SetupBLFactory.GetEmployeeType();
+            IBLEmployeeType _BlEmployeeType = SetupBLFactory.GetEmployeeType();
             IEnvelope _EnvmployeeType = new Envelope();
             HRMSSynlogSchema synloguser = new HRMSSynlogSchema();
             synloguser.HSL_Isyncid = CommonMethods.getMaxSyncID();
@@ -551,7 +551,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             Utilities.CheckInvalidCharacters(EMT_CODE.Text);
             Utilities.CheckInvalidCharacters(EMT_TITLE.Text);
-            IBLEmployeeType _BlEmployeeType = (IBLEmployeeType)SetupBLFactory.GetEmployeeType();
+            IBLEmployeeType _BlEmployeeType = SetupBLFactory.GetEmployeeType();
             EmployeeTypeSchema _SchemaEmployeeType = new EmployeeTypeSchema();
             HRMSSynlogSchema synloguser = new HRMSSynlogSchema();
             IEnvelope _EnvmployeeType = new Envelope();

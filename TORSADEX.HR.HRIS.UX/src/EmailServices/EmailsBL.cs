@@ -34,7 +34,7 @@ namespace TORSADEX.HR.SERVICES.EMAIL.BUSINESSLOGIC
         {
             GenLettersSchema _schema = (GenLettersSchema)_envelope.GetMaster();
             IBLDocument _document = (IBLDocument)CorespondenceBLFactory.GetDocument();
-            IBLReportTemplate _template = (IBLReportTemplate)CorespondenceBLFactory.GetReportTemplate();
+            IBLReportTemplate _template = CorespondenceBLFactory.GetReportTemplate();
 
             DataTable _dtExtrnlEntity = new DataTable();
             _dtExtrnlEntity.Columns.Add("Entity");
@@ -70,7 +70,7 @@ namespace TORSADEX.HR.SERVICES.EMAIL.BUSINESSLOGIC
             string _sql = _schema.Case == "Applicants"
                 ? "SELECT CND_EMAIL AS EMAIL FROM RECT_CANDIDATE WHERE CND_ID = @ID"
                 : "SELECT EMP_EMAIL AS EMAIL FROM SETUP_EMPLOYEE WHERE EMP_ID = @ID";
-            IBLOperations _mailQueue = (IBLOperations)AdminBLFactory.GetAdminMailQueue();
+            IBLOperations _mailQueue = AdminBLFactory.GetAdminMailQueue();
             int _queued = 0;
             foreach (string _quotedId in _schema.RecipientIds.Split(','))
             {

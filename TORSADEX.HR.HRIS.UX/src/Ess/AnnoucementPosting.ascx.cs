@@ -102,7 +102,7 @@ namespace TORSADEX.HR.HRIS.UX.Ess
 
         private void FetchAnnouncements()
         {
-            IBLAnnouncement _iBLAnnouncement =(IBLAnnouncement) EssBLFactory.GetAnnouncement();
+            IBLAnnouncement _iBLAnnouncement =EssBLFactory.GetAnnouncement();
             _dsAnnouncements =(DataSet) _iBLAnnouncement.GetAllUnRead().GetMaster();
         }
 
@@ -265,7 +265,7 @@ namespace TORSADEX.HR.HRIS.UX.Ess
 
         private void GetAnnouncements(bool isRead)
         {
-            IBLAnnouncement _iBLAnnouncement =(IBLAnnouncement) EssBLFactory.GetAnnouncement();
+            IBLAnnouncement _iBLAnnouncement =EssBLFactory.GetAnnouncement();
             if(!isRead)
             _dsAnnouncements =(DataSet) _iBLAnnouncement.GetAllUnRead().GetMaster();
             else

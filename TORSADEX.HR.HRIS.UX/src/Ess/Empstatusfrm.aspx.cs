@@ -664,7 +664,7 @@ namespace TORSADEX.HR.HRIS.UX.Ess
                 #region Employee Name,Department,location,Date of Joining,Designation,Employee No
                 string EmpCurId = string.Empty;
 
-                IBLEmployee objEmp = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee objEmp = SetupBLFactory.GetEmployee();
                 _dsEmp = (DataSet)objEmp.GetAllEmpDataByCode(emp_id).GetMaster();
                 if (_dsEmp.Tables[0].Rows.Count > 0)
                 {
@@ -840,7 +840,7 @@ namespace TORSADEX.HR.HRIS.UX.Ess
         #region Get respective dropdown items
         private void GetWorkFlow()
         {
-            IBLWF _WF = (IBLWF)WFBLFactory.GetWF();
+            IBLWF _WF = WFBLFactory.GetWF();
             DataSet _dsWF = (DataSet)_WF.GetByTitle("Emp Status Change").GetMaster();
             rcb_WF.DataSource = _dsWF;
             rcb_WF.DataTextField = "WF_TITLE";

@@ -73,7 +73,7 @@ namespace TORSADEX.HR.HRIS.UX.Ess
                     IDictionary<string, string> sessionUserDetails = (IDictionary<string, string>)Session["User"];
                     if (!UXUtilities.IsAuthorizedForAction(sessionUserDetails["Token"], "c4cab2be-edd1-4eb4-a8df-4db99e2a4781"))
                         return;
-                    IBLEmployee objBLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee objBLEmployee = SetupBLFactory.GetEmployee();
 
                     string strSearchCriteria = SearchCriteria();
                     IEnvelope env = new Envelope();
@@ -99,7 +99,7 @@ namespace TORSADEX.HR.HRIS.UX.Ess
                 // error message below.
                 if (UXUtilities.IsAuthorizedForAction(sessionUserDetails["Token"], "c4cab2be-edd1-4eb4-a8df-4db99e2a4781"))
                 {
-                    IBLEmployee objBLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                    IBLEmployee objBLEmployee = SetupBLFactory.GetEmployee();
 
 
                     string strSearchCriteria = SearchCriteria();

@@ -511,7 +511,7 @@ namespace TORSADEX.HR.HRIS.UX.Ess
 
         private void GetTemplates()
         {
-            IBLWFTemplate blTemplate =(IBLWFTemplate) WFBLFactory.GetWFTemplate();
+            IBLWFTemplate blTemplate =WFBLFactory.GetWFTemplate();
             IEnvelope envTemplate = new Envelope();
 
             DataSet ds = blTemplate.GetAllLeaveTemplates().GetMaster() as DataSet;

@@ -72,7 +72,7 @@ namespace TORSADEX.HR.HRIS.UX.Ess
 
         private void GetTemplates()
         {
-            IBLWFTemplate objBLWFTemplate = (IBLWFTemplate)WFBLFactory.GetWFTemplate();
+            IBLWFTemplate objBLWFTemplate = WFBLFactory.GetWFTemplate();
             IEnvelope envelope = new Envelope();
 
             DataSet dsTemplates = ((DataSet)objBLWFTemplate.GetAll(RecordStatus.Active).GetMaster());

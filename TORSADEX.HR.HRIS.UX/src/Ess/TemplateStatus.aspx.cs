@@ -141,7 +141,7 @@ namespace TORSADEX.HR.HRIS.UX.Ess
 
         private void GetTemplates()
         {
-            IBLWFTemplate objBLWFTemplate = (IBLWFTemplate)WFBLFactory.GetWFTemplate();
+            IBLWFTemplate objBLWFTemplate = WFBLFactory.GetWFTemplate();
             IEnvelope envelope = new Envelope();
 
             // Only the leave templates are listed, and each item's value is the template's table

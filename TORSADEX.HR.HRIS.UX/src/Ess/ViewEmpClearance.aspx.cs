@@ -52,7 +52,7 @@ namespace TORSADEX.HR.HRIS.UX.Ess
             if (search.Length == 7) search.Remove(0, search.Length - 1);
             if (search.Length > 7) search = search.Remove(search.Length - 5, 4);
 
-            IBLEmployeeClearance objbl = (IBLEmployeeClearance)CorespondenceBLFactory.getClearanceForm();
+            IBLEmployeeClearance objbl = CorespondenceBLFactory.getClearanceForm();
             IEnvelope objEnvelope = new Envelope();
             // The clearance records are limited to the signed-in user's employee code, which is
             // passed in the envelope ID.

@@ -99,7 +99,7 @@ namespace TORSADEX.HR.HRIS.UX.Ess
         // Checks whether the user is a member of an admin group
         private bool CheckAdminGroup(string EMP_ID)
         {
-            IBLEmployeeGroup IBL = (IBLEmployeeGroup)SetupBLFactory.GetEmployeeGroup();
+            IBLEmployeeGroup IBL = SetupBLFactory.GetEmployeeGroup();
             IEnvelope objEnv = new Envelope();
 
             objEnv.SetMaster(EMP_ID);
@@ -124,7 +124,7 @@ namespace TORSADEX.HR.HRIS.UX.Ess
             //To select the employees functionally related to the logged on user
             if (rbFuncTeam1.Checked == true)
             {
-                IBL = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBL = SetupBLFactory.GetEmployee();
                 objEnv = new Envelope();
                 objEnv.SetMaster(CommonMethods.UserContext.EmployeeID);
                 ds = (DataSet)IBL.GetSelectFunctionalToTeam(objEnv).GetMaster();
@@ -176,7 +176,7 @@ namespace TORSADEX.HR.HRIS.UX.Ess
                 //To populate all the employees for which the current user is a team admin of their administrative level
             else if (rbAdminTeam1.Checked == true)
             {
-                IBL = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBL = SetupBLFactory.GetEmployee();
                 objEnv = new Envelope();
                 objEnv.SetMaster(CommonMethods.UserContext.EmployeeID);
                 ds = (DataSet)IBL.GetSelectAdminstrativeToTeam(objEnv).GetMaster();
@@ -229,7 +229,7 @@ namespace TORSADEX.HR.HRIS.UX.Ess
             else if (rbAllEmp1.Checked == true)
             {
                 ddlb_Employee1.Items.Clear();
-                IBL = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBL = SetupBLFactory.GetEmployee();
                 ds = (DataSet)IBL.GetEmployeeFullNameForWorkFlow().GetMaster();
                 ds.Tables[0].Rows.Add(new object[] { "-- All --", "11111111111" });
                 ds.Tables[0].DefaultView.Sort = "EMP_FULLNAME";
@@ -317,7 +317,7 @@ namespace TORSADEX.HR.HRIS.UX.Ess
         // Populates employees for the functional team option
         private void PopulateFunctionalTeamMember()
         {
-            IBLEmployee IBL = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee IBL = SetupBLFactory.GetEmployee();
             IEnvelope objEnv = new Envelope();
             objEnv.SetMaster(CommonMethods.UserContext.EmployeeID);
             DataSet ds = (DataSet)IBL.GetSelectFunctionalToTeam(objEnv).GetMaster();
@@ -369,7 +369,7 @@ namespace TORSADEX.HR.HRIS.UX.Ess
         // Populates employees for the administrative team option
         private void PopulateAdministrativeTeamMember()
         {
-            IBLEmployee IBL = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee IBL = SetupBLFactory.GetEmployee();
             IEnvelope objEnv = new Envelope();
             objEnv.SetMaster(CommonMethods.UserContext.EmployeeID);
             DataSet ds = (DataSet)IBL.GetSelectAdminstrativeToTeam(objEnv).GetMaster();
@@ -423,7 +423,7 @@ namespace TORSADEX.HR.HRIS.UX.Ess
         private void PopulateAllMember()
         {
             ddlb_Employee1.Items.Clear();
-            IBLEmployee IBL = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee IBL = SetupBLFactory.GetEmployee();
             DataSet ds = (DataSet)IBL.GetEmployeeFullNameForWorkFlow().GetMaster();
             ds.Tables[0].Rows.Add(new object[] { "-- All --", "11111111111" });
             ds.Tables[0].DefaultView.Sort = "EMP_FULLNAME";
@@ -501,7 +501,7 @@ namespace TORSADEX.HR.HRIS.UX.Ess
 
         private void GetTemplates()
         {
-            IBLWFTemplate ibaTmpl = (IBLWFTemplate)WFBLFactory.GetWFTemplate();
+            IBLWFTemplate ibaTmpl = WFBLFactory.GetWFTemplate();
             IEnvelope dataEnv = new Envelope();
             DataSet dstLeaveTemplates = (DataSet)ibaTmpl.GetAllLeaveTemplates().GetMaster();
             if (dstLeaveTemplates.Tables[0].Rows.Count > 0)

@@ -50,7 +50,7 @@ namespace TORSADEX.HR.HRIS.UX.Ess
 
         private void getAttListings()
         {
-            IBLEmployeeManualAttendance blEmployeeManualAttendance = (IBLEmployeeManualAttendance)EssBLFactory.GetEmployeeManualAttendance();
+            IBLEmployeeManualAttendance blEmployeeManualAttendance = EssBLFactory.GetEmployeeManualAttendance();
             DataSet dsMaster = (DataSet)blEmployeeManualAttendance.GetAttenReqMasterByEmpActID(CommonMethods.UserContext.EmployeeID).GetMaster();
             gvWF.DataSource = dsMaster;
         }

@@ -517,7 +517,7 @@ namespace TORSADEX.HR.HRIS.UX.Ess
 
                 lblName.Text = CommonMethods.UserContext.EmployeeName;
                 lblEmpCode.Text = CommonMethods.UserContext.EmployeeCode;
-                IBLEmployee employeeBL = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee employeeBL = SetupBLFactory.GetEmployee();
                 _dsEmp = (DataSet)employeeBL.GetAllEmpDataByCode(CommonMethods.UserContext.EmployeeCode).GetMaster();
                 lblDesignation.Text = _dsEmp.Tables[0].Rows[0]["EMP_DESIGNATION"].ToString();
                 lblDepartment.Text = _dsEmp.Tables[0].Rows[0]["DPT_TITLE"].ToString();
@@ -548,7 +548,7 @@ namespace TORSADEX.HR.HRIS.UX.Ess
 
         private void GetWorkFlow()
         {
-            IBLWF workFlowBL = (IBLWF)WFBLFactory.GetWF();
+            IBLWF workFlowBL = WFBLFactory.GetWF();
 
             _dsWF = (DataSet)workFlowBL.GetByTitle().GetMaster();
             rcb_WF.DataSource = _dsWF;

@@ -465,7 +465,7 @@ namespace TORSADEX.HR.HRIS.UX.Ess
 		#region Utility Methods
         private void GetWorkFlow()
         {
-            IBLWF ibl = (IBLWF)WFBLFactory.GetWF();
+            IBLWF ibl = WFBLFactory.GetWF();
             _dsWF = (DataSet)ibl.GetByTitle("PROBATIONARY EMPLOYEE PROGRESS").GetMaster();
             
             rcb_WF.DataSource = _dsWF;
@@ -481,7 +481,7 @@ namespace TORSADEX.HR.HRIS.UX.Ess
             try
             {
 
-                IBLEmployee iblemployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee iblemployee = SetupBLFactory.GetEmployee();
 
                 Empstatusdata empobj = new Empstatusdata();
                 _dsEm = (DataSet)iblemployee.GetAllEmpDataByCode(emp_id).GetMaster();

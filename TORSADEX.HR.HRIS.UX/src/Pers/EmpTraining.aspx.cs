@@ -472,7 +472,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
             else
             {
                 ddl_Period.Items.Clear();
-                IBLCalenderPeriod _blPeriod = (IBLCalenderPeriod)SetupBLFactory.GetCalenderPeriod();
+                IBLCalenderPeriod _blPeriod = SetupBLFactory.GetCalenderPeriod();
                
 
                 DataSet _dsPeriod = (DataSet)_blPeriod.GetPeriodByYear(Convert.ToInt32(ddl_year.SelectedValue)).GetMaster();
@@ -497,7 +497,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
         {
 
             String _dptId = ddl_Departments.SelectedValue;
-            IBLDepartment _dlDpt = (IBLDepartment)SetupBLFactory.GetDepartment();
+            IBLDepartment _dlDpt = SetupBLFactory.GetDepartment();
             DataSet _dsdpt = (DataSet)_dlDpt.GetEmpByDptId(_dptId).GetMaster();
             ddl_Candidates.DataSource = _dsdpt;
             ddl_Candidates.DataTextField = "EMPFULLNAME";

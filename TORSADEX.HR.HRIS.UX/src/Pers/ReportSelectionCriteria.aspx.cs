@@ -362,7 +362,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
                 // Clearing before binding stops periods of the previously chosen year from staying
                 // in the list.
                 ddl_Period.Items.Clear();
-                IBLCalenderPeriod obj = (IBLCalenderPeriod)SetupBLFactory.GetCalenderPeriod();
+                IBLCalenderPeriod obj = SetupBLFactory.GetCalenderPeriod();
 
                 System.Data.DataSet ds = (System.Data.DataSet)obj.GetPeriodByYear(Convert.ToInt32(ddl_Year.SelectedValue)).GetMaster();
 
@@ -415,7 +415,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
 
         private void GetAssessmentSteps(string _PlnId)
         {
-            IBLAssessmentPlanStage objIBL = PerformanceBLFactory.GetAssessmentPlaneStage() as IBLAssessmentPlanStage;
+            IBLAssessmentPlanStage objIBL = PerformanceBLFactory.GetAssessmentPlaneStage();
             IEnvelope enveIn = new Envelope();
             // The plan id is passed as the envelope master as a string.
             enveIn.SetMaster(_PlnId);
@@ -437,7 +437,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
         private void GetEmpByDptId()
         {
             string depId = ddl_Department.SelectedValue;
-            IBLDepartment objIBL = (IBLDepartment)SetupBLFactory.GetDepartment();
+            IBLDepartment objIBL = SetupBLFactory.GetDepartment();
             System.Data.DataSet ds = (System.Data.DataSet)objIBL.GetEmpByDptId(depId).GetMaster();
 
             ddl_Candidate.DataSource = ds;

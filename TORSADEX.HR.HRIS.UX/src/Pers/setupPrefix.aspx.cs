@@ -414,7 +414,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
             Utilities.CheckInvalidCharacters(PFX_NAME.Text);
 
 
-            IBLSETUPPREFIX _opInterface = (IBLSETUPPREFIX)RecruitmentBLFactory.getPrefix();
+            IBLSETUPPREFIX _opInterface = RecruitmentBLFactory.getPrefix();
             string[] RecordVal = new string[3];
             IEnvelope _Envelope = new Envelope();
             int Results = 0;
@@ -499,7 +499,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
 
         private void DeleteRecord()
         {
-            IBLSETUPPREFIX _opInterface = (IBLSETUPPREFIX)RecruitmentBLFactory.getPrefix();
+            IBLSETUPPREFIX _opInterface = RecruitmentBLFactory.getPrefix();
             IEnvelope _Envelope = new Envelope();
 
             // Cell 2 of the selected row holds the primary key that Remove uses.

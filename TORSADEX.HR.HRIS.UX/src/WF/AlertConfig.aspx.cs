@@ -328,7 +328,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
         /// </summary>
         private void GetRecipientGroups()
         {
-            IBLEmployeeGroup _bl = (IBLEmployeeGroup)SetupBLFactory.GetEmployeeGroup();
+            IBLEmployeeGroup _bl = SetupBLFactory.GetEmployeeGroup();
             DataSet dt = _bl.GetAll(RecordStatus.Active).GetMaster() as DataSet;
             lsbRecipient.DataSource = dt;
             lsbRecipient.DataTextField = "EMPGRP_TITLE";
@@ -341,7 +341,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
         /// </summary>
         private void GetImplementGroups()
         {
-            IBLEmployeeGroup _bl = (IBLEmployeeGroup)SetupBLFactory.GetEmployeeGroup();
+            IBLEmployeeGroup _bl = SetupBLFactory.GetEmployeeGroup();
             DataSet dt = _bl.GetAll(RecordStatus.Active).GetMaster() as DataSet;
             lsbImplement.DataSource = dt;
             lsbImplement.DataTextField = "EMPGRP_TITLE";
@@ -354,7 +354,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
             // The list is cleared first so group items do not remain mixed with the employee
             // items.
             lsbImplement.Items.Clear();
-            IBLEmployee _bl = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee _bl = SetupBLFactory.GetEmployee();
             DataSet _set = (DataSet)_bl.GetEmployeeFullNameForWorkFlow().GetMaster();
             lsbImplement.DataSource = _set.Tables[0];
             lsbImplement.DataTextField = "EMP_FULLNAME";
@@ -365,7 +365,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
         private void GetAllEmployeesForRecipient()
         {
             lsbRecipient.Items.Clear();
-            IBLEmployee _bl = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee _bl = SetupBLFactory.GetEmployee();
             DataSet _set = (DataSet)_bl.GetEmployeeFullNameForWorkFlow().GetMaster();
             lsbRecipient.DataSource = _set.Tables[0];
             lsbRecipient.DataTextField = "EMP_FULLNAME";
@@ -379,7 +379,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
         /// </summary>
         private void GetFields(string _id)
         {
-            IBLAlertConfig _bl = (IBLAlertConfig)SetupBLFactory.GetAlertConfig();
+            IBLAlertConfig _bl = SetupBLFactory.GetAlertConfig();
             IEnvelope _env = new Envelope();
             _env.SetMaster(_id);
             DataSet _set = _bl.GetFieldByID(_env).GetMaster() as DataSet;
@@ -400,7 +400,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
             //Recipient and Implement Detail
             List<object> detailRecipArr = new List<object>();
 
-            IBLAlertConfig _bl = (IBLAlertConfig)SetupBLFactory.GetAlertConfig();
+            IBLAlertConfig _bl = SetupBLFactory.GetAlertConfig();
             IEnvelope _env = new Envelope();
             int results = 0;
 
@@ -693,7 +693,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
         /// </summary>
         private void BindData(string _alcId)
         {
-            IBLAlertConfig _bl = (IBLAlertConfig)SetupBLFactory.GetAlertConfig();
+            IBLAlertConfig _bl = SetupBLFactory.GetAlertConfig();
             IEnvelope _env = new Envelope();
             _env.SetMaster(_alcId);
             DataSet ds = (DataSet)_bl.GetAlertByID(_env).GetMaster();
@@ -790,7 +790,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
         /// </summary>
         private void BindSelectedRecipientGroup(string _alertId)
         {
-            IBLAlertConfig _bl = (IBLAlertConfig)SetupBLFactory.GetAlertConfig();
+            IBLAlertConfig _bl = SetupBLFactory.GetAlertConfig();
             IEnvelope _env = new Envelope();
 
             AlertConfigGroupDetailSchema obj = new AlertConfigGroupDetailSchema();
@@ -827,7 +827,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
         /// </summary>
         private void BindSelectedRecipientIndivEmp(string _alertId)
         {
-            IBLAlertConfig _bl = (IBLAlertConfig)SetupBLFactory.GetAlertConfig();
+            IBLAlertConfig _bl = SetupBLFactory.GetAlertConfig();
             IEnvelope _env = new Envelope();
 
             AlertConfigEmployeeDetailSchema obj = new AlertConfigEmployeeDetailSchema();
@@ -858,7 +858,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
         /// </summary>
         private void BindSelectedImplementGroup(string _alertId)
         {
-            IBLAlertConfig _bl = (IBLAlertConfig)SetupBLFactory.GetAlertConfig();
+            IBLAlertConfig _bl = SetupBLFactory.GetAlertConfig();
             IEnvelope _env = new Envelope();
 
             AlertConfigGroupDetailSchema obj = new AlertConfigGroupDetailSchema();
@@ -891,7 +891,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
         /// </summary>
         private void BindSelectedImplementIndivEmp(string _alertId)
         {
-            IBLAlertConfig _bl = (IBLAlertConfig)SetupBLFactory.GetAlertConfig();
+            IBLAlertConfig _bl = SetupBLFactory.GetAlertConfig();
             IEnvelope _env = new Envelope();
 
             AlertConfigEmployeeDetailSchema obj = new AlertConfigEmployeeDetailSchema();
@@ -923,7 +923,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
         /// </summary>
         private DataSet GetEmployeeByGroupId(string _groupId)
         {
-            IBLEmployeeGroup _bl = (IBLEmployeeGroup)SetupBLFactory.GetEmployeeGroup();
+            IBLEmployeeGroup _bl = SetupBLFactory.GetEmployeeGroup();
             DataSet _set = (DataSet)_bl.GetEmpByIDDetail(_groupId).GetMaster();
             return _set;
         }

@@ -155,7 +155,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
 
         private void GetWorkFlowEntity()
         {
-            IBLWFEntites bl = (IBLWFEntites)WFBLFactory.GetWFEntites();
+            IBLWFEntites bl = WFBLFactory.GetWFEntites();
             DataSet ds = bl.GetAll(RecordStatus.Active).GetMaster() as DataSet;
 
             // Each entity is hidden unless its app setting is exactly "1"; when the key is absent
@@ -203,7 +203,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
             CoreUtility.CheckInvalidCharacters(this.txtAdminEmail.Text);
 
 
-            IBLWF tempWF = (IBLWF)WFBLFactory.GetWF();
+            IBLWF tempWF = WFBLFactory.GetWF();
 
             WFSchema schema = new WFSchema();
 

@@ -237,7 +237,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
         }
         private void GetTemplateGroups()
         {
-            IBLWFTemplate _iBLWFTemplate = (IBLWFTemplate)WFBLFactory.GetWFTemplate();
+            IBLWFTemplate _iBLWFTemplate = WFBLFactory.GetWFTemplate();
             IEnvelope _result = new Envelope();
             DataSet _rst = (DataSet)_iBLWFTemplate.GetTemplateGroupTypes().GetMaster();
 
@@ -260,7 +260,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
             // The list is cleared first so repeated calls do not add the same templates twice.
             lsbTemplates.Items.Clear();
 
-            IBLWFTemplate _iBLWFTemplate = (IBLWFTemplate)WFBLFactory.GetWFTemplate();
+            IBLWFTemplate _iBLWFTemplate = WFBLFactory.GetWFTemplate();
             DataSet _rst = (DataSet)_iBLWFTemplate.GetAllLeaveandLoanTemplates().GetMaster();
             lsbTemplates.DataSource = _rst.Tables[0];
             lsbTemplates.DataTextField = "TMP_NAME";
@@ -271,7 +271,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
 
         private void BindData(string _EmpgId)
         {
-            IBLWFTemplate _iBLWFTemplate = (IBLWFTemplate)WFBLFactory.GetWFTemplate();
+            IBLWFTemplate _iBLWFTemplate = WFBLFactory.GetWFTemplate();
             IEnvelope _result = new Envelope();
             _result.SetMaster(_EmpgId);
             DataSet _rst = (DataSet)_iBLWFTemplate.GetTempGrpByEmpGrpID(_result).GetMaster();
@@ -372,7 +372,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
         }
         private void FilterTemplate()
         {
-            IBLEmployeeGroup _emply = (IBLEmployeeGroup)SetupBLFactory.GetEmployeeGroup();
+            IBLEmployeeGroup _emply = SetupBLFactory.GetEmployeeGroup();
             // Template ids returned by FilterEmployee are removed from the list, so those
             // templates cannot be assigned here.
             DataSet eds = (DataSet)_emply.FilterEmployee().GetMaster();
@@ -423,7 +423,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
         }
         private void FilterTemplateForEdit()
         {
-            IBLEmployeeGroup _emply = (IBLEmployeeGroup)SetupBLFactory.GetEmployeeGroup();
+            IBLEmployeeGroup _emply = SetupBLFactory.GetEmployeeGroup();
             // Unlike FilterTemplate, this filters by the current group id held in hEMPGID.
             DataSet eds = (DataSet)_emply.FilterEmployeeById(hEMPGID.Value).GetMaster();
 

@@ -772,7 +772,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
                 {
                     DataRow dr = dtRoleDetail.Rows[item.ItemIndex];
 
-                    IBLWFStageActionsRoles objWFBL = (IBLWFStageActionsRoles)WFBLFactory.GetWFStageActionsRoles();
+                    IBLWFStageActionsRoles objWFBL = WFBLFactory.GetWFStageActionsRoles();
                     IEnvelope objEnvelope = new Envelope();
 
                     dr["WSG_ID"] = _wsid;
@@ -821,7 +821,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
                 string _wsid = item.OwnerTableView.DataKeyValues[item.ItemIndex]["WSG_ID"].ToString();
                 string _seqno = item.OwnerTableView.DataKeyValues[item.ItemIndex]["SEQ_NO"].ToString();
 
-                IBLEmployee objWfBl = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee objWfBl = SetupBLFactory.GetEmployee();
                 IEnvelope objEnvelope = new Envelope();
                 EmployeeSkillsSchema objWfSchema = new EmployeeSkillsSchema();
                 try
@@ -844,7 +844,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
             {
                 try
                 {
-                    IBLWFStageActionsRoles objWfBl = (IBLWFStageActionsRoles)WFBLFactory.GetWFStageActionsRoles();
+                    IBLWFStageActionsRoles objWfBl = WFBLFactory.GetWFStageActionsRoles();
                     IEnvelope objEnvelope = new Envelope();
                     GridFooterItem dataItem = (GridFooterItem)e.Item;
 
@@ -1125,7 +1125,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
         }
         private void BindWFActionsListRole(string id)
         {
-            IBLWFStageActionsRoles objWFBL = (IBLWFStageActionsRoles)WFBLFactory.GetWFStageActionsRoles();
+            IBLWFStageActionsRoles objWFBL = WFBLFactory.GetWFStageActionsRoles();
             IEnvelope objEnvelope = new Envelope();
             if (!string.IsNullOrEmpty(id))
             {
@@ -1184,7 +1184,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
         private void BindWFActionsListRoleDetail(string id)
         {
             dtRoleDetail.Clear();
-            IBLWFStageActionsRoles objWFBL = (IBLWFStageActionsRoles)WFBLFactory.GetWFStageActionsRoles();
+            IBLWFStageActionsRoles objWFBL = WFBLFactory.GetWFStageActionsRoles();
             IEnvelope objEnvelope = new Envelope();
 
             if (!string.IsNullOrEmpty(id))
@@ -1387,7 +1387,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
                 }
             }
 
-            IBLEmployee objEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee objEmployee = SetupBLFactory.GetEmployee();
             IEnvelope objEnvelope = new Envelope();
             System.Data.DataSet ObjempDataSet = new System.Data.DataSet();
             if (strSearch.Length <= 0)
@@ -1416,7 +1416,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
         //Fuctions to get Location, Department, Division, Designation, Grade, Employee types and Shift to populate in the dropdown      
         private void GetLocation()
         {
-            IBLLocation bLLocation = (IBLLocation)SetupBLFactory.GetLocation();
+            IBLLocation bLLocation = SetupBLFactory.GetLocation();
             System.Data.DataSet dsLocation = (System.Data.DataSet)bLLocation.GetAll(RecordStatus.All).GetMaster();
             ddl_ActualData.DataSource = dsLocation.Tables[0];
             ddl_ActualData.DataTextField = "LOC_TITLE";
@@ -1427,7 +1427,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
 
         private void GetDepartment()
         {
-            IBLDepartment bLDepartment = (IBLDepartment)SetupBLFactory.GetDepartment();
+            IBLDepartment bLDepartment = SetupBLFactory.GetDepartment();
             System.Data.DataSet dsDepartment = (System.Data.DataSet)bLDepartment.GetAll(RecordStatus.All).GetMaster();
             ddl_ActualData.DataSource = dsDepartment.Tables[0];
             ddl_ActualData.DataTextField = "DPT_TITLE";
@@ -1438,7 +1438,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
 
         private void GetDesignation()
         {
-            IBLDesignation bLDesignation = (IBLDesignation)SetupBLFactory.GetDesignation();
+            IBLDesignation bLDesignation = SetupBLFactory.GetDesignation();
             System.Data.DataSet dsDesignation = (System.Data.DataSet)bLDesignation.GetAll(RecordStatus.All).GetMaster();
             ddl_ActualData.DataSource = dsDesignation.Tables[0];
             ddl_ActualData.DataTextField = "DSG_TITLE";
@@ -1725,7 +1725,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
         //Fuctions to get Location, Department, Division, Designation, Grade, Employee types and Shift to populate in the dropdown      
         private void GetLocation(DropDownList ddlActualData)
         {
-            IBLLocation bLLocation = (IBLLocation)SetupBLFactory.GetLocation();
+            IBLLocation bLLocation = SetupBLFactory.GetLocation();
             System.Data.DataSet dsLocation = (System.Data.DataSet)bLLocation.GetAll(RecordStatus.All).GetMaster();
             ddlActualData.DataSource = dsLocation.Tables[0];
             ddlActualData.DataTextField = "LOC_TITLE";
@@ -1736,7 +1736,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
 
         private void GetDepartment(DropDownList ddlActualData)
         {
-            IBLDepartment bLDepartment = (IBLDepartment)SetupBLFactory.GetDepartment();
+            IBLDepartment bLDepartment = SetupBLFactory.GetDepartment();
             System.Data.DataSet dsDepartment = (System.Data.DataSet)bLDepartment.GetAll(RecordStatus.All).GetMaster();
             ddlActualData.DataSource = dsDepartment.Tables[0];
             ddlActualData.DataTextField = "DPT_TITLE";
@@ -1747,7 +1747,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
 
         private void GetDesignation(DropDownList ddlActualData)
         {
-            IBLDesignation bLDesignation = (IBLDesignation)SetupBLFactory.GetDesignation();
+            IBLDesignation bLDesignation = SetupBLFactory.GetDesignation();
             System.Data.DataSet dsDesignation = (System.Data.DataSet)bLDesignation.GetAll(RecordStatus.All).GetMaster();
             ddlActualData.DataSource = dsDesignation.Tables[0];
             ddlActualData.DataTextField = "DSG_TITLE";
@@ -1804,7 +1804,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
         #endregion
         private void BindRoleDetail(string _id)
         {
-            IBLWFStageActionsRoles objWFBL = (IBLWFStageActionsRoles)WFBLFactory.GetWFStageActionsRoles();
+            IBLWFStageActionsRoles objWFBL = WFBLFactory.GetWFStageActionsRoles();
             IEnvelope objEnvelope = new Envelope();
 
             objEnvelope.SetMaster(_id);

@@ -180,7 +180,7 @@ namespace TORSADEX.HR.HRIS.UX.csp
 
         private void PopulateModule()
         {
-            IBLReportTemplate _reportTemplate = CorespondenceBLFactory.GetReportTemplate() as IBLReportTemplate;
+            IBLReportTemplate _reportTemplate = CorespondenceBLFactory.GetReportTemplate();
             DataSet ds = (DataSet)_reportTemplate.GetModule().GetMaster();
         }
 
@@ -199,7 +199,7 @@ namespace TORSADEX.HR.HRIS.UX.csp
 
         private int DeleteTemplate()
         {
-            IBLReportTemplate _reportTemplate = CorespondenceBLFactory.GetReportTemplate() as IBLReportTemplate;
+            IBLReportTemplate _reportTemplate = CorespondenceBLFactory.GetReportTemplate();
             IEnvelope _env = new Envelope();
             if (lblTemplateID.Text == "")
             {
@@ -214,7 +214,7 @@ namespace TORSADEX.HR.HRIS.UX.csp
 
         public void LoadFormOnGridSelection(string _id)
         {
-            IBLReportTemplate _reportTemplate = CorespondenceBLFactory.GetReportTemplate() as IBLReportTemplate;
+            IBLReportTemplate _reportTemplate = CorespondenceBLFactory.GetReportTemplate();
             IEnvelope _env = new Envelope();
             _env.SetMaster(_id);
             lblTemplateID.Text = _id;

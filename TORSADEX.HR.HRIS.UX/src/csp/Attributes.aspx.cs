@@ -53,7 +53,7 @@ namespace TORSADEX.HR.HRIS.UX.csp
 
         private void SetTemplateTitle()
         {
-            IBLReportTemplate objBL = CorespondenceBLFactory.GetReportTemplate() as IBLReportTemplate;
+            IBLReportTemplate objBL = CorespondenceBLFactory.GetReportTemplate();
             IEnvelope envlp = new Envelope();
             envlp.SetMaster((Request.QueryString["id"] == null ? "0" : Request.QueryString["id"].ToString()));
             DataSet ds = objBL.GetByID(envlp).GetMaster() as DataSet;
@@ -77,7 +77,7 @@ namespace TORSADEX.HR.HRIS.UX.csp
                 string strUseDefaultAAT = (ds.Tables[0].Rows[0].IsNull("ENTITY_USEDEFAULTAAT") ? "" : ds.Tables[0].Rows[0]["ENTITY_USEDEFAULTAAT"].ToString());
                 if (strUseDefaultAAT == "1")
                 {
-                    IBLReportTemplate objReportTemplate = CorespondenceBLFactory.GetReportTemplate() as IBLReportTemplate;
+                    IBLReportTemplate objReportTemplate = CorespondenceBLFactory.GetReportTemplate();
                     envlp.SetMaster((ViewState["EntityID"] != null ? ViewState["EntityID"].ToString() : Request.QueryString["EntityID"] == null ? "" : Request.QueryString["EntityID"].ToString()));
                     DataSet dsa = (DataSet)objReportTemplate.GetAttributesByEntityID(envlp).GetMaster();
 

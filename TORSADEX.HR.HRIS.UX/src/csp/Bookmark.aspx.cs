@@ -86,7 +86,7 @@ namespace TORSADEX.HR.HRIS.UX.csp
 
         private void LoadForm()
         {
-            IBLReportTemplate ibl = CorespondenceBLFactory.GetReportTemplate() as IBLReportTemplate;
+            IBLReportTemplate ibl = CorespondenceBLFactory.GetReportTemplate();
             IEnvelope env = new Envelope();
             env.SetMaster(Request.QueryString["id"].ToString());
 
@@ -152,7 +152,7 @@ namespace TORSADEX.HR.HRIS.UX.csp
         /// </summary>
         private void LoadTree()
         {
-            IBLReportTemplate ibl = CorespondenceBLFactory.GetReportTemplate() as IBLReportTemplate;
+            IBLReportTemplate ibl = CorespondenceBLFactory.GetReportTemplate();
             IEnvelope env = new Envelope();
             env.SetMaster(ddlEntities.SelectedValue);
 
@@ -205,7 +205,7 @@ namespace TORSADEX.HR.HRIS.UX.csp
 
         private void PopulateExternalRefrences()
         {
-            IBLReportTemplate ibl = CorespondenceBLFactory.GetReportTemplate() as IBLReportTemplate;
+            IBLReportTemplate ibl = CorespondenceBLFactory.GetReportTemplate();
             DataSet dss = (DataSet)ibl.GetExternalRefrences().GetMaster();
             lbExternalRefrences.DataSource = dss;
             lbExternalRefrences.DataTextField = "ENTITY_TITLE";
@@ -217,7 +217,7 @@ namespace TORSADEX.HR.HRIS.UX.csp
         {
             try
             {
-                IBLReportTemplate ibl = CorespondenceBLFactory.GetReportTemplate() as IBLReportTemplate;
+                IBLReportTemplate ibl = CorespondenceBLFactory.GetReportTemplate();
                 ReportTemplateSchema schema = new ReportTemplateSchema();
                 IEnvelope env = new Envelope();
                 schema.ID = Convert.ToInt32(Request.QueryString["id"].ToString());

@@ -160,7 +160,7 @@ namespace TORSADEX.HR.HRIS.UX.csp
             if (!string.IsNullOrEmpty(txt_CardNo.Text)) 
                 strbld.Append(" Emp.EMP_CODE='" + empCode.Replace("'", "''") + "' AND ");
 
-            IBLEmployee objEmp = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee objEmp = SetupBLFactory.GetEmployee();
             IEnvelope newEnvelope = new Envelope();
             DataSet dsEmployee = new DataSet();
 

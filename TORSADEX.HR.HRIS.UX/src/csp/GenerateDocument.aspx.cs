@@ -98,7 +98,7 @@ namespace TORSADEX.HR.HRIS.UX.csp
         private void RetriveData()
         {
             IBLRptTemplateSelectionCriteria iblRptTemplateSelectionCriteria = CorespondenceBLFactory.GetRptTemplateSelectionCriteria() as IBLRptTemplateSelectionCriteria;
-            IBLReportTemplate iblReportTemplate = CorespondenceBLFactory.GetReportTemplate() as IBLReportTemplate;
+            IBLReportTemplate iblReportTemplate = CorespondenceBLFactory.GetReportTemplate();
             IBLEntities iblEntities = CorespondenceBLFactory.GetEntities() as IBLEntities;
             DataSet dsCriteriaByTemplateID;
             DataSet _ds2;
@@ -294,7 +294,7 @@ namespace TORSADEX.HR.HRIS.UX.csp
             dtExtrnlEntity = (DataTable)this.ViewState["dtExternalEntity"];
 
             IBLRptTemplateSelectionCriteria iblRptTemplateSelectionCriteria = CorespondenceBLFactory.GetRptTemplateSelectionCriteria() as IBLRptTemplateSelectionCriteria;
-            IBLReportTemplate iblReportTemplate = CorespondenceBLFactory.GetReportTemplate() as IBLReportTemplate;
+            IBLReportTemplate iblReportTemplate = CorespondenceBLFactory.GetReportTemplate();
             IBLEntities iblEntities = CorespondenceBLFactory.GetEntities() as IBLEntities;
             IBLDocument iblDocument = CorespondenceBLFactory.GetDocument() as IBLDocument;
             IEnvelope envelope = new Envelope();
@@ -466,7 +466,7 @@ namespace TORSADEX.HR.HRIS.UX.csp
                 ddl_Location.Items.Insert(0, emp);
                 ddl_Location.SelectedValue = "0";
             }
-            IBLJobDescription iblJobDescription = (IBLJobDescription)ProfileBLFactory.GetJobDescription();
+            IBLJobDescription iblJobDescription = ProfileBLFactory.GetJobDescription();
             DataSet dataSetJD = (DataSet)iblJobDescription.GetAllJDWithDepartments(RecordStatus.All).GetMaster();
             ddl_Jobpostion.DataTextField = "JD_TITLE";
             ddl_Jobpostion.DataValueField = "JD_ID";

@@ -115,7 +115,7 @@ namespace TORSADEX.HR.HRIS.UX.csp
         {
             try
             {
-                IBLReportTemplate objBLReportTemplate = CorespondenceBLFactory.GetReportTemplate() as IBLReportTemplate;
+                IBLReportTemplate objBLReportTemplate = CorespondenceBLFactory.GetReportTemplate();
                 ReportTemplateSchema objReportTemplateSchema = new ReportTemplateSchema();
                 IEnvelope objEnvelope = new Envelope();
                 objReportTemplateSchema.ReportGroupID = Convert.ToInt32(ddlReportGroup.SelectedValue);

@@ -204,7 +204,7 @@ namespace TORSADEX.HR.HRIS.UX.csp
 
 
             #region "  Employee "
-            IBLEmployee oIBLEmp = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee oIBLEmp = SetupBLFactory.GetEmployee();
             oIEnvelope = new Envelope();
 
             DataSet dsEmployees = (DataSet)oIBLEmp.GetAllEmployees(RecordStatus.All).GetMaster();
@@ -346,7 +346,7 @@ namespace TORSADEX.HR.HRIS.UX.csp
         private int GetCurrentEmployeeId()
         {
 
-            IBLEmployee oIBLEmp = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee oIBLEmp = SetupBLFactory.GetEmployee();
             IEnvelope oIEnvelope = new Envelope();
 
             string UserId = "";

@@ -25,7 +25,7 @@ namespace TORSADEX.HR.HRIS.UX.csp
         #region PageLoad
         protected void Page_Load(object sender, EventArgs e)
         {
-            IBLReportTemplate objBL = CorespondenceBLFactory.GetReportTemplate() as IBLReportTemplate;
+            IBLReportTemplate objBL = CorespondenceBLFactory.GetReportTemplate();
             IEnvelope objEnvelope = new Envelope();
             DataSet ds = new DataSet();
             string strSearch = "", strModuleNature = "";

@@ -100,7 +100,7 @@ namespace TORSADEX.HR.HRIS.UX.csp
         {
             try 
             {
-                IBLReportTemplate _ibl = CORESPONDENCE.BUSINESSLOGIC.CorespondenceBLFactory.GetReportTemplate() as IBLReportTemplate;
+                IBLReportTemplate _ibl = CORESPONDENCE.BUSINESSLOGIC.CorespondenceBLFactory.GetReportTemplate();
                 DataSet dsAll = _ibl.GetTemplateByGroupID(Convert.ToInt16(ddlReportGroup.SelectedValue.ToString())).GetMaster() as DataSet;
 
                 if (dsAll.Tables[0].Rows.Count == 0)
@@ -180,7 +180,7 @@ namespace TORSADEX.HR.HRIS.UX.csp
         }
         private void PopulateModule()
         {
-            IBLReportTemplate _ibl = CORESPONDENCE.BUSINESSLOGIC.CorespondenceBLFactory.GetReportTemplate() as IBLReportTemplate;
+            IBLReportTemplate _ibl = CORESPONDENCE.BUSINESSLOGIC.CorespondenceBLFactory.GetReportTemplate();
             DataSet ds = _ibl.GetModule().GetMaster() as DataSet;
 
             if (_ddlSortOrder == "1" || _ddlSortOrder == "2")
@@ -223,7 +223,7 @@ namespace TORSADEX.HR.HRIS.UX.csp
         private int SaveTemplate()
         {
             int result = 0;
-            IBLReportTemplate _ibl = CORESPONDENCE.BUSINESSLOGIC.CorespondenceBLFactory.GetReportTemplate() as IBLReportTemplate;
+            IBLReportTemplate _ibl = CORESPONDENCE.BUSINESSLOGIC.CorespondenceBLFactory.GetReportTemplate();
             CORESPONDENCE.CORE.ReportTemplateSchema _schema = new CORESPONDENCE.CORE.ReportTemplateSchema();
             IEnvelope _env = new Envelope();
 
@@ -407,7 +407,7 @@ namespace TORSADEX.HR.HRIS.UX.csp
             
         private int DeleteTemplate()
         {
-            IBLReportTemplate _ibl = CORESPONDENCE.BUSINESSLOGIC.CorespondenceBLFactory.GetReportTemplate() as IBLReportTemplate;
+            IBLReportTemplate _ibl = CORESPONDENCE.BUSINESSLOGIC.CorespondenceBLFactory.GetReportTemplate();
             IEnvelope _env = new Envelope();
 
             if (lblTemplateID.Text == "")
@@ -417,7 +417,7 @@ namespace TORSADEX.HR.HRIS.UX.csp
         }
         public void LoadFormOnGridSelection(string _id)
         {
-            IBLReportTemplate _ibl = CORESPONDENCE.BUSINESSLOGIC.CorespondenceBLFactory.GetReportTemplate() as IBLReportTemplate;
+            IBLReportTemplate _ibl = CORESPONDENCE.BUSINESSLOGIC.CorespondenceBLFactory.GetReportTemplate();
             IEnvelope _env = new Envelope();
             _env.SetMaster(_id);
 
@@ -662,7 +662,7 @@ namespace TORSADEX.HR.HRIS.UX.csp
         {
             try
             {
-                IBLReportTemplate _ibl = CORESPONDENCE.BUSINESSLOGIC.CorespondenceBLFactory.GetReportTemplate() as IBLReportTemplate;
+                IBLReportTemplate _ibl = CORESPONDENCE.BUSINESSLOGIC.CorespondenceBLFactory.GetReportTemplate();
                 DataSet dsAll = _ibl.GetTemplateByGroupID(Convert.ToInt16(ddlReportGroup.SelectedValue.ToString())).GetMaster() as DataSet;
 
                 if (dsAll.Tables[0].Rows.Count == 0)

@@ -507,7 +507,7 @@ namespace TORSADEX.HR.HRIS.UX.csp
             if (!string.IsNullOrEmpty(txt_CardNo.Text))
                 builder.Append(" Emp.EMP_CODE='" + currentRequistionId.Replace("'", "''") + "' AND ");
 
-            IBLEmployee blEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee blEmployee = SetupBLFactory.GetEmployee();
 
             IEnvelope envelope = new Envelope();
             DataSet empDataSet = new DataSet();

@@ -455,7 +455,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
                 JDID = item["JD_ID"].Text;
                 JDCode = item["JD_CODE"].Text;
 
-                IBLJobDescription BLJobDescription = (IBLJobDescription)ProfileBLFactory.GetJobDescription();
+                IBLJobDescription BLJobDescription = ProfileBLFactory.GetJobDescription();
 
                 JobDescriptionSchema BJobDescription1 = new JobDescriptionSchema();
                 BJobDescription1.JobDescriptionID = JDID;
@@ -586,7 +586,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
                     strQuery = strQuery.Remove((strQuery.Length - 5), 4);
 
 
-            IBLJobDescription BLJobDescription = (IBLJobDescription)ProfileBLFactory.GetJobDescription();
+            IBLJobDescription BLJobDescription = ProfileBLFactory.GetJobDescription();
             IEnvelope objEnvelope1 = new Envelope();
             objEnvelope1.SetMaster(strQuery.ToString());
             DataSet ds = (DataSet)BLJobDescription.GetJDBySearch(objEnvelope1).GetMaster();

@@ -41,7 +41,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
             Utilities.CheckInvalidCharacters(txtRemarks.Text);
 
             List<object> Details = new List<object>();
-            IBLJobDescription myService = (IBLJobDescription)ProfileBLFactory.GetJobDescription();
+            IBLJobDescription myService = ProfileBLFactory.GetJobDescription();
             JobDescriptionSchema MySchema = new JobDescriptionSchema();
             HRMSSynlogSchema SynLog = new HRMSSynlogSchema();
             IEnvelope myEnvelope = new Envelope();
@@ -94,7 +94,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
 
             //JD SECTION 
 
-            IBLJDSection myJDSection = (IBLJDSection)ProfileBLFactory.GetJDSection();
+            IBLJDSection myJDSection = ProfileBLFactory.GetJDSection();
 
             JDSectionDetailSchema objJDSectionDetail;
             // Hidden section grids are skipped, so their rows are neither saved nor given an ID.
@@ -197,7 +197,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
 
             //JD Section Skills
 
-            IBLJDSkills JDSkills = (IBLJDSkills)ProfileBLFactory.GetJDSkills();
+            IBLJDSkills JDSkills = ProfileBLFactory.GetJDSkills();
             JDSkillsSchema JDSkillsSchema;
             int MaxJDSkillsID = 0;
             MaxJDSkillsID = getMaxJDSkills();
@@ -223,7 +223,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
 
             //JD Qualification
 
-            IBLJDQualification JDQualification = (IBLJDQualification)ProfileBLFactory.GetJDQualification();
+            IBLJDQualification JDQualification = ProfileBLFactory.GetJDQualification();
             int MaxJDQualificationID = 0;
             MaxJDQualificationID = getMaxJDQualification();
 
@@ -260,7 +260,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
 
             //JD Experience
 
-            IBLJDExperience JDExperience = (IBLJDExperience)ProfileBLFactory.GetJDExperience();
+            IBLJDExperience JDExperience = ProfileBLFactory.GetJDExperience();
             int MaxJDExperienceID = 0;
             MaxJDExperienceID = getMaxJDExperience();
 
@@ -481,7 +481,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
         private string SaveDesignation()
         {
             int Result = 0;
-            IBLDesignation Service = (IBLDesignation)SetupBLFactory.GetDesignation();
+            IBLDesignation Service = SetupBLFactory.GetDesignation();
             DesignationSchema Mschema = new DesignationSchema();
             HRMSSynlogSchema SynSchema = new HRMSSynlogSchema();
             IEnvelope MyEnv = new Envelope();
@@ -527,7 +527,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
         private int EditDesignation()
         {
             int Result = 0;
-            IBLDesignation Service = (IBLDesignation)SetupBLFactory.GetDesignation();
+            IBLDesignation Service = SetupBLFactory.GetDesignation();
             DesignationSchema Mschema = new DesignationSchema();
             HRMSSynlogSchema SynSchema = new HRMSSynlogSchema();
             IEnvelope MyEnv = new Envelope();
@@ -575,7 +575,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
         /// </summary>
         private int getMaxJDSection()
         {
-            IBLJDSection MyService = (IBLJDSection)ProfileBLFactory.GetJDSection();
+            IBLJDSection MyService = ProfileBLFactory.GetJDSection();
             JDSectionDetailSchema MySchema = new JDSectionDetailSchema();
             IEnvelope MyEnv = new Envelope();
             MySchema.JobDescriptionID = lblJDID.Text;
@@ -599,7 +599,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
         /// </summary>
         private int getJDSectionID(int sortorder)
         {
-            IBLJDSection MyService = (IBLJDSection)ProfileBLFactory.GetJDSection();
+            IBLJDSection MyService = ProfileBLFactory.GetJDSection();
             IEnvelope MyEnv = new Envelope();
             DataSet ds = (DataSet)MyService.GetJDSectionIDBySorOrder(sortorder).GetMaster();
             return int.Parse(ds.Tables[0].Rows[0][0].ToString());
@@ -614,7 +614,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
         /// </summary>
         private void SetgvJDSection1Header(int sortorder, Label label1, Label label2, Label label3, RadGrid gv, HtmlGenericControl divjdSection)
         {
-            IBLJDSection MyService = (IBLJDSection)ProfileBLFactory.GetJDSection();
+            IBLJDSection MyService = ProfileBLFactory.GetJDSection();
             IEnvelope MyEnv = new Envelope();
             DataSet ds = (DataSet)MyService.GetJDSectionIDBySorOrder(sortorder).GetMaster();
             if (ds.Tables[0].Rows.Count > 0)

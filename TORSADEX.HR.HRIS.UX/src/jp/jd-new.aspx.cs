@@ -45,7 +45,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
             Utilities.CheckInvalidCharacters(txtJobDesc.Text);
             Utilities.CheckInvalidCharacters(txtRemarks.Text);
             Utilities.CheckInvalidCharacters(txt_Hierarchy.Text);
-            IBLJobDescription bl = (IBLJobDescription)ProfileBLFactory.GetJobDescription();
+            IBLJobDescription bl = ProfileBLFactory.GetJobDescription();
             JobDescriptionSchema sc = new JobDescriptionSchema();
             HRMSSynlogSchema logsc = new HRMSSynlogSchema();
             IEnvelope objEnvelope = new Envelope();

@@ -68,7 +68,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         /// </summary>
         private DataSet BindData()
         {
-            IBLAssessmentPaperParam objDoc = (IBLAssessmentPaperParam)PerformanceBLFactory.GetAssessmentPaperParam();
+            IBLAssessmentPaperParam objDoc = PerformanceBLFactory.GetAssessmentPaperParam();
             IEnvelope envelope = new Envelope();
             envelope.SetMaster(Request.QueryString["SectionId"]);
                 

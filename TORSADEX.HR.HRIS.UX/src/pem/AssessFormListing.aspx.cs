@@ -98,7 +98,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
         private void getAssessFormSearchCriteria()
         {
-            IBLAssessmentPlan oAssessmentPlan = PER.PerformanceBLFactory.GetAssessmentPlan() as IBLAssessmentPlan;
+            IBLAssessmentPlan oAssessmentPlan = PER.PerformanceBLFactory.GetAssessmentPlan();
             IEnvelope oEnvelope = new Envelope();
             StringBuilder strCriteria = new StringBuilder();
             try
@@ -151,7 +151,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
         private void GetAssessmentType()
         {
-            IBLAssessmentPlan oAssessmentPlan = PER.PerformanceBLFactory.GetAssessmentPlan() as IBLAssessmentPlan;
+            IBLAssessmentPlan oAssessmentPlan = PER.PerformanceBLFactory.GetAssessmentPlan();
             IEnvelope oEnvelope = new Envelope();
 
             DataSet oDataSet = (DataSet)oAssessmentPlan.GetFormType(oEnvelope).GetMaster();
@@ -233,7 +233,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
         protected void RadGrid_DeleteRecord(object source, GridCommandEventArgs e)
         {
-            IBLAssessmentPlan oAssessmentPlan = PER.PerformanceBLFactory.GetAssessmentPlan() as IBLAssessmentPlan;
+            IBLAssessmentPlan oAssessmentPlan = PER.PerformanceBLFactory.GetAssessmentPlan();
             try
             {
                 IEnvelope oEnvlope = new Envelope();

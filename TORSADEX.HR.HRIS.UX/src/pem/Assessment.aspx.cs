@@ -225,7 +225,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         }
         private void GetYears()
         {
-            IBLCalenderPeriod _clObj = (IBLCalenderPeriod)SetupBLFactory.GetCalenderPeriod();
+            IBLCalenderPeriod _clObj = SetupBLFactory.GetCalenderPeriod();
             DataSet _ds = (DataSet)_clObj.GetAllYear().GetMaster();
             
             int thisYear = DateTime.Now.Year;
@@ -257,7 +257,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         }
         private void GetAssessmentSteps(string _PlnId)
         {
-            IBLAssessmentPlanStage _bl = PerformanceBLFactory.GetAssessmentPlaneStage() as IBLAssessmentPlanStage;
+            IBLAssessmentPlanStage _bl = PerformanceBLFactory.GetAssessmentPlaneStage();
             IEnvelope _env = new Envelope();
 
             _env.SetMaster(_PlnId);
@@ -275,7 +275,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         private void GetEmpByDptId()
         {
             string _EmpId = ddl_Department.SelectedValue;
-            IBLDepartment _bl = (IBLDepartment)SetupBLFactory.GetDepartment();
+            IBLDepartment _bl = SetupBLFactory.GetDepartment();
             DataSet _ds = (DataSet)_bl.GetEmpByDptId(_EmpId).GetMaster();
             ddl_Candidate.DataSource = _ds;
             ddl_Candidate.DataTextField = "EMPFULLNAME";
@@ -354,7 +354,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         }
         private bool CheckAdminGroup(string EMP_ID)
         {
-            IBLEmployeeGroup _bl = (IBLEmployeeGroup)SetupBLFactory.GetEmployeeGroup();
+            IBLEmployeeGroup _bl = SetupBLFactory.GetEmployeeGroup();
             IEnvelope _env = new Envelope();
             _env.SetMaster(EMP_ID);
             DataSet _ds = (DataSet)_bl.GetAdminGroupEmployeeByID(_env).GetMaster();
@@ -367,7 +367,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         }
         private bool CheckFunctionalTeam(string EMP_ID)
         {
-            IBLEmployee _bl = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee _bl = SetupBLFactory.GetEmployee();
             IEnvelope _env = new Envelope();
             _env.SetMaster(EMP_ID);
             DataSet _ds = (DataSet)_bl.GetSelectFunctionalToTeam(_env).GetMaster();
@@ -378,7 +378,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         }
         private bool CheckAdmintratorTeam(string EMP_ID)
         {
-            IBLEmployee _bl = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee _bl = SetupBLFactory.GetEmployee();
             IEnvelope _env = new Envelope();
             _env.SetMaster(EMP_ID);
             DataSet _ds = (DataSet)_bl.GetSelectAdminstrativeToTeam(_env).GetMaster();
@@ -417,7 +417,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         }
         private void PopulateFunctionalTeamMember()
         {
-            IBLEmployee _bl = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee _bl = SetupBLFactory.GetEmployee();
             IEnvelope _env = new Envelope();
             _env.SetMaster(CommonMethods.UserContext.EmployeeID);
             DataSet _ds = (DataSet)_bl.GetSelectFunctionalToTeam(_env).GetMaster();
@@ -443,7 +443,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         }
         private void PopulateAdministrativeTeamMember()
         {
-            IBLEmployee _bl = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee _bl = SetupBLFactory.GetEmployee();
             IEnvelope _env = new Envelope();
             _env.SetMaster(CommonMethods.UserContext.EmployeeID);
             DataSet _ds = (DataSet)_bl.GetSelectAdminstrativeToTeam(_env).GetMaster();

@@ -147,7 +147,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         /// </summary>
         public static DataView PopulateSupvervisorLevels()
         {
-            IBLAssessmentPlanStage lobjAssessmentPlanStageBL = PerformanceBLFactory.GetAssessmentPlaneStage() as IBLAssessmentPlanStage;
+            IBLAssessmentPlanStage lobjAssessmentPlanStageBL = PerformanceBLFactory.GetAssessmentPlaneStage();
             IEnvelope lobjIEnvelope = new Envelope();
             DataView dv = new DataView();
             try
@@ -183,7 +183,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         public static DataView PopulateSpecificEmp()
         {
 
-            IBLEmployee lobjIBLEmployee = SetupBLFactory.GetEmployee() as IBLEmployee;
+            IBLEmployee lobjIBLEmployee = SetupBLFactory.GetEmployee();
             IEnvelope lstrIEnvelope = new Envelope();
             DataSet dsSpecificEmp = new DataSet();
             dsSpecificEmp = lobjIBLEmployee.GetEmployeeFullNameForWorkFlow().GetMaster() as DataSet;
@@ -371,7 +371,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
             try
             {
                 IBLOperations lobjPlansBL = (IBLOperations)(PerformanceBLFactory.GetAssessmentPlan());
-                IBLModule lobjModuleBL = SetupBLFactory.GetModule() as IBLModule;
+                IBLModule lobjModuleBL = SetupBLFactory.GetModule();
                 AssessmentPlanSchema AP = new AssessmentPlanSchema();
                 IEnvelope lmsgRequest = new Envelope();
                 IEnvelope lobjModuleBO = new Envelope();
@@ -653,7 +653,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         /// </summary>
         private void GetEmployeeGrade()
         {
-            IBLAssessmentPlanEmpGrade lobjPlanEmpGradeBL = PerformanceBLFactory.GetAssessmentPlanEmpGrade() as IBLAssessmentPlanEmpGrade;
+            IBLAssessmentPlanEmpGrade lobjPlanEmpGradeBL = PerformanceBLFactory.GetAssessmentPlanEmpGrade();
             IEnvelope lobjIEnvelope = new Envelope();
             int id = 0;
             try
@@ -788,7 +788,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         /// </summary>
         private void GetWorkFlow()
         {
-            IBLWF lobjWFBL = (IBLWF)WFBLFactory.GetWF();
+            IBLWF lobjWFBL = WFBLFactory.GetWF();
             DataSet dsShifts = lobjWFBL.GetWFByEntityID(7).GetMaster() as DataSet;
             ddlWorkFlow.DataSource = dsShifts;
             ddlWorkFlow.DataTextField = "WF_TITLE";
@@ -835,7 +835,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         /// </summary>
         private void LoadStageGrid()
         {
-            IBLAssessmentPlanStage lobjAssessmentPlanStageBL = PerformanceBLFactory.GetAssessmentPlaneStage() as IBLAssessmentPlanStage;
+            IBLAssessmentPlanStage lobjAssessmentPlanStageBL = PerformanceBLFactory.GetAssessmentPlaneStage();
             IEnvelope lmsgRequest = new Envelope();
             DataSet ldsAssessmentPlanStage = new DataSet();
 
@@ -953,7 +953,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         /// </summary>
         private int CheckValidateReviewer()
         {
-            IBLAssessmentPlanStage lobjAssessmentPlanStageBL = PerformanceBLFactory.GetAssessmentPlaneStage() as IBLAssessmentPlanStage;
+            IBLAssessmentPlanStage lobjAssessmentPlanStageBL = PerformanceBLFactory.GetAssessmentPlaneStage();
             IEnvelope lmsgRequest = new Envelope();
             DataSet ldsAssessmentPlanStage = new DataSet();
             int result = 0;
@@ -1054,10 +1054,10 @@ namespace TORSADEX.HR.HRIS.UX.pem
         private int CopyForm(string _PlanId)
         {
             IBLAssessmentPlan lobjIBLAssessmentPlan = (IBLAssessmentPlan)(PerformanceBLFactory.GetAssessmentPlan()) as IBLAssessmentPlan;
-            IBLAssessmentPlanStage lobjAssessmentPlanStageBL = PerformanceBLFactory.GetAssessmentPlaneStage() as IBLAssessmentPlanStage;
-            IBLAssessmentPlanSection lobjAssessmentPlanSectionBL = PerformanceBLFactory.GetAssesmentPlanSection() as IBLAssessmentPlanSection;
-            IBLAssessmentPaperParam lobjAssessmentPaperParamBL = PerformanceBLFactory.GetAssessmentPaperParam() as IBLAssessmentPaperParam;
-            IBLAssessmentPlanRules lobjAssessmentPlanRulesBL = PerformanceBLFactory.GetAssessmentPlanRule() as IBLAssessmentPlanRules;
+            IBLAssessmentPlanStage lobjAssessmentPlanStageBL = PerformanceBLFactory.GetAssessmentPlaneStage();
+            IBLAssessmentPlanSection lobjAssessmentPlanSectionBL = PerformanceBLFactory.GetAssesmentPlanSection();
+            IBLAssessmentPaperParam lobjAssessmentPaperParamBL = PerformanceBLFactory.GetAssessmentPaperParam();
+            IBLAssessmentPlanRules lobjAssessmentPlanRulesBL = PerformanceBLFactory.GetAssessmentPlanRule();
             IEnvelope lobjIEnvelope = new Envelope();
 
             AssessmentPlanSchema lobjAssessmentPlanSchema = new AssessmentPlanSchema();
@@ -1585,7 +1585,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         /// </summary>
         private void GetEmployeeJD()
         {
-            IBLAssessmentPlanEmpJD lobjPlanEmpJDBL = PerformanceBLFactory.GetAssessmentPlanEmpJD() as IBLAssessmentPlanEmpJD;
+            IBLAssessmentPlanEmpJD lobjPlanEmpJDBL = PerformanceBLFactory.GetAssessmentPlanEmpJD();
             IEnvelope lobjIEnvelope = new Envelope();
             int id = 0;
             try
@@ -2190,7 +2190,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 switch (e.DetailTableView.Name)
                 {
                     case "Sections":
-                        IBLAssessmentPlanSection lobjSection = PerformanceBLFactory.GetAssesmentPlanSection() as IBLAssessmentPlanSection;
+                        IBLAssessmentPlanSection lobjSection = PerformanceBLFactory.GetAssesmentPlanSection();
                         IEnvelope lobjIEnvelope = new Envelope();
                         DataView lobjDataView = new DataView();
                         DataSet ldsPlanSection = new DataSet();
@@ -2378,8 +2378,8 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
                         string planStageId = item.OwnerTableView.DataKeyValues[item.ItemIndex]["PLNSTG_ID"].ToString();
 
-                        IBLAssessmentPlanStage lobjAssessmentPlanStageBL = PerformanceBLFactory.GetAssessmentPlaneStage() as IBLAssessmentPlanStage;
-                        IBLAssessmentPlanSection lobjPlanSectionBL = PerformanceBLFactory.GetAssesmentPlanSection() as IBLAssessmentPlanSection;
+                        IBLAssessmentPlanStage lobjAssessmentPlanStageBL = PerformanceBLFactory.GetAssessmentPlaneStage();
+                        IBLAssessmentPlanSection lobjPlanSectionBL = PerformanceBLFactory.GetAssesmentPlanSection();
                         AssessmentPlanSchema lobjAssessmentPlanSchema = new AssessmentPlanSchema();
                         AssessmentPlanStageSchema lobjAssessmentPlanStageSchema = new AssessmentPlanStageSchema();
                         IEnvelope lobjIEnvelope = new Envelope();

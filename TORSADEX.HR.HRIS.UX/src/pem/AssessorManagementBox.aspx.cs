@@ -86,7 +86,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
         void GetScheduledInterviews()
         {
-            IBLEmployee iBLEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee iBLEmployee = SetupBLFactory.GetEmployee();
             _dsSchInterview = (DataSet)iBLEmployee.GetAllInterViewScheduledByLoginUserDptID(CommonMethods.UserContext.EmployeeDeparmentID).GetMaster();
         }
 
@@ -103,7 +103,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
             {
                 int _OutPut = 0;
                 IEnvelope iEnvelope = new Envelope();
-                IBLScheduleAssessor iBLScheduleAssessor = PerformanceBLFactory.GetScheduleAssessor() as IBLScheduleAssessor;
+                IBLScheduleAssessor iBLScheduleAssessor = PerformanceBLFactory.GetScheduleAssessor();
                 ScheduleAssessorSchema scheduleAssessorSchema = new ScheduleAssessorSchema();
                 scheduleAssessorSchema.Id = _scheduledAssessorID.ToString();
                 scheduleAssessorSchema.AssessorId = lsbEmployees.SelectedItem.Value;

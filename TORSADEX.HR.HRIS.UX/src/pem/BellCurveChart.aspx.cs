@@ -57,7 +57,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
         private DataTable calculation(string _DepartID)
         {
-            IBLBellCurve iBLBellCurve = (IBLBellCurve)PerformanceBLFactory.GetBellCurve();
+            IBLBellCurve iBLBellCurve = PerformanceBLFactory.GetBellCurve();
 
             DataSet ds = (DataSet)iBLBellCurve.GetFinalAssessmentbyDepartmentID(_DepartID).GetMaster();
             double total = 0;//Score

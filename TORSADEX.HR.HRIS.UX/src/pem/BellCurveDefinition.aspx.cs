@@ -107,7 +107,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         /// </summary>
         private void PopulateBellCurveGrid()
         {
-            IBLBellCurve ibl_component = (IBLBellCurve)PerformanceBLFactory.GetBellCurve();
+            IBLBellCurve ibl_component = PerformanceBLFactory.GetBellCurve();
             IEnvelope env = new Envelope();
           
             env.SetMaster(ddlDepartments.SelectedValue.ToString());
@@ -230,7 +230,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         {
             try
             {
-                IBLBellCurve ibl_component = (IBLBellCurve)PerformanceBLFactory.GetBellCurve();
+                IBLBellCurve ibl_component = PerformanceBLFactory.GetBellCurve();
                 DataSet dsEmplFound;
                 dsEmplFound = (DataSet)ibl_component.SelectActiveEmployeesbyDepartmentID(ddlDepartments.SelectedValue.ToString()).GetMaster();
 
@@ -768,7 +768,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 // current department's bands here without touching the session id.
                 if (e.RebindReason != Telerik.Web.UI.GridRebindReason.InitialLoad)
                 {
-                    IBLBellCurve ibl_component = (IBLBellCurve)PerformanceBLFactory.GetBellCurve();
+                    IBLBellCurve ibl_component = PerformanceBLFactory.GetBellCurve();
                     IEnvelope env = new Envelope();
               
                     env.SetMaster(ddlDepartments.SelectedValue.ToString());
@@ -792,7 +792,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
         private void SaveRecord()
         {
-            IBLBellCurve ibl_component = (IBLBellCurve)PerformanceBLFactory.GetBellCurve();
+            IBLBellCurve ibl_component = PerformanceBLFactory.GetBellCurve();
             BellCurveSchema schema_hrmapping = new BellCurveSchema();
             IEnvelope env = new Envelope();
 

@@ -160,7 +160,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                     {
                         IEnvelope oEnvelope = new Envelope();
                         oEnvelope.SetMaster(Request.QueryString["PlanId"].ToString());
-                        IBLAssessmentPlan oPlanBL = (IBLAssessmentPlan)PerformanceBLFactory.GetAssessmentPlan();
+                        IBLAssessmentPlan oPlanBL = PerformanceBLFactory.GetAssessmentPlan();
                         DataSet dsPlan = (DataSet)oPlanBL.GetByID(oEnvelope).GetMaster();
 
                         if (dsPlan.Tables[0].Rows.Count > 0)
@@ -219,7 +219,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         }
         private bool CheckAdmintratorTeam(string EMP_ID)
         {
-            IBLEmployee oEmployeeBL = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee oEmployeeBL = SetupBLFactory.GetEmployee();
             IEnvelope oEnvelope = new Envelope();
             oEnvelope.SetMaster(EMP_ID);
             DataSet dsEmp = (DataSet)oEmployeeBL.GetSelectAdminstrativeToTeam(oEnvelope).GetMaster();
@@ -425,7 +425,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                         IBLAssessmentComments oBLAssessmentComments;
                         DataSet dsCom = new DataSet();
 
-                        oBLAssessmentComments = (IBLAssessmentComments)PerformanceBLFactory.GetAssessmentComments();
+                        oBLAssessmentComments = PerformanceBLFactory.GetAssessmentComments();
                         dsCom = (oBLAssessmentComments.GetByAsmcmtid(Convert.ToInt32(AssmntComId), Convert.ToInt32(asmId),Convert.ToInt32(planstgid)).GetMaster() as DataSet);
                         txtComments.Text = dsCom.Tables[0].Rows[0]["ASMCMT_TITLE"].ToString();
                         txtProblemHindering.Text = dsCom.Tables[0].Rows[0]["ASMCMT_DESCRIPTION"].ToString();
@@ -479,7 +479,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                         IBLAssessmentComments oBLAssessmentComments;
                         DataSet dsCom = new DataSet();
 
-                        oBLAssessmentComments = (IBLAssessmentComments)PerformanceBLFactory.GetAssessmentComments();
+                        oBLAssessmentComments = PerformanceBLFactory.GetAssessmentComments();
                         dsCom = (oBLAssessmentComments.GetByAsmcmtid(Convert.ToInt32(AssmntComId), Convert.ToInt32(asmId), Convert.ToInt32(planstgid)).GetMaster() as DataSet);
                         txtComments.Text = dsCom.Tables[0].Rows[0]["ASMCMT_TITLE"].ToString();
                         txtProblemHindering.Text = dsCom.Tables[0].Rows[0]["ASMCMT_DESCRIPTION"].ToString();

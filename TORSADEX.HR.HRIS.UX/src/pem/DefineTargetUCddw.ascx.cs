@@ -60,7 +60,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         public int Retrieve()
         {
 
-            IBLObjectives BLObjctv = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+            IBLObjectives BLObjctv = PerformanceBLFactory.GetObjectives();
             ObjectivesSchema objectiveSchema = new ObjectivesSchema();
             IEnvelope envelope = new Envelope();
 
@@ -107,7 +107,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
         private int PopulateEmployee()
         {
-            IBLEmployee BLEmployee = SetupBLFactory.GetEmployee() as IBLEmployee;
+            IBLEmployee BLEmployee = SetupBLFactory.GetEmployee();
             IEnvelope envelope = new Envelope();
             EmployeePlacementSchema schema = new EmployeePlacementSchema();
             envelope.SetMaster(schema);
@@ -148,7 +148,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         {
             try
             {
-                IBLObjectives BLObtD = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+                IBLObjectives BLObtD = PerformanceBLFactory.GetObjectives();
                 IEnvelope envelope = new Envelope();
                 ObjtDetailSchema objtDSchema = new ObjtDetailSchema();
                 objtDSchema.ID = Convert.ToInt32(ViewState["ObjectiveID"].ToString());
@@ -181,7 +181,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
         public int Save()
         {
-            IBLObjectives BObj = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+            IBLObjectives BObj = PerformanceBLFactory.GetObjectives();
             ObjectivesSchema schemaObj = new ObjectivesSchema();
             IEnvelope envelope = new Envelope();
 
@@ -218,8 +218,8 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
         private int SaveDetail(string _Milestome, string _Rating, string _AssesseRemarks, string _HODRating, string _HODRemarks, int _AddTask)
         {
-            IBLObjectives BLObjctv = PerformanceBLFactory.GetObjectives() as IBLObjectives;
-            IBLAssessmentPaperScale BLAssPaperScale = PerformanceBLFactory.GetAssessmentPaperScale() as IBLAssessmentPaperScale;
+            IBLObjectives BLObjctv = PerformanceBLFactory.GetObjectives();
+            IBLAssessmentPaperScale BLAssPaperScale = PerformanceBLFactory.GetAssessmentPaperScale();
             IEnvelope envelope = new Envelope();
             ObjtDetailSchema objDetSchema = new ObjtDetailSchema();
             DataSet dAstPaperScaleSet = new DataSet();
@@ -285,8 +285,8 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
         private int UpdateDetal(string txtObjectiveDetailId, string ObjectiveId, string _Milestome, string _Rating, string _AssesseRemarks, string _HODRating, string _HODRemarks, int _AddTask)
         {
-            IBLObjectives BLObjctv = PerformanceBLFactory.GetObjectives() as IBLObjectives;
-            IBLAssessmentPaperScale BLAssPaperScale = PerformanceBLFactory.GetAssessmentPaperScale() as IBLAssessmentPaperScale;
+            IBLObjectives BLObjctv = PerformanceBLFactory.GetObjectives();
+            IBLAssessmentPaperScale BLAssPaperScale = PerformanceBLFactory.GetAssessmentPaperScale();
             ObjtDetailSchema objDetSchema = new ObjtDetailSchema();
             DataSet dAstPaperScaleSet = new DataSet();
 
@@ -353,7 +353,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
             int result;
             try
             {
-                IBLObjectives BLObtD = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+                IBLObjectives BLObtD = PerformanceBLFactory.GetObjectives();
                 IEnvelope envelope = new Envelope();
                 envelope.SetMaster(lblDetailId.ToString());
                 result = BLObtD.RemoveObjectiveDetails(envelope);
@@ -367,7 +367,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
         private DataSet GetAverageRating(string ObjectiveDtId)
         {
-            IBLObjectives BLObtD = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+            IBLObjectives BLObtD = PerformanceBLFactory.GetObjectives();
             IEnvelope envelope = new Envelope();
             envelope.SetMaster(ObjectiveDtId);
 
@@ -378,7 +378,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
         private DataSet GetTotalPointsObjtDetail(string ObjtiveId)
         {
-            IBLObjectives BLObjctv = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+            IBLObjectives BLObjctv = PerformanceBLFactory.GetObjectives();
             IEnvelope envelope = new Envelope();
             envelope.SetMaster(ObjtiveId);
 
@@ -390,8 +390,8 @@ namespace TORSADEX.HR.HRIS.UX.pem
         private void UpdateObjectiveRating(int ObjId)
         {
 
-            IBLAssessmentPaperScale BLAssPaperScale = PerformanceBLFactory.GetAssessmentPaperScale() as IBLAssessmentPaperScale;
-            IBLObjectives BLObjctv = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+            IBLAssessmentPaperScale BLAssPaperScale = PerformanceBLFactory.GetAssessmentPaperScale();
+            IBLObjectives BLObjctv = PerformanceBLFactory.GetObjectives();
             IEnvelope envelope = new Envelope();
             ObjectivesSchema objSchema = new ObjectivesSchema();
             ObjtDetailSchema objDetSchema = new ObjtDetailSchema();
@@ -448,8 +448,8 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
         private void UpdateObjecDetailRating(int ObjDetId)
         {
-            IBLAssessmentPaperScale BLAssPaperScale = PerformanceBLFactory.GetAssessmentPaperScale() as IBLAssessmentPaperScale;
-            IBLObjectives BLObjctv = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+            IBLAssessmentPaperScale BLAssPaperScale = PerformanceBLFactory.GetAssessmentPaperScale();
+            IBLObjectives BLObjctv = PerformanceBLFactory.GetObjectives();
             IEnvelope envelope = new Envelope();
             ObjtDetailSchema objDetSchema = new ObjtDetailSchema();
             DataSet dSet = new DataSet();
@@ -554,7 +554,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
         protected void GridView1_ItemDataBound(object source, GridItemEventArgs e)
         {
-            IBLAssessmentPaperScale BLAssPaperScale = PerformanceBLFactory.GetAssessmentPaperScale() as IBLAssessmentPaperScale;
+            IBLAssessmentPaperScale BLAssPaperScale = PerformanceBLFactory.GetAssessmentPaperScale();
             DataSet dAstPaperScaleSet = new DataSet();
             int AssPaperTotalPoint = 0;
             int _SelfAssessment = 0;
@@ -626,7 +626,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                     }
                     else if (e.Item is GridDataItem && e.Item.IsInEditMode)
                     {
-                        IBLObjectives BLObjctv = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+                        IBLObjectives BLObjctv = PerformanceBLFactory.GetObjectives();
 
                         IEnvelope envelopeInternal = new Envelope();
 
@@ -757,7 +757,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
                 try
                 {
-                    IBLObjectives BLObjctv = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+                    IBLObjectives BLObjctv = PerformanceBLFactory.GetObjectives();
                     ObjtDtSectionSchema objDetSectionSchm = new ObjtDtSectionSchema();
                     objDetSectionSchm.ID = BLObjctv.GetMaxObjDtSectionID() + 1;
                     objDetSectionSchm.CompanyID = Convert.ToString(Utilities.GetCurrentCompanyID());
@@ -907,7 +907,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 TextBox txt_SecHODRemarks = (TextBox)item["ObjtDtSec_HODRemarks"].FindControl("txt_SecHODRemarks");
                 try
                 {
-                    IBLObjectives BLObjctv = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+                    IBLObjectives BLObjctv = PerformanceBLFactory.GetObjectives();
                     ObjtDtSectionSchema objDetSectionSchm = new ObjtDtSectionSchema();
                     objDetSectionSchm.ID = Convert.ToInt32(txtID.Text);
                     objDetSectionSchm.CompanyID = Convert.ToString(Utilities.GetCurrentCompanyID());
@@ -1038,7 +1038,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 case "Sections":
                     {
 
-                        IBLObjectives BLObjctv = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+                        IBLObjectives BLObjctv = PerformanceBLFactory.GetObjectives();
                         IEnvelope envelope = new Envelope();
                         string objtDtId = ((Telerik.Web.UI.GridEditableItem)(dataItem)).GetDataKeyValue("ObjtDt_Id").ToString();
                         Utilities.ObjtDtId = objtDtId;
@@ -1081,7 +1081,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
                 int lblSectionId = Convert.ToInt32(eItem.OwnerTableView.DataKeyValues[eItem.ItemIndex]["ObjtDtSec_Id"]);
                 string ObjtDtId = ((GridEditableItem)eItem.OwnerTableView.ParentItem).GetDataKeyValue("ObjtDt_Id").ToString();
-                IBLObjectives BLObjctv = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+                IBLObjectives BLObjctv = PerformanceBLFactory.GetObjectives();
                 IEnvelope envelope = new Envelope();
                 envelope.SetMaster(lblSectionId.ToString());
                 try

@@ -57,7 +57,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
         public int Retrieve()
         {
-            IBLObjectives lObjective = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+            IBLObjectives lObjective = PerformanceBLFactory.GetObjectives();
             ObjectivesSchema lSchema = new ObjectivesSchema();
 
             IEnvelope lEnvelope = new Envelope();
@@ -113,7 +113,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
         private int PopulateEmployee()
         {
-            IBLEmployee ibl = SetupBLFactory.GetEmployee() as IBLEmployee;
+            IBLEmployee ibl = SetupBLFactory.GetEmployee();
 
             IEnvelope envelope = new Envelope();
 
@@ -171,7 +171,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                     }
                 }
 
-                IBLObjectives lObjective = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+                IBLObjectives lObjective = PerformanceBLFactory.GetObjectives();
 
                 IEnvelope lEnvelope = new Envelope();
 
@@ -212,7 +212,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
         public int Save()
         {
-            IBLObjectives lObjective = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+            IBLObjectives lObjective = PerformanceBLFactory.GetObjectives();
             ObjectivesSchema lObjectiveSchema = new ObjectivesSchema();
 
             IEnvelope lEnvelope = new Envelope();
@@ -257,8 +257,8 @@ namespace TORSADEX.HR.HRIS.UX.pem
         private int SaveDetail(string _Milestome, string _Rating, string _AssesseRemarks, string _HODRating, string _HODRemarks, string _RevRating
             , string _RevRemarks, string _Rev1Rating, string _Rev1Remarks, string _Rev2Rating, string _Rev2Remarks, int _AddTask)
         {
-            IBLObjectives lObjective = PerformanceBLFactory.GetObjectives() as IBLObjectives;
-            IBLAssessmentPaperScale _iblAssessmentScale = PerformanceBLFactory.GetAssessmentPaperScale() as IBLAssessmentPaperScale;
+            IBLObjectives lObjective = PerformanceBLFactory.GetObjectives();
+            IBLAssessmentPaperScale _iblAssessmentScale = PerformanceBLFactory.GetAssessmentPaperScale();
             IEnvelope lEnvelope = new Envelope();
             ObjtDetailSchema lObjectiveDetailSchema = new ObjtDetailSchema();
 
@@ -351,8 +351,8 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
         private int UpdateDetal(string txtObjectiveDetailId, string ObjectiveId, string _Milestome, string _Rating, string _AssesseRemarks, string _HODRating, string _HODRemarks, int _AddTask,string _Weightage)
         {
-            IBLObjectives lObjective = PerformanceBLFactory.GetObjectives() as IBLObjectives;
-            IBLAssessmentPaperScale _iblAssessmentScale = PerformanceBLFactory.GetAssessmentPaperScale() as IBLAssessmentPaperScale;
+            IBLObjectives lObjective = PerformanceBLFactory.GetObjectives();
+            IBLAssessmentPaperScale _iblAssessmentScale = PerformanceBLFactory.GetAssessmentPaperScale();
             ObjtDetailSchema lObjectiveDetailSchema = new ObjtDetailSchema();
 
             DataSet _ds = new DataSet();
@@ -419,7 +419,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         {
             try
             {
-                IBLObjectives lObjective = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+                IBLObjectives lObjective = PerformanceBLFactory.GetObjectives();
 
                 IEnvelope lEnvelope = new Envelope();
 
@@ -434,7 +434,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
         private DataSet GetAverageRating(string ObjectiveDtId)
         {
-            IBLObjectives lObjective = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+            IBLObjectives lObjective = PerformanceBLFactory.GetObjectives();
 
             IEnvelope lEnvelope = new Envelope();
 
@@ -448,7 +448,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
         private DataSet GetTotalPointsObjtDetail(string ObjtiveId)
         {
-            IBLObjectives lObjective = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+            IBLObjectives lObjective = PerformanceBLFactory.GetObjectives();
 
             IEnvelope lEnvelope = new Envelope();
 
@@ -462,8 +462,8 @@ namespace TORSADEX.HR.HRIS.UX.pem
         
         private void UpdateObjectiveRating(int ObjId)
         {
-            IBLAssessmentPaperScale _iblAssessmentScale = PerformanceBLFactory.GetAssessmentPaperScale() as IBLAssessmentPaperScale;
-            IBLObjectives _iblObjective = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+            IBLAssessmentPaperScale _iblAssessmentScale = PerformanceBLFactory.GetAssessmentPaperScale();
+            IBLObjectives _iblObjective = PerformanceBLFactory.GetObjectives();
             IEnvelope _enviObjectiveScale = new Envelope();
 
             ObjectivesSchema lObjectiveSchema = new ObjectivesSchema();
@@ -549,8 +549,8 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
         private void UpdateObjecDetailRating(int ObjDetId)
         {
-            IBLAssessmentPaperScale _iblAssessmentScale = PerformanceBLFactory.GetAssessmentPaperScale() as IBLAssessmentPaperScale;
-            IBLObjectives _iblObjectDetail = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+            IBLAssessmentPaperScale _iblAssessmentScale = PerformanceBLFactory.GetAssessmentPaperScale();
+            IBLObjectives _iblObjectDetail = PerformanceBLFactory.GetObjectives();
             IEnvelope _enviObjectiveScale = new Envelope();
 
             ObjtDetailSchema lObjectiveDetailSchema = new ObjtDetailSchema();
@@ -702,7 +702,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
         private void UpdateTitle()
         {
-            IBLAssessmentPaperScale _iblAssessmentScale = PerformanceBLFactory.GetAssessmentPaperScale() as IBLAssessmentPaperScale;
+            IBLAssessmentPaperScale _iblAssessmentScale = PerformanceBLFactory.GetAssessmentPaperScale();
             DataSet _ds = new DataSet();
 
             string _title = "";
@@ -757,7 +757,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
         protected void GridView1_ItemDataBound(object source, GridItemEventArgs e)
         {
-            IBLAssessmentPaperScale _iblAssessmentScale = PerformanceBLFactory.GetAssessmentPaperScale() as IBLAssessmentPaperScale;
+            IBLAssessmentPaperScale _iblAssessmentScale = PerformanceBLFactory.GetAssessmentPaperScale();
             DataSet _ds = new DataSet();
             int _MaxRating = 0;
             int _SelfAssessment = 0;
@@ -1086,7 +1086,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                     {
                         GridEditableItem editItem = (GridEditableItem)e.Item;
 
-                        IBLObjectives _iblObjective = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+                        IBLObjectives _iblObjective = PerformanceBLFactory.GetObjectives();
                         IEnvelope _enviChild = new Envelope();
                         _enviChild.SetMaster(((TextBox)editItem["ObjtDt_Id"].Controls[0]).Text.ToString());
                         int _hasChild = _iblObjective.HasChild(_enviChild);
@@ -1568,7 +1568,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 RadNumericTextBox _lblCompleted = ((GridEditableItem)insertItem)["ObjtDtSec_PrcntCompltd"].Controls[0] as RadNumericTextBox;
                 RadNumericTextBox _lblWeightage = ((GridEditableItem)insertItem)["ObjtDtSec_Weight"].Controls[0] as RadNumericTextBox;
 
-                IBLObjectives _iblObjective = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+                IBLObjectives _iblObjective = PerformanceBLFactory.GetObjectives();
                 ObjtDtSectionSchema lObjtDtSectionSchema = new ObjtDtSectionSchema();
 
                 try
@@ -1838,7 +1838,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
                 try
                 {
-                    IBLObjectives _iblObjective = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+                    IBLObjectives _iblObjective = PerformanceBLFactory.GetObjectives();
                     ObjtDtSectionSchema lObjtDtSectionSchema = new ObjtDtSectionSchema();
 
                     lObjtDtSectionSchema.ID = Convert.ToInt32(_TextBoxMilestome.Text);
@@ -2099,7 +2099,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
             switch (e.DetailTableView.Name)
             {
                 case "Sections":
-                    IBLObjectives cBLAttendance = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+                    IBLObjectives cBLAttendance = PerformanceBLFactory.GetObjectives();
                     IEnvelope lEnvelope = new Envelope();
                     string lblDetailID = ((GridEditableItem)dataItem).GetDataKeyValue("ObjtDt_Id").ToString();
 
@@ -2298,7 +2298,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 GridDataItem item = (GridDataItem)e.Item as GridDataItem;
                 int lblSecDetailId = Convert.ToInt32(((System.Collections.Hashtable)((GridItem)item).OwnerTableView.DataKeyValues[((GridItem)item).ItemIndex])["ObjtDtSec_Id"]);
                 string _ObjDt = ((GridEditableItem)item.OwnerTableView.ParentItem).GetDataKeyValue("ObjtDt_Id").ToString();
-                IBLObjectives lObjective = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+                IBLObjectives lObjective = PerformanceBLFactory.GetObjectives();
 
                 IEnvelope lEnvelope = new Envelope();
 

@@ -38,7 +38,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
             // the viewer. Which controls are shown or enabled depends on three ids: who entered
             // the record, whose record it is (emp_id), and the current user. Returns 1 when a
             // record is shown, and -1 when there is none or an error was shown.
-            IBLObjectives BlObjt = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+            IBLObjectives BlObjt = PerformanceBLFactory.GetObjectives();
             ObjectivesSchema objSchObjt = new ObjectivesSchema();
             IEnvelope objEnvelope = new Envelope();
             try
@@ -59,7 +59,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 // no record at all.
                 if (dsObjt.Tables.Count > 0 && dsObjt.Tables[0].Rows.Count > 0 && dsObjt.Tables[0].Rows[0]["ID"] != null && dsObjt.Tables[0].Rows[0]["ID"].ToString() != "")
                 {
-                    IBLEmployee BlEmployee = SetupBLFactory.GetEmployee() as IBLEmployee;                    
+                    IBLEmployee BlEmployee = SetupBLFactory.GetEmployee();                    
                     // The same envelope is reused. Its master is replaced by the employee id
                     // string for the reporting-hierarchy query.
                     objEnvelope.SetMaster((objSchObjt.EmployeeID).ToString());
@@ -148,7 +148,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                                     txt_Comments.Text = "";
 
 
-                                IBLObjectives BLObjt = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+                                IBLObjectives BLObjt = PerformanceBLFactory.GetObjectives();
                                 IEnvelope objDetailEnvelope = new Envelope();
                                 ObjtDetailSchema objObjtDetailSchema = new ObjtDetailSchema();
                                 // ViewState holds the raw cell value, so it is turned back into an
@@ -348,7 +348,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
 
 
-                                IBLObjectives BLObjt = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+                                IBLObjectives BLObjt = PerformanceBLFactory.GetObjectives();
                                 IEnvelope objDetailEnvelope = new Envelope();
                                 ObjtDetailSchema objObjtDetailSchema = new ObjtDetailSchema();
                                 this.ViewState["ObjectiveID"] = dsObjt.Tables[0].Rows[0]["ID"];
@@ -467,7 +467,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                                     txt_TotalAwards.Text = (Convert.ToDouble(dsObjt.Tables[0].Rows[0]["Objt_TotalAward"].ToString()) * 100) + "";
                                 else
                                     txt_TotalAwards.Text = "";
-                                IBLObjectives BLObjt = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+                                IBLObjectives BLObjt = PerformanceBLFactory.GetObjectives();
                                 IEnvelope objDetailEnvelope = new Envelope();
                                 ObjtDetailSchema objObjtDetailSchema = new ObjtDetailSchema();
                                 this.ViewState["ObjectiveID"] = dsObjt.Tables[0].Rows[0]["ID"];
@@ -551,7 +551,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                                     txt_TotalAwards.Text = (Convert.ToDouble(dsObjt.Tables[0].Rows[0]["Objt_TotalAward"].ToString()) * 100) + "";
                                 else
                                     txt_TotalAwards.Text = "";
-                                IBLObjectives BLObjt = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+                                IBLObjectives BLObjt = PerformanceBLFactory.GetObjectives();
                                 IEnvelope objDetailEnvelope = new Envelope();
                                 ObjtDetailSchema objObjtDetailSchema = new ObjtDetailSchema();
                                 this.ViewState["ObjectiveID"] = dsObjt.Tables[0].Rows[0]["ID"];

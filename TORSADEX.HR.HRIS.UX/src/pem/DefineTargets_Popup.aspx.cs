@@ -65,7 +65,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         #region "--Retrieve--"
         private int Retrieve()
         {
-            IBLObjectives ObjectiveBL = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+            IBLObjectives ObjectiveBL = PerformanceBLFactory.GetObjectives();
             ObjectivesSchema repObj = new ObjectivesSchema();
             IEnvelope repEnv = new Envelope();
             try
@@ -175,7 +175,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         }
         private void visibilityCheckAdmin()
         {
-            IBLEmployeeGroup bll = (IBLEmployeeGroup)SetupBLFactory.GetEmployeeGroup();
+            IBLEmployeeGroup bll = SetupBLFactory.GetEmployeeGroup();
             IsPerfomormanceAdminGroup = bll.IsPerformanceAdminGroup(CommonMethods.UserContext.EmployeeID);
             if (IsPerfomormanceAdminGroup == true)
             {
@@ -191,7 +191,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         {
             if (rbFuncTeam1.Checked)
             {
-                IBLEmployee bll = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee bll = SetupBLFactory.GetEmployee();
                 IEnvelope envelope = new Envelope();
                 envelope.SetMaster(CommonMethods.UserContext.EmployeeID);
                 DataSet ds = (DataSet)bll.GetSelectFunctionalToTeam(envelope).GetMaster();
@@ -218,7 +218,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
             }
             else if (rbAdminTeam1.Checked)
             {
-                IBLEmployee bll = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee bll = SetupBLFactory.GetEmployee();
                 IEnvelope envelope = new Envelope();
                 envelope.SetMaster(CommonMethods.UserContext.EmployeeID);
                 DataSet ds = (DataSet)bll.GetSelectAdminstrativeToTeam(envelope).GetMaster();
@@ -245,7 +245,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
             else if (rbAllEmp1.Checked)
             {
                 ddlb_Employee1.Items.Clear();
-                IBLEmployee objBL = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee objBL = SetupBLFactory.GetEmployee();
                 DataSet ds = (DataSet)objBL.GetEmployeeFullNameForWorkFlow().GetMaster();
                 ds.Tables[0].Rows.Add("-- Please Select --", "11111111111");
                 ds.Tables[0].DefaultView.Sort = "EMP_FULLNAME";
@@ -319,7 +319,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         #region "--PopulateEmployee--"
         private int PopulateEmployee()
         {
-            IBLEmployee objEmployee = SetupBLFactory.GetEmployee() as IBLEmployee;
+            IBLEmployee objEmployee = SetupBLFactory.GetEmployee();
             IEnvelope objEnvelope = new Envelope();
             EmployeePlacementSchema objEmployeePlacement = new EmployeePlacementSchema();
 
@@ -375,7 +375,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         {
             try
             {
-                IBLObjectives ObjBl = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+                IBLObjectives ObjBl = PerformanceBLFactory.GetObjectives();
                 IEnvelope IEnvObj = new Envelope();
                 ObjtDetailSchema objObjtDetail = new ObjtDetailSchema();
                 objObjtDetail.ID = Convert.ToInt32(ViewState["ObjectiveID"].ToString());
@@ -426,7 +426,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         public int Save()
         {
             lblMessage.Text = "";
-            IBLObjectives ObjectBL = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+            IBLObjectives ObjectBL = PerformanceBLFactory.GetObjectives();
             ObjectivesSchema objSchema = new ObjectivesSchema();
             IEnvelope Env = new Envelope();
             int result;
@@ -462,8 +462,8 @@ namespace TORSADEX.HR.HRIS.UX.pem
         #region "--SaveDetail--"
         private int SaveDetail(string _Milestome, string _Rating, string _AssesseRemarks, string _HODRating, string _HODRemarks, int _AddTask)
         {
-            IBLObjectives ObjectBL = PerformanceBLFactory.GetObjectives() as IBLObjectives;
-            IBLAssessmentPaperScale AssPaperBL = PerformanceBLFactory.GetAssessmentPaperScale() as IBLAssessmentPaperScale;
+            IBLObjectives ObjectBL = PerformanceBLFactory.GetObjectives();
+            IBLAssessmentPaperScale AssPaperBL = PerformanceBLFactory.GetAssessmentPaperScale();
             IEnvelope Env = new Envelope();
             ObjtDetailSchema objSchema = new ObjtDetailSchema();
             DataSet ds = new DataSet();
@@ -536,8 +536,8 @@ namespace TORSADEX.HR.HRIS.UX.pem
         #region "--UpdateDetail--"
         private int UpdateDetal(string txtObjectiveDetailId, string ObjectiveId, string _Milestome, string _Rating, string _AssesseRemarks, string _HODRating, string _HODRemarks, int _AddTask)
         {
-            IBLObjectives ObjectBL = PerformanceBLFactory.GetObjectives() as IBLObjectives;
-            IBLAssessmentPaperScale AssPaperBL = PerformanceBLFactory.GetAssessmentPaperScale() as IBLAssessmentPaperScale;
+            IBLObjectives ObjectBL = PerformanceBLFactory.GetObjectives();
+            IBLAssessmentPaperScale AssPaperBL = PerformanceBLFactory.GetAssessmentPaperScale();
             ObjtDetailSchema objSchema = new ObjtDetailSchema();
             DataSet ds = new DataSet();
             int MaxRating = 0;
@@ -606,7 +606,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         {
             try
             {
-                IBLObjectives ObjectBL = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+                IBLObjectives ObjectBL = PerformanceBLFactory.GetObjectives();
                 IEnvelope Env = new Envelope();
                 Env.SetMaster(lblDetailId.ToString());
                 return ObjectBL.RemoveObjectiveDetails(Env);
@@ -630,7 +630,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         #region "--GetAverageRating--"
         private DataSet GetAverageRating(string ObjectiveDtId)
         {
-            IBLObjectives ObjectBL = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+            IBLObjectives ObjectBL = PerformanceBLFactory.GetObjectives();
             IEnvelope Env = new Envelope();
             Env.SetMaster(ObjectiveDtId);
             DataSet dsobjDtls = (DataSet)ObjectBL.GetAverageRatingByObjtDetailID(Env).GetMaster();
@@ -640,7 +640,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         #region "--GetTotalPointsObjDtl--"
         private DataSet GetTotalPointsObjtDetail(string ObjtiveId)
         {
-            IBLObjectives ObjectBL = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+            IBLObjectives ObjectBL = PerformanceBLFactory.GetObjectives();
             IEnvelope Env = new Envelope();
             Env.SetMaster(ObjtiveId);
             DataSet dsobjDtls = (DataSet)ObjectBL.GetTotalPointsByObjtiveID(Env).GetMaster();
@@ -650,8 +650,8 @@ namespace TORSADEX.HR.HRIS.UX.pem
         #region "--UpdateObjectiveRating--"
         private void UpdateObjectiveRating(int ObjId)
         {
-            IBLAssessmentPaperScale AssPaperBL = PerformanceBLFactory.GetAssessmentPaperScale() as IBLAssessmentPaperScale;
-            IBLObjectives ObjectBL = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+            IBLAssessmentPaperScale AssPaperBL = PerformanceBLFactory.GetAssessmentPaperScale();
+            IBLObjectives ObjectBL = PerformanceBLFactory.GetObjectives();
             IEnvelope Env = new Envelope();
             ObjectivesSchema objSchema = new ObjectivesSchema();
             ObjtDetailSchema repobjDetSchema = new ObjtDetailSchema();
@@ -711,8 +711,8 @@ namespace TORSADEX.HR.HRIS.UX.pem
         #region "--UpdateObjecDetailRating--"
         private void UpdateObjecDetailRating(int ObjDetId)
         {
-            IBLAssessmentPaperScale AssPaperBL = PerformanceBLFactory.GetAssessmentPaperScale() as IBLAssessmentPaperScale;
-            IBLObjectives ObjectBL = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+            IBLAssessmentPaperScale AssPaperBL = PerformanceBLFactory.GetAssessmentPaperScale();
+            IBLObjectives ObjectBL = PerformanceBLFactory.GetObjectives();
             IEnvelope Env = new Envelope();
             ObjtDetailSchema objSchema = new ObjtDetailSchema();
             DataSet dsobjDtSection = new DataSet();
@@ -798,7 +798,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         #region "--UpdateTitle--"
         private void UpdateTitle()
         {
-            IBLAssessmentPaperScale AssPaperScaleBLO = PerformanceBLFactory.GetAssessmentPaperScale() as IBLAssessmentPaperScale;
+            IBLAssessmentPaperScale AssPaperScaleBLO = PerformanceBLFactory.GetAssessmentPaperScale();
             DataSet ds = new DataSet();
             string allTitle = "";
 
@@ -869,7 +869,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         #region "--GridView1_ItemDataBound--"
         protected void GridView1_ItemDataBound(object source, GridItemEventArgs e)
         {
-            IBLAssessmentPaperScale objBLObjectives = PerformanceBLFactory.GetAssessmentPaperScale() as IBLAssessmentPaperScale;
+            IBLAssessmentPaperScale objBLObjectives = PerformanceBLFactory.GetAssessmentPaperScale();
             DataSet dsAssScale = new DataSet();
             int MaxRating = 0 ;
             dsAssScale = objBLObjectives.GetAll(RecordStatus.All).GetMaster() as DataSet;
@@ -900,7 +900,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 }
                 else if (e.Item is GridDataItem && (e.Item.IsInEditMode))
                 {
-                    IBLObjectives objectiveBLO = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+                    IBLObjectives objectiveBLO = PerformanceBLFactory.GetObjectives();
                     IEnvelope environment = new Envelope();
                     environment.SetMaster(((TextBox)(((GridEditableItem)e.Item)["ObjtDt_Id"].Controls[0])).Text.ToString());
                     int counter = objectiveBLO.HasChild(environment);
@@ -965,7 +965,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 RadNumericTextBox txtPrecntCompltd = ((GridEditableItem)insertedItem)["ObjtDtSec_PrcntCompltd"].Controls[0] as RadNumericTextBox;
                 try
                 {
-                    IBLObjectives ObjBl = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+                    IBLObjectives ObjBl = PerformanceBLFactory.GetObjectives();
                     ObjtDtSectionSchema objSchema = new ObjtDtSectionSchema();
                     objSchema.ID = ObjBl.GetMaxObjDtSectionID() + 1;
 
@@ -1204,7 +1204,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 RadNumericTextBox txtPrecntCompltd = editedItem["ObjtDtSec_PrcntCompltd"].Controls[0] as RadNumericTextBox;
                 try
                 {
-                    IBLObjectives ObjBl = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+                    IBLObjectives ObjBl = PerformanceBLFactory.GetObjectives();
                     ObjtDtSectionSchema objSchema = new ObjtDtSectionSchema();
                     objSchema.ID = Convert.ToInt32(txtSecId.Text);
                     objSchema.CompanyID = Convert.ToString(Utilities.GetCurrentCompanyID());
@@ -1364,7 +1364,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
             {
                 case "Sections":
                     {
-                        IBLObjectives objBL = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+                        IBLObjectives objBL = PerformanceBLFactory.GetObjectives();
                         IEnvelope IEnvObj = new Envelope();
                         string objetDetid = (((GridEditableItem)(dataItem)).GetDataKeyValue("ObjtDt_Id")).ToString();
                         Utilities.ObjtDtId = objetDetid;
@@ -1415,7 +1415,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 GridDataItem dataItem = (GridDataItem)e.Item;
                 int lblid = Convert.ToInt32(dataItem.OwnerTableView.DataKeyValues[dataItem.ItemIndex]["ObjtDtSec_Id"]);
                 string Objtid = ((GridEditableItem)dataItem.OwnerTableView.ParentItem).GetDataKeyValue("ObjtDt_Id").ToString();
-                IBLObjectives ObjBl = PerformanceBLFactory.GetObjectives() as IBLObjectives;
+                IBLObjectives ObjBl = PerformanceBLFactory.GetObjectives();
                 IEnvelope Envobj = new Envelope();
                 Envobj.SetMaster(lblid.ToString());
                 try
@@ -1682,7 +1682,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
         private void PopulateFunctionalTeamMember()
         {
-            IBLEmployee bll = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee bll = SetupBLFactory.GetEmployee();
             IEnvelope envelope = new Envelope();
             envelope.SetMaster(CommonMethods.UserContext.EmployeeID);
             DataSet ds = (DataSet)bll.GetSelectFunctionalToTeam(envelope).GetMaster();
@@ -1708,7 +1708,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         }
         private void PopulateAdministrativeTeamMember()
         {
-            IBLEmployee bll = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee bll = SetupBLFactory.GetEmployee();
             IEnvelope env = new Envelope();
             env.SetMaster(CommonMethods.UserContext.EmployeeID);
             DataSet ds = (DataSet)bll.GetSelectAdminstrativeToTeam(env).GetMaster();
@@ -1735,7 +1735,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         private void PopulateAllMember()
         {
             ddlb_Employee1.Items.Clear();
-            IBLEmployee objBL = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee objBL = SetupBLFactory.GetEmployee();
             DataSet ds = (DataSet)objBL.GetEmployeeFullNameForWorkFlow().GetMaster();
             ds.Tables[0].Rows.Add("-- Please Select --", "11111111111");
             ds.Tables[0].DefaultView.Sort = "EMP_FULLNAME";

@@ -95,8 +95,8 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
         private int Retrieve(string Code)
         {
-            IBLHRAction _BLHRAction = PerformanceBLFactory.GetHRAction() as IBLHRAction;
-            IBLEmployee _BLEmployee = SetupBLFactory.GetEmployee() as IBLEmployee;
+            IBLHRAction _BLHRAction = PerformanceBLFactory.GetHRAction();
+            IBLEmployee _BLEmployee = SetupBLFactory.GetEmployee();
        
             IEnvelope request = new Envelope();
             IEnvelope requestEmployee = new Envelope();
@@ -216,7 +216,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
         private void GetRules(int _PlanId,  double _Score)
         {
-            IBLAssessmentPlanRules _BLPlanRule = PerformanceBLFactory.GetAssessmentPlanRule() as IBLAssessmentPlanRules;
+            IBLAssessmentPlanRules _BLPlanRule = PerformanceBLFactory.GetAssessmentPlanRule();
             AssessmentPlanRuleSchema schema = new AssessmentPlanRuleSchema();
             IEnvelope _Envelope = new Envelope();
             
@@ -371,7 +371,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
                     if (schema.STATUS.Trim().ToLower() == "Approved".ToLower())
                     {
-                        IBLEmployee _BLEmployee = SetupBLFactory.GetEmployee() as IBLEmployee;
+                        IBLEmployee _BLEmployee = SetupBLFactory.GetEmployee();
                         HRMSSynlogSchema _HRMSSynlogSchema = new HRMSSynlogSchema();
                         EmployeeSchema _SchemaEmployee = new EmployeeSchema();
                         EmployeePlacementSchema _SchemaEmployeePlacement = new EmployeePlacementSchema();
@@ -551,7 +551,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
         private void PopulateActTypeCombo()
         {
-            IBLHRAction _BLHRAction = PerformanceBLFactory.GetHRAction() as IBLHRAction;
+            IBLHRAction _BLHRAction = PerformanceBLFactory.GetHRAction();
             IEnvelope request = new Envelope();
 
             DataSet _ds = (DataSet)_BLHRAction.GetAllActionTypes().GetMaster();
@@ -586,7 +586,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
         private void PopulateJDCombo()
         {
-            IBLJobDescription _jd = ProfileBLFactory.GetJobDescription() as IBLJobDescription;
+            IBLJobDescription _jd = ProfileBLFactory.GetJobDescription();
 
             DataSet _ds = _jd.GetAll(RecordStatus.All).GetMaster() as DataSet;
             _ds.Tables[0].Rows.Add(1);
@@ -639,7 +639,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
         private void PopulateDPTCombo()
         {
-            IBLDepartment _Dpt = SetupBLFactory.GetDepartment() as IBLDepartment;
+            IBLDepartment _Dpt = SetupBLFactory.GetDepartment();
             IEnvelope _Envelope = new Envelope();
             if ((ddlb_NewCmp.SelectedValue != null) && (ddlb_NewCmp.SelectedValue.ToString() != ""))
             {
@@ -682,7 +682,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
         private void PopulateGrdCombo()
         {
-            IBLEmployeeGrade _jd = SetupBLFactory.GetEmployeeGrade() as IBLEmployeeGrade;
+            IBLEmployeeGrade _jd = SetupBLFactory.GetEmployeeGrade();
 
             DataSet _ds = _jd.GetAll(RecordStatus.All).GetMaster() as DataSet;
             _ds.Tables[0].Rows.Add(1);
@@ -716,7 +716,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
         private void PopulateLocCombo()
         {
-            IBLLocation _Loc = SetupBLFactory.GetLocation() as IBLLocation;
+            IBLLocation _Loc = SetupBLFactory.GetLocation();
             IEnvelope _Envelope = new Envelope();
             if ((ddlb_NewCmp.SelectedValue != null) && (ddlb_NewCmp.SelectedValue.ToString() != ""))
             {
@@ -761,7 +761,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
         private void PopulateSecCombo()
         {
-            IBLSection _Loc = SetupBLFactory.GetSection() as IBLSection;
+            IBLSection _Loc = SetupBLFactory.GetSection();
             IEnvelope _Envelope = new Envelope();
             if ((ddlb_NewCmp.SelectedValue != null) && (ddlb_NewCmp.SelectedValue.ToString() != ""))
             {
@@ -834,7 +834,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
         private void PopulateCalendarPeriod()
         {
-            IBLCalenderPeriod _Loc = SetupBLFactory.GetCalenderPeriod() as IBLCalenderPeriod;
+            IBLCalenderPeriod _Loc = SetupBLFactory.GetCalenderPeriod();
             DataSet _ds = _Loc.GetCurrentPeriod().GetMaster() as DataSet;
             DataView _view = new DataView();
             _view = _ds.Tables[0].DefaultView;
@@ -1095,7 +1095,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
         private void PopulateForms()
         {
-            IBLAssessmentPlan _APln = (IBLAssessmentPlan)PerformanceBLFactory.GetAssessmentPlan();
+            IBLAssessmentPlan _APln = PerformanceBLFactory.GetAssessmentPlan();
             DataSet _ds = (DataSet)_APln.GetAll(RecordStatus.All).GetMaster();
 
             if ((_ddlSortOrder == "1") || (_ddlSortOrder == "2"))
@@ -1131,7 +1131,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
         private DataSet GetEmployee()
         {
-            IBLEmployee _IBLEmployee = SetupBLFactory.GetEmployee() as IBLEmployee;
+            IBLEmployee _IBLEmployee = SetupBLFactory.GetEmployee();
             IEnvelope request = new Envelope();
             SetupCriteriaSchema _SetupCriteriaSchema = new SetupCriteriaSchema();
 
@@ -1154,7 +1154,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         private void BindDetailGrid()
         {
             string _Filter;
-            IBLHRAction _HRAction = PerformanceBLFactory.GetHRAction() as IBLHRAction;
+            IBLHRAction _HRAction = PerformanceBLFactory.GetHRAction();
             HRActionSchema _HRActionSchema = new HRActionSchema();
             
             _HRActionSchema.EMPID = txt_EmployeeId.Text.Trim() != "" ? txt_EmployeeId.Text.Trim() : Request.QueryString["id"].ToString();
@@ -1249,7 +1249,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
         private int UpdateHistory(string _ActId)
         {
-            IBLProposeCompensation _BLHRAction = PerformanceBLFactory.GetProposeCompensation() as IBLProposeCompensation;
+            IBLProposeCompensation _BLHRAction = PerformanceBLFactory.GetProposeCompensation();
             HRActionHistorySchema schema = new HRActionHistorySchema();
             IEnvelope _Envelope = new Envelope();
             int ret2 = 0;
@@ -1277,7 +1277,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
         private void UpdateStatus(RequestStatus Status)
         {
-            IBLHRAction _BLHRAction = PerformanceBLFactory.GetHRAction() as IBLHRAction;
+            IBLHRAction _BLHRAction = PerformanceBLFactory.GetHRAction();
             HRActionSchema schema = new HRActionSchema();
             IEnvelope _Envelope = new Envelope();
 
@@ -1330,7 +1330,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         {
             IBLGenLetters _IBLGenLetters = EmailsBLFactory.GetGenLettersBL() as IBLGenLetters;
             GenLettersSchema _Schema = new GenLettersSchema();
-            IBLModule _IBLModule = SetupBLFactory.GetModule() as IBLModule;
+            IBLModule _IBLModule = SetupBLFactory.GetModule();
             IEnvelope _EnvelopeModule = new Envelope();
             IEnvelope _Envelope = new Envelope();
             DataTable _dt = new DataTable();
@@ -1425,7 +1425,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
         private void populateUsers()
         {
-            IBLEmployee _BLFacade = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee _BLFacade = SetupBLFactory.GetEmployee();
             DataSet _DataSet = _BLFacade.GetEmployeeFullNameWithUserId().GetMaster() as DataSet;
 
             RDC_SUBMITEDTO.DataSource = _DataSet;

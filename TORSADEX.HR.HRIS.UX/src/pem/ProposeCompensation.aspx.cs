@@ -110,7 +110,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         private void PopulateAssessForm()
         {
             IEnvelope env = new Envelope();
-            IBLAssessmentPlan blPlan = (IBLAssessmentPlan)PerformanceBLFactory.GetAssessmentPlan();
+            IBLAssessmentPlan blPlan = PerformanceBLFactory.GetAssessmentPlan();
             DataSet ds = (DataSet)blPlan.GetAllActivePlans(env).GetMaster();
             //new code for spnsorting
             if (_ddlSortOrder == "1" || _ddlSortOrder == "2")
@@ -211,7 +211,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         /// </summary>
         private void Approvals()
         {
-            IBLProposeCompensation blprpcomp = PerformanceBLFactory.GetProposeCompensation() as IBLProposeCompensation;
+            IBLProposeCompensation blprpcomp = PerformanceBLFactory.GetProposeCompensation();
             DataSet myApproval = new DataSet();
 
 
@@ -240,7 +240,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         /// </summary>
         private void Retrieve()
         {
-            IBLProposeCompensation blprpcomp = PerformanceBLFactory.GetProposeCompensation() as IBLProposeCompensation;
+            IBLProposeCompensation blprpcomp = PerformanceBLFactory.GetProposeCompensation();
             ProposeCompensationSchema sc = new ProposeCompensationSchema();
             IEnvelope env = new Envelope();
             string _Year = "0";
@@ -436,7 +436,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         /// </summary>
         private void populateUsers()
         {
-            IBLEmployee blEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
+            IBLEmployee blEmployee = SetupBLFactory.GetEmployee();
             DataSet ds = blEmployee.GetEmployeeFullNameWithUserId().GetMaster() as DataSet;
             //new code for spnsorting
             if (_ddlSortOrder == "1" || _ddlSortOrder == "2")
@@ -472,7 +472,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         /// <returns></returns>
         private int UpdateHistory(string _ActId)
         {
-            IBLProposeCompensation blpropcomp = PerformanceBLFactory.GetProposeCompensation() as IBLProposeCompensation;
+            IBLProposeCompensation blpropcomp = PerformanceBLFactory.GetProposeCompensation();
 
             HRActionHistorySchema scHistory = new HRActionHistorySchema();
             IEnvelope envHistory = new Envelope();
@@ -567,9 +567,9 @@ namespace TORSADEX.HR.HRIS.UX.pem
         /// <param name="_Status"></param>
         private void UpdateStatus(RequestStatus _Status)
         {
-            IBLProposeCompensation blpropcomp = PerformanceBLFactory.GetProposeCompensation() as IBLProposeCompensation;
-            IBLEmployee blEmployee = (IBLEmployee)SetupBLFactory.GetEmployee();
-            IBLCalenderPeriod blCalenderPeriod = (IBLCalenderPeriod)SetupBLFactory.GetCalenderPeriod();
+            IBLProposeCompensation blpropcomp = PerformanceBLFactory.GetProposeCompensation();
+            IBLEmployee blEmployee = SetupBLFactory.GetEmployee();
+            IBLCalenderPeriod blCalenderPeriod = SetupBLFactory.GetCalenderPeriod();
 
             ProposeCompensationSchema sc = new ProposeCompensationSchema();
             EmployeePlacementSchema scEmpPlacement = new EmployeePlacementSchema();
@@ -851,8 +851,8 @@ namespace TORSADEX.HR.HRIS.UX.pem
         /// <param name="e"></param>
         protected void grdEmployees_UpdateCommand(object source, GridCommandEventArgs e)
         {
-            IBLProposeCompensation blpropcomp = PerformanceBLFactory.GetProposeCompensation() as IBLProposeCompensation;
-            IBLCalenderPeriod blCalenderPeriod = (IBLCalenderPeriod)SetupBLFactory.GetCalenderPeriod();
+            IBLProposeCompensation blpropcomp = PerformanceBLFactory.GetProposeCompensation();
+            IBLCalenderPeriod blCalenderPeriod = SetupBLFactory.GetCalenderPeriod();
 
             ProposeCompensationSchema sc = new ProposeCompensationSchema();
             IEnvelope env = new Envelope();
@@ -1165,7 +1165,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
             }
             else if (e.Item is GridDataItem && e.Item.IsInEditMode)
             {
-                IBLAssessmentPaperScale blPaperScale = PerformanceBLFactory.GetAssessmentPaperScale() as IBLAssessmentPaperScale;
+                IBLAssessmentPaperScale blPaperScale = PerformanceBLFactory.GetAssessmentPaperScale();
                 DataSet ds = new DataSet();
                 int vlMaxValue = 0;
 

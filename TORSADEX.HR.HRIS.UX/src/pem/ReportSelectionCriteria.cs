@@ -635,7 +635,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         private void GetAssessmentSteps(string _PlnId)
         {
             TORSADEX.HR.HRIS.PERFORMANCE.CORE.IBLAssessmentPlanStage bl;
-            bl = TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC.PerformanceBLFactory.GetAssessmentPlaneStage() as TORSADEX.HR.HRIS.PERFORMANCE.CORE.IBLAssessmentPlanStage;
+            bl = TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC.PerformanceBLFactory.GetAssessmentPlaneStage();
             TORSADEX.HR.HRIS.CORE.IEnvelope envelope = new TORSADEX.HR.HRIS.CORE.Envelope();
             envelope.SetMaster(_PlnId);
             System.Data.DataSet ds = (System.Data.DataSet)bl.GetStagesByPlanID(envelope).GetMaster();

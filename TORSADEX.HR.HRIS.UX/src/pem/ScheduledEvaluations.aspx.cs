@@ -317,7 +317,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                     }
 
 
-                    IBLEmployeeGroup groupObj = SetupBLFactory.GetEmployeeGroup() as IBLEmployeeGroup;
+                    IBLEmployeeGroup groupObj = SetupBLFactory.GetEmployeeGroup();
                     IsPerfomormanceAdminGroup = groupObj.IsPerformanceAdminGroup(CommonMethods.UserContext.EmployeeID);
 
                     if (CheckGeneralAdminGroup(CommonMethods.UserContext.EmployeeID))
@@ -392,7 +392,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         {           
           
 
-            IBLCalenderPeriod BLObj = SetupBLFactory.GetCalenderPeriod() as IBLCalenderPeriod;
+            IBLCalenderPeriod BLObj = SetupBLFactory.GetCalenderPeriod();
             DataSet CP = BLObj.GetCurrentPeriod().GetMaster() as DataSet;
             DataView DV = new DataView();
             DateTime mindate;
@@ -535,7 +535,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         private void PopulateAssessmentForm()
         {
             IEnvelope reqEnvelope = new Envelope();
-            IBLAssessmentPlan blObject = PerformanceBLFactory.GetAssessmentPlan() as IBLAssessmentPlan;
+            IBLAssessmentPlan blObject = PerformanceBLFactory.GetAssessmentPlan();
             DataSet dsAssessmentForms = blObject.GetAllActivePlans(reqEnvelope).GetMaster() as DataSet;
 
             if (_ddlSortOrder == "1" || _ddlSortOrder == "2")
@@ -567,11 +567,11 @@ namespace TORSADEX.HR.HRIS.UX.pem
         {
             #region "variables declaration"
             IBLScheduledEvaluation blObject;
-            blObject = PerformanceBLFactory.GetScheduleEvaluation() as IBLScheduledEvaluation;
+            blObject = PerformanceBLFactory.GetScheduleEvaluation();
 
             //To get EMP_ID by UserId from table TBL_S_USER
             IBLEmployee BLObjectEMP;
-            BLObjectEMP = SetupBLFactory.GetEmployee() as IBLEmployee;
+            BLObjectEMP = SetupBLFactory.GetEmployee();
 
             IEnvelope reqEnvelope = new Envelope();
             IEnvelope reqEnvelope1 = new Envelope();
@@ -858,7 +858,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         //if true enable assessor change option and view all candidates option
         private bool CheckGeneralAdminGroup(string EMP_ID)
         {
-            IBLEmployeeGroup bl = (IBLEmployeeGroup)SetupBLFactory.GetEmployeeGroup();
+            IBLEmployeeGroup bl = SetupBLFactory.GetEmployeeGroup();
             IEnvelope envelope = new Envelope();
             envelope.SetMaster(EMP_ID);
             DataSet ds = (DataSet)bl.CheckEmpIsGeneralAdminGroup(envelope).GetMaster();
@@ -1045,7 +1045,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 //remove first comma..
                 CndIds = CndIds.Substring(1);
                 int res =0;
-                IBLScheduleAssessor ud = PerformanceBLFactory.GetScheduleAssessor() as IBLScheduleAssessor;
+                IBLScheduleAssessor ud = PerformanceBLFactory.GetScheduleAssessor();
                 res = ud.BulkUpdateAssessorByScheduledAssessorId(LoginedUserId,CndIds);
                 if (res > 0)
                 {
@@ -1095,7 +1095,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                     CndIds = CndIds.Substring(1);
 
                     int res = 0;
-                    IBLScheduleAssessor ud = PerformanceBLFactory.GetScheduleAssessor() as IBLScheduleAssessor;
+                    IBLScheduleAssessor ud = PerformanceBLFactory.GetScheduleAssessor();
                     res = ud.BulkUpdateAssessorByScheduledAssessorId(LoginedUserId, CndIds);
                     if (res > 0)
                     {

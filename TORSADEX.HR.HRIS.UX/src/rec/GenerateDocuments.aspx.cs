@@ -79,7 +79,7 @@ namespace TORSADEX.HR.HRIS.UX.rec
         private void RetriveData()
         {
             IBLRptTemplateSelectionCriteria _BLOperations = CorespondenceBLFactory.GetRptTemplateSelectionCriteria() as IBLRptTemplateSelectionCriteria;
-            IBLReportTemplate _oregisterTemplate = CorespondenceBLFactory.GetReportTemplate() as IBLReportTemplate;
+            IBLReportTemplate _oregisterTemplate = CorespondenceBLFactory.GetReportTemplate();
             IBLEntities _oEntities = CorespondenceBLFactory.GetEntities() as IBLEntities;
             DataSet dtresult, dtregister;
             int iTemplateID;
@@ -319,7 +319,7 @@ namespace TORSADEX.HR.HRIS.UX.rec
             oDataTable = (DataTable)this.ViewState["oDataTable"];
             dtExtrnlEntity = (DataTable)this.ViewState["dtExternalEntity"];
             IBLRptTemplateSelectionCriteria _BLOperations = CorespondenceBLFactory.GetRptTemplateSelectionCriteria() as IBLRptTemplateSelectionCriteria;
-            IBLReportTemplate _oregisterTemplate = CorespondenceBLFactory.GetReportTemplate() as IBLReportTemplate;
+            IBLReportTemplate _oregisterTemplate = CorespondenceBLFactory.GetReportTemplate();
             IBLEntities _oEntities = CorespondenceBLFactory.GetEntities() as IBLEntities;
             IBLDocument oDoc = CorespondenceBLFactory.GetDocument() as IBLDocument;
             IEnvelope _BLModel;
@@ -531,7 +531,7 @@ namespace TORSADEX.HR.HRIS.UX.rec
             }
 
            
-                IBLJobDescription oJD = (IBLJobDescription)ProfileBLFactory.GetJobDescription();
+                IBLJobDescription oJD = ProfileBLFactory.GetJobDescription();
                 DataSet dtJD = (DataSet)oJD.GetAllJDWithDepartments(RecordStatus.All).GetMaster();
                 
 

@@ -127,7 +127,7 @@ namespace TORSADEX.HR.HRIS.UX.rec
         {
             try
             {
-                IBLReportTemplate _ReportTemplate = CorespondenceBLFactory.GetReportTemplate() as IBLReportTemplate;
+                IBLReportTemplate _ReportTemplate = CorespondenceBLFactory.GetReportTemplate();
                 ReportTemplateSchema _SearchCriteria = new ReportTemplateSchema();
                 IEnvelope _IEnvelope = new Envelope();
 

@@ -48,7 +48,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers.Report
         {
             if (ReportName.ToLower() == "empdatacollection")
             {
-                IBLEmployee BLayer = (IBLEmployee)SetupBLFactory.GetEmployee();
+                IBLEmployee BLayer = SetupBLFactory.GetEmployee();
                 IEnvelope en = new Envelope();
                 string EmpID = Request.QueryString["EmpId"].ToString();
                 en.SetMaster(EmpID);
@@ -57,7 +57,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers.Report
                 objrpt = new rptEmployeeDataCollection();
                 objrpt.SetDataSource(ds.Tables[0]);
                 objrpt.SummaryInfo.ReportTitle = GetCurrentCompanyByCompanyID(Utilities.GetCurrentCompanyID());
-                IBLTRecommendation BLayerTrain = (IBLTRecommendation)TndBLFactory.GetTRecommendation();
+                IBLTRecommendation BLayerTrain = TndBLFactory.GetTRecommendation();
                 IEnvelope enTrain = new Envelope();
                 enTrain.SetMaster(EmpID);
                 DataSet dsTrain = (DataSet)BLayerTrain.GetRecommendationByEmpID(enTrain).GetMaster();
@@ -78,7 +78,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers.Report
         public string GetCurrentCompanyByCompanyID(Int32 compID)
         {
           
-            IBLCompany BLayer = (IBLCompany)SetupBLFactory.GetCompany();
+            IBLCompany BLayer = SetupBLFactory.GetCompany();
 
             DataSet ds = (DataSet)BLayer.GetCompanyNamebyCompanyId(compID).GetMaster();
             return (string)ds.Tables[0].Rows[0]["CPY_NAME"];
