@@ -182,29 +182,29 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
 
         public int UpdateHrmsLog(IEnvelope _envelope)
         {
-            HRMSSynlogSchema mysyst=(HRMSSynlogSchema)_envelope.GetMaster();
+            HRMSSynlogSchema _synLogSchema=(HRMSSynlogSchema)_envelope.GetMaster();
             string _sql_string = "UPDATE HRMS_SYNCLOG SET ";
-            _sql_string += " HSL_Approve = '" + EscapeText(mysyst.HSL_Approve) + "',";
-            _sql_string += " HSL_Reject = '" + EscapeText(mysyst.HSL_Reject) + "',";
-            _sql_string += " HSL_Verify = '" + EscapeText(mysyst.HSL_Verify) + "'";
-            _sql_string += " WHERE HSL_Isyncid ='" + EscapeText(mysyst.HSL_Isyncid) + "'";
+            _sql_string += " HSL_Approve = '" + EscapeText(_synLogSchema.HSL_Approve) + "',";
+            _sql_string += " HSL_Reject = '" + EscapeText(_synLogSchema.HSL_Reject) + "',";
+            _sql_string += " HSL_Verify = '" + EscapeText(_synLogSchema.HSL_Verify) + "'";
+            _sql_string += " WHERE HSL_Isyncid ='" + EscapeText(_synLogSchema.HSL_Isyncid) + "'";
             Database _db = DatabaseFactory.CreateDatabase();
             return _db.ExecuteNonQuery(CommandType.Text, _sql_string);
         }
 
         public int UpdateSyncLog(IEnvelope _envelope)
         {
-            HRMSSynlogSchema _req_tax = (HRMSSynlogSchema)_envelope.GetMaster();                        //Retreieving the Sync Log Detail from Envelope
+            HRMSSynlogSchema _synLogSchema = (HRMSSynlogSchema)_envelope.GetMaster();                        //Retreieving the Sync Log Detail from Envelope
 
             string _sql_string = "UPDATE HRMS_SYNCLOG SET ";
-            _sql_string += " HSL_Approve = '" + EscapeText(_req_tax.HSL_Approve) + "',";
-            _sql_string += " HSL_Reject = '" + EscapeText(_req_tax.HSL_Reject) + "',";
-            _sql_string += " HSL_Itable_id = " + _req_tax.HSL_Itable_id + ",";
-            _sql_string += " HSL_HRMSsyncTag = '" + EscapeText(_req_tax.HSL_HRMSsyncTag) + "',";
-            _sql_string += " HSL_HRMSsyncMessage = '" + EscapeText(_req_tax.HSL_HRMSsyncMessage) + "',";
-            _sql_string += " HSL_Verify = '" + EscapeText(_req_tax.HSL_Verify) + "'";
+            _sql_string += " HSL_Approve = '" + EscapeText(_synLogSchema.HSL_Approve) + "',";
+            _sql_string += " HSL_Reject = '" + EscapeText(_synLogSchema.HSL_Reject) + "',";
+            _sql_string += " HSL_Itable_id = " + _synLogSchema.HSL_Itable_id + ",";
+            _sql_string += " HSL_HRMSsyncTag = '" + EscapeText(_synLogSchema.HSL_HRMSsyncTag) + "',";
+            _sql_string += " HSL_HRMSsyncMessage = '" + EscapeText(_synLogSchema.HSL_HRMSsyncMessage) + "',";
+            _sql_string += " HSL_Verify = '" + EscapeText(_synLogSchema.HSL_Verify) + "'";
 
-            _sql_string += " WHERE HSL_Isyncid =" + _req_tax.HSL_Isyncid;
+            _sql_string += " WHERE HSL_Isyncid =" + _synLogSchema.HSL_Isyncid;
 
             Database _db = DatabaseFactory.CreateDatabase();
             return _db.ExecuteNonQuery(CommandType.Text, _sql_string);
