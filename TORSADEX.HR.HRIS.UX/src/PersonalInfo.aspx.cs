@@ -779,9 +779,9 @@ namespace TORSADEX.HR.HRIS.UX
                     DataSet ds = (DataSet)isBL.GetByID(iEnvelopedate).GetMaster();
                     if (ds != null && ds.Tables[0].Rows.Count > 0)
                     {
-                        byte[] resul1t = (byte[])ds.Tables[0].Rows[0]["ei_bimage"];
+                        byte[] imageBytes = (byte[])ds.Tables[0].Rows[0]["ei_bimage"];
                         //To import from DB
-                        string imageUrl = Convert.ToBase64String(resul1t, 0, resul1t.Length);
+                        string imageUrl = Convert.ToBase64String(imageBytes, 0, imageBytes.Length);
                         Empimg.ImageUrl = "data:image/png;base64," + imageUrl;
 
                     }
