@@ -469,15 +469,15 @@ namespace TORSADEX.HR.HRIS.UX
                     IBLAttendanceShift ibls = (IBLAttendanceShift)AttendanceBLFactory.GetAttendanceShift();
                     IBLAttendanceSchedule iblea = (IBLAttendanceSchedule)AttendanceBLFactory.GetAttendanceSchedule();
                     IEnvelope enve = new Envelope();
-                    IEnvelope savepets = new Envelope();
+                    IEnvelope shiftEnvelope = new Envelope();
                     IEnvelope chkleave = new Envelope();
                     AttendanceScheduleSchema schs = new AttendanceScheduleSchema();
                     int result = 0;
                     DataSet shiftData;
                     if (!string.IsNullOrEmpty(_shiftId))
                     {
-                        savepets.SetMaster(_shiftId);
-                        shiftData = (DataSet)ibls.GetByID(savepets).GetMaster();
+                        shiftEnvelope.SetMaster(_shiftId);
+                        shiftData = (DataSet)ibls.GetByID(shiftEnvelope).GetMaster();
                     }
                     else
                         throw new Exception("There is no Shift assign");
