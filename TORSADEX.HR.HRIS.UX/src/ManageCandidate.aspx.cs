@@ -1123,7 +1123,7 @@ public partial class ManageCandidate : BaseClass
             string _todate;
             DateTime _applydate;
             DateTime _todate1;
-            DateTime _tdormon;
+            DateTime _periodEnd;
             DateTime _firstday;
             DateTime _lastday;
             DateTime _saveformat;
@@ -1232,78 +1232,78 @@ public partial class ManageCandidate : BaseClass
                 if (_day.ToString().ToLower() == "Monday".ToLower())
                 {
                     _firstday = DateTime.Now;
-                    _tdormon = _firstday.AddDays(6);
+                    _periodEnd = _firstday.AddDays(6);
 
-                    _date = "Between '" + _firstday.ToString("dd/MM/yyyy") + "' AND '" + _tdormon.ToString("dd/MM/yyyy") + "'";
+                    _date = "Between '" + _firstday.ToString("dd/MM/yyyy") + "' AND '" + _periodEnd.ToString("dd/MM/yyyy") + "'";
 
                     rdp_FromDate.SelectedDate = Convert.ToDateTime(_firstday);
-                    rdp_ToDate.SelectedDate = Convert.ToDateTime(_tdormon);
+                    rdp_ToDate.SelectedDate = Convert.ToDateTime(_periodEnd);
                 }
                 else if (_day.ToString().ToLower() == "Tuesday".ToLower())
                 {
                     _applydate = DateTime.Now;
                      _firstday = _applydate.AddDays(-1);
-                     _tdormon = _firstday.AddDays(6);
+                     _periodEnd = _firstday.AddDays(6);
 
-                     _date = "Between '" + _firstday.ToString("dd/MM/yyyy") + "' AND '" + _tdormon.ToString("dd/MM/yyyy") + "'";
+                     _date = "Between '" + _firstday.ToString("dd/MM/yyyy") + "' AND '" + _periodEnd.ToString("dd/MM/yyyy") + "'";
 
                      rdp_FromDate.SelectedDate = Convert.ToDateTime(_firstday);
-                    rdp_ToDate.SelectedDate = Convert.ToDateTime(_tdormon);
+                    rdp_ToDate.SelectedDate = Convert.ToDateTime(_periodEnd);
                 }
                 else if (_day.ToString().ToLower() == "Wednesday".ToLower())
                 {
                     _applydate = DateTime.Now;
                      _firstday = _applydate.AddDays(-2);
-                     _tdormon = _firstday.AddDays(6);
+                     _periodEnd = _firstday.AddDays(6);
 
-                     _date = "Between '" + _firstday.ToString("dd/MM/yyyy") + "' AND '" + _tdormon.ToString("dd/MM/yyyy") + "'";
+                     _date = "Between '" + _firstday.ToString("dd/MM/yyyy") + "' AND '" + _periodEnd.ToString("dd/MM/yyyy") + "'";
 
                      rdp_FromDate.SelectedDate = Convert.ToDateTime(_firstday);
-                    rdp_ToDate.SelectedDate = Convert.ToDateTime(_tdormon);
+                    rdp_ToDate.SelectedDate = Convert.ToDateTime(_periodEnd);
                 }
                 else if (_day.ToString().ToLower() == "Thursday".ToLower())
                 {
                     _applydate = DateTime.Now;
                      _firstday = _applydate.AddDays(-3);
-                     _tdormon = _firstday.AddDays(6);
+                     _periodEnd = _firstday.AddDays(6);
 
-                     _date = "Between '" + _firstday.ToString("dd/MM/yyyy") + "' AND '" + _tdormon.ToString("dd/MM/yyyy") + "'";
+                     _date = "Between '" + _firstday.ToString("dd/MM/yyyy") + "' AND '" + _periodEnd.ToString("dd/MM/yyyy") + "'";
 
                      rdp_FromDate.SelectedDate = Convert.ToDateTime(_firstday);
-                    rdp_ToDate.SelectedDate = Convert.ToDateTime(_tdormon);
+                    rdp_ToDate.SelectedDate = Convert.ToDateTime(_periodEnd);
                 }
                 else if (_day.ToString().ToLower() == "Friday".ToLower())
                 {
                     _applydate = DateTime.Now;
                      _firstday = _applydate.AddDays(-4);
-                     _tdormon = _firstday.AddDays(6);
+                     _periodEnd = _firstday.AddDays(6);
 
-                     _date = "Between '" + _firstday.ToString("dd/MM/yyyy") + "' AND '" + _tdormon.ToString("dd/MM/yyyy") + "'";
+                     _date = "Between '" + _firstday.ToString("dd/MM/yyyy") + "' AND '" + _periodEnd.ToString("dd/MM/yyyy") + "'";
 
                      rdp_FromDate.SelectedDate = Convert.ToDateTime(_firstday);
-                    rdp_ToDate.SelectedDate = Convert.ToDateTime(_tdormon);
+                    rdp_ToDate.SelectedDate = Convert.ToDateTime(_periodEnd);
                 }
                 else if (_day.ToString().ToLower() == "Saturday".ToLower())
                 {
                     _applydate = DateTime.Now;
                      _firstday = _applydate.AddDays(-5);
-                     _tdormon = _firstday.AddDays(6);
+                     _periodEnd = _firstday.AddDays(6);
 
-                     _date = "Between '" + _firstday.ToString("dd/MM/yyyy") + "' AND '" + _tdormon.ToString("dd/MM/yyyy") + "'";
+                     _date = "Between '" + _firstday.ToString("dd/MM/yyyy") + "' AND '" + _periodEnd.ToString("dd/MM/yyyy") + "'";
 
                      rdp_FromDate.SelectedDate = Convert.ToDateTime(_firstday);
-                    rdp_ToDate.SelectedDate = Convert.ToDateTime(_tdormon);
+                    rdp_ToDate.SelectedDate = Convert.ToDateTime(_periodEnd);
                 }
                 else if (_day.ToString().ToLower() == "Sunday".ToLower())
                 {
                     _applydate = DateTime.Now;
                      _firstday = _applydate.AddDays(-6);
-                     _tdormon = _firstday.AddDays(6);
+                     _periodEnd = _firstday.AddDays(6);
 
-                     _date = "Between '" + _firstday.ToString("dd/MM/yyyy") + "' AND '" + _tdormon.ToString("dd/MM/yyyy") + "'";
+                     _date = "Between '" + _firstday.ToString("dd/MM/yyyy") + "' AND '" + _periodEnd.ToString("dd/MM/yyyy") + "'";
 
                      rdp_FromDate.SelectedDate = Convert.ToDateTime(_firstday);
-                    rdp_ToDate.SelectedDate = Convert.ToDateTime(_tdormon);
+                    rdp_ToDate.SelectedDate = Convert.ToDateTime(_periodEnd);
                 }
             }
             else if (ddlApplyDate.SelectedValue == "This Month")
@@ -1311,12 +1311,12 @@ public partial class ManageCandidate : BaseClass
                    _applydate = DateTime.Now;
                  _firstday = _applydate.AddDays(-(_applydate.Day-1));
                  _lastday = _applydate.AddMonths(1);
-                 _tdormon = _lastday.AddDays(-_lastday.Day);
+                 _periodEnd = _lastday.AddDays(-_lastday.Day);
 
-                 _date = "Between '" + _firstday.ToString("dd/MM/yyyy") + "' AND '" + _tdormon.ToString("dd/MM/yyyy") + "'";
+                 _date = "Between '" + _firstday.ToString("dd/MM/yyyy") + "' AND '" + _periodEnd.ToString("dd/MM/yyyy") + "'";
 
                  rdp_FromDate.SelectedDate = Convert.ToDateTime(_firstday);
-                rdp_ToDate.SelectedDate = Convert.ToDateTime(_tdormon);
+                rdp_ToDate.SelectedDate = Convert.ToDateTime(_periodEnd);
             }
             else if (ddlApplyDate.SelectedValue == "Last Month")
             {
@@ -1324,12 +1324,12 @@ public partial class ManageCandidate : BaseClass
                  _todate1 = _applydate.AddMonths(-1);
                  _firstday = _todate1.AddDays(-(_todate1.Day-1));
                  _lastday = _todate1.AddMonths(1);
-                 _tdormon = _lastday.AddDays(-_lastday.Day);
+                 _periodEnd = _lastday.AddDays(-_lastday.Day);
 
-                 _date = "Between '" + _firstday.ToString("dd/MM/yyyy") + "' AND '" + _tdormon.ToString("dd/MM/yyyy") + "'";
+                 _date = "Between '" + _firstday.ToString("dd/MM/yyyy") + "' AND '" + _periodEnd.ToString("dd/MM/yyyy") + "'";
 
                  rdp_FromDate.SelectedDate = Convert.ToDateTime(_firstday);
-                rdp_ToDate.SelectedDate = Convert.ToDateTime(_tdormon);
+                rdp_ToDate.SelectedDate = Convert.ToDateTime(_periodEnd);
             }
             else if (ddlApplyDate.SelectedValue == "Date Range")
             {
