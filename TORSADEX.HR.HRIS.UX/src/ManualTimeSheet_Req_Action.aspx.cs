@@ -408,9 +408,9 @@ namespace TORSADEX.HR.HRIS.UX
 
                     IBLCalenderPeriod cal = SetupBLFactory.GetCalenderPeriod();
                     IEnvelope _enveCal = new Envelope();
-                    CalenderPeriodSchema _psachCal = new CalenderPeriodSchema();
-                    _psachCal.StartDate = Convert.ToDateTime(((GridEditableItem)gridrow)["MT_DATE"].Text).Date;
-                    _enveCal.SetMaster(_psachCal);
+                    CalenderPeriodSchema _schemaCal = new CalenderPeriodSchema();
+                    _schemaCal.StartDate = Convert.ToDateTime(((GridEditableItem)gridrow)["MT_DATE"].Text).Date;
+                    _enveCal.SetMaster(_schemaCal);
                     string CLPID = Convert.ToString(cal.GetPeriodByDate(_enveCal));
 
                     _attendanceSchema.ReqID = reqid;
@@ -514,9 +514,9 @@ namespace TORSADEX.HR.HRIS.UX
 
                     IBLCalenderPeriod cal = SetupBLFactory.GetCalenderPeriod();
                     IEnvelope _enveCal = new Envelope();
-                    CalenderPeriodSchema _psachCal = new CalenderPeriodSchema();
-                    _psachCal.StartDate = Convert.ToDateTime(((GridEditableItem)gridrow)["MT_DATE"].Text).Date;
-                    _enveCal.SetMaster(_psachCal);
+                    CalenderPeriodSchema _schemaCal = new CalenderPeriodSchema();
+                    _schemaCal.StartDate = Convert.ToDateTime(((GridEditableItem)gridrow)["MT_DATE"].Text).Date;
+                    _enveCal.SetMaster(_schemaCal);
                     string CLPID = Convert.ToString(cal.GetPeriodByDate(_enveCal));
 
                     _attendanceSchema.ReqID = reqid;
@@ -948,19 +948,19 @@ namespace TORSADEX.HR.HRIS.UX
                         lblMessage.Text = "";
                     }
 
-                    RadComboBoxItem itemXX = new RadComboBoxItem();
-                    itemXX.Value = "2";
-                    itemXX.Text = "Leave";
-                    _ddlWorkingfrom.Items.Add(itemXX);
+                    RadComboBoxItem leaveItem = new RadComboBoxItem();
+                    leaveItem.Value = "2";
+                    leaveItem.Text = "Leave";
+                    _ddlWorkingfrom.Items.Add(leaveItem);
 
-                    string valueww = ((Hashtable)e.Item.OwnerTableView.DataKeyValues[e.Item.ItemIndex])["MT_WorkingFrom"].ToString();
+                    string workingFromValue = ((Hashtable)e.Item.OwnerTableView.DataKeyValues[e.Item.ItemIndex])["MT_WorkingFrom"].ToString();
                     foreach (RadComboBoxItem _cbi in _ddlWorkingfrom.Items)
                     {
                         if (_cbi.Value == "0")
                         {
                             continue;
                         }
-                        if (_cbi.Value.Split(',')[0].Equals(valueww))
+                        if (_cbi.Value.Split(',')[0].Equals(workingFromValue))
                         {
                             _cbi.Selected = true;
                             break;
