@@ -686,14 +686,14 @@ namespace TORSADEX.HR.HRIS.UX
                             ddlLeaveEdit.Items.Add(item);
                         }
 
-                        string isede = ((Hashtable)e.Item.OwnerTableView.DataKeyValues[e.Item.ItemIndex])["LT_ID"].ToString();
+                        string selectedLeaveType = ((Hashtable)e.Item.OwnerTableView.DataKeyValues[e.Item.ItemIndex])["LT_ID"].ToString();
 
                         foreach (Telerik.Web.UI.RadComboBoxItem item in ddlLeaveEdit.Items)
                         {
                             if (item.Value == "0")
                                 continue;
 
-                            if (item.Value.Split(',')[0].Equals(isede))
+                            if (item.Value.Split(',')[0].Equals(selectedLeaveType))
                             {
                                 item.Selected = true;
                                 break;
