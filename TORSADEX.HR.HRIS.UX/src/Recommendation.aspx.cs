@@ -955,7 +955,7 @@ namespace TORSADEX.HR.HRIS.UX
         void GetCalenderCourses()
         {
             IBLRecommendation _blRcom = (IBLRecommendation)TORSADEX.HR.HRIS.TND.BUSINESSLOGIC.TndBLFactory.GetRecommendation();
-            Envelope _envBOM = new Envelope();
+            Envelope _env = new Envelope();
 
             DataSet _dsCal = (DataSet)_blRcom.GetAllCoursesHaveCalender().GetMaster();
             lstCourses.DataSource = _dsCal.Tables[0];
@@ -1077,9 +1077,9 @@ namespace TORSADEX.HR.HRIS.UX
         void PopulateFunctionalTeamMember()
         {
             IBLEmployee _blEmp = (IBLEmployee)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
-            Envelope _enveLoper = new Envelope();
-            _enveLoper.SetMaster(CommonMethods.UserContext.EmployeeID);
-            DataSet _dsEmployeeList = (DataSet)_blEmp.GetSelectFunctionalToTeam(_enveLoper).GetMaster();
+            Envelope _env = new Envelope();
+            _env.SetMaster(CommonMethods.UserContext.EmployeeID);
+            DataSet _dsEmployeeList = (DataSet)_blEmp.GetSelectFunctionalToTeam(_env).GetMaster();
 
             DataSet _dsBoss = (DataSet)_blEmp.GetTeamBoss(CommonMethods.UserContext.EmployeeID).GetMaster(); // get team boss record
             if (_dsBoss.Tables[0].Rows.Count > 0)
@@ -1105,9 +1105,9 @@ namespace TORSADEX.HR.HRIS.UX
         void PopulateAdministrativeTeamMember()
         {
             IBLEmployee _blEmp = (IBLEmployee)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
-            Envelope _enveLoper = new Envelope();
-            _enveLoper.SetMaster(CommonMethods.UserContext.EmployeeID);
-            DataSet _dsEmployeeList = (DataSet)_blEmp.GetSelectAdminstrativeToTeam(_enveLoper).GetMaster();
+            Envelope _env = new Envelope();
+            _env.SetMaster(CommonMethods.UserContext.EmployeeID);
+            DataSet _dsEmployeeList = (DataSet)_blEmp.GetSelectAdminstrativeToTeam(_env).GetMaster();
 
             DataSet _dsBoss = (DataSet)_blEmp.GetTeamBoss(CommonMethods.UserContext.EmployeeID).GetMaster(); // get team boss record
 
@@ -1185,7 +1185,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             int _intStatus = 0;
             IBLRecommendation _blRecom = (IBLRecommendation)TORSADEX.HR.HRIS.TND.BUSINESSLOGIC.TndBLFactory.GetRecommendation();
-            Envelope _enveLoper = new Envelope();
+            Envelope _env = new Envelope();
             List<Object> _lst = new List<object>();
 
             RecommendationSchema _recomScheMaster = new RecommendationSchema();
@@ -1255,11 +1255,11 @@ namespace TORSADEX.HR.HRIS.UX
             _lst.Add(_recomHistorySche);
             #endregion
 
-            _enveLoper.SetMaster(_recomScheMaster);
-            _enveLoper.SetDetail(_lst);
+            _env.SetMaster(_recomScheMaster);
+            _env.SetDetail(_lst);
 
             //execute new record in database
-            _intStatus = _blRecom.Insert(_enveLoper);
+            _intStatus = _blRecom.Insert(_env);
 
             if (_intStatus == 1)//if saved into database
             {
@@ -1282,7 +1282,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             int _intStatus = 0;
             IBLRecommendation _blRecom = (IBLRecommendation)TORSADEX.HR.HRIS.TND.BUSINESSLOGIC.TndBLFactory.GetRecommendation();
-            Envelope _enveLoper = new Envelope();
+            Envelope _env = new Envelope();
             List<Object> _lst = new List<object>();
 
             RecommendationSchema _recomScheMaster = new RecommendationSchema();
@@ -1354,11 +1354,11 @@ namespace TORSADEX.HR.HRIS.UX
 
             _recomScheMaster.RecommendationID = Convert.ToInt32(this.hRecommdationId.Value);
 
-            _enveLoper.SetMaster(_recomScheMaster);
-            _enveLoper.SetDetail(_lst);
+            _env.SetMaster(_recomScheMaster);
+            _env.SetDetail(_lst);
 
             //execute modify record in database
-            _intStatus = _blRecom.Edit(_enveLoper);
+            _intStatus = _blRecom.Edit(_env);
 
             if (_intStatus == 1) //if records modified successfully
             {
@@ -1376,7 +1376,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             int _intStatus = 0;
             IBLRecommendation _blRecom = (IBLRecommendation)TORSADEX.HR.HRIS.TND.BUSINESSLOGIC.TndBLFactory.GetRecommendation();
-            Envelope _enveLoper = new Envelope();
+            Envelope _env = new Envelope();
             List<Object> _lst = new List<object>();
 
             RecommendationSchema _recomScheMaster = new RecommendationSchema();
@@ -1394,11 +1394,11 @@ namespace TORSADEX.HR.HRIS.UX
             _lst.Add(_recomHistorySche);
             #endregion
 
-            _enveLoper.SetMaster(_recomScheMaster);
-            _enveLoper.SetDetail(_lst);
+            _env.SetMaster(_recomScheMaster);
+            _env.SetDetail(_lst);
 
             //execute modify record in database
-            _intStatus = _blRecom.SubmitRecommendation(_enveLoper);
+            _intStatus = _blRecom.SubmitRecommendation(_env);
 
             if (_intStatus == 1) //if records updated successfully
             {
@@ -1678,28 +1678,28 @@ namespace TORSADEX.HR.HRIS.UX
 
             int itemIndex = 0; int itemIndex1 = 0;
 
-            RadListBoxItem _itemRab;
+            RadListBoxItem _listItem;
             foreach (RadListBoxItem _item in _selectedRlbiCol)
             {
-                _itemRab = _item;
-                _selectedItems[itemIndex] = _itemRab; // Store item in temp local variable array
+                _listItem = _item;
+                _selectedItems[itemIndex] = _listItem; // Store item in temp local variable array
                 itemIndex++;
             }
 
             foreach (RadListBoxItem _item in _rlbiCol)
             {
-                _itemRab = _item;
-                _items[itemIndex1] = _itemRab; // Store item in temp local variable array
+                _listItem = _item;
+                _items[itemIndex1] = _listItem; // Store item in temp local variable array
                 itemIndex1++;
             }
 
             foreach (RadListBoxItem _item in _items)
             {
-                _itemRab = _item;
+                _listItem = _item;
                 foreach (RadListBoxItem _item1 in _selectedItems)
                 {
-                    if (_itemRab.Value == _item1.Value)
-                        lstEmployee.Items.Remove(_itemRab);
+                    if (_listItem.Value == _item1.Value)
+                        lstEmployee.Items.Remove(_listItem);
                 }
             }
         }
@@ -1717,28 +1717,28 @@ namespace TORSADEX.HR.HRIS.UX
 
             int itemIndex = 0; int itemIndex1 = 0;
 
-            RadListBoxItem _itemRab;
+            RadListBoxItem _listItem;
             foreach (RadListBoxItem _item in _selectedRlbiCol)
             {
-                _itemRab = _item;
-                _selectedItems[itemIndex] = _itemRab; // Store item in temp local variable array
+                _listItem = _item;
+                _selectedItems[itemIndex] = _listItem; // Store item in temp local variable array
                 itemIndex++;
             }
 
             foreach (RadListBoxItem _item in _rlbiCol)
             {
-                _itemRab = _item;
-                _items[itemIndex1] = _itemRab; // Store item in temp local variable array
+                _listItem = _item;
+                _items[itemIndex1] = _listItem; // Store item in temp local variable array
                 itemIndex1++;
             }
 
             foreach (RadListBoxItem _item in _items)
             {
-                _itemRab = _item;
+                _listItem = _item;
                 foreach (RadListBoxItem _item1 in _selectedItems)
                 {
-                    if (_itemRab.Value == _item1.Value)
-                        lstCourses.Items.Remove(_itemRab);
+                    if (_listItem.Value == _item1.Value)
+                        lstCourses.Items.Remove(_listItem);
                 }
             }
         }
