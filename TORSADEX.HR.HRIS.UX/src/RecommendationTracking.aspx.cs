@@ -275,8 +275,8 @@ namespace TORSADEX.HR.HRIS.UX
                 RefreshUrl();
                 // When the GriFilter setting is "0", the grid's filter row is collapsed. Any other
                 // value, including a missing setting, shows the filter menu.
-                string _cerorId = System.Configuration.ConfigurationManager.AppSettings["GriFilter"];
-                if (_cerorId == "0")
+                string _gridFilter = System.Configuration.ConfigurationManager.AppSettings["GriFilter"];
+                if (_gridFilter == "0")
                 {
                     RadGrid1.MasterTableView.IsFilterItemExpanded = false;
                 }
