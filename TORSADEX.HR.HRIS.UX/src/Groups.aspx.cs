@@ -593,7 +593,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void BindData()
         {
             IBLOperations _blgrouptypes = REIMBURSEMENTBLFactory.GetGroupTypes();
-            IEnvelope _predictiondata = new Envelope();
+            IEnvelope _envelope = new Envelope();
 
             DataSet ds = (DataSet)_blgrouptypes.GetAll(RecordStatus.All).GetMaster();
             ReimBursementTypeSchema _ReimBursementTypeSchema = new ReimBursementTypeSchema();
@@ -660,12 +660,12 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLGROUPTYPES _blgrouptypes = (IBLGROUPTYPES)REIMBURSEMENTBLFactory.GetGroupTypes();
             ReimBursementTypeSchema _ReimBursementTypeSchema = new ReimBursementTypeSchema();
-            IEnvelope _predictiondata = new Envelope();
+            IEnvelope _envelope = new Envelope();
 
             // Cell 2 of the selected grid row is taken to hold the group id. Reordering grid
             // columns would change which value gets deleted or edited.
             _ReimBursementTypeSchema.GroupId = RadGrid1.SelectedItems[0].Cells[2].Text;            
-            _predictiondata.SetMaster(_ReimBursementTypeSchema);
+            _envelope.SetMaster(_ReimBursementTypeSchema);
 
             //Delete the Selected Retype
             int _retval = 0;
@@ -675,8 +675,8 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 try
                 {
-                    _retval = _blgrouptypes.Remove(_predictiondata);
-                    _retval = _blgrouptypes.DeleteReimGroupPayroll(_predictiondata);
+                    _retval = _blgrouptypes.Remove(_envelope);
+                    _retval = _blgrouptypes.DeleteReimGroupPayroll(_envelope);
                     _retval = 1;
                     ts.Complete();
                     ts.Dispose();
@@ -717,7 +717,7 @@ namespace TORSADEX.HR.HRIS.UX
             IBLGROUPTYPES _blgrouptypes = (IBLGROUPTYPES)REIMBURSEMENTBLFactory.GetGroupTypes();
             ReimBursementTypeSchema _ReimBursementTypeSchema = new ReimBursementTypeSchema();
             HRMSSynlogSchema _HRMSSynlogSchema = new HRMSSynlogSchema();
-            IEnvelope _predictiondata = new Envelope();
+            IEnvelope _envelope = new Envelope();
             int _retval = 0;
             
                 if (RadTabStrip1.SelectedIndex == 0)
@@ -800,7 +800,7 @@ namespace TORSADEX.HR.HRIS.UX
                                 _ReimBursementTypeSchema.Balance = "0";
 
                             
-                            _predictiondata.SetMaster(_ReimBursementTypeSchema);
+                            _envelope.SetMaster(_ReimBursementTypeSchema);
                             // Edit and UpdateReimGroupPayroll share one TransactionScope. If
                             // either one throws, Complete is never reached and both roll back. The
                             // error is shown, but the method does not rethrow.
@@ -808,8 +808,8 @@ namespace TORSADEX.HR.HRIS.UX
                             {
                                 try
                                 {
-                                    _retval = _blgrouptypes.Edit(_predictiondata);
-                                    _retval = _blgrouptypes.UpdateReimGroupPayroll(_predictiondata);
+                                    _retval = _blgrouptypes.Edit(_envelope);
+                                    _retval = _blgrouptypes.UpdateReimGroupPayroll(_envelope);
                                     // _retval is forced to 1 after both calls succeed, so the
                                     // return values of the two calls are not what decides the
                                     // rebind. Only reaching this line does.
@@ -907,15 +907,15 @@ namespace TORSADEX.HR.HRIS.UX
                         else
                             _ReimBursementTypeSchema.Balance = "0";
 
-                        _predictiondata.SetMaster(_ReimBursementTypeSchema);
+                        _envelope.SetMaster(_ReimBursementTypeSchema);
                         using (TransactionScope ts = new TransactionScope())
                         {
                             try
                             {
                                 // Insert and InsertReimGroupPayroll commit together or not at all.
                                 // This is the same pattern as the edit path.
-                                _retval = _blgrouptypes.Insert(_predictiondata);
-                                _retval = _blgrouptypes.InsertReimGroupPayroll(_predictiondata);
+                                _retval = _blgrouptypes.Insert(_envelope);
+                                _retval = _blgrouptypes.InsertReimGroupPayroll(_envelope);
                                 _retval = 1;
                                 ts.Complete();
                                 ts.Dispose();
@@ -1026,7 +1026,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void GetTitle()
         {
             IBLOperations _blsubcontracttitle = REIMBURSEMENTBLFactory.GetTypesOfSetup();
-            IEnvelope _predictiondata = new Envelope();
+            IEnvelope _envelope = new Envelope();
             DataSet ds = (DataSet)_blsubcontracttitle.GetAll(RecordStatus.All).GetMaster();
             // The DropDownSortingOrder setting selects the display format and sort. Values 1 and 2
             // show "(code) title" and 3 and 4 show "title (code)". Values 1 and 4 sort by code and
@@ -1055,7 +1055,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void GetPayment()
         {
             IBLGROUPTYPES _blgroupPrefix = (IBLGROUPTYPES)REIMBURSEMENTBLFactory.GetGroupTypes();
-            IEnvelope _predictiondata = new Envelope();
+            IEnvelope _envelope = new Envelope();
             DataSet ds = (DataSet)_blgroupPrefix.GetPayment(RecordStatus.All).GetMaster();
             if (_ddlSortOrder == "1" || _ddlSortOrder == "2")
                 ds.Tables[0].Columns.Add("Desc", typeof(string), "'('+PAY_CODE+')' + ' ' + PAY_DESCRIPTION");
