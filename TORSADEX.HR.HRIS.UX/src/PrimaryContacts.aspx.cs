@@ -156,42 +156,42 @@ namespace TORSADEX.HR.HRIS.UX
 
                 DataRow _drCurrEmp = _dsCurrEmp.Tables[0].Rows[0];
 
-                DataSet pnreventsOld = _dsCurrEmp.Clone();
-                DataRow drpnreventsOld = pnreventsOld.Tables[0].NewRow();
+                DataSet dsBefore = _dsCurrEmp.Clone();
+                DataRow drBefore = dsBefore.Tables[0].NewRow();
 
-                drpnreventsOld["EMPLOYEE_PERMANENT_ADDRESS"] = _drCurrEmp["EMPLOYEE_PERMANENT_ADDRESS"].ToString().Replace(",", " ");
-                drpnreventsOld["CTY_ID"] = _drCurrEmp["CTY_ID"].ToString().Replace(",", " ");
-                drpnreventsOld["CON_ID"] = _drCurrEmp["CON_ID"].ToString().Replace(",", " ");
-                drpnreventsOld["CITY_TITLE"] = _drCurrEmp["CITY_TITLE"].ToString().Replace(",", " ");
-                drpnreventsOld["COUNTRY_TITLE"] = _drCurrEmp["COUNTRY_TITLE"].ToString().Replace(",", " ");
-                drpnreventsOld["EMPLOYEE_PRIMARY_PHONE"] = _drCurrEmp["EMPLOYEE_PRIMARY_PHONE"].ToString().Replace(",", " ");
-                drpnreventsOld["EMPLOYEE_SECONDARY_PHONE"] = _drCurrEmp["EMPLOYEE_SECONDARY_PHONE"].ToString().Replace(",", " ");
-                drpnreventsOld["EMPLOYEE_CELL"] = _drCurrEmp["EMPLOYEE_CELL"].ToString().Replace(",", " ");
-                drpnreventsOld["EMPLOYEE_FAX"] = _drCurrEmp["EMPLOYEE_FAX"].ToString().Replace(",", " ");
-                drpnreventsOld["EMPLOYEE_EMAIL"] = _drCurrEmp["EMPLOYEE_EMAIL"].ToString().Replace(",", " ");
-                drpnreventsOld["emp_PRICON_Name"] = _drCurrEmp["emp_PRICON_Name"].ToString().Replace(",", " ");
-                drpnreventsOld["emp_PRICON_Relation"] = _drCurrEmp["emp_PRICON_Relation"].ToString().Replace(",", " ");
-                pnreventsOld.Tables[0].Rows.Add(drpnreventsOld);
+                drBefore["EMPLOYEE_PERMANENT_ADDRESS"] = _drCurrEmp["EMPLOYEE_PERMANENT_ADDRESS"].ToString().Replace(",", " ");
+                drBefore["CTY_ID"] = _drCurrEmp["CTY_ID"].ToString().Replace(",", " ");
+                drBefore["CON_ID"] = _drCurrEmp["CON_ID"].ToString().Replace(",", " ");
+                drBefore["CITY_TITLE"] = _drCurrEmp["CITY_TITLE"].ToString().Replace(",", " ");
+                drBefore["COUNTRY_TITLE"] = _drCurrEmp["COUNTRY_TITLE"].ToString().Replace(",", " ");
+                drBefore["EMPLOYEE_PRIMARY_PHONE"] = _drCurrEmp["EMPLOYEE_PRIMARY_PHONE"].ToString().Replace(",", " ");
+                drBefore["EMPLOYEE_SECONDARY_PHONE"] = _drCurrEmp["EMPLOYEE_SECONDARY_PHONE"].ToString().Replace(",", " ");
+                drBefore["EMPLOYEE_CELL"] = _drCurrEmp["EMPLOYEE_CELL"].ToString().Replace(",", " ");
+                drBefore["EMPLOYEE_FAX"] = _drCurrEmp["EMPLOYEE_FAX"].ToString().Replace(",", " ");
+                drBefore["EMPLOYEE_EMAIL"] = _drCurrEmp["EMPLOYEE_EMAIL"].ToString().Replace(",", " ");
+                drBefore["emp_PRICON_Name"] = _drCurrEmp["emp_PRICON_Name"].ToString().Replace(",", " ");
+                drBefore["emp_PRICON_Relation"] = _drCurrEmp["emp_PRICON_Relation"].ToString().Replace(",", " ");
+                dsBefore.Tables[0].Rows.Add(drBefore);
 
-                DataSet pnreventsNew = _dsCurrEmp.Clone();
-                DataRow drprnnewvents = pnreventsNew.Tables[0].NewRow();
+                DataSet dsAfter = _dsCurrEmp.Clone();
+                DataRow drAfter = dsAfter.Tables[0].NewRow();
 
-                drprnnewvents["EMPLOYEE_PERMANENT_ADDRESS"] = txtAress.Text.Replace(",", " ");
-                drprnnewvents["CTY_ID"] = ddlCity1.SelectedValue;
-                drprnnewvents["CON_ID"] = ddlCountry1.SelectedValue;
-                drprnnewvents["CITY_TITLE"] = ddlCity1.SelectedItem.Text;
-                drprnnewvents["COUNTRY_TITLE"] = ddlCountry1.SelectedItem.Text;
-                drprnnewvents["EMPLOYEE_PRIMARY_PHONE"] = txtPhone1.Text.Replace(",", " ");
-                drprnnewvents["EMPLOYEE_SECONDARY_PHONE"] = txtPhone2.Text.Replace(",", " ");
-                drprnnewvents["EMPLOYEE_CELL"] = txtCellNo.Text.Replace(",", " ");
-                drprnnewvents["EMPLOYEE_FAX"] = txtFaxNo.Text.Replace(",", " ");
-                drprnnewvents["EMPLOYEE_EMAIL"] = txtEmail.Text.Replace(",", " ");
-                drprnnewvents["emp_PRICON_Name"] = txtemp_PRICON_Name.Text;
-                drprnnewvents["emp_PRICON_Relation"] = txtemp_PRICON_Relation.Text;
+                drAfter["EMPLOYEE_PERMANENT_ADDRESS"] = txtAress.Text.Replace(",", " ");
+                drAfter["CTY_ID"] = ddlCity1.SelectedValue;
+                drAfter["CON_ID"] = ddlCountry1.SelectedValue;
+                drAfter["CITY_TITLE"] = ddlCity1.SelectedItem.Text;
+                drAfter["COUNTRY_TITLE"] = ddlCountry1.SelectedItem.Text;
+                drAfter["EMPLOYEE_PRIMARY_PHONE"] = txtPhone1.Text.Replace(",", " ");
+                drAfter["EMPLOYEE_SECONDARY_PHONE"] = txtPhone2.Text.Replace(",", " ");
+                drAfter["EMPLOYEE_CELL"] = txtCellNo.Text.Replace(",", " ");
+                drAfter["EMPLOYEE_FAX"] = txtFaxNo.Text.Replace(",", " ");
+                drAfter["EMPLOYEE_EMAIL"] = txtEmail.Text.Replace(",", " ");
+                drAfter["emp_PRICON_Name"] = txtemp_PRICON_Name.Text;
+                drAfter["emp_PRICON_Relation"] = txtemp_PRICON_Relation.Text;
 
-                pnreventsNew.Tables[0].Rows.Add(drprnnewvents);
+                dsAfter.Tables[0].Rows.Add(drAfter);
 
-                string _csvdata = CommaSeparetedText.CSV(pnreventsOld, pnreventsNew);
+                string _csvdata = CommaSeparetedText.CSV(dsBefore, dsAfter);
                 #endregion
 
                 _objPendingEmpSchema.PresentAddress = txtAress.Text.Replace(",", " ");
@@ -237,7 +237,7 @@ namespace TORSADEX.HR.HRIS.UX
                 //Sending Email Notification to Employee
                 if (!string.IsNullOrEmpty(CommonMethods.UserContext.EmployeeEmail))
                 {
-                    _emailBody = EmailBody.MailBody("EmpPrimaryContact", _dsempInfo, pnreventsNew);
+                    _emailBody = EmailBody.MailBody("EmpPrimaryContact", _dsempInfo, dsAfter);
                     _subject = "Status of change request ";
                     _objAdminMailQueueSchema.MailQueueStatus = "Pending";
                     _objAdminMailQueueSchema.MailQueueRecipent = CommonMethods.UserContext.EmployeeEmail;
@@ -251,7 +251,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 //Sending Email Notification to HR Admin
                 string _admin = System.Configuration.ConfigurationManager.AppSettings["AdminEMail"];
-                _emailBody = EmailBody.MailBody("EmpPrimaryContact", _dsempInfo, pnreventsNew);
+                _emailBody = EmailBody.MailBody("EmpPrimaryContact", _dsempInfo, dsAfter);
                 _subject = "Status of change request ";
                 _objAdminMailQueueSchemaHR.MailQueueStatus = "Pending";
                 _objAdminMailQueueSchemaHR.MailQueueRecipent = _admin;
