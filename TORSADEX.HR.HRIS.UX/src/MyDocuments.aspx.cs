@@ -396,22 +396,22 @@ namespace TORSADEX.HR.HRIS.UX
 
                     IBLEmployee employee = SetupBLFactory.GetEmployee();
                     IEnvelope env = new Envelope();
-                    EmployeeDocumentsSchema ote = new EmployeeDocumentsSchema();
+                    EmployeeDocumentsSchema eds = new EmployeeDocumentsSchema();
                     string empId = GetContextEmployeeId();
                     if (!string.IsNullOrEmpty(empId))
                     {
 
-                        ote.EmployeeID = empId;
-                        ote.DocumentsID = sDocId;
-                        ote.DocumentsName = fuDoc.FileName;
-                        ote.DocumentsType = sDocType;
-                        ote.DocumentsExt = sDocExtension;
-                        ote.DocumentsDescription = txtDescription.Text;
-                        ote.DocumentsCategory = "Personnel";
-                        ote.DocumentsGridCategory = "0";
-                        if (rbNone.Checked) ote.DocViewRights = 0; else if (rbEmployee.Checked) ote.DocViewRights = 1; else if (rbAdmin.Checked) ote.DocViewRights = 2; else if (rbBoth.Checked) ote.DocViewRights = 3;
+                        eds.EmployeeID = empId;
+                        eds.DocumentsID = sDocId;
+                        eds.DocumentsName = fuDoc.FileName;
+                        eds.DocumentsType = sDocType;
+                        eds.DocumentsExt = sDocExtension;
+                        eds.DocumentsDescription = txtDescription.Text;
+                        eds.DocumentsCategory = "Personnel";
+                        eds.DocumentsGridCategory = "0";
+                        if (rbNone.Checked) eds.DocViewRights = 0; else if (rbEmployee.Checked) eds.DocViewRights = 1; else if (rbAdmin.Checked) eds.DocViewRights = 2; else if (rbBoth.Checked) eds.DocViewRights = 3;
 
-                        env.SetMaster(ote);
+                        env.SetMaster(eds);
                         iResult = employee.InsertEmpDocuments(env);
                         if (iResult == 1)
                         {
