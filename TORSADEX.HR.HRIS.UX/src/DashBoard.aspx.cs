@@ -750,7 +750,7 @@ namespace TORSADEX.HR.HRIS.UX
             DataSet ds = BL.GetAll();
             string empid = "";
             int j = 0;
-            DataSet dsx = new DataSet();
+            DataSet dsBoss = new DataSet();
             var dt = new List<DataTable>();
             DataTable _dtSession = GetDTAloanSession();
             DataTable dtReq = GetDTRequest();
@@ -773,10 +773,10 @@ namespace TORSADEX.HR.HRIS.UX
                 else
                 {
 
-                    dsx = CommonMethods.GetImmediateBossByEmpID(dr["CREATOR_EMP_ID"].ToString());
+                    dsBoss = CommonMethods.GetImmediateBossByEmpID(dr["CREATOR_EMP_ID"].ToString());
                     // Unlike TelleNexForms, this does not check for an empty boss result, so a
                     // creator with no boss throws.
-                    if (dsx.Tables[0].Rows[0]["EMP_ID"].ToString() == (UserContext.EmployeeID))
+                    if (dsBoss.Tables[0].Rows[0]["EMP_ID"].ToString() == (UserContext.EmployeeID))
                     {
                         dtReq.ImportRow(dr);
                         dtReq.Rows[j]["S_NO"] = j++;
@@ -809,7 +809,7 @@ namespace TORSADEX.HR.HRIS.UX
             DataSet ds = objBasic.GetAll(table);
             string empid = "";
             int j = 0;
-            DataSet dsx = new DataSet();
+            DataSet dsBoss = new DataSet();
             var dt = new List<DataTable>();
             DataTable _dtSession = GetDTAloanSession();
             DataTable dtReq = GetDTRequest();
@@ -841,10 +841,10 @@ namespace TORSADEX.HR.HRIS.UX
                 else
                 {
 
-                    dsx = CommonMethods.GetImmediateBossByEmpID(dr["CREATOR_EMP_ID"].ToString());
-                    if (dsx.Tables[0].Rows.Count > 0)
+                    dsBoss = CommonMethods.GetImmediateBossByEmpID(dr["CREATOR_EMP_ID"].ToString());
+                    if (dsBoss.Tables[0].Rows.Count > 0)
                     {
-                        if (dsx.Tables[0].Rows[0]["EMP_ID"].ToString() == (UserContext.EmployeeID))
+                        if (dsBoss.Tables[0].Rows[0]["EMP_ID"].ToString() == (UserContext.EmployeeID))
                         {
                             dtReq.ImportRow(dr);
                             dtReq.Rows[dtReq.Rows.Count - 1]["S_NO"] = ReqCount++;
@@ -1418,8 +1418,8 @@ namespace TORSADEX.HR.HRIS.UX
                                                                     : null;
                                                                 if (dRow != null)
                                                                 {
-                                                                    string Checkee = (dRow["USER_ID"]).ToString();
-                                                                    if (UserContext.UserID.ToLower() == Checkee.ToLower())
+                                                                    string actorUserId = (dRow["USER_ID"]).ToString();
+                                                                    if (UserContext.UserID.ToLower() == actorUserId.ToLower())
                                                                     {
                                                                         count++;
                                                                         prefixCounter++;
@@ -1447,7 +1447,7 @@ namespace TORSADEX.HR.HRIS.UX
                                                         : null;
                                                     if (dRow != null)
                                                     {
-                                                        string Checkee = dRow["USER_ID"].ToString();
+                                                        string actorUserId = dRow["USER_ID"].ToString();
                                                         if (dRow["EMP_ID"].ToString() == UserContext.EmployeeID)
                                                         {
                                                             count++;
@@ -1478,8 +1478,8 @@ namespace TORSADEX.HR.HRIS.UX
                                                         : null;
                                                     if (dRow != null)
                                                     {
-                                                        string Checkee = dRow["USER_ID"].ToString();
-                                                        if (UserContext.UserID.ToLower().Trim() == Checkee.ToLower().Trim())
+                                                        string actorUserId = dRow["USER_ID"].ToString();
+                                                        if (UserContext.UserID.ToLower().Trim() == actorUserId.ToLower().Trim())
                                                         {
                                                             count++;
                                                             prefixCounter++;
@@ -1510,8 +1510,8 @@ namespace TORSADEX.HR.HRIS.UX
                                                         : null;
                                                     if (dRow != null)
                                                     {
-                                                        string Checkee = (dRow["USER_ID"]).ToString();
-                                                        if (UserContext.UserID.ToLower() == Checkee.ToLower())
+                                                        string actorUserId = (dRow["USER_ID"]).ToString();
+                                                        if (UserContext.UserID.ToLower() == actorUserId.ToLower())
                                                         {
                                                             count++;
                                                             prefixCounter++;
@@ -1537,8 +1537,8 @@ namespace TORSADEX.HR.HRIS.UX
                                                     : null;
                                                 if (dRow != null)
                                                 {
-                                                    string Checkee = dRow["USER_ID"].ToString();
-                                                    if (UserContext.UserID.ToLower() == Checkee.ToLower())
+                                                    string actorUserId = dRow["USER_ID"].ToString();
+                                                    if (UserContext.UserID.ToLower() == actorUserId.ToLower())
                                                     {
                                                         count++;
                                                         prefixCounter++;
@@ -1560,8 +1560,8 @@ namespace TORSADEX.HR.HRIS.UX
                                                     : null;
                                                 if (dRow != null)
                                                 {
-                                                    string Checkee = dRow["USER_ID"].ToString();
-                                                    if (UserContext.UserID.ToLower() == Checkee.ToLower())
+                                                    string actorUserId = dRow["USER_ID"].ToString();
+                                                    if (UserContext.UserID.ToLower() == actorUserId.ToLower())
                                                     {
                                                         count++;
                                                         prefixCounter++;
@@ -1592,8 +1592,8 @@ namespace TORSADEX.HR.HRIS.UX
                                                     : null;
                                                 if (dRow != null)
                                                 {
-                                                    string Checkee = (dRow["USER_ID"]).ToString();
-                                                    if (UserContext.UserID.ToLower() == Checkee.ToLower())
+                                                    string actorUserId = (dRow["USER_ID"]).ToString();
+                                                    if (UserContext.UserID.ToLower() == actorUserId.ToLower())
                                                     {
                                                         count++;
                                                         prefixCounter++;
@@ -1758,7 +1758,7 @@ namespace TORSADEX.HR.HRIS.UX
             DataColumn requestStatus = new DataColumn("REQ_STATUS");
             DataColumn empid = new DataColumn("EMP_ID");
             DataColumn empcode = new DataColumn("EMP_CODE");
-            DataColumn laster = new DataColumn("LASTACTIONBY");
+            DataColumn lastActionBy = new DataColumn("LASTACTIONBY");
             DataColumn action = new DataColumn("ACTIONREQURIED");
 
             dt.Columns.Add(reqid);
@@ -1768,7 +1768,7 @@ namespace TORSADEX.HR.HRIS.UX
             dt.Columns.Add(requestStatus);
             dt.Columns.Add(empid);
             dt.Columns.Add(empcode);
-            dt.Columns.Add(laster);
+            dt.Columns.Add(lastActionBy);
             dt.Columns.Add(action);
 
             _dsSubmitEmp.Tables.Add(dt);
