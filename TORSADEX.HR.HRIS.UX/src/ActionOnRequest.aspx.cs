@@ -1251,9 +1251,9 @@ namespace TORSADEX.HR.HRIS.UX
         {
             this.ctrlTable.Controls.Clear();
             int halfNoOfCount;
-            int eqAndRemalMOD = 0;
+            int hasOddFieldCount = 0;
             int alignCount = 0;
-            int goThrogh = 0;
+            int fieldIndex = 0;
             int maxCount = 0;
             int rowCount = 0;
             string cellName = string.Empty;
@@ -1267,12 +1267,12 @@ namespace TORSADEX.HR.HRIS.UX
 
                 if (halfNoOfCount == 1)
                 {
-                    eqAndRemalMOD = 1;
+                    hasOddFieldCount = 1;
                     maxCount = 1;
                 }
                 else
                 {
-                    eqAndRemalMOD = 0;
+                    hasOddFieldCount = 0;
                     maxCount = 2;
                 }
 
@@ -1280,7 +1280,7 @@ namespace TORSADEX.HR.HRIS.UX
                 if (halfNoOfCount % 2 != 0)
                 {
                     halfNoOfCount = (halfNoOfCount / 2) + 1;
-                    eqAndRemalMOD = 1;
+                    hasOddFieldCount = 1;
                 }
                 else
                     halfNoOfCount = halfNoOfCount / 2;
@@ -1299,176 +1299,176 @@ namespace TORSADEX.HR.HRIS.UX
                     TableCell tc;
                     for (alignCount = 1; alignCount <= maxCount; alignCount++)
                     {
-                        if (ds.Tables[0].Rows[goThrogh]["FELMNT_ID"].ToString() != "7")
+                        if (ds.Tables[0].Rows[fieldIndex]["FELMNT_ID"].ToString() != "7")
                         {
-                            cellName = CommonMethods.RemoveSpecialCharacters(ds.Tables[0].Rows[goThrogh]["FLD_CAPTION"].ToString());
+                            cellName = CommonMethods.RemoveSpecialCharacters(ds.Tables[0].Rows[fieldIndex]["FLD_CAPTION"].ToString());
                             cellName = "FLD_" + cellName.Replace(" ", "_");
                         }
                         //Create cell controls in column no 1
-                        if (ds.Tables[0].Rows[goThrogh]["FELMNT_ID"].ToString() == "1")
+                        if (ds.Tables[0].Rows[fieldIndex]["FELMNT_ID"].ToString() == "1")
                         {
                             tc = new TableCell();
-                            this.CreateCaptionLabel(tr, tc, ds.Tables[0].Rows[goThrogh]["FLD_CAPTION"].ToString());
+                            this.CreateCaptionLabel(tr, tc, ds.Tables[0].Rows[fieldIndex]["FLD_CAPTION"].ToString());
 
                             tc = new TableCell();
-                            this.CreateValueLabel(tr, tc, ds.Tables[0].Rows[goThrogh][cellName].ToString());
+                            this.CreateValueLabel(tr, tc, ds.Tables[0].Rows[fieldIndex][cellName].ToString());
                         }
 
                         //Create cell controls in column no 2
-                        if (ds.Tables[0].Rows[goThrogh]["FELMNT_ID"].ToString() == "2")
+                        if (ds.Tables[0].Rows[fieldIndex]["FELMNT_ID"].ToString() == "2")
                         {
                             tc = new TableCell();
-                            this.CreateCaptionLabel(tr, tc, ds.Tables[0].Rows[goThrogh]["FLD_CAPTION"].ToString());
+                            this.CreateCaptionLabel(tr, tc, ds.Tables[0].Rows[fieldIndex]["FLD_CAPTION"].ToString());
 
                             tc = new TableCell();
-                            this.CreateValueLabel(tr, tc, ds.Tables[0].Rows[goThrogh][cellName].ToString());
+                            this.CreateValueLabel(tr, tc, ds.Tables[0].Rows[fieldIndex][cellName].ToString());
                         }
 
 
                         //Create cell control in List box
-                        if (ds.Tables[0].Rows[goThrogh]["FELMNT_ID"].ToString() == "3")
+                        if (ds.Tables[0].Rows[fieldIndex]["FELMNT_ID"].ToString() == "3")
                         {
                             tc = new TableCell();
-                            this.CreateCaptionLabel(tr, tc, ds.Tables[0].Rows[goThrogh]["FLD_CAPTION"].ToString());
+                            this.CreateCaptionLabel(tr, tc, ds.Tables[0].Rows[fieldIndex]["FLD_CAPTION"].ToString());
 
                             tc = new TableCell();
                             IBLCreateTemplateRequest _bloanguarentor = WFBLFactory.GetCreateTemplateRequest();
-                            DataSet dsguarentor = (DataSet)_bl.GetDropdownCaption(ds.Tables[0].Rows[goThrogh]["FLD_ID"].ToString(), ds.Tables[0].Rows[goThrogh][cellName].ToString(), ds.Tables[0].Rows[goThrogh]["TMP_ID"].ToString()).GetMaster();
+                            DataSet dsguarentor = (DataSet)_bl.GetDropdownCaption(ds.Tables[0].Rows[fieldIndex]["FLD_ID"].ToString(), ds.Tables[0].Rows[fieldIndex][cellName].ToString(), ds.Tables[0].Rows[fieldIndex]["TMP_ID"].ToString()).GetMaster();
                             if (dsguarentor.Tables[0].Rows.Count > 0)
                                 this.CreateValueLabel(tr, tc, dsguarentor.Tables[0].Rows[0]["FLDVAL_CAPTION"].ToString());
                             else
-                                this.CreateValueLabel(tr, tc, ds.Tables[0].Rows[goThrogh][cellName].ToString());
+                                this.CreateValueLabel(tr, tc, ds.Tables[0].Rows[fieldIndex][cellName].ToString());
                         }
 
-                        if (ds.Tables[0].Rows[goThrogh]["FELMNT_ID"].ToString() == "4")
+                        if (ds.Tables[0].Rows[fieldIndex]["FELMNT_ID"].ToString() == "4")
                         {
                             tc = new TableCell();
-                            this.CreateCaptionLabel(tr, tc, ds.Tables[0].Rows[goThrogh]["FLD_CAPTION"].ToString());
+                            this.CreateCaptionLabel(tr, tc, ds.Tables[0].Rows[fieldIndex]["FLD_CAPTION"].ToString());
 
                             tc = new TableCell();
                             IBLCreateTemplateRequest _bloanguarentor = WFBLFactory.GetCreateTemplateRequest();
-                            DataSet dsguarentor = (DataSet)_bl.GetDropdownCaption(ds.Tables[0].Rows[goThrogh]["FLD_ID"].ToString(), ds.Tables[0].Rows[goThrogh][cellName].ToString(), ds.Tables[0].Rows[goThrogh]["TMP_ID"].ToString()).GetMaster();
+                            DataSet dsguarentor = (DataSet)_bl.GetDropdownCaption(ds.Tables[0].Rows[fieldIndex]["FLD_ID"].ToString(), ds.Tables[0].Rows[fieldIndex][cellName].ToString(), ds.Tables[0].Rows[fieldIndex]["TMP_ID"].ToString()).GetMaster();
                             if (dsguarentor.Tables[0].Rows.Count > 0)
                                 this.CreateValueLabel(tr, tc, dsguarentor.Tables[0].Rows[0]["FLDVAL_CAPTION"].ToString());
                             else
-                                this.CreateValueLabel(tr, tc, ds.Tables[0].Rows[goThrogh][cellName].ToString());
+                                this.CreateValueLabel(tr, tc, ds.Tables[0].Rows[fieldIndex][cellName].ToString());
                         }
 
                         //Create cell control in Date fild
-                        if (ds.Tables[0].Rows[goThrogh]["FELMNT_ID"].ToString() == "5")
+                        if (ds.Tables[0].Rows[fieldIndex]["FELMNT_ID"].ToString() == "5")
                         {
                             tc = new TableCell();
-                            this.CreateCaptionLabel(tr, tc, ds.Tables[0].Rows[goThrogh]["FLD_CAPTION"].ToString());
+                            this.CreateCaptionLabel(tr, tc, ds.Tables[0].Rows[fieldIndex]["FLD_CAPTION"].ToString());
 
                             tc = new TableCell();
-                            this.CreateDateValueLabel(tr, tc, ds.Tables[0].Rows[goThrogh][cellName].ToString(), cellName);
+                            this.CreateDateValueLabel(tr, tc, ds.Tables[0].Rows[fieldIndex][cellName].ToString(), cellName);
                         }
 
-                        if (ds.Tables[0].Rows[goThrogh]["FELMNT_ID"].ToString() == "6")
+                        if (ds.Tables[0].Rows[fieldIndex]["FELMNT_ID"].ToString() == "6")
                         {
                             string value = string.Empty;
                             tc = new TableCell();
-                            this.CreateCaptionLabel(tr, tc, ds.Tables[0].Rows[goThrogh]["FLD_CAPTION"].ToString());
+                            this.CreateCaptionLabel(tr, tc, ds.Tables[0].Rows[fieldIndex]["FLD_CAPTION"].ToString());
 
                             tc = new TableCell();
-                            if (!string.IsNullOrEmpty(ds.Tables[0].Rows[goThrogh]["FLD_FIXEDVALUE"].ToString()))
-                                value = ds.Tables[0].Rows[goThrogh]["FLD_FIXEDVALUE"].ToString();
+                            if (!string.IsNullOrEmpty(ds.Tables[0].Rows[fieldIndex]["FLD_FIXEDVALUE"].ToString()))
+                                value = ds.Tables[0].Rows[fieldIndex]["FLD_FIXEDVALUE"].ToString();
 
-                            this.CreateValueLabel(tr, tc, ds.Tables[0].Rows[goThrogh]["FLD_FIXEDVALUE"].ToString());
+                            this.CreateValueLabel(tr, tc, ds.Tables[0].Rows[fieldIndex]["FLD_FIXEDVALUE"].ToString());
                         }
 
                         //For all calculation fields
-                        if (ds.Tables[0].Rows[goThrogh]["FELMNT_ID"].ToString() == "7")
+                        if (ds.Tables[0].Rows[fieldIndex]["FELMNT_ID"].ToString() == "7")
                         {
                             tc = new TableCell();
-                            this.CreateCaptionLabel(tr, tc, ds.Tables[0].Rows[goThrogh]["FLD_CAPTION"].ToString());
+                            this.CreateCaptionLabel(tr, tc, ds.Tables[0].Rows[fieldIndex]["FLD_CAPTION"].ToString());
 
                             tc = new TableCell();
 
-                            if (ds.Tables[0].Rows[goThrogh]["FLD_FIELD_CONTROL"] != null)
+                            if (ds.Tables[0].Rows[fieldIndex]["FLD_FIELD_CONTROL"] != null)
                             {
-                                if (!string.IsNullOrEmpty(ds.Tables[0].Rows[goThrogh]["FLD_FIELD_CONTROL"].ToString()))
+                                if (!string.IsNullOrEmpty(ds.Tables[0].Rows[fieldIndex]["FLD_FIELD_CONTROL"].ToString()))
                                 {
                                     //DropDown
-                                    if (ds.Tables[0].Rows[goThrogh]["FLD_FIELD_CONTROL"].ToString() == "DropDown")
+                                    if (ds.Tables[0].Rows[fieldIndex]["FLD_FIELD_CONTROL"].ToString() == "DropDown")
                                     {
-                                        if (ds.Tables[0].Rows[goThrogh]["FLD_ATTRIBUTE"].ToString() == "LT_ID" || ds.Tables[0].Rows[goThrogh]["FLD_ATTRIBUTE"].ToString() == "lt_description")
+                                        if (ds.Tables[0].Rows[fieldIndex]["FLD_ATTRIBUTE"].ToString() == "LT_ID" || ds.Tables[0].Rows[fieldIndex]["FLD_ATTRIBUTE"].ToString() == "lt_description")
                                         {
-                                            this.CreateLabel(tr, tc, ds.Tables[0].Rows[goThrogh]["FLD_CAPTION"].ToString(), ds.Tables[0].Rows[goThrogh]["FLD_ATTRIBUTE"].ToString()
-                                                , ds.Tables[0].Rows[goThrogh][ds.Tables[0].Rows[goThrogh]["FLD_ATTRIBUTE"].ToString()].ToString(), ds.Tables[0].Rows[goThrogh]["FLD_ATT_DATATYPE"].ToString()
-                                                , ds.Tables[0].Rows[goThrogh]["ENTITY_DTABLE"].ToString(), totalGrid);
+                                            this.CreateLabel(tr, tc, ds.Tables[0].Rows[fieldIndex]["FLD_CAPTION"].ToString(), ds.Tables[0].Rows[fieldIndex]["FLD_ATTRIBUTE"].ToString()
+                                                , ds.Tables[0].Rows[fieldIndex][ds.Tables[0].Rows[fieldIndex]["FLD_ATTRIBUTE"].ToString()].ToString(), ds.Tables[0].Rows[fieldIndex]["FLD_ATT_DATATYPE"].ToString()
+                                                , ds.Tables[0].Rows[fieldIndex]["ENTITY_DTABLE"].ToString(), totalGrid);
 
                                         }
-                                        else if (ds.Tables[0].Rows[goThrogh]["FLD_ATTRIBUTE"].ToString() == "FLD_LOAN_TYPE")
+                                        else if (ds.Tables[0].Rows[fieldIndex]["FLD_ATTRIBUTE"].ToString() == "FLD_LOAN_TYPE")
                                         {
-                                            this.CreateLabel(tr, tc, ds.Tables[0].Rows[goThrogh]["FLD_CAPTION"].ToString(), ds.Tables[0].Rows[goThrogh]["FLD_ATTRIBUTE"].ToString()
-                                                , ds.Tables[0].Rows[goThrogh][ds.Tables[0].Rows[goThrogh]["FLD_ATTRIBUTE"].ToString()].ToString(), ds.Tables[0].Rows[goThrogh]["FLD_ATT_DATATYPE"].ToString()
-                                                , ds.Tables[0].Rows[goThrogh]["ENTITY_DTABLE"].ToString(), totalGrid);
+                                            this.CreateLabel(tr, tc, ds.Tables[0].Rows[fieldIndex]["FLD_CAPTION"].ToString(), ds.Tables[0].Rows[fieldIndex]["FLD_ATTRIBUTE"].ToString()
+                                                , ds.Tables[0].Rows[fieldIndex][ds.Tables[0].Rows[fieldIndex]["FLD_ATTRIBUTE"].ToString()].ToString(), ds.Tables[0].Rows[fieldIndex]["FLD_ATT_DATATYPE"].ToString()
+                                                , ds.Tables[0].Rows[fieldIndex]["ENTITY_DTABLE"].ToString(), totalGrid);
                                         }
-                                        else if (ds.Tables[0].Rows[goThrogh]["FLD_ATTRIBUTE"].ToString() == "FLD_REIM_TYPE")
+                                        else if (ds.Tables[0].Rows[fieldIndex]["FLD_ATTRIBUTE"].ToString() == "FLD_REIM_TYPE")
                                         {
-                                            this.CreateLabel(tr, tc, ds.Tables[0].Rows[goThrogh]["FLD_CAPTION"].ToString(), ds.Tables[0].Rows[goThrogh]["FLD_ATTRIBUTE"].ToString()
-                                               , ds.Tables[0].Rows[goThrogh][ds.Tables[0].Rows[goThrogh]["FLD_ATTRIBUTE"].ToString()].ToString(), ds.Tables[0].Rows[goThrogh]["FLD_ATT_DATATYPE"].ToString()
-                                               , ds.Tables[0].Rows[goThrogh]["ENTITY_DTABLE"].ToString(), totalGrid);
+                                            this.CreateLabel(tr, tc, ds.Tables[0].Rows[fieldIndex]["FLD_CAPTION"].ToString(), ds.Tables[0].Rows[fieldIndex]["FLD_ATTRIBUTE"].ToString()
+                                               , ds.Tables[0].Rows[fieldIndex][ds.Tables[0].Rows[fieldIndex]["FLD_ATTRIBUTE"].ToString()].ToString(), ds.Tables[0].Rows[fieldIndex]["FLD_ATT_DATATYPE"].ToString()
+                                               , ds.Tables[0].Rows[fieldIndex]["ENTITY_DTABLE"].ToString(), totalGrid);
                                         }
-                                        else if (ds.Tables[0].Rows[goThrogh]["FLD_ATTRIBUTE"].ToString() == "FLD_REIM_GROUP")
+                                        else if (ds.Tables[0].Rows[fieldIndex]["FLD_ATTRIBUTE"].ToString() == "FLD_REIM_GROUP")
                                         {
-                                            this.CreateLabel(tr, tc, ds.Tables[0].Rows[goThrogh]["FLD_CAPTION"].ToString(), ds.Tables[0].Rows[goThrogh]["FLD_ATTRIBUTE"].ToString()
-                                               , ds.Tables[0].Rows[goThrogh][ds.Tables[0].Rows[goThrogh]["FLD_ATTRIBUTE"].ToString()].ToString(), ds.Tables[0].Rows[goThrogh]["FLD_ATT_DATATYPE"].ToString()
-                                               , ds.Tables[0].Rows[goThrogh]["ENTITY_DTABLE"].ToString(), totalGrid);
+                                            this.CreateLabel(tr, tc, ds.Tables[0].Rows[fieldIndex]["FLD_CAPTION"].ToString(), ds.Tables[0].Rows[fieldIndex]["FLD_ATTRIBUTE"].ToString()
+                                               , ds.Tables[0].Rows[fieldIndex][ds.Tables[0].Rows[fieldIndex]["FLD_ATTRIBUTE"].ToString()].ToString(), ds.Tables[0].Rows[fieldIndex]["FLD_ATT_DATATYPE"].ToString()
+                                               , ds.Tables[0].Rows[fieldIndex]["ENTITY_DTABLE"].ToString(), totalGrid);
                                         }
                                     }
                                     //Date
-                                    else if (ds.Tables[0].Rows[goThrogh]["FLD_FIELD_CONTROL"].ToString() == "Date")
+                                    else if (ds.Tables[0].Rows[fieldIndex]["FLD_FIELD_CONTROL"].ToString() == "Date")
                                     {
-                                        cellName = ds.Tables[0].Rows[goThrogh]["FLD_ATTRIBUTE"].ToString();
-                                        this.CreateDateValueLabel(tr, tc, ds.Tables[0].Rows[goThrogh][cellName].ToString(), cellName);
+                                        cellName = ds.Tables[0].Rows[fieldIndex]["FLD_ATTRIBUTE"].ToString();
+                                        this.CreateDateValueLabel(tr, tc, ds.Tables[0].Rows[fieldIndex][cellName].ToString(), cellName);
                                     }
                                     //DateTime
-                                    else if (ds.Tables[0].Rows[goThrogh]["FLD_FIELD_CONTROL"].ToString() == "DateTime")
+                                    else if (ds.Tables[0].Rows[fieldIndex]["FLD_FIELD_CONTROL"].ToString() == "DateTime")
                                     {
-                                        cellName = ds.Tables[0].Rows[goThrogh]["FLD_ATTRIBUTE"].ToString();
-                                        this.CreateDateValueLabel(tr, tc, ds.Tables[0].Rows[goThrogh][cellName].ToString(), cellName);
+                                        cellName = ds.Tables[0].Rows[fieldIndex]["FLD_ATTRIBUTE"].ToString();
+                                        this.CreateDateValueLabel(tr, tc, ds.Tables[0].Rows[fieldIndex][cellName].ToString(), cellName);
                                     }
                                     //Time
-                                    else if (ds.Tables[0].Rows[goThrogh]["FLD_FIELD_CONTROL"].ToString() == "Time")
+                                    else if (ds.Tables[0].Rows[fieldIndex]["FLD_FIELD_CONTROL"].ToString() == "Time")
                                     {
-                                        cellName = ds.Tables[0].Rows[goThrogh]["FLD_ATTRIBUTE"].ToString();
-                                        this.CreateTimeValueLabel(tr, tc, ds.Tables[0].Rows[goThrogh][cellName].ToString(), cellName);
+                                        cellName = ds.Tables[0].Rows[fieldIndex]["FLD_ATTRIBUTE"].ToString();
+                                        this.CreateTimeValueLabel(tr, tc, ds.Tables[0].Rows[fieldIndex][cellName].ToString(), cellName);
                                     }
                                     //CheckBox
-                                    else if (ds.Tables[0].Rows[goThrogh]["FLD_FIELD_CONTROL"].ToString() == "checkbox")
+                                    else if (ds.Tables[0].Rows[fieldIndex]["FLD_FIELD_CONTROL"].ToString() == "checkbox")
                                     {
-                                        cellName = ds.Tables[0].Rows[goThrogh]["FLD_ATTRIBUTE"].ToString();
-                                        this.CreateCheckBoxLabel(tr, tc, ds.Tables[0].Rows[goThrogh]["FLD_CAPTION"].ToString(), ds.Tables[0].Rows[goThrogh]["FLD_ATTRIBUTE"].ToString()
-                                       , ds.Tables[0].Rows[goThrogh][ds.Tables[0].Rows[goThrogh]["FLD_ATTRIBUTE"].ToString()].ToString(), ds.Tables[0].Rows[goThrogh]["FLD_ATT_DATATYPE"].ToString()
-                                       , ds.Tables[0].Rows[goThrogh]["ENTITY_DTABLE"].ToString(), totalGrid);
+                                        cellName = ds.Tables[0].Rows[fieldIndex]["FLD_ATTRIBUTE"].ToString();
+                                        this.CreateCheckBoxLabel(tr, tc, ds.Tables[0].Rows[fieldIndex]["FLD_CAPTION"].ToString(), ds.Tables[0].Rows[fieldIndex]["FLD_ATTRIBUTE"].ToString()
+                                       , ds.Tables[0].Rows[fieldIndex][ds.Tables[0].Rows[fieldIndex]["FLD_ATTRIBUTE"].ToString()].ToString(), ds.Tables[0].Rows[fieldIndex]["FLD_ATT_DATATYPE"].ToString()
+                                       , ds.Tables[0].Rows[fieldIndex]["ENTITY_DTABLE"].ToString(), totalGrid);
                                     }
                                     //TextBox
-                                    else if (ds.Tables[0].Rows[goThrogh]["FLD_FIELD_CONTROL"].ToString() == "TextBox")
+                                    else if (ds.Tables[0].Rows[fieldIndex]["FLD_FIELD_CONTROL"].ToString() == "TextBox")
                                     {
-                                        cellName = ds.Tables[0].Rows[goThrogh]["FLD_ATTRIBUTE"].ToString();
-                                        this.CreateLabel(tr, tc, ds.Tables[0].Rows[goThrogh]["FLD_CAPTION"].ToString(), ds.Tables[0].Rows[goThrogh]["FLD_ATTRIBUTE"].ToString()
-                                            , ds.Tables[0].Rows[goThrogh][ds.Tables[0].Rows[goThrogh]["FLD_ATTRIBUTE"].ToString()].ToString(), ds.Tables[0].Rows[goThrogh]["FLD_ATT_DATATYPE"].ToString()
-                                            , ds.Tables[0].Rows[goThrogh]["ENTITY_DTABLE"].ToString(), totalGrid);
+                                        cellName = ds.Tables[0].Rows[fieldIndex]["FLD_ATTRIBUTE"].ToString();
+                                        this.CreateLabel(tr, tc, ds.Tables[0].Rows[fieldIndex]["FLD_CAPTION"].ToString(), ds.Tables[0].Rows[fieldIndex]["FLD_ATTRIBUTE"].ToString()
+                                            , ds.Tables[0].Rows[fieldIndex][ds.Tables[0].Rows[fieldIndex]["FLD_ATTRIBUTE"].ToString()].ToString(), ds.Tables[0].Rows[fieldIndex]["FLD_ATT_DATATYPE"].ToString()
+                                            , ds.Tables[0].Rows[fieldIndex]["ENTITY_DTABLE"].ToString(), totalGrid);
                                     }
                                 }
                                 else
                                 {
-                                    if (ds.Tables[0].Rows[goThrogh]["ENTITY_DTABLE"].ToString().ToLower() == "RPT_VU_Employee".ToLower())
+                                    if (ds.Tables[0].Rows[fieldIndex]["ENTITY_DTABLE"].ToString().ToLower() == "RPT_VU_Employee".ToLower())
                                     {
-                                        cellName = "FLD_" + ds.Tables[0].Rows[goThrogh]["FLD_CAPTION"].ToString().Replace(" ", "_").ToUpper();
+                                        cellName = "FLD_" + ds.Tables[0].Rows[fieldIndex]["FLD_CAPTION"].ToString().Replace(" ", "_").ToUpper();
                                         if (ds.Tables[0].Columns.Contains(cellName))
-                                            this.CreateValueLabel(tr, tc, ds.Tables[0].Rows[goThrogh][cellName].ToString());
-                                        else if (ds.Tables[0].Columns.Contains(ds.Tables[0].Rows[goThrogh]["FLD_ATTRIBUTE"].ToString()))
-                                            this.CreateLabel(tr, tc, ds.Tables[0].Rows[goThrogh]["FLD_CAPTION"].ToString(), ds.Tables[0].Rows[goThrogh]["FLD_ATTRIBUTE"].ToString()
-                                            , ds.Tables[0].Rows[goThrogh][ds.Tables[0].Rows[goThrogh]["FLD_ATTRIBUTE"].ToString()].ToString(), ds.Tables[0].Rows[goThrogh]["FLD_ATT_DATATYPE"].ToString()
-                                            , ds.Tables[0].Rows[goThrogh]["ENTITY_DTABLE"].ToString(), totalGrid);
+                                            this.CreateValueLabel(tr, tc, ds.Tables[0].Rows[fieldIndex][cellName].ToString());
+                                        else if (ds.Tables[0].Columns.Contains(ds.Tables[0].Rows[fieldIndex]["FLD_ATTRIBUTE"].ToString()))
+                                            this.CreateLabel(tr, tc, ds.Tables[0].Rows[fieldIndex]["FLD_CAPTION"].ToString(), ds.Tables[0].Rows[fieldIndex]["FLD_ATTRIBUTE"].ToString()
+                                            , ds.Tables[0].Rows[fieldIndex][ds.Tables[0].Rows[fieldIndex]["FLD_ATTRIBUTE"].ToString()].ToString(), ds.Tables[0].Rows[fieldIndex]["FLD_ATT_DATATYPE"].ToString()
+                                            , ds.Tables[0].Rows[fieldIndex]["ENTITY_DTABLE"].ToString(), totalGrid);
                                     }
                                     //For Leave Type form total Days calculation
-                                    else if (ds.Tables[0].Rows[goThrogh]["ENTITY_DTABLE"].ToString().ToLower() == "RPT_VU_LEAVETYPE".ToLower())
+                                    else if (ds.Tables[0].Rows[fieldIndex]["ENTITY_DTABLE"].ToString().ToLower() == "RPT_VU_LEAVETYPE".ToLower())
                                     {
-                                        if (ds.Tables[0].Rows[goThrogh]["FLD_ATTRIBUTE"].ToString() == "Total_Days")
+                                        if (ds.Tables[0].Rows[fieldIndex]["FLD_ATTRIBUTE"].ToString() == "Total_Days")
                                         {
                                             Label objlbl = new Label();
                                             objlbl.ID = "lbl_totaldays";
@@ -1528,32 +1528,32 @@ namespace TORSADEX.HR.HRIS.UX
                                             tc.HorizontalAlign = HorizontalAlign.Left;
                                             tr.Cells.Add(tc);
                                         }
-                                        if (ds.Tables[0].Rows[goThrogh]["FLD_ATTRIBUTE"].ToString() == "Leave_Applied_Date")
+                                        if (ds.Tables[0].Rows[fieldIndex]["FLD_ATTRIBUTE"].ToString() == "Leave_Applied_Date")
                                         {
-                                            this.CreateDateValueLabel(tr, tc, ds.Tables[0].Rows[goThrogh][ds.Tables[0].Rows[goThrogh]["FLD_ATTRIBUTE"].ToString()].ToString()
-                                           , ds.Tables[0].Rows[goThrogh]["FLD_ATTRIBUTE"].ToString());
+                                            this.CreateDateValueLabel(tr, tc, ds.Tables[0].Rows[fieldIndex][ds.Tables[0].Rows[fieldIndex]["FLD_ATTRIBUTE"].ToString()].ToString()
+                                           , ds.Tables[0].Rows[fieldIndex]["FLD_ATTRIBUTE"].ToString());
                                         }
 
                                     }
                                     //For Loan Bind
-                                    else if (ds.Tables[0].Rows[goThrogh]["ENTITY_DTABLE"].ToString().ToLower() == "rpt_vu_loaninformation")
+                                    else if (ds.Tables[0].Rows[fieldIndex]["ENTITY_DTABLE"].ToString().ToLower() == "rpt_vu_loaninformation")
                                     {
-                                        if (ds.Tables[0].Rows[goThrogh]["FLD_ATTRIBUTE"].ToString() == "Loan_DBR")
+                                        if (ds.Tables[0].Rows[fieldIndex]["FLD_ATTRIBUTE"].ToString() == "Loan_DBR")
                                         {
-                                            this.CreateLabel(tr, tc, ds.Tables[0].Rows[goThrogh]["FLD_CAPTION"].ToString(), ds.Tables[0].Rows[goThrogh]["FLD_ATTRIBUTE"].ToString()
-                                               , ds.Tables[0].Rows[goThrogh][ds.Tables[0].Rows[goThrogh]["FLD_ATTRIBUTE"].ToString()].ToString(), ds.Tables[0].Rows[goThrogh]["FLD_ATT_DATATYPE"].ToString()
-                                               , ds.Tables[0].Rows[goThrogh]["ENTITY_DTABLE"].ToString(), totalGrid);
+                                            this.CreateLabel(tr, tc, ds.Tables[0].Rows[fieldIndex]["FLD_CAPTION"].ToString(), ds.Tables[0].Rows[fieldIndex]["FLD_ATTRIBUTE"].ToString()
+                                               , ds.Tables[0].Rows[fieldIndex][ds.Tables[0].Rows[fieldIndex]["FLD_ATTRIBUTE"].ToString()].ToString(), ds.Tables[0].Rows[fieldIndex]["FLD_ATT_DATATYPE"].ToString()
+                                               , ds.Tables[0].Rows[fieldIndex]["ENTITY_DTABLE"].ToString(), totalGrid);
                                         }
-                                        if (ds.Tables[0].Rows[goThrogh]["FLD_ATTRIBUTE"].ToString() == "Sys_Date")
+                                        if (ds.Tables[0].Rows[fieldIndex]["FLD_ATTRIBUTE"].ToString() == "Sys_Date")
                                         {
-                                            this.CreateDateValueLabel(tr, tc, ds.Tables[0].Rows[goThrogh][ds.Tables[0].Rows[goThrogh]["FLD_ATTRIBUTE"].ToString()].ToString()
-                                            , ds.Tables[0].Rows[goThrogh]["FLD_ATTRIBUTE"].ToString());
+                                            this.CreateDateValueLabel(tr, tc, ds.Tables[0].Rows[fieldIndex][ds.Tables[0].Rows[fieldIndex]["FLD_ATTRIBUTE"].ToString()].ToString()
+                                            , ds.Tables[0].Rows[fieldIndex]["FLD_ATTRIBUTE"].ToString());
                                         }
-                                        if (ds.Tables[0].Rows[goThrogh]["FLD_ATTRIBUTE"].ToString() == "Limit_Amount")
+                                        if (ds.Tables[0].Rows[fieldIndex]["FLD_ATTRIBUTE"].ToString() == "Limit_Amount")
                                         {
-                                            this.CreateLabel(tr, tc, ds.Tables[0].Rows[goThrogh]["FLD_CAPTION"].ToString(), ds.Tables[0].Rows[goThrogh]["FLD_ATTRIBUTE"].ToString()
-                                               , ds.Tables[0].Rows[goThrogh][ds.Tables[0].Rows[goThrogh]["FLD_ATTRIBUTE"].ToString()].ToString(), ds.Tables[0].Rows[goThrogh]["FLD_ATT_DATATYPE"].ToString()
-                                               , ds.Tables[0].Rows[goThrogh]["ENTITY_DTABLE"].ToString(), totalGrid);
+                                            this.CreateLabel(tr, tc, ds.Tables[0].Rows[fieldIndex]["FLD_CAPTION"].ToString(), ds.Tables[0].Rows[fieldIndex]["FLD_ATTRIBUTE"].ToString()
+                                               , ds.Tables[0].Rows[fieldIndex][ds.Tables[0].Rows[fieldIndex]["FLD_ATTRIBUTE"].ToString()].ToString(), ds.Tables[0].Rows[fieldIndex]["FLD_ATT_DATATYPE"].ToString()
+                                               , ds.Tables[0].Rows[fieldIndex]["ENTITY_DTABLE"].ToString(), totalGrid);
                                         }
 
 
@@ -1561,43 +1561,43 @@ namespace TORSADEX.HR.HRIS.UX
                                     }
                                 }
                             }
-                            if (ds.Tables[0].Rows[goThrogh]["ENTITY_DTABLE"] != null)
+                            if (ds.Tables[0].Rows[fieldIndex]["ENTITY_DTABLE"] != null)
                             {
-                                if (!string.IsNullOrEmpty(ds.Tables[0].Rows[goThrogh]["ENTITY_DTABLE"].ToString()))
+                                if (!string.IsNullOrEmpty(ds.Tables[0].Rows[fieldIndex]["ENTITY_DTABLE"].ToString()))
                                 {
-                                    if (ds.Tables[0].Rows[goThrogh]["ENTITY_DTABLE"].ToString() == "VU_ATTENDANCETEMPLATE")
-                                        lblEntityTableId.Text = ds.Tables[0].Rows[goThrogh]["ENTITY_ID"].ToString();
-                                    else if (ds.Tables[0].Rows[goThrogh]["ENTITY_DTABLE"].ToString() == "RPT_VU_LeaveType")
-                                        lblEntityTableId.Text = ds.Tables[0].Rows[goThrogh]["ENTITY_ID"].ToString();
+                                    if (ds.Tables[0].Rows[fieldIndex]["ENTITY_DTABLE"].ToString() == "VU_ATTENDANCETEMPLATE")
+                                        lblEntityTableId.Text = ds.Tables[0].Rows[fieldIndex]["ENTITY_ID"].ToString();
+                                    else if (ds.Tables[0].Rows[fieldIndex]["ENTITY_DTABLE"].ToString() == "RPT_VU_LeaveType")
+                                        lblEntityTableId.Text = ds.Tables[0].Rows[fieldIndex]["ENTITY_ID"].ToString();
                                     //For Reim Type Bind
-                                    else if (ds.Tables[0].Rows[goThrogh]["ENTITY_DTABLE"].ToString().ToLower() == "VU_REIMBRUSTYPETEMPLATE".ToLower())
+                                    else if (ds.Tables[0].Rows[fieldIndex]["ENTITY_DTABLE"].ToString().ToLower() == "VU_REIMBRUSTYPETEMPLATE".ToLower())
                                     {
 
-                                        if (ds.Tables[0].Rows[goThrogh]["FLD_ATTRIBUTE"].ToString().ToLower() == "RTYP_ID".ToLower())
+                                        if (ds.Tables[0].Rows[fieldIndex]["FLD_ATTRIBUTE"].ToString().ToLower() == "RTYP_ID".ToLower())
                                         {
-                                            this.CreateLabelForReimType(tr, tc, ds.Tables[0].Rows[goThrogh]["FLD_CAPTION"].ToString(), "RTYP_TITLE", ds.Tables[0].Rows[goThrogh]["FLD_ATTRIBUTE_VALUE"].ToString()
-                                               , ds.Tables[0].Rows[goThrogh]["ENTITY_DTABLE"].ToString(), totalGrid);
+                                            this.CreateLabelForReimType(tr, tc, ds.Tables[0].Rows[fieldIndex]["FLD_CAPTION"].ToString(), "RTYP_TITLE", ds.Tables[0].Rows[fieldIndex]["FLD_ATTRIBUTE_VALUE"].ToString()
+                                               , ds.Tables[0].Rows[fieldIndex]["ENTITY_DTABLE"].ToString(), totalGrid);
                                         }
 
                                     }
                                     //For Reim Policy Bind
-                                    else if (ds.Tables[0].Rows[goThrogh]["ENTITY_DTABLE"].ToString().ToLower() == "VU_REIMBRUSPOLICYTEMPLATE".ToLower())
+                                    else if (ds.Tables[0].Rows[fieldIndex]["ENTITY_DTABLE"].ToString().ToLower() == "VU_REIMBRUSPOLICYTEMPLATE".ToLower())
                                     {
                                         if (string.IsNullOrWhiteSpace(lblReimTypeID.Text))
-                                            lblReimTypeID.Text = ds.Tables[0].Rows[goThrogh]["FLD_REIM_TYPE"].ToString();
+                                            lblReimTypeID.Text = ds.Tables[0].Rows[fieldIndex]["FLD_REIM_TYPE"].ToString();
                                         if (string.IsNullOrWhiteSpace(lblReimGroupID.Text))
-                                            lblReimGroupID.Text = ds.Tables[0].Rows[goThrogh]["FLD_REIM_GROUP"].ToString();
+                                            lblReimGroupID.Text = ds.Tables[0].Rows[fieldIndex]["FLD_REIM_GROUP"].ToString();
 
-                                        if (ds.Tables[0].Rows[goThrogh]["FLD_FIELD_CONTROL"].ToString().ToLower() == "Label".ToLower() && ds.Tables[0].Rows[goThrogh]["FLD_ATTRIBUTE"].ToString().ToLower() == "RGP_ID".ToLower())
-                                            this.CreateLabelForReimGroup(tr, tc, ds.Tables[0].Rows[goThrogh]["FLD_CAPTION"].ToString(), ds.Tables[0].Rows[goThrogh]["FLD_ATTRIBUTE_VALUE"].ToString(), lblReimTypeID.Text
-                                                , ds.Tables[0].Rows[goThrogh]["ENTITY_DTABLE"].ToString(), totalGrid);
-                                        else if (ds.Tables[0].Rows[goThrogh]["FLD_FIELD_CONTROL"].ToString().ToLower() == "Label".ToLower() && ds.Tables[0].Rows[goThrogh]["FLD_ATTRIBUTE"].ToString().ToLower() != "RGP_ID".ToLower())
-                                            this.CreateLabelForReimPolicy(tr, tc, ds.Tables[0].Rows[goThrogh]["FLD_CAPTION"].ToString(), ds.Tables[0].Rows[goThrogh]["FLD_ATTRIBUTE"].ToString(), lblReimTypeID.Text
-                                                , ds.Tables[0].Rows[goThrogh]["ENTITY_DTABLE"].ToString(), totalGrid);
-                                        else if (ds.Tables[0].Rows[goThrogh]["FLD_ATTRIBUTE"].ToString() == "Reim_Applied_Date")
+                                        if (ds.Tables[0].Rows[fieldIndex]["FLD_FIELD_CONTROL"].ToString().ToLower() == "Label".ToLower() && ds.Tables[0].Rows[fieldIndex]["FLD_ATTRIBUTE"].ToString().ToLower() == "RGP_ID".ToLower())
+                                            this.CreateLabelForReimGroup(tr, tc, ds.Tables[0].Rows[fieldIndex]["FLD_CAPTION"].ToString(), ds.Tables[0].Rows[fieldIndex]["FLD_ATTRIBUTE_VALUE"].ToString(), lblReimTypeID.Text
+                                                , ds.Tables[0].Rows[fieldIndex]["ENTITY_DTABLE"].ToString(), totalGrid);
+                                        else if (ds.Tables[0].Rows[fieldIndex]["FLD_FIELD_CONTROL"].ToString().ToLower() == "Label".ToLower() && ds.Tables[0].Rows[fieldIndex]["FLD_ATTRIBUTE"].ToString().ToLower() != "RGP_ID".ToLower())
+                                            this.CreateLabelForReimPolicy(tr, tc, ds.Tables[0].Rows[fieldIndex]["FLD_CAPTION"].ToString(), ds.Tables[0].Rows[fieldIndex]["FLD_ATTRIBUTE"].ToString(), lblReimTypeID.Text
+                                                , ds.Tables[0].Rows[fieldIndex]["ENTITY_DTABLE"].ToString(), totalGrid);
+                                        else if (ds.Tables[0].Rows[fieldIndex]["FLD_ATTRIBUTE"].ToString() == "Reim_Applied_Date")
                                         {
-                                            this.CreateDateValueLabel(tr, tc, ds.Tables[0].Rows[goThrogh][ds.Tables[0].Rows[goThrogh]["FLD_ATTRIBUTE"].ToString()].ToString()
-                                           , ds.Tables[0].Rows[goThrogh]["FLD_ATTRIBUTE"].ToString());
+                                            this.CreateDateValueLabel(tr, tc, ds.Tables[0].Rows[fieldIndex][ds.Tables[0].Rows[fieldIndex]["FLD_ATTRIBUTE"].ToString()].ToString()
+                                           , ds.Tables[0].Rows[fieldIndex]["FLD_ATTRIBUTE"].ToString());
                                         }
 
                                     }
@@ -1606,21 +1606,21 @@ namespace TORSADEX.HR.HRIS.UX
                             }
 
                         }
-                        if (ds.Tables[0].Rows[goThrogh]["FELMNT_ID"].ToString() == "8")
+                        if (ds.Tables[0].Rows[fieldIndex]["FELMNT_ID"].ToString() == "8")
                         {
-                            if (ds.Tables[0].Rows[goThrogh]["FLD_GRID"].ToString() == "1")
+                            if (ds.Tables[0].Rows[fieldIndex]["FLD_GRID"].ToString() == "1")
                             {
                                 this.LoanGrid(totalGrid);
                                 this.GridLoan.DataBind();
                                 tbLoan.Style["display"] = "";
                             }
-                            else if (ds.Tables[0].Rows[goThrogh]["FLD_GRID"].ToString() == "2")
+                            else if (ds.Tables[0].Rows[fieldIndex]["FLD_GRID"].ToString() == "2")
                             {
                                 this.LeaveGrid(totalGrid);
                                 this.GridLeave.DataBind();
                                 tbLeave.Style["display"] = "";
                             }
-                            else if (ds.Tables[0].Rows[goThrogh]["FLD_GRID"].ToString() == "3")
+                            else if (ds.Tables[0].Rows[fieldIndex]["FLD_GRID"].ToString() == "3")
                             {
                                 Session["attenGrid"] = "1";
                                 this.AttendanceGrid(totalGrid);
@@ -1628,8 +1628,8 @@ namespace TORSADEX.HR.HRIS.UX
                                 tbAttendance.Style["display"] = "";
                             }
                         }
-                        goThrogh++;
-                        if (eqAndRemalMOD == 1 && goThrogh == ds.Tables[0].Rows.Count)
+                        fieldIndex++;
+                        if (hasOddFieldCount == 1 && fieldIndex == ds.Tables[0].Rows.Count)
                         {
                             maxCount = 1;
                             alignCount = 1;
@@ -2093,10 +2093,10 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 IBLGROUPTYPES _blreimgrou = (IBLGROUPTYPES)REIMBURSEMENTBLFactory.GetGroupTypes();
                 IEnvelope _envGroup = new Envelope();
-                DataSet dsgrou = (DataSet)_blreimgrou.GetReimGroupTitleByID(_valueCol).GetMaster();
-                if (dsgrou.Tables[0].Rows.Count > 0)
+                DataSet dsReimGroup = (DataSet)_blreimgrou.GetReimGroupTitleByID(_valueCol).GetMaster();
+                if (dsReimGroup.Tables[0].Rows.Count > 0)
                 {
-                    objlbl.Text = dsgrou.Tables[0].Rows[0]["RGP_DESC"].ToString();
+                    objlbl.Text = dsReimGroup.Tables[0].Rows[0]["RGP_DESC"].ToString();
                 }
             }
 
@@ -2851,26 +2851,26 @@ namespace TORSADEX.HR.HRIS.UX
                 if (_dsResult.Tables[0].Rows.Count > 0)
                 {
                     IBLCreateTemplateRequest _bl = WFBLFactory.GetCreateTemplateRequest();
-                    ImplementTemplate _ezTime = new ImplementTemplate();
+                    ImplementTemplate _implementTemplate = new ImplementTemplate();
 
                     switch (_dsResult.Tables[0].Rows[0]["WSG_ACTORS"].ToString())
                     {
                         case "0":
 
                             //Get recommendee , just the very boss
-                            DataSet _dsA1 = new DataSet();
-                            _dsA1 = CommonMethods.GetImmediateBossByEmpID(CommonMethods.UserContext.EmployeeID);
-                            if (_dsA1.Tables[0].Rows.Count > 0)
+                            DataSet _dsBoss = new DataSet();
+                            _dsBoss = CommonMethods.GetImmediateBossByEmpID(CommonMethods.UserContext.EmployeeID);
+                            if (_dsBoss.Tables[0].Rows.Count > 0)
                             {
-                                BindActorListBox(_dsA1);
+                                BindActorListBox(_dsBoss);
                             }
 
                             break;
                         case "1":
-                            DataSet _dssa = CommonMethods.GetSpecificEmployee(_dsResult.Tables[0].Rows[0]["WSG_ID"].ToString());
-                            if (_dssa.Tables[0].Rows.Count > 0)
+                            DataSet _dsSpecificEmployee = CommonMethods.GetSpecificEmployee(_dsResult.Tables[0].Rows[0]["WSG_ID"].ToString());
+                            if (_dsSpecificEmployee.Tables[0].Rows.Count > 0)
                             {
-                                BindActorListBox(_dssa);
+                                BindActorListBox(_dsSpecificEmployee);
                             }
 
                             break;
