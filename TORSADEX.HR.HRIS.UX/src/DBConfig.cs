@@ -535,17 +535,17 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         public static string CancatenateString(string _str1, string _str2, string _str3)
         {
-            string redyquery = string.Empty;
+            string expression = string.Empty;
             Database olocaldb = DatabaseFactory.CreateDatabase();
             if (olocaldb.DbProviderFactory.ToString().Contains("OracleClient"))
             {
-                redyquery = "'( ' || " + _str1 + " || ' ) '|| ' ' || " + _str2 + " || ' ' ||" + _str3;
+                expression = "'( ' || " + _str1 + " || ' ) '|| ' ' || " + _str2 + " || ' ' ||" + _str3;
             }
             else if (olocaldb.DbProviderFactory.ToString().Contains("SqlClient"))
             {
-                redyquery = "'( '+ ISNULL(" + _str1 + ", '') + ' ) '+ ISNULL(" + _str2 + ", '')+' '+ ISNULL(" + _str3 + ", '')";
+                expression = "'( '+ ISNULL(" + _str1 + ", '') + ' ) '+ ISNULL(" + _str2 + ", '')+' '+ ISNULL(" + _str3 + ", '')";
             }
-            return redyquery;
+            return expression;
         }
 
         /// <summary>
@@ -554,18 +554,18 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         public static string CancatenateString(string _str1, string _str2)
         {
-            string redyquery = string.Empty;
+            string expression = string.Empty;
             Database olocaldb = DatabaseFactory.CreateDatabase();
             if (olocaldb.DbProviderFactory.ToString().Contains("OracleClient"))
             {
-                redyquery = _str1 + " || ' ' ||" + _str2;
+                expression = _str1 + " || ' ' ||" + _str2;
 
             }
             else if (olocaldb.DbProviderFactory.ToString().Contains("SqlClient"))
             {
-                redyquery = " ISNULL(" + _str1 + ", '')+' '+ ISNULL(" + _str2 + ", '')";
+                expression = " ISNULL(" + _str1 + ", '')+' '+ ISNULL(" + _str2 + ", '')";
             }
-            return redyquery;
+            return expression;
         }
         /// <summary>
         /// Returns a 1900-01-01 date literal in the provider's syntax for use inside a query. The
@@ -574,20 +574,20 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         public static string ValidateDate()
         {
-            string redyquery = string.Empty;
+            string expression = string.Empty;
             Database olocaldb = DatabaseFactory.CreateDatabase();
             if (olocaldb.DbProviderFactory.ToString().Contains("OracleClient"))
             {
-                redyquery = "TO_DATE('1900/01/01' , 'YYYY/MM/DD')";
-                return redyquery;
+                expression = "TO_DATE('1900/01/01' , 'YYYY/MM/DD')";
+                return expression;
             }
             else if (olocaldb.DbProviderFactory.ToString().Contains("SqlClient"))
             {
-                redyquery = "'01/01/1900'";
-                return redyquery;
+                expression = "'01/01/1900'";
+                return expression;
             }
             else
-                return redyquery;
+                return expression;
         }
         /// <summary>
         /// Runs alterQuery only when selectQuery fails. A successful probe, for example a select of
