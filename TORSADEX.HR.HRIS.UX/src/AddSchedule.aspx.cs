@@ -294,7 +294,7 @@ namespace TORSADEX.HR.HRIS.UX
             scheduleto = GetUserIDByEmpID(Assessor.SelectedValue);
             schema.SchedulingSubmitedTo = scheduleto;
             string createdby = schema.SchedulingCreatedBy = Utilities.CurrentUserID;
-            int Rokey;
+            int rowNumber;
 
             try
             {
@@ -325,8 +325,8 @@ namespace TORSADEX.HR.HRIS.UX
 
                     table = (DataTable)this.ViewState["TempData"];
 
-                    Rokey = table.Rows.Count;
-                    Rokey++;
+                    rowNumber = table.Rows.Count;
+                    rowNumber++;
                     if (table.Rows.Count > 0)
                     {
                         table = (DataTable)this.ViewState["TempData"];
@@ -346,7 +346,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                     }
 
-                    table.Rows.Add(Rokey.ToString(), SCHID.Text, CANID.Text, ScheduleOn.SelectedDate, Assessor.SelectedValue.ToString(), ddl_AssesmentForm.SelectedValue.ToString(), ddl_AssesmentForm.SelectedItem.Text, createdby.ToString(), scheduleto.ToString(), txtSchTitle.Text, Assessor.SelectedItem.Text);
+                    table.Rows.Add(rowNumber.ToString(), SCHID.Text, CANID.Text, ScheduleOn.SelectedDate, Assessor.SelectedValue.ToString(), ddl_AssesmentForm.SelectedValue.ToString(), ddl_AssesmentForm.SelectedItem.Text, createdby.ToString(), scheduleto.ToString(), txtSchTitle.Text, Assessor.SelectedItem.Text);
                     table.AcceptChanges();
                     this.ViewState["TempData"] = table;
                 }
