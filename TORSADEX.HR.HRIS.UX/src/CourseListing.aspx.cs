@@ -88,14 +88,14 @@ namespace TORSADEX.HR.HRIS.UX
                 dslevel.Tables[0].Columns.Add("Desc", typeof(string), "'('+CSL_CODE + ')'+ ' ' + CSL_TITLE");
             else if (_ddlSortOrder == "3" || _ddlSortOrder == "4")
                 dslevel.Tables[0].Columns.Add("Desc", typeof(string), "CSL_TITLE + ' ' + '('+ CSL_CODE +')'");
-            DataView vo = new DataView();
-            vo.Table = dslevel.Tables[0];
+            DataView dvLevel = new DataView();
+            dvLevel.Table = dslevel.Tables[0];
             if (_ddlSortOrder == "1" || _ddlSortOrder == "4")
-                vo.Sort = "CSL_CODE";
+                dvLevel.Sort = "CSL_CODE";
             else if (_ddlSortOrder == "2" || _ddlSortOrder == "3")
-                vo.Sort = "CSL_TITLE";
+                dvLevel.Sort = "CSL_TITLE";
 
-            ddlCourseLevel.DataSource = vo;
+            ddlCourseLevel.DataSource = dvLevel;
             ddlCourseLevel.DataTextField = "Desc";
             ddlCourseLevel.DataValueField = "CSL_ID";
             ddlCourseLevel.DataBind();
@@ -109,14 +109,14 @@ namespace TORSADEX.HR.HRIS.UX
                 dscat.Tables[0].Columns.Add("Desc", typeof(string), "'('+CSC_CODE + ')'+ ' ' + CSC_TITLE");
             else if (_ddlSortOrder == "3" || _ddlSortOrder == "4")
                 dscat.Tables[0].Columns.Add("Desc", typeof(string), "CSC_TITLE + ' ' + '('+ CSC_CODE +')'");
-            DataView vz = new DataView();
-            vz.Table = dscat.Tables[0];
+            DataView dvCategory = new DataView();
+            dvCategory.Table = dscat.Tables[0];
             if (_ddlSortOrder == "1" || _ddlSortOrder == "4")
-                vz.Sort = "CSC_CODE";
+                dvCategory.Sort = "CSC_CODE";
             else if (_ddlSortOrder == "2" || _ddlSortOrder == "3")
-                vz.Sort = "CSC_TITLE";
+                dvCategory.Sort = "CSC_TITLE";
 
-            ddlCourseCategory.DataSource = vz;
+            ddlCourseCategory.DataSource = dvCategory;
             ddlCourseCategory.DataTextField = "Desc";
             ddlCourseCategory.DataValueField = "CSC_ID";
             ddlCourseCategory.DataBind();
