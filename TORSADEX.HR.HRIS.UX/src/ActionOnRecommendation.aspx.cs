@@ -102,16 +102,16 @@ namespace TORSADEX.HR.HRIS.UX
                         int currentStatge = Convert.ToInt32(hCurrentStage.Value);
                         if (ddlAction.SelectedItem.Text == "Inquiry" && currentStatge == 1)
                         {
-                            int currten_ = currentStatge + ActionValue;
-                            _objrcomschema.CurrentStage = currten_;
+                            int newStage = currentStatge + ActionValue;
+                            _objrcomschema.CurrentStage = newStage;
                             _objrcomschema.RecommendationLastAction = "Draft";
 
                             _objrcomhistoryschema.Action = "Draft";
                         }
                         else
                         {
-                            int currten_ = currentStatge + ActionValue;
-                            _objrcomschema.CurrentStage = currten_;
+                            int newStage = currentStatge + ActionValue;
+                            _objrcomschema.CurrentStage = newStage;
                             _objrcomschema.RecommendationLastAction = ddlAction.SelectedItem.Text;
 
                             _objrcomhistoryschema.Action = ddlAction.SelectedItem.Text;
