@@ -966,7 +966,7 @@ namespace TORSADEX.HR.HRIS.UX
             DataColumn _Name = new DataColumn("CND_NAME");
             DataColumn _int = new DataColumn("CND_INTERVIEW");
             DataColumn _tech = new DataColumn("CND_TECHAREA_EXP");
-            DataColumn _refert = new DataColumn("CND_REFERREDBY");
+            DataColumn _referredBy = new DataColumn("CND_REFERREDBY");
             DataColumn _testdate = new DataColumn("CND_TEST_DATE");
             DataColumn _score = new DataColumn("CND_SCORE");
             DataColumn _summary = new DataColumn("CND_SUMMARY");
@@ -979,7 +979,7 @@ namespace TORSADEX.HR.HRIS.UX
             _dt.Columns.Add(_Name);
             _dt.Columns.Add(_int);
             _dt.Columns.Add(_tech);
-            _dt.Columns.Add(_refert);
+            _dt.Columns.Add(_referredBy);
             _dt.Columns.Add(_testdate);
             _dt.Columns.Add(_score);
             _dt.Columns.Add(_summary);
