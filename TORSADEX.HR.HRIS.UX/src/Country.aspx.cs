@@ -153,9 +153,9 @@ namespace TORSADEX.HR.HRIS.UX
                 {
                     imgerror.Visible = true;
                     imgsuccess.Visible = false;
-                    string x = Utilities.GetExceptionMessage(ex.Message);
-                    if (x != null)
-                        Utilities.SetMessage(this.lblMessage, x, MessageType.Error);
+                    string message = Utilities.GetExceptionMessage(ex.Message);
+                    if (message != null)
+                        Utilities.SetMessage(this.lblMessage, message, MessageType.Error);
                     else
                         Utilities.SetMessage(this.lblMessage, ex.Message, MessageType.Error);
                     this.RefreshUrl();
@@ -267,9 +267,9 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
-                string x = Utilities.GetExceptionMessage(ex.Message);
-                if (x != null)
-                    Utilities.SetMessage(this.lblMessage, x, MessageType.Error);
+                string message = Utilities.GetExceptionMessage(ex.Message);
+                if (message != null)
+                    Utilities.SetMessage(this.lblMessage, message, MessageType.Error);
                 else
                     Utilities.SetMessage(this.lblMessage, ex.Message, MessageType.Error);
                 this.RefreshUrl();
@@ -306,9 +306,9 @@ namespace TORSADEX.HR.HRIS.UX
                     imgsuccess.Visible = false;
                     CommonMethods.SetDetailButtons(this.SaveChanges, this.imgdelete1, this.imgedit);
                 }
-                string x = Utilities.GetExceptionMessage(ex.Message);
-                if (x != null)
-                    Utilities.SetMessage(this.lblMessage, x, MessageType.Error);
+                string message = Utilities.GetExceptionMessage(ex.Message);
+                if (message != null)
+                    Utilities.SetMessage(this.lblMessage, message, MessageType.Error);
                 else
                     Utilities.SetMessage(this.lblMessage, ex.Message, MessageType.Error);
                 this.RefreshUrl();
