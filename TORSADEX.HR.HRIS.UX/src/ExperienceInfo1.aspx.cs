@@ -578,10 +578,10 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
-                string trydb;
-                trydb = TORSADEX.HR.HRIS.CORE.Utilities.GetExceptionMessage(ex.Message);
-                if (trydb != null)
-                    TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, trydb, MessageType.Error);
+                string message;
+                message = TORSADEX.HR.HRIS.CORE.Utilities.GetExceptionMessage(ex.Message);
+                if (message != null)
+                    TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, message, MessageType.Error);
 
                 else
                     TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
@@ -599,10 +599,10 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
-                string trydb;
-                trydb = TORSADEX.HR.HRIS.CORE.Utilities.GetExceptionMessage(ex.Message);
-                if (trydb != null)
-                    TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, trydb, MessageType.Error);
+                string message;
+                message = TORSADEX.HR.HRIS.CORE.Utilities.GetExceptionMessage(ex.Message);
+                if (message != null)
+                    TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, message, MessageType.Error);
 
                 else
                     TORSADEX.HR.HRIS.CORE.Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
