@@ -322,10 +322,10 @@ namespace TORSADEX.HR.HRIS.UX.Ess
         private void BindActions()
         {
             DataTable _dt = new DataTable();
-            TelleNexAdvanceLoan ualoan = new TelleNexAdvanceLoan();
+            TelleNexAdvanceLoan _iBLTellenexAdvance = new TelleNexAdvanceLoan();
             if (Request.QueryString["WSG_ACTORS"] == "0")
             {
-                _dt = ualoan.GetImmediateActions(Convert.ToInt32(Request.QueryString["SNO"]), Convert.ToInt32(Request.QueryString["CurrStageNo"]),"EmpStatusChange");
+                _dt = _iBLTellenexAdvance.GetImmediateActions(Convert.ToInt32(Request.QueryString["SNO"]), Convert.ToInt32(Request.QueryString["CurrStageNo"]),"EmpStatusChange");
                 ddl_wfActions.DataSource = _dt;
                 ddl_wfActions.DataTextField = "WAC_TITLE";
                 ddl_wfActions.DataValueField = "WAC_ID";
@@ -334,7 +334,7 @@ namespace TORSADEX.HR.HRIS.UX.Ess
             }
             else
             {
-                _dt = ualoan.GetSpecificActons(Convert.ToInt32(Request.QueryString["SNO"]), "EmpStatusChange");
+                _dt = _iBLTellenexAdvance.GetSpecificActons(Convert.ToInt32(Request.QueryString["SNO"]), "EmpStatusChange");
                 ddl_wfActions.DataSource = _dt;
                 ddl_wfActions.DataTextField = "WAC_TITLE";
                 ddl_wfActions.DataValueField = "WAC_ID";
@@ -785,8 +785,8 @@ namespace TORSADEX.HR.HRIS.UX.Ess
         {
             try
             {
-                TelleNexAdvanceLoan ua = new TelleNexAdvanceLoan();
-                DataRow dr = ua.GetAllDataBySeqNo(Convert.ToInt32(Request.QueryString["SNO"]), "EmpStatusChange");
+                TelleNexAdvanceLoan _iBLTellenexAdvance = new TelleNexAdvanceLoan();
+                DataRow dr = _iBLTellenexAdvance.GetAllDataBySeqNo(Convert.ToInt32(Request.QueryString["SNO"]), "EmpStatusChange");
                 DataTable dt = (DataTable)Session["EmpStatusChange"];
                 
                 ddl_emp_sel.SelectedIndex = ddl_emp_sel.Items.FindItemIndexByText(dr["FLD_EMPACT_NAME"].ToString());
