@@ -119,7 +119,7 @@ namespace TORSADEX.HR.HRIS.UX.Ess
             IEnvelope objEnv;
             DataSet ds;
 
-            DataSet chef;
+            DataSet dsTeamBoss;
 
             //To select the employees functionally related to the logged on user
             if (rbFuncTeam1.Checked == true)
@@ -128,20 +128,20 @@ namespace TORSADEX.HR.HRIS.UX.Ess
                 objEnv = new Envelope();
                 objEnv.SetMaster(CommonMethods.UserContext.EmployeeID);
                 ds = (DataSet)IBL.GetSelectFunctionalToTeam(objEnv).GetMaster();
-                chef = (DataSet)IBL.GetTeamBoss(CommonMethods.UserContext.EmployeeID).GetMaster();
+                dsTeamBoss = (DataSet)IBL.GetTeamBoss(CommonMethods.UserContext.EmployeeID).GetMaster();
 
-                if (chef.Tables[0].Rows.Count > 0)
+                if (dsTeamBoss.Tables[0].Rows.Count > 0)
                 {
-                    if (chef.Tables[0].Rows[0]["EMP_ID"].ToString() != CommonMethods.UserContext.EmployeeID)
+                    if (dsTeamBoss.Tables[0].Rows[0]["EMP_ID"].ToString() != CommonMethods.UserContext.EmployeeID)
                     {
                         DataRow r = ds.Tables[0].NewRow();
                         ds.Tables[0].Rows.Add(new object[] { "0", "11111111111", "000", "-- All --", " ", "-- All --" });
-                        r["PL_PERIOD"] = chef.Tables[0].Rows[0]["PL_PERIOD"].ToString();
-                        r["EMP_ID"] = chef.Tables[0].Rows[0]["EMP_ID"].ToString();
-                        r["EMP_CODE"] = chef.Tables[0].Rows[0]["EMP_CODE"].ToString();
-                        r["EMP_FIRSTNAME"] = chef.Tables[0].Rows[0]["EMP_FIRSTNAME"].ToString();
-                        r["EMP_LASTNAME"] = chef.Tables[0].Rows[0]["EMP_LASTNAME"].ToString();
-                        r["EMPFULLNAME"] = chef.Tables[0].Rows[0]["EMP_FULLNAME"].ToString();
+                        r["PL_PERIOD"] = dsTeamBoss.Tables[0].Rows[0]["PL_PERIOD"].ToString();
+                        r["EMP_ID"] = dsTeamBoss.Tables[0].Rows[0]["EMP_ID"].ToString();
+                        r["EMP_CODE"] = dsTeamBoss.Tables[0].Rows[0]["EMP_CODE"].ToString();
+                        r["EMP_FIRSTNAME"] = dsTeamBoss.Tables[0].Rows[0]["EMP_FIRSTNAME"].ToString();
+                        r["EMP_LASTNAME"] = dsTeamBoss.Tables[0].Rows[0]["EMP_LASTNAME"].ToString();
+                        r["EMPFULLNAME"] = dsTeamBoss.Tables[0].Rows[0]["EMP_FULLNAME"].ToString();
                         ds.Tables[0].Rows.Add(r);
                         ds.Tables[0].DefaultView.Sort = "EMP_FIRSTNAME";
                     }
@@ -153,12 +153,12 @@ namespace TORSADEX.HR.HRIS.UX.Ess
                         {
                             DataRow r = ds.Tables[0].NewRow();
                             ds.Tables[0].Rows.Add(new object[] { "0", "11111111111", "000", "-- All --", " ", "-- All --" });
-                            r["PL_PERIOD"] = chef.Tables[0].Rows[0]["PL_PERIOD"].ToString();
-                            r["EMP_ID"] = chef.Tables[0].Rows[0]["EMP_ID"].ToString();
-                            r["EMP_CODE"] = chef.Tables[0].Rows[0]["EMP_CODE"].ToString();
-                            r["EMP_FIRSTNAME"] = chef.Tables[0].Rows[0]["EMP_FIRSTNAME"].ToString();
-                            r["EMP_LASTNAME"] = chef.Tables[0].Rows[0]["EMP_LASTNAME"].ToString();
-                            r["EMPFULLNAME"] = chef.Tables[0].Rows[0]["EMP_FULLNAME"].ToString();
+                            r["PL_PERIOD"] = dsTeamBoss.Tables[0].Rows[0]["PL_PERIOD"].ToString();
+                            r["EMP_ID"] = dsTeamBoss.Tables[0].Rows[0]["EMP_ID"].ToString();
+                            r["EMP_CODE"] = dsTeamBoss.Tables[0].Rows[0]["EMP_CODE"].ToString();
+                            r["EMP_FIRSTNAME"] = dsTeamBoss.Tables[0].Rows[0]["EMP_FIRSTNAME"].ToString();
+                            r["EMP_LASTNAME"] = dsTeamBoss.Tables[0].Rows[0]["EMP_LASTNAME"].ToString();
+                            r["EMPFULLNAME"] = dsTeamBoss.Tables[0].Rows[0]["EMP_FULLNAME"].ToString();
                             ds.Tables[0].Rows.Add(r);
                             ds.AcceptChanges();
                             ds.Tables[0].DefaultView.RowFilter = "";
@@ -180,20 +180,20 @@ namespace TORSADEX.HR.HRIS.UX.Ess
                 objEnv = new Envelope();
                 objEnv.SetMaster(CommonMethods.UserContext.EmployeeID);
                 ds = (DataSet)IBL.GetSelectAdminstrativeToTeam(objEnv).GetMaster();
-                chef = (DataSet)IBL.GetTeamBoss(CommonMethods.UserContext.EmployeeID).GetMaster();
+                dsTeamBoss = (DataSet)IBL.GetTeamBoss(CommonMethods.UserContext.EmployeeID).GetMaster();
 
                 if (ds.Tables[0].Rows.Count > 0)
                 {
-                    if (chef.Tables[0].Rows[0]["EMP_ID"].ToString() != CommonMethods.UserContext.EmployeeID)
+                    if (dsTeamBoss.Tables[0].Rows[0]["EMP_ID"].ToString() != CommonMethods.UserContext.EmployeeID)
                     {
                         DataRow r = ds.Tables[0].NewRow();
                         ds.Tables[0].Rows.Add(new object[] { "0", "11111111111", "000", "-- All --", " ", "-- All --" });
-                        r["PL_PERIOD"] = chef.Tables[0].Rows[0]["PL_PERIOD"].ToString();
-                        r["EMP_ID"] = chef.Tables[0].Rows[0]["EMP_ID"].ToString();
-                        r["EMP_CODE"] = chef.Tables[0].Rows[0]["EMP_CODE"].ToString();
-                        r["EMP_FIRSTNAME"] = chef.Tables[0].Rows[0]["EMP_FIRSTNAME"].ToString();
-                        r["EMP_LASTNAME"] = chef.Tables[0].Rows[0]["EMP_LASTNAME"].ToString();
-                        r["EMPFULLNAME"] = chef.Tables[0].Rows[0]["EMP_FULLNAME"].ToString();
+                        r["PL_PERIOD"] = dsTeamBoss.Tables[0].Rows[0]["PL_PERIOD"].ToString();
+                        r["EMP_ID"] = dsTeamBoss.Tables[0].Rows[0]["EMP_ID"].ToString();
+                        r["EMP_CODE"] = dsTeamBoss.Tables[0].Rows[0]["EMP_CODE"].ToString();
+                        r["EMP_FIRSTNAME"] = dsTeamBoss.Tables[0].Rows[0]["EMP_FIRSTNAME"].ToString();
+                        r["EMP_LASTNAME"] = dsTeamBoss.Tables[0].Rows[0]["EMP_LASTNAME"].ToString();
+                        r["EMPFULLNAME"] = dsTeamBoss.Tables[0].Rows[0]["EMP_FULLNAME"].ToString();
                         ds.Tables[0].Rows.Add(r);
                         ds.Tables[0].DefaultView.Sort = "EMP_FIRSTNAME";
                     }
@@ -205,12 +205,12 @@ namespace TORSADEX.HR.HRIS.UX.Ess
                         {
                             DataRow r = ds.Tables[0].NewRow();
                             ds.Tables[0].Rows.Add(new object[] { "0", "11111111111", "000", "-- All --", " ", "-- All --" });
-                            r["PL_PERIOD"] = chef.Tables[0].Rows[0]["PL_PERIOD"].ToString();
-                            r["EMP_ID"] = chef.Tables[0].Rows[0]["EMP_ID"].ToString();
-                            r["EMP_CODE"] = chef.Tables[0].Rows[0]["EMP_CODE"].ToString();
-                            r["EMP_FIRSTNAME"] = chef.Tables[0].Rows[0]["EMP_FIRSTNAME"].ToString();
-                            r["EMP_LASTNAME"] = chef.Tables[0].Rows[0]["EMP_LASTNAME"].ToString();
-                            r["EMPFULLNAME"] = chef.Tables[0].Rows[0]["EMP_FULLNAME"].ToString();
+                            r["PL_PERIOD"] = dsTeamBoss.Tables[0].Rows[0]["PL_PERIOD"].ToString();
+                            r["EMP_ID"] = dsTeamBoss.Tables[0].Rows[0]["EMP_ID"].ToString();
+                            r["EMP_CODE"] = dsTeamBoss.Tables[0].Rows[0]["EMP_CODE"].ToString();
+                            r["EMP_FIRSTNAME"] = dsTeamBoss.Tables[0].Rows[0]["EMP_FIRSTNAME"].ToString();
+                            r["EMP_LASTNAME"] = dsTeamBoss.Tables[0].Rows[0]["EMP_LASTNAME"].ToString();
+                            r["EMPFULLNAME"] = dsTeamBoss.Tables[0].Rows[0]["EMP_FULLNAME"].ToString();
                             ds.Tables[0].Rows.Add(r);
                             ds.AcceptChanges();
                             ds.Tables[0].DefaultView.RowFilter = "";
@@ -321,20 +321,20 @@ namespace TORSADEX.HR.HRIS.UX.Ess
             IEnvelope objEnv = new Envelope();
             objEnv.SetMaster(CommonMethods.UserContext.EmployeeID);
             DataSet ds = (DataSet)IBL.GetSelectFunctionalToTeam(objEnv).GetMaster();
-            DataSet chef = (DataSet)IBL.GetTeamBoss(CommonMethods.UserContext.EmployeeID).GetMaster();
+            DataSet dsTeamBoss = (DataSet)IBL.GetTeamBoss(CommonMethods.UserContext.EmployeeID).GetMaster();
 
-            if (chef.Tables[0].Rows.Count > 0)
+            if (dsTeamBoss.Tables[0].Rows.Count > 0)
             {
-                if (chef.Tables[0].Rows[0]["EMP_ID"].ToString() != CommonMethods.UserContext.EmployeeID)
+                if (dsTeamBoss.Tables[0].Rows[0]["EMP_ID"].ToString() != CommonMethods.UserContext.EmployeeID)
                 {
                     DataRow r = ds.Tables[0].NewRow();
                     ds.Tables[0].Rows.Add(new object[] { "0", "11111111111", "000", "-- All --", " ", "-- All --" });
-                    r["PL_PERIOD"] = chef.Tables[0].Rows[0]["PL_PERIOD"].ToString();
-                    r["EMP_ID"] = chef.Tables[0].Rows[0]["EMP_ID"].ToString();
-                    r["EMP_CODE"] = chef.Tables[0].Rows[0]["EMP_CODE"].ToString();
-                    r["EMP_FIRSTNAME"] = chef.Tables[0].Rows[0]["EMP_FIRSTNAME"].ToString();
-                    r["EMP_LASTNAME"] = chef.Tables[0].Rows[0]["EMP_LASTNAME"].ToString();
-                    r["EMPFULLNAME"] = chef.Tables[0].Rows[0]["EMP_FULLNAME"].ToString();
+                    r["PL_PERIOD"] = dsTeamBoss.Tables[0].Rows[0]["PL_PERIOD"].ToString();
+                    r["EMP_ID"] = dsTeamBoss.Tables[0].Rows[0]["EMP_ID"].ToString();
+                    r["EMP_CODE"] = dsTeamBoss.Tables[0].Rows[0]["EMP_CODE"].ToString();
+                    r["EMP_FIRSTNAME"] = dsTeamBoss.Tables[0].Rows[0]["EMP_FIRSTNAME"].ToString();
+                    r["EMP_LASTNAME"] = dsTeamBoss.Tables[0].Rows[0]["EMP_LASTNAME"].ToString();
+                    r["EMPFULLNAME"] = dsTeamBoss.Tables[0].Rows[0]["EMP_FULLNAME"].ToString();
                     ds.Tables[0].Rows.Add(r);
                     ds.Tables[0].DefaultView.Sort = "EMP_FIRSTNAME";
                 }
@@ -346,12 +346,12 @@ namespace TORSADEX.HR.HRIS.UX.Ess
                     {
                         DataRow r = ds.Tables[0].NewRow();
                         ds.Tables[0].Rows.Add(new object[] { "0", "11111111111", "000", "-- All --", " ", "-- All --" });
-                        r["PL_PERIOD"] = chef.Tables[0].Rows[0]["PL_PERIOD"].ToString();
-                        r["EMP_ID"] = chef.Tables[0].Rows[0]["EMP_ID"].ToString();
-                        r["EMP_CODE"] = chef.Tables[0].Rows[0]["EMP_CODE"].ToString();
-                        r["EMP_FIRSTNAME"] = chef.Tables[0].Rows[0]["EMP_FIRSTNAME"].ToString();
-                        r["EMP_LASTNAME"] = chef.Tables[0].Rows[0]["EMP_LASTNAME"].ToString();
-                        r["EMPFULLNAME"] = chef.Tables[0].Rows[0]["EMP_FULLNAME"].ToString();
+                        r["PL_PERIOD"] = dsTeamBoss.Tables[0].Rows[0]["PL_PERIOD"].ToString();
+                        r["EMP_ID"] = dsTeamBoss.Tables[0].Rows[0]["EMP_ID"].ToString();
+                        r["EMP_CODE"] = dsTeamBoss.Tables[0].Rows[0]["EMP_CODE"].ToString();
+                        r["EMP_FIRSTNAME"] = dsTeamBoss.Tables[0].Rows[0]["EMP_FIRSTNAME"].ToString();
+                        r["EMP_LASTNAME"] = dsTeamBoss.Tables[0].Rows[0]["EMP_LASTNAME"].ToString();
+                        r["EMPFULLNAME"] = dsTeamBoss.Tables[0].Rows[0]["EMP_FULLNAME"].ToString();
                         ds.Tables[0].Rows.Add(r);
                         ds.AcceptChanges();
                         ds.Tables[0].DefaultView.RowFilter = "";
@@ -373,19 +373,19 @@ namespace TORSADEX.HR.HRIS.UX.Ess
             IEnvelope objEnv = new Envelope();
             objEnv.SetMaster(CommonMethods.UserContext.EmployeeID);
             DataSet ds = (DataSet)IBL.GetSelectAdminstrativeToTeam(objEnv).GetMaster();
-            DataSet chef = (DataSet)IBL.GetTeamBoss(CommonMethods.UserContext.EmployeeID).GetMaster();
+            DataSet dsTeamBoss = (DataSet)IBL.GetTeamBoss(CommonMethods.UserContext.EmployeeID).GetMaster();
             if (ds.Tables[0].Rows.Count > 0)
             {
-                if (chef.Tables[0].Rows[0]["EMP_ID"].ToString() != CommonMethods.UserContext.EmployeeID)
+                if (dsTeamBoss.Tables[0].Rows[0]["EMP_ID"].ToString() != CommonMethods.UserContext.EmployeeID)
                 {
                     DataRow r = ds.Tables[0].NewRow();
                     ds.Tables[0].Rows.Add(new object[] { "0", "11111111111", "000", "-- All --", " ", "-- All --" });
-                    r["PL_PERIOD"] = chef.Tables[0].Rows[0]["PL_PERIOD"].ToString();
-                    r["EMP_ID"] = chef.Tables[0].Rows[0]["EMP_ID"].ToString();
-                    r["EMP_CODE"] = chef.Tables[0].Rows[0]["EMP_CODE"].ToString();
-                    r["EMP_FIRSTNAME"] = chef.Tables[0].Rows[0]["EMP_FIRSTNAME"].ToString();
-                    r["EMP_LASTNAME"] = chef.Tables[0].Rows[0]["EMP_LASTNAME"].ToString();
-                    r["EMPFULLNAME"] = chef.Tables[0].Rows[0]["EMP_FULLNAME"].ToString();
+                    r["PL_PERIOD"] = dsTeamBoss.Tables[0].Rows[0]["PL_PERIOD"].ToString();
+                    r["EMP_ID"] = dsTeamBoss.Tables[0].Rows[0]["EMP_ID"].ToString();
+                    r["EMP_CODE"] = dsTeamBoss.Tables[0].Rows[0]["EMP_CODE"].ToString();
+                    r["EMP_FIRSTNAME"] = dsTeamBoss.Tables[0].Rows[0]["EMP_FIRSTNAME"].ToString();
+                    r["EMP_LASTNAME"] = dsTeamBoss.Tables[0].Rows[0]["EMP_LASTNAME"].ToString();
+                    r["EMPFULLNAME"] = dsTeamBoss.Tables[0].Rows[0]["EMP_FULLNAME"].ToString();
                     ds.Tables[0].Rows.Add(r);
                     ds.Tables[0].DefaultView.Sort = "EMP_FIRSTNAME";
                 }
@@ -397,12 +397,12 @@ namespace TORSADEX.HR.HRIS.UX.Ess
                     {
                         DataRow r = ds.Tables[0].NewRow();
                         ds.Tables[0].Rows.Add(new object[] { "0", "11111111111", "000", "-- All --", " ", "-- All --" });
-                        r["PL_PERIOD"] = chef.Tables[0].Rows[0]["PL_PERIOD"].ToString();
-                        r["EMP_ID"] = chef.Tables[0].Rows[0]["EMP_ID"].ToString();
-                        r["EMP_CODE"] = chef.Tables[0].Rows[0]["EMP_CODE"].ToString();
-                        r["EMP_FIRSTNAME"] = chef.Tables[0].Rows[0]["EMP_FIRSTNAME"].ToString();
-                        r["EMP_LASTNAME"] = chef.Tables[0].Rows[0]["EMP_LASTNAME"].ToString();
-                        r["EMPFULLNAME"] = chef.Tables[0].Rows[0]["EMP_FULLNAME"].ToString();
+                        r["PL_PERIOD"] = dsTeamBoss.Tables[0].Rows[0]["PL_PERIOD"].ToString();
+                        r["EMP_ID"] = dsTeamBoss.Tables[0].Rows[0]["EMP_ID"].ToString();
+                        r["EMP_CODE"] = dsTeamBoss.Tables[0].Rows[0]["EMP_CODE"].ToString();
+                        r["EMP_FIRSTNAME"] = dsTeamBoss.Tables[0].Rows[0]["EMP_FIRSTNAME"].ToString();
+                        r["EMP_LASTNAME"] = dsTeamBoss.Tables[0].Rows[0]["EMP_LASTNAME"].ToString();
+                        r["EMPFULLNAME"] = dsTeamBoss.Tables[0].Rows[0]["EMP_FULLNAME"].ToString();
                         ds.Tables[0].Rows.Add(r);
                         ds.AcceptChanges();
                         ds.Tables[0].DefaultView.RowFilter = "";
