@@ -148,13 +148,13 @@ namespace TORSADEX.HR.HRIS.UX
             List<object> _lstAlert = new List<object>();
             if (_dt != null)
             {
-                foreach (DataRow drindi in _dt.Rows)
+                foreach (DataRow drAlert in _dt.Rows)
                 {
-                    AlertMakingSchema _alt = new AlertMakingSchema();
-                    _alt.AlertID = drindi["AlcID"].ToString();
-                    _alt.SeqNo = Convert.ToInt32(drindi["SeqNo"]);
-                    _alt.AlertStatus = "Opened";
-                    _lstAlert.Add(_alt);
+                    AlertMakingSchema _alert = new AlertMakingSchema();
+                    _alert.AlertID = drAlert["AlcID"].ToString();
+                    _alert.SeqNo = Convert.ToInt32(drAlert["SeqNo"]);
+                    _alert.AlertStatus = "Opened";
+                    _lstAlert.Add(_alert);
                 }
             }
 
@@ -169,13 +169,13 @@ namespace TORSADEX.HR.HRIS.UX
             List<object> _lstAlert = new List<object>();
             if (_dt != null)
             {
-                foreach (DataRow drindi in _dt.Rows)
+                foreach (DataRow drAlert in _dt.Rows)
                 {
-                    AlertMakingSchema _alt = new AlertMakingSchema();
-                    _alt.AlertID = drindi["AlcID"].ToString();
-                    _alt.SeqNo = Convert.ToInt32(drindi["SeqNo"]);
-                    _alt.AlertStatus = "Pending";
-                    _lstAlert.Add(_alt);
+                    AlertMakingSchema _alert = new AlertMakingSchema();
+                    _alert.AlertID = drAlert["AlcID"].ToString();
+                    _alert.SeqNo = Convert.ToInt32(drAlert["SeqNo"]);
+                    _alert.AlertStatus = "Pending";
+                    _lstAlert.Add(_alert);
                 }
             }
 
@@ -249,17 +249,17 @@ namespace TORSADEX.HR.HRIS.UX
                         // selection.
                         newdeliveryDateTime = CalculateNewDeliveryDateTime();
 
-                        AlertMakingSchema _alt = new AlertMakingSchema();
+                        AlertMakingSchema _alert = new AlertMakingSchema();
                         // Cell 3 holds the alert ID and cell 4 the sequence number. The grid's
                         // column order must keep these positions, and cell 4 must parse as an int.
-                        _alt.AlertID = gdi.Cells[3].Text;
-                        _alt.SeqNo = Convert.ToInt32(gdi.Cells[4].Text);
-                        _alt.AlertStatus = "Pending";
-                        _alt.SnoozeCount = 1;
-                        _alt.LastSnoozeDuration = ddlSnooze.SelectedItem.Text;
-                        _alt.DeliveryDate = newdeliveryDateTime;
-                        _alt.MakingDate = DateTime.Now;
-                        _lstAlert.Add(_alt);
+                        _alert.AlertID = gdi.Cells[3].Text;
+                        _alert.SeqNo = Convert.ToInt32(gdi.Cells[4].Text);
+                        _alert.AlertStatus = "Pending";
+                        _alert.SnoozeCount = 1;
+                        _alert.LastSnoozeDuration = ddlSnooze.SelectedItem.Text;
+                        _alert.DeliveryDate = newdeliveryDateTime;
+                        _alert.MakingDate = DateTime.Now;
+                        _lstAlert.Add(_alert);
                     }
                 }
                 _Envs.SetMaster(_lstAlert);
@@ -341,13 +341,13 @@ namespace TORSADEX.HR.HRIS.UX
 
                         newdeliveryDateTime = CalculateNewDeliveryDateTime();
 
-                        AlertMakingSchema _alt = new AlertMakingSchema();
-                        _alt.AlertID = gdi.Cells[3].Text;
-                        _alt.SeqNo = Convert.ToInt32(gdi.Cells[4].Text);
+                        AlertMakingSchema _alert = new AlertMakingSchema();
+                        _alert.AlertID = gdi.Cells[3].Text;
+                        _alert.SeqNo = Convert.ToInt32(gdi.Cells[4].Text);
                         // Dismiss sends only ID, sequence number and status, with no delivery
                         // date.
-                        _alt.AlertStatus = "Dismiss";
-                        _lstAlert.Add(_alt);
+                        _alert.AlertStatus = "Dismiss";
+                        _lstAlert.Add(_alert);
                     }
                 }
                 _Envs.SetMaster(_lstAlert);
