@@ -481,17 +481,17 @@ namespace TORSADEX.HR.HRIS.UX
             IBLOperations bl = SetupBLFactory.GetReligion();
             IEnvelope obj = new Envelope();
 
-            DataSet dseemp = (DataSet)bl.GetAll(TORSADEX.HR.HRIS.CORE.RecordStatus.All).GetMaster();
-            if (dseemp.Tables[0].Rows.Count > 0)
+            DataSet ds = (DataSet)bl.GetAll(TORSADEX.HR.HRIS.CORE.RecordStatus.All).GetMaster();
+            if (ds.Tables[0].Rows.Count > 0)
             {
                 DataView dv = new DataView();
 
                 if (_ddlSortOrder == "1" || _ddlSortOrder == "2")
-                    dseemp.Tables[0].Columns.Add("Desc", typeof(System.String), "'('+REL_CODE+')' + ' ' + REL_TITLE");
+                    ds.Tables[0].Columns.Add("Desc", typeof(System.String), "'('+REL_CODE+')' + ' ' + REL_TITLE");
                 else if (_ddlSortOrder == "3" || _ddlSortOrder == "4")
-                    dseemp.Tables[0].Columns.Add("Desc", typeof(System.String), "REL_TITLE + ' ' + '('+REL_CODE+')'");
+                    ds.Tables[0].Columns.Add("Desc", typeof(System.String), "REL_TITLE + ' ' + '('+REL_CODE+')'");
                 
-                dv.Table = dseemp.Tables[0];
+                dv.Table = ds.Tables[0];
 
                 if (_ddlSortOrder == "1" || _ddlSortOrder == "4")
                     dv.Sort = "REL_CODE";
@@ -510,17 +510,17 @@ namespace TORSADEX.HR.HRIS.UX
             IBLOperations bl = SetupBLFactory.GetCity();
             IEnvelope obj = new Envelope();
 
-            DataSet dseemp = (DataSet)bl.GetAll(TORSADEX.HR.HRIS.CORE.RecordStatus.All).GetMaster();
-            if (dseemp.Tables[0].Rows.Count > 0)
+            DataSet ds = (DataSet)bl.GetAll(TORSADEX.HR.HRIS.CORE.RecordStatus.All).GetMaster();
+            if (ds.Tables[0].Rows.Count > 0)
             {
                 DataView dv = new DataView();
 
                 if (_ddlSortOrder == "1" || _ddlSortOrder == "2")
-                    dseemp.Tables[0].Columns.Add("Desc", typeof(System.String), "'('+CTY_CODE+')' + ' ' + CTY_TITLE");
+                    ds.Tables[0].Columns.Add("Desc", typeof(System.String), "'('+CTY_CODE+')' + ' ' + CTY_TITLE");
                 else if (_ddlSortOrder == "3" || _ddlSortOrder == "4")
-                    dseemp.Tables[0].Columns.Add("Desc", typeof(System.String), "CTY_TITLE + ' ' + '('+CTY_CODE+')'");
+                    ds.Tables[0].Columns.Add("Desc", typeof(System.String), "CTY_TITLE + ' ' + '('+CTY_CODE+')'");
 
-                dv.Table = dseemp.Tables[0];
+                dv.Table = ds.Tables[0];
 
                 if (_ddlSortOrder == "1" || _ddlSortOrder == "4")
                     dv.Sort = "CTY_CODE";
@@ -540,17 +540,17 @@ namespace TORSADEX.HR.HRIS.UX
             IBLOperations bl = SetupBLFactory.GetCountry();
             IEnvelope obj = new Envelope();
 
-            DataSet dseemp = (DataSet)bl.GetAll(TORSADEX.HR.HRIS.CORE.RecordStatus.All).GetMaster();
-            if (dseemp.Tables[0].Rows.Count > 0)
+            DataSet ds = (DataSet)bl.GetAll(TORSADEX.HR.HRIS.CORE.RecordStatus.All).GetMaster();
+            if (ds.Tables[0].Rows.Count > 0)
             {
                 DataView dv = new DataView();
 
                 if (_ddlSortOrder == "1" || _ddlSortOrder == "2")
-                    dseemp.Tables[0].Columns.Add("Desc", typeof(System.String), "'('+CON_CODE+')' + ' ' + CON_TITLE");
+                    ds.Tables[0].Columns.Add("Desc", typeof(System.String), "'('+CON_CODE+')' + ' ' + CON_TITLE");
                 else if (_ddlSortOrder == "3" || _ddlSortOrder == "4")
-                    dseemp.Tables[0].Columns.Add("Desc", typeof(System.String), "CON_TITLE + ' ' + '('+CON_CODE+')'");
+                    ds.Tables[0].Columns.Add("Desc", typeof(System.String), "CON_TITLE + ' ' + '('+CON_CODE+')'");
 
-                dv.Table = dseemp.Tables[0];
+                dv.Table = ds.Tables[0];
 
                 if (_ddlSortOrder == "1" || _ddlSortOrder == "4")
                     dv.Sort = "CON_CODE";
@@ -569,17 +569,17 @@ namespace TORSADEX.HR.HRIS.UX
             IBLOperations bl = SetupBLFactory.GetLeaveGroup();
             IEnvelope obj = new Envelope();
 
-            DataSet dseemp = (DataSet)bl.GetAll(TORSADEX.HR.HRIS.CORE.RecordStatus.All).GetMaster();
-            if (dseemp.Tables[0].Rows.Count > 0)
+            DataSet ds = (DataSet)bl.GetAll(TORSADEX.HR.HRIS.CORE.RecordStatus.All).GetMaster();
+            if (ds.Tables[0].Rows.Count > 0)
             {
                 DataView dv = new DataView();
 
                 if (_ddlSortOrder == "1" || _ddlSortOrder == "2")
-                    dseemp.Tables[0].Columns.Add("Desc", typeof(System.String), "'('+LVG_CODE+')' + ' ' + LVG_TITLE");
+                    ds.Tables[0].Columns.Add("Desc", typeof(System.String), "'('+LVG_CODE+')' + ' ' + LVG_TITLE");
                 else if (_ddlSortOrder == "3" || _ddlSortOrder == "4")
-                    dseemp.Tables[0].Columns.Add("Desc", typeof(System.String), "LVG_TITLE + ' ' + '('+LVG_CODE+')'");
+                    ds.Tables[0].Columns.Add("Desc", typeof(System.String), "LVG_TITLE + ' ' + '('+LVG_CODE+')'");
 
-                dv.Table = dseemp.Tables[0];
+                dv.Table = ds.Tables[0];
 
                 if (_ddlSortOrder == "1" || _ddlSortOrder == "4")
                     dv.Sort = "LVG_CODE";
@@ -598,17 +598,17 @@ namespace TORSADEX.HR.HRIS.UX
             IBLOperations bl = SetupBLFactory.GetAccessGroup();
             IEnvelope obj = new Envelope();
 
-            DataSet dseemp = (DataSet)bl.GetAll(TORSADEX.HR.HRIS.CORE.RecordStatus.All).GetMaster();
-            if (dseemp.Tables[0].Rows.Count > 0)
+            DataSet ds = (DataSet)bl.GetAll(TORSADEX.HR.HRIS.CORE.RecordStatus.All).GetMaster();
+            if (ds.Tables[0].Rows.Count > 0)
             {
                 DataView dv = new DataView();
 
                 if (_ddlSortOrder == "1" || _ddlSortOrder == "2")
-                    dseemp.Tables[0].Columns.Add("Desc", typeof(System.String), "'('+ACG_CODE+')' + ' ' + ACG_TITLE");
+                    ds.Tables[0].Columns.Add("Desc", typeof(System.String), "'('+ACG_CODE+')' + ' ' + ACG_TITLE");
                 else if (_ddlSortOrder == "3" || _ddlSortOrder == "4")
-                    dseemp.Tables[0].Columns.Add("Desc", typeof(System.String), "ACG_TITLE + ' ' + '('+ACG_CODE+')'");
+                    ds.Tables[0].Columns.Add("Desc", typeof(System.String), "ACG_TITLE + ' ' + '('+ACG_CODE+')'");
 
-                dv.Table = dseemp.Tables[0];
+                dv.Table = ds.Tables[0];
 
                 if (_ddlSortOrder == "1" || _ddlSortOrder == "4")
                     dv.Sort = "ACG_CODE";
@@ -627,17 +627,17 @@ namespace TORSADEX.HR.HRIS.UX
             IBLOperations bl = SetupBLFactory.GetGender();
             IEnvelope obj = new Envelope();
 
-            DataSet dseemp = (DataSet)bl.GetAll(TORSADEX.HR.HRIS.CORE.RecordStatus.All).GetMaster();
-            if (dseemp.Tables[0].Rows.Count > 0)
+            DataSet ds = (DataSet)bl.GetAll(TORSADEX.HR.HRIS.CORE.RecordStatus.All).GetMaster();
+            if (ds.Tables[0].Rows.Count > 0)
             {
                 DataView dv = new DataView();
 
                 if (_ddlSortOrder == "1" || _ddlSortOrder == "2")
-                    dseemp.Tables[0].Columns.Add("Desc", typeof(System.String), "'('+GEN_CODE+')' + ' ' + GEN_TITLE");
+                    ds.Tables[0].Columns.Add("Desc", typeof(System.String), "'('+GEN_CODE+')' + ' ' + GEN_TITLE");
                 else if (_ddlSortOrder == "3" || _ddlSortOrder == "4")
-                    dseemp.Tables[0].Columns.Add("Desc", typeof(System.String), "GEN_TITLE + ' ' + '('+GEN_CODE+')'");
+                    ds.Tables[0].Columns.Add("Desc", typeof(System.String), "GEN_TITLE + ' ' + '('+GEN_CODE+')'");
 
-                dv.Table = dseemp.Tables[0];
+                dv.Table = ds.Tables[0];
 
                 if (_ddlSortOrder == "1" || _ddlSortOrder == "4")
                     dv.Sort = "GEN_CODE";
@@ -656,17 +656,17 @@ namespace TORSADEX.HR.HRIS.UX
             IBLOperations bl = SetupBLFactory.GetMaritalStatus();
             IEnvelope obj = new Envelope();
 
-            DataSet dseemp = (DataSet)bl.GetAll(TORSADEX.HR.HRIS.CORE.RecordStatus.All).GetMaster();
-            if (dseemp.Tables[0].Rows.Count > 0)
+            DataSet ds = (DataSet)bl.GetAll(TORSADEX.HR.HRIS.CORE.RecordStatus.All).GetMaster();
+            if (ds.Tables[0].Rows.Count > 0)
             {
                 DataView dv = new DataView();
 
                 if (_ddlSortOrder == "1" || _ddlSortOrder == "2")
-                    dseemp.Tables[0].Columns.Add("Desc", typeof(System.String), "'('+MAT_CODE+')' + ' ' + MAT_TITLE");
+                    ds.Tables[0].Columns.Add("Desc", typeof(System.String), "'('+MAT_CODE+')' + ' ' + MAT_TITLE");
                 else if (_ddlSortOrder == "3" || _ddlSortOrder == "4")
-                    dseemp.Tables[0].Columns.Add("Desc", typeof(System.String), "MAT_TITLE + ' ' + '('+MAT_CODE+')'");
+                    ds.Tables[0].Columns.Add("Desc", typeof(System.String), "MAT_TITLE + ' ' + '('+MAT_CODE+')'");
 
-                dv.Table = dseemp.Tables[0];
+                dv.Table = ds.Tables[0];
 
                 if (_ddlSortOrder == "1" || _ddlSortOrder == "4")
                     dv.Sort = "MAT_CODE";
@@ -778,7 +778,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void SearchCriteria()
         {
             String _F_Date = string.Empty;
-            String _Fchar = string.Empty;
+            String _dateFormat = string.Empty;
             string _S_Date = string.Empty;
             try
             {
@@ -913,19 +913,19 @@ namespace TORSADEX.HR.HRIS.UX
                     {
                         if (!string.IsNullOrEmpty(System.Web.Configuration.WebConfigurationManager.AppSettings["SQLDateFormat"].ToString()))
                         {
-                            _Fchar = System.Web.Configuration.WebConfigurationManager.AppSettings["SQLDateFormat"].ToString();
+                            _dateFormat = System.Web.Configuration.WebConfigurationManager.AppSettings["SQLDateFormat"].ToString();
                             if (!string.IsNullOrEmpty(dtfr.ToString("MM/dd/yyyy")))
                             {
                                 if (dtfr.ToString("MM/dd/yyyy") != "01/01/0001")
                                 {
-                                    _F_Date = "'" + dtfr.ToString(_Fchar) + "'";
+                                    _F_Date = "'" + dtfr.ToString(_dateFormat) + "'";
                                 }
                             }
                             if (!string.IsNullOrEmpty(dtTo.ToString("MM/dd/yyyy")))
                             {
                                 if (dtTo.ToString("MM/dd/yyyy") != "01/01/0001")
                                 {
-                                    _S_Date = "'" + dtTo.ToString(_Fchar) + "'";
+                                    _S_Date = "'" + dtTo.ToString(_dateFormat) + "'";
                                 }
                             }
                         }
@@ -943,19 +943,19 @@ namespace TORSADEX.HR.HRIS.UX
                     {
                         if (!string.IsNullOrEmpty(System.Web.Configuration.WebConfigurationManager.AppSettings["SQLDateFormat"].ToString()))
                         {
-                            _Fchar = System.Web.Configuration.WebConfigurationManager.AppSettings["SQLDateFormat"].ToString();
+                            _dateFormat = System.Web.Configuration.WebConfigurationManager.AppSettings["SQLDateFormat"].ToString();
                             if (!string.IsNullOrEmpty(dtfr.ToString("MM/dd/yyyy")))
                             {
                                 if (dtfr.ToString("MM/dd/yyyy") != "01/01/0001")
                                 {
-                                    _F_Date = "'" + dtfr.ToString(_Fchar) + "'";
+                                    _F_Date = "'" + dtfr.ToString(_dateFormat) + "'";
                                 }
                             }
                             if (!string.IsNullOrEmpty(dtTo.ToString("MM/dd/yyyy")))
                             {
                                 if (dtTo.ToString("MM/dd/yyyy") != "01/01/0001")
                                 {
-                                    _S_Date = "'" + dtTo.ToString(_Fchar) + "'";
+                                    _S_Date = "'" + dtTo.ToString(_dateFormat) + "'";
                                 }
                             }
                         }
