@@ -30,10 +30,10 @@ namespace TORSADEX.HR.HRIS.UX
 
             CourseIDlbl.Text = "";
 
-            string wfTin = Request.QueryString["id"];
-            if (wfTin != null && wfTin != String.Empty)
+            string courseId = Request.QueryString["id"];
+            if (courseId != null && courseId != String.Empty)
             {
-                CourseIDlbl.Text = HttpUtility.HtmlEncode(wfTin);
+                CourseIDlbl.Text = HttpUtility.HtmlEncode(courseId);
                 PopulateCourseData();
 
                 FillDVCourseDetail();
@@ -703,10 +703,10 @@ namespace TORSADEX.HR.HRIS.UX
         private void PopulateCourseData()
         {
 
-            string wfTinNo = Request.QueryString["id"];
+            string courseId = Request.QueryString["id"];
             IBLCourse objBLCourse = SetupBLFactory.GetCourse();
             IEnvelope objEnv = new Envelope();
-            objEnv.SetMaster(wfTinNo);
+            objEnv.SetMaster(courseId);
             DataSet dsCourse = (DataSet)((IBLOperations)objBLCourse).GetByID(objEnv).GetMaster();
             if (dsCourse != null)
                 if (dsCourse.Tables.Count > 0)
@@ -767,10 +767,10 @@ namespace TORSADEX.HR.HRIS.UX
         private void GetCourseDetailByID()
         {
             IBLCourse objBLCourse = SetupBLFactory.GetCourse();
-            string wfTinNo = Request.QueryString["id"];
+            string courseId = Request.QueryString["id"];
             CourseDetailSchema schema = new CourseDetailSchema();
             IEnvelope objEnv = new Envelope();
-            objEnv.SetMaster(wfTinNo);
+            objEnv.SetMaster(courseId);
 
             DataSet dsCourse = (DataSet)objBLCourse.GetCourseDetailByID(objEnv).GetMaster();
             gvCourseDetail.DataSource = dsCourse.Tables[0];
