@@ -398,7 +398,7 @@ namespace TORSADEX.HR.HRIS.UX
         void GetYears()
         {
             // Local server time decides the current year.
-            int cuurentyear = DateTime.Now.Year;
+            int currentYear = DateTime.Now.Year;
 
             IBLCalenderPeriod _Section = SetupBLFactory.GetCalenderPeriod();
             DataSet dsYear = (DataSet)_Section.GetAllCalendarYear().GetMaster();
@@ -416,7 +416,7 @@ namespace TORSADEX.HR.HRIS.UX
             foreach (DataRow dr in dsYear.Tables[0].Rows)
             {
                 if (dr["cly_year"] != null)
-                    if (dr["cly_year"].ToString() == cuurentyear.ToString())
+                    if (dr["cly_year"].ToString() == currentYear.ToString())
                         ddlYear.SelectedValue = dr["cly_year"].ToString();
             }
         }
