@@ -1582,7 +1582,7 @@ namespace TORSADEX.HR.HRIS.UX
             CandidateSchema schemaCandidate = new CandidateSchema();
             DataSet dsReqID = new DataSet();
             IEnvelope Envelope = new Envelope();
-            int _iResulut = 0; // when we return for Manipulation Successfull
+            int _iResult = 0; // when we return for Manipulation Successfull
 
             schemaCandidate.CandidateID = _drWJApplication["JobApp_sID"].ToString(); // the application's id, as the candidate download keeps it
             schemaCandidate.JobTitle = _drWJApplication["JobApp_JE_sJobTitle"].ToString(); // the insert writes it (the candidate download gives its job title)
@@ -1745,8 +1745,8 @@ namespace TORSADEX.HR.HRIS.UX
             Envelope.SetMaster(schemaCandidate);
 
             // Insert candidate with its details
-            _iResulut = ((IBLOperations)_blCandidate).Insert(Envelope);
-            return _iResulut;
+            _iResult = ((IBLOperations)_blCandidate).Insert(Envelope);
+            return _iResult;
         }
 
         private string GetGender(string Name)
