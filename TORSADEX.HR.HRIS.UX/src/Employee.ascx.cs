@@ -326,7 +326,7 @@ namespace TORSADEX.HR.HRIS.UX
         private int InsertUpdateJDAndReporting(string _empId, string _jdId, string _funcEmpId, string _adminEmpId)
         {
             string rGroup="";
-            string ecatgory="";
+            string employeeCategory="";
             int maxper = 0;
             int currPer = 0;
             int Status = 0;
@@ -348,12 +348,12 @@ namespace TORSADEX.HR.HRIS.UX
                 else
                     rGroup = string.Empty ;
                 if (!string.IsNullOrEmpty(dsEmpData.Tables[0].Rows[0]["PL_EMPLOYEE_CATEGORY"].ToString()))
-                    ecatgory= dsEmpData.Tables[0].Rows[0]["PL_EMPLOYEE_CATEGORY"].ToString();
+                    employeeCategory= dsEmpData.Tables[0].Rows[0]["PL_EMPLOYEE_CATEGORY"].ToString();
                 else
-                    ecatgory = string.Empty;
+                    employeeCategory = string.Empty;
                 // This overload also passes roster group and category, taken from the same row
                 // that is being updated.
-                Status = UpdateReportingAndJD(_empId, maxper, _jdId, _funcEmpId, _adminEmpId, rGroup, ecatgory);
+                Status = UpdateReportingAndJD(_empId, maxper, _jdId, _funcEmpId, _adminEmpId, rGroup, employeeCategory);
             }
             else if (currPer > maxper)
             {
