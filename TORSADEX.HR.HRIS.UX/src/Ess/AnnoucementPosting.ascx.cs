@@ -106,7 +106,7 @@ namespace TORSADEX.HR.HRIS.UX.Ess
             _dsAnnouncements =(DataSet) _iBLAnnouncement.GetAllUnRead().GetMaster();
         }
 
-        protected void rptAnnoucement_OnItemCommand(object seder, RepeaterCommandEventArgs e)
+        protected void rptAnnoucement_OnItemCommand(object sender, RepeaterCommandEventArgs e)
         {
             if (!String.IsNullOrEmpty(e.CommandArgument.ToString()))
             {
