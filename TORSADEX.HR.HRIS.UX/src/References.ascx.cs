@@ -209,8 +209,8 @@ namespace TORSADEX.HR.HRIS.UX
                                 for (int n = 0; n < RadGridQaul.Items.Count; n++)
                                 {
                                     Label lblQualiScreen = (Label)RadGridQaul.Items[n].FindControl("lblQualification");
-                                    Label lblQualiPisuSshring = (Label)RadGridQaul.Items[n].FindControl("lblQualificationPassOut");
-                                    stb.Append(lblQualiScreen.Text.Trim()+"("+lblQualiPisuSshring.Text.Trim()+")"+" , ");
+                                    Label lblQualiPassOut = (Label)RadGridQaul.Items[n].FindControl("lblQualificationPassOut");
+                                    stb.Append(lblQualiScreen.Text.Trim()+"("+lblQualiPassOut.Text.Trim()+")"+" , ");
                                 }
                                 // Remove(Length - 3, 2) drops the final " ," and keeps the last
                                 // space. "BSc(2010) , " (12 chars) becomes "BSc(2010) ". The
@@ -333,8 +333,8 @@ namespace TORSADEX.HR.HRIS.UX
                                     for (int n = 0; n < RadGridQaul.Items.Count; n++)
                                     {
                                         Label lblQualiScreen = (Label)RadGridQaul.Items[n].FindControl("lblQualification");
-                                        Label lblQualiPisuSshring = (Label)RadGridQaul.Items[n].FindControl("lblQualificationPassOut");
-                                        stb.Append(lblQualiScreen.Text.Trim() + "(" + lblQualiPisuSshring.Text.Trim() + ")" + " , ");
+                                        Label lblQualiPassOut = (Label)RadGridQaul.Items[n].FindControl("lblQualificationPassOut");
+                                        stb.Append(lblQualiScreen.Text.Trim() + "(" + lblQualiPassOut.Text.Trim() + ")" + " , ");
                                     }
                                     if (stb.Length > 3)
                                     {
@@ -458,8 +458,8 @@ namespace TORSADEX.HR.HRIS.UX
                                         for (int n = 0; n < RadGridQaul.Items.Count; n++)
                                         {
                                             Label lblQualiScreen = (Label)RadGridQaul.Items[n].FindControl("lblQualification");
-                                            Label lblQualiPisuSshring = (Label)RadGridQaul.Items[n].FindControl("lblQualificationPassOut");
-                                            stb.Append(lblQualiScreen.Text.Trim() + "(" + lblQualiPisuSshring.Text.Trim() + ")" + " , ");
+                                            Label lblQualiPassOut = (Label)RadGridQaul.Items[n].FindControl("lblQualificationPassOut");
+                                            stb.Append(lblQualiScreen.Text.Trim() + "(" + lblQualiPassOut.Text.Trim() + ")" + " , ");
                                         }
                                         if (stb.Length > 3)
                                         {
