@@ -293,17 +293,17 @@ namespace TORSADEX.HR.HRIS.UX
                 try
                 {
                     IEnvelope env = new Envelope();
-                    IBLOpeningBalance ml = REIMBURSEMENTBLFactory.GetOpeningBalance();
-                    OpeningBalanceSchema bt = new OpeningBalanceSchema();
+                    IBLOpeningBalance iBLOpeningBalance = REIMBURSEMENTBLFactory.GetOpeningBalance();
+                    OpeningBalanceSchema openingBalanceSchema = new OpeningBalanceSchema();
                     int i;
 
-                    bt.YearlyOP = Year.Text;
-                    bt.MonthlyOP = Month.Text;
-                    bt.ID = id.ToString();
+                    openingBalanceSchema.YearlyOP = Year.Text;
+                    openingBalanceSchema.MonthlyOP = Month.Text;
+                    openingBalanceSchema.ID = id.ToString();
 
-                    env.SetMaster(bt);
+                    env.SetMaster(openingBalanceSchema);
 
-                    i = ml.Edit(env);
+                    i = iBLOpeningBalance.Edit(env);
 
                     if (i == 1)
                     {
