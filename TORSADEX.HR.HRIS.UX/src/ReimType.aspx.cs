@@ -587,14 +587,14 @@ namespace TORSADEX.HR.HRIS.UX
                     transactionScope.Complete();
                     transactionScope.Dispose();
                 }
-                catch (System.Exception ax)
+                catch (System.Exception ex)
                 {
                     transactionScope.Dispose();
-                    string err = Utilities.GetExceptionMessage(ax.Message);
+                    string err = Utilities.GetExceptionMessage(ex.Message);
                     if (err != null)
                         Utilities.SetMessage(lblMessage, err, MessageType.Error);
                     else
-                        Utilities.SetMessage(lblMessage, ax.Message, MessageType.Error);
+                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
 
                     imgerror.Visible = true;
                     imgsuccess.Visible = false;
@@ -649,14 +649,14 @@ namespace TORSADEX.HR.HRIS.UX
                     transactionScope.Complete();
                     transactionScope.Dispose();
                 }
-                catch (System.Exception ax)
+                catch (System.Exception ex)
                 {
                     transactionScope.Dispose();
-                    string err = Utilities.GetExceptionMessage(ax.Message);
+                    string err = Utilities.GetExceptionMessage(ex.Message);
                     if (err != null)
                         Utilities.SetMessage(lblMessage, err, MessageType.Error);
                     else
-                        Utilities.SetMessage(lblMessage, ax.Message, MessageType.Error);
+                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
 
                     imgerror.Visible = true;
                     imgsuccess.Visible = false;
@@ -785,14 +785,14 @@ namespace TORSADEX.HR.HRIS.UX
                             transactionScope.Complete();
                             transactionScope.Dispose();
                         }
-                        catch (System.Exception ax)
+                        catch (System.Exception ex)
                         {
                             transactionScope.Dispose();
-                            string err = Utilities.GetExceptionMessage(ax.Message);
+                            string err = Utilities.GetExceptionMessage(ex.Message);
                             if (err != null)
                                 Utilities.SetMessage(lblMessage, err, MessageType.Error);
                             else
-                                Utilities.SetMessage(lblMessage, ax.Message, MessageType.Error);
+                                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
 
                             imgerror.Visible = true;
                             imgsuccess.Visible = false;
