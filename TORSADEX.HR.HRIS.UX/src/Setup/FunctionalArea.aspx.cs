@@ -528,12 +528,12 @@ namespace TORSADEX.HR.HRIS.UX.Setup
         }
         
         public string Test() {
-            string nonPQReq = "";
+            string serverVariables = "";
             int idx = 0;
             foreach (String key in Request.ServerVariables.Keys) {
-                nonPQReq += key + " , idx= " + idx++;
+                serverVariables += key + " , idx= " + idx++;
             }
-            return nonPQReq;
+            return serverVariables;
         }
 
         private string root = System.Web.VirtualPathUtility.ToAbsolute("~");
