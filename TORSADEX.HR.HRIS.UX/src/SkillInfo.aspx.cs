@@ -635,10 +635,10 @@ public partial class SkillInfo : BaseClass
     /// </summary>
     private void OnLoad()
     {
-        HtmlGenericControl trigLit = (HtmlGenericControl)Master.FindControl("contenttitle");
-        trigLit.InnerText = "Skill Information";
-        HtmlGenericControl trigMenu = (HtmlGenericControl)Master.FindControl("contentcolumn");
-        trigMenu.Visible = true;
+        HtmlGenericControl contenttitle = (HtmlGenericControl)Master.FindControl("contenttitle");
+        contenttitle.InnerText = "Skill Information";
+        HtmlGenericControl contentcolumn = (HtmlGenericControl)Master.FindControl("contentcolumn");
+        contentcolumn.Visible = true;
         // The menu group 7 and item 14 select this page's place in the master menu. S picks the
         // selected submenu.
         UXUtilities.ShowMenus(Master, 7, int.Parse(Request.QueryString["S"].ToString()), 14);
