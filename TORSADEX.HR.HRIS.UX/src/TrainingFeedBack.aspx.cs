@@ -171,10 +171,10 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void OnLoad()
         {
-            HtmlGenericControl c = (HtmlGenericControl)Master.FindControl("contenttitle");
-            c.InnerText = "Training FeedBack";
-            HtmlGenericControl k = (HtmlGenericControl)Master.FindControl("contentcolumn");
-            k.Visible = true;
+            HtmlGenericControl contenttitle = (HtmlGenericControl)Master.FindControl("contenttitle");
+            contenttitle.InnerText = "Training FeedBack";
+            HtmlGenericControl contentcolumn = (HtmlGenericControl)Master.FindControl("contentcolumn");
+            contentcolumn.Visible = true;
             // The "S" query string value is required. If it is missing or not numeric, the load
             // fails and the error message is shown.
             UXUtilities.ShowMenus(Master, 3, int.Parse(Request.QueryString["S"].ToString()), 1);
