@@ -403,17 +403,17 @@ namespace TORSADEX.HR.HRIS.UX
         /// This turns the total into an average score and shows the rating whose id equals that
         /// score.
         /// </summary>
-        private void Average(int NoOfQues, int ToltalOb)
+        private void Average(int NoOfQues, int totalObtained)
         {
-            //NoOfQues nmbr of question and ToltalOb refer to toal optained no
+            //NoOfQues nmbr of question and totalObtained refer to toal optained no
             //To get the rating on the base of average score
-            if (ToltalOb > 0)
+            if (totalObtained > 0)
             {
                 if (NoOfQues > 0)
                 {
                     // Converting to decimal before dividing keeps the fraction. For example, a
                     // total of 11 over 3 questions gives 3.67 rather than 3.
-                    decimal avg = Convert.ToDecimal(ToltalOb) / NoOfQues;
+                    decimal avg = Convert.ToDecimal(totalObtained) / NoOfQues;
                     if (avg > 0)
                     {
                         // Math.Round uses banker's rounding here, so 3.67 becomes 4, 2.5 becomes
