@@ -502,8 +502,8 @@ namespace TORSADEX.HR.HRIS.UX
             string Criteria = string.Empty;
             DateTime now = DateTime.Now.Date;
             DateTime now2 = DateTime.Now.Date;
-            int Speratator = Convert.ToInt32(DateTime.Now.DayOfWeek);
-            for (int i = 1; i < Speratator; i++)
+            int dayOfWeek = Convert.ToInt32(DateTime.Now.DayOfWeek);
+            for (int i = 1; i < dayOfWeek; i++)
             {
                 now = now.AddDays(-1);
             }
