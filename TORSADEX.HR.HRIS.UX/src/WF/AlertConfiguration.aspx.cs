@@ -435,7 +435,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
         /// </summary>
         private void SaveAlertConfig()
         {
-            List<Object> detission = new List<Object>();
+            List<Object> details = new List<Object>();
 
             IBLAlertConfig iBL = SetupBLFactory.GetAlertConfig();
             IEnvelope iEnv = new Envelope();
@@ -522,7 +522,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
                         var schemaGrpDetl = new AlertConfigGroupDetailSchema();
                         schemaGrpDetl.EmpGroupID = item["EMP_ID"].Text;
                         schemaGrpDetl.GroupFor = "Recipient";
-                        detission.Add(schemaGrpDetl);
+                        details.Add(schemaGrpDetl);
                         recipientGroup.Append("'" + schemaGrpDetl.EmpGroupID + "' , ");
                     }
                 }
@@ -530,7 +530,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
 
                 // At this point the list holds only recipient groups, so zero means none were
                 // ticked.
-                if (detission.Count == 0)
+                if (details.Count == 0)
                     throw new Exception("Please Select Recipient Group.");
 
 
@@ -556,7 +556,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
                         // the alert.
                         indivEmp.MarkImplementAsRecipeint = 1;
 
-                        detission.Add(indivEmp);
+                        details.Add(indivEmp);
                     }
                 }
             }
@@ -574,17 +574,17 @@ namespace TORSADEX.HR.HRIS.UX.WF
                         indivEmp.EmpLoyeeFor = "Recipient";
                         indivEmp.MarkImplementAsRecipeint = 1;
 
-                        detission.Add(indivEmp);
+                        details.Add(indivEmp);
                     }
                 }
 
-                if (detission.Count == 0)
+                if (details.Count == 0)
                     throw new Exception("Please Select Recipient Employee.");
 
             }
 
 
-            int recipientCount = detission.Count;
+            int recipientCount = details.Count;
 
             //if implement selected group
             if (ddlAlertOn.SelectedValue != "4")
@@ -599,14 +599,14 @@ namespace TORSADEX.HR.HRIS.UX.WF
                             var schemaGrpDetl = new AlertConfigGroupDetailSchema();
                             schemaGrpDetl.EmpGroupID = item["EMP_ID"].Text;
                             schemaGrpDetl.GroupFor = "Implement";
-                            detission.Add(schemaGrpDetl);
+                            details.Add(schemaGrpDetl);
                             implementGroup.Append("'" + schemaGrpDetl.EmpGroupID + "' , ");
                         }
                     }
 
-                    // The detission list already holds the recipient entries, so the count is
+                    // The details list already holds the recipient entries, so the count is
                     // compared with the number of entries present before the implement rows.
-                    if (detission.Count == recipientCount)
+                    if (details.Count == recipientCount)
                         throw new Exception("Please Select Implement Group.");
 
 
@@ -632,7 +632,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
                             else
                                 indivEmp.MarkImplementAsRecipeint = 0;
 
-                            detission.Add(indivEmp);
+                            details.Add(indivEmp);
                         }
                     }
                 }
@@ -653,13 +653,13 @@ namespace TORSADEX.HR.HRIS.UX.WF
                             else
                                 indivEmp.MarkImplementAsRecipeint = 0;
 
-                            detission.Add(indivEmp);
+                            details.Add(indivEmp);
                         }
                     }
 
-                    // The detission list already contains recipient rows, so this check fires
+                    // The details list already contains recipient rows, so this check fires
                     // when no implement employee was added after them.
-                    if (detission.Count == recipientCount)
+                    if (details.Count == recipientCount)
                         throw new Exception("Please Select Implement Employee.");
                 }
 
@@ -670,7 +670,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
             {
 
                 iEnv.SetMaster(schema);
-                iEnv.SetDetail(detission);
+                iEnv.SetDetail(details);
                 count = iBL.Insert(iEnv);
             }
             else
@@ -679,7 +679,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
                 schema.AlertID = HAlertId.Value;
 
                 iEnv.SetMaster(schema);
-                iEnv.SetDetail(detission);
+                iEnv.SetDetail(details);
                 count = iBL.Edit(iEnv);
             }
 
