@@ -756,7 +756,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
         protected void btnApplying_Click(object sender, EventArgs e)
         {
             IBLCandidate pBLOperations = RecruitmentBLFactory.GetCandidate();
-            CandidateSchema navigator = new CandidateSchema();
+            CandidateSchema candidate = new CandidateSchema();
             IEnvelope envelope = new Envelope();
             int returnvalue = 0;
 
@@ -764,28 +764,28 @@ namespace TORSADEX.HR.HRIS.UX.jp
             {
                 // The candidate's key, the date applied (the candidate screens list by it) and the text the insert stores
                 // beside the job (CND_REFERREDBY, none here) are set by no box of this form.
-                navigator.CandidateID = Guid.NewGuid().ToString();
-                navigator.CandidateAppliedOn = DateTime.Now;
-                navigator.JobTitle = string.Empty;
-                navigator.CandidateName = txtAppFName.Text;
-                navigator.CandidateLastName = txtAppLName.Text;
-                navigator.CandidateEmail = txtAppEmail.Text;
-                navigator.CandidateDOB = Convert.ToDateTime(rdpDOB.SelectedDate);
-                navigator.GenderID = ddlAppGender.SelectedValue;
-                navigator.MaritalStatusID = ddlAppMarStat.SelectedValue;
-                navigator.CandidateExpectedSalary = Convert.ToDouble(txtAppExpSal.Text);
-                navigator.CandidateCurrentSalary = Convert.ToDouble(txtAppCurSal.Text);
-                navigator.CandidateTotalExperience = Convert.ToDouble(txtAppTotExp.Text);
-                navigator.CandidateAvailability = txtAppNotPer.Text + " " + ddlAppNotPer.SelectedItem.Text;
+                candidate.CandidateID = Guid.NewGuid().ToString();
+                candidate.CandidateAppliedOn = DateTime.Now;
+                candidate.JobTitle = string.Empty;
+                candidate.CandidateName = txtAppFName.Text;
+                candidate.CandidateLastName = txtAppLName.Text;
+                candidate.CandidateEmail = txtAppEmail.Text;
+                candidate.CandidateDOB = Convert.ToDateTime(rdpDOB.SelectedDate);
+                candidate.GenderID = ddlAppGender.SelectedValue;
+                candidate.MaritalStatusID = ddlAppMarStat.SelectedValue;
+                candidate.CandidateExpectedSalary = Convert.ToDouble(txtAppExpSal.Text);
+                candidate.CandidateCurrentSalary = Convert.ToDouble(txtAppCurSal.Text);
+                candidate.CandidateTotalExperience = Convert.ToDouble(txtAppTotExp.Text);
+                candidate.CandidateAvailability = txtAppNotPer.Text + " " + ddlAppNotPer.SelectedItem.Text;
                 if (this.rbAppyes.Checked)
-                    navigator.CandidateIsRelativeWorking = 1;
+                    candidate.CandidateIsRelativeWorking = 1;
                 else
-                    navigator.CandidateIsRelativeWorking = 0;
-                navigator.CandidateAddress = txtAppAddress.Text;
-                navigator.CandidatePhoneNumber = txtAppPhone.Text;
-                navigator.CandidateCellNumber = txtAppCell.Text;
-                navigator.RequestID = Convert.ToInt32(Request.QueryString["REQID"]);
-                navigator.CandidateIsShortListed = 0;
+                    candidate.CandidateIsRelativeWorking = 0;
+                candidate.CandidateAddress = txtAppAddress.Text;
+                candidate.CandidatePhoneNumber = txtAppPhone.Text;
+                candidate.CandidateCellNumber = txtAppCell.Text;
+                candidate.RequestID = Convert.ToInt32(Request.QueryString["REQID"]);
+                candidate.CandidateIsShortListed = 0;
 
                 var _detail = new List<object>();
 
@@ -794,7 +794,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
                 foreach (DataRow dr in dtQualification.Rows)
                 {
                     CandidateQualificationSchema qual = new CandidateQualificationSchema();
-                    qual.CandidateID = navigator.CandidateID;
+                    qual.CandidateID = candidate.CandidateID;
                     qual.CandidateQualificationID = i + 1;
                     qual.QualificationID = dr["QLF_ID"].ToString();
                     qual.InstituteID = dr["IST_ID"].ToString();
@@ -810,7 +810,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
                 foreach (DataRow dr in dtExperience.Rows)
                 {
                     CandidateExperienceSchema exp = new CandidateExperienceSchema();
-                    exp.CandidateID = navigator.CandidateID;
+                    exp.CandidateID = candidate.CandidateID;
                     exp.CandidateExperienceID = j + 1;
                     exp.JobTitleID = dr["CND_EXP_JOBTITLE"].ToString();
                     exp.Employer = dr["CND_EXP_EMPLOYER"].ToString();
@@ -823,7 +823,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
 
                 //Resume
                 CandidateResumesSchema resume = new CandidateResumesSchema();
-                resume.CandidateID = navigator.CandidateID;
+                resume.CandidateID = candidate.CandidateID;
                 resume.ResumePlainText = txtAppResPText.Text;
                 if (fpAppResFile.PostedFile.FileName != "")
                 {
@@ -839,7 +839,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
                 _detail.Add(resume);
 
                 envelope.SetDetail(_detail);
-                envelope.SetMaster(navigator);
+                envelope.SetMaster(candidate);
 
                 returnvalue = pBLOperations.Insert(envelope);
             }
