@@ -1067,42 +1067,42 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 {
                     GridDataInsertItem insertedItem = (GridDataInsertItem)e.Item;
                     int addTask = 0;
-                    TextBox txtObjctDtId = ((GridEditableItem)insertedItem)["ObjtDt_Milestone"].Controls[0] as TextBox;
+                    TextBox txtMilestone = ((GridEditableItem)insertedItem)["ObjtDt_Milestone"].Controls[0] as TextBox;
                     TextBox txtRemarks = ((GridEditableItem)insertedItem)["ObjtDt_AssesseRemarks"].Controls[0] as TextBox;
                     TextBox txtHodRemarks = ((GridEditableItem)insertedItem)["ObjtDt_HODRemarks"].Controls[0] as TextBox;
                     RadNumericTextBox txtRating = ((GridEditableItem)insertedItem)["ObjtDt_Rating"].Controls[0] as RadNumericTextBox;
                     RadNumericTextBox txtHODRating = ((GridEditableItem)insertedItem)["ObjtDt_HODRating"].Controls[0] as RadNumericTextBox;
                     CheckBox addTsk = ((GridEditableItem)insertedItem)["ObjtDt_AddTask"].Controls[0] as CheckBox;
 
-                    string milename;
-                    string reting;
+                    string milestone;
+                    string rating;
                     string assRemarks;
-                    string hodReting;
+                    string hodRating;
                     string hodRemarks;
-                    if(txtObjctDtId.Text==null || txtObjctDtId.Text.Trim().ToString()=="")
+                    if(txtMilestone.Text==null || txtMilestone.Text.Trim().ToString()=="")
                     {
-                        milename="";
+                        milestone="";
                     }
                     else
                     {
-                        milename=txtObjctDtId.Text.Trim().ToString();
+                        milestone=txtMilestone.Text.Trim().ToString();
                     }
                     if (txtRating.Text == null || txtRating.Text.Trim() == "" || Convert.ToDouble(txtRating.Text.Trim()) <= 0)
                     {
-                        reting = "";
+                        rating = "";
                     }
                     else
                     {
-                        reting = txtRating.Text.Trim();
+                        rating = txtRating.Text.Trim();
                     }
                     if (txtHODRating.Text == null || txtHODRating.Text.Trim() == "" || Convert.ToDouble(txtHODRating.Text.Trim()) <= 0)
                     {
-                        hodReting = "";
+                        hodRating = "";
 
                     }
                     else
                     {
-                        hodReting =txtHODRating.Text.Trim();
+                        hodRating =txtHODRating.Text.Trim();
                     }
                     if (txtRemarks.Text == null || txtRemarks.Text.Trim().ToString() == "")
                     {
@@ -1130,7 +1130,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                     }
                     if (ViewState["ObjectiveID"] != null && ViewState["ObjectiveID"].ToString()!="")
                     {
-                        if (SaveDetail(milename, reting, assRemarks, hodReting, hodRemarks, addTask) > 0)
+                        if (SaveDetail(milestone, rating, assRemarks, hodRating, hodRemarks, addTask) > 0)
                         {
                             LoadDetailGrid();
                             GridView1.DataBind();
@@ -1278,24 +1278,24 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 GridEditableItem editedItem = e.Item as GridEditableItem;
                 int addtask = 0;
                 TextBox txtId = editedItem["ObjtDt_Id"].Controls[0] as TextBox;
-                TextBox txdetId = editedItem["ObjtDt_Milestone"].Controls[0] as TextBox;
+                TextBox txtMilestone = editedItem["ObjtDt_Milestone"].Controls[0] as TextBox;
                 RadNumericTextBox txtRating = editedItem["ObjtDt_Rating"].Controls[0] as RadNumericTextBox;
                 RadNumericTextBox txtHODRating = editedItem["ObjtDt_HODRating"].Controls[0] as RadNumericTextBox;
                 TextBox txtAssRemarks = editedItem["ObjtDt_AssesseRemarks"].Controls[0] as TextBox;
                 TextBox txtHodRemarks = editedItem["ObjtDt_HODRemarks"].Controls[0] as TextBox;
                 CheckBox addtsk = editedItem["ObjtDt_AddTask"].Controls[0] as CheckBox;
-                string milename;
-                string reting;
+                string milestone;
+                string rating;
                 string assRemarks;
-                string hodReting;
+                string hodRating;
                 string hodRemarks;
-                if (txdetId.Text == null || txdetId.Text.Trim().ToString() == "")
+                if (txtMilestone.Text == null || txtMilestone.Text.Trim().ToString() == "")
                 {
-                    milename = "";
+                    milestone = "";
                 }
                 else
                 {
-                    milename = txdetId.Text.Trim().ToString();
+                    milestone = txtMilestone.Text.Trim().ToString();
                 }
                 if(addtsk.Checked==true)
                 {
@@ -1307,20 +1307,20 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 }
                 if (txtRating.Text == null || txtRating.Text.Trim() == "" || Convert.ToDouble(txtRating.Text.Trim()) <= 0)
                 {
-                    reting = "";
+                    rating = "";
                 }
                 else
                 {
-                    reting = txtRating.Text.Trim();
+                    rating = txtRating.Text.Trim();
                 }
                 if (txtHODRating.Text == null || txtHODRating.Text.Trim() == "" || Convert.ToDouble(txtHODRating.Text.Trim()) <= 0)
                 {
-                    hodReting = "";
+                    hodRating = "";
 
                 }
                 else
                 {
-                    hodReting = txtHODRating.Text.Trim();
+                    hodRating = txtHODRating.Text.Trim();
                 }
                 if (txtAssRemarks.Text == null || txtAssRemarks.Text.Trim().ToString() == "")
                 {
@@ -1343,7 +1343,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 if (ViewState["ObjectiveID"] != null)
                 {
                     Utilities.GridMessageFlag = 0;
-                    if (UpdateDetal(txtId.Text, ViewState["ObjectiveID"].ToString(), milename, reting, assRemarks, hodReting, hodRemarks, addtask) > 0)
+                    if (UpdateDetal(txtId.Text, ViewState["ObjectiveID"].ToString(), milestone, rating, assRemarks, hodRating, hodRemarks, addtask) > 0)
                     {
                         LoadDetailGrid();
                         GridView1.DataBind();
