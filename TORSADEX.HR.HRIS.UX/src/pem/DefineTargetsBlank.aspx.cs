@@ -146,8 +146,8 @@ namespace TORSADEX.HR.HRIS.UX.pem
         {
             // Only the exact value "0" collapses the filter row. A missing key (null) or any other
             // value shows the filter menu instead.
-            string glag = System.Configuration.ConfigurationManager.AppSettings["GriFilter"];
-            if (glag == "0")
+            string griFilter = System.Configuration.ConfigurationManager.AppSettings["GriFilter"];
+            if (griFilter == "0")
             {
                 GridView1.MasterTableView.IsFilterItemExpanded = false;
             }
