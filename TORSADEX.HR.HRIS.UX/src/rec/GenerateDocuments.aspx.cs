@@ -220,7 +220,7 @@ namespace TORSADEX.HR.HRIS.UX.rec
                 #region Hide Column as per Criteria
 
               
-                string teststring ="";
+                string columnName ="";
 
                 // HidePkList is read as comma-separated column names. Each name hides the first
                 // column whose name matches it, or matches it with "1" appended. For example,
@@ -235,24 +235,24 @@ namespace TORSADEX.HR.HRIS.UX.rec
                         if (this.HidePkList[i].ToString() != ",")
 
                         {
-                            teststring += this.HidePkList[i].ToString();
+                            columnName += this.HidePkList[i].ToString();
                         }
 
                         // A name ends either at a comma or at the last character. The second case
                         // lets a trailing name with no comma after it still be applied.
                         if (this.HidePkList[i].ToString() == "," || i == this.HidePkList.Length - 1)
                         {
-                            if (teststring != "")
+                            if (columnName != "")
                             {
                                 for (int j = 0; j < dtObject.Columns.Count; j++)
                                 {
                                     // Only the first matching column is hidden per name. The break
                                     // stops the search, so a table holding both "X" and "X1" hides
                                     // only the one that comes first.
-                                    if (dtObject.Columns[j].ColumnName.ToLower().Trim() == teststring.ToLower().Trim() || dtObject.Columns[j].ColumnName.ToLower().Trim() == teststring.ToLower().Trim() + "1")
+                                    if (dtObject.Columns[j].ColumnName.ToLower().Trim() == columnName.ToLower().Trim() || dtObject.Columns[j].ColumnName.ToLower().Trim() == columnName.ToLower().Trim() + "1")
                                     {
                                         dtObject.Columns[j].ColumnMapping = MappingType.Hidden;
-                                        teststring = "";
+                                        columnName = "";
                                             
                                         break;
                                     }
@@ -261,7 +261,7 @@ namespace TORSADEX.HR.HRIS.UX.rec
                                     // merge with the characters of the next name.
                                     if (j == dtObject.Columns.Count - 1)
                                     {
-                                        teststring = ""; //--reseting teststring
+                                        columnName = ""; //--reseting columnName
 
                                     }
                                 }
