@@ -302,7 +302,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void Ploicies()
         {
             AttendanceScheduleSchema objasc = new AttendanceScheduleSchema();
-            IBLAttendanceShift iblshift = (IBLAttendanceShift)AttendanceBLFactory.GetAttendanceShift();
+            IBLAttendanceShift iblshift = AttendanceBLFactory.GetAttendanceShift();
             IEnvelope evpshift = new Envelope();
             evpshift.SetMaster(CommonMethods.UserContext.EmployeeID);
             DataSet dstshift = (DataSet)(iblshift.GetByID(evpshift)).GetMaster();
@@ -710,7 +710,7 @@ namespace TORSADEX.HR.HRIS.UX
                                 List<object> lstAtt = new List<object>();
                                 IBLWF workflow = WFBLFactory.GetWF();
                                 IBLCalenderPeriod ibl_clp = SetupBLFactory.GetCalenderPeriod();
-                                IBLAttendanceSchedule ibl = (IBLAttendanceSchedule)AttendanceBLFactory.GetAttendanceSchedule();
+                                IBLAttendanceSchedule ibl = AttendanceBLFactory.GetAttendanceSchedule();
                                 IEnvelope environment = new Envelope();
                                 IEnvelope environmentschduele = new Envelope();
                                 WFSchema wfSch = new WFSchema();
@@ -3224,7 +3224,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private string GetLeaveTypeByLeaveCode()
         {
-            IBLAttendanceSchedule _bl = (IBLAttendanceSchedule)AttendanceBLFactory.GetAttendanceSchedule();
+            IBLAttendanceSchedule _bl = AttendanceBLFactory.GetAttendanceSchedule();
             IEnvelope _env = new Envelope();
             _env.SetMaster(lblAttributeValue.Text);
             string leavetypeID = string.Empty;

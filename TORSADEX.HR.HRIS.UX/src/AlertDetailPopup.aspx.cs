@@ -142,7 +142,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         private void UpdateStatusToOpened(System.Data.DataTable _dt)
         {
-            IBLAlertConfig _bl = (IBLAlertConfig)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetAlertConfig();
+            IBLAlertConfig _bl = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetAlertConfig();
             IEnvelope _Envs = new Envelope();
             int _iResult = 0;
             List<object> _lstAlert = new List<object>();
@@ -163,7 +163,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         private void UpdateStatusToPending(System.Data.DataTable _dt)
         {
-            IBLAlertConfig _bl = (IBLAlertConfig)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetAlertConfig();
+            IBLAlertConfig _bl = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetAlertConfig();
             IEnvelope _Envs = new Envelope();
             int _iResult = 0;
             List<object> _lstAlert = new List<object>();
@@ -214,7 +214,7 @@ namespace TORSADEX.HR.HRIS.UX
             if (GridAlertDetail.Items.Count > 0)
             {
                 List<object> _lstAlert = new List<object>();
-                IBLAlertConfig _bl = (IBLAlertConfig)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetAlertConfig();
+                IBLAlertConfig _bl = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetAlertConfig();
                 IEnvelope _Envs = new Envelope();
                 int _iResult = 0;
                 int count = 0;
@@ -310,7 +310,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 AlertMessagesService _MSGServ = new AlertMessagesService();
                 List<object> _lstAlert = new List<object>();
-                IBLAlertConfig _bl = (IBLAlertConfig)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetAlertConfig();
+                IBLAlertConfig _bl = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetAlertConfig();
                 IEnvelope _Envs = new Envelope();
                 int _iResult = 0;
                 int count = 0;

@@ -205,7 +205,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 int parameterId = Convert.ToInt32(Request.QueryString["PPID"]);
 
-                IBLAssessmentEvidence oEvidence = (IBLAssessmentEvidence)PER.PerformanceBLFactory.GetAssessmentEvidence();
+                IBLAssessmentEvidence oEvidence = PER.PerformanceBLFactory.GetAssessmentEvidence();
                 DataSet oDataSet = (DataSet)oEvidence.GetByParamID(parameterId).GetMaster();
 
                 rptEvidence.DataSource = oDataSet.Tables[0];

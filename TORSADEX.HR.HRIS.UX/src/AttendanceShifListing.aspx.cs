@@ -166,7 +166,7 @@ namespace TORSADEX.HR.HRIS.UX
                     {
                         GridDataItem gdi = (GridDataItem)e.Item;
                         string ID = gdi.OwnerTableView.DataKeyValues[gdi.ItemIndex]["ATS_ID"].ToString();
-                        IBLAttendanceShift _attend = (IBLAttendanceShift)AttendanceBLFactory.GetAttendanceShift();
+                        IBLAttendanceShift _attend = AttendanceBLFactory.GetAttendanceShift();
                         IEnvelope Deleterecord = new Envelope();
                         AttendanceShiftSchema schema = new AttendanceShiftSchema();
                         schema.ID = ID;
@@ -349,7 +349,7 @@ namespace TORSADEX.HR.HRIS.UX
             else if (rdb_Nonworking.Checked)
                 criteria.Append(" SHT.ATS_NONWORKING=1 AND ");
 
-            IBLAttendanceShift _attendance = (IBLAttendanceShift)AttendanceBLFactory.GetAttendanceShift();
+            IBLAttendanceShift _attendance = AttendanceBLFactory.GetAttendanceShift();
 
             IEnvelope _envelope = new Envelope();
             DataSet _dataSet = new System.Data.DataSet();

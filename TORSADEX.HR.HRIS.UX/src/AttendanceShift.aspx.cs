@@ -278,7 +278,7 @@ namespace TORSADEX.HR.HRIS.UX
 
             string nonWorking = string.Empty;
             //creating the object of IBLAttendanceShift
-            IBLAttendanceShift BLCompliance = (IBLAttendanceShift)AttendanceBLFactory.GetAttendanceShift();
+            IBLAttendanceShift BLCompliance = AttendanceBLFactory.GetAttendanceShift();
 
             //creatomg the object of Envelope
             IEnvelope envelop = new Envelope();
@@ -743,7 +743,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private void GetOTType()
         {
-            IBLAttendanceShift BLCompliance = (IBLAttendanceShift)AttendanceBLFactory.GetAttendanceShift();
+            IBLAttendanceShift BLCompliance = AttendanceBLFactory.GetAttendanceShift();
             DataSet dstitle = (DataSet)BLCompliance.GetOTType().GetMaster();
             ddl_GazettedOTType.DataSource = dstitle.Tables[0];
             ddl_GazettedOTType.DataTextField = "ots_sdesc";
@@ -774,7 +774,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
 
 
-            IBLAttendanceShift BLCompliance = (IBLAttendanceShift)AttendanceBLFactory.GetAttendanceShift();
+            IBLAttendanceShift BLCompliance = AttendanceBLFactory.GetAttendanceShift();
             DataSet dstitle = (DataSet)BLCompliance.GetLeaveType().GetMaster();
             ddl_DefaultHalfLeave.DataSource = dstitle.Tables[0];
             ddl_DefaultHalfLeave.DataTextField = "LT_DESCRIPTION";
@@ -824,7 +824,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
 
 
-            IBLAttendanceShift BLCompliance = (IBLAttendanceShift)AttendanceBLFactory.GetAttendanceShift();
+            IBLAttendanceShift BLCompliance = AttendanceBLFactory.GetAttendanceShift();
 
             IEnvelope envelop = new Envelope();
             envelop.SetMaster(hShiftID.Value);

@@ -496,7 +496,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// <returns>Max Candidate Sequence No</returns>
         private int getMaxCandidateSequenceNo(string CND_ID)
         {
-            RecruitmentCore.IBLCandidate objBLJD = (RecruitmentCore.IBLCandidate)RecruitmentBL.RecruitmentBLFactory.GetCandidate();
+            RecruitmentCore.IBLCandidate objBLJD = RecruitmentBL.RecruitmentBLFactory.GetCandidate();
             return objBLJD.GetMaxCandidateStatusHistoryID(CND_ID);
         }
 
@@ -519,7 +519,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             StringBuilder sbRequest = new StringBuilder();
             StringBuilder sbJobPosition = new StringBuilder();
-            RecruitmentCore.IBLCandidate cnd = (RecruitmentCore.IBLCandidate)RecruitmentBL.RecruitmentBLFactory.GetCandidate();
+            RecruitmentCore.IBLCandidate cnd = RecruitmentBL.RecruitmentBLFactory.GetCandidate();
             IEnvelope objEnvelope = new Envelope();
             StringBuilder sbFilter = new StringBuilder();
             string _Applydate = CalculateApplyDate();
@@ -600,7 +600,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             lsbRequest.Items.Clear();
             lsbRequest.Items.Insert(0, new ListItem("Without Job", "0,HRMS2WJ_NOJOB"));
-            RecruitmentCore.IBLRequest ReqOperation = (RecruitmentCore.IBLRequest)RecruitmentBL.RecruitmentBLFactory.GetRequest();
+            RecruitmentCore.IBLRequest ReqOperation = RecruitmentBL.RecruitmentBLFactory.GetRequest();
             DataSet _ds = (DataSet)ReqOperation.GetCurrentPublished().GetMaster();
             if (_ds != null)
                 if (_ds.Tables.Count > 0)
@@ -620,7 +620,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             lsbRequest.Items.Clear();
             lsbRequest.Items.Insert(0, new ListItem("Without Job", "0,HRMS2WJ_NOJOB"));
-            RecruitmentCore.IBLRequest ReqOperation = (RecruitmentCore.IBLRequest)RecruitmentBL.RecruitmentBLFactory.GetRequest();
+            RecruitmentCore.IBLRequest ReqOperation = RecruitmentBL.RecruitmentBLFactory.GetRequest();
             DataSet _ds = (DataSet)ReqOperation.GetCurrentPublishedandClosed().GetMaster();
             if (_ds != null)
                 if (_ds.Tables.Count > 0)
@@ -641,7 +641,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             lsbRequest.Items.Clear();
             lsbRequest.Items.Insert(0, new ListItem("Without Job", "0,HRMS2WJ_NOJOB"));
-            RecruitmentCore.IBLRequest ReqOperation = (RecruitmentCore.IBLRequest)RecruitmentBL.RecruitmentBLFactory.GetRequest();
+            RecruitmentCore.IBLRequest ReqOperation = RecruitmentBL.RecruitmentBLFactory.GetRequest();
             DataSet _ds = (DataSet)ReqOperation.GetInitailPublishedandClosed(_no).GetMaster();
             if (_ds != null)
                 if (_ds.Tables.Count > 0)
@@ -662,7 +662,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             lsbRequest.Items.Clear();
             lsbRequest.Items.Insert(0, new ListItem("Without Job", "0,HRMS2WJ_NOJOB"));
-            RecruitmentCore.IBLRequest ReqOperation = (RecruitmentCore.IBLRequest)RecruitmentBL.RecruitmentBLFactory.GetRequest();
+            RecruitmentCore.IBLRequest ReqOperation = RecruitmentBL.RecruitmentBLFactory.GetRequest();
             DataSet _ds = (DataSet)ReqOperation.GetRecentPublishedandClosed(_no).GetMaster();
             if (_ds != null)
                 if (_ds.Tables.Count > 0)
@@ -682,7 +682,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// <returns>Dataset of RequestID</returns>
         private DataSet GetRequestID(string HcmRefNo)
         {
-            RecruitmentCore.IBLRequest _bal = (RecruitmentCore.IBLRequest)RecruitmentBL.RecruitmentBLFactory.GetRequest();
+            RecruitmentCore.IBLRequest _bal = RecruitmentBL.RecruitmentBLFactory.GetRequest();
             IEnvelope _env = new Envelope();
             DataSet _ds = new DataSet();
             _env.SetMaster(HcmRefNo);
@@ -696,7 +696,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void GetActiveJobPositions()
         {
             lsbJobPosition.Items.Clear();
-            ProfileCore.IBLJobDescription _operation = (ProfileCore.IBLJobDescription)ProfileBL.ProfileBLFactory.GetJobDescription();
+            ProfileCore.IBLJobDescription _operation = ProfileBL.ProfileBLFactory.GetJobDescription();
             DataSet _ds = (DataSet)_operation.GetAllActiveJD().GetMaster();
             if (_ds != null)
                 if (_ds.Tables.Count > 0)

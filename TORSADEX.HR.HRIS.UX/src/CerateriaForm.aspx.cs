@@ -492,14 +492,11 @@ namespace TORSADEX.HR.HRIS.UX
 
                 try
                 {
-                    ATTENDACE.IBLAttendanceSchedule _IBLAttendanceSchedule = (ATTENDACE.IBLAttendanceSchedule)
-              ATTENDANCE.BUSINESSLOGIC.AttendanceBLFactory.GetAttendanceSchedule();
+                    ATTENDACE.IBLAttendanceSchedule _IBLAttendanceSchedule = ATTENDANCE.BUSINESSLOGIC.AttendanceBLFactory.GetAttendanceSchedule();
 
-                    ATTENDACE.IBLAttendanceShift _IBLAttendanceShift = (ATTENDACE.IBLAttendanceShift)
-                              ATTENDANCE.BUSINESSLOGIC.AttendanceBLFactory.GetAttendanceShift();
+                    ATTENDACE.IBLAttendanceShift _IBLAttendanceShift = ATTENDANCE.BUSINESSLOGIC.AttendanceBLFactory.GetAttendanceShift();
 
-                    ATTENDACE.IBLAttendanceSchedule _IBLAttendanceShift1 = (ATTENDACE.IBLAttendanceSchedule)
-                            ATTENDANCE.BUSINESSLOGIC.AttendanceBLFactory.GetAttendanceSchedule();
+                    ATTENDACE.IBLAttendanceSchedule _IBLAttendanceShift1 = ATTENDANCE.BUSINESSLOGIC.AttendanceBLFactory.GetAttendanceSchedule();
 
                     IEnvelope _objEnvelopeMst = new Envelope();
                     IEnvelope _objEnvelopeShift = new Envelope();
@@ -732,8 +729,7 @@ namespace TORSADEX.HR.HRIS.UX
                 if (!e.Item.IsInEditMode)
                 {
                     string _EmpId = ((Hashtable)e.Item.OwnerTableView.DataKeyValues[e.Item.ItemIndex])["EMP_ID"].ToString();
-                    ATTENDACE.IBLAttendanceSchedule _IBLAttendanceSchedule = (ATTENDACE.IBLAttendanceSchedule)
-                          ATTENDANCE.BUSINESSLOGIC.AttendanceBLFactory.GetAttendanceSchedule();
+                    ATTENDACE.IBLAttendanceSchedule _IBLAttendanceSchedule = ATTENDANCE.BUSINESSLOGIC.AttendanceBLFactory.GetAttendanceSchedule();
 
                     DataSet _empLeaveType = (DataSet)_IBLAttendanceSchedule.
                        GetLeaveTypeByEmpId(_EmpId).GetMaster();
@@ -998,16 +994,14 @@ namespace TORSADEX.HR.HRIS.UX
 
         private int PopulateCalenderPeriod()
         {
-            SETUPCORE.IBLCalenderPeriod _IBLEmpHireStatus = (SETUPCORE.IBLCalenderPeriod)
-                                        SETUP.BUSINESSLOGIC.SetupBLFactory.GetCalenderPeriod();
+            SETUPCORE.IBLCalenderPeriod _IBLEmpHireStatus = SETUP.BUSINESSLOGIC.SetupBLFactory.GetCalenderPeriod();
             int _pereiodID = _IBLEmpHireStatus.GetPeriodByCurrentDate();
             return _pereiodID;
         }
 
         private void BindAllEmployees_NeedDataSource(string _empId)
         {
-            ATTENDACE.IBLAttendanceSchedule _IBLAttendanceSchedule = (ATTENDACE.IBLAttendanceSchedule)
-                                ATTENDANCE.BUSINESSLOGIC.AttendanceBLFactory.GetAttendanceSchedule();
+            ATTENDACE.IBLAttendanceSchedule _IBLAttendanceSchedule = ATTENDANCE.BUSINESSLOGIC.AttendanceBLFactory.GetAttendanceSchedule();
 
             string _CriteriaSearchString = CurrentWeekAttendanceCriteria();
             DataSet _ds = (DataSet)_IBLAttendanceSchedule.GetAllEmployeesAttendance(_CriteriaSearchString).GetMaster();
@@ -1093,8 +1087,7 @@ namespace TORSADEX.HR.HRIS.UX
                 }
             }
 
-            ATTENDACE.IBLAttendanceSchedule _IBLAttendanceSchedule = (ATTENDACE.IBLAttendanceSchedule)
-                                        ATTENDANCE.BUSINESSLOGIC.AttendanceBLFactory.GetAttendanceSchedule();
+            ATTENDACE.IBLAttendanceSchedule _IBLAttendanceSchedule = ATTENDANCE.BUSINESSLOGIC.AttendanceBLFactory.GetAttendanceSchedule();
             DataSet _dsAttendance = new DataSet();
             if (sbEmployee.Length > 5)
             {
@@ -1119,8 +1112,7 @@ namespace TORSADEX.HR.HRIS.UX
         //Get Functional Team Member
         private void PopulateFunctionalTeamMember()
         {
-            SETUPCORE.IBLEmployee _IBLAttEmployee = (SETUPCORE.IBLEmployee)
-                                        SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
+            SETUPCORE.IBLEmployee _IBLAttEmployee = SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
             IEnvelope _objIEnvelope = new Envelope();
             _objIEnvelope.SetMaster(CommonMethods.UserContext.EmployeeID);
             DataSet _dsguard = (DataSet)_IBLAttEmployee.GetSelectFunctionalToTeam(_objIEnvelope).GetMaster();
@@ -1145,8 +1137,7 @@ namespace TORSADEX.HR.HRIS.UX
         #region Select Employee
         private void SelectEmployee()
         {
-            ATTENDACE.IBLAttendanceSchedule _IBLAttendanceSchedule = (ATTENDACE.IBLAttendanceSchedule)
-                                               ATTENDANCE.BUSINESSLOGIC.AttendanceBLFactory.GetAttendanceSchedule();
+            ATTENDACE.IBLAttendanceSchedule _IBLAttendanceSchedule = ATTENDANCE.BUSINESSLOGIC.AttendanceBLFactory.GetAttendanceSchedule();
 
             IEnvelope _objIEnvelope = new Envelope();
             _objIEnvelope.SetMaster(Request.QueryString["id"].ToString());
@@ -1170,8 +1161,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void PopulateAdministrativeTeamMember()
         {
-            SETUPCORE.IBLEmployee _IBLAttEmployee = (SETUPCORE.IBLEmployee)
-                                        SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
+            SETUPCORE.IBLEmployee _IBLAttEmployee = SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
             IEnvelope _objIEnvelope = new Envelope();
             _objIEnvelope.SetMaster(CommonMethods.UserContext.EmployeeID);
             DataSet _dsguard = (DataSet)_IBLAttEmployee.GetSelectAdminstrativeToTeam(_objIEnvelope).GetMaster();
@@ -1197,8 +1187,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void GetAllEmployee()
         {
             lsbEmployee.Items.Clear();
-            SETUPCORE.IBLEmployee _IBLAttEmployee = (SETUPCORE.IBLEmployee)
-                                        SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
+            SETUPCORE.IBLEmployee _IBLAttEmployee = SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
             DataSet _dsguard = (DataSet)_IBLAttEmployee.GetEmployeeFullNameForWorkFlow().GetMaster();  
             lsbEmployee.DataSource = _dsguard.Tables[0];
             lsbEmployee.DataTextField = "EMP_FULLNAME";
@@ -1209,8 +1198,7 @@ namespace TORSADEX.HR.HRIS.UX
         #region Search Attendance
         private void SearchAttendanceBycri()
         {
-            ATTENDACE.IBLAttendanceSchedule _IBLAttendanceSchedule = (ATTENDACE.IBLAttendanceSchedule)
-                                    ATTENDANCE.BUSINESSLOGIC.AttendanceBLFactory.GetAttendanceSchedule();
+            ATTENDACE.IBLAttendanceSchedule _IBLAttendanceSchedule = ATTENDANCE.BUSINESSLOGIC.AttendanceBLFactory.GetAttendanceSchedule();
 
             IEnvelope _objIEnvelope = new Envelope();
             DataSet _dsAttendance = new DataSet();
@@ -1333,8 +1321,7 @@ namespace TORSADEX.HR.HRIS.UX
         //Check Administrator Group
         private bool CheckAdminGroup(string EMP_ID)
         {
-            SETUPCORE.IBLEmployeeGroup _IBLEmpGroup = (SETUPCORE.IBLEmployeeGroup)
-                                        SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployeeGroup();
+            SETUPCORE.IBLEmployeeGroup _IBLEmpGroup = SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployeeGroup();
             IEnvelope _objIEnvelope = new Envelope();
             _objIEnvelope.SetMaster(EMP_ID);
             DataSet _ds = (DataSet)_IBLEmpGroup.CheckEmpIsGeneralAdminGroup(_objIEnvelope).GetMaster();
@@ -1346,8 +1333,7 @@ namespace TORSADEX.HR.HRIS.UX
         //Check Administrative Team
         private bool CheckAdmintratorTeam(string EMP_ID)
         {
-            SETUPCORE.IBLEmployee _IBLAttEmployee = (SETUPCORE.IBLEmployee)
-                                        SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
+            SETUPCORE.IBLEmployee _IBLAttEmployee = SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
             IEnvelope _objIEnvelope = new Envelope();
             _objIEnvelope.SetMaster(EMP_ID);
             DataSet _dsguard = (DataSet)_IBLAttEmployee.GetSelectAdminstrativeToTeam(_objIEnvelope).GetMaster();
@@ -1361,8 +1347,7 @@ namespace TORSADEX.HR.HRIS.UX
         //Check Functional Team
         private bool CheckFunctionalTeam(string EMP_ID)
         {
-            SETUPCORE.IBLEmployee _IBLAttEmployee = (SETUPCORE.IBLEmployee)
-                                        SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
+            SETUPCORE.IBLEmployee _IBLAttEmployee = SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
             IEnvelope _objIEnvelope = new Envelope();
             _objIEnvelope.SetMaster(EMP_ID);
             DataSet _dsguard = (DataSet)_IBLAttEmployee.GetSelectFunctionalToTeam(_objIEnvelope).GetMaster();

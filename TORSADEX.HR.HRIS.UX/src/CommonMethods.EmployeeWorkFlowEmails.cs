@@ -279,7 +279,7 @@ namespace TORSADEX.HR.HRIS.UX
         public static void EnrollmentWorkFlowForSendingEmail(string _rcomId, string _tccId, DataTable _dt)
         {
 
-            TORSADEX.HR.HRIS.TND.CORE.IBLRecommendation bl_Rec = (TORSADEX.HR.HRIS.TND.CORE.IBLRecommendation)TORSADEX.HR.HRIS.TND.BUSINESSLOGIC.TndBLFactory.GetRecommendation();
+            TORSADEX.HR.HRIS.TND.CORE.IBLRecommendation bl_Rec = TORSADEX.HR.HRIS.TND.BUSINESSLOGIC.TndBLFactory.GetRecommendation();
             DataSet ds_recomHistory = (DataSet)bl_Rec.GetRcomHisById(_rcomId, _tccId).GetMaster();
             foreach (DataRow dr in ds_recomHistory.Tables[0].Rows)
             {

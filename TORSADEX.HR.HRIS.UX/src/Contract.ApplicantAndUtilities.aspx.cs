@@ -592,7 +592,7 @@ namespace TORSADEX.HR.HRIS.UX
 		/// </summary>
 		private void EmployeeAssignJd(string Emp_id)
 		{
-			IBLSetupEmployee blSGry = (TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee)BLFactorySetup.GetEmployee();
+			IBLSetupEmployee blSGry = BLFactorySetup.GetEmployee();
 			IEnvelope _envelope = new Envelope();
 			_envelope.SetMaster(Emp_id);
 

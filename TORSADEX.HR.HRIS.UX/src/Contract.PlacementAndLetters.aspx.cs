@@ -364,7 +364,7 @@ namespace TORSADEX.HR.HRIS.UX
         #region Contract Generate letters
         private Int32 Generate_AppCallLetters(Int32 TemplateId, String _ApplicantId, String _ContractId)
         {
-            IBLGenLetters _iblLet = EmailsBLFactory.GetGenLettersBL() as IBLGenLetters;
+            IBLGenLetters _iblLet = EmailsBLFactory.GetGenLettersBL();
             IBLReportTemplate _ibl = CorespondenceBLFactory.GetReportTemplate();
             IEnvelope _env = new Envelope();
             GenLettersSchema _sch = new GenLettersSchema();
@@ -436,7 +436,7 @@ namespace TORSADEX.HR.HRIS.UX
             Int32 iCount = 0;
             try
             {
-                IBLEmails _ibl = EmailsBLFactory.GetEmailsBL() as IBLEmails;
+                IBLEmails _ibl = EmailsBLFactory.GetEmailsBL();
                 EmailsSchema _sch = new EmailsSchema();
                 IEnvelope _env = new Envelope();
                 // "Applicants" selects the recipient kind. RecipientIds therefore holds candidate

@@ -547,7 +547,7 @@ namespace TORSADEX.HR.HRIS.UX
                 TORSADEX.HR.HRIS.ESS.CORE.IBLSaveDB _objSaveDb;
                 TORSADEX.HR.HRIS.ESS.CORE.BindImageDBSchema _objSchema;
             TORSADEX.HR.HRIS.CORE.IEnvelope _objResult;
-                 _objSaveDb = (TORSADEX.HR.HRIS.ESS.CORE.IBLSaveDB)TORSADEX.HR.HRIS.ESS.BUSINESSLOGIC.EssBLFactory.GetsaveDb();
+                 _objSaveDb = TORSADEX.HR.HRIS.ESS.BUSINESSLOGIC.EssBLFactory.GetsaveDb();
                 _objSchema=new ESS.CORE.BindImageDBSchema();
                 _objSchema.ei_semployee=_empId;
                 _objResult=new Envelope();

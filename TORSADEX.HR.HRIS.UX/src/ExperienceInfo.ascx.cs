@@ -124,7 +124,7 @@ namespace TORSADEX.HR.HRIS.UX
                 try
                 {
                   TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee empB;
-                    empB = (TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
+                    empB = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
                     IEnvelope empenvelop = new Envelope();
                     AssignJdSchema assignjd = new AssignJdSchema();
                     success = 0;
@@ -183,7 +183,7 @@ namespace TORSADEX.HR.HRIS.UX
                 int success = 0;
                 //To delete the reporting assignment
                 TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee empB;
-                empB = (TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
+                empB = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
                 IEnvelope empenvelop = new Envelope();
                 AssignJdSchema assignjd = new AssignJdSchema();
 
@@ -224,7 +224,7 @@ namespace TORSADEX.HR.HRIS.UX
                 try
                 {
                     TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee empB;
-                    empB = (TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
+                    empB = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
                     IEnvelope empenvelop = new Envelope();
                     AssignJdSchema assignjd = new AssignJdSchema();
                     int success = 0;
@@ -310,7 +310,7 @@ namespace TORSADEX.HR.HRIS.UX
                 
 
                 TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee RtB;
-                RtB = (TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
+                RtB = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
                 IEnvelope evp = new Envelope();
                 EmployeeSchema employee = new EmployeeSchema();
                 AssignJdSchema emprt = new AssignJdSchema();
@@ -328,7 +328,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 
                 TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee EmpB;
-                EmpB = (TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
+                EmpB = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
                 
                 DataSet ds;
 
@@ -404,7 +404,7 @@ namespace TORSADEX.HR.HRIS.UX
                 }
 
                 TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee rtB1;
-                rtB1 = (TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
+                rtB1 = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
               // for administrative dropdown and funtional combobox
                 if (jdtag.ToString() == "0")
                 {
@@ -467,7 +467,7 @@ namespace TORSADEX.HR.HRIS.UX
                 RadComboBox ddlEditFunc = (RadComboBox)dataItem["FUNCEmpFullName"].FindControl("ddlEditFuncReporting");
 
                 TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee RtB;
-                RtB = (TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
+                RtB = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
                 IEnvelope evp = new Envelope();
                 EmployeeSchema employee = new EmployeeSchema();
                 AssignJdSchema emprt = new AssignJdSchema();
@@ -481,7 +481,7 @@ namespace TORSADEX.HR.HRIS.UX
 
 
                 TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee EmpB;
-                EmpB = (TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
+                EmpB = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
 
                 DataSet ds;
 
@@ -551,7 +551,7 @@ namespace TORSADEX.HR.HRIS.UX
                 }
 
                 TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee rtB1;
-                rtB1 = (TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
+                rtB1 = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
                 // for administrative dropdown and funtional combobox
                 if (jdtag.ToString() == "0")
                 {

@@ -381,7 +381,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 try
                 {
-                    IBLEmployee objEmp = (IBLEmployee)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
+                    IBLEmployee objEmp = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
                     IEnvelope objEnvelope = new Envelope();
                     EmployeePassportSchema objEmpSchema = new EmployeePassportSchema();
                     int iSuccess = 0;
@@ -444,7 +444,7 @@ namespace TORSADEX.HR.HRIS.UX
                 string strEmpid = (item1.OwnerTableView.DataKeyValues[item1.ItemIndex])["EMP_ID"].ToString();
                 string strSeqNumber = (item1.OwnerTableView.DataKeyValues[item1.ItemIndex])["EPT_SEQUENCENO"].ToString();
 
-                IBLEmployee objEmp = (IBLEmployee)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
+                IBLEmployee objEmp = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
                 IEnvelope objEnvelope = new Envelope();
                 EmployeePassportSchema objEmpSchema = new EmployeePassportSchema();
 
@@ -483,7 +483,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 try
                 {
-                    IBLEmployee objEmp = (IBLEmployee)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
+                    IBLEmployee objEmp = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
                     IEnvelope objEnvelope = new Envelope();
                     EmployeePassportSchema objEmpSchema = new EmployeePassportSchema();
                     int iSuccess = 0;
@@ -575,7 +575,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void EmployeePassPort(string Emp_id)
         {
             // Get Data
-            IBLEmployee objBL = (IBLEmployee)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
+            IBLEmployee objBL = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
             IEnvelope objEnvelope = new Envelope();
             EmployeeSchema objSchema = new EmployeeSchema();
             // The envelope's master is set to the employee id string itself, not to a schema

@@ -36,7 +36,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
 
 
-            IBLGenLetters objBLLetters = EmailsBLFactory.GetGenLettersBL() as IBLGenLetters;
+            IBLGenLetters objBLLetters = EmailsBLFactory.GetGenLettersBL();
             IBLReportTemplate objTemblt = CorespondenceBLFactory.GetReportTemplate();
 
             IEnvelope objEnvMain = new Envelope();
@@ -123,7 +123,7 @@ namespace TORSADEX.HR.HRIS.UX
             try
             {
 
-                IBLEmails objEmailsBL = EmailsBLFactory.GetEmailsBL() as IBLEmails;
+                IBLEmails objEmailsBL = EmailsBLFactory.GetEmailsBL();
                 EmailsSchema objEmailsObj = new EmailsSchema();
                 IEnvelope objEmailEvlp = new Envelope();
 

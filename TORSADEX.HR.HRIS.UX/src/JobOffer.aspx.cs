@@ -1035,7 +1035,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private int Generate_AppCallLetters(int TemplateId, string _ApplicantId, string _JobOfrId)
         {
-            IBLGenLetters _iblGenLetters = EmailsBLFactory.GetGenLettersBL() as IBLGenLetters;
+            IBLGenLetters _iblGenLetters = EmailsBLFactory.GetGenLettersBL();
             IBLReportTemplate _iblRepTemplt = CorespondenceBLFactory.GetReportTemplate();
             IEnvelope _objEnvelope = new Envelope();
             GenLettersSchema _LettersSchema = new GenLettersSchema();
@@ -1100,7 +1100,7 @@ namespace TORSADEX.HR.HRIS.UX
             int result = 0;
             try
             {
-                IBLEmails _iblEmails = EmailsBLFactory.GetEmailsBL() as IBLEmails;
+                IBLEmails _iblEmails = EmailsBLFactory.GetEmailsBL();
                 EmailsSchema _EmailsSchema = new EmailsSchema();              
                 IEnvelope _Envelope = new Envelope();
                 _EmailsSchema.Case = "Applicants";

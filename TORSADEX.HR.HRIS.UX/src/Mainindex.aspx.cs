@@ -255,7 +255,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void GetNewAnnouncementsCount()
         {
 
-            IBLAnnouncement ibl = (IBLAnnouncement)(ESS.BUSINESSLOGIC.EssBLFactory.GetAnnouncement());
+            IBLAnnouncement ibl = ESS.BUSINESSLOGIC.EssBLFactory.GetAnnouncement();
             if (LnkAnnouncement != null)
             {
                 LnkAnnouncement.Visible = true;
@@ -267,7 +267,7 @@ namespace TORSADEX.HR.HRIS.UX
        
         protected void CheckPasswordExpirationWarning()
         {
-            IBLChangePasswordPolicy ibl = (IBLChangePasswordPolicy)(SetupBLFactory.GetChangePasswordPolicy());
+            IBLChangePasswordPolicy ibl = SetupBLFactory.GetChangePasswordPolicy();
             DataSet ChangePasswordPolicy = (DataSet)ibl.GetAll(RecordStatus.All).GetMaster();
             // Only the first row of the first table is read as the policy. With no rows, no
             // warning is shown.

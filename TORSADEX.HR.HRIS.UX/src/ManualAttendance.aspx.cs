@@ -386,9 +386,9 @@ namespace TORSADEX.HR.HRIS.UX
                 string shiftEarlyOutTag = ((System.Collections.Hashtable)(dataItem.OwnerTableView.DataKeyValues[dataItem.ItemIndex]))["ATD_EARLYOUT_ALLOWED"].ToString();
                 try
                 {
-                    IBLAttendanceSchedule attBL = (IBLAttendanceSchedule)AttendanceBLFactory.GetAttendanceSchedule();
-                    IBLAttendanceShift _AttendanceShift = (IBLAttendanceShift)AttendanceBLFactory.GetAttendanceShift();
-                    IBLAttendanceSchedule _itemBL = (IBLAttendanceSchedule)AttendanceBLFactory.GetAttendanceSchedule();
+                    IBLAttendanceSchedule attBL = AttendanceBLFactory.GetAttendanceSchedule();
+                    IBLAttendanceShift _AttendanceShift = AttendanceBLFactory.GetAttendanceShift();
+                    IBLAttendanceSchedule _itemBL = AttendanceBLFactory.GetAttendanceSchedule();
 
 
                     IEnvelope _input = new Envelope();
@@ -846,7 +846,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         private void BindAllEmployees_NeedDataSource(string _empId)
         {
-            IBLAttendanceSchedule attBL = (IBLAttendanceSchedule)AttendanceBLFactory.GetAttendanceSchedule();
+            IBLAttendanceSchedule attBL = AttendanceBLFactory.GetAttendanceSchedule();
 
             string _pdCriteria = this.CurrentWeekAttendanceCriteria();
 
@@ -927,7 +927,7 @@ namespace TORSADEX.HR.HRIS.UX
                     _criteria.Append("ATD_SCHEDULE_DATE Between '" + Convert.ToDateTime(rdpToDateSearch.SelectedDate).ToString("MM/dd/yyyy") + "' AND '" + Convert.ToDateTime(rdpToDateSearch.SelectedDate).ToString("MM/dd/yyyy") + "' AND ");
             }
 
-            IBLAttendanceSchedule attBL = (IBLAttendanceSchedule)AttendanceBLFactory.GetAttendanceSchedule();
+            IBLAttendanceSchedule attBL = AttendanceBLFactory.GetAttendanceSchedule();
             DataSet _ds = new DataSet();
 
             if (_criteria.Length > 5)
@@ -978,7 +978,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         private void SelectEmployee()
         {
-            IBLAttendanceSchedule attBL = (IBLAttendanceSchedule)AttendanceBLFactory.GetAttendanceSchedule();
+            IBLAttendanceSchedule attBL = AttendanceBLFactory.GetAttendanceSchedule();
             IEnvelope _input = new Envelope();
             _input.SetMaster(Request.QueryString["id"].ToString());
             DataSet _ds = attBL.GetEmployee(_input).GetMaster() as DataSet;
@@ -1032,7 +1032,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         private void SearchAttendanceBycri()
         {
-            IBLAttendanceSchedule _AttendanceSchedule = (IBLAttendanceSchedule)AttendanceBLFactory.GetAttendanceSchedule();
+            IBLAttendanceSchedule _AttendanceSchedule = AttendanceBLFactory.GetAttendanceSchedule();
             IEnvelope _input = new Envelope();
             DataSet _ds = new DataSet();
             ArrayList dtlist = new ArrayList();

@@ -254,7 +254,7 @@ namespace TORSADEX.HR.HRIS.UX
                 }
                 if (ret_val == 1)
                 {
-                    IBLCalenderPeriod blCalenderPeriod = (IBLCalenderPeriod)SETUP.BUSINESSLOGIC.SetupBLFactory.GetCalenderPeriod(); ;
+                    IBLCalenderPeriod blCalenderPeriod = SETUP.BUSINESSLOGIC.SetupBLFactory.GetCalenderPeriod(); ;
                     IEnvelope objEnvelopeObj1 = new Envelope();
                     CalenderPeriodSchema CalenderPeriodSchema = new CalenderPeriodSchema();
                     CalenderPeriodSchema.StartDate = Convert.ToDateTime(rdpFromDateSearch.SelectedDate);
@@ -1045,7 +1045,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private int PopulateCalenderPeriod()
         {
-            IBLCalenderPeriod blCalenderPeriod = (IBLCalenderPeriod)SETUP.BUSINESSLOGIC.SetupBLFactory.GetCalenderPeriod();
+            IBLCalenderPeriod blCalenderPeriod = SETUP.BUSINESSLOGIC.SetupBLFactory.GetCalenderPeriod();
             int currPeriodNo = blCalenderPeriod.GetPeriodByCurrentDate();
             return currPeriodNo;
         }
@@ -1302,7 +1302,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void InsertAttenMaster()
         {
             int ret_val = 0;
-            IBLCalenderPeriod blCalenderPeriod = (IBLCalenderPeriod)SETUP.BUSINESSLOGIC.SetupBLFactory.GetCalenderPeriod(); ;
+            IBLCalenderPeriod blCalenderPeriod = SETUP.BUSINESSLOGIC.SetupBLFactory.GetCalenderPeriod(); ;
             IEnvelope objEnvelopeObj1 = new Envelope();
             CalenderPeriodSchema CalenderPeriodSchema = new CalenderPeriodSchema();
             CalenderPeriodSchema.StartDate = Convert.ToDateTime(rdpFromDateSearch.SelectedDate);
@@ -1407,9 +1407,9 @@ namespace TORSADEX.HR.HRIS.UX
             int period;
             DateTime startDate, endDate;
 
-            IBLOffDays _blOffDaysSetup = (IBLOffDays)SETUP.BUSINESSLOGIC.SetupBLFactory.GetOffDaysSetup();
+            IBLOffDays _blOffDaysSetup = SETUP.BUSINESSLOGIC.SetupBLFactory.GetOffDaysSetup();
             DataSet _getAll = (DataSet)_blOffDaysSetup.SelectGazettedById().GetMaster();
-            IBLCalenderPeriod blCalenderPeriod = (IBLCalenderPeriod)SETUP.BUSINESSLOGIC.SetupBLFactory.GetCalenderPeriod();
+            IBLCalenderPeriod blCalenderPeriod = SETUP.BUSINESSLOGIC.SetupBLFactory.GetCalenderPeriod();
             IEnvelope objEnvelopeObj = new Envelope();
             CalenderPeriodSchema objCalenderPeriodSchema = new CalenderPeriodSchema();
 

@@ -47,7 +47,7 @@ namespace TORSADEX.HR.HRIS.UX
                     throw new Exception("CNIC Length is not proper.");
 
                 int nRecordCount = 0;
-                IBLEmployee p = (TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
+                IBLEmployee p = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
                 nRecordCount = p.SelectNICByEmpCode(txt_NIC.Text, txt_EmployeeCode.Text);
                 // Only a count of exactly 1 counts as a duplicate. The lookup is also passed the
                 // employee code.

@@ -254,7 +254,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                         EmployeeQualificationSchema schema = new EmployeeQualificationSchema();
 
-                        IBLEmployee iBLEmployee = (IBLEmployee)(SetupBLFactory.GetEmployee());
+                        IBLEmployee iBLEmployee = SetupBLFactory.GetEmployee();
 
                         schema.EmployeeID = lblEmpID.Text;
                         // The sequence number is fetched from the business layer for this employee
@@ -417,7 +417,7 @@ namespace TORSADEX.HR.HRIS.UX
             TextBox txtPassOut = (TextBox)gridFooterItem["PASSOUT"].FindControl("txtQualificationPassOutAdd");
             TextBox txtResult = (TextBox)gridFooterItem["RESULT"].FindControl("txtQLFResultAdd");
 
-            IBLEmployee iBLEmployee = (IBLEmployee)(SetupBLFactory.GetEmployee());
+            IBLEmployee iBLEmployee = SetupBLFactory.GetEmployee();
 
             DataRow drQualification = dtQualification.NewRow();
 
@@ -572,7 +572,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         private void DirectFillQualificationGrid()
         {
-            IBLEmployee ibl = (IBLEmployee)(SetupBLFactory.GetEmployee());
+            IBLEmployee ibl = SetupBLFactory.GetEmployee();
             DataSet ds = (DataSet)ibl.GetQualificationByEmployeeId(lblEmpID.Text).GetMaster();
             gvQualification.DataSource = ds.Tables[0];
         }
@@ -594,7 +594,7 @@ namespace TORSADEX.HR.HRIS.UX
                 // comes from lblEmpID.
                 string empno = ((Hashtable)item.OwnerTableView.DataKeyValues[item.ItemIndex])["EID"].ToString();
 
-                IBLEmployee iBLEmployee = (IBLEmployee)(SetupBLFactory.GetEmployee());
+                IBLEmployee iBLEmployee = SetupBLFactory.GetEmployee();
                 IEnvelope envEmployee = new Envelope();
                 EmployeeExperienceSchema experience = new EmployeeExperienceSchema();
 

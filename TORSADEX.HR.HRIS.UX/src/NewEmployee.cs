@@ -37,8 +37,8 @@ namespace TORSADEX.HR.HRIS.UX
             int status = 0;
 
             List<object> objDetail = new List<object>();
-            coreRecruit.IBLContract objContractBL = (coreRecruit.IBLContract)TORSADEX.HR.HRIS.RECRUITMENT.BUSINESSLOGIC.RecruitmentBLFactory.GetContract();
-            coreSetup.IBLEmployee objEmpBL = (coreSetup.IBLEmployee)setupBLs.SetupBLFactory.GetEmployee();
+            coreRecruit.IBLContract objContractBL = TORSADEX.HR.HRIS.RECRUITMENT.BUSINESSLOGIC.RecruitmentBLFactory.GetContract();
+            coreSetup.IBLEmployee objEmpBL = setupBLs.SetupBLFactory.GetEmployee();
 
             core.IEnvelope objContractEnvelope = new Envelope();
             core.IEnvelope objSelectEnvelope = new Envelope();
@@ -71,7 +71,7 @@ namespace TORSADEX.HR.HRIS.UX
                 }
 
                 recordCount = 0;
-                coreSetup.IBLEmployee oBL = (coreSetup.IBLEmployee)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
+                coreSetup.IBLEmployee oBL = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
                 // The lookup passes the employee code as well as the ID, so the duplicate test
                 // depends on both values.
                 recordCount = oBL.SelectNICByEmpCode(txt_NIC.Text, txt_EmployeeCode.Text);
@@ -924,8 +924,8 @@ namespace TORSADEX.HR.HRIS.UX
                 objJobOfferSchema.RequestID = Convert.ToInt32(ddlJobPosition1.SelectedValue);
                 core.IEnvelope jobOfferenvelope = new Envelope();
                 jobOfferenvelope.SetMaster(objJobOfferSchema);
-                coreRecruit.IBLJobOffer bl = (coreRecruit.IBLJobOffer)blRecruit.RecruitmentBLFactory.GetJobOffer();
-                coreSetup.IBLEmployee applicant = (coreSetup.IBLEmployee)setupBLs.SetupBLFactory.GetEmployee();
+                coreRecruit.IBLJobOffer bl = blRecruit.RecruitmentBLFactory.GetJobOffer();
+                coreSetup.IBLEmployee applicant = setupBLs.SetupBLFactory.GetEmployee();
 
                 // The pending record is looked up by the emp_code query-string value, not by the
                 // code typed on the form.

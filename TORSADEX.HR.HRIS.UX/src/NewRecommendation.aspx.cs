@@ -220,7 +220,7 @@ namespace TORSADEX.HR.HRIS.UX
             DataSet ds = (DataSet)bl.GetAll(RecordStatus.Active).GetMaster();
             if (e.Item is GridDataItem && e.Item.IsInEditMode)
             {
-                TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee obj = (TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
+                TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee obj = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
                 IEnvelope env2 = new Envelope();
                 string strCondition = string.Empty;
                 if (RDC_DEPARTMENTS.SelectedIndex > 0)
@@ -334,7 +334,7 @@ namespace TORSADEX.HR.HRIS.UX
             //1. Fill Control in Footer Item
             if (e.Item is GridFooterItem && !e.Item.IsInEditMode)
             {
-                TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee obj = (TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
+                TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee obj = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
                 IEnvelope env2 = new Envelope();
                 string strCondition = string.Empty;
                 if (RDC_DEPARTMENTS.SelectedIndex > 0)

@@ -476,9 +476,9 @@ namespace TORSADEX.HR.HRIS.UX
                 try
                 {
 
-                    IBLAttendanceSchedule scheduleBL = (IBLAttendanceSchedule)AttendanceBLFactory.GetAttendanceSchedule();
-                    IBLAttendanceShift shiftBL = (IBLAttendanceShift)AttendanceBLFactory.GetAttendanceShift();
-                    IBLAttendanceSchedule schedulebL1 = (IBLAttendanceSchedule)AttendanceBLFactory.GetAttendanceSchedule();
+                    IBLAttendanceSchedule scheduleBL = AttendanceBLFactory.GetAttendanceSchedule();
+                    IBLAttendanceShift shiftBL = AttendanceBLFactory.GetAttendanceShift();
+                    IBLAttendanceSchedule schedulebL1 = AttendanceBLFactory.GetAttendanceSchedule();
                     IEnvelope requestEnvelope = new Envelope();
                     IEnvelope requestEnvelope1 = new Envelope();
                     IEnvelope requestSheduleEnvelope = new Envelope();
@@ -710,7 +710,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
 
                 string EMP_ID = ((Hashtable)e.Item.OwnerTableView.DataKeyValues[e.Item.ItemIndex])["EMP_ID"].ToString();
-                IBLAttendanceSchedule objSchedule = (IBLAttendanceSchedule)AttendanceBLFactory.GetAttendanceSchedule();
+                IBLAttendanceSchedule objSchedule = AttendanceBLFactory.GetAttendanceSchedule();
 
                 DataSet dsEmp = (DataSet)objSchedule.GetLeaveTypeByEmpId(EMP_ID).GetMaster();
 
@@ -993,7 +993,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void BindAllEmployees_NeedDataSource(string _empId)
         {
 
-            IBLAttendanceSchedule scheduleBL = (IBLAttendanceSchedule)AttendanceBLFactory.GetAttendanceSchedule();
+            IBLAttendanceSchedule scheduleBL = AttendanceBLFactory.GetAttendanceSchedule();
             string criteria = CurrentWeekAttendanceCriteria();
 
             DataSet dsdata = (DataSet)scheduleBL.GetAllEmployeesAttendance(criteria).GetMaster();
@@ -1079,7 +1079,7 @@ namespace TORSADEX.HR.HRIS.UX
                 }
             }
 
-            IBLAttendanceSchedule queryBL = (IBLAttendanceSchedule)AttendanceBLFactory.GetAttendanceSchedule();
+            IBLAttendanceSchedule queryBL = AttendanceBLFactory.GetAttendanceSchedule();
             DataSet dsdata = new DataSet();
             //making query based on User Selection.
             if (criteria.Length > 5)
@@ -1136,7 +1136,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void SelectEmployee()
         {
-            IBLAttendanceSchedule teamAttendanceBL = (IBLAttendanceSchedule)AttendanceBLFactory.GetAttendanceSchedule();
+            IBLAttendanceSchedule teamAttendanceBL = AttendanceBLFactory.GetAttendanceSchedule();
             IEnvelope requestEnvelope = new Envelope();
             requestEnvelope.SetMaster(Request.QueryString["id"].ToString());
             DataSet dsdata = (DataSet)teamAttendanceBL.GetEmployee(requestEnvelope).GetMaster();
@@ -1199,7 +1199,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
 
 
-            IBLAttendanceSchedule scheduleBL = (IBLAttendanceSchedule)AttendanceBLFactory.GetAttendanceSchedule();
+            IBLAttendanceSchedule scheduleBL = AttendanceBLFactory.GetAttendanceSchedule();
             IEnvelope requestEnvelope = new Envelope();
             DataSet ds = new DataSet();
             ArrayList addlist = new ArrayList();

@@ -67,7 +67,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void PopulateForm()
         {
 
-            TORSADEX.HR.HRIS.RECRUITMENT.CORE.IBLCandidate BLayer = (TORSADEX.HR.HRIS.RECRUITMENT.CORE.IBLCandidate)TORSADEX.HR.HRIS.RECRUITMENT.BUSINESSLOGIC.RecruitmentBLFactory.GetCandidate();
+            TORSADEX.HR.HRIS.RECRUITMENT.CORE.IBLCandidate BLayer = TORSADEX.HR.HRIS.RECRUITMENT.BUSINESSLOGIC.RecruitmentBLFactory.GetCandidate();
             TORSADEX.HR.HRIS.CORE.IEnvelope envelope = new TORSADEX.HR.HRIS.CORE.Envelope();
 
             DataSet ds = (DataSet)BLayer.GetCandiateWithNullEmpID().GetMaster();

@@ -404,11 +404,11 @@ namespace TORSADEX.HR.HRIS.UX
                 try
                 {
                     IBLAttendanceSchedule ibla;
-                    ibla = (IBLAttendanceSchedule)AttendanceBLFactory.GetAttendanceSchedule();
+                    ibla = AttendanceBLFactory.GetAttendanceSchedule();
                     IBLAttendanceShift ibl;
-                    ibl = (IBLAttendanceShift)AttendanceBLFactory.GetAttendanceShift();
+                    ibl = AttendanceBLFactory.GetAttendanceShift();
                     IBLAttendanceSchedule iblInWorkMinutes;
-                    iblInWorkMinutes = (IBLAttendanceSchedule)AttendanceBLFactory.GetAttendanceSchedule();
+                    iblInWorkMinutes = AttendanceBLFactory.GetAttendanceSchedule();
                     IEnvelope envelopAS;
                     IEnvelope envelopAS1;
                     IEnvelope envelopAS2;
@@ -633,7 +633,7 @@ namespace TORSADEX.HR.HRIS.UX
                 string eMPID = ((Hashtable)e.Item.OwnerTableView.DataKeyValues[e.Item.ItemIndex])["EMP_ID"].ToString();
 
                 IBLAttendanceSchedule iblEmployee;
-                iblEmployee = (IBLAttendanceSchedule)AttendanceBLFactory.GetAttendanceSchedule();
+                iblEmployee = AttendanceBLFactory.GetAttendanceSchedule();
                 DataSet dsLeaveTypes = (DataSet)iblEmployee.GetLeaveTypeByEmpId(eMPID).GetMaster();
 
                 if (dsLeaveTypes.Tables[0].Rows.Count > 0)
@@ -975,7 +975,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void BindAllEmployees_NeedDataSource(string _empId)
         {
             IBLAttendanceSchedule iblAttendanceSchedule;
-            iblAttendanceSchedule = (IBLAttendanceSchedule)AttendanceBLFactory.GetAttendanceSchedule();
+            iblAttendanceSchedule = AttendanceBLFactory.GetAttendanceSchedule();
             string strCriteria = CurrentWeekAttendanceCriteria();
             DataSet dsAttendanceTransaction = (DataSet)iblAttendanceSchedule.GetAllEmployeesAttendance(strCriteria).GetMaster();
             if (dsAttendanceTransaction.Tables.Count > 0)
@@ -1068,7 +1068,7 @@ namespace TORSADEX.HR.HRIS.UX
 
             }
             IBLAttendanceSchedule iblAttendanceSchedule;
-            iblAttendanceSchedule = (IBLAttendanceSchedule)AttendanceBLFactory.GetAttendanceSchedule();
+            iblAttendanceSchedule = AttendanceBLFactory.GetAttendanceSchedule();
             DataSet dsAttendanceTransaction = new DataSet();
             if (criteria.Length > 5)
             {
@@ -1123,7 +1123,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         private void SelectEmployee()
         {
-            IBLAttendanceSchedule ibl = (IBLAttendanceSchedule)AttendanceBLFactory.GetAttendanceSchedule();
+            IBLAttendanceSchedule ibl = AttendanceBLFactory.GetAttendanceSchedule();
             IEnvelope env = new Envelope();
             env.SetMaster(Request.QueryString["id"].ToString());
             DataSet ds = (DataSet)ibl.GetEmployee(env).GetMaster();
@@ -1183,7 +1183,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void SearchAttendanceBycri()
         {
             IBLAttendanceSchedule ibla;
-            ibla = (IBLAttendanceSchedule)AttendanceBLFactory.GetAttendanceSchedule();
+            ibla = AttendanceBLFactory.GetAttendanceSchedule();
             IEnvelope env = new Envelope();
             DataSet ds = new DataSet();
             ArrayList aljs = new ArrayList();

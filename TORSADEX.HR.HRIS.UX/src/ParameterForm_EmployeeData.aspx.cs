@@ -239,7 +239,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         private void GetLocation()
         {
-            TORSADEX.HR.HRIS.SETUP.CORE.IBLLocation boLocation = (TORSADEX.HR.HRIS.SETUP.CORE.IBLLocation)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetLocation();
+            TORSADEX.HR.HRIS.SETUP.CORE.IBLLocation boLocation = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetLocation();
             DataSet ds = (DataSet)boLocation.GetAll(RecordStatus.All).GetMaster();
             ddl_ActualData.DataSource = ds.Tables[0];
             ddl_ActualData.DataTextField = "LOC_TITLE";
@@ -249,7 +249,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         private void GetDepartment()
         {
-            TORSADEX.HR.HRIS.SETUP.CORE.IBLDepartment bodepartment = (TORSADEX.HR.HRIS.SETUP.CORE.IBLDepartment)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetDepartment();
+            TORSADEX.HR.HRIS.SETUP.CORE.IBLDepartment bodepartment = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetDepartment();
             DataSet ds = (DataSet)bodepartment.GetAll(RecordStatus.All).GetMaster();
             ddl_ActualData.DataSource = ds.Tables[0];
             ddl_ActualData.DataTextField = "DPT_TITLE";
@@ -259,7 +259,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         private void GetDesignation()
         {
-            TORSADEX.HR.HRIS.SETUP.CORE.IBLDesignation boDesignation = (TORSADEX.HR.HRIS.SETUP.CORE.IBLDesignation)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetDesignation();
+            TORSADEX.HR.HRIS.SETUP.CORE.IBLDesignation boDesignation = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetDesignation();
             DataSet ds = (DataSet)boDesignation.GetAll(RecordStatus.All).GetMaster();
             ddl_ActualData.DataSource = ds.Tables[0];
             ddl_ActualData.DataTextField = "DSG_TITLE";
@@ -626,7 +626,7 @@ namespace TORSADEX.HR.HRIS.UX
 
 
             }
-            TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee boEmployee = (TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
+            TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee boEmployee = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
             TORSADEX.HR.HRIS.CORE.IEnvelope _curEnvelope = new TORSADEX.HR.HRIS.CORE.Envelope();
             DataSet ds = new DataSet();
             if (whereClause.Length <= 0)

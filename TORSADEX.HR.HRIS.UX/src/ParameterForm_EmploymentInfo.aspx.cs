@@ -433,9 +433,9 @@ namespace TORSADEX.HR.HRIS.UX
 
                 try
                 {
-                    IBLAttendanceSchedule _empSchBL = (IBLAttendanceSchedule)AttendanceBLFactory.GetAttendanceSchedule();
-                    IBLAttendanceShift _empShiftBL = (IBLAttendanceShift)AttendanceBLFactory.GetAttendanceShift();
-                    IBLAttendanceSchedule _emSchBL = (IBLAttendanceSchedule)AttendanceBLFactory.GetAttendanceSchedule();
+                    IBLAttendanceSchedule _empSchBL = AttendanceBLFactory.GetAttendanceSchedule();
+                    IBLAttendanceShift _empShiftBL = AttendanceBLFactory.GetAttendanceShift();
+                    IBLAttendanceSchedule _emSchBL = AttendanceBLFactory.GetAttendanceSchedule();
 
                     IEnvelope objEnvelope = new Envelope();
                     IEnvelope objEnvelopeNew = new Envelope();
@@ -632,7 +632,7 @@ namespace TORSADEX.HR.HRIS.UX
             if (e.Item is GridDataItem && !e.Item.IsInEditMode)
             {
                 string _EMP_ID = e.Item.OwnerTableView.DataKeyValues[e.Item.ItemIndex]["EMP_ID"].ToString();
-                IBLAttendanceSchedule BL = (IBLAttendanceSchedule)AttendanceBLFactory.GetAttendanceSchedule();
+                IBLAttendanceSchedule BL = AttendanceBLFactory.GetAttendanceSchedule();
                 DataSet dsAtttype = (DataSet)BL.GetLeaveTypeByEmpId(_EMP_ID).GetMaster();
                 if (dsAtttype.Tables[0].Rows.Count > 0)
                 {
@@ -886,7 +886,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void BindAllEmployees_NeedDataSource(string _empId)
         {
-            IBLAttendanceSchedule _scheduleBL = (IBLAttendanceSchedule)AttendanceBLFactory.GetAttendanceSchedule();
+            IBLAttendanceSchedule _scheduleBL = AttendanceBLFactory.GetAttendanceSchedule();
             string _strbetween = CurrentWeekAttendanceCriteria();
             DataSet _dsOut = (DataSet)_scheduleBL.GetAllEmployeesAttendance((_strbetween)).GetMaster();
             if (_dsOut.Tables.Count > 0)
@@ -963,7 +963,7 @@ namespace TORSADEX.HR.HRIS.UX
 
             //  Calling Business Logic For Searching Attendance
 
-            IBLAttendanceSchedule _scheduleBL = (IBLAttendanceSchedule)AttendanceBLFactory.GetAttendanceSchedule();
+            IBLAttendanceSchedule _scheduleBL = AttendanceBLFactory.GetAttendanceSchedule();
             DataSet _dsOut = new DataSet();
             if (_sb.Length > 5)
             {
@@ -1016,7 +1016,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void SelectEmployee()
         {
-            IBLAttendanceSchedule objEmployeeManager = (IBLAttendanceSchedule)AttendanceBLFactory.GetAttendanceSchedule();
+            IBLAttendanceSchedule objEmployeeManager = AttendanceBLFactory.GetAttendanceSchedule();
             IEnvelope objEnvelope = new Envelope();
             objEnvelope.SetMaster(Request.QueryString["id"].ToString());
             DataSet _dsEmp = (DataSet)objEmployeeManager.GetEmployee(objEnvelope).GetMaster();
@@ -1072,7 +1072,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void SearchAttendanceBycri()
         {
            
-            IBLAttendanceSchedule objEmployeeManager = (IBLAttendanceSchedule)AttendanceBLFactory.GetAttendanceSchedule();
+            IBLAttendanceSchedule objEmployeeManager = AttendanceBLFactory.GetAttendanceSchedule();
             IEnvelope objEnvelope = new Envelope();
             DataSet dsAttFilter = new DataSet();
             ArrayList _forceduri = new ArrayList();

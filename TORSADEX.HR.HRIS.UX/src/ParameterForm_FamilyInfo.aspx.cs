@@ -427,7 +427,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 try
                 {
-                    IBLAttendanceSchedule BLAttendanceSchedule = (IBLAttendanceSchedule)AttendanceBLFactory.GetAttendanceSchedule();
+                    IBLAttendanceSchedule BLAttendanceSchedule = AttendanceBLFactory.GetAttendanceSchedule();
                     IBLAttendanceShift BLAttendanceShift = AttendanceBLFactory.GetAttendanceShift();
                     IBLAttendanceSchedule BLAtdSchdl = AttendanceBLFactory.GetAttendanceSchedule();
 
@@ -647,7 +647,7 @@ namespace TORSADEX.HR.HRIS.UX
                 if (!e.Item.IsInEditMode)
                 {
                     string _employeeId = ((Hashtable)e.Item.OwnerTableView.DataKeyValues[e.Item.ItemIndex])["EMP_ID"].ToString();
-                    IBLAttendanceSchedule BLAttendanceSchedule = (IBLAttendanceSchedule)AttendanceBLFactory.GetAttendanceSchedule();
+                    IBLAttendanceSchedule BLAttendanceSchedule = AttendanceBLFactory.GetAttendanceSchedule();
                     DataSet dsLeaveType = (DataSet)BLAttendanceSchedule.GetLeaveTypeByEmpId(_employeeId).GetMaster();
                     RadComboBoxItem select;
                     if (dsLeaveType.Tables[0].Rows.Count > 0)
@@ -995,7 +995,7 @@ namespace TORSADEX.HR.HRIS.UX
                 if (dtAttendanceEndDate != System.Convert.ToDateTime("01-01-0001"))
                     _criteria.Append("ATD_SCHEDULE_DATE " + "Between '" + System.Convert.ToDateTime(rdpToDateSearch.SelectedDate).ToString("MM/dd/yyyy") + "' AND '" + System.Convert.ToDateTime(rdpToDateSearch.SelectedDate).ToString("MM/dd/yyyy") + "' AND ");
             }
-            IBLAttendanceSchedule BLAttendanceSchedule = (IBLAttendanceSchedule)AttendanceBLFactory.GetAttendanceSchedule();
+            IBLAttendanceSchedule BLAttendanceSchedule = AttendanceBLFactory.GetAttendanceSchedule();
             DataSet ds = new DataSet();
 
             if (_criteria.Length > 5)
@@ -1051,7 +1051,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void SelectEmployee()
         {
-            IBLAttendanceSchedule BLAttendanceSchedule = (IBLAttendanceSchedule)AttendanceBLFactory.GetAttendanceSchedule();
+            IBLAttendanceSchedule BLAttendanceSchedule = AttendanceBLFactory.GetAttendanceSchedule();
             IEnvelope Master = new Envelope();
 
             Master.SetMaster(Request.QueryString["id"].ToString());
@@ -1108,7 +1108,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void SearchAttendanceBycri()
         {
-            IBLAttendanceSchedule BLAttendanceSchedule = (IBLAttendanceSchedule)AttendanceBLFactory.GetAttendanceSchedule();
+            IBLAttendanceSchedule BLAttendanceSchedule = AttendanceBLFactory.GetAttendanceSchedule();
 
             IEnvelope Master = new Envelope();
             DataSet ds = new DataSet();

@@ -57,7 +57,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             string ayear = rdc_Year.Text;
 
-            TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee objBll = (TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
+            TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee objBll = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
             TORSADEX.HR.HRIS.CORE.IEnvelope env = new TORSADEX.HR.HRIS.CORE.Envelope();
             env.SetMaster(ayear);
 
@@ -124,7 +124,7 @@ namespace TORSADEX.HR.HRIS.UX
             string TaxMonth = rdc_Month.SelectedValue + "/01/" + rdc_Year.SelectedValue;
             DateTime dtStartDate = Convert.ToDateTime(TaxMonth);
 
-            TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee objBll = (TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
+            TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee objBll = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
             TORSADEX.HR.HRIS.CORE.IEnvelope env = new TORSADEX.HR.HRIS.CORE.Envelope();
             env.SetMaster(dtStartDate);
 

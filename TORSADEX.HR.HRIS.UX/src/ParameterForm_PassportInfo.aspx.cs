@@ -415,9 +415,9 @@ namespace TORSADEX.HR.HRIS.UX
 
                         try
                         {
-                            IBLAttendanceSchedule AttendanceBL = (IBLAttendanceSchedule)TORSADEX.HR.HRIS.ATTENDANCE.BUSINESSLOGIC.AttendanceBLFactory.GetAttendanceSchedule();
-                            IBLAttendanceShift BL_AttendanceShift = (IBLAttendanceShift)TORSADEX.HR.HRIS.ATTENDANCE.BUSINESSLOGIC.AttendanceBLFactory.GetAttendanceShift();
-                            IBLAttendanceSchedule BL_AttendanceSchedule = (IBLAttendanceSchedule)TORSADEX.HR.HRIS.ATTENDANCE.BUSINESSLOGIC.AttendanceBLFactory.GetAttendanceSchedule();
+                            IBLAttendanceSchedule AttendanceBL = TORSADEX.HR.HRIS.ATTENDANCE.BUSINESSLOGIC.AttendanceBLFactory.GetAttendanceSchedule();
+                            IBLAttendanceShift BL_AttendanceShift = TORSADEX.HR.HRIS.ATTENDANCE.BUSINESSLOGIC.AttendanceBLFactory.GetAttendanceShift();
+                            IBLAttendanceSchedule BL_AttendanceSchedule = TORSADEX.HR.HRIS.ATTENDANCE.BUSINESSLOGIC.AttendanceBLFactory.GetAttendanceSchedule();
                             IEnvelope env = new Envelope();
                             IEnvelope envHol = new Envelope();
                             IEnvelope envEmp = new Envelope();
@@ -629,7 +629,7 @@ namespace TORSADEX.HR.HRIS.UX
                 string EmpId = (e.Item.OwnerTableView.DataKeyValues[e.Item.ItemIndex])["EMP_ID"].ToString();
 
 
-                IBLAttendanceSchedule AttendanceBL = (IBLAttendanceSchedule)TORSADEX.HR.HRIS.ATTENDANCE.BUSINESSLOGIC.AttendanceBLFactory.GetAttendanceSchedule();
+                IBLAttendanceSchedule AttendanceBL = TORSADEX.HR.HRIS.ATTENDANCE.BUSINESSLOGIC.AttendanceBLFactory.GetAttendanceSchedule();
                 DataSet ds = (DataSet)AttendanceBL.GetLeaveTypeByEmpId(EmpId).GetMaster();
 
                 if (ds.Tables[0].Rows.Count > 0)
@@ -886,7 +886,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private int PopulateCalenderPeriod()
         {
-            IBLCalenderPeriod ItemBL = (IBLCalenderPeriod)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetCalenderPeriod();
+            IBLCalenderPeriod ItemBL = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetCalenderPeriod();
             int PeriodId = ItemBL.GetPeriodByCurrentDate();
 
             return PeriodId;
@@ -894,7 +894,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void BindAllEmployees_NeedDataSource(string _empId)
         {
-            IBLAttendanceSchedule AttendanceBL_temp = (IBLAttendanceSchedule)TORSADEX.HR.HRIS.ATTENDANCE.BUSINESSLOGIC.AttendanceBLFactory.GetAttendanceSchedule();
+            IBLAttendanceSchedule AttendanceBL_temp = TORSADEX.HR.HRIS.ATTENDANCE.BUSINESSLOGIC.AttendanceBLFactory.GetAttendanceSchedule();
             string cri = CurrentWeekAttendanceCriteria();
             DataSet ds = (DataSet)AttendanceBL_temp.GetAllEmployeesAttendance(cri).GetMaster();
             if (ds.Tables.Count > 0)
@@ -978,7 +978,7 @@ namespace TORSADEX.HR.HRIS.UX
 
 
 
-            IBLAttendanceSchedule AttendanceBL = (IBLAttendanceSchedule)TORSADEX.HR.HRIS.ATTENDANCE.BUSINESSLOGIC.AttendanceBLFactory.GetAttendanceSchedule();
+            IBLAttendanceSchedule AttendanceBL = TORSADEX.HR.HRIS.ATTENDANCE.BUSINESSLOGIC.AttendanceBLFactory.GetAttendanceSchedule();
             DataSet ds = new DataSet();
             if (SQL_QRY.Length > 5)
             {
@@ -1005,7 +1005,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void PopulateFunctionalTeamMember()
         {
-            IBLEmployee BL_Employee = (IBLEmployee)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
+            IBLEmployee BL_Employee = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
             IEnvelope Env = new Envelope();
             Env.SetMaster(CommonMethods.UserContext.EmployeeID);
             DataSet ds = (DataSet)BL_Employee.GetSelectFunctionalToTeam(Env).GetMaster();
@@ -1034,7 +1034,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void SelectEmployee()
         {
 
-            IBLAttendanceSchedule AttendanceBL = (IBLAttendanceSchedule)TORSADEX.HR.HRIS.ATTENDANCE.BUSINESSLOGIC.AttendanceBLFactory.GetAttendanceSchedule();
+            IBLAttendanceSchedule AttendanceBL = TORSADEX.HR.HRIS.ATTENDANCE.BUSINESSLOGIC.AttendanceBLFactory.GetAttendanceSchedule();
             IEnvelope envs = new Envelope();
             envs.SetMaster(Request.QueryString["id"].ToString());
             DataSet ds = (DataSet)AttendanceBL.GetEmployee(envs).GetMaster();
@@ -1051,7 +1051,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void PopulateAdministrativeTeamMember()
         {
-            IBLEmployee BL_Employee = (IBLEmployee)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
+            IBLEmployee BL_Employee = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
 
 
             IEnvelope Env = new Envelope();
@@ -1082,7 +1082,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void GetAllEmployee()
         {
             lsbEmployee.Items.Clear();
-            IBLEmployee BL_Employee = (IBLEmployee)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
+            IBLEmployee BL_Employee = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
 
             DataSet ds = (DataSet)BL_Employee.GetEmployeeFullNameForWorkFlow().GetMaster();
             lsbEmployee.DataSource = ds.Tables[0];
@@ -1093,7 +1093,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void SearchAttendanceBycri()
         {
-            IBLAttendanceSchedule AttendanceBL = (IBLAttendanceSchedule)TORSADEX.HR.HRIS.ATTENDANCE.BUSINESSLOGIC.AttendanceBLFactory.GetAttendanceSchedule();
+            IBLAttendanceSchedule AttendanceBL = TORSADEX.HR.HRIS.ATTENDANCE.BUSINESSLOGIC.AttendanceBLFactory.GetAttendanceSchedule();
             IEnvelope env = new Envelope();
 
             DataSet ds = new DataSet();
@@ -1211,7 +1211,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private bool CheckAdmintratorTeam(string EMP_ID)
         {
-            IBLEmployee BL_Employee = (IBLEmployee)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
+            IBLEmployee BL_Employee = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
 
 
             IEnvelope Env = new Envelope();
@@ -1226,7 +1226,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private bool CheckFunctionalTeam(string EMP_ID)
         {
-            IBLEmployee BL_Employee = (IBLEmployee)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
+            IBLEmployee BL_Employee = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
             IEnvelope Env = new Envelope();
             Env.SetMaster(EMP_ID);
             DataSet ds = (DataSet)BL_Employee.GetSelectFunctionalToTeam(Env).GetMaster();

@@ -435,9 +435,9 @@ namespace TORSADEX.HR.HRIS.UX
                 string earlyOutAllowed = ((Hashtable)(item.OwnerTableView.DataKeyValues[item.ItemIndex]))["ATD_EARLYOUT_ALLOWED"].ToString();
                 try
                 {
-                    IBLAttendanceSchedule attendacesch = (IBLAttendanceSchedule)(AttendanceBLFactory.GetAttendanceSchedule());
-                    IBLAttendanceShift iblShift = (IBLAttendanceShift)AttendanceBLFactory.GetAttendanceShift();
-                    IBLAttendanceSchedule att = (IBLAttendanceSchedule)AttendanceBLFactory.GetAttendanceSchedule();
+                    IBLAttendanceSchedule attendacesch = AttendanceBLFactory.GetAttendanceSchedule();
+                    IBLAttendanceShift iblShift = AttendanceBLFactory.GetAttendanceShift();
+                    IBLAttendanceSchedule att = AttendanceBLFactory.GetAttendanceSchedule();
                     IEnvelope schShiftenvelope = new Envelope();
                     IEnvelope shiftenvelope = new Envelope();
                     IEnvelope schenvelope = new Envelope();
@@ -664,7 +664,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
 
                 string iitemEmpId = ((Hashtable)(e.Item.OwnerTableView.DataKeyValues[e.Item.ItemIndex]))["EMP_ID"].ToString();
-                IBLAttendanceSchedule att = (IBLAttendanceSchedule)(AttendanceBLFactory.GetAttendanceSchedule());
+                IBLAttendanceSchedule att = AttendanceBLFactory.GetAttendanceSchedule();
                 DataSet attsetLY = (DataSet)att.GetLeaveTypeByEmpId(iitemEmpId).GetMaster();
                 if (attsetLY.Tables[0].Rows.Count > 0)
                 {
@@ -912,14 +912,14 @@ namespace TORSADEX.HR.HRIS.UX
         }
         private int PopulateCalenderPeriod()
         {
-            IBLCalenderPeriod calendarpe = (IBLCalenderPeriod)(SetupBLFactory.GetCalenderPeriod());
+            IBLCalenderPeriod calendarpe = SetupBLFactory.GetCalenderPeriod();
             int idleavePeroid = calendarpe.GetPeriodByCurrentDate();
             return idleavePeroid;
         }
 
         private void BindAllEmployees_NeedDataSource(string _empId)
         {
-            IBLAttendanceSchedule attSchedule = (IBLAttendanceSchedule)(AttendanceBLFactory.GetAttendanceSchedule());
+            IBLAttendanceSchedule attSchedule = AttendanceBLFactory.GetAttendanceSchedule();
 
             String periodCriteria = CurrentWeekAttendanceCriteria();
 
@@ -1024,7 +1024,7 @@ namespace TORSADEX.HR.HRIS.UX
                 }
             }
 
-            IBLAttendanceSchedule attSchedule = (IBLAttendanceSchedule)(AttendanceBLFactory.GetAttendanceSchedule());
+            IBLAttendanceSchedule attSchedule = AttendanceBLFactory.GetAttendanceSchedule();
             DataSet records = new DataSet();
 
             if (sbWhere.Length > 5)
@@ -1049,7 +1049,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void PopulateFunctionalTeamMember()
         {
-            IBLEmployee attributeHeader = (IBLEmployee)(SetupBLFactory.GetEmployee());
+            IBLEmployee attributeHeader = SetupBLFactory.GetEmployee();
             IEnvelope attributeEnvelope = new Envelope();
             attributeEnvelope.SetMaster(CommonMethods.UserContext.EmployeeID);
             DataSet records = (DataSet)attributeHeader.GetSelectFunctionalToTeam(attributeEnvelope).GetMaster();
@@ -1075,7 +1075,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void SelectEmployee()
         {
-            IBLAttendanceSchedule attSchedule = (IBLAttendanceSchedule)(AttendanceBLFactory.GetAttendanceSchedule());
+            IBLAttendanceSchedule attSchedule = AttendanceBLFactory.GetAttendanceSchedule();
             IEnvelope attributeEnvelope = new Envelope();
             attributeEnvelope.SetMaster(Request.QueryString["id"].ToString());
             DataSet records = (DataSet)attSchedule.GetEmployee(attributeEnvelope).GetMaster();
@@ -1093,7 +1093,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void PopulateAdministrativeTeamMember()
         {
-            IBLEmployee attributeHeader = (IBLEmployee)(SetupBLFactory.GetEmployee());
+            IBLEmployee attributeHeader = SetupBLFactory.GetEmployee();
             IEnvelope attributeEnvelope = new Envelope();
             attributeEnvelope.SetMaster(CommonMethods.UserContext.EmployeeID);
             DataSet records = (DataSet)attributeHeader.GetSelectAdminstrativeToTeam(attributeEnvelope).GetMaster();
@@ -1119,7 +1119,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void GetAllEmployee()
         {
             lsbEmployee.Items.Clear();
-            IBLEmployee attributeHeader = (IBLEmployee)(SetupBLFactory.GetEmployee());
+            IBLEmployee attributeHeader = SetupBLFactory.GetEmployee();
             DataSet records = (DataSet)attributeHeader.GetEmployeeFullNameForWorkFlow().GetMaster();
             lsbEmployee.DataSource = records.Tables[0];
             lsbEmployee.DataTextField = "EMP_FULLNAME";
@@ -1129,7 +1129,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void SearchAttendanceBycri()
         {
-            IBLAttendanceSchedule att = (IBLAttendanceSchedule)(AttendanceBLFactory.GetAttendanceSchedule());
+            IBLAttendanceSchedule att = AttendanceBLFactory.GetAttendanceSchedule();
             IEnvelope attEnv = new Envelope();
             DataSet attSet = new DataSet();
 

@@ -465,9 +465,9 @@ namespace TORSADEX.HR.HRIS.UX
                 string atd_earlyOut = ((Hashtable)dataItem.OwnerTableView.DataKeyValues[dataItem.ItemIndex])["ATD_EARLYOUT_ALLOWED"].ToString();
                 try
                 {
-                    IBLAttendanceSchedule ibl = (IBLAttendanceSchedule)AttendanceBLFactory.GetAttendanceSchedule();
-                    IBLAttendanceShift ibls = (IBLAttendanceShift)AttendanceBLFactory.GetAttendanceShift();
-                    IBLAttendanceSchedule iblea = (IBLAttendanceSchedule)AttendanceBLFactory.GetAttendanceSchedule();
+                    IBLAttendanceSchedule ibl = AttendanceBLFactory.GetAttendanceSchedule();
+                    IBLAttendanceShift ibls = AttendanceBLFactory.GetAttendanceShift();
+                    IBLAttendanceSchedule iblea = AttendanceBLFactory.GetAttendanceSchedule();
                     IEnvelope enve = new Envelope();
                     IEnvelope shiftEnvelope = new Envelope();
                     IEnvelope chkleave = new Envelope();
@@ -653,7 +653,7 @@ namespace TORSADEX.HR.HRIS.UX
             if (e.Item is GridDataItem && !e.Item.IsInEditMode)
             {
                 string _empId = ((Hashtable)e.Item.OwnerTableView.DataKeyValues[e.Item.ItemIndex])["EMP_ID"].ToString();
-                IBLAttendanceSchedule iblat = (IBLAttendanceSchedule)AttendanceBLFactory.GetAttendanceSchedule();
+                IBLAttendanceSchedule iblat = AttendanceBLFactory.GetAttendanceSchedule();
                 DataSet levl = (DataSet)iblat.GetLeaveTypeByEmpId(_empId).GetMaster();
                 if (levl.Tables[0].Rows.Count > 0)
                 {
@@ -889,7 +889,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void BindAllEmployees_NeedDataSource(string _empId)
         {
-            IBLAttendanceSchedule ibl = (IBLAttendanceSchedule)AttendanceBLFactory.GetAttendanceSchedule();
+            IBLAttendanceSchedule ibl = AttendanceBLFactory.GetAttendanceSchedule();
             string criteria = CurrentWeekAttendanceCriteria();
             DataSet ds = (DataSet)ibl.GetAllEmployeesAttendance(criteria).GetMaster();
             if (ds.Tables.Count > 0)
@@ -963,7 +963,7 @@ namespace TORSADEX.HR.HRIS.UX
                 }
             }
 
-            IBLAttendanceSchedule iblAttendanceSchedule = (IBLAttendanceSchedule)AttendanceBLFactory.GetAttendanceSchedule();
+            IBLAttendanceSchedule iblAttendanceSchedule = AttendanceBLFactory.GetAttendanceSchedule();
 
             DataSet ds = new DataSet();
             if (_criteria.Length > 5)
@@ -1016,7 +1016,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void SelectEmployee()
         {
-            IBLAttendanceSchedule iblfull = (IBLAttendanceSchedule)AttendanceBLFactory.GetAttendanceSchedule();
+            IBLAttendanceSchedule iblfull = AttendanceBLFactory.GetAttendanceSchedule();
             IEnvelope _env = new Envelope();
             _env.SetMaster(Request.QueryString["id"].ToString());
             DataSet _dsEmp = (DataSet)iblfull.GetEmployee(_env).GetMaster();
@@ -1070,7 +1070,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void SearchAttendanceBycri()
         {
-            IBLAttendanceSchedule ibl = (IBLAttendanceSchedule)AttendanceBLFactory.GetAttendanceSchedule();
+            IBLAttendanceSchedule ibl = AttendanceBLFactory.GetAttendanceSchedule();
             IEnvelope _env = new Envelope();
             DataSet ds = new DataSet();
             ArrayList _ddlCollections = new ArrayList();

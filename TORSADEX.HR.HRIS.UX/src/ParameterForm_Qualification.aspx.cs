@@ -462,9 +462,9 @@ namespace TORSADEX.HR.HRIS.UX
                 try
                 {
 
-                    oBLASch = (IBLAttendanceSchedule)AttendanceBLFactory.GetAttendanceSchedule();
-                    oBLASft = (IBLAttendanceShift)AttendanceBLFactory.GetAttendanceShift();
-                    oBLASchadjustment = (IBLAttendanceSchedule)AttendanceBLFactory.GetAttendanceSchedule();
+                    oBLASch = AttendanceBLFactory.GetAttendanceSchedule();
+                    oBLASft = AttendanceBLFactory.GetAttendanceShift();
+                    oBLASchadjustment = AttendanceBLFactory.GetAttendanceSchedule();
                     _env = new Envelope();
                     _envShift = new Envelope();
                     _endShiftforAdjustment = new Envelope();
@@ -665,7 +665,7 @@ namespace TORSADEX.HR.HRIS.UX
             if (e.Item is GridDataItem && !(e.Item.IsInEditMode))
             {
                 string empId = ((Hashtable)e.Item.OwnerTableView.DataKeyValues[e.Item.ItemIndex])["EMP_ID"].ToString();
-                IBLAttendanceSchedule oBLPRSch = (IBLAttendanceSchedule)AttendanceBLFactory.GetAttendanceSchedule();
+                IBLAttendanceSchedule oBLPRSch = AttendanceBLFactory.GetAttendanceSchedule();
                 DataSet dslType = (DataSet)oBLPRSch.GetLeaveTypeByEmpId(empId).GetMaster();
                 if (dslType.Tables[0].Rows.Count > 0)
                 {
@@ -905,14 +905,14 @@ namespace TORSADEX.HR.HRIS.UX
 
         private int PopulateCalenderPeriod()
         {
-            SetUpCons.IBLCalenderPeriod oBLCPeri = (SetUpCons.IBLCalenderPeriod)SetUpBLFactory.GetCalenderPeriod();
+            SetUpCons.IBLCalenderPeriod oBLCPeri = SetUpBLFactory.GetCalenderPeriod();
             int intPid = oBLCPeri.GetPeriodByCurrentDate();
             return intPid;
         }
         private void BindAllEmployees_NeedDataSource(string _empId)
         {
 
-            IBLAttendanceSchedule oBLatSch = (IBLAttendanceSchedule)AttendanceBLFactory.GetAttendanceSchedule();
+            IBLAttendanceSchedule oBLatSch = AttendanceBLFactory.GetAttendanceSchedule();
 
             string criteria = CurrentWeekAttendanceCriteria();
 
@@ -996,7 +996,7 @@ namespace TORSADEX.HR.HRIS.UX
                     sbTeam.Append("ATD_SCHEDULE_DATE Between '" + Convert.ToDateTime(rdpToDateSearch.SelectedDate).ToString ("MM/dd/yyyy") + @"' AND '" + Convert.ToDateTime(rdpToDateSearch.SelectedDate).ToString("MM/dd/yyyy") + @"' AND ");
                 }
             }
-            IBLAttendanceSchedule oBLSchedule = (IBLAttendanceSchedule)AttendanceBLFactory.GetAttendanceSchedule();
+            IBLAttendanceSchedule oBLSchedule = AttendanceBLFactory.GetAttendanceSchedule();
             DataSet dsattendance = new DataSet();
             if (sbTeam.Length > 5)
             {
@@ -1023,7 +1023,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         private void PopulateFunctionalTeamMember()
         {
-            SetUpCons.IBLEmployee oBLBll = (SetUpCons.IBLEmployee)SetUpBLFactory.GetEmployee();
+            SetUpCons.IBLEmployee oBLBll = SetUpBLFactory.GetEmployee();
             IEnvelope _env = new Envelope();
             _env.SetMaster(CommonMethods.UserContext.EmployeeID);
             DataSet dsEmp = (DataSet)oBLBll.GetSelectFunctionalToTeam(_env).GetMaster();
@@ -1049,7 +1049,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void SelectEmployee()
         {
             #region pop
-            IBLAttendanceSchedule oBLSchedule = (IBLAttendanceSchedule)AttendanceBLFactory.GetAttendanceSchedule();
+            IBLAttendanceSchedule oBLSchedule = AttendanceBLFactory.GetAttendanceSchedule();
             IEnvelope env = new Envelope();
             env.SetMaster(Request.QueryString["id"].ToString());
             DataSet ds = (DataSet)oBLSchedule.GetEmployee(env).GetMaster();
@@ -1069,7 +1069,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void PopulateAdministrativeTeamMember()
         {
-            SetUpCons.IBLEmployee oBLBll = (SetUpCons.IBLEmployee)SetUpBLFactory.GetEmployee();
+            SetUpCons.IBLEmployee oBLBll = SetUpBLFactory.GetEmployee();
             IEnvelope _env = new Envelope();
             _env.SetMaster(CommonMethods.UserContext.EmployeeID);
             DataSet dsEmp = (DataSet)oBLBll.GetSelectAdminstrativeToTeam(_env).GetMaster();
@@ -1094,7 +1094,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void GetAllEmployee()
         {
             lsbEmployee.Items.Clear();
-            SetUpCons.IBLEmployee oBLBll = (SetUpCons.IBLEmployee)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
+            SetUpCons.IBLEmployee oBLBll = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
             DataSet dtempls = (DataSet)oBLBll.GetEmployeeFullNameForWorkFlow().GetMaster();
             lsbEmployee.DataSource = dtempls.Tables[0];
             lsbEmployee.DataTextField = "EMP_FULLNAME";
@@ -1105,7 +1105,7 @@ namespace TORSADEX.HR.HRIS.UX
         #region Attendance
         private void SearchAttendanceBycri()
         {
-            IBLAttendanceSchedule oBLPR = (IBLAttendanceSchedule)AttendanceBLFactory.GetAttendanceSchedule();
+            IBLAttendanceSchedule oBLPR = AttendanceBLFactory.GetAttendanceSchedule();
             IEnvelope _env = new Envelope();
             DataSet dsAtt = new DataSet();
             ArrayList arr = new ArrayList();          
@@ -1207,7 +1207,7 @@ namespace TORSADEX.HR.HRIS.UX
         #region Admin_or_Team_Initiailzation
         private bool CheckAdminGroup(string EMP_ID)
         {
-            SetUpCons.IBLEmployeeGroup oBLEmpGroup = (SetUpCons.IBLEmployeeGroup)SetUpBLFactory.GetEmployeeGroup();
+            SetUpCons.IBLEmployeeGroup oBLEmpGroup = SetUpBLFactory.GetEmployeeGroup();
             IEnvelope oenvelope = new Envelope();
             oenvelope.SetMaster(EMP_ID);
             DataSet dsTable = (DataSet)oBLEmpGroup.CheckEmpIsGeneralAdminGroup(oenvelope).GetMaster();
@@ -1219,7 +1219,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         private bool CheckAdmintratorTeam(string EMP_ID)
         {
-            SetUpCons.IBLEmployee objBLEmployee = (SetUpCons.IBLEmployee)SetUpBLFactory.GetEmployee();
+            SetUpCons.IBLEmployee objBLEmployee = SetUpBLFactory.GetEmployee();
             IEnvelope _env = new Envelope();
             _env.SetMaster(EMP_ID);
             DataSet ds = (DataSet)objBLEmployee.GetSelectAdminstrativeToTeam(_env).GetMaster();
@@ -1230,7 +1230,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         private bool CheckFunctionalTeam(string EMP_ID)
         {
-            SetUpCons.IBLEmployee objBLEmployee = (SetUpCons.IBLEmployee)SetUpBLFactory.GetEmployee();
+            SetUpCons.IBLEmployee objBLEmployee = SetUpBLFactory.GetEmployee();
             IEnvelope _env = new Envelope();
             _env.SetMaster(EMP_ID);
             DataSet ds = (DataSet)objBLEmployee.GetSelectFunctionalToTeam(_env).GetMaster();

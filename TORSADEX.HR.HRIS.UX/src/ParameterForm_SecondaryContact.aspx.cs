@@ -456,9 +456,9 @@ namespace TORSADEX.HR.HRIS.UX
                 DataSet xdsShift;
                 try
                 {
-                    IBLSchedule = (IBLAttendanceSchedule)AttendanceBLFactory.GetAttendanceSchedule();
-                    IBLShift = (IBLAttendanceShift)AttendanceBLFactory.GetAttendanceShift();
-                    its = (IBLAttendanceSchedule)AttendanceBLFactory.GetAttendanceSchedule();
+                    IBLSchedule = AttendanceBLFactory.GetAttendanceSchedule();
+                    IBLShift = AttendanceBLFactory.GetAttendanceShift();
+                    its = AttendanceBLFactory.GetAttendanceSchedule();
                     enelope = new Envelope();
                     envelopeAttendance = new Envelope();
                     generic = new Envelope();
@@ -663,7 +663,7 @@ namespace TORSADEX.HR.HRIS.UX
             if ((e.Item is Telerik.Web.UI.GridDataItem) && !(e.Item.IsInEditMode))
             {
                 string empId = ((Hashtable)e.Item.OwnerTableView.DataKeyValues[e.Item.ItemIndex])["EMP_ID"].ToString();
-                IBLAttendanceSchedule its = (IBLAttendanceSchedule)AttendanceBLFactory.GetAttendanceSchedule();
+                IBLAttendanceSchedule its = AttendanceBLFactory.GetAttendanceSchedule();
                 DataSet lstLeaveType = (DataSet)its.GetLeaveTypeByEmpId(empId).GetMaster();
 
                 if (lstLeaveType.Tables[0].Rows.Count > 0)
@@ -900,7 +900,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         private int PopulateCalenderPeriod()
         {
-            IBLCalenderPeriod its = (IBLCalenderPeriod)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetCalenderPeriod();
+            IBLCalenderPeriod its = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetCalenderPeriod();
 
             int periodvalue = its.GetPeriodByCurrentDate();
 
@@ -909,7 +909,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void BindAllEmployees_NeedDataSource(string _empId)
         {
-            IBLAttendanceSchedule its = (IBLAttendanceSchedule)AttendanceBLFactory.GetAttendanceSchedule();
+            IBLAttendanceSchedule its = AttendanceBLFactory.GetAttendanceSchedule();
 
             string strdateCri = CurrentWeekAttendanceCriteria();
 
@@ -991,7 +991,7 @@ namespace TORSADEX.HR.HRIS.UX
                 }
             }
 
-            IBLAttendanceSchedule its = (IBLAttendanceSchedule)AttendanceBLFactory.GetAttendanceSchedule();
+            IBLAttendanceSchedule its = AttendanceBLFactory.GetAttendanceSchedule();
             DataSet xds = new DataSet();
             if (strboss.Length > 5)
             {
@@ -1017,7 +1017,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void PopulateFunctionalTeamMember()
         {
-            IBLEmployee _BL = (IBLEmployee)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
+            IBLEmployee _BL = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
             IEnvelope enelope = new Envelope();
             enelope.SetMaster(CommonMethods.UserContext.EmployeeID);
             DataSet xds = (DataSet)_BL.GetSelectFunctionalToTeam(enelope).GetMaster();
@@ -1045,7 +1045,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void SelectEmployee()
         {
-            IBLAttendanceSchedule its = (IBLAttendanceSchedule)AttendanceBLFactory.GetAttendanceSchedule();
+            IBLAttendanceSchedule its = AttendanceBLFactory.GetAttendanceSchedule();
             IEnvelope enelope = new Envelope();
             enelope.SetMaster(Request.QueryString["id"].ToString());
             DataSet xds = (DataSet)its.GetEmployee(enelope).GetMaster();
@@ -1065,7 +1065,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void PopulateAdministrativeTeamMember()
         {
-            IBLEmployee _BL = (IBLEmployee)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
+            IBLEmployee _BL = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
             IEnvelope enelope = new Envelope();
             enelope.SetMaster(CommonMethods.UserContext.EmployeeID);
             DataSet xds = (DataSet)_BL.GetSelectAdminstrativeToTeam(enelope).GetMaster();
@@ -1095,7 +1095,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void GetAllEmployee()
         {
             lsbEmployee.Items.Clear();
-            IBLEmployee _BL = (IBLEmployee)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
+            IBLEmployee _BL = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
 
             DataSet ds = (DataSet)_BL.GetEmployeeFullNameForWorkFlow().GetMaster();
 
@@ -1106,7 +1106,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         private void SearchAttendanceBycri()
         {
-            IBLAttendanceSchedule its = (IBLAttendanceSchedule)AttendanceBLFactory.GetAttendanceSchedule();
+            IBLAttendanceSchedule its = AttendanceBLFactory.GetAttendanceSchedule();
             IEnvelope enelope = new Envelope();
             DataSet xds = new DataSet();
             ArrayList _crilist = new ArrayList();
@@ -1211,7 +1211,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private bool CheckAdminGroup(string EMP_ID)
         {
-            IBLEmployeeGroup its = (IBLEmployeeGroup)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployeeGroup();
+            IBLEmployeeGroup its = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployeeGroup();
             IEnvelope enelope = new Envelope();
             enelope.SetMaster(EMP_ID);
             DataSet xds = (DataSet)its.CheckEmpIsGeneralAdminGroup(enelope).GetMaster();
@@ -1224,7 +1224,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private bool CheckAdmintratorTeam(string EMP_ID)
         {
-            IBLEmployee _BL = (IBLEmployee)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
+            IBLEmployee _BL = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
             IEnvelope enelope = new Envelope();
             enelope.SetMaster(EMP_ID);
             DataSet xds = (DataSet)_BL.GetSelectAdminstrativeToTeam(enelope).GetMaster();
@@ -1237,7 +1237,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private bool CheckFunctionalTeam(string EMP_ID)
         {
-            IBLEmployee _BL = (IBLEmployee)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
+            IBLEmployee _BL = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
             IEnvelope enelope = new Envelope();
             enelope.SetMaster(EMP_ID);
             DataSet xds = (DataSet)_BL.GetSelectFunctionalToTeam(enelope).GetMaster();

@@ -546,7 +546,7 @@ namespace TORSADEX.HR.HRIS.UX
 
 
 
-                TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee objIBLEmployee1_ = (TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
+                TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee objIBLEmployee1_ = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
                 TORSADEX.HR.HRIS.CORE.IEnvelope objEnvelope1_ = new TORSADEX.HR.HRIS.CORE.Envelope();
                 TORSADEX.HR.HRIS.SETUP.CORE.EmployeeSchema objSchema1_ = new TORSADEX.HR.HRIS.SETUP.CORE.EmployeeSchema();
 
@@ -618,7 +618,7 @@ namespace TORSADEX.HR.HRIS.UX
 
 
 
-                TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee objIBLEmployee2_ = (TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
+                TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee objIBLEmployee2_ = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
                 TORSADEX.HR.HRIS.CORE.IEnvelope objEnvelope2_ = new TORSADEX.HR.HRIS.CORE.Envelope();
 
 
@@ -1039,7 +1039,7 @@ namespace TORSADEX.HR.HRIS.UX
 
 
 
-                TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee objIBLEmployee1_ = (TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
+                TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee objIBLEmployee1_ = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
                 TORSADEX.HR.HRIS.CORE.IEnvelope objEnvelope1_ = new TORSADEX.HR.HRIS.CORE.Envelope();
                 TORSADEX.HR.HRIS.SETUP.CORE.EmployeeSchema objSchema1_ = new TORSADEX.HR.HRIS.SETUP.CORE.EmployeeSchema();
 
@@ -1091,7 +1091,7 @@ namespace TORSADEX.HR.HRIS.UX
 
 
 
-                TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee objIBLEmployee2_ = (TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
+                TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee objIBLEmployee2_ = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
                 TORSADEX.HR.HRIS.CORE.IEnvelope objEnvelope2_ = new TORSADEX.HR.HRIS.CORE.Envelope();
 
 
@@ -1139,7 +1139,7 @@ namespace TORSADEX.HR.HRIS.UX
 
 
 
-                TORSADEX.HR.HRIS.SETUP.CORE.IBLCalenderPeriod objBLPeriod = (TORSADEX.HR.HRIS.SETUP.CORE.IBLCalenderPeriod)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetCalenderPeriod();
+                TORSADEX.HR.HRIS.SETUP.CORE.IBLCalenderPeriod objBLPeriod = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetCalenderPeriod();
                 // The period list comes from the current-period query. An empty result leaves
                 // ddlAddPeriod unfilled.
                 DataSet dms = (DataSet)objBLPeriod.GetCurrentPeriod().GetMaster();

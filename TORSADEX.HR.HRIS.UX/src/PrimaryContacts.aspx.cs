@@ -136,7 +136,7 @@ namespace TORSADEX.HR.HRIS.UX
                 List<object> objList = new List<object>();
                 Envelope _objEnv = new Envelope();
 
-                IBLEmployee _objIBLEmp = (IBLEmployee)(SetupBLFactory.GetEmployee());
+                IBLEmployee _objIBLEmp = SetupBLFactory.GetEmployee();
                 HRMSSynlogSchema _objHRMSSynlogSchema = new HRMSSynlogSchema();
                 EmployeeSchema _objCurrEmpSchema = new EmployeeSchema();
                 EmployeeSchema _objPendingEmpSchema = new EmployeeSchema();

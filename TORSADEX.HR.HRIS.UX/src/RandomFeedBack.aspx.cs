@@ -1675,7 +1675,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void BindSchedule(string _emp, DateTime _startdate, DateTime _enddate)
         {
-            IBLAttendanceSchedule objSchedule = (IBLAttendanceSchedule)AttendanceBLFactory.GetAttendanceSchedule();
+            IBLAttendanceSchedule objSchedule = AttendanceBLFactory.GetAttendanceSchedule();
             DataSet ds = (DataSet)objSchedule.GetSchedulesbyDateAndEmp(_emp, _startdate, _enddate).GetMaster();
             if (ds.Tables[0].Rows.Count > 0)
                 divExport.Visible = true;
@@ -1685,7 +1685,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void SearchSchedule()
         {
-            IBLAttendanceSchedule objSchedule = (IBLAttendanceSchedule)AttendanceBLFactory.GetAttendanceSchedule();
+            IBLAttendanceSchedule objSchedule = AttendanceBLFactory.GetAttendanceSchedule();
             IEnvelope env = new Envelope();
             DataSet ds = new DataSet();
             ArrayList empList = new ArrayList();

@@ -159,7 +159,7 @@ namespace TORSADEX.HR.HRIS.UX
 					_newRelationShip = ( ( TextBox ) ( eitem [ "ECP_RELATIONSHIP" ].FindControl ( "txtEditRelationShip" ) ) );
 					try
 					{
-						IBLEmployee objBLEmployee = ( IBLEmployee ) SetupBLFactory.GetEmployee ( );
+						IBLEmployee objBLEmployee = SetupBLFactory.GetEmployee ( );
 						IEnvelope objIEnvelope = new Envelope ( );
 						EmployeeContactPersonSchema objEmployeeSchema = new EmployeeContactPersonSchema ( );
 						int _value = 0;
@@ -212,7 +212,7 @@ namespace TORSADEX.HR.HRIS.UX
 						string sequenceNumber;
 						string refCode = dataItem.OwnerTableView.DataKeyValues [ dataItem.ItemIndex ] [ "EMP_ID" ].ToString ( );
 						sequenceNumber = dataItem.OwnerTableView.DataKeyValues [ dataItem.ItemIndex ] [ "ECP_SEQUENCENO" ].ToString ( );
-						IBLEmployee objBLEmployee = ( IBLEmployee ) SetupBLFactory.GetEmployee ( );
+						IBLEmployee objBLEmployee = SetupBLFactory.GetEmployee ( );
 						IEnvelope objIEnvelope = new Envelope ( );
 						EmployeeContactPersonSchema objEmployeeSchema = new EmployeeContactPersonSchema ( );
 						try
@@ -254,7 +254,7 @@ namespace TORSADEX.HR.HRIS.UX
 						{
 							try
 							{
-								IBLEmployee objBLEmployee = ( IBLEmployee ) SetupBLFactory.GetEmployee ( );
+								IBLEmployee objBLEmployee = SetupBLFactory.GetEmployee ( );
 								IEnvelope objIEnvelope = new Envelope ( );
 								EmployeeContactPersonSchema objEmployeeSchema = new EmployeeContactPersonSchema ( );
 								int _value = 0;

@@ -568,7 +568,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void DeleteRecord()
         {
 
-            HRIS.SETUP.CORE.IBLSalaryGroup iblSalaryGroup = (HRIS.SETUP.CORE.IBLSalaryGroup)HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetSalaryGroup();
+            HRIS.SETUP.CORE.IBLSalaryGroup iblSalaryGroup = HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetSalaryGroup();
             CORE.IEnvelope iEnvelope = new HRIS.CORE.Envelope();
             HRIS.SETUP.CORE.HRMSSynlogSchema hrmsSchema = new HRIS.SETUP.CORE.HRMSSynlogSchema();
             hrmsSchema.HSL_Isyncid = CommonMethods.getMaxSyncID();
@@ -614,7 +614,7 @@ namespace TORSADEX.HR.HRIS.UX
             TORSADEX.HR.HRIS.CORE.Utilities.CheckInvalidCharacters(SLG_CODE.Text);
             TORSADEX.HR.HRIS.CORE.Utilities.CheckInvalidCharacters(SLG_TITLE.Text);
 
-            HRIS.SETUP.CORE.IBLSalaryGroup iblSalaryGroup = (HRIS.SETUP.CORE.IBLSalaryGroup)HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetSalaryGroup();
+            HRIS.SETUP.CORE.IBLSalaryGroup iblSalaryGroup = HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetSalaryGroup();
             HRIS.SETUP.CORE.SalaryGroupSchema vSchema = new HRIS.SETUP.CORE.SalaryGroupSchema();
             HRIS.SETUP.CORE.HRMSSynlogSchema hrmsSchema = new HRIS.SETUP.CORE.HRMSSynlogSchema();
             CORE.IEnvelope iEnvelope = new HRIS.CORE.Envelope();

@@ -325,7 +325,7 @@ namespace TORSADEX.HR.HRIS.UX
                     {
                         foreach (DataRow temprow in dataObj.Tables[0].Rows)
                         {
-                            IBLJobOffer objJBL = (IBLJobOffer)(RecruitmentBLFactory.GetJobOffer());
+                            IBLJobOffer objJBL = RecruitmentBLFactory.GetJobOffer();
                             objEnvelope.SetMaster(temprow["CND_ID"].ToString());
                             DataSet dobj = (DataSet)objJBL.GetByCandidateID(objEnvelope);
                             if (dobj.Tables[0].Rows.Count > 0)
@@ -376,7 +376,7 @@ namespace TORSADEX.HR.HRIS.UX
 
             try
             {
-                IBLCandidate objCand = (IBLCandidate)(RecruitmentBLFactory.GetCandidate());
+                IBLCandidate objCand = RecruitmentBLFactory.GetCandidate();
                 dataObj = new DataSet();
                 String str = " RECT_CANDIDATE.CND_ID='" + lblCandidateID.Text.ToString().Replace("'", "''") + "'";
                 dataObj = (DataSet)objCand.GetCandidateByID(str).GetMaster();
@@ -584,7 +584,7 @@ namespace TORSADEX.HR.HRIS.UX
                       {
                           DataRow dr = _dsCri.Tables[0].Rows[i];
 
-                          IEnvelope objEnv = ((IBLCandidate)(RecruitmentBLFactory.GetCandidate())).GetCandidateRatings(_dsCri.Tables[0].Rows[i]["CND_ID"].ToString());
+                          IEnvelope objEnv = RecruitmentBLFactory.GetCandidate().GetCandidateRatings(_dsCri.Tables[0].Rows[i]["CND_ID"].ToString());
                           DataTable dt = ((DataSet)objEnv.GetMaster()).Tables[0];
 
                           if (dt.Rows.Count > 0)
@@ -1022,7 +1022,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             try
             {
-                IBLCandidate objCandBL = (IBLCandidate)(RecruitmentBLFactory.GetCandidate());
+                IBLCandidate objCandBL = RecruitmentBLFactory.GetCandidate();
                 CandidateSchema objCandStatus = new CandidateSchema();
                 CandidateStatusHistorySchema objCandStatusHist = new CandidateStatusHistorySchema();
                 IEnvelope objEnv = new Envelope();
@@ -1117,7 +1117,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         private int getMaxCandidateSequenceNo(string CND_ID)
         {
-            IBLCandidate objCandBL = (IBLCandidate)(RecruitmentBLFactory.GetCandidate());
+            IBLCandidate objCandBL = RecruitmentBLFactory.GetCandidate();
             return objCandBL.GetMaxCandidateStatusHistoryID(CND_ID);
         }
 
@@ -1149,8 +1149,8 @@ namespace TORSADEX.HR.HRIS.UX
 
         private int Generate_AppCallLetters(int TemplateId, string _ApplicantId, string _ScheduleId)
         {
-            IBLGenLetters objBL = (IBLGenLetters)TORSADEX.HR.SERVICES.EMAIL.BUSINESSLOGIC.EmailsBLFactory.GetGenLettersBL();
-            IBLReportTemplate objbl = (IBLReportTemplate)TORSADEX.HR.HRIS.CORESPONDENCE.BUSINESSLOGIC.CorespondenceBLFactory.GetReportTemplate();
+            IBLGenLetters objBL = TORSADEX.HR.SERVICES.EMAIL.BUSINESSLOGIC.EmailsBLFactory.GetGenLettersBL();
+            IBLReportTemplate objbl = TORSADEX.HR.HRIS.CORESPONDENCE.BUSINESSLOGIC.CorespondenceBLFactory.GetReportTemplate();
             IEnvelope objEnv = new Envelope();
 
             GenLettersSchema objGenLetters = new GenLettersSchema();
@@ -1219,7 +1219,7 @@ namespace TORSADEX.HR.HRIS.UX
             Int32 result = 0;
             try
             {
-                IBLEmails objMailBL = (IBLEmails)TORSADEX.HR.SERVICES.EMAIL.BUSINESSLOGIC.EmailsBLFactory.GetEmailsBL();
+                IBLEmails objMailBL = TORSADEX.HR.SERVICES.EMAIL.BUSINESSLOGIC.EmailsBLFactory.GetEmailsBL();
                 EmailsSchema objEmails = new EmailsSchema();
                 IEnvelope objEnvelope = new Envelope();
 
@@ -1249,7 +1249,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         private void PopulateTemplates()
         {
-            IBLReportTemplate objbl = (IBLReportTemplate)TORSADEX.HR.HRIS.CORESPONDENCE.BUSINESSLOGIC.CorespondenceBLFactory.GetReportTemplate();
+            IBLReportTemplate objbl = TORSADEX.HR.HRIS.CORESPONDENCE.BUSINESSLOGIC.CorespondenceBLFactory.GetReportTemplate();
 
             DataSet ds = objbl.GetAll(RecordStatus.All).GetMaster() as DataSet;
 

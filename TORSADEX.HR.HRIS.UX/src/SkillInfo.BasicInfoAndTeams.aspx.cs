@@ -157,7 +157,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                     //Make Entry in HRMS Sync log Table
                     HRMSSynlogSchema _objHrmsSync = new HRMSSynlogSchema();
-                    IBLHRMSSynlog iblHRMSSynClog = (IBLHRMSSynlog)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetHRMSSynclog();
+                    IBLHRMSSynlog iblHRMSSynClog = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetHRMSSynclog();
                     // The next sync id is read separately from the insert, so two saves made at
                     // the same time can read the same value.
                     _objHrmsSync.HSL_Isyncid = CommonMethods.getMaxSyncID();

@@ -50,7 +50,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void GetNewAnnouncementsCount()
         {
             Label lblCount = (Label)Master.FindControl("LnkAnnouncement");
-            ESS.CORE.IBLAnnouncement _oIBLAnnouncement = (ESS.CORE.IBLAnnouncement)ESS.BUSINESSLOGIC.EssBLFactory.GetAnnouncement();
+            ESS.CORE.IBLAnnouncement _oIBLAnnouncement = ESS.BUSINESSLOGIC.EssBLFactory.GetAnnouncement();
 
             if (lblCount != null)
             {

@@ -126,7 +126,7 @@ namespace TORSADEX.HR.HRIS.UX
                                 schema.ei_bimage = bytes;
                                 IEnvelope env = new Envelope();
                                 env.SetMaster(schema);
-                                TORSADEX.HR.HRIS.ESS.CORE.IBLSaveDB objBL = (TORSADEX.HR.HRIS.ESS.CORE.IBLSaveDB)TORSADEX.HR.HRIS.ESS.BUSINESSLOGIC.EssBLFactory.GetsaveDb();
+                                TORSADEX.HR.HRIS.ESS.CORE.IBLSaveDB objBL = TORSADEX.HR.HRIS.ESS.BUSINESSLOGIC.EssBLFactory.GetsaveDb();
                                 
                                 if ((int)objBL.edit(env).GetMaster() == 1)
                                 {

@@ -130,7 +130,7 @@ namespace TORSADEX.HR.HRIS.UX
             Int32 result = 0;
             try
             {
-                IBLEmails objBL = EmailsBLFactory.GetEmailsBL() as IBLEmails; 
+                IBLEmails objBL = EmailsBLFactory.GetEmailsBL(); 
                 EmailsSchema objSchema = new EmailsSchema();
                 Envelope objEnvelope = new Envelope();
                 objSchema.Case = "Employees";

@@ -483,7 +483,7 @@ namespace TORSADEX.HR.HRIS.UX.Ess
             {
                 lblName.Text = Common.CommonMethods.UserContext.EmployeeName;
                 lblempno.Text = Common.CommonMethods.UserContext.EmployeeCode;
-                SetupCore.IBLEmployee objEmployee = (SetupCore.IBLEmployee)SetupBL.
+                SetupCore.IBLEmployee objEmployee = SetupBL.
                     SetupBLFactory.GetEmployee();
                 _dsEmp = (DataSet)objEmployee.GetAllEmpDataByCode(Common.CommonMethods.UserContext.EmployeeCode).GetMaster();
                 lbldes.Text = _dsEmp.Tables[0].Rows[0]["EMP_DESIGNATION"].ToString();
@@ -511,7 +511,7 @@ namespace TORSADEX.HR.HRIS.UX.Ess
         }
         private void GetWorkFlow()
         {
-            WorkFlowCore.IBLWF objIBLWorkFlow = (WorkFlowCore.IBLWF)WorkFlowBL.WFBLFactory.GetWF();
+            WorkFlowCore.IBLWF objIBLWorkFlow = WorkFlowBL.WFBLFactory.GetWF();
             _dsWF = (DataSet)objIBLWorkFlow.GetWFByEntityID("10").GetMaster();
             this.rcb_WF.DataSource = this._dsWF;
             this.rcb_WF.DataTextField = "WF_TITLE";
@@ -529,7 +529,7 @@ namespace TORSADEX.HR.HRIS.UX.Ess
                 if (_ds.Tables[0].Rows.Count > 0)
                 {
                     WorkFlowCore.IBLCreateTemplateRequest objIBLCreateTemplateRequest =
-                        (WorkFlowCore.IBLCreateTemplateRequest)WorkFlowBL.WFBLFactory.GetCreateTemplateRequest();
+                        WorkFlowBL.WFBLFactory.GetCreateTemplateRequest();
                     ImplementTemplate objImplementTemplate = new ImplementTemplate();
                     switch (_ds.Tables[0].Rows[0]["WSG_ACTORS"].ToString())
                     {

@@ -54,7 +54,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
                     SetScreenSettings(this.HScreenName.Value, CommonMethods.UserContext.UserID);
 
                     SETUPCORE.IBLEmployee objEmployee =
-                           (SETUPCORE.IBLEmployee)SETUPBLL.SetupBLFactory.GetEmployee();
+                           SETUPBLL.SetupBLFactory.GetEmployee();
                     // Grade list for the first combo; if it comes back null the combo is left
                     // unbound and the cascade below cannot start.
                     _dsadminGrade= (DataSet)objEmployee.ChangeReportingGradeWise().GetMaster();
@@ -96,7 +96,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
         {
             CORE.IEnvelope objEnvelope = new CORE.Envelope();
             SETUPCORE.IBLEmployee objEmployee =
-                   (SETUPCORE.IBLEmployee)SETUPBLL.SetupBLFactory.GetEmployee();
+                   SETUPBLL.SetupBLFactory.GetEmployee();
 
         }
 		#endregion
@@ -187,7 +187,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
                 }
 
                 CORE.IEnvelope objEnvelope = new CORE.Envelope();
-                SETUPCORE.IBLEmployee objEmployee = (SETUPCORE.IBLEmployee)SETUPBLL.SetupBLFactory.GetEmployee();
+                SETUPCORE.IBLEmployee objEmployee = SETUPBLL.SetupBLFactory.GetEmployee();
 
                 objEnvelope.SetMaster(objemployeePlacement);
 
@@ -281,7 +281,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
 
             val = ddl_gradeA.SelectedValue;
 
-            SETUPCORE.IBLEmployee objEmployee = (SETUPCORE.IBLEmployee)SETUPBLL.SetupBLFactory.GetEmployee();
+            SETUPCORE.IBLEmployee objEmployee = SETUPBLL.SetupBLFactory.GetEmployee();
             CORE.IEnvelope objEnvelope = new CORE.Envelope();
             CORE.IEnvelope objEnvelope_ = new CORE.Envelope();
 
@@ -361,7 +361,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
         protected void ddl_gradeB_ClientSelectedIndexChanging(object sender, EventArgs e)
         {
             ddl_newfuncto.Enabled = true;
-            SETUPCORE.IBLEmployee objEmployee = (SETUPCORE.IBLEmployee)SETUPBLL.SetupBLFactory.GetEmployee();
+            SETUPCORE.IBLEmployee objEmployee = SETUPBLL.SetupBLFactory.GetEmployee();
             CORE.IEnvelope objEnvelope = new CORE.Envelope();
 
             objEnvelope.SetMaster(ddl_gradeB.SelectedValue);
@@ -410,7 +410,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
             CORE.IEnvelope objEnvelope = new CORE.Envelope();
             objEnvelope.SetMaster(ddl_ReportTo.SelectedValue);
 
-            SETUPCORE.IBLEmployee objEmployee = (SETUPCORE.IBLEmployee)SETUPBLL.SetupBLFactory.GetEmployee();
+            SETUPCORE.IBLEmployee objEmployee = SETUPBLL.SetupBLFactory.GetEmployee();
             if (ddl_ReportTo.SelectedIndex > 0)
             {
                 objEnvelope.SetMaster(ddl_ReportTo.SelectedValue);
@@ -487,7 +487,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
             CORE.IEnvelope objEnvelope = new CORE.Envelope();
             objEnvelope.SetMaster(func);
 
-            SETUPCORE.IBLEmployee objEmployee = (SETUPCORE.IBLEmployee)SETUPBLL.SetupBLFactory.GetEmployee();
+            SETUPCORE.IBLEmployee objEmployee = SETUPBLL.SetupBLFactory.GetEmployee();
             DataSet dsEmployee = (DataSet)objEmployee.GetFunctionalToEmployeeName(objEnvelope).GetMaster();
 
             // Returns an empty string when no employee matches, so callers can show a blank name.
@@ -504,7 +504,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
             CORE.IEnvelope objEnvelope = new CORE.Envelope();
             objEnvelope.SetMaster(admin);
 
-            SETUPCORE.IBLEmployee objEmployee = (SETUPCORE.IBLEmployee)SETUPBLL.SetupBLFactory.GetEmployee();
+            SETUPCORE.IBLEmployee objEmployee = SETUPBLL.SetupBLFactory.GetEmployee();
             DataSet dsEmployee = (DataSet)objEmployee.GetAdministrativeToEmployeeName(objEnvelope).GetMaster();
 
             if (dsEmployee.Tables[0].Rows.Count > 0)

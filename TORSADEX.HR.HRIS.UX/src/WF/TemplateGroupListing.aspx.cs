@@ -293,7 +293,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
             if (ddlCode.SelectedIndex > 0) _dsCriteria.Append(" EMPG.EMPGRP_CODE='" + ddlCode.SelectedValue.Replace("'", "''") + "' AND EMPGD.EMPGRP_SEQ_NO=1 AND ");
             if (ddlEmployee.SelectedIndex > 0) _dsCriteria.Append(" EMPGD.EMP_ID='" + ddlEmployee.SelectedValue.Replace("'", "''") + "' AND ");
 
-            TORSADEX.HR.HRIS.WORKFLOW.CORE.IBLWFTemplate _objWFTemplate = (TORSADEX.HR.HRIS.WORKFLOW.CORE.IBLWFTemplate)TORSADEX.HR.HRIS.WORKFLOW.BUSINESSLOGIC.WFBLFactory.GetWFTemplate();
+            TORSADEX.HR.HRIS.WORKFLOW.CORE.IBLWFTemplate _objWFTemplate = TORSADEX.HR.HRIS.WORKFLOW.BUSINESSLOGIC.WFBLFactory.GetWFTemplate();
             TORSADEX.HR.HRIS.CORE.IEnvelope _envelope = new TORSADEX.HR.HRIS.CORE.Envelope();
 
             DataSet _ds = new DataSet();
@@ -319,7 +319,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
 
             ddlEmployee.Items.Clear();
 
-            TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee _objEmployee = (TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
+            TORSADEX.HR.HRIS.SETUP.CORE.IBLEmployee _objEmployee = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
 
             DataSet _dsEmployee = (DataSet)_objEmployee.GetEmployeeFullNameForWorkFlow().GetMaster();
 
@@ -340,7 +340,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
         {
             ddlCode.Items.Clear();
 
-            TORSADEX.HR.HRIS.WORKFLOW.CORE.IBLWFTemplate _objWFTemplate = (TORSADEX.HR.HRIS.WORKFLOW.CORE.IBLWFTemplate)TORSADEX.HR.HRIS.WORKFLOW.BUSINESSLOGIC.WFBLFactory.GetWFTemplate();
+            TORSADEX.HR.HRIS.WORKFLOW.CORE.IBLWFTemplate _objWFTemplate = TORSADEX.HR.HRIS.WORKFLOW.BUSINESSLOGIC.WFBLFactory.GetWFTemplate();
 
             DataSet _dsCodes = (DataSet)_objWFTemplate.GetTemplateGroupTypes().GetMaster();
 

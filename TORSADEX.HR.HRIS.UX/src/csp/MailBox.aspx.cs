@@ -605,7 +605,7 @@ namespace TORSADEX.HR.HRIS.UX.csp
             try
             {
                 // A reference to IBLEmails is returned
-                IBLEmails oBEmails = (IBLEmails)EmailsBLFactory.GetEmailsBL();
+                IBLEmails oBEmails = EmailsBLFactory.GetEmailsBL();
 
                 EmailsSchema oEmailsSchema = new EmailsSchema();
                 IEnvelope oIEnvelope = new Envelope();

@@ -311,7 +311,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         /// </summary>
         private void GetAssessmentType()
         {
-            IBLAssessmentPlan lobjIBLAssessmentPlan = (IBLAssessmentPlan)(PerformanceBLFactory.GetAssessmentPlan());
+            IBLAssessmentPlan lobjIBLAssessmentPlan = PerformanceBLFactory.GetAssessmentPlan();
             IEnvelope lobjIEnvelope = new Envelope();
             DataSet ldsAssessmentPlanLevel = (DataSet)lobjIBLAssessmentPlan.GetFormType(lobjIEnvelope).GetMaster();
             ddl_PlanType.Items.Clear();
@@ -492,7 +492,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         /// </summary>
         private void GetPlans()
         {
-            IBLAssessmentPlan lobjIBLAssessmentPlan = (IBLAssessmentPlan)(PerformanceBLFactory.GetAssessmentPlan());
+            IBLAssessmentPlan lobjIBLAssessmentPlan = PerformanceBLFactory.GetAssessmentPlan();
             DataSet ldsMTCEWFPlan = (DataSet)lobjIBLAssessmentPlan.GetAll(RecordStatus.All).GetMaster();
             // With any other setting value, no "Desc" column is added. Binding DataTextField
             // "Desc" would then fail.
@@ -548,7 +548,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
             if (ddl_Plan.Items.Count > 0)
             {
-                IBLAssessmentPlan lobjIBLAssessmentPlan = (IBLAssessmentPlan)(PerformanceBLFactory.GetAssessmentPlan());
+                IBLAssessmentPlan lobjIBLAssessmentPlan = PerformanceBLFactory.GetAssessmentPlan();
                 IEnvelope lobjIEnvelope = new Envelope();
                 lobjIEnvelope.SetMaster(txt_PlanId.Text);
                 DataSet ldsMTCEWFPlanDetails = (DataSet)lobjIBLAssessmentPlan.GetByID(lobjIEnvelope).GetMaster();
@@ -589,7 +589,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         private void GetRules()
         {
             string id = "0";
-            IBLAssessmentPlanRules lobjIBLAssessmentPlanRules = (IBLAssessmentPlanRules)(PerformanceBLFactory.GetAssessmentPlanRule());
+            IBLAssessmentPlanRules lobjIBLAssessmentPlanRules = PerformanceBLFactory.GetAssessmentPlanRule();
             IEnvelope lobjIEnvelope = new Envelope();
             if (ddl_Plan.SelectedValue.ToString() != null && ddl_Plan.SelectedValue.ToString() != "")
                 id = ddl_Plan.SelectedValue.ToString();
@@ -804,7 +804,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         /// </summary>
         private void DeleteRecord()
         {
-            IBLAssessmentPlan lobjIBLAssessmentPlan = (IBLAssessmentPlan)(PerformanceBLFactory.GetAssessmentPlan()) as IBLAssessmentPlan;
+            IBLAssessmentPlan lobjIBLAssessmentPlan = (IBLAssessmentPlan)(PerformanceBLFactory.GetAssessmentPlan());
             IEnvelope lobjIEnvelope = new Envelope();
             lobjIEnvelope.SetMaster(ddl_Plan.SelectedValue.ToString());
 
@@ -1032,7 +1032,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         /// </summary>
         private void RestrictSchedule(string pln_id)
         {
-            IBLAssessmentPlanRules lobjIBLAssessmentPlanRules = (IBLAssessmentPlanRules)(PerformanceBLFactory.GetAssessmentPlanRule());
+            IBLAssessmentPlanRules lobjIBLAssessmentPlanRules = PerformanceBLFactory.GetAssessmentPlanRule();
             IEnvelope lobjIEnvelope = new Envelope();
             DataSet dsPlanSchedule = (DataSet)lobjIBLAssessmentPlanRules.GetRestrictSchedule(pln_id).GetMaster();
 
@@ -1053,7 +1053,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         /// <returns></returns>
         private int CopyForm(string _PlanId)
         {
-            IBLAssessmentPlan lobjIBLAssessmentPlan = (IBLAssessmentPlan)(PerformanceBLFactory.GetAssessmentPlan()) as IBLAssessmentPlan;
+            IBLAssessmentPlan lobjIBLAssessmentPlan = (IBLAssessmentPlan)(PerformanceBLFactory.GetAssessmentPlan());
             IBLAssessmentPlanStage lobjAssessmentPlanStageBL = PerformanceBLFactory.GetAssessmentPlaneStage();
             IBLAssessmentPlanSection lobjAssessmentPlanSectionBL = PerformanceBLFactory.GetAssesmentPlanSection();
             IBLAssessmentPaperParam lobjAssessmentPaperParamBL = PerformanceBLFactory.GetAssessmentPaperParam();
@@ -1552,7 +1552,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 // On any failure, the newly numbered plan is removed so that a partial copy is not
                 // left behind. If the failure happened before PlannId was assigned, the removal is
                 // asked for with id 0.
-                IBLAssessmentPlan lobjIBLAssessmentPlan_ = (IBLAssessmentPlan)(PerformanceBLFactory.GetAssessmentPlan()) as IBLAssessmentPlan;
+                IBLAssessmentPlan lobjIBLAssessmentPlan_ = (IBLAssessmentPlan)(PerformanceBLFactory.GetAssessmentPlan());
                 IEnvelope lobjIEnvelope_ = new Envelope();
                 lobjIEnvelope_.SetMaster(PlannId.ToString());
 
@@ -1941,7 +1941,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         {
             try
             {
-                IBLAssessmentPlanRules lobjIBLAssessmentPlanRules = (IBLAssessmentPlanRules)(PerformanceBLFactory.GetAssessmentPlanRule());
+                IBLAssessmentPlanRules lobjIBLAssessmentPlanRules = PerformanceBLFactory.GetAssessmentPlanRule();
                 // This runs once for every grid item bound, so the schedule lookup repeats for
                 // each row.
                 DataSet dsPlanSchedule = (DataSet)lobjIBLAssessmentPlanRules.GetRestrictSchedule(ddl_Plan.SelectedValue).GetMaster();
@@ -2051,7 +2051,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
             Utilities.GridMessageFlag = 0;
             try
             {
-                IBLAssessmentPlanRules lobjIBLAssessmentPlanRules = (IBLAssessmentPlanRules)(PerformanceBLFactory.GetAssessmentPlanRule());
+                IBLAssessmentPlanRules lobjIBLAssessmentPlanRules = PerformanceBLFactory.GetAssessmentPlanRule();
                 DataSet dsPlanSchedule = (DataSet)lobjIBLAssessmentPlanRules.GetRestrictSchedule(ddl_Plan.SelectedValue).GetMaster();
 
                 // A null schedule set also counts as unlocked.
@@ -2116,7 +2116,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
             Utilities.GridMessageFlag = 0;
             try
             {
-                IBLAssessmentPlanRules lobjIBLAssessmentPlanRules = (IBLAssessmentPlanRules)(PerformanceBLFactory.GetAssessmentPlanRule());
+                IBLAssessmentPlanRules lobjIBLAssessmentPlanRules = PerformanceBLFactory.GetAssessmentPlanRule();
                 DataSet dsPlanSchedule = (DataSet)lobjIBLAssessmentPlanRules.GetRestrictSchedule(ddl_Plan.SelectedValue).GetMaster();
 
                 if (dsPlanSchedule == null || dsPlanSchedule.Tables[0].Rows.Count == 0)
@@ -2337,7 +2337,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         /// </summary>
         protected void GridView1_ItemCommand(object source, GridCommandEventArgs e)
         {
-            IBLAssessmentPlanRules lobjIBLAssessmentPlanRules = (IBLAssessmentPlanRules)(PerformanceBLFactory.GetAssessmentPlanRule());
+            IBLAssessmentPlanRules lobjIBLAssessmentPlanRules = PerformanceBLFactory.GetAssessmentPlanRule();
             DataSet dsPlanSchedule = (DataSet)lobjIBLAssessmentPlanRules.GetRestrictSchedule(ddl_Plan.SelectedValue).GetMaster();
             if (dsPlanSchedule == null || dsPlanSchedule.Tables[0].Rows.Count == 0)
             {
@@ -2523,7 +2523,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         {
             try
             {
-                IBLAssessmentPlanRules lobjIBLAssessmentPlanRules = (IBLAssessmentPlanRules)(PerformanceBLFactory.GetAssessmentPlanRule());
+                IBLAssessmentPlanRules lobjIBLAssessmentPlanRules = PerformanceBLFactory.GetAssessmentPlanRule();
                 DataSet dsPlanSchedule = (DataSet)lobjIBLAssessmentPlanRules.GetRestrictSchedule(ddl_Plan.SelectedValue).GetMaster();
 
                 if (dsPlanSchedule == null || dsPlanSchedule.Tables[0].Rows.Count == 0)

@@ -463,7 +463,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
                     try
                     {
-                        IBLBellCurve ibl_component = (IBLBellCurve)TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC.PerformanceBLFactory.GetBellCurve();
+                        IBLBellCurve ibl_component = TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC.PerformanceBLFactory.GetBellCurve();
                         BellCurveSchema bell_curve = new BellCurveSchema();
                         IEnvelope env = new Envelope();
                         int rowaffeted = 0;
@@ -577,7 +577,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
                 try
                 {
-                    IBLBellCurve ibl_component = (IBLBellCurve)TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC.PerformanceBLFactory.GetBellCurve();
+                    IBLBellCurve ibl_component = TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC.PerformanceBLFactory.GetBellCurve();
                     BellCurveSchema bell_curve = new BellCurveSchema();
                     IEnvelope env = new Envelope();
                     int rowaffeted = 0;
@@ -654,7 +654,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
                 try
                 {
-                    IBLBellCurve ibl_component = (IBLBellCurve)TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC.PerformanceBLFactory.GetBellCurve();
+                    IBLBellCurve ibl_component = TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC.PerformanceBLFactory.GetBellCurve();
                     BellCurveSchema bell_curve = new BellCurveSchema();
 
                     IEnvelope env = new Envelope();

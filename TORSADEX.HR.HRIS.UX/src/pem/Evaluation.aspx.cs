@@ -186,7 +186,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
         private int GetAssessor(string _StageId)
         {
-            TORSADEX.HR.HRIS.PERFORMANCE.CORE.IBLAssessmentStage _StgAssr = (TORSADEX.HR.HRIS.PERFORMANCE.CORE.IBLAssessmentStage)TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC.PerformanceBLFactory.GetAssessmentStage();
+            TORSADEX.HR.HRIS.PERFORMANCE.CORE.IBLAssessmentStage _StgAssr = TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC.PerformanceBLFactory.GetAssessmentStage();
             
             string _EmpCode, _PlanId, _AssmtYear, _LoginUserCode;
             DataSet _dsAssessors = new DataSet();
@@ -238,7 +238,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
         private int RetrieveAssessment()
         {
-            TORSADEX.HR.HRIS.PERFORMANCE.CORE.IBLAssessment _IPerInformation = (TORSADEX.HR.HRIS.PERFORMANCE.CORE.IBLAssessment)TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC.PerformanceBLFactory.GetAssessment();
+            TORSADEX.HR.HRIS.PERFORMANCE.CORE.IBLAssessment _IPerInformation = TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC.PerformanceBLFactory.GetAssessment();
             
             AssessmentSchema _AssessSchema = new AssessmentSchema();
             TORSADEX.HR.HRIS.CORE.IEnvelope _Envelope = new TORSADEX.HR.HRIS.CORE.Envelope();
@@ -350,7 +350,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
         private int RetrieveAssessmentStages()
         {
-            TORSADEX.HR.HRIS.PERFORMANCE.CORE.IBLAssessmentPlanStage _IPerInformation = (TORSADEX.HR.HRIS.PERFORMANCE.CORE.IBLAssessmentPlanStage)TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC.PerformanceBLFactory.GetAssessmentPlaneStage();
+            TORSADEX.HR.HRIS.PERFORMANCE.CORE.IBLAssessmentPlanStage _IPerInformation = TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC.PerformanceBLFactory.GetAssessmentPlaneStage();
             
             AssessmentSchema _AssessSchema = new AssessmentSchema();
             TORSADEX.HR.HRIS.CORE.IEnvelope _Envelope = new TORSADEX.HR.HRIS.CORE.Envelope();
@@ -475,7 +475,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
         private void RetrieveAssessmentSections(string _stageID)
         {
-            TORSADEX.HR.HRIS.PERFORMANCE.CORE.IBLAssessmentPlanSection _IPerInformation = (TORSADEX.HR.HRIS.PERFORMANCE.CORE.IBLAssessmentPlanSection)TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC.PerformanceBLFactory.GetAssesmentPlanSection();
+            TORSADEX.HR.HRIS.PERFORMANCE.CORE.IBLAssessmentPlanSection _IPerInformation = TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC.PerformanceBLFactory.GetAssesmentPlanSection();
             
             TORSADEX.HR.HRIS.CORE.IEnvelope _Envelope = new TORSADEX.HR.HRIS.CORE.Envelope();
             DataSet dt_AllSections ;
@@ -493,7 +493,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
                         if (_iPlanStgID != 0)
                         {
-                            TORSADEX.HR.HRIS.PERFORMANCE.CORE.IBLAssessmentSection _IBLAssSec = (TORSADEX.HR.HRIS.PERFORMANCE.CORE.IBLAssessmentSection)TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC.PerformanceBLFactory.GetAssessmentSection();
+                            TORSADEX.HR.HRIS.PERFORMANCE.CORE.IBLAssessmentSection _IBLAssSec = TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC.PerformanceBLFactory.GetAssessmentSection();
                             DataSet dt_AssessmentSection = (DataSet)_IBLAssSec.GetSectionByPlnStageID(_iPlanStgID.ToString()).GetMaster();
                             if (dt_AssessmentSection.Tables[0].Rows.Count > 0)
                             {
@@ -600,7 +600,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         private void RetrieveParameter(string _PlanSecId, string _AsmtSecId)
         {
 
-            TORSADEX.HR.HRIS.PERFORMANCE.CORE.IBLAssessmentPaperParam _IPerInformation = (TORSADEX.HR.HRIS.PERFORMANCE.CORE.IBLAssessmentPaperParam)TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC.PerformanceBLFactory.GetAssessmentPaperParam();
+            TORSADEX.HR.HRIS.PERFORMANCE.CORE.IBLAssessmentPaperParam _IPerInformation = TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC.PerformanceBLFactory.GetAssessmentPaperParam();
             
             TORSADEX.HR.HRIS.CORE.IEnvelope _Envelope = new TORSADEX.HR.HRIS.CORE.Envelope();
             _Envelope.SetMaster(_PlanSecId.ToString());

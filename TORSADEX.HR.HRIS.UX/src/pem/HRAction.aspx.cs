@@ -1328,7 +1328,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
         private int Generate_AppCallLetters()
         {
-            IBLGenLetters _IBLGenLetters = EmailsBLFactory.GetGenLettersBL() as IBLGenLetters;
+            IBLGenLetters _IBLGenLetters = EmailsBLFactory.GetGenLettersBL();
             GenLettersSchema _Schema = new GenLettersSchema();
             IBLModule _IBLModule = SetupBLFactory.GetModule();
             IEnvelope _EnvelopeModule = new Envelope();
@@ -1410,7 +1410,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
         private void SendEmails()
         {
-            IBLEmails _IBLEmail = EmailsBLFactory.GetEmailsBL() as IBLEmails;
+            IBLEmails _IBLEmail = EmailsBLFactory.GetEmailsBL();
             EmailsSchema _EmailsSchema = new EmailsSchema();
             IEnvelope _Envelope = new Envelope();
 

@@ -583,7 +583,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
             {
                 ddl_Period.Items.Clear();
                 TORSADEX.HR.HRIS.SETUP.CORE.IBLCalenderPeriod bl;
-                bl = (TORSADEX.HR.HRIS.SETUP.CORE.IBLCalenderPeriod)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetCalenderPeriod();
+                bl = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetCalenderPeriod();
                 // SelectedValue here is a real four-digit year, because the "000" item is index 0
                 // and is handled above.
                 System.Data.DataSet ds = (System.Data.DataSet)bl.GetPeriodByYear(Convert.ToInt32(ddl_Year.SelectedValue)).GetMaster();
@@ -653,7 +653,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         {
             string DptId = ddl_Department.SelectedValue;
             TORSADEX.HR.HRIS.SETUP.CORE.IBLDepartment bl;
-            bl = (TORSADEX.HR.HRIS.SETUP.CORE.IBLDepartment)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetDepartment();
+            bl = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetDepartment();
             System.Data.DataSet ds = (System.Data.DataSet)bl.GetEmpByDptId(DptId).GetMaster();
             // Binding replaces the earlier candidate items, and "ALL" is added back only when the
             // department has employees.
