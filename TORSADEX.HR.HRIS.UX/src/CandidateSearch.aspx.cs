@@ -654,7 +654,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void BindData()
         {
-            IBLOperations _blCandidate = (IBLOperations)RecruitmentBLFactory.GetCandidate();
+            IBLOperations _blCandidate = RecruitmentBLFactory.GetCandidate();
             IEnvelope Envelope = new Envelope();
             DataSet resultds = (DataSet)_blCandidate.GetAll(RecordStatus.Active).GetMaster();
         }
@@ -1021,7 +1021,7 @@ namespace TORSADEX.HR.HRIS.UX
             GetPublishedJobRequestForAdvanceSearch();
 
             //HCM_Qualifications
-            _blCandidate = (IBLOperations)SetupBLFactory.GetQualification();
+            _blCandidate = SetupBLFactory.GetQualification();
             Envelope = new Envelope();
             DataSet result = (DataSet)_blCandidate.GetAll(RecordStatus.Active).GetMaster();
             rdc_Qualification.DataSource = result.Tables[0];
@@ -1051,7 +1051,7 @@ namespace TORSADEX.HR.HRIS.UX
             rdc_JobTitle.Items.Insert(0, new RadComboBoxItem("Please Select", "0"));
 
             // HCM_Gender
-            _blCandidate = (IBLOperations)SetupBLFactory.GetGender();
+            _blCandidate = SetupBLFactory.GetGender();
             DataSet resultGender = (DataSet)_blCandidate.GetAll(RecordStatus.Active).GetMaster();
             rdc_Gender.DataSource = resultGender.Tables[0];
             rdc_Gender.DataTextField = "GEN_TITLE";
@@ -1194,7 +1194,7 @@ namespace TORSADEX.HR.HRIS.UX
             GetPublishedJobRequestForBasicSearch();
             //////
 
-            IBLOperations _blCandidate = (IBLOperations)SetupBLFactory.GetQualification();
+            IBLOperations _blCandidate = SetupBLFactory.GetQualification();
             IEnvelope Envelope = new Envelope();
             DataSet result = (DataSet)_blCandidate.GetAll(RecordStatus.Active).GetMaster();
             Basic_Qualification.DataSource = result.Tables[0];
@@ -1793,7 +1793,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private string SaveQualificaiton(string QualificaitonTitle)
         {
-            IBLOperations _bllQualification = (IBLOperations)SetupBLFactory.GetQualification();
+            IBLOperations _bllQualification = SetupBLFactory.GetQualification();
             QualificationSchema schemaQualification = new QualificationSchema();
             IEnvelope Envelope = new Envelope();
 
@@ -1859,7 +1859,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private string SaveGender(string Gender)
         {
-            IBLOperations _blGenderOprerations = (IBLOperations)SetupBLFactory.GetGender();
+            IBLOperations _blGenderOprerations = SetupBLFactory.GetGender();
             GenderrSchema schemaGender = new GenderrSchema();
             IEnvelope Envelope = new Envelope();
 
@@ -1879,7 +1879,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private string SaveMaritalStatus(string MaritalStatus)
         {
-            IBLOperations _blMaritalStatusOperation = (IBLOperations)SetupBLFactory.GetMaritalStatus();
+            IBLOperations _blMaritalStatusOperation = SetupBLFactory.GetMaritalStatus();
             MaritalStatusSchema schemaMaritalStatus = new MaritalStatusSchema();
             IEnvelope Envelope = new Envelope();
 

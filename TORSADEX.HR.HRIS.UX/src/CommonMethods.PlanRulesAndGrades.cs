@@ -150,7 +150,7 @@ namespace TORSADEX.HR.HRIS.UX
             IBLAssessmentPlan BLPlan = PerformanceBLFactory.GetAssessmentPlan();
             IEnvelope envelope = new TORSADEX.HR.HRIS.CORE.Envelope();
             envelope.SetMaster(txt_PlanId);
-            DataSet DS = (DataSet)((IBLOperations)BLPlan).GetByID(envelope).GetMaster();
+            DataSet DS = (DataSet)BLPlan.GetByID(envelope).GetMaster();
             if (DS.Tables[0].Rows.Count > 0)
                 return Convert.ToInt16(DS.Tables[0].Rows[0]["PLN_ID"]);
             else

@@ -45,7 +45,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         public static void GetDesignation(ListBox lbDesignation)
         {
-            IBLOperations bl = (IBLOperations)SetupBLFactory.GetDesignation();
+            IBLOperations bl = SetupBLFactory.GetDesignation();
             IEnvelope _env = new Envelope();
             DataSet ds = (DataSet)bl.GetAll(RecordStatus.All).GetMaster();
             lbDesignation.DataSource = ds.Tables[0];
@@ -87,7 +87,7 @@ namespace TORSADEX.HR.HRIS.UX
             // below.
             DataSet ds_WFActions = (DataSet)BL_WFActions.GetAll(RecordStatus.All).GetMaster();
 
-            IBLOperations bl = (IBLOperations)WFBLFactory.GetWF();
+            IBLOperations bl = WFBLFactory.GetWF();
             IEnvelope _env = new Envelope();
             WFSchema _wfSchema = new WFSchema();
             _wfSchema.WorkFlowID = _wfId;
@@ -731,7 +731,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         public static DataSet GetWorkFlowByID(string _wf_ID)
         {
-            IBLOperations bl = (IBLOperations)WFBLFactory.GetWF();
+            IBLOperations bl = WFBLFactory.GetWF();
             IEnvelope _env = new Envelope();
             WFSchema _wfSchema = new WFSchema();
             _wfSchema.WorkFlowID = _wf_ID;
@@ -792,7 +792,7 @@ namespace TORSADEX.HR.HRIS.UX
             IBLEmployee bl = SetupBLFactory.GetEmployee();
             IEnvelope _env = new Envelope();
             _env.SetMaster(_emp_ID);
-            return (DataSet)((IBLOperations)bl).GetByID(_env).GetMaster();
+            return (DataSet)bl.GetByID(_env).GetMaster();
         }
 
         /// <summary>

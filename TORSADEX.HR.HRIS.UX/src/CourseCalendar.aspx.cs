@@ -232,7 +232,7 @@ public partial class CourseCalendar : BaseClass
     }
     private void BindData()
     {
-        IBLOperations bl = (IBLOperations)TndBLFactory.GetCourseCalendar();
+        IBLOperations bl = TndBLFactory.GetCourseCalendar();
         IEnvelope objRequestEnvelope = new Envelope();
         objRequestEnvelope.SetMaster(HttpUtility.HtmlDecode(lblTccId.Text));
         DataSet ds = (DataSet)bl.GetByID(objRequestEnvelope).GetMaster();

@@ -352,7 +352,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void GetDepartments()
         {
 
-            IBLOperations _iBLDepartment = (IBLOperations)SetupBLFactory.GetDepartment();
+            IBLOperations _iBLDepartment = SetupBLFactory.GetDepartment();
             DataSet ds = _iBLDepartment.GetAll(RecordStatus.All).GetMaster() as DataSet;
 
 

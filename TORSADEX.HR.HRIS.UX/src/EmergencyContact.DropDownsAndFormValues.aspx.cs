@@ -326,7 +326,7 @@ namespace TORSADEX.HR.HRIS.UX
             // The employee id goes in as the envelope's master value. GetByID reads the key from
             // there.
             env.SetMaster(lblEmp_Id.Text);
-            System.Data.DataSet ds = (System.Data.DataSet)((TORSADEX.HR.HRIS.CORE.IBLOperations)iBLEmployee).GetByID(env).GetMaster();
+            System.Data.DataSet ds = (System.Data.DataSet)iBLEmployee.GetByID(env).GetMaster();
             if (ds != null)
                 if (ds.Tables.Count > 0)
                     if (ds.Tables[0].Rows.Count > 0)

@@ -79,7 +79,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void getPrefix()
         {
             IBLSETUPPREFIX _ibtsetup = RecruitmentBLFactory.getPrefix();
-            DataSet Prefix = (DataSet)((IBLOperations)_ibtsetup).GetAll(RecordStatus.All).GetMaster();
+            DataSet Prefix = (DataSet)_ibtsetup.GetAll(RecordStatus.All).GetMaster();
             ddl_Prefix.DataSource = Prefix.Tables[0];
             ddl_Prefix.DataTextField = "PFX_NAME";
             ddl_Prefix.DataValueField = "PFX_NAME";
@@ -104,7 +104,7 @@ namespace TORSADEX.HR.HRIS.UX
             // SetValues is called.
             env.SetMaster(lblEmp_Id.Text);
 
-            DataSet dsEmployee = (DataSet)((IBLOperations)_objEmp).GetByID(env).GetMaster();
+            DataSet dsEmployee = (DataSet)_objEmp.GetByID(env).GetMaster();
             // The whole data set is kept in session under "EmpInfo" before any null or empty
             // check, so a missing record stores null there.
             Session["EmpInfo"] = dsEmployee;

@@ -767,7 +767,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void GetLocation()
         {
             IBLLocation _BLLocation = SetupBLFactory.GetLocation();
-            DataSet ds = (DataSet)((IBLOperations)_BLLocation).GetAll(RecordStatus.All).GetMaster();
+            DataSet ds = (DataSet)_BLLocation.GetAll(RecordStatus.All).GetMaster();
              if (_ddlSortOrder == "1" || _ddlSortOrder == "2")
                 ds.Tables[0].Columns.Add("Desc", typeof(string), "'('+LOC_CODE +')'+ ' ' + LOC_TITLE");
             else if (_ddlSortOrder == "3" || _ddlSortOrder == "4")
@@ -794,7 +794,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLDepartment _BLDepartment = SetupBLFactory.GetDepartment();
 
-            DataSet ds = (DataSet)((IBLOperations)_BLDepartment).GetAll(RecordStatus.All).GetMaster();
+            DataSet ds = (DataSet)_BLDepartment.GetAll(RecordStatus.All).GetMaster();
             if (_ddlSortOrder == "1" || _ddlSortOrder == "2")
                 ds.Tables[0].Columns.Add("Desc", typeof(string), "'('+ DPT_CODE + ')'+ ' ' + DPT_TITLE");
             else if (_ddlSortOrder == "3" || _ddlSortOrder == "4")
@@ -820,7 +820,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void GetDesignation()
         {
             IBLDesignation _BLDesignation = SetupBLFactory.GetDesignation();
-            DataSet ds = (DataSet)((IBLOperations)_BLDesignation).GetAll(RecordStatus.All).GetMaster();
+            DataSet ds = (DataSet)_BLDesignation.GetAll(RecordStatus.All).GetMaster();
             if (_ddlSortOrder == "1" || _ddlSortOrder == "2")
                 ds.Tables[0].Columns.Add("Desc", typeof(string), "'('+DSG_CODE+')' + ' ' + DSG_TITLE");
             else if (_ddlSortOrder == "3" || _ddlSortOrder == "4")

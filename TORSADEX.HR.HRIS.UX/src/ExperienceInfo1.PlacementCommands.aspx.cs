@@ -328,7 +328,7 @@ namespace TORSADEX.HR.HRIS.UX
                         IBLHRMSSynlog oHRMSSynLogBL = SetupBLFactory.GetHRMSSynclog();
                         IEnvelope oHRMSEnvelope = new Envelope();
                         oHRMSEnvelope.SetMaster(oHRMSSynlogSchema);
-                        iRet2 = ((IBLOperations)oHRMSSynLogBL).Insert(oHRMSEnvelope);
+                        iRet2 = oHRMSSynLogBL.Insert(oHRMSEnvelope);
                         if (iRet2 == 1)
                         {
                             // Rebinding reloads the stored placements. It also drops the row's
@@ -418,7 +418,7 @@ namespace TORSADEX.HR.HRIS.UX
                             IBLHRMSSynlog oHRMSSynLogBL = SetupBLFactory.GetHRMSSynclog();
                             IEnvelope oHRMSEnvelope = new Envelope();
                             oHRMSEnvelope.SetMaster(oHRMSSynlogSchema);
-                            iRet2 = ((IBLOperations)oHRMSSynLogBL).Insert(oHRMSEnvelope);
+                            iRet2 = oHRMSSynLogBL.Insert(oHRMSEnvelope);
                             if (iRet2 == 1)
                             {
                                 imgsuccess.Visible = true;
@@ -563,7 +563,7 @@ namespace TORSADEX.HR.HRIS.UX
                                 IBLHRMSSynlog oHRMSSynLogBL = SetupBLFactory.GetHRMSSynclog();
                                 IEnvelope oHRMSEnvelope = new Envelope();
                                 oHRMSEnvelope.SetMaster(oHRMSSynlogSchema);
-                                iRet2 = ((IBLOperations)oHRMSSynLogBL).Insert(oHRMSEnvelope);
+                                iRet2 = oHRMSSynLogBL.Insert(oHRMSEnvelope);
                                 if (iRet2 == 1)
                                 {
 

@@ -108,7 +108,7 @@ namespace TORSADEX.HR.HRIS.UX
                     // The relation list is filled and preselected the same way as blood groups,
                     // keyed by RLA_ID.
                     IBLEmpFamilyInfo oBlEmpFamilyInfo = SetupBLFactory.GetEmpFamInfo();
-                    DataSet objEmpFamInfo = (DataSet)((IBLOperations)oBlEmpFamilyInfo).GetAll(RecordStatus.Active).GetMaster();                
+                    DataSet objEmpFamInfo = (DataSet)oBlEmpFamilyInfo.GetAll(RecordStatus.Active).GetMaster();                
                     if (objEmpFamInfo.Tables[0].Rows.Count > 0)
                     {
                         if (_ddlSortOrder == "1" || _ddlSortOrder == "2")
@@ -273,7 +273,7 @@ namespace TORSADEX.HR.HRIS.UX
                         }
                     }
                     IBLEmpFamilyInfo oBlEmpFamilyInfo = SetupBLFactory.GetEmpFamInfo();
-                    DataSet objEmpFamInfo = (DataSet)((IBLOperations)oBlEmpFamilyInfo).GetAll(RecordStatus.Active).GetMaster();
+                    DataSet objEmpFamInfo = (DataSet)oBlEmpFamilyInfo.GetAll(RecordStatus.Active).GetMaster();
                     if (objEmpFamInfo.Tables[0].Rows.Count > 0)
                     {
                         if (_ddlSortOrder == "1" || _ddlSortOrder == "2")

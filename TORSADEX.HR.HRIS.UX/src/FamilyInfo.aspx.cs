@@ -355,7 +355,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private void GetGender()
         {
-            IBLOperations _bltng = (IBLOperations)SetupBLFactory.GetGender();
+            IBLOperations _bltng = SetupBLFactory.GetGender();
             IEnvelope _env = new Envelope();
             DataSet dsInfo = (DataSet)_bltng.GetAll(RecordStatus.Active).GetMaster();
             if (dsInfo.Tables[0].Rows.Count > 0)

@@ -118,7 +118,7 @@ namespace TORSADEX.HR.HRIS.UX
                 IEnvelope wfEnvolpe = new Envelope();
                 wfSchema.WorkFlowID = lblWFId.Text;
                 wfEnvolpe.SetMaster(wfSchema);
-                DataSet dsWf = (DataSet)((IBLOperations)wfController).GetByID(wfEnvolpe).GetMaster();
+                DataSet dsWf = (DataSet)wfController.GetByID(wfEnvolpe).GetMaster();
                 if (dsWf.Tables[0].Rows.Count > 0)
                 {
                     // Only workflows whose WFE_ID is "9" are checked as loans. Any other workflow

@@ -156,7 +156,7 @@ namespace TORSADEX.HR.HRIS.UX
                     IEnvelope _wfEnv = new Envelope();
                     _wfSchema.WorkFlowID = lblWFId.Text;
                     _wfEnv.SetMaster(_wfSchema);
-                    DataSet _dsWF = (DataSet)((TORSADEX.HR.HRIS.CORE.IBLOperations)_wfBL).GetByID(_wfEnv).GetMaster();
+                    DataSet _dsWF = (DataSet)_wfBL.GetByID(_wfEnv).GetMaster();
                     if (_dsWF.Tables[0].Rows.Count > 0)
                     {
                         if (_dsWF.Tables[0].Rows[0]["WFE_ID"].ToString() == "5")

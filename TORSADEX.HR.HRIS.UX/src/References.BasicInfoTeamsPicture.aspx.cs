@@ -116,7 +116,7 @@ namespace TORSADEX.HR.HRIS.UX
             // The same envelope is reused, so its master is now the log schema rather than the
             // employee schema.
             objEnvelope.SetMaster(schSynReg);
-            ((IBLOperations)objHRMSSynLog).Insert(objEnvelope);
+            objHRMSSynLog.Insert(objEnvelope);
 
             // res holds the EditEmployeeBasicInfo result, so the success message depends on the
             // employee edit.

@@ -403,7 +403,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 // The lookup is done by the internal emp_id carried in the schema object's
                 // ei_semployee field.
-                DataSet dsImg = (DataSet)((IBLOperations)BLImageDB).GetByID(_enviosaveDb).GetMaster();
+                DataSet dsImg = (DataSet)BLImageDB.GetByID(_enviosaveDb).GetMaster();
 
                 if (dsImg != null && dsImg.Tables[0].Rows.Count > 0)
                 {

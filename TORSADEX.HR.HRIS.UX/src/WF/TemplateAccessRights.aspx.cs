@@ -509,7 +509,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
             {
                 _result.SetMaster(_oSchema);
                 _result.SetDetail(_tgroups);
-                count = ((IBLOperations)_iBLTemplateGroup).Edit(_result);
+                count = _iBLTemplateGroup.Edit(_result);
             }
 
             // Only a count of exactly 1 counts as success; any other value shows no message.

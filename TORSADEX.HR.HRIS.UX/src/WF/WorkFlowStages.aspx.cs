@@ -1449,7 +1449,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
 
         private void GetGrade()
         {
-            IBLOperations bLEmployeeGrade = (IBLOperations)SetupBLFactory.GetEmployeeGrade();
+            IBLOperations bLEmployeeGrade = SetupBLFactory.GetEmployeeGrade();
             System.Data.DataSet dsEmpGrade = (System.Data.DataSet)bLEmployeeGrade.GetAll(RecordStatus.All).GetMaster();
             ddl_ActualData.DataSource = dsEmpGrade.Tables[0];
             ddl_ActualData.DataTextField = "EMPG_TITLE";
@@ -1460,7 +1460,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
 
         private void GetEmployeeType()
         {
-            IBLOperations bLEmpType = (IBLOperations)SetupBLFactory.GetEmployeeType();
+            IBLOperations bLEmpType = SetupBLFactory.GetEmployeeType();
             System.Data.DataSet dsEmpType = (System.Data.DataSet)bLEmpType.GetAll(RecordStatus.All).GetMaster();
             ddl_ActualData.DataSource = dsEmpType.Tables[0];
             ddl_ActualData.DataTextField = "EMT_TITLE";
@@ -1471,7 +1471,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
 
         private void GetShift()
         {
-            IBLOperations bLShift = (IBLOperations)SetupBLFactory.GetShift();
+            IBLOperations bLShift = SetupBLFactory.GetShift();
             System.Data.DataSet dsShift = (System.Data.DataSet)bLShift.GetAll(RecordStatus.All).GetMaster();
             ddl_ActualData.DataSource = dsShift.Tables[0];
             ddl_ActualData.DataTextField = "SHT_TITLE";
@@ -1482,7 +1482,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
 
         private void GetSection()
         {
-            IBLOperations bLSection = (IBLOperations)SetupBLFactory.GetSection();
+            IBLOperations bLSection = SetupBLFactory.GetSection();
             System.Data.DataSet dsSection = (System.Data.DataSet)bLSection.GetAll(RecordStatus.All).GetMaster();
             ddl_ActualData.DataSource = dsSection.Tables[0];
             ddl_ActualData.DataTextField = "SEC_TITLE";
@@ -1758,7 +1758,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
 
         private void GetGrade(DropDownList ddlActualData)
         {
-            IBLOperations bLEmployeeGrade = (IBLOperations)SetupBLFactory.GetEmployeeGrade();
+            IBLOperations bLEmployeeGrade = SetupBLFactory.GetEmployeeGrade();
             System.Data.DataSet dsEmpGrade = (System.Data.DataSet)bLEmployeeGrade.GetAll(RecordStatus.All).GetMaster();
             ddlActualData.DataSource = dsEmpGrade.Tables[0];
             ddlActualData.DataTextField = "EMPG_TITLE";
@@ -1769,7 +1769,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
 
         private void GetEmployeeType(DropDownList ddlActualData)
         {
-            IBLOperations bLEmpType = (IBLOperations)SetupBLFactory.GetEmployeeType();
+            IBLOperations bLEmpType = SetupBLFactory.GetEmployeeType();
             System.Data.DataSet dsEmpType = (System.Data.DataSet)bLEmpType.GetAll(RecordStatus.All).GetMaster();
             ddlActualData.DataSource = dsEmpType.Tables[0];
             ddlActualData.DataTextField = "EMT_TITLE";
@@ -1780,7 +1780,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
 
         private void GetShift(DropDownList ddlActualData)
         {
-            IBLOperations bLShift = (IBLOperations)SetupBLFactory.GetShift();
+            IBLOperations bLShift = SetupBLFactory.GetShift();
             System.Data.DataSet dsShift = (System.Data.DataSet)bLShift.GetAll(RecordStatus.All).GetMaster();
             ddlActualData.DataSource = dsShift.Tables[0];
             ddlActualData.DataTextField = "SHT_TITLE";
@@ -1791,7 +1791,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
 
         private void GetSection(DropDownList ddlActualData)
         {
-            IBLOperations bLSection = (IBLOperations)SetupBLFactory.GetSection();
+            IBLOperations bLSection = SetupBLFactory.GetSection();
             System.Data.DataSet dsSection = (System.Data.DataSet)bLSection.GetAll(RecordStatus.All).GetMaster();
             ddlActualData.DataSource = dsSection.Tables[0];
             ddlActualData.DataTextField = "SEC_TITLE";

@@ -228,7 +228,7 @@ namespace TORSADEX.HR.HRIS.UX.csp
         #region PopulateDepartments
         private void PopulateDepartments()
         {
-            IBLOperations objBL = SetupBLFactory.GetDepartment() as IBLOperations;
+            IBLOperations objBL = SetupBLFactory.GetDepartment();
             DataSet ds = objBL.GetAll(RecordStatus.Active).GetMaster() as DataSet;
 
             ddl_Departments.Items.Clear();
@@ -251,7 +251,7 @@ namespace TORSADEX.HR.HRIS.UX.csp
         #region PopulateLocations
         private void PopulateLocations()
         {
-            IBLOperations objBL = SetupBLFactory.GetLocation() as IBLOperations;
+            IBLOperations objBL = SetupBLFactory.GetLocation();
             IEnvelope objenv = new Envelope();
             DataSet ds = objBL.GetAll(RecordStatus.Active).GetMaster() as DataSet;
             
@@ -275,7 +275,7 @@ namespace TORSADEX.HR.HRIS.UX.csp
         #region PopulateSections
         private void PopulateSections()
         {
-            IBLOperations objBL = SetupBLFactory.GetSection() as IBLOperations;
+            IBLOperations objBL = SetupBLFactory.GetSection();
             IEnvelope objenv = new Envelope();
             DataSet ds = objBL.GetAll(RecordStatus.Active).GetMaster() as DataSet;
 
@@ -300,7 +300,7 @@ namespace TORSADEX.HR.HRIS.UX.csp
         #region PopulateEmployees
         private void PopulateEmployees()
         {
-            IBLOperations objBL = SetupBLFactory.GetEmployee() as IBLOperations;
+            IBLOperations objBL = SetupBLFactory.GetEmployee();
             DataSet ds = objBL.GetAll(RecordStatus.Active).GetMaster() as DataSet;
 
             ddl_Employee.Items.Clear();

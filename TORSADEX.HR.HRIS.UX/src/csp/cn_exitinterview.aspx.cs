@@ -117,7 +117,7 @@ namespace TORSADEX.HR.HRIS.UX.csp
             if (status==1)
             {
                 schema.Ext_Email_Status = 1;
-                result = ((IBLOperations)bl).Edit(envlop);
+                result = bl.Edit(envlop);
                 if (result == 1)
                 {
                     imgsuccess.Visible = true;
@@ -215,7 +215,7 @@ namespace TORSADEX.HR.HRIS.UX.csp
                 envlop.SetMaster(schema);
             }
 
-            int result = ((IBLOperations)bl).Remove(envlop);
+            int result = bl.Remove(envlop);
             if (result == 1)
             {
                 RefreshGrid();
@@ -284,7 +284,7 @@ namespace TORSADEX.HR.HRIS.UX.csp
             schema.Emp_Code =empCode;
             string id = schema.Emp_Code;
             envlop.ID = id;
-            IEnvelope getuser = ((IBLOperations)bl).GetByID(envlop);
+            IEnvelope getuser = bl.GetByID(envlop);
             string email = getuser.Message.ToString();
             return email;
 
@@ -663,7 +663,7 @@ namespace TORSADEX.HR.HRIS.UX.csp
                 else {
                     schema.Ext_Email_Status = 0;
                 } 
-                result = ((IBLOperations)bl).Insert(envelope);
+                result = bl.Insert(envelope);
                 if (result == 1)
                 {
                     imgsuccess.Visible = true;

@@ -181,7 +181,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
                         finally
                         {
                             if (ts != null)
-                                ((IDisposable)ts).Dispose();
+                                ts.Dispose();
                         }
                     }
                 }
@@ -246,7 +246,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
                         finally
                         {
                             if (ts != null)
-                                ((IDisposable)ts).Dispose();
+                                ts.Dispose();
                         }
                     }
                 }

@@ -101,7 +101,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 GridDataInsertItem item = (GridDataInsertItem)e.Item;
                 TextBox txtTitle = item["AstPprParm_TITLE"].Controls[0] as TextBox;
                 TextBox txtWeightage = item["AstPprParm_Weightage"].Controls[0] as TextBox;
-                IBLOperations objBL = PerformanceBLFactory.GetAssessmentPaperParam() as IBLOperations;
+                IBLOperations objBL = PerformanceBLFactory.GetAssessmentPaperParam();
                 AssessmentPaperParamSchema objDB = new AssessmentPaperParamSchema();
                 IEnvelope objEnvelope = new Envelope();
                 objDB.PaperParamId = CommonMethods.getmaxidPaperParam();
@@ -189,7 +189,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                     // The row id is read from the grid's DataKeyValues, so AstPprParm_Id must stay
                     // listed in the table view's DataKeyNames.
                     int id = Convert.ToInt32(item.OwnerTableView.DataKeyValues[item.ItemIndex]["AstPprParm_Id"]);
-                    IBLOperations objBL = PerformanceBLFactory.GetAssessmentPaperParam() as IBLOperations;
+                    IBLOperations objBL = PerformanceBLFactory.GetAssessmentPaperParam();
                     IEnvelope objEnvelope = new Envelope();
                     objEnvelope.SetMaster(id.ToString());
                     Int32 flag = 0;
@@ -230,7 +230,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 TextBox txtId = item["AstPprParm_Id"].Controls[0] as TextBox;
                 TextBox txtTitle = item["AstPprParm_TITLE"].Controls[0] as TextBox;
                 TextBox txtWeightage = item["AstPprParm_Weightage"].Controls[0] as TextBox;
-                IBLOperations objBL = PerformanceBLFactory.GetAssessmentPaperParam() as IBLOperations;
+                IBLOperations objBL = PerformanceBLFactory.GetAssessmentPaperParam();
                 AssessmentPaperParamSchema objDB = new AssessmentPaperParamSchema();
                 IEnvelope objEnvelope = new Envelope();
                 // The id is taken from the edit form's id column, so that column must stay

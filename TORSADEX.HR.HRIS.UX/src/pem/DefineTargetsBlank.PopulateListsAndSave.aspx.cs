@@ -203,7 +203,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
         private void PopulateDepartment()
         {
-            IBLOperations opeFctDepartment = (IBLOperations)SetupBLFactory.GetDepartment();
+            IBLOperations opeFctDepartment = SetupBLFactory.GetDepartment();
             DataSet ds = (DataSet)opeFctDepartment.GetAll(RecordStatus.All).GetMaster();
 
             ddlb_Department.DataTextField = "DPT_TITLE";
@@ -225,7 +225,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         }
         private void PopulateSection()
         {
-            IBLOperations opeFctSection = (IBLOperations)SetupBLFactory.GetSection();
+            IBLOperations opeFctSection = SetupBLFactory.GetSection();
             DataSet ds = (DataSet)opeFctSection.GetAll(RecordStatus.All).GetMaster();
 
             ddlb_Section.DataSource = ds.Tables[0];
@@ -244,7 +244,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         }
         private void PopulateLocation()
         {
-            IBLOperations opeFctLocation = (IBLOperations)SetupBLFactory.GetLocation();
+            IBLOperations opeFctLocation = SetupBLFactory.GetLocation();
             DataSet ds = (DataSet)opeFctLocation.GetAll(RecordStatus.All).GetMaster();
 
             ddlb_Location.DataSource = ds.Tables[0];

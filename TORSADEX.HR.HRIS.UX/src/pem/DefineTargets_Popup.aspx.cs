@@ -446,7 +446,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 objSchema.Remarks = txt_Comments.Text;
                 if (!string.IsNullOrWhiteSpace(Session["Plan_id"].ToString())) objSchema.PLN_ID = Convert.ToInt32(Session["Plan_id"].ToString());
                 Env.SetMaster(objSchema);
-                result = ((IBLOperations)ObjectBL).Insert(Env);
+                result = ObjectBL.Insert(Env);
 
             }
             else
@@ -454,7 +454,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 objSchema.ID = Convert.ToInt32(ViewState["ObjectiveID"].ToString());
                 objSchema.Remarks = txt_Comments.Text;
                 Env.SetMaster(objSchema);
-                result = ((IBLOperations)ObjectBL).Edit(Env);
+                result = ObjectBL.Edit(Env);
             }
             return result;
         }
@@ -804,7 +804,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
             try
             {
-                ds = ((IBLOperations)AssPaperScaleBLO).GetAll(RecordStatus.All).GetMaster() as DataSet;
+                ds = AssPaperScaleBLO.GetAll(RecordStatus.All).GetMaster() as DataSet;
                 if (ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
                 {
                     for (int i = 0; i <= ds.Tables[0].Rows.Count - 1; i++)
