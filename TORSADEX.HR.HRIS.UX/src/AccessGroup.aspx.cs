@@ -695,7 +695,7 @@ namespace TORSADEX.HR.HRIS.UX
 
             // The grid is rebound only when exactly one row was removed. Otherwise no success
             // message is shown.
-            Int32 rowAffected = (Int32)objIBAccessGroup.DeleteWithSyncLog(objIEnvelope);
+            Int32 rowAffected = objIBAccessGroup.DeleteWithSyncLog(objIEnvelope);
 
             if (rowAffected == 1)
             {
@@ -765,7 +765,7 @@ namespace TORSADEX.HR.HRIS.UX
                         objIEnvelope.SetDetail(obj1);
                         objIEnvelope.SetMaster(objAccessGroupSchema);
 
-                        rowAffected = (Int32)objIBAccessGroup.EditWithSyncLog(objIEnvelope);
+                        rowAffected = objIBAccessGroup.EditWithSyncLog(objIEnvelope);
 
                         this.ViewState["CurrentStatus"] = Convert.ToString(CurrentStatus.Edit);
                     }
@@ -815,7 +815,7 @@ namespace TORSADEX.HR.HRIS.UX
                         objIEnvelope.SetDetail(obj1);
                         objIEnvelope.SetMaster(objAccessGroupSchema);
 
-                        rowAffected = (Int32)objIBAccessGroup.InsertWithSyncLog(objIEnvelope);
+                        rowAffected = objIBAccessGroup.InsertWithSyncLog(objIEnvelope);
 
                         if (rowAffected > 0)
                         {

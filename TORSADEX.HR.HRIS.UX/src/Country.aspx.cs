@@ -33,7 +33,7 @@ namespace TORSADEX.HR.HRIS.UX
             }
             set
             {
-                this.ViewState["Code"] = (string)value;
+                this.ViewState["Code"] = value;
             }
         }
 
@@ -54,7 +54,7 @@ namespace TORSADEX.HR.HRIS.UX
             }
             set
             {
-                this.ViewState["CodePrefix"] = (string)value;
+                this.ViewState["CodePrefix"] = value;
             }
         }
 
@@ -75,7 +75,7 @@ namespace TORSADEX.HR.HRIS.UX
             }
             set
             {
-                this.ViewState["CodeLength"] = (int)value;
+                this.ViewState["CodeLength"] = value;
             }
         }
 
@@ -93,7 +93,7 @@ namespace TORSADEX.HR.HRIS.UX
             }
             set
             {
-                this.ViewState["AutoTag"] = (string)value;
+                this.ViewState["AutoTag"] = value;
             }
         }
 
@@ -114,7 +114,7 @@ namespace TORSADEX.HR.HRIS.UX
             }
             set
             {
-                this.ViewState["CodePrefixLength"] = (int)value;
+                this.ViewState["CodePrefixLength"] = value;
             }
         }
 

@@ -201,7 +201,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 //if search criteria exists
                 sb = sb.Remove(sb.Length - 5, 4);
-                iEnvelope.SetMaster((string)sb.ToString());
+                iEnvelope.SetMaster(sb.ToString());
                 dsCoursetrainingbyCriteria = (DataSet)CourseBL.GetAllDataByCriteria(iEnvelope).GetMaster();
             }
 

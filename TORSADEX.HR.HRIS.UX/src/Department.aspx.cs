@@ -28,7 +28,7 @@ namespace TORSADEX.HR.HRIS.UX
                 {
                     string Codes = (string)ViewState["Code"];
                     if (Codes != null)
-                        return (string)Codes;
+                        return Codes;
                     else
                         return null;
                 }
@@ -48,7 +48,7 @@ namespace TORSADEX.HR.HRIS.UX
                 {
                     string CodesP = (string)ViewState["CodePrefix"];
                     if (CodesP != null)
-                        return (string)CodesP;
+                        return CodesP;
                     else
                         return null;
                 }
@@ -73,7 +73,7 @@ namespace TORSADEX.HR.HRIS.UX
                 {
                     int AutoCodeLength = (int)ViewState["CodeLength"];
                     if (AutoCodeLength != 0)
-                        return (int)AutoCodeLength;
+                        return AutoCodeLength;
                     else
                         return 0;
                 }
@@ -120,7 +120,7 @@ namespace TORSADEX.HR.HRIS.UX
                  {
                      int AutoCodePrefixLength = (int)ViewState["CodePrefixLength"];
                      if (AutoCodePrefixLength != 0)
-                         return (int)AutoCodePrefixLength;
+                         return AutoCodePrefixLength;
                      else
                          return 0;
                  }

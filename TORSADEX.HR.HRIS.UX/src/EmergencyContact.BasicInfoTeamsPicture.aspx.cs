@@ -49,12 +49,12 @@ namespace TORSADEX.HR.HRIS.UX
             // An index of 0 is taken as the combo's placeholder item. The id is set only when a
             // real item is chosen, and the same rule applies to the other combos below.
             if (this.rcb_Gender.SelectedIndex > 0)
-                _employeeSchema.GenderId = ((Telerik.Web.UI.RadComboBox)rcb_Gender).SelectedValue;
+                _employeeSchema.GenderId = rcb_Gender.SelectedValue;
             if (this.rcb_MaritalStatus.SelectedIndex >0)
-                _employeeSchema.MaritalStatusId = ((Telerik.Web.UI.RadComboBox)rcb_MaritalStatus).SelectedValue;
+                _employeeSchema.MaritalStatusId = rcb_MaritalStatus.SelectedValue;
             _employeeSchema.BirthPlace = this.txtBirthPalce.Text;
             if (this.rcb_Religion.SelectedIndex > 0)
-                _employeeSchema.ReligionId = ((Telerik.Web.UI.RadComboBox)rcb_Religion).SelectedValue;
+                _employeeSchema.ReligionId = rcb_Religion.SelectedValue;
                 // Unlike the surrounding text fields, the permanent address is assigned even when
                 // it is empty.
                 _employeeSchema.PermanentAddress = this.txtPerAddress.Text;
@@ -95,16 +95,16 @@ namespace TORSADEX.HR.HRIS.UX
            
             _employeeSchema.HealthCardNumber = this.txtMedicalnumber.Text;
             if (this.rcb_City.SelectedIndex > 0)
-                _employeeSchema.CityId =((Telerik.Web.UI.RadComboBox)rcb_City).SelectedValue;
+                _employeeSchema.CityId =rcb_City.SelectedValue;
             if (this.rcb_Country.SelectedIndex > 0)
-                _employeeSchema.CountryId = ((Telerik.Web.UI.RadComboBox)rcb_Country).SelectedValue;
+                _employeeSchema.CountryId = rcb_Country.SelectedValue;
             if (this.rcb_LeaveGroup.SelectedIndex > 0)
-                _employeeSchema.LeaveGroupId = ((Telerik.Web.UI.RadComboBox)rcb_LeaveGroup).SelectedValue;
+                _employeeSchema.LeaveGroupId = rcb_LeaveGroup.SelectedValue;
 
             if (this.rcb_AccessGroup.SelectedIndex > 0)
-                _employeeSchema.AccessGroupId = ((Telerik.Web.UI.RadComboBox)rcb_AccessGroup).SelectedValue;
+                _employeeSchema.AccessGroupId = rcb_AccessGroup.SelectedValue;
             if (this.cbbloodgr.SelectedIndex > 0)
-                 _employeeSchema.BloodGroup = ((Telerik.Web.UI.RadComboBox)cbbloodgr).SelectedValue;
+                 _employeeSchema.BloodGroup = cbbloodgr.SelectedValue;
 
             // Checkbox states are stored as 1 for checked and 0 for unchecked, and the same
             // convention is used for the other flags below.

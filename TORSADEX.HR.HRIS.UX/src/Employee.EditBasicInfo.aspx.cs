@@ -123,7 +123,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 if (txtLastName.Text != (string)(priortA.Tables[0].Rows[0]["EMP_LastName"]))
                 {
-                    _logschema.add_priorvalue.Add((string)Convert.ToString(priortA.Tables[0].Rows[0]["EMP_LastName"]));
+                    _logschema.add_priorvalue.Add(Convert.ToString(priortA.Tables[0].Rows[0]["EMP_LastName"]));
                     _logschema.add_newvalue.Add(txtLastName.Text);
                     _logschema.add_changedfield.Add("Last Name");
                     _logschema.add_keyfield.Add(" txtLastName ");
@@ -148,7 +148,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 if (txtFatherName.Text != (string)(priortA.Tables[0].Rows[0]["EMP_FATHERNAME"]))
                 {
-                    _logschema.add_priorvalue.Add((string)Convert.ToString(priortA.Tables[0].Rows[0]["EMP_FATHERNAME"]));
+                    _logschema.add_priorvalue.Add(Convert.ToString(priortA.Tables[0].Rows[0]["EMP_FATHERNAME"]));
                     _logschema.add_newvalue.Add(txtFatherName.Text);
                     _logschema.add_changedfield.Add("Father Name");
                     _logschema.add_keyfield.Add(" txtFatherName ");

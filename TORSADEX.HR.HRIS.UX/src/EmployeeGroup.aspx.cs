@@ -439,14 +439,14 @@ public partial class EmployeeGroup : BaseClass
         {
             _IEnvelop.SetMaster(_EmpGrpSchema);
             _IEnvelop.SetDetail(_List);
-            status = (int)_IBLEmployeeGroup.Insert(_IEnvelop);
+            status = _IBLEmployeeGroup.Insert(_IEnvelop);
         }
         else
         {
             _EmpGrpSchema.EmpGroupID = hEMPGID.Value;
             _IEnvelop.SetMaster(_EmpGrpSchema);
             _IEnvelop.SetDetail(_List);
-            status = (int)_IBLEmployeeGroup.Edit(_IEnvelop);
+            status = _IBLEmployeeGroup.Edit(_IEnvelop);
         }
         // Only a status of 1 counts as success. Any other value shows no message at all.
         if (status == 1)

@@ -249,7 +249,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLPhoneDirectory obj = EssBLFactory.GetPhoneDirectory();
             IEnvelope objEnvelope = new Envelope();
-            string UserID = (string)CommonMethods.UserContext.UserID;
+            string UserID = CommonMethods.UserContext.UserID;
             objEnvelope.SetMaster(UserID);
             DataSet ds = (DataSet)obj.GetAllPhoneDirectory(objEnvelope).GetMaster();
             PDGrid.DataSource = ds;

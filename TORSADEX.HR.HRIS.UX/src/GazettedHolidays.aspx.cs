@@ -250,7 +250,7 @@ using System.Web.Services;
                    tRw = new TableRow();
                    // startDate advances by one day per row, so after the loop it holds the day
                    // after the period ends, not its start.
-                   _day = (DayOfWeek)startDate.DayOfWeek; 
+                   _day = startDate.DayOfWeek; 
 
                  
                    myTableDyn.Rows.Add(tRw);

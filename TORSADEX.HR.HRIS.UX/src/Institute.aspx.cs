@@ -43,7 +43,7 @@ namespace TORSADEX.HR.HRIS.UX
 			}
 			set
 			{
-				ViewState["Code"] = (string)value;
+				ViewState["Code"] = value;
 			}
 		}
 		public string CodePrefix
@@ -63,7 +63,7 @@ namespace TORSADEX.HR.HRIS.UX
 			}
 			set
 			{
-				ViewState["CodePrefix"] = (string)value;
+				ViewState["CodePrefix"] = value;
 			}
 		}
 
@@ -84,7 +84,7 @@ namespace TORSADEX.HR.HRIS.UX
 			}
 			set
 			{
-				ViewState["CodeLength"] = (int)value;
+				ViewState["CodeLength"] = value;
 			}
 		}
 
@@ -102,7 +102,7 @@ namespace TORSADEX.HR.HRIS.UX
 			}
 			set
 			{
-				ViewState["AutoTag"] = (string)value;
+				ViewState["AutoTag"] = value;
 			}
 		}
 		public int CodePrefixLength
@@ -122,7 +122,7 @@ namespace TORSADEX.HR.HRIS.UX
 			}
 			set
 			{
-				ViewState["CodePrefixLength"] = (int)value;
+				ViewState["CodePrefixLength"] = value;
 			}
 		}
 

@@ -473,11 +473,11 @@ namespace TORSADEX.HR.HRIS.UX
                         _entity.SetMaster(_enSchema);
                         if (_blleaveFormDetail.check_leave_form_detail(_enSchema.LFD_SEMPLOYEE, _enSchema.LFD_DATEAPPLIED_FROM, _enSchema.LFD_DATEAPPLIED_TO, _enSchema.LFD_DATESANCTIONED_FROM, _enSchema.LFD_DATESANCTIONED_TO))
                         {
-                            _id = (int)_blleaveFormDetail.Edit(_entity);
+                            _id = _blleaveFormDetail.Edit(_entity);
                         }
                         else
                         {
-                            _id = (int)_blleaveFormDetail.Insert(_entity);
+                            _id = _blleaveFormDetail.Insert(_entity);
                         }
                     }
                     InsertLeaveDetail(_dsempids.Tables[0].Rows[0]["EMP_CODE"].ToString(), Convert.ToDateTime(((GridEditableItem)gridrow)["MT_DATE"].Text).Date);
