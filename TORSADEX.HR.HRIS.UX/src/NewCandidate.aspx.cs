@@ -2905,8 +2905,8 @@ namespace TORSADEX.HR.HRIS.UX
                         else
                             throw new Exception("Please Select End Date");
 
-                        DateTime start = (DateTime)_dpFromDate.SelectedDate.Value;
-                        DateTime end = (DateTime)_dpToDate.SelectedDate.Value;
+                        DateTime start = _dpFromDate.SelectedDate.Value;
+                        DateTime end = _dpToDate.SelectedDate.Value;
                         int dateDifference = DateTime.Compare(start, end);
                         if (dateDifference > 0)  throw new Exception("From Date is less than or equal to To Date");
 
@@ -2985,8 +2985,8 @@ namespace TORSADEX.HR.HRIS.UX
                         else
                             throw new Exception("Please Select To Date");
 
-                        DateTime start = (DateTime)_dpFromDate.SelectedDate.Value;
-                        DateTime end = (DateTime)_dpToDate.SelectedDate.Value;
+                        DateTime start = _dpFromDate.SelectedDate.Value;
+                        DateTime end = _dpToDate.SelectedDate.Value;
                         int dateDifference = DateTime.Compare(start, end);
                         if (dateDifference > 0) throw new Exception("From Date is less than or equal to To Date");
 
@@ -3176,8 +3176,8 @@ namespace TORSADEX.HR.HRIS.UX
             else
                 throw new Exception("Please Select To Date");
 
-            DateTime start = (DateTime)_dpFromDate.SelectedDate.Value;
-            DateTime end = (DateTime)_dpToDate.SelectedDate.Value;
+            DateTime start = _dpFromDate.SelectedDate.Value;
+            DateTime end = _dpToDate.SelectedDate.Value;
             int dateDifference = DateTime.Compare(start, end);
             if (dateDifference > 0) throw new Exception("From Date is less than or equal to To Date");
 
@@ -3238,8 +3238,8 @@ namespace TORSADEX.HR.HRIS.UX
             else
                 throw new Exception("Please Select To Date");
 
-            DateTime start = (DateTime)_dpFromDate.SelectedDate.Value;
-            DateTime end = (DateTime)_dpToDate.SelectedDate.Value;
+            DateTime start = _dpFromDate.SelectedDate.Value;
+            DateTime end = _dpToDate.SelectedDate.Value;
             int dateDifference = DateTime.Compare(start, end);
             if (dateDifference > 0) throw new Exception("From Date is less than or equal to To Date");
 

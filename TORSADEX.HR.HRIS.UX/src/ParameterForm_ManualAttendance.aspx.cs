@@ -59,7 +59,7 @@ namespace TORSADEX.HR.HRIS.UX
                     // The access check runs before any page setup. The session must already hold a
                     // "User" dictionary with a "Token" entry, otherwise the cast or lookup throws
                     // and the catch below shows the message.
-                    UXUtilities.CanView((string)((Dictionary<string, string>)this.Session["User"])["Token"], "F8BC8D97-28E6-42D1-8BE6-81EEA4D068DB", Request.QueryString.ToString());
+                    UXUtilities.CanView(((Dictionary<string, string>)this.Session["User"])["Token"], "F8BC8D97-28E6-42D1-8BE6-81EEA4D068DB", Request.QueryString.ToString());
                     OnLoad();
                     // The range defaults to the current calendar month, from the 1st to its last
                     // day (28 to 31, taken from DaysInMonth).

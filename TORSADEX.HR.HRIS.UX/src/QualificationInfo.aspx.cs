@@ -410,8 +410,8 @@ namespace TORSADEX.HR.HRIS.UX
                         _hrmsSyncSchema.HSL_saction = SyncAction.E.ToString();
                         // New log entries start with both sync tags at 0, Verify "N" and an empty
                         // sync message.
-                        _hrmsSyncSchema.HSL_syncTag = (int)0;
-                        _hrmsSyncSchema.HSL_HRMSsyncTag = (int)0;
+                        _hrmsSyncSchema.HSL_syncTag = 0;
+                        _hrmsSyncSchema.HSL_HRMSsyncTag = 0;
                         _hrmsSyncSchema.HSL_HRMSsyncMessage = string.Empty;
                         _hrmsSyncSchema.HSL_Verify = "N";
 
@@ -600,8 +600,8 @@ namespace TORSADEX.HR.HRIS.UX
                         _hrmsSyncSchema.HSL_spkname5 = string.Empty;
                         _hrmsSyncSchema.HSL_spkname6 = string.Empty;
                         _hrmsSyncSchema.HSL_saction = SyncAction.D.ToString();
-                        _hrmsSyncSchema.HSL_syncTag = (int)0;
-                        _hrmsSyncSchema.HSL_HRMSsyncTag = (int)0;
+                        _hrmsSyncSchema.HSL_syncTag = 0;
+                        _hrmsSyncSchema.HSL_HRMSsyncTag = 0;
                         _hrmsSyncSchema.HSL_Verify = "N";
                         _hrmsSyncSchema.HSL_HRMSsyncMessage = string.Empty;
                         _hrmsSyncSchema.HSL_CHANGEDATA = csv1;
@@ -758,8 +758,8 @@ namespace TORSADEX.HR.HRIS.UX
                         _hrmsSyncSchema.HSL_spkname5 = string.Empty;
                         _hrmsSyncSchema.HSL_spkname6 = string.Empty;
                         _hrmsSyncSchema.HSL_saction = SyncAction.A.ToString();
-                        _hrmsSyncSchema.HSL_syncTag = (int)0;
-                        _hrmsSyncSchema.HSL_HRMSsyncTag = (int)0;
+                        _hrmsSyncSchema.HSL_syncTag = 0;
+                        _hrmsSyncSchema.HSL_HRMSsyncTag = 0;
                         _hrmsSyncSchema.HSL_Verify = "N";
                         _hrmsSyncSchema.HSL_HRMSsyncMessage = string.Empty;
                         _hrmsSyncSchema.HSL_CHANGEDATA = csv;
@@ -1118,8 +1118,8 @@ namespace TORSADEX.HR.HRIS.UX
                 _hrmsSyncSchema.HSL_spkname5 = string.Empty;
                 _hrmsSyncSchema.HSL_spkname6 = string.Empty;
                 _hrmsSyncSchema.HSL_saction = SyncAction.D.ToString();
-                _hrmsSyncSchema.HSL_syncTag = (int)0;
-                _hrmsSyncSchema.HSL_HRMSsyncTag = (int)0;
+                _hrmsSyncSchema.HSL_syncTag = 0;
+                _hrmsSyncSchema.HSL_HRMSsyncTag = 0;
                 _hrmsSyncSchema.HSL_Verify = "N";
                 _hrmsSyncSchema.HSL_HRMSsyncMessage = string.Empty;
                 _hrmsSyncSchema.HSL_CHANGEDATA = csv1;
@@ -1261,8 +1261,8 @@ namespace TORSADEX.HR.HRIS.UX
                 _hrmsSyncSchema.HSL_spkname5 = string.Empty;
                 _hrmsSyncSchema.HSL_spkname6 = string.Empty;
                 _hrmsSyncSchema.HSL_saction = SyncAction.E.ToString();
-                _hrmsSyncSchema.HSL_syncTag = (int)0;
-                _hrmsSyncSchema.HSL_HRMSsyncTag = (int)0;
+                _hrmsSyncSchema.HSL_syncTag = 0;
+                _hrmsSyncSchema.HSL_HRMSsyncTag = 0;
                 _hrmsSyncSchema.HSL_HRMSsyncMessage = string.Empty;
                 _hrmsSyncSchema.HSL_Verify = "N";
 
@@ -1429,8 +1429,8 @@ namespace TORSADEX.HR.HRIS.UX
                 _hrmsSyncSchema.HSL_spkname5 = string.Empty;
                 _hrmsSyncSchema.HSL_spkname6 = string.Empty;
                 _hrmsSyncSchema.HSL_saction = SyncAction.A.ToString();
-                _hrmsSyncSchema.HSL_syncTag = (int)0;
-                _hrmsSyncSchema.HSL_HRMSsyncTag = (int)0;
+                _hrmsSyncSchema.HSL_syncTag = 0;
+                _hrmsSyncSchema.HSL_HRMSsyncTag = 0;
                 _hrmsSyncSchema.HSL_Verify = "N";
                 _hrmsSyncSchema.HSL_HRMSsyncMessage = string.Empty;
                 _hrmsSyncSchema.HSL_CHANGEDATA = csv;

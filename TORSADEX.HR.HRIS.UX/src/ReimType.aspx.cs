@@ -184,11 +184,11 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 GridDataItem item = RadGrid1.Items[0];
                 RadGrid1.Items[0].Selected = true;
-                HName.Value = item["RTYP_TITLE"].Text as string;
+                HName.Value = item["RTYP_TITLE"].Text;
                 if (CodePrefixLength != 0)
-                    HCode.Value = item["ACTUALCODE"].Text as string;
+                    HCode.Value = item["ACTUALCODE"].Text;
                 else
-                    HCode.Value = item["RTYP_CODE"].Text as string;
+                    HCode.Value = item["RTYP_CODE"].Text;
                 // After a load, delete or update, the first row is shown in the details tab and
                 // the code stays read-only. Any other status, such as Added, clears the form for
                 // another new entry.
@@ -199,10 +199,10 @@ namespace TORSADEX.HR.HRIS.UX
                     RadTabStrip1.Tabs[0].Selected = true;
 
                     if (CodePrefixLength != 0)
-                        RTYP_CODE.Text = item["ACTUALCODE"].Text as string;
+                        RTYP_CODE.Text = item["ACTUALCODE"].Text;
                     else
-                        RTYP_CODE.Text = item["RTYP_CODE"].Text as string;
-                    RTYP_TITLE.Text = item["RTYP_TITLE"].Text as string;
+                        RTYP_CODE.Text = item["RTYP_CODE"].Text;
+                    RTYP_TITLE.Text = item["RTYP_TITLE"].Text;
                     RTYP_CODE.Enabled = false;
                     CommonMethods.SetDetailButtons(SaveChanges, imgdelete1, imgedit);
                 }
@@ -442,7 +442,7 @@ namespace TORSADEX.HR.HRIS.UX
                         // The generated code includes the prefix, so only the part after the
                         // prefix goes into the editable box. The prefix itself is shown separately
                         // in RTYP_CODE_PREFIX.
-                        HAutoCode.Value = Code.Substring(Convert.ToInt32(HPrefixLength.Value)) as string;
+                        HAutoCode.Value = Code.Substring(Convert.ToInt32(HPrefixLength.Value));
                         RTYP_CODE.Text = HAutoCode.Value;
 
                         SetCodePrefixWidth(Convert.ToInt32(CodePrefixLength));
@@ -469,7 +469,7 @@ namespace TORSADEX.HR.HRIS.UX
                     Code = UXUtilities.GenerateCode("REIM_SETUP_TYPE_HR", "RTYP_CODE");
                     // As with adding, the prefix is cut from the generated code. For example,
                     // prefix length 3 and "ABC012" leave "012".
-                    HAutoCode.Value = Code.Substring(Convert.ToInt32(HPrefixLength.Value)) as string;
+                    HAutoCode.Value = Code.Substring(Convert.ToInt32(HPrefixLength.Value));
                     RTYP_CODE.Text = HAutoCode.Value;
 
                     SetCodePrefixWidth(Convert.ToInt32(CodePrefixLength));

@@ -286,7 +286,7 @@ namespace TORSADEX.HR.HRIS.UX
                         string lcode = e.Item.OwnerTableView.DataKeyValues[e.Item.ItemIndex]["EPT_ISSUEPLACE"].ToString();
                         foreach (RadComboBoxItem item in ddlEditPassIssuePlace.Items)
                         {
-                            lItem = (RadComboBoxItem)item;
+                            lItem = item;
                             if (lItem.Value == "0")
                             { }
                             else
@@ -328,7 +328,7 @@ namespace TORSADEX.HR.HRIS.UX
                         string lcode = e.Item.OwnerTableView.DataKeyValues[e.Item.ItemIndex]["CON_ID"].ToString();
                         foreach (RadComboBoxItem item in ddlEditPassCountry.Items)
                         {
-                            lItem = (RadComboBoxItem)item;
+                            lItem = item;
                             if (lItem.Value == "0")
                             { }
                             else

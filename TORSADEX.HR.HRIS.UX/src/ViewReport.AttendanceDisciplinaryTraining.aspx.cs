@@ -41,7 +41,7 @@ namespace TORSADEX.HR.HRIS.UX
 
             rd.Load(this.strRptPath);
 
-            rd.SetDataSource((DataTable) ds.Tables[0]);
+            rd.SetDataSource(ds.Tables[0]);
             rd.SummaryInfo.ReportComments = CommonMethods.UserContext.UserID;
             rd.SummaryInfo.ReportTitle = GetCurrentCompanyByCompanyID(TORSADEX.HR.HRIS.CORE.Utilities.GetCurrentCompanyID());
 
@@ -76,11 +76,11 @@ namespace TORSADEX.HR.HRIS.UX
 
                 rd.Load(this.strRptPath);
 
-                rd.SetDataSource((DataTable) ds.Tables[0]);
+                rd.SetDataSource(ds.Tables[0]);
 
                 if (ds_Leave.Tables[0].Rows.Count > 0)
                 {
-                    rd.Subreports[0].SetDataSource((DataTable) ds_Leave.Tables[0]);
+                    rd.Subreports[0].SetDataSource(ds_Leave.Tables[0]);
                 }
 
                 rd.SummaryInfo.ReportTitle = GetCurrentCompanyByCompanyID(TORSADEX.HR.HRIS.CORE.Utilities.GetCurrentCompanyID());
@@ -175,7 +175,7 @@ namespace TORSADEX.HR.HRIS.UX
             oBL = (IBLDisciplinary)oBLFactory;
             ds = (DataSet)(oBL.GetDisciplinaryReport((Request.QueryString["DisciplinaryType"] ?? string.Empty).Trim(), SCriteria).GetMaster());
 
-            rd.SetDataSource((DataTable) ds.Tables[0]);
+            rd.SetDataSource(ds.Tables[0]);
             rd.SummaryInfo.ReportComments = CommonMethods.UserContext.UserID;
             rd.SummaryInfo.ReportTitle = GetCurrentCompanyByCompanyID(TORSADEX.HR.HRIS.CORE.Utilities.GetCurrentCompanyID());
             rd.SetParameterValue("DepartmentTitle", this._lbl.Department);
@@ -266,7 +266,7 @@ namespace TORSADEX.HR.HRIS.UX
             oBL = (IBLDisciplinary)oBLFactory;
             ds = (DataSet)(oBL.GetDisciplinaryReport((Request.QueryString["DisciplinaryType"] ?? string.Empty).Trim(), SCriteria).GetMaster());
 
-            rd.SetDataSource((DataTable) ds.Tables[0]);
+            rd.SetDataSource(ds.Tables[0]);
             rd.SummaryInfo.ReportComments = CommonMethods.UserContext.UserID;
             rd.SummaryInfo.ReportTitle = GetCurrentCompanyByCompanyID(TORSADEX.HR.HRIS.CORE.Utilities.GetCurrentCompanyID());
             rd.SetParameterValue("DepartmentTitle", this._lbl.Department);
@@ -317,7 +317,7 @@ namespace TORSADEX.HR.HRIS.UX
             DataSet ds2 = new DataSet();
             ds2 = (DataSet)(oEmp.GetEmployeeByCourseID(course.CourseID, course.InstitutionID).GetMaster());
 
-            rd.Subreports[1].SetDataSource((DataTable) ds2.Tables[0]);
+            rd.Subreports[1].SetDataSource(ds2.Tables[0]);
 
             IBLDepartment oDept;
             object oBLDept;
@@ -328,7 +328,7 @@ namespace TORSADEX.HR.HRIS.UX
             DataSet ds1 = new DataSet();
             ds1 = (DataSet)(oDept.GetDepartmentByCourseID(course.CourseID, course.InstitutionID).GetMaster());
 
-            rd.Subreports[0].SetDataSource((DataTable) ds1.Tables[0]);
+            rd.Subreports[0].SetDataSource(ds1.Tables[0]);
 
             this.crvReports.ReportSource = rd;
             rd.SummaryInfo.ReportComments = CommonMethods.UserContext.UserID;
@@ -368,7 +368,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 if (ds.Tables[0].Rows.Count > 0)
                 {
-                    rd.SetDataSource((DataTable) ds.Tables[0]);
+                    rd.SetDataSource(ds.Tables[0]);
                     rd.SetParameterValue("StartDate", wqryStartDate);
                     rd.SetParameterValue("EndDate", wqryEndDate);
 
@@ -390,7 +390,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 if (ds.Tables[0].Rows.Count > 0)
                 {
-                    rd.SetDataSource((DataTable) ds.Tables[0]);
+                    rd.SetDataSource(ds.Tables[0]);
                     rd.SetParameterValue("StartDate", "All");
                     rd.SetParameterValue("EndDate", "All");
 
@@ -440,7 +440,7 @@ namespace TORSADEX.HR.HRIS.UX
 
             if (ds.Tables[0].Rows.Count > 0)
             {
-                rd.SetDataSource((DataTable) ds.Tables[0]);
+                rd.SetDataSource(ds.Tables[0]);
 
                 this.crvReports.HasToggleGroupTreeButton = false;
                 this.crvReports.HasPageNavigationButtons = true;
@@ -489,7 +489,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 if (ds.Tables[0].Rows.Count > 0)
                 {
-                    rd.SetDataSource((DataTable) ds.Tables[0]);
+                    rd.SetDataSource(ds.Tables[0]);
                     rd.SetParameterValue("StartDate", wqryStartDate);
                     rd.SetParameterValue("EndDate", wqryEndDate);
 
@@ -512,7 +512,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 if (ds.Tables[0].Rows.Count > 0)
                 {
-                    rd.SetDataSource((DataTable) ds.Tables[0]);
+                    rd.SetDataSource(ds.Tables[0]);
                     rd.SetParameterValue("StartDate", "All");
                     rd.SetParameterValue("EndDate", "All");
 

@@ -40,7 +40,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
             // Date1 is stored under the "thisDate2" key and Date2 under "thisDate1". Reading
             // either property before it has been set casts null to DateTime and throws.
             get { return (DateTime)ViewState["thisDate2"]; }
-            set { ViewState["thisDate2"] = (DateTime)value; }
+            set { ViewState["thisDate2"] = value; }
         }
         /// <summary>
         /// Expiry date of the last save, assigned only when an expiry date was picked.
@@ -48,7 +48,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
         public DateTime Date2
         {
             get { return (DateTime)ViewState["thisDate1"]; }
-            set { ViewState["thisDate1"] = (DateTime)value; }
+            set { ViewState["thisDate1"] = value; }
         }
 
 

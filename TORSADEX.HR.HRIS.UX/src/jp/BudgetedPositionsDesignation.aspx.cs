@@ -180,7 +180,7 @@ namespace TORSADEX.HR.HRIS.UX.jp
         }
         private void RefreshUrl()
         {
-            UXUtilities.ShowMenus(Master, int.Parse(Request.QueryString["M"]), int.Parse(Request.QueryString["S"] as string));
+            UXUtilities.ShowMenus(Master, int.Parse(Request.QueryString["M"]), int.Parse(Request.QueryString["S"]));
             UXUtilities.ShowGroups(Master, int.Parse(Request.QueryString["M"]));
         }
 

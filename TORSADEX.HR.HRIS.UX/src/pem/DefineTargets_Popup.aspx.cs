@@ -81,7 +81,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 else { repObj.PLN_ID = 0; }
 
                 repEnv.SetMaster(repObj);
-                DataSet dsSelected = (DataSet)((IBLObjectives)ObjectiveBL).GetObjectiveIDOnRefresh(repEnv).GetMaster();
+                DataSet dsSelected = (DataSet)ObjectiveBL.GetObjectiveIDOnRefresh(repEnv).GetMaster();
                 if (dsSelected.Tables.Count > 0 && dsSelected.Tables[0].Rows.Count > 0 &&
                    dsSelected.Tables[0].Rows[0]["ID"] != null &&
                    dsSelected.Tables[0].Rows[0]["ID"].ToString() != "")

@@ -117,7 +117,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers.Report {
             // This throws if the company id returns no row, and the cast throws if CPY_NAME is
             // DBNull.
             string strCompanyName=(string)dsCompany.Tables[0].Rows[0]["CPY_NAME"];
-            return (string)strCompanyName;
+            return strCompanyName;
         }
 
     }
