@@ -1864,10 +1864,10 @@ namespace TORSADEX.HR.HRIS.UX
                 _schemaBindImageDB.ei_semployee = _empId;
                 IEnvelope _envelopeBindImageDB = new Envelope();
                 _envelopeBindImageDB.SetMaster(_schemaBindImageDB);
-                IEnvelope _envelope = ((IBLOperations)_blsaveDB).GetByID(_envelopeBindImageDB);
+                IEnvelope _envelope = _blsaveDB.GetByID(_envelopeBindImageDB);
                 if (_envelope.GetMaster() is DataSet)
                 {
-                    DataSet dsBindImage = (DataSet)(((IBLOperations)_blsaveDB).GetByID(_envelopeBindImageDB)).GetMaster();
+                    DataSet dsBindImage = (DataSet)(_blsaveDB.GetByID(_envelopeBindImageDB)).GetMaster();
                     if (dsBindImage != null && dsBindImage.Tables[0].Rows.Count > 0)
                     {
                         byte[] mybytearrayDB = (byte[])dsBindImage.Tables[0].Rows[0]["ei_bimage"];
@@ -3069,7 +3069,7 @@ namespace TORSADEX.HR.HRIS.UX
                     }
 
                     envldeail.SetMaster(lvlSchema);
-                    result = ((IBLOperations)iblleaveDetail).Insert(envldeail);
+                    result = iblleaveDetail.Insert(envldeail);
                 }
             }
             else

@@ -595,7 +595,7 @@ namespace TORSADEX.HR.HRIS.UX
         #region Get Assessment Forms
         private void GetAssessmentForms()
         {
-            IBLOperations objBlOperations = (IBLOperations)PerformanceBLFactory.GetAssessmentPlan();
+            IBLOperations objBlOperations = PerformanceBLFactory.GetAssessmentPlan();
 
             DataSet dsPlan = (DataSet)objBlOperations.GetAll(RecordStatus.All).GetMaster();
 

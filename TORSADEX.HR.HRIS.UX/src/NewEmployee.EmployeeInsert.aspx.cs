@@ -507,7 +507,7 @@ namespace TORSADEX.HR.HRIS.UX
             // row, overriding the grade dropdown.
             if (ddlJobPosition.SelectedIndex > 0)
             {
-                IBLOperations jdOps = (IBLOperations)ProfileBLFactory.GetJobDescription();
+                IBLOperations jdOps = ProfileBLFactory.GetJobDescription();
                 IEnvelope jdSchema = new Envelope();
                 jdSchema.SetMaster(ddlJobPosition.SelectedValue);
                 DataSet jdResult = (DataSet)jdOps.GetByID(jdSchema).GetMaster();
@@ -1005,7 +1005,7 @@ namespace TORSADEX.HR.HRIS.UX
                 if (System.Configuration.ConfigurationManager.AppSettings["BudgetedPositions"].ToString() == "1")
                 {
 
-                    IBLOperations jdOps = (IBLOperations)ProfileBLFactory.GetJobDescription();
+                    IBLOperations jdOps = ProfileBLFactory.GetJobDescription();
                     IEnvelope jdSchema = new Envelope();
                     string loc;
                     string dpt;

@@ -468,7 +468,7 @@ namespace TORSADEX.HR.HRIS.UX
                     if (!(string.IsNullOrEmpty(ATS_ID)))
                     {
                         envelopeAttendance.SetMaster(ATS_ID);
-                        xdsShift = (DataSet)((IBLOperations)IBLShift).GetByID(envelopeAttendance).GetMaster();
+                        xdsShift = (DataSet)IBLShift.GetByID(envelopeAttendance).GetMaster();
                     }
                     else
                         throw new Exception("There is no Shift assign");
