@@ -293,24 +293,24 @@ namespace TORSADEX.HR.HRIS.UX
             string txt;
             GridDataInsertItem item = (GridDataInsertItem)e.Item;
 
-            CheckBox ckIsIncrement = (CheckBox)((GridEditableItem)item)["IsIncrement"].Controls[0] as CheckBox;
+            CheckBox ckIsIncrement = (CheckBox)((GridEditableItem)item)["IsIncrement"].Controls[0];
 
-            CheckBox ckIsTraining = (CheckBox)((GridEditableItem)item)["IsTraining"].Controls[0] as CheckBox;
+            CheckBox ckIsTraining = (CheckBox)((GridEditableItem)item)["IsTraining"].Controls[0];
 
-            CheckBox ckIsPromotion = (CheckBox)((GridEditableItem)item)["IsPromotion"].Controls[0] as CheckBox;
+            CheckBox ckIsPromotion = (CheckBox)((GridEditableItem)item)["IsPromotion"].Controls[0];
 
-            CheckBox ckIsExtndProbation = (CheckBox)((GridEditableItem)item)["IsExtndProbation"].Controls[0] as CheckBox;
+            CheckBox ckIsExtndProbation = (CheckBox)((GridEditableItem)item)["IsExtndProbation"].Controls[0];
 
-            CheckBox ckIsConfirmJob = (CheckBox)((GridEditableItem)item)["IsConfirmJob"].Controls[0] as CheckBox;
+            CheckBox ckIsConfirmJob = (CheckBox)((GridEditableItem)item)["IsConfirmJob"].Controls[0];
 
-            CheckBox ckIsDeclineJob = (CheckBox)((GridEditableItem)item)["IsDeclineJob"].Controls[0] as CheckBox;
+            CheckBox ckIsDeclineJob = (CheckBox)((GridEditableItem)item)["IsDeclineJob"].Controls[0];
 
-            RadNumericTextBox txtMin = (RadNumericTextBox)((GridEditableItem)item)["BRClc_ScoreMin"].Controls[0] as RadNumericTextBox;
+            RadNumericTextBox txtMin = (RadNumericTextBox)((GridEditableItem)item)["BRClc_ScoreMin"].Controls[0];
 
-            RadNumericTextBox txtMax = (RadNumericTextBox)((GridEditableItem)item)["BRClc_ScoreMax"].Controls[0] as RadNumericTextBox;
+            RadNumericTextBox txtMax = (RadNumericTextBox)((GridEditableItem)item)["BRClc_ScoreMax"].Controls[0];
 
-            RadNumericTextBox txtIP = (RadNumericTextBox)((GridEditableItem)item)["BRClc_IncrPercentage"].Controls[0] as RadNumericTextBox;
-            RadNumericTextBox txtIA = (RadNumericTextBox)((GridEditableItem)item)["BRClc_IncrAbsolute"].Controls[0] as RadNumericTextBox;
+            RadNumericTextBox txtIP = (RadNumericTextBox)((GridEditableItem)item)["BRClc_IncrPercentage"].Controls[0];
+            RadNumericTextBox txtIA = (RadNumericTextBox)((GridEditableItem)item)["BRClc_IncrAbsolute"].Controls[0];
 
             IBLOperations rule = PerformanceBLFactory.GetAssessmentPlanRule();
             AssessmentPlanRuleSchema plan = new AssessmentPlanRuleSchema();
@@ -378,25 +378,25 @@ namespace TORSADEX.HR.HRIS.UX
         {
             string txt;
             GridEditableItem item = (GridEditableItem)e.Item;
-            CheckBox ckIsIncrement = (CheckBox)item["IsIncrement"].Controls[0] as CheckBox;
-            CheckBox ckIsTraining = (CheckBox)item["IsTraining"].Controls[0] as CheckBox;
+            CheckBox ckIsIncrement = (CheckBox)item["IsIncrement"].Controls[0];
+            CheckBox ckIsTraining = (CheckBox)item["IsTraining"].Controls[0];
 
-            CheckBox ckIsPromotion = (CheckBox)item["IsPromotion"].Controls[0] as CheckBox;
+            CheckBox ckIsPromotion = (CheckBox)item["IsPromotion"].Controls[0];
 
-            CheckBox ckIsExtndProbation = (CheckBox)item["IsExtndProbation"].Controls[0] as CheckBox;
+            CheckBox ckIsExtndProbation = (CheckBox)item["IsExtndProbation"].Controls[0];
 
-            CheckBox ckIsConfirmJob = (CheckBox)item["IsConfirmJob"].Controls[0] as CheckBox;
+            CheckBox ckIsConfirmJob = (CheckBox)item["IsConfirmJob"].Controls[0];
 
-            CheckBox ckIsDeclineJob = (CheckBox)item["IsDeclineJob"].Controls[0] as CheckBox;
+            CheckBox ckIsDeclineJob = (CheckBox)item["IsDeclineJob"].Controls[0];
 
-            TextBox txtBearingNumber = (TextBox)item["BRClc_Id"].Controls[0] as TextBox;
+            TextBox txtBearingNumber = (TextBox)item["BRClc_Id"].Controls[0];
 
-            RadNumericTextBox txtMin = (RadNumericTextBox)item["BRClc_ScoreMin"].Controls[0] as RadNumericTextBox;
+            RadNumericTextBox txtMin = (RadNumericTextBox)item["BRClc_ScoreMin"].Controls[0];
 
-            RadNumericTextBox txtMax = (RadNumericTextBox)item["BRClc_ScoreMax"].Controls[0] as RadNumericTextBox;
+            RadNumericTextBox txtMax = (RadNumericTextBox)item["BRClc_ScoreMax"].Controls[0];
 
-            RadNumericTextBox txtIP = (RadNumericTextBox)item["BRClc_IncrPercentage"].Controls[0] as RadNumericTextBox;
-            RadNumericTextBox txtIA = (RadNumericTextBox)item["BRClc_IncrAbsolute"].Controls[0] as RadNumericTextBox;
+            RadNumericTextBox txtIP = (RadNumericTextBox)item["BRClc_IncrPercentage"].Controls[0];
+            RadNumericTextBox txtIA = (RadNumericTextBox)item["BRClc_IncrAbsolute"].Controls[0];
 
             IBLOperations rule = PerformanceBLFactory.GetAssessmentPlanRule();
             AssessmentPlanRuleSchema plan = new AssessmentPlanRuleSchema();
@@ -455,9 +455,9 @@ namespace TORSADEX.HR.HRIS.UX
         {
             GridEditableItem item = (GridEditableItem)e.Item;
 
-            TextBox txt_PK = (TextBox)item["PLNGRD_ID"].Controls[0] as TextBox;
-            TextBox txt_EmpGradeId = (TextBox)item["EMPG_ID"].Controls[0] as TextBox;
-            CheckBox ckIsSelect = (CheckBox)item["IS_SELECT"].Controls[0] as CheckBox;
+            TextBox txt_PK = (TextBox)item["PLNGRD_ID"].Controls[0];
+            TextBox txt_EmpGradeId = (TextBox)item["EMPG_ID"].Controls[0];
+            CheckBox ckIsSelect = (CheckBox)item["IS_SELECT"].Controls[0];
 
             IBLOperations emp = PerformanceBLFactory.GetAssessmentPlanEmpGrade();
             AssessmentPlanEmpGradeSchema planEmpGrade = new AssessmentPlanEmpGradeSchema();
@@ -538,9 +538,9 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 GridEditableItem item = (GridEditableItem)e.Item;
 
-                TextBox txt_PK = (TextBox)item["PLNJD_ID"].Controls[0] as TextBox;
-                TextBox txt_JDId = (TextBox)item["JD_ID"].Controls[0] as TextBox;
-                CheckBox ckIsSelect = (CheckBox)item["IS_SELECT"].Controls[0] as CheckBox;
+                TextBox txt_PK = (TextBox)item["PLNJD_ID"].Controls[0];
+                TextBox txt_JDId = (TextBox)item["JD_ID"].Controls[0];
+                CheckBox ckIsSelect = (CheckBox)item["IS_SELECT"].Controls[0];
 
                 planEmpJD.PlanId = ddl_Plan;
                 planEmpJD.JDId = txt_JDId.Text.ToString();

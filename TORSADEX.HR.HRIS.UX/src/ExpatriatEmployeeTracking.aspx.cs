@@ -1102,7 +1102,7 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 s = s.Remove(s.Length - 5, 4);
                 _iEmpDS.SetMaster(s.ToString());
-                ds = (DataSet)((IBLEmployee)_BLEmployee).GetExpatriatEmpByCriteria(_iEmpDS).GetMaster();
+                ds = (DataSet)_BLEmployee.GetExpatriatEmpByCriteria(_iEmpDS).GetMaster();
             }
 
             RadGrid1.DataSource = ds;

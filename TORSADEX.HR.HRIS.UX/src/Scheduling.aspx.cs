@@ -848,7 +848,7 @@ namespace TORSADEX.HR.HRIS.UX
                                 if (status == 0)
                                 {
                                     objEnvelope.SetMaster(SchIdDel);
-                                    Int32 Result = (Int32)objSchedulingBL.Remove(objEnvelope);
+                                    Int32 Result = objSchedulingBL.Remove(objEnvelope);
                                     if (Result == 1)
                                     {
                                         SearchForScheduling_Click(null, null);
@@ -966,7 +966,7 @@ namespace TORSADEX.HR.HRIS.UX
                         objSchSchema.SchedulingSubmitedTo = strSubmissionID;
                         objSchSchema.SchedulingTitle = txtblkSchTitle.Text;
                         objEnvelope.SetMaster(objSchSchema);
-                        result = (Int32)objSchBL.Insert(objEnvelope);
+                        result = objSchBL.Insert(objEnvelope);
                     }
                 }
             }

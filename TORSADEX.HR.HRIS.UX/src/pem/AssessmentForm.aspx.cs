@@ -370,7 +370,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         {
             try
             {
-                IBLOperations lobjPlansBL = (IBLOperations)(PerformanceBLFactory.GetAssessmentPlan());
+                IBLOperations lobjPlansBL = PerformanceBLFactory.GetAssessmentPlan();
                 IBLModule lobjModuleBL = SetupBLFactory.GetModule();
                 AssessmentPlanSchema AP = new AssessmentPlanSchema();
                 IEnvelope lmsgRequest = new Envelope();
@@ -804,7 +804,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         /// </summary>
         private void DeleteRecord()
         {
-            IBLAssessmentPlan lobjIBLAssessmentPlan = (IBLAssessmentPlan)(PerformanceBLFactory.GetAssessmentPlan());
+            IBLAssessmentPlan lobjIBLAssessmentPlan = PerformanceBLFactory.GetAssessmentPlan();
             IEnvelope lobjIEnvelope = new Envelope();
             lobjIEnvelope.SetMaster(ddl_Plan.SelectedValue.ToString());
 
@@ -1053,7 +1053,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
         /// <returns></returns>
         private int CopyForm(string _PlanId)
         {
-            IBLAssessmentPlan lobjIBLAssessmentPlan = (IBLAssessmentPlan)(PerformanceBLFactory.GetAssessmentPlan());
+            IBLAssessmentPlan lobjIBLAssessmentPlan = PerformanceBLFactory.GetAssessmentPlan();
             IBLAssessmentPlanStage lobjAssessmentPlanStageBL = PerformanceBLFactory.GetAssessmentPlaneStage();
             IBLAssessmentPlanSection lobjAssessmentPlanSectionBL = PerformanceBLFactory.GetAssesmentPlanSection();
             IBLAssessmentPaperParam lobjAssessmentPaperParamBL = PerformanceBLFactory.GetAssessmentPaperParam();
@@ -1552,7 +1552,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 // On any failure, the newly numbered plan is removed so that a partial copy is not
                 // left behind. If the failure happened before PlannId was assigned, the removal is
                 // asked for with id 0.
-                IBLAssessmentPlan lobjIBLAssessmentPlan_ = (IBLAssessmentPlan)(PerformanceBLFactory.GetAssessmentPlan());
+                IBLAssessmentPlan lobjIBLAssessmentPlan_ = PerformanceBLFactory.GetAssessmentPlan();
                 IEnvelope lobjIEnvelope_ = new Envelope();
                 lobjIEnvelope_.SetMaster(PlannId.ToString());
 
