@@ -1309,8 +1309,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLCalenderPeriod objBLCalenderPeriod;
             objBLCalenderPeriod = SetupBLFactory.GetCalenderPeriod();
-            int i = objBLCalenderPeriod.GetPeriodByCurrentDate();
-            return i;
+            return objBLCalenderPeriod.GetPeriodByCurrentDate();
         }
         private void BindFunctionalTeamToGrid(string _empId)
         {

@@ -26,8 +26,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             get
             {
-                bool _isNew = (bool)ViewState["isNew"];
-                return _isNew;
+                return (bool)ViewState["isNew"];
             }
             set
             {

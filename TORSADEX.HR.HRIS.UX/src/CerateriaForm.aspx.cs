@@ -995,8 +995,7 @@ namespace TORSADEX.HR.HRIS.UX
         private int PopulateCalenderPeriod()
         {
             SETUPCORE.IBLCalenderPeriod _IBLEmpHireStatus = SETUP.BUSINESSLOGIC.SetupBLFactory.GetCalenderPeriod();
-            int _pereiodID = _IBLEmpHireStatus.GetPeriodByCurrentDate();
-            return _pereiodID;
+            return _IBLEmpHireStatus.GetPeriodByCurrentDate();
         }
 
         private void BindAllEmployees_NeedDataSource(string _empId)

@@ -329,8 +329,7 @@ namespace TORSADEX.HR.HRIS.UX
         public static string GetEmpUserIdByEmpID(string _emp_ID)
         {
             IBLEmployee _ibl = SetupBLFactory.GetEmployee();
-            string _retVal = _ibl.GetUserIdByEmpId(_emp_ID);
-            return _retVal;
+            return _ibl.GetUserIdByEmpId(_emp_ID);
         }
         public static void FillTextBox(object txt, string value)
         {
@@ -364,8 +363,7 @@ namespace TORSADEX.HR.HRIS.UX
             // The period is looked up using the server's local time at the moment of the call.
             _domain.StartDate = System.DateTime.Now;
             _env.SetMaster(_domain);
-            int PeriodId = _ibl_calendar.GetPeriodByDate(_env);
-            return PeriodId;
+            return _ibl_calendar.GetPeriodByDate(_env);
         }
 
         /// <summary>
@@ -375,8 +373,7 @@ namespace TORSADEX.HR.HRIS.UX
         public static int getMaxSyncID()
         {
             IBLHRMSSynlog _iblog = SetupBLFactory.GetHRMSSynclog();
-            int _maxid = _iblog.GetMaxSyncID();
-            return _maxid;
+            return _iblog.GetMaxSyncID();
         }
 
         /// <summary>
@@ -387,8 +384,7 @@ namespace TORSADEX.HR.HRIS.UX
         public static int getHRMSTableIDByTableName(string TableName)
         {
             IBLHRMSTable _ibl = (IBLHRMSTable)SetupBLFactory.GetHRMSTable();
-            int _retVal = _ibl.GetHRMSTableIDbyName(TableName);
-            return _retVal;
+            return _ibl.GetHRMSTableIDbyName(TableName);
         }
 
         /// <summary>

@@ -17,8 +17,7 @@ namespace TORSADEX.HR.HRIS.UX
         public static string lastnumber_Query()
         {
             ExecuteCurrentScript(0, "abc");
-            string qry = Convert.ToString(m_lastquery);
-            return qry;
+            return Convert.ToString(m_lastquery);
         }
 
         /// <summary>

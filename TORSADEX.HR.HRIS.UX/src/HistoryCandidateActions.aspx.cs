@@ -139,8 +139,7 @@ namespace TORSADEX.HR.HRIS.UX
         private int getMaxCandidateSequenceNo(string CND_ID)
         {
             IBLCandidate thread = RecruitmentBLFactory.GetCandidate();
-            int I = thread.GetMaxCandidateStatusHistoryID(CND_ID);
-            return I;
+            return thread.GetMaxCandidateStatusHistoryID(CND_ID);
         }
 
         private void GetApplicationStatus()

@@ -841,8 +841,7 @@ namespace TORSADEX.HR.HRIS.UX
         private int PopulateCalenderPeriod()
         {
             IBLCalenderPeriod pBL = SetupBLFactory.GetCalenderPeriod();
-            int _num = pBL.GetPeriodByCurrentDate();
-            return _num;
+            return pBL.GetPeriodByCurrentDate();
         }
         private void BindAllEmployees_NeedDataSource(string _empId)
         {

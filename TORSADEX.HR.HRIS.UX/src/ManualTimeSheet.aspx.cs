@@ -1046,8 +1046,7 @@ namespace TORSADEX.HR.HRIS.UX
         private int PopulateCalenderPeriod()
         {
             IBLCalenderPeriod blCalenderPeriod = SETUP.BUSINESSLOGIC.SetupBLFactory.GetCalenderPeriod();
-            int currPeriodNo = blCalenderPeriod.GetPeriodByCurrentDate();
-            return currPeriodNo;
+            return blCalenderPeriod.GetPeriodByCurrentDate();
         }
 
         private void BindFunctionalTeamToGrid(string _empId)

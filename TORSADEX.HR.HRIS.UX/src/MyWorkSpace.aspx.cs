@@ -1631,8 +1631,7 @@ namespace TORSADEX.HR.HRIS.UX
             IBLEmployee iblEmployee = SetupBLFactory.GetEmployee();
             IEnvelope oEnvelope = new Envelope();
             oEnvelope.SetMaster(CommonMethods.UserContext.EmployeeID);
-            DataSet ds = (DataSet)iblEmployee.GetSelectFunctionalToTeam(oEnvelope).GetMaster();
-            return ds;
+            return (DataSet)iblEmployee.GetSelectFunctionalToTeam(oEnvelope).GetMaster();
         }
 
         /// <summary>
@@ -1644,8 +1643,7 @@ namespace TORSADEX.HR.HRIS.UX
             IBLEmployee iblEmployee = SetupBLFactory.GetEmployee();
             IEnvelope oEnvelope = new Envelope();
             oEnvelope.SetMaster(CommonMethods.UserContext.EmployeeID);
-            DataSet ds = (DataSet)iblEmployee.GetSelectAdminstrativeToTeam(oEnvelope).GetMaster();
-            return ds;
+            return (DataSet)iblEmployee.GetSelectAdminstrativeToTeam(oEnvelope).GetMaster();
         }
 
         /// <summary>

@@ -982,8 +982,7 @@ namespace TORSADEX.HR.HRIS.UX
         private int PopulateCalenderPeriod()
         {
             IBLCalenderPeriod objCP = SetupBLFactory.GetCalenderPeriod();
-            int calenderPeriod = objCP.GetPeriodByCurrentDate();
-            return calenderPeriod;
+            return objCP.GetPeriodByCurrentDate();
         }
 
 

@@ -968,8 +968,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             IBLCalenderPeriod iblCalenderPeriod;
             iblCalenderPeriod = SetupBLFactory.GetCalenderPeriod();
-            int result = iblCalenderPeriod.GetPeriodByCurrentDate();
-            return result;
+            return iblCalenderPeriod.GetPeriodByCurrentDate();
         }
 
         private void BindAllEmployees_NeedDataSource(string _empId)

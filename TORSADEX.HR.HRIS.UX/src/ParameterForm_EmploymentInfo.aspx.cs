@@ -880,8 +880,7 @@ namespace TORSADEX.HR.HRIS.UX
         private int PopulateCalenderPeriod()
         {
             IBLCalenderPeriod BL = SetupBLFactory.GetCalenderPeriod();
-            int _period = BL.GetPeriodByCurrentDate();
-            return _period;
+            return BL.GetPeriodByCurrentDate();
         }
 
         private void BindAllEmployees_NeedDataSource(string _empId)

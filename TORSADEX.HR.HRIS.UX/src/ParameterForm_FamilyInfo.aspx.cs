@@ -908,8 +908,7 @@ namespace TORSADEX.HR.HRIS.UX
         private int PopulateCalenderPeriod()
         {
             IBLCalenderPeriod BLCalenderPeriod = SetupBLFactory.GetCalenderPeriod();
-            int _calenderperiodId = BLCalenderPeriod.GetPeriodByCurrentDate();
-            return _calenderperiodId;
+            return BLCalenderPeriod.GetPeriodByCurrentDate();
         }
 
         /// <summary>

@@ -913,8 +913,7 @@ namespace TORSADEX.HR.HRIS.UX
         private int PopulateCalenderPeriod()
         {
             IBLCalenderPeriod calendarpe = SetupBLFactory.GetCalenderPeriod();
-            int idleavePeroid = calendarpe.GetPeriodByCurrentDate();
-            return idleavePeroid;
+            return calendarpe.GetPeriodByCurrentDate();
         }
 
         private void BindAllEmployees_NeedDataSource(string _empId)

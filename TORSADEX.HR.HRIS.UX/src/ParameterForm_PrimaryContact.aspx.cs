@@ -883,8 +883,7 @@ namespace TORSADEX.HR.HRIS.UX
         private int PopulateCalenderPeriod()
         {
             IBLCalenderPeriod iblClePeriod = SetupBLFactory.GetCalenderPeriod();
-            int _periodid = iblClePeriod.GetPeriodByCurrentDate();
-            return _periodid;
+            return iblClePeriod.GetPeriodByCurrentDate();
         }
 
         private void BindAllEmployees_NeedDataSource(string _empId)

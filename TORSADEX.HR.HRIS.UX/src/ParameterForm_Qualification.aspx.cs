@@ -906,8 +906,7 @@ namespace TORSADEX.HR.HRIS.UX
         private int PopulateCalenderPeriod()
         {
             SetUpCons.IBLCalenderPeriod oBLCPeri = SetUpBLFactory.GetCalenderPeriod();
-            int intPid = oBLCPeri.GetPeriodByCurrentDate();
-            return intPid;
+            return oBLCPeri.GetPeriodByCurrentDate();
         }
         private void BindAllEmployees_NeedDataSource(string _empId)
         {

@@ -59,8 +59,7 @@ namespace TORSADEX.HR.HRIS.UX
 
             IBLLog _auditlog = AdminBLFactory.GetActivityLog();
 
-            int action = _auditlog.ActivityLog(_env);
-            return action;
+            return _auditlog.ActivityLog(_env);
         }
 
         /// <summary>

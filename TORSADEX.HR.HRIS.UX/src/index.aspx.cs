@@ -1812,8 +1812,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         private double CalculateHours(double _val)
         {
-            double final_val = 0;
-            return final_val;
+            return 0;
 
 
         }

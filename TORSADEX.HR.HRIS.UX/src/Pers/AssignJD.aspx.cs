@@ -364,8 +364,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
         private DataSet SelectEmployeePeriviousPeriodData(string _empID, int _periodId)
         {
             IBLEmployee obj = SetupBLFactory.GetEmployee();
-            DataSet ds = (DataSet)obj.GetByEmpPLacementByIdAndPeriod(_empID, _periodId.ToString()).GetMaster();
-            return ds;
+            return (DataSet)obj.GetByEmpPLacementByIdAndPeriod(_empID, _periodId.ToString()).GetMaster();
         }
         protected void btnUpdate_Click(object sender, EventArgs e)
         {

@@ -417,8 +417,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
         protected DataSet GetDataOffDays(IEnvelope _env)
         {
             IBLOffDays _blOff = SetupBLFactory.GetOffDaysSetup();
-            DataSet ds = (DataSet)_blOff.GetDataOffDays(_env).GetMaster();
-            return ds;
+            return (DataSet)_blOff.GetDataOffDays(_env).GetMaster();
         }
 
 

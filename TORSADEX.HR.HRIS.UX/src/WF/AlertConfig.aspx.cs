@@ -924,8 +924,7 @@ namespace TORSADEX.HR.HRIS.UX.WF
         private DataSet GetEmployeeByGroupId(string _groupId)
         {
             IBLEmployeeGroup _bl = SetupBLFactory.GetEmployeeGroup();
-            DataSet _set = (DataSet)_bl.GetEmpByIDDetail(_groupId).GetMaster();
-            return _set;
+            return (DataSet)_bl.GetEmpByIDDetail(_groupId).GetMaster();
         }
 
         #endregion

@@ -285,8 +285,7 @@ namespace TORSADEX.HR.HRIS.UX.csp
             string id = schema.Emp_Code;
             envlop.ID = id;
             IEnvelope getuser = bl.GetByID(envlop);
-            string email = getuser.Message.ToString();
-            return email;
+            return getuser.Message.ToString();
 
         }
 

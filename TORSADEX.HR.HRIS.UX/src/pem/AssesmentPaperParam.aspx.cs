@@ -72,8 +72,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
             IEnvelope envelope = new Envelope();
             envelope.SetMaster(Request.QueryString["SectionId"]);
                 
-            DataSet ds = (DataSet)objDoc.GetPaperParamBySection(envelope).GetMaster();
-            return ds;
+            return (DataSet)objDoc.GetPaperParamBySection(envelope).GetMaster();
         }
         #endregion
         #endregion

@@ -633,8 +633,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
             IBLObjectives ObjectBL = PerformanceBLFactory.GetObjectives();
             IEnvelope Env = new Envelope();
             Env.SetMaster(ObjectiveDtId);
-            DataSet dsobjDtls = (DataSet)ObjectBL.GetAverageRatingByObjtDetailID(Env).GetMaster();
-            return dsobjDtls;
+            return (DataSet)ObjectBL.GetAverageRatingByObjtDetailID(Env).GetMaster();
         }
         #endregion
         #region "--GetTotalPointsObjDtl--"
@@ -643,8 +642,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
             IBLObjectives ObjectBL = PerformanceBLFactory.GetObjectives();
             IEnvelope Env = new Envelope();
             Env.SetMaster(ObjtiveId);
-            DataSet dsobjDtls = (DataSet)ObjectBL.GetTotalPointsByObjtiveID(Env).GetMaster();
-            return dsobjDtls;
+            return (DataSet)ObjectBL.GetTotalPointsByObjtiveID(Env).GetMaster();
         }
         #endregion
         #region "--UpdateObjectiveRating--"

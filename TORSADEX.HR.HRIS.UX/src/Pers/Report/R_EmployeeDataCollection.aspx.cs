@@ -116,8 +116,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers.Report {
             DataSet dsCompany = (DataSet)blCompany.GetCompanyNamebyCompanyId(compID).GetMaster();
             // This throws if the company id returns no row, and the cast throws if CPY_NAME is
             // DBNull.
-            string strCompanyName=(string)dsCompany.Tables[0].Rows[0]["CPY_NAME"];
-            return strCompanyName;
+            return (string)dsCompany.Tables[0].Rows[0]["CPY_NAME"];
         }
 
     }
