@@ -212,7 +212,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 strWhere = strWhere + " PLAC.PL_PERIOD = (Select MAX (Maxperiod.pl_period) From SETUP_EMPLOYEEPLACEMENT Maxperiod Where Maxperiod.EMP_ID	=	PLAC.EMP_ID) AND (Emp.EMP_DATELEAVE IS NULL OR Emp.EMP_DATELEAVE='' OR Emp.EMP_DATELEAVE = " + GlobalVariableClass.DefaultNullDate + ")";
 
-                IBLEmployee _blEmployee = (IBLEmployee)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
+                IBLEmployee _blEmployee = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
                 DataSet _ds = (DataSet)_blEmployee.GetEmployeeByCriForRecommendation(strWhere).GetMaster();
 
                 lstEmployee.DataSource = _ds.Tables[0];
@@ -392,7 +392,7 @@ namespace TORSADEX.HR.HRIS.UX
                     string empid = item.OwnerTableView.DataKeyValues[item.ItemIndex]["EMP_ID"].ToString();
                     string tccid = item.OwnerTableView.DataKeyValues[item.ItemIndex]["TCC_ID"].ToString();
 
-                    IBLRecommendation _blRecom = (IBLRecommendation)TORSADEX.HR.HRIS.TND.BUSINESSLOGIC.TndBLFactory.GetRecommendation();
+                    IBLRecommendation _blRecom = TORSADEX.HR.HRIS.TND.BUSINESSLOGIC.TndBLFactory.GetRecommendation();
                     int result = _blRecom.RemoveNewAddedRecommendation(Convert.ToInt32(rcomid), tccid, empid);
 
                     if (result == 1)
@@ -940,7 +940,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         void GetAllEmployeeCodes()
         {
-            IBLEmployee _blEmployee = (IBLEmployee)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
+            IBLEmployee _blEmployee = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
             DataSet _dsEmployee = (DataSet)_blEmployee.GetCodesOfAllEmp().GetMaster();
 
             ddlEmpCodes.DataSource = _dsEmployee.Tables[0];
@@ -954,7 +954,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         void GetCalenderCourses()
         {
-            IBLRecommendation _blRcom = (IBLRecommendation)TORSADEX.HR.HRIS.TND.BUSINESSLOGIC.TndBLFactory.GetRecommendation();
+            IBLRecommendation _blRcom = TORSADEX.HR.HRIS.TND.BUSINESSLOGIC.TndBLFactory.GetRecommendation();
             Envelope _env = new Envelope();
 
             DataSet _dsCal = (DataSet)_blRcom.GetAllCoursesHaveCalender().GetMaster();
@@ -1030,7 +1030,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// </summary>
         void GetAllEmployee()
         {
-            IBLEmployee _blEmp = (IBLEmployee)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
+            IBLEmployee _blEmp = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
             Envelope _env = new Envelope();
 
             DataSet _ds = (DataSet)_blEmp.GetAll(RecordStatus.All).GetMaster();
@@ -1076,7 +1076,7 @@ namespace TORSADEX.HR.HRIS.UX
         ///</summary>
         void PopulateFunctionalTeamMember()
         {
-            IBLEmployee _blEmp = (IBLEmployee)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
+            IBLEmployee _blEmp = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
             Envelope _env = new Envelope();
             _env.SetMaster(CommonMethods.UserContext.EmployeeID);
             DataSet _dsEmployeeList = (DataSet)_blEmp.GetSelectFunctionalToTeam(_env).GetMaster();
@@ -1104,7 +1104,7 @@ namespace TORSADEX.HR.HRIS.UX
         ///</summary>
         void PopulateAdministrativeTeamMember()
         {
-            IBLEmployee _blEmp = (IBLEmployee)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
+            IBLEmployee _blEmp = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
             Envelope _env = new Envelope();
             _env.SetMaster(CommonMethods.UserContext.EmployeeID);
             DataSet _dsEmployeeList = (DataSet)_blEmp.GetSelectAdminstrativeToTeam(_env).GetMaster();
@@ -1135,7 +1135,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             rdpRequestDate.SelectedDate = DateTime.Now;
 
-            IBLEmployee _blEmp = (IBLEmployee)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
+            IBLEmployee _blEmp = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
             // get the department and designation of the current login employee
             DataSet _ds = (DataSet)_blEmp.GetDptAndDsgByLoginId(CommonMethods.UserContext.EmployeeID).GetMaster();
             if (_ds.Tables[0].Rows.Count > 0)
@@ -1163,7 +1163,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// <returns>datatset</returns>
         DataSet AddRowInTable(DataSet _ds)
         {
-            IBLEmployee _blEmp = (IBLEmployee)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
+            IBLEmployee _blEmp = TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployee();
             // get team boss
             DataSet _dsBoss = (DataSet)_blEmp.GetTeamBoss(CommonMethods.UserContext.EmployeeID).GetMaster(); // get team boss record
             
@@ -1184,7 +1184,7 @@ namespace TORSADEX.HR.HRIS.UX
         void Save()
         {
             int _intStatus = 0;
-            IBLRecommendation _blRecom = (IBLRecommendation)TORSADEX.HR.HRIS.TND.BUSINESSLOGIC.TndBLFactory.GetRecommendation();
+            IBLRecommendation _blRecom = TORSADEX.HR.HRIS.TND.BUSINESSLOGIC.TndBLFactory.GetRecommendation();
             Envelope _env = new Envelope();
             List<Object> _lst = new List<object>();
 
@@ -1281,7 +1281,7 @@ namespace TORSADEX.HR.HRIS.UX
         void Edit()
         {
             int _intStatus = 0;
-            IBLRecommendation _blRecom = (IBLRecommendation)TORSADEX.HR.HRIS.TND.BUSINESSLOGIC.TndBLFactory.GetRecommendation();
+            IBLRecommendation _blRecom = TORSADEX.HR.HRIS.TND.BUSINESSLOGIC.TndBLFactory.GetRecommendation();
             Envelope _env = new Envelope();
             List<Object> _lst = new List<object>();
 
@@ -1375,7 +1375,7 @@ namespace TORSADEX.HR.HRIS.UX
         void SubmitRecommendation()
         {
             int _intStatus = 0;
-            IBLRecommendation _blRecom = (IBLRecommendation)TORSADEX.HR.HRIS.TND.BUSINESSLOGIC.TndBLFactory.GetRecommendation();
+            IBLRecommendation _blRecom = TORSADEX.HR.HRIS.TND.BUSINESSLOGIC.TndBLFactory.GetRecommendation();
             Envelope _env = new Envelope();
             List<Object> _lst = new List<object>();
 
@@ -1487,7 +1487,7 @@ namespace TORSADEX.HR.HRIS.UX
                             _recomDetailSche.EmployeeID = _itemsEmp[i].Value;
                             _recomDetailSche.CalendarID = _itemsCrs[j].Value;
 
-                            IBLRecommendation _blRecom = (IBLRecommendation)TORSADEX.HR.HRIS.TND.BUSINESSLOGIC.TndBLFactory.GetRecommendation();
+                            IBLRecommendation _blRecom = TORSADEX.HR.HRIS.TND.BUSINESSLOGIC.TndBLFactory.GetRecommendation();
 
                             DataSet _ds = (DataSet)_blRecom.GetPreviousRecommendedEmp(_itemsEmp[i].Value, _itemsCrs[j].Value, _rcomId).GetMaster();
                             foreach (DataRow dr in _ds.Tables[0].Rows)
@@ -1607,7 +1607,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// <param name="_rcomId">recommendation id</param>
         void BindPreviousRecommendation(string _rcomId)
         {
-            IBLRecommendation _blRcom = (IBLRecommendation)TORSADEX.HR.HRIS.TND.BUSINESSLOGIC.TndBLFactory.GetRecommendation();
+            IBLRecommendation _blRcom = TORSADEX.HR.HRIS.TND.BUSINESSLOGIC.TndBLFactory.GetRecommendation();
             Envelope _env = new Envelope();
             _env.SetMaster(_rcomId);
 
@@ -1642,7 +1642,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// <param name="_rcomId">recommendation id</param>
         void GetEmployeeByRcomId(string _rcomId)
         {
-            IBLRecommendation _blRcom = (IBLRecommendation)TORSADEX.HR.HRIS.TND.BUSINESSLOGIC.TndBLFactory.GetRecommendation();
+            IBLRecommendation _blRcom = TORSADEX.HR.HRIS.TND.BUSINESSLOGIC.TndBLFactory.GetRecommendation();
             DataSet _ds = (DataSet)_blRcom.GetEmployeeDetailByRcomId(_rcomId).GetMaster();
 
             lstSelectedEmp.DataSource = _ds.Tables[0];
@@ -1657,7 +1657,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// <param name="_rcomId">recommendation id</param>
         void GetCalenderCoursesByRcomId(string _rcomId)
         {
-            IBLRecommendation _blRcom = (IBLRecommendation)TORSADEX.HR.HRIS.TND.BUSINESSLOGIC.TndBLFactory.GetRecommendation();
+            IBLRecommendation _blRcom = TORSADEX.HR.HRIS.TND.BUSINESSLOGIC.TndBLFactory.GetRecommendation();
 
             DataSet _ds = (DataSet)_blRcom.GetCalenderDetailByRcomId(_rcomId).GetMaster();
             lstSelectedCourses.DataSource = _ds.Tables[0];
