@@ -1571,7 +1571,7 @@ namespace TORSADEX.HR.HRIS.UX
             DataRow[] drArray;
             DataTable _srcTable = _dsPreRecomEmpAfterDelete.Tables[0].Rows.Count > 0 ? _dsPreRecomEmpAfterDelete.Tables[0].Copy() : _dsPreRecomEmp.Tables[0];
             _dsPreRecomEmpAfterDelete.Tables[0].Rows.Clear();
-            DataRow[] ds = (_srcTable.Select("NOT(RCOM_ID =" + _rcomId + " AND EMP_ID ='" + _empid + "' AND TCC_ID ='" + _tccid + "')").Length > 0 ? _srcTable.Select("NOT(RCOM_ID = " + _rcomId + " AND EMP_ID = '" + _empid + "' AND TCC_ID = '" + _tccid + "')") : null);
+            DataRow[] ds = _srcTable.Select("NOT(RCOM_ID =" + _rcomId + " AND EMP_ID ='" + _empid + "' AND TCC_ID ='" + _tccid + "')").Length > 0 ? _srcTable.Select("NOT(RCOM_ID = " + _rcomId + " AND EMP_ID = '" + _empid + "' AND TCC_ID = '" + _tccid + "')") : null;
 
             if (ds != null)
             {
