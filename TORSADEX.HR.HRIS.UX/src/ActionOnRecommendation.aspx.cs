@@ -67,6 +67,20 @@ namespace TORSADEX.HR.HRIS.UX
                 IBLRecommendation _objRecom = TndBLFactory.GetRecommendation();
                 IEnvelope _envelope = new Envelope();
                 RecommendationSchema _objrcomschema = new RecommendationSchema();
+                // The stage and workflow are read from the recommendation's record, not taken from the posted hidden
+                // fields, and the action area is worked out again for them as on the first load: a user it stays hidden
+                // for (neither the submitter nor an actor of the current stage, or the recommendation's last action was
+                // Recommend or Cancel) may not act.
+                IEnvelope _envelopeRcom = new Envelope();
+                _envelopeRcom.SetMaster(hRcom_id.Value);
+                DataRow _rcomRow = ((DataSet)_objRecom.GetByID(_envelopeRcom).GetMaster()).Tables[0].Rows[0];
+                hCurrentStage.Value = _rcomRow["RCOM_CURRENT_STAGE"].ToString();
+                hWFId.Value = _rcomRow["WF_ID"].ToString();
+                tbAction.Style["display"] = "none";
+                CheckIfLoginUserRequestSubmitterWithOutWorkFlow();
+                CheckWorkFlow();
+                if (tbAction.Style["display"] == "none" || _rcomRow["RCOM_LAST_ACTION"].ToString() == "Recommend" || _rcomRow["RCOM_LAST_ACTION"].ToString() == "Cancel")
+                    throw new Exception("You are not authorize to act on this recommendation");
               
                 if (ddlAction.SelectedIndex > 0)
                 {
@@ -187,6 +201,12 @@ namespace TORSADEX.HR.HRIS.UX
                 int iNoRows = 0;
                 IBLRecommendation _objRecom = TndBLFactory.GetRecommendation();
                 IEnvelope _envelope = new Envelope();
+                // Only the submitter of the posted recommendation may cancel it: its Cancel button is worked out again
+                // from the recommendation's record as on the first load.
+                btnCancel.Visible = false;
+                CheckIfLoginUserRequestSubmitterWithOutWorkFlow();
+                if (!btnCancel.Visible)
+                    throw new Exception("You are not authorize to cancel this recommendation");
         
                 RecommendationHistorySchema _objrcomhistoryschema = new RecommendationHistorySchema();
                 _objrcomhistoryschema.RecommendationID = Convert.ToInt32(hRcom_id.Value);

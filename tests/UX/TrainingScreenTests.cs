@@ -89,6 +89,39 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // A recommendation submitted by someone else, at its first stage, open in two windows of its stage's approver: the second window's submit,
+        // after the first moved it to the second stage (another approver's), is refused and leaves it there (it was
+        // written again from the stage the window had kept).
+        [Fact]
+        public void ActionOnRecommendation_SecondWindowAfterStageMovedOnRefused()
+        {
+            string k = NewKey();
+            int rcom = 61000000 + new Random().Next(999999);
+            Site.Exec("INSERT INTO SETUP_WF (WF_ID, WF_TITLE, WF_NOOFSTAGES, WF_STATUS, WF_EMAILINTIMATION, CPY_ID) VALUES ('" + k + "', 'Flow " + k + "', 2, 'A', 0, 1)");
+            Site.Exec("INSERT INTO SETUP_WF_STAGES (WSG_ID, WF_ID, WSG_SEQUENCENO, WSG_TITLE, WSG_ACTORS, CPY_ID) VALUES ('" + k + "', '" + k + "', 1, 'HR', 1, 1), ('" + k + "2', '" + k + "', 2, 'Head', 1, 1)");
+            Site.Exec("INSERT INTO SETUP_WF_STAGEACTIONS (WSG_ID, WAC_ID, CPY_ID) SELECT '" + k + "', WAC_ID, 1 FROM SYS_SETUP_WF_ACTIONS WHERE WAC_TITLE = 'Approve'");
+            Site.Exec("INSERT INTO SETUP_WF_STAGEACTIONSEMP (WSG_ID, EMP_ID, CPY_ID) VALUES ('" + k + "', 'UXT1', 1)");
+            Site.Exec("INSERT INTO TND_RECOMMENDATION (RCOM_ID, RCOM_DESCRIPTION, RCOM_PRIORITY, RCOM_REQUEST_DATE, RCOM_CURRENT_STAGE, RCOM_LAST_ACTION, RCOM_CLOSE, RCOM_CANCEL, WF_ID, CPY_ID) VALUES (" + rcom + ", 'Reco " + k + "', 'High', '2026-12-01', 1, 'Submit', 0, 0, '" + k + "', 1)");
+            Site.Exec("INSERT INTO TND_RECOMMENDATION_HISTORY (RCOM_ID, SEQ_NO, RCOM_ACTION_BY, RCOM_ACTION_DATE, RCOM_COMMENTS, RCOM_ACTION, CPY_ID) VALUES (" + rcom + ", 1, 'someone', NOW(), 'Please', 'Submit', 1)");
+            try
+            {
+                string page = "tnd/ActionOnRecommendation.aspx?M=1&S=1&RcomId=" + rcom + "&WFId=" + k + "&CruStage=1&Canceltag=0&Action=Submit&ActionBy=someone";
+                Site first = Open(page), second = Open(page);
+                first.PostBack("", "btnSubmitRequest", "Submit", "ddlAction", Option(first, "ddlAction", "Approve"), "txtComment", "Go");
+                Assert.Equal("Record Saved Successfully", first.Text("lblMessage"));
+                second.PostBack("", "btnSubmitRequest", "Submit", "ddlAction", Option(second, "ddlAction", "Approve"), "txtComment", "Go");
+                Assert.Equal("You are not authorize to act on this recommendation", second.Text("lblMessage"));
+                Assert.Equal(2, Convert.ToInt32(Scalar("SELECT RCOM_CURRENT_STAGE FROM TND_RECOMMENDATION WHERE RCOM_ID = " + rcom)));
+                Assert.Equal(2L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM TND_RECOMMENDATION_HISTORY WHERE RCOM_ID = " + rcom)));
+            }
+            finally
+            {
+                foreach (string t in new[] { "TND_RECOMMENDATION_HISTORY", "TND_RECOMMENDATION" }) Site.Exec("DELETE FROM " + t + " WHERE RCOM_ID = " + rcom);
+                foreach (string t in new[] { "SETUP_WF_STAGEACTIONSEMP", "SETUP_WF_STAGEACTIONS", "SETUP_WF_STAGES" }) Site.Exec("DELETE FROM " + t + " WHERE WSG_ID IN ('" + k + "', '" + k + "2')");
+                Site.Exec("DELETE FROM SETUP_WF WHERE WF_ID = '" + k + "'");
+            }
+        }
+
         // Enrolment counts the seats the calendar has registered already: with one of its one seat taken, a recommended
         // employee is refused (he was enrolled, two on a one-seat calendar).
         [Fact]
