@@ -232,10 +232,9 @@ namespace TORSADEX.HR.HRIS.UX
         {
             try
             {
-                // The session token is passed back to the listing page together with the M and S
-                // menu values from the query string.
-                String TK = ((Dictionary<string, string>)HttpContext.Current.Session["User"])["Token"];
-                Response.Redirect("AttendanceShifListing.aspx?ClickTag=1&M=" + Request.QueryString["M"] + "&S=" + Request.QueryString["S"] + "&sys=" + TK);
+                // The M and S menu values from the query string are passed back to the listing page,
+                // which takes the token from the session.
+                Response.Redirect("AttendanceShifListing.aspx?ClickTag=1&M=" + HttpUtility.UrlEncode(Request.QueryString["M"]) + "&S=" + HttpUtility.UrlEncode(Request.QueryString["S"]));
             }
             catch (Exception ex)
             {

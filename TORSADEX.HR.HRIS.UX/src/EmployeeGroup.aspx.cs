@@ -118,10 +118,9 @@ public partial class EmployeeGroup : BaseClass
     {
         try
         {
-            String _token = ((Dictionary<string, string>)System.Web.HttpContext.Current.Session["User"])["Token"];
-            // The M and S menu parameters and the session token are carried back so the listing
-            // page keeps the same menu state.
-            Response.Redirect("EmployeeGroupListing.aspx?ClickTag=1&M=" + Request.QueryString["M"] + "&S=" + Request.QueryString["S"] + "&sys=" + _token);
+            // The M and S menu parameters are carried back so the listing page keeps the same menu
+            // state; the listing takes the token from the session.
+            Response.Redirect("EmployeeGroupListing.aspx?ClickTag=1&M=" + HttpUtility.UrlEncode(Request.QueryString["M"]) + "&S=" + HttpUtility.UrlEncode(Request.QueryString["S"]));
         }
         catch (Exception ex)
         {

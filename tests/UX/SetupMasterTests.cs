@@ -166,6 +166,16 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // Employee groups: Back opens the group listing (ClickTag=1) with the menu values, and no session token in its address.
+        [Fact]
+        public void EmployeeGroup_Back_OpensListingWithoutTheToken()
+        {
+            Site site = Open("Pers/EmployeeGroup.aspx?EMPGID=0&M=5&S=1");
+            site.PostBack(P + "btnBack");
+            Assert.Equal("/Pers/EmployeeGroupListing.aspx?ClickTag=1&M=5&S=1", site.Url.PathAndQuery);
+            Assert.DoesNotContain("Server Error", site.Html);
+        }
+
         // An Alert group's members stay in the employee list after it is added, for the next group (other types take them out).
         [Fact]
         public void EmployeeGroup_AlertGroupAdded_MembersStayListed()

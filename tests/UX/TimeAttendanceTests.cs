@@ -54,6 +54,18 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Equal("First search", Box(site, "txt_Description"));
         }
 
+        /// <summary>Back on the shift screen opens the shift listing (ClickTag=1) with the menu values, and no session token in its address.</summary>
+        [Fact]
+        public void ShiftBackOpensTheListingWithoutTheToken()
+        {
+            string token;
+            Site site = SignedIn(out token);
+            Opened(site, "Atten/AttendanceShift.aspx?M=8&S=0", token);
+            site.PostBack(P + "btnBack");
+            Assert.Equal("/Atten/AttendanceShifListing.aspx?ClickTag=1&M=8&S=0", site.Url.PathAndQuery);
+            Assert.DoesNotContain("Server Error", site.Html);
+        }
+
         [Theory]
         [InlineData("", "2", "Please Enter Description")]
         [InlineData("x", "1", "OFF Days must match the selected days")]
