@@ -584,6 +584,23 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             finally { Unschedule(key, id); }
         }
 
+        // Evaluate opens the evaluation with no session token in its address.
+        [Fact]
+        public void Evaluation_FromSchedule_AddressHoldsNoToken()
+        {
+            string key = NewKey();
+            int id = new Random().Next(20000, 32000) * 2;
+            Schedule(key, id, "UXT1", DateTime.Now.Year);
+            try
+            {
+                Site site = Scheduled(id);
+                site.PostBack(P + Regex.Match(site.Html, @"RadGrid1\$ctl\d+\$ctl\d+(?=&#39;,&#39;&#39;\)"">Evaluate<)").Value);
+                Assert.EndsWith("/pem/Evaluation.aspx", site.Url.AbsolutePath);
+                Assert.DoesNotContain("sys=", site.Url.Query);
+            }
+            finally { Unschedule(key, id); }
+        }
+
         // The status of an evaluation past its scheduled date and not final is shown as words in red (the code writes a font tag
         // into the cell), not as the tag's text.
         [Fact]

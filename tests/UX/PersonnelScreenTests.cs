@@ -236,7 +236,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         }
 
         // Change reporting: an employee listed as reporting to a manager of a grade is ticked in the Update column (it had none)
-        // and Update hands him on to Scheduled Evaluations.
+        // and Update hands him on to Scheduled Evaluations, with no session token in its address.
         [Fact]
         public void ChangeReporting_EmployeeTickedForUpdate_OpensScheduledEvaluations()
         {
@@ -252,6 +252,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 string update = Regex.Match(html, ">" + k + "R<.*?name=\"([^\"]*chkStatusUpdate)\"", RegexOptions.Singleline).Groups[1].Value;
                 site.PostBack(P + "btnUpdate", update, "on");
                 Assert.True(site.Url.AbsolutePath.EndsWith("/pem/ScheduledEvaluations.aspx") && site.Url.Query.Contains("ClickTag=1"), site.Url + " " + Message(site));
+                Assert.DoesNotContain("sys=", site.Url.Query);
             }
             finally
             {

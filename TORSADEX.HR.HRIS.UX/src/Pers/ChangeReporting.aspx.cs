@@ -253,10 +253,9 @@ namespace TORSADEX.HR.HRIS.UX.Pers
                     // The id list goes through session, not the query string, so it does not
                     // depend on URL length.
                     Session["empId"] = Ids.ToString();
-                    // The session user's token is passed on as "sys", and the current M and S menu
-                    // values are kept for the next page.
-                    string sys = ((Dictionary<string, string>)System.Web.HttpContext.Current.Session["User"])["Token"];
-                    Response.Redirect("../pem/ScheduledEvaluations.aspx?ClickTag=1&M=" + Request.QueryString["M"] + "&S=" + Request.QueryString["S"] + "&sys=" + sys);
+                    // The current M and S menu values are kept for the next page, which takes the
+                    // token from the session.
+                    Response.Redirect("../pem/ScheduledEvaluations.aspx?ClickTag=1&M=" + System.Web.HttpUtility.UrlEncode(Request.QueryString["M"]) + "&S=" + System.Web.HttpUtility.UrlEncode(Request.QueryString["S"]));
                 }
 
             }

@@ -892,12 +892,11 @@ namespace TORSADEX.HR.HRIS.UX.pem
         {
             if (e.CommandName == "Evaluate")
             {
-                string sys = ((Dictionary<string, string>)System.Web.HttpContext.Current.Session["User"])["Token"];
                 if (IsPerfomormanceAdminGroup)
                 {
                     if (CommonMethods.UserContext.UserID != ((GridEditableItem)RadGrid1.Items[e.Item.ItemIndex])["Assessor_UserId"].Text)
                     {
-                        Session["CandidateParameter"] = "MU=PM&M=" + Request.QueryString["M"] + "&S=" + Request.QueryString["S"] +
+                        Session["CandidateParameter"] = "MU=PM&M=" + HttpUtility.UrlEncode(Request.QueryString["M"]) + "&S=" + HttpUtility.UrlEncode(Request.QueryString["S"]) +
                                                             "&c=" + ((GridEditableItem)RadGrid1.Items[e.Item.ItemIndex])["AsmSch_CandidateId"].Text +
                                                             "&p=" + ((GridEditableItem)RadGrid1.Items[e.Item.ItemIndex])["PLN_ID"].Text +
                                                             "&STGID=" + ((GridEditableItem)RadGrid1.Items[e.Item.ItemIndex])["PLNSTG_ID"].Text +
@@ -905,7 +904,6 @@ namespace TORSADEX.HR.HRIS.UX.pem
                                                             "&JobTitle=" + ((GridEditableItem)RadGrid1.Items[e.Item.ItemIndex])["JD_TITLE"].Text +
                                                             "&PeriodId=" + ((GridEditableItem)RadGrid1.Items[e.Item.ItemIndex])["PERIOD_ID"].Text +
                                                             "&FormType=" + ((GridEditableItem)RadGrid1.Items[e.Item.ItemIndex])["PLN_EFFCTVEMONTHFR"].Text +
-                                                            "&sys=" + sys +
                                                       "&Dep_Code=" + ddlDepartment.SelectedValue.ToString() +
                                                                  "&Loc_Code=" + ddlLocation.SelectedValue.ToString() +
                                                                 "&Year_Code=" + ddl_Year.SelectedValue.ToString() +
@@ -923,11 +921,11 @@ namespace TORSADEX.HR.HRIS.UX.pem
                         String csname1 = "OpenWindow";
 
                         string assessorBoxUrl =
-                            "../pem/AssessorManagementBox.aspx?MU=PM&M=" + Request.QueryString["M"] + "&S="
-                            + Request.QueryString["S"] + "&c=" + ((GridEditableItem)RadGrid1.Items[e.Item.ItemIndex])["AsmSch_CandidateId"].Text + "&p="
+                            "../pem/AssessorManagementBox.aspx?MU=PM&M=" + HttpUtility.UrlEncode(Request.QueryString["M"]) + "&S="
+                            + HttpUtility.UrlEncode(Request.QueryString["S"]) + "&c=" + ((GridEditableItem)RadGrid1.Items[e.Item.ItemIndex])["AsmSch_CandidateId"].Text + "&p="
                             + ((GridEditableItem)RadGrid1.Items[e.Item.ItemIndex])["PLN_ID"].Text + "&STGID=" + ((GridEditableItem)RadGrid1.Items[e.Item.ItemIndex])["PLNSTG_ID"].Text
                             + "&Year=" + ((GridEditableItem)RadGrid1.Items[e.Item.ItemIndex])["ASMSCH_YEAR"].Text + "&JobTitle=" + ((GridEditableItem)RadGrid1.Items[e.Item.ItemIndex])["JD_TITLE"].Text + "&PeriodId=" + ((GridEditableItem)RadGrid1.Items[e.Item.ItemIndex])["PERIOD_ID"].Text
-                            + "&FormType=" + ((GridEditableItem)RadGrid1.Items[e.Item.ItemIndex])["PLN_EFFCTVEMONTHFR"].Text + "&sys=" + sys + "&Dep_Code=" + ddlDepartment.SelectedValue.ToString()
+                            + "&FormType=" + ((GridEditableItem)RadGrid1.Items[e.Item.ItemIndex])["PLN_EFFCTVEMONTHFR"].Text + "&Dep_Code=" + ddlDepartment.SelectedValue.ToString()
                              + "&Loc_Code=" + ddlLocation.SelectedValue.ToString() + "&Year_Code=" + ddl_Year.SelectedValue.ToString()
                              + "&Sec_Code=" + ddlSection.SelectedValue.ToString()
                              + "&AssForm_Code=" + ddlAssessmentForm.SelectedValue.ToString()
@@ -942,7 +940,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                     }
                     else
                     {
-                        Response.Redirect("Evaluation.aspx?MU=PM&M=" + Request.QueryString["M"] + "&S=" + Request.QueryString["S"] +
+                        Response.Redirect("Evaluation.aspx?MU=PM&M=" + HttpUtility.UrlEncode(Request.QueryString["M"]) + "&S=" + HttpUtility.UrlEncode(Request.QueryString["S"]) +
                                                             "&c=" + ((GridEditableItem)RadGrid1.Items[e.Item.ItemIndex])["AsmSch_CandidateId"].Text +
                                                             "&p=" + ((GridEditableItem)RadGrid1.Items[e.Item.ItemIndex])["PLN_ID"].Text +
                                                             "&STGID=" + ((GridEditableItem)RadGrid1.Items[e.Item.ItemIndex])["PLNSTG_ID"].Text +
@@ -950,7 +948,6 @@ namespace TORSADEX.HR.HRIS.UX.pem
                                                             "&JobTitle=" + ((GridEditableItem)RadGrid1.Items[e.Item.ItemIndex])["JD_TITLE"].Text +
                                                             "&PeriodId=" + ((GridEditableItem)RadGrid1.Items[e.Item.ItemIndex])["PERIOD_ID"].Text +
                                                             "&FormType=" + ((GridEditableItem)RadGrid1.Items[e.Item.ItemIndex])["PLN_EFFCTVEMONTHFR"].Text +
-                                                            "&sys=" + sys +
                                                       "&Dep_Code=" + ddlDepartment.SelectedValue.ToString() +
                                                                  "&Loc_Code=" + ddlLocation.SelectedValue.ToString() +
                                                                 "&Year_Code=" + ddl_Year.SelectedValue.ToString() +
@@ -963,7 +960,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 }
                 else
                 {
-                    Response.Redirect("Evaluation.aspx?MU=PM&M=" + Request.QueryString["M"] + "&S=" + Request.QueryString["S"] +
+                    Response.Redirect("Evaluation.aspx?MU=PM&M=" + HttpUtility.UrlEncode(Request.QueryString["M"]) + "&S=" + HttpUtility.UrlEncode(Request.QueryString["S"]) +
                                                         "&c=" + ((GridEditableItem)RadGrid1.Items[e.Item.ItemIndex])["AsmSch_CandidateId"].Text +
                                                         "&p=" + ((GridEditableItem)RadGrid1.Items[e.Item.ItemIndex])["PLN_ID"].Text +
                                                              "&STGID=" + ((GridEditableItem)RadGrid1.Items[e.Item.ItemIndex])["PLNSTG_ID"].Text +
@@ -972,7 +969,6 @@ namespace TORSADEX.HR.HRIS.UX.pem
                                                              "&PeriodId=" + ((GridEditableItem)RadGrid1.Items[e.Item.ItemIndex])["PERIOD_ID"].Text +
                                                              "&PlanId=" + ((GridEditableItem)RadGrid1.Items[e.Item.ItemIndex])["PLN_ID"].Text +
                                                             "&FormType=" + ((GridEditableItem)RadGrid1.Items[e.Item.ItemIndex])["PLN_EFFCTVEMONTHFR"].Text +
-                                                            "&sys=" + sys +
                                                       "&Dep_Code=" + ddlDepartment.SelectedValue.ToString() +
                                                                  "&Loc_Code=" + ddlLocation.SelectedValue.ToString() +
                                                                 "&Year_Code=" + ddl_Year.SelectedValue.ToString() +
