@@ -25,7 +25,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
         {
             var code = HttpUtility.UrlEncode(this.Encrypt(txt_code.Text.Trim()));
             var token = ((Dictionary<string, string>)HttpContext.Current.Session["User"])["Token"];
-            Response.Redirect(string.Format("EmailConfigSetup.aspx?code=" + code + "&M=" + Request.QueryString["M"] + "&S=" + Request.QueryString["S"] + "&sys=" + token + ""));
+            Response.Redirect(string.Format("EmailConfigSetup.aspx?code=" + code + "&M=" + HttpUtility.UrlEncode(Request.QueryString["M"]) + "&S=" + HttpUtility.UrlEncode(Request.QueryString["S"]) + "&sys=" + token + ""));
         }
 
         private string Encrypt(string clearText)
