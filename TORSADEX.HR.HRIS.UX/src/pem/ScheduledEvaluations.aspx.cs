@@ -91,34 +91,34 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 try
                 {
 
+                    if ((Session["CandidateParameter"] != null ? Convert.ToString(Session["CandidateParameter"].ToString().Split('&')[10].Split('=')[1]) : "") != "")
+                    {
+                        ddlDepartment.SelectedValue = Session["CandidateParameter"] != null ? Session["CandidateParameter"].ToString().Split('&')[10].Split('=')[1] : "";
+
+                    }
+                    if ((Session["CandidateParameter"] != null ? Convert.ToString(Session["CandidateParameter"].ToString().Split('&')[11].Split('=')[1]) : "") != "")
+                    {
+                        ddlLocation.SelectedValue = Session["CandidateParameter"] != null ? Session["CandidateParameter"].ToString().Split('&')[11].Split('=')[1] : "";
+
+                    }
                     if ((Session["CandidateParameter"] != null ? Convert.ToString(Session["CandidateParameter"].ToString().Split('&')[12].Split('=')[1]) : "") != "")
                     {
-                        ddlDepartment.SelectedValue = Session["CandidateParameter"] != null ? Session["CandidateParameter"].ToString().Split('&')[12].Split('=')[1] : "";
+                        ddl_Year.SelectedValue = Session["CandidateParameter"] != null ? Session["CandidateParameter"].ToString().Split('&')[12].Split('=')[1] : "";
 
                     }
                     if ((Session["CandidateParameter"] != null ? Convert.ToString(Session["CandidateParameter"].ToString().Split('&')[13].Split('=')[1]) : "") != "")
                     {
-                        ddlLocation.SelectedValue = Session["CandidateParameter"] != null ? Session["CandidateParameter"].ToString().Split('&')[13].Split('=')[1] : "";
+                        ddlSection.SelectedValue = Session["CandidateParameter"] != null ? Session["CandidateParameter"].ToString().Split('&')[13].Split('=')[1] : "";
 
                     }
                     if ((Session["CandidateParameter"] != null ? Convert.ToString(Session["CandidateParameter"].ToString().Split('&')[14].Split('=')[1]) : "") != "")
                     {
-                        ddl_Year.SelectedValue = Session["CandidateParameter"] != null ? Session["CandidateParameter"].ToString().Split('&')[14].Split('=')[1] : "";
+                        ddlAssessmentForm.SelectedValue = Session["CandidateParameter"] != null ? Session["CandidateParameter"].ToString().Split('&')[14].Split('=')[1] : "";
 
                     }
                     if ((Session["CandidateParameter"] != null ? Convert.ToString(Session["CandidateParameter"].ToString().Split('&')[15].Split('=')[1]) : "") != "")
                     {
-                        ddlSection.SelectedValue = Session["CandidateParameter"] != null ? Session["CandidateParameter"].ToString().Split('&')[15].Split('=')[1] : "";
-
-                    }
-                    if ((Session["CandidateParameter"] != null ? Convert.ToString(Session["CandidateParameter"].ToString().Split('&')[16].Split('=')[1]) : "") != "")
-                    {
-                        ddlAssessmentForm.SelectedValue = Session["CandidateParameter"] != null ? Session["CandidateParameter"].ToString().Split('&')[16].Split('=')[1] : "";
-
-                    }
-                    if ((Session["CandidateParameter"] != null ? Convert.ToString(Session["CandidateParameter"].ToString().Split('&')[17].Split('=')[1]) : "") != "")
-                    {
-                        if ((Session["CandidateParameter"] != null ? Session["CandidateParameter"].ToString().Split('&')[17].Split('=')[1] : "") == "True")
+                        if ((Session["CandidateParameter"] != null ? Session["CandidateParameter"].ToString().Split('&')[15].Split('=')[1] : "") == "True")
                         {
                             rbMyAssessment.Checked = true;
                         }
@@ -129,9 +129,9 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
                     }
 
-                    if ((Session["CandidateParameter"] != null ? Convert.ToString(Session["CandidateParameter"].ToString().Split('&')[18].Split('=')[1]) : "") != "")
+                    if ((Session["CandidateParameter"] != null ? Convert.ToString(Session["CandidateParameter"].ToString().Split('&')[16].Split('=')[1]) : "") != "")
                     {
-                        if ((Session["CandidateParameter"] != null ? Session["CandidateParameter"].ToString().Split('&')[18].Split('=')[1] : "") == "True")
+                        if ((Session["CandidateParameter"] != null ? Session["CandidateParameter"].ToString().Split('&')[16].Split('=')[1] : "") == "True")
                         {
                             rbAllAssessment.Checked = true;
                         }
@@ -142,9 +142,9 @@ namespace TORSADEX.HR.HRIS.UX.pem
 
                     }
 
-                    if ((Session["CandidateParameter"] != null ? Convert.ToString(Session["CandidateParameter"].ToString().Split('&')[19].Split('=')[1]) : "") != "")
+                    if ((Session["CandidateParameter"] != null ? Convert.ToString(Session["CandidateParameter"].ToString().Split('&')[17].Split('=')[1]) : "") != "")
                     {
-                        if ((Session["CandidateParameter"] != null ? Session["CandidateParameter"].ToString().Split('&')[19].Split('=')[1] : "") == "True")
+                        if ((Session["CandidateParameter"] != null ? Session["CandidateParameter"].ToString().Split('&')[17].Split('=')[1] : "") == "True")
                         {
                             chkFinal.Checked = true;
                         }
