@@ -1,6 +1,7 @@
 using System;
 using System.Text;
 using System.Data;
+using System.Data.Common;
 using System.Configuration;
 using System.Collections.Generic;
 using Microsoft.Practices.EnterpriseLibrary.Data;
@@ -35,6 +36,7 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.DATA
                 #region SQL
 
                 string sqlCommand = string.Empty;
+                string[] substrings = null;
                  
                 //until Oracle Data Provider for .NET(ODP.NET) fix a data clipping bug for exceeding > 4000 bytes
                 //we gotta use the Micorosoft provider for the clob by dividing into multiple substrings, i.e.
@@ -47,7 +49,7 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.DATA
                     oSchema.Document = oSchema.Document.Replace("''", "");
                  
                     decimal decNoOfSubstrings = Math.Ceiling((decimal)oSchema.Document.Length / 22);
-                    string[] substrings = new string[50];
+                    substrings = new string[50];
                     int[] Length = new int[30]; int j = 0;
                     int k = Convert.ToInt32(decNoOfSubstrings) + (Convert.ToInt32(decNoOfSubstrings)/20); int i = 0;
                     while (i <= oSchema.Document.Length)
@@ -70,23 +72,23 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.DATA
                     sqlCommand = sqlCommand + "Tmplt_ExplanationLetter,Tmplt_GeneralCorrespondence)";
                     sqlCommand = sqlCommand + " VALUES ( ";
                     sqlCommand = sqlCommand + "'" + oSchema.ID + "',";
-                    sqlCommand = sqlCommand + "'" + oSchema.Code + "',";
-                    sqlCommand = sqlCommand + "'" + oSchema.Title + "',";
-                    sqlCommand = sqlCommand + (oSchema.CompanyID == null || oSchema.CompanyID == "" ? "NULL ," : "'" + oSchema.CompanyID + "',");
-                    sqlCommand = sqlCommand + (oSchema.DepartmentID == null || oSchema.DepartmentID == "" ? "NULL ," : "'" + oSchema.DepartmentID + "',");
-                    sqlCommand = sqlCommand + (oSchema.SectionID == null || oSchema.SectionID == "" ? "NULL ," : "'" + oSchema.SectionID + "',");
-                    sqlCommand = sqlCommand + (oSchema.LocationID == null || oSchema.LocationID == "" ? "NULL ," : "'" + oSchema.LocationID + "',");
+                    sqlCommand = sqlCommand + dbHRMS.BuildParameterName("Tmplt_Code") + ",";
+                    sqlCommand = sqlCommand + dbHRMS.BuildParameterName("Tmplt_Title") + ",";
+                    sqlCommand = sqlCommand + (oSchema.CompanyID == null || oSchema.CompanyID == "" ? "NULL ," : dbHRMS.BuildParameterName("CPY_ID") + ",");
+                    sqlCommand = sqlCommand + (oSchema.DepartmentID == null || oSchema.DepartmentID == "" ? "NULL ," : dbHRMS.BuildParameterName("DPT_ID") + ",");
+                    sqlCommand = sqlCommand + (oSchema.SectionID == null || oSchema.SectionID == "" ? "NULL ," : dbHRMS.BuildParameterName("SEC_ID") + ",");
+                    sqlCommand = sqlCommand + (oSchema.LocationID == null || oSchema.LocationID == "" ? "NULL ," : dbHRMS.BuildParameterName("LOC_ID") + ",");
                     sqlCommand = sqlCommand + "'" + oSchema.ReportGroupID + "',";
-                    sqlCommand = sqlCommand + "'" + oSchema.TemplateFileAddress + "',";
+                    sqlCommand = sqlCommand + dbHRMS.BuildParameterName("Tmplt_FileAddress") + ",";
                     sqlCommand = sqlCommand + "'" + oSchema.EntityID + "',";
                     sqlCommand = sqlCommand + "'" + oSchema.Active + "',";
-                    sqlCommand = sqlCommand + "'" + oSchema.Remarks + "',";
-                    sqlCommand = sqlCommand + "'" + oSchema.EnteredBy + "',";
+                    sqlCommand = sqlCommand + dbHRMS.BuildParameterName("Tmplt_Remarks") + ",";
+                    sqlCommand = sqlCommand + dbHRMS.BuildParameterName("Tmplt_EnteredBy") + ",";
                     sqlCommand = sqlCommand + GlobalVariableClass.SetDateFormat(oSchema.EnteredWhen, dbHRMS) + ",";
-                    sqlCommand = sqlCommand + "TO_CLOB('" + substrings[0] + "') || ('" + substrings[1] + "') || ('" + substrings[2] + "') || ('" + substrings[3] + "') || ('" + substrings[4] + "') || ('" + substrings[5] + "') || ('" + substrings[6] + "') || ('" + substrings[7] + "') || ('" + substrings[8] + "') ||  ('" + substrings[9] + "') || ('" + substrings[10] + "') || ('" + substrings[11] + "') || ('" + substrings[12] + "') || ('" + substrings[13] + "') || ('" + substrings[14] + "') || ('" + substrings[15] + "') || ('" + substrings[16] + "') || ('" + substrings[17] + "') || ('" + substrings[18] + "') ||  ('" + substrings[19] + "') || ('" + substrings[20] + "') || ('" + substrings[21] + "') || ('" + substrings[22] + "') || ('" + substrings[23] + "') || ('" + substrings[24] + "') || ('" + substrings[25] + "') || ('" + substrings[26] + "') || ('" + substrings[27] + "') || ('" + substrings[28] + "') || ('" + substrings[29] + "') , ";
+                    sqlCommand = sqlCommand + "TO_CLOB(:Doc00) || (:Doc01) || (:Doc02) || (:Doc03) || (:Doc04) || (:Doc05) || (:Doc06) || (:Doc07) || (:Doc08) ||  (:Doc09) || (:Doc10) || (:Doc11) || (:Doc12) || (:Doc13) || (:Doc14) || (:Doc15) || (:Doc16) || (:Doc17) || (:Doc18) ||  (:Doc19) || (:Doc20) || (:Doc21) || (:Doc22) || (:Doc23) || (:Doc24) || (:Doc25) || (:Doc26) || (:Doc27) || (:Doc28) || (:Doc29) , ";
 
-                    sqlCommand = sqlCommand + "'" + oSchema.DocumentGeneration + "',";
-                    sqlCommand = sqlCommand + "'" + oSchema.DocPrefix + "',";
+                    sqlCommand = sqlCommand + dbHRMS.BuildParameterName("Tmplt_DocGeneration") + ",";
+                    sqlCommand = sqlCommand + dbHRMS.BuildParameterName("Tmplt_DocPrefix") + ",";
                     sqlCommand = sqlCommand + "'" + oSchema.DocumentNumberLength + "',";
                     sqlCommand = sqlCommand + "'" + oSchema.AllowPadding + "',";
                     sqlCommand = sqlCommand + "'" + oSchema.ModuleID + "',";
@@ -110,22 +112,22 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.DATA
                     sqlCommand = sqlCommand + "Tmplt_ExplanationLetter,Tmplt_GeneralCorrespondence)";
                     sqlCommand = sqlCommand + " VALUES ( ";
                     sqlCommand = sqlCommand + "'" + oSchema.ID + "',";
-                    sqlCommand = sqlCommand + "'" + oSchema.Code + "',";
-                    sqlCommand = sqlCommand + "'" + oSchema.Title + "',";
-                    sqlCommand = sqlCommand + (oSchema.CompanyID == null || oSchema.CompanyID == "" ? "NULL ," : "'" + oSchema.CompanyID + "',");
-                    sqlCommand = sqlCommand + (oSchema.DepartmentID == null || oSchema.DepartmentID == "" ? "NULL ," : "'" + oSchema.DepartmentID + "',");
-                    sqlCommand = sqlCommand + (oSchema.SectionID == null || oSchema.SectionID == "" ? "NULL ," : "'" + oSchema.SectionID + "',");
-                    sqlCommand = sqlCommand + (oSchema.LocationID == null || oSchema.LocationID == "" ? "NULL ," : "'" + oSchema.LocationID + "',");
+                    sqlCommand = sqlCommand + dbHRMS.BuildParameterName("Tmplt_Code") + ",";
+                    sqlCommand = sqlCommand + dbHRMS.BuildParameterName("Tmplt_Title") + ",";
+                    sqlCommand = sqlCommand + (oSchema.CompanyID == null || oSchema.CompanyID == "" ? "NULL ," : dbHRMS.BuildParameterName("CPY_ID") + ",");
+                    sqlCommand = sqlCommand + (oSchema.DepartmentID == null || oSchema.DepartmentID == "" ? "NULL ," : dbHRMS.BuildParameterName("DPT_ID") + ",");
+                    sqlCommand = sqlCommand + (oSchema.SectionID == null || oSchema.SectionID == "" ? "NULL ," : dbHRMS.BuildParameterName("SEC_ID") + ",");
+                    sqlCommand = sqlCommand + (oSchema.LocationID == null || oSchema.LocationID == "" ? "NULL ," : dbHRMS.BuildParameterName("LOC_ID") + ",");
                     sqlCommand = sqlCommand + "'" + oSchema.ReportGroupID + "',";
-                    sqlCommand = sqlCommand + "'" + oSchema.TemplateFileAddress + "',";
+                    sqlCommand = sqlCommand + dbHRMS.BuildParameterName("Tmplt_FileAddress") + ",";
                     sqlCommand = sqlCommand + "'" + oSchema.EntityID + "',";
                     sqlCommand = sqlCommand + "'" + oSchema.Active + "',";
-                    sqlCommand = sqlCommand + "'" + oSchema.Remarks + "',";
-                    sqlCommand = sqlCommand + "'" + oSchema.EnteredBy + "',";
+                    sqlCommand = sqlCommand + dbHRMS.BuildParameterName("Tmplt_Remarks") + ",";
+                    sqlCommand = sqlCommand + dbHRMS.BuildParameterName("Tmplt_EnteredBy") + ",";
                     sqlCommand = sqlCommand + GlobalVariableClass.SetDateFormat(oSchema.EnteredWhen, dbHRMS) + ",";
-                    sqlCommand = sqlCommand + "'" + oSchema.Document + "',";
-                    sqlCommand = sqlCommand + "'" + oSchema.DocumentGeneration + "',";
-                    sqlCommand = sqlCommand + "'" + oSchema.DocPrefix + "',";
+                    sqlCommand = sqlCommand + dbHRMS.BuildParameterName("Tmplt_Document") + ",";
+                    sqlCommand = sqlCommand + dbHRMS.BuildParameterName("Tmplt_DocGeneration") + ",";
+                    sqlCommand = sqlCommand + dbHRMS.BuildParameterName("Tmplt_DocPrefix") + ",";
                     sqlCommand = sqlCommand + "'" + oSchema.DocumentNumberLength + "',";
                     sqlCommand = sqlCommand + "'" + oSchema.AllowPadding + "',";
                     sqlCommand = sqlCommand + "'" + oSchema.ModuleID + "',";
@@ -141,7 +143,7 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.DATA
 
                 #endregion
 
-                return dbHRMS.ExecuteNonQuery(CommandType.Text, sqlCommand);
+                return dbHRMS.ExecuteNonQuery(TemplateCommand(dbHRMS, sqlCommand, oSchema, substrings));
             }
             catch
             {
@@ -157,22 +159,22 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.DATA
                     sqlCommand = sqlCommand + "Tmplt_ExplanationLetter,Tmplt_GeneralCorrespondence)";
                     sqlCommand = sqlCommand + " VALUES ( ";
                     sqlCommand = sqlCommand + "'" + oSchema.ID + "',";
-                    sqlCommand = sqlCommand + "'" + oSchema.Code + "',";
-                    sqlCommand = sqlCommand + "'" + oSchema.Title + "',";
-                    sqlCommand = sqlCommand + (oSchema.CompanyID == null || oSchema.CompanyID == "" ? "NULL ," : "'" + oSchema.CompanyID + "',");
-                    sqlCommand = sqlCommand + (oSchema.DepartmentID == null || oSchema.DepartmentID == "" ? "NULL ," : "'" + oSchema.DepartmentID + "',");
-                    sqlCommand = sqlCommand + (oSchema.SectionID == null || oSchema.SectionID == "" ? "NULL ," : "'" + oSchema.SectionID + "',");
-                    sqlCommand = sqlCommand + (oSchema.LocationID == null || oSchema.LocationID == "" ? "NULL ," : "'" + oSchema.LocationID + "',");
+                    sqlCommand = sqlCommand + dbHRMS.BuildParameterName("Tmplt_Code") + ",";
+                    sqlCommand = sqlCommand + dbHRMS.BuildParameterName("Tmplt_Title") + ",";
+                    sqlCommand = sqlCommand + (oSchema.CompanyID == null || oSchema.CompanyID == "" ? "NULL ," : dbHRMS.BuildParameterName("CPY_ID") + ",");
+                    sqlCommand = sqlCommand + (oSchema.DepartmentID == null || oSchema.DepartmentID == "" ? "NULL ," : dbHRMS.BuildParameterName("DPT_ID") + ",");
+                    sqlCommand = sqlCommand + (oSchema.SectionID == null || oSchema.SectionID == "" ? "NULL ," : dbHRMS.BuildParameterName("SEC_ID") + ",");
+                    sqlCommand = sqlCommand + (oSchema.LocationID == null || oSchema.LocationID == "" ? "NULL ," : dbHRMS.BuildParameterName("LOC_ID") + ",");
                     sqlCommand = sqlCommand + "'" + oSchema.ReportGroupID + "',";
-                    sqlCommand = sqlCommand + "'" + oSchema.TemplateFileAddress + "',";
+                    sqlCommand = sqlCommand + dbHRMS.BuildParameterName("Tmplt_FileAddress") + ",";
                     sqlCommand = sqlCommand + "'" + oSchema.EntityID + "',";
                     sqlCommand = sqlCommand + "'" + oSchema.Active + "',";
-                    sqlCommand = sqlCommand + "'" + oSchema.Remarks + "',";
-                    sqlCommand = sqlCommand + "'" + oSchema.EnteredBy + "',";
+                    sqlCommand = sqlCommand + dbHRMS.BuildParameterName("Tmplt_Remarks") + ",";
+                    sqlCommand = sqlCommand + dbHRMS.BuildParameterName("Tmplt_EnteredBy") + ",";
                     sqlCommand = sqlCommand + GlobalVariableClass.SetDateFormat(oSchema.EnteredWhen, dbHRMS) + ",";
-                    sqlCommand = sqlCommand + "'" + oSchema.Document + "',";
-                    sqlCommand = sqlCommand + "'" + oSchema.DocumentGeneration + "',";
-                    sqlCommand = sqlCommand + "'" + oSchema.DocPrefix + "',";
+                    sqlCommand = sqlCommand + dbHRMS.BuildParameterName("Tmplt_Document") + ",";
+                    sqlCommand = sqlCommand + dbHRMS.BuildParameterName("Tmplt_DocGeneration") + ",";
+                    sqlCommand = sqlCommand + dbHRMS.BuildParameterName("Tmplt_DocPrefix") + ",";
                     sqlCommand = sqlCommand + "'" + oSchema.DocumentNumberLength + "',";
                     sqlCommand = sqlCommand + "'" + oSchema.AllowPadding + "',";
                     sqlCommand = sqlCommand + "'" + oSchema.ModuleID + "',";
@@ -185,7 +187,7 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.DATA
                     sqlCommand = sqlCommand + ")";
 
 
-                    return dbHRMS.ExecuteNonQuery(CommandType.Text, sqlCommand);
+                    return dbHRMS.ExecuteNonQuery(TemplateCommand(dbHRMS, sqlCommand, oSchema, null));
 
                 }
                 catch (Exception exp)
@@ -206,16 +208,17 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.DATA
                 
                 #region SQL
                     string sqlCommand = "UPDATE RPT_TEMPLATE SET ";
-                    sqlCommand = sqlCommand + "Tmplt_Code = '" + oSchema.Code + "',";
-                    sqlCommand = sqlCommand + "Tmplt_Title = '" + oSchema.Title + "',";
+                    sqlCommand = sqlCommand + "Tmplt_Code = " + dbHRMS.BuildParameterName("Tmplt_Code") + ",";
+                    sqlCommand = sqlCommand + "Tmplt_Title = " + dbHRMS.BuildParameterName("Tmplt_Title") + ",";
                     sqlCommand = sqlCommand + "RptGrp_Id = '" + oSchema.ReportGroupID + "',";
-                    sqlCommand = sqlCommand + "Tmplt_FileAddress = '" + oSchema.TemplateFileAddress + "',";
+                    sqlCommand = sqlCommand + "Tmplt_FileAddress = " + dbHRMS.BuildParameterName("Tmplt_FileAddress") + ",";
                     sqlCommand = sqlCommand + "Entity_Id = '" + oSchema.EntityID + "',";
                     sqlCommand = sqlCommand + "Tmplt_Active = '" + oSchema.Active + "',";
-                    sqlCommand = sqlCommand + "Tmplt_Remarks = '" + oSchema.Remarks + "',";
-                    sqlCommand = sqlCommand + "Tmplt_EnteredBy =  '" + oSchema.EnteredBy + "',";
+                    sqlCommand = sqlCommand + "Tmplt_Remarks = " + dbHRMS.BuildParameterName("Tmplt_Remarks") + ",";
+                    sqlCommand = sqlCommand + "Tmplt_EnteredBy =  " + dbHRMS.BuildParameterName("Tmplt_EnteredBy") + ",";
                     sqlCommand = sqlCommand + "Tmplt_EnteredWhen = " + GlobalVariableClass.SetDateFormat(oSchema.EnteredWhen, dbHRMS) + ",";
 
+                    string[] substrings = null;
                     bool isOracle = System.Configuration.ConfigurationManager.AppSettings["DatabaseNameHRMS"].ToString() == "ORACLE";
                     if (isOracle)
                     {
@@ -224,7 +227,7 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.DATA
                         oSchema.Document = oSchema.Document.Replace("''", "");
 
                         decimal decNoOfSubstrings = Math.Ceiling((decimal)oSchema.Document.Length / 22);
-                        string[] substrings = new string[50];
+                        substrings = new string[50];
                         int[] Length = new int[30]; int j = 0;
                         int k = Convert.ToInt32(decNoOfSubstrings) + (Convert.ToInt32(decNoOfSubstrings)/20); int i = 0;
                         while (i <= oSchema.Document.Length)
@@ -240,15 +243,15 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.DATA
 
                         }
 
-                        sqlCommand = sqlCommand + "Tmplt_Document = TO_CLOB('" + substrings[0] + "') || ('" + substrings[1] + "') || ('" + substrings[2] + "') || ('" + substrings[3] + "') || ('" + substrings[4] + "') || ('" + substrings[5] + "') || ('" + substrings[6] + "') || ('" + substrings[7] + "') || ('" + substrings[8] + "') ||  ('" + substrings[9] + "') || ('" + substrings[10] + "') || ('" + substrings[11] + "') || ('" + substrings[12] + "') || ('" + substrings[13] + "') || ('" + substrings[14] + "') || ('" + substrings[15] + "') || ('" + substrings[16] + "') || ('" + substrings[17] + "') || ('" + substrings[18] + "') ||  ('" + substrings[19] + "') || ('" + substrings[20] + "') || ('" + substrings[21] + "') || ('" + substrings[22] + "') || ('" + substrings[23] + "') || ('" + substrings[24] + "') || ('" + substrings[25] + "') || ('" + substrings[26] + "') || ('" + substrings[27] + "') || ('" + substrings[28] + "') || ('" + substrings[29] + "') , ";
+                        sqlCommand = sqlCommand + "Tmplt_Document = TO_CLOB(:Doc00) || (:Doc01) || (:Doc02) || (:Doc03) || (:Doc04) || (:Doc05) || (:Doc06) || (:Doc07) || (:Doc08) ||  (:Doc09) || (:Doc10) || (:Doc11) || (:Doc12) || (:Doc13) || (:Doc14) || (:Doc15) || (:Doc16) || (:Doc17) || (:Doc18) ||  (:Doc19) || (:Doc20) || (:Doc21) || (:Doc22) || (:Doc23) || (:Doc24) || (:Doc25) || (:Doc26) || (:Doc27) || (:Doc28) || (:Doc29) , ";
                         #endregion
                     }
                     else {
-                        sqlCommand = sqlCommand + "Tmplt_Document = '" + oSchema.Document + "',";
+                        sqlCommand = sqlCommand + "Tmplt_Document = " + dbHRMS.BuildParameterName("Tmplt_Document") + ",";
                     }
 
-                    sqlCommand = sqlCommand + "Tmplt_DocGeneration = '" + oSchema.DocumentGeneration + "',";
-                    sqlCommand = sqlCommand + "Tmplt_DocPrefix = '" + oSchema.DocPrefix + "',";
+                    sqlCommand = sqlCommand + "Tmplt_DocGeneration = " + dbHRMS.BuildParameterName("Tmplt_DocGeneration") + ",";
+                    sqlCommand = sqlCommand + "Tmplt_DocPrefix = " + dbHRMS.BuildParameterName("Tmplt_DocPrefix") + ",";
                     sqlCommand = sqlCommand + "Tmplt_DocNoLength = '" + oSchema.DocumentNumberLength + "',";
                     sqlCommand = sqlCommand + "Tmplt_AllowPadding = '" + oSchema.AllowPadding + "',";
                     sqlCommand = sqlCommand + "Module_Id = '" + oSchema.ModuleID + "',";
@@ -263,7 +266,7 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.DATA
 
                 #endregion
 
-                return dbHRMS.ExecuteNonQuery(CommandType.Text, sqlCommand);
+                return dbHRMS.ExecuteNonQuery(TemplateCommand(dbHRMS, sqlCommand, oSchema, substrings));
             }
             catch
             {
@@ -273,18 +276,18 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.DATA
                     Database dbHRMS = DatabaseFactory.CreateDatabase();
                     ReportTemplateSchema oSchema = (ReportTemplateSchema)_envelope.GetMaster();
                     string sqlCommand = "UPDATE RPT_TEMPLATE SET ";
-                    sqlCommand = sqlCommand + "Tmplt_Code = '" + oSchema.Code + "',";
-                    sqlCommand = sqlCommand + "Tmplt_Title = '" + oSchema.Title + "',";
+                    sqlCommand = sqlCommand + "Tmplt_Code = " + dbHRMS.BuildParameterName("Tmplt_Code") + ",";
+                    sqlCommand = sqlCommand + "Tmplt_Title = " + dbHRMS.BuildParameterName("Tmplt_Title") + ",";
                     sqlCommand = sqlCommand + "RptGrp_Id = '" + oSchema.ReportGroupID + "',";
-                    sqlCommand = sqlCommand + "Tmplt_FileAddress = '" + oSchema.TemplateFileAddress + "',";
+                    sqlCommand = sqlCommand + "Tmplt_FileAddress = " + dbHRMS.BuildParameterName("Tmplt_FileAddress") + ",";
                     sqlCommand = sqlCommand + "Entity_Id = '" + oSchema.EntityID + "',";
                     sqlCommand = sqlCommand + "Tmplt_Active = '" + oSchema.Active + "',";
-                    sqlCommand = sqlCommand + "Tmplt_Remarks = '" + oSchema.Remarks + "',";
-                    sqlCommand = sqlCommand + "Tmplt_EnteredBy =  '" + oSchema.EnteredBy + "',";
+                    sqlCommand = sqlCommand + "Tmplt_Remarks = " + dbHRMS.BuildParameterName("Tmplt_Remarks") + ",";
+                    sqlCommand = sqlCommand + "Tmplt_EnteredBy =  " + dbHRMS.BuildParameterName("Tmplt_EnteredBy") + ",";
                     sqlCommand = sqlCommand + "Tmplt_EnteredWhen = " + GlobalVariableClass.SetDateFormat(oSchema.EnteredWhen, dbHRMS) + ",";
-                    sqlCommand = sqlCommand + "Tmplt_Document = '" + oSchema.Document + "',";
-                    sqlCommand = sqlCommand + "Tmplt_DocGeneration = '" + oSchema.DocumentGeneration + "',";
-                    sqlCommand = sqlCommand + "Tmplt_DocPrefix = '" + oSchema.DocPrefix + "',";
+                    sqlCommand = sqlCommand + "Tmplt_Document = " + dbHRMS.BuildParameterName("Tmplt_Document") + ",";
+                    sqlCommand = sqlCommand + "Tmplt_DocGeneration = " + dbHRMS.BuildParameterName("Tmplt_DocGeneration") + ",";
+                    sqlCommand = sqlCommand + "Tmplt_DocPrefix = " + dbHRMS.BuildParameterName("Tmplt_DocPrefix") + ",";
                     sqlCommand = sqlCommand + "Tmplt_DocNoLength = '" + oSchema.DocumentNumberLength + "',";
                     sqlCommand = sqlCommand + "Tmplt_AllowPadding = '" + oSchema.AllowPadding + "',";
                     sqlCommand = sqlCommand + "Module_Id = '" + oSchema.ModuleID + "',";
@@ -296,7 +299,7 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.DATA
                     sqlCommand = sqlCommand + "Tmplt_GeneralCorrespondence = '" + oSchema.GeneralCorrespondence + "'";
                     sqlCommand = sqlCommand + " WHERE Tmplt_Id = '" + oSchema.ID + "'";
 
-                    return dbHRMS.ExecuteNonQuery(CommandType.Text, sqlCommand);
+                    return dbHRMS.ExecuteNonQuery(TemplateCommand(dbHRMS, sqlCommand, oSchema, null));
 
                 }
                 catch (Exception exp)
@@ -371,8 +374,10 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.DATA
              sqlCommand +="   FROM RPT_TEMPLATE, ";
              sqlCommand +="        SYS_SETUP_MODULE ";
              sqlCommand += "  Where ( RPT_TEMPLATE.MODULE_ID = SYS_SETUP_MODULE.MODULE_ID ) And "; 
-             sqlCommand += "        ( RPT_TEMPLATE.Tmplt_Id = " + strMasterID.ToString() + " )";
-             DataSet dsReportTemplate = dbHRMS.ExecuteDataSet(CommandType.Text, sqlCommand);
+             sqlCommand += "        ( RPT_TEMPLATE.Tmplt_Id = " + dbHRMS.BuildParameterName("Tmplt_Id") + " )";
+             DbCommand cmd = dbHRMS.GetSqlStringCommand(sqlCommand);
+             dbHRMS.AddInParameter(cmd, "Tmplt_Id", DbType.String, strMasterID);
+             DataSet dsReportTemplate = dbHRMS.ExecuteDataSet(cmd);
             IEnvelope oEnvelope = new Envelope();
             oEnvelope.SetMaster(dsReportTemplate);
             return oEnvelope;
@@ -386,6 +391,7 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.DATA
                 ReportTemplateSchema oSchema = (ReportTemplateSchema)_envelope.GetMaster();
 
                 string sqlCommand = string.Empty;
+                string[] substrings = null;
 
                 //until Oracle Data Provider for .NET(ODP.NET) fix a data clipping bug for exceeding > 4000 bytes
                 //we gotta use the Micorosoft provider for the clob by dividing into multiple substrings, i.e.
@@ -396,7 +402,7 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.DATA
                     oSchema.Document = oSchema.Document.Replace("''", "");
 
                     decimal decNoOfSubstrings = Math.Ceiling((decimal)oSchema.Document.Length / 22);
-                    string[] substrings = new string[50];
+                    substrings = new string[50];
                     int[] Length = new int[30]; int j = 0;
                     int k = Convert.ToInt32(decNoOfSubstrings) + (Convert.ToInt32(decNoOfSubstrings) / 20); int i = 0;
                     while (i <= oSchema.Document.Length)
@@ -413,7 +419,7 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.DATA
                     }
 
                     sqlCommand = "UPDATE RPT_TEMPLATE SET ";
-                    sqlCommand = sqlCommand + "Tmplt_Document = TO_CLOB('" + substrings[0] + "') || ('" + substrings[1] + "') || ('" + substrings[2] + "') || ('" + substrings[3] + "') || ('" + substrings[4] + "') || ('" + substrings[5] + "') || ('" + substrings[6] + "') || ('" + substrings[7] + "') || ('" + substrings[8] + "') ||  ('" + substrings[9] + "') || ('" + substrings[10] + "') || ('" + substrings[11] + "') || ('" + substrings[12] + "') || ('" + substrings[13] + "') || ('" + substrings[14] + "') || ('" + substrings[15] + "') || ('" + substrings[16] + "') || ('" + substrings[17] + "') || ('" + substrings[18] + "') ||  ('" + substrings[19] + "') || ('" + substrings[20] + "') || ('" + substrings[21] + "') || ('" + substrings[22] + "') || ('" + substrings[23] + "') || ('" + substrings[24] + "') || ('" + substrings[25] + "') || ('" + substrings[26] + "') || ('" + substrings[27] + "') || ('" + substrings[28] + "') || ('" + substrings[29] + "') , ";
+                    sqlCommand = sqlCommand + "Tmplt_Document = TO_CLOB(:Doc00) || (:Doc01) || (:Doc02) || (:Doc03) || (:Doc04) || (:Doc05) || (:Doc06) || (:Doc07) || (:Doc08) ||  (:Doc09) || (:Doc10) || (:Doc11) || (:Doc12) || (:Doc13) || (:Doc14) || (:Doc15) || (:Doc16) || (:Doc17) || (:Doc18) ||  (:Doc19) || (:Doc20) || (:Doc21) || (:Doc22) || (:Doc23) || (:Doc24) || (:Doc25) || (:Doc26) || (:Doc27) || (:Doc28) || (:Doc29) , ";
                     sqlCommand = sqlCommand + " Entity_Id = '" + oSchema.EntityID + "'";
                     sqlCommand = sqlCommand + " WHERE Tmplt_Id = '" + oSchema.ID + "'";
 
@@ -421,13 +427,13 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.DATA
                 else
                 {
                     sqlCommand = "UPDATE RPT_TEMPLATE SET ";
-                    sqlCommand = sqlCommand + "Tmplt_Document = '" + oSchema.Document + "',";
+                    sqlCommand = sqlCommand + "Tmplt_Document = " + dbHRMS.BuildParameterName("Tmplt_Document") + ",";
                     sqlCommand = sqlCommand + " Entity_Id = '" + oSchema.EntityID + "'";
                     sqlCommand = sqlCommand + " WHERE Tmplt_Id = '" + oSchema.ID + "'";
                 }
                 //END OF UPDATES
 
-                return dbHRMS.ExecuteNonQuery(CommandType.Text, sqlCommand);
+                return dbHRMS.ExecuteNonQuery(TemplateCommand(dbHRMS, sqlCommand, oSchema, substrings));
             }
             catch (Exception exp)
             {
@@ -573,12 +579,31 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.DATA
             string sqlCommand = "    SELECT * ";
             sqlCommand += "     FROM RPT_TEMPLATE, SYS_SETUP_MODULE ";
             sqlCommand += "    WHERE ( RPT_TEMPLATE.MODULE_ID = SYS_SETUP_MODULE.MODULE_ID ) AND ";
-            sqlCommand += "          ( Lower( SYS_SETUP_MODULE.MODULE_NATURE ) = Lower( '" + strModuleNature.ToString() + "' ) ) ";
+            sqlCommand += "          ( Lower( SYS_SETUP_MODULE.MODULE_NATURE ) = Lower( " + dbHRMS.BuildParameterName("MODULE_NATURE") + " ) ) ";
             sqlCommand += " ORDER BY RPT_TEMPLATE.Tmplt_Title ";
-            DataSet dsReportTemplate = dbHRMS.ExecuteDataSet(CommandType.Text, sqlCommand);
+            DbCommand cmd = dbHRMS.GetSqlStringCommand(sqlCommand);
+            dbHRMS.AddInParameter(cmd, "MODULE_NATURE", DbType.String, strModuleNature);
+            DataSet dsReportTemplate = dbHRMS.ExecuteDataSet(cmd);
             IEnvelope oEnvelope = new Envelope();
             oEnvelope.SetMaster(dsReportTemplate);
             return oEnvelope;
+        }
+
+        // The command for a template statement: the text values it names (and, on Oracle, the document's
+        // pieces :Doc00 .. :Doc29) are bound as parameters, a missing one as ''; the numbers and the date
+        // stay written into the text.
+        private static DbCommand TemplateCommand(Database dbHRMS, string sqlCommand, ReportTemplateSchema oSchema, string[] substrings)
+        {
+            DbCommand cmd = dbHRMS.GetSqlStringCommand(sqlCommand);
+            Dictionary<string, string> values = new Dictionary<string, string> { { "Tmplt_Code", oSchema.Code }, { "Tmplt_Title", oSchema.Title },
+                { "CPY_ID", oSchema.CompanyID }, { "DPT_ID", oSchema.DepartmentID }, { "SEC_ID", oSchema.SectionID }, { "LOC_ID", oSchema.LocationID },
+                { "Tmplt_FileAddress", oSchema.TemplateFileAddress }, { "Tmplt_Remarks", oSchema.Remarks }, { "Tmplt_EnteredBy", oSchema.EnteredBy },
+                { "Tmplt_Document", oSchema.Document }, { "Tmplt_DocGeneration", oSchema.DocumentGeneration }, { "Tmplt_DocPrefix", oSchema.DocPrefix } };
+            for (int n = 0; substrings != null && n < 30; n++) values.Add("Doc" + n.ToString("00"), substrings[n]);
+            foreach (KeyValuePair<string, string> value in values)
+                if (sqlCommand.Contains(dbHRMS.BuildParameterName(value.Key)))
+                    dbHRMS.AddInParameter(cmd, value.Key, DbType.String, value.Value ?? "");
+            return cmd;
         }
     }
 }

@@ -132,6 +132,24 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.Tests
             groups.Remove(Env(g.ReportGroupID));
         }
 
+        // Apostrophes in a template's document, title and remarks are stored as typed on save, edit and document edit.
+        [Fact]
+        public void ReportTemplate_Apostrophes_StoredAsTyped()
+        {
+            IBLReportGroup groups = (IBLReportGroup)CorespondenceBLFactory.GetReportGroup();
+            IBLReportTemplate templates = CorespondenceBLFactory.GetReportTemplate();
+            ReportGroupSchema g = NewGroup(groups);
+            ReportTemplateSchema t = NewTemplate(templates, g.ReportGroupID, "<p>Don't</p>");
+            Assert.Equal("<p>Don't</p>", Table(templates.GetByID(Env(t.ID.ToString()))).Rows[0]["Tmplt_Document"]);
+            t.Title = "Director's letter"; t.Remarks = "Candidate's copy";
+            Assert.Equal(1, templates.Edit(Env(t)));
+            t.Document = "<p>It's</p>";
+            Assert.Equal(1, templates.EditDocument(Env(t)));
+            DataRow row = Table(templates.GetCompleteInfoByID(Env(t.ID.ToString()))).Rows[0];
+            Assert.Equal("Director's letter|Candidate's copy|<p>It's</p>", row["Tmplt_Title"] + "|" + row["Tmplt_Remarks"] + "|" + row["Tmplt_Document"]);
+            templates.Remove(Env(t.ID.ToString())); groups.Remove(Env(g.ReportGroupID));
+        }
+
         [Fact]
         public void ReportTemplate_ZeroId_IsRefused()
         {

@@ -44,5 +44,25 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Contains("value=\"UX35 bookmark letter\"", site.Html);
             Assert.DoesNotContain("Exception", site.Html);
         }
+
+        // A template saved on the Detail tab with apostrophes in its title, remarks and uploaded file is stored as typed.
+        [Fact]
+        public void ReportTemplate_ApostrophesInTitleRemarksAndFile_StoredAsTyped()
+        {
+            string key = NewKey();
+            Site.Exec("INSERT IGNORE INTO RPT_GROUP (RptGrp_Id, RptGrp_Code, RptGrp_Title) VALUES (3601, 'UX36G', 'UX36 letters')");
+            try
+            {
+                Site site = Open("csp/ReportTemplate.aspx?M=4&S=0");
+                site.PostBack(P + "ddlReportGroup", P + "ddlReportGroup", "3601");
+                site.ClickTab("Detail");
+                site.PostFile(P + "btnSaveTemplate", P + "txtFileUpload", key + ".htm", "<p>Don't</p>",
+                    P + "txtCode", key, P + "txtTitle", "Director's letter", P + "txtRemarks", "Candidate's copy");
+                Assert.Equal("Record Saved Successfully", Message(site));
+                Assert.Equal("Director's letter|Candidate's copy|<p>Don't</p>",
+                    Scalar("SELECT CONCAT(Tmplt_Title, '|', Tmplt_Remarks, '|', Tmplt_Document) FROM RPT_TEMPLATE WHERE Tmplt_Code = '" + key + "'"));
+            }
+            finally { Site.Exec("DELETE FROM RPT_TEMPLATE WHERE Tmplt_Code = '" + key + "'"); }
+        }
     }
 }

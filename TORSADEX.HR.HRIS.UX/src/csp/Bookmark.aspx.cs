@@ -227,8 +227,8 @@ namespace TORSADEX.HR.HRIS.UX.csp
                 // produces.
                 s_HTML_STR = s_HTML_STR.Replace("&laquo;", "«");
                 s_HTML_STR = s_HTML_STR.Replace("&raquo;", "»");
-                // Single quotes are doubled before the document is handed to the business layer.
-                schema.Document = s_HTML_STR.Replace("'", "''");
+                // The document is handed to the business layer as typed; the data layer binds it as a parameter.
+                schema.Document = s_HTML_STR;
                 // Convert.ToInt16 throws for ids above 32767. The catch below turns that into an
                 // error message and a return value of 0.
                 schema.EntityID = Convert.ToInt16(ddlEntities.SelectedValue);

@@ -284,7 +284,7 @@ namespace TORSADEX.HR.HRIS.UX.csp
                 _schema.TemplateFileAddress = strPath;
                 //------------------- Saving the same file in string format in htmldocs field of database table--------
                 System.IO.StreamReader sr = new System.IO.StreamReader(strPath, System.Text.Encoding.Default);
-                string f = sr.ReadToEnd().Replace("'", "''");
+                string f = sr.ReadToEnd();
                 _schema.Document = f;
                 sr.Close();
 
