@@ -5,6 +5,7 @@ using System.Text;
 using TORSADEX.HR.HRIS.CORE;
 using TORSADEX.HR.HRIS.TND.CORE;
 using System.Data;
+using System.Data.Common;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 
 namespace TORSADEX.HR.HRIS.TND.DATA
@@ -164,9 +165,7 @@ namespace TORSADEX.HR.HRIS.TND.DATA
                             LEFT OUTER JOIN SETUP_EMPLOYEEGRADE EMPG ON PLAC.PL_GRADE = EMPG.EMPG_ID
                             LEFT OUTER JOIN SETUP_EMPLOYEETYPE EMT ON PLAC.PL_EMPLOYEE_TYPE = EMT.EMT_ID
                             LEFT OUTER JOIN SETUP_SHIFT SHT ON PLAC.PL_SHIFT = SHT.SHT_ID
-                            WHERE ENR.TCC_ID='" + _tccId +
-                            "' AND ENR.RCOM_ID=" + _rcomId +
-                            " " + _cri +
+                            WHERE ENR.TCC_ID=@TCC_ID AND ENR.RCOM_ID=@RCOM_ID " + _cri +
                             @"
                             AND PLAC.PL_PERIOD=(SELECT MAX(PL_PERIOD) FROM SETUP_EMPLOYEEPLACEMENT empPLAC WHERE empPLAC.EMP_ID=plac.EMP_ID)";
             }
@@ -187,13 +186,16 @@ namespace TORSADEX.HR.HRIS.TND.DATA
                             LEFT OUTER JOIN SETUP_EMPLOYEEGRADE EMPG ON PLAC.PL_GRADE = EMPG.EMPG_ID
                             LEFT OUTER JOIN SETUP_EMPLOYEETYPE EMT ON PLAC.PL_EMPLOYEE_TYPE = EMT.EMT_ID
                             LEFT OUTER JOIN SETUP_SHIFT SHT ON PLAC.PL_SHIFT = SHT.SHT_ID
-                            WHERE ENR.TCC_ID='" + _tccId + "' " +
+                            WHERE ENR.TCC_ID=@TCC_ID " +
                             _cri +
                             @"
                             AND PLAC.PL_PERIOD=(SELECT MAX(PL_PERIOD) FROM SETUP_EMPLOYEEPLACEMENT empPLAC WHERE empPLAC.EMP_ID=plac.EMP_ID)";
             }
             Database db = DatabaseFactory.CreateDatabase();
-            DataSet ds = db.ExecuteDataSet(CommandType.Text, strSQL);
+            DbCommand cmd = db.GetSqlStringCommand(strSQL);
+            db.AddInParameter(cmd, "@TCC_ID", DbType.String, _tccId);
+            db.AddInParameter(cmd, "@RCOM_ID", DbType.String, _rcomId);
+            DataSet ds = db.ExecuteDataSet(cmd);
             IEnvelope retEnv = new Envelope();
             retEnv.SetMaster(ds);
             return retEnv;
