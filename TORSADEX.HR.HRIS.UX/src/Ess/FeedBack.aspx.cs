@@ -23,7 +23,7 @@ namespace TORSADEX.HR.HRIS.UX.Ess
             {
                 IBLEmployee bl = SetupBLFactory.GetEmployee();
                 IEnvelope env = new Envelope();
-                env.SetMaster(Request.QueryString["empId"].ToString());
+                env.SetMaster(CommonMethods.UserContext.EmployeeID);
                 DataSet ds = (DataSet)bl.GetByID(env).GetMaster();
                 if (ds.Tables[0].Rows.Count > 0)
                     if (!string.IsNullOrEmpty(ds.Tables[0].Rows[0]["EMP_EMAIL"].ToString()))
@@ -49,7 +49,7 @@ namespace TORSADEX.HR.HRIS.UX.Ess
             IEnvelope env = new Envelope();
             int result = 0;
 
-            schema.EmployeeID = Request.QueryString["empId"];
+            schema.EmployeeID = CommonMethods.UserContext.EmployeeID;
             schema.Comments = txtComments.Text;
             schema.Title = txtTitle.Text;
             schema.EmployeeEmail = lblEmpEmail.Text;
