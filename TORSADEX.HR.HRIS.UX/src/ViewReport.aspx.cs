@@ -458,7 +458,7 @@ namespace TORSADEX.HR.HRIS.UX
              String _year = String.Empty;
              String _month = String.Empty;
 
-             _empId = Request.QueryString["empcode"].ToString();
+             _empId = CommonMethods.UserContext.EmployeeCode;
              _clpId = Request.QueryString["clpid"].ToString();
              _year = Request.QueryString["year"].ToString();
              _month = Request.QueryString["month"].ToString();
