@@ -473,7 +473,8 @@ namespace TORSADEX.HR.HRIS.UX.csp
                     if (docFileExt == ".csv" || docFileExt == ".png" || docFileExt == ".doc" || docFileExt == ".docx" || docFileExt == ".rtf" || docFileExt == ".rtfx" || docFileExt == ".xls" || docFileExt == ".xlsx" || docFileExt == ".pdf" || docFileExt == ".flv" || docFileExt == ".avi" || docFileExt == ".wmv" || docFileExt == ".mov" || docFileExt == ".jpg" || docFileExt == ".jpeg" || docFileExt == ".gif" || docFileExt == ".ppt" || docFileExt == ".pptx")
                     {
 
-                        fuDoc.SaveAs(Server.MapPath(@"~/Ess/Documents/TemplateDoc/" + _Schema.DocUplaodID + docFileExt));
+                        // The id comes from the address: only its last segment (either slash) names the file, so the file stays in TemplateDoc.
+                        fuDoc.SaveAs(Server.MapPath(@"~/Ess/Documents/TemplateDoc/" + System.IO.Path.GetFileName(lblEmp_Id.Text.Replace('\\', '/')) + docFileExt));
                         if (chkStatusOrignal.Checked)
                             _Schema.DocUplaodStatus = 1;
                         else
