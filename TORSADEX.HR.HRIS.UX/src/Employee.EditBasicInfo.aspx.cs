@@ -1151,10 +1151,11 @@ namespace TORSADEX.HR.HRIS.UX
                 // The timestamp uses the month-day-year and hour-minute-second layout, with dashes
                 // and a dot so the text is allowed in a file name.
                 string CdDate = System.DateTime.Now.ToString("MM-dd-yyyy.HH-mm-ss");
-                // There is one file per employee code under ~/Docs. Constructing the StreamWriter
-                // below creates or truncates it first, so the existence test that follows finds
-                // the file.
-                string path = Server.MapPath("~/Docs/JsonFile1" + lSchema.Code.ToString() + ".txt");
+                // There is one file per employee code under ~/App_Data, which the site does not
+                // serve (App_Data/web.config); only the code's last segment (either slash) names it,
+                // so the file stays there. Constructing the StreamWriter below creates or truncates
+                // it first, so the existence test that follows finds the file.
+                string path = Server.MapPath("~/App_Data/JsonFile1" + System.IO.Path.GetFileName(lSchema.Code.ToString().Replace('\\', '/')) + ".txt");
 
                 Response.Write(new System.Web.Configuration.ScriptingJsonSerializationSection().MaxJsonLength);
                 System.IO.StreamWriter sw = new System.IO.StreamWriter(path);

@@ -75,6 +75,28 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             finally { RemoveEmployee(id); Site.Exec("DELETE FROM SETUP_DEPARTMENT WHERE DPT_ID = '" + id + "N'"); }
         }
 
+        // The HR employee profile saved, the employee's data the save writes out (JsonFile1<code>.txt) is not served from the
+        // site; a code with a slash (HR/...) is saved too (the file's name took it for a folder and the save failed).
+        [Theory]
+        [InlineData("")]
+        [InlineData("HR/")]
+        public void Employee_ProfileSaved_ItsDataFileNotServed(string prefix)
+        {
+            string id = "UX" + Guid.NewGuid().ToString("N").Substring(0, 8), code = prefix + id;
+            ProfileEmployee(id, null);
+            Site.Exec("UPDATE SETUP_EMPLOYEE SET EMP_CODE = '" + code + "' WHERE EMP_ID = '" + id + "'");
+            try
+            {
+                Site site = Open("Pers/Employee.aspx?id=" + id + "&M=5&S=1");
+                string[] profile = Profile(id, "Imran", "1990-02-03");
+                profile[1] = code;
+                site.PostBack(P + "Save", profile);
+                Assert.Equal("Record saved Successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.DoesNotContain("\"Code\":\"" + code + "\"", site.Get("Docs/JsonFile1" + code + ".txt"));
+            }
+            finally { RemoveEmployee(id); Site.Exec("DELETE FROM HRMS_SYNCLOG WHERE HSL_spkname1 = '" + code + "'"); }
+        }
+
         // The HR profile's team trees: two employees each in the other's functional and administrative team (a cycle) are
         // listed under each other and the page opens.
         [Fact]
