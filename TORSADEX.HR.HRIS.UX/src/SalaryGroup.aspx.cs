@@ -624,7 +624,7 @@ namespace TORSADEX.HR.HRIS.UX
                 // EDIT button
                 if (RadGrid1.Items.Count > 0)
                 {
-                    // Editing, adding and deleting each check their own permission key.
+                    // Editing and adding each check their own permission key.
                     if (UXUtilities.IsAuthorizedForAction(((Dictionary<string, string>)Session["User"])["Token"], "9281c4cb-4c78-4f89-8a60-db7885eea8cf"))
                     {
                         vSchema.SalaryGroupID = RadGrid1.SelectedItems[0].Cells[2].Text;
