@@ -320,7 +320,9 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.DATA
         {
             string strMasterID = (string)_envelope.GetMaster();
             Database dbHRMS = DatabaseFactory.CreateDatabase();
-            DataSet dsReportTemplate = dbHRMS.ExecuteDataSet(CommandType.Text, "SELECT * FROM RPT_TEMPLATE WHERE Tmplt_Id = '" + strMasterID.ToString() + "'");
+            DbCommand cmd = dbHRMS.GetSqlStringCommand("SELECT * FROM RPT_TEMPLATE WHERE Tmplt_Id = " + dbHRMS.BuildParameterName("Tmplt_Id"));
+            dbHRMS.AddInParameter(cmd, "Tmplt_Id", DbType.String, strMasterID);
+            DataSet dsReportTemplate = dbHRMS.ExecuteDataSet(cmd);
             IEnvelope oEnvelope = new Envelope();
             oEnvelope.SetMaster(dsReportTemplate);
             return oEnvelope;
