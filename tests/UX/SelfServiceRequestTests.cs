@@ -336,21 +336,22 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Opened(Site.SignedIn(), path);
         }
 
-        /// <summary>The feedback pop-up stores the employee's feedback with his mail; without a title it is refused.</summary>
+        /// <summary>The feedback pop-up stores the signed-in employee's feedback with his mail; without a title it is refused.</summary>
         [Theory]
         [InlineData("Canteen", "Thank you for your feedback.", 1)]
         [InlineData("", "Title cannot be empty", 0)]
         public void FeedbackSent(string title, string message, long stored)
         {
             string emp = "UXF" + DateTime.Now.ToString("HHmmssff"), text = "Feedback " + emp;
-            Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, EMP_EMAIL, ACG_ID) VALUES ('" + emp + "', '" + emp + "', 'Feed', 'Back', 'feed@example.com', '1')");
-            Site site = Site.SignedIn();
+            string token;
+            Site site = Site.SignedIn(out token, emp);
             Opened(site, "Ess/feedback.aspx?empId=" + emp);
             site.PostBack("btnSend", "txtTitle", title, "txtComments", text);
             string shown = site.Text("lblMessage");
-            object count = Scalar("SELECT COUNT(*) FROM SETUP_FEEDBACK WHERE EMP_ID = '" + emp + "' AND EMP_EMAIL = 'feed@example.com' AND FED_DESC = '" + text + "'");
+            object count = Scalar("SELECT COUNT(*) FROM SETUP_FEEDBACK WHERE EMP_ID = '" + emp + "' AND EMP_EMAIL = '" + emp + "@example.com' AND FED_DESC = '" + text + "'");
             Site.Exec("DELETE FROM SETUP_FEEDBACK WHERE EMP_ID = '" + emp + "'");
             Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + emp + "'");
+            Site.Exec("DELETE FROM ADMIN_USERS WHERE USER_ID = '" + emp + "'");
             Assert.Equal(message, shown);
             Assert.Equal(stored, Convert.ToInt64(count));
         }
