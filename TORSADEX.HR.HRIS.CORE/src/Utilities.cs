@@ -787,11 +787,10 @@ namespace TORSADEX.HR.HRIS.CORE
             set { gWideTitle = value; }
         }
 
-        private static int gWideCount;
         public static int Count
         {
-            get { return gWideCount; }
-            set { gWideCount = value; }
+            get { return Convert.ToInt32(HttpContext.Current.Session["gWideCount"]); }
+            set { HttpContext.Current.Session["gWideCount"] = value; }
         }
 
         private static int gWideIndex;

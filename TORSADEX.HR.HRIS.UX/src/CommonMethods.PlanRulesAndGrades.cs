@@ -62,7 +62,7 @@ namespace TORSADEX.HR.HRIS.UX
                             DataSet _ds = (DataSet)HttpContext.Current.Session["_ds"];
                             if (_ds.Tables[0].Rows.Count > 0)
                             {
-                                // Utilities.Count is a shared cursor that moves forward once per
+                                // Utilities.Count is the session's cursor that moves forward once per
                                 // created item. If it is reset or changed anywhere else, buttons
                                 // end up pointing at the wrong section.
                                 Id = Convert.ToInt32(_ds.Tables[0].Rows[Utilities.Count]["PLNSCT_ID"]);

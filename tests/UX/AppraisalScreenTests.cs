@@ -484,6 +484,44 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // Two sessions showing the sections of two forms at the same time: each section's Parameters button opens its own section.
+        [Fact]
+        public void AssessmentForm_TwoSessionsAtOnce_ParametersOpenOwnSections()
+        {
+            int id = new Random().Next(20000, 32000);
+            int[] plans = { id, id + 1 }, sections = { 5, 2 };
+            for (int p = 0; p < 2; p++)
+            {
+                Site.Exec("INSERT INTO PRFM_ASMNTPLAN (PLN_ID, PLN_TITLE, PLN_ISPROBATIONARY, PLN_STATUS, PLN_CODE) VALUES (" + plans[p] + ", 'Form " + plans[p] + "', 12, 1, 'F" + plans[p] + "')");
+                Site.Exec("INSERT INTO PRFM_ASMNTPLANSTAGE (PLNSTG_ID, PLN_ID, PLNSTG_TITLE, PLNSTG_DUEAFTER, PLNSTG_MINSCORE, PLNSTG_SORTORDER, CPY_ID, PLNSTG_ISCOMMENTS) VALUES (" + plans[p] + ", " + plans[p] + ", 'Stage', 5, 0, 1, 1, '0')");
+                for (int s = 0; s < sections[p]; s++)
+                    Site.Exec("INSERT INTO PRFM_ASMNTPLNSECTION (PLNSCT_ID, PLNSTG_ID, PLNSCT_TITLE, CPY_ID, ENTREF_ID, PLNSCT_WEIGHTAGE, PLNSCT_EXTERNALENTITY) VALUES (" + (plans[p] * 10 + s) + ", " + plans[p] + ", 'Section " + s + "', 1, 1, 10, '0')");
+            }
+            try
+            {
+                string[] tokens = new string[2];
+                Site[] sites = { SignedIn(out tokens[0]), SignedIn(out tokens[1]) };
+                string[] wrong = new string[2];
+                System.Threading.Tasks.Parallel.For(0, 2, p =>
+                {
+                    string want = string.Join(",", Enumerable.Range(0, sections[p]).Select(s => plans[p] * 10 + s));
+                    for (int n = 0; n < 8 && wrong[p] == null; n++)
+                    {
+                        string html = sites[p].Get("pem/AssessmentForm.aspx?id=" + plans[p] + "&M=2&S=0", tokens[p]);
+                        string got = string.Join(",", Regex.Matches(html, "OnClick=\"window.open\\(&#39;AssessmentPaperParam.aspx\\?SectionId=(\\d+)").Cast<Match>().Select(m => m.Groups[1].Value));
+                        if (got != want) wrong[p] = "form " + plans[p] + ": " + got;
+                    }
+                });
+                Assert.Equal(new string[2], wrong);
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM PRFM_ASMNTPLNSECTION WHERE PLNSTG_ID IN (" + id + ", " + (id + 1) + ")");
+                Site.Exec("DELETE FROM PRFM_ASMNTPLANSTAGE WHERE PLN_ID IN (" + id + ", " + (id + 1) + ")");
+                Site.Exec("DELETE FROM PRFM_ASMNTPLAN WHERE PLN_ID IN (" + id + ", " + (id + 1) + ")");
+            }
+        }
+
         // The HR action of an employee (from the appraisal tracking) opens with the action types; its search needs an assessment form.
         [Fact]
         public void HRAction_OpensForEmployee_SearchNeedsForm()
