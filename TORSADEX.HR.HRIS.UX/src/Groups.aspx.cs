@@ -226,8 +226,8 @@ namespace TORSADEX.HR.HRIS.UX
                     RTYP_TITLE.Text = selectedItem["RGP_DESC"].Text;
                     REIMGROUPTYPE.SelectedValue = selectedItem["RTYP_ID"].Text;
                     REIMGROUPTYPE.SelectedItem.Text = selectedItem["RTYP_TITLE"].Text;
-                    ddl_Payment.SelectedItem.Text = selectedItem["PAY_DESCRIPTION"].Text;
                     ddl_Payment.SelectedValue = selectedItem["PAY_ID"].Text;
+                    ddl_Payment.SelectedItem.Text = selectedItem["PAY_DESCRIPTION"].Text;
                     txtAmount.Text = selectedItem["RGP_EXCESS_AMOUNT"].Text;
                     // The tag values map 2 to a fixed amount, which shows the balance row, and
                     // excess tag 1 shows the excess amount row. Lines 285 to 295 apply the same

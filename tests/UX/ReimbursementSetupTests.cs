@@ -50,6 +50,28 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // Reimbursement groups: opened with a group listed (the first group's details shown), the payment list keeps its
+        // "Please Select" item.
+        [Fact]
+        public void ReimbursementGroup_ListedGroupShown_PaymentListKept()
+        {
+            string code = NewKey();
+            Site.Exec("INSERT INTO REIM_SETUP_TYPE_HR (RTYP_ID, RTYP_CODE, RTYP_TITLE) VALUES ('" + code + "', '" + code + "', 'Type " + code + "')");
+            Site.Exec("INSERT INTO SETUP_PAYMENT (PAY_ID, PAY_CODE, PAY_DESCRIPTION) VALUES ('" + code + "', '" + code + "', 'Pay " + code + "')");
+            Site.Exec("INSERT INTO REIM_SETUP_GROUP_HR (RGP_ID, RTYP_ID, RGP_CODE, RGP_DESC, PAY_ID, RGP_EVID_REQ_TAG, RGP_REQ_BALANCE_TAG, RGP_ENTITLE_YEALY_MONTH_TAG, RGP_ENTITLE_ON_TAG, RGP_BALNC_CARRYFW_TAG, RGP_ALLOW_EXCESS_TAG) VALUES ('" + code + "', '" + code + "', '" + code + "', 'Group " + code + "', '" + code + "', 0, 0, 0, 0, 0, 0)");
+            try
+            {
+                Site site = Open("Reim/Groups.aspx?M=9&S=0");
+                Assert.Equal("0", Option(site, P + "ddl_Payment", "Please Select"));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM REIM_SETUP_GROUP_HR WHERE RGP_ID = '" + code + "'");
+                Site.Exec("DELETE FROM REIM_SETUP_TYPE_HR WHERE RTYP_ID = '" + code + "'");
+                Site.Exec("DELETE FROM SETUP_PAYMENT WHERE PAY_ID = '" + code + "'");
+            }
+        }
+
         // The reimbursement types: a type added through the Add New tab is stored and listed (the title rule holds on edit only).
         [Fact]
         public void ReimType_AddsType()
