@@ -41,7 +41,7 @@ namespace TORSADEX.HR.HRIS.REIMBURSEMENT.BUSINESSLOGIC
         public IEnvelope GetAll(RecordStatus _status)
         {
             ICRUDOperations _groupTypes = ReimbursementDataFactory.GetGroupTypes();
-            return  _groupTypes.SelectAll(RecordStatus.All);
+            return  _groupTypes.SelectAll(_status);
           
         }
         #endregion
@@ -51,7 +51,7 @@ namespace TORSADEX.HR.HRIS.REIMBURSEMENT.BUSINESSLOGIC
             // The direct cast throws InvalidCastException if the factory's object does not
             // implement IDBGroupTypes, so the factory and this interface must stay in line.
             IDBGroupTypes _groupTypes = (IDBGroupTypes)ReimbursementDataFactory.GetGroupTypes();
-            return _groupTypes.SelectPayment(RecordStatus.All);
+            return _groupTypes.SelectPayment(_status);
 
         }
 
