@@ -39,7 +39,7 @@ namespace TORSADEX.HR.HRIS.REIMBURSEMENT.BUSINESSLOGIC
         public IEnvelope GetAll(RecordStatus _status)
         {
             ICRUDOperations _groupTypes = ReimbursementDataFactory.GetTypeOfSetup();
-            return _groupTypes.SelectAll(RecordStatus.All);
+            return _groupTypes.SelectAll(_status);
 
         }
         #endregion
