@@ -47,7 +47,7 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
         public IEnvelope GetAll(RecordStatus _status)
         {
             ICRUDOperations _ICrud = SetupDataFactory.GetAssesmentFormType();
-            return _ICrud.SelectAll(RecordStatus.All); 
+            return _ICrud.SelectAll(_status); 
         }
 
         #endregion
