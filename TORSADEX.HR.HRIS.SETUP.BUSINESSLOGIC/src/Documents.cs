@@ -66,7 +66,7 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
         public IEnvelope GetAll(RecordStatus _status)
         {
             ICRUDOperations _dbObject = SetupDataFactory.GetDocuments();
-            return _dbObject.SelectAll(RecordStatus.All);
+            return _dbObject.SelectAll(_status);
         }
 
         #endregion
