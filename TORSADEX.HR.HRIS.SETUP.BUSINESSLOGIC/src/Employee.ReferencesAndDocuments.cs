@@ -122,9 +122,7 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
         public IEnvelope GetAllEmployeeReference(RecordStatus _status)
         {
             TORSADEX.HR.HRIS.SETUP.CORE.IDBEmpReferences DAL = SetupDataFactory.GetEmployeeReferences() as TORSADEX.HR.HRIS.SETUP.CORE.IDBEmpReferences;
-            // The requested status is ignored; every record is always asked for with
-            // RecordStatus.All.
-            return DAL.SelectAll(RecordStatus.All);
+            return DAL.SelectAll(_status);
         }
 
         /// <summary>
