@@ -49,8 +49,7 @@ namespace TORSADEX.HR.HRIS.TND.BUSINESSLOGIC
         public IEnvelope GetAll(RecordStatus _status)
         {
             ICRUDOperations dbOperations = TndDataFactory.GetTRecommendation();
-            // The status argument is ignored; every record is requested with RecordStatus.All.
-            return dbOperations.SelectAll(RecordStatus.All);
+            return dbOperations.SelectAll(_status);
         }
 
         public IEnvelope GetCourseWithRecommandation()
