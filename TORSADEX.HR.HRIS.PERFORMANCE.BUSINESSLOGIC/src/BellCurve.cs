@@ -45,11 +45,10 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.BUSINESSLOGIC
         {
 
             IDBBellCurve idb = (IDBBellCurve)DataFactory.GetBellCurve();
-            // Edit expects an AssessmentSummarySchema master record, not a BellCurveSchema, so
-            // callers must wrap that type.
-            AssessmentSummarySchema condition = (AssessmentSummarySchema)_envelope.GetMaster();
+            // Edit expects a BellCurveSchema master record, as Insert and the data layer's Update do.
+            BellCurveSchema condition = (BellCurveSchema)_envelope.GetMaster();
             // ID 0 is treated as "not set" and rejected before the update.
-            if (condition.ID == 0)
+            if (condition.BCD_ID == 0)
             {
                 throw new Exception("ID cannot be empty");
             }

@@ -25,7 +25,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.Tests
         static int NextId(string table, string column) { return Convert.ToInt32(Scalar("SELECT IFNULL(MAX(" + column + "), 0) + 1 FROM " + table)); }
 
         // BellCurveDefinition: a band is added with its history row, listed for its department,
-        // edited and removed.
+        // edited (by ID and serial number, and through Edit) and removed.
         [Fact]
         public void BellCurveBand_AddedListedEditedRemoved_WithHistory()
         {
@@ -46,6 +46,9 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.Tests
             band.BCD_DESC = "Good"; band.BCD_MAXVALUE = 80;
             Assert.Equal(1, bl.Update_BellCurvebyIDandSno(Env(band)));
             Assert.Equal(80m, Convert.ToDecimal(Table(bl.SelectSetupValuebyDepartmentID(dept)).Rows[0]["BCD_MAXVALUE"]));
+            band.BCD_MAXVALUE = 90;
+            Assert.Equal(1, bl.Edit(Env(band)));
+            Assert.Equal(90m, Convert.ToDecimal(Table(bl.SelectSetupValuebyDepartmentID(dept)).Rows[0]["BCD_MAXVALUE"]));
 
             Assert.Equal(1, bl.Remove(Env(band)));
             Assert.Empty(Table(bl.GetBellCurvebyDPTID(Env(dept))).Rows);
