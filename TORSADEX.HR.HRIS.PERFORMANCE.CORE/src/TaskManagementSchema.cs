@@ -11,7 +11,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.CORE
     {
         public string TaskID { get; set; }
         public string ClientID { get; set; }
-        public DateTime TaskProjectID { get; set; }
+        public string TaskProjectID { get; set; }
         public string TaskProductID { get; set; }
         public string EmployeeID { get; set; }
         public bool Activity { get; set; }
