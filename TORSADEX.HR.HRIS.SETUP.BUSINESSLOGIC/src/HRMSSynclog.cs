@@ -131,6 +131,8 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
 
                 Int32 _Result = 0;
 
+                Boolean _mailQueued = false;
+
                 foreach (Object _objData in _listObject)
                 {
                     if (_objData is HRMSSynlogSchema)
@@ -159,10 +161,10 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
 
                         _Result = _dbEmployee.DeleteFromPendingByID(_envHRMSSyn);
 
-                        // The whole request envelope is passed, so every mail item in the list is
-                        // queued again for each matching schema. With two employee items, each
-                        // mail is inserted twice.
-                        _Result = InsertMail(_envelope);
+                        // The whole request envelope is passed, so its mail items are queued
+                        // once, with the list's first request item; later ones queue none.
+                        _Result = _mailQueued ? 1 : InsertMail(_envelope);
+                        _mailQueued = true;
                     }
 
                     if (_objData is EmployeeContactPersonSchema)
@@ -183,7 +185,8 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
 
                         _Result = _dbSecContactPerson.DeletesSecPersonFromPending(_envHRMSSyn);
 
-                        _Result = InsertMail(_envelope);
+                        _Result = _mailQueued ? 1 : InsertMail(_envelope);
+                        _mailQueued = true;
                     }
 
                     if (_objData is FamilyInfoSchema)
@@ -204,7 +207,8 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
                                                
                         _Result = _dbEmpBDependent.DeleteFromPending(_envHRMSSyn);
 
-                        _Result = InsertMail(_envelope);
+                        _Result = _mailQueued ? 1 : InsertMail(_envelope);
+                        _mailQueued = true;
                     }
 
                      if (_objData is EmployeeQualificationSchema)
@@ -223,11 +227,12 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
 
                          _Result = _dbQualification.DeleteEmpQualPending(_envHRMSSyn);
 
-                         _Result = InsertMail(_envelope);
+                         _Result = _mailQueued ? 1 : InsertMail(_envelope);
+                         _mailQueued = true;
                      }
                 }
-                // The transaction commits only when the last step returned 1. Since InsertMail
-                // always returns 1, any list that ends with a request schema commits.
+                // The transaction commits only when the last step returned 1. Since the mail
+                // step always gives 1, any list that ends with a request schema commits.
                 if (_Result == 1) { transactionScope.Complete(); transactionScope.Dispose(); return 1; }
 
                 // Leaving the scope without Complete rolls back every write made in the loop.
@@ -255,6 +260,8 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
 
             Int32 _Result = 0;
 
+            Boolean _mailQueued = false;
+
             // The data objects are created before the scope opens, so only the calls inside it
             // join the transaction.
             using (TransactionScope transactionScope = new TransactionScope())
@@ -280,7 +287,8 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
 
                         _Result = _dbEmployee.DeleteFromPendingByID(_envHRMSSyn);
 
-                        _Result = InsertMail(_envelope);
+                        _Result = _mailQueued ? 1 : InsertMail(_envelope);
+                        _mailQueued = true;
                     }
 
                     if (_objData is EmployeeContactPersonSchema)
@@ -296,7 +304,8 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
 
                         _Result = _dbSecContactPerson.DeletesSecPersonFromPending(_envHRMSSyn);
 
-                        _Result = InsertMail(_envelope);
+                        _Result = _mailQueued ? 1 : InsertMail(_envelope);
+                        _mailQueued = true;
                     }
 
                     if (_objData is FamilyInfoSchema)
@@ -311,7 +320,8 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
 
                         _Result = _dbEmpBDependent.DeleteFromPending(_envHRMSSyn);
 
-                        _Result = InsertMail(_envelope);
+                        _Result = _mailQueued ? 1 : InsertMail(_envelope);
+                        _mailQueued = true;
                     }
 
                     if (_objData is EmployeeQualificationSchema)
@@ -325,7 +335,8 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
 
                         _Result = _dbQualification.DeleteEmpQualPending(_envHRMSSyn);
 
-                        _Result = InsertMail(_envelope);
+                        _Result = _mailQueued ? 1 : InsertMail(_envelope);
+                        _mailQueued = true;
                     }
                 }
                 // Same commit rule as approval: only the final _Result counts.

@@ -49,6 +49,29 @@ namespace TORSADEX.HR.HRIS.SETUP.Tests
             }
         }
 
+        /// <summary>Data verification: two requests of an employee approved together with their mail queue the mail once.</summary>
+        [Fact]
+        public void RequestsApprovedTogether_TheirMailQueuedOnce()
+        {
+            string code, id = NewEmployee(out code), subject = "Status of change request " + code;
+            Func<int, EmployeeQualificationSchema> request = n => new EmployeeQualificationSchema { EmployeeID = id, SequenceNumber = n, QualificationId = "Q" + n,
+                MajorDiscipline = "Math", MinorDiscipline = "", PassoutYear = 2012, Result = "A", InstituteID = "I1", EvidenceRefNO = code + n, RequestDate = DateTime.Today,
+                ActionTag = "Approve", UpdateTag = "Delete" };
+            var mail = new ADMIN.CORE.AdminMailQueueSchema { MailQueueStatus = "Pending", MailQueueRecipent = "e@x.org", MailQueueSubject = subject, MailQueueBody = "Approved",
+                MailQueueEnteredBy = "u1", MailQueueFrom = "hr@x.org" };
+            try
+            {
+                Assert.Equal(1, SetupBLFactory.GetHRMSSynclog().VerifyRequestApproved(Env(new List<object> { request(1), request(2), mail })));
+                Assert.Equal(1L, Convert.ToInt64(DatabaseFactory.CreateDatabase().ExecuteScalar(CommandType.Text, "SELECT COUNT(*) FROM ADMIN_MAILQUEUE WHERE MQ_SUBJECT = '" + subject + "'")));
+            }
+            finally
+            {
+                Exec("DELETE FROM ADMIN_MAILQUEUE WHERE MQ_SUBJECT = '" + subject + "'");
+                Exec("DELETE FROM SETUP_EMP_QUAL_APPROVED WHERE EMP_ID = '" + id + "'");
+                Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + id + "'");
+            }
+        }
+
         /// <summary>The personnel dashboard's figures, filtered by the user's access groups: the turnover lists the department of a placed employee of the group.</summary>
         [Fact]
         public void PersonnelDashboard_FiguresOfTheUsersAccessGroups()
