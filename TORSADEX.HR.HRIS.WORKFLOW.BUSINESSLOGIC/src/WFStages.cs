@@ -149,8 +149,9 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.BUSINESSLOGIC
         public IEnvelope GetAll(RecordStatus _status)
         {
             ICRUDOperations _operation = WFDataFactory.GetWFStages();
-            // The status argument is ignored; every record is returned whatever status is passed.
-            return _operation.SelectAll(RecordStatus.All);
+            // The status is passed on; SETUP_WF_STAGES has no status column, so the data layer
+            // returns every stage.
+            return _operation.SelectAll(_status);
         }
 
 
