@@ -145,8 +145,9 @@ namespace TORSADEX.HR.ADMIN.BUSINESSLOGIC
         public IEnvelope GetAll(RecordStatus _status)
         {
             ICRUDOperations _ICRUDOperations = AdminDataFactory.GetAdminMailQueue();
-            // The _status argument is ignored; only ACTIVE records are requested.
-            return _ICRUDOperations.SelectAll(RecordStatus.Active);
+            // The status is passed on; the data layer's SELECT has no status filter, so every
+            // queued mail is returned.
+            return _ICRUDOperations.SelectAll(_status);
         }
 
         /// <summary>
