@@ -153,8 +153,9 @@ namespace TORSADEX.HR.ADMIN.BUSINESSLOGIC
         public IEnvelope GetAll(RecordStatus _status)
         {
             ICRUDOperations _ICRUDOperations = AdminDataFactory.GetAdminUsers();
-            // The _status argument is ignored; only ACTIVE records are requested.
-            return _ICRUDOperations.SelectAll(RecordStatus.Active);
+            // The status is passed on; ADMIN_USERS has no status column, so the data layer
+            // returns every user.
+            return _ICRUDOperations.SelectAll(_status);
         }
 
         /// <summary>
