@@ -50,12 +50,12 @@ namespace TORSADEX.HR.HRIS.ATTENDANCE.BUSINESSLOGIC
         }
 
         /// <summary>
-        /// The status argument is ignored; all records are always requested.
+        /// The status is passed on; the data layer's SelectAll does not filter by it.
         /// </summary>
         public IEnvelope GetAll(RecordStatus _status)
         {
             ICRUDOperations _db = AttendanceDataFactory.GetAttendanceShift();
-            return _db.SelectAll(RecordStatus.All);
+            return _db.SelectAll(_status);
         }
 
         public IEnvelope GetAllShift()
