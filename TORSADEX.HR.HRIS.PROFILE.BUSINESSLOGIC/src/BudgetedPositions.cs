@@ -351,12 +351,12 @@ namespace TORSADEX.HR.HRIS.PROFILE.BUSINESSLOGIC
         }
 
         /// <summary>
-        /// The status argument is ignored; RecordStatus.All is always passed on.
+        /// The status is passed on; the data layer's SelectAll does not filter by it.
         /// </summary>
         public IEnvelope GetAll(RecordStatus _status)
         {
             ICRUDOperations db = ProfileDataFactory.GetBudgetedPositions();
-            return db.SelectAll(RecordStatus.All);
+            return db.SelectAll(_status);
         }
 
         public IEnvelope GetAllActiveJD()
@@ -400,13 +400,14 @@ namespace TORSADEX.HR.HRIS.PROFILE.BUSINESSLOGIC
             return db.GetJobDetailByRequestID(_envelope);
         }
         /// <summary>
-        /// The status argument is ignored here too; RecordStatus.All is always used.
+        /// The status is passed on; the data layer lists active job descriptions (JD_STATUS=1)
+        /// whatever it is.
         /// </summary>
         public IEnvelope GetAllJDWithDepartments(RecordStatus _status)
         {
 
             IDBBudgetedPositions db = (IDBBudgetedPositions)ProfileDataFactory.GetBudgetedPositions();
-            return db.SelectAllJDWithDepartments(RecordStatus.All);
+            return db.SelectAllJDWithDepartments(_status);
 
         }
 
