@@ -41,15 +41,14 @@ namespace TORSADEX.HR.HRIS.UX
             _schema.EmployeeID = _empid;
             _envelop.SetMaster(_schema);
 
+            // The evidence rows are read before the remove, while they still name the stored
+            // files deleted below.
+            DataSet _evidencedataset = (DataSet)_blemployeeevidence.GetEvidenceById(_seqno, _empid).GetMaster();
             _result = _blemployeeevidence.RemoveByEmpIdAndRefId(_envelop);
             // Files are only touched when the record removal reports exactly one row. Any other
             // count skips the file cleanup.
             if (_result == 1)
             {
-                // The evidence lookup runs after the remove, so the files deleted below are only
-                // those whose rows this lookup still returns.
-                DataSet _evidencedataset = (DataSet)_blemployeeevidence.GetEvidenceById(_seqno, _empid).GetMaster();
-
                 string _guid, _ext, _filename, _type;
 
                 foreach (DataRow _evidencerow in _evidencedataset.Tables[0].Rows)

@@ -453,6 +453,38 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // The self-service profile's references: a reference deleted with its evidence takes the evidence's stored file with
+        // it (the file was looked up after its record was removed, so none was found and the file stayed).
+        [Fact]
+        public void HealthHistory_ReferenceDeleted_EvidenceFileRemoved()
+        {
+            string k = "U70E" + DateTime.Now.Ticks % 100000000;
+            string token;
+            try
+            {
+                Site site = SignedIn(out token, k);
+                site.Get("Ess/HealthHistory.aspx?M=7&S=0", token);
+                site.PostBack(Footer(site, "RadGridEmpRef", "lnkAddRef"), Named(site, "RadGridEmpRef", new[] { "txtAddRefName", "Ref " + k, "txtAddRefComp", "Acme",
+                    "txtAddRefDesig", "Boss", "txtAddRefAddr", "St", "txtAddRefCell", "5", "txtAddRefCnic", "35202-1234567-1" }).Concat(new[] { P + "HEvi", "1" }).ToArray());
+                Assert.Equal("Record Saved Successfully", Message(site));
+                string record = site.Url.PathAndQuery;
+                site.Get("Pers/" + PopUp(site, "EmpAttachReferenceEvidence.aspx"));
+                site.PostFile("btnUpload", "fuDoc", "letter.pdf", "%PDF letter " + k, "txtDescription", "Letter");
+                Assert.Equal("Evidence Attached Successfully", site.Text("lblMessage"));
+                string file = "Docs/EmpRefEvidences/" + Scalar("SELECT CONCAT(EVD_GUID, EVD_EXT) FROM SETUP_EMP_REFERENCE_DOCS WHERE EMP_ID = '" + k + "'");
+                Assert.StartsWith("%PDF letter " + k, site.Get(file));
+                site.Get(record);
+                Click(site, Footer(site, "RadGridEmpRef", "lnkDeleteRef"));
+                Assert.Equal("Record Deleted Successfully", Message(site));
+                Assert.DoesNotContain("%PDF letter " + k, site.Get(file));
+            }
+            finally
+            {
+                foreach (string t in new[] { "SETUP_EMP_REFERENCE_DOCS", "SETUP_EMP_REFERENCES", "SETUP_EMPLOYEE" }) Site.Exec("DELETE FROM " + t + " WHERE EMP_ID = '" + k + "'");
+                Site.Exec("DELETE FROM ADMIN_USERS WHERE USER_ID = '" + k + "'");
+            }
+        }
+
         // Passport information (self-service): the add row refuses a passport without its number; with number, dates,
         // issue place and country the passport is saved for the user and listed.
         [Fact]
