@@ -471,10 +471,9 @@ namespace TORSADEX.HR.HRIS.UX
                                     ddlEditFuncToEmployee.Items.Add(ddlEditFuncToEmployeeItem);
                                 }
 
-                                // The preselect key is the row's EMP_ID data key. The
-                                // administrative list below is preselected from that same key, so
-                                // both lists point at the same person when it appears in both.
-                                var funcempid1 = (e.Item.OwnerTableView.DataKeyValues[e.Item.ItemIndex]["EMP_ID"]).ToString();
+                                // The preselect key is the functional supervisor stored on the
+                                // employee's latest placement, JBT_ID_FUNC of the JD row above.
+                                var funcempid1 = ds4.Tables[0].Rows[0]["JBT_ID_FUNC"].ToString();
 
                                 foreach (RadComboBoxItem rcbitem4 in ddlEditFuncToEmployee.Items)
                                 {
@@ -541,9 +540,9 @@ namespace TORSADEX.HR.HRIS.UX
                                     ddlEditAdminToEmployee.Items.Add(ddlEditAdminToEmployeeItem);
                                 }
 
-                                // The row's EMP_ID data key is read again here, so this list is
-                                // preselected from the same value as the functional list.
-                                var administempid1 = (e.Item.OwnerTableView.DataKeyValues[e.Item.ItemIndex]["EMP_ID"]).ToString();
+                                // The administrative supervisor stored on the same placement,
+                                // JBT_ID_ADMIN of the JD row above, is the preselect key here.
+                                var administempid1 = ds1.Tables[0].Rows[0]["JBT_ID_ADMIN"].ToString();
 
                                 foreach (RadComboBoxItem rcbitem4 in ddlEditAdminToEmployee.Items)
                                 {
