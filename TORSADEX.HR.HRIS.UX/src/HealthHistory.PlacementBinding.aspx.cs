@@ -381,9 +381,10 @@ namespace TORSADEX.HR.HRIS.UX
                                     oItem.Text = dr["EmpFullName"].ToString();
                                     ddlEditFuncToEmployee.Items.Add(oItem);
                                 }
-                                // Preselection compares against the grid row's EMP_ID data key,
+                                // Preselection compares against the functional supervisor stored
+                                // on the employee's latest placement (JBT_ID_FUNC of the JD row),
                                 // using the same first-segment rule as the master lists.
-                                string keyValue = e.Item.OwnerTableView.DataKeyValues[e.Item.ItemIndex]["EMP_ID"].ToString();
+                                string keyValue = dsJD.Tables[0].Rows[0]["JBT_ID_FUNC"].ToString();
                                 foreach (RadComboBoxItem product in ddlEditFuncToEmployee.Items)
                                 {
                                     if (product.Value == "0")
@@ -433,9 +434,9 @@ namespace TORSADEX.HR.HRIS.UX
                                     oItem.Text = dr["EmpFullName"].ToString();
                                     ddlEditAdminToEmployee.Items.Add(oItem);
                                 }
-                                // Like the functional list, this one is preselected from the row's
-                                // EMP_ID data key.
-                                string keyValue = e.Item.OwnerTableView.DataKeyValues[e.Item.ItemIndex]["EMP_ID"].ToString();
+                                // Like the functional list, this one is preselected from the stored
+                                // supervisor, here JBT_ID_ADMIN of the JD row.
+                                string keyValue = dsJD.Tables[0].Rows[0]["JBT_ID_ADMIN"].ToString();
                                 foreach (RadComboBoxItem product in ddlEditAdminToEmployee.Items)
                                 {
                                     if (product.Value == "0")
