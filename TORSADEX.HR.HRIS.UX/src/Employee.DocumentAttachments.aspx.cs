@@ -99,9 +99,11 @@ namespace TORSADEX.HR.HRIS.UX
                         _iEnvelope.SetMaster(_employeeDocumentsSchema);
 
                         // When the Documentation_Workflow setting is anything other than "1"
-                        // (including when it is missing), the document goes straight into the temp
-                        // documents table. Any value other than "0" also runs the workflow block
-                        // below, so a value such as "2" or a missing key runs both paths.
+                        // (including when it is missing), the document goes straight into the
+                        // employee's documents (InsertEmpDocumentTemp writes SETUP_EMPLOYEE_DOCS;
+                        // the workflow block's InsertEmpDocuments writes DOCUMENT_TEMP). Any value
+                        // other than "0" also runs the workflow block below, so a value such as
+                        // "2" or a missing key runs both paths.
                         if (ConfigurationManager.AppSettings["Documentation_Workflow"] != "1")
                         {
                             _ExecInsert = _iBLEmployee.InsertEmpDocumentTemp(_iEnvelope);
