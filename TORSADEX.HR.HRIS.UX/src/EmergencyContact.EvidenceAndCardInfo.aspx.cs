@@ -38,15 +38,14 @@ namespace TORSADEX.HR.HRIS.UX
                 evdO.SequenceNo = Convert.ToInt32(_seqno);
             evdO.EmployeeID = _empid;
             wrapper.SetMaster(evdO);
+            // The evidence rows are read before the removal, while they still name the stored
+            // files deleted below.
+            DataSet evdRefEvidence = (DataSet)blObj.GetEvidenceById(_seqno, _empid).GetMaster();
             removeStatus = blObj.RemoveByEmpIdAndRefId(wrapper);
             // Files are deleted only after the records are removed, so a failed removal never
             // leaves records pointing at missing files.
             if (removeStatus == 1)
             {
-                // The evidence rows are read again after the removal to find the file names. This
-                // depends on GetEvidenceById still returning rows for records that were just
-                // removed; if it returns none, no files are deleted.
-                DataSet evdRefEvidence = (DataSet)blObj.GetEvidenceById(_seqno, _empid).GetMaster();
                 foreach (DataRow dr in evdRefEvidence.Tables[0].Rows)
                 {
                     string guid = dr["EVD_GUID"].ToString();

@@ -32,15 +32,14 @@ namespace TORSADEX.HR.HRIS.UX
                 _empReferenceEvidenceSchema.SequenceNo = System.Convert.ToInt32(_seqno);
             _empReferenceEvidenceSchema.EmployeeID = _empid;
             _iEnvelope.SetMaster(_empReferenceEvidenceSchema);
+            // The evidence rows are read before the remove call, while they still name the stored
+            // files deleted below.
+            DataSet ds = (DataSet)_iBLEmpReferenceEvidence.GetEvidenceById(_seqno, _empid).GetMaster();
             _result = _iBLEmpReferenceEvidence.RemoveByEmpIdAndRefId(_iEnvelope);
             // Stored files are deleted only when the remove call returns exactly 1; any other
             // result leaves the files untouched and is passed back to the caller unchanged.
             if (_result == 1)
             {
-                // The evidence rows are read after RemoveByEmpIdAndRefId has already returned 1,
-                // so the files are only found if that lookup still returns the rows; if it returns
-                // none, the loop does nothing and the files stay on disk.
-                DataSet ds = (DataSet)_iBLEmpReferenceEvidence.GetEvidenceById(_seqno, _empid).GetMaster();
                 foreach (DataRow dr in ds.Tables[0].Rows)
                 {
                     string EVD_GUID = dr["EVD_GUID"].ToString();

@@ -45,14 +45,15 @@ namespace TORSADEX.HR.HRIS.UX
             IEnvelope requisitionEnvelope = new Envelope();
             requisitionEnvelope.SetMaster(empReferenceEvidenceSchema);
 
+            // The evidence rows are read before the removal, while they still name the stored
+            // files deleted below.
+            DataSet ds = (DataSet)blEmpReferenceEvidence.GetEvidenceById(_seqno, _empid).GetMaster();
             count = blEmpReferenceEvidence.RemoveByEmpIdAndRefId(requisitionEnvelope);
 
             // Stored files are deleted only when exactly one record was removed. A count of zero
             // or more than one leaves the files on disk.
             if (count == 1)
             {
-                DataSet ds = (DataSet)blEmpReferenceEvidence.GetEvidenceById(_seqno, _empid).GetMaster();
-
                 string _evdguid, _evdext, _evdfilename, evdtype;
 
                 foreach (DataRow dr in ds.Tables[0].Rows)

@@ -44,13 +44,13 @@ namespace TORSADEX.HR.HRIS.UX
 
             _enveloper.SetMaster(_EmpReferenceEvidence);
 
+            // The evidence rows are read before the remove call, by the same sequence and employee
+            // values, while they still name the stored files. Those files are deleted from disk
+            // only when the remove call reports exactly one.
+            DataSet ds = (DataSet)_iblSetup.GetEvidenceById(_seqno, _empid).GetMaster();
             _result = _iblSetup.RemoveByEmpIdAndRefId(_enveloper);
             if (_result == 1)
             {
-                // The evidence rows are read only after the remove call reports exactly one, and
-                // they are looked up by the same sequence and employee values. The files named by
-                // those rows are then deleted from disk.
-                DataSet ds = (DataSet)_iblSetup.GetEvidenceById(_seqno, _empid).GetMaster();
                 string file_name = string.Empty;
                 string file_ext = string.Empty;
                 string orig_file_name = string.Empty;

@@ -34,13 +34,15 @@ namespace TORSADEX.HR.HRIS.UX
             objEvdenSchema.EmployeeID = _empid;
             objE.SetMaster(objEvdenSchema);
 
+            // The evidence rows are read before the removal, while they still name the stored
+            // files deleted below.
+            DataSet dsEvden = (DataSet)objEvden.GetEvidenceById(_seqno, _empid).GetMaster();
             result = objEvden.RemoveByEmpIdAndRefId(objE);
 
             // Any result other than 1, including 0 or a count above 1, skips file deletion
             // entirely.
             if (result == 1)
             {
-                DataSet dsEvden = (DataSet)objEvden.GetEvidenceById(_seqno, _empid).GetMaster();
                 // Every returned row is handled, so all files tied to this sequence number and
                 // employee are deleted, not only the first.
                 foreach (DataRow dr in dsEvden.Tables[0].Rows)

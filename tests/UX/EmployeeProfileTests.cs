@@ -215,7 +215,8 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         // A reference with its evidence (no script set HEvi, so the evidence window never opened, and the delete, which
         // removes the evidence first, removed no reference): Add runs AttachEvidence, which sets HEvi to 1 when the user
         // answers its confirm with OK; the saved reference opens the evidence page, where a file is attached and opens
-        // again; the reference is then deleted with its evidence.
+        // again; the reference is then deleted with its evidence and the evidence's stored file (looked up after its record
+        // was removed, the file was not found and stayed).
         [Fact]
         public void Employee_ReferenceAddedWithEvidence_ThenDeleted()
         {
@@ -237,12 +238,14 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 site.PostFile("btnUpload", "fuDoc", "letter.pdf", "%PDF letter " + k, "txtDescription", "Letter");
                 Assert.Equal("Evidence Attached Successfully", site.Text("lblMessage"));
                 Assert.StartsWith("%PDF letter " + k, site.PostBack(Regex.Match(site.Html, "__doPostBack\\(&#39;([^&]*lnkOpen)&#39;").Groups[1].Value));
+                string file = "Docs/EmpRefEvidences/" + Scalar("SELECT CONCAT(EVD_GUID, EVD_EXT) FROM SETUP_EMP_REFERENCE_DOCS WHERE EMP_ID IN " + emp);
                 site.Get(record);
                 Assert.True(site.Html.Contains("$lnkViewRef\""), "the saved evidence marks the reference");
                 Click(site, Footer(site, "RadGridEmpRef", "lnkDeleteRef"));
                 Assert.Equal("Record Deleted Successfully", Message(site));
                 Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM SETUP_EMP_REFERENCES WHERE EMP_ID IN " + emp)));
                 Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM SETUP_EMP_REFERENCE_DOCS WHERE EMP_ID IN " + emp)));
+                Assert.DoesNotContain("%PDF letter " + k, site.Get(file));
             }
             finally
             {
