@@ -275,9 +275,9 @@ namespace TORSADEX.HR.HRIS.UX {
                                     // Items show EmpFullName and carry EMP_ID as their value.
                                     rEmployeesFunctionalToEmployee.Value = drows["EMP_ID"].ToString(); rEmployeesFunctionalToEmployee.Text = drows["EmpFullName"].ToString(); ddlEmployeesFunctionalToEmployee.Items.Add(rEmployeesFunctionalToEmployee);
                                 }
-                                // The selection is matched against the row's EMP_ID data key, so
-                                // EMP_ID must be among the grid's data keys.
-                                string strEmployeesID = ((System.Collections.Hashtable)e.Item.OwnerTableView.DataKeyValues[e.Item.ItemIndex])["EMP_ID"].ToString();
+                                // The selection is matched against the functional supervisor stored
+                                // on the employee's latest placement, JBT_ID_FUNC of the JD row.
+                                string strEmployeesID = dsEmployeeJDFunctionalToEmployee.Tables[0].Rows[0]["JBT_ID_FUNC"].ToString();
                                 foreach (RadComboBoxItem rItems in ddlEmployeesFunctionalToEmployee.Items) {
                                     if (rItems.Value == "0") continue;
                                     string[] strArray = rItems.Value.Split(',');
@@ -313,8 +313,9 @@ namespace TORSADEX.HR.HRIS.UX {
                                     RadComboBoxItem rEmployeesdrpAdministrativeToEmployee = new RadComboBoxItem();
                                     rEmployeesdrpAdministrativeToEmployee.Value = drows["EMP_ID"].ToString(); rEmployeesdrpAdministrativeToEmployee.Text = drows["EmpFullName"].ToString(); ddlEmployeesdrpAdministrativeToEmployee.Items.Add(rEmployeesdrpAdministrativeToEmployee);
                                 }
-                                // The preselection again uses the row's EMP_ID key.
-                                string strEmployeesID = ((System.Collections.Hashtable)e.Item.OwnerTableView.DataKeyValues[e.Item.ItemIndex])["EMP_ID"].ToString();
+                                // The preselection uses the stored administrative supervisor,
+                                // JBT_ID_ADMIN of the JD row.
+                                string strEmployeesID = dsEmployeeJDdrpAdministrativeToEmployee.Tables[0].Rows[0]["JBT_ID_ADMIN"].ToString();
                                 foreach (RadComboBoxItem rItems in ddlEmployeesdrpAdministrativeToEmployee.Items) {
                                     if (rItems.Value == "0") continue;
                                     string[] strArray = rItems.Value.Split(',');

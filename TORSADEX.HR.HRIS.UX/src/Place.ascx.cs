@@ -593,9 +593,9 @@ namespace TORSADEX.HR.HRIS.UX
                                     ddlFunc.Items.Add(ddlItem);
                                 }
 
-                                // The preselect compares against the grid row's EMP_ID data key,
-                                // so EMP_ID must be among the DataKeyNames.
-                                string strFuncEmp = e.Item.OwnerTableView.DataKeyValues[e.Item.ItemIndex]["EMP_ID"].ToString();
+                                // The preselect compares against the functional supervisor stored
+                                // on the employee's latest placement, JBT_ID_FUNC of the JD row.
+                                string strFuncEmp = dsType.Tables[0].Rows[0]["JBT_ID_FUNC"].ToString();
                                 foreach (Telerik.Web.UI.RadComboBoxItem ddlItem in ddlFunc.Items)
                                 {
                                     if (ddlItem.Value == "0")
@@ -660,9 +660,9 @@ namespace TORSADEX.HR.HRIS.UX
                                     ddlAdmin.Items.Add(ddlItem);
                                 }
 
-                                // The current administrative manager is matched through the row's
-                                // EMP_ID data key, in the same way as the functional list.
-                                string strAdminEmp = e.Item.OwnerTableView.DataKeyValues[e.Item.ItemIndex]["EMP_ID"].ToString();
+                                // The current administrative manager is matched through the
+                                // stored JBT_ID_ADMIN of the JD row, as the functional list is.
+                                string strAdminEmp = dsType3.Tables[0].Rows[0]["JBT_ID_ADMIN"].ToString();
                                 foreach (Telerik.Web.UI.RadComboBoxItem ddlItem in ddlAdmin.Items)
                                 {
                                     if (ddlItem.Value == "0")

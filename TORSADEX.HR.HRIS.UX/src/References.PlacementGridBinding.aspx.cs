@@ -450,10 +450,9 @@ namespace TORSADEX.HR.HRIS.UX
                                     ddlFuncToEmployee.Items.Add(ddlItem);
                                 }
 
-                                // Preselection uses the row's "EMP_ID" data key, which must be in
-                                // DataKeyNames. The administrative list below matches on the same
-                                // key.
-                                string strID = ((Hashtable)e.Item.OwnerTableView.DataKeyValues[e.Item.ItemIndex])["EMP_ID"].ToString();
+                                // Preselection uses the functional supervisor stored on the
+                                // employee's latest placement, JBT_ID_FUNC of the JD row above.
+                                string strID = dsJD.Tables[0].Rows[0]["JBT_ID_FUNC"].ToString();
 
                                 foreach (RadComboBoxItem item in ddlFuncToEmployee.Items)
                                 {
@@ -513,9 +512,9 @@ namespace TORSADEX.HR.HRIS.UX
                                     ddlAdminToEmployee.Items.Add(ddlItem);
                                 }
 
-                                // Uses the same "EMP_ID" key as the functional list, so both combo
-                                // boxes try to select the same employee id.
-                                string strID = ((Hashtable)e.Item.OwnerTableView.DataKeyValues[e.Item.ItemIndex])["EMP_ID"].ToString();
+                                // Uses the administrative supervisor stored on the same placement,
+                                // JBT_ID_ADMIN of the JD row above.
+                                string strID = dsJD.Tables[0].Rows[0]["JBT_ID_ADMIN"].ToString();
 
                                 foreach (RadComboBoxItem item in ddlAdminToEmployee.Items)
                                 {

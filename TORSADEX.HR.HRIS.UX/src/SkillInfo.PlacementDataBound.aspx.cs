@@ -412,10 +412,9 @@ namespace TORSADEX.HR.HRIS.UX
                                     combo.Items.Add(itm);
                                 }
 
-                                // Both reporting combos preselect from the same EMP_ID data key,
-                                // so they get the same saved employee if that id is in both lists.
-                                // EMP_ID must also be in DataKeyNames.
-                                string value = ((Hashtable)e.Item.OwnerTableView.DataKeyValues[e.Item.ItemIndex])["EMP_ID"].ToString();
+                                // The functional supervisor stored on the employee's latest
+                                // placement, JBT_ID_FUNC of the JD row above, is preselected.
+                                string value = dsRawJob.Tables[0].Rows[0]["JBT_ID_FUNC"].ToString();
 
                                 foreach (RadComboBoxItem itm in combo.Items)
                                 {
@@ -468,8 +467,9 @@ namespace TORSADEX.HR.HRIS.UX
                                     combo.Items.Add(itm);
                                 }
 
-                                // This uses the same EMP_ID key as the functional combo above.
-                                string value = ((Hashtable)e.Item.OwnerTableView.DataKeyValues[e.Item.ItemIndex])["EMP_ID"].ToString();
+                                // This uses the administrative supervisor stored on the same
+                                // placement, JBT_ID_ADMIN of the JD row above.
+                                string value = dsRawJob.Tables[0].Rows[0]["JBT_ID_ADMIN"].ToString();
 
                                 foreach (RadComboBoxItem itm in combo.Items)
                                 {
