@@ -437,14 +437,15 @@ namespace TORSADEX.HR.HRIS.UX
                     var ds4 = (DataSet)objEmp8.GetJDbyEmployee(envelope8).GetMaster();
 
                     // The functional list is only loaded when the employee has at least one JD
-                    // row. strJdId is read from that row but is not passed to the next call.
+                    // row. The candidates are looked up by that row's JD.
                     if (ds4.Tables[0].Rows.Count > 0)
                     {
                         var strJdId = ds4.Tables[0].Rows[0]["JD_ID"].ToString();
 
 
-                        // The functional candidates are fetched with the same envelope, which
-                        // holds only the employee ID.
+                        // The functional candidates are the staff placed in the JD's functional
+                        // reporting position.
+                        envelope8.SetMaster(strJdId);
                         var ds3 = (DataSet)objEmp8.GetFunctionalToEmployee(envelope8).GetMaster();
 
                         if (ds3.Tables[0].Rows.Count > 0)
@@ -512,10 +513,9 @@ namespace TORSADEX.HR.HRIS.UX
                         var strJdId = ds1.Tables[0].Rows[0]["JD_ID"].ToString();
 
 
-                        // This call uses objEmp8 and envelope8, not objEmp9 and envelope9. When
-                        // lblEmp_Id is set, both envelopes carry the same ID, so the result is the
-                        // same.
-                        var ds2 = (DataSet)objEmp8.GetAdministrativeToEmployee(envelope8).GetMaster();
+                        // The candidates are looked up by this block's JD, carried on envelope9.
+                        envelope9.SetMaster(strJdId);
+                        var ds2 = (DataSet)objEmp8.GetAdministrativeToEmployee(envelope9).GetMaster();
 
                         if (ds2.Tables[0].Rows.Count > 0)
                         {
@@ -818,6 +818,7 @@ namespace TORSADEX.HR.HRIS.UX
                         var strJdId = ds4.Tables[0].Rows[0]["JD_ID"].ToString();
 
 
+                        envelope8.SetMaster(strJdId);
                         var ds3 = (DataSet)objEmp8.GetFunctionalToEmployee(envelope8).GetMaster();
 
                         if (ds3.Tables[0].Rows.Count > 0)
@@ -861,9 +862,9 @@ namespace TORSADEX.HR.HRIS.UX
                     {
                         var strJdId = ds1.Tables[0].Rows[0]["JD_ID"].ToString();
 
-                        // As above, this call reuses objEmp8 and envelope8. Both envelopes hold
-                        // the same employee ID.
-                        var ds2 = (DataSet)objEmp8.GetAdministrativeToEmployee(envelope8).GetMaster();
+                        // As above, the candidates are looked up by this block's JD.
+                        envelope9.SetMaster(strJdId);
+                        var ds2 = (DataSet)objEmp8.GetAdministrativeToEmployee(envelope9).GetMaster();
 
                         if (ds2.Tables[0].Rows.Count > 0)
                         {

@@ -262,6 +262,7 @@ namespace TORSADEX.HR.HRIS.UX {
                     if (dsEmployeeJDFunctionalToEmployee.Tables[0].Rows.Count > 0) {
                         string strJD_IDFunctionalToEmployee = dsEmployeeJDFunctionalToEmployee.Tables[0].Rows[0]["JD_ID"].ToString();
                         //load employee 
+                        objEnvelopeFunctionalToEmployee.SetMaster(strJD_IDFunctionalToEmployee);
                         DataSet dsEmployeesFunctionalToEmployee = (DataSet)iBLEmployeeFunctionalToEmployee.GetFunctionalToEmployee(objEnvelopeFunctionalToEmployee).GetMaster();
                         // An empty manager list leaves the combo without even the placeholder.
                         if (dsEmployeesFunctionalToEmployee.Tables[0].Rows.Count > 0) {
@@ -300,7 +301,8 @@ namespace TORSADEX.HR.HRIS.UX {
                     if (dsEmployeeJDdrpAdministrativeToEmployee.Tables[0].Rows.Count > 0) {
                         string strJD_ID = dsEmployeeJDdrpAdministrativeToEmployee.Tables[0].Rows[0]["JD_ID"].ToString();
                         //load employee 
-                        DataSet dsEmployeesdrpAdministrativeToEmployee = (DataSet)iBLEmployeeFunctionalToEmployee.GetAdministrativeToEmployee(objEnvelopeFunctionalToEmployee).GetMaster();
+                        objEnvelopedrpAdministrativeToEmployee.SetMaster(strJD_ID);
+                        DataSet dsEmployeesdrpAdministrativeToEmployee = (DataSet)iBLEmployeeFunctionalToEmployee.GetAdministrativeToEmployee(objEnvelopedrpAdministrativeToEmployee).GetMaster();
                         if (dsEmployeesdrpAdministrativeToEmployee.Tables[0].Rows.Count > 0) {
                             RadComboBoxItem rEmployeeItemsdrpAdministrativeToEmployee = new RadComboBoxItem(); rEmployeeItemsdrpAdministrativeToEmployee.Value = "0"; rEmployeeItemsdrpAdministrativeToEmployee.Text = "Please Select";
                             GridDataItem gEmployeeditItemdrpAdministrativeToEmployee = (GridDataItem)e.Item;
@@ -476,6 +478,7 @@ namespace TORSADEX.HR.HRIS.UX {
                         string strJD_IDFunctionalToEmployee = dsEmployeeJDFunctionalToEmployee.Tables[0].Rows[0]["JD_ID"].ToString();
 
                         //Load Employee
+                        objEnvelopeFunctionalToEmployee.SetMaster(strJD_IDFunctionalToEmployee);
                         DataSet dsEmployeesFunctionalToEmployee = (DataSet)iBLEmployeeFunctionalToEmployee.GetFunctionalToEmployee(objEnvelopeFunctionalToEmployee).GetMaster();
                         // An empty result leaves the combo with no placeholder.
                         if (dsEmployeesFunctionalToEmployee.Tables[0].Rows.Count > 0) {
@@ -503,7 +506,8 @@ namespace TORSADEX.HR.HRIS.UX {
                     if (dsEmployeeJDddlAddAdminToEmployee.Tables[0].Rows.Count > 0) {
                         string strJD_IDddlAddAdminToEmployee = dsEmployeeJDddlAddAdminToEmployee.Tables[0].Rows[0]["JD_ID"].ToString();
                         // Load Employee
-                        DataSet dsEmployeesddlAddAdminToEmployee = (DataSet)iBLEmployeeFunctionalToEmployee.GetAdministrativeToEmployee(objEnvelopeFunctionalToEmployee).GetMaster();
+                        objEnvelopeddlAddAdminToEmployee.SetMaster(strJD_IDddlAddAdminToEmployee);
+                        DataSet dsEmployeesddlAddAdminToEmployee = (DataSet)iBLEmployeeFunctionalToEmployee.GetAdministrativeToEmployee(objEnvelopeddlAddAdminToEmployee).GetMaster();
                         if (dsEmployeesddlAddAdminToEmployee.Tables[0].Rows.Count > 0) {
                             RadComboBoxItem rEmployeeItemsddlAddAdminToEmployee = new RadComboBoxItem(); rEmployeeItemsddlAddAdminToEmployee.Value = "0"; rEmployeeItemsddlAddAdminToEmployee.Text = "Please Select";
                             GridFooterItem gEmployeeditItemddlAddAdminToEmployee = (GridFooterItem)e.Item;

@@ -359,8 +359,9 @@ namespace TORSADEX.HR.HRIS.UX
                     if (dsJD.Tables[0].Rows.Count > 0)
                     {
                         string jd_id = dsJD.Tables[0].Rows[0]["JD_ID"].ToString();
-                        // The candidates come from GetFunctionalToEmployee for the same employee,
+                        // The candidates come from GetFunctionalToEmployee for the employee's JD,
                         // and each item shows EmpFullName with EMP_ID as its value.
+                        objenv.SetMaster(jd_id);
                         DataSet ds1 = (DataSet)objemployee.GetFunctionalToEmployee(objenv).GetMaster();
                         if (ds1.Tables[0].Rows.Count > 0)
                         {
@@ -412,9 +413,10 @@ namespace TORSADEX.HR.HRIS.UX
                     if (dsJD.Tables[0].Rows.Count > 0)
                     {
                         string jd_id = dsJD.Tables[0].Rows[0]["JD_ID"].ToString();
-                        // The candidates come from GetAdministrativeToEmployee, and items are
-                        // built as EMP_ID / EmpFullName.
-                        DataSet ds1 = (DataSet)objemployee.GetAdministrativeToEmployee(objenv).GetMaster();
+                        // The candidates come from GetAdministrativeToEmployee for the employee's
+                        // JD, and items are built as EMP_ID / EmpFullName.
+                        objenv1.SetMaster(jd_id);
+                        DataSet ds1 = (DataSet)objemployee.GetAdministrativeToEmployee(objenv1).GetMaster();
                         if (ds1.Tables[0].Rows.Count > 0)
                         {
                             RadComboBoxItem oLocationItem = new RadComboBoxItem();
@@ -667,6 +669,7 @@ namespace TORSADEX.HR.HRIS.UX
                     if (dsJD.Tables[0].Rows.Count > 0)
                     {
                         string jd_id = dsJD.Tables[0].Rows[0]["JD_ID"].ToString();
+                        objenv.SetMaster(jd_id);
                         DataSet ds1 = (DataSet)objemployee.GetFunctionalToEmployee(objenv).GetMaster();
                         if (ds1.Tables[0].Rows.Count > 0)
                         {
@@ -704,7 +707,8 @@ namespace TORSADEX.HR.HRIS.UX
                     if (dsJD.Tables[0].Rows.Count > 0)
                     {
                         string jd_id = dsJD.Tables[0].Rows[0]["JD_ID"].ToString();
-                        DataSet ds1 = (DataSet)objemployee.GetAdministrativeToEmployee(objenv).GetMaster();
+                        objenv1.SetMaster(jd_id);
+                        DataSet ds1 = (DataSet)objemployee.GetAdministrativeToEmployee(objenv1).GetMaster();
                         if (ds1.Tables[0].Rows.Count > 0)
                         {
                             RadComboBoxItem oLocationItem = new RadComboBoxItem();

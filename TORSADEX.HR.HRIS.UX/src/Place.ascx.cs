@@ -560,13 +560,14 @@ namespace TORSADEX.HR.HRIS.UX
                     //get fun jd
                     objEnvelope1_.SetMaster(lblEmp_Id.Text);
                     // The manager list is built only when the employee has at least one JD row.
-                    // Only the first row's JD_ID is read.
+                    // Only the first row's JD_ID is read, and the list is looked up by it.
                     DataSet dsType = (DataSet)objIBLEmployee1_.GetJDbyEmployee(objEnvelope1_).GetMaster();
                     if (dsType.Tables[0].Rows.Count > 0)
                     {
                         string empjd = dsType.Tables[0].Rows[0]["JD_ID"].ToString();
                         // The functional list is skipped entirely when it comes back empty, so the
                         // combo then has no placeholder either.
+                        objEnvelope1_.SetMaster(empjd);
                         DataSet dsType2 = (DataSet)objIBLEmployee1_.GetFunctionalToEmployee(objEnvelope1_).GetMaster();
                         if (dsType2.Tables[0].Rows.Count > 0)
                         {
@@ -636,7 +637,8 @@ namespace TORSADEX.HR.HRIS.UX
                         string empjd2 = dsType3.Tables[0].Rows[0]["JD_ID"].ToString();
                         // The administrative list is filled only when the result has rows. The
                         // combo otherwise stays empty.
-                        DataSet dsType4 = (DataSet)objIBLEmployee1_.GetAdministrativeToEmployee(objEnvelope1_).GetMaster();
+                        objEnvelope2_.SetMaster(empjd2);
+                        DataSet dsType4 = (DataSet)objIBLEmployee1_.GetAdministrativeToEmployee(objEnvelope2_).GetMaster();
                         if (dsType4.Tables[0].Rows.Count > 0)
                         {
                             Telerik.Web.UI.RadComboBoxItem ddlItem3 = new Telerik.Web.UI.RadComboBoxItem();
@@ -1057,6 +1059,7 @@ namespace TORSADEX.HR.HRIS.UX
                     if (dsType.Tables[0].Rows.Count > 0)
                     {
                         string empjd = dsType.Tables[0].Rows[0]["JD_ID"].ToString();
+                        objEnvelope1_.SetMaster(empjd);
                         DataSet dsType2 = (DataSet)objIBLEmployee1_.GetFunctionalToEmployee(objEnvelope1_).GetMaster();
                         if (dsType2.Tables[0].Rows.Count > 0)
                         {
@@ -1108,7 +1111,8 @@ namespace TORSADEX.HR.HRIS.UX
                     if (dsType3.Tables[0].Rows.Count > 0)
                     {
                         string empjd2 = dsType3.Tables[0].Rows[0]["JD_ID"].ToString();
-                        DataSet dsType4 = (DataSet)objIBLEmployee1_.GetAdministrativeToEmployee(objEnvelope1_).GetMaster();
+                        objEnvelope2_.SetMaster(empjd2);
+                        DataSet dsType4 = (DataSet)objIBLEmployee1_.GetAdministrativeToEmployee(objEnvelope2_).GetMaster();
                         if (dsType4.Tables[0].Rows.Count > 0)
                         {
                             Telerik.Web.UI.RadComboBoxItem ddlItem3 = new Telerik.Web.UI.RadComboBoxItem();

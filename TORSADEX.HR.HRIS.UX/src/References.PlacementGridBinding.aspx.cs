@@ -426,8 +426,9 @@ namespace TORSADEX.HR.HRIS.UX
                     {
                         string jd_id = dsJD.Tables[0].Rows[0]["JD_ID"].ToString();
 
-                        // The candidates come from GetFunctionalToEmployee with the same envelope,
-                        // so they are tied to the employee id set just above.
+                        // The candidates come from GetFunctionalToEmployee for the employee's JD,
+                        // set on the envelope just below.
+                        enEmployee.SetMaster(jd_id);
                         DataSet dsFunct = (DataSet)_iblEmployee.GetFunctionalToEmployee(enEmployee).GetMaster();
                         if (dsFunct.Tables[0].Rows.Count > 0)
                         {
@@ -476,7 +477,7 @@ namespace TORSADEX.HR.HRIS.UX
                 #region Administrative To Employee
 
                 // A fresh envelope is built here before the employee id is set on it again for the
-                // administrative lookup.
+                // administrative list's JD lookup.
                 _iblEmployee = SetupBLFactory.GetEmployee();
                 enEmployee = new Envelope();
                 if (lblEmp_Id.Text != string.Empty)
@@ -487,9 +488,10 @@ namespace TORSADEX.HR.HRIS.UX
                     {
                         string jd_id = dsJD.Tables[0].Rows[0]["JD_ID"].ToString();
 
-                        // The candidates come from GetAdministrativeToEmployee. Their items are
-                        // shaped exactly like the functional list: EMP_ID as the value and
-                        // EmpFullName as the text.
+                        // The candidates come from GetAdministrativeToEmployee for the employee's
+                        // JD. Their items are shaped exactly like the functional list: EMP_ID as
+                        // the value and EmpFullName as the text.
+                        enEmployee.SetMaster(jd_id);
                         DataSet dsFunct = (DataSet)_iblEmployee.GetAdministrativeToEmployee(enEmployee).GetMaster();
                         if (dsFunct.Tables[0].Rows.Count > 0)
                         {
@@ -791,6 +793,7 @@ namespace TORSADEX.HR.HRIS.UX
                     {
                         string jd_id = dsJD.Tables[0].Rows[0]["JD_ID"].ToString();
 
+                        enEmployee.SetMaster(jd_id);
                         DataSet dsFunct = (DataSet)_iblEmployee.GetFunctionalToEmployee(enEmployee).GetMaster();
                         if (dsFunct.Tables[0].Rows.Count > 0)
                         {
@@ -825,7 +828,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                 #region Administrative To Employee
 
-                // A new envelope carries the same employee id for the administrative lookup.
+                // A new envelope carries the same employee id for the administrative JD lookup.
                 _iblEmployee = SetupBLFactory.GetEmployee();
                 enEmployee = new Envelope();
                 if (lblEmp_Id.Text != string.Empty)
@@ -836,6 +839,7 @@ namespace TORSADEX.HR.HRIS.UX
                     {
                         string jd_id = dsJD.Tables[0].Rows[0]["JD_ID"].ToString();
 
+                        enEmployee.SetMaster(jd_id);
                         DataSet dsFunct = (DataSet)_iblEmployee.GetAdministrativeToEmployee(enEmployee).GetMaster();
                         if (dsFunct.Tables[0].Rows.Count > 0)
                         {

@@ -387,9 +387,9 @@ namespace TORSADEX.HR.HRIS.UX
                     DataSet dsRawJob = (DataSet)employeeAgent.GetJDbyEmployee(employeeEnvelop).GetMaster();
                     if (dsRawJob.Tables[0].Rows.Count > 0)
                     {
-                        // JD_ID from the first row is read but not passed to the next call, which
-                        // uses only the employee envelope.
+                        // JD_ID from the first row is passed on the envelope to the next call.
                         string JD_ID = dsRawJob.Tables[0].Rows[0]["JD_ID"].ToString();
+                        employeeEnvelop.SetMaster(JD_ID);
                         DataSet dsEmployee = (DataSet)employeeAgent.GetFunctionalToEmployee(employeeEnvelop).GetMaster();
                         if (dsEmployee.Tables[0].Rows.Count > 0)
                         {
@@ -431,8 +431,8 @@ namespace TORSADEX.HR.HRIS.UX
                 }
 
                 // A second agent and envelope are built for the job-description check. The
-                // administrative list itself is fetched through the first agent and envelope,
-                // which were set to the same employee id above.
+                // administrative list itself is fetched through the first agent, with this
+                // envelope set to the employee's JD.
                 IBLEmployee employeeAgent1 = SetupBLFactory.GetEmployee();
                 TORSADEX.HR.HRIS.CORE.IEnvelope employeeEnvelop1 = new TORSADEX.HR.HRIS.CORE.Envelope();
 
@@ -443,9 +443,10 @@ namespace TORSADEX.HR.HRIS.UX
                     if (dsRawJob.Tables[0].Rows.Count > 0)
                     {
                         string JD_ID = dsRawJob.Tables[0].Rows[0]["JD_ID"].ToString();
-                        // This calls through employeeAgent and employeeEnvelop from the functional
-                        // block. They are still in scope and hold the same master value.
-                        DataSet dsEmployee = (DataSet)employeeAgent.GetAdministrativeToEmployee(employeeEnvelop).GetMaster();
+                        // This calls through employeeAgent from the functional block, which is
+                        // still in scope, with this block's JD.
+                        employeeEnvelop1.SetMaster(JD_ID);
+                        DataSet dsEmployee = (DataSet)employeeAgent.GetAdministrativeToEmployee(employeeEnvelop1).GetMaster();
                         if (dsEmployee.Tables[0].Rows.Count > 0)
                         {
                             RadComboBoxItem item = new RadComboBoxItem();
@@ -721,6 +722,7 @@ namespace TORSADEX.HR.HRIS.UX
                     if (dsRawJob.Tables[0].Rows.Count > 0)
                     {
                         string JD_ID = dsRawJob.Tables[0].Rows[0]["JD_ID"].ToString();
+                        employeeEnvelop.SetMaster(JD_ID);
                         DataSet dsEmployee = (DataSet)employeeAgent.GetFunctionalToEmployee(employeeEnvelop).GetMaster();
                         if (dsEmployee.Tables[0].Rows.Count > 0)
                         {
@@ -757,9 +759,10 @@ namespace TORSADEX.HR.HRIS.UX
                     if (dsRawJob.Tables[0].Rows.Count > 0)
                     {
                         string JD_ID = dsRawJob.Tables[0].Rows[0]["JD_ID"].ToString();
-                        // This again uses employeeAgent and employeeEnvelop from the functional
-                        // block just above.
-                        DataSet dsEmployee = (DataSet)employeeAgent.GetAdministrativeToEmployee(employeeEnvelop).GetMaster();
+                        // This again uses employeeAgent from the functional block just above,
+                        // with this block's JD.
+                        employeeEnvelop1.SetMaster(JD_ID);
+                        DataSet dsEmployee = (DataSet)employeeAgent.GetAdministrativeToEmployee(employeeEnvelop1).GetMaster();
                         if (dsEmployee.Tables[0].Rows.Count > 0)
                         {
                             RadComboBoxItem item = new RadComboBoxItem();

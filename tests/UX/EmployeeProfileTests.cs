@@ -427,6 +427,35 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             finally { Site.Exec("DELETE FROM SETUP_EMP_HEALTHHISTORY WHERE EHH_DESCRIPTION = '" + name + "'"); }
         }
 
+        // Health history (self-service profile): the hired employee's placement, whose job reports functionally to the
+        // manager's job and which names the manager placed there as its functional supervisor, opened with Edit lists the
+        // manager in its functional reporting list and has him chosen (the list was looked up by the employee's id, not his
+        // job, and stayed empty).
+        [Fact]
+        public void HealthHistory_PlacementEdited_StoredSupervisorListedAndChosen()
+        {
+            string k = SelfServiceScreenTests.Key("U70S");
+            try
+            {
+                Site site = SelfServiceScreenTests.Hired(k);
+                Site.Exec("INSERT INTO JPFL_JD (JD_ID, JD_CODE, JD_TITLE, JD_STATUS, CPY_ID) VALUES ('" + k + "M', '" + k + "M', 'Manager " + k + "', 1, 1)");
+                Site.Exec("UPDATE JPFL_JD SET JBT_ID_FUNC = '" + k + "M' WHERE JD_ID = '" + k + "'");
+                Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('" + k + "M', '" + k + "M', 'Mona', 'Lead', '1')");
+                Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_EMPLOYEE, PL_PERIOD, JD_ID) VALUES ('" + k + "M', '" + k + "M', 12, '" + k + "M')");
+                Site.Exec("UPDATE SETUP_EMPLOYEEPLACEMENT SET JD_ID = '" + k + "', JBT_ID_FUNC = '" + k + "M' WHERE EMP_ID IN (SELECT EMP_ID FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "')");
+                site.Get("Ess/HealthHistory.aspx?M=7&S=0", Token(site));
+                Click(site, Footer(site, "Place", "lnkEditPlace"));
+                Assert.Matches("(?s)<select name=\"[^\"]*\\$ddlEditFuncToEmployee\"[^>]*>(?:(?!</select>).)*<option value=\"" + k + "M\" selected=\"selected\">[^<]*Mona", site.Html);
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = '" + k + "M'");
+                Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + k + "M'");
+                Site.Exec("DELETE FROM JPFL_JD WHERE JD_ID = '" + k + "M'");
+                SelfServiceScreenTests.Remove(k);
+            }
+        }
+
         // The self-service profile's qualifications: the employee's only qualification deleted is reported deleted and
         // taken off the employee's qualification summary (with no row left the summary was kept and no message shown).
         [Fact]
