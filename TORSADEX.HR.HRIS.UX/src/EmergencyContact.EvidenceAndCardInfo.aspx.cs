@@ -23,7 +23,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// <summary>
         /// Deletes the reference-evidence records for one employee and, when that succeeds, deletes
         /// their stored files under ~/Docs/EmpRefEvidences. Returns the status from
-        /// RemoveByEmpIdAndRefId; files are touched only when it returns 1.
+        /// RemoveByEmpIdAndRefId; files are touched only when it removed a row.
         /// </summary>
         private int RemoveEvidencesDocuments(string _seqno, string _empid)
         {
@@ -44,7 +44,7 @@ namespace TORSADEX.HR.HRIS.UX
             removeStatus = blObj.RemoveByEmpIdAndRefId(wrapper);
             // Files are deleted only after the records are removed, so a failed removal never
             // leaves records pointing at missing files.
-            if (removeStatus == 1)
+            if (removeStatus > 0)
             {
                 foreach (DataRow dr in evdRefEvidence.Tables[0].Rows)
                 {

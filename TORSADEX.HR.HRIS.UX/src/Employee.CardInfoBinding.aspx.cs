@@ -16,7 +16,7 @@ namespace TORSADEX.HR.HRIS.UX
     {
         #region Supporting Methods...
         /// <summary>
-        /// Removes one reference evidence record for an employee and then deletes its stored files.
+        /// Removes the reference evidence records for an employee and then deletes its stored files.
         /// Returns the result code of the business-layer remove call.
         /// </summary>
         private int RemoveEvidencesDocuments(string _seqno, string _empid)
@@ -36,9 +36,9 @@ namespace TORSADEX.HR.HRIS.UX
             // files deleted below.
             DataSet ds = (DataSet)_iBLEmpReferenceEvidence.GetEvidenceById(_seqno, _empid).GetMaster();
             _result = _iBLEmpReferenceEvidence.RemoveByEmpIdAndRefId(_iEnvelope);
-            // Stored files are deleted only when the remove call returns exactly 1; any other
-            // result leaves the files untouched and is passed back to the caller unchanged.
-            if (_result == 1)
+            // Stored files are deleted only when the remove call removed a row; a result of
+            // 0 leaves the files untouched and is passed back to the caller unchanged.
+            if (_result > 0)
             {
                 foreach (DataRow dr in ds.Tables[0].Rows)
                 {

@@ -50,9 +50,9 @@ namespace TORSADEX.HR.HRIS.UX
             DataSet ds = (DataSet)blEmpReferenceEvidence.GetEvidenceById(_seqno, _empid).GetMaster();
             count = blEmpReferenceEvidence.RemoveByEmpIdAndRefId(requisitionEnvelope);
 
-            // Stored files are deleted only when exactly one record was removed. A count of zero
-            // or more than one leaves the files on disk.
-            if (count == 1)
+            // Stored files are deleted only when a record was removed. A count of zero leaves the
+            // files on disk.
+            if (count > 0)
             {
                 string _evdguid, _evdext, _evdfilename, evdtype;
 

@@ -20,8 +20,8 @@ namespace TORSADEX.HR.HRIS.UX
         #region "Document Delete"
 
         /// <summary>
-        /// Removes the evidence record for this employee and sequence number and, only when exactly
-        /// one row was removed, deletes the matching files under ~/Docs/EmpRefEvidences. Returns
+        /// Removes the evidence record for this employee and sequence number and, when any row was
+        /// removed, deletes the matching files under ~/Docs/EmpRefEvidences. Returns
         /// the count reported by the remove call, so 0 means nothing was removed and no file was
         /// touched.
         /// </summary>
@@ -45,9 +45,8 @@ namespace TORSADEX.HR.HRIS.UX
             // files deleted below.
             DataSet _evidencedataset = (DataSet)_blemployeeevidence.GetEvidenceById(_seqno, _empid).GetMaster();
             _result = _blemployeeevidence.RemoveByEmpIdAndRefId(_envelop);
-            // Files are only touched when the record removal reports exactly one row. Any other
-            // count skips the file cleanup.
-            if (_result == 1)
+            // Files are only touched when the record removal reports a removed row.
+            if (_result > 0)
             {
                 string _guid, _ext, _filename, _type;
 

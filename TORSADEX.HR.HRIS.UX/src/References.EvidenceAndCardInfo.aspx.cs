@@ -24,8 +24,8 @@ namespace TORSADEX.HR.HRIS.UX
 
         /// <summary>
         /// Removes an employee's reference evidence records and then their files. Returns the
-        /// remove call's result; files are touched only when that result is 1, so any other value
-        /// leaves the disk unchanged.
+        /// remove call's result; files are touched only when it removed a row, so 0 leaves the
+        /// disk unchanged.
         /// </summary>
         private int RemoveEvidencesDocuments(string _seqno, string _empid)
         {
@@ -46,10 +46,10 @@ namespace TORSADEX.HR.HRIS.UX
 
             // The evidence rows are read before the remove call, by the same sequence and employee
             // values, while they still name the stored files. Those files are deleted from disk
-            // only when the remove call reports exactly one.
+            // only when the remove call reports a removed row.
             DataSet ds = (DataSet)_iblSetup.GetEvidenceById(_seqno, _empid).GetMaster();
             _result = _iblSetup.RemoveByEmpIdAndRefId(_enveloper);
-            if (_result == 1)
+            if (_result > 0)
             {
                 string file_name = string.Empty;
                 string file_ext = string.Empty;

@@ -17,8 +17,8 @@ namespace TORSADEX.HR.HRIS.UX
     public partial class SkillInfo : BaseClass
     {
         /// <summary>
-        /// Deletes one reference evidence record for an employee and then removes its stored files.
-        /// Returns the removal call's result; files are touched only when that result is exactly 1.
+        /// Deletes the reference evidence records for an employee and then removes its stored files.
+        /// Returns the removal call's result; files are touched only when it removed a row.
         /// </summary>
         private int RemoveEvidencesDocuments(string _seqno, string _empid)
         {
@@ -39,9 +39,8 @@ namespace TORSADEX.HR.HRIS.UX
             DataSet dsEvden = (DataSet)objEvden.GetEvidenceById(_seqno, _empid).GetMaster();
             result = objEvden.RemoveByEmpIdAndRefId(objE);
 
-            // Any result other than 1, including 0 or a count above 1, skips file deletion
-            // entirely.
-            if (result == 1)
+            // A result of 0 skips file deletion entirely.
+            if (result > 0)
             {
                 // Every returned row is handled, so all files tied to this sequence number and
                 // employee are deleted, not only the first.

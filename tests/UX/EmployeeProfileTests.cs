@@ -485,8 +485,8 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
-        // The self-service profile's references: a reference deleted with its evidence takes the evidence's stored file with
-        // it (the file was looked up after its record was removed, so none was found and the file stayed).
+        // The self-service profile's references: a reference deleted with its evidences takes their stored files with it (the
+        // files were looked up after their records were removed, and were deleted only when exactly one record went).
         [Fact]
         public void HealthHistory_ReferenceDeleted_EvidenceFileRemoved()
         {
@@ -503,12 +503,17 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 site.Get("Pers/" + PopUp(site, "EmpAttachReferenceEvidence.aspx"));
                 site.PostFile("btnUpload", "fuDoc", "letter.pdf", "%PDF letter " + k, "txtDescription", "Letter");
                 Assert.Equal("Evidence Attached Successfully", site.Text("lblMessage"));
-                string file = "Docs/EmpRefEvidences/" + Scalar("SELECT CONCAT(EVD_GUID, EVD_EXT) FROM SETUP_EMP_REFERENCE_DOCS WHERE EMP_ID = '" + k + "'");
+                site.PostFile("btnUpload", "fuDoc", "note.txt", "note " + k, "txtDescription", "Note");
+                Assert.Equal("Evidence Attached Successfully", site.Text("lblMessage"));
+                string file = "Docs/EmpRefEvidences/" + Scalar("SELECT CONCAT(EVD_GUID, EVD_EXT) FROM SETUP_EMP_REFERENCE_DOCS WHERE EMP_ID = '" + k + "' AND EVD_EXT = '.pdf'");
+                string note = "Docs/EmpRefEvidences/" + Scalar("SELECT CONCAT(EVD_GUID, EVD_EXT) FROM SETUP_EMP_REFERENCE_DOCS WHERE EMP_ID = '" + k + "' AND EVD_EXT = '.txt'");
                 Assert.StartsWith("%PDF letter " + k, site.Get(file));
+                Assert.StartsWith("note " + k, site.Get(note));
                 site.Get(record);
                 Click(site, Footer(site, "RadGridEmpRef", "lnkDeleteRef"));
                 Assert.Equal("Record Deleted Successfully", Message(site));
                 Assert.DoesNotContain("%PDF letter " + k, site.Get(file));
+                Assert.DoesNotContain("note " + k, site.Get(note));
             }
             finally
             {
