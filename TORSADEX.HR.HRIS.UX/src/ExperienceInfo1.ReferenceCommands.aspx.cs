@@ -213,7 +213,7 @@ namespace TORSADEX.HR.HRIS.UX
                         if (HEvi.Value == "1")
                         {
                             HRefNo.Value = lObjEmployeeReferencesSchema.SequenceNumber.ToString();
-                            ClientScript.RegisterClientScriptBlock(this.GetType(), "OpenWindow", "window.open('EmpAttachReferenceEvidence.aspx?ViewTag=0&RefNo=" + HRefNo.Value + "&EmpId=" + lblEmp_Id.Text + "','EmpAttachEvidence','top=150,left=470, width=500, height=450');", true);
+                            ClientScript.RegisterClientScriptBlock(this.GetType(), "OpenWindow", "window.open('../Pers/EmpAttachReferenceEvidence.aspx?ViewTag=0&RefNo=" + HRefNo.Value + "&EmpId=" + lblEmp_Id.Text + "','EmpAttachEvidence','top=150,left=470, width=500, height=450');", true);
                         }
                     }
                 }
@@ -349,7 +349,7 @@ namespace TORSADEX.HR.HRIS.UX
                         if (HEvi.Value == "1")
                         {
                             HRefNo.Value = lObjEmployeeReferencesSchema.SequenceNumber.ToString();
-                            ClientScript.RegisterClientScriptBlock(this.GetType(), "OpenWindow", "window.open('EmpAttachReferenceEvidence.aspx?ViewTag=0&RefNo=" + HRefNo.Value + "&EmpId=" + lblEmp_Id.Text + "','EmpAttachEvidence','top=150,left=470, width=500, height=450');", true);
+                            ClientScript.RegisterClientScriptBlock(this.GetType(), "OpenWindow", "window.open('../Pers/EmpAttachReferenceEvidence.aspx?ViewTag=0&RefNo=" + HRefNo.Value + "&EmpId=" + lblEmp_Id.Text + "','EmpAttachEvidence','top=150,left=470, width=500, height=450');", true);
                         }
                     }
 

@@ -251,7 +251,7 @@ namespace TORSADEX.HR.HRIS.UX
                             // The script is registered under the fixed key "OpenWindow" for this
                             // page type. Registering a second script with the same key in the same
                             // request is ignored, so only one window opens per postback.
-                            cs.RegisterClientScriptBlock(GetType(), "OpenWindow", "window.open('EmpAttachReferenceEvidence.aspx?ViewTag=0&RefNo=" + HRefNo.Value + "&EmpId=" + lblEmp_Id.Text + "','EmpAttachEvidence','top=150,left=470, width=500, height=450');", true);
+                            cs.RegisterClientScriptBlock(GetType(), "OpenWindow", "window.open('../Pers/EmpAttachReferenceEvidence.aspx?ViewTag=0&RefNo=" + HRefNo.Value + "&EmpId=" + lblEmp_Id.Text + "','EmpAttachEvidence','top=150,left=470, width=500, height=450');", true);
                         }
                     }
                 }
@@ -417,7 +417,7 @@ namespace TORSADEX.HR.HRIS.UX
                             HRefNo.Value = _schema.SequenceNumber.ToString();
 
                             ClientScriptManager cs = Page.ClientScript;
-                            cs.RegisterClientScriptBlock(GetType(), "OpenWindow", "window.open('EmpAttachReferenceEvidence.aspx?ViewTag=0&RefNo=" + HRefNo.Value + "&EmpId=" + lblEmp_Id.Text + "','EmpAttachEvidence','top=150,left=470, width=500, height=450');", true);
+                            cs.RegisterClientScriptBlock(GetType(), "OpenWindow", "window.open('../Pers/EmpAttachReferenceEvidence.aspx?ViewTag=0&RefNo=" + HRefNo.Value + "&EmpId=" + lblEmp_Id.Text + "','EmpAttachEvidence','top=150,left=470, width=500, height=450');", true);
                         }
                     }
                 }

@@ -209,7 +209,7 @@ namespace TORSADEX.HR.HRIS.UX
                             ClientScriptManager cs = Page.ClientScript;
                             // The employee ID and sequence number are concatenated straight into
                             // the script string, so they must not contain quotes.
-                            cs.RegisterClientScriptBlock(this.GetType(), "OpenWindow", "window.open('EmpAttachReferenceEvidence.aspx?ViewTag=0&RefNo=" + HRefNo.Value + "&EmpId=" + lblEmp_Id.Text + "','EmpAttachEvidence','top=150,left=470, width=500, height=450');", true);
+                            cs.RegisterClientScriptBlock(this.GetType(), "OpenWindow", "window.open('../Pers/EmpAttachReferenceEvidence.aspx?ViewTag=0&RefNo=" + HRefNo.Value + "&EmpId=" + lblEmp_Id.Text + "','EmpAttachEvidence','top=150,left=470, width=500, height=450');", true);
                         }
 
                     }
@@ -352,7 +352,7 @@ namespace TORSADEX.HR.HRIS.UX
                         {
                             HRefNo.Value = rfSchema.SequenceNumber.ToString();
                             ClientScriptManager cs = Page.ClientScript;
-                            cs.RegisterClientScriptBlock(this.GetType(), "OpenWindow", "window.open('EmpAttachReferenceEvidence.aspx?ViewTag=0&RefNo=" + HRefNo.Value + "&EmpId=" + lblEmp_Id.Text + "','EmpAttachEvidence','top=150,left=470, width=500, height=450');", true);
+                            cs.RegisterClientScriptBlock(this.GetType(), "OpenWindow", "window.open('../Pers/EmpAttachReferenceEvidence.aspx?ViewTag=0&RefNo=" + HRefNo.Value + "&EmpId=" + lblEmp_Id.Text + "','EmpAttachEvidence','top=150,left=470, width=500, height=450');", true);
                         }
                     }
                 }

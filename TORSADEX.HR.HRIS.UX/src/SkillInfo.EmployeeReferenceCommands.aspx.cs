@@ -228,7 +228,7 @@ namespace TORSADEX.HR.HRIS.UX
                         {
                             HRefNo.Value = mEmployeeReferencesSchema.SequenceNumber.ToString();
                             ClientScriptManager CSM = Page.ClientScript;
-                            CSM.RegisterClientScriptBlock(this.GetType(), "OpenWindow", "window.open('EmpAttachReferenceEvidence.aspx?ViewTag=0&RefNo=" + HRefNo.Value + "&EmpId=" + lblEmp_Id.Text + "','EmpAttachEvidence','top=150,left=470, width=500, height=450');", true);
+                            CSM.RegisterClientScriptBlock(this.GetType(), "OpenWindow", "window.open('../Pers/EmpAttachReferenceEvidence.aspx?ViewTag=0&RefNo=" + HRefNo.Value + "&EmpId=" + lblEmp_Id.Text + "','EmpAttachEvidence','top=150,left=470, width=500, height=450');", true);
                         }
                     }
                 }
@@ -387,9 +387,8 @@ namespace TORSADEX.HR.HRIS.UX
                             HRefNo.Value = mEmployeeReferencesSchema.SequenceNumber.ToString();
                             ClientScriptManager CSM = Page.ClientScript;
                             // ViewTag=0 opens the evidence page in attach mode. The "View" command
-                            // passes ViewTag=1 instead. The relative path here resolves against
-                            // this page's folder, while the view command uses the ../Pers/ path.
-                            CSM.RegisterClientScriptBlock(this.GetType(), "OpenWindow", "window.open('EmpAttachReferenceEvidence.aspx?ViewTag=0&RefNo=" + HRefNo.Value + "&EmpId=" + lblEmp_Id.Text + "','EmpAttachEvidence','top=150,left=470, width=500, height=450');", true);
+                            // passes ViewTag=1 instead. Both open the page in ../Pers/, where it stands.
+                            CSM.RegisterClientScriptBlock(this.GetType(), "OpenWindow", "window.open('../Pers/EmpAttachReferenceEvidence.aspx?ViewTag=0&RefNo=" + HRefNo.Value + "&EmpId=" + lblEmp_Id.Text + "','EmpAttachEvidence','top=150,left=470, width=500, height=450');", true);
                         }
                     }
                 }

@@ -500,7 +500,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                     "txtAddRefDesig", "Boss", "txtAddRefAddr", "St", "txtAddRefCell", "5", "txtAddRefCnic", "35202-1234567-1" }).Concat(new[] { P + "HEvi", "1" }).ToArray());
                 Assert.Equal("Record Saved Successfully", Message(site));
                 string record = site.Url.PathAndQuery;
-                site.Get("Pers/" + PopUp(site, "EmpAttachReferenceEvidence.aspx"));
+                site.Get(PopUp(site, "EmpAttachReferenceEvidence.aspx"));
                 site.PostFile("btnUpload", "fuDoc", "letter.pdf", "%PDF letter " + k, "txtDescription", "Letter");
                 Assert.Equal("Evidence Attached Successfully", site.Text("lblMessage"));
                 site.PostFile("btnUpload", "fuDoc", "note.txt", "note " + k, "txtDescription", "Note");
