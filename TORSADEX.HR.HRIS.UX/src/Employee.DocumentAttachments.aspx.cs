@@ -534,11 +534,13 @@ namespace TORSADEX.HR.HRIS.UX
                                         }
                                 // A new row is inserted only when no matching description was
                                 // found or the edit reported 0 rows. In that case the file is
-                                // saved under the GUID generated above.
+                                // saved under the GUID generated above. The row goes into the
+                                // employee's documents (InsertEmpDocumentTemp writes
+                                // SETUP_EMPLOYEE_DOCS), which the lookup above and the checklist read.
                                 if (_ExecInsert == 0)
                                 {
                                     _iEnvelope.SetMaster(_employeeDocumentsSchema);
-                                    _ExecInsert = _iBLEmployee.InsertEmpDocuments(_iEnvelope);
+                                    _ExecInsert = _iBLEmployee.InsertEmpDocumentTemp(_iEnvelope);
                                     fileupload.SaveAs(Server.MapPath("~/Docs/EmpDocs/" + _DocGuid + _DocExt));
                                     // DocumentCategory is fixed at "1" in this handler, so the
                                     // attachment list is not rebound from here. DocumentInfo below

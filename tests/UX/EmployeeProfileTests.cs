@@ -883,7 +883,8 @@ namespace TORSADEX.HR.HRIS.UX.Tests
 
         // HR uploads a required document on the hired employee's record: the Document checklist lists the documents
         // (its grid had no columns, Submitted box, file box or Upload button); the document's row ticked Submitted, a file
-        // chosen in it and Upload clicked: the file is stored for the employee against that checklist document.
+        // chosen in it and Upload clicked: the file is stored for the employee against that checklist document, and the
+        // checklist shows it submitted and opens it (it went to the table awaiting approval, which nothing approves it from).
         [Fact]
         public void Employee_RequiredDocumentUploaded()
         {
@@ -898,11 +899,14 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 string[] names = new[] { "document_checkbox", "FileUpload4", "btnUploadDoc" }.Select(id => Regex.Match(row, "name=\"([^\"]*\\$" + id + ")\"").Groups[1].Value).ToArray();
                 site.PostFile("", names[1], "degree.pdf", "%PDF degree " + k, names[0], "on", names[2], "Upload");
                 Assert.Equal("Document Attached Successfully", Message(site));
-                Assert.Equal("degree.pdf Degree " + k + " Submitted 1", Scalar("SELECT CONCAT_WS(' ', DOC_FILENAME, DOC_DESC, DOC_SUBMITTED, DOC_GRID_CATEGORY) FROM DOCUMENT_TEMP WHERE DOC_UDOC_ID = '" + k + "' AND EMP_ID IN (SELECT EMP_ID FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "')"));
+                Assert.Equal("degree.pdf Degree " + k + " Submitted 1", Scalar("SELECT CONCAT_WS(' ', DOC_FILENAME, DOC_DESC, DOC_SUBMITTED, DOC_GRID_CATEGORY) FROM SETUP_EMPLOYEE_DOCS WHERE DOC_UDOC_ID = '" + k + "' AND EMP_ID IN (SELECT EMP_ID FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "')"));
+                row = Regex.Match(site.Html, "<tr>(?:(?!</tr>).)*>Degree " + k + "<.*?</tr>", RegexOptions.Singleline).Value;
+                Assert.Matches("name=\"[^\"]*\\$document_checkbox\"[^>]*checked", row);
+                Assert.StartsWith("%PDF degree " + k, site.PostBack("", Regex.Match(row, "name=\"([^\"]*\\$btnOpenDoc)\"").Groups[1].Value, "Open"));
             }
             finally
             {
-                Site.Exec("DELETE FROM DOCUMENT_TEMP WHERE DOC_UDOC_ID = '" + k + "'");
+                Site.Exec("DELETE FROM SETUP_EMPLOYEE_DOCS WHERE DOC_UDOC_ID = '" + k + "'");
                 Site.Exec("DELETE FROM SETUP_DOCUMENTS WHERE DOCUMENT_ID = '" + k + "'");
                 SelfServiceScreenTests.Remove(k);
             }
