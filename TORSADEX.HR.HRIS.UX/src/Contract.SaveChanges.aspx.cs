@@ -812,7 +812,7 @@ public partial class Contract : BaseClass
                     else EmployeeExperienceSchema.JobTitleId = string.Empty;
                     if (!string.IsNullOrEmpty(row["STDATE"].ToString())) EmployeeExperienceSchema.FromDate = Convert.ToDateTime(row["STDATE"]);
                     else EmployeeExperienceSchema.FromDate = DateTime.Now;
-                    if (!string.IsNullOrEmpty(row["STDATE"].ToString()))EmployeeExperienceSchema.ToDate = Convert.ToDateTime(row["STDATE"]);
+                    if (!string.IsNullOrEmpty(row["ENDATE"].ToString()))EmployeeExperienceSchema.ToDate = Convert.ToDateTime(row["ENDATE"]);
                     else EmployeeExperienceSchema.ToDate = DateTime.Now;
 
                     EmployeeExperienceSchemaArray[i] = EmployeeExperienceSchema;

@@ -755,8 +755,8 @@ namespace TORSADEX.HR.HRIS.UX
                     else
                         eSchemaRow.FromDate = DateTime.Now;
 
-                    if (!string.IsNullOrEmpty(dr["STDATE"].ToString()))
-                        eSchemaRow.ToDate = Convert.ToDateTime(dr["STDATE"]);
+                    if (!string.IsNullOrEmpty(dr["ENDATE"].ToString()))
+                        eSchemaRow.ToDate = Convert.ToDateTime(dr["ENDATE"]);
                     else
                         eSchemaRow.ToDate = DateTime.Now;
 

@@ -661,9 +661,8 @@ namespace TORSADEX.HR.HRIS.UX
                     if (dr["FNA_ID"] != null) expSchema.FunctionalAreaId = dr["FNA_ID"].ToString(); else expSchema.FunctionalAreaId = string.Empty;
                     if (dr["JBT_ID"] != null) expSchema.JobTitleId = dr["JBT_ID"].ToString(); else expSchema.JobTitleId = string.Empty;
                     if (!string.IsNullOrEmpty(dr["STDATE"].ToString())) expSchema.FromDate = Convert.ToDateTime(dr["STDATE"]); else expSchema.FromDate = DateTime.Now;
-                    // ToDate is also taken from STDATE, so both dates of an experience row are the
-                    // same. An empty start date sets both to the current time.
-                    if (!string.IsNullOrEmpty(dr["STDATE"].ToString())) expSchema.ToDate = Convert.ToDateTime(dr["STDATE"]); else expSchema.ToDate = DateTime.Now;
+                    // An empty start or end date is set to the current time.
+                    if (!string.IsNullOrEmpty(dr["ENDATE"].ToString())) expSchema.ToDate = Convert.ToDateTime(dr["ENDATE"]); else expSchema.ToDate = DateTime.Now;
                     empExp[i] = expSchema;
                     if (i < ind - 1) i++;
                     else

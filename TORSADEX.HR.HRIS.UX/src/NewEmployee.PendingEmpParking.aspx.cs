@@ -723,10 +723,9 @@ namespace TORSADEX.HR.HRIS.UX
                         experienceSchema.FromDate = Convert.ToDateTime(dr["STDATE"]);
                     else
                         experienceSchema.FromDate = DateTime.Now;
-                    // ToDate is read from STDATE, so it always equals FromDate. When STDATE is
-                    // empty, both become the current time.
-                    if (!string.IsNullOrEmpty(dr["STDATE"].ToString()))
-                        experienceSchema.ToDate = Convert.ToDateTime(dr["STDATE"]);
+                    // An empty end date becomes the current time, as an empty start date does.
+                    if (!string.IsNullOrEmpty(dr["ENDATE"].ToString()))
+                        experienceSchema.ToDate = Convert.ToDateTime(dr["ENDATE"]);
                     else
                         experienceSchema.ToDate = DateTime.Now;
                     experiences[i] = (experienceSchema);

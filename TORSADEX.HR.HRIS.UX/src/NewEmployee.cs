@@ -710,9 +710,7 @@ namespace TORSADEX.HR.HRIS.UX
                     else objExpSchema.JobTitleId = string.Empty;
                     if (!string.IsNullOrEmpty(dr["STDATE"].ToString())) objExpSchema.FromDate = Convert.ToDateTime(dr["STDATE"]);
                     else objExpSchema.FromDate = DateTime.Now;
-                    // ToDate is read from STDATE as well, so FromDate and ToDate always end up
-                    // equal.
-                    if (!string.IsNullOrEmpty(dr["STDATE"].ToString())) objExpSchema.ToDate = Convert.ToDateTime(dr["STDATE"]);
+                    if (!string.IsNullOrEmpty(dr["ENDATE"].ToString())) objExpSchema.ToDate = Convert.ToDateTime(dr["ENDATE"]);
                     else objExpSchema.ToDate = DateTime.Now;
                     arrExpSchema[iLoop] = objExpSchema;
                     if (iLoop < iCount)

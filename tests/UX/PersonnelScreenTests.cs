@@ -144,6 +144,46 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // A new employee's past experience entered in the hire's experience grid (its add row) from 2018-01-01 to 2020-12-31 is
+        // stored with his hire from and to those dates (the end date was taken from the start date's column), whether he is
+        // hired on New Employee or a candidate parked for approval is approved on it.
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void NewEmployee_ExperienceAddedInTheGrid_StoredWithItsEndDate(bool parked)
+        {
+            string k = NewKey();
+            try
+            {
+                MakeLookups(k);
+                Site.Exec("INSERT INTO SETUP_FUNCTIONALAREA (FNA_ID, FNA_CODE, FNA_TITLE, CPY_ID) VALUES ('" + k + "', '" + k + "', 'Sales " + k + "', 1)");
+                Site.Exec("INSERT INTO SETUP_JOBTITLE (JBT_ID, JBT_CODE, JBT_TITLE) VALUES ('" + k + "', '" + k + "', 'Clerk " + k + "')");
+                if (parked) Site.Exec("INSERT INTO pending_candidates (ID, EMP_CODE, STATUS, approved, EMP_FIRSTNAME, EMP_LASTNAME, department) VALUES (" + new Random().Next(900000000) + ", '" + k + "', 'pending', 0, 'New', 'Last" + k + "', '" + k + "')");
+                Site site = Open(parked ? "Pers/NewEmployee.aspx?iframe=true&RecModule=1&RecModuleDashboard=1&emp_code=" + k + "&emp_id=" + k + "&S=4" : "Pers/NewEmployee.aspx?M=5&S=1");
+                Assert.Equal(parked ? "Approve" : "Save", Regex.Match(site.Html, "name=\"" + Regex.Escape(P + "SaveChanges") + "\" value=\"([^\"]*)\"").Groups[1].Value);
+                string area = Footer(site, "gvExperience", "ddlFNAAdd"), title = Footer(site, "gvExperience", "ddlJBTAdd");
+                site.PostBack(Footer(site, "gvExperience", "lnkAdd"), area, Option(site, area, "(" + k + ") Sales " + k), title, Option(site, title, "(" + k + ") Clerk " + k),
+                    Footer(site, "gvExperience", "txtEmployerAdd"), "Acme", Footer(site, "gvExperience", "rdpFromDateAdd\\$dateInput"), "2018-01-01",
+                    Footer(site, "gvExperience", "rdpToDateAdd\\$dateInput"), "2020-12-31", Footer(site, "gvExperience", "txtExperienceAdd"), "3");
+                Assert.Contains("Record Added Successfully", site.Html);
+                site.PostBack(P + "SaveChanges", P + "SaveChanges", parked ? "Approve" : "Save", P + "txt_EmployeeCode", k, P + "txt_FirstName", "New", P + "txt_LastName", "Last" + k,
+                    P + "txt_FName", "Father", P + "txt_POB", "Town", P + "ddlGender", k, P + "ddlMaritalStatus", k, P + "ddlReligion", k, P + "txt_PermAddress", "Street",
+                    P + "ddlPreCity", k, P + "ddlPreCountry", k, P + "txt_Email", "new@example.com", P + "txt_Mobile", "555", P + "txt_NIC", "42", P + "rdc_LeaveGroup", k,
+                    P + "rdc_AccessGroup", "1", P + "rdc_ContractType", k, P + "ddlJobPosition", k, P + "ddlLocation", k, P + "ddlDepartment", k, P + "ddlShift", k,
+                    P + "ddlSection", "1", P + "ddlEmployeeType", k, P + "ddlSalaryGroup", k, P + "rdc_Calender_Period", "12", P + "txt_GrossSalary", "1000", P + "txt_CPName", "Contact");
+                Assert.Equal("Record Saved Successfully", Message(site));
+                Assert.Equal("Acme 2018-01-01 2020-12-31", Scalar("SELECT CONCAT_WS(' ', x.EEX_EMPLOYER, DATE(x.EEX_FROMDATE), DATE(x.EEX_TODATE)) FROM SETUP_EMP_EXPERIENCE x JOIN SETUP_EMPLOYEE e ON e.EMP_ID = x.EMP_ID WHERE e.EMP_CODE = '" + k + "' AND x.JBT_ID = '" + k + "'"));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM SETUP_EMP_EXPERIENCE WHERE JBT_ID = '" + k + "'");
+                Site.Exec("DELETE FROM pending_candidates WHERE EMP_CODE = '" + k + "'");
+                Site.Exec("DELETE FROM SETUP_FUNCTIONALAREA WHERE FNA_ID = '" + k + "'");
+                Site.Exec("DELETE FROM SETUP_JOBTITLE WHERE JBT_ID = '" + k + "'");
+                SelfServiceScreenTests.Remove(k);
+            }
+        }
+
         // A location may have the code a department already has: both are stored (the sync log passes both codes on).
         [Fact]
         public void Location_WithADepartmentsCode_IsStored()
