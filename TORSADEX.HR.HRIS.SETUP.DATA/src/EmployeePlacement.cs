@@ -151,10 +151,16 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             sbInsertInto.Append(" PL_DESIGNATION = '" + SqlEscape(oEmployeePlacement.Designation) + "',");
             sbInsertInto.Append(" PL_GRADE ='"+ SqlEscape(oEmployeePlacement.Grade) + "',");
             sbInsertInto.Append(" PL_EMPLOYEE_TYPE = '" + SqlEscape(oEmployeePlacement.EmployeeType) + "',");
-            sbInsertInto.Append(" PL_PAYGROUP = '" + SqlEscape(oEmployeePlacement.SalaryGroup) + "'");
+            sbInsertInto.Append(" PL_PAYGROUP = '" + SqlEscape(oEmployeePlacement.SalaryGroup) + "',");
+            // A supervisor left unchosen (null) keeps the stored one.
+            sbInsertInto.Append(" JBT_ID_FUNC = COALESCE(" + dbHRIS.BuildParameterName("JBT_ID_FUNC") + ", JBT_ID_FUNC),");
+            sbInsertInto.Append(" JBT_ID_ADMIN = COALESCE(" + dbHRIS.BuildParameterName("JBT_ID_ADMIN") + ", JBT_ID_ADMIN)");
             sbInsertInto.Append(" WHERE EMP_ID ='" + SqlEscape(oEmployeePlacement.ID) + "' AND PL_PERIOD = " + oEmployeePlacement.Period);
 
-            return dbHRIS.ExecuteNonQuery(CommandType.Text, sbInsertInto.ToString());
+            DbCommand command = dbHRIS.GetSqlStringCommand(sbInsertInto.ToString());
+            dbHRIS.AddInParameter(command, "JBT_ID_FUNC", DbType.String, oEmployeePlacement.JobDescrptionFunctional);
+            dbHRIS.AddInParameter(command, "JBT_ID_ADMIN", DbType.String, oEmployeePlacement.JobDescrptionAdministrative);
+            return dbHRIS.ExecuteNonQuery(command);
         }
 
         public int Delete(TORSADEX.HR.HRIS.CORE.IEnvelope _envelope)

@@ -259,8 +259,10 @@ namespace TORSADEX.HR.HRIS.UX
                         empSch.EmployeeType = ddlEmpType.SelectedValue;
                     if (ddlSalaryGroup.SelectedIndex > 0)
                         empSch.SalaryGroup = ddlSalaryGroup.SelectedValue;
-                    if (ddlSection.SelectedIndex > 0)
-                        empSch.Section = ddlSection.SelectedValue;
+                    if (ddlFunc.SelectedIndex > 0)
+                        empSch.JobDescrptionFunctional = ddlFunc.SelectedValue;
+                    if (ddlAdmin.SelectedIndex > 0)
+                        empSch.JobDescrptionAdministrative = ddlAdmin.SelectedValue;
 
                     iEnvelope.SetMaster(empSch);
                     // Only a result of 1 counts as success. Any other value skips the sync log

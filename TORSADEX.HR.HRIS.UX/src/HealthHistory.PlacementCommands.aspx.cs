@@ -194,8 +194,10 @@ namespace TORSADEX.HR.HRIS.UX
                             placeSchema.EmployeeType = ddlEmpType.SelectedValue;
                         if (ddlSalaryGroup.SelectedIndex > 0)
                             placeSchema.SalaryGroup = ddlSalaryGroup.SelectedValue;
-                        if (ddlSection.SelectedIndex > 0)
-                            placeSchema.Section = ddlSection.SelectedValue;
+                        if (ddlFuncToEmployee.SelectedIndex > 0)
+                            placeSchema.JobDescrptionFunctional = ddlFuncToEmployee.SelectedValue;
+                        if (ddlAdminToEmployee.SelectedIndex > 0)
+                            placeSchema.JobDescrptionAdministrative = ddlAdminToEmployee.SelectedValue;
                         envelop.SetMaster(placeSchema);
 
                         // Only a result of exactly 1 counts as success. Any other value skips the

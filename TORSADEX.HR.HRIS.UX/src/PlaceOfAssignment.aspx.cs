@@ -223,8 +223,11 @@ namespace TORSADEX.HR.HRIS.UX
                     if (ddlSalaryGroupControl.SelectedIndex > 0)
                         oEmployeePlacementSchema.SalaryGroup = ddlSalaryGroupControl.SelectedValue;
 
-                    if (ddlSectionControl.SelectedIndex > 0)
-                        oEmployeePlacementSchema.Section = ddlSectionControl.SelectedValue;
+                    if (ddlFuncToEmployeeControl.SelectedIndex > 0)
+                        oEmployeePlacementSchema.JobDescrptionFunctional = ddlFuncToEmployeeControl.SelectedValue;
+
+                    if (ddlAdminToEmployeeControl.SelectedIndex > 0)
+                        oEmployeePlacementSchema.JobDescrptionAdministrative = ddlAdminToEmployeeControl.SelectedValue;
 
 
                     // The schema is wrapped in an envelope as its master object, the form the

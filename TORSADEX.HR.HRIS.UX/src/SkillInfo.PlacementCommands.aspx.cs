@@ -199,8 +199,10 @@ namespace TORSADEX.HR.HRIS.UX
                             search.EmployeeType = ddlEmployeeType.SelectedValue;
                         if (ddlDistrict.SelectedIndex > 0)
                             search.SalaryGroup = ddlDistrict.SelectedValue;
-                        if (ddlSection.SelectedIndex > 0)
-                            search.Section = ddlSection.SelectedValue;
+                        if (ddlfunto.SelectedIndex > 0)
+                            search.JobDescrptionFunctional = ddlfunto.SelectedValue;
+                        if (ddlAdminto.SelectedIndex > 0)
+                            search.JobDescrptionAdministrative = ddlAdminto.SelectedValue;
                          
                         _envelope.SetMaster(search);
                         

@@ -456,6 +456,41 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // A self-service profile screen: the hired employee's placement, whose job reports functionally and administratively
+        // to the manager's job, opened with Edit, the manager chosen as its functional and its administrative supervisor and
+        // Update clicked: both are stored on the placement (neither was passed on nor written; the section was set twice).
+        [Theory]
+        [InlineData("Ess/HealthHistory.aspx?M=7&S=0")]
+        [InlineData("Ess/SkillInfo.aspx?M=7&S=0")]
+        [InlineData("Ess/References.aspx?M=7&S=0")]
+        [InlineData("Ess/EmergencyContact.aspx?M=7&S=0")]
+        [InlineData("Ess/ExperienceInfo1.aspx?M=7&S=0")]
+        public void Placement_SupervisorsChosenOnEdit_Stored(string path)
+        {
+            string k = SelfServiceScreenTests.Key("U72S");
+            string emp = "(SELECT EMP_ID FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "')";
+            try
+            {
+                Site site = SelfServiceScreenTests.Hired(k);
+                Site.Exec("INSERT INTO JPFL_JD (JD_ID, JD_CODE, JD_TITLE, JD_STATUS, CPY_ID) VALUES ('" + k + "M', '" + k + "M', 'Manager " + k + "', 1, 1)");
+                Site.Exec("UPDATE JPFL_JD SET JBT_ID_FUNC = '" + k + "M', JBT_ID_ADMIN = '" + k + "M' WHERE JD_ID = '" + k + "'");
+                Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('" + k + "M', '" + k + "M', 'Mona', 'Lead', '1')");
+                Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_EMPLOYEE, PL_PERIOD, JD_ID) VALUES ('" + k + "M', '" + k + "M', 12, '" + k + "M')");
+                Site.Exec("UPDATE SETUP_EMPLOYEEPLACEMENT SET JD_ID = '" + k + "' WHERE EMP_ID IN " + emp);
+                site.Get(path, Token(site));
+                Click(site, Footer(site, "Place", "lnkEditPlace"));
+                Click(site, Footer(site, "Place", "lnkUpdatePlace"), Footer(site, "Place", "ddlEditFuncToEmployee"), k + "M", Footer(site, "Place", "ddlEditAdminToEmployee"), k + "M");
+                Assert.Equal(k + "M " + k + "M " + k, Scalar("SELECT CONCAT_WS(' ', JBT_ID_FUNC, JBT_ID_ADMIN, PL_LOCATION) FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID IN " + emp));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID = '" + k + "M'");
+                Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + k + "M'");
+                Site.Exec("DELETE FROM JPFL_JD WHERE JD_ID = '" + k + "M'");
+                SelfServiceScreenTests.Remove(k);
+            }
+        }
+
         // The self-service profile's qualifications: the employee's only qualification deleted is reported deleted and
         // taken off the employee's qualification summary (with no row left the summary was kept and no message shown).
         [Fact]
