@@ -611,11 +611,11 @@ namespace TORSADEX.HR.HRIS.UX
                     if (_ds.Tables[0].Rows.Count > 0)
                     {
                         // Each row is saved first and acknowledged second, so a row is only
-                        // reported as received after the save call has returned.
+                        // reported as received after its save has succeeded.
                         while (countDwnld < _candidateResult)
                         {
                             _saveResult = SaveCandidate(_ds.Tables[0].Rows[countDwnld]);
-                            _ackResult = GetApplicationFromWJAck(_ds.Tables[0].Rows[countDwnld]["App_ID"].ToString());
+                            _ackResult = _saveResult == 1 && GetApplicationFromWJAck(_ds.Tables[0].Rows[countDwnld]["App_ID"].ToString());
                             countDwnld++;
                             // The counters move only when the portal accepts the acknowledgement.
                             // Remaining is the portal's overall total minus the rows handled so
@@ -643,7 +643,7 @@ namespace TORSADEX.HR.HRIS.UX
                 while (countDwnld < _candidateResult)
                 {
                     _saveResult = SaveCandidate(_ds.Tables[0].Rows[countDwnld]);
-                    _ackResult = GetApplicationFromWJAck(_ds.Tables[0].Rows[countDwnld]["App_ID"].ToString());
+                    _ackResult = _saveResult == 1 && GetApplicationFromWJAck(_ds.Tables[0].Rows[countDwnld]["App_ID"].ToString());
                     countDwnld++;
                     if (_ackResult)
                     {
