@@ -40,24 +40,24 @@ Filter by <telerik:RadComboBox ID="ddl_SpeciField" runat="server" OnSelectedInde
 <telerik:RadComboBox ID="ddl_ActualData" runat="server" OnSelectedIndexChanged="ddl_ActualData_SelectedIndexChanged" AutoPostBack="true"></telerik:RadComboBox>
 <table><tr id="specificPerson" runat="server"><td></td></tr></table>
 <asp:UpdatePanel ID="UpdatePanel2" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-Employees <asp:ListBox ID="lsbEmployees" runat="server" />
+Employees <asp:ListBox ID="lsbEmployees" runat="server" SelectionMode="Multiple" />
 <asp:UpdatePanel ID="UpdatePanel6" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:Button ID="btnAddAllEmp" runat="server" Text="Add all" OnClick="btnAddAllEmp_Click" />
 <asp:Button ID="btnRemoveEmp" runat="server" Text="Remove" OnClick="btnRemoveEmp_Click" />
 <asp:Button ID="btnAddEmp" runat="server" Text="Add" OnClick="btnAddEmp_Click" />
 <asp:Button ID="btnRemoveAllEmp" runat="server" Text="Remove all" OnClick="btnRemoveAllEmp_Click" />
 <asp:UpdatePanel ID="UpdatePanel7" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-Selected employees <asp:ListBox ID="lsbSelectedEmp" runat="server" />
+Selected employees <asp:ListBox ID="lsbSelectedEmp" runat="server" SelectionMode="Multiple" />
 <table><tr id="role" runat="server"><td></td></tr></table>
 <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-Designations <asp:ListBox ID="lsbDesignation" runat="server" />
+Designations <asp:ListBox ID="lsbDesignation" runat="server" SelectionMode="Multiple" />
 <asp:UpdatePanel ID="UpdatePanel4" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:Button ID="btnAddAllDsg" runat="server" Text="Add all" OnClick="btnAddAllDsg_Click" />
 <asp:Button ID="btnRemoveDsg" runat="server" Text="Remove" OnClick="btnRemoveDsg_Click" />
 <asp:Button ID="btnAddDsg" runat="server" Text="Add" OnClick="btnAddDsg_Click" />
 <asp:Button ID="btnRemoveAllDsg" runat="server" Text="Remove all" OnClick="btnRemoveAllDsg_Click" />
 <asp:UpdatePanel ID="UpdatePanel3" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-Selected designations <asp:ListBox ID="lsbSelectedDesig" runat="server" />
+Selected designations <asp:ListBox ID="lsbSelectedDesig" runat="server" SelectionMode="Multiple" />
 <ajaxToolkit:ListSearchExtender ID="lseSelDesig" runat="server" TargetControlID="lsbSelectedDesig" />
 <asp:UpdatePanel ID="UpdatePanel8" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:CheckBox ID="chkAddCri" runat="server" Text="Add criteria" />
