@@ -215,6 +215,39 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // A stage for specific employees is stored with every employee left in the selected list: two added one after the
+        // other and one removed again, the other is the stage's actor (adding the second broke the page, and the save took
+        // only the employees highlighted in the list, none after the removal: "Please select Employee").
+        [Fact]
+        public void WorkFlowStages_StageStoredWithTheEmployeesLeftInTheSelectedList()
+        {
+            string key = NewKey();
+            Site.Exec("INSERT INTO SYS_SETUP_WF_ACTIONS (WAC_ID, WAC_TITLE) VALUES ('" + key + "', 'Submit')");
+            Site.Exec("INSERT INTO SETUP_WF (WF_ID, WF_TITLE, WF_NOOFSTAGES, WF_STATUS, WFE_ID) VALUES ('" + key + "', 'WF " + key + "', 2, 'A', 1)");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('" + key + "A', '" + key + "A', 'Anna', 'Actor', '1'), ('" + key + "B', '" + key + "B', 'Bert', 'Actor', '1')");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD) VALUES ('" + key + "A', 1), ('" + key + "B', 1)");
+            try
+            {
+                Site site = Open("WF/WorkFlowStages.aspx?M=6&S=0&wfID=" + key + "&maxStages=2&entity=1");
+                site.PostBack(P + "btnAddEmp", P + "ddlActor", "1", P + "lsbEmployees", key + "A");
+                site.PostBack(P + "btnAddEmp", P + "ddlActor", "1", P + "lsbEmployees", key + "B");
+                site.PostBack(P + "btnRemoveEmp", P + "ddlActor", "1", P + "lsbSelectedEmp", key + "B");
+                site.PostBack(P + "SaveChanges", P + "txtWFStageTitle", "Stage " + key, P + "txtWFStageDesc", "First", P + "ddlSequenceNo", "1", P + "ddlActor", "1", P + "lsbWFActions", key);
+                Assert.Equal("Record Saved Successfully", Message(site));
+                Assert.Equal(key + "A", Scalar("SELECT GROUP_CONCAT(E.EMP_ID) FROM SETUP_WF_STAGEACTIONSEMP E JOIN SETUP_WF_STAGES S ON S.WSG_ID = E.WSG_ID WHERE S.WF_ID = '" + key + "'"));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM SETUP_WF_STAGEACTIONSEMP WHERE WSG_ID IN (SELECT WSG_ID FROM SETUP_WF_STAGES WHERE WF_ID = '" + key + "')");
+                Site.Exec("DELETE FROM SETUP_WF_STAGEACTIONS WHERE WSG_ID IN (SELECT WSG_ID FROM SETUP_WF_STAGES WHERE WF_ID = '" + key + "')");
+                Site.Exec("DELETE FROM SETUP_WF_STAGES WHERE WF_ID = '" + key + "'");
+                Site.Exec("DELETE FROM SETUP_WF WHERE WF_ID = '" + key + "'");
+                Site.Exec("DELETE FROM SYS_SETUP_WF_ACTIONS WHERE WAC_ID = '" + key + "'");
+                Site.Exec("DELETE FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID IN ('" + key + "A', '" + key + "B')");
+                Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID IN ('" + key + "A', '" + key + "B')");
+            }
+        }
+
         // A work flow entity is assigned its work flow from the row's list; the assignment is stored and shown.
         [Fact]
         public void WorkFlowAssignments_EntityAssignedItsWorkFlow()

@@ -1569,12 +1569,9 @@ namespace TORSADEX.HR.HRIS.UX.WF
                 foreach (ListItem currentListItem in lsbSelectedEmp.Items)
                 {
                     objWFEmployees = new WFStageActionEmpSchema();
-                    if (currentListItem.Selected)
-                    {
-                        objWFEmployees.EmployeeID = currentListItem.Value;
-                        objArray.Add(objWFEmployees);
-                        count2++;
-                    }
+                    objWFEmployees.EmployeeID = currentListItem.Value;
+                    objArray.Add(objWFEmployees);
+                    count2++;
                 }
                 if (count2 == 0)
                     throw new Exception("Please select Employee");
@@ -1587,13 +1584,10 @@ namespace TORSADEX.HR.HRIS.UX.WF
 
                 foreach (ListItem currentListItem in lsbSelectedDesig.Items)
                 {
-                    if (currentListItem.Selected)
-                    {
-                        objWFRoles = new WFStageActionRolesSchema();
-                        objWFRoles.DesignationID = currentListItem.Value;
-                        objArray.Add(objWFRoles);
-                        count2++;
-                    }
+                    objWFRoles = new WFStageActionRolesSchema();
+                    objWFRoles.DesignationID = currentListItem.Value;
+                    objArray.Add(objWFRoles);
+                    count2++;
                 }
                 if (chkAddCri.Checked)
                 {
