@@ -175,7 +175,8 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         }
 
         // A group of the Templates type made on the employee group screen is given its templates from the template group
-        // listing's Add New; back on the listing it is found.
+        // listing's Add New; back on the listing it is found, also searched by its title or by its member (a search with a
+        // filter listed nothing).
         [Fact]
         public void TemplateGroupListing_NewAccessRightsSaved_GroupListed()
         {
@@ -204,6 +205,10 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Assert.Equal("Record Saved Successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
                 site.PostBack(P + "btnBack");
                 site.PostBack(P + "btnSearch", P + "txtTitle", "", P + "ddlCode", "0", P + "ddlEmployee", "0");
+                Assert.Contains("<td>" + key + "</td><td>Group " + key + "</td>", site.Html);
+                site.PostBack(P + "btnSearch", P + "txtTitle", "Group " + key, P + "ddlCode", "0", P + "ddlEmployee", "0");
+                Assert.Contains("<td>" + key + "</td><td>Group " + key + "</td>", site.Html);
+                site.PostBack(P + "btnSearch", P + "txtTitle", "", P + "ddlCode", "0", P + "ddlEmployee", key);
                 Assert.Contains("<td>" + key + "</td><td>Group " + key + "</td>", site.Html);
             }
             finally

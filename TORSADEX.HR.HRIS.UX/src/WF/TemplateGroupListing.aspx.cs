@@ -301,6 +301,10 @@ namespace TORSADEX.HR.HRIS.UX.WF
             // filter chosen" from "no filter chosen".
             if (_dsCriteria.Length>5)
             {
+                // The filters are searched among the groups listed without one: Templates groups given templates.
+                _dsCriteria.Append(" EMPG.EMPGRP_GROUP_TYPE = 'Templates' AND EMPG.EMPGRP_ID IN (SELECT EMPGRP_ID FROM SETUP_TEMP_GROUP_DETAIL)");
+                _envelope.SetMaster(_dsCriteria.ToString());
+                _ds = (DataSet)TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC.SetupBLFactory.GetEmployeeGroup().GetByCriteria(_envelope).GetMaster();
             }
             else
             {
