@@ -218,11 +218,8 @@ namespace TORSADEX.HR.HRIS.UX
         #region Repeater
         protected void rpt_CandidateAssessment_OnItemDataBound(object sender, RepeaterItemEventArgs e)
         {
-            for (int index = 0; index < rpt_CandidateAssessment.Items.Count; index++)
-            {
-                DropDownList dll_AssessRating = rpt_CandidateAssessment.Items[index].FindControl("dll_AssessRating") as DropDownList;
-                GetRating(dll_AssessRating);
-            }
+            DropDownList dll_AssessRating = e.Item.FindControl("dll_AssessRating") as DropDownList;
+            GetRating(dll_AssessRating);
         }
         #endregion Repeater
 

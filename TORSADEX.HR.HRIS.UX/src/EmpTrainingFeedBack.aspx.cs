@@ -172,11 +172,8 @@ namespace TORSADEX.HR.HRIS.UX
         {
             try
             {
-                for (int i = 0; i < rptTFBDetail.Items.Count; i++)
-                {
-                    DropDownList dll_AssessRating = rptTFBDetail.Items[i].FindControl("dll_AssessRating") as DropDownList;
-                    GetRating(dll_AssessRating);
-                }
+                DropDownList dll_AssessRating = e.Item.FindControl("dll_AssessRating") as DropDownList;
+                GetRating(dll_AssessRating);
             }
             catch (Exception ex)
             {

@@ -175,11 +175,8 @@ namespace TORSADEX.HR.HRIS.UX
 		{
 			try
 			{
-				for (int index = 0; index < rptTFBDetail.Items.Count; index++)
-				{
-					DropDownList dll_AssessRating = rptTFBDetail.Items[index].FindControl("dll_AssessRating") as DropDownList;
-					GetRating(dll_AssessRating);
-				}
+				DropDownList dll_AssessRating = e.Item.FindControl("dll_AssessRating") as DropDownList;
+				GetRating(dll_AssessRating);
 			}
 			catch (Exception ex)
 			{

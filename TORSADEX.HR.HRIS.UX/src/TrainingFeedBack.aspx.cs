@@ -185,13 +185,9 @@ namespace TORSADEX.HR.HRIS.UX
         protected void rptTFBDetail_OnItemDataBound(object sender, RepeaterItemEventArgs e)
         {
             //databinding for rating 
-            for (int i = 0; i < rptTFBDetail.Items.Count; i++)
-            {
-                // This runs once per bound item and each run refills every item created so far.
-                // After the last item is bound, every rating list holds the full active list.
-                DropDownList dll_AssessRating = rptTFBDetail.Items[i].FindControl("dll_AssessRating") as DropDownList;
-                GetRating(dll_AssessRating);
-            }
+            // Each item's rating list is filled as the item is bound (it is not in Items yet).
+            DropDownList dll_AssessRating = e.Item.FindControl("dll_AssessRating") as DropDownList;
+            GetRating(dll_AssessRating);
 
 
 
