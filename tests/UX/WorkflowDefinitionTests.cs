@@ -188,12 +188,13 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
-        // A work flow stage needs a status (action); with one, the stage is stored and listed with its sequence.
+        // A work flow stage needs a status (action); with one, the stage is stored and listed with its sequence; a stage with
+        // two statuses opened for editing shows both chosen (the status list took one, and the page broke on two).
         [Fact]
         public void WorkFlowStages_StatusRequired_StageSavedAndListed()
         {
             string key = NewKey();
-            Site.Exec("INSERT INTO SYS_SETUP_WF_ACTIONS (WAC_ID, WAC_TITLE) VALUES ('" + key + "', 'Submit')");
+            Site.Exec("INSERT INTO SYS_SETUP_WF_ACTIONS (WAC_ID, WAC_TITLE) VALUES ('" + key + "', 'Submit'), ('" + key + "R', 'Reject')");
             Site.Exec("INSERT INTO SETUP_WF (WF_ID, WF_TITLE, WF_NOOFSTAGES, WF_STATUS, WFE_ID) VALUES ('" + key + "', 'WF " + key + "', 2, 'A', 1)");
             try
             {
@@ -205,13 +206,16 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 Assert.Equal("Record Saved Successfully", Message(site));
                 Assert.Contains("<td>1</td><td>Stage " + key + "</td><td>First</td>", site.Html);
                 Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM SETUP_WF_STAGEACTIONS A JOIN SETUP_WF_STAGES S ON S.WSG_ID = A.WSG_ID WHERE S.WF_ID = '" + key + "'")));
+                Site.Exec("INSERT INTO SETUP_WF_STAGEACTIONS (WSG_ID, WAC_ID) SELECT WSG_ID, '" + key + "R' FROM SETUP_WF_STAGES WHERE WF_ID = '" + key + "'");
+                site.PostBack(P + "gvWFStages$ctl02$ctl00");
+                Assert.Equal(2, Regex.Matches(site.Html, "<option selected=\"selected\" value=\"" + key + "R?\">").Count);
             }
             finally
             {
                 Site.Exec("DELETE FROM SETUP_WF_STAGEACTIONS WHERE WSG_ID IN (SELECT WSG_ID FROM SETUP_WF_STAGES WHERE WF_ID = '" + key + "')");
                 Site.Exec("DELETE FROM SETUP_WF_STAGES WHERE WF_ID = '" + key + "'");
                 Site.Exec("DELETE FROM SETUP_WF WHERE WF_ID = '" + key + "'");
-                Site.Exec("DELETE FROM SYS_SETUP_WF_ACTIONS WHERE WAC_ID = '" + key + "'");
+                Site.Exec("DELETE FROM SYS_SETUP_WF_ACTIONS WHERE WAC_ID IN ('" + key + "', '" + key + "R')");
             }
         }
 

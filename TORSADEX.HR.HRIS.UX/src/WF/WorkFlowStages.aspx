@@ -24,7 +24,7 @@
 <asp:TextBox ID="txtWFStageDesc" runat="server" />
 <asp:Label ID="Label5" runat="server" Text="Status" />
 <asp:Label ID="Label6" runat="server" />
-<asp:ListBox ID="lsbWFActions" runat="server" />
+<asp:ListBox ID="lsbWFActions" runat="server" SelectionMode="Multiple" />
 <asp:Label ID="Label2" runat="server" Text="Actor" />
 <asp:Label ID="Label7" runat="server" />
 <asp:UpdatePanel ID="UpdatePanel9" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
