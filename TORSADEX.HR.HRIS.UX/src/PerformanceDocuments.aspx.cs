@@ -83,7 +83,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                     string[] Ids = e.CommandArgument.ToString().Split(',');
                     string filename = Ids[0].ToString();
-                    string filenameOriginal = string.Join(",", Ids, 1, Ids.Length - 3);
+                    string filenameOriginal = string.Join(",", Ids, 2, Ids.Length - 4);
                     string ContentType = Ids[Ids.Length - 2].ToString();
                     String FILEEXT = Ids[Ids.Length - 1].ToString();
                     int Result = 0;
@@ -94,7 +94,7 @@ namespace TORSADEX.HR.HRIS.UX
                             System.IO.File.Delete(Server.MapPath("~/Docs/EmpDocs/" + filename + FILEEXT));
 
                         _Schema.DocumentsID = filename;
-                        _Schema.EmployeeID = CommonMethods.UserContext.EmployeeID;
+                        _Schema.EmployeeID = Ids[1];
                         _Envg.SetMaster(_Schema);
 
                         Result = _Bl.RemoveEmpDocumentsByDocAndEmpId(_Envg);

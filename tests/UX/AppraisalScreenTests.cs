@@ -147,8 +147,9 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Contains("Annual review", html);
         }
 
-        // Performance documents: a document uploaded for an employee (placed) chosen from all employees is stored as a
-        // performance document of that employee; it needs the employee.
+        // Performance documents: a document uploaded by a performance admin for an employee (placed) chosen from all
+        // employees is stored as a performance document of that employee; it needs the employee; removed from the list,
+        // its record goes.
         [Fact]
         public void PerformanceDocuments_UploadForTheEmployee_NeedsEmployee()
         {
@@ -156,6 +157,8 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             string token;
             Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('" + k + "', '" + k + "', 'Per', 'Formed', '1')");
             Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD) VALUES ('" + k + "', 12)");
+            Site.Exec("INSERT INTO SETUP_EMP_GROUP (EMPGRP_ID, EMPGRP_CODE, EMPGRP_TITLE, EMPGRP_ADMIN_TAG, EMPGRP_GROUP_TYPE) VALUES ('" + k + "', '" + k + "', 'Performance admins', 1, 'Performance')");
+            Site.Exec("INSERT INTO SETUP_EMP_GROUP_DETAIL (EMPGRP_ID, EMPGRP_SEQ_NO, EMP_ID) VALUES ('" + k + "', 1, 'UXT1')");
             try
             {
                 Site site = SignedIn(out token);
@@ -166,10 +169,15 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 site.PostFile(P + "btnUpload", P + "fuDoc", "review.txt", "content", P + "txtDescription", k, P + "rbAllEmp", "rbAllEmp", P + "ddlEmployees", k);
                 Assert.Equal("Document Attached Successfully", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
                 Assert.Equal(1, Site.Exec("UPDATE SETUP_EMPLOYEE_DOCS SET DOC_CATERGORY = 'Performance' WHERE EMP_ID = '" + k + "' AND DOC_DESC = '" + k + "' AND DOC_CATERGORY = 'Performance' AND DOC_FILENAME = 'review.txt'"));
+                site.PostBack(Regex.Match(site.Html, Regex.Escape(k) + @"\W[^<]*<a [^>]*__doPostBack\((?:'|&#39;)([^'&]+lnkRemove)").Groups[1].Value, P + "rbAllEmp", "rbAllEmp");
+                Assert.Equal("Document Detached Successfully", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
+                Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM SETUP_EMPLOYEE_DOCS WHERE DOC_DESC = '" + k + "'")));
             }
             finally
             {
                 Site.Exec("DELETE FROM SETUP_EMPLOYEE_DOCS WHERE DOC_DESC = '" + k + "'");
+                Site.Exec("DELETE FROM SETUP_EMP_GROUP_DETAIL WHERE EMPGRP_ID = '" + k + "'");
+                Site.Exec("DELETE FROM SETUP_EMP_GROUP WHERE EMPGRP_ID = '" + k + "'");
                 foreach (string t in new[] { "SETUP_EMPLOYEEPLACEMENT", "SETUP_EMPLOYEE" }) Site.Exec("DELETE FROM " + t + " WHERE EMP_ID = '" + k + "'");
             }
         }
