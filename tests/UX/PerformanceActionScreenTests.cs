@@ -127,14 +127,15 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         }
 
         // The performance targets report: the user's functional team is offered when its radio button is chosen;
-        // a member's targets of the year chosen, previewed, are shown by the report viewer it opens.
+        // a member's targets of the year chosen, previewed, are shown by the report viewer it opens; the user's
+        // administrative team is offered too, though the user has no placement of his own.
         [Fact]
         public void PerformanceTargetsReport_TeamMemberChosen_ViewerShowsTargets()
         {
             string key = NewKey();
             int id = new Random().Next(90000000, 99999999), year = DateTime.Now.Year;
             Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('" + key + "', '" + key + "', 'Tom', 'Teammate', '1')");
-            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD, JBT_ID_FUNC) VALUES ('" + key + "', 202601, 'UXT1')");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD, JBT_ID_FUNC, JBT_ID_ADMIN) VALUES ('" + key + "', 202601, 'UXT1', 'UXT1')");
             Site.Exec("INSERT INTO PRFM_OBJECTIVES (OBJT_ID, EMP_ID, OBJT_YEAR, OBJT_STATUS, OBJT_ENTEREDBY, CPY_ID) VALUES (" + id + ", '" + key + "', " + year + ", '0', 'UXT1', 1)");
             Site.Exec("INSERT INTO PRFM_OBJTDETAIL (OBJTDT_ID, OBJT_ID, OBJTDT_MILESTONE, OBJTDT_WEIGHT, CPY_ID) VALUES (" + id + ", " + id + ", 'Milestone " + key + "', 100, 1)");
             Site.Exec("INSERT INTO PRFM_OBJTDTSECTION (OBJTDTSEC_ID, OBJTDT_ID, OBJTDT_OBJECTIVE, OBJTDTSEC_WEIGHT, CPY_ID) VALUES (" + id + ", " + id + ", 'Objective " + key + "', 100, 1)");
@@ -150,6 +151,10 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 site.Get(report);
                 Assert.Contains("Objective " + key, site.Html);
                 Assert.Contains("Milestone " + key, site.Html);
+                site = Open("pem/ParameterForm_PerformanceTargets.aspx?M=2&S=3");
+                site.PostBack(P + "rbAdminTeam1", P + "Team", "rbAdminTeam1");
+                Assert.Equal("", Message(site));
+                Assert.Contains("<option value=\"" + key + "\"", site.Html);
             }
             finally
             {

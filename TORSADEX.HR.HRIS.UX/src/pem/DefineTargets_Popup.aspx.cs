@@ -223,7 +223,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 envelope.SetMaster(CommonMethods.UserContext.EmployeeID);
                 DataSet ds = (DataSet)bll.GetSelectAdminstrativeToTeam(envelope).GetMaster();
                 DataSet dsBoss = (DataSet)bll.GetTeamBoss(CommonMethods.UserContext.EmployeeID).GetMaster();
-                if (ds.Tables[0].Rows.Count > 0)
+                if (dsBoss.Tables[0].Rows.Count > 0)
                 {
                     DataRow Row = ds.Tables[0].NewRow();
                     ds.Tables[0].Rows.Add("0", "11111111111", "000", "-- Please Select --", " ", "-- Please Select --");
@@ -1711,7 +1711,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
             env.SetMaster(CommonMethods.UserContext.EmployeeID);
             DataSet ds = (DataSet)bll.GetSelectAdminstrativeToTeam(env).GetMaster();
             DataSet dsBoss = (DataSet)bll.GetTeamBoss(CommonMethods.UserContext.EmployeeID).GetMaster();
-            if (ds.Tables[0].Rows.Count > 0)
+            if (dsBoss.Tables[0].Rows.Count > 0)
             {
                 DataRow Row = ds.Tables[0].NewRow();
                 ds.Tables[0].Rows.Add("0", "11111111111", "000", "-- Please Select --", " ", "-- Please Select --");

@@ -196,7 +196,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
             DataSet ds = (DataSet)blEmployee.GetSelectAdminstrativeToTeam(iEnvelope).GetMaster();
             DataSet dsBoss = (DataSet)blEmployee.GetTeamBoss(CommonMethods.UserContext.EmployeeID).GetMaster();
 
-            if (ds.Tables[0].Rows.Count > 0)
+            if (dsBoss.Tables[0].Rows.Count > 0)
             {
                 if (dsBoss.Tables[0].Rows[0]["EMP_ID"].ToString() != CommonMethods.UserContext.EmployeeID)
                 {
@@ -368,7 +368,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 DataSet ds = (DataSet)blEmployee.GetSelectAdminstrativeToTeam(iEnvelope).GetMaster();
                 DataSet dsBoss = (DataSet)blEmployee.GetTeamBoss(CommonMethods.UserContext.EmployeeID).GetMaster();
 
-                if (ds.Tables[0].Rows.Count > 0)
+                if (dsBoss.Tables[0].Rows.Count > 0)
                 {
                     if (dsBoss.Tables[0].Rows[0]["EMP_ID"].ToString() != CommonMethods.UserContext.EmployeeID)
                     {
@@ -525,7 +525,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                 iEnvelope.SetMaster(CommonMethods.UserContext.EmployeeID);
                 DataSet ds = (DataSet)blEmployee.GetSelectAdminstrativeToTeam(iEnvelope).GetMaster();
                 DataSet dsBoss = (DataSet)blEmployee.GetTeamBoss(CommonMethods.UserContext.EmployeeID).GetMaster();
-                if (ds.Tables[0].Rows.Count > 0)
+                if (dsBoss.Tables[0].Rows.Count > 0)
                 {
                     if (dsBoss.Tables[0].Rows[0]["EMP_ID"].ToString() != CommonMethods.UserContext.EmployeeID)
                     {
