@@ -200,7 +200,7 @@ namespace TORSADEX.HR.HRIS.UX
                 objBLLEnv.SetMaster(CommonMethods.UserContext.EmployeeID);
                 DataSet ds = (DataSet)objBLEmp.GetSelectAdminstrativeToTeam(objBLLEnv).GetMaster();
                 DataSet dsboss = (DataSet)objBLEmp.GetTeamBoss(CommonMethods.UserContext.EmployeeID).GetMaster();
-                if (ds.Tables[0].Rows.Count > 0)
+                if (dsboss.Tables[0].Rows.Count > 0)
                 {
                     if (dsboss.Tables[0].Rows[0]["EMP_ID"].ToString() != CommonMethods.UserContext.EmployeeID)
                     {
@@ -384,7 +384,7 @@ namespace TORSADEX.HR.HRIS.UX
             objBLLEnv.SetMaster(CommonMethods.UserContext.EmployeeID);
             DataSet ds = (DataSet)objBLEmp.GetSelectAdminstrativeToTeam(objBLLEnv).GetMaster();
             DataSet dsboss = (DataSet)objBLEmp.GetTeamBoss(CommonMethods.UserContext.EmployeeID).GetMaster();
-            if (ds.Tables[0].Rows.Count > 0)
+            if (dsboss.Tables[0].Rows.Count > 0)
             {
                 if (dsboss.Tables[0].Rows[0]["EMP_ID"].ToString() != CommonMethods.UserContext.EmployeeID)
                 {

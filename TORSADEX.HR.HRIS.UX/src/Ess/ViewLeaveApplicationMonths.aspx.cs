@@ -182,7 +182,7 @@ namespace TORSADEX.HR.HRIS.UX.Ess
                 ds = (DataSet)IBL.GetSelectAdminstrativeToTeam(objEnv).GetMaster();
                 dsTeamBoss = (DataSet)IBL.GetTeamBoss(CommonMethods.UserContext.EmployeeID).GetMaster();
 
-                if (ds.Tables[0].Rows.Count > 0)
+                if (dsTeamBoss.Tables[0].Rows.Count > 0)
                 {
                     if (dsTeamBoss.Tables[0].Rows[0]["EMP_ID"].ToString() != CommonMethods.UserContext.EmployeeID)
                     {
@@ -374,7 +374,7 @@ namespace TORSADEX.HR.HRIS.UX.Ess
             objEnv.SetMaster(CommonMethods.UserContext.EmployeeID);
             DataSet ds = (DataSet)IBL.GetSelectAdminstrativeToTeam(objEnv).GetMaster();
             DataSet dsTeamBoss = (DataSet)IBL.GetTeamBoss(CommonMethods.UserContext.EmployeeID).GetMaster();
-            if (ds.Tables[0].Rows.Count > 0)
+            if (dsTeamBoss.Tables[0].Rows.Count > 0)
             {
                 if (dsTeamBoss.Tables[0].Rows[0]["EMP_ID"].ToString() != CommonMethods.UserContext.EmployeeID)
                 {
