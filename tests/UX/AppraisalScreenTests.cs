@@ -594,6 +594,28 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             finally { Unschedule(key, id); }
         }
 
+        // A section rated in whole numbers (no decimal ratings) shows as its percentage the stored scores against the section's
+        // maximum ratings, weighted (4 and 2 of 5 at weight 100 give 60).
+        [Fact]
+        public void Evaluation_WholeNumberSection_PercentageFromStoredScores()
+        {
+            string key = NewKey();
+            int id = new Random().Next(20000, 32000) * 2;
+            Schedule(key, id, "UXT1", DateTime.Now.Year);
+            Site.Exec("UPDATE PRFM_ASMNTPLNSECTION SET PLNSCT_ALLOWRATINGINDEC = NULL WHERE PLNSCT_ID = " + id);
+            try
+            {
+                Site site = Scheduled(id);
+                site.PostBack(P + Regex.Match(site.Html, @"RadGrid1\$ctl\d+\$ctl\d+(?=&#39;,&#39;&#39;\)"">Evaluate<)").Value);
+                site.PostBack("");
+                MatchCollection rating = Regex.Matches(site.Html, "name=\"([^\"]+txt_DecimalRating)\"");
+                site.PostBack(P + "btnSaveParam", rating[0].Groups[1].Value, "4", rating[1].Groups[1].Value, "2");
+                Assert.Equal("Record Saved Successfully", Message(site));
+                Assert.Contains("<td>Section " + key + "</td><td>100.0000</td><td>3</td><td>60</td>", site.Html);
+            }
+            finally { Unschedule(key, id); }
+        }
+
         // The summary of a saved evaluation opens as the pop-up of the evaluation's folder (pem/Summary.aspx) for its assessment.
         [Fact]
         public void Evaluation_SummaryOpensThePopupOfTheAssessment()

@@ -179,10 +179,10 @@ namespace TORSADEX.HR.HRIS.UX.pem
                                                     {
                                                         // Without decimal ratings, the section's stored
                                                         // parameter scores are used when there are any. When
-                                                        // they sum to non-zero, that sum is shown as the
-                                                        // percentage and nothing is added to percent, so
-                                                        // this section does not move the percentage average,
-                                                        // although it still counts in stagecounter.
+                                                        // they sum to non-zero, that sum over the summed
+                                                        // maximum ratings, weighted, is shown as the
+                                                        // percentage and added to percent. Example: 4 and 2
+                                                        // of 5 at weight 100 give 6 / 10 * 100 = 60.
                                                         DataSet ds = (DataSet)assesspScale.GettotalSacle(dsSection.Tables[0].Rows[i1]["ASMSCT_Id"].ToString()).GetMaster();
 
                                                         double rate = 0;
@@ -205,9 +205,10 @@ namespace TORSADEX.HR.HRIS.UX.pem
                                                         if (rate != 0 && rate_Scale != 0)
                                                         {
 
-                                                            rate = (rate * rate_Scale) / (rate_Scale);
+                                                            rate = (rate * weightpercent) / (rate_Scale);
 
                                                             ((GridEditableItem)RadGrid1.Items[i])["Percentage"].Text = rate.ToString();
+                                                            percent += rate;
 
                                                         }
 
@@ -820,9 +821,10 @@ namespace TORSADEX.HR.HRIS.UX.pem
                                                         if (rate != 0 && rate_Scale != 0)
                                                         {
 
-                                                            rate = (rate * rate_Scale) / (rate_Scale);
+                                                            rate = (rate * weightpercent) / (rate_Scale);
 
                                                             ((GridEditableItem)RadGrid1.Items[i])["Percentage"].Text = rate.ToString();
+                                                            percent += rate;
 
                                                         }
 
@@ -951,9 +953,10 @@ namespace TORSADEX.HR.HRIS.UX.pem
                                                     if (rate != 0 && rate_Scale != 0)
                                                     {
 
-                                                        rate = (rate * rate_Scale) / (rate_Scale);
+                                                        rate = (rate * weightpercent) / (rate_Scale);
 
                                                         ((GridEditableItem)RadGrid1.Items[i])["Percentage"].Text = rate.ToString();
+                                                        percent += rate;
 
                                                     }
 
@@ -1028,8 +1031,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                                 else if (RadGrid1.Columns[i].UniqueName == "Percentage")
                                 {
                                     // Simple mean over the scored sections. For example, 14 and 16
-                                    // give 15. Sections that showed parameter-score sums count in
-                                    // the divisor but add nothing.
+                                    // give 15.
                                     if (stagecounter > 0)
                                         percent = percent / stagecounter;
                                     else
