@@ -595,7 +595,8 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         }
 
         // A section rated in whole numbers (no decimal ratings) shows as its percentage the stored scores against the section's
-        // maximum ratings, weighted (4 and 2 of 5 at weight 100 give 60).
+        // maximum ratings, weighted (4 and 2 of 5 at weight 100 give 60); submitting the stage of this one section, which has
+        // none of the three rating flags, does not fail.
         [Fact]
         public void Evaluation_WholeNumberSection_PercentageFromStoredScores()
         {
@@ -612,8 +613,40 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 site.PostBack(P + "btnSaveParam", rating[0].Groups[1].Value, "4", rating[1].Groups[1].Value, "2");
                 Assert.Equal("Record Saved Successfully", Message(site));
                 Assert.Contains("<td>Section " + key + "</td><td>100.0000</td><td>3</td><td>60</td>", site.Html);
+                site.PostBack(P + "btnSubmit");
+                Assert.Equal("Cand " + key, site.Text("ctl00_ContentPlaceHolder1_lblEmployee"));
             }
             finally { Unschedule(key, id); }
+        }
+
+        // A stage whose first section has no rating style and whose second is rated on the scale is submitted from the second,
+        // once its ratings are saved: the stage's status becomes final.
+        [Fact]
+        public void Evaluation_SecondSectionRated_StageSubmitted()
+        {
+            string key = NewKey();
+            int id = new Random().Next(20000, 32000) * 2;
+            Schedule(key, id, "UXT1", DateTime.Now.Year);
+            Site.Exec("INSERT INTO PRFM_ASMNTPLNSECTION (PLNSCT_ID, PLNSTG_ID, PLNSCT_TITLE, CPY_ID, PLNSCT_WEIGHTAGE, PLNSCT_MAXRATING) VALUES (" + (id - 1) + ", " + id + ", 'Notes " + key + "', 1, 0, 0)");
+            try
+            {
+                Site site = Scheduled(id);
+                site.PostBack(P + Regex.Match(site.Html, @"RadGrid1\$ctl\d+\$ctl\d+(?=&#39;,&#39;&#39;\)"">Evaluate<)").Value);
+                string second = Regex.Matches(site.Html, @"(?<![\w$])[\w$]+RadGrid1\$[\w$]+(?=&#39;,&#39;&#39;\)"">Select<)")[1].Value;
+                site.PostBack(second);
+                MatchCollection rating = Regex.Matches(site.Html, "name=\"([^\"]+drpRating)\"");
+                site.PostBack(P + "btnSaveParam", rating[0].Groups[1].Value, "4", rating[1].Groups[1].Value, "2");
+                Assert.Equal("Record Saved Successfully", Message(site));
+                site.PostBack(second);
+                site.PostBack(P + "btnSubmit");
+                Assert.Equal("Final", Scalar("SELECT ASMSTG_STATUS FROM PRFM_ASMNTSTAGE WHERE PLNSTG_ID = " + id));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM PRFM_ASMNTSECTION WHERE PLNSCT_ID = " + (id - 1));
+                Site.Exec("DELETE FROM PRFM_ASMNTPLNSECTION WHERE PLNSCT_ID = " + (id - 1));
+                Unschedule(key, id);
+            }
         }
 
         // The summary of a saved evaluation opens as the pop-up of the evaluation's folder (pem/Summary.aspx) for its assessment.

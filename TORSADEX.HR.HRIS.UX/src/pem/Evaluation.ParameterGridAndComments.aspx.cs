@@ -36,7 +36,8 @@ namespace TORSADEX.HR.HRIS.UX.pem
             DataSet loDataSetAssessmentParamStage = (DataSet)loIBL.GetAssessmentParamBySectionID(_envelope).GetMaster();
             DataRow dr;
             // The branches below differ only in which combination of the three section flags they
-            // accept. When none matches, the method returns false without looking at any scores.
+            // accept, of the stage's first section and then, when it has more than one, of its second.
+            // When none matches, the method returns false without looking at any scores.
             if (loDataSet.Tables[0].Rows[0]["PLNSCT_TNARATE_DECIMAL"].ToString() == "1" && loDataSet.Tables[0].Rows[0]["PLNSCT_ALLOWRATINGINDEC"].ToString() != "1" && loDataSet.Tables[0].Rows[0]["PLNSCT_PRCNTRATING"].ToString() != "1")
             {
                 if (loDataSetAssessmentParamStage.Tables[0].Rows.Count > 0)
@@ -83,7 +84,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                     }
                 }
             }
-            else if (loDataSet.Tables[0].Rows[1]["PLNSCT_TNARATE_DECIMAL"].ToString() == "1" && loDataSet.Tables[0].Rows[0]["PLNSCT_ALLOWRATINGINDEC"].ToString() != "1" && loDataSet.Tables[0].Rows[0]["PLNSCT_PRCNTRATING"].ToString() != "1")
+            else if (loDataSet.Tables[0].Rows.Count > 1 && loDataSet.Tables[0].Rows[1]["PLNSCT_TNARATE_DECIMAL"].ToString() == "1" && loDataSet.Tables[0].Rows[1]["PLNSCT_ALLOWRATINGINDEC"].ToString() != "1" && loDataSet.Tables[0].Rows[1]["PLNSCT_PRCNTRATING"].ToString() != "1")
             {
                 if (loDataSetAssessmentParamStage.Tables[0].Rows.Count > 0)
                 {
@@ -97,7 +98,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                     }
                 }
             }
-            else if (loDataSet.Tables[0].Rows[1]["PLNSCT_TNARATE_DECIMAL"].ToString() != "1" && loDataSet.Tables[0].Rows[0]["PLNSCT_ALLOWRATINGINDEC"].ToString() != "1" && loDataSet.Tables[0].Rows[0]["PLNSCT_PRCNTRATING"].ToString() == "1")
+            else if (loDataSet.Tables[0].Rows.Count > 1 && loDataSet.Tables[0].Rows[1]["PLNSCT_TNARATE_DECIMAL"].ToString() != "1" && loDataSet.Tables[0].Rows[1]["PLNSCT_ALLOWRATINGINDEC"].ToString() != "1" && loDataSet.Tables[0].Rows[1]["PLNSCT_PRCNTRATING"].ToString() == "1")
             {
                 if (loDataSetAssessmentParamStage.Tables[0].Rows.Count > 0)
                 {
@@ -111,7 +112,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                     }
                 }
             }
-            else if (loDataSet.Tables[0].Rows[1]["PLNSCT_TNARATE_DECIMAL"].ToString() != "1" && loDataSet.Tables[0].Rows[0]["PLNSCT_ALLOWRATINGINDEC"].ToString() == "1" && loDataSet.Tables[0].Rows[0]["PLNSCT_PRCNTRATING"].ToString() != "1")
+            else if (loDataSet.Tables[0].Rows.Count > 1 && loDataSet.Tables[0].Rows[1]["PLNSCT_TNARATE_DECIMAL"].ToString() != "1" && loDataSet.Tables[0].Rows[1]["PLNSCT_ALLOWRATINGINDEC"].ToString() == "1" && loDataSet.Tables[0].Rows[1]["PLNSCT_PRCNTRATING"].ToString() != "1")
             {
                 if (loDataSetAssessmentParamStage.Tables[0].Rows.Count > 0)
                 {
