@@ -406,6 +406,30 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             Assert.Contains("window.open('../Home/ViewReport.aspx?ReportName=PerformanceTargets&EmpID=&Year=2010&Status=-1'", site.Html);
         }
 
+        // With Admin Team chosen and its first entry (All) selected, the performance targets report is opened for the ids of
+        // the team, as a list the viewer's address can carry.
+        [Fact]
+        public void PerformanceTargetsReport_AdminTeamAll_OpensViewerForTheTeam()
+        {
+            string key = NewKey();
+            Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('" + key + "', '" + key + "', 'Team', '" + key + "', '1')");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD, JBT_ID_ADMIN) VALUES ('" + key + "', 1, 'UXT1'), ('UXT1', 1, NULL)");
+            try
+            {
+                Site site = Open("pem/ParameterForm_PerformanceTargets.aspx?M=2&S=3");
+                site.PostBack(P + "rbAdminTeam1", P + "Team", "rbAdminTeam1");
+                Assert.Equal("", Message(site));
+                Assert.Matches("<select name=\"" + Regex.Escape(P) + "ddlb_Employee1\"[^>]*>\\s*<option value=\"11111111111\">\\s*-- All --", site.Html);
+                site.PostBack(P + "btn_preview", P + "ddlb_Employee1", "11111111111", P + "ddlb_Year", "2010", P + "ddlb_status", "-1");
+                Assert.Contains("window.open('../Home/ViewReport.aspx?ReportName=PerformanceTargets&EmpID=" + key + "&Year=2010&Status=-1'", site.Html);
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM SETUP_EMPLOYEEPLACEMENT WHERE EMP_ID IN ('" + key + "', 'UXT1')");
+                Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + key + "'");
+            }
+        }
+
         // The HR report filter (the Reports menu of pem/) hands the chosen report to the report viewer.
         [Fact]
         public void ReportSelectionCriteria_PreviewOpensViewerForTheReport()

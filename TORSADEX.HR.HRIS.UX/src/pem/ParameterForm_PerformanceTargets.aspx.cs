@@ -530,8 +530,13 @@ namespace TORSADEX.HR.HRIS.UX.pem
                     if (dsBoss.Tables[0].Rows[0]["EMP_ID"].ToString() != CommonMethods.UserContext.EmployeeID)
                     {
 
-                        empID = empID + dsBoss.Tables[0].Rows[0]["EMP_ID"].ToString() + "'";
+                        empID = empID + dsBoss.Tables[0].Rows[0]["EMP_ID"].ToString() + ",";
                     }
+                    foreach (DataRow dr in ds.Tables[0].Rows)
+                    {
+                        empID = empID + dr["EMP_ID"].ToString() + ",";
+                    }
+                    empID = empID.Substring(0, empID.Length - 1);
                 }
             }
 
