@@ -891,6 +891,33 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // A performance administrator who opened the assessor box from the list (for a candidate without a job title) and
+        // comes back to the list finds the form, year and "All" filters he had chosen.
+        [Fact]
+        public void ScheduledEvaluation_BackFromAssessorBox_KeepsFilters()
+        {
+            string key = NewKey();
+            int id = new Random().Next(20000, 32000) * 2;
+            Schedule(key, id, key + "A", DateTime.Now.Year);
+            Site.Exec("INSERT INTO SETUP_EMP_GROUP (EMPGRP_ID, EMPGRP_CODE, EMPGRP_TITLE, EMPGRP_ADMIN_TAG, EMPGRP_GROUP_TYPE) VALUES ('" + key + "P', '" + key + "P', 'Performance admins', 1, 'Performance'), ('" + key + "G', '" + key + "G', 'General admins', 1, 'General')");
+            Site.Exec("INSERT INTO SETUP_EMP_GROUP_DETAIL (EMPGRP_ID, EMPGRP_SEQ_NO, EMP_ID) VALUES ('" + key + "P', 1, 'UXT1'), ('" + key + "G', 1, 'UXT1')");
+            try
+            {
+                Site site = Scheduled(id, "rbAllAssessment");
+                site.PostBack(P + Regex.Match(site.Html, @"RadGrid1\$ctl\d+\$ctl\d+(?=&#39;,&#39;&#39;\)"">Evaluate<)").Value);
+                Assert.Contains("AssessorManagementBox.aspx", site.Html);
+                site = Open("pem/ScheduledEvaluations.aspx?M=2&S=2", site);
+                Assert.Contains("<option value=\"" + id + "\" selected=\"selected\">", site.Html);
+                Assert.Contains("value=\"rbAllAssessment\" checked=\"checked\"", site.Html);
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM SETUP_EMP_GROUP_DETAIL WHERE EMPGRP_ID IN ('" + key + "P', '" + key + "G')");
+                Site.Exec("DELETE FROM SETUP_EMP_GROUP WHERE EMPGRP_ID IN ('" + key + "P', '" + key + "G')");
+                Unschedule(key, id);
+            }
+        }
+
         // The parameters pop-up of a form's section (at the URL the section's button opens) lists its parameters; a new
         // one added is stored under the section with a numbered code, and deleted again.
         [Fact]

@@ -901,7 +901,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                                                             "&p=" + ((GridEditableItem)RadGrid1.Items[e.Item.ItemIndex])["PLN_ID"].Text +
                                                             "&STGID=" + ((GridEditableItem)RadGrid1.Items[e.Item.ItemIndex])["PLNSTG_ID"].Text +
                                                             "&Year=" + ((GridEditableItem)RadGrid1.Items[e.Item.ItemIndex])["ASMSCH_YEAR"].Text +
-                                                            "&JobTitle=" + ((GridEditableItem)RadGrid1.Items[e.Item.ItemIndex])["JD_TITLE"].Text +
+                                                            "&JobTitle=" + HttpUtility.UrlEncode(((GridEditableItem)RadGrid1.Items[e.Item.ItemIndex])["JD_TITLE"].Text) +
                                                             "&PeriodId=" + ((GridEditableItem)RadGrid1.Items[e.Item.ItemIndex])["PERIOD_ID"].Text +
                                                             "&FormType=" + ((GridEditableItem)RadGrid1.Items[e.Item.ItemIndex])["PLN_EFFCTVEMONTHFR"].Text +
                                                       "&Dep_Code=" + ddlDepartment.SelectedValue.ToString() +
