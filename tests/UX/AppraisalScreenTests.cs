@@ -643,6 +643,34 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             finally { Unschedule(key, id); }
         }
 
+        // The whole-number section's percentage weighs its scores against its own maximum rating, not the first section's:
+        // 8 and 6 of 10 at weight 100 give 70 though the first section rates up to 5.
+        [Fact]
+        public void Evaluation_WholeNumberSecondSection_PercentageAgainstItsOwnMaximum()
+        {
+            string key = NewKey();
+            int id = new Random().Next(20000, 32000) * 2;
+            Schedule(key, id, "UXT1", DateTime.Now.Year);
+            Site.Exec("UPDATE PRFM_ASMNTPLNSECTION SET PLNSCT_ALLOWRATINGINDEC = NULL, PLNSCT_MAXRATING = 10 WHERE PLNSCT_ID = " + id);
+            Site.Exec("INSERT INTO PRFM_ASMNTPLNSECTION (PLNSCT_ID, PLNSTG_ID, PLNSCT_TITLE, CPY_ID, PLNSCT_ALLOWRATINGINDEC, PLNSCT_WEIGHTAGE, PLNSCT_MAXRATING) VALUES (" + (id - 1) + ", " + id + ", 'Notes " + key + "', 1, 1, 0, 5)");
+            try
+            {
+                Site site = Scheduled(id);
+                site.PostBack(P + Regex.Match(site.Html, @"RadGrid1\$ctl\d+\$ctl\d+(?=&#39;,&#39;&#39;\)"">Evaluate<)").Value);
+                site.PostBack(Regex.Matches(site.Html, @"(?<![\w$])[\w$]+RadGrid1\$[\w$]+(?=&#39;,&#39;&#39;\)"">Select<)")[1].Value);
+                MatchCollection rating = Regex.Matches(site.Html, "name=\"([^\"]+txt_DecimalRating)\"");
+                site.PostBack(P + "btnSaveParam", rating[0].Groups[1].Value, "8", rating[1].Groups[1].Value, "6");
+                Assert.Equal("Record Saved Successfully", Message(site));
+                Assert.Contains("<td>Section " + key + "</td><td>100.0000</td><td>7</td><td>70</td>", site.Html);
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM PRFM_ASMNTSECTION WHERE PLNSCT_ID = " + (id - 1));
+                Site.Exec("DELETE FROM PRFM_ASMNTPLNSECTION WHERE PLNSCT_ID = " + (id - 1));
+                Unschedule(key, id);
+            }
+        }
+
         // A stage whose first section has no rating style and whose second is rated on the scale is submitted from the second,
         // once its ratings are saved: the stage's status becomes final.
         [Fact]

@@ -191,10 +191,8 @@ namespace TORSADEX.HR.HRIS.UX.pem
                                                         {
 
                                                             rate += Convert.ToDouble(dr["ASMPRM_SCORE"]);
-                                                            // The maximum rating is always read from the first
-                                                            // section row, not from the current section.
-                                                            if (!string.IsNullOrEmpty(dsSection.Tables[0].Rows[0]["PLNSCT_MAXRATING"].ToString()))
-                                                                rate_Scale += Convert.ToDouble(dsSection.Tables[0].Rows[0]["PLNSCT_MAXRATING"]);
+                                                            if (!string.IsNullOrEmpty(dsSection.Tables[0].Rows[i1]["PLNSCT_MAXRATING"].ToString()))
+                                                                rate_Scale += Convert.ToDouble(dsSection.Tables[0].Rows[i1]["PLNSCT_MAXRATING"]);
 
 
                                                         }
@@ -809,8 +807,8 @@ namespace TORSADEX.HR.HRIS.UX.pem
                                                         {
 
                                                             rate += Convert.ToDouble(dr["ASMPRM_SCORE"]);
-                                                            if (!string.IsNullOrEmpty(dsSection.Tables[0].Rows[0]["PLNSCT_MAXRATING"].ToString()))
-                                                                rate_Scale += Convert.ToDouble(dsSection.Tables[0].Rows[0]["PLNSCT_MAXRATING"]);
+                                                            if (!string.IsNullOrEmpty(dsSection.Tables[0].Rows[i1]["PLNSCT_MAXRATING"].ToString()))
+                                                                rate_Scale += Convert.ToDouble(dsSection.Tables[0].Rows[i1]["PLNSCT_MAXRATING"]);
 
 
                                                         }
@@ -941,8 +939,8 @@ namespace TORSADEX.HR.HRIS.UX.pem
                                                     {
 
                                                         rate += Convert.ToDouble(dr["ASMPRM_SCORE"]);
-                                                        if (!string.IsNullOrEmpty(dsSection.Tables[0].Rows[0]["PLNSCT_MAXRATING"].ToString()))
-                                                            rate_Scale += Convert.ToDouble(dsSection.Tables[0].Rows[0]["PLNSCT_MAXRATING"]);
+                                                        if (!string.IsNullOrEmpty(dsSection.Tables[0].Rows[i1]["PLNSCT_MAXRATING"].ToString()))
+                                                            rate_Scale += Convert.ToDouble(dsSection.Tables[0].Rows[i1]["PLNSCT_MAXRATING"]);
 
 
                                                     }
