@@ -413,10 +413,16 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         {
             string key = NewKey();
             Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('" + key + "', '" + key + "', 'Team', '" + key + "', '1')");
-            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD, JBT_ID_ADMIN) VALUES ('" + key + "', 1, 'UXT1'), ('UXT1', 1, NULL)");
+            Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD, JBT_ID_ADMIN) VALUES ('UXT1', 1, NULL)");
             try
             {
+                // No team yet: the report opens for no one.
                 Site site = Open("pem/ParameterForm_PerformanceTargets.aspx?M=2&S=3");
+                site.PostBack(P + "rbAdminTeam1", P + "Team", "rbAdminTeam1");
+                site.PostBack(P + "btn_preview", P + "ddlb_Employee1", "11111111111", P + "ddlb_Year", "2010", P + "ddlb_status", "-1");
+                Assert.Contains("window.open('../Home/ViewReport.aspx?ReportName=PerformanceTargets&EmpID=&Year=2010", site.Html);
+                Site.Exec("INSERT INTO SETUP_EMPLOYEEPLACEMENT (EMP_ID, PL_PERIOD, JBT_ID_ADMIN) VALUES ('" + key + "', 1, 'UXT1')");
+                site = Open("pem/ParameterForm_PerformanceTargets.aspx?M=2&S=3");
                 site.PostBack(P + "rbAdminTeam1", P + "Team", "rbAdminTeam1");
                 Assert.Equal("", Message(site));
                 Assert.Matches("<select name=\"" + Regex.Escape(P) + "ddlb_Employee1\"[^>]*>\\s*<option value=\"11111111111\">\\s*-- All --", site.Html);

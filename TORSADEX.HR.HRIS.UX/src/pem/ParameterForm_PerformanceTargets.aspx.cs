@@ -536,7 +536,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
                     {
                         empID = empID + dr["EMP_ID"].ToString() + ",";
                     }
-                    empID = empID.Substring(0, empID.Length - 1);
+                    empID = empID.TrimEnd(',');
                 }
             }
 
