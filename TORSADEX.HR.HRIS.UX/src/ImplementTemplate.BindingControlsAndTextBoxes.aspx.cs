@@ -446,8 +446,8 @@ namespace TORSADEX.HR.HRIS.UX
             DataSet _dset = (DataSet)_bl.GetSystemFieldsData(string.Empty, _viewName, _whereCondition).GetMaster();
             if (_dset.Tables[0].Rows.Count > 0)
             {
-                // The cap is applied only when the entitlement tag is present; if it is present
-                // but not "1", the balance stays 0 and becomes the cap.
+                // The cap is applied only when the entitlement tag is "1"; otherwise no allowance
+                // limit applies and the box is left uncapped.
                 if (_dset.Tables[0].Rows[0]["RGP_ENTITLE_ON_TAG"] != DBNull.Value)
                 {
                     if (_dset.Tables[0].Rows[0]["RGP_ENTITLE_ON_TAG"].ToString() == "1")
@@ -516,9 +516,9 @@ namespace TORSADEX.HR.HRIS.UX
                                         _cmbalance = _cmbalance + _uptoexcessallow;
                                     }
                             }
+                        // The numeric box rejects any value above this.
+                        t.MaxValue = _cmbalance;
                     }
-                    // The numeric box rejects any value above this.
-                    t.MaxValue = _cmbalance;
                 }
             }
             t.ID = "TXT_" + _caption.Replace(" ", "_").ToUpper();
