@@ -169,7 +169,7 @@ namespace TORSADEX.HR.HRIS.UX
                 ViewState["CurrentStatus"] = CurrentStatus.PageLoad.ToString();
 
                 // AutoCodeTag must run before BindData, because binding reads CodePrefixLength to
-                // decide whether ACTUALCODE is built.
+                // decide whether ACTUALCODE is filled.
                 AutoCodeTag();//Check if auto numbering is enabled
 
 
@@ -225,7 +225,7 @@ namespace TORSADEX.HR.HRIS.UX
                 
 
                 // With a prefix configured, the hidden code and the form show ACTUALCODE, the code
-                // without its prefix. BindData adds that column only when CodePrefixLength is
+                // without its prefix. BindData fills that column only when CodePrefixLength is
                 // non-zero.
                 if (CodePrefixLength != 0)
                     HCode.Value = itm["ACTUALCODE"].Text;
@@ -658,10 +658,10 @@ namespace TORSADEX.HR.HRIS.UX
             else
             {
 
+                ds.Tables[0].Columns.Add("ACTUALCODE");
                 if (CodePrefixLength != 0)
                 {
                     //remove the prefixled code
-                    ds.Tables[0].Columns.Add("ACTUALCODE");
                     foreach (DataRow dr in ds.Tables[0].Rows)
                     {
                         if (CodePrefixLength.ToString() != "0")

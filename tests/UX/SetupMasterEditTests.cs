@@ -78,5 +78,32 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
             finally { Site.Exec("DELETE FROM SETUP_LANGUAGE WHERE LANGUAGE_CODE = '" + code + "'"); }
         }
+
+        // A location added under a code prefix ("LC", set on the installation parameters) and opened again, first in the list,
+        // shows its code without the prefix on the Detail tab (the page failed: its grid had no ACTUALCODE column), and keeps
+        // it when its title is changed and saved.
+        [Fact]
+        public void Location_PrefixedCode_ShownAndKeptOnEdit()
+        {
+            string code = NewKey();
+            Site.Exec("INSERT INTO SETUP_INSTALLATIONPARAMETER (ID, TABLENAME, PREFIX, LENGTH, AUTOTAG) VALUES ('" + code + "', 'SETUP_LOCATION', 'LC', 12, 0)");
+            try
+            {
+                Site site = Open("Pers/Location.aspx?M=5&S=0");
+                site.ClickTab("Add New");
+                site.PostBack(P + "SaveChanges", P + "LOC_CODE", code, P + "LOC_TITLE", "A " + code, P + "LOC_ADDRESS", "Street " + code);
+                Assert.Equal("Record saved Successfully.", Message(site));
+                site = Open("Pers/Location.aspx?M=5&S=0", site);
+                Assert.Equal(code, Box(site, "LOC_CODE"));
+                site.PostBack(P + "SaveChanges", P + "LOC_TITLE", "A renamed " + code);
+                Assert.Equal("Record saved Successfully.", Message(site));
+                Assert.Equal("LC" + code, Scalar("SELECT LOC_CODE FROM SETUP_LOCATION WHERE LOC_TITLE = 'A renamed " + code + "'"));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM SETUP_INSTALLATIONPARAMETER WHERE ID = '" + code + "'");
+                Site.Exec("DELETE FROM SETUP_LOCATION WHERE LOC_CODE LIKE '%" + code + "'");
+            }
+        }
     }
 }
