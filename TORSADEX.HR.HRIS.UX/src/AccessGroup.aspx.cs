@@ -206,7 +206,7 @@ namespace TORSADEX.HR.HRIS.UX
                     this.ViewState["CurrentStatus"] = Convert.ToString(CurrentStatus.PageLoad);
 
                     // Must run before BindData, because BindData reads CodePrefixLength to decide
-                    // whether to add the stripped-code column.
+                    // whether to fill the stripped-code column.
                     AutoCodeTag();
                     BindData();
                     ShowHideFilter();
@@ -607,12 +607,12 @@ namespace TORSADEX.HR.HRIS.UX
             }
             else
             {
+                objDataSet.Tables[0].Columns.Add("ACTUALCODE");
                 if (CodePrefixLength != 0)
                 {
-                    // Adds a column holding each stored code without its prefix. The grid and the
+                    // Fills the column with each stored code without its prefix. The grid and the
                     // form read it when a prefix is configured. A code shorter than the prefix
                     // length throws here.
-                    objDataSet.Tables[0].Columns.Add("ACTUALCODE");
 
                     foreach (DataRow dr in objDataSet.Tables[0].Rows)
                     {

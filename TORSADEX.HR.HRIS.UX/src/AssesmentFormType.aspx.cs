@@ -170,7 +170,7 @@ namespace TORSADEX.HR.HRIS.UX
                 RadGrid1.Items[0].Selected = true;
                 GridDataItem item = RadGrid1.Items[0];
                 HName.Value = item["ASF_TYPE_TITLE"].Text;
-                // With a prefix, the unprefixed ACTUALCODE column is shown, because BindData adds
+                // With a prefix, the unprefixed ACTUALCODE column is shown, because BindData fills
                 // that column only when a prefix is set.
                 if (CodePrefixLength != 0)
                     HCode.Value = item["ACTUALCODE"].Text;
@@ -472,13 +472,13 @@ namespace TORSADEX.HR.HRIS.UX
             }
             else
             {
+                ds.Tables[0].Columns.Add("ACTUALCODE");
                 if (CodePrefixLength != 0)
                 {
                     // Grid codes include the prefix, so ACTUALCODE holds the code with the first
                     // CodePrefixLength characters cut off. It is what the code box shows and what
                     // an edit sends back (see SaveRecord). With length 2, "EF007" gives "007". A
                     // stored code shorter than the prefix length makes Substring throw.
-                    ds.Tables[0].Columns.Add("ACTUALCODE");
                     foreach (DataRow dr in ds.Tables[0].Rows)
                     {
                         if (CodePrefixLength.ToString() != "0")
@@ -653,7 +653,7 @@ namespace TORSADEX.HR.HRIS.UX
         {
             ASF_TYPE_ID.Text = RadGrid1.SelectedItems[0].Cells[2].Text;
             // Column positions here must match the grid markup: 2 is the id, 3 the full code, 4
-            // the title, 5 the nature, 6 ACTUALCODE. ACTUALCODE exists only when a prefix is set,
+            // the title, 5 the nature, 6 ACTUALCODE. ACTUALCODE is filled only when a prefix is set,
             // which is why column 6 is read only then.
             if (CodePrefixLength != 0)
                 ASF_TYPE_CODE.Text = RadGrid1.SelectedItems[0].Cells[6].Text;

@@ -517,11 +517,11 @@ namespace TORSADEX.HR.HRIS.UX
             {
                 //With a prefix, keep the code without it, so that saving does not add the prefix twice
                 //(prefix WA and stored code WAXTIO would otherwise become WAWATIO on update)
+                dsCity.Tables[0].Columns.Add("ACTUALCODE");
                 if (CodePrefixLength != 0)
                 {
-                    // The added column exists only when a prefix is configured. The grid's
+                    // The added column is filled only when a prefix is configured. The grid's
                     // ACTUALCODE cell and ResetForm's Cells[5] depend on that.
-                    dsCity.Tables[0].Columns.Add("ACTUALCODE");
                     foreach (DataRow drCity in dsCity.Tables[0].Rows)
                     {
                         if (CodePrefixLength.ToString() != "0")
@@ -725,7 +725,7 @@ namespace TORSADEX.HR.HRIS.UX
         void ResetForm()
         {
             // Grid cells by position: 2 is the city id, 3 the full code, 4 the title and 5
-            // ACTUALCODE. Cell 5 exists only when a prefix is configured.
+            // ACTUALCODE. Cell 5 is filled only when a prefix is configured.
             CTY_ID.Text = RadGrid1.SelectedItems[0].Cells[2].Text;
             if (CodePrefixLength != 0)
                 CTY_CODE.Text = RadGrid1.SelectedItems[0].Cells[5].Text;

@@ -456,9 +456,9 @@ namespace TORSADEX.HR.HRIS.UX
                 // with its first CodePrefixLength characters cut off, e.g. prefix "CT" and code
                 // "CT005" give "005". A stored code shorter than the prefix length makes Substring
                 // throw.
+                ds.Tables[0].Columns.Add("ACTUALCODE");
                 if (CodePrefixLength != 0)
                 {
-                    ds.Tables[0].Columns.Add("ACTUALCODE");
                     foreach (DataRow row in ds.Tables[0].Rows)
                     {
                         if (CodePrefixLength.ToString() != "0")

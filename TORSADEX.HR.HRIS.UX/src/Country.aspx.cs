@@ -133,7 +133,7 @@ namespace TORSADEX.HR.HRIS.UX
                     // does nothing while it is null.
                     this.ViewState["CurrentStatus"] = CurrentStatus.PageLoad.ToString();
                     // AutoCodeTag must run before BindData, because BindData uses CodePrefixLength
-                    // to decide whether to build ACTUALCODE.
+                    // to decide whether to fill ACTUALCODE.
                     AutoCodeTag();
                     this.BindData();
                     // A GriFilter value of "0" collapses the grid filter row. Any other value,
@@ -492,13 +492,13 @@ namespace TORSADEX.HR.HRIS.UX
             }
             else
             {
+                ds.Tables[0].Columns.Add("ACTUALCODE");
                 if (CodePrefixLength != 0)
                 {
 
-                    // The column is added only when a prefix is configured. The grid and ResetForm
+                    // The column is filled only when a prefix is configured. The grid and ResetForm
                     // read cell 5 and "ACTUALCODE" under the same CodePrefixLength != 0 test, so
                     // those checks must stay in step with this one.
-                    ds.Tables[0].Columns.Add("ACTUALCODE");
                     foreach (DataRow row in ds.Tables[0].Rows)
                     {
                         if (CodePrefixLength.ToString() != "0")

@@ -582,12 +582,12 @@ namespace TORSADEX.HR.HRIS.UX
 			}
 			else
 			{
+				ds.Tables[0].Columns.Add("ACTUALCODE");
 				if (CodePrefixLength != 0)
 				{
 					// ACTUALCODE holds the stored code with the prefix removed, e.g. prefix length
 					// 3 turns "ABC012" into "012". The grid, HCode and ResetForm read this column
 					// whenever a prefix is configured, so it must be added before binding.
-					ds.Tables[0].Columns.Add("ACTUALCODE");
 
 					foreach(DataRow row in ds.Tables[0].Rows)
 					{

@@ -160,7 +160,7 @@ namespace TORSADEX.HR.HRIS.UX
                     // CurrentStatus must be set before the grid binds, because RadGrid1_DataBound
                     // reads it without a null check.
                     ViewState["CurrentStatus"] = CurrentStatus.PageLoad.ToString();
-                    // Must run before BindData, because BindData needs CodePrefixLength to build
+                    // Must run before BindData, because BindData needs CodePrefixLength to fill
                     // the ACTUALCODE column.
                     AutoCodeTag();
                     BindData();
@@ -542,12 +542,12 @@ namespace TORSADEX.HR.HRIS.UX
             }
             else
             {
+                ds.Tables[0].Columns.Add("ACTUALCODE");
                 if (CodePrefixLength != 0)
                 {
-                    // Adds a display column holding each code with its first CodePrefixLength
+                    // Fills the display column with each code with its first CodePrefixLength
                     // characters removed. Substring throws if a stored code is shorter than the
                     // prefix.
-                    ds.Tables[0].Columns.Add("ACTUALCODE");
                     foreach (DataRow dr in ds.Tables[0].Rows)
                     {
                         if (CodePrefixLength.ToString() != "0")

@@ -150,7 +150,7 @@ namespace TORSADEX.HR.HRIS.UX
                             ViewState["CurrentStatus"] = Convert.ToString(CurrentStatus.PageLoad);
 
                             // This must run before BindData, because BindData reads
-                            // CodePrefixLength to decide whether to add the ACTUALCODE column.
+                            // CodePrefixLength to decide whether to fill the ACTUALCODE column.
                             AutoCodeTag();
                              
                             BindData();
@@ -584,12 +584,12 @@ namespace TORSADEX.HR.HRIS.UX
             }
             else
             {
+                _ds.Tables[0].Columns.Add("ACTUALCODE");
                 if (CodePrefixLength != 0)
                 {
                     // ACTUALCODE holds the stored code without its prefix, so with length 3
                     // "ABC012" becomes "012". Every stored CRDT_CODE must be at least
                     // CodePrefixLength characters long, otherwise Substring throws.
-                    _ds.Tables[0].Columns.Add("ACTUALCODE");
 
                     foreach (DataRow _dr in _ds.Tables[0].Rows)
                     {

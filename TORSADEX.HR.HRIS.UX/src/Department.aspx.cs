@@ -153,7 +153,7 @@ namespace TORSADEX.HR.HRIS.UX
                 this.ViewState["CurrentStatus"] = CurrentStatus.PageLoad.ToString();
 
                 // The installation parameters must be read before BindData. BindData uses
-                // CodePrefixLength to decide whether to build ACTUALCODE.
+                // CodePrefixLength to decide whether to fill ACTUALCODE.
                 AutoCodeTag();
                 BindData();
 
@@ -514,9 +514,9 @@ namespace TORSADEX.HR.HRIS.UX
             }
             else
             {
+                list.Tables[0].Columns.Add("ACTUALCODE");
                 if (CodePrefixLength != 0)
                 {
-                    list.Tables[0].Columns.Add("ACTUALCODE");
                     foreach (DataRow rw in list.Tables[0].Rows)
                     {
                         if (CodePrefixLength.ToString() != "0")
@@ -710,7 +710,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void ResetForm()
         {
             DPT_ID.Text = RadGrid1.SelectedItems[0].Cells[2].Text;
-            // Cell 5 holds ACTUALCODE and only exists when a prefix is configured. Otherwise cell
+            // Cell 5 holds ACTUALCODE and is only filled when a prefix is configured. Otherwise cell
             // 3 holds the full DPT_CODE. Cell indexes follow the grid's column order.
             if (CodePrefixLength != 0)
                 DPT_CODE.Text = RadGrid1.SelectedItems[0].Cells[5].Text;

@@ -528,10 +528,10 @@ namespace TORSADEX.HR.HRIS.UX
 			}
 			else
 			{
+				_dsInstitute.Tables[0].Columns.Add("ACTUALCODE");
 				if (CodePrefixLength != 0)
 				{
 
-					_dsInstitute.Tables[0].Columns.Add("ACTUALCODE");
 					foreach (DataRow _dr in _dsInstitute.Tables[0].Rows)
 					{
 						if (CodePrefixLength.ToString() != "0")

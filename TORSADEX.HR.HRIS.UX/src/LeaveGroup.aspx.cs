@@ -539,9 +539,9 @@ namespace TORSADEX.HR.HRIS.UX
             }
             else
             {
+                p.Tables[0].Columns.Add("ACTUALCODE");
                 if (CodePrefixLength != 0)
                 {
-                    p.Tables[0].Columns.Add("ACTUALCODE");
                     foreach (DataRow dr in p.Tables[0].Rows)
                     {
                         if (CodePrefixLength.ToString() != "0")

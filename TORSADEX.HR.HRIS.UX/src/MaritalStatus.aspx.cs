@@ -169,7 +169,7 @@ namespace TORSADEX.HR.HRIS.UX
                 // showing a blank add form, so it must be set before the grid binds.
                 ViewState["CurrentStatus"] = CurrentStatus.PageLoad.ToString();
                 // This must run before BindData, because BindData reads CodePrefixLength to decide
-                // whether to add the ACTUALCODE column.
+                // whether to fill the ACTUALCODE column.
                 AutoCodeTag();
                 BindData();
                 UXUtilities.Refresh(new LinkButton[] { SaveChanges, Delete});
@@ -538,11 +538,11 @@ namespace TORSADEX.HR.HRIS.UX
             }
             else
             {
+                _dsSubjects.Tables[0].Columns.Add("ACTUALCODE");
                 if (CodePrefixLength != 0)
                 {
-                    // ACTUALCODE exists only when a prefix is configured. Readers of that column
+                    // ACTUALCODE is filled only when a prefix is configured. Readers of that column
                     // check CodePrefixLength first.
-                    _dsSubjects.Tables[0].Columns.Add("ACTUALCODE");
                     foreach (DataRow _row in _dsSubjects.Tables[0].Rows)
                     {
                         if(CodePrefixLength.ToString() != "0")
@@ -748,7 +748,7 @@ namespace TORSADEX.HR.HRIS.UX
 
         /// <summary>
         /// Fills the editor from the selected row using the same cell mapping as the save and
-        /// delete paths. Cells[5] exists only when a prefix is configured.
+        /// delete paths. Cells[5] is filled only when a prefix is configured.
         /// </summary>
         private void ResetForm()
         {

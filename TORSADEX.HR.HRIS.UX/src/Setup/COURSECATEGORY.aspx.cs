@@ -419,12 +419,12 @@ namespace TORSADEX.HR.HRIS.UX.Setup
             }
             else
             {
+                ds.Tables[0].Columns.Add("ACTUALCODE");
                 if (CodePrefixLength != 0)
                 {
                     // ACTUALCODE is the stored code with the prefix stripped, e.g. prefix length 2
                     // and stored code "CC0007" gives "0007". The grid and the edit box show this
                     // column whenever a prefix is configured.
-                    ds.Tables[0].Columns.Add("ACTUALCODE");
                     foreach (DataRow rw in ds.Tables[0].Rows)
                     {
                         // Every row's stored code is assumed to be at least CodePrefixLength

@@ -139,7 +139,7 @@ namespace TORSADEX.HR.HRIS.UX.Setup
                 GridDataItem dataItem = RadGrid1.Items[0];
                 HName.Value = HttpUtility.HtmlDecode(dataItem["CPT_TITLE"].Text).Trim();
                 // When a prefix is configured the code box shows ACTUALCODE, the code without its
-                // prefix. This column exists only when BindData added it for a non-zero prefix
+                // prefix. This column is filled only when BindData has a non-zero prefix
                 // length.
                 if (CodePrefixLength != 0)
                     HCode.Value = dataItem["ACTUALCODE"].Text;
@@ -434,13 +434,13 @@ namespace TORSADEX.HR.HRIS.UX.Setup
             }
             else
             {
+                _ds.Tables[0].Columns.Add("ACTUALCODE");
                 if (CodePrefixLength != 0)
                 {
                     // ACTUALCODE is CPT_CODE with its first CodePrefixLength characters removed,
                     // e.g. prefix length 3 and stored "CMP007" gives "007". The grid and the edit
                     // form show this part, while CodePrefix is re-added on save. A stored code
                     // shorter than the prefix length makes Substring throw.
-                    _ds.Tables[0].Columns.Add("ACTUALCODE");
                     foreach (DataRow row in _ds.Tables[0].Rows)
                     {
                         // This check always passes inside the enclosing block, because

@@ -199,7 +199,7 @@ namespace TORSADEX.HR.HRIS.UX.Setup
                 Telerik.Web.UI.GridDataItem item = RadGrid1.Items[0];
                 HId.Value = item["FNA_ID"].Text;
                 HName.Value = item["FNA_TITLE"].Text;
-                // ACTUALCODE exists only when BindData added it, which happens only when
+                // ACTUALCODE holds a code only when BindData filled it, which happens only when
                 // CodePrefixLength is non-zero. Both lookups must use that same test.
                 if (CodePrefixLength != 0)
                     HCode.Value = item["ACTUALCODE"].Text;
@@ -509,12 +509,12 @@ namespace TORSADEX.HR.HRIS.UX.Setup
             }
             else
             {
+                ds.Tables[0].Columns.Add("ACTUALCODE");
                 if (CodePrefixLength != 0)
                 {
                     // Stored codes include the prefix. ACTUALCODE holds the rest for display: with
                     // a prefix length of 3, "FNA012" becomes "012". Substring throws if a stored
                     // code is shorter than the prefix length.
-                    ds.Tables[0].Columns.Add("ACTUALCODE");
                     foreach (DataRow row in ds.Tables[0].Rows)
                     {
                         if (CodePrefixLength.ToString() != "0")

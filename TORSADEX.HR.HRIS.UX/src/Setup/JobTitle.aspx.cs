@@ -157,7 +157,7 @@ namespace TORSADEX.HR.HRIS.UX.Setup
                     OnLoad();
                     this.ViewState["CurrentStatus"] = CurrentStatus.PageLoad.ToString();
                     // AutoCodeTag must run before BindData. BindData reads CodePrefixLength to
-                    // decide whether to add the ACTUALCODE column.
+                    // decide whether to fill the ACTUALCODE column.
                     AutoCodeTag();
                     BindData();
 
@@ -536,12 +536,12 @@ namespace TORSADEX.HR.HRIS.UX.Setup
             }
             else
             {
+                ds.Tables[0].Columns.Add("ACTUALCODE");
                 if (CodePrefixLength != 0)
                 {
                     // ACTUALCODE is each code with its first CodePrefixLength characters removed.
                     // For example, "ABC012" with length 2 becomes "C012". Every stored code must
                     // be at least that long, or Substring throws.
-                    ds.Tables[0].Columns.Add("ACTUALCODE");
                     foreach (DataRow item in ds.Tables[0].Rows)
                     {
                         if (CodePrefixLength.ToString() != "0")

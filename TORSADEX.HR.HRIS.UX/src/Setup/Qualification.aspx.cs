@@ -434,11 +434,11 @@ namespace TORSADEX.HR.HRIS.UX.Setup
             }
             else
             {
+                _result.Tables[0].Columns.Add("ACTUALCODE");
                 if (CodePrefixLength != 0)
                 {
-                    // ACTUALCODE is added only on this path; DataBound and ResetForm read it only
+                    // ACTUALCODE is filled only on this path; DataBound and ResetForm read it only
                     // when CodePrefixLength is non-zero, matching this condition.
-                    _result.Tables[0].Columns.Add("ACTUALCODE");
                     foreach (DataRow dr in _result.Tables[0].Rows)
                     {
                         if (CodePrefixLength.ToString() != "0")

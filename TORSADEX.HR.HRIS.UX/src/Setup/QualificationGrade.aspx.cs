@@ -539,12 +539,12 @@ namespace TORSADEX.HR.HRIS.UX.Setup
             }
             else
             {
+                ds.Tables[0].Columns.Add("ACTUALCODE");
                 if (CodePrefixLength != 0)
                 {
                     // ACTUALCODE holds the stored code with its first CodePrefixLength characters
                     // removed. With prefix length 2, "QG007" becomes "007". Substring throws if a
                     // stored code is shorter than the prefix length.
-                    ds.Tables[0].Columns.Add("ACTUALCODE");
                     foreach (DataRow dr in ds.Tables[0].Rows)
                     {
                         if (CodePrefixLength.ToString() != "0")
@@ -827,7 +827,7 @@ namespace TORSADEX.HR.HRIS.UX.Setup
         private void ResetForm()
         {
             QLG_ID.Text = RadGrid1.SelectedItems[0].Cells[2].Text;
-            // Cells[7] is read only when a prefix is in use, because the ACTUALCODE column exists
+            // Cells[7] is read only when a prefix is in use, because the ACTUALCODE column is filled
             // only in that case. Otherwise Cells[3] holds the full stored code.
             if (CodePrefixLength != 0)
                 QLG_CODE.Text = RadGrid1.SelectedItems[0].Cells[7].Text;

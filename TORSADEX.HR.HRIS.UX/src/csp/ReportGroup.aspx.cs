@@ -147,7 +147,7 @@ namespace TORSADEX.HR.HRIS.UX.csp
             // before the grid is bound.
             ViewState["CurrentStatus"] = CurrentStatus.PageLoad.ToString();
             // The code settings must be loaded before BindData, which uses CodePrefixLength to
-            // decide whether to add the ACTUALCODE column.
+            // decide whether to fill the ACTUALCODE column.
             AutoCodeTag();
             BindData();
             UXUtilities.Refresh(new LinkButton[] { SaveChanges, Delete });
@@ -356,13 +356,13 @@ namespace TORSADEX.HR.HRIS.UX.csp
             }
             else
             {
+                ds.Tables[0].Columns.Add("ACTUALCODE");
                 if (CodePrefixLength != 0)
                 {
                     // ACTUALCODE holds each stored code with the first CodePrefixLength characters
                     // cut off, so "RG0007" with a prefix length of 2 shows as "0007". The grid and
                     // the edit box show this column, and SaveRecord puts CodePrefix back in front
                     // on save.
-                    ds.Tables[0].Columns.Add("ACTUALCODE");
                     foreach (System.Data.DataRow row in ds.Tables[0].Rows)
                     {
                         if (CodePrefixLength.ToString() != "0")
@@ -526,7 +526,7 @@ namespace TORSADEX.HR.HRIS.UX.csp
                 RadGrid1.Items[0].Selected = true;
                
                 HName.Value = item["RptGrp_Title"].Text;
-                // The ACTUALCODE column exists only when a prefix is configured and BindData added
+                // The ACTUALCODE column is filled only when a prefix is configured and BindData cut
                 // it, so the same check decides which column to read.
                 if (CodePrefixLength != 0)
                     HCode.Value = item["ACTUALCODE"].Text;
