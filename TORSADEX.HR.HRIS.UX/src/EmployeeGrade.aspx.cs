@@ -177,7 +177,7 @@ namespace TORSADEX.HR.HRIS.UX
 
                     ViewState["CurrentStatus"] = CurrentStatus.PageLoad.ToString();
                     // AutoCodeTag must run before BindData, because BindData reads
-                    // CodePrefixLength to decide whether to add ACTUALCODE.
+                    // CodePrefixLength to decide whether to fill ACTUALCODE.
                     AutoCodeTag();
                     BindData();
 
@@ -569,13 +569,13 @@ namespace TORSADEX.HR.HRIS.UX
             }
             else
             {
-                // The ACTUALCODE column is added only when a prefix is configured, so the grid and
+                // The ACTUALCODE column is filled only when a prefix is configured, so the grid and
                 // the form read ACTUALCODE in prefixed mode and EMPG_CODE otherwise. Every stored
                 // code must then be at least CodePrefixLength long, or Substring throws.
+                myDataSet.Tables[0].Columns.Add("ACTUALCODE");
                 if (CodePrefixLength != 0)
                 {
                     // Add Actual Code Column
-                    myDataSet.Tables[0].Columns.Add("ACTUALCODE");
                     foreach (System.Data.DataRow item in myDataSet.Tables[0].Rows)
                     {
                         // remove prefix from code
@@ -848,7 +848,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void ResetForm()
         {
             // Cells are read by position: 2 is the id, 3 is the code with its prefix, 4 is the
-            // title and 5 is ACTUALCODE. Cell 5 exists only when a prefix is configured.
+            // title and 5 is ACTUALCODE. Cell 5 is filled only when a prefix is configured.
             EMPG_ID.Text = RadGrid1.SelectedItems[0].Cells[2].Text;
             if (CodePrefixLength != 0)
                 EMPG_CODE.Text = RadGrid1.SelectedItems[0].Cells[5].Text;

@@ -116,7 +116,7 @@ namespace TORSADEX.HR.HRIS.UX
                     // it and would fail on a missing entry.
                     ViewState["CurrentStatus"] = CurrentStatus.PageLoad.ToString();
                     // The code settings must be loaded before BindData, which uses
-                    // CodePrefixLength to add the ACTUALCODE column.
+                    // CodePrefixLength to fill the ACTUALCODE column.
                     AutoCodeTag();
                     ShowHideFilter();
                     BindData();
@@ -525,12 +525,12 @@ namespace TORSADEX.HR.HRIS.UX
 
             else
             {
+                ds.Tables[0].Columns.Add("ACTUALCODE");
                 if (CodePrefixLength != 0)
                 {
-                    // The column is added only when a prefix is configured, so the grid and
+                    // The column is filled only when a prefix is configured, so the grid and
                     // RadGrid1_DataBound may read ACTUALCODE only under the same CodePrefixLength
                     // != 0 test.
-                    ds.Tables[0].Columns.Add("ACTUALCODE");
                     foreach (DataRow dr in ds.Tables[0].Rows)
                         if (CodePrefixLength.ToString() != "0")
                             dr["ACTUALCODE"] = dr["SEV_CODE"].ToString().Substring(Convert.ToInt32(CodePrefixLength));

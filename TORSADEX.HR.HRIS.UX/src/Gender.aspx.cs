@@ -554,13 +554,13 @@ namespace TORSADEX.HR.HRIS.UX
             }
             else
             {
+                ds.Tables[0].Columns.Add("ACTUALCODE");
                 if (CodePrefixLength != 0)
                 {
-                    // ACTUALCODE is added only when a prefix length is set. It holds GEN_CODE with
+                    // ACTUALCODE is filled only when a prefix length is set. It holds GEN_CODE with
                     // the first CodePrefixLength characters cut off, so with length 2 "GN01"
                     // becomes "01". A stored code shorter than the prefix length makes Substring
                     // throw.
-                    ds.Tables[0].Columns.Add("ACTUALCODE");
                     foreach (DataRow dr in ds.Tables[0].Rows)
                     {
                         if (CodePrefixLength.ToString() != "0")

@@ -635,11 +635,11 @@ namespace TORSADEX.HR.HRIS.UX
             }
             else
             {
+               ds.Tables[0].Columns.Add("ACTUALCODE");
                if (CodePrefixLength != 0)
                 {
                     // ACTUALCODE strips the configured prefix length from each stored code, for
                     // display. A stored code shorter than the prefix length would throw.
-                    ds.Tables[0].Columns.Add("ACTUALCODE");
                     foreach (DataRow dr in ds.Tables[0].Rows)
                     {
                         if (CodePrefixLength.ToString() != "0")

@@ -97,7 +97,7 @@ namespace TORSADEX.HR.HRIS.UX
         }
         /// <summary>
         /// Number of leading characters of PLAN_CODE that belong to the prefix. Zero means no
-        /// prefix, and the ACTUALCODE column is not added.
+        /// prefix, and the ACTUALCODE column is not filled.
         /// </summary>
         public int CodePrefixLength
         {
@@ -559,11 +559,11 @@ namespace TORSADEX.HR.HRIS.UX
             }
             else
             {
+                ds.Tables[0].Columns.Add("ACTUALCODE");
                 if (this.CodePrefixLength != 0)
                 {
                     // ACTUALCODE is the stored code with the prefix removed. DataBound uses it to
                     // fill PLAN_CODE so that the prefix is not shown twice.
-                    ds.Tables[0].Columns.Add("ACTUALCODE");
 
                     foreach (DataRow row in ds.Tables[0].Rows)
                     {

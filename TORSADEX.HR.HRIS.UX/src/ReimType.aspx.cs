@@ -141,7 +141,7 @@ namespace TORSADEX.HR.HRIS.UX
                 ViewState["CurrentStatus"] = CurrentStatus.Insert.ToString();
 
                 // AutoCodeTag must run before BindData, because BindData uses CodePrefixLength to
-                // decide whether to add ACTUALCODE.
+                // decide whether to fill ACTUALCODE.
                 AutoCodeTag();
                 BindData();
 
@@ -536,11 +536,11 @@ namespace TORSADEX.HR.HRIS.UX
             else
             {
                 //Enable Details Tab
+                dsMaster.Tables[0].Columns.Add("ACTUALCODE");
                 if (CodePrefixLength!=0)
                  {
-                    // ACTUALCODE exists only when a prefix length is set. Every other reader of
+                    // ACTUALCODE is filled only when a prefix length is set. Every other reader of
                     // ACTUALCODE checks CodePrefixLength first for that reason.
-                    dsMaster.Tables[0].Columns.Add("ACTUALCODE");
 
                     foreach (DataRow row in dsMaster.Tables[0].Rows)
                     {

@@ -547,11 +547,11 @@ namespace TORSADEX.HR.HRIS.UX
                     // CodePrefixLength characters for display. With a length of 2, "RJ0005"
                     // becomes "0005". Every stored code must be at least that long, or Substring
                     // throws.
+                    _dataset.Tables[0].Columns.Add("ACTUALCODE");
                     if (CodePrefixLength != 0)
                     {
-                        // The column exists only when a prefix is configured. DataBound and
+                        // The column is filled only when a prefix is configured. DataBound and
                         // ResetForm read it under the same CodePrefixLength != 0 test.
-                        _dataset.Tables[0].Columns.Add("ACTUALCODE");
 
                         //Bind the Actual Code, (Grid Code - Prefix Code)
 

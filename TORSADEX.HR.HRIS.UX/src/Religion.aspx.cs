@@ -165,7 +165,7 @@ namespace TORSADEX.HR.HRIS.UX
                     // instead of clearing the form for a new entry.
                     ViewState["CurrentStatus"] = CurrentStatus.PageLoad.ToString();
                     // This must run before BindData, because BindData reads CodePrefixLength to
-                    // decide whether to build the ACTUALCODE column.
+                    // decide whether to fill the ACTUALCODE column.
                     AutoCodeTag();
                     BindData();
 
@@ -551,9 +551,9 @@ namespace TORSADEX.HR.HRIS.UX
                 // ACTUALCODE is the stored code with its prefix removed, for display and editing.
                 // For example, with prefix length 2, "RL005" becomes "005". Substring throws if a
                 // stored code is shorter than the prefix length.
+                ds.Tables[0].Columns.Add("ACTUALCODE");
                 if (this.CodePrefixLength != 0)
                 {
-                    ds.Tables[0].Columns.Add("ACTUALCODE");
                     foreach (DataRow r in ds.Tables[0].Rows)
                     {
                         if (this.CodePrefixLength.ToString() != "0")
@@ -825,7 +825,7 @@ namespace TORSADEX.HR.HRIS.UX
             REL_ID.Text = this.RadGrid1.SelectedItems[0].Cells[2].Text;
             if (CodePrefixLength != 0)
             {
-                // Cell 5 holds ACTUALCODE, which exists only when a prefix length is configured.
+                // Cell 5 holds ACTUALCODE, which is filled only when a prefix length is configured.
                 // Cell 3 holds the full stored code.
                 REL_CODE.Text = this.RadGrid1.SelectedItems[0].Cells[5].Text;
             }

@@ -170,7 +170,7 @@ namespace TORSADEX.HR.HRIS.UX
                     // it with ToString() and would throw if it were null.
                     ViewState["CurrentStatus"] = CORE.CurrentStatus.PageLoad.ToString();
                     // AutoCodeTag has to run before BindData, since BindData decides from
-                    // CodePrefixLength whether to add the ACTUALCODE column.
+                    // CodePrefixLength whether to fill the ACTUALCODE column.
                     AutoCodeTag();
                     BindData();
                     /*sets the flter to expanded or not depending on the settings in the web.config file*/
@@ -211,7 +211,7 @@ namespace TORSADEX.HR.HRIS.UX
                 RadGrid1.Items[0].Selected = true;
                 HName.Value = item["SLG_TITLE"].Text;
                 // The code shown comes from ACTUALCODE when a prefix is configured; that column
-                // exists only because BindData added it before binding.
+                // is filled only because BindData cut it before binding.
                 if (CodePrefixLength != 0)
                     HCode.Value = item["ACTUALCODE"].Text;
                 else
@@ -522,12 +522,12 @@ namespace TORSADEX.HR.HRIS.UX
             else
             {
 
+                ds.Tables[0].Columns.Add("ACTUALCODE");
                 if (CodePrefixLength != 0)
                 {
                     // ACTUALCODE strips the fixed-length prefix so the grid and edit box show only
                     // the editable part. Example: length 2 turns "SG001" into "001". Every stored
                     // code must be at least that long, or Substring throws.
-                    ds.Tables[0].Columns.Add("ACTUALCODE");
                     foreach (DataRow dr in ds.Tables[0].Rows)
                     {
                         if (CodePrefixLength.ToString() != "0")

@@ -584,9 +584,9 @@ namespace TORSADEX.HR.HRIS.UX
             }
             else
             {
+                _DS.Tables[0].Columns.Add("ACTUALCODE");
                 if (CodePrefixLength != 0)
                 {
-                    _DS.Tables[0].Columns.Add("ACTUALCODE");
                     foreach (DataRow _DR in _DS.Tables[0].Rows)
                     {
                         if (CodePrefixLength.ToString() != "0")
@@ -868,7 +868,7 @@ namespace TORSADEX.HR.HRIS.UX
             #region Map values to fields or RadioButtonList
 
             // The cell indexes follow the grid layout: 2 is the ID, 3 the full code, 4 the title
-            // and 5 the code without its prefix. Cell 5 exists only when BindData has added
+            // and 5 the code without its prefix. Cell 5 is filled only when BindData has cut
             // ACTUALCODE.
             SHT_ID.Text = RadGrid1.SelectedItems[0].Cells[2].Text;
 

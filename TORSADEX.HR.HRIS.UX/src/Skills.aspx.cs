@@ -515,13 +515,13 @@ namespace TORSADEX.HR.HRIS.UX
             }
             else
             {
+                catTable.Tables[0].Columns.Add("ACTUALCODE");
                 if (CodePrefixLength != 0)
                 {
                     // ACTUALCODE is an extra column holding the stored code with the prefix
                     // stripped, e.g. prefix length 3 and SKL_CODE "SKL007" gives "007". Substring
                     // throws if a stored code is shorter than the prefix length, which aborts the
                     // whole bind.
-                    catTable.Tables[0].Columns.Add("ACTUALCODE");
 
                     foreach (DataRow row in catTable.Tables[0].Rows)
                     {
@@ -723,7 +723,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void ResetForm()
         {
             // Fills the form from the selected row by cell position: 2 is the ID, 3 the stored
-            // code, 4 the title, 5 the description and 6 the ACTUALCODE column, which only exists
+            // code, 4 the title, 5 the description and 6 the ACTUALCODE column, which is only filled
             // when a prefix is configured.
             SKL_ID.Text = ((TableRow)RadGrid1.SelectedItems[0]).Cells[2].Text;
             if (CodePrefixLength != 0)

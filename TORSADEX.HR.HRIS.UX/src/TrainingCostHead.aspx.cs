@@ -169,7 +169,7 @@ namespace TORSADEX.HR.HRIS.UX
                     // RadGrid1_DataBound reads it with ToString and would throw on null.
                     ViewState["CurrentStatus"] = CurrentStatus.PageLoad.ToString();
                     // Loads the prefix and auto-code settings first, because BindData decides from
-                    // CodePrefixLength whether to add the ACTUALCODE column.
+                    // CodePrefixLength whether to fill the ACTUALCODE column.
                     AutoCodeTag();
                     BindData();                   
                     UXUtilities.Refresh(SaveChanges, Delete);
@@ -493,12 +493,12 @@ namespace TORSADEX.HR.HRIS.UX
             }
             else
             {
+                ds.Tables[0].Columns.Add("ACTUALCODE");
                 if (CodePrefixLength != 0)
                 {
                     // ACTUALCODE holds TCH_CODE with the prefix removed, for example prefix length
                     // 2 turns a 6-character code into its last 4. A stored code shorter than the
                     // prefix makes Substring throw.
-                    ds.Tables[0].Columns.Add("ACTUALCODE");
                     foreach (System.Data.DataRow row in ds.Tables[0].Rows)
                     {
                         if (CodePrefixLength.ToString() != "0")
@@ -668,7 +668,7 @@ namespace TORSADEX.HR.HRIS.UX
         private void ResetForm()
         {
             // Cell indexes 2 to 5 follow the grid's column order; cell 5 holds ACTUALCODE, which
-            // exists only when a prefix is configured.
+            // is filled only when a prefix is configured.
             TCH_ID.Text = RadGrid1.SelectedItems[0].Cells[2].Text;
             if (CodePrefixLength != 0)
                 TCH_CODE.Text = RadGrid1.SelectedItems[0].Cells[5].Text;

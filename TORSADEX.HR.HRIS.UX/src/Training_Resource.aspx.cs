@@ -566,15 +566,15 @@ namespace TORSADEX.HR.HRIS.UX
             }
             else
             {
-                // The extra column is added only when a prefix is configured, so every read of
+                // The extra column is filled only when a prefix is configured, so every read of
                 // ACTUALCODE elsewhere is guarded by the same CodePrefixLength check.
+                ds.Tables[0].Columns.Add("ACTUALCODE");
                 if (CodePrefixLength != 0)
                 {
                     // The grid shows ACTUALCODE, the stored code with its first CodePrefixLength
                     // characters removed. For example, with a prefix length of 3, "TRN0012" shows
                     // as "0012". A stored code shorter than the prefix length makes Substring
                     // throw.
-                    ds.Tables[0].Columns.Add("ACTUALCODE");
                     foreach (DataRow dr in ds.Tables[0].Rows)
                     {
                         if (CodePrefixLength.ToString() != "0")

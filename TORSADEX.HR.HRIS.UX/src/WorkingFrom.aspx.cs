@@ -351,9 +351,9 @@ namespace TORSADEX.HR.HRIS.UX
                 }
                 else
                 {
+                    dsWorkingFrom.Tables[0].Columns.Add("ACTUALCODE");
                     if (CodePrefixLength != 0)
                     {
-                        dsWorkingFrom.Tables[0].Columns.Add("ACTUALCODE");
                         foreach (DataRow dr in dsWorkingFrom.Tables[0].Rows)
                         {
                             if (CodePrefixLength.ToString() != "0")

@@ -488,12 +488,12 @@ namespace TORSADEX.HR.HRIS.UX
             }
             else
             {
+                ds.Tables[0].Columns.Add("ACTUALCODE");
                 if (CodePrefixLength != 0)
                 {
                     // ACTUALCODE holds the stored code without its prefix, so the grid and form
                     // show only the part the user edits. Save adds CodePrefix back in front before
                     // writing.
-                    ds.Tables[0].Columns.Add("ACTUALCODE");
                     foreach (DataRow row in ds.Tables[0].Rows)
                     {
                         if (CodePrefixLength.ToString() != "0")
@@ -673,7 +673,7 @@ namespace TORSADEX.HR.HRIS.UX
         /// <summary>Loads data into the form</summary>
         private void ResetForm()
         {
-            // Cells[6] is treated as the unprefixed ACTUALCODE column, which exists only when a
+            // Cells[6] is treated as the unprefixed ACTUALCODE column, which is filled only when a
             // prefix length is set.
             EMT_ID.Text = RadGrid1.SelectedItems[0].Cells[2].Text;
             if (CodePrefixLength != 0)

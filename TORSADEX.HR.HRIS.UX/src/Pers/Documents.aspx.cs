@@ -81,7 +81,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
                     // details instead of an empty add form.
                     ViewState["CurrentStatus"] = CORE.CurrentStatus.PageLoad.ToString();
                     // AutoCodeTag must run before BindData, because BindData reads
-                    // CodePrefixLength to decide whether to add the ACTUALCODE column.
+                    // CodePrefixLength to decide whether to fill the ACTUALCODE column.
                     this.AutoCodeTag();
                     this.BindData();
                     UXUtilities.Refresh(new[] { SaveChanges, Delete });
@@ -423,12 +423,12 @@ namespace TORSADEX.HR.HRIS.UX.Pers
             }
             else
             {
+                ds.Tables[0].Columns.Add("ACTUALCODE");
                 if (CodePrefixLength != 0)
                 {
                     // ACTUALCODE is the stored code with the prefix cut off, for example "DOC12"
                     // with prefix length 3 gives "12"; Substring throws if a code is shorter than
                     // the prefix length.
-                    ds.Tables[0].Columns.Add("ACTUALCODE");
 
                     foreach (DataRow dr in ds.Tables[0].Rows)
                     {

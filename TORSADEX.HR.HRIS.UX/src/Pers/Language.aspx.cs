@@ -517,12 +517,12 @@ namespace TORSADEX.HR.HRIS.UX.Pers
             }
             else
             {
+                dataset.Tables[0].Columns.Add("ACTUALCODE");
                 if (CodePrefixLength != 0)
                 {
                     // ACTUALCODE is the stored code without its prefix. For example, with a prefix
                     // length of 2, "ENENG" becomes "ENG". Substring throws if a code is shorter
                     // than the prefix length.
-                    dataset.Tables[0].Columns.Add("ACTUALCODE");
                     foreach (DataRow row in dataset.Tables[0].Rows)
                     {
                         if (CodePrefixLength.ToString() != "0")

@@ -351,13 +351,13 @@ namespace TORSADEX.HR.HRIS.UX.Pers
             }
             else
             {
+                _dsResult.Tables[0].Columns.Add("ACTUALCODE");
                 if (CodePrefixLength != 0)
                 {
                     // ACTUALCODE holds the stored code without its configured leading prefix. With
                     // a prefix length of 3, a stored code of ABC012 shows as 012. The column is
-                    // added only when a prefix length is set, and the grid handlers read it only
+                    // filled only when a prefix length is set, and the grid handlers read it only
                     // then.
-                    _dsResult.Tables[0].Columns.Add("ACTUALCODE");
                     foreach (DataRow row in _dsResult.Tables[0].Rows)
                     {
                         // Substring throws if a stored code is shorter than the prefix length, so
@@ -375,7 +375,7 @@ namespace TORSADEX.HR.HRIS.UX.Pers
 
         /// <summary>
         /// The cell indexes follow the grid's column order: 2 is the key, 3 the full code, 4 the
-        /// name and 5 ACTUALCODE. ACTUALCODE exists only when a prefix is configured. Reordering
+        /// name and 5 ACTUALCODE. ACTUALCODE is filled only when a prefix is configured. Reordering
         /// the grid columns breaks this.
         /// </summary>
         private void ResetForm()

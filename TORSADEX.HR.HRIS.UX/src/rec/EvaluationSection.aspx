@@ -3,7 +3,7 @@
 <telerik:RadCodeBlock ID="RadCodeBlock1" runat="server"></telerik:RadCodeBlock>
 <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel1" runat="server"></telerik:RadAjaxLoadingPanel>
 <telerik:RadAjaxPanel ID="RadAjaxPanel1" runat="server"></telerik:RadAjaxPanel>
-<telerik:RadGrid ID="RadGrid1" AutoGenerateColumns="false" runat="server" OnDataBound="RadGrid1_DataBound" OnNeedDataSource="RadGrid1_NeedDataSource"><MasterTableView DataKeyNames="SEV_ID"><Columns><telerik:GridBoundColumn UniqueName="Select" /><telerik:GridBoundColumn UniqueName="Row" /><telerik:GridBoundColumn DataField="SEV_ID" UniqueName="SEV_ID" Display="false" /><telerik:GridBoundColumn DataField="SEV_CODE" UniqueName="SEV_CODE" HeaderText="Code" /><telerik:GridBoundColumn DataField="SEV_TITLE" UniqueName="SEV_TITLE" HeaderText="Title" /><telerik:GridBoundColumn UniqueName="ACTUALCODE" Display="false" /></Columns></MasterTableView></telerik:RadGrid>
+<telerik:RadGrid ID="RadGrid1" AutoGenerateColumns="false" runat="server" OnDataBound="RadGrid1_DataBound" OnNeedDataSource="RadGrid1_NeedDataSource"><MasterTableView DataKeyNames="SEV_ID"><Columns><telerik:GridBoundColumn UniqueName="Select" /><telerik:GridBoundColumn UniqueName="Row" /><telerik:GridBoundColumn DataField="SEV_ID" UniqueName="SEV_ID" Display="false" /><telerik:GridBoundColumn DataField="SEV_CODE" UniqueName="SEV_CODE" HeaderText="Code" /><telerik:GridBoundColumn DataField="SEV_TITLE" UniqueName="SEV_TITLE" HeaderText="Title" /><telerik:GridBoundColumn DataField="ACTUALCODE" UniqueName="ACTUALCODE" Display="false" /></Columns></MasterTableView></telerik:RadGrid>
 <asp:Image ID="imgerror" runat="server" />
 <asp:Image ID="imgsuccess" runat="server" />
 <asp:Label ID="lblMessage" runat="server" />

@@ -3,7 +3,7 @@
 <telerik:RadCodeBlock ID="RadCodeBlock1" runat="server"></telerik:RadCodeBlock>
 <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel5" runat="server"></telerik:RadAjaxLoadingPanel>
 <telerik:RadAjaxPanel ID="RadAjaxPanel5" runat="server"></telerik:RadAjaxPanel>
-<telerik:RadGrid ID="RadGrid1" runat="server" AutoGenerateColumns="false" OnDataBound="RadGrid1_DataBound" OnNeedDataSource="RadGrid1_NeedDataSource"><Columns><telerik:GridBoundColumn UniqueName="Select" /><telerik:GridBoundColumn UniqueName="Row" /><telerik:GridBoundColumn DataField="TCH_ID" UniqueName="TCH_ID" Display="false" /><telerik:GridBoundColumn DataField="TCH_CODE" UniqueName="TCH_CODE" HeaderText="Code" /><telerik:GridBoundColumn DataField="TCH_TITLE" UniqueName="TCH_TITLE" HeaderText="Title" /><telerik:GridBoundColumn UniqueName="ACTUALCODE" Display="false" /></Columns></telerik:RadGrid>
+<telerik:RadGrid ID="RadGrid1" runat="server" AutoGenerateColumns="false" OnDataBound="RadGrid1_DataBound" OnNeedDataSource="RadGrid1_NeedDataSource"><Columns><telerik:GridBoundColumn UniqueName="Select" /><telerik:GridBoundColumn UniqueName="Row" /><telerik:GridBoundColumn DataField="TCH_ID" UniqueName="TCH_ID" Display="false" /><telerik:GridBoundColumn DataField="TCH_CODE" UniqueName="TCH_CODE" HeaderText="Code" /><telerik:GridBoundColumn DataField="TCH_TITLE" UniqueName="TCH_TITLE" HeaderText="Title" /><telerik:GridBoundColumn DataField="ACTUALCODE" UniqueName="ACTUALCODE" Display="false" /></Columns></telerik:RadGrid>
 <asp:Image ID="imgerror" runat="server" />
 <asp:Image ID="imgsuccess" runat="server" />
 <asp:Label ID="lblMessage" runat="server" />
