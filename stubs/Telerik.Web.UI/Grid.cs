@@ -712,16 +712,21 @@ namespace Telerik.Web.UI
 
         /// <summary>
         /// What the pages' row-selected scripts do in the browser (this stand-in runs none): the page's text boxes and
-        /// labels named as the grid's columns show the cells of the row clicked.
+        /// labels named as the grid's columns show the cells of the row clicked; a code box with a prefix box beside it
+        /// (its name and _PREFIX) shows the code without its prefix (the ACTUALCODE column) where the row has one.
         /// </summary>
         void ShowSelectedRow(GridDataItem item)
         {
             foreach (GridColumn column in Columns)
             {
                 ITextControl box = column.Key == null ? null : NamingContainer.FindControl(column.Key) as ITextControl;
-                if (box != null && box != (object)this) box.Text = System.Web.HttpUtility.HtmlDecode(item[column.Key].Text).Replace('\u00a0', ' ').Trim();
+                if (box != null && box != (object)this) box.Text = CellText(item, column.Key);
+                if (box != null && NamingContainer.FindControl(column.Key + "_PREFIX") != null && Columns.FindByUniqueName("ACTUALCODE") != null && CellText(item, "ACTUALCODE").Length > 0)
+                    box.Text = CellText(item, "ACTUALCODE");
             }
         }
+
+        static string CellText(GridDataItem item, string column) { return System.Web.HttpUtility.HtmlDecode(item[column].Text).Replace('\u00a0', ' ').Trim(); }
 
         protected override void OnInit(EventArgs e)
         {

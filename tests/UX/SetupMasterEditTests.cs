@@ -79,7 +79,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             finally { Site.Exec("DELETE FROM SETUP_LANGUAGE WHERE LANGUAGE_CODE = '" + code + "'"); }
         }
 
-        // A location added under a code prefix ("LC", set on the installation parameters) and opened again, first in the list,
+        // A location added under a code prefix ("LC", set on the installation parameters), opened again and its row clicked,
         // shows its code without the prefix on the Detail tab (the page failed: its grid had no ACTUALCODE column), and keeps
         // it when its title is changed and saved.
         [Fact]
@@ -94,6 +94,7 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 site.PostBack(P + "SaveChanges", P + "LOC_CODE", code, P + "LOC_TITLE", "A " + code, P + "LOC_ADDRESS", "Street " + code);
                 Assert.Equal("Record saved Successfully.", Message(site));
                 site = Open("Pers/Location.aspx?M=5&S=0", site);
+                site.ClickRow("LC" + code);
                 Assert.Equal(code, Box(site, "LOC_CODE"));
                 site.PostBack(P + "SaveChanges", P + "LOC_TITLE", "A renamed " + code);
                 Assert.Equal("Record saved Successfully.", Message(site));
