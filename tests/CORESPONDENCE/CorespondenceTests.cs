@@ -290,7 +290,7 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.Tests
 
             string place = Id();
             Exec("INSERT INTO SETUP_DEPARTMENT (DPT_ID, DPT_TITLE) VALUES ('" + place + "', 'Sales')");
-            Exec("INSERT INTO SETUP_LOCATION (LOC_ID, LOC_TITLE) VALUES ('" + place + "', 'Lahore')");
+            Exec("INSERT INTO SETUP_LOCATION (LOC_ID, LOC_CODE, LOC_TITLE) VALUES ('" + place + "', '" + place + "', 'Lahore')");
             Exec("INSERT INTO SETUP_SECTION (SEC_ID, SEC_TITLE) VALUES ('" + place + "', 'North')");
             Exec("UPDATE SETUP_EMPLOYEEPLACEMENT SET PL_DEPARTMENT = '" + place + "', PL_LOCATION = '" + place + "', PL_DIVISION = '" + place + "' WHERE EMP_ID IN ('" + a + "', '" + b + "')");
             var print = (DataTable)documents.GetData_PrintDocument(Env(new DocumentSchema { TemplateID = t.ID, DeptId = place, LocId = place })).GetMaster();

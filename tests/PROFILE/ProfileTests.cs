@@ -22,7 +22,7 @@ namespace TORSADEX.HR.HRIS.PROFILE.Tests
         {
             // Setup rows that the job description joins read (the SETUP screens enter them).
             Sql("INSERT IGNORE INTO SETUP_DEPARTMENT (DPT_ID, DPT_TITLE) VALUES ('" + K + "', 'Profile Dept')");
-            Sql("INSERT IGNORE INTO SETUP_LOCATION (LOC_ID, LOC_TITLE) VALUES ('" + K + "', 'Profile Loc')");
+            Sql("INSERT IGNORE INTO SETUP_LOCATION (LOC_ID, LOC_CODE, LOC_TITLE) VALUES ('" + K + "', '" + K + "', 'Profile Loc')");
             Sql("INSERT IGNORE INTO SETUP_SECTION (SEC_ID, SEC_TITLE) VALUES ('" + K + "', 'Profile Sec')");
             Sql("INSERT IGNORE INTO SETUP_FUNCTIONALAREA (FNA_ID, FNA_TITLE) VALUES ('" + K + "', 'Profile Area')");
             Sql("INSERT IGNORE INTO SETUP_JOBTITLE (JBT_ID, JBT_TITLE) VALUES ('" + K + "', 'Profile Title')");
