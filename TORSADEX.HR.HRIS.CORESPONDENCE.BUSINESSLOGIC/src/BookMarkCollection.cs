@@ -67,8 +67,8 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.BUSINESSLOGIC
             {
                 if (bm.Attribute.Length > 0)
                 {
-                    Find = AttribList.IndexOf(bm.Attribute);
-                    if (Find == 0 || Find == -1)
+                    Find = AttribList.IndexOf("'" + bm.Attribute.Replace("'", "''") + "'");
+                    if (Find == -1)
                     {
                         if (AttribList.Length > 0)
                         {

@@ -181,13 +181,14 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.Tests
         public void BookMarkLists_KeepANameThatIsPartOfAnEarlierOne()
         {
             IBLBookMarkCollection marks = CorespondenceBLFactory.GetBookMarkCollection();
-            foreach (string[] e in new[] { new[] { "Employee Placement", "SETUP_EMPLOYEEPLACEMENT" }, new[] { "Employee", "SETUP_EMPLOYEE" }, new[] { "Employee", "SETUP_EMPLOYEE" } })
+            foreach (string[] e in new[] { new[] { "Employee Placement", "SETUP_EMPLOYEEPLACEMENT", "First Name" }, new[] { "Employee", "SETUP_EMPLOYEE", "Name" }, new[] { "Employee", "SETUP_EMPLOYEE", "Name" } })
             {
                 IBLBookMark m = CorespondenceBLFactory.GetBookMark();
-                m.Entity = e[0]; m.Table = e[1];
+                m.Entity = e[0]; m.Table = e[1]; m.Attribute = e[2];
                 marks.Add(m);
             }
             Assert.Equal("'Employee Placement','Employee'", marks.GetEntityList());
+            Assert.Equal("'First Name','Name'", marks.GetAttribList());
             Assert.Equal("SETUP_EMPLOYEEPLACEMENT,SETUP_EMPLOYEE", marks.GetTableList());
         }
 
