@@ -79,7 +79,7 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.BUSINESSLOGIC
         public IEnvelope GetModuleComponentByModuleID(IEnvelope _envelope)
         {
             IDBModuleComponent odata = CorespondenceDataFactory.GetModuleComponent() as IDBModuleComponent;
-            return odata.SelectAll(RecordStatus.All);
+            return odata.SelectByModuleID(_envelope);
         }
 
         public IEnvelope GetAllEntities()

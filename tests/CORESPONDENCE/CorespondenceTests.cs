@@ -116,6 +116,11 @@ namespace TORSADEX.HR.HRIS.CORESPONDENCE.Tests
             Assert.Single(Table(templates.GetCustomDetails(Env(new ReportTemplateSchema { ReportGroupID = int.Parse(g.ReportGroupID) }))).Rows);
             Assert.Single(Table(templates.GetTempByModule(Env("hr"))).Select("Tmplt_Id = " + id));
             Assert.Single(Table(templates.GetModule()).Select("MODULE_ID = 1"));
+            string com = "Com" + Id();
+            foreach (int module in new[] { 1, 2 })
+                Exec("INSERT INTO SYS_SETUP_MODULECOM SELECT COALESCE(MAX(MODCOM_ID), 0) + 1, " + module + ", '" + com + "' FROM SYS_SETUP_MODULECOM");
+            Assert.Equal("1", string.Join(",", Table(templates.GetModuleComponentByModuleID(Env("1"))).Select("MODCOM_TITLE = '" + com + "'").Select(r => r["MODULE_ID"])));
+            Exec("DELETE FROM SYS_SETUP_MODULECOM WHERE MODCOM_TITLE = '" + com + "'");
             Assert.Equal(1, templates.GetEntityId(1, t.ID));
             Assert.Equal(-1, templates.GetEntityId(1, t.ID + 1000));
 
