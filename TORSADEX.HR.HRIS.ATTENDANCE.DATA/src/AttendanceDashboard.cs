@@ -1779,8 +1779,7 @@ select      distinct (att_attendance_schedule.emp_id),
 
         /// <summary>
         /// Returns the login employee's own statistics for one period. On SQL Server this uses
-        /// atd_status = 0. It also lists Setup_employee in the FROM clause without a join
-        /// condition, next to the aliased inner join. On Oracle it uses atd_status = 1.
+        /// atd_status = 0. On Oracle it uses atd_status = 1.
         /// </summary>
         public IEnvelope SelectByLoginUser(string _empId, string _clpId)
         {
@@ -1892,8 +1891,8 @@ select      distinct (att_attendance_schedule.emp_id),
                                                 ch10.ats_id = shft10.ats_id and					
                                             (shft10.ATS_NONWORKING=0) and (ch10.lt_id = '' or ch10.lt_id  is null)   ) More_Than1030
                                     
-                            From  Setup_employee,att_attendance_schedule 
-                            inner join setup_employee emp on att_attendance_schedule.emp_id=emp.emp_id
+                            From  att_attendance_schedule 
+                            inner join setup_employee on att_attendance_schedule.emp_id=setup_employee.emp_id
                             Where att_attendance_schedule.clp_id = " + prm + @"p0 and 
                             att_attendance_schedule.atd_status = 0 and  
                             att_attendance_schedule.emp_id=" + prm + "p1";

@@ -214,6 +214,7 @@ namespace TORSADEX.HR.HRIS.ATTENDANCE.Tests
                 IBLAttendanceSchedule schedule = AttendanceBLFactory.GetAttendanceSchedule();
                 string emp = NewEmployee();
                 Plan(schedule, emp, period);
+                Assert.Equal(emp, Table(dashboard.SelectByLoginUser(emp, period.ToString())).Rows.Cast<DataRow>().Single()["emp_id"]);
                 foreach (DataRow r in Planned(schedule, emp).Rows)
                     schedule.EditTeamManualAttendance(Env(new AttendanceScheduleSchema { ID = Convert.ToInt32(r["ASS_ID"]), EmployeeID = emp, Remarks = "",
                         LeaveTypeID = "", WorkedHours = 8, LateInTag = 1, Status = 1, ActualArrivalTime = Day1, ActualDepartureTime = Day1 }));
