@@ -454,8 +454,7 @@ namespace TORSADEX.HR.HRIS.ATTENDANCE.DATA
             Database oDatabase = DatabaseFactory.CreateDatabase();
 
             DataSet oDataSet = oDatabase.ExecuteDataSet(System.Data.CommandType.Text,
-           "SELECT * FROM SETUP_ANNOUNCEMENT ANC INNER JOIN SETUP_EMPLOYEE EMP ON ANC.EMP_ID = EMP.EMP_ID\r\n" +
-                                                "ORDER BY ANC_DATE DESC");
+           "SELECT * FROM ATT_SHIFT");
             IEnvelope _Envelope = new Envelope();
             _Envelope.SetMaster(oDataSet);
             return _Envelope;

@@ -51,6 +51,7 @@ namespace TORSADEX.HR.HRIS.ATTENDANCE.Tests
             Assert.Equal(1, Convert.ToInt32(row["ATS_OFFDAY_SUN"]));
             Assert.Single(Table(shifts.GetBySearchCri(Env("SHT.ATS_ID = '" + s.ID + "'"))).Rows);
             Assert.Single(Table(shifts.GetAllShift()).Select("ATS_ID = '" + s.ID + "'"));
+            Assert.Single(Table(shifts.GetAll(RecordStatus.All)).Select("ATS_ID = '" + s.ID + "'"));
 
             s.ShortDescription = "Evening"; s.ATS_OFFDAY_SUN = 0; s.ATS_OFFDAY_FRI = 1;
             Assert.Equal(1, shifts.Edit(Env(s)));
