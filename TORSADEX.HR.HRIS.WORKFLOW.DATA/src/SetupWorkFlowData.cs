@@ -85,8 +85,8 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
         }
 
         /// <summary>
-        /// The WHERE clause filters only on WSG_ID, so every designation row of the stage gets the
-        /// same DSG_ID. The company is not part of the filter.
+        /// The WHERE clause matches WSG_ID and DSG_ID, so only that designation row of the stage is
+        /// touched. The company is not part of the filter.
         /// </summary>
         public int Update(IEnvelope _envelope)
         {
@@ -97,11 +97,13 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
 
             _query.Append(" DSG_ID = '" + SqlValue.Escape(_schema.DesignationID) + "'");
 
-            _query.Append(" WHERE WSG_ID = '" + SqlValue.Escape(_schema.WFStageID) + "'");
+            _query.Append(" WHERE WSG_ID = '" + SqlValue.Escape(_schema.WFStageID) + "' AND DSG_ID = @DSG_ID");
 
             Database _database = DatabaseFactory.CreateDatabase();
 
-            return _database.ExecuteNonQuery(CommandType.Text, _query.ToString());
+            System.Data.Common.DbCommand _command = _database.GetSqlStringCommand(_query.ToString());
+            _database.AddInParameter(_command, "@DSG_ID", DbType.String, _schema.DesignationID);
+            return _database.ExecuteNonQuery(_command);
         }
 
         /// <summary>

@@ -55,8 +55,8 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
         }
 
         /// <summary>
-        /// Matches on WSG_ID alone, so every action row for the stage is set to the same WAC_ID,
-        /// whatever action it held before.
+        /// Matches on WSG_ID and WAC_ID, so only that action row of the stage is touched; the
+        /// stage's other actions stay as they were.
         /// </summary>
         public int Update(IEnvelope _envelope)
         {
@@ -68,7 +68,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
 
             sb.Append("UPDATE SETUP_WF_STAGEACTIONS SET ");
             sb.Append(" WAC_ID = " + db.BuildParameterName("WAC_ID"));
-            sb.Append(" WHERE WSG_ID = " + db.BuildParameterName("WSG_ID"));
+            sb.Append(" WHERE WSG_ID = " + db.BuildParameterName("WSG_ID") + " AND WAC_ID = " + db.BuildParameterName("WAC_ID"));
 
             DbCommand cmd = db.GetSqlStringCommand(sb.ToString());
             db.AddInParameter(cmd, "WAC_ID", DbType.String, mas.WorkFlowActionID ?? string.Empty);

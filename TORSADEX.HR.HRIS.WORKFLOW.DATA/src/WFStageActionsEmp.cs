@@ -47,7 +47,7 @@ namespace TORSADEX.HR.HRIS.WORKFLOW.DATA
             StringBuilder _sb = new StringBuilder();
             _sb.Append("UPDATE SETUP_WF_STAGEACTIONSEMP SET ");
             _sb.Append(" EMP_ID = @EMP_ID");
-            _sb.Append(" WHERE WSG_ID = @WSG_ID");
+            _sb.Append(" WHERE WSG_ID = @WSG_ID AND EMP_ID = @EMP_ID");
 
             Database _db = DF.CreateDatabase();
             DbCommand _cmd = _db.GetSqlStringCommand(_sb.ToString());

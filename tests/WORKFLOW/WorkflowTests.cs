@@ -97,6 +97,37 @@ public class WorkflowTests
         finally { blWF.Remove(Env(wf)); }
     }
 
+    // Editing one employee, action or designation of a stage leaves the stage's others as they were
+    // (each update matched the stage alone and wrote its value over every row of the stage).
+    [Fact]
+    public void EditingOneChildOfAStageKeepsItsOthers()
+    {
+        string s = "S" + Guid.NewGuid().ToString("N"), key = " WHERE WSG_ID = '" + s + "'";
+        var emps = WFBLFactory.GetWFStageActionsEmp();
+        var acts = WFBLFactory.GetWFStageActions();
+        var roles = WFBLFactory.GetWFStageActionsRoles();
+        try
+        {
+            foreach (string n in new[] { "1", "2" })
+            {
+                emps.Insert(Env(new WFStageActionEmpSchema { WFStageID = s, EmployeeID = "E" + n }));
+                acts.Insert(Env(new WFStageActionSchema { WFStageID = s, WorkFlowActionID = "A" + n }));
+                roles.Insert(Env(new WFStageActionRolesSchema { WFStageID = s, DesignationID = "D" + n }));
+            }
+            Assert.Equal(1, emps.Edit(Env(new WFStageActionEmpSchema { WFStageID = s, EmployeeID = "E2" })));
+            Assert.Equal(1, acts.Edit(Env(new WFStageActionSchema { WFStageID = s, WorkFlowActionID = "A2" })));
+            Assert.Equal(1, roles.Edit(Env(new WFStageActionRolesSchema { WFStageID = s, DesignationID = "D2" })));
+            Assert.Equal("E1,E2 A1,A2 D1,D2", Db.ExecuteScalar(CommandType.Text, "SELECT CONCAT((SELECT GROUP_CONCAT(EMP_ID ORDER BY EMP_ID) FROM SETUP_WF_STAGEACTIONSEMP" + key +
+                "), ' ', (SELECT GROUP_CONCAT(WAC_ID ORDER BY WAC_ID) FROM SETUP_WF_STAGEACTIONS" + key + "), ' ', (SELECT GROUP_CONCAT(DSG_ID ORDER BY DSG_ID) FROM SETUP_WF_STAGEACTIONSROLES" + key + "))"));
+        }
+        finally
+        {
+            emps.Remove(Env(new WFStageActionEmpSchema { WFStageID = s }));
+            acts.Remove(Env(new WFStageActionSchema { WFStageID = s }));
+            roles.Remove(Env(new WFStageActionRolesSchema { WFStageID = s }));
+        }
+    }
+
     static List<string> RowsOf(IEnvelope e, string column)
     {
         var list = new List<string>();
