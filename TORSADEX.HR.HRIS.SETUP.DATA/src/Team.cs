@@ -147,7 +147,7 @@ namespace TORSADEX.HR.HRIS.SETUP.DATA
             Database db = DatabaseFactory.CreateDatabase();
             string _criteria = (string)_envelope.GetMaster();
             string SelectStatement = @"SELECT * FROM SETUP_TEAMS LEFT OUTER JOIN SETUP_MEMBERS ON SETUP_TEAMS.TEAM_ID = SETUP_MEMBERS.TEAM_ID LEFT OUTER JOIN 
-                     SETUP_EMPLOYEE ON SETUP_MEMBERS.EMP_ID = SETUP_EMPLOYEE.EMP_ID WHERE '" + _criteria.ToString().Replace("'", "''") + "'";
+                     SETUP_EMPLOYEE ON SETUP_MEMBERS.EMP_ID = SETUP_EMPLOYEE.EMP_ID WHERE " + _criteria.ToString();
 
             DataSet ds = db.ExecuteDataSet(CommandType.Text, SelectStatement);
             IEnvelope returnEnvelope = new Envelope();

@@ -487,5 +487,14 @@ namespace TORSADEX.HR.HRIS.SETUP.Tests
             Assert.Equal(1, bl.Remove(Env(member)));
             Assert.Equal(0, Table(bl.GetByEmpID(Env(member.EmployeeId))).Rows.Count);
         }
+
+        [Fact]
+        public void Team_FoundByCriteria()
+        {
+            string team = Id();
+            Exec("INSERT INTO SETUP_TEAMS (TEAM_ID, TEAM_NAME) VALUES ('" + team + "', 'Blue')");
+            try { Assert.Equal("Blue", Table(((IDBTeam)SETUP.DATA.SetupDataFactory.GetTeam()).SelectAllByCriteria(Env("SETUP_TEAMS.TEAM_ID = '" + team + "'"))).Rows.Cast<DataRow>().Single()["TEAM_NAME"]); }
+            finally { Exec("DELETE FROM SETUP_TEAMS WHERE TEAM_ID = '" + team + "'"); }
+        }
     }
 }
