@@ -28,9 +28,8 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
         public int Insert(IEnvelope _envelope)
         {
             string _sWhere;
-            // The detail is turned into a string, and a null detail would throw at this point
-            // before any write is made.
-            _sWhere = _envelope.GetDetail().ToString();
+            // The detail is turned into a string; a null detail gives an empty string.
+            _sWhere = Convert.ToString(_envelope.GetDetail());
 
             int _nResult = 0;
             ICRUDOperations _iDA = SetupDataFactory.GetEmployee();
@@ -48,7 +47,7 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
         public int addAgainContractEmp(IEnvelope _envelope)
         {
             string _sWhere;
-            _sWhere = _envelope.GetDetail().ToString();
+            _sWhere = Convert.ToString(_envelope.GetDetail());
 
             int _nResult = 0;
             bool iflog = false;

@@ -283,7 +283,8 @@ namespace TORSADEX.HR.HRIS.SETUP.Tests
                 JoiningDate = new DateTime(2020, 3, 1), BirthPlace = "Lahore", GenderId = "F", MaritalStatusId = "S", ReligionId = "R", PermanentAddress = "Street 3",
                 CityIdPresent = "C", CountryIdPresent = "P", Email = "hina@example.org", CellNumber = "0300", NIC = "35202-1234567-8", NICExpiryDate = new DateTime(2030, 1, 1),
                 LeaveGroupId = "LG", AccessGroupId = "AG" };
-            Assert.Equal(3, bl.Insert(Env(employee, "")));
+            Assert.Equal(3, bl.Insert(Env(employee)));
+            Assert.Equal(1, bl.addAgainContractEmp(Env(employee)));  // no details to add
             DataRow row = Table(bl.GetByID(Env(employee.ID))).Rows[0];
             Assert.Equal(new object[] { employee.Code, "Hina", new DateTime(2020, 3, 1) }, new[] { row["EMP_CODE"], row["EMP_FIRSTNAME"], row["EMP_JOINDATE"] });
 
