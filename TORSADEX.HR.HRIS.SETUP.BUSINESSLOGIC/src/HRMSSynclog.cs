@@ -152,14 +152,14 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
 
                         // Screen tag P updates personal info and C updates the primary contact;
                         // any other tag skips the live update but still records the approval.
-                        if (_Empschema.ScreenTag == "P") { _Result = _dbEmployee.UpdateEmpPersonalInfoInActualTable(_envHRMSSyn); }
-                        else if (_Empschema.ScreenTag == "C") { _Result = _dbEmployee.UpdateEmpPrimaryContactInActualTable(_envHRMSSyn); }
+                        if (_Empschema.ScreenTag == "P") { _Result = _dbEmployee.UpdateEmpPersonalInfoInActualTable(_envHRMSSyn); if (_Result <= 0) { break; } }
+                        else if (_Empschema.ScreenTag == "C") { _Result = _dbEmployee.UpdateEmpPrimaryContactInActualTable(_envHRMSSyn); if (_Result <= 0) { break; } }
 
-                         // Each call overwrites _Result, so only the last step's value counts
-                         // toward the commit.
+                         // A live write or pending delete that touches no row stops the loop,
+                         // so nothing is committed.
                          _Result = _dbEmployee.CreateApproved(_envHRMSSyn);
 
-                        _Result = _dbEmployee.DeleteFromPendingByID(_envHRMSSyn);
+                        _Result = _dbEmployee.DeleteFromPendingByID(_envHRMSSyn); if (_Result <= 0) { break; }
 
                         // The whole request envelope is passed, so its mail items are queued
                         // once, with the list's first request item; later ones queue none.
@@ -175,15 +175,15 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
 
                         // The update tag picks add, edit or delete on the live table; an unknown
                         // tag changes only the approval and pending records.
-                        if (_SecPersonschema.UpdateTag == "Add") { _Result = _dbSecContactPerson.Create(_envHRMSSyn); }
+                        if (_SecPersonschema.UpdateTag == "Add") { _Result = _dbSecContactPerson.Create(_envHRMSSyn); if (_Result <= 0) { break; } }
 
-                        else if (_SecPersonschema.UpdateTag == "Edit") { _Result = _dbSecContactPerson.UpdateSecContactPersonActual(_envHRMSSyn); }
+                        else if (_SecPersonschema.UpdateTag == "Edit") { _Result = _dbSecContactPerson.UpdateSecContactPersonActual(_envHRMSSyn); if (_Result <= 0) { break; } }
 
-                        else if (_SecPersonschema.UpdateTag == "Delete") { _Result = _dbSecContactPerson.DeletePerson(_envHRMSSyn); }
+                        else if (_SecPersonschema.UpdateTag == "Delete") { _Result = _dbSecContactPerson.DeletePerson(_envHRMSSyn); if (_Result <= 0) { break; } }
 
                         _Result = _dbSecContactPerson.CreateSecContactPersonApprove(_envHRMSSyn);
 
-                        _Result = _dbSecContactPerson.DeletesSecPersonFromPending(_envHRMSSyn);
+                        _Result = _dbSecContactPerson.DeletesSecPersonFromPending(_envHRMSSyn); if (_Result <= 0) { break; }
 
                         _Result = _mailQueued ? 1 : InsertMail(_envelope);
                         _mailQueued = true;
@@ -199,13 +199,13 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
                         {
                             // A family add writes the live row and its approval record; edit and
                             // delete write no approval record here.
-                            _Result = _dbEmpBDependent.Create(_envHRMSSyn);
+                            _Result = _dbEmpBDependent.Create(_envHRMSSyn); if (_Result <= 0) { break; }
                             _Result = _dbEmpBDependent.CreateFamilyInfoApprove(_envHRMSSyn);
                         }
-                        else if (_FamilyInfoschema.UpdateTag == "Edit") { _Result = _dbEmpBDependent.UpdateFamilyInfoInActualTable(_envHRMSSyn); }
-                        else if (_FamilyInfoschema.UpdateTag == "Delete") { _Result = _dbEmpBDependent.Delete(_envHRMSSyn); }
+                        else if (_FamilyInfoschema.UpdateTag == "Edit") { _Result = _dbEmpBDependent.UpdateFamilyInfoInActualTable(_envHRMSSyn); if (_Result <= 0) { break; } }
+                        else if (_FamilyInfoschema.UpdateTag == "Delete") { _Result = _dbEmpBDependent.Delete(_envHRMSSyn); if (_Result <= 0) { break; } }
                                                
-                        _Result = _dbEmpBDependent.DeleteFromPending(_envHRMSSyn);
+                        _Result = _dbEmpBDependent.DeleteFromPending(_envHRMSSyn); if (_Result <= 0) { break; }
 
                         _Result = _mailQueued ? 1 : InsertMail(_envelope);
                         _mailQueued = true;
@@ -219,20 +219,20 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
 
                          // For qualifications, Add goes through CreateDataVeriQualification and
                          // not the plain Create used for the other types.
-                         if (_Qualschema.UpdateTag == "Add") { _Result = _dbQualification.CreateDataVeriQualification(_envHRMSSyn); }
-                         else if (_Qualschema.UpdateTag == "Edit") { _Result = _dbQualification.UpdateQualification(_envHRMSSyn); }
-                         else if (_Qualschema.UpdateTag == "Delete") { _Result = _dbQualification.DeleteQualification(_envHRMSSyn); }
+                         if (_Qualschema.UpdateTag == "Add") { _Result = _dbQualification.CreateDataVeriQualification(_envHRMSSyn); if (_Result <= 0) { break; } }
+                         else if (_Qualschema.UpdateTag == "Edit") { _Result = _dbQualification.UpdateQualification(_envHRMSSyn); if (_Result <= 0) { break; } }
+                         else if (_Qualschema.UpdateTag == "Delete") { _Result = _dbQualification.DeleteQualification(_envHRMSSyn); if (_Result <= 0) { break; } }
                          
                          _Result = _dbQualification.CreateEmpQualApprove(_envHRMSSyn);
 
-                         _Result = _dbQualification.DeleteEmpQualPending(_envHRMSSyn);
+                         _Result = _dbQualification.DeleteEmpQualPending(_envHRMSSyn); if (_Result <= 0) { break; }
 
                          _Result = _mailQueued ? 1 : InsertMail(_envelope);
                          _mailQueued = true;
                      }
                 }
-                // The transaction commits only when the last step returned 1. Since the mail
-                // step always gives 1, any list that ends with a request schema commits.
+                // The transaction commits only when the last step returned 1 and no live write
+                // or pending delete stopped the loop; the mail step always gives 1.
                 if (_Result == 1) { transactionScope.Complete(); transactionScope.Dispose(); return 1; }
 
                 // Leaving the scope without Complete rolls back every write made in the loop.
@@ -285,7 +285,7 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
 
                         _Result = _dbEmployee.CreateRejected(_envHRMSSyn);
 
-                        _Result = _dbEmployee.DeleteFromPendingByID(_envHRMSSyn);
+                        _Result = _dbEmployee.DeleteFromPendingByID(_envHRMSSyn); if (_Result <= 0) { break; }
 
                         _Result = _mailQueued ? 1 : InsertMail(_envelope);
                         _mailQueued = true;
@@ -302,7 +302,7 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
 
                         _Result = _dbSecContactPerson.CreateSecContactPersonReject(_envHRMSSyn);
 
-                        _Result = _dbSecContactPerson.DeletesSecPersonFromPending(_envHRMSSyn);
+                        _Result = _dbSecContactPerson.DeletesSecPersonFromPending(_envHRMSSyn); if (_Result <= 0) { break; }
 
                         _Result = _mailQueued ? 1 : InsertMail(_envelope);
                         _mailQueued = true;
@@ -318,7 +318,7 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
 
                         _Result = _dbEmpBDependent.CreateFamilyInfoReject(_envHRMSSyn);
 
-                        _Result = _dbEmpBDependent.DeleteFromPending(_envHRMSSyn);
+                        _Result = _dbEmpBDependent.DeleteFromPending(_envHRMSSyn); if (_Result <= 0) { break; }
 
                         _Result = _mailQueued ? 1 : InsertMail(_envelope);
                         _mailQueued = true;
@@ -333,13 +333,13 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
                         // Qualification rejections do not touch the live table.
                         _Result = _dbQualification.CreateEmpQualReject(_envHRMSSyn);
 
-                        _Result = _dbQualification.DeleteEmpQualPending(_envHRMSSyn);
+                        _Result = _dbQualification.DeleteEmpQualPending(_envHRMSSyn); if (_Result <= 0) { break; }
 
                         _Result = _mailQueued ? 1 : InsertMail(_envelope);
                         _mailQueued = true;
                     }
                 }
-                // Same commit rule as approval: only the final _Result counts.
+                // Same commit rule as approval: a pending delete that removed no row stopped the loop.
                 if (_Result == 1) { transactionScope.Complete(); transactionScope.Dispose(); return 1; }
 
                 transactionScope.Dispose();

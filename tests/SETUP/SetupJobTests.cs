@@ -49,7 +49,7 @@ namespace TORSADEX.HR.HRIS.SETUP.Tests
             }
         }
 
-        /// <summary>Data verification: two requests of an employee approved together with their mail queue the mail once.</summary>
+        /// <summary>Data verification: two pending requests of an employee approved together with their mail queue the mail once; approved again, with nothing pending, they are refused.</summary>
         [Fact]
         public void RequestsApprovedTogether_TheirMailQueuedOnce()
         {
@@ -59,13 +59,18 @@ namespace TORSADEX.HR.HRIS.SETUP.Tests
                 ActionTag = "Approve", UpdateTag = "Delete" };
             var mail = new ADMIN.CORE.AdminMailQueueSchema { MailQueueStatus = "Pending", MailQueueRecipent = "e@x.org", MailQueueSubject = subject, MailQueueBody = "Approved",
                 MailQueueEnteredBy = "u1", MailQueueFrom = "hr@x.org" };
+            Exec("INSERT INTO SETUP_EMP_QUALIFICATION (EMP_ID, EQL_SEQUENCENO) VALUES ('" + id + "', 1), ('" + id + "', 2)");
+            Exec("INSERT INTO SETUP_EMP_QUAL_PENDING (EMP_ID, EQL_SEQUENCENO, REF_NO) VALUES ('" + id + "', 1, '" + code + "1'), ('" + id + "', 2, '" + code + "2')");
             try
             {
                 Assert.Equal(1, SetupBLFactory.GetHRMSSynclog().VerifyRequestApproved(Env(new List<object> { request(1), request(2), mail })));
+                Assert.Equal(0, SetupBLFactory.GetHRMSSynclog().VerifyRequestApproved(Env(new List<object> { request(1), request(2), mail })));
                 Assert.Equal(1L, Convert.ToInt64(DatabaseFactory.CreateDatabase().ExecuteScalar(CommandType.Text, "SELECT COUNT(*) FROM ADMIN_MAILQUEUE WHERE MQ_SUBJECT = '" + subject + "'")));
             }
             finally
             {
+                Exec("DELETE FROM SETUP_EMP_QUALIFICATION WHERE EMP_ID = '" + id + "'");
+                Exec("DELETE FROM SETUP_EMP_QUAL_PENDING WHERE EMP_ID = '" + id + "'");
                 Exec("DELETE FROM ADMIN_MAILQUEUE WHERE MQ_SUBJECT = '" + subject + "'");
                 Exec("DELETE FROM SETUP_EMP_QUAL_APPROVED WHERE EMP_ID = '" + id + "'");
                 Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + id + "'");
