@@ -543,6 +543,7 @@ namespace TORSADEX.HR.HRIS.SETUP.BUSINESSLOGIC
                                     {
                                         ((EmployeeExperienceSchema)_detailItem).SequenceNumber = GetNextEmployeeExperienceId(_envMaster.ID);
                                         _envelopeChild.SetMaster((EmployeeExperienceSchema)_detailItem);
+                                        _nResult = InsertExperience(_envelopeChild);
                                     }
                                     else
                                     {

@@ -295,13 +295,13 @@ namespace TORSADEX.HR.HRIS.SETUP.Tests
 
             employee.FirstName = "Hira";
             employee.PresentAddress = employee.PhoneNumber = employee.EOBINumber = employee.NTN = employee.SSN = employee.HealthCardNumber = "";
-            Assert.Equal(1, bl.Edit(Env(employee)));
+            Assert.Equal(1, bl.Edit(Env(employee, new List<object> { new EmployeeExperienceSchema { Employer = "Acme", FromDate = new DateTime(2015, 1, 1), ToDate = new DateTime(2019, 12, 31) } })));
             row = Table(bl.GetByID(Env(employee.ID))).Rows[0];
             Assert.Equal(new object[] { "Hira", DBNull.Value, new DateTime(2030, 1, 1) }, new[] { row["EMP_FIRSTNAME"], row["EMP_APPOINTMENTDATE"], row["EMP_NICEXPIRYDATE"] });
             GlobalVariableClass.SessionAccesGroupsId = "";  // no access groups set up yet
             Assert.Equal(employee.ID, Table(bl.GetEmployeeProbationInfo(new Envelope { ID = employee.ID })).Rows[0]["EMP_ID"]);
-            // With no access group in the session his lists still load.
-            Assert.Empty(Table(bl.GetEmployeeExperience(Env(employee.ID))).Rows);
+            // With no access group in the session his lists still load, the experience added by the edit among them.
+            Assert.Equal("Acme", Table(bl.GetEmployeeExperience(Env(employee.ID))).Rows.Cast<DataRow>().Single()["EEX_EMPLOYER"]);
             Assert.Equal(employee.ID, Table(bl.GetAllDataByCriteria(Env("Emp.EMP_ID = '" + employee.ID + "'"))).Rows[0]["EMP_ID"]);
         }
 
