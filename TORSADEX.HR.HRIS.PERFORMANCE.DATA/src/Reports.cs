@@ -836,7 +836,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.DATA
                 _sqlCommand += " ( PRFM_ASMNTSUMMARY.PLNSTG_ID = PRFM_ASMNTPLANSTAGE.PLNSTG_ID ) ";
                 if (_criteria.CompanyId != "0")
                 {
-                    _sqlCommand += " AND SYS_CONFIG_COMPANY.CPY_ID = " + Convert.ToInt32(_criteria.CompanyId) + " ";
+                    _sqlCommand += " AND SETUP_DEPARTMENT.CPY_ID = " + Convert.ToInt32(_criteria.CompanyId) + " ";
                 }
                 if (_criteria.DepartmentId != "0")
                 {
@@ -910,7 +910,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.DATA
                 }
                 if (_criteria.CompanyId != "0")
                 {
-                    _sqlCommand += " AND SYS_CONFIG_COMPANY.CPY_ID = " + Convert.ToInt32(_criteria.CompanyId) + " ";
+                    _sqlCommand += " AND PRFM_Objectives.CPY_ID = " + Convert.ToInt32(_criteria.CompanyId) + " ";
                 }
                 DataSet _dataSet = ExecuteDataSet(_database, _sqlCommand, _parameters);
                 Envelope _env = new Envelope();
@@ -968,12 +968,12 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.DATA
                 {
                     _sqlCommand += " AND ( PRFM_ASMNT.ASM_YEAR = " + AddParameter(_database, _parameters, _criteria.YearId) + " ) ";
                 }
-                _sqlCommand += " ORDER BY PRFM_ASMNTCOMMENTS.ASMCMT_ENTRYTIME DESC, ";
-                _sqlCommand += " PRFM_ASMNTPLANSTAGE.PLNSTG_SORTORDER ASC ";
                 if (_criteria.CompanyId != "0")
                 {
-                    _sqlCommand += " AND SYS_CONFIG_COMPANY.CPY_ID = " + Convert.ToInt32(_criteria.CompanyId) + " ";
+                    _sqlCommand += " AND PRFM_ASMNT.CPY_ID = " + Convert.ToInt32(_criteria.CompanyId) + " ";
                 }
+                _sqlCommand += " ORDER BY PRFM_ASMNTCOMMENTS.ASMCMT_ENTRYTIME DESC, ";
+                _sqlCommand += " PRFM_ASMNTPLANSTAGE.PLNSTG_SORTORDER ASC ";
                 DataSet _dataSet = ExecuteDataSet(_database, _sqlCommand, _parameters);
                 Envelope _env = new Envelope();
                 _env.SetMaster(_dataSet);

@@ -86,6 +86,38 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.Tests
                 Exec("DELETE FROM " + t + " = " + k);
         }
 
+        // The comments report of one company lists that company's assessment comments.
+        [Fact]
+        public void Report_CommentsOfACompany()
+        {
+            int k = 4000000 + new Random().Next(1000000);
+            Exec("INSERT INTO PRFM_ASMNTPLANSTAGE (PLNSTG_ID, PLN_ID, PLNSTG_TITLE) VALUES (" + k + ", " + k + ", 'Self')");
+            Exec("INSERT INTO PRFM_ASMNT (ASM_ID, CPY_ID, EMP_ID, ASM_YEAR) VALUES (" + k + ", 1, 'E1', 2026)");
+            Exec("INSERT INTO PRFM_ASMNTSTAGE (ASMSTG_ID, ASM_ID, PLNSTG_ID) VALUES (" + k + ", " + k + ", " + k + ")");
+            Exec("INSERT INTO PRFM_ASMNTCOMMENTS (ASMCMT_ID, ASM_ID, ASMCMT_TITLE, PLNSTG_ID, ASMCMT_ASSESSORID, CPY_ID) VALUES (" + k + ", " + k + ", 'Overall', " + k + ", 'M" + k + "', 1)");
+            Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE) VALUES ('M" + k + "', 'M" + k + "')");
+
+            IBLReports bl = (IBLReports)PerformanceBLFactory.GetReports();
+            DataTable rows = Table(bl.GetAll_RptComment(Env(new CriteriaSchema { CompanyId = "1", CandidateId = "0", PlanStageId = k, YearId = "000" })));
+            Assert.Equal("Overall", rows.Rows[0]["ASMCMT_TITLE"]);
+
+            foreach (var t in new[] { "PRFM_ASMNTCOMMENTS WHERE ASMCMT_ID", "PRFM_ASMNTSTAGE WHERE ASMSTG_ID", "PRFM_ASMNT WHERE ASM_ID", "PRFM_ASMNTPLANSTAGE WHERE PLNSTG_ID" })
+                Exec("DELETE FROM " + t + " = " + k);
+            Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID = 'M" + k + "'");
+        }
+
+        // The target status and assessment training reports run for one company.
+        [Fact]
+        public void Report_TargetStatusAndTrainingOfACompany()
+        {
+            int k = 4000000 + new Random().Next(1000000);
+            Exec("INSERT INTO PRFM_OBJECTIVES (OBJT_ID, CPY_ID, EMP_ID, OBJT_STATUS, OBJT_YEAR) VALUES (" + k + ", 1, 'E1', '0', " + k + ")");
+            IBLReports bl = (IBLReports)PerformanceBLFactory.GetReports();
+            Assert.Equal("Submitted", Table(bl.GetAll_RptTargetStatus(Env(new CriteriaSchema { CompanyId = "1", YearId = k.ToString() }))).Rows[0]["objt_status"]);
+            Assert.Equal(0, Table(bl.GetAll_RptAsmntTraining(Env(new CriteriaSchema { CompanyId = "1", DepartmentId = "0", CandidateId = "0", PlanStageId = k }))).Rows.Count);
+            Exec("DELETE FROM PRFM_OBJECTIVES WHERE OBJT_ID = " + k);
+        }
+
         // Comments box of a stage: saved once, then rewritten in place for the same assessment and stage.
         [Fact]
         public void Comment_SavedThenUpdatedByAssessmentAndStage()
