@@ -853,7 +853,7 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.DATA
                     // SQL.
                     _sqlCommand += " AND PRFM_ASMNTPLANSTAGE.PLNSTG_ID = '" + _criteria.PlanStageId + "'";
                 }
-                _sqlCommand += "ORDER BY SETUP_DEPARTMENT.DPT_TITLE,";
+                _sqlCommand += " ORDER BY SETUP_DEPARTMENT.DPT_TITLE,";
                 _sqlCommand += "SETUP_EMPLOYEE.Emp_Code,";
                 _sqlCommand += "PLNSTG_SORTORDER";
                 DataSet _dataSet = ExecuteDataSet(_database, _sqlCommand, _parameters);

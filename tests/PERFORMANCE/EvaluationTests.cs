@@ -118,6 +118,13 @@ namespace TORSADEX.HR.HRIS.PERFORMANCE.Tests
             Exec("DELETE FROM PRFM_OBJECTIVES WHERE OBJT_ID = " + k);
         }
 
+        [Fact]
+        public void Report_TrainingOfADepartment()
+        {
+            IBLReports bl = (IBLReports)PerformanceBLFactory.GetReports();
+            Assert.Equal(0, Table(bl.GetAll_RptAsmntTraining(Env(new CriteriaSchema { CompanyId = "0", DepartmentId = "D-none", CandidateId = "0" }))).Rows.Count);
+        }
+
         // Comments box of a stage: saved once, then rewritten in place for the same assessment and stage.
         [Fact]
         public void Comment_SavedThenUpdatedByAssessmentAndStage()
