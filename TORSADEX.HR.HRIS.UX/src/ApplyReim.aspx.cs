@@ -466,6 +466,7 @@ public partial class ApplyReim : BaseClass
                     catch (Exception ex)
                     {
                         ts.Dispose();
+                        status = 0;
                         string msg = Utilities.GetExceptionMessage(ex.Message);
                         if (msg != null)
                             Utilities.SetMessage(lblMessage, msg, MessageType.Error);
@@ -567,6 +568,7 @@ public partial class ApplyReim : BaseClass
                     catch (Exception ex)
                     {
                         ts.Dispose();
+                        status = 0;
                         string msg = Utilities.GetExceptionMessage(ex.Message);
                         if (msg != null)
                             Utilities.SetMessage(lblMessage, msg, MessageType.Error);
@@ -735,6 +737,7 @@ public partial class ApplyReim : BaseClass
                     catch (Exception ex)
                     {
                         ts.Dispose();
+                        status = 0;
                             string msg = Utilities.GetExceptionMessage(ex.Message);
                             if (msg != null)
                                 Utilities.SetMessage(lblMessage, msg, MessageType.Error);

@@ -684,6 +684,7 @@ namespace TORSADEX.HR.HRIS.UX
                 catch (Exception ex)
                 {
                     ts.Dispose();
+                    _retval = 0;
                     string strNotification = Utilities.GetExceptionMessage(ex.Message);
                     if (strNotification != null)
                         Utilities.SetMessage(lblMessage, strNotification, MessageType.Error);
@@ -820,6 +821,7 @@ namespace TORSADEX.HR.HRIS.UX
                                 catch (Exception ex)
                                 {
                                     ts.Dispose();
+                                    _retval = 0;
                                     string strNotification = Utilities.GetExceptionMessage(ex.Message);
                                     if (strNotification != null)
                                         Utilities.SetMessage(lblMessage, strNotification, MessageType.Error);
@@ -923,6 +925,7 @@ namespace TORSADEX.HR.HRIS.UX
                             catch (Exception ex)
                             {
                                 ts.Dispose();
+                                _retval = 0;
                                 string strNotification = Utilities.GetExceptionMessage(ex.Message);
                                 if (strNotification != null)
                                     Utilities.SetMessage(lblMessage, strNotification, MessageType.Error);

@@ -108,6 +108,34 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // An eligibility added while the payroll already holds a row of the employee under the next number: the payroll
+        // insert fails, and its error is shown (it answered "Record Saved Successfully").
+        [Fact]
+        public void Eligibility_AddedWhilePayrollHoldsItsNumber_ErrorShown()
+        {
+            string k = "U84E" + DateTime.Now.Ticks % 1000000;
+            Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('" + k + "', '" + k + "', 'Paul', 'Claimant', '1')");
+            Site.Exec("INSERT INTO REIM_SETUP_TYPE_HR (RTYP_ID, RTYP_CODE, RTYP_TITLE) VALUES ('" + k + "', '" + k + "', 'Optical " + k + "')");
+            Site.Exec("INSERT INTO REIM_SETUP_GROUP_HR (RGP_ID, RTYP_ID, RGP_CODE, RGP_DESC, PAY_ID, RGP_ENTITLE_YEALY_MONTH_TAG, RGP_ENTITLE_FIXED_AMOUNT) VALUES ('" + k + "', '" + k + "', '" + k + "', 'Glasses " + k + "', '1', '2', 1200)");
+            Site.Exec("INSERT INTO EMPBASIC_REIMB_ELIGIBILITY (ERE_sEmployee, ERE_SEQ_NO) SELECT '" + k + "', IFNULL(MAX(ERE_SEQ_NO), 0) + 1 FROM SETUP_EMP_REIMBURSEMENT");
+            try
+            {
+                Site site = Open("Reim/ApplyReim.aspx?ViewTag=1&EmpId=" + k + "&EmpCode=" + k);
+                string add = Regex.Match(site.Html, "name=\"([^\"]+\\$)ddlAddType\"").Groups[1].Value;
+                site.PostBack(add + "lnkAddNew", add + "ddlAddType", Option(site, add + "ddlAddType", "(" + k + ") Optical " + k), add + "ddlAddGroup", Option(site, add + "ddlAddGroup", "(" + k + ") Glasses " + k),
+                    add + "rdp_AddStartDate$dateInput", "2026-12-01", add + "rdp_AddEndDate$dateInput", "2026-12-31");
+                Assert.Contains("Duplicate", site.Text("lblMessage"));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM REIM_OPENING_HR WHERE EMP_ID = '" + k + "'");
+                Site.Exec("DELETE FROM SETUP_EMP_REIMBURSEMENT WHERE EMP_ID = '" + k + "'");
+                Site.Exec("DELETE FROM EMPBASIC_REIMB_ELIGIBILITY WHERE ERE_sEmployee = '" + k + "'");
+                foreach (string t in new[] { "REIM_SETUP_GROUP_HR:RGP", "REIM_SETUP_TYPE_HR:RTYP", "SETUP_EMPLOYEE:EMP" })
+                    Site.Exec("DELETE FROM " + t.Split(':')[0] + " WHERE " + t.Split(':')[1] + "_ID = '" + k + "'");
+            }
+        }
+
         // A reimbursement applied for, as the profile's Reimbursement button opens the page, for an employee whose basic pay the
         // payroll provides (its salary detail, under the basic pay code), in a type with a basic-salary group and a fixed one:
         // each group chosen opens the balance of its own entitlement (the basic-salary group answered "Input string was not
