@@ -817,6 +817,32 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // A target section with no weightage, saved from the evaluation: the section's score cannot be worked out, and the
+        // error is shown (it was dropped and "Record Saved Successfully" shown, with no section stored).
+        [Fact]
+        public void Evaluation_TargetSectionWithoutWeightage_ErrorShown()
+        {
+            string key = NewKey();
+            int id = new Random().Next(20000, 32000) * 2;
+            Schedule(key, id, "UXT1", 2020);
+            Site.Exec("UPDATE PRFM_ASMNTPLNSECTION SET ENTREF_ID = 1, PLNSCT_WEIGHTAGE = NULL WHERE PLNSCT_ID = " + id);
+            Site.Exec("INSERT INTO SETUP_CALENDER_PERIOD (CLP_ID, CLP_DATESTART, CLP_DATEEND) VALUES (" + id + ", '2020-12-01', '2020-12-31')");
+            Site.Exec("UPDATE SETUP_EMPLOYEEPLACEMENT SET PL_PERIOD = " + id + " WHERE EMP_ID = '" + key + "'");
+            try
+            {
+                Site site = Scheduled(id, year: 2020);
+                site.PostBack(P + Regex.Match(site.Html, @"RadGrid1\$ctl\d+\$ctl\d+(?=&#39;,&#39;&#39;\)"">Evaluate<)").Value);
+                site.PostBack(Regex.Match(site.Html, @"(?<![\w$])[\w$]+RadGrid1\$[\w$]+(?=&#39;,&#39;&#39;\)"">Select<)").Value);
+                site.PostBack(P + "btnSaveParam");
+                Assert.Equal("Input string was not in a correct format.", Message(site));
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM SETUP_CALENDER_PERIOD WHERE CLP_ID = " + id);
+                Unschedule(key, id);
+            }
+        }
+
         // In the target control (drop-downs off), the supervisor rates an objective under a target before its self rating is
         // given: the rating updated on the objective is stored, and the self rating not yet given stays empty (it was stored as 0).
         [Fact]

@@ -320,6 +320,7 @@ namespace TORSADEX.HR.HRIS.UX.pem
             }
             catch (Exception)
             {
+                throw;
             }
         }
 
