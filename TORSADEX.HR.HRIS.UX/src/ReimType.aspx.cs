@@ -590,6 +590,7 @@ namespace TORSADEX.HR.HRIS.UX
                 catch (System.Exception ex)
                 {
                     transactionScope.Dispose();
+                    iRowAffected = 0;
                     string err = Utilities.GetExceptionMessage(ex.Message);
                     if (err != null)
                         Utilities.SetMessage(lblMessage, err, MessageType.Error);
@@ -738,6 +739,7 @@ namespace TORSADEX.HR.HRIS.UX
                             catch (System.Exception ex)
                             {
                                 transactionScope.Dispose();
+                                iRowAffected = 0;
                                 string err = Utilities.GetExceptionMessage(ex.Message);
                                 if (err != null)
                                     Utilities.SetMessage(lblMessage, err, MessageType.Error);
@@ -788,6 +790,7 @@ namespace TORSADEX.HR.HRIS.UX
                         catch (System.Exception ex)
                         {
                             transactionScope.Dispose();
+                            iRowAffected = 0;
                             string err = Utilities.GetExceptionMessage(ex.Message);
                             if (err != null)
                                 Utilities.SetMessage(lblMessage, err, MessageType.Error);
