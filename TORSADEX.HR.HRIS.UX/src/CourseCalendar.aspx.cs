@@ -42,6 +42,7 @@ public partial class CourseCalendar : BaseClass
                 if (!string.IsNullOrEmpty(Request.QueryString["crsid"])) lblCrsId.Text = HttpUtility.HtmlEncode(Request.QueryString["crsid"]);
                 if (!string.IsNullOrEmpty(Request.QueryString["Add"])) hAddTag.Value = Request.QueryString["Add"];
                 if (!string.IsNullOrEmpty(Request.QueryString["tccid"])) lblTccId.Text = HttpUtility.HtmlEncode(Request.QueryString["tccid"]);
+                if (!string.IsNullOrEmpty(Request.QueryString["seqno"])) lblTccSeqNo.Text = HttpUtility.HtmlEncode(Request.QueryString["seqno"]);
 
                 // hAddTag "0" means edit an existing session and "1" means add one. BindData runs
                 // before the institute, frequency, language and form lists are bound in the steps
@@ -282,18 +283,19 @@ public partial class CourseCalendar : BaseClass
         IEnvelope objRequestEnvelope = new Envelope();
         int status = 0;
         // This takes the edit path when hAddTag is "0" or the button reads "Save". After a
-        // successful insert the button text is set to "Save", so a second click on the same page
-        // goes to Edit instead of inserting a second row.
+        // successful insert the button text is set to "Save" and the new row's keys are kept in
+        // lblTccId and lblTccSeqNo, so a second click on the same page edits that row instead of
+        // inserting a second one.
         if (hAddTag.Value == "0" || SaveChanges.Text == "Save")
         {
             if (UXUtilities.IsAuthorizedForAction(((Dictionary<string, string>)Session["User"])["Token"], "24414a88-cae4-42b3-aab5-88037627f85e"))
             {
                 objCourseCalendarSchema.CourseID = HttpUtility.HtmlDecode(lblCrsId.Text);
-                // On edit the sequence number and calendar id come straight from the query string.
-                // A missing or non-numeric "seqno" throws here, and the error is reported through
-                // the handler in SaveChanges_Click.
-                objCourseCalendarSchema.CourseCalendarSeqNo = int.Parse(Request.QueryString["seqno"]);
-                objCourseCalendarSchema.CalenderID = Request.QueryString["tccid"];
+                // On edit the sequence number and calendar id come from the labels, filled from the
+                // query string or by the insert. A missing or non-numeric sequence number throws
+                // here, and the error is reported through the handler in SaveChanges_Click.
+                objCourseCalendarSchema.CourseCalendarSeqNo = int.Parse(HttpUtility.HtmlDecode(lblTccSeqNo.Text));
+                objCourseCalendarSchema.CalenderID = HttpUtility.HtmlDecode(lblTccId.Text);
                 if (!string.IsNullOrEmpty(txtDescription.Text)) objCourseCalendarSchema.Description = txtDescription.Text;
                 if (IST_ID.SelectedIndex > 0) objCourseCalendarSchema.InstitutionID = IST_ID.SelectedValue;
                 if (TR_ID.SelectedIndex > 0) objCourseCalendarSchema.TrainingResourceID = TR_ID.SelectedValue;
@@ -399,6 +401,8 @@ public partial class CourseCalendar : BaseClass
             else
             {
                 Utilities.SetMessage(lblMessage, "Record saved Successfully.", MessageType.Success);
+                lblTccId.Text = HttpUtility.HtmlEncode(objCourseCalendarSchema.CalenderID);
+                lblTccSeqNo.Text = objCourseCalendarSchema.CourseCalendarSeqNo.ToString();
                 SaveChanges.Text = "Save";
                 imgedit.Src = "../images/tools-icon-3.png";
             }

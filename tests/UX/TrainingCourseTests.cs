@@ -63,7 +63,8 @@ namespace TORSADEX.HR.HRIS.UX.Tests
         }
 
         // The course calendar: listed for the course chosen, opened from the list, its venue edited and saved; a new calendar
-        // of the course (its next sequence) refused ending before it starts, added with its dates.
+        // of the course (its next sequence) refused ending before it starts, added with its dates, and a change saved again on
+        // the same page stored on it (it was sent to the calendar of the add link's keys, which is none).
         [Fact]
         public void CourseCalendar_ListedByCourse_EditSaved_NewOneAdded()
         {
@@ -96,6 +97,9 @@ namespace TORSADEX.HR.HRIS.UX.Tests
                 site.PostBack(P + "SaveChanges", calendar);
                 Assert.Equal("Record saved Successfully.", site.Text("ctl00_ContentPlaceHolder1_lblMessage"));
                 Assert.Equal("2 2026-05-09 8", Scalar("SELECT CONCAT_WS(' ', TCC_SEQ_NO, DATE(TCC_TODATE), TCC_MAX_SEATS) FROM TND_COURSECALENDER WHERE CRS_ID = '" + id + "' AND TCC_VENUE = 'Hall C'"));
+                calendar[1] = "Hall D";
+                site.PostBack(P + "SaveChanges", calendar);
+                Assert.Equal("Hall D", Scalar("SELECT GROUP_CONCAT(TCC_VENUE) FROM TND_COURSECALENDER WHERE CRS_ID = '" + id + "' AND TCC_SEQ_NO = 2"));
             }
             finally
             {
