@@ -1078,7 +1078,7 @@ namespace TORSADEX.HR.HRIS.UX
                     RadTextBox txtEnrollNo = (RadTextBox)editItem["ENR_NO"].FindControl("txtEnrollNo");
                     RadTextBox txtRemarks = (RadTextBox)editItem["ENR_REMARKS"].FindControl("txtRemarks");
                   
-                    DataRow drEdit = dtEnrollment.Rows[editItem.ItemIndex];
+                    DataRow drEdit = dtEnrollment.Rows[editItem.DataSetIndex];
                     if (ddlCalendarEdit.SelectedIndex > 0)
                     {
                         drEdit["TCC_ID"] = ddlCalendarEdit.SelectedValue;
@@ -1112,7 +1112,7 @@ namespace TORSADEX.HR.HRIS.UX
                     string rcomId = editItem.OwnerTableView.DataKeyValues[editItem.ItemIndex]["RCOM_ID"].ToString();
                     string seqNO = editItem.OwnerTableView.DataKeyValues[editItem.ItemIndex]["SEQ_NO"].ToString();
 
-                    DataRow drEdit = dtEnrollment.Rows[editItem.ItemIndex];
+                    DataRow drEdit = dtEnrollment.Rows[editItem.DataSetIndex];
                     drEdit["RCOM_PENDING"] = "1";
                     RadGrid1.DataSource = dtEnrollment;
 
@@ -1139,7 +1139,7 @@ namespace TORSADEX.HR.HRIS.UX
                     string rcomId = editItem.OwnerTableView.DataKeyValues[editItem.ItemIndex]["RCOM_ID"].ToString();
                     string seqNO = editItem.OwnerTableView.DataKeyValues[editItem.ItemIndex]["SEQ_NO"].ToString();
 
-                    DataRow drEdit = dtEnrollment.Rows[editItem.ItemIndex];
+                    DataRow drEdit = dtEnrollment.Rows[editItem.DataSetIndex];
                     drEdit["RCOM_PENDING"] = "0";
                     RadGrid1.DataSource = dtEnrollment;
 
@@ -1163,7 +1163,7 @@ namespace TORSADEX.HR.HRIS.UX
                 try
                 {
                     GridDataItem dataItem = (GridDataItem)e.Item;
-                    dtEnrollment.Rows.RemoveAt(dataItem.ItemIndex);
+                    dtEnrollment.Rows.RemoveAt(dataItem.DataSetIndex);
                     RadGrid1.DataSource = dtEnrollment;
                     RadGrid1.DataBind();
                     Utilities.SetMessage(lblMessage, "Record Deleted Successfully", MessageType.Success);
