@@ -162,8 +162,8 @@ namespace TORSADEX.HR.HRIS.UX
                 string ReportingType = ((Hashtable)item.OwnerTableView.DataKeyValues[item.ItemIndex])["RT_ID"].ToString();
                 objEnvelope.SetMaster(ReportingType);
                 IBLEmployee objEmployeeBl = SetupBLFactory.GetEmployee();
-                // One employee list serves both reporting combos; it is filtered by this row's
-                // reporting type and the current employee in lblEmpID.
+                // The administrative list is filtered by this row's reporting type and the current
+                // employee in lblEmpID; the functional list below is filtered the same way.
                 DataSet ds = (DataSet)objEmployeeBl.GetEmployeeByReportingType(ReportingType.ToString(), lblEmpID.Text).GetMaster();
                 if (ds.Tables[0].Rows.Count > 0)
                 {
@@ -203,7 +203,8 @@ namespace TORSADEX.HR.HRIS.UX
                 }
 
                 // Same rule as the administrative combo above, applied to the functional reporting
-                // combo with the FUNCEMPID key.
+                // combo with the type's functional candidates and the FUNCEMPID key.
+                ds = (DataSet)objEmployeeBl.GetFuncEmployeeByReportingType(ReportingType.ToString(), lblEmpID.Text).GetMaster();
                 if (ds.Tables[0].Rows.Count > 0)
                 {
                     RadComboBoxItem ddlEmployeeFirst = new RadComboBoxItem();

@@ -380,9 +380,9 @@ namespace TORSADEX.HR.HRIS.UX
             }
         }
         /// <summary>
-        /// This is the edit-row counterpart of ddlAddReportingType_SelectedIndexChanged. Here both
-        /// manager lists are filled from the same administrative query, and both are left as they
-        /// were when that query returns no rows.
+        /// This is the edit-row counterpart of ddlAddReportingType_SelectedIndexChanged. Here the
+        /// manager lists are filled from the functional and administrative queries, and both are
+        /// left as they were when the administrative query returns no rows.
         /// </summary>
         protected void ddlEditReportingType_SelectedIndexChanged(object sender, EventArgs e)
         {
@@ -415,7 +415,7 @@ namespace TORSADEX.HR.HRIS.UX
                         DataSet ds = (DataSet)crEmployee.GetEmployeeByReportingType(_ddlReportingType.SelectedValue, lblEmpID.Text).GetMaster();
                         if (ds.Tables[0].Rows.Count > 0)
                         {
-                            _ddlFuncReporting.DataSource = ds.Tables[0];
+                            _ddlFuncReporting.DataSource = ((DataSet)crEmployee.GetFuncEmployeeByReportingType(_ddlReportingType.SelectedValue, lblEmpID.Text).GetMaster()).Tables[0];
                             _ddlFuncReporting.DataTextField = "EmpFullName";
                             _ddlFuncReporting.DataValueField = "EMP_ID";
                             _ddlFuncReporting.DataBind();

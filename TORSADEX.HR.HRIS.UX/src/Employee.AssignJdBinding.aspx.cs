@@ -152,8 +152,8 @@ namespace TORSADEX.HR.HRIS.UX
                 // The current employee's id from lblEmp_Id is passed along with the reporting type
                 // to choose the candidate supervisors.
                 DataSet dsEmployee = (DataSet)employee.GetEmployeeByReportingType(reportingTypeId.ToString(), lblEmp_Id.Text).GetMaster();
-                // With no candidate employees, neither supervisor dropdown gets any items, not
-                // even the placeholder.
+                // With no administrative candidates, neither supervisor dropdown gets any items,
+                // not even the placeholder.
                 if (dsEmployee.Tables[0].Rows.Count > 0)
                 {
                     RadComboBoxItem myItem = new RadComboBoxItem();
@@ -185,8 +185,9 @@ namespace TORSADEX.HR.HRIS.UX
 
                         }
                     }
-                    // One query result feeds both the administrative and the functional supervisor
-                    // dropdowns, so both always offer the same employees.
+                    // The functional supervisor dropdown offers the type's functional supervisors,
+                    // as the add row's does.
+                    dsEmployee = (DataSet)employee.GetFuncEmployeeByReportingType(reportingTypeId.ToString(), lblEmp_Id.Text).GetMaster();
                     if (dsEmployee.Tables[0].Rows.Count > 0)
                     {
                         RadComboBoxItem myItem1 = new RadComboBoxItem();

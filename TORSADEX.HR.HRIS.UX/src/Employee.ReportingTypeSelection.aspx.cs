@@ -242,10 +242,10 @@ namespace TORSADEX.HR.HRIS.UX
                         else
                         {
                             IBLEmployee DBOBJ6 = SetupBLFactory.GetEmployee();
-                            dtF = (DataSet)DBOBJ6.GetEmployeeByReportingType(ddlEditReportingType.SelectedValue, lblEmp_Id.Text).GetMaster();
-                            // Both lists come from the same reporting type query, so outside
-                            // "Immediate" the functional and administrative managers are picked
-                            // from one candidate set.
+                            dtF = (DataSet)DBOBJ6.GetFuncEmployeeByReportingType(ddlEditReportingType.SelectedValue, lblEmp_Id.Text).GetMaster();
+                            // Outside "Immediate" the functional and administrative managers come
+                            // from the reporting type's functional and administrative queries, as
+                            // in the add row.
                             dtt = (DataSet)DBOBJ6.GetEmployeeByReportingType(ddlEditReportingType.SelectedValue, lblEmp_Id.Text).GetMaster();
                         }
                         if (dtF.Tables[0].Rows.Count > 0)

@@ -139,6 +139,37 @@ namespace TORSADEX.HR.HRIS.UX.Tests
             }
         }
 
+        // The HR record's reporting row opened with Edit and another type chosen (titled other than "Immediate") lists the type's
+        // functional superiors in its functional list, as the add row does (it listed the type's administrative superiors).
+        [Fact]
+        public void Employee_ReportingRowEdited_TypeChosen_FunctionalSuperiorsListed()
+        {
+            string k = SelfServiceScreenTests.Key("U74F");
+            try
+            {
+                SelfServiceScreenTests.Hired(k);
+                Employee();
+                Site.Exec("UPDATE JPFL_JD SET DPT_ID = 'UXP23' WHERE JD_ID = '" + k + "'");
+                Site.Exec("INSERT IGNORE INTO SYS_SETUP_REPORTING_TYPE (RT_ID, RT_TITLE, RT_JDTAG) VALUES (7405, 'Dotted line', 0)");
+                Site.Exec("INSERT INTO SETUP_EMPLOYEE (EMP_ID, EMP_CODE, EMP_FIRSTNAME, EMP_LASTNAME, ACG_ID) VALUES ('" + k + "F', '" + k + "F', 'Fay', 'Func', '1')");
+                Site.Exec("INSERT INTO SETUP_EMP_JD_DETAIL (RT_ID, EMP_ID, EMP_ADMINID, EMP_FUNCID, RT_TYPETAG) SELECT 7405, EMP_ID, 'UXA23', 'UXA23', '1' FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "'");
+                Site.Exec("INSERT INTO SETUP_EMP_JD_DETAIL (RT_ID, EMP_ID, EMP_ADMINID, EMP_FUNCID, RT_TYPETAG) VALUES (0, '" + k + "F', 'UXA23', '" + k + "F', '1')");
+                Site site = Site.SignedIn();
+                Opened(site, "Pers/Employee.aspx?id=" + Scalar("SELECT EMP_ID FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "'") + "&M=5&S=1");
+                Click(site, Footer(site, "RadGridAssignJd", "lnkEditAssignId"));
+                string type = Footer(site, "RadGridAssignJd", "ddlEditReportingType");
+                site.PostBack(type, type, "0");
+                Assert.Matches("(?s)<select name=\"[^\"]*\\$ddlEditFuncReporting\"[^>]*>(?:(?!</select>).)*<option value=\"" + k + "F\"", site.Html);
+            }
+            finally
+            {
+                Site.Exec("DELETE FROM SETUP_EMP_JD_DETAIL WHERE EMP_ID = '" + k + "F' OR EMP_ID IN (SELECT EMP_ID FROM SETUP_EMPLOYEE WHERE EMP_CODE = '" + k + "')");
+                Site.Exec("DELETE FROM SETUP_EMPLOYEE WHERE EMP_ID = '" + k + "F'");
+                Site.Exec("DELETE FROM SYS_SETUP_REPORTING_TYPE WHERE RT_ID = 7405");
+                SelfServiceScreenTests.Remove(k);
+            }
+        }
+
         // The record's other sections (their grids declared no columns either): a skill, a health entry, a driving licence,
         // a card, a contact person, an insurance plan and a training are added, listed, edited and deleted; a reference is
         // added and edited (the code deletes a reference only with its evidence).
